@@ -485,7 +485,7 @@ namespace FluidTools
         #region MOUSE HANDLING
         /// <summary>
         /// Runs the hyperlink handlers of the clicked text, then follows any text link under the
-        /// click position. Both paths stop once _f1d6f_ refuses.
+        /// click position. Both paths stop once IsEditAllowed refuses.
         /// </summary>
         private void _f10ae_(int x, int y)
         {
@@ -497,7 +497,7 @@ namespace FluidTools
                     {
                         if (evh._f396b_ == GalriVia.FTComponent.EventHandlerItem._f3969_._e19f_)
                         {
-                            if (ParentWnd._f1d6f_(null, _fdac_, true))
+                            if (ParentWnd.IsEditAllowed(null, _fdac_, true))
                                 _f1062_(evh);
                             else
                                 return;
@@ -520,7 +520,7 @@ namespace FluidTools
                             string target = ele.target;
                             if (!String.IsNullOrEmpty(target))
                             {
-                                if (ParentWnd._f1d6f_(null, _fdac_, true))
+                                if (ParentWnd.IsEditAllowed(null, _fdac_, true))
                                 {
                                     FTComponent.EventHandlerItem._f396a_ action = FTComponent.EventHandlerItem._f396a_._e1a5_;
                                     FTComponent.EventHandlerItem evh = new FTComponent.EventHandlerItem((FTComponent.EventHandlerItem._f3969_._e19f_), target, action);

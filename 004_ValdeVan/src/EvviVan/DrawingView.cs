@@ -327,7 +327,7 @@ namespace FluidTools
                                 FTCircuit c = prj.FindCircuit(link);
                                 if (c != null)
                                 {
-                                    ParentWnd._f1d58_(c, -1, true);
+                                    ParentWnd.ShowCircuitWindow(c, -1, true);
                                     return true;
                                 }
                             }

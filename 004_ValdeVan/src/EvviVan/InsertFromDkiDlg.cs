@@ -1853,7 +1853,7 @@ namespace FluidTools
                         // new symbols found
                         if (dbs.Symbols.Count > 1 && dbs.Symbols.Count > count2)
                         {
-                            SelectPartDialog symbol_dlg = new SelectPartDialog(dbs, main_frame._f1c90_(lang).ToArray(), main_frame._f14db_, lang, main_frame, count2);
+                            SelectPartDialog symbol_dlg = new SelectPartDialog(dbs, main_frame._f1c90_(lang).ToArray(), main_frame.libraryWindow, lang, main_frame, count2);
 
                             if (center_point.X > 0 && center_point.Y > 0)
                             {
@@ -1937,7 +1937,7 @@ namespace FluidTools
                         #region Try mapping list
                         bool try_ident_codes;
                         bool mapped;
-                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCodeIMX(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
+                        GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCodeIMX(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
                         if (symbols != null)
                         {
                             dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
@@ -1955,15 +1955,15 @@ namespace FluidTools
                 if (dbs.Symbols.Count < max_symbols && !string.IsNullOrEmpty(dbs.DkiDbStruct.ident1))
                 {
                     string abw;
-                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
                     if (symbols != null && symbols.Count > 0)
                     {
                         dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
-                        string symbol_file = main_frame._f1e8d_(dbs.DkiDbStruct.ident1, false);
-                        GalriVia.FTCircuit circuit = main_frame._f14db_.GetSymbolBySymName(symbol_file, null);
+                        string symbol_file = main_frame.GetSymbolNameForType(dbs.DkiDbStruct.ident1, false);
+                        GalriVia.FTCircuit circuit = main_frame.libraryWindow.GetSymbolBySymName(symbol_file, null);
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
@@ -1977,15 +1977,15 @@ namespace FluidTools
                 if (dbs.Symbols.Count < max_symbols && !string.IsNullOrEmpty(dbs.DkiDbStruct.ident2))
                 {
                     string abz;
-                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame._f14db_.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
+                    GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
                     if (symbols != null && symbols.Count > 0)
                     {
                         dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
-                        string symbol_file = main_frame._f1e8d_(dbs.DkiDbStruct.ident2, false);
-                        GalriVia.FTCircuit circuit = main_frame._f14db_.GetSymbolBySymName(symbol_file, null);
+                        string symbol_file = main_frame.GetSymbolNameForType(dbs.DkiDbStruct.ident2, false);
+                        GalriVia.FTCircuit circuit = main_frame.libraryWindow.GetSymbolBySymName(symbol_file, null);
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
@@ -2002,7 +2002,7 @@ namespace FluidTools
         {
             try
             {
-                var protocolls = main_frame._f14db_._f13eb_();
+                var protocolls = main_frame.libraryWindow._f13eb_();
 
                 SelectPlanTypeDlg.SelectSymbolTypeDlg dlg = new SelectPlanTypeDlg.SelectSymbolTypeDlg(main_frame._f132f_, protocolls, Options._c1e9_.SymbolTypeFirstAvailable.Value, symbols);
 
@@ -2069,7 +2069,7 @@ namespace FluidTools
 
             if (symbol_preview == null)
             {
-                symbol_preview = new SymbolPreviewControl(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new SymbolPreviewControl.GetSymbolBySymNameDelegate(main_frame._f14db_.GetSymbolBySymName), new SymbolPreviewControl.AssembleIdentCodeDelegate(main_frame._f14db_.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
+                symbol_preview = new SymbolPreviewControl(panelPreview, false, sym_name, null, false, false, true, image_data, GalriVia.SharedResources._f289e_, new SymbolPreviewControl.GetSymbolBySymNameDelegate(main_frame.libraryWindow.GetSymbolBySymName), new SymbolPreviewControl.AssembleIdentCodeDelegate(main_frame.libraryWindow.AssembleIdentCode), null, null, main_frame._f132f_, panelPreview.Height * 2 / 3 - 4, panelPreview.Height / 2 - 4);
             }
 
             if (parent_view != null)

@@ -633,7 +633,7 @@ namespace FluidTools
 							catch { }
 							File.Delete(file_name);
 						}
-						_f215c_(file_name);
+						ReleaseFileLock(file_name);
 					}
 				}
 			}
@@ -769,7 +769,7 @@ namespace FluidTools
 			{
 				// Unsaved circuits are saved first, then every project. Choosing Cancel after a
 				// failure stops the remaining saves.
-				foreach (DrawingView Pane in this._f1a42_)
+				foreach (DrawingView Pane in this.DrawingViews)
 				{
 					if (Pane._fdac_ != null && Pane._fdac_._f2f49_) //circuit is unsaved
 					{

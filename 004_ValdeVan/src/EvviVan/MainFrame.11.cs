@@ -50,7 +50,7 @@ namespace FluidTools
                 }
 
                 var _project_guid = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
-                var dlg2 = new InsertDKICartDlg(online, offline, _f14db_, _project_guid, _f1aa9_, RegKeyOptionsProf);
+                var dlg2 = new InsertDKICartDlg(online, offline, libraryWindow, _project_guid, _f1aa9_, RegKeyOptionsProf);
                 if (dlg2.ShowDialog() == DialogResult.OK)
                 {
                     if (!_f1dd7_(_project_guid)) return;
@@ -921,10 +921,10 @@ namespace FluidTools
                                         GalriVia.SharedResources._f3432_(c, circ, _f1456_(circ));
                                     string search_url = search_url_data == null ? null : search_url_data._f342b_;
                                     mng_db = new ManageDataBase.ManageProductDataBase
-                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, _f14db_._f1352_,
-                                        _f14db_._f1363_, _f14db_._f1351_,
+                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, libraryWindow._f1352_,
+                                        libraryWindow._f1363_, libraryWindow._f1351_,
                                         _f1a5f_, true, _f11f2_, search_url, AppName,
-                                        this._f1a2e_, circ, this._f1aa9_._f2320_, this._f14db_.StandardSymbolTree,
+                                        this._f1a2e_, circ, this._f1aa9_._f2320_, this.libraryWindow.StandardSymbolTree,
                                         this._f1aa9_._f147e_, this._f1aa9_._f233b_, this._f1aa9_._f233a_,
                                         this._f1aa9_._f2338_, this._f1aa9_._f2339_);
                                     GalriVia.SharedResources._f3454_();
@@ -963,7 +963,7 @@ namespace FluidTools
                                     // insert_comp is passed by ID, and 0 stands for no component.
                                     ObjectPropertiesDialog dlg = new ObjectPropertiesDialog(circ, c.ID,
                                         prod_rec, this._f132f_,
-                                        this, this._f14db_,
+                                        this, this.libraryWindow,
                                         this._f11f2_, activated_tab,
                                         mng_db, insert_circ, insert_comp == null ? 0 : insert_comp.ID,
                                         caller_dlg);

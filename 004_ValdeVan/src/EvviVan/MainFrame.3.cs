@@ -478,7 +478,7 @@ namespace FluidTools
                             // depending on which menu items are still enabled for this side.
                             if (this._f21c6_.Enabled)
                             {
-                                this.ShowChildForm(_f14db_, panel);
+                                this.ShowChildForm(libraryWindow, panel);
                             }
                             else if (this._f2246_.Enabled)
                             {
@@ -520,7 +520,7 @@ namespace FluidTools
                             }
                             if (this._f21f9_.Enabled)
                             {
-                                this.ShowChildForm(_f14db_, panel);
+                                this.ShowChildForm(libraryWindow, panel);
                             }
                             else if (this._f2245_.Enabled)
                             {
@@ -673,7 +673,7 @@ namespace FluidTools
                             }
                             else if (Directory.Exists(f))
                             {
-                                _f14db_.OpenDirFolder(f);
+                                libraryWindow.OpenDirFolder(f);
                             }
                         }
                         catch (Exception ex)
@@ -928,7 +928,7 @@ namespace FluidTools
                                 {
                                     new_cs.window_no = window_no;
                                     new_cs.SetCaption();
-                                    _f1a42_.Add(new_cs);
+                                    DrawingViews.Add(new_cs);
                                     new_cs.InitializeView();
                                     try
                                     {
@@ -959,7 +959,7 @@ namespace FluidTools
                                 catch
                                 {
                                     // A view that fails partway is closed. It may already be in
-                                    // the _f1a42_ list at that point.
+                                    // the DrawingViews list at that point.
                                     new_cs.Close();
                                     break;
                                 }

@@ -22,7 +22,7 @@ namespace FluidTools
         /// those objects were re-registered under new IDs. Any exception anywhere is swallowed, so
         /// a partial update is possible and the caller is never told.
         /// </summary>
-        public void _f1d29_(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects_to_be_moved,
+        public void RepointGlobalObjectReferences(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> objects_to_be_moved,
             GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> glob_objs,
             GalriVia.FTProject Project,
             Dictionary<string, GalriVia.FTComponent> old_global_objects)
@@ -36,7 +36,7 @@ namespace FluidTools
                     Dictionary<string, GalriVia.FTComponent> glob_map = new Dictionary<string, GalriVia.FTComponent>();
 
                     // With false, a missing virtual circuit is not created here. Later it may be
-                    // created lazily by _f1d30_, which takes prj_vcirc by ref.
+                    // created lazily by FindGlobalObject, which takes prj_vcirc by ref.
                     GalriVia.FTCircuit prj_vcirc = Project._f43b6_(false);
                     if (prj_vcirc != null)
                     {
@@ -245,7 +245,7 @@ namespace FluidTools
                                 long go_ID = movo._f34d7_._f14d8_;
                                 string go_full_path = movo._f34d7_._f1d2b_;
 
-                                GalriVia.FTComponent go = _f1d30_(Project, ref prj_vcirc, glob_map, go_ID, go_full_path);
+                                GalriVia.FTComponent go = FindGlobalObject(Project, ref prj_vcirc, glob_map, go_ID, go_full_path);
                                 if (go != null)
                                 {
                                     movo._f34d7_._f14d8_ = go.ID;
@@ -262,7 +262,7 @@ namespace FluidTools
                                 long go_ID = movo._f9de_;
                                 string go_full_path = movo._f1d2c_;
 
-                                GalriVia.FTComponent go = _f1d30_(Project, ref prj_vcirc, glob_map, go_ID, go_full_path);
+                                GalriVia.FTComponent go = FindGlobalObject(Project, ref prj_vcirc, glob_map, go_ID, go_full_path);
                                 if (go != null)
                                 {
                                     movo._f9de_ = go.ID;
@@ -281,7 +281,7 @@ namespace FluidTools
                                     // -1 forces a path-only lookup. FindComponent(-1) is expected
                                     // to find nothing, so resolution falls through to the path
                                     // searches.
-                                    GalriVia.FTComponent go = _f1d30_(Project, ref prj_vcirc, glob_map, -1, go_full_path);
+                                    GalriVia.FTComponent go = FindGlobalObject(Project, ref prj_vcirc, glob_map, -1, go_full_path);
                                     if (go != null)
                                     {
                                         if (go._e16b_ != null)
@@ -307,7 +307,7 @@ namespace FluidTools
                                 // The result is unused. The call is made so the referenced global
                                 // object gets added to the destination's virtual circuit if it is
                                 // found only in glob_map.
-                                _f1d30_(Project, ref prj_vcirc, glob_map, -1, go_full_path);
+                                FindGlobalObject(Project, ref prj_vcirc, glob_map, -1, go_full_path);
                             }
                         }
 
@@ -398,7 +398,7 @@ namespace FluidTools
         /// project's virtual circuit, and it creates that circuit if needed. Returns null when
         /// nothing matches.
         /// </summary>
-        static GalriVia.FTComponent _f1d30_(GalriVia.FTProject Project, ref GalriVia.FTCircuit prj_vcirc,
+        static GalriVia.FTComponent FindGlobalObject(GalriVia.FTProject Project, ref GalriVia.FTCircuit prj_vcirc,
             Dictionary<string, GalriVia.FTComponent> go_mapping, long go_ID, string go_full_path)
         {
             GalriVia.FTCircuit circ;
@@ -471,7 +471,7 @@ namespace FluidTools
                 // separator and Encoding.Default.
                 if (_f1aca_._fdce_ == DrawingView.ViewKind._f23d5_)
                 {
-                    _f1d32_(_f1aca_._fdac_);
+                    CopySelectionToClipboard(_f1aca_._fdac_);
                 }
                 else if (_f1aca_._fdce_ == DrawingView.ViewKind._e48_)
                 {
@@ -479,16 +479,16 @@ namespace FluidTools
                 }
                 _f1aeb_();
             }
-            else if (ActiveMdiChild != null && ActiveMdiChild == _f14db_)
+            else if (ActiveMdiChild != null && ActiveMdiChild == libraryWindow)
             {
                 // In the object-browser window, only the checked components are deleted. No layer
                 // array is passed, the scale is 1.0, and the circuit ID is -1.
-                if (_f14db_._f13fa_())
+                if (libraryWindow._f13fa_())
                 {
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> checked_components
                         = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                     // This replaces the empty collection created just above.
-                    checked_components = _f14db_._f1375_();
+                    checked_components = libraryWindow._f1375_();
                     _f1d12_((GalriVia.FTCircuit)null,
                         checked_components,
                         (GalriVia.FTCircuit.DrawingLayer[])null,
@@ -501,7 +501,7 @@ namespace FluidTools
             }
         }
 
-        public void _f1d32_(GalriVia.FTCircuit circ)
+        public void CopySelectionToClipboard(GalriVia.FTCircuit circ)
         {
             if (circ._f14_ || (circ._f26b1_._f34b6_ & GalriVia._f34b1_.WBT_NOEDIT) != 0)
             {
@@ -514,7 +514,7 @@ namespace FluidTools
 
             // Every child window is refreshed, and views of this circuit also get _fe59_, so no
             // view keeps showing removed objects.
-            foreach (DrawingView cw in _f1a42_)
+            foreach (DrawingView cw in DrawingViews)
             {
                 cw._fe58_();
                 if (cw._fdac_ == circ)
@@ -533,7 +533,7 @@ namespace FluidTools
         /// stop. Unchanged or read-only circuits, circuits shown in another view, and circuits that
         /// belong to a project close without a prompt.
         /// </summary>
-        public bool _f1d33_(DrawingView child_wnd)
+        public bool AskToSaveBeforeClose(DrawingView child_wnd)
         {
             try
             {
@@ -541,7 +541,7 @@ namespace FluidTools
                 {
                     return true;
                 }
-                DrawingView[] views = _f1ad4_(child_wnd._fdac_);
+                DrawingView[] views = FindWindowsByCircuit(child_wnd._fdac_);
                 // When more than one view shows the circuit, the prompt is left for the last view
                 // being closed.
                 if (views != null && views.Length > 1)
@@ -628,8 +628,8 @@ namespace FluidTools
                 if (rt == DialogResult.OK)
                 {
                     // The old name is released before the circuit takes the new file name.
-                    _f215c_(_flocalname);
-                    _f1d56_(fname, circ);
+                    ReleaseFileLock(_flocalname);
+                    CloseEditorWindows(fname, circ);
 
                     GalriVia.XMLInOut ioapi = new GalriVia.XMLInOut(_f132f_);
                     ioapi._f33a5_ = AppName;
@@ -677,13 +677,13 @@ namespace FluidTools
                             Project.ReloadCircuit(circ, fname, _f132f_);
                             Project._f2f49_ = true;
                             _f1a93_._f1d74_(Project);
-                            _f1dc2_();
+                            UpdateProjectTabs();
                         }
 
                         _f1d4a_(circ, -1);
                         _f1c71_(fname, false);
                         _f1c87_();
-                        _f1dc2_();
+                        UpdateProjectTabs();
                         _f1aeb_();
                         // The dirty flag is cleared before the post-save hook runs.
                         AutoSaveTiff(circ);
@@ -1117,7 +1117,7 @@ namespace FluidTools
                 // The circuit is now owned by the new project, so it is marked unchanged and its
                 // file name is released.
                 circ._f2f49_ = false;
-                _f1d56_(circ.file_name);
+                CloseEditorWindows(circ.file_name);
 
                 return true;
             }

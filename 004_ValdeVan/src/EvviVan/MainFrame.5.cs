@@ -20,7 +20,7 @@ namespace FluidTools
                 {
                     Project._f2f49_ = true;
                     _f1a93_._f1d74_(Project);
-                    _f1dc2_();
+                    UpdateProjectTabs();
                     _f1aeb_();
                     return (true);
                 }
@@ -38,10 +38,10 @@ namespace FluidTools
             {
 
                 // A project without a root node (_f4377_) cannot hold circuits, so the add stops
-                // before the user is asked anything through _f1d6f_.
+                // before the user is asked anything through IsEditAllowed.
                 if ((Project == null) || (Project._f4377_ == null))
                     return (false);
-                if (!_f1d6f_(Project, null, true))
+                if (!IsEditAllowed(Project, null, true))
                     return (false);
                 // A circuit with no file name goes through _f1d34_ first; if it still has none
                 // afterwards, the add is abandoned, because every later step keys on the file
@@ -83,10 +83,10 @@ namespace FluidTools
                             // result is left open.
                             DialogResult = DialogResult.None;
                             MessageBox.Show(SharedResources.TransProg("~MessageDescriptionExistsEnterNewDescription"), MainFrame.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            // After the suffix is applied, _f1e87_ is still called with the
+                            // After the suffix is applied, EditCircuitDescription is still called with the
                             // circuit, so the user sees the generated description and can replace
                             // it.
-                            _f1e87_(circ, null);
+                            EditCircuitDescription(circ, null);
                         }
                         // When _f1e63_ is set, only the bare file name is stored in the circuit,
                         // so its path is taken relative to the project. Otherwise the full path is
@@ -107,7 +107,7 @@ namespace FluidTools
                         // passed the node the circuit was added under.
                         Project._f43bb_(node, _f132f_);
 
-                        _f1dc2_();
+                        UpdateProjectTabs();
                         _f1d71_(circ, circuit_id);
                         _f1aeb_();
                         return (true);
@@ -121,7 +121,7 @@ namespace FluidTools
         }
         public void AddActiveCircuitToProject(GalriVia.FTProject Project, GalriVia.FTTreeNode node)
         {
-            if (!_f1d6f_(Project, null, true))
+            if (!IsEditAllowed(Project, null, true))
                 return;
             try
             {
@@ -140,7 +140,7 @@ namespace FluidTools
         }
         void AddActiveCircuitToProject_Click(object sender, System.EventArgs e)
         {
-            if (!_f1d6f_(_f1a5f_, null, true))
+            if (!IsEditAllowed(_f1a5f_, null, true))
                 return;
             try
             {
@@ -164,9 +164,9 @@ namespace FluidTools
                 if ((Project == null) || (Project._f4377_ == null))
                     return;
                 GalriVia.FTCircuit circ = Project._f4377_._f4363_(ct_file_name);
-                // _f1d6f_ is asked only when a matching circuit was found. A name that is not in
+                // IsEditAllowed is asked only when a matching circuit was found. A name that is not in
                 // the project skips the question.
-                if ((circ != null) && !_f1d6f_(Project, null, true))
+                if ((circ != null) && !IsEditAllowed(Project, null, true))
                     return;
                 // The delete confirmation appears only for projects with _f1e63_ set and only when
                 // the circuit's _f2ecf_ is false. Button2 is the default, so pressing Enter keeps
@@ -182,19 +182,19 @@ namespace FluidTools
                     if (DialogResult != DialogResult.Yes)
                         return;
                 }
-                // _f1d56_ runs before the project entry is removed, whether or not the removal
+                // CloseEditorWindows runs before the project entry is removed, whether or not the removal
                 // then succeeds.
-                _f1d56_(ct_file_name);
+                CloseEditorWindows(ct_file_name);
                 if (Project.RemoveFileFromTree(ct_file_name))
                 {
-                    // _f215c_ is called with the file name only when _f1ad1_ returns no entries
+                    // ReleaseFileLock is called with the file name only when FindWindowsByFileName returns no entries
                     // for it.
-                    DrawingView[] c95_s = _f1ad1_(ct_file_name);
+                    DrawingView[] c95_s = FindWindowsByFileName(ct_file_name);
                     if ((c95_s == null) || (c95_s.Length < 1))
-                        _f215c_(ct_file_name);
+                        ReleaseFileLock(ct_file_name);
                     Project._f2f49_ = true;
                     _f1a93_._f1d74_(Project);
-                    _f1dc2_();
+                    UpdateProjectTabs();
                     _f1aeb_();
                 }
             }
@@ -205,7 +205,7 @@ namespace FluidTools
 
         public void RemoveActiveCircuitFromProject()
         {
-            if (!this._f1d6f_(this._f1a5f_, null, true))
+            if (!this.IsEditAllowed(this._f1a5f_, null, true))
                 return;
             try
             {
@@ -432,14 +432,14 @@ namespace FluidTools
                                     else
                                     {
                                         // Any project file left at the chosen path is cleared with
-                                        // _f4061_, deleted and passed to _f215c_ before the path
+                                        // _f4061_, deleted and passed to ReleaseFileLock before the path
                                         // is moved into the new subfolder.
                                         if (File.Exists(save_file_name))
                                             try
                                             {
                                                 GalriVia._c237_._f4061_(save_file_name);
                                                 File.Delete(save_file_name);
-                                                _f215c_(save_file_name);
+                                                ReleaseFileLock(save_file_name);
                                             }
                                             catch
                                             {
@@ -487,7 +487,7 @@ namespace FluidTools
                         {
                             GalriVia._c237_._f4061_(save_file_name);
                             File.Delete(save_file_name);
-                            _f215c_(save_file_name);
+                            ReleaseFileLock(save_file_name);
                         }
                         catch
                         {
@@ -497,9 +497,9 @@ namespace FluidTools
                         XMLInOut xmlInOut = new XMLInOut(_f132f_);
                         xmlInOut._f33a5_ = MainFrame.AppName;
                         xmlInOut._f1d41_ = this._f1a2e_;
-                        // _f215c_ is given the old name before file_name is switched, so later
+                        // ReleaseFileLock is given the old name before file_name is switched, so later
                         // code that handles the old path no longer points at the project.
-                        _f215c_(pj_file_name);
+                        ReleaseFileLock(pj_file_name);
                         Project.file_name = save_file_name;
                         if (!xmlInOut._f4a87_(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
                             saved = false;
@@ -595,10 +595,10 @@ namespace FluidTools
                     }
 
                     _f240_ = false;
-                    // _f1ed9_ runs only when the saved file has the _f4055_ extension, which is
+                    // UpdateUserProjectTemplates runs only when the saved file has the _f4055_ extension, which is
                     // compared in upper case with a leading dot.
                     if (Path.GetExtension(save_file_name).ToUpper() == ("." + GalriVia._c236_._f4055_))
-                        _f1ed9_();
+                        UpdateUserProjectTemplates();
                     _f1aeb_();
 
                     if (!reopen_project)
@@ -613,11 +613,11 @@ namespace FluidTools
                             if (_f1a94_ != null)
                                 _f1a94_._f1d74_(Project);
                             _f2160_(save_file_name, false);
-                            _f1dc2_();
+                            UpdateProjectTabs();
                             return (true);
                         }
                     }
-                    GalriVia.FTProject new_Project = _f1d9e_(save_file_name, true, !file_is_temporary);
+                    GalriVia.FTProject new_Project = OpenProjectFile(save_file_name, true, !file_is_temporary);
                     if ((new_Project != null) && (new_Project._f4377_ != null))
                     {
                         // For a temporary save, _f1e62_ is set to 0 around _f1dd6_ and then back
@@ -888,13 +888,13 @@ namespace FluidTools
                                 circ.file_name = GalriVia.FTCircuit._f2df2_(f_name);
                         }
                         _f1a93_._f1d74_(new_Project);
-                        _f1ae1_();
+                        UpdateLayerControl();
                     }
                 }
                 catch
                 {
                 }
-                _f1dc2_();
+                UpdateProjectTabs();
                 _f1aeb_();
                 if (ask_for_file_name)
                     _f1c76_(file_name);
@@ -986,7 +986,7 @@ namespace FluidTools
                     if ((ext == ".CT") || (ext == ".CIRC") || (ext == ".DXF"))
                     {
                         _f1c5e_(file_name);
-                        if ((_f1d68_(file_name, out bool ignore, true, true) != null) && !ignore)
+                        if ((OpenDocument(file_name, out bool ignore, true, true) != null) && !ignore)
                             _f1c71_(file_name, false);
                     }
                     else if ((ext == ".FSPRJ") || (ext == ".FDPRJ") || (ext == ".PRJ") || (ext == ".FSPJT") || (ext == ".FDPJT") || (ext == ".FSWEB"))
@@ -994,11 +994,11 @@ namespace FluidTools
                         // Project and template extensions go to the project loader. If it returns
                         // null, _f1d6e_ is called with the file name. Any other extension is tried
                         // as a drawing.
-                        if (_f1d9e_(file_name, true, true) == null)
+                        if (OpenProjectFile(file_name, true, true) == null)
                             _f1d6e_(file_name);
                     }
                     else
-                        _f1d68_(file_name, out bool ignore, true, true);
+                        OpenDocument(file_name, out bool ignore, true, true);
                 }
             }
             catch

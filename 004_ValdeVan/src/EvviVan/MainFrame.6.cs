@@ -24,8 +24,8 @@ namespace FluidTools
             if (Project == null)
                 return;
 
-            // Nothing opens unless _f1d6f_ accepts the project.
-            if (!_f1d6f_(Project, null, true))
+            // Nothing opens unless IsEditAllowed accepts the project.
+            if (!IsEditAllowed(Project, null, true))
                 return;
 
             if (node != null)
@@ -37,7 +37,7 @@ namespace FluidTools
 
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
 
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, _f14db_._f1352_, _f14db_._f1363_, _f14db_._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow._f1352_, libraryWindow._f1363_, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(null, node, Project, _f132f_, this, selected_tab, selected_row, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
 
                 if (dlg.ShowDialog(ParentDlg) == DialogResult.OK)
@@ -95,15 +95,15 @@ namespace FluidTools
                         }
                         else
                         {
-                            if (_f1d68_(file_name, out bool _, true, true) is DrawingView tb)
+                            if (OpenDocument(file_name, out bool _, true, true) is DrawingView tb)
                                 tb._fdac_?._f2f5d_();
                         }
 
                     Project.SetChangedFlag(null);
 
-                    _f1ae1_();
+                    UpdateLayerControl();
                     _f1aeb_();
-                    _f1dc2_();
+                    UpdateProjectTabs();
                 }
             }
         }
@@ -183,7 +183,7 @@ namespace FluidTools
                 ManageProductDataBase mngd_prod_db = null;
                 var circ_comp_lib = SharedResources._f3432_(circ, project);
                 string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, _f14db_._f1352_, _f14db_._f1363_, _f14db_._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow._f1352_, libraryWindow._f1363_, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
                 double old_scale = circ.basic_unit;
 
@@ -412,13 +412,13 @@ namespace FluidTools
                     }
                     #endregion Title Table File Name
 
-                    // The path is restored before _f1e87_ runs, which receives the new path
+                    // The path is restored before EditCircuitDescription runs, which receives the new path
                     // separately, so the rename starts from the previous name.
                     if (old_path != circ.file_name)
                     {
                         string new_path = circ.file_name;
                         circ.file_name = old_path;
-                        _f1e87_(circ, new_path);
+                        EditCircuitDescription(circ, new_path);
                     }
 
                     if (project != null)
@@ -434,11 +434,11 @@ namespace FluidTools
 
                     InvalidateAllViews(circ);
 
-                    _f1ae1_();
+                    UpdateLayerControl();
                     _f1aeb_();
                     if (_f1aca_ != null && circ == _f1aca_._fdac_)
                         _f1c87_();
-                    _f1dc2_();
+                    UpdateProjectTabs();
 
                     if (dlg._f29eb_ && new_dsn_table_path != null)
                         if (new_dsn_table_path.Contains("|"))
@@ -447,7 +447,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            if (_f1d68_(new_dsn_table_path, out bool _, true, true) is DrawingView tb)
+                            if (OpenDocument(new_dsn_table_path, out bool _, true, true) is DrawingView tb)
                                 tb._fdac_?._f2f5d_();
                         }
                 }
@@ -466,12 +466,12 @@ namespace FluidTools
         {
             if (GalriVia._c237_._f4062_(path, out path, out string path2))
             {
-                var p = _f1d9e_(path, false, true);
+                var p = OpenProjectFile(path, false, true);
                 if (p != null && p._f4377_ != null)
                 {
                     var circ = p._f4377_._f4363_(path2);
                     if (circ != null)
-                        return _f1d58_(circ, -1) != null;
+                        return ShowCircuitWindow(circ, -1) != null;
                 }
             }
         }
@@ -768,7 +768,7 @@ namespace FluidTools
                 if (circ != null)
                 {
                     _f1a93_._f1d74_(pPrjTmp);
-                    _f1dc2_();
+                    UpdateProjectTabs();
                     _f1aeb_();
 
                     OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e82_);
@@ -857,7 +857,7 @@ namespace FluidTools
                 {
                     try
                     {
-                        PagePropertiesDialog graph_props_dlg = new PagePropertiesDialog(circ, _f1d49_());
+                        PagePropertiesDialog graph_props_dlg = new PagePropertiesDialog(circ, GetAllProjects());
                         if (graph_props_dlg.ShowDialog(this) == DialogResult.OK)
                         {
                             circ._f2e58_();
@@ -865,7 +865,7 @@ namespace FluidTools
                             circ.SetChangedFlag();
 
                             InvalidateAllViews(circ);
-                            _f1ae1_();
+                            UpdateLayerControl();
                             _f1aeb_();
                         }
                     }

@@ -656,7 +656,7 @@ namespace FluidTools
         // V7.1.x - Generate Interface Lists        
         public void OnGenerateInterfaceListsClick(object sender, EventArgs e)
         {
-            _f1e06_(false);
+            CombineSymbolGroups(false);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace FluidTools
         /// Has the standard event-handler signature, so it can be attached directly to a menu
         /// item's click.
         /// </summary>
-        public void _f1e1e_(object sender, System.EventArgs e)
+        public void SplitObjects_Click(object sender, System.EventArgs e)
         {
             // Sender and event arguments are ignored; all work is done by SplitObjects.
             SplitObjects(false);

@@ -48,7 +48,7 @@ namespace FluidTools
         ToolStripMenuItem toolStripButtonApplyDefaultLineAttribs = new ToolStripMenuItem();
         ToolStripMenuItem toolStripButtonSetThisLineAttributesAsDefault = new ToolStripMenuItem();
 
-        public List<DrawingView> _f1a42_ = new List<DrawingView>();
+        public List<DrawingView> DrawingViews = new List<DrawingView>();
         public Dictionary<string, GalriVia.FTComponent> _f22ea_ = new Dictionary<string, GalriVia.FTComponent>();
 
         ToolStripMenuItem _f1a48_ = new ToolStripMenuItem();
@@ -529,14 +529,14 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Returns the active MDI child only if it is a registered drawing window in _f1a42_, and
+        /// Returns the active MDI child only if it is a registered drawing window in DrawingViews, and
         /// null otherwise.
         /// </summary>
         public DrawingView _f1aca_
         {
             get
             {
-                if (this.ActiveMdiChild is DrawingView && _f1a42_.Contains((DrawingView)this.ActiveMdiChild))
+                if (this.ActiveMdiChild is DrawingView && DrawingViews.Contains((DrawingView)this.ActiveMdiChild))
                     return (DrawingView)this.ActiveMdiChild;
 
                 return null;
@@ -557,7 +557,7 @@ namespace FluidTools
                 Control control = null;
                 if (mdi_child != null)
                 {
-                    if (mdi_child is DrawingView && _f1a42_.Contains((DrawingView)mdi_child))
+                    if (mdi_child is DrawingView && DrawingViews.Contains((DrawingView)mdi_child))
                         return (DrawingView)mdi_child;
                     locmouse = mdi_child.PointToClient(p);
                     control = mdi_child.GetChildAtPoint(locmouse, GetChildAtPointSkip.Invisible);
@@ -570,7 +570,7 @@ namespace FluidTools
                     // two panel types. Anything else under the cursor gives null.
                     if (!(panel is DrawingView.DrawingPanel) && !(panel is LibraryWindow._c19_)) 
                         return null;
-                    if (control is DrawingView && _f1a42_.Contains((DrawingView)control))
+                    if (control is DrawingView && DrawingViews.Contains((DrawingView)control))
                         return (DrawingView)control;
                 }
                 return null;

@@ -272,7 +272,7 @@ namespace FluidTools
         private void NavigationPane_FormClosed(object sender, FormClosedEventArgs e)
         {
             if(this.paneBuffer != null) this.paneBuffer.Dispose();
-            mainFrame._f1df1_();
+            mainFrame.CloseOverviewWindow();
         }
 
         private void NavigationPane_MouseLeave(object sender, EventArgs e)

@@ -44,7 +44,7 @@ namespace FluidTools
         private FTCircuit _f14da_;
         private FTProject prj;
         private MainFrame _f23f_;
-        private LibraryWindow _f14db_;
+        private LibraryWindow libraryWindow;
         private double _f14dc_;
         private double old_top_cy;
         private bool _f14f6_ = true;
@@ -524,7 +524,7 @@ namespace FluidTools
                 circ = ref_circ;
                 _f14da_ = _f1181_;
                 prj = _f23f_._f1456_(circ);
-                _f14db_ = parent_lib_wnd;
+                libraryWindow = parent_lib_wnd;
                 // The dialog registers itself with the main frame's collection, so the frame can
                 // reach every open properties dialog.
                 _f23f_._f1aa3_.Add(this);

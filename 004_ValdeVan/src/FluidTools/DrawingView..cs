@@ -942,7 +942,7 @@ namespace FluidTools
 					{
 						return;
 					}
-					if (this.ParentWnd._f14db_ != null && this.ParentWnd._f14db_._f12dd_)
+					if (this.ParentWnd.libraryWindow != null && this.ParentWnd.libraryWindow._f12dd_)
 					{
 						return;
 					}
@@ -965,9 +965,9 @@ namespace FluidTools
 				if (key == '\u001b' && !this.ParentWnd._f1b27_(Keys.Escape))
 				{
 					e.Handled = true;
-					if (this.ParentWnd._f14db_ != null)
+					if (this.ParentWnd.libraryWindow != null)
 					{
-						this.ParentWnd._f14db_._f1490_(false);
+						this.ParentWnd.libraryWindow._f1490_(false);
 					}
 					if (this.pageSplitterH._fdb8_)
 					{
@@ -987,7 +987,7 @@ namespace FluidTools
 						}
 					}
 					this._fdc6_.Clear();
-					this.ParentWnd._f200e_(false);
+					this.ParentWnd.ResetDrawingTools(false);
 					this._fe56_ = false;
 					this._febd_(false);
 					if (this._fdbf_ != EditMode._e19_)
@@ -997,14 +997,14 @@ namespace FluidTools
 						this._fdac_._f3012_();
 					}
 					this.ParentWnd._f1b2d_();
-					if (this.ParentWnd._f14db_ != null)
+					if (this.ParentWnd.libraryWindow != null)
 					{
-						this.ParentWnd._f14db_.ClearIdentCodeCache();
+						this.ParentWnd.libraryWindow.ClearIdentCodeCache();
 					}
 					this._fdac_._ff61_();
 					this._fe97_(Cursors.Default);
 					SharedResources._f18e7_ = null;
-					this.ParentWnd._f1e92_();
+					this.ParentWnd.ClearRowCache();
 					// Requests a one-time compaction of the large object heap on the next
 					// collection, which the following GC.Collect performs.
 					GCSettings.LargeObjectHeapCompactionMode = GCLargeObjectHeapCompactionMode.CompactOnce;

@@ -856,7 +856,7 @@ namespace FluidTools
 		// ==============================================================================
 		private void EditReplacementMacro_Click(object sender, EventArgs e)
 		{
-			ParentWnd._f200e_(true);
+			ParentWnd.ResetDrawingTools(true);
 			ParentWnd.MenuItemEnableScale_Click(sender, e);
 			ParentWnd._f1a9d_ = true;
 			ParentWnd._f1aeb_();
@@ -864,7 +864,7 @@ namespace FluidTools
 		// ==============================================================================
 		private void EditReplacementMacroAlternative_Click(object sender, EventArgs e)
 		{
-			ParentWnd._f200e_(true);
+			ParentWnd.ResetDrawingTools(true);
 			ParentWnd.MenuItemEnableRotate_Click(sender, e);
 			ParentWnd._f1a9d_ = true;
 			ParentWnd._f1aeb_();
@@ -872,7 +872,7 @@ namespace FluidTools
 		// ==============================================================================
 		private void EditReplacementProperties_Click(object sender, EventArgs e)
 		{
-			ParentWnd._f200e_(true);
+			ParentWnd.ResetDrawingTools(true);
 			ParentWnd.MenuItemProperties_Click(sender, e);
 			ParentWnd._f1a9d_ = true;
 			ParentWnd._f1aeb_();

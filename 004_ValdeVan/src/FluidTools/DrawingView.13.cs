@@ -896,7 +896,7 @@ namespace FluidTools
                                 // The resolved target and the originally selected item are both
                                 // passed on, so the mapping window knows which item the user
                                 // actually picked.
-                                ParentWnd._f1e9c_(true,
+                                ParentWnd.OpenPartPicker(true,
                                                   mapping_kind == SymbolMappingKind.Parent,
                                                   mapping_kind == SymbolMappingKind._e3_, sym_name,
                                                   this, null, target,

@@ -386,7 +386,7 @@ namespace FluidTools
 
 				if (update_ribbon_zoom_slider && ParentWnd._f1aca_ == this)
 				{ 
-					ParentWnd._f1ae4_(zoom); 
+					ParentWnd.UpdateZoomControl(zoom); 
 				}
 
 				ParentWnd._f1aeb_();
@@ -604,9 +604,9 @@ namespace FluidTools
                         ParentWnd._f1ab3_,
                         new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(ParentWnd._f1c5d_),
                         new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(ParentWnd._f1c5e_),
-                        new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(ParentWnd._f14db_._f1352_),
-                        new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(ParentWnd._f14db_._f1363_),
-                        new ManageDataBase.ManageProductDataBase.GetLibsDelegate(ParentWnd._f14db_._f1351_),
+                        new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(ParentWnd.libraryWindow._f1352_),
+                        new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(ParentWnd.libraryWindow._f1363_),
+                        new ManageDataBase.ManageProductDataBase.GetLibsDelegate(ParentWnd.libraryWindow._f1351_),
                         ParentWnd._f1456_(this._fdac_),
                         true,
                         ParentWnd._f11f2_,
@@ -615,7 +615,7 @@ namespace FluidTools
                         ParentWnd._f1a2e_,
                         this._fdac_,
                         ParentWnd._f1aa9_._f2320_,
-                        ParentWnd._f14db_.StandardSymbolTree,
+                        ParentWnd.libraryWindow.StandardSymbolTree,
                         ParentWnd._f1aa9_._f147e_,
                         ParentWnd._f1aa9_._f233b_,
                         ParentWnd._f1aa9_._f233a_,
@@ -794,7 +794,7 @@ namespace FluidTools
 				_fe7d_(SharedResources.dpi_scale, new PointD(0, 0));
 			}
 
-            ParentWnd._f1dc2_();
+            ParentWnd.UpdateProjectTabs();
             ParentWnd._f1c87_();
 
             // The stopwatch drives the wheel throttling, so it has to be running before the first

@@ -82,7 +82,7 @@ namespace FluidTools
             try
             {
                 _f10c7_();
-                ParentWnd._f200e_(true);
+                ParentWnd.ResetDrawingTools(true);
                 ParentWnd._f1a9b_ = SharedResources._f334e_ = true;
                 ParentWnd._f1a9d_ = true;
                 _f10c3_();

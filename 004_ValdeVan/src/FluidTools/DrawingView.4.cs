@@ -1645,7 +1645,7 @@ namespace FluidTools
                     global_drawing_cache.Draw(graphics, 0, 0, default(RectangleD));
                   global_drawing_cache.Clear(true);
                 }
-                ParentWnd._f1def_();
+                ParentWnd.RepaintOverviewWindow();
               }
             }
             catch

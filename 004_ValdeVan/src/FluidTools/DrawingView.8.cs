@@ -100,7 +100,7 @@ namespace FluidTools
 				{
 					_f10e3_();	// to remove sel lines
 					_fdac_._f3012_();
-					ParentWnd._f14db_._f1430_();
+					ParentWnd.libraryWindow._f1430_();
 					InvalidateAllViews(true);
 					return;
 				}
@@ -2275,7 +2275,7 @@ namespace FluidTools
 									_fdac_._f3012_();
 							}
 						}
-						if (ParentWnd._f14db_._f136b_(_fdac_, ref changedProject) || changedProject != null)
+						if (ParentWnd.libraryWindow._f136b_(_fdac_, ref changedProject) || changedProject != null)
 						{
 							if (changedProject != null)
 								_fdac_.AttachProjectToLastUndo(changedProject, true);

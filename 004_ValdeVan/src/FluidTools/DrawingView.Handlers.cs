@@ -152,10 +152,10 @@ namespace FluidTools
 		private void ContextMenuRemoveAnchor_Click(object sender, EventArgs e) { RemoveAnchor_Click(sender, e); }
 		private void ContextMenuDeleteConnector_Click(object sender, EventArgs e) { RefreshViews_Click(sender, e); }
 
-		private void ContextMenuCut_Click(object sender, EventArgs e) { ParentWnd._f1d14_(_fdac_); }
-		private void ContextMenuCopy_Click(object sender, EventArgs e) { ParentWnd._f1d32_(_fdac_); }
+		private void ContextMenuCut_Click(object sender, EventArgs e) { ParentWnd.CutSelection(_fdac_); }
+		private void ContextMenuCopy_Click(object sender, EventArgs e) { ParentWnd.CopySelectionToClipboard(_fdac_); }
 		private void ContextMenuPaste_Click(object sender, EventArgs e) { ParentWnd._f143e_(sender, e); }
-		private void ContextMenuDelete_Click(object sender, EventArgs e) { ParentWnd._f1d17_(_fdac_); }
+		private void ContextMenuDelete_Click(object sender, EventArgs e) { ParentWnd.DeleteSelection(_fdac_); }
 		private void ContextMenuProperties_Click(object sender, EventArgs e) { ParentWnd.MenuItemProperties_Click(sender, e); }
 		private void ContextMenuGroup_Click(object sender, EventArgs e) { ParentWnd.MenuItemGroup_Click(sender, e); }
 		private void ContextMenuUngroup_Click(object sender, EventArgs e) { ParentWnd.MenuItemUngroup_Click(sender, e); }
@@ -178,7 +178,7 @@ namespace FluidTools
 		private void ContextMenuInsertParentSymbol_Click(object sender, EventArgs e) { _f11ea_(false); }
 		private void ContextMenuInsertSecondarySymbol_Click(object sender, EventArgs e) { _f11e9_(false); }
 		private void ContextMenuInsertSubSymbol_Click(object sender, EventArgs e) { _f11e6_(false); }
-		private void ContextMenuSplitGroup_Click(object sender, EventArgs e) { ParentWnd._f1e1e_(sender, e); }
+		private void ContextMenuSplitGroup_Click(object sender, EventArgs e) { ParentWnd.SplitObjects_Click(sender, e); }
 		private void ContextMenuGotoPage_Click(object sender, EventArgs e) { }
 
 		// The line menu: straight or orthogonal routing is the lines' _f3525_ flag (the property dialog's "straight

@@ -64,7 +64,7 @@ namespace FluidTools
 		// FTView.2.cs: edit state and commands on the selection.
 		public void _f10e3_() { ResetEditState(); }
 		public void _f10e5_(object sender, System.Windows.Forms.KeyEventArgs e) { View_KeyDown(sender, e); }
-		public bool _f10f5_(_f10f4_ type) { return AlignSelectedObjects(type); }
+		public bool AlignSelection(_f10f4_ type) { return AlignSelectedObjects(type); }
 		public bool _f10fd_(double deg) { return RotateSelectedObjects(deg); }
 		public bool _f1100_(double scale_x, double scale_y) { return MirrorSelectedObjects(scale_x, scale_y); }
 		public bool _f1106_(bool testonly) { return Uncluster(testonly); }

@@ -52,7 +52,7 @@ namespace FluidTools
                 // after the user answers Yes to the new update message.
                 if (_checkForUpdate.Invoke(false, false, out checkForUpdateOnly, out updateSuccessfull))
                 {
-                    if (MainFrame._f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion.ToString(), System.Windows.Forms.MessageBoxButtons.YesNo, false) == DialogResult.Yes)
+                    if (MainFrame.ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion.ToString(), System.Windows.Forms.MessageBoxButtons.YesNo, false) == DialogResult.Yes)
                     {
                         _checkForUpdate.Invoke(true, true, out checkForUpdateOnly, out updateSuccessfull);
                     }

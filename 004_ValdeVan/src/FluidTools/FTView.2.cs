@@ -24,11 +24,11 @@ namespace FluidTools
 			{
 				_fdac_._f3301_();
 
-				this.ParentWnd._f1ada_();
+				this.ParentWnd.SelectActiveWindowTab();
 				this.ParentWnd._f1b6d_();
 				this.ParentWnd._f1aeb_();
 
-				this.ParentWnd._f1def_( true);
+				this.ParentWnd.RepaintOverviewWindow( true);
 
 				GalriVia.FTProject project = this.ParentWnd._f1456_( _fdac_);
 
@@ -181,7 +181,7 @@ namespace FluidTools
 
 			if( e.KeyCode == System.Windows.Forms.Keys.Delete)
 			{
-				this.ParentWnd._f1d17_( _fdac_);
+				this.ParentWnd.DeleteSelection( _fdac_);
 				return;
 			}
 		}
@@ -650,7 +650,7 @@ namespace FluidTools
 		//</summary>
 		public void ActivateCircuitView( GalriVia.FTCircuit circ)
 		{
-			foreach( DrawingView fw in ParentWnd._f1a42_)
+			foreach( DrawingView fw in ParentWnd.DrawingViews)
 			{
 				// An existing plain view of the circuit is preferred. Failing that, this view or a
 				// newly opened one is switched to mode _e47_.
@@ -667,7 +667,7 @@ namespace FluidTools
 
 				if( circ != _fdac_)
 				{
-					fw = ParentWnd._f1d68_( circ.file_name, out _, true, false, null);
+					fw = ParentWnd.OpenDocument( circ.file_name, out _, true, false, null);
 				}
 
 				if( fw != null && fw._fdac_ == circ)
@@ -796,7 +796,7 @@ namespace FluidTools
 
 			if (this.ParentWnd != null && this.ParentWnd != null)
 			{
-				this.ParentWnd._f1def_();
+				this.ParentWnd.RepaintOverviewWindow();
 			}
 		}
 

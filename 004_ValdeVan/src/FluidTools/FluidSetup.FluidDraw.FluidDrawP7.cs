@@ -202,8 +202,8 @@ namespace FluidTools
                     catch
                     {
                     }
-                    // If _f1d33_ refuses, the window stays open and the flag is reset.
-                    if (!ParentWnd._f1d33_(this))
+                    // If AskToSaveBeforeClose refuses, the window stays open and the flag is reset.
+                    if (!ParentWnd.AskToSaveBeforeClose(this))
                     {
                         _ff66_ = false;
                         e.Cancel = true;
@@ -237,14 +237,14 @@ namespace FluidTools
                 }
                 // The window is removed before the count check below, so the last window sees a
                 // count of zero.
-                ParentWnd._f1a42_.Remove(this);
+                ParentWnd.DrawingViews.Remove(this);
                 ParentWnd._f1c87_();
-                ParentWnd._f1dc2_();
-                ParentWnd._f1def_(true);
+                ParentWnd.UpdateProjectTabs();
+                ParentWnd.RepaintOverviewWindow(true);
                 ParentWnd._f1aeb_();
                 _fdac_ = null;
                 _fdd0_ = null;
-                if (ParentWnd._f1a42_.Count < 1)
+                if (ParentWnd.DrawingViews.Count < 1)
                 {
                     ParentWnd._f1a61_();
                 }

@@ -2819,7 +2819,7 @@ namespace FluidTools
 							if (string.IsNullOrEmpty(part.ident1) || part.ident1 == part.type)
 							{
 								string ident_info;
-								FTCircuit.ComponentList<FTComponent> components = mainFrame._f14db_.AssembleIdentCode(
+								FTCircuit.ComponentList<FTComponent> components = mainFrame.libraryWindow.AssembleIdentCode(
 									part.type, false, false, 1, null, out ident_info, true);
 								if (components != null)
 								{

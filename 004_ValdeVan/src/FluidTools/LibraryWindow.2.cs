@@ -500,7 +500,7 @@ namespace FluidTools
 
 		void _f1493_(object sender, EventArgs e)
 		{
-			mainFrame._f1e85_();
+			mainFrame.ToggleLibraryWindow();
 		}
 
 		void _f1496_(object sender, MouseEventArgs e)

@@ -406,7 +406,7 @@ namespace FluidTools
 			FTCircuit.ComponentList<FTComponent> components = _f1375_();
 			if (components.Count < 1)
 				return;
-			ParentWnd._f1ec5_(components, view._fdac_);
+			ParentWnd.AddMissingStandardAttributes(components, view._fdac_);
 			ParentWnd._f1a9f_ = !_f12e9_._f14_;
 			view._fe6e_(components, new Point(0, 0), 1d, _f12e9_._f4375_, object.ReferenceEquals(_f12e9_, StandardSymbolTree));
 		}

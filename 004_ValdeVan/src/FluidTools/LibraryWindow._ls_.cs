@@ -387,7 +387,7 @@ _ca9_
 				OpenCompPropsDlg	=	_f23f_.OpenCompPropsDlg,
 				_f1067_			=	_f23f_._f1067_,
 				_f1d12_					=	_f23f_._f1d12_,
-				_f1351_		=	_f23f_._f14db_._f1351_,
+				_f1351_		=	_f23f_.libraryWindow._f1351_,
 				CompanionDialogClosed		=	(x) => _f23f_._f1aa3_.Remove(x),
 				InvalidateAllViews		=	_f23f_.InvalidateAllViews,
 				UpdateAutomaticData				=	(prj_) => _f23f_.UpdateAutomaticData(prj_, null),

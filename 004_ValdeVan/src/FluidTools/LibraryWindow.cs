@@ -78,7 +78,7 @@ namespace FluidTools
                                 }
                             }
                             else if (!string.IsNullOrEmpty(project.file_name) && GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value)
-                                mainFrame._f215c_(project.file_name);
+                                mainFrame.ReleaseFileLock(project.file_name);
                         }
                         catch
                         {
@@ -357,7 +357,7 @@ namespace FluidTools
                 {
                     if (just_check)
                         return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
-                    if (mainFrame._f215c_(_f12e9_.file_name))
+                    if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
                     {
                         if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
                         {
@@ -386,9 +386,9 @@ namespace FluidTools
                 {
                     if (just_check)
                         return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
-                    // Locking happens only if _f215c_ succeeds. Otherwise _f215d_ is called and
+                    // Locking happens only if ReleaseFileLock succeeds. Otherwise _f215d_ is called and
                     // the result is false. Tab image index 0 marks the locked state.
-                    if (mainFrame._f215c_(_f12e9_.file_name))
+                    if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
                     {
                         _f12e9_._f14_ = true;
                         _f14a5_.SelectedTab.ImageIndex = 0;
@@ -842,7 +842,7 @@ namespace FluidTools
                     // drag with cloned components.
                     SetCapture(false);
                     FTCircuit.ComponentList<FTComponent> components = _f1375_();
-                    ParentWnd._f1ec5_(components, editor._fdac_);
+                    ParentWnd.AddMissingStandardAttributes(components, editor._fdac_);
                     if (SharedResources._f3369_(SharedResources._f3363_.CustomProductDataBase))
                     {
                         try

@@ -1605,7 +1605,7 @@ namespace FluidTools
                 // unwrapped into the same list type.
                 if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
                 {
-                    InsertFromDkiDlg mappingDialog = new InsertFromDkiDlg(null, databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, line._f34d1_?.MoName, mainFrame._f14db_, baseSignalName, mainFrame, null, circ, false);
+                    InsertFromDkiDlg mappingDialog = new InsertFromDkiDlg(null, databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, line._f34d1_?.MoName, mainFrame.libraryWindow, baseSignalName, mainFrame, null, circ, false);
                     if (mappingDialog.ShowDialog() == DialogResult.OK)
                     {
                         res_list = new List<XMLInOut.DkiDbStruct>();
@@ -1618,7 +1618,7 @@ namespace FluidTools
                 }
                 else 
                 {
-                    InsertFromDkiDialog searchDialog = new InsertFromDkiDialog(databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, null, mainFrame._f14db_, baseSignalName, mainFrame, null, circ);
+                    InsertFromDkiDialog searchDialog = new InsertFromDkiDialog(databases, filterCount, symbolName = line.DKI.sym_name != null ? line.DKI.sym_name : "", 0, number = textBoxPartNumber.Text, null, mainFrame.libraryWindow, baseSignalName, mainFrame, null, circ);
                     if (searchDialog.ShowDialog() == DialogResult.OK)
                     { 
                         res_list = searchDialog.res_list;

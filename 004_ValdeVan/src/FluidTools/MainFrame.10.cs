@@ -207,8 +207,8 @@ namespace FluidTools
 
                 _f1a93_.UpdateFileOverview(prj);
               }
-              foreach (FTProject project in _f14db_.GetProjects())
-                _f14db_.RedrawNetList();
+              foreach (FTProject project in libraryWindow.GetProjects())
+                libraryWindow.RedrawNetList();
             }
             catch
             {
@@ -228,7 +228,7 @@ namespace FluidTools
               if (_f1aca_ == null || tagCircuit != _f1aca_.Circuit)              
               {
                 bool new_file_created;
-                _f1d68_(tagCircuit.file_name, out new_file_created, false, false, prj);
+                OpenDocument(tagCircuit.file_name, out new_file_created, false, false, prj);
               }
             }
           }
@@ -408,7 +408,7 @@ namespace FluidTools
     {
       try
       {
-        foreach (ChildFrame form in _f1a42_)
+        foreach (ChildFrame form in DrawingViews)
         {
           if (form.Circuit != null && form.Circuit.ID == circuitId)
           {
@@ -502,7 +502,7 @@ namespace FluidTools
         // While either of these dialogs is open, key presses are not passed to the drawing.
         if (_f1a94_ != null && _f1a94_.IsOpen)
           return;
-        if (_f14db_ != null && _f14db_.IsOpen)
+        if (libraryWindow != null && libraryWindow.IsOpen)
           return;
         if (_f1aca_ != null)
         {
@@ -746,7 +746,7 @@ namespace FluidTools
         ChildFrame childFrame1 = null;
         FTCircuit ftCircuit = new FTCircuit(this._f132f_);
         childFrame1 = new ChildFrame(this, ftCircuit);
-        this._f1a42_.Add(childFrame1);
+        this.DrawingViews.Add(childFrame1);
         childFrame1.InitializeView();
         if (childFrame1.Circuit != null)
         {
@@ -1052,7 +1052,7 @@ namespace FluidTools
               if ((selection = circ.GetSelectedComponents(true, true)) != null)
               {
                 SetToClipboard(circ, selection, circ.DrawingLayers.Layers, circ.Factor, circ.Linked, circ.Extended, 0L);
-                foreach (ChildFrame form in _f1a42_)
+                foreach (ChildFrame form in DrawingViews)
                 {
                   form.ResetSelection();
                 }
@@ -1101,7 +1101,7 @@ namespace FluidTools
       {
         if (_f1a94_ != null && _f1a94_.IsOpen)
           return;
-        if (_f14db_ != null && _f14db_.IsOpen)
+        if (libraryWindow != null && libraryWindow.IsOpen)
           return;
         if (_f1aca_ != null)
         {

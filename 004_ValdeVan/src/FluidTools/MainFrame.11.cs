@@ -29,7 +29,7 @@ namespace FluidTools
         /// <summary>
         /// Löscht die selektierten Objekte des Schaltkreises und aktualisiert Verweise auf diese.
         /// </summary>
-        public void _f1d17_(GalriVia.FTCircuit circ)
+        public void DeleteSelection(GalriVia.FTCircuit circ)
         {
             // A null page is ignored, so every later step can assume a page is present.
             if (circ != null)
@@ -432,7 +432,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                _f1d17_(circ);
+                                DeleteSelection(circ);
                             }
                         }
                     }
@@ -635,8 +635,8 @@ namespace FluidTools
                                     string partno = null;
                                     // Only one or two fields are taken as a part number or
                                     // tag/description pair. Any other text is pasted as a whole.
-                                    if ((parts.Length == 1 && _f14db_._f13f5_(parts[0], "", ref partno)) ||
-                                      (parts.Length == 2 && _f14db_._f13f5_(parts[0], parts[1], ref partno)))
+                                    if ((parts.Length == 1 && libraryWindow._f13f5_(parts[0], "", ref partno)) ||
+                                      (parts.Length == 2 && libraryWindow._f13f5_(parts[0], parts[1], ref partno)))
                                     {
                                         // it's quiet obvious, that the clipboard contains a single partno or tag-/description combination
                                         string ident1 = parts[0];
@@ -650,7 +650,7 @@ namespace FluidTools
                                                 // When the catalogue gives an entry, it replaces the
                                                 // single entry with a clone. The list still holds
                                                 // one item, with both counters reset to 1.
-                                                clone = _f1e8b_(partno);
+                                                clone = FindDbEntryByPartNumber(partno);
                                                 if (clone != null)
                                                 {
                                                     dkiDbData.Remove(dkiDbStruct);
@@ -709,7 +709,7 @@ namespace FluidTools
                                             string answerId;
                                             Dictionary<string, FTCircuit.ComponentList<FTComponent>> tmpClipBrd;
                                             bool goto_std_paste;
-                                            if (_f14db_._f13ed_(filter, dkiDbStruct.ident1, dkiDbStruct.ident2, dkiDbStruct.partno, dkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, repair_uri, true, out answerId, out tmpClipBrd, out goto_std_paste)
+                                            if (libraryWindow._f13ed_(filter, dkiDbStruct.ident1, dkiDbStruct.ident2, dkiDbStruct.partno, dkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, repair_uri, true, out answerId, out tmpClipBrd, out goto_std_paste)
                                               && tmpClipBrd != null && tmpClipBrd.Count > 0)
                                             {
                                                 // Objects returned by the lookup take the place of
@@ -911,7 +911,7 @@ namespace FluidTools
                                     // one entry and one of them is under GlobalObjectsEntry.
                                     if (Project != null && Clipbrds.Count > 1 && Clipbrds.ContainsKey(GalriVia.PritaToCode.GlobalObjectsEntry))
                                     {
-                                        _f1d29_(pasteObjects, Clipbrds[GalriVia.PritaToCode.GlobalObjectsEntry], Project, prototypes);
+                                        RepointGlobalObjectReferences(pasteObjects, Clipbrds[GalriVia.PritaToCode.GlobalObjectsEntry], Project, prototypes);
                                     }
                                 }
                                 Dictionary<string, FTComponent> safe_new_designations = new Dictionary<string, FTComponent>();

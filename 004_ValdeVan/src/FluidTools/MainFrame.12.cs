@@ -188,10 +188,10 @@ namespace FluidTools {
         /// Collects distinct circuits from open windows and project circuits, skipping project
         /// circuits with the flag set; an exception returns the partial list.
         /// </summary>
-        public List<FTCircuit> _f1d48_() {
+        public List<FTCircuit> CollectAllCircuits() {
             List<FTCircuit> circs = new List<FTCircuit>();
             try {
-                foreach (DrawingView win in this._f1a42_) {
+                foreach (DrawingView win in this.DrawingViews) {
                     if (win._fdac_ != null && !circs.Contains(win._fdac_)) {
                         circs.Add(win._fdac_);
                     }
@@ -213,14 +213,14 @@ namespace FluidTools {
         /// Circuits that are open in windows but belong to no project are gathered into one
         /// temporary project added at the end of the list.
         /// </summary>
-        public List<FTProject> _f1d49_() {
+        public List<FTProject> GetAllProjects() {
             List<FTProject> prjs = new List<FTProject>();
             foreach (FTProject prj in this.Projects) {
                 prjs.Add(prj);
             }
             try {
                 FTProject prj_all = null;
-                foreach (DrawingView win in this._f1a42_) {
+                foreach (DrawingView win in this.DrawingViews) {
                     if (win._fdac_ != null && this._f1456_(win._fdac_) == null) {
                         if (prj_all == null) {
                             prj_all = new FTProject(new FTTreeNode(null));
@@ -241,8 +241,8 @@ namespace FluidTools {
         private bool _f1d4a_(FTCircuit f_circ, long skip_circ_id) {
             bool updated_any = false;
             try {
-                ArrayList update_arr = new ArrayList(this._f1a42_.Count);
-                foreach (DrawingView win in this._f1a42_) {
+                ArrayList update_arr = new ArrayList(this.DrawingViews.Count);
+                foreach (DrawingView win in this.DrawingViews) {
                     if (win._fdac_ != null && !update_arr.Contains(win._fdac_) && win._fdac_._f2eda_ != null && win._fdac_._f2eda_.file_name != null && string.Compare(f_circ.file_name, win._fdac_._f2eda_.file_name, true) == 0 && win._fdac_.ID != skip_circ_id) {
                         update_arr.Add(win._fdac_);
                     }
@@ -384,7 +384,7 @@ namespace FluidTools {
 
                     #region collecting circuits and projects array to reload
 
-                    foreach (DrawingView view in this._f1a42_) {
+                    foreach (DrawingView view in this.DrawingViews) {
                         // Without reload_all only views of the active window's circuit are
                         // collected; this dereferences the active window, so the call expects one
                         // to exist in that case.
@@ -506,11 +506,11 @@ namespace FluidTools {
                                             // the project tree is shown only when no active
                                             // circuit is reopened afterwards.
                                             if (this._f1dc5_(prj, true)) {
-                                                FTProject prj_reloaded = this._f1d9e_(prj.file_name, act_circ_file_name == null, true);
+                                                FTProject prj_reloaded = this.OpenProjectFile(prj.file_name, act_circ_file_name == null, true);
                                                 if (prj_reloaded != null && prj_reloaded._f4377_ != null && act_circ_file_name != null) {
                                                     FTCircuit act_circ = prj_reloaded.FindCircuit(act_circ_file_name);
                                                     if (act_circ != null) { // reopen circ of main graphic file too if it was opened
-                                                        this._f1d58_(act_circ, this._f1a93_._f2450_, true);
+                                                        this.ShowCircuitWindow(act_circ, this._f1a93_._f2450_, true);
                                                     }
                                                 }
                                             }
@@ -563,7 +563,7 @@ namespace FluidTools {
                                         List<_sc_> last_pos;
                                         // The file name is passed by ref, so the load may change
                                         // circ.file_name before it is reused below.
-                                        FTCircuit f_circ = this._fdea_(ref circ.file_name, out last_pos);
+                                        FTCircuit f_circ = this.LoadCircuitDocument(ref circ.file_name, out last_pos);
                                         if (f_circ != null) {
                                             circ._f2fb2_();
                                             circ._f3009_("~ActionReloadFile", false, false, -1L, false, false);
@@ -639,9 +639,9 @@ namespace FluidTools {
         #region editor window handling
 
         /// <summary>close all editor windows on specific file name, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
-        public bool _f1d56_(string file_name) {
+        public bool CloseEditorWindows(string file_name) {
             try {
-                DrawingView[] fr = this._f1ad1_(file_name);
+                DrawingView[] fr = this.FindWindowsByFileName(file_name);
                 if (fr != null && fr.Length > 0) {
                     foreach (DrawingView view in fr) {
                         // File names are compared upper-cased, so case differences on the file
@@ -661,14 +661,14 @@ namespace FluidTools {
                 }
             } catch {
             }
-            this._f215c_(file_name);
-            return (this._f1ad1_(file_name) == null);
+            this.ReleaseFileLock(file_name);
+            return (this.FindWindowsByFileName(file_name) == null);
         }
 
         /// <summary>close all editor windows on specific file name, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
-        public bool _f1d56_(FTCircuit circ) {
+        public bool CloseEditorWindows(FTCircuit circ) {
             try {
-                DrawingView[] fr = this._f1ad4_(circ);
+                DrawingView[] fr = this.FindWindowsByCircuit(circ);
                 if (fr != null && fr.Length > 0) {
                     foreach (DrawingView view in fr) {
                         view.Close();
@@ -676,14 +676,14 @@ namespace FluidTools {
                 }
             } catch {
             }
-            this._f215c_(circ.file_name);
-            return (this._f1ad4_(circ) == null);
+            this.ReleaseFileLock(circ.file_name);
+            return (this.FindWindowsByCircuit(circ) == null);
         }
 
         /// <summary>close all editor windows on specific file name except given one, returns true when all editor windows for given file name were successfully closed, returns true even when they are not open, returns false when any window remains open, you must remove file from \ref Projects array yourself</summary>
-        public bool _f1d56_(string file_name, FTCircuit except) {
+        public bool CloseEditorWindows(string file_name, FTCircuit except) {
             try {
-                DrawingView[] fr = this._f1ad1_(file_name);
+                DrawingView[] fr = this.FindWindowsByFileName(file_name);
                 if (fr != null && fr.Length > 0) {
                     foreach (DrawingView view in fr) {
                         if ((object)view._fdac_ != (object)except && view._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
@@ -693,8 +693,8 @@ namespace FluidTools {
                 }
             } catch {
             }
-            this._f215c_(file_name);
-            return (this._f1ad1_(file_name) == null);
+            this.ReleaseFileLock(file_name);
+            return (this.FindWindowsByFileName(file_name) == null);
         }
 
         private FTCircuit _f1d57_(FTCircuit o_circ) {
@@ -707,7 +707,7 @@ namespace FluidTools {
                 }
 
                 List<_sc_> last_pos;
-                FTCircuit f_circ = this._fdea_(ref o_circ.file_name, out last_pos);
+                FTCircuit f_circ = this.LoadCircuitDocument(ref o_circ.file_name, out last_pos);
                 if (f_circ == null || !prj.ReloadCircuit(o_circ, f_circ, this._f132f_)) {
                     return null;
                 }
@@ -721,7 +721,7 @@ namespace FluidTools {
         }
 
         /// <summary>show new circuit editor window, for evaluation mode use provided last edited position as a base for adding position offset (pass 0 for use of the current setup only), returns created drawing frame reference for further use in clients code (usable for function _f1d84_())</summary>
-        public DrawingView _f1d58_(FTCircuit o_circ, long last_edit_pos, bool show_messages) {
+        public DrawingView ShowCircuitWindow(FTCircuit o_circ, long last_edit_pos, bool show_messages) {
             try {
                 string name = o_circ.file_name;
                 // For a remote circuit, o_circ is replaced by the downloaded copy, while name
@@ -756,7 +756,7 @@ namespace FluidTools {
                 DrawingView found_view = null;
                 try {
                     // first find already existing view and set correct lateral position
-                    foreach (DrawingView view in this._f1a42_) {
+                    foreach (DrawingView view in this.DrawingViews) {
                         // An existing window counts as a match only with the same circuit object
                         // and the same last edit position; the last match found is returned.
                         if ((object)view._fdac_ == (object)o_circ && view._fdd4_ == last_edit_pos) {
@@ -779,7 +779,7 @@ namespace FluidTools {
                                 if ((object)circ == (object)o_circ) {
                                     DrawingView view = new DrawingView(this, circ);
                                     if (view._fdac_ != null) {
-                                        this._f1a42_.Add(view);
+                                        this.DrawingViews.Add(view);
                                         view.SetCaption();
                                         if (this._f1aa9_._f25a7_ && view._fdb9_) {
                                             view.FitToWindow(1d);

@@ -70,18 +70,18 @@ namespace FluidTools {
             return null;
         }
 
-        public FTCircuit _fdea_(string file_name) {
+        public FTCircuit LoadCircuitDocument(string file_name) {
             List<_sc_> items = new List<_sc_>();
             // The ref and out results of the full overload are discarded here, and the pre-made
             // list is overwritten.
-            return _fdea_(ref file_name, out items);
+            return LoadCircuitDocument(ref file_name, out items);
         }
 
         enum DocumentFormat {
             CIRC, DXF, CT, BITMAP, XML, TXT, HTML
         }
 
-        private FTCircuit _fdea_(ref string file_name, out List<_sc_> items) {
+        private FTCircuit LoadCircuitDocument(ref string file_name, out List<_sc_> items) {
             items = null;
 
             XMLInOut xml = new XMLInOut(_f132f_);
@@ -145,8 +145,8 @@ namespace FluidTools {
                     // The previous file name is passed to the reader together with the new one; it
                     // is empty when no project is current.
                     string file_name_old = _f1a5f_ != null ? _f1a5f_.file_name : String.Empty;
-                    _f14db_.FillSymLibGraphics();
-                    circuit = xml._f4a0d_(file_name, file_name_old, _f14db_.sym_lib_graphics, false, null);
+                    libraryWindow.FillSymLibGraphics();
+                    circuit = xml._f4a0d_(file_name, file_name_old, libraryWindow.sym_lib_graphics, false, null);
                     if (circuit != null) {
                         _f2160_(file_name, false);
                         loaded = true;
@@ -284,11 +284,11 @@ namespace FluidTools {
         /// <param name="show_read_only_warning">True, to show message boxes with information about unsupported features.</param>
         /// <param name="check_changed_file">True, to check if the associated project files have changed on disk.</param>
         /// <returns>Returns a reference to the opened or activated document window, or null, if the operation failed.</returns>
-        public DrawingView _f1d68_(string file_name, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
-            return _f1d68_(file_name, 0, out _f10c4_, show_read_only_warning, check_changed_file, project);
+        public DrawingView OpenDocument(string file_name, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
+            return OpenDocument(file_name, 0, out _f10c4_, show_read_only_warning, check_changed_file, project);
         }
 
-        public DrawingView _f1d68_(string file_name, int _f229f_, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
+        public DrawingView OpenDocument(string file_name, int _f229f_, out bool _f10c4_, bool show_read_only_warning, bool check_changed_file, FTProject project = null) {
 
             _f10c4_ = false;
             DrawingView result_form = null;
@@ -306,7 +306,7 @@ namespace FluidTools {
                 }
 
                 // Check, if document is already open
-                foreach (DrawingView form in _f1a42_) {
+                foreach (DrawingView form in DrawingViews) {
                     // File names are compared case-insensitively, matching Windows file system
                     // behaviour.
                     if (form._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
@@ -360,7 +360,7 @@ namespace FluidTools {
                                     DrawingView g1 = new DrawingView(this, c);
                                     if (g1 != null && g1._fdac_ != null) {
 
-                                        _f1a42_.Add(g1);
+                                        DrawingViews.Add(g1);
 
                                         g1.SetCaption();
                                         g1._fe73_();
@@ -440,7 +440,7 @@ namespace FluidTools {
                                 // Project files are loaded instead of opened as a page; the method
                                 // returns null on this path, so a null result here does not mean
                                 // failure.
-                                FTProject p = _f1d9e_(file_name, ext != "." + GalriVia._c236_._f4055_, true);
+                                FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia._c236_._f4055_, true);
                                 if (p != null && p._f4377_ != null) {
 
                                     show_read_only_warning = false;
@@ -457,18 +457,18 @@ namespace FluidTools {
 
                                         if (!CompanyPage && _f1a5f_ != null && _f1a5f_.file_name == project_file) {
 
-                                            _f1d97_(_f1a5f_);
+                                            DeleteProjectFile(_f1a5f_);
                                             _f1d91_(_f1a5f_);
                                         }
 
                                         _f1d74_(_f1a5f_);
-                                        _f1dc2_();
+                                        UpdateProjectTabs();
                                     }
 
                                     return null;
                                 }
                             }
-                            else if (ext == ".LIB" && _f14db_._f1352_(file_name) != null) {
+                            else if (ext == ".LIB" && libraryWindow._f1352_(file_name) != null) {
                                 show_read_only_warning = false;
                                 return null;
                             }
@@ -483,7 +483,7 @@ namespace FluidTools {
                     // The loader runs through _f1b88_ with its arguments in an array; the file
                     // name and item list are read back from the same array slots afterwards,
                     // because the ref and out values come back there.
-                    object[] args = { new LoadFileDelegate(_fdea_), file_name, items };
+                    object[] args = { new LoadFileDelegate(LoadCircuitDocument), file_name, items };
                     cx = _f1b88_(args, false, false, "~TitleWaitWhileLoading") as FTCircuit;
 
                     file_name = args[1] as string;
@@ -517,7 +517,7 @@ namespace FluidTools {
                     DrawingView g1 = new DrawingView(this, cx);
                     if (g1._fdac_ != null) {
 
-                        _f1a42_.Add(g1);
+                        DrawingViews.Add(g1);
 
                         g1.SetCaption();
                         g1._fe73_();
@@ -590,7 +590,7 @@ namespace FluidTools {
                     // These two extensions are tried as projects only after page loading failed; a
                     // project that loads ends without the failure message.
                     if (ext == GalriVia._c236_._f403a_ || ext == GalriVia._c236_._f4060_) {
-                        FTProject p = _f1d9e_(file_name, true, true);
+                        FTProject p = OpenProjectFile(file_name, true, true);
                         if (p != null) {
                             return null;
                         }
@@ -629,7 +629,7 @@ namespace FluidTools {
             if (_f1a94_ != null) {
                 _f1a94_._f2455_(p);
             }
-            _f1dc2_();
+            UpdateProjectTabs();
         }
 
         private void _f1d6e_(string file_name) {
@@ -663,8 +663,8 @@ namespace FluidTools {
         /// </summary>
         /// <param name="Project">The project.</param>
         /// <returns>True, if the project may be edited.</returns>
-        public bool _f1d6f_(FTProject Project) {
-            return _f1d6f_(Project, null);
+        public bool IsEditAllowed(FTProject Project) {
+            return IsEditAllowed(Project, null);
         }
 
         /// <summary>
@@ -672,14 +672,14 @@ namespace FluidTools {
         /// </summary>
         /// <param name="circuit">The circuit.</param>
         /// <returns>True, if the circuit may be edited.</returns>
-        public bool _f1d6f_(FTCircuit circuit) {
-            return _f1d6f_(null, circuit);
+        public bool IsEditAllowed(FTCircuit circuit) {
+            return IsEditAllowed(null, circuit);
         }
 
         /// <summary>
         /// Checks, if a project or a circuit may be edited.
         /// </summary>
-        public bool _f1d6f_(FTProject Project, FTCircuit circuit, bool _f13e7_ = true) {
+        public bool IsEditAllowed(FTProject Project, FTCircuit circuit, bool _f13e7_ = true) {
             return true;
         }
 
@@ -706,7 +706,7 @@ namespace FluidTools {
                 FTProject Project = _f1a5f_;
                 if (Project != null && Project._f4377_ != null) {
 
-                    if (!_f1d6f_(Project)) {
+                    if (!IsEditAllowed(Project)) {
                         return;
                     }
 
@@ -737,7 +737,7 @@ namespace FluidTools {
                 // Files the project already contains are skipped. A file open in a window is added
                 // as that window's circuit, not read again.
                 if (!Project._f2e71_(file_name, false)) {
-                    DrawingView[] _forms_ = _f1ad1_(file_name);
+                    DrawingView[] _forms_ = FindWindowsByFileName(file_name);
                     if (_forms_ != null && _forms_[0]._fdac_ != null) {
                         if (Node.AddCircuitToTree(_forms_[0]._fdac_)) {
                             Project._f43bb_(Node, _f132f_);
@@ -783,7 +783,7 @@ namespace FluidTools {
             }
         }
 
-        public void _f1d76_(string[] files, FTProject Project, FTTreeNode node, int insert_before) {
+        public void AddFilesToProject(string[] files, FTProject Project, FTTreeNode node, int insert_before) {
             try {
                 foreach (string file_name in files) {
                     // One file failing the check cancels the whole batch before anything is added.
@@ -793,19 +793,19 @@ namespace FluidTools {
                 }
 
                 bool update = false;
-                object[] args = { new AddProjectDelegate(_f1d76_), files, Project, node, insert_before, update };
+                object[] args = { new AddProjectDelegate(AddFilesToProject), files, Project, node, insert_before, update };
                 if ((bool)_f1b88_(args, false, false, "~TitleWaitWhileLoading")) {
 
                     Project._f2f49_ = true;
                     _f1a93_._f1d74_(Project);
-                    _f1dc2_();
+                    UpdateProjectTabs();
                     _f1aeb_();
                 }
             }
             catch { }
         }
 
-        private bool _f1d76_(string[] files, FTProject Project, FTTreeNode node, int insert_before, bool update) {
+        private bool AddFilesToProject(string[] files, FTProject Project, FTTreeNode node, int insert_before, bool update) {
             // The lock keeps concurrent batch additions from changing the project tree at once.
             lock (_f1d75_) {
                 foreach (string file_name in files) {
@@ -830,8 +830,8 @@ namespace FluidTools {
                         if (!node._f4365_(file_name, false, null)) {
                             FTTreeNode folder = _f1dd0_(Project, node, Path.GetFileName(file_name));
                             if (folder != null) {
-                                _f1d76_(System.IO.Directory.GetFiles(file_name), Project, folder, 0, update);
-                                _f1d76_(System.IO.Directory.GetDirectories(file_name), Project, folder, 0, update);
+                                AddFilesToProject(System.IO.Directory.GetFiles(file_name), Project, folder, 0, update);
+                                AddFilesToProject(System.IO.Directory.GetDirectories(file_name), Project, folder, 0, update);
                                 update = true;
                             }
                         }
@@ -849,7 +849,7 @@ namespace FluidTools {
                     return;
                 }
 
-                if (!_f1d6f_(Project)) {
+                if (!IsEditAllowed(Project)) {
                     return;
                 }
                 // A circuit from another folder is moved only if no element with its description
@@ -875,7 +875,7 @@ namespace FluidTools {
 
                 Project._f2f49_ = true;
                 _f1a93_._f1d74_(Project);
-                _f1dc2_();
+                UpdateProjectTabs();
                 _f1aeb_();
             }
             catch { }
@@ -893,7 +893,7 @@ namespace FluidTools {
                     return;
                 }
 
-                if (!_f1d6f_(Project)) {
+                if (!IsEditAllowed(Project)) {
                     return;
                 }
 
@@ -936,7 +936,7 @@ namespace FluidTools {
 
                 Project._f2f49_ = true;
                 _f1a93_._f1d74_(Project);
-                _f1dc2_();
+                UpdateProjectTabs();
                 _f1aeb_();
             }
             catch { }
@@ -948,7 +948,7 @@ namespace FluidTools {
                     return;
                 }
 
-                if (!_f1d6f_(Project)) {
+                if (!IsEditAllowed(Project)) {
                     return;
                 }
 
@@ -996,7 +996,7 @@ namespace FluidTools {
 
                                 System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageDescriptionExistsEnterNewDescription"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
-                                _f1e87_(circ, null);
+                                EditCircuitDescription(circ, null);
                             }
 
                             update = true;
@@ -1005,7 +1005,7 @@ namespace FluidTools {
                     if (update) {
                         Project._f2f49_ = true;
                         _f1a93_._f1d74_(Project);
-                        _f1dc2_();
+                        UpdateProjectTabs();
                         _f1aeb_();
                     }
                 }

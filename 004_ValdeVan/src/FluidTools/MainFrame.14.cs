@@ -61,7 +61,7 @@ namespace FluidTools
                     if (generate.UserSelection == ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog.SelectionResult.Edit)
                     {
                         // Project Templates-Eintrag öffnen
-                        GalriVia.FTProject new_prj = _f1d9e_(file_name, true);
+                        GalriVia.FTProject new_prj = OpenProjectFile(file_name, true);
                         if (new_prj == null)
                             _f1d6e_(file_name);
                         return;
@@ -85,7 +85,7 @@ namespace FluidTools
                         }
 
                         // Create new project
-                        GalriVia.FTProject new_prj = this._f1d9e_(file_name, false);
+                        GalriVia.FTProject new_prj = this.OpenProjectFile(file_name, false);
                         if (new_prj != null)
                         {
                             bool bReplaceProject = _f1aa9_._f2583_;
@@ -102,14 +102,14 @@ namespace FluidTools
                                 // aktuelles Projekt schließen, es wird ersetzt
                                 if ( !bReplaceProject && (_f1a5f_ != null) && (_f1a5f_.file_name == sCurrentProjectFileName) )
                                 {
-                                    _f1d97_( _f1a5f_ );
+                                    DeleteProjectFile( _f1a5f_ );
                                     _f1d91_( _f1a5f_ );
                                     _f1a5f_._f2f49_ = true;
                                 }
 
                                 _f1d74_( _f1a5f_ );
 
-                                this._f1dc2_();
+                                this.UpdateProjectTabs();
                             }
                         }
                     }
@@ -121,7 +121,7 @@ namespace FluidTools
         /// <summary>
         /// Delete file in prj
         /// </summary>
-        private void _f1d97_(GalriVia.FTProject prj)
+        private void DeleteProjectFile(GalriVia.FTProject prj)
         {
             if (File.Exists(prj.file_name))
             {
@@ -133,9 +133,9 @@ namespace FluidTools
                 // The file is removed from the lists only if the delete really succeeded; a failed
                 // delete is ignored silently.
                 if (!File.Exists(prj.file_name))
-                    _f215c_(prj.file_name);
+                    ReleaseFileLock(prj.file_name);
                 _f1d74_(prj);
-                this._f1dc2_();
+                this.UpdateProjectTabs();
             }
         }
 
@@ -152,7 +152,7 @@ namespace FluidTools
                     _f488a_ = this._f1d60_,
                 };
 
-                GalriVia.FTProject prj = xml.XMLReadProject(filename, circuits, _f14db_.sym_lib_graphics, new GalriVia._c258_.SetProgressBarValueDelegate(this._fd01_), false);
+                GalriVia.FTProject prj = xml.XMLReadProject(filename, circuits, libraryWindow.sym_lib_graphics, new GalriVia._c258_.SetProgressBarValueDelegate(this._fd01_), false);
                 if (prj == null)
                 {
                     prj = GalriVia._c231_._f3f46_(filename, this._f132f_, _f1aa9_._f231b_, new GalriVia._c258_.SetProgressBarValueDelegate(this._fd01_));
@@ -227,15 +227,15 @@ namespace FluidTools
             {
                 obj = (GalriVia.FTProject)e.Result;
                 // Both project views are refreshed with the checked project, and then _f13fd_ is
-                // called on _f14db_.
+                // called on libraryWindow.
                 if (this._f1a93_ != null)
                     this._f1a93_._f1d74_(obj);
                 if (this._f1a94_ != null)
                     this._f1a94_._f1d74_(obj);
 
-                if (_f14db_ != null)
+                if (libraryWindow != null)
                 {
-                    _f14db_._f13fd_();
+                    libraryWindow._f13fd_();
                 }
             }
             catch { }
@@ -244,7 +244,7 @@ namespace FluidTools
         /// <summary>
         /// Load a project ( as a new schematic)
         /// </summary>
-        private GalriVia.FTProject _f1d9e_(string file_name, bool open_first_page, bool save_lru = true)
+        private GalriVia.FTProject OpenProjectFile(string file_name, bool open_first_page, bool save_lru = true)
         {
             GalriVia.FTProject prj = null;
             
@@ -269,7 +269,7 @@ namespace FluidTools
                         {
                             if (p._f4377_ != null)
                             {
-                                foreach (var c in this._f1a42_)
+                                foreach (var c in this.DrawingViews)
                                     if (c != this._f1aca_ && c._fdac_ != null && p._f2e71_(c._fdac_))
                                         lClickedFilenames.Add( c._fdac_._f2ed1_ );
 
@@ -295,7 +295,7 @@ namespace FluidTools
                 List<FTCircuit> circuitsList = new List<FTCircuit>();
                 // Circuits already shown in views are passed to the reader, each only once, and
                 // only those for which _f1456_ returns null.
-                foreach (var r in _f1a42_)
+                foreach (var r in DrawingViews)
                     if (!circuitsList.Contains(r._fdac_) && _f1456_( r._fdac_) == null)
                         circuitsList.Add(r._fdac_);
 
@@ -303,7 +303,7 @@ namespace FluidTools
 
                 try
                 {
-                    this._f14db_.FillSymLibGraphics();
+                    this.libraryWindow.FillSymLibGraphics();
 
                     this.loadedProject = null;
 
@@ -320,7 +320,7 @@ namespace FluidTools
                             // The progress callback is clamped to 100 before it reaches the
                             // dialog, so a reader that reports more than 100 cannot push the bar
                             // past its end.
-                            this.loadedProject = xml.XMLReadProject(file_name, circuits, this._f14db_.sym_lib_graphics, n => dlg.ProgressPosition = Math.Min(100, n), false);
+                            this.loadedProject = xml.XMLReadProject(file_name, circuits, this.libraryWindow.sym_lib_graphics, n => dlg.ProgressPosition = Math.Min(100, n), false);
                             if (this.loadedProject == null)
                             {
                                 // When the XML reader returns no project, a second reader is tried
@@ -381,7 +381,7 @@ namespace FluidTools
                             {
                                 if (namedTopLevelFolder.AllCircuits.Count > 0)
                                 {
-                                    this._f14db_._f1352_(namedTopLevelFolder, prj.file_name, true);
+                                    this.libraryWindow._f1352_(namedTopLevelFolder, prj.file_name, true);
                                 }
                                 this._f1a61_();
                             } catch { }
@@ -546,7 +546,7 @@ namespace FluidTools
                             }
                         }
 
-                        this._f1dc2_();
+                        this.UpdateProjectTabs();
 
                         // Reopen circuits that were open before
                         foreach (string s in lClickedFilenames)
@@ -560,7 +560,7 @@ namespace FluidTools
 
                                     // Only the first circuit whose name matches is reopened for
                                     // each remembered name.
-                                    this._f1d58_(c, this._f1a93_._f2450_);
+                                    this.ShowCircuitWindow(c, this._f1a93_._f2450_);
                                     break;
                                 }
                             }
@@ -577,7 +577,7 @@ namespace FluidTools
                                 if( (prj != null) && ( prj._f4377_ != null) )
                                 {
                                     // Circuit is already open
-                                    foreach( var c in this._f1a42_ )
+                                    foreach( var c in this.DrawingViews )
                                         if( (c._fdac_ != null) && prj._f2e71_(c._fdac_) )
                                         {
                                             opened = true;
@@ -595,7 +595,7 @@ namespace FluidTools
                                             if (c._f2db1_ || c._f2daf_)
                                                 continue;
 
-                                            this._f1d58_(c, this._f1a93_._f2450_);
+                                            this.ShowCircuitWindow(c, this._f1a93_._f2450_);
                                             break;
                                         }
                                     }
@@ -668,8 +668,8 @@ namespace FluidTools
                             this._f1a93_._f1d74_(prj);
                         if (_f1a94_ != null)
                             this._f1a94_._f1d74_(prj);
-                        if (_f14db_ != null)
-                            _f14db_._f13fd_();
+                        if (libraryWindow != null)
+                            libraryWindow._f13fd_();
                     }
                     // The flag is cleared after a successful check as well as after a cancelled
                     // one.

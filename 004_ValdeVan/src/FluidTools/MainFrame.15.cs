@@ -506,9 +506,9 @@ namespace FluidTools
 						
 						// The tab Tag holds the window ID. If no window has that ID, the window is
 						// looked up by the file name kept in ToolTipText.
-						DrawingView circuitWindow = this._f1ad0_((long)tp.Tag);
+						DrawingView circuitWindow = this.FindWindowByUniqueId((long)tp.Tag);
 						if (circuitWindow == null)
-							circuitWindow = this._f1acf_(fileName);
+							circuitWindow = this.FindWindowByTitle(fileName);
 						if (circuitWindow == null)
 							break;
 						
@@ -563,9 +563,9 @@ namespace FluidTools
 						TabPage tp = this._f21ca_.TabPages[num];
 						string fileName = tp.ToolTipText;
 
-						DrawingView circuitWindow = this._f1ad0_((long)tp.Tag);
+						DrawingView circuitWindow = this.FindWindowByUniqueId((long)tp.Tag);
 						if (circuitWindow == null)
-							circuitWindow = this._f1acf_(fileName);
+							circuitWindow = this.FindWindowByTitle(fileName);
 						if (circuitWindow == null)
 							break;
 
@@ -577,7 +577,7 @@ namespace FluidTools
 			catch { }
 		}
 		
-		public void _f1dc2_()
+		public void UpdateProjectTabs()
 		{
 			// Suspend Layout dulu
 			try
@@ -595,7 +595,7 @@ namespace FluidTools
 				
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
-					foreach (DrawingView cinf in this._f1a42_)
+					foreach (DrawingView cinf in this.DrawingViews)
 					{
 						// Only windows whose circuit belongs to the current project get a tab.
 						if (_f1a5f_._f2e71_(cinf._fdac_)) // Hanya circuit yang ada di document, yang ditampilkan
@@ -621,7 +621,7 @@ namespace FluidTools
 				}
 				
 				_f21ca_.ResumeLayout();
-				_f1ada_();
+				SelectActiveWindowTab();
 				_f1a92_ = false;
 				
 				//Fill the partslist string
@@ -691,7 +691,7 @@ namespace FluidTools
 
 			try
 			{
-				if (!_f1d6f_(prj, null, true))
+				if (!IsEditAllowed(prj, null, true))
 					return false;
 
 				int processid = prj._f1dc6_;
@@ -717,12 +717,12 @@ namespace FluidTools
 				if (singleCircuit != null || !ask_for_save || _f1dc8_(prj))
 				{
 					_f2162_(prj);
-					_f215c_(prj.file_name);
+					ReleaseFileLock(prj.file_name);
 
 					// To inform others...
-					// NOTE: _f1dc2_() refreshes all visible components in the TabPages
-					_f14db_._f135b_(prj);
-					_f1dc7_(prj);
+					// NOTE: UpdateProjectTabs() refreshes all visible components in the TabPages
+					libraryWindow._f135b_(prj);
+					CloseProjectWindows(prj);
 					prj.SetChangedFlag(null);
 					_f1a93_._f1dc5_(prj);
 					if (_f1a94_ != null)
@@ -730,7 +730,7 @@ namespace FluidTools
 
 					// The project is removed before the tabs are rebuilt, so its tabs disappear.
 					Projects.Remove(prj);
-					_f1dc2_();
+					UpdateProjectTabs();
 
 					if (Projects.Count < 1)
 					{
@@ -754,7 +754,7 @@ namespace FluidTools
 					if (singleCircuit != null)
 					{
 						// Yupz, handle it here
-						if (_f1d56_(singleCircuit))
+						if (CloseEditorWindows(singleCircuit))
 						{
 							try
 							{
@@ -781,7 +781,7 @@ namespace FluidTools
 								_f1a93_._f2455_(prj);
 								if (_f1a94_ != null)
 									_f1a94_._f2455_(prj);
-								_f1dc2_();
+								UpdateProjectTabs();
 							}
 						}
 					}
@@ -811,7 +811,7 @@ namespace FluidTools
 			return false;
 		}
 		
-		private void _f1dc7_(GalriVia.FTProject Project)
+		private void CloseProjectWindows(GalriVia.FTProject Project)
 		{
 			// Temukan untuk setiap graphics windows yg displaying stuff in project ini dan tutup!
 			try
@@ -821,7 +821,7 @@ namespace FluidTools
 				{
 					// A copy of the list is iterated because closing a window changes the original
 					// list.
-					foreach (DrawingView cg in new List<DrawingView>(_f1a42_))
+					foreach (DrawingView cg in new List<DrawingView>(DrawingViews))
 					{
 						if (Project._f2e71_(cg._fdac_))
 						{

@@ -48,13 +48,13 @@ namespace FluidTools
             {
                 foreach (GalriVia.FTProject project in Projects)
                 {
-                    // Only circuits shown in an editor of _f1a42_ and belonging to this project
+                    // Only circuits shown in an editor of DrawingViews and belonging to this project
                     // get refreshed here; the list is sized to the editor count since it can never
                     // hold more entries than that.
-                    var visibleCircuits = new List<GalriVia.FTCircuit>(_f1a42_.Count);
+                    var visibleCircuits = new List<GalriVia.FTCircuit>(DrawingViews.Count);
                     if (project._f4377_ != null)
                     {
-                        foreach (DrawingView editor in _f1a42_)
+                        foreach (DrawingView editor in DrawingViews)
                         {
                             if (!visibleCircuits.Contains(editor._fdac_)) // avoid multiple entries
                             {
@@ -559,14 +559,14 @@ namespace FluidTools
 
         /// <summary>
         /// Asks for a folder name until CreateFolder succeeds or the user cancels. Returns the new
-        /// folder, or null on cancel, on a null project or node, when _f1d6f_ refuses, or on any
+        /// folder, or null on cancel, on a null project or node, when IsEditAllowed refuses, or on any
         /// exception.
         /// </summary>
         public GalriVia.FTTreeNode AddFolder(GalriVia.FTProject Project, GalriVia.FTTreeNode node, string default_folder_name, bool update_treeview)
         {
             try
             {
-                if (!_f1d6f_(Project, null, true))
+                if (!IsEditAllowed(Project, null, true))
                     return null;
 
                 if (Project != null)
@@ -620,12 +620,12 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Adds a folder under node and returns it. Returns null when _f1d6f_ refuses or when the
+        /// Adds a folder under node and returns it. Returns null when IsEditAllowed refuses or when the
         /// name already exists under the node. The node must not be null.
         /// </summary>
         public GalriVia.FTTreeNode CreateFolder(GalriVia.FTProject Project, GalriVia.FTTreeNode node, string folderName)
         {
-            if (!_f1d6f_(Project, null, true))
+            if (!IsEditAllowed(Project, null, true))
                 return null;
 
             if (!node._f4365_(folderName, false, null))
@@ -696,7 +696,7 @@ namespace FluidTools
                 if (Project == null)
                     return;
 
-                if (!_f1d6f_(Project, null, true))
+                if (!IsEditAllowed(Project, null, true))
                     return; // failed
 
                 if (node != null)
@@ -713,11 +713,11 @@ namespace FluidTools
 
                     if (node.Parent != null)
                     {
-                        // Each circuit goes through _f1d56_ before its file is deleted. A failed
+                        // Each circuit goes through CloseEditorWindows before its file is deleted. A failed
                         // delete is ignored, so removing the node goes on.
                         foreach (GalriVia.FTCircuit circuit in node)
                         {
-                            _f1d56_(circuit.file_name);
+                            CloseEditorWindows(circuit.file_name);
 
                             try
                             {

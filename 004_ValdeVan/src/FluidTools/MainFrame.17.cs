@@ -56,7 +56,7 @@ namespace FluidTools
         // A circuit shown in several windows is listed once. A circuit is listed on its own only
         // if it has no project, or its project does not report itself through _f1e63_; the
         // project-level check below covers the rest.
-        foreach(DrawingView wnd in _f1a42_)
+        foreach(DrawingView wnd in DrawingViews)
           if(wnd._fdac_._f2f49_ && !wnd._fdac_._f14_ && !circuits_to_save.Contains(wnd._fdac_))
           {
             FTProject prj = _f1456_(wnd._fdac_);
@@ -80,11 +80,11 @@ namespace FluidTools
         _f1aa4_ = true;
 
         // close output window
-        if(_f14db_ != null)
+        if(libraryWindow != null)
         {
-          _f14db_.ClearIdentCodeCache();
-          _f14db_._f143b_();
-          _f14db_._f144f_();
+          libraryWindow.ClearIdentCodeCache();
+          libraryWindow._f143b_();
+          libraryWindow._f144f_();
         }
 
         // close all projects
@@ -92,7 +92,7 @@ namespace FluidTools
         {
           // Each project's file is registered in the LRU list as it is closed.
           this._f2162_(prj);
-          _f215c_(prj.file_name);
+          ReleaseFileLock(prj.file_name);
         }
 
         // write 'window.xml'
@@ -106,12 +106,12 @@ namespace FluidTools
               _f1aba_._f1ab4_.Add(prj.file_name);
 
           // write position of each window
-          _f1aba_._f22a0_ = new List<XMLInOut._se_>(_f1a42_.Count);
-          foreach(DrawingView wnd in _f1a42_)
+          _f1aba_._f22a0_ = new List<XMLInOut._se_>(DrawingViews.Count);
+          foreach(DrawingView wnd in DrawingViews)
           {
             // register the window position in the LRU list
             if(wnd._fdac_ != null)
-              _f215c_(wnd._fdac_.file_name);
+              ReleaseFileLock(wnd._fdac_.file_name);
 
             // save the window position information
             XMLInOut._se_ ww = new XMLInOut._se_();
@@ -219,46 +219,46 @@ namespace FluidTools
       catch { }
     }
 
-    public void _f1def_(bool force_repaint)
+    public void RepaintOverviewWindow(bool force_repaint)
     {
       // repaint the overview window
       try
       {
-        if (_f1a8a_ != null)
+        if (navigationPane != null)
         {
-          if(force_repaint) _f1a8a_._f242a_ = true;
-          _f1a8a_.Invalidate();
+          if(force_repaint) navigationPane._f242a_ = true;
+          navigationPane.Invalidate();
         }
       }
       catch { }
     }
-    public void _f1def_() { _f1def_(false); }
+    public void RepaintOverviewWindow() { RepaintOverviewWindow(false); }
 
     private void  MenuItemOverviewWindow_Click(object sender, System.EventArgs e)
     {
       // create the overview window if required
       try
       {
-        if(_f1a8a_ == null)
+        if(navigationPane == null)
         {
-          _f1a8a_ = new NavigationPane(this);
-          _f1a8a_.Show(this);
+          navigationPane = new NavigationPane(this);
+          navigationPane.Show(this);
         }
-        else if(_f1a8a_.Visible) _f1a8a_.Hide();
-        else _f1a8a_.Show(this);
+        else if(navigationPane.Visible) navigationPane.Hide();
+        else navigationPane.Show(this);
       }
       catch{}
       // The frame is refreshed even if showing or hiding the window failed.
       _f1aeb_();
     }
 
-    public void _f1df1_()
+    public void CloseOverviewWindow()
     {
       // close the overview window
-      try { _f1a8a_.Dispose(); }
+      try { navigationPane.Dispose(); }
       catch{}
       // The field is cleared even if Dispose throws, so the next toggle creates a new window.
-      _f1a8a_ = null;
+      navigationPane = null;
       _f1aeb_();
     }
 
@@ -271,7 +271,7 @@ namespace FluidTools
           if(cir != null)
           {
             // sheet must be closed for all windows showing the same circuit
-            DrawingView[] list = _f1a42_.ToArray();
+            DrawingView[] list = DrawingViews.ToArray();
             foreach(DrawingView wnd in list)
             if(wnd._fdac_ == cir) wnd.Close();
           }
@@ -284,13 +284,13 @@ namespace FluidTools
     {
       try
       {
-        foreach(DrawingView wnd in _f1a42_.ToArray())
+        foreach(DrawingView wnd in DrawingViews.ToArray())
           wnd.Close();
       }
       catch{}
     }
 
-    private void _f10f5_(DrawingView._f10f4_ type)
+    private void AlignSelection(DrawingView._f10f4_ type)
     {
       if (_f1aca_ != null)
       {
@@ -301,19 +301,19 @@ namespace FluidTools
         _f1aca_._fdac_._f2fb2_();
         try
         {
-          if (!_f1aca_._f10f5_(type)) _f1aca_._fdac_._f3012_();
+          if (!_f1aca_.AlignSelection(type)) _f1aca_._fdac_._f3012_();
           _f1aeb_();
         }
         catch { _f1aca_._fdac_._f3012_(); }
       }
     }
 
-    public void  MenuItemAlignLeft_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Left); }
-    public void  MenuItemAlignHCenter_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e50_); }
-    public void  MenuItemAlignRight_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Right); }
-    public void  MenuItemAlignTop_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Top); }
-    public void  MenuItemAlignVCenter_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_._e4f_); }
-    public void  MenuItemAlignBottom_Click(object sender, System.EventArgs e) { _f10f5_(DrawingView._f10f4_.Bottom); }
+    public void  MenuItemAlignLeft_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_.Left); }
+    public void  MenuItemAlignHCenter_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_._e50_); }
+    public void  MenuItemAlignRight_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_.Right); }
+    public void  MenuItemAlignTop_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_.Top); }
+    public void  MenuItemAlignVCenter_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_._e4f_); }
+    public void  MenuItemAlignBottom_Click(object sender, System.EventArgs e) { AlignSelection(DrawingView._f10f4_.Bottom); }
 
     public void MenuItemGroup_Click(object sender, System.EventArgs e)
     {
@@ -387,7 +387,7 @@ namespace FluidTools
             // Each removed page's file name is passed on.
             if (prj.CleanUpProject(remove_empty_pages, out removed_pages) && removed_pages != null)
               foreach (FTCircuit cir in removed_pages)
-                _f1d56_(cir.file_name);
+                CloseEditorWindows(cir.file_name);
           }
           catch { }
 
@@ -398,9 +398,9 @@ namespace FluidTools
       }
       catch { }
     }
-    public void _f1dfd_(object sender, System.EventArgs e) { _f1dfe_(false); }
+    public void _f1dfd_(object sender, System.EventArgs e) { ConfigureValveTerminal(false); }
 
-    private bool _f1dfe_(bool check_only)
+    private bool ConfigureValveTerminal(bool check_only)
     {
       // check if editable symbol
       try
@@ -413,12 +413,12 @@ namespace FluidTools
 
       // if the drawing could contain symbols that are not combined to groups, we ask to do it
       // this is required to prevent that symbols are mis-identified, if DKIs are missing
-      if (!check_only && _f1e06_(true))
+      if (!check_only && CombineSymbolGroups(true))
       {
         if (_fd00_(SharedResources.TransProg("~QuestionCombineSymbolsBeforeConfigure").Replace("|", Environment.NewLine), AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) != DialogResult.Yes)
           return false;
         // If grouping the symbols fails, configuring is aborted.
-        if (!_f1e06_(false)) return false;
+        if (!CombineSymbolGroups(false)) return false;
       }
 
       // get the required information for the valve terminal and update 
@@ -586,7 +586,7 @@ namespace FluidTools
     }
 
     #endregion
-    private NavigationPane _f1a8a_;
+    private NavigationPane navigationPane;
     public bool _f1aa4_;
   }
 }

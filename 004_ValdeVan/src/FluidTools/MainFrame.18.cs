@@ -12,7 +12,7 @@ namespace FluidTools
 {
 	public partial class MainFrame : Form
 	{
-        public bool _f1e06_(bool checkOnly)
+        public bool CombineSymbolGroups(bool checkOnly)
 		{
 			if (!SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
 			{
@@ -950,13 +950,13 @@ namespace FluidTools
 									foreach (var org in executed)
 									{
 										// A circuit whose flag _f3309_ is false is closed with
-										// stacking and then passed to _f1d56_ and ParkCircuit on the
+										// stacking and then passed to CloseEditorWindows and ParkCircuit on the
 										// project.
 										bool stack = org._f3309_ == false;
 										org._f3009_(menu_text, true, false, cir._f3005_, false, stack);
 										if (stack)
 										{
-											_f1d56_(org.file_name);
+											CloseEditorWindows(org.file_name);
 											prj.ParkCircuit(org);
 										}
                                     }

@@ -16,7 +16,7 @@ namespace FluidTools
         /// origin to its right edge, or null when none does. List order decides between overlapping
         /// clusters.
         /// </summary>
-        private static DistributePagesHelpers.PageClusters _f1e43_(List<DistributePagesHelpers.PageClusters> UserClusters, GalriVia.FTComponent comp)
+        private static DistributePagesHelpers.PageClusters FindUserCluster(List<DistributePagesHelpers.PageClusters> UserClusters, GalriVia.FTComponent comp)
 		{
 			foreach (DistributePagesHelpers.PageClusters cluster in UserClusters)
 			{
@@ -460,7 +460,7 @@ namespace FluidTools
 		/// Starts from the default paper and only moves to another when it is too small, or when a
 		/// smaller paper still fits. Returns the default when no paper in the list does better.
 		/// </summary>
-		private System.Drawing.Printing.PaperSize _f1e60_()
+		private System.Drawing.Printing.PaperSize ChoosePaperSize()
 		{
 			System.Drawing.Printing.PaperSize paper = _f21da_.DefaultPageSettings.PaperSize;
 			// Both paper limits are truncated to whole hundredths of an inch to match PaperSize
@@ -503,7 +503,7 @@ namespace FluidTools
 		/// and change flags are restored afterwards. Returns null on failure or cancel; print_circ
 		/// is remapped to the matching circuit in the copy only on success.
 		/// </summary>
-		private GalriVia.FTProject _f1e61_(GalriVia.FTProject Project, ref GalriVia.FTCircuit print_circ)
+		private GalriVia.FTProject CopyProjectForPrinting(GalriVia.FTProject Project, ref GalriVia.FTCircuit print_circ)
 		{
 			GalriVia.FTProject exp_prj = Project;
 			GalriVia.FTCircuit active_circ = print_circ;
@@ -687,7 +687,7 @@ namespace FluidTools
 
 				if (compressed_export && exp_prj != null)
 				{
-					exp_prj = _f1e61_(prj, ref single_print_circ);
+					exp_prj = CopyProjectForPrinting(prj, ref single_print_circ);
 					if (exp_prj == null) return;
 				}
 
@@ -745,9 +745,9 @@ namespace FluidTools
 							_f1a94_._f1d74_(prj);
 						}
 
-						if (_f14db_ != null)    // data base search pane
+						if (libraryWindow != null)    // data base search pane
 						{
-							_f14db_._f13fd_();
+							libraryWindow._f13fd_();
 						}
 
 						if (db_result != DialogResult.OK)

@@ -158,7 +158,7 @@ namespace FluidTools
                                     // current project. The project's last remembered window is
                                     // preferred, provided it is still in the open window list.
                                     if (_f1aca_ == null || !_cur_prj._f2e71_(_f1aca_._fdac_))
-                                        if (last_active_project_window.ContainsKey(_cur_prj) && _f1a42_.Contains(last_active_project_window[_cur_prj]))
+                                        if (last_active_project_window.ContainsKey(_cur_prj) && DrawingViews.Contains(last_active_project_window[_cur_prj]))
                                         {
                                             // Windows flagged by this field are left alone, so
                                             // their z-order and state are not touched.
@@ -178,7 +178,7 @@ namespace FluidTools
                                             // window showing a circuit of the project is used. The
                                             // loop stops at the first match even when that window
                                             // is flagged and not raised.
-                                            foreach (DrawingView wnd in _f1a42_)
+                                            foreach (DrawingView wnd in DrawingViews)
                                                 if (_cur_prj._f2e71_(wnd._fdac_))
                                                 {
                                                     if (wnd._fdb6_)
@@ -195,7 +195,7 @@ namespace FluidTools
                             // These refreshes run only after an actual change to another project
                             // that is in Projects. The call after the outer try always runs, even
                             // when the assignment was rejected.
-                            _f1dc2_();
+                            UpdateProjectTabs();
                             UpdateNestedProjectDocuments();
                         }
                 }
@@ -212,8 +212,8 @@ namespace FluidTools
         {
             try
             {
-                FTProject active = _f14db_._f135a_();
-                FTProject[] arr = _f14db_._f135f_();
+                FTProject active = libraryWindow._f135a_();
+                FTProject[] arr = libraryWindow._f135f_();
                 // Nested documents are shown only when the current project has a tree, its flag is
                 // set, and the active window shows one of its circuits. Otherwise every nested
                 // project document is closed.
@@ -221,7 +221,7 @@ namespace FluidTools
                 if (arr != null && arr.Length > 0)
                     foreach (FTProject p in arr)
                         if (!show || _cur_prj._f4377_._f4324_ != p._f4377_._f4324_)
-                            _f14db_._f135b_(p);
+                            libraryWindow._f135b_(p);
 
                 if (_cur_prj != null && show)
                 {
@@ -230,14 +230,14 @@ namespace FluidTools
                     // constant, so renaming that node breaks this lookup.
                     if (fn != null && fn.text == FTConst._ObjectsToBePlaced)
                     {
-                        if (!_f14db_._f1361_(fn))
-                            _f14db_._f1352_(fn, _cur_prj.file_name, true, false);  // Always show current active project
+                        if (!libraryWindow._f1361_(fn))
+                            libraryWindow._f1352_(fn, _cur_prj.file_name, true, false);  // Always show current active project
                     }
                 }
                 // The previously active nested project is reactivated last, because the closing
                 // and opening above may have moved activation.
                 if (active != null)
-                    _f14db_._f1360_(active);
+                    libraryWindow._f1360_(active);
             }
             catch { }
         }
@@ -257,7 +257,7 @@ namespace FluidTools
                     wnd._fdac_._f2ee8_ = (proj.StaticPosNo == null) ? null : proj.StaticPosNo._f5dcb_;  
                 }
                 UpdateNestedProjectDocuments();
-                _f1ae1_();
+                UpdateLayerControl();
             }
             catch { }
         }
@@ -609,7 +609,7 @@ namespace FluidTools
                             {
                                 if (update._f4b53_) // no in-app update possible, MSI installer only
                                 {
-                                    if (_f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false) == System.Windows.Forms.DialogResult.Yes)
+                                    if (ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false) == System.Windows.Forms.DialogResult.Yes)
                                     {
                                         // The application closes to run the installer only when
                                         // the installer file exists; otherwise nothing happens.
@@ -626,7 +626,7 @@ namespace FluidTools
                                 else if (!_f1a73_.IsBusy && _f1aa9_._f2328_ < 2)
                                 {
                                     // download ?
-                                    if (_f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false) == System.Windows.Forms.DialogResult.Yes)
+                                    if (ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false) == System.Windows.Forms.DialogResult.Yes)
                                         _f1a73_.DownloadUpdate();
                                 }
                             }
@@ -683,7 +683,7 @@ namespace FluidTools
                             if (GalriVia.Options._c1e9_.AutomaticUpdates.Value != 2)
                                 result = this._fd00_(SharedResources.TransProg("~MessageNewUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_.GetCurrentVersionString(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                             else
-                                result = _f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false);
+                                result = ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false);
                             if (result == System.Windows.Forms.DialogResult.Yes)
                             {
                                 if (File.Exists(e.Updater.Update._f4b4b_))
@@ -870,7 +870,7 @@ namespace FluidTools
                                 bool wasOpen;
                                 // Opens the circuit if needed. Text links are refreshed only when
                                 // the circuit was not open already.
-                                _f1d68_(fc.file_name, out wasOpen, true, false, p);
+                                OpenDocument(fc.file_name, out wasOpen, true, false, p);
                                 _f24b_(fc);
                                 if (!wasOpen)
                                     FTCircuit.UpdateTextLinks(fc, p, _f132f_);

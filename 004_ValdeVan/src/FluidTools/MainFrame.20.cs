@@ -532,29 +532,29 @@ namespace FluidTools
 
         private void MenuItemViewCompLib_Click(object sender, EventArgs e)
         {
-            _f1e85_();
+            ToggleLibraryWindow();
         }
 
-        public void _f1e85_()
+        public void ToggleLibraryWindow()
         {
             // When the library form sits in a docked panel, it toggles: showing it hides the
             // panel's sibling forms, and the toolbar buttons of that panel are checked to match
             // the button tied to it.
-            if (_f14db_.Parent is Panel)
+            if (libraryWindow.Parent is Panel)
             {
-                Panel panel = (Panel)_f14db_.Parent;
-                ToolStripButton btn = (ToolStripButton)_f14db_.Tag;
+                Panel panel = (Panel)libraryWindow.Parent;
+                ToolStripButton btn = (ToolStripButton)libraryWindow.Tag;
                 if (panel != null && btn != null && btn.Enabled)
                 {
-                    if (_f14db_.Visible)
+                    if (libraryWindow.Visible)
                     {
                         _f1d01_(0, panel);
                         btn.Checked = false;
                     }
                     else
                     {
-                        foreach (Form c in panel.Controls) if (c != _f14db_) c.Hide();
-                        _f14db_.Show();
+                        foreach (Form c in panel.Controls) if (c != libraryWindow) c.Hide();
+                        libraryWindow.Show();
                         if (panel == _f3cd_)
                         {
                             _f1d01_(_f1b6a_, panel);
@@ -573,9 +573,9 @@ namespace FluidTools
                 }
             }
             else if (MenuItemViewCompLib.Checked)
-                _f14db_.Hide();
+                libraryWindow.Hide();
             else
-                _f14db_.Show();
+                libraryWindow.Show();
             _f1aeb_();
         }
 
@@ -588,7 +588,7 @@ namespace FluidTools
         /// Edits a circuit's description and file name. A non-null name applies that name without
         /// showing the dialog. Returns true only when changes were applied.
         /// </summary>
-        public bool _f1e87_(FTCircuit circ, string _f17b8_)
+        public bool EditCircuitDescription(FTCircuit circ, string _f17b8_)
         {
             try
             {
@@ -627,7 +627,7 @@ namespace FluidTools
                                 if (!string.IsNullOrEmpty(old_name) && string.Compare(circ.file_name, old_name, true) != 0)
                                 {
                                     System.IO.File.Delete(old_name);
-                                    _f215c_(old_name);
+                                    ReleaseFileLock(old_name);
                                 }
 
                                 if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
@@ -636,7 +636,7 @@ namespace FluidTools
                                     XMLInOut xml_reader = new XMLInOut(_f132f_);
                                     prj._f2f49_ = true;
                                     _f1a93_._f1d74_(prj);
-                                    _f1dc2_();
+                                    UpdateProjectTabs();
                                 }
                             }
                             else
@@ -661,7 +661,7 @@ namespace FluidTools
                         _f1a93_._f1d74_(prj);
                         _f1aeb_();
                         if (_f1aca_ != null && circ == _f1aca_._fdac_) _f1c87_();
-                        _f1dc2_();
+                        UpdateProjectTabs();
                         return true;
                     }
                 }
@@ -678,7 +678,7 @@ namespace FluidTools
         /// start 7 with width 3 gives prefix + "007" + postfix. With the last flag set, only
         /// circuits in the same group as the start circuit are numbered.
         /// </summary>
-        public bool _f1e88_(GalriVia.FTProject prj, GalriVia.FTCircuit circ, string prefix, string postfix, int _f2168_, int _f2169_, bool _f22e9_)
+        public bool RenumberCircuits(GalriVia.FTProject prj, GalriVia.FTCircuit circ, string prefix, string postfix, int _f2168_, int _f2169_, bool _f22e9_)
         {
             try
             {
@@ -708,7 +708,7 @@ namespace FluidTools
                 _f1a93_._f1d74_(prj);
                 foreach (var c in prj._f4377_) _f1ce6_(c);
                 _f1aeb_();
-                _f1dc2_();
+                UpdateProjectTabs();
                 return true;
             }
             catch
@@ -740,7 +740,7 @@ namespace FluidTools
             return true;
         }
 
-        public XMLInOut.DkiDbStruct _f1e8b_(string partno)
+        public XMLInOut.DkiDbStruct FindDbEntryByPartNumber(string partno)
         {
             try
             {
@@ -759,7 +759,7 @@ namespace FluidTools
             return null;
         }
 
-        public XMLInOut.DkiDbStruct _f1e8c_(string type)
+        public XMLInOut.DkiDbStruct FindDbEntryByType(string type)
         {
             try
             {
@@ -777,12 +777,12 @@ namespace FluidTools
             return null;
         }
 
-        public string _f1e8d_(string type, bool dki_sym_if_available)
+        public string GetSymbolNameForType(string type, bool dki_sym_if_available)
         {
             try
             {
                 if (string.IsNullOrEmpty(type)) return null;
-                var dps = _f1e8c_(type);
+                var dps = FindDbEntryByType(type);
                 if (dps != null && dps.type == type)
                 {
                     // Returns the entry's own symbol when requested, otherwise the other symbol
@@ -817,13 +817,13 @@ namespace FluidTools
             }
         }
 
-        public void _f1e92_()
+        public void ClearRowCache()
         {
             lock (_f1e8e_)
                 _f1965_ = null;
         }
 
-        public static int _f1e93_()
+        public static int GetForegroundScreenIndex()
         {
             IntPtr hWnd = GetForegroundWindow();
             if (hWnd == IntPtr.Zero)
@@ -849,7 +849,7 @@ namespace FluidTools
         /// Opens the part picker for a component, or for a symbol name when no component is given.
         /// Returns true only when parts were chosen and placed at the mouse position.
         /// </summary>
-        public bool _f1e9c_(bool open_zallevia_db, bool _f1f49_, bool _f1f4a_, string sym_name, DrawingView _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
+        public bool OpenPartPicker(bool open_zallevia_db, bool _f1f49_, bool _f1f4a_, string sym_name, DrawingView _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
         {
             try
             {
@@ -900,7 +900,7 @@ namespace FluidTools
                             if (comp_for_if_names != null && comp_for_if_names.DKI != null && !string.IsNullOrEmpty(comp_for_if_names.DKI.part_nr))
                                 part_nr = comp_for_if_names.DKI.part_nr;
 
-                            SelectPartDialog req_part_no = new SelectPartDialog(_f1f49_, _f1f4a_, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
+                            SelectPartDialog req_part_no = new SelectPartDialog(_f1f49_, _f1f4a_, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, libraryWindow, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
                             ret = req_part_no.ShowDialog();
                             chosen_list = req_part_no.res_list;
                             map_data = req_part_no.mapping;
@@ -926,13 +926,13 @@ namespace FluidTools
 
                             InsertFromDkiDlg qrvctrl;
 
-                            qrvctrl = new InsertFromDkiDlg(_f1965_, reslist, act_idx_, sym_name, pneumatic_id, comp != null ? comp.DKI?.part_nr : null, comp != null ? (comp._f34d1_?.MoName) : null, _f14db_, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
+                            qrvctrl = new InsertFromDkiDlg(_f1965_, reslist, act_idx_, sym_name, pneumatic_id, comp != null ? comp.DKI?.part_nr : null, comp != null ? (comp._f34d1_?.MoName) : null, libraryWindow, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
 
                             if (!string.IsNullOrEmpty(_f195d_))
                             {
                                 qrvctrl._f195d_ = _f195d_;
                                 qrvctrl.StartPosition = FormStartPosition.Manual;
-                                qrvctrl._f195e_ = _f1e96_(_f1e93_(), default(Size));
+                                qrvctrl._f195e_ = _f1e96_(GetForegroundScreenIndex(), default(Size));
                                 // With a start text given, the picker opens off-screen and hidden
                                 // from the taskbar. The centered position is stored on the picker.
                                 qrvctrl.Location = new Point(-20000, -20000);
@@ -962,7 +962,7 @@ namespace FluidTools
                             double x = p.X / _f1acc_._fdb4_();
                             double y = p.Y / _f1acc_._fdb4_();
 
-                            _f1eb2_(circ, _f1acc_._fdd4_, x, y, zallevia_file, chosen_list, comp != null ? comp.ID : -1, map_data, _f1f49_, _f1f4a_, link_comp);
+                            InsertPartSymbols(circ, _f1acc_._fdd4_, x, y, zallevia_file, chosen_list, comp != null ? comp.ID : -1, map_data, _f1f49_, _f1f4a_, link_comp);
                             _f1acc_._f1002_(p);
                             return true;
                         }
@@ -985,7 +985,7 @@ namespace FluidTools
                     // list built below.
                     if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
                     {
-                        _f1e9c_(true, false, false, sym_name, _f1aca_, null, null);
+                        OpenPartPicker(true, false, false, sym_name, _f1aca_, null, null);
                         return;
                     }
 
@@ -999,7 +999,7 @@ namespace FluidTools
                     reslist.Add(new _c282_(null, _f229d_[zallevia_file]));
                     foreach (string type in _f1ab3_._f1aaf_) reslist.Add(new _c282_(type, null));
 
-                    InsertFromDkiDialog qrvctrl = new InsertFromDkiDialog(reslist.ToArray(), 0, sym_name, -1, null, null, _f14db_, zallevia_file, this, null, _f1aca_._fdac_);
+                    InsertFromDkiDialog qrvctrl = new InsertFromDkiDialog(reslist.ToArray(), 0, sym_name, -1, null, null, libraryWindow, zallevia_file, this, null, _f1aca_._fdac_);
 
                     if (qrvctrl.ShowDialog() == DialogResult.OK)
                     {

@@ -26,7 +26,7 @@ namespace FluidTools
         /// <param name="connect_to_reference">Set to true to connect the parent component to the reference component.</param>
         /// <param name="link_to_reference">Set to true to link all parent components to the reference component</param>
         /// <param name="link_comp">The optional linked child component of the reference component</param>
-        private void _f1eb2_(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut._c284_> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut._c284_, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
+        private void InsertPartSymbols(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut._c284_> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut._c284_, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
         {
             try
             {
@@ -201,7 +201,7 @@ namespace FluidTools
                                         FTComponent.ComponentGraphics._f3624_ v_align = FTComponent.ComponentGraphics._f3624_.Top;
                                         text_comp.GraphProps.extent.Width = 150;
                                         text_comp.GraphProps.extent.Height = 10;
-                                        string[] txts = _f1ec3_(main_symbol.DkiDbStruct, text_comp);
+                                        string[] txts = GetPartsListTextLink(main_symbol.DkiDbStruct, text_comp);
                                         text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(txts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0d, Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                         comps = new(1, circ.basic_unit);
                                         comps.Add(text_comp);
@@ -490,7 +490,7 @@ namespace FluidTools
                                                         }
                                                         catch { }
 
-                                                        _f1ebc_(comp, parent_parts, parent, child_links.ContainsKey(parent.ID) ? child_links[parent.ID] : null, false, circ, prj, updated);
+                                                        ConnectChildSymbol(comp, parent_parts, parent, child_links.ContainsKey(parent.ID) ? child_links[parent.ID] : null, false, circ, prj, updated);
                                                     }
                                                 }
                                             }
@@ -503,7 +503,7 @@ namespace FluidTools
                                                 if (connect_to_reference && reference_mapping != null)
                                                 {
                                                     string[] parent_parts = reference_mapping.ParentID.Split(new char[] { ':' });
-                                                    _f1ebc_(core_parent, parent_parts, comp, child_links.ContainsKey(core_parent.ID) ? child_links[core_parent.ID] : null, true, circ, prj, updated);
+                                                    ConnectChildSymbol(core_parent, parent_parts, comp, child_links.ContainsKey(core_parent.ID) ? child_links[core_parent.ID] : null, true, circ, prj, updated);
                                                     connect_to_reference = false;
                                                     core_parents[-1] = comp;
                                                 }
@@ -519,7 +519,7 @@ namespace FluidTools
                                                     }
                                                     // Otherwise the component becomes a child of the
                                                     // core parent. child_links collects these children
-                                                    // so that later port lookups in _f1ebc_ can search
+                                                    // so that later port lookups in ConnectChildSymbol can search
                                                     // them.
                                                     comp._f9de_ = core_parent.ID;
                                                     comp.CopyCatalogDataFrom(core_parent, true);
@@ -533,7 +533,7 @@ namespace FluidTools
                                 // Texts are merged with the browser parent only when one exists.
                                 if (texts.Count > 0 && parent_comp != null)
                                 {
-                                    _f1ec0_(ref row_height, all_inserted_comps_and_texts, ref parent_comp, browser_comp, text_format, comps, ref max_width, texts);
+                                    CreateSideElement(ref row_height, all_inserted_comps_and_texts, ref parent_comp, browser_comp, text_format, comps, ref max_width, texts);
                                 }
                                 // When texts are not kept, the matching attribute's _f3970_ link
                                 // on the owner is cleared. The break stops after the first text
@@ -662,7 +662,7 @@ namespace FluidTools
                         }
                     }
                 }
-                _f1ec5_(all_inserted_comps_and_texts, _f1aca_._fdac_);
+                AddMissingStandardAttributes(all_inserted_comps_and_texts, _f1aca_._fdac_);
                 try
                 {
                     foreach (FTComponent cc in all_inserted_comps_and_texts)
@@ -694,7 +694,7 @@ namespace FluidTools
 
                 // The final positions come from the cluster layout. The row positions set earlier
                 // only kept the clusters apart while they were measured.
-                _f1eb7_(offset_x, offset_y, inserted_clusters);
+                LayoutInsertedClusters(offset_x, offset_y, inserted_clusters);
                 circ._f3009_("~ActionInsertObjects", true, false, -1, false, false);
                 if (mapping_written)
                 {
@@ -705,7 +705,7 @@ namespace FluidTools
                 circ.SetChangedFlag();
                 foreach (FTCircuit changed in updated)
                 {
-                    // The circuits touched by port links in _f1ebc_ are marked changed here. circ
+                    // The circuits touched by port links in ConnectChildSymbol are marked changed here. circ
                     // and the mapping circuit are left out because they are handled above.
                     if (changed != circ && changed != mapping_circuit)
                     {
@@ -724,7 +724,7 @@ namespace FluidTools
         /// <param name="offset_x">Page X offset</param>
         /// <param name="offset_y">Page Y offset</param>
         /// <param name="inserted_clusters">The groups of inserted components</param>
-        private static void _f1eb7_(double offset_x, double offset_y, List<List<FTComponent>> inserted_clusters)
+        private static void LayoutInsertedClusters(double offset_x, double offset_y, List<List<FTComponent>> inserted_clusters)
         {
             try
             {
@@ -805,7 +805,7 @@ namespace FluidTools
         /// <param name="circ">The circuit</param>
         /// <param name="prj">The project</param>
         /// <param name="updated">The circuits that are changed</param>
-        private static void _f1ebc_(FTComponent comp, string[] parent_parts, FTComponent parent_comp, List<FTComponent> sec_comps, bool define_secondary_if_parent_exists, FTCircuit circ, FTProject prj, HashSet<FTCircuit> updated)
+        private static void ConnectChildSymbol(FTComponent comp, string[] parent_parts, FTComponent parent_comp, List<FTComponent> sec_comps, bool define_secondary_if_parent_exists, FTCircuit circ, FTProject prj, HashSet<FTCircuit> updated)
         {
             try
             {
@@ -900,7 +900,7 @@ namespace FluidTools
         /// Recursive. Each child symbol placed here is searched again for its own mapped children.
         /// The mapping must not be cyclic, or the recursion does not end.
         /// </summary>
-        private void _f1ebe_(FTComponent comp, SharedResources._c19c_ mapping, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
+        private void InsertChildSymbols(FTComponent comp, SharedResources._c19c_ mapping, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
         {
             // Insert the symbols that are mapped as children of the component and link them to its ports
             if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
@@ -931,7 +931,7 @@ namespace FluidTools
                                     if (!string.IsNullOrEmpty(map2.SymbolName) && map2.SortOrder > 0)
                                     {
                                         string sym_name = map2.SymbolName;
-                                        FTCircuit sym_circ = _f14db_.GetSymbolBySymName(sym_name, null);
+                                        FTCircuit sym_circ = libraryWindow.GetSymbolBySymName(sym_name, null);
                                         if (sym_circ != null)
                                         {
                                             // Advances the shared row cursor before each child
@@ -973,7 +973,7 @@ namespace FluidTools
                                                             }
                                                         }
                                                     }
-                                                    _f1ebe_(c, mapping, all_inserted_comps_and_texts, left, top, offset_x, offset_y, ref x, ref y, ref max_width, ref row_height);
+                                                    InsertChildSymbols(c, mapping, all_inserted_comps_and_texts, left, top, offset_x, offset_y, ref x, ref y, ref max_width, ref row_height);
                                                 }
                                             }
                                             all_inserted_comps_and_texts.AddRange(comps);

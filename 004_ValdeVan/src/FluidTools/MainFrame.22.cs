@@ -20,7 +20,7 @@ namespace FluidTools
 		#region common/static methods
 
 		//create a side element and connect it to an interface point
-		private void _f1ec0_(ref double posY, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> all_inserted_comps_and_texts, ref GalriVia.FTComponent global_object, GalriVia.FTComponent id_text, string interfaceName, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_copy, ref double posX, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> interfaceComps)
+		private void CreateSideElement(ref double posY, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> all_inserted_comps_and_texts, ref GalriVia.FTComponent global_object, GalriVia.FTComponent id_text, string interfaceName, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_copy, ref double posX, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> interfaceComps)
 		{
 			try
 			{
@@ -104,7 +104,7 @@ namespace FluidTools
 		}
 
 		//get the text link for a parts list entry based on the chosen display attribute
-		private string[] _f1ec3_(GalriVia.XMLInOut.DkiDbStruct dbs, GalriVia.FTComponent text_comp)
+		private string[] GetPartsListTextLink(GalriVia.XMLInOut.DkiDbStruct dbs, GalriVia.FTComponent text_comp)
 		{
 			string value = null;
 			string attribute = _f1aa9_._f2358_;
@@ -196,7 +196,7 @@ namespace FluidTools
 		}
 
 		//add the missing symbol name and empty standard attributes to the comps
-		public void _f1ec5_(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps, GalriVia.FTCircuit circ = null)
+		public void AddMissingStandardAttributes(GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps, GalriVia.FTCircuit circ = null)
 		{
 			// Only empty or missing attributes are written, so existing values survive.
 			void SetEmptyAttribute(FTComponent comp, string attributeName)
@@ -266,12 +266,12 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f1aca_ != null && _f14db_ != null && _f14db_.StandardSymbolTree != null)
+				if (_f1aca_ != null && libraryWindow != null && libraryWindow.StandardSymbolTree != null)
 				{
 					GalriVia.FTProject activeProject = _f1456_(_f1aca_._fdac_);
 
 					//SEARCH THROUGH ALL OPEN PROJECTS: Get all top nodes of open projects as start points for search
-					GalriVia.FTProject[] projects = _f14db_._f1351_();
+					GalriVia.FTProject[] projects = libraryWindow._f1351_();
 					// Returns without opening the search when no projects are returned.
 					if (projects == null || projects.Length < 1)
 					{
@@ -365,7 +365,7 @@ namespace FluidTools
 
 									// Missing attributes are filled in before the components are
 									// registered and added, so those later steps already see them.
-									_f1ec5_(comp_copy, _f1aca_._fdac_);
+									AddMissingStandardAttributes(comp_copy, _f1aca_._fdac_);
 
 									_f1aca_._fdac_._f2fc1_(comp_copy, true, _f1aa9_._f10a7_, _f1aa9_._f22f8_, true, true, activeProject,
 											true, false);
@@ -476,7 +476,7 @@ namespace FluidTools
 									}
 									else
 									{
-										requiredCircuit = _f14db_.GetSymbolBySymName(requirement.symbol);
+										requiredCircuit = libraryWindow.GetSymbolBySymName(requirement.symbol);
 										foundCircuits[requirement.symbol] = requiredCircuit;
 									}
 
@@ -609,17 +609,17 @@ namespace FluidTools
 								circuit._f2daf_ = true;
 							}
 
-							FTProject activeProject = _f14db_._f135a_();
-							FTProject nodeProject = _f14db_._f1362_(unplacedNode);
+							FTProject activeProject = libraryWindow._f135a_();
+							FTProject nodeProject = libraryWindow._f1362_(unplacedNode);
 							//only create a new project when not called from another thread
-							if (nodeProject == null && Project._f1ecc_ && !(_f14db_.InvokeRequired))
+							if (nodeProject == null && Project._f1ecc_ && !(libraryWindow.InvokeRequired))
 							{
-								nodeProject = _f14db_._f1352_(unplacedNode, Project.file_name, true, true);
+								nodeProject = libraryWindow._f1352_(unplacedNode, Project.file_name, true, true);
 							}
 
 							if (nodeProject != null && nodeProject._f4377_ != null)
 							{
-								_f14db_._f1457_(newCircuits, nodeProject._f4377_);
+								libraryWindow._f1457_(newCircuits, nodeProject._f4377_);
 							}
 							else
 							{
@@ -636,9 +636,9 @@ namespace FluidTools
 							result = true;
 
 							// The view is refreshed only when running on the UI thread.
-							if (!(_f14db_.InvokeRequired))
+							if (!(libraryWindow.InvokeRequired))
 							{
-								_f14db_._f1360_(activeProject);
+								libraryWindow._f1360_(activeProject);
 							}
 						}
 					}
@@ -707,7 +707,7 @@ namespace FluidTools
 			_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, null);
 			if (insertLegacySymbols != GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
 			{
-				if (_f1f00_())
+				if (ShowLegacyValveTerminalWarning())
 				{
 					// When the user confirms the warning, the options dialog reopens focused on
 					// that option.
@@ -717,7 +717,7 @@ namespace FluidTools
 		}
 
 		//METHOD: background worker: refresh a user template directory
-		private void _f1ed3_(object sender, DoWorkEventArgs e)
+		private void TemplateDirectoryWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
 			try
 			{
@@ -733,14 +733,14 @@ namespace FluidTools
 		}
 
 		//METHOD: update user drawing frame templates
-		private void _f1ed5_()
+		private void UpdateUserFrameTemplates()
 		{
 			try
 			{
 				if (_f1ed4_ == null)
 				{
 					_f1ed4_ = new System.ComponentModel.BackgroundWorker();
-					_f1ed4_.DoWork += new DoWorkEventHandler(_f1ed3_);
+					_f1ed4_.DoWork += new DoWorkEventHandler(TemplateDirectoryWorker_DoWork);
 				}
 				// While a refresh is running, a new request is dropped, not queued.
 				if (!(_f1ed4_.IsBusy))
@@ -759,14 +759,14 @@ namespace FluidTools
 		}
 
 		//METHOD: update user list templates
-		private void _f1ed7_()
+		private void UpdateUserListTemplates()
 		{
 			try
 			{
 				if (_f1ed6_ == null)
 				{
 					_f1ed6_ = new System.ComponentModel.BackgroundWorker();
-					_f1ed6_.DoWork += new DoWorkEventHandler(_f1ed3_);
+					_f1ed6_.DoWork += new DoWorkEventHandler(TemplateDirectoryWorker_DoWork);
 				}
 				if (!(_f1ed6_.IsBusy))
 				{
@@ -784,14 +784,14 @@ namespace FluidTools
 		}
 
 		//METHOD: update user project templates
-		private void _f1ed9_()
+		private void UpdateUserProjectTemplates()
 		{
 			try
 			{
 				if (_f1ed8_ == null)
 				{
 					_f1ed8_ = new System.ComponentModel.BackgroundWorker();
-					_f1ed8_.DoWork += new DoWorkEventHandler(_f1ed3_);
+					_f1ed8_.DoWork += new DoWorkEventHandler(TemplateDirectoryWorker_DoWork);
 				}
 				if (!(_f1ed8_.IsBusy))
 				{
@@ -856,7 +856,7 @@ namespace FluidTools
 		}
 
 		//open help for the customization form
-		public void _f1efc_(string helpId)
+		public void OpenCustomizationHelp(string helpId)
 		{
 			if (_f1efb_ != null)
 			{
@@ -867,7 +867,7 @@ namespace FluidTools
 		/// <summary>
 		/// FluidTools ribbon configuration dialog
 		/// </summary>
-		public bool _f1efd_(Form ParentDlg, bool open_ribbon_config)
+		public bool EditRibbonConfiguration(Form ParentDlg, bool open_ribbon_config)
 		{
 			try
 			{
@@ -911,7 +911,7 @@ namespace FluidTools
 								_f1a2a_ + _c236_._f405a_),
 							GalriVia.Options._c1e9_.CompressFiles.Value,
 							GalriVia.Options._c1e9_.ShowImportExportButtons.Value,
-							_f1efc_,
+							OpenCustomizationHelp,
 							translations["~KeyShift"],
 							translations["~KeyControl"],
 							translations["~KeyAlt"])
@@ -921,7 +921,7 @@ namespace FluidTools
 								DefaultFileName = _f1a2a_
 							};
 
-					// Stored so that _f1efc_ can open help against the open form. The finally
+					// Stored so that OpenCustomizationHelp can open help against the open form. The finally
 					// block clears it on every exit.
 					_f1efb_ = customizationForm;
 
@@ -971,7 +971,7 @@ namespace FluidTools
 							LastRibbonConfigSize = customizationForm.Size;
 							if (!string.IsNullOrEmpty(customizationForm.RibbonConfig))
 							{
-								_f1eff_(customizationForm.RibbonConfig);
+								ApplyRibbonConfiguration(customizationForm.RibbonConfig);
 							}
 						}
 					}
@@ -989,7 +989,7 @@ namespace FluidTools
 		}
 
 		// apply a changed ribbon configuration ...
-		private void _f1eff_(string ribbonConfig)
+		private void ApplyRibbonConfiguration(string ribbonConfig)
 		{
 			try
 			{
@@ -1019,7 +1019,7 @@ namespace FluidTools
 		/// <summary>
 		/// Show Warning for Legacy Valve Terminal Symbols
 		/// </summary>
-		public bool _f1f00_()
+		public bool ShowLegacyValveTerminalWarning()
 		{
 			try
 			{

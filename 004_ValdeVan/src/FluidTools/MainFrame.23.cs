@@ -108,7 +108,7 @@ namespace FluidTools
 			catch
 			{
 			}
-			dialogResult = GlobalOptionsHandling.ShowOptionsDialog(ParentDlg, this._f1b7c_, this._f11f2_, this._f1ab3_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), new MainFrame.ManageCustomDesignationsDelegateDelegate(this._f1849_), option, MainFrame.AppName, this._f1a2e_, null, null);
+			dialogResult = GlobalOptionsHandling.ShowOptionsDialog(ParentDlg, this._f1b7c_, this._f11f2_, this._f1ab3_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), new MainFrame.ManageCustomDesignationsDelegateDelegate(this.ManageCustomDesignations), option, MainFrame.AppName, this._f1a2e_, null, null);
 			if (dialogResult == DialogResult.OK)
 			{
 				try
@@ -128,7 +128,7 @@ namespace FluidTools
 				}
 				this._f1aa9_.custom_designations = Options._c1e9_.CustomDesignations.Value;
 				bool regionUnits = Options._c1e9_.RegionAndUnits.Value == 1;
-				// RefreshUnits runs only when the region flag actually changes. If _f14db_ is
+				// RefreshUnits runs only when the region flag actually changes. If libraryWindow is
 				// null, RefreshUnits returns early and _f20b6_ is not called either.
 				if (regionUnits != SharedResources._f346e_)
 				{
@@ -213,9 +213,9 @@ namespace FluidTools
 				this._f1aa9_._f25b5_ = secondStyle;
 				this._f1aa9_._f25b6_ = thirdStyle;
 				SharedResources.ModelessDialogs = Options._c1e9_.ModelessDialogs.Value;
-				if (oldToolbarOption != SharedResources._f1f1a_ && this._f14db_ != null)
+				if (oldToolbarOption != SharedResources._f1f1a_ && this.libraryWindow != null)
 				{
-					this._f14db_.ClearIdentCodeCache();
+					this.libraryWindow.ClearIdentCodeCache();
 				}
 			}
 			if (dialogResult == DialogResult.OK)
@@ -227,21 +227,21 @@ namespace FluidTools
 				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationDrawingFrames.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
 					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationDrawingFrames.Value;
-					this._f1ed5_();
+					this.UpdateUserFrameTemplates();
 					templatesChanged = true;
 				}
 				userTemplateDirectory2 = Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory();
 				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationListsAndTables.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
 					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationListsAndTables.Value;
-					this._f1ed7_();
+					this.UpdateUserListTemplates();
 					templatesChanged = true;
 				}
 				userTemplateDirectory2 = Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory();
 				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationProjectTemplates.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
 					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationProjectTemplates.Value;
-					this._f1ed9_();
+					this.UpdateUserProjectTemplates();
 					templatesChanged = true;
 				}
 				if (templatesChanged)
@@ -276,7 +276,7 @@ namespace FluidTools
 					// Several documents can share one circuit. The Contains check makes each
 					// circuit update only once, and only circuits that inherit and have components
 					// are updated.
-					foreach (DrawingView document in this._f1a42_)
+					foreach (DrawingView document in this.DrawingViews)
 					{
 						if (!list.Contains(document._fdac_) && document._fdac_._f2dce_.inherit && document._fdac_.Components.Count > 0)
 						{
@@ -307,7 +307,7 @@ namespace FluidTools
 					SharedResources._f2585_ = this._f1aa9_._f2585_;
 				}
 				this._f1aa9_.SaveOptions(MainFrame.RegKeyOptions, this._f1a2e_);
-				foreach (DrawingView document2 in this._f1a42_)
+				foreach (DrawingView document2 in this.DrawingViews)
 				{
 					// Every open circuit is marked changed after OK, whether or not any of its
 					// settings were affected.
@@ -326,17 +326,17 @@ namespace FluidTools
 				{
 					SharedResources.language_program = this._f1aa9_.language_program;
 					this._f1b6e_();
-					if (this._f14db_ != null)
+					if (this.libraryWindow != null)
 					{
-						this._f14db_._f130e_(this._f1aa9_.language_program);
-						this._f14db_._f13fd_();
+						this.libraryWindow._f130e_(this._f1aa9_.language_program);
+						this.libraryWindow._f13fd_();
 					}
 				}
 				if (this._f1aa9_._f22fb_ != oldProductDatabase)
 				{
 					SharedResources._f3420_ = this._f1aa9_._f22fb_;
 					List<FTCircuit> list2 = new List<FTCircuit>();
-					foreach (DrawingView document3 in this._f1a42_)
+					foreach (DrawingView document3 in this.DrawingViews)
 					{
 						if (!list2.Contains(document3._fdac_) && document3._fdac_._f22fb_ == null && document3._fdac_._f2efc_(this._f1456_(document3._fdac_)) == this._f1aa9_._f22fb_ && document3._fdac_.Components.Count > 0)
 						{
@@ -359,7 +359,7 @@ namespace FluidTools
 						SharedResources._f3422_ = this._f1aa9_._f22fc_;
 						SharedResources._f3423_ = this._f1aa9_._f22fd_;
 						List<FTCircuit> list3 = new List<FTCircuit>();
-						foreach (DrawingView document4 in this._f1a42_)
+						foreach (DrawingView document4 in this.DrawingViews)
 						{
 							if (!list3.Contains(document4._fdac_) && document4._fdac_._f22fc_ == null && document4._fdac_._f2efb_(this._f1456_(document4._fdac_)) == this._f1aa9_._f22fc_ && document4._fdac_.Components.Count > 0)
 							{
@@ -378,7 +378,7 @@ namespace FluidTools
 					SharedResources._f2584_ = this._f1aa9_._f2584_;
 					try
 					{
-						foreach (DrawingView document5 in this._f1a42_)
+						foreach (DrawingView document5 in this.DrawingViews)
 						{
 							document5._fdac_._f2fbb_();
 							this.InvalidateAllViews(document5._fdac_, false);
@@ -406,7 +406,7 @@ namespace FluidTools
 					this._f1aa9_._f259e_ = oldAutoUpdate;
 				}
 				this._f27d6_();
-				this._f1ae1_();
+				this.UpdateLayerControl();
 				this._f1aeb_();
 				return true;
 			}
@@ -415,11 +415,11 @@ namespace FluidTools
 
 		private void RefreshUnits()
 		{
-			if (this._f14db_ == null)
+			if (this.libraryWindow == null)
 			{
 				return;
 			}
-			this._f14db_._f133f_();
+			this.libraryWindow._f133f_();
 			this._f20b6_();
 		}
 
@@ -429,7 +429,7 @@ namespace FluidTools
 
 		private void OptionsMenuItem_Click(object sender, EventArgs e)
 		{
-			if (this._f1efd_(this, false))
+			if (this.EditRibbonConfiguration(this, false))
 			{
 				this._f1aeb_();
 			}
@@ -501,24 +501,24 @@ namespace FluidTools
 						}
 						this._f1aa9_.SaveOptions(MainFrame.RegKeyOptions, this._f1a2e_);
 					}
-					if (this._f14db_ != null && this._f1aae_ != null)
+					if (this.libraryWindow != null && this._f1aae_ != null)
 					{
 						// The list is cleared and rebuilt, so only projects open at close time are
 						// saved.
 						this._f1aae_._f1aab_.Clear();
-						FTProject[] openProjects = this._f14db_._f1351_();
+						FTProject[] openProjects = this.libraryWindow._f1351_();
 						if (openProjects != null && openProjects.Length != 0)
 						{
 							foreach (FTProject ftproject in openProjects)
 							{
 								MainFrame.TabSettings.TabFolderSettings item = new MainFrame.TabSettings.TabFolderSettings();
 								item.file_name = ftproject.file_name;
-								item._f12fc_ = this._f14db_._f1435_(ftproject);
-								item._f12fd_ = this._f14db_._f1437_(ftproject);
+								item._f12fc_ = this.libraryWindow._f1435_(ftproject);
+								item._f12fd_ = this.libraryWindow._f1437_(ftproject);
 								this._f1aae_._f1aab_.Add(item);
 							}
 						}
-						this._f1aae_.SaveOptions(MainFrame.RegKeyCompLib, this._f14db_._f135a_(), this._f14db_._f12dc_);
+						this._f1aae_.SaveOptions(MainFrame.RegKeyCompLib, this.libraryWindow._f135a_(), this.libraryWindow._f12dc_);
 					}
 					try
 					{

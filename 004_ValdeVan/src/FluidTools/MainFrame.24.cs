@@ -676,7 +676,7 @@ namespace FluidTools
                                         // The primary database entry is looked up by part number
                                         // alone. The supplier check happens afterwards in
                                         // ApplyPartInfo, and this entry may be null.
-                                        GalriVia.XMLInOut.DkiDbStruct db_entry = _f1e8b_(item.part_nr);
+                                        GalriVia.XMLInOut.DkiDbStruct db_entry = FindDbEntryByPartNumber(item.part_nr);
                                         List<StationStep> alternatives = new List<StationStep>();
                                         string supplier = this.ApplyPartInfo(import_part, db_entry, ref item, result, lang);
                                         try

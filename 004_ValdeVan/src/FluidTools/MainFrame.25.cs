@@ -93,7 +93,7 @@ namespace FluidTools
 
 					if (saved && this._fd00_(SharedResources.TransProg("~QuestionAddNewLibraryToLibraryWindow"), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
-						_f14db_._f1352_(new_library_path);
+						libraryWindow._f1352_(new_library_path);
 					}
 				}
 				else
@@ -118,7 +118,7 @@ namespace FluidTools
 
 				foreach (Form frm in _f3cd_.Controls)
 				{
-					if (frm != _f14db_)
+					if (frm != libraryWindow)
 					{
 						frm.Hide();
 					}
@@ -127,8 +127,8 @@ namespace FluidTools
 				// Width is kept at least 1, so a panel that was collapsed reopens with a nonzero
 				// width.
 				_f1b6a_ = Math.Max(1, _f1b6a_);
-				_f14db_.Show();
-				_f14db_.Width = _f1b6a_;
+				libraryWindow.Show();
+				libraryWindow.Width = _f1b6a_;
 				_f1d01_(_f1b6a_, _f3cd_);
 			}
 			else
@@ -151,13 +151,13 @@ namespace FluidTools
 			{
 				foreach (Form frm in _f3cd_.Controls)
 				{
-					if (frm != _f14db_)
+					if (frm != libraryWindow)
 					{
 						frm.Hide();
 					}
 				}
 
-				_f14db_.Show();
+				libraryWindow.Show();
 				_f1d01_(_f1b6a_, _f3cd_);
 			}
 		}
@@ -316,15 +316,15 @@ namespace FluidTools
 
 				foreach (Form frm in _fd08_.Controls)
 				{
-					if (frm != _f14db_)
+					if (frm != libraryWindow)
 					{
 						frm.Hide();
 					}
 				}
 
 				_f1b6b_ = Math.Max(1, _f1b6b_);
-				_f14db_.Show();
-				_f14db_.Width = _f1b6b_;
+				libraryWindow.Show();
+				libraryWindow.Width = _f1b6b_;
 				_f1d01_(_f1b6b_, _fd08_);
 			}
 			else
@@ -347,13 +347,13 @@ namespace FluidTools
 			{
 				foreach (Form frm in _fd08_.Controls)
 				{
-					if (frm != _f14db_)
+					if (frm != libraryWindow)
 					{
 						frm.Hide();
 					}
 				}
 
-				_f14db_.Show();
+				libraryWindow.Show();
 				_f1d01_(_f1b6b_, _fd08_);
 			}
 		}
@@ -833,7 +833,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f20dc_(SharedResources.TransProg("~MenuItemVersionHistory") + " (" + SharedResources.TransProg("~LabelInstalledVersion") + ": " + _c8d_._fce1_() + ")", "", AppName + " " + Application.ProductVersion, MessageBoxButtons.OK, true);
+				ShowUpdateMessageBox(SharedResources.TransProg("~MenuItemVersionHistory") + " (" + SharedResources.TransProg("~LabelInstalledVersion") + ": " + _c8d_._fce1_() + ")", "", AppName + " " + Application.ProductVersion, MessageBoxButtons.OK, true);
 			}
 			catch{}
 		}

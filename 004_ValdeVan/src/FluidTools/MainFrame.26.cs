@@ -450,7 +450,7 @@ namespace FluidTools
             {
                 _f1c5e_(fn);
                 bool bManualRoute;
-                _f1d68_(fn, out bManualRoute, true, true, null);
+                OpenDocument(fn, out bManualRoute, true, true, null);
             }
         }
 
@@ -539,7 +539,7 @@ namespace FluidTools
 			        {
 				        // For an async export the project is prepared under a new reference, which
 				        // may also change active_circ; null cancels the export.
-				        exp_prj = _f1e61_(Project, ref active_circ);
+				        exp_prj = CopyProjectForPrinting(Project, ref active_circ);
 				        if (exp_prj == null)
 				        {
 					        return;
@@ -758,7 +758,7 @@ namespace FluidTools
                                     for (int i0 = 0, i = p1_from-1; i < p1_to; i++)
                                     {
                                         DialogResult prt_res = DialogResult.OK;
-                                        _c155_ ci = _f1acf_(
+                                        _c155_ ci = FindWindowByTitle(
                                               (Project == null || Project.Size == 1 || Project.print_collection == null || !is_pdf) ? file_name : _f134a_(file_name, "_" + SharedResources._f33b6_.ToString("00"), null, false)
                                             , Project
                                             , true, ref prt_res, out ret, extent, _fc78_
@@ -876,7 +876,7 @@ namespace FluidTools
                             {
                                 if (!include_connection_points || active_circ._f1472_)
                                 {
-                                    var ci = _f1acf_(file_name, Project
+                                    var ci = FindWindowByTitle(file_name, Project
                                       , true, ref save_result, out ret, extent, _fc78_
                                       , c_print_page_default, active_circ, circs, draw_options, is_pdf,
                                       null, null, null
@@ -1006,7 +1006,7 @@ namespace FluidTools
 	        return false;
         }
 
-        private void _f200d_(System.Windows.Forms.ToolStripMenuItem menu_item)
+        private void ToggleDrawingTool(System.Windows.Forms.ToolStripMenuItem menu_item)
         {
             if (_f1aca_ != null && _f1aca_._fdac_ != null)
             {

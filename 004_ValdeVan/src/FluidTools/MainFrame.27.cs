@@ -18,7 +18,7 @@ namespace FluidTools
 		/// Clears every drawing-tool flag and stops the tool state held by _f1e54_; the menu is
 		/// rebuilt only when update_menu is true, so callers that refresh it themselves pass false.
 		/// </summary>
-		public void _f200e_( bool update_menu = false)
+		public void ResetDrawingTools( bool update_menu = false)
 		{
 			_f1a99_ = _f1a98_ = _f1a9c_ = _f1a9a_ = _f1a9b_ = false;
 			_f1a9d_ = false;
@@ -31,7 +31,7 @@ namespace FluidTools
 		/// </summary>
 		private void ToolStripButtonSelect_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
+			ResetDrawingTools( false);
 			if ( _f1aca_ != null)
                 {
 				_f1aca_._f10e3_();
@@ -41,43 +41,43 @@ namespace FluidTools
 		}
 		private void MenuItemDrawLine_Click(object sender, EventArgs e)
 		{
-			_f200e_(false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools(false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawCable_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawConductionLine_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawRectangle_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawCircle_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawEllipse_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawText_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawImage_Click(object sender, EventArgs e)
 		{
-			 _f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			 ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawFlexList_Click(object sender, EventArgs e)
 		{
@@ -89,37 +89,37 @@ namespace FluidTools
 				return;
 				}
 
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDimH_Click(object sender, EventArgs e)
 		{
-			 _f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			 ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDimV_Click(object sender, EventArgs e)
 		{
-			 _f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			 ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDimD_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDimA_Click(object sender, EventArgs e)
 		{
-			 _f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			 ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDimF_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void _f201e_(object sender, EventArgs e)
 		{
-			// Forwards to the handler of the menu item, not the sender, so _f200d_ always gets the
+			// Forwards to the handler of the menu item, not the sender, so ToggleDrawingTool always gets the
 			// ToolStripMenuItem cast it expects even when this is raised by a toolbar button.
 			MenuItemDrawConductionLine_Click( MenuItemDrawConductionLine, e);
 		}
@@ -129,13 +129,13 @@ namespace FluidTools
 		}
 		private void MenuItemDrawPolyLine_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void MenuItemDrawTerminalAssignmentDiagram_Click(object sender, EventArgs e)
 		{
-			 _f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			 ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void ToolStripButtonDrawListOrTable_Click(object sender, EventArgs e)
 		{
@@ -189,8 +189,8 @@ namespace FluidTools
 		}
 		private void MenuItemDrawTerm_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 		}
 		private void ToolStripButtonDrawSingleTerminal_Click(object sender, EventArgs e)
 		{
@@ -246,8 +246,8 @@ namespace FluidTools
 
 		private void MenuItemDrawTerms_Click(object sender, EventArgs e)
 		{
-			_f200e_( false);
-			_f200d_((ToolStripMenuItem)sender);
+			ResetDrawingTools( false);
+			ToggleDrawingTool((ToolStripMenuItem)sender);
 
 			// The terminal dialog opens only when a document with a circuit exists and _f104e_
 			// allows it; otherwise only the tool activation above takes effect.
@@ -287,7 +287,7 @@ namespace FluidTools
                     }
 					// Reached only when the dialog is cancelled; the tool is activated again for
 					// the menu item.
-					_f200d_((ToolStripMenuItem)sender);
+					ToggleDrawingTool((ToolStripMenuItem)sender);
 
 				}
 		}
@@ -352,7 +352,7 @@ namespace FluidTools
 		/// Returns the thickness shared by the selection, or -1 when the selection is empty or
 		/// thicknesses differ. For example, widths 3.0 and 3.0 give 3.0; 3.0 and 6.0 give -1.
 		/// </summary>
-		private double _f203b_(out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+		private double GetSelectionLineWidth(out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
             try
                 {
                 double line_width = -1;
@@ -491,10 +491,10 @@ namespace FluidTools
 			// does nothing.
 			_f203a_ = false;
 
-			_f2042_();
+			ApplyLineWidth();
 			toolStripPenWidth.Invalidate();
 		}
-		private void _f2042_() {
+		private void ApplyLineWidth() {
 			if ( _f1aca_ == null ||
 				 _f1aca_._fdac_ == null) return;
 
@@ -506,7 +506,7 @@ namespace FluidTools
 			try {
 				FTCircuit.ComponentList<FTComponent> sel_comps;
 				List<FTLine> sel_lines;
-				double prev_line_width = _f203b_( out sel_comps, out sel_lines);
+				double prev_line_width = GetSelectionLineWidth( out sel_comps, out sel_lines);
 				// The question is asked only when something is selected and the new width differs
 				// from the common one; a mixed selection (-1) always differs. Only Yes applies it,
 				// so No and Cancel both keep the objects unchanged.
@@ -526,7 +526,7 @@ namespace FluidTools
 							 comp.ClassType == FTObject.ObjectType._e168_)
 							{
 							// These four types take the width only on their first shape, matching
-							// how _f203b_ reads them.
+							// how GetSelectionLineWidth reads them.
 							comp.GraphProps.Layers[ 0]._f37e1_[ 0].thickness = line_width;
 							}
 
@@ -562,9 +562,9 @@ namespace FluidTools
 
 		/// <summary>
 		/// Returns the line style shared by the selection, or STY_NO_VALUE when nothing is selected
-		/// or styles differ. It applies the same type rules and failure handling as _f203b_.
+		/// or styles differ. It applies the same type rules and failure handling as GetSelectionLineWidth.
 		/// </summary>
-		private LineStyle _f2044_( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines)
+		private LineStyle GetSelectionLineStyle( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines)
 		{
 			try
 			{
@@ -694,7 +694,7 @@ namespace FluidTools
 
 			_f203a_ = false;
 
-			_f2049_();
+			ApplyLineStyle();
 			toolStripPenStyle.Invalidate();
 			}
 		/// <summary>
@@ -702,7 +702,7 @@ namespace FluidTools
 		/// bracketing as the width change; the outer catch also covers failures of the bracket
 		/// calls.
 		/// </summary>
-		private void _f2049_() {
+		private void ApplyLineStyle() {
             try
                 {
                 if ( _f1aca_ == null ||
@@ -714,7 +714,7 @@ namespace FluidTools
                 try {
                     FTCircuit.ComponentList<FTComponent> sel_comps;
                     List<FTLine> sel_lines;
-                    LineStyle prev_line_style = _f2044_( out sel_comps, out sel_lines);
+                    LineStyle prev_line_style = GetSelectionLineStyle( out sel_comps, out sel_lines);
                     if ( sel_comps.Count + sel_lines.Count > 0 &&
                          line_style != prev_line_style &&
                          _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),
@@ -766,7 +766,7 @@ namespace FluidTools
 		/// colours differ. The selection comes from _f330e_ and not from GetSelectedComponents like the width and
 		/// style reads.
 		/// </summary>
-		private Color _f204a_( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
+		private Color GetSelectionColor( out FTCircuit.ComponentList<FTComponent> sel_comps, out List<FTLine> sel_lines) {
             try
                 {
                 Color line_color = Color.Transparent;
@@ -894,14 +894,14 @@ namespace FluidTools
 
 			_f203a_ = false;
 
-			_f204f_();
+			ApplyLineColor();
 			toolStripPenColor.Invalidate();
 			}
 		/// <summary>
 		/// Applies the chosen colour to the selection with the same prompt and undo grouping as the
 		/// width change.
 		/// </summary>
-		private void _f204f_() {
+		private void ApplyLineColor() {
 			if ( _f1aca_ == null ||
 				 _f1aca_._fdac_ == null) return;
 
@@ -911,7 +911,7 @@ namespace FluidTools
 			try {
 				FTCircuit.ComponentList<FTComponent> sel_comps;
 				List<FTLine> sel_lines;
-				Color prev_line_color = _f204a_( out sel_comps, out sel_lines);
+				Color prev_line_color = GetSelectionColor( out sel_comps, out sel_lines);
 				if ( sel_comps.Count + sel_lines.Count > 0 &&
 					 !FTCompare._f4085_( line_color, prev_line_color) &&
 					 _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),

@@ -271,7 +271,7 @@ namespace FluidTools
       if (_f1a5f_ != null && _f1a5f_.Project != null)
       {
         // Stops if this check on the current project fails.
-        if (!_f1d6f_(_f1a5f_, null, true))
+        if (!IsEditAllowed(_f1a5f_, null, true))
           return;
         foreach (Form f in _f1aa3_)
         {
@@ -307,7 +307,7 @@ namespace FluidTools
       FTObject.ObjectType type = sender == MenuItemPageManageCables || sender == MenuItemManageCables ? FTObject.ObjectType._e16b_ : (sender == MenuItemManageVirtualObjects ? FTObject.ObjectType.Component : FTObject.ObjectType.TerminalStrip);
       FTCircuit circ = page && _f1aca_ != null ? _f1aca_._fdac_ : null;
       FTProject prj = page ? null : _f1a5f_;
-      if ((circ == null && (prj == null || prj._f4377_ == null)) || !_f1d6f_(prj, circ, true))
+      if ((circ == null && (prj == null || prj._f4377_ == null)) || !IsEditAllowed(prj, circ, true))
         return;
       foreach (Form f in _f1aa3_)
       {
@@ -541,7 +541,7 @@ namespace FluidTools
 
     private void _f20b5_(object sender, EventArgs e)
     {
-      _f1849_();
+      ManageCustomDesignations();
     }
 
     /// <summary>
@@ -549,11 +549,11 @@ namespace FluidTools
     /// is confirmed, cancelled or fails. On OK they are stored both in the options and in the
     /// current state.
     /// </summary>
-    public Dictionary<string, string> _f1849_()
+    public Dictionary<string, string> ManageCustomDesignations()
     {
       try
       {
-        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, _f14db_.GetSymbolBySymName, Options._c1e9_.ReferenceDesignationEN81346_2.Value);
+        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, libraryWindow.GetSymbolBySymName, Options._c1e9_.ReferenceDesignationEN81346_2.Value);
         if (dlg.ShowDialog(this) == DialogResult.OK)
         {
           _f1aa9_.custom_designations = Options._c1e9_.CustomDesignations.Value = dlg.custom_designations;
@@ -596,7 +596,7 @@ namespace FluidTools
             }
           }
         }
-        _f14db_._f146e_();
+        libraryWindow._f146e_();
       }
       catch
       {
@@ -625,28 +625,28 @@ namespace FluidTools
 
     private void _f20c0_(object sender, EventArgs e)
     {
-      _f200e_(false);
-      _f200d_((ToolStripMenuItem)sender);
+      ResetDrawingTools(false);
+      ToggleDrawingTool((ToolStripMenuItem)sender);
     }
     private void MenuItemDrawCableMap_Click(object sender, EventArgs e)
     {
-      _f200e_(false);
-      _f200d_((ToolStripMenuItem)sender);
+      ResetDrawingTools(false);
+      ToggleDrawingTool((ToolStripMenuItem)sender);
     }
     private void MenuItemDrawCableList_Click(object sender, EventArgs e)
     {
-      _f200e_(false);
-      _f200d_((ToolStripMenuItem)sender);
+      ResetDrawingTools(false);
+      ToggleDrawingTool((ToolStripMenuItem)sender);
     }
     private void MenuItemDrawTubeList_Click(object sender, EventArgs e)
     {
-      _f200e_(false);
-      _f200d_((ToolStripMenuItem)sender);
+      ResetDrawingTools(false);
+      ToggleDrawingTool((ToolStripMenuItem)sender);
     }
     private void MenuItemDrawWiringList_Click(object sender, EventArgs e)
     {
-      _f200e_(false);
-      _f200d_((ToolStripMenuItem)sender);
+      ResetDrawingTools(false);
+      ToggleDrawingTool((ToolStripMenuItem)sender);
     }
 
     /// <summary>

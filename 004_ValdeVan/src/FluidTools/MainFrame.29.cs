@@ -471,10 +471,10 @@ namespace FluidTools
 			{
 				// Both projects' open circuits are closed first; if either refuses, nothing is
 				// copied and null is returned.
-				if (!_f1d6f_(src_prj, circ, true))
+				if (!IsEditAllowed(src_prj, circ, true))
 					return null;
 
-				if (!_f1d6f_(dest_prj, null, true))
+				if (!IsEditAllowed(dest_prj, null, true))
 					return null;
  
 				// Maps designation to the clone made for this call, so restored terminals and

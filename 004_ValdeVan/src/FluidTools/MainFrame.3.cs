@@ -19,12 +19,12 @@ namespace FluidTools
 	public partial class MainFrame : System.Windows.Forms.Form
 	{
 		// find single window (by window title) 
-		public FluidTools.DrawingView _f1acf_(string window_title)
+		public FluidTools.DrawingView FindWindowByTitle(string window_title)
 		{
 			// Any error, such as a null title, yields null rather than an exception.
 			try
 			{
-				foreach (FluidTools.DrawingView cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in DrawingViews)
 				{
 					if (cwnd.Text.ToUpperInvariant() == window_title.ToUpperInvariant()) return cwnd;
 				}
@@ -33,13 +33,13 @@ namespace FluidTools
 			return null;
 		}
 		// find single window (by unique ID) 
-		public FluidTools.DrawingView _f1ad0_(long unique_id)
+		public FluidTools.DrawingView FindWindowByUniqueId(long unique_id)
 		{
 			try
 			{
 				// A negative ID never matches, since it marks windows without one.
 				if (unique_id < 0) return null;
-				foreach (FluidTools.DrawingView cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in DrawingViews)
 				{
 					if (cwnd._fdd4_ == unique_id) return cwnd;
 				}
@@ -48,12 +48,12 @@ namespace FluidTools
 			return null;
 		}
 		// find window/s viewing specific circuit (file)
-		public FluidTools.DrawingView[] _f1ad1_(string file_name)
+		public FluidTools.DrawingView[] FindWindowsByFileName(string file_name)
 		{
 			try
 			{
 				List<FluidTools.DrawingView> matches = new List<FluidTools.DrawingView>();
-				foreach (FluidTools.DrawingView cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in DrawingViews)
 				{
 					if (cwnd._fdac_ != null && cwnd._fdac_.file_name != null && cwnd._fdac_.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) 
 						matches.Add(cwnd);
@@ -65,16 +65,16 @@ namespace FluidTools
 			return null;
 		}
 		// find single window (by window title and optionally by unique ID, and optionally unique circuit ID exclusive of circuit file name) 
-		public FluidTools.DrawingView _f1ad3_(string title, long ID, long unique_id)
+		public FluidTools.DrawingView FindWindowByTitleAndId(string title, long ID, long unique_id)
 		{
 			try
 			{
-				foreach (FluidTools.DrawingView cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in DrawingViews)
 				{
 					if (cwnd.Text == title)
 					{
 						// ID and unique_id below 1 act as wildcards; the title match is
-						// case-sensitive, unlike _f1acf_.
+						// case-sensitive, unlike FindWindowByTitle.
 						if (ID < 1 || cwnd._fdac_.ID == ID)
 						{
 							if (unique_id < 1 || cwnd._fdd4_ == unique_id)
@@ -87,12 +87,12 @@ namespace FluidTools
 			return null;
 		}
 		// find window/s viewing a specific circuit (exact reference)
-		public FluidTools.DrawingView[] _f1ad4_(GalriVia.FTCircuit circ)
+		public FluidTools.DrawingView[] FindWindowsByCircuit(GalriVia.FTCircuit circ)
 		{
 			try
 			{
 				List<FluidTools.DrawingView> matches = new List<FluidTools.DrawingView>();
-				foreach (FluidTools.DrawingView cwnd in _f1a42_)
+				foreach (FluidTools.DrawingView cwnd in DrawingViews)
 				{
 					// Reference comparison: only windows holding this exact circuit object match,
 					// not equal copies.
@@ -116,12 +116,12 @@ namespace FluidTools
 				if (child != null)
 				{
 					// get top level children at point
-					if (child == _f14db_) return (LibraryWindow)child;
+					if (child == libraryWindow) return (LibraryWindow)child;
 					pp = child.PointToClient(p);
 					child = child.GetChildAtPoint(pp, GetChildAtPointSkip.Invisible);
 				}
 				// check for schematic (window)
-				if (child != null && child == _f14db_) return (LibraryWindow)child;
+				if (child != null && child == libraryWindow) return (LibraryWindow)child;
 				return null;
 			}
 			catch { return null; }
@@ -160,7 +160,7 @@ namespace FluidTools
 		}
 
 		// select window tab corresponding to current window
-		public void _f1ada_()
+		public void SelectActiveWindowTab()
 		{
 			// Flag is held true while the tab selection changes and cleared on every exit path,
 			// including on errors.
@@ -249,8 +249,8 @@ namespace FluidTools
 		}
 
 		// update drawing layer control from current schematic
-		public void _f1ae1_() { _f1ae1_(_f1aca_, true); }
-		private void _f1ae1_(DrawingView cwnd, bool update_layer_descriptions)
+		public void UpdateLayerControl() { UpdateLayerControl(_f1aca_, true); }
+		private void UpdateLayerControl(DrawingView cwnd, bool update_layer_descriptions)
 		{
 			try
 			{
@@ -266,7 +266,7 @@ namespace FluidTools
 				if (cwnd != null && cwnd._fdac_ != null)
 				{
 					GalriVia.FTCircuit circ = cwnd._fdac_;
-					int layer = _f1ae3_();
+					int layer = GetSelectionLayer();
 					// Index 0 is shown when the selection spans several layers (0), or when
 					// nothing is selected (-1) and the circuit flag _f2e4b_ is set.
 					if ((circ.DrawingLayers._f2e4b_ && layer < 0) || layer == 0)
@@ -344,7 +344,7 @@ namespace FluidTools
 		/// if nothing is selected or an error occurs. On error both out lists are empty rather than
 		/// null.
 		/// </summary>
-		private int _f1ae3_(out GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines)
+		private int GetSelectionLayer(out GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps, out List<GalriVia.FTLine> sel_lines)
 		{
 			try
 			{
@@ -377,14 +377,14 @@ namespace FluidTools
 			sel_lines = new List<GalriVia.FTLine>();
 			return -1;
 		}
-		private int _f1ae3_()
+		private int GetSelectionLayer()
 		{
 			GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> sel_comps;
 			List<GalriVia.FTLine> sel_lines;
-			return _f1ae3_(out sel_comps, out sel_lines);
+			return GetSelectionLayer(out sel_comps, out sel_lines);
 		}
 		// update scale (zoom) control from current schematic
-		public void _f1ae4_(double zoom)
+		public void UpdateZoomControl(double zoom)
 		{
 			try
 			{
@@ -393,7 +393,7 @@ namespace FluidTools
 					// Incoming zoom includes DPI scaling; dividing it out keeps the trackbar and
 					// percent text in user terms, e.g. 1.5 at dpi_scale 1.5 shows "100 %".
 					zoom /= GalriVia.SharedResources.dpi_scale; // zoom level as it appears to user in UI control
-					int track_value = _f1ae7_(zoom);
+					int track_value = ZoomFactorToUnits(zoom);
 					_f1a54_.SetTrackbarValue(barEditItemZoomBar, track_value);
 					_f1a54_.SetTextEditValue(barEditItemZoomText, Math.Round(zoom * 100).ToString() + " %");
 				}
@@ -402,9 +402,9 @@ namespace FluidTools
 		}
 
 		// convert from discrete zoom units on trackbar into continuous zoom factors
-		private double _f1ae6_(int z)
+		private double ZoomUnitsToFactor(int z)
 		{
-			// Inverse of _f1ae7_: 1.2 steps per power of _f1ae5_, step 100 is factor 1.0. Ceiling
+			// Inverse of ZoomFactorToUnits: 1.2 steps per power of _f1ae5_, step 100 is factor 1.0. Ceiling
 			// snaps to whole powers, e.g. z = 103 gives gen = ceil(2.5) = 3.
 			int gen = (int)Math.Ceiling((z - 100) / 1.2);
 			double zz = Math.Pow(_f1ae5_, gen);
@@ -416,7 +416,7 @@ namespace FluidTools
 		}
 
 		// convert back from zoom factor to discrete zoom units on trackbar
-		private static int _f1ae7_(double zoom)
+		private static int ZoomFactorToUnits(double zoom)
 		{
 			// Trackbar step from a zoom factor: 1.2 steps per power of _f1ae5_, with zoom 1.0 at
 			// step 100. The result is rounded and clamped to 0..200, so factors beyond that range

@@ -23,7 +23,7 @@ namespace FluidTools
 		/// of global references, symbols and GUIDs. Callers should leave them null. Any exception
 		/// ends the copy silently, and circuits copied so far stay in place.
 		/// </summary>
-		public void _f20d6_(FTTreeNode node, FTProject src_prj, FTProject dest_prj, FTTreeNode dest_node, bool recursive, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null)
+		public void CopyTreeNodeCircuits(FTTreeNode node, FTProject src_prj, FTProject dest_prj, FTTreeNode dest_node, bool recursive, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null)
 		{
 			try
 			{
@@ -114,7 +114,7 @@ namespace FluidTools
 							bool flag11 = ftttreeNode != null;
 							if (flag11)
 							{
-								this._f20d6_(node2, src_prj, dest_prj, ftttreeNode, recursive, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping);
+								this.CopyTreeNodeCircuits(node2, src_prj, dest_prj, ftttreeNode, recursive, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping);
 							}
 						}
 					}
@@ -127,7 +127,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// Text written into a lock file: XML naming the user, the machine, the process id and
-		/// whether the process runs elevated. _f215a_ later matches on the process attribute in
+		/// whether the process runs elevated. NormalizeLockText later matches on the process attribute in
 		/// this exact 'process="n"' form. If building the XML fails, a plain sentence is returned
 		/// instead, and it carries no process attribute.
 		/// </summary>
@@ -164,7 +164,7 @@ namespace FluidTools
 		/// 'process="4711"' with no process 4711 running becomes our own id. If parsing fails, the
 		/// input is returned as it is.
 		/// </summary>
-		internal string _f215a_(string lock_text)
+		internal string NormalizeLockText(string lock_text)
 		{
 			try
 			{
@@ -313,7 +313,7 @@ namespace FluidTools
 		/// returns Cancel. The working directory is switched to the shared resource folder while
 		/// the browser control is created and shown, and it is always restored in finally.
 		/// </summary>
-		public static DialogResult _f20dc_(string message, string button, string title, MessageBoxButtons buttons, bool short_version = false)
+		public static DialogResult ShowUpdateMessageBox(string message, string button, string title, MessageBoxButtons buttons, bool short_version = false)
 		{
 			string currentDirectory = Directory.GetCurrentDirectory();
 			DialogResult dialogResult;
@@ -388,7 +388,7 @@ namespace FluidTools
 				bool flag3 = this._f1a79_(false, false, out flag, out flag2);
 				if (flag3)
 				{
-					bool flag4 = (flag ? DialogResult.Yes : MainFrame._f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + Application.ProductVersion.ToString(), MessageBoxButtons.YesNo, false)) == DialogResult.Yes;
+					bool flag4 = (flag ? DialogResult.Yes : MainFrame.ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonDownloadNewUpdateNow"), "FluidDraw Professional " + Application.ProductVersion.ToString(), MessageBoxButtons.YesNo, false)) == DialogResult.Yes;
 					if (flag4)
 					{
 						this._f1a79_(true, true, out flag2);
@@ -443,7 +443,7 @@ namespace FluidTools
 		/// Lets the user choose a group of project circuits. Every chosen circuit is mapped to the
 		/// same list instance, so looking up any member returns the whole group.
 		/// </summary>
-		private void _f20e3_()
+		private void ChooseCircuitGroup()
 		{
 			try
 			{
@@ -476,7 +476,7 @@ namespace FluidTools
 							// When the active circuit is not in the chosen group, the first chosen
 							// circuit's window is brought to the front before the group is
 							// applied.
-							this._f1ad4_(dialog.selectedPages[0])[0].BringToFront();
+							this.FindWindowsByCircuit(dialog.selectedPages[0])[0].BringToFront();
 						}
 						this._f20e6_(dialog.selectedPages);
 					}
@@ -504,7 +504,7 @@ namespace FluidTools
 					bool flag2 = !this._f1a5f_._f437c_ && ftcircuit != null && this._f1a5f_._f20e4_ != null && this._f20e1_;
 					if (flag2)
 					{
-						this._f20e3_();
+						this.ChooseCircuitGroup();
 					}
 					else
 					{
@@ -548,7 +548,7 @@ namespace FluidTools
 		/// Cancels the background workers that are working on the given circuit. The stop flag is
 		/// set to 1 before CancelAsync so the worker sees it when it checks for cancellation.
 		/// </summary>
-		private void _f20f5_(FTCircuit circ)
+		private void CancelCircuitWorkers(FTCircuit circ)
 		{
 			try
 			{
@@ -1223,7 +1223,7 @@ namespace FluidTools
 		/// returns false when another user or a live process holds the lock, or when reading or
 		/// deleting fails.
 		/// </summary>
-		public bool _f215c_(string file)
+		public bool ReleaseFileLock(string file)
 		{
 			bool flag = !this._f1aa9_._f25a5_;
 			bool result;
@@ -1245,7 +1245,7 @@ namespace FluidTools
 						// Both sides go through the same normalisation. A lock whose process has
 						// ended then carries our process id and compares equal, so a stale lock
 						// from this user on this machine can be removed.
-						bool flag3 = !string.IsNullOrEmpty(text) && this._f215a_(text) == this._f215a_(this._f2157_);
+						bool flag3 = !string.IsNullOrEmpty(text) && this.NormalizeLockText(text) == this.NormalizeLockText(this._f2157_);
 						if (flag3)
 						{
 							File.Delete(file);

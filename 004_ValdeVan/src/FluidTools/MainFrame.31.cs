@@ -91,7 +91,7 @@ namespace FluidTools
                     return true;
                 }
                 string lock_file = Path.ChangeExtension(file, ".lck");
-                _f215c_(lock_file);
+                ReleaseFileLock(lock_file);
                 if (File.Exists(lock_file))
                 {
                     // The raw file text is shown as it is whenever it is not XML, has no
@@ -222,12 +222,12 @@ namespace FluidTools
                         return false;
                     }
                 }
-                DrawingView[] viewers = _f1ad1_(file_name);
+                DrawingView[] viewers = FindWindowsByFileName(file_name);
                 // The file is released only while at most one viewer shows it; null counts as no
                 // viewer.
                 if (viewers == null || viewers.Length < 2)
                 {
-                    _f215c_(file_name);
+                    ReleaseFileLock(file_name);
                     return true;
                 }
                 return false;
@@ -267,7 +267,7 @@ namespace FluidTools
                         }
                         if (unlock == true)
                         {
-                            _f215c_(circuit.file_name);
+                            ReleaseFileLock(circuit.file_name);
                         }
                     }
                 }
@@ -291,7 +291,7 @@ namespace FluidTools
                     AllLockFiles.Keys.CopyTo(files, 0);
                     foreach (string file in files)
                     {
-                        _f215c_(file);
+                        ReleaseFileLock(file);
                     }
                 }
             }
@@ -316,8 +316,8 @@ namespace FluidTools
         {
             if (prj != null)
             {
-                // When _f1d6f_ refuses the project, no dialog is shown.
-                if (!_f1d6f_(prj, null, true))
+                // When IsEditAllowed refuses the project, no dialog is shown.
+                if (!IsEditAllowed(prj, null, true))
                 {
                     return;
                 }
@@ -341,7 +341,7 @@ namespace FluidTools
                         if (dialog.ShowDialog() == DialogResult.OK)
                         {
                              // Changes are applied only when the dialog is confirmed.
-                             _f1e88_(prj, circ, dialog.Prefix, dialog.Postfix, dialog.StartNumber, dialog.Digits, dialog.OnlyPagesOfFolder);
+                             RenumberCircuits(prj, circ, dialog.Prefix, dialog.Postfix, dialog.StartNumber, dialog.Digits, dialog.OnlyPagesOfFolder);
                         }
                     }
                 }
@@ -376,7 +376,7 @@ namespace FluidTools
                     file = null;
                     if (templateChooser.DialogResult == DialogResult.OK && templateChooser.UserSelection == TemplateManagementDialog.SelectionResult.Edit)
                     {
-                        _f1ed5_(); _f1ed7_(); _f1ed9_();
+                        UpdateUserFrameTemplates(); UpdateUserListTemplates(); UpdateUserProjectTemplates();
                         if (templateChooser.TemplateOptionIdent == Options._c1eb_.ListTemplates.Ident)
                         {
                             FlexListDefinition listDefinition = new FlexListDefinition();
@@ -421,11 +421,11 @@ namespace FluidTools
                                 }
                                 else
                                 {
-                                    bool disabled; _f1d68_(templateChooser.FileName, out disabled); return true;
+                                    bool disabled; OpenDocument(templateChooser.FileName, out disabled); return true;
                                 }
                             }
                         }
-                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ProjectTemplates.Ident) { _f1d9e_(templateChooser.FileName, true, true); return true; }
+                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ProjectTemplates.Ident) { OpenProjectFile(templateChooser.FileName, true, true); return true; }
                         // Any other template kind returns to the chooser after editing.
                         continue;
                     }
@@ -489,9 +489,9 @@ namespace FluidTools
                         _f1aca_._fdac_._f2f44_();
                         FTCircuit.ComponentList<FTComponent> selectedComponents;
                         List<FTLine> lines;
-                        int decimals = this._f1ae3_(out selectedComponents, out lines);
+                        int decimals = this.GetSelectionLayer(out selectedComponents, out lines);
                         // The question is asked only when something is selected and the value
-                        // returned by _f1ae3_ differs from the chosen layer.
+                        // returned by GetSelectionLayer differs from the chosen layer.
                         if ((selectedComponents.Count + lines.Count > 0) && decimals != layer)
                         {
                             DialogResult result = this._fd00_(SharedResources.TransProg("~QuestionAssignPropertiesToSelectedObjects"), AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
@@ -520,7 +520,7 @@ namespace FluidTools
                         }
                         _f1aca_._fdac_._f2f46_();
                         // The default layer changes only when the value is negative, either after
-                        // No or when _f1ae3_ itself returned a negative value; Yes, and Cancel
+                        // No or when GetSelectionLayer itself returned a negative value; Yes, and Cancel
                         // with a non-negative value, leave the layer settings as they were.
                         if (decimals < 0)
                         {
@@ -548,9 +548,9 @@ namespace FluidTools
         {
             try
             {
-                DrawingView viewer = _f1ad3_(file_name, ID, viewerId);
-                // Only viewers still listed in _f1a42_ are brought forward.
-                if (viewer != null && this._f1a42_.Contains(viewer))
+                DrawingView viewer = FindWindowByTitleAndId(file_name, ID, viewerId);
+                // Only viewers still listed in DrawingViews are brought forward.
+                if (viewer != null && this.DrawingViews.Contains(viewer))
                 {
                     // A maximized active viewer makes the target viewer maximized too, so
                     // switching keeps the same window state.
@@ -566,10 +566,10 @@ namespace FluidTools
             // The command runs only when SharedResources._f3369_ accepts FluidDrawV6.
             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6))
             {
-                this._f200e_(false);
+                this.ResetDrawingTools(false);
                 // The sender must be a ToolStripMenuItem, so toolbar buttons pass the matching
                 // menu item.
-                this._f200d_((ToolStripMenuItem)sender);
+                this.ToggleDrawingTool((ToolStripMenuItem)sender);
             }
         }
 
@@ -584,8 +584,8 @@ namespace FluidTools
 
         private void OnInsertVirtualVoltageMeterClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnInsertVirtualVoltageMeterButtonClick(object sender, System.EventArgs e)
@@ -595,8 +595,8 @@ namespace FluidTools
 
         private void OnInsertVirtualCurrentMeterClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnInsertVirtualCurrentMeterButtonClick(object sender, System.EventArgs e)
@@ -608,8 +608,8 @@ namespace FluidTools
 
         private void OnInsertVirtualPressureMeterClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnInsertVirtualPressureMeterButtonClick(object sender, System.EventArgs e)
@@ -619,8 +619,8 @@ namespace FluidTools
 
         private void OnInsertVirtualFlowMeterClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnInsertVirtualFlowMeterButtonClick(object sender, System.EventArgs e)
@@ -630,8 +630,8 @@ namespace FluidTools
 
         private void OnInsertVirtualUniversalMeterClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnInsertVirtualUniversalMeterButtonClick(object sender, System.EventArgs e)
@@ -641,8 +641,8 @@ namespace FluidTools
 
         private void OnActivateRepairModeClick(object sender, System.EventArgs e)
         {
-            this._f200e_(false);
-            this._f200d_((ToolStripMenuItem)sender);
+            this.ResetDrawingTools(false);
+            this.ToggleDrawingTool((ToolStripMenuItem)sender);
         }
 
         private void OnActivateRepairModeButtonClick(object sender, System.EventArgs e)

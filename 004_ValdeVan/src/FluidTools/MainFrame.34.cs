@@ -109,7 +109,7 @@ namespace FluidTools {
                                     r = GalriVia.LineStyle.STY_DASHDOT;
                                 }
                                 _f1aa9_._f22ed_ = r;
-                                _f2049_();
+                                ApplyLineStyle();
                             }
                             if (mi.StartsWith(barEditItemLineStart)) {
                                 ToolStripMenuItem tb = (ToolStripMenuItem)e.Tag;
@@ -198,7 +198,7 @@ namespace FluidTools {
                             // index, a connector style), not a menu item.
                             System.Drawing.Color c = (Color)e.Tag;
                             _f1aa9_._f22ee_ = c;
-                            _f204f_();
+                            ApplyLineColor();
                         }
                         if (mi.StartsWith(barEditItemLineWidth)) {
                             int t = (int)e.Tag;
@@ -210,7 +210,7 @@ namespace FluidTools {
                             }
                             double newwidth = thicknesses[t];
                             _f1aa9_._f22ec_ = newwidth;
-                            _f2042_();
+                            ApplyLineWidth();
                         }
                         if (mi.StartsWith(barEditItemTriCon)) {
                             GalriVia.FTComponent.ComponentGraphics.TriConStyle cs = (GalriVia.FTComponent.ComponentGraphics.TriConStyle)e.Tag;
@@ -365,8 +365,8 @@ namespace FluidTools {
                     // name is also mapped. The layout is saved and the ribbon rebuilt only when
                     // the dialog reports a change.
                     if (mi == barButtonItemCustomizeRibbon) {
-                        // The dialog (_f1efd_) stores a changed layout and rebuilds the ribbon itself (_f1eff_).
-                        _f1efd_(this, true);
+                        // The dialog (EditRibbonConfiguration) stores a changed layout and rebuilds the ribbon itself (ApplyRibbonConfiguration).
+                        EditRibbonConfiguration(this, true);
                     }
                 }
             } catch {

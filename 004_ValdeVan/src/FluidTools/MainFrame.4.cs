@@ -221,7 +221,7 @@ namespace FluidTools
 				{
 					return false;
 				}
-                if (_f14db_ != null && _f14db_._f12dd_)
+                if (libraryWindow != null && libraryWindow._f12dd_)
                 {
                     return false;
                 }
@@ -250,7 +250,7 @@ namespace FluidTools
                 {
                     return true;
                 }
-                if (_f14db_ != null && _f14db_._f12dd_)
+                if (libraryWindow != null && libraryWindow._f12dd_)
                 {
                     return true;
                 }
@@ -272,7 +272,7 @@ namespace FluidTools
                 {
                     return false;
                 }
-                if (_f14db_ != null && _f14db_._f12dd_)
+                if (libraryWindow != null && libraryWindow._f12dd_)
                 {
                     return false;
                 }
@@ -324,7 +324,7 @@ namespace FluidTools
             {
                 circ._fc94_ = maxProposedMaximalWorkingAreaId;
             }
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 if (view._fdac_ == circ)
                 {
@@ -350,7 +350,7 @@ namespace FluidTools
 
         public void InvalidateAllViews(FTCircuit circ, bool force_refresh)
         {
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 if (view._fdac_ == circ)
                 {
@@ -386,7 +386,7 @@ namespace FluidTools
             try
             {
                 List<DrawingView> views = new List<DrawingView>();
-                foreach (DrawingView view in _f1a42_)
+                foreach (DrawingView view in DrawingViews)
                 {
                     if (view._fdac_ == circ)
                     {
@@ -402,17 +402,17 @@ namespace FluidTools
 
         public void RefreshAllViews()
         {
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 view._f10e3_();
                 view.Invalidate();
             }
-            _f14db_._f1430_();
+            libraryWindow._f1430_();
         }
 
         public void InvalidateAllViews(FTCircuit circ, RectangleD rect, bool force_refresh)
         {
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 if (view._fdac_ == circ)
                 {
@@ -427,7 +427,7 @@ namespace FluidTools
 
         public void UpdateAllViews(FTCircuit circ)
         {
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 if (view._fdac_ == circ)
                 {
@@ -448,7 +448,7 @@ namespace FluidTools
                 // several views or components match it. The last matching circuit wins.
                 Dictionary<PartsListWindow, FTCircuit> plbFormsToUpdate = new Dictionary<PartsListWindow, FTCircuit>();
 
-                foreach (DrawingView view in _f1a42_)
+                foreach (DrawingView view in DrawingViews)
                 {
                     if (view._fdac_ == circ || view._fdac_.PartsListSettings._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || view._fdac_.PartsListSettings._f2e71_(circ, prj))
                     {
@@ -819,15 +819,15 @@ namespace FluidTools
                 // TranslateControls does not reach.
                 _f1a94_._f1d74_(_f1a5f_);
             }
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_.Text = SharedResources.TransProg("~TitleComponentLibrary");
+                libraryWindow.Text = SharedResources.TransProg("~TitleComponentLibrary");
             }
-            if (_f1a8a_ != null)
+            if (navigationPane != null)
             {
-                _f1a8a_.Text = SharedResources.TransProg("~TitleNavigationPane");
+                navigationPane.Text = SharedResources.TransProg("~TitleNavigationPane");
             }
-            foreach (DrawingView view in _f1a42_)
+            foreach (DrawingView view in DrawingViews)
             {
                 view._fe84_();
             }

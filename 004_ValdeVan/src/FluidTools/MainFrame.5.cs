@@ -1665,14 +1665,14 @@ namespace FluidTools
           string p7_standsym = Path.Combine(SharedResources.inst_path, @"sym\sym5.lib");
           if (File.Exists(p7_standsym))
           {
-            FTProject proj = _f14db_._f1363_(p7_standsym);
+            FTProject proj = libraryWindow._f1363_(p7_standsym);
             if (proj == null)
             {
-              proj = _f14db_._f1352_(p7_standsym);
+              proj = libraryWindow._f1352_(p7_standsym);
             }
             if (proj != null)
             {
-              _f14db_._f130e_(_f1aa9_.language_program, proj, true);
+              libraryWindow._f130e_(_f1aa9_.language_program, proj, true);
             }
           }
 
@@ -1682,15 +1682,15 @@ namespace FluidTools
           {
             if (Options._c1e9_.HideZalleviaLogoWithinSymbols.Value)
             {
-              _f14db_._f130d_(false);
+              libraryWindow._f130d_(false);
             }
             if (Options._c1e9_.DeleteZalleviaLogoWithinSymbols.Value)
             {
-              _f14db_._f130d_(true);
+              libraryWindow._f130d_(true);
             }
           }
 
-          _f1dc2_();
+          UpdateProjectTabs();
 
           progressDialog.SetValue(100);
           progressDialog.Close();
@@ -1730,7 +1730,7 @@ namespace FluidTools
             {
               foreach (string a in _f1aba_._f1ab4_)
               {
-                _f1d9e_(a, false, true);
+                OpenProjectFile(a, false, true);
               }
             }
             catch { }
@@ -1741,7 +1741,7 @@ namespace FluidTools
           // already checked. The right dock follows the same rule.
           if (_f1aa9_._f233c_ && _f1aa9_._f2347_ == 0 && _f21c6_.Visible && !_f21c6_.Checked)
           {
-            _f1e85_();
+            ToggleLibraryWindow();
           }
           else if (_f1aa9_._f2341_ && _f1aa9_._f2347_ == 1 && _f2246_.Visible && !_f2246_.Checked)
           {
@@ -1754,7 +1754,7 @@ namespace FluidTools
 
           if (_f1aa9_._f233d_ && _f1aa9_._f2348_ == 0 && _f21f9_.Visible && !_f21f9_.Checked)
           {
-            _f1e85_();
+            ToggleLibraryWindow();
           }
           else if (_f1aa9_._f2342_ && _f1aa9_._f2348_ == 1 && _f2245_.Visible && !_f2245_.Checked)
           {
@@ -1767,9 +1767,9 @@ namespace FluidTools
 
           try
           {
-            if ((_f1aa9_._f25b7_) && (_f14db_ != null))
+            if ((_f1aa9_._f25b7_) && (libraryWindow != null))
             {
-              _f14db_.TopMost = true;
+              libraryWindow.TopMost = true;
             }
             if ((_f1aa9_._f25b8_) && (_f1a93_ != null))
             {
@@ -1793,7 +1793,7 @@ namespace FluidTools
                 // Saved drawings are reopened with their window state. Position and size are
                 // applied only for normal windows. Zoom is stored as a percentage, for example 150
                 // becomes 1.5.
-                pg = _f1d68_(sketch_plc.@file, sketch_plc._f229f_, out created, false, false, null);
+                pg = OpenDocument(sketch_plc.@file, sketch_plc._f229f_, out created, false, false, null);
                 if (pg != null && pg._fdac_ != null)
                 {
                   pg._fdb9_ = sketch_plc.maximized;
@@ -1832,7 +1832,7 @@ namespace FluidTools
                 try
                 {
                   bool mdiserver;
-                  DrawingView pg = _f1d68_(a, out mdiserver, false, false, null);
+                  DrawingView pg = OpenDocument(a, out mdiserver, false, false, null);
                   if (mdiserver)
                   {
                     if (_f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized)

@@ -830,9 +830,9 @@ namespace FluidTools
 
                 if (File.Exists(lib_file_name))
                 {
-                    if (_f14db_._f1363_(lib_file_name) == null)
+                    if (libraryWindow._f1363_(lib_file_name) == null)
                     {
-                        _f14db_._f1352_(lib_file_name);
+                        libraryWindow._f1352_(lib_file_name);
                     }
                 }
             }
@@ -1014,7 +1014,7 @@ namespace FluidTools
                                     }
                                     else if (result != DialogResult.No)
                                     {
-                                        DrawingView recovered = _f1d68_(s, out bool ignored, true, false, null);
+                                        DrawingView recovered = OpenDocument(s, out bool ignored, true, false, null);
                                         if (recovered != null)
                                         {
                                             // The recovered drawing gets a .rec name so that
@@ -1091,17 +1091,17 @@ namespace FluidTools
 
         private void RecreateLibraryWindow()
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_.Dispose();
+                libraryWindow.Dispose();
             }
 
             // The old window is disposed and collected before the new one is built. It is then
             // docked in _f3cd_ or _fd08_, or otherwise floated with its saved position and size.
-            _f14db_ = null;
+            libraryWindow = null;
             GC.Collect();
 
-            _f14db_ = new LibraryWindow(this, SharedResources.SymbolSpecification);
+            libraryWindow = new LibraryWindow(this, SharedResources.SymbolSpecification);
 
             if (!Options._c1e9_.ReferenceDesignationEN81346_2.Value || SharedResources._f346e_)
             {
@@ -1110,19 +1110,19 @@ namespace FluidTools
 
             if (_f1aa9_._f233c_)
             {
-                _f1c98_(_f14db_, _f3cd_);
+                _f1c98_(libraryWindow, _f3cd_);
             }
             else if (_f1aa9_._f233d_)
             {
-                _f1c98_(_f14db_, _fd08_);
+                _f1c98_(libraryWindow, _fd08_);
             }
             else
             {
-                _f14db_.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                _f1c99_(_f14db_);
-                _f14db_.Show();
-                _f14db_.Location = _c23c_._f4191_(_f1aa9_._f233e_);
-                _f14db_.Size = _f1aa9_._f233f_;
+                libraryWindow.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+                _f1c99_(libraryWindow);
+                libraryWindow.Show();
+                libraryWindow.Location = _c23c_._f4191_(_f1aa9_._f233e_);
+                libraryWindow.Size = _f1aa9_._f233f_;
             }
         }
 
@@ -1206,7 +1206,7 @@ namespace FluidTools
                 SetInitialDirectory(s);
 
                 // If the library cannot be opened, _f1d6e_ handles the path.
-                if (_f14db_._f1352_(s) == null)
+                if (libraryWindow._f1352_(s) == null)
                 {
                     _f1d6e_(s);
                 }
@@ -1215,7 +1215,7 @@ namespace FluidTools
 
         private void AddLibraryFolderClick(object sender, System.EventArgs e)
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
                 _fcbf_.SelectedPath = _f1aa9_._f231c_;
                 if (_fcbf_.ShowDialog() == DialogResult.OK)
@@ -1224,7 +1224,7 @@ namespace FluidTools
 
                     if (Directory.Exists(s))
                     {
-                        _f14db_._f1352_(s);
+                        libraryWindow._f1352_(s);
                         _f1aeb_();
                     }
                 }
@@ -1233,55 +1233,55 @@ namespace FluidTools
 
         private void LibraryCommand1Click(object sender, System.EventArgs e)
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_._f1364_(false);
+                libraryWindow._f1364_(false);
                 _f1aeb_();
             }
         }
 
         /// <summary>
-        /// Unlike its siblings, this handler and the next one do not check _f14db_ for null.
+        /// Unlike its siblings, this handler and the next one do not check libraryWindow for null.
         /// </summary>
         private void LibraryCommand2Click(object sender, System.EventArgs e)
         {
-            _f14db_._f1358_(false);
+            libraryWindow._f1358_(false);
             _f1aeb_();
         }
 
         private void LibraryCommand3Click(object sender, System.EventArgs e)
         {
-            _f14db_._f1368_(false);
+            libraryWindow._f1368_(false);
             _f1aeb_();
         }
 
         private void LibraryCommand4Click(object sender, System.EventArgs e)
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_._f1366_(false);
+                libraryWindow._f1366_(false);
                 _f1aeb_();
             }
         }
 
         private void LibraryCommand5Click(object sender, System.EventArgs e)
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_._f1367_(false);
+                libraryWindow._f1367_(false);
                 _f1aeb_();
             }
         }
 
         private void LibraryCommand6Click(object sender, System.EventArgs e)
         {
-            if (_f14db_ != null)
+            if (libraryWindow != null)
             {
-                _f14db_._f1365_(false);
+                libraryWindow._f1365_(false);
                 _f1aeb_();
             }
         }
-        public LibraryWindow _f14db_;
+        public LibraryWindow libraryWindow;
         private BackgroundWorker _f1c35_;
     }
 }

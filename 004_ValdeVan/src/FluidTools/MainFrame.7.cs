@@ -49,7 +49,7 @@ namespace FluidTools
 
         private void NewLibrary_Click(object sender, EventArgs e)
         {
-            if (_f14db_ == null)
+            if (libraryWindow == null)
             {
                 return;
             }
@@ -91,7 +91,7 @@ namespace FluidTools
                     {
                         _fd00_(filename + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
-                    _f14db_.AddOpenPassedFileOrDirectory(filename);
+                    libraryWindow.AddOpenPassedFileOrDirectory(filename);
 #if OTHER_VERSION // left out: another version's members (no twin in this model)
                     Update_comboBoxParts();
 #endif
@@ -903,11 +903,11 @@ namespace FluidTools
                 // selectedIndex stays -1 when the active tab is not among the listed ones.
                 bool rebuildSubItem = (elementSubItem != null) && elementSubItem.Visible;
                 bool rebuildEditItem = (elementEditItem != null) && elementEditItem.Visible;
-                if (_f1a42_ != null && _f1a42_.Count > 0)
+                if (DrawingViews != null && DrawingViews.Count > 0)
                 {
                     _f21ef_.Visible = true;
-                    List<ToolStripItem> groups = new List<ToolStripItem>(_f1a42_.Count);
-                    for (int i = 0; i < _f1a42_.Count; i++)
+                    List<ToolStripItem> groups = new List<ToolStripItem>(DrawingViews.Count);
+                    for (int i = 0; i < DrawingViews.Count; i++)
                     {
                         // At most MaxOpenPassedFilesItems documents are listed, while the
                         // visibility check uses the full count.
@@ -916,7 +916,7 @@ namespace FluidTools
                             break;
                         }
                         ToolStripMenuItem item = new ToolStripMenuItem();
-                        DocumentTabs tab = _f1a42_[i];
+                        DocumentTabs tab = DrawingViews[i];
                         item.Text = tab.Text;
                         FTProject prj = GetProjectFromModel(tab.Model);
                         if (prj != null)
@@ -984,7 +984,7 @@ namespace FluidTools
                 {
                     // The tag may refer to a tab that has been closed since the menu was built, so
                     // membership is checked again.
-                    if (_f1a42_.Contains(view))
+                    if (DrawingViews.Contains(view))
                     {
                         // When the active view is maximized, the chosen one is maximized too so
                         // the layout stays the same when it comes to the front.
@@ -1223,7 +1223,7 @@ namespace FluidTools
                 XMLInOut._c282_[] databases = GetCustomDataBases(name, lang, out index);
                 if (databases != null)
                 {
-                    CustomDataBaseForm dlg = new CustomDataBaseForm(databases, index, null, -1, null, null, _f14db_, lang, this, null, _f1aca_.Model);
+                    CustomDataBaseForm dlg = new CustomDataBaseForm(databases, index, null, -1, null, null, libraryWindow, lang, this, null, _f1aca_.Model);
                     if (dlg.ShowDialog() == DialogResult.OK && dlg.res_list.Count > 0)
                     {
                         // Holding Shift passes false for the last argument of InsertPartsFromList.
@@ -1259,7 +1259,7 @@ namespace FluidTools
             FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : null;
             var product = SharedResources._f3432_(circ, _f1456_(circ));
             var tbnCircuitPath = product != null ? product._f342b_ : null;
-            using (var edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, is_trans_table, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_))
+            using (var edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, is_trans_table, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_))
                 return edbform.ShowDialog(this);
         }
 

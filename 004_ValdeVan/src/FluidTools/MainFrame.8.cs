@@ -47,7 +47,7 @@ namespace FluidTools
             {
                 _f1cb7_ = true;
 
-                if (_f1f00_())
+                if (ShowLegacyValveTerminalWarning())
                 {
                     _f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_,
                         GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
@@ -230,7 +230,7 @@ namespace FluidTools
 
             try
             {
-                foreach (DrawingView ctrl in _f1a42_)
+                foreach (DrawingView ctrl in DrawingViews)
                 {
                     // The true argument is passed to each control's method before the check for
                     // whether all of its views need invalidating.
@@ -301,7 +301,7 @@ namespace FluidTools
                     string filename = Path.Combine(SharedResources._f33eb_, "IMX\\symbol_info.xml");
                     if (File.Exists(filename))
                     {
-                        _f14db_._f1381_(filename);
+                        libraryWindow._f1381_(filename);
                     }
 
                     _f1cda_ = true;
@@ -313,7 +313,7 @@ namespace FluidTools
 
             if (SharedResources._f3402_)
             {
-                _f14db_._f1450_(false);
+                libraryWindow._f1450_(false);
 
                 GalriVia.XMLInOut rndctl = new GalriVia.XMLInOut(_f132f_);
 
@@ -459,7 +459,7 @@ namespace FluidTools
 
                 if (_f1aca_ != null)
                 {
-                    foreach (DrawingView view in _f1a42_)
+                    foreach (DrawingView view in DrawingViews)
                     {
                         UpdateGeneratedDrawingLayers(view._fdac_);
                     }
@@ -499,9 +499,9 @@ namespace FluidTools
 
                         // Check library windows (if opened)
 
-                        if (_f14db_ != null)
+                        if (libraryWindow != null)
                         {
-                            prj = _f14db_._f144e_();
+                            prj = libraryWindow._f144e_();
                             if (prj != null)
                             {
                                 NOW = DateTime.Now;
@@ -527,7 +527,7 @@ namespace FluidTools
 
                                             // Returning after a save limits each tick to one save,
                                             // so the circuit save waits for a later tick.
-                                            if (_f14db_._f144d_(prj, true))
+                                            if (libraryWindow._f144d_(prj, true))
                                                 return;
                                         }
                                         finally
@@ -680,7 +680,7 @@ namespace FluidTools
 
                 if (!activeHandled && !_f21c1_.IsBusy)
                 {
-                    foreach (DrawingView view in _f1a42_)
+                    foreach (DrawingView view in DrawingViews)
                     {
                         if (view != _f1aca_)
                         {
@@ -791,7 +791,7 @@ namespace FluidTools
 
                             {
                                 HashSet<long> ActiveCircuitIds = new HashSet<long>();
-                                foreach (DrawingView view in _f1a42_)
+                                foreach (DrawingView view in DrawingViews)
                                 {
                                     if (view._fdac_ != null)
                                     {
@@ -911,7 +911,7 @@ namespace FluidTools
                 {
                     // Go through the views and process symbols of the first one that requires it
 
-                    foreach (DrawingView view in _f1a42_)
+                    foreach (DrawingView view in DrawingViews)
                     {
                         if (view._fe64_())
                         {
@@ -1079,7 +1079,7 @@ namespace FluidTools
 
                         if (update_lib_wnd)
                         {
-                            _f14db_._f13fd_();
+                            libraryWindow._f13fd_();
                         }
                     }
                 }

@@ -451,7 +451,7 @@ namespace FluidTools
                         if (e.Error == null)
                         {
                             // When a view was given but is no longer open, nothing is applied.
-                            if (aview == null || _f1a42_.Contains(aview))
+                            if (aview == null || DrawingViews.Contains(aview))
                             {
                                 if (ref_circ._f2dcc_ == FTCircuit._f2dcb_.Off) //NA
                                 {
@@ -540,7 +540,7 @@ namespace FluidTools
                                                     // refresh, not after the partial _f1b47_ run.
                                                     if (!fin._f1b47_)
                                                         ref_circ._f2ee4_ = DateTime.UtcNow.Ticks;
-                                                    _f1def_(true);
+                                                    RepaintOverviewWindow(true);
 
                                                     if (lines._f2e54_ && lines.lines != null)
                                                     {
@@ -559,7 +559,7 @@ namespace FluidTools
                                                         {
                                                             _f1ecd_(ref_project, ref_circ.Components, fin._f1b4f_);
                                                         }
-                                                        _f14db_._f13fd_();
+                                                        libraryWindow._f13fd_();
                                                     }
                                                     if (ref_project != null)
                                                     {
@@ -635,7 +635,7 @@ namespace FluidTools
                                                 if (aview.SetCaption())
                                                 {
                                                     _f1c87_();
-                                                    _f1dc2_();
+                                                    UpdateProjectTabs();
                                                 }
                                                 // mouse has been moved into this editor
                                                 // and OnMouseEnter has not been called yet.

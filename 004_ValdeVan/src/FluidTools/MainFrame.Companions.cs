@@ -31,7 +31,7 @@ namespace FluidTools
 		/// </summary>
 		public void _f24b_(FTCircuit circ)
 		{
-			foreach (DrawingView frm in _f1a42_)
+			foreach (DrawingView frm in DrawingViews)
 			{
 				if (frm != null && frm._fdac_ == circ && frm._fdce_ == DrawingView.ViewKind._cb6_)
 				{
@@ -44,7 +44,7 @@ namespace FluidTools
 			}
 
 			bool success;
-			DrawingView frame = _f1d68_(circ.file_name, out success, true, false, null);
+			DrawingView frame = OpenDocument(circ.file_name, out success, true, false, null);
 			if (frame != null && frame._fdac_ == circ)
 			{
 				frame._fe85_(DrawingView.ViewKind._e47_, true);
@@ -224,7 +224,7 @@ namespace FluidTools
                         {
                             var product = SharedResources._f3432_(circ, _f1456_(circ));
                             var tbnCircuitPath = product != null ? product._f342b_ : null;
-                            edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                            edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                         }
 
                         {
@@ -282,8 +282,8 @@ namespace FluidTools
 				Dictionary<long, FTCircuit> circ_ids = new Dictionary<long, FTCircuit>(10000);
 				if (_f1aa3_.Count > 0)
 				{
-					Dictionary<FTCircuit, bool> circs = new Dictionary<FTCircuit, bool>(_f1a42_.Count);
-					foreach (DrawingView frm in _f1a42_)
+					Dictionary<FTCircuit, bool> circs = new Dictionary<FTCircuit, bool>(DrawingViews.Count);
+					foreach (DrawingView frm in DrawingViews)
 						if (frm._fdac_ != null)
 							if (!circs.ContainsKey(frm._fdac_))
 								circs.Add(frm._fdac_, true);
@@ -429,7 +429,7 @@ namespace FluidTools
                 {
                     var edbProduct = SharedResources._f3432_(circ, _f1456_(circ));
                     var tbnCircuitPath = edbProduct != null ? edbProduct._f342b_ : null;
-                    edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                    edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
                 var dlg_ctrl = new PartsListCtrl.PartsListControl(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
 					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this.CsvExportOptionsDialog), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
@@ -603,7 +603,7 @@ namespace FluidTools
 					if (propsDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 					{
 						if (propsDlg.TemplateSaved)
-							_f1ed7_();
+							UpdateUserListTemplates();
 						circ.SetChangedFlag();
 						c.changed = true;
 						c.GraphProps.layer = propsDlg.DrawingLayer;
@@ -657,7 +657,7 @@ namespace FluidTools
                 {
                     var product = SharedResources._f3432_(circ, project);
                     var tbnCircuitPath = product != null ? product._f342b_ : null;
-                    edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(_f14db_._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(_f14db_._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(_f14db_._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, _f14db_.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                    edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow._f1352_), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow._f1363_), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
 
                 string databasefile = _f1aca_._fdac_._f2efc_(project);

@@ -73,7 +73,7 @@ namespace FluidTools
 					editable && view._f10f7_(true, true, true),
 					selected && editable, components > 1 && editable, selected && editable, selected,
 					false, components == 1, editable && connectors != null && connectors.Count > 0, false,
-					editable && SplitObjects(true), editable && _f1dfe_(true), editable && _f1e06_(true),
+					editable && SplitObjects(true), editable && ConfigureValveTerminal(true), editable && CombineSymbolGroups(true),
 					editable && view._f11eb_(true, true), editable && view._f11eb_(false, true), editable && view._f11d8_(true),
 					editable && view._f11e9_(true), editable && view._f11ea_(true), editable && view._f11e6_(true),
 					editable && view._f1106_(true), false);

@@ -40,18 +40,18 @@ namespace FluidTools
 		{
 			if (_f1aca_ != null && _f1aca_._fdac_ != null)
 			{
-				_f1d14_(_f1aca_._fdac_);
+				CutSelection(_f1aca_._fdac_);
 				_f1aeb_();
 			}
 		}
 		/// <summary>
-		/// Cuts the drawing's selection: copies it to the clipboard (_f1d32_), then deletes it (_f1d17_); both skip
+		/// Cuts the drawing's selection: copies it to the clipboard (CopySelectionToClipboard), then deletes it (DeleteSelection); both skip
 		/// read-only drawings.
 		/// </summary>
-		public void _f1d14_(GalriVia.FTCircuit circ)
+		public void CutSelection(GalriVia.FTCircuit circ)
 		{
-			_f1d32_(circ);
-			_f1d17_(circ);
+			CopySelectionToClipboard(circ);
+			DeleteSelection(circ);
 		}
 		/// <summary>
 		/// The command line the program was started with.
@@ -178,7 +178,7 @@ namespace FluidTools
 		// table cells), _f1a9e_ the drawing a copy or drag comes from, _f1a9f_ set when it comes from a library,
 		// _f1aa0_ a press was registered (the release checks and clears it), _f1aa1_ a pen moved on the drawing,
 		// _f1a3d_ bring the window to the front on the next release; the connection line settings of the line dialog
-		// (_f200d_): _f2005_ the unit of the distance _f2004_, _f2008_.._f200b_ the designation options of its start and end.
+		// (ToggleDrawingTool): _f2005_ the unit of the distance _f2004_, _f2008_.._f200b_ the designation options of its start and end.
 		public bool _f1a98_;
 		public DrawingView _f1a9e_;
 		public bool _f1a9f_;

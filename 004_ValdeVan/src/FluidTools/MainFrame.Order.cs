@@ -180,7 +180,7 @@ namespace FluidTools
 				try
 				{
 					bool mdiserver;
-					DrawingView pg = _f1d68_(file, out mdiserver, false, false, null);
+					DrawingView pg = OpenDocument(file, out mdiserver, false, false, null);
 					if (pg != null)
 						pg.BringToFront();
 				}
@@ -201,13 +201,13 @@ namespace FluidTools
 
 		// EvviVan/MainFrame.3.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.15.cs), the file load
-		// (_f1d68_, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
+		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
 		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
-		private DrawingView GetChildSetById(long unique_id) { return _f1ad0_(unique_id); }
-		private DrawingView GetChildSetBySelectedTab(string title) { return _f1acf_(title); }
-		private DrawingView[] GetChildSetsOfDocument(FTCircuit circ) { return _f1ad4_(circ); }
-		private DrawingView ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private DrawingView GetChildSetById(long unique_id) { return FindWindowByUniqueId(unique_id); }
+		private DrawingView GetChildSetBySelectedTab(string title) { return FindWindowByTitle(title); }
+		private DrawingView[] GetChildSetsOfDocument(FTCircuit circ) { return FindWindowsByCircuit(circ); }
+		private DrawingView ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return OpenDocument(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private bool UpdateRecentFileList(string filename, bool remove_item) { return _f1c71_(filename, remove_item); }
 		public string GetBrowseDirectory(string ext) { return _f1c5d_(ext); }
 		public void SetBrowseDirectory(string file_name) { _f1c5e_(file_name); }
@@ -269,7 +269,7 @@ namespace FluidTools
 	/// <summary>
 	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
 	/// (MainFrame.31.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
-	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.28.cs _f20b5_, _f1849_,
+	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.28.cs _f20b5_, ManageCustomDesignations,
 	/// UpdateOrganizerBehaviour = _f20b6_; EvviVan/MainFrame.5.cs AddCircuitToProject = _f1d7b_ ...
 	/// GetNewProjectFileName = _f1d8e_, SetProjectFileNameFromTitle = _f1d91_; MainFrame.16.cs ToggleProjectView =
 	/// _f1dce_, CreateFolder = _f1dd0_), and the fields only the pieces use.
@@ -310,7 +310,7 @@ namespace FluidTools
 		/// </summary>
 		public void _f1ce6_(FTCircuit circ)
 		{
-			foreach (DrawingView view in _f1a42_)
+			foreach (DrawingView view in DrawingViews)
 				if (view._fdac_ == circ)
 					view.SetCaption();
 		}
@@ -485,7 +485,7 @@ namespace FluidTools
 		// MainFrame.26.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.19.cs does).
 		private ProjectForm display_delegate { get { return _f1a93_; } }
 		private ObjectBrowserForm display_delegate_tabbed { get { return _f1a94_; } }
-		private LibraryWindow connector_layout { get { return _f14db_; } }
+		private LibraryWindow connector_layout { get { return libraryWindow; } }
 		/// <summary>The numbers UniqueFileName starts from when it picks a random name.</summary>
 		private readonly Random _f1d03_ = new Random();
 		/// <summary>The wait box lock (one wait box at a time).</summary>
@@ -504,29 +504,29 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The shorter argument lists some pieces call (EvviVan/MainFrame.4.cs/.6.cs): the circuit's own project, a full
-	/// refresh left out, the messages shown as every other caller of _f1d58_ asks.
+	/// refresh left out, the messages shown as every other caller of ShowCircuitWindow asks.
 	/// </summary>
 	public partial class MainFrame
 	{
 		private void AutoSaveTiff(FTCircuit circ) { AutoSaveTiff(circ, _f1456_(circ)); }
 		private void _f1d40_(FTCircuit circ) { _f1d40_(circ, _f1456_(circ)); }
 		public void InvalidateAllViews(FTCircuit circ) { InvalidateAllViews(circ, false); }
-		public DrawingView _f1d58_(FTCircuit o_circ, long last_edit_pos) { return _f1d58_(o_circ, last_edit_pos, true); }
+		public DrawingView ShowCircuitWindow(FTCircuit o_circ, long last_edit_pos) { return ShowCircuitWindow(o_circ, last_edit_pos, true); }
 	}
 }
 namespace FluidTools
 {
 	/// <summary>
 	/// MainFrame.7.cs's names for members that stand under other names (same parameter lists): the browse folder, the
-	/// file load (_f1d68_), a drawing's project, the part selection (_f1e9c_) and the insertion of chosen parts (_f1ea8_).
+	/// file load (OpenDocument), a drawing's project, the part selection (OpenPartPicker) and the insertion of chosen parts (_f1ea8_).
 	/// </summary>
 	public partial class MainFrame
 	{
 		private string UserPath(string ext) { return _f1c5d_(ext); }
 		private void SetUserPath(string file_name) { _f1c5e_(file_name); }
-		private DrawingView OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return _f1d68_(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
+		private DrawingView OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return OpenDocument(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private FTProject GetProjectFromModel(FTCircuit circ) { return _f1456_(circ); }
-		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return _f1e9c_(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
+		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return OpenPartPicker(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
 		private void InsertPartsFromList(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol) { _f1ea8_(lang, parts, select_drag_move_symbol); }
 
 		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.32.cs): its caption, its drawing's id and the window's id.</summary>

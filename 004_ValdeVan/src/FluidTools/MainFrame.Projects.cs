@@ -53,7 +53,7 @@ namespace FluidTools
                         {
                             // The newer dialog also returns the symbols picked for each part; only
                             // those parts take the ordering-code path further down.
-                            ProductListPartSelectDialog frm = new ProductListPartSelectDialog(parts.ToArray(), project_key, this, _f14db_);
+                            ProductListPartSelectDialog frm = new ProductListPartSelectDialog(parts.ToArray(), project_key, this, libraryWindow);
                             if (frm.ShowDialog() == DialogResult.OK)
                             {
                                 parts = frm.SelectedItems;
@@ -263,7 +263,7 @@ namespace FluidTools
                                     Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> assembled;
                                     bool cancelled;
 
-                                    _f14db_._f13ed_(symbol_type, inst.DkiDbStruct.ident1, inst.DkiDbStruct.ident2, inst.DkiDbStruct.partno, inst.DkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, project_key, false, out circuit_name, out assembled, out cancelled);
+                                    libraryWindow._f13ed_(symbol_type, inst.DkiDbStruct.ident1, inst.DkiDbStruct.ident2, inst.DkiDbStruct.partno, inst.DkiDbStruct._f1733_, _f1aca_._fdac_.basic_unit, project_key, false, out circuit_name, out assembled, out cancelled);
 
                                     // Cancelling the assembler stops work on this instance's
                                     // remaining symbols only; later instances are still processed.
@@ -410,7 +410,7 @@ namespace FluidTools
                                 // point at (100, 100) moves by (60, 30).
                                 GalriVia.FTCircuit.MoveObjects(moved_components, new GalriVia.PointD(pos_x - min_x, pos_y - min_y), false);
 
-                                _f1ec5_(moved_components, _f1aca_._fdac_);
+                                AddMissingStandardAttributes(moved_components, _f1aca_._fdac_);
 
                                 foreach (GalriVia.FTComponent c in moved_components)
                                 {
@@ -430,7 +430,7 @@ namespace FluidTools
                         // Places the instances that are still pending, including every instance
                         // when the axis step is off. The insert point may already have been moved
                         // down.
-                        _f1eb2_(_f1aca_._fdac_, _f1aca_._fdd4_, pos_x, pos_y, project_key, ftw_instances, -1, null, ftw_viewer_mode, first_project_profile, first_project, instance_components);
+                        InsertPartSymbols(_f1aca_._fdac_, _f1aca_._fdd4_, pos_x, pos_y, project_key, ftw_instances, -1, null, ftw_viewer_mode, first_project_profile, first_project, instance_components);
 
                         //post process new positional components
                         {
@@ -534,7 +534,7 @@ namespace FluidTools
                                     // The ident check may rewrite part_no. A part whose idents are
                                     // not recognised also turns review off for every later part in
                                     // this insert.
-                                    if (_f14db_._f13f5_(part.ident1, part.ident2, ref part_no)) is_ident = true;
+                                    if (libraryWindow._f13f5_(part.ident1, part.ident2, ref part_no)) is_ident = true;
                                     else review_ident = false;
                                 }
                                 catch { is_ident = false; }
@@ -561,7 +561,7 @@ namespace FluidTools
                                         // lookups.
                                         if (step == -2 & review_ident)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCodeIMX(project_key, part.ident1, part.ident2, part_no, out ident_ok, out jump_project)) != null && !jump_project)
+                                            if ((inserted = libraryWindow.AssembleIdentCodeIMX(project_key, part.ident1, part.ident2, part_no, out ident_ok, out jump_project)) != null && !jump_project)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -582,7 +582,7 @@ namespace FluidTools
                                             {
                                                 if (attr.id == GalriVia.FTConst._f3fcb_)
                                                 {
-                                                    if ((inserted = _f14db_.AssembleIdentCode(attr.value, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
+                                                    if ((inserted = libraryWindow.AssembleIdentCode(attr.value, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                                     {
                                                         refresh_view_fast = true;
                                                         single_ident_found = true;
@@ -595,7 +595,7 @@ namespace FluidTools
 
                                         if (step == 0 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                             {
                                                 single_ident_found = true;
                                                 display_mode = GalriVia.FTConst._f3fd4_;
@@ -604,7 +604,7 @@ namespace FluidTools
                                         }
                                         if (step == 1 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -617,7 +617,7 @@ namespace FluidTools
                                         // raised step_max.
                                         if (step == 2 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -626,7 +626,7 @@ namespace FluidTools
                                         }
                                         if (step == 3 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "M", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -636,7 +636,7 @@ namespace FluidTools
 
                                         if (step == 4 && part.ident1 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -645,7 +645,7 @@ namespace FluidTools
                                         }
                                         if (step == 5 && part.ident2 != null)
                                         {
-                                            if ((inserted = _f14db_.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
+                                            if ((inserted = libraryWindow.AssembleIdentCode(part.ident2, true, false, cwnd._fdac_.basic_unit, "S", out message, true)) != null)
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
@@ -669,7 +669,7 @@ namespace FluidTools
                                         // part numbers that are marked in the project data.
                                         if (string.IsNullOrEmpty(symbol_nam) && !dkidb_exc.ContainsKey(part_no))
                                         {
-                                            symbol_nam = _f1e8d_(part.ident1, ok_finded_data);
+                                            symbol_nam = GetSymbolNameForType(part.ident1, ok_finded_data);
                                         }
 
                                         // If no name was found while the data flag is set, the
@@ -684,7 +684,7 @@ namespace FluidTools
                                         // the part has an ident.
                                         if (((string.IsNullOrEmpty(part.ident1) && string.IsNullOrEmpty(part.ident2)) || !dkidb_exc.ContainsKey(part_no)))
                                         {
-                                            symbol_circuit = _f14db_.GetSymbolBySymName(symbol_nam, null);
+                                            symbol_circuit = libraryWindow.GetSymbolBySymName(symbol_nam, null);
                                         }
 
                                         if ((symbol_circuit != null) && (symbol_circuit.Components.Count > 0))
@@ -902,7 +902,7 @@ namespace FluidTools
                                         // locker step, which may change the layout and the locker
                                         // itself.
                                         if (extra_components.Count > 0 && locker != null)
-                                            _f1ec0_(ref row_bottom, new_components, ref locker, group_component, display_mode, inserted, ref max_x, extra_components);
+                                            CreateSideElement(ref row_bottom, new_components, ref locker, group_component, display_mode, inserted, ref max_x, extra_components);
 
                                         // Automatic labels are kept only when the option is on or
                                         // a locker exists; otherwise they are dropped.
@@ -1009,7 +1009,7 @@ namespace FluidTools
 
                 GalriVia.FTCircuit.UpdateTextLinks(cwnd._fdac_, project, _f132f_);
 
-                _f1eb7_(pos_x, pos_y, inserted_groups);
+                LayoutInsertedClusters(pos_x, pos_y, inserted_groups);
 
                 // The parts from the ordering-code path are selected again, so after the insert
                 // they are selected together with the new groups.

@@ -31,7 +31,7 @@ namespace FluidTools
 		private bool _f1dc8_(FTProject Project) { return _f1dc8_(Project, null); }
 		private bool _f1dc8_(FTProject[] Projects, System.Collections.ArrayList additionalItems) { return SaveModifiedItems(Projects, additionalItems); }
 		/// <summary>A file opened from the template chooser (MainFrame.31.cs) with the usual read-only warning and changed-file check.</summary>
-		public DrawingView _f1d68_(string file_name, out bool is_dki_db) { return _f1d68_(file_name, out is_dki_db, true, false); }
+		public DrawingView OpenDocument(string file_name, out bool is_dki_db) { return OpenDocument(file_name, out is_dki_db, true, false); }
 
 		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
 		// window list (MainFrame.7.cs), the state update of menus and tool bars.
@@ -40,11 +40,11 @@ namespace FluidTools
 		private void ActionRedo(FTCircuit circ, int level) { RedoToLevel(circ, level); }
 		private void UpdateWindowList() { MenuOpenedDocuments_Popup(); }
 		private void UpdateAppState() { _f1aeb_(); }
-		private void DeleteAllSelectedObjects(FTCircuit circ) { _f1d17_(circ); }
+		private void DeleteAllSelectedObjects(FTCircuit circ) { DeleteSelection(circ); }
 		/// <summary>The open window that shows the drawing file (UniqueFileName skips names in use), or null.</summary>
 		private DrawingView FindFormForCircuit(string file_name)
 		{
-			foreach (DrawingView wnd in _f1a42_)
+			foreach (DrawingView wnd in DrawingViews)
 			{
 				if (wnd != null && wnd._fdac_ != null && string.Equals(wnd._fdac_.file_name, file_name, StringComparison.OrdinalIgnoreCase)) return wnd;
 			}
@@ -64,21 +64,21 @@ namespace FluidTools
 
 		// EvviVan/MainFrame.10.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
 		// finds it (status: the text to look for in the catalogue when none is found), the catalogue entry of a part number
-		// (_f1e8b_), and the part selection opened with a search text (_f1e9c_).
+		// (FindDbEntryByPartNumber), and the part selection opened with a search text (OpenPartPicker).
 		private string FindPartnrInDb(string ident1, string ident2, out string status)
 		{
 			status = "";
 			string part_no = null;
 			try
 			{
-				if (_f14db_ != null && _f14db_._f13f5_(ident1 ?? "", ident2 ?? "", ref part_no) && !string.IsNullOrEmpty(part_no)) return part_no;
+				if (libraryWindow != null && libraryWindow._f13f5_(ident1 ?? "", ident2 ?? "", ref part_no) && !string.IsNullOrEmpty(part_no)) return part_no;
 			}
 			catch { }
 			status = ident1 ?? "";
 			return "";
 		}
-		private XMLInOut.DkiDbStruct GetDataFromXmlString(string part_nr) { return _f1e8b_(part_nr); }
-		private void OpenDKI(string search_text, int timeout, bool b) { _f1e9c_(true, false, false, null, _f1aca_, null, null, null, search_text); }
+		private XMLInOut.DkiDbStruct GetDataFromXmlString(string part_nr) { return FindDbEntryByPartNumber(part_nr); }
+		private void OpenDKI(string search_text, int timeout, bool b) { OpenPartPicker(true, false, false, null, _f1aca_, null, null, null, search_text); }
 
 		/// <summary>The children of a group numbered one after the other (EvviVan/MainFrame.10.cs): in the order they were made (their ids).</summary>
 		private class comp_comparer_for_incremental_detailed_designation : IComparer<FTComponent>
@@ -90,12 +90,12 @@ namespace FluidTools
 		private int GetRibbonConfigVersion(string ribbon_config) { return GetRibbonVersion(ribbon_config); }
 
 		// The ribbon's click handler (MainFrame.34.cs) under its names: the active view and project, the zoom bar's units
-		// (_f1ae6_/_f1ae7_ convert between bar steps and zoom factors), and the commands of the File and View menus.
+		// (ZoomUnitsToFactor/ZoomFactorToUnits convert between bar steps and zoom factors), and the commands of the File and View menus.
 		private DrawingView activeView { get { return _f1aca_; } }
 		private void SelectLayer(int layer) { ApplyDrawingLayer(layer); }
 		private FTProject activeProject { get { return _f1a5f_; } }
-		private double ConvertZoomFactor(int bar_value) { return _f1ae6_(bar_value); }
-		private static int ConvertZoomToBarValue(double zoom) { return _f1ae7_(zoom); }
+		private double ConvertZoomFactor(int bar_value) { return ZoomUnitsToFactor(bar_value); }
+		private static int ConvertZoomToBarValue(double zoom) { return ZoomFactorToUnits(zoom); }
 		private ToolStripMenuItem MenuItemViewZoomAll { get { return MenuItemViewFitToWindow; } }
 		private void MenuItemCloseProject_Click(object sender, EventArgs e) { _f1dc4_(sender, e); }
 		private void MenuItemOpenProject_Click(object sender, EventArgs e) { OpenFile_Click(sender, e); }
@@ -152,7 +152,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// Inserts the parts chosen from a list (part selection, a part number pasted as text) into the active drawing
-		/// at the mouse position, as _f1e9c_ does with its dialog's choice; with select_drag_move_symbol the new
+		/// at the mouse position, as OpenPartPicker does with its dialog's choice; with select_drag_move_symbol the new
 		/// symbols then follow the mouse.
 		/// </summary>
 		private void _f1ea8_(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol)
@@ -167,7 +167,7 @@ namespace FluidTools
 					if (dbs != null) list.Add(new XMLInOut._c284_(dbs) { count = dbs.count > 0 ? dbs.count : 1 });
 				}
 				Point p = view._fe0c_.PointToClient(System.Windows.Forms.Cursor.Position);
-				_f1eb2_(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);
+				InsertPartSymbols(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);
 				if (select_drag_move_symbol) view._f1002_(p);
 			}
 			catch
@@ -265,15 +265,15 @@ namespace FluidTools
 		{
 			string[] parts = file_and_page.Split('|');
 			bool is_dki_db;
-			DrawingView view = _f1d68_(parts[0], out is_dki_db, true, false);
+			DrawingView view = OpenDocument(parts[0], out is_dki_db, true, false);
 			if (parts.Length < 2 || view == null) return;
 			FTProject prj = _f1456_(view._fdac_);
 			if (prj == null) return;
-			foreach (FTCircuit circ in _f1d48_())
+			foreach (FTCircuit circ in CollectAllCircuits())
 			{
 				if (_f1456_(circ) == prj && string.Equals(circ.description, parts[1], StringComparison.OrdinalIgnoreCase))
 				{
-					_f1d58_(circ, -1);
+					ShowCircuitWindow(circ, -1);
 					return;
 				}
 			}
@@ -292,7 +292,7 @@ namespace FluidTools
 		/// <summary>Project > drawing levels: the project's properties on their drawing layers tab (as ProjectDrawingFrame_Click).</summary>
 		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingLayers, this); }
 		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
-		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1d6f_(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
+		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && IsEditAllowed(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
 
 		/// <summary>Renumber designations: the active page's (DrawingView._f1172_ with a settings dialog and counters of its own).</summary>
 		private void MenuItemRenumberDesignations_Click(object sender, EventArgs e)
@@ -315,7 +315,7 @@ namespace FluidTools
 			if (prj == null || prj._f4377_ == null) return;
 			foreach (FTCircuit circ in prj.GetAllCircuits())
 			{
-				DrawingView view = circ._f2daf_ || circ._f2db1_ ? null : _f1d58_(circ, -1);
+				DrawingView view = circ._f2daf_ || circ._f2db1_ ? null : ShowCircuitWindow(circ, -1);
 				if (view != null && !view._f1172_(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;
 			}
 		}
@@ -351,7 +351,7 @@ namespace FluidTools
 		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
 		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and
 		/// the paste re-points the pasted objects at the project's global objects and adds the missing ones to the
-		/// project's global page itself (_f1d29_, EvviVan/MainFrame.4.cs), so the paste goes on: nothing is left to refuse.
+		/// project's global page itself (RepointGlobalObjectReferences, EvviVan/MainFrame.4.cs), so the paste goes on: nothing is left to refuse.
 		/// </summary>
 		public bool _f20c9_(FTProject Project, FTCircuit.ComponentList<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{

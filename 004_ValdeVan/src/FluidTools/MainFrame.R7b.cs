@@ -30,7 +30,7 @@ namespace FluidTools
 		/// </summary>
 		private void DocumentSetChanged(string file_name)
 		{
-			foreach (DrawingView view in _f1a42_)
+			foreach (DrawingView view in DrawingViews)
 			{
 				if (view == null || view._fdac_ == null || !string.Equals(view._fdac_.file_name, file_name, System.StringComparison.OrdinalIgnoreCase)) continue;
 				view._fdac_._f2f49_ = true;

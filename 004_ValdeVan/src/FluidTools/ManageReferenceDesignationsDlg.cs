@@ -7,7 +7,7 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// The user's own designations (letter codes) of the symbols (MainFrame._f1849_): every symbol of the symbol
+	/// The user's own designations (letter codes) of the symbols (MainFrame.ManageCustomDesignations): every symbol of the symbol
 	/// specification that has a designation, with that designation and the user's own one, which may be edited;
 	/// <see cref="custom_designations"/> holds the non-empty ones after OK (symbol name -> designation).
 	/// </summary>

@@ -457,8 +457,8 @@ namespace FluidTools
         {
           string fileName = ((GalriVia.FTProject)((ProjectTreeView)(tabControlProjects.SelectedTab.Tag)).Nodes[0].Tag).file_name;
           // _f1352_ runs only when _f1360_ returns null for this node.
-          if( mainFrame._f14db_._f1360_( node )==null )
-            mainFrame._f14db_._f1352_( node, fileName, true, true );
+          if( mainFrame.libraryWindow._f1360_( node )==null )
+            mainFrame.libraryWindow._f1352_( node, fileName, true, true );
         }
         else
         {
@@ -982,7 +982,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = SelectCurrentObject();
         if( circ!=null )
-          mainFrame._f1d14_(circ);
+          mainFrame.CutSelection(circ);
       }
       catch { }
     }
@@ -993,7 +993,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = SelectCurrentObject();
         if( circ!=null )
-          mainFrame._f1d32_(circ);
+          mainFrame.CopySelectionToClipboard(circ);
       }
       catch { }
     }
@@ -1103,7 +1103,7 @@ namespace FluidTools
 
             // The main circuit's own deletion is left to mainFrame and runs only after the related
             // objects are handled.
-            mainFrame._f1d17_( circuit );
+            mainFrame.DeleteSelection( circuit );
         }
       }
       catch { }
@@ -1126,7 +1126,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = _f244f_;
         if( circ!=null )
-          mainFrame._f1d58_( circ, _f2450_, true );
+          mainFrame.ShowCircuitWindow( circ, _f2450_, true );
       }
       catch { }
     }
@@ -1138,7 +1138,7 @@ namespace FluidTools
       {
         UpdateAlwaysOnTopItem( circuitAlwaysOnTopToolStripMenuItem, alwaysOnTopSeparator );
         GalriVia.FTCircuit circ = _f244f_;
-        closeProjectWindowsToolStripMenuItem.Enabled = (circ!=null && mainFrame._f1ad4_(circ)!=null);
+        closeProjectWindowsToolStripMenuItem.Enabled = (circ!=null && mainFrame.FindWindowsByCircuit(circ)!=null);
       }
       catch { }
     }
@@ -1149,7 +1149,7 @@ namespace FluidTools
       {
         GalriVia.FTCircuit circ = _f244f_;
         if( circ!=null )
-          mainFrame._f1d56_( circ );
+          mainFrame.CloseEditorWindows( circ );
       }
       catch { }
     }

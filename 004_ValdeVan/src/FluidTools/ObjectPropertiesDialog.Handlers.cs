@@ -145,9 +145,9 @@ namespace FluidTools
 			FTComponent template = null;
 			try
 			{
-				if (_f14db_ != null && c.DKI != null && !string.IsNullOrEmpty(c.DKI.sym_name))
+				if (libraryWindow != null && c.DKI != null && !string.IsNullOrEmpty(c.DKI.sym_name))
 				{
-					FTCircuit lib = _f14db_.GetSymbolBySymName(c.DKI.sym_name);
+					FTCircuit lib = libraryWindow.GetSymbolBySymName(c.DKI.sym_name);
 					if (lib != null && lib.Components.Count > 0) template = lib.Components[0];
 				}
 			}

@@ -6,7 +6,7 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// Description and file name of a page (MainFrame._f1e87_): the caller fills <see cref="file_name"/> and
+	/// Description and file name of a page (MainFrame.EditCircuitDescription): the caller fills <see cref="file_name"/> and
 	/// <see cref="description"/> and reads them back after OK. A null file name (a page saved inside the project file)
 	/// leaves the name box closed.
 	/// </summary>

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The page numbering of a project (MainFrame.EditCircuitNumbering, then _f1e88_): prefix, first number, minimum
+	/// The page numbering of a project (MainFrame.EditCircuitNumbering, then RenumberCircuits): prefix, first number, minimum
 	/// number of digits (leading zeros) and postfix, and whether only the pages of the same folder are numbered (only
 	/// offered when changes are allowed, i.e. not for the project's top level). The preview shows the first number.
 	/// </summary>
@@ -58,7 +58,7 @@ namespace FluidTools
 			GalriVia.SharedResources.TranslateControls(this);
 		}
 
-		/// <summary>The first page's number as _f1e88_ writes it.</summary>
+		/// <summary>The first page's number as RenumberCircuits writes it.</summary>
 		private void UpdatePreview()
 		{
 			preview.Text = Prefix + StartNumber.ToString().PadLeft(Digits, '0') + Postfix;

@@ -1195,7 +1195,7 @@ namespace FluidTools
                 bool updated, b;
                 if (updateCheck(false, false, out updated, out b))
                 {
-                    if (MainFrame._f20dc_(SharedResources.TransProg("~MessageNewUpdateAvailable"),
+                    if (MainFrame.ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"),
                         SharedResources.TransProg("~ButtonDownloadNewUpdateNow"),
                         "FluidDraw Professional " + Application.ProductVersion.ToString(),
                         MessageBoxButtons.YesNo, false) == DialogResult.Yes)

@@ -18,7 +18,7 @@ namespace FluidTools
 			if (string.IsNullOrEmpty(title) || title == circ.Title)
 				return;
 			FTProject prj = this.CurrentProject;
-			if (!mainFrame._f1d6f_(prj, circ, true))
+			if (!mainFrame.IsEditAllowed(prj, circ, true))
 				return;
 			FTTreeNode folder = prj != null && prj.RootFolder != null ? prj.RootFolder.FindFolder(circ) : null;
 			circ.Title = folder != null ? prj.GetNextCircuitNumber(folder, title) : title;
@@ -34,14 +34,14 @@ namespace FluidTools
 		private void NewProjectCircuitFile(bool parts_list)
 		{
 			FTProject prj = this.CurrentProject;
-			if (prj == null || !mainFrame._f1d6f_(prj, null, true))
+			if (prj == null || !mainFrame.IsEditAllowed(prj, null, true))
 				return;
 			FTCircuit circ = mainFrame.AddCircuit(prj, this.CurrentFolder ?? prj.RootFolder);
 			if (circ == null)
 				return;
 			prj.Modified = true;
 			mainFrame._f1d74_(prj);
-			mainFrame._f1d58_(circ, -1, true);
+			mainFrame.ShowCircuitWindow(circ, -1, true);
 		}
 
 		/// <summary>

@@ -697,14 +697,14 @@ namespace FluidTools
 			try	{
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame._f1d58_(cirbuff, this.CurrentBoxId, true);
+					this.mainFrame.ShowCircuitWindow(cirbuff, this.CurrentBoxId, true);
 				}
 				else {
 					FTTreeNode node = this.CurrentFolder;
 					// The objects-to-be-placed folder opens in the symbol library, and only when
 					// no window for it exists yet.
-					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame._f14db_._f1362_(node) == null) {
-						this.mainFrame._f14db_._f1352_(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
+					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame.libraryWindow._f1362_(node) == null) {
+						this.mainFrame.libraryWindow._f1352_(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
 					}
 				}
 			}
@@ -935,7 +935,7 @@ namespace FluidTools
 			try {
                 FTCircuit cirbuff = this.CurrentCircuit;
                 if (cirbuff != null) {
-					this.mainFrame._f1d58_(cirbuff, this.CurrentBoxId, true);
+					this.mainFrame.ShowCircuitWindow(cirbuff, this.CurrentBoxId, true);
 				}
 			}
 			catch  {
@@ -947,7 +947,7 @@ namespace FluidTools
 			try {
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					this.mainFrame._f1d56_(cirbuff);
+					this.mainFrame.CloseEditorWindows(cirbuff);
 				}
 			}
 			catch  {
@@ -1145,13 +1145,13 @@ namespace FluidTools
 				if (parent_node == null) parent_node = this.GetPreviousCircuitNode(this.CurrentTreeView.SelectedNode);
 				FTCircuit cirbuff = this.CurrentCircuit;
 				if (cirbuff != null) {
-					if (!this.mainFrame._f1d6f_(cirbuff)) return;
+					if (!this.mainFrame.IsEditAllowed(cirbuff)) return;
 					if (this.CurrentProject._f1e63_) {
 						// Only a non-empty page asks for confirmation, and No is the default
 						// button.
 						if (!cirbuff.IsEmpty && MessageBox.Show(SharedResources.TransProg("~QuestionDeletePage"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 							return;
-						this.mainFrame._f1d56_(cirbuff.file_name);
+						this.mainFrame.CloseEditorWindows(cirbuff.file_name);
                         this.CurrentProject.RemoveCircuit(cirbuff);
 						this.CurrentProject.Modified = true;
 						if (parent_node != null) {
@@ -1574,7 +1574,7 @@ namespace FluidTools
                         {
                             index++;
                         }
-                        this.mainFrame._f1d76_(files, CurrentProject, dragdestinFolder, index);
+                        this.mainFrame.AddFilesToProject(files, CurrentProject, dragdestinFolder, index);
                     }
                 }
             }
@@ -1667,7 +1667,7 @@ namespace FluidTools
                             DrawingView parent_form = mainFrame._f1aca_;
                             if (parent_form != null)
                             {
-                                mainFrame._f1d58_(new_circ, -1, true);
+                                mainFrame.ShowCircuitWindow(new_circ, -1, true);
                                 parent_form.Invalidate();
                             }
                             if (mainFrame.AddCircuitToProject(new_circ, -1, other_prj, dragdestinFolder, false))
@@ -1836,8 +1836,8 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentFolder;
                 if(node != null && node.text == FTConst._ObjectsToBePlaced) {
-                    if(mainFrame._f14db_._f1362_(node) == null)
-					    this.mainFrame._f14db_._f1352_(node, this.CurrentProject.file_name, true, true);
+                    if(mainFrame.libraryWindow._f1362_(node) == null)
+					    this.mainFrame.libraryWindow._f1352_(node, this.CurrentProject.file_name, true, true);
 				}
 			}
 			catch  {
@@ -1892,7 +1892,7 @@ namespace FluidTools
                     DrawingView parent_form = mainFrame._f1aca_;
                     if (parent_form != null)
                     {
-                        mainFrame._f1d58_(new_circ, -1, true);
+                        mainFrame.ShowCircuitWindow(new_circ, -1, true);
                         parent_form.Invalidate();
                         // The window switches to layout view when the copy's default view is
                         // Layout.
@@ -2107,7 +2107,7 @@ namespace FluidTools
 			try {
 				FTProject project = this.CurrentProject;
 				// Duplicating a folder requires write access to the project.
-				if (!this.mainFrame._f1d6f_(project, (FTCircuit)null, true)) return;
+				if (!this.mainFrame.IsEditAllowed(project, (FTCircuit)null, true)) return;
 				FTTreeNode node = this.CurrentFolder;
                 if (node != null)
                 {
@@ -2195,7 +2195,7 @@ namespace FluidTools
 		{
 			try {
 				FTProject project = this.CurrentProject;
-				if (!this.mainFrame._f1d6f_(project, (FTCircuit)null, true)) return;
+				if (!this.mainFrame.IsEditAllowed(project, (FTCircuit)null, true)) return;
 				this.mainFrame.EditStaticPosNumbers(project);
 			}
 			catch {

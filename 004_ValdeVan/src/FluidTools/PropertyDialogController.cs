@@ -806,7 +806,7 @@ namespace FluidTools
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
 							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1215_.ToArray() );
-							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
@@ -816,7 +816,7 @@ namespace FluidTools
 						}
 						else
 						{
-							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame._f14db_, lang, mainFrame, null, circ );
+							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, null, circ );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 								res_list = dialog.res_list;
 						}
@@ -875,7 +875,7 @@ namespace FluidTools
 							if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 							{
 								string[] attribute_value_list = FTCircuit._f2df4_( ( do_tube ? parent._f1216_ : parent._f1217_ ).ToArray() );
-								InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+								InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 								if ( dialog.ShowDialog() == DialogResult.OK )
 								{
 									res_list = new List<DkiDbStruct>();
@@ -1013,7 +1013,7 @@ namespace FluidTools
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
 							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1218_.ToArray() );
-							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame._f14db_, lang, mainFrame, attribute_value_list, circ, false );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();

@@ -7,7 +7,7 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// Chooses the group of pages of a project that are handled together (MainFrame._f20e3_): the project's pages
+	/// Chooses the group of pages of a project that are handled together (MainFrame.ChooseCircuitGroup): the project's pages
 	/// (no templates or mountings) with the current group checked; <see cref="selectedPages"/> is the checked pages after
 	/// OK, <see cref="AskEachTime"/> whether the dialog is asked again next time.
 	/// </summary>

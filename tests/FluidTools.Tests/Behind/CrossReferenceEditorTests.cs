@@ -27,7 +27,7 @@ namespace FluidTools.Tests.Behind
         {
             BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ValdeVan.Common.Controls.CancellableProgressDialog>().Any(), 20000);
             bool created;
-            DrawingView pg = f._f1d68_(Path.Combine(Folder, file), out created);
+            DrawingView pg = f.OpenDocument(Path.Combine(Folder, file), out created);
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
             pg.Bounds = pg.Parent.ClientRectangle;

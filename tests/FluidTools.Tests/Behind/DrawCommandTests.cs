@@ -35,7 +35,7 @@ namespace FluidTools.Tests.Behind
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Drawing);
             File.WriteAllText(Path.Combine(Folder, "lib", "Supply", "supply.circ"), Supply);
             bool created;
-            DrawingView pg = f._f1d68_(Drawing, out created);
+            DrawingView pg = f.OpenDocument(Drawing, out created);
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
             pg.Bounds = pg.Parent.ClientRectangle;
@@ -105,12 +105,12 @@ namespace FluidTools.Tests.Behind
         /// <summary>The library folder of the test as the active library tab, its folder open.</summary>
         static FTCircuit Library(MainFrame f)
         {
-            FTProject prj = f._f14db_._f135a_();
+            FTProject prj = f.libraryWindow._f135a_();
             if (prj == null || prj.file_name != Path.Combine(Folder, "lib"))
             {
-                prj = f._f14db_._f1352_(Path.Combine(Folder, "lib"));
+                prj = f.libraryWindow._f1352_(Path.Combine(Folder, "lib"));
                 prj._f4377_.TreeNodes[0]._f431d_ = false;
-                f._f14db_._f13fd_();
+                f.libraryWindow._f13fd_();
             }
             return prj._f4377_.TreeNodes[0].Circuits[0];
         }
@@ -119,8 +119,8 @@ namespace FluidTools.Tests.Behind
         static FTComponent DragSymbol(MainFrame f, DrawingView pg, double x, double y)
         {
             FTCircuit tile = Library(f);
-            Control view = (Control)BehindLicence.Field(f._f14db_, "_f3cd_");
-            Rectangle r = (Rectangle)typeof(LibraryWindow).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f._f14db_, new object[] { tile._f2e50_.draw_rect });
+            Control view = (Control)BehindLicence.Field(f.libraryWindow, "_f3cd_");
+            Rectangle r = (Rectangle)typeof(LibraryWindow).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f.libraryWindow, new object[] { tile._f2e50_.draw_rect });
             Point p = new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y);
             On(view, "OnMouseDown", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
             On(view, "OnMouseMove", view.PointToClient(pg._fe0c_.PointToScreen(p)));

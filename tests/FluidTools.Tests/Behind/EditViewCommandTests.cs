@@ -53,7 +53,7 @@ namespace FluidTools.Tests.Behind
             Directory.CreateDirectory(Folder);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples/valve-circuit.circ"), Drawing);
             bool created;
-            DrawingView pg = f._f1d68_(Drawing, out created);
+            DrawingView pg = f.OpenDocument(Drawing, out created);
             // room for the page's drawing area on the screen, so that a press lands in it
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;

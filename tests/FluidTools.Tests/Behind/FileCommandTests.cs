@@ -89,7 +89,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Run(f =>
             {
                 Click(f, "barButtonItemNew");
-                Assert.Single(f._f1a42_);
+                Assert.Single(f.DrawingViews);
                 Assert.Empty(f._f1aca_._fdac_.Components);
                 Assert.Empty(f.Projects);
                 Click(f, "ribbonButtonFileNewProject", "new.fdprj");
@@ -119,7 +119,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(3, circ.Components.Count);
                 Assert.Equal(4, circ.Components.Cast<FTComponent>().SelectMany(c => c.GetAllConnectors()).Count(c => c.connection != null));
                 Click(f, "barButtonItemFileCloseFile");
-                Assert.Empty(f._f1a42_);
+                Assert.Empty(f.DrawingViews);
                 Click(f, "barButtonItemOpen", "two-pages.prj");
                 FTProject prj = f.Projects.Single();
                 Assert.Equal(2, prj.GetAllCircuits().Length);
@@ -129,9 +129,9 @@ namespace FluidTools.Tests.Behind
                 tree.SelectedNode = page;
                 typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(page, MouseButtons.Left, 2, 0, 0) });
                 Assert.Same(prj.GetAllCircuits()[1], f._f1aca_._fdac_);
-                int windows = f._f1a42_.Count;
+                int windows = f.DrawingViews.Count;
                 Click(f, "barButtonItemOpen", "notes.circ");
-                Assert.Equal(windows, f._f1a42_.Count);
+                Assert.Equal(windows, f.DrawingViews.Count);
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("notes.circ") && d.Contains("~MessageFailedToLoadFile"));
                 Exit(f);
             });
@@ -202,7 +202,7 @@ namespace FluidTools.Tests.Behind
                 OpenChanged(f, "valve-circuit.circ", "1V1");
                 OpenChanged(f, "lamp-circuit.circ", "1S1");
                 Click(f, "barButtonItemSaveAll");
-                Assert.DoesNotContain(f._f1a42_, w => w._fdac_._f2f49_);
+                Assert.DoesNotContain(f.DrawingViews, w => w._fdac_._f2f49_);
                 Click(f, "barButtonItemFileCloseFile");
                 Click(f, "barButtonItemFileCloseFile");
                 Click(f, "barButtonItemOpen", "two-pages.prj");
@@ -224,13 +224,13 @@ namespace FluidTools.Tests.Behind
             {
                 OpenChanged(f, "valve-circuit.circ", "1V1");
                 Click(f, "barButtonItemFileCloseFile", null, DialogResult.Cancel);
-                Assert.Single(f._f1a42_);
+                Assert.Single(f.DrawingViews);
                 Click(f, "barButtonItemFileCloseFile", null, DialogResult.No);
-                Assert.Empty(f._f1a42_);
+                Assert.Empty(f.DrawingViews);
                 Assert.DoesNotContain("1V19", Text("valve-circuit.circ"));
                 OpenChanged(f, "valve-circuit.circ", "1V1");
                 Click(f, "barButtonItemFileCloseFile", null, DialogResult.Yes);
-                Assert.Empty(f._f1a42_);
+                Assert.Empty(f.DrawingViews);
                 Assert.Equal(3, BehindLicence.Dialogs.Count(d => d.Contains("~QuestionSaveChanges")));
                 Exit(f);
             });
@@ -247,11 +247,11 @@ namespace FluidTools.Tests.Behind
             {
                 FTCircuit valve = OpenChanged(f, "valve-circuit.circ", "1V1");
                 Click(f, "barButtonItemOpen", "lamp-circuit.circ");
-                Assert.Equal(2, f._f1a42_.Count);
+                Assert.Equal(2, f.DrawingViews.Count);
                 Click(f, "barButtonItemWindowsCloseAll", null, DialogResult.Cancel);
-                Assert.Same(valve, f._f1a42_.Single()._fdac_);
+                Assert.Same(valve, f.DrawingViews.Single()._fdac_);
                 Click(f, "barButtonItemWindowsCloseAll", null, DialogResult.Yes);
-                Assert.Empty(f._f1a42_);
+                Assert.Empty(f.DrawingViews);
                 Assert.Equal(2, BehindLicence.Dialogs.Count(d => d.Contains("~QuestionSaveChanges")));
                 Exit(f);
             });

@@ -26,7 +26,7 @@ namespace FluidTools.Tests.Behind
             string file = Path.Combine(Folder, name);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_ValdeVan/examples", name), file);
             bool created;
-            DrawingView pg = f._f1d68_(file, out created);
+            DrawingView pg = f.OpenDocument(file, out created);
             // room for the page's drawing area on the screen, so that a press lands in it
             f.Bounds = Screen.PrimaryScreen.WorkingArea;
             pg.WindowState = FormWindowState.Normal;
@@ -403,8 +403,8 @@ namespace FluidTools.Tests.Behind
                     return true;
                 };
                 BehindLicence.Click(f, "barButtonItemSaveAsSymbolLibrary");
-                Assert.True(BehindLicence.WaitFor(() => f._f14db_._f135a_()?.file_name == lib));
-                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f._f14db_._f135a_().GetAllCircuits()
+                Assert.True(BehindLicence.WaitFor(() => f.libraryWindow._f135a_()?.file_name == lib));
+                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f.libraryWindow._f135a_().GetAllCircuits()
                     .SelectMany(c => c.Components.Cast<FTComponent>()).Select(c => c.designation).OrderBy(d => d));
             }, false, Project());
         }

@@ -23,7 +23,7 @@ namespace FluidTools.Tests.Behind
                 string[] pages = BehindLicence.Ribbon(f).Pages.Select(p => p.Name).ToArray();
                 Assert.Contains("ribbonPageStart", pages);
                 Assert.Contains("ribbonPageFile", pages);
-                Assert.True(f._f14db_.Visible && f._f14db_.Parent is Panel, "the library window is docked and shown");
+                Assert.True(f.libraryWindow.Visible && f.libraryWindow.Parent is Panel, "the library window is docked and shown");
                 f.Width -= 100;
                 BehindLicence.WaitFor(() => false, 200);
                 Assert.True(f.ClientSize.Width > 500, "the window can be resized");

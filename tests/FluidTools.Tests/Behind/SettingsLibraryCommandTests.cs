@@ -47,7 +47,7 @@ namespace FluidTools.Tests.Behind
         /// <summary>Waits until the start has loaded the libraries (its progress box is closed).</summary>
         static void Ready(MainFrame f)
         {
-            Assert.True(BehindLicence.WaitFor(() => f._f14db_._f1351_().Length > 0 && !Application.OpenForms.Cast<Form>().Any(o => o.Modal), 30000));
+            Assert.True(BehindLicence.WaitFor(() => f.libraryWindow._f1351_().Length > 0 && !Application.OpenForms.Cast<Form>().Any(o => o.Modal), 30000));
         }
 
         static void Isolated(params Action<MainFrame>[] starts)
@@ -59,7 +59,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.RunIn(Dir, start, features: true);
         }
 
-        static FTProject Active(MainFrame f) { return f._f14db_._f135a_(); }
+        static FTProject Active(MainFrame f) { return f.libraryWindow._f135a_(); }
 
         // Library page: a new library is created as a file and opens as a tab; a library of the program's data is
         // added, renamed, sorted, saved, locked and unlocked, and closed; a symbol folder opens as a tab.
@@ -81,11 +81,11 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemCreateNewLibrary");
                 BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains(created) && d.Contains("already exists"));
-                Assert.Single(f._f14db_._f1351_(), p => p.file_name == created);
+                Assert.Single(f.libraryWindow._f1351_(), p => p.file_name == created);
                 BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, lib);
                 BehindLicence.Click(f, "barButtonItemAddExistingLibrary");
                 Assert.True(BehindLicence.WaitFor(() => Active(f)?.file_name == lib), "the library opens as a tab");
-                Assert.Equal(2, f._f14db_._f1351_().Count(p => p.file_name == lib || p.file_name == created));
+                Assert.Equal(2, f.libraryWindow._f1351_().Count(p => p.file_name == lib || p.file_name == created));
                 BehindLicence.Answer = dlg =>
                 {
                     TextBox name = dlg.Controls.OfType<TextBox>().FirstOrDefault();
@@ -110,7 +110,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemEditLibrary");
                 Assert.False(Active(f)._f14_, "the library is editable again");
                 BehindLicence.Click(f, "barButtonItemCloseActiveLibrary");
-                Assert.DoesNotContain(f._f14db_._f1351_(), p => p.file_name == lib);
+                Assert.DoesNotContain(f.libraryWindow._f1351_(), p => p.file_name == lib);
                 BehindLicence.Answer = dlg =>
                 {
                     ((FolderBrowserDialog)BehindLicence.Field(dlg, "owner")).SelectedPath = Path.Combine(Dir, "config");
@@ -131,7 +131,7 @@ namespace FluidTools.Tests.Behind
             {
                 Ready(f);
                 bool created;
-                DrawingView first = f._f1d68_(Valve(), out created);
+                DrawingView first = f.OpenDocument(Valve(), out created);
                 BehindLicence.Click(f, "barButtonItemNewWindow");
                 DrawingView second = f.MdiChildren.OfType<DrawingView>().Single(w => w != first && w._fdac_ == first._fdac_);
                 BehindLicence.Click(f, "barButtonItemWindowsVertical");
@@ -239,7 +239,7 @@ namespace FluidTools.Tests.Behind
                 string basket = Path.Combine(Path.GetTempPath(), "settings-library-basket.xml");
                 File.WriteAllText(basket, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<parts name=\"basket\">\n  <part part-no=\"152887\" type=\"HE-3-1/4-QS-8\" designation=\"V1\" description=\"Shut-off valve\" quantity=\"2\"/>\n</parts>\n");
                 bool created;
-                FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
+                FTCircuit circuit = f.OpenDocument(Valve(), out created)._fdac_;
                 BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, basket) || (dlg is ProductListPartSelectDialog && Press(dlg, "ButtonOK"));
                 BehindLicence.Click(f, "barButtonItemInsertFromFile");
                 Assert.True(BehindLicence.WaitFor(() => circuit.Components.Count == 5), "two parts inserted");
@@ -287,7 +287,7 @@ namespace FluidTools.Tests.Behind
             {
                 Ready(f);
                 bool created;
-                FTCircuit circuit = f._f1d68_(Valve(), out created)._fdac_;
+                FTCircuit circuit = f.OpenDocument(Valve(), out created)._fdac_;
                 string[] listed = null, searched = null;
                 BehindLicence.Answer = dlg =>
                 {
@@ -333,7 +333,7 @@ namespace FluidTools.Tests.Behind
                 foreach (string ext in new[] { ".xmldb", ".lib", ".db" })
                     File.Delete(Path.ChangeExtension(db, ext));
                 bool created;
-                DrawingView pg = f._f1d68_(Valve(), out created);
+                DrawingView pg = f.OpenDocument(Valve(), out created);
                 f.Bounds = Screen.PrimaryScreen.WorkingArea;
                 pg.WindowState = FormWindowState.Normal;
                 pg.Bounds = pg.Parent.ClientRectangle;
@@ -414,7 +414,7 @@ namespace FluidTools.Tests.Behind
                 string table = Path.Combine(Path.GetTempPath(), "settings-library-words.xmltt");
                 File.Delete(table);
                 bool created;
-                f._f1d68_(Valve(), out created);
+                f.OpenDocument(Valve(), out created);
                 string title = null;
                 BehindLicence.Answer = dlg =>
                 {
