@@ -42,7 +42,7 @@ namespace FluidTools
         /// Marks the component's designation as user defined and stores the current designation in
         /// _f39c9_. Any exception is ignored.
         /// </summary>
-        private void _f10a5_(FTComponent comp)
+        private void MarkDesignationUserDefined(FTComponent comp)
         {
             try
             {
@@ -86,7 +86,7 @@ namespace FluidTools
         /// Nothing happens when that designation is empty or still starts with "?", which marks it
         /// as not yet assigned.
         /// </summary>
-        private void _f10a8_(FTComponent new_tri, FTLine source_line)
+        private void DesignateConnectedLines(FTComponent new_tri, FTLine source_line)
         {
 
             try
@@ -128,7 +128,7 @@ namespace FluidTools
         /// properties left from a deleted line and propagates the designation. Returns at once when
         /// the connector or its line is null.
         /// </summary>
-        private void _f10a8_(FTConnector connector, FTLine source_line = null)
+        private void DesignateConnectedLines(FTConnector connector, FTLine source_line = null)
         {
 
             try
@@ -176,7 +176,7 @@ namespace FluidTools
 
                     // Deleted-line properties are restored after the designation step. Their
                     // designation can overwrite the one assigned above.
-                    _f10a9_(connector.line, prj);
+                    RestoreDeletedLineProperties(connector.line, prj);
 
                     // Only a fixed, real designation is propagated. Flagged lines and designations
                     // starting with "?" are skipped.
@@ -195,7 +195,7 @@ namespace FluidTools
         /// new line. This happens only while HasTemplateLine is set and the connector type of the line
         /// matches TemplateLineDomain.
         /// </summary>
-        private void _f10a9_(FTLine line, FTProject prj)
+        private void RestoreDeletedLineProperties(FTLine line, FTProject prj)
         {
             void ApplyDefaultTextProps(FTComponent.ComponentGraphics new_text_graphics, FTCircuit.TextStyleProperties def_text_props)
             {
@@ -317,7 +317,7 @@ namespace FluidTools
         /// and rotated to match them. It may also add a designation text. Returns null if anything
         /// fails.
         /// </summary>
-        public FTComponent _f10ab_(GalriVia.PointD _f242c_, GalriVia.PointD _f242d_)
+        public FTComponent CreateCableSymbol(GalriVia.PointD _f242c_, GalriVia.PointD _f242d_)
         {
             try
             {
@@ -435,7 +435,7 @@ namespace FluidTools
         /// only when _f3a2a_ allows the current demo type. Returns null when neither end qualifies
         /// or on any error.
         /// </summary>
-        private FTConnector _f10ac_(GalriVia.PointD point, FTLine line)
+        private FTConnector GetNearerConnector(GalriVia.PointD point, FTLine line)
         {
             FTConnector conn = null;
             try
@@ -487,7 +487,7 @@ namespace FluidTools
         /// Runs the hyperlink handlers of the clicked text, then follows any text link under the
         /// click position. Both paths stop once IsEditAllowed refuses.
         /// </summary>
-        private void _f10ae_(int x, int y)
+        private void FollowTextLinks(int x, int y)
         {
             if (_fdbf_ == EditMode._e39_ || _fdbf_ == EditMode._e3a_)
             {
@@ -542,7 +542,7 @@ namespace FluidTools
         /// an identification text such as "L2" or "P5" that is unique across the project. Every
         /// failure is swallowed, so a partial result can be left behind.
         /// </summary>
-        private void _f10af_(FTCircuit.ComponentList<FTComponent> tricon_list, bool add_ident, bool use_prefix, FTCircuit circ, FTProject prj)
+        private void AddTriconTexts(FTCircuit.ComponentList<FTComponent> tricon_list, bool add_ident, bool use_prefix, FTCircuit circ, FTProject prj)
         {
             try
             {

@@ -111,7 +111,7 @@ namespace FluidTools
                         l.GraphProps._f3528_ = ParentWnd._f1aa9_._f22f2_;
                         l.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_;
 
-                        _f10a8_(l.connector, null);
+                        DesignateConnectedLines(l.connector, null);
                     }
                     return true;
                 }
@@ -261,7 +261,7 @@ namespace FluidTools
                                 if (!navigated)
                                     ParentWnd._f2dc_(t);
 
-                                _fe97_(Cursors.Default);
+                                ApplyCursor(Cursors.Default);
                                 _fdac_._f3012_();
                                 return true;
                             }
@@ -271,7 +271,7 @@ namespace FluidTools
                                 FTConnector con = (FTConnector)obj;
                                 ParentWnd._f1abe_(con);
 
-                                _fe97_(Cursors.Default);
+                                ApplyCursor(Cursors.Default);
                                 _fdac_._f3012_();
                                 return true;
                             }
@@ -311,7 +311,7 @@ namespace FluidTools
                                 if (!navigated)
                                     ParentWnd._f1abf_(l);
 
-                                _fe97_(Cursors.Default);
+                                ApplyCursor(Cursors.Default);
                                 _fdac_._f3012_();
                                 return true;
                             }

@@ -952,7 +952,7 @@ namespace FluidTools
                                     }
                                     if (last_cs._fdce_ == ChildSet.ViewKind._e48_)
                                     {
-                                        new_cs._fe85_(ChildSet.ViewKind._e48_, false);
+                                        new_cs.SwitchView(ChildSet.ViewKind._e48_, false);
                                     }
                                     break;
                                 }

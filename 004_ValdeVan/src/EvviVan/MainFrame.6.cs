@@ -802,7 +802,7 @@ namespace FluidTools
                     circ.PartsListSettings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                     circ._f2eea_ = node._f2eea_;
                     circ.basic_unit = node.basic_unit; // keep the same scale as the parent node
-                    _f1aca_._fe85_(DrawingView.ViewKind._e48_, true);
+                    _f1aca_.SwitchView(DrawingView.ViewKind._e48_, true);
                     OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                 }
             }
@@ -831,7 +831,7 @@ namespace FluidTools
                         var circdv = circ._f2ed9_;
                         OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab._e81_);
                         if (circ._f2ed9_ != circdv)
-                            _f1aca_._fe85_(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? DrawingView.ViewKind._e48_ : DrawingView.ViewKind._e47_, false);
+                            _f1aca_.SwitchView(circ._f2ed9_ == FTCircuit.DefaultView._ec8_ ? DrawingView.ViewKind._e48_ : DrawingView.ViewKind._e47_, false);
                     }
                 }
                 catch { }

@@ -157,7 +157,7 @@ namespace FluidTools
                     if(nz > d_1._fdae_) nz = d_1._fdae_;
                     // Top-left of the box in diagram units (f.X / scale + offsetX), multiplied by
                     // the new zoom.
-                    d_1._fe7d_(nz,
+                    d_1.SetZoomAndOffset(nz,
                         new PointD((offsetX + f.X / scale) * nz, (offsetY + f.Y / scale) * nz),
                         true);
 

@@ -19,13 +19,13 @@ namespace FluidTools
 		/// attribute is present and the editor is shown. The pending target point is reset to (-1,
 		/// -1) on every exit.
 		/// </summary>
-		private bool _f10c0_(FTComponent cell_text_box, Point offset)
+		private bool OpenCellEditor(FTComponent cell_text_box, Point offset)
 		{
 			try
 			{
 				this._f10c7_();
 				this._fdac_._f2f44_(false);
-				this._f10c3_();
+				this.HideTableButtons();
 				bool result;
 				// Nothing opens while _fe19_ is set or when the cell has no text box.
 				if (cell_text_box != null && cell_text_box.GraphProps.text_box != null && !this._fe19_)
@@ -201,7 +201,7 @@ namespace FluidTools
 		/// Hides the table buttons and closes the popup menu; returns true if anything was hidden
 		/// or closed.
 		/// </summary>
-		private bool _f10c3_()
+		private bool HideTableButtons()
 		{
 			try
 			{
@@ -326,7 +326,7 @@ namespace FluidTools
 			{
 				if (e.KeyCode == Keys.Return)
 				{
-					this._f10ce_();
+					this.CommitCellEditor();
 				}
 				if (e.KeyCode == Keys.Escape)
 				{
@@ -339,17 +339,17 @@ namespace FluidTools
 					// Shift+Tab moves left.
 					if (e.KeyCode == Keys.Tab)
 					{
-						this._f10ce_();
+						this.CommitCellEditor();
 						this._f10d8_(cellProps, e.Shift ? -1 : 1, 0);
 					}
 					if (e.KeyCode == Keys.Down)
 					{
-						this._f10ce_();
+						this.CommitCellEditor();
 						this._f10d8_(cellProps, 0, 1);
 					}
 					if (e.KeyCode == Keys.Up)
 					{
-						this._f10ce_();
+						this.CommitCellEditor();
 						this._f10d8_(cellProps, 0, -1);
 					}
 				}
@@ -373,7 +373,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// Calls _f2f44_(false) once per circuit; _f10ce_ pairs each entry with a later _f2f46_
+		/// Calls _f2f44_(false) once per circuit; CommitCellEditor pairs each entry with a later _f2f46_
 		/// call.
 		/// </summary>
 		private void _f10cd_(FTCircuit circ, HashSet<FTCircuit> lockedCircuits)
@@ -389,7 +389,7 @@ namespace FluidTools
 		/// Writes the text box contents back to every object listed in the cell's content-info,
 		/// then hides the editor whether or not writing succeeded.
 		/// </summary>
-		private void _f10ce_()
+		private void CommitCellEditor()
 		{
 			try
 			{
@@ -1002,7 +1002,7 @@ namespace FluidTools
 						this.ParentWnd.libraryWindow.ClearIdentCodeCache();
 					}
 					this._fdac_._ff61_();
-					this._fe97_(Cursors.Default);
+					this.ApplyCursor(Cursors.Default);
 					SharedResources._f18e7_ = null;
 					this.ParentWnd.ClearRowCache();
 					// Requests a one-time compaction of the large object heap on the next

@@ -16,7 +16,7 @@ namespace FluidTools
 		/// dialog and the per-kind counters carry over between calls. Returns true only when the
 		/// run was applied and every element was visited.
 		/// </summary>
-		public bool _f1172_(ref RenumberDesignationsForm PDlg,
+		public bool RenumberDesignations(ref RenumberDesignationsForm PDlg,
 					ref Dictionary<string, Int32> next_counter,
 					FTProject prj,
 					bool renumber_single_page)
@@ -73,7 +73,7 @@ namespace FluidTools
 					// changes.
 					_fdac_._f2f44_(true);   // freeze form			
 					_fdac_._f2fb2_(false);  // hide highlights
-					_fe5e_();
+					SaveZoomState();
 					FitToWindow(1);
 
 					// Each pass rebuilds all lists from the dialog values; a pass starts again

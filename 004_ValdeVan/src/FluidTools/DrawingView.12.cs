@@ -365,7 +365,7 @@ namespace FluidTools
 					}
 					else
 					{
-						_fe9f_();
+						UpdatePageLabel();
 					}
 				}
 			}
@@ -890,7 +890,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f10c3_();
+				HideTableButtons();
 
 				// Go to target needs both objects present, the same condition GotoTarget_Click
 				// checks.

@@ -366,7 +366,7 @@ namespace FluidTools
         /// nothing. Otherwise it asks for the new parent, rewrites the references and records one
         /// command.
         /// </summary>
-        public bool _f11d8_(bool just_check)
+        public bool SetParentObject(bool just_check)
         {
             bool flag = false;
             try
@@ -679,7 +679,7 @@ namespace FluidTools
         /// Resolves the component that comp refers to through _f9de_. When nothing is found the
         /// component itself is returned, so the result is never null for a non-null argument.
         /// </summary>
-        public FTComponent _f11e1_(FTComponent comp, out GalriVia.FTCircuit obj_circ)
+        public FTComponent FindReferencedComponent(FTComponent comp, out GalriVia.FTCircuit obj_circ)
         {
             obj_circ = _fdac_;
             try
@@ -697,14 +697,14 @@ namespace FluidTools
             return comp;
         }
 
-        public FTComponent _f11e1_(FTComponent comp) => _f11e1_(comp, out GalriVia.FTCircuit _);
+        public FTComponent FindReferencedComponent(FTComponent comp) => FindReferencedComponent(comp, out GalriVia.FTCircuit _);
 
         /// <summary>
         /// Opens part-number mapping for the selected item, or reports in check mode whether it
         /// could. Only runs when the extended-mapping feature is enabled; otherwise it returns
         /// false.
         /// </summary>
-        public bool _f11e3_(DrawingView.SymbolMappingKind mapping_kind, bool just_check)
+        public bool EditSymbolMapping(DrawingView.SymbolMappingKind mapping_kind, bool just_check)
         {
             if (SharedResources._f3369_(SharedResources._f3363_
                                             .ExtendedPartNumberMapping))
@@ -723,10 +723,10 @@ namespace FluidTools
                         if (selection != null && selection.Count > 1)
                         {
                             bool all_same = true;
-                            FTComponent first_target = _f11e1_(selection[index: 0]);
+                            FTComponent first_target = FindReferencedComponent(selection[index: 0]);
                             foreach (FTComponent selected in selection)
                             {
-                                if (!ReferenceEquals(_f11e1_(selected), first_target))
+                                if (!ReferenceEquals(FindReferencedComponent(selected), first_target))
                                 {
                                     all_same = false;
                                     break;
@@ -797,7 +797,7 @@ namespace FluidTools
                             }
                         }
 
-                        target = _f11e1_(target);
+                        target = FindReferencedComponent(target);
                         string sym_name = target?.DKI?.sym_name?.ToUpper();
                         // Mapping applies only to a target that passes these flags and whose part
                         // number has a remapping entry marked as usable.
@@ -925,7 +925,7 @@ namespace FluidTools
             return false;
         }
 
-        public bool _f11e6_(bool just_check) => _f11e3_(DrawingView.SymbolMappingKind._e3_,
+        public bool EditSubSymbolMapping(bool just_check) => EditSymbolMapping(DrawingView.SymbolMappingKind._e3_,
                                                         just_check);
 
         private void ShowInProject_Click(object sender, EventArgs e)
@@ -948,10 +948,10 @@ namespace FluidTools
             ShowInProject_Click(sender, e);
         }
 
-        public bool _f11e9_(bool just_check) => _f11e3_(SymbolMappingKind.Secondary,
+        public bool EditSecondarySymbolMapping(bool just_check) => EditSymbolMapping(SymbolMappingKind.Secondary,
                                                         just_check);
 
-        public bool _f11ea_(bool just_check) => _f11e3_(SymbolMappingKind.Parent,
+        public bool EditParentSymbolMapping(bool just_check) => EditSymbolMapping(SymbolMappingKind.Parent,
                                                         just_check);
 
         /// <summary>
@@ -959,7 +959,7 @@ namespace FluidTools
         /// or detaches them. Texts inside a group with _f3997_ are not moved. In check mode it only
         /// reports whether the action applies; only this mode can return true.
         /// </summary>
-        public bool _f11eb_(bool do_anchor, bool check_only)
+        public bool AnchorSelectedTexts(bool do_anchor, bool check_only)
         {
             try
             {
@@ -1045,12 +1045,12 @@ namespace FluidTools
 
         private void AnchorText_Click(object sender, EventArgs e)
         {
-            _f11eb_(do_anchor: true, false);
+            AnchorSelectedTexts(do_anchor: true, false);
         }
 
         private void RemoveAnchor_Click(object sender, EventArgs e)
         {
-            _f11eb_(do_anchor: false, false);
+            AnchorSelectedTexts(do_anchor: false, false);
         }
 
         protected override void Dispose(bool disposing)

@@ -68,14 +68,14 @@ namespace FluidTools
         {
             if (_fdce_ == DrawingView.ViewKind._e48_)
             {
-                _fe8b_(true);
+                UpdatePartsListView(true);
             }
             else
             {
                 this.Invalidate();
             }
         }
-        public double _fe73_()
+        public double ZoomToActualSize()
         {
                 double zoom_factor = 1;
                 if (GalriVia.SharedResources.dpi_scale > 1.05)
@@ -163,7 +163,7 @@ namespace FluidTools
                     }
                 }
                 
-                return _fe7d_(new_zoom, new_offset, true);
+                return SetZoomAndOffset(new_zoom, new_offset, true);
             }
             return zoom;
 
@@ -297,7 +297,7 @@ namespace FluidTools
             return _fe60_;
         }
             //------------------------------------------------------------------- 
-        public double _fe7d_(double new_zoom, GalriVia.PointD new_offset, bool update_ribbon_zoom_slider = true)
+        public double SetZoomAndOffset(double new_zoom, GalriVia.PointD new_offset, bool update_ribbon_zoom_slider = true)
 		{ 
 			try
 			{ 
@@ -325,7 +325,7 @@ namespace FluidTools
 
                 if (new_zoom >= _fdad_ && new_zoom <= _fdae_)
                 {
-                    _fe5e_();
+                    SaveZoomState();
 
                     // Zoom values within comparison tolerance of a whole number are snapped to it.
                     // For example, 1.9999999 becomes 2.
@@ -411,7 +411,7 @@ namespace FluidTools
 				// current scroll area, so that the scroll range grows.
 				if (width < extent.Right * 1.05 || height < extent.Bottom * 1.05) 
 				{ 
-					_fe7d_(_fdb4_(), new GalriVia.PointD(-_fe60_.X, -_fe60_.Y)); 
+					SetZoomAndOffset(_fdb4_(), new GalriVia.PointD(-_fe60_.X, -_fe60_.Y)); 
 					return true; 
 				} 
 			} 
@@ -532,7 +532,7 @@ namespace FluidTools
 
 					// The offset centres the extent: the slack between the visible width in
 					// document units and the extent width is split evenly on both sides.
-					_fe7d_(new_zoom, new PointD(
+					SetZoomAndOffset(new_zoom, new PointD(
 						(extent.X - (DrawPanel.ClientRectangle.Width / new_zoom - extent.Width) / 2) * new_zoom,
 						(extent.Y - (DrawPanel.ClientRectangle.Height / new_zoom - extent.Height) / 2) * new_zoom));
 				}
@@ -570,13 +570,13 @@ namespace FluidTools
         }
 
 		//------------------------------------------------------------------- 
-		public void _fe85_(DrawingView.ViewKind new_view, bool set_user_setting) 
+		public void SwitchView(DrawingView.ViewKind new_view, bool set_user_setting) 
 		{ 
 			// The parts-list view hides the drawing panel. Its control is created once and reused
 			// while it exists.
 			if (new_view == DrawingView.ViewKind._e48_)
 			{
-				_fe5e_();
+				SaveZoomState();
 
 				_fdce_ = DrawingView.ViewKind._e48_;
 				if (_fdac_._f2ed9_ != GalriVia.FTCircuit.DefaultView._ec8_)
@@ -685,7 +685,7 @@ namespace FluidTools
             InvalidateAllViews(false);
         } 
 		//------------------------------------------------------------------- 
-        public bool _fe8b_(bool force_update)
+        public bool UpdatePartsListView(bool force_update)
 		{
             if (_fdce_ == DrawingView.ViewKind._e48_ && partsListCtrl != null)
             {
@@ -743,25 +743,25 @@ namespace FluidTools
             try
             {
 
-                _fe2b_ = _fe95_("Cursors.CursorCon.cur");
-                _fe2d_ = _fe95_("Cursors.CursorDragCon.cur");
-                _fe2e_ = _fe95_("Cursors.CursorDropCon.cur");
-                _fe2c_ = _fe95_("Cursors.CursorLine.cur");
-                _fe2f_ = _fe95_("Cursors.CursorStop.cur");
-                _fe30_ = _fe95_("Cursors.CursorMove.cur");
-                _fe31_ = _fe95_("Cursors.CursorGrab.cur");
-                _fe32_ = _fe95_("Cursors.CursorMoveLineEnd.cur");
-                _fe33_ = _fe95_("Cursors.CursorMoveAdd.cur");
-                _fe34_ = _fe95_("Cursors.CursorZoomDetail.cur");
-                _fe35_ = _fe95_("Cursors.CursorLineMoveHor.cur");
-                _fe36_ = _fe95_("Cursors.CursorLineMoveVer.cur");
-                _fe37_ = _fe95_("Cursors.CursorSizeNS.cur");
-                _fe38_ = _fe95_("Cursors.CursorSizeWE.cur");
-                _fe39_ = _fe95_("Cursors.CursorSizeNWSE.cur");
-                _fe3a_ = _fe95_("Cursors.CursorSizeNESW.cur");
-                _fe3b_ = _fe95_("Cursors.CursorRotateComponent.cur");
-                _fe3c_ = _fe95_("Cursors.CursorNewPolyPoint.cur");
-                _fe3d_ = _fe95_("Cursors.CursorDeletePolyPoint.cur");
+                _fe2b_ = LoadCursor("Cursors.CursorCon.cur");
+                _fe2d_ = LoadCursor("Cursors.CursorDragCon.cur");
+                _fe2e_ = LoadCursor("Cursors.CursorDropCon.cur");
+                _fe2c_ = LoadCursor("Cursors.CursorLine.cur");
+                _fe2f_ = LoadCursor("Cursors.CursorStop.cur");
+                _fe30_ = LoadCursor("Cursors.CursorMove.cur");
+                _fe31_ = LoadCursor("Cursors.CursorGrab.cur");
+                _fe32_ = LoadCursor("Cursors.CursorMoveLineEnd.cur");
+                _fe33_ = LoadCursor("Cursors.CursorMoveAdd.cur");
+                _fe34_ = LoadCursor("Cursors.CursorZoomDetail.cur");
+                _fe35_ = LoadCursor("Cursors.CursorLineMoveHor.cur");
+                _fe36_ = LoadCursor("Cursors.CursorLineMoveVer.cur");
+                _fe37_ = LoadCursor("Cursors.CursorSizeNS.cur");
+                _fe38_ = LoadCursor("Cursors.CursorSizeWE.cur");
+                _fe39_ = LoadCursor("Cursors.CursorSizeNWSE.cur");
+                _fe3a_ = LoadCursor("Cursors.CursorSizeNESW.cur");
+                _fe3b_ = LoadCursor("Cursors.CursorRotateComponent.cur");
+                _fe3c_ = LoadCursor("Cursors.CursorNewPolyPoint.cur");
+                _fe3d_ = LoadCursor("Cursors.CursorDeletePolyPoint.cur");
                 _fe48_ = Cursors.Hand;
 
             }
@@ -785,13 +785,13 @@ namespace FluidTools
                 TablePropsButton.Image = new System.Drawing.Bitmap(TablePropsButton.Image, button_size, button_size);
             }
 
-            _f10c3_();
+            HideTableButtons();
 
             if (SharedResources.dpi_scale > 1.05)
 			{
 				// On high-DPI displays the drawing starts at the DPI factor as its zoom, so it
 				// appears at physical size.
-				_fe7d_(SharedResources.dpi_scale, new PointD(0, 0));
+				SetZoomAndOffset(SharedResources.dpi_scale, new PointD(0, 0));
 			}
 
             ParentWnd.UpdateProjectTabs();
@@ -803,7 +803,7 @@ namespace FluidTools
         }
 
         #region cursors
-        private Cursor _fe95_(string cur_rsc)
+        private Cursor LoadCursor(string cur_rsc)
         {
             Cursor ret_val = new Cursor(this.GetType(), cur_rsc);
 
@@ -825,7 +825,7 @@ namespace FluidTools
             return ret_val;
         }
 
-        private void _fe97_(Cursor cur)
+        private void ApplyCursor(Cursor cur)
         {
             if(this.Cursor != cur)
             {
@@ -833,7 +833,7 @@ namespace FluidTools
             }
         }
 
-		private void _fe97_(DrawingView._ff46_ edge_type) 
+		private void ApplyCursor(DrawingView._ff46_ edge_type) 
 		{ 
 			Cursor edge_cur = Cursors.Default;
 
@@ -978,7 +978,7 @@ namespace FluidTools
 
                     SharedResources.TranslateControls(panelPageList);
 
-                    _fe9f_();
+                    UpdatePageLabel();
 
                     if (this.InvokeRequired)
                     {

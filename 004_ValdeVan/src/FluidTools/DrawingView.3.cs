@@ -13,7 +13,7 @@ namespace FluidTools
         /// shows both plus one. For example, index 0 with _f2e03_ = 2 shows "1 / 3" and disables
         /// First and Prev.
         /// </summary>
-        private void _fe9f_()
+        private void UpdatePageLabel()
         {
             if (panelPageList.Visible)
             {
@@ -40,7 +40,7 @@ namespace FluidTools
             {
                 _fdac_._fc94_ = 0;
             }
-            _fe9f_();
+            UpdatePageLabel();
             ParentWnd._f1ce6_(_fdac_);
             InvalidateAllViews(true);
         }
@@ -54,7 +54,7 @@ namespace FluidTools
             {
                 _fdac_._fc94_ = pages;
             }
-            _fe9f_();
+            UpdatePageLabel();
             ParentWnd._f1ce6_(_fdac_);
             InvalidateAllViews(true);
         }
@@ -62,7 +62,7 @@ namespace FluidTools
         private void _fea1_(object sender, EventArgs e)
         {
             _fdac_._fc94_ = 0;
-            _fe9f_();
+            UpdatePageLabel();
             ParentWnd._f1ce6_(_fdac_);
             InvalidateAllViews(true);
         }
@@ -70,7 +70,7 @@ namespace FluidTools
         private void _fea2_(object sender, EventArgs e)
         {
             _fdac_._fc94_ = _fdac_._f2e03_();
-            _fe9f_();
+            UpdatePageLabel();
             ParentWnd._f1ce6_(_fdac_);
             InvalidateAllViews(true);
         }
@@ -85,7 +85,7 @@ namespace FluidTools
                 ParentWnd.ResetDrawingTools(true);
                 ParentWnd._f1a9b_ = SharedResources._f334e_ = true;
                 ParentWnd._f1a9d_ = true;
-                _f10c3_();
+                HideTableButtons();
                 _fdac_._f2e58_();
                 InvalidateAllViews(true);
                 ParentWnd._f1aeb_();
@@ -102,7 +102,7 @@ namespace FluidTools
                         FTComponent component = FindComponent((EditTablePopupButton.Location.X - 5 * SharedResources.dpi_scale - _fe61_.X) / zoom, (EditTablePopupButton.Location.Y - _fe61_.Y) / zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, true, _fdbf_ != EditMode._e1a_ && _fdbf_ != EditMode._e1b_ && _fdbf_ != EditMode._e1c_ && _fdbf_ != EditMode._e1e_, true, DrawPanel);
                         if (component != null)
                         {
-                            _f10c0_(component, _fe61_);
+                            OpenCellEditor(component, _fe61_);
                         }
                     }
 

@@ -500,7 +500,7 @@ namespace FluidTools
                                                 // When moving to the next edit cell, the cell is
                                                 // opened for editing at this point.
                                                 if (started_next)
-                                                    _f10c0_(comp1, _fe61_);
+                                                    OpenCellEditor(comp1, _fe61_);
                                                 try
                                                 {
                                                     if (comp1.GroupParent != null)

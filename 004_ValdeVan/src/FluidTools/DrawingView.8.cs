@@ -76,7 +76,7 @@ namespace FluidTools
 				if (_fdbf_ == EditMode._e2c_)
 				{
 					_fdbf_ = EditMode.NormalMode;
-					_fe97_(Cursors.Default);
+					ApplyCursor(Cursors.Default);
 					return;
 				}
 				//-------------------------------------------------
@@ -109,14 +109,14 @@ namespace FluidTools
 				if (_fdbf_ == EditMode.NormalMode && _fe17_ != null && _fe18_ != null && ParentWnd._f1a9b_)
 				{
 					// The position string is split on ';'. Only non-negative pointer positions are
-					// hit-tested. If _f10c0_ reports it handled the click, the release ends here.
+					// hit-tested. If OpenCellEditor reports it handled the click, the release ends here.
 					string[] positionParts = _fe18_.Split(";".ToCharArray());
 					if (ParentWnd._f1a9b_ && positionParts.Length != 0 && mx >= 0 && my >= 0)
 						try
 						{
 							_f10c7_();
 							FTComponent pointedComponent = FindComponent(mx / (double)zoom, my / (double)zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, true, (_fdbf_ != EditMode._e1a_) && (_fdbf_ != EditMode._e1b_) && (_fdbf_ != EditMode._e1c_) && (_fdbf_ != EditMode._e1e_), true, (Panel)DrawPanel);
-							if (_f10c0_(pointedComponent, offset))
+							if (OpenCellEditor(pointedComponent, offset))
 								return;
 						}
 						catch { }
@@ -192,7 +192,7 @@ namespace FluidTools
 						if (newZoom > _fdae_) newZoom = _fdae_;
 						// The scroll position is the rectangle's top-left converted to pixels at
 						// the new zoom.
-						_fe7d_(newZoom, new PointD(dest.X * newZoom, dest.Y * newZoom), true);
+						SetZoomAndOffset(newZoom, new PointD(dest.X * newZoom, dest.Y * newZoom), true);
 					}
 					catch { }
 					Invalidate();
@@ -215,7 +215,7 @@ namespace FluidTools
 
 					int undoIndex = -1;
 					_fdb7_ = false;
-					_f10ae_(mx, my);
+					FollowTextLinks(mx, my);
 					// Drawings flagged _f14_ or carrying WBT_NOEDIT accept no edits. The pending
 					// paste list is discarded and the release ends after the optional warning.
 					if (_fdac_._f14_ || (_fdac_._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) != 0)
@@ -457,7 +457,7 @@ namespace FluidTools
 									// object (_f2e4b_ false), the new object goes to the current
 									// layer _f2e4a_.
 									potentialComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? potentialComponent.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
-									_f10af_(new FTCircuit.ComponentList<FTComponent>() { potentialComponent }, ParentWnd._f200c_, true, _fdac_, ParentWnd._f1456_(_fdac_));
+									AddTriconTexts(new FTCircuit.ComponentList<FTComponent>() { potentialComponent }, ParentWnd._f200c_, true, _fdac_, ParentWnd._f1456_(_fdac_));
 									_fdc7_ = _fdc1_.NormalMode;
 									_fdac_.SetChangedFlag();
 									undoIndex = _fdac_._f3009_("~ActionSetPotential", true, false, -1, false, false);
@@ -729,7 +729,7 @@ namespace FluidTools
 								                                                   ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								                                                   _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
 								                                                   ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
-								_f10a8_(_fe0d_, null);
+								DesignateConnectedLines(_fe0d_, null);
 								createdConnector = null;
 								// Coordinates are rounded to 2 decimals so the straightness test
 								// is not spoiled by float noise. Parallel copies are only made for
@@ -797,7 +797,7 @@ namespace FluidTools
 										                               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 										                               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
 										                               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
-										_f10a8_(startConnector, null);
+										DesignateConnectedLines(startConnector, null);
 									}
 								}
 								_fdac_.TidyLooseLineEnds();
@@ -818,8 +818,8 @@ namespace FluidTools
 							}
 							// Source and target components are handled with separate settings
 							// pairs (_f2008_/_f2009_ and _f200a_/_f200b_).
-							_f10af_(sourceComponents, ParentWnd._f2008_, ParentWnd._f2009_, _fdac_, ParentWnd._f1456_(_fdac_));
-							_f10af_(targetComponents, ParentWnd._f200a_, ParentWnd._f200b_, _fdac_, ParentWnd._f1456_(_fdac_));
+							AddTriconTexts(sourceComponents, ParentWnd._f2008_, ParentWnd._f2009_, _fdac_, ParentWnd._f1456_(_fdac_));
+							AddTriconTexts(targetComponents, ParentWnd._f200a_, ParentWnd._f200b_, _fdac_, ParentWnd._f1456_(_fdac_));
 							undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 						}
 					}
@@ -872,7 +872,7 @@ namespace FluidTools
 								newComponent.GraphProps.origin = new PointD(center.X - length / 2 - 1, center.Y - 2);
 								newComponent.GraphProps.extent = new SizeD(length + 2, 4);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -904,7 +904,7 @@ namespace FluidTools
 							}
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
-								FTComponent cable = _f10ab_(_fdc3_, draw_point2);
+								FTComponent cable = CreateCableSymbol(_fdc3_, draw_point2);
 								_fdac_._f2fd9_(new FTCircuit.ComponentList<FTComponent>() { cable },
 								    ParentWnd._f1456_(_fdac_), true, true, false, false, null, false);
 								undoIndex = _fdac_._f3009_("~ActionDrawElectricCable", true, false, -1, false, false);
@@ -951,7 +951,7 @@ namespace FluidTools
 								newComponent.GraphProps.Layers[0].OffsetShape(-realExtent.Left - realExtent.Width / 2, -realExtent.Top - realExtent.Height / 2);
 								newComponent.GraphProps.origin = new PointD(realExtent.Left + newComponent.GraphProps.extent.Width / 2 * 0, realExtent.Top + newComponent.GraphProps.extent.Height / 2 * 0);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -999,7 +999,7 @@ namespace FluidTools
 								newComponent.GraphProps.origin = new PointD(center.X - width/2, center.Y - height/2);
 								newComponent.GraphProps.extent = new SizeD(width, height);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1039,7 +1039,7 @@ namespace FluidTools
 								newComponent.GraphProps.origin = new PointD(center.X - radius, center.Y - radius);
 								newComponent.GraphProps.extent = new SizeD(2 * radius, 2 * radius);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1092,7 +1092,7 @@ namespace FluidTools
 								newComponent.GraphProps.origin = new PointD(center.X - radiusX, center.Y - radiusY);
 								newComponent.GraphProps.extent = new SizeD(2 * radiusX, 2 * radiusY);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1125,7 +1125,7 @@ namespace FluidTools
 							// size is set later by their content.
 							newComponent.GraphProps.extent = new SizeD(20, 20);
 							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-							_f10a5_(newComponent);
+							MarkDesignationUserDefined(newComponent);
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1533,7 +1533,7 @@ namespace FluidTools
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-								_f10a5_(newComponent);
+								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
 								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -2073,8 +2073,8 @@ namespace FluidTools
 							{
 								foreach (FTCircuit.JoinedConnection modified in modifiedLines)
 								{
-									_f10a8_(modified.con1, modified.line);
-									_f10a8_(modified.con2, modified.line);
+									DesignateConnectedLines(modified.con1, modified.line);
+									DesignateConnectedLines(modified.con2, modified.line);
 								}
 							}
 							if (AutoConnectComponents())
@@ -2263,8 +2263,8 @@ namespace FluidTools
 								{
 									foreach (FTCircuit.JoinedConnection modified in modifiedLines)
 									{
-										_f10a8_(modified.con1, modified.line);
-										_f10a8_(modified.con2, modified.line);
+										DesignateConnectedLines(modified.con1, modified.line);
+										DesignateConnectedLines(modified.con2, modified.line);
 									}
 								}
 								if (AutoConnectComponents())
@@ -2403,13 +2403,13 @@ namespace FluidTools
 								                         _fe11_, _fdba_.X, _fdba_.Y,
 								                         ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(junction);
-								_f10a8_(junction, _fe10_);
+								DesignateConnectedLines(junction, _fe10_);
 								_fe0d_ = junction._f3a5a_();
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, targetConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
 								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
-								_f10a8_(_fe0d_, null);
+								DesignateConnectedLines(_fe0d_, null);
 							}
 						}
 						else
@@ -2440,17 +2440,17 @@ namespace FluidTools
 								FTComponent firstJunction = _fe10_.InsertBranch(_fdac_, _fe11_, n1x, n1y,
 								                                      ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(firstJunction);
-								_f10a8_(firstJunction, _fe10_);
+								DesignateConnectedLines(firstJunction, _fe10_);
 								FTComponent secondJunction = otherLine.InsertBranch(_fdac_, otherSegment, n2x, n2y,
 								                                       ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(secondJunction);
-								_f10a8_(secondJunction, otherLine);
+								DesignateConnectedLines(secondJunction, otherLine);
 								_fe0d_ = firstJunction._f3a5a_();
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction._f3a5a_(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
 								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
-								_f10a8_(_fe0d_, null);
+								DesignateConnectedLines(_fe0d_, null);
 							}
 							else if (_fe10_._f3554_())
 							{
@@ -2525,7 +2525,7 @@ namespace FluidTools
 										                          _fe11_, oldCenter1.X, oldCenter1.Y,
 										                          ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 										_f10a6_(junction);
-										_f10a8_(junction, _fe10_);
+										DesignateConnectedLines(junction, _fe10_);
 									}
 									else
 									{
@@ -2647,7 +2647,7 @@ namespace FluidTools
 													_fe0d_.line.GraphProps._f3527_ = _fe0d_.line.GraphProps._f3528_;
 													_fe0d_.line.GraphProps._f3528_ = cap;
 												}
-												_f10a8_(_fe0d_, _fe10_);		// force update the cap
+												DesignateConnectedLines(_fe0d_, _fe10_);		// force update the cap
 												// When _f10a4_ holds, the line is replaced by the
 												// result of RestoreDeletedLine.
 												if (_f10a4_(_fe0d_.line))	// disable the back-link
@@ -2660,7 +2660,7 @@ namespace FluidTools
 												{
 													FTCircuit.ComponentList<FTComponent> sourceComponents = new FTCircuit.ComponentList<FTComponent>();
 													sourceComponents.Add(_fe0d_.component);
-													_f10af_(sourceComponents, ParentWnd._f2008_, ParentWnd._f2009_, _fdac_, ParentWnd._f1456_(_fdac_));
+													AddTriconTexts(sourceComponents, ParentWnd._f2008_, ParentWnd._f2009_, _fdac_, ParentWnd._f1456_(_fdac_));
 												}
 												catch { }
 											}
@@ -2821,7 +2821,7 @@ namespace FluidTools
 									drawnLine.GraphProps.point.Add(new PointD(target.Origin.X - _fe0d_.Origin.X, target.Origin.Y - _fe0d_.Origin.Y));
 									if(_fe0d_.line != null)
 									{
-										_f10a8_(_fe0d_, null);
+										DesignateConnectedLines(_fe0d_, null);
 										if (_f10a4_(_fe0d_.line))	// disable the back-link
 											_fe0d_.line = _fdac_.RestoreDeletedLine(_fe0d_.line);
 									}
@@ -2862,7 +2862,7 @@ namespace FluidTools
 									drawnLine.GraphProps.point.RemoveRange(_fe11_ + 1, pointCount - _fe11_ - 1);
 									if (_fdac_._f2fb6_(drawnLine, _fe0d_, _fdd4_) != null)
 									{
-										_f10a9_(drawnLine, ParentWnd._f1456_(_fdac_));
+										RestoreDeletedLineProperties(drawnLine, ParentWnd._f1456_(_fdac_));
 									}
 								}
 								else if (_fe10_ != null && _fe10_ != _fe0d_.line)
@@ -2889,7 +2889,7 @@ namespace FluidTools
 											drawnLine.GraphProps.point.Add(new PointD(target.Origin.X - _fe0d_.Origin.X, endPoint.Y));
 										}
 										drawnLine.GraphProps.point.Add(new PointD(target.Origin.X - _fe0d_.Origin.X, target.Origin.Y - _fe0d_.Origin.Y));
-										_f10a8_(junction, _fe10_);
+										DesignateConnectedLines(junction, _fe10_);
 										drawnLine._f2fcb_ = _fe10_._f2fcb_;
 										if (_fe10_._f34d7_ != null)
 											drawnLine._f34d7_ = _fe10_._f34d7_.Clone();
@@ -2905,7 +2905,7 @@ namespace FluidTools
 											referenceCopy.UserAttributes = null;
 										}
 										drawnLine.designation = _fe10_.designation;
-										_f10a8_(drawnLine.connector, _fe10_);	// complete cap and end cap of main line
+										DesignateConnectedLines(drawnLine.connector, _fe10_);	// complete cap and end cap of main line
 									}
 								}
 								else

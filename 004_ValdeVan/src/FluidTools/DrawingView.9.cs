@@ -734,7 +734,7 @@ namespace FluidTools
                             try
                             {
                                 var all_items_inc = new List<ToolStripMenuItem>();
-                                _f114a_(ContextMenuItemInsertCrossReference, all_items_inc);
+                                FlattenSubmenus(ContextMenuItemInsertCrossReference, all_items_inc);
                                 foreach (var item in all_items_inc)
                                 {
                                     // Each item's Tag, a long up to now, becomes {own ID, ID where
@@ -785,7 +785,7 @@ namespace FluidTools
         /// Recursively disposes the submenu bitmaps and detaches _f1109_ throughout the tree. The
         /// image is detached before disposal.
         /// </summary>
-        private void _f1148_(ToolStripMenuItem menu)
+        private void DisposeSubmenuImages(ToolStripMenuItem menu)
         {
             try
             {
@@ -800,7 +800,7 @@ namespace FluidTools
                             keeper.Dispose();
                         }
                         item.Click -= _f1109_;
-                        _f1148_(item);
+                        DisposeSubmenuImages(item);
                     }
                 }
             }
@@ -813,7 +813,7 @@ namespace FluidTools
         /// Recursively detaches images without disposing them. Items with children lose _f1109_ and
         /// leaves lose _f110a_.
         /// </summary>
-        private void _f1149_(ToolStripMenuItem menu)
+        private void DetachSubmenuImages(ToolStripMenuItem menu)
         {
             try
             {
@@ -829,7 +829,7 @@ namespace FluidTools
                             item.Click -= _f1109_;
                         else
                             item.Click -= _f110a_;
-                        _f1149_(item);
+                        DetachSubmenuImages(item);
                     }
                 }
             }
@@ -842,7 +842,7 @@ namespace FluidTools
         /// Flattens the submenu tree depth-first in pre-order, each parent before its children, and
         /// appends to the list it is given.
         /// </summary>
-        private void _f114a_(ToolStripMenuItem menu, List<ToolStripMenuItem> list)
+        private void FlattenSubmenus(ToolStripMenuItem menu, List<ToolStripMenuItem> list)
         {
             try
             {
@@ -851,7 +851,7 @@ namespace FluidTools
                     foreach (ToolStripMenuItem item in menu.DropDownItems)
                     {
                         list.Add(item);
-                        _f114a_(item, list);
+                        FlattenSubmenus(item, list);
                     }
                 }
             }
@@ -985,8 +985,8 @@ namespace FluidTools
                 #region GOTO OBJECT
                 var all_menu_items_ir = new List<ToolStripMenuItem>();
                 var all_menu_items = new List<ToolStripMenuItem>();
-                _f114a_(ContextMenuItemInsertCrossReference, all_menu_items_ir);
-                _f114a_(ContextMenuItemGotoObject, all_menu_items);
+                FlattenSubmenus(ContextMenuItemInsertCrossReference, all_menu_items_ir);
+                FlattenSubmenus(ContextMenuItemGotoObject, all_menu_items);
                 ContextMenuItemInsertCrossReference.DropDownItems.Clear();
                 ContextMenuItemGotoObject.DropDownItems.Clear();
                 if (all_menu_items.Count > 0)

@@ -25,8 +25,8 @@ namespace FluidTools
 		private EditMode editMode { get { return _fdbf_; } set { _fdbf_ = value; } }
 		private _fdc1_ drawStep { get { return _fdc7_; } set { _fdc7_ = value; } }
 		private GalriVia._c1d2_ global_drawing_cache { get { return _fea4_; } }
-		private void SetPanelCursor(Cursor cursor) { _fe97_(cursor); }
-		private void SetPanelCursor(_ff46_ edge_type) { _fe97_(edge_type); }
+		private void SetPanelCursor(Cursor cursor) { ApplyCursor(cursor); }
+		private void SetPanelCursor(_ff46_ edge_type) { ApplyCursor(edge_type); }
 
 		// The other fields the paint handler reads under their own names: the hover state of _ffdc_ (connector, line and
 		// segment, component, table edge, text box, edge and polyline point/segment under the pointer), the line drawn from
@@ -87,7 +87,7 @@ namespace FluidTools
 		private bool IsConnectorAllowed(FTConnector con) { return CanConnect(con); }
 		private bool IsComponentConnectMode() { return IsComponentToolActive(); }
 		private bool IsLineConnectMode() { return IsToolGroupActive(); }
-		private FTConnector FindConnectorAtLine(PointD point, FTLine line) { return _f10ac_(point, line); }
+		private FTConnector FindConnectorAtLine(PointD point, FTLine line) { return GetNearerConnector(point, line); }
 		private Point DrawSnapIndicator(Graphics g, Point offset, PointD draw_point) { return DrawCrossMarker(g, offset, draw_point); }
 		private void SetValveGroupPicture(object layer_cache, FTComponent c, int layer, string picture, double pressure) { ApplyLinePicture(layer_cache, c, layer, picture, pressure); }
 		private static void ApplyLayerState(FTComponent c, double value, int layer, double center_x, double center_y) { DrawSignalIndicator(c, value, layer, center_x, center_y); }
@@ -174,10 +174,10 @@ namespace FluidTools
 		private void ContextMenuCrossReference_Click(object sender, EventArgs e) { ParentWnd.MenuItemCreateCrossReference_Click(sender, e); }
 		private void ContextMenuConfigure_Click(object sender, EventArgs e) { ParentWnd._f1dfd_(sender, e); }
 		private void ContextMenuCombineGroup_Click(object sender, EventArgs e) { ParentWnd.OnGenerateInterfaceListsClick(sender, e); }
-		private void ContextMenuSetParentObject_Click(object sender, EventArgs e) { _f11d8_(false); }
-		private void ContextMenuInsertParentSymbol_Click(object sender, EventArgs e) { _f11ea_(false); }
-		private void ContextMenuInsertSecondarySymbol_Click(object sender, EventArgs e) { _f11e9_(false); }
-		private void ContextMenuInsertSubSymbol_Click(object sender, EventArgs e) { _f11e6_(false); }
+		private void ContextMenuSetParentObject_Click(object sender, EventArgs e) { SetParentObject(false); }
+		private void ContextMenuInsertParentSymbol_Click(object sender, EventArgs e) { EditParentSymbolMapping(false); }
+		private void ContextMenuInsertSecondarySymbol_Click(object sender, EventArgs e) { EditSecondarySymbolMapping(false); }
+		private void ContextMenuInsertSubSymbol_Click(object sender, EventArgs e) { EditSubSymbolMapping(false); }
 		private void ContextMenuSplitGroup_Click(object sender, EventArgs e) { ParentWnd.SplitObjects_Click(sender, e); }
 		private void ContextMenuGotoPage_Click(object sender, EventArgs e) { }
 

@@ -121,7 +121,7 @@ namespace FluidTools
 			if (ParentWnd._f1aa9_._f25a7_ && _fdb9_)
 				FitToWindow(1d);
 			else
-				_fe73_();
+				ZoomToActualSize();
 		}
 		/// <summary>The view's second command of the main window (MainFrame.4.cs, beside _f1106_ = Uncluster): forming a cluster.</summary>
 		public bool _f1107_(bool testonly) { return FormCluster(testonly, false); }
@@ -135,6 +135,6 @@ namespace FluidTools
 		// The ribbon's zoom bar (MainFrame.34.cs): the view's zoom, its scroll offset and the zoom to a factor at a view position.
 		public double GetZoom() { return _fdb4_(); }
 		public GalriVia.PointD ScrollOffset { get { return _fe60_; } }
-		public double SetZoom(double new_zoom, GalriVia.PointD new_offset, bool update_ribbon_zoom_slider) { return _fe7d_(new_zoom, new_offset, update_ribbon_zoom_slider); }
+		public double SetZoom(double new_zoom, GalriVia.PointD new_offset, bool update_ribbon_zoom_slider) { return SetZoomAndOffset(new_zoom, new_offset, update_ribbon_zoom_slider); }
 	}
 }

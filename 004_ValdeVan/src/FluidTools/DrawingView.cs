@@ -457,7 +457,7 @@ namespace FluidTools
 			// position is negated because AutoScrollPosition reports negative offsets while the
 			// view setter expects positive ones.
 			_s5_ saved_view = _fe5b_;
-			_fe7d_(saved_view.zoom, new PointD(-saved_view._fe5a_.X, -saved_view._fe5a_.Y), true);
+			SetZoomAndOffset(saved_view.zoom, new PointD(-saved_view._fe5a_.X, -saved_view._fe5a_.Y), true);
 		}
 
 		public bool _fe5d_
@@ -476,7 +476,7 @@ namespace FluidTools
 		/// Stores the current zoom and scroll position so the view can be restored later and
 		/// compared against the current one.
 		/// </summary>
-		public void _fe5e_()
+		public void SaveZoomState()
 		{
 			_fe5b_.zoom = zoom;
 			_fe5b_._fe5a_ = _fe60_;
@@ -566,7 +566,7 @@ namespace FluidTools
 		}
 
 //==============================================================================================================================
-		public void _fe66_( bool enable_cut_copy, bool enable_delete, bool enable_paste, bool enable_group, bool enable_ungroup, bool enable_cross_reference, bool enable_rotate, bool enable_align, bool enable_mirror, bool enable_properties, bool enable_goto_page, bool enable_add_to_user_db,  bool enable_delete_connctor,  bool enable_other, bool enable_split_group, bool enable_configure, bool enable_combine_group, bool enable_anchor, bool enable_remove_anchor, bool enable_set_parent, bool enable_secondary_symbol, bool enable_parent_symbol, bool enable_sub_symbol, bool enable_cluster, bool enable_uncluster)
+		public void EnableMenuItems( bool enable_cut_copy, bool enable_delete, bool enable_paste, bool enable_group, bool enable_ungroup, bool enable_cross_reference, bool enable_rotate, bool enable_align, bool enable_mirror, bool enable_properties, bool enable_goto_page, bool enable_add_to_user_db,  bool enable_delete_connctor,  bool enable_other, bool enable_split_group, bool enable_configure, bool enable_combine_group, bool enable_anchor, bool enable_remove_anchor, bool enable_set_parent, bool enable_secondary_symbol, bool enable_parent_symbol, bool enable_sub_symbol, bool enable_cluster, bool enable_uncluster)
 		{
 			ContextMenuCut.Enabled		= enable_cut_copy;
 			ContextMenuCopy.Enabled		= enable_cut_copy;

@@ -125,7 +125,7 @@ namespace FluidTools
 				_fdb5_ = null;
 
 				this._f10c7_();
-				this._f10c3_();
+				this.HideTableButtons();
 
 				_fdbf_ = EditMode.NormalMode;
 				_fdc7_ = _fdc1_.NormalMode;
@@ -672,7 +672,7 @@ namespace FluidTools
 
 				if( fw != null && fw._fdac_ == circ)
 				{
-					fw._fe85_( ViewKind._e47_, true);
+					fw.SwitchView( ViewKind._e47_, true);
 					fw.FitToWindow();
 				}
 			}
@@ -1012,7 +1012,7 @@ namespace FluidTools
 						}
 					}
 
-					this._f10a5_( theGroup);
+					this.MarkDesignationUserDefined( theGroup);
 
 					// The group is added to the component list before RepairGroupLinks runs and before
 					// _f39ac_ works out its outer box from the members.

@@ -378,7 +378,7 @@ namespace FluidTools
 			_f12ec_ = null;
 			_f12ee_.Width = _f12ee_.Height = 0;
 			_f13fd_();
-			_fe66_(false);
+			EnableMenuItems(false);
 		}
 
 		private void _f1421_(object sender, MouseEventArgs e)
@@ -445,7 +445,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Enables the edit commands of the main window for the library's selection.</summary>
-		private void _fe66_(bool enable)
+		private void EnableMenuItems(bool enable)
 		{
 			try
 			{
@@ -491,7 +491,7 @@ namespace FluidTools
 
 		private void _f1432_(object sender, EventArgs e)
 		{
-			_fe66_(false);
+			EnableMenuItems(false);
 		}
 
 		/// <summary>Closing by the user only hides the window; the main window closes it for real.</summary>
@@ -745,7 +745,7 @@ namespace FluidTools
 				SelectedCircuits.Clear();
 				_f12e9_._f2f49_ = true;
 				_f13fd_();
-				_fe66_(false);
+				EnableMenuItems(false);
 			}
 			catch { }
 		}

@@ -525,7 +525,7 @@ namespace FluidTools
                         }
                         _f12e9_._f2f49_ = true;
                         _ff61_(_f12e9_._f4377_);
-                        _fe66_(false);
+                        EnableMenuItems(false);
                     }
                     else
                     {
@@ -557,7 +557,7 @@ namespace FluidTools
                             if (circ._f2dac_ == connector_id)
                             {
                                 circ._f2e50_.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                                _fe66_(false);
+                                EnableMenuItems(false);
                                 _f3cd_.Invalidate();
                                 return;
                             }
@@ -581,7 +581,7 @@ namespace FluidTools
             if ((e.Button & MouseButtons.Right) != 0)
             {
                 _fe74_ = e.Location;
-                _fe66_(false);
+                EnableMenuItems(false);
                 _fdbf_ = EditMode._e19_;
                 return;
             }
@@ -654,7 +654,7 @@ namespace FluidTools
             _f12ed_.Clear();
             _f12ed_.AddRange(SelectedCircuits);
             _f3cd_.Invalidate();
-            _fe66_(false);
+            EnableMenuItems(false);
         }
         public void _f136e_(Point offset)
         {
@@ -1023,7 +1023,7 @@ namespace FluidTools
                 }
             }
             if (changed)
-                _fe66_(false);
+                EnableMenuItems(false);
         }
         private ToolTipWnd _f12e1_;
         private FTTreeNode _f12ec_;

@@ -784,7 +784,7 @@ namespace FluidTools {
                                         if (this._f1aa9_._f25a7_ && view._fdb9_) {
                                             view.FitToWindow(1d);
                                         } else {
-                                            view._fe73_(); // set lateral position only
+                                            view.ZoomToActualSize(); // set lateral position only
                                         }
 
                                         // show window first to get chance to update the display
@@ -810,10 +810,10 @@ namespace FluidTools {
                                         if (this._f1aca_.WindowState == FormWindowState.Maximized) {
                                             view.FitToWindow(1d);
                                         } else {
-                                            view._fe73_();
+                                            view.ZoomToActualSize();
                                         }
                                         if (default_view == FTCircuit.DefaultView._ec8_) {
-                                            view._fe85_(DrawingView.ViewKind._e48_, false);
+                                            view.SwitchView(DrawingView.ViewKind._e48_, false);
                                         }
                                         this._f1aeb_();
 

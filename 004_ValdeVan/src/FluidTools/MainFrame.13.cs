@@ -363,7 +363,7 @@ namespace FluidTools {
                                         DrawingViews.Add(g1);
 
                                         g1.SetCaption();
-                                        g1._fe73_();
+                                        g1.ZoomToActualSize();
 
                                         FTCircuit.DefaultView view_x = g1._fdac_._f2ed9_;
                                         // The flag is held only while the window is shown, and the
@@ -393,7 +393,7 @@ namespace FluidTools {
                                         // The schematic setting is read before the window is shown
                                         // and applied afterwards.
                                         if (view_x == FTCircuit.DefaultView.Schematic) {
-                                            g1._fe85_(DrawingView.ViewKind._e48_, false);
+                                            g1.SwitchView(DrawingView.ViewKind._e48_, false);
                                         }
 
                                         // Only the first applicable notice is shown. The last
@@ -520,12 +520,12 @@ namespace FluidTools {
                         DrawingViews.Add(g1);
 
                         g1.SetCaption();
-                        g1._fe73_();
+                        g1.ZoomToActualSize();
 
                         try {
                             g1._fdcf_ = true;
                             if (g1._fdac_._f2ed9_ == FTCircuit.DefaultView.Schematic) {
-                                g1._fe85_(DrawingView.ViewKind._e48_, false);
+                                g1.SwitchView(DrawingView.ViewKind._e48_, false);
                             }
                             if (_f1aca_ != null && _f1aca_.WindowState == FormWindowState.Maximized) {
                                 g1.Show();
@@ -549,7 +549,7 @@ namespace FluidTools {
                         }
 
                         if (g1._fdac_._f2ed9_ == FTCircuit.DefaultView.Schematic) {
-                            g1._fe85_(DrawingView.ViewKind._e48_, false);
+                            g1.SwitchView(DrawingView.ViewKind._e48_, false);
                         }
                         _f1aeb_();
 

@@ -191,7 +191,7 @@ namespace FluidTools
             // The view is switched only if the properties dialog changed the default view. Value 0
             // maps to view 0 and any other value maps to view 1.
             if (cir._f2ed9_ != old_view)
-              _f1aca_._fe85_((DrawingView.ViewKind)((int)cir._f2ed9_ == 0 ? 0 : 1), true);
+              _f1aca_.SwitchView((DrawingView.ViewKind)((int)cir._f2ed9_ == 0 ? 0 : 1), true);
           }
         }
         catch { }

@@ -425,7 +425,7 @@ namespace FluidTools
 		{
 			if (_f1aca_ != null)
 			{
-				_f1aca_._fe85_(DrawingView.ViewKind._e48_, true);
+				_f1aca_.SwitchView(DrawingView.ViewKind._e48_, true);
 				_f1aeb_();
 			}
 		}
@@ -434,7 +434,7 @@ namespace FluidTools
 		{
 			if (_f1aca_ != null)
 			{
-				_f1aca_._fe85_(DrawingView.ViewKind._e47_, true);
+				_f1aca_.SwitchView(DrawingView.ViewKind._e47_, true);
 				_f1aeb_();
 			}
 		}

@@ -973,7 +973,7 @@ namespace FluidTools
                                 if (dat[7] == 1)
                                     MenuItemOverviewWindow_Click(null, new EventArgs());
                                 else if (dat[7] == 2)
-                                    _f1aca_._fe7d_(1.0, new PointD(0.0, 0.0), true);
+                                    _f1aca_.SetZoomAndOffset(1.0, new PointD(0.0, 0.0), true);
                                 else if (dat[7] == 31)
                                     _f1aca_.FitToWindow(1.0);
                             }

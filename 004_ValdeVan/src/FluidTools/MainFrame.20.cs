@@ -453,7 +453,7 @@ namespace FluidTools
                     // Display scale factors at or below 1.05 are treated as 1, so near-100%
                     // displays show the drawing unscaled.
                     if (SharedResources.dpi_scale > 1.05) sf = SharedResources.dpi_scale;
-                    view._fe7d_(sf, new PointD(0, 0), true);
+                    view.SetZoomAndOffset(sf, new PointD(0, 0), true);
                 }
                 catch
                 {

@@ -683,7 +683,7 @@ namespace FluidTools
 						// switched to match: Standard maps to 0 and any other view maps to 1.
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), false);
+							_f1aca_.SwitchView((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), false);
 						}
 					}
 				}
@@ -721,7 +721,7 @@ namespace FluidTools
 
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+							_f1aca_.SwitchView((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
 						}
 					}
 				}
@@ -758,7 +758,7 @@ namespace FluidTools
 
 						if (circ._f2ed9_ != dview)
 						{
-							_f1aca_._fe85_((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
+							_f1aca_.SwitchView((DrawingView.ViewKind)((circ._f2ed9_ == FTCircuit.DefaultView.Standard) ? 0 : 1), true);
 						}
 					}
 				}

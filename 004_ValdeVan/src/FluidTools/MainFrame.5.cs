@@ -1810,7 +1810,7 @@ namespace FluidTools
                     pg.Location = _c23c_._f4191_(sketch_plc.position);
                     pg.Size = sketch_plc.size;
                   }
-                  pg._fe7d_(sketch_plc.zoom / 100.0, new PointD(sketch_plc._f1ab7_, sketch_plc._f1ab8_), true);
+                  pg.SetZoomAndOffset(sketch_plc.zoom / 100.0, new PointD(sketch_plc._f1ab7_, sketch_plc._f1ab8_), true);
                   if (sketch_plc._f229f_ > 0)
                   {
                     pg._f11c4_(sketch_plc._f229f_);

@@ -47,7 +47,7 @@ namespace FluidTools
 			DrawingView frame = OpenDocument(circ.file_name, out success, true, false, null);
 			if (frame != null && frame._fdac_ == circ)
 			{
-				frame._fe85_(DrawingView.ViewKind._e47_, true);
+				frame.SwitchView(DrawingView.ViewKind._e47_, true);
 				frame.FitToWindow();
 			}
 		}
@@ -173,7 +173,7 @@ namespace FluidTools
 								// that it can be either committed as an undo step or rolled back
 								// by _f3012_ when no component is created.
 								circ._f2fb2_();
-								FTComponent c = _f1aca_._f10ab_(p_0, p_1);
+								FTComponent c = _f1aca_.CreateCableSymbol(p_0, p_1);
 								if (c != null)
 								{
 									c.Cable._f39f7_ = new FTComponent.CableInfo.CableWireEntry();

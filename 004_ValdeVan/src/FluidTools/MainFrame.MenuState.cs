@@ -7,7 +7,7 @@ namespace FluidTools
 	/// <summary>
 	/// The state update the windows call after each change (_f1aeb_): the toggles' check marks and the ribbon's states.
 	/// With update_context_menu (the drawing's context menu calls it so before it opens) the active drawing's context menu
-	/// items are enabled from the check-only forms of the commands they start (_fe66_ takes one flag per item).
+	/// items are enabled from the check-only forms of the commands they start (EnableMenuItems takes one flag per item).
 	/// </summary>
 	public partial class MainFrame
 	{
@@ -68,14 +68,14 @@ namespace FluidTools
 				int components = circ.GetSelectedComponents().Count;
 				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));
 				var connectors = circ.GetSelectedConnectors();
-				view._fe66_(selected, selected && editable, paste,
+				view.EnableMenuItems(selected, selected && editable, paste,
 					editable && view._f10f7_(true, false, false), editable && view._f10f9_(true, false),
 					editable && view._f10f7_(true, true, true),
 					selected && editable, components > 1 && editable, selected && editable, selected,
 					false, components == 1, editable && connectors != null && connectors.Count > 0, false,
 					editable && SplitObjects(true), editable && ConfigureValveTerminal(true), editable && CombineSymbolGroups(true),
-					editable && view._f11eb_(true, true), editable && view._f11eb_(false, true), editable && view._f11d8_(true),
-					editable && view._f11e9_(true), editable && view._f11ea_(true), editable && view._f11e6_(true),
+					editable && view.AnchorSelectedTexts(true, true), editable && view.AnchorSelectedTexts(false, true), editable && view.SetParentObject(true),
+					editable && view.EditSecondarySymbolMapping(true), editable && view.EditParentSymbolMapping(true), editable && view.EditSubSymbolMapping(true),
 					editable && view._f1106_(true), false);
 			}
 			catch { }

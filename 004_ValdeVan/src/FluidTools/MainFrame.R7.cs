@@ -294,12 +294,12 @@ namespace FluidTools
 		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
 		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && IsEditAllowed(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
 
-		/// <summary>Renumber designations: the active page's (DrawingView._f1172_ with a settings dialog and counters of its own).</summary>
+		/// <summary>Renumber designations: the active page's (DrawingView.RenumberDesignations with a settings dialog and counters of its own).</summary>
 		private void MenuItemRenumberDesignations_Click(object sender, EventArgs e)
 		{
 			RenumberDesignationsForm dlg = null;
 			Dictionary<string, int> counters = null;
-			if (_f1aca_ != null && _f1aca_._fdac_ != null) _f1aca_._f1172_(ref dlg, ref counters, _f1456_(_f1aca_._fdac_), true);
+			if (_f1aca_ != null && _f1aca_._fdac_ != null) _f1aca_.RenumberDesignations(ref dlg, ref counters, _f1456_(_f1aca_._fdac_), true);
 		}
 
 		/// <summary>
@@ -316,7 +316,7 @@ namespace FluidTools
 			foreach (FTCircuit circ in prj.GetAllCircuits())
 			{
 				DrawingView view = circ._f2daf_ || circ._f2db1_ ? null : ShowCircuitWindow(circ, -1);
-				if (view != null && !view._f1172_(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;
+				if (view != null && !view.RenumberDesignations(ref dlg, ref counters, prj, false) && view._fdac_.Components.Count > 0) break;
 			}
 		}
 
