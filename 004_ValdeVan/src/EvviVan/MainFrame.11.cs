@@ -921,8 +921,8 @@ namespace FluidTools
                                         GalriVia.SharedResources._f3432_(c, circ, _f1456_(circ));
                                     string search_url = search_url_data == null ? null : search_url_data._f342b_;
                                     mng_db = new ManageDataBase.ManageProductDataBase
-                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, libraryWindow._f1352_,
-                                        libraryWindow._f1363_, libraryWindow._f1351_,
+                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, libraryWindow.AddLibraryTab,
+                                        libraryWindow.FindLibraryByFileName, libraryWindow._f1351_,
                                         _f1a5f_, true, _f11f2_, search_url, AppName,
                                         this._f1a2e_, circ, this._f1aa9_._f2320_, this.libraryWindow.StandardSymbolTree,
                                         this._f1aa9_._f147e_, this._f1aa9_._f233b_, this._f1aa9_._f233a_,

@@ -483,12 +483,12 @@ namespace FluidTools
             {
                 // In the object-browser window, only the checked components are deleted. No layer
                 // array is passed, the scale is 1.0, and the circuit ID is -1.
-                if (libraryWindow._f13fa_())
+                if (libraryWindow.HasSymbolsToDelete())
                 {
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> checked_components
                         = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
                     // This replaces the empty collection created just above.
-                    checked_components = libraryWindow._f1375_();
+                    checked_components = libraryWindow.CollectSelectedComponents();
                     _f1d12_((GalriVia.FTCircuit)null,
                         checked_components,
                         (GalriVia.FTCircuit.DrawingLayer[])null,

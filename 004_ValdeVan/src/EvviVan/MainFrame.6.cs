@@ -37,7 +37,7 @@ namespace FluidTools
 
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
 
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow._f1352_, libraryWindow._f1363_, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(null, node, Project, _f132f_, this, selected_tab, selected_row, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
 
                 if (dlg.ShowDialog(ParentDlg) == DialogResult.OK)
@@ -183,7 +183,7 @@ namespace FluidTools
                 ManageProductDataBase mngd_prod_db = null;
                 var circ_comp_lib = SharedResources._f3432_(circ, project);
                 string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow._f1352_, libraryWindow._f1363_, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
                 double old_scale = circ.basic_unit;
 

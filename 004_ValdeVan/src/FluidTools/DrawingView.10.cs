@@ -77,8 +77,8 @@ namespace FluidTools
                             {
                                 string _s2 = _c0.DKI.sym_name;
 
-                                _pd1c = ParentWnd.libraryWindow._f135c_(_s7);
-                                if (_pd1c == null) _pd1c = ParentWnd.libraryWindow._f1352_(_s7);
+                                _pd1c = ParentWnd.libraryWindow.SelectLibraryByFileName(_s7);
+                                if (_pd1c == null) _pd1c = ParentWnd.libraryWindow.AddLibraryTab(_s7);
 
                                 // A symbol with this name already exists in the library; it is
                                 // replaced only when the user confirms.
@@ -104,9 +104,9 @@ namespace FluidTools
                                 // Looked up again because the library may have been opened or
                                 // created since the first lookup, or sym_name was empty and no
                                 // lookup was made.
-                                _pd1c = ParentWnd.libraryWindow._f135c_(_s7);
+                                _pd1c = ParentWnd.libraryWindow.SelectLibraryByFileName(_s7);
                                 if (_pd1c == null)
-                                    _pd1c = ParentWnd.libraryWindow._f1352_(_s7);
+                                    _pd1c = ParentWnd.libraryWindow.AddLibraryTab(_s7);
                                 if (_pd1c == null)
                                 {
                                     _pd1c = new FTProject(_s7);
@@ -128,7 +128,7 @@ namespace FluidTools
                                             MessageBox.Show(_s7 + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                         }
                                         else
-                                            _pd1c = ParentWnd.libraryWindow._f1352_(_s7);
+                                            _pd1c = ParentWnd.libraryWindow.AddLibraryTab(_s7);
                                     }
                                 }
 
@@ -344,12 +344,12 @@ namespace FluidTools
 
                 if (_pd1c != null)
                 {
-                    // Symbols are inserted only when the last library used is the one that _f135a_
+                    // Symbols are inserted only when the last library used is the one that GetSelectedLibrary
                     // returns. Every component writes to the same .lib, so _pd1c from the final
                     // iteration stands for all of them.
-                    if (_pd1c._f4377_ != null && _lc9.Count > 0 && (object)_pd1c == (object)ParentWnd.libraryWindow._f135a_())
+                    if (_pd1c._f4377_ != null && _lc9.Count > 0 && (object)_pd1c == (object)ParentWnd.libraryWindow.GetSelectedLibrary())
                     {
-                        ParentWnd.libraryWindow._f1457_(_lc9, _pd1c._f4377_);
+                        ParentWnd.libraryWindow.AddObjectListCircuits(_lc9, _pd1c._f4377_);
                     }
                 }
             }

@@ -129,7 +129,7 @@ namespace FluidTools
                   {
                     // Another control is only looked up when no window is under the cursor.
                     var targetControl = targetWindow == null ? ParentWnd._f1ad5_(Cursor.Position) : null;
-                    if (targetWindow == null && (targetControl == null || targetControl._f1374_()))
+                    if (targetWindow == null && (targetControl == null || targetControl.IsCurrentLibraryReadOnly()))
                       SetPanelCursor(this.cursorForbidden);
                     else
                       SetPanelCursor(this.cursorDrop);

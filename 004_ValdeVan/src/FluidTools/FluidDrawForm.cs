@@ -372,7 +372,7 @@ namespace FluidTools
                     using (var st6 = OpenDbFile("X_DOCK"))
                     using (var st7 = OpenDbFile("X_IMXPARTS"))
                     using (var st8 = OpenDbFile("X_SYMGROUPS"))
-                    using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
+                    using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(GetSymbolInfoXml())))
                     using (var st10 = OpenDbFile("X_PART_NUMBER_MAPPING"))
                     {
                         PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6,st7, st8, st9, st10);
@@ -631,7 +631,7 @@ namespace FluidTools
                                 using (var st6 = OpenDbFile("X_DOCK"))
                                 using (var st7 = OpenDbFile("X_IMXPARTS"))
                                 using (var st8 = OpenDbFile("X_SYMGROUPS"))
-                                using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(_f1382_())))
+                                using (var st9 = new MemoryStream(UTF8Encoding.UTF8.GetBytes(GetSymbolInfoXml())))
                                 using (var st10 = OpenDbFile("X_PART_NUMBER_MAPPING"))
                                 {
                                     PritaTo.IMX imx = PritaTo.IMX.FromMappingTables(st1, st2, st3, st4, st5, st6, st7, st8, st9, st10);

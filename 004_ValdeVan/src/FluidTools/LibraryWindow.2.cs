@@ -22,7 +22,7 @@ namespace FluidTools
 					_f146f_(FullSymbolTree);
 				if (_f12eb_ != null)
 					_f146f_(_f12eb_);
-				_f13fd_();
+				LayoutLibrary();
 				mainFrame._f1aeb_();
 			}
 			catch { }
@@ -66,7 +66,7 @@ namespace FluidTools
 		{
 			_f14be_.Checked = !_f14be_.Checked;
 			ParentWnd._f1aa9_._f259d_ = _f14be_.Checked;
-			_f13fd_();
+			LayoutLibrary();
 			mainFrame._f1aeb_();
 		}
 
@@ -77,7 +77,7 @@ namespace FluidTools
 
 			try
 			{
-				GalriVia.FTProject prj = _f135a_();
+				GalriVia.FTProject prj = GetSelectedLibrary();
 				if (prj != null)
 				{
 					if (System.IO.Directory.Exists(prj.file_name))
@@ -85,11 +85,11 @@ namespace FluidTools
 						// Favourites, and recents on FluidDrawV7, are read before the reload
 						// replaces the circuit list, and then reapplied to the new list. Reading
 						// them afterwards would lose them.
-						List<string> favourites = _f1435_(prj);
+						List<string> favourites = GetOpenFolderPaths(prj);
 						List<string> recents = null;
 						if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV7))
-							recents = _f1437_(prj);
-						GalriVia.FTProject loaded = _f1348_(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
+							recents = GetHiddenPaths(prj);
+						GalriVia.FTProject loaded = ReadFolderLibrary(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
 						prj._f4377_ = loaded._f4377_;
 						prj._f4377_._f431d_ = false;
 						_f1436_(favourites, prj._f4377_);
@@ -115,14 +115,14 @@ namespace FluidTools
 				}
 			}
 			catch { }
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		void _f1472_(object sender, EventArgs e)
 		{
 			try
 			{
-				GalriVia.FTProject prj = _f135a_();
+				GalriVia.FTProject prj = GetSelectedLibrary();
 				if (prj != null)
 				{
 					// Saving needs a unit length of exactly 1.0. Any other value warns and stops
@@ -141,7 +141,7 @@ namespace FluidTools
 							// language state.
 							if (_f12f2_)
 								_f1471_(sender, e);
-							GalriVia.FTProject new_prj = _f1348_(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
+							GalriVia.FTProject new_prj = ReadFolderLibrary(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
 							string path = prj.file_name;
 							bool prj_changed = prj._f14_;
 							// A folder library is re-read and saved next to the folder as "<folder
@@ -151,7 +151,7 @@ namespace FluidTools
 							new_prj._f2f49_ = true;
 							if (System.IO.File.Exists(System.IO.Path.Combine(prj.file_name, GalriVia.XMLInOut._f4866_)))
 								new_prj._f4376_ = true;
-							if (_f144d_(new_prj, false))
+							if (SaveLibrary(new_prj, false))
 								MessageBox.Show("Library saved as" + Environment.NewLine + new_prj.file_name, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
 							// The changed flag and path are restored after saving.
 							new_prj._f14_ = prj_changed;
@@ -196,7 +196,7 @@ namespace FluidTools
 
 				// Index 0 is the zallevia library and index 1 is sym. The export file names below
 				// depend on this order.
-				GalriVia.FTProject[] prj = new GalriVia.FTProject[] { _f131f_(zallevia_path, zalleviaLibData, false, false, false, default(System.Threading.CancellationToken), null, 2), _f131f_(sym_path, symdLibData, false, false, false, default(System.Threading.CancellationToken), null, 2) };
+				GalriVia.FTProject[] prj = new GalriVia.FTProject[] { ReadLibraryFromBytes(zallevia_path, zalleviaLibData, false, false, false, default(System.Threading.CancellationToken), null, 2), ReadLibraryFromBytes(sym_path, symdLibData, false, false, false, default(System.Threading.CancellationToken), null, 2) };
 				bool sym_exportaded = false;
 				bool symf_exportaded = false;
 				if (prj != null)
@@ -339,7 +339,7 @@ namespace FluidTools
 		{
 			try
 			{
-				GalriVia.FTProject prj = _f135a_();
+				GalriVia.FTProject prj = GetSelectedLibrary();
 				if (prj == null)
 					return;
 				string search_text = _f14c7_.Text.Trim().ToUpper();
@@ -445,7 +445,7 @@ namespace FluidTools
 					foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
 						circ._f2e50_._f2e4f_ = false;
 				}
-				_f13fd_();
+				LayoutLibrary();
 			}
 			catch { }
 		}

@@ -71,7 +71,7 @@ namespace FluidTools
 		/// Lays out the current library (folder rows, symbol tiles in rows as wide as the view) in unzoomed content
 		/// coordinates, sets the scroll size and repaints.
 		/// </summary>
-		public void _f13fd_()
+		public void LayoutLibrary()
 		{
 			try
 			{
@@ -377,7 +377,7 @@ namespace FluidTools
 			_fdb7_ = false;
 			_f12ec_ = null;
 			_f12ee_.Width = _f12ee_.Height = 0;
-			_f13fd_();
+			LayoutLibrary();
 			EnableMenuItems(false);
 		}
 
@@ -390,7 +390,7 @@ namespace FluidTools
 			{
 				// A click on a folder row opens or closes the folder.
 				node._f431d_ = !node._f431d_;
-				_f13fd_();
+				LayoutLibrary();
 			}
 		}
 
@@ -403,7 +403,7 @@ namespace FluidTools
 			DrawingView view = ParentWnd._f1aca_;
 			if (hit == null || view == null || view._fdac_ == null)
 				return;
-			FTCircuit.ComponentList<FTComponent> components = _f1375_();
+			FTCircuit.ComponentList<FTComponent> components = CollectSelectedComponents();
 			if (components.Count < 1)
 				return;
 			ParentWnd.AddMissingStandardAttributes(components, view._fdac_);
@@ -432,7 +432,7 @@ namespace FluidTools
 			if (Control.ModifierKeys == Keys.Control)
 			{
 				zoom = Math.Max(0.5, Math.Min(3.0, zoom * (e.Delta > 0 ? 1.1 : 1 / 1.1)));
-				_f13fd_();
+				LayoutLibrary();
 				return true;
 			}
 			Point scroll = _f3cd_.AutoScrollPosition;
@@ -484,7 +484,7 @@ namespace FluidTools
 				}
 				_f14a5_.SelectedTab = standard_page;
 				_f12e9_ = StandardSymbolTree;
-				_f13fd_();
+				LayoutLibrary();
 			}
 			catch { }
 		}
@@ -513,12 +513,12 @@ namespace FluidTools
 		private void _f13fb_(object sender, EventArgs e)
 		{
 			if (_f12e7_ != _f3cd_.ClientSize.Width)
-				_f13fd_();
+				LayoutLibrary();
 		}
 
 		private void _f13fc_(object sender, EventArgs e)
 		{
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f142e_(object sender, KeyEventArgs e)
@@ -572,7 +572,7 @@ namespace FluidTools
 			if (e.Index >= 0 && e.Index < _f14a5_.TabCount)
 			{
 				_f14a5_.SelectedIndex = e.Index;
-				_f1358_(false);
+				CloseSelectedLibrary(false);
 				mainFrame._f1aeb_();
 			}
 		}
@@ -591,7 +591,7 @@ namespace FluidTools
 
 		private void _f1464_(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			_f14b6_.Enabled = _f1358_(true);
+			_f14b6_.Enabled = CloseSelectedLibrary(true);
 			MenuItemEdit.Enabled = _f1366_(true);
 			MenuItemUnlockFile.Enabled = _f1367_(true);
 			_f14d1_.Enabled = _f1365_(true);
@@ -600,7 +600,7 @@ namespace FluidTools
 
 		private void _f1460_(object sender, EventArgs e)
 		{
-			_f1358_(false);
+			CloseSelectedLibrary(false);
 			mainFrame._f1aeb_();
 		}
 
@@ -609,7 +609,7 @@ namespace FluidTools
 		{
 			try
 			{
-				FTProject prj = _f135a_();
+				FTProject prj = GetSelectedLibrary();
 				if (prj == null || prj._f14_ || string.IsNullOrEmpty(prj.file_name) || !File.Exists(prj.file_name))
 					return;
 				string name = AskName(Path.GetFileNameWithoutExtension(prj.file_name));
@@ -699,7 +699,7 @@ namespace FluidTools
 		{
 			try
 			{
-				FTCircuit.ComponentList<FTComponent> comps = _f1375_();
+				FTCircuit.ComponentList<FTComponent> comps = CollectSelectedComponents();
 				if (comps.Count > 0)
 					ParentWnd._f1d12_(null, comps, null, 1d, false, false, -1L);
 			}
@@ -728,7 +728,7 @@ namespace FluidTools
 					target.AddCircuitToTree(circ);
 				}
 				_f12e9_._f2f49_ = true;
-				_f13fd_();
+				LayoutLibrary();
 			}
 			catch { }
 		}
@@ -744,7 +744,7 @@ namespace FluidTools
 					_f12e9_._f4377_.RemoveCircuitFromTree(circ);
 				SelectedCircuits.Clear();
 				_f12e9_._f2f49_ = true;
-				_f13fd_();
+				LayoutLibrary();
 				EnableMenuItems(false);
 			}
 			catch { }
@@ -809,7 +809,7 @@ namespace FluidTools
 			_f12f0_ = size;
 			foreach (FTCircuit circ in _f12e9_ == null ? Enumerable.Empty<FTCircuit>() : _f12e9_._f4377_.Cast<FTCircuit>())
 				circ._f2e50_.bmp = null;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f145c_(object sender, EventArgs e) { SetTileSize(96); }
@@ -826,14 +826,14 @@ namespace FluidTools
 					circ._f2e50_.visible = !circ._f2e50_.visible;
 			else if (_f1373_ != null)
 				_f1373_.visible = !_f1373_.visible;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f1467_(object sender, EventArgs e)
 		{
 			_f12dc_ = !_f12dc_;
 			MenuItemShowAllSymbols.Checked = _f12dc_;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		/// <summary>Gives the selected symbol of an unlocked library a new reference id (its circuit id).</summary>
@@ -880,7 +880,7 @@ namespace FluidTools
 				}
 				catch { }
 			}
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f1448_(object sender, EventArgs e)
@@ -903,14 +903,14 @@ namespace FluidTools
 			if (sub.Circuits == null)
 				sub.Circuits = new List<FTCircuit>();
 			_f12e9_._f2f49_ = true;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		/// <summary>
 		/// Renames a node of the unlocked library (named by the user); the library's own node (the rename command,
 		/// _f1364_) is its title, shown on its tab.
 		/// </summary>
-		private void _f144b_(FTTreeNode node)
+		private void RenameNode(FTTreeNode node)
 		{
 			string name = AskName(node.text);
 			if (string.IsNullOrEmpty(name))
@@ -928,7 +928,7 @@ namespace FluidTools
 			_f1373_.Parent.TreeNodes.Remove(_f1373_);
 			_f1373_ = null;
 			_f12e9_._f2f49_ = true;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f1453_(object sender, EventArgs e)
@@ -948,7 +948,7 @@ namespace FluidTools
 			if (_f12e9_ == null)
 				return;
 			_f12e9_._f4377_._f4357_(false);
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f1440_(object sender, EventArgs e)
@@ -957,7 +957,7 @@ namespace FluidTools
 				return;
 			_f12e9_._f4377_._f4357_(true);
 			_f12e9_._f4377_._f431d_ = false;
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		private void _f1468_(object sender, EventArgs e)
@@ -990,7 +990,7 @@ namespace FluidTools
 				foreach (string file in files)
 				{
 					if (Directory.Exists(file) || string.Compare(Path.GetExtension(file), ".lib", true) == 0)
-						_f1352_(file);
+						AddLibraryTab(file);
 					else
 						symbols.Add(file);
 				}
@@ -1013,7 +1013,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Shows a folder of a project (or a symbol tree) as a library tab.</summary>
-		public FTProject _f1352_(FTTreeNode sym_node, string tooltip_text, bool _f4375_, bool activate_new_tab = true)
+		public FTProject AddLibraryTab(FTTreeNode sym_node, string tooltip_text, bool _f4375_, bool activate_new_tab = true)
 		{
 			try
 			{
@@ -1038,7 +1038,7 @@ namespace FluidTools
 							p._f1ecc_ = true;
 							break;
 						}
-				_f13fd_();
+				LayoutLibrary();
 				return prj;
 			}
 			catch { }
@@ -1046,7 +1046,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Opens a library file (.lib) or a folder of symbol files as a tab; an open one is replaced.</summary>
-		public FTProject _f1352_(string file_name)
+		public FTProject AddLibraryTab(string file_name)
 		{
 			try
 			{
@@ -1056,7 +1056,7 @@ namespace FluidTools
 				FTProject prj;
 				if (Directory.Exists(file_name))
 				{
-					prj = _f1348_(file_name, true, null, default(CancellationToken), null);
+					prj = ReadFolderLibrary(file_name, true, null, default(CancellationToken), null);
 					if (prj == null)
 						return null;
 					prj._f14_ = true;
@@ -1122,7 +1122,7 @@ namespace FluidTools
 				_f14a5_.SelectedTab = tab;
 				_f12e9_ = prj;
 				sym_lib_graphics.Clear();
-				_f13fd_();
+				LayoutLibrary();
 				return prj;
 			}
 			catch { }
@@ -1130,7 +1130,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Reads a folder of symbol files (.ct, .circ, .sym; dirinfo.ct names the folder) into a library.</summary>
-		private FTProject _f1348_(string path, bool validate_symbols, System.ComponentModel.BackgroundWorker worker, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val)
+		private FTProject ReadFolderLibrary(string path, bool validate_symbols, System.ComponentModel.BackgroundWorker worker, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val)
 		{
 			FTTreeNode node = ReadFolderNode(path, new XMLInOut(knowledgeBase), token);
 			if (node == null)
@@ -1184,7 +1184,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Reads a library from its bytes (read before by XMLInOut._f48a3_).</summary>
-		private FTProject _f131f_(string file_name, byte[] data, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, int file_count)
+		private FTProject ReadLibraryFromBytes(string file_name, byte[] data, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, int file_count)
 		{
 			return LoadDocument(file_name, data, validate_symbols, advance_progress_box, translate, token, set_progress_val, file_count, 0, null);
 		}
@@ -1192,7 +1192,7 @@ namespace FluidTools
 		/// <summary>
 		/// Saves a library that has changed (auto_save: without asking). A folder library or a locked one is not saved.
 		/// </summary>
-		public bool _f144d_(FTProject prj, bool auto_save)
+		public bool SaveLibrary(FTProject prj, bool auto_save)
 		{
 			try
 			{
@@ -1216,7 +1216,7 @@ namespace FluidTools
 		}
 
 		/// <summary>The first changed library that the auto save should write (locked and folder libraries are left out).</summary>
-		public FTProject _f144e_()
+		public FTProject FindLibraryToAutoSave()
 		{
 			foreach (FTProject prj in _f1351_())
 				if (prj != null && prj._f2f49_ && !prj._f14_ && !prj._f4375_ && !string.IsNullOrEmpty(prj.file_name) && File.Exists(prj.file_name))
@@ -1225,7 +1225,7 @@ namespace FluidTools
 		}
 
 		/// <summary>At the end: the file watchers stop.</summary>
-		public void _f143b_()
+		public void StopFileWatchers()
 		{
 			foreach (FileSystemWatcher watcher in fwatchers.Values)
 			{
@@ -1240,7 +1240,7 @@ namespace FluidTools
 		}
 
 		/// <summary>At the end: the window closes for real.</summary>
-		public void _f144f_()
+		public void CloseFinally()
 		{
 			_f12e5_ = true;
 			if (_f12e1_ != null)
@@ -1257,31 +1257,31 @@ namespace FluidTools
 		}
 
 		/// <summary>Shows or hides the filter row.</summary>
-		public void _f1450_(bool show)
+		public void ShowFilterRow(bool show)
 		{
 			_f134d_ = show;
 			_f14c9_.Visible = show;
 			if (!show)
 				_f14c7_.Text = string.Empty;
 			_f1499_(this, EventArgs.Empty);
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		/// <summary>Whether the library has checked (selected) symbols to delete.</summary>
-		public bool _f13fa_()
+		public bool HasSymbolsToDelete()
 		{
 			return SelectedCircuits.Count > 0 && _f12e9_ != null && !_f12e9_._f14_;
 		}
 
 		/// <summary>New circuits of an object list page go into its library node (the tab shows them).</summary>
-		public void _f1457_(List<FTCircuit> circuits, FTTreeNode node)
+		public void AddObjectListCircuits(List<FTCircuit> circuits, FTTreeNode node)
 		{
 			if (circuits == null || node == null)
 				return;
 			foreach (FTCircuit circ in circuits)
 				if (!node._f2e71_(circ))
 					node.AddCircuitToTree(circ);
-			_f13fd_();
+			LayoutLibrary();
 		}
 
 		/// <summary>Hides (delete: removes) the logo objects of the symbols of the full library.</summary>
@@ -1310,16 +1310,16 @@ namespace FluidTools
 		}
 
 		/// <summary>Writes the symbol info (size and connectors of each symbol) that the ident code generator reads.</summary>
-		public void _f1381_(string xml_output)
+		public void WriteSymbolInfo(string xml_output)
 		{
 			try
 			{
-				File.WriteAllText(xml_output, _f1382_());
+				File.WriteAllText(xml_output, GetSymbolInfoXml());
 			}
 			catch { }
 		}
 
-		public string _f1382_()
+		public string GetSymbolInfoXml()
 		{
 			StringBuilder str = new StringBuilder();
 			str.AppendLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
@@ -1375,7 +1375,7 @@ namespace FluidTools
 		}
 
 		/// <summary>The paths of the open folders of a library.</summary>
-		public List<string> _f1435_(FTProject prj)
+		public List<string> GetOpenFolderPaths(FTProject prj)
 		{
 			List<string> list = new List<string>();
 			if (prj != null && prj._f4377_ != null)
@@ -1397,7 +1397,7 @@ namespace FluidTools
 		}
 
 		/// <summary>The paths of the hidden folders and symbols of a library (a symbol's path ends with its file name).</summary>
-		public List<string> _f1437_(FTProject prj)
+		public List<string> GetHiddenPaths(FTProject prj)
 		{
 			List<string> list = new List<string>();
 			if (prj == null || prj._f4377_ == null)

@@ -27,8 +27,8 @@ namespace FluidTools
 		/// </summary>
 		private void _f1447_(object sender, EventArgs e)
 		{
-			_f12e9_ = _f135a_();
-			_f13fd_();
+			_f12e9_ = GetSelectedLibrary();
+			LayoutLibrary();
 		}
 
 		/// <summary>Whether the library area holds the mouse (a drag from the drawing window or a dialog is handed over only then).</summary>
@@ -38,9 +38,9 @@ namespace FluidTools
 
 		/// <summary>The main window's other names for the library's members.</summary>
 		public FTProject[] GetProjects() { return _f1351_(); }
-		public FTProject AddOpenPassedFileOrDirectory(string file_name) { return _f1352_(file_name); }
-		public FTProject OpenDirFolder(string path) { return _f1352_(path); }
-		public void RedrawNetList() { _f13fd_(); }
+		public FTProject AddOpenPassedFileOrDirectory(string file_name) { return AddLibraryTab(file_name); }
+		public FTProject OpenDirFolder(string path) { return AddLibraryTab(path); }
+		public void RedrawNetList() { LayoutLibrary(); }
 		/// <summary>The library window has the keyboard (its keys are not the drawing's).</summary>
 		public bool IsOpen { get { return Visible && ContainsFocus; } }
 
@@ -51,7 +51,7 @@ namespace FluidTools
 				if (prj != null && prj._f4377_ != null)
 					foreach (FTCircuit circ in prj._f4377_)
 						circ._f2e50_.bmp = null;
-			_f13fd_();
+			LayoutLibrary();
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace FluidTools
         /// allowed and changes nothing. The standard symbol tree, a tab without an FTProject tag,
         /// an exception, or a declined prompt all give false.
         /// </summary>
-        public bool _f1358_(bool just_check)
+        public bool CloseSelectedLibrary(bool just_check)
         {
             if (object.ReferenceEquals(_f12e9_, StandardSymbolTree))
                 return false;
@@ -59,9 +59,9 @@ namespace FluidTools
                         catch
                         {
                         }
-                        // The project goes through _f144d_ while its tab and watcher still exist;
+                        // The project goes through SaveLibrary while its tab and watcher still exist;
                         // the tab is removed further below.
-                        _f144d_(project, false);
+                        SaveLibrary(project, false);
                         try
                         {
                             // Only the first project whose node is the parent of this node has its
@@ -117,7 +117,7 @@ namespace FluidTools
                 return false;
             }
         }
-        public FTProject _f135a_()
+        public FTProject GetSelectedLibrary()
         {
             try
             {
@@ -174,7 +174,7 @@ namespace FluidTools
                 _f12db_ = false;
             }
         }
-        public FTProject _f135c_(string file_name)
+        public FTProject SelectLibraryByFileName(string file_name)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -188,7 +188,7 @@ namespace FluidTools
             }
             return null;
         }
-        public FTProject _f135d_(string text)
+        public FTProject SelectLibraryByTitle(string text)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -207,9 +207,9 @@ namespace FluidTools
             return null;
         }
         /// <summary>
-        /// Same lookup as _f135d_, but the selection is left unchanged.
+        /// Same lookup as SelectLibraryByTitle, but the selection is left unchanged.
         /// </summary>
-        public FTProject _f135e_(string text)
+        public FTProject FindLibraryByTitle(string text)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -240,7 +240,7 @@ namespace FluidTools
             }
             return projects.ToArray();
         }
-        public bool _f1360_(FTProject prj)
+        public bool SelectLibrary(FTProject prj)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -252,7 +252,7 @@ namespace FluidTools
             }
             return false;
         }
-        public bool _f1361_(FTTreeNode node)
+        public bool ContainsLibraryNode(FTTreeNode node)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -262,10 +262,10 @@ namespace FluidTools
             return false;
         }
         /// <summary>
-        /// This overload matches on the node by reference and selects the tab. _f1362_ does the
+        /// This overload matches on the node by reference and selects the tab. FindLibraryByNode does the
         /// same lookup without selecting.
         /// </summary>
-        public FTProject _f1360_(FTTreeNode node)
+        public FTProject SelectLibrary(FTTreeNode node)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -277,7 +277,7 @@ namespace FluidTools
             }
             return null;
         }
-        public FTProject _f1362_(FTTreeNode node)
+        public FTProject FindLibraryByNode(FTTreeNode node)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -286,7 +286,7 @@ namespace FluidTools
             }
             return null;
         }
-        public FTProject _f1363_(string file_name)
+        public FTProject FindLibraryByFileName(string file_name)
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
@@ -310,7 +310,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        _f144b_(_f12e9_._f4377_);
+                        RenameNode(_f12e9_._f4377_);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -335,10 +335,10 @@ namespace FluidTools
                     {
                         if (just_check)
                             return true;
-                        // _f2f49_ is set before _f144d_, so the project is handled as modified.
+                        // _f2f49_ is set before SaveLibrary, so the project is handled as modified.
                         // The file must already exist on disk.
                         project._f2f49_ = true;
-                        return _f144d_(project, false);
+                        return SaveLibrary(project, false);
                     }
                 }
             }
@@ -841,7 +841,7 @@ namespace FluidTools
                     // Mouse capture passes from this window to the editor, which continues the
                     // drag with cloned components.
                     SetCapture(false);
-                    FTCircuit.ComponentList<FTComponent> components = _f1375_();
+                    FTCircuit.ComponentList<FTComponent> components = CollectSelectedComponents();
                     ParentWnd.AddMissingStandardAttributes(components, editor._fdac_);
                     if (SharedResources._f3369_(SharedResources._f3363_.CustomProductDataBase))
                     {
@@ -898,7 +898,7 @@ namespace FluidTools
                 _f3cd_.Invalidate();
             }
         }
-        public bool _f1374_()
+        public bool IsCurrentLibraryReadOnly()
         {
             return _f12e9_ == null || _f12e9_._f14_;
         }
@@ -939,7 +939,7 @@ namespace FluidTools
                     tree_circ._f2e50_.visible = true;
             }
         }
-        public FTCircuit.ComponentList<FTComponent> _f1375_()
+        public FTCircuit.ComponentList<FTComponent> CollectSelectedComponents()
         {
             FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
             FTComponent.ComponentGraphics.LayerInfo.ExtentOptions extent_options = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true);

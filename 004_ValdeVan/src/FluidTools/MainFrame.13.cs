@@ -468,7 +468,7 @@ namespace FluidTools {
                                     return null;
                                 }
                             }
-                            else if (ext == ".LIB" && libraryWindow._f1352_(file_name) != null) {
+                            else if (ext == ".LIB" && libraryWindow.AddLibraryTab(file_name) != null) {
                                 show_read_only_warning = false;
                                 return null;
                             }

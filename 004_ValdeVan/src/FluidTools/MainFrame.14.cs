@@ -226,7 +226,7 @@ namespace FluidTools
             try
             {
                 obj = (GalriVia.FTProject)e.Result;
-                // Both project views are refreshed with the checked project, and then _f13fd_ is
+                // Both project views are refreshed with the checked project, and then LayoutLibrary is
                 // called on libraryWindow.
                 if (this._f1a93_ != null)
                     this._f1a93_._f1d74_(obj);
@@ -235,7 +235,7 @@ namespace FluidTools
 
                 if (libraryWindow != null)
                 {
-                    libraryWindow._f13fd_();
+                    libraryWindow.LayoutLibrary();
                 }
             }
             catch { }
@@ -381,7 +381,7 @@ namespace FluidTools
                             {
                                 if (namedTopLevelFolder.AllCircuits.Count > 0)
                                 {
-                                    this.libraryWindow._f1352_(namedTopLevelFolder, prj.file_name, true);
+                                    this.libraryWindow.AddLibraryTab(namedTopLevelFolder, prj.file_name, true);
                                 }
                                 this._f1a61_();
                             } catch { }
@@ -669,7 +669,7 @@ namespace FluidTools
                         if (_f1a94_ != null)
                             this._f1a94_._f1d74_(prj);
                         if (libraryWindow != null)
-                            libraryWindow._f13fd_();
+                            libraryWindow.LayoutLibrary();
                     }
                     // The flag is cleared after a successful check as well as after a cancelled
                     // one.

@@ -83,8 +83,8 @@ namespace FluidTools
         if(libraryWindow != null)
         {
           libraryWindow.ClearIdentCodeCache();
-          libraryWindow._f143b_();
-          libraryWindow._f144f_();
+          libraryWindow.StopFileWatchers();
+          libraryWindow.CloseFinally();
         }
 
         // close all projects

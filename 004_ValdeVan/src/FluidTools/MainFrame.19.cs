@@ -747,7 +747,7 @@ namespace FluidTools
 
 						if (libraryWindow != null)    // data base search pane
 						{
-							libraryWindow._f13fd_();
+							libraryWindow.LayoutLibrary();
 						}
 
 						if (db_result != DialogResult.OK)

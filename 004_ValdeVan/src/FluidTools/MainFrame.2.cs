@@ -212,7 +212,7 @@ namespace FluidTools
         {
             try
             {
-                FTProject active = libraryWindow._f135a_();
+                FTProject active = libraryWindow.GetSelectedLibrary();
                 FTProject[] arr = libraryWindow._f135f_();
                 // Nested documents are shown only when the current project has a tree, its flag is
                 // set, and the active window shows one of its circuits. Otherwise every nested
@@ -230,14 +230,14 @@ namespace FluidTools
                     // constant, so renaming that node breaks this lookup.
                     if (fn != null && fn.text == FTConst._ObjectsToBePlaced)
                     {
-                        if (!libraryWindow._f1361_(fn))
-                            libraryWindow._f1352_(fn, _cur_prj.file_name, true, false);  // Always show current active project
+                        if (!libraryWindow.ContainsLibraryNode(fn))
+                            libraryWindow.AddLibraryTab(fn, _cur_prj.file_name, true, false);  // Always show current active project
                     }
                 }
                 // The previously active nested project is reactivated last, because the closing
                 // and opening above may have moved activation.
                 if (active != null)
-                    libraryWindow._f1360_(active);
+                    libraryWindow.SelectLibrary(active);
             }
             catch { }
         }

@@ -609,17 +609,17 @@ namespace FluidTools
 								circuit._f2daf_ = true;
 							}
 
-							FTProject activeProject = libraryWindow._f135a_();
-							FTProject nodeProject = libraryWindow._f1362_(unplacedNode);
+							FTProject activeProject = libraryWindow.GetSelectedLibrary();
+							FTProject nodeProject = libraryWindow.FindLibraryByNode(unplacedNode);
 							//only create a new project when not called from another thread
 							if (nodeProject == null && Project._f1ecc_ && !(libraryWindow.InvokeRequired))
 							{
-								nodeProject = libraryWindow._f1352_(unplacedNode, Project.file_name, true, true);
+								nodeProject = libraryWindow.AddLibraryTab(unplacedNode, Project.file_name, true, true);
 							}
 
 							if (nodeProject != null && nodeProject._f4377_ != null)
 							{
-								libraryWindow._f1457_(newCircuits, nodeProject._f4377_);
+								libraryWindow.AddObjectListCircuits(newCircuits, nodeProject._f4377_);
 							}
 							else
 							{
@@ -638,7 +638,7 @@ namespace FluidTools
 							// The view is refreshed only when running on the UI thread.
 							if (!(libraryWindow.InvokeRequired))
 							{
-								libraryWindow._f1360_(activeProject);
+								libraryWindow.SelectLibrary(activeProject);
 							}
 						}
 					}

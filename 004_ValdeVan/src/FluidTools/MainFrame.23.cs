@@ -329,7 +329,7 @@ namespace FluidTools
 					if (this.libraryWindow != null)
 					{
 						this.libraryWindow._f130e_(this._f1aa9_.language_program);
-						this.libraryWindow._f13fd_();
+						this.libraryWindow.LayoutLibrary();
 					}
 				}
 				if (this._f1aa9_._f22fb_ != oldProductDatabase)
@@ -513,12 +513,12 @@ namespace FluidTools
 							{
 								MainFrame.TabSettings.TabFolderSettings item = new MainFrame.TabSettings.TabFolderSettings();
 								item.file_name = ftproject.file_name;
-								item._f12fc_ = this.libraryWindow._f1435_(ftproject);
-								item._f12fd_ = this.libraryWindow._f1437_(ftproject);
+								item._f12fc_ = this.libraryWindow.GetOpenFolderPaths(ftproject);
+								item._f12fd_ = this.libraryWindow.GetHiddenPaths(ftproject);
 								this._f1aae_._f1aab_.Add(item);
 							}
 						}
-						this._f1aae_.SaveOptions(MainFrame.RegKeyCompLib, this.libraryWindow._f135a_(), this.libraryWindow._f12dc_);
+						this._f1aae_.SaveOptions(MainFrame.RegKeyCompLib, this.libraryWindow.GetSelectedLibrary(), this.libraryWindow._f12dc_);
 					}
 					try
 					{

@@ -93,7 +93,7 @@ namespace FluidTools
 
 					if (saved && this._fd00_(SharedResources.TransProg("~QuestionAddNewLibraryToLibraryWindow"), AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
-						libraryWindow._f1352_(new_library_path);
+						libraryWindow.AddLibraryTab(new_library_path);
 					}
 				}
 				else

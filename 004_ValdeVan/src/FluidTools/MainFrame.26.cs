@@ -579,7 +579,7 @@ namespace FluidTools
                             if (display_delegate_tabbed != null)
                                 display_delegate_tabbed._f1d74_(Project);
                             if (connector_layout != null)
-                                connector_layout._f13fd_();
+                                connector_layout.LayoutLibrary();
 							if (dr != DialogResult.OK)
 							{
 								return;

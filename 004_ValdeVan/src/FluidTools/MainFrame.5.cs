@@ -1665,10 +1665,10 @@ namespace FluidTools
           string p7_standsym = Path.Combine(SharedResources.inst_path, @"sym\sym5.lib");
           if (File.Exists(p7_standsym))
           {
-            FTProject proj = libraryWindow._f1363_(p7_standsym);
+            FTProject proj = libraryWindow.FindLibraryByFileName(p7_standsym);
             if (proj == null)
             {
-              proj = libraryWindow._f1352_(p7_standsym);
+              proj = libraryWindow.AddLibraryTab(p7_standsym);
             }
             if (proj != null)
             {

@@ -830,9 +830,9 @@ namespace FluidTools
 
                 if (File.Exists(lib_file_name))
                 {
-                    if (libraryWindow._f1363_(lib_file_name) == null)
+                    if (libraryWindow.FindLibraryByFileName(lib_file_name) == null)
                     {
-                        libraryWindow._f1352_(lib_file_name);
+                        libraryWindow.AddLibraryTab(lib_file_name);
                     }
                 }
             }
@@ -1206,7 +1206,7 @@ namespace FluidTools
                 SetInitialDirectory(s);
 
                 // If the library cannot be opened, _f1d6e_ handles the path.
-                if (libraryWindow._f1352_(s) == null)
+                if (libraryWindow.AddLibraryTab(s) == null)
                 {
                     _f1d6e_(s);
                 }
@@ -1224,7 +1224,7 @@ namespace FluidTools
 
                     if (Directory.Exists(s))
                     {
-                        libraryWindow._f1352_(s);
+                        libraryWindow.AddLibraryTab(s);
                         _f1aeb_();
                     }
                 }
@@ -1245,7 +1245,7 @@ namespace FluidTools
         /// </summary>
         private void LibraryCommand2Click(object sender, System.EventArgs e)
         {
-            libraryWindow._f1358_(false);
+            libraryWindow.CloseSelectedLibrary(false);
             _f1aeb_();
         }
 

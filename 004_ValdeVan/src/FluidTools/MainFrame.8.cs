@@ -301,7 +301,7 @@ namespace FluidTools
                     string filename = Path.Combine(SharedResources._f33eb_, "IMX\\symbol_info.xml");
                     if (File.Exists(filename))
                     {
-                        libraryWindow._f1381_(filename);
+                        libraryWindow.WriteSymbolInfo(filename);
                     }
 
                     _f1cda_ = true;
@@ -313,7 +313,7 @@ namespace FluidTools
 
             if (SharedResources._f3402_)
             {
-                libraryWindow._f1450_(false);
+                libraryWindow.ShowFilterRow(false);
 
                 GalriVia.XMLInOut rndctl = new GalriVia.XMLInOut(_f132f_);
 
@@ -501,7 +501,7 @@ namespace FluidTools
 
                         if (libraryWindow != null)
                         {
-                            prj = libraryWindow._f144e_();
+                            prj = libraryWindow.FindLibraryToAutoSave();
                             if (prj != null)
                             {
                                 NOW = DateTime.Now;
@@ -527,7 +527,7 @@ namespace FluidTools
 
                                             // Returning after a save limits each tick to one save,
                                             // so the circuit save waits for a later tick.
-                                            if (libraryWindow._f144d_(prj, true))
+                                            if (libraryWindow.SaveLibrary(prj, true))
                                                 return;
                                         }
                                         finally
@@ -1079,7 +1079,7 @@ namespace FluidTools
 
                         if (update_lib_wnd)
                         {
-                            libraryWindow._f13fd_();
+                            libraryWindow.LayoutLibrary();
                         }
                     }
                 }

@@ -559,7 +559,7 @@ namespace FluidTools
                                                         {
                                                             _f1ecd_(ref_project, ref_circ.Components, fin._f1b4f_);
                                                         }
-                                                        libraryWindow._f13fd_();
+                                                        libraryWindow.LayoutLibrary();
                                                     }
                                                     if (ref_project != null)
                                                     {

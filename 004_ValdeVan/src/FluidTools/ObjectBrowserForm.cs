@@ -456,9 +456,9 @@ namespace FluidTools
         if( node!=null && node.text==GalriVia.FTConst._ObjectsToBePlaced )
         {
           string fileName = ((GalriVia.FTProject)((ProjectTreeView)(tabControlProjects.SelectedTab.Tag)).Nodes[0].Tag).file_name;
-          // _f1352_ runs only when _f1360_ returns null for this node.
-          if( mainFrame.libraryWindow._f1360_( node )==null )
-            mainFrame.libraryWindow._f1352_( node, fileName, true, true );
+          // AddLibraryTab runs only when SelectLibrary returns null for this node.
+          if( mainFrame.libraryWindow.SelectLibrary( node )==null )
+            mainFrame.libraryWindow.AddLibraryTab( node, fileName, true, true );
         }
         else
         {

@@ -703,8 +703,8 @@ namespace FluidTools
 					FTTreeNode node = this.CurrentFolder;
 					// The objects-to-be-placed folder opens in the symbol library, and only when
 					// no window for it exists yet.
-					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame.libraryWindow._f1362_(node) == null) {
-						this.mainFrame.libraryWindow._f1352_(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
+					if (node != null && node.text == FTConst._ObjectsToBePlaced && mainFrame.libraryWindow.FindLibraryByNode(node) == null) {
+						this.mainFrame.libraryWindow.AddLibraryTab(node, ((FTProject)((TreeViewEx2)this.tabControlProjects.SelectedTab.Tag).Nodes[0].Tag).file_name, true, true);
 					}
 				}
 			}
@@ -1836,8 +1836,8 @@ namespace FluidTools
 			try {
 				FTTreeNode node = this.CurrentFolder;
                 if(node != null && node.text == FTConst._ObjectsToBePlaced) {
-                    if(mainFrame.libraryWindow._f1362_(node) == null)
-					    this.mainFrame.libraryWindow._f1352_(node, this.CurrentProject.file_name, true, true);
+                    if(mainFrame.libraryWindow.FindLibraryByNode(node) == null)
+					    this.mainFrame.libraryWindow.AddLibraryTab(node, this.CurrentProject.file_name, true, true);
 				}
 			}
 			catch  {

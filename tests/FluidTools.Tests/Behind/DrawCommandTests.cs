@@ -105,12 +105,12 @@ namespace FluidTools.Tests.Behind
         /// <summary>The library folder of the test as the active library tab, its folder open.</summary>
         static FTCircuit Library(MainFrame f)
         {
-            FTProject prj = f.libraryWindow._f135a_();
+            FTProject prj = f.libraryWindow.GetSelectedLibrary();
             if (prj == null || prj.file_name != Path.Combine(Folder, "lib"))
             {
-                prj = f.libraryWindow._f1352_(Path.Combine(Folder, "lib"));
+                prj = f.libraryWindow.AddLibraryTab(Path.Combine(Folder, "lib"));
                 prj._f4377_.TreeNodes[0]._f431d_ = false;
-                f.libraryWindow._f13fd_();
+                f.libraryWindow.LayoutLibrary();
             }
             return prj._f4377_.TreeNodes[0].Circuits[0];
         }

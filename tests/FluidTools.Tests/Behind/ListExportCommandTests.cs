@@ -403,8 +403,8 @@ namespace FluidTools.Tests.Behind
                     return true;
                 };
                 BehindLicence.Click(f, "barButtonItemSaveAsSymbolLibrary");
-                Assert.True(BehindLicence.WaitFor(() => f.libraryWindow._f135a_()?.file_name == lib));
-                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f.libraryWindow._f135a_().GetAllCircuits()
+                Assert.True(BehindLicence.WaitFor(() => f.libraryWindow.GetSelectedLibrary()?.file_name == lib));
+                Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, f.libraryWindow.GetSelectedLibrary().GetAllCircuits()
                     .SelectMany(c => c.Components.Cast<FTComponent>()).Select(c => c.designation).OrderBy(d => d));
             }, false, Project());
         }

@@ -59,7 +59,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.RunIn(Dir, start, features: true);
         }
 
-        static FTProject Active(MainFrame f) { return f.libraryWindow._f135a_(); }
+        static FTProject Active(MainFrame f) { return f.libraryWindow.GetSelectedLibrary(); }
 
         // Library page: a new library is created as a file and opens as a tab; a library of the program's data is
         // added, renamed, sorted, saved, locked and unlocked, and closed; a symbol folder opens as a tab.

@@ -56,7 +56,7 @@ namespace FluidTools.Tests.Win004
                 main._f132f_ = new XMLInOut(null)._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb"));
                 using (LibraryWindow lib = new LibraryWindow(main, SharedResources.SymbolSpecification))
                     try { job(main, lib); }
-                    finally { lib._f143b_(); } // the main window stops the library's file watchers at its end
+                    finally { lib.StopFileWatchers(); } // the main window stops the library's file watchers at its end
             }
         }
 
@@ -87,7 +87,7 @@ namespace FluidTools.Tests.Win004
                     Assert.True(new XMLInOut(main._f132f_)._f4a70_(Path.Combine(dir, "Valves", "v1.sym"), sym, dir, false, false));
 
                     lib.ClientSize = new Size(400, 300);
-                    FTProject prj = lib._f1352_(dir);
+                    FTProject prj = lib.AddLibraryTab(dir);
                     Assert.NotNull(prj);
                     Assert.Contains(prj, lib._f1351_());
                     FTTreeNode folder = Assert.Single(prj._f4377_.TreeNodes);
@@ -95,7 +95,7 @@ namespace FluidTools.Tests.Win004
                     FTCircuit tile = Assert.Single(folder.Circuits);
 
                     folder._f431d_ = false; // opened, as a click on its row does
-                    lib._f13fd_();
+                    lib.LayoutLibrary();
                     Rectangle r = tile._f2e50_.draw_rect;
                     Assert.False(r.IsEmpty);
                     Point middle = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
