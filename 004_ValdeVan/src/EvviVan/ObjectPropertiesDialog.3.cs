@@ -64,7 +64,7 @@ namespace FluidTools
 				_f934_.Checked = _f92c_.Checked = _f931_.Checked = _f92d_.Checked = false;
 				_f936_.Checked = _f92b_.Checked = false;
 				_f935_.Checked = _f92a_.Checked = false;
-				_f941_.Checked = false;
+				checkBoxDominantSignal.Checked = false;
 
 				// Keyed by layer name; a template with two layers of the same name makes Add
 				// throw, and the outer catch then ends setup early.
@@ -231,11 +231,11 @@ namespace FluidTools
 						}
 						if (layer.name.StartsWith("DOML"))
 						{
-							_f941_.Checked = true;
+							checkBoxDominantSignal.Checked = true;
 							// Any dome layer on either side turns the dome option on; only the
 							// exact names "DOML1" and "DOMR1" also set their side's sub-option.
 							if (layer.name.Equals("DOML1"))
-								_f940_.Checked = true;
+								radioButtonLeft.Checked = true;
 							continue;
 						}
 
@@ -287,9 +287,9 @@ namespace FluidTools
 						}
 						if (layer.name.StartsWith("DOMR"))
 						{
-							_f941_.Checked = true;
+							checkBoxDominantSignal.Checked = true;
 							if (layer.name.Equals("DOMR1"))
-								_f93f_.Checked = true;
+								radioButtonRight.Checked = true;
 							continue;
 						}
 						if (layer.name == "PLAIREXR")
@@ -347,12 +347,12 @@ namespace FluidTools
 
 				// Without a dome the two dome sub-options are cleared and locked so they cannot
 				// reach ApplyWayValve.
-				if (!_f941_.Checked)
+				if (!checkBoxDominantSignal.Checked)
 				{
-					_f940_.Checked = _f93f_.Checked = false;
-					_f940_.Enabled = _f93f_.Enabled = false;
+					radioButtonLeft.Checked = radioButtonRight.Checked = false;
+					radioButtonLeft.Enabled = radioButtonRight.Enabled = false;
 				}
-				_f941_.Enabled = IsDomeAllowed();
+				checkBoxDominantSignal.Enabled = IsDomeAllowed();
 
 
 				_f948_.Enabled = _f944_._f108c_ != null;
@@ -420,9 +420,9 @@ namespace FluidTools
 			_f92c_.Checked,
 			_f938_.Checked,
 			_f92d_.Checked,
-			_f941_.Checked,
-			_f940_.Checked,
-			_f93f_.Checked,
+			checkBoxDominantSignal.Checked,
+			radioButtonLeft.Checked,
+			radioButtonRight.Checked,
 			_f93b_.Checked,
 			_f934_.Checked,
 
@@ -487,7 +487,7 @@ namespace FluidTools
 			c_clone.GraphProps._f247_ = c_clone.GraphProps._f248_ = 1;
 			ApplyWayValve(c_clone, _f909_, false);
 
-			_f941_.Enabled = IsDomeAllowed();
+			checkBoxDominantSignal.Enabled = IsDomeAllowed();
 
 			_f250_(c_clone);
 		}
@@ -638,8 +638,8 @@ namespace FluidTools
 				catch { }
 				// A null stored language means the default is used; the language list is enabled
 				// only when the default box is off and there are entries.
-				_f16d8_.Checked = comp.GraphProps.text_box._f22fc_ == null;
-				_f16d9_.Enabled = !_f16d8_.Checked && _f16d9_.Items.Count > 0;
+				checkBoxInheritFromCircuit.Checked = comp.GraphProps.text_box._f22fc_ == null;
+				_f16d9_.Enabled = !checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0;
 			}
 		}
 

@@ -964,7 +964,7 @@ namespace FluidTools
                 {
                     dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag;
                 }
-                toolStripButtonShowTranslationTable.Enabled = _f16c4_.Enabled;
+                toolStripButtonShowTranslationTable.Enabled = ButtonShowTranslationTable.Enabled;
 
                 // The value column uses attribute-specific suggestions when that option is on. The
                 // lookup is first by the lower-cased attribute name, then by the name stored in

@@ -612,7 +612,7 @@ namespace FluidTools {
                 return;
             try
             {
-                if (_f16c6_.Checked)
+                if (checkBoxDoNotUseForLineDesignation.Checked)
                 {
                     // iterate through all connected elements and check if all have the same circuit component, if not pop-up select list
                     if (_f16d2_.SelectedIndex != 2 || string.IsNullOrEmpty(_f16c8_.Text))
@@ -746,8 +746,8 @@ namespace FluidTools {
                 // The list is enabled only when the checkbox is off and there are items. When it
                 // is on, the item whose _f2d67_ matches the circuit tag is selected, or nothing is
                 // selected if none matches.
-                _f16d9_.Enabled = !_f16d8_.Checked && _f16d9_.Items.Count > 0;
-                if (_f16d8_.Checked && _f16d9_.Items.Count > 0)
+                _f16d9_.Enabled = !checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0;
+                if (checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0)
                 {
                     var tag = circ._f2efb_(prj);
                     bool b = false;
@@ -877,19 +877,19 @@ namespace FluidTools {
                     GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-drawing-props");
             }
             else
-                        if (_f1664_.SelectedTab == _f1677_)
+                        if (_f1664_.SelectedTab == tabPageEventHandlers)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-events");
             else
-                            if (_f1664_.SelectedTab == _f1687_)
+                            if (_f1664_.SelectedTab == tabPageConfigureValve)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-conf-valve");
             else
-                                if (_f1664_.SelectedTab == _f1688_)
+                                if (_f1664_.SelectedTab == tabPageConfigureCylinder)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-conf-cylinder");
             else
-                                    if (_f1664_.SelectedTab == _f16b3_)
+                                    if (_f1664_.SelectedTab == tabPageTerminals)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-terminal-strip-props");
             else
-                                        if (_f1664_.SelectedTab == _f16ca_)
+                                        if (_f1664_.SelectedTab == tabPageElectricCable)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-cable-props");
             else
                                             if (_f1664_.SelectedTab == _f1697_)

@@ -85,9 +85,9 @@ namespace FluidTools
 				// The project's top node is being edited here (no circuit, node without parent);
 				// if the project reports the archive as impossible, the choice is undone and a
 				// warning is shown.
-				if( this.circ == null && node.Parent == null && this._f251f_.Checked && prj._f43a2_() )
+				if( this.circ == null && node.Parent == null && this.checkBoxDoSaveProjectAsSingleFile.Checked && prj._f43a2_() )
 				{
-					this._f251f_.Checked = false;
+					this.checkBoxDoSaveProjectAsSingleFile.Checked = false;
 					MessageBox.Show( SharedResources.TransProg( "~MessageWarningUnableToArchiveProject" ), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 				}
 				else
@@ -96,22 +96,22 @@ namespace FluidTools
 					{
 						// Turning off the single-file option while encryption is on asks first;
 						// Yes drops encryption, No ticks the single-file option again.
-						if( !this._f251f_.Checked && this._f2a90_.Checked )
+						if( !this.checkBoxDoSaveProjectAsSingleFile.Checked && this.checkBoxEnableEncryption.Checked )
 						{
 							if( MessageBox.Show( SharedResources.TransProg( "~QuestionSaveProjectUnencrypted" ), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes )
 							{
-								this._f2a90_.Checked = false;
+								this.checkBoxEnableEncryption.Checked = false;
 							}
 							else
 							{
-								this._f251f_.Checked = true;
+								this.checkBoxDoSaveProjectAsSingleFile.Checked = true;
 							}
 						}
 
 						// If any circuit in the project has a password but the project is saved
 						// neither encrypted nor as one file, the user is advised and taken to the
 						// tab holding the encryption option.
-						if( this._f251f_.Checked && !this._f2a90_.Checked )
+						if( this.checkBoxDoSaveProjectAsSingleFile.Checked && !this.checkBoxEnableEncryption.Checked )
 						{
 							bool password_found = false;
 							foreach( FTCircuit circuit in this.prj._f4377_ )
@@ -128,15 +128,15 @@ namespace FluidTools
 							if( password_found && this._f29ed_ )
 							{
 								MessageBox.Show( SharedResources.TransProg( "~MessageAdviceSaveProjectEncrypted" ), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
-								this._f2a77_.SelectedTab = this._f2a79_;
+								this._f2a77_.SelectedTab = this.tabPageEncryption;
 							}
 						}
 					}
 
 					// These two controls are enabled opposite to each other and both follow the
 					// single-file checkbox.
-					this._f2674_.Enabled = this._f251f_.Checked;
-					this._f280e_.Enabled = !this._f251f_.Checked;
+					this._f2674_.Enabled = this.checkBoxDoSaveProjectAsSingleFile.Checked;
+					this._f280e_.Enabled = !this.checkBoxDoSaveProjectAsSingleFile.Checked;
 				}
 			}
 			catch
@@ -151,19 +151,19 @@ namespace FluidTools
 			{
 				// Encryption needs the project saved as one file; choosing it asks to switch that
 				// on, and No turns encryption off again.
-				if( this.circ == null && node.Parent == null && this._f2a90_.Checked && !this._f251f_.Checked && this._f29ed_ )
+				if( this.circ == null && node.Parent == null && this.checkBoxEnableEncryption.Checked && !this.checkBoxDoSaveProjectAsSingleFile.Checked && this._f29ed_ )
 				{
 					if( MessageBox.Show( SharedResources.TransProg( "~QuestionSaveProjectAsSingleFile" ), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes )
 					{
-						this._f251f_.Checked = true;
+						this.checkBoxDoSaveProjectAsSingleFile.Checked = true;
 					}
 					else
 					{
-						this._f2a90_.Checked = false;
+						this.checkBoxEnableEncryption.Checked = false;
 					}
 				}
 
-				this._f422_.Enabled = this._f2a90_.Checked;
+				this._f422_.Enabled = this.checkBoxEnableEncryption.Checked;
 			}
 			catch
 			{
@@ -213,7 +213,7 @@ namespace FluidTools
 
 				// The list is enabled only when the default option is unchecked and at least one
 				// symbol was loaded.
-				this._f16d9_.Enabled = !this._f16d8_.Checked && this._f16d9_.Items.Count > 0;
+				this._f16d9_.Enabled = !this.checkBoxInheritFromCircuit.Checked && this._f16d9_.Items.Count > 0;
 			}
 			catch
 			{
@@ -333,11 +333,11 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f2aa0_.Checked = this._f2a35_;
+				this.radioButtonAdoptFromDrawingFrame.Checked = this._f2a35_;
 				// This option is always hidden, so it never counts as checked when enablement is
 				// decided below.
-				this._f2a9f_.Visible = false;
-				this._f2a9e_.Checked = !this._f2a35_ && !this._f2a36_;
+				this.radioButtonAdoptFromCurrentPaths.Visible = false;
+				this.radioButtonSetupManually.Checked = !this._f2a35_ && !this._f2a36_;
 
 				// hier bei der Funktionsweise etwas anders... da die Seitennummerierung lokal is, muss der Wert auch
 				// lokal im Dialog vorgehalten werden!
@@ -381,16 +381,16 @@ namespace FluidTools
 
 				this._f2618_.Checked = this._f11b8_;
 
-				this._f2ab3_.Checked = this._f2a37_;
+				this.checkBoxSkipLettersIandO.Checked = this._f2a37_;
 
 				// Same enable rule as the checkbox handler below; both must be changed together.
-				if( this._f2aa0_.Checked || this._f2a9f_.Checked )
+				if( this.radioButtonAdoptFromDrawingFrame.Checked || this.radioButtonAdoptFromCurrentPaths.Checked )
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this._f2ab3_.Enabled = false;
+					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
 				}
 				else
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this._f2ab3_.Enabled = true;
+					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
 				}
 			}
 			catch
@@ -480,13 +480,13 @@ namespace FluidTools
 		{
 			try
 			{
-				if( this._f2aa0_.Checked || this._f2a9f_.Checked )
+				if( this.radioButtonAdoptFromDrawingFrame.Checked || this.radioButtonAdoptFromCurrentPaths.Checked )
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this._f2ab3_.Enabled = false;
+					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
 				}
 				else
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this._f2ab3_.Enabled = true;
+					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
 				}
 			}
 
@@ -799,11 +799,11 @@ namespace FluidTools
 
 		private void _f2a47_( object sender, EventArgs e )
 		{
-			if( this._f251f_.Enabled )
+			if( this.checkBoxDoSaveProjectAsSingleFile.Enabled )
 			{
 				// Only changed while enabled, so a locked archive choice is not overwritten with
 				// the default.
-				this._f251f_.Checked = this._f23f_._f1aa9_._f2322_;
+				this.checkBoxDoSaveProjectAsSingleFile.Checked = this._f23f_._f1aa9_._f2322_;
 			}
 		}
 
@@ -831,7 +831,7 @@ namespace FluidTools
 				{
 					if( item.ident == this._f23f_._f1aa9_._f22fb_ )
 					{
-						this._f16d8_.Checked = false;
+						this.checkBoxInheritFromCircuit.Checked = false;
 						this._f2673_.SelectedItem = item;
 						item_in_list = true;
 						break;
@@ -858,7 +858,7 @@ namespace FluidTools
 						// Drawing standards are compared without regard to case.
 						if( standard.ToUpper() == this._f23f_._f1aa9_._f22fd_.ToUpper() )
 						{
-							this._f16d8_.Checked = false;
+							this.checkBoxInheritFromCircuit.Checked = false;
 							this._f2537_.SelectedItem = standard;
 							item_in_list = true;
 							break;
@@ -883,7 +883,7 @@ namespace FluidTools
 				{
 					if( item._f2d67_ == this._f23f_._f1aa9_._f22fc_ )
 					{
-						this._f16d8_.Checked = false;
+						this.checkBoxInheritFromCircuit.Checked = false;
 						this._f16d9_.SelectedItem = item;
 						item_in_list = true;
 						break;
@@ -1122,7 +1122,7 @@ namespace FluidTools
 				this._f19ba_.Enabled = std_enabled;
 				this._f2575_.Enabled = std_enabled;
 				this._f2576_.Enabled = std_enabled;
-				this._f19b8_.Enabled = std_enabled;
+				this.checkBoxDisplayHiddenObjectsInPartsLists.Enabled = std_enabled;
 			}
 			catch
 			{
@@ -1183,12 +1183,12 @@ namespace FluidTools
 			try
 			{
 				this._f2abb_.Checked = false;
-				this._f2ab8_.Checked = Options._c1e9_.ShowLineJump.Value;
+				this.checkBoxViewDisplayLineJump.Checked = Options._c1e9_.ShowLineJump.Value;
 
 				// The attribute line options exist only for the project's top node.
 				if( circ == null && node != null && node.Parent == null )
 				{
-					this._f2ac9_.Checked = Options._c1e9_.OptionAllowMultiAttributeTextLines.Value;
+					this.checkBoxAllowMultiAttributeTextLines.Checked = Options._c1e9_.OptionAllowMultiAttributeTextLines.Value;
 					this._f2aca_.Text = Options._c1e9_.LineTokenDelimiter.Value;
 				}
 			}
@@ -1202,7 +1202,7 @@ namespace FluidTools
 		{
 			bool enabled = !this._f2abb_.Checked;
 
-			this._f2ab8_.Enabled = enabled;
+			this.checkBoxViewDisplayLineJump.Enabled = enabled;
 		}
 
 

@@ -64,8 +64,8 @@ namespace FluidTools
 
 		void _f1470_(object sender, EventArgs e)
 		{
-			_f14be_.Checked = !_f14be_.Checked;
-			ParentWnd._f1aa9_._f259d_ = _f14be_.Checked;
+			MenuItemShowDefaultDesignation.Checked = !MenuItemShowDefaultDesignation.Checked;
+			ParentWnd._f1aa9_._f259d_ = MenuItemShowDefaultDesignation.Checked;
 			LayoutLibrary();
 			mainFrame._f1aeb_();
 		}
@@ -350,8 +350,8 @@ namespace FluidTools
 				{
 					// Fuzzy matching needs more than two characters. Search words shorter than
 					// three characters are dropped, and duplicates are kept once.
-					bool fuzzy = _f14c8_.Checked && search_text.Length > 2;
-					bool whole_word = _f14d2_.Checked;
+					bool fuzzy = checkBoxFuzzySearch.Checked && search_text.Length > 2;
+					bool whole_word = checkBoxMatchWholeWord.Checked;
 					List<string> tokens = new List<string>();
 					search_text = search_text.Trim().ToUpperInvariant();
 					string[] splitted = search_text.Split(_f147f_, StringSplitOptions.RemoveEmptyEntries);

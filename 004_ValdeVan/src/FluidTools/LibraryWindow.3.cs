@@ -19,10 +19,10 @@ namespace FluidTools
 			_f14a4_ = new System.Windows.Forms.Panel();
 			_f14a5_ = new TabControlX();
 			_f14b5_ = new System.Windows.Forms.ContextMenuStrip(components);
-			_f14b6_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemCloseFile = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemEdit = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemUnlockFile = new System.Windows.Forms.ToolStripMenuItem();
-			_f14d1_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemSave = new System.Windows.Forms.ToolStripMenuItem();
 			_f14b7_ = new System.Windows.Forms.ToolStripMenuItem();
 			_f14bf_ = new System.Windows.Forms.ToolStripSeparator();
 			_f14c0_ = new System.Windows.Forms.ToolStripMenuItem();
@@ -36,41 +36,41 @@ namespace FluidTools
 			MenuItemDelete = new System.Windows.Forms.ToolStripMenuItem();
 			_f14ac_ = new System.Windows.Forms.ToolStripMenuItem();
 			_f14b1_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14bd_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b9_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemComponentDescription = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemOpenTargetPage = new System.Windows.Forms.ToolStripMenuItem();
 			_f14ba_ = new System.Windows.Forms.ToolStripSeparator();
 			MenuItemView = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b2_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b3_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b4_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b8_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemSymbolSizeLarge = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemSymbolSizeMedium = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemSymbolSizeSmall = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemShowSymbols = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemShowAllSymbols = new System.Windows.Forms.ToolStripMenuItem();
-			_f14be_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemShowDefaultDesignation = new System.Windows.Forms.ToolStripMenuItem();
 			_f14ab_ = new System.Windows.Forms.ToolStripSeparator();
 			MenuItemAssignReferenceID = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemAddExistingSymbolFiles = new System.Windows.Forms.ToolStripMenuItem();
-			_f14aa_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemCopyToOtherLibrary = new System.Windows.Forms.ToolStripMenuItem();
 			_f14c2_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14c3_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14c4_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemImport = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemExport = new System.Windows.Forms.ToolStripMenuItem();
 			_f14c5_ = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemCustomize = new System.Windows.Forms.ToolStripMenuItem();
 			_f14c6_ = new System.Windows.Forms.ToolStripMenuItem();
 			_f14af_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14ad_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14ae_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b0_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemCreateNewSubFolder = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemRemoveSubFolder = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemRenameSubFolder = new System.Windows.Forms.ToolStripMenuItem();
 			_f14a7_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14a8_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14a9_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemExpandAllTreeViewNodes = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemCollapseAllTreeViewNodes = new System.Windows.Forms.ToolStripMenuItem();
 			_f14bc_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14bb_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemWindowAlwaysOnTop = new System.Windows.Forms.ToolStripMenuItem();
 			_f3cd_ = new _c19_();
 			_f14c7_ = new System.Windows.Forms.TextBox();
-			_f14c8_ = new System.Windows.Forms.CheckBox();
+			checkBoxFuzzySearch = new System.Windows.Forms.CheckBox();
 			_f14c9_ = new System.Windows.Forms.Panel();
 			_fcef_ = new System.Windows.Forms.TableLayoutPanel();
-			_f14d2_ = new System.Windows.Forms.CheckBox();
+			checkBoxMatchWholeWord = new System.Windows.Forms.CheckBox();
 			_f14ca_ = new System.Windows.Forms.CheckBox();
 			_f14cc_ = new System.Windows.Forms.Label();
 			_f14cd_ = new System.Windows.Forms.Panel();
@@ -119,19 +119,19 @@ namespace FluidTools
 			//
 			// _f14b5_
 			//
-			_f14b5_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {_f14b6_, MenuItemEdit, MenuItemUnlockFile, _f14d1_, _f14b7_, _f14bf_, _f14c0_, _f14c1_});
+			_f14b5_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCloseFile, MenuItemEdit, MenuItemUnlockFile, MenuItemSave, _f14b7_, _f14bf_, _f14c0_, _f14c1_});
 			_f14b5_.Name = "_f14b5_";
 			_f14b5_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
 			_f14b5_.Size = new Size(221, 164);
 			_f14b5_.Opening += _f1464_;
 			//
-			// _f14b6_
+			// MenuItemCloseFile
 			//
-			_f14b6_.Image = FluidTools.Properties.Resources.close;
-			_f14b6_.Name = "_f14b6_";
-			_f14b6_.Size = new Size(220, 22);
-			_f14b6_.Text = "~MenuItemCloseFile";
-			_f14b6_.Click += _f1460_;
+			MenuItemCloseFile.Image = FluidTools.Properties.Resources.close;
+			MenuItemCloseFile.Name = "_f14b6_";
+			MenuItemCloseFile.Size = new Size(220, 22);
+			MenuItemCloseFile.Text = "~MenuItemCloseFile";
+			MenuItemCloseFile.Click += _f1460_;
 			//
 			// MenuItemEdit
 			//
@@ -147,12 +147,12 @@ namespace FluidTools
 			MenuItemUnlockFile.Text = "~MenuItemUnlockFile";
 			MenuItemUnlockFile.Click += MenuItemUnlockFile_Click;
 			//
-			// _f14d1_
+			// MenuItemSave
 			//
-			_f14d1_.Name = "_f14d1_";
-			_f14d1_.Size = new Size(220, 22);
-			_f14d1_.Text = "~ButtonSave";
-			_f14d1_.Click += _f149a_;
+			MenuItemSave.Name = "_f14d1_";
+			MenuItemSave.Size = new Size(220, 22);
+			MenuItemSave.Text = "~ButtonSave";
+			MenuItemSave.Click += _f149a_;
 			//
 			// _f14b7_
 			//
@@ -207,7 +207,7 @@ namespace FluidTools
 			//
 			// _f14a6_
 			//
-			_f14a6_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCopy, MenuItemPaste, MenuItemDelete, _f14ac_, _f14b1_, _f14bd_, _f14b9_, _f14ba_, MenuItemView, _f14b8_, MenuItemShowAllSymbols, _f14be_, _f14ab_, MenuItemAssignReferenceID, MenuItemAddExistingSymbolFiles, _f14aa_, _f14c2_, _f14c3_, _f14c4_, _f14c5_, MenuItemCustomize, _f14c6_, _f14af_, _f14ad_, _f14ae_, _f14b0_, _f14a7_, _f14a8_, _f14a9_, _f14bc_, _f14bb_});
+			_f14a6_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCopy, MenuItemPaste, MenuItemDelete, _f14ac_, _f14b1_, MenuItemComponentDescription, MenuItemOpenTargetPage, _f14ba_, MenuItemView, MenuItemShowSymbols, MenuItemShowAllSymbols, MenuItemShowDefaultDesignation, _f14ab_, MenuItemAssignReferenceID, MenuItemAddExistingSymbolFiles, MenuItemCopyToOtherLibrary, _f14c2_, MenuItemImport, MenuItemExport, _f14c5_, MenuItemCustomize, _f14c6_, _f14af_, MenuItemCreateNewSubFolder, MenuItemRemoveSubFolder, MenuItemRenameSubFolder, _f14a7_, MenuItemExpandAllTreeViewNodes, MenuItemCollapseAllTreeViewNodes, _f14bc_, MenuItemWindowAlwaysOnTop});
 			_f14a6_.Name = "_f14a6_";
 			_f14a6_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
 			_f14a6_.Size = new System.Drawing.Size(277, 574);
@@ -250,19 +250,19 @@ namespace FluidTools
 			_f14b1_.Name = "_f14b1_";
 			_f14b1_.Size = new System.Drawing.Size(273, 6);
 			//
-			// _f14bd_
+			// MenuItemComponentDescription
 			//
-			_f14bd_.Name = "_f14bd_";
-			_f14bd_.Size = new System.Drawing.Size(276, 22);
-			_f14bd_.Text = "~MenuItemComponentDescription";
-			_f14bd_.Click += _f1469_;
+			MenuItemComponentDescription.Name = "_f14bd_";
+			MenuItemComponentDescription.Size = new System.Drawing.Size(276, 22);
+			MenuItemComponentDescription.Text = "~MenuItemComponentDescription";
+			MenuItemComponentDescription.Click += _f1469_;
 			//
-			// _f14b9_
+			// MenuItemOpenTargetPage
 			//
-			_f14b9_.Name = "_f14b9_";
-			_f14b9_.Size = new System.Drawing.Size(276, 22);
-			_f14b9_.Text = "~ButtonOpenTargetPage";
-			_f14b9_.Click += _f142d_;
+			MenuItemOpenTargetPage.Name = "_f14b9_";
+			MenuItemOpenTargetPage.Size = new System.Drawing.Size(276, 22);
+			MenuItemOpenTargetPage.Text = "~ButtonOpenTargetPage";
+			MenuItemOpenTargetPage.Click += _f142d_;
 			//
 			// _f14ba_
 			//
@@ -271,38 +271,38 @@ namespace FluidTools
 			//
 			// MenuItemView
 			//
-			MenuItemView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {_f14b2_, _f14b3_, _f14b4_});
+			MenuItemView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemSymbolSizeLarge, MenuItemSymbolSizeMedium, MenuItemSymbolSizeSmall});
 			MenuItemView.Name = "MenuItemView";
 			MenuItemView.Size = new System.Drawing.Size(276, 22);
 			MenuItemView.Text = "~MenuItemView";
 			//
-			// _f14b2_
+			// MenuItemSymbolSizeLarge
 			//
-			_f14b2_.Name = "_f14b2_";
-			_f14b2_.Size = new System.Drawing.Size(242, 22);
-			_f14b2_.Text = "~MenuItemSymbolSizeLarge";
-			_f14b2_.Click += _f145c_;
+			MenuItemSymbolSizeLarge.Name = "_f14b2_";
+			MenuItemSymbolSizeLarge.Size = new System.Drawing.Size(242, 22);
+			MenuItemSymbolSizeLarge.Text = "~MenuItemSymbolSizeLarge";
+			MenuItemSymbolSizeLarge.Click += _f145c_;
 			//
-			// _f14b3_
+			// MenuItemSymbolSizeMedium
 			//
-			_f14b3_.Name = "_f14b3_";
-			_f14b3_.Size = new System.Drawing.Size(242, 22);
-			_f14b3_.Text = "~MenuItemSymbolSizeMedium";
-			_f14b3_.Click += _f145d_;
+			MenuItemSymbolSizeMedium.Name = "_f14b3_";
+			MenuItemSymbolSizeMedium.Size = new System.Drawing.Size(242, 22);
+			MenuItemSymbolSizeMedium.Text = "~MenuItemSymbolSizeMedium";
+			MenuItemSymbolSizeMedium.Click += _f145d_;
 			//
-			// _f14b4_
+			// MenuItemSymbolSizeSmall
 			//
-			_f14b4_.Name = "_f14b4_";
-			_f14b4_.Size = new System.Drawing.Size(242, 22);
-			_f14b4_.Text = "~MenuItemSymbolSizeSmall";
-			_f14b4_.Click += _f145e_;
+			MenuItemSymbolSizeSmall.Name = "_f14b4_";
+			MenuItemSymbolSizeSmall.Size = new System.Drawing.Size(242, 22);
+			MenuItemSymbolSizeSmall.Text = "~MenuItemSymbolSizeSmall";
+			MenuItemSymbolSizeSmall.Click += _f145e_;
 			//
-			// _f14b8_
+			// MenuItemShowSymbols
 			//
-			_f14b8_.Name = "_f14b8_";
-			_f14b8_.Size = new System.Drawing.Size(276, 22);
-			_f14b8_.Text = "~MenuItemShowSymbols";
-			_f14b8_.Click += _f1465_;
+			MenuItemShowSymbols.Name = "_f14b8_";
+			MenuItemShowSymbols.Size = new System.Drawing.Size(276, 22);
+			MenuItemShowSymbols.Text = "~MenuItemShowSymbols";
+			MenuItemShowSymbols.Click += _f1465_;
 			//
 			// MenuItemShowAllSymbols
 			//
@@ -311,12 +311,12 @@ namespace FluidTools
 			MenuItemShowAllSymbols.Text = "~MenuItemShowAllSymbols";
 			MenuItemShowAllSymbols.Click += _f1467_;
 			//
-			// _f14be_
+			// MenuItemShowDefaultDesignation
 			//
-			_f14be_.Name = "_f14be_";
-			_f14be_.Size = new System.Drawing.Size(276, 22);
-			_f14be_.Text = "~OptionShowDefaultDesignation";
-			_f14be_.Click += _f1470_;
+			MenuItemShowDefaultDesignation.Name = "_f14be_";
+			MenuItemShowDefaultDesignation.Size = new System.Drawing.Size(276, 22);
+			MenuItemShowDefaultDesignation.Text = "~OptionShowDefaultDesignation";
+			MenuItemShowDefaultDesignation.Click += _f1470_;
 			//
 			// _f14ab_
 			//
@@ -337,30 +337,30 @@ namespace FluidTools
 			MenuItemAddExistingSymbolFiles.Text = "~MenuItemAddExistingSymbolFiles";
 			MenuItemAddExistingSymbolFiles.Click += MenuItemAddExistingSymbolFiles_Click;
 			//
-			// _f14aa_
+			// MenuItemCopyToOtherLibrary
 			//
-			_f14aa_.Name = "_f14aa_";
-			_f14aa_.Size = new System.Drawing.Size(276, 22);
-			_f14aa_.Text = "~MenuItemCopyToOtherLibrary";
+			MenuItemCopyToOtherLibrary.Name = "_f14aa_";
+			MenuItemCopyToOtherLibrary.Size = new System.Drawing.Size(276, 22);
+			MenuItemCopyToOtherLibrary.Text = "~MenuItemCopyToOtherLibrary";
 			//
 			// _f14c2_
 			//
 			_f14c2_.Name = "_f14c2_";
 			_f14c2_.Size = new System.Drawing.Size(273, 6);
 			//
-			// _f14c3_
+			// MenuItemImport
 			//
-			_f14c3_.Name = "_f14c3_";
-			_f14c3_.Size = new System.Drawing.Size(276, 22);
-			_f14c3_.Text = "~ButtonImport";
-			_f14c3_.Click += _f147a_;
+			MenuItemImport.Name = "_f14c3_";
+			MenuItemImport.Size = new System.Drawing.Size(276, 22);
+			MenuItemImport.Text = "~ButtonImport";
+			MenuItemImport.Click += _f147a_;
 			//
-			// _f14c4_
+			// MenuItemExport
 			//
-			_f14c4_.Name = "_f14c4_";
-			_f14c4_.Size = new System.Drawing.Size(276, 22);
-			_f14c4_.Text = "~ButtonExport";
-			_f14c4_.Click += _f147b_;
+			MenuItemExport.Name = "_f14c4_";
+			MenuItemExport.Size = new System.Drawing.Size(276, 22);
+			MenuItemExport.Text = "~ButtonExport";
+			MenuItemExport.Click += _f147b_;
 			//
 			// _f14c5_
 			//
@@ -388,57 +388,57 @@ namespace FluidTools
 			_f14af_.Name = "_f14af_";
 			_f14af_.Size = new System.Drawing.Size(273, 6);
 			//
-			// _f14ad_
+			// MenuItemCreateNewSubFolder
 			//
-			_f14ad_.Name = "_f14ad_";
-			_f14ad_.Size = new System.Drawing.Size(276, 22);
-			_f14ad_.Text = "~MenuItemCreateNewSubFolder";
-			_f14ad_.Click += _f1448_;
+			MenuItemCreateNewSubFolder.Name = "_f14ad_";
+			MenuItemCreateNewSubFolder.Size = new System.Drawing.Size(276, 22);
+			MenuItemCreateNewSubFolder.Text = "~MenuItemCreateNewSubFolder";
+			MenuItemCreateNewSubFolder.Click += _f1448_;
 			//
-			// _f14ae_
+			// MenuItemRemoveSubFolder
 			//
-			_f14ae_.Name = "_f14ae_";
-			_f14ae_.Size = new System.Drawing.Size(276, 22);
-			_f14ae_.Text = "~MenuItemRemoveSubFolder";
-			_f14ae_.Click += _f144a_;
+			MenuItemRemoveSubFolder.Name = "_f14ae_";
+			MenuItemRemoveSubFolder.Size = new System.Drawing.Size(276, 22);
+			MenuItemRemoveSubFolder.Text = "~MenuItemRemoveSubFolder";
+			MenuItemRemoveSubFolder.Click += _f144a_;
 			//
-			// _f14b0_
+			// MenuItemRenameSubFolder
 			//
-			_f14b0_.Name = "_f14b0_";
-			_f14b0_.Size = new System.Drawing.Size(276, 22);
-			_f14b0_.Text = "~MenuItemRenameSubFolder";
-			_f14b0_.Click += _f1453_;
+			MenuItemRenameSubFolder.Name = "_f14b0_";
+			MenuItemRenameSubFolder.Size = new System.Drawing.Size(276, 22);
+			MenuItemRenameSubFolder.Text = "~MenuItemRenameSubFolder";
+			MenuItemRenameSubFolder.Click += _f1453_;
 			//
 			// _f14a7_
 			//
 			_f14a7_.Name = "_f14a7_";
 			_f14a7_.Size = new System.Drawing.Size(273, 6);
 			//
-			// _f14a8_
+			// MenuItemExpandAllTreeViewNodes
 			//
-			_f14a8_.Name = "_f14a8_";
-			_f14a8_.Size = new System.Drawing.Size(276, 22);
-			_f14a8_.Text = "~MenuItemExpandAllTreeViewNodes";
-			_f14a8_.Click += _f143f_;
+			MenuItemExpandAllTreeViewNodes.Name = "_f14a8_";
+			MenuItemExpandAllTreeViewNodes.Size = new System.Drawing.Size(276, 22);
+			MenuItemExpandAllTreeViewNodes.Text = "~MenuItemExpandAllTreeViewNodes";
+			MenuItemExpandAllTreeViewNodes.Click += _f143f_;
 			//
-			// _f14a9_
+			// MenuItemCollapseAllTreeViewNodes
 			//
-			_f14a9_.Name = "_f14a9_";
-			_f14a9_.Size = new System.Drawing.Size(276, 22);
-			_f14a9_.Text = "~MenuItemCollapseAllTreeViewNodes";
-			_f14a9_.Click += _f1440_;
+			MenuItemCollapseAllTreeViewNodes.Name = "_f14a9_";
+			MenuItemCollapseAllTreeViewNodes.Size = new System.Drawing.Size(276, 22);
+			MenuItemCollapseAllTreeViewNodes.Text = "~MenuItemCollapseAllTreeViewNodes";
+			MenuItemCollapseAllTreeViewNodes.Click += _f1440_;
 			//
 			// _f14bc_
 			//
 			_f14bc_.Name = "_f14bc_";
 			_f14bc_.Size = new System.Drawing.Size(273, 6);
 			//
-			// _f14bb_
+			// MenuItemWindowAlwaysOnTop
 			//
-			_f14bb_.Name = "_f14bb_";
-			_f14bb_.Size = new System.Drawing.Size(276, 22);
-			_f14bb_.Text = "~OptionWindowAlwaysOnTop";
-			_f14bb_.Click += _f1468_;
+			MenuItemWindowAlwaysOnTop.Name = "_f14bb_";
+			MenuItemWindowAlwaysOnTop.Size = new System.Drawing.Size(276, 22);
+			MenuItemWindowAlwaysOnTop.Text = "~OptionWindowAlwaysOnTop";
+			MenuItemWindowAlwaysOnTop.Click += _f1468_;
 			//
 			// _f3cd_
 			//
@@ -479,19 +479,19 @@ namespace FluidTools
 			_f14c7_.TextChanged += _f148c_;
 			_f14c7_.PreviewKeyDown += _f1491_;
 			//
-			// _f14c8_
+			// checkBoxFuzzySearch
 			//
-			_f14c8_.AutoSize = true;
-			_f14c8_.Checked = true;
-			_f14c8_.CheckState = System.Windows.Forms.CheckState.Checked;
-			_f14c8_.Location = new Point(3, 3);
-			_f14c8_.Margin = new Padding(3, 3, 0, 3);
-			_f14c8_.Name = "_f14c8_";
-			_f14c8_.Size = new Size(120, 17);
-			_f14c8_.TabIndex = 2;
-			_f14c8_.Text = "~LabelFuzzySearch";
-			_f14c8_.UseVisualStyleBackColor = true;
-			_f14c8_.CheckedChanged += _f148d_;
+			checkBoxFuzzySearch.AutoSize = true;
+			checkBoxFuzzySearch.Checked = true;
+			checkBoxFuzzySearch.CheckState = System.Windows.Forms.CheckState.Checked;
+			checkBoxFuzzySearch.Location = new Point(3, 3);
+			checkBoxFuzzySearch.Margin = new Padding(3, 3, 0, 3);
+			checkBoxFuzzySearch.Name = "_f14c8_";
+			checkBoxFuzzySearch.Size = new Size(120, 17);
+			checkBoxFuzzySearch.TabIndex = 2;
+			checkBoxFuzzySearch.Text = "~LabelFuzzySearch";
+			checkBoxFuzzySearch.UseVisualStyleBackColor = true;
+			checkBoxFuzzySearch.CheckedChanged += _f148d_;
 			//
 			// _f14c9_
 			//
@@ -517,8 +517,8 @@ namespace FluidTools
 			_fcef_.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 45F));
 			_fcef_.ColumnStyles.Add(new ColumnStyle());
 			_fcef_.ColumnStyles.Add(new ColumnStyle());
-			_fcef_.Controls.Add(_f14c8_, 0, 0);
-			_fcef_.Controls.Add(_f14d2_, 1, 0);
+			_fcef_.Controls.Add(checkBoxFuzzySearch, 0, 0);
+			_fcef_.Controls.Add(checkBoxMatchWholeWord, 1, 0);
 			_fcef_.Controls.Add(_f14ca_, 2, 0);
 			_fcef_.Controls.Add(_f14cc_, 3, 0);
 			_fcef_.Location = new Point(0, 26);
@@ -529,17 +529,17 @@ namespace FluidTools
 			_fcef_.Size = new Size(485, 21);
 			_fcef_.TabIndex = 6;
 			//
-			// _f14d2_
+			// checkBoxMatchWholeWord
 			//
-			_f14d2_.AutoSize = true;
-			_f14d2_.Location = new Point(188, 3);
-			_f14d2_.Margin = new Padding(3, 3, 0, 3);
-			_f14d2_.Name = "_f14d2_";
-			_f14d2_.Size = new Size(149, 17);
-			_f14d2_.TabIndex = 5;
-			_f14d2_.Text = "~OptionMatchWholeWord";
-			_f14d2_.UseVisualStyleBackColor = true;
-			_f14d2_.CheckedChanged += _f149d_;
+			checkBoxMatchWholeWord.AutoSize = true;
+			checkBoxMatchWholeWord.Location = new Point(188, 3);
+			checkBoxMatchWholeWord.Margin = new Padding(3, 3, 0, 3);
+			checkBoxMatchWholeWord.Name = "_f14d2_";
+			checkBoxMatchWholeWord.Size = new Size(149, 17);
+			checkBoxMatchWholeWord.TabIndex = 5;
+			checkBoxMatchWholeWord.Text = "~OptionMatchWholeWord";
+			checkBoxMatchWholeWord.UseVisualStyleBackColor = true;
+			checkBoxMatchWholeWord.CheckedChanged += _f149d_;
 			//
 			// _f14ca_
 			//
@@ -672,39 +672,39 @@ namespace FluidTools
 		private TabControlX _f14a5_;
 		private ContextMenuStrip _f14a6_;
 		private ToolStripSeparator _f14a7_;
-		private ToolStripMenuItem _f14a8_;
-		private ToolStripMenuItem _f14a9_;
-		private ToolStripMenuItem _f14aa_;
+		private ToolStripMenuItem MenuItemExpandAllTreeViewNodes;
+		private ToolStripMenuItem MenuItemCollapseAllTreeViewNodes;
+		private ToolStripMenuItem MenuItemCopyToOtherLibrary;
 		private ToolStripSeparator _f14ab_;
 		private ToolStripMenuItem _f14ac_;
-		private ToolStripMenuItem _f14ad_;
-		private ToolStripMenuItem _f14ae_;
+		private ToolStripMenuItem MenuItemCreateNewSubFolder;
+		private ToolStripMenuItem MenuItemRemoveSubFolder;
 		private ToolStripSeparator _f14af_;
-		private ToolStripMenuItem _f14b0_;
+		private ToolStripMenuItem MenuItemRenameSubFolder;
 		private ToolStripSeparator _f14b1_;
-		private ToolStripMenuItem _f14b2_;
-		private ToolStripMenuItem _f14b3_;
-		private ToolStripMenuItem _f14b4_;
+		private ToolStripMenuItem MenuItemSymbolSizeLarge;
+		private ToolStripMenuItem MenuItemSymbolSizeMedium;
+		private ToolStripMenuItem MenuItemSymbolSizeSmall;
 		private ContextMenuStrip _f14b5_;
-		private ToolStripMenuItem _f14b6_;
+		private ToolStripMenuItem MenuItemCloseFile;
 		private ToolStripMenuItem _f14b7_;
-		private ToolStripMenuItem _f14b8_;
-		private ToolStripMenuItem _f14b9_;
+		private ToolStripMenuItem MenuItemShowSymbols;
+		private ToolStripMenuItem MenuItemOpenTargetPage;
 		private ToolStripSeparator _f14ba_;
-		private ToolStripMenuItem _f14bb_;
+		private ToolStripMenuItem MenuItemWindowAlwaysOnTop;
 		private ToolStripSeparator _f14bc_;
-		private ToolStripMenuItem _f14bd_;
-		private ToolStripMenuItem _f14be_;
+		private ToolStripMenuItem MenuItemComponentDescription;
+		private ToolStripMenuItem MenuItemShowDefaultDesignation;
 		private ToolStripSeparator _f14bf_;
 		private ToolStripMenuItem _f14c0_;
 		private ToolStripMenuItem _f14c1_;
 		private ToolStripSeparator _f14c2_;
-		private ToolStripMenuItem _f14c3_;
-		private ToolStripMenuItem _f14c4_;
+		private ToolStripMenuItem MenuItemImport;
+		private ToolStripMenuItem MenuItemExport;
 		private ToolStripMenuItem _f14c5_;
 		private ToolStripMenuItem _f14c6_;
 		private TextBox _f14c7_;
-		private CheckBox _f14c8_;
+		private CheckBox checkBoxFuzzySearch;
 		private Panel _f14c9_;
 		private CheckBox _f14ca_;
 		private Button _f14cb_;
@@ -713,8 +713,8 @@ namespace FluidTools
 		private Button _f14ce_;
 		private Label _f14cf_;
 		private Button _f14d0_;
-		private ToolStripMenuItem _f14d1_;
-		private CheckBox _f14d2_;
+		private ToolStripMenuItem MenuItemSave;
+		private CheckBox checkBoxMatchWholeWord;
 		private LibraryWindow._c19_ _f3cd_;
 		private TableLayoutPanel _fcef_;
 		private Container components;

@@ -591,10 +591,10 @@ namespace FluidTools
 
 		private void _f1464_(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			_f14b6_.Enabled = CloseSelectedLibrary(true);
+			MenuItemCloseFile.Enabled = CloseSelectedLibrary(true);
 			MenuItemEdit.Enabled = _f1366_(true);
 			MenuItemUnlockFile.Enabled = _f1367_(true);
-			_f14d1_.Enabled = _f1365_(true);
+			MenuItemSave.Enabled = _f1365_(true);
 			_f14b7_.Enabled = _f12e9_ != null && !_f12e9_._f14_ && !string.IsNullOrEmpty(_f12e9_.file_name) && File.Exists(_f12e9_.file_name);
 		}
 
@@ -675,18 +675,18 @@ namespace FluidTools
 			MenuItemPaste.Enabled = editable && Clipboard.ContainsText();
 			MenuItemDelete.Enabled = editable && any;
 			_f14ac_.Enabled = editable && SelectedCircuits.Count == 1 && SelectedCircuits[0].file_name != null;
-			_f14bd_.Enabled = editable && SelectedCircuits.Count == 1;
-			_f14b9_.Enabled = _f12e9_ != null && _f12e9_._f4375_ && SelectedCircuits.Count == 1;
-			_f14b8_.Enabled = any || node != null;
+			MenuItemComponentDescription.Enabled = editable && SelectedCircuits.Count == 1;
+			MenuItemOpenTargetPage.Enabled = _f12e9_ != null && _f12e9_._f4375_ && SelectedCircuits.Count == 1;
+			MenuItemShowSymbols.Enabled = any || node != null;
 			MenuItemShowAllSymbols.Checked = _f12dc_;
-			_f14be_.Checked = ParentWnd._f1aa9_._f259d_;
+			MenuItemShowDefaultDesignation.Checked = ParentWnd._f1aa9_._f259d_;
 			MenuItemAssignReferenceID.Enabled = editable && SelectedCircuits.Count == 1;
 			MenuItemAddExistingSymbolFiles.Enabled = editable;
-			_f14ad_.Enabled = editable;
-			_f14ae_.Enabled = editable && node != null;
-			_f14b0_.Enabled = editable && node != null;
-			_f14bb_.Checked = TopMost;
-			_f14aa_.Visible = _f14c2_.Visible = _f14c3_.Visible = _f14c4_.Visible = _f14c5_.Visible = MenuItemCustomize.Visible = _f14c6_.Visible = false;
+			MenuItemCreateNewSubFolder.Enabled = editable;
+			MenuItemRemoveSubFolder.Enabled = editable && node != null;
+			MenuItemRenameSubFolder.Enabled = editable && node != null;
+			MenuItemWindowAlwaysOnTop.Checked = TopMost;
+			MenuItemCopyToOtherLibrary.Visible = _f14c2_.Visible = MenuItemImport.Visible = MenuItemExport.Visible = _f14c5_.Visible = MenuItemCustomize.Visible = _f14c6_.Visible = false;
 			_f1373_ = node;
 		}
 
@@ -963,7 +963,7 @@ namespace FluidTools
 		private void _f1468_(object sender, EventArgs e)
 		{
 			TopMost = !TopMost;
-			_f14bb_.Checked = TopMost;
+			MenuItemWindowAlwaysOnTop.Checked = TopMost;
 		}
 
 		// ---------------------------------------------------------------- drag and drop of files

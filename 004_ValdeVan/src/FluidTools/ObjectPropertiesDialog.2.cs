@@ -241,11 +241,11 @@ namespace FluidTools
                     }
                     try
                     {
-                        if (_f16c5_.Visible)
+                        if (checkBoxTreatAsContactActuator.Visible)
                         {
-                            if (_f16c5_.Checked)
+                            if (checkBoxTreatAsContactActuator.Checked)
                             {
-                                // Turning _f16c5_ on sets _f3963_ and makes sure an electric-label
+                                // Turning checkBoxTreatAsContactActuator on sets _f3963_ and makes sure an electric-label
                                 // connector named "E" exists. The connector is added to the first
                                 // layer, creating a "default" layer if the component has none, and
                                 // is hidden.
@@ -278,9 +278,9 @@ namespace FluidTools
                                     }
                                 }
                             }
-                            else if (!_f16c5_.Checked && component._f3a3c_ != null && component._f3a3c_._f3967_)
+                            else if (!checkBoxTreatAsContactActuator.Checked && component._f3a3c_ != null && component._f3a3c_._f3967_)
                             {
-                                // Turning _f16c5_ off removes that connector and records its ID in
+                                // Turning checkBoxTreatAsContactActuator off removes that connector and records its ID in
                                 // circ.Components._f2dab_.
                                 component._f3a3c_._f3963_ = false;
                                 FTConnector ftconnector5 = component._f3a6d_();
@@ -897,7 +897,7 @@ namespace FluidTools
                             }
                         }
                     }
-                    if (_f909_ > 0 && _f1664_.TabPages.Contains(_f1687_))
+                    if (_f909_ > 0 && _f1664_.TabPages.Contains(tabPageConfigureValve))
                     {
                         if (!flag2)
                         {
@@ -926,7 +926,7 @@ namespace FluidTools
                             component._f399d_()._f39ac_();
                         }
                     }
-                    if (_f1664_.TabPages.Contains(_f1688_))
+                    if (_f1664_.TabPages.Contains(tabPageConfigureCylinder))
                     {
                         if (!flag2)
                         {
@@ -1091,7 +1091,7 @@ namespace FluidTools
                             {
                                 if (_f12cf_.Enabled)
                                 {
-                                    component.GraphProps.Layers[0]._f37c6_(_f12cf_.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ.basic_unit, !arr5[0]._f36d6_, _f16ea_.Checked, _f16ea_.Checked);
+                                    component.GraphProps.Layers[0]._f37c6_(_f12cf_.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ.basic_unit, !arr5[0]._f36d6_, checkBoxScaleAndRotateHatching.Checked, checkBoxScaleAndRotateHatching.Checked);
                                 }
                             }
                             else
@@ -1255,7 +1255,7 @@ namespace FluidTools
                         {
                             component.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
                         }
-                        component.GraphProps.text_box._f3677_ = !_f16c1_.Checked;
+                        component.GraphProps.text_box._f3677_ = !checkBoxFixedTextWidth.Checked;
                         // Text is recomputed immediately when it is not linked to attributes and
                         // either _f3677_ is set or the box was empty before the edit.
                         if (!component.GraphProps.text_box._f368e_ && (component.GraphProps.text_box._f3677_ || flag6))
@@ -1266,7 +1266,7 @@ namespace FluidTools
                             FTCircuit._f2f05_(componentList, circ, prj, globalVariables, null);
                             component.GraphProps._f3641_();
                         }
-                        if (_f16d8_.Checked)
+                        if (checkBoxInheritFromCircuit.Checked)
                         {
                             component.GraphProps.text_box._f22fc_ = null;
                         }
@@ -1437,7 +1437,7 @@ namespace FluidTools
                     }
                     try
                     {
-                        if (_f1664_.TabPages.Contains(_f16b6_))
+                        if (_f1664_.TabPages.Contains(tabPageConnectionLabels))
                         {
                             foreach (Control control in _f16be_.Controls)
                             {
@@ -1509,7 +1509,7 @@ namespace FluidTools
                             }
                         }
                     }
-                    if (_f16c6_.Checked)
+                    if (checkBoxDoNotUseForLineDesignation.Checked)
                     {
                         if (component._f3a3c_ == null)
                         {

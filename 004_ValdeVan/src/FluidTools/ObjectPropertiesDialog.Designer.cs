@@ -47,15 +47,15 @@ namespace FluidTools
             this._f16c8_ = new System.Windows.Forms.ComboBox();
             this._f16c7_ = new System.Windows.Forms.Button();
             this._f16d2_ = new System.Windows.Forms.ComboBox();
-            this._f16c5_ = new System.Windows.Forms.CheckBox();
-            this._f16c6_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxTreatAsContactActuator = new System.Windows.Forms.CheckBox();
+            this.checkBoxDoNotUseForLineDesignation = new System.Windows.Forms.CheckBox();
             this._f16bf_ = new System.Windows.Forms.Button();
             this._f12d4_ = new DsgnCtrl.DetailedDesignationControl();
             this._f1665_ = new System.Windows.Forms.TabPage();
             this._f16dc_ = new System.Windows.Forms.CheckBox();
             this._f16da_ = new System.Windows.Forms.CheckBox();
             this._f16db_ = new System.Windows.Forms.CheckBox();
-            this._f16b6_ = new System.Windows.Forms.TabPage();
+            this.tabPageConnectionLabels = new System.Windows.Forms.TabPage();
             this._f16be_ = new System.Windows.Forms.Panel();
             this._f16bc_ = new LabelCtrl._c2a6_();
             this._f16ba_ = new LabelCtrl._c2a6_();
@@ -65,9 +65,9 @@ namespace FluidTools
             this._f16b9_ = new LabelCtrl._c2a6_();
             this._f166d_ = new System.Windows.Forms.TabPage();
             this._f16d7_ = new System.Windows.Forms.GroupBox();
-            this._f16d8_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxInheritFromCircuit = new System.Windows.Forms.CheckBox();
             this._f16d9_ = new System.Windows.Forms.ComboBox();
-            this._f16c4_ = new System.Windows.Forms.Button();
+            this.ButtonShowTranslationTable = new System.Windows.Forms.Button();
             this._f16c3_ = new System.Windows.Forms.Button();
             this._f16c0_ = new System.Windows.Forms.Button();
             this._f1690_ = new System.Windows.Forms.Button();
@@ -77,11 +77,11 @@ namespace FluidTools
             this._f168e_ = new System.Windows.Forms.Button();
             this._f168f_ = new System.Windows.Forms.Button();
             this._f168a_ = new System.Windows.Forms.Button();
-            this._f168b_ = new System.Windows.Forms.Button();
+            this.ButtonLaunchCharacterMap = new System.Windows.Forms.Button();
             this._f1673_ = new System.Windows.Forms.CheckBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this._f16ed_ = new System.Windows.Forms.ComboBox();
-            this._f16c1_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxFixedTextWidth = new System.Windows.Forms.CheckBox();
             this._f12bc_ = new System.Windows.Forms.CheckBox();
             this._f267_ = new System.Windows.Forms.Button();
             this._f1672_ = new System.Windows.Forms.Button();
@@ -142,10 +142,10 @@ namespace FluidTools
             this._f12d2_ = new System.Windows.Forms.RadioButton();
             this._f12cb_ = new System.Windows.Forms.CheckBox();
             this._f12ce_ = new System.Windows.Forms.GroupBox();
-            this._f16ea_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxScaleAndRotateHatching = new System.Windows.Forms.CheckBox();
             this._f12cf_ = new FTHatchingControl.HatchingControl();
             this._f3a9_ = new System.Windows.Forms.CheckBox();
-            this._f23c_ = new System.Windows.Forms.Label();
+            this.labelColor = new System.Windows.Forms.Label();
             this._f16a9_ = new System.Windows.Forms.GroupBox();
             this._f279_ = new System.Windows.Forms.TextBox();
             this._f16aa_ = new System.Windows.Forms.Label();
@@ -173,7 +173,7 @@ namespace FluidTools
             this._f169d_ = new System.Windows.Forms.TextBox();
             this._f12b0_ = new System.Windows.Forms.Label();
             this._f12b1_ = new System.Windows.Forms.Label();
-            this._f16a8_ = new System.Windows.Forms.Label();
+            this.labelLineWidth = new System.Windows.Forms.Label();
             this._f12b6_ = new System.Windows.Forms.Label();
             this._f12b5_ = new System.Windows.Forms.CheckBox();
             this._f12ae_ = new System.Windows.Forms.GroupBox();
@@ -195,10 +195,10 @@ namespace FluidTools
             this._f1698_ = new System.Windows.Forms.TabPage();
             this._f169e_ = new System.Windows.Forms.GroupBox();
             this._f169f_ = new System.Windows.Forms.Button();
-            this._f16a0_ = new System.Windows.Forms.Label();
+            this.labelFile = new System.Windows.Forms.Label();
             this._f16a1_ = new System.Windows.Forms.CheckBox();
             this._f16a2_ = new System.Windows.Forms.TextBox();
-            this._f1677_ = new System.Windows.Forms.TabPage();
+            this.tabPageEventHandlers = new System.Windows.Forms.TabPage();
             this._f1682_ = new System.Windows.Forms.ComboBox();
             this._f1683_ = new System.Windows.Forms.ComboBox();
             this._f1684_ = new System.Windows.Forms.ComboBox();
@@ -220,10 +220,10 @@ namespace FluidTools
             this._f4c1_ = new System.Windows.Forms.Label();
             this._f2ca_ = new System.Windows.Forms.Label();
             this._f2c8_ = new System.Windows.Forms.Label();
-            this._f266_ = new System.Windows.Forms.Label();
-            this._f278_ = new System.Windows.Forms.Label();
-            this._f1687_ = new System.Windows.Forms.TabPage();
-            this._f31d_ = new System.Windows.Forms.GroupBox();
+            this.labelProductCatalogue = new System.Windows.Forms.Label();
+            this.labelCustomTranslations = new System.Windows.Forms.Label();
+            this.tabPageConfigureValve = new System.Windows.Forms.TabPage();
+            this.groupBoxLocation = new System.Windows.Forms.GroupBox();
             this._f92a_ = new System.Windows.Forms.CheckBox();
             this._f92b_ = new System.Windows.Forms.CheckBox();
             this._f4ae_ = new System.Windows.Forms.Label();
@@ -237,7 +237,7 @@ namespace FluidTools
             this._f932_ = new SymCtrl._c2bb_();
             this._f933_ = new System.Windows.Forms.Label();
             this._f934_ = new System.Windows.Forms.CheckBox();
-            this._f319_ = new System.Windows.Forms.GroupBox();
+            this.groupBoxCircuit = new System.Windows.Forms.GroupBox();
             this._f935_ = new System.Windows.Forms.CheckBox();
             this._f936_ = new System.Windows.Forms.CheckBox();
             this._f8ac_ = new System.Windows.Forms.Label();
@@ -253,9 +253,9 @@ namespace FluidTools
             this._f93e_ = new SymCtrl._c2bb_();
             this._f26f_ = new System.Windows.Forms.GroupBox();
             this._f7e8_ = new System.Windows.Forms.GroupBox();
-            this._f93f_ = new System.Windows.Forms.RadioButton();
-            this._f940_ = new System.Windows.Forms.RadioButton();
-            this._f941_ = new System.Windows.Forms.CheckBox();
+            this.radioButtonRight = new System.Windows.Forms.RadioButton();
+            this.radioButtonLeft = new System.Windows.Forms.RadioButton();
+            this.checkBoxDominantSignal = new System.Windows.Forms.CheckBox();
             this._f942_ = new SymCtrl._c2bb_();
             this._f943_ = new SymCtrl._c2bb_();
             this._f944_ = new SymCtrl._c2bb_();
@@ -265,21 +265,21 @@ namespace FluidTools
             this._f947_ = new System.Windows.Forms.RadioButton();
             this._f948_ = new System.Windows.Forms.RadioButton();
             this._f949_ = new System.Windows.Forms.RadioButton();
-            this._f1688_ = new System.Windows.Forms.TabPage();
+            this.tabPageConfigureCylinder = new System.Windows.Forms.TabPage();
             this._f368_ = new System.Windows.Forms.GroupBox();
             this._f369_ = new System.Windows.Forms.RadioButton();
-            this._f36a_ = new System.Windows.Forms.RadioButton();
+            this.radioButtonDoubleActingCylinder = new System.Windows.Forms.RadioButton();
             this._f36b_ = new System.Windows.Forms.RadioButton();
             this._f36c_ = new SymCtrl._c2bb_();
             this._f36d_ = new System.Windows.Forms.GroupBox();
-            this._f36e_ = new System.Windows.Forms.CheckBox();
-            this._f36f_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxRight = new System.Windows.Forms.CheckBox();
+            this.checkBoxLeft = new System.Windows.Forms.CheckBox();
             this._f370_ = new System.Windows.Forms.GroupBox();
             this._f371_ = new SymCtrl._c2bb_();
             this._f372_ = new System.Windows.Forms.GroupBox();
-            this._f373_ = new System.Windows.Forms.CheckBox();
-            this._f374_ = new System.Windows.Forms.CheckBox();
-            this._f375_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxSelfAdjustingCushioning = new System.Windows.Forms.CheckBox();
+            this.checkBoxAdjustableCushioning = new System.Windows.Forms.CheckBox();
+            this.checkBoxCylinderCushioning = new System.Windows.Forms.CheckBox();
             this._f376_ = new SymCtrl._c2bb_();
             this._f1689_ = new System.Windows.Forms.GroupBox();
             this._f378_ = new System.Windows.Forms.Label();
@@ -288,9 +288,9 @@ namespace FluidTools
             this._f37b_ = new System.Windows.Forms.Label();
             this._f37c_ = new System.Windows.Forms.Label();
             this._f37d_ = new System.Windows.Forms.TrackBar();
-            this._f16b3_ = new System.Windows.Forms.TabPage();
-            this._f16eb_ = new System.Windows.Forms.Button();
-            this._f16ec_ = new System.Windows.Forms.Button();
+            this.tabPageTerminals = new System.Windows.Forms.TabPage();
+            this.ButtonReverseCableDirection = new System.Windows.Forms.Button();
+            this.ButtonReverseAllCableDirections = new System.Windows.Forms.Button();
             this._f2b3_ = new System.Windows.Forms.Label();
             this._f16b5_ = new System.Windows.Forms.NumericUpDown();
             this._f3a5_ = new System.Windows.Forms.Label();
@@ -310,7 +310,7 @@ namespace FluidTools
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonTerminalRowsUp = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonTerminalRowsDown = new System.Windows.Forms.ToolStripButton();
-            this._f16ca_ = new System.Windows.Forms.TabPage();
+            this.tabPageElectricCable = new System.Windows.Forms.TabPage();
             this._f16cb_ = new System.Windows.Forms.DataGridView();
             this._f16cd_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16ce_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -319,7 +319,7 @@ namespace FluidTools
             this._f16d0_ = new System.Windows.Forms.DataGridViewButtonColumn();
             this._f16cc_ = new System.Windows.Forms.NumericUpDown();
             this._f274_ = new System.Windows.Forms.Label();
-            this._f89d_ = new System.Windows.Forms.Label();
+            this.labelNumberOfWires = new System.Windows.Forms.Label();
             this._f16c2_ = new System.Windows.Forms.TabPage();
             this._f11f8_ = new CompCtrls._c59_();
             this._f16e3_ = new System.Windows.Forms.TabPage();
@@ -373,7 +373,7 @@ namespace FluidTools
             this._f1697_.SuspendLayout();
             this._f16d3_.SuspendLayout();
             this._f1665_.SuspendLayout();
-            this._f16b6_.SuspendLayout();
+            this.tabPageConnectionLabels.SuspendLayout();
             this._f16be_.SuspendLayout();
             this._f166d_.SuspendLayout();
             this._f16d7_.SuspendLayout();
@@ -401,25 +401,25 @@ namespace FluidTools
             this._f16e2_.SuspendLayout();
             this._f1698_.SuspendLayout();
             this._f169e_.SuspendLayout();
-            this._f1677_.SuspendLayout();
-            this._f1687_.SuspendLayout();
-            this._f31d_.SuspendLayout();
-            this._f319_.SuspendLayout();
+            this.tabPageEventHandlers.SuspendLayout();
+            this.tabPageConfigureValve.SuspendLayout();
+            this.groupBoxLocation.SuspendLayout();
+            this.groupBoxCircuit.SuspendLayout();
             this._f26f_.SuspendLayout();
             this._f7e8_.SuspendLayout();
             this._f7e5_.SuspendLayout();
-            this._f1688_.SuspendLayout();
+            this.tabPageConfigureCylinder.SuspendLayout();
             this._f368_.SuspendLayout();
             this._f36d_.SuspendLayout();
             this._f370_.SuspendLayout();
             this._f372_.SuspendLayout();
             this._f1689_.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f37d_)).BeginInit();
-            this._f16b3_.SuspendLayout();
+            this.tabPageTerminals.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._f16b4_)).BeginInit();
             this.toolStrip3.SuspendLayout();
-            this._f16ca_.SuspendLayout();
+            this.tabPageElectricCable.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16cb_)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._f16cc_)).BeginInit();
             this._f16c2_.SuspendLayout();
@@ -544,17 +544,17 @@ namespace FluidTools
             // 
             this._f1664_.Controls.Add(this._f1697_);
             this._f1664_.Controls.Add(this._f1665_);
-            this._f1664_.Controls.Add(this._f16b6_);
+            this._f1664_.Controls.Add(this.tabPageConnectionLabels);
             this._f1664_.Controls.Add(this._f166d_);
             this._f1664_.Controls.Add(this._f1666_);
             this._f1664_.Controls.Add(this._f1668_);
             this._f1664_.Controls.Add(this._f1674_);
             this._f1664_.Controls.Add(this._f1698_);
-            this._f1664_.Controls.Add(this._f1677_);
-            this._f1664_.Controls.Add(this._f1687_);
-            this._f1664_.Controls.Add(this._f1688_);
-            this._f1664_.Controls.Add(this._f16b3_);
-            this._f1664_.Controls.Add(this._f16ca_);
+            this._f1664_.Controls.Add(this.tabPageEventHandlers);
+            this._f1664_.Controls.Add(this.tabPageConfigureValve);
+            this._f1664_.Controls.Add(this.tabPageConfigureCylinder);
+            this._f1664_.Controls.Add(this.tabPageTerminals);
+            this._f1664_.Controls.Add(this.tabPageElectricCable);
             this._f1664_.Controls.Add(this._f16c2_);
             this._f1664_.Controls.Add(this._f16e3_);
             this._f1664_.Location = new System.Drawing.Point(12, 169);
@@ -570,8 +570,8 @@ namespace FluidTools
             // 
             this._f1697_.Controls.Add(this._f16d3_);
             this._f1697_.Controls.Add(this._f16d2_);
-            this._f1697_.Controls.Add(this._f16c5_);
-            this._f1697_.Controls.Add(this._f16c6_);
+            this._f1697_.Controls.Add(this.checkBoxTreatAsContactActuator);
+            this._f1697_.Controls.Add(this.checkBoxDoNotUseForLineDesignation);
             this._f1697_.Controls.Add(this._f16bf_);
             this._f1697_.Controls.Add(this._f12d4_);
             this._f1697_.Location = new System.Drawing.Point(4, 22);
@@ -639,26 +639,26 @@ namespace FluidTools
             this._f16d2_.TabIndex = 29;
             this._f16d2_.SelectedIndexChanged += new System.EventHandler(this.comboBoxSymbolType_SelectedIndexChanged);
             // 
-            // _f16c5_
+            // checkBoxTreatAsContactActuator
             // 
-            this._f16c5_.AutoSize = true;
-            this._f16c5_.Location = new System.Drawing.Point(6, 39);
-            this._f16c5_.Name = "_f16c5_";
-            this._f16c5_.Size = new System.Drawing.Size(178, 17);
-            this._f16c5_.TabIndex = 6;
-            this._f16c5_.Text = "~OptionTreatAsContactActuator";
-            this._f16c5_.UseVisualStyleBackColor = true;
+            this.checkBoxTreatAsContactActuator.AutoSize = true;
+            this.checkBoxTreatAsContactActuator.Location = new System.Drawing.Point(6, 39);
+            this.checkBoxTreatAsContactActuator.Name = "_f16c5_";
+            this.checkBoxTreatAsContactActuator.Size = new System.Drawing.Size(178, 17);
+            this.checkBoxTreatAsContactActuator.TabIndex = 6;
+            this.checkBoxTreatAsContactActuator.Text = "~OptionTreatAsContactActuator";
+            this.checkBoxTreatAsContactActuator.UseVisualStyleBackColor = true;
             // 
-            // _f16c6_
+            // checkBoxDoNotUseForLineDesignation
             // 
-            this._f16c6_.AutoSize = true;
-            this._f16c6_.Location = new System.Drawing.Point(6, 88);
-            this._f16c6_.Name = "_f16c6_";
-            this._f16c6_.Size = new System.Drawing.Size(178, 17);
-            this._f16c6_.TabIndex = 6;
-            this._f16c6_.Text = "~OptionDoNotUseForLineDesignation";
-            this._f16c6_.UseVisualStyleBackColor = true;
-            this._f16c6_.CheckedChanged += new System.EventHandler(this._f163d_);
+            this.checkBoxDoNotUseForLineDesignation.AutoSize = true;
+            this.checkBoxDoNotUseForLineDesignation.Location = new System.Drawing.Point(6, 88);
+            this.checkBoxDoNotUseForLineDesignation.Name = "_f16c6_";
+            this.checkBoxDoNotUseForLineDesignation.Size = new System.Drawing.Size(178, 17);
+            this.checkBoxDoNotUseForLineDesignation.TabIndex = 6;
+            this.checkBoxDoNotUseForLineDesignation.Text = "~OptionDoNotUseForLineDesignation";
+            this.checkBoxDoNotUseForLineDesignation.UseVisualStyleBackColor = true;
+            this.checkBoxDoNotUseForLineDesignation.CheckedChanged += new System.EventHandler(this._f163d_);
             // 
             // _f16bf_
             // 
@@ -723,16 +723,16 @@ namespace FluidTools
             this._f16db_.Text = "~OptionDisplayParameterDesignation";
             this._f16db_.UseVisualStyleBackColor = true;
             // 
-            // _f16b6_
+            // tabPageConnectionLabels
             // 
-            this._f16b6_.Controls.Add(this._f16be_);
-            this._f16b6_.Location = new System.Drawing.Point(4, 22);
-            this._f16b6_.Margin = new System.Windows.Forms.Padding(0);
-            this._f16b6_.Name = "_f16b6_";
-            this._f16b6_.Size = new System.Drawing.Size(563, 315);
-            this._f16b6_.TabIndex = 12;
-            this._f16b6_.Text = "~TabConnectionLabels";
-            this._f16b6_.UseVisualStyleBackColor = true;
+            this.tabPageConnectionLabels.Controls.Add(this._f16be_);
+            this.tabPageConnectionLabels.Location = new System.Drawing.Point(4, 22);
+            this.tabPageConnectionLabels.Margin = new System.Windows.Forms.Padding(0);
+            this.tabPageConnectionLabels.Name = "_f16b6_";
+            this.tabPageConnectionLabels.Size = new System.Drawing.Size(563, 315);
+            this.tabPageConnectionLabels.TabIndex = 12;
+            this.tabPageConnectionLabels.Text = "~TabConnectionLabels";
+            this.tabPageConnectionLabels.UseVisualStyleBackColor = true;
             // 
             // _f16be_
             // 
@@ -801,7 +801,7 @@ namespace FluidTools
             // _f166d_
             // 
             this._f166d_.Controls.Add(this._f16d7_);
-            this._f166d_.Controls.Add(this._f16c4_);
+            this._f166d_.Controls.Add(this.ButtonShowTranslationTable);
             this._f166d_.Controls.Add(this._f16c3_);
             this._f166d_.Controls.Add(this._f16c0_);
             this._f166d_.Controls.Add(this._f1690_);
@@ -811,7 +811,7 @@ namespace FluidTools
             this._f166d_.Controls.Add(this._f168e_);
             this._f166d_.Controls.Add(this._f168f_);
             this._f166d_.Controls.Add(this._f168a_);
-            this._f166d_.Controls.Add(this._f168b_);
+            this._f166d_.Controls.Add(this.ButtonLaunchCharacterMap);
             this._f166d_.Controls.Add(this._f1673_);
             this._f166d_.Controls.Add(this.groupBox1);
             this._f166d_.Controls.Add(this._f323_);
@@ -829,7 +829,7 @@ namespace FluidTools
             // 
             // _f16d7_
             // 
-            this._f16d7_.Controls.Add(this._f16d8_);
+            this._f16d7_.Controls.Add(this.checkBoxInheritFromCircuit);
             this._f16d7_.Controls.Add(this._f16d9_);
             this._f16d7_.Location = new System.Drawing.Point(6, 238);
             this._f16d7_.Name = "_f16d7_";
@@ -838,16 +838,16 @@ namespace FluidTools
             this._f16d7_.TabStop = false;
             this._f16d7_.Text = "~LabelCustomTranslations";
             // 
-            // _f16d8_
+            // checkBoxInheritFromCircuit
             // 
-            this._f16d8_.AutoSize = true;
-            this._f16d8_.Location = new System.Drawing.Point(6, 17);
-            this._f16d8_.Name = "_f16d8_";
-            this._f16d8_.Size = new System.Drawing.Size(145, 17);
-            this._f16d8_.TabIndex = 5;
-            this._f16d8_.Text = "~OptionInheritFromCircuit";
-            this._f16d8_.UseVisualStyleBackColor = true;
-            this._f16d8_.CheckedChanged += new System.EventHandler(this._f163e_);
+            this.checkBoxInheritFromCircuit.AutoSize = true;
+            this.checkBoxInheritFromCircuit.Location = new System.Drawing.Point(6, 17);
+            this.checkBoxInheritFromCircuit.Name = "_f16d8_";
+            this.checkBoxInheritFromCircuit.Size = new System.Drawing.Size(145, 17);
+            this.checkBoxInheritFromCircuit.TabIndex = 5;
+            this.checkBoxInheritFromCircuit.Text = "~OptionInheritFromCircuit";
+            this.checkBoxInheritFromCircuit.UseVisualStyleBackColor = true;
+            this.checkBoxInheritFromCircuit.CheckedChanged += new System.EventHandler(this._f163e_);
             // 
             // _f16d9_
             // 
@@ -859,15 +859,15 @@ namespace FluidTools
             this._f16d9_.TabIndex = 4;
             this._f16d9_.SelectedIndexChanged += new System.EventHandler(this._f1640_);
             // 
-            // _f16c4_
+            // ButtonShowTranslationTable
             // 
-            this._f16c4_.Location = new System.Drawing.Point(352, 286);
-            this._f16c4_.Name = "_f16c4_";
-            this._f16c4_.Size = new System.Drawing.Size(137, 23);
-            this._f16c4_.TabIndex = 15;
-            this._f16c4_.Text = "~ButtonShowTranslationTable";
-            this._f16c4_.UseVisualStyleBackColor = true;
-            this._f16c4_.Click += new System.EventHandler(this._f1635_);
+            this.ButtonShowTranslationTable.Location = new System.Drawing.Point(352, 286);
+            this.ButtonShowTranslationTable.Name = "_f16c4_";
+            this.ButtonShowTranslationTable.Size = new System.Drawing.Size(137, 23);
+            this.ButtonShowTranslationTable.TabIndex = 15;
+            this.ButtonShowTranslationTable.Text = "~ButtonShowTranslationTable";
+            this.ButtonShowTranslationTable.UseVisualStyleBackColor = true;
+            this.ButtonShowTranslationTable.Click += new System.EventHandler(this._f1635_);
             // 
             // _f16c3_
             // 
@@ -959,15 +959,15 @@ namespace FluidTools
             this._f168a_.UseVisualStyleBackColor = true;
             this._f168a_.Click += new System.EventHandler(this._f1604_);
             // 
-            // _f168b_
+            // ButtonLaunchCharacterMap
             // 
-            this._f168b_.Location = new System.Drawing.Point(209, 286);
-            this._f168b_.Name = "_f168b_";
-            this._f168b_.Size = new System.Drawing.Size(137, 23);
-            this._f168b_.TabIndex = 11;
-            this._f168b_.Text = "~ButtonLaunchCharacterMap";
-            this._f168b_.UseVisualStyleBackColor = true;
-            this._f168b_.Click += new System.EventHandler(this._f1603_);
+            this.ButtonLaunchCharacterMap.Location = new System.Drawing.Point(209, 286);
+            this.ButtonLaunchCharacterMap.Name = "_f168b_";
+            this.ButtonLaunchCharacterMap.Size = new System.Drawing.Size(137, 23);
+            this.ButtonLaunchCharacterMap.TabIndex = 11;
+            this.ButtonLaunchCharacterMap.Text = "~ButtonLaunchCharacterMap";
+            this.ButtonLaunchCharacterMap.UseVisualStyleBackColor = true;
+            this.ButtonLaunchCharacterMap.Click += new System.EventHandler(this._f1603_);
             // 
             // _f1673_
             // 
@@ -984,7 +984,7 @@ namespace FluidTools
             // 
             this.groupBox1.Controls.Add(this._f16ef_);
             this.groupBox1.Controls.Add(this._f16ed_);
-            this.groupBox1.Controls.Add(this._f16c1_);
+            this.groupBox1.Controls.Add(this.checkBoxFixedTextWidth);
             this.groupBox1.Controls.Add(this._f12bc_);
             this.groupBox1.Controls.Add(this._f267_);
             this.groupBox1.Controls.Add(this._f1672_);
@@ -1006,15 +1006,15 @@ namespace FluidTools
             this._f16ed_.TabIndex = 3;
             this._f16ed_.SelectedValueChanged += new System.EventHandler(this._f15df_);
             // 
-            // _f16c1_
+            // checkBoxFixedTextWidth
             // 
-            this._f16c1_.AutoSize = true;
-            this._f16c1_.Location = new System.Drawing.Point(6, 124);
-            this._f16c1_.Name = "_f16c1_";
-            this._f16c1_.Size = new System.Drawing.Size(138, 17);
-            this._f16c1_.TabIndex = 4;
-            this._f16c1_.Text = "~OptionFixedTextWidth";
-            this._f16c1_.UseVisualStyleBackColor = true;
+            this.checkBoxFixedTextWidth.AutoSize = true;
+            this.checkBoxFixedTextWidth.Location = new System.Drawing.Point(6, 124);
+            this.checkBoxFixedTextWidth.Name = "_f16c1_";
+            this.checkBoxFixedTextWidth.Size = new System.Drawing.Size(138, 17);
+            this.checkBoxFixedTextWidth.TabIndex = 4;
+            this.checkBoxFixedTextWidth.Text = "~OptionFixedTextWidth";
+            this.checkBoxFixedTextWidth.UseVisualStyleBackColor = true;
             // 
             // _f12bc_
             // 
@@ -1565,7 +1565,7 @@ namespace FluidTools
             this._f1674_.Controls.Add(this._f12cb_);
             this._f1674_.Controls.Add(this._f12ce_);
             this._f1674_.Controls.Add(this._f3a9_);
-            this._f1674_.Controls.Add(this._f23c_);
+            this._f1674_.Controls.Add(this.labelColor);
             this._f1674_.Controls.Add(this._f16a9_);
             this._f1674_.Controls.Add(this._f16a3_);
             this._f1674_.Controls.Add(this._f12b2_);
@@ -1573,7 +1573,7 @@ namespace FluidTools
             this._f1674_.Controls.Add(this._f1699_);
             this._f1674_.Controls.Add(this._f12b0_);
             this._f1674_.Controls.Add(this._f12b1_);
-            this._f1674_.Controls.Add(this._f16a8_);
+            this._f1674_.Controls.Add(this.labelLineWidth);
             this._f1674_.Controls.Add(this._f12b6_);
             this._f1674_.Controls.Add(this._f12b5_);
             this._f1674_.Controls.Add(this._f12ae_);
@@ -1638,7 +1638,7 @@ namespace FluidTools
             // 
             // _f12ce_
             // 
-            this._f12ce_.Controls.Add(this._f16ea_);
+            this._f12ce_.Controls.Add(this.checkBoxScaleAndRotateHatching);
             this._f12ce_.Controls.Add(this._f12cf_);
             this._f12ce_.Location = new System.Drawing.Point(298, 135);
             this._f12ce_.Name = "_f12ce_";
@@ -1646,16 +1646,16 @@ namespace FluidTools
             this._f12ce_.TabIndex = 9;
             this._f12ce_.TabStop = false;
             // 
-            // _f16ea_
+            // checkBoxScaleAndRotateHatching
             // 
-            this._f16ea_.AutoSize = true;
-            this._f16ea_.Location = new System.Drawing.Point(6, 22);
-            this._f16ea_.Name = "_f16ea_";
-            this._f16ea_.Size = new System.Drawing.Size(185, 17);
-            this._f16ea_.TabIndex = 1;
-            this._f16ea_.Text = "~OptionScaleAndRotateHatching";
-            this._f16ea_.UseVisualStyleBackColor = true;
-            this._f16ea_.CheckedChanged += new System.EventHandler(this._f165d_);
+            this.checkBoxScaleAndRotateHatching.AutoSize = true;
+            this.checkBoxScaleAndRotateHatching.Location = new System.Drawing.Point(6, 22);
+            this.checkBoxScaleAndRotateHatching.Name = "_f16ea_";
+            this.checkBoxScaleAndRotateHatching.Size = new System.Drawing.Size(185, 17);
+            this.checkBoxScaleAndRotateHatching.TabIndex = 1;
+            this.checkBoxScaleAndRotateHatching.Text = "~OptionScaleAndRotateHatching";
+            this.checkBoxScaleAndRotateHatching.UseVisualStyleBackColor = true;
+            this.checkBoxScaleAndRotateHatching.CheckedChanged += new System.EventHandler(this._f165d_);
             // 
             // _f12cf_
             // 
@@ -1691,15 +1691,15 @@ namespace FluidTools
             this._f3a9_.UseVisualStyleBackColor = true;
             this._f3a9_.CheckedChanged += new System.EventHandler(this._f39e_);
             // 
-            // _f23c_
+            // labelColor
             // 
-            this._f23c_.AutoSize = true;
-            this._f23c_.Location = new System.Drawing.Point(234, 135);
-            this._f23c_.Name = "_f23c_";
-            this._f23c_.Size = new System.Drawing.Size(64, 13);
-            this._f23c_.TabIndex = 19;
-            this._f23c_.Text = "~LabelColor";
-            this._f23c_.Visible = false;
+            this.labelColor.AutoSize = true;
+            this.labelColor.Location = new System.Drawing.Point(234, 135);
+            this.labelColor.Name = "_f23c_";
+            this.labelColor.Size = new System.Drawing.Size(64, 13);
+            this.labelColor.TabIndex = 19;
+            this.labelColor.Text = "~LabelColor";
+            this.labelColor.Visible = false;
             // 
             // _f16a9_
             // 
@@ -1962,14 +1962,14 @@ namespace FluidTools
             this._f12b1_.TabIndex = 14;
             this._f12b1_.Text = "~LabelLineStartCap";
             // 
-            // _f16a8_
+            // labelLineWidth
             // 
-            this._f16a8_.AutoSize = true;
-            this._f16a8_.Location = new System.Drawing.Point(33, 252);
-            this._f16a8_.Name = "_f16a8_";
-            this._f16a8_.Size = new System.Drawing.Size(88, 13);
-            this._f16a8_.TabIndex = 16;
-            this._f16a8_.Text = "~LabelLineWidth";
+            this.labelLineWidth.AutoSize = true;
+            this.labelLineWidth.Location = new System.Drawing.Point(33, 252);
+            this.labelLineWidth.Name = "_f16a8_";
+            this.labelLineWidth.Size = new System.Drawing.Size(88, 13);
+            this.labelLineWidth.TabIndex = 16;
+            this.labelLineWidth.Text = "~LabelLineWidth";
             // 
             // _f12b6_
             // 
@@ -2152,7 +2152,7 @@ namespace FluidTools
             // _f169e_
             // 
             this._f169e_.Controls.Add(this._f169f_);
-            this._f169e_.Controls.Add(this._f16a0_);
+            this._f169e_.Controls.Add(this.labelFile);
             this._f169e_.Controls.Add(this._f16a1_);
             this._f169e_.Controls.Add(this._f16a2_);
             this._f169e_.Location = new System.Drawing.Point(6, 6);
@@ -2172,14 +2172,14 @@ namespace FluidTools
             this._f169f_.UseVisualStyleBackColor = true;
             this._f169f_.Click += new System.EventHandler(this._f15fa_);
             // 
-            // _f16a0_
+            // labelFile
             // 
-            this._f16a0_.AutoSize = true;
-            this._f16a0_.Location = new System.Drawing.Point(6, 22);
-            this._f16a0_.Name = "_f16a0_";
-            this._f16a0_.Size = new System.Drawing.Size(56, 13);
-            this._f16a0_.TabIndex = 0;
-            this._f16a0_.Text = "~LabelFile";
+            this.labelFile.AutoSize = true;
+            this.labelFile.Location = new System.Drawing.Point(6, 22);
+            this.labelFile.Name = "_f16a0_";
+            this.labelFile.Size = new System.Drawing.Size(56, 13);
+            this.labelFile.TabIndex = 0;
+            this.labelFile.Text = "~LabelFile";
             // 
             // _f16a1_
             // 
@@ -2200,38 +2200,38 @@ namespace FluidTools
             this._f16a2_.TabIndex = 1;
             this._f16a2_.TextChanged += new System.EventHandler(this._f15fb_);
             // 
-            // _f1677_
+            // tabPageEventHandlers
             // 
-            this._f1677_.Controls.Add(this._f1682_);
-            this._f1677_.Controls.Add(this._f1683_);
-            this._f1677_.Controls.Add(this._f1684_);
-            this._f1677_.Controls.Add(this._f1685_);
-            this._f1677_.Controls.Add(this._f1686_);
-            this._f1677_.Controls.Add(this._f2c5_);
-            this._f1677_.Controls.Add(this._f167a_);
-            this._f1677_.Controls.Add(this._f167b_);
-            this._f1677_.Controls.Add(this._f167c_);
-            this._f1677_.Controls.Add(this._f167d_);
-            this._f1677_.Controls.Add(this._f167e_);
-            this._f1677_.Controls.Add(this._f167f_);
-            this._f1677_.Controls.Add(this._f1680_);
-            this._f1677_.Controls.Add(this._f1681_);
-            this._f1677_.Controls.Add(this._f1678_);
-            this._f1677_.Controls.Add(this._f1679_);
-            this._f1677_.Controls.Add(this._f4c3_);
-            this._f1677_.Controls.Add(this._f2cf_);
-            this._f1677_.Controls.Add(this._f4c1_);
-            this._f1677_.Controls.Add(this._f2ca_);
-            this._f1677_.Controls.Add(this._f2c8_);
-            this._f1677_.Controls.Add(this._f266_);
-            this._f1677_.Controls.Add(this._f278_);
-            this._f1677_.Location = new System.Drawing.Point(4, 22);
-            this._f1677_.Name = "_f1677_";
-            this._f1677_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1677_.Size = new System.Drawing.Size(563, 315);
-            this._f1677_.TabIndex = 5;
-            this._f1677_.Text = "~TabEventHandlers";
-            this._f1677_.UseVisualStyleBackColor = true;
+            this.tabPageEventHandlers.Controls.Add(this._f1682_);
+            this.tabPageEventHandlers.Controls.Add(this._f1683_);
+            this.tabPageEventHandlers.Controls.Add(this._f1684_);
+            this.tabPageEventHandlers.Controls.Add(this._f1685_);
+            this.tabPageEventHandlers.Controls.Add(this._f1686_);
+            this.tabPageEventHandlers.Controls.Add(this._f2c5_);
+            this.tabPageEventHandlers.Controls.Add(this._f167a_);
+            this.tabPageEventHandlers.Controls.Add(this._f167b_);
+            this.tabPageEventHandlers.Controls.Add(this._f167c_);
+            this.tabPageEventHandlers.Controls.Add(this._f167d_);
+            this.tabPageEventHandlers.Controls.Add(this._f167e_);
+            this.tabPageEventHandlers.Controls.Add(this._f167f_);
+            this.tabPageEventHandlers.Controls.Add(this._f1680_);
+            this.tabPageEventHandlers.Controls.Add(this._f1681_);
+            this.tabPageEventHandlers.Controls.Add(this._f1678_);
+            this.tabPageEventHandlers.Controls.Add(this._f1679_);
+            this.tabPageEventHandlers.Controls.Add(this._f4c3_);
+            this.tabPageEventHandlers.Controls.Add(this._f2cf_);
+            this.tabPageEventHandlers.Controls.Add(this._f4c1_);
+            this.tabPageEventHandlers.Controls.Add(this._f2ca_);
+            this.tabPageEventHandlers.Controls.Add(this._f2c8_);
+            this.tabPageEventHandlers.Controls.Add(this.labelProductCatalogue);
+            this.tabPageEventHandlers.Controls.Add(this.labelCustomTranslations);
+            this.tabPageEventHandlers.Location = new System.Drawing.Point(4, 22);
+            this.tabPageEventHandlers.Name = "_f1677_";
+            this.tabPageEventHandlers.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageEventHandlers.Size = new System.Drawing.Size(563, 315);
+            this.tabPageEventHandlers.TabIndex = 5;
+            this.tabPageEventHandlers.Text = "~TabEventHandlers";
+            this.tabPageEventHandlers.UseVisualStyleBackColor = true;
             // 
             // _f1682_
             // 
@@ -2417,57 +2417,57 @@ namespace FluidTools
             this._f2c8_.TabIndex = 3;
             this._f2c8_.Text = "Left Mouse Click";
             // 
-            // _f266_
+            // labelProductCatalogue
             // 
-            this._f266_.AutoSize = true;
-            this._f266_.Location = new System.Drawing.Point(294, 12);
-            this._f266_.Name = "_f266_";
-            this._f266_.Size = new System.Drawing.Size(91, 13);
-            this._f266_.TabIndex = 2;
-            this._f266_.Text = "Object Reference";
+            this.labelProductCatalogue.AutoSize = true;
+            this.labelProductCatalogue.Location = new System.Drawing.Point(294, 12);
+            this.labelProductCatalogue.Name = "_f266_";
+            this.labelProductCatalogue.Size = new System.Drawing.Size(91, 13);
+            this.labelProductCatalogue.TabIndex = 2;
+            this.labelProductCatalogue.Text = "Object Reference";
             // 
-            // _f278_
+            // labelCustomTranslations
             // 
-            this._f278_.AutoSize = true;
-            this._f278_.Location = new System.Drawing.Point(4, 13);
-            this._f278_.Name = "_f278_";
-            this._f278_.Size = new System.Drawing.Size(35, 13);
-            this._f278_.TabIndex = 0;
-            this._f278_.Text = "Event";
+            this.labelCustomTranslations.AutoSize = true;
+            this.labelCustomTranslations.Location = new System.Drawing.Point(4, 13);
+            this.labelCustomTranslations.Name = "_f278_";
+            this.labelCustomTranslations.Size = new System.Drawing.Size(35, 13);
+            this.labelCustomTranslations.TabIndex = 0;
+            this.labelCustomTranslations.Text = "Event";
             // 
-            // _f1687_
+            // tabPageConfigureValve
             // 
-            this._f1687_.Controls.Add(this._f31d_);
-            this._f1687_.Controls.Add(this._f319_);
-            this._f1687_.Controls.Add(this._f26f_);
-            this._f1687_.Location = new System.Drawing.Point(4, 22);
-            this._f1687_.Name = "_f1687_";
-            this._f1687_.Size = new System.Drawing.Size(563, 315);
-            this._f1687_.TabIndex = 6;
-            this._f1687_.Text = "~TabConfigureValve";
-            this._f1687_.UseVisualStyleBackColor = true;
+            this.tabPageConfigureValve.Controls.Add(this.groupBoxLocation);
+            this.tabPageConfigureValve.Controls.Add(this.groupBoxCircuit);
+            this.tabPageConfigureValve.Controls.Add(this._f26f_);
+            this.tabPageConfigureValve.Location = new System.Drawing.Point(4, 22);
+            this.tabPageConfigureValve.Name = "_f1687_";
+            this.tabPageConfigureValve.Size = new System.Drawing.Size(563, 315);
+            this.tabPageConfigureValve.TabIndex = 6;
+            this.tabPageConfigureValve.Text = "~TabConfigureValve";
+            this.tabPageConfigureValve.UseVisualStyleBackColor = true;
             // 
-            // _f31d_
+            // groupBoxLocation
             // 
-            this._f31d_.Controls.Add(this._f92a_);
-            this._f31d_.Controls.Add(this._f92b_);
-            this._f31d_.Controls.Add(this._f4ae_);
-            this._f31d_.Controls.Add(this._f92c_);
-            this._f31d_.Controls.Add(this._f92d_);
-            this._f31d_.Controls.Add(this._f92e_);
-            this._f31d_.Controls.Add(this._f92f_);
-            this._f31d_.Controls.Add(this._f930_);
-            this._f31d_.Controls.Add(this._f4b3_);
-            this._f31d_.Controls.Add(this._f931_);
-            this._f31d_.Controls.Add(this._f932_);
-            this._f31d_.Controls.Add(this._f933_);
-            this._f31d_.Controls.Add(this._f934_);
-            this._f31d_.Location = new System.Drawing.Point(404, 6);
-            this._f31d_.Name = "_f31d_";
-            this._f31d_.Size = new System.Drawing.Size(157, 307);
-            this._f31d_.TabIndex = 2;
-            this._f31d_.TabStop = false;
-            this._f31d_.Text = "~LabelRightActuation";
+            this.groupBoxLocation.Controls.Add(this._f92a_);
+            this.groupBoxLocation.Controls.Add(this._f92b_);
+            this.groupBoxLocation.Controls.Add(this._f4ae_);
+            this.groupBoxLocation.Controls.Add(this._f92c_);
+            this.groupBoxLocation.Controls.Add(this._f92d_);
+            this.groupBoxLocation.Controls.Add(this._f92e_);
+            this.groupBoxLocation.Controls.Add(this._f92f_);
+            this.groupBoxLocation.Controls.Add(this._f930_);
+            this.groupBoxLocation.Controls.Add(this._f4b3_);
+            this.groupBoxLocation.Controls.Add(this._f931_);
+            this.groupBoxLocation.Controls.Add(this._f932_);
+            this.groupBoxLocation.Controls.Add(this._f933_);
+            this.groupBoxLocation.Controls.Add(this._f934_);
+            this.groupBoxLocation.Location = new System.Drawing.Point(404, 6);
+            this.groupBoxLocation.Name = "_f31d_";
+            this.groupBoxLocation.Size = new System.Drawing.Size(157, 307);
+            this.groupBoxLocation.TabIndex = 2;
+            this.groupBoxLocation.TabStop = false;
+            this.groupBoxLocation.Text = "~LabelRightActuation";
             // 
             // _f92a_
             // 
@@ -2602,27 +2602,27 @@ namespace FluidTools
             this._f934_.UseVisualStyleBackColor = true;
             this._f934_.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f319_
+            // groupBoxCircuit
             // 
-            this._f319_.Controls.Add(this._f935_);
-            this._f319_.Controls.Add(this._f936_);
-            this._f319_.Controls.Add(this._f8ac_);
-            this._f319_.Controls.Add(this._f937_);
-            this._f319_.Controls.Add(this._f4a9_);
-            this._f319_.Controls.Add(this._f4a4_);
-            this._f319_.Controls.Add(this._f938_);
-            this._f319_.Controls.Add(this._f939_);
-            this._f319_.Controls.Add(this._f93a_);
-            this._f319_.Controls.Add(this._f93b_);
-            this._f319_.Controls.Add(this._f93c_);
-            this._f319_.Controls.Add(this._f93d_);
-            this._f319_.Controls.Add(this._f93e_);
-            this._f319_.Location = new System.Drawing.Point(0, 6);
-            this._f319_.Name = "_f319_";
-            this._f319_.Size = new System.Drawing.Size(157, 307);
-            this._f319_.TabIndex = 0;
-            this._f319_.TabStop = false;
-            this._f319_.Text = "~LabelLeftActuation";
+            this.groupBoxCircuit.Controls.Add(this._f935_);
+            this.groupBoxCircuit.Controls.Add(this._f936_);
+            this.groupBoxCircuit.Controls.Add(this._f8ac_);
+            this.groupBoxCircuit.Controls.Add(this._f937_);
+            this.groupBoxCircuit.Controls.Add(this._f4a9_);
+            this.groupBoxCircuit.Controls.Add(this._f4a4_);
+            this.groupBoxCircuit.Controls.Add(this._f938_);
+            this.groupBoxCircuit.Controls.Add(this._f939_);
+            this.groupBoxCircuit.Controls.Add(this._f93a_);
+            this.groupBoxCircuit.Controls.Add(this._f93b_);
+            this.groupBoxCircuit.Controls.Add(this._f93c_);
+            this.groupBoxCircuit.Controls.Add(this._f93d_);
+            this.groupBoxCircuit.Controls.Add(this._f93e_);
+            this.groupBoxCircuit.Location = new System.Drawing.Point(0, 6);
+            this.groupBoxCircuit.Name = "_f319_";
+            this.groupBoxCircuit.Size = new System.Drawing.Size(157, 307);
+            this.groupBoxCircuit.TabIndex = 0;
+            this.groupBoxCircuit.TabStop = false;
+            this.groupBoxCircuit.Text = "~LabelLeftActuation";
             // 
             // _f935_
             // 
@@ -2770,51 +2770,51 @@ namespace FluidTools
             // 
             // _f7e8_
             // 
-            this._f7e8_.Controls.Add(this._f93f_);
-            this._f7e8_.Controls.Add(this._f940_);
-            this._f7e8_.Controls.Add(this._f941_);
+            this._f7e8_.Controls.Add(this.radioButtonRight);
+            this._f7e8_.Controls.Add(this.radioButtonLeft);
+            this._f7e8_.Controls.Add(this.checkBoxDominantSignal);
             this._f7e8_.Location = new System.Drawing.Point(6, 116);
             this._f7e8_.Name = "_f7e8_";
             this._f7e8_.Size = new System.Drawing.Size(225, 69);
             this._f7e8_.TabIndex = 5;
             this._f7e8_.TabStop = false;
             // 
-            // _f93f_
+            // radioButtonRight
             // 
-            this._f93f_.AutoSize = true;
-            this._f93f_.Location = new System.Drawing.Point(121, 39);
-            this._f93f_.Name = "_f93f_";
-            this._f93f_.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this._f93f_.Size = new System.Drawing.Size(88, 17);
-            this._f93f_.TabIndex = 2;
-            this._f93f_.TabStop = true;
-            this._f93f_.Text = "~OptionRight";
-            this._f93f_.UseVisualStyleBackColor = true;
-            this._f93f_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonRight.AutoSize = true;
+            this.radioButtonRight.Location = new System.Drawing.Point(121, 39);
+            this.radioButtonRight.Name = "_f93f_";
+            this.radioButtonRight.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.radioButtonRight.Size = new System.Drawing.Size(88, 17);
+            this.radioButtonRight.TabIndex = 2;
+            this.radioButtonRight.TabStop = true;
+            this.radioButtonRight.Text = "~OptionRight";
+            this.radioButtonRight.UseVisualStyleBackColor = true;
+            this.radioButtonRight.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f940_
+            // radioButtonLeft
             // 
-            this._f940_.AutoSize = true;
-            this._f940_.Location = new System.Drawing.Point(6, 39);
-            this._f940_.Name = "_f940_";
-            this._f940_.Size = new System.Drawing.Size(81, 17);
-            this._f940_.TabIndex = 1;
-            this._f940_.TabStop = true;
-            this._f940_.Text = "~OptionLeft";
-            this._f940_.UseVisualStyleBackColor = true;
-            this._f940_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonLeft.AutoSize = true;
+            this.radioButtonLeft.Location = new System.Drawing.Point(6, 39);
+            this.radioButtonLeft.Name = "_f940_";
+            this.radioButtonLeft.Size = new System.Drawing.Size(81, 17);
+            this.radioButtonLeft.TabIndex = 1;
+            this.radioButtonLeft.TabStop = true;
+            this.radioButtonLeft.Text = "~OptionLeft";
+            this.radioButtonLeft.UseVisualStyleBackColor = true;
+            this.radioButtonLeft.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f941_
+            // checkBoxDominantSignal
             // 
-            this._f941_.AutoSize = true;
-            this._f941_.Location = new System.Drawing.Point(36, 14);
-            this._f941_.Name = "_f941_";
-            this._f941_.Size = new System.Drawing.Size(138, 17);
-            this._f941_.TabIndex = 0;
-            this._f941_.Text = "~OptionDominantSignal";
-            this._f941_.UseVisualStyleBackColor = true;
-            this._f941_.CheckedChanged += new System.EventHandler(this._f91c_);
-            this._f941_.EnabledChanged += new System.EventHandler(this._f91d_);
+            this.checkBoxDominantSignal.AutoSize = true;
+            this.checkBoxDominantSignal.Location = new System.Drawing.Point(36, 14);
+            this.checkBoxDominantSignal.Name = "_f941_";
+            this.checkBoxDominantSignal.Size = new System.Drawing.Size(138, 17);
+            this.checkBoxDominantSignal.TabIndex = 0;
+            this.checkBoxDominantSignal.Text = "~OptionDominantSignal";
+            this.checkBoxDominantSignal.UseVisualStyleBackColor = true;
+            this.checkBoxDominantSignal.CheckedChanged += new System.EventHandler(this._f91c_);
+            this.checkBoxDominantSignal.EnabledChanged += new System.EventHandler(this._f91d_);
             // 
             // _f942_
             // 
@@ -2905,23 +2905,23 @@ namespace FluidTools
             this._f949_.UseVisualStyleBackColor = true;
             this._f949_.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f1688_
+            // tabPageConfigureCylinder
             // 
-            this._f1688_.Controls.Add(this._f368_);
-            this._f1688_.Controls.Add(this._f370_);
-            this._f1688_.Controls.Add(this._f372_);
-            this._f1688_.Location = new System.Drawing.Point(4, 22);
-            this._f1688_.Name = "_f1688_";
-            this._f1688_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1688_.Size = new System.Drawing.Size(563, 315);
-            this._f1688_.TabIndex = 7;
-            this._f1688_.Text = "~TabConfigureCylinder";
-            this._f1688_.UseVisualStyleBackColor = true;
+            this.tabPageConfigureCylinder.Controls.Add(this._f368_);
+            this.tabPageConfigureCylinder.Controls.Add(this._f370_);
+            this.tabPageConfigureCylinder.Controls.Add(this._f372_);
+            this.tabPageConfigureCylinder.Location = new System.Drawing.Point(4, 22);
+            this.tabPageConfigureCylinder.Name = "_f1688_";
+            this.tabPageConfigureCylinder.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageConfigureCylinder.Size = new System.Drawing.Size(563, 315);
+            this.tabPageConfigureCylinder.TabIndex = 7;
+            this.tabPageConfigureCylinder.Text = "~TabConfigureCylinder";
+            this.tabPageConfigureCylinder.UseVisualStyleBackColor = true;
             // 
             // _f368_
             // 
             this._f368_.Controls.Add(this._f369_);
-            this._f368_.Controls.Add(this._f36a_);
+            this._f368_.Controls.Add(this.radioButtonDoubleActingCylinder);
             this._f368_.Controls.Add(this._f36b_);
             this._f368_.Controls.Add(this._f36c_);
             this._f368_.Controls.Add(this._f36d_);
@@ -2946,19 +2946,19 @@ namespace FluidTools
             this._f369_.UseVisualStyleBackColor = true;
             this._f369_.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f36a_
+            // radioButtonDoubleActingCylinder
             // 
-            this._f36a_.AutoSize = true;
-            this._f36a_.Image = global::FluidTools.Properties.Resources.cylda;
-            this._f36a_.Location = new System.Drawing.Point(153, 65);
-            this._f36a_.Name = "_f36a_";
-            this._f36a_.Size = new System.Drawing.Size(184, 17);
-            this._f36a_.TabIndex = 3;
-            this._f36a_.TabStop = true;
-            this._f36a_.Text = "~OptionDoubleActingCylinder";
-            this._f36a_.TextImageRelation = System.Windows.Forms.TextImageRelation.TextBeforeImage;
-            this._f36a_.UseVisualStyleBackColor = true;
-            this._f36a_.CheckedChanged += new System.EventHandler(this._f365_);
+            this.radioButtonDoubleActingCylinder.AutoSize = true;
+            this.radioButtonDoubleActingCylinder.Image = global::FluidTools.Properties.Resources.cylda;
+            this.radioButtonDoubleActingCylinder.Location = new System.Drawing.Point(153, 65);
+            this.radioButtonDoubleActingCylinder.Name = "_f36a_";
+            this.radioButtonDoubleActingCylinder.Size = new System.Drawing.Size(184, 17);
+            this.radioButtonDoubleActingCylinder.TabIndex = 3;
+            this.radioButtonDoubleActingCylinder.TabStop = true;
+            this.radioButtonDoubleActingCylinder.Text = "~OptionDoubleActingCylinder";
+            this.radioButtonDoubleActingCylinder.TextImageRelation = System.Windows.Forms.TextImageRelation.TextBeforeImage;
+            this.radioButtonDoubleActingCylinder.UseVisualStyleBackColor = true;
+            this.radioButtonDoubleActingCylinder.CheckedChanged += new System.EventHandler(this._f365_);
             // 
             // _f36b_
             // 
@@ -2984,8 +2984,8 @@ namespace FluidTools
             // 
             // _f36d_
             // 
-            this._f36d_.Controls.Add(this._f36e_);
-            this._f36d_.Controls.Add(this._f36f_);
+            this._f36d_.Controls.Add(this.checkBoxRight);
+            this._f36d_.Controls.Add(this.checkBoxLeft);
             this._f36d_.Location = new System.Drawing.Point(324, 19);
             this._f36d_.Name = "_f36d_";
             this._f36d_.Size = new System.Drawing.Size(221, 46);
@@ -2993,27 +2993,27 @@ namespace FluidTools
             this._f36d_.TabStop = false;
             this._f36d_.Text = "~LabelReturnSpring";
             // 
-            // _f36e_
+            // checkBoxRight
             // 
-            this._f36e_.AutoSize = true;
-            this._f36e_.Location = new System.Drawing.Point(107, 19);
-            this._f36e_.Name = "_f36e_";
-            this._f36e_.Size = new System.Drawing.Size(89, 17);
-            this._f36e_.TabIndex = 1;
-            this._f36e_.Text = "~OptionRight";
-            this._f36e_.UseVisualStyleBackColor = true;
-            this._f36e_.CheckedChanged += new System.EventHandler(this._f365_);
+            this.checkBoxRight.AutoSize = true;
+            this.checkBoxRight.Location = new System.Drawing.Point(107, 19);
+            this.checkBoxRight.Name = "_f36e_";
+            this.checkBoxRight.Size = new System.Drawing.Size(89, 17);
+            this.checkBoxRight.TabIndex = 1;
+            this.checkBoxRight.Text = "~OptionRight";
+            this.checkBoxRight.UseVisualStyleBackColor = true;
+            this.checkBoxRight.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f36f_
+            // checkBoxLeft
             // 
-            this._f36f_.AutoSize = true;
-            this._f36f_.Location = new System.Drawing.Point(16, 19);
-            this._f36f_.Name = "_f36f_";
-            this._f36f_.Size = new System.Drawing.Size(82, 17);
-            this._f36f_.TabIndex = 0;
-            this._f36f_.Text = "~OptionLeft";
-            this._f36f_.UseVisualStyleBackColor = true;
-            this._f36f_.CheckedChanged += new System.EventHandler(this._f365_);
+            this.checkBoxLeft.AutoSize = true;
+            this.checkBoxLeft.Location = new System.Drawing.Point(16, 19);
+            this.checkBoxLeft.Name = "_f36f_";
+            this.checkBoxLeft.Size = new System.Drawing.Size(82, 17);
+            this.checkBoxLeft.TabIndex = 0;
+            this.checkBoxLeft.Text = "~OptionLeft";
+            this.checkBoxLeft.UseVisualStyleBackColor = true;
+            this.checkBoxLeft.CheckedChanged += new System.EventHandler(this._f365_);
             // 
             // _f370_
             // 
@@ -3035,9 +3035,9 @@ namespace FluidTools
             // 
             // _f372_
             // 
-            this._f372_.Controls.Add(this._f373_);
-            this._f372_.Controls.Add(this._f374_);
-            this._f372_.Controls.Add(this._f375_);
+            this._f372_.Controls.Add(this.checkBoxSelfAdjustingCushioning);
+            this._f372_.Controls.Add(this.checkBoxAdjustableCushioning);
+            this._f372_.Controls.Add(this.checkBoxCylinderCushioning);
             this._f372_.Controls.Add(this._f376_);
             this._f372_.Controls.Add(this._f1689_);
             this._f372_.Location = new System.Drawing.Point(6, 103);
@@ -3047,38 +3047,38 @@ namespace FluidTools
             this._f372_.TabStop = false;
             this._f372_.Text = "~LabelCylinderPiston";
             // 
-            // _f373_
+            // checkBoxSelfAdjustingCushioning
             // 
-            this._f373_.AutoSize = true;
-            this._f373_.Location = new System.Drawing.Point(90, 65);
-            this._f373_.Name = "_f373_";
-            this._f373_.Size = new System.Drawing.Size(177, 17);
-            this._f373_.TabIndex = 4;
-            this._f373_.Text = "~OptionSelfAdjustingCushioning";
-            this._f373_.UseVisualStyleBackColor = true;
-            this._f373_.CheckedChanged += new System.EventHandler(this._f365_);
+            this.checkBoxSelfAdjustingCushioning.AutoSize = true;
+            this.checkBoxSelfAdjustingCushioning.Location = new System.Drawing.Point(90, 65);
+            this.checkBoxSelfAdjustingCushioning.Name = "_f373_";
+            this.checkBoxSelfAdjustingCushioning.Size = new System.Drawing.Size(177, 17);
+            this.checkBoxSelfAdjustingCushioning.TabIndex = 4;
+            this.checkBoxSelfAdjustingCushioning.Text = "~OptionSelfAdjustingCushioning";
+            this.checkBoxSelfAdjustingCushioning.UseVisualStyleBackColor = true;
+            this.checkBoxSelfAdjustingCushioning.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f374_
+            // checkBoxAdjustableCushioning
             // 
-            this._f374_.AutoSize = true;
-            this._f374_.Location = new System.Drawing.Point(90, 42);
-            this._f374_.Name = "_f374_";
-            this._f374_.Size = new System.Drawing.Size(165, 17);
-            this._f374_.TabIndex = 2;
-            this._f374_.Text = "~OptionAdjustableCushioning";
-            this._f374_.UseVisualStyleBackColor = true;
-            this._f374_.CheckedChanged += new System.EventHandler(this._f365_);
+            this.checkBoxAdjustableCushioning.AutoSize = true;
+            this.checkBoxAdjustableCushioning.Location = new System.Drawing.Point(90, 42);
+            this.checkBoxAdjustableCushioning.Name = "_f374_";
+            this.checkBoxAdjustableCushioning.Size = new System.Drawing.Size(165, 17);
+            this.checkBoxAdjustableCushioning.TabIndex = 2;
+            this.checkBoxAdjustableCushioning.Text = "~OptionAdjustableCushioning";
+            this.checkBoxAdjustableCushioning.UseVisualStyleBackColor = true;
+            this.checkBoxAdjustableCushioning.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f375_
+            // checkBoxCylinderCushioning
             // 
-            this._f375_.AutoSize = true;
-            this._f375_.Location = new System.Drawing.Point(76, 19);
-            this._f375_.Name = "_f375_";
-            this._f375_.Size = new System.Drawing.Size(153, 17);
-            this._f375_.TabIndex = 1;
-            this._f375_.Text = "~OptionCylinderCushioning";
-            this._f375_.UseVisualStyleBackColor = true;
-            this._f375_.CheckedChanged += new System.EventHandler(this._f364_);
+            this.checkBoxCylinderCushioning.AutoSize = true;
+            this.checkBoxCylinderCushioning.Location = new System.Drawing.Point(76, 19);
+            this.checkBoxCylinderCushioning.Name = "_f375_";
+            this.checkBoxCylinderCushioning.Size = new System.Drawing.Size(153, 17);
+            this.checkBoxCylinderCushioning.TabIndex = 1;
+            this.checkBoxCylinderCushioning.Text = "~OptionCylinderCushioning";
+            this.checkBoxCylinderCushioning.UseVisualStyleBackColor = true;
+            this.checkBoxCylinderCushioning.CheckedChanged += new System.EventHandler(this._f364_);
             // 
             // _f376_
             // 
@@ -3158,41 +3158,41 @@ namespace FluidTools
             this._f37d_.TabIndex = 0;
             this._f37d_.ValueChanged += new System.EventHandler(this._f365_);
             // 
-            // _f16b3_
+            // tabPageTerminals
             // 
-            this._f16b3_.BackColor = System.Drawing.SystemColors.Control;
-            this._f16b3_.Controls.Add(this._f16eb_);
-            this._f16b3_.Controls.Add(this._f16ec_);
-            this._f16b3_.Controls.Add(this._f2b3_);
-            this._f16b3_.Controls.Add(this._f16b5_);
-            this._f16b3_.Controls.Add(this._f3a5_);
-            this._f16b3_.Controls.Add(this._f16b4_);
-            this._f16b3_.Controls.Add(this.toolStrip3);
-            this._f16b3_.Location = new System.Drawing.Point(4, 22);
-            this._f16b3_.Name = "_f16b3_";
-            this._f16b3_.Size = new System.Drawing.Size(563, 315);
-            this._f16b3_.TabIndex = 10;
-            this._f16b3_.Text = "~TabTerminals";
+            this.tabPageTerminals.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageTerminals.Controls.Add(this.ButtonReverseCableDirection);
+            this.tabPageTerminals.Controls.Add(this.ButtonReverseAllCableDirections);
+            this.tabPageTerminals.Controls.Add(this._f2b3_);
+            this.tabPageTerminals.Controls.Add(this._f16b5_);
+            this.tabPageTerminals.Controls.Add(this._f3a5_);
+            this.tabPageTerminals.Controls.Add(this._f16b4_);
+            this.tabPageTerminals.Controls.Add(this.toolStrip3);
+            this.tabPageTerminals.Location = new System.Drawing.Point(4, 22);
+            this.tabPageTerminals.Name = "_f16b3_";
+            this.tabPageTerminals.Size = new System.Drawing.Size(563, 315);
+            this.tabPageTerminals.TabIndex = 10;
+            this.tabPageTerminals.Text = "~TabTerminals";
             // 
-            // _f16eb_
+            // ButtonReverseCableDirection
             // 
-            this._f16eb_.Location = new System.Drawing.Point(3, 28);
-            this._f16eb_.Name = "_f16eb_";
-            this._f16eb_.Size = new System.Drawing.Size(170, 23);
-            this._f16eb_.TabIndex = 17;
-            this._f16eb_.Text = "~ButtonReverseCableDirection";
-            this._f16eb_.UseVisualStyleBackColor = true;
-            this._f16eb_.Click += new System.EventHandler(this.buttonReverseSelectedTerminalDirections_Click);
+            this.ButtonReverseCableDirection.Location = new System.Drawing.Point(3, 28);
+            this.ButtonReverseCableDirection.Name = "_f16eb_";
+            this.ButtonReverseCableDirection.Size = new System.Drawing.Size(170, 23);
+            this.ButtonReverseCableDirection.TabIndex = 17;
+            this.ButtonReverseCableDirection.Text = "~ButtonReverseCableDirection";
+            this.ButtonReverseCableDirection.UseVisualStyleBackColor = true;
+            this.ButtonReverseCableDirection.Click += new System.EventHandler(this.buttonReverseSelectedTerminalDirections_Click);
             // 
-            // _f16ec_
+            // ButtonReverseAllCableDirections
             // 
-            this._f16ec_.Location = new System.Drawing.Point(179, 28);
-            this._f16ec_.Name = "_f16ec_";
-            this._f16ec_.Size = new System.Drawing.Size(170, 23);
-            this._f16ec_.TabIndex = 18;
-            this._f16ec_.Text = "~ButtonReverseAllCableDirections";
-            this._f16ec_.UseVisualStyleBackColor = true;
-            this._f16ec_.Click += new System.EventHandler(this.buttonReverseTerminalDirection_Click);
+            this.ButtonReverseAllCableDirections.Location = new System.Drawing.Point(179, 28);
+            this.ButtonReverseAllCableDirections.Name = "_f16ec_";
+            this.ButtonReverseAllCableDirections.Size = new System.Drawing.Size(170, 23);
+            this.ButtonReverseAllCableDirections.TabIndex = 18;
+            this.ButtonReverseAllCableDirections.Text = "~ButtonReverseAllCableDirections";
+            this.ButtonReverseAllCableDirections.UseVisualStyleBackColor = true;
+            this.ButtonReverseAllCableDirections.Click += new System.EventHandler(this.buttonReverseTerminalDirection_Click);
             // 
             // _f2b3_
             // 
@@ -3395,18 +3395,18 @@ namespace FluidTools
             this.toolStripButtonTerminalRowsDown.Text = "~ButtonDown";
             this.toolStripButtonTerminalRowsDown.Click += new System.EventHandler(this._f1625_);
             // 
-            // _f16ca_
+            // tabPageElectricCable
             // 
-            this._f16ca_.BackColor = System.Drawing.SystemColors.Control;
-            this._f16ca_.Controls.Add(this._f16cb_);
-            this._f16ca_.Controls.Add(this._f16cc_);
-            this._f16ca_.Controls.Add(this._f274_);
-            this._f16ca_.Controls.Add(this._f89d_);
-            this._f16ca_.Location = new System.Drawing.Point(4, 22);
-            this._f16ca_.Name = "_f16ca_";
-            this._f16ca_.Size = new System.Drawing.Size(563, 315);
-            this._f16ca_.TabIndex = 15;
-            this._f16ca_.Text = "~TabElectricCable";
+            this.tabPageElectricCable.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageElectricCable.Controls.Add(this._f16cb_);
+            this.tabPageElectricCable.Controls.Add(this._f16cc_);
+            this.tabPageElectricCable.Controls.Add(this._f274_);
+            this.tabPageElectricCable.Controls.Add(this.labelNumberOfWires);
+            this.tabPageElectricCable.Location = new System.Drawing.Point(4, 22);
+            this.tabPageElectricCable.Name = "_f16ca_";
+            this.tabPageElectricCable.Size = new System.Drawing.Size(563, 315);
+            this.tabPageElectricCable.TabIndex = 15;
+            this.tabPageElectricCable.Text = "~TabElectricCable";
             // 
             // _f16cb_
             // 
@@ -3497,15 +3497,15 @@ namespace FluidTools
             this._f274_.TabIndex = 23;
             this._f274_.Text = "(1..100)";
             // 
-            // _f89d_
+            // labelNumberOfWires
             // 
-            this._f89d_.BackColor = System.Drawing.SystemColors.Control;
-            this._f89d_.Location = new System.Drawing.Point(7, 5);
-            this._f89d_.Name = "_f89d_";
-            this._f89d_.Size = new System.Drawing.Size(150, 13);
-            this._f89d_.TabIndex = 22;
-            this._f89d_.Text = "~LabelNumberOfWires";
-            this._f89d_.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.labelNumberOfWires.BackColor = System.Drawing.SystemColors.Control;
+            this.labelNumberOfWires.Location = new System.Drawing.Point(7, 5);
+            this.labelNumberOfWires.Name = "_f89d_";
+            this.labelNumberOfWires.Size = new System.Drawing.Size(150, 13);
+            this.labelNumberOfWires.TabIndex = 22;
+            this.labelNumberOfWires.Text = "~LabelNumberOfWires";
+            this.labelNumberOfWires.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
             // _f16c2_
             // 
@@ -3971,7 +3971,7 @@ namespace FluidTools
             this._f16d3_.ResumeLayout(false);
             this._f1665_.ResumeLayout(false);
             this._f1665_.PerformLayout();
-            this._f16b6_.ResumeLayout(false);
+            this.tabPageConnectionLabels.ResumeLayout(false);
             this._f16be_.ResumeLayout(false);
             this._f166d_.ResumeLayout(false);
             this._f166d_.PerformLayout();
@@ -4017,19 +4017,19 @@ namespace FluidTools
             this._f1698_.ResumeLayout(false);
             this._f169e_.ResumeLayout(false);
             this._f169e_.PerformLayout();
-            this._f1677_.ResumeLayout(false);
-            this._f1677_.PerformLayout();
-            this._f1687_.ResumeLayout(false);
-            this._f31d_.ResumeLayout(false);
-            this._f31d_.PerformLayout();
-            this._f319_.ResumeLayout(false);
-            this._f319_.PerformLayout();
+            this.tabPageEventHandlers.ResumeLayout(false);
+            this.tabPageEventHandlers.PerformLayout();
+            this.tabPageConfigureValve.ResumeLayout(false);
+            this.groupBoxLocation.ResumeLayout(false);
+            this.groupBoxLocation.PerformLayout();
+            this.groupBoxCircuit.ResumeLayout(false);
+            this.groupBoxCircuit.PerformLayout();
             this._f26f_.ResumeLayout(false);
             this._f7e8_.ResumeLayout(false);
             this._f7e8_.PerformLayout();
             this._f7e5_.ResumeLayout(false);
             this._f7e5_.PerformLayout();
-            this._f1688_.ResumeLayout(false);
+            this.tabPageConfigureCylinder.ResumeLayout(false);
             this._f368_.ResumeLayout(false);
             this._f368_.PerformLayout();
             this._f36d_.ResumeLayout(false);
@@ -4040,14 +4040,14 @@ namespace FluidTools
             this._f1689_.ResumeLayout(false);
             this._f1689_.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f37d_)).EndInit();
-            this._f16b3_.ResumeLayout(false);
-            this._f16b3_.PerformLayout();
+            this.tabPageTerminals.ResumeLayout(false);
+            this.tabPageTerminals.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._f16b4_)).EndInit();
             this.toolStrip3.ResumeLayout(false);
             this.toolStrip3.PerformLayout();
-            this._f16ca_.ResumeLayout(false);
-            this._f16ca_.PerformLayout();
+            this.tabPageElectricCable.ResumeLayout(false);
+            this.tabPageElectricCable.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16cb_)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._f16cc_)).EndInit();
             this._f16c2_.ResumeLayout(false);

@@ -50,9 +50,9 @@ namespace FluidTools
 			Try(() => SetupEventHandlers(c));
 			Try(() =>
 			{
-				if (c.TerminalStrip != null && _f1664_.TabPages.Contains(_f16b3_))
+				if (c.TerminalStrip != null && _f1664_.TabPages.Contains(tabPageTerminals))
 					SetupTerminalStrip(c.TerminalStrip);
-				if (c._e16b_ != null && _f1664_.TabPages.Contains(_f16ca_))
+				if (c._e16b_ != null && _f1664_.TabPages.Contains(tabPageElectricCable))
 				{
 					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_._f24d7_));
 					SetupCableBundle(c._e16b_);
@@ -91,8 +91,8 @@ namespace FluidTools
 			_f14d8_ = c._f34d7_._f14d8_ > 0 ? c._f34d7_._f14d8_ : c._f9de_;
 			_f16d2_.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
 			_f16c8_.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
-			_f16c5_.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
-			_f16c6_.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
+			checkBoxTreatAsContactActuator.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
+			checkBoxDoNotUseForLineDesignation.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
 			FTComponent tube_parent = c._f34ef_;
 			_f1676_.Checked = tube_parent != null && tube_parent.GraphProps.visible;
 			if (_f1664_.TabPages.Contains(_f1697_))
@@ -124,21 +124,21 @@ namespace FluidTools
 			if (c.GraphProps.text_box == null) RemoveTabPage(_f166d_);
 			if (type != FTObject.ObjectType.Bitmap) RemoveTabPage(_f1698_);
 			if (!shape && type != FTObject.ObjectType.Bitmap && type != FTObject.ObjectType.Text) RemoveTabPage(_f1674_);
-			if (c.TerminalStrip == null) RemoveTabPage(_f16b3_);
-			if (c._e16b_ == null) RemoveTabPage(_f16ca_);
+			if (c.TerminalStrip == null) RemoveTabPage(tabPageTerminals);
+			if (c._e16b_ == null) RemoveTabPage(tabPageElectricCable);
 			if (type != FTObject.ObjectType._e164_) RemoveTabPage(_f16c2_);
 			if (!SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation)) RemoveTabPage(_f1697_);
 			// Connection labels are offered only for components with visible connectors.
 			bool connectors = false;
 			foreach (FTConnector con in c.GetAllConnectors())
 				if (con.GraphProps.visible) { connectors = true; break; }
-			if (!connectors) RemoveTabPage(_f16b6_);
+			if (!connectors) RemoveTabPage(tabPageConnectionLabels);
 			// The simulation pages (parameters, error model) belong to the simulation program.
 			if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
 			{
 				RemoveTabPage(_f1665_);
 				RemoveTabPage(_f16e3_);
-				RemoveTabPage(_f1677_);
+				RemoveTabPage(tabPageEventHandlers);
 			}
 
 			// The configurable valve and cylinder: the library's template of the symbol lists the selectable parts.
@@ -162,7 +162,7 @@ namespace FluidTools
 			else
 			{
 				_f909_ = 0;
-				RemoveTabPage(_f1687_);
+				RemoveTabPage(tabPageConfigureValve);
 			}
 			bool cylinder = false;
 			if (template != null && template.GraphProps.Layers != null)
@@ -171,7 +171,7 @@ namespace FluidTools
 			if (cylinder && c.DKI.sym_name != "CONFDV")
 				_f35a_(c, template);
 			else
-				RemoveTabPage(_f1688_);
+				RemoveTabPage(tabPageConfigureCylinder);
 
 			foreach (Control ctrl in _f16be_.Controls)
 			{
@@ -234,7 +234,7 @@ namespace FluidTools
 				: frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse ? 3
 				: (_f12bc_.Checked ? 0 : Math.Max(0, Math.Min(3, _f14d4_)));
 			_f16ed_.Enabled = _f12bc_.Checked;
-			_f16c1_.Checked = !box._f3677_;
+			checkBoxFixedTextWidth.Checked = !box._f3677_;
 			SetupTextLanguage(c);
 			UpdateCommentLayout();
 			UpdateDelimiterLinkLabel();
@@ -756,7 +756,7 @@ namespace FluidTools
 		{
 			_f938_.Enabled = _f936_.Enabled = _f935_.Enabled = _f93a_.Checked || _f939_.Checked;
 			_f92d_.Enabled = _f92b_.Enabled = _f92a_.Enabled = _f931_.Checked || _f92c_.Checked;
-			_f941_.Enabled = IsDomeAllowed();
+			checkBoxDominantSignal.Enabled = IsDomeAllowed();
 		}
 
 		private static void UncheckWhenDisabled(object sender)
@@ -784,8 +784,8 @@ namespace FluidTools
 		/// <summary>Dominant signal: the side is chosen only with it.</summary>
 		private void _f91c_(object sender, EventArgs e)
 		{
-			_f940_.Enabled = _f93f_.Enabled = _f941_.Checked;
-			if (!_f941_.Checked) _f940_.Checked = _f93f_.Checked = false;
+			radioButtonLeft.Enabled = radioButtonRight.Enabled = checkBoxDominantSignal.Checked;
+			if (!checkBoxDominantSignal.Checked) radioButtonLeft.Checked = radioButtonRight.Checked = false;
 			RefreshPreview();
 		}
 
@@ -810,8 +810,8 @@ namespace FluidTools
 		/// <summary>Cushioning: its two kinds are chosen only with it.</summary>
 		private void _f364_(object sender, EventArgs e)
 		{
-			if (!_f375_.Checked) _f373_.Checked = _f374_.Checked = false;
-			_f373_.Enabled = _f374_.Enabled = _f375_.Checked;
+			if (!checkBoxCylinderCushioning.Checked) checkBoxSelfAdjustingCushioning.Checked = checkBoxAdjustableCushioning.Checked = false;
+			checkBoxSelfAdjustingCushioning.Enabled = checkBoxAdjustableCushioning.Enabled = checkBoxCylinderCushioning.Checked;
 			CylinderPreview();
 		}
 

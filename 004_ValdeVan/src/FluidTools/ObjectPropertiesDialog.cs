@@ -87,7 +87,7 @@ namespace FluidTools
 						{
 							preview_comp.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 						}
-						preview_comp.GraphProps.text_box._f3677_ = !this._f16c1_.Checked;
+						preview_comp.GraphProps.text_box._f3677_ = !this.checkBoxFixedTextWidth.Checked;
 						preview_comp.GraphProps.text_box._f368e_ = this._f1673_.Checked;
 						if (this._f1673_.Checked)
 						{
@@ -359,7 +359,7 @@ namespace FluidTools
 							{
 								// The hatching is anchored to the preview's position and rotation,
 								// which were parsed above, so those steps must come first.
-								preview_comp.GraphProps.Layers[0]._f37c6_(this._f12cf_.HatchingSettings, preview_comp.GraphProps._f247_, preview_comp.GraphProps._f248_, preview_comp.GraphProps.rotation, 1.0, this._f12d2_.Checked, this._f16ea_.Checked, this._f16ea_.Checked);
+								preview_comp.GraphProps.Layers[0]._f37c6_(this._f12cf_.HatchingSettings, preview_comp.GraphProps._f247_, preview_comp.GraphProps._f248_, preview_comp.GraphProps.rotation, 1.0, this._f12d2_.Checked, this.checkBoxScaleAndRotateHatching.Checked, this.checkBoxScaleAndRotateHatching.Checked);
 							}
 							else
 							{
@@ -432,7 +432,7 @@ namespace FluidTools
 						preview_comp.GraphProps.extent.Width = tb_rect2.Width;
 					}
 					// Connector markers are added only while the connector tab page is present.
-					if (this._f1664_.TabPages.Contains(this._f16b6_))
+					if (this._f1664_.TabPages.Contains(this.tabPageConnectionLabels))
 					{
 						foreach (Control ctrl in this._f16be_.Controls)
 						{
@@ -613,8 +613,8 @@ namespace FluidTools
 				this._f371_.items = new ArrayList();
 				this._f371_._f8d0_ = this._f366_;
 				this._f36c_._f108c_ = (this._f376_._f108c_ = (this._f371_._f108c_ = null));
-				this._f36f_.Checked = (this._f36e_.Checked = false);
-				this._f375_.Checked = (this._f374_.Checked = (this._f373_.Checked = false));
+				this.checkBoxLeft.Checked = (this.checkBoxRight.Checked = false);
+				this.checkBoxCylinderCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = (this.checkBoxSelfAdjustingCushioning.Checked = false));
 				this._f36b_.Checked = true;
 				this._f37d_.Value = 0;
 				FTComponent.ComponentGraphics.LayerInfo[] layers = template_comp.GraphProps.Layers;
@@ -682,7 +682,7 @@ namespace FluidTools
 						}
 						else
 						{
-							this._f36a_.Checked = true;
+							this.radioButtonDoubleActingCylinder.Checked = true;
 						}
 					}
 					if (crc2.name.StartsWith("MC_") && crc2.name.EndsWith("_L"))
@@ -691,22 +691,22 @@ namespace FluidTools
 					}
 					if (crc2.name.StartsWith("SPL_"))
 					{
-						this._f36f_.Checked = true;
+						this.checkBoxLeft.Checked = true;
 					}
 					if (crc2.name.StartsWith("SPR_"))
 					{
-						this._f36e_.Checked = true;
+						this.checkBoxRight.Checked = true;
 					}
 					if (crc2.name.StartsWith("CU_"))
 					{
-						this._f375_.Checked = true;
+						this.checkBoxCylinderCushioning.Checked = true;
 						if (!crc2.name.EndsWith("_1") && !crc2.name.EndsWith("_4"))
 						{
-							this._f374_.Checked = true;
+							this.checkBoxAdjustableCushioning.Checked = true;
 						}
 						if (crc2.name.EndsWith("_4"))
 						{
-							this._f373_.Checked = true;
+							this.checkBoxSelfAdjustingCushioning.Checked = true;
 						}
 					}
 					if (crc2.name.StartsWith("PS_") || crc2.name.StartsWith("PT_"))
@@ -838,11 +838,11 @@ namespace FluidTools
 					this._f37d_.Value = 1;
 				}
 				// The two sub-options are cleared and disabled unless the main option is checked.
-				if (!this._f375_.Checked)
+				if (!this.checkBoxCylinderCushioning.Checked)
 				{
-					this._f373_.Checked = (this._f374_.Checked = false);
+					this.checkBoxSelfAdjustingCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = false);
 				}
-				this._f373_.Enabled = (this._f374_.Enabled = this._f375_.Checked);
+				this.checkBoxSelfAdjustingCushioning.Enabled = (this.checkBoxAdjustableCushioning.Enabled = this.checkBoxCylinderCushioning.Checked);
 				if (this._f36c_._f108c_ == null)
 				{
 					this._f36c_._f108c_ = (FTComponent)this._f36c_.items[0];
@@ -868,7 +868,7 @@ namespace FluidTools
 			// part-way through.
 			if (!this._f240_)
 			{
-				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this._f37d_.Value, this._f37d_.Maximum, this._f36b_.Checked, this._f369_.Checked, this._f36a_.Checked, this._f36f_.Checked, this._f36e_.Checked, this._f375_.Checked, this._f374_.Checked, this._f373_.Checked, this._f36c_._f108c_, this._f376_._f108c_, this._f371_._f108c_);
+				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this._f37d_.Value, this._f37d_.Maximum, this._f36b_.Checked, this._f369_.Checked, this.radioButtonDoubleActingCylinder.Checked, this.checkBoxLeft.Checked, this.checkBoxRight.Checked, this.checkBoxCylinderCushioning.Checked, this.checkBoxAdjustableCushioning.Checked, this.checkBoxSelfAdjustingCushioning.Checked, this._f36c_._f108c_, this._f376_._f108c_, this._f371_._f108c_);
 				try
 				{
 					if (this._f37d_.Maximum > 0)

@@ -45,7 +45,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         if (!DesignationFormatControl.AreFormatsValid)
         {
             DialogResult = DialogResult.None;
-            _f2a77_.SelectedTab = _f2531_;
+            _f2a77_.SelectedTab = tabPagePageDesignation;
             System.Windows.Forms.MessageBox.Show(GalriVia.DesignationFormat._f34ca_, "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
             return;
         }
@@ -142,7 +142,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 // dialog is shown only when the password is new or has changed. It loops until the
                 // two entries match or the user cancels. Cancelling keeps the dialog open and
                 // leaves the password as it was.
-                if (_f2a90_.Checked)
+                if (checkBoxEnableEncryption.Checked)
                 {
                     bool confirmed = false;
                     if (_f422_.Text.Length > 0)
@@ -150,7 +150,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         if (circ.password == null || _f422_.Text != circ.password)
                         {
                             PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
-                            _f2a77_.SelectedTab = _f2a79_;
+                            _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog.ShowDialog() == DialogResult.OK)
                             {
                                 if (retypeDialog.password == _f422_.Text)
@@ -172,7 +172,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         // Checked encryption with an empty password: OK means "go back and enter
                         // one", so the dialog stays open. Cancel goes on without encryption, after
                         // a notice.
-                        _f2a77_.SelectedTab = _f2a79_;
+                        _f2a77_.SelectedTab = tabPageEncryption;
                         if (System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageEnterPassword"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Exclamation) == DialogResult.OK)
                         {
                             DialogResult = DialogResult.None;
@@ -181,7 +181,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageFileNotEncrypted"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     }
                 }
-                else if (_f2a77_.TabPages.Contains(_f2a79_))
+                else if (_f2a77_.TabPages.Contains(tabPageEncryption))
                 {
                     circ.password = null;
                 }
@@ -345,7 +345,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             // The unlink box clears all three database links. Otherwise each combo overrides its
             // own link only when it holds an item of the expected type. The third link is cleared
             // whenever its combo has no string selected.
-            if (_f16d8_.Checked)
+            if (checkBoxInheritFromCircuit.Checked)
             {
                 _f263e_ = null;
                 _f29e7_ = null;
@@ -456,12 +456,12 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 }
                 _f2604_ = _f2617_.Text;
                 _f11b8_ = _f2618_.Checked;
-                _f2a37_ = circ._f2edb_._f2a37_ = _f2ab3_.Checked;
-                if (_f2aa0_.Checked)
+                _f2a37_ = circ._f2edb_._f2a37_ = checkBoxSkipLettersIandO.Checked;
+                if (radioButtonAdoptFromDrawingFrame.Checked)
                 {
                     circ._f2edb_._f347b_ = GalriVia.PageDivisionData._f347a_._ecf_;
                 }
-                else if (_f2a9f_.Checked)
+                else if (radioButtonAdoptFromCurrentPaths.Checked)
                 {
                     circ._f2edb_._f347b_ = GalriVia.PageDivisionData._f347a_._ed0_;
                 }
@@ -488,7 +488,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             _f24f1_(circ.DrawingLayers);
             circ._f2ee7_ = _f2abb_.Checked;
-            circ._f2ee6_ = ((GalriVia.FTCircuit._f2ee5_)(_f2ab8_.Checked ? 1 : 0));
+            circ._f2ee6_ = ((GalriVia.FTCircuit._f2ee5_)(checkBoxViewDisplayLineJump.Checked ? 1 : 0));
             circ._f2dd0_ = _f2ad8_.Checked;
             // _f2dd1_ is written only when _f2dd0_ is off. Otherwise it keeps its previous value.
             if (!circ._f2dd0_)
@@ -578,7 +578,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             _f263e_ = node._f22fb_;
             _f29e7_ = node._f22fc_;
             _f29e8_ = node._f22fd_;
-            if (_f16d8_.Checked)
+            if (checkBoxInheritFromCircuit.Checked)
             {
                 _f263e_ = null;
                 _f29e7_ = null;
@@ -619,7 +619,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 }
                 if (node.Parent == null)
                 {
-                    prj._f4381_ = _f2ac9_.Checked;
+                    prj._f4381_ = checkBoxAllowMultiAttributeTextLines.Checked;
                     // The character from _f2aca_ is taken only when exactly one character is
                     // entered. Any other length keeps the previous character.
                     if (_f2aca_.Text != null && _f2aca_.Text.Length == 1)
@@ -655,12 +655,12 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             {
                 // Archiving is refused, and the box unchecked, when _f43a2_ reports a problem.
                 // Archiving and unarchiving run only when the state actually changes.
-                if (_f251f_.Checked && prj._f43a2_())
+                if (checkBoxDoSaveProjectAsSingleFile.Checked && prj._f43a2_())
                 {
-                    _f251f_.Checked = false;
+                    checkBoxDoSaveProjectAsSingleFile.Checked = false;
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageWarningUnableToArchiveProject"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 }
-                if (_f251f_.Checked)
+                if (checkBoxDoSaveProjectAsSingleFile.Checked)
                 {
                     if (!prj._f1e63_)
                     {
@@ -674,7 +674,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Encryption))
             {
-                if (_f2a90_.Checked)
+                if (checkBoxEnableEncryption.Checked)
                 {
                     bool confirmed2 = false;
                     if (_f422_.Text.Length > 0)
@@ -682,7 +682,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         if (node.password == null || _f422_.Text != node.password)
                         {
                             PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
-                            _f2a77_.SelectedTab = _f2a79_;
+                            _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog2.ShowDialog() == DialogResult.OK)
                             {
                                 if (retypeDialog2.password == _f422_.Text)
@@ -701,7 +701,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     }
                     else
                     {
-                        _f2a77_.SelectedTab = _f2a79_;
+                        _f2a77_.SelectedTab = tabPageEncryption;
                         if (System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageEnterPassword"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Exclamation) == DialogResult.OK)
                         {
                             DialogResult = DialogResult.None;
@@ -710,14 +710,14 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageFileNotEncrypted"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     }
                 }
-                else if (_f2a77_.TabPages.Contains(_f2a79_))
+                else if (_f2a77_.TabPages.Contains(tabPageEncryption))
                 {
                     node.password = null;
                 }
             }
             _f24f1_(node.DrawingLayers);
             node._f2ee7_ = _f2abb_.Checked;
-            node._f2ee6_ = ((GalriVia.FTCircuit._f2ee5_)(_f2ab8_.Checked ? 1 : 0));
+            node._f2ee6_ = ((GalriVia.FTCircuit._f2ee5_)(checkBoxViewDisplayLineJump.Checked ? 1 : 0));
             node._f2dd0_ = _f2ad8_.Checked;
             if (!node._f2dd0_)
             {
@@ -753,7 +753,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         }
         if (circ != null)
         {
-            if (_f2a7c_.Checked)
+            if (radioButtonStandardSize.Checked)
             {
                 // Fixed paper sizes are width by height. Indexes 0 to 5 are given in millimetres,
                 // from 148x210 up to 841x1189. Indexes 6 to 11 are given in inches, from 8.5x11 up
@@ -866,8 +866,8 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     circ._f26b1_.unit = GalriVia.FTUnitLength.Unit_in;
                 }
             }
-            circ._f26b1_._f34b4_ = _f1895_.Checked;
-            circ._f26b1_._f34b5_ = _f2a81_.Checked;
+            circ._f26b1_._f34b4_ = radioButtonPaperOrientationLandscape.Checked;
+            circ._f26b1_._f34b5_ = checkBoxAdoptFromDrawingFrame.Checked;
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.BasicUnitLength))
             {
                 // The scale defaults to 1.0 and is kept at that value for the first option without
@@ -947,9 +947,9 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         }
                     }
                 }
-                // With _f2a89_ checked, the scale is applied through ChangeBasicUnit. Otherwise it is only
+                // With checkBoxRecalculateObjectDimensions checked, the scale is applied through ChangeBasicUnit. Otherwise it is only
                 // stored.
-                if (_f2a89_.Checked)
+                if (checkBoxRecalculateObjectDimensions.Checked)
                 {
                     circ.ChangeBasicUnit(scale, false);
                 }

@@ -47,7 +47,7 @@ namespace FluidTools
 				// Combo index k stands for layer k+1 (FillLayerComboBox leaves layer 0 out).
 				if (_f19b3_.SelectedIndex >= 0)
 					layers._f2e4a_ = _f19b3_.SelectedIndex + 1;
-				layers._f2e4b_ = _f19b6_.Checked;
+				layers._f2e4b_ = radioButtonPreserveObjectLayer.Checked;
 				layers._f2e4c_ = _f2ab4_.Checked;
 				layers.modified = true;
 				_f29e5_ = true;
@@ -143,7 +143,7 @@ namespace FluidTools
 					}
 				}
 				// No own language settings means they come from above.
-				_f16d8_.Checked = (circ != null ? circ._f22fb_ : node._f22fb_) == null && custom == null && (circ != null ? circ._f22fd_ : node._f22fd_) == null && !is_project_root;
+				checkBoxInheritFromCircuit.Checked = (circ != null ? circ._f22fb_ : node._f22fb_) == null && custom == null && (circ != null ? circ._f22fd_ : node._f22fd_) == null && !is_project_root;
 				_f163e_(this, EventArgs.Empty);
 
 			}
@@ -181,7 +181,7 @@ namespace FluidTools
 				}
 				else
 				{
-					RemoveTabPage(_f2531_);
+					RemoveTabPage(tabPagePageDesignation);
 				}
 
 			}
@@ -199,7 +199,7 @@ namespace FluidTools
 				}
 				else
 				{
-					RemoveTabPage(_f253f_);
+					RemoveTabPage(tabPagePageReferences);
 				}
 
 			}
@@ -215,8 +215,8 @@ namespace FluidTools
 					FillLayerComboBox(_f19ba_.Layers);
 					if (layers._f2e4a_ >= 1 && layers._f2e4a_ - 1 < _f19b3_.Items.Count)
 						_f19b3_.SelectedIndex = layers._f2e4a_ - 1;
-					_f19b6_.Checked = layers._f2e4b_;
-					_f19b7_.Checked = !layers._f2e4b_;
+					radioButtonPreserveObjectLayer.Checked = layers._f2e4b_;
+					radioButtonPlaceObjectsOnDefaultLayer.Checked = !layers._f2e4b_;
 					_f2ab4_.Checked = layers._f2e4c_;
 					_f19b1_(this, EventArgs.Empty);
 				}
@@ -229,16 +229,16 @@ namespace FluidTools
 			{
 				// representation: line jumps, several attributes in one text line
 				_f2abb_.Checked = circ != null ? circ._f2ee7_ : node._f2ee7_;
-				_f2ab8_.Checked = (int)(circ != null ? circ._f2ee6_ : node._f2ee6_) != 0;
+				checkBoxViewDisplayLineJump.Checked = (int)(circ != null ? circ._f2ee6_ : node._f2ee6_) != 0;
 				_f2a60_(this, EventArgs.Empty);
 				if (is_project_root && prj != null)
 				{
-					_f2ac9_.Checked = prj._f4381_;
+					checkBoxAllowMultiAttributeTextLines.Checked = prj._f4381_;
 					_f2aca_.Text = prj._f4380_.ToString();
 				}
 				else
 				{
-					_f2ac9_.Enabled = _f2aca_.Enabled = false;
+					checkBoxAllowMultiAttributeTextLines.Enabled = _f2aca_.Enabled = false;
 				}
 				_f2a6a_(this, EventArgs.Empty);
 
@@ -261,12 +261,12 @@ namespace FluidTools
 				// project archive, only for the project itself
 				if (is_project_root && prj != null)
 				{
-					_f251f_.Checked = prj._f1e63_;
+					checkBoxDoSaveProjectAsSingleFile.Checked = prj._f1e63_;
 					_f2a30_(this, EventArgs.Empty);
 				}
 				else
 				{
-					RemoveTabPage(_f2a7e_);
+					RemoveTabPage(tabPageFileArchiving);
 				}
 
 			}
@@ -279,13 +279,13 @@ namespace FluidTools
 				if (SharedResources._f3369_(SharedResources._f3363_.Encryption))
 				{
 					string password = circ != null ? circ.password : node.password;
-					_f2a90_.Checked = password != null;
+					checkBoxEnableEncryption.Checked = password != null;
 					_f422_.Text = password ?? "";
 					_f2a32_(this, EventArgs.Empty);
 				}
 				else
 				{
-					RemoveTabPage(_f2a79_);
+					RemoveTabPage(tabPageEncryption);
 				}
 
 			}
@@ -303,7 +303,7 @@ namespace FluidTools
 				}
 				else
 				{
-					RemoveTabPage(_f2a82_);
+					RemoveTabPage(tabPageBasicUnitLength);
 				}
 
 			}
@@ -316,9 +316,9 @@ namespace FluidTools
 				{
 					// paper size and orientation
 					PageSettings paper = circ._f26b1_;
-					_f1895_.Checked = paper._f34b4_;
-					_f1894_.Checked = !paper._f34b4_;
-					_f2a81_.Checked = paper._f34b5_;
+					radioButtonPaperOrientationLandscape.Checked = paper._f34b4_;
+					radioButtonPaperOrientationPortrait.Checked = !paper._f34b4_;
+					checkBoxAdoptFromDrawingFrame.Checked = paper._f34b5_;
 					int standard = -1;
 					for (int i = 0; i < StandardPaperSizes.GetLength(0); i++)
 					{
@@ -330,7 +330,7 @@ namespace FluidTools
 					_f1890_.Text = paper._f1da9_.ToString(_f138_);
 					_f188f_.Text = paper._f34b3_.ToString(_f138_);
 					_f1892_.SelectedIndex = standard >= 0 ? standard : 1;
-					_f2a7c_.Checked = standard >= 0;
+					radioButtonStandardSize.Checked = standard >= 0;
 					_f2a7b_.Checked = standard < 0;
 					_f2a17_(this, EventArgs.Empty);
 
@@ -353,13 +353,13 @@ namespace FluidTools
 					}
 					else
 					{
-						RemoveTabPage(_f2a96_);
+						RemoveTabPage(tabPagePageDividerProps);
 					}
 				}
 				else
 				{
 					RemoveTabPage(_f2a7a_);
-					RemoveTabPage(_f2a96_);
+					RemoveTabPage(tabPagePageDividerProps);
 				}
 
 			}
@@ -371,10 +371,10 @@ namespace FluidTools
 				// the simulation pages belong to the simulation program
 				if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
 				{
-					RemoveTabPage(_f2559_);
-					RemoveTabPage(_f2563_);
-					RemoveTabPage(_f2a9a_);
-					RemoveTabPage(_f2568_);
+					RemoveTabPage(tabPageOptionsSimulation);
+					RemoveTabPage(tabPagePageOptionsGrafcet);
+					RemoveTabPage(tabPagePhysicalEnvironmentParameters);
+					RemoveTabPage(tabPageFluidProperties);
 				}
 
 				_f17f2_(this, EventArgs.Empty);
@@ -392,9 +392,9 @@ namespace FluidTools
 					case DialogTab.TabPaperSize: page = _f2a7a_; break;
 					case DialogTab.TabDrawingFrame: page = _f2a9d_; break;
 					case DialogTab.TabLanguage: page = _f2519_; break;
-					case DialogTab.TabRepresentation: page = _f2ab7_; break;
-					case DialogTab.TabPageDivider: page = _f2a96_; break;
-					case DialogTab.TabDesignationFormat: page = _f2531_; break;
+					case DialogTab.TabRepresentation: page = tabPagePartsListAppearance; break;
+					case DialogTab.TabPageDivider: page = tabPagePageDividerProps; break;
+					case DialogTab.TabDesignationFormat: page = tabPagePageDesignation; break;
 					case DialogTab.TabDrawingLayers: page = _f2574_; break;
 					case DialogTab._e81_: page = _f2a78_; break;
 				}
@@ -453,9 +453,9 @@ namespace FluidTools
 			{
 				TabPage page = _f2a77_.SelectedTab;
 				string topic = circ != null ? "dialog-page-props" : "dialog-project-props";
-				if (page == _f2a96_) topic = "dialog-page-dividers";
+				if (page == tabPagePageDividerProps) topic = "dialog-page-dividers";
 				else if (page == _f2a9d_) topic = "dialog-drawing-frame";
-				else if (page == _f2531_) topic = "dialog-designation-format";
+				else if (page == tabPagePageDesignation) topic = "dialog-designation-format";
 				else if (page == _f2574_) topic = "dialog-drawing-layers";
 				SharedResources.OpenHelp(this, topic);
 			}
@@ -481,10 +481,10 @@ namespace FluidTools
 		{
 			try
 			{
-				TabPage[] extra = { _f2559_, _f2563_, _f2a9a_, _f2568_, _f2acd_, _f49e_ };
+				TabPage[] extra = { tabPageOptionsSimulation, tabPagePageOptionsGrafcet, tabPagePhysicalEnvironmentParameters, tabPageFluidProperties, tabPagePageOPCDDEConnection, tabPagePageOPCVariables };
 				foreach (TabPage page in extra)
 				{
-					if (_f17fd_.Checked)
+					if (checkBoxShowAllSettings.Checked)
 					{
 						if (extra_pages.Contains(page) && !_f2a77_.TabPages.Contains(page))
 						{
@@ -574,9 +574,9 @@ namespace FluidTools
 		{
 			try
 			{
-				bool own = !_f2a81_.Checked;
-				_f2a7b_.Enabled = _f2a7c_.Enabled = own;
-				_f1892_.Enabled = own && _f2a7c_.Checked;
+				bool own = !checkBoxAdoptFromDrawingFrame.Checked;
+				_f2a7b_.Enabled = radioButtonStandardSize.Enabled = own;
+				_f1892_.Enabled = own && radioButtonStandardSize.Checked;
 				_f1890_.Enabled = _f188f_.Enabled = _f3a1_.Enabled = own && _f2a7b_.Checked;
 				_f26f_.Enabled = own;
 				OnSymbolSizeChanged();
@@ -617,7 +617,7 @@ namespace FluidTools
 		/// <summary>Layer choice: the default layer is only used when objects are placed on it.</summary>
 		private void _f19b0_(object sender, EventArgs e)
 		{
-			_f19b3_.Enabled = _f19b7_.Checked && !_f2ab4_.Checked;
+			_f19b3_.Enabled = radioButtonPlaceObjectsOnDefaultLayer.Checked && !_f2ab4_.Checked;
 		}
 
 		private void _f19b1_(object sender, EventArgs e)
@@ -630,7 +630,7 @@ namespace FluidTools
 		{
 			try
 			{
-				bool own = !_f16d8_.Checked;
+				bool own = !checkBoxInheritFromCircuit.Checked;
 				_f2673_.Enabled = _f2537_.Enabled = own;
 				_f16d9_.Enabled = own && _f16d9_.Items.Count > 0;
 			}
@@ -708,7 +708,7 @@ namespace FluidTools
 		/// <summary>Several attributes in one text line: the separator is only chosen when it is allowed.</summary>
 		private void _f2a6a_(object sender, EventArgs e)
 		{
-			_f2aca_.Enabled = _f2ac9_.Enabled && _f2ac9_.Checked;
+			_f2aca_.Enabled = checkBoxAllowMultiAttributeTextLines.Enabled && checkBoxAllowMultiAttributeTextLines.Checked;
 		}
 
 		/// <summary>The representation page's "project properties": the properties of the project the element belongs to.</summary>
@@ -793,7 +793,7 @@ namespace FluidTools
 		private void _f2a6e_(object sender, EventArgs e)
 		{
 			bool own = !_f2ad2_.Checked;
-			_f2ad3_.Enabled = _f2acf_.Enabled = _f2ace_.Enabled = own;
+			_f2ad3_.Enabled = checkBoxVerboseOPCNodeIDs.Enabled = _f2ace_.Enabled = own;
 		}
 
 		/// <summary>OPC/DDE connection: copied from the program options (only the inherit switch is taken back).</summary>
@@ -819,7 +819,7 @@ namespace FluidTools
 		private void _f2a13_(object sender, EventArgs e)
 		{
 			bool own = !_f2a75_.Checked;
-			_f2833_.Enabled = _f2832_.Enabled = _f2a76_.Enabled = _f283a_.Enabled = _f2835_.Enabled = own;
+			_f2833_.Enabled = _f2832_.Enabled = ButtonPick.Enabled = ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = own;
 			_f2a0f_(sender, e);
 		}
 
@@ -829,8 +829,8 @@ namespace FluidTools
 			try
 			{
 				bool has_file = !string.IsNullOrEmpty(_f2833_.Text);
-				_f283a_.Enabled = _f2835_.Enabled = _f2833_.Enabled && has_file;
-				_f2a74_.Enabled = has_file;
+				ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = _f2833_.Enabled && has_file;
+				ButtonReloadDrawingFrameAttributes.Enabled = has_file;
 				_f2830_.Image = null;
 				if (has_file && File.Exists(_f2833_.Text) && _f2830_.Width > 0 && _f2830_.Height > 0)
 					_f2830_.Image = xml._f3c82_(_f2833_.Text, _f2830_.Width, _f2830_.Height);

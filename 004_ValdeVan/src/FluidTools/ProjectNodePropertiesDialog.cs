@@ -226,9 +226,9 @@ namespace FluidTools
 		private System.Windows.Forms.TabPage tabPage18;
 		private CompCtrls._c44_ componentControl;
 		public System.Windows.Forms.RadioButton radioButton16 { get { return _f2a8e_; } }
-		public System.Windows.Forms.CheckBox checkBox24 { get { return _f2ac5_; } }
-		public System.Windows.Forms.CheckBox checkBox25 { get { return _f2ac6_; } }
-		public System.Windows.Forms.CheckBox checkBox26 { get { return _f2ac7_; } }
+		public System.Windows.Forms.CheckBox checkBox24 { get { return checkBoxStartDigitalPortNumberingWith1; } }
+		public System.Windows.Forms.CheckBox checkBox25 { get { return checkBoxStartEasyPortDigitalPortNumberingWith1; } }
+		public System.Windows.Forms.CheckBox checkBox26 { get { return checkBoxStartEasyPortAnalogPortNumberingWith1; } }
 		public System.Windows.Forms.RadioButton radioButton17 { get { return _f2a8f_; } }
 		private System.Windows.Forms.Label label19;
 		private System.Windows.Forms.CheckBox checkBox27;
