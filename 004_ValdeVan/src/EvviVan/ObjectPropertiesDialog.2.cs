@@ -23,7 +23,7 @@ namespace FluidTools
 				}
 
 				// 11. Show the updated cables
-				_f250_(CA);
+				RenderPreview(CA);
 
 			}
 			catch {

@@ -489,7 +489,7 @@ namespace FluidTools
 
 			checkBoxDominantSignal.Enabled = IsDomeAllowed();
 
-			_f250_(c_clone);
+			RenderPreview(c_clone);
 		}
 
 		private void OnOptionChanged(object sender, System.EventArgs e)

@@ -606,7 +606,7 @@ namespace FluidTools {
             catch { }
         }
 
-        private void _f163d_(Object sender, System.EventArgs e)
+        private void checkBoxDoNotUseForLineDesignation_CheckedChanged(Object sender, System.EventArgs e)
         {
             if (_f240_)
                 return;
@@ -739,7 +739,7 @@ namespace FluidTools {
             };
         }
 
-        private void _f163e_(Object sender, System.EventArgs e)
+        private void checkBoxInheritFromCircuit_CheckedChanged(Object sender, System.EventArgs e)
         {
             try
             {
@@ -775,7 +775,7 @@ namespace FluidTools {
                     this.Close();
                     return;
                 };
-                _f250_(c);
+                RenderPreview(c);
             }
             catch { }
         }
@@ -899,7 +899,7 @@ namespace FluidTools {
                 GalriVia.SharedResources.OpenHelp(this, "dlg-tab-label-representation");
         }
 
-        private void _f165d_(Object sender, System.EventArgs e)
+        private void checkBoxScaleAndRotateHatching_CheckedChanged(Object sender, System.EventArgs e)
         {
             var c = circ.FindComponent(this._f23d_);
             if (c == null)
@@ -907,7 +907,7 @@ namespace FluidTools {
                 this.Close();
                 return;
             };
-            _f250_(c);
+            RenderPreview(c);
         }
 
         private void _f165e_(Object sender, System.Windows.Forms.KeyPressEventArgs e)
@@ -1027,7 +1027,7 @@ namespace FluidTools {
                 this.Close();
                 return;
             };
-            _f250_(c);
+            RenderPreview(c);
         }
 
         protected override void Dispose(bool disposing)

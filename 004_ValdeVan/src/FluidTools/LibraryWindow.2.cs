@@ -62,7 +62,7 @@ namespace FluidTools
 			catch { }
 		}
 
-		void _f1470_(object sender, EventArgs e)
+		void MenuItemShowDefaultDesignation_Click(object sender, EventArgs e)
 		{
 			MenuItemShowDefaultDesignation.Checked = !MenuItemShowDefaultDesignation.Checked;
 			ParentWnd._f1aa9_._f259d_ = MenuItemShowDefaultDesignation.Checked;
@@ -268,11 +268,11 @@ namespace FluidTools
 		{
 		}
 
-		void _f147a_(object sender, EventArgs e)
+		void MenuItemImport_Click(object sender, EventArgs e)
 		{
 		}
 
-		void _f147b_(object sender, EventArgs e)
+		void MenuItemExport_Click(object sender, EventArgs e)
 		{
 		}
 
@@ -454,7 +454,7 @@ namespace FluidTools
 			_f1484_();
 		}
 
-		void _f148d_(object sender, EventArgs e)
+		void checkBoxFuzzySearch_CheckedChanged(object sender, EventArgs e)
 		{
 			_f1484_();
 		}
@@ -579,7 +579,7 @@ namespace FluidTools
 			Update();
 		}
 
-		void _f149a_(object sender, EventArgs e)
+		void MenuItemSave_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -598,7 +598,7 @@ namespace FluidTools
 			_f1367_(false);
 		}
 
-		void _f149d_(object sender, EventArgs e)
+		void checkBoxMatchWholeWord_CheckedChanged(object sender, EventArgs e)
 		{
 			_f1484_();
 		}

@@ -152,7 +152,7 @@ namespace FluidTools
 			MenuItemSave.Name = "_f14d1_";
 			MenuItemSave.Size = new Size(220, 22);
 			MenuItemSave.Text = "~ButtonSave";
-			MenuItemSave.Click += _f149a_;
+			MenuItemSave.Click += MenuItemSave_Click;
 			//
 			// _f14b7_
 			//
@@ -255,14 +255,14 @@ namespace FluidTools
 			MenuItemComponentDescription.Name = "_f14bd_";
 			MenuItemComponentDescription.Size = new System.Drawing.Size(276, 22);
 			MenuItemComponentDescription.Text = "~MenuItemComponentDescription";
-			MenuItemComponentDescription.Click += _f1469_;
+			MenuItemComponentDescription.Click += MenuItemComponentDescription_Click;
 			//
 			// MenuItemOpenTargetPage
 			//
 			MenuItemOpenTargetPage.Name = "_f14b9_";
 			MenuItemOpenTargetPage.Size = new System.Drawing.Size(276, 22);
 			MenuItemOpenTargetPage.Text = "~ButtonOpenTargetPage";
-			MenuItemOpenTargetPage.Click += _f142d_;
+			MenuItemOpenTargetPage.Click += MenuItemOpenTargetPage_Click;
 			//
 			// _f14ba_
 			//
@@ -281,28 +281,28 @@ namespace FluidTools
 			MenuItemSymbolSizeLarge.Name = "_f14b2_";
 			MenuItemSymbolSizeLarge.Size = new System.Drawing.Size(242, 22);
 			MenuItemSymbolSizeLarge.Text = "~MenuItemSymbolSizeLarge";
-			MenuItemSymbolSizeLarge.Click += _f145c_;
+			MenuItemSymbolSizeLarge.Click += MenuItemSymbolSizeLarge_Click;
 			//
 			// MenuItemSymbolSizeMedium
 			//
 			MenuItemSymbolSizeMedium.Name = "_f14b3_";
 			MenuItemSymbolSizeMedium.Size = new System.Drawing.Size(242, 22);
 			MenuItemSymbolSizeMedium.Text = "~MenuItemSymbolSizeMedium";
-			MenuItemSymbolSizeMedium.Click += _f145d_;
+			MenuItemSymbolSizeMedium.Click += MenuItemSymbolSizeMedium_Click;
 			//
 			// MenuItemSymbolSizeSmall
 			//
 			MenuItemSymbolSizeSmall.Name = "_f14b4_";
 			MenuItemSymbolSizeSmall.Size = new System.Drawing.Size(242, 22);
 			MenuItemSymbolSizeSmall.Text = "~MenuItemSymbolSizeSmall";
-			MenuItemSymbolSizeSmall.Click += _f145e_;
+			MenuItemSymbolSizeSmall.Click += MenuItemSymbolSizeSmall_Click;
 			//
 			// MenuItemShowSymbols
 			//
 			MenuItemShowSymbols.Name = "_f14b8_";
 			MenuItemShowSymbols.Size = new System.Drawing.Size(276, 22);
 			MenuItemShowSymbols.Text = "~MenuItemShowSymbols";
-			MenuItemShowSymbols.Click += _f1465_;
+			MenuItemShowSymbols.Click += MenuItemShowSymbols_Click;
 			//
 			// MenuItemShowAllSymbols
 			//
@@ -316,7 +316,7 @@ namespace FluidTools
 			MenuItemShowDefaultDesignation.Name = "_f14be_";
 			MenuItemShowDefaultDesignation.Size = new System.Drawing.Size(276, 22);
 			MenuItemShowDefaultDesignation.Text = "~OptionShowDefaultDesignation";
-			MenuItemShowDefaultDesignation.Click += _f1470_;
+			MenuItemShowDefaultDesignation.Click += MenuItemShowDefaultDesignation_Click;
 			//
 			// _f14ab_
 			//
@@ -353,14 +353,14 @@ namespace FluidTools
 			MenuItemImport.Name = "_f14c3_";
 			MenuItemImport.Size = new System.Drawing.Size(276, 22);
 			MenuItemImport.Text = "~ButtonImport";
-			MenuItemImport.Click += _f147a_;
+			MenuItemImport.Click += MenuItemImport_Click;
 			//
 			// MenuItemExport
 			//
 			MenuItemExport.Name = "_f14c4_";
 			MenuItemExport.Size = new System.Drawing.Size(276, 22);
 			MenuItemExport.Text = "~ButtonExport";
-			MenuItemExport.Click += _f147b_;
+			MenuItemExport.Click += MenuItemExport_Click;
 			//
 			// _f14c5_
 			//
@@ -393,21 +393,21 @@ namespace FluidTools
 			MenuItemCreateNewSubFolder.Name = "_f14ad_";
 			MenuItemCreateNewSubFolder.Size = new System.Drawing.Size(276, 22);
 			MenuItemCreateNewSubFolder.Text = "~MenuItemCreateNewSubFolder";
-			MenuItemCreateNewSubFolder.Click += _f1448_;
+			MenuItemCreateNewSubFolder.Click += MenuItemCreateNewSubFolder_Click;
 			//
 			// MenuItemRemoveSubFolder
 			//
 			MenuItemRemoveSubFolder.Name = "_f14ae_";
 			MenuItemRemoveSubFolder.Size = new System.Drawing.Size(276, 22);
 			MenuItemRemoveSubFolder.Text = "~MenuItemRemoveSubFolder";
-			MenuItemRemoveSubFolder.Click += _f144a_;
+			MenuItemRemoveSubFolder.Click += MenuItemRemoveSubFolder_Click;
 			//
 			// MenuItemRenameSubFolder
 			//
 			MenuItemRenameSubFolder.Name = "_f14b0_";
 			MenuItemRenameSubFolder.Size = new System.Drawing.Size(276, 22);
 			MenuItemRenameSubFolder.Text = "~MenuItemRenameSubFolder";
-			MenuItemRenameSubFolder.Click += _f1453_;
+			MenuItemRenameSubFolder.Click += MenuItemRenameSubFolder_Click;
 			//
 			// _f14a7_
 			//
@@ -419,14 +419,14 @@ namespace FluidTools
 			MenuItemExpandAllTreeViewNodes.Name = "_f14a8_";
 			MenuItemExpandAllTreeViewNodes.Size = new System.Drawing.Size(276, 22);
 			MenuItemExpandAllTreeViewNodes.Text = "~MenuItemExpandAllTreeViewNodes";
-			MenuItemExpandAllTreeViewNodes.Click += _f143f_;
+			MenuItemExpandAllTreeViewNodes.Click += MenuItemExpandAllTreeViewNodes_Click;
 			//
 			// MenuItemCollapseAllTreeViewNodes
 			//
 			MenuItemCollapseAllTreeViewNodes.Name = "_f14a9_";
 			MenuItemCollapseAllTreeViewNodes.Size = new System.Drawing.Size(276, 22);
 			MenuItemCollapseAllTreeViewNodes.Text = "~MenuItemCollapseAllTreeViewNodes";
-			MenuItemCollapseAllTreeViewNodes.Click += _f1440_;
+			MenuItemCollapseAllTreeViewNodes.Click += MenuItemCollapseAllTreeViewNodes_Click;
 			//
 			// _f14bc_
 			//
@@ -438,7 +438,7 @@ namespace FluidTools
 			MenuItemWindowAlwaysOnTop.Name = "_f14bb_";
 			MenuItemWindowAlwaysOnTop.Size = new System.Drawing.Size(276, 22);
 			MenuItemWindowAlwaysOnTop.Text = "~OptionWindowAlwaysOnTop";
-			MenuItemWindowAlwaysOnTop.Click += _f1468_;
+			MenuItemWindowAlwaysOnTop.Click += MenuItemWindowAlwaysOnTop_Click;
 			//
 			// _f3cd_
 			//
@@ -491,7 +491,7 @@ namespace FluidTools
 			checkBoxFuzzySearch.TabIndex = 2;
 			checkBoxFuzzySearch.Text = "~LabelFuzzySearch";
 			checkBoxFuzzySearch.UseVisualStyleBackColor = true;
-			checkBoxFuzzySearch.CheckedChanged += _f148d_;
+			checkBoxFuzzySearch.CheckedChanged += checkBoxFuzzySearch_CheckedChanged;
 			//
 			// _f14c9_
 			//
@@ -539,7 +539,7 @@ namespace FluidTools
 			checkBoxMatchWholeWord.TabIndex = 5;
 			checkBoxMatchWholeWord.Text = "~OptionMatchWholeWord";
 			checkBoxMatchWholeWord.UseVisualStyleBackColor = true;
-			checkBoxMatchWholeWord.CheckedChanged += _f149d_;
+			checkBoxMatchWholeWord.CheckedChanged += checkBoxMatchWholeWord_CheckedChanged;
 			//
 			// _f14ca_
 			//

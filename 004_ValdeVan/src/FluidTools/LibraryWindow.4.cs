@@ -772,7 +772,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Edits the description (tooltip text) of the selected symbol.</summary>
-		private void _f1469_(object sender, EventArgs e)
+		private void MenuItemComponentDescription_Click(object sender, EventArgs e)
 		{
 			if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
 				return;
@@ -785,7 +785,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Opens the page that the selected connector symbol of an object list refers to.</summary>
-		private void _f142d_(object sender, EventArgs e)
+		private void MenuItemOpenTargetPage_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -812,12 +812,12 @@ namespace FluidTools
 			LayoutLibrary();
 		}
 
-		private void _f145c_(object sender, EventArgs e) { SetTileSize(96); }
-		private void _f145d_(object sender, EventArgs e) { SetTileSize(64); }
-		private void _f145e_(object sender, EventArgs e) { SetTileSize(40); }
+		private void MenuItemSymbolSizeLarge_Click(object sender, EventArgs e) { SetTileSize(96); }
+		private void MenuItemSymbolSizeMedium_Click(object sender, EventArgs e) { SetTileSize(64); }
+		private void MenuItemSymbolSizeSmall_Click(object sender, EventArgs e) { SetTileSize(40); }
 
 		/// <summary>Shows or hides the selected symbols (or the folder under the mouse).</summary>
-		private void _f1465_(object sender, EventArgs e)
+		private void MenuItemShowSymbols_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null)
 				return;
@@ -883,7 +883,7 @@ namespace FluidTools
 			LayoutLibrary();
 		}
 
-		private void _f1448_(object sender, EventArgs e)
+		private void MenuItemCreateNewSubFolder_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null || _f12e9_._f14_)
 				return;
@@ -921,7 +921,7 @@ namespace FluidTools
 			_f12e9_._f2f49_ = true;
 		}
 
-		private void _f144a_(object sender, EventArgs e)
+		private void MenuItemRemoveSubFolder_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null || _f12e9_._f14_ || _f1373_ == null || _f1373_.Parent == null)
 				return;
@@ -931,7 +931,7 @@ namespace FluidTools
 			LayoutLibrary();
 		}
 
-		private void _f1453_(object sender, EventArgs e)
+		private void MenuItemRenameSubFolder_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null || _f12e9_._f14_ || _f1373_ == null)
 				return;
@@ -943,7 +943,7 @@ namespace FluidTools
 			_f3cd_.Invalidate();
 		}
 
-		private void _f143f_(object sender, EventArgs e)
+		private void MenuItemExpandAllTreeViewNodes_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null)
 				return;
@@ -951,7 +951,7 @@ namespace FluidTools
 			LayoutLibrary();
 		}
 
-		private void _f1440_(object sender, EventArgs e)
+		private void MenuItemCollapseAllTreeViewNodes_Click(object sender, EventArgs e)
 		{
 			if (_f12e9_ == null)
 				return;
@@ -960,7 +960,7 @@ namespace FluidTools
 			LayoutLibrary();
 		}
 
-		private void _f1468_(object sender, EventArgs e)
+		private void MenuItemWindowAlwaysOnTop_Click(object sender, EventArgs e)
 		{
 			TopMost = !TopMost;
 			MenuItemWindowAlwaysOnTop.Checked = TopMost;

@@ -1663,7 +1663,7 @@ namespace FluidTools
                         dataGridViewUserAttributes.Rows.Clear();
                         SetupDialog(false);
                     }
-                    _f250_(component);
+                    RenderPreview(component);
                 }
             }
             catch

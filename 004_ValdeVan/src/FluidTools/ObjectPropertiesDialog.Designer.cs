@@ -658,7 +658,7 @@ namespace FluidTools
             this.checkBoxDoNotUseForLineDesignation.TabIndex = 6;
             this.checkBoxDoNotUseForLineDesignation.Text = "~OptionDoNotUseForLineDesignation";
             this.checkBoxDoNotUseForLineDesignation.UseVisualStyleBackColor = true;
-            this.checkBoxDoNotUseForLineDesignation.CheckedChanged += new System.EventHandler(this._f163d_);
+            this.checkBoxDoNotUseForLineDesignation.CheckedChanged += new System.EventHandler(this.checkBoxDoNotUseForLineDesignation_CheckedChanged);
             // 
             // _f16bf_
             // 
@@ -847,7 +847,7 @@ namespace FluidTools
             this.checkBoxInheritFromCircuit.TabIndex = 5;
             this.checkBoxInheritFromCircuit.Text = "~OptionInheritFromCircuit";
             this.checkBoxInheritFromCircuit.UseVisualStyleBackColor = true;
-            this.checkBoxInheritFromCircuit.CheckedChanged += new System.EventHandler(this._f163e_);
+            this.checkBoxInheritFromCircuit.CheckedChanged += new System.EventHandler(this.checkBoxInheritFromCircuit_CheckedChanged);
             // 
             // _f16d9_
             // 
@@ -867,7 +867,7 @@ namespace FluidTools
             this.ButtonShowTranslationTable.TabIndex = 15;
             this.ButtonShowTranslationTable.Text = "~ButtonShowTranslationTable";
             this.ButtonShowTranslationTable.UseVisualStyleBackColor = true;
-            this.ButtonShowTranslationTable.Click += new System.EventHandler(this._f1635_);
+            this.ButtonShowTranslationTable.Click += new System.EventHandler(this.ButtonShowTranslationTable_Click);
             // 
             // _f16c3_
             // 
@@ -967,7 +967,7 @@ namespace FluidTools
             this.ButtonLaunchCharacterMap.TabIndex = 11;
             this.ButtonLaunchCharacterMap.Text = "~ButtonLaunchCharacterMap";
             this.ButtonLaunchCharacterMap.UseVisualStyleBackColor = true;
-            this.ButtonLaunchCharacterMap.Click += new System.EventHandler(this._f1603_);
+            this.ButtonLaunchCharacterMap.Click += new System.EventHandler(this.ButtonLaunchCharacterMap_Click);
             // 
             // _f1673_
             // 
@@ -1655,7 +1655,7 @@ namespace FluidTools
             this.checkBoxScaleAndRotateHatching.TabIndex = 1;
             this.checkBoxScaleAndRotateHatching.Text = "~OptionScaleAndRotateHatching";
             this.checkBoxScaleAndRotateHatching.UseVisualStyleBackColor = true;
-            this.checkBoxScaleAndRotateHatching.CheckedChanged += new System.EventHandler(this._f165d_);
+            this.checkBoxScaleAndRotateHatching.CheckedChanged += new System.EventHandler(this.checkBoxScaleAndRotateHatching_CheckedChanged);
             // 
             // _f12cf_
             // 
@@ -2813,8 +2813,8 @@ namespace FluidTools
             this.checkBoxDominantSignal.TabIndex = 0;
             this.checkBoxDominantSignal.Text = "~OptionDominantSignal";
             this.checkBoxDominantSignal.UseVisualStyleBackColor = true;
-            this.checkBoxDominantSignal.CheckedChanged += new System.EventHandler(this._f91c_);
-            this.checkBoxDominantSignal.EnabledChanged += new System.EventHandler(this._f91d_);
+            this.checkBoxDominantSignal.CheckedChanged += new System.EventHandler(this.checkBoxDominantSignal_CheckedChanged);
+            this.checkBoxDominantSignal.EnabledChanged += new System.EventHandler(this.checkBoxDominantSignal_EnabledChanged);
             // 
             // _f942_
             // 
@@ -3078,7 +3078,7 @@ namespace FluidTools
             this.checkBoxCylinderCushioning.TabIndex = 1;
             this.checkBoxCylinderCushioning.Text = "~OptionCylinderCushioning";
             this.checkBoxCylinderCushioning.UseVisualStyleBackColor = true;
-            this.checkBoxCylinderCushioning.CheckedChanged += new System.EventHandler(this._f364_);
+            this.checkBoxCylinderCushioning.CheckedChanged += new System.EventHandler(this.checkBoxCylinderCushioning_CheckedChanged);
             // 
             // _f376_
             // 

@@ -66,7 +66,7 @@ namespace FluidTools
 				SetupCoordinateLabels(c);
 			});
 			_f240_ = false;
-			_f250_(c);
+			RenderPreview(c);
 			SharedResources._f3474_("SetupDialog end", false);
 			return true;
 		}
@@ -343,10 +343,10 @@ namespace FluidTools
 			_f249_.Stop();
 			FTComponent c = circ.FindComponent(_f23d_);
 			if (c == null) { Close(); return; }
-			_f250_(c);
+			RenderPreview(c);
 		}
 
-		private void UpdateExamplePreview(FTComponent c) { _f250_(c); }
+		private void UpdateExamplePreview(FTComponent c) { RenderPreview(c); }
 
 		/// <summary>A user attribute row was deleted: the preview follows (texts may show the attribute).</summary>
 		private void _f160c_() { RequestPreview(); }
@@ -462,7 +462,7 @@ namespace FluidTools
 		private void _f1604_(object sender, EventArgs e) { InsertCharacter("\u00d8"); }
 
 		/// <summary>The system's character map, for characters not offered by the buttons.</summary>
-		private void _f1603_(object sender, EventArgs e)
+		private void ButtonLaunchCharacterMap_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -532,7 +532,7 @@ namespace FluidTools
 
 		private void _f2ff_(object sender, EventArgs e) { buttonAppendAttribute_Click(sender, e); }
 		private void _f1633_(object sender, EventArgs e) { buttonAppendSymbol_Click(sender, e); }
-		private void _f1635_(object sender, EventArgs e) { toolStripButtonShowTranslationTable_Click(sender, e); }
+		private void ButtonShowTranslationTable_Click(object sender, EventArgs e) { toolStripButtonShowTranslationTable_Click(sender, e); }
 		private void _f1622_(object sender, EventArgs e) { buttonSourceRefComp_Click(sender, e); }
 		private void _f1621_(object sender, EventArgs e) { buttonSourceConnector_Click(sender, e); }
 		private void _f1623_(object sender, EventArgs e) { buttonSourceName_Click(sender, e); }
@@ -782,14 +782,14 @@ namespace FluidTools
 		private void _f919_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
 
 		/// <summary>Dominant signal: the side is chosen only with it.</summary>
-		private void _f91c_(object sender, EventArgs e)
+		private void checkBoxDominantSignal_CheckedChanged(object sender, EventArgs e)
 		{
 			radioButtonLeft.Enabled = radioButtonRight.Enabled = checkBoxDominantSignal.Checked;
 			if (!checkBoxDominantSignal.Checked) radioButtonLeft.Checked = radioButtonRight.Checked = false;
 			RefreshPreview();
 		}
 
-		private void _f91d_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxDominantSignal_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
 
 		// ---- configurable cylinder ----
 
@@ -804,11 +804,11 @@ namespace FluidTools
 			clone.GraphProps.rotation = 0;
 			clone.GraphProps._f247_ = clone.GraphProps._f248_ = 1;
 			AssembleCylinder(clone, false);
-			_f250_(clone);
+			RenderPreview(clone);
 		}
 
 		/// <summary>Cushioning: its two kinds are chosen only with it.</summary>
-		private void _f364_(object sender, EventArgs e)
+		private void checkBoxCylinderCushioning_CheckedChanged(object sender, EventArgs e)
 		{
 			if (!checkBoxCylinderCushioning.Checked) checkBoxSelfAdjustingCushioning.Checked = checkBoxAdjustableCushioning.Checked = false;
 			checkBoxSelfAdjustingCushioning.Enabled = checkBoxAdjustableCushioning.Enabled = checkBoxCylinderCushioning.Checked;

@@ -13,7 +13,7 @@ namespace FluidTools
 		/// Renders the preview from a clone, so nothing typed into the dialog reaches c here. Every
 		/// failure is swallowed and the preview box keeps its previous image.
 		/// </summary>
-		private void _f250_(FTComponent c)
+		private void RenderPreview(FTComponent c)
 		{
 			using (Graphics g = this.PreviewBox.CreateGraphics())
 			{

@@ -359,7 +359,7 @@ namespace FluidTools {
             ButtonPick.TabIndex = 1;
             ButtonPick.Text = "~ButtonPick";
             ButtonPick.UseVisualStyleBackColor = true;
-            ButtonPick.Click += new EventHandler(_f2a15_);
+            ButtonPick.Click += new EventHandler(ButtonPick_Click);
             _f2a75_.AutoSize = true;
             _f2a75_.Location = new Point(3, 6);
             _f2a75_.Name = "_f2a75_";
@@ -374,14 +374,14 @@ namespace FluidTools {
             ButtonRemoveLocalDrawingFrame.TabIndex = 5;
             ButtonRemoveLocalDrawingFrame.Text = "~ButtonRemoveLocalDrawingFrame";
             ButtonRemoveLocalDrawingFrame.UseVisualStyleBackColor = true;
-            ButtonRemoveLocalDrawingFrame.Click += new EventHandler(_f2827_);
+            ButtonRemoveLocalDrawingFrame.Click += new EventHandler(ButtonRemoveLocalDrawingFrame_Click);
             ButtonReloadDrawingFrameAttributes.Location = new Point(207, 167);
             ButtonReloadDrawingFrameAttributes.Name = "_f2a74_";
             ButtonReloadDrawingFrameAttributes.Size = new Size(237, 23);
             ButtonReloadDrawingFrameAttributes.TabIndex = 6;
             ButtonReloadDrawingFrameAttributes.Text = "~ButtonReloadDrawingFrameAttributes";
             ButtonReloadDrawingFrameAttributes.UseVisualStyleBackColor = true;
-            ButtonReloadDrawingFrameAttributes.Click += new EventHandler(_f2a11_);
+            ButtonReloadDrawingFrameAttributes.Click += new EventHandler(ButtonReloadDrawingFrameAttributes_Click);
             // properties group
             _f2a73_.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             _f2a73_.Controls.Add(_f2a94_);
@@ -883,7 +883,7 @@ namespace FluidTools {
             radioButtonPreserveObjectLayer.TabStop = true;
             radioButtonPreserveObjectLayer.Text = "~OptionPreserveObjectLayer";
             radioButtonPreserveObjectLayer.UseVisualStyleBackColor = true;
-            radioButtonPreserveObjectLayer.CheckedChanged += new EventHandler(_f19b0_);
+            radioButtonPreserveObjectLayer.CheckedChanged += new EventHandler(radioButtonPreserveObjectLayer_CheckedChanged);
             radioButtonPlaceObjectsOnDefaultLayer.AutoSize = true;
             radioButtonPlaceObjectsOnDefaultLayer.Location = new Point(6, 42);
             radioButtonPlaceObjectsOnDefaultLayer.Name = "_f19b7_";
@@ -892,7 +892,7 @@ namespace FluidTools {
             radioButtonPlaceObjectsOnDefaultLayer.TabStop = true;
             radioButtonPlaceObjectsOnDefaultLayer.Text = "~OptionPlaceObjectsOnDefaultLayer";
             radioButtonPlaceObjectsOnDefaultLayer.UseVisualStyleBackColor = true;
-            radioButtonPlaceObjectsOnDefaultLayer.CheckedChanged += new EventHandler(_f19b1_);
+            radioButtonPlaceObjectsOnDefaultLayer.CheckedChanged += new EventHandler(radioButtonPlaceObjectsOnDefaultLayer_CheckedChanged);
             _f2ab4_.AutoSize = true;
             _f2ab4_.Location = new Point(8, 9);
             _f2ab4_.Name = "_f2ab4_";
@@ -993,7 +993,7 @@ namespace FluidTools {
             checkBoxInheritFromCircuit.TabIndex = 0;
             checkBoxInheritFromCircuit.Text = "~OptionInheritFromParentNode";
             checkBoxInheritFromCircuit.UseVisualStyleBackColor = true;
-            checkBoxInheritFromCircuit.CheckedChanged += new EventHandler(_f163e_);
+            checkBoxInheritFromCircuit.CheckedChanged += new EventHandler(checkBoxInheritFromCircuit_CheckedChanged);
             // designation tab
             tabPagePageDesignation.Controls.Add(groupBoxVariableFormat);
             tabPagePageDesignation.Controls.Add(_f2aab_);
@@ -1580,7 +1580,7 @@ namespace FluidTools {
             checkBoxAllowMultiAttributeTextLines.TabIndex = 7;
             checkBoxAllowMultiAttributeTextLines.Text = "~OptionAllowMultiAttributeTextLines";
             checkBoxAllowMultiAttributeTextLines.UseVisualStyleBackColor = true;
-            checkBoxAllowMultiAttributeTextLines.CheckedChanged += new EventHandler(_f2a6a_);
+            checkBoxAllowMultiAttributeTextLines.CheckedChanged += new EventHandler(checkBoxAllowMultiAttributeTextLines_CheckedChanged);
             _f2aca_.DropDownStyle = ComboBoxStyle.DropDownList;
             _f2aca_.FormattingEnabled = true;
             _f2aca_.Items.AddRange(new object[] { "&", "%", "$", "§", "#", "|" });
@@ -1681,7 +1681,7 @@ namespace FluidTools {
             ButtonApplySettingsNow.TabIndex = 2;
             ButtonApplySettingsNow.Text = "~ButtonApplySettingsNow";
             ButtonApplySettingsNow.UseVisualStyleBackColor = true;
-            ButtonApplySettingsNow.Click += new EventHandler(_f2a65_);
+            ButtonApplySettingsNow.Click += new EventHandler(ButtonApplySettingsNow_Click);
             _f2abd_.AutoSize = true;
             _f2abd_.Location = new Point(8, 9);
             _f2abd_.Name = "_f2abd_";

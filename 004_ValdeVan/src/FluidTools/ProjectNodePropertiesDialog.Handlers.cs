@@ -144,7 +144,7 @@ namespace FluidTools
 				}
 				// No own language settings means they come from above.
 				checkBoxInheritFromCircuit.Checked = (circ != null ? circ._f22fb_ : node._f22fb_) == null && custom == null && (circ != null ? circ._f22fd_ : node._f22fd_) == null && !is_project_root;
-				_f163e_(this, EventArgs.Empty);
+				checkBoxInheritFromCircuit_CheckedChanged(this, EventArgs.Empty);
 
 			}
 			catch
@@ -218,7 +218,7 @@ namespace FluidTools
 					radioButtonPreserveObjectLayer.Checked = layers._f2e4b_;
 					radioButtonPlaceObjectsOnDefaultLayer.Checked = !layers._f2e4b_;
 					_f2ab4_.Checked = layers._f2e4c_;
-					_f19b1_(this, EventArgs.Empty);
+					radioButtonPlaceObjectsOnDefaultLayer_CheckedChanged(this, EventArgs.Empty);
 				}
 
 			}
@@ -240,7 +240,7 @@ namespace FluidTools
 				{
 					checkBoxAllowMultiAttributeTextLines.Enabled = _f2aca_.Enabled = false;
 				}
-				_f2a6a_(this, EventArgs.Empty);
+				checkBoxAllowMultiAttributeTextLines_CheckedChanged(this, EventArgs.Empty);
 
 			}
 			catch
@@ -615,18 +615,18 @@ namespace FluidTools
 		}
 
 		/// <summary>Layer choice: the default layer is only used when objects are placed on it.</summary>
-		private void _f19b0_(object sender, EventArgs e)
+		private void radioButtonPreserveObjectLayer_CheckedChanged(object sender, EventArgs e)
 		{
 			_f19b3_.Enabled = radioButtonPlaceObjectsOnDefaultLayer.Checked && !_f2ab4_.Checked;
 		}
 
-		private void _f19b1_(object sender, EventArgs e)
+		private void radioButtonPlaceObjectsOnDefaultLayer_CheckedChanged(object sender, EventArgs e)
 		{
-			_f19b0_(sender, e);
+			radioButtonPreserveObjectLayer_CheckedChanged(sender, e);
 		}
 
 		/// <summary>Language settings inherited: the three lists are taken from above and locked.</summary>
-		private void _f163e_(object sender, EventArgs e)
+		private void checkBoxInheritFromCircuit_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -706,7 +706,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Several attributes in one text line: the separator is only chosen when it is allowed.</summary>
-		private void _f2a6a_(object sender, EventArgs e)
+		private void checkBoxAllowMultiAttributeTextLines_CheckedChanged(object sender, EventArgs e)
 		{
 			_f2aca_.Enabled = checkBoxAllowMultiAttributeTextLines.Enabled && checkBoxAllowMultiAttributeTextLines.Checked;
 		}
@@ -725,7 +725,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Display attributes: "apply now" shows the chosen attributes in the drawing at once.</summary>
-		private void _f2a65_(object sender, EventArgs e)
+		private void ButtonApplySettingsNow_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -860,7 +860,7 @@ namespace FluidTools
 		}
 
 		/// <summary>"Pick" a drawing frame from the frame templates.</summary>
-		private void _f2a15_(object sender, EventArgs e)
+		private void ButtonPick_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -894,14 +894,14 @@ namespace FluidTools
 		}
 
 		/// <summary>"Remove local drawing frame": the element uses the frame from above again.</summary>
-		private void _f2827_(object sender, EventArgs e)
+		private void ButtonRemoveLocalDrawingFrame_Click(object sender, EventArgs e)
 		{
 			_f2833_.Text = "";
 			_f2a75_.Checked = node != null && !(circ == null && node.Parent == null);
 		}
 
 		/// <summary>"Reload the drawing frame attributes": the frame's texts are read again on OK.</summary>
-		private void _f2a11_(object sender, EventArgs e)
+		private void ButtonReloadDrawingFrameAttributes_Click(object sender, EventArgs e)
 		{
 			_f29e4_ = true;
 			_f2a0f_(sender, e);
