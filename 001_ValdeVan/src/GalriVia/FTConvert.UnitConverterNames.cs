@@ -64,7 +64,7 @@ namespace GalriVia
         public static bool IsUnitLength(string unit) { return UnitLengthCheck(unit); }
         public static string[] GetAngleUnitList() { return GetUnitAngleList(); }
         // Length conversions under the other version's names its callers in 004 use: a drawing
-        // position (4 px per mm) shown in a unit (the status bar's coordinates, DrawingView.6.cs), and
+        // position (4 px per mm) shown in a unit (the status bar's coordinates, DrawingView.MovingAndTooltips.cs), and
         // millimetres from and to a unit (the pipe list spacing, DistributePipeLists.cs, which
         // itself multiplies and divides by the 4 px per mm).
         public static double PixelTo(double value, FTUnitLength unit) { return UnitLengthFromPX(value, unit); }
@@ -76,7 +76,7 @@ namespace GalriVia
         /// <summary>
         /// Replaces every find character that stands between two quote characters by replace,
         /// leaving the quotes and everything outside them as they are; null gives null. The parts
-        /// list import (004 MainFrame.24.cs) uses it on a CSV line, (line, '"', ',', '\r'), so that
+        /// list import (004 MainFrame.PartListImport.cs) uses it on a CSV line, (line, '"', ',', '\r'), so that
         /// splitting at ',' no longer cuts quoted fields, and turns '\r' back into ',' afterwards:
         /// a,"b,c",d gives a,"b\rc",d.
         /// </summary>

@@ -40,9 +40,9 @@ namespace GalriVia
             // FTCircuit.SnapLineAndEditing.cs skips "Drawing" objects where its twin FTCircuit.SnapComponents.cs skips type 0; FTCircuit.Graph.cs Graph
             // handles "BINARY_SIGNAL" by the junction styles that FTComponent.ValveActuators.cs gives the _e164_ tri connectors.
             Drawing = NA, BINARY_SIGNAL = _e164_,
-            // 004 DrawingView.8.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
+            // 004 DrawingView.MouseUp.cs makes its dimensions as _e16c_ (FTCircuits.cs updates their values).
             Dimension = _e16c_,
-            // 004 DrawingView.4.cs treats a partner of this kind as no real object, as FTCircuit.SnapComponents.cs skips type 0 in its snap.
+            // 004 DrawingView.Paint.cs treats a partner of this kind as no real object, as FTCircuit.SnapComponents.cs skips type 0 in its snap.
             Unknown = NA,
             // The CAD shapes FTCircuit.cs sorts into CADRectangles/CADEllipses/CADPolylines; a junction is a tri connector.
             Rectangle = _e167_, Polyline = _e168_, Ellipse = _e169_, Junction = _e164_
@@ -70,7 +70,7 @@ namespace GalriVia
             // the fluidic domain (pneumatic or hydraulic), FTComponent.DesignationAndTerminals.cs
             _e1a9_,
             Unspecified = NA,
-            // 004's "any domain" tests (DrawingView.5.cs, FTView.cs).
+            // 004's "any domain" tests (DrawingView.PaintHelpers.cs, DrawingView.Tools.cs).
             _fe06_ = NA, _e19d_ = NA
         };
 

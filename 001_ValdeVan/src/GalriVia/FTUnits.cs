@@ -3,11 +3,11 @@ namespace GalriVia
     // The physical units FTConvert reads, writes and converts; each unit is stored by its
     // short text (GetUnit...Str), never by number. The _e..._ members are the names some callers use for the same units.
     // FTUnitLength's other names, as 004's callers use them (all on the start's path):
-    //  - Unit_none: the grid unit's default (MainFrame.35.cs), converted there exactly like
+    //  - Unit_none: the grid unit's default (MainFrame.NestedClasses.cs), converted there exactly like
     //    millimetres (value / 25.4 inch), and FTConvert reads every unit it does not know as mm;
     //  - in "imperial ? X : Y" where the module unit "M" cannot be shown as a text unit, the
     //    imperial choice Unit_Inch / Unit_wlength / Unit_nmm is inch, the metric choice
-    //    Unit_Millimeters / Unit_Module is millimetres (DrawingView.4/.12.cs, ObjectPropertiesDialog.3.cs).
+    //    Unit_Millimeters / Unit_Module is millimetres (DrawingView.4/.12.cs, ObjectPropertiesDialog.Valves.cs).
     public enum FTUnitLength
     {
         Unit_mm, Unit_cm, Unit_dm, Unit_m, Unit_in, Unit_ft, Unit_Modul,

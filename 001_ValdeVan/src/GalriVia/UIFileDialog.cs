@@ -133,7 +133,7 @@ namespace GalriVia
 		public _f41e8_ _f3c7f_ { get { return PreviewControl; } set { PreviewControl = value; } }
 		public _f3c72_ _f3c80_ { get { return Platform; } set { Platform = value; } }
 		// The same under the names the main window's project dialogs use (004 EvviVan/MainFrame.4/5.cs
-		// as _f2370_, like the setting they copy it from; FluidTools/MainFrame.13.cs with the other
+		// as _f2370_, like the setting they copy it from; FluidTools/MainFrame.OpenDocuments.cs with the other
 		// version's names ControlStartPage, ControlScrollBarStyle, OpenFileDlg).
 		public _f3c72_ _f2370_ { get { return Platform; } set { Platform = value; } }
 		public _f3c72_ ControlStartPage { get { return Platform; } set { Platform = value; } }

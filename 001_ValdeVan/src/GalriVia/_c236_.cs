@@ -39,7 +39,7 @@ namespace GalriVia
         public static readonly string _f405a_ = FileExtensions.DotRic;
         /// <summary>
         /// Backup files (".BAK", compared with upper-cased extensions): the main window tries a
-        /// ".CIRC" or backup file as a project when it does not load as a page (MainFrame.13.cs).
+        /// ".CIRC" or backup file as a project when it does not load as a page (MainFrame.OpenDocuments.cs).
         /// It is the last extension of the class, as DotBAK is the last of FileExtensions
         /// (the next number, _f4061_, is FileHelper's first member CreateBackup).
         /// </summary>

@@ -4,7 +4,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The product picker's start text and centre under the names the main window sets
-	/// (FluidTools/MainFrame.20.cs): with a start text the picker searches it at once, opening
+	/// (FluidTools/MainFrame.PrintAndZoom.cs): with a start text the picker searches it at once, opening
 	/// off-screen; its wait box is centred on the given point.
 	/// </summary>
 	public partial class InsertFromDkiDlg

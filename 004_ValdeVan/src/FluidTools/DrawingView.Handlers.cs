@@ -16,7 +16,7 @@ namespace FluidTools
 	/// </summary>
 	public partial class DrawingView
 	{
-		// Fields and helpers under the names the paint handler (DrawingView.4.cs) reads them by; each is the one member of its
+		// Fields and helpers under the names the paint handler (DrawingView.Paint.cs) reads them by; each is the one member of its
 		// type: the drawing, the edit mode, the drawing step, the drawing cache, and the cursor setter.
 		private FTCircuit circuit { get { return _fdac_; } set { _fdac_ = value; } }
 		/// <summary>The drawing under the names the main window's readable pieces use.</summary>
@@ -82,7 +82,7 @@ namespace FluidTools
 		private Cursor cursorTextEdit { get { return Cursors.IBeam; } }
 		private Cursor customCursor { get { return _fe63_; } }
 
-		// The paint handler's names for the helpers of DrawingView.3.cs, DrawingView.5.cs, FTView.cs and EvviVan/DrawingView.2.cs.
+		// The paint handler's names for the helpers of DrawingView.PageNavigation.cs, DrawingView.PaintHelpers.cs, DrawingView.Tools.cs and EvviVan/DrawingView.NewLines.cs.
 		private bool IsComponentVisible(FTComponent comp) { return _feca_(comp); }
 		private bool IsConnectorAllowed(FTConnector con) { return CanConnect(con); }
 		private bool IsComponentConnectMode() { return IsComponentToolActive(); }

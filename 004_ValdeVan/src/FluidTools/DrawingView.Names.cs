@@ -7,7 +7,7 @@ namespace FluidTools
 	/// <summary>
 	/// Names the drawing window's pieces use for its methods that stand in the other pieces under another name
 	/// (matched by their full parameter list, or by their place: the obfuscated names follow the declaration order, e.g.
-	/// FTView.cs SetPermanentMode.._f100f_ SetTerminalSettings after its ten fields _f1005_.._f100e_, the tools _f1010_..
+	/// DrawingView.Tools.cs SetPermanentMode.._f100f_ SetTerminalSettings after its ten fields _f1005_.._f100e_, the tools _f1010_..
 	/// _f1026_ in the order the Draw menu starts them, DrawingView.cs _fe67_.._fe6c_ up to _fe6d_); each one hands its call on
 	/// unchanged.
 	/// </summary>
@@ -22,7 +22,7 @@ namespace FluidTools
 		private bool _f106c_(bool open_web_link) { return NavigateToLink(open_web_link); }
 		private bool _f106f_(bool check_only) { return ReverseLinkedLines(check_only); }
 
-		// FTView.cs: the tools.
+		// DrawingView.Tools.cs: the tools.
 		public void _f1002_(System.Drawing.Point location) { StartSelectionRectangle(location); }
 		public void _f1004_() { SetPermanentMode(); }
 		public void _f100f_(string terminal_designation, string next_terminal_designation, bool option1, bool option2, bool option3, int terminal_layer, bool option4, bool option5, bool option6, int terminal_level)
@@ -61,7 +61,7 @@ namespace FluidTools
 		public bool _f104e_() { return IsToolSActive(); }
 		public void _f1050_() { DeleteSelectedConnectors(); }
 
-		// FTView.2.cs: edit state and commands on the selection.
+		// DrawingView.SelectionCommands.cs: edit state and commands on the selection.
 		public void _f10e3_() { ResetEditState(); }
 		public void _f10e5_(object sender, System.Windows.Forms.KeyEventArgs e) { View_KeyDown(sender, e); }
 		public bool AlignSelection(_f10f4_ type) { return AlignSelectedObjects(type); }
@@ -69,7 +69,7 @@ namespace FluidTools
 		public bool _f1100_(double scale_x, double scale_y) { return MirrorSelectedObjects(scale_x, scale_y); }
 		public bool _f1106_(bool testonly) { return Uncluster(testonly); }
 
-		// DrawingView.5.cs: hit tests.
+		// DrawingView.PaintHelpers.cs: hit tests.
 		private FTComponent _ff52_(double x, double y, double zoom) { return FindSpecialComponent(x, y, zoom); }
 		private FTComponent _ff53_(double x, double y, double zoom) { return FindLogoBox(x, y, zoom); }
 		private FTComponent _ff54_(double x, double y, double zoom) { return FindGrafcetPlc(x, y, zoom); }
@@ -84,7 +84,7 @@ namespace FluidTools
 		public void _ff61_() { UpdateCircuit(); }
 		public void _ff62_() { RevalidateSelection(); }
 
-		// DrawingView.6.cs: moving helpers and the hover tool tip.
+		// DrawingView.MovingAndTooltips.cs: moving helpers and the hover tool tip.
 		private static void _ffc1_(List<FTComponent> list) { SelectLineSegment(list); }
 		private void _ffd5_(object state, System.EventArgs e) { PopupTimerResult_Tick(state, e); }
 		public void _ffd7_() { CloseToolTipPanel(); }
@@ -107,7 +107,7 @@ namespace FluidTools
 			CollectSelectableObjects(b1, b2, b3, b4, b5, b6, filter, components, drive_components, component_dictionary, skipped_lines, line_components, line_dictionary);
 		}
 
-		// The main window's names (EvviVan/MainFrame.3.cs: new window, zoom box): the drawing the window shows, its number
+		// The main window's names (EvviVan/MainFrame.ChildWindowsAndZoom.cs: new window, zoom box): the drawing the window shows, its number
 		// (the ":n" SetCaption adds), the flag set while Show runs, the zoom limits.
 		public FTCircuit document { get { return _fdac_; } }
 		public FTCircuit Model { get { return _fdac_; } }
@@ -115,7 +115,7 @@ namespace FluidTools
 		public bool suppress_activation { get { return _fdcf_; } set { _fdcf_ = value; } }
 		public double minScale { get { return _fdad_; } }
 		public double maxScale { get { return _fdae_; } }
-		/// <summary>The first view of a new window, as the main window sets it when it opens a drawing (MainFrame.12.cs).</summary>
+		/// <summary>The first view of a new window, as the main window sets it when it opens a drawing (MainFrame.SaveAndReload.cs).</summary>
 		public void InitializeView()
 		{
 			if (ParentWnd._f1aa9_._f25a7_ && _fdb9_)
@@ -132,7 +132,7 @@ namespace FluidTools
 		private FTComponent dragRectangleFrom { get { return _fe24_; } }
 		/// <summary>The main window hands key presses on to the active view (MainFrame.10.cs): the view's key press handling.</summary>
 		public void FetchKeyPressEvent(object sender, System.Windows.Forms.KeyPressEventArgs e) { _f10db_(sender, e); }
-		// The ribbon's zoom bar (MainFrame.34.cs): the view's zoom, its scroll offset and the zoom to a factor at a view position.
+		// The ribbon's zoom bar (MainFrame.HelperClasses.cs): the view's zoom, its scroll offset and the zoom to a factor at a view position.
 		public double GetZoom() { return _fdb4_(); }
 		public GalriVia.PointD ScrollOffset { get { return _fe60_; } }
 		public double SetZoom(double new_zoom, GalriVia.PointD new_offset, bool update_ribbon_zoom_slider) { return SetZoomAndOffset(new_zoom, new_offset, update_ribbon_zoom_slider); }

@@ -2,7 +2,7 @@
 namespace FluidEditorDLL
 {
 	/// <summary>
-	/// The external function diagram editor the main window hands a diagram to (MainFrame.26.cs). Without the editor
+	/// The external function diagram editor the main window hands a diagram to (MainFrame.ImportExport.cs). Without the editor
 	/// nothing is edited: it answers 0, which the caller takes as "cancelled" (the drawing stays as it is).
 	/// </summary>
 	public static class NativeMethods

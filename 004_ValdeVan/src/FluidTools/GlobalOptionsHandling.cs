@@ -39,7 +39,7 @@ namespace FluidTools
 
         public static string OptionsDialogResourceName => (!GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV7)) ? @"OptionDialog_FluidDraw.xml" : @"OptionDialog_FluidDraw7.xml";
 
-        /// <summary>The settings file name and the options dialog definition under the names the main window uses (MainFrame.34.cs, MainFrame.22.cs).</summary>
+        /// <summary>The settings file name and the options dialog definition under the names the main window uses (MainFrame.HelperClasses.cs, MainFrame.PartsSearchAndTemplates.cs).</summary>
         public static string globalfilename => SettingsFileName;
         public static string _f1853_ => OptionsDialogResourceName;
 

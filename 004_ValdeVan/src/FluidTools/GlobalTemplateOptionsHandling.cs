@@ -30,7 +30,7 @@ namespace FluidTools
 
         public static string SettingsFileName = @"TemplateSettings.xml";
 
-        /// <summary>The template settings file name as the main window names it (MainFrame.34.cs).</summary>
+        /// <summary>The template settings file name as the main window names it (MainFrame.HelperClasses.cs).</summary>
         public static string globalfilename => SettingsFileName;
 
         /// <summary>Saves the template settings (the main window calls it after template folders changed).</summary>

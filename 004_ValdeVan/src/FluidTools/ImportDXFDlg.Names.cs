@@ -2,7 +2,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The DXF import dialog's choices under the names the main window reads
-	/// (FluidTools/MainFrame.13.cs): the three switches handed to the DXF reader in its order
+	/// (FluidTools/MainFrame.OpenDocuments.cs): the three switches handed to the DXF reader in its order
 	/// (paper space, model space, hidden layers); the defaults (on, on, off) need no re-read.
 	/// </summary>
 	public partial class ImportDXFDlg

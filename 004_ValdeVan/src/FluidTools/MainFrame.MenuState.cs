@@ -15,7 +15,7 @@ namespace FluidTools
 		{
 			try
 			{
-				// The toggles' menu items and tool bar buttons show the modes their handlers flip (MainFrame.19.cs reads
+				// The toggles' menu items and tool bar buttons show the modes their handlers flip (MainFrame.EditCommands.cs reads
 				// them back); the ribbon then takes the state of the menu items it maps (RibbonMenuMapping).
 				MenuItemEnableScale.Checked = ToolStripButtonEnableScale.Checked = _f1a98_;
 				MenuItemEnableRotate.Checked = ToolStripButtonEnableRotate.Checked = _f1a99_;

@@ -155,7 +155,7 @@ namespace FluidTools
 			public bool classic_ui { get { return _f257a_; } set { _f257a_ = value; } }
 		}
 	
-		// The status bar texts (EvviVan/MainFrame.3.cs, after the field _f1c9e_ the method stores the text in) and the zoom
+		// The status bar texts (EvviVan/MainFrame.ChildWindowsAndZoom.cs, after the field _f1c9e_ the method stores the text in) and the zoom
 		// buttons there, in their order: _f1c9f_ UpdateStatus, _f1ca0_ UpdateStatusPN, the drag handlers, the open button,
 		// _f1ca4_.._f1ca7_ zoom in/out/fit/print, _f1ca8_ UpdateToolbarComboBoxZoom, _f1ca9_ UpdateToolbarPctZoom; SetStatusText
 		// is UpdateStatus under the drawing window's readable name.
@@ -166,7 +166,7 @@ namespace FluidTools
 		public void _f1ca6_(object sender, EventArgs e) { toolStripStatusBarZoomFitButton_Click(sender, e); }
 		public void _f1ca7_(object sender, EventArgs e) { toolStripStatusBarPrintButton_Click(sender, e); }
 		public bool _f1ca9_(double zoom) { return UpdateToolbarPctZoom(zoom); }
-		// The connector properties of the drawing window (EvviVan/MainFrame.11.cs).
+		// The connector properties of the drawing window (EvviVan/MainFrame.HelpAndDialogs.cs).
 		public void _f1067_(GalriVia.FTCircuit circ, GalriVia.FTConnector con) { OpenConnectorConnectionsDlg(circ, con); }
 		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker _f1c80_/_f1c81_, the menu preview
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).

@@ -67,7 +67,7 @@ namespace FluidTools
 		public string _f1d05_(string prefix, string dir) { return UniqueFileName(prefix, dir); }
 		public string _f1d06_(string path) { return ResolveUserDir(path); }
 
-		// EvviVan/MainFrame.3.cs, .6.cs, .7.cs, .10.cs, .11.cs
+		// EvviVan/MainFrame.ChildWindowsAndZoom.cs, .6.cs, .7.cs, .10.cs, .11.cs
 		public bool _f1c97_(MouseEventArgs e) { return ZoomChildFormOnMouseWheel(e); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
@@ -82,7 +82,7 @@ namespace FluidTools
 		private bool _f1f58_(FTCircuit circ) { return ConfirmSaveAsEducational(circ); }
 		private void _f1fab_(bool online, bool offline) { ImportShoppingCart(online, offline); }
 
-		// MainFrame.23.cs, .24.cs
+		// MainFrame.Options.cs, .24.cs
 		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog.OptionsTab startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
 		private List<_sc_> _f1f35_(string file_name) { return ReadPartList(file_name); }
 		private List<_sc_> _f1f35_(string file_name, out string list_name) { return ReadPartList(file_name, out list_name); }
@@ -195,12 +195,12 @@ namespace FluidTools
 	public partial class MainFrame
 	{
 		/// <summary>
-		/// The status tick's licence connector check (EvviVan/MainFrame.3.cs: ReloginDialog follows the fields _f1cb4_/_f1cb5_ it uses).
+		/// The status tick's licence connector check (EvviVan/MainFrame.ChildWindowsAndZoom.cs: ReloginDialog follows the fields _f1cb4_/_f1cb5_ it uses).
 		/// </summary>
 		private bool _f1cb8_(_c11b_ handler) { return ReloginDialog(handler); }
 
-		// EvviVan/MainFrame.3.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
-		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.15.cs), the file load
+		// EvviVan/MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
+		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.ProjectTabs.cs), the file load
 		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
 		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
@@ -268,10 +268,10 @@ namespace FluidTools
 {
 	/// <summary>
 	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
-	/// (MainFrame.31.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
-	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.28.cs _f20b5_, ManageCustomDesignations,
-	/// UpdateOrganizerBehaviour = _f20b6_; EvviVan/MainFrame.5.cs AddCircuitToProject = _f1d7b_ ...
-	/// GetNewProjectFileName = _f1d8e_, SetProjectFileNameFromTitle = _f1d91_; MainFrame.16.cs ToggleProjectView =
+	/// (MainFrame.FileLocksAndMeters.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
+	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations,
+	/// UpdateOrganizerBehaviour = _f20b6_; EvviVan/MainFrame.ProjectFiles.cs AddCircuitToProject = _f1d7b_ ...
+	/// GetNewProjectFileName = _f1d8e_, SetProjectFileNameFromTitle = _f1d91_; MainFrame.ProjectTree.cs ToggleProjectView =
 	/// _f1dce_, CreateFolder = _f1dd0_), and the fields only the pieces use.
 	/// </summary>
 	public partial class MainFrame
@@ -371,7 +371,7 @@ namespace FluidTools
 	{
 		/// <summary>
 		/// The selection menu's item of a selection type: the ribbon's selection check boxes take their pressed state
-		/// from it (MainFrame.32.cs maps them).
+		/// from it (MainFrame.RibbonMenuState.cs maps them).
 		/// </summary>
 		private ToolStripMenuItem GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_ type) { return GetToolStripMenuItem(type); }
 
@@ -386,7 +386,7 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>Loads the product catalogue of a language (EvviVan/MainFrame.6.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
+		/// <summary>Loads the product catalogue of a language (EvviVan/MainFrame.PropertiesDialogs.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
 		public bool _f1dd7_(string lang) { return LoadDKIDBList(lang); }
 		private bool CheckDkiDataBaseLoaded(string lang) { return LoadDKIDBList(lang); }
 
@@ -482,7 +482,7 @@ namespace FluidTools
 		/// <summary>Passed to the print and the export dialog (their _fc81_, "only count printed pages"); the export piece calls it firstExport.</summary>
 		private bool _fc81_;
 		private bool firstExport { get { return _fc81_; } set { _fc81_ = value; } }
-		// MainFrame.26.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.19.cs does).
+		// MainFrame.ImportExport.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.EditCommands.cs does).
 		private ProjectForm display_delegate { get { return _f1a93_; } }
 		private ObjectBrowserForm display_delegate_tabbed { get { return _f1a94_; } }
 		private LibraryWindow connector_layout { get { return libraryWindow; } }
@@ -503,7 +503,7 @@ namespace FluidTools
 namespace FluidTools
 {
 	/// <summary>
-	/// The shorter argument lists some pieces call (EvviVan/MainFrame.4.cs/.6.cs): the circuit's own project, a full
+	/// The shorter argument lists some pieces call (EvviVan/MainFrame.MoveAndDelete.cs/.6.cs): the circuit's own project, a full
 	/// refresh left out, the messages shown as every other caller of ShowCircuitWindow asks.
 	/// </summary>
 	public partial class MainFrame
@@ -529,7 +529,7 @@ namespace FluidTools
 		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return OpenPartPicker(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
 		private void InsertPartsFromList(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol) { _f1ea8_(lang, parts, select_drag_move_symbol); }
 
-		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.32.cs): its caption, its drawing's id and the window's id.</summary>
+		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.RibbonMenuState.cs): its caption, its drawing's id and the window's id.</summary>
 		public class OpenPassedFileTransfer
 		{
 			public string Caption;

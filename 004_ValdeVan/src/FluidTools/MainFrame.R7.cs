@@ -16,21 +16,21 @@ namespace FluidTools
 	/// </summary>
 	public partial class MainFrame
 	{
-		// MainFrame.18.cs names the three timers it stops while symbols are combined; MainFrame.14.cs/.16.cs stop the
+		// MainFrame.CombineSymbols.cs names the three timers it stops while symbols are combined; MainFrame.NewAndLoadProject.cs/.16.cs stop the
 		// same three (_f8fc_, _f1b67_, _f1b68_) around their progress dialogs.
 		private System.Windows.Forms.Timer CaptureTimer { get { return _f8fc_; } }
 		private System.Windows.Forms.Timer tmr_IdleAction { get { return _f1b67_; } }
 		private System.Windows.Forms.Timer tmr_IdleRefresh { get { return _f1b68_; } }
 
-		// MainFrame.32.cs's names for the ribbon (_f1a54_) and for the step that pushes a mapped menu item's state onto its
+		// MainFrame.RibbonMenuState.cs's names for the ribbon (_f1a54_) and for the step that pushes a mapped menu item's state onto its
 		// ribbon element (MainFrame.CreateRibbon380.cs).
 		private RenlaRix.RibbonAndStatusBar MainRibbonBar { get { return _f1a54_; } }
 		private void ToolbarUpdateButtonEnable(RenlaRix.RibbonAndStatusBar r, string item, ToolStripItem menu) { _doRibbonControlGroupAffectedBarStateChanged(r, item, menu); }
 
-		// The save prompt for one project without extra pages (MainFrame.15.cs), and for several projects: SaveModifiedItems.
+		// The save prompt for one project without extra pages (MainFrame.ProjectTabs.cs), and for several projects: SaveModifiedItems.
 		private bool _f1dc8_(FTProject Project) { return _f1dc8_(Project, null); }
 		private bool _f1dc8_(FTProject[] Projects, System.Collections.ArrayList additionalItems) { return SaveModifiedItems(Projects, additionalItems); }
-		/// <summary>A file opened from the template chooser (MainFrame.31.cs) with the usual read-only warning and changed-file check.</summary>
+		/// <summary>A file opened from the template chooser (MainFrame.FileLocksAndMeters.cs) with the usual read-only warning and changed-file check.</summary>
 		public DrawingView OpenDocument(string file_name, out bool is_dki_db) { return OpenDocument(file_name, out is_dki_db, true, false); }
 
 		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
@@ -62,7 +62,7 @@ namespace FluidTools
 		/// <summary>The cross reference window's list of a page's (or its project's) components (CompCtrls._c1f_): GetComponents.</summary>
 		public FTComponent[] _f2db_(FTCircuit circ) { return GetComponents(circ); }
 
-		// EvviVan/MainFrame.10.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
+		// EvviVan/MainFrame.AutoSymbolsAndSave.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
 		// finds it (status: the text to look for in the catalogue when none is found), the catalogue entry of a part number
 		// (FindDbEntryByPartNumber), and the part selection opened with a search text (OpenPartPicker).
 		private string FindPartnrInDb(string ident1, string ident2, out string status)
@@ -80,16 +80,16 @@ namespace FluidTools
 		private XMLInOut.DkiDbStruct GetDataFromXmlString(string part_nr) { return FindDbEntryByPartNumber(part_nr); }
 		private void OpenDKI(string search_text, int timeout, bool b) { OpenPartPicker(true, false, false, null, _f1aca_, null, null, null, search_text); }
 
-		/// <summary>The children of a group numbered one after the other (EvviVan/MainFrame.10.cs): in the order they were made (their ids).</summary>
+		/// <summary>The children of a group numbered one after the other (EvviVan/MainFrame.AutoSymbolsAndSave.cs): in the order they were made (their ids).</summary>
 		private class comp_comparer_for_incremental_detailed_designation : IComparer<FTComponent>
 		{
 			public int Compare(FTComponent a, FTComponent b) { return a.ID.CompareTo(b.ID); }
 		}
 
-		/// <summary>MainFrame.34.cs's name for the ribbon definition's version (MainFrame.33.cs).</summary>
+		/// <summary>MainFrame.HelperClasses.cs's name for the ribbon definition's version (MainFrame.RibbonSetup.cs).</summary>
 		private int GetRibbonConfigVersion(string ribbon_config) { return GetRibbonVersion(ribbon_config); }
 
-		// The ribbon's click handler (MainFrame.34.cs) under its names: the active view and project, the zoom bar's units
+		// The ribbon's click handler (MainFrame.HelperClasses.cs) under its names: the active view and project, the zoom bar's units
 		// (ZoomUnitsToFactor/ZoomFactorToUnits convert between bar steps and zoom factors), and the commands of the File and View menus.
 		private DrawingView activeView { get { return _f1aca_; } }
 		private void SelectLayer(int layer) { ApplyDrawingLayer(layer); }
@@ -105,7 +105,7 @@ namespace FluidTools
 		private void MenuItemViewZoomIn_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomIn(false); }
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
-		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (DrawingView.8.cs); the last view: the view's
+		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (DrawingView.MouseUp.cs); the last view: the view's
 		// saved zoom and position (_fe5b_, saved before each zoom) restored.
 		private void MenuItemViewZoomRect_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ActivateToolO(); }
 		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_._fe5d_) _f1aca_._fe5c_(); }
@@ -120,11 +120,11 @@ namespace FluidTools
 		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = _f1b6e_): MainFrame.4.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }
 
-		/// <summary>Load progress of a project or drawing (MainFrame.14.cs hands it to the readers): the start's progress bar.</summary>
+		/// <summary>Load progress of a project or drawing (MainFrame.NewAndLoadProject.cs hands it to the readers): the start's progress bar.</summary>
 		private void _fd01_(int val) { Program._fd01_(val); }
 
 		/// <summary>
-		/// Step of the symbol combination worker (MainFrame.18.cs): shows the progress (0..100) in the dialog and stops
+		/// Step of the symbol combination worker (MainFrame.CombineSymbols.cs): shows the progress (0..100) in the dialog and stops
 		/// the work when the user cancelled it. Without a dialog (check only) it does nothing.
 		/// </summary>
 		private static void CheckCancel(int progress, ref CancellableProgressDialog dlg)
@@ -136,7 +136,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// An index component (INTL/INTR) of a valve terminal whose circuit name was not found on another section still
-		/// counts when one of its connectors is joined to an index partner (MainFrame.18.cs: the same test that fills
+		/// counts when one of its connectors is joined to an index partner (MainFrame.CombineSymbols.cs: the same test that fills
 		/// the circuit name map).
 		/// </summary>
 		private static bool IsIndexComponent(FTComponent current, FTComponent terminal)
@@ -184,7 +184,7 @@ namespace FluidTools
 				_f1d7b_(circ, -1L, prj, prj._f4377_, true);
 		}
 
-		/// <summary>A new drawing of a project (AddCircuit in MainFrame.16.cs puts it into the chosen folder): named like the project's other drawings.</summary>
+		/// <summary>A new drawing of a project (AddCircuit in MainFrame.ProjectTree.cs puts it into the chosen folder): named like the project's other drawings.</summary>
 		private FTCircuit _f1d0c_(FTProject Project)
 		{
 			if (Project == null) return null;
@@ -258,7 +258,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// A drawing frame chosen as "file|page" in the template chooser (MainFrame.31.cs): the file is opened and its
+		/// A drawing frame chosen as "file|page" in the template chooser (MainFrame.FileLocksAndMeters.cs): the file is opened and its
 		/// page of that name is shown.
 		/// </summary>
 		private void _f1de2_(string file_and_page)
@@ -341,17 +341,17 @@ namespace FluidTools
 			catch { }
 		}
 
-		// MainFrame.29.cs's SynchronizeObjectsBetweenCircs works on global objects of another model (parent_object,
-		// InterfaceOnTerminal, isRealCircuit ...: no twin in this model); the page copy _f20cf_ is MainFrame.29.cs's
+		// MainFrame.DuplicateCircuit.cs's SynchronizeObjectsBetweenCircs works on global objects of another model (parent_object,
+		// InterfaceOnTerminal, isRealCircuit ...: no twin in this model); the page copy _f20cf_ is MainFrame.DuplicateCircuit.cs's
 		// DuplicateCircuit (forwarders in MainFrame.R7b.cs).
 
 		/// <summary>
-		/// Objects pasted into a page of a project (MainFrame.11.cs, DrawingView.8.cs): MainFrame.29.cs's synchronisation of the
+		/// Objects pasted into a page of a project (MainFrame.11.cs, DrawingView.MouseUp.cs): MainFrame.DuplicateCircuit.cs's synchronisation of the
 		/// pasted objects with the project's other pages needs another model's parent objects (object id, old designation,
 		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
 		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and
 		/// the paste re-points the pasted objects at the project's global objects and adds the missing ones to the
-		/// project's global page itself (RepointGlobalObjectReferences, EvviVan/MainFrame.4.cs), so the paste goes on: nothing is left to refuse.
+		/// project's global page itself (RepointGlobalObjectReferences, EvviVan/MainFrame.MoveAndDelete.cs), so the paste goes on: nothing is left to refuse.
 		/// </summary>
 		public bool _f20c9_(FTProject Project, FTCircuit.ComponentList<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{
@@ -359,7 +359,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// A row of an imported parts list (MainFrame.24.cs ReadPartList: value, ident codes, stroke, type, designation,
+		/// A row of an imported parts list (MainFrame.PartListImport.cs ReadPartList: value, ident codes, stroke, type, designation,
 		/// symbol, description, "name&amp;value&amp;..." attributes); ApplyPartInfo fills its gaps from the catalogue entry
 		/// (designation, description, packing unit, unit as the catalogue names them). A negative packing unit means "not given".
 		/// </summary>
@@ -371,7 +371,7 @@ namespace FluidTools
 			public TestLoop Clone() { return (TestLoop)MemberwiseClone(); }
 		}
 
-		/// <summary>The drawing frame editor for a frame file (MainFrame.31.cs): a new frame, or the given one to edit.</summary>
+		/// <summary>The drawing frame editor for a frame file (MainFrame.FileLocksAndMeters.cs): a new frame, or the given one to edit.</summary>
 		private static class _c121_
 		{
 			public static ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor _f2824_(UserOptions options, string file_name, bool create_new)
@@ -392,7 +392,7 @@ namespace FluidTools
 		}
 	}
 
-	/// <summary>The drawing window's test whether a connector shows any of several states (DrawingView.4.cs).</summary>
+	/// <summary>The drawing window's test whether a connector shows any of several states (DrawingView.Paint.cs).</summary>
 	internal static class ConnectorStateExtensions
 	{
 		public static bool _f352d_(this FTConnector.ConnectorGraphics graphics, FTConnector.ConnectorGraphics._f3522_[] states)

@@ -14,8 +14,8 @@ namespace FluidTools
 
 		public partial class UserOptions
 		{
-			// The options reader (the constructor, MainFrame.37.cs) sets the settings under these names; SaveOptions
-			// (MainFrame.39.cs) writes the same settings back from the fields named on the right.
+			// The options reader (the constructor, MainFrame.UserSettingsRead.cs) sets the settings under these names; SaveOptions
+			// (MainFrame.Delegates.cs) writes the same settings back from the fields named on the right.
 			private bool askFileNameForNewProjects { get { return _f2582_; } set { _f2582_ = value; } }
 			private bool autoConnectDigitalHorizontal { get { return _f2599_; } set { _f2599_ = value; } }
 			private bool autoConnectDigitalVertical { get { return _f259a_; } set { _f259a_ = value; } }
@@ -182,7 +182,7 @@ namespace FluidTools
 			public bool WindowMinimized { get { return _f232c_; } set { _f232c_ = value; } }
 			public System.Drawing.Point WindowLocation { get { return _f2329_; } set { _f2329_ = value; } }
 			public System.Drawing.Size WindowSize { get { return _f232a_; } set { _f232a_ = value; } }
-			// The floating tool windows' places (EvviVan/MainFrame.3.cs, DetachChildForm), as MainFrame.25.cs stores them:
+			// The floating tool windows' places (EvviVan/MainFrame.ChildWindowsAndZoom.cs, DetachChildForm), as MainFrame.SidePanelButtons.cs stores them:
 			// the library window (_f233e_/_f233f_), the project window (_f2343_/_f2344_), the object browser (_f25bc_/_f25bd_).
 			// The main window's own place (MainFrame.7.cs InitFormSizeLocation), as the start reads it (MainFrame.5.cs).
 			public bool RegMainFrameMax { get { return _f2326_; } set { _f2326_ = value; } }

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 
 namespace FluidTools
 {
-	// A nested type of the main window that no file held, written from its caller: _cfe_ (MainFrame.16.cs AddFolder: asks for
-	// the new folder's name). (_ce5_ and _ce9_ are MainFrame.34.cs's StringEventArgs and LayerItem: aliases in their callers.)
+	// A nested type of the main window that no file held, written from its caller: _cfe_ (MainFrame.ProjectTree.cs AddFolder: asks for
+	// the new folder's name). (_ce5_ and _ce9_ are MainFrame.HelperClasses.cs's StringEventArgs and LayerItem: aliases in their callers.)
 	public partial class MainFrame
 	{
 		public class _cfe_ : Form

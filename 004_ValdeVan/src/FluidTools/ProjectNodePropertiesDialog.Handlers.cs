@@ -11,7 +11,7 @@ using Options = GalriVia.Options;
 namespace FluidTools
 {
 	/// <summary>
-	/// The handlers of the page / folder / project properties dialog that its designer (ProjectNodePropertiesDialog.4.cs) attaches and no
+	/// The handlers of the page / folder / project properties dialog that its designer (ProjectNodePropertiesDialog.Designer.cs) attaches and no
 	/// piece holds: the load (the controls filled from the circuit or tree node, the inverse of what OK (_f92_) writes
 	/// back), the inherit switches, browse / pick / copy-from-options buttons of the pages, and the names the pieces use
 	/// for members ProjectNodePropertiesDialog.cs declares under readable names.

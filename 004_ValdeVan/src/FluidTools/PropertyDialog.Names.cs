@@ -9,7 +9,7 @@ namespace FluidTools
 	public partial class PropertyDialog
 	{
 		public MainFrame _f23f_ { get { return ParentFrame; } }
-		/// <summary>The other drawings whose objects the dialog changed (each gets its own undo step after OK; FTView.2.cs).</summary>
+		/// <summary>The other drawings whose objects the dialog changed (each gets its own undo step after OK; DrawingView.SelectionCommands.cs).</summary>
 		public System.Collections.Generic.List<GalriVia.FTCircuit> _f663_ { get { return changed_parents; } }
 		public DsgnCtrl.DetailedDesignationControl _f11f9_ { get { return designation_ctrl; } set { designation_ctrl = value; } }
 		public CheckedListBox _f11fb_ { get { return option_list; } set { option_list = value; } }

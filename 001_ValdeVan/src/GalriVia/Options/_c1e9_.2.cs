@@ -128,7 +128,7 @@ namespace GalriVia.Options
         public static readonly BoolOption VerboseDesignationVariableFormat = new BoolOption("VerboseDesignationVariableFormat", false);
         public static readonly BoolOption WindowMaximized = new BoolOption("WindowMaximized", false);
 
-        // Switches the main window's registry store and reader (004 MainFrame.38.cs, MainFrame.cfa.cs)
+        // Switches the main window's registry store and reader (004 MainFrame.RegistryStore.cs, MainFrame.cfa.cs)
         // keep in these settings for the V6 tool: simulation, sounds, the drawing check's warnings
         // and a few program switches. Nothing in the source gives their defaults, so they start off.
         public static readonly BoolOption ComponentLibraryShowAllSymbols = new BoolOption("ComponentLibraryShowAllSymbols", false);

@@ -124,7 +124,7 @@ namespace FluidTools
     public bool LoadDKIDBList(string lang)
     {
         // The wait box is a form and the worker reports to the thread that starts it, so a loader's worker thread (a
-        // file read as a parts list) has both done on the UI thread, as its password dialog is (MainFrame.13.cs).
+        // file read as a parts list) has both done on the UI thread, as its password dialog is (MainFrame.OpenDocuments.cs).
         if (this.InvokeRequired)
             return (bool)Invoke(new Func<string, bool>(LoadDKIDBList), new object[] { lang });
 
