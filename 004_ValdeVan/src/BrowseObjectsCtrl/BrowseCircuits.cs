@@ -10,7 +10,7 @@ namespace BrowseObjectsCtrl
     /// is placed in. The message key is translated and shown above the list; Result is the chosen
     /// circuit after OK.
     /// </summary>
-    public class _c8_ : Form
+    public class BrowseCircuits : Form
     {
         private readonly ListBox listBoxCircuits;
         private readonly Button buttonOK;
@@ -18,7 +18,7 @@ namespace BrowseObjectsCtrl
         public FTCircuit Result { get; private set; }
 
         /// <param name="includeProjectCircuit">Also offers the project-wide circuit, if the project has one.</param>
-        public _c8_(FTProject project, string messageKey, bool includeProjectCircuit)
+        public BrowseCircuits(FTProject project, string messageKey, bool includeProjectCircuit)
         {
             Text = SharedResources.TransProg("~TitleSelectCircuit");
             FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -408,7 +408,7 @@ public class CylinderConfigCtrl : UserControl
 
 	}
 
-	private void Ril_SelectedIndexChanged(SymCtrl._c2bb_ body)
+	private void Ril_SelectedIndexChanged(SymCtrl.SymbolComboBox body)
 	{
 		if (body == this.symCylType)
 		{

@@ -14,7 +14,7 @@ namespace CompCtrls
     {
         private GalriVia.FTKB knowledgeBase;
         private GalriVia._c1da_._c1db_._c1dc_._c1dd_ model;
-        private FS5PropertyControlManual._c3c_ propertyControl;
+        private FS5PropertyControlManual.ParameterTable propertyControl;
         private GalriVia.FTKB.KBClass mo_class;
         private System.ComponentModel.IContainer components;
         public System.Windows.Forms.Button buttonHelp;

@@ -21,7 +21,7 @@ namespace CompCtrls
 
 		public _c5a_ unitValueEditCtrlBreakawayFriction;
 
-		public _f356_.CanvasProvider canvas1;
+		public CanvasProvider.CanvasProvider canvas1;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -41,7 +41,7 @@ namespace CompCtrls
 			this.unitValueEditCtrlF = new CompCtrls._c5a_();
 			this.unitValueEditCtrlMixedFriction = new CompCtrls._c5a_();
 			this.unitValueEditCtrlBreakawayFriction = new CompCtrls._c5a_();
-			this.canvas1 = new _f356_.CanvasProvider();
+			this.canvas1 = new CanvasProvider.CanvasProvider();
 			base.SuspendLayout();
 			this.tbCoordinateY.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
 			this.tbCoordinateY.Location = new System.Drawing.Point(469, 312);

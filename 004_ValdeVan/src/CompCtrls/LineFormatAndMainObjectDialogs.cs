@@ -11,7 +11,7 @@ namespace CompCtrls
     /// next lines (designation, report flags, catalogue and user attributes, geometry, attribute texts). It starts
     /// with the groups given; after OK, _f88a_ holds the groups chosen.
     /// </summary>
-    public class _c53_ : Form
+    public class LineFormatBrushDialog : Form
     {
         static readonly (FTCircuit._f2ff1_ flag, string text)[] Groups =
         {
@@ -25,7 +25,7 @@ namespace CompCtrls
 
         readonly CheckBox[] checkBoxes;
 
-        public _c53_(FTCircuit._f2ff1_ groups)
+        public LineFormatBrushDialog(FTCircuit._f2ff1_ groups)
         {
             Text = "~TitleFormatBrush";
             FormBorderStyle = FormBorderStyle.FixedDialog;

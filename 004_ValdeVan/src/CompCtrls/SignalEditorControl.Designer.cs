@@ -1,4 +1,4 @@
-using _f356_;
+using CanvasProvider;
 namespace CompCtrls
 {
     partial class SignalEditorControl
@@ -34,7 +34,7 @@ namespace CompCtrls
             this.loopCheckBox = new System.Windows.Forms.CheckBox();
             this.voltageParameter = new CompCtrls._c5a_();
             this.timeParameter = new CompCtrls._c5a_();
-            this.diagram = new _f356_.CanvasProvider();
+            this.diagram = new CanvasProvider.CanvasProvider();
             this.SuspendLayout();
             // 
             // voltageTextBox
@@ -133,7 +133,7 @@ namespace CompCtrls
 
         #endregion
 
-        public _f356_.CanvasProvider diagram;
+        public CanvasProvider.CanvasProvider diagram;
         public System.Windows.Forms.TextBox voltageTextBox;
         public System.Windows.Forms.TextBox timeTextBox;
         public _c5a_ voltageParameter;

@@ -563,7 +563,7 @@ namespace CompCtrls
 		/// Clearing body2, body3 or body4 also clears and disables its initial-position radio. If
 		/// none of positions 2 to 4 is left as initial, position 1 becomes initial.
 		/// </summary>
-		private void OnBodyChanged(SymCtrl._c2bb_ body)
+		private void OnBodyChanged(SymCtrl.SymbolComboBox body)
 		{
 			if (body == this.body2)
 			{
@@ -596,7 +596,7 @@ namespace CompCtrls
 			this.OnConfigChanged();
 		}
 
-		private void OnActuatorChanged(SymCtrl._c2bb_ body)
+		private void OnActuatorChanged(SymCtrl.SymbolComboBox body)
 		{
 			this.OnConfigChanged();
 		}
@@ -671,12 +671,12 @@ namespace CompCtrls
 			this.labelRightElectrically = new Label();
 			this.checkBoxRightPneumaticSpring = new CheckBox();
 			this.checkBoxRightExternalSupply = new CheckBox();
-			this.symbolRightMechanical = new _c2bb_();
+			this.symbolRightMechanical = new SymbolComboBox();
 			this.labelRightPneumatically = new Label();
-			this.symbolRightPneumatic = new _c2bb_();
+			this.symbolRightPneumatic = new SymbolComboBox();
 			this.labelRightMechanically = new Label();
 			this.checkBoxRightPiloted = new CheckBox();
-			this.symbolRightManual = new _c2bb_();
+			this.symbolRightManual = new SymbolComboBox();
 			this.labelRightManually = new Label();
 			this.checkBoxRightSpringReturn = new CheckBox();
 			this.groupBoxLeft = new GroupBox();
@@ -690,18 +690,18 @@ namespace CompCtrls
 			this.checkBoxLeftPneumaticSpring = new CheckBox();
 			this.checkBoxLeftPiloted = new CheckBox();
 			this.checkBoxLeftSpringReturn = new CheckBox();
-			this.symbolLeftMechanical = new _c2bb_();
-			this.symbolLeftPneumatic = new _c2bb_();
-			this.symbolLeftManual = new _c2bb_();
+			this.symbolLeftMechanical = new SymbolComboBox();
+			this.symbolLeftPneumatic = new SymbolComboBox();
+			this.symbolLeftManual = new SymbolComboBox();
 			this.groupBoxValveBody = new GroupBox();
 			this.groupBoxDominantSignal = new GroupBox();
 			this.radioDominantRight = new RadioButton();
 			this.radioDominantLeft = new RadioButton();
 			this.checkBoxDominantSignal = new CheckBox();
-			this.body4 = new _c2bb_();
-			this.body3 = new _c2bb_();
-			this.body2 = new _c2bb_();
-			this.body1 = new _c2bb_();
+			this.body4 = new SymbolComboBox();
+			this.body3 = new SymbolComboBox();
+			this.body2 = new SymbolComboBox();
+			this.body1 = new SymbolComboBox();
 			this.groupBoxInitialPosition = new GroupBox();
 			this.radioInitial4 = new RadioButton();
 			this.radioInitial3 = new RadioButton();
@@ -1083,17 +1083,17 @@ namespace CompCtrls
 
 		private CheckBox checkBoxRightExternalSupply;
 
-		private _c2bb_ symbolRightMechanical;
+		private SymbolComboBox symbolRightMechanical;
 
 		private Label labelRightPneumatically;
 
-		private _c2bb_ symbolRightPneumatic;
+		private SymbolComboBox symbolRightPneumatic;
 
 		private Label labelRightMechanically;
 
 		private CheckBox checkBoxRightPiloted;
 
-		private _c2bb_ symbolRightManual;
+		private SymbolComboBox symbolRightManual;
 
 		private Label labelRightManually;
 
@@ -1121,11 +1121,11 @@ namespace CompCtrls
 
 		private CheckBox checkBoxLeftSpringReturn;
 
-		private _c2bb_ symbolLeftMechanical;
+		private SymbolComboBox symbolLeftMechanical;
 
-		private _c2bb_ symbolLeftPneumatic;
+		private SymbolComboBox symbolLeftPneumatic;
 
-		private _c2bb_ symbolLeftManual;
+		private SymbolComboBox symbolLeftManual;
 
 		private GroupBox groupBoxValveBody;
 
@@ -1137,13 +1137,13 @@ namespace CompCtrls
 
 		private CheckBox checkBoxDominantSignal;
 
-		private _c2bb_ body4;
+		private SymbolComboBox body4;
 
-		private _c2bb_ body3;
+		private SymbolComboBox body3;
 
-		private _c2bb_ body2;
+		private SymbolComboBox body2;
 
-		private _c2bb_ body1;
+		private SymbolComboBox body1;
 
 		private GroupBox groupBoxInitialPosition;
 

@@ -6,7 +6,7 @@ namespace CompCtrls
     /// <summary>
     /// The voltage profile control of the waveform generator (VoltageProfilePage): the profile's canvas (m_canvas), the
     /// editors of the selected point's time and voltage (unitValueEditCtrlS / unitValueEditCtrlF), "repeat the profile"
-    /// (checkBoxRepeat) and the read-only cursor position (textBoxX / textBoxY). Laid out like the force profile control (_c2e_).
+    /// (checkBoxRepeat) and the read-only cursor position (textBoxX / textBoxY). Laid out like the force profile control (CylinderForceProfileControl).
     /// </summary>
     public class VoltageControl : UserControl
     {

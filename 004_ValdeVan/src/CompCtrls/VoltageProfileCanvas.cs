@@ -5,7 +5,7 @@ namespace CompCtrls
     /// that also keeps the profile's section sizes, i.e. the period ("tp") and amplitude ("up") in their current units, which the
     /// page uses to rescale the points when a unit changes.
     /// </summary>
-    public class VoltageProfileCanvas : _f356_.CanvasProvider
+    public class VoltageProfileCanvas : CanvasProvider.CanvasProvider
     {
         public double m_section_x_size = 1.0;
         public double m_section_y_size = 1.0;

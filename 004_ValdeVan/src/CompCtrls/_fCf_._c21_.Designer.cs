@@ -12,7 +12,7 @@ namespace CompCtrls {
 	public CompCtrls._c5a_ forceEdit;
 	public CompCtrls._c5a_ mixedFrictionEdit;
 	public CompCtrls._c5a_ breakawayFrictionEdit;
-	public _f356_.CanvasProvider frictionCanvas;
+	public CanvasProvider.CanvasProvider frictionCanvas;
 	protected override void Dispose ( bool disposing ) {
 	    if(disposing && (components != null)) {
 		components.Dispose();
@@ -31,7 +31,7 @@ namespace CompCtrls {
 	    this.forceEdit = new CompCtrls._c5a_();
 	    this.mixedFrictionEdit = new CompCtrls._c5a_();
 	    this.breakawayFrictionEdit = new CompCtrls._c5a_();
-	    this.frictionCanvas = new _f356_.CanvasProvider();
+	    this.frictionCanvas = new CanvasProvider.CanvasProvider();
 	    this.SuspendLayout();
 	    // 
 	    // buttonHelp

@@ -3,7 +3,7 @@ using System.Xml;
 
 using Drawing = System.Drawing;
 using XmlAttributeHelper = CreateCircFile.XmlHelper;
-using LineStyle = CreateCircFile._f5402_;
+using LineStyle = CreateCircFile.CircLineStyle;
 
 
 namespace CreateCircFile

@@ -3,7 +3,7 @@ namespace CreateCircFile
     /// <summary>
     /// Line style of a drawn primitive of a .circ file (written as "solid", "dash", "dot" or "dashdot").
     /// </summary>
-    public enum _f5402_
+    public enum CircLineStyle
     {
         Solid,
         solid = Solid,

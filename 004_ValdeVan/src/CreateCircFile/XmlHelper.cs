@@ -135,14 +135,14 @@ namespace CreateCircFile
         /// Every style other than Dash, DashDot and Dot is stored as "solid", so those other styles
         /// do not survive a save and reload.
         /// </summary>
-        public static bool SetAttribute(XmlElement parentNode, string name, _f5402_ style, out XmlAttribute attNew)
+        public static bool SetAttribute(XmlElement parentNode, string name, CircLineStyle style, out XmlAttribute attNew)
         {
             string attString;
             switch (style)
             {
-                case _f5402_.Dash: attString = XmlTags.dash; break;
-                case _f5402_.DashDot: attString = XmlTags.dashdot; break;
-                case _f5402_.Dot: attString = XmlTags.dot; break;
+                case CircLineStyle.Dash: attString = XmlTags.dash; break;
+                case CircLineStyle.DashDot: attString = XmlTags.dashdot; break;
+                case CircLineStyle.Dot: attString = XmlTags.dot; break;
                 default: attString = XmlTags.solid; break;
             }
             return SetAttribute(parentNode, name, attString, out attNew);
@@ -174,14 +174,14 @@ namespace CreateCircFile
             return SetAttribute(parentNode, name, value.ToString(CultureInfo.InvariantCulture).ToLower());
         }
 
-        public static bool SetAttribute(XmlElement parentNode, string name, _f5402_ style)
+        public static bool SetAttribute(XmlElement parentNode, string name, CircLineStyle style)
         {
             string attString;
             switch (style)
             {
-                case _f5402_.Dash: attString = XmlTags.dash; break;
-                case _f5402_.DashDot: attString = XmlTags.dashdot; break;
-                case _f5402_.Dot: attString = XmlTags.dot; break;
+                case CircLineStyle.Dash: attString = XmlTags.dash; break;
+                case CircLineStyle.DashDot: attString = XmlTags.dashdot; break;
+                case CircLineStyle.Dot: attString = XmlTags.dot; break;
                 default: attString = XmlTags.solid; break;
             }
             return SetAttribute(parentNode, name, attString);
@@ -228,14 +228,14 @@ namespace CreateCircFile
         {
             return CreateAttribute(doc, name, value.ToString(CultureInfo.InvariantCulture).ToLower());
         }
-        public static XmlAttribute CreateAttribute(XmlDocument doc, string name, _f5402_ style)
+        public static XmlAttribute CreateAttribute(XmlDocument doc, string name, CircLineStyle style)
         {
             string attString;
             switch (style)
             {
-                case _f5402_.Dash: attString = XmlTags.dash; break;
-                case _f5402_.DashDot: attString = XmlTags.dashdot; break;
-                case _f5402_.Dot: attString = XmlTags.dot; break;
+                case CircLineStyle.Dash: attString = XmlTags.dash; break;
+                case CircLineStyle.DashDot: attString = XmlTags.dashdot; break;
+                case CircLineStyle.Dot: attString = XmlTags.dot; break;
                 default: attString = XmlTags.solid; break;
             }
             return CreateAttribute(doc, name, attString);
@@ -357,9 +357,9 @@ namespace CreateCircFile
         /// four tags. Such text leaves the style Solid. Matching ignores case, so "DASH" reads as
         /// Dash.
         /// </summary>
-        public static bool GetAttribute(XmlNode node, string attribute, out _f5402_ style)
+        public static bool GetAttribute(XmlNode node, string attribute, out CircLineStyle style)
         {
-            style = _f5402_.Solid;
+            style = CircLineStyle.Solid;
             try
             {
                 if (node.Attributes != null)
@@ -369,19 +369,19 @@ namespace CreateCircFile
                     {
                         if (att.Value.Equals(XmlTags.solid, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            style = _f5402_.Solid;
+                            style = CircLineStyle.Solid;
                         }
                         if (att.Value.Equals(XmlTags.dash, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            style = _f5402_.Dash;
+                            style = CircLineStyle.Dash;
                         }
                         if (att.Value.Equals(XmlTags.dot, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            style = _f5402_.Dot;
+                            style = CircLineStyle.Dot;
                         }
                         if (att.Value.Equals(XmlTags.dashdot, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            style = _f5402_.DashDot;
+                            style = CircLineStyle.DashDot;
                         }
                         return true;
                     }

@@ -8,7 +8,7 @@ namespace DpiAwareToolStrip
     /// A tool strip whose images grow with the screen's scale (SharedResources.dpi_scale): the image size the form
     /// gives it is scaled once, when the strip is first shown.
     /// </summary>
-    public class _ccb_ : ToolStrip
+    public class DpiScaledToolStrip : ToolStrip
     {
         private bool scaled;
 

@@ -10,12 +10,12 @@ namespace DrawingLayerCtrl
     /// layer with the default settings; editing it creates the entry); the end of a cell edit is reported by
     /// CellEndEdit with the row (layer number), the column name and the new text.
     /// </summary>
-    public class _c64_ : UserControl
+    public class DrawingLayerControl : UserControl
     {
         /// <summary>The end of an edit of a layer's cell.</summary>
-        public class _c65_ : EventArgs
+        public class LayerCellEndEditEventArgs : EventArgs
         {
-            public _c65_(int rowIndex, string name, string text)
+            public LayerCellEndEditEventArgs(int rowIndex, string name, string text)
             {
                 RowIndex = rowIndex;
                 Name = name;
@@ -44,9 +44,9 @@ namespace DrawingLayerCtrl
         FTCircuit.DrawingLayer[] layers = new FTCircuit.DrawingLayer[0];
         bool filling;
 
-        public event EventHandler<_c65_> CellEndEdit;
+        public event EventHandler<LayerCellEndEditEventArgs> CellEndEdit;
 
-        public _c64_()
+        public DrawingLayerControl()
         {
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "LayerNumber", HeaderText = "~ColumnHeaderLayer", ReadOnly = true, FillWeight = 15 });
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "LayerDescription", HeaderText = "~ColumnHeaderDescription", FillWeight = 55 });
@@ -115,7 +115,7 @@ namespace DrawingLayerCtrl
                 case "LayerEditable": layer.editable = cell.Value is bool editable && editable; text = layer.editable.ToString(); break;
                 default: return;
             }
-            CellEndEdit?.Invoke(this, new _c65_(e.RowIndex, name, text));
+            CellEndEdit?.Invoke(this, new LayerCellEndEditEventArgs(e.RowIndex, name, text));
         }
     }
 }

@@ -354,9 +354,9 @@ namespace FluidTools
             // Single instance: GRAFCET-Glossary-Dialog
             foreach (Form form in _f1aa3_)
             {
-                if (form is GrafcetDialogs._c37_)
+                if (form is GrafcetDialogs.GrafcetStepDialog)
                 {
-                    if (((GrafcetDialogs._c37_)form)._f23e_ == comp.ID)
+                    if (((GrafcetDialogs.GrafcetStepDialog)form)._f23e_ == comp.ID)
                     {
                         form.Activate();
                         return;
@@ -365,7 +365,7 @@ namespace FluidTools
             }
             // The dialog is added to _f1aa3_ so the single-instance search above finds it next
             // time. Whether it is shown modeless or modal follows the ModelessDialogs setting.
-            GrafcetDialogs._c37_ dlg = new GrafcetDialogs._c37_(circ, comp.ID,
+            GrafcetDialogs.GrafcetStepDialog dlg = new GrafcetDialogs.GrafcetStepDialog(circ, comp.ID,
                 this, InvalidateAllViews, _f24a_);
             _f1aa3_.Add(dlg);
             dlg.SetupDialog();
@@ -451,16 +451,16 @@ namespace FluidTools
             // Single instance: Grafcet action dlg
             foreach (Form form in _f1aa3_)
             {
-                if (form is GrafcetDialogs._c38_)
+                if (form is GrafcetDialogs.PartialGrafcetDialog)
                 {
-                    if (((GrafcetDialogs._c38_)form)._f23e_ == comp.ID)
+                    if (((GrafcetDialogs.PartialGrafcetDialog)form)._f23e_ == comp.ID)
                     {
                         form.Activate();
                         return;
                     }
                 }
             }
-            GrafcetDialogs._c38_ dlg = new GrafcetDialogs._c38_(circ,
+            GrafcetDialogs.PartialGrafcetDialog dlg = new GrafcetDialogs.PartialGrafcetDialog(circ,
                 comp.ID, this,
                 InvalidateAllViews, _f24a_);
             _f1aa3_.Add(dlg);
@@ -750,9 +750,9 @@ namespace FluidTools
                                 continue;
                             }
                         }
-                        else if (form is _c92_)
+                        else if (form is CableSymbolDialog)
                         {
-                            if (((_c92_)form)._f23e_ != c.ID)
+                            if (((CableSymbolDialog)form)._f23e_ != c.ID)
                             {
                                 continue;
                             }
@@ -870,7 +870,7 @@ namespace FluidTools
                                 else if (c.ClassType == GalriVia.FTObject.ObjectType.Cable)
                                 {
                                     // Cable doesn't need props ID
-                                    _c92_ dlg = new _c92_(_f1456_(circ), circ,
+                                    CableSymbolDialog dlg = new CableSymbolDialog(_f1456_(circ), circ,
                                         c.ID, this, activated_tab);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)

@@ -780,7 +780,7 @@ namespace FluidTools {
             catch { }
         }
 
-        private FS5PropertyControlManual._c4d_ _f1641_(string param, out FS5PropertyControlManual._c3c_ dpt)
+        private FS5PropertyControlManual.TableParameter _f1641_(string param, out FS5PropertyControlManual.ParameterTable dpt)
         {
             dpt = null;
             try
@@ -791,7 +791,7 @@ namespace FluidTools {
                     // _f14f2_ is asked first and _f4dd_ is the fallback; dpt reports which source
                     // answered. If _f14f2_ is null, the method returns null even when _f4dd_
                     // exists.
-                    FS5PropertyControlManual._c4d_ o = _f14f2_._f644_(param);
+                    FS5PropertyControlManual.TableParameter o = _f14f2_._f644_(param);
                     if (o == null)
                         if (_f4dd_ != null)
                         {

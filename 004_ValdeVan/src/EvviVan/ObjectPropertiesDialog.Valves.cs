@@ -497,7 +497,7 @@ namespace FluidTools
 			RefreshPreview();
 		}
 
-		private void OnBodyChanged(SymCtrl._c2bb_ body)
+		private void OnBodyChanged(SymCtrl.SymbolComboBox body)
 		{
 			if (body == _f944_)
 			{
@@ -526,7 +526,7 @@ namespace FluidTools
 			RefreshPreview();
 		}
 
-		private void OnActuatorChanged(SymCtrl._c2bb_ body)
+		private void OnActuatorChanged(SymCtrl.SymbolComboBox body)
 		{
 			RefreshPreview();
 		}

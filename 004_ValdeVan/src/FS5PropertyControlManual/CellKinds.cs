@@ -1,11 +1,11 @@
 namespace FS5PropertyControlManual
 {
     /// <summary>
-    /// Kind of a cell of the parameter table (_c4c_.Type): which control the cell shows.
+    /// Kind of a cell of the parameter table (ParameterCell.Type): which control the cell shows.
     /// _c42a_/_c42b_ are the button and check-box kinds under the names the table builder uses;
     /// _c42d_ is a titled group (the parameters of a group element with a description).
     /// </summary>
-    internal enum _f831_
+    internal enum CellKind
     {
         None,
         LabelCell,
@@ -25,10 +25,10 @@ namespace FS5PropertyControlManual
     }
 
     /// <summary>
-    /// Role of a cell in its parameter row (_c4c_._f858_): which column of the parameter it is.
+    /// Role of a cell in its parameter row (ParameterCell._f858_): which column of the parameter it is.
     /// _c42a_ is the button column.
     /// </summary>
-    internal enum _f832_
+    internal enum CellRole
     {
         Nothing,
         DescriptionCell,

@@ -26,11 +26,11 @@ namespace FS5PropertyControlManual
     /// (MultiParamTable) and reports the user's changes through its events. It enumerates its
     /// parameters; _f644_ finds one by ident.
     /// </summary>
-    public class _c3c_ : UserControl, IEnumerable<_c4d_>
+    public class ParameterTable : UserControl, IEnumerable<TableParameter>
     {
         internal readonly MultiParamTable Table;
 
-        public _c3c_()
+        public ParameterTable()
         {
             AutoScroll = true;
             Table = new MultiParamTable(this);
@@ -49,23 +49,23 @@ namespace FS5PropertyControlManual
         public bool SetValuesFromXml(string xmlText, bool resetFlags) => Table.SetValuesFromXml(xmlText, resetFlags);
 
         /// <summary>The parameter with the ident, or null.</summary>
-        public _c4d_ _f644_(string ident) => ident == null ? null : Table[ident];
+        public TableParameter _f644_(string ident) => ident == null ? null : Table[ident];
 
-        public event EventHandler<_c3d_> ButtonClicked;
-        public event EventHandler<_c3e_> ValueChanged;
-        public event EventHandler<_c3f_> UnitChanged;
-        public event EventHandler<_c40_> ShowChecked;
+        public event EventHandler<ParameterButtonClickedEventArgs> ButtonClicked;
+        public event EventHandler<ParameterValueChangedEventArgs> ValueChanged;
+        public event EventHandler<ParameterUnitChangedEventArgs> UnitChanged;
+        public event EventHandler<ParameterShowChangedEventArgs> ShowChecked;
 
         /// <summary>A parameter's button was clicked.</summary>
-        internal void _f649_(object sender, _c3d_ e) => ButtonClicked?.Invoke(this, e);
+        internal void _f649_(object sender, ParameterButtonClickedEventArgs e) => ButtonClicked?.Invoke(this, e);
         /// <summary>A parameter's value was changed.</summary>
-        internal void _f64a_(object sender, _c3e_ e) => ValueChanged?.Invoke(this, e);
+        internal void _f64a_(object sender, ParameterValueChangedEventArgs e) => ValueChanged?.Invoke(this, e);
         /// <summary>A parameter's unit was changed.</summary>
-        internal void _f64b_(object sender, _c3f_ e) => UnitChanged?.Invoke(this, e);
+        internal void _f64b_(object sender, ParameterUnitChangedEventArgs e) => UnitChanged?.Invoke(this, e);
         /// <summary>A parameter's "show" box was (un)checked.</summary>
-        internal void _f64c_(object sender, _c40_ e) => ShowChecked?.Invoke(this, e);
+        internal void _f64c_(object sender, ParameterShowChangedEventArgs e) => ShowChecked?.Invoke(this, e);
 
-        public IEnumerator<_c4d_> GetEnumerator() => Table.ParameterProperties.Values.GetEnumerator();
+        public IEnumerator<TableParameter> GetEnumerator() => Table.ParameterProperties.Values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
@@ -74,12 +74,12 @@ namespace FS5PropertyControlManual
     /// min/max, unit, show, button). Reading and writing its properties reads and writes the
     /// cells; the cells' change events are reported as the parameter's events.
     /// </summary>
-    public class _c4d_
+    public class TableParameter
     {
-        private readonly _c4c_ description, value, minMax, unit, show, button;
+        private readonly ParameterCell description, value, minMax, unit, show, button;
         private bool valid = true;
 
-        internal _c4d_(string ident, _c4c_ description, _c4c_ value, _c4c_ minMax, _c4c_ unit, _c4c_ show, _c4c_ button)
+        internal TableParameter(string ident, ParameterCell description, ParameterCell value, ParameterCell minMax, ParameterCell unit, ParameterCell show, ParameterCell button)
         {
             Ident = ident;
             this.description = description;
@@ -88,11 +88,11 @@ namespace FS5PropertyControlManual
             this.unit = unit;
             this.show = show;
             this.button = button;
-            foreach (_c4c_ cell in Cells)
+            foreach (ParameterCell cell in Cells)
                 cell.CellEvent += OnCellEvent;
         }
 
-        private IEnumerable<_c4c_> Cells
+        private IEnumerable<ParameterCell> Cells
         {
             get
             {
@@ -130,14 +130,14 @@ namespace FS5PropertyControlManual
         public bool Enabled
         {
             get => value == null || value.enabled;
-            set { foreach (_c4c_ cell in Cells) cell._f869_(value); }
+            set { foreach (ParameterCell cell in Cells) cell._f869_(value); }
         }
 
         /// <summary>The value's editor is enabled (the value is not taken automatically).</summary>
         public bool _f876_
         {
             get => value == null || value.enabledNew;
-            set { foreach (_c4c_ cell in Cells) cell._f86a_(value); }
+            set { foreach (ParameterCell cell in Cells) cell._f86a_(value); }
         }
 
         /// <summary>The value is valid (an invalid value is shown red).</summary>
@@ -150,7 +150,7 @@ namespace FS5PropertyControlManual
         public bool Visible
         {
             get => value == null || value.Visible;
-            set { foreach (_c4c_ cell in Cells) cell.Visible = value; }
+            set { foreach (ParameterCell cell in Cells) cell.Visible = value; }
         }
 
         /// <summary>How the value is entered.</summary>
@@ -158,21 +158,21 @@ namespace FS5PropertyControlManual
         {
             get
             {
-                switch (value?.Type ?? _f831_.None)
+                switch (value?.Type ?? CellKind.None)
                 {
-                    case _f831_.ComboBoxCell: return LayoutStyle.ComboBox;
-                    case _f831_.RadioButtonCell: return LayoutStyle.DropDown;
-                    case _f831_.CheckBoxCell: return LayoutStyle.CheckBox;
-                    case _f831_.TextBoxCell: return LayoutStyle.TextBox;
+                    case CellKind.ComboBoxCell: return LayoutStyle.ComboBox;
+                    case CellKind.RadioButtonCell: return LayoutStyle.DropDown;
+                    case CellKind.CheckBoxCell: return LayoutStyle.CheckBox;
+                    case CellKind.TextBoxCell: return LayoutStyle.TextBox;
                     default: return LayoutStyle.Label;
                 }
             }
         }
 
         /// <summary>Sets the column span of the row's cell with the role; true when it changed.</summary>
-        internal bool _f87b_(_f832_ role, int span)
+        internal bool _f87b_(CellRole role, int span)
         {
-            foreach (_c4c_ cell in Cells)
+            foreach (ParameterCell cell in Cells)
             {
                 if (cell._f858_ == role)
                 {
@@ -185,27 +185,27 @@ namespace FS5PropertyControlManual
             return false;
         }
 
-        public event EventHandler<_c3d_> ButtonClicked;
-        public event EventHandler<_c3e_> ValueChanged;
-        public event EventHandler<_c3f_> UnitChanged;
-        public event EventHandler<_c40_> ShowChecked;
+        public event EventHandler<ParameterButtonClickedEventArgs> ButtonClicked;
+        public event EventHandler<ParameterValueChangedEventArgs> ValueChanged;
+        public event EventHandler<ParameterUnitChangedEventArgs> UnitChanged;
+        public event EventHandler<ParameterShowChangedEventArgs> ShowChecked;
 
-        private void OnCellEvent(object sender, _c50_ e)
+        private void OnCellEvent(object sender, CellValueChangedEventArgs e)
         {
-            _c4c_ cell = e.Cell;
+            ParameterCell cell = e.Cell;
             if (cell == button || (cell == value && e.FromValueButton))
-                ButtonClicked?.Invoke(this, new _c3d_(this));
+                ButtonClicked?.Invoke(this, new ParameterButtonClickedEventArgs(this));
             else if (cell == value)
-                ValueChanged?.Invoke(this, new _c3e_(this, Value));
+                ValueChanged?.Invoke(this, new ParameterValueChangedEventArgs(this, Value));
             else if (cell == unit)
-                UnitChanged?.Invoke(this, new _c3f_(this, Unit));
+                UnitChanged?.Invoke(this, new ParameterUnitChangedEventArgs(this, Unit));
             else if (cell == show)
-                ShowChecked?.Invoke(this, new _c40_(this, Show));
+                ShowChecked?.Invoke(this, new ParameterShowChangedEventArgs(this, Show));
         }
     }
 
     /// <summary>The combo box of a combo-box cell.</summary>
-    internal class _c42_ : ComboBox
+    internal class CellComboBox : ComboBox
     {
         /// <summary>Clears the selection before the items are refilled.</summary>
         internal void _f659_()
@@ -219,11 +219,11 @@ namespace FS5PropertyControlManual
     /// The panel of a parameter group nested in another group (PropertyPanel cell), with the
     /// inner distances of its cell. A group with a title draws its border through _f87e_.
     /// </summary>
-    internal class _c4e_ : Panel
+    internal class NestedGroupPanel : Panel
     {
-        private readonly _c4c_ cell;
+        private readonly ParameterCell cell;
 
-        public _c4e_(_c4c_ cell)
+        public NestedGroupPanel(ParameterCell cell)
         {
             this.cell = cell;
             DoubleBuffered = true;
@@ -235,7 +235,7 @@ namespace FS5PropertyControlManual
         public int _f850_ { get; set; } = 2; // right
 
         /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
-        public Func<_c4c_, PaintEventArgs, bool> _f87e_ { get; set; }
+        public Func<ParameterCell, PaintEventArgs, bool> _f87e_ { get; set; }
 
         /// <summary>The panel is a group with a border.</summary>
         public bool _f87f_ { get; set; }
@@ -252,20 +252,20 @@ namespace FS5PropertyControlManual
     /// The panel of a panel cell (the root group of a form, or the radio buttons of a value);
     /// a root group with a border draws it through _f87e_.
     /// </summary>
-    internal class _c4f_ : Panel
+    internal class CellPanel : Panel
     {
-        private readonly _c4c_ cell;
+        private readonly ParameterCell cell;
 
-        public _c4f_() { }
+        public CellPanel() { }
 
-        public _c4f_(_c4c_ cell)
+        public CellPanel(ParameterCell cell)
         {
             this.cell = cell;
             DoubleBuffered = true;
         }
 
         /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
-        public Func<_c4c_, PaintEventArgs, bool> _f87e_ { get; set; }
+        public Func<ParameterCell, PaintEventArgs, bool> _f87e_ { get; set; }
 
         /// <summary>The panel is a group with a border.</summary>
         public bool _f87f_ { get; set; }
@@ -279,50 +279,50 @@ namespace FS5PropertyControlManual
     }
 
     /// <summary>A cell's value changed (or its value button was clicked).</summary>
-    internal class _c50_ : EventArgs
+    internal class CellValueChangedEventArgs : EventArgs
     {
-        public _c50_(_c4c_ cell) : this(cell, false) { }
+        public CellValueChangedEventArgs(ParameterCell cell) : this(cell, false) { }
 
-        public _c50_(_c4c_ cell, bool fromValueButton)
+        public CellValueChangedEventArgs(ParameterCell cell, bool fromValueButton)
         {
             Cell = cell;
             FromValueButton = fromValueButton;
         }
 
-        public _c4c_ Cell { get; }
+        public ParameterCell Cell { get; }
 
         /// <summary>The event comes from the value button ("...") of a text-box value.</summary>
         public bool FromValueButton { get; }
     }
 
     /// <summary>A parameter's button was clicked.</summary>
-    public class _c3d_ : EventArgs
+    public class ParameterButtonClickedEventArgs : EventArgs
     {
-        public _c3d_(_c4d_ parameter) { Parameter = parameter; }
-        public _c4d_ Parameter { get; }
+        public ParameterButtonClickedEventArgs(TableParameter parameter) { Parameter = parameter; }
+        public TableParameter Parameter { get; }
     }
 
     /// <summary>A parameter's value changed.</summary>
-    public class _c3e_ : EventArgs
+    public class ParameterValueChangedEventArgs : EventArgs
     {
-        public _c3e_(_c4d_ parameter, string value) { Parameter = parameter; Value = value; }
-        public _c4d_ Parameter { get; }
+        public ParameterValueChangedEventArgs(TableParameter parameter, string value) { Parameter = parameter; Value = value; }
+        public TableParameter Parameter { get; }
         public string Value { get; }
     }
 
     /// <summary>A parameter's unit changed.</summary>
-    public class _c3f_ : EventArgs
+    public class ParameterUnitChangedEventArgs : EventArgs
     {
-        public _c3f_(_c4d_ parameter, string unit) { Parameter = parameter; Unit = unit; }
-        public _c4d_ Parameter { get; }
+        public ParameterUnitChangedEventArgs(TableParameter parameter, string unit) { Parameter = parameter; Unit = unit; }
+        public TableParameter Parameter { get; }
         public string Unit { get; }
     }
 
     /// <summary>A parameter's "show" box was (un)checked.</summary>
-    public class _c40_ : EventArgs
+    public class ParameterShowChangedEventArgs : EventArgs
     {
-        public _c40_(_c4d_ parameter, bool show) { Parameter = parameter; Show = show; }
-        public _c4d_ Parameter { get; }
+        public ParameterShowChangedEventArgs(TableParameter parameter, bool show) { Parameter = parameter; Show = show; }
+        public TableParameter Parameter { get; }
         public bool Show { get; }
     }
 }

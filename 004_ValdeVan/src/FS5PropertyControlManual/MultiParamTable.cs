@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Xml;
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
-using PropertyCell = FS5PropertyControlManual._c4c_;
+using PropertyCell = FS5PropertyControlManual.ParameterCell;
 
 namespace FS5PropertyControlManual {
     /// <summary>Repräsentiert die Parameter-Tabelle eines Controls</summary>
@@ -20,15 +20,15 @@ namespace FS5PropertyControlManual {
         public static Brush DISBRUSH = SystemBrushes.Control; // Brush for readonly cell background
         public static Color ENCOLOR = SystemColors.Window; // Color for normal cell background
         public static Color DISCOLOR = SystemColors.Control; // Color for readonly cell background
-        public _c3c_ TableControl = null; // Control containing grid
+        public ParameterTable TableControl = null; // Control containing grid
         int rowCount = 0; // Number of rows
         int columnCount = 0; // Number of columns
         private HeaderNames headerNames = new HeaderNames() { };
         private List<FS5PropertyControlManual.ColumnInfo> columns = new List<FS5PropertyControlManual.ColumnInfo> { };
         private List<FS5PropertyControlManual.RowInfo> rows = new List<FS5PropertyControlManual.RowInfo> { };
-        private _c4c_[,] cells = null; // Array with the cells
-        private Dictionary<string, _c4d_> parameterProperties = new Dictionary<string, _c4d_>() { };
-        internal Dictionary<string, _c4d_> ParameterProperties {
+        private ParameterCell[,] cells = null; // Array with the cells
+        private Dictionary<string, TableParameter> parameterProperties = new Dictionary<string, TableParameter>() { };
+        internal Dictionary<string, TableParameter> ParameterProperties {
             get { return parameterProperties; }
             set { parameterProperties = value; }
         }
@@ -66,7 +66,7 @@ namespace FS5PropertyControlManual {
         /// Returns null for any index outside the current grid instead of throwing. Callers may
         /// probe neighbouring cells without checking bounds first.
         /// </summary>
-        public _c4c_ this[int row, int col] {
+        public ParameterCell this[int row, int col] {
             get {
                 if (row < 0 || row >= rowCount || col < 0 || col >= columnCount)
                     return null;
@@ -77,7 +77,7 @@ namespace FS5PropertyControlManual {
         /// Returns null for an unknown ident. SetValuesFromXml relies on this to skip parameters
         /// that are not in the built table.
         /// </summary>
-        public _c4d_ this[string ident] {
+        public TableParameter this[string ident] {
             get {
                 if (this.ParameterProperties.ContainsKey(ident))
                     return this.ParameterProperties[ident];
@@ -85,7 +85,7 @@ namespace FS5PropertyControlManual {
             }
         }
         /// <summary>Konstruktor (Der Präfix mpt steht für MultiParamTableControl)    <param name="mpt"></param></summary>
-        public MultiParamTable(_c3c_ mpt) {
+        public MultiParamTable(ParameterTable mpt) {
             TableControl = mpt;
         }
 
@@ -97,7 +97,7 @@ namespace FS5PropertyControlManual {
 
         // The names the cells use for the table's members.
         /// <summary>The control that shows the table (TableControl).</summary>
-        internal _c3c_ _f818_ => TableControl;
+        internal ParameterTable _f818_ => TableControl;
         /// <summary>The button of the parameter whose dialog is open (ActiveButton).</summary>
         internal Button _f81c_ { get => ActiveButton; set => ActiveButton = value; }
         /// <summary>The table is being built (IsBuilding).</summary>
@@ -107,7 +107,7 @@ namespace FS5PropertyControlManual {
         /// <summary>Background of an editable cell (ENCOLOR).</summary>
         internal static Color _f817_ => ENCOLOR;
         /// <summary>Paints the border of a group cell (PaintGroupBorder), handed to the group panels.</summary>
-        internal Func<_c4c_, PaintEventArgs, bool> _f82b_ => PaintGroupBorder;
+        internal Func<ParameterCell, PaintEventArgs, bool> _f82b_ => PaintGroupBorder;
         /// <summary>
         /// True only while BuildFromXml runs. Every early return in that method resets it to false.
         /// </summary>
@@ -146,7 +146,7 @@ IsBuilding = false;
             CountColumnsAndRows(xmlDocument.DocumentElement, ref columns, ref rows);
 
             // Neue details erstellen
-            this.cells = new _c4c_[rows, columns];
+            this.cells = new ParameterCell[rows, columns];
             this.rowCount = rows;
             this.columnCount = columns;
             // Every cell is prefilled with an empty cell. The upward header search, the measuring
@@ -155,7 +155,7 @@ IsBuilding = false;
             for (int row = 0; row < this.rowCount; row++) {
                 this.Rows.Add(new FS5PropertyControlManual.RowInfo(row));
                 for (int col = 0; col < this.columnCount; col++) {
-                    this.cells[row, col] = new _c4c_(row, col, this);
+                    this.cells[row, col] = new ParameterCell(row, col, this);
                 }
             }
 
@@ -212,7 +212,7 @@ IsBuilding = false;
             // Parameters are matched by ident. Idents that are unknown to the built table are
             // ignored, so an update cannot add new rows.
             foreach (XmlNode node in p) {
-                _c4d_ prop = this[node.Attributes["ident"].Value];
+                TableParameter prop = this[node.Attributes["ident"].Value];
                 if (prop != null) {
 
                     // Flags zurücksetzen
@@ -362,7 +362,7 @@ IsBuilding = false;
                             case "value-span":
                                 int valueColumnSpan;
                                 if (int.TryParse(attr.Value, out valueColumnSpan)) {
-                                    if (prop._f87b_(_f832_.ValueCell, valueColumnSpan)) {
+                                    if (prop._f87b_(CellRole.ValueCell, valueColumnSpan)) {
                                         this.IsMeasured = false;
                                     }
                                 }
@@ -385,13 +385,13 @@ IsBuilding = false;
                 if ((descr = node.Attributes["description"]) != null) {
                     instance = groupIndex;
                     bool found = false;
-                    _c4c_[,] arr;
+                    ParameterCell[,] arr;
                     // The scan stops at the first match. Every title cell passed on the way counts
                     // one instance down.
                     for (int r = 0; !found && r <= (arr = cells).GetUpperBound(0); r++) {
                         for (int c = arr.GetLowerBound(1); c <= arr.GetUpperBound(1); c++) {
-                            _c4c_ cell;
-                            if ((cell = arr[r, c]) != null && cell.Type == _f831_._c42d_) {
+                            ParameterCell cell;
+                            if ((cell = arr[r, c]) != null && cell.Type == CellKind._c42d_) {
                                 if (instance == 0) {
                                     if (cell.Value != descr.Value) {
                                         cell.Value = descr.Value;
@@ -422,51 +422,51 @@ IsBuilding = false;
 
             this.headerNames = names;
 
-            _c4c_[,] arr;
+            ParameterCell[,] arr;
             for (int r = 0; r <= (arr = this.cells).GetUpperBound(0); r++) {
                 for (int c = arr.GetLowerBound(1); c <= arr.GetUpperBound(1); c++) {
-                    _c4c_ cell;
-                    if ((cell = arr[r, c]) != null && cell.Type == _f831_.HeaderCell) {
+                    ParameterCell cell;
+                    if ((cell = arr[r, c]) != null && cell.Type == CellKind.HeaderCell) {
                         switch (cell._f858_) {
-                            case _f832_.Nothing: {
+                            case CellRole.Nothing: {
                                     break;
                                 }
-                            case _f832_.DescriptionCell: {
+                            case CellRole.DescriptionCell: {
                                     if (cell.Value != names.Description) {
                                         cell.Value = names.Description;
                                         this.IsMeasured = false;
                                     }
                                     break;
                                 }
-                            case _f832_.ValueCell: {
+                            case CellRole.ValueCell: {
                                     if (cell.Value != names.Value) {
                                         cell.Value = names.Value;
                                         this.IsMeasured = false;
                                     }
                                     break;
                                 }
-                            case _f832_.MinMaxCell: {
+                            case CellRole.MinMaxCell: {
                                     if (cell.Value != names.MinMax) {
                                         cell.Value = names.MinMax;
                                         this.IsMeasured = false;
                                     }
                                     break;
                                 }
-                            case _f832_.UnitCell: {
+                            case CellRole.UnitCell: {
                                     if (cell.Value != names.Unit) {
                                         cell.Value = names.Unit;
                                         this.IsMeasured = false;
                                     }
                                     break;
                                 }
-                            case _f832_.ShowCell: {
+                            case CellRole.ShowCell: {
                                     if (cell.Value != names.Show) {
                                         cell.Value = names.Show;
                                         this.IsMeasured = false;
                                     }
                                     break;
                                 }
-                            case _f832_._c42a_: {
+                            case CellRole._c42a_: {
                                     if (cell.Value != names.Button) {
                                         cell.Value = names.Button;
                                         this.IsMeasured = false;
@@ -523,13 +523,13 @@ IsBuilding = false;
             if (node == null || row >= this.rowCount || col >= this.columnCount) {
                 return false;
             }
-            _c4c_ cell;
+            ParameterCell cell;
 
 
             // Konfiguration
             if (node.Name == "group") {
-                cells[row, col] = cell = new _c4c_(row, col, this);
-                _c4c_ groupCell = cell;
+                cells[row, col] = cell = new ParameterCell(row, col, this);
+                ParameterCell groupCell = cell;
 
                 // Here isLeaf is true when the group contains a child group. Only groups without
                 // child groups take the bordered layout below. The others are walked through
@@ -544,11 +544,11 @@ IsBuilding = false;
                 if (!isLeaf) {
                     // leaf with parameters inside
                     if (node.Attributes["description"] == null) {
-                        groupCell.Type = _f831_.PanelCell;
+                        groupCell.Type = CellKind.PanelCell;
                     }
                     else {
                         groupCell.Value = node.Attributes["description"].Value;
-                        groupCell.Type = _f831_._c42d_;
+                        groupCell.Type = CellKind._c42d_;
                     }
                     groupCell._f85a_ = parent; // Set the parent control where the child control has to be added to
                     // The span of 8 covers the left spacer, six parameter columns and the right
@@ -563,10 +563,10 @@ IsBuilding = false;
                         if (row >= this.rowCount || i >= this.columnCount) {
                             return false;
                         }
-                        this.cells[row, i] = new _c4c_(row, i, this);
-                        this.cells[row, i].Type = _f831_.MultiCell;
+                        this.cells[row, i] = new ParameterCell(row, i, this);
+                        this.cells[row, i].Type = CellKind.MultiCell;
                         if (i == col + groupCell.ColumnSpan - 2)
-                            this.cells[row, i].Type = _f831_.GroupCornerCell;
+                            this.cells[row, i].Type = CellKind.GroupCornerCell;
                     }
 
                     // 2. Reihe gestalten (Kopfzeile für die Parameter) `General`, `Value`, `Min - Max`, `Unit`, `Show` und `Button`
@@ -577,34 +577,34 @@ IsBuilding = false;
                         if (row >= this.rowCount || i >= this.columnCount) {
                             return false;
                         }
-                        this.cells[row, i] = new _c4c_(row, i, this);
+                        this.cells[row, i] = new ParameterCell(row, i, this);
                         switch (i - col) {
                             case 0:
                                 cells[row, i].Value = this.HeaderNames.Description;
-                                cells[row, i]._f858_ = _f832_.DescriptionCell;
+                                cells[row, i]._f858_ = CellRole.DescriptionCell;
                                 break;
                             case 1:
                                 cells[row, i].Value = this.HeaderNames.Value;
-                                cells[row, i]._f858_ = _f832_.ValueCell;
+                                cells[row, i]._f858_ = CellRole.ValueCell;
                                 break;
                             case 2:
                                 cells[row, i].Value = this.HeaderNames.MinMax;
-                                cells[row, i]._f858_ = _f832_.MinMaxCell;
+                                cells[row, i]._f858_ = CellRole.MinMaxCell;
                                 break;
                             case 3:
                                 cells[row, i].Value = this.HeaderNames.Unit;
-                                cells[row, i]._f858_ = _f832_.UnitCell;
+                                cells[row, i]._f858_ = CellRole.UnitCell;
                                 break;
                             case 4:
                                 cells[row, i].Value = this.HeaderNames.Show;
-                                cells[row, i]._f858_ = _f832_.ShowCell;
+                                cells[row, i]._f858_ = CellRole.ShowCell;
                                 break;
                             case 5:
                                 cells[row, i].Value = this.HeaderNames.Button;
-                                cells[row, i]._f858_ = _f832_._c42a_;
+                                cells[row, i]._f858_ = CellRole._c42a_;
                                 break;
                         }
-                        this.cells[row, i].Type = _f831_.HeaderCell;
+                        this.cells[row, i].Type = CellKind.HeaderCell;
                         this.cells[row, i]._f85a_ = groupCell.Control;
                     }
 
@@ -633,12 +633,12 @@ IsBuilding = false;
                         if (row >= this.rowCount || i >= this.columnCount) {
                             return false;
                         }
-                        this.cells[row, i] = new _c4c_(row, i, this);
-                        this.cells[row, i].Type = _f831_.MultiCell;
+                        this.cells[row, i] = new ParameterCell(row, i, this);
+                        this.cells[row, i].Type = CellKind.MultiCell;
                         // Both ends of the border row are corners, and the cells between them are
                         // plain border cells.
                         if (i == col + groupCell.ColumnSpan - 1 || i == col)
-                            this.cells[row, i].Type = _f831_.GroupCornerCell;
+                            this.cells[row, i].Type = CellKind.GroupCornerCell;
                     }
 
                     // The cursor is left on the first row after the group, which is where the next
@@ -675,8 +675,8 @@ IsBuilding = false;
                     if (row >= this.rowCount || col + i >= this.columnCount) {
                         return false;
                     }
-                    this.cells[row, col + i] = cell = new _c4c_(row, col + i, this);
-                    _c4c_ subCell = cell;
+                    this.cells[row, col + i] = cell = new ParameterCell(row, col + i, this);
+                    ParameterCell subCell = cell;
 
                     switch (i) {
                         case 0: {
@@ -690,7 +690,7 @@ IsBuilding = false;
                                     // The walk relies on the prefilled grid, so no cell it reads
                                     // is null.
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -701,8 +701,8 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f83f_;
                                         subCell._f846_ = sizeColl._f83e_;
                                     }
-                                    subCell.Type = _f831_.LabelCell;
-                                    subCell._f858_ = _f832_.DescriptionCell;
+                                    subCell.Type = CellKind.LabelCell;
+                                    subCell._f858_ = CellRole.DescriptionCell;
                                 }
                                 break;
                             }
@@ -712,7 +712,7 @@ IsBuilding = false;
                                     subCell.Value = att.Value;
                                     subCell.Visible = true;
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -730,14 +730,14 @@ IsBuilding = false;
                                         // Any layout-style other than "RadioButton" or "ComboBox"
                                         // gives the same cell type as the show checkbox.
                                         if (node.Attributes["layout-style"].Value == "RadioButton")
-                                            subCell.Type = _f831_.RadioButtonCell;
+                                            subCell.Type = CellKind.RadioButtonCell;
                                         else if (node.Attributes["layout-style"].Value == "ComboBox")
-                                            subCell.Type = _f831_.ComboBoxCell;
+                                            subCell.Type = CellKind.ComboBoxCell;
                                         else
-                                            subCell.Type = _f831_._c42b_;
+                                            subCell.Type = CellKind._c42b_;
                                     }
                                     else {
-                                        subCell.Type = _f831_.TextBoxCell;
+                                        subCell.Type = CellKind.TextBoxCell;
                                         bool showButton;
                                         if ((att = node.Attributes["value-button"]) != null && bool.TryParse(att.Value, out showButton))
                                             subCell._f855_ = showButton;
@@ -748,7 +748,7 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f83d_;
                                         subCell._f846_ = sizeColl._f836_;
                                     }
-                                    subCell._f858_ = _f832_.ValueCell;
+                                    subCell._f858_ = CellRole.ValueCell;
 
                                     bool enabled;
                                     if ((att = node.Attributes["enabled"]) != null && (bool.TryParse(att.Value, out enabled))) {
@@ -763,7 +763,7 @@ IsBuilding = false;
                                     subCell.Value = att.Value;
                                     subCell.Visible = true;
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -774,8 +774,8 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f835_;
                                         subCell._f846_ = sizeColl._f834_;
                                     }
-                                    subCell.Type = _f831_.LabelCell;
-                                    subCell._f858_ = _f832_.MinMaxCell;
+                                    subCell.Type = CellKind.LabelCell;
+                                    subCell._f858_ = CellRole.MinMaxCell;
                                 }
                                 break;
                             }
@@ -785,7 +785,7 @@ IsBuilding = false;
                                     subCell.Value = att.Value;
                                     subCell.Visible = true;
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -796,10 +796,10 @@ IsBuilding = false;
                                         // removing empty entries.
                                         if (att.Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length > 1) {
                                             subCell.ValueRange.AddRange(att.Value.Split(new char[] { ',' }));
-                                            subCell.Type = _f831_.ComboBoxCell;
+                                            subCell.Type = CellKind.ComboBoxCell;
                                         }
                                         else {
-                                            subCell.Type = _f831_.LabelCell;
+                                            subCell.Type = CellKind.LabelCell;
                                         }
                                     }
                                     if (sizeColl != null) {
@@ -808,7 +808,7 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f837_;
                                         subCell._f846_ = sizeColl._f838_;
                                     }
-                                    subCell._f858_ = _f832_.UnitCell;
+                                    subCell._f858_ = CellRole.UnitCell;
                                 }
                                 break;
                             }
@@ -818,7 +818,7 @@ IsBuilding = false;
                                     subCell.Value = att.Value;
                                     subCell.Visible = true;
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -829,8 +829,8 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f839_;
                                         subCell._f846_ = sizeColl._f83a_;
                                     }
-                                    subCell.Type = _f831_._c42b_; // checkbox
-                                    subCell._f858_ = _f832_.ShowCell;
+                                    subCell.Type = CellKind._c42b_; // checkbox
+                                    subCell._f858_ = CellRole.ShowCell;
                                 }
                                 break;
                             }
@@ -840,7 +840,7 @@ IsBuilding = false;
                                     subCell.Value = att.Value;
                                     subCell.Visible = true;
                                     for (int upFrom = row; upFrom >= 0; upFrom--) {
-                                        if (cells[upFrom, subCell.ColumnIndex].Type == _f831_.HeaderCell) {
+                                        if (cells[upFrom, subCell.ColumnIndex].Type == CellKind.HeaderCell) {
                                             cells[upFrom, subCell.ColumnIndex].Visible = true;
                                             break;
                                         }
@@ -851,8 +851,8 @@ IsBuilding = false;
                                         subCell._f85f_ = sizeColl._f83b_;
                                         subCell._f846_ = sizeColl._f83c_;
                                     }
-                                    subCell.Type = _f831_._c42a_; // Button
-                                    subCell._f858_ = _f832_._c42a_;
+                                    subCell.Type = CellKind._c42a_; // Button
+                                    subCell._f858_ = CellRole._c42a_;
                                 }
                                 break;
                             }
@@ -865,8 +865,8 @@ IsBuilding = false;
                         subCell.Ident = ident;
                 }
 
-                // Ein _c4d_-Objekt hinzufügen, das dann zum Update verwendet wird
-                _c4d_ prop = new _c4d_(
+                // Ein TableParameter-Objekt hinzufügen, das dann zum Update verwendet wird
+                TableParameter prop = new TableParameter(
                     ident,
                     this.cells[row, col],
                     this.cells[row, col + 1],
@@ -888,14 +888,14 @@ IsBuilding = false;
                     prop.Visible = vis;
                 }
                 if ((boolatt = node.Attributes["value-span"]) != null && int.TryParse(boolatt.Value, out int valueColumnSpan)) {
-                    prop._f87b_(_f832_.ValueCell, valueColumnSpan);
+                    prop._f87b_(CellRole.ValueCell, valueColumnSpan);
                 }
 
                 // Events from every parameter are forwarded to the table control's handlers.
-                prop.ButtonClicked += new EventHandler<_c3d_>(this.TableControl._f649_);
-                prop.ShowChecked += new EventHandler<_c40_>(this.TableControl._f64c_);
-                prop.UnitChanged += new EventHandler<_c3f_>(this.TableControl._f64b_);
-                prop.ValueChanged += new EventHandler<_c3e_>(this.TableControl._f64a_);
+                prop.ButtonClicked += new EventHandler<ParameterButtonClickedEventArgs>(this.TableControl._f649_);
+                prop.ShowChecked += new EventHandler<ParameterShowChangedEventArgs>(this.TableControl._f64c_);
+                prop.UnitChanged += new EventHandler<ParameterUnitChangedEventArgs>(this.TableControl._f64b_);
+                prop.ValueChanged += new EventHandler<ParameterValueChangedEventArgs>(this.TableControl._f64a_);
                 // Adding a duplicate ident throws. That is turned into a failed build.
                 try {
                     ParameterProperties.Add(ident, prop);
@@ -943,10 +943,10 @@ IsBuilding = false;
                 }
 
                 {
-                    _c4c_[,] arr = this.cells;
+                    ParameterCell[,] arr = this.cells;
                     for (int rIndex = 0; rIndex <= arr.GetUpperBound(0); rIndex++) {
                         for (int cIndex = arr.GetLowerBound(1); cIndex <= arr.GetUpperBound(1); cIndex++) {
-                            _c4c_ cell = arr[rIndex, cIndex];
+                            ParameterCell cell = arr[rIndex, cIndex];
                             if (cell != null) {
                                 Size size = cell._f860_(g);
                                 if (cell.RowIndex >= this.rowCount || cell.ColumnIndex >= this.columnCount) {
@@ -961,7 +961,7 @@ IsBuilding = false;
                         }
                     }
 
-                    List<_c4c_> cellList = new List<_c4c_>();
+                    List<ParameterCell> cellList = new List<ParameterCell>();
                     int thisWidth = 0;
                     int autoColumnCount = 0;
                     foreach (FS5PropertyControlManual.ColumnInfo item in this.Columns) {
@@ -998,7 +998,7 @@ IsBuilding = false;
                     arr = this.cells;
                     for (int rIndex = 0; rIndex <= arr.GetUpperBound(0); rIndex++) {
                         for (int cIndex = arr.GetLowerBound(1); cIndex <= arr.GetUpperBound(1); cIndex++) {
-                            _c4c_ cell = arr[rIndex, cIndex];
+                            ParameterCell cell = arr[rIndex, cIndex];
                             if (cell != null) {
                                 // A cell's bounds are the sum of the sizes of all rows above it
                                 // and all columns to its left. Its extent is the sum of the rows
@@ -1031,7 +1031,7 @@ IsBuilding = false;
 
                                 // Group and panel cells are collected so their backgrounds can be
                                 // flagged after all positions are known.
-                                if (cell.Type == _f831_._c42d_ || cell.Type == _f831_.PanelCell) {
+                                if (cell.Type == CellKind._c42d_ || cell.Type == CellKind.PanelCell) {
                                     cellList.Add(cell);
                                 }
 
@@ -1041,7 +1041,7 @@ IsBuilding = false;
 
                     // Border vollenden
                     {
-                        _c4c_[,] arr2;
+                        ParameterCell[,] arr2;
                         // Every cell is visited with no null check. This relies on BuildFromXml
                         // having filled the whole grid.
                         for (int cRow = 0; cRow <= (arr2 = cells).GetUpperBound(0); cRow++) {
@@ -1052,14 +1052,14 @@ IsBuilding = false;
                     }
 
                     // Paint the control backgrounds
-                    foreach (_c4c_ groupCell in cellList) {
-                        if (groupCell.Control is _c4e_) {
+                    foreach (ParameterCell groupCell in cellList) {
+                        if (groupCell.Control is NestedGroupPanel) {
                             // simple group, which is nested in a parent group
-                            (groupCell.Control as _c4e_)._f87f_ = true;
+                            (groupCell.Control as NestedGroupPanel)._f87f_ = true;
                         }
-                        else if (groupCell.Control is _c4f_) {
+                        else if (groupCell.Control is CellPanel) {
                             // root group, which is the root element in the member's form
-                            (groupCell.Control as _c4f_)._f87f_ = true;
+                            (groupCell.Control as CellPanel)._f87f_ = true;
                         }
                     }
 
@@ -1073,7 +1073,7 @@ IsBuilding = false;
         }
 
         /// <summary>Malt die Border einer Group   <param name="groupCell"></param>    <param name="e"></param>   <returns></returns></summary>
-        internal bool PaintGroupBorder(_c4c_ groupCell, PaintEventArgs e) {
+        internal bool PaintGroupBorder(ParameterCell groupCell, PaintEventArgs e) {
             Graphics g = e.Graphics;
             using (Pen p = new Pen(SystemBrushes.ControlDark, 1))
             using (Pen dp = new Pen(SystemBrushes.ControlLightLight)) {
@@ -1109,7 +1109,7 @@ IsBuilding = false;
         }
 
         /// <summary>Malt die vertikalen Borders   <param name="groupCell"></param>    <param name="graphics"></param> <param name="pen"></param>  <param name="left"></param> <param name="top"></param>  <param name="height"></param>   <param name="drawOuter"></param></summary>
-        private void PaintVerticalBorders(_c4c_ groupCell, Graphics graphics, Pen pen, int left, int top, int height, bool drawOuter) {
+        private void PaintVerticalBorders(ParameterCell groupCell, Graphics graphics, Pen pen, int left, int top, int height, bool drawOuter) {
             // Between the title and border rows, a vertical line is drawn wherever a spanning cell
             // or a border cell interrupts a run of ordinary cells. Each column starts again from
             // the original top.
@@ -1123,8 +1123,8 @@ IsBuilding = false;
                 height = 0;
 
                 for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell._f85b_ - 1; rowIndex++) {
-                    _c4c_ subCell = groupCell._f857_[rowIndex, columnIndex];
-                    if (subCell.ColumnSpan != 1 || subCell.Type == _f831_.MultiCell) {
+                    ParameterCell subCell = groupCell._f857_[rowIndex, columnIndex];
+                    if (subCell.ColumnSpan != 1 || subCell.Type == CellKind.MultiCell) {
                         graphics.DrawLine(pen, left + this.Columns[columnIndex]._f846_ + offset, top + offset, left + this.Columns[columnIndex]._f846_ + offset, top + height + offset);
                         top = top + height + this.Rows[rowIndex]._f844_;
                         height = 0;
@@ -1156,7 +1156,7 @@ IsBuilding = false;
         }
 
         /// <summary>Malt die horizontalen Border   <param name="groupCell"></param>    <param name="graphics"></param> <param name="pen"></param>  <param name="left"></param> <param name="top"></param>  <param name="width"></param>    <param name="drawOuter"></param></summary>
-        private void PaintHorizontalBorders(_c4c_ groupCell, Graphics graphics, Pen pen, int left, int top, int width, bool drawOuter) {
+        private void PaintHorizontalBorders(ParameterCell groupCell, Graphics graphics, Pen pen, int left, int top, int width, bool drawOuter) {
             int vOffset = 0;
             if (((pen.Brush as SolidBrush).Color.ToArgb() == SystemColors.ControlLightLight.ToArgb()))
                 vOffset = 1;

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
-using PropertyCell = FS5PropertyControlManual._c4c_;
+using PropertyCell = FS5PropertyControlManual.ParameterCell;
 
 namespace FS5PropertyControlManual {
     

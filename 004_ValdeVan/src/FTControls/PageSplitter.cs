@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using PageSplitterMouseHandler = FTControls._c146_;
+using PageSplitterMouseHandler = FTControls.PageSplitterStrip;
 
 
 namespace FTControls

@@ -403,7 +403,7 @@ namespace FT_FunctionDiagram
 			labelText1.Tag = checkBoxDisplayText1;
 			labelText2.Tag = checkBoxDisplayText2;
 			labelLoop.Tag = checkBoxLoop;
-			FunctionDiagramGUI._c31c_._f5638_(this);
+			FunctionDiagramGUI.FunctionDiagramEditorForm._f5638_(this);
 			// Values are written through the properties, so the text boxes and the colour panel
 			// show them at once.
 			Initialize(stateCount, baseState, startColumn, startNumber, number, stepwidth, loop, displayArrows, displayGridHorizontal, displayGridVertical, displayText1, displayText2, lineColor, lineStyle, openHelp);
@@ -436,7 +436,7 @@ namespace FT_FunctionDiagram
 		{
 			if (StateCount < 0 || StateCount > MaxStateCount)
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(0.0, MaxStateCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(0.0, MaxStateCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxStateCount.Focus();
 				textBoxStateCount.SelectAll();
 				return;
@@ -445,35 +445,35 @@ namespace FT_FunctionDiagram
 			// -1 and is accepted. With 5 states, the accepted typed range is 0 to 5.
 			if (StateCount != 0 && (BaseState < -1 || BaseState >= StateCount))
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(0.0, StateCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(0.0, StateCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxBaseState.Focus();
 				textBoxBaseState.SelectAll();
 				return;
 			}
 			if (Number < 0 || Number > MaxValue)
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(0.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(0.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxNumber.Focus();
 				textBoxNumber.SelectAll();
 				return;
 			}
 			if (StartColumn < 1 || StartColumn > MaxValue)
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(1.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(1.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxStartColumn.Focus();
 				textBoxStartColumn.SelectAll();
 				return;
 			}
 			if (StartNumber < 0 || StartNumber > MaxValue)
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(0.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(0.0, MaxValue, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxStartNumber.Focus();
 				textBoxStartNumber.SelectAll();
 				return;
 			}
 			if (StepWidth < 0.1 || StepWidth > 1000.0)
 			{
-				MessageBox.Show(FunctionDiagramGUI._c31c_._f5624_._f565f_(0.1, 1000.0, "0.#"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_._f565f_(0.1, 1000.0, "0.#"), Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				textBoxStepWidth.Focus();
 				textBoxStepWidth.SelectAll();
 				return;

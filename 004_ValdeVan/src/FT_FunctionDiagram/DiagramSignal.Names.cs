@@ -13,7 +13,7 @@ namespace FT_FunctionDiagram
         public void _f56ca_(double y) => SetYConn(y);
         public int _f56cb_() => GetSignalType();
         public void _f56cc_(int type, bool changeXY = true) => SetSignalType(type, changeXY);
-        public _c31e_ _f2d63_() => GetPort();
+        public DsdLineConnector _f2d63_() => GetPort();
         public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => Read(tokens, ref pos, objectOfId);
 
         /// <summary>Places the symbol again by its position relative to the rows and steps (after the rows changed).</summary>

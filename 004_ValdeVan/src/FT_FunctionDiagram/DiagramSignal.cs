@@ -6,10 +6,10 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 
 using GObject = FT_FunctionDiagram.GraphicObject;
-using SignalPort = FT_FunctionDiagram._c31e_;
+using SignalPort = FT_FunctionDiagram.DsdLineConnector;
 using DiagramTextbox = FT_FunctionDiagram._c324_;
-using SignalLine = FT_FunctionDiagram._c322_;
-using Diagram = FT_FunctionDiagram._c320_;
+using SignalLine = FT_FunctionDiagram.DsdSignalLine;
+using Diagram = FT_FunctionDiagram.DsdDiagramColumn;
 
 namespace FT_FunctionDiagram
 {
@@ -952,7 +952,7 @@ namespace FT_FunctionDiagram
             return 0;
         }
 
-        public void Write(XElement node, Diagram diagram, List<SignalLine._c323_> pointList)
+        public void Write(XElement node, Diagram diagram, List<SignalLine.LinePoint> pointList)
         {
             // Only a symbol that sits directly in a Dsd is written. Otherwise the node is left
             // empty.

@@ -25,10 +25,10 @@ namespace FT_FunctionDiagram
         public static Dsd _f55c1_ { get => current; set => current = value; }
 
         /// <summary>The signal line being drawn (GetSingleLine).</summary>
-        public static _c322_ _f55ee_() => GetSingleLine();
+        public static DsdSignalLine _f55ee_() => GetSingleLine();
 
         /// <summary>Sets the signal line being drawn (SetSingleLine).</summary>
-        public static void _f55ef_(_c322_ line, bool append = true) => SetSingleLine(line, append);
+        public static void _f55ef_(DsdSignalLine line, bool append = true) => SetSingleLine(line, append);
 
         /// <summary>Converts diagram coordinates to step coordinates (ToStepCoordinates).</summary>
         public void _f5608_(double x, double y, ref double stepX, ref double stepY) => ToStepCoordinates(x, y, ref stepX, ref stepY);
@@ -94,7 +94,7 @@ namespace FT_FunctionDiagram
         public DsdRow _f55ed_() => GetSelectedRow();
 
         /// <summary>The signal line being drawn and whether points are appended to it (GetSingleLine).</summary>
-        public static _c322_ _f55ee_(out bool append) => GetSingleLine(out append);
+        public static DsdSignalLine _f55ee_(out bool append) => GetSingleLine(out append);
 
         /// <summary>The diagram from the tokens of the older file format (FromTokens).</summary>
         public static Dsd _f5615_(string[] tokens) => FromTokens(tokens);
@@ -149,8 +149,8 @@ namespace FT_FunctionDiagram
         public static void SetCursorId(int mode) => SetCursorMode(mode);
         public static int GetCursor() => GetCursorMode();
         public static int GetDrawId() => GetMode();
-        public static _c322_ GetActiveSignalLine() => GetSingleLine();
-        public static void SetActiveSignalLine(_c322_ line, bool append) => SetSingleLine(line, append);
+        public static DsdSignalLine GetActiveSignalLine() => GetSingleLine();
+        public static void SetActiveSignalLine(DsdSignalLine line, bool append) => SetSingleLine(line, append);
         /// <summary>Records a change as an undo step (SaveUndoCopy), as every edit of the diagram ends.</summary>
         public static void RefreshView() => SaveUndoCopy();
         public static void UpdateView2() => SaveUndoCopy();

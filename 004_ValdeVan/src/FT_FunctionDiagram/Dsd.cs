@@ -292,7 +292,7 @@ namespace FT_FunctionDiagram
     /// <summary>
     /// aktuelle Signallinie im Editiermodus
     /// </summary>
-    static _c322_ singleLine = null;
+    static DsdSignalLine singleLine = null;
     /// <summary>
     /// Neue Punkte werden am Ende der aktuellen Signallinie angefügt.
     /// </summary>
@@ -338,12 +338,12 @@ namespace FT_FunctionDiagram
       string key = msg == "DIAG_WIDTH_EXCEEDED" ? "~MessageMaximumWExceeded" :
             msg == "DIAG_HEIGHT_EXCEEDED" ? "~MessageMaximumHeightExceeded" :
            msg;
-      if (!FunctionDiagramGUI._c31c_.tildeTextDic.TryGetValue(key, out string ret))
+      if (!FunctionDiagramGUI.FunctionDiagramEditorForm.tildeTextDic.TryGetValue(key, out string ret))
       {
         ret = msg;
       }
 
-      MessageBox.Show(ret, FunctionDiagramGUI._c31c_._f5624_.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+      MessageBox.Show(ret, FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
     }
 
     /// <summary>
@@ -589,7 +589,7 @@ namespace FT_FunctionDiagram
           {
             lastRow = obj1;
             DsdDescriptionColumn obj31 = obj1._fa8f_();
-            _c320_ obj20 = obj1._f5688_();
+            DsdDiagramColumn obj20 = obj1._f5688_();
             if (obj20 != null)
             {
               obj20.SetX(width);
@@ -681,7 +681,7 @@ namespace FT_FunctionDiagram
           if (obj1 != null)
           {
             DsdDescriptionColumn obj31 = obj1._fa8f_();
-            _c320_ obj20 = obj1._f5688_();
+            DsdDiagramColumn obj20 = obj1._f5688_();
 
             // alle Beschreibungszellen
             if (obj31 != null)
@@ -959,7 +959,7 @@ namespace FT_FunctionDiagram
         }
         else
         {
-          _c322_ obj20 = obj as _c322_;
+          DsdSignalLine obj20 = obj as DsdSignalLine;
           if (obj20 != null)
           {
             int n = obj20._f56e8_();
@@ -1133,19 +1133,19 @@ namespace FT_FunctionDiagram
       return null;
     }
 
-    public static _c322_ GetSingleLine()
+    public static DsdSignalLine GetSingleLine()
     {
       return singleLine;
     }
 
-    public static _c322_ GetSingleLine(out bool append)
+    public static DsdSignalLine GetSingleLine(out bool append)
     {
       // With no open line, appending is reported, so the first point always goes to the end.
       append = (singleLine == null) || Dsd.singleLineAppend;
       return singleLine;
     }
 
-    public static void SetSingleLine(_c322_ pLine, bool append = true)
+    public static void SetSingleLine(DsdSignalLine pLine, bool append = true)
     {
       singleLine = pLine;
       Dsd.singleLineAppend = append;
@@ -1166,9 +1166,9 @@ namespace FT_FunctionDiagram
         {
           ((DiagramSignal)obj)._f55f0_();
         }
-        else if (obj is _c322_)
+        else if (obj is DsdSignalLine)
         {
-          ((_c322_)obj)._f55f0_();
+          ((DsdSignalLine)obj)._f55f0_();
         }
       }
       _f5822_();
@@ -1224,10 +1224,10 @@ namespace FT_FunctionDiagram
             circle.SetY(Math.Max(0, relY - heightRow));
           }
         }
-        else if (obj is _c322_)
+        else if (obj is DsdSignalLine)
         {
-          _c322_ line;
-          line = (_c322_)obj;
+          DsdSignalLine line;
+          line = (DsdSignalLine)obj;
           if ((relY > yRow && relY + relDY < yRow + heightRow))
           {
             collectedObjects.Add(obj);
@@ -1305,10 +1305,10 @@ namespace FT_FunctionDiagram
             circle.SetY(relY + heightRow);
           }
         }
-        else if (obj is _c322_)
+        else if (obj is DsdSignalLine)
         {
-          _c322_ line;
-          line = (_c322_)obj;
+          DsdSignalLine line;
+          line = (DsdSignalLine)obj;
           int l = line._f56e8_();
           for (int i = 0; i < l; i++)
           {
@@ -1396,7 +1396,7 @@ namespace FT_FunctionDiagram
           DsdRow row = obj as DsdRow;
           if (row != null)
           {
-            _c320_ obj20 = row._f5688_();
+            DsdDiagramColumn obj20 = row._f5688_();
             if (obj20 != null && obj20._f5692_() > 1 && obj20._f56a1_())
             {
               double x0 = GetDescriptionWidth();
@@ -1447,7 +1447,7 @@ namespace FT_FunctionDiagram
           DsdRow row = obj as DsdRow;
           if (row != null)
           {
-            _c320_ obj20 = row._f5688_();
+            DsdDiagramColumn obj20 = row._f5688_();
 
             // ... Abschlüsse
             if (obj20 == null || obj20._f5699_() != 0)
@@ -1570,7 +1570,7 @@ namespace FT_FunctionDiagram
         int n = GetRowAt(y);
 
         // GetRow is called without a null check, so this branch needs at least one row.
-        _c320_ row = GetRow(n)._f5688_();
+        DsdDiagramColumn row = GetRow(n)._f5688_();
         _f5825_(ref x, ref y, row);			// gemäß Kodierungssystem
         DiagramSignal cir = new DiagramSignal(true);
         GetCurrent()._f581b_(cir, 0);
@@ -1604,10 +1604,10 @@ namespace FT_FunctionDiagram
         // einfügen einer Signallinie
         state = 1;
         bool append;
-        _c322_ line = GetSingleLine(out append);
+        DsdSignalLine line = GetSingleLine(out append);
         if (line == null)
         {
-          line = new _c322_(true);
+          line = new DsdSignalLine(true);
           _f581b_(line, 0);
           SetSingleLine(line, true);
           _f5836_();		// bestehende Wahl löschen
@@ -1712,7 +1712,7 @@ namespace FT_FunctionDiagram
         double offsetX = lx;
         double offsetY = ly;
         _f5823_()._f5825_(ref offsetX, ref offsetY, circ);
-        _c320_ row = GetRow(GetRowAt(y))._f5688_();
+        DsdDiagramColumn row = GetRow(GetRowAt(y))._f5688_();
         _f5825_(ref x, ref y, row);
         if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {
@@ -1733,9 +1733,9 @@ namespace FT_FunctionDiagram
         circ._f5822_();						// Aktualisieren
         SaveUndoCopy();							// Undo-Kopie sichern
       }
-      else if (marked is _c322_)
+      else if (marked is DsdSignalLine)
       {
-        _c322_ line = (_c322_)marked;
+        DsdSignalLine line = (DsdSignalLine)marked;
         if (GetMode() == 0)
         {
           // Verschiebung einer markierten Linie
@@ -1800,7 +1800,7 @@ namespace FT_FunctionDiagram
         double w = DiagramSignal._f56c6_ == 18 ? 60 : 20;
         double h = DiagramSignal._f56c6_ == 18 ? 24 : 20;
         int n = GetRowAt(y);
-        _c320_ line = GetRow(n)._f5688_();
+        DsdDiagramColumn line = GetRow(n)._f5688_();
 
         _f5825_(ref x, ref y, line);			// gemäß Kodierungssystem
 
@@ -1826,7 +1826,7 @@ namespace FT_FunctionDiagram
         {
           state = 1;
           bool append;
-          _c322_ line = GetSingleLine(out append);
+          DsdSignalLine line = GetSingleLine(out append);
           if (line != null && marked == null && GraphicObject._f582b_())
           {
             _f5825_(ref x, ref y, line);
@@ -1852,7 +1852,7 @@ namespace FT_FunctionDiagram
       else if (GetCursorMode() == 14)
       {
         // waagerechte Linie einfügen
-        if (marked is _c320_ || marked is _c324_)
+        if (marked is DsdDiagramColumn || marked is _c324_)
         {
           state = 1;
           GraphicObject._f584e_()?.AddLine(-1000, y, 10000, y, DashStyle.Dot, Color.Black, 1);
@@ -1861,7 +1861,7 @@ namespace FT_FunctionDiagram
       else if (GetCursorMode() == 15)
       {
         // senkrechte Linie einfügen
-        if (marked is _c320_ || marked is _c324_)
+        if (marked is DsdDiagramColumn || marked is _c324_)
         {
           state = 1;
           GraphicObject._f584e_().AddLine(x, -1000, x, 10000, DashStyle.Dot, Color.Black, 1);
@@ -1981,13 +1981,13 @@ namespace FT_FunctionDiagram
           c = Cursors.SizeWE;
           break;
         case 7:
-          c = FunctionDiagramGUI._c31c_._f5624_.snappedCursor;
+          c = FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_.snappedCursor;
           break;
         case 6:
           c = Cursors.No;
           break;
         case 16:
-          c = FunctionDiagramGUI._c31c_._f5624_.transferFormatCursor;
+          c = FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_.transferFormatCursor;
           break;
         case 17:
           c = Cursors.SizeAll;
@@ -2097,13 +2097,13 @@ namespace FT_FunctionDiagram
           new XAttribute("ident", "default"));
         symbol.Add(symbolLayer);
 
-        List<Text._s6a_> lsTextSymbol = new List<Text._s6a_>();
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), _c330_._f585c_.Line | _c330_._f585c_.Ellipse | _c330_._f585c_._c331_,
+        List<Text.TextSymbol> lsTextSymbol = new List<Text.TextSymbol>();
+        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Line | GraphicPrimitive.PrimitiveShapes.Ellipse | GraphicPrimitive.PrimitiveShapes._c331_,
           DrawMode._f53ca_, lsTextSymbol);
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), _c330_._f585c_.Rectangle, DrawMode.DrawOnlyBackground, lsTextSymbol);
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), _c330_._f585c_.Rectangle, DrawMode.DrawOnlyForeground, lsTextSymbol);
-        _f5854_(pSection2, -_f45bd_(), -_f45be_(), _c330_._f585c_.Text, DrawMode.DrawOnlyBackground, lsTextSymbol);
-        _f5854_(pSection2, -_f45bd_(), -_f45be_(), _c330_._f585c_.Text, DrawMode.DrawOnlyForeground, lsTextSymbol);
+        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyBackground, lsTextSymbol);
+        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyForeground, lsTextSymbol);
+        _f5854_(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyBackground, lsTextSymbol);
+        _f5854_(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyForeground, lsTextSymbol);
 
         XElement pSection3 = new XElement("section",
          new XAttribute("type", "circuit-objects"));
@@ -2159,9 +2159,9 @@ namespace FT_FunctionDiagram
       return textSymbolXAttribute.Value;
     }
 
-    private void AddTextBoxes(XElement macro, List<Text._s6a_> textSymbols)
+    private void AddTextBoxes(XElement macro, List<Text.TextSymbol> textSymbols)
     {
-      foreach (Text._s6a_ textSymbol in textSymbols)
+      foreach (Text.TextSymbol textSymbol in textSymbols)
       {
         XElement texbox = new XElement("text-box",
             new XAttribute("ident", $"O{GetNextId()}"),
@@ -2210,8 +2210,8 @@ namespace FT_FunctionDiagram
         if (_f5818_() == null)
           return null;
         List<DiagramSignal> marks = new List<DiagramSignal>();
-        List<_c322_._c323_> linePoints = new List<_c322_._c323_>();
-        List<_c31e_> nodes = new List<_c31e_>();
+        List<DsdSignalLine.LinePoint> linePoints = new List<DsdSignalLine.LinePoint>();
+        List<DsdLineConnector> nodes = new List<DsdLineConnector>();
 
         foreach (GraphicObject obj in _f5818_())
         {
@@ -2229,7 +2229,7 @@ namespace FT_FunctionDiagram
             marks.Add(circle);
             continue;
           }
-          _c322_ line = obj as _c322_;
+          DsdSignalLine line = obj as DsdSignalLine;
           if (line != null)
           {
             // The first pass gathers marks, line points and nodes so that each row can write the
@@ -2254,7 +2254,7 @@ namespace FT_FunctionDiagram
 
           foreach (GraphicObject obj in _f5818_())
           {
-            _c322_ line = obj as _c322_;
+            DsdSignalLine line = obj as DsdSignalLine;
             if (line != null)
             {
               XElement pSignalLine = new XElement("signal-line");
@@ -2355,7 +2355,7 @@ namespace FT_FunctionDiagram
       GraphicObject lastObject = null;						// zuletzt platziertes GrafikObjekt
       int pos = 0;							// Position im Dokument
 
-      List<_c322_> signalLines = new List<_c322_>();
+      List<DsdSignalLine> signalLines = new List<DsdSignalLine>();
       foreach (XElement pNode in nodes)		// alle Knoten des Dokumentes durchlaufen
       {
         if (pNode.Name == "textbox")
@@ -2368,7 +2368,7 @@ namespace FT_FunctionDiagram
         }
         else if (pNode.Name == "signal-line")
         {
-          _c322_ line = new _c322_(true);
+          DsdSignalLine line = new DsdSignalLine(true);
           _f581a_(line);
           lastObject = line;
           line.Read(pNode);
@@ -2409,7 +2409,7 @@ namespace FT_FunctionDiagram
 
       // Ids are renumbered from 1 after loading, so ids from the file no longer hold afterwards.
       AssignIds();					// Ids setzen!
-      foreach (_c322_ pp in signalLines)
+      foreach (DsdSignalLine pp in signalLines)
       {
         // Übernahme aus den Zeilen...
         pp._f55f0_();
@@ -2517,7 +2517,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 4:
-              _c320_ newBauteil = new _c320_(false);
+              DsdDiagramColumn newBauteil = new DsdDiagramColumn(false);
               if (!newBauteil._f5615_(tokens, ref pos, objects))
               {
                 return null;
@@ -2541,7 +2541,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 10:
-              _c322_ newStartlinie = new _c322_(false);
+              DsdSignalLine newStartlinie = new DsdSignalLine(false);
               if (!newStartlinie._f5615_(tokens, ref pos, objects))
               {
                 return null;
@@ -2557,7 +2557,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 12:
-              _c31d_ newObject12 = new _c31d_();
+              DsdArrowhead newObject12 = new DsdArrowhead();
               if (!newObject12._f5615_(tokens, ref pos, objects))
               {
                 return null;
@@ -2565,7 +2565,7 @@ namespace FT_FunctionDiagram
               break;
 
             case 13:
-              _c31e_ newObject13 = new _c31e_();
+              DsdLineConnector newObject13 = new DsdLineConnector();
               // The result of this reader is ignored, unlike for all other types.
               newObject13._f5615_(tokens, ref pos, objects);
               break;
@@ -2618,7 +2618,7 @@ namespace FT_FunctionDiagram
         // Bei Speichermangel: Undo-Liste löschen
         numOfAvailableUndos = numOfAvailableRedos = 0;
       }
-      FunctionDiagramGUI._c31c_._f5624_.UpdateControls();
+      FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_.UpdateControls();
     }
 
     public static void Undo() {
@@ -2695,7 +2695,7 @@ namespace FT_FunctionDiagram
       // Stores the present diagram as the base entry that Undo can never go past, because CanUndo
       // needs more than one entry.
       SaveUndoCopy();
-      FunctionDiagramGUI._c31c_._f5624_.UpdateControls();
+      FunctionDiagramGUI.FunctionDiagramEditorForm._f5624_.UpdateControls();
     }
 
     #endregion
@@ -2712,7 +2712,7 @@ namespace FT_FunctionDiagram
       List<GraphicObject> incompleteLines = null;
       foreach (GraphicObject obj in _f5818_())
       {
-        _c322_ line = obj as _c322_;
+        DsdSignalLine line = obj as DsdSignalLine;
         if (line != null && line._f56e8_() == 1)
         {
           if (incompleteLines == null)

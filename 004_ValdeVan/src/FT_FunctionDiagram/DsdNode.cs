@@ -97,7 +97,7 @@ namespace FT_FunctionDiagram {
                 _f5680_ = false;
             } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() == null) {
                 unseen = 1;
-                _c322_ intLin = new _c322_(true);	//TRUE=only Arrow ->no double arrow at end
+                DsdSignalLine intLin = new DsdSignalLine(true);	//TRUE=only Arrow ->no double arrow at end
                 Dsd._f5607_()._f581b_(intLin, 0);
                 Dsd._f55ef_(intLin, true);	//Vorschau-Verbindung, um 2.Zustand zu waehlen
                 double x1 = GetWidth() / 2;
@@ -110,7 +110,7 @@ namespace FT_FunctionDiagram {
                 _f5831_(this, x, y);
             } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
                 unseen = 1;
-                _c322_ intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd._f55ee_();
                 double x1 = GetWidth() / 2;
                 double y1 = GetHeight() / 2;
                 _f5825_(ref x1, ref y1, intLin);
@@ -135,7 +135,7 @@ namespace FT_FunctionDiagram {
             if(g != null && g != this && g is DsdNode && Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
                 _f5831_(null, -1, -1);
                 unseen = 1;
-                _c322_ intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd._f55ee_();
                 double xPnt = 0;
                 double yPnt = 0;
                 int n = 0;
@@ -191,7 +191,7 @@ namespace FT_FunctionDiagram {
             if(g == this) {
                 if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
                     unseen = 1;
-                    _c320_ diag = (_c320_)GetSuper();
+                    DsdDiagramColumn diag = (DsdDiagramColumn)GetSuper();
                     _f5825_(ref x, ref y, diag);
                     if(diag._f5814_(x, y)) {
                         Dsd._f5605_(3);
@@ -230,7 +230,7 @@ namespace FT_FunctionDiagram {
                     // Over a node this draws the same dotted path with two bends that releasing
                     // the button would create.
                     if(g is DsdNode) {
-                        _c322_ intLin = Dsd._f55ee_();
+                        DsdSignalLine intLin = Dsd._f55ee_();
                         double x1 = 0;
                         double y1 = 0;
                         int n = 0;
@@ -263,7 +263,7 @@ namespace FT_FunctionDiagram {
                             // Over empty space or an object of that type, a dotted line runs from
                             // the line's last point to the cursor.
                             if(g == null || g is DiagramSignal) {
-                                _c322_ intLin = Dsd._f55ee_();
+                                DsdSignalLine intLin = Dsd._f55ee_();
                                 double x1 = 0;
                                 double y1 = 0;
                                 int n = 0;
@@ -302,7 +302,7 @@ namespace FT_FunctionDiagram {
         }
 
         public void _f55f0_() {
-            _c320_ diag = (_c320_)GetSuper();
+            DsdDiagramColumn diag = (DsdDiagramColumn)GetSuper();
             if(diag != null) {
                 // Both offsets use half the width, which matches because the node is square.
                 SetX(diag._f56a7_(_f5681_()) - GetWidth() / 2);

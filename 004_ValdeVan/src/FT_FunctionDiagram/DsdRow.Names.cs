@@ -8,8 +8,8 @@ namespace FT_FunctionDiagram
     {
         public DsdDescriptionColumn _fa8f_() => GetDescriptionColumn();
         public DsdDescriptionColumn GetTextBoxRow() => GetDescriptionColumn();
-        public _c320_ _f5688_() => GetDiagramColumn();
-        public _c320_ GetDiagram() => GetDiagramColumn();
+        public DsdDiagramColumn _f5688_() => GetDiagramColumn();
+        public DsdDiagramColumn GetDiagram() => GetDiagramColumn();
         public int _f5689_() => GetRowIndex();
         public double _f55d1_() => GetDescriptionWidth();
 
@@ -17,7 +17,7 @@ namespace FT_FunctionDiagram
         /// Writes the row with what lies in it: the diagram column takes the signals, line points and
         /// connections of the diagram that belong to the row with the given index (Write).
         /// </summary>
-        public void _f5610_(XElement node, int rowIndex, List<DiagramSignal> marks, List<_c322_._c323_> linePoints, List<_c31e_> connections)
+        public void _f5610_(XElement node, int rowIndex, List<DiagramSignal> marks, List<DsdSignalLine.LinePoint> linePoints, List<DsdLineConnector> connections)
             => Write(node, rowIndex, connections, linePoints, marks);
     }
 }

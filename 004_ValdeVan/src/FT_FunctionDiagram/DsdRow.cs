@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram.GraphicObject;
-using DsdDiagramColumn = FT_FunctionDiagram._c320_;
+using DsdDiagramColumn = FT_FunctionDiagram.DsdDiagramColumn;
 
 namespace FT_FunctionDiagram
 {
@@ -204,7 +204,7 @@ namespace FT_FunctionDiagram
 		// this function writes the following formatted information:
 		// <description-column></description-column>
 		// <diagram-column> ... </diagram-column>
-		public void Write(XElement node, int fileVersion, List<_c31e_> connections, List<_c322_._c323_> pointList, List<DiagramSignal> arrows)
+		public void Write(XElement node, int fileVersion, List<DsdLineConnector> connections, List<DsdSignalLine.LinePoint> pointList, List<DiagramSignal> arrows)
 		{
 			base.Write(node); // much code replaced by this base-class function
 

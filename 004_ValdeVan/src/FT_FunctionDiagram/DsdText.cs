@@ -6,9 +6,9 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram.GraphicObject;
-using SignalLine = FT_FunctionDiagram._c322_;
+using SignalLine = FT_FunctionDiagram.DsdSignalLine;
 using TextBoxRow = FT_FunctionDiagram.DsdDescriptionColumn;
-using DsdFrame = FT_FunctionDiagram._c320_;
+using DsdFrame = FT_FunctionDiagram.DsdDiagramColumn;
 
 namespace FT_FunctionDiagram
 {

@@ -4,7 +4,7 @@ using FT_FunctionDiagram;
 namespace FunctionDiagramGUI
 {
     /// <summary>
-    /// The diagram's properties dialog (FunctionDiagramPropertiesDialog) under the name the editor (_c31c_) opens it by.
+    /// The diagram's properties dialog (FunctionDiagramPropertiesDialog) under the name the editor (FunctionDiagramEditorForm) opens it by.
     /// </summary>
     internal class _c328_ : FunctionDiagramPropertiesDialog
     {

@@ -236,7 +236,7 @@ namespace FT_FunctionDiagram
             DiagramColor = diagramColor;
 
             _c32d_._f57d6_(this, _c32d_._f57d0_);
-            _c31c_._f5638_(this);
+            FunctionDiagramEditorForm._f5638_(this);
 
             // This may be null. HelpButton_Click then does nothing.
             this.openHelp = openHelp;
@@ -268,7 +268,7 @@ namespace FT_FunctionDiagram
             // The count must be 1..50. This also catches -1 from unparsable text.
             if (DescriptionColumnCount < 1 || DescriptionColumnCount > MaxDescriptionColumnCount)
             {
-                MessageBox.Show(_c31c_._f5624_._f565f_(1d, MaxDescriptionColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(1d, MaxDescriptionColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 descriptionColumnCountTextBox.Focus();
                 descriptionColumnCountTextBox.SelectAll();
@@ -280,7 +280,7 @@ namespace FT_FunctionDiagram
             // box, formatted to at most two decimals.
             if (DescriptionColumnWidth < 1 || DescriptionColumnWidth > MaxDimension)
             {
-                MessageBox.Show(_c31c_._f5624_._f565f_(
+                MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
                     FTConvert._f40ac_(1d, unit),
                     FTConvert._f40ac_(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -292,7 +292,7 @@ namespace FT_FunctionDiagram
             }
             if (DiagramColumnCount < 1 || DiagramColumnCount > MaxDiagramColumnCount)
             {
-                MessageBox.Show(_c31c_._f5624_._f565f_(1d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(1d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 diagramColumnCountTextBox.Focus();
                 diagramColumnCountTextBox.SelectAll();
@@ -301,7 +301,7 @@ namespace FT_FunctionDiagram
             }
             if (DiagramColumnWidth < 1 || DiagramColumnWidth > MaxDimension)
             {
-                MessageBox.Show(_c31c_._f5624_._f565f_(
+                MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
                     FTConvert._f40ac_(1d, unit),
                     FTConvert._f40ac_(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -313,7 +313,7 @@ namespace FT_FunctionDiagram
             }
             if (RowHeight < 1 || RowHeight > MaxDimension)
             {
-                MessageBox.Show(_c31c_._f5624_._f565f_(
+                MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
                     FTConvert._f40ac_(1d, unit),
                     FTConvert._f40ac_(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -331,7 +331,7 @@ namespace FT_FunctionDiagram
                 // is 0.
                 if (SeparatorInterval < 0 || SeparatorInterval > MaxDiagramColumnCount)
                 {
-                    MessageBox.Show(_c31c_._f5624_._f565f_(0d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(0d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     separatorIntervalTextBox.Focus();
                     separatorIntervalTextBox.SelectAll();
@@ -343,7 +343,7 @@ namespace FT_FunctionDiagram
             {
                 if (SeparatorStartColumn < 0 || SeparatorStartColumn > MaxDiagramColumnCount)
                 {
-                    MessageBox.Show(_c31c_._f5624_._f565f_(0d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(0d, MaxDiagramColumnCount, "g"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     separatorStartColumnTextBox.Focus();
                     separatorStartColumnTextBox.SelectAll();

@@ -10,7 +10,7 @@ namespace FT_FunctionDiagram
     public partial class GraphicObject
     {
         // Text attributes (the attributes of a text cell, the alignment of a text primitive). The values are the
-        // ones the editor (_c31c_), the diagram (Dsd) and the signal line (_c322_) set and test under _f57e8_.._f57f1_.
+        // ones the editor (FunctionDiagramEditorForm), the diagram (Dsd) and the signal line (DsdSignalLine) set and test under _f57e8_.._f57f1_.
         public static readonly int FlagAlignLeft = _f57ea_;
         public static readonly int FlagAlignCenter = _f57ec_;
         public static readonly int FlagAlignRight = _f57eb_;
@@ -19,7 +19,7 @@ namespace FT_FunctionDiagram
         public static readonly int FlagVAlignCenter = _f57e9_;
         public static readonly int FlagVAlignBottom = _f57e8_;
         public static readonly int FlagNegate = _f57f1_;
-        /// <summary>A text that is no table cell (Dsd and _c322_ set it on free and line texts).</summary>
+        /// <summary>A text that is no table cell (Dsd and DsdSignalLine set it on free and line texts).</summary>
         public static readonly int FlagFreeText = _f57ed_;
         public static readonly int AlignLeft = _f57ea_;
         public static readonly int AlignRight = _f57eb_;

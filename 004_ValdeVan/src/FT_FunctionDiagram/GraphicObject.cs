@@ -80,7 +80,7 @@ namespace FT_FunctionDiagram
         public const int ID_COUNTER_START = 0;
 
         // primitive elementary drawing
-        public enum _f585b_
+        public enum PrimitiveKind
         {
             PRIMITIVE_LINE,
             PRIMITIVE_ELLIPSE,
@@ -93,8 +93,8 @@ namespace FT_FunctionDiagram
 
         public partial class SharedResources
         {
-            private System.Collections.Generic.Dictionary<SharedResources._s69_, double>
-                textWidths = new System.Collections.Generic.Dictionary<SharedResources._s69_, double>();
+            private System.Collections.Generic.Dictionary<SharedResources.TextWidthKey, double>
+                textWidths = new System.Collections.Generic.Dictionary<SharedResources.TextWidthKey, double>();
 
             private Pen lastPen;
             private SolidBrush lastBrush;
@@ -103,8 +103,8 @@ namespace FT_FunctionDiagram
             private StringFormat lastStringFormat;
             private System.Drawing.FontConverter fontConverter = new System.Drawing.FontConverter();
 
-            private System.Collections.Generic.Dictionary<SharedResources._s26_, Pen> pens =
-                new System.Collections.Generic.Dictionary<SharedResources._s26_, Pen>();
+            private System.Collections.Generic.Dictionary<SharedResources.PenCacheKey, Pen> pens =
+                new System.Collections.Generic.Dictionary<SharedResources.PenCacheKey, Pen>();
 
             private System.Collections.Generic.Dictionary<System.Drawing.Color, SolidBrush> brushes =
                 new System.Collections.Generic.Dictionary<System.Drawing.Color, SolidBrush>();
@@ -112,8 +112,8 @@ namespace FT_FunctionDiagram
             private System.Collections.Generic.Dictionary<string, System.Drawing.Font>
                 fonts = new System.Collections.Generic.Dictionary<string, System.Drawing.Font>();
 
-            private System.Collections.Generic.Dictionary<SharedResources._s68_, StringFormat> stringFormats =
-                new System.Collections.Generic.Dictionary<SharedResources._s68_, StringFormat>();
+            private System.Collections.Generic.Dictionary<SharedResources.StringFormatKey, StringFormat> stringFormats =
+                new System.Collections.Generic.Dictionary<SharedResources.StringFormatKey, StringFormat>();
 
             private System.Drawing.StringFormat standardStringFormat =
                 new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.NoWrap);
@@ -125,15 +125,15 @@ namespace FT_FunctionDiagram
             /// A NaN width never equals any width, so the first call can never match this initial
             /// key.
             /// </summary>
-            private SharedResources._s26_ lastPenKey =
-                new SharedResources._s26_(
+            private SharedResources.PenCacheKey lastPenKey =
+                new SharedResources.PenCacheKey(
                     System.Drawing.Color.Black,
                     float.NaN,
                     System.Drawing.Drawing2D.DashStyle.Solid);
 
             private System.Drawing.Color lastBrushColor = System.Drawing.Color.Black;
 
-            private SharedResources._s68_ lastStringFormatKey = new SharedResources._s68_(_f57ea_, false);
+            private SharedResources.StringFormatKey lastStringFormatKey = new SharedResources.StringFormatKey(_f57ea_, false);
 
             // methods
 
@@ -155,7 +155,7 @@ namespace FT_FunctionDiagram
                     pair.Value.Dispose();
                 }
 
-                foreach (System.Collections.Generic.KeyValuePair<SharedResources._s68_, StringFormat> keyValuePair in
+                foreach (System.Collections.Generic.KeyValuePair<SharedResources.StringFormatKey, StringFormat> keyValuePair in
                          stringFormats)
                 {
                     keyValuePair.Value.Dispose();
@@ -177,7 +177,7 @@ namespace FT_FunctionDiagram
                 }
 
                 lastPenKey =
-                    new SharedResources._s26_(color, width, style);
+                    new SharedResources.PenCacheKey(color, width, style);
                 if (!pens.TryGetValue(lastPenKey, out lastPen))
                 {
                     LineStyle sty = LineStyle.STY_STDLINE;
@@ -385,7 +385,7 @@ namespace FT_FunctionDiagram
                     return (lastStringFormat);
                 }
 
-                lastStringFormatKey = new SharedResources._s68_(alignment, multiline);
+                lastStringFormatKey = new SharedResources.StringFormatKey(alignment, multiline);
                 if (!stringFormats.TryGetValue(lastStringFormatKey, out lastStringFormat))
                 {
                     lastStringFormat = new StringFormat();
@@ -457,7 +457,7 @@ namespace FT_FunctionDiagram
             
             public double _f586b_(System.Drawing.Font font, string text)
             {
-                var sf=new SharedResources._s69_(font, text);
+                var sf=new SharedResources.TextWidthKey(font, text);
                 double width;
 
                 if (!textWidths.TryGetValue(sf, out width))
@@ -494,13 +494,13 @@ namespace FT_FunctionDiagram
                 return (width);
             }
 
-            public struct _s26_
+            public struct PenCacheKey
             {
                 public System.Drawing.Color color;
                 public float width;
                 public System.Drawing.Drawing2D.DashStyle style;
 
-                public _s26_(System.Drawing.Color color, float width, DashStyle style)
+                public PenCacheKey(System.Drawing.Color color, float width, DashStyle style)
                 {
                     this.color = color;
                     this.width = width;
@@ -508,24 +508,24 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            public struct _s68_
+            public struct StringFormatKey
             {
                 public int _f564a_;
                 public bool _f3678_;
 
-                public _s68_(int alignment, bool multiline)
+                public StringFormatKey(int alignment, bool multiline)
                 {
                     this._f564a_ = alignment;
                     this._f3678_ = multiline;
                 }
             }
 
-            public struct _s69_
+            public struct TextWidthKey
             {
                 public Font font;
                 public string text;
 
-                public _s69_(Font font, string text)
+                public TextWidthKey(Font font, string text)
                 {
                     this.font = font;
                     this.text = text;
@@ -574,14 +574,14 @@ namespace FT_FunctionDiagram
         // subpart management
         private System.Collections.Generic.List<GraphicObject> subs;
 
-        public class _c330_
+        public class GraphicPrimitive
         {
             public virtual void Draw(System.Drawing.Graphics dc, double offsetX, double offsetY, double zoom)
             {
             }
 
             [Flags]
-            public enum _f585c_
+            public enum PrimitiveShapes
 
             {
                 None = 0x00,
@@ -597,8 +597,8 @@ namespace FT_FunctionDiagram
                 XElement node,
                 double offsetX,
                 double offsetY,
-                GraphicObject._c330_._f585c_ shapes,
-                System.Collections.Generic.List<Text._s6a_> textSymbols
+                GraphicObject.GraphicPrimitive.PrimitiveShapes shapes,
+                System.Collections.Generic.List<Text.TextSymbol> textSymbols
 
             )
             {
@@ -609,7 +609,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Primitives are elementary drawing instructions that are interpreted and executed in the Draw method.
         /// </summary>
-        private System.Collections.Generic.List<_c330_> primitives;
+        private System.Collections.Generic.List<GraphicPrimitive> primitives;
 
         #endregion
 
@@ -1081,7 +1081,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the list of primitives </summary>
-        public System.Collections.Generic.List<GraphicObject._c330_> _f5821_()
+        public System.Collections.Generic.List<GraphicObject.GraphicPrimitive> _f5821_()
         {
             return (primitives);
         }
@@ -1207,7 +1207,7 @@ namespace FT_FunctionDiagram
         {
             if (primitives == null)
             {
-                primitives = new System.Collections.Generic.List<_c330_>();
+                primitives = new System.Collections.Generic.List<GraphicPrimitive>();
             }
 
             primitives.Add(new Line(x1, y1, x2, y2, penWidth, style, color));
@@ -1222,7 +1222,7 @@ namespace FT_FunctionDiagram
         {
             if (primitives == null)
             {
-                primitives = new System.Collections.Generic.List<_c330_>();
+                primitives = new System.Collections.Generic.List<GraphicPrimitive>();
             }
 
             primitives.Add(new Ellipse(x1, y1, x2, y2, penWidth, style, lineColor, fillingColor));
@@ -1238,7 +1238,7 @@ namespace FT_FunctionDiagram
         {
             if (primitives == null)
             {
-                primitives = new System.Collections.Generic.List<_c330_>();
+                primitives = new System.Collections.Generic.List<GraphicPrimitive>();
             }
 
             primitives.Add(new Text(x1, y1, x2, y2, text, font, alignment, color));
@@ -1252,7 +1252,7 @@ namespace FT_FunctionDiagram
         {
             if (primitives == null)
             {
-                primitives = new System.Collections.Generic.List<_c330_>();
+                primitives = new System.Collections.Generic.List<GraphicPrimitive>();
             }
 
             primitives.Add(new Rectangle(x1, y1, x2, y2, penWidth, style, lineColor, fillingColor));
@@ -1267,7 +1267,7 @@ namespace FT_FunctionDiagram
         {
             if (primitives == null)
             {
-                primitives = new System.Collections.Generic.List<_c330_>();
+                primitives = new System.Collections.Generic.List<GraphicPrimitive>();
             }
 
             primitives.Add(new _c331_(x1, y1, x2, y2, x3, y3, penWidth, style, lineColor, fillingColor));
@@ -1377,7 +1377,7 @@ namespace FT_FunctionDiagram
             BottomRight = Right | Bottom,
         }
         
-        public enum _f585a_
+        public enum GraphicLineStyle
         {
             STY_NOLINE = 1,
             STY_STDLINE = 2,
@@ -2570,24 +2570,24 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Matches whole values only; a combination of bits falls through to the standard line.
         /// </summary>
-        public _f585a_ _f5852_(int style)
+        public GraphicLineStyle _f5852_(int style)
         {
             if (style == GraphicObject._f57ee_)
             {
-                return (_f585a_.STY_DASH);
+                return (GraphicLineStyle.STY_DASH);
             }
 
             if (style == GraphicObject._f57ef_)
             {
-                return (_f585a_.STY_DOT);
+                return (GraphicLineStyle.STY_DOT);
             }
 
             if (style == GraphicObject._f57f0_)
             {
-                return (_f585a_.STY_DASHDOT);
+                return (GraphicLineStyle.STY_DASHDOT);
             }
 
-            return (_f585a_.STY_STDLINE);
+            return (GraphicLineStyle.STY_STDLINE);
         }
 
         public static DashStyle _f5853_(int attr)
@@ -2615,7 +2615,7 @@ namespace FT_FunctionDiagram
 
         public enum VerticalAlignment { Bottom, Center, Top }
 
-        public void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes, DrawMode drawMode, System.Collections.Generic.List<Text._s6a_> textSymbols)
+        public void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, DrawMode drawMode, System.Collections.Generic.List<Text.TextSymbol> textSymbols)
         {
             if (this._f5834_(/* NO_INTERACTION */ _f57da_))
             {
@@ -2635,7 +2635,7 @@ namespace FT_FunctionDiagram
             {
                 if (primitives != null)
                 {
-                    foreach (GraphicObject._c330_ primitive in primitives)
+                    foreach (GraphicObject.GraphicPrimitive primitive in primitives)
                     {
                         primitive._f5854_(node, offsetX, offsetY, shapes, textSymbols);
                     }
@@ -2686,7 +2686,7 @@ namespace FT_FunctionDiagram
             {
                 if (primitives != null)
                 {
-                    foreach (GraphicObject._c330_ primitive in primitives)
+                    foreach (GraphicObject.GraphicPrimitive primitive in primitives)
                     {
                         primitive.Draw(dc, offsetX, offsetY, zoom);
                     }
@@ -2889,7 +2889,7 @@ namespace FT_FunctionDiagram
         protected static System.Collections.Generic.Dictionary<GraphicObject, GraphicObject> COPY_OF =
             new System.Collections.Generic.Dictionary<GraphicObject, GraphicObject>();
 
-        public class Ellipse : _c330_
+        public class Ellipse : GraphicPrimitive
         {
             private double x1;
             private double y1;
@@ -2935,10 +2935,10 @@ namespace FT_FunctionDiagram
                 dc.DrawEllipse(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
-                List<Text._s6a_> textSymbols)
+            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+                List<Text.TextSymbol> textSymbols)
             {
-                if ((shapes & GraphicObject._c330_._f585c_.Ellipse) != GraphicObject._c330_._f585c_.Ellipse)
+                if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Ellipse) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Ellipse)
                 {
                     return;
                 }
@@ -2957,7 +2957,7 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public class Line : _c330_
+        public class Line : GraphicPrimitive
         {
             private double x1;
             private double y1;
@@ -2991,10 +2991,10 @@ namespace FT_FunctionDiagram
                 dc.DrawLine(pn, xx1, yy1, xx2, yy2);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
-                List<Text._s6a_> textSymbols)
+            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+                List<Text.TextSymbol> textSymbols)
             {
-                if ((shapes & GraphicObject._c330_._f585c_.Line) != GraphicObject._c330_._f585c_.Line)
+                if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Line) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Line)
                 {
                     return;
                 }
@@ -3011,7 +3011,7 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public class Rectangle : _c330_
+        public class Rectangle : GraphicPrimitive
         {
             private double x1;
             private double y1;
@@ -3054,10 +3054,10 @@ namespace FT_FunctionDiagram
                 dc.DrawRectangle(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
-                List<Text._s6a_> textSymbols)
+            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+                List<Text.TextSymbol> textSymbols)
             {
-                if ((shapes & GraphicObject._c330_._f585c_.Rectangle) != GraphicObject._c330_._f585c_.Rectangle)
+                if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Rectangle) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Rectangle)
                 {
                     return;
                 }
@@ -3074,7 +3074,7 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public class Text : _c330_
+        public class Text : GraphicPrimitive
         {
             private double x1;
             private double y1;
@@ -3163,7 +3163,7 @@ namespace FT_FunctionDiagram
                 lastZoom = zoom;
             }
 
-            public struct _s6a_
+            public struct TextSymbol
             {
                 public string ident;
                 public string x1;
@@ -3171,7 +3171,7 @@ namespace FT_FunctionDiagram
                 public string width;
                 public string height;
 
-                public _s6a_(string ident, string x1, string y1, string width, string height)
+                public TextSymbol(string ident, string x1, string y1, string width, string height)
                 {
                     this.ident = ident;
                     this.x1 = x1;
@@ -3181,17 +3181,17 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes,
-                List<Text._s6a_> textSymbols)
+            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+                List<Text.TextSymbol> textSymbols)
             {
-                if ((shapes & GraphicObject._c330_._f585c_.Text) != GraphicObject._c330_._f585c_.Text || string.IsNullOrWhiteSpace(text))
+                if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Text) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Text || string.IsNullOrWhiteSpace(text))
                 {
                     return;
                 }
 
                 // Every export takes a new id from the shared object id counter, so exporting also
                 // advances the ids given to new objects.
-                _s6a_ symbol = new _s6a_($"sym{GraphicObject.GetNextId()}", Double2String(x1+offsetX), Double2String(y1+offsetY),
+                TextSymbol symbol = new TextSymbol($"sym{GraphicObject.GetNextId()}", Double2String(x1+offsetX), Double2String(y1+offsetY),
                     Double2String(System.Math.Abs(x2-x1)), Double2String(System.Math.Abs(y2-y1)));
                 textSymbols.Add(symbol);
                 XElement symNode=new XElement("symbol", 
@@ -3228,7 +3228,7 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public class _c331_ : _c330_
+        public class _c331_ : GraphicPrimitive
         {
             private double x1;
             private double y1;
@@ -3302,9 +3302,9 @@ namespace FT_FunctionDiagram
                     });
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, _c330_._f585c_ shapes, List<Text._s6a_> textSymbols)
+            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, List<Text.TextSymbol> textSymbols)
             {
-                if ((shapes & GraphicObject._c330_._f585c_._c331_) != GraphicObject._c330_._f585c_._c331_)
+                if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes._c331_) != GraphicObject.GraphicPrimitive.PrimitiveShapes._c331_)
                 {
                     return;
                 }

@@ -70,7 +70,7 @@ namespace FT_FunctionDiagram
             page.Controls.Add(table);
             page.Controls.Add(buttons);
             Controls.Add(page);
-            _c31c_._f5638_(this);
+            FunctionDiagramEditorForm._f5638_(this);
         }
 
         public bool DisplayDescription => checkBoxDescription.Checked;

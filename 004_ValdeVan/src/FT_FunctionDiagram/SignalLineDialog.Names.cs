@@ -5,7 +5,7 @@ using FunctionDiagramGUI;
 namespace FT_FunctionDiagram
 {
     /// <summary>
-    /// The signal line dialog (SignalLineDialog) under the name the signal line (_c322_) opens it by.
+    /// The signal line dialog (SignalLineDialog) under the name the signal line (DsdSignalLine) opens it by.
     /// </summary>
     internal class _c32b_ : SignalLineDialog
     {

@@ -67,7 +67,7 @@ namespace FT_FunctionDiagram
 			this.LineColor=lineColor;
 
 			this.LineStyle=lineStyle;
-			_c31c_._f5638_(this);
+			FunctionDiagramEditorForm._f5638_(this);
 			this.openHelp=openHelp;
 		}
 

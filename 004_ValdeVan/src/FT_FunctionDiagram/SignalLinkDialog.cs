@@ -66,9 +66,9 @@ namespace FT_FunctionDiagram
 					}
 				}
 			}
-			// _c31c_._f5638_ runs after the pre-selection, so anything it does to the controls
+			// FunctionDiagramEditorForm._f5638_ runs after the pre-selection, so anything it does to the controls
 			// sees the final checked state.
-			_c31c_._f5638_(this);
+			FunctionDiagramEditorForm._f5638_(this);
 			this.openHelp=openHelp;
 		}
 

@@ -11,7 +11,7 @@ namespace FT_FunctionDiagram
     /// (as the editor's format dialog) and the width and height of its box, in mm or inch. The frame is offered
     /// only for texts that are no cell of a row (pos &lt; 0).
     /// </summary>
-    internal class TextEditDialog : _c327_
+    internal class TextEditDialog : TextFormatDialog
     {
         private readonly TextBox textBox = new TextBox { Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Size = new Size(300, 80) };
         private readonly TextBox widthTextBox = new TextBox { Width = 80 };
@@ -40,7 +40,7 @@ namespace FT_FunctionDiagram
             heightTextBox.Text = Format(height, heightUnitComboBox);
             AddRow("~LabelWidth", Pair(widthTextBox, widthUnitComboBox));
             AddRow("~LabelHeight", Pair(heightTextBox, heightUnitComboBox));
-            _c31c_._f5638_(this);
+            FunctionDiagramEditorForm._f5638_(this);
         }
 
         private static Control Pair(Control first, Control second)

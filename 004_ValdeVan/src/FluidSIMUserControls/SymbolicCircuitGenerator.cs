@@ -3,7 +3,7 @@ using System.Xml;
 using System.Drawing;
 using CreateCircFile;
 using EasySymbolGenerator = CreateCircFile.CircFileFormatter;
-using PenType = CreateCircFile._f5402_;
+using PenType = CreateCircFile.CircLineStyle;
 using System.Collections.Generic;
 using System.Linq;
 

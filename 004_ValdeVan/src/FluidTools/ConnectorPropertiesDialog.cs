@@ -21,7 +21,7 @@ namespace FluidTools
         private long objectId;
         private Label label1;
         private TextBox textBoxDesignation;
-        private SymCtrl._c2bb_ symbolSelector;
+        private SymCtrl.SymbolComboBox symbolSelector;
         private CheckBox checkBoxDisplayDesignation;
         public Button ButtonHelp;
         private LabelCtrl._c2a6_ labelControl;
@@ -443,7 +443,7 @@ namespace FluidTools
             circ._f2f46_();
         }
 
-        private void SymbolSelectionChanged(SymCtrl._c2bb_ body)
+        private void SymbolSelectionChanged(SymCtrl.SymbolComboBox body)
         {
             try
             {
@@ -1024,7 +1024,7 @@ namespace FluidTools
             this.ButtonOK = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.textBoxDesignation = new System.Windows.Forms.TextBox();
-            this.symbolSelector = new SymCtrl._c2bb_();
+            this.symbolSelector = new SymCtrl.SymbolComboBox();
             this.checkBoxDisplayDesignation = new System.Windows.Forms.CheckBox();
             this.ButtonHelp = new System.Windows.Forms.Button();
             this.labelControl = new LabelCtrl._c2a6_();

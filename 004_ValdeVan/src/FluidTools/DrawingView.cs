@@ -743,7 +743,7 @@ namespace FluidTools
 		{
 			try
 			{
-				CompCtrls._c53_ dlg = new CompCtrls._c53_(FTCircuit._f88a_);
+				CompCtrls.LineFormatBrushDialog dlg = new CompCtrls.LineFormatBrushDialog(FTCircuit._f88a_);
 				if(dlg.ShowDialog( this ) == DialogResult.OK)
 				{
 					// The custom text is applied only when the call with argument 2 yields exactly

@@ -73,9 +73,9 @@ namespace FluidTools
         
         private List<TabPage> dynamicTabPages = new List<TabPage>();
 
-        private FS5PropertyControlManual._c3c_ parameterControl;
+        private FS5PropertyControlManual.ParameterTable parameterControl;
 
-        private FS5PropertyControlManual._c3c_ errorModelControl;
+        private FS5PropertyControlManual.ParameterTable errorModelControl;
 
         private int parameterPageIndex;
 
@@ -1099,9 +1099,9 @@ namespace FluidTools
         /// not parse or fall outside the allowed range for their unit change only the unit.
         /// Parameters marked Show that are not yet listed are added as user attribute rows.
         /// </summary>
-        private void ApplyDynamicParameters(FTLine line, FS5PropertyControlManual._c3c_ dyn_prop_tab, List<string> existingKeys, bool showDesignation, bool showUnit, bool showVariable)
+        private void ApplyDynamicParameters(FTLine line, FS5PropertyControlManual.ParameterTable dyn_prop_tab, List<string> existingKeys, bool showDesignation, bool showUnit, bool showVariable)
         {
-            foreach (FS5PropertyControlManual._c4d_ set in dyn_prop_tab)
+            foreach (FS5PropertyControlManual.TableParameter set in dyn_prop_tab)
             {
                 FTKB.KBClass.FTParameter parameter = line._f34d1_._f1641_(set.Ident);
                 if (parameter != null)

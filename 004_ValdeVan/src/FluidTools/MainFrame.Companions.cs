@@ -346,22 +346,22 @@ namespace FluidTools
 							id = ((SignalLinePropertiesDialog)frm)._f23e_;
 						else if (frm is ElectricalTerminalDialog)
 							id = ((ElectricalTerminalDialog)frm)._f23e_;
-						else if (frm is _c92_)
-							id = ((_c92_)frm)._f23e_;
+						else if (frm is CableSymbolDialog)
+							id = ((CableSymbolDialog)frm)._f23e_;
 						else if (frm is TablePropertiesDialog)
 							id = ((TablePropertiesDialog)frm)._f23e_;
 						else if (frm is ManageTerminalStrips)
 							id = ((ManageTerminalStrips)frm)._f23e_;
 						else if (frm is CompCtrls._c1c_)
 							id = ((CompCtrls._c1c_)frm)._f23e_;
-						else if (frm is GrafcetDialogs._c37_)
-							id = ((GrafcetDialogs._c37_)frm)._f23e_;
+						else if (frm is GrafcetDialogs.GrafcetStepDialog)
+							id = ((GrafcetDialogs.GrafcetStepDialog)frm)._f23e_;
 						else if(frm is GrafcetDialogs._c32_)
 							id = ((GrafcetDialogs._c32_)frm)._f23e_;
 						else if (frm is GrafcetDialogs._c39_)
 							id = ((GrafcetDialogs._c39_)frm)._f23e_;
-						else if (frm is GrafcetDialogs._c38_)
-							id = ((GrafcetDialogs._c38_)frm)._f23e_;
+						else if (frm is GrafcetDialogs.PartialGrafcetDialog)
+							id = ((GrafcetDialogs.PartialGrafcetDialog)frm)._f23e_;
 						else if (frm is CompCtrls.Oscilloscope4ChPopUpDlg)
 							id = ((CompCtrls.Oscilloscope4ChPopUpDlg)frm)._f23e_;
 						else if (frm is CompCtrls._c27_)

@@ -31,18 +31,18 @@ namespace FluidTools
           }
           if (circ == null)
           {
-            BrowseObjectsCtrl._c8_ bdlg;
+            BrowseObjectsCtrl.BrowseCircuits bdlg;
             if (objectType == FTObject.ObjectType._e16b_)
             {
-              bdlg = new BrowseObjectsCtrl._c8_(Project, "~MessageAssignCableToCircuit", true);
+              bdlg = new BrowseObjectsCtrl.BrowseCircuits(Project, "~MessageAssignCableToCircuit", true);
             }
             else if (objectType == FTObject.ObjectType.TerminalStrip)
             {
-              bdlg = new BrowseObjectsCtrl._c8_(Project, "~MessageAssignTerminalStripToCircuit", false);
+              bdlg = new BrowseObjectsCtrl.BrowseCircuits(Project, "~MessageAssignTerminalStripToCircuit", false);
             }
             else
             {
-              bdlg = new BrowseObjectsCtrl._c8_(Project, "~MessageAssignVIrtualObjectToCircuit", false);
+              bdlg = new BrowseObjectsCtrl.BrowseCircuits(Project, "~MessageAssignVIrtualObjectToCircuit", false);
             }
             if (bdlg.ShowDialog(owner) == DialogResult.OK)
             {

@@ -587,7 +587,7 @@ namespace FluidTools
 						}
 			        }
 
-					_f22d6_._c8a_ export_dlg = new _f22d6_._c8a_(DxfExportRegKey, (int)rect.Width, (int)rect.Height, active_circ, _fdd4_, exp_prj, AppName, firstExport);
+					_f22d6_.ExportForm export_dlg = new _f22d6_.ExportForm(DxfExportRegKey, (int)rect.Width, (int)rect.Height, active_circ, _fdd4_, exp_prj, AppName, firstExport);
 
 			        if (export_dlg.ShowDialog() == DialogResult.OK)
 			        {

@@ -570,7 +570,7 @@ namespace FluidTools
 		/// A body whose first layer name ends in "0" clears and disables the rod selector. Any
 		/// other body enables it, defaulting to the first rod item.
 		/// </summary>
-		private void _f366_(SymCtrl._c2bb_ body)
+		private void _f366_(SymCtrl.SymbolComboBox body)
 		{
 			if (object.ReferenceEquals(this._f36c_, body))
 			{

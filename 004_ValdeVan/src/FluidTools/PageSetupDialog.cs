@@ -1289,10 +1289,10 @@ namespace FluidTools
 		{
 			try
 			{
-				_f22d6_._c8c_._s4_[] layers = get_hidden_drawing_layers_and_update();
+				_f22d6_.LayerSelectionDialog.LayerEntry[] layers = get_hidden_drawing_layers_and_update();
 				if (layers == null) return;
 
-				_f22d6_._c8c_ d = new _f22d6_._c8c_(layers);
+				_f22d6_.LayerSelectionDialog d = new _f22d6_.LayerSelectionDialog(layers);
 				if (d.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 				{
 					// When the dialog's _fcdc_ flag is set, the override is cleared so each
@@ -1319,13 +1319,13 @@ namespace FluidTools
 			catch { }
 		}
 
-		private _f22d6_._c8c_._s4_[] get_hidden_drawing_layers_and_update()
+		private _f22d6_.LayerSelectionDialog.LayerEntry[] get_hidden_drawing_layers_and_update()
 		{
 			try
 			{
 				// Layers use 256 fixed slots. A circuit with more layers throws, and the catch
 				// makes this return null.
-				_f22d6_._c8c_._s4_[] layers = new _f22d6_._c8c_._s4_[256];
+				_f22d6_.LayerSelectionDialog.LayerEntry[] layers = new _f22d6_.LayerSelectionDialog.LayerEntry[256];
 
 				List<FTCircuit> circs = new List<FTCircuit>();
 				Dictionary<string, bool>[] desc = new Dictionary<string, bool>[256];

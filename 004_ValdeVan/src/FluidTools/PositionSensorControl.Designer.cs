@@ -17,7 +17,7 @@ namespace FluidTools
 		{
 			this.label1 = new System.Windows.Forms.Label();
 			this.comboBoxSensor = new System.Windows.Forms.ComboBox();
-			this.diagramControl = new CompCtrls._c26_();
+			this.diagramControl = new CompCtrls.PositionSensorDiagramPanel();
 			this.checkBoxDisplay = new System.Windows.Forms.CheckBox();
 			this.SuspendLayout();
 			// 
@@ -75,7 +75,7 @@ namespace FluidTools
 			this.PerformLayout();
 		}
 
-		public CompCtrls._c26_ diagramControl;
+		public CompCtrls.PositionSensorDiagramPanel diagramControl;
 		public System.Windows.Forms.Label label1;
 		public System.Windows.Forms.ComboBox comboBoxSensor;
 		public System.Windows.Forms.CheckBox checkBoxDisplay;

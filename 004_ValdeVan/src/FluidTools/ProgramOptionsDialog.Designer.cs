@@ -957,7 +957,7 @@ namespace FluidTools
             comboBoxDefaultLayer.ResumeLayout();
         }
 
-        void DrawingLayers_CellEndEdit(object sender, DrawingLayerCtrl._c64_._c65_ e)
+        void DrawingLayers_CellEndEdit(object sender, DrawingLayerCtrl.DrawingLayerControl.LayerCellEndEditEventArgs e)
         {
             try
             {
@@ -1516,7 +1516,7 @@ namespace FluidTools
             radioButtonPreserveLayer = new RadioButton();
             radioButtonDefaultLayer = new RadioButton();
             checkBoxDisplayHiddenObjects = new CheckBox();
-            drawingLayerControl = new DrawingLayerCtrl._c64_();
+            drawingLayerControl = new DrawingLayerCtrl.DrawingLayerControl();
             buttonHelp = new Button();
             checkBoxShowAllSettings = new CheckBox();
             groupBoxProjectTemplates = new GroupBox();
@@ -3686,7 +3686,7 @@ namespace FluidTools
         private CheckBox checkBoxShowContactNumber;
         private CheckBox checkBoxInsertOwnSymbol;
         private TabPage tabPageDrawingLayers;
-        private DrawingLayerCtrl._c64_ drawingLayerControl;
+        private DrawingLayerCtrl.DrawingLayerControl drawingLayerControl;
         private GroupBox groupBoxDefaultLayer;
         private ComboBox comboBoxDefaultLayer;
         private GroupBox groupBoxInsertObjects;

@@ -89,7 +89,7 @@ namespace FluidTools {
             _f2ab6_ = new Button();
             _f2575_ = new GroupBox();
             _f19b3_ = new ComboBox();
-            _f19ba_ = new DrawingLayerCtrl._c64_();
+            _f19ba_ = new DrawingLayerCtrl.DrawingLayerControl();
             _f2576_ = new GroupBox();
             radioButtonPreserveObjectLayer = new RadioButton();
             radioButtonPlaceObjectsOnDefaultLayer = new RadioButton();
@@ -1946,7 +1946,7 @@ namespace FluidTools {
         private RadioButton radioButtonPreserveObjectLayer;
         private RadioButton radioButtonPlaceObjectsOnDefaultLayer;
         private CheckBox checkBoxDisplayHiddenObjectsInPartsLists;
-        private DrawingLayerCtrl._c64_ _f19ba_;
+        private DrawingLayerCtrl.DrawingLayerControl _f19ba_;
         private TabPage _f2519_;
         private CheckBox checkBoxDoSaveProjectAsSingleFile;
         private TabPage tabPagePageDesignation;

@@ -205,7 +205,7 @@ namespace FluidTools
 		private System.Windows.Forms.RadioButton radioButton15;
 		private System.Windows.Forms.ComboBox comboBoxDrawingLayer { get { return _f19b3_; } }
 		private System.Windows.Forms.GroupBox groupBox14;
-		private DrawingLayerCtrl._c64_ drawingLayerControl { get { return _f19ba_; } }
+		private DrawingLayerCtrl.DrawingLayerControl drawingLayerControl { get { return _f19ba_; } }
 		private System.Windows.Forms.GroupBox groupBox15;
 		private System.Windows.Forms.Button button25;
 		private System.Windows.Forms.Button button26;
@@ -272,7 +272,7 @@ namespace FluidTools
 						Text = "~TitleProject"; 
 					drawingLayerControl.Layers = tree_node._f4343_.Clone().Layers;
 				}
-				drawingLayerControl.CellEndEdit+=new EventHandler<DrawingLayerCtrl._c64_._c65_>(DrawingLayers_CellEndEdit);
+				drawingLayerControl.CellEndEdit+=new EventHandler<DrawingLayerCtrl.DrawingLayerControl.LayerCellEndEditEventArgs>(DrawingLayers_CellEndEdit);
 				checkBoxInheritFromProject.Text = "~OptionInheritFromProject";
 				try
 				{
@@ -346,7 +346,7 @@ namespace FluidTools
 		}
 
 		//rebuild combobox with drawing layer descriptions only if something changed
-		private void DrawingLayers_CellEndEdit(object sender, DrawingLayerCtrl._c64_._c65_ e)
+		private void DrawingLayers_CellEndEdit(object sender, DrawingLayerCtrl.DrawingLayerControl.LayerCellEndEditEventArgs e)
 		{
 			try
 			{

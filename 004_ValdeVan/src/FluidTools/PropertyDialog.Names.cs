@@ -19,7 +19,7 @@ namespace FluidTools
 		// it shows (-1 = mixed), the line part options it fills from a chosen part, the part numbers / symbol names
 		// of the selection, the T-connector counts, the chosen parts and the two helpers.
 		public CompCtrls._c59_ _f11f8_ { get { return tricon_ctrl; } set { tricon_ctrl = value; } }
-		public SymCtrl._c2bb_ _f11fa_ { get { return terminator_ctrl; } set { terminator_ctrl = value; } }
+		public SymCtrl.SymbolComboBox _f11fa_ { get { return terminator_ctrl; } set { terminator_ctrl = value; } }
 		public BooleanOption _f11fe_ { get { return OptionSkipFittingsForLineDesignation; } }
 		public GalriVia.FTComponent.DesignatingSystem _f1202_ { get { return DesignatingSystemValue; } set { DesignatingSystemValue = value; } }
 		public bool _f1203_ { get { return DesignatingSystemDefined; } set { DesignatingSystemDefined = value; } }

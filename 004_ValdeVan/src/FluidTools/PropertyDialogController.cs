@@ -397,7 +397,7 @@ namespace FluidTools
 					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
-						parent._f11fa_ = new SymCtrl._c2bb_();
+						parent._f11fa_ = new SymCtrl.SymbolComboBox();
 						parent._f11fa_.items = new ArrayList();
 						// The first entry is an NA component that stands for "no terminator".
 						// OnTerminatorSelected maps NA to None.
@@ -587,7 +587,7 @@ namespace FluidTools
 		/// Retrieve the new connection terminator
 		/// </summary>
 		/// <param name="body"></param>
-		private void OnTerminatorSelected( SymCtrl._c2bb_ body )
+		private void OnTerminatorSelected( SymCtrl.SymbolComboBox body )
 		{
 			try
 			{

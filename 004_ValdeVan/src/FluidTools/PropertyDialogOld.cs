@@ -22,7 +22,7 @@ namespace FluidTools
 
         public CompCtrls._c59_ tricon_ctrl;
         public DsgnCtrl.DetailedDesignationControl designation_ctrl;
-        public SymCtrl._c2bb_ terminator_ctrl;
+        public SymCtrl.SymbolComboBox terminator_ctrl;
         public CheckedListBox option_list;
         internal List<PropertyDialogController.AttributeListItem> display_attrib_list;
         public FTComponent.DesignatingSystem DesignatingSystemValue;

@@ -6,7 +6,7 @@ using FT_FunctionDiagram;
 namespace FunctionDiagramGUI
 {
     /// <summary>
-    /// The drawing area of the function diagram editor (_c31c_): draws the diagram at the zoom and scroll offset
+    /// The drawing area of the function diagram editor (FunctionDiagramEditorForm): draws the diagram at the zoom and scroll offset
     /// the editor sets and hands the mouse to it in diagram coordinates. The diagram (Dsd) lies in a root object
     /// (_f5741_) at the origin, so that a position in the drawing area is (pixel + offset) / (scale * zoom) there.
     /// </summary>
@@ -96,7 +96,7 @@ namespace FunctionDiagramGUI
             base.OnResize(eventargs);
             try
             {
-                _c31c_.Instance?.UpdateControls();
+                FunctionDiagramEditorForm.Instance?.UpdateControls();
             }
             catch
             {
@@ -119,14 +119,14 @@ namespace FunctionDiagramGUI
                     // The right button ends what is being drawn.
                     _f5741_.OnEscapeKey();
                     Invalidate();
-                    _c31c_.Instance?.UpdateControls();
+                    FunctionDiagramEditorForm.Instance?.UpdateControls();
                     return;
                 }
                 ToDiagram(args, out double x, out double y);
                 if (_f5741_.OnMouseDown(x, y) != 0)
                 {
                     Invalidate();
-                    _c31c_.Instance?.UpdateControls();
+                    FunctionDiagramEditorForm.Instance?.UpdateControls();
                 }
             }
             catch
@@ -146,7 +146,7 @@ namespace FunctionDiagramGUI
                 if (_f5741_.OnMouseUp(x, y) != 0)
                 {
                     Invalidate();
-                    _c31c_.Instance?.UpdateControls();
+                    FunctionDiagramEditorForm.Instance?.UpdateControls();
                 }
             }
             catch
@@ -166,7 +166,7 @@ namespace FunctionDiagramGUI
                 if (_f5741_.OnMouseDoubleClick(x, y) != 0)
                 {
                     Invalidate();
-                    _c31c_.Instance?.UpdateControls();
+                    FunctionDiagramEditorForm.Instance?.UpdateControls();
                 }
             }
             catch
@@ -181,7 +181,7 @@ namespace FunctionDiagramGUI
                 if (!DisplayRectangle.Contains(args.Location))
                 {
                     // Dragged past the edge: the view scrolls, faster the farther the pointer is out.
-                    _c31c_ editor = _c31c_.Instance;
+                    FunctionDiagramEditorForm editor = FunctionDiagramEditorForm.Instance;
                     if (editor != null)
                     {
                         if (args.X < -2 || args.X > Width + 2)
@@ -217,7 +217,7 @@ namespace FunctionDiagramGUI
                 // With Ctrl held the wheel zooms about the pointer; else the editor scrolls.
                 if (GraphicObject._f5828_())
                 {
-                    _c31c_.Instance?.Zoom(args.Delta > 0, args.X + _f5743_, args.Y + _f5744_);
+                    FunctionDiagramEditorForm.Instance?.Zoom(args.Delta > 0, args.X + _f5743_, args.Y + _f5744_);
                 }
                 else
                 {

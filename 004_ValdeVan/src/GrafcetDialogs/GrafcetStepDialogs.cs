@@ -120,9 +120,9 @@ namespace GrafcetDialogs
     /// Properties dialog of a Grafcet step (MoName "Grafcet.Step"): the step number ("name"),
     /// which the step symbol shows.
     /// </summary>
-    public class _c37_ : GrafcetSlotDialog
+    public class GrafcetStepDialog : GrafcetSlotDialog
     {
-        public _c37_(FTCircuit ref_circ, long id, Form parent_wnd,
+        public GrafcetStepDialog(FTCircuit ref_circ, long id, Form parent_wnd,
                      InvalidateAllViewsDelegate iav, RemoveObjectPropsFormsDelegate rop)
             : base(ref_circ, id, parent_wnd, iav, rop, "~GrafcetStep", "~StepEditProperties",
                    new[] { "name" }, new[] { "~LabelName" })
@@ -134,9 +134,9 @@ namespace GrafcetDialogs
     /// Properties dialog of a Grafcet partial chart (MoName "Grafcet.SubGrafcet"): its name
     /// (drawn as "G&lt;name&gt;") and the step that activates it ("ActivatedByStep").
     /// </summary>
-    public class _c38_ : GrafcetSlotDialog
+    public class PartialGrafcetDialog : GrafcetSlotDialog
     {
-        public _c38_(FTCircuit ref_circ, long id, Form parent_wnd,
+        public PartialGrafcetDialog(FTCircuit ref_circ, long id, Form parent_wnd,
                      InvalidateAllViewsDelegate iav, RemoveObjectPropsFormsDelegate rop)
             : base(ref_circ, id, parent_wnd, iav, rop, "~GrafcetPartialChart", "~PartialChartEditProperties",
                    new[] { "name", "ActivatedByStep" }, new[] { "~LabelName", "~ActivatedByStep" })

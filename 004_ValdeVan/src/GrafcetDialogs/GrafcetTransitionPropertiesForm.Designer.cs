@@ -22,7 +22,7 @@ namespace GrafcetDialogs
 			this.ButtonCancel = new System.Windows.Forms.Button();
 			this.ButtonOK = new System.Windows.Forms.Button();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.transitionControl = new GrafcetUserControl._c299_();
+			this.transitionControl = new GrafcetUserControl.GrafcetTransitionControl();
 			((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -151,6 +151,6 @@ namespace GrafcetDialogs
 		public System.Windows.Forms.Button ButtonCancel;
 		public System.Windows.Forms.Button ButtonOK;
 		private System.Windows.Forms.PictureBox pictureBox1;
-		private GrafcetUserControl._c299_ transitionControl;
+		private GrafcetUserControl.GrafcetTransitionControl transitionControl;
 	}
 }

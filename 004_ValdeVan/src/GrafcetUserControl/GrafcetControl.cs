@@ -30,7 +30,7 @@ namespace GrafcetUserControl
     /// <summary>
     /// Edits a GRAFCET transition: its name, condition (formula), description and target information.
     /// </summary>
-    public class _c299_ : UserControl
+    public class GrafcetTransitionControl : UserControl
     {
         private readonly TextBox textBoxName = new TextBox { Dock = DockStyle.Top };
         private readonly FormulaControl formulaCondition = new FormulaControl { Dock = DockStyle.Top, IsCondition = true };
@@ -46,7 +46,7 @@ namespace GrafcetUserControl
 
         public event EventHandler PreviewUpdateRequired;
 
-        public _c299_()
+        public GrafcetTransitionControl()
         {
             Controls.Add(buttonConditionVariables);
             Controls.Add(textBoxTargetInfo);

@@ -208,9 +208,9 @@ namespace GrafcetUserControl
     /// <summary>
     /// An entry of the step type list.
     /// </summary>
-    public class _c297_ : ImageComboItem
+    public class StepTypeItem : ImageComboItem
     {
-        public _c297_(string text, System.Drawing.Image image) : base(text, image) { }
+        public StepTypeItem(string text, System.Drawing.Image image) : base(text, image) { }
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ namespace GrafcetUserControl
     /// <summary>
     /// The step type list of the step control.
     /// </summary>
-    public class _c298_ : ImageComboBox
+    public class StepTypeComboBox : ImageComboBox
     {
     }
 }

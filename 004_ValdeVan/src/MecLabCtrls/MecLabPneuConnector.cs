@@ -241,7 +241,7 @@ public partial class MecLabPneuConnector : Form
 			}
 		}
 	}
-	private void PropertiesBoxCallback(_c2bb_ body)
+	private void PropertiesBoxCallback(SymbolComboBox body)
 	{
 	}
 	private void MecLabPneuConnector_Load(object sender, EventArgs e)

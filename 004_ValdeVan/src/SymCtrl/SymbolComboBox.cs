@@ -11,7 +11,7 @@ namespace SymCtrl
     /// Owner-drawn drop-down of symbols. Each entry's graphic is drawn centred and scaled into its
     /// row, with the translated description beside it when the row is wider than the control.
     /// </summary>
-    public class _c2bb_ : UserControl
+    public class SymbolComboBox : UserControl
     {
         private GalriVia.FTComponent symbol;
 
@@ -49,7 +49,7 @@ namespace SymCtrl
         private System.Windows.Forms.ComboBox comboBox1;
         private System.Windows.Forms.ToolTip toolTip1;
 
-        public _c2bb_()
+        public SymbolComboBox()
         {
             InitializeComponent();
             // Above about 105% scaling the row height follows the drop-down width: a width of 68

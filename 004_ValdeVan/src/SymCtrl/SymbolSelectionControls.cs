@@ -2,12 +2,12 @@ using GalriVia;
 
 namespace SymCtrl
 {
-    public delegate void CallBackDelegate(_c2bb_ body);
+    public delegate void CallBackDelegate(SymbolComboBox body);
 
     /// <summary>
     /// The symbol combo box under the names the cylinder configuration uses.
     /// </summary>
-    public class SymbolSelectionControl : _c2bb_
+    public class SymbolSelectionControl : SymbolComboBox
     {
         public FTComponent SelectedSymbol { get { return SymDraw; } set { SymDraw = value; } }
         public CallBackDelegate CallBack { get { return Index_changed; } set { Index_changed = value; } }
@@ -16,7 +16,7 @@ namespace SymCtrl
     /// <summary>
     /// The symbol combo box under the names the MecLab connector dialog uses.
     /// </summary>
-    public class PropertiesBox : _c2bb_
+    public class PropertiesBox : SymbolComboBox
     {
         public FTComponent SelectedItem { get { return SymDraw; } set { SymDraw = value; } }
         public CallBackDelegate CallBack { get { return Index_changed; } set { Index_changed = value; } }

@@ -130,7 +130,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal("EditTableDialog", opened[2]);
                 DoubleClick(pg, Components(pg).Single(k => k.designation == "S1"));
                 Assert.True(BehindLicence.WaitFor(() => opened.Count == 4));
-                Assert.Equal("_c37_", opened[3]);
+                Assert.Equal("GrafcetStepDialog", opened[3]);
             }, true);
         }
     }

@@ -338,7 +338,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(2, line.GraphProps.layer);
                 BehindLicence.Answer = dlg =>
                 {
-                    if (!(dlg is CompCtrls._c53_))
+                    if (!(dlg is CompCtrls.LineFormatBrushDialog))
                         return Answer(dlg);
                     dlg.Controls[0].Controls.OfType<CheckBox>().Single(k => k.Text == "~LabelGeometry").Checked = true;
                     dlg.DialogResult = DialogResult.OK;

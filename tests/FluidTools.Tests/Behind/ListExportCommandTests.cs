@@ -83,7 +83,7 @@ namespace FluidTools.Tests.Behind
                         ((Button)dlg.Controls.Find("ButtonOK", true)[0]).PerformClick();
                     }));
                     return true;
-                case "_c92_":
+                case "CableSymbolDialog":
                     dlg.BeginInvoke(new Action(() =>
                     {
                         ((RadioButton)dlg.Controls.Find("radioButtonCable", true)[0]).Checked = true;
@@ -106,7 +106,7 @@ namespace FluidTools.Tests.Behind
                     dlg.BeginInvoke(new Action(() => typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty })));
                     Click(dlg, "ButtonOK");
                     return true;
-                case "_c8a_":
+                case "ExportForm":
                     ((RadioButton)dlg.Controls.Find("radioButton_" + format, true)[0]).Checked = true;
                     if (project)
                     {
@@ -219,7 +219,7 @@ namespace FluidTools.Tests.Behind
                 At(pg, 300, 200);
                 BehindLicence.Click(f, "barButtonItemInsertWiringList");
                 At(pg, 300, 20);
-                Assert.Contains("~ElectricCableSymbol: _c92_", BehindLicence.Dialogs);
+                Assert.Contains("~ElectricCableSymbol: CableSymbolDialog", BehindLicence.Dialogs);
                 string rows = string.Join("|", Generated(pg._fdac_));
                 Assert.Contains("|X1|3|2|1S1|1H1|1G1|", rows);
                 Assert.Contains("|1|2|.1|1G1|.2|1H1|2|1|.1|1S1|.2|1H1", rows);
@@ -271,7 +271,7 @@ namespace FluidTools.Tests.Behind
                 bool answered = false, focused = false;
                 BehindLicence.Answer = dlg =>
                 {
-                    if (dlg.GetType().Name != "_c8a_")
+                    if (dlg.GetType().Name != "ExportForm")
                         return false;
                     ((RadioButton)dlg.Controls.Find("radioButton_checkPixel", true)[0]).Checked = true;
                     TextBox resolution = (TextBox)dlg.Controls.Find("textBoxResolution", true)[0];

@@ -635,11 +635,11 @@ namespace ValdeVan.FluidTools.Config.Controls
 	// ------------------------------------------------------------------------
 	public class DrawingLayerOptionCell : OptionCell
 	{
-		public new DrawingLayerCtrl._c64_ CellControl
+		public new DrawingLayerCtrl.DrawingLayerControl CellControl
 		{
 			get
 			{
-				return _cellControl as DrawingLayerCtrl._c64_;
+				return _cellControl as DrawingLayerCtrl.DrawingLayerControl;
 			}
 			private set
 			{
@@ -688,7 +688,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 		public DrawingLayerOptionCell(string ident, string value) : base(CellType.UserControlCell)
 		{
 			this.Ident = ident;
-			CellControl = new DrawingLayerCtrl._c64_();
+			CellControl = new DrawingLayerCtrl.DrawingLayerControl();
 			this.Value = value;
 			// Only a finished cell edit is reported as a change, not every keystroke.
 			CellControl.CellEndEdit += CellControl_CellEndEdit;
@@ -709,7 +709,7 @@ namespace ValdeVan.FluidTools.Config.Controls
 			base.CalcLayout(viewport, x, y, width, height);
 		}
 
-		private void CellControl_CellEndEdit(object sender, DrawingLayerCtrl._c64_._c65_ e)
+		private void CellControl_CellEndEdit(object sender, DrawingLayerCtrl.DrawingLayerControl.LayerCellEndEditEventArgs e)
 		{
 			if(m_Updating)
 				return;

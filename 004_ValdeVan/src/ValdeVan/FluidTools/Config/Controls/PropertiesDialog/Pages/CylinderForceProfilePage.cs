@@ -116,7 +116,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
         #region tree ctrl quick access
         // quick access to the force profile control
-        private CompCtrls._c2e_ _forceProfileCtrl;
+        private CompCtrls.CylinderForceProfileControl _forceProfileCtrl;
         #endregion tree ctrl quick access
 
         private GalriVia.FTKB.KBClass.FTParameterReal _constForceParameter;
@@ -129,7 +129,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 if( _forceProfileCtrl == null )
                 {
-                    _forceProfileCtrl = new CompCtrls._c2e_();
+                    _forceProfileCtrl = new CompCtrls.CylinderForceProfileControl();
 
                     _forceProfileCtrl._f4f0_._f23a_._f9d_ = GetForceProfileValue;
                     _forceProfileCtrl._f4f0_._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
@@ -301,7 +301,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
 
-        private _f356_.CanvasProvider ActiveCanvasProvider
+        private CanvasProvider.CanvasProvider ActiveCanvasProvider
         {
             get 
             {
@@ -646,7 +646,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             return result;
         }
 
-        private void SetForceProfile( FTComponent c, string profileName, _f356_.CanvasProvider canvasProvider )
+        private void SetForceProfile( FTComponent c, string profileName, CanvasProvider.CanvasProvider canvasProvider )
         {
             string sValues = "{";
 

@@ -18,7 +18,7 @@ namespace GrafcetUserControl
 {
     public delegate List<string> GetStringListDelegate();
 
-    public partial class _c296_ : UserControl
+    public partial class GrafcetStepControl : UserControl
     {
         #region Privat fields
         GetStringListDelegate getPartGrafcetsCallback;
@@ -353,11 +353,11 @@ namespace GrafcetUserControl
 
         private void comboBoxStepType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            _c298_ comboBox = sender as _c298_;
+            StepTypeComboBox comboBox = sender as StepTypeComboBox;
             if (comboBox == null)
                 return;
 
-            _c297_ gsgComboBoxItem = comboBox.SelectedItem as _c297_;
+            StepTypeItem gsgComboBoxItem = comboBox.SelectedItem as StepTypeItem;
             if (gsgComboBoxItem == null)
                 return;
 
@@ -368,7 +368,7 @@ namespace GrafcetUserControl
 
         #endregion
 
-        public _c296_()
+        public GrafcetStepControl()
         {
             InitializeComponent();
 
@@ -396,23 +396,23 @@ namespace GrafcetUserControl
                 return res.GetObject(id) as Bitmap;
         }
 
-        private List<_c297_> CreateComboBoxItems()
+        private List<StepTypeItem> CreateComboBoxItems()
         {
             ResourceManager res = new ValdeVan.Common.Controls.BlankImageResourceManager(GetType().FullName, GetType().Assembly);
             if (res == null)
                 return null;
 
-            List<_c297_> l = new List<_c297_>();
+            List<StepTypeItem> l = new List<StepTypeItem>();
             if (l == null)
                 return null;
 
             Bitmap bmp;
-            _c297_ gsgComboBoxItem;
+            StepTypeItem gsgComboBoxItem;
 
             bmp = GetBitmap(res, "pictureBoxSimpleStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~SimpleStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~SimpleStep", bmp);
                 radioButtonSimpleStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonSimpleStep;
                 l.Add(gsgComboBoxItem);
@@ -421,7 +421,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxInitialStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~InitialStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~InitialStep", bmp);
                 radioButtonInitial.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonInitial;
                 l.Add(gsgComboBoxItem);
@@ -430,7 +430,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxMacroStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~MacroStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~MacroStep", bmp);
                 radioButtonMacroStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonMacroStep;
                 l.Add(gsgComboBoxItem);
@@ -439,7 +439,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxMacroEntryStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~MacroEntryStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~MacroEntryStep", bmp);
                 radioButtonMacroEntryStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonMacroEntryStep;
                 l.Add(gsgComboBoxItem);
@@ -448,7 +448,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxMacroExitStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~MacroExitStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~MacroExitStep", bmp);
                 radioButtonMacroExitStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonMacroExitStep;
                 l.Add(gsgComboBoxItem);
@@ -457,7 +457,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxEnclosingStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~EnclosingStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~EnclosingStep", bmp);
                 radioButtonEnclosingStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonEnclosingStep;
                 l.Add(gsgComboBoxItem);
@@ -466,7 +466,7 @@ namespace GrafcetUserControl
             bmp = GetBitmap(res, "pictureBoxInitialEnclosingStep.Image");
             if (bmp != null)
             {
-                gsgComboBoxItem = new _c297_("~InitialEnclosingStep", bmp);
+                gsgComboBoxItem = new StepTypeItem("~InitialEnclosingStep", bmp);
                 radioButtonInitialEnclosingStep.Tag = gsgComboBoxItem;
                 gsgComboBoxItem.Tag = radioButtonInitialEnclosingStep;
                 l.Add(gsgComboBoxItem);

@@ -5,13 +5,13 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using HeaderNames = FS5PropertyControlManual.ColumnLabels;
-using PropertyCell = FS5PropertyControlManual._c4c_;
+using PropertyCell = FS5PropertyControlManual.ParameterCell;
 
 namespace FS5PropertyControlManual{
 	/// <summary>
 	/// one Cell of FX5 TableLayoutPanel
 	/// </summary>
-	internal class _c4c_ {
+	internal class ParameterCell {
         public int _f84b_ {
             get {
                 return paddingLeft + paddingRight;
@@ -87,7 +87,7 @@ namespace FS5PropertyControlManual{
             }
         }
 
-        public _f832_ _f858_ {
+        public CellRole _f858_ {
             get {
                 return role;
             }
@@ -146,16 +146,16 @@ namespace FS5PropertyControlManual{
         /// <summary>
         /// Type of cell content
         /// </summary>
-        public _f831_ Type {
+        public CellKind Type {
 			get {
 				return type;
 			}
 			set {
 				type = value;
 				switch (type) {
-					case _f831_.PropertyPanel: {
-							this.control = new _c4e_(this);
-                            _c4e_ pp = this.control as _c4e_;
+					case CellKind.PropertyPanel: {
+							this.control = new NestedGroupPanel(this);
+                            NestedGroupPanel pp = this.control as NestedGroupPanel;
                             pp.LocationChanged += pp_LocationChanged;
                             if (ownerTable != null) {
                                 pp._f87e_ = ownerTable._f82b_;
@@ -169,24 +169,24 @@ namespace FS5PropertyControlManual{
 							Visible = true;
 						}
 						break;
-					case _f831_.PanelCell: {
-							this.control = new _c4f_(this);
+					case CellKind.PanelCell: {
+							this.control = new CellPanel(this);
 							if (ownerTable != null) {
-								(control as _c4f_)._f87e_ = ownerTable._f82b_;
+								(control as CellPanel)._f87e_ = ownerTable._f82b_;
 							}
 							Visible = true;
 						}
 						break;
-					case _f831_.MultiCell:
+					case CellKind.MultiCell:
                         // A covered cell takes no space; _f860_ also returns zero for it.
                         neededHeight = neededWidth = 0;
 						break;
-					case _f831_.LabelCell: {
+					case CellKind.LabelCell: {
 							this.control = new Label();
 							Visible = true;
 						}
 						break;
-					case _f831_.TextBoxCell: {
+					case CellKind.TextBoxCell: {
 							this.control = new Panel();
 							this.control.BackColor = Color.Transparent;
 							TextBox t = new TextBox();
@@ -208,18 +208,18 @@ namespace FS5PropertyControlManual{
 							control.Controls.Add(valueButton);
 						}
 						break;
-					case _f831_.ButtonCell: {
+					case CellKind.ButtonCell: {
 							this.control = new Button();
 							(control as Button).Click += t_CellChanged;
 							control.GotFocus += control_GotEnter;
 						}
 						break;
-					case _f831_.RadioButtonCell: {
+					case CellKind.RadioButtonCell: {
 							// With an empty range no control is created, so control stays null and
 							// later calls that need it return early.
 							if (ValueRange.Count == 0)
 								break;
-							this.control = new _c4f_();
+							this.control = new CellPanel();
 							control.BackColor = MultiParamTable._f817_;
                             // When names and range differ in count, each button shows the raw
                             // range value and has no Tag; otherwise it shows the name and keeps
@@ -253,12 +253,12 @@ namespace FS5PropertyControlManual{
                             }
 						}
 						break;
-					case _f831_.ComboBoxCell: {
-							this.control = new _c42_();
+					case CellKind.ComboBoxCell: {
+							this.control = new CellComboBox();
 							// The fields are set directly, so this padding of 2 is not scaled by
 							// DPI as the property setters and the constructor do.
 							paddingLeft = paddingTop = 2;
-							var cb = control as _c42_;
+							var cb = control as CellComboBox;
                             control.GotFocus += control_GotEnter;
                             cb.BackColor = MultiParamTable._f817_;
 							cb.Format += cb_Format;
@@ -269,19 +269,19 @@ namespace FS5PropertyControlManual{
 							cb.SelectedIndexChanged += t_CellChanged;
 						}
 						break;
-					case _f831_.CheckBoxCell: {
+					case CellKind.CheckBoxCell: {
 							this.control = new CheckBox();
 							control.GotFocus += control_GotEnter;
 							control.BackColor = MultiParamTable._f817_;
 							(control as CheckBox).CheckedChanged += t_CellChanged;
 						}
 						break;
-					case _f831_.HeaderCell: {
+					case CellKind.HeaderCell: {
 							this.control = new Label();
 							Visible = false;
 						}
 						break;
-                    case _f831_.GroupCornerCell:
+                    case CellKind.GroupCornerCell:
                         Visible = true;
                         break;
                 }
@@ -324,22 +324,22 @@ namespace FS5PropertyControlManual{
                     ownerTable._f818_._f642_ = true;
 
                 switch (type) {
-                    case _f831_.PropertyPanel:
-                    case _f831_.LabelCell:
-                    case _f831_.ButtonCell:
-                    case _f831_.HeaderCell:
+                    case CellKind.PropertyPanel:
+                    case CellKind.LabelCell:
+                    case CellKind.ButtonCell:
+                    case CellKind.HeaderCell:
                     {
                         control.Text = value;
                     }
                     break;
-                    case _f831_.TextBoxCell:
+                    case CellKind.TextBoxCell:
                         foreach (Control cc in control.Controls) {
                             if (cc is TextBox) {
                                 cc.Text = value;
                             }
                         }
                         break;
-                    case _f831_.RadioButtonCell:
+                    case CellKind.RadioButtonCell:
                         if (ValueRange.Contains(value)) {
                             foreach (RadioButton rb in control.Controls) {
                                 // A button stores its value in Tag when names are used, else its
@@ -351,19 +351,19 @@ namespace FS5PropertyControlManual{
                             }
                         }
                         break;
-                    case _f831_.ComboBoxCell:
+                    case CellKind.ComboBoxCell:
                         if (ValueRange.Contains(value)) {
                             (control as ComboBox).SelectedItem = value;
                         }
                         break;
-                    case _f831_.CheckBoxCell: {
+                    case CellKind.CheckBoxCell: {
                             bool b;
                             if (Boolean.TryParse(value, out b)) {
                                 (control as CheckBox).Checked = b;
                             }
                         }
                         break;
-                    case _f831_.PanelCell:
+                    case CellKind.PanelCell:
                         break;
                     default:
                         break;
@@ -394,7 +394,7 @@ namespace FS5PropertyControlManual{
                 // columnIndex 2 with span 5 marks columns 3 to 6.
                 for (int i = columnIndex + 1; i < (columnIndex + value); i++) {
 					if (ownerTable[rowIndex, i] != null) {
-						ownerTable[rowIndex, i].Type = _f831_.MultiCell;
+						ownerTable[rowIndex, i].Type = CellKind.MultiCell;
                     }
 				}
 			}
@@ -547,8 +547,8 @@ namespace FS5PropertyControlManual{
 		int columnIndex = -1;
 		Point location;
 		MultiParamTable ownerTable;
-		_f832_ role = _f832_.Nothing;
-		_f831_ type;
+		CellRole role = CellRole.Nothing;
+		CellKind type;
 		string value = null;
 		string ident;
 		bool visible = false;
@@ -560,7 +560,7 @@ namespace FS5PropertyControlManual{
 		private static bool measureInitialized = false;
         
 
-        public _c4c_(int row, int col, MultiParamTable tab) {
+        public ParameterCell(int row, int col, MultiParamTable tab) {
 			// The shared measuring label is an auto-sized label inside a hidden panel; its Size
 			// gives the text extent for label cells.
 			if (measureInitialized == false) {
@@ -600,11 +600,11 @@ namespace FS5PropertyControlManual{
             int pdx = 0;
             int pdy = 0;
 			switch (type) {
-                case _f831_.PropertyPanel:
-                case _f831_.PanelCell:
+                case CellKind.PropertyPanel:
+                case CellKind.PanelCell:
                     // Width also adds the bottom and top padding, not left and right.
-                    size.Height = ((type == _f831_.PanelCell) ? 0 : 10) + _f84d_ + _f84e_;
-                    size.Width = ((type == _f831_.PanelCell) ? 0 : 5) + _f84d_ + _f84e_;
+                    size.Height = ((type == CellKind.PanelCell) ? 0 : 10) + _f84d_ + _f84e_;
+                    size.Width = ((type == CellKind.PanelCell) ? 0 : 5) + _f84d_ + _f84e_;
                     // The paddings are already DPI-scaled, so here they are scaled a second time.
                     size.Height = (int)(size.Height * (g.DpiY / 96f));
                     size.Width = (int)(size.Width * (g.DpiX / 96f));
@@ -615,7 +615,7 @@ namespace FS5PropertyControlManual{
                         size.Width = maxWidth;
                     }
                     return size;
-                case _f831_.GroupCornerCell:
+                case CellKind.GroupCornerCell:
                     size = new Size(10, 10);
                     // For this type the limits are applied before scaling, so a limited size still
                     // grows with DPI.
@@ -628,11 +628,11 @@ namespace FS5PropertyControlManual{
                     size.Height = (int)(size.Height * (g.DpiY / 96f));
                     size.Width = (int)(size.Width * (g.DpiX / 96f));
                     return size;
-                case _f831_.None:
-                case _f831_.MultiCell:
+                case CellKind.None:
+                case CellKind.MultiCell:
 					return new Size(0, 0);
-                case _f831_.LabelCell:
-                case _f831_.HeaderCell:
+                case CellKind.LabelCell:
+                case CellKind.HeaderCell:
                     {
                         measureLabel.Text = value;
                         measureLabel.Font = control.Font;
@@ -649,7 +649,7 @@ namespace FS5PropertyControlManual{
                         neededWidth = tmp.Width;
                         return tmp;
                     }
-                case _f831_.TextBoxCell:
+                case CellKind.TextBoxCell:
                     {
                         f = Control.DefaultFont;
                         // An empty text box takes a fixed minimum of 23 by 13 at 96 DPI.
@@ -662,28 +662,28 @@ namespace FS5PropertyControlManual{
                         pdy = 0;
                         break;
                     }
-                case _f831_.ButtonCell:
+                case CellKind.ButtonCell:
                     {
                         f = Control.DefaultFont;
                         pdx = (int)(13f * (g.DpiX / 96f));
                         pdy = (int)(10f * (g.DpiY / 96f));
                         break;
                     }
-                case _f831_.RadioButtonCell:
+                case CellKind.RadioButtonCell:
                     {
                         f = Control.DefaultFont;
                         pdy = (int)(6f * (g.DpiY / 96f));
                         pdx = (int)(22f * (g.DpiX / 96f));
                         break;
                     }
-                case _f831_.ComboBoxCell:
+                case CellKind.ComboBoxCell:
                     {
                         f = Control.DefaultFont;
                         pdy = (int)(8f * (g.DpiY / 96f));
                         pdx = (int)(20f * (g.DpiX / 96f));
                         break;
                     }
-                case _f831_.CheckBoxCell: {
+                case CellKind.CheckBoxCell: {
 						size.Height = size.Width = 15 + _f84e_ + _f84d_;
 						if (maxHeight != -1 && size.Height > maxHeight) {
 							size.Height = maxHeight;
@@ -708,7 +708,7 @@ namespace FS5PropertyControlManual{
                 size = sf.ToSize();
                 {
                     // An empty button keeps the height of one line of text but no text width.
-                    if (type == _f831_.ButtonCell && value == "") {
+                    if (type == CellKind.ButtonCell && value == "") {
                         sf = g.MeasureString("X", f);
                         size = sf.ToSize();
                         size = new Size(0, size.Height);
@@ -742,7 +742,7 @@ namespace FS5PropertyControlManual{
                     if (columnSpan > 1) {
                         size.Width = pdx + _f84b_;
                         size.Height += pdy + _f84c_;
-                        if (type == _f831_.RadioButtonCell) {
+                        if (type == CellKind.RadioButtonCell) {
                             // A radio group stacks one line per option. Example: 3 options at line
                             // height 13 plus 6 gives 57 before padding.
                             size.Height *= ValueRange.Count;
@@ -754,7 +754,7 @@ namespace FS5PropertyControlManual{
                         size.Width = minWidth;
                     }
                     size.Height += pdy;
-                    if (type == _f831_.RadioButtonCell) {
+                    if (type == CellKind.RadioButtonCell) {
                         size.Height *= ValueRange.Count;
                     }
                     size.Height += _f84c_;
@@ -796,14 +796,14 @@ namespace FS5PropertyControlManual{
             Size box = new Size(control.Size.Width, control.Size.Height);
 
             switch (type) {
-                case _f831_.PropertyPanel:
-                case _f831_.PanelCell:
-                case _f831_.TextBoxCell:
-                case _f831_.RadioButtonCell:
+                case CellKind.PropertyPanel:
+                case CellKind.PanelCell:
+                case CellKind.TextBoxCell:
+                case CellKind.RadioButtonCell:
                     neededSize = new Size(x, y);
                     break;
                 default:
-                    if (x >= neededWidth && type != _f831_.TextBoxCell && type != _f831_.ButtonCell && type != _f831_.ComboBoxCell) {
+                    if (x >= neededWidth && type != CellKind.TextBoxCell && type != CellKind.ButtonCell && type != CellKind.ComboBoxCell) {
                         box.Width = neededWidth;
                         // The control is centered in spare space. Example: cell 100 wide, needed
                         // 40, gives offset 30. Only check boxes use the horizontal offset below.
@@ -812,7 +812,7 @@ namespace FS5PropertyControlManual{
                     else {
                         box.Width = x;
                     }
-                    if (y >= neededHeight && type != _f831_.ButtonCell && type != _f831_.ComboBoxCell) {
+                    if (y >= neededHeight && type != CellKind.ButtonCell && type != CellKind.ComboBoxCell) {
                         box.Height = neededHeight;
                         pdy = (int)(((y - neededHeight) / 2) + 0.6);
                     }
@@ -835,11 +835,11 @@ namespace FS5PropertyControlManual{
             if (parentControl != null) {
                 // For that parent type the rectangle is already relative to it, so the parent's
                 // own location is not subtracted.
-                if (parentControl.GetType() != typeof(_c3c_)) {
-                    temp = new Point(left - parentControl.Location.X + _f84f_ + ((type == _f831_.CheckBoxCell) ? pdx : 0) - offsetX, top - parentControl.Location.Y + _f84e_ + pdy - offsetY);
+                if (parentControl.GetType() != typeof(ParameterTable)) {
+                    temp = new Point(left - parentControl.Location.X + _f84f_ + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top - parentControl.Location.Y + _f84e_ + pdy - offsetY);
                 }
                 else {
-                    temp = new Point(left + _f84f_ + ((type == _f831_.CheckBoxCell) ? pdx : 0) - offsetX, top + _f84e_ + pdy - offsetY);
+                    temp = new Point(left + _f84f_ + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top + _f84e_ + pdy - offsetY);
                 }
             }
             if (temp != control.Location)
@@ -848,7 +848,7 @@ namespace FS5PropertyControlManual{
 
             Button activeButton = null;
             switch (type) {
-                case _f831_.TextBoxCell:
+                case CellKind.TextBoxCell:
                     {
                         foreach (Control cc in control.Controls) {
                             if (cc is TextBox) {
@@ -879,17 +879,17 @@ namespace FS5PropertyControlManual{
                         }
                     }
                     break;
-                case _f831_.PropertyPanel:
-                case _f831_.LabelCell:
-                case _f831_.ButtonCell:
-                case _f831_.HeaderCell:
+                case CellKind.PropertyPanel:
+                case CellKind.LabelCell:
+                case CellKind.ButtonCell:
+                case CellKind.HeaderCell:
                     {
                         if (control.Text != value) {
                             control.Text = value;
                         }
                     }
                     break;
-                case _f831_.RadioButtonCell:
+                case CellKind.RadioButtonCell:
                     {
                         // Each radio button gets an equal slice of the height; an empty group has
                         // no buttons to place.
@@ -903,7 +903,7 @@ namespace FS5PropertyControlManual{
                         }
                         break;
                     }
-                case _f831_.CheckBoxCell: {
+                case CellKind.CheckBoxCell: {
 						bool b;
 						if (Boolean.TryParse(value, out b)) {
 							if ((control as CheckBox).Checked!=b) {
@@ -941,19 +941,19 @@ namespace FS5PropertyControlManual{
             else if (sender is TextBox) {
                 value = (sender as TextBox).Text;
             }
-            else if (sender is _c42_) {
+            else if (sender is CellComboBox) {
                 // SelectedItem is null when nothing is selected, which would throw here.
-                value = (sender as _c42_).SelectedItem.ToString();
+                value = (sender as CellComboBox).SelectedItem.ToString();
             }
             else if (sender is CheckBox) {
                 value = (sender as CheckBox).Checked.ToString();
             }
-            OnCellEvent(sender, new _c50_(this));
+            OnCellEvent(sender, new CellValueChangedEventArgs(this));
         }
 
 		#region CellEvent
-		public event EventHandler<_c50_> CellEvent;
-		protected virtual void OnCellEvent(object sender, _c50_ e) {
+		public event EventHandler<CellValueChangedEventArgs> CellEvent;
+		protected virtual void OnCellEvent(object sender, CellValueChangedEventArgs e) {
             // Changes made from code while the owner's flag is set are not reported to listeners.
             if (ownerTable != null && ownerTable._f818_ != null && ownerTable._f818_._f642_) {
                 return;
@@ -970,7 +970,7 @@ namespace FS5PropertyControlManual{
 		/// </summary>
 		internal void _f867_(bool valid) {
 			if (valid == true && control != null) {
-				if (type == _f831_.TextBoxCell) {
+				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
 						if (cc is TextBox) {
                             cc.ForeColor = Color.Empty;
@@ -980,7 +980,7 @@ namespace FS5PropertyControlManual{
 				control.ForeColor = Color.Empty;
 			}
 			else if (control != null) {
-				if (type == _f831_.TextBoxCell) {
+				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
 						if (cc is TextBox) {
                             cc.ForeColor = Color.Red;
@@ -1000,7 +1000,7 @@ namespace FS5PropertyControlManual{
         /// </summary>
         internal void _f868_(bool corrected) {
 			if (!corrected && control != null) {
-				if (type == _f831_.TextBoxCell) {
+				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
 						if (cc is TextBox) {
                             cc.ForeColor = Color.Empty;
@@ -1010,7 +1010,7 @@ namespace FS5PropertyControlManual{
                 control.ForeColor = Color.Empty;
 			}
 			else if (control != null) {
-				if (type == _f831_.TextBoxCell) {
+				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
 						if (cc is TextBox) {
 							cc.ForeColor = Color.OrangeRed;
@@ -1026,9 +1026,9 @@ namespace FS5PropertyControlManual{
             // Text boxes are made read-only rather than disabled, so their text stays readable.
             this.enabled = enabled;
             switch (role) {
-                case _f832_.ValueCell:
+                case CellRole.ValueCell:
                     if (control != null) {
-                        if (type == _f831_.TextBoxCell) {
+                        if (type == CellKind.TextBoxCell) {
                             foreach (Control cc in control.Controls) {
                                 if (cc is TextBox) {
                                     ((TextBox)cc).ReadOnly = !enabled;
@@ -1045,17 +1045,17 @@ namespace FS5PropertyControlManual{
                         }
                     }
                     break;
-                case _f832_.DescriptionCell:
+                case CellRole.DescriptionCell:
                     break;
-                case _f832_.MinMaxCell:
+                case CellRole.MinMaxCell:
                     break;
-                case _f832_.UnitCell:
+                case CellRole.UnitCell:
                     break;
-                case _f832_.ShowCell:
+                case CellRole.ShowCell:
                     break;
-                case _f832_.PanelCell:
+                case CellRole.PanelCell:
                     break;
-                case _f832_.Nothing:
+                case CellRole.Nothing:
                     break;
                 default:
                     break;
@@ -1074,19 +1074,19 @@ namespace FS5PropertyControlManual{
             if (control == null)
                 return;
                 switch (type) {
-                    case _f831_.TextBoxCell:
-                    case _f831_.RadioButtonCell:
+                    case CellKind.TextBoxCell:
+                    case CellKind.RadioButtonCell:
                         control.Enabled = enabledNew;
                         foreach (var c in control.Controls) {
                             ((Control)c).Enabled = enabledNew;
                         }
                         break;
-                    case _f831_.LabelCell:
-                    case _f831_.ButtonCell:
-                    case _f831_.ComboBoxCell:
-                    case _f831_.CheckBoxCell:
-                    case _f831_.HeaderCell:
-                    case _f831_.PanelCell:
+                    case CellKind.LabelCell:
+                    case CellKind.ButtonCell:
+                    case CellKind.ComboBoxCell:
+                    case CellKind.CheckBoxCell:
+                    case CellKind.HeaderCell:
+                    case CellKind.PanelCell:
                         control.Enabled = enabledNew;
                         break;
                     default:
@@ -1097,7 +1097,7 @@ namespace FS5PropertyControlManual{
         internal bool _f855_;
         internal void _f86b_(bool showValueButton) {
             // The value button flag only takes effect for text-box value cells.
-            if (_f858_ == _f832_.ValueCell && Type == _f831_.TextBoxCell)
+            if (_f858_ == CellRole.ValueCell && Type == CellKind.TextBoxCell)
                 _f855_ = showValueButton ;
         }
 
@@ -1143,7 +1143,7 @@ namespace FS5PropertyControlManual{
             Button b = sender as Button;
             // The second argument marks the event as coming from the value button; focus then
             // returns to the text box.
-            OnCellEvent(b, new _c50_(this, true));
+            OnCellEvent(b, new CellValueChangedEventArgs(this, true));
             foreach (Control c in b.Parent.Controls) {
                 if (c is TextBox) {
                     c.Focus();
@@ -1206,8 +1206,8 @@ namespace FS5PropertyControlManual{
                 oldFormChanged = ownerTable._f818_._f642_;
                 ownerTable._f818_._f642_ = true;
             }
-            if (type == _f831_.ComboBoxCell) {
-                _c42_ cb = (control as _c42_);
+            if (type == CellKind.ComboBoxCell) {
+                CellComboBox cb = (control as CellComboBox);
                 cb.Items.Clear();
                 cb._f659_();
                 cb.Items.AddRange(ValueRange.ToArray());
@@ -1215,12 +1215,12 @@ namespace FS5PropertyControlManual{
                     cb.SelectedItem = value;
                 }
             }
-            else if (type == _f831_.RadioButtonCell) {
-                _c4f_ p = control as _c4f_;
+            else if (type == CellKind.RadioButtonCell) {
+                CellPanel p = control as CellPanel;
                 if (p == null) {
-                    control = new _c4f_();
+                    control = new CellPanel();
                     control.BackColor = MultiParamTable._f817_;
-                    p = control as _c4f_;
+                    p = control as CellPanel;
                 }
                 foreach (RadioButton rb in p.Controls) {
                     rb.CheckedChanged -= t_CellChanged;
@@ -1267,8 +1267,8 @@ namespace FS5PropertyControlManual{
                 oldFormChanged = ownerTable._f818_._f642_;
                 ownerTable._f818_._f642_ = true;
             }
-            if (type == _f831_.RadioButtonCell) {
-                _c4f_ p = control as _c4f_;
+            if (type == CellKind.RadioButtonCell) {
+                CellPanel p = control as CellPanel;
                 foreach (RadioButton rb in p.Controls) {
                     rb.CheckedChanged -= t_CellChanged;
                 }
@@ -1297,8 +1297,8 @@ namespace FS5PropertyControlManual{
                     }
                 }
             }
-            else if (type == _f831_.ComboBoxCell) {
-                ComboBox cb = control as _c42_;
+            else if (type == CellKind.ComboBoxCell) {
+                ComboBox cb = control as CellComboBox;
                 // Toggling formatting off and on makes the combo box run cb_Format again, so new
                 // display names show without touching the items.
                 cb.FormattingEnabled = false;

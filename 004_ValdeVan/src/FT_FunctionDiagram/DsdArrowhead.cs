@@ -9,7 +9,7 @@ namespace FT_FunctionDiagram {
     /// Arrowhead drawn as a filled triangle from three corner points; h and w are kept alongside
     /// and are read and written with the corners but not used by drawing.
     /// </summary>
-    internal class _c31d_ : GraphicObject {
+    internal class DsdArrowhead : GraphicObject {
 
         /* Data Fields **********************************************************/
         private double x1;
@@ -22,7 +22,7 @@ namespace FT_FunctionDiagram {
         private double w;
 
         /* Constructors *********************************************************/
-        public _c31d_() {
+        public DsdArrowhead() {
             /* P3 */
             x1 = 0;
             y1 = 0;
@@ -124,7 +124,7 @@ namespace FT_FunctionDiagram {
                     int selectedDescendant = 0;
                     // The parent is cast to a line without a check, so an arrow placed under any
                     // other parent fails here.
-                    _c322_ line = (_c322_)GetSuper();
+                    DsdSignalLine line = (DsdSignalLine)GetSuper();
                     _f5825_(ref x, ref y, line);
                     // Finds the point index on the line nearest to the cursor and snaps the cursor
                     // to it before it is converted to screen coordinates.
@@ -172,7 +172,7 @@ namespace FT_FunctionDiagram {
         public override int OnDeleteKey() {
             int unseen = 0;
             if(IsMarked()) {
-                _c322_ line = (_c322_)GetSuper();
+                DsdSignalLine line = (DsdSignalLine)GetSuper();
                 // Removing an arrow goes through the parent line: false clears its start arrow or
                 // end arrow, depending on which one this is.
                 if(line._f56e1_() == this) {

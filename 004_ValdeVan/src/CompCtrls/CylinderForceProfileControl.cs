@@ -10,25 +10,25 @@ namespace CompCtrls
     /// (_f4ef_ / _f353_), the read-only cursor position and force (_f351_ / _f350_) and "retraction equals extension"
     /// (_f4f3_), which hides the retraction tab (_f4ea_).
     /// </summary>
-    public class _c2e_ : UserControl
+    public class CylinderForceProfileControl : UserControl
     {
         public RadioButton _f4eb_, _f4ec_;
         public _c5a_ _f4ef_, _f353_;
         public TabControl _f4f2_;
-        public _f356_.CanvasProvider _f4f0_, _f4f1_;
+        public CanvasProvider.CanvasProvider _f4f0_, _f4f1_;
         public TextBox _f351_, _f350_;
         public CheckBox _f4f3_;
         private readonly TabPage tabPageExtraction, tabPageRetraction;
 
-        public _c2e_()
+        public CylinderForceProfileControl()
         {
             SuspendLayout();
             _f4eb_ = new RadioButton { Anchor = AnchorStyles.Bottom | AnchorStyles.Left, AutoSize = true, Location = new Point(3, 280), Name = "radioButtonConstantForce", TabIndex = 23, TabStop = true, Text = "~OptionApplyCylinderConstantForce", UseVisualStyleBackColor = true };
             _f4ec_ = new RadioButton { Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, AutoSize = true, Location = new Point(153, 280), Name = "radioButtonForceProfile", TabIndex = 22, TabStop = true, Text = "~OptionApplyCylinderForceProfile", UseVisualStyleBackColor = true };
             _f353_ = new _c5a_ { Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, Label = "~PhysicalForce", Location = new Point(7, 328), Margin = new Padding(0), Name = "physicalForce", Size = new Size(423, 21), TabIndex = 20 };
             _f4ef_ = new _c5a_ { Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right, Label = "~PhysicalPosition", Location = new Point(7, 302), Margin = new Padding(0), Name = "physicalPosition", Size = new Size(423, 21), TabIndex = 19 };
-            _f4f0_ = new _f356_.CanvasProvider { Dock = DockStyle.Fill, Name = "forceProfileExtraction" };
-            _f4f1_ = new _f356_.CanvasProvider { Dock = DockStyle.Fill, Name = "forceProfileRetraction" };
+            _f4f0_ = new CanvasProvider.CanvasProvider { Dock = DockStyle.Fill, Name = "forceProfileExtraction" };
+            _f4f1_ = new CanvasProvider.CanvasProvider { Dock = DockStyle.Fill, Name = "forceProfileRetraction" };
             tabPageExtraction = new TabPage { BackColor = SystemColors.Control, Name = "tabPageExtraction", Padding = new Padding(3), TabIndex = 0, Text = "~TabCylinderExtraction" };
             tabPageExtraction.Controls.Add(_f4f0_);
             tabPageRetraction = new TabPage { BackColor = SystemColors.Control, Name = "tabPageRetraction", Padding = new Padding(3), TabIndex = 1, Text = "~TabCylinderRetraction" };
@@ -49,7 +49,7 @@ namespace CompCtrls
         }
 
         /// <summary>The canvas provider of the selected tab (only the extension one once the retraction tab is hidden).</summary>
-        public _f356_.CanvasProvider _f4e9_()
+        public CanvasProvider.CanvasProvider _f4e9_()
         {
             return _f4f2_.SelectedTab == tabPageExtraction ? _f4f0_ : _f4f1_;
         }

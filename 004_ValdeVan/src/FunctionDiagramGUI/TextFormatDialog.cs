@@ -10,7 +10,7 @@ namespace FunctionDiagramGUI
     /// the selected text or of the texts inserted next, and whether the format becomes the default (_f577f_).
     /// The text dialog (TextEditDialog) adds the text and the box size to it.
     /// </summary>
-    internal class _c327_ : Form
+    internal class TextFormatDialog : Form
     {
         private readonly OpenHelp openHelp;
         private readonly Button buttonFont = new Button { AutoSize = true, AutoEllipsis = true, Width = 180 };
@@ -27,7 +27,7 @@ namespace FunctionDiagramGUI
         private static readonly HorizontalAlignment[] hAligns = { HorizontalAlignment.Left, HorizontalAlignment.Center, HorizontalAlignment.Right };
         private static readonly GraphicObject.VerticalAlignment[] vAligns = { GraphicObject.VerticalAlignment.Top, GraphicObject.VerticalAlignment.Center, GraphicObject.VerticalAlignment.Bottom };
 
-        internal _c327_(Font textFont, Color textColor, bool frame, HorizontalAlignment hAlign, GraphicObject.VerticalAlignment vAlign, bool negate, OpenHelp openHelp)
+        internal TextFormatDialog(Font textFont, Color textColor, bool frame, HorizontalAlignment hAlign, GraphicObject.VerticalAlignment vAlign, bool negate, OpenHelp openHelp)
         {
             this.openHelp = openHelp;
             Text = "~TitleTextFormat";
@@ -87,7 +87,7 @@ namespace FunctionDiagramGUI
             page.Controls.Add(table);
             page.Controls.Add(buttons);
             Controls.Add(page);
-            _c31c_._f5638_(this);
+            FunctionDiagramEditorForm._f5638_(this);
         }
 
         /// <summary>Adds a line to the dialog: a label (none when null) and its control.</summary>

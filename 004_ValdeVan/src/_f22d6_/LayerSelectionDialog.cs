@@ -4,24 +4,24 @@ namespace _f22d6_
 {
     /// <summary>
     /// The drawing layers dialog (PrintDialogs.DrawingLayersDialog) under the name the export and page setup dialogs
-    /// use, with their layer entries (_s4_). On OK the chosen states are written back into the caller's entries.
+    /// use, with their layer entries (LayerEntry). On OK the chosen states are written back into the caller's entries.
     /// </summary>
-    public class _c8c_ : PrintDialogs.DrawingLayersDialog
+    public class LayerSelectionDialog : PrintDialogs.DrawingLayersDialog
     {
-        public struct _s4_
+        public struct LayerEntry
         {
             public string name;
             public bool active;
         }
 
-        private readonly _s4_[] m_Layers;
+        private readonly LayerEntry[] m_Layers;
         private readonly PrintDialogs.DrawingLayersDialog.DrawingLayer[] m_DialogLayers;
 
-        public _c8c_(_s4_[] layers) : this(layers, ToDialogLayers(layers))
+        public LayerSelectionDialog(LayerEntry[] layers) : this(layers, ToDialogLayers(layers))
         {
         }
 
-        private _c8c_(_s4_[] layers, PrintDialogs.DrawingLayersDialog.DrawingLayer[] dialogLayers) : base(dialogLayers)
+        private LayerSelectionDialog(LayerEntry[] layers, PrintDialogs.DrawingLayersDialog.DrawingLayer[] dialogLayers) : base(dialogLayers)
         {
             m_Layers = layers;
             m_DialogLayers = dialogLayers;
@@ -35,7 +35,7 @@ namespace _f22d6_
             get { return ApplyPageSettings; }
         }
 
-        private static PrintDialogs.DrawingLayersDialog.DrawingLayer[] ToDialogLayers(_s4_[] layers)
+        private static PrintDialogs.DrawingLayersDialog.DrawingLayer[] ToDialogLayers(LayerEntry[] layers)
         {
             var result = new PrintDialogs.DrawingLayersDialog.DrawingLayer[layers == null ? 0 : layers.Length];
             for (int i = 0; i < result.Length; i++)

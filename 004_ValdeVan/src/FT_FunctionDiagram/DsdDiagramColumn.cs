@@ -18,7 +18,7 @@ namespace FT_FunctionDiagram
     /// dialog (DiagramColumnDialog). The texts, the signal symbols and the line points lying in the row are
     /// written into the row's diagram-column element.
     /// </summary>
-    internal class _c320_ : GraphicObject
+    internal class DsdDiagramColumn : GraphicObject
     {
         private int numOfStates = 2;
         private int baseState;
@@ -33,7 +33,7 @@ namespace FT_FunctionDiagram
         private Color lineColor = Color.Black;
         private DashStyle lineStyle = DashStyle.Solid;
 
-        public _c320_(bool initWithDefaultValues)
+        public DsdDiagramColumn(bool initWithDefaultValues)
         {
             if (!initWithDefaultValues)
             {
@@ -399,7 +399,7 @@ namespace FT_FunctionDiagram
                 }
                 else if (child.Name == "signal-line-point")
                 {
-                    _c322_._f5717_(child, dsd, this, ref index, objectOfId, version);
+                    DsdSignalLine._f5717_(child, dsd, this, ref index, objectOfId, version);
                 }
             }
             return 0;
@@ -416,7 +416,7 @@ namespace FT_FunctionDiagram
         /// (<paramref name="pointList"/>, in diagram coordinates) of the row <paramref name="rowIndex"/>; the
         /// points written are taken off the list. A point at a signal's port is written by the signal.
         /// </summary>
-        public void Write(XElement node, int rowIndex, List<_c31e_> connections, List<_c322_._c323_> pointList, List<DiagramSignal> marks)
+        public void Write(XElement node, int rowIndex, List<DsdLineConnector> connections, List<DsdSignalLine.LinePoint> pointList, List<DiagramSignal> marks)
         {
             base.Write(node);
             node.Add(new XAttribute("state-count", numOfStates.ToString()));
@@ -469,9 +469,9 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            foreach (_c322_._c323_ point in (pointList ?? new List<_c322_._c323_>()).ToArray())
+            foreach (DsdSignalLine.LinePoint point in (pointList ?? new List<DsdSignalLine.LinePoint>()).ToArray())
             {
-                _c31e_ connection = point.connection1 ?? point.connection2;
+                DsdLineConnector connection = point.connection1 ?? point.connection2;
                 if (connection?.GetSuper() is DiagramSignal || dsd.GetRowAt(point.y) != rowIndex)
                 {
                     continue;
@@ -487,11 +487,11 @@ namespace FT_FunctionDiagram
                 pointElement.Add(new XAttribute("signal-line-id", point.line.id.ToString()));
                 pointElement.Add(new XAttribute("points-index", point._f55fe_.ToString()));
                 // a point at a branching of another line
-                if (connection != null && connection.GetSuper() is _c322_ branched)
+                if (connection != null && connection.GetSuper() is DsdSignalLine branched)
                 {
                     pointElement.Add(new XAttribute("is-signal-line-connection", "True"));
                     pointElement.Add(new XAttribute("connection-signal-line-id", branched.id.ToString()));
-                    pointElement.Add(new XAttribute("signal-line-connection-type", _c322_._f5716_(connection._f5674_())));
+                    pointElement.Add(new XAttribute("signal-line-connection-type", DsdSignalLine._f5716_(connection._f5674_())));
                     pointElement.Add(new XAttribute("previous-relative-point-number", connection._f567b_().ToString()));
                     pointElement.Add(new XAttribute("relative-pos", Double2String(connection._f567d_())));
                 }

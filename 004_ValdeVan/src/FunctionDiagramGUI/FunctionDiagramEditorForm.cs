@@ -16,14 +16,14 @@ using GalriVia.OS;
 
 namespace FunctionDiagramGUI
 {
-    public class _c31c_ : Form
+    public class FunctionDiagramEditorForm : Form
     {
         private const double MinZoom = 0.09;
         private const double MaxZoom = 11d;
         private const int SmallChangePercent = 5;
         private const int LargeChangePercent = 25;
 
-        public static _c31c_ Instance;
+        public static FunctionDiagramEditorForm Instance;
 
         private MemoryStream diagramStream;
         public Cursor snappedCursor;
@@ -83,7 +83,7 @@ namespace FunctionDiagramGUI
         }
 
         /// <summary>The editor open (Instance).</summary>
-        public static _c31c_ _f5624_
+        public static FunctionDiagramEditorForm _f5624_
         {
             get { return Instance; }
         }
@@ -394,7 +394,7 @@ namespace FunctionDiagramGUI
         /// read only from a seekable stream. If reading yields nothing, every editing control is
         /// disabled and Form_Shown reports the error.
         /// </summary>
-        public _c31c_(Dictionary<string, string> tildeTextDic, MemoryStream diagramStream, OpenHelp openHelp, string[] layerNames, int layerIndex, Point location)
+        public FunctionDiagramEditorForm(Dictionary<string, string> tildeTextDic, MemoryStream diagramStream, OpenHelp openHelp, string[] layerNames, int layerIndex, Point location)
         {
             this.diagramStream = diagramStream;
             if (openHelp != null)
@@ -420,15 +420,15 @@ namespace FunctionDiagramGUI
                 this.layerComboBox.Items.AddRange(layerNames);
                 // The layer index is applied only when it lies within the supplied names.
                 // Otherwise no layer is selected.
-                if (layerIndex >= 0 && _c31c_.Instance.layerComboBox.Items.Count > layerIndex)
+                if (layerIndex >= 0 && FunctionDiagramEditorForm.Instance.layerComboBox.Items.Count > layerIndex)
                 {
                     this.layerComboBox.SelectedIndex = layerIndex;
                 }
             }
-            _c31c_.tildeTextDic = tildeTextDic;
+            FunctionDiagramEditorForm.tildeTextDic = tildeTextDic;
             // Translation must follow InitializeComponent, because it rewrites the "~" keys the
             // designer assigns.
-            _c31c_.TranslateTildeTexts(this);
+            FunctionDiagramEditorForm.TranslateTildeTexts(this);
             try
             {
                 using (MemoryStream snappedCursorStream = new MemoryStream(Resources.snappedCursor))
@@ -492,7 +492,7 @@ namespace FunctionDiagramGUI
                 this.viewport._f5744_ = this.vScrollBar.Value;
                 if (this.hScrollBar.Value != 0 || this.vScrollBar.Value != 0)
                 {
-                    _c31c_.SetEnabled(this.Button_ViewNoZoom, true);
+                    FunctionDiagramEditorForm.SetEnabled(this.Button_ViewNoZoom, true);
                 }
                 // This is false only while Zoom adjusts both bars at once.
                 if (this.refreshOnScroll)
@@ -830,7 +830,7 @@ namespace FunctionDiagramGUI
                     vAlign = FT_FunctionDiagram.Dsd._f55b4_;
                     negate = FT_FunctionDiagram.Dsd._f55b5_;
                 }
-                using (_c327_ dialog = new _c327_(textFont, textColor, multiLingual, hAlign, vAlign, negate, FT_FunctionDiagram.Dsd._f55c7_))
+                using (TextFormatDialog dialog = new TextFormatDialog(textFont, textColor, multiLingual, hAlign, vAlign, negate, FT_FunctionDiagram.Dsd._f55c7_))
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
@@ -1134,7 +1134,7 @@ namespace FunctionDiagramGUI
                 else
                 {
                     // Text without "<dsd" is treated as the older format.
-                    dsd = _c31c_.ReadLegacyDsd(xml);
+                    dsd = FunctionDiagramEditorForm.ReadLegacyDsd(xml);
                 }
             }
             catch
@@ -1288,9 +1288,9 @@ namespace FunctionDiagramGUI
                     Dsd dsd = null;
                     // The loaded stream is disposed after parsing. A null stream ends up as a null
                     // diagram through ReadDsd's catch.
-                    using (MemoryStream ms = _c31c_.LoadFileToStream(openFileDialog.FileName))
+                    using (MemoryStream ms = FunctionDiagramEditorForm.LoadFileToStream(openFileDialog.FileName))
                     {
-                        dsd = _c31c_.ReadDsd(ms);
+                        dsd = FunctionDiagramEditorForm.ReadDsd(ms);
                     }
                     if (dsd != null)
                     {
@@ -1495,7 +1495,7 @@ namespace FunctionDiagramGUI
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c31c_));
+            ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(FunctionDiagramEditorForm));
             this.toolStrip = new ToolStrip();
             this.Button_EditMode = new ToolStripButton();
             this.Button_DrawDiagramCurves = new ToolStripButton();
@@ -1940,7 +1940,7 @@ namespace FunctionDiagramGUI
             this.buttonSave.Visible = false;
             this.buttonSave.Click += new EventHandler(this.ButtonSave_Click);
             // 
-            // _c31c_
+            // FunctionDiagramEditorForm
             // 
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;

@@ -12,13 +12,13 @@ namespace FTControls
     /// Strip control drawn over a PageSplitter. While a drag is active it draws from the working
     /// copy _dragStops, and the splitter's stop array changes only when the mouse is released.
     /// </summary>
-    public class _c146_ : GraphicObject
+    public class PageSplitterStrip : GraphicObject
     {
         /// <summary>
-        /// Creates a _c146_ object.
+        /// Creates a PageSplitterStrip object.
         /// </summary>
         /// <param name="splitter">The PageSplitter splitter.</param>
-        public _c146_(PageSplitter splitter)
+        public PageSplitterStrip(PageSplitter splitter)
         {
             _splitter = splitter;
             int r = SystemColors.ControlDark.R, g = SystemColors.ControlDark.G, b = SystemColors.ControlDark.B;

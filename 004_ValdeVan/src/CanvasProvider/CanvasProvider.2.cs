@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace _f356_
+namespace CanvasProvider
 {
     // The provider's members under the names the curve editors and property pages use.
     public partial class CanvasProvider

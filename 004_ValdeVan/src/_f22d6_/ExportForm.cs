@@ -14,7 +14,7 @@ namespace _f22d6_
 	/// <summary>
 	/// Summary description for ExportForm.
 	/// </summary>
-	public partial class _c8a_ : Form
+	public partial class ExportForm : Form
 	{
 		private bool valuesLoaded;
 		private struct PreviewCacheEntry {
@@ -44,7 +44,7 @@ namespace _f22d6_
 		/// <summary>
 		/// This constructor is used for most format types
 		/// </summary>
-		public _c8a_(string reg_key, int ref_w, int ref_h, FTCircuit circuit, long circuit_logo_box_id, FTProject project, string applicationName, bool only_count_printed)
+		public ExportForm(string reg_key, int ref_w, int ref_h, FTCircuit circuit, long circuit_logo_box_id, FTProject project, string applicationName, bool only_count_printed)
 		{
 			InitializeComponent();
 
@@ -1175,10 +1175,10 @@ namespace _f22d6_
 		{
 			try
 			{
-				_c8c_._s4_[] layers = CollectLayers();
+				LayerSelectionDialog.LayerEntry[] layers = CollectLayers();
 				if (layers != null)
 				{
-					_c8c_ dialog = new _c8c_(layers);
+					LayerSelectionDialog dialog = new LayerSelectionDialog(layers);
 					if (dialog.ShowDialog() == DialogResult.OK)
 					{
 						// The layer dialog can reset the selection to null, meaning every layer
@@ -1209,11 +1209,11 @@ namespace _f22d6_
 	/// the selection decides. Each name is the index followed by all distinct descriptions, for
 	/// example "3 Wiring, Labels".
 	/// </summary>
-	private _c8c_._s4_[] CollectLayers()
+	private LayerSelectionDialog.LayerEntry[] CollectLayers()
 	{
 		try
 		{
-			_c8c_._s4_[] _layers = new _c8c_._s4_[256];
+			LayerSelectionDialog.LayerEntry[] _layers = new LayerSelectionDialog.LayerEntry[256];
 			List<FTCircuit> _circs = new List<FTCircuit>();
 			Dictionary<string, bool>[] _descriptions = new Dictionary<string, bool>[256];
 
@@ -2058,7 +2058,7 @@ namespace _f22d6_
 			this.buttonSelectLayers.UseVisualStyleBackColor = true;
 			this.buttonSelectLayers.Click += new System.EventHandler(this.buttonSelectLayers_Click);
 			// 
-			// _c8a_
+			// ExportForm
 			// 
 			this.AcceptButton = this.ButtonOK;
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

@@ -8,7 +8,7 @@ using GalriVia;
 
 namespace FluidTools
 {
-    public class _c92_ : Form
+    public class CableSymbolDialog : Form
     {
         long componentId;
         public long _f23e_
@@ -80,7 +80,7 @@ namespace FluidTools
         Button buttonReverseSelected;
         Button buttonReverseConnection;
         
-        public _c92_(GalriVia.FTProject project, GalriVia.FTCircuit ref_circ,
+        public CableSymbolDialog(GalriVia.FTProject project, GalriVia.FTCircuit ref_circ,
             long id, MainFrame parent_wnd, ObjectPropertiesDialog.DialogTab selected_tab)
         {
             InitializeComponent();
@@ -1927,7 +1927,7 @@ namespace FluidTools
 
         void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c92_));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(CableSymbolDialog));
             this.buttonHelp = new System.Windows.Forms.Button();
             this.ButtonApply = new System.Windows.Forms.Button();
             this.ButtonCancel = new System.Windows.Forms.Button();
@@ -2404,7 +2404,7 @@ namespace FluidTools
             this.buttonReverseConnection.UseVisualStyleBackColor = true;
             this.buttonReverseConnection.Click += new System.EventHandler(buttonReverseConnection_Click);
             // 
-            // _c92_
+            // CableSymbolDialog
             // 
             this.AcceptButton = this.ButtonOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace _f356_
+namespace CanvasProvider
 {
     public partial class CanvasProvider : UserControl
     {

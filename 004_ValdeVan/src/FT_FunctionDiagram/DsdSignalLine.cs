@@ -14,27 +14,27 @@ namespace FT_FunctionDiagram
     /// textbox (its own child 0 is the additional description), and children from index 3 on are
     /// branch connections.
     /// </summary>
-    internal partial class _c322_ : GraphicObject
+    internal partial class DsdSignalLine : GraphicObject
     {
         /// <summary>
         /// One point of a line, given in the coordinates of the enclosing Dsd, together with the
         /// line it belongs to and its index in that line.
         /// </summary>
-        public class _c323_
+        public class LinePoint
         {
             public double x;
             public double y;
-            public _c322_ line;
+            public DsdSignalLine line;
             public int _f55fe_;
 
-            public _c31e_ connection1;
-            public _c31e_ connection2;
+            public DsdLineConnector connection1;
+            public DsdLineConnector connection2;
             public bool remove;
 
             /// <summary>
             /// Connections and the remove flag are not set here; the caller fills them in.
             /// </summary>
-            public _c323_(double x, double y, _c322_ line, int _f55fe_)
+            public LinePoint(double x, double y, DsdSignalLine line, int _f55fe_)
             {
                 this.x = x;
                 this.y = y;
@@ -79,12 +79,12 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// connection 1 is attached to first point
         /// </summary>
-        _c31e_ connection1;
+        DsdLineConnector connection1;
 
         /// <summary>
         /// connection 2 is attached to last point
         /// </summary>
-        _c31e_ connection2;
+        DsdLineConnector connection2;
 
         // attributes:
 
@@ -129,7 +129,7 @@ namespace FT_FunctionDiagram
                 {
                     if (objectOfId.TryGetValue(connection1.id, out gb))
                     {
-                        connection1 = (_c31e_)gb;
+                        connection1 = (DsdLineConnector)gb;
                     }
                     else
                     {
@@ -140,7 +140,7 @@ namespace FT_FunctionDiagram
                 }
                 else if (COPY_OF.TryGetValue(connection1, out gb))
                 {
-                    connection1 = (_c31e_)gb;
+                    connection1 = (DsdLineConnector)gb;
                 }
                 else
                 {
@@ -155,7 +155,7 @@ namespace FT_FunctionDiagram
                 {
                     if (objectOfId.TryGetValue(connection2.id, out gb))
                     {
-                        connection2 = (_c31e_)gb;
+                        connection2 = (DsdLineConnector)gb;
                     }
                     else
                     {
@@ -164,7 +164,7 @@ namespace FT_FunctionDiagram
                 }
                 else if (COPY_OF.TryGetValue(connection2, out gb))
                 {
-                    connection2 = (_c31e_)gb;
+                    connection2 = (DsdLineConnector)gb;
                 }
                 else
                 {
@@ -192,7 +192,7 @@ namespace FT_FunctionDiagram
         /// Passing false leaves every field and child unset. Readers use this and fill the state
         /// themselves.
         /// </summary>
-        public _c322_(bool initWithDefaultValues)
+        public DsdSignalLine(bool initWithDefaultValues)
         {
             if(false == initWithDefaultValues)
             {
@@ -221,14 +221,14 @@ namespace FT_FunctionDiagram
             showDescriptionP = false;
 
             // The start arrow is created hidden and becomes visible only through _f56f6_.
-            _c31d_ gm = new _c31d_();
+            DsdArrowhead gm = new DsdArrowhead();
             gm._f5835_(_f57da_, true);
             _f581a_(gm);
             arrowAtStartPointNo = 0;
             // A relative position of 1.0 puts the start arrow exactly on point 0.
             arrowAtStartRelPos = 1.0;
 
-            gm = new _c31d_();
+            gm = new DsdArrowhead();
             gm._f5835_(_f57da_, true);
             _f581a_(gm);
             arrowAtEndPointNo = 0;
@@ -291,7 +291,7 @@ namespace FT_FunctionDiagram
             }
 
             // Detaches this line from the connections at both ends, so they no longer point at it.
-            _c31e_ c = _f56dd_();
+            DsdLineConnector c = _f56dd_();
             if (c != null)
             {
                 c._f5678_(null);
@@ -330,37 +330,37 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public _c31e_ _f56dd_()
+        public DsdLineConnector _f56dd_()
         {
             return connection1;
         }
 
-        public void _f56de_(_c31e_ conn)
+        public void _f56de_(DsdLineConnector conn)
         {
             connection1 = conn;
         }
 
-        public _c31e_ _f56df_()
+        public DsdLineConnector _f56df_()
         {
             return connection2;
         }
 
-        public void _f56e0_(_c31e_ conn)
+        public void _f56e0_(DsdLineConnector conn)
         {
             connection2 = conn;
         }
 
         /// <summary>
-        /// Start arrow. This assumes child 0 is a _c31d_, as the constructor creates it.
+        /// Start arrow. This assumes child 0 is a DsdArrowhead, as the constructor creates it.
         /// </summary>
-        public _c31d_ _f56e1_()
+        public DsdArrowhead _f56e1_()
         {
-            return (_c31d_)_f581f_(0);
+            return (DsdArrowhead)_f581f_(0);
         }
 
-        public _c31d_ _f56e2_()
+        public DsdArrowhead _f56e2_()
         {
-            return (_c31d_)_f581f_(1);
+            return (DsdArrowhead)_f581f_(1);
         }
 
         public _c324_ _fa8f_()
@@ -502,7 +502,7 @@ namespace FT_FunctionDiagram
                 // set position of arrows
                 //
 
-                _c31d_ sa = _f56e1_();
+                DsdArrowhead sa = _f56e1_();
 
                 double bx1 = 0.0;
                 double by1 = 0.0;
@@ -546,7 +546,7 @@ namespace FT_FunctionDiagram
                     // set position of arrow at end
                     //
 
-                    _c31d_ ea = _f56e2_();
+                    DsdArrowhead ea = _f56e2_();
 
                     _f56e9_(arrowAtEndPointNo, ref pnx, ref pny, ref attributes);
                     _f56e9_(arrowAtEndPointNo - 1, ref x, ref y, ref attributes);
@@ -583,7 +583,7 @@ namespace FT_FunctionDiagram
 
                 while (index < _f5818_().Count)
                 {
-                    if (_f5818_()[index] is _c31e_ conn)
+                    if (_f5818_()[index] is DsdLineConnector conn)
                     {
                         int no2 = conn._f567b_();
 
@@ -809,7 +809,7 @@ namespace FT_FunctionDiagram
 
                 for (int i = 3; i < _f5818_().Count; i++)
                 {
-                    if (_f5818_()[i] is _c31e_ conn)
+                    if (_f5818_()[i] is DsdLineConnector conn)
                     {
                         //
                         // connection line
@@ -900,7 +900,7 @@ namespace FT_FunctionDiagram
 
             for (int i = 3; i < _f5818_().Count; i++)
             {
-                if (_f5818_()[i] is _c31e_ conn)
+                if (_f5818_()[i] is DsdLineConnector conn)
                 {
                     no3 = conn._f567b_();
 
@@ -1314,7 +1314,7 @@ namespace FT_FunctionDiagram
         {
             arrowAtStartP = flag;
 
-            _c31d_ sa = _f56e1_();
+            DsdArrowhead sa = _f56e1_();
 
             if (flag)
             {
@@ -1355,7 +1355,7 @@ namespace FT_FunctionDiagram
         {
             arrowAtEndP = flag;
 
-            _c31d_ ea = _f56e2_();
+            DsdArrowhead ea = _f56e2_();
 
             if (flag)
             {
@@ -1691,7 +1691,7 @@ namespace FT_FunctionDiagram
             else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() == null && (no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
             {
                 result = 1;
-                _c31e_ conn1 = new _c31e_();
+                DsdLineConnector conn1 = new DsdLineConnector();
                 conn1.SetX(x - conn1.GetWidth() / 2);
                 conn1.SetY(y - conn1.GetHeight() / 2);
                 conn1._f567a_(true);
@@ -1722,7 +1722,7 @@ namespace FT_FunctionDiagram
                 conn1._f567c_(segmentNo);
                 conn1._f567e_(relPos);
 
-                _c322_ line2 = new _c322_(true);
+                DsdSignalLine line2 = new DsdSignalLine(true);
                 // The new line is inserted at position 0 of the Dsd's children.
                 Dsd._f5607_()._f581b_(line2, 0);
 
@@ -1742,7 +1742,7 @@ namespace FT_FunctionDiagram
             else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() != null && Dsd._f55ee_() != this && (no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
             {
                 result = 1;
-                _c31e_ conn2 = new _c31e_();
+                DsdLineConnector conn2 = new DsdLineConnector();
                 conn2.SetX(x - conn2.GetWidth() / 2);
                 conn2.SetY(y - conn2.GetHeight() / 2);
                 conn2._f567a_(false);
@@ -1774,7 +1774,7 @@ namespace FT_FunctionDiagram
                 conn2._f567c_(segmentNo);
                 conn2._f567e_(relPos);
 
-                _c322_ line2 = Dsd._f55ee_();
+                DsdSignalLine line2 = Dsd._f55ee_();
 
                 conn2._f5678_(line2);
 
@@ -1823,7 +1823,7 @@ namespace FT_FunctionDiagram
 
                     DiagramSignal conn = poGB as DiagramSignal;
 
-                    _c322_ line = Dsd._f55ee_();
+                    DsdSignalLine line = Dsd._f55ee_();
 
                     double connX = conn._f56c7_();
                     double connY = conn._f56c9_();
@@ -1872,7 +1872,7 @@ namespace FT_FunctionDiagram
 
 
 
-                    _c31e_ conn2 = new _c31e_();
+                    DsdLineConnector conn2 = new DsdLineConnector();
                     conn2.SetX(x - conn2.GetWidth() / 2);
                     conn2.SetY(y - conn2.GetHeight() / 2);
                     conn2._f567a_(false);
@@ -2067,7 +2067,7 @@ namespace FT_FunctionDiagram
                 return 0;
             }
 
-            _c322_ lineOld2 = Dsd._f55ee_(out var isNextPoint);
+            DsdSignalLine lineOld2 = Dsd._f55ee_(out var isNextPoint);
 
             bool foundpoint = _f56f2_(ref x, ref y, 5); // do (x/y) hit line?
 
@@ -2334,7 +2334,7 @@ namespace FT_FunctionDiagram
                 // Ids of zero or less mean there is no connection.
                 if (connectionId1 > 0)
                 {
-                    connection1 = new _c31e_();
+                    connection1 = new DsdLineConnector();
                     connection1.id = connectionId1;
                 }
             }
@@ -2351,7 +2351,7 @@ namespace FT_FunctionDiagram
 
                 if (connectionId2 > 0)
                 {
-                    connection2 = new _c31e_();
+                    connection2 = new DsdLineConnector();
                     connection2.id = connectionId2;
                 }
             }
@@ -2561,7 +2561,7 @@ namespace FT_FunctionDiagram
 
             if (arrowAtStartP)
             {
-                if (_f581f_(0) is _c31d_ sa)
+                if (_f581f_(0) is DsdArrowhead sa)
                 {
                     XElement arrow = new XElement("arrow");
                     node.Add(arrow);
@@ -2571,7 +2571,7 @@ namespace FT_FunctionDiagram
 
             if (arrowAtEndP)
             {
-                if (_f581f_(1) is _c31d_ ea)
+                if (_f581f_(1) is DsdArrowhead ea)
                 {
                     XElement arrow = new XElement("arrow");
                     node.Add(arrow);
@@ -2656,9 +2656,9 @@ namespace FT_FunctionDiagram
             {
                 int connectionLineId = GraphicObject._f550d_(node.Attribute("connection-signal-line-id")?.Value, -1);
 
-                if (objectOfId.TryGetValue(connectionLineId, out var gb) && gb is _c322_ sl)
+                if (objectOfId.TryGetValue(connectionLineId, out var gb) && gb is DsdSignalLine sl)
                 {
-                    _c31e_ conn = new _c31e_();
+                    DsdLineConnector conn = new DsdLineConnector();
                     sl._f581a_(conn);
                     conn._f5675_(_f5715_(node.Attribute("signal-line-connection-type")?.Value));
                     conn._f567c_(GraphicObject._f550d_(node.Attribute("previous-relative-point-number")?.Value, 0));
@@ -2666,7 +2666,7 @@ namespace FT_FunctionDiagram
 
                     if (no >= 0)
                     {
-                        if (objectOfId.TryGetValue(id, out gb) && gb is _c322_ slMaster)
+                        if (objectOfId.TryGetValue(id, out gb) && gb is DsdSignalLine slMaster)
                         {
                             // Point 0 becomes the line's first-end connection only if that end is
                             // still free. Any other case sets it as the second end.
@@ -2687,7 +2687,7 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            if (id >= 0 && objectOfId.TryGetValue(id, out var ga) && ga is _c322_ slObject && no >= 0)
+            if (id >= 0 && objectOfId.TryGetValue(id, out var ga) && ga is DsdSignalLine slObject && no >= 0)
             {
                 // A point on a signal connector takes the connector's position, not its own x and
                 // y, and links the line to the connector's connection in both directions.
@@ -2725,7 +2725,7 @@ namespace FT_FunctionDiagram
         /// attached to the first and last points. Connections whose _f5677_ is null are added to
         /// connections. Does nothing unless the parent is a Dsd.
         /// </summary>
-        public void _f571f_(ref List<_c323_> pointList, ref List<_c31e_> connections)
+        public void _f571f_(ref List<LinePoint> pointList, ref List<DsdLineConnector> connections)
         {
             if (!(GetSuper() is Dsd))
             {
@@ -2744,7 +2744,7 @@ namespace FT_FunctionDiagram
 
                 _f5825_(ref px, ref py, GetSuper());
 
-                _c323_ point = new _c323_(px, py, this, i);
+                LinePoint point = new LinePoint(px, py, this, i);
 
                 pointList.Add(point);
 
@@ -2772,7 +2772,7 @@ namespace FT_FunctionDiagram
 
             foreach (var gb in _f5818_())
             {
-                if (gb is _c31e_ conn && conn._f5677_() == null)
+                if (gb is DsdLineConnector conn && conn._f5677_() == null)
                 {
                     connections.Add(conn);
                 }

@@ -1,6 +1,6 @@
 namespace GrafcetUserControl
 {
-    partial class _c296_
+    partial class GrafcetStepControl
     {
         /// <summary> 
         /// Required designer variable.
@@ -28,9 +28,9 @@ namespace GrafcetUserControl
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(_c296_));
+            System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(GrafcetStepControl));
             this.groupBoxType = new System.Windows.Forms.GroupBox();
-            this.comboBoxStepType = new _c298_();
+            this.comboBoxStepType = new StepTypeComboBox();
             this.radioButtonInitial = new System.Windows.Forms.RadioButton();
             this.radioButtonMacroStep = new System.Windows.Forms.RadioButton();
             this.radioButtonMacroEntryStep = new System.Windows.Forms.RadioButton();
@@ -366,7 +366,7 @@ namespace GrafcetUserControl
             this.pictureBoxPreview.TabIndex = 0;
             this.pictureBoxPreview.TabStop = false;
             // 
-            // _c296_
+            // GrafcetStepControl
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.Controls.Add(this.groupBoxPreview);
@@ -422,6 +422,6 @@ namespace GrafcetUserControl
         private System.Windows.Forms.GroupBox groupBoxPreview;
         private System.Windows.Forms.PictureBox pictureBoxPreview;
         private System.Windows.Forms.RadioButton radioButtonInitial;
-        private _c298_ comboBoxStepType;
+        private StepTypeComboBox comboBoxStepType;
     }
 }

@@ -6,9 +6,9 @@ namespace CompCtrls
     /// The diagram area of the position sensor page (FluidTools.PositionSensorControl): a double-buffered panel the
     /// page places and sizes; the page draws nothing into it in this version.
     /// </summary>
-    public class _c26_ : UserControl
+    public class PositionSensorDiagramPanel : UserControl
     {
-        public _c26_()
+        public PositionSensorDiagramPanel()
         {
             DoubleBuffered = true;
         }

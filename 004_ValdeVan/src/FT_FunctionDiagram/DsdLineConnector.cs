@@ -7,7 +7,7 @@ using System.Xml.Linq;
 namespace FT_FunctionDiagram {
 
     /* line connector for lines (AND and OR function) */
-    internal partial class _c31e_ : GraphicObject {
+    internal partial class DsdLineConnector : GraphicObject {
 
         /* Data Fields **********************************************************/
         private int connectionType;
@@ -15,7 +15,7 @@ namespace FT_FunctionDiagram {
         /// After loading, this is only a placeholder line that carries the saved id;
         /// UpdateGObjectElements swaps it for the real line.
         /// </summary>
-        private _c322_ connLine;
+        private DsdSignalLine connLine;
         private bool connectedWithStartPointP;
         private int connectionPointNo;
         private double connectionRelPos;
@@ -29,13 +29,13 @@ namespace FT_FunctionDiagram {
             if(connLine != null) {
                 if(objectOfId != null) {
                     if(objectOfId.TryGetValue(connLine.id, out GraphicObject connline)) {
-                        connLine = (_c322_)connline;
+                        connLine = (DsdSignalLine)connline;
                     } else {
                         connLine = null;
                     }
                 } else {
                     if(GraphicObject.COPY_OF.TryGetValue(connLine, out GraphicObject connln)) {
-                        connLine = (_c322_)connln;
+                        connLine = (DsdSignalLine)connln;
                     } else {
                         connLine = null;
                     }
@@ -46,7 +46,7 @@ namespace FT_FunctionDiagram {
         }
 
         /* Constructors *********************************************************/
-        public _c31e_() {
+        public DsdLineConnector() {
             _f5812_(5);
             SetWidth(10);
             SetHeight(10);
@@ -69,7 +69,7 @@ namespace FT_FunctionDiagram {
                 return;
             }
             /* IC3 */
-            _c322_ intLin = _f5677_();
+            DsdSignalLine intLin = _f5677_();
             if(intLin != null) {
                 if(_f5679_()) {
                     // Before the connector is removed, the matching end of the line drops its
@@ -95,7 +95,7 @@ namespace FT_FunctionDiagram {
         /// coordinates.
         /// </summary>
         public override void SetX(double x) {
-            _c322_ intLin = _f5677_();
+            DsdSignalLine intLin = _f5677_();
             if(intLin != null) {
                 // get line connection point in diagram coordinates
                 double xCoord = x + GetWidth() / 2;
@@ -115,7 +115,7 @@ namespace FT_FunctionDiagram {
             base.SetX(x);
         }
         public override void SetY(double y) {
-            _c322_ intLin = _f5677_();
+            DsdSignalLine intLin = _f5677_();
             if(intLin != null) {
                 double yCoord = y + GetHeight() / 2;
                 double xCoord = 0;
@@ -130,10 +130,10 @@ namespace FT_FunctionDiagram {
         }
 
         /* IC3 connLine */
-        public _c322_ _f5677_() {
+        public DsdSignalLine _f5677_() {
             return connLine;
         }
-        public void _f5678_(_c322_ pLine) {
+        public void _f5678_(DsdSignalLine pLine) {
             connLine = pLine;
         }
 
@@ -195,7 +195,7 @@ namespace FT_FunctionDiagram {
                 unseen = 1;
             } else if(Dsd._f5604_() == 4 && _f5677_() == null) {
                 unseen = 1;
-                _c322_ intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd._f55ee_();
                 // get line connection point in diagram coordinates
                 x = _f45bd_() + GetWidth() / 2;
                 y = _f45be_() + GetHeight() / 2;
@@ -213,7 +213,7 @@ namespace FT_FunctionDiagram {
                     Dsd._f5617_();
                 } else {
                     /* preview connection line of a new line */
-                    intLin = new _c322_(true);	//TRUE=only Arrow ->no double arrow at end
+                    intLin = new DsdSignalLine(true);	//TRUE=only Arrow ->no double arrow at end
                     Dsd._f5607_()._f581b_(intLin, 0);
                     Dsd._f55ef_(intLin, true);
                     _f5678_(intLin);
@@ -244,16 +244,16 @@ namespace FT_FunctionDiagram {
             int type = _f5674_();
             if(!_f5814_(x, y)) { return 0; }
             int unseen = 1;
-            _c32a_._f57bd_ ele;
+            _c32a_.ConnectionKind ele;
             switch(type) {
                 case 14:
-                    ele = _c32a_._f57bd_.And;
+                    ele = _c32a_.ConnectionKind.And;
                     break;
                 case 24:
-                    ele = _c32a_._f57bd_.And2;
+                    ele = _c32a_.ConnectionKind.And2;
                     break;
                 default:
-                    ele = _c32a_._f57bd_.Or;
+                    ele = _c32a_.ConnectionKind.Or;
                     break;
             }
             // The type only changes when the dialog is confirmed with OK; the dialog is disposed
@@ -262,10 +262,10 @@ namespace FT_FunctionDiagram {
                 if(dlg.ShowDialog() == DialogResult.OK) {
                     ele = dlg.SymbolType;
                     switch(ele) {
-                        case _c32a_._f57bd_.And:
+                        case _c32a_.ConnectionKind.And:
                             type = 14;
                             break;
-                        case _c32a_._f57bd_.And2:
+                        case _c32a_.ConnectionKind.And2:
                             type = 24;
                             break;
                         default:
@@ -287,12 +287,12 @@ namespace FT_FunctionDiagram {
                 return unseen;
             }
             _f5832_(out GraphicObject g, out double x_ptr, out double y_ptr);
-            /* highlight selection of descendant _c322_ of the line connector */
+            /* highlight selection of descendant DsdSignalLine of the line connector */
             if(g == this) {
                 if(Dsd._f5604_() == 0) {
                     unseen = 1;
                     Dsd._f5605_(3);
-                    _c322_ line = (_c322_)GetSuper();
+                    DsdSignalLine line = (DsdSignalLine)GetSuper();
                     int n_ptr = 0;
                     _f5825_(ref x, ref y, line);
                     // The cursor is snapped to the nearest point of the parent line, which is
@@ -374,7 +374,7 @@ namespace FT_FunctionDiagram {
                     int connLineId = _f550d_(Token, 1);
                     // An id of 0 or less leaves connLine null, so no link is made for it.
                     if(connLineId > 0) {
-                        connLine = new _c322_(false);
+                        connLine = new DsdSignalLine(false);
                         connLine.id = connLineId;	//Marker fuer spaeteres Aufloesen
                     }
                 } else {
@@ -419,7 +419,7 @@ namespace FT_FunctionDiagram {
 
         /* User-Interface Support Methods ***************************************/
         /* O3 */
-        public void _f5610_(XElement node, _c320_ diagram, List<_c322_._c323_> pointList) {
+        public void _f5610_(XElement node, DsdDiagramColumn diagram, List<DsdSignalLine.LinePoint> pointList) {
 
             // Without this object nothing is written, not even the base attributes.
             if(Dsd._f55c1_ == null) {
@@ -449,10 +449,10 @@ namespace FT_FunctionDiagram {
             node.Add(new XAttribute("y-rel", Double2String(y / System.Math.Max(1d, diagram.GetHeight()))));
 
             // determine linked lines
-            _c322_._c323_ foundPoint = null;
+            DsdSignalLine.LinePoint foundPoint = null;
             // Takes the first listed point at index 0 whose line refers to this connector, then
             // removes it from the list so another connector cannot claim it.
-            foreach(_c322_._c323_ p in pointList) {
+            foreach(DsdSignalLine.LinePoint p in pointList) {
                 if(p.line._f56dd_() == this && p._f55fe_ == 0) {
                     foundPoint = p;
                     break;
