@@ -791,12 +791,12 @@ namespace FluidTools {
                     // _f14f2_ is asked first and _f4dd_ is the fallback; dpt reports which source
                     // answered. If _f14f2_ is null, the method returns null even when _f4dd_
                     // exists.
-                    FS5PropertyControlManual.TableParameter o = _f14f2_._f644_(param);
+                    FS5PropertyControlManual.TableParameter o = _f14f2_.FindParameter(param);
                     if (o == null)
                         if (_f4dd_ != null)
                         {
                             dpt = _f4dd_;
-                            return _f4dd_._f644_(param);
+                            return _f4dd_.FindParameter(param);
                         };
                     return o;
                 };

@@ -25,7 +25,7 @@ namespace FS5PropertyControlManual
     }
 
     /// <summary>
-    /// Role of a cell in its parameter row (ParameterCell._f858_): which column of the parameter it is.
+    /// Role of a cell in its parameter row (ParameterCell.Role): which column of the parameter it is.
     /// _c42a_ is the button column.
     /// </summary>
     internal enum CellRole

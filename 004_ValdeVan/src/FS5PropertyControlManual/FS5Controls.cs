@@ -24,7 +24,7 @@ namespace FS5PropertyControlManual
     /// <summary>
     /// The parameter table control: shows the rows of parameters built from the parameter XML
     /// (MultiParamTable) and reports the user's changes through its events. It enumerates its
-    /// parameters; _f644_ finds one by ident.
+    /// parameters; FindParameter finds one by ident.
     /// </summary>
     public class ParameterTable : UserControl, IEnumerable<TableParameter>
     {
@@ -40,7 +40,7 @@ namespace FS5PropertyControlManual
         /// Set while the cells' controls are updated from code: the change events those updates
         /// cause are not reported.
         /// </summary>
-        public bool _f642_ { get; set; }
+        public bool UpdatingControls { get; set; }
 
         /// <summary>Builds the table from the parameter XML; false when it cannot be built.</summary>
         public bool BuildFromXml(string xmlText) => Table.BuildFromXml(xmlText, this);
@@ -49,7 +49,7 @@ namespace FS5PropertyControlManual
         public bool SetValuesFromXml(string xmlText, bool resetFlags) => Table.SetValuesFromXml(xmlText, resetFlags);
 
         /// <summary>The parameter with the ident, or null.</summary>
-        public TableParameter _f644_(string ident) => ident == null ? null : Table[ident];
+        public TableParameter FindParameter(string ident) => ident == null ? null : Table[ident];
 
         public event EventHandler<ParameterButtonClickedEventArgs> ButtonClicked;
         public event EventHandler<ParameterValueChangedEventArgs> ValueChanged;
@@ -57,13 +57,13 @@ namespace FS5PropertyControlManual
         public event EventHandler<ParameterShowChangedEventArgs> ShowChecked;
 
         /// <summary>A parameter's button was clicked.</summary>
-        internal void _f649_(object sender, ParameterButtonClickedEventArgs e) => ButtonClicked?.Invoke(this, e);
+        internal void RaiseButtonClicked(object sender, ParameterButtonClickedEventArgs e) => ButtonClicked?.Invoke(this, e);
         /// <summary>A parameter's value was changed.</summary>
-        internal void _f64a_(object sender, ParameterValueChangedEventArgs e) => ValueChanged?.Invoke(this, e);
+        internal void RaiseValueChanged(object sender, ParameterValueChangedEventArgs e) => ValueChanged?.Invoke(this, e);
         /// <summary>A parameter's unit was changed.</summary>
-        internal void _f64b_(object sender, ParameterUnitChangedEventArgs e) => UnitChanged?.Invoke(this, e);
+        internal void RaiseUnitChanged(object sender, ParameterUnitChangedEventArgs e) => UnitChanged?.Invoke(this, e);
         /// <summary>A parameter's "show" box was (un)checked.</summary>
-        internal void _f64c_(object sender, ParameterShowChangedEventArgs e) => ShowChecked?.Invoke(this, e);
+        internal void RaiseShowChecked(object sender, ParameterShowChangedEventArgs e) => ShowChecked?.Invoke(this, e);
 
         public IEnumerator<TableParameter> GetEnumerator() => Table.ParameterProperties.Values.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -124,13 +124,13 @@ namespace FS5PropertyControlManual
         public List<string> ValueNames { get => value?.ValueNames ?? new List<string>(); set { if (this.value != null) this.value.ValueNames = value; } }
 
         /// <summary>The units the unit cell offers.</summary>
-        public List<string> _f879_ { get => unit?.ValueRange ?? new List<string>(); set { if (unit != null) unit.ValueRange = value; } }
+        public List<string> UnitRange { get => unit?.ValueRange ?? new List<string>(); set { if (unit != null) unit.ValueRange = value; } }
 
         /// <summary>The value can be edited.</summary>
         public bool Enabled
         {
             get => value == null || value.enabled;
-            set { foreach (ParameterCell cell in Cells) cell._f869_(value); }
+            set { foreach (ParameterCell cell in Cells) cell.SetEnabled(value); }
         }
 
         /// <summary>The value's editor is enabled (the value is not taken automatically).</summary>
@@ -144,7 +144,7 @@ namespace FS5PropertyControlManual
         public bool _f877_
         {
             get => valid;
-            set { valid = value; this.value?._f867_(value); }
+            set { valid = value; this.value?.ShowValid(value); }
         }
 
         public bool Visible
@@ -170,11 +170,11 @@ namespace FS5PropertyControlManual
         }
 
         /// <summary>Sets the column span of the row's cell with the role; true when it changed.</summary>
-        internal bool _f87b_(CellRole role, int span)
+        internal bool SetColumnSpan(CellRole role, int span)
         {
             foreach (ParameterCell cell in Cells)
             {
-                if (cell._f858_ == role)
+                if (cell.Role == role)
                 {
                     if (cell.ColumnSpan == span)
                         return false;
@@ -208,7 +208,7 @@ namespace FS5PropertyControlManual
     internal class CellComboBox : ComboBox
     {
         /// <summary>Clears the selection before the items are refilled.</summary>
-        internal void _f659_()
+        internal void ClearSelection()
         {
             SelectedIndex = -1;
             Text = string.Empty;
@@ -217,7 +217,7 @@ namespace FS5PropertyControlManual
 
     /// <summary>
     /// The panel of a parameter group nested in another group (PropertyPanel cell), with the
-    /// inner distances of its cell. A group with a title draws its border through _f87e_.
+    /// inner distances of its cell. A group with a title draws its border through PaintGroupBorder.
     /// </summary>
     internal class NestedGroupPanel : Panel
     {
@@ -229,28 +229,28 @@ namespace FS5PropertyControlManual
             DoubleBuffered = true;
         }
 
-        public int _f84d_ { get; set; } = 2; // bottom
-        public int _f84e_ { get; set; } = 2; // top
-        public int _f84f_ { get; set; } = 2; // left
-        public int _f850_ { get; set; } = 2; // right
+        public int PaddingBottom { get; set; } = 2; // bottom
+        public int PaddingTop { get; set; } = 2; // top
+        public int PaddingLeft { get; set; } = 2; // left
+        public int PaddingRight { get; set; } = 2; // right
 
         /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
-        public Func<ParameterCell, PaintEventArgs, bool> _f87e_ { get; set; }
+        public Func<ParameterCell, PaintEventArgs, bool> PaintGroupBorder { get; set; }
 
         /// <summary>The panel is a group with a border.</summary>
-        public bool _f87f_ { get; set; }
+        public bool IsBorderedGroup { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (_f87f_ && cell != null)
-                _f87e_?.Invoke(cell, e);
+            if (IsBorderedGroup && cell != null)
+                PaintGroupBorder?.Invoke(cell, e);
         }
     }
 
     /// <summary>
     /// The panel of a panel cell (the root group of a form, or the radio buttons of a value);
-    /// a root group with a border draws it through _f87e_.
+    /// a root group with a border draws it through PaintGroupBorder.
     /// </summary>
     internal class CellPanel : Panel
     {
@@ -265,16 +265,16 @@ namespace FS5PropertyControlManual
         }
 
         /// <summary>Paints the group border of a cell (the table's PaintGroupBorder).</summary>
-        public Func<ParameterCell, PaintEventArgs, bool> _f87e_ { get; set; }
+        public Func<ParameterCell, PaintEventArgs, bool> PaintGroupBorder { get; set; }
 
         /// <summary>The panel is a group with a border.</summary>
-        public bool _f87f_ { get; set; }
+        public bool IsBorderedGroup { get; set; }
 
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            if (_f87f_ && cell != null)
-                _f87e_?.Invoke(cell, e);
+            if (IsBorderedGroup && cell != null)
+                PaintGroupBorder?.Invoke(cell, e);
         }
     }
 

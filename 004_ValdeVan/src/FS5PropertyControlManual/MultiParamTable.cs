@@ -299,14 +299,14 @@ IsBuilding = false;
                             case "unit-range":
                                 List<string> ur = new List<string>();
                                 ur.AddRange(attr.Value.Split(new char[] { ',' }));
-                                if (prop._f879_.Count != ur.Count) {
-                                    prop._f879_ = ur;
+                                if (prop.UnitRange.Count != ur.Count) {
+                                    prop.UnitRange = ur;
                                     this.IsMeasured = false;
                                 }
                                 else {
-                                    foreach (string urelement in prop._f879_) {
+                                    foreach (string urelement in prop.UnitRange) {
                                         if (!ur.Contains(urelement)) {
-                                            prop._f879_ = ur;
+                                            prop.UnitRange = ur;
                                             this.IsMeasured = false;
                                             break;
                                         }
@@ -362,7 +362,7 @@ IsBuilding = false;
                             case "value-span":
                                 int valueColumnSpan;
                                 if (int.TryParse(attr.Value, out valueColumnSpan)) {
-                                    if (prop._f87b_(CellRole.ValueCell, valueColumnSpan)) {
+                                    if (prop.SetColumnSpan(CellRole.ValueCell, valueColumnSpan)) {
                                         this.IsMeasured = false;
                                     }
                                 }
@@ -427,7 +427,7 @@ IsBuilding = false;
                 for (int c = arr.GetLowerBound(1); c <= arr.GetUpperBound(1); c++) {
                     ParameterCell cell;
                     if ((cell = arr[r, c]) != null && cell.Type == CellKind.HeaderCell) {
-                        switch (cell._f858_) {
+                        switch (cell.Role) {
                             case CellRole.Nothing: {
                                     break;
                                 }
@@ -550,7 +550,7 @@ IsBuilding = false;
                         groupCell.Value = node.Attributes["description"].Value;
                         groupCell.Type = CellKind._c42d_;
                     }
-                    groupCell._f85a_ = parent; // Set the parent control where the child control has to be added to
+                    groupCell.ParentControl = parent; // Set the parent control where the child control has to be added to
                     // The span of 8 covers the left spacer, six parameter columns and the right
                     // spacer.
                     groupCell.ColumnSpan = 8;
@@ -581,31 +581,31 @@ IsBuilding = false;
                         switch (i - col) {
                             case 0:
                                 cells[row, i].Value = this.HeaderNames.Description;
-                                cells[row, i]._f858_ = CellRole.DescriptionCell;
+                                cells[row, i].Role = CellRole.DescriptionCell;
                                 break;
                             case 1:
                                 cells[row, i].Value = this.HeaderNames.Value;
-                                cells[row, i]._f858_ = CellRole.ValueCell;
+                                cells[row, i].Role = CellRole.ValueCell;
                                 break;
                             case 2:
                                 cells[row, i].Value = this.HeaderNames.MinMax;
-                                cells[row, i]._f858_ = CellRole.MinMaxCell;
+                                cells[row, i].Role = CellRole.MinMaxCell;
                                 break;
                             case 3:
                                 cells[row, i].Value = this.HeaderNames.Unit;
-                                cells[row, i]._f858_ = CellRole.UnitCell;
+                                cells[row, i].Role = CellRole.UnitCell;
                                 break;
                             case 4:
                                 cells[row, i].Value = this.HeaderNames.Show;
-                                cells[row, i]._f858_ = CellRole.ShowCell;
+                                cells[row, i].Role = CellRole.ShowCell;
                                 break;
                             case 5:
                                 cells[row, i].Value = this.HeaderNames.Button;
-                                cells[row, i]._f858_ = CellRole._c42a_;
+                                cells[row, i].Role = CellRole._c42a_;
                                 break;
                         }
                         this.cells[row, i].Type = CellKind.HeaderCell;
-                        this.cells[row, i]._f85a_ = groupCell.Control;
+                        this.cells[row, i].ParentControl = groupCell.Control;
                     }
 
                     // Rekursion für die Kinder
@@ -626,7 +626,7 @@ IsBuilding = false;
                     // example, a group at row 0 with 2 parameters has its title on row 0, its
                     // header on row 1, the parameters on rows 2 and 3, and the border on row 4,
                     // giving 4 - 0 + 1 = 5 rows.
-                    groupCell._f85b_ = row - groupCell.RowIndex + 1;
+                    groupCell.RowSpan = row - groupCell.RowIndex + 1;
 
                     // Letzte Reihe gestallten mit den Borders
                     for (int i = col; i < col + groupCell.ColumnSpan; i++) {
@@ -696,13 +696,13 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f83f_;
-                                        subCell._f846_ = sizeColl._f83e_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f83f_;
+                                        subCell.MaxWidth = sizeColl._f83e_;
                                     }
                                     subCell.Type = CellKind.LabelCell;
-                                    subCell._f858_ = CellRole.DescriptionCell;
+                                    subCell.Role = CellRole.DescriptionCell;
                                 }
                                 break;
                             }
@@ -740,19 +740,19 @@ IsBuilding = false;
                                         subCell.Type = CellKind.TextBoxCell;
                                         bool showButton;
                                         if ((att = node.Attributes["value-button"]) != null && bool.TryParse(att.Value, out showButton))
-                                            subCell._f855_ = showButton;
+                                            subCell.valueButtonShown = showButton;
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f83d_;
-                                        subCell._f846_ = sizeColl._f836_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f83d_;
+                                        subCell.MaxWidth = sizeColl._f836_;
                                     }
-                                    subCell._f858_ = CellRole.ValueCell;
+                                    subCell.Role = CellRole.ValueCell;
 
                                     bool enabled;
                                     if ((att = node.Attributes["enabled"]) != null && (bool.TryParse(att.Value, out enabled))) {
-                                        subCell._f869_(enabled);
+                                        subCell.SetEnabled(enabled);
                                     }
                                 }
                                 break;
@@ -769,13 +769,13 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f835_;
-                                        subCell._f846_ = sizeColl._f834_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f835_;
+                                        subCell.MaxWidth = sizeColl._f834_;
                                     }
                                     subCell.Type = CellKind.LabelCell;
-                                    subCell._f858_ = CellRole.MinMaxCell;
+                                    subCell.Role = CellRole.MinMaxCell;
                                 }
                                 break;
                             }
@@ -803,12 +803,12 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f837_;
-                                        subCell._f846_ = sizeColl._f838_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f837_;
+                                        subCell.MaxWidth = sizeColl._f838_;
                                     }
-                                    subCell._f858_ = CellRole.UnitCell;
+                                    subCell.Role = CellRole.UnitCell;
                                 }
                                 break;
                             }
@@ -824,13 +824,13 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f839_;
-                                        subCell._f846_ = sizeColl._f83a_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f839_;
+                                        subCell.MaxWidth = sizeColl._f83a_;
                                     }
                                     subCell.Type = CellKind._c42b_; // checkbox
-                                    subCell._f858_ = CellRole.ShowCell;
+                                    subCell.Role = CellRole.ShowCell;
                                 }
                                 break;
                             }
@@ -846,20 +846,20 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell._f85e_ = sizeColl._f841_;
-                                        subCell._f844_ = sizeColl._f840_;
-                                        subCell._f85f_ = sizeColl._f83b_;
-                                        subCell._f846_ = sizeColl._f83c_;
+                                        subCell.MinHeight = sizeColl._f841_;
+                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinWidth = sizeColl._f83b_;
+                                        subCell.MaxWidth = sizeColl._f83c_;
                                     }
                                     subCell.Type = CellKind._c42a_; // Button
-                                    subCell._f858_ = CellRole._c42a_;
+                                    subCell.Role = CellRole._c42a_;
                                 }
                                 break;
                             }
                     }
                     // Cells of a parameter row are added to the control passed down from the
                     // enclosing group.
-                    subCell._f85a_ = parent; // Set the parent control where the child control has to be added to
+                    subCell.ParentControl = parent; // Set the parent control where the child control has to be added to
 
                     if (ident != null)
                         subCell.Ident = ident;
@@ -888,14 +888,14 @@ IsBuilding = false;
                     prop.Visible = vis;
                 }
                 if ((boolatt = node.Attributes["value-span"]) != null && int.TryParse(boolatt.Value, out int valueColumnSpan)) {
-                    prop._f87b_(CellRole.ValueCell, valueColumnSpan);
+                    prop.SetColumnSpan(CellRole.ValueCell, valueColumnSpan);
                 }
 
                 // Events from every parameter are forwarded to the table control's handlers.
-                prop.ButtonClicked += new EventHandler<ParameterButtonClickedEventArgs>(this.TableControl._f649_);
-                prop.ShowChecked += new EventHandler<ParameterShowChangedEventArgs>(this.TableControl._f64c_);
-                prop.UnitChanged += new EventHandler<ParameterUnitChangedEventArgs>(this.TableControl._f64b_);
-                prop.ValueChanged += new EventHandler<ParameterValueChangedEventArgs>(this.TableControl._f64a_);
+                prop.ButtonClicked += new EventHandler<ParameterButtonClickedEventArgs>(this.TableControl.RaiseButtonClicked);
+                prop.ShowChecked += new EventHandler<ParameterShowChangedEventArgs>(this.TableControl.RaiseShowChecked);
+                prop.UnitChanged += new EventHandler<ParameterUnitChangedEventArgs>(this.TableControl.RaiseUnitChanged);
+                prop.ValueChanged += new EventHandler<ParameterValueChangedEventArgs>(this.TableControl.RaiseValueChanged);
                 // Adding a duplicate ident throws. That is turned into a failed build.
                 try {
                     ParameterProperties.Add(ident, prop);
@@ -935,11 +935,11 @@ IsBuilding = false;
 
                 // Sizes are reset first, because the loop below only grows them.
                 foreach (FS5PropertyControlManual.ColumnInfo coli in this.Columns) {
-                    coli._f846_ = 0;
+                    coli.MaxWidth = 0;
                 }
 
                 foreach (FS5PropertyControlManual.RowInfo rowi in this.Rows) {
-                    rowi._f844_ = 0;
+                    rowi.MaxHeight = 0;
                 }
 
                 {
@@ -948,15 +948,15 @@ IsBuilding = false;
                         for (int cIndex = arr.GetLowerBound(1); cIndex <= arr.GetUpperBound(1); cIndex++) {
                             ParameterCell cell = arr[rIndex, cIndex];
                             if (cell != null) {
-                                Size size = cell._f860_(g);
+                                Size size = cell.GetNeededSize(g);
                                 if (cell.RowIndex >= this.rowCount || cell.ColumnIndex >= this.columnCount) {
                                     return false;
                                 }
-                                if (Rows[cell.RowIndex]._f844_ < size.Height)
-                                    Rows[cell.RowIndex]._f844_ = size.Height;
+                                if (Rows[cell.RowIndex].MaxHeight < size.Height)
+                                    Rows[cell.RowIndex].MaxHeight = size.Height;
 
-                                if (Columns[cell.ColumnIndex]._f846_ < size.Width)
-                                    Columns[cell.ColumnIndex]._f846_ = size.Width;
+                                if (Columns[cell.ColumnIndex].MaxWidth < size.Width)
+                                    Columns[cell.ColumnIndex].MaxWidth = size.Width;
                             }
                         }
                     }
@@ -965,16 +965,16 @@ IsBuilding = false;
                     int thisWidth = 0;
                     int autoColumnCount = 0;
                     foreach (FS5PropertyControlManual.ColumnInfo item in this.Columns) {
-                        thisWidth = thisWidth + item._f846_;
+                        thisWidth = thisWidth + item.MaxWidth;
                         // The first and last columns are the spacers and never take spare width.
                         // Empty columns are skipped too.
-                        if (item._f846_ != 0 && item.ColumnIndex != 0 && item.ColumnIndex != this.columns.Count - 1)
+                        if (item.MaxWidth != 0 && item.ColumnIndex != 0 && item.ColumnIndex != this.columns.Count - 1)
                             autoColumnCount++;
                     }
 
                     int viewHeight = 0;
                     foreach (FS5PropertyControlManual.RowInfo item in this.Rows) {
-                        viewHeight = viewHeight + item._f844_;
+                        viewHeight = viewHeight + item.MaxHeight;
                     }
 
                     // When the content is taller than the control, room for the vertical scrollbar
@@ -991,8 +991,8 @@ IsBuilding = false;
                         autoColumnWidth = 0;
 
                     foreach (FS5PropertyControlManual.ColumnInfo item in this.Columns) {
-                        if (item._f846_ > 0 && item.ColumnIndex != 0 && item.ColumnIndex != this.columns.Count - 1)
-                            item._f846_ += autoColumnWidth;
+                        if (item.MaxWidth > 0 && item.ColumnIndex != 0 && item.ColumnIndex != this.columns.Count - 1)
+                            item.MaxWidth += autoColumnWidth;
                     }
 
                     arr = this.cells;
@@ -1008,26 +1008,26 @@ IsBuilding = false;
                                 int width = 0;
                                 int left = 0;
 
-                                if (cell.RowIndex + cell._f85b_ - 1 >= this.rowCount || cell.ColumnIndex + cell.ColumnSpan - 1 >= this.columnCount) {
+                                if (cell.RowIndex + cell.RowSpan - 1 >= this.rowCount || cell.ColumnIndex + cell.ColumnSpan - 1 >= this.columnCount) {
                                     return false;
                                 }
 
                                 for (int rowIndex = 0; rowIndex < cell.RowIndex; rowIndex++) {
-                                    top = top + Rows[rowIndex]._f844_;
+                                    top = top + Rows[rowIndex].MaxHeight;
                                 }
                                 for (int columnIndex = 0; columnIndex < cell.ColumnIndex; columnIndex++) {
-                                    left = left + Columns[columnIndex]._f846_;
+                                    left = left + Columns[columnIndex].MaxWidth;
                                 }
-                                for (int rowIndex = 0; rowIndex < cell._f85b_; rowIndex++) {
-                                    height = height + Rows[cell.RowIndex + rowIndex]._f844_;
+                                for (int rowIndex = 0; rowIndex < cell.RowSpan; rowIndex++) {
+                                    height = height + Rows[cell.RowIndex + rowIndex].MaxHeight;
                                 }
                                 for (int columnIndex = 0; columnIndex < cell.ColumnSpan; columnIndex++) {
-                                    width = width + Columns[cell.ColumnIndex + columnIndex]._f846_;
+                                    width = width + Columns[cell.ColumnIndex + columnIndex].MaxWidth;
                                 }
 
                                 // The scroll offsets are passed in, so the cell can place itself
                                 // relative to the scrolled view.
-                                cell._f862_(new Rectangle(left, top, width, height), this.TableControl.HorizontalScroll.Value, this.TableControl.VerticalScroll.Value);
+                                cell.PlaceControl(new Rectangle(left, top, width, height), this.TableControl.HorizontalScroll.Value, this.TableControl.VerticalScroll.Value);
 
                                 // Group and panel cells are collected so their backgrounds can be
                                 // flagged after all positions are known.
@@ -1046,7 +1046,7 @@ IsBuilding = false;
                         // having filled the whole grid.
                         for (int cRow = 0; cRow <= (arr2 = cells).GetUpperBound(0); cRow++) {
                             for (int cCol = arr2.GetLowerBound(1); cCol <= arr2.GetUpperBound(1); cCol++) {
-                                arr2[cRow, cCol]._f865_();
+                                arr2[cRow, cCol].AttachToParent();
                             }
                         }
                     }
@@ -1055,11 +1055,11 @@ IsBuilding = false;
                     foreach (ParameterCell groupCell in cellList) {
                         if (groupCell.Control is NestedGroupPanel) {
                             // simple group, which is nested in a parent group
-                            (groupCell.Control as NestedGroupPanel)._f87f_ = true;
+                            (groupCell.Control as NestedGroupPanel).IsBorderedGroup = true;
                         }
                         else if (groupCell.Control is CellPanel) {
                             // root group, which is the root element in the member's form
-                            (groupCell.Control as CellPanel)._f87f_ = true;
+                            (groupCell.Control as CellPanel).IsBorderedGroup = true;
                         }
                     }
 
@@ -1079,30 +1079,30 @@ IsBuilding = false;
             using (Pen dp = new Pen(SystemBrushes.ControlLightLight)) {
 
                 // Returns false without drawing when the group's span reaches past the grid.
-                if (groupCell.RowIndex + groupCell._f85b_ - 1 >= this.rowCount || groupCell.ColumnIndex + groupCell.ColumnSpan - 1 >= this.columnCount) {
+                if (groupCell.RowIndex + groupCell.RowSpan - 1 >= this.rowCount || groupCell.ColumnIndex + groupCell.ColumnSpan - 1 >= this.columnCount) {
                     return false;
                 }
 
                 // Oben
-                int leftBorderWidth = this.Columns[groupCell.ColumnIndex]._f846_ - groupCell._f84f_;
-                int topBorderHeight = this.Rows[groupCell.RowIndex]._f844_ - groupCell._f84e_;
+                int leftBorderWidth = this.Columns[groupCell.ColumnIndex].MaxWidth - groupCell.PaddingLeft;
+                int topBorderHeight = this.Rows[groupCell.RowIndex].MaxHeight - groupCell.PaddingTop;
                 int top = 0;
                 int left = 0;
                 bool target = true;
                 // These values are passed as the left and top origin. The following width or
                 // height argument is recalculated inside the callee.
                 PaintHorizontalBorders(groupCell, g, dp, leftBorderWidth, topBorderHeight, left, target);
-                topBorderHeight = this.Rows[groupCell.RowIndex]._f844_ - groupCell._f84e_;
+                topBorderHeight = this.Rows[groupCell.RowIndex].MaxHeight - groupCell.PaddingTop;
                 PaintVerticalBorders(groupCell, g, dp, leftBorderWidth, topBorderHeight, top, target);
 
                 // Unten
                 target = true;
-                leftBorderWidth = this.Columns[groupCell.ColumnIndex]._f846_ - groupCell._f84f_;
-                topBorderHeight = this.Rows[groupCell.RowIndex]._f844_ - groupCell._f84e_;
+                leftBorderWidth = this.Columns[groupCell.ColumnIndex].MaxWidth - groupCell.PaddingLeft;
+                topBorderHeight = this.Rows[groupCell.RowIndex].MaxHeight - groupCell.PaddingTop;
                 top = 0;
                 left = 0;
                 PaintHorizontalBorders(groupCell, g, p, leftBorderWidth, topBorderHeight, left, target);
-                topBorderHeight = this.Rows[groupCell.RowIndex]._f844_ - groupCell._f84e_;
+                topBorderHeight = this.Rows[groupCell.RowIndex].MaxHeight - groupCell.PaddingTop;
                 PaintVerticalBorders(groupCell, g, p, leftBorderWidth, topBorderHeight, top, target);
             }
             return true;
@@ -1122,29 +1122,29 @@ IsBuilding = false;
             for (int columnIndex = groupCell.ColumnIndex + 1; columnIndex < groupCell.ColumnIndex + groupCell.ColumnSpan - 1; columnIndex++) {
                 height = 0;
 
-                for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell._f85b_ - 1; rowIndex++) {
-                    ParameterCell subCell = groupCell._f857_[rowIndex, columnIndex];
+                for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell.RowSpan - 1; rowIndex++) {
+                    ParameterCell subCell = groupCell.OwnerTable[rowIndex, columnIndex];
                     if (subCell.ColumnSpan != 1 || subCell.Type == CellKind.MultiCell) {
-                        graphics.DrawLine(pen, left + this.Columns[columnIndex]._f846_ + offset, top + offset, left + this.Columns[columnIndex]._f846_ + offset, top + height + offset);
-                        top = top + height + this.Rows[rowIndex]._f844_;
+                        graphics.DrawLine(pen, left + this.Columns[columnIndex].MaxWidth + offset, top + offset, left + this.Columns[columnIndex].MaxWidth + offset, top + height + offset);
+                        top = top + height + this.Rows[rowIndex].MaxHeight;
                         height = 0;
                     }
                     else {
-                        height += this.Rows[rowIndex]._f844_;
+                        height += this.Rows[rowIndex].MaxHeight;
                     }
                 }
 
                 // The outer left edge is drawn only once, on the first inner column.
                 if (drawOuter) {
                     int width = 0;
-                    for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell._f85b_ - 1; rowIndex++) {
-                        width += this.Rows[rowIndex]._f844_;
+                    for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell.RowSpan - 1; rowIndex++) {
+                        width += this.Rows[rowIndex].MaxHeight;
                     }
                     graphics.DrawLine(pen, left + offset, top + offset, left + offset, vSpace + width + offset);
                     drawOuter = false;
                 }
 
-                left = left + this.Columns[columnIndex]._f846_;
+                left = left + this.Columns[columnIndex].MaxWidth;
 
                 // This closes a run that reached the bottom without being interrupted.
                 if (height != 0) {
@@ -1160,12 +1160,12 @@ IsBuilding = false;
             int vOffset = 0;
             if (((pen.Brush as SolidBrush).Color.ToArgb() == SystemColors.ControlLightLight.ToArgb()))
                 vOffset = 1;
-            for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell._f85b_ - 1; rowIndex++) {
+            for (int rowIndex = groupCell.RowIndex + 1; rowIndex < groupCell.RowIndex + groupCell.RowSpan - 1; rowIndex++) {
                 width = 0;
                 // The width is the same for every row. It is recomputed here only because the loop
                 // resets it.
                 for (int columnIndex = groupCell.ColumnIndex + 1; columnIndex < groupCell.ColumnIndex + groupCell.ColumnSpan - 1; columnIndex++) {
-                    width += Columns[columnIndex]._f846_;
+                    width += Columns[columnIndex].MaxWidth;
                 }
 
                 if (drawOuter) {
@@ -1173,7 +1173,7 @@ IsBuilding = false;
                     drawOuter = false;
                 }
 
-                top = top + Rows[rowIndex]._f844_;
+                top = top + Rows[rowIndex].MaxHeight;
                 graphics.DrawLine(pen, left + vOffset, top + vOffset, left + width, top + vOffset);
             }
         }

@@ -12,17 +12,17 @@ namespace FS5PropertyControlManual{
 	/// one Cell of FX5 TableLayoutPanel
 	/// </summary>
 	internal class ParameterCell {
-        public int _f84b_ {
+        public int HorizontalPadding {
             get {
                 return paddingLeft + paddingRight;
             }
         }
-        public int _f84c_ {
+        public int VerticalPadding {
             get {
                 return paddingTop + paddingBottom;
             }
         }
-        public int _f84d_ {
+        public int PaddingBottom {
 			get {
 				return paddingBottom;
 			}
@@ -38,7 +38,7 @@ namespace FS5PropertyControlManual{
 				} catch (Exception) { }
 			}
 		}
-		public int _f84e_ {
+		public int PaddingTop {
 			get {
 				return paddingTop;
 			}
@@ -52,7 +52,7 @@ namespace FS5PropertyControlManual{
 				} catch (Exception) { }
 			}
 		}
-		public int _f84f_ {
+		public int PaddingLeft {
 			get {
 				return paddingLeft;
 			}
@@ -66,7 +66,7 @@ namespace FS5PropertyControlManual{
 				} catch { }
 			}
 		}
-		public int _f850_ {
+		public int PaddingRight {
 			get {
 				return paddingRight;
 			}
@@ -81,13 +81,13 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-        internal MultiParamTable _f857_ {
+        internal MultiParamTable OwnerTable {
             get {
                 return ownerTable;
             }
         }
 
-        public CellRole _f858_ {
+        public CellRole Role {
             get {
                 return role;
             }
@@ -119,7 +119,7 @@ namespace FS5PropertyControlManual{
                     return;
                 }
                 valueNames = value;
-                _f874_();
+                RebuildValueNames();
                 valueNamesBkp = new List<string>(valueNames);
             }
         }
@@ -138,7 +138,7 @@ namespace FS5PropertyControlManual{
                     return;
                 }
                 valueRange = value;
-                _f872_();
+                RebuildValueRange();
                 valueRangeBkp = new List<string>(valueRange);
             }
         }
@@ -158,27 +158,27 @@ namespace FS5PropertyControlManual{
                             NestedGroupPanel pp = this.control as NestedGroupPanel;
                             pp.LocationChanged += pp_LocationChanged;
                             if (ownerTable != null) {
-                                pp._f87e_ = ownerTable._f82b_;
+                                pp.PaintGroupBorder = ownerTable._f82b_;
                             }
 							// Takes the padding of the sub-panel; each setter multiplies by the
 							// current DPI factor again.
-							_f84d_ = pp._f84d_;
-							_f84f_ = pp._f84f_;
-							_f850_ = pp._f850_;
-							_f84e_ = pp._f84e_;
+							PaddingBottom = pp.PaddingBottom;
+							PaddingLeft = pp.PaddingLeft;
+							PaddingRight = pp.PaddingRight;
+							PaddingTop = pp.PaddingTop;
 							Visible = true;
 						}
 						break;
 					case CellKind.PanelCell: {
 							this.control = new CellPanel(this);
 							if (ownerTable != null) {
-								(control as CellPanel)._f87e_ = ownerTable._f82b_;
+								(control as CellPanel).PaintGroupBorder = ownerTable._f82b_;
 							}
 							Visible = true;
 						}
 						break;
 					case CellKind.MultiCell:
-                        // A covered cell takes no space; _f860_ also returns zero for it.
+                        // A covered cell takes no space; GetNeededSize also returns zero for it.
                         neededHeight = neededWidth = 0;
 						break;
 					case CellKind.LabelCell: {
@@ -291,7 +291,7 @@ namespace FS5PropertyControlManual{
         void pp_LocationChanged(object sender, EventArgs e) {
         }
 
-		public Control _f85a_ {
+		public Control ParentControl {
 			get {
 				return parentControl;
 			}
@@ -321,7 +321,7 @@ namespace FS5PropertyControlManual{
                 // While the control is updated from code, this flag makes OnCellEvent drop the
                 // change events the update triggers, so only user edits are reported.
                 if (ownerTable != null && ownerTable._f818_ != null)
-                    ownerTable._f818_._f642_ = true;
+                    ownerTable._f818_.UpdatingControls = true;
 
                 switch (type) {
                     case CellKind.PropertyPanel:
@@ -369,11 +369,11 @@ namespace FS5PropertyControlManual{
                         break;
                 }
                 if (ownerTable != null && ownerTable._f818_ != null)
-                    ownerTable._f818_._f642_ = false;
+                    ownerTable._f818_.UpdatingControls = false;
             }
 		}
 
-		public int _f85b_ {
+		public int RowSpan {
 			get {
 				return rowSpan;
 			}
@@ -418,7 +418,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f85c_ {
+		public int NeededHeight {
 			get {
 				return neededHeight;
 			}
@@ -427,7 +427,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f85d_ {
+		public int NeededWidth {
 			get {
 				return neededWidth;
 			}
@@ -445,7 +445,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f85e_ {
+		public int MinHeight {
 			get {
 				return minHeight;
 			}
@@ -463,7 +463,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f844_ {
+		public int MaxHeight {
 			get {
 				return maxHeight;
 			}
@@ -480,7 +480,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f85f_ {
+		public int MinWidth {
 			get {
 				return minWidth;
 			}
@@ -497,7 +497,7 @@ namespace FS5PropertyControlManual{
 			}
 		}
 
-		public int _f846_ {
+		public int MaxWidth {
 			get {
 				return maxWidth;
 			}
@@ -592,7 +592,7 @@ namespace FS5PropertyControlManual{
         /// Returns the size the cell wants at the given graphics DPI, stores it as the needed size
         /// for placement, and gives 0x0 for hidden cells.
         /// </summary>
-        public Size _f860_(Graphics g) {
+        public Size GetNeededSize(Graphics g) {
             if (Visible == false)
                 return new Size(0, 0);
             Font f = null;
@@ -603,8 +603,8 @@ namespace FS5PropertyControlManual{
                 case CellKind.PropertyPanel:
                 case CellKind.PanelCell:
                     // Width also adds the bottom and top padding, not left and right.
-                    size.Height = ((type == CellKind.PanelCell) ? 0 : 10) + _f84d_ + _f84e_;
-                    size.Width = ((type == CellKind.PanelCell) ? 0 : 5) + _f84d_ + _f84e_;
+                    size.Height = ((type == CellKind.PanelCell) ? 0 : 10) + PaddingBottom + PaddingTop;
+                    size.Width = ((type == CellKind.PanelCell) ? 0 : 5) + PaddingBottom + PaddingTop;
                     // The paddings are already DPI-scaled, so here they are scaled a second time.
                     size.Height = (int)(size.Height * (g.DpiY / 96f));
                     size.Width = (int)(size.Width * (g.DpiX / 96f));
@@ -637,8 +637,8 @@ namespace FS5PropertyControlManual{
                         measureLabel.Text = value;
                         measureLabel.Font = control.Font;
                         Size tmp = measureLabel.Size;
-                        tmp.Height += _f84c_;
-                        tmp.Width += _f84b_;
+                        tmp.Height += VerticalPadding;
+                        tmp.Width += HorizontalPadding;
                         if (maxHeight != -1 && tmp.Height > maxHeight) {
                             tmp.Height = maxHeight;
                         }
@@ -684,7 +684,7 @@ namespace FS5PropertyControlManual{
                         break;
                     }
                 case CellKind.CheckBoxCell: {
-						size.Height = size.Width = 15 + _f84e_ + _f84d_;
+						size.Height = size.Width = 15 + PaddingTop + PaddingBottom;
 						if (maxHeight != -1 && size.Height > maxHeight) {
 							size.Height = maxHeight;
 						}
@@ -740,8 +740,8 @@ namespace FS5PropertyControlManual{
                     // In a spanning cell the text width is dropped; the width is only the fixed
                     // extra plus padding, and the limits are not applied.
                     if (columnSpan > 1) {
-                        size.Width = pdx + _f84b_;
-                        size.Height += pdy + _f84c_;
+                        size.Width = pdx + HorizontalPadding;
+                        size.Height += pdy + VerticalPadding;
                         if (type == CellKind.RadioButtonCell) {
                             // A radio group stacks one line per option. Example: 3 options at line
                             // height 13 plus 6 gives 57 before padding.
@@ -757,9 +757,9 @@ namespace FS5PropertyControlManual{
                     if (type == CellKind.RadioButtonCell) {
                         size.Height *= ValueRange.Count;
                     }
-                    size.Height += _f84c_;
+                    size.Height += VerticalPadding;
                     size.Width += pdx;
-                    size.Width += _f84b_;
+                    size.Width += HorizontalPadding;
                     if (maxHeight != -1 && size.Height > maxHeight) {
                         size.Height = maxHeight;
                     }
@@ -780,9 +780,9 @@ namespace FS5PropertyControlManual{
 
         /// <summary>
         /// Places and sizes the control inside the given cell rectangle, shifted by the scroll
-        /// offsets; it relies on _f860_ having stored the needed size.
+        /// offsets; it relies on GetNeededSize having stored the needed size.
         /// </summary>
-        internal void _f862_(System.Drawing.Rectangle rect, int offsetX, int offsetY) {
+        internal void PlaceControl(System.Drawing.Rectangle rect, int offsetX, int offsetY) {
             if (control == null)
                 return;
             int x = rect.Width;
@@ -825,8 +825,8 @@ namespace FS5PropertyControlManual{
 
             // The control is shrunk by padding on both axes; the left and top padding are added to
             // its location below.
-            neededSize.Width -= _f84b_;
-            neededSize.Height -= _f84c_;
+            neededSize.Width -= HorizontalPadding;
+            neededSize.Height -= VerticalPadding;
             
             if (control.Size.Width != neededSize.Width || control.Size.Height != neededSize.Height)
                 control.Size = neededSize;
@@ -836,10 +836,10 @@ namespace FS5PropertyControlManual{
                 // For that parent type the rectangle is already relative to it, so the parent's
                 // own location is not subtracted.
                 if (parentControl.GetType() != typeof(ParameterTable)) {
-                    temp = new Point(left - parentControl.Location.X + _f84f_ + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top - parentControl.Location.Y + _f84e_ + pdy - offsetY);
+                    temp = new Point(left - parentControl.Location.X + PaddingLeft + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top - parentControl.Location.Y + PaddingTop + pdy - offsetY);
                 }
                 else {
-                    temp = new Point(left + _f84f_ + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top + _f84e_ + pdy - offsetY);
+                    temp = new Point(left + PaddingLeft + ((type == CellKind.CheckBoxCell) ? pdx : 0) - offsetX, top + PaddingTop + pdy - offsetY);
                 }
             }
             if (temp != control.Location)
@@ -866,7 +866,7 @@ namespace FS5PropertyControlManual{
                             }
                             else if (cc is Button) {
                                 using (Graphics g = control.CreateGraphics()) {
-                                    cc.Size = new Size((int)(g.MeasureString(valueButtonText, cc.Font).Width + _f84b_), control.Height);
+                                    cc.Size = new Size((int)(g.MeasureString(valueButtonText, cc.Font).Width + HorizontalPadding), control.Height);
                                     cc.Location = new Point(control.Width - cc.Size.Width, 0);
                                     // If this cell's value button is the table's active one, it is
                                     // shown again after relayout.
@@ -896,8 +896,8 @@ namespace FS5PropertyControlManual{
                         int deltaTop = control.Controls.Count == 0 ? 0 : control.Size.Height / control.Controls.Count;
                         foreach (RadioButton rb in control.Controls) {
                             int index = control.Controls.IndexOf(rb);
-                            if (rb.Location != new Point(_f84f_, index * deltaTop)) {
-                                rb.Location = new Point(_f84f_, index * deltaTop);
+                            if (rb.Location != new Point(PaddingLeft, index * deltaTop)) {
+                                rb.Location = new Point(PaddingLeft, index * deltaTop);
                             }
                             rb.Width = control.Width - 3;
                         }
@@ -920,7 +920,7 @@ namespace FS5PropertyControlManual{
             }
 		}
 
-        internal void _f865_() {
+        internal void AttachToParent() {
             if (control != null && parentControl != null && control.Parent != parentControl)
                 control.Parent = parentControl;
         }
@@ -955,7 +955,7 @@ namespace FS5PropertyControlManual{
 		public event EventHandler<CellValueChangedEventArgs> CellEvent;
 		protected virtual void OnCellEvent(object sender, CellValueChangedEventArgs e) {
             // Changes made from code while the owner's flag is set are not reported to listeners.
-            if (ownerTable != null && ownerTable._f818_ != null && ownerTable._f818_._f642_) {
+            if (ownerTable != null && ownerTable._f818_ != null && ownerTable._f818_.UpdatingControls) {
                 return;
             }
             if (CellEvent != null) {
@@ -968,7 +968,7 @@ namespace FS5PropertyControlManual{
 		/// Invalid values are shown red and valid ones go back to the default color, including the
 		/// inner text box.
 		/// </summary>
-		internal void _f867_(bool valid) {
+		internal void ShowValid(bool valid) {
 			if (valid == true && control != null) {
 				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
@@ -998,7 +998,7 @@ namespace FS5PropertyControlManual{
         /// <summary>
         /// Corrected values are shown orange-red; otherwise the default color returns.
         /// </summary>
-        internal void _f868_(bool corrected) {
+        internal void ShowCorrected(bool corrected) {
 			if (!corrected && control != null) {
 				if (type == CellKind.TextBoxCell) {
 					foreach (Control cc in control.Controls) {
@@ -1022,7 +1022,7 @@ namespace FS5PropertyControlManual{
 			}
         }
 
-        internal void _f869_(bool enabled) {
+        internal void SetEnabled(bool enabled) {
             // Text boxes are made read-only rather than disabled, so their text stays readable.
             this.enabled = enabled;
             switch (role) {
@@ -1094,11 +1094,11 @@ namespace FS5PropertyControlManual{
                 }
         }
 
-        internal bool _f855_;
-        internal void _f86b_(bool showValueButton) {
+        internal bool valueButtonShown;
+        internal void SetShowValueButton(bool showValueButton) {
             // The value button flag only takes effect for text-box value cells.
-            if (_f858_ == CellRole.ValueCell && Type == CellKind.TextBoxCell)
-                _f855_ = showValueButton ;
+            if (Role == CellRole.ValueCell && Type == CellKind.TextBoxCell)
+                valueButtonShown = showValueButton ;
         }
 
         void cb_Format(object sender, ListControlConvertEventArgs e) {
@@ -1160,7 +1160,7 @@ namespace FS5PropertyControlManual{
             TextBox t = sender as TextBox;
             // Only an editable text box in a value cell with the button enabled shows its value
             // button and makes it the table's active one.
-            if (t.ReadOnly == false && _f855_) {
+            if (t.ReadOnly == false && valueButtonShown) {
                 foreach (Control c in t.Parent.Controls) {
                     if (c is Button) {
                         c.Visible = true;
@@ -1190,7 +1190,7 @@ namespace FS5PropertyControlManual{
                 return false;
             }
         }
-        internal void _f872_() {
+        internal void RebuildValueRange() {
             // Skips the rebuild when the range still equals the copy taken on the last getter or
             // setter call; callers that edit the returned list in place and then call this method
             // get a rebuild only if the contents really differ from that copy.
@@ -1203,13 +1203,13 @@ namespace FS5PropertyControlManual{
             // SelectedIndexChanged events fired by it are swallowed in OnCellEvent, then the
             // previous flag value is restored rather than cleared.
             if (ownerTable != null && ownerTable._f818_ != null) {
-                oldFormChanged = ownerTable._f818_._f642_;
-                ownerTable._f818_._f642_ = true;
+                oldFormChanged = ownerTable._f818_.UpdatingControls;
+                ownerTable._f818_.UpdatingControls = true;
             }
             if (type == CellKind.ComboBoxCell) {
                 CellComboBox cb = (control as CellComboBox);
                 cb.Items.Clear();
-                cb._f659_();
+                cb.ClearSelection();
                 cb.Items.AddRange(ValueRange.ToArray());
                 if (ValueRange.Contains(value)) {
                     cb.SelectedItem = value;
@@ -1251,11 +1251,11 @@ namespace FS5PropertyControlManual{
                 }
             }
             if (ownerTable != null && ownerTable._f818_ != null) {
-                ownerTable._f818_._f642_ = oldFormChanged;
+                ownerTable._f818_.UpdatingControls = oldFormChanged;
             }
         }
 
-        internal void _f874_() {
+        internal void RebuildValueNames() {
             if (valueNamesBkp != null && vgl(valueNames, valueNamesBkp)) {
                 return;
             }
@@ -1264,8 +1264,8 @@ namespace FS5PropertyControlManual{
             // Same suppression as in the range rebuild: the flag is saved, raised while the
             // buttons are recreated, and put back afterwards.
             if (ownerTable != null && ownerTable._f818_ != null) {
-                oldFormChanged = ownerTable._f818_._f642_;
-                ownerTable._f818_._f642_ = true;
+                oldFormChanged = ownerTable._f818_.UpdatingControls;
+                ownerTable._f818_.UpdatingControls = true;
             }
             if (type == CellKind.RadioButtonCell) {
                 CellPanel p = control as CellPanel;
@@ -1305,7 +1305,7 @@ namespace FS5PropertyControlManual{
                 cb.FormattingEnabled = true;
             }
             if (ownerTable != null && ownerTable._f818_ != null) {
-                ownerTable._f818_._f642_ = oldFormChanged;
+                ownerTable._f818_.UpdatingControls = oldFormChanged;
             }
         }
     }

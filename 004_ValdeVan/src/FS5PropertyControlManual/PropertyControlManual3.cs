@@ -363,7 +363,7 @@ namespace FS5PropertyControlManual {
         /// <summary>
         /// The row's height (the offset of the next row) under the name the table's measuring uses.
         /// </summary>
-        public int _f844_ { get => offset; set => offset = value; }
+        public int MaxHeight { get => offset; set => offset = value; }
 
         #endregion
 
@@ -415,7 +415,7 @@ namespace FS5PropertyControlManual {
         /// <summary>
         /// The column's width (the offset of the next column) under the name the table's measuring uses.
         /// </summary>
-        public int _f846_ { get => offset; set => offset = value; }
+        public int MaxWidth { get => offset; set => offset = value; }
 
         #endregion
 

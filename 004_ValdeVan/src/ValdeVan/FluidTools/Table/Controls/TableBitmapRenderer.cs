@@ -1024,7 +1024,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     // Conflict resolution with below neighbour
                     //
                     bool shouldDrawBorder = false;
-                    // The neighbour below is found at the row offset by _f85b_, past the cell's
+                    // The neighbour below is found at the row offset by RowSpan, past the cell's
                     // extent.
                     if (cell.Table != null && cell.Table.Rows._f6312_(cellPos.Row + cell.RowSpan))
                     {
