@@ -222,7 +222,7 @@ namespace VeldeVio
         /// deleted. For non-PDF output, and for PDF when the single-file flag is off, each page
         /// gets its own file named name_2, name_3 and so on.
         /// </summary>
-        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool _fc81_, InvalidateAllViewsDelegate InvalidateAllViews,
+        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool onlyCountPrinted, InvalidateAllViewsDelegate InvalidateAllViews,
             _c258_.SetProgressBarValueDelegateEx _fd01_)
         {
             try

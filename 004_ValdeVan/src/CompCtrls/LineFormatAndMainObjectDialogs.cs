@@ -63,7 +63,7 @@ namespace CompCtrls
 
     /// <summary>
     /// Chooses the main (parent) object among the objects that carry a designation: the objects are listed in the
-    /// order given; after OK, _f882_ is the one chosen.
+    /// order given; after OK, ChosenObject is the one chosen.
     /// </summary>
     public class SelectMainObjectDlg : Form
     {
@@ -97,7 +97,7 @@ namespace CompCtrls
         }
 
         /// <summary>The object chosen (null when none).</summary>
-        public FTComponent _f882_ => listObjects.SelectedIndex >= 0 ? objects[listObjects.SelectedIndex] : null;
+        public FTComponent ChosenObject => listObjects.SelectedIndex >= 0 ? objects[listObjects.SelectedIndex] : null;
 
         static string Describe(FTComponent c)
         {

@@ -55,7 +55,7 @@ namespace FluidTools
         ToolStripSeparator toolStripSeparator11;
         Button buttonReverseAll;
         RadioButton radioButtonCable;
-        public DataGridView _fd63_;
+        public DataGridView dataGridView;
         RadioButton radioButtonWiring;
         Button buttonCableProperties;
         CheckBox checkBoxDisplayObjectID;
@@ -94,7 +94,7 @@ namespace FluidTools
             componentId = id;
             initialTab = selected_tab;
             // The tick every 100 ms re-applies the animated highlight.
-            highlightTimer.Tick += new EventHandler(_f25f_);
+            highlightTimer.Tick += new EventHandler(OnTimerTick);
             highlightTimer.Interval = 100;
         }
 
@@ -103,11 +103,11 @@ namespace FluidTools
         /// what the grid combo cells store and what Apply matches on. An id of -1 marks the blank
         /// choice.
         /// </summary>
-        public class _c93_
+        public class ConnectorChoice
         {
             public long id;
             public string designation;
-            public _c93_(long Id, string Designation)
+            public ConnectorChoice(long Id, string Designation)
             {
                 id = Id;
                 designation = Designation;
@@ -124,9 +124,9 @@ namespace FluidTools
         /// </summary>
         void dataGridView_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
-            if (_fd63_.IsCurrentCellDirty)
+            if (dataGridView.IsCurrentCellDirty)
             {
-                _fd63_.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                dataGridView.CommitEdit(DataGridViewDataErrorContexts.Commit);
             }
         }
 
@@ -382,12 +382,12 @@ namespace FluidTools
             }
             radioButtonCable.Checked = !CD._f39fa_;
             radioButtonWiring.Checked = CD._f39fa_;
-            _fd63_.SuspendLayout();
+            dataGridView.SuspendLayout();
             // Selected line IDs are collected before the rows are cleared, so rows are reselected
             // after the rebuild. The list is shared across calls and keeps growing.
-            if (_fd63_.SelectedRows != null && _fd63_.SelectedRows.Count > 0)
+            if (dataGridView.SelectedRows != null && dataGridView.SelectedRows.Count > 0)
             {
-                foreach (DataGridViewRow r in _fd63_.SelectedRows)
+                foreach (DataGridViewRow r in dataGridView.SelectedRows)
                 {
                     if (r.Tag is long)
                     {
@@ -397,7 +397,7 @@ namespace FluidTools
             }
             if (clear)
             {
-                _fd63_.Rows.Clear();
+                dataGridView.Rows.Clear();
             }
 
             if (CD == null || CD.wires == null) return;
@@ -429,7 +429,7 @@ namespace FluidTools
                         cell.Tag = line.ID;
                     }
                     DataGridViewComboBoxCell cell2 = new DataGridViewComboBoxCell();
-                    List<_c93_> cell2Items = new List<_c93_>();
+                    List<ConnectorChoice> cell2Items = new List<ConnectorChoice>();
                     if (line != null && line.Wire != null && line.Wire._f34ff_._f34fb_ != null)
                     {
                         // A blank first choice is offered only when there are several candidate
@@ -438,7 +438,7 @@ namespace FluidTools
                         {
                             string title = " ";
                             cell2.Items.Add(title);
-                            cell2Items.Add(new _c93_ (-1, title));
+                            cell2Items.Add(new ConnectorChoice (-1, title));
                         }
                         foreach (long target_id in line.Wire._f34ff_._f34fb_)
                         {
@@ -451,7 +451,7 @@ namespace FluidTools
                             {
                                 string title = conn.designation == null ? conn.component.designation : conn.component.designation + " : " + conn.designation;
                                 cell2.Items.Add(title);
-                                cell2Items.Add(new _c93_(conn.ID, title));
+                                cell2Items.Add(new ConnectorChoice(conn.ID, title));
                                 // The combo value is set only when the candidate matches the
                                 // wire's current end. Otherwise the cell stays empty.
                                 if (target_id == line.Wire._f34ff_._f110e_)
@@ -463,14 +463,14 @@ namespace FluidTools
                         cell2.Tag = cell2Items;
                     }
                     DataGridViewComboBoxCell cell3 = new DataGridViewComboBoxCell();
-                    List<_c93_> cell3Items = new List<_c93_>();
+                    List<ConnectorChoice> cell3Items = new List<ConnectorChoice>();
                     if (line != null && line.Wire != null && line.Wire._f34fe_._f34fb_ != null)
                     {
                         if (line.Wire._f34fe_._f34fb_.Length > 1)
                         {
                             string title = " ";
                             cell3.Items.Add(title);
-                            cell3Items.Add(new _c93_(-1, title));
+                            cell3Items.Add(new ConnectorChoice(-1, title));
                         }
                         foreach (long target_id in line.Wire._f34fe_._f34fb_)
                         {
@@ -483,7 +483,7 @@ namespace FluidTools
                             {
                                 string title = conn.designation == null ? conn.component.designation : conn.component.designation + " : " + conn.designation;
                                 cell3.Items.Add(title);
-                                cell3Items.Add(new _c93_(conn.ID, title));
+                                cell3Items.Add(new ConnectorChoice(conn.ID, title));
                                 if (target_id == line.Wire._f34fe_._f110e_)
                                 {
                                     cell3.Value = title;
@@ -520,7 +520,7 @@ namespace FluidTools
                     DataGridViewTextBoxCell cell4 = new DataGridViewTextBoxCell();
                     cell4.Value = circ._f2ed1_;
                     r.Cells.Add(cell4);
-                    _fd63_.Rows.Add(r);
+                    dataGridView.Rows.Add(r);
                     // The row must be added to the grid before Selected is set.
                     r.Selected = selectedIds.Contains(loop._f19be_);
                     if (cell.Tag == null)
@@ -554,7 +554,7 @@ namespace FluidTools
                 {
                 }
             }
-            _fd63_.ResumeLayout();
+            dataGridView.ResumeLayout();
         }
 
         /// <summary>
@@ -717,15 +717,15 @@ namespace FluidTools
             {
                 // If row 0 is selected, nothing can move up. This guard also keeps rows[index - 1]
                 // in range.
-                if (_fd63_.Rows.Count > 1 && !_fd63_.Rows[0].Selected)
+                if (dataGridView.Rows.Count > 1 && !dataGridView.Rows[0].Selected)
                 {
-                    DataGridViewRow[] rows = new DataGridViewRow[_fd63_.Rows.Count];
+                    DataGridViewRow[] rows = new DataGridViewRow[dataGridView.Rows.Count];
                     List<DataGridViewRow> selectedRows = new List<DataGridViewRow>(
-                        _fd63_.SelectedRows.Count);
+                        dataGridView.SelectedRows.Count);
                     int index = 0;
-                    foreach (DataGridViewRow row in _fd63_.Rows)
+                    foreach (DataGridViewRow row in dataGridView.Rows)
                     {
-                        if (_fd63_.SelectedRows.Contains(row))
+                        if (dataGridView.SelectedRows.Contains(row))
                         {
                             // Each selected row swaps with the slot before it. For rows A, B, C
                             // with B and C selected, B moves to 0, then C moves into slot 1 and
@@ -743,14 +743,14 @@ namespace FluidTools
                             break;
                         }
                     }
-                    _fd63_.SuspendLayout();
-                    _fd63_.Rows.Clear();
+                    dataGridView.SuspendLayout();
+                    dataGridView.Rows.Clear();
                     try
                     {
-                        _fd63_.Rows.AddRange(rows);
+                        dataGridView.Rows.AddRange(rows);
                         // Row 0 is deselected after the rows are re-added, so that only the moved
                         // rows end up selected.
-                        _fd63_.Rows[0].Selected = false;
+                        dataGridView.Rows[0].Selected = false;
                         foreach (DataGridViewRow row in selectedRows)
                         {
                             row.Selected = true;
@@ -760,7 +760,7 @@ namespace FluidTools
                     {
                     }
                     RenumberPositions();
-                    _fd63_.ResumeLayout();
+                    dataGridView.ResumeLayout();
                 }
             }
             catch
@@ -772,20 +772,20 @@ namespace FluidTools
         {
             try
             {
-                int count = _fd63_.Rows.Count;
+                int count = dataGridView.Rows.Count;
                 // If the last row is selected, nothing can move down. This guard also keeps
                 // rows[index + 1] in range.
-                if (count > 1 && !_fd63_.Rows[count - 1].Selected)
+                if (count > 1 && !dataGridView.Rows[count - 1].Selected)
                 {
                     DataGridViewRow[] rows = new DataGridViewRow[count];
                     List<DataGridViewRow> selectedRows = new List<DataGridViewRow>(
-                        _fd63_.SelectedRows.Count);
+                        dataGridView.SelectedRows.Count);
                     // The loop walks from the bottom up, so a block of selected rows moves down as
                     // one group, mirroring the move up.
                     for (int index = count - 1; index >= 0; index--)
                     {
-                        DataGridViewRow row = _fd63_.Rows[index];
-                        if (_fd63_.SelectedRows.Contains(row))
+                        DataGridViewRow row = dataGridView.Rows[index];
+                        if (dataGridView.SelectedRows.Contains(row))
                         {
                             rows[index] = rows[index + 1];
                             rows[index + 1] = row;
@@ -796,14 +796,14 @@ namespace FluidTools
                             rows[index] = row;
                         }
                     }
-                    _fd63_.SuspendLayout();
-                    _fd63_.Rows.Clear();
+                    dataGridView.SuspendLayout();
+                    dataGridView.Rows.Clear();
                     try
                     {
-                        _fd63_.Rows.AddRange(rows);
+                        dataGridView.Rows.AddRange(rows);
                         // Row 0 is cleared here too, even though the rows moved downward, before
                         // the moved rows are reselected.
-                        _fd63_.Rows[0].Selected = false;
+                        dataGridView.Rows[0].Selected = false;
                         foreach (DataGridViewRow row in selectedRows)
                         {
                             row.Selected = true;
@@ -813,7 +813,7 @@ namespace FluidTools
                     {
                     }
                     RenumberPositions();
-                    _fd63_.ResumeLayout();
+                    dataGridView.ResumeLayout();
                 }
             }
             catch
@@ -826,10 +826,10 @@ namespace FluidTools
         /// </summary>
         void RenumberPositions()
         {
-            if (_fd63_.Rows.Count > 1)
+            if (dataGridView.Rows.Count > 1)
             {
                 int position = 1;
-                foreach (DataGridViewRow r in _fd63_.Rows)
+                foreach (DataGridViewRow r in dataGridView.Rows)
                 {
                     if (r.IsNewRow)
                     {
@@ -849,7 +849,7 @@ namespace FluidTools
         /// ticks pass, then the eleventh tick (count 0) stops the timer, which is about one second.
         /// The line is highlighted once more on that last tick.
         /// </summary>
-        public void _f25f_(object state, EventArgs myEventArgs)
+        public void OnTimerTick(object state, EventArgs myEventArgs)
         {
             try
             {
@@ -884,7 +884,7 @@ namespace FluidTools
                 int rid = e.RowIndex;
                 int cid = e.ColumnIndex;
                 if (rid < 0 || cid < 0) return;
-                DataGridViewRow r = _fd63_.Rows[rid];
+                DataGridViewRow r = dataGridView.Rows[rid];
                 if (r.Tag != null && !r.IsNewRow)
                 {
                     long line_id = (long)r.Tag;
@@ -911,16 +911,16 @@ namespace FluidTools
                         mainFrame.InvalidateAllViews(cb, false);
                         // The Find button applies pending edits before _f24b_ is called with the
                         // line's circuit.
-                        if (_fd63_.Rows[rid].Cells[cid] is DataGridViewButtonCell)
+                        if (dataGridView.Rows[rid].Cells[cid] is DataGridViewButtonCell)
                         {
                             ButtonApply_Click(sender, e);
                             mainFrame._f24b_(cb);
                         }
                         try
                         {
-                            if (this._fd63_.Columns[e.ColumnIndex].Name == "ColumnDisplay")
+                            if (this.dataGridView.Columns[e.ColumnIndex].Name == "ColumnDisplay")
                             {
-                                DataGridViewDisableCheckBoxCell cb_cell = (DataGridViewDisableCheckBoxCell)this._fd63_.Rows[e.RowIndex].Cells["ColumnDisplay"];
+                                DataGridViewDisableCheckBoxCell cb_cell = (DataGridViewDisableCheckBoxCell)this.dataGridView.Rows[e.RowIndex].Cells["ColumnDisplay"];
                                 // The Display cell becomes editable only when the cell is enabled.
                                 // Rows without a line are not enabled.
                                 cb_cell.ReadOnly = !cb_cell.Enabled;
@@ -1003,7 +1003,7 @@ namespace FluidTools
                     circ._f2f44_(false);
                     circ.SetChangedFlag();
                     circ._f2fb2_();
-                    foreach (DataGridViewRow r in _fd63_.Rows)
+                    foreach (DataGridViewRow r in dataGridView.Rows)
                     {
                         if (r.Tag != null && !r.IsNewRow)
                         {
@@ -1064,7 +1064,7 @@ namespace FluidTools
         {
             try
             {
-                if (_fd63_.SelectedRows.Count > 0)
+                if (dataGridView.SelectedRows.Count > 0)
                 {
                     FTComponent comp = circ.FindComponent(componentId);
                     if (comp == null)
@@ -1075,7 +1075,7 @@ namespace FluidTools
                     if (comp.Cable != null && comp.Cable.wires != null)
                     {
                         ButtonApply_Click(sender, e);
-                        foreach (DataGridViewRow r in _fd63_.SelectedRows)
+                        foreach (DataGridViewRow r in dataGridView.SelectedRows)
                         {
                             if (r.Tag != null && !r.IsNewRow)
                             {
@@ -1118,7 +1118,7 @@ namespace FluidTools
                     Close();
                     return;
                 }
-                GalriVia.SharedResources.TransProg(this._fd63_.Columns);
+                GalriVia.SharedResources.TransProg(this.dataGridView.Columns);
                 GalriVia.SharedResources.TranslateControls(this.toolStrip4.Items);
                 if (!updating)
                 {
@@ -1331,7 +1331,7 @@ namespace FluidTools
             // Column 1 (wire label) gets consecutive numbers from the spinner value. For example,
             // a start of 5 over three rows gives 5, 6, 7. Nothing is stored until Apply runs.
             int new_index = (int)numericUpDownRenumber.Value;
-            foreach (DataGridViewRow r in _fd63_.Rows)
+            foreach (DataGridViewRow r in dataGridView.Rows)
             {
                 if (r.IsNewRow) continue;
                 DataGridViewTextBoxCell c = (DataGridViewTextBoxCell)r.Cells[1];
@@ -1367,8 +1367,8 @@ namespace FluidTools
             // The wire list is rebuilt from the grid rows in their current order, so moving rows
             // up or down changes the stored wire order. Rows without a Tag still add an empty wire
             // entry and keep their place in the list.
-            comp.Cable.wires = new List<FTComponent.CableInfo.CableWireEntry>(_fd63_.Rows.Count);
-            foreach (DataGridViewRow r in _fd63_.Rows)
+            comp.Cable.wires = new List<FTComponent.CableInfo.CableWireEntry>(dataGridView.Rows.Count);
+            foreach (DataGridViewRow r in dataGridView.Rows)
             {
                 try
                 {
@@ -1413,7 +1413,7 @@ namespace FluidTools
                                 // The selection is matched by its display text, so when two
                                 // connectors show the same title, the first one in the list is
                                 // used.
-                                foreach (_c93_ item in (List<_c93_>)cell_in.Tag)
+                                foreach (ConnectorChoice item in (List<ConnectorChoice>)cell_in.Tag)
                                 {
                                     if (item.ToString() == cell_in.Value.ToString() &&
                                         line.Wire._f34ff_._f110e_ != item.id)
@@ -1459,7 +1459,7 @@ namespace FluidTools
                             DataGridViewComboBoxCell cell_in2 = (DataGridViewComboBoxCell)r.Cells[3];
                             if (cell_in2.Value != null && cell_in2.Tag != null)
                             {
-                                foreach (_c93_ item2 in (List<_c93_>)
+                                foreach (ConnectorChoice item2 in (List<ConnectorChoice>)
                                      cell_in2.Tag)
                                 {
                                     if (item2.ToString() == cell_in2.Value.ToString() &&
@@ -1944,7 +1944,7 @@ namespace FluidTools
             this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
             this.buttonReverseAll = new System.Windows.Forms.Button();
             this.radioButtonCable = new System.Windows.Forms.RadioButton();
-            this._fd63_ = new System.Windows.Forms.DataGridView();
+            this.dataGridView = new System.Windows.Forms.DataGridView();
             this.ColumnPosition = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnCircuit = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColumnObjectID = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -1969,26 +1969,26 @@ namespace FluidTools
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.buttonReverseConnection = new System.Windows.Forms.Button();
             this.toolStrip4.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._fd63_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownRenumber)).BeginInit();
             this.tabControl1.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.tabPage2.SuspendLayout();
             this.SuspendLayout();
             // 
-            // _fd63_
+            // dataGridView
             // 
-            this._fd63_.AllowUserToAddRows = false;
-            this._fd63_.AllowUserToDeleteRows = false;
-            this._fd63_.AllowUserToResizeRows = false;
-            this._fd63_.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.dataGridView.AllowUserToAddRows = false;
+            this.dataGridView.AllowUserToDeleteRows = false;
+            this.dataGridView.AllowUserToResizeRows = false;
+            this.dataGridView.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right));
-            this._fd63_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._fd63_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._fd63_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._fd63_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._fd63_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridView.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridView.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridView.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.ColumnPosition,
             this.ColumnObjectID,
             this.ColumnCableFrom,
@@ -1996,16 +1996,16 @@ namespace FluidTools
             this.ColumnDisplay,
             this.ColumnFindTarget,
             this.ColumnCircuit});
-            this._fd63_.Location = new System.Drawing.Point(0, 35);
-            this._fd63_.Name = "_fd63_";
-            this._fd63_.RowHeadersVisible = false;
-            this._fd63_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._fd63_.Size = new System.Drawing.Size(602, 251);
-            this._fd63_.TabIndex = 11;
-            this._fd63_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(dataGridView1_CellClick);
-            this._fd63_.CurrentCellDirtyStateChanged += new System.EventHandler(dataGridView_CurrentCellDirtyStateChanged);
-            this._fd63_.DataError += new DataGridViewDataErrorEventHandler(dataGridView1_DataError);
-            this._fd63_.SortCompare += new DataGridViewSortCompareEventHandler(dataGridView1_SortCompare);
+            this.dataGridView.Location = new System.Drawing.Point(0, 35);
+            this.dataGridView.Name = "_fd63_";
+            this.dataGridView.RowHeadersVisible = false;
+            this.dataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView.Size = new System.Drawing.Size(602, 251);
+            this.dataGridView.TabIndex = 11;
+            this.dataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(dataGridView1_CellClick);
+            this.dataGridView.CurrentCellDirtyStateChanged += new System.EventHandler(dataGridView_CurrentCellDirtyStateChanged);
+            this.dataGridView.DataError += new DataGridViewDataErrorEventHandler(dataGridView1_DataError);
+            this.dataGridView.SortCompare += new DataGridViewSortCompareEventHandler(dataGridView1_SortCompare);
             // 
             // ColumnPosition
             // 
@@ -2364,7 +2364,7 @@ namespace FluidTools
             // 
             this.tabPage1.BackColor = System.Drawing.SystemColors.Control;
             this.tabPage1.Controls.Add(this.buttonReverseSelected);
-            this.tabPage1.Controls.Add(this._fd63_);
+            this.tabPage1.Controls.Add(this.dataGridView);
             this.tabPage1.Controls.Add(this.numericUpDownRenumber);
             this.tabPage1.Controls.Add(this.buttonReverseAll);
             this.tabPage1.Controls.Add(this.buttonRenumber);
@@ -2439,7 +2439,7 @@ namespace FluidTools
             this.Load += new System.EventHandler(CompProps_Load);
             this.toolStrip4.ResumeLayout(false);
             this.toolStrip4.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._fd63_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownRenumber)).EndInit();
             this.tabControl1.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);

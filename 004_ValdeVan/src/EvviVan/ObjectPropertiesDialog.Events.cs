@@ -712,7 +712,7 @@ namespace FluidTools {
                                     _f240_ = true;
                                     CompCtrls.SelectMainObjectDlg dlg = new CompCtrls.SelectMainObjectDlg(c.designation, comps);
                                     if (dlg.ShowDialog(this) == DialogResult.OK)
-                                        existing = dlg._f882_;
+                                        existing = dlg.ChosenObject;
                                     _f240_ = false;
                                 };
 

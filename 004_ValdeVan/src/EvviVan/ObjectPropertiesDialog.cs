@@ -537,7 +537,7 @@ namespace FluidTools
                 xml = new GalriVia.XMLInOut(_f132f_);
                 // The handler is attached here, but the 100 ms timer only fires once something
                 // calls Start on it.
-                _f249_.Tick += this._f25f_;
+                _f249_.Tick += this.OnTimerTick;
                 _f249_.Interval = 100;
 
                 // FindComponent may return null for an unknown id. Code that uses main_component

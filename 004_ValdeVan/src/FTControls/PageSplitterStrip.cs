@@ -95,7 +95,7 @@ namespace FTControls
         /// Moves the stop at the given index (all stops for a negative index) to the given position.
         /// Returns false when the position had to be limited.
         /// </summary>
-        public bool _f2b80_(int index, double position)
+        public bool MoveStop(int index, double position)
         {
             double[] t = _splitter._f2b55_;
             bool b = true;
@@ -499,19 +499,19 @@ namespace FTControls
                     newPosition = min;
                 if (newPosition > max)
                     newPosition = max;
-                _f2b80_(_dragIndex, newPosition);
+                MoveStop(_dragIndex, newPosition);
             }
             else if (_dragIndex < 0)
             {
-                _f2b80_(_dragIndex, p);
+                MoveStop(_dragIndex, p);
             }
             else if (_dragIndex >= _splitter._f2b55_.Length)
             {
-                _f2b80_(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + p - a);
+                MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + p - a);
             }
             else
             {
-                _f2b80_(_dragIndex, _splitter._f2b55_[_dragIndex] + p - a);
+                MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex] + p - a);
             }
             // The result is committed as a copy so that later previews cannot change the
             // splitter's array. The callback sees only the committed stops.
@@ -565,7 +565,7 @@ namespace FTControls
                 {
                     if (!_f2b52_)
                         return 0;
-                    bool v = _f2b80_(_dragIndex, a - tg);
+                    bool v = MoveStop(_dragIndex, a - tg);
                     RebuildPrimitives();
                     if (v)
                     {
@@ -590,23 +590,23 @@ namespace FTControls
                         // For the trailing handle, the target is rebuilt from the last stop plus
                         // the button area and gap. The move method then takes that amount off
                         // again.
-                        c = _f2b80_(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + a - tg);
+                        c = MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + a - tg);
                     }
                     else
                     {
                         if (!_f2b54_ && _splitter._f2b55_[_dragIndex] + a - tg < _splitter._f2b55_[0] + 8)
                         {
-                            c = _f2b80_(_dragIndex, _splitter._f2b55_[0] + 8);
+                            c = MoveStop(_dragIndex, _splitter._f2b55_[0] + 8);
                         }
                         else
                         {
                             if (!_f2b54_ && _splitter._f2b55_[_dragIndex] + a - tg > _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8)
                             {
-                                c = _f2b80_(_dragIndex, _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8);
+                                c = MoveStop(_dragIndex, _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8);
                             }
                             else
                             {
-                                c = _f2b80_(_dragIndex, _splitter._f2b55_[_dragIndex] + a - tg);
+                                c = MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex] + a - tg);
                             }
                         }
                     }

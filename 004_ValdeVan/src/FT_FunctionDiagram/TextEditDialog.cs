@@ -69,7 +69,7 @@ namespace FT_FunctionDiagram
 
         public string ResultText => textBox.Text;
 
-        public bool Frame => _f53ce_;
+        public bool Frame => DrawFrame;
 
         public double ResultWidth => Parse(widthTextBox, widthUnitComboBox, width);
 

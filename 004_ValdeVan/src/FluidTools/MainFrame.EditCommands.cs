@@ -757,7 +757,7 @@ namespace FluidTools
 					}
 				}
 
-				_f1e67_ = new PageSetupDialog(this, exp_prj, single_print_circ, _f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdd4_ : -1, _fc81_);
+				_f1e67_ = new PageSetupDialog(this, exp_prj, single_print_circ, _f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdd4_ : -1, onlyCountPrinted);
 				_f1e67_.Document = _f21da_;
 
 				System.Drawing.Printing.PaperSize def_size = _f21da_.DefaultPageSettings.PaperSize;
@@ -781,9 +781,9 @@ namespace FluidTools
 					{
 						_f1e66_(exp_prj, prj);    // retain print collection
 
-						_fc81_ = _f1e67_._fc81_;
+						onlyCountPrinted = _f1e67_.onlyCountPrinted;
 
-						if (_fc81_ && exp_prj.print_collection != null)
+						if (onlyCountPrinted && exp_prj.print_collection != null)
 						{
 							SharedResources._f3378_ = exp_prj;    // print job settings
 						}

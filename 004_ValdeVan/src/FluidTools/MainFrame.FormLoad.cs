@@ -1896,7 +1896,7 @@ namespace FluidTools
             }
           }
 
-          _f8fc_.Tick += _f25f_;
+          _f8fc_.Tick += OnTimerTick;
           // Timer periods in ms: 100, 133, 566, 990 and 10000, so their ticks rarely line up.
           _f8fc_.Interval = 100;
           _f8fc_.Start();

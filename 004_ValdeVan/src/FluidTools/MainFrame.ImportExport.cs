@@ -593,7 +593,7 @@ namespace FluidTools
 			        {
 				        // The export dialog reports whether the next export still counts as the
 				        // first one.
-				        firstExport = export_dlg._fc81_;
+				        firstExport = export_dlg.onlyCountPrinted;
 
 				        // Per-export PDF state is cleared before the export starts, so it starts fresh;
 				        // an async export is still running when _f1ff3_ returns.
@@ -601,7 +601,7 @@ namespace FluidTools
 				        SharedResources.PDFObjectRefPages = null;
 				        SharedResources._f337e_ = false;
 
-				        _f1ff3_(export_async, active_circ, draw_options, rect, exp_prj, export_dlg._fc78_, null);
+				        _f1ff3_(export_async, active_circ, draw_options, rect, exp_prj, export_dlg.exportParams, null);
 
 				        _f1e66_(exp_prj, Project);
 		                _f1aeb_();
@@ -619,7 +619,7 @@ namespace FluidTools
 	        }
         }
 
-        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams _fc78_, string file_name)
+        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams exportParams, string file_name)
         {
 	        GalriVia.RectangleD extent = rect;
 	        bool ret = false;
@@ -638,12 +638,12 @@ namespace FluidTools
 		        {
 
 			        var d = new _c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
-			        d._f3c7e_.FileName = _fc78_.filename;
+			        d._f3c7e_.FileName = exportParams.filename;
 			        d._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
 			        d._f3c7e_.AddExtension = true;
-			        string ext = _fc78_.format.ToLower();
+			        string ext = exportParams.format.ToLower();
 			        d._f3c7e_.DefaultExt = ext;
-			        if (_fc78_.format == "DXF")
+			        if (exportParams.format == "DXF")
 				        d._f3c7e_.Filter = SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 			        else
 				        d._f3c7e_.Filter = SharedResources.TransProg("~FileTypeImageFiles") + " (*." + ext + ")|*." + ext + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
@@ -653,15 +653,15 @@ namespace FluidTools
 		        }
 		        if (save_result == DialogResult.OK)
 		        {
-			        var is_pdf = _fc78_.format == "PDF";
+			        var is_pdf = exportParams.format == "PDF";
 			        int print_collection_page = 0;
 			        int all_print_collection_pages = 0;
-			        bool for_all_branches = _fc78_.useProjectTree;
+			        bool for_all_branches = exportParams.useProjectTree;
         			
 			        List<FTCircuit.CircuitModuleItem> circs = new List<FTCircuit.CircuitModuleItem>();
 			        // With useProjectTree set every circuit in the print collection is exported;
 			        // otherwise only the active circuit with its selected component.
-			        if (_fc78_.useProjectTree)
+			        if (exportParams.useProjectTree)
 			        {
 				        if (Project != null && Project.print_collection != null)
 				        {
@@ -687,7 +687,7 @@ namespace FluidTools
                             System.Collections.Concurrent.ConcurrentBag<TableRowComparer> print_pages = new System.Collections.Concurrent.ConcurrentBag<TableRowComparer>();
 
                             CollectionWithStringKeyLookup<FTCircuit.CircuitModuleItem> circs1 = null;
-                            if (_fc78_.useProjectTree)
+                            if (exportParams.useProjectTree)
                             {
                                 foreach (GalriVia.FTProject.PrintSettings ps in Project.print_collection._f2baa_)
                                     SharedResources.set_print_circuit_data(ps);
@@ -710,7 +710,7 @@ namespace FluidTools
                                     var c1 = flc;
 
                                     int p1_to = -1, p1_max = 0;
-                                    if (_fc78_.referenceHeight)
+                                    if (exportParams.referenceHeight)
                                     {
                                         p1_to = book.p1;
                                         GalriVia.JoinedSchaltplan js1 = flc.Circuit.Schaltplan;
@@ -761,7 +761,7 @@ namespace FluidTools
                                         _c155_ ci = FindWindowByTitle(
                                               (Project == null || Project.Size == 1 || Project.print_collection == null || !is_pdf) ? file_name : _f134a_(file_name, "_" + SharedResources._f33b6_.ToString("00"), null, false)
                                             , Project
-                                            , true, ref prt_res, out ret, extent, _fc78_
+                                            , true, ref prt_res, out ret, extent, exportParams
                                             , i, c1, circs1, draw_options, is_pdf
                                             , book, print_pages
                                             , (double in_percent) =>
@@ -831,15 +831,15 @@ namespace FluidTools
                                                 maincircuit._f31dc_(false);
 
                                                 if (!export_async)
-                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, maincircuit.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false);
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, maincircuit.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false);
                                                 else
                                                 {
                                                     // In async mode the PDF page is opened here and must
                                                     // be closed with PDF_end_page_ext and then _f1108_
                                                     // in that order.
                                                     IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
-                                                    export_threads._f1097_ exp_th = new export_threads._f1097_(this, _fc78_);
-                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false, exp_th);
+                                                    export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false, exp_th);
                                                     pdflib.PDF_end_page_ext(stream_ptr, "");
                                                     filepdf._f1108_(file_name);
                                                 }
@@ -877,7 +877,7 @@ namespace FluidTools
                                 if (!include_connection_points || active_circ._f1472_)
                                 {
                                     var ci = FindWindowByTitle(file_name, Project
-                                      , true, ref save_result, out ret, extent, _fc78_
+                                      , true, ref save_result, out ret, extent, exportParams
                                       , c_print_page_default, active_circ, circs, draw_options, is_pdf,
                                       null, null, null
                                       , (double in_percent) =>
@@ -903,12 +903,12 @@ namespace FluidTools
                                         if (thread_count < 2)
                                         {
                                             if (!export_async)
-                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, false);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false);
                                             else
                                             {
                                                 IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
-                                                export_threads._f1097_ exp_th = new export_threads._f1097_(this, _fc78_);
-                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, _fc78_, SharedResources._f3379_, for_all_branches, _fc78_.useProjectTree, exp_th);
+                                                export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, exportParams.useProjectTree, exp_th);
                                                 pdflib.PDF_end_page_ext(stream_ptr, "");
                                                 filepdf._f1108_(file_name);
                                             }
@@ -940,7 +940,7 @@ namespace FluidTools
 #else
 				        // The pages are written by this version's exporter (VeldeVio.GraphicsExporter, as the command line export
 				        // uses it): every page of the list, or the active one, in the chosen format.
-				        var exporter = new VeldeVio.GraphicsExporter(_fc78_, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
+				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
 					        FTConvert.GetFTUnitLength(GalriVia.Options._c1e9_.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,

@@ -90,7 +90,7 @@ namespace FluidTools
 		public static void _f1c99_(Form child_frm) { SetChildFormSysMenu(child_frm); }
 
 		// timer ticks (attached by the load handler)
-		private void _f25f_(object sender, EventArgs e) { BackgroundTimer_Tick(sender, e); }
+		private void OnTimerTick(object sender, EventArgs e) { BackgroundTimer_Tick(sender, e); }
 		private void _f1cc5_(object sender, EventArgs e) { ViewRefreshTimer_Tick(sender, e); }
 		private void _f1cba_(object sender, EventArgs e) { StatusTimer_Tick(sender, e); }
 		private void _f1cb2_(object sender, EventArgs e) { ShowUpdateResults(sender, e); }

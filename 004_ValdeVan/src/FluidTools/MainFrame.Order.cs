@@ -479,9 +479,9 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>Passed to the print and the export dialog (their _fc81_, "only count printed pages"); the export piece calls it firstExport.</summary>
-		private bool _fc81_;
-		private bool firstExport { get { return _fc81_; } set { _fc81_ = value; } }
+		/// <summary>Passed to the print and the export dialog (their onlyCountPrinted, "only count printed pages"); the export piece calls it firstExport.</summary>
+		private bool onlyCountPrinted;
+		private bool firstExport { get { return onlyCountPrinted; } set { onlyCountPrinted = value; } }
 		// MainFrame.ImportExport.cs: the two project panes and the library window, refreshed after a project was loaded (as MainFrame.EditCommands.cs does).
 		private ProjectForm display_delegate { get { return _f1a93_; } }
 		private ObjectBrowserForm display_delegate_tabbed { get { return _f1a94_; } }

@@ -338,7 +338,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Timer tick: the preview of the component with the page's current settings is drawn.</summary>
-		private void _f25f_(object sender, EventArgs e)
+		private void OnTimerTick(object sender, EventArgs e)
 		{
 			_f249_.Stop();
 			FTComponent c = circ.FindComponent(_f23d_);

@@ -8,7 +8,7 @@ namespace FluidTools
 	public partial class PageSetupDialog
 	{
 		public long _fdd4_ { get { return print_id; } }
-		public bool _fc81_ { get { return only_count_printed; } }
+		public bool onlyCountPrinted { get { return only_count_printed; } }
 		public CheckBox _f26fd_ { get { return checkBox_prjfiles_checked; } }
 		/// <summary>True when the project's pages are printed (not only the one drawing).</summary>
 		public bool _f26a5_ { get { return checkBox_prjfiles_checked.Checked; } }

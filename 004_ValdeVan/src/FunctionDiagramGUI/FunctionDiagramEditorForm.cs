@@ -836,14 +836,14 @@ namespace FunctionDiagramGUI
                     {
                         dsd._f55b6_ = GraphicObject.SHARED_RESOURCES.GetFont(dialog.TextFont);
                         dsd._f55b7_ = dialog.TextColor;
-                        dsd._f55b8_ = dialog._f53ce_;
+                        dsd._f55b8_ = dialog.DrawFrame;
                         dsd._f55b9_ = dialog.HAlign;
                         dsd._f55ba_ = dialog.VAlign;
                         dsd._f55bb_ = dialog.Negate;
-                        // When _f577f_ is set, the chosen format also becomes the static default.
+                        // When UseAsDefault is set, the chosen format also becomes the static default.
                         // That default is what this dialog starts from the next time no _c324_
                         // element is selected.
-                        if (dialog._f577f_)
+                        if (dialog.UseAsDefault)
                         {
                             FT_FunctionDiagram.Dsd._f339e_ = dsd._f55b6_;
                             FT_FunctionDiagram.Dsd._f55b1_ = dsd._f55b7_;

@@ -7,7 +7,7 @@ namespace FunctionDiagramGUI
 {
     /// <summary>
     /// The text format dialog of the editor (its Format button): font, colour, frame, alignment and negation of
-    /// the selected text or of the texts inserted next, and whether the format becomes the default (_f577f_).
+    /// the selected text or of the texts inserted next, and whether the format becomes the default (UseAsDefault).
     /// The text dialog (TextEditDialog) adds the text and the box size to it.
     /// </summary>
     internal class TextFormatDialog : Form
@@ -123,7 +123,7 @@ namespace FunctionDiagramGUI
         }
 
         /// <summary>Whether the text is drawn with a frame.</summary>
-        public bool _f53ce_ => checkBoxFrame.Checked;
+        public bool DrawFrame => checkBoxFrame.Checked;
 
         public HorizontalAlignment HAlign => hAligns[comboBoxHAlign.SelectedIndex];
 
@@ -132,6 +132,6 @@ namespace FunctionDiagramGUI
         public bool Negate => checkBoxNegate.Checked;
 
         /// <summary>Whether the format also becomes the default of new texts.</summary>
-        public bool _f577f_ => checkBoxDefault.Checked;
+        public bool UseAsDefault => checkBoxDefault.Checked;
     }
 }

@@ -104,7 +104,7 @@ namespace GrafcetDialogs
 			// 
 			this.transitionControl.AutoSize = true;
 			this.transitionControl.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-			this.transitionControl._f4c12_ = "";
+			this.transitionControl.TargetInfo = "";
 			this.transitionControl.Description = "";
 			this.transitionControl._e9e_ = "";
 			this.transitionControl.Location = new System.Drawing.Point(9, 155);
@@ -113,7 +113,7 @@ namespace GrafcetDialogs
 			this.transitionControl._f4c13_ = false;
 			this.transitionControl.Size = new System.Drawing.Size(354, 294);
 			this.transitionControl.TabIndex = 0;
-			this.transitionControl._f4c11_ = "";
+			this.transitionControl.TransitionName = "";
 			// 
 			// GrafcetTransitionPropertiesForm
 			// 

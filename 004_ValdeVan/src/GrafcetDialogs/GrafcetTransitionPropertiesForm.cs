@@ -141,12 +141,12 @@ namespace GrafcetDialogs
 				PopulateLayerList();
 
 				transitionControl.ShowDescription = comp._f34d1_._f395d_("show-cond-descr");
-				transitionControl._f4c11_ = comp._f34d1_.GetStringParameter("name");
+				transitionControl.TransitionName = comp._f34d1_.GetStringParameter("name");
 				transitionControl.Description = comp._f34d1_.GetStringParameter("cond-descr");
 				transitionControl._e9e_ = comp._f34d1_.GetStringParameter("condition");
-				transitionControl._f4c12_ = comp._f34d1_.GetStringParameter("target-info");
+				transitionControl.TargetInfo = comp._f34d1_.GetStringParameter("target-info");
 				transitionControl._f4b90_ = GetVariableTree;
-				transitionControl._f4c10_ = GetConditionVariables;
+				transitionControl.ConditionVariablesCallback = GetConditionVariables;
 				transitionControl._f4b93_ = LockDialog;
 
 				SharedResources.TranslateControls(this);
@@ -193,9 +193,9 @@ namespace GrafcetDialogs
 			{
 				// Every text is trimmed before it is stored. An exception stops the remaining
 				// fields from being written, so the order of these calls matters.
-				comp._f34d1_.SetParameterValue("name",  transitionControl._f4c11_.Trim());
+				comp._f34d1_.SetParameterValue("name",  transitionControl.TransitionName.Trim());
 				comp._f34d1_.SetParameterValue("cond-descr", transitionControl.Description.Trim());
-				string target_info =  transitionControl._f4c12_.Trim();
+				string target_info =  transitionControl.TargetInfo.Trim();
 				comp._f34d1_.SetParameterValue("target-info", target_info);
 				var conn = comp._f3a6c_("GrafcetTransitionOut");
 				if (conn != null)

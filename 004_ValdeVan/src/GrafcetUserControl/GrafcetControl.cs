@@ -68,7 +68,7 @@ namespace GrafcetUserControl
         }
 
         /// <summary>Name of the transition.</summary>
-        public string _f4c11_ { get { return textBoxName.Text; } set { textBoxName.Text = value; } }
+        public string TransitionName { get { return textBoxName.Text; } set { textBoxName.Text = value; } }
 
         /// <summary>Condition of the transition (formula).</summary>
         public string _e9e_ { get { return formulaCondition.Formula; } set { formulaCondition.Formula = value; } }
@@ -78,7 +78,7 @@ namespace GrafcetUserControl
         public bool ShowDescription { get { return checkBoxShowDescription.Checked; } set { checkBoxShowDescription.Checked = value; } }
 
         /// <summary>Target information of the transition.</summary>
-        public string _f4c12_ { get { return textBoxTargetInfo.Text; } set { textBoxTargetInfo.Text = value; } }
+        public string TargetInfo { get { return textBoxTargetInfo.Text; } set { textBoxTargetInfo.Text = value; } }
 
         /// <summary>Whether the target information is shown.</summary>
         public bool _f4c13_
@@ -91,7 +91,7 @@ namespace GrafcetUserControl
         public GetStringTreeDelegate _f4b90_ { set { formulaCondition.GetVariablesCallback = value; } }
 
         /// <summary>Gives the variables used in conditions, offered by the variables button.</summary>
-        public GetStringListDelegate _f4c10_ { get { return getConditionVariables; } set { getConditionVariables = value; } }
+        public GetStringListDelegate ConditionVariablesCallback { get { return getConditionVariables; } set { getConditionVariables = value; } }
 
         public LockDialogDelegate _f4b93_
         {

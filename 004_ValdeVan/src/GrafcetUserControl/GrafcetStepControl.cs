@@ -64,16 +64,16 @@ namespace GrafcetUserControl
             ,String partGrafcetText
             ,Steps startStep)
         {
-            _f4beb_ = grafcetCallback;
+            PartGrafcetsCallback = grafcetCallback;
 
-            _f4bec_ = stepNameText;
+            StepName = stepNameText;
             PartGrafcet = partGrafcetText;
             _f4bed_ = startStep;
         }
         #endregion
 
         #region Public Properties
-        public GetStringListDelegate _f4beb_
+        public GetStringListDelegate PartGrafcetsCallback
         {
             set
             {
@@ -96,7 +96,7 @@ namespace GrafcetUserControl
             }
         }
 
-        public String _f4bec_
+        public String StepName
         {
             get
             {

@@ -23,7 +23,7 @@ namespace _f22d6_
 	#region members
 		private BackgroundWorker previewWorker = null;
 		/// <summary>default folder for saving exported image files</summary>
-		public string _fc7e_ = null;
+		public string defaultPath = null;
 	private string reg_key = null;
 		/// <summary>application name (for message boxes)</summary>
 	private string AppName;
@@ -33,12 +33,12 @@ namespace _f22d6_
 	private long circuitLogoBoxId;
 	public FTProject prj;
 		/// <summary>count only printed pages in case of a project</summary>
-		public bool _fc81_;
+		public bool onlyCountPrinted;
 	private System.Collections.Generic.Dictionary<long, PreviewCacheEntry> preview_cache = new System.Collections.Generic.Dictionary<long, PreviewCacheEntry>();
 	private System.Collections.Generic.Dictionary<string, PreviewCacheEntry> preview_cache2 = new System.Collections.Generic.Dictionary<string, PreviewCacheEntry>();
 
 		/// <summary>export parameters</summary>
-		public VeldeVio.GraphicsExporter.ExportParams _fc78_ = new VeldeVio.GraphicsExporter.ExportParams();
+		public VeldeVio.GraphicsExporter.ExportParams exportParams = new VeldeVio.GraphicsExporter.ExportParams();
 	#endregion
 	#region constructors
 		/// <summary>
@@ -56,18 +56,18 @@ namespace _f22d6_
 
 			this.reg_key = reg_key;
 			LoadSettings();
-			_fc78_.referenceWidth = ref_w;
-			_fc78_.referenceHeight = ref_h;
+			exportParams.referenceWidth = ref_w;
+			exportParams.referenceHeight = ref_h;
 			try {
-				_fc78_.filename = System.IO.Path.GetFullPath((circuit != null) ? circuit.file_name : project.file_name);
-				if (_fc7e_ != null && Directory.Exists(_fc7e_))
-					_fc78_.filename = Path.Combine(_fc7e_, Path.GetFileName(_fc78_.filename));
+				exportParams.filename = System.IO.Path.GetFullPath((circuit != null) ? circuit.file_name : project.file_name);
+				if (defaultPath != null && Directory.Exists(defaultPath))
+					exportParams.filename = Path.Combine(defaultPath, Path.GetFileName(exportParams.filename));
 			} catch {}
 			circ = circuit;
 			circuitLogoBoxId = circuit_logo_box_id;
 			prj = project;
 			AppName = applicationName;
-			_fc81_ = only_count_printed;
+			onlyCountPrinted = only_count_printed;
 		}
 	#endregion
 
@@ -104,37 +104,37 @@ namespace _f22d6_
 		this.allowPdf = this.allowWmf = this.allowDxf = this.allowSvg = false;
 		}
 
-			radioButton_bmp.Checked = _fc78_.format == "BMP";
-			radioButton_gif.Checked = _fc78_.format == "GIF";
-			radioButton_png.Checked = _fc78_.format == "PNG";
-			radioButton_tif.Checked = _fc78_.format == "TIF";
-			radioButton_jpg.Checked = _fc78_.format == "JPG";
-			radioButton_svg.Checked = this.allowSvg && _fc78_.format == "SVG";
+			radioButton_bmp.Checked = exportParams.format == "BMP";
+			radioButton_gif.Checked = exportParams.format == "GIF";
+			radioButton_png.Checked = exportParams.format == "PNG";
+			radioButton_tif.Checked = exportParams.format == "TIF";
+			radioButton_jpg.Checked = exportParams.format == "JPG";
+			radioButton_svg.Checked = this.allowSvg && exportParams.format == "SVG";
 			if (this.allowWmf)
-			radioButton_wmf.Checked = _fc78_.format == "WMF";
+			radioButton_wmf.Checked = exportParams.format == "WMF";
 			else 
 		this.radioButton_wmf.Visible = false;
 
 		if (this.allowDxf)
-		this.radioButton_dxf.Checked = _fc78_.format == "DXF";
+		this.radioButton_dxf.Checked = exportParams.format == "DXF";
 		else
 		this.radioButton_dxf.Visible = false;
 
 		if (this.allowSvg)
-		this.radioButton_svg.Checked = _fc78_.format == "SVG";
+		this.radioButton_svg.Checked = exportParams.format == "SVG";
 		else
 		this.radioButton_svg.Visible = false;
 
-			checkBox_encodeUnicode.Checked =_fc78_.encodeUnicodeCharacters;
-			checkBox_multiPageTiff.Checked = _fc78_.createMultiPageTiff;
+			checkBox_encodeUnicode.Checked =exportParams.encodeUnicodeCharacters;
+			checkBox_multiPageTiff.Checked = exportParams.createMultiPageTiff;
 
-			checkBox_onlyPrintedPages.Checked = _fc81_;
+			checkBox_onlyPrintedPages.Checked = onlyCountPrinted;
 
 			if (this.allowPdf) {
-			radioButton_pdf.Checked = _fc78_.format == "PDF";
-			checkBox_crossReferenceLinks.Checked = _fc78_.exportCrossReferenceLinks;
-			checkBoxLinkColor.Checked = _fc78_.overrideLinkColor;
-			buttonLinkColor.color = _fc78_.linkColor;
+			radioButton_pdf.Checked = exportParams.format == "PDF";
+			checkBox_crossReferenceLinks.Checked = exportParams.exportCrossReferenceLinks;
+			checkBoxLinkColor.Checked = exportParams.overrideLinkColor;
+			buttonLinkColor.color = exportParams.linkColor;
 		} else {
 		radioButton_pdf.Visible = false;
 		groupBox_PdfLinkOptions.Visible = false;
@@ -142,43 +142,43 @@ namespace _f22d6_
 		buttonLinkColor.Visible = false;
 		}
 		
-			if (_fc78_.format == "PNG")
+			if (exportParams.format == "PNG")
 			{
 				checkBox_transparentBackground.Enabled = true;
-				checkBox_transparentBackground.Checked = _fc78_.transparentBackground;
+				checkBox_transparentBackground.Checked = exportParams.transparentBackground;
 			}
 			else
 				checkBox_transparentBackground.Enabled = false;
 
-			if (_fc78_.format != "DXF")
+			if (exportParams.format != "DXF")
 			{
 				checkBox_drawGrid.Enabled = true;
-				checkBox_drawGrid.Checked = _fc78_.printGrid;
+				checkBox_drawGrid.Checked = exportParams.printGrid;
 			}
 			else
 				checkBox_drawGrid.Enabled = false;
 
 			// Called after the format-dependent checkboxes are set and before the size fields are
 			// filled in.
-			_fc78_.RecalculateSizes();
+			exportParams.RecalculateSizes();
 
-			radioButton_setPercent.Checked = _fc78_.setScalePercent;
-			radioButton_checkPixel.Checked = _fc78_.setAbsPixel;
-			radioButton_checkMillimeter.Checked = _fc78_.setAbsMillimeter;
-			textbox_Scale.Text = _fc78_.scale.ToString();
-			textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
-			textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
-			textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
-			textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
-			textBoxResolution.Text = _fc78_.res.ToString();
+			radioButton_setPercent.Checked = exportParams.setScalePercent;
+			radioButton_checkPixel.Checked = exportParams.setAbsPixel;
+			radioButton_checkMillimeter.Checked = exportParams.setAbsMillimeter;
+			textbox_Scale.Text = exportParams.scale.ToString();
+			textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
+			textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
+			textbox_fMillimeterWidth.Text = exportParams.absMillimeterWidth.ToString();
+			textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
+			textBoxResolution.Text = exportParams.res.ToString();
 			
-			checkbox_overviewPage.Checked = _fc78_.printOverviewPage;
+			checkbox_overviewPage.Checked = exportParams.printOverviewPage;
 			// Maps a stored bit depth onto the combo index by thresholds: above 16 gives 24 bit, 9
 			// to 16 gives 16, 5 to 8 gives 8, 2 to 4 gives 4, and anything else gives 1 bit.
-			if (_fc78_.colorDepth > 16) this.combobox_colorDepth.SelectedIndex = 0;
-			else if (_fc78_.colorDepth > 8) this.combobox_colorDepth.SelectedIndex = 1;
-			else if (_fc78_.colorDepth > 4) this.combobox_colorDepth.SelectedIndex = 2;
-			else if (_fc78_.colorDepth > 1) this.combobox_colorDepth.SelectedIndex = 3;
+			if (exportParams.colorDepth > 16) this.combobox_colorDepth.SelectedIndex = 0;
+			else if (exportParams.colorDepth > 8) this.combobox_colorDepth.SelectedIndex = 1;
+			else if (exportParams.colorDepth > 4) this.combobox_colorDepth.SelectedIndex = 2;
+			else if (exportParams.colorDepth > 1) this.combobox_colorDepth.SelectedIndex = 3;
 			else this.combobox_colorDepth.SelectedIndex = 4;
 
 			// From here on GetValues parses the text boxes. The TextChanged handlers fired while
@@ -634,26 +634,26 @@ namespace _f22d6_
 			RegistryKey key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(reg_key);
 			if (key != null) {
 				try {
-					key.SetValue("Scale", _fc78_.scale);
-					key.SetValue("AbsPixelWidth", _fc78_.absPixelWidth);
-					key.SetValue("AbsPixelHeight", _fc78_.absPixelHeight);
-					key.SetValue("AbsMillimeterWidth", _fc78_.absMillimeterWidth);
-					key.SetValue("AbsMillimeterHeight", _fc78_.absMillimeterHeight);
-					key.SetValue("SetScalePercent", _fc78_.setScalePercent);
-					key.SetValue("SetAbsPixel", _fc78_.setAbsPixel);
-					key.SetValue("SetAbsMillimiter", _fc78_.setAbsMillimeter);
-					key.SetValue("MaintainAspectRatio", _fc78_.aspect);
-					key.SetValue("Resolution", _fc78_.res);
-					key.SetValue("FileFormat", _fc78_.format);
-					key.SetValue("ColorDepth", _fc78_.colorDepth);
-					key.SetValue("ExportCrossReferenceLinks", _fc78_.exportCrossReferenceLinks);
-					key.SetValue("TransparentBackground", _fc78_.transparentBackground);
-					key.SetValue("PrintGrid", _fc78_.printGrid);					
-					key.SetValue("OverrideLinkColor", _fc78_.overrideLinkColor);
-					key.SetValue("LinkColor", _fc78_.linkColor.ToArgb());
-					key.SetValue("EncodeUnicodeCharacters", _fc78_.encodeUnicodeCharacters);
-					key.SetValue("PrintOverviewPage", _fc78_.printOverviewPage);
-					key.SetValue("CreateMultiPageTiff", _fc78_.createMultiPageTiff);			
+					key.SetValue("Scale", exportParams.scale);
+					key.SetValue("AbsPixelWidth", exportParams.absPixelWidth);
+					key.SetValue("AbsPixelHeight", exportParams.absPixelHeight);
+					key.SetValue("AbsMillimeterWidth", exportParams.absMillimeterWidth);
+					key.SetValue("AbsMillimeterHeight", exportParams.absMillimeterHeight);
+					key.SetValue("SetScalePercent", exportParams.setScalePercent);
+					key.SetValue("SetAbsPixel", exportParams.setAbsPixel);
+					key.SetValue("SetAbsMillimiter", exportParams.setAbsMillimeter);
+					key.SetValue("MaintainAspectRatio", exportParams.aspect);
+					key.SetValue("Resolution", exportParams.res);
+					key.SetValue("FileFormat", exportParams.format);
+					key.SetValue("ColorDepth", exportParams.colorDepth);
+					key.SetValue("ExportCrossReferenceLinks", exportParams.exportCrossReferenceLinks);
+					key.SetValue("TransparentBackground", exportParams.transparentBackground);
+					key.SetValue("PrintGrid", exportParams.printGrid);					
+					key.SetValue("OverrideLinkColor", exportParams.overrideLinkColor);
+					key.SetValue("LinkColor", exportParams.linkColor.ToArgb());
+					key.SetValue("EncodeUnicodeCharacters", exportParams.encodeUnicodeCharacters);
+					key.SetValue("PrintOverviewPage", exportParams.printOverviewPage);
+					key.SetValue("CreateMultiPageTiff", exportParams.createMultiPageTiff);			
 				} catch { }
 				key.Close();
 			}
@@ -671,36 +671,36 @@ namespace _f22d6_
 				if (key != null) 
 				{
 					try {
-						_fc78_.scale = (int)key.GetValue("Scale", _fc78_.scale);
-						_fc78_.absPixelWidth = (int)key.GetValue("AbsPixelWidth", _fc78_.absPixelWidth);
-						_fc78_.absPixelHeight = (int)key.GetValue("AbsPixelHeight", _fc78_.absPixelHeight);
-						_fc78_.absMillimeterWidth = (int)key.GetValue("AbsMillimeterWidth", _fc78_.absMillimeterWidth);
-						_fc78_.absMillimeterHeight = (int)key.GetValue("AbsMillimeterHeight", _fc78_.absMillimeterHeight);
-						_fc78_.setScalePercent = bool.Parse((string)key.GetValue("SetScalePercent", _fc78_.setScalePercent.ToString()));
-						_fc78_.setAbsPixel = bool.Parse((string)key.GetValue("SetAbsPixel", _fc78_.setAbsPixel.ToString()));
-						_fc78_.setAbsMillimeter = bool.Parse((string)key.GetValue("SetAbsMillimiter", _fc78_.setAbsMillimeter.ToString()));
-						_fc78_.aspect = bool.Parse((string)key.GetValue("MaintainAspectRatio", _fc78_.aspect.ToString()));
-						_fc78_.res = (int)key.GetValue("Resolution", _fc78_.res);
-						_fc78_.format = (string)key.GetValue("FileFormat", _fc78_.format);
-						this._fc7e_ = (string)key.GetValue("DefaultPath", this._fc7e_);
-						_fc78_.colorDepth = (int)key.GetValue("ColorDepth", _fc78_.colorDepth);
+						exportParams.scale = (int)key.GetValue("Scale", exportParams.scale);
+						exportParams.absPixelWidth = (int)key.GetValue("AbsPixelWidth", exportParams.absPixelWidth);
+						exportParams.absPixelHeight = (int)key.GetValue("AbsPixelHeight", exportParams.absPixelHeight);
+						exportParams.absMillimeterWidth = (int)key.GetValue("AbsMillimeterWidth", exportParams.absMillimeterWidth);
+						exportParams.absMillimeterHeight = (int)key.GetValue("AbsMillimeterHeight", exportParams.absMillimeterHeight);
+						exportParams.setScalePercent = bool.Parse((string)key.GetValue("SetScalePercent", exportParams.setScalePercent.ToString()));
+						exportParams.setAbsPixel = bool.Parse((string)key.GetValue("SetAbsPixel", exportParams.setAbsPixel.ToString()));
+						exportParams.setAbsMillimeter = bool.Parse((string)key.GetValue("SetAbsMillimiter", exportParams.setAbsMillimeter.ToString()));
+						exportParams.aspect = bool.Parse((string)key.GetValue("MaintainAspectRatio", exportParams.aspect.ToString()));
+						exportParams.res = (int)key.GetValue("Resolution", exportParams.res);
+						exportParams.format = (string)key.GetValue("FileFormat", exportParams.format);
+						this.defaultPath = (string)key.GetValue("DefaultPath", this.defaultPath);
+						exportParams.colorDepth = (int)key.GetValue("ColorDepth", exportParams.colorDepth);
 
-						_fc78_.exportCrossReferenceLinks = bool.Parse((string)key.GetValue(
-							"ExportCrossReferenceLinks", _fc78_.exportCrossReferenceLinks.ToString()));
-						_fc78_.transparentBackground = bool.Parse((string)key.GetValue(
-							"TransparentBackground", _fc78_.transparentBackground.ToString()));
-						_fc78_.printGrid = bool.Parse((string)key.GetValue("PrintGrid",
-							_fc78_.printGrid.ToString()));
-						_fc78_.overrideLinkColor = bool.Parse((string)key.GetValue(
-							"OverrideLinkColor", _fc78_.overrideLinkColor.ToString()));
-						_fc78_.linkColor = Color.FromArgb((int)key.GetValue(
-							"LinkColor", _fc78_.linkColor.ToArgb()));
+						exportParams.exportCrossReferenceLinks = bool.Parse((string)key.GetValue(
+							"ExportCrossReferenceLinks", exportParams.exportCrossReferenceLinks.ToString()));
+						exportParams.transparentBackground = bool.Parse((string)key.GetValue(
+							"TransparentBackground", exportParams.transparentBackground.ToString()));
+						exportParams.printGrid = bool.Parse((string)key.GetValue("PrintGrid",
+							exportParams.printGrid.ToString()));
+						exportParams.overrideLinkColor = bool.Parse((string)key.GetValue(
+							"OverrideLinkColor", exportParams.overrideLinkColor.ToString()));
+						exportParams.linkColor = Color.FromArgb((int)key.GetValue(
+							"LinkColor", exportParams.linkColor.ToArgb()));
 
-						this._fc78_.encodeUnicodeCharacters = bool.Parse((string)key.GetValue(
-							"EncodeUnicodeCharacters", _fc78_.encodeUnicodeCharacters.ToString()));
+						this.exportParams.encodeUnicodeCharacters = bool.Parse((string)key.GetValue(
+							"EncodeUnicodeCharacters", exportParams.encodeUnicodeCharacters.ToString()));
 
-					this._fc78_.printOverviewPage = bool.Parse((string)key.GetValue("PrintOverviewPage", _fc78_.printOverviewPage.ToString()));
-					this._fc78_.createMultiPageTiff = bool.Parse((string)key.GetValue("CreateMultiPageTiff", _fc78_.createMultiPageTiff.ToString()));
+					this.exportParams.printOverviewPage = bool.Parse((string)key.GetValue("PrintOverviewPage", exportParams.printOverviewPage.ToString()));
+					this.exportParams.createMultiPageTiff = bool.Parse((string)key.GetValue("CreateMultiPageTiff", exportParams.createMultiPageTiff.ToString()));
 					} catch {}
 					key.Close();
 				}	
@@ -718,26 +718,26 @@ namespace _f22d6_
 			{
 				try
 				{
-					_fc78_.scale = int.Parse(textbox_Scale.Text);
-					this._fc78_.absPixelWidth = int.Parse(textbox_fPixelWidth.Text);
-					_fc78_.absPixelHeight = int.Parse(textbox_fPixelHeight.Text);
-					_fc78_.absMillimeterWidth = int.Parse(textbox_fMillimeterWidth.Text);
-					_fc78_.absMillimeterHeight = int.Parse(textbox_fMillimeterHeight.Text);
-					_fc78_.res = int.Parse(textBoxResolution.Text);
+					exportParams.scale = int.Parse(textbox_Scale.Text);
+					this.exportParams.absPixelWidth = int.Parse(textbox_fPixelWidth.Text);
+					exportParams.absPixelHeight = int.Parse(textbox_fPixelHeight.Text);
+					exportParams.absMillimeterWidth = int.Parse(textbox_fMillimeterWidth.Text);
+					exportParams.absMillimeterHeight = int.Parse(textbox_fMillimeterHeight.Text);
+					exportParams.res = int.Parse(textBoxResolution.Text);
 					// The aspect ratio is always kept.
-					_fc78_.aspect = true;
-					_fc78_.setScalePercent = this.radioButton_setPercent.Checked;
-					_fc78_.setAbsPixel = this.radioButton_checkPixel.Checked;
-					_fc78_.setAbsMillimeter = this.radioButton_checkMillimeter.Checked;
-					_fc78_.exportCrossReferenceLinks = this.checkBox_crossReferenceLinks.Checked;
-					_fc78_.transparentBackground = this.checkBox_transparentBackground.Checked;
-					_fc78_.printGrid = this.checkBox_drawGrid.Checked;
-					_fc78_.overrideLinkColor = this.checkBoxLinkColor.Checked;
-					_fc78_.linkColor = this.buttonLinkColor.color;					
-					this._fc78_.encodeUnicodeCharacters = this.checkBox_encodeUnicode.Checked;
-					_fc78_.printOverviewPage = this.checkbox_overviewPage.Checked;
-					this._fc78_.createMultiPageTiff = this.checkBox_multiPageTiff.Checked;
-					this._fc81_ = this.checkBox_onlyPrintedPages.Checked;
+					exportParams.aspect = true;
+					exportParams.setScalePercent = this.radioButton_setPercent.Checked;
+					exportParams.setAbsPixel = this.radioButton_checkPixel.Checked;
+					exportParams.setAbsMillimeter = this.radioButton_checkMillimeter.Checked;
+					exportParams.exportCrossReferenceLinks = this.checkBox_crossReferenceLinks.Checked;
+					exportParams.transparentBackground = this.checkBox_transparentBackground.Checked;
+					exportParams.printGrid = this.checkBox_drawGrid.Checked;
+					exportParams.overrideLinkColor = this.checkBoxLinkColor.Checked;
+					exportParams.linkColor = this.buttonLinkColor.color;					
+					this.exportParams.encodeUnicodeCharacters = this.checkBox_encodeUnicode.Checked;
+					exportParams.printOverviewPage = this.checkbox_overviewPage.Checked;
+					this.exportParams.createMultiPageTiff = this.checkBox_multiPageTiff.Checked;
+					this.onlyCountPrinted = this.checkBox_onlyPrintedPages.Checked;
 					return true;
 				}
 				catch
@@ -751,12 +751,12 @@ namespace _f22d6_
 		{
 			// The file extension always follows the chosen format. For example, with PNG, "a.circ"
 			// becomes "a.png".
-			_fc78_.format = GetSelectedFormat();
+			exportParams.format = GetSelectedFormat();
 			try
 			{
-				string ext = Path.GetExtension(_fc78_.filename);
-				ext = "." + _fc78_.format.ToLower();
-				_fc78_.filename = Path.ChangeExtension(_fc78_.filename, ext);
+				string ext = Path.GetExtension(exportParams.filename);
+				ext = "." + exportParams.format.ToLower();
+				exportParams.filename = Path.ChangeExtension(exportParams.filename, ext);
 			}
 			catch { }
 
@@ -768,7 +768,7 @@ namespace _f22d6_
 						this.prj._fc83_ = this.checkBox_exportProject.Checked;
 
 					bool valid = true;
-					_fc78_.format = GetSelectedFormat();
+					exportParams.format = GetSelectedFormat();
 										
 					// if DXF or SVG
 					if (radioButton_dxf.Checked || radioButton_svg.Checked)
@@ -776,16 +776,16 @@ namespace _f22d6_
 						// Vector output checks only the scale, 1 to 1000 percent. Raster and PDF
 						// output also need 1 to 10000 mm, 10 to 50000 px on each side, and 10 to
 						// 2400 dpi.
-						if (Math.Abs(_fc78_.scale) > 1000 || Math.Abs(_fc78_.scale) < 1)
+						if (Math.Abs(exportParams.scale) > 1000 || Math.Abs(exportParams.scale) < 1)
 							valid = false;
 					}
 					else if (
-							Math.Abs(_fc78_.scale) > 1000 || Math.Abs(_fc78_.scale) < 1
-							|| Math.Abs(_fc78_.absMillimeterWidth) > 10000 || Math.Abs(_fc78_.absMillimeterWidth) < 1
-							|| Math.Abs(_fc78_.absMillimeterHeight) > 10000 || Math.Abs(_fc78_.absMillimeterHeight) < 1
-							|| Math.Abs(_fc78_.absPixelWidth) > 50000 || Math.Abs(_fc78_.absPixelWidth) < 10
-							|| Math.Abs(_fc78_.absPixelHeight) > 50000 || Math.Abs(_fc78_.absPixelHeight) < 10
-							|| _fc78_.res < 10 || _fc78_.res > 2400) 
+							Math.Abs(exportParams.scale) > 1000 || Math.Abs(exportParams.scale) < 1
+							|| Math.Abs(exportParams.absMillimeterWidth) > 10000 || Math.Abs(exportParams.absMillimeterWidth) < 1
+							|| Math.Abs(exportParams.absMillimeterHeight) > 10000 || Math.Abs(exportParams.absMillimeterHeight) < 1
+							|| Math.Abs(exportParams.absPixelWidth) > 50000 || Math.Abs(exportParams.absPixelWidth) < 10
+							|| Math.Abs(exportParams.absPixelHeight) > 50000 || Math.Abs(exportParams.absPixelHeight) < 10
+							|| exportParams.res < 10 || exportParams.res > 2400) 
 						valid = false;
 
 					if (!valid)						
@@ -797,7 +797,7 @@ namespace _f22d6_
 
 						// dxf and vector files are always given 100dpi
 						if (radioButton_dxf.Checked || radioButton_svg.Checked)
-							_fc78_.res = 100;
+							exportParams.res = 100;
 						
 						return;
 					}
@@ -841,7 +841,7 @@ namespace _f22d6_
 
 		private void checkBox_exportProject_CheckedChanged(object sender, EventArgs e)
 		{
-			_fc78_.useProjectTree = this.checkBox_exportProject.Checked;
+			exportParams.useProjectTree = this.checkBox_exportProject.Checked;
 
 			this.checklist_maincircuits.Enabled = this.checkBox_exportProject.Checked;
 			this.buttonSelectAll.Enabled = this.checkBox_exportProject.Checked;
@@ -864,10 +864,10 @@ namespace _f22d6_
 			{
 				// The default file name switches between the project and the circuit file. It is
 				// placed in the remembered folder when that folder exists.
-				_fc78_.filename = System.IO.Path.GetFullPath(
+				exportParams.filename = System.IO.Path.GetFullPath(
 					(this.checkBox_exportProject.Checked) ?	prj.file_name : circ.file_name);
-				if (_fc7e_ != null && Directory.Exists(_fc7e_))
-					_fc78_.filename = Path.Combine(_fc7e_, Path.GetFileName(_fc78_.filename));
+				if (defaultPath != null && Directory.Exists(defaultPath))
+					exportParams.filename = Path.Combine(defaultPath, Path.GetFileName(exportParams.filename));
 			} catch {}
 		}
 
@@ -968,10 +968,10 @@ namespace _f22d6_
 		{
 			if (GetValues())
 			{
-				_fc78_.absPixelHeight = (int)(_fc78_.absPixelWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
-				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
-				_fc78_.absMillimeterHeight = (int)(_fc78_.absMillimeterWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
+				exportParams.absPixelHeight = (int)(exportParams.absPixelWidth * exportParams.referenceHeight / exportParams.referenceWidth + 0.5);
+				textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
+				exportParams.absMillimeterHeight = (int)(exportParams.absMillimeterWidth * exportParams.referenceHeight / exportParams.referenceWidth + 0.5);
+				textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -981,15 +981,15 @@ namespace _f22d6_
 			{
 				// A reference value of 100 at 100 percent is one inch. For example, scale 100, res
 				// 300 and ref 100 give 300 px, and 100*25.4*100/10000 = 25.4, stored as 25 mm.
-				_fc78_.absPixelWidth = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceWidth / 10000 + 0.5);
-				textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
-				_fc78_.absMillimeterWidth = (int)(_fc78_.scale * 25.4 * _fc78_.referenceWidth / 10000.0 + 0.5);
-				textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
+				exportParams.absPixelWidth = (int)(exportParams.scale * exportParams.res * exportParams.referenceWidth / 10000 + 0.5);
+				textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
+				exportParams.absMillimeterWidth = (int)(exportParams.scale * 25.4 * exportParams.referenceWidth / 10000.0 + 0.5);
+				textbox_fMillimeterWidth.Text = exportParams.absMillimeterWidth.ToString();
 
-				_fc78_.absPixelHeight = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceHeight / 10000 + 0.5);
-				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
-				_fc78_.absMillimeterHeight = (int)(_fc78_.scale * 25.4 * _fc78_.referenceHeight / 10000.0 + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
+				exportParams.absPixelHeight = (int)(exportParams.scale * exportParams.res * exportParams.referenceHeight / 10000 + 0.5);
+				textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
+				exportParams.absMillimeterHeight = (int)(exportParams.scale * 25.4 * exportParams.referenceHeight / 10000.0 + 0.5);
+				textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -999,17 +999,17 @@ namespace _f22d6_
 			{
 				// Only the focused box drives the other side. Programmatic text updates would
 				// otherwise trigger each other back and forth.
-				if (_fc78_.aspect && textbox_fPixelWidth.Focused)
+				if (exportParams.aspect && textbox_fPixelWidth.Focused)
 				{
-					_fc78_.absPixelHeight = (int)(_fc78_.absPixelWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
-					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+					exportParams.absPixelHeight = (int)(exportParams.absPixelWidth * exportParams.referenceHeight / exportParams.referenceWidth + 0.5);
+					textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
 				}
 				// This inverts the percent formula. For example, 300 px at 300 dpi with ref 100
 				// gives a scale of 100.
-				_fc78_.scale = (int)(_fc78_.absPixelWidth * 10000 / _fc78_.res / _fc78_.referenceWidth + 0.5);
-				textbox_Scale.Text = _fc78_.scale.ToString();
-				_fc78_.absMillimeterWidth = (int)(_fc78_.absPixelWidth * 25.4 / _fc78_.res + 0.5);
-				textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
+				exportParams.scale = (int)(exportParams.absPixelWidth * 10000 / exportParams.res / exportParams.referenceWidth + 0.5);
+				textbox_Scale.Text = exportParams.scale.ToString();
+				exportParams.absMillimeterWidth = (int)(exportParams.absPixelWidth * 25.4 / exportParams.res + 0.5);
+				textbox_fMillimeterWidth.Text = exportParams.absMillimeterWidth.ToString();
 			}
 		}
 
@@ -1017,14 +1017,14 @@ namespace _f22d6_
 		{
 			if (radioButton_checkPixel.Checked && GetValues())
 			{
-				if (_fc78_.aspect && textbox_fPixelHeight.Focused)
+				if (exportParams.aspect && textbox_fPixelHeight.Focused)
 				{
-					_fc78_.absPixelWidth = (int)(
-								_fc78_.absPixelHeight * _fc78_.referenceWidth / _fc78_.referenceHeight + 0.5);
-					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+					exportParams.absPixelWidth = (int)(
+								exportParams.absPixelHeight * exportParams.referenceWidth / exportParams.referenceHeight + 0.5);
+					textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
 				}
-				_fc78_.absMillimeterHeight = (int)(_fc78_.absPixelHeight * 25.4 / _fc78_.res + 0.5);
-				textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
+				exportParams.absMillimeterHeight = (int)(exportParams.absPixelHeight * 25.4 / exportParams.res + 0.5);
+				textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
 			}
 		}
 
@@ -1032,16 +1032,16 @@ namespace _f22d6_
 		{
 			if (radioButton_checkMillimeter.Checked && GetValues())
 			{
-				if (_fc78_.aspect && textbox_fMillimeterWidth.Focused)
+				if (exportParams.aspect && textbox_fMillimeterWidth.Focused)
 				{
-					_fc78_.absMillimeterHeight = (int)(_fc78_.absMillimeterWidth * _fc78_.referenceHeight / _fc78_.referenceWidth + 0.5);
-					textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
+					exportParams.absMillimeterHeight = (int)(exportParams.absMillimeterWidth * exportParams.referenceHeight / exportParams.referenceWidth + 0.5);
+					textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
 				}
-				_fc78_.scale = (int)(
-								_fc78_.absMillimeterWidth * 10000 / 25.4 / _fc78_.referenceWidth + 0.5);
-				textbox_Scale.Text = _fc78_.scale.ToString();
-				_fc78_.absPixelWidth = (int)(_fc78_.absMillimeterWidth * _fc78_.res / 25.4 + 0.5);
-				textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
+				exportParams.scale = (int)(
+								exportParams.absMillimeterWidth * 10000 / 25.4 / exportParams.referenceWidth + 0.5);
+				textbox_Scale.Text = exportParams.scale.ToString();
+				exportParams.absPixelWidth = (int)(exportParams.absMillimeterWidth * exportParams.res / 25.4 + 0.5);
+				textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
 			}
 		}
 
@@ -1049,14 +1049,14 @@ namespace _f22d6_
 		{
 			if (radioButton_checkMillimeter.Checked && GetValues())
 			{
-				if (_fc78_.aspect && textbox_fMillimeterHeight.Focused)
+				if (exportParams.aspect && textbox_fMillimeterHeight.Focused)
 				{
-					_fc78_.absMillimeterWidth = (int)(_fc78_.absMillimeterHeight * _fc78_.referenceWidth / _fc78_.referenceHeight + 0.5);
-					textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
+					exportParams.absMillimeterWidth = (int)(exportParams.absMillimeterHeight * exportParams.referenceWidth / exportParams.referenceHeight + 0.5);
+					textbox_fMillimeterWidth.Text = exportParams.absMillimeterWidth.ToString();
 				}
-				_fc78_.absPixelHeight = (int)(
-								_fc78_.absMillimeterHeight * _fc78_.res / 25.4 + 0.5);
-				textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+				exportParams.absPixelHeight = (int)(
+								exportParams.absMillimeterHeight * exportParams.res / 25.4 + 0.5);
+				textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
 			}
 		}
 
@@ -1064,30 +1064,30 @@ namespace _f22d6_
 		{
 			// Reacts only to typing in the resolution box. The size mode last read by GetValues
 			// decides which values are kept and which are recalculated.
-			if (textBoxResolution.Focused && GetValues() && _fc78_.res != 0)
+			if (textBoxResolution.Focused && GetValues() && exportParams.res != 0)
 			{
-				if (_fc78_.setAbsPixel)
+				if (exportParams.setAbsPixel)
 				{
-					_fc78_.scale = (int)(_fc78_.absPixelWidth * 10000 / _fc78_.res / _fc78_.referenceWidth + 0.5);
-					textbox_Scale.Text = _fc78_.scale.ToString();
-					_fc78_.absMillimeterWidth = (int)(_fc78_.absPixelWidth * 25.4 / _fc78_.res + 0.5);
-					textbox_fMillimeterWidth.Text = _fc78_.absMillimeterWidth.ToString();
-					_fc78_.absMillimeterHeight = (int)(_fc78_.absPixelHeight * 25.4 / _fc78_.res + 0.5);
-					textbox_fMillimeterHeight.Text = _fc78_.absMillimeterHeight.ToString();
+					exportParams.scale = (int)(exportParams.absPixelWidth * 10000 / exportParams.res / exportParams.referenceWidth + 0.5);
+					textbox_Scale.Text = exportParams.scale.ToString();
+					exportParams.absMillimeterWidth = (int)(exportParams.absPixelWidth * 25.4 / exportParams.res + 0.5);
+					textbox_fMillimeterWidth.Text = exportParams.absMillimeterWidth.ToString();
+					exportParams.absMillimeterHeight = (int)(exportParams.absPixelHeight * 25.4 / exportParams.res + 0.5);
+					textbox_fMillimeterHeight.Text = exportParams.absMillimeterHeight.ToString();
 				}
-				else if (_fc78_.setScalePercent)
+				else if (exportParams.setScalePercent)
 				{
-					_fc78_.absPixelWidth = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceWidth / 10000 + 0.5);
-					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
-					_fc78_.absPixelHeight = (int)(_fc78_.scale * _fc78_.res * _fc78_.referenceHeight / 10000 + 0.5);
-					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+					exportParams.absPixelWidth = (int)(exportParams.scale * exportParams.res * exportParams.referenceWidth / 10000 + 0.5);
+					textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
+					exportParams.absPixelHeight = (int)(exportParams.scale * exportParams.res * exportParams.referenceHeight / 10000 + 0.5);
+					textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
 				}
 				else 
 				{
-					_fc78_.absPixelWidth = (int)(_fc78_.absMillimeterWidth * _fc78_.res / 25.4 + 0.5);
-					textbox_fPixelWidth.Text = _fc78_.absPixelWidth.ToString();
-					_fc78_.absPixelHeight = (int)(_fc78_.absMillimeterHeight * _fc78_.res / 25.4 + 0.5);
-					textbox_fPixelHeight.Text = _fc78_.absPixelHeight.ToString();
+					exportParams.absPixelWidth = (int)(exportParams.absMillimeterWidth * exportParams.res / 25.4 + 0.5);
+					textbox_fPixelWidth.Text = exportParams.absPixelWidth.ToString();
+					exportParams.absPixelHeight = (int)(exportParams.absMillimeterHeight * exportParams.res / 25.4 + 0.5);
+					textbox_fPixelHeight.Text = exportParams.absPixelHeight.ToString();
 				}
 			}
 		}
@@ -1098,15 +1098,15 @@ namespace _f22d6_
 		private void combobox_colorDepth_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (this.combobox_colorDepth.SelectedIndex == 0)
-				_fc78_.colorDepth = 24;
+				exportParams.colorDepth = 24;
 			else if (this.combobox_colorDepth.SelectedIndex == 1)
-				_fc78_.colorDepth = 16;
+				exportParams.colorDepth = 16;
 			else if (this.combobox_colorDepth.SelectedIndex == 2)
-				_fc78_.colorDepth = 8;
+				exportParams.colorDepth = 8;
 			else if (this.combobox_colorDepth.SelectedIndex == 3)
-				_fc78_.colorDepth = 4;
+				exportParams.colorDepth = 4;
 			else if (this.combobox_colorDepth.SelectedIndex == 4)
-				_fc78_.colorDepth = 1;
+				exportParams.colorDepth = 1;
 		}
 		/// <summary>
 		/// Only the fields of the chosen size mode can be edited.

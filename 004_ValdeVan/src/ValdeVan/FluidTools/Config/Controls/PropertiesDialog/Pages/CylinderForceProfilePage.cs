@@ -131,26 +131,26 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 {
                     _forceProfileCtrl = new CompCtrls.CylinderForceProfileControl();
 
-                    _forceProfileCtrl._f4f0_._f23a_._f9d_ = GetForceProfileValue;
-                    _forceProfileCtrl._f4f0_._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
-                    _forceProfileCtrl._f4f0_._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
-                    _forceProfileCtrl._f4f0_._f23a_.EventMouseMove += canvas_EventMouseMove;
+                    _forceProfileCtrl.forceProfileExtraction._f23a_._f9d_ = GetForceProfileValue;
+                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
+                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventMouseMove += canvas_EventMouseMove;
 
                     // Uses += on the retract canvas while the extend canvas assigns with =, so a
                     // second assignment elsewhere would stack handlers here.
-                    _forceProfileCtrl._f4f1_._f23a_._f9d_ += GetForceProfileValue;
-                    _forceProfileCtrl._f4f1_._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
-                    _forceProfileCtrl._f4f1_._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
-                    _forceProfileCtrl._f4f1_._f23a_.EventMouseMove += canvas_EventMouseMove;
+                    _forceProfileCtrl.forceProfileRetraction._f23a_._f9d_ += GetForceProfileValue;
+                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
+                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventMouseMove += canvas_EventMouseMove;
 
-                    _forceProfileCtrl._f4ef_.ValueChanged += unitValueEditCtrl_ValueChanged;
-                    _forceProfileCtrl._f353_.ValueChanged += unitValueEditCtrl_ValueChanged;
+                    _forceProfileCtrl.physicalPosition.ValueChanged += unitValueEditCtrl_ValueChanged;
+                    _forceProfileCtrl.physicalForce.ValueChanged += unitValueEditCtrl_ValueChanged;
 
-                    _forceProfileCtrl._f4ef_.UnitChanged += unitValueEditCtrlS_UnitChanged;
-                    _forceProfileCtrl._f353_.UnitChanged += unitValueEditCtrlF_UnitChanged;
+                    _forceProfileCtrl.physicalPosition.UnitChanged += unitValueEditCtrlS_UnitChanged;
+                    _forceProfileCtrl.physicalForce.UnitChanged += unitValueEditCtrlF_UnitChanged;
 
-                    _forceProfileCtrl._f4ec_.CheckedChanged += radioButtonForceProfile_CheckedChanged;
-                    _forceProfileCtrl._f4f3_.CheckedChanged += checkBoxReEqEx_CheckedChanged;
+                    _forceProfileCtrl.radioButtonForceProfile.CheckedChanged += radioButtonForceProfile_CheckedChanged;
+                    _forceProfileCtrl.checkBoxForceEquals.CheckedChanged += checkBoxReEqEx_CheckedChanged;
 
                     // Translate controls:
                     SharedResources.TranslateControls( _forceProfileCtrl );
@@ -158,12 +158,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 // Both canvases share the same axis ranges: x runs from 0 to xMax in the unit of
                 // xStart, y spans the range limits of F_extern_const in its own unit.
-                _forceProfileCtrl._f4f0_._f11a_ = _forceProfileCtrl._f4f1_._f11a_ = 0;
-                _forceProfileCtrl._f4f0_._f11b_ = _forceProfileCtrl._f4f1_._f11b_ = c._f34d1_._f1641_( "xMax" ).GetValue( c._f34d1_._f1641_( "xStart" ).unit.GetUnitString() );
-                _forceProfileCtrl._f4f0_._f11c_ = _forceProfileCtrl._f4f1_._f11c_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1c_(c._f34d1_._f1641_( "F_extern_const" ).unit.GetUnitString());
-                _forceProfileCtrl._f4f0_._f11d_ = _forceProfileCtrl._f4f1_._f11d_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1d_(c._f34d1_._f1641_("F_extern_const").unit.GetUnitString());
-                _forceProfileCtrl._f4f0_._f203_ = _forceProfileCtrl._f4f1_._f203_ = false;
-                _forceProfileCtrl._f4f0_._f205_ = _forceProfileCtrl._f4f1_._f205_ = 6;
+                _forceProfileCtrl.forceProfileExtraction._f11a_ = _forceProfileCtrl.forceProfileRetraction._f11a_ = 0;
+                _forceProfileCtrl.forceProfileExtraction._f11b_ = _forceProfileCtrl.forceProfileRetraction._f11b_ = c._f34d1_._f1641_( "xMax" ).GetValue( c._f34d1_._f1641_( "xStart" ).unit.GetUnitString() );
+                _forceProfileCtrl.forceProfileExtraction._f11c_ = _forceProfileCtrl.forceProfileRetraction._f11c_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1c_(c._f34d1_._f1641_( "F_extern_const" ).unit.GetUnitString());
+                _forceProfileCtrl.forceProfileExtraction._f11d_ = _forceProfileCtrl.forceProfileRetraction._f11d_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1d_(c._f34d1_._f1641_("F_extern_const").unit.GetUnitString());
+                _forceProfileCtrl.forceProfileExtraction._f203_ = _forceProfileCtrl.forceProfileRetraction._f203_ = false;
+                _forceProfileCtrl.forceProfileExtraction._f205_ = _forceProfileCtrl.forceProfileRetraction._f205_ = 6;
 
                 bool useForceConstOnly = c._f34d1_._f395d_( "use_F_const" );
                 // Two separate clones keep the constant force value and the profile point value
@@ -194,8 +194,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     rePointsExt.Add( new Canvas.BearPoint( xMax, F_extern_const ) );
                 }
 
-                _forceProfileCtrl._f4f0_._f10c_( rePointsExt );
-                _forceProfileCtrl._f4f0_._f21d_( 0, _forceProfileCtrl._f4f0_._f11b_, reExMin, reExMax );
+                _forceProfileCtrl.forceProfileExtraction._f10c_( rePointsExt );
+                _forceProfileCtrl.forceProfileExtraction._f21d_( 0, _forceProfileCtrl.forceProfileExtraction._f11b_, reExMin, reExMax );
 
                 // Same flat-line fallback for the retract profile, independent of the extend
                 // profile.
@@ -205,12 +205,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     rePoints.Add( new Canvas.BearPoint( xMax, F_extern_const ) );
                 }
 
-                _forceProfileCtrl._f4f1_._f10c_( rePoints );
-                _forceProfileCtrl._f4f1_._f21d_( 0, _forceProfileCtrl._f4f1_._f11b_, reMin, reMax );
+                _forceProfileCtrl.forceProfileRetraction._f10c_( rePoints );
+                _forceProfileCtrl.forceProfileRetraction._f21d_( 0, _forceProfileCtrl.forceProfileRetraction._f11b_, reMin, reMax );
 
                 // Subscribed on every SetupControl call, so calling it twice on one page adds the
                 // handler twice.
-                _forceProfileCtrl._f4f2_.SelectedIndexChanged += profileSelector_SelectedIndexChanged;
+                _forceProfileCtrl.tabControl.SelectedIndexChanged += profileSelector_SelectedIndexChanged;
 
                 ActiveCanvasProvider._f23a_._f1b6_();
 
@@ -219,19 +219,19 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // Limits the start position editor to the stroke so a bear point cannot be moved
                 // past xMax.
                 xStart.SetMaxValue( xMax );
-                _forceProfileCtrl._f4ef_.Parameter = xStart;
-                _forceProfileCtrl._f353_.Parameter = useForceConstOnly ? _constForceParameter : _profileForceParameter;
+                _forceProfileCtrl.physicalPosition.Parameter = xStart;
+                _forceProfileCtrl.physicalForce.Parameter = useForceConstOnly ? _constForceParameter : _profileForceParameter;
 
-                _forceProfileCtrl._f4ec_.Checked = !useForceConstOnly;
-                _forceProfileCtrl._f4eb_.Checked = useForceConstOnly;
+                _forceProfileCtrl.radioButtonForceProfile.Checked = !useForceConstOnly;
+                _forceProfileCtrl.radioButtonConstantForce.Checked = useForceConstOnly;
 
-                _forceProfileCtrl._f4f0_._f23a_._f135_ = _forceProfileCtrl._f4f1_._f23a_._f135_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
-                _forceProfileCtrl._f4f0_._f23a_._f136_ = _forceProfileCtrl._f4f1_._f23a_._f136_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
-                _forceProfileCtrl._f4f0_._f23a_._f137_ = _forceProfileCtrl._f4f1_._f23a_._f137_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._f135_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f135_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._f136_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f136_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._f137_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f137_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
 
                 // Run once here so enabled states and the force parameter match the radio buttons
                 // set just above.
-                radioButtonForceProfile_CheckedChanged( _forceProfileCtrl._f4ec_, new EventArgs() );
+                radioButtonForceProfile_CheckedChanged( _forceProfileCtrl.radioButtonForceProfile, new EventArgs() );
 
                 // Retract counts as equal to extend only if both have the same point count and
                 // every coordinate matches within 1e-8.
@@ -249,7 +249,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         }
                     }
                 }
-                _forceProfileCtrl._f4f3_.Checked = 
+                _forceProfileCtrl.checkBoxForceEquals.Checked = 
                     sameReProfile;
             }
             catch( Exception )
@@ -272,27 +272,27 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     return;
 
                 // The stored flag is the inverse of the profile radio button.
-                c._f34d1_.SetParameterValue( "use_F_const", _forceProfileCtrl._f4ec_.Checked == false );
+                c._f34d1_.SetParameterValue( "use_F_const", _forceProfileCtrl.radioButtonForceProfile.Checked == false );
 
-                SetForceProfile( c, "F_var_ex", _forceProfileCtrl._f4f0_ );
+                SetForceProfile( c, "F_var_ex", _forceProfileCtrl.forceProfileExtraction );
                 // With the "retract equals extend" box checked, the extend curve is written as the
                 // retract profile too.
-                if( _forceProfileCtrl._f4f3_.Checked == true )
-                    SetForceProfile( c, "F_var_re", _forceProfileCtrl._f4f0_ );
+                if( _forceProfileCtrl.checkBoxForceEquals.Checked == true )
+                    SetForceProfile( c, "F_var_re", _forceProfileCtrl.forceProfileExtraction );
                 else
-                    SetForceProfile( c, "F_var_re", _forceProfileCtrl._f4f1_ );
+                    SetForceProfile( c, "F_var_re", _forceProfileCtrl.forceProfileRetraction );
 
                 GalriVia.FTKB.KBClass.FTParameter F_extern_const = c._f34d1_._f1641_( "F_extern_const" );
-                string forceUnit = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
+                string forceUnit = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
                 // In constant mode the edited value is stored; in profile mode only the chosen
                 // unit is carried over, keeping the stored constant value.
-                if( !_forceProfileCtrl._f4ec_.Checked )
-                    F_extern_const.SetValue( _forceProfileCtrl._f353_.Parameter.GetValue( forceUnit ), forceUnit );
+                if( !_forceProfileCtrl.radioButtonForceProfile.Checked )
+                    F_extern_const.SetValue( _forceProfileCtrl.physicalForce.Parameter.GetValue( forceUnit ), forceUnit );
                 else
                     F_extern_const.unit.SetUnit( forceUnit );
 
                 GalriVia.FTKB.KBClass.FTParameter xStart = c._f34d1_._f1641_( "xStart" );
-                string xStartUnit = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
+                string xStartUnit = _forceProfileCtrl.physicalPosition.Parameter.unit.GetUnitString();
                 xStart.unit.SetUnit( xStartUnit );
             }
             catch( Exception )
@@ -306,7 +306,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             get 
             {
                 if( _forceProfileCtrl != null )
-                    return _forceProfileCtrl._f4e9_();
+                    return _forceProfileCtrl.GetSelectedCanvasProvider();
                 return null;
             }
         }
@@ -365,18 +365,18 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                 {
                     if( _forceProfileCtrl != null )
-                        _forceProfileCtrl._f4ef_._f902_ = _forceProfileCtrl._f353_._f902_ = true;
+                        _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = true;
 
                     if(_forceProfileCtrl != null)
                     { 
-                        _forceProfileCtrl._f4ef_.Update( selectedBearPoint[ 0 ].X, false );
-                        _forceProfileCtrl._f353_.Update( selectedBearPoint[ 0 ].Y, false );
+                        _forceProfileCtrl.physicalPosition.Update( selectedBearPoint[ 0 ].X, false );
+                        _forceProfileCtrl.physicalForce.Update( selectedBearPoint[ 0 ].Y, false );
                     }
                 }
                 else
                 {
                     if( _forceProfileCtrl != null )
-                        _forceProfileCtrl._f4ef_._f902_ = _forceProfileCtrl._f353_._f902_ = false;
+                        _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = false;
                 }
             }
             catch( Exception )
@@ -390,8 +390,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // Invariant culture and four decimals keep the coordinate readout independent of
                 // the user's locale.
-                _forceProfileCtrl._f351_.Text = Math.Round( (decimal)e.PosXreal, 4 ).ToString( _f138_ );
-                _forceProfileCtrl._f350_.Text = Math.Round( (decimal)e.PosYreal, 4 ).ToString( _f138_ );
+                _forceProfileCtrl.textBoxPosition.Text = Math.Round( (decimal)e.PosXreal, 4 ).ToString( _f138_ );
+                _forceProfileCtrl.textBoxForce.Text = Math.Round( (decimal)e.PosYreal, 4 ).ToString( _f138_ );
             }
         }
 
@@ -400,7 +400,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 if( _forceProfileCtrl != null )
-                    _forceProfileCtrl._f4ef_._f902_ = _forceProfileCtrl._f353_._f902_ = false;
+                    _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = false;
             }
             catch( Exception )
             {
@@ -427,13 +427,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // Edits move the selected point only in profile mode; in constant mode the force
                 // editor holds the constant value.
-                if( _forceProfileCtrl != null && _forceProfileCtrl._f4ec_.Checked )
+                if( _forceProfileCtrl != null && _forceProfileCtrl.radioButtonForceProfile.Checked )
                 {
-                    string xStartUnitted = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
-                    double xStart = _forceProfileCtrl._f4ef_.Parameter.GetValue( xStartUnitted );
+                    string xStartUnitted = _forceProfileCtrl.physicalPosition.Parameter.unit.GetUnitString();
+                    double xStart = _forceProfileCtrl.physicalPosition.Parameter.GetValue( xStartUnitted );
 
-                    string forceValueUnitted = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
-                    double forceValue = _forceProfileCtrl._f353_.Parameter.GetValue( forceValueUnitted );
+                    string forceValueUnitted = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
+                    double forceValue = _forceProfileCtrl.physicalForce.Parameter.GetValue( forceValueUnitted );
 
                     Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
                     if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
@@ -462,19 +462,19 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // fix canvas:
                 if( _forceProfileCtrl != null )
                 {
-                    string newUnitS = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
-                    double xMaxS = _forceProfileCtrl._f4ef_.Parameter._f5a1d_( newUnitS );
+                    string newUnitS = _forceProfileCtrl.physicalPosition.Parameter.unit.GetUnitString();
+                    double xMaxS = _forceProfileCtrl.physicalPosition.Parameter._f5a1d_( newUnitS );
                     // Points are rescaled by the ratio of new to old x maximum, e.g. 500 to 0.5
                     // gives 0.001; the old maximum is read from the active canvas before either
                     // canvas is updated.
                     double scale = xMaxS / ActiveCanvasProvider._f11b_;
-                    _forceProfileCtrl._f4f0_._f11b_ = xMaxS;
-                    _forceProfileCtrl._f4f0_.UpdateImageSections();
-                    _forceProfileCtrl._f4f1_._f11b_ = xMaxS;
-                    _forceProfileCtrl._f4f1_.UpdateImageSections();
-                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f0_.GetBearPoints() )
+                    _forceProfileCtrl.forceProfileExtraction._f11b_ = xMaxS;
+                    _forceProfileCtrl.forceProfileExtraction.UpdateImageSections();
+                    _forceProfileCtrl.forceProfileRetraction._f11b_ = xMaxS;
+                    _forceProfileCtrl.forceProfileRetraction.UpdateImageSections();
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileExtraction.GetBearPoints() )
                         point.X *= scale;
-                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f1_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.X *= scale;
                 }
                 ActiveCanvasProvider._f23a_._f1b6_();
@@ -497,21 +497,21 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // fix canvas:
                 if( _forceProfileCtrl != null )
                 {
-                    string newUnitForce = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
-                    double renge0 = _forceProfileCtrl._f353_.Parameter._f5a1c_( newUnitForce );
-                    double range1 = _forceProfileCtrl._f353_.Parameter._f5a1d_( newUnitForce );
+                    string newUnitForce = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
+                    double renge0 = _forceProfileCtrl.physicalForce.Parameter._f5a1c_( newUnitForce );
+                    double range1 = _forceProfileCtrl.physicalForce.Parameter._f5a1d_( newUnitForce );
                     // Force rescaling uses the upper range limit only; the lower limit is assigned
                     // but not used in the ratio.
                     double scale = range1 / ActiveCanvasProvider._f11d_;
-                    _forceProfileCtrl._f4f0_._f11c_ = renge0;
-                    _forceProfileCtrl._f4f0_._f11d_ = range1;
-                    _forceProfileCtrl._f4f0_.UpdateImageSections();
-                    _forceProfileCtrl._f4f1_._f11c_ = renge0;
-                    _forceProfileCtrl._f4f1_._f11d_ = range1;
-                    _forceProfileCtrl._f4f1_.UpdateImageSections();
-                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f0_.GetBearPoints() )
+                    _forceProfileCtrl.forceProfileExtraction._f11c_ = renge0;
+                    _forceProfileCtrl.forceProfileExtraction._f11d_ = range1;
+                    _forceProfileCtrl.forceProfileExtraction.UpdateImageSections();
+                    _forceProfileCtrl.forceProfileRetraction._f11c_ = renge0;
+                    _forceProfileCtrl.forceProfileRetraction._f11d_ = range1;
+                    _forceProfileCtrl.forceProfileRetraction.UpdateImageSections();
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileExtraction.GetBearPoints() )
                         point.Y *= scale;
-                    foreach( Canvas.BearPoint point in _forceProfileCtrl._f4f1_.GetBearPoints() )
+                    foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.Y *= scale;
                 }
                 ActiveCanvasProvider._f23a_._f1b6_();
@@ -527,7 +527,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 if( _forceProfileCtrl != null )
-                    _forceProfileCtrl._f4ea_ = !_forceProfileCtrl._f4f3_.Checked;
+                    _forceProfileCtrl.RetractionTabVisible = !_forceProfileCtrl.checkBoxForceEquals.Checked;
             }
             catch( Exception )
             {
@@ -542,12 +542,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 // Enables the canvas and its four controls only in profile mode.
-                bool isForeProfile = _forceProfileCtrl._f4ec_.Checked;
+                bool isForeProfile = _forceProfileCtrl.radioButtonForceProfile.Checked;
                 ActiveCanvasProvider._f23a_.Enabled = isForeProfile;
                 ActiveCanvasProvider._f20a_.Enabled = ActiveCanvasProvider._f208_.Enabled = isForeProfile;
                 ActiveCanvasProvider._f20b_.Enabled = ActiveCanvasProvider._f209_.Enabled = isForeProfile;
 
-                _forceProfileCtrl._f4f3_.Enabled = isForeProfile;
+                _forceProfileCtrl.checkBoxForceEquals.Enabled = isForeProfile;
 
                 if( isForeProfile )
                 {
@@ -555,15 +555,15 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _updating = true;
                     try {
                         Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
-                        _forceProfileCtrl._f353_.Parameter = _profileForceParameter;
+                        _forceProfileCtrl.physicalForce.Parameter = _profileForceParameter;
                         if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                         {
-                            _forceProfileCtrl._f4ef_._f902_ = _forceProfileCtrl._f353_._f902_ = true;
+                            _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = true;
                             UpdateSelectedBearPoint(ActiveCanvasProvider._f23a_);
                         }
                         else
                         {
-                            _forceProfileCtrl._f4ef_._f902_ = _forceProfileCtrl._f353_._f902_ = false;
+                            _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = false;
                         }
                     } catch
                     { }
@@ -572,10 +572,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
 
                 // switched to constant force
-                _forceProfileCtrl._f351_.Text = _forceProfileCtrl._f350_.Text = "";
-                _forceProfileCtrl._f4ef_.Enabled = false;
-                _forceProfileCtrl._f353_._f902_ = true;
-                _forceProfileCtrl._f353_.Parameter = _constForceParameter;
+                _forceProfileCtrl.textBoxPosition.Text = _forceProfileCtrl.textBoxForce.Text = "";
+                _forceProfileCtrl.physicalPosition.Enabled = false;
+                _forceProfileCtrl.physicalForce._f902_ = true;
+                _forceProfileCtrl.physicalForce.Parameter = _constForceParameter;
             }
             catch( Exception )
             {
@@ -656,8 +656,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 if( points != null && points.Length > 0 )
                 {
                     List<Canvas.BearPoint> list = new List<Canvas.BearPoint>( points );
-                    string xUnit = _forceProfileCtrl._f4ef_.Parameter.unit.GetUnitString();
-                    string forceUnit = _forceProfileCtrl._f353_.Parameter.unit.GetUnitString();
+                    string xUnit = _forceProfileCtrl.physicalPosition.Parameter.unit.GetUnitString();
+                    string forceUnit = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
 
                     // The stored profile always starts at x=0: negative x is clamped, and a
                     // positive first x gets a copy point at 0.
