@@ -374,58 +374,58 @@ namespace FT_FunctionDiagram
         DsdRow row_title = AddRow(true);
 
         // Spaltentitel einfügen
-        _c324_ cell = (row_title._fa8f_()?._f581f_(0)) as _c324_;
+        _c324_ cell = (row_title.GetDescription()?._f581f_(0)) as _c324_;
         cell?.SetText("Benennung");
         cell?.SetWidth(130);
         cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
-        row_title._f5688_()?._f56a0_(true);
-        row_title._f5688_()?._f56a2_(false);
-        row_title._f5688_()?._f56a4_(false);
+        row_title._f5688_()?.SetDisplayArrows(true);
+        row_title._f5688_()?.SetDisplayGridHorizontal(false);
+        row_title._f5688_()?.SetDisplayGridVertical(false);
         //
         if (numOfDescriptionColumns > 1)
         {
-          cell = (row_title._fa8f_()?._f581f_(1)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(1)) as _c324_;
           cell?.SetText("Antrieb");
           cell?.SetWidth(130);
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         if (numOfDescriptionColumns > 2)
         {
-          cell = (row_title._fa8f_()?._f581f_(2)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(2)) as _c324_;
           cell?.SetText("Stell-\r\nglied");
           cell?.SetWidth(75);
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         if (numOfDescriptionColumns > 3)
         {
-          cell = (row_title._fa8f_()?._f581f_(3)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(3)) as _c324_;
           cell?.SetText("Aus-\r\ngänge");
           cell?.SetWidth(75);
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         if (numOfDescriptionColumns > 4)
         {
-          cell = (row_title._fa8f_()?._f581f_(4)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(4)) as _c324_;
           cell?.SetText("Signalglied");
           cell?.SetWidth(130);
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         if (numOfDescriptionColumns > 5)
         {
-          cell = (row_title._fa8f_()?._f581f_(5)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(5)) as _c324_;
           cell?.SetText("Eingänge");
           cell?.SetWidth(130);
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         if (numOfDescriptionColumns > 6)
         {
-          cell = (row_title._fa8f_()?._f581f_(6)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(6)) as _c324_;
           cell?.SetText("Zu-\r\nstand");
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 22, FontStyle.Regular));
         }
         row_title._f5688_()?.SetNumOfStates(0);
-        row_title._f5688_()?._f5695_(0);
-        row_title._f5688_()?._f569a_(maxSteps - 1);
+        row_title._f5688_()?.SetBaseState(0);
+        row_title._f5688_()?.SetNumber(maxSteps - 1);
         cell = (row_title._f5688_()?._f581f_(0)) as _c324_;
         cell?._f5835_(_f57da_, false);
         cell?.SetText("Zeit-Maßstab 5mm = 2s");
@@ -439,7 +439,7 @@ namespace FT_FunctionDiagram
         row_title = AddRow(true);
         if (numOfDescriptionColumns > 6)
         {
-          cell = (row_title._fa8f_()?._f581f_(6)) as _c324_;
+          cell = (row_title.GetDescription()?._f581f_(6)) as _c324_;
           cell?.SetText("vor-\r\n\r\nrück");
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 16, FontStyle.Regular));
           cell?._f5721_(Color.FromArgb(0, 128, 0));
@@ -553,7 +553,7 @@ namespace FT_FunctionDiagram
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
           {
-            obj1._fa8f_()?._f55d0_(n);
+            obj1.GetDescription()?._f55d0_(n);
           }
         }
       }
@@ -588,7 +588,7 @@ namespace FT_FunctionDiagram
           if (obj1 != null)
           {
             lastRow = obj1;
-            DsdDescriptionColumn obj31 = obj1._fa8f_();
+            DsdDescriptionColumn obj31 = obj1.GetDescription();
             DsdDiagramColumn obj20 = obj1._f5688_();
             if (obj20 != null)
             {
@@ -680,7 +680,7 @@ namespace FT_FunctionDiagram
           DsdRow obj1 = obj as DsdRow;
           if (obj1 != null)
           {
-            DsdDescriptionColumn obj31 = obj1._fa8f_();
+            DsdDescriptionColumn obj31 = obj1.GetDescription();
             DsdDiagramColumn obj20 = obj1._f5688_();
 
             // alle Beschreibungszellen
@@ -693,7 +693,7 @@ namespace FT_FunctionDiagram
             }
             obj1.SetHeight(h);
             obj1.SetY(y);
-            obj20?._f56bd_();
+            obj20?.RealignNodes();
             y += h;
           }
         }
@@ -813,7 +813,7 @@ namespace FT_FunctionDiagram
       DsdRow row = GetSelectedRow();
       if (!atBottom && (row != null))
       {
-        newRow._fa8f_()?._f55d0_(GetNumOfDescriptionColumns());
+        newRow.GetDescription()?._f55d0_(GetNumOfDescriptionColumns());
         int n = _f581d_(row);
         if (n >= 0)
         {
@@ -830,7 +830,7 @@ namespace FT_FunctionDiagram
       {
         _f581a_(newRow);
         newRow.SetY(GetHeight());
-        newRow._fa8f_()?._f55d0_(GetNumOfDescriptionColumns());
+        newRow.GetDescription()?._f55d0_(GetNumOfDescriptionColumns());
       }
       // The diagram grows by the configured row height, not by the height of the new row.
       SetHeight(GetHeight() + GetRowHeight());
@@ -839,7 +839,7 @@ namespace FT_FunctionDiagram
       if (GetNumOfRows() > 1)
       {
         int n = GetRowIndex(newRow);
-        int columns = newRow._fa8f_() != null ? newRow._fa8f_()._f55cf_() : 0;
+        int columns = newRow.GetDescription() != null ? newRow.GetDescription()._f55cf_() : 0;
         // Index 0 is the title row, and index 1 gets the letter label below. From index 2 on, the
         // last description cell is copied from the row above.
         if (n > 1)
@@ -847,10 +847,10 @@ namespace FT_FunctionDiagram
           DsdRow prevRow = GetRow(n - 1);
           if (prevRow != null)
           {
-            _c324_ prevRowbisDescriptionCell = (prevRow._fa8f_()?._f581f_(columns - 1)) as _c324_;
+            _c324_ prevRowbisDescriptionCell = (prevRow.GetDescription()?._f581f_(columns - 1)) as _c324_;
             if (prevRowbisDescriptionCell != null)
             {
-              _c324_ bisDescriptionCell2 = (newRow._fa8f_()?._f581f_(columns - 1)) as _c324_;
+              _c324_ bisDescriptionCell2 = (newRow.GetDescription()?._f581f_(columns - 1)) as _c324_;
               if (bisDescriptionCell2 != null)
               {
                 bisDescriptionCell2.SetText(prevRowbisDescriptionCell.GetText());
@@ -863,13 +863,13 @@ namespace FT_FunctionDiagram
         }
         else
         {
-          int num2 = newRow._f5688_() != null ? newRow._f5688_()._f5692_() : 0;
+          int num2 = newRow._f5688_() != null ? newRow._f5688_().GetNumOfStates() : 0;
           string label = "A\r\n\r\nB\r\n\r\nC\r\n\r\nD\r\n\r\nE\r\n\r\nF\r\n\r\nG\r\n\r\nH\r\n\r\nI\r\n\r\nJ\r\n\r\nK\r\n\r\nL\r\n\r\nM\r\n\r\nN";
           // Each label entry takes 5 characters (a letter plus two line breaks), and the final
           // line breaks are dropped. Example: 3 states give 3 * 5 - 2 = 13 characters, which is A,
           // B and C. If the state count is 0 the length is -2 and Substring throws.
           label = label.Substring(0, Math.Min(14, num2) * 5 - 2);
-          _c324_ firstCellDescriptionCell = (newRow._fa8f_()?._f581f_(columns - 1)) as _c324_;
+          _c324_ firstCellDescriptionCell = (newRow.GetDescription()?._f581f_(columns - 1)) as _c324_;
           firstCellDescriptionCell?.SetText(label);
           firstCellDescriptionCell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 14, FontStyle.Regular));
           firstCellDescriptionCell?._f5721_(Color.FromArgb(0, 0, 0));
@@ -976,11 +976,11 @@ namespace FT_FunctionDiagram
               // points in each row moving the opposite way.
               if (globalY >= ry && globalY <= ry1End)
               {
-                obj20._f56ec_(i, pointY + oy);
+                obj20.SetPointY(i, pointY + oy);
               }
               else if (globalY >= ry2Start && globalY <= ry2End)
               {
-                obj20._f56ec_(i, pointY - oy);
+                obj20.SetPointY(i, pointY - oy);
               }
             }
           }
@@ -1242,7 +1242,7 @@ namespace FT_FunctionDiagram
               // stay where they are.
               if (obj._f45be_() + relStartVert > yRow + heightRow)
               {
-                line._f56ec_(i, relStartVert - heightRow);
+                line.SetPointY(i, relStartVert - heightRow);
               }
             }
           }
@@ -1317,7 +1317,7 @@ namespace FT_FunctionDiagram
             // comparison.
             if (obj._f45be_() + vert2 > yRow)
             {
-              line._f56ec_(i, vert2 + heightRow);
+              line.SetPointY(i, vert2 + heightRow);
             }
           }
         }
@@ -1336,7 +1336,7 @@ namespace FT_FunctionDiagram
         {
           if (obj is DsdRow row)
           {
-            DsdDescriptionColumn obj31 = row._fa8f_();
+            DsdDescriptionColumn obj31 = row.GetDescription();
             if (obj31 != null)
             {
               // Example: description width 595 with 7 columns gives each column 85.
@@ -1397,18 +1397,18 @@ namespace FT_FunctionDiagram
           if (row != null)
           {
             DsdDiagramColumn obj20 = row._f5688_();
-            if (obj20 != null && obj20._f5692_() > 1 && obj20._f56a1_())
+            if (obj20 != null && obj20.GetNumOfStates() > 1 && obj20.GetDisplayGridHorizontal())
             {
               double x0 = GetDescriptionWidth();
               double x1 = x0 + obj20.GetWidth();
 
-              for (int i = 0; i < obj20._f5692_(); i++)
+              for (int i = 0; i < obj20.GetNumOfStates(); i++)
               {
-                double py = y + obj20._f56a8_(i);
+                double py = y + obj20.YOfState(i);
                 AddLine(x0, py, x1, py, DashStyle.Solid, diagramGridColor, 1);
               }
             }
-            if (obj20 != null && obj20._f56a3_())
+            if (obj20 != null && obj20.GetDisplayGridVertical())
             {
               double y0 = y;
               double y1 = y + row.GetHeight();
@@ -1419,7 +1419,7 @@ namespace FT_FunctionDiagram
               // the frame and the row borders cover them.
               for (int i = 1; i + 1 < obj20._f55c9_(); i++)
               {
-                double px = GetDescriptionWidth() + obj20._f56a7_(i);
+                double px = GetDescriptionWidth() + obj20.XOfStep(i);
                 double pxx = px;
                 // Every n-th step from the start step m is drawn black. Example: n = 5 and m = 1
                 // give steps 1, 6 and 11. With n = 0 all lines use the grid color.
@@ -1481,7 +1481,7 @@ namespace FT_FunctionDiagram
       DsdRow firstRowW = GetFirstRow();
       if (firstRowW != null)
       {
-        DsdDescriptionColumn titleRow = firstRowW._fa8f_();
+        DsdDescriptionColumn titleRow = firstRowW.GetDescription();
         if (titleRow != null)
         {
           int n = GetNumOfDescriptionColumns();
@@ -1580,9 +1580,9 @@ namespace FT_FunctionDiagram
         {
           double stepWidth = GetStepWidth();
           // Snaps x to the middle of a step. Example: step width 20 and x = 47 go to step index
-          // (47 + 10), and x becomes (index - 0.5) * 20; the exact index depends on _f56bb_. y is
+          // (47 + 10), and x becomes (index - 0.5) * 20; the exact index depends on NearestStep. y is
           // centred in the row.
-          x = (row._f56bb_(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
+          x = (row.NearestStep(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
           y = row.GetHeight() / 2.0;
         }
 
@@ -1625,12 +1625,12 @@ namespace FT_FunctionDiagram
           int m = append ? line._f56e8_() - 1 : 0;
           line._f56e9_(m, ref xxx, ref xxx, ref nn);
           GraphicObject._f5835_(ref nn, GraphicObject._f57d9_, false);
-          line._f56ee_(m, nn);
+          line.SetPointAttributes(m, nn);
         }
 
         // A click within CURSOR_TOLERANCE of the line, or the modifier state from _f5828_, ends
         // the line instead of adding a point.
-        if (line._f56f2_(ref x, ref y, CURSOR_TOLERANCE) || GraphicObject._f5828_())
+        if (line.SnapToSegment(ref x, ref y, CURSOR_TOLERANCE) || GraphicObject._f5828_())
         {
           // normales Ende
           line._f56dc_();
@@ -1640,9 +1640,9 @@ namespace FT_FunctionDiagram
           // Endpunkt einfügen
           if (GraphicObject._f582b_())
           {
-            line._f56f4_(ref x, ref y, line._f56e8_());
+            line.SnapOrthogonal(ref x, ref y, line._f56e8_());
           }
-          line._f56e5_(line._f56e8_(), x, y, _f57d9_);
+          line.InsertPoint(line._f56e8_(), x, y, _f57d9_);
         }
         else
         {
@@ -1651,9 +1651,9 @@ namespace FT_FunctionDiagram
           {
             // When prepending, the point is aligned against index 1, which will be the neighbour
             // after insertion at 0.
-            line._f56f4_(ref x, ref y, 1);
+            line.SnapOrthogonal(ref x, ref y, 1);
           }
-          line._f56e5_(0, x, y, _f57d9_);
+          line.InsertPoint(0, x, y, _f57d9_);
         }
 
         SaveUndoCopy();		// Undo-Kopie sichern
@@ -1717,7 +1717,7 @@ namespace FT_FunctionDiagram
         if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {
           double stepWidth = row._f55cc_();
-          x = (row._f56bb_(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
+          x = (row.NearestStep(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
           y = row.GetHeight() / 2.0;
           x -= circ.GetWidth() / 2; y -= circ.GetHeight() / 2;
         }
@@ -1742,14 +1742,14 @@ namespace FT_FunctionDiagram
           GraphicObject._f5831_(null, -1, -1);
 
           _f5823_()._f5825_(ref lx, ref ly, line);
-          int pointIndex = line._f56f1_(lx, ly, CURSOR_TOLERANCE);
+          int pointIndex = line.FindPointNear(lx, ly, CURSOR_TOLERANCE);
           _f5825_(ref x, ref y, line);		// zurück zu den Modellkoordinaten
           if (GraphicObject._f582b_())
           {
-            line._f56f4_(ref x, ref y, pointIndex);
+            line.SnapOrthogonal(ref x, ref y, pointIndex);
           }
-          line._f56eb_(pointIndex, x);
-          line._f56ec_(pointIndex, y);
+          line.SetPointX(pointIndex, x);
+          line.SetPointY(pointIndex, y);
 
           SaveUndoCopy();						// Undo-Kopie sichern
         }
@@ -1807,7 +1807,7 @@ namespace FT_FunctionDiagram
         if (!GraphicObject._f582e_() && line._f5814_(x, y))
         {
           double stepWidth = GetStepWidth();
-          x = (line._f56bb_(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
+          x = (line.NearestStep(x + stepWidth / 2.0) - 0.5) * stepWidth;  // auf step runden
           y = line.GetHeight() / 2.0;
         }
         line._f5825_(ref x, ref y, this);			// gemäß Kodierungssystem
@@ -1830,7 +1830,7 @@ namespace FT_FunctionDiagram
           if (line != null && marked == null && GraphicObject._f582b_())
           {
             _f5825_(ref x, ref y, line);
-            line._f56f4_(ref x, ref y, append ? line._f56e8_() : 1);
+            line.SnapOrthogonal(ref x, ref y, append ? line._f56e8_() : 1);
             line._f5825_(ref x, ref y, this);			// gemäß Kodierungssystem
           }
           double h = 4;  // halbe Länge der Kreuzmarkierung
@@ -1936,7 +1936,7 @@ namespace FT_FunctionDiagram
         GetCurrent()._f5837_();	// Änderung über GUI: keine Notification versenden!
         GetCurrent()._f5822_();
 
-        GraphicObject._f584d_()?._f5745_();
+        GraphicObject._f584d_()?.Redraw();
       }
 
       return old;

@@ -36,7 +36,7 @@ namespace FT_FunctionDiagram {
         }
 
         /* Init Method **********************************************************/
-        public void _f5671_(double x1_, double y1_, double x2_, double y2_, double x3_, double y3_, double h_, double w_) {
+        public void SetCorners(double x1_, double y1_, double x2_, double y2_, double x3_, double y3_, double h_, double w_) {
             x1 = x1_;
             y1 = y1_;
             x2 = x2_;
@@ -51,7 +51,7 @@ namespace FT_FunctionDiagram {
         /// Hands back every field in the same order the init method takes them, so a round trip
         /// leaves the arrow unchanged.
         /// </summary>
-        public void _f5672_(out double x1_, out double y1_, out double x2_, out double y2_, out double x3_, out double y3_, out double h_, out double w_) {
+        public void GetCorners(out double x1_, out double y1_, out double x2_, out double y2_, out double x3_, out double y3_, out double h_, out double w_) {
             x1_ = x1;
             y1_ = y1;
             x2_ = x2;
@@ -131,7 +131,7 @@ namespace FT_FunctionDiagram {
                     line._f56f3_(ref x, ref y, ref n_ptr);
                     line._f5825_(ref x, ref y, Dsd._f5607_());
                     /* highlight point, if mouse cursor is not located at the first or last point of the line */
-                    if(line._f56e1_() == this) {
+                    if(line.GetStartArrow() == this) {
                         line._f56e9_(n_ptr + 1, ref desc_x_ptr, ref desc_y_ptr, ref selectedDescendant);
                         line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd._f5607_());
                         // A preview arrow is only drawn when the cursor is more than one unit away
@@ -142,7 +142,7 @@ namespace FT_FunctionDiagram {
                             /* highlight descendant by mouse over */
                             _f584e_()._f5827_(x, y, x1_p, y1_p, x2_p, y2_p, DashStyle.Solid, Color.Black, _f585d_(Dsd._f5576_, 255), 1);
                         }
-                    } else {		/* _f56e1_() != this  */
+                    } else {		/* GetStartArrow() != this  */
                         line._f56e9_(n_ptr, ref desc_x_ptr, ref desc_y_ptr, ref selectedDescendant);
                         line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd._f5607_());
                         if(System.Math.Abs(x - desc_x_ptr) > 1 || System.Math.Abs(y - desc_y_ptr) > 1) {
@@ -175,10 +175,10 @@ namespace FT_FunctionDiagram {
                 DsdSignalLine line = (DsdSignalLine)GetSuper();
                 // Removing an arrow goes through the parent line: false clears its start arrow or
                 // end arrow, depending on which one this is.
-                if(line._f56e1_() == this) {
-                    line._f56f6_(false);
+                if(line.GetStartArrow() == this) {
+                    line.SetArrowAtStart(false);
                 } else {
-                    line._f56fc_(false);
+                    line.SetArrowAtEnd(false);
                 }
                 line._f5822_();
                 Dsd._f5617_();
@@ -191,15 +191,15 @@ namespace FT_FunctionDiagram {
         /// x3 y3 h w; a wrong name or a missing value stops with false and leaves the earlier
         /// fields already set.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
-            if(!_f5849_(_f1502_, ref pos, objectOfId)) {
+        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
+            if(!_f5849_(tokens, ref pos, objectOfId)) {
                 return false;
             }
             string next;
             string Token;
             /* P3 x1 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "x1") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "x1") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     x1 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -208,8 +208,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* P3 y1 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "y1") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "y1") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     y1 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -218,8 +218,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* P3 x2 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "x2") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "x2") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     x2 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -228,8 +228,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* P3 y2 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "y2") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "y2") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     y2 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -238,8 +238,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* P3 x3 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "x3") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "x3") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     x3 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -248,8 +248,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* P3 y3 */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "y3") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "y3") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     y3 = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -258,8 +258,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* H3 h */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "h") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "h") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     h = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -268,8 +268,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* H3 w */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "w") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "w") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     w = _f5855_(Token, 1);
                 } else {
                     return false;

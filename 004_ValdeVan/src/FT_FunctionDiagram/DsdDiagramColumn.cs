@@ -71,39 +71,39 @@ namespace FT_FunctionDiagram
         }
 
         // states
-        public int _f5692_() => numOfStates;
+        public int GetNumOfStates() => numOfStates;
 
         public void SetNumOfStates(int n)
         {
             numOfStates = Math.Max(0, n);
         }
 
-        public int _f5694_() => baseState;
-        public void _f5695_(int state) => baseState = state;
+        public int GetBaseState() => baseState;
+        public void SetBaseState(int state) => baseState = state;
 
         // numbering of the steps
-        public int _f5696_() => startColumn;
-        public void _f5697_(int column) => startColumn = column;
-        public int _f5698_() => startNumber;
+        public int GetStartColumn() => startColumn;
+        public void SetStartColumn(int column) => startColumn = column;
+        public int GetStartNumber() => startNumber;
         public void _f5699_(int n) => startNumber = n;
 
         /// <summary>The number of numbered steps (0: no numbering).</summary>
         public int _f5699_() => number;
-        public void _f569a_(int n) => number = Math.Max(0, n);
-        public double _f569b_() => numberStep;
-        public void _f569c_(double step) => numberStep = step;
-        public bool _f569d_() => loop;
-        public void _f569e_(bool flag) => loop = flag;
+        public void SetNumber(int n) => number = Math.Max(0, n);
+        public double GetNumberStep() => numberStep;
+        public void SetNumberStep(double step) => numberStep = step;
+        public bool GetLoop() => loop;
+        public void SetLoop(bool flag) => loop = flag;
 
         // display
-        public bool _f569f_() => displayArrows;
-        public void _f56a0_(bool flag) => displayArrows = flag;
-        public bool _f56a1_() => displayGridHorizontal;
-        public void _f56a2_(bool flag) => displayGridHorizontal = flag;
-        public bool _f56a3_() => displayGridVertical;
-        public void _f56a4_(bool flag) => displayGridVertical = flag;
-        public Color _f56a5_() => lineColor;
-        public void _f56a6_(Color color) => lineColor = color;
+        public bool GetDisplayArrows() => displayArrows;
+        public void SetDisplayArrows(bool flag) => displayArrows = flag;
+        public bool GetDisplayGridHorizontal() => displayGridHorizontal;
+        public void SetDisplayGridHorizontal(bool flag) => displayGridHorizontal = flag;
+        public bool GetDisplayGridVertical() => displayGridVertical;
+        public void SetDisplayGridVertical(bool flag) => displayGridVertical = flag;
+        public Color GetLineColor() => lineColor;
+        public void SetLineColor(Color color) => lineColor = color;
 
         // the grid
         /// <summary>The step width of the diagram.</summary>
@@ -127,22 +127,22 @@ namespace FT_FunctionDiagram
         public int _f55c9_() => GetDsd()?.GetMaxSteps() ?? 1;
 
         /// <summary>The x of step line i.</summary>
-        public double _f56a7_(int step) => step * _f55cc_();
+        public double XOfStep(int step) => step * _f55cc_();
 
         /// <summary>The y of state i: the states are spread evenly over the row's height, state 0 lowest.</summary>
-        public double _f56a8_(int state) => GetHeight() * (Math.Max(1, numOfStates) - state) / (Math.Max(1, numOfStates) + 1);
+        public double YOfState(int state) => GetHeight() * (Math.Max(1, numOfStates) - state) / (Math.Max(1, numOfStates) + 1);
 
         /// <summary>The step line nearest to x.</summary>
-        public int _f56bb_(double x)
+        public int NearestStep(double x)
         {
             int step = (int)Math.Round(x / Math.Max(1e-06, _f55cc_()), MidpointRounding.AwayFromZero);
             return Math.Max(0, Math.Min(_f55c9_() - 1, step));
         }
 
-        public int XOfColumn(double x) => _f56bb_(x);
+        public int XOfColumn(double x) => NearestStep(x);
 
         /// <summary>The state line nearest to y.</summary>
-        public int _f56bc_(double y)
+        public int NearestState(double y)
         {
             int n = Math.Max(1, numOfStates);
             int state = (int)Math.Round(n - y * (n + 1) / Math.Max(1e-06, GetHeight()), MidpointRounding.AwayFromZero);
@@ -150,7 +150,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary>Puts the nodes on their grid points again (after the step width or row height changed).</summary>
-        public void _f56bd_()
+        public void RealignNodes()
         {
             foreach (DsdNode node in GetNodes())
             {
@@ -176,12 +176,12 @@ namespace FT_FunctionDiagram
         {
             List<DsdNode> curve = new List<DsdNode>();
             int lastState = baseState;
-            foreach (var step in GetNodes().GroupBy(n => n._f5681_()).OrderBy(g => g.Key))
+            foreach (var step in GetNodes().GroupBy(n => n.GetStepNo()).OrderBy(g => g.Key))
             {
-                foreach (DsdNode node in step.OrderBy(n => Math.Abs(n._f5683_() - lastState)))
+                foreach (DsdNode node in step.OrderBy(n => Math.Abs(n.GetStateNo() - lastState)))
                 {
                     curve.Add(node);
-                    lastState = node._f5683_();
+                    lastState = node.GetStateNo();
                 }
             }
             return curve;
@@ -195,7 +195,7 @@ namespace FT_FunctionDiagram
                 return;
             }
 
-            _f56bd_();
+            RealignNodes();
 
             if (IsMarked())
             {
@@ -206,10 +206,10 @@ namespace FT_FunctionDiagram
             List<DsdNode> curve = GetCurve();
             for (int i = 1; i < curve.Count; i++)
             {
-                double x1 = _f56a7_(curve[i - 1]._f5681_());
-                double y1 = _f56a8_(curve[i - 1]._f5683_());
-                double x2 = _f56a7_(curve[i]._f5681_());
-                double y2 = _f56a8_(curve[i]._f5683_());
+                double x1 = XOfStep(curve[i - 1].GetStepNo());
+                double y1 = YOfState(curve[i - 1].GetStateNo());
+                double x2 = XOfStep(curve[i].GetStepNo());
+                double y2 = YOfState(curve[i].GetStateNo());
                 AddLine(x1, y1, x2, y2, lineStyle, lineColor, 2);
                 // an arrow at the end of each change of state
                 if (displayArrows && Math.Abs(y2 - y1) > 0.001)
@@ -225,7 +225,7 @@ namespace FT_FunctionDiagram
             Font font = SHARED_RESOURCES._f5869_("Arial", 16, FontStyle.Regular);
             for (int k = 0; k < number; k++)
             {
-                double x = _f56a7_(startColumn - 1 + k);
+                double x = XOfStep(startColumn - 1 + k);
                 string text = (startNumber + k * numberStep).ToString("0.#", CultureInfo.InvariantCulture);
                 if (loop && k == number - 1)
                 {
@@ -246,9 +246,9 @@ namespace FT_FunctionDiagram
             if (Dsd._f5604_() == 1 && numOfStates > 0)
             {
                 // a node on the nearest grid point (none where there is one)
-                int step = _f56bb_(x);
-                int stateNo = _f56bc_(y);
-                if (!GetNodes().Any(n => n._f5681_() == step && n._f5683_() == stateNo))
+                int step = NearestStep(x);
+                int stateNo = NearestState(y);
+                if (!GetNodes().Any(n => n.GetStepNo() == step && n.GetStateNo() == stateNo))
                 {
                     DsdNode node = new DsdNode(step, stateNo);
                     _f581a_(node);
@@ -283,8 +283,8 @@ namespace FT_FunctionDiagram
             if (dragged is DsdNode node && node.GetSuper() == this && (Dsd._f5604_() == 0 || Dsd._f5604_() == 1))
             {
                 _f5831_(null, -1, -1);
-                node._f5682_(_f56bb_(x));
-                node._f5684_(_f56bc_(y));
+                node.SetStepNo(NearestStep(x));
+                node.SetStateNo(NearestState(y));
                 UpdatePrimitives();
                 Dsd._f5617_();
                 return 1;
@@ -299,8 +299,8 @@ namespace FT_FunctionDiagram
             if (state == 0 && Dsd._f5604_() == 1 && numOfStates > 0 && _f5814_(x, y))
             {
                 // the grid point a click would set a node on
-                double px = _f56a7_(_f56bb_(x));
-                double py = _f56a8_(_f56bc_(y));
+                double px = XOfStep(NearestStep(x));
+                double py = YOfState(NearestState(y));
                 _f5825_(ref px, ref py, _f584e_().GetSuper() ?? GetDsd());
                 const double r = 5;
                 _f584e_()._f36e2_(px - r, py - r, px + r, py + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, Dsd.MARKER_FILL_ALPHA), 1);
@@ -340,7 +340,7 @@ namespace FT_FunctionDiagram
                     lineColor = dialog.LineColor;
                     lineStyle = dialog.LineStyle;
                     // nodes of states the row no longer has go
-                    foreach (DsdNode node in GetNodes().Where(n => n._f5683_() >= numOfStates))
+                    foreach (DsdNode node in GetNodes().Where(n => n.GetStateNo() >= numOfStates))
                     {
                         node.Delete_GObject();
                     }
@@ -485,15 +485,15 @@ namespace FT_FunctionDiagram
                 pointElement.Add(new XAttribute("x", Double2String(x)));
                 pointElement.Add(new XAttribute("y", Double2String(y)));
                 pointElement.Add(new XAttribute("signal-line-id", point.line.id.ToString()));
-                pointElement.Add(new XAttribute("points-index", point._f55fe_.ToString()));
+                pointElement.Add(new XAttribute("points-index", point.pointIndex.ToString()));
                 // a point at a branching of another line
                 if (connection != null && connection.GetSuper() is DsdSignalLine branched)
                 {
                     pointElement.Add(new XAttribute("is-signal-line-connection", "True"));
                     pointElement.Add(new XAttribute("connection-signal-line-id", branched.id.ToString()));
-                    pointElement.Add(new XAttribute("signal-line-connection-type", DsdSignalLine._f5716_(connection._f5674_())));
-                    pointElement.Add(new XAttribute("previous-relative-point-number", connection._f567b_().ToString()));
-                    pointElement.Add(new XAttribute("relative-pos", Double2String(connection._f567d_())));
+                    pointElement.Add(new XAttribute("signal-line-connection-type", DsdSignalLine.ConnectionTypeName(connection.GetConnectionType())));
+                    pointElement.Add(new XAttribute("previous-relative-point-number", connection.GetConnectionPointNo().ToString()));
+                    pointElement.Add(new XAttribute("relative-pos", Double2String(connection.GetConnectionRelPos())));
                 }
                 pointList.Remove(point);
             }

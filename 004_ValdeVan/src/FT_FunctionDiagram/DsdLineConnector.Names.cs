@@ -8,8 +8,8 @@ namespace FT_FunctionDiagram
     {
         public DsdSignalLine GetEdge() => _f5677_();
         public void AttachEdge(DsdSignalLine line) => _f5678_(line);
-        /// <summary>Whether the line is attached with its first point (_f567a_).</summary>
-        public void EmbedPoints(bool withStartPoint) => _f567a_(withStartPoint);
+        /// <summary>Whether the line is attached with its first point (SetConnectedWithStartPoint).</summary>
+        public void EmbedPoints(bool withStartPoint) => SetConnectedWithStartPoint(withStartPoint);
         public void Write(XElement node, DsdDiagramColumn diagram, List<DsdSignalLine.LinePoint> pointList) => _f5610_(node, diagram, pointList);
     }
 }

@@ -71,7 +71,7 @@ namespace FT_FunctionDiagram {
             /* IC3 */
             DsdSignalLine intLin = _f5677_();
             if(intLin != null) {
-                if(_f5679_()) {
+                if(GetConnectedWithStartPoint()) {
                     // Before the connector is removed, the matching end of the line drops its
                     // reference to it, so the line is not left pointing at a deleted object.
                     intLin._f56de_(null);
@@ -83,10 +83,10 @@ namespace FT_FunctionDiagram {
         }
 
         /* AC3 connectionType */
-        public int _f5674_() {
+        public int GetConnectionType() {
             return connectionType;
         }
-        public void _f5675_(int type) {
+        public void SetConnectionType(int type) {
             connectionType = type;
         }
         /// <summary>
@@ -103,12 +103,12 @@ namespace FT_FunctionDiagram {
                 // Only x matters in this conversion; the y value of 0 that is passed along is
                 // thrown away.
                 GetSuper()._f5825_(ref xCoord, ref yCoord, intLin);
-                if(_f5679_()) {
-                    intLin._f56eb_(0, xCoord);
+                if(GetConnectedWithStartPoint()) {
+                    intLin.SetPointX(0, xCoord);
                 } else {
                     // When the connector is not at the start, the last point is the one at index
                     // count - 1.
-                    intLin._f56eb_(intLin._f56e8_() - 1, xCoord);
+                    intLin.SetPointX(intLin._f56e8_() - 1, xCoord);
                 }
             }
             // The line end is updated before the base setter runs.
@@ -120,10 +120,10 @@ namespace FT_FunctionDiagram {
                 double yCoord = y + GetHeight() / 2;
                 double xCoord = 0;
                 GetSuper()._f5825_(ref xCoord, ref yCoord, intLin);
-                if(_f5679_()) {
-                    intLin._f56ec_(0, yCoord);
+                if(GetConnectedWithStartPoint()) {
+                    intLin.SetPointY(0, yCoord);
                 } else {
-                    intLin._f56ec_(intLin._f56e8_() - 1, yCoord);
+                    intLin.SetPointY(intLin._f56e8_() - 1, yCoord);
                 }
             }
             base.SetY(y);
@@ -138,24 +138,24 @@ namespace FT_FunctionDiagram {
         }
 
         /* IC3 connectedWithStartPointP */
-        public bool _f5679_() {
+        public bool GetConnectedWithStartPoint() {
             return connectedWithStartPointP;
         }
-        public void _f567a_(bool flag) {
+        public void SetConnectedWithStartPoint(bool flag) {
             connectedWithStartPointP = flag;
         }
         /* IC3 connectionPointNo */
-        public int _f567b_() {
+        public int GetConnectionPointNo() {
             return connectionPointNo;
         }
-        public void _f567c_(int n) {
+        public void SetConnectionPointNo(int n) {
             connectionPointNo = n;
         }
         /* IC3 connectionRelPos */
-        public double _f567d_() {
+        public double GetConnectionRelPos() {
             return connectionRelPos;
         }
-        public void _f567e_(double q) {
+        public void SetConnectionRelPos(double q) {
             connectionRelPos = q;
         }
 
@@ -172,15 +172,15 @@ namespace FT_FunctionDiagram {
                 _f36e0_(-mrk, -mrk, GetWidth() + mrk, GetHeight() + mrk, DashStyle.Solid, Color.Black, Dsd._f5576_, 1);
             }
             /* IC3 */
-            if(_f5674_() == 15) {
+            if(GetConnectionType() == 15) {
                 /* OR-function */
                 _f36e2_(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, Color.Black, 1);
                 return;
-            } else if(_f5674_() == 14) {
+            } else if(GetConnectionType() == 14) {
                 /* AND-function */
                 AddLine(GetWidth(), 0, 0, GetHeight(), DashStyle.Solid, Color.Black, 3);
                 return;
-            } else if(_f5674_() == 24) {
+            } else if(GetConnectionType() == 24) {
                 /* AND-function */
                 AddLine(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, 3);
             }
@@ -205,7 +205,7 @@ namespace FT_FunctionDiagram {
                     /* connect with line */
                     GetSuper()._f5825_(ref x, ref y, intLin);
                     _f5678_(intLin);
-                    _f567a_(false);
+                    SetConnectedWithStartPoint(false);
                     intLin._f56e4_(x, y, 0);
                     intLin._f56e0_(this);
                     intLin._f56dc_();
@@ -217,7 +217,7 @@ namespace FT_FunctionDiagram {
                     Dsd._f5607_()._f581b_(intLin, 0);
                     Dsd._f55ef_(intLin, true);
                     _f5678_(intLin);
-                    _f567a_(true);
+                    SetConnectedWithStartPoint(true);
                     _f5836_();
                     intLin.SetMarked(true);
                     GetSuper()._f5825_(ref x, ref y, intLin);
@@ -241,7 +241,7 @@ namespace FT_FunctionDiagram {
         /// OR and is saved back as 15.
         /// </summary>
         public override int OnMouseDoubleClick(double x, double y) {
-            int type = _f5674_();
+            int type = GetConnectionType();
             if(!_f5814_(x, y)) { return 0; }
             int unseen = 1;
             _c32a_.ConnectionKind ele;
@@ -272,7 +272,7 @@ namespace FT_FunctionDiagram {
                             type = 15;
                             break;
                     }
-                    _f5675_(type);
+                    SetConnectionType(type);
                     UpdatePrimitives();
                     Dsd._f5617_();
                 }
@@ -315,7 +315,7 @@ namespace FT_FunctionDiagram {
                         int selectedDescendant = 0;
                         // The dotted preview starts at the point next to the connector end: index
                         // 1 from the start, or count - 2 from the end.
-                        if(_f5679_()) {	//f5679_ connectedWithStartPointP
+                        if(GetConnectedWithStartPoint()) {	//f5679_ connectedWithStartPointP
                             line._f56e9_(1, ref x1, ref y1, ref selectedDescendant);					//Anfangspunkt im Diagramm holen
                         } else {
                             line._f56e9_(line._f56e8_() - 2, ref x1, ref y1, ref selectedDescendant);	//Endpunkt im Diagramm holen
@@ -352,15 +352,15 @@ namespace FT_FunctionDiagram {
         /// Token order is connectionType, connLine, connectedWithStartPointP, connectionPointNo,
         /// connectionRelPos; any mismatch stops with false.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
-            if(!_f5849_(_f1502_, ref pos, objectOfId)) {
+        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
+            if(!_f5849_(tokens, ref pos, objectOfId)) {
                 return false;
             }
             string next;
             string Token;
             /* AC3 connectionType */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "connectionType") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "connectionType") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     connectionType = _f550d_(Token, 1);
                 } else {
                     return false;
@@ -369,8 +369,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* IC3 connLine */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "connLine") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "connLine") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     int connLineId = _f550d_(Token, 1);
                     // An id of 0 or less leaves connLine null, so no link is made for it.
                     if(connLineId > 0) {
@@ -384,8 +384,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* IC3 connectedWithStartPointP */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "connectedWithStartPointP") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "connectedWithStartPointP") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     int flag = _f550d_(Token, 1);
                     connectedWithStartPointP = flag != 0;
                 } else {
@@ -395,8 +395,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* IC3 connectionPointNo */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "connectionPointNo") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "connectionPointNo") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     connectionPointNo = _f550d_(Token, 1);
                 } else {
                     return false;
@@ -405,8 +405,8 @@ namespace FT_FunctionDiagram {
                 return false;
             }
             /* IC3 connectionRelPos */
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "connectionRelPos") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "connectionRelPos") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     connectionRelPos = _f5855_(Token, 1);
                 } else {
                     return false;
@@ -453,14 +453,14 @@ namespace FT_FunctionDiagram {
             // Takes the first listed point at index 0 whose line refers to this connector, then
             // removes it from the list so another connector cannot claim it.
             foreach(DsdSignalLine.LinePoint p in pointList) {
-                if(p.line._f56dd_() == this && p._f55fe_ == 0) {
+                if(p.line.GetStartPort() == this && p.pointIndex == 0) {
                     foundPoint = p;
                     break;
                 }
             }
             if(foundPoint != null) {
                 node.Add(new XAttribute("signal-line-id", foundPoint.line.id.ToString()));	/* Funktionsrechner intern */
-                node.Add(new XAttribute("points-index", foundPoint._f55fe_.ToString()));	/* Funktionsrechner intern */
+                node.Add(new XAttribute("points-index", foundPoint.pointIndex.ToString()));	/* Funktionsrechner intern */
                 pointList.Remove(foundPoint);
             }
         }

@@ -17,7 +17,7 @@ namespace FT_FunctionDiagram {
         /// Shared by all nodes: set only during a single redraw of the diagram, so every node is
         /// drawn with a fill during that redraw.
         /// </summary>
-        private static bool _f5680_;	// highlight every time!
+        private static bool highlightAllNodes;	// highlight every time!
 
         /* Constructors *********************************************************/
         public DsdNode() {
@@ -33,27 +33,27 @@ namespace FT_FunctionDiagram {
         }
 
         /* Dynamic Methods ******************************************************/
-        public int _f5681_() {
+        public int GetStepNo() {
             return stepNo;
         }
         /// <summary>
         /// Changing the step or state moves the node to its grid position straight away.
         /// </summary>
-        public void _f5682_(int n) {
+        public void SetStepNo(int n) {
             stepNo = n;
             _f55f0_();
         }
-        public int _f5683_() {
+        public int GetStateNo() {
             return stateNo;
         }
-        public void _f5684_(int n) {
+        public void SetStateNo(int n) {
             stateNo = n;
             _f55f0_();
         }
         /// <summary>
         /// Half the width is used as both x and y of the centre, so the node is taken to be square.
         /// </summary>
-        public double _f5685_() {
+        public double GetCenterOffset() {
             return GetWidth() / 2;
         }
 
@@ -72,7 +72,7 @@ namespace FT_FunctionDiagram {
             }
             // In mode 1 or during the shared highlight every node is filled, white unless marked;
             // otherwise only a marked node is shown.
-            if(Dsd._f5604_() == 1 || _f5680_) {
+            if(Dsd._f5604_() == 1 || highlightAllNodes) {
                 _f36e2_(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, IsMarked() ? _f585d_(Dsd._f5576_, 255) : Color.White, 1);
             } else {
                 if(IsMarked()) {
@@ -92,9 +92,9 @@ namespace FT_FunctionDiagram {
                 SetMarked(true);
                 // The flag is set only while the diagram redraws, so all nodes show up for that
                 // one pass.
-                _f5680_ = true;
+                highlightAllNodes = true;
                 GetSuper()._f5822_();
-                _f5680_ = false;
+                highlightAllNodes = false;
             } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() == null) {
                 unseen = 1;
                 DsdSignalLine intLin = new DsdSignalLine(true);	//TRUE=only Arrow ->no double arrow at end
@@ -116,7 +116,7 @@ namespace FT_FunctionDiagram {
                 _f5825_(ref x1, ref y1, intLin);
                 intLin._f56e4_(x1, y1, 0);
                 intLin._f56dc_();
-                intLin._f56fc_(true);
+                intLin.SetArrowAtEnd(true);
                 intLin._f55f0_();
                 _f5836_();
             }
@@ -143,8 +143,8 @@ namespace FT_FunctionDiagram {
                 // The start point is turned into this node's coordinates so it can be compared
                 // with the centre.
                 intLin._f5825_(ref xPnt, ref yPnt, this);	/* Anfangspunkt in Koordinaten dots */
-                double x1 = _f5685_();
-                double y1 = _f5685_();
+                double x1 = GetCenterOffset();
+                double y1 = GetCenterOffset();
                 double xm = (xPnt + x1) / 2;
                 double ym = (yPnt + y1) / 2;
                 double xc1 = xm;
@@ -164,19 +164,19 @@ namespace FT_FunctionDiagram {
                 _f5825_(ref x1, ref y1, intLin);
                 intLin._f56e4_(x1, y1, 0);
                 intLin._f56dc_();
-                intLin._f56fc_(true);
+                intLin.SetArrowAtEnd(true);
                 intLin._f55f0_();
                 _f5836_();
                 Dsd._f5617_();
             } else if(Dsd._f5604_() == 0) {
                 // In mode 0, dropping a node on another node of the same step swaps their states,
                 // and with that their places.
-                if(g is DsdNode && g != this && ((DsdNode)g)._f5681_() == _f5681_()) {
+                if(g is DsdNode && g != this && ((DsdNode)g).GetStepNo() == GetStepNo()) {
                     _f5831_(null, -1, -1);
                     unseen = 1;
-                    int n = _f5683_();
-                    _f5684_(((DsdNode)g)._f5683_());
-                    ((DsdNode)g)._f5684_(n);
+                    int n = GetStateNo();
+                    SetStateNo(((DsdNode)g).GetStateNo());
+                    ((DsdNode)g).SetStateNo(n);
 
                     GetSuper()._f5822_();		/* GObjects im Diagram wieder fixieren */
                 }
@@ -197,8 +197,8 @@ namespace FT_FunctionDiagram {
                         Dsd._f5605_(3);
                         // The cursor is snapped to the nearest grid point and marked there with a
                         // circle of radius 5.
-                        x_ptr = diag._f56a7_(diag._f56bb_(x));
-                        y_ptr = diag._f56a8_(diag._f56bc_(y));
+                        x_ptr = diag.XOfStep(diag.NearestStep(x));
+                        y_ptr = diag.YOfState(diag.NearestState(y));
                         diag._f5825_(ref x_ptr, ref y_ptr, Dsd._f5607_());
                         double r = 5;
                         _f584e_()._f36e2_(x_ptr - r, y_ptr - r, x_ptr + r, y_ptr + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, 100), 1);
@@ -216,7 +216,7 @@ namespace FT_FunctionDiagram {
                             unseen = 1;
                             // Hovering over another node shows the cross unless the mode is 0 and
                             // both nodes share a step, which is the case where a swap is allowed.
-                            if(!(Dsd._f5604_() == 0 && ((DsdNode)g)._f5681_() == _f5681_())) {
+                            if(!(Dsd._f5604_() == 0 && ((DsdNode)g).GetStepNo() == GetStepNo())) {
                                 Dsd._f5605_(6);	/* Cross */
                             }
                         } /* mouse in state */
@@ -236,8 +236,8 @@ namespace FT_FunctionDiagram {
                         int n = 0;
                         intLin._f56e9_(0, ref x1, ref y1, ref n);
                         intLin._f5825_(ref x1, ref y1, this);	/* Anfangspunkt in Koordinaten dots */
-                        double x2 = _f5685_();
-                        double y2 = _f5685_();
+                        double x2 = GetCenterOffset();
+                        double y2 = GetCenterOffset();
                         double xm = (x1 + x2) / 2;
                         double ym = (y1 + y2) / 2;
                         double xc1 = xm;
@@ -305,22 +305,22 @@ namespace FT_FunctionDiagram {
             DsdDiagramColumn diag = (DsdDiagramColumn)GetSuper();
             if(diag != null) {
                 // Both offsets use half the width, which matches because the node is square.
-                SetX(diag._f56a7_(_f5681_()) - GetWidth() / 2);
-                SetY(diag._f56a8_(_f5683_()) - GetWidth() / 2);
+                SetX(diag.XOfStep(GetStepNo()) - GetWidth() / 2);
+                SetY(diag.YOfState(GetStateNo()) - GetWidth() / 2);
             }
         }
 
         /// <summary>
         /// Reads the base tokens, then the exact pairs stepNo and stateNo in that order.
         /// </summary>
-        public override bool _f5615_(string[] _f1502_, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
-            if(!_f5849_(_f1502_, ref pos, objectOfId)) {
+        public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) {
+            if(!_f5849_(tokens, ref pos, objectOfId)) {
                 return false;
             }
             string next;
             string Token;
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "stepNo") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "stepNo") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     stepNo = _f550d_(Token, 1);
                 } else {
                     return false;
@@ -328,8 +328,8 @@ namespace FT_FunctionDiagram {
             } else {
                 return false;
             }
-            if((next = _f5844_(_f1502_, ref pos)) != null && (Token = next) == "stateNo") {
-                if((Token = _f5844_(_f1502_, ref pos)) != null) {
+            if((next = _f5844_(tokens, ref pos)) != null && (Token = next) == "stateNo") {
+                if((Token = _f5844_(tokens, ref pos)) != null) {
                     stateNo = _f550d_(Token, 1);
                 } else {
                     return false;
@@ -355,12 +355,12 @@ namespace FT_FunctionDiagram {
         }
 
         /* O3 */
-        public void _f5610_(XElement node, int _f56c5_) {
+        public void _f5610_(XElement node, int nodeIndex) {
 
             base._f5610_(node);
 
             // The index is given by the caller; it is not a field of the node.
-            node.Add(new XAttribute("node-index", _f56c5_.ToString()));	/* Funktionsrechner intern */
+            node.Add(new XAttribute("node-index", nodeIndex.ToString()));	/* Funktionsrechner intern */
             node.Add(new XAttribute("step", stepNo.ToString()));
             node.Add(new XAttribute("state", stateNo.ToString()));
         }

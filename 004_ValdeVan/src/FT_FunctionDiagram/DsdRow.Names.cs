@@ -6,7 +6,7 @@ namespace FT_FunctionDiagram
     // The names under which the diagram, the editor, the texts and the signal symbols call a row.
     partial class DsdRow
     {
-        public DsdDescriptionColumn _fa8f_() => GetDescriptionColumn();
+        public DsdDescriptionColumn GetDescription() => GetDescriptionColumn();
         public DsdDescriptionColumn GetTextBoxRow() => GetDescriptionColumn();
         public DsdDiagramColumn _f5688_() => GetDiagramColumn();
         public DsdDiagramColumn GetDiagram() => GetDiagramColumn();

@@ -18,9 +18,9 @@ namespace FT_FunctionDiagram
         public void SetDescriptionPosition(double q) => _f5708_(q);
         /// <summary>Recalculates the bounds and the places of description, arrows and connections (_f55f0_).</summary>
         public void UpdateLayout() => _f55f0_();
-        /// <summary>Hides the description; its additional description, a part of it, goes with it (_f5702_).</summary>
-        public void RemoveDescription(bool andSub) => _f5702_(false);
-        public void RemoveAdditionalDescription(bool andSub) => _f5704_(false);
+        /// <summary>Hides the description; its additional description, a part of it, goes with it (SetShowDescription).</summary>
+        public void RemoveDescription(bool andSub) => SetShowDescription(false);
+        public void RemoveAdditionalDescription(bool andSub) => SetShowAdditionalDescription(false);
 
         public static int ReadSignalline(XElement node, Dsd dsd, GraphicObject pointsRefObject, ref int objectCount, Dictionary<int, GraphicObject> objectOfId, int version)
             => _f5717_(node, dsd, pointsRefObject, ref objectCount, objectOfId, version);

@@ -25,7 +25,7 @@ namespace FT_FunctionDiagram
             public double x;
             public double y;
             public DsdSignalLine line;
-            public int _f55fe_;
+            public int pointIndex;
 
             public DsdLineConnector connection1;
             public DsdLineConnector connection2;
@@ -34,12 +34,12 @@ namespace FT_FunctionDiagram
             /// <summary>
             /// Connections and the remove flag are not set here; the caller fills them in.
             /// </summary>
-            public LinePoint(double x, double y, DsdSignalLine line, int _f55fe_)
+            public LinePoint(double x, double y, DsdSignalLine line, int pointIndex)
             {
                 this.x = x;
                 this.y = y;
                 this.line = line;
-                this._f55fe_ = _f55fe_;
+                this.pointIndex = pointIndex;
             }
 
         }
@@ -178,7 +178,7 @@ namespace FT_FunctionDiagram
             // flag on, so the stored flag matches what is shown.
             if (showDescriptionP)
             {
-                _c324_ gm = _fa8f_()?._f581f_(0) as _c324_;
+                _c324_ gm = GetDescription()?._f581f_(0) as _c324_;
                 if (gm != null && !gm._f5834_(GraphicObject._f57da_))
                 {
                     showAdditionalDescriptionP = true;
@@ -199,7 +199,7 @@ namespace FT_FunctionDiagram
                 return;
             }
             
-            // The child order set up below is relied on by _f56e1_, _f56e2_, _fa8f_ and _f56e3_.
+            // The child order set up below is relied on by GetStartArrow, GetEndArrow, GetDescription and GetAdditionalDescription.
             // Adding or reordering children here breaks those indices and the connection loop that
             // starts at index 3.
             _f5812_(5);
@@ -220,7 +220,7 @@ namespace FT_FunctionDiagram
 
             showDescriptionP = false;
 
-            // The start arrow is created hidden and becomes visible only through _f56f6_.
+            // The start arrow is created hidden and becomes visible only through SetArrowAtStart.
             DsdArrowhead gm = new DsdArrowhead();
             gm._f5835_(_f57da_, true);
             _f581a_(gm);
@@ -291,13 +291,13 @@ namespace FT_FunctionDiagram
             }
 
             // Detaches this line from the connections at both ends, so they no longer point at it.
-            DsdLineConnector c = _f56dd_();
+            DsdLineConnector c = GetStartPort();
             if (c != null)
             {
                 c._f5678_(null);
             }
 
-            c = _f56df_();
+            c = GetEndPort();
             if (c != null)
             {
                 c._f5678_(null);
@@ -324,13 +324,13 @@ namespace FT_FunctionDiagram
                 if (setDefaultPositionsOnFinish)
                 {
                     int no = _f56e8_() - 1;
-                    _f56fe_(no);
+                    SetArrowAtEndPointNo(no);
                     _f5706_(no / 2);
                 }
             }
         }
 
-        public DsdLineConnector _f56dd_()
+        public DsdLineConnector GetStartPort()
         {
             return connection1;
         }
@@ -340,7 +340,7 @@ namespace FT_FunctionDiagram
             connection1 = conn;
         }
 
-        public DsdLineConnector _f56df_()
+        public DsdLineConnector GetEndPort()
         {
             return connection2;
         }
@@ -353,17 +353,17 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Start arrow. This assumes child 0 is a DsdArrowhead, as the constructor creates it.
         /// </summary>
-        public DsdArrowhead _f56e1_()
+        public DsdArrowhead GetStartArrow()
         {
             return (DsdArrowhead)_f581f_(0);
         }
 
-        public DsdArrowhead _f56e2_()
+        public DsdArrowhead GetEndArrow()
         {
             return (DsdArrowhead)_f581f_(1);
         }
 
-        public _c324_ _fa8f_()
+        public _c324_ GetDescription()
         {
             return (_c324_)_f581f_(2);
         }
@@ -372,9 +372,9 @@ namespace FT_FunctionDiagram
         /// Additional description, the first child of the description box. Null when the
         /// description box is missing.
         /// </summary>
-        public _c324_ _f56e3_()
+        public _c324_ GetAdditionalDescription()
         {
-            return (_c324_)_fa8f_()?._f581f_(0);
+            return (_c324_)GetDescription()?._f581f_(0);
         }
 
         /// <summary>
@@ -479,7 +479,7 @@ namespace FT_FunctionDiagram
                 // set position of description text
                 //
 
-                _c324_ gt = _fa8f_();
+                _c324_ gt = GetDescription();
 
                 // If descriptionPointNo is the last point, or out of range, the reads below leave
                 // the previous values in place instead of failing.
@@ -502,7 +502,7 @@ namespace FT_FunctionDiagram
                 // set position of arrows
                 //
 
-                DsdArrowhead sa = _f56e1_();
+                DsdArrowhead sa = GetStartArrow();
 
                 double bx1 = 0.0;
                 double by1 = 0.0;
@@ -517,7 +517,7 @@ namespace FT_FunctionDiagram
                 newX = arrowAtStartRelPos * x + (1 - arrowAtStartRelPos) * pnx;
                 newY = arrowAtStartRelPos * y + (1 - arrowAtStartRelPos) * pny;
 
-                sa._f5672_(out _, out _, out _, out _, out _, out _, out double arrowLength, out double arrowAngle);
+                sa.GetCorners(out _, out _, out _, out _, out _, out _, out double arrowLength, out double arrowAngle);
                 _f583d_(pnx, pny, newX, newY, arrowLength, arrowAngle, ref bx1, ref by1, ref bx2, ref by2);
 
                 // The arrow child is sized to the bounding box of its tip and its two barb ends.
@@ -536,7 +536,7 @@ namespace FT_FunctionDiagram
 
                 sa.SetX(minX);
                 sa.SetY(minY);
-                sa._f5671_(newX, newY, bx1, by1, bx2, by2, arrowLength, arrowAngle);
+                sa.SetCorners(newX, newY, bx1, by1, bx2, by2, arrowLength, arrowAngle);
 
                 // Zero means the line was never finished. The end arrow then needs a previous
                 // point, which does not exist, so it is left where it is.
@@ -546,7 +546,7 @@ namespace FT_FunctionDiagram
                     // set position of arrow at end
                     //
 
-                    DsdArrowhead ea = _f56e2_();
+                    DsdArrowhead ea = GetEndArrow();
 
                     _f56e9_(arrowAtEndPointNo, ref pnx, ref pny, ref attributes);
                     _f56e9_(arrowAtEndPointNo - 1, ref x, ref y, ref attributes);
@@ -556,7 +556,7 @@ namespace FT_FunctionDiagram
                     newX = arrowAtEndRelPos * x + (1 - arrowAtEndRelPos) * pnx;
                     newY = arrowAtEndRelPos * y + (1 - arrowAtEndRelPos) * pny;
 
-                    ea._f5672_(out _, out _, out _, out _, out _, out _, out arrowLength, out arrowAngle);
+                    ea.GetCorners(out _, out _, out _, out _, out _, out _, out arrowLength, out arrowAngle);
                     _f583d_(x, y, newX, newY, arrowLength, arrowAngle, ref bx1, ref by1, ref bx2, ref by2);
 
                     minX = Math.Min(newX, Math.Min(bx1, bx2));
@@ -573,7 +573,7 @@ namespace FT_FunctionDiagram
 
                     ea.SetX(minX);
                     ea.SetY(minY);
-                    ea._f5671_(newX, newY, bx1, by1, bx2, by2, arrowLength, arrowAngle);
+                    ea.SetCorners(newX, newY, bx1, by1, bx2, by2, arrowLength, arrowAngle);
                 }
 
                 //
@@ -585,9 +585,9 @@ namespace FT_FunctionDiagram
                 {
                     if (_f5818_()[index] is DsdLineConnector conn)
                     {
-                        int no2 = conn._f567b_();
+                        int no2 = conn.GetConnectionPointNo();
 
-                        double relPos = conn._f567d_();
+                        double relPos = conn.GetConnectionRelPos();
 
                         _f56e9_(no2, ref x, ref y, ref attributes);
                         _f56e9_(no2 + 1, ref pnx, ref pny, ref attributes);
@@ -646,7 +646,7 @@ namespace FT_FunctionDiagram
         /// anchored by segment index is then moved back to the segment nearest its previous
         /// on-screen spot, because the insertion shifts the segment numbers.
         /// </summary>
-        public void _f56e5_(int no, double x, double y, int attributes)
+        public void InsertPoint(int no, double x, double y, int attributes)
         {
             if (no >= _f56e8_())
             {
@@ -680,8 +680,8 @@ namespace FT_FunctionDiagram
                 //
                 // start
                 //
-                int pointNo = _f56f7_();
-                double relPos = _f56f9_();
+                int pointNo = GetArrowAtStartPointNo();
+                double relPos = GetArrowAtStartRelPos();
 
                 _f56e9_(pointNo, ref xs, ref ys, ref attributes2);
                 _f56e9_(pointNo + 1, ref pnx, ref pny, ref attributes2);
@@ -694,8 +694,8 @@ namespace FT_FunctionDiagram
                 //
                 // end
                 //
-                pointNo = _f56fd_();
-                relPos = _f56ff_();
+                pointNo = GetArrowAtEndPointNo();
+                relPos = GetArrowAtEndRelPos();
 
                 _f56e9_(pointNo, ref pnx, ref pny, ref attributes2);
                 _f56e9_(pointNo - 1, ref xs, ref ys, ref attributes2);
@@ -726,7 +726,7 @@ namespace FT_FunctionDiagram
                 // set description position
                 //
 
-                _c324_ gp = _fa8f_();
+                _c324_ gp = GetDescription();
 
                 x = gp._f45bd_() + gp.GetWidth() / 2;
                 y = gp._f45be_() + gp.GetHeight() / 2;
@@ -773,8 +773,8 @@ namespace FT_FunctionDiagram
                     relPos = 0.05;
                 }
 
-                _f56f8_(pointNo);
-                _f56fa_(relPos);
+                SetArrowAtStartPointNo(pointNo);
+                SetArrowAtStartRelPos(relPos);
 
                 //
                 // set end arrow position
@@ -800,8 +800,8 @@ namespace FT_FunctionDiagram
                 }
 
                 // The end arrow is counted from the later point of its segment, hence +1.
-                _f56fe_(pointNo + 1);
-                _f5700_(relPos);
+                SetArrowAtEndPointNo(pointNo + 1);
+                SetArrowAtEndRelPos(relPos);
 
                 //
                 // set positions of connections
@@ -832,8 +832,8 @@ namespace FT_FunctionDiagram
                             relPos = (y - pny) / (ys - pny);
                         }
 
-                        conn._f567c_(pointNo);
-                        conn._f567e_(relPos);
+                        conn.SetConnectionPointNo(pointNo);
+                        conn.SetConnectionRelPos(relPos);
                     }
                 }
 
@@ -846,7 +846,7 @@ namespace FT_FunctionDiagram
         /// Removes a point's three entries without updating arrows, description or connections. An
         /// index out of range is ignored.
         /// </summary>
-        public void _f56e6_(int no)
+        public void RemovePointEntries(int no)
         {
             if (pointList == null || no < 0 || no * 3 >= pointList.Count)
             {
@@ -864,9 +864,9 @@ namespace FT_FunctionDiagram
         /// 2), and the end arrow at the last point. Example: 5 points with point 1 removed: a start
         /// arrow on segment 3 moves to segment 2.
         /// </summary>
-        public void _f56e7_(int no)
+        public void RemovePoint(int no)
         {
-            // Unlike _f56e6_, there is no range check here. The caller must pass an existing
+            // Unlike RemovePointEntries, there is no range check here. The caller must pass an existing
             // point.
             pointList.RemoveAt(no * 3);
             pointList.RemoveAt(no * 3);
@@ -874,23 +874,23 @@ namespace FT_FunctionDiagram
 
             int no2 = _f56e8_() - 2;
 
-            int no3 = _f56f7_();
+            int no3 = GetArrowAtStartPointNo();
             if (no < no3)
             {
                 no3--;
             }
             no3 = Math.Min(no3, no2);
-            _f56f8_(no3);
+            SetArrowAtStartPointNo(no3);
 
-            no3 = _f56fd_();
+            no3 = GetArrowAtEndPointNo();
             if (no < no3)
             {
                 no3--;
             }
             no3 = Math.Min(no3, no2 + 1);
-            _f56fe_(no3);
+            SetArrowAtEndPointNo(no3);
 
-            no3 = _f5705_();
+            no3 = GetDescriptionSegment();
             if (no < no3)
             {
                 no3--;
@@ -902,14 +902,14 @@ namespace FT_FunctionDiagram
             {
                 if (_f5818_()[i] is DsdLineConnector conn)
                 {
-                    no3 = conn._f567b_();
+                    no3 = conn.GetConnectionPointNo();
 
                     if (no < no3)
                     {
                         no3--;
                     }
                     no3 = Math.Min(no3, no2);
-                    conn._f567c_(no3);
+                    conn.SetConnectionPointNo(no3);
                 }
             }
 
@@ -959,7 +959,7 @@ namespace FT_FunctionDiagram
         /// Sets only the x coordinate of a point. The y passed to the conversion is a placeholder
         /// and is not stored.
         /// </summary>
-        public void _f56eb_(int no, double x)
+        public void SetPointX(int no, double x)
         {
             if (no < 0 || no >= _f56e8_())
             {
@@ -981,7 +981,7 @@ namespace FT_FunctionDiagram
             UpdatePrimitives();
         }
 
-        public void _f56ec_(int no, double y)
+        public void SetPointY(int no, double y)
         {
             if (no < 0 || no >= _f56e8_())
             {
@@ -1007,7 +1007,7 @@ namespace FT_FunctionDiagram
         /// Stores the values as given, with no conversion and no bounds update. Callers pass Dsd
         /// coordinates and recalculate later.
         /// </summary>
-        public void _f56ed_(int no, double x, double y)
+        public void StorePoint(int no, double x, double y)
         {
             if (no < 0 || no >= _f56e8_())
             {
@@ -1018,7 +1018,7 @@ namespace FT_FunctionDiagram
             pointList[no * 3 + 1] = y;
         }
 
-        public void _f56ee_(int no, int attributes)
+        public void SetPointAttributes(int no, int attributes)
         {
             if (no < 0 || no >= _f56e8_())
             {
@@ -1028,7 +1028,7 @@ namespace FT_FunctionDiagram
             pointList[no * 3 + 2] = attributes;
         }
 
-        public int _f56ef_(int no)
+        public int GetPointAttributes(int no)
         {
             if (no < 0 || no >= _f56e8_())
             {
@@ -1041,7 +1041,7 @@ namespace FT_FunctionDiagram
         /// Index of the first point whose attributes carry the _f57d9_ flag, or −1 if no point has
         /// it.
         /// </summary>
-        public int _f56f0_()
+        public int FindMarkedPoint()
         {
             int no = -1;
 
@@ -1069,7 +1069,7 @@ namespace FT_FunctionDiagram
         /// First point within a square of half-width radius around (x, y), or −1. This is not a
         /// circle. Points earlier in the list win over closer ones.
         /// </summary>
-        public int _f56f1_(double x, double y, int radius)
+        public int FindPointNear(double x, double y, int radius)
         {
             int no = -1;
 
@@ -1099,7 +1099,7 @@ namespace FT_FunctionDiagram
         /// foot of the perpendicular on that segment. The −1.1 start values mark that there is no
         /// previous point yet.
         /// </summary>
-        public bool _f56f2_(ref double x, ref double y, int radius)
+        public bool SnapToSegment(ref double x, ref double y, int radius)
         {
             bool found = false;
 
@@ -1248,7 +1248,7 @@ namespace FT_FunctionDiagram
         /// neighbour (0,0) and drag to (1,20) gives slope 20, so x becomes 0. The next point wins
         /// only if its slope is more extreme than the previous one's.
         /// </summary>
-        public void _f56f4_(ref double x, ref double y, int pointNo)
+        public void SnapOrthogonal(ref double x, ref double y, int pointNo)
         {
             int n = _f56e8_();
 
@@ -1302,7 +1302,7 @@ namespace FT_FunctionDiagram
             y = newY;
         }
 
-        public bool _f56f5_()
+        public bool GetArrowAtStart()
         {
             return arrowAtStartP;
         }
@@ -1310,11 +1310,11 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Turning the arrow on clears the hidden flag on the arrow child.
         /// </summary>
-        public void _f56f6_(bool flag)
+        public void SetArrowAtStart(bool flag)
         {
             arrowAtStartP = flag;
 
-            DsdArrowhead sa = _f56e1_();
+            DsdArrowhead sa = GetStartArrow();
 
             if (flag)
             {
@@ -1326,36 +1326,36 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public int _f56f7_()
+        public int GetArrowAtStartPointNo()
         {
             return arrowAtStartPointNo;
         }
 
-        public void _f56f8_(int n)
+        public void SetArrowAtStartPointNo(int n)
         {
             arrowAtStartPointNo = n;
         }
 
-        public double _f56f9_()
+        public double GetArrowAtStartRelPos()
         {
             return arrowAtStartRelPos;
         }
 
-        public void _f56fa_(double q)
+        public void SetArrowAtStartRelPos(double q)
         {
             arrowAtStartRelPos = q;
         }
 
-        public bool _f56fb_()
+        public bool GetArrowAtEnd()
         {
             return arrowAtEndP;
         }
 
-        public void _f56fc_(bool flag)
+        public void SetArrowAtEnd(bool flag)
         {
             arrowAtEndP = flag;
 
-            DsdArrowhead ea = _f56e2_();
+            DsdArrowhead ea = GetEndArrow();
 
             if (flag)
             {
@@ -1367,22 +1367,22 @@ namespace FT_FunctionDiagram
             }
         }
 
-        public int _f56fd_()
+        public int GetArrowAtEndPointNo()
         {
             return arrowAtEndPointNo;
         }
 
-        public void _f56fe_(int n)
+        public void SetArrowAtEndPointNo(int n)
         {
             arrowAtEndPointNo = n;
         }
 
-        public double _f56ff_()
+        public double GetArrowAtEndRelPos()
         {
             return arrowAtEndRelPos;
         }
 
-        public void _f5700_(double q)
+        public void SetArrowAtEndRelPos(double q)
         {
             arrowAtEndRelPos = q;
         }
@@ -1391,7 +1391,7 @@ namespace FT_FunctionDiagram
         /// gets showDescription
         /// </summary>
         /// <returns>bool</returns>
-        public bool _f5701_()
+        public bool GetShowDescription()
         {
             return showDescriptionP;
         }
@@ -1400,33 +1400,33 @@ namespace FT_FunctionDiagram
         /// sets showDescription
         /// </summary>
         /// <param name="flag">bool value</param>
-        public void _f5702_(bool flag)
+        public void SetShowDescription(bool flag)
         {
             // Hiding the description also hides the additional description. Showing it leaves the
             // additional flag as it was.
             showDescriptionP = flag;
             if (!flag)
             {
-                _f5704_(flag);
+                SetShowAdditionalDescription(flag);
             }
 
-            _fa8f_()?._f5835_(_f57da_, !flag);
+            GetDescription()?._f5835_(_f57da_, !flag);
         }
-        public bool _f5703_()
+        public bool GetShowAdditionalDescription()
         {
             return showAdditionalDescriptionP;
         }
-        public void _f5704_(bool flag)
+        public void SetShowAdditionalDescription(bool flag)
         {
             showAdditionalDescriptionP = flag;
 
-            _c324_ gs = _fa8f_()?._f581f_(0) as _c324_;
+            _c324_ gs = GetDescription()?._f581f_(0) as _c324_;
             if (gs != null)
             {
                 gs._f5835_(_f57da_, !flag);
             }
         }
-        public int _f5705_()
+        public int GetDescriptionSegment()
         {
             return descriptionPointNo;
         }
@@ -1444,7 +1444,7 @@ namespace FT_FunctionDiagram
         /// gets relPos
         /// </summary>
         /// <returns>double</returns>
-        public double _f5707_()
+        public double GetDescriptionPosition()
         {
             return descriptionRelPos;
         }
@@ -1561,7 +1561,7 @@ namespace FT_FunctionDiagram
                         needsRedraw = true;
 
                         GraphicObject._f5835_(ref attributes, _f57d9_, false);
-                        _f56ee_(pointno, attributes);
+                        SetPointAttributes(pointno, attributes);
                     }
                 }
 
@@ -1591,7 +1591,7 @@ namespace FT_FunctionDiagram
 
             if (found)
             {
-                int n = _f56f1_(x, y, 5);
+                int n = FindPointNear(x, y, 5);
 
                 no = n;
 
@@ -1599,14 +1599,14 @@ namespace FT_FunctionDiagram
                 {
                     // End points that hold a connection cannot be selected. Moving them would
                     // detach the line from what it connects to.
-                    if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+                    if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                     {
                         _f5824_(ref x, ref y);
                         GraphicObject._f5831_(this, x, y);
 
                         _f5836_();
 
-                        _f56ee_(no, _f57d9_);
+                        SetPointAttributes(no, _f57d9_);
 
                         SetMarked(true);
                         _f5835_(_f57e2_, true);
@@ -1636,14 +1636,14 @@ namespace FT_FunctionDiagram
             // description positions.
             setDefaultPositionsOnFinish = false;
 
-            bool foundpoint = _f56f2_(ref x, ref y, 5); // does (x/y) hit line?
-            no = _f56f1_(x, y, 5); // does (x/y) hit a point?
+            bool foundpoint = SnapToSegment(ref x, ref y, 5); // does (x/y) hit line?
+            no = FindPointNear(x, y, 5); // does (x/y) hit a point?
 
             // The non-short-circuit & evaluates both operands. foundpoint has already been
             // computed, so there is nothing else to run.
             if (Dsd._f5604_() == 0 & foundpoint)
             {
-                if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+                if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                 {
                     result = 1;
 
@@ -1666,11 +1666,11 @@ namespace FT_FunctionDiagram
 
                 SetMarked(true);
                 // The new point goes into the segment after the nearest one, and is selected.
-                _f56e5_(no + 1, x, y, _f57d9_);
+                InsertPoint(no + 1, x, y, _f57d9_);
 
                 Dsd._f5617_();
             }
-            else if (Dsd._f5604_() == 4 && Dsd._f55ee_() == null && (no == 0 && _f56dd_() == null || no == _f56e8_() - 1 && _f56df_() == null))
+            else if (Dsd._f5604_() == 4 && Dsd._f55ee_() == null && (no == 0 && GetStartPort() == null || no == _f56e8_() - 1 && GetEndPort() == null))
             {
                 result = 1;
 
@@ -1679,22 +1679,22 @@ namespace FT_FunctionDiagram
 
                 if (no == 0)
                 {
-                    _f56ee_(0, attributes);
+                    SetPointAttributes(0, attributes);
                     Dsd._f55ef_(this, false);
                 }
                 else
                 {
-                    _f56ee_(_f56e8_() - 1, attributes);
+                    SetPointAttributes(_f56e8_() - 1, attributes);
                     Dsd._f55ef_(this, true);
                 }
             }
-            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() == null && (no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() == null && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
             {
                 result = 1;
                 DsdLineConnector conn1 = new DsdLineConnector();
                 conn1.SetX(x - conn1.GetWidth() / 2);
                 conn1.SetY(y - conn1.GetHeight() / 2);
-                conn1._f567a_(true);
+                conn1.SetConnectedWithStartPoint(true);
                 conn1.UpdatePrimitives();
 
                 _f581a_(conn1);
@@ -1719,8 +1719,8 @@ namespace FT_FunctionDiagram
                     relPos = (y - pny) / (ys - pny);
                 }
 
-                conn1._f567c_(segmentNo);
-                conn1._f567e_(relPos);
+                conn1.SetConnectionPointNo(segmentNo);
+                conn1.SetConnectionRelPos(relPos);
 
                 DsdSignalLine line2 = new DsdSignalLine(true);
                 // The new line is inserted at position 0 of the Dsd's children.
@@ -1739,13 +1739,13 @@ namespace FT_FunctionDiagram
 
                 Dsd._f5617_();
             }
-            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() != null && Dsd._f55ee_() != this && (no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() != null && Dsd._f55ee_() != this && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
             {
                 result = 1;
                 DsdLineConnector conn2 = new DsdLineConnector();
                 conn2.SetX(x - conn2.GetWidth() / 2);
                 conn2.SetY(y - conn2.GetHeight() / 2);
-                conn2._f567a_(false);
+                conn2.SetConnectedWithStartPoint(false);
                 conn2.UpdatePrimitives();
 
                 _f581a_(conn2);
@@ -1771,8 +1771,8 @@ namespace FT_FunctionDiagram
                     relPos = (y - pny) / (ys - pny);
                 }
 
-                conn2._f567c_(segmentNo);
-                conn2._f567e_(relPos);
+                conn2.SetConnectionPointNo(segmentNo);
+                conn2.SetConnectionRelPos(relPos);
 
                 DsdSignalLine line2 = Dsd._f55ee_();
 
@@ -1815,7 +1815,7 @@ namespace FT_FunctionDiagram
 
             if (poGB is DiagramSignal && Dsd._f55ee_() != null)
             {
-                if (_f56f2_(ref x, ref y, 5) && Dsd._f5604_() == 4)
+                if (SnapToSegment(ref x, ref y, 5) && Dsd._f5604_() == 4)
                 {
                     _f5831_(null, -1, -1);
 
@@ -1875,7 +1875,7 @@ namespace FT_FunctionDiagram
                     DsdLineConnector conn2 = new DsdLineConnector();
                     conn2.SetX(x - conn2.GetWidth() / 2);
                     conn2.SetY(y - conn2.GetHeight() / 2);
-                    conn2._f567a_(false);
+                    conn2.SetConnectedWithStartPoint(false);
                     conn2.UpdatePrimitives();
 
                     _f581a_(conn2);
@@ -1900,8 +1900,8 @@ namespace FT_FunctionDiagram
                         relPos = (y - pny) / (ys - pny);
                     }
 
-                    conn2._f567c_(segmentNo);
-                    conn2._f567e_(relPos);
+                    conn2.SetConnectionPointNo(segmentNo);
+                    conn2.SetConnectionRelPos(relPos);
 
                     conn2._f5678_(line);
                     line._f56e0_(conn2);
@@ -1940,17 +1940,17 @@ namespace FT_FunctionDiagram
                 return 0;
             }
 
-            int no = _f56f1_(x, y, 10); // does (x/y) hit a point?
+            int no = FindPointNear(x, y, 10); // does (x/y) hit a point?
 
-            if (_f56f2_(ref x, ref y, 5)) // does (x/y) hit line?
+            if (SnapToSegment(ref x, ref y, 5)) // does (x/y) hit line?
             {
-                if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+                if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                 {
                     // open parameter form
-                    bool arrowAtStartP = _f56f5_();
-                    bool arrowAtEndP = _f56fb_();
-                    bool showDescriptionP = _f5701_();
-                    bool showAdditionalDescriptionP = _f5703_();
+                    bool arrowAtStartP = GetArrowAtStart();
+                    bool arrowAtEndP = GetArrowAtEnd();
+                    bool showDescriptionP = GetShowDescription();
+                    bool showAdditionalDescriptionP = GetShowAdditionalDescription();
                     Color color = _f56cd_();
                     DashStyle lineStyle = _f3eef_();
 
@@ -1958,10 +1958,10 @@ namespace FT_FunctionDiagram
                     {
                         if (f.ShowDialog() == DialogResult.OK)
                         {
-                            _f56f6_(f._f57c1_);
-                            _f56fc_(f._f57c2_);
-                            _f5702_(f.ShowDescription);
-                            _f5704_(f._f57c3_);
+                            SetArrowAtStart(f._f57c1_);
+                            SetArrowAtEnd(f._f57c2_);
+                            SetShowDescription(f.ShowDescription);
+                            SetShowAdditionalDescription(f._f57c3_);
                             SetColor(f.LineColor);
                             _f5856_(f.LineStyle);
 
@@ -2000,7 +2000,7 @@ namespace FT_FunctionDiagram
             // Dragging the connector that holds this line's first end redraws the line.
             if (poGB is DiagramSignal && (poGB as DiagramSignal) != null)
             {
-                if (_f56dd_() != null && _f56dd_() == ((DiagramSignal)poGB)._f2d63_())
+                if (GetStartPort() != null && GetStartPort() == ((DiagramSignal)poGB)._f2d63_())
                 {
                     UpdatePrimitives();
                 }
@@ -2017,11 +2017,11 @@ namespace FT_FunctionDiagram
                 // line's, so the point can be found.
                 _f5823_()._f5825_(ref px, ref py, this);
 
-                no = _f56f1_(px, py, 5); // do (px/py) hit a point?
+                no = FindPointNear(px, py, 5); // do (px/py) hit a point?
 
                 if (no >= 0)
                 {
-                    if ((no != 0 || _f56dd_() == null) && (no != _f56e8_() - 1 || _f56df_() == null))
+                    if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                     {
                         GraphicObject._f584f_();
                         result = 1;
@@ -2030,7 +2030,7 @@ namespace FT_FunctionDiagram
 
                         if (GraphicObject._f582b_())
                         {
-                            _f56f4_(ref x, ref y, no);
+                            SnapOrthogonal(ref x, ref y, no);
                         }
 
                         // Feedback is drawn in Dsd coordinates, so every point is converted before
@@ -2069,7 +2069,7 @@ namespace FT_FunctionDiagram
 
             DsdSignalLine lineOld2 = Dsd._f55ee_(out var isNextPoint);
 
-            bool foundpoint = _f56f2_(ref x, ref y, 5); // do (x/y) hit line?
+            bool foundpoint = SnapToSegment(ref x, ref y, 5); // do (x/y) hit line?
 
             if (Dsd._f5604_() == 4 & foundpoint && GraphicObject._f5828_())
             {
@@ -2184,11 +2184,11 @@ namespace FT_FunctionDiagram
                 {
                     if (_f56e8_() > 2)
                     {
-                        int no = _f56f0_();
+                        int no = FindMarkedPoint();
 
                         if (no > -1)
                         {
-                            _f56e7_(no);
+                            RemovePoint(no);
                             Dsd._f5617_();
                         }
                     }
@@ -2454,19 +2454,19 @@ namespace FT_FunctionDiagram
             descriptionPointNo = GraphicObject._f550d_(node.Attribute("description-point")?.Value, 0);
             descriptionRelPos = GraphicObject._f5855_(node.Attribute("description-rel-pos")?.Value, 0.5);
             value = node.Attribute("show-description")?.Value;
-            _f5702_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
+            SetShowDescription(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
             value = node.Attribute("show-additional-description")?.Value;
-            _f5704_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
+            SetShowAdditionalDescription(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
 
             value = node.Attribute("show-start-arrow")?.Value;
-            _f56f6_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
+            SetArrowAtStart(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
             arrowAtStartPointNo = GraphicObject._f550d_(node.Attribute("start-arrow-point")?.Value, 0);
             // Missing arrow positions default to 0, unlike the 1.0 the constructor uses for the
             // start arrow.
             arrowAtStartRelPos = GraphicObject._f5855_(node.Attribute("start-arrow-rel-pos")?.Value, 0d);
 
             value = node.Attribute("show-end-arrow")?.Value;
-            _f56fc_(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
+            SetArrowAtEnd(!string.IsNullOrWhiteSpace(value) && value.ToLower() == "true");
             arrowAtEndPointNo = GraphicObject._f550d_(node.Attribute("end-arrow-point")?.Value, 0);
             arrowAtEndRelPos = GraphicObject._f5855_(node.Attribute("end-arrow-rel-pos")?.Value, 0d);
             value = node.Attribute("dash-style")?.Value;
@@ -2520,12 +2520,12 @@ namespace FT_FunctionDiagram
 
             if (descriptionNode != null)
             {
-                _fa8f_()?.Read(descriptionNode);
+                GetDescription()?.Read(descriptionNode);
             }
 
             if (additionalDescriptionNode != null)
             {
-                _f56e3_()?.Read(additionalDescriptionNode);
+                GetAdditionalDescription()?.Read(additionalDescriptionNode);
             }
 
             return 0;
@@ -2603,9 +2603,9 @@ namespace FT_FunctionDiagram
 
         /// <summary>
         /// Maps a connection type name to its code. Any other name, including null, gives 15, which
-        /// _f5716_ writes back as "Or".
+        /// ConnectionTypeName writes back as "Or".
         /// </summary>
-        public static int _f5715_(string str)
+        public static int ConnectionTypeFromName(string str)
         {
             if (str == "And")
             {
@@ -2619,7 +2619,7 @@ namespace FT_FunctionDiagram
             return 15;
         }
 
-        public static string _f5716_(int type)
+        public static string ConnectionTypeName(int type)
         {
             if (type == 14)
             {
@@ -2660,9 +2660,9 @@ namespace FT_FunctionDiagram
                 {
                     DsdLineConnector conn = new DsdLineConnector();
                     sl._f581a_(conn);
-                    conn._f5675_(_f5715_(node.Attribute("signal-line-connection-type")?.Value));
-                    conn._f567c_(GraphicObject._f550d_(node.Attribute("previous-relative-point-number")?.Value, 0));
-                    conn._f567e_(GraphicObject._f5855_(node.Attribute("relative-pos")?.Value, 0.5));
+                    conn.SetConnectionType(ConnectionTypeFromName(node.Attribute("signal-line-connection-type")?.Value));
+                    conn.SetConnectionPointNo(GraphicObject._f550d_(node.Attribute("previous-relative-point-number")?.Value, 0));
+                    conn.SetConnectionRelPos(GraphicObject._f5855_(node.Attribute("relative-pos")?.Value, 0.5));
 
                     if (no >= 0)
                     {
@@ -2670,16 +2670,16 @@ namespace FT_FunctionDiagram
                         {
                             // Point 0 becomes the line's first-end connection only if that end is
                             // still free. Any other case sets it as the second end.
-                            if (no == 0 && slMaster._f56dd_() == null)
+                            if (no == 0 && slMaster.GetStartPort() == null)
                             {
                                 conn._f5678_(slMaster);
-                                conn._f567a_(true);
+                                conn.SetConnectedWithStartPoint(true);
                                 slMaster._f56de_(conn);
                             }
                             else
                             {
                                 conn._f5678_(slMaster);
-                                conn._f567a_(false);
+                                conn.SetConnectedWithStartPoint(false);
                                 slMaster._f56e0_(conn);
                             }
                         }
@@ -2702,7 +2702,7 @@ namespace FT_FunctionDiagram
                     // because the values are stored as Dsd coordinates.
                     dsd._f5608_(xP, yP, ref xP, ref yP);
 
-                    slObject._f56ed_(no, xP, yP);
+                    slObject.StorePoint(no, xP, yP);
                     slObject._f56de_(conSigEvent._f2d63_());
 
                     conSigEvent._f2d63_()._f5678_(slObject);
@@ -2713,7 +2713,7 @@ namespace FT_FunctionDiagram
 
                     dsd._f5608_(xP, yP, ref xP, ref yP);
 
-                    slObject._f56ed_(no, xP, yP);
+                    slObject.StorePoint(no, xP, yP);
                 }
             }
 

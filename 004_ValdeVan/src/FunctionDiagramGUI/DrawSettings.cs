@@ -4,6 +4,6 @@ namespace FunctionDiagramGUI
     public static class DrawSettings
     {
         /// <summary>Screen pixels per diagram unit at zoom 1 (a measured text height divided by it is in diagram units).</summary>
-        public static double PixelsPerUnit => GraphicObjectPanel._f5742_;
+        public static double PixelsPerUnit => GraphicObjectPanel.DpiScale;
     }
 }

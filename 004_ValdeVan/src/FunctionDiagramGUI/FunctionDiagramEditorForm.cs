@@ -235,12 +235,12 @@ namespace FunctionDiagramGUI
             double oldHMax = (double)Math.Max(1, this.hScrollBar.Maximum);
             double oldVMax = (double)Math.Max(1, this.vScrollBar.Maximum);
             // The horizontal range covers the diagram (a 4850 base plus twice _f45bd_() on each
-            // axis, times _f5742_ and zoom), minus the visible width, plus LargeChange + 1. A
+            // axis, times DpiScale and zoom), minus the visible width, plus LargeChange + 1. A
             // WinForms scroll bar can only reach Maximum - LargeChange + 1, so without that extra
             // the last part of the diagram could never be scrolled into view. The result is
             // floored at 1.
-            double newHMax = Math.Max(1.0, hExtra + (GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_())) - (double)viewport.Width);
-            double newVMax = Math.Max(1.0, vExtra + (GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_())) - (double)viewport.Height);
+            double newHMax = Math.Max(1.0, hExtra + (GraphicObjectPanel.DpiScale * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_())) - (double)viewport.Width);
+            double newVMax = Math.Max(1.0, vExtra + (GraphicObjectPanel.DpiScale * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_())) - (double)viewport.Height);
             // Maxima, values, zoom buttons and the repaint are touched only when a range really
             // changed, so repeated UpdateControls calls stay cheap.
             if (Math.Abs(oldHMax - newHMax) > 1E-09 || Math.Abs(oldVMax - newVMax) > 1E-09)
@@ -256,7 +256,7 @@ namespace FunctionDiagramGUI
                 SetEnabled(this.Button_ViewNoZoom, Math.Abs(viewport.zoom - 1.0) > 1E-10 || this.hScrollBar.Value != 0 || this.vScrollBar.Value != 0);
                 SetEnabled(this.Button_ViewZoomIn, (viewport.zoom < MaxZoom));
                 SetEnabled(this.Button_ViewZoomOut, (viewport.zoom > MinZoom));
-                viewport._f5745_();
+                viewport.Redraw();
             }
         }
 
@@ -452,7 +452,7 @@ namespace FunctionDiagramGUI
             }
             if (dsd != null)
             {
-                this.viewport._f5746_(dsd);
+                this.viewport.ShowDiagram(dsd);
                 FT_FunctionDiagram.GraphicObject._f584c_(this.viewport);
                 this.UpdateControls();
                 // _f561a_() runs after the viewport and controls are set up. _f55be_ is then set,
@@ -488,8 +488,8 @@ namespace FunctionDiagramGUI
             {
                 // The viewport's offsets mirror the bars, so scrolling from code and by the user
                 // end up in the same place.
-                this.viewport._f5743_ = this.hScrollBar.Value;
-                this.viewport._f5744_ = this.vScrollBar.Value;
+                this.viewport.ScrollOffsetX = this.hScrollBar.Value;
+                this.viewport.ScrollOffsetY = this.vScrollBar.Value;
                 if (this.hScrollBar.Value != 0 || this.vScrollBar.Value != 0)
                 {
                     FunctionDiagramEditorForm.SetEnabled(this.Button_ViewNoZoom, true);
@@ -497,7 +497,7 @@ namespace FunctionDiagramGUI
                 // This is false only while Zoom adjusts both bars at once.
                 if (this.refreshOnScroll)
                 {
-                    this.viewport._f5745_();
+                    this.viewport.Redraw();
                 }
             }
             catch
@@ -511,8 +511,8 @@ namespace FunctionDiagramGUI
             {
                 this.Button_ViewNoZoom.Enabled = false;
                 this.viewport.zoom = 1.0;
-                this.viewport._f5743_ = 0;
-                this.viewport._f5744_ = 0;
+                this.viewport.ScrollOffsetX = 0;
+                this.viewport.ScrollOffsetY = 0;
                 this.hScrollBar.Value = 0;
                 this.vScrollBar.Value = 0;
                 this.UpdateControls();
@@ -537,8 +537,8 @@ namespace FunctionDiagramGUI
                     }
                     // Scroll offsets grow by the same factor, so the top-left content scales along
                     // with the diagram.
-                    this.viewport._f5743_ = (int)(0.5 + Math.Sqrt(2.0) * this.hScrollBar.Value);
-                    this.viewport._f5744_ = (int)(0.5 + Math.Sqrt(2.0) * this.vScrollBar.Value);
+                    this.viewport.ScrollOffsetX = (int)(0.5 + Math.Sqrt(2.0) * this.hScrollBar.Value);
+                    this.viewport.ScrollOffsetY = (int)(0.5 + Math.Sqrt(2.0) * this.vScrollBar.Value);
                     this.UpdateControls();
                 }
             }
@@ -558,8 +558,8 @@ namespace FunctionDiagramGUI
                     {
                         this.viewport.zoom = (int)(this.viewport.zoom + 0.1);
                     }
-                    this.viewport._f5743_ = (int)(0.5 + Math.Sqrt(2.0) * this.hScrollBar.Value);
-                    this.viewport._f5744_ = (int)(0.5 + Math.Sqrt(2.0) * this.vScrollBar.Value);
+                    this.viewport.ScrollOffsetX = (int)(0.5 + Math.Sqrt(2.0) * this.hScrollBar.Value);
+                    this.viewport.ScrollOffsetY = (int)(0.5 + Math.Sqrt(2.0) * this.vScrollBar.Value);
                     this.UpdateControls();
                 }
             }
@@ -577,8 +577,8 @@ namespace FunctionDiagramGUI
                 this.viewport.zoom = Math.Min(11.0, Math.Min((double)this.viewport.Width / (FT_FunctionDiagram.Dsd._f55c1_.GetWidth() + 2.0 * FT_FunctionDiagram.Dsd._f55c1_._f45bd_()), (double)this.viewport.Height / (FT_FunctionDiagram.Dsd._f55c1_.GetHeight() + 2.0 * FT_FunctionDiagram.Dsd._f55c1_._f45be_())));
                 this.hScrollBar.Value = 0;
                 this.vScrollBar.Value = 0;
-                this.viewport._f5743_ = 0;
-                this.viewport._f5744_ = 0;
+                this.viewport.ScrollOffsetX = 0;
+                this.viewport.ScrollOffsetY = 0;
                 this.UpdateControls();
             }
             catch
@@ -767,7 +767,7 @@ namespace FunctionDiagramGUI
                                 }
                                 dsd._f5822_();
                                 FT_FunctionDiagram.Dsd._f5617_();
-                                this.viewport._f5745_();
+                                this.viewport.Redraw();
                                 this.UpdateControls();
                             }
                         }
@@ -990,8 +990,8 @@ namespace FunctionDiagramGUI
                 }
                 if (e.KeyCode == Keys.Delete)
                 {
-                    viewport._f5741_.OnDeleteKey();
-                    viewport._f5745_();
+                    viewport.RootObject.OnDeleteKey();
+                    viewport.Redraw();
                     UpdateControls();
                 }
                 else if (e.KeyCode == Keys.Escape)
@@ -1000,9 +1000,9 @@ namespace FunctionDiagramGUI
                     // refresh.
                     FT_FunctionDiagram.Dsd._f5602_(0);
                     FT_FunctionDiagram.Dsd._f5605_(0);
-                    viewport._f5741_.OnEscapeKey();
-                    viewport._f5741_._f5822_();
-                    viewport._f5745_();
+                    viewport.RootObject.OnEscapeKey();
+                    viewport.RootObject._f5822_();
+                    viewport.Redraw();
                     UpdateControls();
                 }
                 else if (e.KeyCode == Keys.Home)
@@ -1045,9 +1045,9 @@ namespace FunctionDiagramGUI
                 Dsd.Undo();
                 // Undo and Redo rebind the viewport to _f55c1_ before refreshing, so it always
                 // shows the diagram they produced.
-                viewport._f5746_(FT_FunctionDiagram.Dsd._f55c1_);
+                viewport.ShowDiagram(FT_FunctionDiagram.Dsd._f55c1_);
                 UpdateControls();
-                viewport._f5745_();
+                viewport.Redraw();
             }
             catch
             {
@@ -1059,9 +1059,9 @@ namespace FunctionDiagramGUI
             try
             {
                 Dsd.Redo();
-                viewport._f5746_(FT_FunctionDiagram.Dsd._f55c1_);
+                viewport.ShowDiagram(FT_FunctionDiagram.Dsd._f55c1_);
                 UpdateControls();
-                viewport._f5745_();
+                viewport.Redraw();
             }
             catch
             {
@@ -1165,7 +1165,7 @@ namespace FunctionDiagramGUI
             try
             {
                 FT_FunctionDiagram.Dsd._f5607_().AddRow(true);
-                this.viewport._f5745_();
+                this.viewport.Redraw();
                 this.UpdateControls();
             }
             catch
@@ -1178,7 +1178,7 @@ namespace FunctionDiagramGUI
             try
             {
                 FT_FunctionDiagram.Dsd._f5607_()._f55dc_();
-                this.viewport._f5745_();
+                this.viewport.Redraw();
                 this.UpdateControls();
             }
             catch
@@ -1191,7 +1191,7 @@ namespace FunctionDiagramGUI
             try
             {
                 FT_FunctionDiagram.Dsd._f5607_().AddRow(false);
-                this.viewport._f5745_();
+                this.viewport.Redraw();
                 this.UpdateControls();
             }
             catch
@@ -1204,7 +1204,7 @@ namespace FunctionDiagramGUI
             try
             {
                 FT_FunctionDiagram.Dsd._f5607_().DeleteRow();
-                this.viewport._f5745_();
+                this.viewport.Redraw();
                 this.UpdateControls();
             }
             catch
@@ -1222,7 +1222,7 @@ namespace FunctionDiagramGUI
                     int row = dsdRow._f5689_();
                     if (FT_FunctionDiagram.Dsd._f5607_()._f55e8_(row, row - 1))
                     {
-                        this.viewport._f5745_();
+                        this.viewport.Redraw();
                         this.UpdateControls();
                     }
                 }
@@ -1242,7 +1242,7 @@ namespace FunctionDiagramGUI
                     int row = dsdRow._f5689_();
                     if (FT_FunctionDiagram.Dsd._f5607_()._f55e8_(row, row + 1))
                     {
-                        this.viewport._f5745_();
+                        this.viewport.Redraw();
                         this.UpdateControls();
                     }
                 }
@@ -1294,9 +1294,9 @@ namespace FunctionDiagramGUI
                     }
                     if (dsd != null)
                     {
-                        viewport._f5746_(dsd);
+                        viewport.ShowDiagram(dsd);
                         FT_FunctionDiagram.Dsd._f561a_();
-                        viewport._f5745_();
+                        viewport.Redraw();
                         messageLabel.Text = "";
                         // A newly opened file counts as having nothing to discard.
                         FT_FunctionDiagram.Dsd._f55be_ = true;
@@ -1420,14 +1420,14 @@ namespace FunctionDiagramGUI
             // Both bars are changed below. Repainting is held back so the view is redrawn once at
             // the end instead of on every ValueChanged.
             refreshOnScroll = false;
-            hScrollBar.Maximum = (int)Math.Max(1.0, (double)(hScrollBar.LargeChange + 1) + GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_()) - (double)viewport.Width);
-            vScrollBar.Maximum = (int)Math.Max(1.0, (double)(vScrollBar.LargeChange + 1) + GraphicObjectPanel._f5742_ * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_()) - (double)viewport.Height);
+            hScrollBar.Maximum = (int)Math.Max(1.0, (double)(hScrollBar.LargeChange + 1) + GraphicObjectPanel.DpiScale * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45bd_()) - (double)viewport.Width);
+            vScrollBar.Maximum = (int)Math.Max(1.0, (double)(vScrollBar.LargeChange + 1) + GraphicObjectPanel.DpiScale * viewport.zoom * (4850.0 + 2.0 * (double)dsd._f45be_()) - (double)viewport.Height);
             // New values are clamped to 0..Maximum, because setting a value outside a scroll bar's
             // range throws.
             hScrollBar.Value = Math.Max(0, Math.Min(hScrollBar.Maximum, (int)(x - offsetX)));
             vScrollBar.Value = Math.Max(0, Math.Min(vScrollBar.Maximum, (int)(y - offsetY)));
             refreshOnScroll = true;
-            viewport._f5745_();
+            viewport.Redraw();
         }
 
         private void Form_MouseWheel(object sender, MouseEventArgs e)

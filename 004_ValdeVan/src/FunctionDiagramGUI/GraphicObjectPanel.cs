@@ -8,21 +8,21 @@ namespace FunctionDiagramGUI
     /// <summary>
     /// The drawing area of the function diagram editor (FunctionDiagramEditorForm): draws the diagram at the zoom and scroll offset
     /// the editor sets and hands the mouse to it in diagram coordinates. The diagram (Dsd) lies in a root object
-    /// (_f5741_) at the origin, so that a position in the drawing area is (pixel + offset) / (scale * zoom) there.
+    /// (RootObject) at the origin, so that a position in the drawing area is (pixel + offset) / (scale * zoom) there.
     /// </summary>
     public class GraphicObjectPanel : Panel
     {
         /// <summary>Pixels per diagram unit at zoom 1 (the screen's dpi / 96), shared by all drawing areas.</summary>
-        public static double _f5742_ = 1.0;
+        public static double DpiScale = 1.0;
 
         /// <summary>The root object holding the diagram shown.</summary>
-        public GraphicObject _f5741_ = new GraphicObject();
+        public GraphicObject RootObject = new GraphicObject();
 
         /// <summary>Horizontal scroll offset in pixels.</summary>
-        public int _f5743_;
+        public int ScrollOffsetX;
 
         /// <summary>Vertical scroll offset in pixels.</summary>
-        public int _f5744_;
+        public int ScrollOffsetY;
 
         public double zoom = 1.0;
 
@@ -33,39 +33,39 @@ namespace FunctionDiagramGUI
             {
                 using (Graphics g = Graphics.FromHwnd(IntPtr.Zero))
                 {
-                    _f5742_ = Math.Max(g.DpiX, g.DpiY) / 96d;
+                    DpiScale = Math.Max(g.DpiX, g.DpiY) / 96d;
                 }
             }
             catch
             {
-                _f5742_ = 1.0;
+                DpiScale = 1.0;
             }
         }
 
         /// <summary>Redraws the diagram.</summary>
-        public void _f5745_()
+        public void Redraw()
         {
             Invalidate();
         }
 
         /// <summary>Shows the given diagram (in place of the one shown).</summary>
-        internal void _f5746_(Dsd dsd)
+        internal void ShowDiagram(Dsd dsd)
         {
-            if (_f5741_._f5818_() != null)
+            if (RootObject._f5818_() != null)
             {
-                foreach (GraphicObject old in _f5741_._f5818_().ToArray())
+                foreach (GraphicObject old in RootObject._f5818_().ToArray())
                 {
-                    _f5741_._f581c_(old);
+                    RootObject._f581c_(old);
                 }
             }
             if (dsd != null)
             {
-                _f5741_._f581a_(dsd);
+                RootObject._f581a_(dsd);
             }
             Invalidate();
         }
 
-        private double Scale => Math.Max(1e-06, _f5742_ * zoom);
+        private double Scale => Math.Max(1e-06, DpiScale * zoom);
 
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -73,11 +73,11 @@ namespace FunctionDiagramGUI
             try
             {
                 double scale = Scale;
-                double offsetX = -_f5743_ / scale;
-                double offsetY = -_f5744_ / scale;
+                double offsetX = -ScrollOffsetX / scale;
+                double offsetY = -ScrollOffsetY / scale;
                 bool frame = GraphicObject._f5833_(out GraphicObject frameObject, out double dx, out double dy, out bool drawDragged);
-                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyBackground);
-                _f5741_.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyForeground);
+                RootObject.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyBackground);
+                RootObject.Draw(e.Graphics, offsetX, offsetY, scale, drawDragged, GraphicObject.DrawMode.DrawOnlyForeground);
                 // The preview shapes lie in the diagram's coordinates (their group is placed on the diagram).
                 GraphicObject._f584e_().Draw(e.Graphics, offsetX, offsetY, scale, true, GraphicObject.DrawMode._f53ca_);
                 if (frame)
@@ -105,8 +105,8 @@ namespace FunctionDiagramGUI
 
         private void ToDiagram(MouseEventArgs args, out double x, out double y)
         {
-            x = (args.X + _f5743_) / Scale;
-            y = (args.Y + _f5744_) / Scale;
+            x = (args.X + ScrollOffsetX) / Scale;
+            y = (args.Y + ScrollOffsetY) / Scale;
         }
 
         protected override void OnMouseDown(MouseEventArgs args)
@@ -117,13 +117,13 @@ namespace FunctionDiagramGUI
                 if (args.Button == MouseButtons.Right)
                 {
                     // The right button ends what is being drawn.
-                    _f5741_.OnEscapeKey();
+                    RootObject.OnEscapeKey();
                     Invalidate();
                     FunctionDiagramEditorForm.Instance?.UpdateControls();
                     return;
                 }
                 ToDiagram(args, out double x, out double y);
-                if (_f5741_.OnMouseDown(x, y) != 0)
+                if (RootObject.OnMouseDown(x, y) != 0)
                 {
                     Invalidate();
                     FunctionDiagramEditorForm.Instance?.UpdateControls();
@@ -143,7 +143,7 @@ namespace FunctionDiagramGUI
                     return;
                 }
                 ToDiagram(args, out double x, out double y);
-                if (_f5741_.OnMouseUp(x, y) != 0)
+                if (RootObject.OnMouseUp(x, y) != 0)
                 {
                     Invalidate();
                     FunctionDiagramEditorForm.Instance?.UpdateControls();
@@ -163,7 +163,7 @@ namespace FunctionDiagramGUI
                     return;
                 }
                 ToDiagram(args, out double x, out double y);
-                if (_f5741_.OnMouseDoubleClick(x, y) != 0)
+                if (RootObject.OnMouseDoubleClick(x, y) != 0)
                 {
                     Invalidate();
                     FunctionDiagramEditorForm.Instance?.UpdateControls();
@@ -200,7 +200,7 @@ namespace FunctionDiagramGUI
                 bool hadPreview = !GraphicObject._f5850_() || GraphicObject._f5833_(out _, out _, out _, out _);
                 GraphicObject._f584f_();
                 GraphicObject._f5833_(0, 0, null, true);
-                if (_f5741_.OnMouseMove(x, y) != 0 || hadPreview || !GraphicObject._f5850_())
+                if (RootObject.OnMouseMove(x, y) != 0 || hadPreview || !GraphicObject._f5850_())
                 {
                     Invalidate();
                 }
@@ -217,7 +217,7 @@ namespace FunctionDiagramGUI
                 // With Ctrl held the wheel zooms about the pointer; else the editor scrolls.
                 if (GraphicObject._f5828_())
                 {
-                    FunctionDiagramEditorForm.Instance?.Zoom(args.Delta > 0, args.X + _f5743_, args.Y + _f5744_);
+                    FunctionDiagramEditorForm.Instance?.Zoom(args.Delta > 0, args.X + ScrollOffsetX, args.Y + ScrollOffsetY);
                 }
                 else
                 {
