@@ -688,7 +688,7 @@ namespace FT_FunctionDiagram
             {
               for (int i = 0; i < n; i++)
               {
-                obj31._f568b_(i)._f5811_(h);
+                obj31._f568b_(i).SetBaseHeight(h);
               }
             }
             obj1.SetHeight(h);
@@ -731,7 +731,7 @@ namespace FT_FunctionDiagram
 
           if (markY >= top && markY <= bottom)
           {
-            DiagramSignal copy = (DiagramSignal)GraphicObject._f580f_(mark);
+            DiagramSignal copy = (DiagramSignal)GraphicObject.CreateCopy(mark);
             if (copy != null)
             {
               copies.Add(copy);
@@ -761,7 +761,7 @@ namespace FT_FunctionDiagram
         return;
       }
 
-      DsdRow newRow = (DsdRow)GraphicObject._f580f_(row);
+      DsdRow newRow = (DsdRow)GraphicObject.CreateCopy(row);
       int index = _f581d_(row);
       if (index >= 0)
       {
@@ -1125,7 +1125,7 @@ namespace FT_FunctionDiagram
       {
         DsdRow obj1 = obj as DsdRow;
 
-        if (obj1 != null && obj1._f5838_())
+        if (obj1 != null && obj1.HasMarked())
         {
           return obj1;
         }
@@ -1638,7 +1638,7 @@ namespace FT_FunctionDiagram
         else if (append)
         {
           // Endpunkt einfügen
-          if (GraphicObject._f582b_())
+          if (GraphicObject.IsMoving())
           {
             line.SnapOrthogonal(ref x, ref y, line._f56e8_());
           }
@@ -1647,7 +1647,7 @@ namespace FT_FunctionDiagram
         else
         {
           // Startpunkt einfügen
-          if (GraphicObject._f582b_())
+          if (GraphicObject.IsMoving())
           {
             // When prepending, the point is aligned against index 1, which will be the neighbour
             // after insertion at 0.
@@ -1744,7 +1744,7 @@ namespace FT_FunctionDiagram
           _f5823_()._f5825_(ref lx, ref ly, line);
           int pointIndex = line.FindPointNear(lx, ly, CURSOR_TOLERANCE);
           _f5825_(ref x, ref y, line);		// zurück zu den Modellkoordinaten
-          if (GraphicObject._f582b_())
+          if (GraphicObject.IsMoving())
           {
             line.SnapOrthogonal(ref x, ref y, pointIndex);
           }
@@ -1815,7 +1815,7 @@ namespace FT_FunctionDiagram
         x -= w / 2; y -= h / 2;
         lx = x + w; ly = y + h;
 
-        GraphicObject._f584f_();
+        GraphicObject.ClearObjectGroup();
 
         GraphicObject._f584e_()._f36e0_(x, y, lx, ly, DashStyle.Dot, Color.Black, Color.FromArgb(0, 255, 255, 255), 1);
       }
@@ -1827,14 +1827,14 @@ namespace FT_FunctionDiagram
           state = 1;
           bool append;
           DsdSignalLine line = GetSingleLine(out append);
-          if (line != null && marked == null && GraphicObject._f582b_())
+          if (line != null && marked == null && GraphicObject.IsMoving())
           {
             _f5825_(ref x, ref y, line);
             line.SnapOrthogonal(ref x, ref y, append ? line._f56e8_() : 1);
             line._f5825_(ref x, ref y, this);			// gemäß Kodierungssystem
           }
           double h = 4;  // halbe Länge der Kreuzmarkierung
-          GraphicObject._f584f_();
+          GraphicObject.ClearObjectGroup();
           GraphicObject._f584e_()._f36e2_(x - h, y - h, x + h, y + h, DashStyle.Solid, GraphicObject._f585d_(DefaultDiagramGridColor, 255), GraphicObject._f585d_(DefaultDiagramGridColor, MARKER_FILL_ALPHA), 1);
           if (line != null)
           {
@@ -1932,11 +1932,11 @@ namespace FT_FunctionDiagram
           GetSingleLine()?._f56dc_();
         }
 
-        GraphicObject._f584f_();
+        GraphicObject.ClearObjectGroup();
         GetCurrent()._f5837_();	// Änderung über GUI: keine Notification versenden!
         GetCurrent()._f5822_();
 
-        GraphicObject._f584d_()?.Redraw();
+        GraphicObject.GetViewport()?.Redraw();
       }
 
       return old;
@@ -1994,8 +1994,8 @@ namespace FT_FunctionDiagram
           break;
       }
       // Cursor cases 14 and 15 reuse the resize cursors. Values not listed fall back to the arrow.
-      if (GraphicObject._f584d_() != null)
-        GraphicObject._f584d_().Cursor = c;
+      if (GraphicObject.GetViewport() != null)
+        GraphicObject.GetViewport().Cursor = c;
     }
 
     public static int GetCursorMode()
@@ -2098,12 +2098,12 @@ namespace FT_FunctionDiagram
         symbol.Add(symbolLayer);
 
         List<Text.TextSymbol> lsTextSymbol = new List<Text.TextSymbol>();
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Line | GraphicPrimitive.PrimitiveShapes.Ellipse | GraphicPrimitive.PrimitiveShapes._c331_,
+        WritePrimitives(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Line | GraphicPrimitive.PrimitiveShapes.Ellipse | GraphicPrimitive.PrimitiveShapes._c331_,
           DrawMode._f53ca_, lsTextSymbol);
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyBackground, lsTextSymbol);
-        _f5854_(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyForeground, lsTextSymbol);
-        _f5854_(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyBackground, lsTextSymbol);
-        _f5854_(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyForeground, lsTextSymbol);
+        WritePrimitives(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyBackground, lsTextSymbol);
+        WritePrimitives(symbolLayer, -0.5 * GetWidth() - _f45bd_(), -0.5 * GetHeight() - _f45be_(), GraphicPrimitive.PrimitiveShapes.Rectangle, DrawMode.DrawOnlyForeground, lsTextSymbol);
+        WritePrimitives(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyBackground, lsTextSymbol);
+        WritePrimitives(pSection2, -_f45bd_(), -_f45be_(), GraphicPrimitive.PrimitiveShapes.Text, DrawMode.DrawOnlyForeground, lsTextSymbol);
 
         XElement pSection3 = new XElement("section",
          new XAttribute("type", "circuit-objects"));
@@ -2457,7 +2457,7 @@ namespace FT_FunctionDiagram
                 return null;
               }
 
-              current._f5817_(null);					// erstmal ungültig machen
+              current.SetSuper(null);					// erstmal ungültig machen
               GraphicObject._f584e_().SetX(current._f45bd_());	// Marker setzen
               GraphicObject._f584e_().SetY(current._f45be_());
 
@@ -2599,7 +2599,7 @@ namespace FT_FunctionDiagram
       isUnmodified = false;
       try
       {
-        Dsd copy = (Dsd)GraphicObject._f580f_(current);
+        Dsd copy = (Dsd)GraphicObject.CreateCopy(current);
         // Undo history is a ring of 100 slots: the index advances modulo the buffer length, so the
         // 101st copy overwrites the oldest one. Example: undoIndex 99 becomes (99 + 1) % 100 = 0.
         // Every new copy discards all redo entries.
@@ -2632,7 +2632,7 @@ namespace FT_FunctionDiagram
           undoIndex = ((undoIndex + undoBuffer.Length) - 1) % undoBuffer.Length;			// Zeige auf den letzten Eintrag des UNDO-Stacks
           // The slot is copied again rather than used directly, so later edits to current never
           // alter the stored history entry.
-          current = (Dsd)GraphicObject._f580f_(undoBuffer[undoIndex]);
+          current = (Dsd)GraphicObject.CreateCopy(undoBuffer[undoIndex]);
           current._f5837_();										// Zeilennummern aktualisieren
           current._f5822_();
           numOfAvailableUndos--;
@@ -2661,7 +2661,7 @@ namespace FT_FunctionDiagram
           // Redo moves forward one slot and copies that entry; it mirrors Undo and is only
           // possible while numOfAvailableRedos is positive.
           undoIndex = (undoIndex + 1) % undoBuffer.Length;
-          current = (Dsd)GraphicObject._f580f_(undoBuffer[undoIndex]);
+          current = (Dsd)GraphicObject.CreateCopy(undoBuffer[undoIndex]);
           current._f5837_();										// Zeilennummern aktualisieren
           current._f5822_();
         }
@@ -2749,7 +2749,7 @@ namespace FT_FunctionDiagram
     {
       // Ids are handed out depth-first through the whole tree from the shared counter, so they are
       // unique across nested objects.
-      obj.id = ++GraphicObject._f5800_;
+      obj.id = ++GraphicObject.lastId;
 
       if (obj._f5818_() == null)
       {
@@ -2766,7 +2766,7 @@ namespace FT_FunctionDiagram
     /// </summary>
     public void AssignIds()
     {
-      GraphicObject._f5800_ = 0;
+      GraphicObject.lastId = 0;
       AssignIds(this);
     }
 

@@ -369,7 +369,7 @@ namespace FT_FunctionDiagram
             displayGridHorizontal = ReadBool(node, "display-grid-horizontal", displayGridHorizontal);
             displayGridVertical = ReadBool(node, "display-grid-vertical", displayGridVertical);
             lineColor = Color.FromArgb(_f550d_(node.Attribute("line-color")?.Value, lineColor.ToArgb()));
-            lineStyle = _f5857_(node.Attribute("line-style")?.Value);
+            lineStyle = DashStyleFromString(node.Attribute("line-style")?.Value);
 
             double offsetX = _f45bd_() + (GetSuper()?._f45bd_() ?? 0);
             double offsetY = _f45be_() + (GetSuper()?._f45be_() ?? 0);
@@ -430,7 +430,7 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("display-grid-horizontal", displayGridHorizontal.ToString()));
             node.Add(new XAttribute("display-grid-vertical", displayGridVertical.ToString()));
             node.Add(new XAttribute("line-color", lineColor.ToArgb().ToString()));
-            node.Add(new XAttribute("line-style", _f5858_(lineStyle)));
+            node.Add(new XAttribute("line-style", DashStyleToString(lineStyle)));
 
             if (_f5818_() != null)
             {

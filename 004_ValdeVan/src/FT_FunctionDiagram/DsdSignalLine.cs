@@ -1136,7 +1136,7 @@ namespace FT_FunctionDiagram
                         // A product of two differences that is not positive means the foot lies
                         // between the segment ends. The 1e-3 tolerance allows for rounding at the
                         // ends.
-                        if ((oldx - xs) * (pnx - xs) <= 1e-3 && (oldy - ys) * (pny - ys) <= 1e-3 && _f583f_(x, y, xs, ys) < radius)
+                        if ((oldx - xs) * (pnx - xs) <= 1e-3 && (oldy - ys) * (pny - ys) <= 1e-3 && Distance(x, y, xs, ys) < radius)
                         {
                             found = true;
                             x = xs;
@@ -1177,7 +1177,7 @@ namespace FT_FunctionDiagram
 
             _f56e9_(0, ref px, ref py, ref attributes);
 
-            double bestd = _f583f_(x, y, px, py);
+            double bestd = Distance(x, y, px, py);
 
             double bestx = px;
             double besty = py;
@@ -1210,7 +1210,7 @@ namespace FT_FunctionDiagram
                 {
                     if ((px - xs) * (pnx - xs) <= 1e-3 && (py - ys) * (pny - ys) <= 1e-3)
                     {
-                        double d = _f583f_(x, y, xs, ys);
+                        double d = Distance(x, y, xs, ys);
 
                         if (d < bestd)
                         {
@@ -1225,7 +1225,7 @@ namespace FT_FunctionDiagram
                 px = pnx;
                 py = pny;
 
-                double d2 = _f583f_(x, y, pnx, pny);
+                double d2 = Distance(x, y, pnx, pny);
 
                 if (d2 < bestd)
                 {
@@ -1501,7 +1501,7 @@ namespace FT_FunctionDiagram
 
                 if (oldX > -1)
                 {
-                    DashStyle dash = _f5853_(GetAttributes());
+                    DashStyle dash = GetDashStyle(GetAttributes());
 
                     if (IsMarked() && !_f5834_(attributes, _f57e2_))
                     {
@@ -1963,7 +1963,7 @@ namespace FT_FunctionDiagram
                             SetShowDescription(f.ShowDescription);
                             SetShowAdditionalDescription(f._f57c3_);
                             SetColor(f.LineColor);
-                            _f5856_(f.LineStyle);
+                            SetLineStyle(f.LineStyle);
 
                             _f55f0_();
 
@@ -2023,12 +2023,12 @@ namespace FT_FunctionDiagram
                 {
                     if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                     {
-                        GraphicObject._f584f_();
+                        GraphicObject.ClearObjectGroup();
                         result = 1;
 
                         int attributes = 0;
 
-                        if (GraphicObject._f582b_())
+                        if (GraphicObject.IsMoving())
                         {
                             SnapOrthogonal(ref x, ref y, no);
                         }
@@ -2077,7 +2077,7 @@ namespace FT_FunctionDiagram
 
                 double d = 4;
 
-                GraphicObject._f584f_();
+                GraphicObject.ClearObjectGroup();
 
                 _f5825_(ref x, ref y, Dsd._f5607_());
 
@@ -2089,7 +2089,7 @@ namespace FT_FunctionDiagram
                 {
                     result = 1;
 
-                    GraphicObject._f584f_();
+                    GraphicObject.ClearObjectGroup();
 
                     Dsd._f5605_(7);
 
@@ -2472,7 +2472,7 @@ namespace FT_FunctionDiagram
             value = node.Attribute("dash-style")?.Value;
             if (!string.IsNullOrWhiteSpace(value))
             {
-                _f5856_(GraphicObject._f5857_(value));
+                SetLineStyle(GraphicObject.DashStyleFromString(value));
             }
 
             int pointCount = GraphicObject._f550d_(node.Attribute("point-count")?.Value, 0);
@@ -2555,7 +2555,7 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("end-arrow-point", arrowAtEndPointNo.ToString()));
 
             node.Add(new XAttribute("color", color.ToArgb().ToString()));
-            node.Add(new XAttribute("dash-style", GraphicObject._f5858_(_f3eef_())));
+            node.Add(new XAttribute("dash-style", GraphicObject.DashStyleToString(_f3eef_())));
 
             node.Add(new XAttribute("point-count", pointList == null ? "0" : _f56e8_().ToString()));
 

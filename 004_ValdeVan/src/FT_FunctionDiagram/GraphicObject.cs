@@ -377,10 +377,10 @@ namespace FT_FunctionDiagram
                 return (GetFont(fontFamily, emSize, style));
             }
 
-            public StringFormat _f586a_(int alignment, bool multiline)
+            public StringFormat GetStringFormat(int alignment, bool multiline)
             {
                 // One-entry cache like the pen and brush caches above.
-                if (lastStringFormat != null && lastStringFormatKey._f564a_ == alignment && lastStringFormatKey._f3678_ == multiline)
+                if (lastStringFormat != null && lastStringFormatKey.alignment == alignment && lastStringFormatKey._f3678_ == multiline)
                 {
                     return (lastStringFormat);
                 }
@@ -510,12 +510,12 @@ namespace FT_FunctionDiagram
 
             public struct StringFormatKey
             {
-                public int _f564a_;
+                public int alignment;
                 public bool _f3678_;
 
                 public StringFormatKey(int alignment, bool multiline)
                 {
-                    this._f564a_ = alignment;
+                    this.alignment = alignment;
                     this._f3678_ = multiline;
                 }
             }
@@ -551,7 +551,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Disposes the shared caches and clears the reference so the next access builds a new set.
         /// </summary>
-        public void _f57d8_()
+        public void ResetSharedResources()
         {
             if (SHARED_RESOURCES_ != null)
             {
@@ -563,13 +563,13 @@ namespace FT_FunctionDiagram
         /// <summary> Get a new unique id </summary>
         public static int GetNextId()
         {
-            return (++_f5800_);
+            return (++lastId);
         }
 
         // persistency
         private GraphicObject super;
         public int id = -1;
-        public static int _f5800_ = 0;
+        public static int lastId = 0;
 
         // subpart management
         private System.Collections.Generic.List<GraphicObject> subs;
@@ -593,7 +593,7 @@ namespace FT_FunctionDiagram
                 All = Line | Rectangle | Ellipse | _c331_ | Text
             }
 
-            public virtual void _f5854_(
+            public virtual void WritePrimitives(
                 XElement node,
                 double offsetX,
                 double offsetY,
@@ -662,7 +662,7 @@ namespace FT_FunctionDiagram
         {
             // The shared counter goes up on every default construction, so ids are unique only
             // within one process run.
-            id = ++_f5800_;
+            id = ++lastId;
             primitives = null;
             super = null;
             subs = null;
@@ -679,7 +679,7 @@ namespace FT_FunctionDiagram
             this.id = id;
         }
 
-        public static GraphicObject _f580f_(GraphicObject original)
+        public static GraphicObject CreateCopy(GraphicObject original)
         {
             try
             {
@@ -689,7 +689,7 @@ namespace FT_FunctionDiagram
                 GraphicObject o2 = original.CopyRecursive();
                 // The copy root is detached from the original's parent, which MemberwiseClone
                 // would otherwise have kept.
-                o2._f5817_(null);
+                o2.SetSuper(null);
                 o2.UpdateGObjectElements(null);
 
                 return o2;
@@ -708,7 +708,7 @@ namespace FT_FunctionDiagram
             GraphicObject o2 = (GraphicObject) this.MemberwiseClone();
             // A copy always gets a fresh id from the shared counter so it never collides with the
             // original.
-            o2.id = ++_f5800_;
+            o2.id = ++lastId;
             // Primitives are not shared with the original; the copy has none until it rebuilds
             // them.
             o2.primitives = null;
@@ -722,7 +722,7 @@ namespace FT_FunctionDiagram
                     o2.subs[i] = o1;
                     // Each child copy points to the new parent, keeping the parent/child links
                     // consistent within the copied tree.
-                    o1._f5817_(o2);
+                    o1.SetSuper(o2);
                 }
             }
 
@@ -747,7 +747,7 @@ namespace FT_FunctionDiagram
                         if (objectOfId.TryGetValue(o1.id, out o2))
                         {
                             subs[i] = o2;
-                            o2._f5817_(this);
+                            o2.SetSuper(this);
                         }
                         else
                         {
@@ -778,7 +778,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    o._f5817_(null);
+                    o.SetSuper(null);
                     o.Delete_GObject();
                 }
 
@@ -926,7 +926,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set the height of the GFX Object </summary>
-        public void _f5811_(double z)
+        public void SetBaseHeight(double z)
         {
             height = z;
         }
@@ -944,7 +944,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set the Super of this GFX Object </summary>
-        public void _f5817_(GraphicObject s)
+        public void SetSuper(GraphicObject s)
         {
             super = s;
         }
@@ -957,7 +957,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the number of objects inside this element </summary>
-        public int _f5819_()
+        public int GetSubCount()
         {
             if (subs != null)
             {
@@ -975,7 +975,7 @@ namespace FT_FunctionDiagram
                 subs = new System.Collections.Generic.List<GraphicObject>();
             }
 
-            sub._f5817_(this);
+            sub.SetSuper(this);
             subs.Add(sub);
         }
 
@@ -987,7 +987,7 @@ namespace FT_FunctionDiagram
                 subs = new System.Collections.Generic.List<GraphicObject>();
             }
 
-            sub._f5817_(this);
+            sub.SetSuper(this);
             // A position past the end appends the sub to the end of the list.
             if (pos < subs.Count)
             {
@@ -1005,7 +1005,7 @@ namespace FT_FunctionDiagram
             if (subs != null)
             {
                 subs.Remove(sub);
-                sub._f5817_(null);
+                sub.SetSuper(null);
             }
         }
 
@@ -1021,7 +1021,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Return the first marked object of this element and its subelements </summary>
-        public GraphicObject _f581e_()
+        public GraphicObject GetFirstMarked()
         {
             if (this.IsMarked())
             {
@@ -1032,7 +1032,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    GraphicObject o1 = o._f581e_();
+                    GraphicObject o1 = o.GetFirstMarked();
                     if (o1 != null)
                     {
                         return (o1);
@@ -1056,7 +1056,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set the given index to the sub object </summary>
-        public bool _f5820_(GraphicObject sub, int pos)
+        public bool ReplaceSub(GraphicObject sub, int pos)
         {
             if (subs == null)
             {
@@ -1067,9 +1067,9 @@ namespace FT_FunctionDiagram
             // there is no subs list.
             if ((pos >= 0) && (pos < subs.Count))
             {
-                subs[pos]._f5817_(null);
+                subs[pos].SetSuper(null);
                 subs[pos] = sub;
-                sub._f5817_(this);
+                sub.SetSuper(this);
             }
 
             return (true);
@@ -1081,7 +1081,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the list of primitives </summary>
-        public System.Collections.Generic.List<GraphicObject.GraphicPrimitive> _f5821_()
+        public System.Collections.Generic.List<GraphicObject.GraphicPrimitive> GetPrimitives()
         {
             return (primitives);
         }
@@ -1165,7 +1165,7 @@ namespace FT_FunctionDiagram
 
         /// <summary> Check whether the point given (relative to the coordinate system of this  GraphicObject!)
         /// is inside any sub part of this GraphicObject</summary> 
-        public GraphicObject _f5826_(double x, double y)
+        public GraphicObject FindSubAt(double x, double y)
         {
             if (subs == null)
             {
@@ -1181,7 +1181,7 @@ namespace FT_FunctionDiagram
                 double y1 = y - o._f45be_();
                 if (o._f5814_(x1, y1))
                 {
-                    o_ = o._f5826_(x1, y1);
+                    o_ = o.FindSubAt(x1, y1);
                     if (o_ != null)
                     {
                         break;
@@ -1519,31 +1519,31 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set flag: an GraphicObject is to be dragged </summary>
-        public static void _f5829_()
+        public static void StartDragging()
         {
             isDragging = true;
         }
 
         /// <summary> Reset flag: no GraphicObject is to be dragged </summary>
-        public static void _f582a_()
+        public static void StopDragging()
         {
             isDragging = false;
         }
 
         /// <summary> Is any GraphicObject selected to be moved </summary>
-        public static bool _f582b_()
+        public static bool IsMoving()
         {
             return (isMoving);
         }
 
         /// <summary> Set flag: an GraphicObject is to be moved </summary>
-        public static void _f582c_()
+        public static void StartMoving()
         {
             isMoving = true;
         }
 
         /// <summary> Reset flag: no GraphicObject is to be moved </summary>
-        public static void _f582d_()
+        public static void StopMoving()
         {
             isMoving = false;
         }
@@ -1555,13 +1555,13 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Set flag: an object is to be created inside an GraphicObject </summary>
-        public static void _f582f_()
+        public static void StartCreating()
         {
             isCreating = true;
         }
 
         /// <summary> Reset flag: no object is to be created inside an GraphicObject </summary>
-        public static void _f5830_()
+        public static void StopCreating()
         {
             isCreating = false;
         }
@@ -1717,7 +1717,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Check if there is a marked GraphicObject in the line of subsequent objects
         /// </summary>
-        public bool _f5838_()
+        public bool HasMarked()
         {
             bool is_ = false;
             if (this.IsMarked())
@@ -1730,7 +1730,7 @@ namespace FT_FunctionDiagram
                 {
                     foreach (GraphicObject o in subs)
                     {
-                        if (o._f5838_() == true)
+                        if (o.HasMarked() == true)
                         {
                             is_ = true;
                             break;
@@ -1917,7 +1917,7 @@ namespace FT_FunctionDiagram
         {
             // The segment length is clamped to at least 0.1 so a zero-length segment does not
             // divide by zero.
-            double a = System.Math.Max(0.1, _f583f_(x1, y1, x2, y2));
+            double a = System.Math.Max(0.1, Distance(x1, y1, x2, y2));
             double h1 = h / a * (x2 - x1);
             double w1 = 0.5 * w / a * (y1 - y2);
             double h2 = h / a * (y2 - y1);
@@ -1932,7 +1932,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Detect if point is inside a triangle </summary>
-        public static bool _f583e_(double x, double y, double x1, double y1, double x2, double y2, double x3,
+        public static bool PointInTriangle(double x, double y, double x1, double y1, double x2, double y2, double x3,
             double y3)
         {
             double Px = 0;
@@ -1962,7 +1962,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Distance between two points </summary>
-        public static double _f583f_(double x1, double y1, double x2, double y2)
+        public static double Distance(double x1, double y1, double x2, double y2)
         {
             return (System.Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1)));
         }
@@ -2507,12 +2507,12 @@ namespace FT_FunctionDiagram
 
         private static FunctionDiagramGUI.GraphicObjectPanel viewport = null;
 
-        public static void _f584c_(FunctionDiagramGUI.GraphicObjectPanel v)
+        public static void SetViewport(FunctionDiagramGUI.GraphicObjectPanel v)
         {
             viewport = v;
         }
 
-        public static FunctionDiagramGUI.GraphicObjectPanel _f584d_()
+        public static FunctionDiagramGUI.GraphicObjectPanel GetViewport()
         {
             return viewport;
         }
@@ -2526,7 +2526,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Clear content of graphics buffer </summary>
-        public static void _f584f_()
+        public static void ClearObjectGroup()
         {
             if (objectGroup != null)
             {
@@ -2535,7 +2535,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Initial check whether the objects will need any redrawing </summary>
-        public static bool _f5850_()
+        public static bool IsObjectGroupEmpty()
         {
             return (objectGroup.IsEmpty());
         }
@@ -2570,7 +2570,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Matches whole values only; a combination of bits falls through to the standard line.
         /// </summary>
-        public GraphicLineStyle _f5852_(int style)
+        public GraphicLineStyle ToGraphicLineStyle(int style)
         {
             if (style == GraphicObject._f57ee_)
             {
@@ -2590,7 +2590,7 @@ namespace FT_FunctionDiagram
             return (GraphicLineStyle.STY_STDLINE);
         }
 
-        public static DashStyle _f5853_(int attr)
+        public static DashStyle GetDashStyle(int attr)
         {
             if (_f5834_(attr, /* VLINE_TYPE_DASH */ GraphicObject._f57ee_))
             {
@@ -2615,7 +2615,7 @@ namespace FT_FunctionDiagram
 
         public enum VerticalAlignment { Bottom, Center, Top }
 
-        public void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, DrawMode drawMode, System.Collections.Generic.List<Text.TextSymbol> textSymbols)
+        public void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, DrawMode drawMode, System.Collections.Generic.List<Text.TextSymbol> textSymbols)
         {
             if (this._f5834_(/* NO_INTERACTION */ _f57da_))
             {
@@ -2637,7 +2637,7 @@ namespace FT_FunctionDiagram
                 {
                     foreach (GraphicObject.GraphicPrimitive primitive in primitives)
                     {
-                        primitive._f5854_(node, offsetX, offsetY, shapes, textSymbols);
+                        primitive.WritePrimitives(node, offsetX, offsetY, shapes, textSymbols);
                     }
                 }
             }
@@ -2646,7 +2646,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    o._f5854_(node, offsetX, offsetY, shapes, drawMode, textSymbols);
+                    o.WritePrimitives(node, offsetX, offsetY, shapes, drawMode, textSymbols);
                 }
             }
         }
@@ -2767,7 +2767,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Set the linestyle of the GObject
         /// </summary>
-        public void _f5856_(System.Drawing.Drawing2D.DashStyle style)
+        public void SetLineStyle(System.Drawing.Drawing2D.DashStyle style)
         {
             // All three style bits are cleared first so that only one style bit is ever set; Solid
             // leaves them all clear.
@@ -2796,7 +2796,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Creates a DashStyle from a plaintext  
         /// </summary>        
-        public static DashStyle _f5857_(String str)
+        public static DashStyle DashStyleFromString(String str)
         {
             if (str == "Dash")
             {
@@ -2824,7 +2824,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Creates a string from a DashStyle 
         /// </summary>   
-        public static string _f5858_(DashStyle style)
+        public static string DashStyleToString(DashStyle style)
         {
             if (style == DashStyle.Dash)
             {
@@ -2852,7 +2852,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Creates a string from a DashStyle used in the .ft language
         /// </summary>   
-        public static string _f5859_(DashStyle style)
+        public static string DashStyleToFtString(DashStyle style)
         {
             if (style == DashStyle.Dash)
             {
@@ -2935,7 +2935,7 @@ namespace FT_FunctionDiagram
                 dc.DrawEllipse(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+            public override void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
                 List<Text.TextSymbol> textSymbols)
             {
                 if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Ellipse) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Ellipse)
@@ -2951,7 +2951,7 @@ namespace FT_FunctionDiagram
                 // as a circle.
                 ellipse.Add(new XAttribute("r", Double2String(0.5 * System.Math.Abs(x2 - x1))));
                 ellipse.Add(new XAttribute("pen-width", Double2String(penWidth)));
-                ellipse.Add(new XAttribute("style", _f5859_(style)));
+                ellipse.Add(new XAttribute("style", DashStyleToFtString(style)));
                 ellipse.Add(new XAttribute("color", $"#{lineColor.A:X2}{lineColor.R:X2}{lineColor.G:X2}{lineColor.B:X2}"));
                 ellipse.Add(new XAttribute("fill-color", $"#{fillingColor.A:X2}{fillingColor.R:X2}{fillingColor.G:X2}{fillingColor.B:X2}"));
             }
@@ -2991,7 +2991,7 @@ namespace FT_FunctionDiagram
                 dc.DrawLine(pn, xx1, yy1, xx2, yy2);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+            public override void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
                 List<Text.TextSymbol> textSymbols)
             {
                 if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Line) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Line)
@@ -3006,7 +3006,7 @@ namespace FT_FunctionDiagram
                 line.Add(new XAttribute("x2", Double2String(x2 + offsetX)));
                 line.Add(new XAttribute("y2", Double2String(y2 + offsetY)));
                 line.Add(new XAttribute("pen-width", Double2String(penWidth)));
-                line.Add(new XAttribute("style", _f5859_(style)));
+                line.Add(new XAttribute("style", DashStyleToFtString(style)));
                 line.Add(new XAttribute("color", $"#{color.A:X2}{color.R:X2}{color.G:X2}{color.B:X2}"));
             }
         }
@@ -3054,7 +3054,7 @@ namespace FT_FunctionDiagram
                 dc.DrawRectangle(pn, xx1, yy1, xx2 - xx1, yy2 - yy1);
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+            public override void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
                 List<Text.TextSymbol> textSymbols)
             {
                 if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Rectangle) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Rectangle)
@@ -3068,7 +3068,7 @@ namespace FT_FunctionDiagram
                 rect.Add(new XAttribute("width", Double2String(Math.Abs(x2-x1))));
                 rect.Add(new XAttribute("height", Double2String(Math.Abs(y2 - y1))));
                 rect.Add(new XAttribute("pen-width", Double2String(penWidth)));
-                rect.Add(new XAttribute("style", _f5859_(style)));
+                rect.Add(new XAttribute("style", DashStyleToFtString(style)));
                 rect.Add(new XAttribute("color", $"#{lineColor.A:X2}{lineColor.R:X2}{lineColor.G:X2}{lineColor.B:X2}"));
                 rect.Add(new XAttribute("fill-color", $"#{fillingColor.A:X2}{fillingColor.R:X2}{fillingColor.G:X2}{fillingColor.B:X2}"));
             }
@@ -3097,7 +3097,7 @@ namespace FT_FunctionDiagram
                 this.x2 = x2;
                 this.y2 = y2;
                 stringFormat =
-                    GraphicObject.SHARED_RESOURCES._f586a_(
+                    GraphicObject.SHARED_RESOURCES.GetStringFormat(
                         alignment,
                         /* multiline = */ true);
                 // Blank text is stored as null and never drawn or exported.
@@ -3181,7 +3181,7 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
+            public override void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes,
                 List<Text.TextSymbol> textSymbols)
             {
                 if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes.Text) != GraphicObject.GraphicPrimitive.PrimitiveShapes.Text || string.IsNullOrWhiteSpace(text))
@@ -3302,7 +3302,7 @@ namespace FT_FunctionDiagram
                     });
             }
 
-            public override void _f5854_(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, List<Text.TextSymbol> textSymbols)
+            public override void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, List<Text.TextSymbol> textSymbols)
             {
                 if ((shapes & GraphicObject.GraphicPrimitive.PrimitiveShapes._c331_) != GraphicObject.GraphicPrimitive.PrimitiveShapes._c331_)
                 {
@@ -3316,7 +3316,7 @@ namespace FT_FunctionDiagram
                                                  +Double2String(x3+offsetX)+","+Double2String(y3+offsetY)+" "
                                                  +Double2String(x1+offsetX)+","+Double2String(y1+offsetY)));
                 line.Add(new XAttribute("pen-width", Double2String(penWidth)));
-                line.Add(new XAttribute("style", _f5859_(style)));
+                line.Add(new XAttribute("style", DashStyleToFtString(style)));
                 line.Add(new XAttribute("color", $"#{lineColor.A:X2}{lineColor.R:X2}{lineColor.G:X2}{lineColor.B:X2}"));
                 line.Add(new XAttribute("fill-color", $"#{fillingColor.A:X2}{fillingColor.R:X2}{fillingColor.G:X2}{fillingColor.B:X2}"));
                                                     

@@ -453,7 +453,7 @@ namespace FunctionDiagramGUI
             if (dsd != null)
             {
                 this.viewport.ShowDiagram(dsd);
-                FT_FunctionDiagram.GraphicObject._f584c_(this.viewport);
+                FT_FunctionDiagram.GraphicObject.SetViewport(this.viewport);
                 this.UpdateControls();
                 // _f561a_() runs after the viewport and controls are set up. _f55be_ is then set,
                 // so the freshly loaded diagram counts as having nothing to discard.
@@ -785,7 +785,7 @@ namespace FunctionDiagramGUI
             {
                 FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
                 if (dsd == null) return;
-                FT_FunctionDiagram._c324_ element = dsd._f581e_() as FT_FunctionDiagram._c324_;
+                FT_FunctionDiagram._c324_ element = dsd.GetFirstMarked() as FT_FunctionDiagram._c324_;
                 Font textFont;
                 Color textColor;
                 bool negate;
@@ -973,11 +973,11 @@ namespace FunctionDiagramGUI
             {
                 if (e.KeyCode == Keys.ControlKey)
                 {
-                    GraphicObject._f5829_();
+                    GraphicObject.StartDragging();
                 }
                 if (e.KeyCode == Keys.ShiftKey)
                 {
-                    GraphicObject._f582c_();
+                    GraphicObject.StartMoving();
                 }
                 if (e.KeyCode == Keys.Menu)
                 {
@@ -986,7 +986,7 @@ namespace FunctionDiagramGUI
                     {
                         e.Handled = true;
                     }
-                    GraphicObject._f582f_();
+                    GraphicObject.StartCreating();
                 }
                 if (e.KeyCode == Keys.Delete)
                 {
@@ -1022,15 +1022,15 @@ namespace FunctionDiagramGUI
             {
                 if (e.KeyCode == Keys.ControlKey)
                 {
-                    GraphicObject._f582a_();
+                    GraphicObject.StopDragging();
                 }
                 if (e.KeyCode == Keys.ShiftKey)
                 {
-                    GraphicObject._f582d_();
+                    GraphicObject.StopMoving();
                 }
                 if (e.KeyCode == Keys.Menu)
                 {
-                    GraphicObject._f5830_();
+                    GraphicObject.StopCreating();
                 }
             }
             catch
@@ -1434,9 +1434,9 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                // Wheel scrolling is horizontal when _f582b_() holds, and vertical unless
+                // Wheel scrolling is horizontal when IsMoving() holds, and vertical unless
                 // _f5828_() holds. A negative delta moves down or right.
-                if (GraphicObject._f582b_())
+                if (GraphicObject.IsMoving())
                 {
                     Scroll(horizontal: true, e.Delta <= 0);
                 }

@@ -197,10 +197,10 @@ namespace FunctionDiagramGUI
                 }
                 ToDiagram(args, out double x, out double y);
                 // Each move draws its previews anew: the preview shapes and the dragged frame of the last move go.
-                bool hadPreview = !GraphicObject._f5850_() || GraphicObject._f5833_(out _, out _, out _, out _);
-                GraphicObject._f584f_();
+                bool hadPreview = !GraphicObject.IsObjectGroupEmpty() || GraphicObject._f5833_(out _, out _, out _, out _);
+                GraphicObject.ClearObjectGroup();
                 GraphicObject._f5833_(0, 0, null, true);
-                if (RootObject.OnMouseMove(x, y) != 0 || hadPreview || !GraphicObject._f5850_())
+                if (RootObject.OnMouseMove(x, y) != 0 || hadPreview || !GraphicObject.IsObjectGroupEmpty())
                 {
                     Invalidate();
                 }
