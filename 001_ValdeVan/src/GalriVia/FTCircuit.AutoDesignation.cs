@@ -44,7 +44,7 @@ namespace GalriVia
             {
                 // Free-input quoting is forced off when the option disables it, so no '?' marks
                 // are added later.
-                if (GalriVia.Options._c1e9_.AddQuotationMarkForFreeInput.Value == false)
+                if (GalriVia.Options.FTOptions.AddQuotationMarkForFreeInput.Value == false)
                     _f1091_ = false;
                 List<FTComponent> with_text = new List<FTComponent>(comp_list.Count);
                 List<FTComponent> with_text_label = new List<FTComponent>(comp_list.Count);
@@ -203,9 +203,9 @@ namespace GalriVia
                                             {
                                                 if (c.is_cross_reference_object && c.GraphProps.text_box != null)
                                                 {
-                                                    c.GraphProps.text_box.font_name = GalriVia.Options._c1e9_.CrossReferenceFont.Value;
-                                                    c.GraphProps.text_box.height = GalriVia.Options._c1e9_.CrossReferenceFontSize.Value;
-                                                    c.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options._c1e9_.CrossReferenceFontStyle.Value;
+                                                    c.GraphProps.text_box.font_name = GalriVia.Options.FTOptions.CrossReferenceFont.Value;
+                                                    c.GraphProps.text_box.height = GalriVia.Options.FTOptions.CrossReferenceFontSize.Value;
+                                                    c.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options.FTOptions.CrossReferenceFontStyle.Value;
                                                     if (c.GraphProps.text_box._f3677_)
                                                         c.GraphProps._f3641_();
                                                 }
@@ -215,9 +215,9 @@ namespace GalriVia
                                             {
                                                 if (c._f34ef_ != null && comp_list.Contains(c._f34ef_) && c._f34ef_ != null)
                                                 {
-                                                    c._f34ef_.GraphProps.text_box.font_name = GalriVia.Options._c1e9_.ComponentIDFont.Value;
-                                                    c._f34ef_.GraphProps.text_box.height = GalriVia.Options._c1e9_.ComponentIDFontSize.Value;
-                                                    c._f34ef_.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options._c1e9_.ComponentIDFontStyle.Value;
+                                                    c._f34ef_.GraphProps.text_box.font_name = GalriVia.Options.FTOptions.ComponentIDFont.Value;
+                                                    c._f34ef_.GraphProps.text_box.height = GalriVia.Options.FTOptions.ComponentIDFontSize.Value;
+                                                    c._f34ef_.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options.FTOptions.ComponentIDFontStyle.Value;
                                                     if (c._f34ef_.GraphProps.text_box._f3677_)
                                                         c._f34ef_.GraphProps._f3641_();
                                                 }
@@ -229,9 +229,9 @@ namespace GalriVia
                                                 {
                                                     if (fc._f3a9a_ != null && comp_list.Contains(fc._f3a9a_) && fc._f3a9a_.GraphProps.text_box != null)
                                                     {
-                                                        fc._f3a9a_.GraphProps.text_box.font_name = GalriVia.Options._c1e9_.ConnectorIDFont.Value;
-                                                        fc._f3a9a_.GraphProps.text_box.height = GalriVia.Options._c1e9_.ConnectorIDFontSize.Value;
-                                                        fc._f3a9a_.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options._c1e9_.ConnectorIDFontStyle.Value;
+                                                        fc._f3a9a_.GraphProps.text_box.font_name = GalriVia.Options.FTOptions.ConnectorIDFont.Value;
+                                                        fc._f3a9a_.GraphProps.text_box.height = GalriVia.Options.FTOptions.ConnectorIDFontSize.Value;
+                                                        fc._f3a9a_.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options.FTOptions.ConnectorIDFontStyle.Value;
                                                         fc._f3a9a_.GraphProps.text_box._f3679_();
                                                         if (fc._f3a9a_.GraphProps.text_box._f3677_)
                                                             fc._f3a9a_.GraphProps._f3641_();
@@ -271,7 +271,7 @@ namespace GalriVia
                                                             // The prefix defaults to "MB" when the 81346-2
                                                             // option is on and "M" otherwise. A symbol
                                                             // requirement for this connector replaces it.
-                                                            string label_prefix = GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value ? "MB" : "M";
+                                                            string label_prefix = GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value ? "MB" : "M";
                                                             try
                                                             {
                                                                 string dki=c.DKI?.sym_name?.ToUpper();

@@ -306,7 +306,7 @@ namespace GalriVia
               FTConnector con2 = cons[i];
 
               // With strict connections off, connectors of different kinds may be paired.
-              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options._c1e9_.StrictConnections.Value) {
+              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options.FTOptions.StrictConnections.Value) {
                 // only enabled when strict  connections are NOT required
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {
@@ -425,7 +425,7 @@ namespace GalriVia
               FTConnector con1 = cons[i - 1];
               FTConnector con2 = cons[i];
 
-              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options._c1e9_.StrictConnections.Value) {
+              if (con1.ConnectionType == con2.ConnectionType || !GalriVia.Options.FTOptions.StrictConnections.Value) {
                 // only enabled when strict  connections are NOT required
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {

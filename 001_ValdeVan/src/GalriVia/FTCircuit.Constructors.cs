@@ -32,7 +32,7 @@ namespace GalriVia
 		public string _f2e30_ = "1";
 		public DateTime _f2ed6_ = DateTime.UtcNow;
 		public FTCircuit.PartsListConfiguration PartsListSettings = new FTCircuit.PartsListConfiguration();
-		public _c1a2_ _f2eda_ = new _c1a2_();
+		public FrameData _f2eda_ = new FrameData();
 		public PageDivisionData _f2edb_ = new PageDivisionData();
 		public bool _f2ee1_ = true;
 		public bool _f2ee7_ = true;
@@ -365,9 +365,9 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			if(ct_file_name != null) {
-				_c231_._s42_ ct_data;
+				LegacyCircuitReader._s42_ ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
-				Components = _c231_._f3f0c_(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
+				Components = LegacyCircuitReader._f3f0c_(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
 				if(file_name != null && File.Exists(file_name)) {
 					DateTime dtUTC = File.GetLastWriteTimeUtc(file_name);
 					_f1e62_ = dtUTC.ToFileTime();
@@ -391,9 +391,9 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			if(fs != null) {
-				_c231_._s42_ ct_data;
+				LegacyCircuitReader._s42_ ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
-				Components = _c231_._f3f0c_(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
+				Components = LegacyCircuitReader._f3f0c_(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
 				PartsListSettings = part_list_settings;
 				if((ct_data._f3eff_ != null) && (ct_data._f3eff_.Length > 0)) {
 					description = ct_data._f3eff_;
@@ -817,7 +817,7 @@ namespace GalriVia
 			} catch {
 			}
 		}
-		public void _f2f64_(PageDivisionData pd, _c1a2_ fd, double offset_x, double offset_y)
+		public void _f2f64_(PageDivisionData pd, FrameData fd, double offset_x, double offset_y)
 		{
 			if(pd != null) {
 				if(fd != null) {

@@ -18,7 +18,7 @@ namespace GalriVia
             {
                 return;
             }
-            if (!GalriVia.Options._c1e9_.AutoDesignationEnumeration.Value || !GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value)
+            if (!GalriVia.Options.FTOptions.AutoDesignationEnumeration.Value || !GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value)
             {
                 return;
             }

@@ -468,7 +468,7 @@ namespace GalriVia {
                     // The keep-lines option applies only in V7 mode with the shared option turned
                     // on. A line to a component outside the selection is kept, and its free end
                     // becomes a LineEnd.
-                    if (keep_lines && Options._c1e9_.KeepLinesOnDeleteComponentV7.Value) {
+                    if (keep_lines && Options.FTOptions.KeepLinesOnDeleteComponentV7.Value) {
                         foreach (FTComponent thisComp in dupl_comps) {
                             if (thisComp.cType == FTObject.ObjectType.Component) {
                                 foreach (FTConnector thisConn in thisComp.connectors()) {

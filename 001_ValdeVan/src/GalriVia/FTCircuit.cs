@@ -855,14 +855,14 @@ namespace GalriVia {
         }
         public static string _f2df2_(string descr) {
             try {
-                descr = FTCircuit.MakeFileName(descr, _c236_._f4039_, false);
+                descr = FTCircuit.MakeFileName(descr, FileExtensionNames._f4039_, false);
             } catch {
             }
             return descr;
         }
         public static string _f2df3_(string descr) {
             try {
-                descr = FTCircuit.MakeFileName(descr, _c236_._f403d_, true);
+                descr = FTCircuit.MakeFileName(descr, FileExtensionNames._f403d_, true);
             } catch {
             }
             return descr;

@@ -179,7 +179,7 @@ namespace GalriVia
                 /// This is created only when the shared flag is set; otherwise it stays null. Clone
                 /// gives each copy its own fresh instance under the same rule.
                 /// </summary>
-                private _c1d2_ _fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+                private DrawingCache _fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
                 public bool _f3677_ = true;
                 public string font_name = SharedResources._f339e_;
                 public double height = 12.0;
@@ -202,7 +202,7 @@ namespace GalriVia
                 /// <param name="col">文字色</param>
                 /// <param name="hadj">水平方向の整列方法</param>
                 /// <param name="vadj">垂直方向の整列方法</param>
-                public FTTextBox(string[] lines, _f368d_ font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options._c1e9_.DefaultTextFont.Value, GalriVia.Options._c1e9_.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options._c1e9_.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
+                public FTTextBox(string[] lines, _f368d_ font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options.FTOptions.DefaultTextFont.Value, GalriVia.Options.FTOptions.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
                 {
                     // The chained constructor has already applied the default text font, size and
                     // style. This switch only overrides them for the listed categories, so any
@@ -210,49 +210,49 @@ namespace GalriVia
                     switch (font)
                     {
                         case _f368d_._e197_:
-                            this.font_name = GalriVia.Options._c1e9_.ConnectorIDFont.Value;
-                            this.height = GalriVia.Options._c1e9_.ConnectorIDFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.ConnectorIDFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.ConnectorIDFont.Value;
+                            this.height = GalriVia.Options.FTOptions.ConnectorIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.ConnectorIDFontStyle.Value;
                             break;
                         case _f368d_._e196_:
-                            this.font_name = GalriVia.Options._c1e9_.LineIDFont.Value;
-                            this.height = GalriVia.Options._c1e9_.LineIDFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.LineIDFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.LineIDFont.Value;
+                            this.height = GalriVia.Options.FTOptions.LineIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.LineIDFontStyle.Value;
                             break;
                         case _f368d_._f661_:
-                            this.font_name = GalriVia.Options._c1e9_.ComponentIDFont.Value;
-                            this.height = GalriVia.Options._c1e9_.ComponentIDFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.ComponentIDFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.ComponentIDFont.Value;
+                            this.height = GalriVia.Options.FTOptions.ComponentIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.ComponentIDFontStyle.Value;
                             break;
                         case _f368d_._e198_:
-                            this.font_name = GalriVia.Options._c1e9_.TerminalIDFont.Value;
-                            this.height = GalriVia.Options._c1e9_.TerminalIDFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.TerminalIDFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.TerminalIDFont.Value;
+                            this.height = GalriVia.Options.FTOptions.TerminalIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.TerminalIDFontStyle.Value;
                             break;
                         case _f368d_._e199_:
-                            this.font_name = GalriVia.Options._c1e9_.AutoInsertFont.Value;
-                            this.height = GalriVia.Options._c1e9_.AutoInsertFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.AutoInsertFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.AutoInsertFont.Value;
+                            this.height = GalriVia.Options.FTOptions.AutoInsertFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.AutoInsertFontStyle.Value;
                             break;
                         case _f368d_._e19a_:
-                            this.font_name = GalriVia.Options._c1e9_.DefaultTextFont.Value;
-                            this.height = GalriVia.Options._c1e9_.DefaultTextFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.DefaultTextFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.DefaultTextFont.Value;
+                            this.height = GalriVia.Options.FTOptions.DefaultTextFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value;
                             break;
                         case _f368d_._e19b_:
-                            this.font_name = GalriVia.Options._c1e9_.CrossReferenceFont.Value;
-                            this.height = GalriVia.Options._c1e9_.CrossReferenceFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.CrossReferenceFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.CrossReferenceFont.Value;
+                            this.height = GalriVia.Options.FTOptions.CrossReferenceFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.CrossReferenceFontStyle.Value;
                             break;
                         case _f368d_.Dimension:
-                            this.font_name = GalriVia.Options._c1e9_.DimensionFont.Value;
-                            this.height = GalriVia.Options._c1e9_.DimensionFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.DimensionFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.DimensionFont.Value;
+                            this.height = GalriVia.Options.FTOptions.DimensionFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.DimensionFontStyle.Value;
                             break;
                         case _f368d_._e16b_:
-                            this.font_name = GalriVia.Options._c1e9_.CableIDFont.Value;
-                            this.height = GalriVia.Options._c1e9_.CableIDFontSize.Value;
-                            this._f242_ = (FontStyle)GalriVia.Options._c1e9_.CableIDFontStyle.Value;
+                            this.font_name = GalriVia.Options.FTOptions.CableIDFont.Value;
+                            this.height = GalriVia.Options.FTOptions.CableIDFontSize.Value;
+                            this._f242_ = (FontStyle)GalriVia.Options.FTOptions.CableIDFontStyle.Value;
                             break;
                     }
                 }
@@ -382,7 +382,7 @@ namespace GalriVia
                             textbox._f3687_ = this._f3687_.Clone();
                         // Each copy gets a new instance here rather than the source's, following
                         // the same shared flag as the field initialiser.
-                        textbox._fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+                        textbox._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
                         textbox._f369c_ = new _s2b_();
                     }
                     return textbox;

@@ -619,7 +619,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     // The source path is kept only when it is non-empty and the
                     // SaveImageSourcePath option is on. A null path is logged nowhere and never
                     // stored.
-                    if (!string.IsNullOrEmpty(ori_file) && GalriVia.Options._c1e9_.SaveImageSourcePath.Value)
+                    if (!string.IsNullOrEmpty(ori_file) && GalriVia.Options.FTOptions.SaveImageSourcePath.Value)
                     {
                         _f36cf_ = ori_file;
                     }

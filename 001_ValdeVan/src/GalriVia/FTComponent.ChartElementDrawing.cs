@@ -20,7 +20,7 @@ namespace GalriVia
 		/// so a bad attribute leaves the element partly drawn and never stops the rest of the
 		/// diagram from painting.
 		/// </summary>
-		public void DrawChartElement(System.Drawing.Graphics g, FTKB.KBClass picMap, _c1d2_ renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
+		public void DrawChartElement(System.Drawing.Graphics g, FTKB.KBClass picMap, DrawingCache renderer, double zoom, double scale, Point offset, bool is_screen, _f2dcb_ mode, _f2dbb_ gfc_display, FTCircuit circ, bool simulating)
 		{
 			try
 			{

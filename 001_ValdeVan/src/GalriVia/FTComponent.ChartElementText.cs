@@ -147,7 +147,7 @@ namespace GalriVia
             return fallback;
         }
 
-        void _f381d_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale,
+        void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
             ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
@@ -158,7 +158,7 @@ namespace GalriVia
                 align_x, align_y, back_color, Color.Black, true, false, false);
         }
 
-        void _f381d_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale,
+        void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
             ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
@@ -169,7 +169,7 @@ namespace GalriVia
                 align_x, align_y, back_color, fore_color, true, false, false);
         }
 
-        void _f381d_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale,
+        void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
             ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
@@ -185,7 +185,7 @@ namespace GalriVia
         /// Draws text at an origin-relative offset, with mirroring but no rotation. The transform
         /// stays identity, so the graphics state is never saved.
         /// </summary>
-        void _f381e_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale, double font_size,
+        void _f381e_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale, double font_size,
             Point origin,
             string text, PointD offset,
             ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
@@ -304,7 +304,7 @@ namespace GalriVia
         /// Otherwise it goes to g, though g is still used to measure the text. Any failure is
         /// swallowed, so a bad label never stops the rest of the diagram from drawing.
         /// </summary>
-        void _f381d_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale, double font_size,
+        void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale, double font_size,
             Point origin,
             string text, PointD offset,
             ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
@@ -581,7 +581,7 @@ namespace GalriVia
             }
         }
 
-        void _f381d_(System.Drawing.Graphics g, _c1d2_ painter, double zoom, double scale,
+        void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset)
         {
@@ -597,7 +597,7 @@ namespace GalriVia
         /// with the scale signs and turned about the rect centre. When painter is set, output goes
         /// to painter; otherwise g is used.
         /// </summary>
-        public void _f3821_(System.Drawing.Graphics g, _c1d2_ painter, RectangleD rect,
+        public void _f3821_(System.Drawing.Graphics g, DrawingCache painter, RectangleD rect,
             double abs_x_offset, double rel_y_offset, PointD t1, PointD t2, PointD t3, double zoom, Point origin, bool is_screen, bool is_printing)
         {
             double rotation = GraphProps.rotation;
@@ -659,7 +659,7 @@ namespace GalriVia
         /// rotation, only the corner is turned about the centre; the circle itself stays the same
         /// shape.
         /// </summary>
-        public void DrawDot(System.Drawing.Graphics g, _c1d2_ painter, RectangleD rect,
+        public void DrawDot(System.Drawing.Graphics g, DrawingCache painter, RectangleD rect,
             double rel_x1_offset, double rel_y1_offset, double r, double zoom, Point origin, bool is_screen, bool is_printing)
         {
             double rotation = GraphProps.rotation;

@@ -1020,7 +1020,7 @@ namespace GalriVia
                 false);
             ComponentGraphics._f3623_ align_x = ComponentGraphics._f3623_.Center;
             ComponentGraphics._f3624_ align_y = ComponentGraphics._f3624_.Center;
-            double dim_FontSize = GalriVia.Options._c1e9_.DimensionFontSize.Value;
+            double dim_FontSize = GalriVia.Options.FTOptions.DimensionFontSize.Value;
             // The text is moved away from the line by two thirds of the font size in the direction
             // of sgn_y, then raised by the font size divided by 2.6. With a size of 12 that is ±8
             // and then -4.615.

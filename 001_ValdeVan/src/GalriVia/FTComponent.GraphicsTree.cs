@@ -1495,61 +1495,61 @@ namespace GalriVia
                     case FTObject.ObjectType._e16b_:
                         if (SharedResources._f346e_ == true)
                         {
-                            QPFText = Options._c1e9_.DefaultCableDesignationUS.Value;
+                            QPFText = Options.FTOptions.DefaultCableDesignationUS.Value;
                         }
                         else
                         {
-                            QPFText = Options._c1e9_.DefaultCableDesignation.Value;
+                            QPFText = Options.FTOptions.DefaultCableDesignation.Value;
                         }
                         break;
 
                     case FTObject.ObjectType.Cable:
                         if (SharedResources._f346e_ == true)
                         {
-                            QPFText = Options._c1e9_.DefaultCableDesignationUS.Value;
+                            QPFText = Options.FTOptions.DefaultCableDesignationUS.Value;
                         }
                         else
                         {
-                            QPFText = Options._c1e9_.DefaultCableDesignation.Value;
+                            QPFText = Options.FTOptions.DefaultCableDesignation.Value;
                         }
                         break;
 
                     case FTObject.ObjectType.TerminalStrip:
                         if (SharedResources._f346e_ == true)
                         {
-                            QPFText = Options._c1e9_.DefaultTerminalStripDesignationUS.Value;
+                            QPFText = Options.FTOptions.DefaultTerminalStripDesignationUS.Value;
                         }
                         else
                         {
-                            QPFText = Options._c1e9_.DefaultTerminalStripDesignation.Value;
+                            QPFText = Options.FTOptions.DefaultTerminalStripDesignation.Value;
                         }
                         break;
 
                     case FTObject.ObjectType._e164_:
                         if (SharedResources._f346e_ == true)
                         {
-                            QPFText = Options._c1e9_.DefaultPneumaticDistributorDesignationUS.Value;
+                            QPFText = Options.FTOptions.DefaultPneumaticDistributorDesignationUS.Value;
                         }
                         else
                         {
-                            QPFText = Options._c1e9_.DefaultPneumaticDistributorDesignation.Value;
+                            QPFText = Options.FTOptions.DefaultPneumaticDistributorDesignation.Value;
                         }
                         break;
                     default:
                         if (SharedResources._f346e_ == true)
                         {
-                            QPFText = Options._c1e9_.DefaultSymbolGroupDesignationUS.Value;
+                            QPFText = Options.FTOptions.DefaultSymbolGroupDesignationUS.Value;
                         }
                         else
                         {
-                            QPFText = Options._c1e9_.DefaultSymbolGroupDesignation.Value;
+                            QPFText = Options.FTOptions.DefaultSymbolGroupDesignation.Value;
                         }
                         break;
                 }
 
                 // Substring throws on an empty setting. The catch then keeps the empty value, and
                 // the blank check below replaces it with "A".
-                if (Options._c1e9_.ReferenceDesignationEN81346_2.Value == false)
+                if (Options.FTOptions.ReferenceDesignationEN81346_2.Value == false)
                 {
                     QPFText = QPFText.Substring(0, 1);
                 }

@@ -72,7 +72,7 @@ namespace GalriVia
 
 					if (copy_primitives)
 					{
-						cs._fea4_ = SharedResources._f3377_ ? new _c1d2_() : null;
+						cs._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
 						if (_f37ba_ != null)
 						{
 							if (new_ids)

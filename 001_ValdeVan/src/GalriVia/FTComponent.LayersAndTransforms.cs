@@ -758,7 +758,7 @@ namespace GalriVia
                                     break;
                                 }
 
-                                if (entry._f33b1_ || Options._c1e9_.ReferenceDesignationEN81346_2.Value)
+                                if (entry._f33b1_ || Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                                 {
                                     designation = this._f34d7_._f39c9_ = entry.Designation;
                                 }

@@ -781,7 +781,7 @@ namespace GalriVia
         term._f34d7_._f14d8_ = this.component.ID;
         try
         {
-          if (Options._c1e9_.SkipSubObjectsForAutoLineDesignation.Value && term._f3a4b_)
+          if (Options.FTOptions.SkipSubObjectsForAutoLineDesignation.Value && term._f3a4b_)
           {
             if (term._f3a3c_ == null)
               term._f3a3c_ = new FTComponent.SymbolData();
@@ -2060,10 +2060,10 @@ namespace GalriVia
               bool inPartsList = false;
               if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
               {
-                inPartsList = Options._c1e9_.DisplayLinesInPartsListsV7.Value;
-                if (this.conType == FTObject.SymbolType.Pneumatic && Options._c1e9_.DisplayLinesInTubeListsV7.Value)
+                inPartsList = Options.FTOptions.DisplayLinesInPartsListsV7.Value;
+                if (this.conType == FTObject.SymbolType.Pneumatic && Options.FTOptions.DisplayLinesInTubeListsV7.Value)
                   inTubeList = true;
-                else if (this.conType == FTObject.SymbolType.Electric && Options._c1e9_.DisplayLinesInWiringListsV7.Value)
+                else if (this.conType == FTObject.SymbolType.Electric && Options.FTOptions.DisplayLinesInWiringListsV7.Value)
                   inTubeList = true;
               }
               newLine = new FTLine(inPartsList, inTubeList);

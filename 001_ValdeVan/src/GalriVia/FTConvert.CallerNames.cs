@@ -1,6 +1,6 @@
 using System.Text;
 
-using LDataType = GalriVia._f229e_;
+using LDataType = GalriVia.LDataType;
 
 namespace GalriVia
 {

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using LDataType = GalriVia._f229e_;
+using LDataType = GalriVia.LDataType;
 
 namespace GalriVia
 {

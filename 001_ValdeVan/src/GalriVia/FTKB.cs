@@ -2795,7 +2795,7 @@ namespace GalriVia
 							if (IntervalCount >= index_capacity - num - 8)
 							{
 								IntPtr intPtr = Marshal.AllocHGlobal((index_capacity + IndexGrowth) * num);
-								GalriVia.OS._c274_.CopyMemory(intPtr, index, (uint)(index_capacity * num));
+								GalriVia.OS.Win32Interop.CopyMemory(intPtr, index, (uint)(index_capacity * num));
 								Marshal.FreeHGlobal(index);
 								index = intPtr;
 								index_capacity += IndexGrowth;
@@ -3082,7 +3082,7 @@ namespace GalriVia
 							{
 								IntPtr intPtr = alloc(count);
 								// count is a number of doubles, hence 8 bytes each.
-								GalriVia.OS._c274_.CopyMemory(intPtr, points, (uint)(count * 8));
+								GalriVia.OS.Win32Interop.CopyMemory(intPtr, points, (uint)(count * 8));
 								Data = intPtr;
 								Length = count;
 							}

@@ -121,16 +121,16 @@ namespace GalriVia
                 switch (_f211d_)
                 {
                     case FTObject.SymbolType.Pneumatic:
-                        if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultPneumaticLineDesignationUS.Value;
-                        else str = GalriVia.Options._c1e9_.DefaultPneumaticLineDesignation.Value;
+                        if (SharedResources._f346e_) str = GalriVia.Options.FTOptions.DefaultPneumaticLineDesignationUS.Value;
+                        else str = GalriVia.Options.FTOptions.DefaultPneumaticLineDesignation.Value;
                         break;
                     case FTObject.SymbolType.Hydraulic:
-                        if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultHydraulicLineDesignationUS.Value;
-                        else str = GalriVia.Options._c1e9_.DefaultHydraulicLineDesignation.Value;
+                        if (SharedResources._f346e_) str = GalriVia.Options.FTOptions.DefaultHydraulicLineDesignationUS.Value;
+                        else str = GalriVia.Options.FTOptions.DefaultHydraulicLineDesignation.Value;
                         break;
                     case FTObject.SymbolType.Electric:
-                        if (SharedResources._f346e_) str = GalriVia.Options._c1e9_.DefaultElectricLineDesignationUS.Value;
-                        else str = GalriVia.Options._c1e9_.DefaultElectricLineDesignation.Value;
+                        if (SharedResources._f346e_) str = GalriVia.Options.FTOptions.DefaultElectricLineDesignationUS.Value;
+                        else str = GalriVia.Options.FTOptions.DefaultElectricLineDesignation.Value;
                         break;
                     default:
                         if (SharedResources._f346e_) str = "W";
@@ -138,7 +138,7 @@ namespace GalriVia
                         break;
                 }
 
-                if (!GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value) str = str.Substring(0, 1);
+                if (!GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value) str = str.Substring(0, 1);
             }
             catch { }
             if (String.IsNullOrWhiteSpace(str)) str = "W";
@@ -2068,7 +2068,7 @@ namespace GalriVia
                 triconnector._f34d1_.MoName = FTObject._f3593_(triconnector.ClassType, line_type);
                 triconnector._f127b_ = false;
 
-                if (make_detailed_id && GalriVia.Options._c1e9_.AutoDesignationEnumPneumaticDistributors.Value)
+                if (make_detailed_id && GalriVia.Options.FTOptions.AutoDesignationEnumPneumaticDistributors.Value)
                 {
                     if (line_type == SymbolType.Hydraulic || line_type == SymbolType.Pneumatic)
                     {

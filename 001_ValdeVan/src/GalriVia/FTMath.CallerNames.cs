@@ -1,6 +1,6 @@
 namespace GalriVia
 {
-    // The names under which callers (ComponentGraphics, FTComponent.10/16/20/23, _c1e0_,
+    // The names under which callers (ComponentGraphics, FTComponent.10/16/20/23, DxfConverter,
     // FTCircuit.8/23) use the members of FTMath.cs (as FTMath); each forwards to the member
     // declared at the same place there.
     public partial class FTMath

@@ -121,7 +121,7 @@ namespace GalriVia
         public PointD _f3e42_;
     }
 
-    public partial class _c231_
+    public partial class LegacyCircuitReader
     {
         /// <summary>The header of a legacy circuit file: its three description lines.</summary>
         public struct _s42_

@@ -35,7 +35,7 @@ namespace GalriVia
             Parameter = _e165_, Harness = _e16b_,
             // FTCircuit.AttributesAndGrafcet.cs CreateTriConComp makes its tri connectors as _e164_.
             TriConnector = _e164_, COMP_TRICON = _e164_,
-            // _c1e0_/FTConnector/FTCircuit.17 make groups as _e166_.
+            // DxfConverter/FTConnector/FTCircuit.17 make groups as _e166_.
             ComponentGroup = _e166_,
             // FTCircuit.SnapLineAndEditing.cs skips "Drawing" objects where its twin FTCircuit.SnapComponents.cs skips type 0; FTCircuit.Graph.cs Graph
             // handles "BINARY_SIGNAL" by the junction styles that FTComponent.ValveActuators.cs gives the _e164_ tri connectors.

@@ -296,8 +296,8 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
-        public void UpdateAutomaticData(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
-            UpdateAutomaticData(_c23e_._f4198_() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
+        public void UpdateAutomaticData(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
+            UpdateAutomaticData(MachineInfo._f4198_() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
-        private bool UpdateAutomaticData(bool update_async, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
+        private bool UpdateAutomaticData(bool update_async, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
             if (_f4377_ != null) {
                 try {
                     // build a list of all components in the loaded project
@@ -540,7 +540,7 @@ namespace GalriVia
                             }
                             foreach (FTCircuit circ in _f4377_) {
                                 bool resized;
-                                circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources._f3432_(circ, this), ID_tbl, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, flexListAdapterFactory);
+                                circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources._f3432_(circ, this), ID_tbl, GalriVia.Options.FTOptions.ContactImageFontSize.Value, null, flexListAdapterFactory);
 
                                 if (set_progress_val != null) set_progress_val(System.Math.Min(100, 95 + (int)(temp_full_work_load * 5f / temp_work_load)));
                                 temp_full_work_load++;
@@ -576,7 +576,7 @@ namespace GalriVia
         private static async System.Threading.Tasks.Task<bool> UpdateProjectCircuit(bool do_all_updates, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, System.Collections.Generic.Dictionary<long, FTCircuit> _f240d_,
                                                         FTObject.ReferenceDictionary references, FTProject.ReferenceTree ref_tree, System.Collections.Hashtable ID_tbl,
                                                         System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons,
-                                                        FTCircuit[] circs, int WORK_LOAD, FTProject prj, _c258_.SetProgressBarValueDelegate set_progress_val, System.Threading.CancellationToken token) {
+                                                        FTCircuit[] circs, int WORK_LOAD, FTProject prj, ProgressForm.SetProgressBarValueDelegate set_progress_val, System.Threading.CancellationToken token) {
             bool changed = false;
             try
             {
@@ -2943,7 +2943,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <param name="components"></param>
-        private void _f43bb_(FTTreeNode node, FTCircuit.ComponentList<FTComponent> components, PageDivisionData pd, _c1a2_ fd) {
+        private void _f43bb_(FTTreeNode node, FTCircuit.ComponentList<FTComponent> components, PageDivisionData pd, FrameData fd) {
             try {
                 if (node.Circuits != null) {
                     foreach (FTCircuit circ in node.Circuits) {

@@ -209,7 +209,7 @@ namespace GalriVia
 
         public DesignationFormat _f2dce_ = new DesignationFormat();
 
-        public _c1a2_ _f2eda_ = new _c1a2_();
+        public FrameData _f2eda_ = new FrameData();
 
         public bool _f2dcf_
         {
@@ -299,7 +299,7 @@ namespace GalriVia
             }
         }
 
-        public _c1a2_ _f4347_
+        public FrameData _f4347_
         {
             get
             {

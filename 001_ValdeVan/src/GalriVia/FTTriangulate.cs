@@ -29,7 +29,7 @@ namespace GalriVia
             Set(x, y);
         }
 
-        // The names _c1e0_.cs calls GetX and GetY by.
+        // The names DxfConverter.cs calls GetX and GetY by.
         public double _f45bd_() { return GetX(); }
         public double _f45be_() { return GetY(); }
 

@@ -5,7 +5,7 @@ using System.Threading;
 namespace GalriVia
 {
     // The names callers use for the image helpers of ImageUtils.cs.
-    public static partial class _c1e7_
+    public static partial class ImageUtils
     {
         public static bool _f3c84_(string ext, out ImageFormat format) { return TryGetImageFormat(ext, out format); }
         public static byte[] _f3c85_(Bitmap srcImage) { return GetPixelData(srcImage); }
@@ -16,6 +16,6 @@ namespace GalriVia
         public static Bitmap _f3ca9_(Bitmap bmp) { return RecolorTheme(bmp); }
         /// <summary>A copy with one colour replaced by another (greys a disabled picture).</summary>
         public static Bitmap _f3cad_(Bitmap srcImage, Color col1, Color col2) { return ReplaceColor(srcImage, col1, col2); }
-        public static bool _f191d_(string[] files, float ww, float hh, _c258_.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken) { return ShrinkImages(files, ww, hh, set_progress_val, cancellationToken); }
+        public static bool _f191d_(string[] files, float ww, float hh, ProgressForm.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken) { return ShrinkImages(files, ww, hh, set_progress_val, cancellationToken); }
     }
 }

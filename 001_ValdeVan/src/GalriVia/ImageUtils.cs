@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace GalriVia
 {
-	public static partial class _c1e7_
+	public static partial class ImageUtils
 	{
 		private static Dictionary<int,byte> color_map;
 		private static int bitCount = 0;
@@ -1091,7 +1091,7 @@ namespace GalriVia
 			}
 			return null;
 		}
-		public static bool ShrinkImages(string[] files, float ww, float hh, _c258_.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken)
+		public static bool ShrinkImages(string[] files, float ww, float hh, ProgressForm.SetProgressBarValueDelegate set_progress_val, CancellationToken cancellationToken)
 		{
 			int i = 0;
 			foreach (string imageLocation in files)

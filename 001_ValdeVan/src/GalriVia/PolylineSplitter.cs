@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace GalriVia
 {
     /// <summary>
-    /// Cuts a polyline into the dashes of a line pattern (_c1e0_ exports dashed lines as one
+    /// Cuts a polyline into the dashes of a line pattern (DxfConverter exports dashed lines as one
     /// polygon per dash). The pattern alternates dash and gap lengths, starting with a dash, and
     /// repeats along the whole polyline.
     /// </summary>

@@ -1595,7 +1595,7 @@ namespace GalriVia
 
         public static bool _f1f1a_
         {
-            get { return GalriVia.Options._c1e9_.EnableSymbolService.Value; }
+            get { return GalriVia.Options.FTOptions.EnableSymbolService.Value; }
         }
 
         public static void ReplaceHelpButton(Form form, Button help_button, CancelEventHandler HelpButtonClicked)
@@ -3182,7 +3182,7 @@ namespace GalriVia
         public static RenderBitmapCacheDelegate _febb_ = null;
         public static DisposeTextureDelegate _fdab_ = null;
 
-        public static _c1d2_ global_drawing_cache = null;
+        public static DrawingCache global_drawing_cache = null;
 
         public static Point _f3382_;
         public static int _f3383_ = 100;

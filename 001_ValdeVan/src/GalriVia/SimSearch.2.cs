@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace GalriVia
 {
-    public partial class _c26b_
+    public partial class SimSearch
     {
         private static readonly object tables_lock = new object();
 

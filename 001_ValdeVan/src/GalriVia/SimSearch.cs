@@ -8,8 +8,8 @@ using System.ComponentModel;
 namespace GalriVia
 {
     /// SimSearch Dictionary 検索ライブラリ (the fuzzy word matcher the symbol and catalogue searches
-    /// create as _c26b_)
-    public partial class _c26b_ : IDisposable
+    /// create as SimSearch)
+    public partial class SimSearch : IDisposable
     {
         //==================================================================================================================================
         #region 構造体及びグローバル変数
@@ -77,7 +77,7 @@ namespace GalriVia
         BackgroundWorker bw;
         cval[] cv;
 
-        public _c26b_()
+        public SimSearch()
         {
             Initialize();
         }
@@ -107,7 +107,7 @@ namespace GalriVia
 
         }
 
-        ~_c26b_()
+        ~SimSearch()
         {
             // Dispose clears the shared static Nogoods dictionary, not a private copy.
             Dispose();
@@ -329,7 +329,7 @@ namespace GalriVia
             /// <summary>
             /// 類似単語検索スレットデータ
             /// </summary>
-            private _c26b_ sss;
+            private SimSearch sss;
 
             /// <summary>
             /// ハッシュ生成用データ
@@ -369,7 +369,7 @@ namespace GalriVia
             /// <summary>
             /// 比較対象データコンストラクタ
             /// </summary>
-            public searchdata(_c26b_ s, int st, int en)
+            public searchdata(SimSearch s, int st, int en)
             {
                 sss = s;
                 start = st;
@@ -739,7 +739,7 @@ namespace GalriVia
             /// <summary>
             /// SimSearchクラス
             /// </summary>
-            public _c26b_ sss;
+            public SimSearch sss;
 
             /// <summary>
             /// スレッド終了通知用のオブジェクト

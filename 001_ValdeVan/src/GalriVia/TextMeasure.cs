@@ -23,7 +23,7 @@ namespace GalriVia
         public static SizeF MeasureString(Graphics g, string txt, Font font)
         {
             bool haveFmtLabels;
-            _c22d_[] labels = FmtLabels(g, txt, font, out haveFmtLabels);
+            LabelTextLine[] labels = FmtLabels(g, txt, font, out haveFmtLabels);
             if (!haveFmtLabels)
             {
                 // With no markup anywhere, GDI's own measurement of the full text is returned
@@ -36,7 +36,7 @@ namespace GalriVia
                 double H = 0;
                 foreach (var line in labels)
                 {
-                    foreach (_c22c_ c in line.Positions)
+                    foreach (LabelTextFragment c in line.Positions)
                     {
                         // Fragments can overlap when scripts stack, so the width is the farthest
                         // right edge rather than a sum. The height, by contrast, adds up the line
@@ -57,10 +57,10 @@ namespace GalriVia
         /// <param name="haveFmtLabels">true if the text contains subscripts or superscript markup</param>
         /// <returns>Positions of each string and position of transformed text</returns>
         // The name under which FTComponent.17/18.cs call FmtLabels.
-        public static _c22d_[] _f3e59_(string txt, Font font, out bool haveFmtLabels) { return FmtLabels(txt, font, out haveFmtLabels); }
-        public static _c22d_[] _f3e59_(Graphics g, string txt, Font font, out bool haveFmtLabels) { return FmtLabels(g, txt, font, out haveFmtLabels); }
+        public static LabelTextLine[] _f3e59_(string txt, Font font, out bool haveFmtLabels) { return FmtLabels(txt, font, out haveFmtLabels); }
+        public static LabelTextLine[] _f3e59_(Graphics g, string txt, Font font, out bool haveFmtLabels) { return FmtLabels(g, txt, font, out haveFmtLabels); }
 
-        public static _c22d_[] FmtLabels(string txt, Font font, out bool haveFmtLabels)
+        public static LabelTextLine[] FmtLabels(string txt, Font font, out bool haveFmtLabels)
         {
             // releases the GDI resources immediately after use
             using (Graphics g = SharedResources.reference_device.CreateGraphics())
@@ -79,13 +79,13 @@ namespace GalriVia
         /// <param name="font">The font</param>
         /// <param name="haveFmtLabels">true if the text contains subscripts or superscript markup</param>
         /// <returns>Positions of each string and position of transformed text</returns>
-        public static _c22d_[] FmtLabels(Graphics g, string txt, Font font, out bool haveFmtLabels)
+        public static LabelTextLine[] FmtLabels(Graphics g, string txt, Font font, out bool haveFmtLabels)
         {
             // This flag covers the whole text. Each line decides again on its own, so lines
             // without markup are measured in one piece.
             haveFmtLabels = txt.Contains(underscoreOpeningBrace) || txt.Contains(circumflexOpeningBrace);
             double Fh = font.Height;
-            var lines = new List<_c22d_>();
+            var lines = new List<LabelTextLine>();
             // Each of the newline characters is a separator on its own. A "\r\n" pair therefore
             // also yields an empty entry between the two characters, and that entry becomes a line
             // of its own in the result.
@@ -94,7 +94,7 @@ namespace GalriVia
             {
                 // Each fragment of the line is measured
                 // separately from the other text
-                var fmtTxt = new List<_c22c_>();
+                var fmtTxt = new List<LabelTextFragment>();
 
                 string fixedTxt = s;
                 double x = 0;
@@ -268,7 +268,7 @@ namespace GalriVia
                             break;
                         }
                     }
-                    var tx = new _c22c_ { Text = fixedTxt };
+                    var tx = new LabelTextFragment { Text = fixedTxt };
                     fmtTxt.Add(tx);
                     var pt = new PointD(x, y);
                     tx.Location = pt;
@@ -293,7 +293,7 @@ namespace GalriVia
                         maxX_level = Math.Max(dims.Width, maxX_level);
                     }
                 } while (excess.Length > 0);
-                lines.Add(new _c22d_
+                lines.Add(new LabelTextLine
                 {
                     Positions = fmtTxt.ToArray(),
                     Width = maxX_level + Fh / 8,
@@ -306,7 +306,7 @@ namespace GalriVia
         /// <summary>
         /// A positioned fragment of label text
         /// </summary>
-        public class _c22c_
+        public class LabelTextFragment
         {
             public PointD Location;
             public double Height;
@@ -317,9 +317,9 @@ namespace GalriVia
         /// <summary>
         /// The fragments and size of one label line
         /// </summary>
-        public class _c22d_
+        public class LabelTextLine
         {
-            public _c22c_[] Positions;
+            public LabelTextFragment[] Positions;
             public double Height;
             public double Width;
         }

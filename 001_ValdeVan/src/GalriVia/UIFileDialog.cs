@@ -11,7 +11,7 @@ namespace GalriVia
 	/// <summary>
 	/// Holds exactly one open or save dialog and owns it until Dispose.
 	/// </summary>
-	public class _c1e4_ : IDisposable
+	public class UIFileDialog : IDisposable
 	{
 		public class OpenFileWrapper
 		{
@@ -201,7 +201,7 @@ namespace GalriVia
 		/// is_save_box picks which single dialog is made. An empty title keeps the dialog's
 		/// default. A construction failure is swallowed, leaving both wrappers null.
 		/// </summary>
-		public _c1e4_(XMLInOut.GetBitmapFromFileDelegate PreviewCallback, bool is_save_box, String title= "")
+		public UIFileDialog(XMLInOut.GetBitmapFromFileDelegate PreviewCallback, bool is_save_box, String title= "")
 		{
 			try {
 				if(is_save_box)	{

@@ -59,10 +59,10 @@ namespace GalriVia
 			// connection elements later copy their data onto the lines actually created by
 			// Connect.
 			Hashtable lines_by_xml_id = new Hashtable();
-			List<_s5c_> components_text_displays = new List<_s5c_>();
-			List<_s5d_> components_groups = new List<_s5d_>();
-			List<_s5e_> lines_text_displays = new List<_s5e_>();
-			List<_s5b_> cons_text_displays = new List<_s5b_>();
+			List<ComponentTextDisplay> components_text_displays = new List<ComponentTextDisplay>();
+			List<ComponentGroupEntry> components_groups = new List<ComponentGroupEntry>();
+			List<LineTextDisplay> lines_text_displays = new List<LineTextDisplay>();
+			List<ConnectorTextDisplay> cons_text_displays = new List<ConnectorTextDisplay>();
 			FTCircuit.PartsListConfiguration parts_list_settings = null;
 			FTCircuit.DefaultView display_filter = FTCircuit.DefaultView.Circuit;
 			FTCircuit._f2db8_ element_visibility = FTCircuit._f2db8_.Individual;
@@ -79,7 +79,7 @@ namespace GalriVia
 			// If the header has no creation attribute, the load time is used as the creation time.
 			DateTime creation_time = DateTime.UtcNow;
 			Dictionary<FTConnector, List<FTConnector>> connector_links = new Dictionary<FTConnector, List<FTConnector>>();
-			List<_c27e_> docks = new List<_c27e_>();
+			List<ComponentDock> docks = new List<ComponentDock>();
 
 			string embedded_ref = null;
 			string relative_ref = null;
@@ -116,7 +116,7 @@ namespace GalriVia
 
 			// read the XML file
 
-			_c1a2_ background = new _c1a2_();
+			FrameData background = new FrameData();
 			// A single buffer is reused for every GetAllConnectors call that passes it. Callers
 			// must not keep the returned list across calls.
 			List<FTConnector> connector_buffer = new List<FTConnector>();
@@ -970,7 +970,7 @@ namespace GalriVia
 																// Docks are only recorded here. The positions are
 																// aligned after all components are resolved, near
 																// the end.
-																docks.Add(new _c27e_(source_component, sink_component, source_connector, sink_connector));
+																docks.Add(new ComponentDock(source_component, sink_component, source_connector, sink_connector));
 															}
 														}
 													}
@@ -1106,7 +1106,7 @@ namespace GalriVia
 																			if(_f437d_)
 																			{
 																				// replace existing but empty line wires ref due to package splitting
-																				foreach(_c27c_ w in _f493d_)
+																				foreach(AttributeLabel w in _f493d_)
 																				{
 																					if(w.line != null && w.line == line)
 																					{
@@ -1390,7 +1390,7 @@ namespace GalriVia
 				// This binds text displays to the component they belong to. The text shows either
 				// "designation.attribute", where the attribute id is preferred over its name, or
 				// the designation with the _f3ff7_ suffix.
-				foreach(_s5c_ ctd in components_text_displays)
+				foreach(ComponentTextDisplay ctd in components_text_displays)
 				{
 					FTComponent tdc = _f4a09_(components_by_xml_id, ctd._f492b_);
 
@@ -1438,7 +1438,7 @@ namespace GalriVia
 
 			try
 			{
-				foreach (_s5b_ ctd in cons_text_displays)
+				foreach (ConnectorTextDisplay ctd in cons_text_displays)
 				{
 					FTComponent tdc = _f4a09_(components_by_xml_id, ctd._f492b_);
 
@@ -1466,7 +1466,7 @@ namespace GalriVia
 
 			try
 			{
-				foreach (_s5e_ ltd in lines_text_displays)
+				foreach (LineTextDisplay ltd in lines_text_displays)
 				{
 					FTComponent tdc = _f4a09_(components_by_xml_id, ltd._f492b_);
 
@@ -1512,7 +1512,7 @@ namespace GalriVia
 			{
 			}
 
-			foreach (_s5d_ cgrp in components_groups)
+			foreach (ComponentGroupEntry cgrp in components_groups)
 			{
 				try
 				{
@@ -2298,7 +2298,7 @@ namespace GalriVia
 
 			try
 			{
-				foreach (_c27e_ dock in docks)
+				foreach (ComponentDock dock in docks)
 				{
 					PointD center1 = dock.con1.Center;
 					PointD center2 = dock.con2.Center;
@@ -2642,7 +2642,7 @@ namespace GalriVia
 
 			if(_f437d_)
 			{
-				_c233_ extension = new _c233_();
+				ImportedCircuitLayout extension = new ImportedCircuitLayout();
 				extension._f3f87_(components, connector_links, circuit1, _f493d_, _f493e_, _f132f_);
 			}
 

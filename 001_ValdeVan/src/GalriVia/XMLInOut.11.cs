@@ -136,7 +136,7 @@ namespace GalriVia
         /// Reads the child elements of a line until its end tag. Attributes that carry a propagate
         /// value are queued in propagations so they can be applied after all lines exist.
         /// </summary>
-        private void _f4941_(FTLine line, string line_key, List<_s5e_> propagations)
+        private void _f4941_(FTLine line, string line_key, List<LineTextDisplay> propagations)
             {
             while (input.Read())
                 {
@@ -154,7 +154,7 @@ namespace GalriVia
                         string propagate_value = _f48e3_(_f46fa_, "");
                         if (propagate_value != null && propagate_value.Length > 0)
                             {
-                            var mc = new _s5e_(line, line_key, null, propagate_value);
+                            var mc = new LineTextDisplay(line, line_key, null, propagate_value);
                             propagations.Add(mc);
                             }
 
@@ -252,7 +252,7 @@ namespace GalriVia
                                 string propagate_value = _f48e3_(_f46fa_, "");
                                 if (propagate_value != null && propagate_value.Length > 0)
                                     {
-                                    var mc = new _s5e_(line, line_key, attrib, propagate_value);
+                                    var mc = new LineTextDisplay(line, line_key, attrib, propagate_value);
                                     propagations.Add(mc);
                                     }
                                 }
@@ -478,7 +478,7 @@ namespace GalriVia
                 }
             }
 
-        private void _f4941_(_c1a2_ frame)
+        private void _f4941_(FrameData frame)
             {
             }
 
@@ -488,8 +488,8 @@ namespace GalriVia
         /// </summary>
         FTTreeNode _f4a38_(FTTreeNode parent, string base_path, FTCircuit[] currently_opened_cts,
                            Dictionary<string, FTCircuit> sym_lib_graphics,
-                           _c258_.SetProgressBarValueDelegate set_progress_val, int total_count,
-                           ref int count, ref bool embedded, bool partial_access, int bucket_count = 2, int bucket_index = 0, _c286_ progress = null)
+                           ProgressForm.SetProgressBarValueDelegate set_progress_val, int total_count,
+                           ref int count, ref bool embedded, bool partial_access, int bucket_count = 2, int bucket_index = 0, ProgressCounter progress = null)
             {
             if (_f2b95_.IsCancellationRequested)
                 {

@@ -15,7 +15,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Xml;
 using static GalriVia.XMLInOut;
-using static GalriVia.XMLInOut._s5b_;
+using static GalriVia.XMLInOut.ConnectorTextDisplay;
 
 namespace GalriVia
 {
@@ -23,8 +23,8 @@ namespace GalriVia
     {
         public FTProject XMLReadProject(string filename, FTCircuit[] currently_opened_cts,
             Dictionary<string, FTCircuit> sym_lib_graphics,
-            _c258_.SetProgressBarValueDelegate set_progress_val, bool loadFlag, int docVersion = 2, int docSubVersion = 0,
-            _c286_ loadContext = null)
+            ProgressForm.SetProgressBarValueDelegate set_progress_val, bool loadFlag, int docVersion = 2, int docSubVersion = 0,
+            ProgressCounter loadContext = null)
         {
 
             // A reader already assigned to input lets the project load without a file. A missing
@@ -605,7 +605,7 @@ namespace GalriVia
         /// per subfolder. count is shared by ref across the recursion so progress covers the whole
         /// tree. Cancellation through either the worker or the token returns null.
         /// </summary>
-        public FTTreeNode ReadDirectoryTree(string path, _c258_.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker)
+        public FTTreeNode ReadDirectoryTree(string path, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker)
         {
             try
             {
@@ -1017,7 +1017,7 @@ namespace GalriVia
                                         }
                                         else if (data.Contains(_f46b3_))
                                         {
-                                            var list = new List<_s5b_>();
+                                            var list = new List<ConnectorTextDisplay>();
                                             var attributes = new Dictionary<string, string>();
                                             var values = new Dictionary<string, string>();
                                             var comp = _f492a_(list, attributes, values);
@@ -1032,7 +1032,7 @@ namespace GalriVia
                                             // are added as an object only if reading them changed
                                             // that name.
                                             FTComponent.ComponentGraphics.LayerInfo graphics = comp._f3646_("tmp$$$");
-                                            List<_s5b_> gtok = new List<_s5b_>();
+                                            List<ConnectorTextDisplay> gtok = new List<ConnectorTextDisplay>();
                                             _f4912_(comp, graphics, gtok, null, null);
 
                                             ArrayList list = new ArrayList();

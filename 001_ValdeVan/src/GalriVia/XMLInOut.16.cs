@@ -82,7 +82,7 @@ namespace GalriVia
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             FileStream fs = null;
-            _c27b_ cse = null;
+            AesCryptoStream cse = null;
             GZipStream gs = null;
             bool writer_opened = false;
             try
@@ -239,7 +239,7 @@ namespace GalriVia
                             Bitmap thumbnail_image = circuit.GetBitmap(160, 160, 16);
                             if (thumbnail_image != null && thumbnail_image.Width > 0 && thumbnail_image.Height > 0)
                             {
-                                byte[] bin = _c1e7_._f3c85_(thumbnail_image);
+                                byte[] bin = ImageUtils._f3c85_(thumbnail_image);
                                 if (bin != null && bin.Length > 0)
                                 {
                                     _f48db_(_f47a5_);

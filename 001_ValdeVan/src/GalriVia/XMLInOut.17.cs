@@ -328,7 +328,7 @@ namespace GalriVia
     /// embedded circuit or child node fails. An exception inside the node also returns false, but
     /// the node's element is then left unclosed.
     /// </summary>
-    private bool _f4a85_(FTTreeNode tree, string basePath, bool embedCircuits, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val, int totalCircuits, ref int count)
+    private bool _f4a85_(FTTreeNode tree, string basePath, bool embedCircuits, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCircuits, ref int count)
     {
       bool result = true;
       try
@@ -578,7 +578,7 @@ namespace GalriVia
       return result;
     }
 
-    public bool _f4a87_(string filename, FTProject prj, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val)
+    public bool _f4a87_(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val)
     {
       if (prj == null)
       {
@@ -618,7 +618,7 @@ namespace GalriVia
       settings.Indent = true;
 
       FileStream s = null;
-      _c27b_ crypto = null;
+      AesCryptoStream crypto = null;
       GZipStream zip = null;
       bool result = true;
 

@@ -626,8 +626,8 @@ namespace GalriVia
             return label;
         }
 
-        private List<_c27c_> _f493d_ = new List<_c27c_>();
-        private List<_c27d_> _f493e_ = new List<_c27d_>();
+        private List<AttributeLabel> _f493d_ = new List<AttributeLabel>();
+        private List<DesignationLabel> _f493e_ = new List<DesignationLabel>();
         private Dictionary<string, int[]> direction_offset = new Dictionary<string,int[]>() {
             { "N", new int[] { 0, -15 } },
             { "S", new int[] { 0, 15 } },
@@ -732,7 +732,7 @@ namespace GalriVia
             try {
                 using (FileStream fs = new FileStream(file_name, FileMode.Open, FileAccess.Read, FileShare.Read, 1000000)) {
                     if (_f4891_(fs)) {
-                        using (XMLInOut._c27b_ cstream = _f2da0_(fs, password)) {
+                        using (XMLInOut.AesCryptoStream cstream = _f2da0_(fs, password)) {
                             byte[] buffer = new byte[1000000];
                             while (cstream.cs.Read(buffer, 0, buffer.Length) > 0) {
                                 if (buffer[0] == 31 && buffer[1] == 139 && buffer[2] == 8) {
@@ -756,15 +756,15 @@ namespace GalriVia
             return rmCrypto;
         }
 
-        private static XMLInOut._c27b_ _f2da0_(Stream inputStream, string key_password) {
+        private static XMLInOut.AesCryptoStream _f2da0_(Stream inputStream, string key_password) {
             RijndaelManaged rmCrypto = _f2d9e_(key_password);
             ICryptoTransform decryptor = rmCrypto.CreateDecryptor(rmCrypto.Key, rmCrypto.IV);
-            return new XMLInOut._c27b_(inputStream, decryptor, CryptoStreamMode.Read, rmCrypto);
+            return new XMLInOut.AesCryptoStream(inputStream, decryptor, CryptoStreamMode.Read, rmCrypto);
         }
-        private static XMLInOut._c27b_ _f2da1_(Stream outputStream, string key_password) {
+        private static XMLInOut.AesCryptoStream _f2da1_(Stream outputStream, string key_password) {
             RijndaelManaged rmCrypto = _f2d9e_(key_password);
             ICryptoTransform encryptor = rmCrypto.CreateEncryptor(rmCrypto.Key, rmCrypto.IV);
-            return new XMLInOut._c27b_(outputStream, encryptor, CryptoStreamMode.Write, rmCrypto);
+            return new XMLInOut.AesCryptoStream(outputStream, encryptor, CryptoStreamMode.Write, rmCrypto);
         }
 
         public static XmlReader _f48a1_(string filename, bool close_input) {
@@ -820,7 +820,7 @@ namespace GalriVia
             FileStream fs = null;
             best_compression = false;
             try {
-                if (_c23e_._f419b_() < 1e9 &&
+                if (MachineInfo._f419b_() < 1e9 &&
                     !filename.ToLower().EndsWith("img.db"))
                     return null;
                 if (filename != null && File.Exists(filename)) {
@@ -847,7 +847,7 @@ namespace GalriVia
                                 byte[] last_block = null;
                                 int _last_bytes_read = 0;
 
-                                XMLInOut._c27b_ cstream = null;
+                                XMLInOut.AesCryptoStream cstream = null;
                                 GZipStream gzip = null;
                                 MemoryStream ms = null;
                                 try {

@@ -92,7 +92,7 @@ namespace GalriVia
                         // yields nothing.
                         if (filename != null) if (Path.GetExtension(filename).ToLowerInvariant() == ".dxf")
                             {
-                                _c1e0_ cib = new _c1e0_(null, null);
+                                DxfConverter cib = new DxfConverter(null, null);
                                 c = cib._f3c63_(filename, _f132f_, 4.00, true, true, false);
                             }
                         if (c == null && filename != null) c = new FTCircuit(filename, _f132f_);
@@ -519,7 +519,7 @@ namespace GalriVia
         public static System.Collections.Generic.Dictionary<string, Dictionary<string, int>> enumerations = new Dictionary<string, Dictionary<string, int>>();
         public static System.Collections.Generic.Dictionary<string, Dictionary<string, string>> aliases = new Dictionary<string, Dictionary<string, string>>();
 
-        public class _se_
+        public class WindowLayoutEntry
         {
             public string file;
             public int line;
@@ -541,7 +541,7 @@ namespace GalriVia
             public int _f229f_ { get { return line; } set { line = value; } }
             public int showindex { get { return line; } set { line = value; } }
 
-            public _se_() { }
+            public WindowLayoutEntry() { }
         }
 
         /// <summary>
@@ -549,11 +549,11 @@ namespace GalriVia
         /// call Clear on the cipher once, then null it, so repeated calls are harmless. Errors from
         /// closing the stream are swallowed.
         /// </summary>
-        public class _c27b_ : IDisposable
+        public class AesCryptoStream : IDisposable
         {
             private RijndaelManaged aesAlg;
             public CryptoStream cs;
-            public _c27b_(Stream stream, ICryptoTransform transform, CryptoStreamMode mode, RijndaelManaged _aesAlg)
+            public AesCryptoStream(Stream stream, ICryptoTransform transform, CryptoStreamMode mode, RijndaelManaged _aesAlg)
             {
                 aesAlg = _aesAlg;
                 cs = new CryptoStream(stream, transform, mode);
@@ -562,7 +562,7 @@ namespace GalriVia
             /// Fallback for when Dispose or Close is never called: the cipher's key material still
             /// gets cleared on finalization.
             /// </summary>
-            ~_c27b_()
+            ~AesCryptoStream()
             {
                 if (aesAlg != null)
                 {
@@ -590,21 +590,21 @@ namespace GalriVia
             }
         }
 
-        internal struct _s5b_
+        internal struct ConnectorTextDisplay
         {
             public FTConnector con;
             public string id;
 
             public string _f492b_ { get { return id; } }
 
-            public _s5b_(FTConnector c, string _id)
+            public ConnectorTextDisplay(FTConnector c, string _id)
             {
                 con = c;
                 id = _id;
             }
         }
 
-        private struct _s5c_
+        private struct ComponentTextDisplay
         {
             public FTComponent comp;
             public FTComponent.ComponentAttribute attrib;
@@ -612,7 +612,7 @@ namespace GalriVia
 
             public string _f492b_ { get { return id; } }
 
-            public _s5c_(FTComponent c, FTComponent.ComponentAttribute a, string _id)
+            public ComponentTextDisplay(FTComponent c, FTComponent.ComponentAttribute a, string _id)
             {
                 comp = c;
                 attrib = a;
@@ -620,21 +620,21 @@ namespace GalriVia
             }
         }
 
-        private struct _s5d_
+        private struct ComponentGroupEntry
         {
             public FTComponent comp;
             public long id;
 
             public long _f492b_ { get { return id; } }
 
-            public _s5d_(FTComponent c, long _id)
+            public ComponentGroupEntry(FTComponent c, long _id)
             {
                 comp = c;
                 id = _id;
             }
         }
 
-        private struct _s5e_
+        private struct LineTextDisplay
         {
             public string value_ref;
             public FTLine line;
@@ -644,7 +644,7 @@ namespace GalriVia
             public string _f492b_ { get { return id; } }
             public string _f492c_ { get { return value_ref; } }
 
-            public _s5e_(FTLine l, string r, FTComponent.ComponentAttribute a, string _id)
+            public LineTextDisplay(FTLine l, string r, FTComponent.ComponentAttribute a, string _id)
             {
                 line = l;
                 value_ref = r;
@@ -653,7 +653,7 @@ namespace GalriVia
             }
         }
 
-        public class _c27c_
+        public class AttributeLabel
         {
             public FTObject obj;
             public string attrib;
@@ -679,7 +679,7 @@ namespace GalriVia
             public double _f493c_ { get { return y_insert; } set { y_insert = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return text_frame_style; } set { text_frame_style = value; } }
 
-            public _c27c_(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,
+            public AttributeLabel(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,
                     double x_ins, double y_ins, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle fs, double h)
             {
                 obj = c;
@@ -696,13 +696,13 @@ namespace GalriVia
             }
         }
 
-        public class _c27d_
+        public class DesignationLabel
         {
             public FTConnector con;
             public string designation;
             public double height;
 
-            public _c27d_(FTConnector c, string d, double h)
+            public DesignationLabel(FTConnector c, string d, double h)
             {
                 con = c;
                 designation = d;
@@ -710,14 +710,14 @@ namespace GalriVia
             }
         }
 
-        private class _c27e_
+        private class ComponentDock
         {
             public FTComponent comp1;
             public FTComponent comp2;
             public FTConnector con1;
             public FTConnector con2;
 
-            public _c27e_(FTComponent _comp1, FTComponent _comp2, FTConnector _con1, FTConnector _con2)
+            public ComponentDock(FTComponent _comp1, FTComponent _comp2, FTConnector _con1, FTConnector _con2)
             {
                 comp1 = _comp1;
                 comp2 = _comp2;
@@ -852,12 +852,12 @@ namespace GalriVia
         }
 
 
-        public class _c282_
+        public class CatalogueFile
         {
             public string file_name;
             public List<DkiDbStruct> list;
 
-            public _c282_(string file, List<XMLInOut.DkiDbStruct> l)
+            public CatalogueFile(string file, List<XMLInOut.DkiDbStruct> l)
             {
                 file_name = file;
                 list = l;

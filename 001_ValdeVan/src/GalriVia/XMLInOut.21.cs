@@ -782,25 +782,25 @@ namespace GalriVia
 
 		public delegate string AskForPasswordDelegate(XMLInOut xml, string filename);
 
-		public class _c284_
+		public class PartWithSymbols
 		{
 			public DkiDbStruct DkiDbStruct;
 			public uint count;
-			public List<_c285_> Symbols = new List<_c285_>();
+			public List<PartSymbol> Symbols = new List<PartSymbol>();
 
-			public _c284_(DkiDbStruct dki_db_struct,
+			public PartWithSymbols(DkiDbStruct dki_db_struct,
 									 SharedResources._c19c_._c19d_ part_map_x = null,
 									 FTCircuit.ComponentList<FTComponent> circuit = null)
 			{
 				this.DkiDbStruct = dki_db_struct;
 				if (part_map_x != null && circuit != null)
 				{
-					Symbols.Add(new _c285_(part_map_x, circuit));
+					Symbols.Add(new PartSymbol(part_map_x, circuit));
 				}
 				count = 1;
 			}
 
-			public _c284_(DkiDbStruct dki_db_struct, List<_c285_> symbols)
+			public PartWithSymbols(DkiDbStruct dki_db_struct, List<PartSymbol> symbols)
 			{
 				this.DkiDbStruct = dki_db_struct;
 				this.Symbols = symbols;
@@ -816,16 +816,16 @@ namespace GalriVia
 				}
 				return base.ToString();
 			}
-			public _c284_ Clone()
+			public PartWithSymbols Clone()
 			{
 				// A memberwise copy followed by deep copies of the symbol list and DkiDbStruct, so
 				// editing the clone's symbols or part data leaves the original unchanged.
-				_c284_ clone = (_c284_)this.MemberwiseClone();
+				PartWithSymbols clone = (PartWithSymbols)this.MemberwiseClone();
 
 				if (this.Symbols != null)
 				{
-					clone.Symbols = new List<_c285_>(this.Symbols.Count);
-					foreach (_c285_ symbol in this.Symbols)
+					clone.Symbols = new List<PartSymbol>(this.Symbols.Count);
+					foreach (PartSymbol symbol in this.Symbols)
 					{
 						clone.Symbols.Add(symbol.Clone());
 					}
@@ -838,7 +838,7 @@ namespace GalriVia
 				return clone;
 			}
 
-			public class _c285_
+			public class PartSymbol
 			{
 				public FTCircuit.ComponentList<FTComponent> circuit;
 				public SharedResources._c19c_._c19d_ part_map;
@@ -846,16 +846,16 @@ namespace GalriVia
 				public SharedResources._c19c_._c19d_ _c19d_ { get { return part_map; } set { part_map = value; } }
 				public FTCircuit.ComponentList<FTComponent> _f49cd_ { get { return circuit; } set { circuit = value; } }
 
-				public _c285_(SharedResources._c19c_._c19d_ part_map_x,
+				public PartSymbol(SharedResources._c19c_._c19d_ part_map_x,
 							  FTCircuit.ComponentList<FTComponent> circuit = null)
 				{
 					part_map = part_map_x;
 					this.circuit = circuit;
 				}
 
-				internal _c285_ Clone()
+				internal PartSymbol Clone()
 				{
-					_c285_ clone = (_c285_)this.MemberwiseClone();
+					PartSymbol clone = (PartSymbol)this.MemberwiseClone();
 
 					if (this.circuit != null)
 					{
@@ -964,13 +964,13 @@ namespace GalriVia
 			}
 		}
 
-		public class _c286_
+		public class ProgressCounter
 		{
 			public int total;
 			public int done;
 			public int percent;
 
-			public _c286_(int total)
+			public ProgressCounter(int total)
 			{
 				this.total = total;
 			}

@@ -20,7 +20,7 @@ namespace GalriVia
         private byte[] _f4a4f_(double[] values, int data_size) { return DoublesToBytes(values, data_size); }
         private double[] _f4a50_(byte[] data, int count, int offset) { return BytesToDoubles(data, count, offset); }
 
-        private void _f4a0c_(FTConnector con, List<_c27c_> displays) { ReadConnectorAttributes(con, displays); }
+        private void _f4a0c_(FTConnector con, List<AttributeLabel> displays) { ReadConnectorAttributes(con, displays); }
 
         private void _f4a45_(FTCircuit circ) { RemapLinkedIds(circ); }
 

@@ -30,8 +30,8 @@ namespace GalriVia
             Dictionary<string, FTComponent.ComponentModelInfo._c1ba_> picture_data,
             Dictionary<string, FTComponent> components_by_xml_id,
             FTCircuit.ComponentList<FTComponent> components,
-            List<_s5c_> components_text_displays,
-            List<_s5d_> components_groups,
+            List<ComponentTextDisplay> components_text_displays,
+            List<ComponentGroupEntry> components_groups,
             Dictionary<long, long> component_group_ids,
             Dictionary<string, FTCircuit> sym_lib_graphics,
             Dictionary<string, string> file_resources,
@@ -113,7 +113,7 @@ namespace GalriVia
                 if (member_ids != null && components_groups != null)
                 {
                     foreach (long member_id in member_ids)
-                        components_groups.Add(new _s5d_(comp, member_id));
+                        components_groups.Add(new ComponentGroupEntry(comp, member_id));
                 }
 
                 // A cross reference always carries its label attribute, possibly empty.

@@ -22,7 +22,7 @@ namespace GalriVia
         public FTCircuit Read(string filename, string base_path) { return _f4a0d_(filename, base_path); }
         public FTCircuit XmlLoadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker) { return _f4a0d_(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker); }
         /// <summary>A project with its drawings (XMLInOut.17.cs).</summary>
-        public bool save(string filename, FTProject prj, bool compress_file, _c258_.SetProgressBarValueDelegate set_progress_val) { return _f4a87_(filename, prj, compress_file, set_progress_val); }
+        public bool save(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val) { return _f4a87_(filename, prj, compress_file, set_progress_val); }
         public bool _f4a87_(string filename, FTProject prj, bool compress_file) { return _f4a87_(filename, prj, compress_file, null); }
         public Bitmap _f3c82_(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap _f3c82_(string filename, Graphics g, int w, int h) { return MakeThumb(filename, g, w, h); }
@@ -136,7 +136,7 @@ namespace GalriVia
         }
 
         /// <summary>The drawings of a folder tree as a project tree (XMLInOut.12.cs).</summary>
-        public FTTreeNode ReadFilesFromDirectory(string path, _c258_.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker) { return ReadDirectoryTree(path, set_progress_val, totalCount, ref count, worker); }
+        public FTTreeNode ReadFilesFromDirectory(string path, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker) { return ReadDirectoryTree(path, set_progress_val, totalCount, ref count, worker); }
         /// <summary>The format number of a drawing file (root element "fluidtools" + n), or -1.</summary>
         public static int FileVersion(string filename) { return _f4a08_(filename); }
 

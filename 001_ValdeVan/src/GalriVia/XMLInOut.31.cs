@@ -6,11 +6,11 @@ using System.Xml;
 namespace GalriVia
 {
     // The main window's layout file: the projects open when the program closes and the place of each
-    // drawing window (_se_). The main window writes it on closing (_f498e_, compressed as its files are)
+    // drawing window (WindowLayoutEntry). The main window writes it on closing (_f498e_, compressed as its files are)
     // and reads it at start (ReadWindowLayout) to reopen them.
     public partial class XMLInOut
     {
-        public bool _f498e_(string filename, List<string> projects, List<_se_> windows, bool compress_file)
+        public bool _f498e_(string filename, List<string> projects, List<WindowLayoutEntry> windows, bool compress_file)
         {
             StringBuilder text = new StringBuilder();
             using (XmlWriter w = XmlWriter.Create(text, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
@@ -26,7 +26,7 @@ namespace GalriVia
                         w.WriteEndElement();
                     }
                 if (windows != null)
-                    foreach (_se_ wnd in windows)
+                    foreach (WindowLayoutEntry wnd in windows)
                     {
                         w.WriteStartElement("window");
                         if (wnd.file != null) w.WriteAttributeString("file", wnd.file);
@@ -44,10 +44,10 @@ namespace GalriVia
         }
 
         /// <summary>Reads what _f498e_ wrote; a missing or unreadable file gives empty lists and false.</summary>
-        public bool ReadWindowLayout(string filename, out List<string> projects, out List<_se_> windows)
+        public bool ReadWindowLayout(string filename, out List<string> projects, out List<WindowLayoutEntry> windows)
         {
             projects = new List<string>();
-            windows = new List<_se_>();
+            windows = new List<WindowLayoutEntry>();
             try
             {
                 using (XmlReader r = _f48a1_(filename, true))
@@ -63,7 +63,7 @@ namespace GalriVia
                             int[] v = new int[window_attribs.Length];
                             for (int i = 0; i < v.Length; i++)
                                 int.TryParse(r.GetAttribute(window_attribs[i]), NumberStyles.Integer, CultureInfo.InvariantCulture, out v[i]);
-                            _se_ wnd = new _se_();
+                            WindowLayoutEntry wnd = new WindowLayoutEntry();
                             wnd.file = r.GetAttribute("file");
                             wnd.line = v[0];
                             wnd.position = new System.Drawing.Point(v[1], v[2]);

@@ -568,7 +568,7 @@ namespace GalriVia
         /// links are queued in the list passed in for later resolution. Always returns true.
         /// </summary>
         private bool _f4912_(FTComponent.ComponentGraphics graphics,
-            FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut._s5b_> _f4a14_,
+            FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_,
             System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             System.Collections.Generic.Dictionary<string, int> txt_note_indices = new System.Collections.Generic.Dictionary<string, int>();
@@ -903,7 +903,7 @@ namespace GalriVia
                         // connectors exist.
                         if (connected_to_id != null && connected_to_id.Length > 0)
                         {
-                            XMLInOut._s5b_ link_info = new XMLInOut._s5b_(new_cnr, connected_to_id);
+                            XMLInOut.ConnectorTextDisplay link_info = new XMLInOut.ConnectorTextDisplay(new_cnr, connected_to_id);
                             _f4a14_.Add(link_info);
                         }
                         // A symbol file reference is read only when running as the symbol editor.
@@ -1000,7 +1000,7 @@ namespace GalriVia
         /// empty element (&lt;layer/&gt;) creates no layer at all. Always returns true.
         /// </summary>
         private bool _f491a_(FTComponent.ComponentGraphics graphics,
-            System.Collections.Generic.List<XMLInOut._s5b_> _f4a14_, System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+            System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_, System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             if (input.IsEmptyElement == false)
             {

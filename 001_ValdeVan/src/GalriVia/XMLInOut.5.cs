@@ -84,7 +84,7 @@ namespace GalriVia
         /// its variants. Returns null when the element has no attributes or when anything inside
         /// throws. A partly read element therefore gives null, not a partial object.
         /// </summary>
-        private FTComponent.ComponentGraphics _f492a_(System.Collections.Generic.List<XMLInOut._s5b_> symbolLinks, System.Collections.Generic.Dictionary<string, string> idMapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+        private FTComponent.ComponentGraphics _f492a_(System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> symbolLinks, System.Collections.Generic.Dictionary<string, string> idMapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             if (this.input.HasAttributes)
             {
@@ -544,15 +544,15 @@ namespace GalriVia
                                         {
                                             if (Math.Abs(offset) < 1.0)
                                             {
-                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, 0.0, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, 0.0, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                             else if (offset > 0.0)
                                             {
-                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                             else
                                             {
-                                                this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset - 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset - 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                         }
                                         else
@@ -560,7 +560,7 @@ namespace GalriVia
                                             // Other directions always use offset + 0.1 and also
                                             // pass the raw direction offsets. With offset 0 and
                                             // offsetY -1 the shift is -0.1.
-                                            this._f493d_.Add(new XMLInOut._c27c_(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, offsetX, offsetY, frameStyle, textbox_height));
+                                            this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, offsetX, offsetY, frameStyle, textbox_height));
                                         }
                                     }
                                 }
@@ -578,7 +578,7 @@ namespace GalriVia
                                         // The x position grows with the actuation and the order.
                                         // With actuation 20 and order 1, x = 5 + 2 + 15 = 22. The
                                         // other values are fixed at -15.0 and 90.0.
-                                        this._f493d_.Add(new XMLInOut._c27c_(obj,
+                                        this._f493d_.Add(new XMLInOut.AttributeLabel(obj,
                                             reference, 5.0 + actuation / 10.0 + order * 15, -15.0, 90.0, FTComponent.ComponentGraphics._f3623_.None, FTComponent.ComponentGraphics._f3624_.None, 0.0, 0.0, frameStyle, textbox_height));
                                     }
                                 }
@@ -592,7 +592,7 @@ namespace GalriVia
                                     // notice.
                                     if (connector != null)
                                     {
-                                        this._f493e_.Add(new XMLInOut._c27d_(connector, reference, default_height));
+                                        this._f493e_.Add(new XMLInOut.DesignationLabel(connector, reference, default_height));
                                     }
                                 }
                             }
@@ -616,7 +616,7 @@ namespace GalriVia
         /// Sets connector categories from connector elements. Like the text views, it reads nothing
         /// when _f437d_ is false.
         /// </summary>
-        private void _f4940_(FTComponent component, System.Collections.Generic.List<XMLInOut._s5c_> pendingReferences)
+        private void _f4940_(FTComponent component, System.Collections.Generic.List<XMLInOut.ComponentTextDisplay> pendingReferences)
         {
             if (this._f437d_)
             {
@@ -690,7 +690,7 @@ namespace GalriVia
         /// Reads designation, description and attribute elements of one component. Link URLs are
         /// collected in pendingReferences so they can be resolved after all components are known.
         /// </summary>
-        private void _f4941_(FTComponent component, System.Collections.Generic.List<XMLInOut._s5c_> pendingReferences, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+        private void _f4941_(FTComponent component, System.Collections.Generic.List<XMLInOut.ComponentTextDisplay> pendingReferences, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             while (this.input.Read())
             {
@@ -717,7 +717,7 @@ namespace GalriVia
                         string linkUrl = this._f48e3_(_f46fa_, "");
                         if (linkUrl != null && linkUrl.Length > 0)
                         {
-                            XMLInOut._s5c_ reference = new XMLInOut._s5c_(component, null, linkUrl);
+                            XMLInOut.ComponentTextDisplay reference = new XMLInOut.ComponentTextDisplay(component, null, linkUrl);
                             pendingReferences.Add(reference);
                         }
 
@@ -904,7 +904,7 @@ namespace GalriVia
                         string attrLinkUrl = this._f48e3_(_f46fa_, "");
                         if (attribute != null && attrLinkUrl != null && attrLinkUrl.Length > 0)
                         {
-                            XMLInOut._s5c_ attrReference = new XMLInOut._s5c_(component, attribute, attrLinkUrl);
+                            XMLInOut.ComponentTextDisplay attrReference = new XMLInOut.ComponentTextDisplay(component, attribute, attrLinkUrl);
                             pendingReferences.Add(attrReference);
                         }
                     }

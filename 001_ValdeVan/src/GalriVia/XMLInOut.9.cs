@@ -585,7 +585,7 @@ namespace GalriVia
                                             byte[] bytes = _f4911_();
                                             if (bytes == null || bytes.Length == 0)
                                                 continue;
-                                            Bitmap bitmap = _c1e7_.GetBitmap(bytes, width, height, SharedResources._f3438_(pixelformat));
+                                            Bitmap bitmap = ImageUtils.GetBitmap(bytes, width, height, SharedResources._f3438_(pixelformat));
                                             // The reader is closed before the bitmap is returned,
                                             // so the caller gets a finished reader state.
                                             input.Close();
@@ -809,7 +809,7 @@ namespace GalriVia
                 }
             }
 
-        void ReadConnectorAttributes(FTConnector con, List<XMLInOut._c27c_> displays)
+        void ReadConnectorAttributes(FTConnector con, List<XMLInOut.AttributeLabel> displays)
             {
             while (input.Read())
                 {

@@ -30,14 +30,14 @@ namespace ManageDataBase {
                     }
                     // The last selection is restored only when a list was passed in, even if that
                     // list came out empty.
-                    GalriVia.SharedResources._f1ab2_ = GalriVia.Options._c1e9_.LastSelectedTranslationTable.Value;
+                    GalriVia.SharedResources._f1ab2_ = GalriVia.Options.FTOptions.LastSelectedTranslationTable.Value;
                 }
                 DataBaseFiles.Clear();
                 if (data_bases != null) {
                     foreach (ValdeVan.FluidTools.Config.Base.DatabaseState database_state in data_bases) {
                         if (File.Exists(database_state.FileName)) DataBaseFiles.Add(database_state.FileName);
                     }
-                    GalriVia.SharedResources._f1ab1_ = GalriVia.Options._c1e9_.LastSelectedDataBase.Value;
+                    GalriVia.SharedResources._f1ab1_ = GalriVia.Options.FTOptions.LastSelectedDataBase.Value;
                 }
             } catch {
             }
@@ -51,11 +51,11 @@ namespace ManageDataBase {
                     translationState.FileName = value;
                     list.Add(translationState);
                 }
-                GalriVia.Options._c1e9_.TranslationTables.Value = list;
+                GalriVia.Options.FTOptions.TranslationTables.Value = list;
                 // A chosen table that is no longer listed is cleared, so the options never point
                 // at a table the list lacks.
-                if (TranslationTableFiles.Contains(GalriVia.Options._c1e9_.TranslationTable.Value) == false) GalriVia.Options._c1e9_.TranslationTable.Value = null;
-                GalriVia.Options._c1e9_.LastSelectedTranslationTable.Value = GalriVia.SharedResources._f1ab2_;
+                if (TranslationTableFiles.Contains(GalriVia.Options.FTOptions.TranslationTable.Value) == false) GalriVia.Options.FTOptions.TranslationTable.Value = null;
+                GalriVia.Options.FTOptions.LastSelectedTranslationTable.Value = GalriVia.SharedResources._f1ab2_;
             } catch {
             }
             // Kept in a separate try so that a failure in the translation-table part does not stop
@@ -67,8 +67,8 @@ namespace ManageDataBase {
                     databaseState.FileName = value;
                     list.Add(databaseState);
                 }
-                GalriVia.Options._c1e9_.DataBases.Value = list;
-                GalriVia.Options._c1e9_.LastSelectedDataBase.Value = GalriVia.SharedResources._f1ab1_;
+                GalriVia.Options.FTOptions.DataBases.Value = list;
+                GalriVia.Options.FTOptions.LastSelectedDataBase.Value = GalriVia.SharedResources._f1ab1_;
             } catch {
             }
         }

@@ -53,7 +53,7 @@ namespace ManageDataBase
         private bool                                                show_description;
         private SharedResources._c19f_                              symbol_translations;
         private Dictionary<FTCircuit, string>                       translated_descriptions = new Dictionary<FTCircuit, string>();
-        private _c26b_                                              fuzzy_matcher = new _c26b_();
+        private SimSearch                                              fuzzy_matcher = new SimSearch();
 
         public FindCtrlSymbol(List<FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized, Point _search_window_position, Size _search_window_size, string selected_symbol, string library_name, string search_text, SharedResources._c19f_ translations, bool description_as_sym_name)
         {
@@ -339,9 +339,9 @@ namespace ManageDataBase
                 h = search_window_size.Height;
             }
             Size = new Size(w, h);
-            // Size is set before Location so the position handed to _c23c_._f4191_ is applied to a
+            // Size is set before Location so the position handed to WindowPlacement._f4191_ is applied to a
             // window that already has its final size.
-            Location = _c23c_._f4191_(new Point(x, y));
+            Location = WindowPlacement._f4191_(new Point(x, y));
             // Maximizing comes last so the normal-state size and position above are the ones
             // restored when the user un-maximizes.
             if (max) {

@@ -280,7 +280,7 @@ namespace ManageDataBase
 			if(ignoreChange)
 				return;
 
-			_c258_ dlg = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
+			ProgressForm dlg = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
 			dlg.SetValue(0);
 			dlg.Show(this);
 			// initialize hashtables, all headers are marked for import

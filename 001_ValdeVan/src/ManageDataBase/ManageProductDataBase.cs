@@ -474,7 +474,7 @@ namespace ManageDataBase {
         /// name.
         /// </summary>
         void CreateFile(DataTable table, string def_file_name) {
-            _c1e4_ ofd = new _c1e4_(
+            UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
             ofd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
@@ -690,7 +690,7 @@ namespace ManageDataBase {
         }
 
         private void buttonOpen_Click(object sender, EventArgs e) {
-            _c1e4_ ofd = new _c1e4_(
+            UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
             ofd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
@@ -809,7 +809,7 @@ namespace ManageDataBase {
         }
 
         private void buttonImport_Click(object sender, EventArgs e) {
-            _c1e4_ ofd = new _c1e4_(
+            UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase")) {
                 _f3c7f_ = GalriVia.Controls._f41e8_.Bottom,
@@ -866,7 +866,7 @@ namespace ManageDataBase {
                 if (edb.ShowDialog() == DialogResult.OK) {
                     string[] lines = edb._f4d0f_;
                     if (lines != null) {
-                        _c1e4_ sfd = new _c1e4_(
+                        UIFileDialog sfd = new UIFileDialog(
                             new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                             true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
                         sfd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;

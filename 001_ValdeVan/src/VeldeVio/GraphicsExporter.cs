@@ -29,7 +29,7 @@ namespace VeldeVio
 
         public static string SettingsFileName = "Settings.xml";
 
-        private static ValdeVan.FluidTools.Config.Base.IO.Settings settingsReader = new Options._c22a_();     // Set to the base class
+        private static ValdeVan.FluidTools.Config.Base.IO.Settings settingsReader = new Options.FTSettingsReaderWriterFactory();     // Set to the base class
 
         public class ExportParams
         {
@@ -163,7 +163,7 @@ namespace VeldeVio
         private string AppName;
         private string appVersion;
 
-        private GalriVia._f229e_ gridStyle;
+        private GalriVia.LDataType gridStyle;
         private double gridWidth;
         private FTUnitLength gridUnit;
 
@@ -193,7 +193,7 @@ namespace VeldeVio
             return Math.Round(GridWidthInInches(basic_unit) * 25.4 * 4, 4);
         }
 
-        public GraphicsExporter(ExportParams ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia._f229e_ gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
+        public GraphicsExporter(ExportParams ep, GalriVia.FTProject prj, Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbl, GalriVia.LDataType gs, double gw, FTUnitLength gu, System.Windows.Forms.Form rf,
             string app_name, string app_version, GetSimPropsDelegate gsp)
         {
             exportParams = ep;
@@ -211,7 +211,7 @@ namespace VeldeVio
             getSimProps = gsp;
         }
 
-        private bool ProcessEvents(ref _c272_ wait_box)
+        private bool ProcessEvents(ref PleaseWaitForm wait_box)
         {
             return true;
         }
@@ -223,7 +223,7 @@ namespace VeldeVio
         /// gets its own file named name_2, name_3 and so on.
         /// </summary>
         public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool onlyCountPrinted, InvalidateAllViewsDelegate InvalidateAllViews,
-            _c258_.SetProgressBarValueDelegateEx _fd01_)
+            ProgressForm.SetProgressBarValueDelegateEx _fd01_)
         {
             try
             {
@@ -372,7 +372,7 @@ namespace VeldeVio
                                         // extent.
                                         GalriVia.FTCircuit.UpdatePartsLists(circuit.Components, circuit, Project, dkiList, contactPoints, dbKey, null);
                                         bool changed;
-                                        GalriVia.FTCircuit.RunGenerationSteps(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
+                                        GalriVia.FTCircuit.RunGenerationSteps(circuit.Components, circuit, Project, null, out changed, dkiDbLists, contactPoints, null, Options.FTOptions.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
                                         GalriVia.FTCircuit.UpdateTextLinks(circuit, Project, circuit._f132f_);
 
@@ -509,7 +509,7 @@ namespace VeldeVio
                                             {
                                                 SharedResources._f3377_ = true;
                                                 if (SharedResources.global_drawing_cache == null)
-                                                    SharedResources.global_drawing_cache = new _c1d2_();
+                                                    SharedResources.global_drawing_cache = new DrawingCache();
                                             }
 
                                             bool morePages;
@@ -561,7 +561,7 @@ namespace VeldeVio
                                                 var format = ImageFormat.Png;
                                                 // The bitmap is saved only when the format string
                                                 // maps to a GDI+ image format.
-                                                if (_c1e7_._f3c84_(exportParams.format, out format))
+                                                if (ImageUtils._f3c84_(exportParams.format, out format))
                                                     bmp.Save(currentFile, format);
 
                                                 SharedResources._f3379_ = null;
@@ -740,7 +740,7 @@ namespace VeldeVio
                         title = Project._f4377_.text;
                     if (string.IsNullOrEmpty(title) && title_tree != null && title_tree.Length > 0)
                         title = title_tree[0];
-                    this.pdfDoc = new LantaLix.FTPdfDoc(pageWidth, pageHeight, Options._c1e9_.ExportPDFBookmarks.Value, AppName + " " + appVersion, title, null);
+                    this.pdfDoc = new LantaLix.FTPdfDoc(pageWidth, pageHeight, Options.FTOptions.ExportPDFBookmarks.Value, AppName + " " + appVersion, title, null);
                     this.pdfDoc.OldDPI = dpi;
 
                     this.pdfDoc.SetLineCap(System.Drawing.Drawing2D.LineCap.Round);
@@ -839,7 +839,7 @@ namespace VeldeVio
             double res = exportParams.res / 100d * scl;
             if (exportParams.format == "DXF")
             {
-                var ff = new _c1e0_(DxfExportRegKey, DxfImportRegKey);
+                var ff = new DxfConverter(DxfExportRegKey, DxfImportRegKey);
                 if (!ff._f3c1c_(file_name, circ, res, draw_options, _fdd4_, this.exportParams.encodeUnicodeCharacters))
                     return false;
                 return true;
@@ -857,7 +857,7 @@ namespace VeldeVio
                     bool oldCaching = SharedResources._f3377_;
                     SharedResources._f3377_ = true;
                     if (SharedResources.global_drawing_cache == null)
-                        SharedResources.global_drawing_cache = new _c1d2_();
+                        SharedResources.global_drawing_cache = new DrawingCache();
 
                     using (Graphics g = referenceForm.CreateGraphics())
                     {
@@ -904,7 +904,7 @@ namespace VeldeVio
                     bool oldCaching = SharedResources._f3377_;
                     SharedResources._f3377_ = true;
                     if (SharedResources.global_drawing_cache == null)
-                        SharedResources.global_drawing_cache = new _c1d2_();
+                        SharedResources.global_drawing_cache = new DrawingCache();
 
                     using (Graphics g = referenceForm.CreateGraphics())
                     {
@@ -1111,7 +1111,7 @@ namespace VeldeVio
                 double h = extent.Height * scale;
                 double gY = h + origin.Y;
                 double gX = w + origin.X;
-                if (gridStyle == _f229e_.Dot)
+                if (gridStyle == LDataType.Dot)
                 {
                     // The loop bound is counted in grid steps. For example, a 1000 unit width at
                     // zoom 1 with delta 20 gives 51 columns, counting 0 through 50.
@@ -1129,7 +1129,7 @@ namespace VeldeVio
                         }
                     }
                 }
-                else if (gridStyle == _f229e_.Cross)
+                else if (gridStyle == LDataType.Cross)
                 {
                     for (int gx = 0; gx <= w / zoom / delta; gx++)
                     {
@@ -1301,7 +1301,7 @@ namespace VeldeVio
                     {
                         try
                         {
-                            Bitmap reduced = _c1e7_._f3ca4_(bmp, colorDepth);
+                            Bitmap reduced = ImageUtils._f3ca4_(bmp, colorDepth);
                             // The original bitmap is disposed only when reduction returned a
                             // different instance, and that instance keeps the original dpi.
                             if (reduced != null && reduced != bmp)
@@ -1343,7 +1343,7 @@ namespace VeldeVio
         /// by orientation. _fe44_ adds a red frame. Spacing below 2 px is drawn as a solid grey
         /// fill instead.
         /// </summary>
-        public static void _f2bae_(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, _f229e_ style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle _fed0_)
+        public static void _f2bae_(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle _fed0_)
         {
             double width = _fdac_._f26b1_._f187e_ * zoom;
             double height = _fdac_._f26b1_._f187f_ * zoom;
@@ -1355,7 +1355,7 @@ namespace VeldeVio
             {
                 if (_f1198_ * zoom >= 2)
                 {
-                    if (style == _f229e_.Dot)
+                    if (style == LDataType.Dot)
                     {
                         // Dot and cross grids are drawn once into a tile 1/8 of the sheet in each
                         // direction, then stamped 8×8 times, which is much cheaper than drawing
@@ -1400,7 +1400,7 @@ namespace VeldeVio
                         if (_fed0_.Width > 0 && _fed0_.Height > 0)
                             g.SetClip(_fed0_);
                     }
-                    else if (style == _f229e_.Cross)
+                    else if (style == LDataType.Cross)
                     {
                         double gy = w / zoom / _f1198_ / 8;
                         double gx = h / zoom / _f1198_ / 8;
@@ -1482,7 +1482,7 @@ namespace VeldeVio
                 if (!File.Exists(filename))
                     return false;
 
-                if (!Options._c1e9_.All.LoadValues(settingsReader.ReadFromXmlFile(filename)))
+                if (!Options.FTOptions.All.LoadValues(settingsReader.ReadFromXmlFile(filename)))
                     return false;
                 return true;
             }
@@ -1730,7 +1730,7 @@ namespace VeldeVio
                 {
                     LoadFTGlobalOptionsFromXml();
 
-                    GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert._f40a8_(Options._c1e9_.GridStyle.Value), Options._c1e9_.GridWidth.Value, FTConvert.GetFTUnitLength( Options._c1e9_.GridUnit.Value), form, AppName, _f1a2e_, null);
+                    GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert._f40a8_(Options.FTOptions.GridStyle.Value), Options.FTOptions.GridWidth.Value, FTConvert.GetFTUnitLength( Options.FTOptions.GridUnit.Value), form, AppName, _f1a2e_, null);
 
                     if (!exporter._f1ff3_(circuits, drawOptions, extent, outFile, false, null, null))
                     {

@@ -74,7 +74,7 @@ namespace CompCtrls
 		{
 			try
 			{
-				pictureBox1.Image = GalriVia.OS._c274_._f460f_( System.Drawing.SystemIcons.Exclamation ).ToBitmap();
+				pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_( System.Drawing.SystemIcons.Exclamation ).ToBitmap();
 			}
 			catch
 			{

@@ -124,7 +124,7 @@ namespace CompCtrls
 							// Always rebuilt from the cached colour image in Tag, never from the
 							// current Image, so repeated calls do not grey an already grey
 							// picture.
-							rr_L.Image = GalriVia._c1e7_.ReplaceColor(color_L, Color.Black, Color.LightGray);
+							rr_L.Image = GalriVia.ImageUtils.ReplaceColor(color_L, Color.Black, Color.LightGray);
 						}
 						continue;
 					}

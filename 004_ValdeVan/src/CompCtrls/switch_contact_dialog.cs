@@ -355,7 +355,7 @@ namespace CompCtrls
 
                         bool break_contacts_replaced_by_connected_circuits; 
                         fake_circ.Components = FTCircuit.RunGenerationSteps(fake_circ.Components, circ, prj, null, out break_contacts_replaced_by_connected_circuits, null, null,
-                                                                null, GalriVia.Options._c1e9_.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
+                                                                null, GalriVia.Options.FTOptions.ContactImageFontSize.Value, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory());
 
                         fake_circ.DrawPage(g, -1, new SizeD(0, 0), 1, false, true, null);
                     }

@@ -19,7 +19,7 @@ namespace FluidTools
         /// </summary>
         private bool _f10a4_(FTLine line)
         {
-            if (!GalriVia.Options._c1e9_.RestorePropertiesOfDeletedLines.Value)
+            if (!GalriVia.Options.FTOptions.RestorePropertiesOfDeletedLines.Value)
                 return false;
 
             if (line != null && _fdac_.IsDeletedLine(line))
@@ -65,10 +65,10 @@ namespace FluidTools
 
                     // Numbering is reset only when both _f10a7_ and the pneumatic-distributor
                     // enumeration option are on.
-                    bool reset_numbering = ParentWnd._f1aa9_._f10a7_ && GalriVia.Options._c1e9_.AutoDesignationEnumPneumaticDistributors.Value;
+                    bool reset_numbering = ParentWnd._f1aa9_._f10a7_ && GalriVia.Options.FTOptions.AutoDesignationEnumPneumaticDistributors.Value;
                     _fdac_._f2fc1_(components, true, reset_numbering, ParentWnd._f1aa9_._f22f8_, true, true, prj, false, false);
 
-                    if (GalriVia.Options._c1e9_.AutoDesignationEnumPneumaticDistributors.Value)
+                    if (GalriVia.Options.FTOptions.AutoDesignationEnumPneumaticDistributors.Value)
                     {
                         _fdac_._f2fd9_(components, prj, true, true, false, false, null, false);
                     }
@@ -97,7 +97,7 @@ namespace FluidTools
                     FTProject prj = ParentWnd._f1456_(_fdac_);
 
                     GalriVia.DesignationFormat df = null;
-                    if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value)
+                    if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value)
                         df = _fdac_._f2ef8_(prj);
                     foreach (FTConnector conn in new_tri.GetAllConnectors())
                     {
@@ -139,7 +139,7 @@ namespace FluidTools
                 {
                     FTProject prj = ParentWnd._f1456_(_fdac_);
 
-                    if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value)
+                    if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value)
                     {
                         GalriVia.DesignationFormat df = _fdac_._f2ef8_(prj);
 
@@ -148,7 +148,7 @@ namespace FluidTools
                         // designation is kept.
                         if (connector.line.designation.StartsWith("?"))
                         {
-                            if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesConnectedComponentsV7.Value)
+                            if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesConnectedComponentsV7.Value)
                             {
                                 connector.line._f2fcb_ = true;
                                 connector.line.designation = connector.line.GetEndsText();
@@ -168,7 +168,7 @@ namespace FluidTools
 
                     // Shown attributes are refreshed when line enumeration is on, or when the
                     // _f2fcb_ flag was just set above.
-                    if (GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value || connector.line._f2fcb_)
+                    if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value || connector.line._f2fcb_)
                     {
                         List<FTCircuit.AutoAttributeDisplay> shown_attribs = source_line != null ? source_line.GetShownAttributes() : null;
                         _fdac_._f2fd9_(new List<GalriVia.FTLine> { connector.line }, prj, true, false, true, null, shown_attribs);

@@ -14,7 +14,7 @@ namespace FluidTools
     public partial class InsertFromDkiDlg : Form
     {
         private List<XMLInOut.DkiDbStruct> db_list;
-        private XMLInOut._c282_[] db_lists;
+        private XMLInOut.CatalogueFile[] db_lists;
         private int db_index;
         private string sym_name;
         private string part_nr;
@@ -38,12 +38,12 @@ namespace FluidTools
         private bool[] spell_file_is_temp;
         private MainFrame.UserOptions options;
         private MainFrame main_frame;
-        private GalriVia._c258_ progress;
-        private List<XMLInOut._c284_> cart_list = new List<XMLInOut._c284_>();
-        public List<XMLInOut._c284_> res_list = new List<XMLInOut._c284_>();
+        private GalriVia.ProgressForm progress;
+        private List<XMLInOut.PartWithSymbols> cart_list = new List<XMLInOut.PartWithSymbols>();
+        public List<XMLInOut.PartWithSymbols> res_list = new List<XMLInOut.PartWithSymbols>();
         private int max_items_default = 100000;
         private bool show_cart_list = true;
-        private GalriVia._c26b_ spell_checker = new GalriVia._c26b_();
+        private GalriVia.SimSearch spell_checker = new GalriVia.SimSearch();
         private static System.Globalization.NumberFormatInfo number_format = new System.Globalization.CultureInfo("en-US", false).NumberFormat;
 
         private System.ComponentModel.IContainer components;
@@ -105,7 +105,7 @@ namespace FluidTools
             return symbol_name;
         }
 
-        public InsertFromDkiDlg(DataGridViewRow[] nr, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string p_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, GalriVia.FTCircuit circ, bool show_cart_lst)
+        public InsertFromDkiDlg(DataGridViewRow[] nr, XMLInOut.CatalogueFile[] lists, int list_index, string symbol_name, int ports, string p_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, GalriVia.FTCircuit circ, bool show_cart_lst)
         {
             InitializeComponent();
 
@@ -313,7 +313,7 @@ namespace FluidTools
                         size.Height = options._f232a_.Height;
 
                     this.Size = size;
-                    this.Location = GalriVia._c23c_._f4191_(loc);
+                    this.Location = GalriVia.WindowPlacement._f4191_(loc);
 
                     if (max)
                     {
@@ -326,7 +326,7 @@ namespace FluidTools
                     this.textBoxSearch.Text = part_nr;
                 }
 
-                progress = new GalriVia._c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
+                progress = new GalriVia.ProgressForm(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
                 if (progress != null)
                 {
                     if (center_point.X > 0 && center_point.Y > 0)
@@ -367,7 +367,7 @@ namespace FluidTools
                     this.checkBoxMatchSymbol.Checked = true;
                 }
 
-                if (GalriVia._c23e_._f4198_() > 1)
+                if (GalriVia.MachineInfo._f4198_() > 1)
                     this.spell_worker.RunWorkerAsync();
                 else
                     spell_files[db_index] = CreateSpellFile(db_index);
@@ -967,7 +967,7 @@ namespace FluidTools
                 if (rows.Length > 0)
                 {
                     foreach (DataGridViewRow row in rows)
-                        res_list.Add((XMLInOut._c284_)row.Tag);
+                        res_list.Add((XMLInOut.PartWithSymbols)row.Tag);
                 }
             }
             catch
@@ -1046,15 +1046,15 @@ namespace FluidTools
 
         private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.DkiDbStruct> list, GalriVia.SharedResources._c19f_ translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
         {
-            List<XMLInOut._c284_> items = new List<XMLInOut._c284_>(cart_list.Count);
+            List<XMLInOut.PartWithSymbols> items = new List<XMLInOut.PartWithSymbols>(cart_list.Count);
             foreach (XMLInOut.DkiDbStruct dbs in list)
             {
-                items.Add(new XMLInOut._c284_(dbs, null, null));
+                items.Add(new XMLInOut.PartWithSymbols(dbs, null, null));
             }
             return CreateRows(worker, search_text, items, translations, is_cart, max_items, progress_value, out selected_row);
         }
 
-        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut._c284_> list, GalriVia.SharedResources._c19f_ translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
+        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.PartWithSymbols> list, GalriVia.SharedResources._c19f_ translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
         {
             selected_row = null;
 
@@ -1062,7 +1062,7 @@ namespace FluidTools
             {
                 List<XMLInOut.DkiDbStruct> structs = new List<XMLInOut.DkiDbStruct>(list.Count);
 
-                foreach (XMLInOut._c284_ entry in list)
+                foreach (XMLInOut.PartWithSymbols entry in list)
                 {
                     structs.Add(entry.DkiDbStruct);
                 }
@@ -1180,7 +1180,7 @@ namespace FluidTools
                 DataGridViewTextBoxCell[] cells = new DataGridViewTextBoxCell[used_attribs.Count];
                 System.Text.StringBuilder nbsp = new System.Text.StringBuilder();
 
-                foreach (XMLInOut._c284_ entry in list)
+                foreach (XMLInOut.PartWithSymbols entry in list)
                 {
                     XMLInOut.DkiDbStruct dbs = entry.DkiDbStruct;
 
@@ -1535,8 +1535,8 @@ namespace FluidTools
         {
             public int Compare(DataGridViewRow x, DataGridViewRow y)
             {
-                XMLInOut._c284_ entry1 = (XMLInOut._c284_)x.Tag;
-                XMLInOut._c284_ entry2 = (XMLInOut._c284_)y.Tag;
+                XMLInOut.PartWithSymbols entry1 = (XMLInOut.PartWithSymbols)x.Tag;
+                XMLInOut.PartWithSymbols entry2 = (XMLInOut.PartWithSymbols)y.Tag;
                 return entry1.DkiDbStruct._f49ca_ - entry2.DkiDbStruct._f49ca_;
             }
         }
@@ -1589,7 +1589,7 @@ namespace FluidTools
                 {
                     foreach (DataGridViewRow row in dataGridViewCart.Rows)
                     {
-                        XMLInOut._c284_ entry = (XMLInOut._c284_)row.Tag;
+                        XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)row.Tag;
 
                         try
                         {
@@ -1618,7 +1618,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            XMLInOut._c284_ entry = (XMLInOut._c284_)item.Tag;
+                            XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)item.Tag;
                             entry.Symbols = symbol_preview._f1380_();
 
                             if (entry.DkiDbStruct._f49b3_ > 0 ||
@@ -1663,7 +1663,7 @@ namespace FluidTools
             catch { }
         }
 
-        private XMLInOut._c284_ EditPart(XMLInOut._c284_ dbs, bool show_amount, ref uint amount, List<XMLInOut._c284_> list)
+        private XMLInOut.PartWithSymbols EditPart(XMLInOut.PartWithSymbols dbs, bool show_amount, ref uint amount, List<XMLInOut.PartWithSymbols> list)
         {
             try
             {
@@ -1731,7 +1731,7 @@ namespace FluidTools
                         bool found = false;
                         try
                         {
-                            foreach (XMLInOut._c284_ cart_entry in list)
+                            foreach (XMLInOut.PartWithSymbols cart_entry in list)
                             {
                                 if (cart_entry.DkiDbStruct.partno == dbs.DkiDbStruct.partno)
                                 {
@@ -1754,7 +1754,7 @@ namespace FluidTools
 
                         if (!found)
                         {
-                            dbs = new XMLInOut._c284_(dbs.DkiDbStruct.Clone(), dbs.Symbols);
+                            dbs = new XMLInOut.PartWithSymbols(dbs.DkiDbStruct.Clone(), dbs.Symbols);
 
                             XMLInOut.DkiDbStruct s1 = dbs.DkiDbStruct.Clone();
                             dbs.DkiDbStruct = s1;
@@ -1926,7 +1926,7 @@ namespace FluidTools
             return true;
         }
 
-        private void AssignSymbols(XMLInOut._c284_ dbs, int max_symbols)
+        private void AssignSymbols(XMLInOut.PartWithSymbols dbs, int max_symbols)
         {
             try
             {
@@ -1940,7 +1940,7 @@ namespace FluidTools
                         GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCodeIMX(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
                         if (symbols != null)
                         {
-                            dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                             return;
                         }
                         else if (!try_ident_codes)
@@ -1958,7 +1958,7 @@ namespace FluidTools
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
                     if (symbols != null && symbols.Count > 0)
                     {
-                        dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
@@ -1967,7 +1967,7 @@ namespace FluidTools
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
-                            dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                         }
                     }
                 }
@@ -1980,7 +1980,7 @@ namespace FluidTools
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
                     if (symbols != null && symbols.Count > 0)
                     {
-                        dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
@@ -1989,7 +1989,7 @@ namespace FluidTools
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
-                            dbs.Symbols.Add(new XMLInOut._c284_._c285_(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                         }
                     }
                 }
@@ -2004,7 +2004,7 @@ namespace FluidTools
             {
                 var protocolls = main_frame.libraryWindow._f13eb_();
 
-                SelectPlanTypeDlg.SelectSymbolTypeDlg dlg = new SelectPlanTypeDlg.SelectSymbolTypeDlg(main_frame._f132f_, protocolls, Options._c1e9_.SymbolTypeFirstAvailable.Value, symbols);
+                SelectPlanTypeDlg.SelectSymbolTypeDlg dlg = new SelectPlanTypeDlg.SelectSymbolTypeDlg(main_frame._f132f_, protocolls, Options.FTOptions.SymbolTypeFirstAvailable.Value, symbols);
 
                 if (dlg.Options < 2)
                 {
@@ -2039,7 +2039,7 @@ namespace FluidTools
 
             try
             {
-                XMLInOut._c284_ entry = (XMLInOut._c284_)this.dataGridViewResults.CurrentRow.Tag;
+                XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)this.dataGridViewResults.CurrentRow.Tag;
                 if (entry != null && entry.DkiDbStruct._f1f2e_ != null && entry.DkiDbStruct._f1f2e_.Count > 0)
                 {
                     web_links.WebLinks = entry.DkiDbStruct._f1f2e_;
@@ -2078,7 +2078,7 @@ namespace FluidTools
                 {
                     if (dataGridViewResults.CurrentRow != null)
                     {
-                        XMLInOut._c284_ entry = (XMLInOut._c284_)dataGridViewResults.CurrentRow.Tag;
+                        XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)dataGridViewResults.CurrentRow.Tag;
                         if ((object)entry.DkiDbStruct != (object)last_sel_db)
                         {
                             last_sel_db = entry.DkiDbStruct;
@@ -2088,15 +2088,15 @@ namespace FluidTools
                             if (db_index < 1)
                             {
                                 var protocolls = new HashSet<string>();
-                                if (Options._c1e9_.SymbolTypePneumatic.Value == true)
+                                if (Options.FTOptions.SymbolTypePneumatic.Value == true)
                                     protocolls.Add(use_sym ? "PIM" : "MFS");
-                                if (Options._c1e9_.SymbolTypeElectric.Value == true)
+                                if (Options.FTOptions.SymbolTypeElectric.Value == true)
                                     protocolls.Add("EFS");
-                                if (Options._c1e9_.SymbolType2DConstruction.Value == true)
+                                if (Options.FTOptions.SymbolType2DConstruction.Value == true)
                                     protocolls.Add("ELU");
-                                if (Options._c1e9_.SymbolTypeCatalog.Value == true)
+                                if (Options.FTOptions.SymbolTypeCatalog.Value == true)
                                     protocolls.Add("PIM");
-                                if (Options._c1e9_.SymbolTypePhoto.Value == true)
+                                if (Options.FTOptions.SymbolTypePhoto.Value == true)
                                     protocolls.Add("99");
 
                                 symbol_preview._f28b3_(protocolls);
@@ -2197,7 +2197,7 @@ namespace FluidTools
             {
                 foreach (DataGridViewRow row in dataGridViewResults.SelectedRows)
                 {
-                    XMLInOut._c284_ entry = (XMLInOut._c284_)row.Tag;
+                    XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)row.Tag;
                     entry.DkiDbStruct._f13ec_ = false;
                     entry.Symbols = symbol_preview._f1380_();
 
@@ -2228,7 +2228,7 @@ namespace FluidTools
 
                 List<XMLInOut.DkiDbStruct> structs = new List<XMLInOut.DkiDbStruct>(cart_list.Count);
 
-                foreach (XMLInOut._c284_ entry in cart_list)
+                foreach (XMLInOut.PartWithSymbols entry in cart_list)
                 {
                     structs.Add(entry.DkiDbStruct);
                 }
@@ -2255,7 +2255,7 @@ namespace FluidTools
         {
             try
             {
-                foreach (XMLInOut._c284_ cart_entry in cart_list)
+                foreach (XMLInOut.PartWithSymbols cart_entry in cart_list)
                 {
                     if ((object)cart_entry.DkiDbStruct == (object)dbs)
                         return true;
@@ -2276,7 +2276,7 @@ namespace FluidTools
 
                     foreach (DataGridViewRow row in dataGridViewCart.Rows)
                     {
-                        XMLInOut._c284_ entry = (XMLInOut._c284_)row.Tag;
+                        XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)row.Tag;
 
                         try
                         {
@@ -2320,13 +2320,13 @@ namespace FluidTools
 
                     if (i < 1)
                     {
-                        ((XMLInOut._c284_)((DataGridView)sender).Rows[e.RowIndex].Tag).count = 0;
+                        ((XMLInOut.PartWithSymbols)((DataGridView)sender).Rows[e.RowIndex].Tag).count = 0;
 
-                        cart_list.Remove(((XMLInOut._c284_)((DataGridView)sender).Rows[e.RowIndex].Tag));
+                        cart_list.Remove(((XMLInOut.PartWithSymbols)((DataGridView)sender).Rows[e.RowIndex].Tag));
                         dataGridViewCart.Rows.RemoveAt(e.RowIndex);
                     }
                     else
-                        ((XMLInOut._c284_)((DataGridView)sender).Rows[e.RowIndex].Tag).count = i;
+                        ((XMLInOut.PartWithSymbols)((DataGridView)sender).Rows[e.RowIndex].Tag).count = i;
                     cell.ErrorText = null;
                 }
                 catch
@@ -2515,7 +2515,7 @@ namespace FluidTools
 
                     foreach (DataGridViewRow row in dataGridViewCart.Rows)
                     {
-                        XMLInOut._c284_ entry = (XMLInOut._c284_)row.Tag;
+                        XMLInOut.PartWithSymbols entry = (XMLInOut.PartWithSymbols)row.Tag;
 
                         try
                         {
@@ -2623,9 +2623,9 @@ namespace FluidTools
 
                 if (row != null)
                 {
-                    if (row.Tag != null && row.Tag is XMLInOut._c284_)
+                    if (row.Tag != null && row.Tag is XMLInOut.PartWithSymbols)
                     {
-                        return ((XMLInOut._c284_)(row.Tag)).DkiDbStruct;
+                        return ((XMLInOut.PartWithSymbols)(row.Tag)).DkiDbStruct;
                     }
                     else if (row.Tag != null && row.Tag is XMLInOut.DkiDbStruct)
                     {
@@ -2804,11 +2804,11 @@ namespace FluidTools
                         pos.Offset(8, -tooltip_height - 8);
 
                         var row = dataGridViewCart.Rows[tooltip_row];
-                        var entry = row.Tag as XMLInOut._c284_;
+                        var entry = row.Tag as XMLInOut.PartWithSymbols;
                         if (entry.Symbols != null && entry.Symbols.Count > 0)
                         {
                             int c = 0;
-                            foreach (XMLInOut._c284_._c285_ symbol in entry.Symbols)
+                            foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in entry.Symbols)
                             {
                                 if (symbol._c19d_.SortOrder > 0) c++;
                             }
@@ -2869,13 +2869,13 @@ namespace FluidTools
             {
                 if (toolTipSymbols.Tag != null)
                 {
-                    List<XMLInOut._c284_._c285_> symbols = toolTipSymbols.Tag as List<XMLInOut._c284_._c285_>;
+                    List<XMLInOut.PartWithSymbols.PartSymbol> symbols = toolTipSymbols.Tag as List<XMLInOut.PartWithSymbols.PartSymbol>;
                     if (symbols != null)
                     {
                         int n1 = 0;
                         int h = e.Bounds.Size.Height - 3;
 
-                        foreach (XMLInOut._c284_._c285_ symbol in symbols)
+                        foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in symbols)
                         {
                             if (symbol._c19d_.SortOrder > 0)
                             {

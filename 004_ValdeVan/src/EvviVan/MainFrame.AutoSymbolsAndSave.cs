@@ -543,7 +543,7 @@ namespace FluidTools
 				}
 
 				this.Update();
-				progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+				progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
 				progressDialog.Show(this);
 				progressDialog.SetValue(0);
 				XMLInOut _xmlio = new XMLInOut(this._f132f_);
@@ -557,7 +557,7 @@ namespace FluidTools
 					throw new Exception(Project.file_name);
 				}
 
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(progressDialog.SetValue)))
+				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -655,7 +655,7 @@ namespace FluidTools
 					return false;
 				}
 
-				progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+				progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
 				this.Update();
 				progressDialog.Show(this);
 				progressDialog.SetValue(0);
@@ -738,7 +738,7 @@ namespace FluidTools
 				}
 				// The project file is written last, so it is only saved after all circuit files
 				// have been written successfully.
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
+				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -877,7 +877,7 @@ namespace FluidTools
                         return _f1d39_(Project, false);
                     }
 
-                    if (extension != GalriVia._c236_._f403e_ && extension != ".PRJ" && extension != "." + GalriVia._c236_._f4055_)
+                    if (extension != GalriVia.FileExtensionNames._f403e_ && extension != ".PRJ" && extension != "." + GalriVia.FileExtensionNames._f4055_)
                     {
 						return _f1d84_(Project, null, false, false); //save as
 					}
@@ -907,7 +907,7 @@ namespace FluidTools
 					}
 					catch { }
 
-					this.progressDialog = new _c258_((GalriVia.SharedResources.TransProg("~TitleWaitWhileSaving")), null);
+					this.progressDialog = new ProgressForm((GalriVia.SharedResources.TransProg("~TitleWaitWhileSaving")), null);
 					this.progressDialog.Show(this);
 					this.progressDialog.SetValue(0);
 				}
@@ -946,7 +946,7 @@ namespace FluidTools
 					}
 					else
 					{
-						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia._c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
+						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 						{
 							throw new Exception(Project.file_name);
 						}

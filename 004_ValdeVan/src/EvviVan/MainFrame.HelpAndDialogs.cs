@@ -123,7 +123,7 @@ namespace FluidTools
                                 // to false.
                                 if (_f1f47_(dt, _f1aca_, true,
                                     GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV7),
-                                    ((ModifierKeys & Keys.Shift) != Keys.Shift) && !GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value))
+                                    ((ModifierKeys & Keys.Shift) != Keys.Shift) && !GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value))
                                 {
                                     // This message is shown only when _f1f47_ returns true.
                                     ShowInsertCountLimitedMessage();
@@ -943,7 +943,7 @@ namespace FluidTools
                                     {
                                         circ._f3326_();
                                     }
-                                    if (!GalriVia.Options._c1e9_.LocalAttributeTextBuffer.Value)
+                                    if (!GalriVia.Options.FTOptions.LocalAttributeTextBuffer.Value)
                                     {
                                         if (this.Projects.Count > 0)
                                         {

@@ -593,7 +593,7 @@ namespace FluidTools
             try
             {
                 string _flocalname = circ.file_name;
-                var saveDialog = new GalriVia._c1e4_(
+                var saveDialog = new GalriVia.UIFileDialog(
                         new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(_f132f_)._f3c82_),
                         true, "");
 
@@ -903,7 +903,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    sel_prj.file_name = Path.ChangeExtension(sel_prj.file_name, GalriVia._c236_._f403b_);
+                    sel_prj.file_name = Path.ChangeExtension(sel_prj.file_name, GalriVia.FileExtensionNames._f403b_);
                     if (!_f1d84_(sel_prj, sel_prj.file_name, true, false))
                     {
                         return false;
@@ -1145,7 +1145,7 @@ namespace FluidTools
                 // The copy has no file of its own. It is saved only as part of the project.
                 circ.file_name = null;
 
-                GalriVia.FTProject sel_prj = new GalriVia.FTProject(Path.ChangeExtension(ref_circ.file_name, GalriVia._c236_._f403b_));
+                GalriVia.FTProject sel_prj = new GalriVia.FTProject(Path.ChangeExtension(ref_circ.file_name, GalriVia.FileExtensionNames._f403b_));
                 sel_prj._f1e63_ = true;
                 sel_prj._f4377_ = new GalriVia.FTTreeNode(null);
                 sel_prj._f4377_.text = ref_circ.description;
@@ -1153,7 +1153,7 @@ namespace FluidTools
                 sel_prj._f4377_._f2eda_ = circ._f2eda_;
                 // The root takes over the settings object, so the circuit needs a new one. Sharing
                 // a single instance would make later edits on one show up on the other.
-                circ._f2eda_ = new GalriVia._c1a2_();
+                circ._f2eda_ = new GalriVia.FrameData();
                 circ._f2eda_._f348b_ = true;
                 sel_prj._f4377_.DrawingLayers = circ.DrawingLayers;
                 circ.DrawingLayers = new GalriVia.FTCircuit.DrawingLayerSet();

@@ -306,10 +306,10 @@ namespace FluidTools
                 do
                 {
                     ok_again = false;
-                    GalriVia._c1e4_ SaveFileDialog = new GalriVia._c1e4_(xMLInOut._f3c82_, true, "");
+                    GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, "");
                     pj_file_name = Project.file_name;
                     if (String.IsNullOrEmpty(pj_file_name))
-                        pj_file_name = Path.Combine(SharedResources._f33ed_, "noname." + GalriVia._c236_._f403b_);
+                        pj_file_name = Path.Combine(SharedResources._f33ed_, "noname." + GalriVia.FileExtensionNames._f403b_);
                     pj_starting_dir = Path.GetDirectoryName(pj_file_name);
                     // When the project sits in a folder named after itself, as in
                     // "...\Pump\Pump.ext", the dialog starts one level up. Picking that same
@@ -317,26 +317,26 @@ namespace FluidTools
                     // folder-exists check below.
                     if (pj_starting_dir.ToUpperInvariant().EndsWith(Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(pj_file_name).ToUpperInvariant()))
                         pj_starting_dir = Path.GetDirectoryName(pj_starting_dir);
-                    if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia._c236_._f4057_)
+                    if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames._f4057_)
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources._f33f2_;
-                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia._c236_.pjt;
+                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.pjt;
                         SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
 
                         SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                     }
-                    else if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia._c236_._f4042_)
+                    else if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames._f4042_)
                     {
                         if (Project._f2f3d_)
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia._c236_._f403b_;
-                            SaveFileDialog._f3c7e_.FileName = Path.ChangeExtension(pj_file_name, GalriVia._c236_._f403d_);
+                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
+                            SaveFileDialog._f3c7e_.FileName = Path.ChangeExtension(pj_file_name, GalriVia.FileExtensionNames._f403d_);
                             SaveFileDialog._f3c7e_.InitialDirectory = Path.GetDirectoryName(pj_file_name);
                         }
                         else
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia._c236_._f403f_;
+                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403f_;
                             SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
                             SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                         }
@@ -345,7 +345,7 @@ namespace FluidTools
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources._f33ed_;
-                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia._c236_._f403b_;
+                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
                         SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
                         SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                     }
@@ -354,13 +354,13 @@ namespace FluidTools
                     // ends in _f403e_ or _f4057_. A name ending in _f4042_ keeps its extension
                     // only when the project is not _f2f3d_; a legacy project gets the new
                     // extension appended so that it is converted.
-                    if (!String.IsNullOrEmpty(SaveFileDialog._f3c7e_.FileName) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia._c236_._f403e_) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia._c236_._f4057_))
-                        if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia._c236_._f4042_) || Project._f2f3d_)
-                            SaveFileDialog._f3c7e_.FileName += GalriVia._c236_._f403d_;
+                    if (!String.IsNullOrEmpty(SaveFileDialog._f3c7e_.FileName) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f403e_) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f4057_))
+                        if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f4042_) || Project._f2f3d_)
+                            SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames._f403d_;
 
                     SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     SaveFileDialog._f3c7e_.AddExtension = true;
-                    SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia._c236_._f403d_ + ";*" + GalriVia._c236_._f4041_ + ")" + "|*" + GalriVia._c236_._f403d_ + ";*" + GalriVia._c236_._f4041_ + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia._c236_._f4056_ + ")" + "|*" + GalriVia._c236_._f4056_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                    SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ";*" + GalriVia.FileExtensionNames._f4041_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";*" + GalriVia.FileExtensionNames._f4041_ + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames._f4056_ + ")" + "|*" + GalriVia.FileExtensionNames._f4056_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                     // When file_name is given, the dialog is skipped and OK is assumed, so callers
                     // can save without any user input.
@@ -597,7 +597,7 @@ namespace FluidTools
                     _f240_ = false;
                     // UpdateUserProjectTemplates runs only when the saved file has the _f4055_ extension, which is
                     // compared in upper case with a leading dot.
-                    if (Path.GetExtension(save_file_name).ToUpper() == ("." + GalriVia._c236_._f4055_))
+                    if (Path.GetExtension(save_file_name).ToUpper() == ("." + GalriVia.FileExtensionNames._f4055_))
                         UpdateUserProjectTemplates();
                     _f1aeb_();
 
@@ -678,7 +678,7 @@ namespace FluidTools
                 // the _f403e_ folder, passing the names of all open projects. Any failure here
                 // drops through to the dialog.
                 if (!ask_for_file_name)
-                    return (GenerateFileName(RegStringProject, GalriVia._c236_._f403b_, this._f1c5d_(GalriVia._c236_._f403e_), false, GetOpenProjectFileNames(null)));
+                    return (GenerateFileName(RegStringProject, GalriVia.FileExtensionNames._f403b_, this._f1c5d_(GalriVia.FileExtensionNames._f403e_), false, GetOpenProjectFileNames(null)));
             }
             catch
             {
@@ -688,12 +688,12 @@ namespace FluidTools
             do
             {
                 retry = false;
-                GalriVia._c1e4_ SaveFileDialog = new GalriVia._c1e4_(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
+                GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
                 SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                 SaveFileDialog._f3c7e_.AddExtension = true;
-                SaveFileDialog._f3c7e_.DefaultExt = GalriVia._c236_._f403b_;
-                SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia._c236_._f403e_);
-                SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia._c236_._f403d_ + ")" + "|*" + GalriVia._c236_._f403d_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
+                SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f403e_);
+                SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                 DialogResult DialogResult = SaveFileDialog.ShowDialog(this);
                 string save_file_name = SaveFileDialog._f3c7e_.FileName;
@@ -835,16 +835,16 @@ namespace FluidTools
                     new_Project._f4377_.DrawingLayers._f2e4c_ = false;
                     new_Project._f4377_._f2ee6_ = _f1aa9_._f2587_ ? GalriVia.FTCircuit._f2ee5_.Arc : GalriVia.FTCircuit._f2ee5_.None;
                     new_Project._f4377_._f2ee7_ = false;
-                    new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options._c1e9_.AutoAttribDisplay.Value);
+                    new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options.FTOptions.AutoAttribDisplay.Value);
                     new_Project._f4377_._f2dda_ = false;
                     new_Project._f4377_._f2dd0_ = false;
-                    new_Project._f4377_._f2dd1_ = GalriVia.Options._c1e9_.VerboseDesignationVariableFormat.Value;
+                    new_Project._f4377_._f2dd1_ = GalriVia.Options.FTOptions.VerboseDesignationVariableFormat.Value;
                 }
                 new_Project._f1e63_ = _f1aa9_._f2322_;
-                new_Project._f4381_ = GalriVia.Options._c1e9_.OptionAllowMultiAttributeTextLines.Value;
+                new_Project._f4381_ = GalriVia.Options.FTOptions.OptionAllowMultiAttributeTextLines.Value;
                 // Only the first character of the LineTokenDelimiter option is used, so an empty
                 // option value would throw here.
-                new_Project._f4380_ = GalriVia.Options._c1e9_.LineTokenDelimiter.Value[0];
+                new_Project._f4380_ = GalriVia.Options.FTOptions.LineTokenDelimiter.Value[0];
                 if (!_f1aa9_._f2586_)
                 {
                     new_Project._f4377_._f22fb_ = SharedResources._f3420_;
@@ -912,7 +912,7 @@ namespace FluidTools
                 // If the title-based name clashes with an open project, ignoring case, or with an
                 // existing file, GenerateFileName picks another name in the same folder.
                 if (list.Contains(prj.file_name, StringComparer.OrdinalIgnoreCase) || File.Exists(prj.file_name))
-                    prj.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(new_file_name), GalriVia._c236_._f403b_, dir_name, false, list);
+                    prj.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(new_file_name), GalriVia.FileExtensionNames._f403b_, dir_name, false, list);
             }
             catch
             {
@@ -923,34 +923,34 @@ namespace FluidTools
             try
             {
                 GalriVia.XMLInOut xMLInOut = new GalriVia.XMLInOut(_f132f_);
-                GalriVia._c1e4_ OpenFileDialog;
+                GalriVia.UIFileDialog OpenFileDialog;
                 if (browse_template)
                 {
-                    OpenFileDialog = new GalriVia._c1e4_(xMLInOut._f3c82_, false, SharedResources.TransProg("~TitleNewProject"));
+                    OpenFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, false, SharedResources.TransProg("~TitleNewProject"));
 
                     OpenFileDialog._f3c7d_.Filter =
-                        SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia._c236_.pjt + ")" + "|*." + GalriVia._c236_.pjt + ";|" +
-                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia._c236_._f403d_ + ")" + "|*" + GalriVia._c236_._f403d_ + ";|" +
+                        SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
+                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                     OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     // _f4055_ may be null, so an empty string is passed instead.
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia._c236_._f4055_ ?? "");
-                    OpenFileDialog._f3c7d_.DefaultExt = GalriVia._c236_.pjt;
+                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f4055_ ?? "");
+                    OpenFileDialog._f3c7d_.DefaultExt = GalriVia.FileExtensionNames.pjt;
                 }
                 else
                 {
-                    OpenFileDialog = new GalriVia._c1e4_(xMLInOut._f3c82_, false, SharedResources.TransProg("~TitleOpenProject"));
+                    OpenFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, false, SharedResources.TransProg("~TitleOpenProject"));
                     OpenFileDialog._f3c7d_.Filter =
-                        SharedResources.TransProg("~FileTypeFluidDrawFiles") + " (*.circ;*.ct;*" + GalriVia._c236_._f403d_ + ";*.prj)" + "|*.circ;*.ct;*" + GalriVia._c236_._f403d_ + ";*.prj;" + "|" +
-                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia._c236_._f403d_ + ")" + "|*" + GalriVia._c236_._f403d_ + ";" + "|" +
+                        SharedResources.TransProg("~FileTypeFluidDrawFiles") + " (*.circ;*.ct;*" + GalriVia.FileExtensionNames._f403d_ + ";*.prj)" + "|*.circ;*.ct;*" + GalriVia.FileExtensionNames._f403d_ + ";*.prj;" + "|" +
+                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";" + "|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
-                        SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia._c236_.pjt + ")" + "|*." + GalriVia._c236_.pjt + ";|" +
+                        SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                     OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia._c236_._f403e_);
+                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f403e_);
                 }
 
                 DialogResult DialogResult = OpenFileDialog.ShowDialog(this);

@@ -715,7 +715,7 @@ namespace FluidTools
     {
         if (parts_list_ctrl != null && ref_circ != null)
         {
-            GalriVia._c1e4_ diag = new GalriVia._c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
+            GalriVia.UIFileDialog diag = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
             diag._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
             diag._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
             diag._f3c7e_.AddExtension = true;

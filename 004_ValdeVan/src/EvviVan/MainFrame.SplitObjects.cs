@@ -493,7 +493,7 @@ public partial class MainFrame : Form
 
                                     // The undo entry must be recorded before components are moved
                                     // or removed, so that one undo restores the original page.
-                                    ori_circ._f3009_("~ActionDistributeObjects", true, !Options._c1e9_.CommonUndoStack.Value, -1L, false, false);
+                                    ori_circ._f3009_("~ActionDistributeObjects", true, !Options.FTOptions.CommonUndoStack.Value, -1L, false, false);
 
                                     int first_clusters_list_ins = 0;
                                     foreach (DistributePagesHelpers.PageClusters cluster in Dlg.UserClusters) {

@@ -40,7 +40,7 @@ namespace FluidTools
             this.Text = this.title;
             this.labelMessage.Text = Message;
 
-            this.pictureBox1.Image = GalriVia.OS._c274_._f460f_(SystemIcons.Warning).ToBitmap();
+            this.pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_(SystemIcons.Warning).ToBitmap();
         }
 
         protected override void Dispose(bool disposing)

@@ -39,7 +39,7 @@ namespace FluidTools
             this.textBoxMessage.Text = string.Join(Environment.NewLine, this.lines);
             this.textBoxMessage.DeselectAll();
 
-            this.pictureBox1.Image = GalriVia.OS._c274_._f460f_(SystemIcons.Warning).ToBitmap();
+            this.pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_(SystemIcons.Warning).ToBitmap();
         }
 
         private void MessageTextBox_FormClosed(object sender, FormClosedEventArgs e)

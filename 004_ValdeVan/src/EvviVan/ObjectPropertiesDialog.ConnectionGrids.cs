@@ -976,7 +976,7 @@ namespace FluidTools
                     d = null;
                     if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
-                        if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                        if (GalriVia.Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                         {
                             GalriVia.SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
                             if (d == null)
@@ -999,7 +999,7 @@ namespace FluidTools
                     d = null;
                     if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
-                        if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                        if (GalriVia.Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                         {
                             GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out d);
                         }

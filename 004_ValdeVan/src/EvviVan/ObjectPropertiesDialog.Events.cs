@@ -488,7 +488,7 @@ namespace FluidTools {
                             lt = null;
                             if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                             {
-                                if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                                if (GalriVia.Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                                 {
                                     // The attribute-specific buffer is looked up by the
                                     // lower-cased display name first, then by the lower-cased key
@@ -512,7 +512,7 @@ namespace FluidTools {
                             lt = null;
                             if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                             {
-                                if (GalriVia.Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                                if (GalriVia.Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                                     GalriVia.SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out lt);
                                 else
                                     lt = GalriVia.SharedResources._f3453_;

@@ -788,7 +788,7 @@ namespace FluidTools
 				DesignationFormatControl.SetFormat( format, false );
 
 				this._f2ad8_.Checked = false;
-				this._f2ad7_.Checked = Options._c1e9_.VerboseDesignationVariableFormat.Value;
+				this._f2ad7_.Checked = Options.FTOptions.VerboseDesignationVariableFormat.Value;
 			}
 			catch
 			{
@@ -932,7 +932,7 @@ namespace FluidTools
 			try
 			{
 				// These handlers store the dialog value back as the program option default.
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e75_, Options._c1e9_.ReferenceFormatString );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e75_, Options.FTOptions.ReferenceFormatString );
 			}
 			catch
 			{
@@ -944,7 +944,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e80_, Options.FTOptions.DesignationFormatStringUserDefined );
 			}
 			catch
 			{
@@ -954,37 +954,37 @@ namespace FluidTools
 
 		private void _f2a50_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e73_, Options._c1e9_.LanguageProgram );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e73_, Options.FTOptions.LanguageProgram );
 		}
 
 
 		private void _f2a51_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e79_, Options._c1e9_.SimIdealLines );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e79_, Options.FTOptions.SimIdealLines );
 		}
 
 
 		private void _f2a52_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7a_, Options._c1e9_.SimGrafcetMode );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7a_, Options.FTOptions.SimGrafcetMode );
 		}
 
 
 		private void _f2a53_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e71_, Options._c1e9_.SaveNewProjectAsSingleFile );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e71_, Options.FTOptions.SaveNewProjectAsSingleFile );
 		}
 
 
 		private void _f2a54_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7c_, Options._c1e9_.PhysicalEnvironmentAmbientTemp );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7c_, Options.FTOptions.PhysicalEnvironmentAmbientTemp );
 		}
 
 
 		private void _f2a55_( object sender, EventArgs e )
 		{
-			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7d_, Options._c1e9_.PhysicalFluidBulkModSim );
+			this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e7d_, Options.FTOptions.PhysicalFluidBulkModSim );
 		}
 
 		private void _f2a56_( object sender, EventArgs e )
@@ -1157,7 +1157,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e81_, Options._c1e9_.DrawingLayers );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e81_, Options.FTOptions.DrawingLayers );
 			}
 			catch
 			{
@@ -1169,7 +1169,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e70_, Options._c1e9_.ShowLineJump );
+				this._f23f_._f1f0c_( this._f23f_, ProgramOptionsDialog.OptionsTab._e70_, Options.FTOptions.ShowLineJump );
 			}
 			catch
 			{
@@ -1183,13 +1183,13 @@ namespace FluidTools
 			try
 			{
 				this._f2abb_.Checked = false;
-				this.checkBoxViewDisplayLineJump.Checked = Options._c1e9_.ShowLineJump.Value;
+				this.checkBoxViewDisplayLineJump.Checked = Options.FTOptions.ShowLineJump.Value;
 
 				// The attribute line options exist only for the project's top node.
 				if( circ == null && node != null && node.Parent == null )
 				{
-					this.checkBoxAllowMultiAttributeTextLines.Checked = Options._c1e9_.OptionAllowMultiAttributeTextLines.Value;
-					this._f2aca_.Text = Options._c1e9_.LineTokenDelimiter.Value;
+					this.checkBoxAllowMultiAttributeTextLines.Checked = Options.FTOptions.OptionAllowMultiAttributeTextLines.Value;
+					this._f2aca_.Text = Options.FTOptions.LineTokenDelimiter.Value;
 				}
 			}
 			catch

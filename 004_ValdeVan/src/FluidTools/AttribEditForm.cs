@@ -460,7 +460,7 @@ namespace FluidTools
 				if (node != null)
 					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, ParentDlg);
 				else
-					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
+					_f23f_._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options.FTOptions.DesignationFormatStringUserDefined);
 			}
 
 			_f240_ = false;

@@ -109,7 +109,7 @@ namespace FluidTools
                                     if (!string.IsNullOrEmpty(file_key))
                                     {
                                         int db_number;
-                                        XMLInOut._c282_[] lst_profinet_values = ParentWnd._f1c90_(file_key, platform_code, out db_number);
+                                        XMLInOut.CatalogueFile[] lst_profinet_values = ParentWnd._f1c90_(file_key, platform_code, out db_number);
                                         // db_number 0 counts as no match. A non-zero value indexes
                                         // straight into the returned array.
                                         if (lst_profinet_values != null && db_number != 0)

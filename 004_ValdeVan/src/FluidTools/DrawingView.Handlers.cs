@@ -24,7 +24,7 @@ namespace FluidTools
 		public FTCircuit Circuit { get { return _fdac_; } }
 		private EditMode editMode { get { return _fdbf_; } set { _fdbf_ = value; } }
 		private _fdc1_ drawStep { get { return _fdc7_; } set { _fdc7_ = value; } }
-		private GalriVia._c1d2_ global_drawing_cache { get { return _fea4_; } }
+		private GalriVia.DrawingCache global_drawing_cache { get { return _fea4_; } }
 		private void SetPanelCursor(Cursor cursor) { ApplyCursor(cursor); }
 		private void SetPanelCursor(_ff46_ edge_type) { ApplyCursor(edge_type); }
 

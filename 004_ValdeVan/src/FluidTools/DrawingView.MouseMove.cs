@@ -181,7 +181,7 @@ namespace FluidTools
                                     _ffd7_();
                                     _f11ef_.Hide(DrawPanel);
                                 }
-                                else if (GalriVia.Options._c1e9_.EnableWarningToolTip.Value)
+                                else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value)
                                 {
                                     // A tooltip is scheduled only when a different connector is
                                     // entered. Moving within the same connector keeps the existing
@@ -335,7 +335,7 @@ namespace FluidTools
                                         _ffd7_();
                                         _f11ef_.Hide(DrawPanel);
                                     }
-                                    else if (GalriVia.Options._c1e9_.EnableWarningToolTip.Value)
+                                    else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value)
                                     {
                                         // The tooltip is rescheduled only when a different line is
                                         // entered, the same as for connectors but keyed on the
@@ -618,7 +618,7 @@ namespace FluidTools
                                         _ffd7_();
                                         _f11ef_.Hide(DrawPanel);
                                     }
-                                    else if (GalriVia.Options._c1e9_.EnableWarningToolTip.Value && (hover_component == null || hover_component.ID != comp.ID))
+                                    else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value && (hover_component == null || hover_component.ID != comp.ID))
                                     {
                                         var comp2 = comp;
 

@@ -1497,7 +1497,7 @@ namespace FluidTools
 					{
 						if (_fdc7_ == _fdc1_._e42_)
 						{
-							GalriVia._c1e4_ imageDialog = new GalriVia._c1e4_(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(ParentWnd._f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleSelectFile"));
+							GalriVia.UIFileDialog imageDialog = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(ParentWnd._f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleSelectFile"));
 							imageDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
 							imageDialog._f3c7d_.AddExtension = true;
 							imageDialog._f3c7d_.Filter = GalriVia.SharedResources.TransProg("~FileTypeImageFiles") + "|*.jpg;*.jpeg;*.jpe;*.bmp;*.gif;*.tif;*.tiff;*.png|" +
@@ -1529,7 +1529,7 @@ namespace FluidTools
 									newComponent.GraphProps.extent = new SizeD(20, 20);
 								// The image is centred on the layer origin. It is linked rather
 								// than embedded when the EmbedImages option is off.
-								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options._c1e9_.EmbedImages.Value, imageFile);
+								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options.FTOptions.EmbedImages.Value, imageFile);
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
@@ -2216,8 +2216,8 @@ namespace FluidTools
 							bool resizeTexts = fromOutside;
 							if (fromOutside && ParentWnd._f1a9f_)
 							{
-								quoteFreeInput = GalriVia.Options._c1e9_.AddQuotationMarkForFreeInput.Value;
-								resizeTexts = !GalriVia.Options._c1e9_.KeepCustomLibraryTextSizes.Value;
+								quoteFreeInput = GalriVia.Options.FTOptions.AddQuotationMarkForFreeInput.Value;
+								resizeTexts = !GalriVia.Options.FTOptions.KeepCustomLibraryTextSizes.Value;
 							}
 							if (project != null && _fdb5_ != null)
 							{
@@ -2248,7 +2248,7 @@ namespace FluidTools
 								project.DeterminePositionNumbers((List<FTComponent>)_fdb5_, new FlexListAdapterFactory().CreateProjectAdapter(project));
 							// Attribute texts are refreshed unless a library paste should keep its
 							// own attribute text.
-							if (!fromOutside || !ParentWnd._f1a9f_ || !GalriVia.Options._c1e9_.KeepCustomLibraryAttributeText.Value)
+							if (!fromOutside || !ParentWnd._f1a9f_ || !GalriVia.Options.FTOptions.KeepCustomLibraryAttributeText.Value)
 								_fdac_._f2fd9_(_fdb5_, project, true, true, false, false, null, false);
 							ParentWnd._f1a9e_ = null;
 							undoIndex = _fdac_._f3009_("~ActionCopyObjects", true, false, -1, false, false);

@@ -239,16 +239,16 @@ namespace FluidTools
                         {
                             // The dialog starts from the stored export options.
                             exptd.Separator =
-                                Options._c1e9_.PartsListExportDelimiter.Value;
+                                Options.FTOptions.PartsListExportDelimiter.Value;
                             exptd.IncludeHeader =
-                                Options._c1e9_.PartsListExportHeader.Value;
+                                Options.FTOptions.PartsListExportHeader.Value;
                             exptd.QuoteStrings =
-                                Options._c1e9_.PartsListExportQuotation.Value;
+                                Options.FTOptions.PartsListExportQuotation.Value;
                             // The stored code page must be one that Encoding.GetEncoding accepts;
                             // an invalid value throws, and the empty catch then ends the export
                             // without a message.
                             exptd.Encoding =
-                                System.Text.Encoding.GetEncoding(Options._c1e9_.PartsListExportEncodingCodePage.Value);
+                                System.Text.Encoding.GetEncoding(Options.FTOptions.PartsListExportEncodingCodePage.Value);
                             if (exptd
                                 .ShowDialog((IWin32Window)this) ==
                                 DialogResult.OK)
@@ -256,10 +256,10 @@ namespace FluidTools
                                 // The options and the dialog position are written back only when
                                 // the user confirms, so a cancelled export leaves the earlier
                                 // settings untouched.
-                                Options._c1e9_.PartsListExportDelimiter.Value = exptd.Separator;
-                                Options._c1e9_.PartsListExportHeader.Value = exptd.IncludeHeader;
-                                Options._c1e9_.PartsListExportQuotation.Value = exptd.QuoteStrings;
-                                Options._c1e9_.PartsListExportEncodingCodePage.Value = exptd.Encoding.CodePage;
+                                Options.FTOptions.PartsListExportDelimiter.Value = exptd.Separator;
+                                Options.FTOptions.PartsListExportHeader.Value = exptd.IncludeHeader;
+                                Options.FTOptions.PartsListExportQuotation.Value = exptd.QuoteStrings;
+                                Options.FTOptions.PartsListExportEncodingCodePage.Value = exptd.Encoding.CodePage;
                                 _f11d4_ = exptd.Location;
                             }
                         }
@@ -280,25 +280,25 @@ namespace FluidTools
                             if (fled != null)
                             {
                                 fled.Separator =
-                                    Options._c1e9_.PartsListExportDelimiter
+                                    Options.FTOptions.PartsListExportDelimiter
                                         .Value;
                                 fled.IncludeHeader =
-                                    Options._c1e9_.PartsListExportHeader.Value;
+                                    Options.FTOptions.PartsListExportHeader.Value;
                                 fled.QuoteStrings =
-                                    Options._c1e9_.PartsListExportQuotation
+                                    Options.FTOptions.PartsListExportQuotation
                                         .Value;
                                 fled.Encoding =
-                                    System.Text.Encoding.GetEncoding(Options._c1e9_
+                                    System.Text.Encoding.GetEncoding(Options.FTOptions
                                                                          .PartsListExportEncodingCodePage
                                                                          .Value);
                                 if (fled
                                     .ShowDialog((IWin32Window)this) ==
                                     DialogResult.OK)
                                 {
-                                    Options._c1e9_.PartsListExportDelimiter.Value = fled.Separator;
-                                    Options._c1e9_.PartsListExportHeader.Value = fled.IncludeHeader;
-                                    Options._c1e9_.PartsListExportQuotation.Value = fled.QuoteStrings;
-                                    Options._c1e9_.PartsListExportEncodingCodePage.Value = fled.Encoding.CodePage;
+                                    Options.FTOptions.PartsListExportDelimiter.Value = fled.Separator;
+                                    Options.FTOptions.PartsListExportHeader.Value = fled.IncludeHeader;
+                                    Options.FTOptions.PartsListExportQuotation.Value = fled.QuoteStrings;
+                                    Options.FTOptions.PartsListExportEncodingCodePage.Value = fled.Encoding.CodePage;
                                     _f11d4_ = fled.Location;
                                 }
                             }

@@ -65,7 +65,7 @@ namespace FluidTools
             debugPoints2 = new Dictionary<Int32, List<Point>>();
             debugPoints3 = new Dictionary<Int32, List<Point>>();
             debugPoints4 = new Dictionary<Int32, List<Point>>();
-            if (Options._c1e9_.EnableMultiThreadingRedraw.Value)
+            if (Options.FTOptions.EnableMultiThreadingRedraw.Value)
             {
               // The worker fills the four dictionaries while this thread draws the background and
               // runs the cursor logic. They must not be read until the wait loop before the

@@ -55,7 +55,7 @@ namespace FluidTools
 										if (new ManageTerminalStrips(null, prj, ParentWnd, FTObject.ObjectType.Component) { 
                                             HideApply = true }.ShowDialog() == DialogResult.OK)
 											if (Owner2.Changed)									
-												ParentWnd.UpdateAutomaticData(prj, (GalriVia._c258_.SetProgressBarValueDelegate)null);
+												ParentWnd.UpdateAutomaticData(prj, (GalriVia.ProgressForm.SetProgressBarValueDelegate)null);
 								}
 						}
 						catch { }
@@ -609,7 +609,7 @@ namespace FluidTools
 														search_designation_prefix = search_designation_prefix.TrimStart(new char[] { '?' });
 														if (search_designation_prefix.Length > 0)
 														{
-															actLine._f34d7_._f39ce_ = GalriVia.Options._c1e9_.AutoDesignationEnumLinesV7.Value;
+															actLine._f34d7_._f39ce_ = GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value;
 															string oldMainDesignation = _fdac_._f2ef6_(prj, actLine._f34d7_.designating_system);
 															string existingComponentKindString = _f1161_(LocationPrefix, LocationSuffix, LocationSeparator, actLine._f34d7_, search_designation_prefix);
 
@@ -665,7 +665,7 @@ namespace FluidTools
 															// When lines take their names from connected
 															// components, GetEndsText supplies the name and the
 															// proposed number is not used.
-															actLine._f2fcb_ = GalriVia.Options._c1e9_.AutoDesignationEnumLinesConnectedComponentsV7.Value;
+															actLine._f2fcb_ = GalriVia.Options.FTOptions.AutoDesignationEnumLinesConnectedComponentsV7.Value;
 															if (actLine._f2fcb_)
 																actLine.designation = actLine.GetEndsText();
 															else

@@ -215,7 +215,7 @@ namespace FluidTools
 
 		FTComponent[] _fe89_ = null;
 
-		GalriVia._c1d2_ _fea4_ = new GalriVia._c1d2_();
+		GalriVia.DrawingCache _fea4_ = new GalriVia.DrawingCache();
 
 		int _febc_;
 		double _febe_;

@@ -35,7 +35,7 @@ namespace FluidTools
 		/// <summary>Ident code 2 as typed (empty when the box is not offered).</summary>
 		public string identcode2 { get { return textBoxIdentCode2.Visible ? textBoxIdentCode2.Text : ""; } }
 
-		public EditPartDialog(XMLInOut.DkiDbStruct part, List<XMLInOut._c284_> basket)
+		public EditPartDialog(XMLInOut.DkiDbStruct part, List<XMLInOut.PartWithSymbols> basket)
 		{
 			Text = "~TitleEditPart";
 			FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -81,7 +81,7 @@ namespace FluidTools
             if (string.Equals("Internal.MaintainComponentLetterCodes", eventArgs.Ident, StringComparison.Ordinal))
             {
                 // The delegate's return value replaces the stored custom designations.
-                GalriVia.Options._c1e9_.CustomDesignations.Value = _manageCustomDesignations();
+                GalriVia.Options.FTOptions.CustomDesignations.Value = _manageCustomDesignations();
             }
         }
 
@@ -90,9 +90,9 @@ namespace FluidTools
         {
             // A new translation table offers a different set of languages, so the custom language
             // choices are rebuilt from it.
-            if (string.Equals(GalriVia.Options._c1e9_.TranslationTable.Ident, eventArgs.Ident, StringComparison.Ordinal))
+            if (string.Equals(GalriVia.Options.FTOptions.TranslationTable.Ident, eventArgs.Ident, StringComparison.Ordinal))
             {
-                ComboBoxCell comboCell = eventArgs._f5a46_.GetOptionCell(GalriVia.Options._c1e9_.LanguageCustom.Ident) as ComboBoxCell;
+                ComboBoxCell comboCell = eventArgs._f5a46_.GetOptionCell(GalriVia.Options.FTOptions.LanguageCustom.Ident) as ComboBoxCell;
                 if (comboCell != null)
                 {
                     try
@@ -112,7 +112,7 @@ namespace FluidTools
                         }
                         // Both the option in the dialog's collection and the visible cell are
                         // updated, so the range kept on OK matches what was shown.
-                        ComboBoxOption customLanguageOption = eventArgs.Options[GalriVia.Options._c1e9_.LanguageCustom.Ident] as ComboBoxOption;
+                        ComboBoxOption customLanguageOption = eventArgs.Options[GalriVia.Options.FTOptions.LanguageCustom.Ident] as ComboBoxOption;
                         customLanguageOption.ValueRange = values;
                         customLanguageOption.ValueNames = names;
                         comboCell.PopulateComboBoxItems(values.ToArray(), names.ToArray(), false);
@@ -125,12 +125,12 @@ namespace FluidTools
             }
             // When the layer definitions change, the names in the dimension default layer list are
             // rebuilt.
-            if (string.Equals(GalriVia.Options._c1e9_.DrawingLayers.Ident, eventArgs.Ident, StringComparison.Ordinal))
+            if (string.Equals(GalriVia.Options.FTOptions.DrawingLayers.Ident, eventArgs.Ident, StringComparison.Ordinal))
             {
                 GalriVia.Options.DrawingLayersOption layers = eventArgs.Option as GalriVia.Options.DrawingLayersOption;
                 if (layers != null)
                 {
-                    ValdeVan.FluidTools.Config.Base.Options.IntegerOption dimLayer = eventArgs.Options[GalriVia.Options._c1e9_.DimensionDefaultLayer.Ident] as ValdeVan.FluidTools.Config.Base.Options.IntegerOption;
+                    ValdeVan.FluidTools.Config.Base.Options.IntegerOption dimLayer = eventArgs.Options[GalriVia.Options.FTOptions.DimensionDefaultLayer.Ident] as ValdeVan.FluidTools.Config.Base.Options.IntegerOption;
                     if (dimLayer != null)
                     {
                         // Entry 0 keeps the first name of the old list, and layers are numbered

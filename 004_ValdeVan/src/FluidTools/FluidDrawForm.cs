@@ -184,7 +184,7 @@ namespace FluidTools
                     // The project list goes from full tree to standard tree to the V7 project to
                     // the open projects, with no duplicates.
                     PritaToCode ident_code = new PritaToCode(knowledgeBase, projects, mainFrame._f229d_[symbol_lib]
-                       , Options._c1e9_.InsertLegacyValveTerminalSymbols.Value);
+                       , Options.FTOptions.InsertLegacyValveTerminalSymbols.Value);
 
                     return ident_code;
                 }

@@ -173,7 +173,7 @@ namespace FluidTools
                             GalriVia.FTProject project = ParentWnd._f1456_(_fdac_);
                             if (project != null)
                             {
-                                if (GalriVia.Options._c1e9_.OpenSinglePagesAsProject.Value || project._f437b_)
+                                if (GalriVia.Options.FTOptions.OpenSinglePagesAsProject.Value || project._f437b_)
                                 {
                                     // Only when this is the project's last open window does
                                     // closing it close the whole project.

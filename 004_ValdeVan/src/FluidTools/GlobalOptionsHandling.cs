@@ -15,7 +15,7 @@ using ComboBoxOption = ValdeVan.FluidTools.Config.Base.Options.StringOption;
 namespace FluidTools
 {
     /// <summary>
-    /// Loads and saves the program options (_c1e9_.All) through the registry, Settings.xml and an
+    /// Loads and saves the program options (FTOptions.All) through the registry, Settings.xml and an
     /// embedded page layout, and shows the options dialog.
     /// </summary>
     public static class GlobalOptionsHandling
@@ -46,7 +46,7 @@ namespace FluidTools
         /// <summary>
         /// One IO helper serves registry, file and stream access.
         /// </summary>
-        private static IIO _optionsIO = new GalriVia.Options._c22a_();
+        private static IIO _optionsIO = new GalriVia.Options.FTSettingsReaderWriterFactory();
 
         /// <summary>
         /// Returns false when the resource is absent or reading throws.
@@ -59,7 +59,7 @@ namespace FluidTools
                 {
                     if (resourceStream != null)
                     {
-                        return GalriVia.Options._c1e9_.All.LoadProductformation(resourceStream);
+                        return GalriVia.Options.FTOptions.All.LoadProductformation(resourceStream);
                     }
                 }
             }
@@ -69,17 +69,17 @@ namespace FluidTools
 
         public static bool LoadLegacyOptionsFromRegistry()
         {
-            return GalriVia.Options._c1e9_.All.LoadValues(_optionsIO.ReadLegacySettingsFromRegistry(LegacySettingsRegistryKey));
+            return GalriVia.Options.FTOptions.All.LoadValues(_optionsIO.ReadLegacySettingsFromRegistry(LegacySettingsRegistryKey));
         }
 
         public static bool LoadOptionsFromRegistry()
         {
-            return GalriVia.Options._c1e9_.All.LoadValues(_optionsIO.ReadFromRegistry(SettingsRegistryKey));
+            return GalriVia.Options.FTOptions.All.LoadValues(_optionsIO.ReadFromRegistry(SettingsRegistryKey));
         }
 
         public static bool SaveOptionsToRegistry()
         {
-            return GalriVia.Options._c1e9_.All.SaveValues(_optionsIO.WriteToRegistry(SettingsRegistryKey), true);
+            return GalriVia.Options.FTOptions.All.SaveValues(_optionsIO.WriteToRegistry(SettingsRegistryKey), true);
         }
 
         public static bool LoadFTGlobalOptionsFromXml(string appName)
@@ -93,7 +93,7 @@ namespace FluidTools
                 ISettingsReader iod = _optionsIO.ReadFromXmlFile(filename);
                 if (iod != null)
                     iod.AppName = appName;
-                return GalriVia.Options._c1e9_.All.LoadValues(iod);
+                return GalriVia.Options.FTOptions.All.LoadValues(iod);
             }
             catch (Exception) { }
             return false;
@@ -110,13 +110,13 @@ namespace FluidTools
                     System.IO.Directory.CreateDirectory(SettingsFolder);
 
                 // The current CompressFiles value is passed to the writer.
-                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
+                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options.FTOptions.CompressFiles.Value);
                 if (iod != null)
                 {
                     iod.AppName = appName;
                     iod._f1a2e_ = appVersion;
                 }
-                return GalriVia.Options._c1e9_.All.SaveValues(iod, true);
+                return GalriVia.Options.FTOptions.All.SaveValues(iod, true);
             }
             catch (Exception) { }
             return false;
@@ -138,7 +138,7 @@ namespace FluidTools
                         iod.AppName = appName;
                         iod._f1a2e_ = appVersion;
                     }
-                    if (GalriVia.Options._c1e9_.All.SaveValues(iod))
+                    if (GalriVia.Options.FTOptions.All.SaveValues(iod))
                     {
                         // Rewinds after writing so the reader starts at the first byte.
                         st.Position = 0;
@@ -162,7 +162,7 @@ namespace FluidTools
 
         /// <summary>
         /// Prepares the language lists, then shows the dialog over the global options. On OK the
-        /// new values are applied to _c1e9_.All. Returns Cancel if showing the dialog throws.
+        /// new values are applied to FTOptions.All. Returns Cancel if showing the dialog throws.
         /// </summary>
         public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, global::ManageDataBase.DataBaseOptions dataBase,
             MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg,
@@ -176,8 +176,8 @@ namespace FluidTools
                 // options are hidden.
                 if (SharedResources._f33bd_)
                 {
-                    GalriVia.Options._c1e9_.CompressFiles.Visible = false;
-                    GalriVia.Options._c1e9_.SaveNewProjectAsSingleFile.Visible = false;
+                    GalriVia.Options.FTOptions.CompressFiles.Visible = false;
+                    GalriVia.Options.FTOptions.SaveNewProjectAsSingleFile.Visible = false;
 
                 }
 
@@ -200,8 +200,8 @@ namespace FluidTools
                             names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
                         }
                     }
-                    GalriVia.Options._c1e9_.LanguageProgram.ValueRange = values;
-                    GalriVia.Options._c1e9_.LanguageProgram.ValueNames = names;
+                    GalriVia.Options.FTOptions.LanguageProgram.ValueRange = values;
+                    GalriVia.Options.FTOptions.LanguageProgram.ValueNames = names;
                 }
 
                 // Catalogue and custom languages are prepared only when the ProductCatalog flag is
@@ -225,8 +225,8 @@ namespace FluidTools
                                 names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
                             }
                         }
-                        GalriVia.Options._c1e9_.LanguageProductCatalogue.ValueRange = values;
-                        GalriVia.Options._c1e9_.LanguageProductCatalogue.ValueNames = names;
+                        GalriVia.Options.FTOptions.LanguageProductCatalogue.ValueRange = values;
+                        GalriVia.Options.FTOptions.LanguageProductCatalogue.ValueNames = names;
                     }
 
                     try
@@ -234,11 +234,11 @@ namespace FluidTools
                         GalriVia.AdoDb._s15_[] customLanguages = null;
                         // Custom languages are looked up only for a translation table the database
                         // lists. Otherwise both lists are set to null.
-                        if (GalriVia.Options._c1e9_.TranslationTable.Value != null &&
-                            dataBase._f1ab0_ != null && dataBase._f1ab0_.Contains(GalriVia.Options._c1e9_.TranslationTable.Value)
+                        if (GalriVia.Options.FTOptions.TranslationTable.Value != null &&
+                            dataBase._f1ab0_ != null && dataBase._f1ab0_.Contains(GalriVia.Options.FTOptions.TranslationTable.Value)
                             )
                         {
-                            customLanguages = SharedResources._f3430_(GalriVia.Options._c1e9_.TranslationTable.Value, dlangs);
+                            customLanguages = SharedResources._f3430_(GalriVia.Options.FTOptions.TranslationTable.Value, dlangs);
                         }
                         if (customLanguages != null)
                         {
@@ -259,13 +259,13 @@ namespace FluidTools
                                     names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
                                 }
                             }
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueRange = values;
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueNames = names;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueRange = values;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueNames = names;
                         }
                         else
                         {
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueRange = null;
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueNames = null;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueRange = null;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueNames = null;
                         }
                     }
                     catch { }
@@ -298,19 +298,19 @@ namespace FluidTools
                     // Records whether the hidden options were hidden before, so Shift reveals them
                     // for this one showing only.
                     bool resetAutoFlags =
-                        !GalriVia.Options._c1e9_.AutoInsertTypeString.Visible || !GalriVia.Options._c1e9_.SetTypeAttribAsIdentCode.Visible;
+                        !GalriVia.Options.FTOptions.AutoInsertTypeString.Visible || !GalriVia.Options.FTOptions.SetTypeAttribAsIdentCode.Visible;
 
                     // With holding the shift key pressed, opens the dialog page with the hidden options 
                     if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                     {
-                        GalriVia.Options._c1e9_.AutoInsertTypeString.Visible = true;
-                        GalriVia.Options._c1e9_.SetTypeAttribAsIdentCode.Visible = true;
+                        GalriVia.Options.FTOptions.AutoInsertTypeString.Visible = true;
+                        GalriVia.Options.FTOptions.SetTypeAttribAsIdentCode.Visible = true;
                     }
 
                     using (ValdeVan.FluidTools.Config.Controls.OptionsDialog.OptionsDialog optwnd =
-                        new ValdeVan.FluidTools.Config.Controls.OptionsDialog.OptionsDialog(GalriVia.Options._c1e9_.All, pages, new FTOptionsDialogController(ftupd, checkForSymbolUpdate, mdlg, dlangs)))
+                        new ValdeVan.FluidTools.Config.Controls.OptionsDialog.OptionsDialog(GalriVia.Options.FTOptions.All, pages, new FTOptionsDialogController(ftupd, checkForSymbolUpdate, mdlg, dlangs)))
                     {
-                        optwnd.DefaultFileExt = _c236_._f4050_;
+                        optwnd.DefaultFileExt = FileExtensionNames._f4050_;
                         optwnd.AppName = appName;
                         optwnd._f1a2e_ = appVersion;
                         optwnd.SelectPage(optionToShowInDialog);
@@ -320,20 +320,20 @@ namespace FluidTools
                         // the caller.
                         if ((result = optwnd.ShowDialog(Parent)) == DialogResult.OK)
                         {
-                            GalriVia.Options._c1e9_.All.ApplyNewValues(optwnd.Options);
+                            GalriVia.Options.FTOptions.All.ApplyNewValues(optwnd.Options);
 
                             // The controller may have rebuilt these lists in the dialog's
                             // collection after a translation table change, so they are copied back
                             // explicitly.
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueRange = (optwnd.Options[GalriVia.Options._c1e9_.LanguageCustom.Ident] as ComboBoxOption).ValueRange;
-                            GalriVia.Options._c1e9_.LanguageCustom.ValueNames = (optwnd.Options[GalriVia.Options._c1e9_.LanguageCustom.Ident] as ComboBoxOption).ValueNames;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueRange = (optwnd.Options[GalriVia.Options.FTOptions.LanguageCustom.Ident] as ComboBoxOption).ValueRange;
+                            GalriVia.Options.FTOptions.LanguageCustom.ValueNames = (optwnd.Options[GalriVia.Options.FTOptions.LanguageCustom.Ident] as ComboBoxOption).ValueNames;
                         }
                     }
 
                     if (resetAutoFlags)
                     {
-                        GalriVia.Options._c1e9_.AutoInsertTypeString.Visible = false;
-                        GalriVia.Options._c1e9_.SetTypeAttribAsIdentCode.Visible = false;
+                        GalriVia.Options.FTOptions.AutoInsertTypeString.Visible = false;
+                        GalriVia.Options.FTOptions.SetTypeAttribAsIdentCode.Visible = false;
 
                     }
                 }
@@ -354,7 +354,7 @@ namespace FluidTools
                 return null;
             try
             {
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(typeof(GalriVia.Options._c1e9_));
+                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetAssembly(typeof(GalriVia.Options.FTOptions));
                 foreach (string name in assembly.GetManifestResourceNames())
                 {
                     if (name.EndsWith(resourceName))

@@ -36,7 +36,7 @@ namespace FluidTools
         /// <summary>Saves the template settings (the main window calls it after template folders changed).</summary>
         public static bool _f1861_(string appName, string appVersion) { return SaveFTGlobalTemplateOptionsToXml(appName, appVersion); }
 
-        private static IIO _optionsIO = new GalriVia.Options._c22a_();
+        private static IIO _optionsIO = new GalriVia.Options.FTSettingsReaderWriterFactory();
 
         /// <summary>
         /// Passed to tree refreshes and to the template dialog. It is null until set.
@@ -68,24 +68,24 @@ namespace FluidTools
                     if (GalriVia.Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory() == null)
                     {
                         GalriVia.Options._c1eb_.DrawingFrames.Value.SetUserTemplateDirectory(
-                            GalriVia.Options._c1e9_.FolderLocationDrawingFrames.Value,
-                            "*" + _c236_._f4043_,
+                            GalriVia.Options.FTOptions.FolderLocationDrawingFrames.Value,
+                            "*" + FileExtensionNames._f4043_,
                             "~LabelUserFrames"
                             );
                     }
                     if (GalriVia.Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory() == null)
                     {
                         GalriVia.Options._c1eb_.ListTemplates.Value.SetUserTemplateDirectory(
-                            GalriVia.Options._c1e9_.FolderLocationListsAndTables.Value,
-                            "*" + _c236_._f404c_,
+                            GalriVia.Options.FTOptions.FolderLocationListsAndTables.Value,
+                            "*" + FileExtensionNames._f404c_,
                             "~UserDefinedReports"
                             );
                     }
                     if (GalriVia.Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory() == null)
                     {
                         GalriVia.Options._c1eb_.ProjectTemplates.Value.SetUserTemplateDirectory(
-                            GalriVia.Options._c1e9_.FolderLocationProjectTemplates.Value,
-                            "*" + _c236_._f4056_,
+                            GalriVia.Options.FTOptions.FolderLocationProjectTemplates.Value,
+                            "*" + FileExtensionNames._f4056_,
                             "~LabelUserTemplates"
                             );
                     }
@@ -131,7 +131,7 @@ namespace FluidTools
                     System.IO.Directory.CreateDirectory(SettingsFolder);
 
                 // Compression follows the program option CompressFiles, not a template option.
-                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options._c1e9_.CompressFiles.Value);
+                ISettingsWriter iod = _optionsIO.WriteToXmlFile(filename, GalriVia.Options.FTOptions.CompressFiles.Value);
                 if (iod != null)
                 {
                     iod.AppName = appName;
@@ -241,7 +241,7 @@ namespace FluidTools
 
                 using (TemplateManagementDialog dialog = new TemplateManagementDialog(dialogLocation, options, asSelectionDialog, null, obj, currentCircuitID, TemplateDatabaseName))
                 {
-                    dialog.DefaultFileExt = _c236_._f4053_;
+                    dialog.DefaultFileExt = FileExtensionNames._f4053_;
                     dialog.AppName = appName;
                     dialog._f1a2e_ = appVersion;
                     dialog.RestoreSelection = true;
@@ -306,7 +306,7 @@ namespace FluidTools
                     }
                     if (!string.IsNullOrEmpty(targetFile))
                     {
-                        if (listDefinition.Save(targetFile, GalriVia.Options._c1e9_.CompressFiles.Value))
+                        if (listDefinition.Save(targetFile, GalriVia.Options.FTOptions.CompressFiles.Value))
                         {
                             saved = true;
                             return true;

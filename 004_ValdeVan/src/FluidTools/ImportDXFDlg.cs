@@ -9,7 +9,7 @@ namespace FluidTools
     public partial class ImportDXFDlg : Form
     {
         GalriVia.FTCircuit circ;
-        _c1e0_ dxf;
+        DxfConverter dxf;
         FTKB kb;
         double zoom;
         /// <summary>
@@ -60,7 +60,7 @@ namespace FluidTools
             }
         }
 
-        public ImportDXFDlg(FTCircuit ct, _c1e0_ _dxf, FTKB _ftKB, double _zoom)
+        public ImportDXFDlg(FTCircuit ct, DxfConverter _dxf, FTKB _ftKB, double _zoom)
         {
             InitializeComponent();
             // TrimEnd drops every trailing dot from the menu text.

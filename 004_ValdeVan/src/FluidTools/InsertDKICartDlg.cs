@@ -376,7 +376,7 @@ namespace FluidTools
                 height = options._f2333_.Height;
             }
             this.Size = new Size(width, height);
-            this.Location = GalriVia._c23c_._f4191_(new Point(x, y));
+            this.Location = GalriVia.WindowPlacement._f4191_(new Point(x, y));
             if (string.IsNullOrEmpty(textBoxUser.Text))
             {
                 buttonLogout.Text = SharedResources.TransProg("~ButtonLogIn");
@@ -406,7 +406,7 @@ namespace FluidTools
             // the end date keeps its designer value.
             if (options._f25ab_ == DateTime.MinValue && options._f25ac_ == DateTime.MinValue)
             {
-                dateTimePickerStart.Value = DateTime.Now.AddDays(-Options._c1e9_.DefaultPeriodForShoppingBaskets.Value);
+                dateTimePickerStart.Value = DateTime.Now.AddDays(-Options.FTOptions.DefaultPeriodForShoppingBaskets.Value);
             }
             else
             {
@@ -706,7 +706,7 @@ namespace FluidTools
                 {
                     CancellationTokenSource cancellation_src = new CancellationTokenSource();
 
-                    _c272_ wait_box = new _c272_(SharedResources.TransProg("~TitlePleaseWait"), true, cancellation_src);
+                    PleaseWaitForm wait_box = new PleaseWaitForm(SharedResources.TransProg("~TitlePleaseWait"), true, cancellation_src);
                     try
                     {
                         wait_box.Show(this);
@@ -810,7 +810,7 @@ namespace FluidTools
             }
         }
 
-        private void ShowError(string title, string message, string html_message, _c272_ wait_box = null)
+        private void ShowError(string title, string message, string html_message, PleaseWaitForm wait_box = null)
         {
             try
             {

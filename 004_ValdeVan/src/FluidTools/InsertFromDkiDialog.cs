@@ -22,7 +22,7 @@ namespace FluidTools
 		private static NumberFormatInfo numberFormat = new CultureInfo("en-US", false).NumberFormat;
 
 		private List<DkiDbStruct> dbList;
-		private _c282_[] dbLists;
+		private CatalogueFile[] dbLists;
 		private int dbIndex;
 		private string sym_name;
 		private string part_nr;
@@ -46,7 +46,7 @@ namespace FluidTools
 		private bool[] spellFileIsTemp;
 		private MainFrame.UserOptions options;
 		private MainFrame mainFrame;
-		private _c258_ progress;
+		private ProgressForm progress;
 
 		private object imageDbLock = new object();
 
@@ -68,7 +68,7 @@ namespace FluidTools
 
 		private int maxResults = 100000;
 
-		private _c26b_ fuzzySearch = new _c26b_();
+		private SimSearch fuzzySearch = new SimSearch();
 
 		private bool firstLoad = true;
 
@@ -729,7 +729,7 @@ namespace FluidTools
 		}
 
 		public InsertFromDkiDialog(
-			_c282_[] lists,
+			CatalogueFile[] lists,
 			int db_index,
 			string symbol,
 			int connections,
@@ -910,7 +910,7 @@ namespace FluidTools
 				}
 
 				comboBoxDatabase.Enabled = false;
-				foreach (_c282_ d in dbLists)
+				foreach (CatalogueFile d in dbLists)
 				{
 					comboBoxDatabase.Items.Add(d);
 				}
@@ -933,7 +933,7 @@ namespace FluidTools
 				if (options._f232a_.Width > -65535) { w = options._f232a_.Width; }
 				if (options._f232a_.Height > -65535) { h = options._f232a_.Height; }
 				this.Size = new Size(w, h);
-				this.Location = _c23c_._f4191_(new Point(x, y));
+				this.Location = WindowPlacement._f4191_(new Point(x, y));
 				if (maximize) { this.WindowState = FormWindowState.Maximized; }
 
 				if (part_nr != null)
@@ -941,7 +941,7 @@ namespace FluidTools
 					textBoxSearch.Text = part_nr;
 				}
 
-				progress = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
+				progress = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileLoading"), null);
 				if (progress != null)
 				{
 					progress.Show(this);
@@ -980,7 +980,7 @@ namespace FluidTools
 
 				// When the check returns 1 or less, the spell file is built here synchronously,
 				// before the first search.
-				if (_c23e_._f4198_() > 1)
+				if (MachineInfo._f4198_() > 1)
 				{
 					spellWorker.RunWorkerAsync();
 				}

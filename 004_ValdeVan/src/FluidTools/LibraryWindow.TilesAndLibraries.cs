@@ -48,7 +48,7 @@ namespace FluidTools
 		/// <summary>The scroll position of each open library (SymForm.cs keeps it as TreeScrollPositions).</summary>
 		private Dictionary<FTProject, Point> _fe61_ { get { return TreeScrollPositions; } }
 		/// <summary>The fuzzy word matcher of the search box (SymForm.cs keeps it as SymbolIndex).</summary>
-		private _c26b_ _f1480_ { get { return SymbolIndex; } }
+		private SimSearch _f1480_ { get { return SymbolIndex; } }
 
 		/// <summary>The search box has the keyboard (the main window then leaves the keys to it).</summary>
 		public bool _f12dd_ { get { return _f14c7_.Focused; } }
@@ -1079,7 +1079,7 @@ namespace FluidTools
 							prj._f14_ = true;
 					}
 					catch { prj._f14_ = true; }
-					if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && !prj._f14_)
+					if (GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value && !prj._f14_)
 						prj._f14_ = !mainFrame._f2160_(file_name, false);
 					watcher = new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(file_name)), Path.GetFileName(file_name));
 				}
@@ -1130,7 +1130,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Reads a folder of symbol files (.ct, .circ, .sym; dirinfo.ct names the folder) into a library.</summary>
-		private FTProject ReadFolderLibrary(string path, bool validate_symbols, System.ComponentModel.BackgroundWorker worker, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val)
+		private FTProject ReadFolderLibrary(string path, bool validate_symbols, System.ComponentModel.BackgroundWorker worker, CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val)
 		{
 			FTTreeNode node = ReadFolderNode(path, new XMLInOut(knowledgeBase), token);
 			if (node == null)
@@ -1184,7 +1184,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Reads a library from its bytes (read before by XMLInOut._f48a3_).</summary>
-		private FTProject ReadLibraryFromBytes(string file_name, byte[] data, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, _c258_.SetProgressBarValueDelegate set_progress_val, int file_count)
+		private FTProject ReadLibraryFromBytes(string file_name, byte[] data, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, int file_count)
 		{
 			return LoadDocument(file_name, data, validate_symbols, advance_progress_box, translate, token, set_progress_val, file_count, 0, null);
 		}

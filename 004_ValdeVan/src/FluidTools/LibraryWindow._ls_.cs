@@ -155,7 +155,7 @@ Form
 
 		public int						_f1332_;
 
-		public XMLInOut._c286_
+		public XMLInOut.ProgressCounter
 		_f1333_;
 
 		public FTKB						_f132f_;

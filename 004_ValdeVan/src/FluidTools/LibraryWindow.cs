@@ -77,7 +77,7 @@ namespace FluidTools
                                     }
                                 }
                             }
-                            else if (!string.IsNullOrEmpty(project.file_name) && GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value)
+                            else if (!string.IsNullOrEmpty(project.file_name) && GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value)
                                 mainFrame.ReleaseFileLock(project.file_name);
                         }
                         catch
@@ -356,10 +356,10 @@ namespace FluidTools
                 if (_f12e9_ != null && !object.ReferenceEquals(_f12e9_, StandardSymbolTree) && _f12e9_._f14_)
                 {
                     if (just_check)
-                        return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
+                        return GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value;
                     if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
                     {
-                        if (GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
+                        if (GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
                         {
                             _f12e9_._f14_ = false;
                             _f14a5_.SelectedTab.ImageIndex = -1;
@@ -385,7 +385,7 @@ namespace FluidTools
                 if (_f12e9_ != null && !object.ReferenceEquals(_f12e9_, StandardSymbolTree) && !_f12e9_._f14_)
                 {
                     if (just_check)
-                        return GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value;
+                        return GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value;
                     // Locking happens only if ReleaseFileLock succeeds. Otherwise _f215d_ is called and
                     // the result is false. Tab image index 0 marks the locked state.
                     if (mainFrame.ReleaseFileLock(_f12e9_.file_name))

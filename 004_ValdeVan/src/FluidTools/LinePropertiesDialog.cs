@@ -382,7 +382,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    mainFrame._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options._c1e9_.DesignationFormatStringUserDefined);
+                    mainFrame._f1f0c_(ParentDlg, ProgramOptionsDialog.OptionsTab._e80_, Options.FTOptions.DesignationFormatStringUserDefined);
                 }
             }
             locked = false;
@@ -1587,7 +1587,7 @@ namespace FluidTools
             int filterCount = 0;
             string DKIDBFilter = null;
             DKIDBFilter = line.DKI._f1c96_;
-            XMLInOut._c282_[] databases = mainFrame._f1c90_(DKIDBFilter, baseSignalName, out filterCount);
+            XMLInOut.CatalogueFile[] databases = mainFrame._f1c90_(DKIDBFilter, baseSignalName, out filterCount);
             if (databases != null)
             {
                 // Without a catalogue filter the filter count is treated as 0.
@@ -1609,7 +1609,7 @@ namespace FluidTools
                     if (mappingDialog.ShowDialog() == DialogResult.OK)
                     {
                         res_list = new List<XMLInOut.DkiDbStruct>();
-                        foreach (XMLInOut._c284_ result in mappingDialog.res_list)
+                        foreach (XMLInOut.PartWithSymbols result in mappingDialog.res_list)
                         {
                             res_list.Add(result.DkiDbStruct);
                         }
@@ -1757,7 +1757,7 @@ namespace FluidTools
                     list = null;
                     if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
-                        if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                        if (Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                         {
                             SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
                         }
@@ -1772,7 +1772,7 @@ namespace FluidTools
                     list = null;
                     if (dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value != null)
                     {
-                        if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                        if (Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                         {
                             SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Value.ToString().ToLower(), out list);
                         }
@@ -2047,7 +2047,7 @@ namespace FluidTools
                                 Translation_Attrib = null;
                                 if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                                 {
-                                    if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                                    if (Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                                     {
                                         SharedResources.TextBufferAttribValue.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
                                     }
@@ -2063,7 +2063,7 @@ namespace FluidTools
                                 Translation_Attrib = null;
                                 if (dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value != null)
                                 {
-                                    if (Options._c1e9_.AttributeSpecificValuesTextBuffer.Value)
+                                    if (Options.FTOptions.AttributeSpecificValuesTextBuffer.Value)
                                     {
                                         SharedResources.TextBufferAttribComment.TryGetValue(dataGridViewUserAttributes.Rows[dataGridViewUserAttributes.CurrentCell.RowIndex].Cells[0].Value.ToString().ToLower(), out Translation_Attrib);
                                     }

@@ -944,7 +944,7 @@ namespace FluidTools
 									// Close the undo step on the active circuit first. The other
 									// circuits link their steps to its id, so they can be undone
 									// together when the common undo stack is not used.
-									cir._f3009_(menu_text, true, !Options._c1e9_.CommonUndoStack.Value, -1, false, false);
+									cir._f3009_(menu_text, true, !Options.FTOptions.CommonUndoStack.Value, -1, false, false);
 									executed.Remove(cir);
 
 									foreach (var org in executed)

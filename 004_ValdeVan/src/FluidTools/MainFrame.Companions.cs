@@ -242,7 +242,7 @@ namespace FluidTools
                             }
                             else
                                 circ._f3326_();
-                            if(!Options._c1e9_.LocalAttributeTextBuffer.Value)
+                            if(!Options.FTOptions.LocalAttributeTextBuffer.Value)
                                 if (Projects.Count > 0)
                                 {
                                     foreach (FTProject pj in Projects)

@@ -534,7 +534,7 @@ namespace FluidTools
     private void _f20b4_(object sender, EventArgs e)
     {
       // Flips the EN 81346-2 setting, then reapplies symbol designations.
-      Options._c1e9_.ReferenceDesignationEN81346_2.Value = !Options._c1e9_.ReferenceDesignationEN81346_2.Value;
+      Options.FTOptions.ReferenceDesignationEN81346_2.Value = !Options.FTOptions.ReferenceDesignationEN81346_2.Value;
       UpdateOrganizerBehaviour();
       _f1aeb_();
     }
@@ -553,10 +553,10 @@ namespace FluidTools
     {
       try
       {
-        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, libraryWindow.GetSymbolBySymName, Options._c1e9_.ReferenceDesignationEN81346_2.Value);
+        ManageReferenceDesignationsDlg dlg = new ManageReferenceDesignationsDlg(SharedResources.SymbolSpecification, _f1aa9_.custom_designations, libraryWindow.GetSymbolBySymName, Options.FTOptions.ReferenceDesignationEN81346_2.Value);
         if (dlg.ShowDialog(this) == DialogResult.OK)
         {
-          _f1aa9_.custom_designations = Options._c1e9_.CustomDesignations.Value = dlg.custom_designations;
+          _f1aa9_.custom_designations = Options.FTOptions.CustomDesignations.Value = dlg.custom_designations;
           UpdateOrganizerBehaviour();
         }
       }
@@ -586,7 +586,7 @@ namespace FluidTools
             {
               SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._f3e43_;
             }
-            else if (!Options._c1e9_.ReferenceDesignationEN81346_2.Value)
+            else if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value)
             {
               SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._f1183_;
             }

@@ -694,7 +694,7 @@ namespace FluidTools
                                 try
                                 {
                                     if (SharedResources._f1f1a_
-                                      && (select_drag_move_symbol || Options._c1e9_.InsertLegacyValveTerminalSymbols.Value))
+                                      && (select_drag_move_symbol || Options.FTOptions.InsertLegacyValveTerminalSymbols.Value))
                                     {
                                         if (!nextPasteStd)
                                         {

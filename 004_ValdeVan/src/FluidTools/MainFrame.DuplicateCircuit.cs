@@ -464,7 +464,7 @@ namespace FluidTools
 		/// <summary>
 		/// Copies $count circuits from the source project to the destination project 
 		/// </summary>
-		public GalriVia.FTCircuit[] DuplicateCircuit(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
+		public GalriVia.FTCircuit[] DuplicateCircuit(GalriVia.FTCircuit circ, GalriVia.FTProject src_prj, GalriVia.FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, GalriVia.ProgressForm.SetProgressBarValueDelegate set_progress_val = null)
 		{
 			var filename_tmp = "";
 			try

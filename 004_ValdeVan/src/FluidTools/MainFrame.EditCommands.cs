@@ -358,7 +358,7 @@ namespace FluidTools
 			// pneumatic option, is set; the value returned is the final state.
 			if (_f1aa9_._f259e_ && !_f1aa9_._f2312_ && !_f1aa9_._f2313_ && !_f1aa9_._f2310_ && !_f1aa9_._f2311_ &&
 				!_f1aa9_._f2597_ && !_f1aa9_._f2598_ && !_f1aa9_._f259b_ && !_f1aa9_._f259c_ &&
-				!_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e76_, Options._c1e9_.AutoConnectPneumaticVertical))
+				!_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e76_, Options.FTOptions.AutoConnectPneumaticVertical))
 			{
 				_f1aa9_._f259e_ = false;
 			}
@@ -793,11 +793,11 @@ namespace FluidTools
 						_f1aa9_._f2373_ = _f21da_.DefaultPageSettings.Margins.Right;
 						_f1aa9_._f2374_ = _f21da_.DefaultPageSettings.Margins.Bottom;
 
-						GalriVia._c1e4_ file_dlg;
+						GalriVia.UIFileDialog file_dlg;
 
 						if (_f21da_.PrinterSettings.PrintToFile)
 						{
-							file_dlg = new GalriVia._c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
+							file_dlg = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
 							if (exp_prj != null)
 								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(exp_prj.file_name) + ".bin";
@@ -916,7 +916,7 @@ namespace FluidTools
 			}
 		}
 
-		public void UpdateAutomaticData(GalriVia.FTProject Project, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
+		public void UpdateAutomaticData(GalriVia.FTProject Project, GalriVia.ProgressForm.SetProgressBarValueDelegate set_progress_val = null)
 		{
 			UpdateAutomaticData(Project, new CancellationToken(), set_progress_val);
 		}
@@ -926,7 +926,7 @@ namespace FluidTools
 		/// shared cache before loading the project. The trade panes are refreshed only when no
 		/// progress callback is given.
 		/// </summary>
-		public void UpdateAutomaticData(GalriVia.FTProject Project, CancellationToken token, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null)
+		public void UpdateAutomaticData(GalriVia.FTProject Project, CancellationToken token, GalriVia.ProgressForm.SetProgressBarValueDelegate set_progress_val = null)
         {
 			try
 			{

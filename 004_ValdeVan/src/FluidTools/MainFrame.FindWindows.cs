@@ -146,7 +146,7 @@ namespace FluidTools
 			{
 				// The handle found under the point may be a nested control, so each form's
 				// children are searched recursively.
-				System.IntPtr handle = GalriVia.OS._c274_.WindowFromPoint(new GalriVia.OS.POINT(p.X, p.Y));
+				System.IntPtr handle = GalriVia.OS.Win32Interop.WindowFromPoint(new GalriVia.OS.POINT(p.X, p.Y));
 				foreach (Form frm in _f1aa3_)
 				{
 					if (frm is StateDiagramDialog)
@@ -217,7 +217,7 @@ namespace FluidTools
 			{
 				if (!cwnd.Focused)
 				{
-					Control focused = Control.FromHandle(GalriVia.OS._c274_.GetFocus());
+					Control focused = Control.FromHandle(GalriVia.OS.Win32Interop.GetFocus());
 					// Walks the parent chain so focus held by any nested child counts as cwnd
 					// already having it.
 					while (focused != null)

@@ -263,10 +263,10 @@ namespace FluidTools
 
       _f1aa9_ = new UserOptions(this, RegKeyOptions, true);
       // The side panels' widths as saved: a start that ends at the licence check saves them again at its closing.
-      _f1b6a_ = Options._c1e9_.LeftDockWidth.Value;
-      _f1b6b_ = Options._c1e9_.RightDockWidth.Value;
+      _f1b6a_ = Options.FTOptions.LeftDockWidth.Value;
+      _f1b6b_ = Options.FTOptions.RightDockWidth.Value;
 
-      if (Options._c1e9_.EnableLicenseLogFile.Value)
+      if (Options.FTOptions.EnableLicenseLogFile.Value)
       {
         _f1c48_();
       }
@@ -413,7 +413,7 @@ namespace FluidTools
             string[] binImgFiles = Directory.GetFiles(binImgFolder, "*.jpg", SearchOption.TopDirectoryOnly);
             if ((binImgFiles != null) && (binImgFiles.Length > 0))
             {
-              if (_c1e7_._f191d_(binImgFiles, 360, 240, (n) => { dlg.ProgressPosition = Math.Min(100, n); }, token))
+              if (ImageUtils._f191d_(binImgFiles, 360, 240, (n) => { dlg.ProgressPosition = Math.Min(100, n); }, token))
               {
                 string fhpath = Path.Combine(binImgFolder, "FluidToolsPicManager.exe");
                 using (Stream strm = Assembly.GetExecutingAssembly().GetManifestResourceStream("FluidTools.Resources.FluidToolsPicManager.exe"))
@@ -631,9 +631,9 @@ namespace FluidTools
         {
           // AutomaticUpdates is 0 for off. A value of 2 passes true to StartCheck, and 1 passes
           // false.
-          if (Options._c1e9_.AutomaticUpdates.Value > 0)
+          if (Options.FTOptions.AutomaticUpdates.Value > 0)
           {
-            ss_downloader.StartCheck(Options._c1e9_.AutomaticUpdates.Value == 2);
+            ss_downloader.StartCheck(Options.FTOptions.AutomaticUpdates.Value == 2);
           }
         }
         catch { }
@@ -678,7 +678,7 @@ namespace FluidTools
 
           new LibraryWindow(inout_file._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
 
-          SharedResources._f346e_ = Options._c1e9_.RegionAndUnits.Value == 1;
+          SharedResources._f346e_ = Options.FTOptions.RegionAndUnits.Value == 1;
 
           if (SharedResources._f346e_)
             _f133f_();
@@ -809,7 +809,7 @@ namespace FluidTools
                     // it throws, and the catch ends the loop.
                     SharedResources.SymbolSpecification[ident].designation = _f1aa9_.custom_designations[ident];
                   }
-                  else if (!Options._c1e9_.ReferenceDesignationEN81346_2.Value)
+                  else if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                   {
                     SharedResources.SymbolSpecification[ident].designation = SharedResources.SymbolSpecification[ident]._f1183_;
                   }
@@ -975,7 +975,7 @@ namespace FluidTools
 
               if (total < 1)
               {
-                _f1a86_ = new _c272_(SharedResources.TransProg("~TitleWaitWhileSearchingLicenseServers"), true, null);
+                _f1a86_ = new PleaseWaitForm(SharedResources.TransProg("~TitleWaitWhileSearchingLicenseServers"), true, null);
                 _ced_ args = new _ced_();
                 _f1c24_.RunWorkerAsync(args);
                 // Any result other than OK, such as the user cancelling the search, cancels the
@@ -1011,7 +1011,7 @@ namespace FluidTools
               {
                 if (_f1c2b_(_c273_._f45f9_.PRODUCT_TYPE_365_UFC) || _f1c2b_(_c273_._f45f9_.PRODUCT_TYPE_365_OLD_FC))
                 {
-                  if (Options._c1e9_.UpdateLicenseAutomatically.Value)
+                  if (Options.FTOptions.UpdateLicenseAutomatically.Value)
                   {
                     if (_f1c3f_(this, out string[] text) > 0)
                     {
@@ -1149,7 +1149,7 @@ namespace FluidTools
                     if (_f1bb9_ == _c273_._f45f9_.PRODUCT_TYPE_365_UFC || _f1bb9_ == _c273_._f45f9_.PRODUCT_TYPE_365_OLD_FC)
                     {
                       _f1a3b_ = true;
-                      _c273_._f45ef_ = !Options._c1e9_.UpdateLicenseAutomatically.Value;
+                      _c273_._f45ef_ = !Options.FTOptions.UpdateLicenseAutomatically.Value;
                       BackgroundWorker renewWorker = new BackgroundWorker();
                       renewWorker.DoWork += _f1c3a_;
                       renewWorker.RunWorkerCompleted += _f1c3b_;
@@ -1320,7 +1320,7 @@ namespace FluidTools
             }
           }
 
-          progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
+          progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
           progressDialog.Show(this);
           progressDialog.SetValue(0);
 
@@ -1351,7 +1351,7 @@ namespace FluidTools
               }
 
               progressDialog.Close();
-              progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
+              progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileLoading"), Program._fd01_);
               progressDialog.Show(this);
               progressDialog.SetValue(0);
 
@@ -1588,38 +1588,38 @@ namespace FluidTools
           _f1c7a_();
 
           _f1aba_ = new WindowLayout(RegKeyWindowLayout);
-          _f1aa9_._f2326_ = Options._c1e9_.WindowMaximized.Value;
+          _f1aa9_._f2326_ = Options.FTOptions.WindowMaximized.Value;
 
-          _f1aa9_._f2324_ = Options._c1e9_.Window.Value.Location;
-          _f1aa9_._f2325_ = Options._c1e9_.Window.Value.Size;
+          _f1aa9_._f2324_ = Options.FTOptions.Window.Value.Location;
+          _f1aa9_._f2325_ = Options.FTOptions.Window.Value.Size;
 
-          _f1aa9_._f233e_ = Options._c1e9_.ComponentLibraryWindow.Value.Location;
-          _f1aa9_._f233f_ = Options._c1e9_.ComponentLibraryWindow.Value.Size;
-          string dock = Options._c1e9_.ComponentLibraryDock.Value;
+          _f1aa9_._f233e_ = Options.FTOptions.ComponentLibraryWindow.Value.Location;
+          _f1aa9_._f233f_ = Options.FTOptions.ComponentLibraryWindow.Value.Size;
+          string dock = Options.FTOptions.ComponentLibraryDock.Value;
           _f1aa9_._f233c_ = dock == "Left";
           _f1aa9_._f233d_ = dock == "Right";
-          _f1aa9_._f25b7_ = Options._c1e9_.ComponentLibraryTopMost.Value;
-          _f1aa9_._f2340_ = Options._c1e9_.ComponentLibrarySymbolSize.Value;
+          _f1aa9_._f25b7_ = Options.FTOptions.ComponentLibraryTopMost.Value;
+          _f1aa9_._f2340_ = Options.FTOptions.ComponentLibrarySymbolSize.Value;
 
-          _f1aa9_._f2343_ = Options._c1e9_.ProjectTree.Value.Location;
-          _f1aa9_._f2344_ = Options._c1e9_.ProjectTree.Value.Size;
-          dock = Options._c1e9_.ProjectTreeDock.Value;
+          _f1aa9_._f2343_ = Options.FTOptions.ProjectTree.Value.Location;
+          _f1aa9_._f2344_ = Options.FTOptions.ProjectTree.Value.Size;
+          dock = Options.FTOptions.ProjectTreeDock.Value;
           _f1aa9_._f2341_ = dock == "Left";
           _f1aa9_._f2342_ = dock == "Right";
-          _f1aa9_._f25b8_ = Options._c1e9_.ProjectTreeTopMost.Value;
+          _f1aa9_._f25b8_ = Options.FTOptions.ProjectTreeTopMost.Value;
 
           // object browser
-          _f1aa9_._f25bc_ = Options._c1e9_.ObjectBrowserTree.Value.Location;
-          _f1aa9_._f25bd_ = Options._c1e9_.ObjectBrowserTree.Value.Size;
-          dock = Options._c1e9_.ObjectBrowserTreeDock.Value;
+          _f1aa9_._f25bc_ = Options.FTOptions.ObjectBrowserTree.Value.Location;
+          _f1aa9_._f25bd_ = Options.FTOptions.ObjectBrowserTree.Value.Size;
+          dock = Options.FTOptions.ObjectBrowserTreeDock.Value;
           _f1aa9_._f25b9_ = dock == "Left";
           _f1aa9_._f25ba_ = dock == "Right";
-          _f1aa9_._f25bb_ = Options._c1e9_.ObjectBrowserTreeTopMost.Value;
+          _f1aa9_._f25bb_ = Options.FTOptions.ObjectBrowserTreeTopMost.Value;
 
-          _f1aa9_._f2345_ = Options._c1e9_.LeftDockWidth.Value;
-          _f1aa9_._f2346_ = Options._c1e9_.RightDockWidth.Value;
-          _f1aa9_._f2347_ = Options._c1e9_.LeftDockActiveTab.Value;
-          _f1aa9_._f2348_ = Options._c1e9_.RightDockActiveTab.Value;
+          _f1aa9_._f2345_ = Options.FTOptions.LeftDockWidth.Value;
+          _f1aa9_._f2346_ = Options.FTOptions.RightDockWidth.Value;
+          _f1aa9_._f2347_ = Options.FTOptions.LeftDockActiveTab.Value;
+          _f1aa9_._f2348_ = Options.FTOptions.RightDockActiveTab.Value;
 
           _f1c87_();
 
@@ -1633,7 +1633,7 @@ namespace FluidTools
 
           _f1aae_ = new TabSettings(RegKeyCompLib);
 
-          _f1ab3_ = new ManageDataBase.DataBaseOptions(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
+          _f1ab3_ = new ManageDataBase.DataBaseOptions(Options.FTOptions.TranslationTables.Value, Options.FTOptions.DataBases.Value);
 
           _f1c56_();
 
@@ -1680,11 +1680,11 @@ namespace FluidTools
 
           if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
           {
-            if (Options._c1e9_.HideZalleviaLogoWithinSymbols.Value)
+            if (Options.FTOptions.HideZalleviaLogoWithinSymbols.Value)
             {
               libraryWindow._f130d_(false);
             }
-            if (Options._c1e9_.DeleteZalleviaLogoWithinSymbols.Value)
+            if (Options.FTOptions.DeleteZalleviaLogoWithinSymbols.Value)
             {
               libraryWindow._f130d_(true);
             }
@@ -1784,7 +1784,7 @@ namespace FluidTools
 
           if (_f1ac3_)
           {
-            foreach (XMLInOut._se_ sketch_plc in _f1aba_._f22a0_)
+            foreach (XMLInOut.WindowLayoutEntry sketch_plc in _f1aba_._f22a0_)
             {
               try
               {
@@ -1807,7 +1807,7 @@ namespace FluidTools
                   }
                   else
                   {
-                    pg.Location = _c23c_._f4191_(sketch_plc.position);
+                    pg.Location = WindowPlacement._f4191_(sketch_plc.position);
                     pg.Size = sketch_plc.size;
                   }
                   pg.SetZoomAndOffset(sketch_plc.zoom / 100.0, new PointD(sketch_plc._f1ab7_, sketch_plc._f1ab8_), true);
@@ -1963,19 +1963,19 @@ namespace FluidTools
               {
                 if (!seldlg.EnumerateLines)
                 {
-                  Options._c1e9_.AutoDesignationEnumLinesV7.Value = false;
+                  Options.FTOptions.AutoDesignationEnumLinesV7.Value = false;
                 }
 
                 if (!seldlg.AutoConnectComponents)
                 {
-                  _f1aa9_._f2311_ = Options._c1e9_.AutoConnectPneumaticVertical.Value = false;
-                  _f1aa9_._f2598_ = Options._c1e9_.AutoConnectHydraulicVertical.Value = false;
-                  _f1aa9_._f259c_ = Options._c1e9_.AutoConnectGrafcetVertical.Value = false;
+                  _f1aa9_._f2311_ = Options.FTOptions.AutoConnectPneumaticVertical.Value = false;
+                  _f1aa9_._f2598_ = Options.FTOptions.AutoConnectHydraulicVertical.Value = false;
+                  _f1aa9_._f259c_ = Options.FTOptions.AutoConnectGrafcetVertical.Value = false;
                 }
 
                 if (!seldlg.KeepLines)
                 {
-                  Options._c1e9_.KeepLinesOnDeleteComponentV7.Value = false;
+                  Options.FTOptions.KeepLinesOnDeleteComponentV7.Value = false;
                 }
               }
             }

@@ -695,11 +695,11 @@ namespace FluidTools {
         }
 
         public class WindowLayout {
-            public List<GalriVia.XMLInOut._se_> windows = new System.Collections.Generic.List<GalriVia.XMLInOut._se_>();
+            public List<GalriVia.XMLInOut.WindowLayoutEntry> windows = new System.Collections.Generic.List<GalriVia.XMLInOut.WindowLayoutEntry>();
             public List<string> projects = new System.Collections.Generic.List<string>();
             /// <summary>The start's names for the projects and the drawing windows of the saved layout.</summary>
             public List<string> _f1ab4_ { get { return projects; } }
-            public List<GalriVia.XMLInOut._se_> _f22a0_ { get { return windows; } set { windows = value; } }
+            public List<GalriVia.XMLInOut.WindowLayoutEntry> _f22a0_ { get { return windows; } set { windows = value; } }
 
             /// <summary>
             /// The registry path is not used; the layout comes from the window layout file.

@@ -208,10 +208,10 @@ namespace FluidTools
                     {
                         // Fixed buffer of 256 reference slots passed to the importer.
                         GalriVia.FTCircuit.DrawingLayer[] references = new GalriVia.FTCircuit.DrawingLayer[256];
-                        GalriVia._c231_._s42_ import_info;
+                        GalriVia.LegacyCircuitReader._s42_ import_info;
                         GalriVia.PageSettings import_header;
                         GalriVia.FTCircuit.PartsListConfiguration import_options;
-                        nc = GalriVia._c231_._f3f0c_(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);
+                        nc = GalriVia.LegacyCircuitReader._f3f0c_(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);
                     }
                     System.IO.File.Delete(tempFileName);
                 }
@@ -440,7 +440,7 @@ namespace FluidTools
         
         void MenuItemImportDXF_Click(object sender, System.EventArgs e)
         {
-            GalriVia._c1e4_ d =new GalriVia._c1e4_(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
+            GalriVia.UIFileDialog d =new GalriVia.UIFileDialog(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
                 {_f3c7f_ = GalriVia.Controls._f41e8_.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
             ;
             DialogResult dresult = d.ShowDialog(this);
@@ -637,7 +637,7 @@ namespace FluidTools
 		        if (String.IsNullOrEmpty(file_name))
 		        {
 
-			        var d = new _c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
+			        var d = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 			        d._f3c7e_.FileName = exportParams.filename;
 			        d._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
 			        d._f3c7e_.AddExtension = true;
@@ -940,8 +940,8 @@ namespace FluidTools
 #else
 				        // The pages are written by this version's exporter (VeldeVio.GraphicsExporter, as the command line export
 				        // uses it): every page of the list, or the active one, in the chosen format.
-				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options._c1e9_.GridStyle.Value), GalriVia.Options._c1e9_.GridWidth.Value,
-					        FTConvert.GetFTUnitLength(GalriVia.Options._c1e9_.GridUnit.Value), this, AppName, _f1a2e_, null);
+				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options.FTOptions.GridStyle.Value), GalriVia.Options.FTOptions.GridWidth.Value,
+					        FTConvert.GetFTUnitLength(GalriVia.Options.FTOptions.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,
 					        (int percent, string text) => { dlg.ProgressPosition = Math.Min(100, percent); });

@@ -26,7 +26,7 @@ namespace FluidTools
         /// <param name="connect_to_reference">Set to true to connect the parent component to the reference component.</param>
         /// <param name="link_to_reference">Set to true to link all parent components to the reference component</param>
         /// <param name="link_comp">The optional linked child component of the reference component</param>
-        private void InsertPartSymbols(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut._c284_> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut._c284_, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
+        private void InsertPartSymbols(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut.PartWithSymbols> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut.PartWithSymbols, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
         {
             try
             {
@@ -77,7 +77,7 @@ namespace FluidTools
 
                 List<List<FTComponent>> inserted_clusters = new();
 
-                foreach (XMLInOut._c284_ main_symbol in res_list)
+                foreach (XMLInOut.PartWithSymbols main_symbol in res_list)
                 {
                     FTComponent parent_comp = null;
                     FTComponent browser_comp = null;
@@ -99,9 +99,9 @@ namespace FluidTools
                     // produces a text label or browser component in the fallback branch below.
                     if (main_symbol.Symbols == null || main_symbol.Symbols.Count < 1)
                     {
-                        main_symbol.Symbols = new() { new XMLInOut._c284_._c285_(new SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", "MFS", false), null) };
+                        main_symbol.Symbols = new() { new XMLInOut.PartWithSymbols.PartSymbol(new SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", "MFS", false), null) };
                     }
-                    foreach (XMLInOut._c284_._c285_ symbol in main_symbol.Symbols)
+                    foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in main_symbol.Symbols)
                     {
                         int object_id = symbol._c19d_._f33b2_;
                         int sort_order = symbol._c19d_.SortOrder;

@@ -714,7 +714,7 @@ namespace FluidTools
         {
             get
             {
-                return Options._c1e9_.EnableOPCServer.Value;
+                return Options.FTOptions.EnableOPCServer.Value;
             }
         }
 
@@ -722,7 +722,7 @@ namespace FluidTools
         {
             get
             {
-                return Options._c1e9_.OPCUAServerPort.Value;
+                return Options.FTOptions.OPCUAServerPort.Value;
             }
         }
 

@@ -1049,7 +1049,7 @@ namespace FluidTools
             try
             {
                 // With auto-save on, no recovery copy is written.
-                if (Options._c1e9_.OptionAutoSaveProject.Value)
+                if (Options.FTOptions.OptionAutoSaveProject.Value)
                 {
                     return;
                 }
@@ -1103,7 +1103,7 @@ namespace FluidTools
 
             libraryWindow = new LibraryWindow(this, SharedResources.SymbolSpecification);
 
-            if (!Options._c1e9_.ReferenceDesignationEN81346_2.Value || SharedResources._f346e_)
+            if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value || SharedResources._f346e_)
             {
                 _f20b6_();
             }
@@ -1121,7 +1121,7 @@ namespace FluidTools
                 libraryWindow.FormBorderStyle = FormBorderStyle.SizableToolWindow;
                 _f1c99_(libraryWindow);
                 libraryWindow.Show();
-                libraryWindow.Location = _c23c_._f4191_(_f1aa9_._f233e_);
+                libraryWindow.Location = WindowPlacement._f4191_(_f1aa9_._f233e_);
                 libraryWindow.Size = _f1aa9_._f233f_;
             }
         }
@@ -1168,7 +1168,7 @@ namespace FluidTools
             string ext = Path.GetExtension(file).ToUpperInvariant();
 
             // Project and web files never update the remembered folder.
-            if (ext == ".PRJ" || ext == _c236_._f403e_ || ext == ".FSWEB" || ext == "." + _c236_._f4055_)
+            if (ext == ".PRJ" || ext == FileExtensionNames._f403e_ || ext == ".FSWEB" || ext == "." + FileExtensionNames._f4055_)
             {
                 return;
             }
@@ -1191,7 +1191,7 @@ namespace FluidTools
 
         private void OpenLibraryClick(object sender, System.EventArgs e)
         {
-            _c1e4_ dialog = new _c1e4_(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleOpenLibrary"));
+            UIFileDialog dialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleOpenLibrary"));
             dialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
             dialog._f3c7d_.AddExtension = true;
             dialog._f3c7d_.InitialDirectory = GetInitialDirectory(".LIB");

@@ -24,7 +24,7 @@ namespace FluidTools
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
 				toolStripButtonApplyDefaultLineAttribs.Checked = FTCircuit.TemplateLine != null && FTCircuit.HasTemplateLine;
 				MenuItemProtectConnectorTexts.Checked = _f1aa9_._f257f_;
-				MenuItemNewDESIGStandard.Checked = _f1a49_.Checked = GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value;
+				MenuItemNewDESIGStandard.Checked = _f1a49_.Checked = GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value;
 				toolStripButtonSnapGrid.Checked = _f1aa9_._f230a_;
 				toolStripButtonSnapEndPoint.Checked = _f1aa9_._f230b_;
 				toolStripButtonSnapMidPoint.Checked = _f1aa9_._f230c_;

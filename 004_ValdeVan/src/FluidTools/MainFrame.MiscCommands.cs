@@ -343,7 +343,7 @@ namespace FluidTools
 				{
 					MainFrame._f20da_.Uri = new Uri(text);
 					MainFrame._f20da_.DialogTitle = title;
-					MainFrame._f20da_.Icon = GalriVia.OS._c274_._f460f_(buttons == MessageBoxButtons.OK ? SystemIcons.Information : SystemIcons.Exclamation);
+					MainFrame._f20da_.Icon = GalriVia.OS.Win32Interop._f460f_(buttons == MessageBoxButtons.OK ? SystemIcons.Information : SystemIcons.Exclamation);
 					MainFrame._f20da_.TextAbove = message;
 					MainFrame._f20da_.OkButtonText = "  " + button + "  ";
 					MainFrame._f20da_.CancelButtonText = SharedResources.TransProg("~LabelClose");
@@ -427,7 +427,7 @@ namespace FluidTools
 		{
 			try
 			{
-				Options._c1e9_.EnableOPCServer.Value = !Options._c1e9_.EnableOPCServer.Value;
+				Options.FTOptions.EnableOPCServer.Value = !Options.FTOptions.EnableOPCServer.Value;
 			}
 			catch
 			{
@@ -726,7 +726,7 @@ namespace FluidTools
 				bool flag11 = list2.Count > 0;
 				if (flag11)
 				{
-					_c1e4_ saveDialog = new _c1e4_(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
+					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
 					saveDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;
@@ -913,7 +913,7 @@ namespace FluidTools
 				bool flag23 = list2.Count > 0;
 				if (flag23)
 				{
-					_c1e4_ saveDialog = new _c1e4_(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
+					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
 					saveDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;

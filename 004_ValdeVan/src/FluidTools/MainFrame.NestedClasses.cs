@@ -50,11 +50,11 @@ namespace FluidTools
             {
                 get
                 {
-                    return GalriVia.Options._c1e9_.ClassicMenuStrip.Value;
+                    return GalriVia.Options.FTOptions.ClassicMenuStrip.Value;
                 }
                 set
                 {
-                    GalriVia.Options._c1e9_.ClassicMenuStrip.Value = value;
+                    GalriVia.Options.FTOptions.ClassicMenuStrip.Value = value;
                 }
             }
             public bool _f22eb_ = false;
@@ -62,11 +62,11 @@ namespace FluidTools
             {
                 get
                 {
-                    return GalriVia.Options._c1e9_.ShowDidaExplanations.Value;
+                    return GalriVia.Options.FTOptions.ShowDidaExplanations.Value;
                 }
                 set
                 {
-                    GalriVia.Options._c1e9_.ShowDidaExplanations.Value = value;
+                    GalriVia.Options.FTOptions.ShowDidaExplanations.Value = value;
                 }
             }
             public System.Drawing.FontStyle _f22f0_ = System.Drawing.FontStyle.Regular;
@@ -260,17 +260,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return GalriVia.FTConvert.GetFTUnitLength(GalriVia.Options._c1e9_.DimensionUnit.Value);
+                    return GalriVia.FTConvert.GetFTUnitLength(GalriVia.Options.FTOptions.DimensionUnit.Value);
                 }
                 set
                 {
-                    GalriVia.Options._c1e9_.DimensionUnit.Value = GalriVia.FTConvert.GetUnitLengthStr(value);
+                    GalriVia.Options.FTOptions.DimensionUnit.Value = GalriVia.FTConvert.GetUnitLengthStr(value);
                 }
             }
             public int _f2316_
             {
-                get { return GalriVia.Options._c1e9_.DimensionDecimals.Value; }
-                set { GalriVia.Options._c1e9_.DimensionDecimals.Value = value; }
+                get { return GalriVia.Options.FTOptions.DimensionDecimals.Value; }
+                set { GalriVia.Options.FTOptions.DimensionDecimals.Value = value; }
             }
             public bool _f2323_ = false;
             public bool _f2326_ = false;

@@ -153,7 +153,7 @@ namespace FluidTools {
                     }
                     break;
                 case DocumentFormat.DXF:
-                    _c1e0_ dxf = new _c1e0_(null, DxfImportRegKey);
+                    DxfConverter dxf = new DxfConverter(null, DxfImportRegKey);
                     circuit = dxf._f3c63_(file_name, _f132f_, 4.0, true, true, false);
                     if (circuit != null) {
                         circuit.file_name = file_name;
@@ -435,16 +435,16 @@ namespace FluidTools {
 
                         if (System.IO.File.Exists(file_name)) {
                             string ext = Path.GetExtension(file_name).ToUpperInvariant();
-                            if (ext == GalriVia._c236_._f403e_ || ext == ".PRJ" || ext == ".FSWEB" || ext == "." + GalriVia._c236_._f4055_) {
+                            if (ext == GalriVia.FileExtensionNames._f403e_ || ext == ".PRJ" || ext == ".FSWEB" || ext == "." + GalriVia.FileExtensionNames._f4055_) {
 
                                 // Project files are loaded instead of opened as a page; the method
                                 // returns null on this path, so a null result here does not mean
                                 // failure.
-                                FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia._c236_._f4055_, true);
+                                FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia.FileExtensionNames._f4055_, true);
                                 if (p != null && p._f4377_ != null) {
 
                                     show_read_only_warning = false;
-                                    if (ext == GalriVia._c236_._f4057_) {
+                                    if (ext == GalriVia.FileExtensionNames._f4057_) {
 
                                         bool CompanyPage = _f1aa9_._f2583_;
                                         string project_file = _f1d8e_(CompanyPage);
@@ -493,7 +493,7 @@ namespace FluidTools {
                 if (cx != null) {
 
                     if (Path.GetExtension(file_name).ToUpper() == ".DXF") {
-                        _c1e0_ dxf = new _c1e0_(null, DxfImportRegKey);
+                        DxfConverter dxf = new DxfConverter(null, DxfImportRegKey);
                         ImportDXFDlg dlg = new ImportDXFDlg(cx, dxf, _f132f_, 4);
                         if (dlg.ShowDialog(this) != DialogResult.OK) {
                             return null;
@@ -573,7 +573,7 @@ namespace FluidTools {
 
                         // With this option, single pages are wrapped in a project of their own;
                         // the helper returns early if one already exists.
-                        if (GalriVia.Options._c1e9_.OpenSinglePagesAsProject.Value) {
+                        if (GalriVia.Options.FTOptions.OpenSinglePagesAsProject.Value) {
                             _f1d6d_(cx);
                         }
 
@@ -589,7 +589,7 @@ namespace FluidTools {
                     string ext = Path.GetExtension(file_name).ToUpperInvariant();
                     // These two extensions are tried as projects only after page loading failed; a
                     // project that loads ends without the failure message.
-                    if (ext == GalriVia._c236_._f403a_ || ext == GalriVia._c236_._f4060_) {
+                    if (ext == GalriVia.FileExtensionNames._f403a_ || ext == GalriVia.FileExtensionNames._f4060_) {
                         FTProject p = OpenProjectFile(file_name, true, true);
                         if (p != null) {
                             return null;
@@ -623,7 +623,7 @@ namespace FluidTools {
             p._f1e63_ = true;
 
             p._f437b_ = true;
-            p.file_name = System.IO.Path.ChangeExtension(circuit.file_name, GalriVia._c236_._f403f_);
+            p.file_name = System.IO.Path.ChangeExtension(circuit.file_name, GalriVia.FileExtensionNames._f403f_);
             Projects.Add(p);
             _f1a93_._f2455_(p);
             if (_f1a94_ != null) {
@@ -952,7 +952,7 @@ namespace FluidTools {
                     return;
                 }
 
-                GalriVia._c1e4_ dlg = new GalriVia._c1e4_(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, "");
+                GalriVia.UIFileDialog dlg = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, "");
                 dlg.ControlScrollBarStyle = GalriVia.Controls._f41e8_.Bottom;
                 dlg.ControlStartPage = _f1aa9_._f2370_;
                 dlg.OpenFileDlg.AddExtension = true;

@@ -52,10 +52,10 @@ namespace FluidTools
 			{
 				if (oldFluidicFormat == oldElectricFormat && oldElectricFormat == oldCommonFormat && oldFluidicFrameText == oldElectricFrameText && oldElectricFrameText == oldCommonFrameText)
 				{
-					Options._c1e9_.DesignationFormatStringFluidic.Visible = false;
-					Options._c1e9_.DesignationFormatStringElectric.Visible = false;
-					Options._c1e9_.FrameFluidicDesignationText.Visible = false;
-					Options._c1e9_.FrameElectricDesignationText.Visible = false;
+					Options.FTOptions.DesignationFormatStringFluidic.Visible = false;
+					Options.FTOptions.DesignationFormatStringElectric.Visible = false;
+					Options.FTOptions.FrameFluidicDesignationText.Visible = false;
+					Options.FTOptions.FrameElectricDesignationText.Visible = false;
 					// When this is true, the common values are copied into the fluidic and
 					// electric values after OK, so the three stay equal.
 					sameDesignations = true;
@@ -63,10 +63,10 @@ namespace FluidTools
 			}
 			else
 			{
-				Options._c1e9_.DesignationFormatStringFluidic.Visible = true;
-				Options._c1e9_.DesignationFormatStringElectric.Visible = true;
-				Options._c1e9_.FrameFluidicDesignationText.Visible = true;
-				Options._c1e9_.FrameElectricDesignationText.Visible = true;
+				Options.FTOptions.DesignationFormatStringFluidic.Visible = true;
+				Options.FTOptions.DesignationFormatStringElectric.Visible = true;
+				Options.FTOptions.FrameFluidicDesignationText.Visible = true;
+				Options.FTOptions.FrameElectricDesignationText.Visible = true;
 			}
 			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
 			legacyOptions.selectedTabIndex = this._f1ed1_;
@@ -76,32 +76,32 @@ namespace FluidTools
 			// Options are saved before the dialog opens, so the dialog starts from the current
 			// values.
 			this._f1aa9_.SaveOptions(MainFrame.RegKeyOptions, this._f1a2e_);
-			Options._c1e9_.CustomDesignations.Value = this._f1aa9_.custom_designations;
+			Options.FTOptions.CustomDesignations.Value = this._f1aa9_.custom_designations;
 			TemplateUserDirectory userTemplateDirectory = Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory();
 			// If there is no user template directory, the folder shown falls back to
 			// SharedResources._f33e6_.
-			Options._c1e9_.FolderLocationDrawingFrames.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
+			Options.FTOptions.FolderLocationDrawingFrames.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
 			userTemplateDirectory = Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory();
-			Options._c1e9_.FolderLocationListsAndTables.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
+			Options.FTOptions.FolderLocationListsAndTables.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
 			userTemplateDirectory = Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory();
-			Options._c1e9_.FolderLocationProjectTemplates.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
+			Options.FTOptions.FolderLocationProjectTemplates.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
 			// Every folder passes through _f1d06_ both here and after the dialog, so the two sides
 			// of the comparison are treated the same way.
-			string oldCircuitsFolder = this._f1d06_(Options._c1e9_.FolderLocationCircuits.Value);
-			string oldProjectsFolder = this._f1d06_(Options._c1e9_.FolderLocationProjects.Value);
-			string oldProjectTemplatesFolder = this._f1d06_(Options._c1e9_.FolderLocationProjectTemplates.Value);
-			string oldLibrariesFolder = this._f1d06_(Options._c1e9_.FolderLocationLibraries.Value);
-			string oldDrawingFramesFolder = this._f1d06_(Options._c1e9_.FolderLocationDrawingFrames.Value);
-			string oldListsFolder = this._f1d06_(Options._c1e9_.FolderLocationListsAndTables.Value);
+			string oldCircuitsFolder = this._f1d06_(Options.FTOptions.FolderLocationCircuits.Value);
+			string oldProjectsFolder = this._f1d06_(Options.FTOptions.FolderLocationProjects.Value);
+			string oldProjectTemplatesFolder = this._f1d06_(Options.FTOptions.FolderLocationProjectTemplates.Value);
+			string oldLibrariesFolder = this._f1d06_(Options.FTOptions.FolderLocationLibraries.Value);
+			string oldDrawingFramesFolder = this._f1d06_(Options.FTOptions.FolderLocationDrawingFrames.Value);
+			string oldListsFolder = this._f1d06_(Options.FTOptions.FolderLocationListsAndTables.Value);
 			try
 			{
 				// Only layers 1 to 255 get names; slot 0 is left alone. Any exception ends the
 				// loop without a message.
 				for (int i = 1; i < 256; i++)
 				{
-					if (Options._c1e9_.DrawingLayers.Value[i] != null)
+					if (Options.FTOptions.DrawingLayers.Value[i] != null)
 					{
-						Options._c1e9_.DimensionDefaultLayer.ValueNames[i] = i.ToString() + "  " + Options._c1e9_.DrawingLayers.Value[i].description;
+						Options.FTOptions.DimensionDefaultLayer.ValueNames[i] = i.ToString() + "  " + Options.FTOptions.DrawingLayers.Value[i].description;
 					}
 				}
 			}
@@ -126,8 +126,8 @@ namespace FluidTools
 				catch
 				{
 				}
-				this._f1aa9_.custom_designations = Options._c1e9_.CustomDesignations.Value;
-				bool regionUnits = Options._c1e9_.RegionAndUnits.Value == 1;
+				this._f1aa9_.custom_designations = Options.FTOptions.CustomDesignations.Value;
+				bool regionUnits = Options.FTOptions.RegionAndUnits.Value == 1;
 				// RefreshUnits runs only when the region flag actually changes. If libraryWindow is
 				// null, RefreshUnits returns early and _f20b6_ is not called either.
 				if (regionUnits != SharedResources._f346e_)
@@ -147,12 +147,12 @@ namespace FluidTools
 					{
 						if (registryKey != null)
 						{
-							registryKey.SetValue("DXFTextLayer", Options._c1e9_.DXFExportTextLayer.Value);
-							registryKey.SetValue("DXFTextScale", Options._c1e9_.DXFExportTextScale.Value);
-							registryKey.SetValue("DXFTextWidthRatio", Options._c1e9_.DXFExportTextWidthRatio.Value);
-							registryKey.SetValue("DXFTextInsertOffsetX", Options._c1e9_.DXFExportTextInsertOffsetX.Value);
-							registryKey.SetValue("DXFTextInsertOffsetY", Options._c1e9_.DXFExportTextInsertOffsetY.Value);
-							registryKey.SetValue("DXFInsertBlockZScale", Options._c1e9_.DXFExportInsertBlockZScale.Value);
+							registryKey.SetValue("DXFTextLayer", Options.FTOptions.DXFExportTextLayer.Value);
+							registryKey.SetValue("DXFTextScale", Options.FTOptions.DXFExportTextScale.Value);
+							registryKey.SetValue("DXFTextWidthRatio", Options.FTOptions.DXFExportTextWidthRatio.Value);
+							registryKey.SetValue("DXFTextInsertOffsetX", Options.FTOptions.DXFExportTextInsertOffsetX.Value);
+							registryKey.SetValue("DXFTextInsertOffsetY", Options.FTOptions.DXFExportTextInsertOffsetY.Value);
+							registryKey.SetValue("DXFInsertBlockZScale", Options.FTOptions.DXFExportInsertBlockZScale.Value);
 						}
 					}
 				}
@@ -175,34 +175,34 @@ namespace FluidTools
 				bool foldersChanged = false;
 				// Only whether some folder changed matters, so the checks stop at the first
 				// difference.
-				if (!foldersChanged && oldCircuitsFolder != this._f1d06_(Options._c1e9_.FolderLocationCircuits.Value))
+				if (!foldersChanged && oldCircuitsFolder != this._f1d06_(Options.FTOptions.FolderLocationCircuits.Value))
 				{
 					foldersChanged = true;
 				}
-				if (!foldersChanged && oldProjectsFolder != this._f1d06_(Options._c1e9_.FolderLocationProjects.Value))
+				if (!foldersChanged && oldProjectsFolder != this._f1d06_(Options.FTOptions.FolderLocationProjects.Value))
 				{
 					foldersChanged = true;
 				}
-				if (!foldersChanged && oldProjectTemplatesFolder != this._f1d06_(Options._c1e9_.FolderLocationProjectTemplates.Value))
+				if (!foldersChanged && oldProjectTemplatesFolder != this._f1d06_(Options.FTOptions.FolderLocationProjectTemplates.Value))
 				{
 					foldersChanged = true;
 				}
-				if (!foldersChanged && oldLibrariesFolder != this._f1d06_(Options._c1e9_.FolderLocationLibraries.Value))
+				if (!foldersChanged && oldLibrariesFolder != this._f1d06_(Options.FTOptions.FolderLocationLibraries.Value))
 				{
 					foldersChanged = true;
 				}
-				if (!foldersChanged && oldDrawingFramesFolder != this._f1d06_(Options._c1e9_.FolderLocationDrawingFrames.Value))
+				if (!foldersChanged && oldDrawingFramesFolder != this._f1d06_(Options.FTOptions.FolderLocationDrawingFrames.Value))
 				{
 					foldersChanged = true;
 				}
-				if (!foldersChanged && oldListsFolder != this._f1d06_(Options._c1e9_.FolderLocationListsAndTables.Value))
+				if (!foldersChanged && oldListsFolder != this._f1d06_(Options.FTOptions.FolderLocationListsAndTables.Value))
 				{
 					foldersChanged = true;
 				}
 				// Reassigning _f1aa9_ means any value read from the old instance before this line
 				// must be copied across explicitly.
 				this._f1aa9_ = new MainFrame.UserOptions(this, MainFrame.RegKeyOptions, foldersChanged);
-				this._f1ab3_ = new ManageDataBase.DataBaseOptions(Options._c1e9_.TranslationTables.Value, Options._c1e9_.DataBases.Value);
+				this._f1ab3_ = new ManageDataBase.DataBaseOptions(Options.FTOptions.TranslationTables.Value, Options.FTOptions.DataBases.Value);
 				this._f1aa9_._f22ed_ = lineStyle;
 				this._f1aa9_._f22f1_ = startCap;
 				this._f1aa9_._f22f2_ = endCap;
@@ -212,7 +212,7 @@ namespace FluidTools
 				this._f1aa9_._f25b4_ = firstStyle;
 				this._f1aa9_._f25b5_ = secondStyle;
 				this._f1aa9_._f25b6_ = thirdStyle;
-				SharedResources.ModelessDialogs = Options._c1e9_.ModelessDialogs.Value;
+				SharedResources.ModelessDialogs = Options.FTOptions.ModelessDialogs.Value;
 				if (oldToolbarOption != SharedResources._f1f1a_ && this.libraryWindow != null)
 				{
 					this.libraryWindow.ClearIdentCodeCache();
@@ -224,23 +224,23 @@ namespace FluidTools
 				TemplateUserDirectory userTemplateDirectory2 = Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory();
 				// The path comparison ignores case, so a change that only differs in letter case
 				// does not reload templates. Nothing happens when no user directory exists.
-				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationDrawingFrames.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
+				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationDrawingFrames.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
-					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationDrawingFrames.Value;
+					userTemplateDirectory2.Path = Options.FTOptions.FolderLocationDrawingFrames.Value;
 					this.UpdateUserFrameTemplates();
 					templatesChanged = true;
 				}
 				userTemplateDirectory2 = Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory();
-				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationListsAndTables.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
+				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationListsAndTables.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
-					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationListsAndTables.Value;
+					userTemplateDirectory2.Path = Options.FTOptions.FolderLocationListsAndTables.Value;
 					this.UpdateUserListTemplates();
 					templatesChanged = true;
 				}
 				userTemplateDirectory2 = Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory();
-				if (userTemplateDirectory2 != null && !string.Equals(Options._c1e9_.FolderLocationProjectTemplates.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
+				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationProjectTemplates.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
-					userTemplateDirectory2.Path = Options._c1e9_.FolderLocationProjectTemplates.Value;
+					userTemplateDirectory2.Path = Options.FTOptions.FolderLocationProjectTemplates.Value;
 					this.UpdateUserProjectTemplates();
 					templatesChanged = true;
 				}
@@ -441,7 +441,7 @@ namespace FluidTools
 		/// </summary>
 		private void MenuItemRestoreDefaults_Click(object sender, EventArgs e)
 		{
-			Options._c1e9_.All.Reset();
+			Options.FTOptions.All.Reset();
 			GlobalOptionsHandling.SaveFTGlobalOptionsToXml(MainFrame.AppName, this._f1a2e_);
 			this._f1aa9_ = new MainFrame.UserOptions(this, MainFrame.RegKeyOptions, false);
 			this._f1aeb_();
@@ -623,7 +623,7 @@ namespace FluidTools
 			}
 			try
 			{
-				_c1e4_ openfiledialog = new _c1e4_(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), false, "");
+				UIFileDialog openfiledialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), false, "");
 				openfiledialog._f3c7f_ = _f41e8_.Bottom;
 				openfiledialog._f3c7d_.InitialDirectory = this._f1c5d_(".CSV");
 				openfiledialog._f3c7d_.AddExtension = true;

@@ -244,7 +244,7 @@ namespace FluidTools
 			bool ok = false;
 			try
 			{
-				if (GalriVia.Options._c1e9_.EnableSymbolService.Value)
+				if (GalriVia.Options.FTOptions.EnableSymbolService.Value)
 				{
 					string url = "http://localhost/", key = "";
 					using (Microsoft.Win32.RegistryKey reg = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegKeyRoot + @"\SymbolService"))
@@ -331,11 +331,11 @@ namespace FluidTools
 		private BrowserWindow.ChromiumWnd _f1fb3_;
 		private bool _f1fb4_;
 		/// <summary>Wait dialogs of the long running jobs (closed with OK when the job ends).</summary>
-		private _c272_ _f1a85_, _f1a89_;
+		private PleaseWaitForm _f1a85_, _f1a89_;
 		/// <summary>The progress dialog of the print job.</summary>
 		private ValdeVan.Common.Controls.CancellableProgressDialog _f1e6f_;
 		/// <summary>The wait dialog whose progress SetProgress shows.</summary>
-		private _c258_ _f1a74_;
+		private ProgressForm _f1a74_;
 		/// <summary>Locks of the print job and of the reference data.</summary>
 		private readonly object _f1e8e_ = new object(), _f1d75_ = new object();
 		/// <summary>Pages the print job needs (the print dialog counts them).</summary>
@@ -396,8 +396,8 @@ namespace FluidTools
 
 		// MainFrame.7.cs: the catalogues of a language, its product catalogue first, then the user's databases (all loaded;
 		// or only the one named, whose place the index gives).
-		public XMLInOut._c282_[] _f1c90_(string lang) { return GetCustomDataBases(lang); }
-		public XMLInOut._c282_[] _f1c90_(string name, string lang, out int index) { return GetCustomDataBases(name, lang, out index); }
+		public XMLInOut.CatalogueFile[] _f1c90_(string lang) { return GetCustomDataBases(lang); }
+		public XMLInOut.CatalogueFile[] _f1c90_(string name, string lang, out int index) { return GetCustomDataBases(name, lang, out index); }
 	}
 }
 

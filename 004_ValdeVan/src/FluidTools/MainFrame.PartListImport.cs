@@ -201,7 +201,7 @@ namespace FluidTools
                 if (File.Exists(file_name))
                 {
                     string lang = this._f1aa9_._f22fb_;
-                    GalriVia.XMLInOut._c282_[] databases = _f1c90_(lang);
+                    GalriVia.XMLInOut.CatalogueFile[] databases = _f1c90_(lang);
                     int error_counter = 0;
                     string[] lines = File.ReadAllLines(file_name, Encoding.Default);
                     // If the second character of the first line is NUL, or the first line is
@@ -688,7 +688,7 @@ namespace FluidTools
                                                 // found. A missing supplier still triggers the scan.
                                                 if (supplier.ToLower() != "zallevia" || db_entry == null)
                                                 {
-                                                    foreach (GalriVia.XMLInOut._c282_ database in databases)
+                                                    foreach (GalriVia.XMLInOut.CatalogueFile database in databases)
                                                     {
                                                         foreach (GalriVia.XMLInOut.DkiDbStruct db_item in database.list)
                                                         {

@@ -165,7 +165,7 @@ namespace FluidTools
 		}
 
 		//parts search data list of a language plus the additional data sources
-		public List<GalriVia.XMLInOut._c282_> GetDKIDBLists(string lang)
+		public List<GalriVia.XMLInOut.CatalogueFile> GetDKIDBLists(string lang)
 		{
 			// Returns null for a language that _f1dd7_ rejects. Callers must handle null rather
 			// than an empty list.
@@ -176,11 +176,11 @@ namespace FluidTools
 			List<GalriVia.XMLInOut.DkiDbStruct> partsList = _f229d_[lang];
 			// The capacity is one per extra source plus one. The first entry is always the
 			// language list with a null source; each extra source follows with a null list.
-			List<GalriVia.XMLInOut._c282_> lists = new List<GalriVia.XMLInOut._c282_>(_f1ab3_._f1aaf_.Count + 1);
-			lists.Add(new GalriVia.XMLInOut._c282_(null, partsList));
+			List<GalriVia.XMLInOut.CatalogueFile> lists = new List<GalriVia.XMLInOut.CatalogueFile>(_f1ab3_._f1aaf_.Count + 1);
+			lists.Add(new GalriVia.XMLInOut.CatalogueFile(null, partsList));
 			foreach (string source in _f1ab3_._f1aaf_)
 			{
-				lists.Add(new GalriVia.XMLInOut._c282_(source, null));
+				lists.Add(new GalriVia.XMLInOut.CatalogueFile(source, null));
 			}
 			return lists;
 		}
@@ -703,15 +703,15 @@ namespace FluidTools
 		private void _f1ed2_(object sender, EventArgs e)
 		{
 			// Read before the dialog, so a change made inside it can be detected afterwards.
-			bool insertLegacySymbols = GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value;
+			bool insertLegacySymbols = GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value;
 			_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, null);
-			if (insertLegacySymbols != GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
+			if (insertLegacySymbols != GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value)
 			{
 				if (ShowLegacyValveTerminalWarning())
 				{
 					// When the user confirms the warning, the options dialog reopens focused on
 					// that option.
-					_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
+					_f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_, GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols);
 				}
 			}
 		}
@@ -908,15 +908,15 @@ namespace FluidTools
 							System.IO.Path.Combine(
 								System.Environment.GetFolderPath(Environment.SpecialFolder.Personal),
 								_f1a2a_,
-								_f1a2a_ + _c236_._f405a_),
-							GalriVia.Options._c1e9_.CompressFiles.Value,
-							GalriVia.Options._c1e9_.ShowImportExportButtons.Value,
+								_f1a2a_ + FileExtensionNames._f405a_),
+							GalriVia.Options.FTOptions.CompressFiles.Value,
+							GalriVia.Options.FTOptions.ShowImportExportButtons.Value,
 							OpenCustomizationHelp,
 							translations["~KeyShift"],
 							translations["~KeyControl"],
 							translations["~KeyAlt"])
 							{
-								DefaultFileExt = _c236_._f405a_,
+								DefaultFileExt = FileExtensionNames._f405a_,
 								DefaultFileType = SharedResources.TransProg("~FileTypeRibbonMenuConfigurationFiles"),
 								DefaultFileName = _f1a2a_
 							};
@@ -1024,8 +1024,8 @@ namespace FluidTools
 			try
 			{
 				// The warning shows only when both options are on. Otherwise, the result is false.
-				if (GalriVia.Options._c1e9_.LegacyValveTerminalSymbolsWarning.Value
-					&& GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
+				if (GalriVia.Options.FTOptions.LegacyValveTerminalSymbolsWarning.Value
+					&& GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value)
 				{
 					MessageOptionBox messageBox = new MessageOptionBox(AppName,
 						SharedResources.TransProg("~MessageWarningLegacyValveTerminalSymbols").Replace(@"|", System.Environment.NewLine).Replace("~InsertLegacyValveTerminalSymbols", SharedResources.TransProg("~InsertLegacyValveTerminalSymbols")),
@@ -1035,7 +1035,7 @@ namespace FluidTools
 					// even if the answer is No.
 					if (messageBox._f241f_)
 					{
-						GalriVia.Options._c1e9_.LegacyValveTerminalSymbolsWarning.Value = false;
+						GalriVia.Options.FTOptions.LegacyValveTerminalSymbolsWarning.Value = false;
 					}
 
 					if (result == System.Windows.Forms.DialogResult.Yes)
@@ -1054,7 +1054,7 @@ namespace FluidTools
 
 		public bool _f450_(Form form)
 		{
-			return _f1f0c_(form, ProgramOptionsDialog.OptionsTab._e7b_, GalriVia.Options._c1e9_.DDEServerName);
+			return _f1f0c_(form, ProgramOptionsDialog.OptionsTab._e7b_, GalriVia.Options.FTOptions.DDEServerName);
 		}
 
 		public bool _f1f01_(FTKB kb, string name)

@@ -718,14 +718,14 @@ namespace FluidTools
             return false;
         }
 
-        bool _f1e8a_(ref GalriVia._c272_ wait_box)
+        bool _f1e8a_(ref GalriVia.PleaseWaitForm wait_box)
         {
             try
             {
                 lock (_f1a8d_)
                 {
                     this.Update();
-                    wait_box = new GalriVia._c272_(GalriVia.SharedResources.TransProg("~TitlePleaseWait"), false, null);
+                    wait_box = new GalriVia.PleaseWaitForm(GalriVia.SharedResources.TransProg("~TitlePleaseWait"), false, null);
                     // Only an OK result counts as success. An exception still returns true.
                     System.Windows.Forms.DialogResult v = wait_box.ShowDialog(this);
                     wait_box = null;
@@ -867,13 +867,13 @@ namespace FluidTools
                         if (!string.IsNullOrEmpty(_f2d6f_)) sym_key = _f2d6f_;
                         else if (comp != null && comp.DKI != null) sym_key = comp.DKI._f1c96_;
                         int act_idx_;
-                        _c282_[] reslist = _f1c90_(sym_key, zallevia_file, out act_idx_);
+                        CatalogueFile[] reslist = _f1c90_(sym_key, zallevia_file, out act_idx_);
                         if (open_zallevia_db) act_idx_ = 0;
                         int pneumatic_id = comp != null ? comp._f3a58_(FTObject.SymbolType.Pneumatic) : -1;
 
                         string[] if_names = null;
                         DialogResult ret = DialogResult.Cancel;
-                        List<_c284_> chosen_list = null;
+                        List<PartWithSymbols> chosen_list = null;
                         SharedResources._c19c_._c19d_ map_data = null;
                         if (comp != null)
                         {
@@ -995,9 +995,9 @@ namespace FluidTools
 
                     // The first entry is the full database list. Each known type follows with no
                     // list of its own.
-                    List<_c282_> reslist = new List<_c282_>(_f1ab3_._f1aaf_.Count + 1);
-                    reslist.Add(new _c282_(null, _f229d_[zallevia_file]));
-                    foreach (string type in _f1ab3_._f1aaf_) reslist.Add(new _c282_(type, null));
+                    List<CatalogueFile> reslist = new List<CatalogueFile>(_f1ab3_._f1aaf_.Count + 1);
+                    reslist.Add(new CatalogueFile(null, _f229d_[zallevia_file]));
+                    foreach (string type in _f1ab3_._f1aaf_) reslist.Add(new CatalogueFile(type, null));
 
                     InsertFromDkiDialog qrvctrl = new InsertFromDkiDialog(reslist.ToArray(), 0, sym_name, -1, null, null, libraryWindow, zallevia_file, this, null, _f1aca_._fdac_);
 

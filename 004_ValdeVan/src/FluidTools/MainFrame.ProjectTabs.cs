@@ -423,7 +423,7 @@ namespace FluidTools
 		
 		void _f1dbb_(object sender, DrawToolTipEventArgs e)
 		{
-			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
+			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
 			// The preview is drawn only for a circuit held in the tooltip Tag. If none is there,
 			// only the background and border are painted.
@@ -479,7 +479,7 @@ namespace FluidTools
 		
 		private void tabControl1_MouseLeave(object sender, EventArgs e)
 		{
-			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
+			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
 			try
 			{
@@ -491,7 +491,7 @@ namespace FluidTools
 		
 		private void tabControl1_MouseMove(object sender, MouseEventArgs e)
 		{
-			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
+			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
 			try
 			{
@@ -530,7 +530,7 @@ namespace FluidTools
 		
 		private void _f1dbf_(Rectangle r, GalriVia.FTCircuit circ)
 		{
-			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
+			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
 			try
 			{
@@ -549,7 +549,7 @@ namespace FluidTools
 		
 		private void tabControl1_MouseHover(object sender, EventArgs e)
 		{
-			if (!Options._c1e9_.ShowProjectTreePreviewWindow.Value)
+			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
 			try
 			{

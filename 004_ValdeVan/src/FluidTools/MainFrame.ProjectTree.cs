@@ -338,7 +338,7 @@ namespace FluidTools
                                 // The progress window opened here must be closed on every exit
                                 // path below; each failure branch sets it to 100 and closes it
                                 // before returning.
-                                progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), null);
+                                progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), null);
                                 progressDialog.Show(this);
                                 progressDialog.SetValue(0);
 
@@ -634,7 +634,7 @@ namespace FluidTools
                 // The new folder takes the file name from the parent node's _f4347_ when one
                 // exists.
                 folderNode._f2eda_._f348b_ = true; // project-internal
-                GalriVia._c1a2_ nodeFile = node._f4347_;
+                GalriVia.FrameData nodeFile = node._f4347_;
                 if (nodeFile != null)
                 {
                     folderNode._f2eda_.file_name = nodeFile.file_name;

@@ -40,7 +40,7 @@ namespace FluidTools
                 string project_key = cwnd._fdac_._f2efc_(project);
                 GalriVia.FTCircuit object_circuit = null;
                 bool object_circuit_changed = false;
-                Dictionary<_sc_, List<GalriVia.XMLInOut._c284_._c285_>> selected_symbols = null;
+                Dictionary<_sc_, List<GalriVia.XMLInOut.PartWithSymbols.PartSymbol>> selected_symbols = null;
                 // With the base feature missing no dialog is shown and every passed part is
                 // inserted as given; selected_symbols then stays null.
                 if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6))
@@ -157,7 +157,7 @@ namespace FluidTools
                 {
                     try
                     {
-                        List<GalriVia.XMLInOut._c284_> ftw_instances = new List<GalriVia.XMLInOut._c284_>();
+                        List<GalriVia.XMLInOut.PartWithSymbols> ftw_instances = new List<GalriVia.XMLInOut.PartWithSymbols>();
                         foreach (_sc_ part in parts)
                         {
                             // Only parts with symbols chosen in the dialog are built here; the
@@ -205,7 +205,7 @@ namespace FluidTools
                                     }
                                 }
 
-                                GalriVia.XMLInOut._c284_ inst = new GalriVia.XMLInOut._c284_(final, (GalriVia.SharedResources._c19c_._c19d_)null, (GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>)null);
+                                GalriVia.XMLInOut.PartWithSymbols inst = new GalriVia.XMLInOut.PartWithSymbols(final, (GalriVia.SharedResources._c19c_._c19d_)null, (GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>)null);
                                 inst.Symbols = selected_symbols[part];
                                 // Failure entries whose name is reserved, or which have no name or
                                 // value, are left out. A bad entry is skipped alone, so the others
@@ -240,7 +240,7 @@ namespace FluidTools
                         cwnd._fdac_._ff61_();
 
                         GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> moved_components = null;
-                        Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> instance_components = new Dictionary<GalriVia.XMLInOut._c284_, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>>();
+                        Dictionary<GalriVia.XMLInOut.PartWithSymbols, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> instance_components = new Dictionary<GalriVia.XMLInOut.PartWithSymbols, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>>();
 
                         //process the axis
                         if (GalriVia.SharedResources._f1f1a_)
@@ -249,15 +249,15 @@ namespace FluidTools
                             Dictionary<long, GalriVia.XMLInOut.DkiDbStruct> instance_dki = new Dictionary<long, GalriVia.XMLInOut.DkiDbStruct>();
                             // Both loops run over copies because symbols and instances are removed
                             // from the lists while they are walked.
-                            foreach (GalriVia.XMLInOut._c284_ inst in ftw_instances.ToArray())
+                            foreach (GalriVia.XMLInOut.PartWithSymbols inst in ftw_instances.ToArray())
                             {
                                 bool ok = false;
-                                foreach (GalriVia.XMLInOut._c284_._c285_ symbol in inst.Symbols.ToArray())
+                                foreach (GalriVia.XMLInOut.PartWithSymbols.PartSymbol symbol in inst.Symbols.ToArray())
                                 {
                                     string symbol_type = GalriVia.PritaToCode.AssembledSymbolType;
                                     // The legacy option swaps the symbol type passed to the
                                     // assembler.
-                                    if (GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value) symbol_type = "MF0";
+                                    if (GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value) symbol_type = "MF0";
 
                                     string circuit_name;
                                     Dictionary<string, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>> assembled;
@@ -545,7 +545,7 @@ namespace FluidTools
 
                                 // The legacy option forces the ident path even when the ident
                                 // check failed.
-                                if (GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value) is_ident = true;
+                                if (GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value) is_ident = true;
 
                                 // Steps -2 to 5 try ident sources one after another, and the last
                                 // step falls back to a library symbol or text. Once one source

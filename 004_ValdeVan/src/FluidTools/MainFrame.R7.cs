@@ -161,10 +161,10 @@ namespace FluidTools
 			{
 				DrawingView view = _f1aca_;
 				if (view == null || view._fdac_ == null || parts == null || parts.Count == 0) return;
-				List<XMLInOut._c284_> list = new List<XMLInOut._c284_>(parts.Count);
+				List<XMLInOut.PartWithSymbols> list = new List<XMLInOut.PartWithSymbols>(parts.Count);
 				foreach (XMLInOut.DkiDbStruct dbs in parts)
 				{
-					if (dbs != null) list.Add(new XMLInOut._c284_(dbs) { count = dbs.count > 0 ? dbs.count : 1 });
+					if (dbs != null) list.Add(new XMLInOut.PartWithSymbols(dbs) { count = dbs.count > 0 ? dbs.count : 1 });
 				}
 				Point p = view._fe0c_.PointToClient(System.Windows.Forms.Cursor.Position);
 				InsertPartSymbols(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);

@@ -33,7 +33,7 @@ using GalriVia.Publish;
 using GalriVia.PublishForms;
 using NDesk.Options;
 using OPCDAItemSearchControl;
-using PreviewFileDialog = GalriVia._c1e4_;
+using PreviewFileDialog = GalriVia.UIFileDialog;
 using ClassRegistry = GalriVia.RegistryHelper;
 using DocumentTabs = FluidTools.DrawingView;
 using CustomDataBaseForm = FluidTools.InsertFromDkiDialog;
@@ -129,7 +129,7 @@ namespace FluidTools
             {
                 height = _f1aa9_.RegMainFrameSize.Height;
             }
-            Location = GalriVia._c23c_._f4191_(new Point(left, top));
+            Location = GalriVia.WindowPlacement._f4191_(new Point(left, top));
             Size = new Size(width, height);
             if (maximize)
             {
@@ -1091,7 +1091,7 @@ namespace FluidTools
 #endif
         }
 
-        public XMLInOut._c282_[] GetCustomDataBases(string lang)
+        public XMLInOut.CatalogueFile[] GetCustomDataBases(string lang)
         {
             if (!SharedResources.IsFeatureEnabled(SharedResources.Feature.CustomProductDataBase))
             {
@@ -1105,16 +1105,16 @@ namespace FluidTools
                     return null;
                 }
                 List<XMLInOut.DkiDbStruct> dki_db = _f229d_[lang];
-                List<XMLInOut._c282_> list = new List<XMLInOut._c282_>(_f1ab3_.FileNames.Count + 1);
+                List<XMLInOut.CatalogueFile> list = new List<XMLInOut.CatalogueFile>(_f1ab3_.FileNames.Count + 1);
                 // Entry 0 is always the DKI database, and custom files follow from index 1. This
                 // is why _f1a96_ and index are 1-based for custom databases.
-                list.Add(new XMLInOut._c282_(null, dki_db));
+                list.Add(new XMLInOut.CatalogueFile(null, dki_db));
                 foreach (string file_name in _f1ab3_.FileNames)
                 {
                     try
                     {
                         custom_db = LoadCustomDb(file_name, null);
-                        list.Add(new XMLInOut._c282_(file_name, custom_db));
+                        list.Add(new XMLInOut.CatalogueFile(file_name, custom_db));
                     }
                     catch
                     {
@@ -1128,7 +1128,7 @@ namespace FluidTools
             }
         }
 
-        public XMLInOut._c282_[] GetCustomDataBases(string name, string lang, out int index)
+        public XMLInOut.CatalogueFile[] GetCustomDataBases(string name, string lang, out int index)
         {
             index = 0;
             if (!SharedResources.IsFeatureEnabled(SharedResources.Feature.CustomProductDataBase))
@@ -1147,8 +1147,8 @@ namespace FluidTools
                     return null;
                 }
                 List<XMLInOut.DkiDbStruct> dki_db = _f229d_[lang];
-                List<XMLInOut._c282_> list = new List<XMLInOut._c282_>(_f1ab3_.FileNames.Count + 1);
-                list.Add(new XMLInOut._c282_(null, dki_db));
+                List<XMLInOut.CatalogueFile> list = new List<XMLInOut.CatalogueFile>(_f1ab3_.FileNames.Count + 1);
+                list.Add(new XMLInOut.CatalogueFile(null, dki_db));
                 int db_index = 1;
                 foreach (string file_name in _f1ab3_.FileNames)
                 {
@@ -1167,11 +1167,11 @@ namespace FluidTools
                         if (load)
                         {
                             custom_db = LoadCustomDb(file_name, null);
-                            list.Add(new XMLInOut._c282_(file_name, custom_db));
+                            list.Add(new XMLInOut.CatalogueFile(file_name, custom_db));
                         }
                         else
                         {
-                            list.Add(new XMLInOut._c282_(file_name, null));
+                            list.Add(new XMLInOut.CatalogueFile(file_name, null));
                         }
                         // A file whose load throws is skipped without incrementing db_index, so
                         // later entries get the number it would have had.
@@ -1220,7 +1220,7 @@ namespace FluidTools
                 }
                 string lang = _f1aca_.Model._f2efc_(GetProjectFromModel(_f1aca_.Model));
                 int index;
-                XMLInOut._c282_[] databases = GetCustomDataBases(name, lang, out index);
+                XMLInOut.CatalogueFile[] databases = GetCustomDataBases(name, lang, out index);
                 if (databases != null)
                 {
                     CustomDataBaseForm dlg = new CustomDataBaseForm(databases, index, null, -1, null, null, libraryWindow, lang, this, null, _f1aca_.Model);

@@ -483,7 +483,7 @@ namespace FluidTools {
                                             xmlInOut._f1d41_ = _f1a2e_; // store actual converter version
 
                                             try {
-                                                this.progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+                                                this.progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
                                                 this.progressDialog.Show((IWin32Window)this);
                                                 this.progressDialog.SetValue(0);
                                                 // The current state is written to a .tmp file next
@@ -491,7 +491,7 @@ namespace FluidTools {
                                                 // during writing leaves the real project file
                                                 // untouched.
                                                 string dest_file = Path.ChangeExtension(prj.file_name, ".tmp");
-                                                if (xmlInOut._f4a87_(dest_file, prj, this._f1abb_, new _c258_.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
+                                                if (xmlInOut._f4a87_(dest_file, prj, this._f1abb_, new ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
                                                     if (_c237_._f4061_(dest_file)) {
                                                         File.Delete(dest_file);
                                                     }
@@ -946,7 +946,7 @@ namespace FluidTools {
             return new int[] { ret, n, max };
         }
         #endregion
-        public _c258_ progressDialog;
+        public ProgressForm progressDialog;
         public bool _f240_;
     }
 

@@ -31,7 +31,7 @@ namespace FluidTools
 					return;
 				}
 
-				_c1e4_ df = new _c1e4_(new XMLInOut(_f132f_)._f3c82_, true, "");
+				UIFileDialog df = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
 				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
 				df._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
@@ -48,7 +48,7 @@ namespace FluidTools
 					df.Dispose();
 					_f1c5e_(new_library_path);
                     this.Update();
-					progressDialog = new _c258_(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
+					progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
 					progressDialog.Show(this);
 
 					GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(_f132f_);
@@ -1025,7 +1025,7 @@ namespace FluidTools
 						// quickly, the completion handler may find _f1a86_ still null and never
 						// close the dialog.
 						_f1b36_.RunWorkerAsync(Args);
-                        _f1a86_ = new _c272_(SharedResources.TransProg(title), topmost, null);
+                        _f1a86_ = new PleaseWaitForm(SharedResources.TransProg(title), topmost, null);
 						_f1a86_._f5b_.Enabled = cancel_button;
 
 						DialogResult dialog_result = _f1a86_.ShowDialog(this);
@@ -1258,6 +1258,6 @@ namespace FluidTools
 		{
 			CheckDrawingButton_Click(sender, e);
 		}
-		private _c272_ _f1a86_;
+		private PleaseWaitForm _f1a86_;
 	}
 }

@@ -50,7 +50,7 @@ namespace FluidTools
                 if (ShowLegacyValveTerminalWarning())
                 {
                     _f1f0c_(this, ProgramOptionsDialog.OptionsTab._e5a_,
-                        GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols);
+                        GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols);
                 }
             }
 
@@ -488,8 +488,8 @@ namespace FluidTools
 
             #region AutoSave
 
-            if (GalriVia.Options._c1e9_.OptionAutoSaveProject.Value
-                && GalriVia.Options._c1e9_.AutoSaveInterval.Value > 0)
+            if (GalriVia.Options.FTOptions.OptionAutoSaveProject.Value
+                && GalriVia.Options.FTOptions.AutoSaveInterval.Value > 0)
             {
                 try
                 {
@@ -509,7 +509,7 @@ namespace FluidTools
                                 // Seconds past the interval. For example, an interval of 5 minutes
                                 // with 330 s since the last save gives 330 - 300 = 30, which is
                                 // overdue.
-                                double overdue = diff.TotalSeconds - GalriVia.Options._c1e9_.AutoSaveInterval.Value * 60;
+                                double overdue = diff.TotalSeconds - GalriVia.Options.FTOptions.AutoSaveInterval.Value * 60;
 
                                 if (overdue > 0)
                                 {
@@ -550,7 +550,7 @@ namespace FluidTools
                         {
                             NOW = DateTime.Now;
                             diff = NOW.Subtract(circ_prj._f43a1_);
-                            double overdue = diff.TotalSeconds - GalriVia.Options._c1e9_.AutoSaveInterval.Value * 60;
+                            double overdue = diff.TotalSeconds - GalriVia.Options.FTOptions.AutoSaveInterval.Value * 60;
 
                             // Check if automatic save is required
 
@@ -957,7 +957,7 @@ namespace FluidTools
                 foreach (FTProject prj in Projects)
                 {
                     if (Path.GetExtension(prj.file_name).ToUpperInvariant()
-                        == _c236_._f403e_)
+                        == FileExtensionNames._f403e_)
                     {
                         if (prj._f4377_ != null)
                         {

@@ -36,7 +36,7 @@ namespace FluidTools
         {
             get
             {
-                return Path.Combine(GalriVia.Options._c1e9_.FolderLocationCustomProfiles.Value, "autostart");
+                return Path.Combine(GalriVia.Options.FTOptions.FolderLocationCustomProfiles.Value, "autostart");
             }
         }
 
@@ -397,7 +397,7 @@ namespace FluidTools
                         // The synchronous path still runs on the worker, while a modal wait dialog
                         // keeps the UI responsive until RunWorkerCompleted closes it.
                         _f1b34_.RunWorkerAsync(results);
-                        _f1a87_ = new _c272_(SharedResources.TransProg("~TitlePleaseWait"), false, null);
+                        _f1a87_ = new PleaseWaitForm(SharedResources.TransProg("~TitlePleaseWait"), false, null);
                         _f1a87_.ShowDialog(this);
                         // A cancelled dialog clears the results, so fewer than two entries remain
                         // and the method returns false.
@@ -680,7 +680,7 @@ namespace FluidTools
                             DialogResult result = System.Windows.Forms.DialogResult.Cancel;
                             // A setting value of 2 selects the alternative prompt dialog instead
                             // of the message box.
-                            if (GalriVia.Options._c1e9_.AutomaticUpdates.Value != 2)
+                            if (GalriVia.Options.FTOptions.AutomaticUpdates.Value != 2)
                                 result = this._fd00_(SharedResources.TransProg("~MessageNewUpdateAvailable") + "\n" + SharedResources.TransProg("~QuestionInstallNewUpdateNow"), "FluidDraw Professional " + _f1a73_.GetCurrentVersionString(), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                             else
                                 result = ShowUpdateMessageBox(SharedResources.TransProg("~MessageNewUpdateAvailable"), SharedResources.TransProg("~ButtonInstallNewUpdateNow"), "FluidDraw Professional " + System.Windows.Forms.Application.ProductVersion, MessageBoxButtons.YesNo, false);
@@ -995,7 +995,7 @@ namespace FluidTools
         }
         public AlroVor _f1a73_;
         private BackgroundWorker _f1a7b_;
-        private _c272_ _f1a87_;
+        private PleaseWaitForm _f1a87_;
         private UpdateProgressToolWnd _f1a8b_;
         private bool _f1a91_;
         public bool _f1aa7_;

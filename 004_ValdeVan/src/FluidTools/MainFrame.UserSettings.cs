@@ -36,88 +36,88 @@ namespace FluidTools {
         try {
           if (M._f3369_(M._f3363_.FluidDrawV6)) {
             if (RegString == RegStringAutoInsertMaxCount) {
-              return Options._c1e9_.AutoInsertMaxCount.Value;
+              return Options.FTOptions.AutoInsertMaxCount.Value;
               }
             else if (RegString == RegStringAutomaticUpdates) {
-              return Options._c1e9_.AutomaticUpdates.Value;
+              return Options.FTOptions.AutomaticUpdates.Value;
               }
             else if (RegString == RegStringAutoScaleMinSize) {
-              return Options._c1e9_.AutoScaleMinSize.Value;
+              return Options.FTOptions.AutoScaleMinSize.Value;
               }
             else if (RegString == "ComponentLibrarySelectedTab") {
-              return Options._c1e9_.ComponentLibrarySelectedTab.Value;
+              return Options.FTOptions.ComponentLibrarySelectedTab.Value;
               }
             else if (RegString == RegStringComponentLibrarySymbolSize) {
-              return Options._c1e9_.ComponentLibrarySymbolSize.Value;
+              return Options.FTOptions.ComponentLibrarySymbolSize.Value;
               }
             else if (RegString == RegStringDimensionDecimals) {
-              return Options._c1e9_.DimensionDecimals.Value;
+              return Options.FTOptions.DimensionDecimals.Value;
               }
             else if (RegString == RegStringDimensionDefaultLayer) {
-              return Options._c1e9_.DimensionDefaultLayer.Value;
+              return Options.FTOptions.DimensionDefaultLayer.Value;
               }
             else if (RegString == "GrafcetMode") {
-              return Options._c1e9_.SimGrafcetMode.Value;
+              return Options.FTOptions.SimGrafcetMode.Value;
               }
             else if (RegString == RegStringIDC) {
-              return Options._c1e9_.IDC.Value;
+              return Options.FTOptions.IDC.Value;
               }
             else if (RegString == RegStringLeftDockActiveTab) {
-              return Options._c1e9_.LeftDockActiveTab.Value;
+              return Options.FTOptions.LeftDockActiveTab.Value;
               }
             else if (RegString == RegStringLeftDockWidth) {
-              return Options._c1e9_.LeftDockWidth.Value;
+              return Options.FTOptions.LeftDockWidth.Value;
               }
             else if (RegString == "NumberOfDecimals") {
-              return Options._c1e9_.NumberOfDecimals.Value;
+              return Options.FTOptions.NumberOfDecimals.Value;
               }
             else if (RegString == RegStringPrinterMarginBottom) {
-              return Options._c1e9_.PrinterMarginBottom.Value;
+              return Options.FTOptions.PrinterMarginBottom.Value;
               }
             else if (RegString == RegStringPrinterMarginLeft) {
-              return Options._c1e9_.PrinterMarginLeft.Value;
+              return Options.FTOptions.PrinterMarginLeft.Value;
               }
             else if (RegString == RegStringPrinterMarginRight) {
-              return Options._c1e9_.PrinterMarginRight.Value;
+              return Options.FTOptions.PrinterMarginRight.Value;
               }
             else if (RegString == RegStringPrinterMarginTop) {
-              return Options._c1e9_.PrinterMarginTop.Value;
+              return Options.FTOptions.PrinterMarginTop.Value;
               }
             else if (RegString == RegStringProductSubSet) {
-              return Options._c1e9_.ProductSubSet.Value;
+              return Options.FTOptions.ProductSubSet.Value;
               }
             else if (RegString == RegStringRightDockActiveTab) {
-              return Options._c1e9_.RightDockActiveTab.Value;
+              return Options.FTOptions.RightDockActiveTab.Value;
               }
             else if (RegString == RegStringRightDockWidth) {
-              return Options._c1e9_.RightDockWidth.Value;
+              return Options.FTOptions.RightDockWidth.Value;
               }
             else if (RegString == "Show_a") {
-              return Options._c1e9_.Show_a.Value;
+              return Options.FTOptions.Show_a.Value;
               }
             else if (RegString == "Show_D") {
-              return Options._c1e9_.Show_D.Value;
+              return Options.FTOptions.Show_D.Value;
               }
             else if (RegString == "Show_F") {
-              return Options._c1e9_.Show_F.Value;
+              return Options.FTOptions.Show_F.Value;
               }
             else if (RegString == "Show_I") {
-              return Options._c1e9_.Show_I.Value;
+              return Options.FTOptions.Show_I.Value;
               }
             else if (RegString == "Show_O") {
-              return Options._c1e9_.Show_O.Value;
+              return Options.FTOptions.Show_O.Value;
               }
             else if (RegString == "Show_p") {
-              return Options._c1e9_.Show_p.Value;
+              return Options.FTOptions.Show_p.Value;
               }
             else if (RegString == "Show_q") {
-              return Options._c1e9_.Show_q.Value;
+              return Options.FTOptions.Show_q.Value;
               }
             else if (RegString == "Show_U") {
-              return Options._c1e9_.Show_U.Value;
+              return Options.FTOptions.Show_U.Value;
               }
             else if (RegString == "Show_v") {
-              return Options._c1e9_.Show_v.Value;
+              return Options.FTOptions.Show_v.Value;
               }
             }
           // The registry value is cast straight to int. A value stored as a string or a QWORD
@@ -146,133 +146,133 @@ namespace FluidTools {
         try {
           if (M._f3369_(M._f3363_.FluidDrawV6)) {
             if (RegString == RegStringAutoInsertAttribute) {
-              return Options._c1e9_.AutoInsertAttribute.Value;
+              return Options.FTOptions.AutoInsertAttribute.Value;
               }
             else if (RegString == RegStringComponentLibraryDock) {
-              return Options._c1e9_.ComponentLibraryDock.Value;
+              return Options.FTOptions.ComponentLibraryDock.Value;
               }
             else if (RegString == RegStringDDEServerName) {
-              return Options._c1e9_.DDEServerName.Value;
+              return Options.FTOptions.DDEServerName.Value;
               }
             else if (RegString == "Default_a_unit") {
-              return Options._c1e9_.Default_a_unit.Value;
+              return Options.FTOptions.Default_a_unit.Value;
               }
             else if (RegString == "Default_F_unit") {
-              return Options._c1e9_.Default_F_unit.Value;
+              return Options.FTOptions.Default_F_unit.Value;
               }
             else if (RegString == "Default_I_unit") {
-              return Options._c1e9_.Default_I_unit.Value;
+              return Options.FTOptions.Default_I_unit.Value;
               }
             else if (RegString == "Default_m_unit") {
-              return Options._c1e9_.Default_m_unit.Value;
+              return Options.FTOptions.Default_m_unit.Value;
               }
             else if (RegString == "Default_p_unit") {
-              return Options._c1e9_.Default_p_unit.Value;
+              return Options.FTOptions.Default_p_unit.Value;
               }
             else if (RegString == "Default_Per_unit") {
-              return Options._c1e9_.Default_Per_unit.Value;
+              return Options.FTOptions.Default_Per_unit.Value;
               }
             else if (RegString == "Default_q_hyd_unit") {
-              return Options._c1e9_.Default_q_hyd_unit.Value;
+              return Options.FTOptions.Default_q_hyd_unit.Value;
               }
             else if (RegString == "Default_q_pneu_unit") {
-              return Options._c1e9_.Default_q_pneu_unit.Value;
+              return Options.FTOptions.Default_q_pneu_unit.Value;
               }
             else if (RegString == "Default_rpm_unit") {
-              return Options._c1e9_.Default_rpm_unit.Value;
+              return Options.FTOptions.Default_rpm_unit.Value;
               }
             else if (RegString == "Default_U_unit") {
-              return Options._c1e9_.Default_U_unit.Value;
+              return Options.FTOptions.Default_U_unit.Value;
               }
             else if (RegString == "Default_v_unit") {
-              return Options._c1e9_.Default_v_unit.Value;
+              return Options.FTOptions.Default_v_unit.Value;
               }
             else if (RegString == "Default_Vol_unit") {
-              return Options._c1e9_.Default_Vol_unit.Value;
+              return Options.FTOptions.Default_Vol_unit.Value;
               }
             else if (RegString == RegStringDesignationFormatStringElectric) {
               // The designation and reference format strings are read through GetValue() rather
               // than Value, unlike the other entries. Keep that when adding similar format
               // options.
-              return Options._c1e9_.DesignationFormatStringElectric.GetValue();
+              return Options.FTOptions.DesignationFormatStringElectric.GetValue();
               }
             else if (RegString == RegStringDesignationFormatStringFluidic) {
-              return Options._c1e9_.DesignationFormatStringFluidic.GetValue();
+              return Options.FTOptions.DesignationFormatStringFluidic.GetValue();
               }
             else if (RegString == RegStringDesignationFormatStringUserDefined) {
-              return Options._c1e9_.DesignationFormatStringUserDefined.GetValue();
+              return Options.FTOptions.DesignationFormatStringUserDefined.GetValue();
               }
             else if (RegString == "DimensionAngleUnit") {
-              return Options._c1e9_.DimensionAngleUnit.Value;
+              return Options.FTOptions.DimensionAngleUnit.Value;
               }
             else if (RegString == RegStringDimensionUnit) {
-              return Options._c1e9_.DimensionUnit.Value;
+              return Options.FTOptions.DimensionUnit.Value;
               }
             else if (RegString == RegStringGridStyle) {
-              return Options._c1e9_.GridStyle.Value;
+              return Options.FTOptions.GridStyle.Value;
               }
             else if (RegString == RegStringGridUnit) {
-              return Options._c1e9_.GridUnit.Value;
+              return Options.FTOptions.GridUnit.Value;
               }
             else if (RegString == RegStringLanguageCustom) {
-              return Options._c1e9_.LanguageCustom.Value;
+              return Options.FTOptions.LanguageCustom.Value;
               }
             else if (RegString == RegStringLanguageProductCatalogue) {
-              return Options._c1e9_.LanguageProductCatalogue.Value;
+              return Options.FTOptions.LanguageProductCatalogue.Value;
               }
             else if (RegString == RegStringLanguageProgram) {
-              return Options._c1e9_.LanguageProgram.Value;
+              return Options.FTOptions.LanguageProgram.Value;
               }
             else if (RegString == "LastSelectedDataBase") {
-              return Options._c1e9_.LastSelectedDataBase.Value;
+              return Options.FTOptions.LastSelectedDataBase.Value;
               }
             else if (RegString == "LastSelectedTranslationTable") {
-              return Options._c1e9_.LastSelectedTranslationTable.Value;
+              return Options.FTOptions.LastSelectedTranslationTable.Value;
               }
             else if (RegString == RegStringPartsListExportDelimiter) {
-              return Options._c1e9_.PartsListExportDelimiter.Value;
+              return Options.FTOptions.PartsListExportDelimiter.Value;
               }
             else if (RegString == RegStringProjectTreeDock) {
-              return Options._c1e9_.ProjectTreeDock.Value;
+              return Options.FTOptions.ProjectTreeDock.Value;
               }
             else if (RegString == RegStringReferenceFormatString) {
-              return Options._c1e9_.ReferenceFormatString.GetValue();
+              return Options.FTOptions.ReferenceFormatString.GetValue();
               }
             else if (RegString == _f4d58_) {
-              return Options._c1e9_.TranslationTable.Value;
+              return Options.FTOptions.TranslationTable.Value;
               }
             else if (RegString == RegStringZoomKey) {
-              return Options._c1e9_.ZoomKey.Value;
+              return Options.FTOptions.ZoomKey.Value;
               }
             else if (RegString == RegStringFolderLocationCircuits) {
-              return Options._c1e9_.FolderLocationCircuits.Value;
+              return Options.FTOptions.FolderLocationCircuits.Value;
               }
             else if (RegString == RegStringFolderLocationCustomDataBases) {
-              return Options._c1e9_.FolderLocationCustomDataBases.Value;
+              return Options.FTOptions.FolderLocationCustomDataBases.Value;
               }
             else if (RegString == RegStringFolderLocationCustomTranslationTables) {
-              return Options._c1e9_.FolderLocationCustomTranslationTables.Value;
+              return Options.FTOptions.FolderLocationCustomTranslationTables.Value;
               }
             else if (RegString == RegStringFolderLocationDida) {
-              return Options._c1e9_.FolderLocationDida.Value;
+              return Options.FTOptions.FolderLocationDida.Value;
               }
             else if (RegString == RegStringFolderLocationDrawingFrames) {
-              return Options._c1e9_.FolderLocationDrawingFrames.Value;
+              return Options.FTOptions.FolderLocationDrawingFrames.Value;
               }
             else if (RegString == RegStringFolderLocationLibraries) {
-              return Options._c1e9_.FolderLocationLibraries.Value;
+              return Options.FTOptions.FolderLocationLibraries.Value;
               }
             else if (RegString == RegStringFolderLocationListsAndTables) {
-              return Options._c1e9_.FolderLocationListsAndTables.Value;
+              return Options.FTOptions.FolderLocationListsAndTables.Value;
               }
             else if (RegString == RegStringFolderLocationPresentations) {
-              return Options._c1e9_.FolderLocationPresentations.Value;
+              return Options.FTOptions.FolderLocationPresentations.Value;
               }
             else if (RegString == RegStringFolderLocationProjects) {
-              return Options._c1e9_.FolderLocationProjects.Value;
+              return Options.FTOptions.FolderLocationProjects.Value;
               }
             else if (RegString == RegStringFolderLocationProjectTemplates) {
-              return Options._c1e9_.FolderLocationProjectTemplates.Value;
+              return Options.FTOptions.FolderLocationProjectTemplates.Value;
               }
             }
           // A registry value that is not a string, such as a DWORD, makes this cast throw. The
@@ -299,69 +299,69 @@ namespace FluidTools {
         try {
           if (M._f3369_(M._f3363_.FluidDrawV6)) {
             if (RegString == RegStringAutoInsertFontSize) {
-              return Options._c1e9_.AutoInsertFontSize.Value;
+              return Options.FTOptions.AutoInsertFontSize.Value;
               }
             else if (RegString == RegStringCableListFontSize) {
-              return Options._c1e9_.CableListFontSize.Value;
+              return Options.FTOptions.CableListFontSize.Value;
               }
             else if (RegString == RegStringCableMapFontSize) {
-              return Options._c1e9_.CableMapFontSize.Value;
+              return Options.FTOptions.CableMapFontSize.Value;
               }
             else if (RegString == RegStringComponentIDFontSize) {
-              return Options._c1e9_.ComponentIDFontSize.Value;
+              return Options.FTOptions.ComponentIDFontSize.Value;
               }
             else if (RegString == RegStringConnectorIDFontSize) {
-              return Options._c1e9_.ConnectorIDFontSize.Value;
+              return Options.FTOptions.ConnectorIDFontSize.Value;
               }
             else if (RegString == RegStringContactImageFontSize) {
-              return Options._c1e9_.ContactImageFontSize.Value;
+              return Options.FTOptions.ContactImageFontSize.Value;
               }
             else if (RegString == RegStringCrossReferenceFontSize) {
-              return Options._c1e9_.CrossReferenceFontSize.Value;
+              return Options.FTOptions.CrossReferenceFontSize.Value;
               }
             else if (RegString == RegStringDefaultTextFontSize) {
-              return Options._c1e9_.DefaultTextFontSize.Value;
+              return Options.FTOptions.DefaultTextFontSize.Value;
               }
             else if (RegString == RegStringDimensionFontSize) {
-              return Options._c1e9_.DimensionFontSize.Value;
+              return Options.FTOptions.DimensionFontSize.Value;
               }
             else if (RegString == RegStringDimensionScale) {
-              return Options._c1e9_.DimensionScale.Value;
+              return Options.FTOptions.DimensionScale.Value;
               }
             else if (RegString == RegStringGridWidth) {
-              return Options._c1e9_.GridWidth.Value;
+              return Options.FTOptions.GridWidth.Value;
               }
             else if (RegString == RegStringLineIDFontSize) {
-              return Options._c1e9_.LineIDFontSize.Value;
+              return Options.FTOptions.LineIDFontSize.Value;
               }
             else if (RegString == RegStringPartsListFontSize) {
-              return Options._c1e9_.PartsListFontSize.Value;
+              return Options.FTOptions.PartsListFontSize.Value;
               }
             else if (RegString == RegStringScreenResolution) {
-              return Options._c1e9_.ScreenResolution.Value;
+              return Options.FTOptions.ScreenResolution.Value;
               }
             else if (RegString == "SimOutputInterval") {
-              return Options._c1e9_.SimOutputInterval.Value;
+              return Options.FTOptions.SimOutputInterval.Value;
               }
             else if (RegString == "SimSlowMotionFactor") {
               // The stored option is a slow-motion factor; callers get its reciprocal. For
               // example, a factor of 4 returns 0.25 and a factor of 0.5 returns 2. A factor of 0
               // does not throw: double division yields PositiveInfinity, which is returned as is
               // and never becomes default_value.
-              double tmp = Options._c1e9_.SimSlowMotionFactor.Value; // get value from options, convert factor to z parameter
+              double tmp = Options.FTOptions.SimSlowMotionFactor.Value; // get value from options, convert factor to z parameter
               return 1d / tmp;
               }
             else if (RegString == RegStringTerminalAssignmentDiagFontSize) {
-              return Options._c1e9_.TerminalAssignmentDiagFontSize.Value;
+              return Options.FTOptions.TerminalAssignmentDiagFontSize.Value;
               }
             else if (RegString == RegStringTerminalIDFontSize) {
-              return Options._c1e9_.TerminalIDFontSize.Value;
+              return Options.FTOptions.TerminalIDFontSize.Value;
               }
             else if (RegString == RegStringTubeListFontSize) {
-              return Options._c1e9_.TubeListFontSize.Value;
+              return Options.FTOptions.TubeListFontSize.Value;
               }
             else if (RegString == RegStringWiringListFontSize) {
-              return Options._c1e9_.WiringListFontSize.Value;
+              return Options.FTOptions.WiringListFontSize.Value;
               }
             }
           // The value is read as text, commas are replaced with dots, and the result is parsed
@@ -495,7 +495,7 @@ namespace FluidTools {
       /// <summary>
       /// override line colors and line groups?
       /// </summary>
-      public GalriVia._f229e_ _f2302_ = GalriVia._f229e_.Line;
+      public GalriVia.LDataType _f2302_ = GalriVia.LDataType.Line;
 
       public double _f2303_ = 2.5d;
 

@@ -483,13 +483,13 @@ namespace FluidTools
                     switch (GalriVia.Options.GlobalOptions.GridStyle.Value)
                     {
                         case "Point":
-                            gridStyle = GalriVia._f229e_.Dot;
+                            gridStyle = GalriVia.LDataType.Dot;
                             break;
                         case "Cross":
-                            gridStyle = GalriVia._f229e_.Cross;
+                            gridStyle = GalriVia.LDataType.Cross;
                             break;
                         default:
-                            gridStyle = GalriVia._f229e_.Line;
+                            gridStyle = GalriVia.LDataType.Line;
                             break;
                     }
                     {

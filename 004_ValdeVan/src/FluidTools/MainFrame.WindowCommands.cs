@@ -106,7 +106,7 @@ namespace FluidTools
               _f1aba_._f1ab4_.Add(prj.file_name);
 
           // write position of each window
-          _f1aba_._f22a0_ = new List<XMLInOut._se_>(DrawingViews.Count);
+          _f1aba_._f22a0_ = new List<XMLInOut.WindowLayoutEntry>(DrawingViews.Count);
           foreach(DrawingView wnd in DrawingViews)
           {
             // register the window position in the LRU list
@@ -114,7 +114,7 @@ namespace FluidTools
               ReleaseFileLock(wnd._fdac_.file_name);
 
             // save the window position information
-            XMLInOut._se_ ww = new XMLInOut._se_();
+            XMLInOut.WindowLayoutEntry ww = new XMLInOut.WindowLayoutEntry();
             ww.file = wnd._fdac_.file_name;
             ww.position = wnd.Location;
             ww.size = wnd.Size;

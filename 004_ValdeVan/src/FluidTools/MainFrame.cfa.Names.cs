@@ -70,7 +70,7 @@ namespace FluidTools
 			private bool frameFluidicDesignationText { get { return _f404_; } set { _f404_ = value; } }
 			private bool frameUserDefinedDesignationText { get { return _f235a_; } set { _f235a_ = value; } }
 			private bool fuzzySearch { get { return _f147e_; } set { _f147e_ = value; } }
-			private GalriVia._f229e_ gridStyle { get { return _f2302_; } set { _f2302_ = value; } }
+			private GalriVia.LDataType gridStyle { get { return _f2302_; } set { _f2302_ = value; } }
 			private double gridWidth { get { return _f1198_; } set { _f1198_ = value; } }
 			private bool ignoreLinkLabelCase { get { return _f25cd_; } set { _f25cd_ = value; } }
 			private bool inheritFromGlobalOptions { get { return _f2586_; } set { _f2586_ = value; } }

@@ -166,7 +166,7 @@ namespace FluidTools
     {
       try
       {
-        if( !GalriVia.Options._c1e9_.ShowObjectBrowserPreviewWindow.Value )
+        if( !GalriVia.Options.FTOptions.ShowObjectBrowserPreviewWindow.Value )
           return;
         if( tv!=null && node!=null && node.Tag is ProjectTreeView.TreeItem )
         {
@@ -351,7 +351,7 @@ namespace FluidTools
             ImageList imageListCopy = new ImageList();
             foreach( Bitmap bitmap in imageList1.Images )
             {
-              Bitmap converted = GalriVia._c1e7_._f3ca9_(bitmap);
+              Bitmap converted = GalriVia.ImageUtils._f3ca9_(bitmap);
               imageListCopy.Images.Add( converted );
             }
             imageList1 = imageListCopy;
@@ -405,7 +405,7 @@ namespace FluidTools
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             MainFrame._f1c99_(this);
             Show();
-            this.Location = GalriVia._c23c_._f4191_(mainFrame._f1aa9_._f25bc_);
+            this.Location = GalriVia.WindowPlacement._f4191_(mainFrame._f1aa9_._f25bc_);
             this.Size = mainFrame._f1aa9_._f25bd_;
           }
         }

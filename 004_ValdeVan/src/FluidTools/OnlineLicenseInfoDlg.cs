@@ -18,7 +18,7 @@ namespace FluidTools
 
         private void OnlineLicenseInfoDlg_Load(object sender, EventArgs e)
         {
-            pictureBox1.Image = GalriVia.OS._c274_._f460f_(
+            pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_(
                 SystemIcons.Information).ToBitmap();
         }
 

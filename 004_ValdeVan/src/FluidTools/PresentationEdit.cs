@@ -148,7 +148,7 @@ namespace FluidTools
         private string GetDescription (string fileName )
         {
             string des = null;
-            _c231_._s42_ sInfo = _c231_ ._f3f01_ (fileName );
+            LegacyCircuitReader._s42_ sInfo = LegacyCircuitReader ._f3f01_ (fileName );
             if ( string .IsNullOrEmpty (sInfo ._f3eff_ ) == false )
                 des = sInfo ._f3eff_;
             else
@@ -333,7 +333,7 @@ namespace FluidTools
                 if ( string. IsNullOrEmpty (presentationFile ) )
                     presentationFile = GetUnusedFileName ("noname", mainFrame ._f1c5d_ (".SHW" ) );
 
-                _c1e4_ dlg = new _c1e4_ (
+                UIFileDialog dlg = new UIFileDialog (
                     new XMLInOut .GetBitmapFromFileDelegate (new XMLInOut (knowledgeBase ) ._f3c82_ ), true, "" );
                 dlg. _f3c7e_. FileName = presentationFile ;
                 dlg. _f3c7f_ = GalriVia .Controls ._f41e8_. Bottom;

@@ -20,11 +20,11 @@ namespace FluidTools
 		}
 
 		/// <summary>The symbols chosen for each chosen part with ident codes.</summary>
-		public Dictionary<MainFrame._sc_, List<XMLInOut._c284_._c285_>> _f49cd_
+		public Dictionary<MainFrame._sc_, List<XMLInOut.PartWithSymbols.PartSymbol>> _f49cd_
 		{
 			get
 			{
-				Dictionary<MainFrame._sc_, List<XMLInOut._c284_._c285_>> symbols = new Dictionary<MainFrame._sc_, List<XMLInOut._c284_._c285_>>();
+				Dictionary<MainFrame._sc_, List<XMLInOut.PartWithSymbols.PartSymbol>> symbols = new Dictionary<MainFrame._sc_, List<XMLInOut.PartWithSymbols.PartSymbol>>();
 				foreach (MainFrame._sc_ part in SelectedItems)
 				{
 					string part_no = part.part_nr;
@@ -32,7 +32,7 @@ namespace FluidTools
 						continue;
 					SharedResources._c19c_._c19d_ map = new SharedResources._c19c_._c19d_(string.Empty, part.designation, false, string.Empty, string.Empty, null, PritaToCode.AssembledSymbolType);
 					map.Selected = true;
-					symbols[part] = new List<XMLInOut._c284_._c285_> { new XMLInOut._c284_._c285_(map) };
+					symbols[part] = new List<XMLInOut.PartWithSymbols.PartSymbol> { new XMLInOut.PartWithSymbols.PartSymbol(map) };
 				}
 				return symbols;
 			}

@@ -259,12 +259,12 @@ namespace FluidTools
               if ( p.MainWindowHandle != IntPtr.Zero && p.SessionId == Process.GetCurrentProcess().SessionId && !Program.force_new_instance )
               {
                 // notify FluidDraw to open project file(s) immediately
-                _c274_.SendMessage( p.MainWindowHandle, 6, 11067, 2265 );
+                Win32Interop.SendMessage( p.MainWindowHandle, 6, 11067, 2265 );
 
                 // found window: activate it
-                if ( _c274_.IsIconic( p.MainWindowHandle ) )
-                  _c274_.ShowWindow( p.MainWindowHandle, 9 );
-                _c274_.SetForegroundWindow( p.MainWindowHandle );
+                if ( Win32Interop.IsIconic( p.MainWindowHandle ) )
+                  Win32Interop.ShowWindow( p.MainWindowHandle, 9 );
+                Win32Interop.SetForegroundWindow( p.MainWindowHandle );
                 Thread.Sleep( 500 );
               }
             }

@@ -323,9 +323,9 @@ namespace FluidTools
             comboBoxGridStyle.Items.Add(SharedResources.TransProg("~LabelGridStyleCross"));
             comboBoxGridStyle.Items.Add(SharedResources.TransProg("~LabelGridStyleLine"));
 
-            if (options._f2302_ == GalriVia._f229e_.Point)
+            if (options._f2302_ == GalriVia.LDataType.Point)
                 comboBoxGridStyle.SelectedIndex = 0;
-            else if (options._f2302_ == GalriVia._f229e_.Cross)
+            else if (options._f2302_ == GalriVia.LDataType.Cross)
                 comboBoxGridStyle.SelectedIndex = 1;
             else
                 comboBoxGridStyle.SelectedIndex = 2;
@@ -333,7 +333,7 @@ namespace FluidTools
             checkBoxAutoTypeDisplay.Checked = options._f2357_;
             checkBoxInsertOwnSymbol.Checked = options._f25ce_;
 
-            textBoxAutoInsertFontSize.Text = Math.Round(GalriVia.Options._c1e9_.AutoInsertFontSize.Value, 1).ToString();
+            textBoxAutoInsertFontSize.Text = Math.Round(GalriVia.Options.FTOptions.AutoInsertFontSize.Value, 1).ToString();
 
             try
             {
@@ -482,7 +482,7 @@ namespace FluidTools
 
             checkBoxDisplayUnit.Checked = options._f2315_;
             checkBoxAutoDimensioning.Checked = options._f2318_;
-            textBoxDimensionFontSize.Text = Math.Round(GalriVia.Options._c1e9_.DimensionFontSize.Value, 1).ToString();
+            textBoxDimensionFontSize.Text = Math.Round(GalriVia.Options.FTOptions.DimensionFontSize.Value, 1).ToString();
             numericDecimals.Value = options._f2316_;
             textBoxScaleFactor.Text = Math.Round(options._f2317_, 6).ToString();
 
@@ -753,11 +753,11 @@ namespace FluidTools
             options._f230a_ = checkBoxSnapToGrid.Checked;
 
             if (comboBoxGridStyle.SelectedIndex == 0)
-                options._f2302_ = GalriVia._f229e_.Point;
+                options._f2302_ = GalriVia.LDataType.Point;
             else if (comboBoxGridStyle.SelectedIndex == 1)
-                options._f2302_ = GalriVia._f229e_.Cross;
+                options._f2302_ = GalriVia.LDataType.Cross;
             else
-                options._f2302_ = GalriVia._f229e_.Line;
+                options._f2302_ = GalriVia.LDataType.Line;
 
             try
             {

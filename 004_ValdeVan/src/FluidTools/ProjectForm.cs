@@ -132,7 +132,7 @@ namespace FluidTools
 
             if (SharedResources.HasOption(SharedResources.OptionFeatures.FluidDrawV7))
             {
-                this.toolStripMenuItemNewFolder.Image = GalriVia._c1e7_.MakeGrayscale(this.toolStripMenuItemNewFolder.Image as Bitmap);
+                this.toolStripMenuItemNewFolder.Image = GalriVia.ImageUtils.MakeGrayscale(this.toolStripMenuItemNewFolder.Image as Bitmap);
             }
 		}
 
@@ -568,7 +568,7 @@ namespace FluidTools
 						this.imageList1 = new ImageList();
 						foreach (Bitmap bmp in backupImageList.Images)
 						{
-							Bitmap monochrome = GalriVia._c1e7_.MakeGrayscale(bmp);
+							Bitmap monochrome = GalriVia.ImageUtils.MakeGrayscale(bmp);
                             imageList1.Images.Add(monochrome);
                         }
                     }
@@ -622,7 +622,7 @@ namespace FluidTools
                         FormBorderStyle = FormBorderStyle.SizableToolWindow;
                         MainFrame._f1c99_(this);
                         Show();
-                        Location = GalriVia._c23c_._f4191_(mainFrame._f1aa9_._f2343_);
+                        Location = GalriVia.WindowPlacement._f4191_(mainFrame._f1aa9_._f2343_);
                         Size = mainFrame._f1aa9_._f2344_;
                     }
                 }

@@ -126,7 +126,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         }
         // pdata is taken from either the circuit or the node, and it is dereferenced after both
         // branches. It must therefore be set on every path that reaches the common code below.
-        GalriVia._c1a2_ pdata = null;
+        GalriVia.FrameData pdata = null;
         // circuitChanged starts out true, so when circ is set, SetChangedFlag is always called on
         // it. The later assignments to true cannot change the result.
         bool circuitChanged = true;

@@ -63,7 +63,7 @@ namespace FluidTools
 			_f29ed_ = false;
 			if (circ == null && node == null) return;
 			bool is_project_root = circ == null && node != null && node.Parent == null;
-			_c1a2_ pdata = circ != null ? circ._f2eda_ : node._f2eda_;
+			FrameData pdata = circ != null ? circ._f2eda_ : node._f2eda_;
 			// Each page is filled on its own, so a page that fails leaves the others filled.
 			try
 			{
@@ -768,7 +768,7 @@ namespace FluidTools
 			try
 			{
 				_f2abd_.Checked = false;
-				FTCircuit.AutoAttributeDisplay[] global = Options._c1e9_.AutoAttribDisplay.Value;
+				FTCircuit.AutoAttributeDisplay[] global = Options.FTOptions.AutoAttribDisplay.Value;
 				if (global != null)
 					_f2ac0_._f16_ = (FTCircuit.AutoAttributeDisplay[])global.Clone();
 			}
@@ -782,7 +782,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e70_, Options._c1e9_.AutoAttribDisplay);
+				_f23f_._f1f0c_(this, ProgramOptionsDialog.OptionsTab._e70_, Options.FTOptions.AutoAttribDisplay);
 			}
 			catch
 			{

@@ -794,7 +794,7 @@ namespace FluidTools
 					{
 						string lang = circ._f2efc_( prj );
 						int nsyms;
-						_c282_[] list = mainFrame._f1c90_( null, lang, out nsyms );
+						CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
 
 						// A null symbol name is passed as an empty string.
 						string name = parent._f11fa_._f108c_.DKI.sym_name ?? "";
@@ -810,7 +810,7 @@ namespace FluidTools
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
-								foreach ( _c284_ dkiEntry in dialog.res_list )
+								foreach ( PartWithSymbols dkiEntry in dialog.res_list )
 									res_list.Add( dkiEntry.DkiDbStruct );
 							}
 						}
@@ -859,7 +859,7 @@ namespace FluidTools
 						{
 							string lang = circ._f2efc_( prj );
 							int nsyms;
-							_c282_[] list = mainFrame._f1c90_( null, lang, out nsyms );
+							CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
 
 							string name = "";
 							List< DkiDbStruct> res_list = null;
@@ -879,7 +879,7 @@ namespace FluidTools
 								if ( dialog.ShowDialog() == DialogResult.OK )
 								{
 									res_list = new List<DkiDbStruct>();
-									foreach ( _c284_ dkiEntry in dialog.res_list )
+									foreach ( PartWithSymbols dkiEntry in dialog.res_list )
 										res_list.Add( dkiEntry.DkiDbStruct );
 								}
 							}
@@ -1002,7 +1002,7 @@ namespace FluidTools
 					{
 						string lang = circ._f2efc_( prj );
 						int nsyms;
-						_c282_[] list = mainFrame._f1c90_( null, lang, out nsyms );
+						CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
 
 						string name = "";
 						List< DkiDbStruct> res_list = null;
@@ -1017,7 +1017,7 @@ namespace FluidTools
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
-								foreach ( _c284_ dkiEntry in dialog.res_list )
+								foreach ( PartWithSymbols dkiEntry in dialog.res_list )
 									res_list.Add( dkiEntry.DkiDbStruct );
 							}
 						}

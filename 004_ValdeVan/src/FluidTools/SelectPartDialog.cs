@@ -15,16 +15,16 @@ namespace FluidTools
 	/// </summary>
 	public class SelectPartDialog : Form
 	{
-		public List<XMLInOut._c284_> res_list = new List<XMLInOut._c284_>();
+		public List<XMLInOut.PartWithSymbols> res_list = new List<XMLInOut.PartWithSymbols>();
 		public SharedResources._c19c_._c19d_ mapping;
 
 		private readonly ListView parts = new ListView { View = View.Details, FullRowSelect = true, HideSelection = false };
 		private readonly TextBox filter = new TextBox();
 		private readonly CheckedListBox symbols = new CheckedListBox { CheckOnClick = true };
 		private readonly List<XMLInOut.DkiDbStruct> catalogue = new List<XMLInOut.DkiDbStruct>();
-		private readonly List<XMLInOut._c284_._c285_> symbol_sets = new List<XMLInOut._c284_._c285_>();
+		private readonly List<XMLInOut.PartWithSymbols.PartSymbol> symbol_sets = new List<XMLInOut.PartWithSymbols.PartSymbol>();
 
-		public SelectPartDialog(bool _f1f49_, bool _f1f4a_, string designation, XMLInOut._c282_[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
+		public SelectPartDialog(bool _f1f49_, bool _f1f4a_, string designation, XMLInOut.CatalogueFile[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
 		{
 			Setup("~TitleSelectPart", string.IsNullOrEmpty(designation) ? null : designation);
 			if (lists != null && list_index >= 0 && list_index < lists.Length && lists[list_index].list != null)
@@ -42,12 +42,12 @@ namespace FluidTools
 			SharedResources.TranslateControls(this);
 		}
 
-		public SelectPartDialog(XMLInOut._c284_ part, XMLInOut._c282_[] lists, LibraryWindow parent, string language, MainFrame main, int previous_count)
+		public SelectPartDialog(XMLInOut.PartWithSymbols part, XMLInOut.CatalogueFile[] lists, LibraryWindow parent, string language, MainFrame main, int previous_count)
 		{
 			Setup("~TitleSelectSymbols", part != null && part.DkiDbStruct != null ? part.DkiDbStruct.partno : null);
 			symbols.SetBounds(12, 12, 496, 278);
 			if (part != null && part.Symbols != null)
-				foreach (XMLInOut._c284_._c285_ set in part.Symbols)
+				foreach (XMLInOut.PartWithSymbols.PartSymbol set in part.Symbols)
 				{
 					symbol_sets.Add(set);
 					List<string> names = new List<string>();
@@ -92,9 +92,9 @@ namespace FluidTools
 		}
 
 		/// <summary>The checked symbol sets of the part.</summary>
-		public List<XMLInOut._c284_._c285_> GetCheckedSymbolSets()
+		public List<XMLInOut.PartWithSymbols.PartSymbol> GetCheckedSymbolSets()
 		{
-			List<XMLInOut._c284_._c285_> chosen = new List<XMLInOut._c284_._c285_>();
+			List<XMLInOut.PartWithSymbols.PartSymbol> chosen = new List<XMLInOut.PartWithSymbols.PartSymbol>();
 			foreach (int i in symbols.CheckedIndices)
 				chosen.Add(symbol_sets[i]);
 			return chosen;
@@ -106,7 +106,7 @@ namespace FluidTools
 			{
 				res_list.Clear();
 				foreach (ListViewItem item in parts.SelectedItems)
-					res_list.Add(new XMLInOut._c284_((XMLInOut.DkiDbStruct)item.Tag));
+					res_list.Add(new XMLInOut.PartWithSymbols((XMLInOut.DkiDbStruct)item.Tag));
 			}
 			base.OnFormClosing(e);
 		}

@@ -40,7 +40,7 @@ namespace FluidTools {
         void ShowIMXMessagesDlg_Load(object sender, System.EventArgs e) {
             try {
                 // If the icon cannot be built, the dialog still opens without it.
-                pictureBox1.Image = GalriVia.OS._c274_._f460f_(System.Drawing.SystemIcons.Exclamation).ToBitmap();
+                pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_(System.Drawing.SystemIcons.Exclamation).ToBitmap();
             } catch {
             }
             textBoxMessages.SelectionStart = 0;

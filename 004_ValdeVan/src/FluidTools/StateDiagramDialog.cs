@@ -367,7 +367,7 @@ namespace FluidTools
 		{
 			try
 			{
-				GalriVia._c1e4_ p7 = new GalriVia._c1e4_(
+				GalriVia.UIFileDialog p7 = new GalriVia.UIFileDialog(
 					new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(mainFrame._f132f_)._f3c82_), true, groupBoxLogFile.Text)
 				{
 					_f3c7f_ = GalriVia.Controls._f41e8_.Bottom,

@@ -44,7 +44,7 @@ namespace FluidTools
         private Dictionary<string, Dictionary<string, _s8_>> IMXFileCache = new Dictionary<string, Dictionary<string, _s8_>>();
         private HashSet<string> MissingSymbolNames = new HashSet<string>();
         private HashSet<string> MissingTranslationNames = new HashSet<string>();
-        private _c26b_ SymbolIndex = new _c26b_();
+        private SimSearch SymbolIndex = new SimSearch();
 
 
         public LibraryWindow(MainFrame main_frame, Dictionary<string, SymbolSpec> specs)
@@ -298,7 +298,7 @@ namespace FluidTools
             }// while
         }// LoadStandardLibrary
 
-        private FTProject LoadDocument(string filename, byte[] ms, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, GalriVia._c258_.SetProgressBarValueDelegate set_progress_val = null, int file_count = 2, int file_index = 0, GalriVia.XMLInOut._c286_ expected_size = null)
+        private FTProject LoadDocument(string filename, byte[] ms, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, GalriVia.ProgressForm.SetProgressBarValueDelegate set_progress_val = null, int file_count = 2, int file_index = 0, GalriVia.XMLInOut.ProgressCounter expected_size = null)
         {
             try
             {
@@ -313,7 +313,7 @@ namespace FluidTools
                 // progress callback; it is closed again only if created here.
                 if ((progressDialog == null) && (set_progress_val == null))
                 {
-                    progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+                    progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia.ProgressForm.SetProgressBarValueDelegate(Program._fd01_));
                     progressDialog.Show(this);
                     created_status_box = true;
                 }
@@ -325,7 +325,7 @@ namespace FluidTools
                         prt._f48a7_(ms);
 
                     if (advance_progress_box)
-                        prj = prt.XMLReadProject(filename, null, null, set_progress_val ?? new GalriVia._c258_.SetProgressBarValueDelegate(_fd01_), validate_symbols, file_count, file_index, expected_size);
+                        prj = prt.XMLReadProject(filename, null, null, set_progress_val ?? new GalriVia.ProgressForm.SetProgressBarValueDelegate(_fd01_), validate_symbols, file_count, file_index, expected_size);
                     else
                         prj = prt.XMLReadProject(filename, null, null, null, validate_symbols, file_count, file_index, null);
                 }
@@ -374,7 +374,7 @@ namespace FluidTools
             {
                 // Cleared first so a stale result from an earlier load is never returned.
                 loadedProject = null;
-                progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+                progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia.ProgressForm.SetProgressBarValueDelegate(Program._fd01_));
 
                 byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
 
@@ -500,7 +500,7 @@ namespace FluidTools
                 standard_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
                 hydraulic_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\hyd.lib");
             }
-            progressDialog = new GalriVia._c258_(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia._c258_.SetProgressBarValueDelegate(Program._fd01_));
+            progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia.ProgressForm.SetProgressBarValueDelegate(Program._fd01_));
             _f12f3_ = new BackgroundWorker();
             _f12f3_.DoWork += new DoWorkEventHandler(bw_DoWork_Standard_Library); 
             // Without the wait box no completion handler is attached, so the local tree fields are
@@ -617,10 +617,10 @@ namespace FluidTools
                         prt._f48a7_(sm);
                         int version;
                         int part_count = prt._f4a3e_(null, out version);
-                        GalriVia.XMLInOut._c286_ expected_size = null;
+                        GalriVia.XMLInOut.ProgressCounter expected_size = null;
                         // Only the first file gets an expected-size object, so only its parts
                         // advance the progress box; the other files load silently.
-                        if (k == 0) expected_size = new GalriVia.XMLInOut._c286_(version);
+                        if (k == 0) expected_size = new GalriVia.XMLInOut.ProgressCounter(version);
                         for (int i = 0; i < part_count; i++)
                         {
                             _ca7_ args = new _ca7_();
@@ -726,7 +726,7 @@ namespace FluidTools
         private BackgroundWorker documentLoader;
         private BackgroundWorker _f12f5_;
         private FTProject loadedProject;
-        private GalriVia._c258_ progressDialog;
+        private GalriVia.ProgressForm progressDialog;
         private string language_program;
     }// SymForm
 }// namespace FluidTools

@@ -53,21 +53,21 @@ namespace FluidTools
         /// List mode only: check boxes map to list.Symbols by index, in the order the constructor
         /// added them.
         /// </summary>
-        public List<XMLInOut._c284_._c285_> GetListSelection()
+        public List<XMLInOut.PartWithSymbols.PartSymbol> GetListSelection()
         {
-            var res = new List<XMLInOut._c284_._c285_>();
+            var res = new List<XMLInOut.PartWithSymbols.PartSymbol>();
             if (isListMode)
             {
                 for (int i = 0; i < listCheckBoxes.Count; ++i)
                     if (listCheckBoxes[i].Checked)
-                        res.Add(new XMLInOut._c284_._c285_(list.Symbols[i]._c19d_, list.Symbols[i]._f49cd_));
+                        res.Add(new XMLInOut.PartWithSymbols.PartSymbol(list.Symbols[i]._c19d_, list.Symbols[i]._f49cd_));
             }
             return res;
         }
 
-        public List<XMLInOut._c284_._c285_> GetSelection()
+        public List<XMLInOut.PartWithSymbols.PartSymbol> GetSelection()
         {
-            var res = new List<XMLInOut._c284_._c285_>();
+            var res = new List<XMLInOut.PartWithSymbols.PartSymbol>();
             try
             {
                 foreach (CheckBox chk in checkBoxSymbols.Keys)
@@ -77,14 +77,14 @@ namespace FluidTools
                         tag.Selected = chk.Checked;
                         if (chk.Checked)
                         {
-                            res.Add(new XMLInOut._c284_._c285_(tag, checkBoxSymbols[chk]));
+                            res.Add(new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
                     }
                 if (res.Count > 0)
                 {
                     // Checked entries are ordered by domain: M, then E, then P, then 9, other,
                     // empty and null.
-                    res.Sort(delegate (XMLInOut._c284_._c285_ a, XMLInOut._c284_._c285_ b) { return DomainRank(a) - DomainRank(b); });
+                    res.Sort(delegate (XMLInOut.PartWithSymbols.PartSymbol a, XMLInOut.PartWithSymbols.PartSymbol b) { return DomainRank(a) - DomainRank(b); });
 
                     foreach (CheckBox chk in checkBoxSymbols.Keys)
                         if (chk.Tag is SharedResources._c19c_._c19d_)
@@ -94,7 +94,7 @@ namespace FluidTools
                             // checked or not, so they are always part of a non-empty selection. A
                             // checked one appears twice.
                             if (tag.SortOrder == 0 || tag._f33b4_)
-                                res.Insert(0, new XMLInOut._c284_._c285_(tag, checkBoxSymbols[chk]));
+                                res.Insert(0, new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
                 }
             }
@@ -107,7 +107,7 @@ namespace FluidTools
         /// <summary>
         /// Lower sorts first: M=10, E=20, P=30, 9=40, other=50, empty=90, null entry=100.
         /// </summary>
-        private int DomainRank(XMLInOut._c284_._c285_ a)
+        private int DomainRank(XMLInOut.PartWithSymbols.PartSymbol a)
         {
             try
             {
@@ -134,13 +134,13 @@ namespace FluidTools
         /// Maps each entry to its merged multi-domain entry when one exists. Entries that share a
         /// merged entry become one result whose Domain joins theirs with ';'.
         /// </summary>
-        public List<XMLInOut._c284_._c285_> GetSelection(List<XMLInOut._c284_._c285_> dbs)
+        public List<XMLInOut.PartWithSymbols.PartSymbol> GetSelection(List<XMLInOut.PartWithSymbols.PartSymbol> dbs)
         {
-            var res = new List<XMLInOut._c284_._c285_>();
+            var res = new List<XMLInOut.PartWithSymbols.PartSymbol>();
             try
             {
                 var added_px = new HashSet<SharedResources._c19c_._c19d_>();
-                foreach (XMLInOut._c284_._c285_ entry in dbs)
+                foreach (XMLInOut.PartWithSymbols.PartSymbol entry in dbs)
                 {
                     SharedResources._c19c_._c19d_ pnx = entry._c19d_;
                     if (dbs != null)
@@ -162,10 +162,10 @@ namespace FluidTools
                                     // domains.
                                     selected_all_px[pnx].Domain = pnx.Domain;
                                     added_px.Add(selected_all_px[pnx]);
-                                    res.Add(new XMLInOut._c284_._c285_(selected_all_px[pnx], selected_all_symbols[pnx]));
+                                    res.Add(new XMLInOut.PartWithSymbols.PartSymbol(selected_all_px[pnx], selected_all_symbols[pnx]));
                                 }
                             }
-                            else res.Add(new XMLInOut._c284_._c285_(pnx, entry._f49cd_));
+                            else res.Add(new XMLInOut.PartWithSymbols.PartSymbol(pnx, entry._f49cd_));
                         }
                         catch
                         {
@@ -179,7 +179,7 @@ namespace FluidTools
                         {
                             SharedResources._c19c_._c19d_ tag = (SharedResources._c19c_._c19d_)chk.Tag;
                             if (tag.SortOrder == 0 || tag._f33b4_)
-                                res.Insert(0, new XMLInOut._c284_._c285_(tag, checkBoxSymbols[chk]));
+                                res.Insert(0, new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
                 }
             }
@@ -203,7 +203,7 @@ namespace FluidTools
                 {
                     if (domains == null)
                     {
-                        if (GalriVia.Options._c1e9_.SymbolTypeFirstAvailable.Value && tag.SortOrder != 99)
+                        if (GalriVia.Options.FTOptions.SymbolTypeFirstAvailable.Value && tag.SortOrder != 99)
                             chk.Checked = true;
                         return;
                     }
@@ -223,7 +223,7 @@ namespace FluidTools
                     }
                 }
             }
-            if (domains != null && !found && GalriVia.Options._c1e9_.SymbolTypeFirstAvailable.Value)
+            if (domains != null && !found && GalriVia.Options.FTOptions.SymbolTypeFirstAvailable.Value)
                 SelectDomains(null);
         }
 
@@ -272,7 +272,7 @@ namespace FluidTools
         private Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>> selected_all_symbols = new Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>>();
         private Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_> selected_all_px = new Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_>();
         private List<Control> createdControls = new List<Control>();
-        private GalriVia.XMLInOut._c284_ list;
+        private GalriVia.XMLInOut.PartWithSymbols list;
         private double scaleMedium = 1.0;
         private double scaleLarge = 2.0;
         private double scaleSmall = 0.75;
@@ -291,7 +291,7 @@ namespace FluidTools
         /// List mode: one preview per list entry, checking the first preselectCount of them. The
         /// delegates stay null here, so LoadSymbols must not be used.
         /// </summary>
-        public SymbolPreviewControl(FlowLayoutPanel panel, bool call_symbol_service, XMLInOut._c284_ lst, int w, int h, int preselectCount)
+        public SymbolPreviewControl(FlowLayoutPanel panel, bool call_symbol_service, XMLInOut.PartWithSymbols lst, int w, int h, int preselectCount)
         {
             this.flowPanel = panel;
             this.callSymbolService = call_symbol_service;
@@ -307,7 +307,7 @@ namespace FluidTools
             int x = 3;
             int y = 3;
             int count = 0;
-            foreach (XMLInOut._c284_._c285_ nameSrc in list.Symbols)
+            foreach (XMLInOut.PartWithSymbols.PartSymbol nameSrc in list.Symbols)
             {
                 var circuit = new GalriVia.FTCircuit(null, nameSrc._f49cd_);
                 var cb = AddPreview(flowPanel, nameSrc._c19d_, circuit, null, ref x, ref y, w, h);
@@ -597,7 +597,7 @@ namespace FluidTools
                             // only if the option is set; after a retry it always runs.
                             while (!variantsAdded)
                             {
-                                if (retried || GalriVia.Options._c1e9_.InsertLegacyValveTerminalSymbols.Value)
+                                if (retried || GalriVia.Options.FTOptions.InsertLegacyValveTerminalSymbols.Value)
                                 {
                                     if (AssembleIdentCode != null)
                                     {
@@ -991,7 +991,7 @@ namespace FluidTools
                                     // Only the first letter of the designation is shown unless
                                     // _f33b1_ is set, the EN 81346-2 option is on, or the
                                     // designation is one character long.
-                                    if (pnx._f33b1_ || pnx.Designation.Length < 2 || GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value)
+                                    if (pnx._f33b1_ || pnx.Designation.Length < 2 || GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                                         cur_dis_pn = pnx.Designation;
                                     else
                                         cur_dis_pn = pnx.Designation.Substring(0, 1);
@@ -1356,7 +1356,7 @@ namespace FluidTools
                     int lx = 3;
                     int ly = 3;
                     int i = 0;
-                    foreach (XMLInOut._c284_._c285_ nameSrc in list.Symbols)
+                    foreach (XMLInOut.PartWithSymbols.PartSymbol nameSrc in list.Symbols)
                     {
                         var cb = AddPreview(flowPanel, nameSrc._c19d_, new GalriVia.FTCircuit(null, nameSrc._f49cd_), null, ref lx, ref ly, previewWidth, previewHeight);
                         listCheckBoxes.Add(cb);
@@ -1513,9 +1513,9 @@ namespace FluidTools
 
         public class SelectionChangedEventArgs : EventArgs
         {
-            public List<XMLInOut._c284_._c285_> SelectedList;
+            public List<XMLInOut.PartWithSymbols.PartSymbol> SelectedList;
 
-            public SelectionChangedEventArgs(List<XMLInOut._c284_._c285_> list)
+            public SelectionChangedEventArgs(List<XMLInOut.PartWithSymbols.PartSymbol> list)
             {
                 SelectedList = list;
             }
@@ -1537,7 +1537,7 @@ namespace FluidTools
         public delegate FTCircuit GetSymbolBySymNameDelegate(string symName, string source = null);
 
       // the names the insert dialogs use for these members
-      public List<XMLInOut._c284_._c285_> _f1380_() { return GetSelection(); }
+      public List<XMLInOut.PartWithSymbols.PartSymbol> _f1380_() { return GetSelection(); }
       public bool _f1920_(XMLInOut.DkiDbStruct db, HashSet<string> sel_sym_names, bool background) { return LoadSymbols(db, sel_sym_names, background); }
       public void _f28b3_(HashSet<string> domains) { SelectDomains(domains); }
       public void _f28cc_(string domain) { SelectDomain(domain); }

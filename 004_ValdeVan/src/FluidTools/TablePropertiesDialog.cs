@@ -1420,7 +1420,7 @@ namespace FluidTools
             if (ref_circ != null)
             {
                 // Prompt for a file name
-                GalriVia._c1e4_ fd = new GalriVia._c1e4_(new GalriVia.XMLInOut(main_window._f132f_)._f3c82_, true, "");
+                GalriVia.UIFileDialog fd = new GalriVia.UIFileDialog(new GalriVia.XMLInOut(main_window._f132f_)._f3c82_, true, "");
                 // Suggests the circuit's file name with a .txt extension.
                 fd._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
                 fd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;

@@ -52,7 +52,7 @@ namespace FluidTools
       }
       labelWarning.Text = txt;
 
-      pictureBox1.Image = GalriVia.OS._c274_._f460f_( SystemIcons.Warning).ToBitmap();
+      pictureBox1.Image = GalriVia.OS.Win32Interop._f460f_( SystemIcons.Warning).ToBitmap();
     }
 
     protected override void Dispose(bool disposing)

@@ -468,11 +468,11 @@ private LabelItem FindLabelItem(string label)
 					{
 						// Labels whose _f3a98_._f3a79_ is set use the component font size instead
 						// of the connector one.
-						double	fontSize	=	Options._c1e9_.ConnectorIDFontSize.Value;
+						double	fontSize	=	Options.FTOptions.ConnectorIDFontSize.Value;
 						
 						if(connector._f3a98_ != null && 
 						   connector._f3a98_._f3a79_)
-							fontSize		=	Options._c1e9_.ComponentIDFontSize.Value;
+							fontSize		=	Options.FTOptions.ComponentIDFontSize.Value;
 
 						FTConnector			target;
 						if((TargetId > 0) && checkBoxIsLink.Checked)

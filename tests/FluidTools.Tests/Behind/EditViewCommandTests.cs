@@ -434,7 +434,7 @@ namespace FluidTools.Tests.Behind
 
                 Assert.Equal("W", FTLine._f34d8_(FTObject.SymbolType.NA));
                 BehindLicence.Click(f, "barCheckItemNewDesignationStandard");
-                Assert.True(GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
+                Assert.True(GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
                 Assert.Equal("WP", FTLine._f34d8_(FTObject.SymbolType.NA));
 
                 // off, the dragged valve moves as far as the pointer; with the grid it snaps to the grid
@@ -463,7 +463,7 @@ namespace FluidTools.Tests.Behind
             {
                 Assert.False(pg._fe47_ || ((Panel)BehindLicence.Field(pg, "SplitterPanelH")).Visible || Checked(f, "barCheckItemShowPageDividers"));
                 Assert.True(f._f1aa9_._f257f_ && Checked(f, "barCheckItemProtectConnectorDesignations"));
-                Assert.True(GalriVia.Options._c1e9_.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
+                Assert.True(GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
                 Assert.Equal(Snaps.Select(s => s != "barCheckItemSnapToEndpoint"), Snaps.Select(s => Checked(f, s)));
                 Assert.Equal(FTCircuit._f2dc9_.Grid | FTCircuit._f2dc9_.MidPoint | FTCircuit._f2dc9_.Center | FTCircuit._f2dc9_.Intersection | FTCircuit._f2dc9_.Connector, f._f1aa9_._f2309_);
             }, settings);

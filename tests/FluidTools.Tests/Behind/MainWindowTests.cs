@@ -50,7 +50,7 @@ namespace FluidTools.Tests.Behind
                     BehindLicence.Click(f, "barButtonItemExit");
                     Assert.True(BehindLicence.WaitFor(() => f.IsDisposed), "Exit closes the window");
                 }, false, Valve);
-                BehindLicence.RunIn(settings, f => Assert.Equal(180, GalriVia.Options._c1e9_.RightDockWidth.Value));
+                BehindLicence.RunIn(settings, f => Assert.Equal(180, GalriVia.Options.FTOptions.RightDockWidth.Value));
             }
             finally
             {

@@ -567,7 +567,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barCheckItemManageReferenceDesignation");
                 Assert.True(shown == "MM", string.Join("|", BehindLicence.Dialogs));
                 Assert.Equal("QZ", SharedResources.SymbolSpecification["cylinder"].designation);
-                Assert.Equal("QZ", GalriVia.Options._c1e9_.CustomDesignations.Value["cylinder"]);
+                Assert.Equal("QZ", GalriVia.Options.FTOptions.CustomDesignations.Value["cylinder"]);
             }, true, Project());
         }
     }

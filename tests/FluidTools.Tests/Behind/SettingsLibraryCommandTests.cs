@@ -106,7 +106,7 @@ namespace FluidTools.Tests.Behind
                 Assert.True(saved.IndexOf("Accumulators") < saved.IndexOf("Valves"), "the sorted library is saved");
                 BehindLicence.Click(f, "barButtonItemUnlockLibrary");
                 Assert.True(Active(f)._f14_, "the library is locked");
-                GalriVia.Options._c1e9_.OpenCommonLibraryWarning.Value = true;
+                GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value = true;
                 BehindLicence.Click(f, "barButtonItemEditLibrary");
                 Assert.False(Active(f)._f14_, "the library is editable again");
                 BehindLicence.Click(f, "barButtonItemCloseActiveLibrary");
@@ -274,7 +274,7 @@ namespace FluidTools.Tests.Behind
         /// <summary>The part numbers the part picker lists.</summary>
         static string[] Listed(Form picker)
         {
-            return ((DataGridView)BehindLicence.Field(picker, "dataGridViewResults")).Rows.Cast<DataGridViewRow>().Select(r => ((XMLInOut._c284_)r.Tag).DkiDbStruct.partno).ToArray();
+            return ((DataGridView)BehindLicence.Field(picker, "dataGridViewResults")).Rows.Cast<DataGridViewRow>().Select(r => ((XMLInOut.PartWithSymbols)r.Tag).DkiDbStruct.partno).ToArray();
         }
 
         // Catalogue: Insert from catalogue lists the parts of the product catalogue beside the program (db/xdki_DE.db);
@@ -445,7 +445,7 @@ namespace FluidTools.Tests.Behind
             Isolated(f =>
             {
                 Ready(f);
-                Assert.True(GalriVia.Options._c1e9_.CompressFiles.Value);
+                Assert.True(GalriVia.Options.FTOptions.CompressFiles.Value);
                 BehindLicence.Answer = dlg =>
                 {
                     if (!(dlg is OptionsDialog options))
@@ -454,7 +454,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, "buttonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemSettings");
-                Assert.True(BehindLicence.WaitFor(() => !GalriVia.Options._c1e9_.CompressFiles.Value), "OK writes the option back");
+                Assert.True(BehindLicence.WaitFor(() => !GalriVia.Options.FTOptions.CompressFiles.Value), "OK writes the option back");
                 string settings = File.ReadAllText(Path.Combine(GlobalOptionsHandling.SettingsFolder, GlobalOptionsHandling.SettingsFileName));
                 Assert.Contains("CompressFiles", settings);
                 bool? shown = null;
@@ -488,12 +488,12 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barCheckItemProtectConnectorDesignations");
                 Assert.True(f._f1aa9_._f257f_, "the option is changed");
                 BehindLicence.Click(f, "barButtonItemReturnToDefaultSettings");
-                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options._c1e9_.ProtectConnectorTexts.Value);
+                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options.FTOptions.ProtectConnectorTexts.Value);
                 Assert.False(f._f1a54_.GetRibbonElement("barCheckItemProtectConnectorDesignations").Checked);
             }, f =>
             {
                 Ready(f);
-                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options._c1e9_.ProtectConnectorTexts.Value);
+                Assert.False(f._f1aa9_._f257f_ || GalriVia.Options.FTOptions.ProtectConnectorTexts.Value);
             });
         }
 

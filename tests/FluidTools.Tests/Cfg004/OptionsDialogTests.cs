@@ -19,23 +19,23 @@ namespace FluidTools.Tests.Cfg004
         public void ACheckBoxOnAPageWritesTheDialogsCopyOfTheSettings()
         {
             var builder = new Page("display") { DisplayName = "display" };
-            builder.Body.AddRow().AddCheckBox(_c1e9_.ShowDimensionUnit.Ident, "unit");
+            builder.Body.AddRow().AddCheckBox(FTOptions.ShowDimensionUnit.Ident, "unit");
             var pages = new OptionsPageCollection { new OptionsPage("display") { Xml = builder.CreateXmlNode(false) } };
-            bool before = _c1e9_.ShowDimensionUnit.Value;
+            bool before = FTOptions.ShowDimensionUnit.Value;
 
-            using (var dialog = new OptionsDialog(_c1e9_.All, pages, null))
+            using (var dialog = new OptionsDialog(FTOptions.All, pages, null))
             {
                 dialog.Show();
-                dialog.SelectPage(_c1e9_.ShowDimensionUnit);
+                dialog.SelectPage(FTOptions.ShowDimensionUnit);
                 Application.DoEvents(); // the page view is built through BeginInvoke
                 var view = dialog.Controls.Find("_optionsManagementControl", true).OfType<OptionsManagementControl>().Single();
-                var cell = (BrineVio.CheckBoxCell)view.GetOptionCell(_c1e9_.ShowDimensionUnit.Ident);
+                var cell = (BrineVio.CheckBoxCell)view.GetOptionCell(FTOptions.ShowDimensionUnit.Ident);
 
                 // as a click does (Mono raises CheckStateChanged only when CheckState is set)
                 cell.CellControl.CheckState = before ? CheckState.Unchecked : CheckState.Checked;
 
-                Assert.Equal(!before, ((BoolOption)dialog.Options[_c1e9_.ShowDimensionUnit.Ident]).Value);
-                Assert.Equal(before, _c1e9_.ShowDimensionUnit.Value);
+                Assert.Equal(!before, ((BoolOption)dialog.Options[FTOptions.ShowDimensionUnit.Ident]).Value);
+                Assert.Equal(before, FTOptions.ShowDimensionUnit.Value);
             }
         }
     }

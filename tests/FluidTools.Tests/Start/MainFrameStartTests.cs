@@ -63,7 +63,7 @@ namespace FluidTools.Tests.Start
             AppDomain.CurrentDomain.SetData("licenceAsked", licenceAsked);
             AppDomain.CurrentDomain.SetData("pages", pages);
             AppDomain.CurrentDomain.SetData("closed", f.IsDisposed);
-            AppDomain.CurrentDomain.SetData("rightWidth", GalriVia.Options._c1e9_.RightDockWidth.Value);
+            AppDomain.CurrentDomain.SetData("rightWidth", GalriVia.Options.FTOptions.RightDockWidth.Value);
         }
     }
 }

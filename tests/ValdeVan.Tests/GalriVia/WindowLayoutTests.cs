@@ -18,13 +18,13 @@ namespace ValdeVan.Tests.GalriVia
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
             try
             {
-                XMLInOut._se_ wnd = new XMLInOut._se_ { file = "/a/b.ct", line = 2, position = new Point(10, -5), size = new Size(800, 600), zoom = 125, xoffset = 30, yoffset = 40, maximized = true, topmost = true };
+                XMLInOut.WindowLayoutEntry wnd = new XMLInOut.WindowLayoutEntry { file = "/a/b.ct", line = 2, position = new Point(10, -5), size = new Size(800, 600), zoom = 125, xoffset = 30, yoffset = 40, maximized = true, topmost = true };
                 XMLInOut xml = new XMLInOut(null) { _f33a5_ = "app", _f1d41_ = "1.0" };
-                Assert.True(xml._f498e_(file, new List<string> { "/p/one.prj", "/p/two.prj" }, new List<XMLInOut._se_> { wnd }, compress));
+                Assert.True(xml._f498e_(file, new List<string> { "/p/one.prj", "/p/two.prj" }, new List<XMLInOut.WindowLayoutEntry> { wnd }, compress));
 
-                Assert.True(new XMLInOut(null).ReadWindowLayout(file, out List<string> projects, out List<XMLInOut._se_> windows));
+                Assert.True(new XMLInOut(null).ReadWindowLayout(file, out List<string> projects, out List<XMLInOut.WindowLayoutEntry> windows));
                 Assert.Equal(new[] { "/p/one.prj", "/p/two.prj" }, projects);
-                XMLInOut._se_ back = Assert.Single(windows);
+                XMLInOut.WindowLayoutEntry back = Assert.Single(windows);
                 Assert.Equal("/a/b.ct", back.file);
                 Assert.Equal(2, back.line);
                 Assert.Equal(new Point(10, -5), back.position);
@@ -36,7 +36,7 @@ namespace ValdeVan.Tests.GalriVia
             }
             finally { File.Delete(file); }
 
-            Assert.False(new XMLInOut(null).ReadWindowLayout(file, out List<string> none, out List<XMLInOut._se_> no_windows));
+            Assert.False(new XMLInOut(null).ReadWindowLayout(file, out List<string> none, out List<XMLInOut.WindowLayoutEntry> no_windows));
             Assert.Empty(none);
             Assert.Empty(no_windows);
         }

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GalriVia.OS;
-using Win32Functions = GalriVia.OS._c274_;
+using Win32Functions = GalriVia.OS.Win32Interop;
 using SetWindowPosFlags = GalriVia.OS.WindowPosFlags;
 using FileDialogExViewMode = GalriVia.OS._f3c72_;
 using GalriViaDockStyle = GalriVia.Controls._f41e8_;

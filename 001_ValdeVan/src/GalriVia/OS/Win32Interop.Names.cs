@@ -3,8 +3,8 @@ using System.Drawing;
 
 namespace GalriVia.OS;
 
-// The helpers of _c274_ under the names the main window and its dialogs call them by.
-public static partial class _c274_
+// The helpers of Win32Interop under the names the main window and its dialogs call them by.
+public static partial class Win32Interop
 {
     /// <summary>The high word of a message parameter (HIWORD), e.g. the wheel delta.</summary>
     public static int _f4606_(IntPtr value) { return HIWORD(value); }

@@ -7,7 +7,7 @@ using WindowFromPointFlags = GalriVia.OS.ChildWindowFromPointFlags;
 
 namespace GalriVia.OS;
 
-public static partial class _c274_
+public static partial class Win32Interop
 {
     // https://learn.microsoft.com/en-us/dotnet/standard/native-interop/best-practices
 

@@ -12,9 +12,9 @@ namespace GalriVia.Options
     /// <summary>
     /// Picks the FluidTools reader or writer for XML or registry; the FT types add handling of
     /// DrawingLayersOption and AutoAttribDisplayOption. The options handling of the main program
-    /// and of VeldeVio create it as Options._c22a_.
+    /// and of VeldeVio create it as Options.FTSettingsReaderWriterFactory.
     /// </summary>
-    public class _c22a_ : SettingsReaderWriterFactory
+    public class FTSettingsReaderWriterFactory : SettingsReaderWriterFactory
     {
         public override ISettingsReader ReadFromXmlFile(string fileName)
         {

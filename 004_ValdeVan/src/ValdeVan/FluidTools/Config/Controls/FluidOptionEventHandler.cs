@@ -13,7 +13,7 @@ using ValdeVan.FluidTools.Config.Utils;
 using BrineVio;
 using GalriVia.Options;
 using TFOptions;
-using static GalriVia.Options._c1e9_;
+using static GalriVia.Options.FTOptions;
 // the option view's cells under the names the handler tests: a whole-number text box and an image button
 using IntegerTextBoxCell = BrineVio.NumberCell;
 using ColorCell = BrineVio.ButtonCell;

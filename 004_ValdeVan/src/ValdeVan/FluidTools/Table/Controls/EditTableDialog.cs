@@ -281,7 +281,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                     tableView.Table.RemoveIsLinkFlagFromEmptyCells();
                     tableView.Table.UnifyStyles();
 
-                    if (GalriVia.Options._c1e9_.SaveImageSourcePath.Value == false)
+                    if (GalriVia.Options.FTOptions.SaveImageSourcePath.Value == false)
                     {
                         tableView.Table.EraseSourcePathsOfEmbeddedBackgroundImages();
                     }
@@ -532,7 +532,7 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     // Whether the picked file is embedded follows the global EmbedImages option,
                     // not the checkbox.
-                    tableView.SetBackgroundImage(tableView.FocusedCell.Position, openFileDialog.FileName, GalriVia.Options._c1e9_.EmbedImages.Value);
+                    tableView.SetBackgroundImage(tableView.FocusedCell.Position, openFileDialog.FileName, GalriVia.Options.FTOptions.EmbedImages.Value);
                     lastPictureDirectory = System.IO.Path.GetDirectoryName(openFileDialog.FileName);
                     UpdateView();
                 }

@@ -11,7 +11,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OptionsPageSelectionItem = ValdeVan.FluidTools.Config.Base.OptionsPage.OptionsDataMixin;
-using ToolDataFileController = GalriVia.Options._c22a_;
+using ToolDataFileController = GalriVia.Options.FTSettingsReaderWriterFactory;
 
 namespace ValdeVan.FluidTools.Config.Controls.OptionsDialog
 {

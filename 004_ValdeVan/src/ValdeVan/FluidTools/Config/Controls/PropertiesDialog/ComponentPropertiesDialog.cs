@@ -247,7 +247,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             this.TextPage = TextPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, UpdatePreview, SetLock );
             this.CatalogAttributes = CatalogAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, SetLock, IsLocked );
             this.UserAttributes = UserAttributesPage.Create( styles, this.editedComponent, this.circuit, this.project, this.DialogContext, this.attributeGridViews, UpdateQuickAccessControls, SetLock, IsLocked );
-            this.GeomProperties = GeomPropertiesPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview, _c1e9_.GridUnit.Value, this.circuit.basic_unit, SetLock );
+            this.GeomProperties = GeomPropertiesPage.Create( styles, this.editedComponent, this.circuit, UpdatePreview, FTOptions.GridUnit.Value, this.circuit.basic_unit, SetLock );
             // Each page factory may return null, and every page field is tested for null wherever
             // it is used.
             if ( this.GeomProperties != null ) {
@@ -314,7 +314,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.TerminalStripProps?.SetupTerminalStrip( this.editedComponent );
                 this.SwitchConfigurator?.SetupSwitchConfigurator( this.editedComponent );
                 this.TriConStylePage?.SetupTriConControl( this.componentId, this.editedComponent, this.circuit );
-                this.GeomProperties?.SetOptionValues( this.editedComponent, _c1e9_.GridUnit.Value );
+                this.GeomProperties?.SetOptionValues( this.editedComponent, FTOptions.GridUnit.Value );
                 this.Picture?.SetOptionValues( this.editedComponent );
                 this.TextPage?.SetOptionValues( this.editedComponent, this.circuit, this.project );
                 this.VoltageProfile?.SetupControl( this.editedComponent );
@@ -723,7 +723,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
 
             this.UpdatePreview();
             // Without this option, Enter is not bound to OK.
-            if ( _c1e9_.CloseTextboxOnEnter.Value ) {
+            if ( FTOptions.CloseTextboxOnEnter.Value ) {
                 this.AcceptButton = this.buttonOK;
             }
             // The Activated event that follows the first load would call SetupDialog again and
@@ -1220,7 +1220,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 GalriVia.DesignationFormat desg_fmt = this.circuit._f2ef8_( this.project );
                 framed = this.editedComponent._f3586_( desg_fmt );
             } else {
-                framed = this.editedComponent._f3586_( _c1e9_.FrameFluidicDesignationText.Value, _c1e9_.FrameElectricDesignationText.Value );
+                framed = this.editedComponent._f3586_( FTOptions.FrameFluidicDesignationText.Value, FTOptions.FrameElectricDesignationText.Value );
             }
             return framed;
         }

@@ -553,7 +553,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 // Create the XML writeable object:
-                ConfigFileWriter configFileObject = ImportExportManager.WriteToXmlFile(sfd.FileName, GalriVia.Options._c1e9_.CompressFiles.Value) as ConfigFileWriter;
+                ConfigFileWriter configFileObject = ImportExportManager.WriteToXmlFile(sfd.FileName, GalriVia.Options.FTOptions.CompressFiles.Value) as ConfigFileWriter;
                 if (configFileObject != null)
                 {
                     configFileObject.AppName = AppName;

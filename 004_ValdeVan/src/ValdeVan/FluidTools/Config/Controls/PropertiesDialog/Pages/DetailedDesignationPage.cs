@@ -837,7 +837,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
 
             list.Add(_component.ID);
-            var browseAttribs = new BrowseAttribs(project, _circuit, GalriVia.Options._c1e9_.LanguageProductCatalogue.Value, true, false, false, false, false, text, defaultID, null, list.ToArray(), false);
+            var browseAttribs = new BrowseAttribs(project, _circuit, GalriVia.Options.FTOptions.LanguageProductCatalogue.Value, true, false, false, false, false, text, defaultID, null, list.ToArray(), false);
             if (browseAttribs.ShowDialog() == DialogResult.OK)
             {
                 if (browseAttribs._f2e_ != null)
@@ -1173,7 +1173,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
                 else
                 {
-                    _context?._f1f0c_?.Invoke(ParentDlg, 17, GalriVia.Options._c1e9_.DesignationFormatStringUserDefined);
+                    _context?._f1f0c_?.Invoke(ParentDlg, 17, GalriVia.Options.FTOptions.DesignationFormatStringUserDefined);
                 }
             }
 

@@ -656,7 +656,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             if (AttribLinkIDs.ContainsKey(attrStr))
                 i64Id = AttribLinkIDs[attrStr];
 
-            var selform = new BrowseAttribs(_prj,_circ, GalriVia.Options._c1e9_.LanguageProductCatalogue.Value, true, true, true, true, false, attrStr, i64Id, null, null, false);
+            var selform = new BrowseAttribs(_prj,_circ, GalriVia.Options.FTOptions.LanguageProductCatalogue.Value, true, true, true, true, false, attrStr, i64Id, null, null, false);
             if (selform.ShowDialog() == DialogResult.OK)
                 if (selform.SelectedAttribute != null)
                 {

@@ -6,7 +6,7 @@ namespace GalriVia
     /// What the loaders ask about the machine: the number of processors (to size worker pools) and
     /// the total physical memory in bytes (-1 when it cannot be read).
     /// </summary>
-    public static class _c23e_
+    public static class MachineInfo
     {
         public static int _f4198_() { return Environment.ProcessorCount; }
 

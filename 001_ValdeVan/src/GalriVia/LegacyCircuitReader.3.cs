@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 namespace GalriVia
 {
-    public partial class _c231_
+    public partial class LegacyCircuitReader
     {
         /// <summary>
         /// Turns a directional valve into the configurable template valve. The pin count comes from

@@ -9,11 +9,11 @@ namespace GalriVia
     /// box with DialogResult.Cancel. The button is enabled when a source is given; callers that
     /// cancel otherwise enable it themselves.
     /// </summary>
-    public class _c272_ : Form
+    public class PleaseWaitForm : Form
     {
         public Button _f5b_;
 
-        public _c272_(string title, bool topmost, CancellationTokenSource cancel)
+        public PleaseWaitForm(string title, bool topmost, CancellationTokenSource cancel)
         {
             Text = title;
             TopMost = topmost;

@@ -8,7 +8,7 @@ namespace GalriVia
     /// hands the value on to the delegate given at construction (e.g. the main window's status
     /// bar), if any.
     /// </summary>
-    public class _c258_ : Form
+    public class ProgressForm : Form
     {
         public delegate void SetProgressBarValueDelegate(int val);
 
@@ -17,7 +17,7 @@ namespace GalriVia
         private readonly ProgressBar bar = new ProgressBar();
         private readonly SetProgressBarValueDelegate forward;
 
-        public _c258_(string title, SetProgressBarValueDelegate set_progress_val)
+        public ProgressForm(string title, SetProgressBarValueDelegate set_progress_val)
         {
             forward = set_progress_val;
             Text = title;

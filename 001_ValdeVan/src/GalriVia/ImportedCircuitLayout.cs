@@ -4,9 +4,9 @@ using System.Drawing;
 
 namespace GalriVia
 {
-    public class _c233_
+    public class ImportedCircuitLayout
     {
-        public _c233_()
+        public ImportedCircuitLayout()
         {
         }
 
@@ -17,7 +17,7 @@ namespace GalriVia
         /// reordering them changes the result. Any exception ends the whole layout silently and
         /// leaves the steps done so far in place.
         /// </summary>
-        public void _f3f87_(FTCircuit.ComponentList<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut._c27c_> attributeLabels, List<XMLInOut._c27d_> designationLabels, FTKB kb)
+        public void _f3f87_(FTCircuit.ComponentList<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut.AttributeLabel> attributeLabels, List<XMLInOut.DesignationLabel> designationLabels, FTKB kb)
         {
             try
             {
@@ -123,7 +123,7 @@ namespace GalriVia
                         // The designation labels are applied once, on the first part of the first
                         // pass, and the list is then cleared. The caller's list is emptied as a
                         // side effect.
-                        foreach (XMLInOut._c27d_ label in designationLabels)
+                        foreach (XMLInOut.DesignationLabel label in designationLabels)
                         {
                             label.con.designation = label.designation;
                             label.con._f3a98_._f3a7c_ = -1L;
@@ -1285,7 +1285,7 @@ namespace GalriVia
                 // Creates a text part for each imported attribute label, placed at the owner's
                 // center plus the label offsets. The text frame is 10 by 10, so the offsets below
                 // line up its edge rather than its center.
-                foreach (XMLInOut._c27c_ label in attributeLabels)
+                foreach (XMLInOut.AttributeLabel label in attributeLabels)
                 {
                     FTComponent owner = label.comp;
                     if (owner == null)
@@ -1615,7 +1615,7 @@ namespace GalriVia
                 // Adds text labels for attributes that belong to lines, at most one per line ID.
                 // Lines without a connector, or with fewer than two points, are skipped.
                 Dictionary<long, bool> handledLines = new Dictionary<long, bool>();
-                foreach (XMLInOut._c27c_ label in attributeLabels)
+                foreach (XMLInOut.AttributeLabel label in attributeLabels)
                 {
                     try
                     {

@@ -5,13 +5,13 @@ using ValdeVan.FluidTools.Config.Base.Options;
 namespace GalriVia.Options
 {
     // The settings the main program and its dialogs keep (the part of FTOptions they read and
-    // write besides those in _c1e9_.cs). Defaults are those of the main window's own settings
+    // write besides those in FTOptions.cs). Defaults are those of the main window's own settings
     // object where it has one; settings with no default in the source start at false, 0, empty
     // text, an empty rectangle or point, or Color.Empty, except a few numbers where 0 would not be
     // a usable setting, which start at a neutral value chosen here: dimension decimals 1, number
     // of decimals 2, DXF text scale and width ratio 1, ambient temperature 20 (°C), slow-motion
     // factor 1 and screen resolution 96 (dpi).
-    public abstract partial class _c1e9_
+    public abstract partial class FTOptions
     {
         // Switches.
         public static readonly BoolOption AskFileNameForNewProjects = new BoolOption("AskFileNameForNewProjects", true);

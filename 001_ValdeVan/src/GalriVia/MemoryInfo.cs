@@ -4,7 +4,7 @@ namespace GalriVia
     /// The memory sizes SystemInfo (_level6_.cs) reports, in bytes: the machine's total physical memory and the
     /// total virtual address space of the process (-1 when they cannot be read).
     /// </summary>
-    public static class _c276_
+    public static class MemoryInfo
     {
         public static long _f419b_() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
 

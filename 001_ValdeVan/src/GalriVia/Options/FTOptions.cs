@@ -6,7 +6,7 @@ namespace GalriVia.Options
     /// The program's settings (FTOptions): one static option per setting, named by its field name,
     /// which is also the key it is stored under. All enumerates them for loading and saving.
     /// </summary>
-    public abstract partial class _c1e9_
+    public abstract partial class FTOptions
     {
         private static OptionsCollection all;
 

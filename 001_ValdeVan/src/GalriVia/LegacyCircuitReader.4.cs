@@ -4,8 +4,8 @@ using System.Text;
 
 namespace GalriVia
 {
-    // Shared state of the legacy circuit reader (_c231_.cs, _c231_.3.cs) that no piece declares.
-    public partial class _c231_
+    // Shared state of the legacy circuit reader (LegacyCircuitReader.cs, LegacyCircuitReader.3.cs) that no piece declares.
+    public partial class LegacyCircuitReader
     {
         /// <summary>Decode tables built on first use by _f3efa_ (table i, byte) and their inverse.</summary>
         static byte[,] map_str, map_str_i;
@@ -66,9 +66,9 @@ namespace GalriVia
 namespace GalriVia
 {
     /// <summary>
-    /// Reads the records of a legacy circuit file (_c231_._f3f01_): text lines and raw blocks.
+    /// Reads the records of a legacy circuit file (LegacyCircuitReader._f3f01_): text lines and raw blocks.
     /// </summary>
-    public class _c232_
+    public class LegacyRecordReader
     {
         /// <summary>
         /// With line set, reads one text line into s (at most max - 1 bytes, CR/LF dropped, then a
@@ -119,7 +119,7 @@ namespace GalriVia
     }
 
     /// <summary>
-    /// The plain text file reader that the legacy symbol readers (_c231_._f3f44_, AQ_CompositeParts)
+    /// The plain text file reader that the legacy symbol readers (LegacyCircuitReader._f3f44_, AQ_CompositeParts)
     /// open one file at a time: Open, then ReadLine while _f3ee1_, then Close.
     /// </summary>
     public static class In

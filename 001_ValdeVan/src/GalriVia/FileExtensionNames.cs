@@ -6,7 +6,7 @@ namespace GalriVia
     /// (FTProject: "noname1.circ"), a project file "*.fdprj" (XMLInOut.12/20.cs). The others are
     /// the values of FileExtensions (FTIOFile.cs) in the form each caller needs.
     /// </summary>
-    public static class _c236_
+    public static class FileExtensionNames
     {
         /// <summary>Page (circuit) file.</summary>
         public static readonly string _f4039_ = ".circ";

@@ -4,7 +4,7 @@ namespace GalriVia
     /// The drawing frame of a page or of a tree node: the frame file, the frame section as read
     /// from the drawing (outer XML), and whether pages below inherit it.
     /// </summary>
-    public class _c1a2_
+    public class FrameData
     {
         public string file_name;
         public string _f348a_;

@@ -5,7 +5,7 @@ namespace GalriVia
     /// <summary>
     /// Window placement helpers under the names the dialogs call them by.
     /// </summary>
-    public static class _c23c_
+    public static class WindowPlacement
     {
         /// <summary>
         /// A saved window position moved back onto a visible screen: kept when it lies on a

@@ -17,7 +17,7 @@ namespace GalriVia
     /// colour tell what the recorded content was made for, so a caller can see whether it still
     /// fits.
     /// </summary>
-    public class _c1d2_
+    public class DrawingCache
     {
         /// <summary>
         /// One recorded call: its replay onto a Graphics, and what the SVG and PDF writers need:

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace GalriVia
 {
-	public partial class _c231_
+	public partial class LegacyCircuitReader
 	{
 		/// <summary>
 		/// Moves the terminator component so its first connector lands on con1. The offset is
@@ -298,7 +298,7 @@ namespace GalriVia
 		/// Reads a project file listing circuit diagrams. It returns null when the file is missing,
 		/// empty or any step throws.
 		/// </summary>
-		public static FTProject _f3f46_(string path, FTKB Kb, string circuitBaseDir, _c258_.SetProgressBarValueDelegate set_progress_val)
+		public static FTProject _f3f46_(string path, FTKB Kb, string circuitBaseDir, ProgressForm.SetProgressBarValueDelegate set_progress_val)
 		{
 			try
 			{

@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Text;
 
 namespace GalriVia {
-  public partial class _c231_ {
+  public partial class LegacyCircuitReader {
     static bool _f3ef7_ = false;
     public static LineStyle _f3eef_(string str, LineStyle default_value = LineStyle.STY_STDLINE) {
       switch (str) {
@@ -322,7 +322,7 @@ namespace GalriVia {
           }
           System.Text.Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, _f3ef9_);
           fs.Seek(0, System.IO.SeekOrigin.Begin);
-          _c232_ file_reader = new _c232_();
+          LegacyRecordReader file_reader = new LegacyRecordReader();
           // Five times the stream length gives room for a line that expands when read.
           byte[] s = new byte[reader.BaseStream.Length * 5];
           while (file_reader.BReadFile(s, 4000, reader, true) > 0) {
@@ -369,7 +369,7 @@ namespace GalriVia {
                     // bitmap.
                     Buffer.BlockCopy(preview_data, y * xl * 3, pixels, (yl - y - 1) * xl * 3, xl * 3);
                   }
-                  _fc8d_ = _c1e7_.GetBitmap(pixels, xl, yl, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                  _fc8d_ = ImageUtils.GetBitmap(pixels, xl, yl, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                   break;
                 } else if (string_params[0] == "DESCR1") {
                   // Substring(7) drops the 6-letter tag and its following separator.

@@ -3,7 +3,7 @@ namespace GalriVia
     /// <summary>
     /// How the drawing grid is painted (FTConvert.GetLDataType reads it from the option text).
     /// </summary>
-    public enum _f229e_
+    public enum LDataType
     {
         Line,
         Dot,

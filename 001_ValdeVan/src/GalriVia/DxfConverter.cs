@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace GalriVia
 {
-    public class _c1e0_
+    public class DxfConverter
     {
 		private class DxfEntity
 		{
@@ -83,7 +83,7 @@ namespace GalriVia
 			}
 		}
 
-		public static class _c1e1_
+		public static class FTGeom
 		{
 			[System.Runtime.InteropServices.DllImport("FTGeom32.dll", EntryPoint = "init", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
 			public static extern int init_32(string x);
@@ -327,7 +327,7 @@ namespace GalriVia
 		/// Each registry value is read in its own try, so one bad or wrongly typed value leaves the
 		/// others and the defaults intact.
 		/// </summary>
-		public _c1e0_(string exportRegKey, string importRegKey)
+		public DxfConverter(string exportRegKey, string importRegKey)
 		{
 			output = new List<string>();
 			if (exportRegKey != null)
@@ -2043,7 +2043,7 @@ namespace GalriVia
 		{
 			ox *= unitScale;
 			oy *= unitScale;
-			List<PointD[]> triangles = _c1e1_.CallPoly(points);
+			List<PointD[]> triangles = FTGeom.CallPoly(points);
 			if (triangles == null)
 			{
 				return;
