@@ -599,7 +599,7 @@ namespace GalriVia
                                         // The height is fixed at 8, because size is applied
                                         // through the table's scale factor k instead.
                                         sb.Append("height=\"8\" ");
-                                        sb.Append("style=\"" + XMLInOut._f48cd_(CableList._f242_) + "\" ");
+                                        sb.Append("style=\"" + XMLInOut.FontStyleToString(CableList._f242_) + "\" ");
                                         sb.Append("color=\"" + string.Format("#{0:X8}", CableList._f243_.ToArgb()) + "\" ");
                                         sb.Append("fill-color=\"" + string.Format("#{0:X8}", CableList.header_bg_color.ToArgb()) + "\" ");
                                         sb.Append("grid-color=\"" + string.Format("#{0:X8}", CableList._f263a_.ToArgb()) + "\" ");
@@ -610,7 +610,7 @@ namespace GalriVia
                                         writer.Write("<style name=\"default\" ");
                                         sb.Append("font=\"" + CableList.font_name + "\" ");
                                         sb.Append("height=\"8\" ");
-                                        sb.Append("style=\"" + XMLInOut._f48cd_(CableList._f242_) + "\" ");
+                                        sb.Append("style=\"" + XMLInOut.FontStyleToString(CableList._f242_) + "\" ");
                                         sb.Append("color=\"" + string.Format("#{0:X8}", CableList._f243_.ToArgb()) + "\" ");
                                         sb.Append("grid-color=\"" + string.Format("#{0:X8}", CableList._f263a_.ToArgb()) + "\" ");
                                         sb.Append("auto-wrap=\"true\" ");

@@ -456,7 +456,7 @@ namespace GalriVia {
                         sw.Write("<style name=\"head\" ");
                         appendTable.Append("font=\"" + conn_list.font_name + "\" ");
                         appendTable.Append("height=\"8\" ");
-                        appendTable.Append("style=\"" + XMLInOut._f48cd_(conn_list._f242_) + "\" ");
+                        appendTable.Append("style=\"" + XMLInOut.FontStyleToString(conn_list._f242_) + "\" ");
                         appendTable.Append("color=\"" + string.Format("#{0:X8}", conn_list._f243_.ToArgb()) + "\" ");
                         appendTable.Append("fill-color=\"" + string.Format("#{0:X8}", conn_list.header_bg_color.ToArgb()) + "\" ");
                         appendTable.Append("grid-color=\"" + string.Format("#{0:X8}", conn_list._f263a_.ToArgb()) + "\" ");
@@ -468,7 +468,7 @@ namespace GalriVia {
                         sw.Write("<style name=\"default\" ");
                         appendTable.Append("font=\"" + conn_list.font_name + "\" ");
                         appendTable.Append("height=\"8\" ");
-                        appendTable.Append("style=\"" + XMLInOut._f48cd_(conn_list._f242_) + "\" ");
+                        appendTable.Append("style=\"" + XMLInOut.FontStyleToString(conn_list._f242_) + "\" ");
                         appendTable.Append("color=\"" + string.Format("#{0:X8}", conn_list._f243_.ToArgb()) + "\" ");
                         appendTable.Append("grid-color=\"" + string.Format("#{0:X8}", conn_list._f263a_.ToArgb()) + "\" ");
                         appendTable.Append("auto-wrap=\"true\" ");

@@ -533,7 +533,7 @@ namespace GalriVia
                                                 sw.Write("<style name=\"head\" "); 
                                                 sb.Append("font=\"" + cm.font_name + "\" ");
                                                 sb.Append("height=\"8\" ");
-                                                sb.Append("style=\"" + XMLInOut._f48cd_(cm._f242_) + "\" ");
+                                                sb.Append("style=\"" + XMLInOut.FontStyleToString(cm._f242_) + "\" ");
                                                 sb.Append("color=\"" + String.Format("#{0:X8}", cm._f243_.ToArgb()) + "\" ");
                                                 sb.Append("fill-color=\"" + String.Format("#{0:X8}", cm.header_bg_color.ToArgb()) + "\" ");
                                                 sb.Append("grid-color=\"" + String.Format("#{0:X8}", cm._f263a_.ToArgb()) + "\" ");
@@ -545,7 +545,7 @@ namespace GalriVia
                                                 sw.Write("<style name=\"default\" "); 
                                                 sb.Append("font=\"" + cm.font_name + "\" ");
                                                 sb.Append("height=\"8\" ");
-                                                sb.Append("style=\"" + XMLInOut._f48cd_(cm._f242_) + "\" ");
+                                                sb.Append("style=\"" + XMLInOut.FontStyleToString(cm._f242_) + "\" ");
                                                 sb.Append("color=\"" + String.Format("#{0:X8}", cm._f243_.ToArgb()) + "\" ");
                                                 sb.Append("grid-color=\"" + String.Format("#{0:X8}", cm._f263a_.ToArgb()) + "\" ");
                                                 sb.Append("auto-wrap=\"true\" ");

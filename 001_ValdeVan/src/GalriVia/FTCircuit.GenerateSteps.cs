@@ -642,7 +642,7 @@ namespace GalriVia
 
                                                 sb.Append("font=\"" + switching_elements_table.font_name + "\" ");
                                                 sb.Append("height=\"8\" ");
-                                                sb.Append("style=\"" + XMLInOut._f48cd_(switching_elements_table._f242_) + "\" ");
+                                                sb.Append("style=\"" + XMLInOut.FontStyleToString(switching_elements_table._f242_) + "\" ");
                                                 sb.Append("color=\"" + string.Format("#{0:X8}", switching_elements_table._f243_.ToArgb()) + "\" ");
                                                 sb.Append("grid-color=\"" + string.Format("#{0:X8}", switching_elements_table._f244_.ToArgb()) + "\" ");
 
@@ -654,7 +654,7 @@ namespace GalriVia
 
                                                 sb.Append("font=\"" + switching_elements_table.font_name + "\" ");
                                                 sb.Append("height=\"8\" ");
-                                                sb.Append("style=\"" + XMLInOut._f48cd_(switching_elements_table._f242_) + "\" ");
+                                                sb.Append("style=\"" + XMLInOut.FontStyleToString(switching_elements_table._f242_) + "\" ");
                                                 sb.Append("color=\"" + string.Format("#{0:X8}", switching_elements_table._f243_.ToArgb()) + "\" ");
                                                 sb.Append("grid-color=\"" + string.Format("#{0:X8}", switching_elements_table._f244_.ToArgb()) + "\" ");
 

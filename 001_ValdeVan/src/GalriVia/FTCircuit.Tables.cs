@@ -309,7 +309,7 @@ namespace GalriVia	{
                                                                 // scale attributes below are computed against this
                                                                 // height.
                                                                 style_attrs.Append("height=\"8\" ");
-                                                                style_attrs.Append("style=\"" + XMLInOut._f48cd_(def._f242_) + "\" ");
+                                                                style_attrs.Append("style=\"" + XMLInOut.FontStyleToString(def._f242_) + "\" ");
                                                                 // Colours are written as eight-digit ARGB hex, so
                                                                 // opaque red becomes "#FFFF0000".
                                                                 style_attrs.Append("color=\"" + string.Format("#{0:X8}", def._f243_.ToArgb()) + "\" ");
@@ -322,7 +322,7 @@ namespace GalriVia	{
                                                                 sw.Write("<style name=\"default\" ");
                                                                 style_attrs.Append("font=\"" + def.font_name + "\" ");
                                                                 style_attrs.Append("height=\"8\" ");
-                                                                style_attrs.Append("style=\"" + XMLInOut._f48cd_(def._f242_) + "\" ");
+                                                                style_attrs.Append("style=\"" + XMLInOut.FontStyleToString(def._f242_) + "\" ");
                                                                 style_attrs.Append("color=\"" + string.Format("#{0:X8}", def._f243_.ToArgb()) + "\" ");
                                                                 style_attrs.Append("grid-color=\"" + string.Format("#{0:X8}", def._f263a_.ToArgb()) + "\" ");
                                                                 style_attrs.Append("auto-wrap=\"true\" ");

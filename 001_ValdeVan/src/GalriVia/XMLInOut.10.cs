@@ -148,7 +148,7 @@ namespace GalriVia
 
 						if (input.NodeType == XmlNodeType.Element)
 						{
-							if(input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4813_ && !input.IsEmptyElement)
+							if(input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4813_ && !input.IsEmptyElement)
 							{
 								// ReadOuterXml already moves the reader past the element. The next
 								// node is handled in this same pass if it is an element, otherwise
@@ -161,7 +161,7 @@ namespace GalriVia
 
 							// List definitions are stored in the same field as the previous
 							// section, so whichever of the two comes later in the document wins.
-							if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == "list-definition" && !input.IsEmptyElement)
+							if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == "list-definition" && !input.IsEmptyElement)
 							{
 								background._f348a_ = input.ReadOuterXml();
 
@@ -169,21 +169,21 @@ namespace GalriVia
 									continue;
 							}
 
-							if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4746_)
+							if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4746_)
 							{
 								project_found = true;
 
 								if (input.HasAttributes)
 								{
-									description = _f48e3_(_f4715_, description);
-									comment = _f48e3_(_f4739_, comment);
-									confidential = _f48e3_(_f47a0_, confidential);
-									document_nr = _f48e3_(_f46f9_, document_nr);
-									revision_index = _f48e3_(_f4701_, revision_index);
+									description = ReadStringAttribute(_f4715_, description);
+									comment = ReadStringAttribute(_f4739_, comment);
+									confidential = ReadStringAttribute(_f47a0_, confidential);
+									document_nr = ReadStringAttribute(_f46f9_, document_nr);
+									revision_index = ReadStringAttribute(_f4701_, revision_index);
 									// Document ids are only taken over when _f4881_ is set,
 									// otherwise the id stays 0.
 									if (_f4881_)
-										document_id = _f4901_(_f46fb_, document_id);
+										document_id = ReadLongAttribute(_f46fb_, document_id);
 								}
 
 								if (!input.IsEmptyElement)
@@ -199,26 +199,26 @@ namespace GalriVia
 											{
 												if (input.HasAttributes)
 												{
-													string s = _f48e3_(_f478f_, null);
+													string s = ReadStringAttribute(_f478f_, null);
 
 													// Only one specific value switches the default view.
 													// Any other value keeps Circuit.
 													if (s != null && s == _f476c_)
 														display_filter = FTCircuit.DefaultView._ec8_;
 
-													grid_visible = _f4908_(_f479c_, grid_visible);
-													border_visible = _f4908_(_f47fc_, border_visible);
-													border_visibility_linked = _f4908_(_f4831_, border_visibility_linked);
-													element_visibility = _f48ed_(_f479d_, element_visibility);
-													drawing_packages_visibility = _f48f0_(_f4849_, drawing_packages_visibility);
-													terminals_visible = _f4908_(_f484a_, terminals_visible);
+													grid_visible = ReadBoolAttribute(_f479c_, grid_visible);
+													border_visible = ReadBoolAttribute(_f47fc_, border_visible);
+													border_visibility_linked = ReadBoolAttribute(_f4831_, border_visibility_linked);
+													element_visibility = ReadConnectorDescriptionDisplayAttribute(_f479d_, element_visibility);
+													drawing_packages_visibility = ReadLineJumpStyleAttribute(_f4849_, drawing_packages_visibility);
+													terminals_visible = ReadBoolAttribute(_f484a_, terminals_visible);
 												}
 											}
 											else if (input.Name == _f4853_)
 											{
 												if (input.HasAttributes)
 												{
-													layers_visible = _f4908_(_f474d_, layers_visible);
+													layers_visible = ReadBoolAttribute(_f474d_, layers_visible);
 												}
 
 												if (!input.IsEmptyElement)
@@ -226,19 +226,19 @@ namespace GalriVia
 											}
 											else if (input.Name == _f47ab_)
 											{
-												def_page_border._f1da9_ = _f48dd_(_f467b_, def_page_border._f1da9_);
-												def_page_border._f34b3_ = _f48dd_(_f467c_, def_page_border._f34b3_);
-												def_page_border._f34b4_ = _f4908_(_f47af_, def_page_border._f34b4_);
-												def_page_border.unit = _f48f1_(_f47ac_, def_page_border.unit);
-												def_page_border._f34b5_ = _f4908_(_f47b0_, def_page_border._f34b5_);
+												def_page_border._f1da9_ = ReadDoubleAttribute(_f467b_, def_page_border._f1da9_);
+												def_page_border._f34b3_ = ReadDoubleAttribute(_f467c_, def_page_border._f34b3_);
+												def_page_border._f34b4_ = ReadBoolAttribute(_f47af_, def_page_border._f34b4_);
+												def_page_border.unit = ReadLengthUnitAttribute(_f47ac_, def_page_border.unit);
+												def_page_border._f34b5_ = ReadBoolAttribute(_f47b0_, def_page_border._f34b5_);
 											}
 											else if (input.Name == _f4812_)
 											{
-												min_area.left = _f48dd_(_f464a_, min_area.left);
-												min_area.top = _f48dd_(_f464d_, min_area.top);
-												min_area.right = _f48dd_(_f464c_, min_area.right);
-												min_area.bottom = _f48dd_(_f464f_, min_area.bottom);
-												min_area.unit = _f48f1_(_f47ac_, min_area.unit);
+												min_area.left = ReadDoubleAttribute(_f464a_, min_area.left);
+												min_area.top = ReadDoubleAttribute(_f464d_, min_area.top);
+												min_area.right = ReadDoubleAttribute(_f464c_, min_area.right);
+												min_area.bottom = ReadDoubleAttribute(_f464f_, min_area.bottom);
+												min_area.unit = ReadLengthUnitAttribute(_f47ac_, min_area.unit);
 											}
 											else if (input.Name == _f47d3_)
 											{
@@ -246,29 +246,29 @@ namespace GalriVia
 												// stated unit. For example, if 3.0 converts to 3.0
 												// after FTConvert, the factor is 2.0, and a missing
 												// attribute gives 1.0.
-												double plot_scale = _f48dd_(_f47d5_, 1.5);
-												plot_unit_length = _f48f1_(_f47ac_, FTUnitLength.Unit_mm);
+												double plot_scale = ReadDoubleAttribute(_f47d5_, 1.5);
+												plot_unit_length = ReadLengthUnitAttribute(_f47ac_, FTUnitLength.Unit_mm);
 												plot_scale_factor = FTConvert._f40a9_(plot_scale, plot_unit_length) / 1.5;
-												plot_visible = _f4908_(_f474d_, plot_visible);
+												plot_visible = ReadBoolAttribute(_f474d_, plot_visible);
 											}
 											else if (input.Name == _f47b7_)
 											{
-												plotter_driver = _f48e3_(_f46f6_, null);
+												plotter_driver = ReadStringAttribute(_f46f6_, null);
 											}
 											else if (input.Name == _f47b8_)
 											{
-												printer_driver = _f48e3_(_f46f6_, null);
+												printer_driver = ReadStringAttribute(_f46f6_, null);
 											}
 											else if (input.Name == _f47b9_)
 											{
 												// The background path is tried against the tbn
 												// folder first, then against the drawing's own
 												// folder if no file exists there.
-												background_file = GetAbsPath(_f48e3_(_f46c4_, ""), tbn_folder_path);
+												background_file = GetAbsPath(ReadStringAttribute(_f46c4_, ""), tbn_folder_path);
 
 												if(!File.Exists(background_file) && filename != null)
 												{
-													background_file = GetAbsPath(_f48e3_(_f46c4_, ""), Path.GetDirectoryName(filename));
+													background_file = GetAbsPath(ReadStringAttribute(_f46c4_, ""), Path.GetDirectoryName(filename));
 												}
 											}
 											else if (input.Name == _f4722_)
@@ -278,7 +278,7 @@ namespace GalriVia
 											}
 											else if (input.Name == _f4740_)
 											{
-												background.file_name = GetAbsPath(_f48e3_(_f46c4_, ""), tbn_folder_path);
+												background.file_name = GetAbsPath(ReadStringAttribute(_f46c4_, ""), tbn_folder_path);
 
 												// File.Exists problems with the first path are
 												// swallowed, so a bad path simply keeps the first
@@ -287,14 +287,14 @@ namespace GalriVia
 												{
 													if (!File.Exists(background._f3488_) && filename != null)
 													{
-														background.file_name = GetAbsPath(_f48e3_(_f46c4_, ""), Path.GetDirectoryName(filename));
+														background.file_name = GetAbsPath(ReadStringAttribute(_f46c4_, ""), Path.GetDirectoryName(filename));
 													}
 												}
 												catch
 												{
 												}
 
-												background._f348b_ = _f4908_(_f474d_, false);
+												background._f348b_ = ReadBoolAttribute(_f474d_, false);
 
 												if (!input.IsEmptyElement)
 													_f4941_(background);
@@ -305,30 +305,30 @@ namespace GalriVia
 											}
 											else if (input.Name == _f472a_)
 											{
-												embedded_ref = _f48e3_(_f472b_, null);
-												relative_ref = _f48e3_(_f472c_, null);
-												absolute_ref = _f48e3_(_f472e_, null);
-												cables_visible = _f4908_(_f486d_, cables_visible);
-												symbol_voltages_visible = _f4908_(_f486e_, symbol_voltages_visible);
+												embedded_ref = ReadStringAttribute(_f472b_, null);
+												relative_ref = ReadStringAttribute(_f472c_, null);
+												absolute_ref = ReadStringAttribute(_f472e_, null);
+												cables_visible = ReadBoolAttribute(_f486d_, cables_visible);
+												symbol_voltages_visible = ReadBoolAttribute(_f486e_, symbol_voltages_visible);
 											}
 											else if (input.Name == _f465c_)
 											{
-												ftsim_ip = _f48e3_(_f465d_, null);
-												ftsim_compute = _f4908_(_f4729_, FTConst._f4012_);
+												ftsim_ip = ReadStringAttribute(_f465d_, null);
+												ftsim_compute = ReadBoolAttribute(_f4729_, FTConst._f4012_);
 											}
 											else if (input.Name == _f4741_)
 											{
-												page_division._f3476_ = _f48e2_(_f4744_, page_division._f3476_);
-												page_division._f3478_ = _f48e2_(_f4742_, page_division._f3478_);
+												page_division._f3476_ = ReadDoubleArrayAttribute(_f4744_, page_division._f3476_);
+												page_division._f3478_ = ReadDoubleArrayAttribute(_f4742_, page_division._f3478_);
 
 												// The first of the two flags wins. If neither is
 												// set, the mode already in page_division stays.
-												if (_f4908_(_f474d_, false))
+												if (ReadBoolAttribute(_f474d_, false))
 													page_division._f347b_ = PageDivisionData._f347a_._ecf_;
-												else if (_f4908_(string_inherit_from_current_paths, false))
+												else if (ReadBoolAttribute(string_inherit_from_current_paths, false))
 													page_division._f347b_ = PageDivisionData._f347a_._ed0_;
 
-												page_division._f2a37_ = _f4908_(_f482d_, page_division._f2a37_);
+												page_division._f2a37_ = ReadBoolAttribute(_f482d_, page_division._f2a37_);
 
 												if (!input.IsEmptyElement)
 												{
@@ -337,9 +337,9 @@ namespace GalriVia
 														if (input.NodeType == XmlNodeType.Element)
 														{
 															if (input.Name == _f4745_)
-																page_division._f3477_ = _f48e4_(_f4707_, page_division._f3477_);
+																page_division._f3477_ = ReadStringArrayAttribute(_f4707_, page_division._f3477_);
 															else if (input.Name == _f4743_)
-																page_division._f3479_ = _f48e4_(_f4707_, page_division._f3479_);
+																page_division._f3479_ = ReadStringArrayAttribute(_f4707_, page_division._f3479_);
 															else
 																_f2c27_();
 														}
@@ -356,15 +356,15 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f476c_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f476c_)
 							{
 								parts_list_settings = _f49e2_();
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4a0e_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4a0e_)
 							{
 								fault_settings = _f49f5_();
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f47a3_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f47a3_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -380,11 +380,11 @@ namespace GalriVia
 													// path, which is either an existing shared resource
 													// with the same bytes or a freshly written temp
 													// file.
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 
 													if (id.Length > 0)
 													{
-														byte[] b = _f4911_();
+														byte[] b = ReadBinaryContent();
 
 														// Missing or empty payloads produce no entry, and
 														// write failures are ignored. References to such ids
@@ -434,7 +434,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46b4_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b4_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -448,7 +448,7 @@ namespace GalriVia
 												{
 													// Symbols with an empty id are skipped, but their
 													// subtree is not consumed here.
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 
 													if (id != null && id.Length > 0)
 													{
@@ -482,7 +482,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4825_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4825_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -494,7 +494,7 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 													// The symbol XML is kept raw and parsed only when a
 													// component references it, in _f494f_.
 													symbols[id] = input.ReadOuterXml();
@@ -510,7 +510,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f482e_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f482e_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -522,7 +522,7 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 													connector_sets[id] = input.ReadOuterXml();
 												}
 											}
@@ -536,7 +536,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f481a_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f481a_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -548,14 +548,14 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 													// The picture creation version defaults to 0 when
 													// the attribute is missing.
-													int picture_creation_version = _f48ff_(_f46be_, 0);
+													int picture_creation_version = ReadIntAttribute(_f46be_, 0);
 
 													if (id != null && id.Length > 0)
 													{
-														byte[] binary = _f4911_();
+														byte[] binary = ReadBinaryContent();
 
 														if (worker != null && worker.CancellationPending)
 														{
@@ -582,7 +582,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f475e_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f475e_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -596,7 +596,7 @@ namespace GalriVia
 												{
 													try
 													{
-														string id = _f48e3_(_f46f6_, null);
+														string id = ReadStringAttribute(_f46f6_, null);
 
 														if (id != null && id.Length > 0)
 														{
@@ -604,23 +604,23 @@ namespace GalriVia
 															// exception while reading one set discards only that
 															// set.
 															FTCircuit.PageSetup s = new FTCircuit.PageSetup(id);
-															s.comment = _f48e3_(_f474b_, "");
+															s.comment = ReadStringAttribute(_f474b_, "");
 
-															string symbol_name = _f48e3_(_f475c_, null);
+															string symbol_name = ReadStringAttribute(_f475c_, null);
 
 															if (symbol_name != null)
 																s._f2e3d_ = symbol_name;
 
 															// Defaults for attributes that are missing from the
 															// set element.
-															s._f2e3e_ = _f4908_(_f475f_, true);
-															s._f2e3f_ = _f48dd_(_f4760_, 0.0);
-															s._f2e40_ = _f48dd_(_f4761_, 0.0);
-															s._f2e41_ = _f48dd_(_f4762_, 0.5);
-															s._f2e42_ = _f48dd_(_f4763_, 0.5);
-															s._f2e43_ = _f48dd_(_f4764_, 3.0);
-															s._f2e44_ = _f48dd_(_f4765_, 0.25);
-															s._f2e45_ = _f48dd_(_f4766_, -2.0);
+															s._f2e3e_ = ReadBoolAttribute(_f475f_, true);
+															s._f2e3f_ = ReadDoubleAttribute(_f4760_, 0.0);
+															s._f2e40_ = ReadDoubleAttribute(_f4761_, 0.0);
+															s._f2e41_ = ReadDoubleAttribute(_f4762_, 0.5);
+															s._f2e42_ = ReadDoubleAttribute(_f4763_, 0.5);
+															s._f2e43_ = ReadDoubleAttribute(_f4764_, 3.0);
+															s._f2e44_ = ReadDoubleAttribute(_f4765_, 0.25);
+															s._f2e45_ = ReadDoubleAttribute(_f4766_, -2.0);
 
 															List<FTCircuit.PageSetup.PageStamp> set_items = new List<FTCircuit.PageSetup.PageStamp>();
 															Dictionary<string, bool> set_item_ids = new Dictionary<string, bool>();
@@ -636,12 +636,12 @@ namespace GalriVia
 																			if (input.HasAttributes)
 																			{
 																				FTCircuit.PageSetup.PageStamp item = new FTCircuit.PageSetup.PageStamp();
-																				item._f2e46_ = _f48e3_(_f4715_, null);
-																				item._f247_ = _f48de_(_f46af_, 1.0);
-																				item._f248_ = _f48de_(_f46b0_, 1.0);
-																				item.rotation = _f48dd_(_f468b_, 0.0);
-																				item._fde8_ = _f48dd_(_f46b1_, 0.0);
-																				item._fde9_ = _f48dd_(_f46b2_, 0.0);
+																				item._f2e46_ = ReadStringAttribute(_f4715_, null);
+																				item._f247_ = ReadScaleAttribute(_f46af_, 1.0);
+																				item._f248_ = ReadScaleAttribute(_f46b0_, 1.0);
+																				item.rotation = ReadDoubleAttribute(_f468b_, 0.0);
+																				item._fde8_ = ReadDoubleAttribute(_f46b1_, 0.0);
+																				item._fde9_ = ReadDoubleAttribute(_f46b2_, 0.0);
 
 																				if (!input.IsEmptyElement)
 																				{
@@ -651,11 +651,11 @@ namespace GalriVia
 																						{
 																							if (input.Name == _f476b_)
 																							{
-																								string name = _f48e3_(_f46c4_, "");
+																								string name = ReadStringAttribute(_f46c4_, "");
 
 																								if (name.Length > 0)
 																								{
-																									string value = _f48e3_(_f46c5_, "");
+																									string value = ReadStringAttribute(_f46c5_, "");
 
 																									// A repeated parameter name inside one item keeps
 																									// the last value.
@@ -712,11 +712,11 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4752_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4752_)
 							{
 								drawing_layers = _f4a2e_();
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46b8_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b8_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -731,7 +731,7 @@ namespace GalriVia
 											{
 												if (input.HasAttributes)
 												{
-													string id = _f48e3_(_f46f6_, "");
+													string id = ReadStringAttribute(_f46f6_, "");
 
 													if (id != null && id.Length > 0)
 													{
@@ -752,7 +752,7 @@ namespace GalriVia
 														// copied onto the component.
 														if (_f4884_)
 														{
-															string tbn_string = _f48e3_(_f47cd_, null);
+															string tbn_string = ReadStringAttribute(_f47cd_, null);
 
 															if (!string.IsNullOrEmpty(tbn_string))
 															{
@@ -769,8 +769,8 @@ namespace GalriVia
 													// Line elements only collect data into placeholder
 													// FTLine objects keyed by line_id. The real line is
 													// created later by the matching connection element.
-													string line_id = _f48e3_(_f46f6_, "");
-													string line_kind = _f48e3_(_f46f9_, "");
+													string line_id = ReadStringAttribute(_f46f6_, "");
+													string line_kind = ReadStringAttribute(_f46f9_, "");
 
 													if (!input.IsEmptyElement)
 													{
@@ -827,9 +827,9 @@ namespace GalriVia
 
 																	if (input.HasAttributes)
 																	{
-																		line._f353a_.level = _f48ff_(_f46a8_, 1);
+																		line._f353a_.level = ReadIntAttribute(_f46a8_, 1);
 
-																		if (_f48e3_(_f469d_, "") == _f46d1_)
+																		if (ReadStringAttribute(_f469d_, "") == _f46d1_)
 																			line._f353a_.level = 0;
 																	}
 																}
@@ -842,12 +842,12 @@ namespace GalriVia
 																	{
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
-																		string label_name = _f48e3_(_f46f6_, "");
+																		string label_name = ReadStringAttribute(_f46f6_, "");
 																		FTKB.KBClass.FTParameter p = line._f34d1_._f1641_(label_name);
 
 																		if(p != null)
 																		{
-																			string label_choice = _f48e3_(_f46ab_, null);
+																			string label_choice = ReadStringAttribute(_f46ab_, null);
 
 																			// The label choice and its position are applied only
 																			// together with a non-blank choice. The flag is
@@ -855,12 +855,12 @@ namespace GalriVia
 																			if (!string.IsNullOrWhiteSpace(label_choice))
 																			{
 																				p._f1657_ = label_choice;
-																				p._f3db3_ = _f48dd_(_f4711_, double.NaN);
-																				p._f3db4_ = _f48dd_(_f4712_, double.NaN);
-																				p._f3db2_ = _f4908_(_f4818_, false) ? 1 : 0;
+																				p._f3db3_ = ReadDoubleAttribute(_f4711_, double.NaN);
+																				p._f3db4_ = ReadDoubleAttribute(_f4712_, double.NaN);
+																				p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
 																			}
 
-																			string label_text = _f48e3_(_f4710_, null);
+																			string label_text = ReadStringAttribute(_f4710_, null);
 
 																			if (!string.IsNullOrWhiteSpace(label_text))
 																			{
@@ -869,32 +869,32 @@ namespace GalriVia
 
 																			// The stored attribute is the inverse, and a missing
 																			// attribute leaves the parameter not hidden.
-																			p._f3da6_ = !_f4908_(_f480d_, true);
+																			p._f3da6_ = !ReadBoolAttribute(_f480d_, true);
 
-																			string unit = _f48e3_(_f47ac_, "");
+																			string unit = ReadStringAttribute(_f47ac_, "");
 
 																			if (p is FTKB.KBClass.FTParameterReal)
 																			{
-																				p.SetValue(_f48dd_(_f4707_, 0.0), unit);
+																				p.SetValue(ReadDoubleAttribute(_f4707_, 0.0), unit);
 																				// When no slider bounds are stored, the parameter's
 																				// own limits in the given unit are used.
-																				p.SetSliderMinValue(_f48dd_(_f4713_, p._f5a1c_(unit)), unit);
-																				p.SetSliderMaxValue(_f48dd_(_f4714_, p._f5a1d_(unit)), unit);
+																				p.SetSliderMinValue(ReadDoubleAttribute(_f4713_, p._f5a1c_(unit)), unit);
+																				p.SetSliderMaxValue(ReadDoubleAttribute(_f4714_, p._f5a1d_(unit)), unit);
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterInt)
 																			{
-																				p.SetValue(_f48ff_(_f4707_, 0), unit);
+																				p.SetValue(ReadIntAttribute(_f4707_, 0), unit);
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterBool)
 																			{
-																				p.SetValue(_f4908_(_f4707_, false));
+																				p.SetValue(ReadBoolAttribute(_f4707_, false));
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterString)
 																			{
-																				p.SetValue(_f48e3_(_f4707_, ""));
+																				p.SetValue(ReadStringAttribute(_f4707_, ""));
 																			}
 																		}
 																	}
@@ -917,9 +917,9 @@ namespace GalriVia
 																	{
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
-																		line._f34d1_._f15b6_ = _f4908_(_f4715_, false);
-																		line._f34d1_._f3931_ = _f4908_(_f47ad_, true);
-																		line._f34d1_._f15b8_ = _f4908_(_f47ac_, true);
+																		line._f34d1_._f15b6_ = ReadBoolAttribute(_f4715_, false);
+																		line._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
+																		line._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
 																	}
 																}
 																else
@@ -939,8 +939,8 @@ namespace GalriVia
 												// "componentId.connectorName". Only the part after
 												// the first dot is the connector name, so names may
 												// contain dots.
-												string source_id = _f48e3_(_f46fd_, "");
-												string sink_id = _f48e3_(_f46fe_, "");
+												string source_id = ReadStringAttribute(_f46fd_, "");
+												string sink_id = ReadStringAttribute(_f46fe_, "");
 
 												FTConnector source_connector = null;
 												FTConnector sink_connector = null;
@@ -978,11 +978,11 @@ namespace GalriVia
 											}
 											else if (input.Name == _f46fc_)
 											{
-												string source_id = _f48e3_(_f46fd_, "");
-												string sink_id = _f48e3_(_f46fe_, "");
-												string line_xml_id = _f48e3_(_f46b6_, null);
+												string source_id = ReadStringAttribute(_f46fd_, "");
+												string sink_id = ReadStringAttribute(_f46fe_, "");
+												string line_xml_id = ReadStringAttribute(_f46b6_, null);
 												// The "transient" attribute defaults to false.
-												bool transient = _f4908_("transient", false);
+												bool transient = ReadBoolAttribute("transient", false);
 												FTConnector source_connector = null;
 												FTConnector sink_connector = null;
 
@@ -1033,7 +1033,7 @@ namespace GalriVia
 
 																// A missing attribute gives "0,0", a single point,
 																// which connects without explicit geometry.
-																string line_points = _f48e3_(_f468e_, "0,0");
+																string line_points = ReadStringAttribute(_f468e_, "0,0");
 
 																if (line_points.Length > 0)
 																{
@@ -1120,31 +1120,31 @@ namespace GalriVia
 																		// The stored ID is taken over only when _f4881_ is
 																		// set, otherwise Connect's ID stays.
 																		if (_f4881_)
-																			l.ID = _f4901_(_f46f7_, l.ID);
+																			l.ID = ReadLongAttribute(_f46f7_, l.ID);
 
 																		l._f34d2_ = transient;
 
-																		l._f127b_ = _f4908_(_f476c_, false);
+																		l._f127b_ = ReadBoolAttribute(_f476c_, false);
 																		// When the attribute is missing, the list flag
 																		// follows the value read just before it.
-																		l.display_in_tube_or_wiring_lists = _f4908_(_f4780_, l._f127b_);
-																		l.GraphProps.color = _f4909_(_f466f_, System.Drawing.Color.Black);
-																		l.GraphProps._f351f_ = _f4908_(_f47f4_, false);
-																		l.GraphProps._f3525_ = _f4908_(_f47f5_, false);
+																		l.display_in_tube_or_wiring_lists = ReadBoolAttribute(_f4780_, l._f127b_);
+																		l.GraphProps.color = ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
+																		l.GraphProps._f351f_ = ReadBoolAttribute(_f47f4_, false);
+																		l.GraphProps._f3525_ = ReadBoolAttribute(_f47f5_, false);
 																		// The flag read just above is cleared again when
 																		// _f3504_ does not hold for this line.
 																		if (l.GraphProps._f351f_ && !l._f3504_)
 																			l.GraphProps._f351f_ = false;
-																		l.GraphProps.thickness = _f48dd_(_f467b_, _f33a0_);
-																		l.GraphProps.style = _f48ea_(_f4677_, LineStyle.STY_STDLINE);
-																		l.GraphProps.layer = _f48ff_(_f4754_, 1);
-																		l.GraphProps._f3527_ = _f48fd_(_f4678_, LineEndCap.CAP_NONE);
-																		l.GraphProps._f3528_ = _f48fd_(_f4679_, LineEndCap.CAP_NONE);
+																		l.GraphProps.thickness = ReadDoubleAttribute(_f467b_, _f33a0_);
+																		l.GraphProps.style = ReadLineStyleAttribute(_f4677_, LineStyle.STY_STDLINE);
+																		l.GraphProps.layer = ReadIntAttribute(_f4754_, 1);
+																		l.GraphProps._f3527_ = ReadLineEndCapAttribute(_f4678_, LineEndCap.CAP_NONE);
+																		l.GraphProps._f3528_ = ReadLineEndCapAttribute(_f4679_, LineEndCap.CAP_NONE);
 
-																		if (_f4908_(_f4757_, false))
+																		if (ReadBoolAttribute(_f4757_, false))
 																		{
 																			l.GraphProps.state = FTLine.LineGraphics.State.Selected;
-																			int active_control_point = _f48ff_(_f4758_, -1);
+																			int active_control_point = ReadIntAttribute(_f4758_, -1);
 
 																			// The active control point is kept only if it
 																			// indexes an existing point. -1 or out of range
@@ -1227,7 +1227,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46b9_)
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b9_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -1240,7 +1240,7 @@ namespace GalriVia
 												if (!input.HasAttributes)
 													continue;
 
-												string id = _f48e3_(_f46f6_, "");
+												string id = ReadStringAttribute(_f46f6_, "");
 
 												if (id == null || id.Length <= 0)
 													continue;
@@ -1277,7 +1277,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == "evaluation")
+							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == "evaluation")
 							{
 								// The evaluation block is kept verbatim as its inner XML.
 								evaluation_xml = input.ReadInnerXml();
@@ -1288,8 +1288,8 @@ namespace GalriVia
 								{
 									// Header element. The writing program's name and version
 									// decide several upgrades further down.
-									_f33a5_ = _f48e3_(_f46bd_, "");
-									creation_time = _f48e9_(_f484b_, DateTime.UtcNow);
+									_f33a5_ = ReadStringAttribute(_f46bd_, "");
+									creation_time = ReadDateTimeAttribute(_f484b_, DateTime.UtcNow);
 
 									// Symbol Editor files get "~" plus the file name as their
 									// description. A later step uses that prefix to name a lone
@@ -1322,11 +1322,11 @@ namespace GalriVia
 										}
 									}
 
-									_f1d41_ = _f48e3_(_f46be_, "");
+									_f1d41_ = ReadStringAttribute(_f46be_, "");
 
 									if (sym_lib_graphics != null)
 									{
-										_f4883_ = _f48e3_(_f4862_, "");
+										_f4883_ = ReadStringAttribute(_f4862_, "");
 
 										// A library format version below 1.1 switches on the
 										// _f437d_ import path. This is only checked when a symbol

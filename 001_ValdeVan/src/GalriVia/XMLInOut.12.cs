@@ -63,10 +63,10 @@ namespace GalriVia
                     {
                         if (input.NodeType == XmlNodeType.Element && _f4890_())
                         {
-                            _f1d41_ = _f48e3_(_f46be_, "");
-                            _f33a5_ = _f48e3_(_f46bd_, "");
-                            project._f4376_ = _f4908_(_f4866_, false);
-                            var sep_str = _f48e3_(_f4860_, null);
+                            _f1d41_ = ReadStringAttribute(_f46be_, "");
+                            _f33a5_ = ReadStringAttribute(_f46bd_, "");
+                            project._f4376_ = ReadBoolAttribute(_f4866_, false);
+                            var sep_str = ReadStringAttribute(_f4860_, null);
                             // A separator is used only when the attribute is exactly one character
                             // long. Empty, missing or longer values clear the flag, and _f4380_
                             // keeps its old value.
@@ -79,19 +79,19 @@ namespace GalriVia
                             {
                                 project._f4381_ = false;
                             }
-                            project._f437c_ = _f4908_(_f4861_, false);
-                            project._fed3_ = _f48ff_(_f486f_, 1);
-                            project._fed4_ = _f48ff_(_f4870_, 0);
-                            project._fed5_ = _f48ff_(_f4871_, 1);
+                            project._f437c_ = ReadBoolAttribute(_f4861_, false);
+                            project._fed3_ = ReadIntAttribute(_f486f_, 1);
+                            project._fed4_ = ReadIntAttribute(_f4870_, 0);
+                            project._fed5_ = ReadIntAttribute(_f4871_, 1);
                             // When the attribute is missing, the current UTC time is used. That
                             // makes a project with no stored value count as brand new in the age
                             // check further down.
-                            project._f2ed6_ = _f48e9_(_f484b_, DateTime.UtcNow);
+                            project._f2ed6_ = ReadDateTimeAttribute(_f484b_, DateTime.UtcNow);
                             // The version attribute is only read when symbol library graphics are
                             // supplied. Without them the legacy flag is never set.
                             if (sym_lib_graphics != null)
                             {
-                                _f4883_ = _f48e3_(_f4862_, "");
+                                _f4883_ = ReadStringAttribute(_f4862_, "");
                                 // The value is parsed with the fixed culture _f138_, so a decimal
                                 // point means the same thing on every machine. A value that cannot
                                 // be parsed is ignored. Below 1.1, the flag is set on both this
@@ -111,7 +111,7 @@ namespace GalriVia
                                     // holds the serialized position numbering. It is re-read as a
                                     // standalone XML document. A failure there is dropped, and the
                                     // rest of the project still loads.
-                                    if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f4852_)
+                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4852_)
                                     {
                                         try
                                         {
@@ -129,13 +129,13 @@ namespace GalriVia
                                         {
                                         }
                                     }
-                                    else if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f473a_)
+                                    else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f473a_)
                                     {
                                         // The attribute value becomes the progress range for the
                                         // tree load, and 100 is kept when it is absent. n and
                                         // complete are passed by ref, so the tree reader can
                                         // advance the count and report a partial load.
-                                        m = _f48ff_(_f473f_, m);
+                                        m = ReadIntAttribute(_f473f_, m);
                                         project._f4377_ = _f4a38_(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
                                     }
                                     else if (!_f4890_())
@@ -788,21 +788,21 @@ namespace GalriVia
                                 {
                                     if (input.NodeType == XmlNodeType.Element)
                                     {
-                                        if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46f5_)
+                                        if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
                                         {
                                             _f488d_ = true;
                                             // Data from the symbol service always sets _f4882_.
                                             // Clipboard data sets it only when the attribute
                                             // equals the shared value. When the flag is set,
                                             // MapLinkId waives its text checks.
-                                            _f4882_ = symbol_service_data != null || _f48ff_(_f46a9_, 0) == SharedResources._f33e5_;
+                                            _f4882_ = symbol_service_data != null || ReadIntAttribute(_f46a9_, 0) == SharedResources._f33e5_;
                                             if (data.Contains(_f46b4_))
                                             {
                                                 while (input.Read())
                                                 {
                                                     if (input.Name == _f473b_)
                                                     {
-                                                        var ctFileName = _f48e3_(_f4715_, "");
+                                                        var ctFileName = ReadStringAttribute(_f4715_, "");
                                                         var circ = _f4a0d_(null, null);
                                                         if (circ is null)
                                                         {
@@ -925,11 +925,11 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46f5_)
+                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
                                     {
                                         _f488d_ = true;
                                         // In this format the flag comes only from the attribute.
-                                        _f4882_ = _f48ff_(_f46a9_, 0) == SharedResources._f33e5_;
+                                        _f4882_ = ReadIntAttribute(_f46a9_, 0) == SharedResources._f33e5_;
                                         if (data.Contains(_f46b4_))
                                         {
                                             var circ = _f4a0d_(null, null);
@@ -999,7 +999,7 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f46c1_ && _f48e3_(_f469d_, "") == _f46f5_)
+                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
                                     {
                                         FTCircuit ftCircuit;
                                         if (data.Contains(_f46b4_))
@@ -1033,7 +1033,7 @@ namespace GalriVia
                                             // that name.
                                             FTComponent.ComponentGraphics.LayerInfo graphics = comp._f3646_("tmp$$$");
                                             List<ConnectorTextDisplay> gtok = new List<ConnectorTextDisplay>();
-                                            _f4912_(comp, graphics, gtok, null, null);
+                                            ReadLayerContent(comp, graphics, gtok, null, null);
 
                                             ArrayList list = new ArrayList();
                                             if (graphics._f37bc_ != null)
@@ -1112,11 +1112,11 @@ namespace GalriVia
         {
             double[] result = new double[count];
             // offset and count are in doubles. Example: offset 2 with count 3 copies bytes 16 to
-            // 39. Each value is then passed through _f48dc_.
+            // 39. Each value is then passed through TidyReadDouble.
             Buffer.BlockCopy(buffer, offset * 8, result, 0, count * 8);
             for (int i = 0; i < result.Length; i++)
             {
-                result[i] = _f48dc_(result[i]);
+                result[i] = TidyReadDouble(result[i]);
             }
             return result;
         }
@@ -1134,7 +1134,7 @@ namespace GalriVia
             MemoryStream memoryStream = new MemoryStream();
             output = XmlWriter.Create(memoryStream, xmlWriterSettings);
             output.WriteStartDocument();
-            _f48db_(_f46ba_);
+            OpenElement(_f46ba_);
             List<FTConnector> list = new List<FTConnector>();
             foreach (FTComponent comp in all_label_comps)
             {
@@ -1154,32 +1154,32 @@ namespace GalriVia
                     }
                     if (comp_src != null)
                     {
-                        _f48db_(_f4697_);
+                        OpenElement(_f4697_);
                         open_elements++;
-                        _f48ca_(_f46f7_, comp.ID);
+                        WriteLongAttribute(_f46f7_, comp.ID);
                         if (comp_src._f3963_)
                         {
-                            _f48d8_(_f469d_, "solenoid-coil");
+                            WriteStringAttribute(_f469d_, "solenoid-coil");
                         }
                         else if (!string.IsNullOrEmpty(comp_src._f52a_))
                         {
-                            _f48d8_(_f469d_, comp_src._f52a_);
+                            WriteStringAttribute(_f469d_, comp_src._f52a_);
                         }
                         else
                         {
-                            _f48d8_(_f469d_, "_unknown");
+                            WriteStringAttribute(_f469d_, "_unknown");
                         }
                         if (!string.IsNullOrEmpty(comp.designation))
                         {
-                            _f48d8_(_f4725_, _f2dde_(comp.designation));
+                            WriteStringAttribute(_f4725_, _f2dde_(comp.designation));
                         }
                         else
                         {
-                            _f48d8_(_f4725_, "");
+                            WriteStringAttribute(_f4725_, "");
                         }
                         if (comp._f3965_)
                         {
-                            _f48ae_(_f4733_, comp._f3965_);
+                            WriteBoolAttribute(_f4733_, comp._f3965_);
                         }
                         // The same list is passed for every component.
                         foreach (FTConnector conn in comp.GetAllConnectors(list))
@@ -1189,9 +1189,9 @@ namespace GalriVia
                                 // Connectors flagged _f3a7b_ are not written.
                                 if (!conn._f3a98_._f3a7b_)
                                 {
-                                    _f48db_(_f4696_);
+                                    OpenElement(_f4696_);
                                     open_elements++;
-                                    _f48ca_(_f46f7_, conn.ID);
+                                    WriteLongAttribute(_f46f7_, conn.ID);
                                     // Type and designation are written for connectors without
                                     // _f3a79_, and always for "rotational-drive". Other connectors
                                     // are written with only their ID.
@@ -1199,7 +1199,7 @@ namespace GalriVia
                                     {
                                         if (!string.IsNullOrEmpty(conn._f3a98_._f13f0_))
                                         {
-                                            _f48d8_(_f469d_, conn._f3a98_._f13f0_);
+                                            WriteStringAttribute(_f469d_, conn._f3a98_._f13f0_);
                                         }
                                         if (!string.IsNullOrEmpty(conn.designation))
                                         {
@@ -1211,11 +1211,11 @@ namespace GalriVia
                                                 // the connector's designation.
                                                 des = _f2dde_(conn.component.designation) + des;
                                             }
-                                            _f48d8_(_f4725_, des);
+                                            WriteStringAttribute(_f4725_, des);
                                         }
                                         else
                                         {
-                                            _f48d8_(_f4725_, "");
+                                            WriteStringAttribute(_f4725_, "");
                                         }
                                     }
                                     output.WriteEndElement();

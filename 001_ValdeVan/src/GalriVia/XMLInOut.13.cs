@@ -22,8 +22,8 @@ namespace GalriVia
 			// gives 5.
 			double la = con.GraphProps.extent.Width / 2;
 
-			_f48db_ (_f4696_);
-			_f48d3_ (_f469d_, con.ConnectionType);
+			OpenElement (_f4696_);
+			WriteConnectorTypeAttribute (_f469d_, con.ConnectionType);
 			if (con.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
 			{
 				output.WriteAttributeString (_f484f_, _f4850_);
@@ -33,30 +33,30 @@ namespace GalriVia
 			// connector method.
 			if (_f33a5_ == "Symbol Editor" && con._f3a98_ != null && !string.IsNullOrEmpty (con._f3a98_._f13f0_))
 			{
-				_f48d8_ (_f471c_, con._f3a98_._f13f0_);
+				WriteStringAttribute (_f471c_, con._f3a98_._f13f0_);
 			}
 
 			// An id of 0 or less means no id attribute, and then no selection ID is written
 			// either, even if selection saving is on.
 			if (id > 0)
 			{
-				_f48b1_ (_f46f6_, id);
+				WriteIntAttribute (_f46f6_, id);
 				if (save_selection_flag)
 				{
-					_f48ca_ (_f46f7_, con.ID);
+					WriteLongAttribute (_f46f7_, con.ID);
 				}
 			}
 			if (con.label != null)
 			{
-				_f48d8_ (_f46ab_, con.label);
+				WriteStringAttribute (_f46ab_, con.label);
 			}
 			if (con.designation != null)
 			{
-				_f48d8_ (_f4725_, con.designation);
+				WriteStringAttribute (_f4725_, con.designation);
 			}
-			_f48ad_ (_f4682_, con.GraphProps._f3a8a_.X);
-			_f48ad_ (_f4683_, con.GraphProps._f3a8a_.Y);
-			_f48ad_ (_f4684_, la);
+			WriteDoubleAttribute (_f4682_, con.GraphProps._f3a8a_.X);
+			WriteDoubleAttribute (_f4683_, con.GraphProps._f3a8a_.Y);
+			WriteDoubleAttribute (_f4684_, la);
 			// The edge string is written together with the two offset coordinates, so none of them
 			// appears if the edge value is not positive or the edge text is empty.
 			if (con._f3a9e_ > 0)
@@ -64,26 +64,26 @@ namespace GalriVia
 				String edgeStr = _f48a9_(con._f3a9e_);
 				if (!string.IsNullOrEmpty(edgeStr))
 				{
-					_f48d8_(_f485c_, edgeStr);
-					_f48ad_(_f485d_, con._f3a9f_.X);
-					_f48ad_(_f485e_, con._f3a9f_.Y);               
+					WriteStringAttribute(_f485c_, edgeStr);
+					WriteDoubleAttribute(_f485d_, con._f3a9f_.X);
+					WriteDoubleAttribute(_f485e_, con._f3a9f_.Y);               
 				}
 			}
 			if (con.ConnectionType == FTObject.SymbolType.Pneumatic && con._f3a9d_)
 			{
-				_f48ae_(_f4819_, false);
+				WriteBoolAttribute(_f4819_, false);
 			}
 			if (!con.GraphProps.visible)
 			{
-				_f48ae_ (_f4756_, false);    
+				WriteBoolAttribute (_f4756_, false);    
 			}
 			if (!FTCompare._f4083_(con.GraphProps._f3a8c_))
 			{
-				_f48ad_(_f468b_, con.GraphProps._f3a8c_);
+				WriteDoubleAttribute(_f468b_, con.GraphProps._f3a8c_);
 			}
 			if (save_selection_flag && con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
 			{
-				_f48ae_(_f4757_, true);      
+				WriteBoolAttribute(_f4757_, true);      
 			}
 			if (con._f3a9a_ != null)
 			{
@@ -116,7 +116,7 @@ namespace GalriVia
 				
 				if (layer != null)
 				{
-				  _f48db_(_f4696_);
+				  OpenElement(_f4696_);
 				
 				  int local_id;
 						
@@ -141,11 +141,11 @@ namespace GalriVia
 				    {
 				      mo_mappings.Add(con._f2e1f_, con); 
 				    }
-				  _f48d8_ (_f46f6_, con._f2e1f_);
+				  WriteStringAttribute (_f46f6_, con._f2e1f_);
 
 				  // This second attribute always uses the original id, even when the unique key
 				  // above had to move on to a higher number.
-				  _f48d8_(_f46fb_, layer.name + "." + id.ToString());
+				  WriteStringAttribute(_f46fb_, layer.name + "." + id.ToString());
 				  
 				  // Bit 1 stands for show_p and bit 2 for show_q, so both flags give 3. The
 				  // attribute is left out when the value is 0.
@@ -155,7 +155,7 @@ namespace GalriVia
 				  if (con.show_q)
 						p_q |= 2;
 				  if (p_q != 0)
-				    _f48b1_ (_f46d5_, p_q);
+				    WriteIntAttribute (_f46d5_, p_q);
 				  
 				  if (con._f3a98_ != null)
 				    {
@@ -166,12 +166,12 @@ namespace GalriVia
 					  
 				      if (con._f3a98_ ._f13f0_ != null || con._f3a98_ .editable || con._f3a98_ ._f3a79_)
 				        {
-				    		_f48db_(_f4737_);
+				    		OpenElement(_f4737_);
 							
 							if (con._f3a98_ ._f13f0_ != null)
 				    		  {
 				    		    output.WriteStartElement(_f469d_);
-				    		    _f48d8_(_f4707_, con._f3a98_ ._f13f0_);
+				    		    WriteStringAttribute(_f4707_, con._f3a98_ ._f13f0_);
 				    		    output.WriteEndElement();
 				    		  }
 								
@@ -181,7 +181,7 @@ namespace GalriVia
 							if (!con._f3a98_ ._f3a7e_)
 								{
 									output.WriteStartElement(_f4649_);
-				    				_f48d8_(_f4707_, _f464c_);
+				    				WriteStringAttribute(_f4707_, _f464c_);
 				    				output.WriteEndElement();
 								}
 
@@ -189,19 +189,19 @@ namespace GalriVia
 							if (con._f3a98_ .description != null)
 				    		  {
 				    		    output.WriteStartElement(_f4739_);
-				    		    _f48d8_(_f4707_, con._f3a98_ .description);
+				    		    WriteStringAttribute(_f4707_, con._f3a98_ .description);
 				    		    output.WriteEndElement();
 				    		  }
 				    		if (con._f3a98_ .editable)
 				    		  {
 				    		    output.WriteStartElement(_f4755_);
-				    		    _f48ae_(_f4707_, con._f3a98_ .editable);
+				    		    WriteBoolAttribute(_f4707_, con._f3a98_ .editable);
 				    		    output.WriteEndElement();
 				    		  }
 							if (con._f3a98_ ._f3a79_)
 				    		  {
 				    		    output.WriteStartElement(_f4738_);
-				    		    _f48ae_(_f4707_, con._f3a98_ ._f3a79_);
+				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3a79_);
 				    		    output.WriteEndElement();
 				    		  }
 							// Written only for false, because true is the default that a reader
@@ -209,13 +209,13 @@ namespace GalriVia
 							if (!con._f3a98_ ._f3257_)
 				    		  {
 				    		    output.WriteStartElement(_f4729_);
-				    		    _f48ae_(_f4707_, con._f3a98_ ._f3257_);
+				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3257_);
 				    		    output.WriteEndElement();
 				    		  }
 							if (con._f3a98_ ._f3a7a_)
 				    		  {
 				    		    output.WriteStartElement(_f484e_);
-				    		    _f48ae_(_f4707_, con._f3a98_ ._f3a7a_);
+				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3a7a_);
 				    		    output.WriteEndElement();
 				    		  }
 
@@ -230,11 +230,11 @@ namespace GalriVia
 							   }
 							   if (con._f3a98_._f110e_ > 0)
 							   {
-								   _f48ca_(_f47f0_, con._f3a98_._f110e_);
+								   WriteLongAttribute(_f47f0_, con._f3a98_._f110e_);
 							   }
 							   if (con._f3a98_._f3a7c_ > 0)
 							   {
-								   _f48d8_(_f47f3_, "O" + con._f3a98_._f3a7c_.ToString());
+								   WriteStringAttribute(_f47f3_, "O" + con._f3a98_._f3a7c_.ToString());
 							   }
 							   output.WriteEndElement();
 						   }
@@ -264,12 +264,12 @@ namespace GalriVia
 			      {
 			        FTLine l_line = con.line;
 			        
-			        _f48db_ (_f4668_);
-			        _f48d8_ (_f46f6_, "O" + l_line.ID.ToString());
+			        OpenElement (_f4668_);
+			        WriteStringAttribute (_f46f6_, "O" + l_line.ID.ToString());
 			        
 			        if (l_line._f34d1_ != null && !string.IsNullOrEmpty(l_line._f34d1_.MoName))
 			          {
-			            _f48d8_ (_f46f9_, l_line._f34d1_.MoName);
+			            WriteStringAttribute (_f46f9_, l_line._f34d1_.MoName);
 			          }
 			        
 			        // This sub-element is written only when at least one flag differs from its
@@ -278,19 +278,19 @@ namespace GalriVia
 			        if (l_line._f34d1_ != null &&
 			            (l_line._f34d1_._f15b6_  ||  ! l_line._f34d1_._f3931_  ||  ! l_line._f34d1_._f15b8_))
 			          {
-			            _f48db_ (_f478e_);
+			            OpenElement (_f478e_);
 				            
 			            if (l_line._f34d1_._f15b6_)
 			              {
-			                _f48ae_ (_f4715_, l_line._f34d1_._f15b6_);
+			                WriteBoolAttribute (_f4715_, l_line._f34d1_._f15b6_);
 			              }
 			            if (! l_line._f34d1_._f3931_)
 			              {
-			                _f48ae_ (_f47ad_, l_line._f34d1_._f3931_);
+			                WriteBoolAttribute (_f47ad_, l_line._f34d1_._f3931_);
 			              }
 			            if (! l_line._f34d1_._f15b8_)
 			              {
-			                _f48ae_ (_f47ac_, l_line._f34d1_._f15b8_);
+			                WriteBoolAttribute (_f47ac_, l_line._f34d1_._f15b8_);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -298,7 +298,7 @@ namespace GalriVia
 			        
 			        if (l_line.DKI != null)
 			          {
-			            _f48db_ (_f4721_);
+			            OpenElement (_f4721_);
 							
 			            if (!string.IsNullOrEmpty(l_line.DKI.part_nr))
 			              {
@@ -336,11 +336,11 @@ namespace GalriVia
 						      {
 			                    if (l_line._f34d7_ ._f39ce_)
 						          {
-						            _f48ae_ (_f472a_, true);
+						            WriteBoolAttribute (_f472a_, true);
 						          }
 			                    if (! l_line._f34d7_ ._f3257_)
 						          {
-						            _f48ae_ (_f4729_, false);
+						            WriteBoolAttribute (_f4729_, false);
 						          }
 						        if (! l_line._f34d7_._f39cb_)
 						          {
@@ -394,13 +394,13 @@ namespace GalriVia
 						          }
 						        if (l_line._f34d7_ .designating_system != FTComponent.DesignatingSystem._e1a9_)
 						          {
-						            _f48d6_ (_f472f_, l_line._f34d7_ .designating_system);
+						            WriteDesignatingSystemAttribute (_f472f_, l_line._f34d7_ .designating_system);
 						          }
 						      }
 			                    
 			                if (l_line._f2fcb_)
 			                  {
-			                    _f48ae_ (_f4810_, l_line._f2fcb_);
+			                    WriteBoolAttribute (_f4810_, l_line._f2fcb_);
 			                  }
 			                output.WriteEndElement ();
 			              }
@@ -422,7 +422,7 @@ namespace GalriVia
 			        
 			        if (l_line.UserAttributes != null  &&  l_line.UserAttributes.Count > 0)
 			          {
-			            _f48db_ (_f4722_);
+			            OpenElement (_f4722_);
 				            
 			            foreach (FTComponent.ComponentAttribute attr in l_line.UserAttributes)
 			              {
@@ -435,15 +435,15 @@ namespace GalriVia
 			        if (l_line._f353a_ != null)
 			          {
 			        	//<!-- Inhalt ist obsolet -->
-			            _f48db_ (_f46d0_);
+			            OpenElement (_f46d0_);
 				            
 			            if (l_line._f353a_.type == FTLine.LineLevel._f3538_.Wire)
 			              {
-			                _f48d8_ (_f469d_, _f46d1_);
+			                WriteStringAttribute (_f469d_, _f46d1_);
 			              }
 			            else if (l_line._f353a_.level != 1)
 			              {
-			                _f48b1_ (_f46a8_, l_line._f353a_.level);
+			                WriteIntAttribute (_f46a8_, l_line._f353a_.level);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -460,11 +460,11 @@ namespace GalriVia
 							l_line.Wire._f34fe_._f110e_ > 0 || l_line.Wire._f34ff_._f110e_ > 0
 							)
 			              {
-			                _f48db_ (_f4785_);
+			                OpenElement (_f4785_);
 			                if (l_line.Wire._f28fd_)
 			                  {
 			                    output.WriteStartElement (_f47f4_);
-			                    _f48ae_ (_f4707_, l_line.Wire._f28fd_);
+			                    WriteBoolAttribute (_f4707_, l_line.Wire._f28fd_);
 			                    output.WriteEndElement ();
 			                  }
 
@@ -499,28 +499,28 @@ namespace GalriVia
 			    
 			    // The connection element is written even when the connector has no line object;
 			    // only the route data further down depends on it.
-			    _f48db_ (_f46fc_);
+			    OpenElement (_f46fc_);
 			    
 			    String line_ref;                    
 			    // The reference is "O" plus the component ID, a dot and the connector key.
 			    // Example: component 12 with key "A.3" gives "O12.A.3". The connection ID joins
 			    // both ends with "_", as in "O12.A.3_O15.B.1".
-			    _f48d8_ (_f46fd_, line_ref = "O" + lComp.ID.ToString() + "." + con._f2e1f_);
+			    WriteStringAttribute (_f46fd_, line_ref = "O" + lComp.ID.ToString() + "." + con._f2e1f_);
 			    
 			    String line2_ref;
-			    _f48d8_ (_f46fe_, line2_ref = "O" + lComp2.ID.ToString() + "." + lCon1._f2e1f_);
+			    WriteStringAttribute (_f46fe_, line2_ref = "O" + lComp2.ID.ToString() + "." + lCon1._f2e1f_);
 			    
-			    _f48d8_ (_f46f6_, line_ref + "_" + line2_ref);
+			    WriteStringAttribute (_f46f6_, line_ref + "_" + line2_ref);
 			    
 			    if (con.line != null && con.line.GraphProps.point.Count > 0)
 			      {
 			        FTLine l_line = con.line;
 			        
-			        _f48d8_ (_f46b6_, "O" + l_line.ID.ToString());
+			        WriteStringAttribute (_f46b6_, "O" + l_line.ID.ToString());
 			        
 			        if (save_selection_flag)
 			          {
-			            _f48ca_ (_f46f7_, l_line.ID);
+			            WriteLongAttribute (_f46f7_, l_line.ID);
 			          }
 			        
 			        // Points are written as "x,y" pairs separated by single spaces, using the
@@ -537,65 +537,65 @@ namespace GalriVia
 			              }
 			            points_buf.AppendFormat (_f138_, "{0:G},{1:G}", line_point.X, line_point.Y);
 			          }
-			        _f48d8_ (_f468e_, points_buf.ToString());
+			        WriteStringAttribute (_f468e_, points_buf.ToString());
 			        
 			        if (l_line.GraphProps._f3525_)
 			          {
-			            _f48ae_ (_f47f5_, l_line.GraphProps._f3525_);
+			            WriteBoolAttribute (_f47f5_, l_line.GraphProps._f3525_);
 			          }
 			        if (l_line._f127b_)
 			          {
-			            _f48ae_ (_f476c_, l_line._f127b_ );
+			            WriteBoolAttribute (_f476c_, l_line._f127b_ );
 			          }
 			        
 			        // This attribute is always written, unlike the attributes around it, which are
 			        // left out when they hold their default value.
-			        _f48ae_ (_f4780_ , l_line.display_in_tube_or_wiring_lists);
+			        WriteBoolAttribute (_f4780_ , l_line.display_in_tube_or_wiring_lists);
 			        
 			        if (l_line.GraphProps.color.ToArgb() != Color.Black.ToArgb())
 			          {
-			            _f48b3_ (_f466f_, l_line.GraphProps.color);
+			            WriteColorAttribute (_f466f_, l_line.GraphProps.color);
 			          }
 			        
 			        if (l_line.GraphProps.style != LineStyle.STY_STDLINE)
 			          {
-			            _f48b4_ (_f4677_, l_line.GraphProps.style);
+			            WriteLineStyleAttribute (_f4677_, l_line.GraphProps.style);
 			          }
 			        
 			        if (! FTCompare._f3bf1_ (l_line.GraphProps.thickness, _f33a0_))
 			          {
-			            _f48ad_ (_f467b_, l_line.GraphProps.thickness);
+			            WriteDoubleAttribute (_f467b_, l_line.GraphProps.thickness);
 			          }
 			        
 			        if (l_line.GraphProps.layer != 1)
 			          {
-			            _f48b1_ (_f4754_, l_line.GraphProps.layer);
+			            WriteIntAttribute (_f4754_, l_line.GraphProps.layer);
 			          }
 			        
 			        if (l_line.GraphProps._f351f_)
 			          {
-			            _f48ae_ (_f47f4_, l_line.GraphProps._f351f_);
+			            WriteBoolAttribute (_f47f4_, l_line.GraphProps._f351f_);
 			          }
 			        
 			        if (l_line.GraphProps._f3527_ != LineEndCap.CAP_NONE)
 			          {
-			            _f48d4_ (_f4678_, l_line.GraphProps._f3527_);
+			            WriteLineEndCapAttribute (_f4678_, l_line.GraphProps._f3527_);
 			          }
 			        if (l_line.GraphProps._f3528_ != LineEndCap.CAP_NONE)
 			          {
-			            _f48d4_ (_f4679_, l_line.GraphProps._f3528_);
+			            WriteLineEndCapAttribute (_f4679_, l_line.GraphProps._f3528_);
 			          }
 
 			        if (save_selection_flag && 
 			            l_line.GraphProps.state == FTLine.LineGraphics.State.Selected)
 			          {
-			            _f48ae_ (_f4757_, true);
+			            WriteBoolAttribute (_f4757_, true);
 			            // The selected point index is stored only when it lies within the point
 			            // list. A negative or too large index is dropped, while the selected flag
 			            // is still written.
 			            if (l_line.GraphProps._f19bf_ >= 0 && l_line.GraphProps._f19bf_ < l_line.GraphProps.point.Count)
 			              {
-			                _f48b1_ (_f4758_, l_line.GraphProps._f19bf_);
+			                WriteIntAttribute (_f4758_, l_line.GraphProps._f19bf_);
 			              }
 			          }
 			      }
@@ -614,50 +614,50 @@ namespace GalriVia
 			  {
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
 			  {
-			    _f48db_ (_f4668_);
+			    OpenElement (_f4668_);
 			    
 			    // In binary mode the coordinates are not written as attributes; they are written
 			    // as BinHex content after all the attributes instead.
 			    if (! (_f487d_ && _f487f_))
 			      {
-			        _f48ad_ (_f466a_, prim.x1);
-			        _f48ad_ (_f466b_, prim.y1);
+			        WriteDoubleAttribute (_f466a_, prim.x1);
+			        WriteDoubleAttribute (_f466b_, prim.y1);
 			        
 			        // x2 and y2 are each left out when they equal x1 or y1, so a reader has to
 			        // fall back to the start value.
 			        if (! FTCompare._f3bf1_ (prim.x1, prim.x2))
 			          {
-			            _f48ad_ (_f466c_, prim.x2);
+			            WriteDoubleAttribute (_f466c_, prim.x2);
 			          }
 			        if (! FTCompare._f3bf1_ (prim.y1, prim.y2))
 			          {
-			            _f48ad_ (_f466d_, prim.y2);
+			            WriteDoubleAttribute (_f466d_, prim.y2);
 			          }
 			      }
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if ((prim._f334b_).ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
 			      }
 
 					if( prim._f36d1_ )
 					{
-						_f48ae_( _f4803_, true );
+						WriteBoolAttribute( _f4803_, true );
 					}
 
                 
@@ -682,19 +682,19 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
 			  {
-			    _f48db_ (_f4681_);
+			    OpenElement (_f4681_);
 			    
-					_f48ad_( _f466a_, prim.x1 );
-					_f48ad_( _f466b_, prim.y1 );
+					WriteDoubleAttribute( _f466a_, prim.x1 );
+					WriteDoubleAttribute( _f466b_, prim.y1 );
 				
 					if( prim._f334b_.ToArgb() != Color.Black.ToArgb() )
 					{
-						_f48b3_( _f466f_, prim._f334b_ );
+						WriteColorAttribute( _f466f_, prim._f334b_ );
 					}
 				
 					if( prim.comment != null  &&  prim.comment.Length > 0 )
 					{
-						_f48d8_( _f474b_, prim.comment );
+						WriteStringAttribute( _f474b_, prim.comment );
 					}
 				
 					output.WriteEndElement();			    
@@ -702,24 +702,24 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
 			  {
-			    _f48db_ (_f467a_);
+			    OpenElement (_f467a_);
 			    
-			    _f48ad_ (_f466a_, prim.x1);
-			    _f48ad_ (_f466b_, prim.y1);
-			    _f48ad_ (_f467b_, prim.w);
-			    _f48ad_ (_f467c_, prim.h);
+			    WriteDoubleAttribute (_f466a_, prim.x1);
+			    WriteDoubleAttribute (_f466b_, prim.y1);
+			    WriteDoubleAttribute (_f467b_, prim.w);
+			    WriteDoubleAttribute (_f467c_, prim.h);
 			    
 			    if (!FTCompare._f3bf1_(prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != System.Drawing.Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    // The second background colour is written only when it is not transparent and
 			    // differs from the first. The gradient value on line 673 is likewise written only
@@ -727,17 +727,17 @@ namespace GalriVia
 			    if (prim.bg_color2.ToArgb() != Color.Transparent.ToArgb() &&
 			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
 			      {
-			        _f48b3_ (_f4823_, prim.bg_color2);
+			        WriteColorAttribute (_f4823_, prim.bg_color2);
 			      }
 			    
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    if (prim._f36d2_ != 0 &&
 			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
 			      {
-			        _f48b5_ (_f4821_, prim._f36d2_);
+			        WriteGradientDirectionAttribute (_f4821_, prim._f36d2_);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -745,30 +745,30 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
 			  {
-			    _f48db_ (_f46c3_);
+			    OpenElement (_f46c3_);
 			    
-			    _f48ad_ (_f466a_, prim.x1);
-			    _f48ad_ (_f466b_, prim.y1);
-			    _f48ad_ (_f467b_, prim.w);
-			    _f48ad_ (_f467c_, prim.h);
+			    WriteDoubleAttribute (_f466a_, prim.x1);
+			    WriteDoubleAttribute (_f466b_, prim.y1);
+			    WriteDoubleAttribute (_f467b_, prim.w);
+			    WriteDoubleAttribute (_f467c_, prim.h);
 			    
 			    // With this flag set, the image link text itself is stored. Otherwise only a file
 			    // reference from bin_ref is written, and an image missing from bin_ref gets no
 			    // reference at all.
 			    if (prim._f106d_)
 			      {
-			        _f48d8_ (_f46c4_, prim.image_link);           // Kompakt im Text
+			        WriteStringAttribute (_f46c4_, prim.image_link);           // Kompakt im Text
 			      }
 			    else
 			      {
 			        if (bin_ref != null && prim.image_link != null && bin_ref.ContainsKey(prim.image_link))
 			          {
-			            _f48d8_ (_f47a4_, _f47a7_ + bin_ref[prim.image_link].ToString());    // File-Ref
+			            WriteStringAttribute (_f47a4_, _f47a7_ + bin_ref[prim.image_link].ToString());    // File-Ref
 			          }
 			        
 			        if (! string.IsNullOrEmpty(prim._f36cf_))
 			          {
-			            _f48d8_ (_f4848_, prim._f36cf_);
+			            WriteStringAttribute (_f4848_, prim._f36cf_);
 			          }
 			      }
 			    
@@ -781,7 +781,7 @@ namespace GalriVia
 			    if (prim._f36da_.Length > 1 &&
 			        prim._f36db_.Length > 1)
 			      {
-			        _f48db_ (_f468d_);
+			        OpenElement (_f468d_);
 			        
 			        if (! (_f487d_ && _f487f_))
 			          {
@@ -794,32 +794,32 @@ namespace GalriVia
 			                  }
 			                points_buf.AppendFormat (_f138_, "{0:G},{1:G}", prim._f36da_[i], prim._f36db_[i]);
 			              }
-			            _f48d8_ (_f468e_, points_buf.ToString());
+			            WriteStringAttribute (_f468e_, points_buf.ToString());
 			          }
 			        
 			        if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			          {
-			            _f48ad_ (_f466e_, prim.thickness);
+			            WriteDoubleAttribute (_f466e_, prim.thickness);
 			          }
 			        if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			          {
-			            _f48b3_ (_f466f_, prim._f334b_);
+			            WriteColorAttribute (_f466f_, prim._f334b_);
 			          }
 			        if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			          {
-			            _f48b3_ (_f467d_, prim._f2e82_);
+			            WriteColorAttribute (_f467d_, prim._f2e82_);
 			          }
 			        if (prim.style != LineStyle.STY_STDLINE)
 			          {
-			            _f48b4_ (_f4677_, prim.style);
+			            WriteLineStyleAttribute (_f4677_, prim.style);
 			          }
 			        if (prim._f3527_ != LineEndCap.CAP_NONE)
 			          {
-			            _f48d4_ (_f4678_, prim._f3527_);
+			            WriteLineEndCapAttribute (_f4678_, prim._f3527_);
 			          }
 			        if (prim._f3528_ != LineEndCap.CAP_NONE)
 			          {
-			            _f48d4_ (_f4679_, prim._f3528_);
+			            WriteLineEndCapAttribute (_f4679_, prim._f3528_);
 			          }
 			        
 			        if (_f487d_ && _f487f_)
@@ -829,7 +829,7 @@ namespace GalriVia
 			            // two BinHex blocks that follow.
 			            int data_size = prim._f36da_.Length * 8;
 
-			            _f48b1_ (_f473e_, prim._f36da_.Length);
+			            WriteIntAttribute (_f473e_, prim._f36da_.Length);
 			            output.WriteBinHex(_f4a4f_(prim._f36da_, data_size), 0, data_size);
 			            output.WriteBinHex(_f4a4f_(prim._f36db_, data_size), 0, data_size);
 			          }			        
@@ -840,33 +840,33 @@ namespace GalriVia
 			    break;
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
 			  {
-			    _f48db_ (_f4680_);
+			    OpenElement (_f4680_);
 			    
-			    _f48ad_ (_f4682_, prim.x1);
-			    _f48ad_ (_f4683_, prim.y1);
-			    _f48ad_ (_f4684_, prim.r1);
+			    WriteDoubleAttribute (_f4682_, prim.x1);
+			    WriteDoubleAttribute (_f4683_, prim.y1);
+			    WriteDoubleAttribute (_f4684_, prim.r1);
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    // Written as false when the flag is set, so the stored value is the inverse of the
 			    // in-memory flag.
 			    if (prim._f36d6_)
 			      {
-			        _f48ae_ (_f480a_, false);
+			        WriteBoolAttribute (_f480a_, false);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -874,41 +874,41 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
 			  {
-			    _f48db_ (_f4685_);
+			    OpenElement (_f4685_);
 			    
-			    _f48ad_ (_f4682_, prim.x1);
-			    _f48ad_ (_f4683_, prim.y1);
-			    _f48ad_ (_f4684_, prim.r1);
-			    _f48ad_ (_f4686_, prim._f2f9c_);
-			    _f48ad_ (_f4687_, prim.end);
+			    WriteDoubleAttribute (_f4682_, prim.x1);
+			    WriteDoubleAttribute (_f4683_, prim.y1);
+			    WriteDoubleAttribute (_f4684_, prim.r1);
+			    WriteDoubleAttribute (_f4686_, prim._f2f9c_);
+			    WriteDoubleAttribute (_f4687_, prim.end);
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
 			      }
 			    if (prim._f36d6_)
 			      {
-			        _f48ae_ (_f480a_, false);
+			        WriteBoolAttribute (_f480a_, false);
 			      }
 
 			    output.WriteEndElement ();
@@ -916,38 +916,38 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
 			  {
-			    _f48db_ (_f4688_);
+			    OpenElement (_f4688_);
 			    
-			    _f48ad_ (_f4682_, prim.x1);
-			    _f48ad_ (_f4683_, prim.y1);
-			    _f48ad_ (_f4689_, prim.r1);
-			    _f48ad_ (_f468a_, prim._f36d3_);
+			    WriteDoubleAttribute (_f4682_, prim.x1);
+			    WriteDoubleAttribute (_f4683_, prim.y1);
+			    WriteDoubleAttribute (_f4689_, prim.r1);
+			    WriteDoubleAttribute (_f468a_, prim._f36d3_);
 			    // A rotation of 0 is the default and is left out. Scale values on lines 952 and
 			    // 956 are left out at their default of 1.
 			    if (! FTCompare._f3bf1_(prim._f36d5_, 0))
 			      {
-			        _f48ad_ (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
 			      }
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    if (prim._f36d6_)
 			      {
-			        _f48ae_ (_f480a_, false);
+			        WriteBoolAttribute (_f480a_, false);
 			      }
 
 			    output.WriteEndElement ();
@@ -955,46 +955,46 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
 			  {
-			    _f48db_ (_f468c_);
+			    OpenElement (_f468c_);
 			    
-			    _f48ad_ (_f4682_, prim.x1);
-			    _f48ad_ (_f4683_, prim.y1);
-			    _f48ad_ (_f4689_, prim.r1);
-			    _f48ad_ (_f468a_, prim._f36d3_);
-			    _f48ad_ (_f4686_, prim._f2f9c_);
-			    _f48ad_ (_f4687_, prim.end);
+			    WriteDoubleAttribute (_f4682_, prim.x1);
+			    WriteDoubleAttribute (_f4683_, prim.y1);
+			    WriteDoubleAttribute (_f4689_, prim.r1);
+			    WriteDoubleAttribute (_f468a_, prim._f36d3_);
+			    WriteDoubleAttribute (_f4686_, prim._f2f9c_);
+			    WriteDoubleAttribute (_f4687_, prim.end);
 			    if (! FTCompare._f3bf1_ (prim._f36d5_, 0))
 			      {
-			        _f48ad_ (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
 			      }
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        _f48ad_ (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (_f466e_, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        _f48b4_ (_f4677_, prim.style);
+			        WriteLineStyleAttribute (_f4677_, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        _f48d4_ (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
 			      }
 			    if (prim._f36d6_)
 			      {
-			        _f48ae_ (_f480a_, false);
+			        WriteBoolAttribute (_f480a_, false);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -1002,58 +1002,58 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
 			  {
-			    _f48db_ (_f468f_);
+			    OpenElement (_f468f_);
 			    
-			    _f48ad_ (_f466a_, prim._f119a_);
-			    _f48ad_ (_f466b_, prim._f11a8_);
-			    _f48ad_ (_f467c_, prim._f110c_);
-			    _f48d8_ (_f4691_, prim.font_name);
+			    WriteDoubleAttribute (_f466a_, prim._f119a_);
+			    WriteDoubleAttribute (_f466b_, prim._f11a8_);
+			    WriteDoubleAttribute (_f467c_, prim._f110c_);
+			    WriteStringAttribute (_f4691_, prim.font_name);
 			    if (prim._f242_ != 0)
 			      {
-			        _f48ce_ (_f4677_, prim._f242_);
+			        WriteFontStyleAttribute (_f4677_, prim._f242_);
 			      }
 			    if (prim._f2ff8_ != FTComponent.ComponentGraphics._f3623_.Left)
 			      {
-			      _f48d0_ (_f4693_, prim._f2ff8_);
+			      WriteHAlignAttribute (_f4693_, prim._f2ff8_);
 			    }
 			    if (prim._f2ff7_ != FTComponent.ComponentGraphics._f3624_.Center)
 			      {
-			        _f48d1_ (_f4694_, prim._f2ff7_);
+			        WriteVAlignAttribute (_f4694_, prim._f2ff7_);
 			      }
 			    
 			    if (!FTCompare._f3bf1_(prim._f36d5_, 0))
 			      {
-			        _f48ad_ (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
 			      }
 			    if (!FTCompare._f3bf1_(prim._f36a3_, 1))
 			      {
-			        _f48ad_ (_f4695_, prim._f36a3_);
+			        WriteDoubleAttribute (_f4695_, prim._f36a3_);
 			      }
 			    if (!FTCompare._f3bf1_(prim._f36d9_, 1))
 			      {
-			        _f48ad_ (_f482b_, prim._f36d9_);
+			        WriteDoubleAttribute (_f482b_, prim._f36d9_);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        _f48b3_ (_f466f_, prim._f334b_);
+			        WriteColorAttribute (_f466f_, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        _f48b3_ (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (_f467d_, prim._f2e82_);
 			      }
 			    // The text reference is looked up in the table by the text's ID. A zero ID or an
 			    // ID missing from the table writes no reference.
 			    if (text_refs != null && prim._f400_ > 0 && text_refs.ContainsKey(prim._f400_))
 			      {
-			        _f48d8_ (_f46fb_, (String)text_refs[prim._f400_]);
+			        WriteStringAttribute (_f46fb_, (String)text_refs[prim._f400_]);
 			      }
 			    if (prim._f36d8_)
 			      {
-			        _f48ae_ (_f4815_, prim._f36d8_);
+			        WriteBoolAttribute (_f4815_, prim._f36d8_);
 			      }
 			    if (prim._f303a_ != null)
 			      {
-			        _f48da_ (_f468f_, prim._f303a_);
+			        WriteLinesContent (_f468f_, prim._f303a_);
 			      }
 
 			    output.WriteEndElement ();

@@ -158,17 +158,17 @@ namespace GalriVia {
                 // NaN marks an unset bound, and unset bounds are not written.
                 if (!double.IsNaN(param._f3db3_))
                 {
-                    this._f48ad_(XMLInOut._f4711_, param._f3db3_);
+                    this.WriteDoubleAttribute(XMLInOut._f4711_, param._f3db3_);
                 }
                 if (!double.IsNaN(param._f3db4_))
                 {
-                    this._f48ad_(XMLInOut._f4712_, param._f3db4_);
+                    this.WriteDoubleAttribute(XMLInOut._f4712_, param._f3db4_);
                 }
                 // Only a positive _f3db2_ is recorded, as the boolean true. Zero and negative
                 // values write nothing.
                 if (param._f3db2_ > 0)
                 {
-                    this._f48ae_(XMLInOut._f4818_, true);
+                    this.WriteBoolAttribute(XMLInOut._f4818_, true);
                 }
                 // The OPC link attributes are written only when a link object exists. Inside it,
                 // whitespace-only names, URLs and variables count as absent.
@@ -190,24 +190,24 @@ namespace GalriVia {
                     // with factor 2.0 and offset 0.5 writes both.
                     if (param._f3dac_.factor != 1.0)
                     {
-                        this._f48ad_("opc-factor", param._f3dac_.factor);
+                        this.WriteDoubleAttribute("opc-factor", param._f3dac_.factor);
                     }
                     if (param._f3dac_.offset != 0.0)
                     {
-                        this._f48ad_("opc-offset", param._f3dac_.offset);
+                        this.WriteDoubleAttribute("opc-offset", param._f3dac_.offset);
                     }
                     // Only an inactive link writes the flag, as false. Active is assumed when the
                     // attribute is missing.
                     if (!param._f3dac_.active)
                     {
-                        this._f48ae_("opc-active", false);
+                        this.WriteBoolAttribute("opc-active", false);
                     }
                 }
                 // This branch runs only when _f3da6_ is true, so the boolean written is always
                 // false.
                 if (param._f3da6_)
                 {
-                    this._f48ae_(XMLInOut._f480d_, !param._f3da6_);
+                    this.WriteBoolAttribute(XMLInOut._f480d_, !param._f3da6_);
                     // The recommended value is written only for real-valued parameters. Other
                     // types carry only the flag.
                     if (param is FTKB.KBClass.FTParameterReal)
@@ -328,11 +328,11 @@ namespace GalriVia {
                 // Booleans are written only when true, so a missing attribute reads as false.
                 if (attrib._f3971_)
                 {
-                    this._f48ae_(XMLInOut._f474c_, attrib._f3971_);
+                    this.WriteBoolAttribute(XMLInOut._f474c_, attrib._f3971_);
                 }
                 if (attrib.inherited)
                 {
-                    this._f48ae_(XMLInOut._f474d_, attrib.inherited);
+                    this.WriteBoolAttribute(XMLInOut._f474d_, attrib.inherited);
                 }
                 if (!string.IsNullOrEmpty(attrib.comment))
                 {
@@ -344,7 +344,7 @@ namespace GalriVia {
                     // The same form is used for form documents below.
                     this.output.WriteAttributeString(XMLInOut._f46fa_, "O" + attrib._f3970_.ID.ToString());
                 }
-                this._f48ca_(XMLInOut._f46f7_, attrib.ID);
+                this.WriteLongAttribute(XMLInOut._f46f7_, attrib.ID);
                 this.output.WriteEndElement();
             }
         }
@@ -361,36 +361,36 @@ namespace GalriVia {
             // a value that is not written below, causes the element to be written.
             if (!FTCompare._f4089_(obj, parts_list_data))
             {
-                this._f48db_(XMLInOut._f46c1_);
-                this._f48d8_(XMLInOut._f469d_, type_name);
+                this.OpenElement(XMLInOut._f46c1_);
+                this.WriteStringAttribute(XMLInOut._f469d_, type_name);
                 if (parts_list_data._f2eac_)
                 {
-                    this._f48ae_(XMLInOut._f47c4_, parts_list_data._f2eac_);
+                    this.WriteBoolAttribute(XMLInOut._f47c4_, parts_list_data._f2eac_);
                 }
                 if (parts_list_data._f2ead_)
                 {
-                    this._f48d8_(XMLInOut._f47c5_, XMLInOut._f47c6_);
+                    this.WriteStringAttribute(XMLInOut._f47c5_, XMLInOut._f47c6_);
                 }
                 if (parts_list_data._f2ea9_ != null)
                 {
-                    this._f48d8_(XMLInOut._f47ca_, parts_list_data._f2ea9_);
+                    this.WriteStringAttribute(XMLInOut._f47ca_, parts_list_data._f2ea9_);
                     // The flag under _f2ea9_ is written only when _f2ea9_ itself is present. It is
                     // ignored when _f2ea9_ is null.
                     if (parts_list_data._f2eaa_)
                     {
-                        this._f48d8_(XMLInOut._f47cb_, XMLInOut._f47cc_);
+                        this.WriteStringAttribute(XMLInOut._f47cb_, XMLInOut._f47cc_);
                     }
                 }
                 // user_attribs_override_catalog_data defaults to true here, so only false is
                 // written.
                 if (!parts_list_data.user_attribs_override_catalog_data)
                 {
-                    this._f48ae_(XMLInOut._f4814_, parts_list_data.user_attribs_override_catalog_data);
+                    this.WriteBoolAttribute(XMLInOut._f4814_, parts_list_data.user_attribs_override_catalog_data);
                 }
                 // The stored value is the negation, so this writes true when _f2eaf_ is false.
                 if (!parts_list_data._f2eaf_)
                 {
-                    this._f48ae_(XMLInOut._f484c_, !parts_list_data._f2eaf_);
+                    this.WriteBoolAttribute(XMLInOut._f484c_, !parts_list_data._f2eaf_);
                 }
                 // _ec2_ writes nothing and _ec3_ writes only the marker attribute. Any other mode
                 // writes the explicit file list, and nothing when that list is empty or null.
@@ -398,13 +398,13 @@ namespace GalriVia {
                 {
                     if (parts_list_data._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                     {
-                        this._f48db_(XMLInOut._f473a_);
-                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                        this.OpenElement(XMLInOut._f473a_);
+                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                         this.output.WriteEndElement();
                     }
                     else if (parts_list_data._f2e70_() > 0 && parts_list_data._f2e6e_ != null)
                     {
-                        this._f48db_(XMLInOut._f473a_);
+                        this.OpenElement(XMLInOut._f473a_);
                         int num = 0;
                         List<long> list = parts_list_data._f2e6d_;
                         // IDs are paired with names by position, and only when both lists have the
@@ -413,99 +413,99 @@ namespace GalriVia {
                         bool flag = list != null && list.Count == parts_list_data._f2e6e_.Count;
                         foreach (string text in parts_list_data._f2e6e_)
                         {
-                            this._f48db_(XMLInOut._f473d_);
-                            this._f48d8_(XMLInOut._f46c4_, text);
+                            this.OpenElement(XMLInOut._f473d_);
+                            this.WriteStringAttribute(XMLInOut._f46c4_, text);
                             if (flag)
                             {
-                                this._f48ca_(XMLInOut._f46c0_, list[num++]);
+                                this.WriteLongAttribute(XMLInOut._f46c0_, list[num++]);
                             }
                             this.output.WriteEndElement();
                         }
                         this.output.WriteEndElement();
                     }
                 }
-                this._f48db_(XMLInOut._f4746_);
+                this.OpenElement(XMLInOut._f4746_);
                 // Defaults for the parts list are hard-coded: the font-name constant, size 10,
                 // regular style, black text, black lines and a light-gray header. Only values that
                 // differ are written.
                 if (parts_list_data.font_name != XMLInOut._f4692_)
                 {
-                    this._f48d8_(XMLInOut._f4691_, parts_list_data.font_name);
+                    this.WriteStringAttribute(XMLInOut._f4691_, parts_list_data.font_name);
                 }
                 if (!FTCompare._f3bf1_(parts_list_data._f241_, 10f))
                 {
-                    this._f48ad_(XMLInOut._f467c_, parts_list_data._f241_);
+                    this.WriteDoubleAttribute(XMLInOut._f467c_, parts_list_data._f241_);
                 }
                 if (parts_list_data._f242_ != FontStyle.Regular)
                 {
-                    this._f48ce_(XMLInOut._f4677_, parts_list_data._f242_);
+                    this.WriteFontStyleAttribute(XMLInOut._f4677_, parts_list_data._f242_);
                 }
                 if (!FTCompare._f4085_(parts_list_data._f243_, global::System.Drawing.Color.Black))
                 {
-                    this._f48b3_(XMLInOut._f466f_, parts_list_data._f243_);
+                    this.WriteColorAttribute(XMLInOut._f466f_, parts_list_data._f243_);
                 }
                 // _f4083_ decides whether these two numbers are at their default. Only non-default
                 // values are written.
                 if (!FTCompare._f4083_(parts_list_data._f2638_))
                 {
-                    this._f48ad_(XMLInOut._f47cf_, parts_list_data._f2638_);
+                    this.WriteDoubleAttribute(XMLInOut._f47cf_, parts_list_data._f2638_);
                 }
                 if (!FTCompare._f4083_(parts_list_data._f2639_))
                 {
-                    this._f48ad_(XMLInOut._f47d0_, parts_list_data._f2639_);
+                    this.WriteDoubleAttribute(XMLInOut._f47d0_, parts_list_data._f2639_);
                 }
                 if (!FTCompare._f4085_(parts_list_data._f263a_, global::System.Drawing.Color.Black))
                 {
-                    this._f48b3_(XMLInOut._f4676_, parts_list_data._f263a_);
+                    this.WriteColorAttribute(XMLInOut._f4676_, parts_list_data._f263a_);
                 }
                 if (!FTCompare._f4085_(parts_list_data.header_bg_color, global::System.Drawing.Color.LightGray))
                 {
-                    this._f48b3_(XMLInOut._f467f_, parts_list_data.header_bg_color);
+                    this.WriteColorAttribute(XMLInOut._f467f_, parts_list_data.header_bg_color);
                 }
                 if (!parts_list_data._f263c_)
                 {
-                    this._f48ae_(XMLInOut._f47d1_, parts_list_data._f263c_);
+                    this.WriteBoolAttribute(XMLInOut._f47d1_, parts_list_data._f263c_);
                 }
                 if (parts_list_data._f2eab_)
                 {
-                    this._f48ae_(XMLInOut._f47d2_, parts_list_data._f2eab_);
+                    this.WriteBoolAttribute(XMLInOut._f47d2_, parts_list_data._f2eab_);
                 }
                 if (parts_list_data._f1227_ != obj._f1227_)
                 {
-                    this._f48b1_(XMLInOut._f470c_, parts_list_data._f1227_);
+                    this.WriteIntAttribute(XMLInOut._f470c_, parts_list_data._f1227_);
                 }
                 // Both flags together are written as one comma-separated value of the two names. A
                 // single flag writes its own name, and neither flag writes nothing.
                 if (parts_list_data._f245_ && parts_list_data._f246_)
                 {
-                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
                 }
                 else if (parts_list_data._f245_)
                 {
-                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
                 }
                 else if (parts_list_data._f246_)
                 {
-                    this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
                 }
                 this.output.WriteEndElement();
                 // The column element is needed when a column mode is set or a column list exists.
                 if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data._f2eb0_() > 0)
                 {
-                    this._f48db_(XMLInOut._f4706_);
+                    this.OpenElement(XMLInOut._f4706_);
                     // A column list written with mode None still records the None marker, so the
                     // list is not read as a selection.
                     if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.None)
                     {
-                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     }
                     else if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs)
                     {
-                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4788_);
+                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4788_);
                     }
                     else
                     {
-                        this._f48d8_(XMLInOut._f4786_, XMLInOut._f4789_);
+                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4789_);
                     }
                     if (parts_list_data._f2eb0_() > 0 || parts_list_data._f2eb1_() > 0)
                     {
@@ -513,8 +513,8 @@ namespace GalriVia {
                         {
                             foreach (string text2 in parts_list_data._f2ea7_)
                             {
-                                this._f48db_(XMLInOut._f4705_);
-                                this._f48d8_(XMLInOut._f4715_, text2);
+                                this.OpenElement(XMLInOut._f4705_);
+                                this.WriteStringAttribute(XMLInOut._f4715_, text2);
                                 // Column width is optional per column. Missing entries and widths
                                 // of zero or less are left out.
                                 if (parts_list_data.parts_list_column_width != null && parts_list_data.parts_list_column_width.ContainsKey(text2))
@@ -522,7 +522,7 @@ namespace GalriVia {
                                     int num2 = parts_list_data.parts_list_column_width[text2];
                                     if (num2 > 0)
                                     {
-                                        this._f48b1_(XMLInOut._f467b_, num2);
+                                        this.WriteIntAttribute(XMLInOut._f467b_, num2);
                                     }
                                 }
                                 this.output.WriteEndElement();
@@ -540,10 +540,10 @@ namespace GalriVia {
                                     int num3 = parts_list_data.parts_list_column_width[text3];
                                     if (num3 > 0)
                                     {
-                                        this._f48db_(XMLInOut._f4705_);
-                                        this._f48d8_(XMLInOut._f4715_, text3);
-                                        this._f48b1_(XMLInOut._f467b_, num3);
-                                        this._f48ae_(XMLInOut._f4756_, false);
+                                        this.OpenElement(XMLInOut._f4705_);
+                                        this.WriteStringAttribute(XMLInOut._f4715_, text3);
+                                        this.WriteIntAttribute(XMLInOut._f467b_, num3);
+                                        this.WriteBoolAttribute(XMLInOut._f4756_, false);
                                         this.output.WriteEndElement();
                                     }
                                 }
@@ -554,8 +554,8 @@ namespace GalriVia {
                 }
                 if (parts_list_data._f263d_ != null)
                 {
-                    this._f48db_(XMLInOut._f47ce_);
-                    this._f48da_(XMLInOut._f468f_, parts_list_data._f263d_);
+                    this.OpenElement(XMLInOut._f47ce_);
+                    this.WriteLinesContent(XMLInOut._f468f_, parts_list_data._f263d_);
                     this.output.WriteEndElement();
                 }
                 this.output.WriteEndElement();
@@ -569,64 +569,64 @@ namespace GalriVia {
         /// </summary>
         private void _f4a62_(_c1da_._c1db_ fm)
         {
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, XMLInOut._f4a0e_);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, XMLInOut._f4a0e_);
             if (fm.ReadOnly)
             {
-                this._f48ae_(XMLInOut._f474c_, fm.ReadOnly);
+                this.WriteBoolAttribute(XMLInOut._f474c_, fm.ReadOnly);
             }
             if (!fm._f3bc0_)
             {
-                this._f48ae_(XMLInOut._f49ea_, fm._f3bc0_);
+                this.WriteBoolAttribute(XMLInOut._f49ea_, fm._f3bc0_);
             }
             if (!string.IsNullOrEmpty(fm.Password))
             {
-                this._f48d8_(XMLInOut._f49e9_, fm.Password);
+                this.WriteStringAttribute(XMLInOut._f49e9_, fm.Password);
             }
             // The selected entry is written only when the lookup _f3bc2_ still finds it. This
             // keeps a stale reference out of the file.
             if (!string.IsNullOrEmpty(fm._f23a6_) && fm._f3bc2_(fm._f23a6_) != null)
             {
-                this._f48d8_(XMLInOut._f46ac_, fm._f23a6_);
+                this.WriteStringAttribute(XMLInOut._f46ac_, fm._f23a6_);
             }
             foreach (_c1da_._c1db_._c1dc_ fillins in fm._f3bc1_)
             {
-                this._f48db_(XMLInOut._f49eb_);
-                this._f48d8_(XMLInOut._f49ed_, fillins.Title);
+                this.OpenElement(XMLInOut._f49eb_);
+                this.WriteStringAttribute(XMLInOut._f49ed_, fillins.Title);
                 if (!string.IsNullOrEmpty(fillins._f241c_))
                 {
-                    this._f48d8_(XMLInOut._f4739_, fillins._f241c_);
+                    this.WriteStringAttribute(XMLInOut._f4739_, fillins._f241c_);
                 }
                 if (!string.IsNullOrEmpty(fillins.Comment))
                 {
-                    this._f48d8_(XMLInOut._f474b_, fillins.Comment);
+                    this.WriteStringAttribute(XMLInOut._f474b_, fillins.Comment);
                 }
                 if (!fillins.Visible)
                 {
-                    this._f48ae_(XMLInOut._f4756_, fillins.Visible);
+                    this.WriteBoolAttribute(XMLInOut._f4756_, fillins.Visible);
                 }
                 // Visible and _f3bb2_ default to true, so only false is written.
                 if (!fillins._f3bb2_)
                 {
-                    this._f48ae_(XMLInOut._f49ec_, fillins._f3bb2_);
+                    this.WriteBoolAttribute(XMLInOut._f49ec_, fillins._f3bb2_);
                 }
-                this._f48b3_(XMLInOut._f49f0_, fillins._f3bb5_);
-                this._f48b3_(XMLInOut._f49f1_, fillins._f3bb4_);
-                this._f48cf_(XMLInOut._f49f2_, fillins._f3bb3_);
+                this.WriteColorAttribute(XMLInOut._f49f0_, fillins._f3bb5_);
+                this.WriteColorAttribute(XMLInOut._f49f1_, fillins._f3bb4_);
+                this.WriteRepairModeAttribute(XMLInOut._f49f2_, fillins._f3bb3_);
                 // A negative value means unset and is skipped. Zero is written.
                 if (fillins._f3bb8_ >= 0)
                 {
-                    this._f48b1_(XMLInOut._f49f3_, fillins._f3bb8_);
+                    this.WriteIntAttribute(XMLInOut._f49f3_, fillins._f3bb8_);
                 }
                 if (fillins._f3bb9_ >= 0)
                 {
-                    this._f48b1_(XMLInOut._f49f4_, fillins._f3bb9_);
+                    this.WriteIntAttribute(XMLInOut._f49f4_, fillins._f3bb9_);
                 }
                 foreach (_c1da_._c1db_._c1dc_._c1dd_ documents in fillins._f3bbf_)
                 {
-                    this._f48db_(XMLInOut._f49ee_);
-                    this._f48d8_(XMLInOut._f46f6_, "O" + documents.ID.ToString());
-                    this._f48b1_(XMLInOut._f49ef_, documents._f3bbd_);
+                    this.OpenElement(XMLInOut._f49ee_);
+                    this.WriteStringAttribute(XMLInOut._f46f6_, "O" + documents.ID.ToString());
+                    this.WriteIntAttribute(XMLInOut._f49ef_, documents._f3bbd_);
                     if (documents._f4b03_ != null && documents._f4b03_.Count > 0)
                     {
                         // Document parameters go through the same parameter writer as components,
@@ -662,26 +662,26 @@ namespace GalriVia {
                             // hidden entry with _f2dd7_ set is left out.
                             if (designation.show || !designation._f2dd7_)
                             {
-                                this._f48db_(XMLInOut._f4705_);
+                                this.OpenElement(XMLInOut._f4705_);
                                 // _f2dd4_ decides whether the text is stored as a name or as an
                                 // id.
                                 if (designation._f2dd4_)
                                 {
-                                    this._f48d8_(XMLInOut._f4715_, designation._f2e_);
+                                    this.WriteStringAttribute(XMLInOut._f4715_, designation._f2e_);
                                 }
                                 else
                                 {
-                                    this._f48d8_(XMLInOut._f46f6_, designation._f2e_);
+                                    this.WriteStringAttribute(XMLInOut._f46f6_, designation._f2e_);
                                 }
                                 if (designation.show)
                                 {
-                                    this._f48ae_(XMLInOut._f4854_, designation.show);
+                                    this.WriteBoolAttribute(XMLInOut._f4854_, designation.show);
                                 }
                                 this._f4a6f_(designation._f2dd3_);
                                 // Position S is the default and is not written.
                                 if (designation.pos != DesignationPos.S)
                                 {
-                                    this._f48ac_(XMLInOut._f4735_, designation.pos);
+                                    this.WritePosAttribute(XMLInOut._f4735_, designation.pos);
                                 }
                                 this.output.WriteEndElement();
                             }
@@ -702,76 +702,76 @@ namespace GalriVia {
         private void _f4a65_(FTCircuit.TerminalDiagramSettings term_assign_data, string type_name)
         {
             FTCircuit.TerminalDiagramSettings obj = new FTCircuit.TerminalDiagramSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(term_assign_data._f1288_))
             {
-                this._f48db_(XMLInOut._f4777_);
-                this._f48d8_(XMLInOut._f4707_, term_assign_data._f1288_);
+                this.OpenElement(XMLInOut._f4777_);
+                this.WriteStringAttribute(XMLInOut._f4707_, term_assign_data._f1288_);
                 // The ID is written whenever the value text exists, including zero. The cable
                 // writer below writes it only when positive.
-                this._f48ca_(XMLInOut._f46b7_, term_assign_data._f2e68_);
+                this.WriteLongAttribute(XMLInOut._f46b7_, term_assign_data._f2e68_);
                 this.output.WriteEndElement();
             }
             if (!string.IsNullOrEmpty(term_assign_data.template))
             {
-                this._f48db_(XMLInOut._f473c_);
-                this._f48d8_(XMLInOut._f473b_, term_assign_data.template);
+                this.OpenElement(XMLInOut._f473c_);
+                this.WriteStringAttribute(XMLInOut._f473b_, term_assign_data.template);
                 this.output.WriteEndElement();
             }
-            this._f48db_(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut._f4746_);
             if (term_assign_data.font_name != obj.font_name)
             {
-                this._f48d8_(XMLInOut._f4691_, term_assign_data.font_name);
+                this.WriteStringAttribute(XMLInOut._f4691_, term_assign_data.font_name);
             }
             // _f2638_ and _f2639_ are compared with _f4083_ rather than with the fresh instance.
             if (!FTCompare._f3bf1_(term_assign_data._f241_, obj._f241_))
             {
-                this._f48ad_(XMLInOut._f467c_, term_assign_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut._f467c_, term_assign_data._f241_);
             }
             if (term_assign_data._f242_ != obj._f242_)
             {
-                this._f48ce_(XMLInOut._f4677_, term_assign_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut._f4677_, term_assign_data._f242_);
             }
             if (!FTCompare._f4085_(term_assign_data._f243_, obj._f243_))
             {
-                this._f48b3_(XMLInOut._f466f_, term_assign_data._f243_);
+                this.WriteColorAttribute(XMLInOut._f466f_, term_assign_data._f243_);
             }
             if (!FTCompare._f4083_(term_assign_data._f2638_))
             {
-                this._f48ad_(XMLInOut._f47cf_, term_assign_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut._f47cf_, term_assign_data._f2638_);
             }
             if (!FTCompare._f4083_(term_assign_data._f2639_))
             {
-                this._f48ad_(XMLInOut._f47d0_, term_assign_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut._f47d0_, term_assign_data._f2639_);
             }
             if (!FTCompare._f4085_(term_assign_data._f263a_, obj._f263a_))
             {
-                this._f48b3_(XMLInOut._f4676_, term_assign_data._f263a_);
+                this.WriteColorAttribute(XMLInOut._f4676_, term_assign_data._f263a_);
             }
             if (!FTCompare._f4085_(term_assign_data.header_bg_color, obj.header_bg_color))
             {
-                this._f48b3_(XMLInOut._f467f_, term_assign_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut._f467f_, term_assign_data.header_bg_color);
             }
             if (!term_assign_data._f263c_)
             {
-                this._f48ae_(XMLInOut._f47d1_, term_assign_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut._f47d1_, term_assign_data._f263c_);
             }
             if (term_assign_data._f1227_ != obj._f1227_)
             {
-                this._f48b1_(XMLInOut._f470c_, term_assign_data._f1227_);
+                this.WriteIntAttribute(XMLInOut._f470c_, term_assign_data._f1227_);
             }
             if (term_assign_data._f245_ && term_assign_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
             }
             else if (term_assign_data._f245_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
             }
             else if (term_assign_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -780,71 +780,71 @@ namespace GalriVia {
         private void _f4a66_(FTCircuit.CableMapSettings cable_map_data, string type_name)
         {
             FTCircuit.CableMapSettings obj = new FTCircuit.CableMapSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(cable_map_data._f2e69_))
             {
-                this._f48db_(XMLInOut._f46d1_);
-                this._f48d8_(XMLInOut._f4707_, cable_map_data._f2e69_);
+                this.OpenElement(XMLInOut._f46d1_);
+                this.WriteStringAttribute(XMLInOut._f4707_, cable_map_data._f2e69_);
                 // Only a positive ID is written.
                 if (cable_map_data._f2e6a_ > 0L)
                 {
-                    this._f48ca_(XMLInOut._f46b7_, cable_map_data._f2e6a_);
+                    this.WriteLongAttribute(XMLInOut._f46b7_, cable_map_data._f2e6a_);
                 }
                 this.output.WriteEndElement();
             }
-            this._f48db_(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut._f4746_);
             if (cable_map_data.font_name != obj.font_name)
             {
-                this._f48d8_(XMLInOut._f4691_, cable_map_data.font_name);
+                this.WriteStringAttribute(XMLInOut._f4691_, cable_map_data.font_name);
             }
             if (!FTCompare._f3bf1_(cable_map_data._f241_, obj._f241_))
             {
-                this._f48ad_(XMLInOut._f467c_, cable_map_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut._f467c_, cable_map_data._f241_);
             }
             if (cable_map_data._f242_ != obj._f242_)
             {
-                this._f48ce_(XMLInOut._f4677_, cable_map_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut._f4677_, cable_map_data._f242_);
             }
             if (!FTCompare._f4085_(cable_map_data._f243_, obj._f243_))
             {
-                this._f48b3_(XMLInOut._f466f_, cable_map_data._f243_);
+                this.WriteColorAttribute(XMLInOut._f466f_, cable_map_data._f243_);
             }
             if (!FTCompare._f4083_(cable_map_data._f2638_))
             {
-                this._f48ad_(XMLInOut._f47cf_, cable_map_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut._f47cf_, cable_map_data._f2638_);
             }
             if (!FTCompare._f4083_(cable_map_data._f2639_))
             {
-                this._f48ad_(XMLInOut._f47d0_, cable_map_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut._f47d0_, cable_map_data._f2639_);
             }
             if (!FTCompare._f4085_(cable_map_data._f263a_, obj._f263a_))
             {
-                this._f48b3_(XMLInOut._f4676_, cable_map_data._f263a_);
+                this.WriteColorAttribute(XMLInOut._f4676_, cable_map_data._f263a_);
             }
             if (!FTCompare._f4085_(cable_map_data.header_bg_color, obj.header_bg_color))
             {
-                this._f48b3_(XMLInOut._f467f_, cable_map_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut._f467f_, cable_map_data.header_bg_color);
             }
             if (!cable_map_data._f263c_)
             {
-                this._f48ae_(XMLInOut._f47d1_, cable_map_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut._f47d1_, cable_map_data._f263c_);
             }
             if (cable_map_data._f1227_ != obj._f1227_)
             {
-                this._f48b1_(XMLInOut._f470c_, cable_map_data._f1227_);
+                this.WriteIntAttribute(XMLInOut._f470c_, cable_map_data._f1227_);
             }
             if (cable_map_data._f245_ && cable_map_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
             }
             else if (cable_map_data._f245_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
             }
             else if (cable_map_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -853,16 +853,16 @@ namespace GalriVia {
         private void _f4a67_(FTCircuit.CableListSettings cable_list_data, string type_name)
         {
             FTCircuit.CableListSettings obj = new FTCircuit.CableListSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
             // The file list follows the same scheme as the parts list: _ec2_ writes nothing, _ec3_
             // writes the marker, and other modes write the names.
             if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this._f48db_(XMLInOut._f473a_);
-                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.OpenElement(XMLInOut._f473a_);
+                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }
                 else
@@ -870,58 +870,58 @@ namespace GalriVia {
                     this._f4a68_(cable_list_data._f2ea2_);
                 }
             }
-            this._f48db_(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut._f4746_);
             if (cable_list_data.font_name != obj.font_name)
             {
-                this._f48d8_(XMLInOut._f4691_, cable_list_data.font_name);
+                this.WriteStringAttribute(XMLInOut._f4691_, cable_list_data.font_name);
             }
             if (!FTCompare._f3bf1_(cable_list_data._f241_, obj._f241_))
             {
-                this._f48ad_(XMLInOut._f467c_, cable_list_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut._f467c_, cable_list_data._f241_);
             }
             if (cable_list_data._f242_ != obj._f242_)
             {
-                this._f48ce_(XMLInOut._f4677_, cable_list_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut._f4677_, cable_list_data._f242_);
             }
             if (!FTCompare._f4085_(cable_list_data._f243_, obj._f243_))
             {
-                this._f48b3_(XMLInOut._f466f_, cable_list_data._f243_);
+                this.WriteColorAttribute(XMLInOut._f466f_, cable_list_data._f243_);
             }
             if (!FTCompare._f4083_(cable_list_data._f2638_))
             {
-                this._f48ad_(XMLInOut._f47cf_, cable_list_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut._f47cf_, cable_list_data._f2638_);
             }
             if (!FTCompare._f4083_(cable_list_data._f2639_))
             {
-                this._f48ad_(XMLInOut._f47d0_, cable_list_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut._f47d0_, cable_list_data._f2639_);
             }
             if (!FTCompare._f4085_(cable_list_data._f263a_, obj._f263a_))
             {
-                this._f48b3_(XMLInOut._f4676_, cable_list_data._f263a_);
+                this.WriteColorAttribute(XMLInOut._f4676_, cable_list_data._f263a_);
             }
             if (!FTCompare._f4085_(cable_list_data.header_bg_color, obj.header_bg_color))
             {
-                this._f48b3_(XMLInOut._f467f_, cable_list_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut._f467f_, cable_list_data.header_bg_color);
             }
             if (!cable_list_data._f263c_)
             {
-                this._f48ae_(XMLInOut._f47d1_, cable_list_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut._f47d1_, cable_list_data._f263c_);
             }
             if (cable_list_data._f1227_ != obj._f1227_)
             {
-                this._f48b1_(XMLInOut._f470c_, cable_list_data._f1227_);
+                this.WriteIntAttribute(XMLInOut._f470c_, cable_list_data._f1227_);
             }
             if (cable_list_data._f245_ && cable_list_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
             }
             else if (cable_list_data._f245_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
             }
             else if (cable_list_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -935,7 +935,7 @@ namespace GalriVia {
         {
             if (display_file_list._f2e70_() > 0)
             {
-                this._f48db_(XMLInOut._f473a_);
+                this.OpenElement(XMLInOut._f473a_);
                 // Any exception while writing entries is passed on to the caller.
                 try
                 {
@@ -944,11 +944,11 @@ namespace GalriVia {
                     bool flag = list != null && list.Count == display_file_list._f2e6e_.Count;
                     foreach (string text in display_file_list._f2e6e_)
                     {
-                        this._f48db_(XMLInOut._f473d_);
-                        this._f48d8_(XMLInOut._f46c4_, text);
+                        this.OpenElement(XMLInOut._f473d_);
+                        this.WriteStringAttribute(XMLInOut._f46c4_, text);
                         if (flag)
                         {
-                            this._f48ca_(XMLInOut._f46c0_, list[num++]);
+                            this.WriteLongAttribute(XMLInOut._f46c0_, list[num++]);
                         }
                         this.output.WriteEndElement();
                     }
@@ -964,20 +964,20 @@ namespace GalriVia {
         private void _f4a69_(FTCircuit.ConnectionListSettings connection_list_data, string type_name)
         {
             FTCircuit.ConnectionListSettings obj = new FTCircuit.ConnectionListSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
             if (!string.IsNullOrEmpty(connection_list_data.template))
             {
-                this._f48db_(XMLInOut._f473c_);
-                this._f48d8_(XMLInOut._f473b_, connection_list_data.template);
+                this.OpenElement(XMLInOut._f473c_);
+                this.WriteStringAttribute(XMLInOut._f473b_, connection_list_data.template);
                 this.output.WriteEndElement();
             }
             if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this._f48db_(XMLInOut._f473a_);
-                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.OpenElement(XMLInOut._f473a_);
+                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }
                 else
@@ -985,58 +985,58 @@ namespace GalriVia {
                     this._f4a68_(connection_list_data._f2ea3_);
                 }
             }
-            this._f48db_(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut._f4746_);
             if (connection_list_data.font_name != obj.font_name)
             {
-                this._f48d8_(XMLInOut._f4691_, connection_list_data.font_name);
+                this.WriteStringAttribute(XMLInOut._f4691_, connection_list_data.font_name);
             }
             if (!FTCompare._f3bf1_(connection_list_data._f241_, obj._f241_))
             {
-                this._f48ad_(XMLInOut._f467c_, connection_list_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut._f467c_, connection_list_data._f241_);
             }
             if (connection_list_data._f242_ != obj._f242_)
             {
-                this._f48ce_(XMLInOut._f4677_, connection_list_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut._f4677_, connection_list_data._f242_);
             }
             if (!FTCompare._f4085_(connection_list_data._f243_, obj._f243_))
             {
-                this._f48b3_(XMLInOut._f466f_, connection_list_data._f243_);
+                this.WriteColorAttribute(XMLInOut._f466f_, connection_list_data._f243_);
             }
             if (!FTCompare._f4083_(connection_list_data._f2638_))
             {
-                this._f48ad_(XMLInOut._f47cf_, connection_list_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut._f47cf_, connection_list_data._f2638_);
             }
             if (!FTCompare._f4083_(connection_list_data._f2639_))
             {
-                this._f48ad_(XMLInOut._f47d0_, connection_list_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut._f47d0_, connection_list_data._f2639_);
             }
             if (!FTCompare._f4085_(connection_list_data._f263a_, obj._f263a_))
             {
-                this._f48b3_(XMLInOut._f4676_, connection_list_data._f263a_);
+                this.WriteColorAttribute(XMLInOut._f4676_, connection_list_data._f263a_);
             }
             if (!FTCompare._f4085_(connection_list_data.header_bg_color, obj.header_bg_color))
             {
-                this._f48b3_(XMLInOut._f467f_, connection_list_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut._f467f_, connection_list_data.header_bg_color);
             }
             if (!connection_list_data._f263c_)
             {
-                this._f48ae_(XMLInOut._f47d1_, connection_list_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut._f47d1_, connection_list_data._f263c_);
             }
             if (connection_list_data._f1227_ != obj._f1227_)
             {
-                this._f48b1_(XMLInOut._f470c_, connection_list_data._f1227_);
+                this.WriteIntAttribute(XMLInOut._f470c_, connection_list_data._f1227_);
             }
             if (connection_list_data._f245_ && connection_list_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
             }
             else if (connection_list_data._f245_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
             }
             else if (connection_list_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -1045,42 +1045,42 @@ namespace GalriVia {
         private void _f4a6a_(FTCircuit.SwitchingTableSettings switching_table_data, string type_name)
         {
             FTCircuit.SwitchingTableSettings obj = new FTCircuit.SwitchingTableSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
-            this._f48db_(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut._f4746_);
             if (switching_table_data.font_name != obj.font_name)
             {
-                this._f48d8_(XMLInOut._f4691_, switching_table_data.font_name);
+                this.WriteStringAttribute(XMLInOut._f4691_, switching_table_data.font_name);
             }
             if (!FTCompare._f3bf1_(switching_table_data._f241_, obj._f241_))
             {
-                this._f48ad_(XMLInOut._f467c_, switching_table_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut._f467c_, switching_table_data._f241_);
             }
             if (switching_table_data._f242_ != obj._f242_)
             {
-                this._f48ce_(XMLInOut._f4677_, switching_table_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut._f4677_, switching_table_data._f242_);
             }
             if (!FTCompare._f4085_(switching_table_data._f243_, obj._f243_))
             {
-                this._f48b3_(XMLInOut._f466f_, switching_table_data._f243_);
+                this.WriteColorAttribute(XMLInOut._f466f_, switching_table_data._f243_);
             }
             // The switching table compares _f244_ with black directly, not with the fresh
             // instance.
             if (!FTCompare._f4085_(switching_table_data._f244_, global::System.Drawing.Color.Black))
             {
-                this._f48b3_(XMLInOut._f4676_, switching_table_data._f244_);
+                this.WriteColorAttribute(XMLInOut._f4676_, switching_table_data._f244_);
             }
             if (switching_table_data._f245_ && switching_table_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
             }
             else if (switching_table_data._f245_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
             }
             else if (switching_table_data._f246_)
             {
-                this._f48d8_(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -1093,15 +1093,15 @@ namespace GalriVia {
         private void _f4a6b_(FTCircuit.FlexListSettings flex_list_data, string list_name, string type_name)
         {
             FTCircuit.FlexListSettings obj = new FTCircuit.FlexListSettings();
-            this._f48db_(XMLInOut._f46c1_);
-            this._f48d8_(XMLInOut._f469d_, type_name);
-            this._f48d8_(XMLInOut._f4827_, list_name);
+            this.OpenElement(XMLInOut._f46c1_);
+            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.WriteStringAttribute(XMLInOut._f4827_, list_name);
             if (flex_list_data._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (flex_list_data._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this._f48db_(XMLInOut._f473a_);
-                    this._f48d8_(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.OpenElement(XMLInOut._f473a_);
+                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }
                 else

@@ -8,11 +8,11 @@ namespace GalriVia
             // None writes nothing, so a frameless text box gets no frame element at all.
             if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None)
             {
-                _f48ae_(_f474a_, true);
+                WriteBoolAttribute(_f474a_, true);
                 // Rect is the default frame, so frame-type is written only for other styles.
                 if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
                 {
-                    _f48d8_("frame-type", _f4a6e_(frameStyle));
+                    WriteStringAttribute("frame-type", _f4a6e_(frameStyle));
                 }
             }
         }

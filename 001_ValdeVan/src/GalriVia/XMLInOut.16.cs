@@ -202,26 +202,26 @@ namespace GalriVia
                     // The root element is the _f46ba_ prefix followed by the number, for example
                     // prefix plus "13". It is closed by the WriteEndElement just before
                     // WriteEndDocument.
-                    _f48db_(_f46ba_ + xmlns.ToString());
+                    OpenElement(_f46ba_ + xmlns.ToString());
                     if (!string.IsNullOrEmpty(_f33a5_))
                     {
-                        _f48d8_(_f46bd_, _f33a5_);
+                        WriteStringAttribute(_f46bd_, _f33a5_);
                     }
                     if (!string.IsNullOrEmpty(_f1d41_))
                     {
-                        _f48d8_(_f46be_, _f1d41_);
+                        WriteStringAttribute(_f46be_, _f1d41_);
                     }
                     if (!string.IsNullOrEmpty(SharedResources._f3351_))
                     {
-                        _f48d8_(_f46bf_, SharedResources._f3351_);
+                        WriteStringAttribute(_f46bf_, SharedResources._f3351_);
                     }
                     // This attribute is written only when SharedResources._f2daa_ is set, which is
                     // the same flag that chose the _f33c1_ password above.
                     if (SharedResources._f2daa_)
                     {
-                        _f48d7_(_f484b_, circuit._f2ed6_);
+                        WriteDateTimeAttribute(_f484b_, circuit._f2ed6_);
                     }
-                    _f48d5_(filename);
+                    WriteFileStamp(filename);
                 }
                 // A failure while building the thumbnail must not stop the save. It is swallowed,
                 // and the thumbnail element may be left short.
@@ -229,8 +229,8 @@ namespace GalriVia
                 {
                     if (embed_thumbnail)
                     {
-                        _f48db_(_f46c1_);
-                        _f48d8_(_f469d_, _f46aa_);
+                        OpenElement(_f46c1_);
+                        WriteStringAttribute(_f469d_, _f46aa_);
                         try
                         {
                             // The thumbnail is asked for at 160 by 160 and 16 bits. The format is
@@ -242,14 +242,14 @@ namespace GalriVia
                                 byte[] bin = ImageUtils._f3c85_(thumbnail_image);
                                 if (bin != null && bin.Length > 0)
                                 {
-                                    _f48db_(_f47a5_);
-                                    _f48b1_(_f467b_, thumbnail_image.Width);
-                                    _f48b1_(_f467c_, thumbnail_image.Height);
+                                    OpenElement(_f47a5_);
+                                    WriteIntAttribute(_f467b_, thumbnail_image.Width);
+                                    WriteIntAttribute(_f467c_, thumbnail_image.Height);
                                     if (SharedResources._f3439_(thumbnail_image.PixelFormat) != 16)
                                     {
-                                        _f48b1_(_f467e_, SharedResources._f3439_(thumbnail_image.PixelFormat));
+                                        WriteIntAttribute(_f467e_, SharedResources._f3439_(thumbnail_image.PixelFormat));
                                     }
-                                    _f48b1_(_f47a8_, bin.Length);
+                                    WriteIntAttribute(_f47a8_, bin.Length);
                                     // Binary data is Base64 unless compression and _f487f_ are
                                     // both on. In that case it is BinHex, and an encoding
                                     // attribute records the choice. The embedded images and
@@ -260,7 +260,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        _f48d8_(_f469d_, _f47aa_);
+                                        WriteStringAttribute(_f469d_, _f47aa_);
                                         output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                     }
                                     output.WriteEndElement();
@@ -273,10 +273,10 @@ namespace GalriVia
                                     {
                                         thumbnail_image.Save(ms, ImageFormat.Png);
                                         byte[] png_bin = ms.ToArray();
-                                        _f48db_(_f47a6_);
-                                        _f48b1_(_f467b_, thumbnail_image.Width);
-                                        _f48b1_(_f467c_, thumbnail_image.Height);
-                                        _f48b1_(_f47a8_, png_bin.Length);
+                                        OpenElement(_f47a6_);
+                                        WriteIntAttribute(_f467b_, thumbnail_image.Width);
+                                        WriteIntAttribute(_f467c_, thumbnail_image.Height);
+                                        WriteIntAttribute(_f47a8_, png_bin.Length);
                                         output.WriteBase64(png_bin, 0/*index - offset within buffer*/, png_bin.Length/*count - max bytes to write*/);
                                         output.WriteEndElement();
                                     }
@@ -372,19 +372,19 @@ namespace GalriVia
                 }
                 if (!_f488c_)
                 {
-                    _f48db_(_f46c1_);
-                    _f48d8_(_f469d_, _f4746_);
+                    OpenElement(_f46c1_);
+                    WriteStringAttribute(_f469d_, _f4746_);
                     if (!string.IsNullOrEmpty(circuit._f2dad_))
                     {
-                        _f48d8_(_f46f9_, circuit._f2dad_);
+                        WriteStringAttribute(_f46f9_, circuit._f2dad_);
                     }
                     if (!string.IsNullOrEmpty(circuit._f2dae_))
                     {
-                        _f48d8_(_f4701_, circuit._f2dae_);
+                        WriteStringAttribute(_f4701_, circuit._f2dae_);
                     }
                     if (circuit._f2dac_ > 0)
                     {
-                        _f48ca_(_f46fb_, circuit._f2dac_);
+                        WriteLongAttribute(_f46fb_, circuit._f2dac_);
                     }
                     // The description is left out when it matches the file name without its
                     // extension, ignoring case. For example, "Pump" is not written for pump.xml.
@@ -392,73 +392,73 @@ namespace GalriVia
                     {
                         if (filename == null || circuit.description.ToLowerInvariant() != Path.GetFileNameWithoutExtension(filename).ToLowerInvariant())
                         {
-                            _f48d8_(_f4715_, circuit.description);
+                            WriteStringAttribute(_f4715_, circuit.description);
                         }
                     }
                     if (!string.IsNullOrEmpty(circuit._f2ed5_))
                     {
-                        _f48d8_(_f4739_, circuit._f2ed5_);
+                        WriteStringAttribute(_f4739_, circuit._f2ed5_);
                     }
                     if (!_f4887_)
                     {
                         if (!string.IsNullOrEmpty(circuit._f2e30_))
                         {
-                            _f48d8_(_f47a0_, circuit._f2e30_);
+                            WriteStringAttribute(_f47a0_, circuit._f2e30_);
                         }
                         if (circuit._f22fb_ != null && circuit._f22fb_.Length > 0)
                         {
-                            _f48db_(_f47b7_);
-                            _f48d8_(_f46f6_, circuit._f22fb_);
+                            OpenElement(_f47b7_);
+                            WriteStringAttribute(_f46f6_, circuit._f22fb_);
                             output.WriteEndElement();
                         }
                         if (circuit._f22fc_ != null && circuit._f22fc_.Length > 0)
                         {
-                            _f48db_(_f47b8_);
-                            _f48d8_(_f46f6_, circuit._f22fc_);
+                            OpenElement(_f47b8_);
+                            WriteStringAttribute(_f46f6_, circuit._f22fc_);
                             output.WriteEndElement();
                         }
                         if (!string.IsNullOrEmpty(circuit._f22fd_))
                         {
-                            _f48db_(_f47b9_);
+                            OpenElement(_f47b9_);
                             // A relative path is built from reference_directory, or from the
                             // circuit's own directory when reference_directory is null.
-                            _f48d8_(_f46c4_, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                            WriteStringAttribute(_f46c4_, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                             output.WriteEndElement();
                         }
                         if (circuit._f26b1_._f1da9_ > 0 && circuit._f26b1_._f34b3_ > 0)
                         {
-                            _f48db_(_f47ab_);
-                            _f48ad_(_f467b_, circuit._f26b1_._f1da9_);
-                            _f48ad_(_f467c_, circuit._f26b1_._f34b3_);
-                            _f48bb_(_f47ac_, circuit._f26b1_.unit);
+                            OpenElement(_f47ab_);
+                            WriteDoubleAttribute(_f467b_, circuit._f26b1_._f1da9_);
+                            WriteDoubleAttribute(_f467c_, circuit._f26b1_._f34b3_);
+                            WriteLengthUnitAttribute(_f47ac_, circuit._f26b1_.unit);
                             if (circuit._f26b1_._f34b4_)
                             {
-                                _f48ae_(_f47af_, circuit._f26b1_._f34b4_);
+                                WriteBoolAttribute(_f47af_, circuit._f26b1_._f34b4_);
                             }
                             if (!circuit._f26b1_._f34b5_)
                             {
-                                _f48ae_(_f47b0_, circuit._f26b1_._f34b5_);
+                                WriteBoolAttribute(_f47b0_, circuit._f26b1_._f34b5_);
                             }
                             output.WriteEndElement();
                         }
                         if (!FTCompare._f4083_(circuit._f2dbd_.left) || !FTCompare._f4083_(circuit._f2dbd_.top) || !FTCompare._f4083_(circuit._f2dbd_.right) || !FTCompare._f4083_(circuit._f2dbd_.bottom))
                         {
-                            _f48db_(_f4812_);
-                            _f48ad_(_f464a_, circuit._f2dbd_.left);
-                            _f48ad_(_f464d_, circuit._f2dbd_.top);
-                            _f48ad_(_f464c_, circuit._f2dbd_.right);
-                            _f48ad_(_f464f_, circuit._f2dbd_.bottom);
-                            _f48bb_(_f47ac_, circuit._f2dbd_.unit);
+                            OpenElement(_f4812_);
+                            WriteDoubleAttribute(_f464a_, circuit._f2dbd_.left);
+                            WriteDoubleAttribute(_f464d_, circuit._f2dbd_.top);
+                            WriteDoubleAttribute(_f464c_, circuit._f2dbd_.right);
+                            WriteDoubleAttribute(_f464f_, circuit._f2dbd_.bottom);
+                            WriteLengthUnitAttribute(_f47ac_, circuit._f2dbd_.unit);
                             output.WriteEndElement();
                         }
-                        _f48db_(_f47d3_);
+                        OpenElement(_f47d3_);
                         // The stored value is 1.5 × basic_unit converted to the circuit's unit. The
                         // comment below it records how one stored unit relates to mm and inches.
-                        _f48ad_(_f47d5_, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
-                        _f48bb_(_f47ac_, circuit._f2eea_);
+                        WriteDoubleAttribute(_f47d5_, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
+                        WriteLengthUnitAttribute(_f47ac_, circuit._f2eea_);
                         if (circuit._f2eeb_)
                         {
-                            _f48ae_(_f474d_, true);
+                            WriteBoolAttribute(_f474d_, true);
                         }
                         output.WriteEndElement();
                         output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in", 0.25 / (1.5 * circuit.basic_unit), 0.25, 0.0098425197));
@@ -468,43 +468,43 @@ namespace GalriVia
                         if (circuit._f2ed9_ != 0 || circuit._f2db2_ || circuit._f2db5_ || circuit._f2db9_ != FTCircuit._f2db8_.Individual ||
                         circuit._f2dbc_ != 0 || circuit._f2ee6_ != 0 || !circuit._f2ee7_ || !circuit._f2db7_)
                         {
-                            _f48db_(_f478e_);
+                            OpenElement(_f478e_);
                             if (circuit._f2ed9_ == FTCircuit.DefaultView._ec8_)
                             {
-                                _f48d8_(_f478f_, _f476c_);
+                                WriteStringAttribute(_f478f_, _f476c_);
                             }
                             if (circuit._f2db2_)
                             {
-                                _f48ae_(_f479c_, circuit._f2db2_);
+                                WriteBoolAttribute(_f479c_, circuit._f2db2_);
                             }
                             if (circuit._f2db5_)
                             {
-                                _f48ae_(_f47fc_, circuit._f2db5_);
+                                WriteBoolAttribute(_f47fc_, circuit._f2db5_);
                             }
                             if (!circuit._f2db7_)
                             {
-                                _f48ae_(_f4831_, circuit._f2db7_);
+                                WriteBoolAttribute(_f4831_, circuit._f2db7_);
                             }
                             if (circuit._f2db9_ != FTCircuit._f2db8_.Individual)
                             {
-                                _f48b7_(_f479d_, circuit._f2db9_);
+                                WriteConnectorDescriptionDisplayAttribute(_f479d_, circuit._f2db9_);
                             }
                             if (circuit._f2ee6_ != 0)
                             {
-                                _f48b8_(_f4849_, circuit._f2ee6_);
+                                WriteLineJumpStyleAttribute(_f4849_, circuit._f2ee6_);
                             }
                             if (!circuit._f2ee7_)
                             {
-                                _f48ae_(_f484a_, circuit._f2ee7_);
+                                WriteBoolAttribute(_f484a_, circuit._f2ee7_);
                             }
                             output.WriteEndElement();
                         }
                         if (!circuit._f2dda_ || (circuit._f2dd9_ != null && circuit._f2dd9_.Count > 0))
                         {
-                            _f48db_(_f4853_);
+                            OpenElement(_f4853_);
                             if (!circuit._f2dda_)
                             {
-                                _f48ae_(_f474d_, circuit._f2dda_);
+                                WriteBoolAttribute(_f474d_, circuit._f2dda_);
                             }
                             // The list is written only while _f2dda_ is false, even when it holds
                             // entries, so the element may hold nothing.
@@ -518,14 +518,14 @@ namespace GalriVia
                         {
                             if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_._f348b_)
                             {
-                                _f48db_(_f4740_);
+                                OpenElement(_f4740_);
                                 if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
                                 {
-                                    _f48d8_(_f46c4_, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                                    WriteStringAttribute(_f46c4_, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                                 }
                                 if (circuit._f2eda_._f348b_)
                                 {
-                                    _f48ae_(_f474d_, true);
+                                    WriteBoolAttribute(_f474d_, true);
                                 }
                                 output.WriteEndElement();
                             }
@@ -536,37 +536,37 @@ namespace GalriVia
                             // when it differs from a freshly built PageDivisionData.
                             if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare._f4075_(circuit._f2edb_, new PageDivisionData()))
                             {
-                                _f48db_(_f4741_);
+                                OpenElement(_f4741_);
                                 if (circuit._f2edb_._f3476_ != null)
                                 {
-                                    _f48b0_(_f4744_, circuit._f2edb_._f3476_);
+                                    WriteDoubleArrayAttribute(_f4744_, circuit._f2edb_._f3476_);
                                 }
                                 if (circuit._f2edb_._f3478_ != null)
                                 {
-                                    _f48b0_(_f4742_, circuit._f2edb_._f3478_);
+                                    WriteDoubleArrayAttribute(_f4742_, circuit._f2edb_._f3478_);
                                 }
                                 if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_)
                                 {
-                                    _f48ae_(_f474d_, true);
+                                    WriteBoolAttribute(_f474d_, true);
                                 }
                                 else if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ed0_)
                                 {
-                                    _f48ae_(string_inherit_from_current_paths, true);
+                                    WriteBoolAttribute(string_inherit_from_current_paths, true);
                                 }
                                 if (circuit._f2edb_._f2a37_ != new PageDivisionData()._f2a37_)
                                 {
-                                    _f48ae_(_f482d_, circuit._f2edb_._f2a37_);
+                                    WriteBoolAttribute(_f482d_, circuit._f2edb_._f2a37_);
                                 }
                                 if (circuit._f2edb_._f3477_ != null)
                                 {
-                                    _f48db_(_f4745_);
-                                    _f48da_(_f4707_, circuit._f2edb_._f3477_);
+                                    OpenElement(_f4745_);
+                                    WriteLinesContent(_f4707_, circuit._f2edb_._f3477_);
                                     output.WriteEndElement();
                                 }
                                 if (circuit._f2edb_._f3479_ != null)
                                 {
-                                    _f48db_(_f4743_);
-                                    _f48da_(_f4707_, circuit._f2edb_._f3479_);
+                                    OpenElement(_f4743_);
+                                    WriteLinesContent(_f4707_, circuit._f2edb_._f3479_);
                                     output.WriteEndElement();
                                 }
                                 output.WriteEndElement();
@@ -578,42 +578,42 @@ namespace GalriVia
                         _f4a84_(circuit._f2dce_);
                         if (circuit._f1292_ != null || circuit._f1294_ != null || circuit._f1293_ != null)
                         {
-                            _f48db_(_f472a_);
+                            OpenElement(_f472a_);
                             if (circuit._f1292_ != null)
                             {
-                                _f48d8_(_f472b_, circuit._f1292_);
+                                WriteStringAttribute(_f472b_, circuit._f1292_);
                             }
                             if (circuit._f1294_ != null)
                             {
-                                _f48d8_(_f472c_, circuit._f1294_);
+                                WriteStringAttribute(_f472c_, circuit._f1294_);
                             }
                             if (circuit._f1293_ != null)
                             {
-                                _f48d8_(_f472e_, circuit._f1293_);
+                                WriteStringAttribute(_f472e_, circuit._f1293_);
                             }
                             if (!circuit._f2dd0_)
                             {
-                                _f48ae_(_f486d_, circuit._f2dd0_);
+                                WriteBoolAttribute(_f486d_, circuit._f2dd0_);
                             }
                             if (circuit._f2dd1_)
                             {
-                                _f48ae_(_f486e_, circuit._f2dd1_);
+                                WriteBoolAttribute(_f486e_, circuit._f2dd1_);
                             }
                             output.WriteEndElement();
                         }
                         if (circuit._f22f9_ != null)
                         {
-                            _f48db_(_f465c_);
-                            _f48d8_(_f465d_, circuit._f22f9_);
+                            OpenElement(_f465c_);
+                            WriteStringAttribute(_f465d_, circuit._f22f9_);
                             if (circuit._f2585_)
                             {
-                                _f48ae_(_f4729_, circuit._f2585_);
+                                WriteBoolAttribute(_f4729_, circuit._f2585_);
                             }
                             output.WriteEndElement();
                         }
                         if (circuit.UserAttributes != null)
                         {
-                            _f48db_(_f4722_);
+                            OpenElement(_f4722_);
                             foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
                             {
                                 // Inherited attributes are dropped only when _f2eda_ exists and
@@ -637,8 +637,8 @@ namespace GalriVia
                     // write their own entry under the same id.
                     if (bins_count > 0)
                     {
-                        _f48db_(_f46c1_);
-                        _f48d8_(_f469d_, _f47a3_);
+                        OpenElement(_f46c1_);
+                        WriteStringAttribute(_f469d_, _f47a3_);
                         foreach (string src_file_path in bin_ref.Keys)
                         {
                             try
@@ -648,16 +648,16 @@ namespace GalriVia
                                     byte[] bin = File.ReadAllBytes(src_file_path);
                                     if (bin.Length > 0)
                                     {
-                                        _f48db_(_f47a5_);
-                                        _f48d8_(_f46f6_, _f47a7_ + bin_ref[src_file_path].ToString());
-                                        _f48b1_(_f47a8_, bin.Length);
+                                        OpenElement(_f47a5_);
+                                        WriteStringAttribute(_f46f6_, _f47a7_ + bin_ref[src_file_path].ToString());
+                                        WriteIntAttribute(_f47a8_, bin.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
                                             output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
                                         else
                                         {
-                                            _f48d8_(_f469d_, _f47aa_);
+                                            WriteStringAttribute(_f469d_, _f47aa_);
                                             output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -672,8 +672,8 @@ namespace GalriVia
                     }
                     if (!_f488c_)
                     {
-                        _f48db_(_f46c1_);
-                        _f48d8_(_f469d_, _f46b4_);
+                        OpenElement(_f46c1_);
+                        WriteStringAttribute(_f469d_, _f46b4_);
                         int count = 0;
                         Dictionary<FTComponent, string> link2sym_dictionary = new Dictionary<FTComponent, string>();
                         Dictionary<long, int> json_dictionary = new Dictionary<long, int>();
@@ -685,16 +685,16 @@ namespace GalriVia
                             if (cmp.ClassType != FTObject.ObjectType._e166_ || cmp._f3a50_ > 0)
                             {
                                 count++;
-                                _f48db_(_f46c2_);
+                                OpenElement(_f46c2_);
                                 string symbol_id = @"sym" + count.ToString();
                                 link2sym_dictionary[cmp] = symbol_id;
-                                _f48d8_(_f46f6_, symbol_id);
-                                _f48ad_(_f467b_, cmp.GraphProps.extent.Width);
-                                _f48ad_(_f467c_, cmp.GraphProps.extent.Height);
+                                WriteStringAttribute(_f46f6_, symbol_id);
+                                WriteDoubleAttribute(_f467b_, cmp.GraphProps.extent.Width);
+                                WriteDoubleAttribute(_f467c_, cmp.GraphProps.extent.Height);
                                 if (cmp.GraphProps.text_box != null)
                                 {
                                     FTComponent.ComponentGraphics.FTTextBox tb = cmp.GraphProps.text_box;
-                                    _f48db_(_f46b3_);
+                                    OpenElement(_f46b3_);
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ xs;
                                     xs = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                                     string[] formula = tb._f303a_;
@@ -746,43 +746,43 @@ namespace GalriVia
                                         {
                                             foreach (FTComponent.ComponentGraphics._c1aa_ var in cmp.GraphProps._f360a_)
                                             {
-                                                _f48db_(@"variant");
+                                                OpenElement(@"variant");
                                                 if (!string.IsNullOrEmpty(var.id))
                                                 {
-                                                    _f48d8_(_f46f6_, var.id);
+                                                    WriteStringAttribute(_f46f6_, var.id);
                                                 }
                                                 if (!string.IsNullOrEmpty(var.descr))
                                                 {
-                                                    _f48d8_(_f4715_, var.descr);
+                                                    WriteStringAttribute(_f4715_, var.descr);
                                                 }
                                                 if (!string.IsNullOrEmpty(var._f3609_))
                                                 {
-                                                    _f48d8_(_f4707_, var._f3609_);
+                                                    WriteStringAttribute(_f4707_, var._f3609_);
                                                 }
                                                 if (var.options != null)
                                                 {
                                                     foreach (FTComponent.ComponentGraphics._c1aa_._c1ab_ opt in var.options)
                                                     {
-                                                        _f48db_(@"option");
+                                                        OpenElement(@"option");
                                                         if (!string.IsNullOrEmpty(opt.id))
                                                         {
-                                                            _f48d8_(_f46f6_, opt.id);
+                                                            WriteStringAttribute(_f46f6_, opt.id);
                                                         }
                                                         if (!string.IsNullOrEmpty(opt.descr))
                                                         {
-                                                            _f48d8_(_f4715_, opt.descr);
+                                                            WriteStringAttribute(_f4715_, opt.descr);
                                                         }
                                                         if (!string.IsNullOrEmpty(opt._f3606_))
                                                         {
-                                                            _f48d8_(@"show-layers", opt._f3606_);
+                                                            WriteStringAttribute(@"show-layers", opt._f3606_);
                                                         }
                                                         if (!string.IsNullOrEmpty(opt._f3607_))
                                                         {
-                                                            _f48d8_(@"hide-layers", opt._f3607_);
+                                                            WriteStringAttribute(@"hide-layers", opt._f3607_);
                                                         }
                                                         if (opt._f3608_)
                                                         {
-                                                            _f48ae_(@"hide-others", opt._f3608_);
+                                                            WriteBoolAttribute(@"hide-others", opt._f3608_);
                                                         }
                                                         output.WriteEndElement();
                                                     }
@@ -808,8 +808,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2mod_tbl_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2c_)
                         {
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, _f4825_);
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, _f4825_);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -831,8 +831,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2stb_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2d_)
                         {
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, _f482e_);
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, _f482e_);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -852,8 +852,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2mod_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2b_)
                         {
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, _f481a_);
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, _f481a_);
                             int count2 = 0;
                             List<byte[]> pf6_bins = new List<byte[]>();
                             foreach (FTComponent cmp in circuit.Components)
@@ -878,19 +878,19 @@ namespace GalriVia
                                     {
                                         count2++;
                                         pf6_bins.Add(cmp._f34d1_._f3936_.binary);
-                                        _f48db_(_f481b_);
+                                        OpenElement(_f481b_);
                                         string mod_id = @"mod" + count2.ToString();
                                         cmp2mod_dictionary[cmp] = mod_id;
-                                        _f48d8_(_f46f6_, mod_id);
-                                        _f48b1_(_f46be_, cmp._f34d1_._f3936_.version);
-                                        _f48b1_(_f47a8_, cmp._f34d1_._f3936_.binary.Length);
+                                        WriteStringAttribute(_f46f6_, mod_id);
+                                        WriteIntAttribute(_f46be_, cmp._f34d1_._f3936_.version);
+                                        WriteIntAttribute(_f47a8_, cmp._f34d1_._f3936_.binary.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
                                             output.WriteBase64(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
                                         else
                                         {
-                                            _f48d8_(_f469d_, _f47aa_);
+                                            WriteStringAttribute(_f469d_, _f47aa_);
                                             output.WriteBinHex(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -901,64 +901,64 @@ namespace GalriVia
                         }
                         if (circuit._f2e48_ != null)
                         {
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, _f475e_);
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, _f475e_);
                             foreach (FTCircuit.PageSetup ps in circuit._f2e48_)
                             {
                                 if (ps._f2e47_ != null)
                                 {
-                                    _f48db_(_f4767_);
-                                    _f48d8_(_f46f6_, ps.description);
+                                    OpenElement(_f4767_);
+                                    WriteStringAttribute(_f46f6_, ps.description);
                                     if (!string.IsNullOrEmpty(ps.comment))
                                     {
-                                        _f48d8_(_f474b_, ps.comment);
+                                        WriteStringAttribute(_f474b_, ps.comment);
                                     }
                                     if (!string.IsNullOrEmpty(ps._f2e3d_))
                                     {
-                                        _f48d8_(_f475c_, ps._f2e3d_);
+                                        WriteStringAttribute(_f475c_, ps._f2e3d_);
                                     }
                                     if (!ps._f2e3e_)
                                     {
-                                        _f48ae_(_f475f_, ps._f2e3e_);
-                                        _f48ad_(_f4760_, ps._f2e3f_);
-                                        _f48ad_(_f4761_, ps._f2e40_);
-                                        _f48ad_(_f4762_, ps._f2e41_);
-                                        _f48ad_(_f4763_, ps._f2e42_);
-                                        _f48ad_(_f4764_, ps._f2e43_);
-                                        _f48ad_(_f4765_, ps._f2e44_);
-                                        _f48ad_(_f4766_, ps._f2e45_);
+                                        WriteBoolAttribute(_f475f_, ps._f2e3e_);
+                                        WriteDoubleAttribute(_f4760_, ps._f2e3f_);
+                                        WriteDoubleAttribute(_f4761_, ps._f2e40_);
+                                        WriteDoubleAttribute(_f4762_, ps._f2e41_);
+                                        WriteDoubleAttribute(_f4763_, ps._f2e42_);
+                                        WriteDoubleAttribute(_f4764_, ps._f2e43_);
+                                        WriteDoubleAttribute(_f4765_, ps._f2e44_);
+                                        WriteDoubleAttribute(_f4766_, ps._f2e45_);
                                     }
                                     foreach (FTCircuit.PageSetup.PageStamp lv in ps._f2e47_)
                                     {
-                                        _f48db_(_f4768_);
-                                        _f48d8_(_f4715_, lv._f2e46_);
+                                        OpenElement(_f4768_);
+                                        WriteStringAttribute(_f4715_, lv._f2e46_);
                                         if (!FTCompare._f3bf1_(lv._f247_, 1f))
                                         {
-                                            _f48ad_(_f46af_, lv._f247_);
+                                            WriteDoubleAttribute(_f46af_, lv._f247_);
                                         }
                                         if (!FTCompare._f3bf1_(lv._f248_, 1f))
                                         {
-                                            _f48ad_(_f46b0_, lv._f248_);
+                                            WriteDoubleAttribute(_f46b0_, lv._f248_);
                                         }
                                         if (!FTCompare._f3bf1_(lv.rotation, 0f))
                                         {
-                                            _f48ad_(_f468b_, lv.rotation);
+                                            WriteDoubleAttribute(_f468b_, lv.rotation);
                                         }
                                         if (!FTCompare._f3bf1_(lv._fde8_, 0f))
                                         {
-                                            _f48ad_(_f46b1_, lv._fde8_);
+                                            WriteDoubleAttribute(_f46b1_, lv._fde8_);
                                         }
                                         if (!FTCompare._f3bf1_(lv._fde9_, 0f))
                                         {
-                                            _f48ad_(_f46b2_, lv._fde9_);
+                                            WriteDoubleAttribute(_f46b2_, lv._fde9_);
                                         }
                                         if (lv._c1b0_ != null && lv._c1b0_.Count > 0)
                                         {
                                             foreach (string tag in lv._c1b0_.Keys)
                                             {
-                                                _f48db_(_f476b_);
-                                                _f48d8_(_f46c4_, tag);
-                                                _f48d8_(_f46c5_, lv._c1b0_[tag]);
+                                                OpenElement(_f476b_);
+                                                WriteStringAttribute(_f46c4_, tag);
+                                                WriteStringAttribute(_f46c5_, lv._c1b0_[tag]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -973,8 +973,8 @@ namespace GalriVia
                         // The result is the same as &&.
                         if (circuit._f2dbe_ != null & only_symbol_graphics)
                         {
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, @"evaluation");
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, @"evaluation");
                             output.WriteRaw(circuit._f2dbe_);
                             output.WriteEndElement();
                         }
@@ -984,8 +984,8 @@ namespace GalriVia
                             {
                                 _f4a7e_(circuit.DrawingLayers);
                             }
-                            _f48db_(_f46c1_);
-                            _f48d8_(_f469d_, _f46b8_);
+                            OpenElement(_f46c1_);
+                            WriteStringAttribute(_f469d_, _f46b8_);
                             count = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -1043,8 +1043,8 @@ namespace GalriVia
                             }
                             if (separated_components != null && separated_components.Count > 0)
                             {
-                                _f48db_(_f46c1_);
-                                _f48d8_(_f469d_, _f46b9_);
+                                OpenElement(_f46c1_);
+                                WriteStringAttribute(_f469d_, _f46b9_);
                                 try
                                 {
                                     foreach (FTComponent cmp in separated_components)

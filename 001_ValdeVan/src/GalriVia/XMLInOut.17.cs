@@ -25,25 +25,25 @@ namespace GalriVia
     /// </summary>
     private void _f4a7e_(FTCircuit.DrawingLayerSet drawingLayers)
     {
-      _f48db_(_f46c1_);
-      _f48d8_(_f469d_, _f4752_);
+      OpenElement(_f46c1_);
+      WriteStringAttribute(_f469d_, _f4752_);
       try
       {
         if (drawingLayers._f2e4a_ != 1)
         {
-          _f48b1_(_f46ac_, drawingLayers._f2e4a_);
+          WriteIntAttribute(_f46ac_, drawingLayers._f2e4a_);
         }
         if (!drawingLayers._f2e4b_)
         {
-          _f48ae_(_f4759_, false);
+          WriteBoolAttribute(_f4759_, false);
         }
         if (drawingLayers._f1b44_)
         {
-          _f48ae_(_f476f_, true);
+          WriteBoolAttribute(_f476f_, true);
         }
         if (!drawingLayers._f2e4c_)
         {
-          _f48ae_(_f474d_, false);
+          WriteBoolAttribute(_f474d_, false);
         }
         FTCircuit.DrawingLayer defaults = new FTCircuit.DrawingLayer(); /* Default values */
         // Layers.Length is read before the null check inside the loop. A null Layers array
@@ -53,31 +53,31 @@ namespace GalriVia
           FTCircuit.DrawingLayer layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
           if ((layerSettings != null) && (!FTCompare.SymbolLayerEqual(layerSettings, defaults)))
           {
-            _f48db_(_f4753_);
-            _f48d8_(_f46f6_, i.ToString());
+            OpenElement(_f4753_);
+            WriteStringAttribute(_f46f6_, i.ToString());
             if (!string.IsNullOrEmpty(layerSettings.description))
             {
-              _f48d8_(_f4715_, layerSettings.description);
+              WriteStringAttribute(_f4715_, layerSettings.description);
             }
             if (!layerSettings.editable)
             {
-              _f48ae_(_f4755_, layerSettings.editable);
+              WriteBoolAttribute(_f4755_, layerSettings.editable);
             }
             if (!layerSettings.visible)
             {
-              _f48ae_(_f4756_, layerSettings.visible);
+              WriteBoolAttribute(_f4756_, layerSettings.visible);
             }
             if (!FTCompare._f3bf1_(layerSettings._fef7_, -1f))
             {
-              _f48ad_(_f466e_, layerSettings._fef7_);
+              WriteDoubleAttribute(_f466e_, layerSettings._fef7_);
             }
             if (layerSettings._f986_ != LineStyle.STY_NO_VALUE)
             {
-              _f48b4_(_f4677_, layerSettings._f986_);
+              WriteLineStyleAttribute(_f4677_, layerSettings._f986_);
             }
             if (!FTCompare._f4085_(layerSettings.color, Color.Transparent))
             {
-              _f48b3_(_f466f_, layerSettings.color);
+              WriteColorAttribute(_f466f_, layerSettings.color);
             }
             output.WriteEndElement();
           }
@@ -96,70 +96,70 @@ namespace GalriVia
     /// </summary>
     private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics.LayerInfo layer)
     {
-      _f48db_(_f46b3_);
-      _f48d8_(_f46f6_, layer.name);
+      OpenElement(_f46b3_);
+      WriteStringAttribute(_f46f6_, layer.name);
       if (!string.IsNullOrEmpty(layer.description))
       {
-        _f48d8_(_f4739_, layer.description);
+        WriteStringAttribute(_f4739_, layer.description);
       }
       if (layer._f37c5_)
       {
-        _f48ae_(_f478a_, true);
+        WriteBoolAttribute(_f478a_, true);
       }
       if (layer.Hatching != null)
       {
-        _f48ae_(_f4804_, true);
+        WriteBoolAttribute(_f4804_, true);
         FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions defaultHatching = new FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions(); // default values
         if (!FTCompare._f3bf1_(defaultHatching.angle, layer.Hatching.angle))
         {
-          _f48ad_(_f4805_, layer.Hatching.angle);
+          WriteDoubleAttribute(_f4805_, layer.Hatching.angle);
         }
         if (!FTCompare._f4085_(defaultHatching.col, layer.Hatching.col))
         {
-          _f48b3_(_f4806_, layer.Hatching.col);
+          WriteColorAttribute(_f4806_, layer.Hatching.col);
         }
         if (!FTCompare._f3bf1_(defaultHatching.spacing, layer.Hatching.spacing))
         {
-          _f48ad_(_f4807_, layer.Hatching.spacing);
+          WriteDoubleAttribute(_f4807_, layer.Hatching.spacing);
         }
         if (defaultHatching.style != layer.Hatching.style)
         {
-          _f48b4_(_f4808_, layer.Hatching.style);
+          WriteLineStyleAttribute(_f4808_, layer.Hatching.style);
         }
         if (!FTCompare._f3bf1_(defaultHatching.thickness, layer.Hatching.thickness))
         {
-          _f48ad_(_f4809_, layer.Hatching.thickness);
+          WriteDoubleAttribute(_f4809_, layer.Hatching.thickness);
         }
         if (defaultHatching._f1247_ != layer.Hatching._f1247_)
         {
-          _f48ae_(_f4845_, layer.Hatching._f1247_);
+          WriteBoolAttribute(_f4845_, layer.Hatching._f1247_);
         }
         if (defaultHatching._f1248_ != layer.Hatching._f1248_)
         {
-          _f48ae_(_f4846_, layer.Hatching._f1248_);
+          WriteBoolAttribute(_f4846_, layer.Hatching._f1248_);
         }
         if (layer.Hatching._f36ca_)
         {
-          _f48ae_(_f483f_, true);
+          WriteBoolAttribute(_f483f_, true);
           if (!FTCompare._f3bf1_(defaultHatching._f36c6_, layer.Hatching._f36c6_))
           {
-            _f48ad_(_f4840_, layer.Hatching._f36c6_);
+            WriteDoubleAttribute(_f4840_, layer.Hatching._f36c6_);
           }
           if (!FTCompare._f4085_(defaultHatching._f36c7_, layer.Hatching._f36c7_))
           {
-            _f48b3_(_f4841_, layer.Hatching._f36c7_);
+            WriteColorAttribute(_f4841_, layer.Hatching._f36c7_);
           }
           if (!FTCompare._f3bf1_(defaultHatching._f36c5_, layer.Hatching._f36c5_))
           {
-            _f48ad_(_f4842_, layer.Hatching._f36c5_);
+            WriteDoubleAttribute(_f4842_, layer.Hatching._f36c5_);
           }
           if (defaultHatching._f36c8_ != layer.Hatching._f36c8_)
           {
-            _f48b4_(_f4843_, layer.Hatching._f36c8_);
+            WriteLineStyleAttribute(_f4843_, layer.Hatching._f36c8_);
           }
           if (!FTCompare._f3bf1_(defaultHatching._f36c9_, layer.Hatching._f36c9_))
           {
-            _f48ad_(_f4844_, layer.Hatching._f36c9_);
+            WriteDoubleAttribute(_f4844_, layer.Hatching._f36c9_);
           }
         }
       }
@@ -169,60 +169,60 @@ namespace GalriVia
         // check, so a zero multiplier drops the whole animation.
         if (!string.IsNullOrEmpty(layer.Animations.ScaleX._f36c2_) && (!FTCompare._f4083_(layer.Animations.ScaleX.Multiplier)))
         {
-          _f48d8_("pic-var-sx", layer.Animations.ScaleX._f36c2_);
-          _f48ad_("multiplier-sx", layer.Animations.ScaleX.Multiplier);
+          WriteStringAttribute("pic-var-sx", layer.Animations.ScaleX._f36c2_);
+          WriteDoubleAttribute("multiplier-sx", layer.Animations.ScaleX.Multiplier);
         }
         if (!string.IsNullOrEmpty(layer.Animations.ScaleY._f36c2_) && (!FTCompare._f4083_(layer.Animations.ScaleY.Multiplier)))
         {
-          _f48d8_("pic-var-sy", layer.Animations.ScaleY._f36c2_);
-          _f48ad_("multiplier-sy", layer.Animations.ScaleY.Multiplier);
+          WriteStringAttribute("pic-var-sy", layer.Animations.ScaleY._f36c2_);
+          WriteDoubleAttribute("multiplier-sy", layer.Animations.ScaleY.Multiplier);
         }
         if (!string.IsNullOrEmpty(layer.Animations.Rotation._f36c2_) && (!FTCompare._f4083_(layer.Animations.Rotation.Multiplier)))
         {
-          _f48d8_("pic-var-rot", layer.Animations.Rotation._f36c2_);
-          _f48ad_("multiplier-rot", layer.Animations.Rotation.Multiplier);
+          WriteStringAttribute("pic-var-rot", layer.Animations.Rotation._f36c2_);
+          WriteDoubleAttribute("multiplier-rot", layer.Animations.Rotation.Multiplier);
         }
         if (!string.IsNullOrEmpty(layer.Animations._f36c3_._f36c2_) && (!FTCompare._f4083_(layer.Animations._f36c3_.Multiplier)))
         {
-          _f48d8_("pic-var-ox", layer.Animations._f36c3_._f36c2_);
-          _f48ad_("multiplier-ox", layer.Animations._f36c3_.Multiplier);
+          WriteStringAttribute("pic-var-ox", layer.Animations._f36c3_._f36c2_);
+          WriteDoubleAttribute("multiplier-ox", layer.Animations._f36c3_.Multiplier);
         }
         if (!string.IsNullOrEmpty(layer.Animations._f36c4_._f36c2_) && (!FTCompare._f4083_(layer.Animations._f36c4_.Multiplier)))
         {
-          _f48d8_("pic-var-oy", layer.Animations._f36c4_._f36c2_);
-          _f48ad_("multiplier-oy", layer.Animations._f36c4_.Multiplier);
+          WriteStringAttribute("pic-var-oy", layer.Animations._f36c4_._f36c2_);
+          WriteDoubleAttribute("multiplier-oy", layer.Animations._f36c4_.Multiplier);
         }
       }
       if (!FTCompare._f4083_(layer.reference_x))
       {
-        _f48ad_(_f46ad_, layer.reference_x);
+        WriteDoubleAttribute(_f46ad_, layer.reference_x);
       }
       if (!FTCompare._f4083_(layer.reference_y))
       {
-        _f48ad_(_f46ae_, layer.reference_y);
+        WriteDoubleAttribute(_f46ae_, layer.reference_y);
       }
       if (!layer.visible)
       {
-        _f48ae_(_f4756_, layer.visible);
+        WriteBoolAttribute(_f4756_, layer.visible);
       }
       // A clipping rectangle is written only if both its width and height are positive. A
       // rectangle with zero size means no clipping.
       if ((layer._fed0_.Width > 0) && (layer._fed0_.Height > 0))
       {
-        _f48ad_("clipping-x", layer._fed0_.X);
-        _f48ad_("clipping-y", layer._fed0_.Y);
-        _f48ad_("clipping-w", layer._fed0_.Width);
-        _f48ad_("clipping-h", layer._fed0_.Height);
+        WriteDoubleAttribute("clipping-x", layer._fed0_.X);
+        WriteDoubleAttribute("clipping-y", layer._fed0_.Y);
+        WriteDoubleAttribute("clipping-w", layer._fed0_.Width);
+        WriteDoubleAttribute("clipping-h", layer._fed0_.Height);
       }
       if (!only_symbol_graphics)
       {
         if (!FTCompare._f3bf1_(layer._f247_, 1f))
         {
-          _f48ad_(_f46af_, layer._f247_);
+          WriteDoubleAttribute(_f46af_, layer._f247_);
         }
         if (!FTCompare._f3bf1_(layer._f248_, 1f))
         {
-          _f48ad_(_f46b0_, layer._f248_);
+          WriteDoubleAttribute(_f46b0_, layer._f248_);
         }
       }
       else
@@ -282,37 +282,37 @@ namespace GalriVia
     {
       if (!format.Equals(new DesignationFormat()))
       {
-        _f48db_(_f465b_);
-        _f48ae_(_f474d_, format.inherit);
+        OpenElement(_f465b_);
+        WriteBoolAttribute(_f474d_, format.inherit);
         if (!string.IsNullOrEmpty(format.fluidic))
         {
-          _f48d8_(_f4652_, format.fluidic);
+          WriteStringAttribute(_f4652_, format.fluidic);
         }
         if (!string.IsNullOrEmpty(format.electric))
         {
-          _f48d8_(_f4653_, format.electric);
+          WriteStringAttribute(_f4653_, format.electric);
         }
         if (!string.IsNullOrEmpty(format._f34c8_))
         {
-          _f48d8_(_f465a_, format._f34c8_);
+          WriteStringAttribute(_f465a_, format._f34c8_);
         }
         DesignationFormat defaults = new DesignationFormat(); // default values
-        _f48ae_(_f474e_, format._f404_);
+        WriteBoolAttribute(_f474e_, format._f404_);
         if (format._f405_ != defaults._f405_)
         {
-          _f48ae_(_f474f_, format._f405_);
+          WriteBoolAttribute(_f474f_, format._f405_);
         }
         if (format._f1b45_ != defaults._f1b45_)
         {
-          _f48ae_(_f4750_, format._f1b45_);
+          WriteBoolAttribute(_f4750_, format._f1b45_);
         }
         if (format._f1b46_ != defaults._f1b46_)
         {
-          _f48ae_(_f4751_, format._f1b46_);
+          WriteBoolAttribute(_f4751_, format._f1b46_);
         }
         if (format._f25d4_ != defaults._f25d4_)
         {
-          _f48ae_(_f4872_, format._f25d4_);
+          WriteBoolAttribute(_f4872_, format._f25d4_);
         }
         output.WriteEndElement();
       }
@@ -340,8 +340,8 @@ namespace GalriVia
           return true;
         }
         _f487d_ = compress_file;
-        _f48db_(_f46c1_);
-        _f48d8_(_f469d_, _f473a_);
+        OpenElement(_f46c1_);
+        WriteStringAttribute(_f469d_, _f473a_);
         if (tree.Circuits != null)
         {
           output.WriteAttributeString(_f473e_, tree.Circuits.Count.ToString());
@@ -361,26 +361,26 @@ namespace GalriVia
           // are written in either mode.
           if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)) || (!tree._f2ee7_))
           {
-            _f48db_(_f478e_);
+            OpenElement(_f478e_);
             if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)))
             {
-              _f48b8_(_f4849_, tree._f2ee6_);
+              WriteLineJumpStyleAttribute(_f4849_, tree._f2ee6_);
             }
             if (!tree._f2ee7_)
             {
-              _f48ae_(_f484a_, tree._f2ee7_);
+              WriteBoolAttribute(_f484a_, tree._f2ee7_);
             }
             output.WriteEndElement();
           }
-          _f48db_(_f47d3_);
+          OpenElement(_f47d3_);
           // The stored value is 1.5 times the node's scale, converted to the node's unit. The
           // comment written after it records the matching factors: 0.25 mm per unit, and 0.25 /
           // 25.4 ≈ 0.00984 in.
-          _f48ad_(_f47d5_, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
-          _f48bb_(_f47ac_, tree._f2eea_);
+          WriteDoubleAttribute(_f47d5_, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
+          WriteLengthUnitAttribute(_f47ac_, tree._f2eea_);
           if (tree._f2eeb_)
           {
-            _f48ae_(_f474d_, true);
+            WriteBoolAttribute(_f474d_, true);
           }
           output.WriteEndElement();
           output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in",
@@ -389,10 +389,10 @@ namespace GalriVia
             0.25 / 25.4));
           if ((!tree._f2dda_) || ((tree._f2dd9_ != null) && (tree._f2dd9_.Count > 0)))
           {
-            _f48db_(_f4853_);
+            OpenElement(_f4853_);
             if (!tree._f2dda_)
             {
-              _f48ae_(_f474d_, tree._f2dda_);
+              WriteBoolAttribute(_f474d_, tree._f2dda_);
             }
             if (!tree._f2dda_)
             {
@@ -404,14 +404,14 @@ namespace GalriVia
           {
             if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_._f348b_))
             {
-              _f48db_(_f4740_);
+              OpenElement(_f4740_);
               if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
               {
-                _f48d8_(_f46c4_, _f4a3c_(tree._f2eda_.file_name, basePath));
+                WriteStringAttribute(_f46c4_, _f4a3c_(tree._f2eda_.file_name, basePath));
               }
               if (tree._f2eda_._f348b_)
               {
-                _f48ae_(_f474d_, true);
+                WriteBoolAttribute(_f474d_, true);
               }
               output.WriteEndElement();
             }
@@ -419,36 +419,36 @@ namespace GalriVia
           _f4a84_(tree._f2dce_);
           if (((tree._f1292_ != null) || (tree._f1294_ != null)) || (tree._f1293_ != null))
           {
-            _f48db_(_f472a_);
+            OpenElement(_f472a_);
             if (tree._f1292_ != null)
             {
-              _f48d8_(_f472b_, tree._f1292_);
+              WriteStringAttribute(_f472b_, tree._f1292_);
             }
             if (tree._f1294_ != null)
             {
-              _f48d8_(_f472c_, tree._f1294_);
+              WriteStringAttribute(_f472c_, tree._f1294_);
             }
             if (tree._f1293_ != null)
             {
-              _f48d8_(_f472e_, tree._f1293_);
+              WriteStringAttribute(_f472e_, tree._f1293_);
             }
             if (!tree._f2dd0_)
             {
-              _f48ae_(_f486d_, tree._f2dd0_);
+              WriteBoolAttribute(_f486d_, tree._f2dd0_);
             }
             if (tree._f2dd1_)
             {
-              _f48ae_(_f486e_, tree._f2dd1_);
+              WriteBoolAttribute(_f486e_, tree._f2dd1_);
             }
             output.WriteEndElement();
           }
           if (tree._f22f9_ != null)
           {
-            _f48db_(_f465c_);
-            _f48d8_(_f465d_, tree._f22f9_);
+            OpenElement(_f465c_);
+            WriteStringAttribute(_f465d_, tree._f22f9_);
             if (tree._f2585_)
             {
-              _f48ae_(_f4729_, tree._f2585_);
+              WriteBoolAttribute(_f4729_, tree._f2585_);
             }
             output.WriteEndElement();
           }
@@ -456,26 +456,26 @@ namespace GalriVia
 
           if (!string.IsNullOrEmpty(tree._f22fb_))
           {
-            _f48db_(_f47b7_);
-            _f48d8_(_f46f6_, tree._f22fb_);
+            OpenElement(_f47b7_);
+            WriteStringAttribute(_f46f6_, tree._f22fb_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fc_))
           {
-            _f48db_(_f47b8_);
-            _f48d8_(_f46f6_, tree._f22fc_);
+            OpenElement(_f47b8_);
+            WriteStringAttribute(_f46f6_, tree._f22fc_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fd_))
           {
-            _f48db_(_f47b9_);
-            _f48d8_(_f46c4_, _f4a3c_(tree._f22fd_, basePath));
+            OpenElement(_f47b9_);
+            WriteStringAttribute(_f46c4_, _f4a3c_(tree._f22fd_, basePath));
             output.WriteEndElement();
           }
 
           if (tree.UserAttributes != null)
           {
-            _f48db_(_f4722_);
+            OpenElement(_f4722_);
             foreach (FTComponent.ComponentAttribute attr in tree.UserAttributes)
             {
               if (!attr.inherited)
@@ -514,7 +514,7 @@ namespace GalriVia
                   circuit.description = SharedResources._f343f_(circuit.description, SharedResources.language_program);
                 }
 
-                _f48db_(_f473b_);
+                OpenElement(_f473b_);
                 if (circuit.file_name != null && circuit.file_name.Length > 0)
                 {
                   if (_f4888_)
@@ -533,10 +533,10 @@ namespace GalriVia
                     output.WriteAttributeString(_f4715_, _f4a3c_(circuit.file_name, basePath));
                   }
                 }
-                _f48ca_(_f46f7_, circuit.ID);
+                WriteLongAttribute(_f46f7_, circuit.ID);
                 if (circuit._f2e50_._f2e4e_)
                 {
-                  _f48ae_(_f4756_, false);
+                  WriteBoolAttribute(_f4756_, false);
                 }
                 if (!_f4a70_(null, circuit, basePath, false, compress_file))
                 {
@@ -547,11 +547,11 @@ namespace GalriVia
             }
             else if (circuit.file_name != null)
             {
-              _f48db_(_f473d_);
+              OpenElement(_f473d_);
               output.WriteAttributeString(_f46c4_, _f4a3c_(circuit.file_name, basePath));
               if (circuit._f2e50_._f2e4e_)
               {
-                _f48ae_(_f4756_, false);
+                WriteBoolAttribute(_f4756_, false);
               }
               output.WriteEndElement();
             }
@@ -734,49 +734,49 @@ namespace GalriVia
           {
             minVersion = requiredVersion;
           }
-          _f48db_(_f46ba_ + minVersion.ToString());
+          OpenElement(_f46ba_ + minVersion.ToString());
           if (!string.IsNullOrEmpty(_f33a5_))
           {
-            _f48d8_(_f46bd_, _f33a5_);
+            WriteStringAttribute(_f46bd_, _f33a5_);
           }
           if (!string.IsNullOrEmpty(_f1d41_))
           {
-            _f48d8_(_f46be_, _f1d41_);
+            WriteStringAttribute(_f46be_, _f1d41_);
           }
           if (!string.IsNullOrEmpty(SharedResources._f3351_))
           {
-            _f48d8_(_f46bf_, SharedResources._f3351_);
+            WriteStringAttribute(_f46bf_, SharedResources._f3351_);
           }
           if (prj._f437c_)
           {
-            _f48ae_(_f4861_, true);
+            WriteBoolAttribute(_f4861_, true);
           }
           if (prj._fed3_ == 0)
           {
-            _f48b1_(_f486f_, 0);
+            WriteIntAttribute(_f486f_, 0);
           }
           if (prj._fed4_ == 1)
           {
-            _f48b1_(_f4870_, 1);
+            WriteIntAttribute(_f4870_, 1);
           }
           if (prj._fed5_ == 0)
           {
-            _f48b1_(_f4871_, 0);
+            WriteIntAttribute(_f4871_, 0);
           }
           if (prj._f4376_)
           {
-            _f48ae_(_f4866_, true);
+            WriteBoolAttribute(_f4866_, true);
           }
           if (SharedResources._f2daa_)
           {
-            _f48d7_(_f484b_, prj._f2ed6_);
+            WriteDateTimeAttribute(_f484b_, prj._f2ed6_);
           }
           if (prj._f4381_)
           {
-            _f48d8_(_f4860_, prj._f4380_.ToString());
+            WriteStringAttribute(_f4860_, prj._f4380_.ToString());
           }
 
-          _f48d5_(filename);
+          WriteFileStamp(filename);
           if ((prj.StaticPosNo != null) && (!prj.StaticPosNo.HasDefaultSettings()))
           {
             try
@@ -879,19 +879,19 @@ namespace GalriVia
         StringBuilder builder = new StringBuilder();
         output = XmlWriter.Create(builder, settings);
         output.WriteStartDocument();
-        _f48db_(_f46ba_);
+        OpenElement(_f46ba_);
         if (_f33a5_ != null)
         {
-          _f48d8_(_f46bd_, _f33a5_);
+          WriteStringAttribute(_f46bd_, _f33a5_);
         }
         if (_f1d41_ != null)
         {
-          _f48d8_(_f46be_, _f1d41_);
+          WriteStringAttribute(_f46be_, _f1d41_);
         }
-        _f48d5_("Clipboard");
-        _f48db_(_f46c1_);
-        _f48d8_(_f469d_, _f487b_);
-        _f48b1_(_f46a9_, SharedResources._f33e5_);
+        WriteFileStamp("Clipboard");
+        OpenElement(_f46c1_);
+        WriteStringAttribute(_f469d_, _f487b_);
+        WriteIntAttribute(_f46a9_, SharedResources._f33e5_);
         if ((items != null) && (items.Count > 0))
         {
           // write graphics to Clipboard
@@ -912,11 +912,11 @@ namespace GalriVia
           {
             if (obj is FTComponent.ComponentGraphics.LayerInfo)
             {
-              _f48db_(_f4716_);
-              _f48d8_(_f4715_, ((FTComponent.ComponentGraphics.LayerInfo)obj).name);
-              _f48d8_(_f4739_, ((FTComponent.ComponentGraphics.LayerInfo)obj).description);
-              _f48ad_(_f46ad_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_x);
-              _f48ad_(_f46ae_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_y);
+              OpenElement(_f4716_);
+              WriteStringAttribute(_f4715_, ((FTComponent.ComponentGraphics.LayerInfo)obj).name);
+              WriteStringAttribute(_f4739_, ((FTComponent.ComponentGraphics.LayerInfo)obj).description);
+              WriteDoubleAttribute(_f46ad_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_x);
+              WriteDoubleAttribute(_f46ae_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_y);
               output.WriteEndElement();
               break;
             }
@@ -951,10 +951,10 @@ namespace GalriVia
             else if (obj is FTCircuit)
             {
               FTCircuit subCircuit = (FTCircuit)obj;
-              _f48db_(_f473b_);
+              OpenElement(_f473b_);
               if (!string.IsNullOrEmpty(subCircuit.file_name))
               {
-                _f48d8_(_f4715_, subCircuit.file_name);
+                WriteStringAttribute(_f4715_, subCircuit.file_name);
               }
               _f4a70_(null, subCircuit, null, false, false);
               output.WriteEndElement();

@@ -62,12 +62,12 @@ namespace GalriVia
         private bool OpenXMLDB(MemoryStream ms) { return _f48a7_(ms.ToArray()); }
 
         // The attribute helpers under the names the knowledge-base reader (XMLInOut.19.cs) uses.
-        private string GetStringAtr(string internal_name, string default_value) { return _f48e3_(internal_name, default_value); }
-        private int GetIntAtr(string internal_name, int default_value) { return _f48ff_(internal_name, default_value); }
-        private bool GetBoolAtr(string internal_name, bool default_value) { return _f4908_(internal_name, default_value); }
-        private double GetDoubleAtr(string internal_name, double default_value) { return _f48dd_(internal_name, default_value); }
-        private bool StartElement(string internal_name) { return _f48db_(internal_name); }
-        private bool WriteAttribute(string internal_name, string value) { return _f48d8_(internal_name, value); }
+        private string GetStringAtr(string internal_name, string default_value) { return ReadStringAttribute(internal_name, default_value); }
+        private int GetIntAtr(string internal_name, int default_value) { return ReadIntAttribute(internal_name, default_value); }
+        private bool GetBoolAtr(string internal_name, bool default_value) { return ReadBoolAttribute(internal_name, default_value); }
+        private double GetDoubleAtr(string internal_name, double default_value) { return ReadDoubleAttribute(internal_name, default_value); }
+        private bool StartElement(string internal_name) { return OpenElement(internal_name); }
+        private bool WriteAttribute(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
         private void UnknownTag() { _f2c27_(); }
 
         /// <summary>The main circuit reader (ReadFromFile) under the names its callers use.</summary>

@@ -58,8 +58,8 @@ namespace GalriVia
             else if (element == _f4771_) type = FTObject.ObjectType._e16e_;
             else if (element == _f481c_) type = FTObject.ObjectType._e16f_;
 
-            string mo_name = _f48e3_(_f46f9_, null);
-            string switch_path = _f48e3_(_f4677_, null);
+            string mo_name = ReadStringAttribute(_f46f9_, null);
+            string switch_path = ReadStringAttribute(_f4677_, null);
             if (element == _f4697_)
             {
                 // Multi-pin objects are told by their model name; a component element with a
@@ -75,7 +75,7 @@ namespace GalriVia
 
             try
             {
-                string xml_id = _f48e3_(_f46f6_, "");
+                string xml_id = ReadStringAttribute(_f46f6_, "");
                 long file_id = 0;
                 if (xml_id.Length > 1 && xml_id[0] == 'O')
                     long.TryParse(xml_id.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out file_id);
@@ -85,31 +85,31 @@ namespace GalriVia
                 if (element == _f469c_)
                     comp._f3993_ = true;
                 if (type == FTObject.ObjectType._e166_)
-                    comp._f3997_ = _f4908_(_f476e_, false);
+                    comp._f3997_ = ReadBoolAttribute(_f476e_, false);
 
                 // The symbol the object shows; a copy per object, with its connectors tied to it.
-                string symbol_ref = _f48e3_(_f46b5_, null);
+                string symbol_ref = ReadStringAttribute(_f46b5_, null);
                 if (!string.IsNullOrEmpty(symbol_ref) && loaded_symbols != null && loaded_symbols.TryGetValue(symbol_ref, out symbol_graphics) && symbol_graphics != null)
                     _f4950_(comp, symbol_graphics);
 
-                comp.GraphProps.origin.X = _f48dd_(_f466a_, comp.GraphProps.origin.X);
-                comp.GraphProps.origin.Y = _f48dd_(_f466b_, comp.GraphProps.origin.Y);
-                comp.GraphProps.extent.Width = _f48dd_(_f467b_, comp.GraphProps.extent.Width);
-                comp.GraphProps.extent.Height = _f48dd_(_f467c_, comp.GraphProps.extent.Height);
+                comp.GraphProps.origin.X = ReadDoubleAttribute(_f466a_, comp.GraphProps.origin.X);
+                comp.GraphProps.origin.Y = ReadDoubleAttribute(_f466b_, comp.GraphProps.origin.Y);
+                comp.GraphProps.extent.Width = ReadDoubleAttribute(_f467b_, comp.GraphProps.extent.Width);
+                comp.GraphProps.extent.Height = ReadDoubleAttribute(_f467c_, comp.GraphProps.extent.Height);
                 // Texts of connectors keep their own visibility; the caller moves it there once
                 // the owner is known.
-                comp.GraphProps.visible = _f4908_(_f4756_, true);
-                comp.GraphProps._f403_ = _f4908_(_f4817_, false);
-                if (_f4908_(_f4757_, false))
+                comp.GraphProps.visible = ReadBoolAttribute(_f4756_, true);
+                comp.GraphProps._f403_ = ReadBoolAttribute(_f4817_, false);
+                if (ReadBoolAttribute(_f4757_, false))
                     comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                comp.GraphProps._f362f_ = _f48fe_(_f47c0_, FTComponent.ComponentGraphics.ZLocation.Symbols);
-                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)_f48ff_(_f47fa_, (int)comp.GraphProps._f3630_);
+                comp.GraphProps._f362f_ = ReadZLocationAttribute(_f47c0_, FTComponent.ComponentGraphics.ZLocation.Symbols);
+                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(_f47fa_, (int)comp.GraphProps._f3630_);
 
-                comp._f9de_ = _f4901_(_f46d7_, comp._f9de_);
-                comp._f1d2c_ = _f48e3_(_f46d6_, comp._f1d2c_);
+                comp._f9de_ = ReadLongAttribute(_f46d7_, comp._f9de_);
+                comp._f1d2c_ = ReadStringAttribute(_f46d6_, comp._f1d2c_);
 
                 // Group members are named by the ids they were saved with; the caller links them.
-                long[] member_ids = _f4902_(_f480f_, null);
+                long[] member_ids = ReadLongArrayAttribute(_f480f_, null);
                 if (member_ids != null && components_groups != null)
                 {
                     foreach (long member_id in member_ids)
@@ -117,22 +117,22 @@ namespace GalriVia
                 }
 
                 // A cross reference always carries its label attribute, possibly empty.
-                string reference_label = _f48e3_(_f47c7_, null);
+                string reference_label = ReadStringAttribute(_f47c7_, null);
                 if (reference_label != null)
                 {
                     comp.is_cross_reference_object = true;
                     if (reference_label.Length > 0)
                         comp._f35c0_ = reference_label;
-                    comp._f35c1_ = _f4908_(_f47c8_, false);
-                    comp._f3996_ = _f4908_(_f47c9_, false);
+                    comp._f35c1_ = ReadBoolAttribute(_f47c8_, false);
+                    comp._f3996_ = ReadBoolAttribute(_f47c9_, false);
                 }
 
-                string fs4_name = _f48e3_("fs4-name", null);
+                string fs4_name = ReadStringAttribute("fs4-name", null);
                 if (!string.IsNullOrEmpty(fs4_name))
                     comp._f358e_ = fs4_name;
                 if (_f4884_)
                 {
-                    string pic_name = _f48e3_(_f47cd_, null);
+                    string pic_name = ReadStringAttribute(_f47cd_, null);
                     if (!string.IsNullOrEmpty(pic_name))
                         comp._f358e_ = pic_name;
                 }
@@ -146,24 +146,24 @@ namespace GalriVia
                     if (mo != null)
                         comp._f34d1_.Parameter = mo.CopyParamList();
                 }
-                string model_ref = _f48e3_(_f4816_, null);
+                string model_ref = ReadStringAttribute(_f4816_, null);
                 if (!string.IsNullOrEmpty(model_ref) && picture_data != null && picture_data.ContainsKey(model_ref))
                     comp._f34d1_._f3936_ = picture_data[model_ref];
 
-                comp.GraphProps._f247_ = _f48dd_(_f46af_, 1.0);
-                comp.GraphProps._f248_ = _f48dd_(_f46b0_, 1.0);
-                comp.GraphProps.rotation = _f48dd_(_f468b_, 0.0);
+                comp.GraphProps._f247_ = ReadDoubleAttribute(_f46af_, 1.0);
+                comp.GraphProps._f248_ = ReadDoubleAttribute(_f46b0_, 1.0);
+                comp.GraphProps.rotation = ReadDoubleAttribute(_f468b_, 0.0);
                 if (comp._f3993_)
                 {
-                    comp.GraphProps._f3613_ = _f48dd_(_f4875_, 1.0);
-                    comp.GraphProps._f3614_ = _f48dd_(_f4876_, 1.0);
+                    comp.GraphProps._f3613_ = ReadDoubleAttribute(_f4875_, 1.0);
+                    comp.GraphProps._f3614_ = ReadDoubleAttribute(_f4876_, 1.0);
                 }
 
-                long logo_box_id = _f4901_(_f46d9_, 0L);
+                long logo_box_id = ReadLongAttribute(_f46d9_, 0L);
                 if (logo_box_id > 0 && component_group_ids != null)
                     component_group_ids[comp.ID] = logo_box_id;
 
-                comp.GraphProps.color = _f4909_(_f466f_, System.Drawing.Color.Transparent);
+                comp.GraphProps.color = ReadColorAttribute(_f466f_, System.Drawing.Color.Transparent);
 
                 // Objects with a text box: text-box, table and parts-list. The text itself is the
                 // text of the symbol the writer made for it.
@@ -172,29 +172,29 @@ namespace GalriVia
                     FTComponent.ComponentGraphics.FTTextBox text_box = _f4951_(symbol_graphics, type);
                     comp.GraphProps.text_box = text_box;
 
-                    text_box._f368e_ = _f4908_(_f4747_, false);
+                    text_box._f368e_ = ReadBoolAttribute(_f4747_, false);
                     if (text_box._f368e_)
                     {
                         // A linked text: the symbol holds the link texts, the value attribute the
                         // resolved text. The ids are the saved ones; a project read maps them.
                         text_box._f3681_ = text_box._f303a_;
-                        text_box._f3259_ = _f4902_(_f46b7_, null);
-                        string value = _f48e3_(_f4707_, null);
+                        text_box._f3259_ = ReadLongArrayAttribute(_f46b7_, null);
+                        string value = ReadStringAttribute(_f4707_, null);
                         text_box._f303a_ = value != null ? value.Split('\n') : null;
-                        text_box._f325a_ = _f4903_(_f485f_, null);
+                        text_box._f325a_ = ReadLongArraysAttribute(_f485f_, null);
                         if (text_box._f3259_ != null)
                             link_mapping[comp] = (long[])text_box._f3259_.Clone();
                     }
-                    text_box._f2dd3_ = !_f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : _f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                    text_box._f3677_ = _f4908_(_f47b0_, true);
-                    text_box._f3678_ = _f4908_(_f47b1_, false);
-                    comp._f397a_ = _f4901_(_f482c_, 0L);
+                    text_box._f2dd3_ = !ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                    text_box._f3677_ = ReadBoolAttribute(_f47b0_, true);
+                    text_box._f3678_ = ReadBoolAttribute(_f47b1_, false);
+                    comp._f397a_ = ReadLongAttribute(_f482c_, 0L);
                 }
 
-                comp.GraphProps.layer = _f48ff_(_f4754_, comp.GraphProps.layer);
-                comp._f127b_ = _f4908_(_f476c_, true);
+                comp.GraphProps.layer = ReadIntAttribute(_f4754_, comp.GraphProps.layer);
+                comp._f127b_ = ReadBoolAttribute(_f476c_, true);
                 if (type == FTObject.ObjectType._e164_ && switch_path != null)
-                    comp.GraphProps._f22f3_ = _f48ef_(_f4677_, comp.GraphProps._f22f3_);
+                    comp.GraphProps._f22f3_ = ReadTriConStyleAttribute(_f4677_, comp.GraphProps._f22f3_);
 
                 if (file_id > 0)
                     comp_id_mapping[file_id] = comp;
@@ -212,15 +212,15 @@ namespace GalriVia
                             string name = input.Name;
                             if (name == _f46c1_)
                             {
-                                _f4952_(comp, _f48e3_(_f469d_, ""), symbols, connector_sets);
+                                _f4952_(comp, ReadStringAttribute(_f469d_, ""), symbols, connector_sets);
                             }
                             else if (name == _f478e_)
                             {
                                 if (input.HasAttributes)
                                 {
-                                    comp._f34d1_._f15b6_ = _f4908_(_f4715_, false);
-                                    comp._f34d1_._f3931_ = _f4908_(_f47ad_, true);
-                                    comp._f34d1_._f15b8_ = _f4908_(_f47ac_, true);
+                                    comp._f34d1_._f15b6_ = ReadBoolAttribute(_f4715_, false);
+                                    comp._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
+                                    comp._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
                                 }
                                 _f2c27_();
                             }
@@ -232,13 +232,13 @@ namespace GalriVia
                             else if (name == _f4690_)
                             {
                                 if (comp.GraphProps.text_box != null)
-                                    comp.GraphProps.text_box._f367e_ = _f48e4_(_f468f_, null);
+                                    comp.GraphProps.text_box._f367e_ = ReadStringArrayAttribute(_f468f_, null);
                                 _f2c27_();
                             }
                             else if (name == _f47b8_)
                             {
                                 if (comp.GraphProps.text_box != null)
-                                    comp.GraphProps.text_box._f22fc_ = _f48e3_(_f46f6_, null);
+                                    comp.GraphProps.text_box._f22fc_ = ReadStringAttribute(_f46f6_, null);
                                 _f2c27_();
                             }
                             else if (name == _f4721_ || name == _f4722_ || name == _f4776_)
@@ -258,11 +258,11 @@ namespace GalriVia
                             else if (name == _f481d_)
                             {
                                 FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject.SymbolType.NA);
-                                meter._f3a32_ = _f4908_(_f4673_, meter._f3a32_);
-                                meter.ShowUnit = _f4908_(_f481e_, meter.ShowUnit);
-                                meter._f3a33_ = _f4908_(_f481f_, meter._f3a33_);
-                                meter._f3a38_ = _f4908_(_f4839_, true);
-                                meter._f3a37_ = meter._f3a38_ ? false : _f4908_(_f483a_, false);
+                                meter._f3a32_ = ReadBoolAttribute(_f4673_, meter._f3a32_);
+                                meter.ShowUnit = ReadBoolAttribute(_f481e_, meter.ShowUnit);
+                                meter._f3a33_ = ReadBoolAttribute(_f481f_, meter._f3a33_);
+                                meter._f3a38_ = ReadBoolAttribute(_f4839_, true);
+                                meter._f3a37_ = meter._f3a38_ ? false : ReadBoolAttribute(_f483a_, false);
                                 comp._e16f_ = meter;
                                 if (!input.IsEmptyElement)
                                     _f4934_(meter, components_by_xml_id);
@@ -277,14 +277,14 @@ namespace GalriVia
                             {
                                 if (comp._e16b_ == null)
                                     comp._e16b_ = new FTComponent.HarnessInfo();
-                                comp._e16b_._f24d7_ = _f48ff_(_f4783_, 1);
+                                comp._e16b_._f24d7_ = ReadIntAttribute(_f4783_, 1);
                                 comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent.HarnessInfo.HarnessCable>() : XMLReadCables();
                             }
                             else if (name == _f477c_)
                             {
                                 if (comp.Cable == null)
                                     comp.Cable = new FTComponent.CableInfo();
-                                comp.Cable._f39fa_ = _f4908_(_f47f9_, true);
+                                comp.Cable._f39fa_ = ReadBoolAttribute(_f47f9_, true);
                                 if (!input.IsEmptyElement)
                                     _f4939_(comp.Cable);
                             }
@@ -490,46 +490,46 @@ namespace GalriVia
             if (model == null || !input.HasAttributes)
                 return;
 
-            FTKB.KBClass.FTParameter p = model._f1641_(_f48e3_(_f46f6_, ""));
+            FTKB.KBClass.FTParameter p = model._f1641_(ReadStringAttribute(_f46f6_, ""));
             if (p == null)
                 return;
 
-            string label_choice = _f48e3_(_f46ab_, null);
+            string label_choice = ReadStringAttribute(_f46ab_, null);
             if (!string.IsNullOrWhiteSpace(label_choice))
             {
                 p._f1657_ = label_choice;
-                p._f3db3_ = _f48dd_(_f4711_, double.NaN);
-                p._f3db4_ = _f48dd_(_f4712_, double.NaN);
-                p._f3db2_ = _f4908_(_f4818_, false) ? 1 : 0;
+                p._f3db3_ = ReadDoubleAttribute(_f4711_, double.NaN);
+                p._f3db4_ = ReadDoubleAttribute(_f4712_, double.NaN);
+                p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
             }
 
-            string label_text = _f48e3_(_f4710_, null);
+            string label_text = ReadStringAttribute(_f4710_, null);
             if (!string.IsNullOrWhiteSpace(label_text))
                 p._f1653_ = label_text;
 
-            string server_name = _f48e3_("opc-server-name", null);
-            string server_url = _f48e3_("opc-server-url", null);
-            string server_var = _f48e3_("opc-var", null);
+            string server_name = ReadStringAttribute("opc-server-name", null);
+            string server_url = ReadStringAttribute("opc-server-url", null);
+            string server_var = ReadStringAttribute("opc-var", null);
             if (server_name != null || server_url != null || server_var != null)
             {
                 p._f3dac_ = new FTKB.KBClass.FTParameter.OpcBinding(server_name, server_url, server_var,
-                    _f48dd_("opc-factor", 1.0), _f48dd_("opc-offset", 0.0), _f4908_("opc-active", true));
+                    ReadDoubleAttribute("opc-factor", 1.0), ReadDoubleAttribute("opc-offset", 0.0), ReadBoolAttribute("opc-active", true));
             }
 
-            p._f3da6_ = !_f4908_(_f480d_, true);
+            p._f3da6_ = !ReadBoolAttribute(_f480d_, true);
 
-            string unit = _f48e3_(_f47ac_, "");
-            string value = _f48e3_(_f4707_, null);
+            string unit = ReadStringAttribute(_f47ac_, "");
+            string value = ReadStringAttribute(_f4707_, null);
             if (p is FTKB.KBClass.FTParameterReal)
             {
                 // Boolean states are stored as True/False (the writer's rule for in/out states).
                 if (value == "True" || value == "False")
                     p.SetValue(value == "True" ? 1.0 : 0.0);
                 else if (value != null)
-                    p.SetValue(_f48dd_(_f4707_, 0.0), unit);
-                p.SetSliderMinValue(_f48dd_(_f4713_, p._f5a1c_(unit)), unit);
-                p.SetSliderMaxValue(_f48dd_(_f4714_, p._f5a1d_(unit)), unit);
-                string recommended = _f48e3_("recommended", null);
+                    p.SetValue(ReadDoubleAttribute(_f4707_, 0.0), unit);
+                p.SetSliderMinValue(ReadDoubleAttribute(_f4713_, p._f5a1c_(unit)), unit);
+                p.SetSliderMaxValue(ReadDoubleAttribute(_f4714_, p._f5a1d_(unit)), unit);
+                string recommended = ReadStringAttribute("recommended", null);
                 double alternate;
                 if (recommended != null && double.TryParse(recommended, NumberStyles.Float, CultureInfo.InvariantCulture, out alternate))
                     ((FTKB.KBClass.FTParameterReal)p).SetAlternateValue(alternate, unit);
@@ -537,9 +537,9 @@ namespace GalriVia
             else if (value != null)
             {
                 if (p is FTKB.KBClass.FTParameterInt)
-                    p.SetValue(_f48ff_(_f4707_, 0), unit);
+                    p.SetValue(ReadIntAttribute(_f4707_, 0), unit);
                 else if (p is FTKB.KBClass.FTParameterBool)
-                    p.SetValue(_f4908_(_f4707_, false));
+                    p.SetValue(ReadBoolAttribute(_f4707_, false));
                 else if (p is FTKB.KBClass.FTParameterString)
                     p.SetValue(value);
             }
@@ -552,19 +552,19 @@ namespace GalriVia
         private FTCircuit.StateDiagramData _f4954_()
         {
             FTCircuit.StateDiagramData diagram = new FTCircuit.StateDiagramData();
-            diagram.color = _f4909_(_f466f_, diagram.color);
-            diagram._f2e82_ = _f4909_(_f467d_, diagram._f2e82_);
-            diagram.start = _f48dd_(_f4686_, diagram.start);
-            diagram.end = _f48dd_(_f4687_, diagram.end);
-            diagram._f2e83_ = _f48dd_(_f4671_, diagram._f2e83_);
-            diagram._f2e88_ = _f48dd_(_f4670_, diagram._f2e88_);
-            diagram._f2e8a_ = _f4908_(_f4824_, false);
-            diagram._f2e85_ = _f4908_(_f47b2_, false);
-            diagram._f161_ = _f4908_(_f4672_, false);
-            diagram._f2e8b_ = _f4908_(_f4673_, false);
-            diagram._f1414_ = _f4908_(_f4674_, true);
-            diagram._f2e8c_ = _f4908_(_f4675_, true);
-            diagram._f2e86_ = _f48e3_(_f473b_, diagram._f2e86_);
+            diagram.color = ReadColorAttribute(_f466f_, diagram.color);
+            diagram._f2e82_ = ReadColorAttribute(_f467d_, diagram._f2e82_);
+            diagram.start = ReadDoubleAttribute(_f4686_, diagram.start);
+            diagram.end = ReadDoubleAttribute(_f4687_, diagram.end);
+            diagram._f2e83_ = ReadDoubleAttribute(_f4671_, diagram._f2e83_);
+            diagram._f2e88_ = ReadDoubleAttribute(_f4670_, diagram._f2e88_);
+            diagram._f2e8a_ = ReadBoolAttribute(_f4824_, false);
+            diagram._f2e85_ = ReadBoolAttribute(_f47b2_, false);
+            diagram._f161_ = ReadBoolAttribute(_f4672_, false);
+            diagram._f2e8b_ = ReadBoolAttribute(_f4673_, false);
+            diagram._f1414_ = ReadBoolAttribute(_f4674_, true);
+            diagram._f2e8c_ = ReadBoolAttribute(_f4675_, true);
+            diagram._f2e86_ = ReadStringAttribute(_f473b_, diagram._f2e86_);
             if (!input.IsEmptyElement)
                 _f4931_(diagram);
             return diagram;
@@ -578,7 +578,7 @@ namespace GalriVia
         private void _f4955_(FTComponent comp)
         {
             FTConnector con = null;
-            string place = _f48e3_(_f46fb_, null);
+            string place = ReadStringAttribute(_f46fb_, null);
             if (!string.IsNullOrEmpty(place) && comp.GraphProps != null && comp.GraphProps.Layers != null)
             {
                 int dot = place.LastIndexOf('.');
@@ -603,10 +603,10 @@ namespace GalriVia
                 return;
             }
 
-            string ident = _f48e3_(_f46f6_, null);
+            string ident = ReadStringAttribute(_f46f6_, null);
             if (!string.IsNullOrEmpty(ident))
                 con._f2e1f_ = ident;
-            int p_q = _f48ff_(_f46d5_, 0);
+            int p_q = ReadIntAttribute(_f46d5_, 0);
             con.show_p = (p_q & 1) != 0;
             con.show_q = (p_q & 2) != 0;
 
@@ -655,14 +655,14 @@ namespace GalriVia
         {
             FTCircuit.PartsListConfiguration plist = new FTCircuit.PartsListConfiguration();
 
-            plist._f2eac_ = _f4908_(_f47c4_, plist._f2eac_);
-            plist._f2ead_ = _f48e3_(_f47c5_, null) == _f47c6_;
-            plist._f2ea9_ = _f48e3_(_f47ca_, null);
+            plist._f2eac_ = ReadBoolAttribute(_f47c4_, plist._f2eac_);
+            plist._f2ead_ = ReadStringAttribute(_f47c5_, null) == _f47c6_;
+            plist._f2ea9_ = ReadStringAttribute(_f47ca_, null);
             if (plist._f2ea9_ != null)
-                plist._f2eaa_ = _f48e3_(_f47cb_, null) == _f47cc_;
-            plist.user_attribs_override_catalog_data = _f4908_(_f4814_, true);
+                plist._f2eaa_ = ReadStringAttribute(_f47cb_, null) == _f47cc_;
+            plist.user_attribs_override_catalog_data = ReadBoolAttribute(_f4814_, true);
             // The file stores whether global objects are left out, the inverse of the list flag.
-            plist._f2eaf_ = !_f4908_(_f484c_, false);
+            plist._f2eaf_ = !ReadBoolAttribute(_f484c_, false);
 
             if (input.IsEmptyElement)
                 return plist;
@@ -675,7 +675,7 @@ namespace GalriVia
                     {
                         // The drawings listed: all of them, or the file references (as the other
                         // lists read them).
-                        if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                        if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
                             plist._f2e6c_ = FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                         if (!input.IsEmptyElement && plist._f2e6c_ != FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                         {
@@ -691,25 +691,25 @@ namespace GalriVia
                     }
                     else if (input.Name == _f4746_)
                     {
-                        plist.font_name = _f48e3_(_f4691_, _f4692_);
-                        plist._f241_ = _f48dd_(_f467c_, 10.0);
-                        plist._f242_ = _f490f_(_f4677_, System.Drawing.FontStyle.Regular);
-                        plist._f243_ = _f4909_(_f466f_, System.Drawing.Color.Black);
-                        plist._f2638_ = _f48dd_(_f47cf_, 0.0);
-                        plist._f2639_ = _f48dd_(_f47d0_, 0.0);
-                        plist._f263a_ = _f4909_(_f4676_, System.Drawing.Color.Black);
-                        plist.header_bg_color = _f4909_(_f467f_, System.Drawing.Color.LightGray);
-                        plist._f263c_ = _f4908_(_f47d1_, true);
-                        plist._f2eab_ = _f4908_(_f47d2_, false);
-                        plist._f1227_ = _f48ff_(_f470c_, plist._f1227_);
-                        string anchor = _f48e3_(_f4648_, "");
+                        plist.font_name = ReadStringAttribute(_f4691_, _f4692_);
+                        plist._f241_ = ReadDoubleAttribute(_f467c_, 10.0);
+                        plist._f242_ = ReadFontStyleAttribute(_f4677_, System.Drawing.FontStyle.Regular);
+                        plist._f243_ = ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
+                        plist._f2638_ = ReadDoubleAttribute(_f47cf_, 0.0);
+                        plist._f2639_ = ReadDoubleAttribute(_f47d0_, 0.0);
+                        plist._f263a_ = ReadColorAttribute(_f4676_, System.Drawing.Color.Black);
+                        plist.header_bg_color = ReadColorAttribute(_f467f_, System.Drawing.Color.LightGray);
+                        plist._f263c_ = ReadBoolAttribute(_f47d1_, true);
+                        plist._f2eab_ = ReadBoolAttribute(_f47d2_, false);
+                        plist._f1227_ = ReadIntAttribute(_f470c_, plist._f1227_);
+                        string anchor = ReadStringAttribute(_f4648_, "");
                         plist._f245_ = anchor.Contains(_f464c_);
                         plist._f246_ = anchor.Contains(_f464f_);
                         _f2c27_();
                     }
                     else if (input.Name == _f4706_)
                     {
-                        string mode = _f48e3_(_f4786_, null);
+                        string mode = ReadStringAttribute(_f4786_, null);
                         plist._f2ea6_ = mode == _f4788_ ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
                         if (!input.IsEmptyElement)
                         {
@@ -719,18 +719,18 @@ namespace GalriVia
                                 {
                                     if (input.Name == _f4705_)
                                     {
-                                        string column = _f48e3_(_f4715_, null);
+                                        string column = ReadStringAttribute(_f4715_, null);
                                         if (!string.IsNullOrEmpty(column))
                                         {
                                             // Hidden entries only keep the width of a column that is
                                             // not shown.
-                                            if (_f4908_(_f4756_, true))
+                                            if (ReadBoolAttribute(_f4756_, true))
                                             {
                                                 if (plist._f2ea7_ == null)
                                                     plist._f2ea7_ = new List<string>();
                                                 plist._f2ea7_.Add(column);
                                             }
-                                            int width = _f48ff_(_f467b_, 0);
+                                            int width = ReadIntAttribute(_f467b_, 0);
                                             if (width > 0)
                                             {
                                                 if (plist.parts_list_column_width == null)
@@ -750,7 +750,7 @@ namespace GalriVia
                     }
                     else if (input.Name == _f47ce_)
                     {
-                        plist.title_lines = _f48e4_(_f468f_, plist.title_lines);
+                        plist.title_lines = ReadStringArrayAttribute(_f468f_, plist.title_lines);
                         _f2c27_();
                     }
                     else
@@ -776,10 +776,10 @@ namespace GalriVia
         private _c1da_._c1db_ _f49f5_()
         {
             _c1da_._c1db_ fm = new _c1da_._c1db_();
-            fm.ReadOnly = _f4908_(_f474c_, false);
-            fm._f3bc0_ = _f4908_(_f49ea_, true);
-            fm.Password = _f48e3_(_f49e9_, null);
-            fm._f23a6_ = _f48e3_(_f46ac_, fm._f23a6_);
+            fm.ReadOnly = ReadBoolAttribute(_f474c_, false);
+            fm._f3bc0_ = ReadBoolAttribute(_f49ea_, true);
+            fm.Password = ReadStringAttribute(_f49e9_, null);
+            fm._f23a6_ = ReadStringAttribute(_f46ac_, fm._f23a6_);
 
             if (input.IsEmptyElement)
                 return fm;
@@ -790,16 +790,16 @@ namespace GalriVia
                 {
                     if (input.Name == _f49eb_)
                     {
-                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(_f48e3_(_f49ed_, ""));
-                        fillins._f241c_ = _f48e3_(_f4739_, fillins._f241c_);
-                        fillins.Comment = _f48e3_(_f474b_, fillins.Comment);
-                        fillins.Visible = _f4908_(_f4756_, true);
-                        fillins._f3bb2_ = _f4908_(_f49ec_, true);
-                        fillins._f3bb5_ = _f4909_(_f49f0_, fillins._f3bb5_);
-                        fillins._f3bb4_ = _f4909_(_f49f1_, fillins._f3bb4_);
-                        fillins._f3bb3_ = _f490c_(_f49f2_, fillins._f3bb3_);
-                        fillins._f3bb8_ = _f48ff_(_f49f3_, -1);
-                        fillins._f3bb9_ = _f48ff_(_f49f4_, -1);
+                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(ReadStringAttribute(_f49ed_, ""));
+                        fillins._f241c_ = ReadStringAttribute(_f4739_, fillins._f241c_);
+                        fillins.Comment = ReadStringAttribute(_f474b_, fillins.Comment);
+                        fillins.Visible = ReadBoolAttribute(_f4756_, true);
+                        fillins._f3bb2_ = ReadBoolAttribute(_f49ec_, true);
+                        fillins._f3bb5_ = ReadColorAttribute(_f49f0_, fillins._f3bb5_);
+                        fillins._f3bb4_ = ReadColorAttribute(_f49f1_, fillins._f3bb4_);
+                        fillins._f3bb3_ = ReadRepairModeAttribute(_f49f2_, fillins._f3bb3_);
+                        fillins._f3bb8_ = ReadIntAttribute(_f49f3_, -1);
+                        fillins._f3bb9_ = ReadIntAttribute(_f49f4_, -1);
                         fm._f3bc1_.Add(fillins);
 
                         if (!input.IsEmptyElement)
@@ -811,11 +811,11 @@ namespace GalriVia
                                     if (input.Name == _f49ee_)
                                     {
                                         _c1da_._c1db_._c1dc_._c1dd_ document = new _c1da_._c1db_._c1dc_._c1dd_();
-                                        string ident = _f48e3_(_f46f6_, "");
+                                        string ident = ReadStringAttribute(_f46f6_, "");
                                         long id;
                                         if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
                                             document.ID = id;
-                                        document._f3bbd_ = _f48ff_(_f49ef_, document._f3bbd_);
+                                        document._f3bbd_ = ReadIntAttribute(_f49ef_, document._f3bbd_);
                                         fillins._f3bbf_.Add(document);
 
                                         // The fault values: one parameter element each; the caller
@@ -828,13 +828,13 @@ namespace GalriVia
                                                 {
                                                     if (input.HasAttributes)
                                                     {
-                                                        string param_ident = _f48e3_(_f46f6_, null);
-                                                        string value = _f48e3_(_f4707_, null);
+                                                        string param_ident = ReadStringAttribute(_f46f6_, null);
+                                                        string value = ReadStringAttribute(_f4707_, null);
                                                         if (param_ident != null && value != null)
                                                         {
                                                             if (document._f3bbe_ == null)
                                                                 document._f3bbe_ = new List<_c1da_._c1db_._c1dc_._c1dd_._c1de_>();
-                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, _f48e3_(_f47ac_, "")));
+                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, ReadStringAttribute(_f47ac_, "")));
                                                         }
                                                     }
                                                     _f2c27_();

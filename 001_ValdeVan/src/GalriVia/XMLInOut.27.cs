@@ -23,8 +23,8 @@ namespace GalriVia
         public Bitmap _f3c82_(string filename, int w, int h, BackgroundWorker worker) { return MakeThumb(filename, w, h, worker); }
 
         // The element and attribute writers under the names OutputXMLToHTML (XMLInOut.28.cs) uses.
-        private bool WriteStartElement(string internal_name) { return _f48db_(internal_name); }
-        private bool WriteAttributeString(string internal_name, string value) { return _f48d8_(internal_name, value); }
+        private bool WriteStartElement(string internal_name) { return OpenElement(internal_name); }
+        private bool WriteAttributeString(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
 
         /// <summary>Prepares reading a drawing held in memory; ReadXMLFile(null, ...) then reads it.</summary>
         public bool ReadXmlFromByteArray(byte[] all) { return _f48a7_(all); }

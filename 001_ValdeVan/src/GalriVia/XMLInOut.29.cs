@@ -104,18 +104,18 @@ namespace GalriVia
                 using (output = XmlWriter.Create(filename, settings))
                 {
                     output.WriteStartDocument();
-                    _f48db_(_f46ba_);
-                    _f48db_(_f463a_);
-                    _f48d8_(_f463c_, string.Join(",", langs));
+                    OpenElement(_f46ba_);
+                    OpenElement(_f463a_);
+                    WriteStringAttribute(_f463c_, string.Join(",", langs));
                     foreach (string id in ids)
                     {
-                        _f48db_(_f468f_);
-                        _f48d8_(_f46f6_, id);
+                        OpenElement(_f468f_);
+                        WriteStringAttribute(_f46f6_, id);
                         foreach (string lang in langs)
                         {
                             string text;
                             if (texts != null && texts.ContainsKey(lang) && texts[lang].TryGetValue(id, out text) && text != null)
-                                _f48d8_(lang, text.Replace("\n", "\\n"));
+                                WriteStringAttribute(lang, text.Replace("\n", "\\n"));
                         }
                         output.WriteEndElement();
                     }

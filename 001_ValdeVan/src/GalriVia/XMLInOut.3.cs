@@ -8,7 +8,7 @@ namespace GalriVia
 		/// <summary>
 		/// Values outside the eight listed directions return _f46ac_.
 		/// </summary>
-		public static string _f48ab_(DesignationPos value)
+		public static string PosToString(DesignationPos value)
 		{
 			if (value==DesignationPos.NE) {
 				return "NE";
@@ -33,11 +33,11 @@ namespace GalriVia
 		/// Returns false instead of throwing if the writer rejects the attribute. The same contract
 		/// holds for every write helper here.
 		/// </summary>
-		private bool _f48ac_(string internal_name,DesignationPos value)
+		private bool WritePosAttribute(string internal_name,DesignationPos value)
 		{
 			try {
 				output.WriteStartAttribute(internal_name);
-				output.WriteValue(_f48ab_(value));
+				output.WriteValue(PosToString(value));
 				output.WriteEndAttribute();
 			}
 			catch {return false;}
@@ -47,7 +47,7 @@ namespace GalriVia
 		/// Written through XmlWriter.WriteValue, which uses XML Schema number formatting
 		/// independent of the current culture.
 		/// </summary>
-		private bool _f48ad_(string internal_name,double value)
+		private bool WriteDoubleAttribute(string internal_name,double value)
 		{
 			try {
 				output.WriteStartAttribute(internal_name);
@@ -59,9 +59,9 @@ namespace GalriVia
 		}
 
 		/// <summary>
-		/// Writes one of two fixed tokens. _f48dd_ also accepts "true" and "false" as 1 and 0.
+		/// Writes one of two fixed tokens. ReadDoubleAttribute also accepts "true" and "false" as 1 and 0.
 		/// </summary>
-		private bool _f48ae_(string internal_name,bool value)
+		private bool WriteBoolAttribute(string internal_name,bool value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,value ? _f463d_ : _f463e_);
@@ -71,9 +71,9 @@ namespace GalriVia
 		}
 		/// <summary>
 		/// Writes one entry of a numbered series, e.g. name "x" with num 3 gives attribute "x3".
-		/// The number uses the _f138_ provider so _f48df_ can parse it back.
+		/// The number uses the _f138_ provider so ReadNumberedDoubleAttribute can parse it back.
 		/// </summary>
-		private bool _f48af_(string internal_name,int num,double value)
+		private bool WriteNumberedDoubleAttribute(string internal_name,int num,double value)
 		{
 			try {
 				output.WriteAttributeString(internal_name + num.ToString(),string.Format(_f138_,"{0:G}",value));
@@ -83,9 +83,9 @@ namespace GalriVia
 		}
 		/// <summary>
 		/// Values are space-separated using the _f138_ provider. An empty array writes an empty
-		/// attribute, which _f48e2_ reads back as its default.
+		/// attribute, which ReadDoubleArrayAttribute reads back as its default.
 		/// </summary>
-		private bool _f48b0_(string internal_name,double[] values)
+		private bool WriteDoubleArrayAttribute(string internal_name,double[] values)
 		{
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
@@ -97,7 +97,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48b1_(string internal_name,int value)
+		private bool WriteIntAttribute(string internal_name,int value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,value.ToString());
@@ -108,7 +108,7 @@ namespace GalriVia
 		/// <summary>
 		/// Writes "#" plus 8 hex digits of the whole int.
 		/// </summary>
-		private bool _f48b2_(string internal_name,int value,int digits)
+		private bool WriteHexIntAttribute(string internal_name,int value,int digits)
 		{
 			try {
 				output.WriteAttributeString(internal_name,string.Format("#{0:X8}",value));
@@ -120,16 +120,16 @@ namespace GalriVia
 		/// Stores the colour as ARGB in one int, e.g. opaque pure red (0xFFFF0000) becomes
 		/// "#FFFF0000".
 		/// </summary>
-		private bool _f48b3_(string internal_name,System.Drawing.Color col)
+		private bool WriteColorAttribute(string internal_name,System.Drawing.Color col)
 		{
-			return _f48b2_(internal_name,col.ToArgb(),8);
+			return WriteHexIntAttribute(internal_name,col.ToArgb(),8);
 		}
 		/// <summary>
 		/// The flat-end and flat-join flags are written as their own "line-end" and "line-join"
 		/// attributes, before the flags are masked off. Only the remaining STY_BITMASK bits choose
 		/// the pattern. An unrecognised pattern writes no pattern attribute but still returns true.
 		/// </summary>
-		private bool _f48b4_(string internal_name,LineStyle value)
+		private bool WriteLineStyleAttribute(string internal_name,LineStyle value)
 		{
 			try {
 				if ((value & LineStyle.STY_FLAT_END)== LineStyle.STY_FLAT_END) {
@@ -156,7 +156,7 @@ namespace GalriVia
 		/// Stores the direction as degrees counter-clockwise from east in 45-degree steps. An
 		/// unlisted value writes no attribute but returns true.
 		/// </summary>
-		private bool _f48b5_(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection value)
+		private bool WriteGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection value)
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.E) {
@@ -181,9 +181,9 @@ namespace GalriVia
 			return true;
 		}
 		/// <summary>
-		/// Stores the enum member name in lower case. _f48ef_ matches it back case-insensitively.
+		/// Stores the enum member name in lower case. ReadTriConStyleAttribute matches it back case-insensitively.
 		/// </summary>
-		private bool _f48b6_(string internal_name,FTComponent.ComponentGraphics.TriConStyle style)
+		private bool WriteTriConStyleAttribute(string internal_name,FTComponent.ComponentGraphics.TriConStyle style)
 		{
 			try {
 				output.WriteAttributeString(internal_name,style.ToString().ToLower());
@@ -191,7 +191,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48b7_(string internal_name,FTCircuit._f2db8_ flag)
+		private bool WriteConnectorDescriptionDisplayAttribute(string internal_name,FTCircuit._f2db8_ flag)
 		{
 			try {
 				if (flag== FTCircuit._f2db8_.All) {
@@ -205,7 +205,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48b8_(string internal_name,FTCircuit._f2ee5_ style)
+		private bool WriteLineJumpStyleAttribute(string internal_name,FTCircuit._f2ee5_ style)
 		{
 			try {
 				if (style== FTCircuit._f2ee5_.Arc) {
@@ -231,7 +231,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48ba_(string internal_name,FTComponent.ComponentGraphics.ZLocation value)
+		private bool WriteZLocationAttribute(string internal_name,FTComponent.ComponentGraphics.ZLocation value)
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics.ZLocation.Foreground) {
@@ -245,7 +245,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bb_(string internal_name,FTUnitLength value)
+		private bool WriteLengthUnitAttribute(string internal_name,FTUnitLength value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert.GetUnitLengthStr(value));
@@ -253,7 +253,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bc_(string internal_name,FTUnitArea value)
+		private bool WriteAreaUnitAttribute(string internal_name,FTUnitArea value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40b6_(value));
@@ -261,7 +261,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bd_(string internal_name,FTUnitCurrent value)
+		private bool WriteCurrentUnitAttribute(string internal_name,FTUnitCurrent value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40f2_(value));
@@ -269,7 +269,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48be_(string internal_name,FTUnitVoltage value)
+		private bool WriteVoltageUnitAttribute(string internal_name,FTUnitVoltage value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40f8_(value));
@@ -277,7 +277,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48bf_(string internal_name,FTUnitResistance value)
+		private bool WriteResistanceUnitAttribute(string internal_name,FTUnitResistance value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40fe_(value));
@@ -285,7 +285,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c0_(string internal_name,FTUnitCapacity value)
+		private bool WriteCapacityUnitAttribute(string internal_name,FTUnitCapacity value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4104_(value));
@@ -293,7 +293,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c1_(string internal_name,FTUnitFrequency value)
+		private bool WriteFrequencyUnitAttribute(string internal_name,FTUnitFrequency value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4110_(value));
@@ -301,7 +301,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c2_(string internal_name,FTUnitPower value)
+		private bool WritePowerUnitAttribute(string internal_name,FTUnitPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4116_(value));
@@ -309,7 +309,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c3_(string internal_name,FTUnitApparentElectricPower value)
+		private bool WriteApparentPowerUnitAttribute(string internal_name,FTUnitApparentElectricPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f411c_(value));
@@ -317,7 +317,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c4_(string internal_name,FTUnitReactiveElectricPower value)
+		private bool WriteReactivePowerUnitAttribute(string internal_name,FTUnitReactiveElectricPower value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4122_(value));
@@ -325,7 +325,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c5_(string internal_name,FTUnitTemp value)
+		private bool WriteTempUnitAttribute(string internal_name,FTUnitTemp value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f412e_(value));
@@ -333,7 +333,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c6_(string internal_name,FTUnitTime value)
+		private bool WriteTimeUnitAttribute(string internal_name,FTUnitTime value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f40b0_(value));
@@ -341,7 +341,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c7_(string internal_name,FTUnitConductivity value)
+		private bool WriteConductivityUnitAttribute(string internal_name,FTUnitConductivity value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4170_(value));
@@ -349,7 +349,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48c8_(string internal_name,FTUnitSlewRate value)
+		private bool WriteSlewRateUnitAttribute(string internal_name,FTUnitSlewRate value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,FTConvert._f4176_(value));
@@ -360,7 +360,7 @@ namespace GalriVia
 		/// <summary>
 		/// An empty array writes an empty attribute. The trailing space from the loop is trimmed.
 		/// </summary>
-		private bool _f48c9_(string internal_name,int[] values)
+		private bool WriteIntArrayAttribute(string internal_name,int[] values)
 		{
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
@@ -372,7 +372,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48ca_(string internal_name,long value)
+		private bool WriteLongAttribute(string internal_name,long value)
 		{
 			try {
 				output.WriteAttributeString(internal_name,value.ToString());
@@ -380,7 +380,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48cb_(string internal_name,long[] values)
+		private bool WriteLongArrayAttribute(string internal_name,long[] values)
 		{
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
@@ -397,7 +397,7 @@ namespace GalriVia
 		/// groups. For example, {{1,2},{3},{}} gives "[1 2][3][]". An empty outer array gives an
 		/// empty attribute.
 		/// </summary>
-		private bool _f48cc_(string internal_name,long[][] val_array)
+		private bool WriteLongArraysAttribute(string internal_name,long[][] val_array)
 		{
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
@@ -423,7 +423,7 @@ namespace GalriVia
 		/// Bold|Underline gives the Bold token, a comma, then the Underline token. An exception
 		/// yields an empty string.
 		/// </summary>
-		public static string _f48cd_(System.Drawing.FontStyle value)
+		public static string FontStyleToString(System.Drawing.FontStyle value)
 		{
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
@@ -457,10 +457,10 @@ namespace GalriVia
 			catch {}
 			return string.Empty;
 		}
-		private bool _f48ce_(string internal_name,System.Drawing.FontStyle value)
+		private bool WriteFontStyleAttribute(string internal_name,System.Drawing.FontStyle value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,_f48cd_(value));
+				output.WriteAttributeString(internal_name,FontStyleToString(value));
 			}
 			catch {return false;}
 			return true;
@@ -468,7 +468,7 @@ namespace GalriVia
 		/// <summary>
 		/// Values other than the three listed write no attribute but still return true.
 		/// </summary>
-		private bool _f48cf_(string internal_name,_c1da_._c1db_._c1dc_.RepairMode value)
+		private bool WriteRepairModeAttribute(string internal_name,_c1da_._c1db_._c1dc_.RepairMode value)
 		{
 			try {
 				if (value== _c1da_._c1db_._c1dc_.RepairMode.All) {
@@ -482,7 +482,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48d0_(string internal_name,FTComponent.ComponentGraphics._f3623_ value)
+		private bool WriteHAlignAttribute(string internal_name,FTComponent.ComponentGraphics._f3623_ value)
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics._f3623_.Left) {
@@ -496,7 +496,7 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool _f48d1_(string internal_name,FTComponent.ComponentGraphics._f3624_ value)
+		private bool WriteVAlignAttribute(string internal_name,FTComponent.ComponentGraphics._f3624_ value)
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics._f3624_.Top) {
@@ -513,11 +513,11 @@ namespace GalriVia
 			return true;
 		}
 		/// <summary>
-		/// Electric and ElectricSinglePole both map to the same token, and _f3a67_ reads that token
+		/// Electric and ElectricSinglePole both map to the same token, and StringToConnectorType reads that token
 		/// back as Electric. ElectricSinglePole therefore does not survive a save and reload.
 		/// Unlisted values return null.
 		/// </summary>
-		public static string _f48d2_(FTObject.SymbolType value)
+		public static string ConnectorTypeToString(FTObject.SymbolType value)
 		{
 			try {
 				if (value== FTObject.SymbolType.Pneumatic) {
@@ -557,10 +557,10 @@ namespace GalriVia
 		/// A value with no token, or an empty token, writes nothing and returns false. Callers can
 		/// tell that it is missing.
 		/// </summary>
-		private bool _f48d3_(string internal_name,FTObject.SymbolType value)
+		private bool WriteConnectorTypeAttribute(string internal_name,FTObject.SymbolType value)
 		{
 			try {
-				string att_string=_f48d2_(value);
+				string att_string=ConnectorTypeToString(value);
 				if (!string.IsNullOrEmpty(att_string)) {
 					output.WriteAttributeString(internal_name,att_string);
 				} else {
@@ -573,7 +573,7 @@ namespace GalriVia
 		/// <summary>
 		/// Unlisted cap values write no attribute but still return true.
 		/// </summary>
-		private bool _f48d4_(string internal_name,LineEndCap value)
+		private bool WriteLineEndCapAttribute(string internal_name,LineEndCap value)
 		{
 			try {
 				if (value== LineEndCap.CAP_NONE) {
@@ -608,7 +608,7 @@ namespace GalriVia
 		/// written when filename is null or _f488c_ is set. Any failure is swallowed, so saving
 		/// continues without the stamp.
 		/// </summary>
-		private void _f48d5_(string filename)
+		private void WriteFileStamp(string filename)
 		{
 			try {
 				if (filename!=null && !_f488c_) {
@@ -620,7 +620,7 @@ namespace GalriVia
 					i^=int.MaxValue;
 					// X8 on a negative int prints its 32-bit two's complement, so this part is
 					// always exactly 8 digits, like the 16-digit time part.
-					_f48d8_(_f46c0_,string.Format("{0:X8}{1:X16}",i,utc_int));
+					WriteStringAttribute(_f46c0_,string.Format("{0:X8}{1:X16}",i,utc_int));
 				}
 			}
 			catch {}
@@ -628,7 +628,7 @@ namespace GalriVia
 		/// <summary>
 		/// Unlisted values write no attribute but still return true.
 		/// </summary>
-		private bool _f48d6_(string internal_name,FTComponent.DesignatingSystem value)
+		private bool WriteDesignatingSystemAttribute(string internal_name,FTComponent.DesignatingSystem value)
 		{
 			try {
 				if (value== FTComponent.DesignatingSystem._e1a9_) {
@@ -646,10 +646,10 @@ namespace GalriVia
 		/// Stored as the UTC instant in DateTime.ToBinary form, as a plain long. Local times are
 		/// converted first, so a reload gives a Utc-kind value.
 		/// </summary>
-		private bool _f48d7_(string internal_name,System.DateTime value)
+		private bool WriteDateTimeAttribute(string internal_name,System.DateTime value)
 		{
 			try {
-				_f48ca_(internal_name,value.ToUniversalTime().ToBinary());
+				WriteLongAttribute(internal_name,value.ToUniversalTime().ToBinary());
 			}
 			catch {return false;}
 			return true;
@@ -657,7 +657,7 @@ namespace GalriVia
 		/// <summary>
 		/// Skips only null. An empty string is still written as an empty attribute.
 		/// </summary>
-		private bool _f48d8_(string internal_name,string value)
+		private bool WriteStringAttribute(string internal_name,string value)
 		{
 			try {
 				if (value!=null) {
@@ -671,7 +671,7 @@ namespace GalriVia
 		/// Skips null and empty alike, so an empty value produces no attribute and reads back as
 		/// the reader's default.
 		/// </summary>
-		private bool _f48d9_(string internal_name,string value)
+		private bool WriteNonEmptyStringAttribute(string internal_name,string value)
 		{
 			try {
 				if (!string.IsNullOrEmpty(value)) {
@@ -685,7 +685,7 @@ namespace GalriVia
 		/// Writes the lines as text content of the current element, not as an attribute, joined by
 		/// '\n'. It must come after all attributes of that element have been written.
 		/// </summary>
-		private bool _f48da_(string internal_name,string[] value)
+		private bool WriteLinesContent(string internal_name,string[] value)
 		{
 			try {
 				string s=string.Join("\n",value);
@@ -697,7 +697,7 @@ namespace GalriVia
 		/// <summary>
 		/// Opens an element that the caller must close.
 		/// </summary>
-		private bool _f48db_(string internal_name)
+		private bool OpenElement(string internal_name)
 		{
 			try {
 				output.WriteStartElement(internal_name);
@@ -712,7 +712,7 @@ namespace GalriVia
 		/// 0.123456 at both 6 and 10 places, so it becomes 0.123456. 0.12345678 differs at those
 		/// precisions and is returned unchanged.
 		/// </summary>
-		private double _f48dc_(double x)
+		private double TidyReadDouble(double x)
 		{
 			if (!_f488e_) {
 				return x;
@@ -737,7 +737,7 @@ namespace GalriVia
 		/// number but reads "true" or "false" (any case) gives 1 or 0. Any other unparsable text
 		/// gives default_value.
 		/// </summary>
-		private double _f48dd_(string internal_name,double default_value)
+		private double ReadDoubleAttribute(string internal_name,double default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -747,7 +747,7 @@ namespace GalriVia
 						if (double.IsNaN(value) || double.IsInfinity(value)) value = default_value;
 						// The cleanup here also applies to a default that replaced NaN or
 						// infinity.
-						return _f48dc_(value);
+						return TidyReadDouble(value);
 					} else {
 						if (att_val.ToLower()=="true") {
 							return 1;
@@ -766,20 +766,20 @@ namespace GalriVia
 		/// stored "0" or "0.00005" reads as 1. A default below that threshold is also replaced by
 		/// 1.
 		/// </summary>
-		private double _f48de_(string internal_name,double default_value)
+		private double ReadScaleAttribute(string internal_name,double default_value)
 		{
-			double val = _f48dd_(internal_name,default_value);
+			double val = ReadDoubleAttribute(internal_name,default_value);
 			if (System.Math.Abs(val) < 1e-4) val = 1;
 			return val;
 		}
 
 		/// <summary>
 		/// Reads one entry of a numbered attribute series (internal_name + num), matching the names
-		/// written by _f48af_. end becomes true when the attribute is missing or cannot be parsed,
+		/// written by WriteNumberedDoubleAttribute. end becomes true when the attribute is missing or cannot be parsed,
 		/// which is how callers find the end of the series. A gap in the numbering ends it early.
-		/// Unlike _f48dd_, no NaN filtering or rounding is applied here.
+		/// Unlike ReadDoubleAttribute, no NaN filtering or rounding is applied here.
 		/// </summary>
-		private double _f48df_(string internal_name,int num,out bool end)
+		private double ReadNumberedDoubleAttribute(string internal_name,int num,out bool end)
 		{
 			end=false;
 			string att_val=input.GetAttribute(internal_name + num.ToString());
@@ -798,21 +798,21 @@ namespace GalriVia
 		/// Each coordinate falls back to its own default independently, so one missing attribute
 		/// does not reset the other.
 		/// </summary>
-		private PointD _f48e0_(string internal_name1,double default_value1,string internal_name2,double default_value2)
+		private PointD ReadPointAttributes(string internal_name1,double default_value1,string internal_name2,double default_value2)
 		{
-			return new PointD(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
+			return new PointD(ReadDoubleAttribute(internal_name1,default_value1),ReadDoubleAttribute(internal_name2,default_value2));
 		}
 
-		private SizeD _f48e1_(string internal_name1,double default_value1,string internal_name2,double default_value2)
+		private SizeD ReadSizeAttributes(string internal_name1,double default_value1,string internal_name2,double default_value2)
 		{
-			return new SizeD(_f48dd_(internal_name1,default_value1),_f48dd_(internal_name2,default_value2));
+			return new SizeD(ReadDoubleAttribute(internal_name1,default_value1),ReadDoubleAttribute(internal_name2,default_value2));
 		}
 
 		/// <summary>
 		/// Splits on spaces and tabs, ignoring repeats. One unparsable token discards the whole
 		/// list and returns default_value, as does an attribute that is blank.
 		/// </summary>
-		private double[] _f48e2_(string internal_name,double[] default_value)
+		private double[] ReadDoubleArrayAttribute(string internal_name,double[] default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			try {
@@ -830,7 +830,7 @@ namespace GalriVia
 			catch {}
 			return default_value;
 		}
-		private string _f48e3_(string internal_name,string default_value)
+		private string ReadStringAttribute(string internal_name,string default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -843,7 +843,7 @@ namespace GalriVia
 		/// '\n' and '\r', so text saved with "\r\n" line ends produces an empty entry between
 		/// lines. Empty content gives default_value, or an empty array when that is null.
 		/// </summary>
-		private string[] _f48e4_(string internal_name,string[] default_value)
+		private string[] ReadStringArrayAttribute(string internal_name,string[] default_value)
 		{
 			string[] arr=new string[1];
 			string cur2=input.ReadString();
@@ -860,20 +860,20 @@ namespace GalriVia
 		}
 		/// <summary>
 		/// Only a missing or empty attribute yields default_value. A present but unknown value
-		/// yields NA via _f3a67_.
+		/// yields NA via StringToConnectorType.
 		/// </summary>
-		private FTObject.SymbolType _f48e5_(string internal_name,FTObject.SymbolType default_value)
+		private FTObject.SymbolType ReadConnectorTypeAttribute(string internal_name,FTObject.SymbolType default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (string.IsNullOrEmpty(att_val)) {
 				return default_value;
 			}
-			return _f3a67_(att_val);
+			return StringToConnectorType(att_val);
 		}
 		/// <summary>
 		/// Unknown strings, including null, give default_value.
 		/// </summary>
-		public static FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f48e6_(string value,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
+		public static FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle StringToTextFrameStyle(string value,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
 		{
 			if (value==_f467a_) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
@@ -893,18 +893,18 @@ namespace GalriVia
 		/// <summary>
 		/// A missing or empty attribute and an unknown token both give default_value.
 		/// </summary>
-		public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f48e7_(string internal_name,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
+		public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle ReadTextFrameStyleAttribute(string internal_name,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (!string.IsNullOrEmpty(att_val)) {
-				return _f48e6_(att_val,default_value);
+				return StringToTextFrameStyle(att_val,default_value);
 			}
 			return default_value;
 		}
 		/// <summary>
-		/// Inverse of _f48d2_. Null or any unknown string gives NA rather than a caller default.
+		/// Inverse of ConnectorTypeToString. Null or any unknown string gives NA rather than a caller default.
 		/// </summary>
-		public static FTObject.SymbolType _f3a67_(string value)
+		public static FTObject.SymbolType StringToConnectorType(string value)
 		{
 			if (value!=null) {
 				if (value==_f4650_) {
@@ -940,7 +940,7 @@ namespace GalriVia
 		/// <summary>
 		/// Unknown values give default_value, like a missing attribute.
 		/// </summary>
-		private FTComponent.DesignatingSystem _f48e8_(string internal_name,FTComponent.DesignatingSystem default_value)
+		private FTComponent.DesignatingSystem ReadDesignatingSystemAttribute(string internal_name,FTComponent.DesignatingSystem default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -957,20 +957,20 @@ namespace GalriVia
 		/// <summary>
 		/// Any failure, including a stored long that FromBinary rejects, returns default_value.
 		/// </summary>
-		private System.DateTime _f48e9_(string internal_name,System.DateTime default_value)
+		private System.DateTime ReadDateTimeAttribute(string internal_name,System.DateTime default_value)
 		{
 			try {
-				return System.DateTime.FromBinary(_f4901_(internal_name,default_value.ToBinary()));
+				return System.DateTime.FromBinary(ReadLongAttribute(internal_name,default_value.ToBinary()));
 			}
 			catch {}
 			return default_value;
 		}
 		/// <summary>
 		/// Rebuilds the flat-end and flat-join flags from "line-end" and "line-join" (exact value
-		/// "flat"), written by _f48b4_. The flags are combined with the parsed pattern and also
+		/// "flat"), written by WriteLineStyleAttribute. The flags are combined with the parsed pattern and also
 		/// with default_value when the pattern is missing or unknown.
 		/// </summary>
-		private LineStyle _f48ea_(string internal_name,LineStyle default_value)
+		private LineStyle ReadLineStyleAttribute(string internal_name,LineStyle default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			string att_val_2=input.GetAttribute("line-end");
@@ -991,10 +991,10 @@ namespace GalriVia
 			return default_value | val;
 		}
 		/// <summary>
-		/// Matches only the exact strings written by _f48b5_. Anything else, e.g. "360" or "45.0",
+		/// Matches only the exact strings written by WriteGradientDirectionAttribute. Anything else, e.g. "360" or "45.0",
 		/// gives default_value.
 		/// </summary>
-		private FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection _f48ec_(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection default_value)
+		private FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection ReadGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1020,10 +1020,10 @@ namespace GalriVia
 		}
 		/// <summary>
 		/// Only a missing attribute gives default_value. Any present value, after lower-casing,
-		/// other than the All or None token reads as Individual. This mirrors _f48b7_, which writes
+		/// other than the All or None token reads as Individual. This mirrors WriteConnectorDescriptionDisplayAttribute, which writes
 		/// a third token for everything else.
 		/// </summary>
-		private FTCircuit._f2db8_ _f48ed_(string internal_name,FTCircuit._f2db8_ default_value)
+		private FTCircuit._f2db8_ ReadConnectorDescriptionDisplayAttribute(string internal_name,FTCircuit._f2db8_ default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1039,7 +1039,7 @@ namespace GalriVia
 			return default_value;
 		}
 		/// <summary>
-		/// Same pattern as _f48ed_: a present but unrecognised value reads as Individual, not
+		/// Same pattern as ReadConnectorDescriptionDisplayAttribute: a present but unrecognised value reads as Individual, not
 		/// default_value.
 		/// </summary>
 		private FTCircuit._f2dbb_ _f48ee_(string internal_name,FTCircuit._f2dbb_ default_value)
@@ -1061,7 +1061,7 @@ namespace GalriVia
 		/// Compares against every TriConStyle member name in lower case, so any casing of a member
 		/// name is accepted. Unknown text gives default_value.
 		/// </summary>
-		private FTComponent.ComponentGraphics.TriConStyle _f48ef_(string internal_name,FTComponent.ComponentGraphics.TriConStyle default_value)
+		private FTComponent.ComponentGraphics.TriConStyle ReadTriConStyleAttribute(string internal_name,FTComponent.ComponentGraphics.TriConStyle default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1076,10 +1076,10 @@ namespace GalriVia
 			return default_value;
 		}
 		/// <summary>
-		/// A present value other than the Arc token reads as None, matching _f48b8_, which writes
+		/// A present value other than the Arc token reads as None, matching WriteLineJumpStyleAttribute, which writes
 		/// the None token for every non-Arc style.
 		/// </summary>
-		private FTCircuit._f2ee5_ _f48f0_(string internal_name,FTCircuit._f2ee5_ default_value)
+		private FTCircuit._f2ee5_ ReadLineJumpStyleAttribute(string internal_name,FTCircuit._f2ee5_ default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1096,7 +1096,7 @@ namespace GalriVia
 		/// A present value is always passed to the converter, even when empty. Only a missing
 		/// attribute uses default_value.
 		/// </summary>
-		private FTUnitLength _f48f1_(string internal_name,FTUnitLength default_value)
+		private FTUnitLength ReadLengthUnitAttribute(string internal_name,FTUnitLength default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1108,7 +1108,7 @@ namespace GalriVia
 		/// As with the other converter-based readers below, only a missing attribute falls back to
 		/// default_value. Any present text is left to FTConvert to interpret.
 		/// </summary>
-		private FTUnitArea _f48f2_(string internal_name,FTUnitArea default_value)
+		private FTUnitArea ReadAreaUnitAttribute(string internal_name,FTUnitArea default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1116,7 +1116,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitCurrent _f48f3_(string internal_name,FTUnitCurrent default_value)
+		private FTUnitCurrent ReadCurrentUnitAttribute(string internal_name,FTUnitCurrent default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1124,7 +1124,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitVoltage _f48f4_(string internal_name,FTUnitVoltage default_value)
+		private FTUnitVoltage ReadVoltageUnitAttribute(string internal_name,FTUnitVoltage default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1132,7 +1132,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitResistance _f48f5_(string internal_name,FTUnitResistance default_value)
+		private FTUnitResistance ReadResistanceUnitAttribute(string internal_name,FTUnitResistance default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1140,7 +1140,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitCapacity _f48f6_(string internal_name,FTUnitCapacity default_value)
+		private FTUnitCapacity ReadCapacityUnitAttribute(string internal_name,FTUnitCapacity default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1148,7 +1148,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitFrequency _f48f7_(string internal_name,FTUnitFrequency default_value)
+		private FTUnitFrequency ReadFrequencyUnitAttribute(string internal_name,FTUnitFrequency default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
@@ -1156,7 +1156,7 @@ namespace GalriVia
 			}
 			return default_value;
 		}
-		private FTUnitPower _f48f8_(string internal_name,FTUnitPower default_value)
+		private FTUnitPower ReadPowerUnitAttribute(string internal_name,FTUnitPower default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {

@@ -838,17 +838,17 @@ namespace GalriVia
         }
 
         // The attribute readers and writers under the names these readers and the writer use.
-        private string GetStringAttrib(string internal_name, string default_value) { return _f48e3_(internal_name, default_value); }
-        private int GetIntAttrib(string internal_name, int default_value) { return _f48ff_(internal_name, default_value); }
-        private bool GetBoolAttrib(string internal_name, bool default_value) { return _f4908_(internal_name, default_value); }
-        private DesignationPos GetDesigPosAttrib(string internal_name, DesignationPos default_value) { return _f4907_(internal_name, default_value); }
+        private string GetStringAttrib(string internal_name, string default_value) { return ReadStringAttribute(internal_name, default_value); }
+        private int GetIntAttrib(string internal_name, int default_value) { return ReadIntAttribute(internal_name, default_value); }
+        private bool GetBoolAttrib(string internal_name, bool default_value) { return ReadBoolAttribute(internal_name, default_value); }
+        private DesignationPos GetDesigPosAttrib(string internal_name, DesignationPos default_value) { return ReadPosAttribute(internal_name, default_value); }
         private void skipUnknownStatement() { _f2c27_(); }
         private bool OpenInput(string filename) { return _f48a8_(filename); }
-        private bool WriteAttrib(string internal_name, string value) { return _f48d8_(internal_name, value); }
-        private bool WriteIntAttrib(string internal_name, int value) { return _f48b1_(internal_name, value); }
-        private bool WriteBoolAttrib(string internal_name, bool value) { return _f48ae_(internal_name, value); }
-        private bool WriteOptionalAttrib(string internal_name, string value) { return _f48d9_(internal_name, value); }
-        private bool WriteDesigPosAttrib(string internal_name, DesignationPos value) { return _f48ac_(internal_name, value); }
+        private bool WriteAttrib(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
+        private bool WriteIntAttrib(string internal_name, int value) { return WriteIntAttribute(internal_name, value); }
+        private bool WriteBoolAttrib(string internal_name, bool value) { return WriteBoolAttribute(internal_name, value); }
+        private bool WriteOptionalAttrib(string internal_name, string value) { return WriteNonEmptyStringAttribute(internal_name, value); }
+        private bool WriteDesigPosAttrib(string internal_name, DesignationPos value) { return WritePosAttribute(internal_name, value); }
         /// <summary>Writes the symbol specification document (domain-kb.xml) that XMLReadSymbolSpecs reads.</summary>
         public bool _f49e0_(string filename) { return exportNonFTCatalogStatements(filename); }
 

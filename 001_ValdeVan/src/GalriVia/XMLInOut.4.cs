@@ -7,7 +7,7 @@ namespace GalriVia
         /// A missing attribute returns the default. Present text goes to the converter as is, so
         /// malformed text is handled by the converter, not here.
         /// </summary>
-        private FTUnitTemp _f48f9_(string internal_name, FTUnitTemp default_value)
+        private FTUnitTemp ReadTempUnitAttribute(string internal_name, FTUnitTemp default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -17,7 +17,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTUnitTime _f48fa_(string internal_name, FTUnitTime default_value)
+        private FTUnitTime ReadTimeUnitAttribute(string internal_name, FTUnitTime default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -27,7 +27,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTUnitConductivity _f48fb_(string internal_name, FTUnitConductivity default_value)
+        private FTUnitConductivity ReadConductivityUnitAttribute(string internal_name, FTUnitConductivity default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -37,7 +37,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTUnitSlewRate _f48fc_(string internal_name, FTUnitSlewRate default_value)
+        private FTUnitSlewRate ReadSlewRateUnitAttribute(string internal_name, FTUnitSlewRate default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -50,7 +50,7 @@ namespace GalriVia
         /// <summary>
         /// Matching is exact and case-sensitive. Missing or unrecognised text returns the default.
         /// </summary>
-        private LineEndCap _f48fd_(string internal_name, LineEndCap default_value)
+        private LineEndCap ReadLineEndCapAttribute(string internal_name, LineEndCap default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -104,7 +104,7 @@ namespace GalriVia
         /// Bad hex text throws and is caught, and bad decimal text fails TryParse; both return the
         /// default.
         /// </summary>
-        private int _f48ff_(string internal_name, int default_value)
+        private int ReadIntAttribute(string internal_name, int default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -133,7 +133,7 @@ namespace GalriVia
         /// Values are separated by spaces or tabs. A single bad token discards the whole array and
         /// returns the default, as does text with no tokens.
         /// </summary>
-        private int[] _f4900_(string internal_name, int[] default_value)
+        private int[] ReadIntArrayAttribute(string internal_name, int[] default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -162,7 +162,7 @@ namespace GalriVia
         /// Same rules as the int reader, but decimal text uses Parse. Its exception on bad input,
         /// including overflow, is caught and gives the default.
         /// </summary>
-        private long _f4901_(string internal_name, long default_value)
+        private long ReadLongAttribute(string internal_name, long default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -187,7 +187,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private long[] _f4902_(string internal_name, long[] default_value)
+        private long[] ReadLongArrayAttribute(string internal_name, long[] default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -216,7 +216,7 @@ namespace GalriVia
         /// Groups are separated by brackets; for example, "[1 2][3 4 5]" gives {1,2} and {3,4,5}. A
         /// bad number anywhere returns the default for the whole attribute.
         /// </summary>
-        private long[][] _f4903_(string internal_name, long[][] default_value)
+        private long[][] ReadLongArraysAttribute(string internal_name, long[][] default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -305,7 +305,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private DesignationPos _f4907_(string internal_name, DesignationPos default_value)
+        private DesignationPos ReadPosAttribute(string internal_name, DesignationPos default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -319,7 +319,7 @@ namespace GalriVia
         /// The comparison ignores case. Any present text other than the true value gives false, not
         /// the default; only a missing attribute gives the default.
         /// </summary>
-        private bool _f4908_(string internal_name, bool default_value)
+        private bool ReadBoolAttribute(string internal_name, bool default_value)
         {
             string d = input.GetAttribute(internal_name);
             if (d != null)
@@ -340,7 +340,7 @@ namespace GalriVia
         /// The parsed number is taken as full ARGB, so the top byte is alpha. "#FF0000" becomes
         /// 0x00FF0000, which is red with alpha 0. Unparsable text returns the default.
         /// </summary>
-        private System.Drawing.Color _f4909_(string internal_name, System.Drawing.Color default_value)
+        private System.Drawing.Color ReadColorAttribute(string internal_name, System.Drawing.Color default_value)
         {
             string value = input.GetAttribute(internal_name);
             try
@@ -369,7 +369,7 @@ namespace GalriVia
         /// Only the three exact values are recognised. Anything else, or a missing attribute, gives
         /// the default.
         /// </summary>
-        private _c1da_._c1db_._c1dc_.RepairMode _f490c_(string internal_name, _c1da_._c1db_._c1dc_.RepairMode default_value)
+        private _c1da_._c1db_._c1dc_.RepairMode ReadRepairModeAttribute(string internal_name, _c1da_._c1db_._c1dc_.RepairMode default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -394,7 +394,7 @@ namespace GalriVia
         /// Exact, case-sensitive match against the three z-location values. Otherwise the default
         /// is returned.
         /// </summary>
-        private FTComponent.ComponentGraphics.ZLocation _f48fe_(string internal_name, FTComponent.ComponentGraphics.ZLocation default_value)
+        private FTComponent.ComponentGraphics.ZLocation ReadZLocationAttribute(string internal_name, FTComponent.ComponentGraphics.ZLocation default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -415,7 +415,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTComponent.ComponentGraphics._f3623_ _f490d_(string internal_name, FTComponent.ComponentGraphics._f3623_ default_value)
+        private FTComponent.ComponentGraphics._f3623_ ReadHAlignAttribute(string internal_name, FTComponent.ComponentGraphics._f3623_ default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -436,7 +436,7 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTComponent.ComponentGraphics._f3624_ _f490e_(string internal_name, FTComponent.ComponentGraphics._f3624_ default_value)
+        private FTComponent.ComponentGraphics._f3624_ ReadVAlignAttribute(string internal_name, FTComponent.ComponentGraphics._f3624_ default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
@@ -465,7 +465,7 @@ namespace GalriVia
         /// A missing attribute returns the default. Present text, even if it matches nothing,
         /// yields Regular from the parser below.
         /// </summary>
-        private System.Drawing.FontStyle _f490f_(string internal_name, System.Drawing.FontStyle default_value)
+        private System.Drawing.FontStyle ReadFontStyleAttribute(string internal_name, System.Drawing.FontStyle default_value)
         {
             try
             {
@@ -521,15 +521,15 @@ namespace GalriVia
         /// of zero or less, or a missing length, returns null without reading. The encoding
         /// defaults to base64.
         /// </summary>
-        private byte[] _f4911_()
+        private byte[] ReadBinaryContent()
         {
             try
             {
                 byte[] result = null;
-                int len = _f48ff_(ATTR_NAME_BINARYTEXT_LENGTH, 0);
+                int len = ReadIntAttribute(ATTR_NAME_BINARYTEXT_LENGTH, 0);
                 if (len > 0)
                 {
-                    string encoding = _f48e3_(ATTR_NAME_TYPE, ATTR_VALUE_BINARYTEXT_ENCODING_BASE64);
+                    string encoding = ReadStringAttribute(ATTR_NAME_TYPE, ATTR_VALUE_BINARYTEXT_ENCODING_BASE64);
                     result = new byte[len];
                     if (encoding == ATTR_VALUE_BINARYTEXT_ENCODING_BASE64)
                     {
@@ -567,7 +567,7 @@ namespace GalriVia
         /// Shapes are collected into a batch; connectors go straight onto the layer. Connector
         /// links are queued in the list passed in for later resolution. Always returns true.
         /// </summary>
-        private bool _f4912_(FTComponent.ComponentGraphics graphics,
+        private bool ReadLayerContent(FTComponent.ComponentGraphics graphics,
             FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_,
             System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
@@ -584,10 +584,10 @@ namespace GalriVia
                     {
                         if (input.HasAttributes)
                         {
-                            new_layer.name = _f48e3_(ELEM_ATTR_NAME_NAME, "");
-                            new_layer.description = _f48e3_(ATTR_NAME_DESCRIPTION, "");
-                            new_layer.reference_x = _f48dd_(ATTR_NAME_X, 0);
-                            new_layer.reference_y = _f48dd_(ATTR_NAME_Y, 0);
+                            new_layer.name = ReadStringAttribute(ELEM_ATTR_NAME_NAME, "");
+                            new_layer.description = ReadStringAttribute(ATTR_NAME_DESCRIPTION, "");
+                            new_layer.reference_x = ReadDoubleAttribute(ATTR_NAME_X, 0);
+                            new_layer.reference_y = ReadDoubleAttribute(ATTR_NAME_Y, 0);
                         }
                     }
                     else if (input.Name == ELEM_NAME_LINE)
@@ -603,12 +603,12 @@ namespace GalriVia
                         bool line_junction = false;
                         if (input.HasAttributes)
                         {
-                            line_thickness = _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS);
-                            line_color = _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black);
-                            line_style = _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE);
-                            line_begin_cap = _f48fd_(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE);
-                            line_end_cap = _f48fd_(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE);
-                            line_junction = _f4908_(ELEM_NAME_LINE_ATTR_JUNCTION, false);
+                            line_thickness = ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS);
+                            line_color = ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black);
+                            line_style = ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE);
+                            line_begin_cap = ReadLineEndCapAttribute(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE);
+                            line_end_cap = ReadLineEndCapAttribute(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE);
+                            line_junction = ReadBoolAttribute(ELEM_NAME_LINE_ATTR_JUNCTION, false);
                         }
                         if (input.IsEmptyElement == false)
                         {
@@ -638,10 +638,10 @@ namespace GalriVia
                         }
                         else if (input.HasAttributes)
                         {
-                            PointD a = _f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
+                            PointD a = ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
                             // The second point defaults to the first. If x2/y2 are missing, the
                             // points coincide and the line is skipped.
-                            PointD b = _f48e0_(ATTR_NAME_X2, a.X, ATTR_NAME_Y2, a.Y);
+                            PointD b = ReadPointAttributes(ATTR_NAME_X2, a.X, ATTR_NAME_Y2, a.Y);
                             if (!FTCompare._f3bf1_(a, b))
                             {
                                 new_prim.AddLine(a, b, line_thickness, line_color, line_style, line_begin_cap, line_end_cap, line_junction);
@@ -650,34 +650,34 @@ namespace GalriVia
                     }
                     else if (input.Name == ELEM_NAME_RECTANGLE && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
-                        SizeD ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
+                        SizeD ptext = ReadSizeAttributes(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
                         // Rectangles with a zero width or height are not added.
                         if (!FTCompare._f4083_(ptext.Width) && !FTCompare._f4083_(ptext.Height))
                         {
-                            System.Drawing.Color line_color = _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black);
-                            System.Drawing.Color fill_color = _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent);
+                            System.Drawing.Color line_color = ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black);
+                            System.Drawing.Color fill_color = ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent);
                             // When no secondary colour is given, it falls back to the fill colour,
                             // which gives a uniform fill.
-                            System.Drawing.Color secondary_fill_color = _f4909_(ATTR_NAME_SECCOLOR, fill_color);
-                            new_prim._f36e0_(ptpos, ptext, _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f48ec_(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None));
+                            System.Drawing.Color secondary_fill_color = ReadColorAttribute(ATTR_NAME_SECCOLOR, fill_color);
+                            new_prim._f36e0_(ptpos, ptext, ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadGradientDirectionAttribute(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None));
                         }
                     }
                     else if (input.Name == ELEM_NAME_IMAGELINK && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
-                        SizeD ptext = _f48e1_(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d);
+                        SizeD ptext = ReadSizeAttributes(ATTR_NAME_W, 0d, ATTR_NAME_H, 0d);
                         if (!FTCompare._f4083_(ptext.Width) && !FTCompare._f4083_(ptext.Height))
                         {
                             bool embedded = true;
-                            string file_name = _f48e3_(ATTR_NAME_FILENAME, "");
-                            string img_id = _f48e3_(ATTR_NAME_IMGLINKID, "");
+                            string file_name = ReadStringAttribute(ATTR_NAME_FILENAME, "");
+                            string img_id = ReadStringAttribute(ATTR_NAME_IMGLINKID, "");
                             // An empty file name marks the image as not embedded. The name is then
                             // looked up through the file-id map, which may be null.
                             if (file_name.Length < 1)
                             {
                                 embedded = false;
-                                string file_id = _f48e3_(ATTR_NAME_FILEID, "");
+                                string file_id = ReadStringAttribute(ATTR_NAME_FILEID, "");
                                 if (_f4afc_ != null && file_id.Length > 0 && _f4afc_.ContainsKey(file_id))
                                 {
                                     file_name = _f4afc_[file_id];
@@ -693,20 +693,20 @@ namespace GalriVia
                     }
                     else if (input.Name == ELEM_NAME_CIRCLE && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
-                        double r = _f48dd_(ATTR_NAME_RADIUS, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
+                        double r = ReadDoubleAttribute(ATTR_NAME_RADIUS, 0d);
                         // A circle with zero radius is skipped.
                         if (!FTCompare._f4083_(r))
                         {
-                            new_prim._f36e1_(ptpos, r, _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f4908_(ATTR_NAME_ELEMINCLINE, true));
+                            new_prim._f36e1_(ptpos, r, ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadBoolAttribute(ATTR_NAME_ELEMINCLINE, true));
                         }
                     }
                     else if (input.Name == ELEM_NAME_ARC && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
-                        double r = _f48dd_(ATTR_NAME_RADIUS, 0d);
-                        double sa = _f48dd_(ATTR_NAME_STARTANGLE, 0d);
-                        double ea = _f48dd_(ATTR_NAME_ENDANGLE, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
+                        double r = ReadDoubleAttribute(ATTR_NAME_RADIUS, 0d);
+                        double sa = ReadDoubleAttribute(ATTR_NAME_STARTANGLE, 0d);
+                        double ea = ReadDoubleAttribute(ATTR_NAME_ENDANGLE, 0d);
                         // Angles above 360 are brought down by whole turns; for example, 750
                         // becomes 30. Exactly 360 and negative angles are left as they are.
                         for (; sa > 360; sa -= 360) ;
@@ -715,27 +715,27 @@ namespace GalriVia
                         // the reduction, is not added.
                         if (!FTCompare._f4083_(r) && !FTCompare._f3bf1_(sa, ea))
                         {
-                            new_prim._f36e3_(ptpos, r, sa, ea, _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f48fd_(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE), _f48fd_(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE), _f4908_(ATTR_NAME_ELEMINCLINE, true));
+                            new_prim._f36e3_(ptpos, r, sa, ea, ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadLineEndCapAttribute(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE), ReadLineEndCapAttribute(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE), ReadBoolAttribute(ATTR_NAME_ELEMINCLINE, true));
                         }
                     }
                     else if (input.Name == ELEM_NAME_ELLIPSE && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
-                        double r1 = _f48dd_(ATTR_NAME_RADIUSX, 0d);
-                        double r2 = _f48dd_(ATTR_NAME_RADIUSY, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
+                        double r1 = ReadDoubleAttribute(ATTR_NAME_RADIUSX, 0d);
+                        double r2 = ReadDoubleAttribute(ATTR_NAME_RADIUSY, 0d);
                         // Both radii must be non-zero for the ellipse to be added.
                         if (!FTCompare._f4083_(r1) && !FTCompare._f4083_(r2))
                         {
-                            new_prim._f36e2_(ptpos, r1, r2, _f48dd_(ATTR_NAME_ANGLE, 0d), _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f4908_(ATTR_NAME_ELEMINCLINE, true));
+                            new_prim._f36e2_(ptpos, r1, r2, ReadDoubleAttribute(ATTR_NAME_ANGLE, 0d), ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadBoolAttribute(ATTR_NAME_ELEMINCLINE, true));
                         }
                     }
                     else if (input.Name == ELEM_NAME_ELLIPSEARC && input.HasAttributes)
                     {
-                        PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
-                        double r1 = _f48dd_(ATTR_NAME_RADIUSX, 0d);
-                        double r2 = _f48dd_(ATTR_NAME_RADIUSY, 0d);
-                        double sa = _f48dd_(ATTR_NAME_STARTANGLE, 0d);
-                        double ea = _f48dd_(ATTR_NAME_ENDANGLE, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
+                        double r1 = ReadDoubleAttribute(ATTR_NAME_RADIUSX, 0d);
+                        double r2 = ReadDoubleAttribute(ATTR_NAME_RADIUSY, 0d);
+                        double sa = ReadDoubleAttribute(ATTR_NAME_STARTANGLE, 0d);
+                        double ea = ReadDoubleAttribute(ATTR_NAME_ENDANGLE, 0d);
                         // The same reduction as for circular arcs applies, for example 400 becomes
                         // 40, so equal angles are caught before the zero-span test below.
                         for (; sa > 360; sa -= 360) ;
@@ -744,21 +744,21 @@ namespace GalriVia
                         // elliptic arc is skipped.
                         if (!FTCompare._f4083_(r1) && !FTCompare._f4083_(r2) && !FTCompare._f3bf1_(sa, ea))
                         {
-                            new_prim._f36e4_(ptpos, r1, r2, sa, ea, _f48dd_(ATTR_NAME_ANGLE, 0d), _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), _f48fd_(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE), _f48fd_(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE), _f4908_(ATTR_NAME_ELEMINCLINE, true));
+                            new_prim._f36e4_(ptpos, r1, r2, sa, ea, ReadDoubleAttribute(ATTR_NAME_ANGLE, 0d), ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadLineEndCapAttribute(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE), ReadLineEndCapAttribute(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE), ReadBoolAttribute(ATTR_NAME_ELEMINCLINE, true));
                         }
 
                     }
                     else if (input.Name == ELEM_NAME_POLYLINE && input.HasAttributes)
                     {
-                        double thickness = _f48dd_(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS);
-                        System.Drawing.Color line_color = _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black);
-                        System.Drawing.Color fill_color = _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent);
-                        LineStyle line_style = _f48ea_(ATTR_NAME_STYLE, LineStyle.STY_STDLINE);
-                        LineEndCap line_begin_cap = _f48fd_(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE);
-                        LineEndCap line_end_cap = _f48fd_(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE);
+                        double thickness = ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS);
+                        System.Drawing.Color line_color = ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black);
+                        System.Drawing.Color fill_color = ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent);
+                        LineStyle line_style = ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE);
+                        LineEndCap line_begin_cap = ReadLineEndCapAttribute(ATTR_NAME_BEGARCCAP, LineEndCap.CAP_NONE);
+                        LineEndCap line_end_cap = ReadLineEndCapAttribute(ATTR_NAME_ENDARCCAP, LineEndCap.CAP_NONE);
                         if (input.IsEmptyElement == false)
                         {
-                            int ptcount = _f48ff_(ATTR_NAME_POINTCOUNT, 0);
+                            int ptcount = ReadIntAttribute(ATTR_NAME_POINTCOUNT, 0);
                             if (ptcount > 0)
                             {
                                 // Each point takes two 8-byte doubles. For example, 3 points need
@@ -788,7 +788,7 @@ namespace GalriVia
                             // The list is split on single spaces without dropping empty entries,
                             // so every separator adds one slot to ptcount. Each slot is expected
                             // to hold "x,y".
-                            string[] cstr = _f48e3_(ATTR_NAME_COORDINATES, "").Split(new char[] { ' ' });
+                            string[] cstr = ReadStringAttribute(ATTR_NAME_COORDINATES, "").Split(new char[] { ' ' });
                             int ptcount = cstr.Length;
                             if (ptcount > 1)
                             {
@@ -805,8 +805,8 @@ namespace GalriVia
                                         // still counted as a point.
                                         if (cpt.Length == 2)
                                         {
-                                            coord[i].X = _f48dc_(System.Double.Parse(cpt[0], _f138_));
-                                            coord[i].Y = _f48dc_(System.Double.Parse(cpt[1], _f138_));
+                                            coord[i].X = TidyReadDouble(System.Double.Parse(cpt[0], _f138_));
+                                            coord[i].Y = TidyReadDouble(System.Double.Parse(cpt[1], _f138_));
                                         }
                                     }
                                     if (ptcount > 2 || !FTCompare._f3bf1_(coord[0], coord[1]))
@@ -822,16 +822,16 @@ namespace GalriVia
                     }
                     else if (input.Name == ELEM_NAME_RASTERBLOCK && input.HasAttributes)
                     {
-                        new_prim._f36e5_(_f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f48e3_(ATTR_NAME_DATA, null));
+                        new_prim._f36e5_(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadStringAttribute(ATTR_NAME_DATA, null));
                     }
                     else if (input.Name == ELEM_NAME_TEXT && input.HasAttributes)
                     {
                         try
                         {
-                            string txt_id = _f48e3_(ATTR_NAME_TXTID, "");
+                            string txt_id = ReadStringAttribute(ATTR_NAME_TXTID, "");
                             // The screen-oriented flag is set before the id lookup, so a failure
                             // in the id step does not lose it.
-                            new_prim._f36d8_ = _f4908_(ATTR_NAME_SCREENORIENTED, false);
+                            new_prim._f36d8_ = ReadBoolAttribute(ATTR_NAME_SCREENORIENTED, false);
                             if (txt_id.Length > 0)
                             {
                                 // The recorded index is the count of the batch list before this
@@ -850,19 +850,19 @@ namespace GalriVia
                         }
                         // A missing height gives 10, and missing word and line spacing give 1. The
                         // text body defaults to a single empty line.
-                        new_prim.AddText(_f48e0_(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), _f48e3_(ATTR_NAME_TEXT, DEF_TEXT), _f490f_(ATTR_NAME_STYLE, System.Drawing.FontStyle.Regular), _f48dd_(ATTR_NAME_H, 10d), _f490d_(ATTR_NAME_HORZALIGNMENT, FTComponent.ComponentGraphics._f3623_.Left), _f490e_(ATTR_NAME_VERTALIGNMENT, FTComponent.ComponentGraphics._f3624_.Center), _f48dd_(ATTR_NAME_ANGLE, 0d), _f48dd_(ATTR_NAME_WORDSPACE, 1d), _f48dd_(ATTR_NAME_LINESPACE, 1d), _f4909_(ATTR_NAME_COLOR, System.Drawing.Color.Black), _f4909_(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), _f48e4_(ELEM_NAME_TEXT, new string[] { "" }), 0);
+                        new_prim.AddText(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadStringAttribute(ATTR_NAME_TEXT, DEF_TEXT), ReadFontStyleAttribute(ATTR_NAME_STYLE, System.Drawing.FontStyle.Regular), ReadDoubleAttribute(ATTR_NAME_H, 10d), ReadHAlignAttribute(ATTR_NAME_HORZALIGNMENT, FTComponent.ComponentGraphics._f3623_.Left), ReadVAlignAttribute(ATTR_NAME_VERTALIGNMENT, FTComponent.ComponentGraphics._f3624_.Center), ReadDoubleAttribute(ATTR_NAME_ANGLE, 0d), ReadDoubleAttribute(ATTR_NAME_WORDSPACE, 1d), ReadDoubleAttribute(ATTR_NAME_LINESPACE, 1d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadStringArrayAttribute(ELEM_NAME_TEXT, new string[] { "" }), 0);
                     }
                     else if (input.Name == ELEM_NAME_CONNECTOR && input.HasAttributes)
                     {
-                        FTObject.SymbolType cnrtype = _f48e5_(ATTR_NAME_TYPE, FTObject.SymbolType.NA);
+                        FTObject.SymbolType cnrtype = ReadConnectorTypeAttribute(ATTR_NAME_TYPE, FTObject.SymbolType.NA);
                         // An electric connector whose connection type reads single is stored under
                         // the single-pole type instead. Every other type is kept as read.
-                        if (cnrtype == FTObject.SymbolType.Electric && _f48e3_(ATTR_NAME_ELECTRIC_CONNTYPE, "") == ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE)
+                        if (cnrtype == FTObject.SymbolType.Electric && ReadStringAttribute(ATTR_NAME_ELECTRIC_CONNTYPE, "") == ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE)
                         {
                             cnrtype = FTObject.SymbolType.ElectricSinglePole;
                         }
-                        PointD ptpos = _f48e0_(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
-                        double ptsize = _f48dd_(ATTR_NAME_RADIUS, 0d);
+                        PointD ptpos = ReadPointAttributes(ATTR_NAME_CENTERX, 0d, ATTR_NAME_CENTERY, 0d);
+                        double ptsize = ReadDoubleAttribute(ATTR_NAME_RADIUS, 0d);
                         FTConnector new_cnr = new FTConnector(cnrtype);
                         // The connector joins the layer before its properties are filled in. It is
                         // added even when the radius is zero, unlike the shape elements.
@@ -873,30 +873,30 @@ namespace GalriVia
                         new_cnr.GraphProps.extent = new SizeD(2.0 * ptsize, 2.0 * ptsize);
                         // Name, label and designation are only overwritten when the attribute is
                         // present, so the connector constructor's values otherwise stay.
-                        string str_val = _f48e3_(ATTR_NAME_NAME, null);
+                        string str_val = ReadStringAttribute(ATTR_NAME_NAME, null);
                         if (str_val != null)
                         {
                             new_cnr.name = str_val;
                         }
-                        str_val = _f48e3_(ATTR_NAME_LABEL, null);
+                        str_val = ReadStringAttribute(ATTR_NAME_LABEL, null);
                         if (str_val != null)
                         {
                             new_cnr.label = str_val;
                         }
-                        str_val = _f48e3_(ATTR_NAME_DESIGNATION, null);
+                        str_val = ReadStringAttribute(ATTR_NAME_DESIGNATION, null);
                         if (str_val != null)
                         {
                             new_cnr.designation = str_val;
                         }
                         // The area position is read only when an area type is given. Without it,
                         // both area fields stay unchanged.
-                        str_val = _f48e3_(ATTR_NAME_AREATYPE, null);
+                        str_val = ReadStringAttribute(ATTR_NAME_AREATYPE, null);
                         if (str_val != null)
                         {
                             new_cnr._f3a9e_ = _f48aa_(str_val);
-                            new_cnr._f3a9f_ = _f48e0_(ATTR_NAME_AREAX, 0d, ATTR_NAME_AREAY, 0d);
+                            new_cnr._f3a9f_ = ReadPointAttributes(ATTR_NAME_AREAX, 0d, ATTR_NAME_AREAY, 0d);
                         }
-                        string connected_to_id = _f48e3_(ATTR_NAME_CONNECTEDTO, "");
+                        string connected_to_id = ReadStringAttribute(ATTR_NAME_CONNECTEDTO, "");
 
                         // The link target is not resolved here. The connector and the target id
                         // are queued in the caller's list so the match can be made once all
@@ -910,7 +910,7 @@ namespace GalriVia
                         // Elsewhere the attribute is ignored.
                         if (_f33a5_ == "Symbol Editor")
                         {
-                            string symbol_filename = _f48e3_(ATTR_NAME_SYMBOLREF, null);
+                            string symbol_filename = ReadStringAttribute(ATTR_NAME_SYMBOLREF, null);
 
                             if (!string.IsNullOrEmpty(symbol_filename))
                             {
@@ -922,13 +922,13 @@ namespace GalriVia
                         {
                             // The stored flag is the inverse of the auto-connect attribute. A
                             // missing attribute means auto-connect is on, so the flag is false.
-                            new_cnr._f3a9d_ = !_f4908_(ATTR_NAME_PNEUMATIC_AUTOCONNECT, true);
+                            new_cnr._f3a9d_ = !ReadBoolAttribute(ATTR_NAME_PNEUMATIC_AUTOCONNECT, true);
                         }
 
-                        new_cnr.GraphProps.visible = _f4908_(ATTR_NAME_VISIBLE, true);
-                        new_cnr.GraphProps._f3a8c_ = _f48dd_(ATTR_NAME_ANGLE, 0);
+                        new_cnr.GraphProps.visible = ReadBoolAttribute(ATTR_NAME_VISIBLE, true);
+                        new_cnr.GraphProps._f3a8c_ = ReadDoubleAttribute(ATTR_NAME_ANGLE, 0);
 
-                        if (_f4908_(ATTR_NAME_SELECTED, false))
+                        if (ReadBoolAttribute(ATTR_NAME_SELECTED, false))
                         {
                             new_cnr.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
                         }
@@ -938,7 +938,7 @@ namespace GalriVia
                         // attribute also keeps it.
                         if (_f4881_)
                         {
-                            new_cnr.ID = _f4901_(ATTR_NAME_CONNECTORID, new_cnr.ID);
+                            new_cnr.ID = ReadLongAttribute(ATTR_NAME_CONNECTORID, new_cnr.ID);
                         }
                     }
                     else
@@ -999,61 +999,61 @@ namespace GalriVia
         /// Creates a layer from the current element and fills in its settings and children. An
         /// empty element (&lt;layer/&gt;) creates no layer at all. Always returns true.
         /// </summary>
-        private bool _f491a_(FTComponent.ComponentGraphics graphics,
+        private bool ReadLayer(FTComponent.ComponentGraphics graphics,
             System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_, System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             if (input.IsEmptyElement == false)
             {
                 // The layer name falls back to the default designation text when the name
                 // attribute is absent.
-                FTComponent.ComponentGraphics.LayerInfo new_layer = graphics._f3646_(_f48e3_(ATTR_NAME_NAME, DESIGNATION_POS_DEFAULT));
+                FTComponent.ComponentGraphics.LayerInfo new_layer = graphics._f3646_(ReadStringAttribute(ATTR_NAME_NAME, DESIGNATION_POS_DEFAULT));
                 if (input.HasAttributes)
                 {
-                    new_layer.description = _f48e3_(ATTR_NAME_DESCRIPTION, "");
-                    new_layer.reference_x = _f48dd_(ATTR_NAME_X, 0d);
-                    new_layer.reference_y = _f48dd_(ATTR_NAME_Y, 0d);
-                    new_layer._f247_ = _f48de_(ATTR_NAME_SCALEX, 1d);
-                    new_layer._f248_ = _f48de_(ATTR_NAME_SCALEY, 1d);
-                    new_layer.visible = _f4908_(ATTR_NAME_VISIBLE, true);
-                    double clip_w = _f48dd_("clipping-w", 0d);
-                    double clip_h = _f48dd_("clipping-h", 0d);
+                    new_layer.description = ReadStringAttribute(ATTR_NAME_DESCRIPTION, "");
+                    new_layer.reference_x = ReadDoubleAttribute(ATTR_NAME_X, 0d);
+                    new_layer.reference_y = ReadDoubleAttribute(ATTR_NAME_Y, 0d);
+                    new_layer._f247_ = ReadScaleAttribute(ATTR_NAME_SCALEX, 1d);
+                    new_layer._f248_ = ReadScaleAttribute(ATTR_NAME_SCALEY, 1d);
+                    new_layer.visible = ReadBoolAttribute(ATTR_NAME_VISIBLE, true);
+                    double clip_w = ReadDoubleAttribute("clipping-w", 0d);
+                    double clip_h = ReadDoubleAttribute("clipping-h", 0d);
                     // A clipping rectangle is set only when both width and height are positive.
                     // Otherwise the layer keeps whatever clipping it had when created.
                     if (clip_w > 0 && clip_h > 0)
                     {
-                        double clip_x = _f48dd_("clipping-x", 0d);
-                        double clip_y = _f48dd_("clipping-y", 0d);
+                        double clip_x = ReadDoubleAttribute("clipping-x", 0d);
+                        double clip_y = ReadDoubleAttribute("clipping-y", 0d);
                         new_layer._fed0_ = new RectangleD(clip_x, clip_y, clip_w, clip_h);
                     }
-                    new_layer._f37c5_ = _f4908_(ATTR_NAME_LOCK, false);
+                    new_layer._f37c5_ = ReadBoolAttribute(ATTR_NAME_LOCK, false);
                     FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions hatching;
                     // Hatching is built only when the hatching flag is true. Every attribute then
                     // falls back to the value of a freshly created hatching object, so a missing
                     // attribute keeps that default.
-                    if (_f4908_(ELEM_NAME_HATCHING, false))
+                    if (ReadBoolAttribute(ELEM_NAME_HATCHING, false))
                     {
                         hatching = new FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
-                        hatching.angle = _f48dd_(ELEM_NAME_HATCHING_ATTR_ANGLE, hatching.angle);
-                        hatching.col = _f4909_(ELEM_NAME_HATCHING_ATTR_COLOR, hatching.col);
-                        hatching.spacing = _f48dd_(ELEM_NAME_HATCHING_ATTR_SPACING, hatching.spacing);
-                        hatching.style = _f48ea_(ELEM_NAME_HATCHING_ATTR_STYLE, hatching.style);
-                        hatching.thickness = _f48dd_(ELEM_NAME_HATCHING_ATTR_THICKNESS, hatching.thickness);
-                        hatching._f1247_ = _f4908_(ELEM_NAME_HATCHING_ATTR_USE_GRAY, hatching._f1247_);
-                        hatching._f1248_ = _f4908_(ELEM_NAME_HATCHING_ATTR_USE_BW, hatching._f1248_);
-                        hatching._f36ca_ = _f4908_(ELEM_NAME_HATCHING_ATTR_OUTLINE, hatching._f36ca_);
-                        hatching._f36c6_ = _f48dd_(ELEM_NAME_HATCHING_ATTR_OUTLINE_THICKNESS, hatching._f36c6_);
-                        hatching._f36c7_ = _f4909_(ELEM_NAME_HATCHING_ATTR_OUTLINE_COLOR, hatching._f36c7_);
-                        hatching._f36c5_ = _f48dd_(ELEM_NAME_HATCHING_ATTR_OUTLINE_GAP, hatching._f36c5_);
-                        hatching._f36c8_ = _f48ea_(ELEM_NAME_HATCHING_ATTR_OUTLINE_STYLE, hatching._f36c8_);
-                        hatching._f36c9_ = _f48dd_(ELEM_NAME_HATCHING_ATTR_OUTLINE_SPACING, hatching._f36c9_);
+                        hatching.angle = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_ANGLE, hatching.angle);
+                        hatching.col = ReadColorAttribute(ELEM_NAME_HATCHING_ATTR_COLOR, hatching.col);
+                        hatching.spacing = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_SPACING, hatching.spacing);
+                        hatching.style = ReadLineStyleAttribute(ELEM_NAME_HATCHING_ATTR_STYLE, hatching.style);
+                        hatching.thickness = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_THICKNESS, hatching.thickness);
+                        hatching._f1247_ = ReadBoolAttribute(ELEM_NAME_HATCHING_ATTR_USE_GRAY, hatching._f1247_);
+                        hatching._f1248_ = ReadBoolAttribute(ELEM_NAME_HATCHING_ATTR_USE_BW, hatching._f1248_);
+                        hatching._f36ca_ = ReadBoolAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE, hatching._f36ca_);
+                        hatching._f36c6_ = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE_THICKNESS, hatching._f36c6_);
+                        hatching._f36c7_ = ReadColorAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE_COLOR, hatching._f36c7_);
+                        hatching._f36c5_ = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE_GAP, hatching._f36c5_);
+                        hatching._f36c8_ = ReadLineStyleAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE_STYLE, hatching._f36c8_);
+                        hatching._f36c9_ = ReadDoubleAttribute(ELEM_NAME_HATCHING_ATTR_OUTLINE_SPACING, hatching._f36c9_);
                         new_layer.Hatching = hatching;
                     }
-                    string var_name_sx = _f48e3_("pic-var-sx", null);
+                    string var_name_sx = ReadStringAttribute("pic-var-sx", null);
                     // An animation channel is recorded only when both a variable name and a
                     // non-zero multiplier are present. A name with multiplier 0 is ignored.
                     if (!string.IsNullOrEmpty(var_name_sx))
                     {
-                        double var_mult_sx = _f48dd_("multiplier-sx", 0);
+                        double var_mult_sx = ReadDoubleAttribute("multiplier-sx", 0);
                         if (!FTCompare._f4083_(var_mult_sx))
                         {
                             // The animation holder is created lazily by whichever channel comes
@@ -1067,10 +1067,10 @@ namespace GalriVia
                             new_layer.Animations.ScaleX.Multiplier = var_mult_sx;
                         }
                     }
-                    string var_name_sy = _f48e3_("pic-var-sy", null);
+                    string var_name_sy = ReadStringAttribute("pic-var-sy", null);
                     if (!string.IsNullOrEmpty(var_name_sy))
                     {
-                        double var_mult_sy = _f48dd_("multiplier-sy", 0);
+                        double var_mult_sy = ReadDoubleAttribute("multiplier-sy", 0);
                         if (!FTCompare._f4083_(var_mult_sy))
                         {
                             if (new_layer.Animations == null)
@@ -1081,10 +1081,10 @@ namespace GalriVia
                             new_layer.Animations.ScaleY.Multiplier = var_mult_sy;
                         }
                     }
-                    string var_name_rot = _f48e3_("pic-var-rot", null);
+                    string var_name_rot = ReadStringAttribute("pic-var-rot", null);
                     if (!string.IsNullOrEmpty(var_name_rot))
                     {
-                        double var_mult_rot = _f48dd_("multiplier-rot", 0);
+                        double var_mult_rot = ReadDoubleAttribute("multiplier-rot", 0);
                         if (!FTCompare._f4083_(var_mult_rot))
                         {
                             if (new_layer.Animations == null)
@@ -1095,10 +1095,10 @@ namespace GalriVia
                             new_layer.Animations.Rotation.Multiplier = var_mult_rot;
                         }
                     }
-                    string var_name_ox = _f48e3_("pic-var-ox", null);
+                    string var_name_ox = ReadStringAttribute("pic-var-ox", null);
                     if (!string.IsNullOrEmpty(var_name_ox))
                     {
-                        double var_mult_ox = _f48dd_("multiplier-ox", 0);
+                        double var_mult_ox = ReadDoubleAttribute("multiplier-ox", 0);
                         if (!FTCompare._f4083_(var_mult_ox))
                         {
                             if (new_layer.Animations == null)
@@ -1109,10 +1109,10 @@ namespace GalriVia
                             new_layer.Animations._f36c3_.Multiplier = var_mult_ox;
                         }
                     }
-                    string var_name_oy = _f48e3_("pic-var-oy", null);
+                    string var_name_oy = ReadStringAttribute("pic-var-oy", null);
                     if (!string.IsNullOrEmpty(var_name_oy))
                     {
-                        double var_mult_oy = _f48dd_("multiplier-oy", 0);
+                        double var_mult_oy = ReadDoubleAttribute("multiplier-oy", 0);
                         if (!FTCompare._f4083_(var_mult_oy))
                         {
                             if (new_layer.Animations == null)
@@ -1126,7 +1126,7 @@ namespace GalriVia
                 }
                 // Children are read only for non-empty layer elements, after the layer attributes
                 // are set.
-                _f4912_(graphics, new_layer, _f4a14_, _f4afc_, old_designation_mapping);
+                ReadLayerContent(graphics, new_layer, _f4a14_, _f4afc_, old_designation_mapping);
             }
             return true;
         }

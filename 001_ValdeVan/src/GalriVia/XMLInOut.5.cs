@@ -24,9 +24,9 @@ namespace GalriVia
 
                 // Attributes must be read before the first Read() call, because Read() moves the
                 // reader off the variant element.
-                variant.id = this._f48e3_(_f46f6_, "");
-                variant.descr = this._f48e3_(_f4715_, "");
-                variant._f3609_ = this._f48e3_(_f4707_, "");
+                variant.id = this.ReadStringAttribute(_f46f6_, "");
+                variant.descr = this.ReadStringAttribute(_f4715_, "");
+                variant._f3609_ = this.ReadStringAttribute(_f4707_, "");
                 while (this.input.Read())
                 {
                     if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -39,11 +39,11 @@ namespace GalriVia
                                 // content is still consumed below.
                                 FTComponent.ComponentGraphics._c1aa_._c1ab_ option = new FTComponent.ComponentGraphics._c1aa_._c1ab_();
 
-                                option.id = this._f48e3_(_f46f6_, "");
-                                option.descr = this._f48e3_(_f4715_, "");
-                                option._f3606_ = this._f48e3_("show-layers", "");
-                                option._f3607_ = this._f48e3_("hide-layers", "");
-                                option._f3608_ = this._f4908_("hide-others", false);
+                                option.id = this.ReadStringAttribute(_f46f6_, "");
+                                option.descr = this.ReadStringAttribute(_f4715_, "");
+                                option._f3606_ = this.ReadStringAttribute("show-layers", "");
+                                option._f3607_ = this.ReadStringAttribute("hide-layers", "");
+                                option._f3608_ = this.ReadBoolAttribute("hide-others", false);
 
                                 options.Add(option);
                             }
@@ -98,8 +98,8 @@ namespace GalriVia
                     List<FTComponent.ComponentGraphics._c1aa_> variants = new List<FTComponent.ComponentGraphics._c1aa_>();
 
                     // A missing width or height gives 0.0, so the extent may be zero-sized.
-                    compg.extent.Width = this._f48dd_(_f467b_, 0.0);
-                    compg.extent.Height = this._f48dd_(_f467c_, 0.0);
+                    compg.extent.Width = this.ReadDoubleAttribute(_f467b_, 0.0);
+                    compg.extent.Height = this.ReadDoubleAttribute(_f467c_, 0.0);
                     while (this.input.Read())
                     {
                         if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -108,7 +108,7 @@ namespace GalriVia
                             {
                                 if (!this.input.IsEmptyElement)
                                 {
-                                    this._f491a_(compg, symbolLinks, idMapping, old_designation_mapping);
+                                    this.ReadLayer(compg, symbolLinks, idMapping, old_designation_mapping);
                                 }
                             }
                             else if (this.input.Name == "variant")
@@ -161,9 +161,9 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f4773_)
                     {
-                        string netref_url = this._f48e3_(_f4707_, "");
-                        string netref_id = this._f48e3_(_f4774_, "");
-                        string netref_string = this._f48e3_(_f4739_, "");
+                        string netref_url = this.ReadStringAttribute(_f4707_, "");
+                        string netref_id = this.ReadStringAttribute(_f4774_, "");
+                        string netref_string = this.ReadStringAttribute(_f4739_, "");
                         FTComponent.TerminalStripInfo.TerminalEntry netref = new FTComponent.TerminalStripInfo.TerminalEntry();
                         netref._fd58_ = netref_url;
                         // The id is the text after its first character. For example, "n42" gives
@@ -209,8 +209,8 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f46d1_)
                     {
-                        string cable_designtion = this._f48e3_(_f4707_, "");
-                        string cable_ref = this._f48e3_(_f477b_, "");
+                        string cable_designtion = this.ReadStringAttribute(_f4707_, "");
+                        string cable_ref = this.ReadStringAttribute(_f477b_, "");
                         FTComponent.HarnessInfo.HarnessCable cable = new FTComponent.HarnessInfo.HarnessCable();
                         cable._fd58_ = cable_designtion;
                         // The first character of the reference is dropped before parsing, so "c7"
@@ -256,7 +256,7 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            string positionId = this._f48e3_(_f46f6_, "");
+                            string positionId = this.ReadStringAttribute(_f46f6_, "");
                             FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter l_p = new FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter();
                             // The entry is added before its fields are filled. This is harmless
                             // because the list holds the same object.
@@ -265,13 +265,13 @@ namespace GalriVia
                             l_p._f52d_ = positionId;
                             // Defaults when an attribute is missing: black, active, zero
                             // thickness, standard line style, flag on, range -10.0 to 10.0.
-                            l_p.color = this._f4909_(_f466f_, System.Drawing.Color.Black);
-                            l_p.active = this._f4908_(_f4756_, true);
-                            l_p.thickness = this._f48dd_(_f466e_, 0.0);
-                            l_p.style = this._f48ea_(_f4677_, LineStyle.STY_STDLINE);
-                            l_p._f2e72_ = this._f4908_(_f4878_, true);
-                            l_p._f2e73_ = this._f48dd_(_f4879_, -10.0);
-                            l_p._f2e74_ = this._f48dd_(_f487a_, 10.0);
+                            l_p.color = this.ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
+                            l_p.active = this.ReadBoolAttribute(_f4756_, true);
+                            l_p.thickness = this.ReadDoubleAttribute(_f466e_, 0.0);
+                            l_p.style = this.ReadLineStyleAttribute(_f4677_, LineStyle.STY_STDLINE);
+                            l_p._f2e72_ = this.ReadBoolAttribute(_f4878_, true);
+                            l_p._f2e73_ = this.ReadDoubleAttribute(_f4879_, -10.0);
+                            l_p._f2e74_ = this.ReadDoubleAttribute(_f487a_, 10.0);
                         }
                     }
                     else
@@ -299,8 +299,8 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f4697_)
                     {
-                        string designation = this._f48e3_(_f4707_, "");
-                        string linkRef = this._f48e3_(_f46f9_, "");
+                        string designation = this.ReadStringAttribute(_f4707_, "");
+                        string linkRef = this.ReadStringAttribute(_f46f9_, "");
                         FTCircuit.StateDiagramData.DiagramComponent c_entry = new FTCircuit.StateDiagramData.DiagramComponent();
                         c_entry._f106e_ = designation;
                         // The link reference is parsed after its first character, for example
@@ -392,7 +392,7 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f469d_)
                     {
-                        string subtype = this._f48e3_(_f4707_, "");
+                        string subtype = this.ReadStringAttribute(_f4707_, "");
                         // An unknown subtype keeps the previous _f3a34_. The parameter below is
                         // still rebuilt from that kept type.
                         if (FTComponent.MeasuringChannelInfo.MeasuringTypeMapping.ContainsKey(subtype))
@@ -411,25 +411,25 @@ namespace GalriVia
                     {
                         // The stored unit text defaults to the current one, so a missing unit
                         // keeps it.
-                        vp._f3a3b_ = this._f48fa_(_f47ac_, vp._f3a3b_);
+                        vp._f3a3b_ = this.ReadTimeUnitAttribute(_f47ac_, vp._f3a3b_);
                         FTKB.KBClass.ParameterUnit.Quantity02Unit s = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
                         s.SetUnit(FTConvert._f40b0_(vp._f3a3b_));
                         // The value is read in the unit just set and converted to seconds. A
                         // missing value reuses the current _f3a3a_, which is taken as being in the
                         // new unit before conversion.
-                        vp._f3a3a_ = s.GetUnitValue(this._f48dd_(_f4707_, vp._f3a3a_), "s");
+                        vp._f3a3a_ = s.GetUnitValue(this.ReadDoubleAttribute(_f4707_, vp._f3a3a_), "s");
                     }
                     else if (this.input.Name == _f46fb_)
                     {
-                        string con1 = this._f48e3_("con1", "");
-                        string con2 = this._f48e3_("con2", "");
-                        string con3 = this._f48e3_("con3", "");
+                        string con1 = this.ReadStringAttribute("con1", "");
+                        string con2 = this.ReadStringAttribute("con2", "");
+                        string con3 = this.ReadStringAttribute("con3", "");
                         //add connector designations
                         vp._f3a2e_ = new string[] { con1, con2, con3 };
                     }
                     else if (this.input.Name == "VAR")
                     {
-                        string unit = this._f48e3_(_f47ac_, "");
+                        string unit = this.ReadStringAttribute(_f47ac_, "");
                         if (!string.IsNullOrEmpty(unit))
                         {
                             vp.param.unit = FTKB.KBClass.ParameterUnit.GetParameterUnit(unit);
@@ -437,11 +437,11 @@ namespace GalriVia
                         // The value is set first in the base unit. A display unit that differs
                         // from it then sets the value again from the display attribute, so the
                         // display value takes priority.
-                        vp.param.SetValue(this._f48dd_(_f4707_, 0.0), unit);
-                        string displayUnit = this._f48e3_(_f4865_, unit);
+                        vp.param.SetValue(this.ReadDoubleAttribute(_f4707_, 0.0), unit);
+                        string displayUnit = this.ReadStringAttribute(_f4865_, unit);
                         if (displayUnit != unit)
                         {
-                            vp.param.SetValue(this._f48dd_(_f4864_, 0.0), displayUnit);
+                            vp.param.SetValue(this.ReadDoubleAttribute(_f4864_, 0.0), displayUnit);
                         }
                     }
                     else
@@ -464,7 +464,7 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f4782_)
                     {
-                        string wireRef = this._f48e3_(_f4784_, "");
+                        string wireRef = this.ReadStringAttribute(_f4784_, "");
                         FTComponent.CableInfo.CableWireEntry w_entry = new FTComponent.CableInfo.CableWireEntry();
                         if (wireRef != null && wireRef.Length > 0)
                         {
@@ -481,7 +481,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f4779_)
                     {
-                        CD._f39fb_ = this._f48e3_(_f4707_, "");
+                        CD._f39fb_ = this.ReadStringAttribute(_f4707_, "");
                     }
                     else
                     {
@@ -512,18 +512,18 @@ namespace GalriVia
                         {
                             try
                             {
-                                string category = this._f48e3_(_f469d_, "");
+                                string category = this.ReadStringAttribute(_f469d_, "");
                                 if (category == "text")
                                 {
-                                    string reference = this._f48e3_(_f4705_, "");
-                                    string direction = this._f48e3_(_f4709_, "");
-                                    double offset = this._f48dd_("offset", 0.0);
+                                    string reference = this.ReadStringAttribute(_f4705_, "");
+                                    string direction = this.ReadStringAttribute(_f4709_, "");
+                                    double offset = this.ReadDoubleAttribute("offset", 0.0);
                                     // A frame type is read only when the frame attribute is true.
                                     // Otherwise the style is _e170_ whatever frame-type says.
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                                    double textbox_height = this._f48dd_(_f467c_, default_obj_height);
-                                    FTComponent.ComponentGraphics._f3623_ anchor = this._f490d_(_f4693_, FTComponent.ComponentGraphics._f3623_.None);
-                                    FTComponent.ComponentGraphics._f3624_ fontOption = this._f490e_(_f4694_, FTComponent.ComponentGraphics._f3624_.None);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this.ReadDoubleAttribute(_f467c_, default_obj_height);
+                                    FTComponent.ComponentGraphics._f3623_ anchor = this.ReadHAlignAttribute(_f4693_, FTComponent.ComponentGraphics._f3623_.None);
+                                    FTComponent.ComponentGraphics._f3624_ fontOption = this.ReadVAlignAttribute(_f4694_, FTComponent.ComponentGraphics._f3624_.None);
                                     if (!string.IsNullOrEmpty(reference))
                                     {
                                         double offsetX = 0.0;
@@ -566,13 +566,13 @@ namespace GalriVia
                                 }
                                 else if (category == "actuating-label")
                                 {
-                                    string reference = this._f48e3_(_f4705_, "");
+                                    string reference = this.ReadStringAttribute(_f4705_, "");
                                     // The direction attribute is read here but not used.
-                                    this._f48e3_(_f4709_, "");
-                                    double actuation = this._f48dd_("actuation", 0.0);
-                                    int order = this._f48ff_("order", 0);
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this._f4908_(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this._f48e7_("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                                    double textbox_height = this._f48dd_(_f467c_, default_obj_height);
+                                    this.ReadStringAttribute(_f4709_, "");
+                                    double actuation = this.ReadDoubleAttribute("actuation", 0.0);
+                                    int order = this.ReadIntAttribute("order", 0);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this.ReadDoubleAttribute(_f467c_, default_obj_height);
                                     if (!string.IsNullOrEmpty(reference))
                                     {
                                         // The x position grows with the actuation and the order.
@@ -584,9 +584,9 @@ namespace GalriVia
                                 }
                                 else if (category == "connection-designation" && obj is FTComponent)
                                 {
-                                    string connectorName = this._f48e3_(_f46fb_, "");
-                                    string reference = this._f48e3_(_f4707_, "");
-                                    double default_height = this._f48dd_(_f467c_, default_con_height);
+                                    string connectorName = this.ReadStringAttribute(_f46fb_, "");
+                                    string reference = this.ReadStringAttribute(_f4707_, "");
+                                    double default_height = this.ReadDoubleAttribute(_f467c_, default_con_height);
                                     FTConnector connector = (obj as FTComponent)._f3a6c_(connectorName);
                                     // An unknown connector name drops the designation without any
                                     // notice.
@@ -628,11 +628,11 @@ namespace GalriVia
                         {
                             try
                             {
-                                string connectorName = this._f48e3_(_f46fb_, "");
+                                string connectorName = this.ReadStringAttribute(_f46fb_, "");
                                 FTConnector connector = component._f3a6c_(connectorName);
                                 if (connector != null)
                                 {
-                                    string category = this._f48e3_(_f469d_, "");
+                                    string category = this.ReadStringAttribute(_f469d_, "");
                                     // Both the display spelling and the hyphenated spelling are
                                     // accepted. An unmatched category leaves the connector's
                                     // current value unchanged.
@@ -698,32 +698,32 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f4723_)
                     {
-                        component.DKI.part_nr = this._f48e3_(_f4707_, "");
+                        component.DKI.part_nr = this.ReadStringAttribute(_f4707_, "");
                     }
                     else if (this.input.Name == _f4724_)
                     {
-                        component.DKI.sym_name = this._f48e3_(_f4707_, "");
+                        component.DKI.sym_name = this.ReadStringAttribute(_f4707_, "");
                     }
                     else if (this.input.Name == _f471a_)
                     {
-                        component.DKI.domain = this._f48e3_(_f4707_, "");
+                        component.DKI.domain = this.ReadStringAttribute(_f4707_, "");
                     }
                     else if (this.input.Name == _f4725_)
                     {
                         // An empty link leaves no pending reference. A non-empty one is recorded
                         // against the component with no attribute.
-                        component.designation = this._f48e3_(_f4707_, "");
+                        component.designation = this.ReadStringAttribute(_f4707_, "");
 
-                        string linkUrl = this._f48e3_(_f46fa_, "");
+                        string linkUrl = this.ReadStringAttribute(_f46fa_, "");
                         if (linkUrl != null && linkUrl.Length > 0)
                         {
                             XMLInOut.ComponentTextDisplay reference = new XMLInOut.ComponentTextDisplay(component, null, linkUrl);
                             pendingReferences.Add(reference);
                         }
 
-                        component._f34d7_._f39ce_ = this._f4908_(_f472a_, false);
-                        component._f34d7_._f3257_ = this._f4908_(_f4729_, true);
-                        string heightText = this._f48e3_(_f472b_, null);
+                        component._f34d7_._f39ce_ = this.ReadBoolAttribute(_f472a_, false);
+                        component._f34d7_._f3257_ = this.ReadBoolAttribute(_f4729_, true);
+                        string heightText = this.ReadStringAttribute(_f472b_, null);
                         // Each flag is true only when the attribute is absent. An empty attribute
                         // clears the flag but keeps the previous text.
                         component._f34d7_._f39cb_ = heightText == null;
@@ -732,14 +732,14 @@ namespace GalriVia
                         {
                             component._f34d7_._f1292_ = heightText;
                         }
-                        string extentText = this._f48e3_(_f472c_, null);
+                        string extentText = this.ReadStringAttribute(_f472c_, null);
                         component._f34d7_._f39cd_ = extentText == null;
                         if (extentText != null &&
                             extentText.Length > 0)
                         {
                             component._f34d7_._f1294_ = extentText;
                         }
-                        string colorText = this._f48e3_(_f472d_, "");
+                        string colorText = this.ReadStringAttribute(_f472d_, "");
                         if (colorText != null &&
                             colorText.Length > 0)
                         {
@@ -747,25 +747,25 @@ namespace GalriVia
                         }
                         // Here an empty string counts as present and is stored, unlike height,
                         // extent and colour.
-                        string shieldBegin = this._f48e3_(_f4730_, null);
+                        string shieldBegin = this.ReadStringAttribute(_f4730_, null);
                         if (shieldBegin != null)
                         {
                             component._f34d7_._f39c7_ = shieldBegin;
                         }
-                        string shieldEnd = this._f48e3_(_f4731_, null);
+                        string shieldEnd = this.ReadStringAttribute(_f4731_, null);
                         if (shieldEnd != null)
                         {
                             component._f34d7_._f39ca_ = shieldEnd;
                         }
-                        string offsetText = this._f48e3_(_f472e_, null);
+                        string offsetText = this.ReadStringAttribute(_f472e_, null);
                         component._f34d7_._f39cc_ = offsetText == null;
                         if (offsetText != null && offsetText.Length > 0)
                         {
                             component._f34d7_._f1293_ = offsetText;
                         }
-                        FTComponent.DesignatingSystem designatingSystem = this._f48e8_(_f472f_, FTComponent.DesignatingSystem._e1a9_);
+                        FTComponent.DesignatingSystem designatingSystem = this.ReadDesignatingSystemAttribute(_f472f_, FTComponent.DesignatingSystem._e1a9_);
                         component._f34d7_.designating_system = designatingSystem;
-                        string fixSystemRef = this._f48e3_(_f46d3_, "");
+                        string fixSystemRef = this.ReadStringAttribute(_f46d3_, "");
                         if (!string.IsNullOrEmpty(fixSystemRef))
                         {
                             component._f34d7_._f1d2b_ = fixSystemRef;
@@ -774,7 +774,7 @@ namespace GalriVia
                         // Otherwise it keeps its current value.
                         if (this._f4881_ || this._f4882_)
                         {
-                            component._f34d7_._f14d8_ = this._f4901_(_f46d4_, 0L);
+                            component._f34d7_._f14d8_ = this.ReadLongAttribute(_f46d4_, 0L);
                         }
                     }
                     else if (this.input.Name == _f4739_)
@@ -784,16 +784,16 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_.designation = this._f48e3_(_f4707_, "");
+                            component._e165_.designation = this.ReadStringAttribute(_f4707_, "");
                         }
                         else
                         {
-                            component.DKI.description = this._f48e3_(_f4707_, "");
+                            component.DKI.description = this.ReadStringAttribute(_f4707_, "");
                         }
                     }
                     else if (this.input.Name == _f46d2_)
                     {
-                        component.DKI._f1c96_ = this._f48e3_(_f4707_, null);
+                        component.DKI._f1c96_ = this.ReadStringAttribute(_f4707_, null);
                     }
                     else if (this.input.Name == _f4777_)
                     {
@@ -802,7 +802,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f1080_ = this._f48e3_(_f4707_, "");
+                            component._e165_._f1080_ = this.ReadStringAttribute(_f4707_, "");
                         }
                     }
                     else if (this.input.Name == _f47f0_)
@@ -810,7 +810,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f34fe_._f34fa_ = this._f48e3_(_f46fb_, "");
+                            component._e165_._f34fe_._f34fa_ = this.ReadStringAttribute(_f46fb_, "");
                         }
                     }
                     else if (this.input.Name == _f47f1_)
@@ -818,7 +818,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f34ff_._f34fa_ = this._f48e3_(_f46fb_, "");
+                            component._e165_._f34ff_._f34fa_ = this.ReadStringAttribute(_f46fb_, "");
                         }
                     }
                     else if (this.input.Name == _f47f4_)
@@ -826,7 +826,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f28fd_ = this._f4908_(_f4707_, false);
+                            component._e165_._f28fd_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f47f6_)
@@ -834,7 +834,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f1285_ = this._f4908_(_f4707_, true);
+                            component._e165_._f1285_ = this.ReadBoolAttribute(_f4707_, true);
                         }
                     }
                     else if (this.input.Name == _f484d_)
@@ -842,7 +842,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f39ec_ = this._f4908_(_f4707_, false);
+                            component._e165_._f39ec_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f46a8_)
@@ -851,15 +851,15 @@ namespace GalriVia
                             component._e165_ != null)
                         {
                             // A missing level gives 1.
-                            component._e165_.level = this._f48ff_(_f4707_, 1);
+                            component._e165_.level = this.ReadIntAttribute(_f4707_, 1);
                         }
                     }
                     else if (this.input.Name == _f4705_ && this.input.HasAttributes)
                     {
-                        string attrName = this._f48e3_(_f46f6_, "");
-                        string attrId = this._f48e3_(_f4715_, "");
-                        string attrDescription = this._f48e3_(_f4707_, "");
-                        string attrType = this._f48e3_(_f474b_, "");
+                        string attrName = this.ReadStringAttribute(_f46f6_, "");
+                        string attrId = this.ReadStringAttribute(_f4715_, "");
+                        string attrDescription = this.ReadStringAttribute(_f4707_, "");
+                        string attrType = this.ReadStringAttribute(_f474b_, "");
                         FTComponent.ComponentAttribute attribute = null;
                         // Named attributes go into the DKI set. Unnamed ones become user
                         // attributes, unless their id equals _f3ff9_.
@@ -873,14 +873,14 @@ namespace GalriVia
                             {
                                 component.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
                             }
-                            string linkText = this._f48e3_(_f46f8_, "");
+                            string linkText = this.ReadStringAttribute(_f46f8_, "");
                             // A link text starting with "~" replaces the id of the user attribute.
                             if (linkText.StartsWith("~"))
                             {
                                 attrId = linkText;
                             }
                             FTComponent.ComponentAttribute userAttribute = new FTComponent.ComponentAttribute(attrId, attrDescription, attrType);
-                            userAttribute._f3971_ = this._f4908_(_f474c_, false);
+                            userAttribute._f3971_ = this.ReadBoolAttribute(_f474c_, false);
                             component.UserAttributes.Add(userAttribute);
                             attribute = userAttribute;
                         }
@@ -889,11 +889,11 @@ namespace GalriVia
                         // repeated id maps to the last attribute read.
                         if (this._f4881_ && attribute != null)
                         {
-                            attribute.ID = this._f4901_(_f46f7_, attribute.ID);
+                            attribute.ID = this.ReadLongAttribute(_f46f7_, attribute.ID);
                         }
                         else
                         {
-                            long mappedId = this._f4901_(_f46f7_, -1L);
+                            long mappedId = this.ReadLongAttribute(_f46f7_, -1L);
                             if (mappedId > 0 && attribute != null)
                             {
                                 this.attrib_id_mapping[mappedId] = attribute;
@@ -901,7 +901,7 @@ namespace GalriVia
                         }
                         // Each attribute link is queued with its attribute, so it is resolved
                         // against that attribute and not the component.
-                        string attrLinkUrl = this._f48e3_(_f46fa_, "");
+                        string attrLinkUrl = this.ReadStringAttribute(_f46fa_, "");
                         if (attribute != null && attrLinkUrl != null && attrLinkUrl.Length > 0)
                         {
                             XMLInOut.ComponentTextDisplay attrReference = new XMLInOut.ComponentTextDisplay(component, attribute, attrLinkUrl);
@@ -935,11 +935,11 @@ namespace GalriVia
                         if (this.input.HasAttributes)
                         {
                             Requirement lamp = new Requirement();
-                            lamp._f52a_ = this._f48e3_(_f4736_, null);
-                            lamp.symbol = this._f48e3_(_f4715_, "");
-                            lamp.connector = this._f48e3_(_f4696_, "");
-                            lamp.count = this._f48ff_(_f4698_, 1);
-                            lamp._f3e41_ = this._f48e3_(_f4699_, null);
+                            lamp._f52a_ = this.ReadStringAttribute(_f4736_, null);
+                            lamp.symbol = this.ReadStringAttribute(_f4715_, "");
+                            lamp.connector = this.ReadStringAttribute(_f4696_, "");
+                            lamp.count = this.ReadIntAttribute(_f4698_, 1);
+                            lamp._f3e41_ = this.ReadStringAttribute(_f4699_, null);
                             lamps.Add(lamp);
                         }
                     }
@@ -969,28 +969,28 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f52a_ = this._f48e3_(_f4707_, "");
+                            component._f3a3c_._f52a_ = this.ReadStringAttribute(_f4707_, "");
                         }
                     }
                     else if (this.input.Name == _f4733_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3965_ = this._f4908_(_f4707_, false);
+                            component._f3a3c_._f3965_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f4734_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3963_ = this._f4908_(_f4707_, false);
+                            component._f3a3c_._f3963_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f4877_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3964_ = this._f4908_(_f4707_, false);
+                            component._f3a3c_._f3964_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f486b_)
@@ -1027,7 +1027,7 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f13f0_ = this._f48e3_(_f4707_, "");
+                            con._f3a98_._f13f0_ = this.ReadStringAttribute(_f4707_, "");
                         }
                     }
                     else if (this.input.Name == _f4649_)
@@ -1036,42 +1036,42 @@ namespace GalriVia
                         {
                             // The flag is false only when the value equals _f464c_. A missing
                             // value uses _f464a_.
-                            con._f3a98_._f3a7e_ = this._f48e3_(_f4707_, _f464a_) != _f464c_;
+                            con._f3a98_._f3a7e_ = this.ReadStringAttribute(_f4707_, _f464a_) != _f464c_;
                         }
                     }
                     else if (this.input.Name == _f4755_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_.editable = this._f4908_(_f4707_, false);
+                            con._f3a98_.editable = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f4729_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3257_ = this._f4908_(_f4707_, true);
+                            con._f3a98_._f3257_ = this.ReadBoolAttribute(_f4707_, true);
                         }
                     }
                     else if (this.input.Name == _f484e_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3a7a_ = this._f4908_(_f4707_, false);
+                            con._f3a98_._f3a7a_ = this.ReadBoolAttribute(_f4707_, false);
                         }
                     }
                     else if (this.input.Name == _f4739_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_.description = this._f48e3_(_f4707_, "");
+                            con._f3a98_.description = this.ReadStringAttribute(_f4707_, "");
                         }
                     }
                     else if (this.input.Name == _f4738_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3a79_ = this._f4908_(_f4707_, false);
+                            con._f3a98_._f3a79_ = this.ReadBoolAttribute(_f4707_, false);
                             // When set, the connector takes its component's designation. A missing
                             // component is swallowed and the designation stays as it was.
                             if (con._f3a98_._f3a79_)
@@ -1089,14 +1089,14 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f2_)
                     {
-                        string reference = this._f48e3_(_f4707_, "");
+                        string reference = this.ReadStringAttribute(_f4707_, "");
                         con._f3a98_._f34fa_ = reference;
                         // The numeric reference is read only under these load modes.
                         if (this._f4881_ || this._f4882_)
                         {
-                            con._f3a98_._f110e_ = this._f4901_(_f47f0_, 0L);
+                            con._f3a98_._f110e_ = this.ReadLongAttribute(_f47f0_, 0L);
                         }
-                        string linkUrl = this._f48e3_(_f47f3_, "");
+                        string linkUrl = this.ReadStringAttribute(_f47f3_, "");
                         // The link drops its first character before parsing, for example "w3"
                         // gives 3. Failures store 0, and an empty link leaves the field unchanged.
                         if (!string.IsNullOrEmpty(linkUrl))
@@ -1136,14 +1136,14 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            string eventName = this._f48e3_(_f469d_, null);
-                            string modifier = this._f48e3_(_f47a1_, null);
-                            string handler = this._f48e3_(_f46f9_, null);
+                            string eventName = this.ReadStringAttribute(_f469d_, null);
+                            string modifier = this.ReadStringAttribute(_f47a1_, null);
+                            string handler = this.ReadStringAttribute(_f46f9_, null);
                             // The handler falls back to a second attribute when the first is
                             // absent.
                             if (handler == null)
                             {
-                                handler = this._f48e3_(_f479f_, null);
+                                handler = this.ReadStringAttribute(_f479f_, null);
                             }
                             if (eventName != null && modifier != null && handler != null)
                             {

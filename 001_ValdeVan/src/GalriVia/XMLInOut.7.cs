@@ -114,11 +114,11 @@ namespace GalriVia
                                             {
                                                 if(short_prefix)
                                                 {
-                                                    langs = _f48e3_(xml_lang_prefix, langs);
+                                                    langs = ReadStringAttribute(xml_lang_prefix, langs);
                                                 }
                                                 else
                                                 {
-                                                    langs = _f48e3_(_f463c_, langs);
+                                                    langs = ReadStringAttribute(_f463c_, langs);
                                                 }
                                             }
                                             // A non-empty forced_langs replaces the language
@@ -185,7 +185,7 @@ namespace GalriVia
                                                         if(input.HasAttributes)
                                                         {
                                                             // read string id
-                                                            string str_id_string = _f48e3_(_f46f6_, null);
+                                                            string str_id_string = ReadStringAttribute(_f46f6_, null);
                                                             if(str_id_string != null)
                                                             {
                                                                 if(create_string_list)
@@ -214,7 +214,7 @@ namespace GalriVia
                                                                     // Each language code is also the attribute name of
                                                                     // that language's text; a missing attribute stores
                                                                     // nothing for that language.
-                                                                    string str_text = _f48e3_(l, null);
+                                                                    string str_text = ReadStringAttribute(l, null);
                                                                     if(str_text != null)
                                                                     {
                                                                         str_text = _f499a_(str_text);
@@ -266,7 +266,7 @@ namespace GalriVia
                                             string langs = "ENUS";
                                             if(input.HasAttributes)
                                             {
-                                                langs = _f48e3_(_f463c_, langs);
+                                                langs = ReadStringAttribute(_f463c_, langs);
                                             }
                                             sa = langs.Split(new char[] { ',', ';', ' ', '\t' });
                                             if(create_string_list)
@@ -296,14 +296,14 @@ namespace GalriVia
                                                             // An _f46f6_ id marks a language-specific symbol
                                                             // name; without it the _f46c4_ value is used as the
                                                             // id.
-                                                            string str_id_string = _f48e3_(_f46f6_, null);
+                                                            string str_id_string = ReadStringAttribute(_f46f6_, null);
                                                             if(str_id_string != null)
                                                             {
                                                                 has_lang_specific_sym_name = true;
                                                             }
                                                             else
                                                             {
-                                                                str_id_string = _f48e3_(_f46c4_, null);
+                                                                str_id_string = ReadStringAttribute(_f46c4_, null);
                                                             }
                                                             if(str_id_string != null)
                                                             {
@@ -324,7 +324,7 @@ namespace GalriVia
                                                                     if(has_lang_specific_sym_name || l != "DE")
                                                                     {
                                                                         SharedResources._c19e_ lsc = lang_list[l];
-                                                                        string str_text = _f48e3_(l, null);
+                                                                        string str_text = ReadStringAttribute(l, null);
                                                                         if(str_text != null)
                                                                         {
                                                                             str_text = _f499a_(str_text);
@@ -371,7 +371,7 @@ namespace GalriVia
                                         if(input.HasAttributes)
                                         {
                                             string langs = "ENUS";
-                                            langs = _f48e3_(xml_lang_prefix, langs);
+                                            langs = ReadStringAttribute(xml_lang_prefix, langs);
                                             sa = langs.Split(new char[] { ',', ';', ' ', '\t' });
                                             // read string table strings and all languages for this id
                                             lang_defs = new AdoDb._s15_[sa.Length];
@@ -507,18 +507,18 @@ namespace GalriVia
                                     string db_version = null;
                                     if(input.HasAttributes)
                                     {
-                                        db_version = _f48e3_(_f46be_, null);
+                                        db_version = ReadStringAttribute(_f46be_, null);
                                         // The flag in SharedResources is set only when the _f46bd_
                                         // attribute is not "HelpTool" and the file name starts
                                         // with _f2d65_, compared case-insensitively.
-                                        if(_f48e3_(_f46bd_, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources._f2d65_.ToLower()))
+                                        if(ReadStringAttribute(_f46bd_, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources._f2d65_.ToLower()))
                                         {
                                             SharedResources._f346d_ = true;
                                         }
 
                                         // Stays "0" when the header has no attributes or no
                                         // _f46bf_ attribute.
-                                        dki_version = _f48e3_(_f46bf_, "0");
+                                        dki_version = ReadStringAttribute(_f46bf_, "0");
 
                                         // Version-only mode stops right after the header and
                                         // returns null as the list.
@@ -551,7 +551,7 @@ namespace GalriVia
                                                     {
                                                         // A part without a part number attribute is keyed by
                                                         // the empty string.
-                                                        string partno = _f48e3_(_f4723_, "");
+                                                        string partno = ReadStringAttribute(_f4723_, "");
 
                                                         bool new_data = false;
                                                         DkiDbStruct d;
@@ -574,29 +574,29 @@ namespace GalriVia
                                                         // Most fields keep the entry's current value when
                                                         // the attribute is missing, so merging a file only
                                                         // overwrites what it contains.
-                                                        d.sym = _f48e3_(_f4724_, d.sym);
+                                                        d.sym = ReadStringAttribute(_f4724_, d.sym);
                                                         // Unlike the fields around it, this one falls back
                                                         // to -1 and not to the current value, matching the
                                                         // saver, which leaves out -1.
-                                                        d._f49ae_ = _f48dd_(_f47b3_, -1d);
-                                                        d._f49c7_ = _f4908_(_f480c_, d._f49c7_);
-                                                        d._f49b1_ = _f48e3_(_f47be_, d._f49b1_);
-                                                        d._f49af_ = _f48dd_(_f47ba_, d._f49af_);
-                                                        d._f49b2_ = _f48dd_(_f47bb_, d._f49b2_);
-                                                        d._f49b3_ = _f48dd_(_f47bc_, d._f49b3_);
-                                                        d._f49b4_ = _f48dd_(_f47bd_, d._f49b4_);
-                                                        d._f49b5_ = _f48e3_(_f47bf_, d._f49b5_);
-                                                        d.type = _f48e3_(_f469d_, d.type);
-                                                        d._f1f2c_ = _f48dd_(_f47b5_, d._f1f2c_);
+                                                        d._f49ae_ = ReadDoubleAttribute(_f47b3_, -1d);
+                                                        d._f49c7_ = ReadBoolAttribute(_f480c_, d._f49c7_);
+                                                        d._f49b1_ = ReadStringAttribute(_f47be_, d._f49b1_);
+                                                        d._f49af_ = ReadDoubleAttribute(_f47ba_, d._f49af_);
+                                                        d._f49b2_ = ReadDoubleAttribute(_f47bb_, d._f49b2_);
+                                                        d._f49b3_ = ReadDoubleAttribute(_f47bc_, d._f49b3_);
+                                                        d._f49b4_ = ReadDoubleAttribute(_f47bd_, d._f49b4_);
+                                                        d._f49b5_ = ReadStringAttribute(_f47bf_, d._f49b5_);
+                                                        d.type = ReadStringAttribute(_f469d_, d.type);
+                                                        d._f1f2c_ = ReadDoubleAttribute(_f47b5_, d._f1f2c_);
 
-                                                        d._f1f2a_ = _f48e3_(_f4725_, d._f1f2a_);
-                                                        d._f1f2b_ = _f48e3_(_f4739_, d._f1f2b_);
+                                                        d._f1f2a_ = ReadStringAttribute(_f4725_, d._f1f2a_);
+                                                        d._f1f2b_ = ReadStringAttribute(_f4739_, d._f1f2b_);
                                                         // The unit always falls back to "STK" when absent,
                                                         // which is also the value the saver leaves out.
-                                                        d._f1f2d_ = _f48e3_(_f47ac_, "STK");
-                                                        d._f1f26_ = _f4908_(_f4748_, d._f1f26_);
-                                                        d.image = _f48e3_(_f47cd_, d.image);
-                                                        d.ident1 = _f48e3_(_f46f6_, d.ident1);
+                                                        d._f1f2d_ = ReadStringAttribute(_f47ac_, "STK");
+                                                        d._f1f26_ = ReadBoolAttribute(_f4748_, d._f1f26_);
+                                                        d.image = ReadStringAttribute(_f47cd_, d.image);
+                                                        d.ident1 = ReadStringAttribute(_f46f6_, d.ident1);
                                                         // use type field if set but no ident
                                                         if(SharedResources._f257b_ && set_default_sub_id && string.IsNullOrEmpty(d.ident1) && !string.IsNullOrEmpty(d.type))
                                                         {
@@ -606,7 +606,7 @@ namespace GalriVia
                                                         // With set_default_sub_id a missing attribute gives
                                                         // "0", so each such part gets the list [0]; the
                                                         // saver leaves a lone 0 out again.
-                                                        string default_sub_part_ids = _f48e3_(_f4749_, default_sub_part_id);
+                                                        string default_sub_part_ids = ReadStringAttribute(_f4749_, default_sub_part_id);
                                                         if(default_sub_part_ids != null && default_sub_part_ids.Length > 0)
                                                         {
                                                             d._f49cb_ = new List<int>();
@@ -631,7 +631,7 @@ namespace GalriVia
                                                         }
 
                                                         {
-                                                            string accessories = _f48e3_(_f47fb_, null);
+                                                            string accessories = ReadStringAttribute(_f47fb_, null);
                                                             // An empty accessory attribute keeps the entry's
                                                             // previous accessory list.
                                                             if(!String.IsNullOrEmpty(accessories))
@@ -664,8 +664,8 @@ namespace GalriVia
                                                                                                 // Description entries without the _f4715_ attribute
                                                                                                 // are dropped; the second value defaults to the
                                                                                                 // empty string.
-                                                                                                string txt_id = _f48e3_(_f4715_, null);
-                                                                                                string txt_str_id = _f48e3_(_f4707_, "");
+                                                                                                string txt_id = ReadStringAttribute(_f4715_, null);
+                                                                                                string txt_str_id = ReadStringAttribute(_f4707_, "");
                                                                                                 if(txt_id != null)
                                                                                                 {
                                                                                                     l.Add(new string[] { txt_id, txt_str_id });
@@ -704,10 +704,10 @@ namespace GalriVia
                                                                                             if(input.HasAttributes)
                                                                                             {
                                                                                                 DkiDbStruct._c283_ para = new DkiDbStruct._c283_();
-                                                                                                para._f499f_ = _f48e3_(_f4801_, null);
-                                                                                                para._f49a0_ = _f48e3_(_f4802_, null);
-                                                                                                para.ident1 = _f48e3_(_f46f6_, null);
-                                                                                                para.ident2 = _f48e3_("ident2", null);
+                                                                                                para._f499f_ = ReadStringAttribute(_f4801_, null);
+                                                                                                para._f49a0_ = ReadStringAttribute(_f4802_, null);
+                                                                                                para.ident1 = ReadStringAttribute(_f46f6_, null);
+                                                                                                para.ident2 = ReadStringAttribute("ident2", null);
                                                                                                 l.Add(para);
                                                                                             }
                                                                                         }
@@ -858,7 +858,7 @@ namespace GalriVia
                     }
                     output.WriteStartDocument();
 
-                    _f48db_(_f47b6_);
+                    OpenElement(_f47b6_);
                     {
                         // program settings
                         if(dki_list != null)
@@ -866,11 +866,11 @@ namespace GalriVia
                             // header info
                             if(_f33a5_ != null)
                             {
-                                _f48d8_(_f46bd_, _f33a5_);
+                                WriteStringAttribute(_f46bd_, _f33a5_);
                             }
                             if(_f1d41_ != null)
                             {
-                                _f48d8_(_f46be_, _f1d41_);
+                                WriteStringAttribute(_f46be_, _f1d41_);
                             }
                             if(dki_version != null)
                             {
@@ -878,95 +878,95 @@ namespace GalriVia
                                 // is omitted and a later read yields the default "0" again.
                                 if(dki_version.Length >= 4)
                                 {
-                                    _f48d8_(_f46bf_, dki_version);
+                                    WriteStringAttribute(_f46bf_, dki_version);
                                 }
                             }
 
-                            _f48d5_(filename);
+                            WriteFileStamp(filename);
 
                             // program data for part-nos
                             foreach(XMLInOut.DkiDbStruct d in dki_list)
                             {
-                                _f48db_(_f47b4_);
+                                OpenElement(_f47b4_);
                                 // part-nums as key for all other data
 
-                                _f48d8_(_f4723_, d.partno);
+                                WriteStringAttribute(_f4723_, d.partno);
                                 if(d.sym != null && d.sym.Length > 0)
                                 {
-                                    _f48d8_(_f4724_, d.sym);
+                                    WriteStringAttribute(_f4724_, d.sym);
                                 }
                                 // Attributes equal to the read defaults are left out to keep the
                                 // file small: -1 here, 0 for the four values below, 1 for _f47b5_
                                 // and "STK" for the unit.
                                 if(d._f49ae_ != -1)
                                 {
-                                    _f48ad_(_f47b3_, d._f49ae_);
+                                    WriteDoubleAttribute(_f47b3_, d._f49ae_);
                                 }
                                 // Written only when true; the reader keeps the entry's previous
                                 // value when it is missing.
                                 if(d._f49c7_)
                                 {
-                                    _f48ae_(_f480c_, d._f49c7_);
+                                    WriteBoolAttribute(_f480c_, d._f49c7_);
                                 }
                                 if(d._f49af_ != 0)
                                 {
-                                    _f48ad_(_f47ba_, d._f49af_);
+                                    WriteDoubleAttribute(_f47ba_, d._f49af_);
                                 }
                                 if(d._f49b2_ != 0)
                                 {
-                                    _f48ad_(_f47bb_, d._f49b2_);
+                                    WriteDoubleAttribute(_f47bb_, d._f49b2_);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
-                                    _f48ad_(_f47bc_, d._f49b3_);
+                                    WriteDoubleAttribute(_f47bc_, d._f49b3_);
                                 }
                                 if(d._f49b4_ != 0)
                                 {
-                                    _f48ad_(_f47bd_, d._f49b4_);
+                                    WriteDoubleAttribute(_f47bd_, d._f49b4_);
                                 }
                                 if(d._f49b1_ != null && d._f49b1_.Length > 0)
                                 {
-                                    _f48d8_(_f47be_, d._f49b1_);
+                                    WriteStringAttribute(_f47be_, d._f49b1_);
                                 }
                                 if(d._f49b5_ != null && d._f49b5_.Length > 0)
                                 {
-                                    _f48d8_(_f47bf_, d._f49b5_);
+                                    WriteStringAttribute(_f47bf_, d._f49b5_);
                                 }
                                 if(d.type != null && d.type.Length > 0)
                                 {
-                                    _f48d8_(_f469d_, d.type);
+                                    WriteStringAttribute(_f469d_, d.type);
                                 }
                                 if(d.ident1 != null && d.ident1.Length > 0)
                                 {
-                                    _f48d8_(_f46f6_, d.ident1);
+                                    WriteStringAttribute(_f46f6_, d.ident1);
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
-                                    _f48ad_(_f47b5_, d._f1f2c_);
+                                    WriteDoubleAttribute(_f47b5_, d._f1f2c_);
                                 }
                                 if(d._f1f2a_ != null && d._f1f2a_.Length > 0)
                                 {
-                                    _f48d8_(_f4725_, d._f1f2a_);
+                                    WriteStringAttribute(_f4725_, d._f1f2a_);
 
                                 }
                                 if(d._f1f2b_ != null && d._f1f2b_.Length > 0)
                                 {
-                                    _f48d8_(_f4739_, d._f1f2b_);
+                                    WriteStringAttribute(_f4739_, d._f1f2b_);
 
                                 }
                                 if(d._f1f2d_ != "STK")
                                 {
-                                    _f48d8_(_f47ac_, d._f1f2d_);
+                                    WriteStringAttribute(_f47ac_, d._f1f2d_);
                                 }
                                 if(!string.IsNullOrEmpty(d.image))
                                 {
-                                    _f48d8_(_f47cd_, d.image);
+                                    WriteStringAttribute(_f47cd_, d.image);
                                 }
                                 // Written only when false, so true is the value assumed when it is
                                 // missing.
                                 if(!d._f1f26_)
                                 {
-                                    _f48ae_(_f4748_, d._f1f26_);
+                                    WriteBoolAttribute(_f4748_, d._f1f26_);
                                 }
                                 if(d._f49cb_ != null)
                                 {
@@ -980,18 +980,18 @@ namespace GalriVia
                                         {
                                             n[i++] = k.ToString();
                                         }
-                                        _f48d8_(_f4749_, System.String.Join(";", n));
+                                        WriteStringAttribute(_f4749_, System.String.Join(";", n));
                                     }
                                 }
 
                                 if(!string.IsNullOrEmpty(d.accessory_part_nos))
                                 {
-                                    _f48d8_(_f47fb_, d.accessory_part_nos);
+                                    WriteStringAttribute(_f47fb_, d.accessory_part_nos);
                                 }
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
-                                    _f48db_(_f4706_);
+                                    OpenElement(_f4706_);
                                     foreach(string[] kv in d._f1f2e_)
                                     {
                                         try
@@ -1000,9 +1000,9 @@ namespace GalriVia
                                             // failing entry is skipped without stopping the save.
                                             if(kv != null && kv.Length > 1)
                                             {
-                                                _f48db_(_f4705_);
-                                                _f48d8_(_f4715_, kv[0]);
-                                                _f48d8_(_f4707_, kv[1]);
+                                                OpenElement(_f4705_);
+                                                WriteStringAttribute(_f4715_, kv[0]);
+                                                WriteStringAttribute(_f4707_, kv[1]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -1014,7 +1014,7 @@ namespace GalriVia
                                 }
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
-                                    _f48db_(_f4800_);
+                                    OpenElement(_f4800_);
                                     foreach(DkiDbStruct._c283_ para in d._f1733_)
                                     {
                                         try
@@ -1023,19 +1023,19 @@ namespace GalriVia
                                             // link attributes are written only when non-empty.
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
-                                                _f48db_(_f4723_);
+                                                OpenElement(_f4723_);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
-                                                    _f48d8_(_f4801_, para._f499f_);
+                                                    WriteStringAttribute(_f4801_, para._f499f_);
                                                 }
-                                                _f48d8_(_f4802_, para._f49a0_);
+                                                WriteStringAttribute(_f4802_, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
-                                                    _f48d8_(_f46f6_, para.ident1);
+                                                    WriteStringAttribute(_f46f6_, para.ident1);
                                                 }
                                                 if(!string.IsNullOrEmpty(para.ident2))
                                                 {
-                                                    _f48d8_("ident2", para.ident2);
+                                                    WriteStringAttribute("ident2", para.ident2);
                                                 }
                                                 output.WriteEndElement();
                                             }
@@ -1112,7 +1112,7 @@ namespace GalriVia
                     }
                     output.WriteStartDocument();
 
-                    _f48db_(_f47b6_);
+                    OpenElement(_f47b6_);
                     {
                         // program settings
                         if(dki_list != null)
@@ -1120,11 +1120,11 @@ namespace GalriVia
                             // header info
                             if(_f33a5_ != null)
                             {
-                                _f48d8_(_f46bd_, _f33a5_);
+                                WriteStringAttribute(_f46bd_, _f33a5_);
                             }
                             if(_f1d41_ != null)
                             {
-                                _f48d8_(_f46be_, _f1d41_);
+                                WriteStringAttribute(_f46be_, _f1d41_);
                             }
 
                             if(dki_version != null)
@@ -1133,82 +1133,82 @@ namespace GalriVia
                                 // reader gets "0".
                                 if(dki_version.Length >= 4)
                                 {
-                                    _f48d8_(_f46bf_, dki_version);
+                                    WriteStringAttribute(_f46bf_, dki_version);
                                 }
                             }
 
-                            _f48d5_(filename);
+                            WriteFileStamp(filename);
 
                             // program data for part-nos
                             foreach(XMLInOut.DkiDbStruct d in dki_list)
                             {
-                                _f48db_(_f47b4_);
+                                OpenElement(_f47b4_);
                                 // part-nums as key for all other data
 
-                                _f48d8_(_f4723_, d.partno);
+                                WriteStringAttribute(_f4723_, d.partno);
                                 if(d.sym != null && d.sym.Length > 0)
                                 {
-                                    _f48d8_(_f4724_, d.sym);
+                                    WriteStringAttribute(_f4724_, d.sym);
                                 }
                                 // Default values are left out as in the full save, so a later read
                                 // restores them.
                                 if(d._f49ae_ != -1)
                                 {
-                                    _f48ad_(_f47b3_, d._f49ae_);
+                                    WriteDoubleAttribute(_f47b3_, d._f49ae_);
                                 }
 
                                 if(d._f49c7_)
                                 {
-                                    _f48ae_(_f480c_, d._f49c7_);
+                                    WriteBoolAttribute(_f480c_, d._f49c7_);
                                 }
                                 if(d._f49af_ != 0)
                                 {
-                                    _f48ad_(_f47ba_, d._f49af_);
+                                    WriteDoubleAttribute(_f47ba_, d._f49af_);
                                 }
 
                                 if(d._f49b2_ != 0)
                                 {
-                                    _f48ad_(_f47bb_, d._f49b2_);
+                                    WriteDoubleAttribute(_f47bb_, d._f49b2_);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
-                                    _f48ad_(_f47bc_, d._f49b3_);
+                                    WriteDoubleAttribute(_f47bc_, d._f49b3_);
                                 }
                                 if(d._f49b4_ != 0)
                                 {
-                                    _f48ad_(_f47bd_, d._f49b4_);
+                                    WriteDoubleAttribute(_f47bd_, d._f49b4_);
                                 }
 
                                 if(d._f49b1_ != null && d._f49b1_.Length > 0)
                                 {
-                                    _f48d8_(_f47be_, d._f49b1_);
+                                    WriteStringAttribute(_f47be_, d._f49b1_);
                                 }
 
                                 if(d._f49b5_ != null && d._f49b5_.Length > 0)
                                 {
-                                    _f48d8_(_f47bf_, d._f49b5_);
+                                    WriteStringAttribute(_f47bf_, d._f49b5_);
                                 }
 
                                 if(d.type != null && d.type.Length > 0)
                                 {
-                                    _f48d8_(_f469d_, d.type);
+                                    WriteStringAttribute(_f469d_, d.type);
                                 }
 
                                 if(d.ident1 != null && d.ident1.Length > 0)
                                 {
-                                    _f48d8_(_f46f6_, d.ident1);
+                                    WriteStringAttribute(_f46f6_, d.ident1);
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
-                                    _f48ad_(_f47b5_, d._f1f2c_);
+                                    WriteDoubleAttribute(_f47b5_, d._f1f2c_);
                                 }
                                 if(!string.IsNullOrEmpty(d.image))
                                 {
-                                    _f48d8_(_f47cd_, d.image);
+                                    WriteStringAttribute(_f47cd_, d.image);
                                 }
                                 if(!d._f1f26_)
                                 {
-                                    _f48ae_(_f4748_, d._f1f26_);
+                                    WriteBoolAttribute(_f4748_, d._f1f26_);
                                 }
                                 if(d._f49cb_ != null)
                                 {
@@ -1223,27 +1223,27 @@ namespace GalriVia
                                             s1[i++] = n1.ToString();
                                         }
 
-                                        _f48d8_(_f4749_, System.String.Join(";", s1));
+                                        WriteStringAttribute(_f4749_, System.String.Join(";", s1));
                                     }
                                 }
 
                                 if(!string.IsNullOrEmpty(d.accessory_part_nos))
                                 {
-                                    _f48d8_(_f47fb_, d.accessory_part_nos);
+                                    WriteStringAttribute(_f47fb_, d.accessory_part_nos);
                                 }
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
-                                    _f48db_(_f4706_);
+                                    OpenElement(_f4706_);
                                     foreach(string[] kv in d._f1f2e_)
                                     {
                                         try
                                         {
                                             if(kv != null && kv.Length > 1)
                                             {
-                                                _f48db_(_f4705_);
-                                                _f48d8_(_f4715_, kv[0]);
-                                                _f48d8_(_f4707_, kv[1]);
+                                                OpenElement(_f4705_);
+                                                WriteStringAttribute(_f4715_, kv[0]);
+                                                WriteStringAttribute(_f4707_, kv[1]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -1255,7 +1255,7 @@ namespace GalriVia
                                 }
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
-                                    _f48db_(_f4800_);
+                                    OpenElement(_f4800_);
                                     foreach(DkiDbStruct._c283_ para in d._f1733_)
                                     {
                                         try
@@ -1263,19 +1263,19 @@ namespace GalriVia
                                             // Links without _f49a0_ are not written.
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
-                                                _f48db_(_f4723_);
+                                                OpenElement(_f4723_);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
-                                                    _f48d8_(_f4801_, para._f499f_);
+                                                    WriteStringAttribute(_f4801_, para._f499f_);
                                                 }
-                                                _f48d8_(_f4802_, para._f49a0_);
+                                                WriteStringAttribute(_f4802_, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
-                                                    _f48d8_(_f46f6_, para.ident1);
+                                                    WriteStringAttribute(_f46f6_, para.ident1);
                                                 }
                                                 if(!string.IsNullOrEmpty(para.ident2))
                                                 {
-                                                    _f48d8_("ident2", para.ident2);
+                                                    WriteStringAttribute("ident2", para.ident2);
                                                 }
                                                 output.WriteEndElement();
                                             }

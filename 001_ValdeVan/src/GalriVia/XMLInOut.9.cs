@@ -36,12 +36,12 @@ namespace GalriVia
                                 {
                                 // Each attribute read passes the current field value as its
                                 // default, so a missing attribute leaves the field unchanged.
-                                r._f1288_ = _f48e3_(_f4707_, r._f1288_);
+                                r._f1288_ = ReadStringAttribute(_f4707_, r._f1288_);
                                 // Ids are read only when the caller asks for them. Otherwise the
                                 // field keeps its constructor value.
                                 if (read_ids)
                                     {
-                                    r._f2e68_ = _f4901_(_f46b7_, r._f2e68_);
+                                    r._f2e68_ = ReadLongAttribute(_f46b7_, r._f2e68_);
                                     }
                                 }
                             }
@@ -49,25 +49,25 @@ namespace GalriVia
                             {
                             // A missing template attribute sets the template to null, not to its
                             // earlier value.
-                            r.template = _f48e3_(_f473b_, null);
+                            r.template = ReadStringAttribute(_f473b_, null);
                             }
                         else if (input.Name == _f4746_)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = _f48e3_(_f4691_, r.font_name);
-                                r._f241_ = _f48dd_(_f467c_, r._f241_);
-                                r._f242_ = _f490f_(_f4677_, r._f242_);
-                                r._f243_ = _f4909_(_f466f_, r._f243_);
-                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
-                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
-                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
-                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
-                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
+                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
+                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
+                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
                                 // The style attribute is matched by substring. Both flags can be
                                 // set from one value, and neither is ever cleared here.
-                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 // The flag is only ever switched on. A second font element cannot
                                 // switch it off.
                                 if (dummy.Contains(_f464c_))
@@ -107,10 +107,10 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r._f2e69_ = _f48e3_(_f4707_, r._f2e69_);
+                                r._f2e69_ = ReadStringAttribute(_f4707_, r._f2e69_);
                                 if (read_ids)
                                     {
-                                    r._f2e6a_ = _f4901_(_f46b7_, r._f2e6a_);
+                                    r._f2e6a_ = ReadLongAttribute(_f46b7_, r._f2e6a_);
                                     }
                                 }
                             }
@@ -118,17 +118,17 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = _f48e3_(_f4691_, r.font_name);
-                                r._f241_ = _f48dd_(_f467c_, r._f241_);
-                                r._f242_ = _f490f_(_f4677_, r._f242_);
-                                r._f243_ = _f4909_(_f466f_, r._f243_);
-                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
-                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
-                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
-                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
-                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
-                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
+                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
+                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 if (dummy.Contains(_f464c_))
                                     {
                                     r._f245_ = true;
@@ -169,7 +169,7 @@ namespace GalriVia
                             {
                             // A parameter block carrying the _f4787_ marker fixes the mode to
                             // _ec3_. Its children are then never read, even if it has some.
-                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
                                 {
                                 r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -185,17 +185,17 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = _f48e3_(_f4691_, r.font_name);
-                                r._f241_ = _f48dd_(_f467c_, r._f241_);
-                                r._f242_ = _f490f_(_f4677_, r._f242_);
-                                r._f243_ = _f4909_(_f466f_, r._f243_);
-                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
-                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
-                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
-                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
-                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
-                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
+                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
+                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 if (dummy.Contains(_f464c_))
                                     {
                                     r._f245_ = true;
@@ -240,7 +240,7 @@ namespace GalriVia
 
             // The id attribute is read before the loop, while the reader is still on the label's
             // start element. Moving this call below the loop would read it from a different node.
-            string id = _f48e3_(_f4827_, "");
+            string id = ReadStringAttribute(_f4827_, "");
             // An absent, empty or unknown id leaves the definition unset. It is not an error.
             if (id != null && id.Length > 0 && flex_list_map.ContainsKey(id) == true)
                 {
@@ -266,7 +266,7 @@ namespace GalriVia
                             {
                             // Same mode rules as the parameter label: the _f4787_ marker stops the
                             // parameters from being read.
-                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
                                 {
                                 r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -303,7 +303,7 @@ namespace GalriVia
             {
             FTCircuit.TableLinkInfo r = new FTCircuit.TableLinkInfo();
 
-            string id = _f48e3_(_f4827_, "");
+            string id = ReadStringAttribute(_f4827_, "");
             if (id != null && id.Length > 0 && static_table_map.ContainsKey(id) == true)
                 {
                 string table = static_table_map[id];
@@ -325,8 +325,8 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 if (dummy.Contains(_f464c_))
                                     {
                                     r._f245_ = true;
@@ -365,7 +365,7 @@ namespace GalriVia
                         {
                         if (input.Name == _f473a_)
                             {
-                            if (input.HasAttributes && _f48e3_(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
                                 {
                                 r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -379,23 +379,23 @@ namespace GalriVia
                             }
                         else if (input.Name == _f473c_)
                             {
-                            r.template = _f48e3_(_f473b_, null);
+                            r.template = ReadStringAttribute(_f473b_, null);
                             }
                         else if (input.Name == _f4746_)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = _f48e3_(_f4691_, r.font_name);
-                                r._f241_ = _f48dd_(_f467c_, r._f241_);
-                                r._f242_ = _f490f_(_f4677_, r._f242_);
-                                r._f243_ = _f4909_(_f466f_, r._f243_);
-                                r._f263a_ = _f4909_(_f4676_, r._f263a_);
-                                r.header_bg_color = _f4909_(_f467f_, r.header_bg_color);
-                                r._f2638_ = _f48dd_(_f47cf_, r._f2638_);
-                                r._f2639_ = _f48dd_(_f47d0_, r._f2639_);
-                                r._f263c_ = _f4908_(_f47d1_, r._f263c_);
-                                r._f1227_ = _f48ff_(_f470c_, r._f1227_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
+                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
+                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 if (dummy.Contains(_f464c_))
                                     {
                                     r._f245_ = true;
@@ -442,13 +442,13 @@ namespace GalriVia
                             // Keys and values are filtered independently. An empty key drops only
                             // the key and a non-positive value drops only the value, so the two
                             // lists can drift out of step.
-                            string key = _f48e3_(_f46c4_, null);
+                            string key = ReadStringAttribute(_f46c4_, null);
                             if (key != null && key.Length > 0)
                                 {
                                 keys.Add(key);
                                 }
                             // A missing value attribute reads as 0 and is therefore not added.
-                            long val = _f4901_(_f46c0_, 0L);
+                            long val = ReadLongAttribute(_f46c0_, 0L);
                             if (val > 0L)
                                 {
                                 vals.Add(val);
@@ -486,12 +486,12 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = _f48e3_(_f4691_, r.font_name);
-                                r._f241_ = _f48dd_(_f467c_, r._f241_);
-                                r._f242_ = _f490f_(_f4677_, r._f242_);
-                                r._f243_ = _f4909_(_f466f_, r._f243_);
-                                r._f244_ = _f4909_(_f4676_, r._f244_);
-                                string dummy = _f48e3_(_f4648_, "");
+                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
+                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
+                                r._f244_ = ReadColorAttribute(_f4676_, r._f244_);
+                                string dummy = ReadStringAttribute(_f4648_, "");
                                 if (dummy.Contains(_f464c_))
                                     {
                                     r._f245_ = true;
@@ -557,7 +557,7 @@ namespace GalriVia
                             {
                             // The first _f46c1_ element decides: if its _f469d_ attribute is not
                             // _f46aa_, the search stops and returns null.
-                            if (_f48e3_(_f469d_, "") != _f46aa_)
+                            if (ReadStringAttribute(_f469d_, "") != _f46aa_)
                                 {
                                 break;
                                 }
@@ -574,15 +574,15 @@ namespace GalriVia
                                             // to the next sibling.
                                             if (input.HasAttributes == false)
                                                 continue;
-                                            int width = _f48ff_(_f467b_, 0);
-                                            int height = _f48ff_(_f467c_, 0);
+                                            int width = ReadIntAttribute(_f467b_, 0);
+                                            int height = ReadIntAttribute(_f467c_, 0);
                                             // The pixel format defaults to 16 when the attribute
                                             // is missing. SharedResources maps that number to a
                                             // format.
-                                            int pixelformat = _f48ff_(_f467e_, 16);
+                                            int pixelformat = ReadIntAttribute(_f467e_, 16);
                                             if (width <= 0 || height <= 0)
                                                 continue;
-                                            byte[] bytes = _f4911_();
+                                            byte[] bytes = ReadBinaryContent();
                                             if (bytes == null || bytes.Length == 0)
                                                 continue;
                                             Bitmap bitmap = ImageUtils.GetBitmap(bytes, width, height, SharedResources._f3438_(pixelformat));

@@ -17,30 +17,30 @@ namespace GalriVia
         private void _f4a6c_(FTCircuit.TableLinkInfo atatic_table_data, string table_id, string element_name)
         {
             FTCircuit.TableLinkInfo defaults = new FTCircuit.TableLinkInfo();
-            _f48db_(_f46c1_);
-            _f48d8_(_f469d_, element_name);
-            _f48d8_(_f4827_, table_id);
+            OpenElement(_f46c1_);
+            WriteStringAttribute(_f469d_, element_name);
+            WriteStringAttribute(_f4827_, table_id);
 
-            _f48db_(_f4746_);
+            OpenElement(_f4746_);
 
             // A new default instance supplies the comparison value, so only a changed setting is
             // stored.
             if (atatic_table_data._f1227_ != defaults._f1227_)
             {
-                _f48b1_(_f470c_, atatic_table_data._f1227_);
+                WriteIntAttribute(_f470c_, atatic_table_data._f1227_);
             }
 
             if (atatic_table_data._f245_ && atatic_table_data._f246_)
             {
-                _f48d8_(_f4648_, _f464c_ + ", " + _f464f_);
+                WriteStringAttribute(_f4648_, _f464c_ + ", " + _f464f_);
             }
             else if (atatic_table_data._f245_)
             {
-                _f48d8_(_f4648_, _f464c_);
+                WriteStringAttribute(_f4648_, _f464c_);
             }
             else if (atatic_table_data._f246_)
             {
-                _f48d8_(_f4648_, _f464f_);
+                WriteStringAttribute(_f4648_, _f464f_);
             }
 
             // Two closes match the two elements opened above, the inner one first.
@@ -71,77 +71,77 @@ namespace GalriVia
             // type not listed falls through to the generic component element.
             if (component.ClassType == FTObject.ObjectType._ec8_)
             {
-                _f48db_(_f476c_);
+                OpenElement(_f476c_);
             }
             else if (component.ClassType == FTObject.ObjectType.Table)
             {
-                _f48db_(_f476d_);
+                OpenElement(_f476d_);
             }
             else if (component.ClassType == FTObject.ObjectType._e165_)
             {
-                _f48db_(_f4773_);
+                OpenElement(_f4773_);
             }
             else if (component.ClassType == FTObject.ObjectType.TerminalStrip)
             {
-                _f48db_(_f4777_);
+                OpenElement(_f4777_);
             }
             else if (component.ClassType == FTObject.ObjectType._e16b_)
             {
-                _f48db_(_f4779_);
+                OpenElement(_f4779_);
             }
             else if (component.ClassType == FTObject.ObjectType.Cable)
             {
-                _f48db_(_f46d1_);
+                OpenElement(_f46d1_);
             }
             else if (component.GraphProps != null && component.GraphProps.text_box != null)
             {
-                _f48db_(_f469a_);
+                OpenElement(_f469a_);
             }
             else if (component.ClassType == FTObject.ObjectType._e166_)
             {
                 if (component._f3993_)
                 {
-                    _f48db_(_f469c_);
+                    OpenElement(_f469c_);
                 }
                 else
                 {
-                    _f48db_(_f469b_);
+                    OpenElement(_f469b_);
                 }
 
                 if (component._f3997_)
                 {
-                    _f48ae_(_f476e_, true);
+                    WriteBoolAttribute(_f476e_, true);
                 }
             }
             else if (component.ClassType == FTObject.ObjectType._e16c_)
             {
-                _f48db_(_f4772_);
+                OpenElement(_f4772_);
             }
             else if (component.ClassType == FTObject.ObjectType._e16d_)
             {
-                _f48db_(_f4770_);
+                OpenElement(_f4770_);
             }
             else if (component.ClassType == FTObject.ObjectType._e16e_)
             {
-                _f48db_(_f4771_);
+                OpenElement(_f4771_);
             }
             else if (component.ClassType == FTObject.ObjectType._e16f_)
             {
-                _f48db_(_f481c_);
+                OpenElement(_f481c_);
             }
             else
             {
-                _f48db_(_f4697_);
+                OpenElement(_f4697_);
             }
             try
             {
-                _f48d8_(_f46f6_, "O" + component.ID.ToString());
+                WriteStringAttribute(_f46f6_, "O" + component.ID.ToString());
 
-                _f48ad_(_f466a_, component.GraphProps.origin.X);
-                _f48ad_(_f466b_, component.GraphProps.origin.Y);
+                WriteDoubleAttribute(_f466a_, component.GraphProps.origin.X);
+                WriteDoubleAttribute(_f466b_, component.GraphProps.origin.Y);
 
-                _f48ad_(_f467b_, component.GraphProps.extent.Width);
-                _f48ad_(_f467c_, component.GraphProps.extent.Height);
+                WriteDoubleAttribute(_f467b_, component.GraphProps.extent.Width);
+                WriteDoubleAttribute(_f467c_, component.GraphProps.extent.Height);
                 // When the parent is a connector, visibility comes from _f3617_ instead of the
                 // general visible flag. Visible is the default, so an attribute appears only when
                 // the element is hidden.
@@ -149,17 +149,17 @@ namespace GalriVia
                 {
                     if (!component.GraphProps._f3617_)
                     {
-                        _f48ae_(_f4756_, false);
+                        WriteBoolAttribute(_f4756_, false);
                     }
                 }
                 else if (!component.GraphProps.visible)
                 {
-                    _f48ae_(_f4756_, false);
+                    WriteBoolAttribute(_f4756_, false);
                 }
 
                 if (component.GraphProps._f403_)
                 {
-                    _f48ae_(_f4817_, true);
+                    WriteBoolAttribute(_f4817_, true);
                 }
 
                 if (save_selection_flag)
@@ -168,7 +168,7 @@ namespace GalriVia
                     // saves never carry selection marks.
                     if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
-                        _f48ae_(_f4757_, true);
+                        WriteBoolAttribute(_f4757_, true);
                     }
                 }
 
@@ -176,22 +176,22 @@ namespace GalriVia
                 // alignment, so both attributes are omitted for them.
                 if (component.GraphProps._f362f_ != FTComponent.ComponentGraphics.ZLocation.Symbols)
                 {
-                    _f48ba_(_f47c0_, component.GraphProps._f362f_);
+                    WriteZLocationAttribute(_f47c0_, component.GraphProps._f362f_);
                 }
 
                 if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics._f3625_.None)
                 {
-                    _f48b1_(_f47fa_, (int)component.GraphProps._f3630_);
+                    WriteIntAttribute(_f47fa_, (int)component.GraphProps._f3630_);
                 }
 
                 if (component._f9de_ > 0)
                 {
-                    _f48ca_(_f46d7_, component._f9de_);
+                    WriteLongAttribute(_f46d7_, component._f9de_);
                 }
 
                 if (component._f1d2c_ != null && component._f1d2c_.Length > 0)
                 {
-                    _f48d8_(_f46d6_, component._f1d2c_);
+                    WriteStringAttribute(_f46d6_, component._f1d2c_);
                 }
 
                 if (component._f3a4a_ != null)
@@ -203,7 +203,7 @@ namespace GalriVia
                     {
                         ids[i] = component._f3a4a_[i].ID;
                     }
-                    _f48cb_(_f480f_, ids);
+                    WriteLongArrayAttribute(_f480f_, ids);
                 }
 
 
@@ -214,48 +214,48 @@ namespace GalriVia
                     // reference.
                     if (!string.IsNullOrEmpty(component._f35c0_))
                     {
-                        _f48d8_(_f47c7_, component._f35c0_);
+                        WriteStringAttribute(_f47c7_, component._f35c0_);
                     }
                     else
                     {
-                        _f48d8_(_f47c7_, "");
+                        WriteStringAttribute(_f47c7_, "");
                     }
 
                     if (component._f35c1_)
                     {
-                        _f48ae_(_f47c8_, component._f35c1_);
+                        WriteBoolAttribute(_f47c8_, component._f35c1_);
                     }
                     if (component._f3996_)
                     {
-                        _f48ae_(_f47c9_, component._f3996_);
+                        WriteBoolAttribute(_f47c9_, component._f3996_);
                     }
                 }
 
                 if (!string.IsNullOrEmpty(component._f358e_))
                 {
-                    _f48d8_("fs4-name", component._f358e_);
+                    WriteStringAttribute("fs4-name", component._f358e_);
                 }
 
                 if (component._f34d1_.MoName != null && component._f34d1_.MoName.Length > 0)
                 {
-                    _f48d8_(_f46f9_, component._f34d1_.MoName);
+                    WriteStringAttribute(_f46f9_, component._f34d1_.MoName);
                 }
 
                 // The default scale is 1 and the default rotation 0. Values that compare equal to
                 // these under FTCompare's tolerance are not written.
                 if (!FTCompare._f3bf1_(component.GraphProps._f247_, 1f))
                 {
-                    _f48ad_(_f46af_, component.GraphProps._f247_);
+                    WriteDoubleAttribute(_f46af_, component.GraphProps._f247_);
                 }
 
                 if (!FTCompare._f3bf1_(component.GraphProps._f248_, 1f))
                 {
-                    _f48ad_(_f46b0_, component.GraphProps._f248_);
+                    WriteDoubleAttribute(_f46b0_, component.GraphProps._f248_);
                 }
 
                 if (!FTCompare._f3bf1_(component.GraphProps.rotation, 0f))
                 {
-                    _f48ad_(_f468b_, component.GraphProps.rotation);
+                    WriteDoubleAttribute(_f468b_, component.GraphProps.rotation);
                 }
 
                 // These extra scale factors apply only when _f3993_ is set. Otherwise they are
@@ -264,24 +264,24 @@ namespace GalriVia
                 {
                     if (!FTCompare._f3bf1_(component.GraphProps._f3613_, 1f))
                     {
-                        _f48ad_(_f4875_, component.GraphProps._f3613_);
+                        WriteDoubleAttribute(_f4875_, component.GraphProps._f3613_);
                     }
 
                     if (!FTCompare._f3bf1_(component.GraphProps._f3614_, 1f))
                     {
-                        _f48ad_(_f4876_, component.GraphProps._f3614_);
+                        WriteDoubleAttribute(_f4876_, component.GraphProps._f3614_);
                     }
                 }
 
                 if (component._f397e_ != null)
                 {
-                    _f48ca_(_f46d9_, component._f397e_.ID);
+                    WriteLongAttribute(_f46d9_, component._f397e_.ID);
                 }
 
                 // A transparent colour means none was chosen, so it is omitted.
                 if (!FTCompare._f4085_(component.GraphProps.color, Color.Transparent))
                 {
-                    _f48b3_(_f466f_, component.GraphProps.color);
+                    WriteColorAttribute(_f466f_, component.GraphProps.color);
                 }
 
                 // Components of type _e166_ carry text only when _f3993_ is set. For that type
@@ -293,7 +293,7 @@ namespace GalriVia
                         string text = text_map[component];
                         if (!string.IsNullOrEmpty(text))
                         {
-                            _f48d8_(_f46b5_, text);
+                            WriteStringAttribute(_f46b5_, text);
                         }
                     }
 
@@ -303,7 +303,7 @@ namespace GalriVia
                         string text = mod_map[component];
                         if (!string.IsNullOrEmpty(text))
                         {
-                            _f48d8_(_f4816_, text);
+                            WriteStringAttribute(_f4816_, text);
                         }
                     }
 
@@ -311,36 +311,36 @@ namespace GalriVia
                     {
                         if (component.GraphProps.text_box._f368e_)
                         {
-                            _f48ae_(_f4747_, component.GraphProps.text_box._f368e_);
+                            WriteBoolAttribute(_f4747_, component.GraphProps.text_box._f368e_);
                             if (component.GraphProps.text_box._f3259_ != null && component.GraphProps.text_box._f3259_.Length != 0)
                             {
-                                _f48cb_(_f46b7_, component.GraphProps.text_box._f3259_);
+                                WriteLongArrayAttribute(_f46b7_, component.GraphProps.text_box._f3259_);
                             }
 
                             if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length != 0)
                             {
-                                _f48d8_(_f4707_, string.Join("\n", component.GraphProps.text_box._f303a_));
+                                WriteStringAttribute(_f4707_, string.Join("\n", component.GraphProps.text_box._f303a_));
                             }
 
                             if (component.GraphProps.text_box._f325a_ != null && component.GraphProps.text_box._f325a_.Length != 0)
                             {
-                                _f48cc_(_f485f_, component.GraphProps.text_box._f325a_);
+                                WriteLongArraysAttribute(_f485f_, component.GraphProps.text_box._f325a_);
                             }
                         }
 
                         _f4a6f_(component.GraphProps.text_box._f2dd3_);
                         if (!component.GraphProps.text_box._f3677_)
                         {
-                            _f48ae_(_f47b0_, component.GraphProps.text_box._f3677_);
+                            WriteBoolAttribute(_f47b0_, component.GraphProps.text_box._f3677_);
                         }
                         if (component.GraphProps.text_box._f3678_)
                         {
-                            _f48ae_(_f47b1_, component.GraphProps.text_box._f3678_);
+                            WriteBoolAttribute(_f47b1_, component.GraphProps.text_box._f3678_);
                         }
 
                         if (component._f397a_ > 0)
                         {
-                            _f48ca_(_f482c_, component._f397a_);
+                            WriteLongAttribute(_f482c_, component._f397a_);
                         }
                     }
 
@@ -349,11 +349,11 @@ namespace GalriVia
                     // two names.
                     if (_f4884_ && component._f358e_ != null && component._f358e_.Length > 0)
                     {
-                        _f48d8_(_f47cd_, component._f358e_);
+                        WriteStringAttribute(_f47cd_, component._f358e_);
                     }
                 }
 
-                _f48b1_(_f4754_, component.GraphProps.layer);
+                WriteIntAttribute(_f4754_, component.GraphProps.layer);
 
                 // When _f4884_ is set, only the basic graphic attributes are written and no child
                 // blocks or child components follow. Both branches still write the layer line just
@@ -362,12 +362,12 @@ namespace GalriVia
                 {
                     if (!component._f127b_)
                     {
-                        _f48ae_(_f476c_, component._f127b_);
+                        WriteBoolAttribute(_f476c_, component._f127b_);
                     }
 
                     if (component.ClassType == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
                     {
-                        _f48b6_(_f4677_, component.GraphProps._f22f3_);
+                        WriteTriConStyleAttribute(_f4677_, component.GraphProps._f22f3_);
                     }
 
                     if (component.ClassType == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
@@ -422,18 +422,18 @@ namespace GalriVia
                     {
                         if (component._f34d1_._f15b6_ || !component._f34d1_._f3931_ || !component._f34d1_._f15b8_)
                         {
-                            _f48db_(_f478e_);
+                            OpenElement(_f478e_);
                             if (component._f34d1_._f15b6_)
                             {
-                                _f48ae_(_f4715_, component._f34d1_._f15b6_);
+                                WriteBoolAttribute(_f4715_, component._f34d1_._f15b6_);
                             }
                             if (!component._f34d1_._f3931_)
                             {
-                                _f48ae_(_f47ad_, component._f34d1_._f3931_);
+                                WriteBoolAttribute(_f47ad_, component._f34d1_._f3931_);
                             }
                             if (!component._f34d1_._f15b8_)
                             {
-                                _f48ae_(_f47ac_, component._f34d1_._f15b8_);
+                                WriteBoolAttribute(_f47ac_, component._f34d1_._f15b8_);
                             }
                             output.WriteEndElement();
                         }
@@ -453,15 +453,15 @@ namespace GalriVia
                     // identical to the main text is left out to keep the file small.
                     if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare._f4077_(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
                     {
-                        _f48db_(_f4690_);
-                        _f48da_(_f468f_, component.GraphProps.text_box._f367e_);
+                        OpenElement(_f4690_);
+                        WriteLinesContent(_f468f_, component.GraphProps.text_box._f367e_);
                         output.WriteEndElement();
                     }
 
                     if (component.GraphProps.text_box != null && component.GraphProps.text_box._f22fc_ != null)
                     {
-                        _f48db_(_f47b8_);
-                        _f48d8_(_f46f6_, component.GraphProps.text_box._f22fc_);
+                        OpenElement(_f47b8_);
+                        WriteStringAttribute(_f46f6_, component.GraphProps.text_box._f22fc_);
                         output.WriteEndElement();
                     }
 
@@ -474,7 +474,7 @@ namespace GalriVia
                             component.ClassType == FTObject.ObjectType._e16c_ || component.ClassType == FTObject.ObjectType._e165_ || component.ClassType == FTObject.ObjectType.TerminalStrip ||
                             component.ClassType == FTObject.ObjectType.Cable || component.ClassType == FTObject.ObjectType._e16b_)
                     {
-                        _f48db_(_f4721_);
+                        OpenElement(_f4721_);
                         if (component.DKI.sym_name != null && component.DKI.sym_name.Length > 0)
                         {
                             output.WriteStartElement(_f4724_);
@@ -516,12 +516,12 @@ namespace GalriVia
                             {
                                 if (component._f34d7_._f39ce_)
                                 {
-                                    _f48ae_(_f472a_, component._f34d7_._f39ce_);
+                                    WriteBoolAttribute(_f472a_, component._f34d7_._f39ce_);
                                 }
 
                                 if (!component._f34d7_._f3257_)
                                 {
-                                    _f48ae_(_f4729_, component._f34d7_._f3257_);
+                                    WriteBoolAttribute(_f4729_, component._f34d7_._f3257_);
                                 }
 
                                 if (!component._f34d7_._f39cb_)
@@ -583,17 +583,17 @@ namespace GalriVia
 
                                 if (component._f34d7_.designating_system != FTComponent.DesignatingSystem._e1a9_)
                                 {
-                                    _f48d6_(_f472f_, component._f34d7_.designating_system);
+                                    WriteDesignatingSystemAttribute(_f472f_, component._f34d7_.designating_system);
                                 }
 
                                 if (component._f34d7_._f14d8_ > 0)
                                 {
-                                    _f48ca_(_f46d4_, component._f34d7_._f14d8_);
+                                    WriteLongAttribute(_f46d4_, component._f34d7_._f14d8_);
                                 }
 
                                 if (!string.IsNullOrEmpty(component._f34d7_._f1d2b_))
                                 {
-                                    _f48d8_(_f46d3_, component._f34d7_._f1d2b_);
+                                    WriteStringAttribute(_f46d3_, component._f34d7_._f1d2b_);
                                 }
                             }
 
@@ -624,29 +624,29 @@ namespace GalriVia
 
                     if (component._f3a3c_ != null)
                     {
-                        _f48db_(_f4732_);
+                        OpenElement(_f4732_);
                         if (component._f3a3c_._f52a_ != null)
                         {
                             output.WriteStartElement(_f469d_);
-                            _f48d8_(_f4707_, component._f3a3c_._f52a_);
+                            WriteStringAttribute(_f4707_, component._f3a3c_._f52a_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3965_)
                         {
                             output.WriteStartElement(_f4733_);
-                            _f48ae_(_f4707_, component._f3a3c_._f3965_);
+                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3965_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3963_)
                         {
                             output.WriteStartElement(_f4734_);
-                            _f48ae_(_f4707_, component._f3a3c_._f3963_);
+                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3963_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3964_)
                         {
                             output.WriteStartElement(_f4877_);
-                            _f48ae_(_f4707_, component._f3a3c_._f3964_);
+                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3964_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3968_ != null && component._f3a3c_._f3968_.Count > 0)
@@ -663,28 +663,28 @@ namespace GalriVia
                     // Unmapped kinds leave no measuring block at all.
                     if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
                     {
-                        _f48db_(_f481d_);
-                        _f48ae_(_f4673_, component._e16f_._f3a32_);
-                        _f48ae_(_f481e_, component._e16f_.ShowUnit);
-                        _f48ae_(_f481f_, component._e16f_._f3a33_);
+                        OpenElement(_f481d_);
+                        WriteBoolAttribute(_f4673_, component._e16f_._f3a32_);
+                        WriteBoolAttribute(_f481e_, component._e16f_.ShowUnit);
+                        WriteBoolAttribute(_f481f_, component._e16f_._f3a33_);
                         if (!component._e16f_._f3a38_)
                         {
-                            _f48ae_(_f4839_, component._e16f_._f3a38_);
+                            WriteBoolAttribute(_f4839_, component._e16f_._f3a38_);
                             if (component._e16f_._f3a37_)
                             {
-                                _f48ae_(_f483a_, component._e16f_._f3a37_);
+                                WriteBoolAttribute(_f483a_, component._e16f_._f3a37_);
                             }
                         }
                         output.WriteStartElement(_f469d_);
-                        _f48d8_(_f4707_, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
+                        WriteStringAttribute(_f4707_, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
                         output.WriteEndElement();
                         output.WriteStartElement(_f4820_);
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
                         FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        _f48ad_(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
-                        _f48c6_(_f47ac_, component._e16f_._f3a3b_);
+                        WriteDoubleAttribute(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
+                        WriteTimeUnitAttribute(_f47ac_, component._e16f_._f3a3b_);
                         output.WriteEndElement();
                         if (component._e16f_._f3a2f_ > 0)
                         {
@@ -741,7 +741,7 @@ namespace GalriVia
                                                 // gives "con3". The value is the owner id with an
                                                 // "O" prefix, then a dot and the connector's field,
                                                 // for example "O42.1".
-                                                _f48d8_("con" + (j + 1), "O" + connector.component.ID + "." + connector._f2e1f_);
+                                                WriteStringAttribute("con" + (j + 1), "O" + connector.component.ID + "." + connector._f2e1f_);
                                             }
 
                                             break;
@@ -761,25 +761,25 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e165_ && component._e165_ != null)
                     {
-                        _f48db_(_f4776_);
+                        OpenElement(_f4776_);
                         if (component._e165_._f28fd_)
                         {
                             output.WriteStartElement(_f47f4_);
-                            _f48ae_(_f4707_, component._e165_._f28fd_);
+                            WriteBoolAttribute(_f4707_, component._e165_._f28fd_);
                             output.WriteEndElement();
                         }
 
                         if (!component._e165_._f1285_)
                         {
                             output.WriteStartElement(_f47f6_);
-                            _f48ae_(_f4707_, component._e165_._f1285_);
+                            WriteBoolAttribute(_f4707_, component._e165_._f1285_);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f39ec_)
                         {
                             output.WriteStartElement(_f484d_);
-                            _f48ae_(_f4707_, component._e165_._f39ec_);
+                            WriteBoolAttribute(_f4707_, component._e165_._f39ec_);
                             output.WriteEndElement();
                         }
 
@@ -815,7 +815,7 @@ namespace GalriVia
                         if (component._e165_.level != 1)
                         {
                             output.WriteStartElement(_f46a8_);
-                            _f48b1_(_f4707_, component._e165_.level);
+                            WriteIntAttribute(_f4707_, component._e165_.level);
                             output.WriteEndElement();
                         }
 
@@ -824,7 +824,7 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType.TerminalStrip && component.TerminalStrip != null)
                     {
-                        _f48db_(_f4778_);
+                        OpenElement(_f4778_);
                         if (component.TerminalStrip.terminals != null)
                         {
                             foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in component.TerminalStrip.terminals)
@@ -832,17 +832,17 @@ namespace GalriVia
                                 output.WriteStartElement(_f4773_);
                                 if (!string.IsNullOrEmpty(terminal._fd58_))
                                 {
-                                    _f48d8_(_f4707_, terminal._fd58_);
+                                    WriteStringAttribute(_f4707_, terminal._fd58_);
                                 }
 
                                 if (terminal._fd4a_ > 0)
                                 {
-                                    _f48d8_(_f4774_, "O" + terminal._fd4a_);
+                                    WriteStringAttribute(_f4774_, "O" + terminal._fd4a_);
                                 }
 
                                 if (!string.IsNullOrEmpty(terminal._f39ee_))
                                 {
-                                    _f48d8_(_f4739_, terminal._f39ee_);
+                                    WriteStringAttribute(_f4739_, terminal._f39ee_);
                                 }
 
                                 output.WriteEndElement();
@@ -853,11 +853,11 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e16b_ && component._e16b_ != null)
                     {
-                        _f48db_(_f477a_);
+                        OpenElement(_f477a_);
                         // A count of 1 or less is the default and is not written.
                         if (component._e16b_._f24d7_ > 1)
                         {
-                            _f48b1_(_f4783_, component._e16b_._f24d7_);
+                            WriteIntAttribute(_f4783_, component._e16b_._f24d7_);
                         }
 
                         if (component._e16b_.cables != null)
@@ -871,12 +871,12 @@ namespace GalriVia
                                     output.WriteStartElement(_f46d1_);
                                     if (!string.IsNullOrEmpty(cable._fd58_))
                                     {
-                                        _f48d8_(_f4707_, cable._fd58_);
+                                        WriteStringAttribute(_f4707_, cable._fd58_);
                                     }
 
                                     if (cable._fd4a_ > 0)
                                     {
-                                        _f48d8_(_f477b_, "O" + cable._fd4a_);
+                                        WriteStringAttribute(_f477b_, "O" + cable._fd4a_);
                                     }
 
                                     output.WriteEndElement();
@@ -889,10 +889,10 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType.Cable && component.Cable != null)
                     {
-                        _f48db_(_f477c_);
+                        OpenElement(_f477c_);
                         if (!component.Cable._f39fa_)
                         {
-                            _f48ae_(_f47f9_, component.Cable._f39fa_);
+                            WriteBoolAttribute(_f47f9_, component.Cable._f39fa_);
                         }
 
                         if (!string.IsNullOrEmpty(component.Cable._f39fb_))
@@ -909,7 +909,7 @@ namespace GalriVia
                                 output.WriteStartElement(_f4782_);
                                 if (wire._f19be_ > 0)
                                 {
-                                    _f48d8_(_f4784_, "O" + wire._f19be_);
+                                    WriteStringAttribute(_f4784_, "O" + wire._f19be_);
                                 }
 
                                 output.WriteEndElement();
@@ -921,100 +921,100 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
                     {
-                        _f48db_(_f477d_);
-                        _f48b3_(_f466f_, component.GraphProps._e16e_.color);
+                        OpenElement(_f477d_);
+                        WriteColorAttribute(_f466f_, component.GraphProps._e16e_.color);
                         // The second colour is written only when FTCompare does not treat it as
                         // empty. The first colour is always written.
                         if (!FTCompare._f4086_(component.GraphProps._e16e_._f2e82_))
                         {
-                            _f48b3_(_f467d_, component.GraphProps._e16e_._f2e82_);
+                            WriteColorAttribute(_f467d_, component.GraphProps._e16e_._f2e82_);
                         }
 
-                        _f48ad_(_f4686_, component.GraphProps._e16e_.start);
-                        _f48ad_(_f4687_, component.GraphProps._e16e_.end);
-                        _f48ad_(_f4671_, component.GraphProps._e16e_._f2e83_);
-                        _f48ad_(_f4670_, component.GraphProps._e16e_._f2e88_);
+                        WriteDoubleAttribute(_f4686_, component.GraphProps._e16e_.start);
+                        WriteDoubleAttribute(_f4687_, component.GraphProps._e16e_.end);
+                        WriteDoubleAttribute(_f4671_, component.GraphProps._e16e_._f2e83_);
+                        WriteDoubleAttribute(_f4670_, component.GraphProps._e16e_._f2e88_);
                         if (component.GraphProps._e16e_._f2e8a_)
                         {
-                            _f48ae_(_f4824_, component.GraphProps._e16e_._f2e8a_);
+                            WriteBoolAttribute(_f4824_, component.GraphProps._e16e_._f2e8a_);
                         }
 
                         if (component.GraphProps._e16e_._f2e85_)
                         {
-                            _f48ae_(_f47b2_, component.GraphProps._e16e_._f2e85_);
+                            WriteBoolAttribute(_f47b2_, component.GraphProps._e16e_._f2e85_);
                         }
 
                         if (component.GraphProps._e16e_._f161_)
                         {
-                            _f48ae_(_f4672_, component.GraphProps._e16e_._f161_);
+                            WriteBoolAttribute(_f4672_, component.GraphProps._e16e_._f161_);
                         }
 
                         if (component.GraphProps._e16e_._f2e8b_)
                         {
-                            _f48ae_(_f4673_, component.GraphProps._e16e_._f2e8b_);
+                            WriteBoolAttribute(_f4673_, component.GraphProps._e16e_._f2e8b_);
                         }
 
                         if (!component.GraphProps._e16e_._f1414_)
                         {
-                            _f48ae_(_f4674_, component.GraphProps._e16e_._f1414_);
+                            WriteBoolAttribute(_f4674_, component.GraphProps._e16e_._f1414_);
                         }
 
                         if (!component.GraphProps._e16e_._f2e8c_)
                         {
-                            _f48ae_(_f4675_, component.GraphProps._e16e_._f2e8c_);
+                            WriteBoolAttribute(_f4675_, component.GraphProps._e16e_._f2e8c_);
                         }
 
                         if (!string.IsNullOrEmpty(component.GraphProps._e16e_._f2e86_))
                         {
-                            _f48d8_(_f473b_, component.GraphProps._e16e_._f2e86_);
+                            WriteStringAttribute(_f473b_, component.GraphProps._e16e_._f2e86_);
                         }
 
                         if (component.GraphProps._e16e_.components != null && component.GraphProps._e16e_.components.Count > 0)
                         {
                             foreach (FTCircuit.StateDiagramData.DiagramComponent legendComponent in component.GraphProps._e16e_.components)
                             {
-                                _f48db_(_f4697_);
-                                _f48d8_(_f4707_, legendComponent._f106e_);
-                                _f48d8_(_f46f9_, "O" + legendComponent._f23d_);
+                                OpenElement(_f4697_);
+                                WriteStringAttribute(_f4707_, legendComponent._f106e_);
+                                WriteStringAttribute(_f46f9_, "O" + legendComponent._f23d_);
                                 if (legendComponent.entries != null)
                                 {
                                     foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter entry in legendComponent.entries)
                                     {
                                         if (entry != null && !string.IsNullOrEmpty(entry._f52d_))
                                         {
-                                            _f48db_(_f4702_);
-                                            _f48d8_(_f46f6_, entry._f52d_);
+                                            OpenElement(_f4702_);
+                                            WriteStringAttribute(_f46f6_, entry._f52d_);
                                             // Black is the default entry colour and is left out.
                                             // Position values are always written.
                                             if (!FTCompare._f4085_(entry.color, Color.Black))
                                             {
-                                                _f48b3_(_f466f_, entry.color);
+                                                WriteColorAttribute(_f466f_, entry.color);
                                             }
 
                                             if (!entry.active)
                                             {
-                                                _f48ae_(_f4756_, entry.active);
+                                                WriteBoolAttribute(_f4756_, entry.active);
                                             }
 
                                             // The thickness is written only when FTCompare does
                                             // not treat it as the default value.
                                             if (!FTCompare._f4083_(entry.thickness))
                                             {
-                                                _f48ad_(_f466e_, entry.thickness);
+                                                WriteDoubleAttribute(_f466e_, entry.thickness);
                                             }
 
                                             if (entry.style != LineStyle.STY_STDLINE)
                                             {
-                                                _f48b4_(_f4677_, entry.style);
+                                                WriteLineStyleAttribute(_f4677_, entry.style);
                                             }
 
                                             if (!entry._f2e72_)
                                             {
-                                                _f48ae_(_f4878_, entry._f2e72_);
+                                                WriteBoolAttribute(_f4878_, entry._f2e72_);
                                             }
 
-                                            _f48ad_(_f4879_, entry._f2e73_);
-                                            _f48ad_(_f487a_, entry._f2e74_);
+                                            WriteDoubleAttribute(_f4879_, entry._f2e73_);
+                                            WriteDoubleAttribute(_f487a_, entry._f2e74_);
                                             output.WriteEndElement();
                                         }
                                     }
@@ -1027,7 +1027,7 @@ namespace GalriVia
 
                     if (component.UserAttributes != null)
                     {
-                        _f48db_(_f4722_);
+                        OpenElement(_f4722_);
                         foreach (FTComponent.ComponentAttribute userAttribute in component.UserAttributes)
                         {
                             _f4a5b_(userAttribute, save_selection_flag);
@@ -1037,7 +1037,7 @@ namespace GalriVia
 
                     if (component.event_handlers != null && component.event_handlers.Count > 0)
                     {
-                        _f48db_(_f4790_);
+                        OpenElement(_f4790_);
                         foreach (FTComponent.EventHandlerItem handler in component.event_handlers)
                         {
                             _f4a5a_(handler);
@@ -1047,7 +1047,7 @@ namespace GalriVia
 
                     if (component.GraphProps._f3610_ != null && component.GraphProps._f3610_.Count > 0)
                     {
-                        _f48db_(_f47a2_);
+                        OpenElement(_f47a2_);
                         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
                         // AppendLine ends every line with a line break, including the last one. A
                         // reader that splits on line breaks may see a trailing empty entry.

@@ -52,7 +52,7 @@ namespace GalriVia.Options
                 if (fields.Length > 2 && bool.TryParse(fields[2], out bool user))
                     item.IsUserAttribute = user;
                 if (fields.Length > 3)
-                    item.FrameStyle = XMLInOut._f48e6_(fields[3], item.FrameStyle);
+                    item.FrameStyle = XMLInOut.StringToTextFrameStyle(fields[3], item.FrameStyle);
                 if (fields.Length > 4)
                     item.pos = XMLInOut.StringToPos(fields[4], item.pos);
                 result[r] = item;
@@ -76,7 +76,7 @@ namespace GalriVia.Options
                         item.show.ToString(),
                         item.IsUserAttribute.ToString(),
                         XMLInOut._f4a6e_(item.FrameStyle),
-                        XMLInOut._f48ab_(item.pos) }));
+                        XMLInOut.PosToString(item.pos) }));
             }
             return DelimitedString.Join(itemSeparator, list.ToArray());
         }

@@ -117,7 +117,7 @@ namespace GalriVia.Options
                         item._f2e_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.Name, item._f2e_);
                         item._f2dd4_ = true;
                     }
-                    item._f2dd3_ = XMLInOut._f48e6_(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.FrameType, ""), item._f2dd3_);
+                    item._f2dd3_ = XMLInOut.StringToTextFrameStyle(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.FrameType, ""), item._f2dd3_);
                     item.pos = XMLInOut.StringToPos(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, ""), item.pos);
                     item.show = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Show, item.show);
                     // File items replace matching default entries and add new ones; defaults
@@ -232,7 +232,7 @@ namespace GalriVia.Options
                         else
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Ident, item._f2e_);
                         if (!SaveOnlyOptionsWithoutDefaultValue || item.pos != defItem.pos)
-                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, XMLInOut._f48ab_(item.pos));
+                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, XMLInOut.PosToString(item.pos));
                         if (!SaveOnlyOptionsWithoutDefaultValue || item.show != defItem.show)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Show, item.show);
                         optionNode.AppendChild(child);
