@@ -148,7 +148,7 @@ namespace GalriVia
 
 						if (input.NodeType == XmlNodeType.Element)
 						{
-							if(input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4813_ && !input.IsEmptyElement)
+							if(input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4813_ && !input.IsEmptyElement)
 							{
 								// ReadOuterXml already moves the reader past the element. The next
 								// node is handled in this same pass if it is an element, otherwise
@@ -161,7 +161,7 @@ namespace GalriVia
 
 							// List definitions are stored in the same field as the previous
 							// section, so whichever of the two comes later in the document wins.
-							if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == "list-definition" && !input.IsEmptyElement)
+							if (input.Name == TagSection && ReadStringAttribute(TagType, "") == "list-definition" && !input.IsEmptyElement)
 							{
 								background._f348a_ = input.ReadOuterXml();
 
@@ -169,21 +169,21 @@ namespace GalriVia
 									continue;
 							}
 
-							if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4746_)
+							if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagProperties)
 							{
 								project_found = true;
 
 								if (input.HasAttributes)
 								{
-									description = ReadStringAttribute(_f4715_, description);
-									comment = ReadStringAttribute(_f4739_, comment);
+									description = ReadStringAttribute(TagName, description);
+									comment = ReadStringAttribute(TagDescription, comment);
 									confidential = ReadStringAttribute(_f47a0_, confidential);
-									document_nr = ReadStringAttribute(_f46f9_, document_nr);
-									revision_index = ReadStringAttribute(_f4701_, revision_index);
+									document_nr = ReadStringAttribute(TagObjectRef, document_nr);
+									revision_index = ReadStringAttribute(TagMoName, revision_index);
 									// Document ids are only taken over when _f4881_ is set,
 									// otherwise the id stays 0.
 									if (_f4881_)
-										document_id = ReadLongAttribute(_f46fb_, document_id);
+										document_id = ReadLongAttribute(TagConRef, document_id);
 								}
 
 								if (!input.IsEmptyElement)
@@ -218,7 +218,7 @@ namespace GalriVia
 											{
 												if (input.HasAttributes)
 												{
-													layers_visible = ReadBoolAttribute(_f474d_, layers_visible);
+													layers_visible = ReadBoolAttribute(TagInherit, layers_visible);
 												}
 
 												if (!input.IsEmptyElement)
@@ -226,18 +226,18 @@ namespace GalriVia
 											}
 											else if (input.Name == _f47ab_)
 											{
-												def_page_border._f1da9_ = ReadDoubleAttribute(_f467b_, def_page_border._f1da9_);
-												def_page_border._f34b3_ = ReadDoubleAttribute(_f467c_, def_page_border._f34b3_);
+												def_page_border._f1da9_ = ReadDoubleAttribute(TagWidth, def_page_border._f1da9_);
+												def_page_border._f34b3_ = ReadDoubleAttribute(TagHeight, def_page_border._f34b3_);
 												def_page_border._f34b4_ = ReadBoolAttribute(_f47af_, def_page_border._f34b4_);
 												def_page_border.unit = ReadLengthUnitAttribute(_f47ac_, def_page_border.unit);
 												def_page_border._f34b5_ = ReadBoolAttribute(_f47b0_, def_page_border._f34b5_);
 											}
 											else if (input.Name == _f4812_)
 											{
-												min_area.left = ReadDoubleAttribute(_f464a_, min_area.left);
-												min_area.top = ReadDoubleAttribute(_f464d_, min_area.top);
-												min_area.right = ReadDoubleAttribute(_f464c_, min_area.right);
-												min_area.bottom = ReadDoubleAttribute(_f464f_, min_area.bottom);
+												min_area.left = ReadDoubleAttribute(TagLeft, min_area.left);
+												min_area.top = ReadDoubleAttribute(TagTop, min_area.top);
+												min_area.right = ReadDoubleAttribute(TagRight, min_area.right);
+												min_area.bottom = ReadDoubleAttribute(TagBottom, min_area.bottom);
 												min_area.unit = ReadLengthUnitAttribute(_f47ac_, min_area.unit);
 											}
 											else if (input.Name == _f47d3_)
@@ -249,36 +249,36 @@ namespace GalriVia
 												double plot_scale = ReadDoubleAttribute(_f47d5_, 1.5);
 												plot_unit_length = ReadLengthUnitAttribute(_f47ac_, FTUnitLength.Unit_mm);
 												plot_scale_factor = FTConvert._f40a9_(plot_scale, plot_unit_length) / 1.5;
-												plot_visible = ReadBoolAttribute(_f474d_, plot_visible);
+												plot_visible = ReadBoolAttribute(TagInherit, plot_visible);
 											}
 											else if (input.Name == _f47b7_)
 											{
-												plotter_driver = ReadStringAttribute(_f46f6_, null);
+												plotter_driver = ReadStringAttribute(TagIdent, null);
 											}
 											else if (input.Name == _f47b8_)
 											{
-												printer_driver = ReadStringAttribute(_f46f6_, null);
+												printer_driver = ReadStringAttribute(TagIdent, null);
 											}
 											else if (input.Name == _f47b9_)
 											{
 												// The background path is tried against the tbn
 												// folder first, then against the drawing's own
 												// folder if no file exists there.
-												background_file = GetAbsPath(ReadStringAttribute(_f46c4_, ""), tbn_folder_path);
+												background_file = GetAbsPath(ReadStringAttribute(TagSrc, ""), tbn_folder_path);
 
 												if(!File.Exists(background_file) && filename != null)
 												{
-													background_file = GetAbsPath(ReadStringAttribute(_f46c4_, ""), Path.GetDirectoryName(filename));
+													background_file = GetAbsPath(ReadStringAttribute(TagSrc, ""), Path.GetDirectoryName(filename));
 												}
 											}
-											else if (input.Name == _f4722_)
+											else if (input.Name == TagUserData)
 											{
 												if (!input.IsEmptyElement)
 													custom_attributes.AddRange((IEnumerable<FTComponent.ComponentAttribute>)_f4941_());
 											}
-											else if (input.Name == _f4740_)
+											else if (input.Name == TagDrawingFrame)
 											{
-												background.file_name = GetAbsPath(ReadStringAttribute(_f46c4_, ""), tbn_folder_path);
+												background.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), tbn_folder_path);
 
 												// File.Exists problems with the first path are
 												// swallowed, so a bad path simply keeps the first
@@ -287,43 +287,43 @@ namespace GalriVia
 												{
 													if (!File.Exists(background._f3488_) && filename != null)
 													{
-														background.file_name = GetAbsPath(ReadStringAttribute(_f46c4_, ""), Path.GetDirectoryName(filename));
+														background.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), Path.GetDirectoryName(filename));
 													}
 												}
 												catch
 												{
 												}
 
-												background._f348b_ = ReadBoolAttribute(_f474d_, false);
+												background._f348b_ = ReadBoolAttribute(TagInherit, false);
 
 												if (!input.IsEmptyElement)
 													_f4941_(background);
 											}
-											else if (input.Name == _f465b_)
+											else if (input.Name == TagDesignationFormatStrings)
 											{
 												designation_format = _f4a36_();
 											}
-											else if (input.Name == _f472a_)
+											else if (input.Name == TagDetailedDesignation)
 											{
-												embedded_ref = ReadStringAttribute(_f472b_, null);
-												relative_ref = ReadStringAttribute(_f472c_, null);
-												absolute_ref = ReadStringAttribute(_f472e_, null);
+												embedded_ref = ReadStringAttribute(TagInstallationId, null);
+												relative_ref = ReadStringAttribute(TagCircuitId, null);
+												absolute_ref = ReadStringAttribute(TagLocationId, null);
 												cables_visible = ReadBoolAttribute(_f486d_, cables_visible);
 												symbol_voltages_visible = ReadBoolAttribute(_f486e_, symbol_voltages_visible);
 											}
-											else if (input.Name == _f465c_)
+											else if (input.Name == TagCrossReference)
 											{
-												ftsim_ip = ReadStringAttribute(_f465d_, null);
-												ftsim_compute = ReadBoolAttribute(_f4729_, FTConst._f4012_);
+												ftsim_ip = ReadStringAttribute(TagFormatString, null);
+												ftsim_compute = ReadBoolAttribute(TagSuppressInherited, FTConst._f4012_);
 											}
-											else if (input.Name == _f4741_)
+											else if (input.Name == TagPageDivision)
 											{
-												page_division._f3476_ = ReadDoubleArrayAttribute(_f4744_, page_division._f3476_);
-												page_division._f3478_ = ReadDoubleArrayAttribute(_f4742_, page_division._f3478_);
+												page_division._f3476_ = ReadDoubleArrayAttribute(TagRowTabStops, page_division._f3476_);
+												page_division._f3478_ = ReadDoubleArrayAttribute(TagColTabStops, page_division._f3478_);
 
 												// The first of the two flags wins. If neither is
 												// set, the mode already in page_division stays.
-												if (ReadBoolAttribute(_f474d_, false))
+												if (ReadBoolAttribute(TagInherit, false))
 													page_division._f347b_ = PageDivisionData._f347a_._ecf_;
 												else if (ReadBoolAttribute(string_inherit_from_current_paths, false))
 													page_division._f347b_ = PageDivisionData._f347a_._ed0_;
@@ -336,10 +336,10 @@ namespace GalriVia
 													{
 														if (input.NodeType == XmlNodeType.Element)
 														{
-															if (input.Name == _f4745_)
-																page_division._f3477_ = ReadStringArrayAttribute(_f4707_, page_division._f3477_);
-															else if (input.Name == _f4743_)
-																page_division._f3479_ = ReadStringArrayAttribute(_f4707_, page_division._f3479_);
+															if (input.Name == TagRowDescriptions)
+																page_division._f3477_ = ReadStringArrayAttribute(TagValue, page_division._f3477_);
+															else if (input.Name == TagColDescriptions)
+																page_division._f3479_ = ReadStringArrayAttribute(TagValue, page_division._f3479_);
 															else
 																_f2c27_();
 														}
@@ -356,15 +356,15 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f476c_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f476c_)
 							{
 								parts_list_settings = _f49e2_();
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4a0e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4a0e_)
 							{
 								fault_settings = _f49f5_();
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f47a3_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f47a3_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -380,7 +380,7 @@ namespace GalriVia
 													// path, which is either an existing shared resource
 													// with the same bytes or a freshly written temp
 													// file.
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 
 													if (id.Length > 0)
 													{
@@ -434,7 +434,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b4_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagSymbolGraphics)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -442,13 +442,13 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f46c2_)
+											if (input.Name == TagSymbol)
 											{
 												if (!input.IsEmptyElement)
 												{
 													// Symbols with an empty id are skipped, but their
 													// subtree is not consumed here.
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 
 													if (id != null && id.Length > 0)
 													{
@@ -482,7 +482,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4825_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4825_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -494,7 +494,7 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 													// The symbol XML is kept raw and parsed only when a
 													// component references it, in _f494f_.
 													symbols[id] = input.ReadOuterXml();
@@ -510,7 +510,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f482e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f482e_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -522,7 +522,7 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 													connector_sets[id] = input.ReadOuterXml();
 												}
 											}
@@ -536,7 +536,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f481a_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f481a_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -548,10 +548,10 @@ namespace GalriVia
 											{
 												if (!input.IsEmptyElement)
 												{
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 													// The picture creation version defaults to 0 when
 													// the attribute is missing.
-													int picture_creation_version = ReadIntAttribute(_f46be_, 0);
+													int picture_creation_version = ReadIntAttribute(TagVersion, 0);
 
 													if (id != null && id.Length > 0)
 													{
@@ -582,7 +582,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f475e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f475e_)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -596,7 +596,7 @@ namespace GalriVia
 												{
 													try
 													{
-														string id = ReadStringAttribute(_f46f6_, null);
+														string id = ReadStringAttribute(TagIdent, null);
 
 														if (id != null && id.Length > 0)
 														{
@@ -604,7 +604,7 @@ namespace GalriVia
 															// exception while reading one set discards only that
 															// set.
 															FTCircuit.PageSetup s = new FTCircuit.PageSetup(id);
-															s.comment = ReadStringAttribute(_f474b_, "");
+															s.comment = ReadStringAttribute(TagComment, "");
 
 															string symbol_name = ReadStringAttribute(_f475c_, null);
 
@@ -636,12 +636,12 @@ namespace GalriVia
 																			if (input.HasAttributes)
 																			{
 																				FTCircuit.PageSetup.PageStamp item = new FTCircuit.PageSetup.PageStamp();
-																				item._f2e46_ = ReadStringAttribute(_f4715_, null);
-																				item._f247_ = ReadScaleAttribute(_f46af_, 1.0);
-																				item._f248_ = ReadScaleAttribute(_f46b0_, 1.0);
-																				item.rotation = ReadDoubleAttribute(_f468b_, 0.0);
-																				item._fde8_ = ReadDoubleAttribute(_f46b1_, 0.0);
-																				item._fde9_ = ReadDoubleAttribute(_f46b2_, 0.0);
+																				item._f2e46_ = ReadStringAttribute(TagName, null);
+																				item._f247_ = ReadScaleAttribute(TagScaleX, 1.0);
+																				item._f248_ = ReadScaleAttribute(TagScaleY, 1.0);
+																				item.rotation = ReadDoubleAttribute(TagRotation, 0.0);
+																				item._fde8_ = ReadDoubleAttribute(TagOffsetX, 0.0);
+																				item._fde9_ = ReadDoubleAttribute(TagOffsetY, 0.0);
 
 																				if (!input.IsEmptyElement)
 																				{
@@ -651,11 +651,11 @@ namespace GalriVia
 																						{
 																							if (input.Name == _f476b_)
 																							{
-																								string name = ReadStringAttribute(_f46c4_, "");
+																								string name = ReadStringAttribute(TagSrc, "");
 
 																								if (name.Length > 0)
 																								{
-																									string value = ReadStringAttribute(_f46c5_, "");
+																									string value = ReadStringAttribute(TagDest, "");
 
 																									// A repeated parameter name inside one item keeps
 																									// the last value.
@@ -712,11 +712,11 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4752_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingLayers)
 							{
 								drawing_layers = _f4a2e_();
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b8_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuitObjects)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -727,11 +727,11 @@ namespace GalriVia
 											// All of these element names are read as components by
 											// _f494f_, which also records them in
 											// components_by_xml_id.
-											if (input.Name == _f4697_ || input.Name == _f469a_ || input.Name == _f469b_ || input.Name == _f469c_ || input.Name == _f476c_ || input.Name == _f476d_ || input.Name == _f4772_ || input.Name == _f4770_ || input.Name == _f4773_ || input.Name == _f4777_ || input.Name == _f46d1_ || input.Name == _f4779_ || input.Name == _f4771_ || input.Name == _f481c_)
+											if (input.Name == TagComponent || input.Name == TagTextBox || input.Name == TagGroup || input.Name == TagMacro || input.Name == _f476c_ || input.Name == _f476d_ || input.Name == _f4772_ || input.Name == _f4770_ || input.Name == _f4773_ || input.Name == _f4777_ || input.Name == TagCable || input.Name == _f4779_ || input.Name == _f4771_ || input.Name == _f481c_)
 											{
 												if (input.HasAttributes)
 												{
-													string id = ReadStringAttribute(_f46f6_, "");
+													string id = ReadStringAttribute(TagIdent, "");
 
 													if (id != null && id.Length > 0)
 													{
@@ -762,15 +762,15 @@ namespace GalriVia
 													}
 												}
 											}
-											else if (input.Name == _f4668_)
+											else if (input.Name == TagLine)
 											{
 												if (input.HasAttributes)
 												{
 													// Line elements only collect data into placeholder
 													// FTLine objects keyed by line_id. The real line is
 													// created later by the matching connection element.
-													string line_id = ReadStringAttribute(_f46f6_, "");
-													string line_kind = ReadStringAttribute(_f46f9_, "");
+													string line_id = ReadStringAttribute(TagIdent, "");
+													string line_kind = ReadStringAttribute(TagObjectRef, "");
 
 													if (!input.IsEmptyElement)
 													{
@@ -778,7 +778,7 @@ namespace GalriVia
 														{
 															if (input.NodeType == XmlNodeType.Element)
 															{
-																if (input.Name == _f4721_)
+																if (input.Name == TagDkiData)
 																{
 																	if (!input.IsEmptyElement)
 																	{
@@ -802,7 +802,7 @@ namespace GalriVia
 																		_f4941_(line, line_id, lines_text_displays);
 																	}
 																}
-																else if (input.Name == _f4722_)
+																else if (input.Name == TagUserData)
 																{
 																	if (!input.IsEmptyElement)
 																	{
@@ -814,26 +814,26 @@ namespace GalriVia
 																		_f4941_(line, line_id, lines_text_displays);
 																	}
 																}
-																else if (input.Name == _f46d0_)
+																else if (input.Name == TagLink)
 																{
 																	FTLine line = (FTLine)lines_by_xml_id[line_id];
 
 																	if (line == null)
 																		lines_by_xml_id.Add(line_id, line = new FTLine(false, false));
 
-																	// A value of _f46d1_ in the type attribute forces
+																	// A value of TagCable in the type attribute forces
 																	// level 0 and overrides the level attribute.
 																	line._f353a_ = new FTLine.LineLevel();
 
 																	if (input.HasAttributes)
 																	{
-																		line._f353a_.level = ReadIntAttribute(_f46a8_, 1);
+																		line._f353a_.level = ReadIntAttribute(TagLevel, 1);
 
-																		if (ReadStringAttribute(_f469d_, "") == _f46d1_)
+																		if (ReadStringAttribute(TagType, "") == TagCable)
 																			line._f353a_.level = 0;
 																	}
 																}
-																else if (input.Name == _f4702_ || input.Name == _f4703_ || input.Name == _f470d_ || input.Name == _f470e_)
+																else if (input.Name == TagParameter || input.Name == TagConst || input.Name == TagState || input.Name == TagOutput)
 																{
 																	// Parameter values are only applied when the line
 																	// has a kind, because _f4a2f_ needs it to create the
@@ -842,12 +842,12 @@ namespace GalriVia
 																	{
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
-																		string label_name = ReadStringAttribute(_f46f6_, "");
+																		string label_name = ReadStringAttribute(TagIdent, "");
 																		FTKB.KBClass.FTParameter p = line._f34d1_._f1641_(label_name);
 
 																		if(p != null)
 																		{
-																			string label_choice = ReadStringAttribute(_f46ab_, null);
+																			string label_choice = ReadStringAttribute(TagLabel, null);
 
 																			// The label choice and its position are applied only
 																			// together with a non-blank choice. The flag is
@@ -855,12 +855,12 @@ namespace GalriVia
 																			if (!string.IsNullOrWhiteSpace(label_choice))
 																			{
 																				p._f1657_ = label_choice;
-																				p._f3db3_ = ReadDoubleAttribute(_f4711_, double.NaN);
-																				p._f3db4_ = ReadDoubleAttribute(_f4712_, double.NaN);
+																				p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
+																				p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
 																				p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
 																			}
 
-																			string label_text = ReadStringAttribute(_f4710_, null);
+																			string label_text = ReadStringAttribute(TagAlias, null);
 
 																			if (!string.IsNullOrWhiteSpace(label_text))
 																			{
@@ -875,26 +875,26 @@ namespace GalriVia
 
 																			if (p is FTKB.KBClass.FTParameterReal)
 																			{
-																				p.SetValue(ReadDoubleAttribute(_f4707_, 0.0), unit);
+																				p.SetValue(ReadDoubleAttribute(TagValue, 0.0), unit);
 																				// When no slider bounds are stored, the parameter's
 																				// own limits in the given unit are used.
-																				p.SetSliderMinValue(ReadDoubleAttribute(_f4713_, p._f5a1c_(unit)), unit);
-																				p.SetSliderMaxValue(ReadDoubleAttribute(_f4714_, p._f5a1d_(unit)), unit);
+																				p.SetSliderMinValue(ReadDoubleAttribute(TagSliderMin, p._f5a1c_(unit)), unit);
+																				p.SetSliderMaxValue(ReadDoubleAttribute(TagSliderMax, p._f5a1d_(unit)), unit);
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterInt)
 																			{
-																				p.SetValue(ReadIntAttribute(_f4707_, 0), unit);
+																				p.SetValue(ReadIntAttribute(TagValue, 0), unit);
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterBool)
 																			{
-																				p.SetValue(ReadBoolAttribute(_f4707_, false));
+																				p.SetValue(ReadBoolAttribute(TagValue, false));
 																			}
 
 																			if (p is FTKB.KBClass.FTParameterString)
 																			{
-																				p.SetValue(ReadStringAttribute(_f4707_, ""));
+																				p.SetValue(ReadStringAttribute(TagValue, ""));
 																			}
 																		}
 																	}
@@ -917,7 +917,7 @@ namespace GalriVia
 																	{
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
-																		line._f34d1_._f15b6_ = ReadBoolAttribute(_f4715_, false);
+																		line._f34d1_._f15b6_ = ReadBoolAttribute(TagName, false);
 																		line._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
 																		line._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
 																	}
@@ -939,8 +939,8 @@ namespace GalriVia
 												// "componentId.connectorName". Only the part after
 												// the first dot is the connector name, so names may
 												// contain dots.
-												string source_id = ReadStringAttribute(_f46fd_, "");
-												string sink_id = ReadStringAttribute(_f46fe_, "");
+												string source_id = ReadStringAttribute(TagCon1, "");
+												string sink_id = ReadStringAttribute(TagCon2, "");
 
 												FTConnector source_connector = null;
 												FTConnector sink_connector = null;
@@ -976,11 +976,11 @@ namespace GalriVia
 													}
 												}
 											}
-											else if (input.Name == _f46fc_)
+											else if (input.Name == TagConnect)
 											{
-												string source_id = ReadStringAttribute(_f46fd_, "");
-												string sink_id = ReadStringAttribute(_f46fe_, "");
-												string line_xml_id = ReadStringAttribute(_f46b6_, null);
+												string source_id = ReadStringAttribute(TagCon1, "");
+												string sink_id = ReadStringAttribute(TagCon2, "");
+												string line_xml_id = ReadStringAttribute(TagLineRef, null);
 												// The "transient" attribute defaults to false.
 												bool transient = ReadBoolAttribute("transient", false);
 												FTConnector source_connector = null;
@@ -1033,7 +1033,7 @@ namespace GalriVia
 
 																// A missing attribute gives "0,0", a single point,
 																// which connects without explicit geometry.
-																string line_points = ReadStringAttribute(_f468e_, "0,0");
+																string line_points = ReadStringAttribute(TagPoints, "0,0");
 
 																if (line_points.Length > 0)
 																{
@@ -1120,7 +1120,7 @@ namespace GalriVia
 																		// The stored ID is taken over only when _f4881_ is
 																		// set, otherwise Connect's ID stays.
 																		if (_f4881_)
-																			l.ID = ReadLongAttribute(_f46f7_, l.ID);
+																			l.ID = ReadLongAttribute(TagInternalID, l.ID);
 
 																		l._f34d2_ = transient;
 
@@ -1128,20 +1128,20 @@ namespace GalriVia
 																		// When the attribute is missing, the list flag
 																		// follows the value read just before it.
 																		l.display_in_tube_or_wiring_lists = ReadBoolAttribute(_f4780_, l._f127b_);
-																		l.GraphProps.color = ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
+																		l.GraphProps.color = ReadColorAttribute(TagColor, System.Drawing.Color.Black);
 																		l.GraphProps._f351f_ = ReadBoolAttribute(_f47f4_, false);
 																		l.GraphProps._f3525_ = ReadBoolAttribute(_f47f5_, false);
 																		// The flag read just above is cleared again when
 																		// _f3504_ does not hold for this line.
 																		if (l.GraphProps._f351f_ && !l._f3504_)
 																			l.GraphProps._f351f_ = false;
-																		l.GraphProps.thickness = ReadDoubleAttribute(_f467b_, _f33a0_);
-																		l.GraphProps.style = ReadLineStyleAttribute(_f4677_, LineStyle.STY_STDLINE);
-																		l.GraphProps.layer = ReadIntAttribute(_f4754_, 1);
-																		l.GraphProps._f3527_ = ReadLineEndCapAttribute(_f4678_, LineEndCap.CAP_NONE);
-																		l.GraphProps._f3528_ = ReadLineEndCapAttribute(_f4679_, LineEndCap.CAP_NONE);
+																		l.GraphProps.thickness = ReadDoubleAttribute(TagWidth, _f33a0_);
+																		l.GraphProps.style = ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);
+																		l.GraphProps.layer = ReadIntAttribute(TagLayerRef, 1);
+																		l.GraphProps._f3527_ = ReadLineEndCapAttribute(TagStartCap, LineEndCap.CAP_NONE);
+																		l.GraphProps._f3528_ = ReadLineEndCapAttribute(TagEndCap, LineEndCap.CAP_NONE);
 
-																		if (ReadBoolAttribute(_f4757_, false))
+																		if (ReadBoolAttribute(TagSelected, false))
 																		{
 																			l.GraphProps.state = FTLine.LineGraphics.State.Selected;
 																			int active_control_point = ReadIntAttribute(_f4758_, -1);
@@ -1227,7 +1227,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46b9_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagGlobalObjects)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -1235,12 +1235,12 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f4697_)
+											if (input.Name == TagComponent)
 											{
 												if (!input.HasAttributes)
 													continue;
 
-												string id = ReadStringAttribute(_f46f6_, "");
+												string id = ReadStringAttribute(TagIdent, "");
 
 												if (id == null || id.Length <= 0)
 													continue;
@@ -1250,7 +1250,7 @@ namespace GalriVia
 												if (c != null)
 												{
 													// Components in this section are marked with
-													// _f3a52_. Only _f4697_ elements are taken, and a
+													// _f3a52_. Only TagComponent elements are taken, and a
 													// missing id skips the element without reading its
 													// subtree.
 													c._f3a52_ = true;
@@ -1277,7 +1277,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == "evaluation")
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == "evaluation")
 							{
 								// The evaluation block is kept verbatim as its inner XML.
 								evaluation_xml = input.ReadInnerXml();
@@ -1288,7 +1288,7 @@ namespace GalriVia
 								{
 									// Header element. The writing program's name and version
 									// decide several upgrades further down.
-									_f33a5_ = ReadStringAttribute(_f46bd_, "");
+									_f33a5_ = ReadStringAttribute(TagCreator, "");
 									creation_time = ReadDateTimeAttribute(_f484b_, DateTime.UtcNow);
 
 									// Symbol Editor files get "~" plus the file name as their
@@ -1322,7 +1322,7 @@ namespace GalriVia
 										}
 									}
 
-									_f1d41_ = ReadStringAttribute(_f46be_, "");
+									_f1d41_ = ReadStringAttribute(TagVersion, "");
 
 									if (sym_lib_graphics != null)
 									{

@@ -29,10 +29,10 @@ namespace GalriVia
                 {
                 if (input.HasAttributes)
                     {
-                    parms._f2e4a_ = ReadIntAttribute(_f46ac_, 1);
+                    parms._f2e4a_ = ReadIntAttribute(TagDefault, 1);
                     parms._f2e4b_ = ReadBoolAttribute(_f4759_, true);
                     parms._f1b44_ = ReadBoolAttribute(_f476f_, false);
-                    parms._f2e4c_ = ReadBoolAttribute(_f474d_, parms._f2e4c_);
+                    parms._f2e4c_ = ReadBoolAttribute(TagInherit, parms._f2e4c_);
                     }
 
                 if (!input.IsEmptyElement)
@@ -41,13 +41,13 @@ namespace GalriVia
                         {
                         if (input.NodeType == System.Xml.XmlNodeType.Element)
                             {
-                            if (input.Name == _f4753_)
+                            if (input.Name == TagDrawingLayer)
                                 {
                                 if (input.HasAttributes)
                                     {
                                     try
                                         {
-                                        int idx = int.Parse(ReadStringAttribute(_f46f6_, "0"));
+                                        int idx = int.Parse(ReadStringAttribute(TagIdent, "0"));
                                         // Layer indices outside the fixed Layers array are
                                         // ignored. A non-numeric index throws and is skipped by
                                         // the inner catch, so the remaining layers still load.
@@ -55,12 +55,12 @@ namespace GalriVia
                                             {
                                             var sh = new FTCircuit.DrawingLayer();
                                             parms.Layers[idx] = sh;
-                                            sh.description = ReadStringAttribute(_f4715_, null);
-                                            sh._fef7_ = ReadDoubleAttribute(_f466e_, -1d);
-                                            sh._f986_ = ReadLineStyleAttribute(_f4677_, LineStyle.STY_NO_VALUE);
-                                            sh.color = ReadColorAttribute(_f466f_, Color.Transparent);
-                                            sh.visible = ReadBoolAttribute(_f4756_, true);
-                                            sh.editable = ReadBoolAttribute(_f4755_, true);
+                                            sh.description = ReadStringAttribute(TagName, null);
+                                            sh._fef7_ = ReadDoubleAttribute(TagPenWidth, -1d);
+                                            sh._f986_ = ReadLineStyleAttribute(TagStyle, LineStyle.STY_NO_VALUE);
+                                            sh.color = ReadColorAttribute(TagColor, Color.Transparent);
+                                            sh.visible = ReadBoolAttribute(TagVisible, true);
+                                            sh.editable = ReadBoolAttribute(TagEditable, true);
                                             // Layer 0 is forced non-editable after reading, so the
                                             // file's editable attribute has no effect on it.
                                             if (idx == 0)
@@ -120,14 +120,14 @@ namespace GalriVia
         DesignationFormat _f4a36_()
             {
             var df = new DesignationFormat();
-            df.inherit = ReadBoolAttribute(_f474d_, df.inherit);
-            df.fluidic = ReadStringAttribute(_f4652_, df.fluidic);
-            df.electric = ReadStringAttribute(_f4653_, df.electric);
-            df._f34c8_ = ReadStringAttribute(_f465a_, df._f34c8_);
-            df._f404_ = ReadBoolAttribute(_f474e_, df._f404_);
-            df._f405_ = ReadBoolAttribute(_f474f_, df._f405_);
-            df._f1b45_ = ReadBoolAttribute(_f4750_, df._f1b45_);
-            df._f1b46_ = ReadBoolAttribute(_f4751_, df._f1b46_);
+            df.inherit = ReadBoolAttribute(TagInherit, df.inherit);
+            df.fluidic = ReadStringAttribute(TagFluidic, df.fluidic);
+            df.electric = ReadStringAttribute(TagElectric, df.electric);
+            df._f34c8_ = ReadStringAttribute(TagUserDefined, df._f34c8_);
+            df._f404_ = ReadBoolAttribute(TagFrameFluidic, df._f404_);
+            df._f405_ = ReadBoolAttribute(TagFrameElectric, df._f405_);
+            df._f1b45_ = ReadBoolAttribute(TagFrameUserDefined, df._f1b45_);
+            df._f1b46_ = ReadBoolAttribute(TagFrameFreeInput, df._f1b46_);
             df._f25d4_ = ReadBoolAttribute(_f4872_, df._f25d4_);
             return df;
             }
@@ -142,16 +142,16 @@ namespace GalriVia
                 {
                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                     {
-                    if (input.Name == _f4723_)
+                    if (input.Name == TagPartNumber)
                         {
-                        line.DKI.part_nr = ReadStringAttribute(_f4707_, "");
+                        line.DKI.part_nr = ReadStringAttribute(TagValue, "");
                         }
                     else
-                    if (input.Name == _f4725_)
+                    if (input.Name == TagDesignation)
                         {
-                        line.designation = ReadStringAttribute(_f4707_, "");
+                        line.designation = ReadStringAttribute(TagValue, "");
                         line._f2fcb_ = ReadBoolAttribute(_f4810_, false);                     // manual_assigned
-                        string propagate_value = ReadStringAttribute(_f46fa_, "");
+                        string propagate_value = ReadStringAttribute(TagDisplayRef, "");
                         if (propagate_value != null && propagate_value.Length > 0)
                             {
                             var mc = new LineTextDisplay(line, line_key, null, propagate_value);
@@ -160,9 +160,9 @@ namespace GalriVia
 
                         if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                             {
-                            line._f34d7_._f39ce_ = ReadBoolAttribute(_f472a_, false);
-                            line._f34d7_._f3257_ = ReadBoolAttribute(_f4729_, true);
-                            string desig_pre = ReadStringAttribute(_f472b_, null);
+                            line._f34d7_._f39ce_ = ReadBoolAttribute(TagDetailedDesignation, false);
+                            line._f34d7_._f3257_ = ReadBoolAttribute(TagSuppressInherited, true);
+                            string desig_pre = ReadStringAttribute(TagInstallationId, null);
                             // A missing prefix attribute sets this flag, while an empty one clears
                             // it and keeps the existing prefix. This distinguishes an absent
                             // attribute from an empty one; the suffix and separator below follow
@@ -170,60 +170,60 @@ namespace GalriVia
                             line._f34d7_._f39cb_ = desig_pre == null;
                             if (desig_pre != null && desig_pre.Length > 0)
                                 line._f34d7_._f1292_ = desig_pre;
-                            string desig_suf = ReadStringAttribute(_f472c_, null);
+                            string desig_suf = ReadStringAttribute(TagCircuitId, null);
                             line._f34d7_._f39cd_ = desig_suf == null;
                             if (desig_suf != null && desig_suf.Length > 0)
                                 line._f34d7_._f1294_ = desig_suf;
-                            string desig_char = ReadStringAttribute(_f472d_, "");
+                            string desig_char = ReadStringAttribute(TagComponentId, "");
                             if (desig_char != null && desig_char.Length > 0)
                                 line._f34d7_._f39c9_ = desig_char;
-                            string desig_symbol = ReadStringAttribute(_f4730_, null);
+                            string desig_symbol = ReadStringAttribute(TagPrefix, null);
                             if (desig_symbol != null)
                                 line._f34d7_._f39c7_ = desig_symbol;
-                            string desig_symbol_name = ReadStringAttribute(_f4731_, null);
+                            string desig_symbol_name = ReadStringAttribute(TagPostfix, null);
                             if (desig_symbol_name != null)
                                 line._f34d7_._f39ca_ = desig_symbol_name;
-                            string desig_sep = ReadStringAttribute(_f472e_, null);
+                            string desig_sep = ReadStringAttribute(TagLocationId, null);
                             line._f34d7_._f39cc_ = desig_sep == null;
                             if (desig_sep != null && desig_sep.Length > 0)
                                 line._f34d7_._f1293_ = desig_sep;
-                            var desig_system = ReadDesignatingSystemAttribute(_f472f_, FTComponent.DesignatingSystem._e1a9_);
+                            var desig_system = ReadDesignatingSystemAttribute(TagDesignatingSystem, FTComponent.DesignatingSystem._e1a9_);
                             line._f34d7_.designating_system = desig_system;
                             }
                         }
                     else
-                    if (input.Name == _f4739_)
+                    if (input.Name == TagDescription)
                         {
-                        line.DKI.description = ReadStringAttribute(_f4707_, "");
+                        line.DKI.description = ReadStringAttribute(TagValue, "");
                         }
                     else
-                    if (input.Name == _f46d2_)
-                        line.DKI._f1c96_ = ReadStringAttribute(_f4707_, null);
+                    if (input.Name == TagDbSrc)
+                        line.DKI._f1c96_ = ReadStringAttribute(TagValue, null);
                     else
                     if (input.Name == _f47f0_)
                         {
                         if (line.Wire != null)
-                            line.Wire._f34fe_._f34fa_ = ReadStringAttribute(_f46fb_, "");
+                            line.Wire._f34fe_._f34fa_ = ReadStringAttribute(TagConRef, "");
                         }
                     else
                     if (input.Name == _f47f1_)
                         {
                         if (line.Wire != null)
-                            line.Wire._f34ff_._f34fa_ = ReadStringAttribute(_f46fb_, "");
+                            line.Wire._f34ff_._f34fa_ = ReadStringAttribute(TagConRef, "");
                         }
                     else
                     if (input.Name == _f47f4_)
                         {
                         if (line.Wire != null)
-                            line.Wire._f34f7_(ReadBoolAttribute(_f4707_, false));
+                            line.Wire._f34f7_(ReadBoolAttribute(TagValue, false));
                         }
                     else
-                    if (input.Name == _f4705_ && input.HasAttributes)
+                    if (input.Name == TagAttribute && input.HasAttributes)
                         {
-                        string oname = ReadStringAttribute(_f46f6_, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
-                        string key = ReadStringAttribute(_f4715_, "");
-                        string value = ReadStringAttribute(_f4707_, "");
-                        string unit = ReadStringAttribute(_f474b_, "");
+                        string oname = ReadStringAttribute(TagIdent, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
+                        string key = ReadStringAttribute(TagName, "");
+                        string value = ReadStringAttribute(TagValue, "");
+                        string unit = ReadStringAttribute(TagComment, "");
 
                         // Attributes with an empty key are dropped. Model attributes (with an
                         // object name) go through the DKI, and all others are stored as user
@@ -237,19 +237,19 @@ namespace GalriVia
                                 {
                                 if (line.UserAttributes == null)
                                     line.UserAttributes = new List<FTComponent.ComponentAttribute>();
-                                string derived_from = ReadStringAttribute(_f46f8_, "");
+                                string derived_from = ReadStringAttribute(TagUserIdent, "");
                                 // A derived_from value beginning with "~" replaces the key, so the
                                 // attribute is stored under that name.
                                 if (derived_from.StartsWith("~"))
                                     key = derived_from;
                                 attrib = new FTComponent.ComponentAttribute(key, value, unit);
-                                attrib._f3971_ = ReadBoolAttribute(_f474c_, false);
+                                attrib._f3971_ = ReadBoolAttribute(TagReadOnly, false);
                                 line.UserAttributes.Add(attrib);
                                 }
 
                             if (line != null && propagations != null)
                                 {
-                                string propagate_value = ReadStringAttribute(_f46fa_, "");
+                                string propagate_value = ReadStringAttribute(TagDisplayRef, "");
                                 if (propagate_value != null && propagate_value.Length > 0)
                                     {
                                     var mc = new LineTextDisplay(line, line_key, attrib, propagate_value);
@@ -275,20 +275,20 @@ namespace GalriVia
                 {
                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                     {
-                    if (input.Name == _f4705_ && input.HasAttributes)
+                    if (input.Name == TagAttribute && input.HasAttributes)
                         {
-                        string oname = ReadStringAttribute(_f46f6_, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
-                        string key = ReadStringAttribute(_f4715_, "");
-                        string value = ReadStringAttribute(_f4707_, "");
-                        string unit = ReadStringAttribute(_f474b_, "");
-                        bool inherited = ReadBoolAttribute(_f474d_, false);
+                        string oname = ReadStringAttribute(TagIdent, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
+                        string key = ReadStringAttribute(TagName, "");
+                        string value = ReadStringAttribute(TagValue, "");
+                        string unit = ReadStringAttribute(TagComment, "");
+                        bool inherited = ReadBoolAttribute(TagInherit, false);
 
                         if (key != null && key.Length > 0 && value != null)
                             {
                             FTComponent.ComponentAttribute attrib = null;
                             if (!string.IsNullOrEmpty(oname)) // attribute belongs to model
                                 {
-                                string derived_from = ReadStringAttribute(_f46f8_, "");
+                                string derived_from = ReadStringAttribute(TagUserIdent, "");
                                 if (derived_from.StartsWith("~"))
                                     key = derived_from;
                                 attrib = new FTComponent.ComponentAttribute(oname, key, value, unit);
@@ -324,23 +324,23 @@ namespace GalriVia
                     {
                     if (input.NodeType == System.Xml.XmlNodeType.Element)
                         {
-                        if (input.Name == _f4705_ && input.HasAttributes)
+                        if (input.Name == TagAttribute && input.HasAttributes)
                             {
-                            string oname = ReadStringAttribute(_f46f6_, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
+                            string oname = ReadStringAttribute(TagIdent, ""); // idx now contains the OBJECT NAME IDENTIFIER (ONI)
                             // Model attributes are identified by object name and user attributes
                             // by key. The flag passed below is true for user attributes, and
                             // entries with neither identifier are dropped.
-                            string idx = string.IsNullOrEmpty(oname) ? ReadStringAttribute(_f4715_, "") : oname;
+                            string idx = string.IsNullOrEmpty(oname) ? ReadStringAttribute(TagName, "") : oname;
                             bool invisible = ReadBoolAttribute(_f4854_, false);
                             FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle text_style;
                             // The frame-type attribute is read only when the frame flag is set;
                             // otherwise there is no frame.
-                            text_style = ReadBoolAttribute(_f474a_, false)
+                            text_style = ReadBoolAttribute(TagFrame, false)
                                          ? (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle)
                                          ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
                                          : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
                             // read userattribute display settings
-                            var p_visi = ReadPosAttribute(_f4735_, DesignationPos.S);
+                            var p_visi = ReadPosAttribute(TagDesignationPos, DesignationPos.S);
                             if (!string.IsNullOrEmpty(idx))
                                 {
                                 // store them
@@ -500,7 +500,7 @@ namespace GalriVia
             // is non-null, so a cancelled subtree simply drops out of the tree.
             var cir_tree_frame = new FTTreeNode(parent);
             if (input.HasAttributes)
-                cir_tree_frame.text = ReadStringAttribute(_f4715_, "");
+                cir_tree_frame.text = ReadStringAttribute(TagName, "");
             if (!input.IsEmptyElement)
                 {
                 cir_tree_frame.Circuits = new List<FTCircuit>();
@@ -512,7 +512,7 @@ namespace GalriVia
                         // circuit reports an increment of 10, and the bar is updated only when the
                         // object says the value changed. Without one, a percentage is computed
                         // from total_count.
-                        if (set_progress_val != null && input.Name == _f473b_)
+                        if (set_progress_val != null && input.Name == TagFile)
                             {
                             // count now represents the counted circuits
                             if (progress != null)
@@ -551,7 +551,7 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                cir_tree_frame._f2dda_ = ReadBoolAttribute(_f474d_, cir_tree_frame._f2dda_);
+                                cir_tree_frame._f2dda_ = ReadBoolAttribute(TagInherit, cir_tree_frame._f2dda_);
                                 }
                             if (!input.IsEmptyElement)
                                 {
@@ -572,69 +572,69 @@ namespace GalriVia
                             double raw_value = ReadDoubleAttribute(_f47d5_, 1.5);
                             cir_tree_frame._f2eea_ = ReadLengthUnitAttribute(_f47ac_, FTUnitLength.Unit_mm);
                             cir_tree_frame.basic_unit = FTConvert._f40a9_(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
-                            cir_tree_frame._f2eeb_ = ReadBoolAttribute(_f474d_, cir_tree_frame._f2eeb_);
+                            cir_tree_frame._f2eeb_ = ReadBoolAttribute(TagInherit, cir_tree_frame._f2eeb_);
                             }
                         else
-                        if (input.Name == _f4740_)
+                        if (input.Name == TagDrawingFrame)
                             {
-                            cir_tree_frame._f2eda_.file_name = GetAbsPath(ReadStringAttribute(_f46c4_, ""), base_path);
-                            cir_tree_frame._f2eda_._f348b_ = ReadBoolAttribute(_f474d_, false);
+                            cir_tree_frame._f2eda_.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
+                            cir_tree_frame._f2eda_._f348b_ = ReadBoolAttribute(TagInherit, false);
                             if (!input.IsEmptyElement)
                                 _f4941_(cir_tree_frame._f2eda_);
                             }
                         else
-                        if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4752_)
+                        if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingLayers)
                             {
                             cir_tree_frame.DrawingLayers = _f4a2e_();
                             }
                         else
-                        if (input.Name == _f465b_) // designation format MUST appear before designations
+                        if (input.Name == TagDesignationFormatStrings) // designation format MUST appear before designations
                             cir_tree_frame._f2dce_ = _f4a36_();
                         else
-                        if (input.Name == _f472a_)
+                        if (input.Name == TagDetailedDesignation)
                             {
                             if (input.HasAttributes)
                                 {
-                                cir_tree_frame._f1292_ = ReadStringAttribute(_f472b_, null);
-                                cir_tree_frame._f1294_ = ReadStringAttribute(_f472c_, null);
-                                cir_tree_frame._f1293_ = ReadStringAttribute(_f472e_, null);
+                                cir_tree_frame._f1292_ = ReadStringAttribute(TagInstallationId, null);
+                                cir_tree_frame._f1294_ = ReadStringAttribute(TagCircuitId, null);
+                                cir_tree_frame._f1293_ = ReadStringAttribute(TagLocationId, null);
                                 cir_tree_frame._f2dd0_ = ReadBoolAttribute(_f486d_, cir_tree_frame._f2dd0_);
                                 cir_tree_frame._f2dd1_ = ReadBoolAttribute(_f486e_, cir_tree_frame._f2dd1_);
                                 }
                             } // designation
                         else
-                        if (input.Name == _f465c_)
+                        if (input.Name == TagCrossReference)
                             {
-                            cir_tree_frame._f22f9_ = ReadStringAttribute(_f465d_, null);
-                            cir_tree_frame._f2585_ = ReadBoolAttribute(_f4729_, FTConst._f4012_);
+                            cir_tree_frame._f22f9_ = ReadStringAttribute(TagFormatString, null);
+                            cir_tree_frame._f2585_ = ReadBoolAttribute(TagSuppressInherited, FTConst._f4012_);
                             } // checksum
                         else
                         if (input.Name == _f47b7_)
                             {
-                            cir_tree_frame._f22fb_ = ReadStringAttribute(_f46f6_, null);
+                            cir_tree_frame._f22fb_ = ReadStringAttribute(TagIdent, null);
                             } // templ_name
                         else
                         if (input.Name == _f47b8_)
                             {
-                            cir_tree_frame._f22fc_ = ReadStringAttribute(_f46f6_, null);
+                            cir_tree_frame._f22fc_ = ReadStringAttribute(TagIdent, null);
                             } // templ_type
                         else
                         if (input.Name == _f47b9_)
                             {
-                            cir_tree_frame._f22fd_ = GetAbsPath(ReadStringAttribute(_f46c4_, ""), base_path);
+                            cir_tree_frame._f22fd_ = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
                             } // templ_src
                         else
-                        if (input.Name == _f4722_)
+                        if (input.Name == TagUserData)
                             {
                             if (!input.IsEmptyElement)
                                 cir_tree_frame.UserAttributes = _f4941_();
                             }
                         else
-                        if (input.Name == _f473d_)
+                        if (input.Name == TagFileRef)
                             {
                             // symbol-file outsourced
                             embedded = false;
-                            string symbol_file_path = ReadStringAttribute(_f46c4_, "");
+                            string symbol_file_path = ReadStringAttribute(TagSrc, "");
                             if (symbol_file_path != null && symbol_file_path.Length > 0)
                                 {
                                 symbol_file_path = GetAbsPath(symbol_file_path, base_path); // take file within current xml-path
@@ -661,13 +661,13 @@ namespace GalriVia
                                 }
                             } // circuit referenced by file
                         else
-                        if (input.Name == _f473b_) // circuit is immediatly included
+                        if (input.Name == TagFile) // circuit is immediatly included
                             {
                             if (!input.IsEmptyElement)
                                 {
                                 embedded = true;
 
-                                string symb_full_path = ReadStringAttribute(_f4715_, "");
+                                string symb_full_path = ReadStringAttribute(TagName, "");
                                 try
                                     {
                                     // Only the file name part is kept for embedded circuits. If
@@ -683,13 +683,13 @@ namespace GalriVia
 
                                 if (string.IsNullOrEmpty(symb_full_path))
                                     { // fallback: try to get filename second try
-                                    symb_full_path = ReadStringAttribute(_f4715_, "");
+                                    symb_full_path = ReadStringAttribute(TagName, "");
                                     }
 
-                                string symb_presentation = ReadStringAttribute(_f473c_, "");
-                                long master = ReadLongAttribute(_f46f7_, 0L);
+                                string symb_presentation = ReadStringAttribute(TagTemplate, "");
+                                long master = ReadLongAttribute(TagInternalID, 0L);
 
-                                bool is_visible = !ReadBoolAttribute(_f4756_, true);
+                                bool is_visible = !ReadBoolAttribute(TagVisible, true);
                                 var ct = _f4a0d_(null, base_path, sym_lib_graphics);
                                 if (ct != null)
                                     {
@@ -716,7 +716,7 @@ namespace GalriVia
                                 }
                             } // circuit immediatly included
                         else
-                        if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f473a_)
+                        if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuits)
                             {
                             // Bucket filtering applies only to top-level pages (parent == null)
                             // during partial access; nested pages always load with their parent.
@@ -728,7 +728,7 @@ namespace GalriVia
                                 int bucket = 0;
 
                                 // check whether it is matching the modulo test
-                                string str = ReadStringAttribute(_f4715_, "");
+                                string str = ReadStringAttribute(TagName, "");
                                 // The bucket is the XOR of the per-character values of the page
                                 // name. With the V7 resource it uses the _f487c_ table; otherwise
                                 // it first tries the leading two characters as a number. For
@@ -887,14 +887,14 @@ namespace GalriVia
                             {
                             if (input.NodeType == System.Xml.XmlNodeType.Element)
                                 {
-                                if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f473a_)
+                                if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuits)
                                     {
-                                    total_circuits = ReadIntAttribute(_f473f_, total_circuits);
+                                    total_circuits = ReadIntAttribute(TagTotalCount, total_circuits);
                                     while (input.Read())
                                         {
                                         if (input.NodeType == System.Xml.XmlNodeType.Element)
                                             {
-                                            if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f473a_)
+                                            if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuits)
                                                 {
                                                 norm_pages_until_now++;
                                                 // Each counted page's subtree is skipped, so pages

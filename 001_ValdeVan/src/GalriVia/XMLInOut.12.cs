@@ -63,8 +63,8 @@ namespace GalriVia
                     {
                         if (input.NodeType == XmlNodeType.Element && _f4890_())
                         {
-                            _f1d41_ = ReadStringAttribute(_f46be_, "");
-                            _f33a5_ = ReadStringAttribute(_f46bd_, "");
+                            _f1d41_ = ReadStringAttribute(TagVersion, "");
+                            _f33a5_ = ReadStringAttribute(TagCreator, "");
                             project._f4376_ = ReadBoolAttribute(_f4866_, false);
                             var sep_str = ReadStringAttribute(_f4860_, null);
                             // A separator is used only when the attribute is exactly one character
@@ -107,11 +107,11 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    // An element named _f46c1_ whose type attribute is _f4852_
+                                    // An element named TagSection whose type attribute is _f4852_
                                     // holds the serialized position numbering. It is re-read as a
                                     // standalone XML document. A failure there is dropped, and the
                                     // rest of the project still loads.
-                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f4852_)
+                                    if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4852_)
                                     {
                                         try
                                         {
@@ -129,13 +129,13 @@ namespace GalriVia
                                         {
                                         }
                                     }
-                                    else if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f473a_)
+                                    else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuits)
                                     {
                                         // The attribute value becomes the progress range for the
                                         // tree load, and 100 is kept when it is absent. n and
                                         // complete are passed by ref, so the tree reader can
                                         // advance the count and report a partial load.
-                                        m = ReadIntAttribute(_f473f_, m);
+                                        m = ReadIntAttribute(TagTotalCount, m);
                                         project._f4377_ = _f4a38_(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
                                     }
                                     else if (!_f4890_())
@@ -788,21 +788,21 @@ namespace GalriVia
                                 {
                                     if (input.NodeType == XmlNodeType.Element)
                                     {
-                                        if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
+                                        if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagClipboardData)
                                         {
                                             _f488d_ = true;
                                             // Data from the symbol service always sets _f4882_.
                                             // Clipboard data sets it only when the attribute
                                             // equals the shared value. When the flag is set,
                                             // MapLinkId waives its text checks.
-                                            _f4882_ = symbol_service_data != null || ReadIntAttribute(_f46a9_, 0) == SharedResources._f33e5_;
-                                            if (data.Contains(_f46b4_))
+                                            _f4882_ = symbol_service_data != null || ReadIntAttribute(TagProcessId, 0) == SharedResources._f33e5_;
+                                            if (data.Contains(TagSymbolGraphics))
                                             {
                                                 while (input.Read())
                                                 {
-                                                    if (input.Name == _f473b_)
+                                                    if (input.Name == TagFile)
                                                     {
-                                                        var ctFileName = ReadStringAttribute(_f4715_, "");
+                                                        var ctFileName = ReadStringAttribute(TagName, "");
                                                         var circ = _f4a0d_(null, null);
                                                         if (circ is null)
                                                         {
@@ -925,12 +925,12 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
+                                    if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagClipboardData)
                                     {
                                         _f488d_ = true;
                                         // In this format the flag comes only from the attribute.
-                                        _f4882_ = ReadIntAttribute(_f46a9_, 0) == SharedResources._f33e5_;
-                                        if (data.Contains(_f46b4_))
+                                        _f4882_ = ReadIntAttribute(TagProcessId, 0) == SharedResources._f33e5_;
+                                        if (data.Contains(TagSymbolGraphics))
                                         {
                                             var circ = _f4a0d_(null, null);
                                             if (circ is null)
@@ -999,10 +999,10 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f46c1_ && ReadStringAttribute(_f469d_, "") == _f46f5_)
+                                    if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagClipboardData)
                                     {
                                         FTCircuit ftCircuit;
-                                        if (data.Contains(_f46b4_))
+                                        if (data.Contains(TagSymbolGraphics))
                                         {
                                             ftCircuit = _f4a0d_(null, null);
                                             if (ftCircuit is null)
@@ -1015,7 +1015,7 @@ namespace GalriVia
                                             ftCircuit.file_name = "";
                                             return arrayList;
                                         }
-                                        else if (data.Contains(_f46b3_))
+                                        else if (data.Contains(TagSymbolLayer))
                                         {
                                             var list = new List<ConnectorTextDisplay>();
                                             var attributes = new Dictionary<string, string>();
@@ -1134,7 +1134,7 @@ namespace GalriVia
             MemoryStream memoryStream = new MemoryStream();
             output = XmlWriter.Create(memoryStream, xmlWriterSettings);
             output.WriteStartDocument();
-            OpenElement(_f46ba_);
+            OpenElement(TagFluidtools);
             List<FTConnector> list = new List<FTConnector>();
             foreach (FTComponent comp in all_label_comps)
             {
@@ -1154,32 +1154,32 @@ namespace GalriVia
                     }
                     if (comp_src != null)
                     {
-                        OpenElement(_f4697_);
+                        OpenElement(TagComponent);
                         open_elements++;
-                        WriteLongAttribute(_f46f7_, comp.ID);
+                        WriteLongAttribute(TagInternalID, comp.ID);
                         if (comp_src._f3963_)
                         {
-                            WriteStringAttribute(_f469d_, "solenoid-coil");
+                            WriteStringAttribute(TagType, "solenoid-coil");
                         }
                         else if (!string.IsNullOrEmpty(comp_src._f52a_))
                         {
-                            WriteStringAttribute(_f469d_, comp_src._f52a_);
+                            WriteStringAttribute(TagType, comp_src._f52a_);
                         }
                         else
                         {
-                            WriteStringAttribute(_f469d_, "_unknown");
+                            WriteStringAttribute(TagType, "_unknown");
                         }
                         if (!string.IsNullOrEmpty(comp.designation))
                         {
-                            WriteStringAttribute(_f4725_, _f2dde_(comp.designation));
+                            WriteStringAttribute(TagDesignation, _f2dde_(comp.designation));
                         }
                         else
                         {
-                            WriteStringAttribute(_f4725_, "");
+                            WriteStringAttribute(TagDesignation, "");
                         }
                         if (comp._f3965_)
                         {
-                            WriteBoolAttribute(_f4733_, comp._f3965_);
+                            WriteBoolAttribute(TagIsSecondaryElement, comp._f3965_);
                         }
                         // The same list is passed for every component.
                         foreach (FTConnector conn in comp.GetAllConnectors(list))
@@ -1189,9 +1189,9 @@ namespace GalriVia
                                 // Connectors flagged _f3a7b_ are not written.
                                 if (!conn._f3a98_._f3a7b_)
                                 {
-                                    OpenElement(_f4696_);
+                                    OpenElement(TagConnector);
                                     open_elements++;
-                                    WriteLongAttribute(_f46f7_, conn.ID);
+                                    WriteLongAttribute(TagInternalID, conn.ID);
                                     // Type and designation are written for connectors without
                                     // _f3a79_, and always for "rotational-drive". Other connectors
                                     // are written with only their ID.
@@ -1199,7 +1199,7 @@ namespace GalriVia
                                     {
                                         if (!string.IsNullOrEmpty(conn._f3a98_._f13f0_))
                                         {
-                                            WriteStringAttribute(_f469d_, conn._f3a98_._f13f0_);
+                                            WriteStringAttribute(TagType, conn._f3a98_._f13f0_);
                                         }
                                         if (!string.IsNullOrEmpty(conn.designation))
                                         {
@@ -1211,11 +1211,11 @@ namespace GalriVia
                                                 // the connector's designation.
                                                 des = _f2dde_(conn.component.designation) + des;
                                             }
-                                            WriteStringAttribute(_f4725_, des);
+                                            WriteStringAttribute(TagDesignation, des);
                                         }
                                         else
                                         {
-                                            WriteStringAttribute(_f4725_, "");
+                                            WriteStringAttribute(TagDesignation, "");
                                         }
                                     }
                                     output.WriteEndElement();

@@ -22,8 +22,8 @@ namespace GalriVia
 			// gives 5.
 			double la = con.GraphProps.extent.Width / 2;
 
-			OpenElement (_f4696_);
-			WriteConnectorTypeAttribute (_f469d_, con.ConnectionType);
+			OpenElement (TagConnector);
+			WriteConnectorTypeAttribute (TagType, con.ConnectionType);
 			if (con.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
 			{
 				output.WriteAttributeString (_f484f_, _f4850_);
@@ -33,30 +33,30 @@ namespace GalriVia
 			// connector method.
 			if (_f33a5_ == "Symbol Editor" && con._f3a98_ != null && !string.IsNullOrEmpty (con._f3a98_._f13f0_))
 			{
-				WriteStringAttribute (_f471c_, con._f3a98_._f13f0_);
+				WriteStringAttribute (TagLinkType, con._f3a98_._f13f0_);
 			}
 
 			// An id of 0 or less means no id attribute, and then no selection ID is written
 			// either, even if selection saving is on.
 			if (id > 0)
 			{
-				WriteIntAttribute (_f46f6_, id);
+				WriteIntAttribute (TagIdent, id);
 				if (save_selection_flag)
 				{
-					WriteLongAttribute (_f46f7_, con.ID);
+					WriteLongAttribute (TagInternalID, con.ID);
 				}
 			}
 			if (con.label != null)
 			{
-				WriteStringAttribute (_f46ab_, con.label);
+				WriteStringAttribute (TagLabel, con.label);
 			}
 			if (con.designation != null)
 			{
-				WriteStringAttribute (_f4725_, con.designation);
+				WriteStringAttribute (TagDesignation, con.designation);
 			}
-			WriteDoubleAttribute (_f4682_, con.GraphProps._f3a8a_.X);
-			WriteDoubleAttribute (_f4683_, con.GraphProps._f3a8a_.Y);
-			WriteDoubleAttribute (_f4684_, la);
+			WriteDoubleAttribute (TagCx, con.GraphProps._f3a8a_.X);
+			WriteDoubleAttribute (TagCy, con.GraphProps._f3a8a_.Y);
+			WriteDoubleAttribute (TagR, la);
 			// The edge string is written together with the two offset coordinates, so none of them
 			// appears if the edge value is not positive or the edge text is empty.
 			if (con._f3a9e_ > 0)
@@ -75,19 +75,19 @@ namespace GalriVia
 			}
 			if (!con.GraphProps.visible)
 			{
-				WriteBoolAttribute (_f4756_, false);    
+				WriteBoolAttribute (TagVisible, false);    
 			}
 			if (!FTCompare._f4083_(con.GraphProps._f3a8c_))
 			{
-				WriteDoubleAttribute(_f468b_, con.GraphProps._f3a8c_);
+				WriteDoubleAttribute(TagRotation, con.GraphProps._f3a8c_);
 			}
 			if (save_selection_flag && con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected)
 			{
-				WriteBoolAttribute(_f4757_, true);      
+				WriteBoolAttribute(TagSelected, true);      
 			}
 			if (con._f3a9a_ != null)
 			{
-				output.WriteAttributeString (_f46fa_, "O" + con._f3a9a_.ID.ToString());
+				output.WriteAttributeString (TagDisplayRef, "O" + con._f3a9a_.ID.ToString());
 			}
 
 			// Closes the element opened at the start, so every attribute write must stay above
@@ -116,7 +116,7 @@ namespace GalriVia
 				
 				if (layer != null)
 				{
-				  OpenElement(_f4696_);
+				  OpenElement(TagConnector);
 				
 				  int local_id;
 						
@@ -141,11 +141,11 @@ namespace GalriVia
 				    {
 				      mo_mappings.Add(con._f2e1f_, con); 
 				    }
-				  WriteStringAttribute (_f46f6_, con._f2e1f_);
+				  WriteStringAttribute (TagIdent, con._f2e1f_);
 
 				  // This second attribute always uses the original id, even when the unique key
 				  // above had to move on to a higher number.
-				  WriteStringAttribute(_f46fb_, layer.name + "." + id.ToString());
+				  WriteStringAttribute(TagConRef, layer.name + "." + id.ToString());
 				  
 				  // Bit 1 stands for show_p and bit 2 for show_q, so both flags give 3. The
 				  // attribute is left out when the value is 0.
@@ -155,7 +155,7 @@ namespace GalriVia
 				  if (con.show_q)
 						p_q |= 2;
 				  if (p_q != 0)
-				    WriteIntAttribute (_f46d5_, p_q);
+				    WriteIntAttribute (TagDisplayValues, p_q);
 				  
 				  if (con._f3a98_ != null)
 				    {
@@ -166,12 +166,12 @@ namespace GalriVia
 					  
 				      if (con._f3a98_ ._f13f0_ != null || con._f3a98_ .editable || con._f3a98_ ._f3a79_)
 				        {
-				    		OpenElement(_f4737_);
+				    		OpenElement(TagLinkProps);
 							
 							if (con._f3a98_ ._f13f0_ != null)
 				    		  {
-				    		    output.WriteStartElement(_f469d_);
-				    		    WriteStringAttribute(_f4707_, con._f3a98_ ._f13f0_);
+				    		    output.WriteStartElement(TagType);
+				    		    WriteStringAttribute(TagValue, con._f3a98_ ._f13f0_);
 				    		    output.WriteEndElement();
 				    		  }
 								
@@ -180,42 +180,42 @@ namespace GalriVia
 							// the flag's default state produces no output.
 							if (!con._f3a98_ ._f3a7e_)
 								{
-									output.WriteStartElement(_f4649_);
-				    				WriteStringAttribute(_f4707_, _f464c_);
+									output.WriteStartElement(TagPosition);
+				    				WriteStringAttribute(TagValue, TagRight);
 				    				output.WriteEndElement();
 								}
 
 							
 							if (con._f3a98_ .description != null)
 				    		  {
-				    		    output.WriteStartElement(_f4739_);
-				    		    WriteStringAttribute(_f4707_, con._f3a98_ .description);
+				    		    output.WriteStartElement(TagDescription);
+				    		    WriteStringAttribute(TagValue, con._f3a98_ .description);
 				    		    output.WriteEndElement();
 				    		  }
 				    		if (con._f3a98_ .editable)
 				    		  {
-				    		    output.WriteStartElement(_f4755_);
-				    		    WriteBoolAttribute(_f4707_, con._f3a98_ .editable);
+				    		    output.WriteStartElement(TagEditable);
+				    		    WriteBoolAttribute(TagValue, con._f3a98_ .editable);
 				    		    output.WriteEndElement();
 				    		  }
 							if (con._f3a98_ ._f3a79_)
 				    		  {
-				    		    output.WriteStartElement(_f4738_);
-				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3a79_);
+				    		    output.WriteStartElement(TagInheritDesignation);
+				    		    WriteBoolAttribute(TagValue, con._f3a98_ ._f3a79_);
 				    		    output.WriteEndElement();
 				    		  }
 							// Written only for false, because true is the default that a reader
 							// assumes when the element is missing.
 							if (!con._f3a98_ ._f3257_)
 				    		  {
-				    		    output.WriteStartElement(_f4729_);
-				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3257_);
+				    		    output.WriteStartElement(TagSuppressInherited);
+				    		    WriteBoolAttribute(TagValue, con._f3a98_ ._f3257_);
 				    		    output.WriteEndElement();
 				    		  }
 							if (con._f3a98_ ._f3a7a_)
 				    		  {
 				    		    output.WriteStartElement(_f484e_);
-				    		    WriteBoolAttribute(_f4707_, con._f3a98_ ._f3a7a_);
+				    		    WriteBoolAttribute(TagValue, con._f3a98_ ._f3a7a_);
 				    		    output.WriteEndElement();
 				    		  }
 
@@ -226,7 +226,7 @@ namespace GalriVia
 							   output.WriteStartElement(_f47f2_);
 							   if (con._f3a98_._f34fa_ != null)
 							   {
-								   output.WriteAttributeString(_f4707_, con._f3a98_._f34fa_);
+								   output.WriteAttributeString(TagValue, con._f3a98_._f34fa_);
 							   }
 							   if (con._f3a98_._f110e_ > 0)
 							   {
@@ -264,12 +264,12 @@ namespace GalriVia
 			      {
 			        FTLine l_line = con.line;
 			        
-			        OpenElement (_f4668_);
-			        WriteStringAttribute (_f46f6_, "O" + l_line.ID.ToString());
+			        OpenElement (TagLine);
+			        WriteStringAttribute (TagIdent, "O" + l_line.ID.ToString());
 			        
 			        if (l_line._f34d1_ != null && !string.IsNullOrEmpty(l_line._f34d1_.MoName))
 			          {
-			            WriteStringAttribute (_f46f9_, l_line._f34d1_.MoName);
+			            WriteStringAttribute (TagObjectRef, l_line._f34d1_.MoName);
 			          }
 			        
 			        // This sub-element is written only when at least one flag differs from its
@@ -282,7 +282,7 @@ namespace GalriVia
 				            
 			            if (l_line._f34d1_._f15b6_)
 			              {
-			                WriteBoolAttribute (_f4715_, l_line._f34d1_._f15b6_);
+			                WriteBoolAttribute (TagName, l_line._f34d1_._f15b6_);
 			              }
 			            if (! l_line._f34d1_._f3931_)
 			              {
@@ -298,34 +298,34 @@ namespace GalriVia
 			        
 			        if (l_line.DKI != null)
 			          {
-			            OpenElement (_f4721_);
+			            OpenElement (TagDkiData);
 							
 			            if (!string.IsNullOrEmpty(l_line.DKI.part_nr))
 			              {
-			                output.WriteStartElement (_f4723_);
-			                output.WriteAttributeString (_f4707_, l_line.DKI.part_nr);
+			                output.WriteStartElement (TagPartNumber);
+			                output.WriteAttributeString (TagValue, l_line.DKI.part_nr);
 			                output.WriteEndElement ();
 			              }
 							
 			            if (l_line.DKI._f1c96_ != null)
 			              {
-			                output.WriteStartElement (_f46d2_);
-			                output.WriteAttributeString (_f4707_, l_line.DKI._f1c96_);
+			                output.WriteStartElement (TagDbSrc);
+			                output.WriteAttributeString (TagValue, l_line.DKI._f1c96_);
 			                output.WriteEndElement ();
 			              }
 							
 			            if (l_line.designation != null  ||  l_line._f2fcb_)
 			              {
-			                output.WriteStartElement (_f4725_);
+			                output.WriteStartElement (TagDesignation);
 			                
 			                if (l_line.designation != null)
 			                  {
-			                    output.WriteAttributeString (_f4707_, l_line.designation);
+			                    output.WriteAttributeString (TagValue, l_line.designation);
 			                  }
 			                
 			                if (l_line._f34ef_ != null)
 			                  {
-			                    output.WriteAttributeString (_f46fa_, "O" + l_line._f34ef_.ID.ToString());
+			                    output.WriteAttributeString (TagDisplayRef, "O" + l_line._f34ef_.ID.ToString());
 			                  }
 			                
 						    // The extended designation attributes are written only when that
@@ -336,11 +336,11 @@ namespace GalriVia
 						      {
 			                    if (l_line._f34d7_ ._f39ce_)
 						          {
-						            WriteBoolAttribute (_f472a_, true);
+						            WriteBoolAttribute (TagDetailedDesignation, true);
 						          }
 			                    if (! l_line._f34d7_ ._f3257_)
 						          {
-						            WriteBoolAttribute (_f4729_, false);
+						            WriteBoolAttribute (TagSuppressInherited, false);
 						          }
 						        if (! l_line._f34d7_._f39cb_)
 						          {
@@ -349,52 +349,52 @@ namespace GalriVia
 						            // tell an explicitly empty value from a missing one.
 						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1292_))
 						              {
-						                output.WriteAttributeString (_f472b_, l_line._f34d7_._f1292_);
+						                output.WriteAttributeString (TagInstallationId, l_line._f34d7_._f1292_);
 						              }
 						            else
 						              {
-						                output.WriteAttributeString (_f472b_, "");
+						                output.WriteAttributeString (TagInstallationId, "");
 						              }
 						          }
 						        if (! l_line._f34d7_._f39cd_)
 						          {
 						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1294_))
 						              {
-						                output.WriteAttributeString (_f472c_, l_line._f34d7_ ._f1294_);
+						                output.WriteAttributeString (TagCircuitId, l_line._f34d7_ ._f1294_);
 						              }
 						            else
 						              {
-						                output.WriteAttributeString (_f472c_, "");
+						                output.WriteAttributeString (TagCircuitId, "");
 						              }
 						          }
 			                    if (l_line._f34d7_ ._f39c9_ != null)
 			                      {
-						            output.WriteAttributeString (_f472d_, l_line._f34d7_ ._f39c9_);
+						            output.WriteAttributeString (TagComponentId, l_line._f34d7_ ._f39c9_);
 			                      }
 			                    // A single NUL character marks "not set" and suppresses the
 			                    // attribute; an empty string still gets written.
 			                    if (l_line._f34d7_ ._f39c7_ != "\0")
 			                      {
-						            output.WriteAttributeString (_f4730_, l_line._f34d7_ ._f39c7_);
+						            output.WriteAttributeString (TagPrefix, l_line._f34d7_ ._f39c7_);
 			                      }
 			                    if (l_line._f34d7_ ._f39ca_ != "\0")
 			                      {
-						            output.WriteAttributeString (_f4731_, l_line._f34d7_ ._f39ca_);
+						            output.WriteAttributeString (TagPostfix, l_line._f34d7_ ._f39ca_);
 			                      }
 			                    if (! l_line._f34d7_ ._f39cc_)
 						          {
 						            if (!string.IsNullOrEmpty(l_line._f34d7_._f1293_))
 						              {
-						                output.WriteAttributeString (_f472e_, l_line._f34d7_._f1293_);
+						                output.WriteAttributeString (TagLocationId, l_line._f34d7_._f1293_);
 						              }
 						            else
 						              {
-						                output.WriteAttributeString (_f472e_, "");
+						                output.WriteAttributeString (TagLocationId, "");
 						              }
 						          }
 						        if (l_line._f34d7_ .designating_system != FTComponent.DesignatingSystem._e1a9_)
 						          {
-						            WriteDesignatingSystemAttribute (_f472f_, l_line._f34d7_ .designating_system);
+						            WriteDesignatingSystemAttribute (TagDesignatingSystem, l_line._f34d7_ .designating_system);
 						          }
 						      }
 			                    
@@ -407,8 +407,8 @@ namespace GalriVia
 			            
 			            if (!string.IsNullOrEmpty(l_line.DKI.description))
 			              {
-			                output.WriteStartElement (_f4739_);
-			                output.WriteAttributeString (_f4707_, l_line.DKI.description);
+			                output.WriteStartElement (TagDescription);
+			                output.WriteAttributeString (TagValue, l_line.DKI.description);
 			                output.WriteEndElement ();
 			              }
 			            
@@ -422,7 +422,7 @@ namespace GalriVia
 			        
 			        if (l_line.UserAttributes != null  &&  l_line.UserAttributes.Count > 0)
 			          {
-			            OpenElement (_f4722_);
+			            OpenElement (TagUserData);
 				            
 			            foreach (FTComponent.ComponentAttribute attr in l_line.UserAttributes)
 			              {
@@ -435,15 +435,15 @@ namespace GalriVia
 			        if (l_line._f353a_ != null)
 			          {
 			        	//<!-- Inhalt ist obsolet -->
-			            OpenElement (_f46d0_);
+			            OpenElement (TagLink);
 				            
 			            if (l_line._f353a_.type == FTLine.LineLevel._f3538_.Wire)
 			              {
-			                WriteStringAttribute (_f469d_, _f46d1_);
+			                WriteStringAttribute (TagType, TagCable);
 			              }
 			            else if (l_line._f353a_.level != 1)
 			              {
-			                WriteIntAttribute (_f46a8_, l_line._f353a_.level);
+			                WriteIntAttribute (TagLevel, l_line._f353a_.level);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -464,20 +464,20 @@ namespace GalriVia
 			                if (l_line.Wire._f28fd_)
 			                  {
 			                    output.WriteStartElement (_f47f4_);
-			                    WriteBoolAttribute (_f4707_, l_line.Wire._f28fd_);
+			                    WriteBoolAttribute (TagValue, l_line.Wire._f28fd_);
 			                    output.WriteEndElement ();
 			                  }
 
 				            if (l_line.Wire._f34fe_._f110e_ > 0)
 				              {
 				                output.WriteStartElement (_f47f0_);
-				                output.WriteAttributeString (_f46fb_, l_line.Wire._f34fe_._f34fa_);
+				                output.WriteAttributeString (TagConRef, l_line.Wire._f34fe_._f34fa_);
 				                output.WriteEndElement ();
 				              }
 				            if (l_line.Wire._f34ff_._f110e_ > 0)
 				              {
 				                output.WriteStartElement (_f47f1_);
-				                output.WriteAttributeString (_f46fb_, l_line.Wire._f34ff_._f34fa_);
+				                output.WriteAttributeString (TagConRef, l_line.Wire._f34ff_._f34fa_);
 				                output.WriteEndElement ();
 				              }
 
@@ -499,28 +499,28 @@ namespace GalriVia
 			    
 			    // The connection element is written even when the connector has no line object;
 			    // only the route data further down depends on it.
-			    OpenElement (_f46fc_);
+			    OpenElement (TagConnect);
 			    
 			    String line_ref;                    
 			    // The reference is "O" plus the component ID, a dot and the connector key.
 			    // Example: component 12 with key "A.3" gives "O12.A.3". The connection ID joins
 			    // both ends with "_", as in "O12.A.3_O15.B.1".
-			    WriteStringAttribute (_f46fd_, line_ref = "O" + lComp.ID.ToString() + "." + con._f2e1f_);
+			    WriteStringAttribute (TagCon1, line_ref = "O" + lComp.ID.ToString() + "." + con._f2e1f_);
 			    
 			    String line2_ref;
-			    WriteStringAttribute (_f46fe_, line2_ref = "O" + lComp2.ID.ToString() + "." + lCon1._f2e1f_);
+			    WriteStringAttribute (TagCon2, line2_ref = "O" + lComp2.ID.ToString() + "." + lCon1._f2e1f_);
 			    
-			    WriteStringAttribute (_f46f6_, line_ref + "_" + line2_ref);
+			    WriteStringAttribute (TagIdent, line_ref + "_" + line2_ref);
 			    
 			    if (con.line != null && con.line.GraphProps.point.Count > 0)
 			      {
 			        FTLine l_line = con.line;
 			        
-			        WriteStringAttribute (_f46b6_, "O" + l_line.ID.ToString());
+			        WriteStringAttribute (TagLineRef, "O" + l_line.ID.ToString());
 			        
 			        if (save_selection_flag)
 			          {
-			            WriteLongAttribute (_f46f7_, l_line.ID);
+			            WriteLongAttribute (TagInternalID, l_line.ID);
 			          }
 			        
 			        // Points are written as "x,y" pairs separated by single spaces, using the
@@ -537,7 +537,7 @@ namespace GalriVia
 			              }
 			            points_buf.AppendFormat (_f138_, "{0:G},{1:G}", line_point.X, line_point.Y);
 			          }
-			        WriteStringAttribute (_f468e_, points_buf.ToString());
+			        WriteStringAttribute (TagPoints, points_buf.ToString());
 			        
 			        if (l_line.GraphProps._f3525_)
 			          {
@@ -554,22 +554,22 @@ namespace GalriVia
 			        
 			        if (l_line.GraphProps.color.ToArgb() != Color.Black.ToArgb())
 			          {
-			            WriteColorAttribute (_f466f_, l_line.GraphProps.color);
+			            WriteColorAttribute (TagColor, l_line.GraphProps.color);
 			          }
 			        
 			        if (l_line.GraphProps.style != LineStyle.STY_STDLINE)
 			          {
-			            WriteLineStyleAttribute (_f4677_, l_line.GraphProps.style);
+			            WriteLineStyleAttribute (TagStyle, l_line.GraphProps.style);
 			          }
 			        
 			        if (! FTCompare._f3bf1_ (l_line.GraphProps.thickness, _f33a0_))
 			          {
-			            WriteDoubleAttribute (_f467b_, l_line.GraphProps.thickness);
+			            WriteDoubleAttribute (TagWidth, l_line.GraphProps.thickness);
 			          }
 			        
 			        if (l_line.GraphProps.layer != 1)
 			          {
-			            WriteIntAttribute (_f4754_, l_line.GraphProps.layer);
+			            WriteIntAttribute (TagLayerRef, l_line.GraphProps.layer);
 			          }
 			        
 			        if (l_line.GraphProps._f351f_)
@@ -579,17 +579,17 @@ namespace GalriVia
 			        
 			        if (l_line.GraphProps._f3527_ != LineEndCap.CAP_NONE)
 			          {
-			            WriteLineEndCapAttribute (_f4678_, l_line.GraphProps._f3527_);
+			            WriteLineEndCapAttribute (TagStartCap, l_line.GraphProps._f3527_);
 			          }
 			        if (l_line.GraphProps._f3528_ != LineEndCap.CAP_NONE)
 			          {
-			            WriteLineEndCapAttribute (_f4679_, l_line.GraphProps._f3528_);
+			            WriteLineEndCapAttribute (TagEndCap, l_line.GraphProps._f3528_);
 			          }
 
 			        if (save_selection_flag && 
 			            l_line.GraphProps.state == FTLine.LineGraphics.State.Selected)
 			          {
-			            WriteBoolAttribute (_f4757_, true);
+			            WriteBoolAttribute (TagSelected, true);
 			            // The selected point index is stored only when it lies within the point
 			            // list. A negative or too large index is dropped, while the selected flag
 			            // is still written.
@@ -614,45 +614,45 @@ namespace GalriVia
 			  {
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
 			  {
-			    OpenElement (_f4668_);
+			    OpenElement (TagLine);
 			    
 			    // In binary mode the coordinates are not written as attributes; they are written
 			    // as BinHex content after all the attributes instead.
 			    if (! (_f487d_ && _f487f_))
 			      {
-			        WriteDoubleAttribute (_f466a_, prim.x1);
-			        WriteDoubleAttribute (_f466b_, prim.y1);
+			        WriteDoubleAttribute (TagX1, prim.x1);
+			        WriteDoubleAttribute (TagY1, prim.y1);
 			        
 			        // x2 and y2 are each left out when they equal x1 or y1, so a reader has to
 			        // fall back to the start value.
 			        if (! FTCompare._f3bf1_ (prim.x1, prim.x2))
 			          {
-			            WriteDoubleAttribute (_f466c_, prim.x2);
+			            WriteDoubleAttribute (TagX2, prim.x2);
 			          }
 			        if (! FTCompare._f3bf1_ (prim.y1, prim.y2))
 			          {
-			            WriteDoubleAttribute (_f466d_, prim.y2);
+			            WriteDoubleAttribute (TagY2, prim.y2);
 			          }
 			      }
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if ((prim._f334b_).ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (TagStartCap, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (TagEndCap, prim._f3528_);
 			      }
 
 					if( prim._f36d1_ )
@@ -682,19 +682,19 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
 			  {
-			    OpenElement (_f4681_);
+			    OpenElement (TagMarker);
 			    
-					WriteDoubleAttribute( _f466a_, prim.x1 );
-					WriteDoubleAttribute( _f466b_, prim.y1 );
+					WriteDoubleAttribute( TagX1, prim.x1 );
+					WriteDoubleAttribute( TagY1, prim.y1 );
 				
 					if( prim._f334b_.ToArgb() != Color.Black.ToArgb() )
 					{
-						WriteColorAttribute( _f466f_, prim._f334b_ );
+						WriteColorAttribute( TagColor, prim._f334b_ );
 					}
 				
 					if( prim.comment != null  &&  prim.comment.Length > 0 )
 					{
-						WriteStringAttribute( _f474b_, prim.comment );
+						WriteStringAttribute( TagComment, prim.comment );
 					}
 				
 					output.WriteEndElement();			    
@@ -702,24 +702,24 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
 			  {
-			    OpenElement (_f467a_);
+			    OpenElement (TagRect);
 			    
-			    WriteDoubleAttribute (_f466a_, prim.x1);
-			    WriteDoubleAttribute (_f466b_, prim.y1);
-			    WriteDoubleAttribute (_f467b_, prim.w);
-			    WriteDoubleAttribute (_f467c_, prim.h);
+			    WriteDoubleAttribute (TagX1, prim.x1);
+			    WriteDoubleAttribute (TagY1, prim.y1);
+			    WriteDoubleAttribute (TagWidth, prim.w);
+			    WriteDoubleAttribute (TagHeight, prim.h);
 			    
 			    if (!FTCompare._f3bf1_(prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != System.Drawing.Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    // The second background colour is written only when it is not transparent and
 			    // differs from the first. The gradient value on line 673 is likewise written only
@@ -732,7 +732,7 @@ namespace GalriVia
 			    
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    if (prim._f36d2_ != 0 &&
 			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
@@ -745,19 +745,19 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
 			  {
-			    OpenElement (_f46c3_);
+			    OpenElement (TagImg);
 			    
-			    WriteDoubleAttribute (_f466a_, prim.x1);
-			    WriteDoubleAttribute (_f466b_, prim.y1);
-			    WriteDoubleAttribute (_f467b_, prim.w);
-			    WriteDoubleAttribute (_f467c_, prim.h);
+			    WriteDoubleAttribute (TagX1, prim.x1);
+			    WriteDoubleAttribute (TagY1, prim.y1);
+			    WriteDoubleAttribute (TagWidth, prim.w);
+			    WriteDoubleAttribute (TagHeight, prim.h);
 			    
 			    // With this flag set, the image link text itself is stored. Otherwise only a file
 			    // reference from bin_ref is written, and an image missing from bin_ref gets no
 			    // reference at all.
 			    if (prim._f106d_)
 			      {
-			        WriteStringAttribute (_f46c4_, prim.image_link);           // Kompakt im Text
+			        WriteStringAttribute (TagSrc, prim.image_link);           // Kompakt im Text
 			      }
 			    else
 			      {
@@ -781,7 +781,7 @@ namespace GalriVia
 			    if (prim._f36da_.Length > 1 &&
 			        prim._f36db_.Length > 1)
 			      {
-			        OpenElement (_f468d_);
+			        OpenElement (TagPolyline);
 			        
 			        if (! (_f487d_ && _f487f_))
 			          {
@@ -794,32 +794,32 @@ namespace GalriVia
 			                  }
 			                points_buf.AppendFormat (_f138_, "{0:G},{1:G}", prim._f36da_[i], prim._f36db_[i]);
 			              }
-			            WriteStringAttribute (_f468e_, points_buf.ToString());
+			            WriteStringAttribute (TagPoints, points_buf.ToString());
 			          }
 			        
 			        if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			          {
-			            WriteDoubleAttribute (_f466e_, prim.thickness);
+			            WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			          }
 			        if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			          {
-			            WriteColorAttribute (_f466f_, prim._f334b_);
+			            WriteColorAttribute (TagColor, prim._f334b_);
 			          }
 			        if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			          {
-			            WriteColorAttribute (_f467d_, prim._f2e82_);
+			            WriteColorAttribute (TagFillColor, prim._f2e82_);
 			          }
 			        if (prim.style != LineStyle.STY_STDLINE)
 			          {
-			            WriteLineStyleAttribute (_f4677_, prim.style);
+			            WriteLineStyleAttribute (TagStyle, prim.style);
 			          }
 			        if (prim._f3527_ != LineEndCap.CAP_NONE)
 			          {
-			            WriteLineEndCapAttribute (_f4678_, prim._f3527_);
+			            WriteLineEndCapAttribute (TagStartCap, prim._f3527_);
 			          }
 			        if (prim._f3528_ != LineEndCap.CAP_NONE)
 			          {
-			            WriteLineEndCapAttribute (_f4679_, prim._f3528_);
+			            WriteLineEndCapAttribute (TagEndCap, prim._f3528_);
 			          }
 			        
 			        if (_f487d_ && _f487f_)
@@ -829,7 +829,7 @@ namespace GalriVia
 			            // two BinHex blocks that follow.
 			            int data_size = prim._f36da_.Length * 8;
 
-			            WriteIntAttribute (_f473e_, prim._f36da_.Length);
+			            WriteIntAttribute (TagCount, prim._f36da_.Length);
 			            output.WriteBinHex(_f4a4f_(prim._f36da_, data_size), 0, data_size);
 			            output.WriteBinHex(_f4a4f_(prim._f36db_, data_size), 0, data_size);
 			          }			        
@@ -840,27 +840,27 @@ namespace GalriVia
 			    break;
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
 			  {
-			    OpenElement (_f4680_);
+			    OpenElement (TagCircle);
 			    
-			    WriteDoubleAttribute (_f4682_, prim.x1);
-			    WriteDoubleAttribute (_f4683_, prim.y1);
-			    WriteDoubleAttribute (_f4684_, prim.r1);
+			    WriteDoubleAttribute (TagCx, prim.x1);
+			    WriteDoubleAttribute (TagCy, prim.y1);
+			    WriteDoubleAttribute (TagR, prim.r1);
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    // Written as false when the flag is set, so the stored value is the inverse of the
 			    // in-memory flag.
@@ -874,37 +874,37 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
 			  {
-			    OpenElement (_f4685_);
+			    OpenElement (TagArc);
 			    
-			    WriteDoubleAttribute (_f4682_, prim.x1);
-			    WriteDoubleAttribute (_f4683_, prim.y1);
-			    WriteDoubleAttribute (_f4684_, prim.r1);
-			    WriteDoubleAttribute (_f4686_, prim._f2f9c_);
-			    WriteDoubleAttribute (_f4687_, prim.end);
+			    WriteDoubleAttribute (TagCx, prim.x1);
+			    WriteDoubleAttribute (TagCy, prim.y1);
+			    WriteDoubleAttribute (TagR, prim.r1);
+			    WriteDoubleAttribute (TagStart, prim._f2f9c_);
+			    WriteDoubleAttribute (TagEnd, prim.end);
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (TagStartCap, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (TagEndCap, prim._f3528_);
 			      }
 			    if (prim._f36d6_)
 			      {
@@ -916,34 +916,34 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
 			  {
-			    OpenElement (_f4688_);
+			    OpenElement (TagEllipse);
 			    
-			    WriteDoubleAttribute (_f4682_, prim.x1);
-			    WriteDoubleAttribute (_f4683_, prim.y1);
-			    WriteDoubleAttribute (_f4689_, prim.r1);
-			    WriteDoubleAttribute (_f468a_, prim._f36d3_);
+			    WriteDoubleAttribute (TagCx, prim.x1);
+			    WriteDoubleAttribute (TagCy, prim.y1);
+			    WriteDoubleAttribute (TagRx, prim.r1);
+			    WriteDoubleAttribute (TagRy, prim._f36d3_);
 			    // A rotation of 0 is the default and is left out. Scale values on lines 952 and
 			    // 956 are left out at their default of 1.
 			    if (! FTCompare._f3bf1_(prim._f36d5_, 0))
 			      {
-			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    if (prim._f36d6_)
 			      {
@@ -955,42 +955,42 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
 			  {
-			    OpenElement (_f468c_);
+			    OpenElement (TagEllipseArc);
 			    
-			    WriteDoubleAttribute (_f4682_, prim.x1);
-			    WriteDoubleAttribute (_f4683_, prim.y1);
-			    WriteDoubleAttribute (_f4689_, prim.r1);
-			    WriteDoubleAttribute (_f468a_, prim._f36d3_);
-			    WriteDoubleAttribute (_f4686_, prim._f2f9c_);
-			    WriteDoubleAttribute (_f4687_, prim.end);
+			    WriteDoubleAttribute (TagCx, prim.x1);
+			    WriteDoubleAttribute (TagCy, prim.y1);
+			    WriteDoubleAttribute (TagRx, prim.r1);
+			    WriteDoubleAttribute (TagRy, prim._f36d3_);
+			    WriteDoubleAttribute (TagStart, prim._f2f9c_);
+			    WriteDoubleAttribute (TagEnd, prim.end);
 			    if (! FTCompare._f3bf1_ (prim._f36d5_, 0))
 			      {
-			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
 			    
 			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
 			      {
-			        WriteDoubleAttribute (_f466e_, prim.thickness);
+			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    if (prim.style != LineStyle.STY_STDLINE)
 			      {
-			        WriteLineStyleAttribute (_f4677_, prim.style);
+			        WriteLineStyleAttribute (TagStyle, prim.style);
 			      }
 			    if (prim._f3527_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4678_, prim._f3527_);
+			        WriteLineEndCapAttribute (TagStartCap, prim._f3527_);
 			      }
 			    if (prim._f3528_ != LineEndCap.CAP_NONE)
 			      {
-			        WriteLineEndCapAttribute (_f4679_, prim._f3528_);
+			        WriteLineEndCapAttribute (TagEndCap, prim._f3528_);
 			      }
 			    if (prim._f36d6_)
 			      {
@@ -1002,32 +1002,32 @@ namespace GalriVia
 			  }
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
 			  {
-			    OpenElement (_f468f_);
+			    OpenElement (TagText);
 			    
-			    WriteDoubleAttribute (_f466a_, prim._f119a_);
-			    WriteDoubleAttribute (_f466b_, prim._f11a8_);
-			    WriteDoubleAttribute (_f467c_, prim._f110c_);
-			    WriteStringAttribute (_f4691_, prim.font_name);
+			    WriteDoubleAttribute (TagX1, prim._f119a_);
+			    WriteDoubleAttribute (TagY1, prim._f11a8_);
+			    WriteDoubleAttribute (TagHeight, prim._f110c_);
+			    WriteStringAttribute (TagFont, prim.font_name);
 			    if (prim._f242_ != 0)
 			      {
-			        WriteFontStyleAttribute (_f4677_, prim._f242_);
+			        WriteFontStyleAttribute (TagStyle, prim._f242_);
 			      }
 			    if (prim._f2ff8_ != FTComponent.ComponentGraphics._f3623_.Left)
 			      {
-			      WriteHAlignAttribute (_f4693_, prim._f2ff8_);
+			      WriteHAlignAttribute (TagHalign, prim._f2ff8_);
 			    }
 			    if (prim._f2ff7_ != FTComponent.ComponentGraphics._f3624_.Center)
 			      {
-			        WriteVAlignAttribute (_f4694_, prim._f2ff7_);
+			        WriteVAlignAttribute (TagValign, prim._f2ff7_);
 			      }
 			    
 			    if (!FTCompare._f3bf1_(prim._f36d5_, 0))
 			      {
-			        WriteDoubleAttribute (_f468b_, prim._f36d5_);
+			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
 			    if (!FTCompare._f3bf1_(prim._f36a3_, 1))
 			      {
-			        WriteDoubleAttribute (_f4695_, prim._f36a3_);
+			        WriteDoubleAttribute (TagStretch, prim._f36a3_);
 			      }
 			    if (!FTCompare._f3bf1_(prim._f36d9_, 1))
 			      {
@@ -1035,17 +1035,17 @@ namespace GalriVia
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
-			        WriteColorAttribute (_f466f_, prim._f334b_);
+			        WriteColorAttribute (TagColor, prim._f334b_);
 			      }
 			    if (prim._f2e82_.ToArgb() != Color.Transparent.ToArgb())
 			      {
-			        WriteColorAttribute (_f467d_, prim._f2e82_);
+			        WriteColorAttribute (TagFillColor, prim._f2e82_);
 			      }
 			    // The text reference is looked up in the table by the text's ID. A zero ID or an
 			    // ID missing from the table writes no reference.
 			    if (text_refs != null && prim._f400_ > 0 && text_refs.ContainsKey(prim._f400_))
 			      {
-			        WriteStringAttribute (_f46fb_, (String)text_refs[prim._f400_]);
+			        WriteStringAttribute (TagConRef, (String)text_refs[prim._f400_]);
 			      }
 			    if (prim._f36d8_)
 			      {
@@ -1053,7 +1053,7 @@ namespace GalriVia
 			      }
 			    if (prim._f303a_ != null)
 			      {
-			        WriteLinesContent (_f468f_, prim._f303a_);
+			        WriteLinesContent (TagText, prim._f303a_);
 			      }
 
 			    output.WriteEndElement ();

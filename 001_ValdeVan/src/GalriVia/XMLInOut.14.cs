@@ -23,7 +23,7 @@ namespace GalriVia {
                 // From here the element is open until the single WriteEndElement at the end. Every
                 // attribute below must be written before any child content.
                 this.output.WriteStartElement(param._f3e01_());
-                this.output.WriteAttributeString(XMLInOut._f46f6_, param.name);
+                this.output.WriteAttributeString(XMLInOut.TagIdent, param.name);
                 // The unit text chosen here is the unit the value and slider limits are written in
                 // further down. The branches below may replace it with a converted unit.
                 string text = param.unit.GetUnitString();
@@ -126,18 +126,18 @@ namespace GalriVia {
                         {
                             // Only an exact 0.0 is treated as False. A tiny nonzero result of
                             // conversion or arithmetic is written as "True".
-                            this.output.WriteAttributeString(XMLInOut._f4707_, param.GetMoUnitValue() == 0.0 ? "False" : "True");
+                            this.output.WriteAttributeString(XMLInOut.TagValue, param.GetMoUnitValue() == 0.0 ? "False" : "True");
                         }
                         else
                         {
                             // All other cases write the value as formatted by _f3e15_(-1), in the
                             // unit that is current after any conversion above.
-                            this.output.WriteAttributeString(XMLInOut._f4707_, param._f3e15_(-1));
+                            this.output.WriteAttributeString(XMLInOut.TagValue, param._f3e15_(-1));
                         }
                     }
                     else
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4707_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagValue, param._f3e15_(-1));
                     }
                 }
 
@@ -149,20 +149,20 @@ namespace GalriVia {
                 }
                 if (!string.IsNullOrEmpty(param._f1657_))
                 {
-                    this.output.WriteAttributeString(XMLInOut._f46ab_, param._f1657_);
+                    this.output.WriteAttributeString(XMLInOut.TagLabel, param._f1657_);
                 }
                 if (!string.IsNullOrEmpty(param._f1653_))
                 {
-                    this.output.WriteAttributeString(XMLInOut._f4710_, param._f1653_);
+                    this.output.WriteAttributeString(XMLInOut.TagAlias, param._f1653_);
                 }
                 // NaN marks an unset bound, and unset bounds are not written.
                 if (!double.IsNaN(param._f3db3_))
                 {
-                    this.WriteDoubleAttribute(XMLInOut._f4711_, param._f3db3_);
+                    this.WriteDoubleAttribute(XMLInOut.TagControllerMin, param._f3db3_);
                 }
                 if (!double.IsNaN(param._f3db4_))
                 {
-                    this.WriteDoubleAttribute(XMLInOut._f4712_, param._f3db4_);
+                    this.WriteDoubleAttribute(XMLInOut.TagControllerMax, param._f3db4_);
                 }
                 // Only a positive _f3db2_ is recorded, as the boolean true. Zero and negative
                 // values write nothing.
@@ -222,11 +222,11 @@ namespace GalriVia {
                 {
                     if (param.GetSliderMoUnitMinValue() != param.GetMoUnitMinValue())
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4713_, param.GetSliderMinString(text, -1));
+                        this.output.WriteAttributeString(XMLInOut.TagSliderMin, param.GetSliderMinString(text, -1));
                     }
                     if (param.GetSliderMoUnitMaxValue() != param.GetMoUnitMaxValue())
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4714_, param.GetSliderMaxString(text, -1));
+                        this.output.WriteAttributeString(XMLInOut.TagSliderMax, param.GetSliderMaxString(text, -1));
                     }
                 }
                 this.output.WriteEndElement();
@@ -245,19 +245,19 @@ namespace GalriVia {
             switch (ev._f396b_)
             {
                 case FTComponent.EventHandlerItem._f3969_._e19f_:
-                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4792_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4792_);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a0_:
-                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4793_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4793_);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a1_:
-                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4794_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4794_);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a2_:
-                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4795_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4795_);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a3_:
-                    this.output.WriteAttributeString(XMLInOut._f469d_, XMLInOut._f4796_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4796_);
                     break;
             }
             // The cases alternate between two attribute names for the target. A kind outside the
@@ -266,7 +266,7 @@ namespace GalriVia {
             {
                 case FTComponent.EventHandlerItem._f396a_._e1a4_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4797_);
-                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a5_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4798_);
@@ -274,7 +274,7 @@ namespace GalriVia {
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a6_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4799_);
-                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a7_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479a_);
@@ -282,7 +282,7 @@ namespace GalriVia {
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a8_:
                     this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479b_);
-                    this.output.WriteAttributeString(XMLInOut._f46f9_, ev.obj);
+                    this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
             }
             this.output.WriteEndElement();
@@ -301,10 +301,10 @@ namespace GalriVia {
             bool flag3 = flag2 && !string.IsNullOrEmpty(attrib._f396d_);
             if (flag || flag2)
             {
-                this.output.WriteStartElement(XMLInOut._f4705_);
+                this.output.WriteStartElement(XMLInOut.TagAttribute);
                 if (flag)
                 {
-                    this.output.WriteAttributeString(XMLInOut._f46f6_, attrib.id);
+                    this.output.WriteAttributeString(XMLInOut.TagIdent, attrib.id);
                 }
                 if (flag2)
                 {
@@ -313,38 +313,38 @@ namespace GalriVia {
                     // fills that slot.
                     if (flag3)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f46f8_, attrib.name);
-                        this.output.WriteAttributeString(XMLInOut._f4715_, attrib._f396d_);
+                        this.output.WriteAttributeString(XMLInOut.TagUserIdent, attrib.name);
+                        this.output.WriteAttributeString(XMLInOut.TagName, attrib._f396d_);
                     }
                     else
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4715_, attrib.name);
+                        this.output.WriteAttributeString(XMLInOut.TagName, attrib.name);
                     }
                 }
                 if (!string.IsNullOrEmpty(attrib.value))
                 {
-                    this.output.WriteAttributeString(XMLInOut._f4707_, attrib.value);
+                    this.output.WriteAttributeString(XMLInOut.TagValue, attrib.value);
                 }
                 // Booleans are written only when true, so a missing attribute reads as false.
                 if (attrib._f3971_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f474c_, attrib._f3971_);
+                    this.WriteBoolAttribute(XMLInOut.TagReadOnly, attrib._f3971_);
                 }
                 if (attrib.inherited)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f474d_, attrib.inherited);
+                    this.WriteBoolAttribute(XMLInOut.TagInherit, attrib.inherited);
                 }
                 if (!string.IsNullOrEmpty(attrib.comment))
                 {
-                    this.output.WriteAttributeString(XMLInOut._f474b_, attrib.comment);
+                    this.output.WriteAttributeString(XMLInOut.TagComment, attrib.comment);
                 }
                 if (attrib._f3970_ != null)
                 {
                     // References to other objects are written as "O" followed by the numeric ID.
                     // The same form is used for form documents below.
-                    this.output.WriteAttributeString(XMLInOut._f46fa_, "O" + attrib._f3970_.ID.ToString());
+                    this.output.WriteAttributeString(XMLInOut.TagDisplayRef, "O" + attrib._f3970_.ID.ToString());
                 }
-                this.WriteLongAttribute(XMLInOut._f46f7_, attrib.ID);
+                this.WriteLongAttribute(XMLInOut.TagInternalID, attrib.ID);
                 this.output.WriteEndElement();
             }
         }
@@ -361,8 +361,8 @@ namespace GalriVia {
             // a value that is not written below, causes the element to be written.
             if (!FTCompare._f4089_(obj, parts_list_data))
             {
-                this.OpenElement(XMLInOut._f46c1_);
-                this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+                this.OpenElement(XMLInOut.TagSection);
+                this.WriteStringAttribute(XMLInOut.TagType, type_name);
                 if (parts_list_data._f2eac_)
                 {
                     this.WriteBoolAttribute(XMLInOut._f47c4_, parts_list_data._f2eac_);
@@ -398,13 +398,13 @@ namespace GalriVia {
                 {
                     if (parts_list_data._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                     {
-                        this.OpenElement(XMLInOut._f473a_);
+                        this.OpenElement(XMLInOut.TagCircuits);
                         this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                         this.output.WriteEndElement();
                     }
                     else if (parts_list_data._f2e70_() > 0 && parts_list_data._f2e6e_ != null)
                     {
-                        this.OpenElement(XMLInOut._f473a_);
+                        this.OpenElement(XMLInOut.TagCircuits);
                         int num = 0;
                         List<long> list = parts_list_data._f2e6d_;
                         // IDs are paired with names by position, and only when both lists have the
@@ -413,36 +413,36 @@ namespace GalriVia {
                         bool flag = list != null && list.Count == parts_list_data._f2e6e_.Count;
                         foreach (string text in parts_list_data._f2e6e_)
                         {
-                            this.OpenElement(XMLInOut._f473d_);
-                            this.WriteStringAttribute(XMLInOut._f46c4_, text);
+                            this.OpenElement(XMLInOut.TagFileRef);
+                            this.WriteStringAttribute(XMLInOut.TagSrc, text);
                             if (flag)
                             {
-                                this.WriteLongAttribute(XMLInOut._f46c0_, list[num++]);
+                                this.WriteLongAttribute(XMLInOut.TagFileId, list[num++]);
                             }
                             this.output.WriteEndElement();
                         }
                         this.output.WriteEndElement();
                     }
                 }
-                this.OpenElement(XMLInOut._f4746_);
+                this.OpenElement(XMLInOut.TagProperties);
                 // Defaults for the parts list are hard-coded: the font-name constant, size 10,
                 // regular style, black text, black lines and a light-gray header. Only values that
                 // differ are written.
-                if (parts_list_data.font_name != XMLInOut._f4692_)
+                if (parts_list_data.font_name != XMLInOut.TagArial)
                 {
-                    this.WriteStringAttribute(XMLInOut._f4691_, parts_list_data.font_name);
+                    this.WriteStringAttribute(XMLInOut.TagFont, parts_list_data.font_name);
                 }
                 if (!FTCompare._f3bf1_(parts_list_data._f241_, 10f))
                 {
-                    this.WriteDoubleAttribute(XMLInOut._f467c_, parts_list_data._f241_);
+                    this.WriteDoubleAttribute(XMLInOut.TagHeight, parts_list_data._f241_);
                 }
                 if (parts_list_data._f242_ != FontStyle.Regular)
                 {
-                    this.WriteFontStyleAttribute(XMLInOut._f4677_, parts_list_data._f242_);
+                    this.WriteFontStyleAttribute(XMLInOut.TagStyle, parts_list_data._f242_);
                 }
                 if (!FTCompare._f4085_(parts_list_data._f243_, global::System.Drawing.Color.Black))
                 {
-                    this.WriteColorAttribute(XMLInOut._f466f_, parts_list_data._f243_);
+                    this.WriteColorAttribute(XMLInOut.TagColor, parts_list_data._f243_);
                 }
                 // _f4083_ decides whether these two numbers are at their default. Only non-default
                 // values are written.
@@ -456,11 +456,11 @@ namespace GalriVia {
                 }
                 if (!FTCompare._f4085_(parts_list_data._f263a_, global::System.Drawing.Color.Black))
                 {
-                    this.WriteColorAttribute(XMLInOut._f4676_, parts_list_data._f263a_);
+                    this.WriteColorAttribute(XMLInOut.TagGridColor, parts_list_data._f263a_);
                 }
                 if (!FTCompare._f4085_(parts_list_data.header_bg_color, global::System.Drawing.Color.LightGray))
                 {
-                    this.WriteColorAttribute(XMLInOut._f467f_, parts_list_data.header_bg_color);
+                    this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, parts_list_data.header_bg_color);
                 }
                 if (!parts_list_data._f263c_)
                 {
@@ -472,27 +472,27 @@ namespace GalriVia {
                 }
                 if (parts_list_data._f1227_ != obj._f1227_)
                 {
-                    this.WriteIntAttribute(XMLInOut._f470c_, parts_list_data._f1227_);
+                    this.WriteIntAttribute(XMLInOut.TagMaxLines, parts_list_data._f1227_);
                 }
                 // Both flags together are written as one comma-separated value of the two names. A
                 // single flag writes its own name, and neither flag writes nothing.
                 if (parts_list_data._f245_ && parts_list_data._f246_)
                 {
-                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                    this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
                 }
                 else if (parts_list_data._f245_)
                 {
-                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                    this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
                 }
                 else if (parts_list_data._f246_)
                 {
-                    this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                    this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
                 }
                 this.output.WriteEndElement();
                 // The column element is needed when a column mode is set or a column list exists.
                 if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data._f2eb0_() > 0)
                 {
-                    this.OpenElement(XMLInOut._f4706_);
+                    this.OpenElement(XMLInOut.TagAttributes);
                     // A column list written with mode None still records the None marker, so the
                     // list is not read as a selection.
                     if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.None)
@@ -513,8 +513,8 @@ namespace GalriVia {
                         {
                             foreach (string text2 in parts_list_data._f2ea7_)
                             {
-                                this.OpenElement(XMLInOut._f4705_);
-                                this.WriteStringAttribute(XMLInOut._f4715_, text2);
+                                this.OpenElement(XMLInOut.TagAttribute);
+                                this.WriteStringAttribute(XMLInOut.TagName, text2);
                                 // Column width is optional per column. Missing entries and widths
                                 // of zero or less are left out.
                                 if (parts_list_data.parts_list_column_width != null && parts_list_data.parts_list_column_width.ContainsKey(text2))
@@ -522,7 +522,7 @@ namespace GalriVia {
                                     int num2 = parts_list_data.parts_list_column_width[text2];
                                     if (num2 > 0)
                                     {
-                                        this.WriteIntAttribute(XMLInOut._f467b_, num2);
+                                        this.WriteIntAttribute(XMLInOut.TagWidth, num2);
                                     }
                                 }
                                 this.output.WriteEndElement();
@@ -540,10 +540,10 @@ namespace GalriVia {
                                     int num3 = parts_list_data.parts_list_column_width[text3];
                                     if (num3 > 0)
                                     {
-                                        this.OpenElement(XMLInOut._f4705_);
-                                        this.WriteStringAttribute(XMLInOut._f4715_, text3);
-                                        this.WriteIntAttribute(XMLInOut._f467b_, num3);
-                                        this.WriteBoolAttribute(XMLInOut._f4756_, false);
+                                        this.OpenElement(XMLInOut.TagAttribute);
+                                        this.WriteStringAttribute(XMLInOut.TagName, text3);
+                                        this.WriteIntAttribute(XMLInOut.TagWidth, num3);
+                                        this.WriteBoolAttribute(XMLInOut.TagVisible, false);
                                         this.output.WriteEndElement();
                                     }
                                 }
@@ -555,7 +555,7 @@ namespace GalriVia {
                 if (parts_list_data._f263d_ != null)
                 {
                     this.OpenElement(XMLInOut._f47ce_);
-                    this.WriteLinesContent(XMLInOut._f468f_, parts_list_data._f263d_);
+                    this.WriteLinesContent(XMLInOut.TagText, parts_list_data._f263d_);
                     this.output.WriteEndElement();
                 }
                 this.output.WriteEndElement();
@@ -569,11 +569,11 @@ namespace GalriVia {
         /// </summary>
         private void _f4a62_(_c1da_._c1db_ fm)
         {
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, XMLInOut._f4a0e_);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, XMLInOut._f4a0e_);
             if (fm.ReadOnly)
             {
-                this.WriteBoolAttribute(XMLInOut._f474c_, fm.ReadOnly);
+                this.WriteBoolAttribute(XMLInOut.TagReadOnly, fm.ReadOnly);
             }
             if (!fm._f3bc0_)
             {
@@ -587,7 +587,7 @@ namespace GalriVia {
             // keeps a stale reference out of the file.
             if (!string.IsNullOrEmpty(fm._f23a6_) && fm._f3bc2_(fm._f23a6_) != null)
             {
-                this.WriteStringAttribute(XMLInOut._f46ac_, fm._f23a6_);
+                this.WriteStringAttribute(XMLInOut.TagDefault, fm._f23a6_);
             }
             foreach (_c1da_._c1db_._c1dc_ fillins in fm._f3bc1_)
             {
@@ -595,15 +595,15 @@ namespace GalriVia {
                 this.WriteStringAttribute(XMLInOut._f49ed_, fillins.Title);
                 if (!string.IsNullOrEmpty(fillins._f241c_))
                 {
-                    this.WriteStringAttribute(XMLInOut._f4739_, fillins._f241c_);
+                    this.WriteStringAttribute(XMLInOut.TagDescription, fillins._f241c_);
                 }
                 if (!string.IsNullOrEmpty(fillins.Comment))
                 {
-                    this.WriteStringAttribute(XMLInOut._f474b_, fillins.Comment);
+                    this.WriteStringAttribute(XMLInOut.TagComment, fillins.Comment);
                 }
                 if (!fillins.Visible)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f4756_, fillins.Visible);
+                    this.WriteBoolAttribute(XMLInOut.TagVisible, fillins.Visible);
                 }
                 // Visible and _f3bb2_ default to true, so only false is written.
                 if (!fillins._f3bb2_)
@@ -625,7 +625,7 @@ namespace GalriVia {
                 foreach (_c1da_._c1db_._c1dc_._c1dd_ documents in fillins._f3bbf_)
                 {
                     this.OpenElement(XMLInOut._f49ee_);
-                    this.WriteStringAttribute(XMLInOut._f46f6_, "O" + documents.ID.ToString());
+                    this.WriteStringAttribute(XMLInOut.TagIdent, "O" + documents.ID.ToString());
                     this.WriteIntAttribute(XMLInOut._f49ef_, documents._f3bbd_);
                     if (documents._f4b03_ != null && documents._f4b03_.Count > 0)
                     {
@@ -662,16 +662,16 @@ namespace GalriVia {
                             // hidden entry with _f2dd7_ set is left out.
                             if (designation.show || !designation._f2dd7_)
                             {
-                                this.OpenElement(XMLInOut._f4705_);
+                                this.OpenElement(XMLInOut.TagAttribute);
                                 // _f2dd4_ decides whether the text is stored as a name or as an
                                 // id.
                                 if (designation._f2dd4_)
                                 {
-                                    this.WriteStringAttribute(XMLInOut._f4715_, designation._f2e_);
+                                    this.WriteStringAttribute(XMLInOut.TagName, designation._f2e_);
                                 }
                                 else
                                 {
-                                    this.WriteStringAttribute(XMLInOut._f46f6_, designation._f2e_);
+                                    this.WriteStringAttribute(XMLInOut.TagIdent, designation._f2e_);
                                 }
                                 if (designation.show)
                                 {
@@ -681,7 +681,7 @@ namespace GalriVia {
                                 // Position S is the default and is not written.
                                 if (designation.pos != DesignationPos.S)
                                 {
-                                    this.WritePosAttribute(XMLInOut._f4735_, designation.pos);
+                                    this.WritePosAttribute(XMLInOut.TagDesignationPos, designation.pos);
                                 }
                                 this.output.WriteEndElement();
                             }
@@ -702,40 +702,40 @@ namespace GalriVia {
         private void _f4a65_(FTCircuit.TerminalDiagramSettings term_assign_data, string type_name)
         {
             FTCircuit.TerminalDiagramSettings obj = new FTCircuit.TerminalDiagramSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
             if (!string.IsNullOrEmpty(term_assign_data._f1288_))
             {
                 this.OpenElement(XMLInOut._f4777_);
-                this.WriteStringAttribute(XMLInOut._f4707_, term_assign_data._f1288_);
+                this.WriteStringAttribute(XMLInOut.TagValue, term_assign_data._f1288_);
                 // The ID is written whenever the value text exists, including zero. The cable
                 // writer below writes it only when positive.
-                this.WriteLongAttribute(XMLInOut._f46b7_, term_assign_data._f2e68_);
+                this.WriteLongAttribute(XMLInOut.TagLinkRefs, term_assign_data._f2e68_);
                 this.output.WriteEndElement();
             }
             if (!string.IsNullOrEmpty(term_assign_data.template))
             {
-                this.OpenElement(XMLInOut._f473c_);
-                this.WriteStringAttribute(XMLInOut._f473b_, term_assign_data.template);
+                this.OpenElement(XMLInOut.TagTemplate);
+                this.WriteStringAttribute(XMLInOut.TagFile, term_assign_data.template);
                 this.output.WriteEndElement();
             }
-            this.OpenElement(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut.TagProperties);
             if (term_assign_data.font_name != obj.font_name)
             {
-                this.WriteStringAttribute(XMLInOut._f4691_, term_assign_data.font_name);
+                this.WriteStringAttribute(XMLInOut.TagFont, term_assign_data.font_name);
             }
             // _f2638_ and _f2639_ are compared with _f4083_ rather than with the fresh instance.
             if (!FTCompare._f3bf1_(term_assign_data._f241_, obj._f241_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f467c_, term_assign_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut.TagHeight, term_assign_data._f241_);
             }
             if (term_assign_data._f242_ != obj._f242_)
             {
-                this.WriteFontStyleAttribute(XMLInOut._f4677_, term_assign_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut.TagStyle, term_assign_data._f242_);
             }
             if (!FTCompare._f4085_(term_assign_data._f243_, obj._f243_))
             {
-                this.WriteColorAttribute(XMLInOut._f466f_, term_assign_data._f243_);
+                this.WriteColorAttribute(XMLInOut.TagColor, term_assign_data._f243_);
             }
             if (!FTCompare._f4083_(term_assign_data._f2638_))
             {
@@ -747,11 +747,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4085_(term_assign_data._f263a_, obj._f263a_))
             {
-                this.WriteColorAttribute(XMLInOut._f4676_, term_assign_data._f263a_);
+                this.WriteColorAttribute(XMLInOut.TagGridColor, term_assign_data._f263a_);
             }
             if (!FTCompare._f4085_(term_assign_data.header_bg_color, obj.header_bg_color))
             {
-                this.WriteColorAttribute(XMLInOut._f467f_, term_assign_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, term_assign_data.header_bg_color);
             }
             if (!term_assign_data._f263c_)
             {
@@ -759,19 +759,19 @@ namespace GalriVia {
             }
             if (term_assign_data._f1227_ != obj._f1227_)
             {
-                this.WriteIntAttribute(XMLInOut._f470c_, term_assign_data._f1227_);
+                this.WriteIntAttribute(XMLInOut.TagMaxLines, term_assign_data._f1227_);
             }
             if (term_assign_data._f245_ && term_assign_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
             }
             else if (term_assign_data._f245_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
             }
             else if (term_assign_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -780,35 +780,35 @@ namespace GalriVia {
         private void _f4a66_(FTCircuit.CableMapSettings cable_map_data, string type_name)
         {
             FTCircuit.CableMapSettings obj = new FTCircuit.CableMapSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
             if (!string.IsNullOrEmpty(cable_map_data._f2e69_))
             {
-                this.OpenElement(XMLInOut._f46d1_);
-                this.WriteStringAttribute(XMLInOut._f4707_, cable_map_data._f2e69_);
+                this.OpenElement(XMLInOut.TagCable);
+                this.WriteStringAttribute(XMLInOut.TagValue, cable_map_data._f2e69_);
                 // Only a positive ID is written.
                 if (cable_map_data._f2e6a_ > 0L)
                 {
-                    this.WriteLongAttribute(XMLInOut._f46b7_, cable_map_data._f2e6a_);
+                    this.WriteLongAttribute(XMLInOut.TagLinkRefs, cable_map_data._f2e6a_);
                 }
                 this.output.WriteEndElement();
             }
-            this.OpenElement(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut.TagProperties);
             if (cable_map_data.font_name != obj.font_name)
             {
-                this.WriteStringAttribute(XMLInOut._f4691_, cable_map_data.font_name);
+                this.WriteStringAttribute(XMLInOut.TagFont, cable_map_data.font_name);
             }
             if (!FTCompare._f3bf1_(cable_map_data._f241_, obj._f241_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f467c_, cable_map_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut.TagHeight, cable_map_data._f241_);
             }
             if (cable_map_data._f242_ != obj._f242_)
             {
-                this.WriteFontStyleAttribute(XMLInOut._f4677_, cable_map_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut.TagStyle, cable_map_data._f242_);
             }
             if (!FTCompare._f4085_(cable_map_data._f243_, obj._f243_))
             {
-                this.WriteColorAttribute(XMLInOut._f466f_, cable_map_data._f243_);
+                this.WriteColorAttribute(XMLInOut.TagColor, cable_map_data._f243_);
             }
             if (!FTCompare._f4083_(cable_map_data._f2638_))
             {
@@ -820,11 +820,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4085_(cable_map_data._f263a_, obj._f263a_))
             {
-                this.WriteColorAttribute(XMLInOut._f4676_, cable_map_data._f263a_);
+                this.WriteColorAttribute(XMLInOut.TagGridColor, cable_map_data._f263a_);
             }
             if (!FTCompare._f4085_(cable_map_data.header_bg_color, obj.header_bg_color))
             {
-                this.WriteColorAttribute(XMLInOut._f467f_, cable_map_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, cable_map_data.header_bg_color);
             }
             if (!cable_map_data._f263c_)
             {
@@ -832,19 +832,19 @@ namespace GalriVia {
             }
             if (cable_map_data._f1227_ != obj._f1227_)
             {
-                this.WriteIntAttribute(XMLInOut._f470c_, cable_map_data._f1227_);
+                this.WriteIntAttribute(XMLInOut.TagMaxLines, cable_map_data._f1227_);
             }
             if (cable_map_data._f245_ && cable_map_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
             }
             else if (cable_map_data._f245_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
             }
             else if (cable_map_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -853,15 +853,15 @@ namespace GalriVia {
         private void _f4a67_(FTCircuit.CableListSettings cable_list_data, string type_name)
         {
             FTCircuit.CableListSettings obj = new FTCircuit.CableListSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
             // The file list follows the same scheme as the parts list: _ec2_ writes nothing, _ec3_
             // writes the marker, and other modes write the names.
             if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this.OpenElement(XMLInOut._f473a_);
+                    this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }
@@ -870,22 +870,22 @@ namespace GalriVia {
                     this._f4a68_(cable_list_data._f2ea2_);
                 }
             }
-            this.OpenElement(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut.TagProperties);
             if (cable_list_data.font_name != obj.font_name)
             {
-                this.WriteStringAttribute(XMLInOut._f4691_, cable_list_data.font_name);
+                this.WriteStringAttribute(XMLInOut.TagFont, cable_list_data.font_name);
             }
             if (!FTCompare._f3bf1_(cable_list_data._f241_, obj._f241_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f467c_, cable_list_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut.TagHeight, cable_list_data._f241_);
             }
             if (cable_list_data._f242_ != obj._f242_)
             {
-                this.WriteFontStyleAttribute(XMLInOut._f4677_, cable_list_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut.TagStyle, cable_list_data._f242_);
             }
             if (!FTCompare._f4085_(cable_list_data._f243_, obj._f243_))
             {
-                this.WriteColorAttribute(XMLInOut._f466f_, cable_list_data._f243_);
+                this.WriteColorAttribute(XMLInOut.TagColor, cable_list_data._f243_);
             }
             if (!FTCompare._f4083_(cable_list_data._f2638_))
             {
@@ -897,11 +897,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4085_(cable_list_data._f263a_, obj._f263a_))
             {
-                this.WriteColorAttribute(XMLInOut._f4676_, cable_list_data._f263a_);
+                this.WriteColorAttribute(XMLInOut.TagGridColor, cable_list_data._f263a_);
             }
             if (!FTCompare._f4085_(cable_list_data.header_bg_color, obj.header_bg_color))
             {
-                this.WriteColorAttribute(XMLInOut._f467f_, cable_list_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, cable_list_data.header_bg_color);
             }
             if (!cable_list_data._f263c_)
             {
@@ -909,19 +909,19 @@ namespace GalriVia {
             }
             if (cable_list_data._f1227_ != obj._f1227_)
             {
-                this.WriteIntAttribute(XMLInOut._f470c_, cable_list_data._f1227_);
+                this.WriteIntAttribute(XMLInOut.TagMaxLines, cable_list_data._f1227_);
             }
             if (cable_list_data._f245_ && cable_list_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
             }
             else if (cable_list_data._f245_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
             }
             else if (cable_list_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -935,7 +935,7 @@ namespace GalriVia {
         {
             if (display_file_list._f2e70_() > 0)
             {
-                this.OpenElement(XMLInOut._f473a_);
+                this.OpenElement(XMLInOut.TagCircuits);
                 // Any exception while writing entries is passed on to the caller.
                 try
                 {
@@ -944,11 +944,11 @@ namespace GalriVia {
                     bool flag = list != null && list.Count == display_file_list._f2e6e_.Count;
                     foreach (string text in display_file_list._f2e6e_)
                     {
-                        this.OpenElement(XMLInOut._f473d_);
-                        this.WriteStringAttribute(XMLInOut._f46c4_, text);
+                        this.OpenElement(XMLInOut.TagFileRef);
+                        this.WriteStringAttribute(XMLInOut.TagSrc, text);
                         if (flag)
                         {
-                            this.WriteLongAttribute(XMLInOut._f46c0_, list[num++]);
+                            this.WriteLongAttribute(XMLInOut.TagFileId, list[num++]);
                         }
                         this.output.WriteEndElement();
                     }
@@ -964,19 +964,19 @@ namespace GalriVia {
         private void _f4a69_(FTCircuit.ConnectionListSettings connection_list_data, string type_name)
         {
             FTCircuit.ConnectionListSettings obj = new FTCircuit.ConnectionListSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
             if (!string.IsNullOrEmpty(connection_list_data.template))
             {
-                this.OpenElement(XMLInOut._f473c_);
-                this.WriteStringAttribute(XMLInOut._f473b_, connection_list_data.template);
+                this.OpenElement(XMLInOut.TagTemplate);
+                this.WriteStringAttribute(XMLInOut.TagFile, connection_list_data.template);
                 this.output.WriteEndElement();
             }
             if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this.OpenElement(XMLInOut._f473a_);
+                    this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }
@@ -985,22 +985,22 @@ namespace GalriVia {
                     this._f4a68_(connection_list_data._f2ea3_);
                 }
             }
-            this.OpenElement(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut.TagProperties);
             if (connection_list_data.font_name != obj.font_name)
             {
-                this.WriteStringAttribute(XMLInOut._f4691_, connection_list_data.font_name);
+                this.WriteStringAttribute(XMLInOut.TagFont, connection_list_data.font_name);
             }
             if (!FTCompare._f3bf1_(connection_list_data._f241_, obj._f241_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f467c_, connection_list_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut.TagHeight, connection_list_data._f241_);
             }
             if (connection_list_data._f242_ != obj._f242_)
             {
-                this.WriteFontStyleAttribute(XMLInOut._f4677_, connection_list_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut.TagStyle, connection_list_data._f242_);
             }
             if (!FTCompare._f4085_(connection_list_data._f243_, obj._f243_))
             {
-                this.WriteColorAttribute(XMLInOut._f466f_, connection_list_data._f243_);
+                this.WriteColorAttribute(XMLInOut.TagColor, connection_list_data._f243_);
             }
             if (!FTCompare._f4083_(connection_list_data._f2638_))
             {
@@ -1012,11 +1012,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4085_(connection_list_data._f263a_, obj._f263a_))
             {
-                this.WriteColorAttribute(XMLInOut._f4676_, connection_list_data._f263a_);
+                this.WriteColorAttribute(XMLInOut.TagGridColor, connection_list_data._f263a_);
             }
             if (!FTCompare._f4085_(connection_list_data.header_bg_color, obj.header_bg_color))
             {
-                this.WriteColorAttribute(XMLInOut._f467f_, connection_list_data.header_bg_color);
+                this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, connection_list_data.header_bg_color);
             }
             if (!connection_list_data._f263c_)
             {
@@ -1024,19 +1024,19 @@ namespace GalriVia {
             }
             if (connection_list_data._f1227_ != obj._f1227_)
             {
-                this.WriteIntAttribute(XMLInOut._f470c_, connection_list_data._f1227_);
+                this.WriteIntAttribute(XMLInOut.TagMaxLines, connection_list_data._f1227_);
             }
             if (connection_list_data._f245_ && connection_list_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
             }
             else if (connection_list_data._f245_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
             }
             else if (connection_list_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -1045,42 +1045,42 @@ namespace GalriVia {
         private void _f4a6a_(FTCircuit.SwitchingTableSettings switching_table_data, string type_name)
         {
             FTCircuit.SwitchingTableSettings obj = new FTCircuit.SwitchingTableSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
-            this.OpenElement(XMLInOut._f4746_);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
+            this.OpenElement(XMLInOut.TagProperties);
             if (switching_table_data.font_name != obj.font_name)
             {
-                this.WriteStringAttribute(XMLInOut._f4691_, switching_table_data.font_name);
+                this.WriteStringAttribute(XMLInOut.TagFont, switching_table_data.font_name);
             }
             if (!FTCompare._f3bf1_(switching_table_data._f241_, obj._f241_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f467c_, switching_table_data._f241_);
+                this.WriteDoubleAttribute(XMLInOut.TagHeight, switching_table_data._f241_);
             }
             if (switching_table_data._f242_ != obj._f242_)
             {
-                this.WriteFontStyleAttribute(XMLInOut._f4677_, switching_table_data._f242_);
+                this.WriteFontStyleAttribute(XMLInOut.TagStyle, switching_table_data._f242_);
             }
             if (!FTCompare._f4085_(switching_table_data._f243_, obj._f243_))
             {
-                this.WriteColorAttribute(XMLInOut._f466f_, switching_table_data._f243_);
+                this.WriteColorAttribute(XMLInOut.TagColor, switching_table_data._f243_);
             }
             // The switching table compares _f244_ with black directly, not with the fresh
             // instance.
             if (!FTCompare._f4085_(switching_table_data._f244_, global::System.Drawing.Color.Black))
             {
-                this.WriteColorAttribute(XMLInOut._f4676_, switching_table_data._f244_);
+                this.WriteColorAttribute(XMLInOut.TagGridColor, switching_table_data._f244_);
             }
             if (switching_table_data._f245_ && switching_table_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_ + ", " + XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight + ", " + XMLInOut.TagBottom);
             }
             else if (switching_table_data._f245_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464c_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagRight);
             }
             else if (switching_table_data._f246_)
             {
-                this.WriteStringAttribute(XMLInOut._f4648_, XMLInOut._f464f_);
+                this.WriteStringAttribute(XMLInOut.TagAnchor, XMLInOut.TagBottom);
             }
             this.output.WriteEndElement();
             this.output.WriteEndElement();
@@ -1093,14 +1093,14 @@ namespace GalriVia {
         private void _f4a6b_(FTCircuit.FlexListSettings flex_list_data, string list_name, string type_name)
         {
             FTCircuit.FlexListSettings obj = new FTCircuit.FlexListSettings();
-            this.OpenElement(XMLInOut._f46c1_);
-            this.WriteStringAttribute(XMLInOut._f469d_, type_name);
+            this.OpenElement(XMLInOut.TagSection);
+            this.WriteStringAttribute(XMLInOut.TagType, type_name);
             this.WriteStringAttribute(XMLInOut._f4827_, list_name);
             if (flex_list_data._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (flex_list_data._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
-                    this.OpenElement(XMLInOut._f473a_);
+                    this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
                     this.output.WriteEndElement();
                 }

@@ -8,7 +8,7 @@ namespace GalriVia
             // None writes nothing, so a frameless text box gets no frame element at all.
             if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None)
             {
-                WriteBoolAttribute(_f474a_, true);
+                WriteBoolAttribute(TagFrame, true);
                 // Rect is the default frame, so frame-type is written only for other styles.
                 if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
                 {

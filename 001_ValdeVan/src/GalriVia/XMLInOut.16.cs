@@ -199,21 +199,21 @@ namespace GalriVia
                             xmlns = pfvs_version;
                         }
                     }
-                    // The root element is the _f46ba_ prefix followed by the number, for example
+                    // The root element is the TagFluidtools prefix followed by the number, for example
                     // prefix plus "13". It is closed by the WriteEndElement just before
                     // WriteEndDocument.
-                    OpenElement(_f46ba_ + xmlns.ToString());
+                    OpenElement(TagFluidtools + xmlns.ToString());
                     if (!string.IsNullOrEmpty(_f33a5_))
                     {
-                        WriteStringAttribute(_f46bd_, _f33a5_);
+                        WriteStringAttribute(TagCreator, _f33a5_);
                     }
                     if (!string.IsNullOrEmpty(_f1d41_))
                     {
-                        WriteStringAttribute(_f46be_, _f1d41_);
+                        WriteStringAttribute(TagVersion, _f1d41_);
                     }
                     if (!string.IsNullOrEmpty(SharedResources._f3351_))
                     {
-                        WriteStringAttribute(_f46bf_, SharedResources._f3351_);
+                        WriteStringAttribute(TagDbVersion, SharedResources._f3351_);
                     }
                     // This attribute is written only when SharedResources._f2daa_ is set, which is
                     // the same flag that chose the _f33c1_ password above.
@@ -229,8 +229,8 @@ namespace GalriVia
                 {
                     if (embed_thumbnail)
                     {
-                        OpenElement(_f46c1_);
-                        WriteStringAttribute(_f469d_, _f46aa_);
+                        OpenElement(TagSection);
+                        WriteStringAttribute(TagType, TagPreviewImages);
                         try
                         {
                             // The thumbnail is asked for at 160 by 160 and 16 bits. The format is
@@ -243,11 +243,11 @@ namespace GalriVia
                                 if (bin != null && bin.Length > 0)
                                 {
                                     OpenElement(_f47a5_);
-                                    WriteIntAttribute(_f467b_, thumbnail_image.Width);
-                                    WriteIntAttribute(_f467c_, thumbnail_image.Height);
+                                    WriteIntAttribute(TagWidth, thumbnail_image.Width);
+                                    WriteIntAttribute(TagHeight, thumbnail_image.Height);
                                     if (SharedResources._f3439_(thumbnail_image.PixelFormat) != 16)
                                     {
-                                        WriteIntAttribute(_f467e_, SharedResources._f3439_(thumbnail_image.PixelFormat));
+                                        WriteIntAttribute(TagColorDepth, SharedResources._f3439_(thumbnail_image.PixelFormat));
                                     }
                                     WriteIntAttribute(_f47a8_, bin.Length);
                                     // Binary data is Base64 unless compression and _f487f_ are
@@ -260,7 +260,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        WriteStringAttribute(_f469d_, _f47aa_);
+                                        WriteStringAttribute(TagType, _f47aa_);
                                         output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                     }
                                     output.WriteEndElement();
@@ -274,8 +274,8 @@ namespace GalriVia
                                         thumbnail_image.Save(ms, ImageFormat.Png);
                                         byte[] png_bin = ms.ToArray();
                                         OpenElement(_f47a6_);
-                                        WriteIntAttribute(_f467b_, thumbnail_image.Width);
-                                        WriteIntAttribute(_f467c_, thumbnail_image.Height);
+                                        WriteIntAttribute(TagWidth, thumbnail_image.Width);
+                                        WriteIntAttribute(TagHeight, thumbnail_image.Height);
                                         WriteIntAttribute(_f47a8_, png_bin.Length);
                                         output.WriteBase64(png_bin, 0/*index - offset within buffer*/, png_bin.Length/*count - max bytes to write*/);
                                         output.WriteEndElement();
@@ -372,19 +372,19 @@ namespace GalriVia
                 }
                 if (!_f488c_)
                 {
-                    OpenElement(_f46c1_);
-                    WriteStringAttribute(_f469d_, _f4746_);
+                    OpenElement(TagSection);
+                    WriteStringAttribute(TagType, TagProperties);
                     if (!string.IsNullOrEmpty(circuit._f2dad_))
                     {
-                        WriteStringAttribute(_f46f9_, circuit._f2dad_);
+                        WriteStringAttribute(TagObjectRef, circuit._f2dad_);
                     }
                     if (!string.IsNullOrEmpty(circuit._f2dae_))
                     {
-                        WriteStringAttribute(_f4701_, circuit._f2dae_);
+                        WriteStringAttribute(TagMoName, circuit._f2dae_);
                     }
                     if (circuit._f2dac_ > 0)
                     {
-                        WriteLongAttribute(_f46fb_, circuit._f2dac_);
+                        WriteLongAttribute(TagConRef, circuit._f2dac_);
                     }
                     // The description is left out when it matches the file name without its
                     // extension, ignoring case. For example, "Pump" is not written for pump.xml.
@@ -392,12 +392,12 @@ namespace GalriVia
                     {
                         if (filename == null || circuit.description.ToLowerInvariant() != Path.GetFileNameWithoutExtension(filename).ToLowerInvariant())
                         {
-                            WriteStringAttribute(_f4715_, circuit.description);
+                            WriteStringAttribute(TagName, circuit.description);
                         }
                     }
                     if (!string.IsNullOrEmpty(circuit._f2ed5_))
                     {
-                        WriteStringAttribute(_f4739_, circuit._f2ed5_);
+                        WriteStringAttribute(TagDescription, circuit._f2ed5_);
                     }
                     if (!_f4887_)
                     {
@@ -408,13 +408,13 @@ namespace GalriVia
                         if (circuit._f22fb_ != null && circuit._f22fb_.Length > 0)
                         {
                             OpenElement(_f47b7_);
-                            WriteStringAttribute(_f46f6_, circuit._f22fb_);
+                            WriteStringAttribute(TagIdent, circuit._f22fb_);
                             output.WriteEndElement();
                         }
                         if (circuit._f22fc_ != null && circuit._f22fc_.Length > 0)
                         {
                             OpenElement(_f47b8_);
-                            WriteStringAttribute(_f46f6_, circuit._f22fc_);
+                            WriteStringAttribute(TagIdent, circuit._f22fc_);
                             output.WriteEndElement();
                         }
                         if (!string.IsNullOrEmpty(circuit._f22fd_))
@@ -422,14 +422,14 @@ namespace GalriVia
                             OpenElement(_f47b9_);
                             // A relative path is built from reference_directory, or from the
                             // circuit's own directory when reference_directory is null.
-                            WriteStringAttribute(_f46c4_, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                            WriteStringAttribute(TagSrc, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                             output.WriteEndElement();
                         }
                         if (circuit._f26b1_._f1da9_ > 0 && circuit._f26b1_._f34b3_ > 0)
                         {
                             OpenElement(_f47ab_);
-                            WriteDoubleAttribute(_f467b_, circuit._f26b1_._f1da9_);
-                            WriteDoubleAttribute(_f467c_, circuit._f26b1_._f34b3_);
+                            WriteDoubleAttribute(TagWidth, circuit._f26b1_._f1da9_);
+                            WriteDoubleAttribute(TagHeight, circuit._f26b1_._f34b3_);
                             WriteLengthUnitAttribute(_f47ac_, circuit._f26b1_.unit);
                             if (circuit._f26b1_._f34b4_)
                             {
@@ -444,10 +444,10 @@ namespace GalriVia
                         if (!FTCompare._f4083_(circuit._f2dbd_.left) || !FTCompare._f4083_(circuit._f2dbd_.top) || !FTCompare._f4083_(circuit._f2dbd_.right) || !FTCompare._f4083_(circuit._f2dbd_.bottom))
                         {
                             OpenElement(_f4812_);
-                            WriteDoubleAttribute(_f464a_, circuit._f2dbd_.left);
-                            WriteDoubleAttribute(_f464d_, circuit._f2dbd_.top);
-                            WriteDoubleAttribute(_f464c_, circuit._f2dbd_.right);
-                            WriteDoubleAttribute(_f464f_, circuit._f2dbd_.bottom);
+                            WriteDoubleAttribute(TagLeft, circuit._f2dbd_.left);
+                            WriteDoubleAttribute(TagTop, circuit._f2dbd_.top);
+                            WriteDoubleAttribute(TagRight, circuit._f2dbd_.right);
+                            WriteDoubleAttribute(TagBottom, circuit._f2dbd_.bottom);
                             WriteLengthUnitAttribute(_f47ac_, circuit._f2dbd_.unit);
                             output.WriteEndElement();
                         }
@@ -458,7 +458,7 @@ namespace GalriVia
                         WriteLengthUnitAttribute(_f47ac_, circuit._f2eea_);
                         if (circuit._f2eeb_)
                         {
-                            WriteBoolAttribute(_f474d_, true);
+                            WriteBoolAttribute(TagInherit, true);
                         }
                         output.WriteEndElement();
                         output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in", 0.25 / (1.5 * circuit.basic_unit), 0.25, 0.0098425197));
@@ -504,7 +504,7 @@ namespace GalriVia
                             OpenElement(_f4853_);
                             if (!circuit._f2dda_)
                             {
-                                WriteBoolAttribute(_f474d_, circuit._f2dda_);
+                                WriteBoolAttribute(TagInherit, circuit._f2dda_);
                             }
                             // The list is written only while _f2dda_ is false, even when it holds
                             // entries, so the element may hold nothing.
@@ -518,14 +518,14 @@ namespace GalriVia
                         {
                             if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_._f348b_)
                             {
-                                OpenElement(_f4740_);
+                                OpenElement(TagDrawingFrame);
                                 if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
                                 {
-                                    WriteStringAttribute(_f46c4_, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                                    WriteStringAttribute(TagSrc, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                                 }
                                 if (circuit._f2eda_._f348b_)
                                 {
-                                    WriteBoolAttribute(_f474d_, true);
+                                    WriteBoolAttribute(TagInherit, true);
                                 }
                                 output.WriteEndElement();
                             }
@@ -536,18 +536,18 @@ namespace GalriVia
                             // when it differs from a freshly built PageDivisionData.
                             if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare._f4075_(circuit._f2edb_, new PageDivisionData()))
                             {
-                                OpenElement(_f4741_);
+                                OpenElement(TagPageDivision);
                                 if (circuit._f2edb_._f3476_ != null)
                                 {
-                                    WriteDoubleArrayAttribute(_f4744_, circuit._f2edb_._f3476_);
+                                    WriteDoubleArrayAttribute(TagRowTabStops, circuit._f2edb_._f3476_);
                                 }
                                 if (circuit._f2edb_._f3478_ != null)
                                 {
-                                    WriteDoubleArrayAttribute(_f4742_, circuit._f2edb_._f3478_);
+                                    WriteDoubleArrayAttribute(TagColTabStops, circuit._f2edb_._f3478_);
                                 }
                                 if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_)
                                 {
-                                    WriteBoolAttribute(_f474d_, true);
+                                    WriteBoolAttribute(TagInherit, true);
                                 }
                                 else if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ed0_)
                                 {
@@ -559,14 +559,14 @@ namespace GalriVia
                                 }
                                 if (circuit._f2edb_._f3477_ != null)
                                 {
-                                    OpenElement(_f4745_);
-                                    WriteLinesContent(_f4707_, circuit._f2edb_._f3477_);
+                                    OpenElement(TagRowDescriptions);
+                                    WriteLinesContent(TagValue, circuit._f2edb_._f3477_);
                                     output.WriteEndElement();
                                 }
                                 if (circuit._f2edb_._f3479_ != null)
                                 {
-                                    OpenElement(_f4743_);
-                                    WriteLinesContent(_f4707_, circuit._f2edb_._f3479_);
+                                    OpenElement(TagColDescriptions);
+                                    WriteLinesContent(TagValue, circuit._f2edb_._f3479_);
                                     output.WriteEndElement();
                                 }
                                 output.WriteEndElement();
@@ -578,18 +578,18 @@ namespace GalriVia
                         _f4a84_(circuit._f2dce_);
                         if (circuit._f1292_ != null || circuit._f1294_ != null || circuit._f1293_ != null)
                         {
-                            OpenElement(_f472a_);
+                            OpenElement(TagDetailedDesignation);
                             if (circuit._f1292_ != null)
                             {
-                                WriteStringAttribute(_f472b_, circuit._f1292_);
+                                WriteStringAttribute(TagInstallationId, circuit._f1292_);
                             }
                             if (circuit._f1294_ != null)
                             {
-                                WriteStringAttribute(_f472c_, circuit._f1294_);
+                                WriteStringAttribute(TagCircuitId, circuit._f1294_);
                             }
                             if (circuit._f1293_ != null)
                             {
-                                WriteStringAttribute(_f472e_, circuit._f1293_);
+                                WriteStringAttribute(TagLocationId, circuit._f1293_);
                             }
                             if (!circuit._f2dd0_)
                             {
@@ -603,17 +603,17 @@ namespace GalriVia
                         }
                         if (circuit._f22f9_ != null)
                         {
-                            OpenElement(_f465c_);
-                            WriteStringAttribute(_f465d_, circuit._f22f9_);
+                            OpenElement(TagCrossReference);
+                            WriteStringAttribute(TagFormatString, circuit._f22f9_);
                             if (circuit._f2585_)
                             {
-                                WriteBoolAttribute(_f4729_, circuit._f2585_);
+                                WriteBoolAttribute(TagSuppressInherited, circuit._f2585_);
                             }
                             output.WriteEndElement();
                         }
                         if (circuit.UserAttributes != null)
                         {
-                            OpenElement(_f4722_);
+                            OpenElement(TagUserData);
                             foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
                             {
                                 // Inherited attributes are dropped only when _f2eda_ exists and
@@ -637,8 +637,8 @@ namespace GalriVia
                     // write their own entry under the same id.
                     if (bins_count > 0)
                     {
-                        OpenElement(_f46c1_);
-                        WriteStringAttribute(_f469d_, _f47a3_);
+                        OpenElement(TagSection);
+                        WriteStringAttribute(TagType, _f47a3_);
                         foreach (string src_file_path in bin_ref.Keys)
                         {
                             try
@@ -649,7 +649,7 @@ namespace GalriVia
                                     if (bin.Length > 0)
                                     {
                                         OpenElement(_f47a5_);
-                                        WriteStringAttribute(_f46f6_, _f47a7_ + bin_ref[src_file_path].ToString());
+                                        WriteStringAttribute(TagIdent, _f47a7_ + bin_ref[src_file_path].ToString());
                                         WriteIntAttribute(_f47a8_, bin.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
@@ -657,7 +657,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            WriteStringAttribute(_f469d_, _f47aa_);
+                                            WriteStringAttribute(TagType, _f47aa_);
                                             output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -672,8 +672,8 @@ namespace GalriVia
                     }
                     if (!_f488c_)
                     {
-                        OpenElement(_f46c1_);
-                        WriteStringAttribute(_f469d_, _f46b4_);
+                        OpenElement(TagSection);
+                        WriteStringAttribute(TagType, TagSymbolGraphics);
                         int count = 0;
                         Dictionary<FTComponent, string> link2sym_dictionary = new Dictionary<FTComponent, string>();
                         Dictionary<long, int> json_dictionary = new Dictionary<long, int>();
@@ -685,16 +685,16 @@ namespace GalriVia
                             if (cmp.ClassType != FTObject.ObjectType._e166_ || cmp._f3a50_ > 0)
                             {
                                 count++;
-                                OpenElement(_f46c2_);
+                                OpenElement(TagSymbol);
                                 string symbol_id = @"sym" + count.ToString();
                                 link2sym_dictionary[cmp] = symbol_id;
-                                WriteStringAttribute(_f46f6_, symbol_id);
-                                WriteDoubleAttribute(_f467b_, cmp.GraphProps.extent.Width);
-                                WriteDoubleAttribute(_f467c_, cmp.GraphProps.extent.Height);
+                                WriteStringAttribute(TagIdent, symbol_id);
+                                WriteDoubleAttribute(TagWidth, cmp.GraphProps.extent.Width);
+                                WriteDoubleAttribute(TagHeight, cmp.GraphProps.extent.Height);
                                 if (cmp.GraphProps.text_box != null)
                                 {
                                     FTComponent.ComponentGraphics.FTTextBox tb = cmp.GraphProps.text_box;
-                                    OpenElement(_f46b3_);
+                                    OpenElement(TagSymbolLayer);
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ xs;
                                     xs = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                                     string[] formula = tb._f303a_;
@@ -749,15 +749,15 @@ namespace GalriVia
                                                 OpenElement(@"variant");
                                                 if (!string.IsNullOrEmpty(var.id))
                                                 {
-                                                    WriteStringAttribute(_f46f6_, var.id);
+                                                    WriteStringAttribute(TagIdent, var.id);
                                                 }
                                                 if (!string.IsNullOrEmpty(var.descr))
                                                 {
-                                                    WriteStringAttribute(_f4715_, var.descr);
+                                                    WriteStringAttribute(TagName, var.descr);
                                                 }
                                                 if (!string.IsNullOrEmpty(var._f3609_))
                                                 {
-                                                    WriteStringAttribute(_f4707_, var._f3609_);
+                                                    WriteStringAttribute(TagValue, var._f3609_);
                                                 }
                                                 if (var.options != null)
                                                 {
@@ -766,11 +766,11 @@ namespace GalriVia
                                                         OpenElement(@"option");
                                                         if (!string.IsNullOrEmpty(opt.id))
                                                         {
-                                                            WriteStringAttribute(_f46f6_, opt.id);
+                                                            WriteStringAttribute(TagIdent, opt.id);
                                                         }
                                                         if (!string.IsNullOrEmpty(opt.descr))
                                                         {
-                                                            WriteStringAttribute(_f4715_, opt.descr);
+                                                            WriteStringAttribute(TagName, opt.descr);
                                                         }
                                                         if (!string.IsNullOrEmpty(opt._f3606_))
                                                         {
@@ -808,8 +808,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2mod_tbl_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2c_)
                         {
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, _f4825_);
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, _f4825_);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -831,8 +831,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2stb_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2d_)
                         {
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, _f482e_);
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, _f482e_);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -852,8 +852,8 @@ namespace GalriVia
                         Dictionary<FTComponent, string> cmp2mod_dictionary = new Dictionary<FTComponent, string>();
                         if (circuit._f2f2b_)
                         {
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, _f481a_);
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, _f481a_);
                             int count2 = 0;
                             List<byte[]> pf6_bins = new List<byte[]>();
                             foreach (FTComponent cmp in circuit.Components)
@@ -881,8 +881,8 @@ namespace GalriVia
                                         OpenElement(_f481b_);
                                         string mod_id = @"mod" + count2.ToString();
                                         cmp2mod_dictionary[cmp] = mod_id;
-                                        WriteStringAttribute(_f46f6_, mod_id);
-                                        WriteIntAttribute(_f46be_, cmp._f34d1_._f3936_.version);
+                                        WriteStringAttribute(TagIdent, mod_id);
+                                        WriteIntAttribute(TagVersion, cmp._f34d1_._f3936_.version);
                                         WriteIntAttribute(_f47a8_, cmp._f34d1_._f3936_.binary.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
@@ -890,7 +890,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            WriteStringAttribute(_f469d_, _f47aa_);
+                                            WriteStringAttribute(TagType, _f47aa_);
                                             output.WriteBinHex(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -901,17 +901,17 @@ namespace GalriVia
                         }
                         if (circuit._f2e48_ != null)
                         {
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, _f475e_);
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, _f475e_);
                             foreach (FTCircuit.PageSetup ps in circuit._f2e48_)
                             {
                                 if (ps._f2e47_ != null)
                                 {
                                     OpenElement(_f4767_);
-                                    WriteStringAttribute(_f46f6_, ps.description);
+                                    WriteStringAttribute(TagIdent, ps.description);
                                     if (!string.IsNullOrEmpty(ps.comment))
                                     {
-                                        WriteStringAttribute(_f474b_, ps.comment);
+                                        WriteStringAttribute(TagComment, ps.comment);
                                     }
                                     if (!string.IsNullOrEmpty(ps._f2e3d_))
                                     {
@@ -931,34 +931,34 @@ namespace GalriVia
                                     foreach (FTCircuit.PageSetup.PageStamp lv in ps._f2e47_)
                                     {
                                         OpenElement(_f4768_);
-                                        WriteStringAttribute(_f4715_, lv._f2e46_);
+                                        WriteStringAttribute(TagName, lv._f2e46_);
                                         if (!FTCompare._f3bf1_(lv._f247_, 1f))
                                         {
-                                            WriteDoubleAttribute(_f46af_, lv._f247_);
+                                            WriteDoubleAttribute(TagScaleX, lv._f247_);
                                         }
                                         if (!FTCompare._f3bf1_(lv._f248_, 1f))
                                         {
-                                            WriteDoubleAttribute(_f46b0_, lv._f248_);
+                                            WriteDoubleAttribute(TagScaleY, lv._f248_);
                                         }
                                         if (!FTCompare._f3bf1_(lv.rotation, 0f))
                                         {
-                                            WriteDoubleAttribute(_f468b_, lv.rotation);
+                                            WriteDoubleAttribute(TagRotation, lv.rotation);
                                         }
                                         if (!FTCompare._f3bf1_(lv._fde8_, 0f))
                                         {
-                                            WriteDoubleAttribute(_f46b1_, lv._fde8_);
+                                            WriteDoubleAttribute(TagOffsetX, lv._fde8_);
                                         }
                                         if (!FTCompare._f3bf1_(lv._fde9_, 0f))
                                         {
-                                            WriteDoubleAttribute(_f46b2_, lv._fde9_);
+                                            WriteDoubleAttribute(TagOffsetY, lv._fde9_);
                                         }
                                         if (lv._c1b0_ != null && lv._c1b0_.Count > 0)
                                         {
                                             foreach (string tag in lv._c1b0_.Keys)
                                             {
                                                 OpenElement(_f476b_);
-                                                WriteStringAttribute(_f46c4_, tag);
-                                                WriteStringAttribute(_f46c5_, lv._c1b0_[tag]);
+                                                WriteStringAttribute(TagSrc, tag);
+                                                WriteStringAttribute(TagDest, lv._c1b0_[tag]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -973,8 +973,8 @@ namespace GalriVia
                         // The result is the same as &&.
                         if (circuit._f2dbe_ != null & only_symbol_graphics)
                         {
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, @"evaluation");
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, @"evaluation");
                             output.WriteRaw(circuit._f2dbe_);
                             output.WriteEndElement();
                         }
@@ -984,8 +984,8 @@ namespace GalriVia
                             {
                                 _f4a7e_(circuit.DrawingLayers);
                             }
-                            OpenElement(_f46c1_);
-                            WriteStringAttribute(_f469d_, _f46b8_);
+                            OpenElement(TagSection);
+                            WriteStringAttribute(TagType, TagCircuitObjects);
                             count = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -1043,8 +1043,8 @@ namespace GalriVia
                             }
                             if (separated_components != null && separated_components.Count > 0)
                             {
-                                OpenElement(_f46c1_);
-                                WriteStringAttribute(_f469d_, _f46b9_);
+                                OpenElement(TagSection);
+                                WriteStringAttribute(TagType, TagGlobalObjects);
                                 try
                                 {
                                     foreach (FTComponent cmp in separated_components)

@@ -25,13 +25,13 @@ namespace GalriVia
     /// </summary>
     private void _f4a7e_(FTCircuit.DrawingLayerSet drawingLayers)
     {
-      OpenElement(_f46c1_);
-      WriteStringAttribute(_f469d_, _f4752_);
+      OpenElement(TagSection);
+      WriteStringAttribute(TagType, TagDrawingLayers);
       try
       {
         if (drawingLayers._f2e4a_ != 1)
         {
-          WriteIntAttribute(_f46ac_, drawingLayers._f2e4a_);
+          WriteIntAttribute(TagDefault, drawingLayers._f2e4a_);
         }
         if (!drawingLayers._f2e4b_)
         {
@@ -43,7 +43,7 @@ namespace GalriVia
         }
         if (!drawingLayers._f2e4c_)
         {
-          WriteBoolAttribute(_f474d_, false);
+          WriteBoolAttribute(TagInherit, false);
         }
         FTCircuit.DrawingLayer defaults = new FTCircuit.DrawingLayer(); /* Default values */
         // Layers.Length is read before the null check inside the loop. A null Layers array
@@ -53,31 +53,31 @@ namespace GalriVia
           FTCircuit.DrawingLayer layerSettings = drawingLayers.Layers != null ? drawingLayers.Layers[i] : null;
           if ((layerSettings != null) && (!FTCompare.SymbolLayerEqual(layerSettings, defaults)))
           {
-            OpenElement(_f4753_);
-            WriteStringAttribute(_f46f6_, i.ToString());
+            OpenElement(TagDrawingLayer);
+            WriteStringAttribute(TagIdent, i.ToString());
             if (!string.IsNullOrEmpty(layerSettings.description))
             {
-              WriteStringAttribute(_f4715_, layerSettings.description);
+              WriteStringAttribute(TagName, layerSettings.description);
             }
             if (!layerSettings.editable)
             {
-              WriteBoolAttribute(_f4755_, layerSettings.editable);
+              WriteBoolAttribute(TagEditable, layerSettings.editable);
             }
             if (!layerSettings.visible)
             {
-              WriteBoolAttribute(_f4756_, layerSettings.visible);
+              WriteBoolAttribute(TagVisible, layerSettings.visible);
             }
             if (!FTCompare._f3bf1_(layerSettings._fef7_, -1f))
             {
-              WriteDoubleAttribute(_f466e_, layerSettings._fef7_);
+              WriteDoubleAttribute(TagPenWidth, layerSettings._fef7_);
             }
             if (layerSettings._f986_ != LineStyle.STY_NO_VALUE)
             {
-              WriteLineStyleAttribute(_f4677_, layerSettings._f986_);
+              WriteLineStyleAttribute(TagStyle, layerSettings._f986_);
             }
             if (!FTCompare._f4085_(layerSettings.color, Color.Transparent))
             {
-              WriteColorAttribute(_f466f_, layerSettings.color);
+              WriteColorAttribute(TagColor, layerSettings.color);
             }
             output.WriteEndElement();
           }
@@ -96,11 +96,11 @@ namespace GalriVia
     /// </summary>
     private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics.LayerInfo layer)
     {
-      OpenElement(_f46b3_);
-      WriteStringAttribute(_f46f6_, layer.name);
+      OpenElement(TagSymbolLayer);
+      WriteStringAttribute(TagIdent, layer.name);
       if (!string.IsNullOrEmpty(layer.description))
       {
-        WriteStringAttribute(_f4739_, layer.description);
+        WriteStringAttribute(TagDescription, layer.description);
       }
       if (layer._f37c5_)
       {
@@ -195,15 +195,15 @@ namespace GalriVia
       }
       if (!FTCompare._f4083_(layer.reference_x))
       {
-        WriteDoubleAttribute(_f46ad_, layer.reference_x);
+        WriteDoubleAttribute(TagRefX, layer.reference_x);
       }
       if (!FTCompare._f4083_(layer.reference_y))
       {
-        WriteDoubleAttribute(_f46ae_, layer.reference_y);
+        WriteDoubleAttribute(TagRefY, layer.reference_y);
       }
       if (!layer.visible)
       {
-        WriteBoolAttribute(_f4756_, layer.visible);
+        WriteBoolAttribute(TagVisible, layer.visible);
       }
       // A clipping rectangle is written only if both its width and height are positive. A
       // rectangle with zero size means no clipping.
@@ -218,11 +218,11 @@ namespace GalriVia
       {
         if (!FTCompare._f3bf1_(layer._f247_, 1f))
         {
-          WriteDoubleAttribute(_f46af_, layer._f247_);
+          WriteDoubleAttribute(TagScaleX, layer._f247_);
         }
         if (!FTCompare._f3bf1_(layer._f248_, 1f))
         {
-          WriteDoubleAttribute(_f46b0_, layer._f248_);
+          WriteDoubleAttribute(TagScaleY, layer._f248_);
         }
       }
       else
@@ -282,33 +282,33 @@ namespace GalriVia
     {
       if (!format.Equals(new DesignationFormat()))
       {
-        OpenElement(_f465b_);
-        WriteBoolAttribute(_f474d_, format.inherit);
+        OpenElement(TagDesignationFormatStrings);
+        WriteBoolAttribute(TagInherit, format.inherit);
         if (!string.IsNullOrEmpty(format.fluidic))
         {
-          WriteStringAttribute(_f4652_, format.fluidic);
+          WriteStringAttribute(TagFluidic, format.fluidic);
         }
         if (!string.IsNullOrEmpty(format.electric))
         {
-          WriteStringAttribute(_f4653_, format.electric);
+          WriteStringAttribute(TagElectric, format.electric);
         }
         if (!string.IsNullOrEmpty(format._f34c8_))
         {
-          WriteStringAttribute(_f465a_, format._f34c8_);
+          WriteStringAttribute(TagUserDefined, format._f34c8_);
         }
         DesignationFormat defaults = new DesignationFormat(); // default values
-        WriteBoolAttribute(_f474e_, format._f404_);
+        WriteBoolAttribute(TagFrameFluidic, format._f404_);
         if (format._f405_ != defaults._f405_)
         {
-          WriteBoolAttribute(_f474f_, format._f405_);
+          WriteBoolAttribute(TagFrameElectric, format._f405_);
         }
         if (format._f1b45_ != defaults._f1b45_)
         {
-          WriteBoolAttribute(_f4750_, format._f1b45_);
+          WriteBoolAttribute(TagFrameUserDefined, format._f1b45_);
         }
         if (format._f1b46_ != defaults._f1b46_)
         {
-          WriteBoolAttribute(_f4751_, format._f1b46_);
+          WriteBoolAttribute(TagFrameFreeInput, format._f1b46_);
         }
         if (format._f25d4_ != defaults._f25d4_)
         {
@@ -340,21 +340,21 @@ namespace GalriVia
           return true;
         }
         _f487d_ = compress_file;
-        OpenElement(_f46c1_);
-        WriteStringAttribute(_f469d_, _f473a_);
+        OpenElement(TagSection);
+        WriteStringAttribute(TagType, TagCircuits);
         if (tree.Circuits != null)
         {
-          output.WriteAttributeString(_f473e_, tree.Circuits.Count.ToString());
+          output.WriteAttributeString(TagCount, tree.Circuits.Count.ToString());
         }
         if (tree.AllCircuits != null)
         {
-          output.WriteAttributeString(_f473f_, tree.AllCircuits.Count.ToString());
+          output.WriteAttributeString(TagTotalCount, tree.AllCircuits.Count.ToString());
         }
         if (SharedResources._f3355_)
         {
           tree.text = SharedResources._f343f_(tree.text, SharedResources.language_program);
         }
-        output.WriteAttributeString(_f4715_, tree.text);
+        output.WriteAttributeString(TagName, tree.text);
         if (!_f4887_)
         {
           // Settings are written only when the node is not in this mode. Circuits and child nodes
@@ -380,7 +380,7 @@ namespace GalriVia
           WriteLengthUnitAttribute(_f47ac_, tree._f2eea_);
           if (tree._f2eeb_)
           {
-            WriteBoolAttribute(_f474d_, true);
+            WriteBoolAttribute(TagInherit, true);
           }
           output.WriteEndElement();
           output.WriteComment(string.Format(_f138_, "Unit conversion: 1 = {0} M = {1} mm = {2} in",
@@ -392,7 +392,7 @@ namespace GalriVia
             OpenElement(_f4853_);
             if (!tree._f2dda_)
             {
-              WriteBoolAttribute(_f474d_, tree._f2dda_);
+              WriteBoolAttribute(TagInherit, tree._f2dda_);
             }
             if (!tree._f2dda_)
             {
@@ -404,14 +404,14 @@ namespace GalriVia
           {
             if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_._f348b_))
             {
-              OpenElement(_f4740_);
+              OpenElement(TagDrawingFrame);
               if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
               {
-                WriteStringAttribute(_f46c4_, _f4a3c_(tree._f2eda_.file_name, basePath));
+                WriteStringAttribute(TagSrc, _f4a3c_(tree._f2eda_.file_name, basePath));
               }
               if (tree._f2eda_._f348b_)
               {
-                WriteBoolAttribute(_f474d_, true);
+                WriteBoolAttribute(TagInherit, true);
               }
               output.WriteEndElement();
             }
@@ -419,18 +419,18 @@ namespace GalriVia
           _f4a84_(tree._f2dce_);
           if (((tree._f1292_ != null) || (tree._f1294_ != null)) || (tree._f1293_ != null))
           {
-            OpenElement(_f472a_);
+            OpenElement(TagDetailedDesignation);
             if (tree._f1292_ != null)
             {
-              WriteStringAttribute(_f472b_, tree._f1292_);
+              WriteStringAttribute(TagInstallationId, tree._f1292_);
             }
             if (tree._f1294_ != null)
             {
-              WriteStringAttribute(_f472c_, tree._f1294_);
+              WriteStringAttribute(TagCircuitId, tree._f1294_);
             }
             if (tree._f1293_ != null)
             {
-              WriteStringAttribute(_f472e_, tree._f1293_);
+              WriteStringAttribute(TagLocationId, tree._f1293_);
             }
             if (!tree._f2dd0_)
             {
@@ -444,11 +444,11 @@ namespace GalriVia
           }
           if (tree._f22f9_ != null)
           {
-            OpenElement(_f465c_);
-            WriteStringAttribute(_f465d_, tree._f22f9_);
+            OpenElement(TagCrossReference);
+            WriteStringAttribute(TagFormatString, tree._f22f9_);
             if (tree._f2585_)
             {
-              WriteBoolAttribute(_f4729_, tree._f2585_);
+              WriteBoolAttribute(TagSuppressInherited, tree._f2585_);
             }
             output.WriteEndElement();
           }
@@ -457,25 +457,25 @@ namespace GalriVia
           if (!string.IsNullOrEmpty(tree._f22fb_))
           {
             OpenElement(_f47b7_);
-            WriteStringAttribute(_f46f6_, tree._f22fb_);
+            WriteStringAttribute(TagIdent, tree._f22fb_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fc_))
           {
             OpenElement(_f47b8_);
-            WriteStringAttribute(_f46f6_, tree._f22fc_);
+            WriteStringAttribute(TagIdent, tree._f22fc_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fd_))
           {
             OpenElement(_f47b9_);
-            WriteStringAttribute(_f46c4_, _f4a3c_(tree._f22fd_, basePath));
+            WriteStringAttribute(TagSrc, _f4a3c_(tree._f22fd_, basePath));
             output.WriteEndElement();
           }
 
           if (tree.UserAttributes != null)
           {
-            OpenElement(_f4722_);
+            OpenElement(TagUserData);
             foreach (FTComponent.ComponentAttribute attr in tree.UserAttributes)
             {
               if (!attr.inherited)
@@ -514,7 +514,7 @@ namespace GalriVia
                   circuit.description = SharedResources._f343f_(circuit.description, SharedResources.language_program);
                 }
 
-                OpenElement(_f473b_);
+                OpenElement(TagFile);
                 if (circuit.file_name != null && circuit.file_name.Length > 0)
                 {
                   if (_f4888_)
@@ -526,17 +526,17 @@ namespace GalriVia
                       // becomes "ab.xml".
                       name = System.Text.RegularExpressions.Regex.Replace(name, @"_\d", "");
                     }
-                    output.WriteAttributeString(_f4715_, name);
+                    output.WriteAttributeString(TagName, name);
                   }
                   else
                   {
-                    output.WriteAttributeString(_f4715_, _f4a3c_(circuit.file_name, basePath));
+                    output.WriteAttributeString(TagName, _f4a3c_(circuit.file_name, basePath));
                   }
                 }
-                WriteLongAttribute(_f46f7_, circuit.ID);
+                WriteLongAttribute(TagInternalID, circuit.ID);
                 if (circuit._f2e50_._f2e4e_)
                 {
-                  WriteBoolAttribute(_f4756_, false);
+                  WriteBoolAttribute(TagVisible, false);
                 }
                 if (!_f4a70_(null, circuit, basePath, false, compress_file))
                 {
@@ -547,11 +547,11 @@ namespace GalriVia
             }
             else if (circuit.file_name != null)
             {
-              OpenElement(_f473d_);
-              output.WriteAttributeString(_f46c4_, _f4a3c_(circuit.file_name, basePath));
+              OpenElement(TagFileRef);
+              output.WriteAttributeString(TagSrc, _f4a3c_(circuit.file_name, basePath));
               if (circuit._f2e50_._f2e4e_)
               {
-                WriteBoolAttribute(_f4756_, false);
+                WriteBoolAttribute(TagVisible, false);
               }
               output.WriteEndElement();
             }
@@ -734,18 +734,18 @@ namespace GalriVia
           {
             minVersion = requiredVersion;
           }
-          OpenElement(_f46ba_ + minVersion.ToString());
+          OpenElement(TagFluidtools + minVersion.ToString());
           if (!string.IsNullOrEmpty(_f33a5_))
           {
-            WriteStringAttribute(_f46bd_, _f33a5_);
+            WriteStringAttribute(TagCreator, _f33a5_);
           }
           if (!string.IsNullOrEmpty(_f1d41_))
           {
-            WriteStringAttribute(_f46be_, _f1d41_);
+            WriteStringAttribute(TagVersion, _f1d41_);
           }
           if (!string.IsNullOrEmpty(SharedResources._f3351_))
           {
-            WriteStringAttribute(_f46bf_, SharedResources._f3351_);
+            WriteStringAttribute(TagDbVersion, SharedResources._f3351_);
           }
           if (prj._f437c_)
           {
@@ -879,19 +879,19 @@ namespace GalriVia
         StringBuilder builder = new StringBuilder();
         output = XmlWriter.Create(builder, settings);
         output.WriteStartDocument();
-        OpenElement(_f46ba_);
+        OpenElement(TagFluidtools);
         if (_f33a5_ != null)
         {
-          WriteStringAttribute(_f46bd_, _f33a5_);
+          WriteStringAttribute(TagCreator, _f33a5_);
         }
         if (_f1d41_ != null)
         {
-          WriteStringAttribute(_f46be_, _f1d41_);
+          WriteStringAttribute(TagVersion, _f1d41_);
         }
         WriteFileStamp("Clipboard");
-        OpenElement(_f46c1_);
-        WriteStringAttribute(_f469d_, _f487b_);
-        WriteIntAttribute(_f46a9_, SharedResources._f33e5_);
+        OpenElement(TagSection);
+        WriteStringAttribute(TagType, _f487b_);
+        WriteIntAttribute(TagProcessId, SharedResources._f33e5_);
         if ((items != null) && (items.Count > 0))
         {
           // write graphics to Clipboard
@@ -912,11 +912,11 @@ namespace GalriVia
           {
             if (obj is FTComponent.ComponentGraphics.LayerInfo)
             {
-              OpenElement(_f4716_);
-              WriteStringAttribute(_f4715_, ((FTComponent.ComponentGraphics.LayerInfo)obj).name);
-              WriteStringAttribute(_f4739_, ((FTComponent.ComponentGraphics.LayerInfo)obj).description);
-              WriteDoubleAttribute(_f46ad_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_x);
-              WriteDoubleAttribute(_f46ae_, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_y);
+              OpenElement(TagLayer);
+              WriteStringAttribute(TagName, ((FTComponent.ComponentGraphics.LayerInfo)obj).name);
+              WriteStringAttribute(TagDescription, ((FTComponent.ComponentGraphics.LayerInfo)obj).description);
+              WriteDoubleAttribute(TagRefX, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_x);
+              WriteDoubleAttribute(TagRefY, ((FTComponent.ComponentGraphics.LayerInfo)obj).reference_y);
               output.WriteEndElement();
               break;
             }
@@ -951,10 +951,10 @@ namespace GalriVia
             else if (obj is FTCircuit)
             {
               FTCircuit subCircuit = (FTCircuit)obj;
-              OpenElement(_f473b_);
+              OpenElement(TagFile);
               if (!string.IsNullOrEmpty(subCircuit.file_name))
               {
-                WriteStringAttribute(_f4715_, subCircuit.file_name);
+                WriteStringAttribute(TagName, subCircuit.file_name);
               }
               _f4a70_(null, subCircuit, null, false, false);
               output.WriteEndElement();

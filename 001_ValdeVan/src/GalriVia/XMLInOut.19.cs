@@ -181,42 +181,42 @@ public partial class XMLInOut
 			output = System.Xml.XmlWriter.Create(filename, wrs);
 			output.WriteStartDocument();
 			{
-				StartElement(_f46ba_);
+				StartElement(TagFluidtools);
 
 				// Built-in enumerations
-				StartElement(_f46c1_);
-				WriteAttribute(_f469d_, "enumerations");
+				StartElement(TagSection);
+				WriteAttribute(TagType, "enumerations");
 				{
 					// Symbol values are their array positions, so for example "Center" is 1 and
 					// "W" is 5; reordering these arrays changes the stored integers.
 					string[] mouse_pos_symbols = { "Any", "Center", "N", "E", "S", "W" };
 					StartElement("enumeration");
-					WriteAttribute(_f4715_, "MousePos");
+					WriteAttribute(TagName, "MousePos");
 					for (int i = 0; i < mouse_pos_symbols.Length; i++)
 					{
 						StartElement("symbol");
-						WriteAttribute(_f4715_, mouse_pos_symbols[i]);
-						WriteAttribute(_f4707_, i.ToString());
+						WriteAttribute(TagName, mouse_pos_symbols[i]);
+						WriteAttribute(TagValue, i.ToString());
 						output.WriteEndElement();
 					}
 					output.WriteEndElement();
 
 					string[] mode_symbols = { "Inactive", "Active" };
 					StartElement("enumeration");
-					WriteAttribute(_f4715_, "Mode");
+					WriteAttribute(TagName, "Mode");
 					for (int i = 0; i < mode_symbols.Length; i++)
 					{
 						StartElement("symbol");
-						WriteAttribute(_f4715_, mode_symbols[i]);
-						WriteAttribute(_f4707_, i.ToString());
+						WriteAttribute(TagName, mode_symbols[i]);
+						WriteAttribute(TagValue, i.ToString());
 						output.WriteEndElement();
 					}
 					output.WriteEndElement();
 				}
 				output.WriteEndElement();
 
-				StartElement(_f46c1_);
-				WriteAttribute(_f469d_, _f46ff_);
+				StartElement(TagSection);
+				WriteAttribute(TagType, TagLibraryClasses);
 
 				foreach (ComponentDB.Component component in old_fs_root.Components)
 				{
@@ -372,7 +372,7 @@ public partial class XMLInOut
 
 	    try
 	    {
-		    enum_name = GetStringAtr(_f4715_, "");
+		    enum_name = GetStringAtr(TagName, "");
 
 		    if (!input.IsEmptyElement)
 		    {
@@ -382,11 +382,11 @@ public partial class XMLInOut
 
 				    if (input.NodeType == System.Xml.XmlNodeType.Element)
 				    {
-					    if (input.Name == _f46c2_)
+					    if (input.Name == TagSymbol)
 					    {
-						    string sym = GetStringAtr(_f4715_, "");
+						    string sym = GetStringAtr(TagName, "");
 
-						    int val = GetIntAtr(_f4707_, 0);
+						    int val = GetIntAtr(TagValue, 0);
 						    // Missing values default to 0, so two unnumbered symbols both map to
 						    // 0.
 						    enum_mapping.Add(sym, val);
@@ -421,17 +421,17 @@ public partial class XMLInOut
 	    bool not_release_version = GetBoolAtr("exclude-from-release-version", false);
 	    try
 	    {
-		    string mo_names = GetStringAtr(_f46f6_, "");
+		    string mo_names = GetStringAtr(TagIdent, "");
 		    // Falls back to the other name attribute when the first is empty; elements with
 		    // neither add no class.
 		    if (mo_names == null || mo_names.Length < 1)
 		    {
-			    mo_names = GetStringAtr(_f4710_, "");
+			    mo_names = GetStringAtr(TagAlias, "");
 		    }
 
 		    if (mo_names != null && mo_names.Length > 0)
 		    {
-			    int current_version = GetIntAtr(_f46be_, 100);
+			    int current_version = GetIntAtr(TagVersion, 100);
 			    FTKB.KBClass  new_class = _f132f_.AddClass(mo_names, current_class, current_version, true);
 
 			    // AddClass can return a class with a higher version already present; in that case
@@ -451,7 +451,7 @@ public partial class XMLInOut
 		            new_class.exclude_from_release_version = true;
 
 
-		        string component_label = GetStringAtr(_f4701_, "");
+		        string component_label = GetStringAtr(TagMoName, "");
                 if (component_label != null && component_label.Length > 0)
                     new_class.Label = component_label;
 
@@ -459,7 +459,7 @@ public partial class XMLInOut
                 if (!string.IsNullOrEmpty(title))
                     new_class.Title = title;
 
-                string use_random_control = GetStringAtr(_f4735_, "");
+                string use_random_control = GetStringAtr(TagDesignationPos, "");
                 if (!string.IsNullOrEmpty(use_random_control))
                     new_class._use_random_control = use_random_control;
 
@@ -467,21 +467,21 @@ public partial class XMLInOut
                 if (!string.IsNullOrEmpty(help_id))
                     new_class._help_id = help_id;
 
-                string opened = GetStringAtr(_f4736_, "");
+                string opened = GetStringAtr(TagCompType, "");
 			    if (opened != null && opened.Length > 0)
 			    {
 				    new_class.Opened = opened;
 			    }
 
-                new_class.one_per_file = GetBoolAtr(_f4738_, false);
-                new_class.is_fixed = GetBoolAtr(_f4733_, false);
+                new_class.one_per_file = GetBoolAtr(TagInheritDesignation, false);
+                new_class.is_fixed = GetBoolAtr(TagIsSecondaryElement, false);
                 new_class.file_version = GetIntAtr("file-version", new_class.file_version);
 
                 // Classes without a domains attribute get "PHE" as their default.
                 new_class.domains = GetStringAtr("domains", "PHE");
                 new_class.help_resource_id = GetStringAtr("help-id", null);
 
-                string class_name = GetStringAtr(_f4710_, "");
+                string class_name = GetStringAtr(TagAlias, "");
                 if (class_name != null && class_name.Length > 0)
                 {
                     new_class.name = class_name;
@@ -519,16 +519,16 @@ public partial class XMLInOut
 				    {
 					    if (input.NodeType == System.Xml.XmlNodeType.Element)
 					    {
-						    if (input.Name == _f4700_)
+						    if (input.Name == TagClass)
 						    {
 							    LoadClasses(input, new_class, enumerations, our_enum_mapping, aliases);
 						    }
 
-						    else if (input.Name == _f4696_)
+						    else if (input.Name == TagConnector)
 						    {
-							    string gn1 = GetStringAtr(_f46f6_, "");
+							    string gn1 = GetStringAtr(TagIdent, "");
 
-							    string gn2 = GetStringAtr(_f4710_, "");
+							    string gn2 = GetStringAtr(TagAlias, "");
 							    if (gn1 != null && gn1.Length > 0)
 							    {
 								    int n;
@@ -539,27 +539,27 @@ public partial class XMLInOut
 
 								    // An "M" entry whose type mentions "label" is not recorded
 								    // under the name key; its other extras are still added.
-								    if (gn1 != "M" || !GetStringAtr(_f471b_, "").Contains("label"))
-									    new_class.AddExtra(_f46f6_, gn1);
-								    string s = GetStringAtr(_f471f_, "");
+								    if (gn1 != "M" || !GetStringAtr(TagOutputType, "").Contains("label"))
+									    new_class.AddExtra(TagIdent, gn1);
+								    string s = GetStringAtr(TagDefaultId, "");
 								    if (!string.IsNullOrEmpty(s))
-										new_class.AddExtra(_f471f_, gn1 + ":" + s);
-								    s = GetStringAtr(_f471d_, "");
+										new_class.AddExtra(TagDefaultId, gn1 + ":" + s);
+								    s = GetStringAtr(TagConType, "");
 								    if (!string.IsNullOrEmpty(s))
-									    new_class.AddExtra(_f471d_, gn1 + ":" + s);
-								    s = GetStringAtr(_f471c_, "");
+									    new_class.AddExtra(TagConType, gn1 + ":" + s);
+								    s = GetStringAtr(TagLinkType, "");
 								    if (!string.IsNullOrEmpty(s))
-									    new_class.AddExtra(_f471c_, gn1 + ":" + s);
-								    s = GetStringAtr(_f471e_, "");
+									    new_class.AddExtra(TagLinkType, gn1 + ":" + s);
+								    s = GetStringAtr(TagLinkDescr, "");
 								    if (!string.IsNullOrEmpty(s))
-									    new_class.AddExtra(_f471e_, gn1 + ":" + s);
+									    new_class.AddExtra(TagLinkDescr, gn1 + ":" + s);
 
-								    int mn = GetIntAtr(_f46b1_, 0);
+								    int mn = GetIntAtr(TagOffsetX, 0);
 								    if (mn != 0)
-									    new_class.AddExtra(_f46b1_, gn1 + ":" + mn.ToString());
-								    mn = GetIntAtr(_f46b2_, 0);
+									    new_class.AddExtra(TagOffsetX, gn1 + ":" + mn.ToString());
+								    mn = GetIntAtr(TagOffsetY, 0);
 								    if (mn != 0)
-									    new_class.AddExtra(_f46b2_, gn1 + ":" + mn.ToString());
+									    new_class.AddExtra(TagOffsetY, gn1 + ":" + mn.ToString());
 
 								    // Only non-default values are stored: a false open-connector
 								    // warning, a true sim-only, and nonzero numbers.
@@ -579,28 +579,28 @@ public partial class XMLInOut
 
 						    }
 
-						    else if (input.Name == _f4702_ ||
-						    input.Name == _f4703_ ||
-						    input.Name == _f4704_ ||
-						    input.Name == _f470d_ ||
-							    input.Name == _f470e_)
+						    else if (input.Name == TagParameter ||
+						    input.Name == TagConst ||
+						    input.Name == TagStatic ||
+						    input.Name == TagState ||
+							    input.Name == TagOutput)
 						    {
-							    string pname = GetStringAtr(_f46f6_, "");
-							    string plabel = GetStringAtr(_f4715_, "");
-							    string pdisplay_name = GetStringAtr(_f4717_, "");
+							    string pname = GetStringAtr(TagIdent, "");
+							    string plabel = GetStringAtr(TagName, "");
+							    string pdisplay_name = GetStringAtr(TagDisplayName, "");
 							    string pconstraints = GetStringAtr("constraints", "");
-							    string pinfo = GetStringAtr(_f4718_, "");
-							    string phint = GetStringAtr(_f4719_, "");
-                                int ptag_min = GetIntAtr(_f46d8_, 0);
-							    bool hasID = !string.IsNullOrEmpty(input.GetAttribute(_f4686_));
-							    int pvalidityIndex = GetIntAtr(_f4726_, -1);
-							    double pperiod = GetDoubleAtr(_f4727_, 0);
+							    string pinfo = GetStringAtr(TagGroupName, "");
+							    string phint = GetStringAtr(TagVarName, "");
+                                int ptag_min = GetIntAtr(TagUserLevel, 0);
+							    bool hasID = !string.IsNullOrEmpty(input.GetAttribute(TagStart));
+							    int pvalidityIndex = GetIntAtr(TagDiagramIndex, -1);
+							    double pperiod = GetDoubleAtr(TagRefreshLatency, 0);
 							    // Offset defaults to 1, and only values other than 1 are recorded.
-							    double poffset = GetDoubleAtr(_f4728_, 1);
+							    double poffset = GetDoubleAtr(TagCompatFactor, 1);
 							    bool _use_random_control = GetBoolAtr("random-at-sim-start", false);
 								if (pname != null && pname.Length > 0)
 								{
-									string lblValueType = GetStringAtr(_f469d_, "");
+									string lblValueType = GetStringAtr(TagType, "");
 									bool simVarVal = GetBoolAtr("sim-var", true);
 									bool is_link = GetBoolAtr("link", false);
 									
@@ -645,9 +645,9 @@ public partial class XMLInOut
 									{
 										FTKB.KBClass.FTParameterReal param_real;
 										if (hasID)
-											param_real = new_class.AddSlot(pname, plabel, punit, pformat, GetDoubleAtr(_f4707_, 0), GetDoubleAtr(_f470a_, 0), GetDoubleAtr(_f470b_, 0), GetDoubleAtr(_f4686_, 0));
+											param_real = new_class.AddSlot(pname, plabel, punit, pformat, GetDoubleAtr(TagValue, 0), GetDoubleAtr(TagMin, 0), GetDoubleAtr(TagMax, 0), GetDoubleAtr(TagStart, 0));
 										else
-											param_real = new_class.AddSlot(pname, plabel, punit, pformat, GetDoubleAtr(_f4707_, 0), GetDoubleAtr(_f470a_, 0), GetDoubleAtr(_f470b_, 0));
+											param_real = new_class.AddSlot(pname, plabel, punit, pformat, GetDoubleAtr(TagValue, 0), GetDoubleAtr(TagMin, 0), GetDoubleAtr(TagMax, 0));
 
 										new_slot = param_real;
 									}
@@ -655,9 +655,9 @@ public partial class XMLInOut
 									{
 										FTKB.KBClass.FTParameterInt param_int;
 										if (hasID)
-											param_int = new_class.AddSlot(pname, plabel, GetIntAtr(_f4707_, 0), GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0), GetIntAtr(_f4686_, 0));
+											param_int = new_class.AddSlot(pname, plabel, GetIntAtr(TagValue, 0), GetIntAtr(TagMin, 0), GetIntAtr(TagMax, 0), GetIntAtr(TagStart, 0));
 										else
-											param_int = new_class.AddSlot(pname, plabel, GetIntAtr(_f4707_, 0), GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0));
+											param_int = new_class.AddSlot(pname, plabel, GetIntAtr(TagValue, 0), GetIntAtr(TagMin, 0), GetIntAtr(TagMax, 0));
 
 
 										new_slot = param_int;
@@ -666,25 +666,25 @@ public partial class XMLInOut
 									{
 										FTKB.KBClass.FTParameterString param_str;
 										if (hasID)
-											param_str = new_class.AddSlot(pname, plabel, GetStringAtr(_f4707_, ""), GetStringAtr(_f4686_, ""));
+											param_str = new_class.AddSlot(pname, plabel, GetStringAtr(TagValue, ""), GetStringAtr(TagStart, ""));
 										else
-											param_str = new_class.AddSlot(pname, plabel, GetStringAtr(_f4707_, ""));
+											param_str = new_class.AddSlot(pname, plabel, GetStringAtr(TagValue, ""));
 										new_slot = param_str;
 									}
 									else if (lblValueType == "Boolean")
 									{
 										FTKB.KBClass.FTParameterBool param_boolean;
 										if (hasID)
-											param_boolean = new_class.AddSlot(pname, plabel, GetBoolAtr(_f4707_, false), GetBoolAtr(_f4686_, false));
+											param_boolean = new_class.AddSlot(pname, plabel, GetBoolAtr(TagValue, false), GetBoolAtr(TagStart, false));
 										else
-											param_boolean = new_class.AddSlot(pname, plabel, GetBoolAtr(_f4707_, false));
+											param_boolean = new_class.AddSlot(pname, plabel, GetBoolAtr(TagValue, false));
 
 										new_slot = param_boolean;
 									}
 									else if (enumerations.ContainsKey(lblValueType))
 									{
-										string enum_name = GetStringAtr(_f4707_, "");
-										string id_name = GetStringAtr(_f4686_, "");
+										string enum_name = GetStringAtr(TagValue, "");
+										string id_name = GetStringAtr(TagStart, "");
 										// Symbols missing from the enumeration map to 0 without
 										// error.
 										int enum_mapped = enumerations[lblValueType].ContainsKey(enum_name) ? enumerations[lblValueType][enum_name] : 0;
@@ -692,9 +692,9 @@ public partial class XMLInOut
 
 										FTKB.KBClass.FTParameterInt param_int;
 										if (hasID)
-											param_int = new_class.AddSlot(pname, plabel, enum_mapped, GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0), enum_id_mapped);
+											param_int = new_class.AddSlot(pname, plabel, enum_mapped, GetIntAtr(TagMin, 0), GetIntAtr(TagMax, 0), enum_id_mapped);
 										else
-											param_int = new_class.AddSlot(pname, plabel, enum_mapped, GetIntAtr(_f470a_, 0), GetIntAtr(_f470b_, 0));
+											param_int = new_class.AddSlot(pname, plabel, enum_mapped, GetIntAtr(TagMin, 0), GetIntAtr(TagMax, 0));
 
 
 										if (!our_enum_mapping.ContainsKey(pname))
@@ -743,12 +743,12 @@ public partial class XMLInOut
 							}
 						    else if (input.Name == "VAR")
 						    {
-							    string var_name = GetStringAtr(_f4715_, "");
+							    string var_name = GetStringAtr(TagName, "");
 							    if (!string.IsNullOrEmpty(var_name))
 							    {
 								    if (var_name == "picture")
 								    {
-									    string picture = GetStringAtr(_f4707_, "");
+									    string picture = GetStringAtr(TagValue, "");
 									    if (picture != null && picture.Length > 0)
 										    new_class.Picture = picture;
 								    }
@@ -756,8 +756,8 @@ public partial class XMLInOut
 								    {
 									    try
 									    {
-										    string var_type = GetStringAtr(_f469d_, "");
-										    string var_value = GetStringAtr(_f4707_, "");
+										    string var_type = GetStringAtr(TagType, "");
+										    string var_value = GetStringAtr(TagValue, "");
 										    if (var_type == "String")
 											    new_class.SetStringVar(var_name, var_value);
 										    else if (var_type == "Integer")
@@ -773,7 +773,7 @@ public partial class XMLInOut
 						    }
 						    else if (input.Name == "facet")
 						    {
-							    string facet_name = GetStringAtr(_f4715_, "");
+							    string facet_name = GetStringAtr(TagName, "");
 							    string slot_name = GetStringAtr("slot", "");
 							    // GetStringAtr is given "" as the default, so a facet with no name
 							    // or slot may still be stored under a key such as ":name".
@@ -781,8 +781,8 @@ public partial class XMLInOut
 							    {
 								    try
 								    {
-									    string facet_type = GetStringAtr(_f469d_, "");
-									    string facet_value = GetStringAtr(_f4707_, "");
+									    string facet_type = GetStringAtr(TagType, "");
+									    string facet_value = GetStringAtr(TagValue, "");
 									    if (facet_type == "String")
 										    new_class.SetStringVar(slot_name + ":" + facet_name, facet_value);
 									    else if (facet_type == "Integer")
@@ -840,15 +840,15 @@ public partial class XMLInOut
 
 			    while (input.Read())
 			    {
-				    if (input.NodeType == System.Xml.XmlNodeType.Element && input.Name == _f46ba_)
+				    if (input.NodeType == System.Xml.XmlNodeType.Element && input.Name == TagFluidtools)
 				    {
 					    while (input.Read())
 					    {
 						    if (input.NodeType == System.Xml.XmlNodeType.Element)
 						    {
-							    if (input.Name == _f46c1_)
+							    if (input.Name == TagSection)
 							    {
-								    string type = GetStringAtr(_f469d_, "");
+								    string type = GetStringAtr(TagType, "");
 								    if (type == "enumerations")
 								    {
 									    while (input.Read())
@@ -904,8 +904,8 @@ public partial class XMLInOut
 										    {
 											    if (input.Name == "text" && input.HasAttributes)
 											    {
-												    string meaningfulname = GetStringAtr(_f4710_, null);
-				                                    string text2 = GetStringAtr(_f4701_, null);
+												    string meaningfulname = GetStringAtr(TagAlias, null);
+				                                    string text2 = GetStringAtr(TagMoName, null);
 					                                    // The label attribute is the fallback key when the
 					                                    // name attribute is missing.
 					                                    if (string.IsNullOrEmpty(meaningfulname) && !string.IsNullOrEmpty(text2))
@@ -917,7 +917,7 @@ public partial class XMLInOut
 													    input.MoveToFirstAttribute();
 													    do
 													    {
-						                                    if (!(input.Name == _f4710_ || input.Name == _f4701_))
+						                                    if (!(input.Name == TagAlias || input.Name == TagMoName))
 						                                    {
 						                                    	string s = input.Value;
 						                                    	// Empty and "?" values are treated as unset and left
@@ -941,13 +941,13 @@ public partial class XMLInOut
 									    }
 								    }
 
-								    else if (type == _f46ff_)
+								    else if (type == TagLibraryClasses)
 								    {
 									    while (input.Read())
 									    {
 										    if (input.NodeType == System.Xml.XmlNodeType.Element)
 										    {
-											    if (input.Name == _f4700_)
+											    if (input.Name == TagClass)
 											    {
                                                     Dictionary<string, Dictionary<string, int>> emum = new Dictionary<string, Dictionary<string, int>>();
 												    // Each top-level class starts with an empty
@@ -1020,22 +1020,22 @@ public partial class XMLInOut
                 {
                     while (input.Read())
                     {
-                        if (input.NodeType == System.Xml.XmlNodeType.Element && input.Name == _f46ba_)
+                        if (input.NodeType == System.Xml.XmlNodeType.Element && input.Name == TagFluidtools)
                         {
                             while (input.Read())
                             {
                                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f46c1_)
+                                    if (input.Name == TagSection)
                                     {
-                                        string type = GetStringAtr(_f469d_, "");
-                                        if (type == _f46ff_)
+                                        string type = GetStringAtr(TagType, "");
+                                        if (type == TagLibraryClasses)
                                         {
                                             while (input.Read())
                                             {
                                                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                                                 {
-                                                    if (input.Name == _f4700_)
+                                                    if (input.Name == TagClass)
                                                     {
                                                         Dictionary<string, Dictionary<string, int>> emum = new Dictionary<string, Dictionary<string, int>>();
                                                         LoadClasses(input, _f132f_.root, enumerations, emum, aliases);

@@ -9,22 +9,22 @@ namespace GalriVia
     // (XMLInOut.19.cs LoadClasses) reads.
     public partial class XMLInOut
     {
-        private static string XMLpath { get { return _f4700_; } }
-        private static string attr_name { get { return _f46f6_; } }
-        private static string attr_text { get { return _f4710_; } }
-        private static string attr_Model { get { return _f4701_; } }
-        private static string attr_slot { get { return _f4715_; } }
-        private static string attr_type { get { return _f469d_; } }
-        private static string attr_default { get { return _f4707_; } }
-        private static string attr_default_state { get { return _f4686_; } }
-        private static string attr_min { get { return _f470a_; } }
-        private static string attr_max { get { return _f470b_; } }
-        private static string attr_index { get { return _f471b_; } }
+        private static string XMLpath { get { return TagClass; } }
+        private static string attr_name { get { return TagIdent; } }
+        private static string attr_text { get { return TagAlias; } }
+        private static string attr_Model { get { return TagMoName; } }
+        private static string attr_slot { get { return TagName; } }
+        private static string attr_type { get { return TagType; } }
+        private static string attr_default { get { return TagValue; } }
+        private static string attr_default_state { get { return TagStart; } }
+        private static string attr_min { get { return TagMin; } }
+        private static string attr_max { get { return TagMax; } }
+        private static string attr_index { get { return TagOutputType; } }
         private const string attr_domain = "fs4-domain";
-        private static string att_input { get { return _f4702_; } }
-        private static string att_visual { get { return _f4703_; } }
-        private static string att_simvar { get { return _f470d_; } }
-        private static string att_input_slot { get { return _f4696_; } }
+        private static string att_input { get { return TagParameter; } }
+        private static string att_visual { get { return TagConst; } }
+        private static string att_simvar { get { return TagState; } }
+        private static string att_input_slot { get { return TagConnector; } }
 
         /// <summary>
         /// One field of an entry of the old component database: its name, type and value(s), the
@@ -171,18 +171,18 @@ namespace GalriVia
                 bool is_root = parent == null;
                 if (!is_root)
                 {
-                    output.WriteStartElement(_f4700_);
-                    output.WriteAttributeString(_f46f6_, name);
+                    output.WriteStartElement(TagClass);
+                    output.WriteAttributeString(TagIdent, name);
                     if (!string.IsNullOrEmpty(name_slot_value))
-                        output.WriteAttributeString(_f4710_, name_slot_value);
+                        output.WriteAttributeString(TagAlias, name_slot_value);
                     foreach (ComponentDB.Component.SlotDef slot in slots)
                     {
                         string type = slot.type == ComponentDB.SlotType.eReal ? "Real" : slot.type == ComponentDB.SlotType.eInteger ? "Integer" : slot.type == ComponentDB.SlotType.eBoolean ? "Boolean" : "String";
-                        output.WriteStartElement(_f4702_);
-                        output.WriteAttributeString(_f46f6_, slot.name);
-                        output.WriteAttributeString(_f469d_, type);
+                        output.WriteStartElement(TagParameter);
+                        output.WriteAttributeString(TagIdent, slot.name);
+                        output.WriteAttributeString(TagType, type);
                         if (slot.values.Count > 0 && slot.values[0] != null)
-                            output.WriteAttributeString(_f4707_, string.Format(nfi, "{0}", slot.values[0]));
+                            output.WriteAttributeString(TagValue, string.Format(nfi, "{0}", slot.values[0]));
                         output.WriteEndElement();
                     }
                 }

@@ -50,17 +50,17 @@ namespace GalriVia
             else if (element == _f4773_) type = FTObject.ObjectType._e165_;
             else if (element == _f4777_) type = FTObject.ObjectType.TerminalStrip;
             else if (element == _f4779_) type = FTObject.ObjectType._e16b_;
-            else if (element == _f46d1_) type = FTObject.ObjectType.Cable;
-            else if (element == _f469a_) type = FTObject.ObjectType.Text;
-            else if (element == _f469b_ || element == _f469c_) type = FTObject.ObjectType._e166_;
+            else if (element == TagCable) type = FTObject.ObjectType.Cable;
+            else if (element == TagTextBox) type = FTObject.ObjectType.Text;
+            else if (element == TagGroup || element == TagMacro) type = FTObject.ObjectType._e166_;
             else if (element == _f4772_) type = FTObject.ObjectType._e16c_;
             else if (element == _f4770_) type = FTObject.ObjectType._e16d_;
             else if (element == _f4771_) type = FTObject.ObjectType._e16e_;
             else if (element == _f481c_) type = FTObject.ObjectType._e16f_;
 
-            string mo_name = ReadStringAttribute(_f46f9_, null);
-            string switch_path = ReadStringAttribute(_f4677_, null);
-            if (element == _f4697_)
+            string mo_name = ReadStringAttribute(TagObjectRef, null);
+            string switch_path = ReadStringAttribute(TagStyle, null);
+            if (element == TagComponent)
             {
                 // Multi-pin objects are told by their model name; a component element with a
                 // switch-path style is a tri-connector (the writer writes the style only for those).
@@ -75,38 +75,38 @@ namespace GalriVia
 
             try
             {
-                string xml_id = ReadStringAttribute(_f46f6_, "");
+                string xml_id = ReadStringAttribute(TagIdent, "");
                 long file_id = 0;
                 if (xml_id.Length > 1 && xml_id[0] == 'O')
                     long.TryParse(xml_id.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out file_id);
                 if (_f4881_ && file_id > 0)
                     comp.ID = file_id;
 
-                if (element == _f469c_)
+                if (element == TagMacro)
                     comp._f3993_ = true;
                 if (type == FTObject.ObjectType._e166_)
                     comp._f3997_ = ReadBoolAttribute(_f476e_, false);
 
                 // The symbol the object shows; a copy per object, with its connectors tied to it.
-                string symbol_ref = ReadStringAttribute(_f46b5_, null);
+                string symbol_ref = ReadStringAttribute(TagSymbolRef, null);
                 if (!string.IsNullOrEmpty(symbol_ref) && loaded_symbols != null && loaded_symbols.TryGetValue(symbol_ref, out symbol_graphics) && symbol_graphics != null)
                     _f4950_(comp, symbol_graphics);
 
-                comp.GraphProps.origin.X = ReadDoubleAttribute(_f466a_, comp.GraphProps.origin.X);
-                comp.GraphProps.origin.Y = ReadDoubleAttribute(_f466b_, comp.GraphProps.origin.Y);
-                comp.GraphProps.extent.Width = ReadDoubleAttribute(_f467b_, comp.GraphProps.extent.Width);
-                comp.GraphProps.extent.Height = ReadDoubleAttribute(_f467c_, comp.GraphProps.extent.Height);
+                comp.GraphProps.origin.X = ReadDoubleAttribute(TagX1, comp.GraphProps.origin.X);
+                comp.GraphProps.origin.Y = ReadDoubleAttribute(TagY1, comp.GraphProps.origin.Y);
+                comp.GraphProps.extent.Width = ReadDoubleAttribute(TagWidth, comp.GraphProps.extent.Width);
+                comp.GraphProps.extent.Height = ReadDoubleAttribute(TagHeight, comp.GraphProps.extent.Height);
                 // Texts of connectors keep their own visibility; the caller moves it there once
                 // the owner is known.
-                comp.GraphProps.visible = ReadBoolAttribute(_f4756_, true);
+                comp.GraphProps.visible = ReadBoolAttribute(TagVisible, true);
                 comp.GraphProps._f403_ = ReadBoolAttribute(_f4817_, false);
-                if (ReadBoolAttribute(_f4757_, false))
+                if (ReadBoolAttribute(TagSelected, false))
                     comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                 comp.GraphProps._f362f_ = ReadZLocationAttribute(_f47c0_, FTComponent.ComponentGraphics.ZLocation.Symbols);
                 comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(_f47fa_, (int)comp.GraphProps._f3630_);
 
-                comp._f9de_ = ReadLongAttribute(_f46d7_, comp._f9de_);
-                comp._f1d2c_ = ReadStringAttribute(_f46d6_, comp._f1d2c_);
+                comp._f9de_ = ReadLongAttribute(TagPrimaryRef, comp._f9de_);
+                comp._f1d2c_ = ReadStringAttribute(TagPrimaryObject, comp._f1d2c_);
 
                 // Group members are named by the ids they were saved with; the caller links them.
                 long[] member_ids = ReadLongArrayAttribute(_f480f_, null);
@@ -150,20 +150,20 @@ namespace GalriVia
                 if (!string.IsNullOrEmpty(model_ref) && picture_data != null && picture_data.ContainsKey(model_ref))
                     comp._f34d1_._f3936_ = picture_data[model_ref];
 
-                comp.GraphProps._f247_ = ReadDoubleAttribute(_f46af_, 1.0);
-                comp.GraphProps._f248_ = ReadDoubleAttribute(_f46b0_, 1.0);
-                comp.GraphProps.rotation = ReadDoubleAttribute(_f468b_, 0.0);
+                comp.GraphProps._f247_ = ReadDoubleAttribute(TagScaleX, 1.0);
+                comp.GraphProps._f248_ = ReadDoubleAttribute(TagScaleY, 1.0);
+                comp.GraphProps.rotation = ReadDoubleAttribute(TagRotation, 0.0);
                 if (comp._f3993_)
                 {
                     comp.GraphProps._f3613_ = ReadDoubleAttribute(_f4875_, 1.0);
                     comp.GraphProps._f3614_ = ReadDoubleAttribute(_f4876_, 1.0);
                 }
 
-                long logo_box_id = ReadLongAttribute(_f46d9_, 0L);
+                long logo_box_id = ReadLongAttribute(TagLogoBoxRef, 0L);
                 if (logo_box_id > 0 && component_group_ids != null)
                     component_group_ids[comp.ID] = logo_box_id;
 
-                comp.GraphProps.color = ReadColorAttribute(_f466f_, System.Drawing.Color.Transparent);
+                comp.GraphProps.color = ReadColorAttribute(TagColor, System.Drawing.Color.Transparent);
 
                 // Objects with a text box: text-box, table and parts-list. The text itself is the
                 // text of the symbol the writer made for it.
@@ -172,29 +172,29 @@ namespace GalriVia
                     FTComponent.ComponentGraphics.FTTextBox text_box = _f4951_(symbol_graphics, type);
                     comp.GraphProps.text_box = text_box;
 
-                    text_box._f368e_ = ReadBoolAttribute(_f4747_, false);
+                    text_box._f368e_ = ReadBoolAttribute(TagIsLink, false);
                     if (text_box._f368e_)
                     {
                         // A linked text: the symbol holds the link texts, the value attribute the
                         // resolved text. The ids are the saved ones; a project read maps them.
                         text_box._f3681_ = text_box._f303a_;
-                        text_box._f3259_ = ReadLongArrayAttribute(_f46b7_, null);
-                        string value = ReadStringAttribute(_f4707_, null);
+                        text_box._f3259_ = ReadLongArrayAttribute(TagLinkRefs, null);
+                        string value = ReadStringAttribute(TagValue, null);
                         text_box._f303a_ = value != null ? value.Split('\n') : null;
                         text_box._f325a_ = ReadLongArraysAttribute(_f485f_, null);
                         if (text_box._f3259_ != null)
                             link_mapping[comp] = (long[])text_box._f3259_.Clone();
                     }
-                    text_box._f2dd3_ = !ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                    text_box._f2dd3_ = !ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                     text_box._f3677_ = ReadBoolAttribute(_f47b0_, true);
                     text_box._f3678_ = ReadBoolAttribute(_f47b1_, false);
                     comp._f397a_ = ReadLongAttribute(_f482c_, 0L);
                 }
 
-                comp.GraphProps.layer = ReadIntAttribute(_f4754_, comp.GraphProps.layer);
+                comp.GraphProps.layer = ReadIntAttribute(TagLayerRef, comp.GraphProps.layer);
                 comp._f127b_ = ReadBoolAttribute(_f476c_, true);
                 if (type == FTObject.ObjectType._e164_ && switch_path != null)
-                    comp.GraphProps._f22f3_ = ReadTriConStyleAttribute(_f4677_, comp.GraphProps._f22f3_);
+                    comp.GraphProps._f22f3_ = ReadTriConStyleAttribute(TagStyle, comp.GraphProps._f22f3_);
 
                 if (file_id > 0)
                     comp_id_mapping[file_id] = comp;
@@ -210,38 +210,38 @@ namespace GalriVia
                         if (input.NodeType == XmlNodeType.Element)
                         {
                             string name = input.Name;
-                            if (name == _f46c1_)
+                            if (name == TagSection)
                             {
-                                _f4952_(comp, ReadStringAttribute(_f469d_, ""), symbols, connector_sets);
+                                _f4952_(comp, ReadStringAttribute(TagType, ""), symbols, connector_sets);
                             }
                             else if (name == _f478e_)
                             {
                                 if (input.HasAttributes)
                                 {
-                                    comp._f34d1_._f15b6_ = ReadBoolAttribute(_f4715_, false);
+                                    comp._f34d1_._f15b6_ = ReadBoolAttribute(TagName, false);
                                     comp._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
                                     comp._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
                                 }
                                 _f2c27_();
                             }
-                            else if (name == _f4702_ || name == _f4703_ || name == _f470d_ || name == _f470e_ || name == "static" || name == "VAR")
+                            else if (name == TagParameter || name == TagConst || name == TagState || name == TagOutput || name == "static" || name == "VAR")
                             {
                                 _f4953_(comp._f34d1_);
                                 _f2c27_();
                             }
-                            else if (name == _f4690_)
+                            else if (name == TagTextId)
                             {
                                 if (comp.GraphProps.text_box != null)
-                                    comp.GraphProps.text_box._f367e_ = ReadStringArrayAttribute(_f468f_, null);
+                                    comp.GraphProps.text_box._f367e_ = ReadStringArrayAttribute(TagText, null);
                                 _f2c27_();
                             }
                             else if (name == _f47b8_)
                             {
                                 if (comp.GraphProps.text_box != null)
-                                    comp.GraphProps.text_box._f22fc_ = ReadStringAttribute(_f46f6_, null);
+                                    comp.GraphProps.text_box._f22fc_ = ReadStringAttribute(TagIdent, null);
                                 _f2c27_();
                             }
-                            else if (name == _f4721_ || name == _f4722_ || name == _f4776_)
+                            else if (name == TagDkiData || name == TagUserData || name == _f4776_)
                             {
                                 // Key data, user data and the terminal block share one reader.
                                 if (name == _f4776_ && comp._e165_ == null)
@@ -249,7 +249,7 @@ namespace GalriVia
                                 if (!input.IsEmptyElement)
                                     _f4941_(comp, components_text_displays, symbol_coll_xml);
                             }
-                            else if (name == _f4732_)
+                            else if (name == TagClassificationData)
                             {
                                 comp._f3a3c_ = new FTComponent.SymbolData();
                                 if (!input.IsEmptyElement)
@@ -258,7 +258,7 @@ namespace GalriVia
                             else if (name == _f481d_)
                             {
                                 FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject.SymbolType.NA);
-                                meter._f3a32_ = ReadBoolAttribute(_f4673_, meter._f3a32_);
+                                meter._f3a32_ = ReadBoolAttribute(TagDisplayDescr, meter._f3a32_);
                                 meter.ShowUnit = ReadBoolAttribute(_f481e_, meter.ShowUnit);
                                 meter._f3a33_ = ReadBoolAttribute(_f481f_, meter._f3a33_);
                                 meter._f3a38_ = ReadBoolAttribute(_f4839_, true);
@@ -302,7 +302,7 @@ namespace GalriVia
                                 if (!input.IsEmptyElement)
                                     _f494d_(comp);
                             }
-                            else if (name == _f4696_)
+                            else if (name == TagConnector)
                             {
                                 _f4955_(comp);
                             }
@@ -490,20 +490,20 @@ namespace GalriVia
             if (model == null || !input.HasAttributes)
                 return;
 
-            FTKB.KBClass.FTParameter p = model._f1641_(ReadStringAttribute(_f46f6_, ""));
+            FTKB.KBClass.FTParameter p = model._f1641_(ReadStringAttribute(TagIdent, ""));
             if (p == null)
                 return;
 
-            string label_choice = ReadStringAttribute(_f46ab_, null);
+            string label_choice = ReadStringAttribute(TagLabel, null);
             if (!string.IsNullOrWhiteSpace(label_choice))
             {
                 p._f1657_ = label_choice;
-                p._f3db3_ = ReadDoubleAttribute(_f4711_, double.NaN);
-                p._f3db4_ = ReadDoubleAttribute(_f4712_, double.NaN);
+                p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
+                p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
                 p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
             }
 
-            string label_text = ReadStringAttribute(_f4710_, null);
+            string label_text = ReadStringAttribute(TagAlias, null);
             if (!string.IsNullOrWhiteSpace(label_text))
                 p._f1653_ = label_text;
 
@@ -519,16 +519,16 @@ namespace GalriVia
             p._f3da6_ = !ReadBoolAttribute(_f480d_, true);
 
             string unit = ReadStringAttribute(_f47ac_, "");
-            string value = ReadStringAttribute(_f4707_, null);
+            string value = ReadStringAttribute(TagValue, null);
             if (p is FTKB.KBClass.FTParameterReal)
             {
                 // Boolean states are stored as True/False (the writer's rule for in/out states).
                 if (value == "True" || value == "False")
                     p.SetValue(value == "True" ? 1.0 : 0.0);
                 else if (value != null)
-                    p.SetValue(ReadDoubleAttribute(_f4707_, 0.0), unit);
-                p.SetSliderMinValue(ReadDoubleAttribute(_f4713_, p._f5a1c_(unit)), unit);
-                p.SetSliderMaxValue(ReadDoubleAttribute(_f4714_, p._f5a1d_(unit)), unit);
+                    p.SetValue(ReadDoubleAttribute(TagValue, 0.0), unit);
+                p.SetSliderMinValue(ReadDoubleAttribute(TagSliderMin, p._f5a1c_(unit)), unit);
+                p.SetSliderMaxValue(ReadDoubleAttribute(TagSliderMax, p._f5a1d_(unit)), unit);
                 string recommended = ReadStringAttribute("recommended", null);
                 double alternate;
                 if (recommended != null && double.TryParse(recommended, NumberStyles.Float, CultureInfo.InvariantCulture, out alternate))
@@ -537,9 +537,9 @@ namespace GalriVia
             else if (value != null)
             {
                 if (p is FTKB.KBClass.FTParameterInt)
-                    p.SetValue(ReadIntAttribute(_f4707_, 0), unit);
+                    p.SetValue(ReadIntAttribute(TagValue, 0), unit);
                 else if (p is FTKB.KBClass.FTParameterBool)
-                    p.SetValue(ReadBoolAttribute(_f4707_, false));
+                    p.SetValue(ReadBoolAttribute(TagValue, false));
                 else if (p is FTKB.KBClass.FTParameterString)
                     p.SetValue(value);
             }
@@ -552,19 +552,19 @@ namespace GalriVia
         private FTCircuit.StateDiagramData _f4954_()
         {
             FTCircuit.StateDiagramData diagram = new FTCircuit.StateDiagramData();
-            diagram.color = ReadColorAttribute(_f466f_, diagram.color);
-            diagram._f2e82_ = ReadColorAttribute(_f467d_, diagram._f2e82_);
-            diagram.start = ReadDoubleAttribute(_f4686_, diagram.start);
-            diagram.end = ReadDoubleAttribute(_f4687_, diagram.end);
-            diagram._f2e83_ = ReadDoubleAttribute(_f4671_, diagram._f2e83_);
-            diagram._f2e88_ = ReadDoubleAttribute(_f4670_, diagram._f2e88_);
+            diagram.color = ReadColorAttribute(TagColor, diagram.color);
+            diagram._f2e82_ = ReadColorAttribute(TagFillColor, diagram._f2e82_);
+            diagram.start = ReadDoubleAttribute(TagStart, diagram.start);
+            diagram.end = ReadDoubleAttribute(TagEnd, diagram.end);
+            diagram._f2e83_ = ReadDoubleAttribute(TagRange, diagram._f2e83_);
+            diagram._f2e88_ = ReadDoubleAttribute(TagStep, diagram._f2e88_);
             diagram._f2e8a_ = ReadBoolAttribute(_f4824_, false);
             diagram._f2e85_ = ReadBoolAttribute(_f47b2_, false);
-            diagram._f161_ = ReadBoolAttribute(_f4672_, false);
-            diagram._f2e8b_ = ReadBoolAttribute(_f4673_, false);
-            diagram._f1414_ = ReadBoolAttribute(_f4674_, true);
-            diagram._f2e8c_ = ReadBoolAttribute(_f4675_, true);
-            diagram._f2e86_ = ReadStringAttribute(_f473b_, diagram._f2e86_);
+            diagram._f161_ = ReadBoolAttribute(TagSkip, false);
+            diagram._f2e8b_ = ReadBoolAttribute(TagDisplayDescr, false);
+            diagram._f1414_ = ReadBoolAttribute(TagDisplayId, true);
+            diagram._f2e8c_ = ReadBoolAttribute(TagDisplayQv, true);
+            diagram._f2e86_ = ReadStringAttribute(TagFile, diagram._f2e86_);
             if (!input.IsEmptyElement)
                 _f4931_(diagram);
             return diagram;
@@ -578,7 +578,7 @@ namespace GalriVia
         private void _f4955_(FTComponent comp)
         {
             FTConnector con = null;
-            string place = ReadStringAttribute(_f46fb_, null);
+            string place = ReadStringAttribute(TagConRef, null);
             if (!string.IsNullOrEmpty(place) && comp.GraphProps != null && comp.GraphProps.Layers != null)
             {
                 int dot = place.LastIndexOf('.');
@@ -603,10 +603,10 @@ namespace GalriVia
                 return;
             }
 
-            string ident = ReadStringAttribute(_f46f6_, null);
+            string ident = ReadStringAttribute(TagIdent, null);
             if (!string.IsNullOrEmpty(ident))
                 con._f2e1f_ = ident;
-            int p_q = ReadIntAttribute(_f46d5_, 0);
+            int p_q = ReadIntAttribute(TagDisplayValues, 0);
             con.show_p = (p_q & 1) != 0;
             con.show_q = (p_q & 2) != 0;
 
@@ -616,7 +616,7 @@ namespace GalriVia
             {
                 if (input.NodeType == XmlNodeType.Element)
                 {
-                    if (input.Name == _f4737_)
+                    if (input.Name == TagLinkProps)
                     {
                         if (con._f3a98_ == null)
                             con._f3a98_ = new FTConnector.ConnectorLabelInfo();
@@ -640,8 +640,8 @@ namespace GalriVia
         /// <summary>Whether an element name is one the object reader _f494f_ reads.</summary>
         private bool _f4956_(string name)
         {
-            return name == _f4697_ || name == _f469a_ || name == _f469b_ || name == _f469c_ || name == _f476c_ || name == _f476d_
-                || name == _f4772_ || name == _f4770_ || name == _f4773_ || name == _f4777_ || name == _f46d1_ || name == _f4779_
+            return name == TagComponent || name == TagTextBox || name == TagGroup || name == TagMacro || name == _f476c_ || name == _f476d_
+                || name == _f4772_ || name == _f4770_ || name == _f4773_ || name == _f4777_ || name == TagCable || name == _f4779_
                 || name == _f4771_ || name == _f481c_;
         }
 
@@ -671,7 +671,7 @@ namespace GalriVia
             {
                 if (input.NodeType == XmlNodeType.Element)
                 {
-                    if (input.Name == _f473a_)
+                    if (input.Name == TagCircuits)
                     {
                         // The drawings listed: all of them, or the file references (as the other
                         // lists read them).
@@ -689,25 +689,25 @@ namespace GalriVia
                                 plist._f2e6d_ = vals;
                         }
                     }
-                    else if (input.Name == _f4746_)
+                    else if (input.Name == TagProperties)
                     {
-                        plist.font_name = ReadStringAttribute(_f4691_, _f4692_);
-                        plist._f241_ = ReadDoubleAttribute(_f467c_, 10.0);
-                        plist._f242_ = ReadFontStyleAttribute(_f4677_, System.Drawing.FontStyle.Regular);
-                        plist._f243_ = ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
+                        plist.font_name = ReadStringAttribute(TagFont, TagArial);
+                        plist._f241_ = ReadDoubleAttribute(TagHeight, 10.0);
+                        plist._f242_ = ReadFontStyleAttribute(TagStyle, System.Drawing.FontStyle.Regular);
+                        plist._f243_ = ReadColorAttribute(TagColor, System.Drawing.Color.Black);
                         plist._f2638_ = ReadDoubleAttribute(_f47cf_, 0.0);
                         plist._f2639_ = ReadDoubleAttribute(_f47d0_, 0.0);
-                        plist._f263a_ = ReadColorAttribute(_f4676_, System.Drawing.Color.Black);
-                        plist.header_bg_color = ReadColorAttribute(_f467f_, System.Drawing.Color.LightGray);
+                        plist._f263a_ = ReadColorAttribute(TagGridColor, System.Drawing.Color.Black);
+                        plist.header_bg_color = ReadColorAttribute(TagHeaderFillColor, System.Drawing.Color.LightGray);
                         plist._f263c_ = ReadBoolAttribute(_f47d1_, true);
                         plist._f2eab_ = ReadBoolAttribute(_f47d2_, false);
-                        plist._f1227_ = ReadIntAttribute(_f470c_, plist._f1227_);
-                        string anchor = ReadStringAttribute(_f4648_, "");
-                        plist._f245_ = anchor.Contains(_f464c_);
-                        plist._f246_ = anchor.Contains(_f464f_);
+                        plist._f1227_ = ReadIntAttribute(TagMaxLines, plist._f1227_);
+                        string anchor = ReadStringAttribute(TagAnchor, "");
+                        plist._f245_ = anchor.Contains(TagRight);
+                        plist._f246_ = anchor.Contains(TagBottom);
                         _f2c27_();
                     }
-                    else if (input.Name == _f4706_)
+                    else if (input.Name == TagAttributes)
                     {
                         string mode = ReadStringAttribute(_f4786_, null);
                         plist._f2ea6_ = mode == _f4788_ ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
@@ -717,20 +717,20 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f4705_)
+                                    if (input.Name == TagAttribute)
                                     {
-                                        string column = ReadStringAttribute(_f4715_, null);
+                                        string column = ReadStringAttribute(TagName, null);
                                         if (!string.IsNullOrEmpty(column))
                                         {
                                             // Hidden entries only keep the width of a column that is
                                             // not shown.
-                                            if (ReadBoolAttribute(_f4756_, true))
+                                            if (ReadBoolAttribute(TagVisible, true))
                                             {
                                                 if (plist._f2ea7_ == null)
                                                     plist._f2ea7_ = new List<string>();
                                                 plist._f2ea7_.Add(column);
                                             }
-                                            int width = ReadIntAttribute(_f467b_, 0);
+                                            int width = ReadIntAttribute(TagWidth, 0);
                                             if (width > 0)
                                             {
                                                 if (plist.parts_list_column_width == null)
@@ -750,7 +750,7 @@ namespace GalriVia
                     }
                     else if (input.Name == _f47ce_)
                     {
-                        plist.title_lines = ReadStringArrayAttribute(_f468f_, plist.title_lines);
+                        plist.title_lines = ReadStringArrayAttribute(TagText, plist.title_lines);
                         _f2c27_();
                     }
                     else
@@ -776,10 +776,10 @@ namespace GalriVia
         private _c1da_._c1db_ _f49f5_()
         {
             _c1da_._c1db_ fm = new _c1da_._c1db_();
-            fm.ReadOnly = ReadBoolAttribute(_f474c_, false);
+            fm.ReadOnly = ReadBoolAttribute(TagReadOnly, false);
             fm._f3bc0_ = ReadBoolAttribute(_f49ea_, true);
             fm.Password = ReadStringAttribute(_f49e9_, null);
-            fm._f23a6_ = ReadStringAttribute(_f46ac_, fm._f23a6_);
+            fm._f23a6_ = ReadStringAttribute(TagDefault, fm._f23a6_);
 
             if (input.IsEmptyElement)
                 return fm;
@@ -791,9 +791,9 @@ namespace GalriVia
                     if (input.Name == _f49eb_)
                     {
                         _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(ReadStringAttribute(_f49ed_, ""));
-                        fillins._f241c_ = ReadStringAttribute(_f4739_, fillins._f241c_);
-                        fillins.Comment = ReadStringAttribute(_f474b_, fillins.Comment);
-                        fillins.Visible = ReadBoolAttribute(_f4756_, true);
+                        fillins._f241c_ = ReadStringAttribute(TagDescription, fillins._f241c_);
+                        fillins.Comment = ReadStringAttribute(TagComment, fillins.Comment);
+                        fillins.Visible = ReadBoolAttribute(TagVisible, true);
                         fillins._f3bb2_ = ReadBoolAttribute(_f49ec_, true);
                         fillins._f3bb5_ = ReadColorAttribute(_f49f0_, fillins._f3bb5_);
                         fillins._f3bb4_ = ReadColorAttribute(_f49f1_, fillins._f3bb4_);
@@ -811,7 +811,7 @@ namespace GalriVia
                                     if (input.Name == _f49ee_)
                                     {
                                         _c1da_._c1db_._c1dc_._c1dd_ document = new _c1da_._c1db_._c1dc_._c1dd_();
-                                        string ident = ReadStringAttribute(_f46f6_, "");
+                                        string ident = ReadStringAttribute(TagIdent, "");
                                         long id;
                                         if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
                                             document.ID = id;
@@ -828,8 +828,8 @@ namespace GalriVia
                                                 {
                                                     if (input.HasAttributes)
                                                     {
-                                                        string param_ident = ReadStringAttribute(_f46f6_, null);
-                                                        string value = ReadStringAttribute(_f4707_, null);
+                                                        string param_ident = ReadStringAttribute(TagIdent, null);
+                                                        string value = ReadStringAttribute(TagValue, null);
                                                         if (param_ident != null && value != null)
                                                         {
                                                             if (document._f3bbe_ == null)

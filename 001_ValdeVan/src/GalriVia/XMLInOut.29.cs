@@ -104,13 +104,13 @@ namespace GalriVia
                 using (output = XmlWriter.Create(filename, settings))
                 {
                     output.WriteStartDocument();
-                    OpenElement(_f46ba_);
-                    OpenElement(_f463a_);
-                    WriteStringAttribute(_f463c_, string.Join(",", langs));
+                    OpenElement(TagFluidtools);
+                    OpenElement(TagSymStrings);
+                    WriteStringAttribute(TagLangIds, string.Join(",", langs));
                     foreach (string id in ids)
                     {
-                        OpenElement(_f468f_);
-                        WriteStringAttribute(_f46f6_, id);
+                        OpenElement(TagText);
+                        WriteStringAttribute(TagIdent, id);
                         foreach (string lang in langs)
                         {
                             string text;

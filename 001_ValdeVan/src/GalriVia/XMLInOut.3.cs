@@ -6,7 +6,7 @@ namespace GalriVia
 		#region Write Attributes
 
 		/// <summary>
-		/// Values outside the eight listed directions return _f46ac_.
+		/// Values outside the eight listed directions return TagDefault.
 		/// </summary>
 		public static string PosToString(DesignationPos value)
 		{
@@ -27,7 +27,7 @@ namespace GalriVia
 			} else if (value==DesignationPos.W) {
 				return "W";
 			}
-			return _f46ac_;
+			return TagDefault;
 		}
 		/// <summary>
 		/// Returns false instead of throwing if the writer rejects the attribute. The same contract
@@ -64,7 +64,7 @@ namespace GalriVia
 		private bool WriteBoolAttribute(string internal_name,bool value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,value ? _f463d_ : _f463e_);
+				output.WriteAttributeString(internal_name,value ? TagTrue : TagFalse);
 			}
 			catch {return false;}
 			return true;
@@ -140,13 +140,13 @@ namespace GalriVia
 				}
 				value &= LineStyle.STY_BITMASK;
 				if (value== LineStyle.STY_STDLINE) {
-					output.WriteAttributeString(internal_name,_f463f_);
+					output.WriteAttributeString(internal_name,TagSolid);
 				} else if (value== LineStyle.STY_DOT) {
-					output.WriteAttributeString(internal_name,_f4640_);
+					output.WriteAttributeString(internal_name,TagDot);
 				} else if (value== LineStyle.STY_DASH) {
-					output.WriteAttributeString(internal_name,_f4641_);
+					output.WriteAttributeString(internal_name,TagDash);
 				} else if (value== LineStyle.STY_DASHDOT) {
-					output.WriteAttributeString(internal_name,_f4642_);
+					output.WriteAttributeString(internal_name,TagDashdot);
 				}
 			}
 			catch {return false;}
@@ -195,11 +195,11 @@ namespace GalriVia
 		{
 			try {
 				if (flag== FTCircuit._f2db8_.All) {
-					output.WriteAttributeString(internal_name,_f4661_);
+					output.WriteAttributeString(internal_name,TagAll);
 				} else if (flag== FTCircuit._f2db8_.None) {
-					output.WriteAttributeString(internal_name,_f465e_);
+					output.WriteAttributeString(internal_name,TagNone);
 				} else {
-					output.WriteAttributeString(internal_name,_f465f_);
+					output.WriteAttributeString(internal_name,TagIndividual);
 				}
 			}
 			catch {return false;}
@@ -209,9 +209,9 @@ namespace GalriVia
 		{
 			try {
 				if (style== FTCircuit._f2ee5_.Arc) {
-					output.WriteAttributeString(internal_name,_f4685_);
+					output.WriteAttributeString(internal_name,TagArc);
 				} else {
-					output.WriteAttributeString(internal_name,_f465e_);
+					output.WriteAttributeString(internal_name,TagNone);
 				}
 			}
 			catch {return false;}
@@ -221,11 +221,11 @@ namespace GalriVia
 		{
 			try {
 				if (flag== FTCircuit._f2dbb_.Description) {
-					output.WriteAttributeString(internal_name,_f4739_);
+					output.WriteAttributeString(internal_name,TagDescription);
 				} else if (flag== FTCircuit._f2dbb_._e9e_) {
-					output.WriteAttributeString(internal_name,_f4660_);
+					output.WriteAttributeString(internal_name,TagFormula);
 				} else {
-					output.WriteAttributeString(internal_name,_f465f_);
+					output.WriteAttributeString(internal_name,TagIndividual);
 				}
 			}
 			catch {return false;}
@@ -428,28 +428,28 @@ namespace GalriVia
 			try {
 				System.Text.StringBuilder builder=new System.Text.StringBuilder();
 				if (value==System.Drawing.FontStyle.Regular) {
-					builder.Append(_f4643_);
+					builder.Append(TagRegular);
 				} else {
 					if ((value & System.Drawing.FontStyle.Bold)!=0) {
-						builder.Append(_f4644_);
+						builder.Append(TagBold);
 					}
 					if ((value & System.Drawing.FontStyle.Italic)!=0) {
 						if (builder.Length>0) {
 							builder.Append(",");
 						}
-						builder.Append(_f4645_);
+						builder.Append(TagItalic);
 					}
 					if ((value & System.Drawing.FontStyle.Strikeout)!=0) {
 						if (builder.Length>0) {
 							builder.Append(",");
 						}
-						builder.Append(_f4646_);
+						builder.Append(TagStrikeout);
 					}
 					if ((value & System.Drawing.FontStyle.Underline)!=0) {
 						if (builder.Length>0) {
 							builder.Append(",");
 						}
-						builder.Append(_f4647_);
+						builder.Append(TagUnderline);
 					}
 				}
 				return builder.ToString();
@@ -472,7 +472,7 @@ namespace GalriVia
 		{
 			try {
 				if (value== _c1da_._c1db_._c1dc_.RepairMode.All) {
-					output.WriteAttributeString(internal_name,_f465e_);
+					output.WriteAttributeString(internal_name,TagNone);
 				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d3_) {
 					output.WriteAttributeString(internal_name,_f490a_);
 				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d4_) {
@@ -486,11 +486,11 @@ namespace GalriVia
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics._f3623_.Left) {
-					output.WriteAttributeString(internal_name,_f464a_);
+					output.WriteAttributeString(internal_name,TagLeft);
 				} else if (value== FTComponent.ComponentGraphics._f3623_.Center) {
-					output.WriteAttributeString(internal_name,_f464b_);
+					output.WriteAttributeString(internal_name,TagCenter);
 				} else if (value== FTComponent.ComponentGraphics._f3623_.Right) {
-					output.WriteAttributeString(internal_name,_f464c_);
+					output.WriteAttributeString(internal_name,TagRight);
 				}
 			}
 			catch {return false;}
@@ -500,13 +500,13 @@ namespace GalriVia
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics._f3624_.Top) {
-					output.WriteAttributeString(internal_name,_f464d_);
+					output.WriteAttributeString(internal_name,TagTop);
 				} else if (value== FTComponent.ComponentGraphics._f3624_.Center) {
-					output.WriteAttributeString(internal_name,_f464b_);
+					output.WriteAttributeString(internal_name,TagCenter);
 				} else if (value== FTComponent.ComponentGraphics._f3624_.Baseline) {
-					output.WriteAttributeString(internal_name,_f464e_);
+					output.WriteAttributeString(internal_name,TagBaseline);
 				} else if (value== FTComponent.ComponentGraphics._f3624_.Bottom) {
-					output.WriteAttributeString(internal_name,_f464f_);
+					output.WriteAttributeString(internal_name,TagBottom);
 				}
 			}
 			catch {return false;}
@@ -521,27 +521,27 @@ namespace GalriVia
 		{
 			try {
 				if (value== FTObject.SymbolType.Pneumatic) {
-					return _f4650_;
+					return TagPneumatic;
 				} else if (value== FTObject.SymbolType.Hydraulic) {
-					return _f4651_;
+					return TagHydraulic;
 				} else if (value== FTObject.SymbolType.Electric) {
-					return _f4653_;
+					return TagElectric;
 				} else if (value== FTObject.SymbolType.ElectricSinglePole) {
-					return _f4653_;
+					return TagElectric;
 				} else if (value== FTObject.SymbolType.ElectricLabel) {
-					return _f4654_;
+					return TagElectricLabel;
 				} else if (value== FTObject.SymbolType.PropElectricLabel) {
-					return _f4655_;
+					return TagPropElectricLabel;
 				} else if (value== FTObject.SymbolType.Digital) {
-					return _f4656_;
+					return TagDigital;
 				} else if (value== FTObject.SymbolType.Grafcet) {
-					return _f4657_;
+					return TagGrafcet;
 				} else if (value== FTObject.SymbolType.Mechanical) {
-					return _f4658_;
+					return TagMechanical;
 				} else if (value== FTObject.SymbolType.MechanicalLabel) {
-					return _f4659_;
+					return TagMechanicalLabel;
 				} else if (value== FTObject.SymbolType.Rotational) {
-					return _f4637_;
+					return TagRotational;
 				} else if (value== FTObject.SymbolType.RotationalLabel) {
 					return _f4822_;
 				} else if (value== FTObject.SymbolType.ContactConnection) {
@@ -577,13 +577,13 @@ namespace GalriVia
 		{
 			try {
 				if (value== LineEndCap.CAP_NONE) {
-					output.WriteAttributeString(internal_name,_f465e_);
+					output.WriteAttributeString(internal_name,TagNone);
 				} else if (value== LineEndCap.CAP_ARROW1) {
-					output.WriteAttributeString(internal_name,_f4662_);
+					output.WriteAttributeString(internal_name,TagArrow1);
 				} else if (value== LineEndCap.CAP_ARROW2) {
-					output.WriteAttributeString(internal_name,_f4663_);
+					output.WriteAttributeString(internal_name,TagArrow2);
 				} else if (value== LineEndCap.CAP_ARROW3) {
-					output.WriteAttributeString(internal_name,_f4664_);
+					output.WriteAttributeString(internal_name,TagArrow3);
 				} else if (value== LineEndCap.CAP_ARROW1R) {
 					output.WriteAttributeString(internal_name,_f4836_);
 				} else if (value== LineEndCap.CAP_ARROW2R) {
@@ -591,11 +591,11 @@ namespace GalriVia
 				} else if (value== LineEndCap.CAP_ARROW3R) {
 					output.WriteAttributeString(internal_name,_f4838_);
 				} else if (value== LineEndCap.CAP_BLIND_PLUG0) {
-					output.WriteAttributeString(internal_name,_f4665_);
+					output.WriteAttributeString(internal_name,TagOrtho0);
 				} else if (value== LineEndCap.CAP_BLIND_PLUG1) {
-					output.WriteAttributeString(internal_name,_f4666_);
+					output.WriteAttributeString(internal_name,TagOrtho1);
 				} else if (value== LineEndCap.CAP_BLIND_PLUG2) {
-					output.WriteAttributeString(internal_name,_f4667_);
+					output.WriteAttributeString(internal_name,TagOrtho2);
 				}
 			}
 			catch {return false;}
@@ -620,7 +620,7 @@ namespace GalriVia
 					i^=int.MaxValue;
 					// X8 on a negative int prints its 32-bit two's complement, so this part is
 					// always exactly 8 digits, like the 16-digit time part.
-					WriteStringAttribute(_f46c0_,string.Format("{0:X8}{1:X16}",i,utc_int));
+					WriteStringAttribute(TagFileId,string.Format("{0:X8}{1:X16}",i,utc_int));
 				}
 			}
 			catch {}
@@ -632,11 +632,11 @@ namespace GalriVia
 		{
 			try {
 				if (value== FTComponent.DesignatingSystem._e1a9_) {
-					output.WriteAttributeString(internal_name,_f4652_);
+					output.WriteAttributeString(internal_name,TagFluidic);
 				} else if (value== FTComponent.DesignatingSystem.Electric) {
-					output.WriteAttributeString(internal_name,_f4653_);
+					output.WriteAttributeString(internal_name,TagElectric);
 				} else if (value== FTComponent.DesignatingSystem.UserDefined) {
-					output.WriteAttributeString(internal_name,_f465a_);
+					output.WriteAttributeString(internal_name,TagUserDefined);
 				}
 			}
 			catch {return false;}
@@ -875,17 +875,17 @@ namespace GalriVia
 		/// </summary>
 		public static FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle StringToTextFrameStyle(string value,FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle default_value)
 		{
-			if (value==_f467a_) {
+			if (value==TagRect) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
-			} else if (value==_f4688_) {
+			} else if (value==TagEllipse) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse;
 			} else if (value==_f4855_) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
 			} else if (value==_f4856_) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape;
-			} else if (value==_f46ac_) {
+			} else if (value==TagDefault) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default;
-			} else if (value==_f465e_) {
+			} else if (value==TagNone) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 			}
 			return default_value;
@@ -907,25 +907,25 @@ namespace GalriVia
 		public static FTObject.SymbolType StringToConnectorType(string value)
 		{
 			if (value!=null) {
-				if (value==_f4650_) {
+				if (value==TagPneumatic) {
 					return FTObject.SymbolType.Pneumatic;
-				} else if (value==_f4651_) {
+				} else if (value==TagHydraulic) {
 					return FTObject.SymbolType.Hydraulic;
-				} else if (value==_f4653_) {
+				} else if (value==TagElectric) {
 					return FTObject.SymbolType.Electric;
-				} else if (value==_f4654_) {
+				} else if (value==TagElectricLabel) {
 					return FTObject.SymbolType.ElectricLabel;
-				} else if (value==_f4655_) {
+				} else if (value==TagPropElectricLabel) {
 					return FTObject.SymbolType.PropElectricLabel;
-				} else if (value==_f4656_) {
+				} else if (value==TagDigital) {
 					return FTObject.SymbolType.Digital;
-				} else if (value==_f4657_) {
+				} else if (value==TagGrafcet) {
 					return FTObject.SymbolType.Grafcet;
-				} else if (value==_f4658_) {
+				} else if (value==TagMechanical) {
 					return FTObject.SymbolType.Mechanical;
-				} else if (value==_f4659_) {
+				} else if (value==TagMechanicalLabel) {
 					return FTObject.SymbolType.MechanicalLabel;
-				} else if (value==_f4637_) {
+				} else if (value==TagRotational) {
 					return FTObject.SymbolType.Rotational;
 				} else if (value==_f4822_) {
 					return FTObject.SymbolType.RotationalLabel;
@@ -944,11 +944,11 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				if (att_val==_f4652_) {
+				if (att_val==TagFluidic) {
 					return FTComponent.DesignatingSystem._e1a9_;
-				} else if (att_val==_f4653_) {
+				} else if (att_val==TagElectric) {
 					return FTComponent.DesignatingSystem.Electric;
-				} else if (att_val==_f465a_) {
+				} else if (att_val==TagUserDefined) {
 					return FTComponent.DesignatingSystem.UserDefined;
 				}
 			}
@@ -978,13 +978,13 @@ namespace GalriVia
 			LineStyle val=(att_val_2 != null && att_val_2=="flat" ? LineStyle.STY_FLAT_END : LineStyle.NONE) | ((att_val_3 != null) && (att_val_3=="flat") ? LineStyle.STY_FLAT_JOIN : LineStyle.NONE);
 
 			if (att_val!=null) {
-				if (att_val== _f463f_) {
+				if (att_val== TagSolid) {
 					return LineStyle.STY_STDLINE | val;
-				} else if (att_val== _f4640_) {
+				} else if (att_val== TagDot) {
 					return LineStyle.STY_DOT | val;
-				} else if (att_val== _f4641_) {
+				} else if (att_val== TagDash) {
 					return LineStyle.STY_DASH | val;
-				} else if (att_val== _f4642_) {
+				} else if (att_val== TagDashdot) {
 					return LineStyle.STY_DASHDOT | val;
 				}
 			}
@@ -1028,9 +1028,9 @@ namespace GalriVia
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
 				att_val=att_val.ToLower();
-				if (att_val== _f4661_) {
+				if (att_val== TagAll) {
 					return FTCircuit._f2db8_.All;
-				} else if (att_val== _f465e_) {
+				} else if (att_val== TagNone) {
 					return FTCircuit._f2db8_.None;
 				} else {
 					return FTCircuit._f2db8_.Individual;
@@ -1047,9 +1047,9 @@ namespace GalriVia
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
 				att_val=att_val.ToLower();
-				if (att_val== _f4739_) {
+				if (att_val== TagDescription) {
 					return FTCircuit._f2dbb_.Description;
-				} else if (att_val== _f4660_) {
+				} else if (att_val== TagFormula) {
 					return FTCircuit._f2dbb_._e9e_;
 				} else {
 					return FTCircuit._f2dbb_.Individual;
@@ -1084,7 +1084,7 @@ namespace GalriVia
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
 				att_val=att_val.ToLower();
-				if (att_val== _f4685_) {
+				if (att_val== TagArc) {
 					return FTCircuit._f2ee5_.Arc;
 				} else {
 					return FTCircuit._f2ee5_.None;

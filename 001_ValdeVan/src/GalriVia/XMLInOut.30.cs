@@ -862,30 +862,30 @@ namespace GalriVia
         // the contact images per symbol and the part-number mapping. Taken from the format's
         // vocabulary (stat_str) where it names the same datum; the four it has no entry for are
         // spelled from their constant names.
-        private static string FTCOMPONENT_NON_FTCATALOG_TOP_ELEMENT_NAME { get { return _f46ba_; } }
-        private static string FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME { get { return _f46c1_; } }
-        private static string FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME { get { return _f469d_; } }
-        private static string FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME { get { return _f469f_; } }
-        private static string FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME { get { return _f46c2_; } }
-        private static string FTCOMPONENT_NAME_ATTRIB_NAME { get { return _f4715_; } }
-        private static string FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME { get { return _f472f_; } }
-        private static string FTCOMPONENT_DESIGN_SYSTEM_ATTRIB_NAME { get { return _f472f_; } }
-        private static string FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME { get { return _f4736_; } }
-        private static string FTCOMPONENT_DESIGNATION_ATTRIB_NAME { get { return _f4725_; } }
-        private static string FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME { get { return _f4735_; } }
-        private static string FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME { get { return _f46a0_; } }
-        private static string FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME { get { return _f46a1_; } }
-        private static string FTCOMPONENT_CONNECTOR_ATTRIB_NAME { get { return _f4696_; } }
-        private static string FTCOMPONENT_QUANTITY_ATTRIB_NAME { get { return _f4698_; } }
-        private static string FTCOMPONENT_SIDE_ATTRIB_NAME { get { return _f4699_; } }
-        private static string FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME { get { return _f46a2_; } }
-        private static string FTCOMPONENT_COLORS_TOP_ELEMENT_NAME { get { return _f46a4_; } }
-        private static string FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME { get { return _f46a3_; } }
-        private static string FTCOMPONENT_COLOR_PIN1_ATTRIB_NAME { get { return _f46a5_; } }
-        private static string FTCOMPONENT_COLOR_PIN2_ATTRIB_NAME { get { return _f46a6_; } }
-        private static string FTCOMPONENT_COLOR_PIN3_ATTRIB_NAME { get { return _f46a7_; } }
-        private static string FTCATALOG_ATTRIB_VALUE { get { return _f4723_; } }
-        private static string FTCATALOG_START_ATTRIB_VALUE { get { return _f4724_; } }
+        private static string FTCOMPONENT_NON_FTCATALOG_TOP_ELEMENT_NAME { get { return TagFluidtools; } }
+        private static string FTCOMPONENT_SYMBOLS_TOP_ELEMENT_NAME { get { return TagSection; } }
+        private static string FTCOMPONENT_SYMBOLS_FORMAT_ATTRIB_NAME { get { return TagType; } }
+        private static string FTCOMPONENT_SYMBOLS_NFPAX_FORMAT_ATTRIB_NAME { get { return TagSymbolSpecification; } }
+        private static string FTCOMPONENT_SYMBOLS_MAIN_ELEMENT_NAME { get { return TagSymbol; } }
+        private static string FTCOMPONENT_NAME_ATTRIB_NAME { get { return TagName; } }
+        private static string FTCOMPONENT_DESIG_SYSTEM_ATTRIB_NAME { get { return TagDesignatingSystem; } }
+        private static string FTCOMPONENT_DESIGN_SYSTEM_ATTRIB_NAME { get { return TagDesignatingSystem; } }
+        private static string FTCOMPONENT_CONFIG_PARAMETERS_ATTRIB_NAME { get { return TagCompType; } }
+        private static string FTCOMPONENT_DESIGNATION_ATTRIB_NAME { get { return TagDesignation; } }
+        private static string FTCOMPONENT_DESIGNATION_POSITION_ATTRIB_NAME { get { return TagDesignationPos; } }
+        private static string FTCOMPONENT_RULES_NFPAX_FORMAT_ATTRIB_NAME { get { return TagUnplacedSymbolsMap; } }
+        private static string FTCOMPONENT_COMPATIBLE_PRODUCT_TOP_ELEMENT_NAME { get { return TagRequiredSymbol; } }
+        private static string FTCOMPONENT_CONNECTOR_ATTRIB_NAME { get { return TagConnector; } }
+        private static string FTCOMPONENT_QUANTITY_ATTRIB_NAME { get { return TagQuantity; } }
+        private static string FTCOMPONENT_SIDE_ATTRIB_NAME { get { return TagDialogColumn; } }
+        private static string FTCOMPONENT_COLORS_NFPAX_FORMAT_ATTRIB_NAME { get { return TagContactImageMap; } }
+        private static string FTCOMPONENT_COLORS_TOP_ELEMENT_NAME { get { return TagContactSymbol; } }
+        private static string FTCOMPONENT_COLORS_COLOR_TOP_ELEMENT_NAME { get { return TagContact; } }
+        private static string FTCOMPONENT_COLOR_PIN1_ATTRIB_NAME { get { return TagPin1; } }
+        private static string FTCOMPONENT_COLOR_PIN2_ATTRIB_NAME { get { return TagPin2; } }
+        private static string FTCOMPONENT_COLOR_PIN3_ATTRIB_NAME { get { return TagPin3; } }
+        private static string FTCATALOG_ATTRIB_VALUE { get { return TagPartNumber; } }
+        private static string FTCATALOG_START_ATTRIB_VALUE { get { return TagSymbolName; } }
         private const string FTCOMPONENT_BASEPLATE_DEPENDENT_ATTRIB_NAME = "baseplate-dependent";
         private const string FTCOMPONENT_SYMBOLCOLORS_FORMAT_ATTRIB_NAME = "symbol-colors";
         private const string FTCOMPONENT_SYMBOLCOLORS_CHOOSE_TOP_NAME = "symbol-color";

@@ -24,9 +24,9 @@ namespace GalriVia
 
                 // Attributes must be read before the first Read() call, because Read() moves the
                 // reader off the variant element.
-                variant.id = this.ReadStringAttribute(_f46f6_, "");
-                variant.descr = this.ReadStringAttribute(_f4715_, "");
-                variant._f3609_ = this.ReadStringAttribute(_f4707_, "");
+                variant.id = this.ReadStringAttribute(TagIdent, "");
+                variant.descr = this.ReadStringAttribute(TagName, "");
+                variant._f3609_ = this.ReadStringAttribute(TagValue, "");
                 while (this.input.Read())
                 {
                     if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -39,8 +39,8 @@ namespace GalriVia
                                 // content is still consumed below.
                                 FTComponent.ComponentGraphics._c1aa_._c1ab_ option = new FTComponent.ComponentGraphics._c1aa_._c1ab_();
 
-                                option.id = this.ReadStringAttribute(_f46f6_, "");
-                                option.descr = this.ReadStringAttribute(_f4715_, "");
+                                option.id = this.ReadStringAttribute(TagIdent, "");
+                                option.descr = this.ReadStringAttribute(TagName, "");
                                 option._f3606_ = this.ReadStringAttribute("show-layers", "");
                                 option._f3607_ = this.ReadStringAttribute("hide-layers", "");
                                 option._f3608_ = this.ReadBoolAttribute("hide-others", false);
@@ -98,13 +98,13 @@ namespace GalriVia
                     List<FTComponent.ComponentGraphics._c1aa_> variants = new List<FTComponent.ComponentGraphics._c1aa_>();
 
                     // A missing width or height gives 0.0, so the extent may be zero-sized.
-                    compg.extent.Width = this.ReadDoubleAttribute(_f467b_, 0.0);
-                    compg.extent.Height = this.ReadDoubleAttribute(_f467c_, 0.0);
+                    compg.extent.Width = this.ReadDoubleAttribute(TagWidth, 0.0);
+                    compg.extent.Height = this.ReadDoubleAttribute(TagHeight, 0.0);
                     while (this.input.Read())
                     {
                         if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                         {
-                            if (this.input.Name == _f46b3_)
+                            if (this.input.Name == TagSymbolLayer)
                             {
                                 if (!this.input.IsEmptyElement)
                                 {
@@ -161,9 +161,9 @@ namespace GalriVia
                 {
                     if (this.input.Name == _f4773_)
                     {
-                        string netref_url = this.ReadStringAttribute(_f4707_, "");
+                        string netref_url = this.ReadStringAttribute(TagValue, "");
                         string netref_id = this.ReadStringAttribute(_f4774_, "");
-                        string netref_string = this.ReadStringAttribute(_f4739_, "");
+                        string netref_string = this.ReadStringAttribute(TagDescription, "");
                         FTComponent.TerminalStripInfo.TerminalEntry netref = new FTComponent.TerminalStripInfo.TerminalEntry();
                         netref._fd58_ = netref_url;
                         // The id is the text after its first character. For example, "n42" gives
@@ -207,9 +207,9 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f46d1_)
+                    if (this.input.Name == TagCable)
                     {
-                        string cable_designtion = this.ReadStringAttribute(_f4707_, "");
+                        string cable_designtion = this.ReadStringAttribute(TagValue, "");
                         string cable_ref = this.ReadStringAttribute(_f477b_, "");
                         FTComponent.HarnessInfo.HarnessCable cable = new FTComponent.HarnessInfo.HarnessCable();
                         cable._fd58_ = cable_designtion;
@@ -252,11 +252,11 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4702_)
+                    if (this.input.Name == TagParameter)
                     {
                         if (this.input.HasAttributes)
                         {
-                            string positionId = this.ReadStringAttribute(_f46f6_, "");
+                            string positionId = this.ReadStringAttribute(TagIdent, "");
                             FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter l_p = new FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter();
                             // The entry is added before its fields are filled. This is harmless
                             // because the list holds the same object.
@@ -265,10 +265,10 @@ namespace GalriVia
                             l_p._f52d_ = positionId;
                             // Defaults when an attribute is missing: black, active, zero
                             // thickness, standard line style, flag on, range -10.0 to 10.0.
-                            l_p.color = this.ReadColorAttribute(_f466f_, System.Drawing.Color.Black);
-                            l_p.active = this.ReadBoolAttribute(_f4756_, true);
-                            l_p.thickness = this.ReadDoubleAttribute(_f466e_, 0.0);
-                            l_p.style = this.ReadLineStyleAttribute(_f4677_, LineStyle.STY_STDLINE);
+                            l_p.color = this.ReadColorAttribute(TagColor, System.Drawing.Color.Black);
+                            l_p.active = this.ReadBoolAttribute(TagVisible, true);
+                            l_p.thickness = this.ReadDoubleAttribute(TagPenWidth, 0.0);
+                            l_p.style = this.ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);
                             l_p._f2e72_ = this.ReadBoolAttribute(_f4878_, true);
                             l_p._f2e73_ = this.ReadDoubleAttribute(_f4879_, -10.0);
                             l_p._f2e74_ = this.ReadDoubleAttribute(_f487a_, 10.0);
@@ -297,10 +297,10 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4697_)
+                    if (this.input.Name == TagComponent)
                     {
-                        string designation = this.ReadStringAttribute(_f4707_, "");
-                        string linkRef = this.ReadStringAttribute(_f46f9_, "");
+                        string designation = this.ReadStringAttribute(TagValue, "");
+                        string linkRef = this.ReadStringAttribute(TagObjectRef, "");
                         FTCircuit.StateDiagramData.DiagramComponent c_entry = new FTCircuit.StateDiagramData.DiagramComponent();
                         c_entry._f106e_ = designation;
                         // The link reference is parsed after its first character, for example
@@ -390,9 +390,9 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f469d_)
+                    if (this.input.Name == TagType)
                     {
-                        string subtype = this.ReadStringAttribute(_f4707_, "");
+                        string subtype = this.ReadStringAttribute(TagValue, "");
                         // An unknown subtype keeps the previous _f3a34_. The parameter below is
                         // still rebuilt from that kept type.
                         if (FTComponent.MeasuringChannelInfo.MeasuringTypeMapping.ContainsKey(subtype))
@@ -417,9 +417,9 @@ namespace GalriVia
                         // The value is read in the unit just set and converted to seconds. A
                         // missing value reuses the current _f3a3a_, which is taken as being in the
                         // new unit before conversion.
-                        vp._f3a3a_ = s.GetUnitValue(this.ReadDoubleAttribute(_f4707_, vp._f3a3a_), "s");
+                        vp._f3a3a_ = s.GetUnitValue(this.ReadDoubleAttribute(TagValue, vp._f3a3a_), "s");
                     }
-                    else if (this.input.Name == _f46fb_)
+                    else if (this.input.Name == TagConRef)
                     {
                         string con1 = this.ReadStringAttribute("con1", "");
                         string con2 = this.ReadStringAttribute("con2", "");
@@ -437,7 +437,7 @@ namespace GalriVia
                         // The value is set first in the base unit. A display unit that differs
                         // from it then sets the value again from the display attribute, so the
                         // display value takes priority.
-                        vp.param.SetValue(this.ReadDoubleAttribute(_f4707_, 0.0), unit);
+                        vp.param.SetValue(this.ReadDoubleAttribute(TagValue, 0.0), unit);
                         string displayUnit = this.ReadStringAttribute(_f4865_, unit);
                         if (displayUnit != unit)
                         {
@@ -481,7 +481,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f4779_)
                     {
-                        CD._f39fb_ = this.ReadStringAttribute(_f4707_, "");
+                        CD._f39fb_ = this.ReadStringAttribute(TagValue, "");
                     }
                     else
                     {
@@ -512,18 +512,18 @@ namespace GalriVia
                         {
                             try
                             {
-                                string category = this.ReadStringAttribute(_f469d_, "");
+                                string category = this.ReadStringAttribute(TagType, "");
                                 if (category == "text")
                                 {
-                                    string reference = this.ReadStringAttribute(_f4705_, "");
-                                    string direction = this.ReadStringAttribute(_f4709_, "");
+                                    string reference = this.ReadStringAttribute(TagAttribute, "");
+                                    string direction = this.ReadStringAttribute(TagDirection, "");
                                     double offset = this.ReadDoubleAttribute("offset", 0.0);
                                     // A frame type is read only when the frame attribute is true.
                                     // Otherwise the style is _e170_ whatever frame-type says.
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                                    double textbox_height = this.ReadDoubleAttribute(_f467c_, default_obj_height);
-                                    FTComponent.ComponentGraphics._f3623_ anchor = this.ReadHAlignAttribute(_f4693_, FTComponent.ComponentGraphics._f3623_.None);
-                                    FTComponent.ComponentGraphics._f3624_ fontOption = this.ReadVAlignAttribute(_f4694_, FTComponent.ComponentGraphics._f3624_.None);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this.ReadDoubleAttribute(TagHeight, default_obj_height);
+                                    FTComponent.ComponentGraphics._f3623_ anchor = this.ReadHAlignAttribute(TagHalign, FTComponent.ComponentGraphics._f3623_.None);
+                                    FTComponent.ComponentGraphics._f3624_ fontOption = this.ReadVAlignAttribute(TagValign, FTComponent.ComponentGraphics._f3624_.None);
                                     if (!string.IsNullOrEmpty(reference))
                                     {
                                         double offsetX = 0.0;
@@ -566,13 +566,13 @@ namespace GalriVia
                                 }
                                 else if (category == "actuating-label")
                                 {
-                                    string reference = this.ReadStringAttribute(_f4705_, "");
+                                    string reference = this.ReadStringAttribute(TagAttribute, "");
                                     // The direction attribute is read here but not used.
-                                    this.ReadStringAttribute(_f4709_, "");
+                                    this.ReadStringAttribute(TagDirection, "");
                                     double actuation = this.ReadDoubleAttribute("actuation", 0.0);
                                     int order = this.ReadIntAttribute("order", 0);
-                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(_f474a_, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                                    double textbox_height = this.ReadDoubleAttribute(_f467c_, default_obj_height);
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
+                                    double textbox_height = this.ReadDoubleAttribute(TagHeight, default_obj_height);
                                     if (!string.IsNullOrEmpty(reference))
                                     {
                                         // The x position grows with the actuation and the order.
@@ -584,9 +584,9 @@ namespace GalriVia
                                 }
                                 else if (category == "connection-designation" && obj is FTComponent)
                                 {
-                                    string connectorName = this.ReadStringAttribute(_f46fb_, "");
-                                    string reference = this.ReadStringAttribute(_f4707_, "");
-                                    double default_height = this.ReadDoubleAttribute(_f467c_, default_con_height);
+                                    string connectorName = this.ReadStringAttribute(TagConRef, "");
+                                    string reference = this.ReadStringAttribute(TagValue, "");
+                                    double default_height = this.ReadDoubleAttribute(TagHeight, default_con_height);
                                     FTConnector connector = (obj as FTComponent)._f3a6c_(connectorName);
                                     // An unknown connector name drops the designation without any
                                     // notice.
@@ -628,11 +628,11 @@ namespace GalriVia
                         {
                             try
                             {
-                                string connectorName = this.ReadStringAttribute(_f46fb_, "");
+                                string connectorName = this.ReadStringAttribute(TagConRef, "");
                                 FTConnector connector = component._f3a6c_(connectorName);
                                 if (connector != null)
                                 {
-                                    string category = this.ReadStringAttribute(_f469d_, "");
+                                    string category = this.ReadStringAttribute(TagType, "");
                                     // Both the display spelling and the hyphenated spelling are
                                     // accepted. An unmatched category leaves the connector's
                                     // current value unchanged.
@@ -696,34 +696,34 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4723_)
+                    if (this.input.Name == TagPartNumber)
                     {
-                        component.DKI.part_nr = this.ReadStringAttribute(_f4707_, "");
+                        component.DKI.part_nr = this.ReadStringAttribute(TagValue, "");
                     }
-                    else if (this.input.Name == _f4724_)
+                    else if (this.input.Name == TagSymbolName)
                     {
-                        component.DKI.sym_name = this.ReadStringAttribute(_f4707_, "");
+                        component.DKI.sym_name = this.ReadStringAttribute(TagValue, "");
                     }
-                    else if (this.input.Name == _f471a_)
+                    else if (this.input.Name == TagDomain)
                     {
-                        component.DKI.domain = this.ReadStringAttribute(_f4707_, "");
+                        component.DKI.domain = this.ReadStringAttribute(TagValue, "");
                     }
-                    else if (this.input.Name == _f4725_)
+                    else if (this.input.Name == TagDesignation)
                     {
                         // An empty link leaves no pending reference. A non-empty one is recorded
                         // against the component with no attribute.
-                        component.designation = this.ReadStringAttribute(_f4707_, "");
+                        component.designation = this.ReadStringAttribute(TagValue, "");
 
-                        string linkUrl = this.ReadStringAttribute(_f46fa_, "");
+                        string linkUrl = this.ReadStringAttribute(TagDisplayRef, "");
                         if (linkUrl != null && linkUrl.Length > 0)
                         {
                             XMLInOut.ComponentTextDisplay reference = new XMLInOut.ComponentTextDisplay(component, null, linkUrl);
                             pendingReferences.Add(reference);
                         }
 
-                        component._f34d7_._f39ce_ = this.ReadBoolAttribute(_f472a_, false);
-                        component._f34d7_._f3257_ = this.ReadBoolAttribute(_f4729_, true);
-                        string heightText = this.ReadStringAttribute(_f472b_, null);
+                        component._f34d7_._f39ce_ = this.ReadBoolAttribute(TagDetailedDesignation, false);
+                        component._f34d7_._f3257_ = this.ReadBoolAttribute(TagSuppressInherited, true);
+                        string heightText = this.ReadStringAttribute(TagInstallationId, null);
                         // Each flag is true only when the attribute is absent. An empty attribute
                         // clears the flag but keeps the previous text.
                         component._f34d7_._f39cb_ = heightText == null;
@@ -732,14 +732,14 @@ namespace GalriVia
                         {
                             component._f34d7_._f1292_ = heightText;
                         }
-                        string extentText = this.ReadStringAttribute(_f472c_, null);
+                        string extentText = this.ReadStringAttribute(TagCircuitId, null);
                         component._f34d7_._f39cd_ = extentText == null;
                         if (extentText != null &&
                             extentText.Length > 0)
                         {
                             component._f34d7_._f1294_ = extentText;
                         }
-                        string colorText = this.ReadStringAttribute(_f472d_, "");
+                        string colorText = this.ReadStringAttribute(TagComponentId, "");
                         if (colorText != null &&
                             colorText.Length > 0)
                         {
@@ -747,25 +747,25 @@ namespace GalriVia
                         }
                         // Here an empty string counts as present and is stored, unlike height,
                         // extent and colour.
-                        string shieldBegin = this.ReadStringAttribute(_f4730_, null);
+                        string shieldBegin = this.ReadStringAttribute(TagPrefix, null);
                         if (shieldBegin != null)
                         {
                             component._f34d7_._f39c7_ = shieldBegin;
                         }
-                        string shieldEnd = this.ReadStringAttribute(_f4731_, null);
+                        string shieldEnd = this.ReadStringAttribute(TagPostfix, null);
                         if (shieldEnd != null)
                         {
                             component._f34d7_._f39ca_ = shieldEnd;
                         }
-                        string offsetText = this.ReadStringAttribute(_f472e_, null);
+                        string offsetText = this.ReadStringAttribute(TagLocationId, null);
                         component._f34d7_._f39cc_ = offsetText == null;
                         if (offsetText != null && offsetText.Length > 0)
                         {
                             component._f34d7_._f1293_ = offsetText;
                         }
-                        FTComponent.DesignatingSystem designatingSystem = this.ReadDesignatingSystemAttribute(_f472f_, FTComponent.DesignatingSystem._e1a9_);
+                        FTComponent.DesignatingSystem designatingSystem = this.ReadDesignatingSystemAttribute(TagDesignatingSystem, FTComponent.DesignatingSystem._e1a9_);
                         component._f34d7_.designating_system = designatingSystem;
-                        string fixSystemRef = this.ReadStringAttribute(_f46d3_, "");
+                        string fixSystemRef = this.ReadStringAttribute(TagParentObject, "");
                         if (!string.IsNullOrEmpty(fixSystemRef))
                         {
                             component._f34d7_._f1d2b_ = fixSystemRef;
@@ -774,26 +774,26 @@ namespace GalriVia
                         // Otherwise it keeps its current value.
                         if (this._f4881_ || this._f4882_)
                         {
-                            component._f34d7_._f14d8_ = this.ReadLongAttribute(_f46d4_, 0L);
+                            component._f34d7_._f14d8_ = this.ReadLongAttribute(TagParentRef, 0L);
                         }
                     }
-                    else if (this.input.Name == _f4739_)
+                    else if (this.input.Name == TagDescription)
                     {
                         // For _e165_ components the description text sets the designation of the
                         // linked part instead.
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_.designation = this.ReadStringAttribute(_f4707_, "");
+                            component._e165_.designation = this.ReadStringAttribute(TagValue, "");
                         }
                         else
                         {
-                            component.DKI.description = this.ReadStringAttribute(_f4707_, "");
+                            component.DKI.description = this.ReadStringAttribute(TagValue, "");
                         }
                     }
-                    else if (this.input.Name == _f46d2_)
+                    else if (this.input.Name == TagDbSrc)
                     {
-                        component.DKI._f1c96_ = this.ReadStringAttribute(_f4707_, null);
+                        component.DKI._f1c96_ = this.ReadStringAttribute(TagValue, null);
                     }
                     else if (this.input.Name == _f4777_)
                     {
@@ -802,7 +802,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f1080_ = this.ReadStringAttribute(_f4707_, "");
+                            component._e165_._f1080_ = this.ReadStringAttribute(TagValue, "");
                         }
                     }
                     else if (this.input.Name == _f47f0_)
@@ -810,7 +810,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f34fe_._f34fa_ = this.ReadStringAttribute(_f46fb_, "");
+                            component._e165_._f34fe_._f34fa_ = this.ReadStringAttribute(TagConRef, "");
                         }
                     }
                     else if (this.input.Name == _f47f1_)
@@ -818,7 +818,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f34ff_._f34fa_ = this.ReadStringAttribute(_f46fb_, "");
+                            component._e165_._f34ff_._f34fa_ = this.ReadStringAttribute(TagConRef, "");
                         }
                     }
                     else if (this.input.Name == _f47f4_)
@@ -826,7 +826,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f28fd_ = this.ReadBoolAttribute(_f4707_, false);
+                            component._e165_._f28fd_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
                     else if (this.input.Name == _f47f6_)
@@ -834,7 +834,7 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f1285_ = this.ReadBoolAttribute(_f4707_, true);
+                            component._e165_._f1285_ = this.ReadBoolAttribute(TagValue, true);
                         }
                     }
                     else if (this.input.Name == _f484d_)
@@ -842,24 +842,24 @@ namespace GalriVia
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
-                            component._e165_._f39ec_ = this.ReadBoolAttribute(_f4707_, false);
+                            component._e165_._f39ec_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f46a8_)
+                    else if (this.input.Name == TagLevel)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
                         {
                             // A missing level gives 1.
-                            component._e165_.level = this.ReadIntAttribute(_f4707_, 1);
+                            component._e165_.level = this.ReadIntAttribute(TagValue, 1);
                         }
                     }
-                    else if (this.input.Name == _f4705_ && this.input.HasAttributes)
+                    else if (this.input.Name == TagAttribute && this.input.HasAttributes)
                     {
-                        string attrName = this.ReadStringAttribute(_f46f6_, "");
-                        string attrId = this.ReadStringAttribute(_f4715_, "");
-                        string attrDescription = this.ReadStringAttribute(_f4707_, "");
-                        string attrType = this.ReadStringAttribute(_f474b_, "");
+                        string attrName = this.ReadStringAttribute(TagIdent, "");
+                        string attrId = this.ReadStringAttribute(TagName, "");
+                        string attrDescription = this.ReadStringAttribute(TagValue, "");
+                        string attrType = this.ReadStringAttribute(TagComment, "");
                         FTComponent.ComponentAttribute attribute = null;
                         // Named attributes go into the DKI set. Unnamed ones become user
                         // attributes, unless their id equals _f3ff9_.
@@ -873,14 +873,14 @@ namespace GalriVia
                             {
                                 component.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
                             }
-                            string linkText = this.ReadStringAttribute(_f46f8_, "");
+                            string linkText = this.ReadStringAttribute(TagUserIdent, "");
                             // A link text starting with "~" replaces the id of the user attribute.
                             if (linkText.StartsWith("~"))
                             {
                                 attrId = linkText;
                             }
                             FTComponent.ComponentAttribute userAttribute = new FTComponent.ComponentAttribute(attrId, attrDescription, attrType);
-                            userAttribute._f3971_ = this.ReadBoolAttribute(_f474c_, false);
+                            userAttribute._f3971_ = this.ReadBoolAttribute(TagReadOnly, false);
                             component.UserAttributes.Add(userAttribute);
                             attribute = userAttribute;
                         }
@@ -889,11 +889,11 @@ namespace GalriVia
                         // repeated id maps to the last attribute read.
                         if (this._f4881_ && attribute != null)
                         {
-                            attribute.ID = this.ReadLongAttribute(_f46f7_, attribute.ID);
+                            attribute.ID = this.ReadLongAttribute(TagInternalID, attribute.ID);
                         }
                         else
                         {
-                            long mappedId = this.ReadLongAttribute(_f46f7_, -1L);
+                            long mappedId = this.ReadLongAttribute(TagInternalID, -1L);
                             if (mappedId > 0 && attribute != null)
                             {
                                 this.attrib_id_mapping[mappedId] = attribute;
@@ -901,7 +901,7 @@ namespace GalriVia
                         }
                         // Each attribute link is queued with its attribute, so it is resolved
                         // against that attribute and not the component.
-                        string attrLinkUrl = this.ReadStringAttribute(_f46fa_, "");
+                        string attrLinkUrl = this.ReadStringAttribute(TagDisplayRef, "");
                         if (attribute != null && attrLinkUrl != null && attrLinkUrl.Length > 0)
                         {
                             XMLInOut.ComponentTextDisplay attrReference = new XMLInOut.ComponentTextDisplay(component, attribute, attrLinkUrl);
@@ -930,16 +930,16 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f46a1_)
+                    if (this.input.Name == TagRequiredSymbol)
                     {
                         if (this.input.HasAttributes)
                         {
                             Requirement lamp = new Requirement();
-                            lamp._f52a_ = this.ReadStringAttribute(_f4736_, null);
-                            lamp.symbol = this.ReadStringAttribute(_f4715_, "");
-                            lamp.connector = this.ReadStringAttribute(_f4696_, "");
-                            lamp.count = this.ReadIntAttribute(_f4698_, 1);
-                            lamp._f3e41_ = this.ReadStringAttribute(_f4699_, null);
+                            lamp._f52a_ = this.ReadStringAttribute(TagCompType, null);
+                            lamp.symbol = this.ReadStringAttribute(TagName, "");
+                            lamp.connector = this.ReadStringAttribute(TagConnector, "");
+                            lamp.count = this.ReadIntAttribute(TagQuantity, 1);
+                            lamp._f3e41_ = this.ReadStringAttribute(TagDialogColumn, null);
                             lamps.Add(lamp);
                         }
                     }
@@ -965,32 +965,32 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f469d_)
+                    if (this.input.Name == TagType)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f52a_ = this.ReadStringAttribute(_f4707_, "");
+                            component._f3a3c_._f52a_ = this.ReadStringAttribute(TagValue, "");
                         }
                     }
-                    else if (this.input.Name == _f4733_)
+                    else if (this.input.Name == TagIsSecondaryElement)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3965_ = this.ReadBoolAttribute(_f4707_, false);
+                            component._f3a3c_._f3965_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f4734_)
+                    else if (this.input.Name == TagIsContactActuator)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3963_ = this.ReadBoolAttribute(_f4707_, false);
+                            component._f3a3c_._f3963_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
                     else if (this.input.Name == _f4877_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            component._f3a3c_._f3964_ = this.ReadBoolAttribute(_f4707_, false);
+                            component._f3a3c_._f3964_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
                     else if (this.input.Name == _f486b_)
@@ -1023,55 +1023,55 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f469d_)
+                    if (this.input.Name == TagType)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f13f0_ = this.ReadStringAttribute(_f4707_, "");
+                            con._f3a98_._f13f0_ = this.ReadStringAttribute(TagValue, "");
                         }
                     }
-                    else if (this.input.Name == _f4649_)
+                    else if (this.input.Name == TagPosition)
                     {
                         if (this.input.HasAttributes)
                         {
-                            // The flag is false only when the value equals _f464c_. A missing
-                            // value uses _f464a_.
-                            con._f3a98_._f3a7e_ = this.ReadStringAttribute(_f4707_, _f464a_) != _f464c_;
+                            // The flag is false only when the value equals TagRight. A missing
+                            // value uses TagLeft.
+                            con._f3a98_._f3a7e_ = this.ReadStringAttribute(TagValue, TagLeft) != TagRight;
                         }
                     }
-                    else if (this.input.Name == _f4755_)
+                    else if (this.input.Name == TagEditable)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_.editable = this.ReadBoolAttribute(_f4707_, false);
+                            con._f3a98_.editable = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f4729_)
+                    else if (this.input.Name == TagSuppressInherited)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3257_ = this.ReadBoolAttribute(_f4707_, true);
+                            con._f3a98_._f3257_ = this.ReadBoolAttribute(TagValue, true);
                         }
                     }
                     else if (this.input.Name == _f484e_)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3a7a_ = this.ReadBoolAttribute(_f4707_, false);
+                            con._f3a98_._f3a7a_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f4739_)
+                    else if (this.input.Name == TagDescription)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_.description = this.ReadStringAttribute(_f4707_, "");
+                            con._f3a98_.description = this.ReadStringAttribute(TagValue, "");
                         }
                     }
-                    else if (this.input.Name == _f4738_)
+                    else if (this.input.Name == TagInheritDesignation)
                     {
                         if (this.input.HasAttributes)
                         {
-                            con._f3a98_._f3a79_ = this.ReadBoolAttribute(_f4707_, false);
+                            con._f3a98_._f3a79_ = this.ReadBoolAttribute(TagValue, false);
                             // When set, the connector takes its component's designation. A missing
                             // component is swallowed and the designation stays as it was.
                             if (con._f3a98_._f3a79_)
@@ -1089,7 +1089,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == _f47f2_)
                     {
-                        string reference = this.ReadStringAttribute(_f4707_, "");
+                        string reference = this.ReadStringAttribute(TagValue, "");
                         con._f3a98_._f34fa_ = reference;
                         // The numeric reference is read only under these load modes.
                         if (this._f4881_ || this._f4882_)
@@ -1136,9 +1136,9 @@ namespace GalriVia
                     {
                         if (this.input.HasAttributes)
                         {
-                            string eventName = this.ReadStringAttribute(_f469d_, null);
+                            string eventName = this.ReadStringAttribute(TagType, null);
                             string modifier = this.ReadStringAttribute(_f47a1_, null);
-                            string handler = this.ReadStringAttribute(_f46f9_, null);
+                            string handler = this.ReadStringAttribute(TagObjectRef, null);
                             // The handler falls back to a second attribute when the first is
                             // absent.
                             if (handler == null)

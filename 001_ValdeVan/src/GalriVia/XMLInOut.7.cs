@@ -39,9 +39,9 @@ namespace GalriVia
 
             string[] sa = new string[0];
             bool short_prefix = false;
-            string xml_lang_prefix = _f463c_;
+            string xml_lang_prefix = TagLangIds;
             // Only the prefixed form is used later; e.g. a prefix "x" becomes "x-p".
-            xml_lang_prefix = _f463c_ + "-p";
+            xml_lang_prefix = TagLangIds + "-p";
             // Without string list creation or overriding, only files ending in ".db" are read;
             // anything else returns null before the file is touched. A null filename passes this
             // check and the other filename checks.
@@ -95,15 +95,15 @@ namespace GalriVia
                 {
                     while(input.Read())
                     {
-                        if(input.NodeType == XmlNodeType.Element && input.Name == _f46ba_)
+                        if(input.NodeType == XmlNodeType.Element && input.Name == TagFluidtools)
                         {
                             while(input.Read())
                             {
                                 if(input.NodeType == XmlNodeType.Element)
                                 {
-                                    if(input.Name == _f4638_ || input.Name == _f4639_)
+                                    if(input.Name == TagProgStrings || input.Name == TagDkiLangStrings)
                                     {
-                                        short_prefix = input.Name == _f4638_;
+                                        short_prefix = input.Name == TagProgStrings;
                                         if(input.IsEmptyElement == false)
                                         {
                                             // Default languages when the element has no
@@ -118,11 +118,11 @@ namespace GalriVia
                                                 }
                                                 else
                                                 {
-                                                    langs = ReadStringAttribute(_f463c_, langs);
+                                                    langs = ReadStringAttribute(TagLangIds, langs);
                                                 }
                                             }
                                             // A non-empty forced_langs replaces the language
-                                            // attribute only for the _f4638_ table, so that its
+                                            // attribute only for the TagProgStrings table, so that its
                                             // language list matches what the model list requires.
                                             if(short_prefix && !string.IsNullOrEmpty(forced_langs))
                                             {
@@ -138,7 +138,7 @@ namespace GalriVia
                                             {
                                                 if(short_prefix)
                                                 {
-                                                    // The _f4638_ table fills lang_string_langs and the
+                                                    // The TagProgStrings table fills lang_string_langs and the
                                                     // other table fills prog_string_langs.
                                                     lang_string_langs = sa; // workaround: module xml + string table in lang - supported langs are identical - store both string lists
                                                 }
@@ -180,12 +180,12 @@ namespace GalriVia
                                             {
                                                 if(input.NodeType == XmlNodeType.Element)
                                                 {
-                                                    if(input.Name == _f468f_)
+                                                    if(input.Name == TagText)
                                                     {
                                                         if(input.HasAttributes)
                                                         {
                                                             // read string id
-                                                            string str_id_string = ReadStringAttribute(_f46f6_, null);
+                                                            string str_id_string = ReadStringAttribute(TagIdent, null);
                                                             if(str_id_string != null)
                                                             {
                                                                 if(create_string_list)
@@ -257,7 +257,7 @@ namespace GalriVia
                                             }
                                         }
                                     }
-                                    else if(input.Name == _f463a_ || input.Name == _f463b_ && read_fs_sym_strings)
+                                    else if(input.Name == TagSymStrings || input.Name == TagFsSymStrings && read_fs_sym_strings)
                                     {
                                         if(input.IsEmptyElement == false)
                                         {
@@ -266,7 +266,7 @@ namespace GalriVia
                                             string langs = "ENUS";
                                             if(input.HasAttributes)
                                             {
-                                                langs = ReadStringAttribute(_f463c_, langs);
+                                                langs = ReadStringAttribute(TagLangIds, langs);
                                             }
                                             sa = langs.Split(new char[] { ',', ';', ' ', '\t' });
                                             if(create_string_list)
@@ -287,23 +287,23 @@ namespace GalriVia
                                             {
                                                 if(input.NodeType == XmlNodeType.Element)
                                                 {
-                                                    if(input.Name == _f468f_)
+                                                    if(input.Name == TagText)
                                                     {
                                                         if(input.HasAttributes)
                                                         {
                                                             // read string id
                                                             bool has_lang_specific_sym_name = false;
-                                                            // An _f46f6_ id marks a language-specific symbol
-                                                            // name; without it the _f46c4_ value is used as the
+                                                            // An TagIdent id marks a language-specific symbol
+                                                            // name; without it the TagSrc value is used as the
                                                             // id.
-                                                            string str_id_string = ReadStringAttribute(_f46f6_, null);
+                                                            string str_id_string = ReadStringAttribute(TagIdent, null);
                                                             if(str_id_string != null)
                                                             {
                                                                 has_lang_specific_sym_name = true;
                                                             }
                                                             else
                                                             {
-                                                                str_id_string = ReadStringAttribute(_f46c4_, null);
+                                                                str_id_string = ReadStringAttribute(TagSrc, null);
                                                             }
                                                             if(str_id_string != null)
                                                             {
@@ -318,8 +318,8 @@ namespace GalriVia
                                                                 // read language dependend string and store under language als string id
                                                                 foreach(string l in sa)
                                                                 {
-                                                                    // When the id came from the _f46c4_ fallback instead
-                                                                    // of _f46f6_, the DE text is skipped and only the
+                                                                    // When the id came from the TagSrc fallback instead
+                                                                    // of TagIdent, the DE text is skipped and only the
                                                                     // other languages are stored under that id.
                                                                     if(has_lang_specific_sym_name || l != "DE")
                                                                     {
@@ -442,7 +442,7 @@ namespace GalriVia
         public string _f49cf_(string filename)
         {
             string version;
-            // Version-only read: returns the _f46bf_ attribute of the file header, or "0" when it
+            // Version-only read: returns the TagDbVersion attribute of the file header, or "0" when it
             // is absent or the file is not read.
             XMLReadDkiDb(filename, false, false, out version, true, null, null);
             return version;
@@ -507,18 +507,18 @@ namespace GalriVia
                                     string db_version = null;
                                     if(input.HasAttributes)
                                     {
-                                        db_version = ReadStringAttribute(_f46be_, null);
-                                        // The flag in SharedResources is set only when the _f46bd_
+                                        db_version = ReadStringAttribute(TagVersion, null);
+                                        // The flag in SharedResources is set only when the TagCreator
                                         // attribute is not "HelpTool" and the file name starts
                                         // with _f2d65_, compared case-insensitively.
-                                        if(ReadStringAttribute(_f46bd_, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources._f2d65_.ToLower()))
+                                        if(ReadStringAttribute(TagCreator, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources._f2d65_.ToLower()))
                                         {
                                             SharedResources._f346d_ = true;
                                         }
 
                                         // Stays "0" when the header has no attributes or no
-                                        // _f46bf_ attribute.
-                                        dki_version = ReadStringAttribute(_f46bf_, "0");
+                                        // TagDbVersion attribute.
+                                        dki_version = ReadStringAttribute(TagDbVersion, "0");
 
                                         // Version-only mode stops right after the header and
                                         // returns null as the list.
@@ -529,7 +529,7 @@ namespace GalriVia
                                         }
                                     }
                                     // With force_same_version the parts are read only when the
-                                    // file's _f46be_ value equals _f1d41_; otherwise the result is
+                                    // file's TagVersion value equals _f1d41_; otherwise the result is
                                     // null.
                                     if(!force_same_version || (db_version != null && _f1d41_ == db_version))
                                     {
@@ -551,7 +551,7 @@ namespace GalriVia
                                                     {
                                                         // A part without a part number attribute is keyed by
                                                         // the empty string.
-                                                        string partno = ReadStringAttribute(_f4723_, "");
+                                                        string partno = ReadStringAttribute(TagPartNumber, "");
 
                                                         bool new_data = false;
                                                         DkiDbStruct d;
@@ -574,7 +574,7 @@ namespace GalriVia
                                                         // Most fields keep the entry's current value when
                                                         // the attribute is missing, so merging a file only
                                                         // overwrites what it contains.
-                                                        d.sym = ReadStringAttribute(_f4724_, d.sym);
+                                                        d.sym = ReadStringAttribute(TagSymbolName, d.sym);
                                                         // Unlike the fields around it, this one falls back
                                                         // to -1 and not to the current value, matching the
                                                         // saver, which leaves out -1.
@@ -586,17 +586,17 @@ namespace GalriVia
                                                         d._f49b3_ = ReadDoubleAttribute(_f47bc_, d._f49b3_);
                                                         d._f49b4_ = ReadDoubleAttribute(_f47bd_, d._f49b4_);
                                                         d._f49b5_ = ReadStringAttribute(_f47bf_, d._f49b5_);
-                                                        d.type = ReadStringAttribute(_f469d_, d.type);
+                                                        d.type = ReadStringAttribute(TagType, d.type);
                                                         d._f1f2c_ = ReadDoubleAttribute(_f47b5_, d._f1f2c_);
 
-                                                        d._f1f2a_ = ReadStringAttribute(_f4725_, d._f1f2a_);
-                                                        d._f1f2b_ = ReadStringAttribute(_f4739_, d._f1f2b_);
+                                                        d._f1f2a_ = ReadStringAttribute(TagDesignation, d._f1f2a_);
+                                                        d._f1f2b_ = ReadStringAttribute(TagDescription, d._f1f2b_);
                                                         // The unit always falls back to "STK" when absent,
                                                         // which is also the value the saver leaves out.
                                                         d._f1f2d_ = ReadStringAttribute(_f47ac_, "STK");
-                                                        d._f1f26_ = ReadBoolAttribute(_f4748_, d._f1f26_);
+                                                        d._f1f26_ = ReadBoolAttribute(TagIsPcs, d._f1f26_);
                                                         d.image = ReadStringAttribute(_f47cd_, d.image);
-                                                        d.ident1 = ReadStringAttribute(_f46f6_, d.ident1);
+                                                        d.ident1 = ReadStringAttribute(TagIdent, d.ident1);
                                                         // use type field if set but no ident
                                                         if(SharedResources._f257b_ && set_default_sub_id && string.IsNullOrEmpty(d.ident1) && !string.IsNullOrEmpty(d.type))
                                                         {
@@ -606,7 +606,7 @@ namespace GalriVia
                                                         // With set_default_sub_id a missing attribute gives
                                                         // "0", so each such part gets the list [0]; the
                                                         // saver leaves a lone 0 out again.
-                                                        string default_sub_part_ids = ReadStringAttribute(_f4749_, default_sub_part_id);
+                                                        string default_sub_part_ids = ReadStringAttribute(TagSubsetId, default_sub_part_id);
                                                         if(default_sub_part_ids != null && default_sub_part_ids.Length > 0)
                                                         {
                                                             d._f49cb_ = new List<int>();
@@ -648,7 +648,7 @@ namespace GalriVia
                                                                 {
                                                                     if(input.NodeType == XmlNodeType.Element)
                                                                     {
-                                                                        if(input.Name == _f4706_) // descriptions
+                                                                        if(input.Name == TagAttributes) // descriptions
                                                                         {
                                                                             if(input.IsEmptyElement == false)
                                                                             {
@@ -657,15 +657,15 @@ namespace GalriVia
                                                                                 {
                                                                                     if(input.NodeType == XmlNodeType.Element)
                                                                                     {
-                                                                                        if(input.Name == _f4705_)
+                                                                                        if(input.Name == TagAttribute)
                                                                                         {
                                                                                             if(input.HasAttributes)
                                                                                             {
-                                                                                                // Description entries without the _f4715_ attribute
+                                                                                                // Description entries without the TagName attribute
                                                                                                 // are dropped; the second value defaults to the
                                                                                                 // empty string.
-                                                                                                string txt_id = ReadStringAttribute(_f4715_, null);
-                                                                                                string txt_str_id = ReadStringAttribute(_f4707_, "");
+                                                                                                string txt_id = ReadStringAttribute(TagName, null);
+                                                                                                string txt_str_id = ReadStringAttribute(TagValue, "");
                                                                                                 if(txt_id != null)
                                                                                                 {
                                                                                                     l.Add(new string[] { txt_id, txt_str_id });
@@ -699,14 +699,14 @@ namespace GalriVia
                                                                                 {
                                                                                     if(input.NodeType == XmlNodeType.Element)
                                                                                     {
-                                                                                        if(input.Name == _f4723_)
+                                                                                        if(input.Name == TagPartNumber)
                                                                                         {
                                                                                             if(input.HasAttributes)
                                                                                             {
                                                                                                 DkiDbStruct._c283_ para = new DkiDbStruct._c283_();
                                                                                                 para._f499f_ = ReadStringAttribute(_f4801_, null);
                                                                                                 para._f49a0_ = ReadStringAttribute(_f4802_, null);
-                                                                                                para.ident1 = ReadStringAttribute(_f46f6_, null);
+                                                                                                para.ident1 = ReadStringAttribute(TagIdent, null);
                                                                                                 para.ident2 = ReadStringAttribute("ident2", null);
                                                                                                 l.Add(para);
                                                                                             }
@@ -866,11 +866,11 @@ namespace GalriVia
                             // header info
                             if(_f33a5_ != null)
                             {
-                                WriteStringAttribute(_f46bd_, _f33a5_);
+                                WriteStringAttribute(TagCreator, _f33a5_);
                             }
                             if(_f1d41_ != null)
                             {
-                                WriteStringAttribute(_f46be_, _f1d41_);
+                                WriteStringAttribute(TagVersion, _f1d41_);
                             }
                             if(dki_version != null)
                             {
@@ -878,7 +878,7 @@ namespace GalriVia
                                 // is omitted and a later read yields the default "0" again.
                                 if(dki_version.Length >= 4)
                                 {
-                                    WriteStringAttribute(_f46bf_, dki_version);
+                                    WriteStringAttribute(TagDbVersion, dki_version);
                                 }
                             }
 
@@ -890,10 +890,10 @@ namespace GalriVia
                                 OpenElement(_f47b4_);
                                 // part-nums as key for all other data
 
-                                WriteStringAttribute(_f4723_, d.partno);
+                                WriteStringAttribute(TagPartNumber, d.partno);
                                 if(d.sym != null && d.sym.Length > 0)
                                 {
-                                    WriteStringAttribute(_f4724_, d.sym);
+                                    WriteStringAttribute(TagSymbolName, d.sym);
                                 }
                                 // Attributes equal to the read defaults are left out to keep the
                                 // file small: -1 here, 0 for the four values below, 1 for _f47b5_
@@ -934,11 +934,11 @@ namespace GalriVia
                                 }
                                 if(d.type != null && d.type.Length > 0)
                                 {
-                                    WriteStringAttribute(_f469d_, d.type);
+                                    WriteStringAttribute(TagType, d.type);
                                 }
                                 if(d.ident1 != null && d.ident1.Length > 0)
                                 {
-                                    WriteStringAttribute(_f46f6_, d.ident1);
+                                    WriteStringAttribute(TagIdent, d.ident1);
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
@@ -946,12 +946,12 @@ namespace GalriVia
                                 }
                                 if(d._f1f2a_ != null && d._f1f2a_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f4725_, d._f1f2a_);
+                                    WriteStringAttribute(TagDesignation, d._f1f2a_);
 
                                 }
                                 if(d._f1f2b_ != null && d._f1f2b_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f4739_, d._f1f2b_);
+                                    WriteStringAttribute(TagDescription, d._f1f2b_);
 
                                 }
                                 if(d._f1f2d_ != "STK")
@@ -966,7 +966,7 @@ namespace GalriVia
                                 // missing.
                                 if(!d._f1f26_)
                                 {
-                                    WriteBoolAttribute(_f4748_, d._f1f26_);
+                                    WriteBoolAttribute(TagIsPcs, d._f1f26_);
                                 }
                                 if(d._f49cb_ != null)
                                 {
@@ -980,7 +980,7 @@ namespace GalriVia
                                         {
                                             n[i++] = k.ToString();
                                         }
-                                        WriteStringAttribute(_f4749_, System.String.Join(";", n));
+                                        WriteStringAttribute(TagSubsetId, System.String.Join(";", n));
                                     }
                                 }
 
@@ -991,7 +991,7 @@ namespace GalriVia
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
-                                    OpenElement(_f4706_);
+                                    OpenElement(TagAttributes);
                                     foreach(string[] kv in d._f1f2e_)
                                     {
                                         try
@@ -1000,9 +1000,9 @@ namespace GalriVia
                                             // failing entry is skipped without stopping the save.
                                             if(kv != null && kv.Length > 1)
                                             {
-                                                OpenElement(_f4705_);
-                                                WriteStringAttribute(_f4715_, kv[0]);
-                                                WriteStringAttribute(_f4707_, kv[1]);
+                                                OpenElement(TagAttribute);
+                                                WriteStringAttribute(TagName, kv[0]);
+                                                WriteStringAttribute(TagValue, kv[1]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -1023,7 +1023,7 @@ namespace GalriVia
                                             // link attributes are written only when non-empty.
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
-                                                OpenElement(_f4723_);
+                                                OpenElement(TagPartNumber);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
                                                     WriteStringAttribute(_f4801_, para._f499f_);
@@ -1031,7 +1031,7 @@ namespace GalriVia
                                                 WriteStringAttribute(_f4802_, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
-                                                    WriteStringAttribute(_f46f6_, para.ident1);
+                                                    WriteStringAttribute(TagIdent, para.ident1);
                                                 }
                                                 if(!string.IsNullOrEmpty(para.ident2))
                                                 {
@@ -1080,8 +1080,8 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Writes the shared variant of the database: the same layout, but without the _f4725_,
-        /// _f4739_ and unit attributes.
+        /// Writes the shared variant of the database: the same layout, but without the TagDesignation,
+        /// TagDescription and unit attributes.
         /// </summary>
         public bool _f49d6_(System.Collections.Generic.List<XMLInOut.DkiDbStruct> dki_list, string dki_version, string filename)
         {
@@ -1120,11 +1120,11 @@ namespace GalriVia
                             // header info
                             if(_f33a5_ != null)
                             {
-                                WriteStringAttribute(_f46bd_, _f33a5_);
+                                WriteStringAttribute(TagCreator, _f33a5_);
                             }
                             if(_f1d41_ != null)
                             {
-                                WriteStringAttribute(_f46be_, _f1d41_);
+                                WriteStringAttribute(TagVersion, _f1d41_);
                             }
 
                             if(dki_version != null)
@@ -1133,7 +1133,7 @@ namespace GalriVia
                                 // reader gets "0".
                                 if(dki_version.Length >= 4)
                                 {
-                                    WriteStringAttribute(_f46bf_, dki_version);
+                                    WriteStringAttribute(TagDbVersion, dki_version);
                                 }
                             }
 
@@ -1145,10 +1145,10 @@ namespace GalriVia
                                 OpenElement(_f47b4_);
                                 // part-nums as key for all other data
 
-                                WriteStringAttribute(_f4723_, d.partno);
+                                WriteStringAttribute(TagPartNumber, d.partno);
                                 if(d.sym != null && d.sym.Length > 0)
                                 {
-                                    WriteStringAttribute(_f4724_, d.sym);
+                                    WriteStringAttribute(TagSymbolName, d.sym);
                                 }
                                 // Default values are left out as in the full save, so a later read
                                 // restores them.
@@ -1191,12 +1191,12 @@ namespace GalriVia
 
                                 if(d.type != null && d.type.Length > 0)
                                 {
-                                    WriteStringAttribute(_f469d_, d.type);
+                                    WriteStringAttribute(TagType, d.type);
                                 }
 
                                 if(d.ident1 != null && d.ident1.Length > 0)
                                 {
-                                    WriteStringAttribute(_f46f6_, d.ident1);
+                                    WriteStringAttribute(TagIdent, d.ident1);
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
@@ -1208,7 +1208,7 @@ namespace GalriVia
                                 }
                                 if(!d._f1f26_)
                                 {
-                                    WriteBoolAttribute(_f4748_, d._f1f26_);
+                                    WriteBoolAttribute(TagIsPcs, d._f1f26_);
                                 }
                                 if(d._f49cb_ != null)
                                 {
@@ -1223,7 +1223,7 @@ namespace GalriVia
                                             s1[i++] = n1.ToString();
                                         }
 
-                                        WriteStringAttribute(_f4749_, System.String.Join(";", s1));
+                                        WriteStringAttribute(TagSubsetId, System.String.Join(";", s1));
                                     }
                                 }
 
@@ -1234,16 +1234,16 @@ namespace GalriVia
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
                                 {
-                                    OpenElement(_f4706_);
+                                    OpenElement(TagAttributes);
                                     foreach(string[] kv in d._f1f2e_)
                                     {
                                         try
                                         {
                                             if(kv != null && kv.Length > 1)
                                             {
-                                                OpenElement(_f4705_);
-                                                WriteStringAttribute(_f4715_, kv[0]);
-                                                WriteStringAttribute(_f4707_, kv[1]);
+                                                OpenElement(TagAttribute);
+                                                WriteStringAttribute(TagName, kv[0]);
+                                                WriteStringAttribute(TagValue, kv[1]);
                                                 output.WriteEndElement();
                                             }
                                         }
@@ -1263,7 +1263,7 @@ namespace GalriVia
                                             // Links without _f49a0_ are not written.
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
-                                                OpenElement(_f4723_);
+                                                OpenElement(TagPartNumber);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
                                                     WriteStringAttribute(_f4801_, para._f499f_);
@@ -1271,7 +1271,7 @@ namespace GalriVia
                                                 WriteStringAttribute(_f4802_, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
-                                                    WriteStringAttribute(_f46f6_, para.ident1);
+                                                    WriteStringAttribute(TagIdent, para.ident1);
                                                 }
                                                 if(!string.IsNullOrEmpty(para.ident2))
                                                 {

@@ -36,45 +36,45 @@ namespace GalriVia
                                 {
                                 // Each attribute read passes the current field value as its
                                 // default, so a missing attribute leaves the field unchanged.
-                                r._f1288_ = ReadStringAttribute(_f4707_, r._f1288_);
+                                r._f1288_ = ReadStringAttribute(TagValue, r._f1288_);
                                 // Ids are read only when the caller asks for them. Otherwise the
                                 // field keeps its constructor value.
                                 if (read_ids)
                                     {
-                                    r._f2e68_ = ReadLongAttribute(_f46b7_, r._f2e68_);
+                                    r._f2e68_ = ReadLongAttribute(TagLinkRefs, r._f2e68_);
                                     }
                                 }
                             }
-                        else if (input.Name == _f473c_)
+                        else if (input.Name == TagTemplate)
                             {
                             // A missing template attribute sets the template to null, not to its
                             // earlier value.
-                            r.template = ReadStringAttribute(_f473b_, null);
+                            r.template = ReadStringAttribute(TagFile, null);
                             }
-                        else if (input.Name == _f4746_)
+                        else if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
-                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
-                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
-                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
-                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
-                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r.font_name = ReadStringAttribute(TagFont, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(TagHeight, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(TagStyle, r._f242_);
+                                r._f243_ = ReadColorAttribute(TagColor, r._f243_);
+                                r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
                                 r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
                                 r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
                                 r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
                                 // The style attribute is matched by substring. Both flags can be
                                 // set from one value, and neither is ever cleared here.
-                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
+                                r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
                                 // The flag is only ever switched on. A second font element cannot
                                 // switch it off.
-                                if (dummy.Contains(_f464c_))
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -103,37 +103,37 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f46d1_)
+                        if (input.Name == TagCable)
                             {
                             if (input.HasAttributes)
                                 {
-                                r._f2e69_ = ReadStringAttribute(_f4707_, r._f2e69_);
+                                r._f2e69_ = ReadStringAttribute(TagValue, r._f2e69_);
                                 if (read_ids)
                                     {
-                                    r._f2e6a_ = ReadLongAttribute(_f46b7_, r._f2e6a_);
+                                    r._f2e6a_ = ReadLongAttribute(TagLinkRefs, r._f2e6a_);
                                     }
                                 }
                             }
-                        else if (input.Name == _f4746_)
+                        else if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
-                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
-                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
-                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
-                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
-                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r.font_name = ReadStringAttribute(TagFont, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(TagHeight, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(TagStyle, r._f242_);
+                                r._f243_ = ReadColorAttribute(TagColor, r._f243_);
+                                r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
                                 r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
                                 r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
                                 r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
-                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
-                                if (dummy.Contains(_f464c_))
+                                r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -165,7 +165,7 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f473a_)
+                        if (input.Name == TagCircuits)
                             {
                             // A parameter block carrying the _f4787_ marker fixes the mode to
                             // _ec3_. Its children are then never read, even if it has some.
@@ -181,26 +181,26 @@ namespace GalriVia
                                 ReadParameters(keys, vals);
                                 }
                             }
-                        else if (input.Name == _f4746_)
+                        else if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
-                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
-                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
-                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
-                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
-                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r.font_name = ReadStringAttribute(TagFont, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(TagHeight, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(TagStyle, r._f242_);
+                                r._f243_ = ReadColorAttribute(TagColor, r._f243_);
+                                r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
                                 r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
                                 r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
                                 r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
-                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
-                                if (dummy.Contains(_f464c_))
+                                r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -262,7 +262,7 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f473a_)
+                        if (input.Name == TagCircuits)
                             {
                             // Same mode rules as the parameter label: the _f4787_ marker stops the
                             // parameters from being read.
@@ -321,17 +321,17 @@ namespace GalriVia
                         {
                         // Only the size and the style flags are taken from the font element here.
                         // The other font attributes are ignored for tables.
-                        if (input.Name == _f4746_)
+                        if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
-                                if (dummy.Contains(_f464c_))
+                                r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -363,7 +363,7 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f473a_)
+                        if (input.Name == TagCircuits)
                             {
                             if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
                                 {
@@ -377,30 +377,30 @@ namespace GalriVia
                                 ReadParameters(keys, vals);
                                 }
                             }
-                        else if (input.Name == _f473c_)
+                        else if (input.Name == TagTemplate)
                             {
-                            r.template = ReadStringAttribute(_f473b_, null);
+                            r.template = ReadStringAttribute(TagFile, null);
                             }
-                        else if (input.Name == _f4746_)
+                        else if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
-                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
-                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
-                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
-                                r._f263a_ = ReadColorAttribute(_f4676_, r._f263a_);
-                                r.header_bg_color = ReadColorAttribute(_f467f_, r.header_bg_color);
+                                r.font_name = ReadStringAttribute(TagFont, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(TagHeight, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(TagStyle, r._f242_);
+                                r._f243_ = ReadColorAttribute(TagColor, r._f243_);
+                                r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
+                                r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
                                 r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
                                 r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
                                 r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
-                                r._f1227_ = ReadIntAttribute(_f470c_, r._f1227_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
-                                if (dummy.Contains(_f464c_))
+                                r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -435,20 +435,20 @@ namespace GalriVia
                 {
                 if (input.NodeType == XmlNodeType.Element)
                     {
-                    if (input.Name == _f473d_)
+                    if (input.Name == TagFileRef)
                         {
                         if (input.HasAttributes)
                             {
                             // Keys and values are filtered independently. An empty key drops only
                             // the key and a non-positive value drops only the value, so the two
                             // lists can drift out of step.
-                            string key = ReadStringAttribute(_f46c4_, null);
+                            string key = ReadStringAttribute(TagSrc, null);
                             if (key != null && key.Length > 0)
                                 {
                                 keys.Add(key);
                                 }
                             // A missing value attribute reads as 0 and is therefore not added.
-                            long val = ReadLongAttribute(_f46c0_, 0L);
+                            long val = ReadLongAttribute(TagFileId, 0L);
                             if (val > 0L)
                                 {
                                 vals.Add(val);
@@ -482,21 +482,21 @@ namespace GalriVia
                         if (input.Name == _f4777_)
                             {
                             }
-                        else if (input.Name == _f4746_)
+                        else if (input.Name == TagProperties)
                             {
                             if (input.HasAttributes)
                                 {
-                                r.font_name = ReadStringAttribute(_f4691_, r.font_name);
-                                r._f241_ = ReadDoubleAttribute(_f467c_, r._f241_);
-                                r._f242_ = ReadFontStyleAttribute(_f4677_, r._f242_);
-                                r._f243_ = ReadColorAttribute(_f466f_, r._f243_);
-                                r._f244_ = ReadColorAttribute(_f4676_, r._f244_);
-                                string dummy = ReadStringAttribute(_f4648_, "");
-                                if (dummy.Contains(_f464c_))
+                                r.font_name = ReadStringAttribute(TagFont, r.font_name);
+                                r._f241_ = ReadDoubleAttribute(TagHeight, r._f241_);
+                                r._f242_ = ReadFontStyleAttribute(TagStyle, r._f242_);
+                                r._f243_ = ReadColorAttribute(TagColor, r._f243_);
+                                r._f244_ = ReadColorAttribute(TagGridColor, r._f244_);
+                                string dummy = ReadStringAttribute(TagAnchor, "");
+                                if (dummy.Contains(TagRight))
                                     {
                                     r._f245_ = true;
                                     }
-                                if (dummy.Contains(_f464f_))
+                                if (dummy.Contains(TagBottom))
                                     {
                                     r._f246_ = true;
                                     }
@@ -553,11 +553,11 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f46c1_)
+                        if (input.Name == TagSection)
                             {
-                            // The first _f46c1_ element decides: if its _f469d_ attribute is not
-                            // _f46aa_, the search stops and returns null.
-                            if (ReadStringAttribute(_f469d_, "") != _f46aa_)
+                            // The first TagSection element decides: if its TagType attribute is not
+                            // TagPreviewImages, the search stops and returns null.
+                            if (ReadStringAttribute(TagType, "") != TagPreviewImages)
                                 {
                                 break;
                                 }
@@ -574,12 +574,12 @@ namespace GalriVia
                                             // to the next sibling.
                                             if (input.HasAttributes == false)
                                                 continue;
-                                            int width = ReadIntAttribute(_f467b_, 0);
-                                            int height = ReadIntAttribute(_f467c_, 0);
+                                            int width = ReadIntAttribute(TagWidth, 0);
+                                            int height = ReadIntAttribute(TagHeight, 0);
                                             // The pixel format defaults to 16 when the attribute
                                             // is missing. SharedResources maps that number to a
                                             // format.
-                                            int pixelformat = ReadIntAttribute(_f467e_, 16);
+                                            int pixelformat = ReadIntAttribute(TagColorDepth, 16);
                                             if (width <= 0 || height <= 0)
                                                 continue;
                                             byte[] bytes = ReadBinaryContent();
@@ -619,7 +619,7 @@ namespace GalriVia
             }
 
         /// <summary>
-        /// Returns the format version taken from the first element whose name starts with _f46ba_.
+        /// Returns the format version taken from the first element whose name starts with TagFluidtools.
         /// It returns -1 for a null or empty name, an unopenable file, an unparsable suffix or any
         /// read error.
         /// </summary>
@@ -637,16 +637,16 @@ namespace GalriVia
                     {
                     while (xmlinout.input.Read())
                         {
-                        if (xmlinout.input.NodeType == XmlNodeType.Element && xmlinout.input.Name.StartsWith(_f46ba_))
+                        if (xmlinout.input.NodeType == XmlNodeType.Element && xmlinout.input.Name.StartsWith(TagFluidtools))
                             {
                             // A bare prefix counts as version 1. A numeric suffix is the version
                             // itself, so the prefix followed by "3" gives 3.
-                            if (xmlinout.input.Name == _f46ba_)
+                            if (xmlinout.input.Name == TagFluidtools)
                                 {
                                 version = 1;
                                 break;
                                 }
-                            else if (Int32.TryParse(xmlinout.input.Name.Substring(_f46ba_.Length), out version))
+                            else if (Int32.TryParse(xmlinout.input.Name.Substring(TagFluidtools.Length), out version))
                                 {
                                 break;
                                 }
@@ -797,7 +797,7 @@ namespace GalriVia
                 {
                 if (input.NodeType == XmlNodeType.Element)
                     {
-                    if (input.Name == _f4705_)
+                    if (input.Name == TagAttribute)
                         {
                         _f4941_();
                         }
@@ -815,7 +815,7 @@ namespace GalriVia
                 {
                 if (input.NodeType == XmlNodeType.Element)
                     {
-                    if (input.Name == _f4722_)
+                    if (input.Name == TagUserData)
                         {
                         // The empty-element check keeps _f4941_ from reading past an element that
                         // has no content.

@@ -17,30 +17,30 @@ namespace GalriVia
         private void _f4a6c_(FTCircuit.TableLinkInfo atatic_table_data, string table_id, string element_name)
         {
             FTCircuit.TableLinkInfo defaults = new FTCircuit.TableLinkInfo();
-            OpenElement(_f46c1_);
-            WriteStringAttribute(_f469d_, element_name);
+            OpenElement(TagSection);
+            WriteStringAttribute(TagType, element_name);
             WriteStringAttribute(_f4827_, table_id);
 
-            OpenElement(_f4746_);
+            OpenElement(TagProperties);
 
             // A new default instance supplies the comparison value, so only a changed setting is
             // stored.
             if (atatic_table_data._f1227_ != defaults._f1227_)
             {
-                WriteIntAttribute(_f470c_, atatic_table_data._f1227_);
+                WriteIntAttribute(TagMaxLines, atatic_table_data._f1227_);
             }
 
             if (atatic_table_data._f245_ && atatic_table_data._f246_)
             {
-                WriteStringAttribute(_f4648_, _f464c_ + ", " + _f464f_);
+                WriteStringAttribute(TagAnchor, TagRight + ", " + TagBottom);
             }
             else if (atatic_table_data._f245_)
             {
-                WriteStringAttribute(_f4648_, _f464c_);
+                WriteStringAttribute(TagAnchor, TagRight);
             }
             else if (atatic_table_data._f246_)
             {
-                WriteStringAttribute(_f4648_, _f464f_);
+                WriteStringAttribute(TagAnchor, TagBottom);
             }
 
             // Two closes match the two elements opened above, the inner one first.
@@ -91,21 +91,21 @@ namespace GalriVia
             }
             else if (component.ClassType == FTObject.ObjectType.Cable)
             {
-                OpenElement(_f46d1_);
+                OpenElement(TagCable);
             }
             else if (component.GraphProps != null && component.GraphProps.text_box != null)
             {
-                OpenElement(_f469a_);
+                OpenElement(TagTextBox);
             }
             else if (component.ClassType == FTObject.ObjectType._e166_)
             {
                 if (component._f3993_)
                 {
-                    OpenElement(_f469c_);
+                    OpenElement(TagMacro);
                 }
                 else
                 {
-                    OpenElement(_f469b_);
+                    OpenElement(TagGroup);
                 }
 
                 if (component._f3997_)
@@ -131,17 +131,17 @@ namespace GalriVia
             }
             else
             {
-                OpenElement(_f4697_);
+                OpenElement(TagComponent);
             }
             try
             {
-                WriteStringAttribute(_f46f6_, "O" + component.ID.ToString());
+                WriteStringAttribute(TagIdent, "O" + component.ID.ToString());
 
-                WriteDoubleAttribute(_f466a_, component.GraphProps.origin.X);
-                WriteDoubleAttribute(_f466b_, component.GraphProps.origin.Y);
+                WriteDoubleAttribute(TagX1, component.GraphProps.origin.X);
+                WriteDoubleAttribute(TagY1, component.GraphProps.origin.Y);
 
-                WriteDoubleAttribute(_f467b_, component.GraphProps.extent.Width);
-                WriteDoubleAttribute(_f467c_, component.GraphProps.extent.Height);
+                WriteDoubleAttribute(TagWidth, component.GraphProps.extent.Width);
+                WriteDoubleAttribute(TagHeight, component.GraphProps.extent.Height);
                 // When the parent is a connector, visibility comes from _f3617_ instead of the
                 // general visible flag. Visible is the default, so an attribute appears only when
                 // the element is hidden.
@@ -149,12 +149,12 @@ namespace GalriVia
                 {
                     if (!component.GraphProps._f3617_)
                     {
-                        WriteBoolAttribute(_f4756_, false);
+                        WriteBoolAttribute(TagVisible, false);
                     }
                 }
                 else if (!component.GraphProps.visible)
                 {
-                    WriteBoolAttribute(_f4756_, false);
+                    WriteBoolAttribute(TagVisible, false);
                 }
 
                 if (component.GraphProps._f403_)
@@ -168,7 +168,7 @@ namespace GalriVia
                     // saves never carry selection marks.
                     if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
-                        WriteBoolAttribute(_f4757_, true);
+                        WriteBoolAttribute(TagSelected, true);
                     }
                 }
 
@@ -186,12 +186,12 @@ namespace GalriVia
 
                 if (component._f9de_ > 0)
                 {
-                    WriteLongAttribute(_f46d7_, component._f9de_);
+                    WriteLongAttribute(TagPrimaryRef, component._f9de_);
                 }
 
                 if (component._f1d2c_ != null && component._f1d2c_.Length > 0)
                 {
-                    WriteStringAttribute(_f46d6_, component._f1d2c_);
+                    WriteStringAttribute(TagPrimaryObject, component._f1d2c_);
                 }
 
                 if (component._f3a4a_ != null)
@@ -238,24 +238,24 @@ namespace GalriVia
 
                 if (component._f34d1_.MoName != null && component._f34d1_.MoName.Length > 0)
                 {
-                    WriteStringAttribute(_f46f9_, component._f34d1_.MoName);
+                    WriteStringAttribute(TagObjectRef, component._f34d1_.MoName);
                 }
 
                 // The default scale is 1 and the default rotation 0. Values that compare equal to
                 // these under FTCompare's tolerance are not written.
                 if (!FTCompare._f3bf1_(component.GraphProps._f247_, 1f))
                 {
-                    WriteDoubleAttribute(_f46af_, component.GraphProps._f247_);
+                    WriteDoubleAttribute(TagScaleX, component.GraphProps._f247_);
                 }
 
                 if (!FTCompare._f3bf1_(component.GraphProps._f248_, 1f))
                 {
-                    WriteDoubleAttribute(_f46b0_, component.GraphProps._f248_);
+                    WriteDoubleAttribute(TagScaleY, component.GraphProps._f248_);
                 }
 
                 if (!FTCompare._f3bf1_(component.GraphProps.rotation, 0f))
                 {
-                    WriteDoubleAttribute(_f468b_, component.GraphProps.rotation);
+                    WriteDoubleAttribute(TagRotation, component.GraphProps.rotation);
                 }
 
                 // These extra scale factors apply only when _f3993_ is set. Otherwise they are
@@ -275,13 +275,13 @@ namespace GalriVia
 
                 if (component._f397e_ != null)
                 {
-                    WriteLongAttribute(_f46d9_, component._f397e_.ID);
+                    WriteLongAttribute(TagLogoBoxRef, component._f397e_.ID);
                 }
 
                 // A transparent colour means none was chosen, so it is omitted.
                 if (!FTCompare._f4085_(component.GraphProps.color, Color.Transparent))
                 {
-                    WriteColorAttribute(_f466f_, component.GraphProps.color);
+                    WriteColorAttribute(TagColor, component.GraphProps.color);
                 }
 
                 // Components of type _e166_ carry text only when _f3993_ is set. For that type
@@ -293,7 +293,7 @@ namespace GalriVia
                         string text = text_map[component];
                         if (!string.IsNullOrEmpty(text))
                         {
-                            WriteStringAttribute(_f46b5_, text);
+                            WriteStringAttribute(TagSymbolRef, text);
                         }
                     }
 
@@ -311,15 +311,15 @@ namespace GalriVia
                     {
                         if (component.GraphProps.text_box._f368e_)
                         {
-                            WriteBoolAttribute(_f4747_, component.GraphProps.text_box._f368e_);
+                            WriteBoolAttribute(TagIsLink, component.GraphProps.text_box._f368e_);
                             if (component.GraphProps.text_box._f3259_ != null && component.GraphProps.text_box._f3259_.Length != 0)
                             {
-                                WriteLongArrayAttribute(_f46b7_, component.GraphProps.text_box._f3259_);
+                                WriteLongArrayAttribute(TagLinkRefs, component.GraphProps.text_box._f3259_);
                             }
 
                             if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length != 0)
                             {
-                                WriteStringAttribute(_f4707_, string.Join("\n", component.GraphProps.text_box._f303a_));
+                                WriteStringAttribute(TagValue, string.Join("\n", component.GraphProps.text_box._f303a_));
                             }
 
                             if (component.GraphProps.text_box._f325a_ != null && component.GraphProps.text_box._f325a_.Length != 0)
@@ -353,7 +353,7 @@ namespace GalriVia
                     }
                 }
 
-                WriteIntAttribute(_f4754_, component.GraphProps.layer);
+                WriteIntAttribute(TagLayerRef, component.GraphProps.layer);
 
                 // When _f4884_ is set, only the basic graphic attributes are written and no child
                 // blocks or child components follow. Both branches still write the layer line just
@@ -367,7 +367,7 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
                     {
-                        WriteTriConStyleAttribute(_f4677_, component.GraphProps._f22f3_);
+                        WriteTriConStyleAttribute(TagStyle, component.GraphProps._f22f3_);
                     }
 
                     if (component.ClassType == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
@@ -425,7 +425,7 @@ namespace GalriVia
                             OpenElement(_f478e_);
                             if (component._f34d1_._f15b6_)
                             {
-                                WriteBoolAttribute(_f4715_, component._f34d1_._f15b6_);
+                                WriteBoolAttribute(TagName, component._f34d1_._f15b6_);
                             }
                             if (!component._f34d1_._f3931_)
                             {
@@ -453,15 +453,15 @@ namespace GalriVia
                     // identical to the main text is left out to keep the file small.
                     if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare._f4077_(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
                     {
-                        OpenElement(_f4690_);
-                        WriteLinesContent(_f468f_, component.GraphProps.text_box._f367e_);
+                        OpenElement(TagTextId);
+                        WriteLinesContent(TagText, component.GraphProps.text_box._f367e_);
                         output.WriteEndElement();
                     }
 
                     if (component.GraphProps.text_box != null && component.GraphProps.text_box._f22fc_ != null)
                     {
                         OpenElement(_f47b8_);
-                        WriteStringAttribute(_f46f6_, component.GraphProps.text_box._f22fc_);
+                        WriteStringAttribute(TagIdent, component.GraphProps.text_box._f22fc_);
                         output.WriteEndElement();
                     }
 
@@ -474,54 +474,54 @@ namespace GalriVia
                             component.ClassType == FTObject.ObjectType._e16c_ || component.ClassType == FTObject.ObjectType._e165_ || component.ClassType == FTObject.ObjectType.TerminalStrip ||
                             component.ClassType == FTObject.ObjectType.Cable || component.ClassType == FTObject.ObjectType._e16b_)
                     {
-                        OpenElement(_f4721_);
+                        OpenElement(TagDkiData);
                         if (component.DKI.sym_name != null && component.DKI.sym_name.Length > 0)
                         {
-                            output.WriteStartElement(_f4724_);
-                            output.WriteAttributeString(_f4707_, component.DKI.sym_name);
+                            output.WriteStartElement(TagSymbolName);
+                            output.WriteAttributeString(TagValue, component.DKI.sym_name);
                             output.WriteEndElement();
                         }
 
                         if (!string.IsNullOrEmpty(component.DKI.domain))
                         {
-                            output.WriteStartElement(_f471a_);
-                            output.WriteAttributeString(_f4707_, component.DKI.domain);
+                            output.WriteStartElement(TagDomain);
+                            output.WriteAttributeString(TagValue, component.DKI.domain);
                             output.WriteEndElement();
                         }
 
                         if (!string.IsNullOrEmpty(component.DKI.part_nr))
                         {
-                            output.WriteStartElement(_f4723_);
-                            output.WriteAttributeString(_f4707_, component.DKI.part_nr);
+                            output.WriteStartElement(TagPartNumber);
+                            output.WriteAttributeString(TagValue, component.DKI.part_nr);
                             output.WriteEndElement();
                         }
 
                         if (component.DKI._f1c96_ != null)
                         {
-                            output.WriteStartElement(_f46d2_);
-                            output.WriteAttributeString(_f4707_, component.DKI._f1c96_);
+                            output.WriteStartElement(TagDbSrc);
+                            output.WriteAttributeString(TagValue, component.DKI._f1c96_);
                             output.WriteEndElement();
                         }
 
                         if (component.designation != null)
                         {
-                            output.WriteStartElement(_f4725_);
-                            output.WriteAttributeString(_f4707_, component.designation);
+                            output.WriteStartElement(TagDesignation);
+                            output.WriteAttributeString(TagValue, component.designation);
                             if (component._f34ef_ != null)
                             {
-                                output.WriteAttributeString(_f46fa_, "O" + component._f34ef_.ID.ToString());
+                                output.WriteAttributeString(TagDisplayRef, "O" + component._f34ef_.ID.ToString());
                             }
 
                             if (component._f34d7_._f39c9_ != null)
                             {
                                 if (component._f34d7_._f39ce_)
                                 {
-                                    WriteBoolAttribute(_f472a_, component._f34d7_._f39ce_);
+                                    WriteBoolAttribute(TagDetailedDesignation, component._f34d7_._f39ce_);
                                 }
 
                                 if (!component._f34d7_._f3257_)
                                 {
-                                    WriteBoolAttribute(_f4729_, component._f34d7_._f3257_);
+                                    WriteBoolAttribute(TagSuppressInherited, component._f34d7_._f3257_);
                                 }
 
                                 if (!component._f34d7_._f39cb_)
@@ -531,11 +531,11 @@ namespace GalriVia
                                     // empty" distinct from "attribute absent".
                                     if (!string.IsNullOrEmpty(component._f34d7_._f1292_))
                                     {
-                                        output.WriteAttributeString(_f472b_, component._f34d7_._f1292_);
+                                        output.WriteAttributeString(TagInstallationId, component._f34d7_._f1292_);
                                     }
                                     else
                                     {
-                                        output.WriteAttributeString(_f472b_, "");
+                                        output.WriteAttributeString(TagInstallationId, "");
                                     }
                                 }
 
@@ -543,17 +543,17 @@ namespace GalriVia
                                 {
                                     if (!string.IsNullOrEmpty(component._f34d7_._f1294_))
                                     {
-                                        output.WriteAttributeString(_f472c_, component._f34d7_._f1294_);
+                                        output.WriteAttributeString(TagCircuitId, component._f34d7_._f1294_);
                                     }
                                     else
                                     {
-                                        output.WriteAttributeString(_f472c_, "");
+                                        output.WriteAttributeString(TagCircuitId, "");
                                     }
                                 }
 
                                 if (component._f34d7_._f39c9_ != null)
                                 {
-                                    output.WriteAttributeString(_f472d_, component._f34d7_._f39c9_);
+                                    output.WriteAttributeString(TagComponentId, component._f34d7_._f39c9_);
                                 }
 
                                 // A string holding a single NUL character serves as the "not set"
@@ -561,39 +561,39 @@ namespace GalriVia
                                 // written.
                                 if (component._f34d7_._f39c7_ != "\0")
                                 {
-                                    output.WriteAttributeString(_f4730_, component._f34d7_._f39c7_);
+                                    output.WriteAttributeString(TagPrefix, component._f34d7_._f39c7_);
                                 }
 
                                 if (component._f34d7_._f39ca_ != "\0")
                                 {
-                                    output.WriteAttributeString(_f4731_, component._f34d7_._f39ca_);
+                                    output.WriteAttributeString(TagPostfix, component._f34d7_._f39ca_);
                                 }
 
                                 if (!component._f34d7_._f39cc_)
                                 {
                                     if (!string.IsNullOrEmpty(component._f34d7_._f1293_))
                                     {
-                                        output.WriteAttributeString(_f472e_, component._f34d7_._f1293_);
+                                        output.WriteAttributeString(TagLocationId, component._f34d7_._f1293_);
                                     }
                                     else
                                     {
-                                        output.WriteAttributeString(_f472e_, "");
+                                        output.WriteAttributeString(TagLocationId, "");
                                     }
                                 }
 
                                 if (component._f34d7_.designating_system != FTComponent.DesignatingSystem._e1a9_)
                                 {
-                                    WriteDesignatingSystemAttribute(_f472f_, component._f34d7_.designating_system);
+                                    WriteDesignatingSystemAttribute(TagDesignatingSystem, component._f34d7_.designating_system);
                                 }
 
                                 if (component._f34d7_._f14d8_ > 0)
                                 {
-                                    WriteLongAttribute(_f46d4_, component._f34d7_._f14d8_);
+                                    WriteLongAttribute(TagParentRef, component._f34d7_._f14d8_);
                                 }
 
                                 if (!string.IsNullOrEmpty(component._f34d7_._f1d2b_))
                                 {
-                                    WriteStringAttribute(_f46d3_, component._f34d7_._f1d2b_);
+                                    WriteStringAttribute(TagParentObject, component._f34d7_._f1d2b_);
                                 }
                             }
 
@@ -610,8 +610,8 @@ namespace GalriVia
                                 component.DKI.description = SharedResources._f343f_(component.DKI.description, SharedResources.language_program);
                             }
 
-                            output.WriteStartElement(_f4739_);
-                            output.WriteAttributeString(_f4707_, component.DKI.description);
+                            output.WriteStartElement(TagDescription);
+                            output.WriteAttributeString(TagValue, component.DKI.description);
                             output.WriteEndElement();
                         }
 
@@ -624,29 +624,29 @@ namespace GalriVia
 
                     if (component._f3a3c_ != null)
                     {
-                        OpenElement(_f4732_);
+                        OpenElement(TagClassificationData);
                         if (component._f3a3c_._f52a_ != null)
                         {
-                            output.WriteStartElement(_f469d_);
-                            WriteStringAttribute(_f4707_, component._f3a3c_._f52a_);
+                            output.WriteStartElement(TagType);
+                            WriteStringAttribute(TagValue, component._f3a3c_._f52a_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3965_)
                         {
-                            output.WriteStartElement(_f4733_);
-                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3965_);
+                            output.WriteStartElement(TagIsSecondaryElement);
+                            WriteBoolAttribute(TagValue, component._f3a3c_._f3965_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3963_)
                         {
-                            output.WriteStartElement(_f4734_);
-                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3963_);
+                            output.WriteStartElement(TagIsContactActuator);
+                            WriteBoolAttribute(TagValue, component._f3a3c_._f3963_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3964_)
                         {
                             output.WriteStartElement(_f4877_);
-                            WriteBoolAttribute(_f4707_, component._f3a3c_._f3964_);
+                            WriteBoolAttribute(TagValue, component._f3a3c_._f3964_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3968_ != null && component._f3a3c_._f3968_.Count > 0)
@@ -664,7 +664,7 @@ namespace GalriVia
                     if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
                     {
                         OpenElement(_f481d_);
-                        WriteBoolAttribute(_f4673_, component._e16f_._f3a32_);
+                        WriteBoolAttribute(TagDisplayDescr, component._e16f_._f3a32_);
                         WriteBoolAttribute(_f481e_, component._e16f_.ShowUnit);
                         WriteBoolAttribute(_f481f_, component._e16f_._f3a33_);
                         if (!component._e16f_._f3a38_)
@@ -675,20 +675,20 @@ namespace GalriVia
                                 WriteBoolAttribute(_f483a_, component._e16f_._f3a37_);
                             }
                         }
-                        output.WriteStartElement(_f469d_);
-                        WriteStringAttribute(_f4707_, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
+                        output.WriteStartElement(TagType);
+                        WriteStringAttribute(TagValue, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
                         output.WriteEndElement();
                         output.WriteStartElement(_f4820_);
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
                         FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        WriteDoubleAttribute(_f4707_, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
+                        WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
                         WriteTimeUnitAttribute(_f47ac_, component._e16f_._f3a3b_);
                         output.WriteEndElement();
                         if (component._e16f_._f3a2f_ > 0)
                         {
-                            output.WriteStartElement(_f46fb_);
+                            output.WriteStartElement(TagConRef);
                             // Any failure while resolving connectors is swallowed so the enclosing
                             // element is still closed. An error part way through leaves only the
                             // attributes written before it.
@@ -765,57 +765,57 @@ namespace GalriVia
                         if (component._e165_._f28fd_)
                         {
                             output.WriteStartElement(_f47f4_);
-                            WriteBoolAttribute(_f4707_, component._e165_._f28fd_);
+                            WriteBoolAttribute(TagValue, component._e165_._f28fd_);
                             output.WriteEndElement();
                         }
 
                         if (!component._e165_._f1285_)
                         {
                             output.WriteStartElement(_f47f6_);
-                            WriteBoolAttribute(_f4707_, component._e165_._f1285_);
+                            WriteBoolAttribute(TagValue, component._e165_._f1285_);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f39ec_)
                         {
                             output.WriteStartElement(_f484d_);
-                            WriteBoolAttribute(_f4707_, component._e165_._f39ec_);
+                            WriteBoolAttribute(TagValue, component._e165_._f39ec_);
                             output.WriteEndElement();
                         }
 
                         if (!string.IsNullOrEmpty(component._e165_.designation))
                         {
-                            output.WriteStartElement(_f4739_);
-                            output.WriteAttributeString(_f4707_, component._e165_.designation);
+                            output.WriteStartElement(TagDescription);
+                            output.WriteAttributeString(TagValue, component._e165_.designation);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f34fe_._f110e_ > 0)
                         {
                             output.WriteStartElement(_f47f0_);
-                            output.WriteAttributeString(_f46fb_, component._e165_._f34fe_._f34fa_);
+                            output.WriteAttributeString(TagConRef, component._e165_._f34fe_._f34fa_);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f34ff_._f110e_ > 0)
                         {
                             output.WriteStartElement(_f47f1_);
-                            output.WriteAttributeString(_f46fb_, component._e165_._f34ff_._f34fa_);
+                            output.WriteAttributeString(TagConRef, component._e165_._f34ff_._f34fa_);
                             output.WriteEndElement();
                         }
 
                         if (!string.IsNullOrEmpty(component._e165_._f1080_))
                         {
                             output.WriteStartElement(_f4777_);
-                            output.WriteAttributeString(_f4707_, component._e165_._f1080_);
+                            output.WriteAttributeString(TagValue, component._e165_._f1080_);
                             output.WriteEndElement();
                         }
 
                         // Level 1 is the default and is omitted.
                         if (component._e165_.level != 1)
                         {
-                            output.WriteStartElement(_f46a8_);
-                            WriteIntAttribute(_f4707_, component._e165_.level);
+                            output.WriteStartElement(TagLevel);
+                            WriteIntAttribute(TagValue, component._e165_.level);
                             output.WriteEndElement();
                         }
 
@@ -832,7 +832,7 @@ namespace GalriVia
                                 output.WriteStartElement(_f4773_);
                                 if (!string.IsNullOrEmpty(terminal._fd58_))
                                 {
-                                    WriteStringAttribute(_f4707_, terminal._fd58_);
+                                    WriteStringAttribute(TagValue, terminal._fd58_);
                                 }
 
                                 if (terminal._fd4a_ > 0)
@@ -842,7 +842,7 @@ namespace GalriVia
 
                                 if (!string.IsNullOrEmpty(terminal._f39ee_))
                                 {
-                                    WriteStringAttribute(_f4739_, terminal._f39ee_);
+                                    WriteStringAttribute(TagDescription, terminal._f39ee_);
                                 }
 
                                 output.WriteEndElement();
@@ -868,10 +868,10 @@ namespace GalriVia
                                 // empty cable element appears.
                                 if (cable._fd4a_ > 0)
                                 {
-                                    output.WriteStartElement(_f46d1_);
+                                    output.WriteStartElement(TagCable);
                                     if (!string.IsNullOrEmpty(cable._fd58_))
                                     {
-                                        WriteStringAttribute(_f4707_, cable._fd58_);
+                                        WriteStringAttribute(TagValue, cable._fd58_);
                                     }
 
                                     if (cable._fd4a_ > 0)
@@ -898,7 +898,7 @@ namespace GalriVia
                         if (!string.IsNullOrEmpty(component.Cable._f39fb_))
                         {
                             output.WriteStartElement(_f4779_);
-                            output.WriteAttributeString(_f4707_, component.Cable._f39fb_);
+                            output.WriteAttributeString(TagValue, component.Cable._f39fb_);
                             output.WriteEndElement();
                         }
 
@@ -922,18 +922,18 @@ namespace GalriVia
                     if (component.ClassType == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
                     {
                         OpenElement(_f477d_);
-                        WriteColorAttribute(_f466f_, component.GraphProps._e16e_.color);
+                        WriteColorAttribute(TagColor, component.GraphProps._e16e_.color);
                         // The second colour is written only when FTCompare does not treat it as
                         // empty. The first colour is always written.
                         if (!FTCompare._f4086_(component.GraphProps._e16e_._f2e82_))
                         {
-                            WriteColorAttribute(_f467d_, component.GraphProps._e16e_._f2e82_);
+                            WriteColorAttribute(TagFillColor, component.GraphProps._e16e_._f2e82_);
                         }
 
-                        WriteDoubleAttribute(_f4686_, component.GraphProps._e16e_.start);
-                        WriteDoubleAttribute(_f4687_, component.GraphProps._e16e_.end);
-                        WriteDoubleAttribute(_f4671_, component.GraphProps._e16e_._f2e83_);
-                        WriteDoubleAttribute(_f4670_, component.GraphProps._e16e_._f2e88_);
+                        WriteDoubleAttribute(TagStart, component.GraphProps._e16e_.start);
+                        WriteDoubleAttribute(TagEnd, component.GraphProps._e16e_.end);
+                        WriteDoubleAttribute(TagRange, component.GraphProps._e16e_._f2e83_);
+                        WriteDoubleAttribute(TagStep, component.GraphProps._e16e_._f2e88_);
                         if (component.GraphProps._e16e_._f2e8a_)
                         {
                             WriteBoolAttribute(_f4824_, component.GraphProps._e16e_._f2e8a_);
@@ -946,66 +946,66 @@ namespace GalriVia
 
                         if (component.GraphProps._e16e_._f161_)
                         {
-                            WriteBoolAttribute(_f4672_, component.GraphProps._e16e_._f161_);
+                            WriteBoolAttribute(TagSkip, component.GraphProps._e16e_._f161_);
                         }
 
                         if (component.GraphProps._e16e_._f2e8b_)
                         {
-                            WriteBoolAttribute(_f4673_, component.GraphProps._e16e_._f2e8b_);
+                            WriteBoolAttribute(TagDisplayDescr, component.GraphProps._e16e_._f2e8b_);
                         }
 
                         if (!component.GraphProps._e16e_._f1414_)
                         {
-                            WriteBoolAttribute(_f4674_, component.GraphProps._e16e_._f1414_);
+                            WriteBoolAttribute(TagDisplayId, component.GraphProps._e16e_._f1414_);
                         }
 
                         if (!component.GraphProps._e16e_._f2e8c_)
                         {
-                            WriteBoolAttribute(_f4675_, component.GraphProps._e16e_._f2e8c_);
+                            WriteBoolAttribute(TagDisplayQv, component.GraphProps._e16e_._f2e8c_);
                         }
 
                         if (!string.IsNullOrEmpty(component.GraphProps._e16e_._f2e86_))
                         {
-                            WriteStringAttribute(_f473b_, component.GraphProps._e16e_._f2e86_);
+                            WriteStringAttribute(TagFile, component.GraphProps._e16e_._f2e86_);
                         }
 
                         if (component.GraphProps._e16e_.components != null && component.GraphProps._e16e_.components.Count > 0)
                         {
                             foreach (FTCircuit.StateDiagramData.DiagramComponent legendComponent in component.GraphProps._e16e_.components)
                             {
-                                OpenElement(_f4697_);
-                                WriteStringAttribute(_f4707_, legendComponent._f106e_);
-                                WriteStringAttribute(_f46f9_, "O" + legendComponent._f23d_);
+                                OpenElement(TagComponent);
+                                WriteStringAttribute(TagValue, legendComponent._f106e_);
+                                WriteStringAttribute(TagObjectRef, "O" + legendComponent._f23d_);
                                 if (legendComponent.entries != null)
                                 {
                                     foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter entry in legendComponent.entries)
                                     {
                                         if (entry != null && !string.IsNullOrEmpty(entry._f52d_))
                                         {
-                                            OpenElement(_f4702_);
-                                            WriteStringAttribute(_f46f6_, entry._f52d_);
+                                            OpenElement(TagParameter);
+                                            WriteStringAttribute(TagIdent, entry._f52d_);
                                             // Black is the default entry colour and is left out.
                                             // Position values are always written.
                                             if (!FTCompare._f4085_(entry.color, Color.Black))
                                             {
-                                                WriteColorAttribute(_f466f_, entry.color);
+                                                WriteColorAttribute(TagColor, entry.color);
                                             }
 
                                             if (!entry.active)
                                             {
-                                                WriteBoolAttribute(_f4756_, entry.active);
+                                                WriteBoolAttribute(TagVisible, entry.active);
                                             }
 
                                             // The thickness is written only when FTCompare does
                                             // not treat it as the default value.
                                             if (!FTCompare._f4083_(entry.thickness))
                                             {
-                                                WriteDoubleAttribute(_f466e_, entry.thickness);
+                                                WriteDoubleAttribute(TagPenWidth, entry.thickness);
                                             }
 
                                             if (entry.style != LineStyle.STY_STDLINE)
                                             {
-                                                WriteLineStyleAttribute(_f4677_, entry.style);
+                                                WriteLineStyleAttribute(TagStyle, entry.style);
                                             }
 
                                             if (!entry._f2e72_)
@@ -1027,7 +1027,7 @@ namespace GalriVia
 
                     if (component.UserAttributes != null)
                     {
-                        OpenElement(_f4722_);
+                        OpenElement(TagUserData);
                         foreach (FTComponent.ComponentAttribute userAttribute in component.UserAttributes)
                         {
                             _f4a5b_(userAttribute, save_selection_flag);
@@ -1107,12 +1107,12 @@ namespace GalriVia
         {
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
             {
-                return _f467a_;
+                return TagRect;
             }
 
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse)
             {
-                return _f4688_;
+                return TagEllipse;
             }
 
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_)
@@ -1127,10 +1127,10 @@ namespace GalriVia
 
             if(frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default)
             {
-                return _f46ac_;
+                return TagDefault;
             }
 
-            return _f465e_;
+            return TagNone;
         }
     }
 }
