@@ -148,7 +148,7 @@ namespace GalriVia
 
 						if (input.NodeType == XmlNodeType.Element)
 						{
-							if(input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4813_ && !input.IsEmptyElement)
+							if(input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingFrameData && !input.IsEmptyElement)
 							{
 								// ReadOuterXml already moves the reader past the element. The next
 								// node is handled in this same pass if it is an element, otherwise
@@ -177,7 +177,7 @@ namespace GalriVia
 								{
 									description = ReadStringAttribute(TagName, description);
 									comment = ReadStringAttribute(TagDescription, comment);
-									confidential = ReadStringAttribute(_f47a0_, confidential);
+									confidential = ReadStringAttribute(TagPageNumber, confidential);
 									document_nr = ReadStringAttribute(TagObjectRef, document_nr);
 									revision_index = ReadStringAttribute(TagMoName, revision_index);
 									// Document ids are only taken over when _f4881_ is set,
@@ -195,26 +195,26 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f478e_)
+											if (input.Name == TagDisplayOptions)
 											{
 												if (input.HasAttributes)
 												{
-													string s = ReadStringAttribute(_f478f_, null);
+													string s = ReadStringAttribute(TagDefaultView, null);
 
 													// Only one specific value switches the default view.
 													// Any other value keeps Circuit.
-													if (s != null && s == _f476c_)
+													if (s != null && s == TagPartsList)
 														display_filter = FTCircuit.DefaultView._ec8_;
 
-													grid_visible = ReadBoolAttribute(_f479c_, grid_visible);
-													border_visible = ReadBoolAttribute(_f47fc_, border_visible);
-													border_visibility_linked = ReadBoolAttribute(_f4831_, border_visibility_linked);
-													element_visibility = ReadConnectorDescriptionDisplayAttribute(_f479d_, element_visibility);
-													drawing_packages_visibility = ReadLineJumpStyleAttribute(_f4849_, drawing_packages_visibility);
-													terminals_visible = ReadBoolAttribute(_f484a_, terminals_visible);
+													grid_visible = ReadBoolAttribute(TagDisplaySwitchingElements, grid_visible);
+													border_visible = ReadBoolAttribute(TagDisplayCurrentPaths, border_visible);
+													border_visibility_linked = ReadBoolAttribute(TagDisplayReferenceArrow, border_visibility_linked);
+													element_visibility = ReadConnectorDescriptionDisplayAttribute(TagDisplayConnectorDescriptions, element_visibility);
+													drawing_packages_visibility = ReadLineJumpStyleAttribute(TagLineJumpStyle, drawing_packages_visibility);
+													terminals_visible = ReadBoolAttribute(TagInheritLineJumpStyle, terminals_visible);
 												}
 											}
-											else if (input.Name == _f4853_)
+											else if (input.Name == TagAutoAttribDisplay)
 											{
 												if (input.HasAttributes)
 												{
@@ -224,42 +224,42 @@ namespace GalriVia
 												if (!input.IsEmptyElement)
 													layers = XMLReadAutoAttribDisplay();
 											}
-											else if (input.Name == _f47ab_)
+											else if (input.Name == TagDrawingSize)
 											{
 												def_page_border._f1da9_ = ReadDoubleAttribute(TagWidth, def_page_border._f1da9_);
 												def_page_border._f34b3_ = ReadDoubleAttribute(TagHeight, def_page_border._f34b3_);
-												def_page_border._f34b4_ = ReadBoolAttribute(_f47af_, def_page_border._f34b4_);
-												def_page_border.unit = ReadLengthUnitAttribute(_f47ac_, def_page_border.unit);
-												def_page_border._f34b5_ = ReadBoolAttribute(_f47b0_, def_page_border._f34b5_);
+												def_page_border._f34b4_ = ReadBoolAttribute(TagLandscape, def_page_border._f34b4_);
+												def_page_border.unit = ReadLengthUnitAttribute(TagUnit, def_page_border.unit);
+												def_page_border._f34b5_ = ReadBoolAttribute(TagAutoSize, def_page_border._f34b5_);
 											}
-											else if (input.Name == _f4812_)
+											else if (input.Name == TagMargins)
 											{
 												min_area.left = ReadDoubleAttribute(TagLeft, min_area.left);
 												min_area.top = ReadDoubleAttribute(TagTop, min_area.top);
 												min_area.right = ReadDoubleAttribute(TagRight, min_area.right);
 												min_area.bottom = ReadDoubleAttribute(TagBottom, min_area.bottom);
-												min_area.unit = ReadLengthUnitAttribute(_f47ac_, min_area.unit);
+												min_area.unit = ReadLengthUnitAttribute(TagUnit, min_area.unit);
 											}
-											else if (input.Name == _f47d3_)
+											else if (input.Name == TagBasicLength)
 											{
 												// The plot scale is stored relative to 1.5 in the
 												// stated unit. For example, if 3.0 converts to 3.0
 												// after FTConvert, the factor is 2.0, and a missing
 												// attribute gives 1.0.
-												double plot_scale = ReadDoubleAttribute(_f47d5_, 1.5);
-												plot_unit_length = ReadLengthUnitAttribute(_f47ac_, FTUnitLength.Unit_mm);
+												double plot_scale = ReadDoubleAttribute(TagM, 1.5);
+												plot_unit_length = ReadLengthUnitAttribute(TagUnit, FTUnitLength.Unit_mm);
 												plot_scale_factor = FTConvert._f40a9_(plot_scale, plot_unit_length) / 1.5;
 												plot_visible = ReadBoolAttribute(TagInherit, plot_visible);
 											}
-											else if (input.Name == _f47b7_)
+											else if (input.Name == TagLanguage)
 											{
 												plotter_driver = ReadStringAttribute(TagIdent, null);
 											}
-											else if (input.Name == _f47b8_)
+											else if (input.Name == TagCustomLanguage)
 											{
 												printer_driver = ReadStringAttribute(TagIdent, null);
 											}
-											else if (input.Name == _f47b9_)
+											else if (input.Name == TagTranslationTable)
 											{
 												// The background path is tried against the tbn
 												// folder first, then against the drawing's own
@@ -308,8 +308,8 @@ namespace GalriVia
 												embedded_ref = ReadStringAttribute(TagInstallationId, null);
 												relative_ref = ReadStringAttribute(TagCircuitId, null);
 												absolute_ref = ReadStringAttribute(TagLocationId, null);
-												cables_visible = ReadBoolAttribute(_f486d_, cables_visible);
-												symbol_voltages_visible = ReadBoolAttribute(_f486e_, symbol_voltages_visible);
+												cables_visible = ReadBoolAttribute(TagInheritVerboseVariable, cables_visible);
+												symbol_voltages_visible = ReadBoolAttribute(TagVerboseVariable, symbol_voltages_visible);
 											}
 											else if (input.Name == TagCrossReference)
 											{
@@ -328,7 +328,7 @@ namespace GalriVia
 												else if (ReadBoolAttribute(string_inherit_from_current_paths, false))
 													page_division._f347b_ = PageDivisionData._f347a_._ed0_;
 
-												page_division._f2a37_ = ReadBoolAttribute(_f482d_, page_division._f2a37_);
+												page_division._f2a37_ = ReadBoolAttribute(TagSkipIO, page_division._f2a37_);
 
 												if (!input.IsEmptyElement)
 												{
@@ -356,7 +356,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f476c_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagPartsList)
 							{
 								parts_list_settings = _f49e2_();
 							}
@@ -364,7 +364,7 @@ namespace GalriVia
 							{
 								fault_settings = _f49f5_();
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f47a3_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagBinaryData)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -372,7 +372,7 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f47a5_)
+											if (input.Name == TagBinary)
 											{
 												if (input.HasAttributes)
 												{
@@ -482,7 +482,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4825_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagListDefinitions)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -490,7 +490,7 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f4826_)
+											if (input.Name == TagListDefinition)
 											{
 												if (!input.IsEmptyElement)
 												{
@@ -510,7 +510,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f482e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagStaticTableDefinitions)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -518,7 +518,7 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f4830_)
+											if (input.Name == TagTableDefinition)
 											{
 												if (!input.IsEmptyElement)
 												{
@@ -536,7 +536,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f481a_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagEmbedded)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -544,7 +544,7 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f481b_)
+											if (input.Name == TagModel)
 											{
 												if (!input.IsEmptyElement)
 												{
@@ -582,7 +582,7 @@ namespace GalriVia
 									}
 								}
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f475e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagLayerConfigurations)
 							{
 								if (!input.IsEmptyElement)
 								{
@@ -590,7 +590,7 @@ namespace GalriVia
 									{
 										if (input.NodeType == XmlNodeType.Element)
 										{
-											if (input.Name == _f4767_)
+											if (input.Name == TagConfiguration)
 											{
 												if (input.HasAttributes)
 												{
@@ -606,21 +606,21 @@ namespace GalriVia
 															FTCircuit.PageSetup s = new FTCircuit.PageSetup(id);
 															s.comment = ReadStringAttribute(TagComment, "");
 
-															string symbol_name = ReadStringAttribute(_f475c_, null);
+															string symbol_name = ReadStringAttribute(TagExportConfiguration, null);
 
 															if (symbol_name != null)
 																s._f2e3d_ = symbol_name;
 
 															// Defaults for attributes that are missing from the
 															// set element.
-															s._f2e3e_ = ReadBoolAttribute(_f475f_, true);
-															s._f2e3f_ = ReadDoubleAttribute(_f4760_, 0.0);
-															s._f2e40_ = ReadDoubleAttribute(_f4761_, 0.0);
-															s._f2e41_ = ReadDoubleAttribute(_f4762_, 0.5);
-															s._f2e42_ = ReadDoubleAttribute(_f4763_, 0.5);
-															s._f2e43_ = ReadDoubleAttribute(_f4764_, 3.0);
-															s._f2e44_ = ReadDoubleAttribute(_f4765_, 0.25);
-															s._f2e45_ = ReadDoubleAttribute(_f4766_, -2.0);
+															s._f2e3e_ = ReadBoolAttribute(TagDefaultTextArrangement, true);
+															s._f2e3f_ = ReadDoubleAttribute(TagDxfXOffset, 0.0);
+															s._f2e40_ = ReadDoubleAttribute(TagDxfYOffset, 0.0);
+															s._f2e41_ = ReadDoubleAttribute(TagFixedXOffset, 0.5);
+															s._f2e42_ = ReadDoubleAttribute(TagAddXOffset, 0.5);
+															s._f2e43_ = ReadDoubleAttribute(TagFixedYOffset, 3.0);
+															s._f2e44_ = ReadDoubleAttribute(TagRelYOffset, 0.25);
+															s._f2e45_ = ReadDoubleAttribute(TagCellCorrection, -2.0);
 
 															List<FTCircuit.PageSetup.PageStamp> set_items = new List<FTCircuit.PageSetup.PageStamp>();
 															Dictionary<string, bool> set_item_ids = new Dictionary<string, bool>();
@@ -631,7 +631,7 @@ namespace GalriVia
 																{
 																	if (input.NodeType == XmlNodeType.Element)
 																	{
-																		if (input.Name == _f4768_)
+																		if (input.Name == TagSettings)
 																		{
 																			if (input.HasAttributes)
 																			{
@@ -649,7 +649,7 @@ namespace GalriVia
 																					{
 																						if (input.NodeType == XmlNodeType.Element)
 																						{
-																							if (input.Name == _f476b_)
+																							if (input.Name == TagTextMapping)
 																							{
 																								string name = ReadStringAttribute(TagSrc, "");
 
@@ -727,7 +727,7 @@ namespace GalriVia
 											// All of these element names are read as components by
 											// _f494f_, which also records them in
 											// components_by_xml_id.
-											if (input.Name == TagComponent || input.Name == TagTextBox || input.Name == TagGroup || input.Name == TagMacro || input.Name == _f476c_ || input.Name == _f476d_ || input.Name == _f4772_ || input.Name == _f4770_ || input.Name == _f4773_ || input.Name == _f4777_ || input.Name == TagCable || input.Name == _f4779_ || input.Name == _f4771_ || input.Name == _f481c_)
+											if (input.Name == TagComponent || input.Name == TagTextBox || input.Name == TagGroup || input.Name == TagMacro || input.Name == TagPartsList || input.Name == TagTable || input.Name == TagDimension || input.Name == TagFuncDiag || input.Name == TagTerminal || input.Name == TagTerminalStrip || input.Name == TagCable || input.Name == TagCableBundle || input.Name == TagStateDiag || input.Name == TagVirtualMeter)
 											{
 												if (input.HasAttributes)
 												{
@@ -752,7 +752,7 @@ namespace GalriVia
 														// copied onto the component.
 														if (_f4884_)
 														{
-															string tbn_string = ReadStringAttribute(_f47cd_, null);
+															string tbn_string = ReadStringAttribute(TagPicName, null);
 
 															if (!string.IsNullOrEmpty(tbn_string))
 															{
@@ -790,7 +790,7 @@ namespace GalriVia
 																		_f4941_(line, line_id, lines_text_displays);
 																	}
 																}
-																else if (input.Name == _f4785_)
+																else if (input.Name == TagWireData)
 																{
 																	if (!input.IsEmptyElement)
 																	{
@@ -857,7 +857,7 @@ namespace GalriVia
 																				p._f1657_ = label_choice;
 																				p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
 																				p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
-																				p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
+																				p._f3db2_ = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
 																			}
 
 																			string label_text = ReadStringAttribute(TagAlias, null);
@@ -869,9 +869,9 @@ namespace GalriVia
 
 																			// The stored attribute is the inverse, and a missing
 																			// attribute leaves the parameter not hidden.
-																			p._f3da6_ = !ReadBoolAttribute(_f480d_, true);
+																			p._f3da6_ = !ReadBoolAttribute(TagValid, true);
 
-																			string unit = ReadStringAttribute(_f47ac_, "");
+																			string unit = ReadStringAttribute(TagUnit, "");
 
 																			if (p is FTKB.KBClass.FTParameterReal)
 																			{
@@ -911,15 +911,15 @@ namespace GalriVia
 																		_f493f_(line, 8.0, 8.0);
 																	}
 																}
-																else if (input.Name == _f478e_)
+																else if (input.Name == TagDisplayOptions)
 																{
 																	if (input.HasAttributes)
 																	{
 																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
 
 																		line._f34d1_._f15b6_ = ReadBoolAttribute(TagName, false);
-																		line._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
-																		line._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
+																		line._f34d1_._f3931_ = ReadBoolAttribute(TagVariable, true);
+																		line._f34d1_._f15b8_ = ReadBoolAttribute(TagUnit, true);
 																	}
 																}
 																else
@@ -1124,13 +1124,13 @@ namespace GalriVia
 
 																		l._f34d2_ = transient;
 
-																		l._f127b_ = ReadBoolAttribute(_f476c_, false);
+																		l._f127b_ = ReadBoolAttribute(TagPartsList, false);
 																		// When the attribute is missing, the list flag
 																		// follows the value read just before it.
-																		l.display_in_tube_or_wiring_lists = ReadBoolAttribute(_f4780_, l._f127b_);
+																		l.display_in_tube_or_wiring_lists = ReadBoolAttribute(TagTubeList, l._f127b_);
 																		l.GraphProps.color = ReadColorAttribute(TagColor, System.Drawing.Color.Black);
-																		l.GraphProps._f351f_ = ReadBoolAttribute(_f47f4_, false);
-																		l.GraphProps._f3525_ = ReadBoolAttribute(_f47f5_, false);
+																		l.GraphProps._f351f_ = ReadBoolAttribute(TagReverseOrientation, false);
+																		l.GraphProps._f3525_ = ReadBoolAttribute(TagStraightLine, false);
 																		// The flag read just above is cleared again when
 																		// _f3504_ does not hold for this line.
 																		if (l.GraphProps._f351f_ && !l._f3504_)
@@ -1144,7 +1144,7 @@ namespace GalriVia
 																		if (ReadBoolAttribute(TagSelected, false))
 																		{
 																			l.GraphProps.state = FTLine.LineGraphics.State.Selected;
-																			int active_control_point = ReadIntAttribute(_f4758_, -1);
+																			int active_control_point = ReadIntAttribute(TagSelectedSegment, -1);
 
 																			// The active control point is kept only if it
 																			// indexes an existing point. -1 or out of range
@@ -1289,7 +1289,7 @@ namespace GalriVia
 									// Header element. The writing program's name and version
 									// decide several upgrades further down.
 									_f33a5_ = ReadStringAttribute(TagCreator, "");
-									creation_time = ReadDateTimeAttribute(_f484b_, DateTime.UtcNow);
+									creation_time = ReadDateTimeAttribute(TagCreationDate, DateTime.UtcNow);
 
 									// Symbol Editor files get "~" plus the file name as their
 									// description. A later step uses that prefix to name a lone
@@ -1326,7 +1326,7 @@ namespace GalriVia
 
 									if (sym_lib_graphics != null)
 									{
-										_f4883_ = ReadStringAttribute(_f4862_, "");
+										_f4883_ = ReadStringAttribute(TagTemplateVersion, "");
 
 										// A library format version below 1.1 switches on the
 										// _f437d_ import path. This is only checked when a symbol

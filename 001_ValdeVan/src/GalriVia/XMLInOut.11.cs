@@ -30,8 +30,8 @@ namespace GalriVia
                 if (input.HasAttributes)
                     {
                     parms._f2e4a_ = ReadIntAttribute(TagDefault, 1);
-                    parms._f2e4b_ = ReadBoolAttribute(_f4759_, true);
-                    parms._f1b44_ = ReadBoolAttribute(_f476f_, false);
+                    parms._f2e4b_ = ReadBoolAttribute(TagPreserveLayer, true);
+                    parms._f1b44_ = ReadBoolAttribute(TagListHidden, false);
                     parms._f2e4c_ = ReadBoolAttribute(TagInherit, parms._f2e4c_);
                     }
 
@@ -128,7 +128,7 @@ namespace GalriVia
             df._f405_ = ReadBoolAttribute(TagFrameElectric, df._f405_);
             df._f1b45_ = ReadBoolAttribute(TagFrameUserDefined, df._f1b45_);
             df._f1b46_ = ReadBoolAttribute(TagFrameFreeInput, df._f1b46_);
-            df._f25d4_ = ReadBoolAttribute(_f4872_, df._f25d4_);
+            df._f25d4_ = ReadBoolAttribute(TagNumberBeforeComponent, df._f25d4_);
             return df;
             }
 
@@ -150,7 +150,7 @@ namespace GalriVia
                     if (input.Name == TagDesignation)
                         {
                         line.designation = ReadStringAttribute(TagValue, "");
-                        line._f2fcb_ = ReadBoolAttribute(_f4810_, false);                     // manual_assigned
+                        line._f2fcb_ = ReadBoolAttribute(TagAutoDesignation, false);                     // manual_assigned
                         string propagate_value = ReadStringAttribute(TagDisplayRef, "");
                         if (propagate_value != null && propagate_value.Length > 0)
                             {
@@ -200,19 +200,19 @@ namespace GalriVia
                     if (input.Name == TagDbSrc)
                         line.DKI._f1c96_ = ReadStringAttribute(TagValue, null);
                     else
-                    if (input.Name == _f47f0_)
+                    if (input.Name == TagIntTarget)
                         {
                         if (line.Wire != null)
                             line.Wire._f34fe_._f34fa_ = ReadStringAttribute(TagConRef, "");
                         }
                     else
-                    if (input.Name == _f47f1_)
+                    if (input.Name == TagExtTarget)
                         {
                         if (line.Wire != null)
                             line.Wire._f34ff_._f34fa_ = ReadStringAttribute(TagConRef, "");
                         }
                     else
-                    if (input.Name == _f47f4_)
+                    if (input.Name == TagReverseOrientation)
                         {
                         if (line.Wire != null)
                             line.Wire._f34f7_(ReadBoolAttribute(TagValue, false));
@@ -331,7 +331,7 @@ namespace GalriVia
                             // by key. The flag passed below is true for user attributes, and
                             // entries with neither identifier are dropped.
                             string idx = string.IsNullOrEmpty(oname) ? ReadStringAttribute(TagName, "") : oname;
-                            bool invisible = ReadBoolAttribute(_f4854_, false);
+                            bool invisible = ReadBoolAttribute(TagShow, false);
                             FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle text_style;
                             // The frame-type attribute is read only when the frame flag is set;
                             // otherwise there is no frame.
@@ -547,7 +547,7 @@ namespace GalriVia
                             }
 
                         // analyse inner tags and their contents
-                        if (input.Name == _f4853_)
+                        if (input.Name == TagAutoAttribDisplay)
                             {
                             if (input.HasAttributes)
                                 {
@@ -559,18 +559,18 @@ namespace GalriVia
                                 }
                             }
                         else
-                        if (input.Name == _f478e_)
+                        if (input.Name == TagDisplayOptions)
                             {
-                            cir_tree_frame._f2ee6_ = ReadLineJumpStyleAttribute(_f4849_, cir_tree_frame._f2ee6_);   // presettings
-                            cir_tree_frame._f2ee7_ = ReadBoolAttribute(_f484a_, cir_tree_frame._f2ee7_);
+                            cir_tree_frame._f2ee6_ = ReadLineJumpStyleAttribute(TagLineJumpStyle, cir_tree_frame._f2ee6_);   // presettings
+                            cir_tree_frame._f2ee7_ = ReadBoolAttribute(TagInheritLineJumpStyle, cir_tree_frame._f2ee7_);
                             }
                         else
-                        if (input.Name == _f47d3_)
+                        if (input.Name == TagBasicLength)
                             {
                             // The stored factor is the converted value relative to 1.5, so when
                             // the attribute is missing the raw value is the 1.5 default.
-                            double raw_value = ReadDoubleAttribute(_f47d5_, 1.5);
-                            cir_tree_frame._f2eea_ = ReadLengthUnitAttribute(_f47ac_, FTUnitLength.Unit_mm);
+                            double raw_value = ReadDoubleAttribute(TagM, 1.5);
+                            cir_tree_frame._f2eea_ = ReadLengthUnitAttribute(TagUnit, FTUnitLength.Unit_mm);
                             cir_tree_frame.basic_unit = FTConvert._f40a9_(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
                             cir_tree_frame._f2eeb_ = ReadBoolAttribute(TagInherit, cir_tree_frame._f2eeb_);
                             }
@@ -598,8 +598,8 @@ namespace GalriVia
                                 cir_tree_frame._f1292_ = ReadStringAttribute(TagInstallationId, null);
                                 cir_tree_frame._f1294_ = ReadStringAttribute(TagCircuitId, null);
                                 cir_tree_frame._f1293_ = ReadStringAttribute(TagLocationId, null);
-                                cir_tree_frame._f2dd0_ = ReadBoolAttribute(_f486d_, cir_tree_frame._f2dd0_);
-                                cir_tree_frame._f2dd1_ = ReadBoolAttribute(_f486e_, cir_tree_frame._f2dd1_);
+                                cir_tree_frame._f2dd0_ = ReadBoolAttribute(TagInheritVerboseVariable, cir_tree_frame._f2dd0_);
+                                cir_tree_frame._f2dd1_ = ReadBoolAttribute(TagVerboseVariable, cir_tree_frame._f2dd1_);
                                 }
                             } // designation
                         else
@@ -609,17 +609,17 @@ namespace GalriVia
                             cir_tree_frame._f2585_ = ReadBoolAttribute(TagSuppressInherited, FTConst._f4012_);
                             } // checksum
                         else
-                        if (input.Name == _f47b7_)
+                        if (input.Name == TagLanguage)
                             {
                             cir_tree_frame._f22fb_ = ReadStringAttribute(TagIdent, null);
                             } // templ_name
                         else
-                        if (input.Name == _f47b8_)
+                        if (input.Name == TagCustomLanguage)
                             {
                             cir_tree_frame._f22fc_ = ReadStringAttribute(TagIdent, null);
                             } // templ_type
                         else
-                        if (input.Name == _f47b9_)
+                        if (input.Name == TagTranslationTable)
                             {
                             cir_tree_frame._f22fd_ = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
                             } // templ_src

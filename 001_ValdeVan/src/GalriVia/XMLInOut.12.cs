@@ -65,8 +65,8 @@ namespace GalriVia
                         {
                             _f1d41_ = ReadStringAttribute(TagVersion, "");
                             _f33a5_ = ReadStringAttribute(TagCreator, "");
-                            project._f4376_ = ReadBoolAttribute(_f4866_, false);
-                            var sep_str = ReadStringAttribute(_f4860_, null);
+                            project._f4376_ = ReadBoolAttribute(TagZalleviaLib, false);
+                            var sep_str = ReadStringAttribute(TagLineTokenDelimiter, null);
                             // A separator is used only when the attribute is exactly one character
                             // long. Empty, missing or longer values clear the flag, and _f4380_
                             // keeps its old value.
@@ -79,19 +79,19 @@ namespace GalriVia
                             {
                                 project._f4381_ = false;
                             }
-                            project._f437c_ = ReadBoolAttribute(_f4861_, false);
-                            project._fed3_ = ReadIntAttribute(_f486f_, 1);
-                            project._fed4_ = ReadIntAttribute(_f4870_, 0);
-                            project._fed5_ = ReadIntAttribute(_f4871_, 1);
+                            project._f437c_ = ReadBoolAttribute(TagSimulateSinglePages, false);
+                            project._fed3_ = ReadIntAttribute(TagDigitalPortStartNum, 1);
+                            project._fed4_ = ReadIntAttribute(TagEasyPortDigitalStartNum, 0);
+                            project._fed5_ = ReadIntAttribute(TagEasyPortAnalogStartNum, 1);
                             // When the attribute is missing, the current UTC time is used. That
                             // makes a project with no stored value count as brand new in the age
                             // check further down.
-                            project._f2ed6_ = ReadDateTimeAttribute(_f484b_, DateTime.UtcNow);
+                            project._f2ed6_ = ReadDateTimeAttribute(TagCreationDate, DateTime.UtcNow);
                             // The version attribute is only read when symbol library graphics are
                             // supplied. Without them the legacy flag is never set.
                             if (sym_lib_graphics != null)
                             {
-                                _f4883_ = ReadStringAttribute(_f4862_, "");
+                                _f4883_ = ReadStringAttribute(TagTemplateVersion, "");
                                 // The value is parsed with the fixed culture _f138_, so a decimal
                                 // point means the same thing on every machine. A value that cannot
                                 // be parsed is ignored. Below 1.1, the flag is set on both this
@@ -107,11 +107,11 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    // An element named TagSection whose type attribute is _f4852_
+                                    // An element named TagSection whose type attribute is TagPositionNumbers
                                     // holds the serialized position numbering. It is re-read as a
                                     // standalone XML document. A failure there is dropped, and the
                                     // rest of the project still loads.
-                                    if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4852_)
+                                    if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagPositionNumbers)
                                     {
                                         try
                                         {

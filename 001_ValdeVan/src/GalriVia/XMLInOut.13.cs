@@ -26,7 +26,7 @@ namespace GalriVia
 			WriteConnectorTypeAttribute (TagType, con.ConnectionType);
 			if (con.ConnectionType == FTObject.SymbolType.ElectricSinglePole)
 			{
-				output.WriteAttributeString (_f484f_, _f4850_);
+				output.WriteAttributeString (TagPole, TagSingle);
 			}
 			// The compiler text is stored on the connector element only when saving from the
 			// symbol editor; other callers keep it in the compiler block written by the component
@@ -64,14 +64,14 @@ namespace GalriVia
 				String edgeStr = _f48a9_(con._f3a9e_);
 				if (!string.IsNullOrEmpty(edgeStr))
 				{
-					WriteStringAttribute(_f485c_, edgeStr);
-					WriteDoubleAttribute(_f485d_, con._f3a9f_.X);
-					WriteDoubleAttribute(_f485e_, con._f3a9f_.Y);               
+					WriteStringAttribute(TagTextAlignment, edgeStr);
+					WriteDoubleAttribute(TagTextPosX, con._f3a9f_.X);
+					WriteDoubleAttribute(TagTextPosY, con._f3a9f_.Y);               
 				}
 			}
 			if (con.ConnectionType == FTObject.SymbolType.Pneumatic && con._f3a9d_)
 			{
-				WriteBoolAttribute(_f4819_, false);
+				WriteBoolAttribute(TagConnectorPin, false);
 			}
 			if (!con.GraphProps.visible)
 			{
@@ -214,7 +214,7 @@ namespace GalriVia
 				    		  }
 							if (con._f3a98_ ._f3a7a_)
 				    		  {
-				    		    output.WriteStartElement(_f484e_);
+				    		    output.WriteStartElement(TagSuppressAllInherited);
 				    		    WriteBoolAttribute(TagValue, con._f3a98_ ._f3a7a_);
 				    		    output.WriteEndElement();
 				    		  }
@@ -223,18 +223,18 @@ namespace GalriVia
 						   // always written inside this element.
 						   if (con._f3a98_ ._f34fa_ != null)
 						   {
-							   output.WriteStartElement(_f47f2_);
+							   output.WriteStartElement(TagTarget);
 							   if (con._f3a98_._f34fa_ != null)
 							   {
 								   output.WriteAttributeString(TagValue, con._f3a98_._f34fa_);
 							   }
 							   if (con._f3a98_._f110e_ > 0)
 							   {
-								   WriteLongAttribute(_f47f0_, con._f3a98_._f110e_);
+								   WriteLongAttribute(TagIntTarget, con._f3a98_._f110e_);
 							   }
 							   if (con._f3a98_._f3a7c_ > 0)
 							   {
-								   WriteStringAttribute(_f47f3_, "O" + con._f3a98_._f3a7c_.ToString());
+								   WriteStringAttribute(TagCompRef, "O" + con._f3a98_._f3a7c_.ToString());
 							   }
 							   output.WriteEndElement();
 						   }
@@ -278,7 +278,7 @@ namespace GalriVia
 			        if (l_line._f34d1_ != null &&
 			            (l_line._f34d1_._f15b6_  ||  ! l_line._f34d1_._f3931_  ||  ! l_line._f34d1_._f15b8_))
 			          {
-			            OpenElement (_f478e_);
+			            OpenElement (TagDisplayOptions);
 				            
 			            if (l_line._f34d1_._f15b6_)
 			              {
@@ -286,11 +286,11 @@ namespace GalriVia
 			              }
 			            if (! l_line._f34d1_._f3931_)
 			              {
-			                WriteBoolAttribute (_f47ad_, l_line._f34d1_._f3931_);
+			                WriteBoolAttribute (TagVariable, l_line._f34d1_._f3931_);
 			              }
 			            if (! l_line._f34d1_._f15b8_)
 			              {
-			                WriteBoolAttribute (_f47ac_, l_line._f34d1_._f15b8_);
+			                WriteBoolAttribute (TagUnit, l_line._f34d1_._f15b8_);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -400,7 +400,7 @@ namespace GalriVia
 			                    
 			                if (l_line._f2fcb_)
 			                  {
-			                    WriteBoolAttribute (_f4810_, l_line._f2fcb_);
+			                    WriteBoolAttribute (TagAutoDesignation, l_line._f2fcb_);
 			                  }
 			                output.WriteEndElement ();
 			              }
@@ -460,23 +460,23 @@ namespace GalriVia
 							l_line.Wire._f34fe_._f110e_ > 0 || l_line.Wire._f34ff_._f110e_ > 0
 							)
 			              {
-			                OpenElement (_f4785_);
+			                OpenElement (TagWireData);
 			                if (l_line.Wire._f28fd_)
 			                  {
-			                    output.WriteStartElement (_f47f4_);
+			                    output.WriteStartElement (TagReverseOrientation);
 			                    WriteBoolAttribute (TagValue, l_line.Wire._f28fd_);
 			                    output.WriteEndElement ();
 			                  }
 
 				            if (l_line.Wire._f34fe_._f110e_ > 0)
 				              {
-				                output.WriteStartElement (_f47f0_);
+				                output.WriteStartElement (TagIntTarget);
 				                output.WriteAttributeString (TagConRef, l_line.Wire._f34fe_._f34fa_);
 				                output.WriteEndElement ();
 				              }
 				            if (l_line.Wire._f34ff_._f110e_ > 0)
 				              {
-				                output.WriteStartElement (_f47f1_);
+				                output.WriteStartElement (TagExtTarget);
 				                output.WriteAttributeString (TagConRef, l_line.Wire._f34ff_._f34fa_);
 				                output.WriteEndElement ();
 				              }
@@ -541,16 +541,16 @@ namespace GalriVia
 			        
 			        if (l_line.GraphProps._f3525_)
 			          {
-			            WriteBoolAttribute (_f47f5_, l_line.GraphProps._f3525_);
+			            WriteBoolAttribute (TagStraightLine, l_line.GraphProps._f3525_);
 			          }
 			        if (l_line._f127b_)
 			          {
-			            WriteBoolAttribute (_f476c_, l_line._f127b_ );
+			            WriteBoolAttribute (TagPartsList, l_line._f127b_ );
 			          }
 			        
 			        // This attribute is always written, unlike the attributes around it, which are
 			        // left out when they hold their default value.
-			        WriteBoolAttribute (_f4780_ , l_line.display_in_tube_or_wiring_lists);
+			        WriteBoolAttribute (TagTubeList , l_line.display_in_tube_or_wiring_lists);
 			        
 			        if (l_line.GraphProps.color.ToArgb() != Color.Black.ToArgb())
 			          {
@@ -574,7 +574,7 @@ namespace GalriVia
 			        
 			        if (l_line.GraphProps._f351f_)
 			          {
-			            WriteBoolAttribute (_f47f4_, l_line.GraphProps._f351f_);
+			            WriteBoolAttribute (TagReverseOrientation, l_line.GraphProps._f351f_);
 			          }
 			        
 			        if (l_line.GraphProps._f3527_ != LineEndCap.CAP_NONE)
@@ -595,7 +595,7 @@ namespace GalriVia
 			            // is still written.
 			            if (l_line.GraphProps._f19bf_ >= 0 && l_line.GraphProps._f19bf_ < l_line.GraphProps.point.Count)
 			              {
-			                WriteIntAttribute (_f4758_, l_line.GraphProps._f19bf_);
+			                WriteIntAttribute (TagSelectedSegment, l_line.GraphProps._f19bf_);
 			              }
 			          }
 			      }
@@ -657,7 +657,7 @@ namespace GalriVia
 
 					if( prim._f36d1_ )
 					{
-						WriteBoolAttribute( _f4803_, true );
+						WriteBoolAttribute( TagIsHatchLine, true );
 					}
 
                 
@@ -727,7 +727,7 @@ namespace GalriVia
 			    if (prim.bg_color2.ToArgb() != Color.Transparent.ToArgb() &&
 			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
 			      {
-			        WriteColorAttribute (_f4823_, prim.bg_color2);
+			        WriteColorAttribute (TagFillColor2, prim.bg_color2);
 			      }
 			    
 			    if (prim.style != LineStyle.STY_STDLINE)
@@ -737,7 +737,7 @@ namespace GalriVia
 			    if (prim._f36d2_ != 0 &&
 			        prim._f2e82_.ToArgb() != prim.bg_color2.ToArgb())
 			      {
-			        WriteGradientDirectionAttribute (_f4821_, prim._f36d2_);
+			        WriteGradientDirectionAttribute (TagGradientAngle, prim._f36d2_);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -763,12 +763,12 @@ namespace GalriVia
 			      {
 			        if (bin_ref != null && prim.image_link != null && bin_ref.ContainsKey(prim.image_link))
 			          {
-			            WriteStringAttribute (_f47a4_, _f47a7_ + bin_ref[prim.image_link].ToString());    // File-Ref
+			            WriteStringAttribute (TagBinaryRef, TagBin + bin_ref[prim.image_link].ToString());    // File-Ref
 			          }
 			        
 			        if (! string.IsNullOrEmpty(prim._f36cf_))
 			          {
-			            WriteStringAttribute (_f4848_, prim._f36cf_);
+			            WriteStringAttribute (TagOrigin, prim._f36cf_);
 			          }
 			      }
 			    
@@ -866,7 +866,7 @@ namespace GalriVia
 			    // in-memory flag.
 			    if (prim._f36d6_)
 			      {
-			        WriteBoolAttribute (_f480a_, false);
+			        WriteBoolAttribute (TagFilledPie, false);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -908,7 +908,7 @@ namespace GalriVia
 			      }
 			    if (prim._f36d6_)
 			      {
-			        WriteBoolAttribute (_f480a_, false);
+			        WriteBoolAttribute (TagFilledPie, false);
 			      }
 
 			    output.WriteEndElement ();
@@ -947,7 +947,7 @@ namespace GalriVia
 			      }
 			    if (prim._f36d6_)
 			      {
-			        WriteBoolAttribute (_f480a_, false);
+			        WriteBoolAttribute (TagFilledPie, false);
 			      }
 
 			    output.WriteEndElement ();
@@ -994,7 +994,7 @@ namespace GalriVia
 			      }
 			    if (prim._f36d6_)
 			      {
-			        WriteBoolAttribute (_f480a_, false);
+			        WriteBoolAttribute (TagFilledPie, false);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -1031,7 +1031,7 @@ namespace GalriVia
 			      }
 			    if (!FTCompare._f3bf1_(prim._f36d9_, 1))
 			      {
-			        WriteDoubleAttribute (_f482b_, prim._f36d9_);
+			        WriteDoubleAttribute (TagLineStretch, prim._f36d9_);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
@@ -1049,7 +1049,7 @@ namespace GalriVia
 			      }
 			    if (prim._f36d8_)
 			      {
-			        WriteBoolAttribute (_f4815_, prim._f36d8_);
+			        WriteBoolAttribute (TagIsDesignation, prim._f36d8_);
 			      }
 			    if (prim._f303a_ != null)
 			      {

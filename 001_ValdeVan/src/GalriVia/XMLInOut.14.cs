@@ -40,13 +40,13 @@ namespace GalriVia {
                     // here and at the main value below.
                     if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
                     // The check holds in this branch because text is one of the matched unit
                     // names. It is kept so every branch has the same shape.
                     if (!string.IsNullOrEmpty(text))
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                        this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
                     // Because text is reassigned here, the unit attribute written later holds the
                     // converted unit, not the one matched above.
@@ -59,11 +59,11 @@ namespace GalriVia {
                     param = param.Clone();
                     if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
                     if (!string.IsNullOrEmpty(text))
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                        this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
                     text = FTConvert._f40bc_(FTUnitVolume._ef8_);
                     param.ChangeUnit(text);
@@ -74,11 +74,11 @@ namespace GalriVia {
                     param = param.Clone();
                     if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
                     if (!string.IsNullOrEmpty(text))
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                        this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
                     text = FTConvert._f40e0_(FTUnitPress._ee2_);
                     param.ChangeUnit(text);
@@ -89,11 +89,11 @@ namespace GalriVia {
                     param = param.Clone();
                     if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
                     if (!string.IsNullOrEmpty(text))
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                        this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
                     text = FTConvert._f40e0_(FTUnitPress._ee3_);
                     param.ChangeUnit(text);
@@ -104,11 +104,11 @@ namespace GalriVia {
                     param = param.Clone();
                     if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4864_, param._f3e15_(-1));
+                        this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
                     if (!string.IsNullOrEmpty(text))
                     {
-                        this.output.WriteAttributeString(XMLInOut._f4865_, text);
+                        this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
                     text = FTConvert._f40ec_(FTUnitRotSpeed._efc_);
                     param.ChangeUnit(text);
@@ -145,7 +145,7 @@ namespace GalriVia {
                 // at all.
                 if (!string.IsNullOrEmpty(text))
                 {
-                    this.output.WriteAttributeString(XMLInOut._f47ac_, text);
+                    this.output.WriteAttributeString(XMLInOut.TagUnit, text);
                 }
                 if (!string.IsNullOrEmpty(param._f1657_))
                 {
@@ -168,7 +168,7 @@ namespace GalriVia {
                 // values write nothing.
                 if (param._f3db2_ > 0)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f4818_, true);
+                    this.WriteBoolAttribute(XMLInOut.TagStepwiseControl, true);
                 }
                 // The OPC link attributes are written only when a link object exists. Inside it,
                 // whitespace-only names, URLs and variables count as absent.
@@ -207,7 +207,7 @@ namespace GalriVia {
                 // false.
                 if (param._f3da6_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f480d_, !param._f3da6_);
+                    this.WriteBoolAttribute(XMLInOut.TagValid, !param._f3da6_);
                     // The recommended value is written only for real-valued parameters. Other
                     // types carry only the flag.
                     if (param is FTKB.KBClass.FTParameterReal)
@@ -239,25 +239,25 @@ namespace GalriVia {
         /// </summary>
         private void _f4a5a_(FTComponent.EventHandlerItem ev)
         {
-            this.output.WriteStartElement(XMLInOut._f4791_);
+            this.output.WriteStartElement(XMLInOut.TagEvent);
             // An event kind outside the five listed cases writes no type attribute. The element is
             // still written.
             switch (ev._f396b_)
             {
                 case FTComponent.EventHandlerItem._f3969_._e19f_:
-                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4792_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut.TagLeftMouseClick);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a0_:
-                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4793_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut.TagLeftMouseDblClick);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a1_:
-                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4794_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut.TagRightMouseClick);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a2_:
-                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4795_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut.TagRightMouseDblClick);
                     break;
                 case FTComponent.EventHandlerItem._f3969_._e1a3_:
-                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut._f4796_);
+                    this.output.WriteAttributeString(XMLInOut.TagType, XMLInOut.TagMouseOver);
                     break;
             }
             // The cases alternate between two attribute names for the target. A kind outside the
@@ -265,23 +265,23 @@ namespace GalriVia {
             switch (ev._f520_)
             {
                 case FTComponent.EventHandlerItem._f396a_._e1a4_:
-                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4797_);
+                    this.output.WriteAttributeString(XMLInOut.TagAction, XMLInOut.TagGotoObject);
                     this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a5_:
-                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4798_);
-                    this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
+                    this.output.WriteAttributeString(XMLInOut.TagAction, XMLInOut.TagGotoPage);
+                    this.output.WriteAttributeString(XMLInOut.TagPageRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a6_:
-                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f4799_);
+                    this.output.WriteAttributeString(XMLInOut.TagAction, XMLInOut.TagObjectProperties);
                     this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a7_:
-                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479a_);
-                    this.output.WriteAttributeString(XMLInOut._f479f_, ev.obj);
+                    this.output.WriteAttributeString(XMLInOut.TagAction, XMLInOut.TagPageProperties);
+                    this.output.WriteAttributeString(XMLInOut.TagPageRef, ev.obj);
                     break;
                 case FTComponent.EventHandlerItem._f396a_._e1a8_:
-                    this.output.WriteAttributeString(XMLInOut._f47a1_, XMLInOut._f479b_);
+                    this.output.WriteAttributeString(XMLInOut.TagAction, XMLInOut.TagDisplayToolTip);
                     this.output.WriteAttributeString(XMLInOut.TagObjectRef, ev.obj);
                     break;
             }
@@ -365,32 +365,32 @@ namespace GalriVia {
                 this.WriteStringAttribute(XMLInOut.TagType, type_name);
                 if (parts_list_data._f2eac_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f47c4_, parts_list_data._f2eac_);
+                    this.WriteBoolAttribute(XMLInOut.TagAccumulatedList, parts_list_data._f2eac_);
                 }
                 if (parts_list_data._f2ead_)
                 {
-                    this.WriteStringAttribute(XMLInOut._f47c5_, XMLInOut._f47c6_);
+                    this.WriteStringAttribute(XMLInOut.TagSortMode, XMLInOut.TagNumber);
                 }
                 if (parts_list_data._f2ea9_ != null)
                 {
-                    this.WriteStringAttribute(XMLInOut._f47ca_, parts_list_data._f2ea9_);
+                    this.WriteStringAttribute(XMLInOut.TagSortedColumn, parts_list_data._f2ea9_);
                     // The flag under _f2ea9_ is written only when _f2ea9_ itself is present. It is
                     // ignored when _f2ea9_ is null.
                     if (parts_list_data._f2eaa_)
                     {
-                        this.WriteStringAttribute(XMLInOut._f47cb_, XMLInOut._f47cc_);
+                        this.WriteStringAttribute(XMLInOut.TagSortOrder, XMLInOut.TagDescending);
                     }
                 }
                 // user_attribs_override_catalog_data defaults to true here, so only false is
                 // written.
                 if (!parts_list_data.user_attribs_override_catalog_data)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f4814_, parts_list_data.user_attribs_override_catalog_data);
+                    this.WriteBoolAttribute(XMLInOut.TagUserAttribsOverrideCatalogData, parts_list_data.user_attribs_override_catalog_data);
                 }
                 // The stored value is the negation, so this writes true when _f2eaf_ is false.
                 if (!parts_list_data._f2eaf_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f484c_, !parts_list_data._f2eaf_);
+                    this.WriteBoolAttribute(XMLInOut.TagExcludeGlobalObjects, !parts_list_data._f2eaf_);
                 }
                 // _ec2_ writes nothing and _ec3_ writes only the marker attribute. Any other mode
                 // writes the explicit file list, and nothing when that list is empty or null.
@@ -399,7 +399,7 @@ namespace GalriVia {
                     if (parts_list_data._f2e6c_ == FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                     {
                         this.OpenElement(XMLInOut.TagCircuits);
-                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
+                        this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                         this.output.WriteEndElement();
                     }
                     else if (parts_list_data._f2e70_() > 0 && parts_list_data._f2e6e_ != null)
@@ -448,11 +448,11 @@ namespace GalriVia {
                 // values are written.
                 if (!FTCompare._f4083_(parts_list_data._f2638_))
                 {
-                    this.WriteDoubleAttribute(XMLInOut._f47cf_, parts_list_data._f2638_);
+                    this.WriteDoubleAttribute(XMLInOut.TagLineSpace, parts_list_data._f2638_);
                 }
                 if (!FTCompare._f4083_(parts_list_data._f2639_))
                 {
-                    this.WriteDoubleAttribute(XMLInOut._f47d0_, parts_list_data._f2639_);
+                    this.WriteDoubleAttribute(XMLInOut.TagCellSpace, parts_list_data._f2639_);
                 }
                 if (!FTCompare._f4085_(parts_list_data._f263a_, global::System.Drawing.Color.Black))
                 {
@@ -464,11 +464,11 @@ namespace GalriVia {
                 }
                 if (!parts_list_data._f263c_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f47d1_, parts_list_data._f263c_);
+                    this.WriteBoolAttribute(XMLInOut.TagRepeatHeader, parts_list_data._f263c_);
                 }
                 if (parts_list_data._f2eab_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f47d2_, parts_list_data._f2eab_);
+                    this.WriteBoolAttribute(XMLInOut.TagFixedWidth, parts_list_data._f2eab_);
                 }
                 if (parts_list_data._f1227_ != obj._f1227_)
                 {
@@ -497,15 +497,15 @@ namespace GalriVia {
                     // list is not read as a selection.
                     if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.None)
                     {
-                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
+                        this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                     }
                     else if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs)
                     {
-                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4788_);
+                        this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListSelected);
                     }
                     else
                     {
-                        this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4789_);
+                        this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListDesignation);
                     }
                     if (parts_list_data._f2eb0_() > 0 || parts_list_data._f2eb1_() > 0)
                     {
@@ -554,7 +554,7 @@ namespace GalriVia {
                 }
                 if (parts_list_data._f263d_ != null)
                 {
-                    this.OpenElement(XMLInOut._f47ce_);
+                    this.OpenElement(XMLInOut.TagPageHeader);
                     this.WriteLinesContent(XMLInOut.TagText, parts_list_data._f263d_);
                     this.output.WriteEndElement();
                 }
@@ -675,7 +675,7 @@ namespace GalriVia {
                                 }
                                 if (designation.show)
                                 {
-                                    this.WriteBoolAttribute(XMLInOut._f4854_, designation.show);
+                                    this.WriteBoolAttribute(XMLInOut.TagShow, designation.show);
                                 }
                                 this._f4a6f_(designation._f2dd3_);
                                 // Position S is the default and is not written.
@@ -706,7 +706,7 @@ namespace GalriVia {
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
             if (!string.IsNullOrEmpty(term_assign_data._f1288_))
             {
-                this.OpenElement(XMLInOut._f4777_);
+                this.OpenElement(XMLInOut.TagTerminalStrip);
                 this.WriteStringAttribute(XMLInOut.TagValue, term_assign_data._f1288_);
                 // The ID is written whenever the value text exists, including zero. The cable
                 // writer below writes it only when positive.
@@ -739,11 +739,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4083_(term_assign_data._f2638_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47cf_, term_assign_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut.TagLineSpace, term_assign_data._f2638_);
             }
             if (!FTCompare._f4083_(term_assign_data._f2639_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47d0_, term_assign_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut.TagCellSpace, term_assign_data._f2639_);
             }
             if (!FTCompare._f4085_(term_assign_data._f263a_, obj._f263a_))
             {
@@ -755,7 +755,7 @@ namespace GalriVia {
             }
             if (!term_assign_data._f263c_)
             {
-                this.WriteBoolAttribute(XMLInOut._f47d1_, term_assign_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut.TagRepeatHeader, term_assign_data._f263c_);
             }
             if (term_assign_data._f1227_ != obj._f1227_)
             {
@@ -812,11 +812,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4083_(cable_map_data._f2638_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47cf_, cable_map_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut.TagLineSpace, cable_map_data._f2638_);
             }
             if (!FTCompare._f4083_(cable_map_data._f2639_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47d0_, cable_map_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut.TagCellSpace, cable_map_data._f2639_);
             }
             if (!FTCompare._f4085_(cable_map_data._f263a_, obj._f263a_))
             {
@@ -828,7 +828,7 @@ namespace GalriVia {
             }
             if (!cable_map_data._f263c_)
             {
-                this.WriteBoolAttribute(XMLInOut._f47d1_, cable_map_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut.TagRepeatHeader, cable_map_data._f263c_);
             }
             if (cable_map_data._f1227_ != obj._f1227_)
             {
@@ -862,7 +862,7 @@ namespace GalriVia {
                 if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
-                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                     this.output.WriteEndElement();
                 }
                 else
@@ -889,11 +889,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4083_(cable_list_data._f2638_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47cf_, cable_list_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut.TagLineSpace, cable_list_data._f2638_);
             }
             if (!FTCompare._f4083_(cable_list_data._f2639_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47d0_, cable_list_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut.TagCellSpace, cable_list_data._f2639_);
             }
             if (!FTCompare._f4085_(cable_list_data._f263a_, obj._f263a_))
             {
@@ -905,7 +905,7 @@ namespace GalriVia {
             }
             if (!cable_list_data._f263c_)
             {
-                this.WriteBoolAttribute(XMLInOut._f47d1_, cable_list_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut.TagRepeatHeader, cable_list_data._f263c_);
             }
             if (cable_list_data._f1227_ != obj._f1227_)
             {
@@ -977,7 +977,7 @@ namespace GalriVia {
                 if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
-                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                     this.output.WriteEndElement();
                 }
                 else
@@ -1004,11 +1004,11 @@ namespace GalriVia {
             }
             if (!FTCompare._f4083_(connection_list_data._f2638_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47cf_, connection_list_data._f2638_);
+                this.WriteDoubleAttribute(XMLInOut.TagLineSpace, connection_list_data._f2638_);
             }
             if (!FTCompare._f4083_(connection_list_data._f2639_))
             {
-                this.WriteDoubleAttribute(XMLInOut._f47d0_, connection_list_data._f2639_);
+                this.WriteDoubleAttribute(XMLInOut.TagCellSpace, connection_list_data._f2639_);
             }
             if (!FTCompare._f4085_(connection_list_data._f263a_, obj._f263a_))
             {
@@ -1020,7 +1020,7 @@ namespace GalriVia {
             }
             if (!connection_list_data._f263c_)
             {
-                this.WriteBoolAttribute(XMLInOut._f47d1_, connection_list_data._f263c_);
+                this.WriteBoolAttribute(XMLInOut.TagRepeatHeader, connection_list_data._f263c_);
             }
             if (connection_list_data._f1227_ != obj._f1227_)
             {
@@ -1095,13 +1095,13 @@ namespace GalriVia {
             FTCircuit.FlexListSettings obj = new FTCircuit.FlexListSettings();
             this.OpenElement(XMLInOut.TagSection);
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
-            this.WriteStringAttribute(XMLInOut._f4827_, list_name);
+            this.WriteStringAttribute(XMLInOut.TagListRef, list_name);
             if (flex_list_data._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
                 if (flex_list_data._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
-                    this.WriteStringAttribute(XMLInOut._f4786_, XMLInOut._f4787_);
+                    this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                     this.output.WriteEndElement();
                 }
                 else

@@ -219,7 +219,7 @@ namespace GalriVia
                     // the same flag that chose the _f33c1_ password above.
                     if (SharedResources._f2daa_)
                     {
-                        WriteDateTimeAttribute(_f484b_, circuit._f2ed6_);
+                        WriteDateTimeAttribute(TagCreationDate, circuit._f2ed6_);
                     }
                     WriteFileStamp(filename);
                 }
@@ -242,14 +242,14 @@ namespace GalriVia
                                 byte[] bin = ImageUtils._f3c85_(thumbnail_image);
                                 if (bin != null && bin.Length > 0)
                                 {
-                                    OpenElement(_f47a5_);
+                                    OpenElement(TagBinary);
                                     WriteIntAttribute(TagWidth, thumbnail_image.Width);
                                     WriteIntAttribute(TagHeight, thumbnail_image.Height);
                                     if (SharedResources._f3439_(thumbnail_image.PixelFormat) != 16)
                                     {
                                         WriteIntAttribute(TagColorDepth, SharedResources._f3439_(thumbnail_image.PixelFormat));
                                     }
-                                    WriteIntAttribute(_f47a8_, bin.Length);
+                                    WriteIntAttribute(TagSize, bin.Length);
                                     // Binary data is Base64 unless compression and _f487f_ are
                                     // both on. In that case it is BinHex, and an encoding
                                     // attribute records the choice. The embedded images and
@@ -260,7 +260,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        WriteStringAttribute(TagType, _f47aa_);
+                                        WriteStringAttribute(TagType, TagBinhex);
                                         output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                     }
                                     output.WriteEndElement();
@@ -273,10 +273,10 @@ namespace GalriVia
                                     {
                                         thumbnail_image.Save(ms, ImageFormat.Png);
                                         byte[] png_bin = ms.ToArray();
-                                        OpenElement(_f47a6_);
+                                        OpenElement(TagBinaryPng);
                                         WriteIntAttribute(TagWidth, thumbnail_image.Width);
                                         WriteIntAttribute(TagHeight, thumbnail_image.Height);
-                                        WriteIntAttribute(_f47a8_, png_bin.Length);
+                                        WriteIntAttribute(TagSize, png_bin.Length);
                                         output.WriteBase64(png_bin, 0/*index - offset within buffer*/, png_bin.Length/*count - max bytes to write*/);
                                         output.WriteEndElement();
                                     }
@@ -344,7 +344,7 @@ namespace GalriVia
                         if (!string.IsNullOrEmpty(comment))
                         {
                             // Inside the stored comment markup, each background-image path on a
-                            // text tag that has a number is swapped for the _f47a7_ prefix plus
+                            // text tag that has a number is swapped for the TagBin prefix plus
                             // that number, for example prefix plus "2". Paths without a number are
                             // left as they are.
                             comment = Regex.Replace(comment, @"(?<pre>\<text.*?background-image="")(?<bin>.*?)""", m =>
@@ -354,7 +354,7 @@ namespace GalriVia
                                 if (bin_ref.ContainsKey(src_file_path))
                                 {
                                     SharedResources._f3474_(@"bin_ref.ContainsKey(bin)", false);
-                                    return m.Groups[@"pre"].Value + _f47a7_ + bin_ref[src_file_path].ToString() + @"""";
+                                    return m.Groups[@"pre"].Value + TagBin + bin_ref[src_file_path].ToString() + @"""";
                                 }
                                 SharedResources._f3474_(@"!bin_ref.ContainsKey(bin) " + m.Groups[@"pre"].Value + src_file_path + @"""", false);
                                 return m.Groups[@"pre"].Value + src_file_path + @"""";
@@ -403,23 +403,23 @@ namespace GalriVia
                     {
                         if (!string.IsNullOrEmpty(circuit._f2e30_))
                         {
-                            WriteStringAttribute(_f47a0_, circuit._f2e30_);
+                            WriteStringAttribute(TagPageNumber, circuit._f2e30_);
                         }
                         if (circuit._f22fb_ != null && circuit._f22fb_.Length > 0)
                         {
-                            OpenElement(_f47b7_);
+                            OpenElement(TagLanguage);
                             WriteStringAttribute(TagIdent, circuit._f22fb_);
                             output.WriteEndElement();
                         }
                         if (circuit._f22fc_ != null && circuit._f22fc_.Length > 0)
                         {
-                            OpenElement(_f47b8_);
+                            OpenElement(TagCustomLanguage);
                             WriteStringAttribute(TagIdent, circuit._f22fc_);
                             output.WriteEndElement();
                         }
                         if (!string.IsNullOrEmpty(circuit._f22fd_))
                         {
-                            OpenElement(_f47b9_);
+                            OpenElement(TagTranslationTable);
                             // A relative path is built from reference_directory, or from the
                             // circuit's own directory when reference_directory is null.
                             WriteStringAttribute(TagSrc, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
@@ -427,35 +427,35 @@ namespace GalriVia
                         }
                         if (circuit._f26b1_._f1da9_ > 0 && circuit._f26b1_._f34b3_ > 0)
                         {
-                            OpenElement(_f47ab_);
+                            OpenElement(TagDrawingSize);
                             WriteDoubleAttribute(TagWidth, circuit._f26b1_._f1da9_);
                             WriteDoubleAttribute(TagHeight, circuit._f26b1_._f34b3_);
-                            WriteLengthUnitAttribute(_f47ac_, circuit._f26b1_.unit);
+                            WriteLengthUnitAttribute(TagUnit, circuit._f26b1_.unit);
                             if (circuit._f26b1_._f34b4_)
                             {
-                                WriteBoolAttribute(_f47af_, circuit._f26b1_._f34b4_);
+                                WriteBoolAttribute(TagLandscape, circuit._f26b1_._f34b4_);
                             }
                             if (!circuit._f26b1_._f34b5_)
                             {
-                                WriteBoolAttribute(_f47b0_, circuit._f26b1_._f34b5_);
+                                WriteBoolAttribute(TagAutoSize, circuit._f26b1_._f34b5_);
                             }
                             output.WriteEndElement();
                         }
                         if (!FTCompare._f4083_(circuit._f2dbd_.left) || !FTCompare._f4083_(circuit._f2dbd_.top) || !FTCompare._f4083_(circuit._f2dbd_.right) || !FTCompare._f4083_(circuit._f2dbd_.bottom))
                         {
-                            OpenElement(_f4812_);
+                            OpenElement(TagMargins);
                             WriteDoubleAttribute(TagLeft, circuit._f2dbd_.left);
                             WriteDoubleAttribute(TagTop, circuit._f2dbd_.top);
                             WriteDoubleAttribute(TagRight, circuit._f2dbd_.right);
                             WriteDoubleAttribute(TagBottom, circuit._f2dbd_.bottom);
-                            WriteLengthUnitAttribute(_f47ac_, circuit._f2dbd_.unit);
+                            WriteLengthUnitAttribute(TagUnit, circuit._f2dbd_.unit);
                             output.WriteEndElement();
                         }
-                        OpenElement(_f47d3_);
+                        OpenElement(TagBasicLength);
                         // The stored value is 1.5 × basic_unit converted to the circuit's unit. The
                         // comment below it records how one stored unit relates to mm and inches.
-                        WriteDoubleAttribute(_f47d5_, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
-                        WriteLengthUnitAttribute(_f47ac_, circuit._f2eea_);
+                        WriteDoubleAttribute(TagM, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
+                        WriteLengthUnitAttribute(TagUnit, circuit._f2eea_);
                         if (circuit._f2eeb_)
                         {
                             WriteBoolAttribute(TagInherit, true);
@@ -468,40 +468,40 @@ namespace GalriVia
                         if (circuit._f2ed9_ != 0 || circuit._f2db2_ || circuit._f2db5_ || circuit._f2db9_ != FTCircuit._f2db8_.Individual ||
                         circuit._f2dbc_ != 0 || circuit._f2ee6_ != 0 || !circuit._f2ee7_ || !circuit._f2db7_)
                         {
-                            OpenElement(_f478e_);
+                            OpenElement(TagDisplayOptions);
                             if (circuit._f2ed9_ == FTCircuit.DefaultView._ec8_)
                             {
-                                WriteStringAttribute(_f478f_, _f476c_);
+                                WriteStringAttribute(TagDefaultView, TagPartsList);
                             }
                             if (circuit._f2db2_)
                             {
-                                WriteBoolAttribute(_f479c_, circuit._f2db2_);
+                                WriteBoolAttribute(TagDisplaySwitchingElements, circuit._f2db2_);
                             }
                             if (circuit._f2db5_)
                             {
-                                WriteBoolAttribute(_f47fc_, circuit._f2db5_);
+                                WriteBoolAttribute(TagDisplayCurrentPaths, circuit._f2db5_);
                             }
                             if (!circuit._f2db7_)
                             {
-                                WriteBoolAttribute(_f4831_, circuit._f2db7_);
+                                WriteBoolAttribute(TagDisplayReferenceArrow, circuit._f2db7_);
                             }
                             if (circuit._f2db9_ != FTCircuit._f2db8_.Individual)
                             {
-                                WriteConnectorDescriptionDisplayAttribute(_f479d_, circuit._f2db9_);
+                                WriteConnectorDescriptionDisplayAttribute(TagDisplayConnectorDescriptions, circuit._f2db9_);
                             }
                             if (circuit._f2ee6_ != 0)
                             {
-                                WriteLineJumpStyleAttribute(_f4849_, circuit._f2ee6_);
+                                WriteLineJumpStyleAttribute(TagLineJumpStyle, circuit._f2ee6_);
                             }
                             if (!circuit._f2ee7_)
                             {
-                                WriteBoolAttribute(_f484a_, circuit._f2ee7_);
+                                WriteBoolAttribute(TagInheritLineJumpStyle, circuit._f2ee7_);
                             }
                             output.WriteEndElement();
                         }
                         if (!circuit._f2dda_ || (circuit._f2dd9_ != null && circuit._f2dd9_.Count > 0))
                         {
-                            OpenElement(_f4853_);
+                            OpenElement(TagAutoAttribDisplay);
                             if (!circuit._f2dda_)
                             {
                                 WriteBoolAttribute(TagInherit, circuit._f2dda_);
@@ -555,7 +555,7 @@ namespace GalriVia
                                 }
                                 if (circuit._f2edb_._f2a37_ != new PageDivisionData()._f2a37_)
                                 {
-                                    WriteBoolAttribute(_f482d_, circuit._f2edb_._f2a37_);
+                                    WriteBoolAttribute(TagSkipIO, circuit._f2edb_._f2a37_);
                                 }
                                 if (circuit._f2edb_._f3477_ != null)
                                 {
@@ -593,11 +593,11 @@ namespace GalriVia
                             }
                             if (!circuit._f2dd0_)
                             {
-                                WriteBoolAttribute(_f486d_, circuit._f2dd0_);
+                                WriteBoolAttribute(TagInheritVerboseVariable, circuit._f2dd0_);
                             }
                             if (circuit._f2dd1_)
                             {
-                                WriteBoolAttribute(_f486e_, circuit._f2dd1_);
+                                WriteBoolAttribute(TagVerboseVariable, circuit._f2dd1_);
                             }
                             output.WriteEndElement();
                         }
@@ -630,7 +630,7 @@ namespace GalriVia
                     // no container was opened there, so this end tag closes the next open element
                     // instead.
                     output.WriteEndElement();
-                    _f4a5f_(circuit.PartsListSettings, _f476c_);
+                    _f4a5f_(circuit.PartsListSettings, TagPartsList);
                 }
                 {
                     // Images are written in dictionary key order. Paths that share a number each
@@ -638,7 +638,7 @@ namespace GalriVia
                     if (bins_count > 0)
                     {
                         OpenElement(TagSection);
-                        WriteStringAttribute(TagType, _f47a3_);
+                        WriteStringAttribute(TagType, TagBinaryData);
                         foreach (string src_file_path in bin_ref.Keys)
                         {
                             try
@@ -648,16 +648,16 @@ namespace GalriVia
                                     byte[] bin = File.ReadAllBytes(src_file_path);
                                     if (bin.Length > 0)
                                     {
-                                        OpenElement(_f47a5_);
-                                        WriteStringAttribute(TagIdent, _f47a7_ + bin_ref[src_file_path].ToString());
-                                        WriteIntAttribute(_f47a8_, bin.Length);
+                                        OpenElement(TagBinary);
+                                        WriteStringAttribute(TagIdent, TagBin + bin_ref[src_file_path].ToString());
+                                        WriteIntAttribute(TagSize, bin.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
                                             output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
                                         else
                                         {
-                                            WriteStringAttribute(TagType, _f47aa_);
+                                            WriteStringAttribute(TagType, TagBinhex);
                                             output.WriteBinHex(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -809,7 +809,7 @@ namespace GalriVia
                         if (circuit._f2f2c_)
                         {
                             OpenElement(TagSection);
-                            WriteStringAttribute(TagType, _f4825_);
+                            WriteStringAttribute(TagType, TagListDefinitions);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -832,7 +832,7 @@ namespace GalriVia
                         if (circuit._f2f2d_)
                         {
                             OpenElement(TagSection);
-                            WriteStringAttribute(TagType, _f482e_);
+                            WriteStringAttribute(TagType, TagStaticTableDefinitions);
                             int count2 = 0;
                             foreach (FTComponent cmp in circuit.Components)
                             {
@@ -853,7 +853,7 @@ namespace GalriVia
                         if (circuit._f2f2b_)
                         {
                             OpenElement(TagSection);
-                            WriteStringAttribute(TagType, _f481a_);
+                            WriteStringAttribute(TagType, TagEmbedded);
                             int count2 = 0;
                             List<byte[]> pf6_bins = new List<byte[]>();
                             foreach (FTComponent cmp in circuit.Components)
@@ -878,19 +878,19 @@ namespace GalriVia
                                     {
                                         count2++;
                                         pf6_bins.Add(cmp._f34d1_._f3936_.binary);
-                                        OpenElement(_f481b_);
+                                        OpenElement(TagModel);
                                         string mod_id = @"mod" + count2.ToString();
                                         cmp2mod_dictionary[cmp] = mod_id;
                                         WriteStringAttribute(TagIdent, mod_id);
                                         WriteIntAttribute(TagVersion, cmp._f34d1_._f3936_.version);
-                                        WriteIntAttribute(_f47a8_, cmp._f34d1_._f3936_.binary.Length);
+                                        WriteIntAttribute(TagSize, cmp._f34d1_._f3936_.binary.Length);
                                         if (!_f487d_ || !_f487f_)
                                         {
                                             output.WriteBase64(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
                                         else
                                         {
-                                            WriteStringAttribute(TagType, _f47aa_);
+                                            WriteStringAttribute(TagType, TagBinhex);
                                             output.WriteBinHex(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
                                         output.WriteEndElement();
@@ -902,12 +902,12 @@ namespace GalriVia
                         if (circuit._f2e48_ != null)
                         {
                             OpenElement(TagSection);
-                            WriteStringAttribute(TagType, _f475e_);
+                            WriteStringAttribute(TagType, TagLayerConfigurations);
                             foreach (FTCircuit.PageSetup ps in circuit._f2e48_)
                             {
                                 if (ps._f2e47_ != null)
                                 {
-                                    OpenElement(_f4767_);
+                                    OpenElement(TagConfiguration);
                                     WriteStringAttribute(TagIdent, ps.description);
                                     if (!string.IsNullOrEmpty(ps.comment))
                                     {
@@ -915,22 +915,22 @@ namespace GalriVia
                                     }
                                     if (!string.IsNullOrEmpty(ps._f2e3d_))
                                     {
-                                        WriteStringAttribute(_f475c_, ps._f2e3d_);
+                                        WriteStringAttribute(TagExportConfiguration, ps._f2e3d_);
                                     }
                                     if (!ps._f2e3e_)
                                     {
-                                        WriteBoolAttribute(_f475f_, ps._f2e3e_);
-                                        WriteDoubleAttribute(_f4760_, ps._f2e3f_);
-                                        WriteDoubleAttribute(_f4761_, ps._f2e40_);
-                                        WriteDoubleAttribute(_f4762_, ps._f2e41_);
-                                        WriteDoubleAttribute(_f4763_, ps._f2e42_);
-                                        WriteDoubleAttribute(_f4764_, ps._f2e43_);
-                                        WriteDoubleAttribute(_f4765_, ps._f2e44_);
-                                        WriteDoubleAttribute(_f4766_, ps._f2e45_);
+                                        WriteBoolAttribute(TagDefaultTextArrangement, ps._f2e3e_);
+                                        WriteDoubleAttribute(TagDxfXOffset, ps._f2e3f_);
+                                        WriteDoubleAttribute(TagDxfYOffset, ps._f2e40_);
+                                        WriteDoubleAttribute(TagFixedXOffset, ps._f2e41_);
+                                        WriteDoubleAttribute(TagAddXOffset, ps._f2e42_);
+                                        WriteDoubleAttribute(TagFixedYOffset, ps._f2e43_);
+                                        WriteDoubleAttribute(TagRelYOffset, ps._f2e44_);
+                                        WriteDoubleAttribute(TagCellCorrection, ps._f2e45_);
                                     }
                                     foreach (FTCircuit.PageSetup.PageStamp lv in ps._f2e47_)
                                     {
-                                        OpenElement(_f4768_);
+                                        OpenElement(TagSettings);
                                         WriteStringAttribute(TagName, lv._f2e46_);
                                         if (!FTCompare._f3bf1_(lv._f247_, 1f))
                                         {
@@ -956,7 +956,7 @@ namespace GalriVia
                                         {
                                             foreach (string tag in lv._c1b0_.Keys)
                                             {
-                                                OpenElement(_f476b_);
+                                                OpenElement(TagTextMapping);
                                                 WriteStringAttribute(TagSrc, tag);
                                                 WriteStringAttribute(TagDest, lv._c1b0_[tag]);
                                                 output.WriteEndElement();

@@ -35,11 +35,11 @@ namespace GalriVia
         }
         if (!drawingLayers._f2e4b_)
         {
-          WriteBoolAttribute(_f4759_, false);
+          WriteBoolAttribute(TagPreserveLayer, false);
         }
         if (drawingLayers._f1b44_)
         {
-          WriteBoolAttribute(_f476f_, true);
+          WriteBoolAttribute(TagListHidden, true);
         }
         if (!drawingLayers._f2e4c_)
         {
@@ -104,62 +104,62 @@ namespace GalriVia
       }
       if (layer._f37c5_)
       {
-        WriteBoolAttribute(_f478a_, true);
+        WriteBoolAttribute(TagTerminator, true);
       }
       if (layer.Hatching != null)
       {
-        WriteBoolAttribute(_f4804_, true);
+        WriteBoolAttribute(TagHatching, true);
         FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions defaultHatching = new FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions(); // default values
         if (!FTCompare._f3bf1_(defaultHatching.angle, layer.Hatching.angle))
         {
-          WriteDoubleAttribute(_f4805_, layer.Hatching.angle);
+          WriteDoubleAttribute(TagHatchAngle, layer.Hatching.angle);
         }
         if (!FTCompare._f4085_(defaultHatching.col, layer.Hatching.col))
         {
-          WriteColorAttribute(_f4806_, layer.Hatching.col);
+          WriteColorAttribute(TagHatchColor, layer.Hatching.col);
         }
         if (!FTCompare._f3bf1_(defaultHatching.spacing, layer.Hatching.spacing))
         {
-          WriteDoubleAttribute(_f4807_, layer.Hatching.spacing);
+          WriteDoubleAttribute(TagHatchSpacing, layer.Hatching.spacing);
         }
         if (defaultHatching.style != layer.Hatching.style)
         {
-          WriteLineStyleAttribute(_f4808_, layer.Hatching.style);
+          WriteLineStyleAttribute(TagHatchStyle, layer.Hatching.style);
         }
         if (!FTCompare._f3bf1_(defaultHatching.thickness, layer.Hatching.thickness))
         {
-          WriteDoubleAttribute(_f4809_, layer.Hatching.thickness);
+          WriteDoubleAttribute(TagHatchThickness, layer.Hatching.thickness);
         }
         if (defaultHatching._f1247_ != layer.Hatching._f1247_)
         {
-          WriteBoolAttribute(_f4845_, layer.Hatching._f1247_);
+          WriteBoolAttribute(TagHatchScaleInvariant, layer.Hatching._f1247_);
         }
         if (defaultHatching._f1248_ != layer.Hatching._f1248_)
         {
-          WriteBoolAttribute(_f4846_, layer.Hatching._f1248_);
+          WriteBoolAttribute(TagHatchRotationInvariant, layer.Hatching._f1248_);
         }
         if (layer.Hatching._f36ca_)
         {
-          WriteBoolAttribute(_f483f_, true);
+          WriteBoolAttribute(TagHatching2, true);
           if (!FTCompare._f3bf1_(defaultHatching._f36c6_, layer.Hatching._f36c6_))
           {
-            WriteDoubleAttribute(_f4840_, layer.Hatching._f36c6_);
+            WriteDoubleAttribute(TagHatch2Angle, layer.Hatching._f36c6_);
           }
           if (!FTCompare._f4085_(defaultHatching._f36c7_, layer.Hatching._f36c7_))
           {
-            WriteColorAttribute(_f4841_, layer.Hatching._f36c7_);
+            WriteColorAttribute(TagHatch2Color, layer.Hatching._f36c7_);
           }
           if (!FTCompare._f3bf1_(defaultHatching._f36c5_, layer.Hatching._f36c5_))
           {
-            WriteDoubleAttribute(_f4842_, layer.Hatching._f36c5_);
+            WriteDoubleAttribute(TagHatch2Spacing, layer.Hatching._f36c5_);
           }
           if (defaultHatching._f36c8_ != layer.Hatching._f36c8_)
           {
-            WriteLineStyleAttribute(_f4843_, layer.Hatching._f36c8_);
+            WriteLineStyleAttribute(TagHatch2Style, layer.Hatching._f36c8_);
           }
           if (!FTCompare._f3bf1_(defaultHatching._f36c9_, layer.Hatching._f36c9_))
           {
-            WriteDoubleAttribute(_f4844_, layer.Hatching._f36c9_);
+            WriteDoubleAttribute(TagHatch2Thickness, layer.Hatching._f36c9_);
           }
         }
       }
@@ -312,7 +312,7 @@ namespace GalriVia
         }
         if (format._f25d4_ != defaults._f25d4_)
         {
-          WriteBoolAttribute(_f4872_, format._f25d4_);
+          WriteBoolAttribute(TagNumberBeforeComponent, format._f25d4_);
         }
         output.WriteEndElement();
       }
@@ -361,23 +361,23 @@ namespace GalriVia
           // are written in either mode.
           if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)) || (!tree._f2ee7_))
           {
-            OpenElement(_f478e_);
+            OpenElement(TagDisplayOptions);
             if ((tree._f2ee6_ != default(FTCircuit._f2ee5_)))
             {
-              WriteLineJumpStyleAttribute(_f4849_, tree._f2ee6_);
+              WriteLineJumpStyleAttribute(TagLineJumpStyle, tree._f2ee6_);
             }
             if (!tree._f2ee7_)
             {
-              WriteBoolAttribute(_f484a_, tree._f2ee7_);
+              WriteBoolAttribute(TagInheritLineJumpStyle, tree._f2ee7_);
             }
             output.WriteEndElement();
           }
-          OpenElement(_f47d3_);
+          OpenElement(TagBasicLength);
           // The stored value is 1.5 times the node's scale, converted to the node's unit. The
           // comment written after it records the matching factors: 0.25 mm per unit, and 0.25 /
           // 25.4 ≈ 0.00984 in.
-          WriteDoubleAttribute(_f47d5_, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
-          WriteLengthUnitAttribute(_f47ac_, tree._f2eea_);
+          WriteDoubleAttribute(TagM, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
+          WriteLengthUnitAttribute(TagUnit, tree._f2eea_);
           if (tree._f2eeb_)
           {
             WriteBoolAttribute(TagInherit, true);
@@ -389,7 +389,7 @@ namespace GalriVia
             0.25 / 25.4));
           if ((!tree._f2dda_) || ((tree._f2dd9_ != null) && (tree._f2dd9_.Count > 0)))
           {
-            OpenElement(_f4853_);
+            OpenElement(TagAutoAttribDisplay);
             if (!tree._f2dda_)
             {
               WriteBoolAttribute(TagInherit, tree._f2dda_);
@@ -434,11 +434,11 @@ namespace GalriVia
             }
             if (!tree._f2dd0_)
             {
-              WriteBoolAttribute(_f486d_, tree._f2dd0_);
+              WriteBoolAttribute(TagInheritVerboseVariable, tree._f2dd0_);
             }
             if (tree._f2dd1_)
             {
-              WriteBoolAttribute(_f486e_, tree._f2dd1_);
+              WriteBoolAttribute(TagVerboseVariable, tree._f2dd1_);
             }
             output.WriteEndElement();
           }
@@ -456,19 +456,19 @@ namespace GalriVia
 
           if (!string.IsNullOrEmpty(tree._f22fb_))
           {
-            OpenElement(_f47b7_);
+            OpenElement(TagLanguage);
             WriteStringAttribute(TagIdent, tree._f22fb_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fc_))
           {
-            OpenElement(_f47b8_);
+            OpenElement(TagCustomLanguage);
             WriteStringAttribute(TagIdent, tree._f22fc_);
             output.WriteEndElement();
           }
           if (!string.IsNullOrEmpty(tree._f22fd_))
           {
-            OpenElement(_f47b9_);
+            OpenElement(TagTranslationTable);
             WriteStringAttribute(TagSrc, _f4a3c_(tree._f22fd_, basePath));
             output.WriteEndElement();
           }
@@ -749,31 +749,31 @@ namespace GalriVia
           }
           if (prj._f437c_)
           {
-            WriteBoolAttribute(_f4861_, true);
+            WriteBoolAttribute(TagSimulateSinglePages, true);
           }
           if (prj._fed3_ == 0)
           {
-            WriteIntAttribute(_f486f_, 0);
+            WriteIntAttribute(TagDigitalPortStartNum, 0);
           }
           if (prj._fed4_ == 1)
           {
-            WriteIntAttribute(_f4870_, 1);
+            WriteIntAttribute(TagEasyPortDigitalStartNum, 1);
           }
           if (prj._fed5_ == 0)
           {
-            WriteIntAttribute(_f4871_, 0);
+            WriteIntAttribute(TagEasyPortAnalogStartNum, 0);
           }
           if (prj._f4376_)
           {
-            WriteBoolAttribute(_f4866_, true);
+            WriteBoolAttribute(TagZalleviaLib, true);
           }
           if (SharedResources._f2daa_)
           {
-            WriteDateTimeAttribute(_f484b_, prj._f2ed6_);
+            WriteDateTimeAttribute(TagCreationDate, prj._f2ed6_);
           }
           if (prj._f4381_)
           {
-            WriteStringAttribute(_f4860_, prj._f4380_.ToString());
+            WriteStringAttribute(TagLineTokenDelimiter, prj._f4380_.ToString());
           }
 
           WriteFileStamp(filename);

@@ -463,7 +463,7 @@ public partial class XMLInOut
                 if (!string.IsNullOrEmpty(use_random_control))
                     new_class._use_random_control = use_random_control;
 
-                string help_id = GetStringAtr(_f4811_, "");
+                string help_id = GetStringAtr(TagConnectorsPos, "");
                 if (!string.IsNullOrEmpty(help_id))
                     new_class._help_id = help_id;
 
@@ -572,9 +572,9 @@ public partial class XMLInOut
 									    new_class.AddExtra("sim-only", gn1 + ":" + simonly.ToString());
 
 
-								    s = GetStringAtr(_f4863_, "");
+								    s = GetStringAtr(TagConnectTo, "");
 								    if (!string.IsNullOrEmpty(s))
-									    new_class.AddExtra(_f4863_, gn1 + ":" + s);
+									    new_class.AddExtra(TagConnectTo, gn1 + ":" + s);
 							    }
 
 						    }
@@ -604,8 +604,8 @@ public partial class XMLInOut
 									bool simVarVal = GetBoolAtr("sim-var", true);
 									bool is_link = GetBoolAtr("link", false);
 									
-									string punit = GetStringAtr(_f47ac_, "");
-									string pformat = GetStringAtr(_f47ae_, "");
+									string punit = GetStringAtr(TagUnit, "");
+									string pformat = GetStringAtr(TagMoUnit, "");
 									string pcontroller_sync = GetStringAtr("controller-sync", "");
 									string pcontroller_offline_val = GetStringAtr("offline-val", "");
 									string ppopup = GetStringAtr("popup", "");

@@ -15,21 +15,21 @@ namespace GalriVia
         private static string ATTR_NAME_SCALEY { get { return TagScaleY; } }
         private static string ATTR_NAME_VISIBLE { get { return TagVisible; } }
         private static string ATTR_NAME_SELECTED { get { return TagSelected; } }
-        private static string ATTR_NAME_LOCK { get { return _f478a_; } }
-        private static string ELEM_NAME_HATCHING { get { return _f4804_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_ANGLE { get { return _f4805_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_COLOR { get { return _f4806_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_SPACING { get { return _f4807_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_STYLE { get { return _f4808_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_THICKNESS { get { return _f4809_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_USE_GRAY { get { return _f4845_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_USE_BW { get { return _f4846_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE { get { return _f483f_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_THICKNESS { get { return _f4840_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_COLOR { get { return _f4841_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_GAP { get { return _f4842_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_STYLE { get { return _f4843_; } }
-        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_SPACING { get { return _f4844_; } }
+        private static string ATTR_NAME_LOCK { get { return TagTerminator; } }
+        private static string ELEM_NAME_HATCHING { get { return TagHatching; } }
+        private static string ELEM_NAME_HATCHING_ATTR_ANGLE { get { return TagHatchAngle; } }
+        private static string ELEM_NAME_HATCHING_ATTR_COLOR { get { return TagHatchColor; } }
+        private static string ELEM_NAME_HATCHING_ATTR_SPACING { get { return TagHatchSpacing; } }
+        private static string ELEM_NAME_HATCHING_ATTR_STYLE { get { return TagHatchStyle; } }
+        private static string ELEM_NAME_HATCHING_ATTR_THICKNESS { get { return TagHatchThickness; } }
+        private static string ELEM_NAME_HATCHING_ATTR_USE_GRAY { get { return TagHatchScaleInvariant; } }
+        private static string ELEM_NAME_HATCHING_ATTR_USE_BW { get { return TagHatchRotationInvariant; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE { get { return TagHatching2; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_THICKNESS { get { return TagHatch2Angle; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_COLOR { get { return TagHatch2Color; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_GAP { get { return TagHatch2Spacing; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_STYLE { get { return TagHatch2Style; } }
+        private static string ELEM_NAME_HATCHING_ATTR_OUTLINE_SPACING { get { return TagHatch2Thickness; } }
         private static string ELEM_NAME_LINE { get { return TagLine; } }
         private static string ATTR_NAME_X1 { get { return TagX1; } }
         private static string ATTR_NAME_Y1 { get { return TagY1; } }
@@ -40,22 +40,22 @@ namespace GalriVia
         private static string ATTR_NAME_STYLE { get { return TagStyle; } }
         private static string ATTR_NAME_BEGARCCAP { get { return TagStartCap; } }
         private static string ATTR_NAME_ENDARCCAP { get { return TagEndCap; } }
-        private static string ELEM_NAME_LINE_ATTR_JUNCTION { get { return _f4803_; } }
+        private static string ELEM_NAME_LINE_ATTR_JUNCTION { get { return TagIsHatchLine; } }
         private static string ELEM_NAME_RECTANGLE { get { return TagRect; } }
         private static string ATTR_NAME_W { get { return TagWidth; } }
         private static string ATTR_NAME_H { get { return TagHeight; } }
         private static string ATTR_NAME_FILLCOLOR { get { return TagFillColor; } }
-        private static string ATTR_NAME_SECCOLOR { get { return _f4823_; } }
-        private static string ATTR_NAME_DIRECTION { get { return _f4821_; } }
+        private static string ATTR_NAME_SECCOLOR { get { return TagFillColor2; } }
+        private static string ATTR_NAME_DIRECTION { get { return TagGradientAngle; } }
         private static string ELEM_NAME_IMAGELINK { get { return TagImg; } }
         private static string ATTR_NAME_FILENAME { get { return TagSrc; } }
-        private static string ATTR_NAME_FILEID { get { return _f47a4_; } }
-        private static string ATTR_NAME_IMGLINKID { get { return _f4848_; } }
+        private static string ATTR_NAME_FILEID { get { return TagBinaryRef; } }
+        private static string ATTR_NAME_IMGLINKID { get { return TagOrigin; } }
         private static string ELEM_NAME_CIRCLE { get { return TagCircle; } }
         private static string ATTR_NAME_CENTERX { get { return TagCx; } }
         private static string ATTR_NAME_CENTERY { get { return TagCy; } }
         private static string ATTR_NAME_RADIUS { get { return TagR; } }
-        private static string ATTR_NAME_ELEMINCLINE { get { return _f480a_; } }
+        private static string ATTR_NAME_ELEMINCLINE { get { return TagFilledPie; } }
         private static string ELEM_NAME_ARC { get { return TagArc; } }
         private static string ATTR_NAME_STARTANGLE { get { return TagStart; } }
         private static string ATTR_NAME_ENDANGLE { get { return TagEnd; } }
@@ -72,42 +72,42 @@ namespace GalriVia
         private static string ELEM_NAME_TEXT { get { return TagText; } }
         private static string ATTR_NAME_TEXT { get { return TagText; } }
         private static string ATTR_NAME_TXTID { get { return TagConRef; } }
-        private static string ATTR_NAME_SCREENORIENTED { get { return _f4815_; } }
+        private static string ATTR_NAME_SCREENORIENTED { get { return TagIsDesignation; } }
         private static string ATTR_NAME_HORZALIGNMENT { get { return TagHalign; } }
         private static string ATTR_NAME_VERTALIGNMENT { get { return TagValign; } }
         private static string ATTR_NAME_WORDSPACE { get { return TagStretch; } }
-        private static string ATTR_NAME_LINESPACE { get { return _f482b_; } }
+        private static string ATTR_NAME_LINESPACE { get { return TagLineStretch; } }
         private static string ELEM_NAME_CONNECTOR { get { return TagConnector; } }
         private static string ATTR_NAME_TYPE { get { return TagType; } }
-        private static string ATTR_NAME_ELECTRIC_CONNTYPE { get { return _f484f_; } }
-        private static string ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE { get { return _f4850_; } }
+        private static string ATTR_NAME_ELECTRIC_CONNTYPE { get { return TagPole; } }
+        private static string ATTR_VALUE_ELECTRIC_CONNECTION_SINGLE { get { return TagSingle; } }
         private static string ATTR_NAME_LABEL { get { return TagLabel; } }
         private static string ATTR_NAME_DESIGNATION { get { return TagDesignation; } }
-        private static string ATTR_NAME_AREATYPE { get { return _f485c_; } }
-        private static string ATTR_NAME_AREAX { get { return _f485d_; } }
-        private static string ATTR_NAME_AREAY { get { return _f485e_; } }
+        private static string ATTR_NAME_AREATYPE { get { return TagTextAlignment; } }
+        private static string ATTR_NAME_AREAX { get { return TagTextPosX; } }
+        private static string ATTR_NAME_AREAY { get { return TagTextPosY; } }
         private static string ATTR_NAME_CONNECTEDTO { get { return TagDisplayRef; } }
         private static string ATTR_NAME_SYMBOLREF { get { return TagLinkType; } }
-        private static string ATTR_NAME_PNEUMATIC_AUTOCONNECT { get { return _f4819_; } }
+        private static string ATTR_NAME_PNEUMATIC_AUTOCONNECT { get { return TagConnectorPin; } }
         private static string ATTR_NAME_CONNECTORID { get { return TagInternalID; } }
-        private static string ATTR_NAME_BINARYTEXT_LENGTH { get { return _f47a8_; } }
-        private static string ATTR_VALUE_BINARYTEXT_ENCODING_BASE64 { get { return _f47a9_; } }
-        private static string ATTR_VALUE_BINARYTEXT_ENCODING_BINHEX { get { return _f47aa_; } }
+        private static string ATTR_NAME_BINARYTEXT_LENGTH { get { return TagSize; } }
+        private static string ATTR_VALUE_BINARYTEXT_ENCODING_BASE64 { get { return TagBase64; } }
+        private static string ATTR_VALUE_BINARYTEXT_ENCODING_BINHEX { get { return TagBinhex; } }
         private static string ATTR_VALUE_BOOLEAN_TRUE { get { return TagTrue; } }
         private static string DESIGNATION_POS_DEFAULT { get { return TagDefault; } }
         private static string ATTR_VALUE_REPAIR_MODE_NONE { get { return TagNone; } }
         private static string ATTR_VALUE_CAP_ARROW1 { get { return TagArrow1; } }
         private static string ATTR_VALUE_CAP_ARROW2 { get { return TagArrow2; } }
         private static string ATTR_VALUE_CAP_ARROW3 { get { return TagArrow3; } }
-        private static string ATTR_VALUE_CAP_ARROW1R { get { return _f4836_; } }
-        private static string ATTR_VALUE_CAP_ARROW2R { get { return _f4837_; } }
-        private static string ATTR_VALUE_CAP_ARROW3R { get { return _f4838_; } }
+        private static string ATTR_VALUE_CAP_ARROW1R { get { return TagArrow1r; } }
+        private static string ATTR_VALUE_CAP_ARROW2R { get { return TagArrow2r; } }
+        private static string ATTR_VALUE_CAP_ARROW3R { get { return TagArrow3r; } }
         private static string ATTR_VALUE_CAP_BLIND_PLUG0 { get { return TagOrtho0; } }
         private static string ATTR_VALUE_CAP_BLIND_PLUG1 { get { return TagOrtho1; } }
         private static string ATTR_VALUE_CAP_BLIND_PLUG2 { get { return TagOrtho2; } }
-        private static string ATTR_VALUE_ZLOCATION_FOREGROUND { get { return _f47c1_; } }
-        private static string ATTR_VALUE_ZLOCATION_SYMBOL { get { return _f47c3_; } }
-        private static string ATTR_VALUE_ZLOCATION_BACKGROUND { get { return _f47c2_; } }
+        private static string ATTR_VALUE_ZLOCATION_FOREGROUND { get { return TagForeground; } }
+        private static string ATTR_VALUE_ZLOCATION_SYMBOL { get { return TagSymbols; } }
+        private static string ATTR_VALUE_ZLOCATION_BACKGROUND { get { return TagBackground; } }
         private static string ATTR_VALUE_TEXT_HORZ_ALIGNMENT_LEFT { get { return TagLeft; } }
         private static string ATTR_VALUE_TEXT_HORZ_ALIGNMENT_CENTER { get { return TagCenter; } }
         private static string ATTR_VALUE_TEXT_HORZ_ALIGNMENT_RIGHT { get { return TagRight; } }

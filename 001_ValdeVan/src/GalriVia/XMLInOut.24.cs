@@ -168,8 +168,8 @@ namespace GalriVia
         }
 
         // The element names of the settings documents of a profile.
-        private static string xml_menu_name { get { return _f4858_; } }
-        private static string xml_options_name { get { return _f4859_; } }
-        private static string xml_comp_lib_name { get { return _f485a_; } }
+        private static string xml_menu_name { get { return TagRibbon; } }
+        private static string xml_options_name { get { return TagOptions; } }
+        private static string xml_comp_lib_name { get { return TagCompLib; } }
     }
 }

@@ -45,18 +45,18 @@ namespace GalriVia
 
             // The object type follows from the element name, as the writer chose it.
             FTObject.ObjectType type = FTObject.ObjectType.Component;
-            if (element == _f476c_) type = FTObject.ObjectType._ec8_;
-            else if (element == _f476d_) type = FTObject.ObjectType.Table;
-            else if (element == _f4773_) type = FTObject.ObjectType._e165_;
-            else if (element == _f4777_) type = FTObject.ObjectType.TerminalStrip;
-            else if (element == _f4779_) type = FTObject.ObjectType._e16b_;
+            if (element == TagPartsList) type = FTObject.ObjectType._ec8_;
+            else if (element == TagTable) type = FTObject.ObjectType.Table;
+            else if (element == TagTerminal) type = FTObject.ObjectType._e165_;
+            else if (element == TagTerminalStrip) type = FTObject.ObjectType.TerminalStrip;
+            else if (element == TagCableBundle) type = FTObject.ObjectType._e16b_;
             else if (element == TagCable) type = FTObject.ObjectType.Cable;
             else if (element == TagTextBox) type = FTObject.ObjectType.Text;
             else if (element == TagGroup || element == TagMacro) type = FTObject.ObjectType._e166_;
-            else if (element == _f4772_) type = FTObject.ObjectType._e16c_;
-            else if (element == _f4770_) type = FTObject.ObjectType._e16d_;
-            else if (element == _f4771_) type = FTObject.ObjectType._e16e_;
-            else if (element == _f481c_) type = FTObject.ObjectType._e16f_;
+            else if (element == TagDimension) type = FTObject.ObjectType._e16c_;
+            else if (element == TagFuncDiag) type = FTObject.ObjectType._e16d_;
+            else if (element == TagStateDiag) type = FTObject.ObjectType._e16e_;
+            else if (element == TagVirtualMeter) type = FTObject.ObjectType._e16f_;
 
             string mo_name = ReadStringAttribute(TagObjectRef, null);
             string switch_path = ReadStringAttribute(TagStyle, null);
@@ -85,7 +85,7 @@ namespace GalriVia
                 if (element == TagMacro)
                     comp._f3993_ = true;
                 if (type == FTObject.ObjectType._e166_)
-                    comp._f3997_ = ReadBoolAttribute(_f476e_, false);
+                    comp._f3997_ = ReadBoolAttribute(TagIsTable, false);
 
                 // The symbol the object shows; a copy per object, with its connectors tied to it.
                 string symbol_ref = ReadStringAttribute(TagSymbolRef, null);
@@ -99,17 +99,17 @@ namespace GalriVia
                 // Texts of connectors keep their own visibility; the caller moves it there once
                 // the owner is known.
                 comp.GraphProps.visible = ReadBoolAttribute(TagVisible, true);
-                comp.GraphProps._f403_ = ReadBoolAttribute(_f4817_, false);
+                comp.GraphProps._f403_ = ReadBoolAttribute(TagShowContactNumber, false);
                 if (ReadBoolAttribute(TagSelected, false))
                     comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                comp.GraphProps._f362f_ = ReadZLocationAttribute(_f47c0_, FTComponent.ComponentGraphics.ZLocation.Symbols);
-                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(_f47fa_, (int)comp.GraphProps._f3630_);
+                comp.GraphProps._f362f_ = ReadZLocationAttribute(TagZLocation, FTComponent.ComponentGraphics.ZLocation.Symbols);
+                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(TagLayoutFlags, (int)comp.GraphProps._f3630_);
 
                 comp._f9de_ = ReadLongAttribute(TagPrimaryRef, comp._f9de_);
                 comp._f1d2c_ = ReadStringAttribute(TagPrimaryObject, comp._f1d2c_);
 
                 // Group members are named by the ids they were saved with; the caller links them.
-                long[] member_ids = ReadLongArrayAttribute(_f480f_, null);
+                long[] member_ids = ReadLongArrayAttribute(TagRefLinks, null);
                 if (member_ids != null && components_groups != null)
                 {
                     foreach (long member_id in member_ids)
@@ -117,14 +117,14 @@ namespace GalriVia
                 }
 
                 // A cross reference always carries its label attribute, possibly empty.
-                string reference_label = ReadStringAttribute(_f47c7_, null);
+                string reference_label = ReadStringAttribute(TagReferenceLabel, null);
                 if (reference_label != null)
                 {
                     comp.is_cross_reference_object = true;
                     if (reference_label.Length > 0)
                         comp._f35c0_ = reference_label;
-                    comp._f35c1_ = ReadBoolAttribute(_f47c8_, false);
-                    comp._f3996_ = ReadBoolAttribute(_f47c9_, false);
+                    comp._f35c1_ = ReadBoolAttribute(TagDisplayBackRef, false);
+                    comp._f3996_ = ReadBoolAttribute(TagDisplayRefLocation, false);
                 }
 
                 string fs4_name = ReadStringAttribute("fs4-name", null);
@@ -132,7 +132,7 @@ namespace GalriVia
                     comp._f358e_ = fs4_name;
                 if (_f4884_)
                 {
-                    string pic_name = ReadStringAttribute(_f47cd_, null);
+                    string pic_name = ReadStringAttribute(TagPicName, null);
                     if (!string.IsNullOrEmpty(pic_name))
                         comp._f358e_ = pic_name;
                 }
@@ -146,7 +146,7 @@ namespace GalriVia
                     if (mo != null)
                         comp._f34d1_.Parameter = mo.CopyParamList();
                 }
-                string model_ref = ReadStringAttribute(_f4816_, null);
+                string model_ref = ReadStringAttribute(TagModelRef, null);
                 if (!string.IsNullOrEmpty(model_ref) && picture_data != null && picture_data.ContainsKey(model_ref))
                     comp._f34d1_._f3936_ = picture_data[model_ref];
 
@@ -155,8 +155,8 @@ namespace GalriVia
                 comp.GraphProps.rotation = ReadDoubleAttribute(TagRotation, 0.0);
                 if (comp._f3993_)
                 {
-                    comp.GraphProps._f3613_ = ReadDoubleAttribute(_f4875_, 1.0);
-                    comp.GraphProps._f3614_ = ReadDoubleAttribute(_f4876_, 1.0);
+                    comp.GraphProps._f3613_ = ReadDoubleAttribute(TagMacroScaleX, 1.0);
+                    comp.GraphProps._f3614_ = ReadDoubleAttribute(TagMacroScaleY, 1.0);
                 }
 
                 long logo_box_id = ReadLongAttribute(TagLogoBoxRef, 0L);
@@ -181,18 +181,18 @@ namespace GalriVia
                         text_box._f3259_ = ReadLongArrayAttribute(TagLinkRefs, null);
                         string value = ReadStringAttribute(TagValue, null);
                         text_box._f303a_ = value != null ? value.Split('\n') : null;
-                        text_box._f325a_ = ReadLongArraysAttribute(_f485f_, null);
+                        text_box._f325a_ = ReadLongArraysAttribute(TagMultiLinkRefs, null);
                         if (text_box._f3259_ != null)
                             link_mapping[comp] = (long[])text_box._f3259_.Clone();
                     }
                     text_box._f2dd3_ = !ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
-                    text_box._f3677_ = ReadBoolAttribute(_f47b0_, true);
-                    text_box._f3678_ = ReadBoolAttribute(_f47b1_, false);
-                    comp._f397a_ = ReadLongAttribute(_f482c_, 0L);
+                    text_box._f3677_ = ReadBoolAttribute(TagAutoSize, true);
+                    text_box._f3678_ = ReadBoolAttribute(TagAutoWrap, false);
+                    comp._f397a_ = ReadLongAttribute(TagAnchorRef, 0L);
                 }
 
                 comp.GraphProps.layer = ReadIntAttribute(TagLayerRef, comp.GraphProps.layer);
-                comp._f127b_ = ReadBoolAttribute(_f476c_, true);
+                comp._f127b_ = ReadBoolAttribute(TagPartsList, true);
                 if (type == FTObject.ObjectType._e164_ && switch_path != null)
                     comp.GraphProps._f22f3_ = ReadTriConStyleAttribute(TagStyle, comp.GraphProps._f22f3_);
 
@@ -214,13 +214,13 @@ namespace GalriVia
                             {
                                 _f4952_(comp, ReadStringAttribute(TagType, ""), symbols, connector_sets);
                             }
-                            else if (name == _f478e_)
+                            else if (name == TagDisplayOptions)
                             {
                                 if (input.HasAttributes)
                                 {
                                     comp._f34d1_._f15b6_ = ReadBoolAttribute(TagName, false);
-                                    comp._f34d1_._f3931_ = ReadBoolAttribute(_f47ad_, true);
-                                    comp._f34d1_._f15b8_ = ReadBoolAttribute(_f47ac_, true);
+                                    comp._f34d1_._f3931_ = ReadBoolAttribute(TagVariable, true);
+                                    comp._f34d1_._f15b8_ = ReadBoolAttribute(TagUnit, true);
                                 }
                                 _f2c27_();
                             }
@@ -235,16 +235,16 @@ namespace GalriVia
                                     comp.GraphProps.text_box._f367e_ = ReadStringArrayAttribute(TagText, null);
                                 _f2c27_();
                             }
-                            else if (name == _f47b8_)
+                            else if (name == TagCustomLanguage)
                             {
                                 if (comp.GraphProps.text_box != null)
                                     comp.GraphProps.text_box._f22fc_ = ReadStringAttribute(TagIdent, null);
                                 _f2c27_();
                             }
-                            else if (name == TagDkiData || name == TagUserData || name == _f4776_)
+                            else if (name == TagDkiData || name == TagUserData || name == TagTerminalData)
                             {
                                 // Key data, user data and the terminal block share one reader.
-                                if (name == _f4776_ && comp._e165_ == null)
+                                if (name == TagTerminalData && comp._e165_ == null)
                                     comp._e165_ = new FTComponent.TerminalInfo();
                                 if (!input.IsEmptyElement)
                                     _f4941_(comp, components_text_displays, symbol_coll_xml);
@@ -255,49 +255,49 @@ namespace GalriVia
                                 if (!input.IsEmptyElement)
                                     _f4948_(comp);
                             }
-                            else if (name == _f481d_)
+                            else if (name == TagVirtualMeterData)
                             {
                                 FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject.SymbolType.NA);
                                 meter._f3a32_ = ReadBoolAttribute(TagDisplayDescr, meter._f3a32_);
-                                meter.ShowUnit = ReadBoolAttribute(_f481e_, meter.ShowUnit);
-                                meter._f3a33_ = ReadBoolAttribute(_f481f_, meter._f3a33_);
-                                meter._f3a38_ = ReadBoolAttribute(_f4839_, true);
-                                meter._f3a37_ = meter._f3a38_ ? false : ReadBoolAttribute(_f483a_, false);
+                                meter.ShowUnit = ReadBoolAttribute(TagDisplayUnit, meter.ShowUnit);
+                                meter._f3a33_ = ReadBoolAttribute(TagDisplayVar, meter._f3a33_);
+                                meter._f3a38_ = ReadBoolAttribute(TagAutoFlowDirection, true);
+                                meter._f3a37_ = meter._f3a38_ ? false : ReadBoolAttribute(TagReverseFlowDirection, false);
                                 comp._e16f_ = meter;
                                 if (!input.IsEmptyElement)
                                     _f4934_(meter, components_by_xml_id);
                             }
-                            else if (name == _f4778_)
+                            else if (name == TagTerminalStripData)
                             {
                                 if (comp.TerminalStrip == null)
                                     comp.TerminalStrip = new FTComponent.TerminalStripInfo();
                                 comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent.TerminalStripInfo.TerminalEntry[0] : _f492d_();
                             }
-                            else if (name == _f477a_)
+                            else if (name == TagCableBundleData)
                             {
                                 if (comp._e16b_ == null)
                                     comp._e16b_ = new FTComponent.HarnessInfo();
-                                comp._e16b_._f24d7_ = ReadIntAttribute(_f4783_, 1);
+                                comp._e16b_._f24d7_ = ReadIntAttribute(TagWires, 1);
                                 comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent.HarnessInfo.HarnessCable>() : XMLReadCables();
                             }
-                            else if (name == _f477c_)
+                            else if (name == TagCableData)
                             {
                                 if (comp.Cable == null)
                                     comp.Cable = new FTComponent.CableInfo();
-                                comp.Cable._f39fa_ = ReadBoolAttribute(_f47f9_, true);
+                                comp.Cable._f39fa_ = ReadBoolAttribute(TagIsWiring, true);
                                 if (!input.IsEmptyElement)
                                     _f4939_(comp.Cable);
                             }
-                            else if (name == _f477d_)
+                            else if (name == TagStateDiagData)
                             {
                                 comp.GraphProps._e16e_ = _f4954_();
                             }
-                            else if (name == _f4790_)
+                            else if (name == TagEventHandlers)
                             {
                                 if (!input.IsEmptyElement)
                                     _f494b_(comp);
                             }
-                            else if (name == _f47a2_)
+                            else if (name == TagDiagramData)
                             {
                                 if (!input.IsEmptyElement)
                                     _f494d_(comp);
@@ -434,41 +434,41 @@ namespace GalriVia
             }
 
             bool read_ids = _f4881_ || _f4882_;
-            if (section_type == _f4768_)
+            if (section_type == TagSettings)
             {
                 box.PartsListSettings = _f49e2_();
             }
-            else if (section_type == _f4769_)
+            else if (section_type == TagTerminalAssignmentDiagram)
             {
                 box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram;
                 box.TerminalAssignmentDiagram = ReadComponentLabel(read_ids);
             }
-            else if (section_type == _f477e_)
+            else if (section_type == TagCableMap)
             {
                 box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap;
                 box.CableMap = ReadNamedLabel(read_ids);
             }
-            else if (section_type == _f477f_)
+            else if (section_type == TagCableList)
             {
                 box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.CableList;
                 box.CableList = ReadParameterLabel(read_ids);
             }
-            else if (section_type == _f4780_ || section_type == _f4781_)
+            else if (section_type == TagTubeList || section_type == TagWiringList)
             {
-                box.text_type = section_type == _f4780_ ? FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList : FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList;
+                box.text_type = section_type == TagTubeList ? FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList : FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList;
                 box.ConnectionList = ReadTemplateParameterLabel(read_ids);
             }
-            else if (section_type == _f476a_)
+            else if (section_type == TagSwitchingElementsTable)
             {
                 box.text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable;
                 box.SwitchingElementsTable = ReadFontLabel(read_ids);
             }
-            else if (section_type == _f4828_)
+            else if (section_type == TagFlexList)
             {
                 box._f3691_ = true;
                 box._f3688_ = ReadFlexListLabel(flex_lists, read_ids);
             }
-            else if (section_type == _f482f_)
+            else if (section_type == TagStaticTable)
             {
                 box._f3692_ = true;
                 box._f3687_ = ReadStaticTableLabel(static_tables, read_ids);
@@ -500,7 +500,7 @@ namespace GalriVia
                 p._f1657_ = label_choice;
                 p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
                 p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
-                p._f3db2_ = ReadBoolAttribute(_f4818_, false) ? 1 : 0;
+                p._f3db2_ = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
             }
 
             string label_text = ReadStringAttribute(TagAlias, null);
@@ -516,9 +516,9 @@ namespace GalriVia
                     ReadDoubleAttribute("opc-factor", 1.0), ReadDoubleAttribute("opc-offset", 0.0), ReadBoolAttribute("opc-active", true));
             }
 
-            p._f3da6_ = !ReadBoolAttribute(_f480d_, true);
+            p._f3da6_ = !ReadBoolAttribute(TagValid, true);
 
-            string unit = ReadStringAttribute(_f47ac_, "");
+            string unit = ReadStringAttribute(TagUnit, "");
             string value = ReadStringAttribute(TagValue, null);
             if (p is FTKB.KBClass.FTParameterReal)
             {
@@ -558,8 +558,8 @@ namespace GalriVia
             diagram.end = ReadDoubleAttribute(TagEnd, diagram.end);
             diagram._f2e83_ = ReadDoubleAttribute(TagRange, diagram._f2e83_);
             diagram._f2e88_ = ReadDoubleAttribute(TagStep, diagram._f2e88_);
-            diagram._f2e8a_ = ReadBoolAttribute(_f4824_, false);
-            diagram._f2e85_ = ReadBoolAttribute(_f47b2_, false);
+            diagram._f2e8a_ = ReadBoolAttribute(TagRegionalDecimalSeparator, false);
+            diagram._f2e85_ = ReadBoolAttribute(TagAutoScroll, false);
             diagram._f161_ = ReadBoolAttribute(TagSkip, false);
             diagram._f2e8b_ = ReadBoolAttribute(TagDisplayDescr, false);
             diagram._f1414_ = ReadBoolAttribute(TagDisplayId, true);
@@ -640,9 +640,9 @@ namespace GalriVia
         /// <summary>Whether an element name is one the object reader _f494f_ reads.</summary>
         private bool _f4956_(string name)
         {
-            return name == TagComponent || name == TagTextBox || name == TagGroup || name == TagMacro || name == _f476c_ || name == _f476d_
-                || name == _f4772_ || name == _f4770_ || name == _f4773_ || name == _f4777_ || name == TagCable || name == _f4779_
-                || name == _f4771_ || name == _f481c_;
+            return name == TagComponent || name == TagTextBox || name == TagGroup || name == TagMacro || name == TagPartsList || name == TagTable
+                || name == TagDimension || name == TagFuncDiag || name == TagTerminal || name == TagTerminalStrip || name == TagCable || name == TagCableBundle
+                || name == TagStateDiag || name == TagVirtualMeter;
         }
 
         /// <summary>
@@ -655,14 +655,14 @@ namespace GalriVia
         {
             FTCircuit.PartsListConfiguration plist = new FTCircuit.PartsListConfiguration();
 
-            plist._f2eac_ = ReadBoolAttribute(_f47c4_, plist._f2eac_);
-            plist._f2ead_ = ReadStringAttribute(_f47c5_, null) == _f47c6_;
-            plist._f2ea9_ = ReadStringAttribute(_f47ca_, null);
+            plist._f2eac_ = ReadBoolAttribute(TagAccumulatedList, plist._f2eac_);
+            plist._f2ead_ = ReadStringAttribute(TagSortMode, null) == TagNumber;
+            plist._f2ea9_ = ReadStringAttribute(TagSortedColumn, null);
             if (plist._f2ea9_ != null)
-                plist._f2eaa_ = ReadStringAttribute(_f47cb_, null) == _f47cc_;
-            plist.user_attribs_override_catalog_data = ReadBoolAttribute(_f4814_, true);
+                plist._f2eaa_ = ReadStringAttribute(TagSortOrder, null) == TagDescending;
+            plist.user_attribs_override_catalog_data = ReadBoolAttribute(TagUserAttribsOverrideCatalogData, true);
             // The file stores whether global objects are left out, the inverse of the list flag.
-            plist._f2eaf_ = !ReadBoolAttribute(_f484c_, false);
+            plist._f2eaf_ = !ReadBoolAttribute(TagExcludeGlobalObjects, false);
 
             if (input.IsEmptyElement)
                 return plist;
@@ -675,7 +675,7 @@ namespace GalriVia
                     {
                         // The drawings listed: all of them, or the file references (as the other
                         // lists read them).
-                        if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
+                        if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                             plist._f2e6c_ = FTCircuit.PartsListConfiguration._f2e6b_._ec3_;
                         if (!input.IsEmptyElement && plist._f2e6c_ != FTCircuit.PartsListConfiguration._f2e6b_._ec3_)
                         {
@@ -695,12 +695,12 @@ namespace GalriVia
                         plist._f241_ = ReadDoubleAttribute(TagHeight, 10.0);
                         plist._f242_ = ReadFontStyleAttribute(TagStyle, System.Drawing.FontStyle.Regular);
                         plist._f243_ = ReadColorAttribute(TagColor, System.Drawing.Color.Black);
-                        plist._f2638_ = ReadDoubleAttribute(_f47cf_, 0.0);
-                        plist._f2639_ = ReadDoubleAttribute(_f47d0_, 0.0);
+                        plist._f2638_ = ReadDoubleAttribute(TagLineSpace, 0.0);
+                        plist._f2639_ = ReadDoubleAttribute(TagCellSpace, 0.0);
                         plist._f263a_ = ReadColorAttribute(TagGridColor, System.Drawing.Color.Black);
                         plist.header_bg_color = ReadColorAttribute(TagHeaderFillColor, System.Drawing.Color.LightGray);
-                        plist._f263c_ = ReadBoolAttribute(_f47d1_, true);
-                        plist._f2eab_ = ReadBoolAttribute(_f47d2_, false);
+                        plist._f263c_ = ReadBoolAttribute(TagRepeatHeader, true);
+                        plist._f2eab_ = ReadBoolAttribute(TagFixedWidth, false);
                         plist._f1227_ = ReadIntAttribute(TagMaxLines, plist._f1227_);
                         string anchor = ReadStringAttribute(TagAnchor, "");
                         plist._f245_ = anchor.Contains(TagRight);
@@ -709,8 +709,8 @@ namespace GalriVia
                     }
                     else if (input.Name == TagAttributes)
                     {
-                        string mode = ReadStringAttribute(_f4786_, null);
-                        plist._f2ea6_ = mode == _f4788_ ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
+                        string mode = ReadStringAttribute(TagMode, null);
+                        plist._f2ea6_ = mode == TagListSelected ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
                         if (!input.IsEmptyElement)
                         {
                             while (input.Read())
@@ -748,7 +748,7 @@ namespace GalriVia
                             }
                         }
                     }
-                    else if (input.Name == _f47ce_)
+                    else if (input.Name == TagPageHeader)
                     {
                         plist.title_lines = ReadStringArrayAttribute(TagText, plist.title_lines);
                         _f2c27_();
@@ -834,7 +834,7 @@ namespace GalriVia
                                                         {
                                                             if (document._f3bbe_ == null)
                                                                 document._f3bbe_ = new List<_c1da_._c1db_._c1dc_._c1dd_._c1de_>();
-                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, ReadStringAttribute(_f47ac_, "")));
+                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, ReadStringAttribute(TagUnit, "")));
                                                         }
                                                     }
                                                     _f2c27_();

@@ -235,11 +235,11 @@ namespace GalriVia
 		{
 			try {
 				if (value== FTComponent.ComponentGraphics.ZLocation.Foreground) {
-					output.WriteAttributeString(internal_name,_f47c1_);
+					output.WriteAttributeString(internal_name,TagForeground);
 				} else if (value== FTComponent.ComponentGraphics.ZLocation.Symbols) {
-					output.WriteAttributeString(internal_name,_f47c3_);
+					output.WriteAttributeString(internal_name,TagSymbols);
 				} else if (value== FTComponent.ComponentGraphics.ZLocation.Background) {
-					output.WriteAttributeString(internal_name,_f47c2_);
+					output.WriteAttributeString(internal_name,TagBackground);
 				}
 			}
 			catch {return false;}
@@ -543,11 +543,11 @@ namespace GalriVia
 				} else if (value== FTObject.SymbolType.Rotational) {
 					return TagRotational;
 				} else if (value== FTObject.SymbolType.RotationalLabel) {
-					return _f4822_;
+					return TagRotationalLabel;
 				} else if (value== FTObject.SymbolType.ContactConnection) {
-					return _f485b_;
+					return TagContactConnection;
 				} else if (value== FTObject.SymbolType.Mechanical1d) {
-					return _f486c_;
+					return TagMechanical1d;
 				}
 			}
 			catch {}
@@ -585,11 +585,11 @@ namespace GalriVia
 				} else if (value== LineEndCap.CAP_ARROW3) {
 					output.WriteAttributeString(internal_name,TagArrow3);
 				} else if (value== LineEndCap.CAP_ARROW1R) {
-					output.WriteAttributeString(internal_name,_f4836_);
+					output.WriteAttributeString(internal_name,TagArrow1r);
 				} else if (value== LineEndCap.CAP_ARROW2R) {
-					output.WriteAttributeString(internal_name,_f4837_);
+					output.WriteAttributeString(internal_name,TagArrow2r);
 				} else if (value== LineEndCap.CAP_ARROW3R) {
-					output.WriteAttributeString(internal_name,_f4838_);
+					output.WriteAttributeString(internal_name,TagArrow3r);
 				} else if (value== LineEndCap.CAP_BLIND_PLUG0) {
 					output.WriteAttributeString(internal_name,TagOrtho0);
 				} else if (value== LineEndCap.CAP_BLIND_PLUG1) {
@@ -879,9 +879,9 @@ namespace GalriVia
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
 			} else if (value==TagEllipse) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse;
-			} else if (value==_f4855_) {
+			} else if (value==TagRoundedRect) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
-			} else if (value==_f4856_) {
+			} else if (value==TagStadium) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape;
 			} else if (value==TagDefault) {
 				return FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default;
@@ -927,11 +927,11 @@ namespace GalriVia
 					return FTObject.SymbolType.MechanicalLabel;
 				} else if (value==TagRotational) {
 					return FTObject.SymbolType.Rotational;
-				} else if (value==_f4822_) {
+				} else if (value==TagRotationalLabel) {
 					return FTObject.SymbolType.RotationalLabel;
-				} else if (value==_f485b_) {
+				} else if (value==TagContactConnection) {
 					return FTObject.SymbolType.ContactConnection;
-				} else if (value==_f486c_) {
+				} else if (value==TagMechanical1d) {
 					return FTObject.SymbolType.Mechanical1d;
 				}
 			}

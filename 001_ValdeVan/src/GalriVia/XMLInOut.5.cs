@@ -159,10 +159,10 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4773_)
+                    if (this.input.Name == TagTerminal)
                     {
                         string netref_url = this.ReadStringAttribute(TagValue, "");
-                        string netref_id = this.ReadStringAttribute(_f4774_, "");
+                        string netref_id = this.ReadStringAttribute(TagTermRef, "");
                         string netref_string = this.ReadStringAttribute(TagDescription, "");
                         FTComponent.TerminalStripInfo.TerminalEntry netref = new FTComponent.TerminalStripInfo.TerminalEntry();
                         netref._fd58_ = netref_url;
@@ -210,7 +210,7 @@ namespace GalriVia
                     if (this.input.Name == TagCable)
                     {
                         string cable_designtion = this.ReadStringAttribute(TagValue, "");
-                        string cable_ref = this.ReadStringAttribute(_f477b_, "");
+                        string cable_ref = this.ReadStringAttribute(TagCableRef, "");
                         FTComponent.HarnessInfo.HarnessCable cable = new FTComponent.HarnessInfo.HarnessCable();
                         cable._fd58_ = cable_designtion;
                         // The first character of the reference is dropped before parsing, so "c7"
@@ -269,9 +269,9 @@ namespace GalriVia
                             l_p.active = this.ReadBoolAttribute(TagVisible, true);
                             l_p.thickness = this.ReadDoubleAttribute(TagPenWidth, 0.0);
                             l_p.style = this.ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);
-                            l_p._f2e72_ = this.ReadBoolAttribute(_f4878_, true);
-                            l_p._f2e73_ = this.ReadDoubleAttribute(_f4879_, -10.0);
-                            l_p._f2e74_ = this.ReadDoubleAttribute(_f487a_, 10.0);
+                            l_p._f2e72_ = this.ReadBoolAttribute(TagAutoRange, true);
+                            l_p._f2e73_ = this.ReadDoubleAttribute(TagYMin, -10.0);
+                            l_p._f2e74_ = this.ReadDoubleAttribute(TagYMax, 10.0);
                         }
                     }
                     else
@@ -407,11 +407,11 @@ namespace GalriVia
                             vp.param._f1075_ = FTKB.KBClass.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp._f3a34_]);
                         }
                     }
-                    else if (this.input.Name == _f4820_)
+                    else if (this.input.Name == TagInterval)
                     {
                         // The stored unit text defaults to the current one, so a missing unit
                         // keeps it.
-                        vp._f3a3b_ = this.ReadTimeUnitAttribute(_f47ac_, vp._f3a3b_);
+                        vp._f3a3b_ = this.ReadTimeUnitAttribute(TagUnit, vp._f3a3b_);
                         FTKB.KBClass.ParameterUnit.Quantity02Unit s = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
                         s.SetUnit(FTConvert._f40b0_(vp._f3a3b_));
                         // The value is read in the unit just set and converted to seconds. A
@@ -429,7 +429,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == "VAR")
                     {
-                        string unit = this.ReadStringAttribute(_f47ac_, "");
+                        string unit = this.ReadStringAttribute(TagUnit, "");
                         if (!string.IsNullOrEmpty(unit))
                         {
                             vp.param.unit = FTKB.KBClass.ParameterUnit.GetParameterUnit(unit);
@@ -438,10 +438,10 @@ namespace GalriVia
                         // from it then sets the value again from the display attribute, so the
                         // display value takes priority.
                         vp.param.SetValue(this.ReadDoubleAttribute(TagValue, 0.0), unit);
-                        string displayUnit = this.ReadStringAttribute(_f4865_, unit);
+                        string displayUnit = this.ReadStringAttribute(TagCustomUnit, unit);
                         if (displayUnit != unit)
                         {
-                            vp.param.SetValue(this.ReadDoubleAttribute(_f4864_, 0.0), displayUnit);
+                            vp.param.SetValue(this.ReadDoubleAttribute(TagCustomValue, 0.0), displayUnit);
                         }
                     }
                     else
@@ -462,9 +462,9 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4782_)
+                    if (this.input.Name == TagWire)
                     {
-                        string wireRef = this.ReadStringAttribute(_f4784_, "");
+                        string wireRef = this.ReadStringAttribute(TagWireRef, "");
                         FTComponent.CableInfo.CableWireEntry w_entry = new FTComponent.CableInfo.CableWireEntry();
                         if (wireRef != null && wireRef.Length > 0)
                         {
@@ -479,7 +479,7 @@ namespace GalriVia
                         }
                         CD_entry.Add(w_entry);
                     }
-                    else if (this.input.Name == _f4779_)
+                    else if (this.input.Name == TagCableBundle)
                     {
                         CD._f39fb_ = this.ReadStringAttribute(TagValue, "");
                     }
@@ -795,7 +795,7 @@ namespace GalriVia
                     {
                         component.DKI._f1c96_ = this.ReadStringAttribute(TagValue, null);
                     }
-                    else if (this.input.Name == _f4777_)
+                    else if (this.input.Name == TagTerminalStrip)
                     {
                         // The elements below apply only to _e165_ components with their part
                         // present. For any other component they are ignored.
@@ -805,7 +805,7 @@ namespace GalriVia
                             component._e165_._f1080_ = this.ReadStringAttribute(TagValue, "");
                         }
                     }
-                    else if (this.input.Name == _f47f0_)
+                    else if (this.input.Name == TagIntTarget)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
@@ -813,7 +813,7 @@ namespace GalriVia
                             component._e165_._f34fe_._f34fa_ = this.ReadStringAttribute(TagConRef, "");
                         }
                     }
-                    else if (this.input.Name == _f47f1_)
+                    else if (this.input.Name == TagExtTarget)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
@@ -821,7 +821,7 @@ namespace GalriVia
                             component._e165_._f34ff_._f34fa_ = this.ReadStringAttribute(TagConRef, "");
                         }
                     }
-                    else if (this.input.Name == _f47f4_)
+                    else if (this.input.Name == TagReverseOrientation)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
@@ -829,7 +829,7 @@ namespace GalriVia
                             component._e165_._f28fd_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f47f6_)
+                    else if (this.input.Name == TagDisplayDirection)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
@@ -837,7 +837,7 @@ namespace GalriVia
                             component._e165_._f1285_ = this.ReadBoolAttribute(TagValue, true);
                         }
                     }
-                    else if (this.input.Name == _f484d_)
+                    else if (this.input.Name == TagDisplayLevel)
                     {
                         if (component.ClassType == FTObject.ObjectType._e165_ &&
                             component._e165_ != null)
@@ -986,14 +986,14 @@ namespace GalriVia
                             component._f3a3c_._f3963_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f4877_)
+                    else if (this.input.Name == TagSkipForLineDesignation)
                     {
                         if (this.input.HasAttributes)
                         {
                             component._f3a3c_._f3964_ = this.ReadBoolAttribute(TagValue, false);
                         }
                     }
-                    else if (this.input.Name == _f486b_)
+                    else if (this.input.Name == TagImxRequirements)
                     {
                         // The lamp list is replaced only when the element has content. An empty
                         // element leaves the old list.
@@ -1053,7 +1053,7 @@ namespace GalriVia
                             con._f3a98_._f3257_ = this.ReadBoolAttribute(TagValue, true);
                         }
                     }
-                    else if (this.input.Name == _f484e_)
+                    else if (this.input.Name == TagSuppressAllInherited)
                     {
                         if (this.input.HasAttributes)
                         {
@@ -1087,16 +1087,16 @@ namespace GalriVia
                             }
                         }
                     }
-                    else if (this.input.Name == _f47f2_)
+                    else if (this.input.Name == TagTarget)
                     {
                         string reference = this.ReadStringAttribute(TagValue, "");
                         con._f3a98_._f34fa_ = reference;
                         // The numeric reference is read only under these load modes.
                         if (this._f4881_ || this._f4882_)
                         {
-                            con._f3a98_._f110e_ = this.ReadLongAttribute(_f47f0_, 0L);
+                            con._f3a98_._f110e_ = this.ReadLongAttribute(TagIntTarget, 0L);
                         }
-                        string linkUrl = this.ReadStringAttribute(_f47f3_, "");
+                        string linkUrl = this.ReadStringAttribute(TagCompRef, "");
                         // The link drops its first character before parsing, for example "w3"
                         // gives 3. Failures store 0, and an empty link leaves the field unchanged.
                         if (!string.IsNullOrEmpty(linkUrl))
@@ -1132,60 +1132,60 @@ namespace GalriVia
             {
                 if (this.input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    if (this.input.Name == _f4791_)
+                    if (this.input.Name == TagEvent)
                     {
                         if (this.input.HasAttributes)
                         {
                             string eventName = this.ReadStringAttribute(TagType, null);
-                            string modifier = this.ReadStringAttribute(_f47a1_, null);
+                            string modifier = this.ReadStringAttribute(TagAction, null);
                             string handler = this.ReadStringAttribute(TagObjectRef, null);
                             // The handler falls back to a second attribute when the first is
                             // absent.
                             if (handler == null)
                             {
-                                handler = this.ReadStringAttribute(_f479f_, null);
+                                handler = this.ReadStringAttribute(TagPageRef, null);
                             }
                             if (eventName != null && modifier != null && handler != null)
                             {
                                 FTComponent.EventHandlerItem._f3969_ eventType = FTComponent.EventHandlerItem._f3969_.None;
-                                if (eventName == _f4792_)
+                                if (eventName == TagLeftMouseClick)
                                 {
                                     eventType = FTComponent.EventHandlerItem._f3969_._e19f_;
                                 }
-                                else if (eventName == _f4793_)
+                                else if (eventName == TagLeftMouseDblClick)
                                 {
                                     eventType = FTComponent.EventHandlerItem._f3969_._e1a0_;
                                 }
-                                else if (eventName == _f4794_)
+                                else if (eventName == TagRightMouseClick)
                                 {
                                     eventType = FTComponent.EventHandlerItem._f3969_._e1a1_;
                                 }
-                                else if (eventName == _f4795_)
+                                else if (eventName == TagRightMouseDblClick)
                                 {
                                     eventType = FTComponent.EventHandlerItem._f3969_._e1a2_;
                                 }
-                                else if (eventName == _f4796_)
+                                else if (eventName == TagMouseOver)
                                 {
                                     eventType = FTComponent.EventHandlerItem._f3969_._e1a3_;
                                 }
                                 FTComponent.EventHandlerItem._f396a_ modifierType = FTComponent.EventHandlerItem._f396a_.None;
-                                if (modifier == _f4797_)
+                                if (modifier == TagGotoObject)
                                 {
                                     modifierType = FTComponent.EventHandlerItem._f396a_._e1a4_;
                                 }
-                                else if (modifier == _f4798_)
+                                else if (modifier == TagGotoPage)
                                 {
                                     modifierType = FTComponent.EventHandlerItem._f396a_._e1a5_;
                                 }
-                                else if (modifier == _f4799_)
+                                else if (modifier == TagObjectProperties)
                                 {
                                     modifierType = FTComponent.EventHandlerItem._f396a_._e1a6_;
                                 }
-                                else if (modifier == _f479a_)
+                                else if (modifier == TagPageProperties)
                                 {
                                     modifierType = FTComponent.EventHandlerItem._f396a_._e1a7_;
                                 }
-                                else if (modifier == _f479b_)
+                                else if (modifier == TagDisplayToolTip)
                                 {
                                     modifierType = FTComponent.EventHandlerItem._f396a_._e1a8_;
                                 }

@@ -500,7 +500,7 @@ namespace GalriVia
                     {
                         if(input.NodeType == XmlNodeType.Element)
                         {
-                            if(input.Name == _f47b6_)
+                            if(input.Name == TagXdki)
                             {
                                 if(input.IsEmptyElement == false)
                                 {
@@ -545,7 +545,7 @@ namespace GalriVia
 
                                             if(input.NodeType == XmlNodeType.Element)
                                             {
-                                                if(input.Name == _f47b4_)
+                                                if(input.Name == TagItem)
                                                 {
                                                     if(input.HasAttributes)
                                                     {
@@ -578,24 +578,24 @@ namespace GalriVia
                                                         // Unlike the fields around it, this one falls back
                                                         // to -1 and not to the current value, matching the
                                                         // saver, which leaves out -1.
-                                                        d._f49ae_ = ReadDoubleAttribute(_f47b3_, -1d);
-                                                        d._f49c7_ = ReadBoolAttribute(_f480c_, d._f49c7_);
-                                                        d._f49b1_ = ReadStringAttribute(_f47be_, d._f49b1_);
-                                                        d._f49af_ = ReadDoubleAttribute(_f47ba_, d._f49af_);
-                                                        d._f49b2_ = ReadDoubleAttribute(_f47bb_, d._f49b2_);
-                                                        d._f49b3_ = ReadDoubleAttribute(_f47bc_, d._f49b3_);
-                                                        d._f49b4_ = ReadDoubleAttribute(_f47bd_, d._f49b4_);
-                                                        d._f49b5_ = ReadStringAttribute(_f47bf_, d._f49b5_);
+                                                        d._f49ae_ = ReadDoubleAttribute(TagListPrice, -1d);
+                                                        d._f49c7_ = ReadBoolAttribute(TagIsSymKit, d._f49c7_);
+                                                        d._f49b1_ = ReadStringAttribute(TagXName, d._f49b1_);
+                                                        d._f49af_ = ReadDoubleAttribute(TagXPrice, d._f49af_);
+                                                        d._f49b2_ = ReadDoubleAttribute(TagXMin, d._f49b2_);
+                                                        d._f49b3_ = ReadDoubleAttribute(TagXMax, d._f49b3_);
+                                                        d._f49b4_ = ReadDoubleAttribute(TagXStep, d._f49b4_);
+                                                        d._f49b5_ = ReadStringAttribute(TagXUnit, d._f49b5_);
                                                         d.type = ReadStringAttribute(TagType, d.type);
-                                                        d._f1f2c_ = ReadDoubleAttribute(_f47b5_, d._f1f2c_);
+                                                        d._f1f2c_ = ReadDoubleAttribute(TagPackingUnit, d._f1f2c_);
 
                                                         d._f1f2a_ = ReadStringAttribute(TagDesignation, d._f1f2a_);
                                                         d._f1f2b_ = ReadStringAttribute(TagDescription, d._f1f2b_);
                                                         // The unit always falls back to "STK" when absent,
                                                         // which is also the value the saver leaves out.
-                                                        d._f1f2d_ = ReadStringAttribute(_f47ac_, "STK");
+                                                        d._f1f2d_ = ReadStringAttribute(TagUnit, "STK");
                                                         d._f1f26_ = ReadBoolAttribute(TagIsPcs, d._f1f26_);
-                                                        d.image = ReadStringAttribute(_f47cd_, d.image);
+                                                        d.image = ReadStringAttribute(TagPicName, d.image);
                                                         d.ident1 = ReadStringAttribute(TagIdent, d.ident1);
                                                         // use type field if set but no ident
                                                         if(SharedResources._f257b_ && set_default_sub_id && string.IsNullOrEmpty(d.ident1) && !string.IsNullOrEmpty(d.type))
@@ -631,7 +631,7 @@ namespace GalriVia
                                                         }
 
                                                         {
-                                                            string accessories = ReadStringAttribute(_f47fb_, null);
+                                                            string accessories = ReadStringAttribute(TagAccessories, null);
                                                             // An empty accessory attribute keeps the entry's
                                                             // previous accessory list.
                                                             if(!String.IsNullOrEmpty(accessories))
@@ -690,7 +690,7 @@ namespace GalriVia
                                                                                 }
                                                                             }
                                                                         }
-                                                                        else if(input.Name == _f4800_) // ident links
+                                                                        else if(input.Name == TagCustomPartNumbers) // ident links
                                                                         {
                                                                             if(input.IsEmptyElement == false)
                                                                             {
@@ -704,8 +704,8 @@ namespace GalriVia
                                                                                             if(input.HasAttributes)
                                                                                             {
                                                                                                 DkiDbStruct._c283_ para = new DkiDbStruct._c283_();
-                                                                                                para._f499f_ = ReadStringAttribute(_f4801_, null);
-                                                                                                para._f49a0_ = ReadStringAttribute(_f4802_, null);
+                                                                                                para._f499f_ = ReadStringAttribute(TagZallevia, null);
+                                                                                                para._f49a0_ = ReadStringAttribute(TagCustom, null);
                                                                                                 para.ident1 = ReadStringAttribute(TagIdent, null);
                                                                                                 para.ident2 = ReadStringAttribute("ident2", null);
                                                                                                 l.Add(para);
@@ -858,7 +858,7 @@ namespace GalriVia
                     }
                     output.WriteStartDocument();
 
-                    OpenElement(_f47b6_);
+                    OpenElement(TagXdki);
                     {
                         // program settings
                         if(dki_list != null)
@@ -887,7 +887,7 @@ namespace GalriVia
                             // program data for part-nos
                             foreach(XMLInOut.DkiDbStruct d in dki_list)
                             {
-                                OpenElement(_f47b4_);
+                                OpenElement(TagItem);
                                 // part-nums as key for all other data
 
                                 WriteStringAttribute(TagPartNumber, d.partno);
@@ -896,41 +896,41 @@ namespace GalriVia
                                     WriteStringAttribute(TagSymbolName, d.sym);
                                 }
                                 // Attributes equal to the read defaults are left out to keep the
-                                // file small: -1 here, 0 for the four values below, 1 for _f47b5_
+                                // file small: -1 here, 0 for the four values below, 1 for TagPackingUnit
                                 // and "STK" for the unit.
                                 if(d._f49ae_ != -1)
                                 {
-                                    WriteDoubleAttribute(_f47b3_, d._f49ae_);
+                                    WriteDoubleAttribute(TagListPrice, d._f49ae_);
                                 }
                                 // Written only when true; the reader keeps the entry's previous
                                 // value when it is missing.
                                 if(d._f49c7_)
                                 {
-                                    WriteBoolAttribute(_f480c_, d._f49c7_);
+                                    WriteBoolAttribute(TagIsSymKit, d._f49c7_);
                                 }
                                 if(d._f49af_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47ba_, d._f49af_);
+                                    WriteDoubleAttribute(TagXPrice, d._f49af_);
                                 }
                                 if(d._f49b2_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bb_, d._f49b2_);
+                                    WriteDoubleAttribute(TagXMin, d._f49b2_);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bc_, d._f49b3_);
+                                    WriteDoubleAttribute(TagXMax, d._f49b3_);
                                 }
                                 if(d._f49b4_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bd_, d._f49b4_);
+                                    WriteDoubleAttribute(TagXStep, d._f49b4_);
                                 }
                                 if(d._f49b1_ != null && d._f49b1_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f47be_, d._f49b1_);
+                                    WriteStringAttribute(TagXName, d._f49b1_);
                                 }
                                 if(d._f49b5_ != null && d._f49b5_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f47bf_, d._f49b5_);
+                                    WriteStringAttribute(TagXUnit, d._f49b5_);
                                 }
                                 if(d.type != null && d.type.Length > 0)
                                 {
@@ -942,7 +942,7 @@ namespace GalriVia
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
-                                    WriteDoubleAttribute(_f47b5_, d._f1f2c_);
+                                    WriteDoubleAttribute(TagPackingUnit, d._f1f2c_);
                                 }
                                 if(d._f1f2a_ != null && d._f1f2a_.Length > 0)
                                 {
@@ -956,11 +956,11 @@ namespace GalriVia
                                 }
                                 if(d._f1f2d_ != "STK")
                                 {
-                                    WriteStringAttribute(_f47ac_, d._f1f2d_);
+                                    WriteStringAttribute(TagUnit, d._f1f2d_);
                                 }
                                 if(!string.IsNullOrEmpty(d.image))
                                 {
-                                    WriteStringAttribute(_f47cd_, d.image);
+                                    WriteStringAttribute(TagPicName, d.image);
                                 }
                                 // Written only when false, so true is the value assumed when it is
                                 // missing.
@@ -986,7 +986,7 @@ namespace GalriVia
 
                                 if(!string.IsNullOrEmpty(d.accessory_part_nos))
                                 {
-                                    WriteStringAttribute(_f47fb_, d.accessory_part_nos);
+                                    WriteStringAttribute(TagAccessories, d.accessory_part_nos);
                                 }
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
@@ -1014,7 +1014,7 @@ namespace GalriVia
                                 }
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
-                                    OpenElement(_f4800_);
+                                    OpenElement(TagCustomPartNumbers);
                                     foreach(DkiDbStruct._c283_ para in d._f1733_)
                                     {
                                         try
@@ -1026,9 +1026,9 @@ namespace GalriVia
                                                 OpenElement(TagPartNumber);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
-                                                    WriteStringAttribute(_f4801_, para._f499f_);
+                                                    WriteStringAttribute(TagZallevia, para._f499f_);
                                                 }
-                                                WriteStringAttribute(_f4802_, para._f49a0_);
+                                                WriteStringAttribute(TagCustom, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
                                                     WriteStringAttribute(TagIdent, para.ident1);
@@ -1112,7 +1112,7 @@ namespace GalriVia
                     }
                     output.WriteStartDocument();
 
-                    OpenElement(_f47b6_);
+                    OpenElement(TagXdki);
                     {
                         // program settings
                         if(dki_list != null)
@@ -1142,7 +1142,7 @@ namespace GalriVia
                             // program data for part-nos
                             foreach(XMLInOut.DkiDbStruct d in dki_list)
                             {
-                                OpenElement(_f47b4_);
+                                OpenElement(TagItem);
                                 // part-nums as key for all other data
 
                                 WriteStringAttribute(TagPartNumber, d.partno);
@@ -1154,39 +1154,39 @@ namespace GalriVia
                                 // restores them.
                                 if(d._f49ae_ != -1)
                                 {
-                                    WriteDoubleAttribute(_f47b3_, d._f49ae_);
+                                    WriteDoubleAttribute(TagListPrice, d._f49ae_);
                                 }
 
                                 if(d._f49c7_)
                                 {
-                                    WriteBoolAttribute(_f480c_, d._f49c7_);
+                                    WriteBoolAttribute(TagIsSymKit, d._f49c7_);
                                 }
                                 if(d._f49af_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47ba_, d._f49af_);
+                                    WriteDoubleAttribute(TagXPrice, d._f49af_);
                                 }
 
                                 if(d._f49b2_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bb_, d._f49b2_);
+                                    WriteDoubleAttribute(TagXMin, d._f49b2_);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bc_, d._f49b3_);
+                                    WriteDoubleAttribute(TagXMax, d._f49b3_);
                                 }
                                 if(d._f49b4_ != 0)
                                 {
-                                    WriteDoubleAttribute(_f47bd_, d._f49b4_);
+                                    WriteDoubleAttribute(TagXStep, d._f49b4_);
                                 }
 
                                 if(d._f49b1_ != null && d._f49b1_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f47be_, d._f49b1_);
+                                    WriteStringAttribute(TagXName, d._f49b1_);
                                 }
 
                                 if(d._f49b5_ != null && d._f49b5_.Length > 0)
                                 {
-                                    WriteStringAttribute(_f47bf_, d._f49b5_);
+                                    WriteStringAttribute(TagXUnit, d._f49b5_);
                                 }
 
                                 if(d.type != null && d.type.Length > 0)
@@ -1200,11 +1200,11 @@ namespace GalriVia
                                 }
                                 if(d._f1f2c_ != 1)
                                 {
-                                    WriteDoubleAttribute(_f47b5_, d._f1f2c_);
+                                    WriteDoubleAttribute(TagPackingUnit, d._f1f2c_);
                                 }
                                 if(!string.IsNullOrEmpty(d.image))
                                 {
-                                    WriteStringAttribute(_f47cd_, d.image);
+                                    WriteStringAttribute(TagPicName, d.image);
                                 }
                                 if(!d._f1f26_)
                                 {
@@ -1229,7 +1229,7 @@ namespace GalriVia
 
                                 if(!string.IsNullOrEmpty(d.accessory_part_nos))
                                 {
-                                    WriteStringAttribute(_f47fb_, d.accessory_part_nos);
+                                    WriteStringAttribute(TagAccessories, d.accessory_part_nos);
                                 }
 
                                 if(d._f1f2e_ != null && d._f1f2e_.Count > 0)
@@ -1255,7 +1255,7 @@ namespace GalriVia
                                 }
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
-                                    OpenElement(_f4800_);
+                                    OpenElement(TagCustomPartNumbers);
                                     foreach(DkiDbStruct._c283_ para in d._f1733_)
                                     {
                                         try
@@ -1266,9 +1266,9 @@ namespace GalriVia
                                                 OpenElement(TagPartNumber);
                                                 if(!string.IsNullOrEmpty(para._f499f_))
                                                 {
-                                                    WriteStringAttribute(_f4801_, para._f499f_);
+                                                    WriteStringAttribute(TagZallevia, para._f499f_);
                                                 }
-                                                WriteStringAttribute(_f4802_, para._f49a0_);
+                                                WriteStringAttribute(TagCustom, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
                                                 {
                                                     WriteStringAttribute(TagIdent, para.ident1);

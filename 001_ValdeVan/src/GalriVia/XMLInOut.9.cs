@@ -30,7 +30,7 @@ namespace GalriVia
                     {
                     if (input.NodeType == XmlNodeType.Element)
                         {
-                        if (input.Name == _f4777_)
+                        if (input.Name == TagTerminalStrip)
                             {
                             if (input.HasAttributes)
                                 {
@@ -61,9 +61,9 @@ namespace GalriVia
                                 r._f243_ = ReadColorAttribute(TagColor, r._f243_);
                                 r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
                                 r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
-                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
-                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
-                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f2638_ = ReadDoubleAttribute(TagLineSpace, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(TagCellSpace, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(TagRepeatHeader, r._f263c_);
                                 // The style attribute is matched by substring. Both flags can be
                                 // set from one value, and neither is ever cleared here.
                                 r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
@@ -124,9 +124,9 @@ namespace GalriVia
                                 r._f243_ = ReadColorAttribute(TagColor, r._f243_);
                                 r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
                                 r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
-                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
-                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
-                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f2638_ = ReadDoubleAttribute(TagLineSpace, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(TagCellSpace, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(TagRepeatHeader, r._f263c_);
                                 r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
                                 string dummy = ReadStringAttribute(TagAnchor, "");
                                 if (dummy.Contains(TagRight))
@@ -167,9 +167,9 @@ namespace GalriVia
                         {
                         if (input.Name == TagCircuits)
                             {
-                            // A parameter block carrying the _f4787_ marker fixes the mode to
+                            // A parameter block carrying the TagListAll marker fixes the mode to
                             // _ec3_. Its children are then never read, even if it has some.
-                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
                                 r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -191,9 +191,9 @@ namespace GalriVia
                                 r._f243_ = ReadColorAttribute(TagColor, r._f243_);
                                 r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
                                 r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
-                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
-                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
-                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f2638_ = ReadDoubleAttribute(TagLineSpace, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(TagCellSpace, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(TagRepeatHeader, r._f263c_);
                                 r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
                                 string dummy = ReadStringAttribute(TagAnchor, "");
                                 if (dummy.Contains(TagRight))
@@ -240,7 +240,7 @@ namespace GalriVia
 
             // The id attribute is read before the loop, while the reader is still on the label's
             // start element. Moving this call below the loop would read it from a different node.
-            string id = ReadStringAttribute(_f4827_, "");
+            string id = ReadStringAttribute(TagListRef, "");
             // An absent, empty or unknown id leaves the definition unset. It is not an error.
             if (id != null && id.Length > 0 && flex_list_map.ContainsKey(id) == true)
                 {
@@ -264,9 +264,9 @@ namespace GalriVia
                         {
                         if (input.Name == TagCircuits)
                             {
-                            // Same mode rules as the parameter label: the _f4787_ marker stops the
+                            // Same mode rules as the parameter label: the TagListAll marker stops the
                             // parameters from being read.
-                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
                                 r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -303,7 +303,7 @@ namespace GalriVia
             {
             FTCircuit.TableLinkInfo r = new FTCircuit.TableLinkInfo();
 
-            string id = ReadStringAttribute(_f4827_, "");
+            string id = ReadStringAttribute(TagListRef, "");
             if (id != null && id.Length > 0 && static_table_map.ContainsKey(id) == true)
                 {
                 string table = static_table_map[id];
@@ -365,7 +365,7 @@ namespace GalriVia
                         {
                         if (input.Name == TagCircuits)
                             {
-                            if (input.HasAttributes && ReadStringAttribute(_f4786_, "") == _f4787_)
+                            if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
                                 r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
@@ -391,9 +391,9 @@ namespace GalriVia
                                 r._f243_ = ReadColorAttribute(TagColor, r._f243_);
                                 r._f263a_ = ReadColorAttribute(TagGridColor, r._f263a_);
                                 r.header_bg_color = ReadColorAttribute(TagHeaderFillColor, r.header_bg_color);
-                                r._f2638_ = ReadDoubleAttribute(_f47cf_, r._f2638_);
-                                r._f2639_ = ReadDoubleAttribute(_f47d0_, r._f2639_);
-                                r._f263c_ = ReadBoolAttribute(_f47d1_, r._f263c_);
+                                r._f2638_ = ReadDoubleAttribute(TagLineSpace, r._f2638_);
+                                r._f2639_ = ReadDoubleAttribute(TagCellSpace, r._f2639_);
+                                r._f263c_ = ReadBoolAttribute(TagRepeatHeader, r._f263c_);
                                 r._f1227_ = ReadIntAttribute(TagMaxLines, r._f1227_);
                                 string dummy = ReadStringAttribute(TagAnchor, "");
                                 if (dummy.Contains(TagRight))
@@ -479,7 +479,7 @@ namespace GalriVia
                         {
                         // This element is recognised but nothing is read from it. It is not passed
                         // to _f2c27_.
-                        if (input.Name == _f4777_)
+                        if (input.Name == TagTerminalStrip)
                             {
                             }
                         else if (input.Name == TagProperties)
@@ -567,7 +567,7 @@ namespace GalriVia
                                     {
                                     if (input.NodeType == XmlNodeType.Element)
                                         {
-                                        if (input.Name == _f47a5_)
+                                        if (input.Name == TagBinary)
                                             {
                                             // Image elements with no attributes, a non-positive
                                             // size or no data are skipped, and the search goes on

@@ -19,7 +19,7 @@ namespace GalriVia
             FTCircuit.TableLinkInfo defaults = new FTCircuit.TableLinkInfo();
             OpenElement(TagSection);
             WriteStringAttribute(TagType, element_name);
-            WriteStringAttribute(_f4827_, table_id);
+            WriteStringAttribute(TagListRef, table_id);
 
             OpenElement(TagProperties);
 
@@ -71,23 +71,23 @@ namespace GalriVia
             // type not listed falls through to the generic component element.
             if (component.ClassType == FTObject.ObjectType._ec8_)
             {
-                OpenElement(_f476c_);
+                OpenElement(TagPartsList);
             }
             else if (component.ClassType == FTObject.ObjectType.Table)
             {
-                OpenElement(_f476d_);
+                OpenElement(TagTable);
             }
             else if (component.ClassType == FTObject.ObjectType._e165_)
             {
-                OpenElement(_f4773_);
+                OpenElement(TagTerminal);
             }
             else if (component.ClassType == FTObject.ObjectType.TerminalStrip)
             {
-                OpenElement(_f4777_);
+                OpenElement(TagTerminalStrip);
             }
             else if (component.ClassType == FTObject.ObjectType._e16b_)
             {
-                OpenElement(_f4779_);
+                OpenElement(TagCableBundle);
             }
             else if (component.ClassType == FTObject.ObjectType.Cable)
             {
@@ -110,24 +110,24 @@ namespace GalriVia
 
                 if (component._f3997_)
                 {
-                    WriteBoolAttribute(_f476e_, true);
+                    WriteBoolAttribute(TagIsTable, true);
                 }
             }
             else if (component.ClassType == FTObject.ObjectType._e16c_)
             {
-                OpenElement(_f4772_);
+                OpenElement(TagDimension);
             }
             else if (component.ClassType == FTObject.ObjectType._e16d_)
             {
-                OpenElement(_f4770_);
+                OpenElement(TagFuncDiag);
             }
             else if (component.ClassType == FTObject.ObjectType._e16e_)
             {
-                OpenElement(_f4771_);
+                OpenElement(TagStateDiag);
             }
             else if (component.ClassType == FTObject.ObjectType._e16f_)
             {
-                OpenElement(_f481c_);
+                OpenElement(TagVirtualMeter);
             }
             else
             {
@@ -159,7 +159,7 @@ namespace GalriVia
 
                 if (component.GraphProps._f403_)
                 {
-                    WriteBoolAttribute(_f4817_, true);
+                    WriteBoolAttribute(TagShowContactNumber, true);
                 }
 
                 if (save_selection_flag)
@@ -176,12 +176,12 @@ namespace GalriVia
                 // alignment, so both attributes are omitted for them.
                 if (component.GraphProps._f362f_ != FTComponent.ComponentGraphics.ZLocation.Symbols)
                 {
-                    WriteZLocationAttribute(_f47c0_, component.GraphProps._f362f_);
+                    WriteZLocationAttribute(TagZLocation, component.GraphProps._f362f_);
                 }
 
                 if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics._f3625_.None)
                 {
-                    WriteIntAttribute(_f47fa_, (int)component.GraphProps._f3630_);
+                    WriteIntAttribute(TagLayoutFlags, (int)component.GraphProps._f3630_);
                 }
 
                 if (component._f9de_ > 0)
@@ -203,7 +203,7 @@ namespace GalriVia
                     {
                         ids[i] = component._f3a4a_[i].ID;
                     }
-                    WriteLongArrayAttribute(_f480f_, ids);
+                    WriteLongArrayAttribute(TagRefLinks, ids);
                 }
 
 
@@ -214,20 +214,20 @@ namespace GalriVia
                     // reference.
                     if (!string.IsNullOrEmpty(component._f35c0_))
                     {
-                        WriteStringAttribute(_f47c7_, component._f35c0_);
+                        WriteStringAttribute(TagReferenceLabel, component._f35c0_);
                     }
                     else
                     {
-                        WriteStringAttribute(_f47c7_, "");
+                        WriteStringAttribute(TagReferenceLabel, "");
                     }
 
                     if (component._f35c1_)
                     {
-                        WriteBoolAttribute(_f47c8_, component._f35c1_);
+                        WriteBoolAttribute(TagDisplayBackRef, component._f35c1_);
                     }
                     if (component._f3996_)
                     {
-                        WriteBoolAttribute(_f47c9_, component._f3996_);
+                        WriteBoolAttribute(TagDisplayRefLocation, component._f3996_);
                     }
                 }
 
@@ -264,12 +264,12 @@ namespace GalriVia
                 {
                     if (!FTCompare._f3bf1_(component.GraphProps._f3613_, 1f))
                     {
-                        WriteDoubleAttribute(_f4875_, component.GraphProps._f3613_);
+                        WriteDoubleAttribute(TagMacroScaleX, component.GraphProps._f3613_);
                     }
 
                     if (!FTCompare._f3bf1_(component.GraphProps._f3614_, 1f))
                     {
-                        WriteDoubleAttribute(_f4876_, component.GraphProps._f3614_);
+                        WriteDoubleAttribute(TagMacroScaleY, component.GraphProps._f3614_);
                     }
                 }
 
@@ -303,7 +303,7 @@ namespace GalriVia
                         string text = mod_map[component];
                         if (!string.IsNullOrEmpty(text))
                         {
-                            WriteStringAttribute(_f4816_, text);
+                            WriteStringAttribute(TagModelRef, text);
                         }
                     }
 
@@ -324,23 +324,23 @@ namespace GalriVia
 
                             if (component.GraphProps.text_box._f325a_ != null && component.GraphProps.text_box._f325a_.Length != 0)
                             {
-                                WriteLongArraysAttribute(_f485f_, component.GraphProps.text_box._f325a_);
+                                WriteLongArraysAttribute(TagMultiLinkRefs, component.GraphProps.text_box._f325a_);
                             }
                         }
 
                         _f4a6f_(component.GraphProps.text_box._f2dd3_);
                         if (!component.GraphProps.text_box._f3677_)
                         {
-                            WriteBoolAttribute(_f47b0_, component.GraphProps.text_box._f3677_);
+                            WriteBoolAttribute(TagAutoSize, component.GraphProps.text_box._f3677_);
                         }
                         if (component.GraphProps.text_box._f3678_)
                         {
-                            WriteBoolAttribute(_f47b1_, component.GraphProps.text_box._f3678_);
+                            WriteBoolAttribute(TagAutoWrap, component.GraphProps.text_box._f3678_);
                         }
 
                         if (component._f397a_ > 0)
                         {
-                            WriteLongAttribute(_f482c_, component._f397a_);
+                            WriteLongAttribute(TagAnchorRef, component._f397a_);
                         }
                     }
 
@@ -349,7 +349,7 @@ namespace GalriVia
                     // two names.
                     if (_f4884_ && component._f358e_ != null && component._f358e_.Length > 0)
                     {
-                        WriteStringAttribute(_f47cd_, component._f358e_);
+                        WriteStringAttribute(TagPicName, component._f358e_);
                     }
                 }
 
@@ -362,7 +362,7 @@ namespace GalriVia
                 {
                     if (!component._f127b_)
                     {
-                        WriteBoolAttribute(_f476c_, component._f127b_);
+                        WriteBoolAttribute(TagPartsList, component._f127b_);
                     }
 
                     if (component.ClassType == FTObject.ObjectType._e164_ && component.GraphProps._f22f3_ != FTComponent.ComponentGraphics.TriConStyle.Undefined)
@@ -372,49 +372,49 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
                     {
-                        _f4a5f_(component.GraphProps.text_box.PartsListSettings, _f4768_);
+                        _f4a5f_(component.GraphProps.text_box.PartsListSettings, TagSettings);
                     }
 
                     if (component.ClassType == FTObject.ObjectType.Table)
                     {
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram && component.GraphProps.text_box.TerminalAssignmentDiagram != null)
                         {
-                            _f4a65_(component.GraphProps.text_box.TerminalAssignmentDiagram, _f4769_);
+                            _f4a65_(component.GraphProps.text_box.TerminalAssignmentDiagram, TagTerminalAssignmentDiagram);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap && component.GraphProps.text_box.CableMap != null)
                         {
-                            _f4a66_(component.GraphProps.text_box.CableMap, _f477e_);
+                            _f4a66_(component.GraphProps.text_box.CableMap, TagCableMap);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableList && component.GraphProps.text_box.CableList != null)
                         {
-                            _f4a67_(component.GraphProps.text_box.CableList, _f477f_);
+                            _f4a67_(component.GraphProps.text_box.CableList, TagCableList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList && component.GraphProps.text_box.ConnectionList != null)
                         {
-                            _f4a69_(component.GraphProps.text_box.ConnectionList, _f4780_);
+                            _f4a69_(component.GraphProps.text_box.ConnectionList, TagTubeList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList && component.GraphProps.text_box.ConnectionList != null)
                         {
-                            _f4a69_(component.GraphProps.text_box.ConnectionList, _f4781_);
+                            _f4a69_(component.GraphProps.text_box.ConnectionList, TagWiringList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable && component.GraphProps.text_box.SwitchingElementsTable != null)
                         {
-                            _f4a6a_(component.GraphProps.text_box.SwitchingElementsTable, _f476a_);
+                            _f4a6a_(component.GraphProps.text_box.SwitchingElementsTable, TagSwitchingElementsTable);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3691_ && component.GraphProps.text_box._f3688_ != null && flext_list_map.ContainsKey(component))
                         {
-                            _f4a6b_(component.GraphProps.text_box._f3688_, flext_list_map[component], _f4828_);
+                            _f4a6b_(component.GraphProps.text_box._f3688_, flext_list_map[component], TagFlexList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3692_ && component.GraphProps.text_box._f3687_ != null && static_table_map.ContainsKey(component))
                         {
-                            _f4a6c_(component.GraphProps.text_box._f3687_, static_table_map[component], _f482f_);
+                            _f4a6c_(component.GraphProps.text_box._f3687_, static_table_map[component], TagStaticTable);
                         }
                     }
 
@@ -422,18 +422,18 @@ namespace GalriVia
                     {
                         if (component._f34d1_._f15b6_ || !component._f34d1_._f3931_ || !component._f34d1_._f15b8_)
                         {
-                            OpenElement(_f478e_);
+                            OpenElement(TagDisplayOptions);
                             if (component._f34d1_._f15b6_)
                             {
                                 WriteBoolAttribute(TagName, component._f34d1_._f15b6_);
                             }
                             if (!component._f34d1_._f3931_)
                             {
-                                WriteBoolAttribute(_f47ad_, component._f34d1_._f3931_);
+                                WriteBoolAttribute(TagVariable, component._f34d1_._f3931_);
                             }
                             if (!component._f34d1_._f15b8_)
                             {
-                                WriteBoolAttribute(_f47ac_, component._f34d1_._f15b8_);
+                                WriteBoolAttribute(TagUnit, component._f34d1_._f15b8_);
                             }
                             output.WriteEndElement();
                         }
@@ -460,7 +460,7 @@ namespace GalriVia
 
                     if (component.GraphProps.text_box != null && component.GraphProps.text_box._f22fc_ != null)
                     {
-                        OpenElement(_f47b8_);
+                        OpenElement(TagCustomLanguage);
                         WriteStringAttribute(TagIdent, component.GraphProps.text_box._f22fc_);
                         output.WriteEndElement();
                     }
@@ -645,13 +645,13 @@ namespace GalriVia
                         }
                         if (component._f3a3c_._f3964_)
                         {
-                            output.WriteStartElement(_f4877_);
+                            output.WriteStartElement(TagSkipForLineDesignation);
                             WriteBoolAttribute(TagValue, component._f3a3c_._f3964_);
                             output.WriteEndElement();
                         }
                         if (component._f3a3c_._f3968_ != null && component._f3a3c_._f3968_.Count > 0)
                         {
-                            output.WriteStartElement(_f486b_);
+                            output.WriteStartElement(TagImxRequirements);
                             _f49e1_(component._f3a3c_._f3968_);
                             output.WriteEndElement();
                         }
@@ -663,28 +663,28 @@ namespace GalriVia
                     // Unmapped kinds leave no measuring block at all.
                     if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
                     {
-                        OpenElement(_f481d_);
+                        OpenElement(TagVirtualMeterData);
                         WriteBoolAttribute(TagDisplayDescr, component._e16f_._f3a32_);
-                        WriteBoolAttribute(_f481e_, component._e16f_.ShowUnit);
-                        WriteBoolAttribute(_f481f_, component._e16f_._f3a33_);
+                        WriteBoolAttribute(TagDisplayUnit, component._e16f_.ShowUnit);
+                        WriteBoolAttribute(TagDisplayVar, component._e16f_._f3a33_);
                         if (!component._e16f_._f3a38_)
                         {
-                            WriteBoolAttribute(_f4839_, component._e16f_._f3a38_);
+                            WriteBoolAttribute(TagAutoFlowDirection, component._e16f_._f3a38_);
                             if (component._e16f_._f3a37_)
                             {
-                                WriteBoolAttribute(_f483a_, component._e16f_._f3a37_);
+                                WriteBoolAttribute(TagReverseFlowDirection, component._e16f_._f3a37_);
                             }
                         }
                         output.WriteStartElement(TagType);
                         WriteStringAttribute(TagValue, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
                         output.WriteEndElement();
-                        output.WriteStartElement(_f4820_);
+                        output.WriteStartElement(TagInterval);
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
                         FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
                         WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
-                        WriteTimeUnitAttribute(_f47ac_, component._e16f_._f3a3b_);
+                        WriteTimeUnitAttribute(TagUnit, component._e16f_._f3a3b_);
                         output.WriteEndElement();
                         if (component._e16f_._f3a2f_ > 0)
                         {
@@ -761,24 +761,24 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e165_ && component._e165_ != null)
                     {
-                        OpenElement(_f4776_);
+                        OpenElement(TagTerminalData);
                         if (component._e165_._f28fd_)
                         {
-                            output.WriteStartElement(_f47f4_);
+                            output.WriteStartElement(TagReverseOrientation);
                             WriteBoolAttribute(TagValue, component._e165_._f28fd_);
                             output.WriteEndElement();
                         }
 
                         if (!component._e165_._f1285_)
                         {
-                            output.WriteStartElement(_f47f6_);
+                            output.WriteStartElement(TagDisplayDirection);
                             WriteBoolAttribute(TagValue, component._e165_._f1285_);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f39ec_)
                         {
-                            output.WriteStartElement(_f484d_);
+                            output.WriteStartElement(TagDisplayLevel);
                             WriteBoolAttribute(TagValue, component._e165_._f39ec_);
                             output.WriteEndElement();
                         }
@@ -792,21 +792,21 @@ namespace GalriVia
 
                         if (component._e165_._f34fe_._f110e_ > 0)
                         {
-                            output.WriteStartElement(_f47f0_);
+                            output.WriteStartElement(TagIntTarget);
                             output.WriteAttributeString(TagConRef, component._e165_._f34fe_._f34fa_);
                             output.WriteEndElement();
                         }
 
                         if (component._e165_._f34ff_._f110e_ > 0)
                         {
-                            output.WriteStartElement(_f47f1_);
+                            output.WriteStartElement(TagExtTarget);
                             output.WriteAttributeString(TagConRef, component._e165_._f34ff_._f34fa_);
                             output.WriteEndElement();
                         }
 
                         if (!string.IsNullOrEmpty(component._e165_._f1080_))
                         {
-                            output.WriteStartElement(_f4777_);
+                            output.WriteStartElement(TagTerminalStrip);
                             output.WriteAttributeString(TagValue, component._e165_._f1080_);
                             output.WriteEndElement();
                         }
@@ -824,12 +824,12 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType.TerminalStrip && component.TerminalStrip != null)
                     {
-                        OpenElement(_f4778_);
+                        OpenElement(TagTerminalStripData);
                         if (component.TerminalStrip.terminals != null)
                         {
                             foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in component.TerminalStrip.terminals)
                             {
-                                output.WriteStartElement(_f4773_);
+                                output.WriteStartElement(TagTerminal);
                                 if (!string.IsNullOrEmpty(terminal._fd58_))
                                 {
                                     WriteStringAttribute(TagValue, terminal._fd58_);
@@ -837,7 +837,7 @@ namespace GalriVia
 
                                 if (terminal._fd4a_ > 0)
                                 {
-                                    WriteStringAttribute(_f4774_, "O" + terminal._fd4a_);
+                                    WriteStringAttribute(TagTermRef, "O" + terminal._fd4a_);
                                 }
 
                                 if (!string.IsNullOrEmpty(terminal._f39ee_))
@@ -853,11 +853,11 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e16b_ && component._e16b_ != null)
                     {
-                        OpenElement(_f477a_);
+                        OpenElement(TagCableBundleData);
                         // A count of 1 or less is the default and is not written.
                         if (component._e16b_._f24d7_ > 1)
                         {
-                            WriteIntAttribute(_f4783_, component._e16b_._f24d7_);
+                            WriteIntAttribute(TagWires, component._e16b_._f24d7_);
                         }
 
                         if (component._e16b_.cables != null)
@@ -876,7 +876,7 @@ namespace GalriVia
 
                                     if (cable._fd4a_ > 0)
                                     {
-                                        WriteStringAttribute(_f477b_, "O" + cable._fd4a_);
+                                        WriteStringAttribute(TagCableRef, "O" + cable._fd4a_);
                                     }
 
                                     output.WriteEndElement();
@@ -889,15 +889,15 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType.Cable && component.Cable != null)
                     {
-                        OpenElement(_f477c_);
+                        OpenElement(TagCableData);
                         if (!component.Cable._f39fa_)
                         {
-                            WriteBoolAttribute(_f47f9_, component.Cable._f39fa_);
+                            WriteBoolAttribute(TagIsWiring, component.Cable._f39fa_);
                         }
 
                         if (!string.IsNullOrEmpty(component.Cable._f39fb_))
                         {
-                            output.WriteStartElement(_f4779_);
+                            output.WriteStartElement(TagCableBundle);
                             output.WriteAttributeString(TagValue, component.Cable._f39fb_);
                             output.WriteEndElement();
                         }
@@ -906,10 +906,10 @@ namespace GalriVia
                         {
                             foreach (FTComponent.CableInfo.CableWireEntry wire in component.Cable.wires)
                             {
-                                output.WriteStartElement(_f4782_);
+                                output.WriteStartElement(TagWire);
                                 if (wire._f19be_ > 0)
                                 {
-                                    WriteStringAttribute(_f4784_, "O" + wire._f19be_);
+                                    WriteStringAttribute(TagWireRef, "O" + wire._f19be_);
                                 }
 
                                 output.WriteEndElement();
@@ -921,7 +921,7 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._e16e_ && component.GraphProps._e16e_ != null)
                     {
-                        OpenElement(_f477d_);
+                        OpenElement(TagStateDiagData);
                         WriteColorAttribute(TagColor, component.GraphProps._e16e_.color);
                         // The second colour is written only when FTCompare does not treat it as
                         // empty. The first colour is always written.
@@ -936,12 +936,12 @@ namespace GalriVia
                         WriteDoubleAttribute(TagStep, component.GraphProps._e16e_._f2e88_);
                         if (component.GraphProps._e16e_._f2e8a_)
                         {
-                            WriteBoolAttribute(_f4824_, component.GraphProps._e16e_._f2e8a_);
+                            WriteBoolAttribute(TagRegionalDecimalSeparator, component.GraphProps._e16e_._f2e8a_);
                         }
 
                         if (component.GraphProps._e16e_._f2e85_)
                         {
-                            WriteBoolAttribute(_f47b2_, component.GraphProps._e16e_._f2e85_);
+                            WriteBoolAttribute(TagAutoScroll, component.GraphProps._e16e_._f2e85_);
                         }
 
                         if (component.GraphProps._e16e_._f161_)
@@ -1010,11 +1010,11 @@ namespace GalriVia
 
                                             if (!entry._f2e72_)
                                             {
-                                                WriteBoolAttribute(_f4878_, entry._f2e72_);
+                                                WriteBoolAttribute(TagAutoRange, entry._f2e72_);
                                             }
 
-                                            WriteDoubleAttribute(_f4879_, entry._f2e73_);
-                                            WriteDoubleAttribute(_f487a_, entry._f2e74_);
+                                            WriteDoubleAttribute(TagYMin, entry._f2e73_);
+                                            WriteDoubleAttribute(TagYMax, entry._f2e74_);
                                             output.WriteEndElement();
                                         }
                                     }
@@ -1037,7 +1037,7 @@ namespace GalriVia
 
                     if (component.event_handlers != null && component.event_handlers.Count > 0)
                     {
-                        OpenElement(_f4790_);
+                        OpenElement(TagEventHandlers);
                         foreach (FTComponent.EventHandlerItem handler in component.event_handlers)
                         {
                             _f4a5a_(handler);
@@ -1047,7 +1047,7 @@ namespace GalriVia
 
                     if (component.GraphProps._f3610_ != null && component.GraphProps._f3610_.Count > 0)
                     {
-                        OpenElement(_f47a2_);
+                        OpenElement(TagDiagramData);
                         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
                         // AppendLine ends every line with a line break, including the last one. A
                         // reader that splits on line breaks may see a trailing empty entry.
@@ -1117,12 +1117,12 @@ namespace GalriVia
 
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_)
             {
-                return _f4855_;
+                return TagRoundedRect;
             }
 
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape)
             {
-                return _f4856_;
+                return TagStadium;
             }
 
             if(frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default)

@@ -149,7 +149,7 @@ namespace FluidTools
 							new_prj.file_name = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), System.IO.Path.GetFileNameWithoutExtension(path) + ".lib");
 							new_prj._f14_ = false;
 							new_prj._f2f49_ = true;
-							if (System.IO.File.Exists(System.IO.Path.Combine(prj.file_name, GalriVia.XMLInOut._f4866_)))
+							if (System.IO.File.Exists(System.IO.Path.Combine(prj.file_name, GalriVia.XMLInOut.TagZalleviaLib)))
 								new_prj._f4376_ = true;
 							if (SaveLibrary(new_prj, false))
 								MessageBox.Show("Library saved as" + Environment.NewLine + new_prj.file_name, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
