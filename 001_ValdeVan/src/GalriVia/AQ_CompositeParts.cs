@@ -1115,7 +1115,7 @@ namespace GalriVia
 					FTCircuit result = new XMLInOut(FtKb)
 					{
 						_f4882_ = true
-					}._f4a0d_(text, null);
+					}.ReadCircuitFile(text, null);
 					try
 					{
 						System.IO.File.Delete(text);

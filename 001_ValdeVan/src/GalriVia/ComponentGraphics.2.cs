@@ -747,7 +747,7 @@ namespace GalriVia
                         circuits.Add(circuit);
 
                         GalriVia.XMLInOut xml_io = new GalriVia.XMLInOut(null);
-                        string xml = xml_io._f4a8b_(circuits, true);
+                        string xml = xml_io.WriteClipboardXml(circuits, true);
 
                         // Spacing is multiplied by 4 and by _f53ee_. The setter divides by
                         // _f53ee_, so that factor cancels out.

@@ -783,9 +783,9 @@ namespace GalriVia
                                     xio._f4886_ = true;
                                     // The rendered XML is loaded into a circuit. If loading fails,
                                     // circ stays null and no table is added for this component.
-                                    if (xio._f48a7_(res))
+                                    if (xio.OpenInputFromData(res))
                                     {
-                                        circ = xio._f4a0d_(null, null);
+                                        circ = xio.ReadCircuitFile(null, null);
                                     }
                                 }
                             }

@@ -602,8 +602,8 @@ namespace GalriVia {
                   if (outstream != null) {
                     XMLInOut xmlio_table = new XMLInOut(null);
                     xmlio_table._f4886_ = true;
-                    if (xmlio_table._f48a7_(outstream)) {
-                      tab_circ = xmlio_table._f4a0d_(null, null);
+                    if (xmlio_table.OpenInputFromData(outstream)) {
+                      tab_circ = xmlio_table.ReadCircuitFile(null, null);
                     }
                   }
                 }

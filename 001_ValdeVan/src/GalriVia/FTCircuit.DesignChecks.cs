@@ -458,9 +458,9 @@ namespace GalriVia
                             // Check designation
                             if (!string.IsNullOrEmpty(c1.designation))
                             {
-                                // The designation is normalised by _f2dde_ before lookup, but the
+                                // The designation is normalised by AdjustLabelCase before lookup, but the
                                 // connector designations below are looked up as they are.
-                                var dsg1 = _f2dde_(c1.designation);
+                                var dsg1 = AdjustLabelCase(c1.designation);
                                 // A group of one is just the component itself; more than one entry
                                 // means a duplicate.
                                 if (ids.ContainsKey(dsg1) && ids[dsg1].Count > 1)

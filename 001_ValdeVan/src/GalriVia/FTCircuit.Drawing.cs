@@ -109,7 +109,7 @@ namespace GalriVia
         {
             if (this._f2db4_)
             {
-                // Key is the designation after _f2dde_ normalisation, so designations that
+                // Key is the designation after AdjustLabelCase normalisation, so designations that
                 // normalise to the same text are grouped together.
                 Dictionary<string, List<PointF>> termdesigs = new Dictionary<string, List<PointF>>();
                 foreach (FTComponent t1 in this.Components)
@@ -139,7 +139,7 @@ namespace GalriVia
                             // tied together.
                             if (!String.IsNullOrEmpty(t3))
                             {
-                                t3 = SharedResources._f2dde_(t3);
+                                t3 = SharedResources.AdjustLabelCase(t3);
                                 List<PointF> td;
                                 if (termdesigs.ContainsKey(t3))
                                 {

@@ -36,7 +36,7 @@ namespace GalriVia
                         }
                         // Lines are grouped by the converted designation, so designations that
                         // convert to the same key share one list.
-                        string d = _f2dde_(c.line.designation);
+                        string d = AdjustLabelCase(c.line.designation);
                         if (!designations.ContainsKey(d))
                         {
                             designations[d] = new List<FTLine>() { c.line };
@@ -148,7 +148,7 @@ namespace GalriVia
             }
             if (!string.IsNullOrEmpty(comp.designation))
             {
-                string d = _f2dde_(comp.designation);
+                string d = AdjustLabelCase(comp.designation);
                 {
                     // Components are collected under their converted designation and without
                     // duplicates; their connectors' designations only where the designation is

@@ -81,9 +81,9 @@ namespace GalriVia
                         {
                             XMLInOut xmlInOt = new XMLInOut(null);
                             xmlInOt._f4886_ = true;
-                            if (xmlInOt._f48a7_(ms))
+                            if (xmlInOt.OpenInputFromData(ms))
                             {
-                                list_circ = xmlInOt._f4a0d_((string)null, (string)null);
+                                list_circ = xmlInOt.ReadCircuitFile((string)null, (string)null);
                             }
                         }
                     }
@@ -743,9 +743,9 @@ namespace GalriVia
                                         {
                                             XMLInOut xmlInOt = new XMLInOut(null);
                                             xmlInOt._f4886_ = true;
-                                            if (xmlInOt._f48a7_(ms2))
+                                            if (xmlInOt.OpenInputFromData(ms2))
                                             {
-                                                cableMapCirc = xmlInOt._f4a0d_((string)null, (string)null);
+                                                cableMapCirc = xmlInOt.ReadCircuitFile((string)null, (string)null);
                                             }
                                         }
                                     }

@@ -750,10 +750,10 @@ namespace GalriVia
                                         xml_in._f4886_ = true;
                                         xml_in._f4882_ = true;
 
-                                        if (xml_in._f48a7_(rendered_stream) is true)
+                                        if (xml_in.OpenInputFromData(rendered_stream) is true)
                                         {
 
-                                            _l_s_f_tbl_circuit = xml_in._f4a0d_((string)null, (string)null);
+                                            _l_s_f_tbl_circuit = xml_in.ReadCircuitFile((string)null, (string)null);
                                         }
                                     }
                                 }

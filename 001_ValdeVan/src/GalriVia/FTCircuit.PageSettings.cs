@@ -630,7 +630,7 @@ public partial class FTCircuit
         {
           var xi = new XMLInOut(_f132f_);
           xi._f33a5_ = SharedResources._f33a5_; xi._f4881_ = true;
-          var circ = xi._f4a0d_(filename, null);
+          var circ = xi.ReadCircuitFile(filename, null);
           if(circ != null) { _f2f19_[level].Components = circ.Components; }
           File.Delete(filename); _f2f19_[level]._f1b41_ = null;
         }

@@ -559,8 +559,8 @@ namespace GalriVia	{
                                                         xml_reader._f4886_ = true;
                                                         // When rendering or parsing fails, tbl_circ stays
                                                         // null and this diagram adds no components.
-                                                        if (xml_reader._f48a7_(rendered)) {
-                                                            tbl_circ = (FTCircuit)xml_reader._f4a0d_(null, null);
+                                                        if (xml_reader.OpenInputFromData(rendered)) {
+                                                            tbl_circ = (FTCircuit)xml_reader.ReadCircuitFile(null, null);
                                                         }
                                                     }
                                                 }
@@ -704,8 +704,8 @@ namespace GalriVia	{
                             XMLInOut xml_reader = new XMLInOut(null);
                             xml_reader._f4886_ = true;
                             xml_reader._f4882_ = true;
-                            if (xml_reader._f48a7_(circ_stream)) {
-                                tbl_circ = (FTCircuit)xml_reader._f4a0d_(null, null);
+                            if (xml_reader.OpenInputFromData(circ_stream)) {
+                                tbl_circ = (FTCircuit)xml_reader.ReadCircuitFile(null, null);
                             }
                         }
                     }

@@ -60,8 +60,8 @@ namespace GalriVia {
 
         public void _f2ddb_() {
         }
-        private static string _f2dde_(string label) {
-            return SharedResources._f2dde_(label);
+        private static string AdjustLabelCase(string label) {
+            return SharedResources.AdjustLabelCase(label);
         }
         public string file_name;
         public long _f1e62_;

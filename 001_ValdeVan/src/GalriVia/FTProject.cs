@@ -1534,7 +1534,7 @@ namespace GalriVia
                         XMLInOut xml_io = new XMLInOut(_f132f_);
                         // Relative references in the loaded page are resolved against the
                         // directory of the project file.
-                        FTCircuit new_circ = xml_io._f4a0d_(_f17b8_, System.IO.Path.GetDirectoryName(file_name));
+                        FTCircuit new_circ = xml_io.ReadCircuitFile(_f17b8_, System.IO.Path.GetDirectoryName(file_name));
                         if (new_circ == null)
                             new_circ = new FTCircuit(_f17b8_, _f132f_);
 
@@ -3078,7 +3078,7 @@ namespace GalriVia
                 }
 
                 if (_f105e_ != null && _f105e_.Length > 0 && System.IO.File.Exists(_f105e_)) {
-                    circ = xml_io._f4a0d_(_f105e_, _f1cf0_);
+                    circ = xml_io.ReadCircuitFile(_f105e_, _f1cf0_);
                     if (circ != null) {
                         return circ;
                     }

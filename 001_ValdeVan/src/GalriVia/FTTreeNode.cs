@@ -3576,7 +3576,7 @@ namespace GalriVia
                 reader._f488a_ = ask_for_password;
                 reader._f488b_ = _f488b_;
                 bool isText = Path.GetExtension(file_name).ToLower() == ".txt";
-                FTCircuit loaded = (isText ? null : reader._f4a0d_(file_name, null));
+                FTCircuit loaded = (isText ? null : reader.ReadCircuitFile(file_name, null));
                 if (loaded == null && !isText)
                 {
                     loaded = new FTCircuit(file_name, _f132f_);

@@ -647,7 +647,7 @@ namespace GalriVia
             return lang == "AR";
         }
 
-        public static string _f2dde_(string label)
+        public static string AdjustLabelCase(string label)
         {
             if (_f33a1_)
                 return label.ToUpper();

@@ -31,9 +31,9 @@ namespace GalriVia
 				if(!File.Exists(filename))
 					return null;
 
-				// The password callback only runs for files that _f4896_ accepts, and its result
+				// The password callback only runs for files that IsEncryptedFile accepts, and its result
 				// is kept on this instance for the rest of the load.
-				if(_f488a_ != null && _f4896_(filename))
+				if(_f488a_ != null && IsEncryptedFile(filename))
 					this.password = _f488a_(this, filename);
 			}
 			else if(input == null || input.IsEmptyElement)
@@ -122,8 +122,8 @@ namespace GalriVia
 			List<FTConnector> connector_buffer = new List<FTConnector>();
 			try
 			{
-				// _f48a8_ prepares the reader for a file. If it fails, the load ends with null.
-				if (filename != null && !_f48a8_(filename))
+				// OpenInputFile prepares the reader for a file. If it fails, the load ends with null.
+				if (filename != null && !OpenInputFile(filename))
 					return null;
 
 				try
@@ -189,7 +189,7 @@ namespace GalriVia
 								if (!input.IsEmptyElement)
 								{
 									// Project section. Each child is either handled or skipped
-									// with _f2c27_, and the loop stops at the project's end
+									// with SkipElement, and the loop stops at the project's end
 									// element.
 									while(input.Read())
 									{
@@ -301,7 +301,7 @@ namespace GalriVia
 											}
 											else if (input.Name == TagDesignationFormatStrings)
 											{
-												designation_format = _f4a36_();
+												designation_format = ReadDesignationFormat();
 											}
 											else if (input.Name == TagDetailedDesignation)
 											{
@@ -341,7 +341,7 @@ namespace GalriVia
 															else if (input.Name == TagColDescriptions)
 																page_division._f3479_ = ReadStringArrayAttribute(TagValue, page_division._f3479_);
 															else
-																_f2c27_();
+																SkipElement();
 														}
 														else if (input.NodeType == XmlNodeType.EndElement)
 															break;
@@ -349,7 +349,7 @@ namespace GalriVia
 												}
 											}
 											else
-												_f2c27_();
+												SkipElement();
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
 											break;
@@ -358,11 +358,11 @@ namespace GalriVia
 							}
 							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagPartsList)
 							{
-								parts_list_settings = _f49e2_();
+								parts_list_settings = ReadPartsListSettings();
 							}
-							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == _f4a0e_)
+							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagFailureModels)
 							{
-								fault_settings = _f49f5_();
+								fault_settings = ReadFailureModels();
 							}
 							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagBinaryData)
 							{
@@ -426,7 +426,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -454,7 +454,7 @@ namespace GalriVia
 													{
 														// The cancellation check comes after the symbol is
 														// parsed, so a half-read symbol is never registered.
-														FTComponent.ComponentGraphics component_graphics = _f492a_(cons_text_displays, file_resources, symbol_coll_xml);
+														FTComponent.ComponentGraphics component_graphics = ReadComponentGraphics(cons_text_displays, file_resources, symbol_coll_xml);
 
 														if (worker != null && worker.CancellationPending)
 														{
@@ -474,7 +474,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -496,13 +496,13 @@ namespace GalriVia
 												{
 													string id = ReadStringAttribute(TagIdent, "");
 													// The symbol XML is kept raw and parsed only when a
-													// component references it, in _f494f_.
+													// component references it, in ReadObject.
 													symbols[id] = input.ReadOuterXml();
 												}
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -528,7 +528,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -574,7 +574,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -685,7 +685,7 @@ namespace GalriVia
 																		}
 																		else
 																		{
-																			_f2c27_();
+																			SkipElement();
 																		}
 																	}
 																	else if (input.NodeType == XmlNodeType.EndElement)
@@ -704,7 +704,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -714,7 +714,7 @@ namespace GalriVia
 							}
 							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingLayers)
 							{
-								drawing_layers = _f4a2e_();
+								drawing_layers = ReadDrawingLayers();
 							}
 							else if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagCircuitObjects)
 							{
@@ -725,7 +725,7 @@ namespace GalriVia
 										if (input.NodeType == XmlNodeType.Element)
 										{
 											// All of these element names are read as components by
-											// _f494f_, which also records them in
+											// ReadObject, which also records them in
 											// components_by_xml_id.
 											if (input.Name == TagComponent || input.Name == TagTextBox || input.Name == TagGroup || input.Name == TagMacro || input.Name == TagPartsList || input.Name == TagTable || input.Name == TagDimension || input.Name == TagFuncDiag || input.Name == TagTerminal || input.Name == TagTerminalStrip || input.Name == TagCable || input.Name == TagCableBundle || input.Name == TagStateDiag || input.Name == TagVirtualMeter)
 											{
@@ -735,7 +735,7 @@ namespace GalriVia
 
 													if (id != null && id.Length > 0)
 													{
-														FTComponent c = _f494f_(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
+														FTComponent c = ReadObject(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
 
 														if(worker != null && worker.CancellationPending)
 														{
@@ -836,11 +836,11 @@ namespace GalriVia
 																else if (input.Name == TagParameter || input.Name == TagConst || input.Name == TagState || input.Name == TagOutput)
 																{
 																	// Parameter values are only applied when the line
-																	// has a kind, because _f4a2f_ needs it to create the
+																	// has a kind, because GetOrCreateLine needs it to create the
 																	// placeholder with the right parameter set.
 																	if (!string.IsNullOrEmpty(line_kind))
 																	{
-																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
+																		FTLine line = GetOrCreateLine(lines_by_xml_id, line_id, line_kind);
 
 																		string label_name = ReadStringAttribute(TagIdent, "");
 																		FTKB.KBClass.FTParameter p = line._f34d1_._f1641_(label_name);
@@ -908,14 +908,14 @@ namespace GalriVia
 																		if (line == null)
 																			lines_by_xml_id.Add(line_id, line = new FTLine(false, false));
 
-																		_f493f_(line, 8.0, 8.0);
+																		ReadTextViews(line, 8.0, 8.0);
 																	}
 																}
 																else if (input.Name == TagDisplayOptions)
 																{
 																	if (input.HasAttributes)
 																	{
-																		FTLine line = _f4a2f_(lines_by_xml_id, line_id, line_kind);
+																		FTLine line = GetOrCreateLine(lines_by_xml_id, line_id, line_kind);
 
 																		line._f34d1_._f15b6_ = ReadBoolAttribute(TagName, false);
 																		line._f34d1_._f3931_ = ReadBoolAttribute(TagVariable, true);
@@ -924,7 +924,7 @@ namespace GalriVia
 																}
 																else
 																{
-																	_f2c27_();
+																	SkipElement();
 																}
 															}
 															else if (input.NodeType == XmlNodeType.EndElement)
@@ -1106,7 +1106,7 @@ namespace GalriVia
 																			if(_f437d_)
 																			{
 																				// replace existing but empty line wires ref due to package splitting
-																				foreach(AttributeLabel w in _f493d_)
+																				foreach(AttributeLabel w in attributeLabels)
 																				{
 																					if(w.line != null && w.line == line)
 																					{
@@ -1192,19 +1192,19 @@ namespace GalriVia
 																{
 																	if (!input.IsEmptyElement)
 																	{
-																		_f4a0c_(source_connector, _f493d_);
+																		_f4a0c_(source_connector, attributeLabels);
 																	}
 																}
 																else if (input.Name == "con2-line")
 																{
 																	if (!input.IsEmptyElement)
 																	{
-																		_f4a0c_(sink_connector, _f493d_);
+																		_f4a0c_(sink_connector, attributeLabels);
 																	}
 																}
 																else
 																{
-																	_f2c27_();
+																	SkipElement();
 																}
 															}
 															else if (input.NodeType == XmlNodeType.EndElement)
@@ -1213,13 +1213,13 @@ namespace GalriVia
 													}
 													else
 													{
-														_f2c27_();
+														SkipElement();
 													}
 												}
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -1245,7 +1245,7 @@ namespace GalriVia
 												if (id == null || id.Length <= 0)
 													continue;
 
-												FTComponent c = _f494f_(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
+												FTComponent c = ReadObject(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
 
 												if (c != null)
 												{
@@ -1269,7 +1269,7 @@ namespace GalriVia
 											}
 											else
 											{
-												_f2c27_();
+												SkipElement();
 											}
 										}
 										else if (input.NodeType == XmlNodeType.EndElement)
@@ -1282,7 +1282,7 @@ namespace GalriVia
 								// The evaluation block is kept verbatim as its inner XML.
 								evaluation_xml = input.ReadInnerXml();
 							}
-							else if (_f4890_())
+							else if (IsFluidToolsRootElement())
 							{
 								if (filename != null)
 								{
@@ -1326,18 +1326,18 @@ namespace GalriVia
 
 									if (sym_lib_graphics != null)
 									{
-										_f4883_ = ReadStringAttribute(TagTemplateVersion, "");
+										template_version = ReadStringAttribute(TagTemplateVersion, "");
 
 										// A library format version below 1.1 switches on the
 										// _f437d_ import path. This is only checked when a symbol
 										// library graphics map is passed in.
-										if (double.TryParse(_f4883_, NumberStyles.Float, _f138_, out double d) && d < 1.1)
+										if (double.TryParse(template_version, NumberStyles.Float, _f138_, out double d) && d < 1.1)
 											_f437d_ = true;
 									}
 								}
 							}
 							else
-								_f2c27_();
+								SkipElement();
 
 							continue;
 						}
@@ -1869,9 +1869,9 @@ namespace GalriVia
 							// The three connector references are turned into connector IDs. Any
 							// that cannot be resolved becomes 0, and the array always has three
 							// entries.
-							FTConnector con1 = _f4933_(refs._f3a2e_[0], components_by_xml_id);
-							FTConnector con2 = _f4933_(refs._f3a2e_[1], components_by_xml_id);
-							FTConnector con3 = _f4933_(refs._f3a2e_[2], components_by_xml_id);
+							FTConnector con1 = FindConnectorByName(refs._f3a2e_[0], components_by_xml_id);
+							FTConnector con2 = FindConnectorByName(refs._f3a2e_[1], components_by_xml_id);
+							FTConnector con3 = FindConnectorByName(refs._f3a2e_[2], components_by_xml_id);
 
 							refs._f3a2d_ = new long[] { con1 != null ? con1.ID : 0, con2 != null ? con2.ID : 0, con3 != null ? con3.ID : 0 };
 						}
@@ -2643,7 +2643,7 @@ namespace GalriVia
 			if(_f437d_)
 			{
 				ImportedCircuitLayout extension = new ImportedCircuitLayout();
-				extension._f3f87_(components, connector_links, circuit1, _f493d_, _f493e_, _f132f_);
+				extension._f3f87_(components, connector_links, circuit1, attributeLabels, designationLabels, _f132f_);
 			}
 
 			if (_f33a5_ == "Symbol Editor" && FTCompare._f4063_(_f1d41_, "1.6.21.0") < 0)

@@ -15,7 +15,7 @@ namespace GalriVia
         /// Reads the drawing-layer settings. Any parse error leaves whatever was read so far, and
         /// the defaults are returned instead of an exception.
         /// </summary>
-        private FTCircuit.DrawingLayerSet _f4a2e_()
+        private FTCircuit.DrawingLayerSet ReadDrawingLayers()
             {
             FTCircuit.DrawingLayerSet parms = new FTCircuit.DrawingLayerSet();
             if (!string.IsNullOrWhiteSpace(_f1d41_))
@@ -74,7 +74,7 @@ namespace GalriVia
                                     }
                                 }
                             else
-                                _f2c27_();
+                                SkipElement();
                             }
                         else
                         if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -92,7 +92,7 @@ namespace GalriVia
         /// Parameters are copied from the knowledge-base entry only when none are loaded yet; an
         /// unknown model name leaves them unset.
         /// </summary>
-        FTLine _f4a2f_(Hashtable lines, string line_key, string mo_name)
+        FTLine GetOrCreateLine(Hashtable lines, string line_key, string mo_name)
             {
             var line = (FTLine)lines[line_key];
             if (line == null)
@@ -117,7 +117,7 @@ namespace GalriVia
         /// Each field defaults to the value a new DesignationFormat already holds, so missing
         /// attributes keep the class defaults.
         /// </summary>
-        DesignationFormat _f4a36_()
+        DesignationFormat ReadDesignationFormat()
             {
             var df = new DesignationFormat();
             df.inherit = ReadBoolAttribute(TagInherit, df.inherit);
@@ -259,7 +259,7 @@ namespace GalriVia
                             }
                         }
                     else
-                        _f2c27_();
+                        SkipElement();
                     } // is Element
                 else
                 if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -301,7 +301,7 @@ namespace GalriVia
                             }
                         }
                     else
-                        _f2c27_();
+                        SkipElement();
                     } // is Element
                 else
                 if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -349,7 +349,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         } // is Element
                     else
                     if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -364,7 +364,7 @@ namespace GalriVia
         /// Derives the object type from the symbol's shape. Objects already of type _e166_ are left
         /// alone.
         /// </summary>
-        private static void _f4a37_(FTComponent new_component)
+        private static void DeriveObjectType(FTComponent new_component)
             {
             if (new_component.ClassType != FTObject.ObjectType._e166_)
                 {
@@ -457,7 +457,7 @@ namespace GalriVia
         /// has no end tag, so it returns at once. Nested empty elements do not raise the level,
         /// because they have no matching EndElement.
         /// </summary>
-        void _f2c27_()
+        void SkipElement()
             {
             if (input.IsEmptyElement)
                 return;
@@ -486,7 +486,7 @@ namespace GalriVia
         /// Reads one tree frame and its pages, recursing for nested pages. The circuit list exists
         /// only for non-empty elements.
         /// </summary>
-        FTTreeNode _f4a38_(FTTreeNode parent, string base_path, FTCircuit[] currently_opened_cts,
+        FTTreeNode ReadTreeFrame(FTTreeNode parent, string base_path, FTCircuit[] currently_opened_cts,
                            Dictionary<string, FTCircuit> sym_lib_graphics,
                            ProgressForm.SetProgressBarValueDelegate set_progress_val, int total_count,
                            ref int count, ref bool embedded, bool partial_access, int bucket_count = 2, int bucket_index = 0, ProgressCounter progress = null)
@@ -585,11 +585,11 @@ namespace GalriVia
                         else
                         if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingLayers)
                             {
-                            cir_tree_frame.DrawingLayers = _f4a2e_();
+                            cir_tree_frame.DrawingLayers = ReadDrawingLayers();
                             }
                         else
                         if (input.Name == TagDesignationFormatStrings) // designation format MUST appear before designations
-                            cir_tree_frame._f2dce_ = _f4a36_();
+                            cir_tree_frame._f2dce_ = ReadDesignationFormat();
                         else
                         if (input.Name == TagDetailedDesignation)
                             {
@@ -690,7 +690,7 @@ namespace GalriVia
                                 long master = ReadLongAttribute(TagInternalID, 0L);
 
                                 bool is_visible = !ReadBoolAttribute(TagVisible, true);
-                                var ct = _f4a0d_(null, base_path, sym_lib_graphics);
+                                var ct = ReadCircuitFile(null, base_path, sym_lib_graphics);
                                 if (ct != null)
                                     {
                                     ct.file_name = symb_full_path;
@@ -750,14 +750,14 @@ namespace GalriVia
                                 {
                                 // if only a partial tree is loaded: page is not part of bucket:
                                 // pretend its not there, i.e. skip it
-                                _f2c27_();
+                                SkipElement();
                                 }
                             else
                                 {
                                 // This recurses with the same shared count and embedded flags
                                 // passed by ref, so progress and embedding state build up across
                                 // the whole tree.
-                                var page_node = _f4a38_(cir_tree_frame, base_path, currently_opened_cts, sym_lib_graphics,
+                                var page_node = ReadTreeFrame(cir_tree_frame, base_path, currently_opened_cts, sym_lib_graphics,
                                                         set_progress_val, total_count, ref count, ref embedded, partial_access, bucket_count, bucket_index, progress);
                                 if (page_node != null)
                                     {
@@ -769,7 +769,7 @@ namespace GalriVia
                                 }
                             } // drawing page
                         else
-                            _f2c27_();
+                            SkipElement();
                         } // is Element
                     else
                     if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -846,7 +846,7 @@ namespace GalriVia
         /// For example, base "C:\p" and "C:\p\a.xml" give "\a.xml". The prefix match ignores case,
         /// and base_path takes priority.
         /// </summary>
-        static string _f4a3c_(string file_name, string base_path)
+        static string GetRelPath(string file_name, string base_path)
             {
             string ret = file_name;
             try
@@ -867,20 +867,20 @@ namespace GalriVia
         /// is always closed and set to null, so this instance must reopen a file before it can read
         /// again.
         /// </summary>
-        public int _f4a3e_(string filename, out int total_circuits)
+        public int CountDrawingPages(string filename, out int total_circuits)
             {
             total_circuits = 0;
             try
                 {
                 // When a file name is given and no reader is open, a failed open returns 0 pages.
-                if (filename != null && input == null && !_f48a8_(filename))
+                if (filename != null && input == null && !OpenInputFile(filename))
                     return 0;
 
                 int norm_pages_until_now = 0;
                 while (input.Read())
                     {
                     // search marked drawingframe
-                    if (input.NodeType == System.Xml.XmlNodeType.Element && _f4890_())
+                    if (input.NodeType == System.Xml.XmlNodeType.Element && IsFluidToolsRootElement())
                         {
                         // search drawing pages
                         while (input.Read())
@@ -899,10 +899,10 @@ namespace GalriVia
                                                 norm_pages_until_now++;
                                                 // Each counted page's subtree is skipped, so pages
                                                 // nested deeper are not counted.
-                                                _f2c27_();
+                                                SkipElement();
                                                 }
                                             else if (!input.IsEmptyElement)
-                                                _f2c27_();
+                                                SkipElement();
                                             }
                                         else
                                         if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -926,7 +926,7 @@ namespace GalriVia
                 input = null;
                 }
             return 0;
-            } // _f4a3e_
+            } // CountDrawingPages
         #endregion
         }
     }

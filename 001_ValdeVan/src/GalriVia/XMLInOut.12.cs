@@ -38,11 +38,11 @@ namespace GalriVia
             {
                 if (filename != null && input is null)
                 {
-                    if (_f488a_ != null && _f4896_(filename))
+                    if (_f488a_ != null && IsEncryptedFile(filename))
                     {
                         password = _f488a_(this, filename);
                     }
-                    if (!_f48a8_(filename))
+                    if (!OpenInputFile(filename))
                     {
                         return null;
                     }
@@ -56,12 +56,12 @@ namespace GalriVia
                     int n = 0;
                     int m = 100;
                     var complete = true;
-                    // The first element that _f4890_ accepts is taken as the root. Its attributes
+                    // The first element that IsFluidToolsRootElement accepts is taken as the root. Its attributes
                     // hold the project settings and its children hold the content. An end element
                     // at this level stops the scan.
                     while (input.Read())
                     {
-                        if (input.NodeType == XmlNodeType.Element && _f4890_())
+                        if (input.NodeType == XmlNodeType.Element && IsFluidToolsRootElement())
                         {
                             _f1d41_ = ReadStringAttribute(TagVersion, "");
                             _f33a5_ = ReadStringAttribute(TagCreator, "");
@@ -91,12 +91,12 @@ namespace GalriVia
                             // supplied. Without them the legacy flag is never set.
                             if (sym_lib_graphics != null)
                             {
-                                _f4883_ = ReadStringAttribute(TagTemplateVersion, "");
+                                template_version = ReadStringAttribute(TagTemplateVersion, "");
                                 // The value is parsed with the fixed culture _f138_, so a decimal
                                 // point means the same thing on every machine. A value that cannot
                                 // be parsed is ignored. Below 1.1, the flag is set on both this
                                 // reader and the project.
-                                if (double.TryParse(_f4883_, NumberStyles.Float, _f138_, out var version) && version < 1.1)
+                                if (double.TryParse(template_version, NumberStyles.Float, _f138_, out var version) && version < 1.1)
                                 {
                                     _f437d_ = project._f437d_ = true;
                                 }
@@ -136,13 +136,13 @@ namespace GalriVia
                                         // complete are passed by ref, so the tree reader can
                                         // advance the count and report a partial load.
                                         m = ReadIntAttribute(TagTotalCount, m);
-                                        project._f4377_ = _f4a38_(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
+                                        project._f4377_ = ReadTreeFrame(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
                                     }
-                                    else if (!_f4890_())
+                                    else if (!IsFluidToolsRootElement())
                                     {
                                         // Unknown child elements are skipped whole, so their
                                         // contents are not mistaken for project nodes.
-                                        _f2c27_();
+                                        SkipElement();
                                     }
                                 }
                                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -672,7 +672,7 @@ namespace GalriVia
                             case ".CIRC":
                             case ".XML":
                                 {
-                                    FTCircuit circuit = _f4a0d_(text, null);
+                                    FTCircuit circuit = ReadCircuitFile(text, null);
                                     if (circuit != null)
                                     {
                                         array = new FTCircuit[]
@@ -782,7 +782,7 @@ namespace GalriVia
                     {
                         while (input.Read())
                         {
-                            if (input.NodeType == XmlNodeType.Element && _f4890_())
+                            if (input.NodeType == XmlNodeType.Element && IsFluidToolsRootElement())
                             {
                                 while (input.Read())
                                 {
@@ -803,7 +803,7 @@ namespace GalriVia
                                                     if (input.Name == TagFile)
                                                     {
                                                         var ctFileName = ReadStringAttribute(TagName, "");
-                                                        var circ = _f4a0d_(null, null);
+                                                        var circ = ReadCircuitFile(null, null);
                                                         if (circ is null)
                                                         {
                                                             return null;
@@ -865,7 +865,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            _f2c27_();
+                                            SkipElement();
                                         }
                                     }
                                     else if (input.NodeType == XmlNodeType.EndElement)
@@ -919,7 +919,7 @@ namespace GalriVia
                 {
                     while (input.Read())
                     {
-                        if (input.NodeType == XmlNodeType.Element && _f4890_())
+                        if (input.NodeType == XmlNodeType.Element && IsFluidToolsRootElement())
                         {
                             while (input.Read())
                             {
@@ -932,7 +932,7 @@ namespace GalriVia
                                         _f4882_ = ReadIntAttribute(TagProcessId, 0) == SharedResources._f33e5_;
                                         if (data.Contains(TagSymbolGraphics))
                                         {
-                                            var circ = _f4a0d_(null, null);
+                                            var circ = ReadCircuitFile(null, null);
                                             if (circ is null)
                                             {
                                                 return null;
@@ -945,7 +945,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        _f2c27_();
+                                        SkipElement();
                                     }
                                 }
                                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -993,7 +993,7 @@ namespace GalriVia
                 {
                     while (input.Read())
                     {
-                        if (input.NodeType == XmlNodeType.Element && _f4890_())
+                        if (input.NodeType == XmlNodeType.Element && IsFluidToolsRootElement())
                         {
                             while (input.Read())
                             {
@@ -1004,7 +1004,7 @@ namespace GalriVia
                                         FTCircuit ftCircuit;
                                         if (data.Contains(TagSymbolGraphics))
                                         {
-                                            ftCircuit = _f4a0d_(null, null);
+                                            ftCircuit = ReadCircuitFile(null, null);
                                             if (ftCircuit is null)
                                             {
                                                 return null;
@@ -1020,7 +1020,7 @@ namespace GalriVia
                                             var list = new List<ConnectorTextDisplay>();
                                             var attributes = new Dictionary<string, string>();
                                             var values = new Dictionary<string, string>();
-                                            var comp = _f492a_(list, attributes, values);
+                                            var comp = ReadComponentGraphics(list, attributes, values);
                                             arrayList.Add(comp);
                                             return arrayList;
                                         }
@@ -1074,7 +1074,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        _f2c27_();
+                                        SkipElement();
                                     }
                                 }
                                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -1171,7 +1171,7 @@ namespace GalriVia
                         }
                         if (!string.IsNullOrEmpty(comp.designation))
                         {
-                            WriteStringAttribute(TagDesignation, _f2dde_(comp.designation));
+                            WriteStringAttribute(TagDesignation, AdjustLabelCase(comp.designation));
                         }
                         else
                         {
@@ -1203,13 +1203,13 @@ namespace GalriVia
                                         }
                                         if (!string.IsNullOrEmpty(conn.designation))
                                         {
-                                            var des = _f2dde_(conn.designation);
+                                            var des = AdjustLabelCase(conn.designation);
                                             if (conn.component != null && conn.component._f34d7_._f39ce_ && !string.IsNullOrEmpty(conn.component.designation))
                                             {
                                                 // When the owning component has the _f39ce_ flag and
                                                 // a designation, that designation is put in front of
                                                 // the connector's designation.
-                                                des = _f2dde_(conn.component.designation) + des;
+                                                des = AdjustLabelCase(conn.component.designation) + des;
                                             }
                                             WriteStringAttribute(TagDesignation, des);
                                         }

@@ -16,7 +16,7 @@ namespace GalriVia
 		/// <summary>
 		/// Schreibt ein Connector-Element mit Position und Attributen.
 		/// </summary>
-		private void _f4a53_ (FTConnector con, int id, Boolean save_selection_flag)
+		private void WriteConnector (FTConnector con, int id, Boolean save_selection_flag)
 		{
 			// The stored attribute is half the width of the graphic extent. Example: a width of 10
 			// gives 5.
@@ -61,7 +61,7 @@ namespace GalriVia
 			// appears if the edge value is not positive or the edge text is empty.
 			if (con._f3a9e_ > 0)
 			{
-				String edgeStr = _f48a9_(con._f3a9e_);
+				String edgeStr = AlignmentToString(con._f3a9e_);
 				if (!string.IsNullOrEmpty(edgeStr))
 				{
 					WriteStringAttribute(TagTextAlignment, edgeStr);
@@ -250,7 +250,7 @@ namespace GalriVia
 		/// <summary>
 		/// Exportiert Leitungen und ihre Attribute.
 		/// </summary>
-		private void _f4a57_(FTConnector con, Boolean save_selection_flag)
+		private void WriteConnection(FTConnector con, Boolean save_selection_flag)
 		{
 			// A connection is written only when both ends have a component and this connector has
 			// a layer; otherwise neither the line element nor the connection element is produced.
@@ -414,7 +414,7 @@ namespace GalriVia
 			            
 			            foreach (FTComponent.ComponentAttribute attr in l_line.DKI)
 			              {
-			                _f4a5b_ (attr, save_selection_flag);
+			                WriteComponentAttribute (attr, save_selection_flag);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -426,7 +426,7 @@ namespace GalriVia
 				            
 			            foreach (FTComponent.ComponentAttribute attr in l_line.UserAttributes)
 			              {
-			                _f4a5b_ (attr, save_selection_flag);
+			                WriteComponentAttribute (attr, save_selection_flag);
 			              }
 				            
 			            output.WriteEndElement ();
@@ -490,7 +490,7 @@ namespace GalriVia
 			          {
 			            foreach (FTKB.KBClass.FTParameter val in l_line._f34d1_.Parameter.Values)
 			              {
-			                _f4a59_ (val);
+			                WriteParameter (val);
 			              }
 			          }			        
 			        
@@ -606,7 +606,7 @@ namespace GalriVia
 		
         #region Private methods - graphics
 
-		private void _f4a58_(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim,
+		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim,
 		                     Dictionary<System.String, System.Int32> bin_ref,
 		                     System.Collections.Hashtable text_refs)
 		  {    

@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace GalriVia {
     public partial class XMLInOut {
-        private void _f4a59_(FTKB.KBClass.FTParameter param)
+        private void WriteParameter(FTKB.KBClass.FTParameter param)
         {
             // Static parameters never produce an element. Every other kind is written here, unless
             // the Output check below returns early.
@@ -237,7 +237,7 @@ namespace GalriVia {
         /// Writes one component event as an element with a type attribute and a target attribute.
         /// Which target attribute name holds ev.obj depends on the second kind.
         /// </summary>
-        private void _f4a5a_(FTComponent.EventHandlerItem ev)
+        private void WriteEvent(FTComponent.EventHandlerItem ev)
         {
             this.output.WriteStartElement(XMLInOut.TagEvent);
             // An event kind outside the five listed cases writes no type attribute. The element is
@@ -292,7 +292,7 @@ namespace GalriVia {
         /// An attribute with neither id nor name is skipped entirely. save_selection_flag is not
         /// read in this method.
         /// </summary>
-        private void _f4a5b_(FTComponent.ComponentAttribute attrib, bool save_selection_flag)
+        private void WriteComponentAttribute(FTComponent.ComponentAttribute attrib, bool save_selection_flag)
         {
             bool flag = !string.IsNullOrEmpty(attrib.id);
             bool flag2 = !string.IsNullOrEmpty(attrib.name);
@@ -354,7 +354,7 @@ namespace GalriVia {
         /// nothing differs, no element is written at all. The fresh instance also supplies the
         /// default font size comparison.
         /// </summary>
-        private void _f4a5f_(FTCircuit.PartsListConfiguration parts_list_data, string type_name)
+        private void WritePartsListSettings(FTCircuit.PartsListConfiguration parts_list_data, string type_name)
         {
             FTCircuit.PartsListConfiguration obj = new FTCircuit.PartsListConfiguration();
             // _f4089_ is compared against a default-constructed object. Any field change, even in
@@ -567,21 +567,21 @@ namespace GalriVia {
         /// colours, font and document number are always written, not only when they differ from a
         /// default.
         /// </summary>
-        private void _f4a62_(_c1da_._c1db_ fm)
+        private void WriteFailureModels(_c1da_._c1db_ fm)
         {
             this.OpenElement(XMLInOut.TagSection);
-            this.WriteStringAttribute(XMLInOut.TagType, XMLInOut._f4a0e_);
+            this.WriteStringAttribute(XMLInOut.TagType, XMLInOut.TagFailureModels);
             if (fm.ReadOnly)
             {
                 this.WriteBoolAttribute(XMLInOut.TagReadOnly, fm.ReadOnly);
             }
             if (!fm._f3bc0_)
             {
-                this.WriteBoolAttribute(XMLInOut._f49ea_, fm._f3bc0_);
+                this.WriteBoolAttribute(XMLInOut.TagAllowIntactSimulation, fm._f3bc0_);
             }
             if (!string.IsNullOrEmpty(fm.Password))
             {
-                this.WriteStringAttribute(XMLInOut._f49e9_, fm.Password);
+                this.WriteStringAttribute(XMLInOut.TagPassword, fm.Password);
             }
             // The selected entry is written only when the lookup _f3bc2_ still finds it. This
             // keeps a stale reference out of the file.
@@ -591,8 +591,8 @@ namespace GalriVia {
             }
             foreach (_c1da_._c1db_._c1dc_ fillins in fm._f3bc1_)
             {
-                this.OpenElement(XMLInOut._f49eb_);
-                this.WriteStringAttribute(XMLInOut._f49ed_, fillins.Title);
+                this.OpenElement(XMLInOut.TagFailureConfiguration);
+                this.WriteStringAttribute(XMLInOut.TagTitle, fillins.Title);
                 if (!string.IsNullOrEmpty(fillins._f241c_))
                 {
                     this.WriteStringAttribute(XMLInOut.TagDescription, fillins._f241c_);
@@ -608,32 +608,32 @@ namespace GalriVia {
                 // Visible and _f3bb2_ default to true, so only false is written.
                 if (!fillins._f3bb2_)
                 {
-                    this.WriteBoolAttribute(XMLInOut._f49ec_, fillins._f3bb2_);
+                    this.WriteBoolAttribute(XMLInOut.TagSuppressLineAnimation, fillins._f3bb2_);
                 }
-                this.WriteColorAttribute(XMLInOut._f49f0_, fillins._f3bb5_);
-                this.WriteColorAttribute(XMLInOut._f49f1_, fillins._f3bb4_);
-                this.WriteRepairModeAttribute(XMLInOut._f49f2_, fillins._f3bb3_);
+                this.WriteColorAttribute(XMLInOut.TagIntactCol, fillins._f3bb5_);
+                this.WriteColorAttribute(XMLInOut.TagDefectCol, fillins._f3bb4_);
+                this.WriteRepairModeAttribute(XMLInOut.TagRepairMode, fillins._f3bb3_);
                 // A negative value means unset and is skipped. Zero is written.
                 if (fillins._f3bb8_ >= 0)
                 {
-                    this.WriteIntAttribute(XMLInOut._f49f3_, fillins._f3bb8_);
+                    this.WriteIntAttribute(XMLInOut.TagDisplayRepairedDuration, fillins._f3bb8_);
                 }
                 if (fillins._f3bb9_ >= 0)
                 {
-                    this.WriteIntAttribute(XMLInOut._f49f4_, fillins._f3bb9_);
+                    this.WriteIntAttribute(XMLInOut.TagDisplayFalseDiagDuration, fillins._f3bb9_);
                 }
                 foreach (_c1da_._c1db_._c1dc_._c1dd_ documents in fillins._f3bbf_)
                 {
-                    this.OpenElement(XMLInOut._f49ee_);
+                    this.OpenElement(XMLInOut.TagComponentFailure);
                     this.WriteStringAttribute(XMLInOut.TagIdent, "O" + documents.ID.ToString());
-                    this.WriteIntAttribute(XMLInOut._f49ef_, documents._f3bbd_);
+                    this.WriteIntAttribute(XMLInOut.TagFailureCase, documents._f3bbd_);
                     if (documents._f4b03_ != null && documents._f4b03_.Count > 0)
                     {
                         // Document parameters go through the same parameter writer as components,
                         // so unit conversion and skipping apply to them too.
                         foreach (FTKB.KBClass.FTParameter doc_param in documents._f4b03_.Values)
                         {
-                            this._f4a59_(doc_param);
+                            this.WriteParameter(doc_param);
                         }
                     }
                     this.output.WriteEndElement();
@@ -647,7 +647,7 @@ namespace GalriVia {
         /// A null or empty list writes nothing. There is no wrapping element, so each entry is
         /// written directly into the caller's open element.
         /// </summary>
-        private void _f4a64_(List<FTCircuit.AutoAttributeDisplay> designations)
+        private void WriteDesignations(List<FTCircuit.AutoAttributeDisplay> designations)
         {
             if (designations != null)
             {
@@ -699,7 +699,7 @@ namespace GalriVia {
         /// Defaults come from a fresh instance. The style element is always written, even when
         /// empty.
         /// </summary>
-        private void _f4a65_(FTCircuit.TerminalDiagramSettings term_assign_data, string type_name)
+        private void WriteTerminalAssignment(FTCircuit.TerminalDiagramSettings term_assign_data, string type_name)
         {
             FTCircuit.TerminalDiagramSettings obj = new FTCircuit.TerminalDiagramSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -777,7 +777,7 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a66_(FTCircuit.CableMapSettings cable_map_data, string type_name)
+        private void WriteCableMap(FTCircuit.CableMapSettings cable_map_data, string type_name)
         {
             FTCircuit.CableMapSettings obj = new FTCircuit.CableMapSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -850,7 +850,7 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a67_(FTCircuit.CableListSettings cable_list_data, string type_name)
+        private void WriteCableList(FTCircuit.CableListSettings cable_list_data, string type_name)
         {
             FTCircuit.CableListSettings obj = new FTCircuit.CableListSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -867,7 +867,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this._f4a68_(cable_list_data._f2ea2_);
+                    this.WriteDisplayFileList(cable_list_data._f2ea2_);
                 }
             }
             this.OpenElement(XMLInOut.TagProperties);
@@ -931,7 +931,7 @@ namespace GalriVia {
         /// Writes the file list only when _f2e70_ reports entries. IDs are paired by position only
         /// when both lists have equal length.
         /// </summary>
-        private void _f4a68_(FTCircuit.ListScope display_file_list)
+        private void WriteDisplayFileList(FTCircuit.ListScope display_file_list)
         {
             if (display_file_list._f2e70_() > 0)
             {
@@ -961,7 +961,7 @@ namespace GalriVia {
             }
         }
 
-        private void _f4a69_(FTCircuit.ConnectionListSettings connection_list_data, string type_name)
+        private void WriteConnectionList(FTCircuit.ConnectionListSettings connection_list_data, string type_name)
         {
             FTCircuit.ConnectionListSettings obj = new FTCircuit.ConnectionListSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -982,7 +982,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this._f4a68_(connection_list_data._f2ea3_);
+                    this.WriteDisplayFileList(connection_list_data._f2ea3_);
                 }
             }
             this.OpenElement(XMLInOut.TagProperties);
@@ -1042,7 +1042,7 @@ namespace GalriVia {
             this.output.WriteEndElement();
         }
 
-        private void _f4a6a_(FTCircuit.SwitchingTableSettings switching_table_data, string type_name)
+        private void WriteSwitchingTable(FTCircuit.SwitchingTableSettings switching_table_data, string type_name)
         {
             FTCircuit.SwitchingTableSettings obj = new FTCircuit.SwitchingTableSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -1090,7 +1090,7 @@ namespace GalriVia {
         /// list_name is always written, so the reader can tell several lists of the same type
         /// apart.
         /// </summary>
-        private void _f4a6b_(FTCircuit.FlexListSettings flex_list_data, string list_name, string type_name)
+        private void WriteFlexList(FTCircuit.FlexListSettings flex_list_data, string list_name, string type_name)
         {
             FTCircuit.FlexListSettings obj = new FTCircuit.FlexListSettings();
             this.OpenElement(XMLInOut.TagSection);
@@ -1106,7 +1106,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this._f4a68_(flex_list_data._f2e64_);
+                    this.WriteDisplayFileList(flex_list_data._f2e64_);
                 }
             }
             this.output.WriteEndElement();

@@ -12,7 +12,7 @@ namespace GalriVia
                 // Rect is the default frame, so frame-type is written only for other styles.
                 if (frameStyle != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
                 {
-                    WriteStringAttribute("frame-type", _f4a6e_(frameStyle));
+                    WriteStringAttribute("frame-type", TextFrameStyleToString(frameStyle));
                 }
             }
         }

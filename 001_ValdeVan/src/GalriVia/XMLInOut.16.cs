@@ -19,7 +19,7 @@ namespace GalriVia
         /// When filename is null nothing opens here, and every write goes to the writer already
         /// held in output.
         /// </summary>
-        public bool _f4a70_(string filename, FTCircuit circuit, string reference_directory, bool only_symbol_graphics, bool compress_file, bool save_selection_flag, BackgroundWorker worker, bool check_if_file_exists = true)
+        public bool WriteCircuitFile(string filename, FTCircuit circuit, string reference_directory, bool only_symbol_graphics, bool compress_file, bool save_selection_flag, BackgroundWorker worker, bool check_if_file_exists = true)
         {
             bool embed_thumbnail = SharedResources._f33e7_;
             // The thumbnail is left out for selection saves, background-worker saves, symbol-only
@@ -31,9 +31,9 @@ namespace GalriVia
                 embed_thumbnail = false;
             }
             // In this mode the written name and version are replaced, the thumbnail is dropped and
-            // only symbol graphics are written. Later sections test _f488c_ again and leave out
+            // only symbol graphics are written. Later sections test drawing_frame_only again and leave out
             // the page, table and placement data.
-            if (_f488c_)
+            if (drawing_frame_only)
             {
                 _f33a5_ = "FluidTools Drawing Frame Editor";
                 _f1d41_ = "1.3";
@@ -119,7 +119,7 @@ namespace GalriVia
                                 // These header bytes go out unencrypted, ahead of the encrypted
                                 // data, so a reader can see the file format before it decrypts.
                                 fs.Write(SharedResources._f33a4_, 0/*index*/, SharedResources._f33a4_.Length/*count*/);
-                                cse = _f2da1_(fs, circuit.password);
+                                cse = CreateEncryptStream(fs, circuit.password);
                                 gs = new GZipStream(cse.cs, CompressionMode.Compress, true/*leave open*/);
                             }
                             else
@@ -145,7 +145,7 @@ namespace GalriVia
                     // matching circuit flag raises it, and the chain is ordered from the highest
                     // number to the lowest.
                     int xmlns = 2;
-                    if (!_f488c_)
+                    if (!drawing_frame_only)
                     {
                         if (circuit._f330a_)
                         {
@@ -370,7 +370,7 @@ namespace GalriVia
                     {
                     }
                 }
-                if (!_f488c_)
+                if (!drawing_frame_only)
                 {
                     OpenElement(TagSection);
                     WriteStringAttribute(TagType, TagProperties);
@@ -422,7 +422,7 @@ namespace GalriVia
                             OpenElement(TagTranslationTable);
                             // A relative path is built from reference_directory, or from the
                             // circuit's own directory when reference_directory is null.
-                            WriteStringAttribute(TagSrc, _f4a3c_(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                            WriteStringAttribute(TagSrc, GetRelPath(circuit._f22fd_, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                             output.WriteEndElement();
                         }
                         if (circuit._f26b1_._f1da9_ > 0 && circuit._f26b1_._f34b3_ > 0)
@@ -510,7 +510,7 @@ namespace GalriVia
                             // entries, so the element may hold nothing.
                             if (!circuit._f2dda_)
                             {
-                                _f4a64_(circuit._f2dd9_);
+                                WriteDesignations(circuit._f2dd9_);
                             }
                             output.WriteEndElement();
                         }
@@ -521,7 +521,7 @@ namespace GalriVia
                                 OpenElement(TagDrawingFrame);
                                 if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
                                 {
-                                    WriteStringAttribute(TagSrc, _f4a3c_(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                                    WriteStringAttribute(TagSrc, GetRelPath(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                                 }
                                 if (circuit._f2eda_._f348b_)
                                 {
@@ -575,7 +575,7 @@ namespace GalriVia
                         catch
                         {
                         }
-                        _f4a84_(circuit._f2dce_);
+                        WriteDesignationFormat(circuit._f2dce_);
                         if (circuit._f1292_ != null || circuit._f1294_ != null || circuit._f1293_ != null)
                         {
                             OpenElement(TagDetailedDesignation);
@@ -620,17 +620,17 @@ namespace GalriVia
                                 // its _f348b_ is set.
                                 if (!ca.inherited || circuit._f2eda_ == null || !circuit._f2eda_._f348b_)
                                 {
-                                    _f4a5b_(ca, save_selection_flag);
+                                    WriteComponentAttribute(ca, save_selection_flag);
                                 }
                             }
                             output.WriteEndElement();
                         }
                     }
-                    // This closes the properties container opened under !_f488c_. In _f488c_ mode
+                    // This closes the properties container opened under !drawing_frame_only. In drawing_frame_only mode
                     // no container was opened there, so this end tag closes the next open element
                     // instead.
                     output.WriteEndElement();
-                    _f4a5f_(circuit.PartsListSettings, TagPartsList);
+                    WritePartsListSettings(circuit.PartsListSettings, TagPartsList);
                 }
                 {
                     // Images are written in dictionary key order. Paths that share a number each
@@ -670,7 +670,7 @@ namespace GalriVia
                         }
                         output.WriteEndElement();
                     }
-                    if (!_f488c_)
+                    if (!drawing_frame_only)
                     {
                         OpenElement(TagSection);
                         WriteStringAttribute(TagType, TagSymbolGraphics);
@@ -703,7 +703,7 @@ namespace GalriVia
                                         formula = tb._f3681_;
                                     }
                                     xs.AddText(new PointD(0, 0), tb.font_name, tb._f242_, tb.height, tb._f2ff8_, tb._f2ff7_, 0, 1, 1, tb.color, tb._f2e82_, formula, 0);
-                                    _f4a58_(xs, null, null);
+                                    WritePrimitive(xs, null, null);
                                     output.WriteEndElement();
                                 }
                                 else
@@ -738,7 +738,7 @@ namespace GalriVia
                                     {
                                         // json_dictionary is filled here and read again when the
                                         // parts are placed, so the symbols must be written first.
-                                        _f4a7f_(only_symbol_graphics, save_selection_flag, bin_ref, json_dictionary, lyr);
+                                        WriteGraphicsLayer(only_symbol_graphics, save_selection_flag, bin_ref, json_dictionary, lyr);
                                     }
                                     try
                                     {
@@ -982,7 +982,7 @@ namespace GalriVia
                         {
                             if (!_f4887_)
                             {
-                                _f4a7e_(circuit.DrawingLayers);
+                                WriteDrawingLayers(circuit.DrawingLayers);
                             }
                             OpenElement(TagSection);
                             WriteStringAttribute(TagType, TagCircuitObjects);
@@ -998,10 +998,10 @@ namespace GalriVia
                                 }
                                 count++;
                                 // Only top-level components are written from here; grouped
-                                // children are left to _f4a6d_.
+                                // children are left to WriteComponent.
                                 if (cmp.GroupParent == null)
                                 {
-                                    _f4a6d_(cmp, link2sym_dictionary, cmp2mod_dictionary, cmp2mod_tbl_dictionary, cmp2stb_dictionary, json_dictionary, save_selection_flag);
+                                    WriteComponent(cmp, link2sym_dictionary, cmp2mod_dictionary, cmp2mod_tbl_dictionary, cmp2stb_dictionary, json_dictionary, save_selection_flag);
                                 }
                             }
                             try
@@ -1021,7 +1021,7 @@ namespace GalriVia
                                                     // a line that has at least one point are written.
                                                     if (conn.connection != null && conn.line != null && conn.line.GraphProps.point != null && conn.line.GraphProps.point.Count > 0)
                                                     {
-                                                        _f4a57_(conn, save_selection_flag);
+                                                        WriteConnection(conn, save_selection_flag);
                                                     }
                                                 }
                                             }
@@ -1049,7 +1049,7 @@ namespace GalriVia
                                 {
                                     foreach (FTComponent cmp in separated_components)
                                     {
-                                        _f4a6d_(cmp, null, null, null, null, null, false);
+                                        WriteComponent(cmp, null, null, null, null, null, false);
                                     }
                                 }
                                 catch
@@ -1095,7 +1095,7 @@ namespace GalriVia
                                     // The check reads the file back and decodes it. Output shorter
                                     // than 100 bytes, or output whose last byte is not '>', counts
                                     // as a failed save.
-                                    byte[] dec = _f48a3_(filename, circuit.password);
+                                    byte[] dec = ReadFileBytes(filename, circuit.password);
                                     if (dec == null || dec.Length < 100)
                                     {
                                         return false;

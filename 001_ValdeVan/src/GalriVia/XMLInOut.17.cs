@@ -23,7 +23,7 @@ namespace GalriVia
     /// written, so a reader must apply the same defaults. An exception skips the rest of the layers
     /// but still closes the element.
     /// </summary>
-    private void _f4a7e_(FTCircuit.DrawingLayerSet drawingLayers)
+    private void WriteDrawingLayers(FTCircuit.DrawingLayerSet drawingLayers)
     {
       OpenElement(TagSection);
       WriteStringAttribute(TagType, TagDrawingLayers);
@@ -94,7 +94,7 @@ namespace GalriVia
     /// Connectors are numbered from 1 in list order, and connectorIndices maps each connector ID to
     /// that number for later lookups.
     /// </summary>
-    private void _f4a7f_(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics.LayerInfo layer)
+    private void WriteGraphicsLayer(bool only_symbol_graphics, bool save_selection_flag, Dictionary<string, int> bin_ref, Dictionary<long, int> connectorIndices, FTComponent.ComponentGraphics.LayerInfo layer)
     {
       OpenElement(TagSymbolLayer);
       WriteStringAttribute(TagIdent, layer.name);
@@ -258,7 +258,7 @@ namespace GalriVia
         }
         foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ shape in layer._f37e1_)
         {
-          _f4a58_(shape, bin_ref, connectorNames);
+          WritePrimitive(shape, bin_ref, connectorNames);
         }
       }
       if (layer._f37bc_ != null)
@@ -267,7 +267,7 @@ namespace GalriVia
         foreach (FTConnector conn in layer._f37bc_)
         {
           connectorIndices[conn.ID] = number;
-          _f4a53_(conn, number++, save_selection_flag);
+          WriteConnector(conn, number++, save_selection_flag);
         }
       }
       output.WriteEndElement();
@@ -278,7 +278,7 @@ namespace GalriVia
     /// and one further flag are always written, and the remaining flags only when they differ from
     /// the defaults.
     /// </summary>
-    private void _f4a84_(DesignationFormat format)
+    private void WriteDesignationFormat(DesignationFormat format)
     {
       if (!format.Equals(new DesignationFormat()))
       {
@@ -318,9 +318,9 @@ namespace GalriVia
       }
     }
 
-    public bool _f4a70_(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file)
+    public bool WriteCircuitFile(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file)
     {
-      return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file, false, null, true);
+      return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file, false, null, true);
     }
 
     /// <summary>
@@ -328,7 +328,7 @@ namespace GalriVia
     /// embedded circuit or child node fails. An exception inside the node also returns false, but
     /// the node's element is then left unclosed.
     /// </summary>
-    private bool _f4a85_(FTTreeNode tree, string basePath, bool embedCircuits, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCircuits, ref int count)
+    private bool WriteTreeNode(FTTreeNode tree, string basePath, bool embedCircuits, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCircuits, ref int count)
     {
       bool result = true;
       try
@@ -396,7 +396,7 @@ namespace GalriVia
             }
             if (!tree._f2dda_)
             {
-              _f4a64_(tree._f2dd9_);
+              WriteDesignations(tree._f2dd9_);
             }
             output.WriteEndElement();
           }
@@ -407,7 +407,7 @@ namespace GalriVia
               OpenElement(TagDrawingFrame);
               if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
               {
-                WriteStringAttribute(TagSrc, _f4a3c_(tree._f2eda_.file_name, basePath));
+                WriteStringAttribute(TagSrc, GetRelPath(tree._f2eda_.file_name, basePath));
               }
               if (tree._f2eda_._f348b_)
               {
@@ -416,7 +416,7 @@ namespace GalriVia
               output.WriteEndElement();
             }
           }
-          _f4a84_(tree._f2dce_);
+          WriteDesignationFormat(tree._f2dce_);
           if (((tree._f1292_ != null) || (tree._f1294_ != null)) || (tree._f1293_ != null))
           {
             OpenElement(TagDetailedDesignation);
@@ -452,7 +452,7 @@ namespace GalriVia
             }
             output.WriteEndElement();
           }
-          _f4a7e_(tree.DrawingLayers);
+          WriteDrawingLayers(tree.DrawingLayers);
 
           if (!string.IsNullOrEmpty(tree._f22fb_))
           {
@@ -469,7 +469,7 @@ namespace GalriVia
           if (!string.IsNullOrEmpty(tree._f22fd_))
           {
             OpenElement(TagTranslationTable);
-            WriteStringAttribute(TagSrc, _f4a3c_(tree._f22fd_, basePath));
+            WriteStringAttribute(TagSrc, GetRelPath(tree._f22fd_, basePath));
             output.WriteEndElement();
           }
 
@@ -480,7 +480,7 @@ namespace GalriVia
             {
               if (!attr.inherited)
               {
-                _f4a5b_(attr, false);
+                WriteComponentAttribute(attr, false);
               }
             }
             output.WriteEndElement();
@@ -530,7 +530,7 @@ namespace GalriVia
                   }
                   else
                   {
-                    output.WriteAttributeString(TagName, _f4a3c_(circuit.file_name, basePath));
+                    output.WriteAttributeString(TagName, GetRelPath(circuit.file_name, basePath));
                   }
                 }
                 WriteLongAttribute(TagInternalID, circuit.ID);
@@ -538,7 +538,7 @@ namespace GalriVia
                 {
                   WriteBoolAttribute(TagVisible, false);
                 }
-                if (!_f4a70_(null, circuit, basePath, false, compress_file))
+                if (!WriteCircuitFile(null, circuit, basePath, false, compress_file))
                 {
                   result = false;
                 }
@@ -548,7 +548,7 @@ namespace GalriVia
             else if (circuit.file_name != null)
             {
               OpenElement(TagFileRef);
-              output.WriteAttributeString(TagSrc, _f4a3c_(circuit.file_name, basePath));
+              output.WriteAttributeString(TagSrc, GetRelPath(circuit.file_name, basePath));
               if (circuit._f2e50_._f2e4e_)
               {
                 WriteBoolAttribute(TagVisible, false);
@@ -562,7 +562,7 @@ namespace GalriVia
           // write childnodes
           foreach (FTTreeNode childtree in tree.TreeNodes)
           {
-            if (!_f4a85_(childtree, basePath, embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
+            if (!WriteTreeNode(childtree, basePath, embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
             {
               result = false;
             }
@@ -578,7 +578,7 @@ namespace GalriVia
       return result;
     }
 
-    public bool _f4a87_(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val)
+    public bool WriteProjectFile(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val)
     {
       if (prj == null)
       {
@@ -653,7 +653,7 @@ namespace GalriVia
               // The header bytes go to the raw file stream before the crypto stream is created, so
               // they stay unencrypted ahead of the cipher data.
               s.Write(SharedResources._f33a4_, 0, SharedResources._f33a4_.Length);
-              crypto = _f2da1_(s, prj._f4377_.password);
+              crypto = CreateEncryptStream(s, prj._f4377_.password);
               // The gzip stream is opened with leaveOpen true, so closing it does not close the
               // crypto stream. Each stream is closed on its own below, innermost first: gzip, then
               // crypto, then file.
@@ -794,7 +794,7 @@ namespace GalriVia
             int count = 0;
             // The circuit counter is shared by reference across the whole tree walk, so progress
             // counts circuits in all nodes, not per node.
-            if (!_f4a85_(prj._f4377_, Path.GetDirectoryName(filename), embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
+            if (!WriteTreeNode(prj._f4377_, Path.GetDirectoryName(filename), embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
             {
               result = false;
             }
@@ -828,7 +828,7 @@ namespace GalriVia
                 // Optional read-back check. The file is read again with the same password; a
                 // result under 100 bytes fails the save at once. A last byte other than '>' means
                 // the document was cut off.
-                byte[] written = _f48a3_(filename, prj._f4377_.password);
+                byte[] written = ReadFileBytes(filename, prj._f4377_.password);
                 if (written == null || written.Length < 100)
                 {
                   return false;
@@ -869,7 +869,7 @@ namespace GalriVia
     /// Builds the clipboard XML. On any exception it returns null. write_plain_mode does not change
     /// the output here.
     /// </summary>
-    public string _f4a8b_(ArrayList items, bool write_plain_mode)
+    public string WriteClipboardXml(ArrayList items, bool write_plain_mode)
     {
       XmlWriterSettings settings = new XmlWriterSettings();
       settings.Indent = true;
@@ -904,7 +904,7 @@ namespace GalriVia
               Dictionary<long, int> connectorIndices = new Dictionary<long, int>();
               foreach (FTComponent.ComponentGraphics.LayerInfo layer in (FTComponent.ComponentGraphics.LayerInfo[])graph)
               {
-                _f4a7f_(true, false, bin_ref, connectorIndices, layer);
+                WriteGraphicsLayer(true, false, bin_ref, connectorIndices, layer);
               }
             }
           }
@@ -941,12 +941,12 @@ namespace GalriVia
             if (obj is FTComponent.ComponentGraphics.LayerInfo._s2d_)
             {
               FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = (FTComponent.ComponentGraphics.LayerInfo._s2d_)obj;
-              _f4a58_(shape, null, connectorNames);
+              WritePrimitive(shape, null, connectorNames);
             }
             else if (obj is FTConnector)
             {
               FTConnector conn = (FTConnector)obj;
-              _f4a53_(conn, connectorNumber++, false);
+              WriteConnector(conn, connectorNumber++, false);
             }
             else if (obj is FTCircuit)
             {
@@ -956,13 +956,13 @@ namespace GalriVia
               {
                 WriteStringAttribute(TagName, subCircuit.file_name);
               }
-              _f4a70_(null, subCircuit, null, false, false);
+              WriteCircuitFile(null, subCircuit, null, false, false);
               output.WriteEndElement();
             }
             else if (obj is FTComponent.ComponentAttribute)
             {
               FTComponent.ComponentAttribute attribute = (FTComponent.ComponentAttribute)obj;
-              _f4a5b_(attribute, false);
+              WriteComponentAttribute(attribute, false);
             }
           }
         }
@@ -984,14 +984,14 @@ namespace GalriVia
     /// Puts the XML on the data object, as plain text or in the private clipboard format. A null
     /// XML result is still stored and reported as success; only an exception returns false.
     /// </summary>
-    public bool _f4a8c_(DataObject DataObj, ArrayList items, bool write_plain_mode)
+    public bool PutOnDataObject(DataObject DataObj, ArrayList items, bool write_plain_mode)
     {
       XmlWriterSettings settings = new XmlWriterSettings();
       settings.Indent = true;
 
       try
       {
-        string xml = _f4a8b_(items, write_plain_mode);
+        string xml = WriteClipboardXml(items, write_plain_mode);
         if (write_plain_mode)
         {
           DataObj.SetData(DataFormats.Text, xml);

@@ -605,12 +605,12 @@ namespace GalriVia
         private Dictionary<long, FTComponent> comp_id_mapping = new Dictionary<long, FTComponent>();
         private Dictionary<FTComponent, long[]> link_mapping = new Dictionary<FTComponent, long[]>();
         private Dictionary<long, long> circuit_mapping = new Dictionary<long, long>();
-        public XMLInOut.AskForPasswordDelegate _f488a_ = new XMLInOut.AskForPasswordDelegate(_f1d60_);
-        private static string _f1d60_(XMLInOut xml, string file_name) {
+        public XMLInOut.AskForPasswordDelegate _f488a_ = new XMLInOut.AskForPasswordDelegate(TryBuiltInPasswords);
+        private static string TryBuiltInPasswords(XMLInOut xml, string file_name) {
             try {
-                if (xml._f4896_(file_name) && xml._f4897_(file_name, SharedResources._f33c0_))
+                if (xml.IsEncryptedFile(file_name) && xml.CheckPassword(file_name, SharedResources._f33c0_))
                     return SharedResources._f33c0_;
-                else if (xml._f4896_(file_name) && xml._f4897_(file_name, SharedResources._f33c1_))
+                else if (xml.IsEncryptedFile(file_name) && xml.CheckPassword(file_name, SharedResources._f33c1_))
                     return SharedResources._f33c1_;
             } catch { }
             return null;
@@ -618,16 +618,16 @@ namespace GalriVia
 
         private List<FTComponent.ComponentGraphics.LayerInfo._s2d_> _f488f_ = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
 
-        private static string _f490a_ = "entire-component";
-        private static string _f490b_ = "specific-failure";
+        private static string TagEntireComponent = "entire-component";
+        private static string TagSpecificFailure = "specific-failure";
 
-        private static string _f2dde_(string label) {
+        private static string AdjustLabelCase(string label) {
             if (SharedResources._f33a1_) return label.ToUpper();
             return label;
         }
 
-        private List<AttributeLabel> _f493d_ = new List<AttributeLabel>();
-        private List<DesignationLabel> _f493e_ = new List<DesignationLabel>();
+        private List<AttributeLabel> attributeLabels = new List<AttributeLabel>();
+        private List<DesignationLabel> designationLabels = new List<DesignationLabel>();
         private Dictionary<string, int[]> direction_offset = new Dictionary<string,int[]>() {
             { "N", new int[] { 0, -15 } },
             { "S", new int[] { 0, 15 } },
@@ -639,19 +639,19 @@ namespace GalriVia
             { "SE", new int[] { 15, 15 } }
         };
 
-        private static string _f49e9_ = "password";
-        private static string _f49ea_ = "allow-intact-simulation";
-        private static string _f49eb_ = "failure-configuration";
-        private static string _f49ec_ = "suppress-line-animation";
-        private static string _f49ed_ = "title";
-        private static string _f49ee_ = "component-failure";
-        private static string _f49ef_ = "failure-case";
-        private static string _f49f0_ = "intact-col";
-        private static string _f49f1_ = "defect-col";
-        private static string _f49f2_ = "repair-mode";
-        private static string _f49f3_ = "display-repaired-duration";
-        private static string _f49f4_ = "display-false-diag-duration";
-        private static string _f4a0e_ = "failure-models";
+        private static string TagPassword = "password";
+        private static string TagAllowIntactSimulation = "allow-intact-simulation";
+        private static string TagFailureConfiguration = "failure-configuration";
+        private static string TagSuppressLineAnimation = "suppress-line-animation";
+        private static string TagTitle = "title";
+        private static string TagComponentFailure = "component-failure";
+        private static string TagFailureCase = "failure-case";
+        private static string TagIntactCol = "intact-col";
+        private static string TagDefectCol = "defect-col";
+        private static string TagRepairMode = "repair-mode";
+        private static string TagDisplayRepairedDuration = "display-repaired-duration";
+        private static string TagDisplayFalseDiagDuration = "display-false-diag-duration";
+        private static string TagFailureModels = "failure-models";
 
         public XMLInOut(FTKB kb) {
             _f132f_ = kb;
@@ -667,15 +667,15 @@ namespace GalriVia
             }
         }
 
-        private bool _f4890_() {
-            for (int i = 2; i <= _f229a_; i++) {
+        private bool IsFluidToolsRootElement() {
+            for (int i = 2; i <= max_file_version; i++) {
                 if (input.Name == TagFluidtools + i.ToString())
                     return true;
             }
             return input.Name == TagFluidtools;
         }
 
-        private static bool _f4891_(FileStream stream) {
+        private static bool SkipEncryptionHeader(FileStream stream) {
             try {
                 long currentPosition = stream.Position;
                 byte[] headerBytes = SharedResources._f33a4_;
@@ -695,7 +695,7 @@ namespace GalriVia
             return false;
         }
 
-        public static bool _f4895_(string xml_text, string filename, bool compress) {
+        public static bool SaveXmlText(string xml_text, string filename, bool compress) {
             try {
                 XmlDocument doc = new XmlDocument();
                 doc.LoadXml(xml_text);
@@ -717,22 +717,22 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f4896_(string file_name) {
+        public bool IsEncryptedFile(string file_name) {
             try {
                 using (FileStream fs = new FileStream(file_name, FileMode.Open,
                     FileAccess.Read, FileShare.Read)) {
-                    return _f4891_(fs);
+                    return SkipEncryptionHeader(fs);
                 }
             } catch { }
             return false;
         }
 
-        public bool _f4897_(string file_name, string password) {
+        public bool CheckPassword(string file_name, string password) {
             bool ok = false;
             try {
                 using (FileStream fs = new FileStream(file_name, FileMode.Open, FileAccess.Read, FileShare.Read, 1000000)) {
-                    if (_f4891_(fs)) {
-                        using (XMLInOut.AesCryptoStream cstream = _f2da0_(fs, password)) {
+                    if (SkipEncryptionHeader(fs)) {
+                        using (XMLInOut.AesCryptoStream cstream = CreateDecryptStream(fs, password)) {
                             byte[] buffer = new byte[1000000];
                             while (cstream.cs.Read(buffer, 0, buffer.Length) > 0) {
                                 if (buffer[0] == 31 && buffer[1] == 139 && buffer[2] == 8) {
@@ -747,7 +747,7 @@ namespace GalriVia
             return false;
         }
 
-        private static RijndaelManaged _f2d9e_(string password) {
+        private static RijndaelManaged CreateCipher(string password) {
             RijndaelManaged rmCrypto = new RijndaelManaged();
             byte[] salt = new byte[] { 0, 0, 0, 0, 0, 0, 0, 0 };
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, salt);
@@ -756,26 +756,26 @@ namespace GalriVia
             return rmCrypto;
         }
 
-        private static XMLInOut.AesCryptoStream _f2da0_(Stream inputStream, string key_password) {
-            RijndaelManaged rmCrypto = _f2d9e_(key_password);
+        private static XMLInOut.AesCryptoStream CreateDecryptStream(Stream inputStream, string key_password) {
+            RijndaelManaged rmCrypto = CreateCipher(key_password);
             ICryptoTransform decryptor = rmCrypto.CreateDecryptor(rmCrypto.Key, rmCrypto.IV);
             return new XMLInOut.AesCryptoStream(inputStream, decryptor, CryptoStreamMode.Read, rmCrypto);
         }
-        private static XMLInOut.AesCryptoStream _f2da1_(Stream outputStream, string key_password) {
-            RijndaelManaged rmCrypto = _f2d9e_(key_password);
+        private static XMLInOut.AesCryptoStream CreateEncryptStream(Stream outputStream, string key_password) {
+            RijndaelManaged rmCrypto = CreateCipher(key_password);
             ICryptoTransform encryptor = rmCrypto.CreateEncryptor(rmCrypto.Key, rmCrypto.IV);
             return new XMLInOut.AesCryptoStream(outputStream, encryptor, CryptoStreamMode.Write, rmCrypto);
         }
 
-        public static XmlReader _f48a1_(string filename, bool close_input) {
+        public static XmlReader OpenXmlReader(string filename, bool close_input) {
             try {
                 XMLInOut xml = new XMLInOut(null);
                 xml.input = null;
                 xml.password = null;
                 if (filename != null && File.Exists(filename)) {
-                    if (xml._f4896_(filename)) {
-                        if (!xml._f4897_(filename, xml.password = SharedResources._f33c0_)) {
-                            if (!xml._f4897_(filename, xml.password = SharedResources._f33c1_))
+                    if (xml.IsEncryptedFile(filename)) {
+                        if (!xml.CheckPassword(filename, xml.password = SharedResources._f33c0_)) {
+                            if (!xml.CheckPassword(filename, xml.password = SharedResources._f33c1_))
                                 return null;
                         }
                     }
@@ -790,8 +790,8 @@ namespace GalriVia
                         else {
                             GZipStream gzip = null;
                             FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-                            if (!string.IsNullOrEmpty(xml.password) && _f4891_(fs)) {
-                                gzip = new GZipStream(_f2da0_(fs, xml.password).cs, CompressionMode.Decompress);
+                            if (!string.IsNullOrEmpty(xml.password) && SkipEncryptionHeader(fs)) {
+                                gzip = new GZipStream(CreateDecryptStream(fs, xml.password).cs, CompressionMode.Decompress);
                             }
                             else {
                                 if (!_f4aa7_(fs)) {
@@ -812,11 +812,11 @@ namespace GalriVia
             } catch { }
             return null;
         }
-        public static byte[] _f48a3_(string filename, string key_password) {
+        public static byte[] ReadFileBytes(string filename, string key_password) {
             bool ignore_this;
-            return _f48a3_(filename, key_password, out ignore_this);
+            return ReadFileBytes(filename, key_password, out ignore_this);
         }
-        public static byte[] _f48a3_(string filename, string key_password, out bool best_compression) {
+        public static byte[] ReadFileBytes(string filename, string key_password, out bool best_compression) {
             FileStream fs = null;
             best_compression = false;
             try {
@@ -853,8 +853,8 @@ namespace GalriVia
                                 try {
                                     int _bsize = 1000000;
                                     long bsize = fs.Length;
-                                    if (key_password != null && key_password.Length > 0 && _f4891_(fs)) {
-                                        cstream = _f2da0_(fs, key_password);
+                                    if (key_password != null && key_password.Length > 0 && SkipEncryptionHeader(fs)) {
+                                        cstream = CreateDecryptStream(fs, key_password);
                                         gzip = new GZipStream(cstream.cs, CompressionMode.Decompress);
                                     }
                                     else {
@@ -926,7 +926,7 @@ namespace GalriVia
             return null;
         }
 
-        public bool _f48a7_(Stream ms) {
+        public bool OpenInputFromData(Stream ms) {
             if (ms != null) {
                 XmlReaderSettings xsettings = new XmlReaderSettings();
                 xsettings.CloseInput = true;
@@ -940,7 +940,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f48a7_(MemoryStream ms) {
+        public bool OpenInputFromData(MemoryStream ms) {
             if (ms != null) {
                 XmlReaderSettings xsettings = new XmlReaderSettings();
                 xsettings.CloseInput = true;
@@ -952,28 +952,28 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f48a7_(byte[] all) {
+        public bool OpenInputFromData(byte[] all) {
             if (all != null && all.Length > 2) {
                 MemoryStream ms;
                 if (all[0] == 31 && all[1] == 139) {
                     ms = new MemoryStream(all, 0, all.Length, false);
                     GZipStream gzip = new GZipStream(ms, CompressionMode.Decompress);
-                    return _f48a7_(gzip);
+                    return OpenInputFromData(gzip);
                 }
                 else {
                     ms = new MemoryStream(all, 0, all.Length, false);
-                    return _f48a7_(ms);
+                    return OpenInputFromData(ms);
                 }
             }
             return false;
         }
 
-        private bool _f48a8_(string filename) {
+        private bool OpenInputFile(string filename) {
             input = null;
             if (filename != null && File.Exists(filename)) {
                 try {
-                    byte[] all = _f48a3_(filename, password, out _f487e_);
-                    if (all != null && _f48a7_(all)) {
+                    byte[] all = ReadFileBytes(filename, password, out file_best_compression);
+                    if (all != null && OpenInputFromData(all)) {
                         return true;
                     }
                     string header_string = string.Empty;
@@ -986,8 +986,8 @@ namespace GalriVia
                     else {
                         GZipStream gzip = null;
                         FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
-                        if (password != null && password.Length > 0 && _f4891_(fs)) {
-                            gzip = new GZipStream(_f2da0_(fs, password).cs, CompressionMode.Decompress);
+                        if (password != null && password.Length > 0 && SkipEncryptionHeader(fs)) {
+                            gzip = new GZipStream(CreateDecryptStream(fs, password).cs, CompressionMode.Decompress);
                         }
                         else {
                             if (!_f4aa7_(fs)) {
@@ -1012,7 +1012,7 @@ namespace GalriVia
         private List<System.Threading.Tasks.Task<FTCircuit>> _f4397_ = new List<System.Threading.Tasks.Task<FTCircuit>>();
         private Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode> _f4394_ = new Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode>();
 
-        public static string _f48a9_(int alignment) {
+        public static string AlignmentToString(int alignment) {
             switch (alignment) {
                 case 4:
                     return "L";
@@ -1035,7 +1035,7 @@ namespace GalriVia
             }
         }
 
-        private static int _f48aa_(string alignment) {
+        private static int StringToAlignment(string alignment) {
             switch (alignment) {
                 case "L":
                     return 4;

@@ -10,7 +10,7 @@ namespace GalriVia
     public partial class XMLInOut
     {
         /// <summary>The highest format number (root element "fluidtools" + n) this program writes and reads.</summary>
-        public static int _f229a_ = 15;
+        public static int max_file_version = 15;
 
         /// <summary>Knowledge base the components are read against (never null after construction).</summary>
         public FTKB _f132f_;
@@ -18,7 +18,7 @@ namespace GalriVia
         public string _f33a5_;
         public string _f1d41_;
         /// <summary>The "version" attribute of the root element of the file being read.</summary>
-        private string _f4883_;
+        private string template_version;
         public CancellationToken _f2b95_ { get { return cancel; } set { cancel = value; } }
         public ShowValidationMessagesDelegate _f488b_ { get { return ShowValidationMessages; } set { ShowValidationMessages = value; } }
         /// <summary>Messages of the last schema validation of a read file.</summary>
@@ -27,8 +27,8 @@ namespace GalriVia
 
         /// <summary>Per-character hash table for the resource buckets (filled once in the constructor).</summary>
         private static int[] _f487c_ = new int[256];
-        /// <summary>Set by _f48a3_ when the file read was stored with best compression.</summary>
-        private bool _f487e_;
+        /// <summary>Set by ReadFileBytes when the file read was stored with best compression.</summary>
+        private bool file_best_compression;
 
         // Reader and writer switches set by the callers: take over stored ids (_f4881_), map
         // old ids to new ones (_f4882_), clipboard/symbol mode (_f4884_), and the writer's
@@ -41,9 +41,9 @@ namespace GalriVia
         public bool _f4886_;
         public bool _f4887_;
         public bool _f4888_;
-        public bool _f488c_;
+        public bool drawing_frame_only;
         private bool _f488d_;
-        private bool _f488e_;
+        private bool round_read_values;
         /// <summary>Set while reading a file of an old version that needs links and text displays collected.</summary>
         public bool _f437d_;
 

@@ -118,8 +118,8 @@ namespace GalriVia
         private static string ATTR_VALUE_FONTSTYLE_ITALIC { get { return TagItalic; } }
         private static string ATTR_VALUE_FONTSTYLE_STRIKEOUT { get { return TagStrikeout; } }
         private static string ATTR_VALUE_FONTSTYLE_UNDERLINE { get { return TagUnderline; } }
-        private string ATTR_VALUE_REPAIR_MODE_MIXED { get { return _f490a_; } }
-        private string ATTR_VALUE_REPAIR_MODE_BROWN { get { return _f490b_; } }
+        private string ATTR_VALUE_REPAIR_MODE_MIXED { get { return TagEntireComponent; } }
+        private string ATTR_VALUE_REPAIR_MODE_BROWN { get { return TagSpecificFailure; } }
         /// <summary>The line width the writer leaves out (_f33a0_), so a missing width reads as it.</summary>
         private double DEF_LINE_THICKNESS { get { return _f33a0_; } }
         private const string DEF_TEXT = "";

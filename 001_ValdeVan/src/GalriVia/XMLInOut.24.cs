@@ -30,7 +30,7 @@ namespace GalriVia
         private void _f49e1_(List<Requirement> requirements) { exportSymbolCompatibilities(requirements); }
 
         /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
-        private static string _f499a_(string text)
+        private static string UnescapeLineBreaks(string text)
         {
             return text.Replace("\\n", "\n");
         }
@@ -38,11 +38,11 @@ namespace GalriVia
         /// <summary>The language part of a catalogue that is split into a common and a language file: the full catalogue.</summary>
         private bool _f49d7_(List<DkiDbStruct> dki_list, string dki_version, string filename)
         {
-            return _f49d3_(dki_list, dki_version, filename, false);
+            return XMLWriteDkiDb(dki_list, dki_version, filename, false);
         }
 
         /// <summary>Reads a language table (lang.db): texts per language code and string id, and the languages it holds.</summary>
-        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, out AdoDb._s15_[] lang_defs)
+        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, out AdoDb._s15_[] lang_defs)
         {
             List<string> prog_ids, sym_ids, lang_ids;
             string[] prog_langs, sym_langs, lang_langs;
@@ -50,7 +50,7 @@ namespace GalriVia
         }
 
         /// <summary>Same, also collecting the string ids and languages of each table of the file.</summary>
-        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, string forced_langs, out AdoDb._s15_[] lang_defs)
+        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, string forced_langs, out AdoDb._s15_[] lang_defs)
         {
             return ReadLanguageStrings(filename, new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_string_ids, out prog_string_langs, out sym_string_ids, out sym_string_langs, out lang_string_ids, out lang_string_langs, true, false, forced_langs);
         }
@@ -58,8 +58,8 @@ namespace GalriVia
         /// <summary>Reads the knowledge base of component types (compat.kb).</summary>
         public FTKB _f4af1_(string filename) { return InputXMLDB(filename); }
 
-        private bool OpenXMLDB(string filename) { return _f48a8_(filename); }
-        private bool OpenXMLDB(MemoryStream ms) { return _f48a7_(ms.ToArray()); }
+        private bool OpenXMLDB(string filename) { return OpenInputFile(filename); }
+        private bool OpenXMLDB(MemoryStream ms) { return OpenInputFromData(ms.ToArray()); }
 
         // The attribute helpers under the names the knowledge-base reader (XMLInOut.19.cs) uses.
         private string GetStringAtr(string internal_name, string default_value) { return ReadStringAttribute(internal_name, default_value); }
@@ -68,10 +68,10 @@ namespace GalriVia
         private double GetDoubleAtr(string internal_name, double default_value) { return ReadDoubleAttribute(internal_name, default_value); }
         private bool StartElement(string internal_name) { return OpenElement(internal_name); }
         private bool WriteAttribute(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
-        private void UnknownTag() { _f2c27_(); }
+        private void UnknownTag() { SkipElement(); }
 
         /// <summary>The main circuit reader (ReadFromFile) under the names its callers use.</summary>
-        public FTCircuit _f4a0d_(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker)
+        public FTCircuit ReadCircuitFile(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker)
         {
             return ReadFromFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker);
         }
@@ -81,7 +81,7 @@ namespace GalriVia
             return ReadFromFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker);
         }
 
-        public Bitmap ReadPreview(string filename) { return _f4a07_(filename); }
+        public Bitmap ReadPreview(string filename) { return ReadEmbeddedPreview(filename); }
 
         // Points as text the way the writer stores coordinates: "x,y" in invariant form, and point
         // lists as such pairs separated by blanks. Text that does not parse gives the default.

@@ -6,8 +6,8 @@ using System.Xml;
 namespace GalriVia
 {
     // The readers of a drawing's objects: one placed object with everything the writer
-    // _f4a6d_ (XMLInOut_Export.cs) puts into its element, the parts-list settings (writer _f4a5f_)
-    // and the fault settings (writer _f4a62_). Each reads back what its writer writes, under the
+    // WriteComponent (XMLInOut_Export.cs) puts into its element, the parts-list settings (writer WritePartsListSettings)
+    // and the fault settings (writer WriteFailureModels). Each reads back what its writer writes, under the
     // same names and with the same defaults; what the writer leaves out keeps the value of a new
     // object.
     public partial class XMLInOut
@@ -24,7 +24,7 @@ namespace GalriVia
         /// element's end tag (or stays on it when it is empty). Returns null when the element has no
         /// attributes.
         /// </summary>
-        private FTComponent _f494f_(Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols,
+        private FTComponent ReadObject(Dictionary<string, FTComponent.ComponentGraphics> loaded_symbols,
             Dictionary<string, string> symbols,
             Dictionary<string, string> connector_sets,
             Dictionary<string, FTComponent.ComponentModelInfo._c1ba_> picture_data,
@@ -90,7 +90,7 @@ namespace GalriVia
                 // The symbol the object shows; a copy per object, with its connectors tied to it.
                 string symbol_ref = ReadStringAttribute(TagSymbolRef, null);
                 if (!string.IsNullOrEmpty(symbol_ref) && loaded_symbols != null && loaded_symbols.TryGetValue(symbol_ref, out symbol_graphics) && symbol_graphics != null)
-                    _f4950_(comp, symbol_graphics);
+                    CopySymbolGraphics(comp, symbol_graphics);
 
                 comp.GraphProps.origin.X = ReadDoubleAttribute(TagX1, comp.GraphProps.origin.X);
                 comp.GraphProps.origin.Y = ReadDoubleAttribute(TagY1, comp.GraphProps.origin.Y);
@@ -169,7 +169,7 @@ namespace GalriVia
                 // text of the symbol the writer made for it.
                 if (type == FTObject.ObjectType.Text || type == FTObject.ObjectType.Table || type == FTObject.ObjectType._ec8_)
                 {
-                    FTComponent.ComponentGraphics.FTTextBox text_box = _f4951_(symbol_graphics, type);
+                    FTComponent.ComponentGraphics.FTTextBox text_box = CreateObjectTextBox(symbol_graphics, type);
                     comp.GraphProps.text_box = text_box;
 
                     text_box._f368e_ = ReadBoolAttribute(TagIsLink, false);
@@ -212,7 +212,7 @@ namespace GalriVia
                             string name = input.Name;
                             if (name == TagSection)
                             {
-                                _f4952_(comp, ReadStringAttribute(TagType, ""), symbols, connector_sets);
+                                ReadSettingsSection(comp, ReadStringAttribute(TagType, ""), symbols, connector_sets);
                             }
                             else if (name == TagDisplayOptions)
                             {
@@ -222,24 +222,24 @@ namespace GalriVia
                                     comp._f34d1_._f3931_ = ReadBoolAttribute(TagVariable, true);
                                     comp._f34d1_._f15b8_ = ReadBoolAttribute(TagUnit, true);
                                 }
-                                _f2c27_();
+                                SkipElement();
                             }
                             else if (name == TagParameter || name == TagConst || name == TagState || name == TagOutput || name == "static" || name == "VAR")
                             {
-                                _f4953_(comp._f34d1_);
-                                _f2c27_();
+                                ReadParameter(comp._f34d1_);
+                                SkipElement();
                             }
                             else if (name == TagTextId)
                             {
                                 if (comp.GraphProps.text_box != null)
                                     comp.GraphProps.text_box._f367e_ = ReadStringArrayAttribute(TagText, null);
-                                _f2c27_();
+                                SkipElement();
                             }
                             else if (name == TagCustomLanguage)
                             {
                                 if (comp.GraphProps.text_box != null)
                                     comp.GraphProps.text_box._f22fc_ = ReadStringAttribute(TagIdent, null);
-                                _f2c27_();
+                                SkipElement();
                             }
                             else if (name == TagDkiData || name == TagUserData || name == TagTerminalData)
                             {
@@ -253,7 +253,7 @@ namespace GalriVia
                             {
                                 comp._f3a3c_ = new FTComponent.SymbolData();
                                 if (!input.IsEmptyElement)
-                                    _f4948_(comp);
+                                    ReadLampSettings(comp);
                             }
                             else if (name == TagVirtualMeterData)
                             {
@@ -265,13 +265,13 @@ namespace GalriVia
                                 meter._f3a37_ = meter._f3a38_ ? false : ReadBoolAttribute(TagReverseFlowDirection, false);
                                 comp._e16f_ = meter;
                                 if (!input.IsEmptyElement)
-                                    _f4934_(meter, components_by_xml_id);
+                                    ReadMeasuringSettings(meter, components_by_xml_id);
                             }
                             else if (name == TagTerminalStripData)
                             {
                                 if (comp.TerminalStrip == null)
                                     comp.TerminalStrip = new FTComponent.TerminalStripInfo();
-                                comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent.TerminalStripInfo.TerminalEntry[0] : _f492d_();
+                                comp.TerminalStrip.terminals = input.IsEmptyElement ? new FTComponent.TerminalStripInfo.TerminalEntry[0] : ReadNetworkReferences();
                             }
                             else if (name == TagCableBundleData)
                             {
@@ -286,40 +286,40 @@ namespace GalriVia
                                     comp.Cable = new FTComponent.CableInfo();
                                 comp.Cable._f39fa_ = ReadBoolAttribute(TagIsWiring, true);
                                 if (!input.IsEmptyElement)
-                                    _f4939_(comp.Cable);
+                                    ReadWires(comp.Cable);
                             }
                             else if (name == TagStateDiagData)
                             {
-                                comp.GraphProps._e16e_ = _f4954_();
+                                comp.GraphProps._e16e_ = ReadStateDiagram();
                             }
                             else if (name == TagEventHandlers)
                             {
                                 if (!input.IsEmptyElement)
-                                    _f494b_(comp);
+                                    ReadEventHandlers(comp);
                             }
                             else if (name == TagDiagramData)
                             {
                                 if (!input.IsEmptyElement)
-                                    _f494d_(comp);
+                                    ReadScript(comp);
                             }
                             else if (name == TagConnector)
                             {
-                                _f4955_(comp);
+                                ReadObjectConnector(comp);
                             }
                             else if (_f437d_ && name == "text-display")
                             {
                                 if (!input.IsEmptyElement)
-                                    _f493f_(comp, 8.0, 8.0);
+                                    ReadTextViews(comp, 8.0, 8.0);
                             }
                             else if (_f437d_ && name == "connectors")
                             {
                                 if (!input.IsEmptyElement)
-                                    _f4940_(comp, components_text_displays);
+                                    ReadConnectorCategories(comp, components_text_displays);
                             }
-                            else if (_f4956_(name))
+                            else if (IsObjectElement(name))
                             {
                                 // A group member, written inside its group.
-                                FTComponent child = _f494f_(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
+                                FTComponent child = ReadObject(loaded_symbols, symbols, connector_sets, picture_data, components_by_xml_id, components, components_text_displays, components_groups, component_group_ids, sym_lib_graphics, file_resources, symbol_coll_xml);
                                 if (child != null)
                                 {
                                     child.GroupParent = comp;
@@ -329,12 +329,12 @@ namespace GalriVia
                                 }
                                 else
                                 {
-                                    _f2c27_();
+                                    SkipElement();
                                 }
                             }
                             else
                             {
-                                _f2c27_();
+                                SkipElement();
                             }
                         }
                         else if (input.NodeType == XmlNodeType.EndElement)
@@ -351,7 +351,7 @@ namespace GalriVia
                     && lib != null && lib.Components != null && lib.Components.Count > 0)
                 {
                     FTComponent.ComponentGraphics placed = comp.GraphProps;
-                    _f4950_(comp, lib.Components[0].GraphProps);
+                    CopySymbolGraphics(comp, lib.Components[0].GraphProps);
                     comp.GraphProps.origin = placed.origin;
                     comp.GraphProps.extent = placed.extent;
                     comp.GraphProps.visible = placed.visible;
@@ -377,7 +377,7 @@ namespace GalriVia
         /// <summary>
         /// Gives the object its own copy of the symbol graphics, with the connectors tied to it.
         /// </summary>
-        private void _f4950_(FTComponent comp, FTComponent.ComponentGraphics symbol_graphics)
+        private void CopySymbolGraphics(FTComponent comp, FTComponent.ComponentGraphics symbol_graphics)
         {
             comp.GraphProps = symbol_graphics.Clone(true, true);
             foreach (FTConnector con in comp.GetAllConnectors())
@@ -389,7 +389,7 @@ namespace GalriVia
         /// symbol the writer wrote for it (font, size, style, alignment, colours and lines); with
         /// no such text a new box with the default text font.
         /// </summary>
-        private FTComponent.ComponentGraphics.FTTextBox _f4951_(FTComponent.ComponentGraphics symbol_graphics, FTObject.ObjectType type)
+        private FTComponent.ComponentGraphics.FTTextBox CreateObjectTextBox(FTComponent.ComponentGraphics symbol_graphics, FTObject.ObjectType type)
         {
             FTComponent.ComponentGraphics.FTTextBox.TextType text_type = FTComponent.ComponentGraphics.FTTextBox.TextType.Normal;
             if (type == FTObject.ObjectType._ec8_)
@@ -424,19 +424,19 @@ namespace GalriVia
         /// A settings section inside an object: the parts-list settings of a parts-list object
         /// ("settings") and the settings of the other tables, each read by its table reader.
         /// </summary>
-        private void _f4952_(FTComponent comp, string section_type, Dictionary<string, string> flex_lists, Dictionary<string, string> static_tables)
+        private void ReadSettingsSection(FTComponent comp, string section_type, Dictionary<string, string> flex_lists, Dictionary<string, string> static_tables)
         {
             FTComponent.ComponentGraphics.FTTextBox box = comp.GraphProps.text_box;
             if (box == null)
             {
-                _f2c27_();
+                SkipElement();
                 return;
             }
 
             bool read_ids = _f4881_ || _f4882_;
             if (section_type == TagSettings)
             {
-                box.PartsListSettings = _f49e2_();
+                box.PartsListSettings = ReadPartsListSettings();
             }
             else if (section_type == TagTerminalAssignmentDiagram)
             {
@@ -475,17 +475,17 @@ namespace GalriVia
             }
             else
             {
-                _f2c27_();
+                SkipElement();
             }
         }
 
         /// <summary>
         /// One parameter element (named by the parameter's kind) of an object: sets the value,
         /// unit, controller and OPC settings, validity and slider range of the model's parameter
-        /// of that ident, as the parameter writer _f4a59_ wrote them. An ident the model does not
+        /// of that ident, as the parameter writer WriteParameter wrote them. An ident the model does not
         /// have is ignored. The reader stays on the element.
         /// </summary>
-        private void _f4953_(FTComponent.ComponentModelInfo model)
+        private void ReadParameter(FTComponent.ComponentModelInfo model)
         {
             if (model == null || !input.HasAttributes)
                 return;
@@ -549,7 +549,7 @@ namespace GalriVia
         /// The state-diagram block (state-diag-data): colours, range, step and display switches,
         /// and its component entries.
         /// </summary>
-        private FTCircuit.StateDiagramData _f4954_()
+        private FTCircuit.StateDiagramData ReadStateDiagram()
         {
             FTCircuit.StateDiagramData diagram = new FTCircuit.StateDiagramData();
             diagram.color = ReadColorAttribute(TagColor, diagram.color);
@@ -566,7 +566,7 @@ namespace GalriVia
             diagram._f2e8c_ = ReadBoolAttribute(TagDisplayQv, true);
             diagram._f2e86_ = ReadStringAttribute(TagFile, diagram._f2e86_);
             if (!input.IsEmptyElement)
-                _f4931_(diagram);
+                ReadComponentEntries(diagram);
             return diagram;
         }
 
@@ -575,7 +575,7 @@ namespace GalriVia
         /// symbol ("layer.number", counted from 1 in the layer), gives it the ident the writer made
         /// unique, the p/q display flags and its link properties.
         /// </summary>
-        private void _f4955_(FTComponent comp)
+        private void ReadObjectConnector(FTComponent comp)
         {
             FTConnector con = null;
             string place = ReadStringAttribute(TagConRef, null);
@@ -599,7 +599,7 @@ namespace GalriVia
 
             if (con == null)
             {
-                _f2c27_();
+                SkipElement();
                 return;
             }
 
@@ -623,11 +623,11 @@ namespace GalriVia
                         // The writer leaves the position element out for the default (true).
                         con._f3a98_._f3a7e_ = true;
                         if (!input.IsEmptyElement)
-                            _f4949_(con);
+                            ReadConnectorSettings(con);
                     }
                     else
                     {
-                        _f2c27_();
+                        SkipElement();
                     }
                 }
                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -637,8 +637,8 @@ namespace GalriVia
             }
         }
 
-        /// <summary>Whether an element name is one the object reader _f494f_ reads.</summary>
-        private bool _f4956_(string name)
+        /// <summary>Whether an element name is one the object reader ReadObject reads.</summary>
+        private bool IsObjectElement(string name)
         {
             return name == TagComponent || name == TagTextBox || name == TagGroup || name == TagMacro || name == TagPartsList || name == TagTable
                 || name == TagDimension || name == TagFuncDiag || name == TagTerminal || name == TagTerminalStrip || name == TagCable || name == TagCableBundle
@@ -646,12 +646,12 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// The parts-list settings (section of type parts-list or settings), as the writer _f4a5f_
+        /// The parts-list settings (section of type parts-list or settings), as the writer WritePartsListSettings
         /// writes them: list and sort switches, the drawings listed, the table properties, the
         /// attribute columns with their widths and the page header. What is not written keeps the
         /// value of new settings. The reader ends on the section's end tag.
         /// </summary>
-        private FTCircuit.PartsListConfiguration _f49e2_()
+        private FTCircuit.PartsListConfiguration ReadPartsListSettings()
         {
             FTCircuit.PartsListConfiguration plist = new FTCircuit.PartsListConfiguration();
 
@@ -705,7 +705,7 @@ namespace GalriVia
                         string anchor = ReadStringAttribute(TagAnchor, "");
                         plist._f245_ = anchor.Contains(TagRight);
                         plist._f246_ = anchor.Contains(TagBottom);
-                        _f2c27_();
+                        SkipElement();
                     }
                     else if (input.Name == TagAttributes)
                     {
@@ -739,7 +739,7 @@ namespace GalriVia
                                             }
                                         }
                                     }
-                                    _f2c27_();
+                                    SkipElement();
                                 }
                                 else if (input.NodeType == XmlNodeType.EndElement)
                                 {
@@ -751,11 +751,11 @@ namespace GalriVia
                     else if (input.Name == TagPageHeader)
                     {
                         plist.title_lines = ReadStringArrayAttribute(TagText, plist.title_lines);
-                        _f2c27_();
+                        SkipElement();
                     }
                     else
                     {
-                        _f2c27_();
+                        SkipElement();
                     }
                 }
                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -767,18 +767,18 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// The fault settings (section of type failure-models), as the writer _f4a62_ writes them:
+        /// The fault settings (section of type failure-models), as the writer WriteFailureModels writes them:
         /// read-only, intact simulation, password and the selected configuration, then each
         /// failure configuration with its colours, repair mode and durations and the objects it
         /// fails (by saved id, with their fault values). The caller binds the ids to the objects.
         /// The reader ends on the section's end tag.
         /// </summary>
-        private _c1da_._c1db_ _f49f5_()
+        private _c1da_._c1db_ ReadFailureModels()
         {
             _c1da_._c1db_ fm = new _c1da_._c1db_();
             fm.ReadOnly = ReadBoolAttribute(TagReadOnly, false);
-            fm._f3bc0_ = ReadBoolAttribute(_f49ea_, true);
-            fm.Password = ReadStringAttribute(_f49e9_, null);
+            fm._f3bc0_ = ReadBoolAttribute(TagAllowIntactSimulation, true);
+            fm.Password = ReadStringAttribute(TagPassword, null);
             fm._f23a6_ = ReadStringAttribute(TagDefault, fm._f23a6_);
 
             if (input.IsEmptyElement)
@@ -788,18 +788,18 @@ namespace GalriVia
             {
                 if (input.NodeType == XmlNodeType.Element)
                 {
-                    if (input.Name == _f49eb_)
+                    if (input.Name == TagFailureConfiguration)
                     {
-                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(ReadStringAttribute(_f49ed_, ""));
+                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(ReadStringAttribute(TagTitle, ""));
                         fillins._f241c_ = ReadStringAttribute(TagDescription, fillins._f241c_);
                         fillins.Comment = ReadStringAttribute(TagComment, fillins.Comment);
                         fillins.Visible = ReadBoolAttribute(TagVisible, true);
-                        fillins._f3bb2_ = ReadBoolAttribute(_f49ec_, true);
-                        fillins._f3bb5_ = ReadColorAttribute(_f49f0_, fillins._f3bb5_);
-                        fillins._f3bb4_ = ReadColorAttribute(_f49f1_, fillins._f3bb4_);
-                        fillins._f3bb3_ = ReadRepairModeAttribute(_f49f2_, fillins._f3bb3_);
-                        fillins._f3bb8_ = ReadIntAttribute(_f49f3_, -1);
-                        fillins._f3bb9_ = ReadIntAttribute(_f49f4_, -1);
+                        fillins._f3bb2_ = ReadBoolAttribute(TagSuppressLineAnimation, true);
+                        fillins._f3bb5_ = ReadColorAttribute(TagIntactCol, fillins._f3bb5_);
+                        fillins._f3bb4_ = ReadColorAttribute(TagDefectCol, fillins._f3bb4_);
+                        fillins._f3bb3_ = ReadRepairModeAttribute(TagRepairMode, fillins._f3bb3_);
+                        fillins._f3bb8_ = ReadIntAttribute(TagDisplayRepairedDuration, -1);
+                        fillins._f3bb9_ = ReadIntAttribute(TagDisplayFalseDiagDuration, -1);
                         fm._f3bc1_.Add(fillins);
 
                         if (!input.IsEmptyElement)
@@ -808,14 +808,14 @@ namespace GalriVia
                             {
                                 if (input.NodeType == XmlNodeType.Element)
                                 {
-                                    if (input.Name == _f49ee_)
+                                    if (input.Name == TagComponentFailure)
                                     {
                                         _c1da_._c1db_._c1dc_._c1dd_ document = new _c1da_._c1db_._c1dc_._c1dd_();
                                         string ident = ReadStringAttribute(TagIdent, "");
                                         long id;
                                         if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
                                             document.ID = id;
-                                        document._f3bbd_ = ReadIntAttribute(_f49ef_, document._f3bbd_);
+                                        document._f3bbd_ = ReadIntAttribute(TagFailureCase, document._f3bbd_);
                                         fillins._f3bbf_.Add(document);
 
                                         // The fault values: one parameter element each; the caller
@@ -837,7 +837,7 @@ namespace GalriVia
                                                             document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, ReadStringAttribute(TagUnit, "")));
                                                         }
                                                     }
-                                                    _f2c27_();
+                                                    SkipElement();
                                                 }
                                                 else if (input.NodeType == XmlNodeType.EndElement)
                                                 {
@@ -848,7 +848,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        _f2c27_();
+                                        SkipElement();
                                     }
                                 }
                                 else if (input.NodeType == XmlNodeType.EndElement)
@@ -860,7 +860,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        _f2c27_();
+                        SkipElement();
                     }
                 }
                 else if (input.NodeType == XmlNodeType.EndElement)

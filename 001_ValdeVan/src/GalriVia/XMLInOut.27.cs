@@ -27,8 +27,8 @@ namespace GalriVia
         private bool WriteAttributeString(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
 
         /// <summary>Prepares reading a drawing held in memory; ReadXMLFile(null, ...) then reads it.</summary>
-        public bool ReadXmlFromByteArray(byte[] all) { return _f48a7_(all); }
-        public FTCircuit ReadXMLFile(string filename, string base_path) { return _f4a0d_(filename, base_path); }
+        public bool ReadXmlFromByteArray(byte[] all) { return OpenInputFromData(all); }
+        public FTCircuit ReadXMLFile(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
 
         public partial class DkiDbStruct
         {

@@ -12,18 +12,18 @@ namespace GalriVia
     public partial class XMLInOut
     {
         // Drawings written to and read from a file (XMLInOut.16/17.cs writer, XMLInOut.9/10.cs reader).
-        public bool write_circ(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
-        public bool SaveCircuitAs(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
-        public bool WriteXMLFile(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
-        public bool Write(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return _f4a70_(filename, circuit, basePath, only_symbol_graphics, compress_file); }
-        public FTCircuit read_circ(string filename, string base_path) { return _f4a0d_(filename, base_path); }
-        public FTCircuit LoadCircuit(string filename, string base_path) { return _f4a0d_(filename, base_path); }
-        public FTCircuit LoadCircuitFile(string filename, string base_path) { return _f4a0d_(filename, base_path); }
-        public FTCircuit Read(string filename, string base_path) { return _f4a0d_(filename, base_path); }
-        public FTCircuit XmlLoadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker) { return _f4a0d_(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker); }
+        public bool write_circ(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool SaveCircuitAs(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool WriteXMLFile(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public bool Write(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
+        public FTCircuit read_circ(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
+        public FTCircuit LoadCircuit(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
+        public FTCircuit LoadCircuitFile(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
+        public FTCircuit Read(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
+        public FTCircuit XmlLoadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker) { return ReadCircuitFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker); }
         /// <summary>A project with its drawings (XMLInOut.17.cs).</summary>
-        public bool save(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val) { return _f4a87_(filename, prj, compress_file, set_progress_val); }
-        public bool _f4a87_(string filename, FTProject prj, bool compress_file) { return _f4a87_(filename, prj, compress_file, null); }
+        public bool save(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val) { return WriteProjectFile(filename, prj, compress_file, set_progress_val); }
+        public bool WriteProjectFile(string filename, FTProject prj, bool compress_file) { return WriteProjectFile(filename, prj, compress_file, null); }
         public Bitmap _f3c82_(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap _f3c82_(string filename, Graphics g, int w, int h) { return MakeThumb(filename, g, w, h); }
 
@@ -31,7 +31,7 @@ namespace GalriVia
         /// Reads a language table over the texts already in lang_list (a text of the file replaces
         /// the one held); the symbol string ids it holds that sym_string_ids lacks are added to it.
         /// </summary>
-        public Dictionary<string, SharedResources._c19e_> _f4998_(string filename, Dictionary<string, SharedResources._c19e_> lang_list, List<string> sym_string_ids)
+        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, Dictionary<string, SharedResources._c19e_> lang_list, List<string> sym_string_ids)
         {
             AdoDb._s15_[] lang_defs;
             List<string> prog_ids, sym_ids, lang_ids;
@@ -50,26 +50,26 @@ namespace GalriVia
 
         // Data files (the .db/.lib/.sym files are gzip-packed XML, XMLInOut.2.cs).
         /// <summary>Writes an XML text to a file, packed when compress is set.</summary>
-        public static bool ReadWriteString(string xml_text, string filename, bool compress) { return _f4895_(xml_text, filename, compress); }
+        public static bool ReadWriteString(string xml_text, string filename, bool compress) { return SaveXmlText(xml_text, filename, compress); }
         /// <summary>Packs an XML file into a data file (e.g. .xml to .db); false when it is no XML.</summary>
-        public static bool _f4aa0_(string xml_file, string packed_file)
+        public static bool PackXmlFile(string xml_file, string packed_file)
         {
             try
             {
-                return _f4895_(File.ReadAllText(xml_file), packed_file, true);
+                return SaveXmlText(File.ReadAllText(xml_file), packed_file, true);
             }
             catch
             {
             }
             return false;
         }
-        public static bool ConvertSymbolFile(string xml_file, string packed_file) { return _f4aa0_(xml_file, packed_file); }
+        public static bool ConvertSymbolFile(string xml_file, string packed_file) { return PackXmlFile(xml_file, packed_file); }
         /// <summary>Unpacks a data file to plain XML (the same path may be given twice); false when it cannot be read.</summary>
-        public static bool _f4aa5_(string packed_file, string xml_file)
+        public static bool UnpackDataFile(string packed_file, string xml_file)
         {
             try
             {
-                byte[] xml = _f48a3_(packed_file, null);
+                byte[] xml = ReadFileBytes(packed_file, null);
                 if (xml == null)
                     return false;
                 File.WriteAllBytes(xml_file, xml);
@@ -83,7 +83,7 @@ namespace GalriVia
         public string ExtractPlainZipFile(string zip_file, string folder_path) { return extractPartsFromFTXMLZipFile(zip_file, folder_path); }
 
         /// <summary>Puts objects on the clipboard data object (XMLInOut.17.cs).</summary>
-        public bool CopyCircuitsToClipboard(System.Windows.Forms.DataObject DataObj, System.Collections.ArrayList items, bool write_plain_mode) { return _f4a8c_(DataObj, items, write_plain_mode); }
+        public bool CopyCircuitsToClipboard(System.Windows.Forms.DataObject DataObj, System.Collections.ArrayList items, bool write_plain_mode) { return PutOnDataObject(DataObj, items, write_plain_mode); }
 
         /// <summary>Objects of clipboard data given as text (XMLInOut.12.cs).</summary>
         public Dictionary<string, FTCircuit.ComponentList<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }
@@ -93,7 +93,7 @@ namespace GalriVia
         /// element per id with one attribute per language (line breaks as the two characters \n).
         /// Returns false when the file cannot be written.
         /// </summary>
-        public bool _f4995_(string filename, List<string> ids, string[] langs, Dictionary<string, SharedResources._c19e_> texts)
+        public bool WriteSymbolStringTable(string filename, List<string> ids, string[] langs, Dictionary<string, SharedResources._c19e_> texts)
         {
             if (filename == null || ids == null || langs == null)
                 return false;
@@ -138,7 +138,7 @@ namespace GalriVia
         /// <summary>The drawings of a folder tree as a project tree (XMLInOut.12.cs).</summary>
         public FTTreeNode ReadFilesFromDirectory(string path, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker) { return ReadDirectoryTree(path, set_progress_val, totalCount, ref count, worker); }
         /// <summary>The format number of a drawing file (root element "fluidtools" + n), or -1.</summary>
-        public static int FileVersion(string filename) { return _f4a08_(filename); }
+        public static int FileVersion(string filename) { return ReadFormatVersion(filename); }
 
         // Previews of a drawing file (XMLInOut.20.cs).
         public Bitmap CreatePreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
@@ -153,7 +153,7 @@ namespace GalriVia
         public CancellationToken cancellationToken { get { return cancel; } set { cancel = value; } }
         public AskForPasswordDelegate AskForPassword { get { return _f488a_; } set { _f488a_ = value; } }
         /// <summary>Writing for the drawing frame editor: its name and version, symbol graphics only.</summary>
-        public bool DrawingFrameOnly { get { return _f488c_; } set { _f488c_ = value; } }
+        public bool DrawingFrameOnly { get { return drawing_frame_only; } set { drawing_frame_only = value; } }
         public string Application { get { return AppDir; } set { AppDir = value; } }
 
         public partial class DkiDbStruct

@@ -474,9 +474,9 @@ namespace GalriVia
 				if (value== _c1da_._c1db_._c1dc_.RepairMode.All) {
 					output.WriteAttributeString(internal_name,TagNone);
 				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d3_) {
-					output.WriteAttributeString(internal_name,_f490a_);
+					output.WriteAttributeString(internal_name,TagEntireComponent);
 				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d4_) {
-					output.WriteAttributeString(internal_name,_f490b_);
+					output.WriteAttributeString(internal_name,TagSpecificFailure);
 				}
 			}
 			catch {return false;}
@@ -605,13 +605,13 @@ namespace GalriVia
 		/// Stamps the file with a 24-character hex identifier: 8 digits of a hash, then 16 digits
 		/// of the current UTC time in DateTime.ToBinary form. The hash comes from
 		/// SharedResources._f1bb0_ when that is non-empty, otherwise from the file name. Nothing is
-		/// written when filename is null or _f488c_ is set. Any failure is swallowed, so saving
+		/// written when filename is null or drawing_frame_only is set. Any failure is swallowed, so saving
 		/// continues without the stamp.
 		/// </summary>
 		private void WriteFileStamp(string filename)
 		{
 			try {
-				if (filename!=null && !_f488c_) {
+				if (filename!=null && !drawing_frame_only) {
 					System.DateTime utc=System.DateTime.UtcNow;
 					long utc_int=utc.ToBinary();
 					int i=SharedResources._f1bb0_!=null && SharedResources._f1bb0_.Length>0 ? SharedResources._f1bb0_.GetHashCode() : filename.GetHashCode();
@@ -706,7 +706,7 @@ namespace GalriVia
 			return true;
 		}
 		/// <summary>
-		/// Cleans up read values only when _f488e_ is set. Magnitudes below 1e-8 become exactly 0.
+		/// Cleans up read values only when round_read_values is set. Magnitudes below 1e-8 become exactly 0.
 		/// A value with no significant digits between the 7th and 10th decimal place is rounded to
 		/// 9 places, which removes trailing binary noise. For example, 0.12345600000003 rounds to
 		/// 0.123456 at both 6 and 10 places, so it becomes 0.123456. 0.12345678 differs at those
@@ -714,7 +714,7 @@ namespace GalriVia
 		/// </summary>
 		private double TidyReadDouble(double x)
 		{
-			if (!_f488e_) {
+			if (!round_read_values) {
 				return x;
 			}
 

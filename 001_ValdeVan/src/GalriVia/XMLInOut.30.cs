@@ -842,8 +842,8 @@ namespace GalriVia
         private int GetIntAttrib(string internal_name, int default_value) { return ReadIntAttribute(internal_name, default_value); }
         private bool GetBoolAttrib(string internal_name, bool default_value) { return ReadBoolAttribute(internal_name, default_value); }
         private DesignationPos GetDesigPosAttrib(string internal_name, DesignationPos default_value) { return ReadPosAttribute(internal_name, default_value); }
-        private void skipUnknownStatement() { _f2c27_(); }
-        private bool OpenInput(string filename) { return _f48a8_(filename); }
+        private void skipUnknownStatement() { SkipElement(); }
+        private bool OpenInput(string filename) { return OpenInputFile(filename); }
         private bool WriteAttrib(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
         private bool WriteIntAttrib(string internal_name, int value) { return WriteIntAttribute(internal_name, value); }
         private bool WriteBoolAttrib(string internal_name, bool value) { return WriteBoolAttribute(internal_name, value); }

@@ -6,11 +6,11 @@ using System.Xml;
 namespace GalriVia
 {
     // The main window's layout file: the projects open when the program closes and the place of each
-    // drawing window (WindowLayoutEntry). The main window writes it on closing (_f498e_, compressed as its files are)
+    // drawing window (WindowLayoutEntry). The main window writes it on closing (WriteWindowLayout, compressed as its files are)
     // and reads it at start (ReadWindowLayout) to reopen them.
     public partial class XMLInOut
     {
-        public bool _f498e_(string filename, List<string> projects, List<WindowLayoutEntry> windows, bool compress_file)
+        public bool WriteWindowLayout(string filename, List<string> projects, List<WindowLayoutEntry> windows, bool compress_file)
         {
             StringBuilder text = new StringBuilder();
             using (XmlWriter w = XmlWriter.Create(text, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
@@ -40,17 +40,17 @@ namespace GalriVia
                     }
                 w.WriteEndElement();
             }
-            return _f4895_(text.ToString(), filename, compress_file);
+            return SaveXmlText(text.ToString(), filename, compress_file);
         }
 
-        /// <summary>Reads what _f498e_ wrote; a missing or unreadable file gives empty lists and false.</summary>
+        /// <summary>Reads what WriteWindowLayout wrote; a missing or unreadable file gives empty lists and false.</summary>
         public bool ReadWindowLayout(string filename, out List<string> projects, out List<WindowLayoutEntry> windows)
         {
             projects = new List<string>();
             windows = new List<WindowLayoutEntry>();
             try
             {
-                using (XmlReader r = _f48a1_(filename, true))
+                using (XmlReader r = OpenXmlReader(filename, true))
                 {
                     if (r == null) return false;
                     while (r.Read())

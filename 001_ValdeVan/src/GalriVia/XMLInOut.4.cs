@@ -568,8 +568,8 @@ namespace GalriVia
         /// links are queued in the list passed in for later resolution. Always returns true.
         /// </summary>
         private bool ReadLayerContent(FTComponent.ComponentGraphics graphics,
-            FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_,
-            System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+            FTComponent.ComponentGraphics.LayerInfo new_layer, System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> connector_links,
+            System.Collections.Generic.Dictionary<string, string> file_mapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             System.Collections.Generic.Dictionary<string, int> txt_note_indices = new System.Collections.Generic.Dictionary<string, int>();
             // The batch list is a member shared across layers, so it is cleared before reading to
@@ -678,9 +678,9 @@ namespace GalriVia
                             {
                                 embedded = false;
                                 string file_id = ReadStringAttribute(ATTR_NAME_FILEID, "");
-                                if (_f4afc_ != null && file_id.Length > 0 && _f4afc_.ContainsKey(file_id))
+                                if (file_mapping != null && file_id.Length > 0 && file_mapping.ContainsKey(file_id))
                                 {
-                                    file_name = _f4afc_[file_id];
+                                    file_name = file_mapping[file_id];
                                 }
                             }
                             // If neither a file name nor a resolvable file id gives a name, no
@@ -893,7 +893,7 @@ namespace GalriVia
                         str_val = ReadStringAttribute(ATTR_NAME_AREATYPE, null);
                         if (str_val != null)
                         {
-                            new_cnr._f3a9e_ = _f48aa_(str_val);
+                            new_cnr._f3a9e_ = StringToAlignment(str_val);
                             new_cnr._f3a9f_ = ReadPointAttributes(ATTR_NAME_AREAX, 0d, ATTR_NAME_AREAY, 0d);
                         }
                         string connected_to_id = ReadStringAttribute(ATTR_NAME_CONNECTEDTO, "");
@@ -904,7 +904,7 @@ namespace GalriVia
                         if (connected_to_id != null && connected_to_id.Length > 0)
                         {
                             XMLInOut.ConnectorTextDisplay link_info = new XMLInOut.ConnectorTextDisplay(new_cnr, connected_to_id);
-                            _f4a14_.Add(link_info);
+                            connector_links.Add(link_info);
                         }
                         // A symbol file reference is read only when running as the symbol editor.
                         // Elsewhere the attribute is ignored.
@@ -945,7 +945,7 @@ namespace GalriVia
                     {
                         // Any element not handled above is passed on here, and nothing is added
                         // for it.
-                        _f2c27_();
+                        SkipElement();
                     }
                     // A primitive is stored only when one of the Add calls above gave it a shape.
                     // Elements that were skipped, and connectors, leave it NULL.
@@ -1000,7 +1000,7 @@ namespace GalriVia
         /// empty element (&lt;layer/&gt;) creates no layer at all. Always returns true.
         /// </summary>
         private bool ReadLayer(FTComponent.ComponentGraphics graphics,
-            System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> _f4a14_, System.Collections.Generic.Dictionary<string, string> _f4afc_, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+            System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> connector_links, System.Collections.Generic.Dictionary<string, string> file_mapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             if (input.IsEmptyElement == false)
             {
@@ -1126,7 +1126,7 @@ namespace GalriVia
                 }
                 // Children are read only for non-empty layer elements, after the layer attributes
                 // are set.
-                ReadLayerContent(graphics, new_layer, _f4a14_, _f4afc_, old_designation_mapping);
+                ReadLayerContent(graphics, new_layer, connector_links, file_mapping, old_designation_mapping);
             }
             return true;
         }

@@ -13,7 +13,7 @@ namespace GalriVia
         /// variant element has no end tag, so reading it would swallow the parent's end tag. The
         /// caller checks this already and the guard here repeats it.
         /// </summary>
-        private bool _f4929_(System.Collections.Generic.List<FTComponent.ComponentGraphics._c1aa_> variants)
+        private bool ReadVariant(System.Collections.Generic.List<FTComponent.ComponentGraphics._c1aa_> variants)
         {
             // Without this guard the loop below would stop on the enclosing element's end tag, and
             // the caller's loop would lose its own terminator.
@@ -47,20 +47,20 @@ namespace GalriVia
 
                                 options.Add(option);
                             }
-                            // Options with child content have that content passed to _f2c27_. The
+                            // Options with child content have that content passed to SkipElement. The
                             // EndElement check further down must only ever see the variant's own
                             // end tag.
                             if (!this.input.IsEmptyElement)
                             {
-                                this._f2c27_();
+                                this.SkipElement();
                             }
                         }
                         else
                         {
-                            // Every element other than option goes to _f2c27_. The first
+                            // Every element other than option goes to SkipElement. The first
                             // EndElement met ends the loop, so nested content has to be consumed
                             // there.
-                            this._f2c27_();
+                            this.SkipElement();
                         }
                     }
                     else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -84,7 +84,7 @@ namespace GalriVia
         /// its variants. Returns null when the element has no attributes or when anything inside
         /// throws. A partly read element therefore gives null, not a partial object.
         /// </summary>
-        private FTComponent.ComponentGraphics _f492a_(System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> symbolLinks, System.Collections.Generic.Dictionary<string, string> idMapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
+        private FTComponent.ComponentGraphics ReadComponentGraphics(System.Collections.Generic.List<XMLInOut.ConnectorTextDisplay> symbolLinks, System.Collections.Generic.Dictionary<string, string> idMapping, System.Collections.Generic.Dictionary<string, string> old_designation_mapping)
         {
             if (this.input.HasAttributes)
             {
@@ -93,7 +93,7 @@ namespace GalriVia
                     // This flag stays set only while the graphics are being read. The finally
                     // block clears it on every exit, including the return inside the try and a
                     // swallowed exception.
-                    this._f488e_ = true;
+                    this.round_read_values = true;
                     FTComponent.ComponentGraphics compg = new FTComponent.ComponentGraphics();
                     List<FTComponent.ComponentGraphics._c1aa_> variants = new List<FTComponent.ComponentGraphics._c1aa_>();
 
@@ -115,12 +115,12 @@ namespace GalriVia
                             {
                                 if (!this.input.IsEmptyElement)
                                 {
-                                    this._f4929_(variants);
+                                    this.ReadVariant(variants);
                                 }
                             }
                             else
                             {
-                                this._f2c27_();
+                                this.SkipElement();
                             }
                         }
                         else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -142,7 +142,7 @@ namespace GalriVia
                 }
                 finally
                 {
-                    this._f488e_ = false;
+                    this.round_read_values = false;
                 }
             }
             return null;
@@ -152,7 +152,7 @@ namespace GalriVia
         /// Collects network references until the enclosing end tag. Every matching element yields
         /// an entry, even one with all attributes missing, so the order and count follow the file.
         /// </summary>
-        private FTComponent.TerminalStripInfo.TerminalEntry[] _f492d_()
+        private FTComponent.TerminalStripInfo.TerminalEntry[] ReadNetworkReferences()
         {
             List<FTComponent.TerminalStripInfo.TerminalEntry> netref_list = new List<FTComponent.TerminalStripInfo.TerminalEntry>();
             while (this.input.Read())
@@ -186,7 +186,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -231,7 +231,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -245,7 +245,7 @@ namespace GalriVia
         /// Reads the line position entries of one circuit entry and replaces SC.entries with them.
         /// The array is built from scratch on every call.
         /// </summary>
-        private void _f4930_(FTCircuit.StateDiagramData.DiagramComponent SC)
+        private void ReadLinePositions(FTCircuit.StateDiagramData.DiagramComponent SC)
         {
             System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter> SC_entry = new System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter>();
             while (this.input.Read())
@@ -276,7 +276,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -290,7 +290,7 @@ namespace GalriVia
         /// Reads the component entries of a circuit and assigns the list itself to SD.components,
         /// so later changes to that list are visible through SD.
         /// </summary>
-        private void _f4931_(FTCircuit.StateDiagramData SD)
+        private void ReadComponentEntries(FTCircuit.StateDiagramData SD)
         {
             System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent> SD_entry = new System.Collections.Generic.List<FTCircuit.StateDiagramData.DiagramComponent>();
             while (this.input.Read())
@@ -318,16 +318,16 @@ namespace GalriVia
                         }
 
                         // Child positions are read only when the element has content. For an empty
-                        // element, _f4930_ would otherwise read on past this element's end.
+                        // element, ReadLinePositions would otherwise read on past this element's end.
                         if (!this.input.IsEmptyElement)
                         {
-                            this._f4930_(c_entry);
+                            this.ReadLinePositions(c_entry);
                         }
                         SD_entry.Add(c_entry);
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -342,7 +342,7 @@ namespace GalriVia
         /// Resolves "component.connector" text to a connector. Any failure, including an exception,
         /// returns null.
         /// </summary>
-        private FTConnector _f4933_(string con_name, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
+        private FTConnector FindConnectorByName(string con_name, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
         {
             try
             {
@@ -384,7 +384,7 @@ namespace GalriVia
         /// Reads measuring settings: the measured quantity, the time value with its unit, the
         /// connector designations and the variable's value.
         /// </summary>
-        private void _f4934_(FTComponent.MeasuringChannelInfo vp, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
+        private void ReadMeasuringSettings(FTComponent.MeasuringChannelInfo vp, System.Collections.Generic.Dictionary<string, FTComponent> componentsByName)
         {
             while (this.input.Read())
             {
@@ -446,7 +446,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -455,7 +455,7 @@ namespace GalriVia
                 }
             }
         }
-        private void _f4939_(FTComponent.CableInfo CD)
+        private void ReadWires(FTComponent.CableInfo CD)
         {
             System.Collections.Generic.List<FTComponent.CableInfo.CableWireEntry> CD_entry = new System.Collections.Generic.List<FTComponent.CableInfo.CableWireEntry>();
             while (this.input.Read())
@@ -485,7 +485,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -500,7 +500,7 @@ namespace GalriVia
         /// _f437d_ is false, nothing at all is read here, and the caller's reader position is left
         /// unchanged.
         /// </summary>
-        private void _f493f_(FTObject obj, double default_obj_height, double default_con_height)
+        private void ReadTextViews(FTObject obj, double default_obj_height, double default_con_height)
         {
             if (this._f437d_)
             {
@@ -544,15 +544,15 @@ namespace GalriVia
                                         {
                                             if (Math.Abs(offset) < 1.0)
                                             {
-                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, 0.0, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, 0.0, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                             else if (offset > 0.0)
                                             {
-                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                             else
                                             {
-                                                this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset - 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
+                                                this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset - 0.1) * offsetY, 0.0, anchor, fontOption, 0.0, 0.0, frameStyle, textbox_height));
                                             }
                                         }
                                         else
@@ -560,7 +560,7 @@ namespace GalriVia
                                             // Other directions always use offset + 0.1 and also
                                             // pass the raw direction offsets. With offset 0 and
                                             // offsetY -1 the shift is -0.1.
-                                            this._f493d_.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, offsetX, offsetY, frameStyle, textbox_height));
+                                            this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj, reference, 0.1 * offsetX, (offset + 0.1) * offsetY, 0.0, anchor, fontOption, offsetX, offsetY, frameStyle, textbox_height));
                                         }
                                     }
                                 }
@@ -578,7 +578,7 @@ namespace GalriVia
                                         // The x position grows with the actuation and the order.
                                         // With actuation 20 and order 1, x = 5 + 2 + 15 = 22. The
                                         // other values are fixed at -15.0 and 90.0.
-                                        this._f493d_.Add(new XMLInOut.AttributeLabel(obj,
+                                        this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj,
                                             reference, 5.0 + actuation / 10.0 + order * 15, -15.0, 90.0, FTComponent.ComponentGraphics._f3623_.None, FTComponent.ComponentGraphics._f3624_.None, 0.0, 0.0, frameStyle, textbox_height));
                                     }
                                 }
@@ -592,7 +592,7 @@ namespace GalriVia
                                     // notice.
                                     if (connector != null)
                                     {
-                                        this._f493e_.Add(new XMLInOut.DesignationLabel(connector, reference, default_height));
+                                        this.designationLabels.Add(new XMLInOut.DesignationLabel(connector, reference, default_height));
                                     }
                                 }
                             }
@@ -602,7 +602,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            this._f2c27_();
+                            this.SkipElement();
                         }
                     }
                     else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -616,7 +616,7 @@ namespace GalriVia
         /// Sets connector categories from connector elements. Like the text views, it reads nothing
         /// when _f437d_ is false.
         /// </summary>
-        private void _f4940_(FTComponent component, System.Collections.Generic.List<XMLInOut.ComponentTextDisplay> pendingReferences)
+        private void ReadConnectorCategories(FTComponent component, System.Collections.Generic.List<XMLInOut.ComponentTextDisplay> pendingReferences)
         {
             if (this._f437d_)
             {
@@ -676,7 +676,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            this._f2c27_();
+                            this.SkipElement();
                         }
                     }
                     else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -910,7 +910,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -945,7 +945,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -959,7 +959,7 @@ namespace GalriVia
         /// Fills lamp settings of the component. Each setting is changed only when its element has
         /// attributes, so bare elements keep the current values.
         /// </summary>
-        private void _f4948_(FTComponent component)
+        private void ReadLampSettings(FTComponent component)
         {
             while (this.input.Read())
             {
@@ -1004,7 +1004,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -1017,7 +1017,7 @@ namespace GalriVia
         /// Reads connector settings into con._f3a98_. As with the lamps, bare elements leave
         /// settings unchanged.
         /// </summary>
-        private void _f4949_(FTConnector con)
+        private void ReadConnectorSettings(FTConnector con)
         {
             while (this.input.Read())
             {
@@ -1113,7 +1113,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -1126,7 +1126,7 @@ namespace GalriVia
         /// Reads event handler elements. An entry is added only when both the event and the
         /// modifier are recognised.
         /// </summary>
-        private void _f494b_(FTComponent component)
+        private void ReadEventHandlers(FTComponent component)
         {
             while (this.input.Read())
             {
@@ -1208,7 +1208,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        this._f2c27_();
+                        this.SkipElement();
                     }
                 }
                 else if (this.input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -1222,7 +1222,7 @@ namespace GalriVia
         /// Reads script lines from CDATA sections until the end tag. When there are several CDATA
         /// sections, the last one wins.
         /// </summary>
-        private void _f494d_(FTComponent component)
+        private void ReadScript(FTComponent component)
         {
             while (this.input.Read())
             {

@@ -55,9 +55,9 @@ namespace GalriVia
             }
             try // parse errors ?
             {
-                // When _f48a8_ returns false, the first line decides the format: a line starting
+                // When OpenInputFile returns false, the first line decides the format: a line starting
                 // with "<?xml" is read as plain XML, any other content as a gzip stream.
-                if(filename != null && !_f48a8_(filename))
+                if(filename != null && !OpenInputFile(filename))
                 {
                     string r = string.Empty;
                     using(StreamReader sr = new StreamReader(filename))
@@ -217,7 +217,7 @@ namespace GalriVia
                                                                     string str_text = ReadStringAttribute(l, null);
                                                                     if(str_text != null)
                                                                     {
-                                                                        str_text = _f499a_(str_text);
+                                                                        str_text = UnescapeLineBreaks(str_text);
                                                                         if(!lsc.ContainsKey(str_id_string))
                                                                         {
                                                                             lsc.Add(str_id_string, str_text);
@@ -240,7 +240,7 @@ namespace GalriVia
                                                     }
                                                     else
                                                     {
-                                                        _f2c27_();
+                                                        SkipElement();
                                                     }
                                                 }
                                                 else if(input.NodeType == XmlNodeType.EndElement)
@@ -327,7 +327,7 @@ namespace GalriVia
                                                                         string str_text = ReadStringAttribute(l, null);
                                                                         if(str_text != null)
                                                                         {
-                                                                            str_text = _f499a_(str_text);
+                                                                            str_text = UnescapeLineBreaks(str_text);
                                                                             if(!lsc.ContainsKey(str_id_string))
                                                                             {
                                                                                 lsc.Add(str_id_string, str_text);
@@ -350,7 +350,7 @@ namespace GalriVia
                                                     }
                                                     else
                                                     {
-                                                        _f2c27_();
+                                                        SkipElement();
                                                     }
                                                 }
                                                 else if(input.NodeType == XmlNodeType.EndElement)
@@ -387,7 +387,7 @@ namespace GalriVia
                                     }
                                     else
                                     {
-                                        _f2c27_();
+                                        SkipElement();
                                     }
                                 }
                                 else if(input.NodeType == XmlNodeType.EndElement)
@@ -439,7 +439,7 @@ namespace GalriVia
             return XMLReadDkiDb(filename, set_default_sub_id, force_same_version, out dummy, false, dki_list, worker);
         }
 
-        public string _f49cf_(string filename)
+        public string ReadDkiDbVersion(string filename)
         {
             string version;
             // Version-only read: returns the TagDbVersion attribute of the file header, or "0" when it
@@ -488,8 +488,8 @@ namespace GalriVia
 
             try // parse errors ?
             {
-                // A false result from _f48a8_ ends the read with null.
-                if(filename != null && !_f48a8_(filename))
+                // A false result from OpenInputFile ends the read with null.
+                if(filename != null && !OpenInputFile(filename))
                 {
                     return null;
                 }
@@ -674,7 +674,7 @@ namespace GalriVia
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            _f2c27_();
+                                                                                            SkipElement();
                                                                                         }
                                                                                     }
                                                                                     else if(input.NodeType == XmlNodeType.EndElement)
@@ -713,7 +713,7 @@ namespace GalriVia
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            _f2c27_();
+                                                                                            SkipElement();
                                                                                         }
                                                                                     }
                                                                                     else if(input.NodeType == XmlNodeType.EndElement)
@@ -731,7 +731,7 @@ namespace GalriVia
                                                                         }
                                                                         else
                                                                         {
-                                                                            _f2c27_();
+                                                                            SkipElement();
                                                                         }
                                                                     }
                                                                     else if(input.NodeType == XmlNodeType.EndElement)
@@ -755,7 +755,7 @@ namespace GalriVia
                                                 }
                                                 else
                                                 {
-                                                    _f2c27_();
+                                                    SkipElement();
                                                 }
                                             }
                                         }
@@ -817,16 +817,16 @@ namespace GalriVia
 
 
         // SAVING
-        public bool _f49d3_(System.Collections.Generic.List<XMLInOut.DkiDbStruct> dki_list, string dki_version, string filename, bool save_lang_common_data = false)
+        public bool XMLWriteDkiDb(System.Collections.Generic.List<XMLInOut.DkiDbStruct> dki_list, string dki_version, string filename, bool save_lang_common_data = false)
         {
             if(save_lang_common_data)
             {
-                // A name containing "_DE." also gets the _f49d6_ copy under the "_xx." name, e.g.
+                // A name containing "_DE." also gets the XMLWriteSharedDkiDb copy under the "_xx." name, e.g.
                 // "parts_DE.db" also writes "parts_xx.db"; its result is not used and only the
                 // result of _f49d7_ is returned.
                 if(filename.Contains("_DE."))
                 {
-                    _f49d6_(dki_list, dki_version, filename.Replace("_DE.", "_xx."));
+                    XMLWriteSharedDkiDb(dki_list, dki_version, filename.Replace("_DE.", "_xx."));
                 }
                 return _f49d7_(dki_list, dki_version, filename);
             }
@@ -1083,7 +1083,7 @@ namespace GalriVia
         /// Writes the shared variant of the database: the same layout, but without the TagDesignation,
         /// TagDescription and unit attributes.
         /// </summary>
-        public bool _f49d6_(System.Collections.Generic.List<XMLInOut.DkiDbStruct> dki_list, string dki_version, string filename)
+        public bool XMLWriteSharedDkiDb(System.Collections.Generic.List<XMLInOut.DkiDbStruct> dki_list, string dki_version, string filename)
         {
             bool zip_archive = true;
             XmlWriterSettings s = new XmlWriterSettings();

@@ -81,7 +81,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -140,7 +140,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -207,7 +207,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -277,7 +277,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -338,7 +338,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -407,7 +407,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -456,7 +456,7 @@ namespace GalriVia
                             }
                         }
                     else
-                        _f2c27_();
+                        SkipElement();
                     }
                 else if (input.NodeType == XmlNodeType.EndElement)
                     break;
@@ -478,7 +478,7 @@ namespace GalriVia
                     if (input.NodeType == XmlNodeType.Element)
                         {
                         // This element is recognised but nothing is read from it. It is not passed
-                        // to _f2c27_.
+                        // to SkipElement.
                         if (input.Name == TagTerminalStrip)
                             {
                             }
@@ -503,7 +503,7 @@ namespace GalriVia
                                 }
                             }
                         else
-                            _f2c27_();
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -517,7 +517,7 @@ namespace GalriVia
         /// is needed. The reader is closed and cleared on every path that reaches the read loop, so
         /// it cannot be reused afterwards.
         /// </summary>
-        public Bitmap _f4a07_(string filename)
+        public Bitmap ReadEmbeddedPreview(string filename)
             {
             if (input == null)
                 {
@@ -525,10 +525,10 @@ namespace GalriVia
                     return null;
                 }
 
-            // If the file passes the _f4896_ check and neither _f4897_ check, a fixed lock bitmap
+            // If the file passes the IsEncryptedFile check and neither CheckPassword check, a fixed lock bitmap
             // from the assembly resources is returned instead of the preview. If that resource
             // fails to load, the result is null.
-            if (filename != null && _f4896_(filename) == true && _f4897_(filename, SharedResources._f33c0_) == false && _f4897_(filename, SharedResources._f33c1_) == false)
+            if (filename != null && IsEncryptedFile(filename) == true && CheckPassword(filename, SharedResources._f33c0_) == false && CheckPassword(filename, SharedResources._f33c1_) == false)
                 {
                 try
                     {
@@ -541,9 +541,9 @@ namespace GalriVia
                 return null;
                 }
 
-            // When no reader is open, _f48a8_ must open the file. A false result ends the call
+            // When no reader is open, OpenInputFile must open the file. A false result ends the call
             // with null.
-            if (input == null && _f48a8_(filename) == false)
+            if (input == null && OpenInputFile(filename) == false)
                 {
                 return null;
                 }
@@ -593,7 +593,7 @@ namespace GalriVia
                                             return bitmap;
                                             }
                                         else
-                                            _f2c27_();
+                                            SkipElement();
                                         }
                                     else if (input.NodeType == XmlNodeType.EndElement)
                                         break;
@@ -601,8 +601,8 @@ namespace GalriVia
                                 }
                             }
                         else
-                            if (_f4890_() == false)
-                            _f2c27_();
+                            if (IsFluidToolsRootElement() == false)
+                            SkipElement();
                         }
                     else if (input.NodeType == XmlNodeType.EndElement)
                         break;
@@ -623,7 +623,7 @@ namespace GalriVia
         /// It returns -1 for a null or empty name, an unopenable file, an unparsable suffix or any
         /// read error.
         /// </summary>
-        public static int _f4a08_(string filename)
+        public static int ReadFormatVersion(string filename)
             {
             XMLInOut xmlinout = new XMLInOut(null);
             if (string.IsNullOrEmpty(filename))
@@ -631,7 +631,7 @@ namespace GalriVia
                 return -1;
                 }
             int version = -1;
-            if (xmlinout._f48a8_(filename))
+            if (xmlinout.OpenInputFile(filename))
                 {
                 try
                     {
@@ -664,7 +664,7 @@ namespace GalriVia
                     {
                     version = -1;
                     }
-                // The reader is closed only when _f48a8_ opened it.
+                // The reader is closed only when OpenInputFile opened it.
                 xmlinout.input.Close();
                 xmlinout.input = null;
                 }
@@ -802,7 +802,7 @@ namespace GalriVia
                         _f4941_();
                         }
                     else
-                        _f2c27_();
+                        SkipElement();
                     }
                 else if (input.NodeType == XmlNodeType.EndElement)
                     break;
@@ -827,11 +827,11 @@ namespace GalriVia
                         if (input.IsEmptyElement == false)
                             {
                             // The text display is read with both fixed sizes set to 8.
-                            _f493f_(con, 8, 8);
+                            ReadTextViews(con, 8, 8);
                             }
                         }
                     else
-                        _f2c27_();
+                        SkipElement();
                     }
                 else if (input.NodeType == XmlNodeType.EndElement)
                     break;
@@ -850,7 +850,7 @@ namespace GalriVia
             XMLInOut xmlinout = new XMLInOut(kb);
             xmlinout.input = XmlReader.Create(ms);
             // A null file name makes the reader already set here be used.
-            FTCircuit r = xmlinout._f4a0d_(null, base_path, null, false, null);
+            FTCircuit r = xmlinout.ReadCircuitFile(null, base_path, null, false, null);
             // File name, template, the _f2e4e_ value and ID are carried over from tmp_circ,
             // because the fragment does not hold them.
             r.file_name = tmp_circ.file_name;
@@ -866,14 +866,14 @@ namespace GalriVia
         /// <summary>
         /// Overloads that pass false and null for the two trailing options.
         /// </summary>
-        public FTCircuit _f4a0d_(string filename, string base_path, Dictionary<string, FTCircuit> sym_lib_graphics)
+        public FTCircuit ReadCircuitFile(string filename, string base_path, Dictionary<string, FTCircuit> sym_lib_graphics)
             {
-            return _f4a0d_(filename, base_path, sym_lib_graphics, false, null);
+            return ReadCircuitFile(filename, base_path, sym_lib_graphics, false, null);
             }
 
-        public FTCircuit _f4a0d_(string filename, string base_path)
+        public FTCircuit ReadCircuitFile(string filename, string base_path)
             {
-            return _f4a0d_(filename, base_path, null, false, null);
+            return ReadCircuitFile(filename, base_path, null, false, null);
             }
 
         #endregion

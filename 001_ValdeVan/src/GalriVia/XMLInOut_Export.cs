@@ -14,7 +14,7 @@ namespace GalriVia
         /// comma-separated list, for example "a, b". With neither flag, no such attribute is
         /// written.
         /// </summary>
-        private void _f4a6c_(FTCircuit.TableLinkInfo atatic_table_data, string table_id, string element_name)
+        private void WriteStaticTable(FTCircuit.TableLinkInfo atatic_table_data, string table_id, string element_name)
         {
             FTCircuit.TableLinkInfo defaults = new FTCircuit.TableLinkInfo();
             OpenElement(TagSection);
@@ -57,7 +57,7 @@ namespace GalriVia
         /// static_table_map must be present for table objects. Without connector_index_map no
         /// connectors are written.
         /// </summary>
-        private void _f4a6d_(FTComponent component,
+        private void WriteComponent(FTComponent component,
         Dictionary<FTComponent, string> text_map,
         Dictionary<FTComponent, string> mod_map,
         Dictionary<FTComponent, string> flext_list_map,
@@ -372,49 +372,49 @@ namespace GalriVia
 
                     if (component.ClassType == FTObject.ObjectType._ec8_ && component.GraphProps.text_box != null && component.GraphProps.text_box.PartsListSettings != null)
                     {
-                        _f4a5f_(component.GraphProps.text_box.PartsListSettings, TagSettings);
+                        WritePartsListSettings(component.GraphProps.text_box.PartsListSettings, TagSettings);
                     }
 
                     if (component.ClassType == FTObject.ObjectType.Table)
                     {
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.TerminalAssignmentDiagram && component.GraphProps.text_box.TerminalAssignmentDiagram != null)
                         {
-                            _f4a65_(component.GraphProps.text_box.TerminalAssignmentDiagram, TagTerminalAssignmentDiagram);
+                            WriteTerminalAssignment(component.GraphProps.text_box.TerminalAssignmentDiagram, TagTerminalAssignmentDiagram);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap && component.GraphProps.text_box.CableMap != null)
                         {
-                            _f4a66_(component.GraphProps.text_box.CableMap, TagCableMap);
+                            WriteCableMap(component.GraphProps.text_box.CableMap, TagCableMap);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableList && component.GraphProps.text_box.CableList != null)
                         {
-                            _f4a67_(component.GraphProps.text_box.CableList, TagCableList);
+                            WriteCableList(component.GraphProps.text_box.CableList, TagCableList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.HouseConnectionList && component.GraphProps.text_box.ConnectionList != null)
                         {
-                            _f4a69_(component.GraphProps.text_box.ConnectionList, TagTubeList);
+                            WriteConnectionList(component.GraphProps.text_box.ConnectionList, TagTubeList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.ConnectionList && component.GraphProps.text_box.ConnectionList != null)
                         {
-                            _f4a69_(component.GraphProps.text_box.ConnectionList, TagWiringList);
+                            WriteConnectionList(component.GraphProps.text_box.ConnectionList, TagWiringList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable && component.GraphProps.text_box.SwitchingElementsTable != null)
                         {
-                            _f4a6a_(component.GraphProps.text_box.SwitchingElementsTable, TagSwitchingElementsTable);
+                            WriteSwitchingTable(component.GraphProps.text_box.SwitchingElementsTable, TagSwitchingElementsTable);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3691_ && component.GraphProps.text_box._f3688_ != null && flext_list_map.ContainsKey(component))
                         {
-                            _f4a6b_(component.GraphProps.text_box._f3688_, flext_list_map[component], TagFlexList);
+                            WriteFlexList(component.GraphProps.text_box._f3688_, flext_list_map[component], TagFlexList);
                         }
 
                         if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3692_ && component.GraphProps.text_box._f3687_ != null && static_table_map.ContainsKey(component))
                         {
-                            _f4a6c_(component.GraphProps.text_box._f3687_, static_table_map[component], TagStaticTable);
+                            WriteStaticTable(component.GraphProps.text_box._f3687_, static_table_map[component], TagStaticTable);
                         }
                     }
 
@@ -445,7 +445,7 @@ namespace GalriVia
                     {
                         foreach (FTKB.KBClass.FTParameter parameter in component._f34d1_.Parameter.Values)
                         {
-                            _f4a59_(parameter);
+                            WriteParameter(parameter);
                         }
                     }
 
@@ -617,7 +617,7 @@ namespace GalriVia
 
                         foreach (FTComponent.ComponentAttribute attribute in component.DKI)
                         {
-                            _f4a5b_(attribute, save_selection_flag);
+                            WriteComponentAttribute(attribute, save_selection_flag);
                         }
                         output.WriteEndElement();
                     }
@@ -755,7 +755,7 @@ namespace GalriVia
 
                             output.WriteEndElement();
                         }
-                        _f4a59_(component._e16f_.param);
+                        WriteParameter(component._e16f_.param);
                         output.WriteEndElement();
                     }
 
@@ -1030,7 +1030,7 @@ namespace GalriVia
                         OpenElement(TagUserData);
                         foreach (FTComponent.ComponentAttribute userAttribute in component.UserAttributes)
                         {
-                            _f4a5b_(userAttribute, save_selection_flag);
+                            WriteComponentAttribute(userAttribute, save_selection_flag);
                         }
                         output.WriteEndElement();
                     }
@@ -1040,7 +1040,7 @@ namespace GalriVia
                         OpenElement(TagEventHandlers);
                         foreach (FTComponent.EventHandlerItem handler in component.event_handlers)
                         {
-                            _f4a5a_(handler);
+                            WriteEvent(handler);
                         }
                         output.WriteEndElement();
                     }
@@ -1082,7 +1082,7 @@ namespace GalriVia
                                 // Children are written recursively inside this element, after the
                                 // connectors, with the same maps and flag. Each child therefore
                                 // nests under its parent in the XML.
-                                _f4a6d_(child, text_map, mod_map, flext_list_map, static_table_map, connector_index_map, save_selection_flag);
+                                WriteComponent(child, text_map, mod_map, flext_list_map, static_table_map, connector_index_map, save_selection_flag);
                             }
                         }
                     }
@@ -1103,7 +1103,7 @@ namespace GalriVia
         /// Maps a text frame style to its XML name. Any style not listed falls back to the last
         /// name returned.
         /// </summary>
-        public static string _f4a6e_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style)
+        public static string TextFrameStyleToString(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style)
         {
             if (frame_style == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect)
             {

@@ -984,7 +984,7 @@ namespace ManageDataBase {
                                         _f33a5_ = AppName,
                                         _f1d41_ = appVersion
                                     };
-                                    if (!xml_out._f4a87_(lib_file_name, comp_lib, compressFiles, null)) {
+                                    if (!xml_out.WriteProjectFile(lib_file_name, comp_lib, compressFiles, null)) {
                                         MessageBox.Show(lib_file_name + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"),
                                             AppName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     }

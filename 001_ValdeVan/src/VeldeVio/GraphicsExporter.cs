@@ -1652,7 +1652,7 @@ namespace VeldeVio
                 return false;
             }
 
-            SharedResources.language_list = langReader._f4998_(langDb, out languages);
+            SharedResources.language_list = langReader.ReadLanguageTable(langDb, out languages);
 
             XMLInOut reader = new XMLInOut(null);
 
@@ -1663,7 +1663,7 @@ namespace VeldeVio
                 project = reader.XMLReadProject(inFile, new FTCircuit[] { });
             else
             {
-                firstCirc = reader._f4a0d_(inFile, (string)null);
+                firstCirc = reader.ReadCircuitFile(inFile, (string)null);
 
                 project = new FTProject(new FTTreeNode(null));
                 project.AddCircuitToTree(firstCirc);

@@ -461,7 +461,7 @@ namespace FluidTools
             try
             {
                 string file_name = (string)e.Argument;
-                e.Result = XMLInOut._f48a3_(file_name, null);
+                e.Result = XMLInOut.ReadFileBytes(file_name, null);
             }
             catch
             {

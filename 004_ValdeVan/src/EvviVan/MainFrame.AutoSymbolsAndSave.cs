@@ -557,7 +557,7 @@ namespace FluidTools
 					throw new Exception(Project.file_name);
 				}
 
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(progressDialog.SetValue)))
+				if (!_xmlio.WriteProjectFile(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -727,7 +727,7 @@ namespace FluidTools
 							filenum++;
 						}
 					}
-					if (!_xmlio._f4a70_(circ_file_name, circ, Project.file_name, false, this._f1aa9_._f2320_, false, null, !prj_is_sym_and_zallevia_lib))
+					if (!_xmlio.WriteCircuitFile(circ_file_name, circ, Project.file_name, false, this._f1aa9_._f2320_, false, null, !prj_is_sym_and_zallevia_lib))
 					{
 						throw new Exception(circ_file_name);
 					}
@@ -738,7 +738,7 @@ namespace FluidTools
 				}
 				// The project file is written last, so it is only saved after all circuit files
 				// have been written successfully.
-				if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
+				if (!_xmlio.WriteProjectFile(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -938,7 +938,7 @@ namespace FluidTools
 
 					if (is_auto_save)
 					{
-						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, null))
+						if (!_xmlio.WriteProjectFile(Project.file_name, Project, this._f1abb_, null))
 						{
 							throw new Exception(Project.file_name);
 						}
@@ -946,7 +946,7 @@ namespace FluidTools
 					}
 					else
 					{
-						if (!_xmlio._f4a87_(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
+						if (!_xmlio.WriteProjectFile(Project.file_name, Project, this._f1abb_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue)))
 						{
 							throw new Exception(Project.file_name);
 						}

@@ -183,7 +183,7 @@ namespace FluidTools
                                 GalriVia.XMLInOut xml_io = new XMLInOut(null);
                                 xml_io.AppName = AppName;
                                 xml_io.app_version = _f1a2e_;
-                                xml_io._f49d3_(data, null, db_filename, false);
+                                xml_io.XMLWriteDkiDb(data, null, db_filename, false);
                             }
                             catch { }
                         }

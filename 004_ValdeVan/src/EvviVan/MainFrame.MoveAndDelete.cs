@@ -667,7 +667,7 @@ namespace FluidTools
                         }
                     }
 
-                    if (ioapi._f4a70_(fname, circ, null, false, _f1abb_))
+                    if (ioapi.WriteCircuitFile(fname, circ, null, false, _f1abb_))
                     {
                         _f2160_(fname, true);
 
@@ -772,7 +772,7 @@ namespace FluidTools
                         GalriVia._c237_._f4061_(circ.file_name);
                     }
 
-                    if (ioapi._f4a70_(circ.file_name, circ, null, false, _f1abb_))
+                    if (ioapi.WriteCircuitFile(circ.file_name, circ, null, false, _f1abb_))
                     {
                         if (!is_auto_save)
                         {

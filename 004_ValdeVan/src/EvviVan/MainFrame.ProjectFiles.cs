@@ -501,7 +501,7 @@ namespace FluidTools
                         // code that handles the old path no longer points at the project.
                         ReleaseFileLock(pj_file_name);
                         Project.file_name = save_file_name;
-                        if (!xmlInOut._f4a87_(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
+                        if (!xmlInOut.WriteProjectFile(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
                             saved = false;
                         else
                         {
@@ -561,7 +561,7 @@ namespace FluidTools
                                     // Only circuits marked _f2f49_ are written out again. The
                                     // first failed write stops the loop and marks the whole save
                                     // as failed.
-                                    if (c._f2f49_ && !xMLInOut1._f4a70_(c.file_name, c, dest_folder, false, _f1aa9_._f2320_))
+                                    if (c._f2f49_ && !xMLInOut1.WriteCircuitFile(c.file_name, c, dest_folder, false, _f1aa9_._f2320_))
                                     {
                                         saved = false;
                                         break;
@@ -571,7 +571,7 @@ namespace FluidTools
                             if (saved)
                             {
                                 Project.file_name = save_file_name;
-                                if (!xMLInOut1._f4a87_(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
+                                if (!xMLInOut1.WriteProjectFile(save_file_name, Project, _f1aa9_._f2320_, progressDialog.SetValue))
                                     saved = false;
                                 else
                                 {
@@ -859,7 +859,7 @@ namespace FluidTools
                 // The project is written to disk at creation only when its name came from the
                 // dialog. A failed write is reported, but the project is still opened.
                 if (ask_for_file_name)
-                    if (!xMLInOut._f4a87_(file_name, new_Project, _f1abb_, null))
+                    if (!xMLInOut.WriteProjectFile(file_name, new_Project, _f1abb_, null))
                         this._fd00_(file_name + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), MainFrame.AppName, MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     else
                         _f2160_(file_name, true);

@@ -123,7 +123,7 @@ namespace FluidTools
                                         // The new library is saved to disk first and then opened
                                         // through the database, so that _pd1c refers to the
                                         // instance the database manages.
-                                        if (!_fl1._f4a87_(_s7, _pd1c, ParentWnd._f1aa9_._f2320_, null))
+                                        if (!_fl1.WriteProjectFile(_s7, _pd1c, ParentWnd._f1aa9_._f2320_, null))
                                         {
                                             MessageBox.Show(_s7 + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                                         }

@@ -201,7 +201,7 @@ namespace FluidTools
                 string db_file = Path.ChangeExtension(Path.Combine(SharedResources._f2d65_, file), "db");
                 if (File.Exists(db_file))
                 {
-                    return new MemoryStream(XMLInOut._f48a3_(db_file, null));
+                    return new MemoryStream(XMLInOut.ReadFileBytes(db_file, null));
                 }
             }
             catch { }

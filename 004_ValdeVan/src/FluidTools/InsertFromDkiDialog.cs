@@ -1090,7 +1090,7 @@ namespace FluidTools
 			{
 				string path = (string)e.Argument;
 
-				e.Result = XMLInOut._f48a3_(path, null);
+				e.Result = XMLInOut.ReadFileBytes(path, null);
 			}
 			catch
 			{

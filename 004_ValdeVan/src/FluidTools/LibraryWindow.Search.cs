@@ -191,8 +191,8 @@ namespace FluidTools
 				var zallevia_path = System.IO.Path.Combine(GalriVia.SharedResources.inst_path, @"sym\zallevia.lib");
 
 
-				var zalleviaLibData = GalriVia.XMLInOut._f48a3_(zallevia_path, null);
-				var symdLibData = GalriVia.XMLInOut._f48a3_(sym_path, null);
+				var zalleviaLibData = GalriVia.XMLInOut.ReadFileBytes(zallevia_path, null);
+				var symdLibData = GalriVia.XMLInOut.ReadFileBytes(sym_path, null);
 
 				// Index 0 is the zallevia library and index 1 is sym. The export file names below
 				// depend on this order.
@@ -241,12 +241,12 @@ namespace FluidTools
 						{
 							// The assignment sets the project's file name to the export path
 							// before it is written. The following save then uses that path.
-							xml_io._f4a87_(project.file_name = System.IO.Path.Combine(export_path, "FullSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
+							xml_io.WriteProjectFile(project.file_name = System.IO.Path.Combine(export_path, "FullSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
 							sym_exportaded = ParentWnd._f1f56_(project, true, true);
 						}
 						else
 						{
-							xml_io._f4a87_(project.file_name = System.IO.Path.Combine(export_path, "StandardSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
+							xml_io.WriteProjectFile(project.file_name = System.IO.Path.Combine(export_path, "StandardSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
 							project._f4377_.text = "sym";
 							symf_exportaded = ParentWnd._f1f56_(project, true, true);
 						}

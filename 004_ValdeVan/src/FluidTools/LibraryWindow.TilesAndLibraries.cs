@@ -871,7 +871,7 @@ namespace FluidTools
 			{
 				try
 				{
-					FTCircuit circ = io._f4a0d_(file, null);
+					FTCircuit circ = io.ReadCircuitFile(file, null);
 					if (circ == null)
 						continue;
 					circ.ChangeBasicUnit(1, false);
@@ -1158,7 +1158,7 @@ namespace FluidTools
 				if (ext != ".ct" && ext != ".circ" && ext != ".sym")
 					continue;
 				FTCircuit circ = null;
-				try { circ = io._f4a0d_(file, null); } catch { }
+				try { circ = io.ReadCircuitFile(file, null); } catch { }
 				if (circ == null)
 					continue;
 				if (string.Compare(Path.GetFileName(file), "dirinfo.ct", true) == 0)
@@ -1183,7 +1183,7 @@ namespace FluidTools
 			return node;
 		}
 
-		/// <summary>Reads a library from its bytes (read before by XMLInOut._f48a3_).</summary>
+		/// <summary>Reads a library from its bytes (read before by XMLInOut.ReadFileBytes).</summary>
 		private FTProject ReadLibraryFromBytes(string file_name, byte[] data, bool validate_symbols, bool advance_progress_box, bool translate, CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, int file_count)
 		{
 			return LoadDocument(file_name, data, validate_symbols, advance_progress_box, translate, token, set_progress_val, file_count, 0, null);
@@ -1206,7 +1206,7 @@ namespace FluidTools
 					"FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 					return false;
 				XMLInOut io = new XMLInOut(knowledgeBase);
-				if (!io._f4a87_(prj.file_name, prj, ParentWnd._f1aa9_._f2320_))
+				if (!io.WriteProjectFile(prj.file_name, prj, ParentWnd._f1aa9_._f2320_))
 					return false;
 				prj._f2f49_ = false;
 				return true;

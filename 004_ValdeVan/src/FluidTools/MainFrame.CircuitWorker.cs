@@ -365,7 +365,7 @@ namespace FluidTools
                     // The temp file name is stored in fin before writing, so the completion
                     // handler can delete the file if it is not used.
                     fin._f1b41_ = copy.file_name = SharedResources.GetTempFileName();
-                    serializer._f4a70_(copy.file_name, copy, null, false, true, true, worker, true);
+                    serializer.WriteCircuitFile(copy.file_name, copy, null, false, true, true, worker, true);
                     if (worker.CancellationPending)
                     {
                         // If cancelled after writing, the snapshot file is removed here, because
@@ -390,7 +390,7 @@ namespace FluidTools
                         copy2.file_name = fin._f1b42_ = SharedResources.GetTempFileName();
                         // The project snapshot is written only when project data was captured. Its
                         // file goes into _f1b42_, next to the circuit file in _f1b41_.
-                        serializer._f4a87_(copy2.file_name, copy2, true, null);
+                        serializer.WriteProjectFile(copy2.file_name, copy2, true, null);
 
                         if (worker.CancellationPending)
                         {

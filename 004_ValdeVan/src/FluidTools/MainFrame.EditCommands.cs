@@ -544,7 +544,7 @@ namespace FluidTools
 
 					try
 					{
-						in_out._f4a87_(exp_prj.file_name, exp_prj, false);
+						in_out.WriteProjectFile(exp_prj.file_name, exp_prj, false);
 						// On a write or read error exp_prj stays the original project, and the
 						// restore below still runs.
 						exp_prj = in_out.XMLReadProject(exp_prj.file_name);

@@ -394,7 +394,7 @@ namespace FluidTools
             {
               // Every xdki*.xml file in the data folder is converted to a .db file with the same
               // name. A failure stops the remaining conversions silently.
-              XMLInOut._f4aa0_(domainfile, Path.ChangeExtension(domainfile, "db"));
+              XMLInOut.PackXmlFile(domainfile, Path.ChangeExtension(domainfile, "db"));
             }
         }
         catch { }
@@ -441,7 +441,7 @@ namespace FluidTools
                   File.Delete(imgbinpath);
                 }
                 File.Move(Path.Combine(binImgFolder, "AllInOne.bin"), imgbinpath);
-                XMLInOut._f4aa0_(imgbinpath, Path.ChangeExtension(imgbinpath, "db"));
+                XMLInOut.PackXmlFile(imgbinpath, Path.ChangeExtension(imgbinpath, "db"));
                 File.Delete(imgbinpath);
 
                 foreach (string f in binImgFiles)
@@ -498,10 +498,10 @@ namespace FluidTools
         byte[] domainxcontactimagemap = null;
         try
         {
-          domainxdki = XMLInOut._f48a3_(Path.Combine(SharedResources._f2d65_, "X_FDDATA.db"), null);
-          domainxfdrules = XMLInOut._f48a3_(Path.Combine(SharedResources._f2d65_, "X_FDRULES.db"), null);
-          domainxunplaced = XMLInOut._f48a3_(Path.Combine(SharedResources._f2d65_, "X_UNPLACED_SYMBOLS.db"), null);
-          domainxcontactimagemap = XMLInOut._f48a3_(Path.Combine(SharedResources._f2d65_, "X_CONTACT_IMAGE_MAP.db"), null);
+          domainxdki = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_FDDATA.db"), null);
+          domainxfdrules = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_FDRULES.db"), null);
+          domainxunplaced = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_UNPLACED_SYMBOLS.db"), null);
+          domainxcontactimagemap = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_CONTACT_IMAGE_MAP.db"), null);
           // Only X_FDDATA and X_UNPLACED_SYMBOLS are checked for null. A null contact-image-map or
           // rules array makes the MemoryStream constructor throw, and the catch then skips the
           // whole merge.
@@ -558,13 +558,13 @@ namespace FluidTools
             // lang_sym.db is loaded first. lang_zallevia.xml is then merged over it, and the result
             // is written to lang_sym.xml and converted again, so the symbol translations include
             // the user's edits.
-            Dictionary<String, SharedResources._c19e_> idlist2 = inout_db._f4998_(Path.Combine(SharedResources._f2d65_, "lang_sym.db"),
+            Dictionary<String, SharedResources._c19e_> idlist2 = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"),
               out List<String> c0, out String[] p0, out List<String> lbl, out String[] v0, out List<String> d19e_idents, out String[] d4, null, out _f1b7c_);
-            idlist2 = inout_db._f4998_(dbfile, idlist2, lbl);
+            idlist2 = inout_db.ReadLanguageTable(dbfile, idlist2, lbl);
             if (idlist2 != null)
             {
               //safe modified file anyway
-              inout_db._f4995_(Path.Combine(SharedResources._f2d65_, "lang_sym.xml"), lbl, v0, idlist2);
+              inout_db.WriteSymbolStringTable(Path.Combine(SharedResources._f2d65_, "lang_sym.xml"), lbl, v0, idlist2);
 
               // inout_db was created above and is not null here, so this test always passes and
               // the converted file is always used.
@@ -639,7 +639,7 @@ namespace FluidTools
         catch { }
         {
           XMLInOut inout_db = new XMLInOut(null);
-          SharedResources.language_list = inout_db._f4998_(Path.Combine(SharedResources._f3408_, "lang.db"),
+          SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang.db"),
             out List<String> c0, out string[] p0, out List<string> lbl, out string[] v0, out List<String> d19e_idents, out string[] d4, null, out _f1b7c_);
 
           // Symbol translations are merged into the program language list. lang_sym.db in the data
@@ -647,7 +647,7 @@ namespace FluidTools
           // copy is used. A successful merge clears skip_first_connection_error.
           if ((!useSymLanguageFile) && File.Exists(Path.Combine(SharedResources._f2d65_, "lang_sym.db"))) // load new symbol translations
           {
-            SharedResources.language_list = inout_db._f4998_(Path.Combine(SharedResources._f2d65_, "lang_sym.db"), SharedResources.language_list, lbl);
+            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"), SharedResources.language_list, lbl);
             if (SharedResources.language_list != null)
             {
               skip_first_connection_error = false;
@@ -655,7 +655,7 @@ namespace FluidTools
           }
           else if (File.Exists(Path.Combine(SharedResources._f3408_, "lang_sym.db"))) // load new symbol translations
           {
-            SharedResources.language_list = inout_db._f4998_(Path.Combine(SharedResources._f3408_, "lang_sym.db"), SharedResources.language_list, lbl);
+            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang_sym.db"), SharedResources.language_list, lbl);
             if (SharedResources.language_list != null)
             {
               skip_first_connection_error = false;
@@ -668,7 +668,7 @@ namespace FluidTools
           // the list read above.
           if (skip_first_connection_error)
           {
-            SharedResources.language_list = inout_file._f4998_(Path.Combine(SharedResources._f3408_, "lang.db"), out _f1b7c_);
+            SharedResources.language_list = inout_file.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang.db"), out _f1b7c_);
           }
 
           _f1c1f_(Path.Combine(SharedResources._f3414_, "zallevia.lib"));
@@ -1555,7 +1555,7 @@ namespace FluidTools
           inout_file._f4884_ = true;
 
           //pic knowledge file
-          FTCircuit sketchIn = inout_file._f4a0d_(Path.Combine(SharedResources._fa26_, "pic.kb"), null);
+          FTCircuit sketchIn = inout_file.ReadCircuitFile(Path.Combine(SharedResources._fa26_, "pic.kb"), null);
           if (sketchIn != null)
           {
             foreach (FTComponent comptmp in sketchIn.Components)

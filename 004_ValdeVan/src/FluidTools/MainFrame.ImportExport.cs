@@ -249,8 +249,8 @@ namespace FluidTools
                         new_layer = functionDiagramGUI._f5627_ + 1;
                         GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(_f132f_);
                         ms.Position = 0;
-                        xmlio._f48a7_(ms);
-                        GalriVia.FTCircuit xnew = xmlio._f4a0d_(null, null);
+                        xmlio.OpenInputFromData(ms);
+                        GalriVia.FTCircuit xnew = xmlio.ReadCircuitFile(null, null);
                         // The flag is cleared on every imported component before they are put into
                         // the circuit.
                         foreach (GalriVia.FTComponent nc2 in xnew.Components)

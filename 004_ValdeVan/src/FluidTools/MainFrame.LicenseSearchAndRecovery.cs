@@ -166,7 +166,7 @@ namespace FluidTools
                 string file3 = Path.ChangeExtension(file2, "xml");
                 if (File.Exists(file3))
                 {
-                    XMLInOut._f4aa0_(file3, file2);
+                    XMLInOut.PackXmlFile(file3, file2);
                 }
             }
             catch
@@ -1071,7 +1071,7 @@ namespace FluidTools
                         ft2.basic_unit = ft.basic_unit;
 
                         string temp_file = SharedResources.GetTempFileName();
-                        xml._f4a70_(temp_file, ft2, null, false, true, true, null, true);
+                        xml.WriteCircuitFile(temp_file, ft2, null, false, true, true, null, true);
 
                         RegistryKey rk = Registry.CurrentUser.CreateSubKey(RegKeyRecover);
                         if (rk != null)

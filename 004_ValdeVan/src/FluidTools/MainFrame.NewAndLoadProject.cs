@@ -149,7 +149,7 @@ namespace FluidTools
 
                 GalriVia.XMLInOut xml = new GalriVia.XMLInOut(_f132f_)
                 {
-                    _f488a_ = this._f1d60_,
+                    _f488a_ = this.TryBuiltInPasswords,
                 };
 
                 GalriVia.FTProject prj = xml.XMLReadProject(filename, circuits, libraryWindow.sym_lib_graphics, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this._fd01_), false);
@@ -314,7 +314,7 @@ namespace FluidTools
                             GalriVia.XMLInOut xml = new GalriVia.XMLInOut(this._f132f_)
                             {
                                 _f2b95_ = token,
-                                _f488a_ = this._f1d60_,
+                                _f488a_ = this.TryBuiltInPasswords,
                             };
 
                             // The progress callback is clamped to 100 before it reaches the
@@ -434,7 +434,7 @@ namespace FluidTools
                                     if ((libfile != null) && (libfile.Length > 0) && System.IO.File.Exists(libfile))
                                     {
                                         // Read library file
-                                        c2 = xmlio._f4a0d_(libfile, prj.file_name);
+                                        c2 = xmlio.ReadCircuitFile(libfile, prj.file_name);
 
                                         if (c2 == null)
                                             c2 = new GalriVia.FTCircuit(libfile, this._f132f_);

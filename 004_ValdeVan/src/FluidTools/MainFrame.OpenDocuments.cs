@@ -9,14 +9,14 @@ using MessageTextBox = FluidTools.MessageTextBox;
 namespace FluidTools {
     public partial class MainFrame : System.Windows.Forms.Form {
 
-        private string _f1d60_(XMLInOut xml, string file_name) {
+        private string TryBuiltInPasswords(XMLInOut xml, string file_name) {
             try {
                 // The two shared passwords are tried before the user is asked, so files protected
                 // with them open without a dialog.
-                if (xml._f4896_(file_name) && xml._f4897_(file_name, SharedResources._f33c0_)) {
+                if (xml.IsEncryptedFile(file_name) && xml.CheckPassword(file_name, SharedResources._f33c0_)) {
                     return SharedResources._f33c0_;
                 }
-                if (xml._f4896_(file_name) && xml._f4897_(file_name, SharedResources._f33c1_)) {
+                if (xml.IsEncryptedFile(file_name) && xml.CheckPassword(file_name, SharedResources._f33c1_)) {
                     return SharedResources._f33c1_;
                 }
             }
@@ -31,17 +31,17 @@ namespace FluidTools {
             // The dialog must be shown on the UI thread; the loader may call this delegate from a
             // worker thread, so the call is marshalled with Invoke and the result passed back.
             if (this.InvokeRequired) {
-                RetypePasswordDlgCallback d = new RetypePasswordDlgCallback(_f1d60_);
+                RetypePasswordDlgCallback d = new RetypePasswordDlgCallback(TryBuiltInPasswords);
                 return (string)Invoke(d, new object[] { xml, file_name });
             }
 
             try {
-                if (xml._f4896_(file_name)) {
+                if (xml.IsEncryptedFile(file_name)) {
                     var dlg_pwd = new PasswordDialog("~TitleEnterPassword", file_name, null);
                     // The dialog repeats until the password matches or the user cancels; cancel
                     // yields null.
                     while (dlg_pwd.ShowDialog(this) == DialogResult.OK) {
-                        if (xml._f4897_(file_name, dlg_pwd.password)) {
+                        if (xml.CheckPassword(file_name, dlg_pwd.password)) {
                             return dlg_pwd.password;
                         }
                     }
@@ -85,7 +85,7 @@ namespace FluidTools {
             items = null;
 
             XMLInOut xml = new XMLInOut(_f132f_);
-            xml.AskForPassword = new XMLInOut.AskForPasswordDelegate(_f1d60_);
+            xml.AskForPassword = new XMLInOut.AskForPasswordDelegate(TryBuiltInPasswords);
             xml.ShowValidationMessages = new XMLInOut.ShowValidationMessagesDelegate(_f1d61_);
 
             List<DocumentFormat> formats = new List<DocumentFormat>();
@@ -146,7 +146,7 @@ namespace FluidTools {
                     // is empty when no project is current.
                     string file_name_old = _f1a5f_ != null ? _f1a5f_.file_name : String.Empty;
                     libraryWindow.FillSymLibGraphics();
-                    circuit = xml._f4a0d_(file_name, file_name_old, libraryWindow.sym_lib_graphics, false, null);
+                    circuit = xml.ReadCircuitFile(file_name, file_name_old, libraryWindow.sym_lib_graphics, false, null);
                     if (circuit != null) {
                         _f2160_(file_name, false);
                         loaded = true;
@@ -642,7 +642,7 @@ namespace FluidTools {
 
                     // A file written by a newer format version gets a separate message that offers
                     // the update check.
-                    if (XMLInOut.FileVersion(file_name) > XMLInOut._f229a_) {
+                    if (XMLInOut.FileVersion(file_name) > XMLInOut.max_file_version) {
 
                         message = "~MessageFileIsFromNewerVersion";
 
@@ -750,7 +750,7 @@ namespace FluidTools {
                         }
 
                         FTCircuit circuit;
-                        if ((circuit = Node.AddCircuitToTree(file_name, _f132f_, new XMLInOut.AskForPasswordDelegate(_f1d60_), new XMLInOut.ShowValidationMessagesDelegate(_f1d61_))) != null) {
+                        if ((circuit = Node.AddCircuitToTree(file_name, _f132f_, new XMLInOut.AskForPasswordDelegate(TryBuiltInPasswords), new XMLInOut.ShowValidationMessagesDelegate(_f1d61_))) != null) {
 
                             if (Project._f1e63_) {
                                 if (!circuit._f2ecf_) {

@@ -529,7 +529,7 @@ namespace FluidTools
 								_f33a5_ = MainFrame.AppName,
 								_f1d41_ = this._f1a2e_
 							};
-							xmlinOut._f498e_(MainFrame._f1a2f_, this._f1aba_._f1ab4_, this._f1aba_._f22a0_, this._f1aa9_._f2320_);
+							xmlinOut.WriteWindowLayout(MainFrame._f1a2f_, this._f1aba_._f1ab4_, this._f1aba_._f22a0_, this._f1aa9_._f2320_);
 						}
 					}
 					catch

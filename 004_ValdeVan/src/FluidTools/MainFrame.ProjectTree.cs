@@ -367,7 +367,7 @@ namespace FluidTools
                                 }
 
                                 // den Inhalt des FT-structure im XML speichern
-                                if (!xmlWriter._f4a87_(prj.file_name, prj, _f1abb_, progressDialog.SetValue))
+                                if (!xmlWriter.WriteProjectFile(prj.file_name, prj, _f1abb_, progressDialog.SetValue))
                                 {
                                     _fd00_(prj.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"),
                                         AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -387,7 +387,7 @@ namespace FluidTools
                                     if (circuit._f2f49_ || !File.Exists(circuit.file_name))
                                     {
                                         // den Inhalt der Circuit-Page in die Circuit-Datei speichern
-                                        if (!xmlWriter._f4a70_(circuit.file_name, circuit, null, false, _f1abb_))
+                                        if (!xmlWriter.WriteCircuitFile(circuit.file_name, circuit, null, false, _f1abb_))
                                         {
                                             _fd00_(circuit.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"),
                                                 AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -438,7 +438,7 @@ namespace FluidTools
                                         {
                                             return false;
                                         }
-                                        if (!xmlWriter._f4a70_(circuit.file_name, circuit, null, false, _f1abb_))
+                                        if (!xmlWriter.WriteCircuitFile(circuit.file_name, circuit, null, false, _f1abb_))
                                         {
                                             _fd00_(circuit.file_name + "\n" + GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"),
                                                 AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);

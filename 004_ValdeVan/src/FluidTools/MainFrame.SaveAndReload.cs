@@ -491,7 +491,7 @@ namespace FluidTools {
                                                 // during writing leaves the real project file
                                                 // untouched.
                                                 string dest_file = Path.ChangeExtension(prj.file_name, ".tmp");
-                                                if (xmlInOut._f4a87_(dest_file, prj, this._f1abb_, new ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
+                                                if (xmlInOut.WriteProjectFile(dest_file, prj, this._f1abb_, new ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
                                                     if (_c237_._f4061_(dest_file)) {
                                                         File.Delete(dest_file);
                                                     }
@@ -731,7 +731,7 @@ namespace FluidTools {
                     if ((o_circ = this._f1d57_(o_circ)) == null) {
                         if (show_messages) {
                             string info = SharedResources.TransProg("~MessageFileNotFound");
-                            if (XMLInOut._f4a08_(name) > XMLInOut._f229a_) {
+                            if (XMLInOut.ReadFormatVersion(name) > XMLInOut.max_file_version) {
                                 info = SharedResources.TransProg("~MessageFileIsFromNewerVersion");
                             }
                             try {

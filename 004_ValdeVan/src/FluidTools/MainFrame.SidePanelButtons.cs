@@ -75,7 +75,7 @@ namespace FluidTools
 							xmlio._f4888_ = true;
 						}
 
-						if (!xmlio._f4a87_(new_library_path, prj, _f1abb_, progressDialog.SetValue))
+						if (!xmlio.WriteProjectFile(new_library_path, prj, _f1abb_, progressDialog.SetValue))
 						{
 							this._fd00_(new_library_path + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}

@@ -442,7 +442,7 @@ namespace FluidTools
                 File.WriteAllText(file, s);
                 // Conversion writes a file next to the input with the given extension; a failed
                 // conversion aborts the whole symbol update.
-                if (!XMLInOut._f4aa0_(file, Path.ChangeExtension(file, ext)))
+                if (!XMLInOut.PackXmlFile(file, Path.ChangeExtension(file, ext)))
                     return false;
                 return true;
             }
@@ -486,7 +486,7 @@ namespace FluidTools
                     {
                         // The source and target paths are the same .lib file here, so the file is
                         // processed in place before it is stamped.
-                        XMLInOut._f4aa5_(file, Path.ChangeExtension(file, ".lib"));
+                        XMLInOut.UnpackDataFile(file, Path.ChangeExtension(file, ".lib"));
                         if (!StampAndConvertUpdateFile(update, file, "file-id=", "lib"))
                             return;
                         string nn = Path.Combine(SharedResources._f3414_ , Path.GetFileName(file));

@@ -80,7 +80,7 @@ namespace GalriVia
 			bounding_box = new RectangleD();
 			try
 			{
-				FTCircuit circ = new XMLInOut(kb)._f4a0d_(file_name, null, sym_lib_graphics);
+				FTCircuit circ = new XMLInOut(kb).ReadCircuitFile(file_name, null, sym_lib_graphics);
 				if (circ == null || circ.Components == null || circ.Components.Count < 1)
 					return null;
 				circ.ChangeBasicUnit(1d, false);

@@ -103,7 +103,7 @@ namespace FluidTools
             if (File.Exists(Path.Combine(SharedResources._f3414_, wv_file + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wv_file + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wv_file + ".sym"), null);
 
                 // Only a file holding exactly one component is used; otherwise the shared
                 // prototype is left as it was.
@@ -127,7 +127,7 @@ namespace FluidTools
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -146,7 +146,7 @@ namespace FluidTools
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -165,7 +165,7 @@ namespace FluidTools
             if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -183,7 +183,7 @@ namespace FluidTools
             if (File.Exists(Path.Combine(SharedResources._f3414_, "sim.sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt._f4a0d_(Path.Combine(SharedResources._f3414_, "sim.sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, "sim.sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -322,7 +322,7 @@ namespace FluidTools
                 if (prj == null)
                 {
                     if (ms != null)
-                        prt._f48a7_(ms);
+                        prt.OpenInputFromData(ms);
 
                     if (advance_progress_box)
                         prj = prt.XMLReadProject(filename, null, null, set_progress_val ?? new GalriVia.ProgressForm.SetProgressBarValueDelegate(_fd01_), validate_symbols, file_count, file_index, expected_size);
@@ -376,7 +376,7 @@ namespace FluidTools
                 loadedProject = null;
                 progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia.ProgressForm.SetProgressBarValueDelegate(Program._fd01_));
 
-                byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
+                byte[] ms = GalriVia.XMLInOut.ReadFileBytes(filename, null);
 
                 // run background worker thread
                 documentLoader.RunWorkerAsync(new object[] { filename, ms });
@@ -405,7 +405,7 @@ namespace FluidTools
                 {
                     try
                     {
-                        byte[] ms = GalriVia.XMLInOut._f48a3_(filename, null);
+                        byte[] ms = GalriVia.XMLInOut.ReadFileBytes(filename, null);
                         // Progress is clamped to 100 because the reader may report more than that.
                         prj = LoadDocument(filename, ms, false, true, false, token, (n) => { dlg.ProgressPosition = Math.Min(100, n); });
                     }
@@ -610,13 +610,13 @@ namespace FluidTools
                 for (int k = 0; k < files.Count(); k++)
                 {
                     string fn = files[k];
-                    byte[] sm = GalriVia.XMLInOut._f48a3_(fn, null);
+                    byte[] sm = GalriVia.XMLInOut.ReadFileBytes(fn, null);
                     GalriVia.XMLInOut prt = new GalriVia.XMLInOut(knowledgeBase);
                     if (sm != null)
                     {
-                        prt._f48a7_(sm);
+                        prt.OpenInputFromData(sm);
                         int version;
-                        int part_count = prt._f4a3e_(null, out version);
+                        int part_count = prt.CountDrawingPages(null, out version);
                         GalriVia.XMLInOut.ProgressCounter expected_size = null;
                         // Only the first file gets an expected-size object, so only its parts
                         // advance the progress box; the other files load silently.

@@ -816,7 +816,7 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// When _f4aa5_ reports success, the temp file is read instead of zipFile. The temp file is
+        /// When UnpackDataFile reports success, the temp file is read instead of zipFile. The temp file is
         /// always deleted afterwards.
         /// </summary>
         private static bool ExtractFromZip(string zipFile, string filename, string targetPath)
@@ -824,7 +824,7 @@ namespace FluidTools
             string tempFile = Path.GetTempFileName();
             try
             {
-                if (XMLInOut._f4aa5_(zipFile, tempFile))
+                if (XMLInOut.UnpackDataFile(zipFile, tempFile))
                     zipFile = tempFile;
 
                 using (ZipArchive archive = ZipFile.OpenRead(zipFile))
@@ -859,7 +859,7 @@ namespace FluidTools
                 if (ExtractFromZip(SharedResources._f3405_, partno, fileName))
                 {
                     var circ2 = new XMLInOut(kb) { _f4882_ = true };
-                    var syms2 = circ2._f4a0d_(fileName, null);
+                    var syms2 = circ2.ReadCircuitFile(fileName, null);
                     try { File.Delete(fileName); } catch { }
                     return syms2.Components;
                 }
@@ -1205,7 +1205,7 @@ namespace FluidTools
                         (new XMLInOut(null)
                         {
                             _f33a5_ = "FluidDraw Professional"
-                        })._f4a8c_(data, items, (ModifierKeys & Keys.Shift) == Keys.Shift);
+                        }).PutOnDataObject(data, items, (ModifierKeys & Keys.Shift) == Keys.Shift);
                     }
                     catch
                     {

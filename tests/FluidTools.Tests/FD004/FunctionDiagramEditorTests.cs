@@ -46,8 +46,8 @@ namespace FluidTools.Tests.FD004
 
             var xmlio = new GalriVia.XMLInOut(null);
             ms.Position = 0;
-            Assert.True(xmlio._f48a7_(ms));
-            GalriVia.FTCircuit circuit = xmlio._f4a0d_(null, null);
+            Assert.True(xmlio.OpenInputFromData(ms));
+            GalriVia.FTCircuit circuit = xmlio.ReadCircuitFile(null, null);
             string held = circuit.Components.Select(c => c.GraphProps._f3610_ == null ? "" : string.Join("\n", c.GraphProps._f3610_)).Single(t => t.Contains("<dsd"));
             Assert.Equal(2, Regex.Matches(held, "<row ").Count);
             Assert.Contains("text=\"Cylinder 1A\"", held);

@@ -84,7 +84,7 @@ namespace FluidTools.Tests.Win004
                 InWindow((main, lib) =>
                 {
                     FTCircuit sym = new FTCircuit(main._f132f_);
-                    Assert.True(new XMLInOut(main._f132f_)._f4a70_(Path.Combine(dir, "Valves", "v1.sym"), sym, dir, false, false));
+                    Assert.True(new XMLInOut(main._f132f_).WriteCircuitFile(Path.Combine(dir, "Valves", "v1.sym"), sym, dir, false, false));
 
                     lib.ClientSize = new Size(400, 300);
                     FTProject prj = lib.AddLibraryTab(dir);

@@ -15,7 +15,7 @@ namespace ValdeVan.Tests.Export
         static List<string[]> Rows(bool group, [CallerFilePath] string here = "")
         {
             string file = Path.Combine(Path.GetDirectoryName(here), "..", "..", "..", "001_ValdeVan", "examples", "lamp-circuit.circ");
-            FTCircuit circ = new XMLInOut(null)._f4a0d_(file, null);
+            FTCircuit circ = new XMLInOut(null).ReadCircuitFile(file, null);
             var prj = new FTProject(new FTTreeNode(null));
             prj.AddCircuitToTree(circ);
             // Part numbers as a catalog pick sets them, then the page's list as the control rebuilds it after an edit.

@@ -47,8 +47,8 @@ namespace ValdeVan.Tests.GalriVia
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".circ");
             try
             {
-                Assert.True(new XMLInOut(null)._f4a70_(file, circuit, null, false, false));
-                FTCircuit back = new XMLInOut(null)._f4a0d_(file, null);
+                Assert.True(new XMLInOut(null).WriteCircuitFile(file, circuit, null, false, false));
+                FTCircuit back = new XMLInOut(null).ReadCircuitFile(file, null);
                 Assert.NotNull(back);
                 return back;
             }
@@ -61,7 +61,7 @@ namespace ValdeVan.Tests.GalriVia
         [Fact]
         public void ExampleDrawingReadsWithItsObjectsAndConnections()
         {
-            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("valve-circuit.circ"), null);
+            FTCircuit circuit = new XMLInOut(null).ReadCircuitFile(Example("valve-circuit.circ"), null);
 
             Assert.NotNull(circuit);
             Assert.Equal(new[] { "0Z1", "1A1", "1V1" }, Designations(circuit));
@@ -74,7 +74,7 @@ namespace ValdeVan.Tests.GalriVia
         [Fact]
         public void DrawingWrittenByTheWriterReadsBack()
         {
-            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("lamp-circuit.circ"), null);
+            FTCircuit circuit = new XMLInOut(null).ReadCircuitFile(Example("lamp-circuit.circ"), null);
             FTCircuit back = SavedAndReadBack(circuit);
 
             Assert.Equal(Designations(circuit), Designations(back));
@@ -85,7 +85,7 @@ namespace ValdeVan.Tests.GalriVia
         [Fact]
         public void ADrawingWithAnImageWhoseFileIsGoneSaves()
         {
-            FTCircuit circuit = new XMLInOut(null)._f4a0d_(Example("lamp-circuit.circ"), null);
+            FTCircuit circuit = new XMLInOut(null).ReadCircuitFile(Example("lamp-circuit.circ"), null);
             FTComponent picture = new FTComponent(FTObject.ObjectType.Component);
             FTComponent.ComponentGraphics.LayerInfo._s2d_ image = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
             image.AddImageLink(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png"), new PointD(0, 0), new SizeD(10, 10), false);
@@ -111,7 +111,7 @@ namespace ValdeVan.Tests.GalriVia
             {
                 // the reader compares the file's folder with the program's database folder
                 SharedResources.inst_path = Path.GetTempPath();
-                Assert.True(new XMLInOut(null)._f49d3_(new List<XMLInOut.DkiDbStruct> { part }, null, file));
+                Assert.True(new XMLInOut(null).XMLWriteDkiDb(new List<XMLInOut.DkiDbStruct> { part }, null, file));
                 List<XMLInOut.DkiDbStruct> back = new XMLInOut(null).XMLReadDkiDb(file, false, false, null, null);
 
                 Assert.Equal("654321", Assert.Single(back).accessory_part_nos);

@@ -75,7 +75,7 @@ namespace GalriVia.Options
                         item.AttributeName ?? string.Empty,
                         item.show.ToString(),
                         item.IsUserAttribute.ToString(),
-                        XMLInOut._f4a6e_(item.FrameStyle),
+                        XMLInOut.TextFrameStyleToString(item.FrameStyle),
                         XMLInOut.PosToString(item.pos) }));
             }
             return DelimitedString.Join(itemSeparator, list.ToArray());

@@ -224,7 +224,7 @@ namespace GalriVia.Options
                         var child = m_OutputRootNode.OwnerDocument.CreateElement(XmlTags.Item);
                         
                         if (!SaveOnlyOptionsWithoutDefaultValue || item._f2dd3_ != defItem._f2dd3_)
-                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.FrameType, XMLInOut._f4a6e_(item._f2dd3_));
+                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.FrameType, XMLInOut.TextFrameStyleToString(item._f2dd3_));
                         // The name attribute is always written, as Name or Ident depending on the
                         // flag, because the reader keys items on it.
                         if (item._f2dd4_)

@@ -239,7 +239,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 					pageTemplateName = Path.GetFileNameWithoutExtension(combinedFileName);
 					// A plain page file is named after the name attribute of its first "circuits"
 					// section, falling back to the file name.
-					XmlReader reader = XMLInOut._f48a1_(combinedFileName, true);
+					XmlReader reader = XMLInOut.OpenXmlReader(combinedFileName, true);
 					if (reader != null)
 					{
 						string projectName = ReadProjectName(reader);
@@ -264,7 +264,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 					}
 					pageTemplateName = Path.GetFileNameWithoutExtension(getPage);
 
-					XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
+					XmlReader reader = XMLInOut.OpenXmlReader(projectFileName, true);
 					if (reader != null)
 					{
 						string pageName = ReadPageName(reader, getPage);
@@ -311,7 +311,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 				}
 				// A project that cannot be opened (reader is null) makes the page count as
 				// missing.
-				XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
+				XmlReader reader = XMLInOut.OpenXmlReader(projectFileName, true);
 				if (reader != null)
 				{
 					bool rc = DoesProjectContainPage(reader, getPage);
@@ -344,7 +344,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 				{
 					return null;
 				}
-				XmlReader reader = XMLInOut._f48a1_(projectFileName, true);
+				XmlReader reader = XMLInOut.OpenXmlReader(projectFileName, true);
 				if (reader != null)
 				{
 					string page = ReadPage(reader, pageFileName);
@@ -403,7 +403,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
 
 				if (pageFileName != null)
 				{
-					XmlReader reader = XMLInOut._f48a1_(filesFileName, true);
+					XmlReader reader = XMLInOut.OpenXmlReader(filesFileName, true);
 					if (reader != null)
 					{
 						string paperWidthInfo;
