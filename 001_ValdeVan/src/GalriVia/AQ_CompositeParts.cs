@@ -161,7 +161,7 @@ namespace GalriVia
 				if (words[0] == "#include")
 				{
 					In.Open(path + "\\" + words[1]);
-					while (In._f3ee1_)
+					while (In.HasMoreLines)
 					{
 						// Splitting on parentheses leaves the keyword in p[0] and the
 						// space-separated arguments in p[1]. A value containing '(' or ')' is cut

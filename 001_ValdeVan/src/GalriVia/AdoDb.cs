@@ -20,19 +20,19 @@ namespace GalriVia
         // zero times.
 
         /// <summary>The catalogue database's version: unknown here, so null.</summary>
-        public string _f2d69_()
+        public string GetDbVersion()
         {
             return null;
         }
 
         /// <summary>The catalogue's languages: none are readable here, so an empty list.</summary>
-        public _s15_[] _f2d6a_()
+        public _s15_[] GetLanguages()
         {
             return new _s15_[0];
         }
 
         /// <summary>The index of the catalogue's default language, or -1 when there is none.</summary>
-        public int _f2d6b_()
+        public int GetDefaultLanguageIndex()
         {
             return -1;
         }

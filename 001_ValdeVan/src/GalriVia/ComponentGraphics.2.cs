@@ -399,7 +399,7 @@ namespace GalriVia
                                     // does not rescale it.
                                     if (_fea4_ != null)
                                     {
-                                        _fea4_._f3b1d_(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
+                                        _fea4_.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
                                         _fea4_.zoom = zoom;
                                         _fea4_.color = color;
                                         _fea4_._f1518_ = rotation;
@@ -665,7 +665,7 @@ namespace GalriVia
                 {
                     // The cached bitmap is reusable only when caching is enabled and zoom, scale
                     // and rotation all equal the values it was made with.
-                    return _fea4_ != null && SharedResources._f3377_ && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_._f3b09_, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) && FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
+                    return _fea4_ != null && SharedResources._f3377_ && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_.l_scale_x, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) && FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
                 }
 
                 public void _f3679_()

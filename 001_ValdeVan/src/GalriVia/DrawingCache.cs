@@ -46,7 +46,7 @@ namespace GalriVia
         public double _f1518_;
         public double _f1519_ = 1.0;
         public double _f151a_ = 1.0;
-        public double _f3b09_ = 1.0;
+        public double l_scale_x = 1.0;
         public double l_scale_y = 1.0;
         public double l_rot;
         public int reference_x;
@@ -65,7 +65,7 @@ namespace GalriVia
             {
                 zoom = 0.0;
                 _f1518_ = 0.0;
-                _f1519_ = _f151a_ = _f3b09_ = l_scale_y = 1.0;
+                _f1519_ = _f151a_ = l_scale_x = l_scale_y = 1.0;
                 l_rot = 0.0;
                 reference_x = reference_y = 0;
             }
@@ -177,7 +177,7 @@ namespace GalriVia
         }
 
         /// <summary>A bitmap placed with its top-left corner at (x, y).</summary>
-        public void _f3b1d_(Bitmap bmp, int x, int y)
+        public void DrawImage(Bitmap bmp, int x, int y)
         {
             if (bmp == null)
                 return;
@@ -210,7 +210,7 @@ namespace GalriVia
 
         public void AddRectangle(Brush brush, Rectangle rect)
         {
-            _f3b12_(brush, rect, null);
+            FillRectangle(brush, rect, null);
         }
 
         public void AddText(string text, Font font, Brush brush, double x, double y, StringFormat format, Matrix transform)
@@ -279,7 +279,7 @@ namespace GalriVia
         }
 
         /// <summary>Open polyline.</summary>
-        public void _f3b0a_(Pen pen, Point[] points)
+        public void DrawLines(Pen pen, Point[] points)
         {
             if (points == null || points.Length < 2)
                 return;
@@ -287,7 +287,7 @@ namespace GalriVia
             AddShape(null, Path(p => p.AddLines(pts)), pen, null);
         }
 
-        public void _f3b0a_(Pen pen, PointF[] points)
+        public void DrawLines(Pen pen, PointF[] points)
         {
             if (points == null || points.Length < 2)
                 return;
@@ -296,18 +296,18 @@ namespace GalriVia
         }
 
         /// <summary>Open polyline from separate x and y arrays, read pairwise over the x array.</summary>
-        public void _f3b0a_(Pen pen, double[] x_points, double[] y_points)
+        public void DrawLines(Pen pen, double[] x_points, double[] y_points)
         {
             if (x_points == null || y_points == null)
                 return;
             PointF[] pts = new PointF[x_points.Length];
             for (int i = 0; i < x_points.Length; i++)
                 pts[i] = new PointF((float)x_points[i], (float)y_points[i]);
-            _f3b0a_(pen, pts);
+            DrawLines(pen, pts);
         }
 
         /// <summary>Closed polygon outline.</summary>
-        public void _f3b0c_(Pen pen, Point[] points)
+        public void DrawPolygon(Pen pen, Point[] points)
         {
             if (points == null || points.Length < 2)
                 return;
@@ -315,7 +315,7 @@ namespace GalriVia
             AddShape(null, Path(p => p.AddPolygon(pts)), pen, null);
         }
 
-        public void _f3b0c_(Pen pen, PointF[] points)
+        public void DrawPolygon(Pen pen, PointF[] points)
         {
             if (points == null || points.Length < 2)
                 return;
@@ -324,13 +324,13 @@ namespace GalriVia
         }
 
         /// <summary>Filled triangle.</summary>
-        public void _f3b0d_(Brush brush, int x1, int y1, int x2, int y2, int x3, int y3)
+        public void FillTriangle(Brush brush, int x1, int y1, int x2, int y2, int x3, int y3)
         {
-            _f3b16_(brush, new Point[] { new Point(x1, y1), new Point(x2, y2), new Point(x3, y3) });
+            FillPolygon(brush, new Point[] { new Point(x1, y1), new Point(x2, y2), new Point(x3, y3) });
         }
 
         /// <summary>Rectangle between two corners filled with a linear gradient.</summary>
-        public void _f3b10_(Color col1, Color col2, LinearGradientMode mode, int x1, int y1, int x2, int y2, Matrix transform)
+        public void FillGradientRectangle(Color col1, Color col2, LinearGradientMode mode, int x1, int y1, int x2, int y2, Matrix transform)
         {
             Rectangle r = Rectangle.FromLTRB(Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2));
             if (r.Width <= 0 || r.Height <= 0)
@@ -340,30 +340,30 @@ namespace GalriVia
         }
 
         /// <summary>Filled rectangle.</summary>
-        public void _f3b12_(Brush brush, Rectangle rect)
+        public void FillRectangle(Brush brush, Rectangle rect)
         {
-            _f3b12_(brush, rect, null);
+            FillRectangle(brush, rect, null);
         }
 
-        public void _f3b12_(Brush brush, RectangleD rect)
+        public void FillRectangle(Brush brush, RectangleD rect)
         {
             RectangleF r = rect.ToRectangleF();
             AddShape(null, Path(p => p.AddRectangle(r)), null, brush);
         }
 
-        public void _f3b12_(Brush brush, Rectangle rect, Matrix transform)
+        public void FillRectangle(Brush brush, Rectangle rect, Matrix transform)
         {
             AddShape(transform, Path(p => p.AddRectangle(rect)), null, brush);
         }
 
         /// <summary>Filled rectangle between two corners.</summary>
-        public void _f3b12_(Brush brush, int x1, int y1, int x2, int y2, Matrix transform)
+        public void FillRectangle(Brush brush, int x1, int y1, int x2, int y2, Matrix transform)
         {
-            _f3b12_(brush, Rectangle.FromLTRB(Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2)), transform);
+            FillRectangle(brush, Rectangle.FromLTRB(Math.Min(x1, x2), Math.Min(y1, y2), Math.Max(x1, x2), Math.Max(y1, y2)), transform);
         }
 
         /// <summary>Polygon filled with a linear gradient over bounds at the given angle (degrees).</summary>
-        public void _f3b14_(Color col1, Color col2, PointF[] points, RectangleD bounds, double angle)
+        public void FillGradientPolygon(Color col1, Color col2, PointF[] points, RectangleD bounds, double angle)
         {
             if (points == null || points.Length < 3 || bounds.Width <= 0 || bounds.Height <= 0)
                 return;
@@ -374,7 +374,7 @@ namespace GalriVia
         }
 
         /// <summary>Filled polygon.</summary>
-        public void _f3b16_(Brush brush, Point[] points)
+        public void FillPolygon(Brush brush, Point[] points)
         {
             if (points == null || points.Length < 3)
                 return;
@@ -382,7 +382,7 @@ namespace GalriVia
             AddShape(null, Path(p => p.AddPolygon(pts)), null, brush);
         }
 
-        public void _f3b16_(Brush brush, PointF[] points)
+        public void FillPolygon(Brush brush, PointF[] points)
         {
             if (points == null || points.Length < 3)
                 return;
@@ -390,18 +390,18 @@ namespace GalriVia
             AddShape(null, Path(p => p.AddPolygon(pts)), null, brush);
         }
 
-        public void _f3b16_(Brush brush, PointD[] points)
+        public void FillPolygon(Brush brush, PointD[] points)
         {
             if (points == null || points.Length < 3)
                 return;
             PointF[] pts = new PointF[points.Length];
             for (int i = 0; i < points.Length; i++)
                 pts[i] = new PointF((float)points[i].X, (float)points[i].Y);
-            _f3b16_(brush, pts);
+            FillPolygon(brush, pts);
         }
 
         /// <summary>Filled polygon given as separate x and y coordinate arrays.</summary>
-        public void _f3b16_(Brush brush, double[] x, double[] y)
+        public void FillPolygon(Brush brush, double[] x, double[] y)
         {
             if (x == null || y == null)
                 return;
@@ -409,11 +409,11 @@ namespace GalriVia
             PointF[] pts = new PointF[n];
             for (int i = 0; i < n; i++)
                 pts[i] = new PointF((float)x[i], (float)y[i]);
-            _f3b16_(brush, pts);
+            FillPolygon(brush, pts);
         }
 
         /// <summary>Filled ellipse in the box (x, y, width, height).</summary>
-        public void _f3b1a_(Brush brush, double x, double y, double width, double height)
+        public void FillEllipse(Brush brush, double x, double y, double width, double height)
         {
             AddShape(null, Path(p => p.AddEllipse((float)x, (float)y, (float)width, (float)height)), null, brush);
         }
@@ -545,13 +545,13 @@ namespace GalriVia
                         dash = " stroke-dasharray=\"" + string.Join(" ", parts) + "\"";
                     }
                     Color c = item.pen.Color;
-                    svg.AppendLine("<path d=\"" + d + "\" fill=\"none\" stroke=\"" + _f3b22_(c) + "\"" + Opacity("stroke-opacity", c) +
+                    svg.AppendLine("<path d=\"" + d + "\" fill=\"none\" stroke=\"" + SvgColor(c) + "\"" + Opacity("stroke-opacity", c) +
                         " stroke-width=\"" + Num(Math.Max(item.pen.Width, 1) * s) + "\" stroke-linecap=\"round\" stroke-linejoin=\"round\"" + dash + " />");
                 }
                 else
                 {
                     Color c = BrushColor(item.brush);
-                    svg.AppendLine("<path d=\"" + d + "\" fill=\"" + _f3b22_(c) + "\"" + Opacity("fill-opacity", c) + " stroke=\"none\" />");
+                    svg.AppendLine("<path d=\"" + d + "\" fill=\"" + SvgColor(c) + "\"" + Opacity("fill-opacity", c) + " stroke=\"none\" />");
                 }
             }
             else if (item.text != null)
@@ -560,7 +560,7 @@ namespace GalriVia
                 Font f = item.font;
                 // The text height in device pixels of g, the unit of the recorded coordinates.
                 double px = f.SizeInPoints * g.DpiY / 72.0;
-                string font = "font-family=\"" + _f3b23_(f.Name) + "\" font-size=\"" + Num(px * s) + "\" " +
+                string font = "font-family=\"" + SvgEscape(f.Name) + "\" font-size=\"" + Num(px * s) + "\" " +
                     (f.Bold ? "font-weight=\"bold\" " : "") + (f.Italic ? "font-style=\"italic\" " : "") +
                     (f.Underline ? "text-decoration=\"underline\" " : "");
                 string anchor = sf.Alignment == StringAlignment.Far ? "text-anchor=\"end\" " : sf.Alignment == StringAlignment.Center ? "text-anchor=\"middle\" " : "";
@@ -661,13 +661,13 @@ namespace GalriVia
         #endregion
 
         /// <summary>A colour as SVG writes it: #rrggbb.</summary>
-        public static string _f3b22_(Color col)
+        public static string SvgColor(Color col)
         {
             return "#" + col.R.ToString("x2") + col.G.ToString("x2") + col.B.ToString("x2");
         }
 
         /// <summary>Text as the content of an SVG element, with &amp;, &lt;, &gt; and quotes escaped.</summary>
-        public static string _f3b23_(string text)
+        public static string SvgEscape(string text)
         {
             if (string.IsNullOrEmpty(text))
                 return "";
@@ -691,7 +691,7 @@ namespace GalriVia
         /// The attribute an SVG text element needs so that its blanks stay as they are: set when
         /// the text starts or ends with a blank or holds two in a row, else empty.
         /// </summary>
-        public static string _f3b24_(string text)
+        public static string SvgSpaceAttribute(string text)
         {
             if (!string.IsNullOrEmpty(text) && (text.StartsWith(" ") || text.EndsWith(" ") || text.Contains("  ")))
                 return " xml:space=\"preserve\"";

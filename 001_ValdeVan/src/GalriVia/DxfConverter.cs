@@ -410,7 +410,7 @@ namespace GalriVia
 		/// <summary>
 		/// Rotates (x, y) by angle degrees. which == 1 returns X and anything else returns Y.
 		/// </summary>
-		public static double _f3bd4_(int which, double angle, double x, double y)
+		public static double RotateCoordinate(int which, double angle, double x, double y)
 		{
 			double sin = Math.Sin(angle * Math.PI / 180.0);
 			double cos = Math.Cos(angle * Math.PI / 180.0);
@@ -1240,11 +1240,11 @@ namespace GalriVia
 				double px = path[i].X;
 				double py = path[i].Y;
 				double a = Math.Atan2(line.p2.Y - line.p1.Y, line.p2.X - line.p1.X) * 180.0 / Math.PI;
-				double dx1 = _f3bd4_(1, a, 0.0, 0.0 - width);
-				double dy1 = _f3bd4_(0, a, 0.0, 0.0 - width);
+				double dx1 = RotateCoordinate(1, a, 0.0, 0.0 - width);
+				double dy1 = RotateCoordinate(0, a, 0.0, 0.0 - width);
 				double a2 = Math.Atan2(line2.p2.Y - line2.p1.Y, line2.p2.X - line2.p1.X) * 180.0 / Math.PI;
-				double dx2 = _f3bd4_(1, a2, 0.0, 0.0 - width);
-				double dy2 = _f3bd4_(0, a2, 0.0, 0.0 - width);
+				double dx2 = RotateCoordinate(1, a2, 0.0, 0.0 - width);
+				double dy2 = RotateCoordinate(0, a2, 0.0, 0.0 - width);
 				SegmentD offsetLine = new SegmentD(new PointD(path[i - 1].X + dx1, path[i - 1].Y + dy1), new PointD(px + dx1, py + dy1));
 				SegmentD offsetLine2 = new SegmentD(new PointD(px + dx2, py + dy2), new PointD(path[i + 1].X + dx2, path[i + 1].Y + dy2));
 				PointD intersection = FTMath._f391d_(offsetLine, offsetLine2);
@@ -1279,21 +1279,21 @@ namespace GalriVia
 				PointD cut2 = FTMath._f391d_(offsetLine, centerLine2);
 				if (FTCompare._f4091_(cut, path[i - 1]) < FTCompare._f4091_(intersection, path[i - 1]) && FTCompare._f4091_(cut2, path[i + 1]) < FTCompare._f4091_(intersection, path[i + 1]))
 				{
-					double u = _f3bd4_(1, 0.0 - a, cut2.X - px, cut2.Y - py);
-					double v = _f3bd4_(0, 0.0 - a, cut2.X - px, cut2.Y - py);
+					double u = RotateCoordinate(1, 0.0 - a, cut2.X - px, cut2.Y - py);
+					double v = RotateCoordinate(0, 0.0 - a, cut2.X - px, cut2.Y - py);
 					if (Math.Abs(u) > width)
 					{
 						u = (double)Math.Sign(u) * width;
-						cut2.X = _f3bd4_(1, a, u, v) + px;
-						cut2.Y = _f3bd4_(0, a, u, v) + py;
+						cut2.X = RotateCoordinate(1, a, u, v) + px;
+						cut2.Y = RotateCoordinate(0, a, u, v) + py;
 					}
-					double u2 = _f3bd4_(1, 0.0 - a2, cut.X - px, cut.Y - py);
-					double v2 = _f3bd4_(0, 0.0 - a2, cut.X - px, cut.Y - py);
+					double u2 = RotateCoordinate(1, 0.0 - a2, cut.X - px, cut.Y - py);
+					double v2 = RotateCoordinate(0, 0.0 - a2, cut.X - px, cut.Y - py);
 					if (Math.Abs(u2) > width)
 					{
 						u2 = (double)Math.Sign(u2) * width;
-						cut.X = _f3bd4_(1, a2, u2, v2) + px;
-						cut.Y = _f3bd4_(0, a2, u2, v2) + py;
+						cut.X = RotateCoordinate(1, a2, u2, v2) + px;
+						cut.Y = RotateCoordinate(0, a2, u2, v2) + py;
 					}
 					result.Add(cut2);
 					result.Add(cut);
@@ -1331,7 +1331,7 @@ namespace GalriVia
 		/// Laser export copies the template line by line. After the line starting with ENTITIES it
 		/// inserts merged outline polygons. The template's remaining lines then follow unchanged.
 		/// </summary>
-		public bool _f3bfd_(string filename, FTCircuit circuit, string laser_template, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, double maxWidth, double maxHeight, double line_cap_scal_x, double line_cap_scal_y, bool reverseOrientation, bool clean_polys)
+		public bool ExportLaserDxf(string filename, FTCircuit circuit, string laser_template, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, double maxWidth, double maxHeight, double line_cap_scal_x, double line_cap_scal_y, bool reverseOrientation, bool clean_polys)
 		{
 			try
 			{
@@ -1664,8 +1664,8 @@ namespace GalriVia
 												for (int k = 0; k < glyphPath.Length; k++)
 												{
 													System.Drawing.PointF pointF = glyphPath[k];
-													double rotatedX = _f3bd4_(1, 0.0 - prim._f36d5_, pointF.X, (double)pointF.Y + lineOffset);
-													double rotatedY = _f3bd4_(0, 0.0 - prim._f36d5_, pointF.X, (double)pointF.Y + lineOffset);
+													double rotatedX = RotateCoordinate(1, 0.0 - prim._f36d5_, pointF.X, (double)pointF.Y + lineOffset);
+													double rotatedY = RotateCoordinate(0, 0.0 - prim._f36d5_, pointF.X, (double)pointF.Y + lineOffset);
 													glyphPath[k].X = (float)rotatedX;
 													glyphPath[k].Y = (float)rotatedY;
 												}
@@ -2092,7 +2092,7 @@ namespace GalriVia
 		/// written. Each visible component on the page becomes a block. An ENTITIES section then
 		/// holds the inserts and connection polylines.
 		/// </summary>
-		public bool _f3c1c_(string filename, FTCircuit circuit, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, bool escapeUnicode)
+		public bool ExportDxf(string filename, FTCircuit circuit, double zoom, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, long pageId, bool escapeUnicode)
 		{
 			unitScale = zoom / 4.0;
 			FTCircuit.RepairGroupLinks(circuit.Components);
@@ -3466,20 +3466,20 @@ namespace GalriVia
 				{
 					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, textExtent.Height / 2.0 - dy);
 					}
 					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, 0.0 - textExtent.Height / 2.0 - dy);
 					}
 					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, 0.0 - dy);
 					}
 				}
@@ -3487,20 +3487,20 @@ namespace GalriVia
 				{
 					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, textExtent.Height / 2.0 - dy);
 					}
 					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, 0.0 - textExtent.Height / 2.0 - dy);
 					}
 					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, 0.0 - dy);
 					}
 				}
@@ -3508,14 +3508,14 @@ namespace GalriVia
 				{
 					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(0.0 - dx, textExtent.Height / 2.0 - dy);
 					}
 					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
 					{
-						double dx = _f3bd4_(1, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
-						double dy = _f3bd4_(0, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
+						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
+						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
 						item3.GraphProps.origin.Offset(0.0 - dx, 0.0 - textExtent.Height / 2.0 - dy);
 					}
 				}
@@ -3874,10 +3874,10 @@ namespace GalriVia
 							double halfChord = chordLength / 2.0;
 							double radius = halfChord / Math.Sin(includedAngle / 2.0);
 							double a = Math.Atan2(y2 - y1, x2 - x1) * 180.0 / Math.PI;
-							double rx1 = midX + _f3bd4_(1, 0.0 - a, x1 - midX, y1 - midY);
-							double rx2 = midX + _f3bd4_(1, 0.0 - a, x2 - midX, y2 - midY);
-							double ry1 = midY + _f3bd4_(0, 0.0 - a, x1 - midX, y1 - midY);
-							double ry2 = midY + _f3bd4_(0, 0.0 - a, x2 - midX, y2 - midY);
+							double rx1 = midX + RotateCoordinate(1, 0.0 - a, x1 - midX, y1 - midY);
+							double rx2 = midX + RotateCoordinate(1, 0.0 - a, x2 - midX, y2 - midY);
+							double ry1 = midY + RotateCoordinate(0, 0.0 - a, x1 - midX, y1 - midY);
+							double ry2 = midY + RotateCoordinate(0, 0.0 - a, x2 - midX, y2 - midY);
 							double cx = rx1 + halfChord;
 							double cy = ry1 + (double)Math.Sign(entity.r[i]) * Math.Sqrt(radius * radius - halfChord * halfChord);
 							double startAngle = Math.Atan2(cy - ry1, cx - rx1) * 180.0 / Math.PI + a;
@@ -3906,8 +3906,8 @@ namespace GalriVia
 							{
 								startAngle += 360.0;
 							}
-							double centerX = midX + _f3bd4_(1, a, cx - midX, cy - midY);
-							double centerY = midY + _f3bd4_(0, a, cx - midX, cy - midY);
+							double centerX = midX + RotateCoordinate(1, a, cx - midX, cy - midY);
+							double centerY = midY + RotateCoordinate(0, a, cx - midX, cy - midY);
 							FTComponent.ComponentGraphics.LayerInfo._s2d_ arcSegment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 							arcSegment._f36e3_(new PointD(centerX, centerY), radius, endAngle, startAngle, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 							primitives.Add(arcSegment);
@@ -3935,9 +3935,9 @@ namespace GalriVia
 		}
 
 		/// <summary>The DXF import under the name 004's import dialog calls it by.</summary>
-		public FTCircuit ConvertFromDXF(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers) { return _f3c63_(filename, Kb, scale, paperSpace, modelSpace, offLayers); }
+		public FTCircuit ConvertFromDXF(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers) { return ImportDxf(filename, Kb, scale, paperSpace, modelSpace, offLayers); }
 
-		public FTCircuit _f3c63_(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers)
+		public FTCircuit ImportDxf(string filename, FTKB Kb, double scale, bool paperSpace, bool modelSpace, bool offLayers)
 		{
 			if (!File.Exists(filename))
 			{

@@ -367,7 +367,7 @@ namespace GalriVia
 			if(ct_file_name != null) {
 				LegacyCircuitReader._s42_ ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
-				Components = LegacyCircuitReader._f3f0c_(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
+				Components = LegacyCircuitReader.ReadLegacyCircuit(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
 				if(file_name != null && File.Exists(file_name)) {
 					DateTime dtUTC = File.GetLastWriteTimeUtc(file_name);
 					_f1e62_ = dtUTC.ToFileTime();
@@ -393,7 +393,7 @@ namespace GalriVia
 			if(fs != null) {
 				LegacyCircuitReader._s42_ ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
-				Components = LegacyCircuitReader._f3f0c_(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
+				Components = LegacyCircuitReader.ReadLegacyCircuit(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
 				PartsListSettings = part_list_settings;
 				if((ct_data._f3eff_ != null) && (ct_data._f3eff_.Length > 0)) {
 					description = ct_data._f3eff_;

@@ -855,14 +855,14 @@ namespace GalriVia {
         }
         public static string _f2df2_(string descr) {
             try {
-                descr = FTCircuit.MakeFileName(descr, FileExtensionNames._f4039_, false);
+                descr = FTCircuit.MakeFileName(descr, FileExtensionNames.DotCirc, false);
             } catch {
             }
             return descr;
         }
         public static string _f2df3_(string descr) {
             try {
-                descr = FTCircuit.MakeFileName(descr, FileExtensionNames._f403d_, true);
+                descr = FTCircuit.MakeFileName(descr, FileExtensionNames.DotFdprj, true);
             } catch {
             }
             return descr;

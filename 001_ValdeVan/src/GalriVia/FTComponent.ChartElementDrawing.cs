@@ -72,7 +72,7 @@ namespace GalriVia
 								// falls back to the Graphics object otherwise.
 								if (renderer != null)
 								{
-									renderer._f3b0a_(pen, points);
+									renderer.DrawLines(pen, points);
 								}
 								else
 								{
@@ -246,7 +246,7 @@ namespace GalriVia
 								};
 								if (renderer != null)
 								{
-									renderer._f3b0a_(stepPen, stepPoints);
+									renderer.DrawLines(stepPen, stepPoints);
 								}
 								else
 								{

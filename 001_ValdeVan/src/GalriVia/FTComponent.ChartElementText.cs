@@ -263,7 +263,7 @@ namespace GalriVia
                     if (!FTCompare._f4086_(back_color))
                     {
                         Rectangle rect = new Rectangle((int)loc.X, (int)loc.Y, (int)sz.Width, (int)sz.Height);
-                        painter._f3b12_(SharedResources._f3469_(back_color), rect, transform);
+                        painter.FillRectangle(SharedResources._f3469_(back_color), rect, transform);
                     }
 
                     painter.AddText(text, font, brush,
@@ -492,9 +492,9 @@ namespace GalriVia
                         if (!FTCompare._f4083_(rotation % 360))
                         {
                             Point[] pts = _f3599_(rect, text_pos, rotation);
-                            painter._f3b16_(SharedResources._f3469_(back_color), pts);
+                            painter.FillPolygon(SharedResources._f3469_(back_color), pts);
                             if (draw_border)
-                                painter._f3b0c_(Pens.Black, pts);
+                                painter.DrawPolygon(Pens.Black, pts);
                         }
                         else
                         {
@@ -512,7 +512,7 @@ namespace GalriVia
                                 rect.Offset(0, rect.Height);
                                 rect.Height = -rect.Height;
                             }
-                            painter._f3b12_(SharedResources._f3469_(back_color), rect, transform);
+                            painter.FillRectangle(SharedResources._f3469_(back_color), rect, transform);
                             if (draw_border)
                                 painter._f36e0_(Pens.Black, rect);
                         }
@@ -642,7 +642,7 @@ namespace GalriVia
                 g.DrawLine(pen, pt1._f3327_(), pt2._f3327_());
             }
             if (painter != null)
-                painter._f3b0d_(brush, (int)Math.Round(cond_pts[0].X), (int)Math.Round(cond_pts[0].Y),
+                painter.FillTriangle(brush, (int)Math.Round(cond_pts[0].X), (int)Math.Round(cond_pts[0].Y),
                     (int)Math.Round(cond_pts[1].X), (int)Math.Round(cond_pts[1].Y),
                     (int)Math.Round(cond_pts[2].X), (int)Math.Round(cond_pts[2].Y));
             else
@@ -675,7 +675,7 @@ namespace GalriVia
             if (rotated)
                 pt1 = _f3598_(new PointD[] { pt1 }, rect.Center, rotation)[0];
             if (painter != null)
-                painter._f3b1a_(brush, pt1._f3327_().X, pt1._f3327_().Y, (int)(2 * r * zoom), (int)(2 * r * zoom));
+                painter.FillEllipse(brush, pt1._f3327_().X, pt1._f3327_().Y, (int)(2 * r * zoom), (int)(2 * r * zoom));
             else
                 g.FillEllipse(brush, pt1._f3327_().X, pt1._f3327_().Y, (int)(2 * r * zoom), (int)(2 * r * zoom));
         }

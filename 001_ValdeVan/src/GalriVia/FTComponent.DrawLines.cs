@@ -20,7 +20,7 @@ namespace GalriVia
 				public partial struct _s2d_
 				{
 					public static void _f2050_(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
-						double _f1519_, double _f151a_, double _f3b09_, double l_scale_y, double thickness, 
+						double _f1519_, double _f151a_, double l_scale_x, double l_scale_y, double thickness, 
 						double zoom, double arrow_rot, double _f1518_, double l_rot, bool reverse, bool _f37d2_, double basic_unit)
 					{
 						// When _f37d2_ is false, both scales are forced to the larger magnitude,
@@ -133,18 +133,18 @@ namespace GalriVia
 								{
 									if (is_20230205_caps)
 									{
-										local_points[0].X = _f3595_(1, arrow_rot, 0.0, -arrow_half_width * dir_y) * _f3b09_;
+										local_points[0].X = _f3595_(1, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_x;
 										local_points[0].Y = _f3595_(0, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_y;
-										local_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, 0.0) * _f3b09_;
+										local_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, 0.0) * l_scale_x;
 										local_points[1].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, 0.0) * l_scale_y;
-										local_points[2].X = _f3595_(1, arrow_rot, 0.0, arrow_half_width * dir_y) * _f3b09_;
+										local_points[2].X = _f3595_(1, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_x;
 										local_points[2].Y = _f3595_(0, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_y;
 									}
 									else
 									{
-										local_points[0].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * _f3b09_;
+										local_points[0].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_x;
 										local_points[0].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_y;
-										local_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * _f3b09_;
+										local_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_x;
 										local_points[2].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_y;
 									}
 								}
@@ -153,14 +153,14 @@ namespace GalriVia
 									if (is_20230205_caps)
 									{
 										local_points[0].Y = -arrow_half_width * dir_y * l_scale_y;
-										local_points[1].X = -arrow_length * dir_x * _f3b09_;
+										local_points[1].X = -arrow_length * dir_x * l_scale_x;
 										local_points[2].Y = arrow_half_width * dir_y * l_scale_y;
 									}
 									else
 									{
-										local_points[0].X = -arrow_length * dir_x * _f3b09_;
+										local_points[0].X = -arrow_length * dir_x * l_scale_x;
 										local_points[0].Y = -arrow_half_width * dir_y * l_scale_y;
-										local_points[2].X = -arrow_length * dir_x * _f3b09_;
+										local_points[2].X = -arrow_length * dir_x * l_scale_x;
 										local_points[2].Y = arrow_half_width * dir_y * l_scale_y;
 									}
 								}
@@ -219,24 +219,24 @@ namespace GalriVia
 								{
 									if (is_20230205_caps)
 									{
-										outline_points[0].X = _f3595_(1, arrow_rot, 0.0, -arrow_half_width * dir_y) * _f3b09_;
+										outline_points[0].X = _f3595_(1, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_x;
 										outline_points[0].Y = _f3595_(0, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_y;
-										outline_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -thickness / _f1519_ / 2.5 * dir_y) * _f3b09_;
+										outline_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
 										outline_points[1].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, thickness / _f1519_ / 2.5 * dir_y) * _f3b09_;
+										outline_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
 										outline_points[2].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[3].X = _f3595_(1, arrow_rot, 0.0, arrow_half_width * dir_y) * _f3b09_;
+										outline_points[3].X = _f3595_(1, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_x;
 										outline_points[3].Y = _f3595_(0, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_y;
 									}
 									else
 									{
-										outline_points[0].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * _f3b09_;
+										outline_points[0].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_x;
 										outline_points[0].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_y;
-										outline_points[1].X = _f3595_(1, arrow_rot, 0.0, -thickness / _f1519_ / 2.5 * dir_y) * _f3b09_;
+										outline_points[1].X = _f3595_(1, arrow_rot, 0.0, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
 										outline_points[1].Y = _f3595_(0, arrow_rot, 0.0, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[2].X = _f3595_(1, arrow_rot, 0.0, thickness / _f1519_ / 2.5 * dir_y) * _f3b09_;
+										outline_points[2].X = _f3595_(1, arrow_rot, 0.0, thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
 										outline_points[2].Y = _f3595_(0, arrow_rot, 0.0, thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[3].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * _f3b09_;
+										outline_points[3].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_x;
 										outline_points[3].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_y;
 									}
 								}
@@ -245,11 +245,11 @@ namespace GalriVia
 									if (is_20230205_caps)
 									{
 										outline_points[0].Y = -arrow_half_width * dir_y * l_scale_y;
-										outline_points[1].X = -arrow_length * dir_x * _f3b09_;
+										outline_points[1].X = -arrow_length * dir_x * l_scale_x;
 										// Unrotated outline: base-cap variant with the tip at
 										// -arrow_length. Its notch sits at the tip.
 										outline_points[1].Y = -thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
-										outline_points[2].X = -arrow_length * dir_x * _f3b09_;
+										outline_points[2].X = -arrow_length * dir_x * l_scale_x;
 										outline_points[2].Y = thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
 										outline_points[3].Y = arrow_half_width * dir_y * l_scale_y;
 									}
@@ -257,13 +257,13 @@ namespace GalriVia
 									{
 										// Unrotated outline: tip at the line end, with the notch
 										// straddling x = 0.
-										outline_points[0].X = -arrow_length * dir_x * _f3b09_;
+										outline_points[0].X = -arrow_length * dir_x * l_scale_x;
 										outline_points[0].Y = -arrow_half_width * dir_y * l_scale_y;
 										outline_points[1].X = 0.0;
 										outline_points[1].Y = -thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
 										outline_points[2].X = 0.0;
 										outline_points[2].Y = thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
-										outline_points[3].X = -arrow_length * dir_x * _f3b09_;
+										outline_points[3].X = -arrow_length * dir_x * l_scale_x;
 										outline_points[3].Y = arrow_half_width * dir_y * l_scale_y;
 									}
 								}
@@ -356,9 +356,9 @@ namespace GalriVia
 							// three transform stages as the arrow.
 							if ((int)(arrow_rot * _f3600_) != 0)
 							{
-								plug_points[0].X = _f3595_(1, arrow_rot, 0.0, -plug_half_length * zoom) * _f3b09_;
+								plug_points[0].X = _f3595_(1, arrow_rot, 0.0, -plug_half_length * zoom) * l_scale_x;
 								plug_points[0].Y = _f3595_(0, arrow_rot, 0.0, -plug_half_length * zoom) * l_scale_y;
-								plug_points[1].X = _f3595_(1, arrow_rot, 0.0, plug_half_length * zoom) * _f3b09_;
+								plug_points[1].X = _f3595_(1, arrow_rot, 0.0, plug_half_length * zoom) * l_scale_x;
 								plug_points[1].Y = _f3595_(0, arrow_rot, 0.0, plug_half_length * zoom) * l_scale_y;
 							}
 							else
@@ -462,7 +462,7 @@ namespace GalriVia
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache._f3b0a_(pen, points);
+							SharedResources.global_drawing_cache.DrawLines(pen, points);
 						}
 						else
 						{
@@ -493,7 +493,7 @@ namespace GalriVia
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache._f3b0a_(pen, _f3799_, y_points);
+							SharedResources.global_drawing_cache.DrawLines(pen, _f3799_, y_points);
 						}
 						else
 						{
@@ -513,7 +513,7 @@ namespace GalriVia
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache._f3b16_(_ff06_, points);
+							SharedResources.global_drawing_cache.FillPolygon(_ff06_, points);
 						}
 						else
 						{
@@ -532,7 +532,7 @@ namespace GalriVia
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache._f3b16_(_ff06_, points_d);
+							SharedResources.global_drawing_cache.FillPolygon(_ff06_, points_d);
 						}
 						else
 						{
@@ -550,7 +550,7 @@ namespace GalriVia
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache._f3b16_(_ff06_, _f3799_, y_points);
+							SharedResources.global_drawing_cache.FillPolygon(_ff06_, _f3799_, y_points);
 						}
 						else
 						{

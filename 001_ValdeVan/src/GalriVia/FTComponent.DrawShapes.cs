@@ -95,7 +95,7 @@ namespace GalriVia
                             if (height > 0 && height < 1) height = 1;
                             // Fills pass the current transform along so the cache can place the
                             // shape the same way the graphics surface would.
-                            SharedResources.global_drawing_cache._f3b12_(brush, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(x + width), (int)Math.Round(y + height), e.Transform);
+                            SharedResources.global_drawing_cache.FillRectangle(brush, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(x + width), (int)Math.Round(y + height), e.Transform);
                             return;
                         }
                         try // to avoid bad point exceptions
@@ -125,7 +125,7 @@ namespace GalriVia
                         {
                             if (width > 0 && width < 1) width = 1;
                             if (height > 0 && height < 1) height = 1;
-                            SharedResources.global_drawing_cache._f3b10_(fill_col1, fill_col2, mode, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(x + width), (int)Math.Round(y + height), e.Transform);
+                            SharedResources.global_drawing_cache.FillGradientRectangle(fill_col1, fill_col2, mode, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(x + width), (int)Math.Round(y + height), e.Transform);
                             return;
                         }
                         try
@@ -169,7 +169,7 @@ namespace GalriVia
                             rotation += p_rot;
                             if (SharedResources.global_drawing_cache != null)
                             {
-                                SharedResources.global_drawing_cache._f3b14_(fill_col1, fill_col2, points, bounds, -rotation);
+                                SharedResources.global_drawing_cache.FillGradientPolygon(fill_col1, fill_col2, points, bounds, -rotation);
                                 return;
                             }
                             using (var brush = new LinearGradientBrush(bounds.ToRectangle(), fill_col1, fill_col2, -(float)rotation))
@@ -268,7 +268,7 @@ namespace GalriVia
                         {
                             if (width > 0 && width < 1) width = 1;
                             if (height > 0 && height < 1) height = 1;
-                            SharedResources.global_drawing_cache._f3b1a_(brush, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(width), (int)Math.Round(height));
+                            SharedResources.global_drawing_cache.FillEllipse(brush, (int)Math.Round(x), (int)Math.Round(y), (int)Math.Round(width), (int)Math.Round(height));
                             return;
                         }
                         try // to avoid bad point exception

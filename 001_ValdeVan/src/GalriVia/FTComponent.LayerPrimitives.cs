@@ -428,7 +428,7 @@ namespace GalriVia
 								_fea4_.Clear(true);
 								_fea4_.reference_x = (int)(ori_point.X * zoom + offset.X);
 								_fea4_.reference_y = (int)(ori_point.Y * zoom + offset.Y);
-								_fea4_._f3b09_ = _f247_;
+								_fea4_.l_scale_x = _f247_;
 								_fea4_.l_scale_y = _f248_;
 								_fea4_._f1519_ = scale_x;
 								_fea4_._f151a_ = scale_y;

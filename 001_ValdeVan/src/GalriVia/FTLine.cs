@@ -1852,7 +1852,7 @@ namespace GalriVia
                     for (int j = 0; j < screen_point.Length; j++) screen_point[j] = new PointF(screen_point[j].X + 0f, screen_point[j].Y + 0f);
                 if (GraphProps._f3525_)
                 {
-                    if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache._f3b0a_(_fe11_ > 0 ? SharedResources._fee2_ : pen,
+                    if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.DrawLines(_fe11_ > 0 ? SharedResources._fee2_ : pen,
                         new PointF[] { screen_point[0], screen_point[screen_point.Length - 1] });
                     else try { g.DrawLines(_fe11_ > 0 ? SharedResources._fee2_ : pen, new PointF[] { screen_point[0], screen_point[screen_point.Length - 1] }); }
                         catch { }
@@ -1886,7 +1886,7 @@ namespace GalriVia
                     return true;
                 }
 
-                if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache._f3b0a_(_fe11_ > 0 ? SharedResources._fee2_ : pen, screen_point);
+                if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.DrawLines(_fe11_ > 0 ? SharedResources._fee2_ : pen, screen_point);
                 else try { g.DrawLines(_fe11_ > 0 ? SharedResources._fee2_ : pen, screen_point); }
                     catch { }
                 // Resets the custom dash offset after drawing, so the next line using this shared
@@ -1920,7 +1920,7 @@ namespace GalriVia
 								new PointF(x + s, y + 3 * s),
 								new PointF(x, y)
 								};
-                                        if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache._f3b16_(brush, p);
+                                        if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.FillPolygon(brush, p);
                                         else try { g.FillPolygon(brush, p); } catch { }
                                     }
                             }
@@ -1960,7 +1960,7 @@ namespace GalriVia
                         double length_y1 = Math.Abs(screen_point[index - 1].Y - screen_point[index].Y);
                         rects[index - 1] = new Rectangle((int)x1 - margin, (int)y1 - margin, (int)length_x1 + margin * 2, (int)length_y1 + margin * 2);
                     }
-                    if (SharedResources.global_drawing_cache != null) foreach (Rectangle r in rects) SharedResources.global_drawing_cache._f3b12_(_ff06_, r);
+                    if (SharedResources.global_drawing_cache != null) foreach (Rectangle r in rects) SharedResources.global_drawing_cache.FillRectangle(_ff06_, r);
                     else g.FillRectangles(_ff06_, rects);
                     if (GraphProps._f19bf_ > 0 && GraphProps._f19bf_ < GraphProps.point.Count)
                     {
@@ -1975,7 +1975,7 @@ namespace GalriVia
                         r = new Rectangle((int)((offset.Width + x1) * _f3643_ * zoom + _fe5a_.Width) - margin,
                             (int)((offset.Height + y1) * _f3644_ * zoom + _fe5a_.Height) - margin,
                             (int)(length_x1 * _f3643_ * zoom) + margin * 2, (int)(length_y1 * _f3644_ * zoom) + margin * 2);
-                        if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache._f3b12_(_ff06_, r);
+                        if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.FillRectangle(_ff06_, r);
                         else
                             g.FillRectangle(_ff06_, r);
                     }

@@ -297,7 +297,7 @@ namespace GalriVia
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
         public void UpdateAutomaticData(FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
-            UpdateAutomaticData(MachineInfo._f4198_() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
+            UpdateAutomaticData(MachineInfo.GetProcessorCount() > 2, _f132f_, _f229d_, _f2591_, _f1069_, _f1ecd_, token, set_progress_val, flexListAdapterFactory);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace GalriVia
         /// reordering them changes the result. Any exception ends the whole layout silently and
         /// leaves the steps done so far in place.
         /// </summary>
-        public void _f3f87_(FTCircuit.ComponentList<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut.AttributeLabel> attributeLabels, List<XMLInOut.DesignationLabel> designationLabels, FTKB kb)
+        public void LayOutImportedCircuit(FTCircuit.ComponentList<FTComponent> components, Dictionary<FTConnector, List<FTConnector>> multi_connect, FTCircuit circuit, List<XMLInOut.AttributeLabel> attributeLabels, List<XMLInOut.DesignationLabel> designationLabels, FTKB kb)
         {
             try
             {
@@ -607,7 +607,7 @@ namespace GalriVia
                         {
                             points[n] = connector.line._f354a_(n);
                         }
-                        List<PointD> route = _f3fab_(connector.Center, connector.connection.Center, obstacles, new List<PointD>(points), 0);
+                        List<PointD> route = RouteAroundObstacles(connector.Center, connector.connection.Center, obstacles, new List<PointD>(points), 0);
                         points = new PointD[route.Count];
                         for (int n = 0; n < route.Count; n++)
                         {
@@ -1054,7 +1054,7 @@ namespace GalriVia
                         // it is stored.
                         long looseGroupId = (loose.component._f397e_ == null) ? 0 : loose.component._f397e_.ID;
                         List<RectangleD> looseObstacles = circuit.CollectRoutingObstacles(loose, true, false, looseGroupId);
-                        List<PointD> looseRoute = _f3fab_(loose.Center, junctionConnector.Center, looseObstacles, new List<PointD>(loosePoints), 0);
+                        List<PointD> looseRoute = RouteAroundObstacles(loose.Center, junctionConnector.Center, looseObstacles, new List<PointD>(loosePoints), 0);
                         loosePoints = new PointD[looseRoute.Count];
                         for (int n = 0; n < looseRoute.Count; n++)
                         {
@@ -1898,7 +1898,7 @@ namespace GalriVia
                         {
                             points[n] = connector.line._f354a_(n);
                         }
-                        List<PointD> route = _f3fab_(connector.Center, connector.connection.Center, obstacles, new List<PointD>(points), 0);
+                        List<PointD> route = RouteAroundObstacles(connector.Center, connector.connection.Center, obstacles, new List<PointD>(points), 0);
                         points = new PointD[route.Count];
                         for (int n = 0; n < route.Count; n++)
                         {
@@ -2178,7 +2178,7 @@ namespace GalriVia
         /// stops past depth 6 and the loop stops once the list holds more than 100 points, so a
         /// route that cannot be cleared comes back partly routed rather than looping forever.
         /// </summary>
-        public static List<PointD> _f3fab_(PointD p1, PointD p2, List<RectangleD> obstacles, List<PointD> points, int depth)
+        public static List<PointD> RouteAroundObstacles(PointD p1, PointD p2, List<RectangleD> obstacles, List<PointD> points, int depth)
         {
             try
             {
@@ -2251,8 +2251,8 @@ namespace GalriVia
                                         viaRight.AddRange(points);
                                         viaLeft.InsertRange(i, new PointD[4] { above, leftTop, leftBottom, below });
                                         viaRight.InsertRange(i, new PointD[4] { above, rightTop, rightBottom, below });
-                                        viaLeft = _f3fab_(p1, p2, obstacles, viaLeft, depth + 1);
-                                        viaRight = _f3fab_(p1, p2, obstacles, viaRight, depth + 1);
+                                        viaLeft = RouteAroundObstacles(p1, p2, obstacles, viaLeft, depth + 1);
+                                        viaRight = RouteAroundObstacles(p1, p2, obstacles, viaRight, depth + 1);
                                         // Each hit costs 100 and each point costs 1. A score under
                                         // 100 therefore means no hits, and that candidate is
                                         // returned at once; otherwise the lowest score seen is
@@ -2306,8 +2306,8 @@ namespace GalriVia
                                         viaRight.AddRange(points);
                                         viaLeft.InsertRange(i, new PointD[4] { below, leftBottom, leftTop, above });
                                         viaRight.InsertRange(i, new PointD[4] { below, rightBottom, rightTop, above });
-                                        viaLeft = _f3fab_(p1, p2, obstacles, viaLeft, depth + 1);
-                                        viaRight = _f3fab_(p1, p2, obstacles, viaRight, depth + 1);
+                                        viaLeft = RouteAroundObstacles(p1, p2, obstacles, viaLeft, depth + 1);
+                                        viaRight = RouteAroundObstacles(p1, p2, obstacles, viaRight, depth + 1);
                                         double leftScore = CountObstacleHits(viaLeft, obstacles) * 100 + viaLeft.Count;
                                         double rightScore = CountObstacleHits(viaRight, obstacles) * 100 + viaRight.Count;
                                         if (leftScore < bestScore)
@@ -2393,8 +2393,8 @@ namespace GalriVia
                                     viaBottom.AddRange(points);
                                     viaTop.InsertRange(i, new PointD[4] { leftSide, leftTop, rightTop, rightSide });
                                     viaBottom.InsertRange(i, new PointD[4] { leftSide, leftBottom, rightBottom, rightSide });
-                                    viaTop = _f3fab_(p1, p2, obstacles, viaTop, depth + 1);
-                                    viaBottom = _f3fab_(p1, p2, obstacles, viaBottom, depth + 1);
+                                    viaTop = RouteAroundObstacles(p1, p2, obstacles, viaTop, depth + 1);
+                                    viaBottom = RouteAroundObstacles(p1, p2, obstacles, viaBottom, depth + 1);
                                     // Horizontal detours also add path length divided by 10, and a
                                     // hit weighs 1000 here. As a result, the shorter of the top
                                     // and bottom loops wins when both are clear. The early return
@@ -2444,8 +2444,8 @@ namespace GalriVia
                                     viaBottom.AddRange(points);
                                     viaTop.InsertRange(i, new PointD[4] { rightSide, rightTop, leftTop, leftSide });
                                     viaBottom.InsertRange(i, new PointD[4] { rightSide, rightBottom, leftBottom, leftSide });
-                                    viaTop = _f3fab_(p1, p2, obstacles, viaTop, depth + 1);
-                                    viaBottom = _f3fab_(p1, p2, obstacles, viaBottom, depth + 1);
+                                    viaTop = RouteAroundObstacles(p1, p2, obstacles, viaTop, depth + 1);
+                                    viaBottom = RouteAroundObstacles(p1, p2, obstacles, viaBottom, depth + 1);
                                     double topScore = CountObstacleHits(viaTop, obstacles) * 1000 + GetPathLengthScore(viaTop) + viaTop.Count;
                                     double bottomScore = CountObstacleHits(viaBottom, obstacles) * 1000 + GetPathLengthScore(viaBottom) + viaBottom.Count;
                                     if (topScore < bestScore)

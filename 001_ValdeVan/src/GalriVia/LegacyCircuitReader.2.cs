@@ -12,7 +12,7 @@ namespace GalriVia
 		/// Moves the terminator component so its first connector lands on con1. The offset is
 		/// applied to the origin one axis at a time, and errors are swallowed.
 		/// </summary>
-		private static void _f3f3e_(FTConnector con1, Dictionary<FTConnector, FTComponent> terminators)
+		private static void MoveTerminatorToConnector(FTConnector con1, Dictionary<FTConnector, FTComponent> terminators)
 		{
 			try
 			{
@@ -77,7 +77,7 @@ namespace GalriVia
 		/// <summary>
 		/// Drops all text elements from every layer and keeps the rest in order.
 		/// </summary>
-		private static void _f3f40_(FTComponent comp)
+		private static void RemoveTextElements(FTComponent comp)
 		{
 			foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
 			{
@@ -96,7 +96,7 @@ namespace GalriVia
 		/// Connectors without a designation are not grouped. Connectors that share a designation go
 		/// into one list in arrival order.
 		/// </summary>
-		private static void _f3f41_(Dictionary<string, List<FTConnector>> connectorsByDesignation, FTConnector con)
+		private static void GroupConnectorByDesignation(Dictionary<string, List<FTConnector>> connectorsByDesignation, FTConnector con)
 		{
 			if (!string.IsNullOrEmpty(con.designation))
 			{
@@ -153,7 +153,7 @@ namespace GalriVia
 				double halfHeight = height / 2.0;
 				int count = 0;
 				double editMarkerSizeX = SharedResources._f33a0_;
-				while (In._f3ee1_)
+				while (In.HasMoreLines)
 				{
 					tokens = In.ReadLine().Split(' ');
 					if (tokens.Length >= 5 && tokens[0] == "LINE")
@@ -225,7 +225,7 @@ namespace GalriVia
 						PointD center = new PointD(centerX, centerY);
 						// The fifth token is an integer colour code, parsed with the current
 						// culture. The result is used for both outline and fill.
-						Color fill_color = _f3ef5_(int.Parse(tokens[4]));
+						Color fill_color = BgrToColor(int.Parse(tokens[4]));
 						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 						lines[count++]._f36e1_(center, radius, editMarkerSizeX, fill_color, fill_color, LineStyle.STY_STDLINE, true);
 						continue;
@@ -298,7 +298,7 @@ namespace GalriVia
 		/// Reads a project file listing circuit diagrams. It returns null when the file is missing,
 		/// empty or any step throws.
 		/// </summary>
-		public static FTProject _f3f46_(string path, FTKB Kb, string circuitBaseDir, ProgressForm.SetProgressBarValueDelegate set_progress_val)
+		public static FTProject ReadLegacyProject(string path, FTKB Kb, string circuitBaseDir, ProgressForm.SetProgressBarValueDelegate set_progress_val)
 		{
 			try
 			{
@@ -469,7 +469,7 @@ namespace GalriVia
 		/// derived parameters. Any exception, including a template key missing from the library, is
 		/// swallowed, so the component can be left partly rebuilt.
 		/// </summary>
-		private static void _f3f47_(FTComponent comp, FTComponent lib_wnd_SymbolTemplateCyl, FTCircuit.ComponentList<FTComponent> circ_comps)
+		private static void RebuildCylinder(FTComponent comp, FTComponent lib_wnd_SymbolTemplateCyl, FTCircuit.ComponentList<FTComponent> circ_comps)
 		{
 			try
 			{

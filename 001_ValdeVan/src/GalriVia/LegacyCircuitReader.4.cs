@@ -35,15 +35,15 @@ namespace GalriVia
         /// <summary>Term translations loaded from lang_map.txt on first use (language code -> text -> text).</summary>
         static Dictionary<int, Dictionary<string, string>> lang_map;
 
-        /// <summary>Sections of a legacy project file (_f3f46_): description lines 1-3 and the circuit list.</summary>
+        /// <summary>Sections of a legacy project file (ReadLegacyProject): description lines 1-3 and the circuit list.</summary>
         enum _f3f45_ { None, _e1e9_, _e1ea_, _e1eb_, Circuits }
 
         /// <summary>
         /// The body of a legacy circuit file. Its record layout is not part of this source (only
-        /// the header and preview records are read, by _f3f01_), so a legacy circuit is reported
+        /// the header and preview records are read, by ReadHeader), so a legacy circuit is reported
         /// as unreadable: null components and empty properties, as for a missing file.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> _f3f0c_(Stream fs, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
+        public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(Stream fs, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
         {
             circ_props = new _s42_();
             _f26b1_ = new GalriVia.PageSettings();
@@ -66,7 +66,7 @@ namespace GalriVia
 namespace GalriVia
 {
     /// <summary>
-    /// Reads the records of a legacy circuit file (LegacyCircuitReader._f3f01_): text lines and raw blocks.
+    /// Reads the records of a legacy circuit file (LegacyCircuitReader.ReadHeader): text lines and raw blocks.
     /// </summary>
     public class LegacyRecordReader
     {
@@ -120,7 +120,7 @@ namespace GalriVia
 
     /// <summary>
     /// The plain text file reader that the legacy symbol readers (LegacyCircuitReader._f3f44_, AQ_CompositeParts)
-    /// open one file at a time: Open, then ReadLine while _f3ee1_, then Close.
+    /// open one file at a time: Open, then ReadLine while HasMoreLines, then Close.
     /// </summary>
     public static class In
     {
@@ -135,7 +135,7 @@ namespace GalriVia
         }
 
         /// <summary>True while the open file has lines left.</summary>
-        public static bool _f3ee1_ { get { return reader != null && !reader.EndOfStream; } }
+        public static bool HasMoreLines { get { return reader != null && !reader.EndOfStream; } }
 
         public static string ReadLine()
         {

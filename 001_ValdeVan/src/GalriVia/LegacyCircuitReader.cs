@@ -8,7 +8,7 @@ using System.Text;
 namespace GalriVia {
   public partial class LegacyCircuitReader {
     static bool _f3ef7_ = false;
-    public static LineStyle _f3eef_(string str, LineStyle default_value = LineStyle.STY_STDLINE) {
+    public static LineStyle StringToLineStyle(string str, LineStyle default_value = LineStyle.STY_STDLINE) {
       switch (str) {
       case "STY_NOLINE" : return LineStyle.STY_NOLINE;
       case "STY_STDLINE" : return LineStyle.STY_STDLINE;
@@ -21,7 +21,7 @@ namespace GalriVia {
       }
       return default_value;
     }
-    public static string _f3ef0_(LineStyle style) {
+    public static string LineStyleToString(LineStyle style) {
       switch (style) {
       case LineStyle.STY_NOLINE : return "STY_NOLINE";
       case LineStyle.STY_STDLINE : return "STY_STDLINE";
@@ -35,7 +35,7 @@ namespace GalriVia {
       return "STY_STDLINE";
     }
 
-    public static Color _f3ef5_(int col) {
+    public static Color BgrToColor(int col) {
       int b = col & 0xFF;
       int g = (col & 0x00FF00) >> 8;
       int r = (col & 0xFF0000) >> 16;
@@ -43,7 +43,7 @@ namespace GalriVia {
       // of col and the blue channel takes bits 16 to 23.
       return Color.FromArgb(255, (int)b, (int)g, (int)r);
     }
-    public static Color _f3ef5_(int col, double a) {
+    public static Color BgrToColor(int col, double a) {
       int b = col & 0xFF;
       int g = (col & 0x00FF00) >> 8;
       int r = (col & 0xFF0000) >> 16;
@@ -113,7 +113,7 @@ namespace GalriVia {
       }
       return x;
     }
-    public static string _f3eed_(BinaryReader fptr) {
+    public static string ReadHeaderLine(BinaryReader fptr) {
       byte[] s = new byte[1000];
       byte c;
       int i;
@@ -153,20 +153,20 @@ namespace GalriVia {
       }
       return _f3ef9_.GetString(s, 0, i);
     }
-    public static bool _f3efc_(BinaryReader _f4a17_, string kind, bool message) {
+    public static bool CheckFileKind(BinaryReader reader, string kind, bool message) {
       // The first attempt always decodes the header as scrambled. If the kind or the field count
       // (8) does not match, the stream is rewound and the header is read again as plain text (mode
       // 1).
       _f3ef8_ = 2;
       string focs;
-      if ((focs = _f3eed_(_f4a17_)) != null) {
+      if ((focs = ReadHeaderLine(reader)) != null) {
         // The header splits on space, dot and colon, and field 1 holds the file kind.
         string[] string_params = focs.Split(new char[] {' ', '.', ':'});
         if (string_params.Length > 2) {
           if (string_params[1] != kind || string_params.Length != 8) {
             _f3ef8_ = 1;
-            _f4a17_.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
-            if ((focs = _f3eed_(_f4a17_)) == null) {
+            reader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
+            if ((focs = ReadHeaderLine(reader)) == null) {
               if (1 == 1) {
                 return false;
               }
@@ -188,20 +188,20 @@ namespace GalriVia {
       }
       return false;
     }
-    public static _s42_ _f3f01_(string filename) {
+    public static _s42_ ReadHeader(string filename) {
       Bitmap preview;
-      return _f3f01_(filename, out preview, false);
+      return ReadHeader(filename, out preview, false);
     }
-    public static _s42_ _f3f01_(System.IO.Stream _ff0b_) {
+    public static _s42_ ReadHeader(System.IO.Stream stream) {
       Bitmap preview;
-      return _f3f01_(_ff0b_, out preview, false);
+      return ReadHeader(stream, out preview, false);
     }
-    public static _s42_ _f3f01_(byte[] bin_data) {
+    public static _s42_ ReadHeader(byte[] bin_data) {
       try {
         if (bin_data != null) {
           using (System.IO.MemoryStream stream = new System.IO.MemoryStream(bin_data)) {
             Bitmap preview;
-            return _f3f01_(stream, out preview, false);
+            return ReadHeader(stream, out preview, false);
           }
         }
       } catch {
@@ -209,14 +209,14 @@ namespace GalriVia {
       return new _s42_();
     }
 
-    public static _s42_ _f3f01_(string filename, out Bitmap _fc8d_) { return _f3f01_(filename, out _fc8d_, true); }
-    public static _s42_ _f3f01_(string filename, out Bitmap _fc8d_, bool get_preview) {
+    public static _s42_ ReadHeader(string filename, out Bitmap preview) { return ReadHeader(filename, out preview, true); }
+    public static _s42_ ReadHeader(string filename, out Bitmap preview, bool get_preview) {
       using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
-        return _f3f01_(stream, out _fc8d_, get_preview);
+        return ReadHeader(stream, out preview, get_preview);
       }
     }
 
-    public static string _f3f02_(string text, string lang_id) {
+    public static string TranslateLegacyText(string text, string lang_id) {
       try {
         if (String.IsNullOrEmpty(text)) {
           return text;
@@ -300,20 +300,20 @@ namespace GalriVia {
       // If the text is unknown or the map fails to load, the text is returned unchanged.
       return text;
     }
-    public static _s42_ _f3f01_(System.IO.Stream fs, out Bitmap _fc8d_, bool get_preview) {
+    public static _s42_ ReadHeader(System.IO.Stream fs, out Bitmap preview, bool get_preview) {
       // Serialised because the decode mode and tables are static shared state.
       lock (_f3d22_) {
-         _fc8d_ = null;
+         preview = null;
         _s42_ props = new _s42_();
         try {
           BinaryReader reader = new BinaryReader(fs);
           // The kinds are tried from newest to oldest, rewinding between tries. The shared decode
           // mode is left set by whichever try ran last.
-          if (!_f3efc_(reader, "Schaltkreis4", false)) {
+          if (!CheckFileKind(reader, "Schaltkreis4", false)) {
             fs.Position = 0;
-            if (!_f3efc_(reader, "Schaltkreis2", false)) {
+            if (!CheckFileKind(reader, "Schaltkreis2", false)) {
               fs.Position = 0;
-              if (!_f3efc_(reader, "Schaltkreis", false)) {
+              if (!CheckFileKind(reader, "Schaltkreis", false)) {
                 reader.Close();
                 fs.Close();
                 return props;
@@ -369,7 +369,7 @@ namespace GalriVia {
                     // bitmap.
                     Buffer.BlockCopy(preview_data, y * xl * 3, pixels, (yl - y - 1) * xl * 3, xl * 3);
                   }
-                  _fc8d_ = ImageUtils.GetBitmap(pixels, xl, yl, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                  preview = ImageUtils.GetBitmap(pixels, xl, yl, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                   break;
                 } else if (string_params[0] == "DESCR1") {
                   // Substring(7) drops the 6-letter tag and its following separator.
@@ -395,7 +395,7 @@ namespace GalriVia {
           }
           reader.Close();
         } catch {
-          _fc8d_ = null;
+          preview = null;
         }
         fs.Close();
         return props;
@@ -465,13 +465,13 @@ namespace GalriVia {
       return null;
     }
 
-    public static FTCircuit.ComponentList<FTComponent> _f3f0c_(string filename, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
+    public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(string filename, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
       try {
         // A missing or unreadable file returns null, with empty property objects in the out
         // parameters.
         if (File.Exists(filename)) {
           using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
-            return _f3f0c_(stream, Kb, layers, out circ_props, out _f26b1_, out parts_list_options, _f22ea_, (PackedBinary)null);
+            return ReadLegacyCircuit(stream, Kb, layers, out circ_props, out _f26b1_, out parts_list_options, _f22ea_, (PackedBinary)null);
           }
         }
       } catch {

@@ -8,8 +8,8 @@ namespace GalriVia
     /// </summary>
     public static class MachineInfo
     {
-        public static int _f4198_() { return Environment.ProcessorCount; }
+        public static int GetProcessorCount() { return Environment.ProcessorCount; }
 
-        public static long _f419b_() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
+        public static long GetTotalPhysicalMemory() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
     }
 }

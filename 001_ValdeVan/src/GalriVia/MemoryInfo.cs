@@ -6,9 +6,9 @@ namespace GalriVia
     /// </summary>
     public static class MemoryInfo
     {
-        public static long _f419b_() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
+        public static long GetTotalPhysicalMemory() { return OS.Win32InteropSystemStats.GetTotalPhysicalMemory(); }
 
-        public static long _f419d_()
+        public static long GetTotalVirtualMemory()
         {
             try { return (long)new Microsoft.VisualBasic.Devices.ComputerInfo().TotalVirtualMemory; }
             catch { return -1; }

@@ -11,7 +11,7 @@ namespace GalriVia
         /// A saved window position moved back onto a visible screen: kept when it lies on a
         /// screen, otherwise the working area of the first screen (SystemHelper.ForceToMainScreen).
         /// </summary>
-        public static Point _f4191_(Point p)
+        public static Point ForceToMainScreen(Point p)
         {
             return SystemHelper.ForceToMainScreen(p);
         }
@@ -26,7 +26,7 @@ namespace GalriVia
         /// Keeps a backup copy (".bak", hidden) of a file before it is overwritten; true when done
         /// or when there is no file yet (FileHelper.CreateBackup).
         /// </summary>
-        public static bool _f4061_(string file_name)
+        public static bool CreateBackup(string file_name)
         {
             return FileHelper.CreateBackup(file_name);
         }
@@ -35,7 +35,7 @@ namespace GalriVia
         /// Splits a reference "file|entry" (a page inside a project file) into the file and the entry;
         /// true when both are there and the file exists (FileHelper.SplitFileReference).
         /// </summary>
-        public static bool _f4062_(string file_name, out string filePath, out string entryName)
+        public static bool SplitFileReference(string file_name, out string filePath, out string entryName)
         {
             return FileHelper.SplitFileReference(file_name, out filePath, out entryName);
         }

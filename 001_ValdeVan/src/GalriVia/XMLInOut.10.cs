@@ -2643,7 +2643,7 @@ namespace GalriVia
 			if(_f437d_)
 			{
 				ImportedCircuitLayout extension = new ImportedCircuitLayout();
-				extension._f3f87_(components, connector_links, circuit1, attributeLabels, designationLabels, _f132f_);
+				extension.LayOutImportedCircuit(components, connector_links, circuit1, attributeLabels, designationLabels, _f132f_);
 			}
 
 			if (_f33a5_ == "Symbol Editor" && FTCompare._f4063_(_f1d41_, "1.6.21.0") < 0)

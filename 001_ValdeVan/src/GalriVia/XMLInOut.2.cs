@@ -820,7 +820,7 @@ namespace GalriVia
             FileStream fs = null;
             best_compression = false;
             try {
-                if (MachineInfo._f419b_() < 1e9 &&
+                if (MachineInfo.GetTotalPhysicalMemory() < 1e9 &&
                     !filename.ToLower().EndsWith("img.db"))
                     return null;
                 if (filename != null && File.Exists(filename)) {

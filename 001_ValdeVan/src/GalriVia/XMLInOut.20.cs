@@ -93,7 +93,7 @@ namespace GalriVia
                         if (filename != null) if (Path.GetExtension(filename).ToLowerInvariant() == ".dxf")
                             {
                                 DxfConverter cib = new DxfConverter(null, null);
-                                c = cib._f3c63_(filename, _f132f_, 4.00, true, true, false);
+                                c = cib.ImportDxf(filename, _f132f_, 4.00, true, true, false);
                             }
                         if (c == null && filename != null) c = new FTCircuit(filename, _f132f_);
                     }

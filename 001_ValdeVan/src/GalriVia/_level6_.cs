@@ -201,7 +201,7 @@ namespace GalriVia
 
         public static long GetPhysicalMemory()
         {
-            long mem = MemoryInfo._f419b_();
+            long mem = MemoryInfo.GetTotalPhysicalMemory();
 
             // Memory figures are capped at 3,500,000,000 bytes, so callers never see more than
             // that.
@@ -214,7 +214,7 @@ namespace GalriVia
 
         public static long GetVirtualMemory()
         {
-            long mem = MemoryInfo._f419d_();
+            long mem = MemoryInfo.GetTotalVirtualMemory();
             if (mem > 3500000000)
             {
                 mem = 3500000000;

@@ -339,9 +339,9 @@ namespace ManageDataBase
                 h = search_window_size.Height;
             }
             Size = new Size(w, h);
-            // Size is set before Location so the position handed to WindowPlacement._f4191_ is applied to a
+            // Size is set before Location so the position handed to WindowPlacement.ForceToMainScreen is applied to a
             // window that already has its final size.
-            Location = WindowPlacement._f4191_(new Point(x, y));
+            Location = WindowPlacement.ForceToMainScreen(new Point(x, y));
             // Maximizing comes last so the normal-state size and position above are the ones
             // restored when the user un-maximizes.
             if (max) {

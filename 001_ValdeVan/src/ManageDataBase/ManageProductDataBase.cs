@@ -506,7 +506,7 @@ namespace ManageDataBase {
 
             if (dlg_res == DialogResult.OK) {
                 setLastPath(file_name);
-                _c237_._f4061_(file_name);
+                _c237_.CreateBackup(file_name);
 
                 DataSet ds = new DataSet();
                 if (isTransTable) {

@@ -840,7 +840,7 @@ namespace VeldeVio
             if (exportParams.format == "DXF")
             {
                 var ff = new DxfConverter(DxfExportRegKey, DxfImportRegKey);
-                if (!ff._f3c1c_(file_name, circ, res, draw_options, _fdd4_, this.exportParams.encodeUnicodeCharacters))
+                if (!ff.ExportDxf(file_name, circ, res, draw_options, _fdd4_, this.exportParams.encodeUnicodeCharacters))
                     return false;
                 return true;
             }

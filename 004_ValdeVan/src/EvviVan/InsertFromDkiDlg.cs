@@ -313,7 +313,7 @@ namespace FluidTools
                         size.Height = options._f232a_.Height;
 
                     this.Size = size;
-                    this.Location = GalriVia.WindowPlacement._f4191_(loc);
+                    this.Location = GalriVia.WindowPlacement.ForceToMainScreen(loc);
 
                     if (max)
                     {
@@ -367,7 +367,7 @@ namespace FluidTools
                     this.checkBoxMatchSymbol.Checked = true;
                 }
 
-                if (GalriVia.MachineInfo._f4198_() > 1)
+                if (GalriVia.MachineInfo.GetProcessorCount() > 1)
                     this.spell_worker.RunWorkerAsync();
                 else
                     spell_files[db_index] = CreateSpellFile(db_index);

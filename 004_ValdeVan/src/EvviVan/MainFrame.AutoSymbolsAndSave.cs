@@ -552,7 +552,7 @@ namespace FluidTools
 				Project._f1e63_ = true;
 				// The check only runs when _f2321_ is set; a failed check aborts the save and
 				// reports the file name.
-				if (this._f1aa9_._f2321_ && !GalriVia._c237_._f4061_(Project.file_name))
+				if (this._f1aa9_._f2321_ && !GalriVia._c237_.CreateBackup(Project.file_name))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -663,7 +663,7 @@ namespace FluidTools
 				_xmlio._f33a5_ = MainFrame.AppName;
 				_xmlio._f1d41_ = this._f1a2e_;
 				Project._f1e63_ = false;
-				if (!GalriVia._c237_._f4061_(Project.file_name))
+				if (!GalriVia._c237_.CreateBackup(Project.file_name))
 				{
 					throw new Exception(Project.file_name);
 				}
@@ -877,7 +877,7 @@ namespace FluidTools
                         return _f1d39_(Project, false);
                     }
 
-                    if (extension != GalriVia.FileExtensionNames._f403e_ && extension != ".PRJ" && extension != "." + GalriVia.FileExtensionNames._f4055_)
+                    if (extension != GalriVia.FileExtensionNames.DotFDPRJ && extension != ".PRJ" && extension != "." + GalriVia.FileExtensionNames.PJT)
                     {
 						return _f1d84_(Project, null, false, false); //save as
 					}
@@ -917,7 +917,7 @@ namespace FluidTools
 				{
 					if (this._f1aa9_._f2321_ && !is_auto_save)
 					{
-						GalriVia._c237_._f4061_(Project.file_name);
+						GalriVia._c237_.CreateBackup(Project.file_name);
 					}
 
 					if (File.Exists(Project.file_name))

@@ -769,7 +769,7 @@ namespace FluidTools
                     // file is overwritten.
                     if (_f1aa9_._f2321_ && !is_auto_save)
                     {
-                        GalriVia._c237_._f4061_(circ.file_name);
+                        GalriVia._c237_.CreateBackup(circ.file_name);
                     }
 
                     if (ioapi.WriteCircuitFile(circ.file_name, circ, null, false, _f1abb_))
@@ -903,7 +903,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    sel_prj.file_name = Path.ChangeExtension(sel_prj.file_name, GalriVia.FileExtensionNames._f403b_);
+                    sel_prj.file_name = Path.ChangeExtension(sel_prj.file_name, GalriVia.FileExtensionNames.fdprj);
                     if (!_f1d84_(sel_prj, sel_prj.file_name, true, false))
                     {
                         return false;
@@ -1145,7 +1145,7 @@ namespace FluidTools
                 // The copy has no file of its own. It is saved only as part of the project.
                 circ.file_name = null;
 
-                GalriVia.FTProject sel_prj = new GalriVia.FTProject(Path.ChangeExtension(ref_circ.file_name, GalriVia.FileExtensionNames._f403b_));
+                GalriVia.FTProject sel_prj = new GalriVia.FTProject(Path.ChangeExtension(ref_circ.file_name, GalriVia.FileExtensionNames.fdprj));
                 sel_prj._f1e63_ = true;
                 sel_prj._f4377_ = new GalriVia.FTTreeNode(null);
                 sel_prj._f4377_.text = ref_circ.description;

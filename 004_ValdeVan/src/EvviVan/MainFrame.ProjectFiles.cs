@@ -309,7 +309,7 @@ namespace FluidTools
                     GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, "");
                     pj_file_name = Project.file_name;
                     if (String.IsNullOrEmpty(pj_file_name))
-                        pj_file_name = Path.Combine(SharedResources._f33ed_, "noname." + GalriVia.FileExtensionNames._f403b_);
+                        pj_file_name = Path.Combine(SharedResources._f33ed_, "noname." + GalriVia.FileExtensionNames.fdprj);
                     pj_starting_dir = Path.GetDirectoryName(pj_file_name);
                     // When the project sits in a folder named after itself, as in
                     // "...\Pump\Pump.ext", the dialog starts one level up. Picking that same
@@ -317,7 +317,7 @@ namespace FluidTools
                     // folder-exists check below.
                     if (pj_starting_dir.ToUpperInvariant().EndsWith(Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(pj_file_name).ToUpperInvariant()))
                         pj_starting_dir = Path.GetDirectoryName(pj_starting_dir);
-                    if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames._f4057_)
+                    if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames.DotPJT)
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources._f33f2_;
@@ -326,17 +326,17 @@ namespace FluidTools
 
                         SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                     }
-                    else if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames._f4042_)
+                    else if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames.DotPRJ)
                     {
                         if (Project._f2f3d_)
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
-                            SaveFileDialog._f3c7e_.FileName = Path.ChangeExtension(pj_file_name, GalriVia.FileExtensionNames._f403d_);
+                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
+                            SaveFileDialog._f3c7e_.FileName = Path.ChangeExtension(pj_file_name, GalriVia.FileExtensionNames.DotFdprj);
                             SaveFileDialog._f3c7e_.InitialDirectory = Path.GetDirectoryName(pj_file_name);
                         }
                         else
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403f_;
+                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.prj;
                             SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
                             SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                         }
@@ -345,22 +345,22 @@ namespace FluidTools
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources._f33ed_;
-                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
+                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
                         SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
                         SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
                     }
 
-                    // Adds the project extension _f403d_ to the suggested name unless it already
-                    // ends in _f403e_ or _f4057_. A name ending in _f4042_ keeps its extension
+                    // Adds the project extension DotFdprj to the suggested name unless it already
+                    // ends in DotFDPRJ or DotPJT. A name ending in DotPRJ keeps its extension
                     // only when the project is not _f2f3d_; a legacy project gets the new
                     // extension appended so that it is converted.
-                    if (!String.IsNullOrEmpty(SaveFileDialog._f3c7e_.FileName) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f403e_) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f4057_))
-                        if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames._f4042_) || Project._f2f3d_)
-                            SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames._f403d_;
+                    if (!String.IsNullOrEmpty(SaveFileDialog._f3c7e_.FileName) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotFDPRJ) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPJT))
+                        if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPRJ) || Project._f2f3d_)
+                            SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames.DotFdprj;
 
                     SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     SaveFileDialog._f3c7e_.AddExtension = true;
-                    SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ";*" + GalriVia.FileExtensionNames._f4041_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";*" + GalriVia.FileExtensionNames._f4041_ + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames._f4056_ + ")" + "|*" + GalriVia.FileExtensionNames._f4056_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                    SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames.DotPjt + ")" + "|*" + GalriVia.FileExtensionNames.DotPjt + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                     // When file_name is given, the dialog is skipped and OK is assumed, so callers
                     // can save without any user input.
@@ -432,12 +432,12 @@ namespace FluidTools
                                     else
                                     {
                                         // Any project file left at the chosen path is cleared with
-                                        // _f4061_, deleted and passed to ReleaseFileLock before the path
+                                        // CreateBackup, deleted and passed to ReleaseFileLock before the path
                                         // is moved into the new subfolder.
                                         if (File.Exists(save_file_name))
                                             try
                                             {
-                                                GalriVia._c237_._f4061_(save_file_name);
+                                                GalriVia._c237_.CreateBackup(save_file_name);
                                                 File.Delete(save_file_name);
                                                 ReleaseFileLock(save_file_name);
                                             }
@@ -480,12 +480,12 @@ namespace FluidTools
                 bool saved = true;
                 if (Project._f1e63_)
                 {
-                    // _f4061_ runs before the old file is deleted. The delete is best effort, so a
+                    // CreateBackup runs before the old file is deleted. The delete is best effort, so a
                     // locked file leaves the XML writer below to overwrite it or fail.
                     if (File.Exists(save_file_name))
                         try
                         {
-                            GalriVia._c237_._f4061_(save_file_name);
+                            GalriVia._c237_.CreateBackup(save_file_name);
                             File.Delete(save_file_name);
                             ReleaseFileLock(save_file_name);
                         }
@@ -595,9 +595,9 @@ namespace FluidTools
                     }
 
                     _f240_ = false;
-                    // UpdateUserProjectTemplates runs only when the saved file has the _f4055_ extension, which is
+                    // UpdateUserProjectTemplates runs only when the saved file has the PJT extension, which is
                     // compared in upper case with a leading dot.
-                    if (Path.GetExtension(save_file_name).ToUpper() == ("." + GalriVia.FileExtensionNames._f4055_))
+                    if (Path.GetExtension(save_file_name).ToUpper() == ("." + GalriVia.FileExtensionNames.PJT))
                         UpdateUserProjectTemplates();
                     _f1aeb_();
 
@@ -675,10 +675,10 @@ namespace FluidTools
             try
             {
                 // When no file name is asked for, GenerateFileName builds one from the given base name in
-                // the _f403e_ folder, passing the names of all open projects. Any failure here
+                // the DotFDPRJ folder, passing the names of all open projects. Any failure here
                 // drops through to the dialog.
                 if (!ask_for_file_name)
-                    return (GenerateFileName(RegStringProject, GalriVia.FileExtensionNames._f403b_, this._f1c5d_(GalriVia.FileExtensionNames._f403e_), false, GetOpenProjectFileNames(null)));
+                    return (GenerateFileName(RegStringProject, GalriVia.FileExtensionNames.fdprj, this._f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ), false, GetOpenProjectFileNames(null)));
             }
             catch
             {
@@ -691,9 +691,9 @@ namespace FluidTools
                 GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
                 SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                 SaveFileDialog._f3c7e_.AddExtension = true;
-                SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames._f403b_;
-                SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f403e_);
-                SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
+                SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
+                SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                 DialogResult DialogResult = SaveFileDialog.ShowDialog(this);
                 string save_file_name = SaveFileDialog._f3c7e_.FileName;
@@ -751,7 +751,7 @@ namespace FluidTools
                                 {
                                     if (File.Exists(save_file_name))
                                     {
-                                        GalriVia._c237_._f4061_(save_file_name);
+                                        GalriVia._c237_.CreateBackup(save_file_name);
                                         File.Delete(save_file_name);
                                     }
                                 }
@@ -852,10 +852,10 @@ namespace FluidTools
                     new_Project._f4377_._f22fc_ = SharedResources._f3422_;
                 }
 
-                // _f4061_ runs on the new file before it is written. When no dialog was shown, the
+                // CreateBackup runs on the new file before it is written. When no dialog was shown, the
                 // file name may be null here.
                 if (_f1aa9_._f2321_)
-                    GalriVia._c237_._f4061_(file_name);
+                    GalriVia._c237_.CreateBackup(file_name);
                 // The project is written to disk at creation only when its name came from the
                 // dialog. A failed write is reported, but the project is still opened.
                 if (ask_for_file_name)
@@ -912,7 +912,7 @@ namespace FluidTools
                 // If the title-based name clashes with an open project, ignoring case, or with an
                 // existing file, GenerateFileName picks another name in the same folder.
                 if (list.Contains(prj.file_name, StringComparer.OrdinalIgnoreCase) || File.Exists(prj.file_name))
-                    prj.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(new_file_name), GalriVia.FileExtensionNames._f403b_, dir_name, false, list);
+                    prj.file_name = GenerateFileName(Path.GetFileNameWithoutExtension(new_file_name), GalriVia.FileExtensionNames.fdprj, dir_name, false, list);
             }
             catch
             {
@@ -930,27 +930,27 @@ namespace FluidTools
 
                     OpenFileDialog._f3c7d_.Filter =
                         SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
-                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";|" +
+                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                     OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
-                    // _f4055_ may be null, so an empty string is passed instead.
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f4055_ ?? "");
+                    // PJT may be null, so an empty string is passed instead.
+                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.PJT ?? "");
                     OpenFileDialog._f3c7d_.DefaultExt = GalriVia.FileExtensionNames.pjt;
                 }
                 else
                 {
                     OpenFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, false, SharedResources.TransProg("~TitleOpenProject"));
                     OpenFileDialog._f3c7d_.Filter =
-                        SharedResources.TransProg("~FileTypeFluidDrawFiles") + " (*.circ;*.ct;*" + GalriVia.FileExtensionNames._f403d_ + ";*.prj)" + "|*.circ;*.ct;*" + GalriVia.FileExtensionNames._f403d_ + ";*.prj;" + "|" +
-                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames._f403d_ + ")" + "|*" + GalriVia.FileExtensionNames._f403d_ + ";" + "|" +
+                        SharedResources.TransProg("~FileTypeFluidDrawFiles") + " (*.circ;*.ct;*" + GalriVia.FileExtensionNames.DotFdprj + ";*.prj)" + "|*.circ;*.ct;*" + GalriVia.FileExtensionNames.DotFdprj + ";*.prj;" + "|" +
+                        SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";" + "|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                     OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames._f403e_);
+                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
                 }
 
                 DialogResult DialogResult = OpenFileDialog.ShowDialog(this);

@@ -464,7 +464,7 @@ namespace FluidTools
     {
         try
         {
-            if (GalriVia._c237_._f4062_(path, out path, out string path2))
+            if (GalriVia._c237_.SplitFileReference(path, out path, out string path2))
             {
                 var p = OpenProjectFile(path, false, true);
                 if (p != null && p._f4377_ != null)

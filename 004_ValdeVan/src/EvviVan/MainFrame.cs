@@ -23,10 +23,10 @@ namespace FluidTools
     public partial class MainFrame : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Worker count is half the value returned by _f4198_, minus one, but never below two. For
+        /// Worker count is half the value returned by GetProcessorCount, minus one, but never below two. For
         /// example, 8 gives 3, and 4 gives max(2, 1) = 2.
         /// </summary>
-        int _f1a24_ = Math.Max(2, GalriVia.MachineInfo._f4198_() / 2 - 1);
+        int _f1a24_ = Math.Max(2, GalriVia.MachineInfo.GetProcessorCount() / 2 - 1);
         List<System.ComponentModel.BackgroundWorker> _f1a26_ = new List<System.ComponentModel.BackgroundWorker>(); //list of permanent generic background workers
         List<System.ComponentModel.BackgroundWorker> _f1a27_ = new List<System.ComponentModel.BackgroundWorker>(); //list of permanent background workers for checking the validity of the license
 
@@ -89,7 +89,7 @@ namespace FluidTools
         _cea_ _f1b51_ = new _cea_(0);
         long _f1b60_ = DateTime.Now.Ticks, _f1b61_ = DateTime.Now.Ticks, _f1b62_ = DateTime.Now.Ticks;
 
-        int _f1b6c_ = GalriVia.MachineInfo._f4198_();
+        int _f1b6c_ = GalriVia.MachineInfo.GetProcessorCount();
 
         string _f1b7b_ = "0";
         int _f1b7e_ = 1;

@@ -1952,7 +1952,7 @@ namespace FT_FunctionDiagram
                     bool showDescriptionP = GetShowDescription();
                     bool showAdditionalDescriptionP = GetShowAdditionalDescription();
                     Color color = _f56cd_();
-                    DashStyle lineStyle = _f3eef_();
+                    DashStyle lineStyle = StringToLineStyle();
 
                     using (_c32b_ f = new _c32b_(arrowAtStartP, arrowAtEndP, showDescriptionP, showAdditionalDescriptionP, color, lineStyle, Dsd._f55c7_))
                     {
@@ -2555,7 +2555,7 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("end-arrow-point", arrowAtEndPointNo.ToString()));
 
             node.Add(new XAttribute("color", color.ToArgb().ToString()));
-            node.Add(new XAttribute("dash-style", GraphicObject.DashStyleToString(_f3eef_())));
+            node.Add(new XAttribute("dash-style", GraphicObject.DashStyleToString(StringToLineStyle())));
 
             node.Add(new XAttribute("point-count", pointList == null ? "0" : _f56e8_().ToString()));
 

@@ -2741,7 +2741,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Get the linestyle corresponding to the GraphicObject current attributes
         /// </summary>
-        public System.Drawing.Drawing2D.DashStyle _f3eef_()
+        public System.Drawing.Drawing2D.DashStyle StringToLineStyle()
         {
             if (this._f5834_(/* VLINE_TYPE_DASH */ _f57ee_))
             {

@@ -586,7 +586,7 @@ namespace FluidTools
                                 // uses the rotated corner polygon.
                                 if (FTCompare._f3bf1_(comp.GraphProps.rotation, 0f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 180f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 360f))
                                 {
-                                  global_drawing_cache._f3b12_(brush_selected, compRect);
+                                  global_drawing_cache.FillRectangle(brush_selected, compRect);
                                   global_drawing_cache._f36e0_(pen_selected, compRect);
                                 }
                                 else if (FTCompare._f3bf1_(comp.GraphProps.rotation, 90f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 270f))
@@ -594,14 +594,14 @@ namespace FluidTools
                                   // Swaps width and height about the same centre. A 40 by 20 rect
                                   // at (0,0) becomes (10, -10, 20, 40).
                                   Rectangle turnedRect = new Rectangle(compRect.X + compRect.Width / 2 - compRect.Height / 2, compRect.Y + compRect.Height / 2 - compRect.Width / 2, compRect.Height, compRect.Width);
-                                  global_drawing_cache._f3b12_(brush_selected, turnedRect);
+                                  global_drawing_cache.FillRectangle(brush_selected, turnedRect);
                                   global_drawing_cache._f36e0_(pen_selected, turnedRect);
                                 }
                                 else
                                 {
                                   pts = FTObject._f3599_(compRect, comp.GraphProps.rotation);
-                                  global_drawing_cache._f3b16_(brush_selected, pts);
-                                  global_drawing_cache._f3b0c_(pen_selected, pts);
+                                  global_drawing_cache.FillPolygon(brush_selected, pts);
+                                  global_drawing_cache.DrawPolygon(pen_selected, pts);
                                 }
                               }
                             }
@@ -623,7 +623,7 @@ namespace FluidTools
                                     // 1.3333 * 1.125 is about 2.53, which rounds to 3 px.
                                     int outer_rad = (int)Math.Round(3.0 * zoom_ * colorFactor2 / 1.33333333 * 1.125);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache._f3b1a_(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Small)
                                   {
@@ -631,7 +631,7 @@ namespace FluidTools
                                     int y = (int)Math.Round(((double)comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0) * zoom_);
                                     int outer_rad = (int)Math.Round(2.0 * zoom_ * colorFactor2 / 1.33333333);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache._f3b1a_(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Circle)
                                   {
@@ -676,13 +676,13 @@ namespace FluidTools
                               }
                               if (FTCompare._f3bf1_(comp.GraphProps.rotation, 0f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 180f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 360f))
                               {
-                                global_drawing_cache._f3b12_(flagBrush, compRect);
+                                global_drawing_cache.FillRectangle(flagBrush, compRect);
                                 global_drawing_cache._f36e0_(flagPen, compRect);
                               }
                               else if (FTCompare._f3bf1_(comp.GraphProps.rotation, 90f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 270f))
                               {
                                 Rectangle turnedRect = new Rectangle(compRect.X + compRect.Width / 2 - compRect.Height / 2, compRect.Y + compRect.Height / 2 - compRect.Width / 2, compRect.Height, compRect.Width);
-                                global_drawing_cache._f3b12_(flagBrush, turnedRect);
+                                global_drawing_cache.FillRectangle(flagBrush, turnedRect);
                                 global_drawing_cache._f36e0_(flagPen, turnedRect);
                               }
                               else
@@ -691,8 +691,8 @@ namespace FluidTools
                                 // computed it for this component.
                                 if (pts == null)
                                   pts = FTObject._f3599_(compRect, comp.GraphProps.rotation);
-                                global_drawing_cache._f3b16_(flagBrush, pts);
-                                global_drawing_cache._f3b0c_(flagPen, pts);
+                                global_drawing_cache.FillPolygon(flagBrush, pts);
+                                global_drawing_cache.DrawPolygon(flagPen, pts);
                               }
                             }
                             if (SharedResources._f3369_(SharedResources._f3363_.Diagnosis))
@@ -704,7 +704,7 @@ namespace FluidTools
                                 int markX = compRect.X + compRect.Width / 2;
                                 int markY = compRect.Y + compRect.Height / 2;
                                 Pen markPen = SharedResources.GetPen(Color.FromArgb(128, Color.Green), (double)(5.0 * this.zoom + 1.0));
-                                global_drawing_cache._f3b0a_(markPen, new Point[]{
+                                global_drawing_cache.DrawLines(markPen, new Point[]{
                                   new GalriVia.PointD(markX - 10.0 * this.zoom, (double)markY)._f3327_(),
                                   new GalriVia.PointD((double)markX, (double)markY + 8.0 * this.zoom)._f3327_(),
                                   new GalriVia.PointD((double)markX, (double)markY + 8.0 * this.zoom)._f3327_(),
@@ -716,7 +716,7 @@ namespace FluidTools
                                 int markX = compRect.X + compRect.Width / 2;
                                 int markY = compRect.Y + compRect.Height / 2;
                                 Pen markPen = SharedResources.GetPen(Color.FromArgb(128, Color.Red), (double)(5.0 * this.zoom + 1.0));
-                                global_drawing_cache._f3b0a_(markPen, new Point[5]
+                                global_drawing_cache.DrawLines(markPen, new Point[5]
                                 {
                                   new GalriVia.PointD((double) (markX - 10.0 * this.zoom), (double) (markY - 10.0 * this.zoom))._f3327_(),
                                   new GalriVia.PointD((double) (markX + 10.0 * this.zoom), (double) (markY + 10.0 * this.zoom))._f3327_(),
@@ -730,21 +730,21 @@ namespace FluidTools
                             {
                               if (FTCompare._f3bf1_(comp.GraphProps.rotation, 0f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 180f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 360f))
                               {
-                                global_drawing_cache._f3b12_(brush_animated, compRect);
+                                global_drawing_cache.FillRectangle(brush_animated, compRect);
                                 global_drawing_cache._f36e0_(pen_animated, compRect);
                               }
                               else if (FTCompare._f3bf1_(comp.GraphProps.rotation, 90f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 270f))
                               {
                                 Rectangle turnedRect = new Rectangle(compRect.X + compRect.Width / 2 - compRect.Height / 2, compRect.Y + compRect.Height / 2 - compRect.Width / 2, compRect.Height, compRect.Width);
-                                global_drawing_cache._f3b12_(brush_animated, turnedRect);
+                                global_drawing_cache.FillRectangle(brush_animated, turnedRect);
                                 global_drawing_cache._f36e0_(pen_animated, turnedRect);
                               }
                               else
                               {
                                 if (pts == null)
                                   pts = FTObject._f3599_(compRect, comp.GraphProps.rotation);
-                                global_drawing_cache._f3b16_(brush_animated, pts);
-                                global_drawing_cache._f3b0c_(pen_animated, pts);
+                                global_drawing_cache.FillPolygon(brush_animated, pts);
+                                global_drawing_cache.DrawPolygon(pen_animated, pts);
                               }
                               RectangleD animatedExtent = comp.GraphProps.GetRealExtent();
                               animatedExtent.X *= zoom_;
@@ -776,7 +776,7 @@ namespace FluidTools
                               if (upright)
                                 global_drawing_cache._f36e0_(pen_indicator_selected, ruler);
                               else
-                                global_drawing_cache._f3b0c_(pen_indicator_selected, FTObject._f3599_(ruler.ToRectangle(), compRect, comp.GraphProps.rotation));
+                                global_drawing_cache.DrawPolygon(pen_indicator_selected, FTObject._f3599_(ruler.ToRectangle(), compRect, comp.GraphProps.rotation));
                               // Fills every other segment (0, 2, 4, 6) of seven to make the
                               // striped ruler.
                               for (int segment = 0; segment < segments; segment += 2)
@@ -788,9 +788,9 @@ namespace FluidTools
                                 if (partRect.Right < Math.Round(part.Right))
                                   partRect.Width = partRect.Width + 1;
                                 if (upright)
-                                  global_drawing_cache._f3b12_(brush, partRect);
+                                  global_drawing_cache.FillRectangle(brush, partRect);
                                 else
-                                  global_drawing_cache._f3b16_(brush, FTObject._f3599_(partRect, compRect, comp.GraphProps.rotation));
+                                  global_drawing_cache.FillPolygon(brush, FTObject._f3599_(partRect, compRect, comp.GraphProps.rotation));
                               }
                             }
                             double counterValue;
@@ -987,7 +987,7 @@ namespace FluidTools
                                   arrowColor = comp.GraphProps.color;
                                 Pen arrowPen = SharedResources.GetPen(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor, lineWidth * zoom_);
                                 global_drawing_cache.AddLine(arrowPen, arrowLine[0], arrowLine[1]);
-                                global_drawing_cache._f3b16_(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
+                                global_drawing_cache.FillPolygon(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
                               }
                             }
                           }
@@ -1015,13 +1015,13 @@ namespace FluidTools
                                   SolidBrush conBrush = brush_con_selected;
                                   if (highlighted_con != null && (object)con.connection == (object)highlighted_con || (highlighted_con_target != null && (object)con.connection == (object)highlighted_con_target || con._f3aa6_ && !con._f39b6_(circuit.Components)))
                                     conBrush = brush_greenyellow;
-                                  global_drawing_cache._f3b1a_(conBrush, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
+                                  global_drawing_cache.FillEllipse(conBrush, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                                 }
                               }
                               else if (con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected || con.GraphProps.state == FTConnector.ConnectorGraphics.State._f12df_)
-                                global_drawing_cache._f3b1a_(brush_selected, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
+                                global_drawing_cache.FillEllipse(brush_selected, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
                               if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.Flagged))
-                                global_drawing_cache._f3b1a_(brush_selected, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
+                                global_drawing_cache.FillEllipse(brush_selected, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                               if (flag2)
                               {
                                 if (con.connection == null || con.component.ClassType != FTObject.ObjectType._e164_)
@@ -1038,10 +1038,10 @@ namespace FluidTools
                               if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.DoubleIds))
                                 global_drawing_cache._f36e2_(pen_open_electric, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
                               if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics._f3522_[]{FTConnector.ConnectorGraphics._f3522_._f4095_, FTConnector.ConnectorGraphics._f3522_.GrafcetConnection, FTConnector.ConnectorGraphics._f3522_.IncompatibleConnection, FTConnector.ConnectorGraphics._f3522_.DoubleObjectReferences}))
-                                global_drawing_cache._f3b1a_(brush_con_error, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
+                                global_drawing_cache.FillEllipse(brush_con_error, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
                               if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.ConIntersect))
                               {
-                                global_drawing_cache._f3b1a_(brush_greenyellow, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
+                                global_drawing_cache.FillEllipse(brush_greenyellow, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
                                 global_drawing_cache._f36e2_(pen_indicator_selected2, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
                               }
                               con.Draw(graphics, zoom_, (PointF)location);
@@ -1055,7 +1055,7 @@ namespace FluidTools
                               animRect.Width *= zoom_;
                               animRect.Height *= zoom_;
                               animRect.Offset((double)location.X, (double)location.Y);
-                              global_drawing_cache._f3b12_(brush_animated, animRect.ToRectangle());
+                              global_drawing_cache.FillRectangle(brush_animated, animRect.ToRectangle());
                               global_drawing_cache._f36e0_(pen_animated, animRect.ToRectangle());
                               animRect.Inflate((double)((1000 - animationPhase) / 10), (double)((1000 - animationPhase) / 10));
                               global_drawing_cache._f36e0_(pen_animated, animRect);
@@ -1151,7 +1151,7 @@ namespace FluidTools
                                       animRect.Width *= zoom_;
                                       animRect.Height *= zoom_;
                                       animRect.Offset((double)location.X, (double)location.Y);
-                                      global_drawing_cache._f3b12_(brush_animated, animRect.ToRectangle());
+                                      global_drawing_cache.FillRectangle(brush_animated, animRect.ToRectangle());
                                       global_drawing_cache._f36e0_(pen_animated, animRect);
                                       animRect.Inflate((double)((1000 - animationPhase) / 10), (double)((1000 - animationPhase) / 10));
                                       global_drawing_cache._f36e0_(pen_animated, animRect);
@@ -1183,7 +1183,7 @@ namespace FluidTools
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;
                                       Pen markPen = SharedResources.GetPen(Color.FromArgb(128, Color.Green), (double)(5.0 * this.zoom + 1.0));
-                                      global_drawing_cache._f3b0a_(markPen, new Point[]{
+                                      global_drawing_cache.DrawLines(markPen, new Point[]{
                                         new GalriVia.PointD(markX - 10.0 * this.zoom, (double)markY)._f3327_(),
                                         new GalriVia.PointD((double)markX, markY + 8.0 * this.zoom)._f3327_(),
                                         new GalriVia.PointD((double)markX, markY + 8.0 * this.zoom)._f3327_(),
@@ -1195,7 +1195,7 @@ namespace FluidTools
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;
                                       Pen markPen = SharedResources.GetPen(Color.FromArgb(128, Color.Red), (double)(5.0 * this.zoom + 1.0));
-                                      global_drawing_cache._f3b0a_(markPen, new Point[]{
+                                      global_drawing_cache.DrawLines(markPen, new Point[]{
                                         new GalriVia.PointD(markX - 10.0 * this.zoom, markY - 10.0 * this.zoom)._f3327_(),
                                         new GalriVia.PointD(markX + 10.0 * this.zoom, markY + 10.0 * this.zoom)._f3327_(),
                                         new GalriVia.PointD((double)markX, (double)markY)._f3327_(),
@@ -1567,7 +1567,7 @@ namespace FluidTools
                       realRectangle.Height = -realRectangle.Height;
                     }
                     if (this.editMode == DrawingView.EditMode._e15_)
-                      global_drawing_cache._f3b12_(brush_selected, realRectangle);
+                      global_drawing_cache.FillRectangle(brush_selected, realRectangle);
                     global_drawing_cache._f36e0_(pen_selected, realRectangle);
                     // Kept so other code can use the last on-screen selection rectangle.
                     this.selectionScreenRect = realRectangle;

@@ -60,7 +60,7 @@ namespace FluidTools
                 {
                     int color;
                     if (c._f34d1_._f395f_("sig_color", out color))
-                        circleColor = GalriVia.LegacyCircuitReader._f3ef5_(color);
+                        circleColor = GalriVia.LegacyCircuitReader.BgrToColor(color);
                     else
                         circleColor = Color.Yellow;
                     if (value >= 0 && value < 1)

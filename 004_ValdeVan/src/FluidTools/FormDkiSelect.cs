@@ -71,7 +71,7 @@ namespace FluidTools
                 h = options.WindowSize.Height;
 
 			Size = new Size(w, h);
-			Location = GalriVia.WindowPlacement._f4191_(new Point(x, y));
+			Location = GalriVia.WindowPlacement.ForceToMainScreen(new Point(x, y));
             if (max)
                 WindowState = FormWindowState.Maximized;
 

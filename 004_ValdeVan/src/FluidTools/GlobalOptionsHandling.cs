@@ -310,7 +310,7 @@ namespace FluidTools
                     using (ValdeVan.FluidTools.Config.Controls.OptionsDialog.OptionsDialog optwnd =
                         new ValdeVan.FluidTools.Config.Controls.OptionsDialog.OptionsDialog(GalriVia.Options.FTOptions.All, pages, new FTOptionsDialogController(ftupd, checkForSymbolUpdate, mdlg, dlangs)))
                     {
-                        optwnd.DefaultFileExt = FileExtensionNames._f4050_;
+                        optwnd.DefaultFileExt = FileExtensionNames.DotCfg;
                         optwnd.AppName = appName;
                         optwnd._f1a2e_ = appVersion;
                         optwnd.SelectPage(optionToShowInDialog);

@@ -69,7 +69,7 @@ namespace FluidTools
                     {
                         GalriVia.Options._c1eb_.DrawingFrames.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationDrawingFrames.Value,
-                            "*" + FileExtensionNames._f4043_,
+                            "*" + FileExtensionNames.DotFrm,
                             "~LabelUserFrames"
                             );
                     }
@@ -77,7 +77,7 @@ namespace FluidTools
                     {
                         GalriVia.Options._c1eb_.ListTemplates.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationListsAndTables.Value,
-                            "*" + FileExtensionNames._f404c_,
+                            "*" + FileExtensionNames.DotRpt,
                             "~UserDefinedReports"
                             );
                     }
@@ -85,7 +85,7 @@ namespace FluidTools
                     {
                         GalriVia.Options._c1eb_.ProjectTemplates.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationProjectTemplates.Value,
-                            "*" + FileExtensionNames._f4056_,
+                            "*" + FileExtensionNames.DotPjt,
                             "~LabelUserTemplates"
                             );
                     }
@@ -241,7 +241,7 @@ namespace FluidTools
 
                 using (TemplateManagementDialog dialog = new TemplateManagementDialog(dialogLocation, options, asSelectionDialog, null, obj, currentCircuitID, TemplateDatabaseName))
                 {
-                    dialog.DefaultFileExt = FileExtensionNames._f4053_;
+                    dialog.DefaultFileExt = FileExtensionNames.DotTpl;
                     dialog.AppName = appName;
                     dialog._f1a2e_ = appVersion;
                     dialog.RestoreSelection = true;

@@ -376,7 +376,7 @@ namespace FluidTools
                 height = options._f2333_.Height;
             }
             this.Size = new Size(width, height);
-            this.Location = GalriVia.WindowPlacement._f4191_(new Point(x, y));
+            this.Location = GalriVia.WindowPlacement.ForceToMainScreen(new Point(x, y));
             if (string.IsNullOrEmpty(textBoxUser.Text))
             {
                 buttonLogout.Text = SharedResources.TransProg("~ButtonLogIn");

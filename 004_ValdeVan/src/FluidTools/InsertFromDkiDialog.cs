@@ -933,7 +933,7 @@ namespace FluidTools
 				if (options._f232a_.Width > -65535) { w = options._f232a_.Width; }
 				if (options._f232a_.Height > -65535) { h = options._f232a_.Height; }
 				this.Size = new Size(w, h);
-				this.Location = WindowPlacement._f4191_(new Point(x, y));
+				this.Location = WindowPlacement.ForceToMainScreen(new Point(x, y));
 				if (maximize) { this.WindowState = FormWindowState.Maximized; }
 
 				if (part_nr != null)
@@ -980,7 +980,7 @@ namespace FluidTools
 
 				// When the check returns 1 or less, the spell file is built here synchronously,
 				// before the first search.
-				if (MachineInfo._f4198_() > 1)
+				if (MachineInfo.GetProcessorCount() > 1)
 				{
 					spellWorker.RunWorkerAsync();
 				}

@@ -1334,10 +1334,10 @@ namespace FluidTools
               if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
               {
                 AdoDb ado = new AdoDb();
-                _f1b7b_ = ado._f2d69_();
-                _f11f2_ = ado._f2d6a_();
+                _f1b7b_ = ado.GetDbVersion();
+                _f11f2_ = ado.GetLanguages();
 
-                int gloabl_default_lang = ado._f2d6b_();
+                int gloabl_default_lang = ado.GetDefaultLanguageIndex();
                 if (gloabl_default_lang >= 0)
                 {
                   _f1aa9_._f235f_ = gloabl_default_lang;
@@ -1807,7 +1807,7 @@ namespace FluidTools
                   }
                   else
                   {
-                    pg.Location = WindowPlacement._f4191_(sketch_plc.position);
+                    pg.Location = WindowPlacement.ForceToMainScreen(sketch_plc.position);
                     pg.Size = sketch_plc.size;
                   }
                   pg.SetZoomAndOffset(sketch_plc.zoom / 100.0, new PointD(sketch_plc._f1ab7_, sketch_plc._f1ab8_), true);

@@ -211,7 +211,7 @@ namespace FluidTools
                         GalriVia.LegacyCircuitReader._s42_ import_info;
                         GalriVia.PageSettings import_header;
                         GalriVia.FTCircuit.PartsListConfiguration import_options;
-                        nc = GalriVia.LegacyCircuitReader._f3f0c_(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);
+                        nc = GalriVia.LegacyCircuitReader.ReadLegacyCircuit(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);
                     }
                     System.IO.File.Delete(tempFileName);
                 }

@@ -1121,7 +1121,7 @@ namespace FluidTools
                 libraryWindow.FormBorderStyle = FormBorderStyle.SizableToolWindow;
                 _f1c99_(libraryWindow);
                 libraryWindow.Show();
-                libraryWindow.Location = WindowPlacement._f4191_(_f1aa9_._f233e_);
+                libraryWindow.Location = WindowPlacement.ForceToMainScreen(_f1aa9_._f233e_);
                 libraryWindow.Size = _f1aa9_._f233f_;
             }
         }
@@ -1168,7 +1168,7 @@ namespace FluidTools
             string ext = Path.GetExtension(file).ToUpperInvariant();
 
             // Project and web files never update the remembered folder.
-            if (ext == ".PRJ" || ext == FileExtensionNames._f403e_ || ext == ".FSWEB" || ext == "." + FileExtensionNames._f4055_)
+            if (ext == ".PRJ" || ext == FileExtensionNames.DotFDPRJ || ext == ".FSWEB" || ext == "." + FileExtensionNames.PJT)
             {
                 return;
             }

@@ -68,7 +68,7 @@ namespace FluidTools
                     }
 
                     string ext = Path.GetExtension(file_name).ToUpperInvariant();
-                    if (ext == GalriVia.FileExtensionNames._f403e_ || ext == ".PRJ" || ext == "." + GalriVia.FileExtensionNames._f4055_)
+                    if (ext == GalriVia.FileExtensionNames.DotFDPRJ || ext == ".PRJ" || ext == "." + GalriVia.FileExtensionNames.PJT)
                     {
                         // If we already have that project, use it
                         foreach (FTProject p in this.Projects)
@@ -155,7 +155,7 @@ namespace FluidTools
                 GalriVia.FTProject prj = xml.XMLReadProject(filename, circuits, libraryWindow.sym_lib_graphics, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this._fd01_), false);
                 if (prj == null)
                 {
-                    prj = GalriVia.LegacyCircuitReader._f3f46_(filename, this._f132f_, _f1aa9_._f231b_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this._fd01_));
+                    prj = GalriVia.LegacyCircuitReader.ReadLegacyProject(filename, this._f132f_, _f1aa9_._f231b_, new GalriVia.ProgressForm.SetProgressBarValueDelegate(this._fd01_));
                     if (prj != null)
                     {
                         // A project read by the fallback reader counts as empty, and is dropped,
@@ -326,7 +326,7 @@ namespace FluidTools
                                 // When the XML reader returns no project, a second reader is tried
                                 // on the same file; its result only counts if it holds at least
                                 // one circuit or a tree node.
-                                this.loadedProject = GalriVia.LegacyCircuitReader._f3f46_(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
+                                this.loadedProject = GalriVia.LegacyCircuitReader.ReadLegacyProject(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
                                 if (this.loadedProject != null)
                                 {
                                     if ((this.loadedProject._f4377_ == null) || ((this.loadedProject._f4377_.AllCircuits.Count < 1) && (this.loadedProject._f4377_.TreeNodes == null)))
@@ -619,7 +619,7 @@ namespace FluidTools
                     string ext = Path.GetExtension(file_name).ToUpperInvariant();
                     // The recently used list is updated only for project file extensions, and only
                     // when the caller asks for it.
-                    if ((save_lru) && (ext == ".PRJ" || ext == ".FSWEB" || ext == GalriVia.FileExtensionNames._f403e_ ))
+                    if ((save_lru) && (ext == ".PRJ" || ext == ".FSWEB" || ext == GalriVia.FileExtensionNames.DotFDPRJ ))
                     {
                         // Save lru
                         this._f1c76_(file_name);

@@ -154,7 +154,7 @@ namespace FluidTools {
                     break;
                 case DocumentFormat.DXF:
                     DxfConverter dxf = new DxfConverter(null, DxfImportRegKey);
-                    circuit = dxf._f3c63_(file_name, _f132f_, 4.0, true, true, false);
+                    circuit = dxf.ImportDxf(file_name, _f132f_, 4.0, true, true, false);
                     if (circuit != null) {
                         circuit.file_name = file_name;
                         circuit._f2dc8_ = true;
@@ -435,16 +435,16 @@ namespace FluidTools {
 
                         if (System.IO.File.Exists(file_name)) {
                             string ext = Path.GetExtension(file_name).ToUpperInvariant();
-                            if (ext == GalriVia.FileExtensionNames._f403e_ || ext == ".PRJ" || ext == ".FSWEB" || ext == "." + GalriVia.FileExtensionNames._f4055_) {
+                            if (ext == GalriVia.FileExtensionNames.DotFDPRJ || ext == ".PRJ" || ext == ".FSWEB" || ext == "." + GalriVia.FileExtensionNames.PJT) {
 
                                 // Project files are loaded instead of opened as a page; the method
                                 // returns null on this path, so a null result here does not mean
                                 // failure.
-                                FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia.FileExtensionNames._f4055_, true);
+                                FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia.FileExtensionNames.PJT, true);
                                 if (p != null && p._f4377_ != null) {
 
                                     show_read_only_warning = false;
-                                    if (ext == GalriVia.FileExtensionNames._f4057_) {
+                                    if (ext == GalriVia.FileExtensionNames.DotPJT) {
 
                                         bool CompanyPage = _f1aa9_._f2583_;
                                         string project_file = _f1d8e_(CompanyPage);
@@ -505,7 +505,7 @@ namespace FluidTools {
                         // symbols on, text symbols off. The earlier transform is kept across the
                         // re-read.
                         if (Math.Abs(dlg.scale - 1.0) > 0.01 || !dlg.bth_symbol || !dlg.bth_line_symbol || dlg.bth_text_symbol) {
-                            cx = dxf._f3c63_(file_name, _f132f_, 4 * dlg.scale, dlg.bth_symbol, dlg.bth_line_symbol, dlg.bth_text_symbol);
+                            cx = dxf.ImportDxf(file_name, _f132f_, 4 * dlg.scale, dlg.bth_symbol, dlg.bth_line_symbol, dlg.bth_text_symbol);
                             if (cx == null) {
                                 return null;
                             }
@@ -589,7 +589,7 @@ namespace FluidTools {
                     string ext = Path.GetExtension(file_name).ToUpperInvariant();
                     // These two extensions are tried as projects only after page loading failed; a
                     // project that loads ends without the failure message.
-                    if (ext == GalriVia.FileExtensionNames._f403a_ || ext == GalriVia.FileExtensionNames._f4060_) {
+                    if (ext == GalriVia.FileExtensionNames.DotCIRC || ext == GalriVia.FileExtensionNames.DotBAK) {
                         FTProject p = OpenProjectFile(file_name, true, true);
                         if (p != null) {
                             return null;
@@ -623,7 +623,7 @@ namespace FluidTools {
             p._f1e63_ = true;
 
             p._f437b_ = true;
-            p.file_name = System.IO.Path.ChangeExtension(circuit.file_name, GalriVia.FileExtensionNames._f403f_);
+            p.file_name = System.IO.Path.ChangeExtension(circuit.file_name, GalriVia.FileExtensionNames.prj);
             Projects.Add(p);
             _f1a93_._f2455_(p);
             if (_f1a94_ != null) {

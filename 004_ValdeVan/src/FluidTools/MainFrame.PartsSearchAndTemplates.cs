@@ -908,7 +908,7 @@ namespace FluidTools
 							System.IO.Path.Combine(
 								System.Environment.GetFolderPath(Environment.SpecialFolder.Personal),
 								_f1a2a_,
-								_f1a2a_ + FileExtensionNames._f405a_),
+								_f1a2a_ + FileExtensionNames.DotRic),
 							GalriVia.Options.FTOptions.CompressFiles.Value,
 							GalriVia.Options.FTOptions.ShowImportExportButtons.Value,
 							OpenCustomizationHelp,
@@ -916,7 +916,7 @@ namespace FluidTools
 							translations["~KeyControl"],
 							translations["~KeyAlt"])
 							{
-								DefaultFileExt = FileExtensionNames._f405a_,
+								DefaultFileExt = FileExtensionNames.DotRic,
 								DefaultFileType = SharedResources.TransProg("~FileTypeRibbonMenuConfigurationFiles"),
 								DefaultFileName = _f1a2a_
 							};

@@ -352,7 +352,7 @@ namespace FluidTools
 
                                 if (_f1aa9_._f2321_)
                                     //MRU
-                                    GalriVia._c237_._f4061_(prj.file_name);
+                                    GalriVia._c237_.CreateBackup(prj.file_name);
 
                                 // A project file that does not exist yet, or has _f1e62_ below 1,
                                 // is first handed to _f1d84_; if that fails the save is aborted.

@@ -129,7 +129,7 @@ namespace FluidTools
             {
                 height = _f1aa9_.RegMainFrameSize.Height;
             }
-            Location = GalriVia.WindowPlacement._f4191_(new Point(left, top));
+            Location = GalriVia.WindowPlacement.ForceToMainScreen(new Point(left, top));
             Size = new Size(width, height);
             if (maximize)
             {

@@ -492,7 +492,7 @@ namespace FluidTools {
                                                 // untouched.
                                                 string dest_file = Path.ChangeExtension(prj.file_name, ".tmp");
                                                 if (xmlInOut.WriteProjectFile(dest_file, prj, this._f1abb_, new ProgressForm.SetProgressBarValueDelegate(this.progressDialog.SetValue))) {
-                                                    if (_c237_._f4061_(dest_file)) {
+                                                    if (_c237_.CreateBackup(dest_file)) {
                                                         File.Delete(dest_file);
                                                     }
                                                     prj._f2f49_ = false;

@@ -67,7 +67,7 @@ namespace FluidTools
 					{
 						if (_f1aa9_._f2321_)
 						{
-							GalriVia._c237_._f4061_(prj.file_name);
+							GalriVia._c237_.CreateBackup(prj.file_name);
 						}
 
 						if (SharedResources._f3402_)

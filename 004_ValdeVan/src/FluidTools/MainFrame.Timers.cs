@@ -957,7 +957,7 @@ namespace FluidTools
                 foreach (FTProject prj in Projects)
                 {
                     if (Path.GetExtension(prj.file_name).ToUpperInvariant()
-                        == FileExtensionNames._f403e_)
+                        == FileExtensionNames.DotFDPRJ)
                     {
                         if (prj._f4377_ != null)
                         {

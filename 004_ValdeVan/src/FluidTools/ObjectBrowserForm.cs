@@ -405,7 +405,7 @@ namespace FluidTools
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             MainFrame._f1c99_(this);
             Show();
-            this.Location = GalriVia.WindowPlacement._f4191_(mainFrame._f1aa9_._f25bc_);
+            this.Location = GalriVia.WindowPlacement.ForceToMainScreen(mainFrame._f1aa9_._f25bc_);
             this.Size = mainFrame._f1aa9_._f25bd_;
           }
         }

@@ -148,7 +148,7 @@ namespace FluidTools
         private string GetDescription (string fileName )
         {
             string des = null;
-            LegacyCircuitReader._s42_ sInfo = LegacyCircuitReader ._f3f01_ (fileName );
+            LegacyCircuitReader._s42_ sInfo = LegacyCircuitReader .ReadHeader (fileName );
             if ( string .IsNullOrEmpty (sInfo ._f3eff_ ) == false )
                 des = sInfo ._f3eff_;
             else

@@ -622,7 +622,7 @@ namespace FluidTools
                         FormBorderStyle = FormBorderStyle.SizableToolWindow;
                         MainFrame._f1c99_(this);
                         Show();
-                        Location = GalriVia.WindowPlacement._f4191_(mainFrame._f1aa9_._f2343_);
+                        Location = GalriVia.WindowPlacement.ForceToMainScreen(mainFrame._f1aa9_._f2343_);
                         Size = mainFrame._f1aa9_._f2344_;
                     }
                 }

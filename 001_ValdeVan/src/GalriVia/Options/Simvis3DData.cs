@@ -43,7 +43,7 @@ namespace GalriVia.Options
                     // empty catch.
                     int pos = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsInt(node, FTSettingsReaderWriterConsts.XmlTags.Layer, -1);
                     layer.description = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsString(node, FTSettingsReaderWriterConsts.XmlTags.Description, layer.description);
-                    layer._f986_ = LegacyCircuitReader._f3eef_(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsString(node, FTSettingsReaderWriterConsts.XmlTags.LineStyle, ""), layer._f986_);
+                    layer._f986_ = LegacyCircuitReader.StringToLineStyle(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsString(node, FTSettingsReaderWriterConsts.XmlTags.LineStyle, ""), layer._f986_);
                     layer._fef7_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsDouble(node, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer._fef7_);
                     layer.color = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsColor(node, FTSettingsReaderWriterConsts.XmlTags.Color, layer.color);
                     layer.visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Visible, layer.visible);
@@ -186,7 +186,7 @@ namespace GalriVia.Options
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer.color.ToArgb() != defLayer.color.ToArgb())
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Color, layer.color);
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer._f986_ != defLayer._f986_)
-                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.LineStyle, LegacyCircuitReader._f3ef0_(layer._f986_));
+                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.LineStyle, LegacyCircuitReader.LineStyleToString(layer._f986_));
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer._fef7_ != defLayer._fef7_)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer._fef7_);
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer.visible != defLayer.visible)

@@ -70,7 +70,7 @@ namespace GalriVia.Options
 
                         Object lineStyle = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.LineStyle);
                         if (lineStyle != null)
-                            moduleLayerInfo.lineStyle = LegacyCircuitReader._f3eef_(lineStyle.ToString(), moduleLayerInfo.lineStyle);
+                            moduleLayerInfo.lineStyle = LegacyCircuitReader.StringToLineStyle(lineStyle.ToString(), moduleLayerInfo.lineStyle);
 
                         Object penWidth = restoreKey.GetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.PenWidth);
                         double layerWidth;
@@ -178,7 +178,7 @@ namespace GalriVia.Options
                         allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.Color, String.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", layerInfo.color.A, layerInfo.color.R, layerInfo.color.G, layerInfo.color.B));
 
                     if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.lineStyle != default_mls.lineStyle)
-                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.LineStyle, LegacyCircuitReader._f3ef0_(layerInfo.lineStyle));
+                        allLayerSettingsRootKey.SetValue(layerPathBegin + FTSettingsReaderWriterConsts.SettingNames.LineStyle, LegacyCircuitReader.LineStyleToString(layerInfo.lineStyle));
 
                     // Invariant culture so the reader parses the same decimal separator.
                     if (!SaveOnlyOptionsWithoutDefaultValue || layerInfo.lineWidth != default_mls.lineWidth)

@@ -34,7 +34,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
             {
                 if (m_Parameter != null)
                 {
-                    return LegacyCircuitReader._f3ef5_(m_Parameter.IntValue);
+                    return LegacyCircuitReader.BgrToColor(m_Parameter.IntValue);
                 }
 
                 return base.Value;
