@@ -222,13 +222,13 @@ namespace FTSearchListCtrl
                     // list, the ID list is loaded from the same file instead.
                     if (tb_ado != null)
                     {
-                        tb_ado = SharedResources._f3432_(tbFilepath, lang, null);
+                        tb_ado = SharedResources.GetTranslationTable(tbFilepath, lang, null);
                         if (tb_ado != null)
                             FillSearchList(tb_ado);
                     }
                     if (tb_ado == null)
                     {
-                        SharedResources._c1a0_ idList = SharedResources._f3433_(tbFilepath, null);
+                        SharedResources._c1a0_ idList = SharedResources.GetTranslationIdList(tbFilepath, null);
                         if (idList != null)
                             FillSearchList(idList);
                     }

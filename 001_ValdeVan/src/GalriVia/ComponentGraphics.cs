@@ -419,7 +419,7 @@ namespace GalriVia
 										g.FillRectangle(Brushes.LightGray, new RectangleD(pointD * zoom + _fe5a_, extent * zoom)._f332a_());
 										StringFormat format = new StringFormat();
 										format.Alignment = StringAlignment.Center;
-										g.DrawString("Blockly", SharedResources.GetFont(g, SharedResources._f339e_, 16.0 * zoom, FontStyle.Bold), Brushes.DarkSlateBlue, new PointD(pointD.X * zoom + _fe5a_.X + extent.Width * zoom / 2.0, (pointD.Y + 8.0) * zoom + _fe5a_.Y)._f332a_(), format);
+										g.DrawString("Blockly", SharedResources.GetFont(g, SharedResources.default_font, 16.0 * zoom, FontStyle.Bold), Brushes.DarkSlateBlue, new PointD(pointD.X * zoom + _fe5a_.X + extent.Width * zoom / 2.0, (pointD.Y + 8.0) * zoom + _fe5a_.Y)._f332a_(), format);
 										return true;
 									}
 								}

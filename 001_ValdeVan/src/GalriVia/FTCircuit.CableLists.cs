@@ -555,7 +555,7 @@ namespace GalriVia
                             int CableListPartIndex = -1;
                             int line_start_ind = 0;
                             int loop_ind = -1;
-                            var tmplLines = SharedResources._f3429_(tmplPath);
+                            var tmplLines = SharedResources.ReadInstallFileLines(tmplPath);
                             using (var ms = new MemoryStream())
                             using (var writer = new StreamWriter(ms))
                             {

@@ -963,7 +963,7 @@ namespace GalriVia
             public string template;
 
             [XmlAttribute("fn")]
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
 
             [XmlAttribute("fs")]
             public double font_size = 10.0;
@@ -1025,7 +1025,7 @@ namespace GalriVia
             public long componentID;
 
             [XmlAttribute("fn")]
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
 
             [XmlAttribute("fs")]
             public double font_size = 10.0;
@@ -1539,7 +1539,7 @@ namespace GalriVia
         public partial class CableListSettings
         {
             [XmlAttribute("fn")]
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
 
             [XmlAttribute("fs")]
             public double font_size = 10.0;
@@ -1608,7 +1608,7 @@ namespace GalriVia
             public FTCircuit.ListScope scope = new FTCircuit.ListScope();
 
             [XmlAttribute("fn")]
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
 
             [XmlAttribute("fs")]
             public double font_size = 10.0;
@@ -1674,7 +1674,7 @@ namespace GalriVia
             public long componentID;
 
             [XmlAttribute("fn")]
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
 
             [XmlAttribute("fs")]
             public double font_size = 8.0;

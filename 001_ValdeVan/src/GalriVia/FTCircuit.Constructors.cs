@@ -862,7 +862,7 @@ namespace GalriVia
 					sb_str.Append(string.Format(nfi, "{0:G}", d) + " ");
                 }
 				election_list_elem.SetAttribute("tab-stops", sb_str.ToString().Trim());
-				election_list_elem.SetAttribute("font", SharedResources._f339e_);
+				election_list_elem.SetAttribute("font", SharedResources.default_font);
 				election_list_elem.SetAttribute("height", height_text);
 			} catch {
 			}

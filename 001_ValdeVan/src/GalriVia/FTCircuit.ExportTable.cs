@@ -69,7 +69,7 @@ namespace GalriVia
                 }
             }
             catch { }
-            SharedResources._f3432_(ref_circ, prj);
+            SharedResources.GetTranslationTable(ref_circ, prj);
 
             // This stays false until the last row is written, so callers can tell a cancelled or
             // partial table apart from a complete one.

@@ -484,7 +484,7 @@ namespace GalriVia
                                 int i = 0;
                                 int j = -1;
 
-                                string[] lines = SharedResources._f3429_(file);
+                                string[] lines = SharedResources.ReadInstallFileLines(file);
                                 using (MemoryStream ms = new MemoryStream())
                                 {
                                     using (StreamWriter sw = new StreamWriter(ms))

@@ -443,7 +443,7 @@ namespace GalriVia
 
                                         string[] text_lines = new string[] { comp.designation + "SwitchingElementsTable" };
                                         _l_s_f_sw_t_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
-                                            text_lines, SharedResources._f339e_, font_size, FontStyle.Regular, 0.0, Color.Black,
+                                            text_lines, SharedResources.default_font, font_size, FontStyle.Regular, 0.0, Color.Black,
                                             FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
                                             FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable);
 
@@ -581,7 +581,7 @@ namespace GalriVia
 
                             double scale_x = Math.Abs(switching_elements_table_comp.GraphProps._f247_);
                             double scale_y = Math.Abs(switching_elements_table_comp.GraphProps._f248_);
-                            string[] xml_lines = SharedResources._f3429_(Path.Combine(SharedResources._f3410_, "contact-image.xml"));
+                            string[] xml_lines = SharedResources.ReadInstallFileLines(Path.Combine(SharedResources._f3410_, "contact-image.xml"));
 
                             int line_index = 0;
                             FTCircuit _l_s_f_tbl_circuit = null;

@@ -36,7 +36,7 @@ namespace GalriVia
             public bool natural_sort;
             public string sort_column;
             public int sort_direction;
-            public string font_name = SharedResources._f339e_;
+            public string font_name = SharedResources.default_font;
             public double font_size = 10.0;
             public Color font_color = Color.Black;
             public Color line_color = Color.Black;

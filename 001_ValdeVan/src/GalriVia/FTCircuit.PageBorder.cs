@@ -632,7 +632,7 @@ namespace GalriVia
                         prims.Add(ln_pr);
                     }
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                    txt_pr.AddText(new PointD(x + (ext2 - ext1) / 2, txt_y), SharedResources._f339e_, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
+                    txt_pr.AddText(new PointD(x + (ext2 - ext1) / 2, txt_y), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
                         ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3477_[j] });
                     prims.Add(txt_pr);
                 }
@@ -660,7 +660,7 @@ namespace GalriVia
                     }
 
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                    txt_pr.AddText(new PointD(txt_x, y + (ext2 - ext1) / 2), SharedResources._f339e_, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
+                    txt_pr.AddText(new PointD(txt_x, y + (ext2 - ext1) / 2), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
                         ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3479_[j] });
                     prims.Add(txt_pr);
                 }

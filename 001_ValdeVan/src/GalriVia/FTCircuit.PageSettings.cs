@@ -409,7 +409,7 @@ public partial class FTCircuit
               // falls back to its untranslated form.
               if(comp.GraphProps.text_box._f22fc_ != null) // keep local symbol translation
               {
-                mapping = SharedResources._f3432_(comp, ref_circ, prj);
+                mapping = SharedResources.GetTranslationTable(comp, ref_circ, prj);
               }
               if(mapping == null)
               {

@@ -270,7 +270,7 @@ namespace GalriVia	{
                                             // stream. Style sections in the template are dropped
                                             // and replaced by generated styles, and the row block
                                             // is replayed once per row.
-                                            string[] tpl_lines = SharedResources._f3429_(xml_tpl);
+                                            string[] tpl_lines = SharedResources.ReadInstallFileLines(xml_tpl);
                                             using(MemoryStream tpl_stream = new MemoryStream()) {
                                                 using (StreamWriter sw = new StreamWriter(tpl_stream)) {
                                                     bool is_style_section = false;

@@ -181,7 +181,7 @@ namespace GalriVia
                 /// </summary>
                 private DrawingCache _fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
                 public bool _f3677_ = true;
-                public string font_name = SharedResources._f339e_;
+                public string font_name = SharedResources.default_font;
                 public double height = 12.0;
                 public Color color = Color.Black;
                 public Color _f2e82_ = Color.Transparent;

@@ -241,7 +241,7 @@ namespace GalriVia
                 PointD text_pos = new PointD(offset.X * zoom + origin.X, offset.Y * zoom + origin.Y);
                 text_pos.Offset(0, 1 * zoom);
 
-                Font font = SharedResources.GetFont(g, SharedResources._f339e_, font_size, FontStyle.Regular);
+                Font font = SharedResources.GetFont(g, SharedResources.default_font, font_size, FontStyle.Regular);
                 SolidBrush brush = SharedResources._f3469_(fore_color);
                 Matrix transform = new Matrix();
 
@@ -438,7 +438,7 @@ namespace GalriVia
                 // always points down on screen.
                 text_pos.Offset(0, 1 * zoom);
 
-                Font font = SharedResources.GetFont(g, SharedResources._f339e_, font_size, FontStyle.Regular);
+                Font font = SharedResources.GetFont(g, SharedResources.default_font, font_size, FontStyle.Regular);
                 Color text_color;
                 int enabled;
                 SolidBrush brush;

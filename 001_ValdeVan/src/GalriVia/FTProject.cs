@@ -467,7 +467,7 @@ namespace GalriVia
                         if (_f229d_ != null && _f229d_.ContainsKey(circ_file_name)) {
                             lang_db_list = _f229d_[circ_file_name];
                         }
-                        trans = SharedResources._f3432_(circ, this);
+                        trans = SharedResources.GetTranslationTable(circ, this);
 
                         if (update_async)
                         {
@@ -540,7 +540,7 @@ namespace GalriVia
                             }
                             foreach (FTCircuit circ in _f4377_) {
                                 bool resized;
-                                circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources._f3432_(circ, this), ID_tbl, GalriVia.Options.FTOptions.ContactImageFontSize.Value, null, flexListAdapterFactory);
+                                circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources.GetTranslationTable(circ, this), ID_tbl, GalriVia.Options.FTOptions.ContactImageFontSize.Value, null, flexListAdapterFactory);
 
                                 if (set_progress_val != null) set_progress_val(System.Math.Min(100, 95 + (int)(temp_full_work_load * 5f / temp_work_load)));
                                 temp_full_work_load++;
@@ -601,7 +601,7 @@ namespace GalriVia
                         if (_f229d_ != null && _f229d_.ContainsKey(circ_file_name)) {
                             lang_db_list = _f229d_[circ_file_name];
                         }
-                        trans = SharedResources._f3432_(circ, prj);
+                        trans = SharedResources.GetTranslationTable(circ, prj);
 
                         bool lang_changed;
                         circ.Components = FTCircuit.ApplyCatalogDataAndTranslations(circ.Components, circ, prj, circ_file_name, lang_db_list, trans, out lang_changed, null);

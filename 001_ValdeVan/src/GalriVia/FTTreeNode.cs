@@ -385,7 +385,7 @@ namespace GalriVia
         /// </summary>
         public void RefreshDisplayTexts(FTProject prj)
         {
-            SharedResources._c19f_ translations = SharedResources._f3432_(this, prj);
+            SharedResources._c19f_ translations = SharedResources.GetTranslationTable(this, prj);
             if (translations != null)
             {
                 _f3023_ = TranslateNodeText(prj, text, translations);

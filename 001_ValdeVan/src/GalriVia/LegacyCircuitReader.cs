@@ -225,7 +225,7 @@ namespace GalriVia {
           lang_map = new Dictionary<int, Dictionary<string, string>>();
 
           List<string> map_data = new List<string>();
-          using (Stream stream = SharedResources._f185f_(Path.Combine(SharedResources._f3411_, "lang_map.txt"))) {
+          using (Stream stream = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "lang_map.txt"))) {
             if (stream != null) {
               System.Text.Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, _f3ef9_);
               using (StreamReader reader = new StreamReader(stream, encoding)) {

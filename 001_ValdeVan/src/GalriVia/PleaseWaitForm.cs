@@ -5,13 +5,13 @@ using System.Windows.Forms;
 namespace GalriVia
 {
     /// <summary>
-    /// "Please wait" box with a cancel button (_f5b_) that cancels the source, if any, and closes the
+    /// "Please wait" box with a cancel button (buttonCancel) that cancels the source, if any, and closes the
     /// box with DialogResult.Cancel. The button is enabled when a source is given; callers that
     /// cancel otherwise enable it themselves.
     /// </summary>
     public class PleaseWaitForm : Form
     {
-        public Button _f5b_;
+        public Button buttonCancel;
 
         public PleaseWaitForm(string title, bool topmost, CancellationTokenSource cancel)
         {
@@ -25,10 +25,10 @@ namespace GalriVia
             Label label = new Label { Text = title, AutoSize = false, TextAlign = ContentAlignment.MiddleCenter };
             label.SetBounds(10, 10, 300, 20);
             Controls.Add(label);
-            _f5b_ = new Button { Text = SharedResources.TransProg("~ButtonCancel"), Enabled = cancel != null };
-            _f5b_.SetBounds(120, 45, 80, 25);
-            _f5b_.Click += (s, e) => { cancel?.Cancel(); DialogResult = DialogResult.Cancel; Close(); };
-            Controls.Add(_f5b_);
+            buttonCancel = new Button { Text = SharedResources.TransProg("~ButtonCancel"), Enabled = cancel != null };
+            buttonCancel.SetBounds(120, 45, 80, 25);
+            buttonCancel.Click += (s, e) => { cancel?.Cancel(); DialogResult = DialogResult.Cancel; Close(); };
+            Controls.Add(buttonCancel);
         }
     }
 }

@@ -96,9 +96,9 @@ namespace GalriVia
         /// <summary>A licence question (_f336c_): "not licensed" unless the licence runtime grants it.</summary>
         public static bool GetLic(_lic feature) { return _f336c_((_f3363_)(long)feature); }
 
-        /// <summary>The translations of a circuit (the other version's "PLC designation info"): _f3432_.</summary>
-        public static _c19f_ GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return _f3432_(circ, prj); }
-        public static _c19f_ GetPLCDesignationInfo(FTComponent comp, FTCircuit circ, FTProject prj) { return _f3432_(comp, circ, prj); }
+        /// <summary>The translations of a circuit (the other version's "PLC designation info"): GetTranslationTable.</summary>
+        public static _c19f_ GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return GetTranslationTable(circ, prj); }
+        public static _c19f_ GetPLCDesignationInfo(FTComponent comp, FTCircuit circ, FTProject prj) { return GetTranslationTable(comp, circ, prj); }
 
         private static long change_counter = 0;
         /// <summary>A new, larger stamp on every read, for marking when an object was last changed.</summary>
@@ -107,8 +107,8 @@ namespace GalriVia
         /// <summary>Width of thin auxiliary lines (the stubs of junctions): the thinnest pen width.</summary>
         public static double LineWidthThin { get { return min_pen_width; } }
 
-        /// <summary>The lines of a text file or resource (table templates): _f3429_.</summary>
-        public static string[] readXML(string file_name) { return _f3429_(file_name); }
+        /// <summary>The lines of a text file or resource (table templates): ReadInstallFileLines.</summary>
+        public static string[] readXML(string file_name) { return ReadInstallFileLines(file_name); }
 
         /// <summary>Curve resolution: the point count factor of tessellated ellipses and arcs (_f3395_).</summary>
         public static double Resolution { get { return _f3395_; } }

@@ -92,15 +92,15 @@ namespace GalriVia
         /// <summary>The folder of the html help and documents (_f341c_).</summary>
         public static string HtmlDirectory { get { return _f341c_; } }
 
-        /// <summary>The default text font (_f339e_).</summary>
-        public static string DefaultFontName { get { return _f339e_; } }
+        /// <summary>The default text font (default_font).</summary>
+        public static string DefaultFontName { get { return default_font; } }
 
         /// <summary>The default line thickness (_f33a0_).</summary>
         public static double c_default_line_thickness { get { return _f33a0_; } }
 
         // Program settings under the names the main window's options reader sets them by (its
         // writer names the same settings by these fields).
-        public static string DefaultFont { get { return _f339e_; } set { _f339e_ = value; } }
+        public static string DefaultFont { get { return default_font; } set { default_font = value; } }
         public static double DefaultPenWidth { get { return _f33a0_; } set { _f33a0_ = value; } }
         public static bool ValveActPosCompat { get { return _f3399_; } set { _f3399_ = value; } }
         public static string DesignationFormatStringFluidic { get { return _f22f5_; } set { _f22f5_ = value; } }

@@ -199,14 +199,14 @@ namespace GalriVia
         public const string ApplicationName = "FluidDraw";
 
         public static string _f33ea_;
-        public static string _f33eb_;
-        public static string _f33ec_;
-        public static string _f33ed_;
-        public static string _f33ee_;
-        public static string _f33ef_;
-        public static string _f33f0_;
-        public static string _f33f1_;
-        public static string _f33f2_;
+        public static string folder_circuits;
+        public static string folder_libraries;
+        public static string folder_projects;
+        public static string folder_drawing_frames;
+        public static string folder_lists_and_tables;
+        public static string folder_custom_databases;
+        public static string folder_custom_translation_tables;
+        public static string folder_project_templates;
 
         private static string log_file_path = Path.Combine(Path.GetTempPath(), "fluiddraw7.log");
         private static bool log_enabled = false;
@@ -642,7 +642,7 @@ namespace GalriVia
             set { language_secondary = value; }
         }
 
-        public static bool _f3424_(string lang)
+        public static bool IsArabic(string lang)
         {
             return lang == "AR";
         }
@@ -660,7 +660,7 @@ namespace GalriVia
         /// inst_path\tpl\a.txt becomes "GalriVia.tpl.a.txt". The result is null if no such resource
         /// exists.
         /// </summary>
-        public static Stream _f3426_(string file_name)
+        public static Stream OpenInstallFile(string file_name)
         {
             if (File.Exists(file_name))
                 return new FileStream(file_name, FileMode.Open, FileAccess.Read);
@@ -681,10 +681,10 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Like _f3426_, but the embedded fallback is the resource with ".db" appended, and it is
+        /// Like OpenInstallFile, but the embedded fallback is the resource with ".db" appended, and it is
         /// read through gzip decompression.
         /// </summary>
-        public static Stream _f185f_(string file_name)
+        public static Stream OpenPackedInstallFile(string file_name)
         {
             if (File.Exists(file_name))
                 return new FileStream(file_name, FileMode.Open, FileAccess.Read);
@@ -706,7 +706,7 @@ namespace GalriVia
         /// Lines are cached under the lower-cased path, but only when they come from an embedded
         /// resource. Files read from disk are read again on every call, so edits on disk are seen.
         /// </summary>
-        public static string[] _f3429_(string file_name)
+        public static string[] ReadInstallFileLines(string file_name)
         {
             if (string.IsNullOrEmpty(file_name))
                 return null;
@@ -723,7 +723,7 @@ namespace GalriVia
 
                 try
                 {
-                    using (Stream stream = _f185f_(file_name))
+                    using (Stream stream = OpenPackedInstallFile(file_name))
                     {
                         if (stream != null)
                         {
@@ -755,7 +755,7 @@ namespace GalriVia
         /// This returns raw bytes, from disk or from a gzip-compressed embedded resource. The
         /// result is not cached; TemplateFiles is only used as the lock.
         /// </summary>
-        public static byte[] _f342a_(string file_name)
+        public static byte[] ReadInstallFileBytes(string file_name)
         {
             if (string.IsNullOrEmpty(file_name))
                 return null;
@@ -767,7 +767,7 @@ namespace GalriVia
 
                 try
                 {
-                    using (Stream stream = _f185f_(file_name))
+                    using (Stream stream = OpenPackedInstallFile(file_name))
                     {
                         if (stream != null)
                         {
@@ -952,12 +952,12 @@ namespace GalriVia
             return tables;
         }
 
-        public static string[] _f342f_(string table_file)
+        public static string[] GetTranslationLanguages(string table_file)
         {
-            return _f342f_(table_file, null);
+            return GetTranslationLanguages(table_file, null);
         }
 
-        public static string[] _f342f_(string table_file, string lacal_path)
+        public static string[] GetTranslationLanguages(string table_file, string lacal_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -991,7 +991,7 @@ namespace GalriVia
             try
             {
                 List<AdoDb._s15_> list = new List<AdoDb._s15_>();
-                string[] langs = _f342f_(table_file);
+                string[] langs = GetTranslationLanguages(table_file);
                 if (langs != null && langs.Length != 0)
                 {
                     // idents maps a language code to an ident. Codes not listed use the code
@@ -1035,7 +1035,7 @@ namespace GalriVia
         /// project file serves as the base path only when the project is set up for it and contains
         /// the circuit.
         /// </summary>
-        public static _c19f_ _f3432_(FTComponent comp, FTCircuit circ, FTProject prj)
+        public static _c19f_ GetTranslationTable(FTComponent comp, FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1049,7 +1049,7 @@ namespace GalriVia
                 string local_path = circ.file_name;
                 if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
-                return _f3432_(table_file, lang, local_path);
+                return GetTranslationTable(table_file, lang, local_path);
             }
             catch
             {
@@ -1057,7 +1057,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c19f_ _f3432_(FTCircuit circ, FTProject prj)
+        public static _c19f_ GetTranslationTable(FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1069,7 +1069,7 @@ namespace GalriVia
                 string local_path = circ.file_name;
                 if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
-                return _f3432_(table_file, lang, local_path);
+                return GetTranslationTable(table_file, lang, local_path);
             }
             catch
             {
@@ -1077,7 +1077,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c19f_ _f3432_(FTTreeNode node, FTProject prj)
+        public static _c19f_ GetTranslationTable(FTTreeNode node, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1089,7 +1089,7 @@ namespace GalriVia
                 string local_path = node.file_name;
                 if (prj != null && prj._f4377_ != null)
                     local_path = prj.file_name;
-                return _f3432_(table_file, lang, local_path);
+                return GetTranslationTable(table_file, lang, local_path);
             }
             catch
             {
@@ -1101,7 +1101,7 @@ namespace GalriVia
         /// Both the table file and the language must be non-empty. An unknown language gives null,
         /// not a fallback table.
         /// </summary>
-        public static _c19f_ _f3432_(string table_file, string lang, string local_path)
+        public static _c19f_ GetTranslationTable(string table_file, string lang, string local_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1123,7 +1123,7 @@ namespace GalriVia
             return res;
         }
 
-        public static _c1a0_ _f3433_(FTCircuit circ, FTProject prj)
+        public static _c1a0_ GetTranslationIdList(FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1134,7 +1134,7 @@ namespace GalriVia
                 string local_path = circ.file_name;
                 if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
-                return _f3433_(table_file, local_path);
+                return GetTranslationIdList(table_file, local_path);
             }
             catch
             {
@@ -1142,7 +1142,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c1a0_ _f3433_(FTTreeNode node, FTProject prj)
+        public static _c1a0_ GetTranslationIdList(FTTreeNode node, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1153,7 +1153,7 @@ namespace GalriVia
                 string local_path = node.file_name;
                 if (prj != null && prj._f4377_ != null)
                     local_path = prj.file_name;
-                return _f3433_(table_file, local_path);
+                return GetTranslationIdList(table_file, local_path);
             }
             catch
             {
@@ -1165,7 +1165,7 @@ namespace GalriVia
         /// Only the first language table is read for the id list. Every language holds the same key
         /// set, so one table is enough.
         /// </summary>
-        public static _c1a0_ _f3433_(string table_file, string local_path)
+        public static _c1a0_ GetTranslationIdList(string table_file, string local_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1318,8 +1318,8 @@ namespace GalriVia
         public static bool _f3399_ = false;
         public static bool _f339d_ = true;
 
-        public static string _f339e_ = "Segoe UI";
-        public static string _f339f_ = "Segoe UI Semibold";
+        public static string default_font = "Segoe UI";
+        public static string default_semibold_font = "Segoe UI Semibold";
         public static double _f33a0_ = 0.6;
 
         public static double min_pen_width = 0.24;
@@ -1991,7 +1991,7 @@ namespace GalriVia
                 {
                     // Arabic switches items to right-to-left. Every other language resets them to
                     // left-to-right.
-                    if (_f3424_(language_program))
+                    if (IsArabic(language_program))
                     {
                         item.RightToLeft = RightToLeft.Yes;
                     }

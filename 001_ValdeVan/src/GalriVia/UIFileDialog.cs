@@ -123,21 +123,21 @@ namespace GalriVia
 		public OpenFileWrapper OpenFile;		// OpenFile
 		public SaveFileWrapper SaveFile;		// SaveFile
 
-		public _f41e8_ PreviewControl		{ get; set; }
-		public _f3c72_ Platform		{ get; set; }
+		public OptionControlPosition PreviewControl		{ get; set; }
+		public FileDialogExViewMode Platform		{ get; set; }
 
 		// The names the callers (database manager, main window, dialogs) use: the open and save
 		// wrappers, the preview placement and the view mode.
 		public OpenFileWrapper _f3c7d_ { get { return OpenFile; } }
 		public SaveFileWrapper _f3c7e_ { get { return SaveFile; } }
-		public _f41e8_ _f3c7f_ { get { return PreviewControl; } set { PreviewControl = value; } }
-		public _f3c72_ _f3c80_ { get { return Platform; } set { Platform = value; } }
+		public OptionControlPosition _f3c7f_ { get { return PreviewControl; } set { PreviewControl = value; } }
+		public FileDialogExViewMode _f3c80_ { get { return Platform; } set { Platform = value; } }
 		// The same under the names the main window's project dialogs use (004 EvviVan/MainFrame.4/5.cs
 		// as _f2370_, like the setting they copy it from; FluidTools/MainFrame.OpenDocuments.cs with the other
 		// version's names ControlStartPage, ControlScrollBarStyle, OpenFileDlg).
-		public _f3c72_ _f2370_ { get { return Platform; } set { Platform = value; } }
-		public _f3c72_ ControlStartPage { get { return Platform; } set { Platform = value; } }
-		public _f41e8_ ControlScrollBarStyle { get { return PreviewControl; } set { PreviewControl = value; } }
+		public FileDialogExViewMode _f2370_ { get { return Platform; } set { Platform = value; } }
+		public FileDialogExViewMode ControlStartPage { get { return Platform; } set { Platform = value; } }
+		public OptionControlPosition ControlScrollBarStyle { get { return PreviewControl; } set { PreviewControl = value; } }
 		public OpenFileWrapper OpenFileDlg { get { return OpenFile; } }
 
 		public DialogResult ShowDialog(Control parent)

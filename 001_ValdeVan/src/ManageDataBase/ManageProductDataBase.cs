@@ -477,7 +477,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-            ofd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+            ofd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
             ofd._f3c7e_.AddExtension = true;
 
             if (isTransTable) {
@@ -693,7 +693,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-            ofd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+            ofd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
             ofd._f3c7d_.AddExtension = true;
             if (isTransTable) {
                 ofd._f3c7d_.InitialDirectory = getLastPath(".xmltt");
@@ -812,7 +812,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase")) {
-                _f3c7f_ = GalriVia.Controls._f41e8_.Bottom,
+                _f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom,
                 _f3c7d_ = {
                     AddExtension = true,
                     InitialDirectory = getLastPath(".txt"),
@@ -869,7 +869,7 @@ namespace ManageDataBase {
                         UIFileDialog sfd = new UIFileDialog(
                             new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                             true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-                        sfd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                        sfd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                         sfd._f3c7e_.AddExtension = true;
                         sfd._f3c7e_.DefaultExt = "txt";
                         sfd._f3c7e_.InitialDirectory = getLastPath(".txt");
@@ -1170,7 +1170,7 @@ namespace ManageDataBase {
             Dictionary<string, SharedResources._c19f_> all_trans) {
             try {
                 string lang = node._f4349_();
-                SharedResources._c19f_ translations = SharedResources._f3432_(node, prj);
+                SharedResources._c19f_ translations = SharedResources.GetTranslationTable(node, prj);
 
                 if (node.UserAttributes != null) {
                     foreach (FTComponent.ComponentAttribute attrib in node.UserAttributes) {
@@ -1244,7 +1244,7 @@ namespace ManageDataBase {
                     // Pages for which _f2daf_ is set contribute nothing.
                     if (!circuit._f2daf_) {
                         string isolang = circuit._f2efc_(prj);
-                        SharedResources._c19f_ translations = SharedResources._f3432_(circuit, prj);
+                        SharedResources._c19f_ translations = SharedResources.GetTranslationTable(circuit, prj);
                         // Sprache der Seite ermitteln
                         if (String.IsNullOrEmpty(isolang)) {
                             isolang = circuit._f2efc_(prj);

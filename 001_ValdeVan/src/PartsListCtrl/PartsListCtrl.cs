@@ -1046,7 +1046,7 @@ namespace PartsListCtrl
                 {
                 }
 
-                SharedResources._c1a0_ cache_settings = SharedResources._f3433_(this.ref_circ, this.prj);
+                SharedResources._c1a0_ cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
                 this.bPartsListSettingsFile = cache_settings != null;
 
                 // Runs even when the inner build failed, so the circuit lock and locked flag are
@@ -3097,14 +3097,14 @@ namespace PartsListCtrl
             {
                 FTSearchListCtrl.TransTableDlg dlg = null;
 
-                SharedResources._c19f_ _transtable = SharedResources._f3432_(this.ref_circ, this.prj);
+                SharedResources._c19f_ _transtable = SharedResources.GetTranslationTable(this.ref_circ, this.prj);
                 if (_transtable != null)
                 {
                     dlg = new FTSearchListCtrl.TransTableDlg(_transtable, this.lang, this.lib_dlg);
                 }
                 else
                 {
-                    SharedResources._c1a0_ cache_settings = SharedResources._f3433_(this.ref_circ, this.prj);
+                    SharedResources._c1a0_ cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
                     if (cache_settings != null)
                     {
                         dlg = new FTSearchListCtrl.TransTableDlg(cache_settings, this.lib_dlg, null);

@@ -314,7 +314,7 @@ namespace VeldeVio
                             if (dkiDbLists != null && dkiDbLists.ContainsKey(dbKey))
                                 dkiList = dkiDbLists[dbKey];
 
-                            contactPoints = SharedResources._f3432_(circuit, Project);
+                            contactPoints = SharedResources.GetTranslationTable(circuit, Project);
 
                             if (circuit._f2ed9_ == FTCircuit.DefaultView.Circuit)
                             {

@@ -577,7 +577,7 @@ namespace FluidTools
             cell_style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
             circ._f2efc_(prj);
-            SharedResources._f3432_(circ, prj);
+            SharedResources.GetTranslationTable(circ, prj);
             int start = cable_attribs != null ? cable_attribs.Length : 0;
             checkedListBoxAttributes.Items.Clear();
 

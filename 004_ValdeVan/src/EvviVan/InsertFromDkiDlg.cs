@@ -127,7 +127,7 @@ namespace FluidTools
                 if (circ != null)
                 {
                     var prj = main._f1456_(circ);
-                    translations = SharedResources._f3432_(circ, prj);
+                    translations = SharedResources.GetTranslationTable(circ, prj);
                 }
             }
             catch { translations = null; }

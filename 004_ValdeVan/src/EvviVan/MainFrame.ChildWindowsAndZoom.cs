@@ -714,7 +714,7 @@ namespace FluidTools
             else
             {
                 GalriVia.UIFileDialog fd = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, "");
-                fd.ControlScrollBarStyle = GalriVia.Controls._f41e8_.Bottom;
+                fd.ControlScrollBarStyle = GalriVia.Controls.OptionControlPosition.Bottom;
                 fd.ControlStartPage = this._f1aa9_._f2370_;
                 fd.OpenFileDlg.InitialDirectory = this.GetBrowseDirectory(".CIRC");
                 fd.OpenFileDlg.AddExtension = true;

@@ -918,7 +918,7 @@ namespace FluidTools
                                     ManageDataBase.ManageProductDataBase mng_db = null;
 
                                     GalriVia.SharedResources._c19f_ search_url_data =
-                                        GalriVia.SharedResources._f3432_(c, circ, _f1456_(circ));
+                                        GalriVia.SharedResources.GetTranslationTable(c, circ, _f1456_(circ));
                                     string search_url = search_url_data == null ? null : search_url_data._f342b_;
                                     mng_db = new ManageDataBase.ManageProductDataBase
                                     (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, libraryWindow.AddLibraryTab,

@@ -309,7 +309,7 @@ namespace FluidTools
                     GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, "");
                     pj_file_name = Project.file_name;
                     if (String.IsNullOrEmpty(pj_file_name))
-                        pj_file_name = Path.Combine(SharedResources._f33ed_, "noname." + GalriVia.FileExtensionNames.fdprj);
+                        pj_file_name = Path.Combine(SharedResources.folder_projects, "noname." + GalriVia.FileExtensionNames.fdprj);
                     pj_starting_dir = Path.GetDirectoryName(pj_file_name);
                     // When the project sits in a folder named after itself, as in
                     // "...\Pump\Pump.ext", the dialog starts one level up. Picking that same
@@ -320,7 +320,7 @@ namespace FluidTools
                     if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames.DotPJT)
                     {
                         if (!Directory.Exists(pj_starting_dir))
-                            pj_starting_dir = SharedResources._f33f2_;
+                            pj_starting_dir = SharedResources.folder_project_templates;
                         SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.pjt;
                         SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
 
@@ -344,7 +344,7 @@ namespace FluidTools
                     else
                     {
                         if (!Directory.Exists(pj_starting_dir))
-                            pj_starting_dir = SharedResources._f33ed_;
+                            pj_starting_dir = SharedResources.folder_projects;
                         SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
                         SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
                         SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
@@ -358,7 +358,7 @@ namespace FluidTools
                         if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPRJ) || Project._f2f3d_)
                             SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames.DotFdprj;
 
-                    SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                    SaveFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                     SaveFileDialog._f3c7e_.AddExtension = true;
                     SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames.DotPjt + ")" + "|*" + GalriVia.FileExtensionNames.DotPjt + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
@@ -689,7 +689,7 @@ namespace FluidTools
             {
                 retry = false;
                 GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
-                SaveFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                SaveFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                 SaveFileDialog._f3c7e_.AddExtension = true;
                 SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
                 SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
@@ -933,7 +933,7 @@ namespace FluidTools
                         SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
-                    OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                    OpenFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     // PJT may be null, so an empty string is passed instead.
                     OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.PJT ?? "");
@@ -948,7 +948,7 @@ namespace FluidTools
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
-                    OpenFileDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                    OpenFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
                 }

@@ -32,7 +32,7 @@ namespace FluidTools
             {
                 ManageProductDataBase mngd_prod_db = null;
 
-                var prj_comp_lib = SharedResources._f3432_(node, Project);
+                var prj_comp_lib = SharedResources.GetTranslationTable(node, Project);
                 string prj_comp_lib_path = prj_comp_lib != null ? prj_comp_lib._f342b_ : null;
 
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
@@ -69,7 +69,7 @@ namespace FluidTools
 
                         // A null node value falls back to the application default before the
                         // lookup.
-                        var cm_info = SharedResources._f3432_(cl_lang, co_lang, Project != null ? Project.file_name : null);
+                        var cm_info = SharedResources.GetTranslationTable(cl_lang, co_lang, Project != null ? Project.file_name : null);
                         Project.UpdateNodeTranslations(node, cm_info);
                     }
 
@@ -181,7 +181,7 @@ namespace FluidTools
                 var old_designation_format = circ._f2dce_.Clone();
 
                 ManageProductDataBase mngd_prod_db = null;
-                var circ_comp_lib = SharedResources._f3432_(circ, project);
+                var circ_comp_lib = SharedResources.GetTranslationTable(circ, project);
                 string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
                 mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
@@ -407,7 +407,7 @@ namespace FluidTools
                     {
                         circ._f22fc_ = dlg._f29e7_;
                         circ._f22fd_ = dlg._f29e8_;
-                        var cm_info = SharedResources._f3432_(circ, project);
+                        var cm_info = SharedResources.GetTranslationTable(circ, project);
                         circ._f130e_(cm_info, project);
                     }
                     #endregion Title Table File Name
@@ -558,7 +558,7 @@ namespace FluidTools
         ref_circ._f2efc_(project);
 
         GalriVia.SharedResources._c19f_ info = null;
-        info = SharedResources._f3432_(ref_circ, project);
+        info = SharedResources.GetTranslationTable(ref_circ, project);
         if (pl_obj != null)
             parts_list_ctrl.Setup(pl_obj.GraphProps.text_box.PartsListSettings, ref_circ, project, ProfessionalGetCircuitDKIDBList(ref_circ), info);
         else
@@ -717,7 +717,7 @@ namespace FluidTools
         {
             GalriVia.UIFileDialog diag = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
             diag._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
-            diag._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+            diag._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
             diag._f3c7e_.AddExtension = true;
             diag._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 

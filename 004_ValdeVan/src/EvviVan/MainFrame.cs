@@ -263,22 +263,22 @@ namespace FluidTools
 
             // The install path and every derived folder start as the current directory. They are
             // overwritten step by step below, so the order of these checks decides the result.
-            GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = Directory.GetCurrentDirectory();
+            GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = Directory.GetCurrentDirectory();
             // If pic.kb is not in the current directory, the executable's folder is used instead.
             if (!File.Exists("pic.kb"))
             {
-                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = Path.GetDirectoryName(Application.ExecutablePath);
+                GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = Path.GetDirectoryName(Application.ExecutablePath);
             }
             // A trailing bin folder is cut off (case ignored), so C:\App\bin becomes C:\App. Only the
             // last occurrence is removed.
             if (GalriVia.SharedResources.inst_path.EndsWith(Path.DirectorySeparatorChar + "bin", StringComparison.InvariantCultureIgnoreCase))
             {
-                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path.Remove(GalriVia.SharedResources.inst_path.LastIndexOf(Path.DirectorySeparatorChar + "bin", StringComparison.InvariantCultureIgnoreCase));
+                GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path.Remove(GalriVia.SharedResources.inst_path.LastIndexOf(Path.DirectorySeparatorChar + "bin", StringComparison.InvariantCultureIgnoreCase));
             }
             // A bare drive such as "C:" gets a separator appended, giving "C:\". Without it the
             // path would mean the current directory on that drive rather than its root.
             if (GalriVia.SharedResources.inst_path.Length == 2 && GalriVia.SharedResources.inst_path[1] == Path.VolumeSeparatorChar)
-                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path + Path.DirectorySeparatorChar;
+                GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path = GalriVia.SharedResources.inst_path + Path.DirectorySeparatorChar;
 
             GalriVia.SharedResources._f33e6_ = GalriVia.SharedResources.inst_path;
 
@@ -294,7 +294,7 @@ namespace FluidTools
                     string personal = (string)rk.GetValue("Personal", null);
                     if ((personal != null) && Directory.Exists(personal))
                     {
-                        GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = personal + Path.DirectorySeparatorChar + _f1a2a_;
+                        GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = personal + Path.DirectorySeparatorChar + _f1a2a_;
                         if (!Directory.Exists(GalriVia.SharedResources._f33e6_))
                         {
                             try
@@ -305,7 +305,7 @@ namespace FluidTools
                             }
                             catch
                             {
-                                GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_ = personal;
+                                GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_ = personal;
                             }
                         }
                     }
@@ -317,7 +317,7 @@ namespace FluidTools
 
             // Every folder is made equal to _f33e6_, so they all end up as the user folder when it
             // was found and as the install path otherwise.
-            GalriVia.SharedResources._f33eb_ = GalriVia.SharedResources._f33ec_ = GalriVia.SharedResources._f33ed_ = GalriVia.SharedResources._f33ee_ = GalriVia.SharedResources._f33ef_ = GalriVia.SharedResources._f33f0_ = GalriVia.SharedResources._f33f1_ = GalriVia.SharedResources._f33f2_ = GalriVia.SharedResources._f33e6_;
+            GalriVia.SharedResources.folder_circuits = GalriVia.SharedResources.folder_libraries = GalriVia.SharedResources.folder_projects = GalriVia.SharedResources.folder_drawing_frames = GalriVia.SharedResources.folder_lists_and_tables = GalriVia.SharedResources.folder_custom_databases = GalriVia.SharedResources.folder_custom_translation_tables = GalriVia.SharedResources.folder_project_templates = GalriVia.SharedResources._f33e6_;
         }
         /// <summary>
         /// Creates one Select menu entry and records which selection type it stands for. The shared

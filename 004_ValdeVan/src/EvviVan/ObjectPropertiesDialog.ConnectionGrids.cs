@@ -1253,7 +1253,7 @@ namespace FluidTools
                 }
             }
 
-            GalriVia.SharedResources._c19f_ TBNconfig = GalriVia.SharedResources._f3432_(tmp_c, circ, prj);
+            GalriVia.SharedResources._c19f_ TBNconfig = GalriVia.SharedResources.GetTranslationTable(tmp_c, circ, prj);
             if (TBNconfig != null)
             {
                 int sel_pos = _f1670_.SelectionStart;
@@ -1274,7 +1274,7 @@ namespace FluidTools
             {
                 // With no component-specific configuration, the local configuration is used
                 // instead. If the picker reports _f52d2_, the owner is marked as changed.
-                GalriVia.SharedResources._c1a0_ Local_TBNconfig = GalriVia.SharedResources._f3433_(circ, prj);
+                GalriVia.SharedResources._c1a0_ Local_TBNconfig = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
                 if (Local_TBNconfig != null)
                 {
                     int sel_pos = _f1670_.SelectionStart;

@@ -290,7 +290,7 @@ namespace FluidTools {
             try
             {
                 var s = circ._f2efb_(prj);
-                GalriVia.SharedResources._c19f_ aw = GalriVia.SharedResources._f3432_(circ, prj);
+                GalriVia.SharedResources._c19f_ aw = GalriVia.SharedResources.GetTranslationTable(circ, prj);
                 if (aw != null)
                 {
                     FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw, s,_f14f9_);
@@ -317,7 +317,7 @@ namespace FluidTools {
                 }
                 else
                 {
-                    GalriVia.SharedResources._c1a0_ aw2 = GalriVia.SharedResources._f3433_(circ, prj);
+                    GalriVia.SharedResources._c1a0_ aw2 = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
                     if (aw2 != null)
                     {
                         FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw2,_f14f9_);

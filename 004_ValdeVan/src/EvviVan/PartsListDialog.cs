@@ -114,7 +114,7 @@ namespace FluidTools
 
         #endregion
 
-        public string font_name = SharedResources._f339e_;
+        public string font_name = SharedResources.default_font;
         public double font_size = 10.0;
 
         public double line_spacing = 1.0;

@@ -555,11 +555,11 @@ namespace FluidTools
 				// lookup returns null.
 				if( this.circ != null )
 				{
-					found_translation = SharedResources._f3432_( this.circ, this.prj );
+					found_translation = SharedResources.GetTranslationTable( this.circ, this.prj );
 				}
 				else
 				{
-					found_translation = SharedResources._f3432_( this.node, this.prj );
+					found_translation = SharedResources.GetTranslationTable( this.node, this.prj );
 				}
 
 				if( found_translation != null )
@@ -673,14 +673,14 @@ namespace FluidTools
 
 				// The symbol-specific table comes first and the standard-only table is the
 				// fallback; if both are null the Tag keeps its earlier table.
-				SharedResources._c19f_ found_translation = SharedResources._f3432_( drawing_standard, superior_symbol, file_name );
+				SharedResources._c19f_ found_translation = SharedResources.GetTranslationTable( drawing_standard, superior_symbol, file_name );
 				if( found_translation != null )
 				{
 					this._f2a72_.Tag = found_translation;
 				}
 				else
 				{
-					SharedResources._c1a0_ found_translation_2 = SharedResources._f3433_( drawing_standard, file_name );
+					SharedResources._c1a0_ found_translation_2 = SharedResources.GetTranslationIdList( drawing_standard, file_name );
 					if( found_translation_2 != null )
 					{
 						this._f2a72_.Tag = found_translation_2;
@@ -1005,11 +1005,11 @@ namespace FluidTools
 
 				if( this.circ != null )
 				{
-					found_translation = SharedResources._f3432_( this.circ, this.prj );
+					found_translation = SharedResources.GetTranslationTable( this.circ, this.prj );
 				}
 				else
 				{
-					found_translation = SharedResources._f3432_( this.node, this.prj );
+					found_translation = SharedResources.GetTranslationTable( this.node, this.prj );
 				}
 
 				string original = this._f413_.Text;

@@ -61,7 +61,7 @@ namespace FT_FunctionDiagram
         public static bool _f55c8_ { get => stayInEditMode; set => stayInEditMode = value; }
 
         /// <summary>The default text font (DefaultFont).</summary>
-        public static Font _f339e_ { get => DefaultFont; set => DefaultFont = value; }
+        public static Font default_font { get => DefaultFont; set => DefaultFont = value; }
 
         /// <summary>The default text colour (DefaultFontColor).</summary>
         public static Color _f55b1_ { get => DefaultFontColor; set => DefaultFontColor = value; }

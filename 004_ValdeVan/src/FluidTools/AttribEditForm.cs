@@ -174,7 +174,7 @@ namespace FluidTools
 				string circ_key = circ._f2efc_(prj);
 				SharedResources._c19f_ substitutions = null;
 
-				substitutions = SharedResources._f3432_(circ, prj);
+				substitutions = SharedResources.GetTranslationTable(circ, prj);
 
 				dataGridViewUserAttributes.Tag = substitutions;
 

@@ -373,7 +373,7 @@ namespace FluidTools {
 					}
 					var sf = new StringFormat();
 					sf.Alignment = StringAlignment.Center;
-					e.Graphics.DrawString((i + 1).ToString(), GalriVia.SharedResources.GetFont(e.Graphics, GalriVia.SharedResources._f339e_, 10, FontStyle.Bold), Brushes.DarkGray, (last + dd) / 2, 4, sf);
+					e.Graphics.DrawString((i + 1).ToString(), GalriVia.SharedResources.GetFont(e.Graphics, GalriVia.SharedResources.default_font, 10, FontStyle.Bold), Brushes.DarkGray, (last + dd) / 2, 4, sf);
 					last = dd;
 				}
 

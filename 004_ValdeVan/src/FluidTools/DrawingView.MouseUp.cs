@@ -1498,7 +1498,7 @@ namespace FluidTools
 						if (_fdc7_ == _fdc1_._e42_)
 						{
 							GalriVia.UIFileDialog imageDialog = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(ParentWnd._f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleSelectFile"));
-							imageDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+							imageDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 							imageDialog._f3c7d_.AddExtension = true;
 							imageDialog._f3c7d_.Filter = GalriVia.SharedResources.TransProg("~FileTypeImageFiles") + "|*.jpg;*.jpeg;*.jpe;*.bmp;*.gif;*.tif;*.tiff;*.png|" +
 							                            GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";

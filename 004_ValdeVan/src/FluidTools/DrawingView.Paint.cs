@@ -1532,7 +1532,7 @@ namespace FluidTools
                       // Text size scales with the smaller panel side. An 800 by 600 panel gives
                       // 600 / 25 = 24.
                       int fontSize = Math.Min(DrawPanel.ClientRectangle.Width, DrawPanel.ClientRectangle.Height) / 25;
-                      global_drawing_cache.AddText("FOR EDUCATIONAL PURPOSES ONLY", SharedResources.GetFont(graphics, SharedResources._f339e_, fontSize, FontStyle.Bold), SharedResources._f3469_(Color.FromArgb(128, 128, 128, 128)), (double)origin.X, (double)origin.Y, format2, matrix);
+                      global_drawing_cache.AddText("FOR EDUCATIONAL PURPOSES ONLY", SharedResources.GetFont(graphics, SharedResources.default_font, fontSize, FontStyle.Bold), SharedResources._f3469_(Color.FromArgb(128, 128, 128, 128)), (double)origin.X, (double)origin.Y, format2, matrix);
                       global_drawing_cache.Draw(graphics, 0, 0, default(RectangleD));
                       global_drawing_cache.Clear(false);
                     }

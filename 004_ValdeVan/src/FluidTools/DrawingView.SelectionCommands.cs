@@ -42,7 +42,7 @@ namespace FluidTools
 
 					GalriVia.SharedResources._c19f_ resources = null;
 
-					resources = GalriVia.SharedResources._f3432_( _fdac_, project);
+					resources = GalriVia.SharedResources.GetTranslationTable( _fdac_, project);
 
 					this.partsListCtrl.Setup( _fdac_.PartsListSettings, _fdac_, project, this.ParentWnd.ProfessionalGetCircuitDKIDBList( _fdac_), resources);
 					_fdac_._f2ed9_ = GalriVia.FTCircuit.DefaultView._ec8_;

@@ -396,7 +396,7 @@ namespace FluidTools
 
 			MdiParent = parent;
 
-			GalriVia.SharedResources._f3424_(GalriVia.SharedResources.language_program);
+			GalriVia.SharedResources.IsArabic(GalriVia.SharedResources.language_program);
 
 			if(Circuit != null)
 			{

@@ -757,7 +757,7 @@ namespace FluidTools
 				if (circ != null)
 				{
 					FTProject ftp = main_frame._f1456_(circ);
-					translations = SharedResources._f3432_(circ, ftp);
+					translations = SharedResources.GetTranslationTable(circ, ftp);
 				}
 			}
 			catch

@@ -201,7 +201,7 @@ namespace FluidTools
 				bool symf_exportaded = false;
 				if (prj != null)
 				{
-					string export_path = System.IO.Path.Combine(GalriVia.SharedResources._f33eb_, "zallevia_lib_export");
+					string export_path = System.IO.Path.Combine(GalriVia.SharedResources.folder_circuits, "zallevia_lib_export");
 					if (!System.IO.Directory.Exists(export_path))
 						System.IO.Directory.CreateDirectory(export_path);
 					else

@@ -241,7 +241,7 @@ namespace FluidTools
 
             string BaseSignalName = circ._f2efc_(prj);
             SharedResources._c19f_ Attribute_Translation = null;
-            Attribute_Translation = SharedResources._f3432_(circ, prj);
+            Attribute_Translation = SharedResources.GetTranslationTable(circ, prj);
             // The translation table is kept on the grid's Tag so translate_cell can look up
             // display texts later.
             dataGridViewUserAttributes.Tag = Attribute_Translation;
@@ -441,7 +441,7 @@ namespace FluidTools
 
             try
             {
-                var Translation = SharedResources._f3433_(circ, prj);
+                var Translation = SharedResources.GetTranslationIdList(circ, prj);
                 if (Translation != null && Translation.ids.Count > 0)
                 {
                     hasTranslationIds = true;
@@ -1462,7 +1462,7 @@ namespace FluidTools
             {
                 toolStripButtonTextBuffer.Enabled = SharedResources._f3451_.Count > 0;
 
-                var Translation = SharedResources._f3433_(circ, prj);
+                var Translation = SharedResources.GetTranslationIdList(circ, prj);
                 if (Translation != null && Translation.ids.Count > 0)
                 { toolStripButtonShowTranslationTable.Enabled = hasTranslationIds; }
                 else
@@ -2178,7 +2178,7 @@ namespace FluidTools
 
             string prefix = circ._f2efb_(prj);
 
-            SharedResources._c19f_ trans_list = SharedResources._f3432_(circ, prj);
+            SharedResources._c19f_ trans_list = SharedResources.GetTranslationTable(circ, prj);
             if (trans_list != null)
             {
 
@@ -2208,7 +2208,7 @@ namespace FluidTools
             }
             else
             {
-                SharedResources._c1a0_ id_list = SharedResources._f3433_(circ, prj);
+                SharedResources._c1a0_ id_list = SharedResources.GetTranslationIdList(circ, prj);
                 if (id_list != null)
                 {
                     FTSearchListCtrl.SearchListDialog dlg = new FTSearchListCtrl.SearchListDialog(id_list, productDataBase, (string)null);

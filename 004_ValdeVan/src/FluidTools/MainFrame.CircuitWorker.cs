@@ -73,7 +73,7 @@ namespace FluidTools
                     // This lookup is made outside the lock, so it relies on entries only ever
                     // being added under lock and never being replaced.
                     if (_f229d_.ContainsKey(db_circ_tile)) db = _f229d_[db_circ_tile];
-                    db_diag = SharedResources._f3432_(fin.ref_circ, fin._f1b3b_);
+                    db_diag = SharedResources.GetTranslationTable(fin.ref_circ, fin._f1b3b_);
 
                     FTProject.ReferenceTree ref_tree;
                     FTObject.ReferenceDictionary ref_comps;

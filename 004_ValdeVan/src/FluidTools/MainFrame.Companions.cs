@@ -222,7 +222,7 @@ namespace FluidTools
 
                         ManageDataBase.ManageProductDataBase edbform = null;
                         {
-                            var product = SharedResources._f3432_(circ, _f1456_(circ));
+                            var product = SharedResources.GetTranslationTable(circ, _f1456_(circ));
                             var tbnCircuitPath = product != null ? product._f342b_ : null;
                             edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                         }
@@ -427,7 +427,7 @@ namespace FluidTools
 			{
                 ManageDataBase.ManageProductDataBase edbform = null;
                 {
-                    var edbProduct = SharedResources._f3432_(circ, _f1456_(circ));
+                    var edbProduct = SharedResources.GetTranslationTable(circ, _f1456_(circ));
                     var tbnCircuitPath = edbProduct != null ? edbProduct._f342b_ : null;
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
@@ -441,7 +441,7 @@ namespace FluidTools
 				var circ_project = _f1456_(circ);
 				string databasefile = circ._f2efc_(circ_project);
 				dli_list = GetDKIDBList(databasefile);
-                product = SharedResources._f3432_(circ, circ_project);
+                product = SharedResources.GetTranslationTable(circ, circ_project);
                 dlg_ctrl.Setup(c.GraphProps.text_box.PartsListSettings, circ, circ_project, dli_list, product);
                 if (SharedResources.ModelessDialogs)
 					dlg.Show();
@@ -655,7 +655,7 @@ namespace FluidTools
 
                 ManageDataBase.ManageProductDataBase edbform = null;
                 {
-                    var product = SharedResources._f3432_(circ, project);
+                    var product = SharedResources.GetTranslationTable(circ, project);
                     var tbnCircuitPath = product != null ? product._f342b_ : null;
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(_f1c5d_), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(_f1c5e_), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }

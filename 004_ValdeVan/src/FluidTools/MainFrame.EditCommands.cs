@@ -807,7 +807,7 @@ namespace FluidTools
 							if (!_f1e67_._f26fd_.Checked)
 								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(single_print_circ.file_name) + ".bin";
 
-							file_dlg._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+							file_dlg._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 							file_dlg._f3c7e_.AddExtension = true;
 
 							file_dlg._f3c7e_.Filter = SharedResources.TransProg("~FileTypeBinaryFiles") + " (*.bin)|*.bin|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";

@@ -486,7 +486,7 @@ namespace FluidTools
         XMLInOut inout = new XMLInOut(_f132f_);
         // The base symbol specs come from domain-kb.xml. Entries from the X_FDDATA database below
         // override them by name.
-        using (Stream strm = SharedResources._f185f_(Path.Combine(SharedResources._f3411_, "domain-kb.xml")))
+        using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "domain-kb.xml")))
         {
           FTSymbolSpecs = inout.XMLReadSymbolSpecs(strm, null, null);
         }
@@ -1578,7 +1578,7 @@ namespace FluidTools
             if (_f401_ == null)
             {
               _f401_ = new ConnectionRules();
-              using (Stream strm = SharedResources._f185f_(Path.Combine(SharedResources._f3411_, "PermittedLinks.xml")))
+              using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "PermittedLinks.xml")))
                 _f401_.intitialize(strm);
             }
           }

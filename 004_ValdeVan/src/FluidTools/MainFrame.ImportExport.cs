@@ -441,7 +441,7 @@ namespace FluidTools
         void MenuItemImportDXF_Click(object sender, System.EventArgs e)
         {
             GalriVia.UIFileDialog d =new GalriVia.UIFileDialog(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
-                {_f3c7f_ = GalriVia.Controls._f41e8_.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
+                {_f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
             ;
             DialogResult dresult = d.ShowDialog(this);
             String fn = d._f3c7d_.FileName;
@@ -639,7 +639,7 @@ namespace FluidTools
 
 			        var d = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 			        d._f3c7e_.FileName = exportParams.filename;
-			        d._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+			        d._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 			        d._f3c7e_.AddExtension = true;
 			        string ext = exportParams.format.ToLower();
 			        d._f3c7e_.DefaultExt = ext;

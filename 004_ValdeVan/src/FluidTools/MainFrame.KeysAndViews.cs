@@ -492,7 +492,7 @@ namespace FluidTools
 
                     string contentPath = circuit._f2efc_(prj);
                     allDkiDbStructList = GetDKIDBList(contentPath);
-                    sharedInfo = SharedResources._f3432_(circuit, prj);
+                    sharedInfo = SharedResources.GetTranslationTable(circuit, prj);
 
                     FTComponent component = circuit.FindComponent(form._f23e_);
                     // A form whose component has since been deleted is skipped.
@@ -752,7 +752,7 @@ namespace FluidTools
 		
 		private void TranslateMainFrame()
 		{
-			if (SharedResources._f3424_(SharedResources.language_program))
+			if (SharedResources.IsArabic(SharedResources.language_program))
 			{
 				// Right-to-left languages mirror the menu, the status bar and every top tool
 				// strip. The else branch resets them when switching back.

@@ -728,7 +728,7 @@ namespace FluidTools
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
-					saveDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+					saveDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;
 					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);
@@ -915,7 +915,7 @@ namespace FluidTools
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
-					saveDialog._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+					saveDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;
 					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);

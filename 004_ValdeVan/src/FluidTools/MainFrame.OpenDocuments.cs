@@ -953,7 +953,7 @@ namespace FluidTools {
                 }
 
                 GalriVia.UIFileDialog dlg = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, "");
-                dlg.ControlScrollBarStyle = GalriVia.Controls._f41e8_.Bottom;
+                dlg.ControlScrollBarStyle = GalriVia.Controls.OptionControlPosition.Bottom;
                 dlg.ControlStartPage = _f1aa9_._f2370_;
                 dlg.OpenFileDlg.AddExtension = true;
                 dlg.OpenFileDlg.InitialDirectory = _f1c5d_(".CIRC");

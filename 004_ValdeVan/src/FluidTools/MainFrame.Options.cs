@@ -624,7 +624,7 @@ namespace FluidTools
 			try
 			{
 				UIFileDialog openfiledialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), false, "");
-				openfiledialog._f3c7f_ = _f41e8_.Bottom;
+				openfiledialog._f3c7f_ = OptionControlPosition.Bottom;
 				openfiledialog._f3c7d_.InitialDirectory = this._f1c5d_(".CSV");
 				openfiledialog._f3c7d_.AddExtension = true;
 				openfiledialog._f3c7d_.Filter = SharedResources.TransProg("~FileTypeCSV") + " (*.csv)|*.csv|" + SharedResources.TransProg("~FileTypeXML") + " (*.xml)|*.xml|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";

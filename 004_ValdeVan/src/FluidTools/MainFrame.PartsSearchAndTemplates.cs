@@ -296,7 +296,7 @@ namespace FluidTools
 							searchText = e.ToString();
 						}
 						bool restrictSearch = false;
-						ManageDataBase.SymbolSearchDialog searchDialog = new ManageDataBase.SymbolSearchDialog(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources._f3432_(_f1aca_._fdac_, _f1456_(_f1aca_._fdac_)), restrictSearch);
+						ManageDataBase.SymbolSearchDialog searchDialog = new ManageDataBase.SymbolSearchDialog(startNodes, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_, null, null, searchText, SharedResources.GetTranslationTable(_f1aca_._fdac_, _f1456_(_f1aca_._fdac_)), restrictSearch);
 						{
 							if (searchDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK
 								&& searchDialog.result != null)
@@ -1074,7 +1074,7 @@ namespace FluidTools
 			try
 			{
 				// A missing options stream returns false without showing the dialog.
-				using (Stream stream = SharedResources._f3426_(Path.Combine(SharedResources._f3412_,
+				using (Stream stream = SharedResources.OpenInstallFile(Path.Combine(SharedResources._f3412_,
 						GlobalOptionsHandling._f1853_)))
 				{
 					if (stream != null

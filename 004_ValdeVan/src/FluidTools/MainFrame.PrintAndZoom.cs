@@ -250,7 +250,7 @@ namespace FluidTools
                                 }
                                 if (_f229d_.ContainsKey(zallevia_file))
                                     list = _f229d_[zallevia_file];
-                                mapper = GalriVia.SharedResources._f3432_(circ, prj);
+                                mapper = GalriVia.SharedResources.GetTranslationTable(circ, prj);
                                 GalriVia.FTCircuit.UpdatePartsLists(circ.Components, circ, prj, list, mapper, zallevia_file, null);
                                 GalriVia.FTCircuit.RunGenerationSteps(circ.Components, circ, prj, null, out _, _f229d_, mapper, null, _f1aa9_._f2355_, null, new FlexListAdapterFactory());
 
@@ -324,7 +324,7 @@ namespace FluidTools
                                          circ,
                                          prj,
                                          list,
-                                         GalriVia.SharedResources._f3432_(circ, prj));
+                                         GalriVia.SharedResources.GetTranslationTable(circ, prj));
 
                         // The parts-list area is the printable box in drawing units, built with
                         // the same formula as the circuit tiles.

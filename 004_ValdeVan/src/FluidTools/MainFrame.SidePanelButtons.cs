@@ -34,7 +34,7 @@ namespace FluidTools
 				UIFileDialog df = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
 				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
-				df._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+				df._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
 
 				df._f3c7e_.InitialDirectory = _f1c5d_(".LIB");
 				df._f3c7e_.AddExtension = true;
@@ -1026,7 +1026,7 @@ namespace FluidTools
 						// close the dialog.
 						_f1b36_.RunWorkerAsync(Args);
                         _f1a86_ = new PleaseWaitForm(SharedResources.TransProg(title), topmost, null);
-						_f1a86_._f5b_.Enabled = cancel_button;
+						_f1a86_.buttonCancel.Enabled = cancel_button;
 
 						DialogResult dialog_result = _f1a86_.ShowDialog(this);
 						_f1a86_ = null;

@@ -298,7 +298,7 @@ namespace FluidTools
                 {
                     // Symbol info is loaded at most once. The flag is set even when the file does
                     // not exist.
-                    string filename = Path.Combine(SharedResources._f33eb_, "IMX\\symbol_info.xml");
+                    string filename = Path.Combine(SharedResources.folder_circuits, "IMX\\symbol_info.xml");
                     if (File.Exists(filename))
                     {
                         libraryWindow.WriteSymbolInfo(filename);
@@ -1153,7 +1153,7 @@ namespace FluidTools
                         dki_list = _f229d_[key];
                     }
 
-                    cat_no_calc = SharedResources._f3432_(circ, prj);
+                    cat_no_calc = SharedResources.GetTranslationTable(circ, prj);
 
                     circ.Components = FTCircuit.UpdatePartsLists(circ.Components,
                         circ, prj, dki_list, cat_no_calc, key, null);

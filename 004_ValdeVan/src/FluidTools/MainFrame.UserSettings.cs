@@ -402,7 +402,7 @@ namespace FluidTools {
       /// <summary>
       /// Schriftfarbe FluidDraw
       /// </summary>
-      public string _f22ef_ = M._f339e_;
+      public string _f22ef_ = M.default_font;
 
       /// <summary>
       /// Schriftgröße FluidDraw
@@ -570,36 +570,36 @@ namespace FluidTools {
       /// <summary>
       /// Grafcetmodus des Simulationsmoduls bei Neustart
       /// </summary>
-      public string _f231a_ = M._f33eb_;
+      public string _f231a_ = M.folder_circuits;
 
       /// <summary>
       /// IDC-Schalter des Simulationsmoduls bei Neustart
       /// </summary>
-      public string _f231b_ = M._f33ed_;
+      public string _f231b_ = M.folder_projects;
 
       /// <summary>
       /// Anzeige des Eingangsplans (Präsentation)
       /// </summary>
-      public string _f25a0_ = M._f33f2_;
+      public string _f25a0_ = M.folder_project_templates;
 
       /// <summary>
       /// Grafcetmodus des Simulationsmoduls (akutell im Simulationsmodul)
       /// </summary>
-      public string _f231c_ = M._f33ec_;
+      public string _f231c_ = M.folder_libraries;
 
       /// <summary>
       /// IDC-Schalter des Simulationsmoduls (akutell im Simulationsmodul)
       /// </summary>
-      public string _f231d_ = M._f33ee_;
+      public string _f231d_ = M.folder_drawing_frames;
 
       /// <summary>
       /// Anzeige des Ausgangsplans (Präsentation)
       /// </summary>
-      public string _f25a1_ = M._f33ef_;
+      public string _f25a1_ = M.folder_lists_and_tables;
 
-      public string _f231e_ = M._f33f0_;
+      public string _f231e_ = M.folder_custom_databases;
 
-      public string _f231f_ = M._f33f1_;
+      public string _f231f_ = M.folder_custom_translation_tables;
 
       /// <summary>
       /// full screen mode
@@ -899,7 +899,7 @@ namespace FluidTools {
       /// <summary>
       /// 0 default, 1 win11
       /// </summary>
-      public OS._f3c72_ _f2370_ = OS._f3c72_.Default;
+      public OS.FileDialogExViewMode _f2370_ = OS.FileDialogExViewMode.Default;
 
       public bool _f25db_ = true;
 

@@ -1262,7 +1262,7 @@ namespace FluidTools
                         {
                             FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ.basic_unit);
                             componentList.Add(component);
-                            SharedResources._c19f_ globalVariables = SharedResources._f3432_(circ, prj);
+                            SharedResources._c19f_ globalVariables = SharedResources.GetTranslationTable(circ, prj);
                             FTCircuit._f2f05_(componentList, circ, prj, globalVariables, null);
                             component.GraphProps._f3641_();
                         }

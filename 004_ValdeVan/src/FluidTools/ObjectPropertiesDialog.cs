@@ -164,7 +164,7 @@ namespace FluidTools
 								{
 									preview_comp.GraphProps.text_box._f22fc_ = null;
 								}
-								SharedResources._c19f_ localization_info = SharedResources._f3432_(this.circ, this.prj);
+								SharedResources._c19f_ localization_info = SharedResources.GetTranslationTable(this.circ, this.prj);
 								FTCircuit._f2f05_(components2, this.circ, this.prj, localization_info, null);
 							}
 						}

@@ -336,7 +336,7 @@ namespace FluidTools
                 UIFileDialog dlg = new UIFileDialog (
                     new XMLInOut .GetBitmapFromFileDelegate (new XMLInOut (knowledgeBase ) ._f3c82_ ), true, "" );
                 dlg. _f3c7e_. FileName = presentationFile ;
-                dlg. _f3c7f_ = GalriVia .Controls ._f41e8_. Bottom;
+                dlg. _f3c7f_ = GalriVia .Controls .OptionControlPosition. Bottom;
 
                 dlg. _f3c7e_ .InitialDirectory = mainFrame ._f1c5d_ (".SHW" );
                 dlg. _f3c7e_ .AddExtension = true;

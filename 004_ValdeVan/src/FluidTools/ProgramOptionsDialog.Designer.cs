@@ -694,41 +694,41 @@ namespace FluidTools
             if (textBoxCircuitFiles.Text.Length > 0)
                 options._f231a_ = textBoxCircuitFiles.Text;
             else
-                options._f231a_ = SharedResources._f33eb_;
+                options._f231a_ = SharedResources.folder_circuits;
 
 
             if (textBoxProjectFiles.Text.Length > 0)
                 options._f231b_ = textBoxProjectFiles.Text;
             else
-                options._f231b_ = SharedResources._f33ed_;
+                options._f231b_ = SharedResources.folder_projects;
 
             if (textBoxProjectTemplates.Text.Length > 0)
                 options._f25a0_ = textBoxProjectTemplates.Text;
             else
-                options._f25a0_ = SharedResources._f33f2_;
+                options._f25a0_ = SharedResources.folder_project_templates;
 
             if (textBoxLibraryFiles.Text.Length > 0)
                 options._f231c_ = textBoxLibraryFiles.Text;
             else
-                options._f231c_ = SharedResources._f33ec_;
+                options._f231c_ = SharedResources.folder_libraries;
 
             if (textBoxDrawingFrames.Text.Length > 0)
                 options._f231d_ = textBoxDrawingFrames.Text;
             else
-                options._f231d_ = SharedResources._f33ee_;
+                options._f231d_ = SharedResources.folder_drawing_frames;
 
             if (SharedResources._f3369_(SharedResources._f3363_.CustomProductDataBase))
             {
                 if (textBoxDataBase.Text.Length > 0)
                     options._f231e_ = textBoxDataBase.Text;
                 else
-                    options._f231e_ = SharedResources._f33f0_;
+                    options._f231e_ = SharedResources.folder_custom_databases;
 
 
                 if (textBoxDataBase.Text.Length > 0)
                     options._f231f_ = textBoxDataBase.Text;
                 else
-                    options._f231f_ = SharedResources._f33f1_;
+                    options._f231f_ = SharedResources.folder_custom_translation_tables;
             }
 
             options._f2320_ = checkBoxCompressFiles.Checked;
@@ -1124,16 +1124,16 @@ namespace FluidTools
 
         void ButtonResetFolders_Click(object sender, EventArgs e)
         {
-            textBoxCircuitFiles.Text = GalriVia.SharedResources._f33eb_;
+            textBoxCircuitFiles.Text = GalriVia.SharedResources.folder_circuits;
 
-            textBoxProjectFiles.Text = GalriVia.SharedResources._f33ed_;
-            textBoxProjectTemplates.Text = GalriVia.SharedResources._f33f2_;
+            textBoxProjectFiles.Text = GalriVia.SharedResources.folder_projects;
+            textBoxProjectTemplates.Text = GalriVia.SharedResources.folder_project_templates;
 
-            textBoxLibraryFiles.Text = GalriVia.SharedResources._f33ec_;
+            textBoxLibraryFiles.Text = GalriVia.SharedResources.folder_libraries;
 
-            textBoxDrawingFrames.Text = GalriVia.SharedResources._f33ee_;
+            textBoxDrawingFrames.Text = GalriVia.SharedResources.folder_drawing_frames;
 
-            textBoxDataBase.Text = GalriVia.SharedResources._f33f0_;
+            textBoxDataBase.Text = GalriVia.SharedResources.folder_custom_databases;
         }
 
         private void CheckBoxAutoTypeDisplay_CheckedChanged(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace FluidTools
 
 		FTFontDialog.FontDialog fdlg = new FTFontDialog.FontDialog();
 		public Font font;
-		public string FontNameDefault = SharedResources._f339e_;
+		public string FontNameDefault = SharedResources.default_font;
 
 		public PropertyDialogController(PropertyDialog form)
 		{
@@ -69,7 +69,7 @@ namespace FluidTools
 			DataGridViewCellStyle dgvLightGrayTextStyle = new DataGridViewCellStyle();
 			dgvLightGrayTextStyle.BackColor = Color.FromKnownColor( KnownColor.ControlLight );
 			string lang = circ._f2efc_( prj );
-			SharedResources._c19f_ translations = SharedResources._f3432_( circ, prj );
+			SharedResources._c19f_ translations = SharedResources.GetTranslationTable( circ, prj );
 
             parent.display_attrib_list = new List< AttributeListItem >();
             // Cleared on every load so that names from an earlier call do not remain.

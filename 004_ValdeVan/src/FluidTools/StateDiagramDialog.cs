@@ -370,7 +370,7 @@ namespace FluidTools
 				GalriVia.UIFileDialog p7 = new GalriVia.UIFileDialog(
 					new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(mainFrame._f132f_)._f3c82_), true, groupBoxLogFile.Text)
 				{
-					_f3c7f_ = GalriVia.Controls._f41e8_.Bottom,
+					_f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom,
 					_f3c7e_ =
 					{
 

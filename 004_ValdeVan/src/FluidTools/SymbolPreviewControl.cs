@@ -1011,7 +1011,7 @@ namespace FluidTools
                                     // Labels of one character are not drawn.
                                     if (!string.IsNullOrEmpty(label) && label.Length > 1)
                                     {
-                                        Font font = SharedResources.GetFont(graph, SharedResources._f339e_, (int)Math.Round(8 * SharedResources.dpi_scale), FontStyle.Bold);
+                                        Font font = SharedResources.GetFont(graph, SharedResources.default_font, (int)Math.Round(8 * SharedResources.dpi_scale), FontStyle.Bold);
                                         SizeF size = graph.MeasureString(label, font);
                                         graph.FillRectangle(Brushes.White, bmp2.Width / 2 - size.Width / 2 - 1, bmp2.Height - size.Height - 1, size.Width + 2, size.Height + 2);
                                         graph.DrawString(label, font, Brushes.Black, new PointD(bmp2.Width / 2, bmp2.Height - 1 * SharedResources.dpi_scale)._f3327_(), labelFormat);

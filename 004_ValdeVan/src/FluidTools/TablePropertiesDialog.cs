@@ -48,7 +48,7 @@ namespace FluidTools
         private bool lock_setup;
 
         // Font name
-        public string font_name = GalriVia.SharedResources._f339e_;
+        public string font_name = GalriVia.SharedResources.default_font;
         public double _f241_ = 10;
         public System.Drawing.FontStyle _f242_ = FontStyle.Regular;
         public System.Drawing.Color _f243_ = Color.Black;
@@ -1423,7 +1423,7 @@ namespace FluidTools
                 GalriVia.UIFileDialog fd = new GalriVia.UIFileDialog(new GalriVia.XMLInOut(main_window._f132f_)._f3c82_, true, "");
                 // Suggests the circuit's file name with a .txt extension.
                 fd._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
-                fd._f3c7f_ = GalriVia.Controls._f41e8_.Bottom;
+                fd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
                 fd._f3c7e_.AddExtension = true;
                 fd._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") +
                     " (*.txt;*.csv)|*.txt;*.csv|" +

@@ -823,7 +823,7 @@ namespace FunctionDiagramGUI
                 }
                 else
                 {
-                    textFont = FT_FunctionDiagram.Dsd._f339e_;
+                    textFont = FT_FunctionDiagram.Dsd.default_font;
                     textColor = FT_FunctionDiagram.Dsd._f55b1_;
                     multiLingual = FT_FunctionDiagram.Dsd._f55b2_;
                     hAlign = FT_FunctionDiagram.Dsd._f55b3_;
@@ -845,7 +845,7 @@ namespace FunctionDiagramGUI
                         // element is selected.
                         if (dialog.UseAsDefault)
                         {
-                            FT_FunctionDiagram.Dsd._f339e_ = dsd._f55b6_;
+                            FT_FunctionDiagram.Dsd.default_font = dsd._f55b6_;
                             FT_FunctionDiagram.Dsd._f55b1_ = dsd._f55b7_;
                             FT_FunctionDiagram.Dsd._f55b2_ = dsd._f55b8_;
                             FT_FunctionDiagram.Dsd._f55b3_ = dsd._f55b9_;

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using GalriVia.OS;
 using Win32Functions = GalriVia.OS.Win32Interop;
 using SetWindowPosFlags = GalriVia.OS.WindowPosFlags;
-using FileDialogExViewMode = GalriVia.OS._f3c72_;
-using GalriViaDockStyle = GalriVia.Controls._f41e8_;
+using FileDialogExViewMode = GalriVia.OS.FileDialogExViewMode;
+using GalriViaDockStyle = GalriVia.Controls.OptionControlPosition;
 using ControlIdentifier = GalriVia.Controls.FileDialogControlId;
 
 namespace GalriVia.Controls

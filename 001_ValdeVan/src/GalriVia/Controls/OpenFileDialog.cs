@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace GalriVia.Controls
 {
     /// <summary>Where the user option control of FileDialogEx sits in the common dialog.</summary>
-    public enum _f41e8_
+    public enum OptionControlPosition
     {
         None,
         Right,

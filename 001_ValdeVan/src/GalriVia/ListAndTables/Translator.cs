@@ -206,7 +206,7 @@ namespace GalriVia.ListAndTables
 
                 if (m_Circuit != null)
                 {
-                    SharedResources._c19f_ table = SharedResources._f3432_(m_Circuit, m_ParentProject);
+                    SharedResources._c19f_ table = SharedResources.GetTranslationTable(m_Circuit, m_ParentProject);
 
                     if (table != null)
                     {
@@ -218,7 +218,7 @@ namespace GalriVia.ListAndTables
                     {
                         // Ready without a table: ResolveTextId then always returns null and only
                         // tilde translation applies.
-                        if (SharedResources._f3433_(m_Circuit, m_ParentProject) != null)
+                        if (SharedResources.GetTranslationIdList(m_Circuit, m_ParentProject) != null)
                         {
                             // Table not located but directory exists:
                             IsReady = true;
@@ -278,7 +278,7 @@ namespace GalriVia.ListAndTables
                 if (m_Project != null)
                 {
                     // The project's table and language are those of its root tree node.
-                    SharedResources._c19f_ table = SharedResources._f3432_(m_Project._f4377_, m_Project);
+                    SharedResources._c19f_ table = SharedResources.GetTranslationTable(m_Project._f4377_, m_Project);
 
                     if (table != null)
                     {
@@ -288,7 +288,7 @@ namespace GalriVia.ListAndTables
                     }
                     else
                     {
-                        if (SharedResources._f3433_(m_Project._f4377_, m_Project) != null)
+                        if (SharedResources.GetTranslationIdList(m_Project._f4377_, m_Project) != null)
                         {
                             // Table not located but directory exists:
                             IsReady = true;

@@ -33,7 +33,7 @@ namespace GalriVia.OS
         CDM_SETDEFEXT = 1130
     }
 
-    public enum _f3c72_
+    public enum FileDialogExViewMode
     {
         /// <summary>
         /// Later members count up by one, so Icon is 28713 and Thumbstrip 28719.

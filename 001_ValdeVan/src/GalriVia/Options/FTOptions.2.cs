@@ -249,17 +249,17 @@ namespace GalriVia.Options
 
         // Texts: names, folders, languages, unit texts (as FTConvert writes them), delimiters.
         public static readonly StringOption AutoInsertAttribute = new StringOption("AutoInsertAttribute", FTConst._f3fd5_);
-        public static readonly StringOption DefaultFont = new StringOption("DefaultFont", SharedResources._f339e_);
+        public static readonly StringOption DefaultFont = new StringOption("DefaultFont", SharedResources.default_font);
         public static readonly StringOption DimensionUnit = new StringOption("DimensionUnit", FTConvert.GetUnitLengthStr(FTUnitLength.Unit_mm));
         public static readonly StringOption DXFExportTextLayer = new StringOption("DXFExportTextLayer", "");
-        public static readonly StringOption FolderLocationCircuits = new StringOption("FolderLocationCircuits", SharedResources._f33eb_ ?? "");
-        public static readonly StringOption FolderLocationCustomDataBases = new StringOption("FolderLocationCustomDataBases", SharedResources._f33f0_ ?? "");
-        public static readonly StringOption FolderLocationCustomTranslationTables = new StringOption("FolderLocationCustomTranslationTables", SharedResources._f33f1_ ?? "");
-        public static readonly StringOption FolderLocationDrawingFrames = new StringOption("FolderLocationDrawingFrames", SharedResources._f33ee_ ?? "");
-        public static readonly StringOption FolderLocationLibraries = new StringOption("FolderLocationLibraries", SharedResources._f33ec_ ?? "");
-        public static readonly StringOption FolderLocationListsAndTables = new StringOption("FolderLocationListsAndTables", SharedResources._f33ef_ ?? "");
-        public static readonly StringOption FolderLocationProjectTemplates = new StringOption("FolderLocationProjectTemplates", SharedResources._f33f2_ ?? "");
-        public static readonly StringOption FolderLocationProjects = new StringOption("FolderLocationProjects", SharedResources._f33ed_ ?? "");
+        public static readonly StringOption FolderLocationCircuits = new StringOption("FolderLocationCircuits", SharedResources.folder_circuits ?? "");
+        public static readonly StringOption FolderLocationCustomDataBases = new StringOption("FolderLocationCustomDataBases", SharedResources.folder_custom_databases ?? "");
+        public static readonly StringOption FolderLocationCustomTranslationTables = new StringOption("FolderLocationCustomTranslationTables", SharedResources.folder_custom_translation_tables ?? "");
+        public static readonly StringOption FolderLocationDrawingFrames = new StringOption("FolderLocationDrawingFrames", SharedResources.folder_drawing_frames ?? "");
+        public static readonly StringOption FolderLocationLibraries = new StringOption("FolderLocationLibraries", SharedResources.folder_libraries ?? "");
+        public static readonly StringOption FolderLocationListsAndTables = new StringOption("FolderLocationListsAndTables", SharedResources.folder_lists_and_tables ?? "");
+        public static readonly StringOption FolderLocationProjectTemplates = new StringOption("FolderLocationProjectTemplates", SharedResources.folder_project_templates ?? "");
+        public static readonly StringOption FolderLocationProjects = new StringOption("FolderLocationProjects", SharedResources.folder_projects ?? "");
         public static readonly StringOption FolderLocationCustomProfiles = new StringOption("FolderLocationCustomProfiles", "");
         public static readonly StringOption FolderLocationDida = new StringOption("FolderLocationDida", "");
         public static readonly StringOption FolderLocationPresentations = new StringOption("FolderLocationPresentations", "");

@@ -305,7 +305,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 CADAttributes.Tag = null;
                 if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages) && m_Circuit != null)
                 {
-                    SharedResources._c19f_ lang = SharedResources._f3432_(this.m_Circuit, m_Project);
+                    SharedResources._c19f_ lang = SharedResources.GetTranslationTable(this.m_Circuit, m_Project);
                     CADAttributes.Tag = lang;
                 }
 

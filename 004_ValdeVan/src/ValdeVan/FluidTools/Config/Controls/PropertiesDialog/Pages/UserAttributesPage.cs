@@ -304,7 +304,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
             try
             {
                 string translationIdent = _circuit._f2efb_(_project);
-                SharedResources._c19f_ tbi = SharedResources._f3432_(_circuit, _project);
+                SharedResources._c19f_ tbi = SharedResources.GetTranslationTable(_circuit, _project);
                 if (tbi is not null)
                 {
                     FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(tbi, translationIdent, _context?.ProductDatabase);
@@ -320,7 +320,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 }
                 else
                 {
-                    SharedResources._c1a0_ ani = SharedResources._f3433_(_circuit, _project);
+                    SharedResources._c1a0_ ani = SharedResources.GetTranslationIdList(_circuit, _project);
                     if (ani is not null)
                     {
                         FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(ani, _context?.ProductDatabase, (string)null);
