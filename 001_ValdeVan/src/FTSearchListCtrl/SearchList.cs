@@ -30,11 +30,11 @@ namespace FTSearchListCtrl
         /// </summary>
         public bool modified = false;
 
-        SharedResources._c19f_ tb_ado = null;
+        SharedResources.LanguageTable tb_ado = null;
         string lang;
         string tbFilepath;
 
-        public SearchList(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+        public SearchList(SharedResources.LanguageTable tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);
@@ -68,7 +68,7 @@ namespace FTSearchListCtrl
         /// <summary>
         /// Each row is the ID plus its text in the chosen language.
         /// </summary>
-        void FillSearchList(SharedResources._c19f_ tb_ado)
+        void FillSearchList(SharedResources.LanguageTable tb_ado)
         {
             string[][] data = new string[tb_ado.Entries.Count][];
             int i = 0;
@@ -81,7 +81,7 @@ namespace FTSearchListCtrl
             searchListCtrl.FillSearchList(data, new int[] { 0, 1 });
         }
 
-        public SearchList(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
+        public SearchList(SharedResources.TranslationIdList idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);
@@ -106,7 +106,7 @@ namespace FTSearchListCtrl
             if (idList.Filename == null) buttonEditTB.Visible = false;
         }
 
-        void FillSearchList(SharedResources._c1a0_ idList)
+        void FillSearchList(SharedResources.TranslationIdList idList)
         {
             string[][] data = new string[idList.ids.Count][];
             int i = 0;
@@ -228,7 +228,7 @@ namespace FTSearchListCtrl
                     }
                     if (tb_ado == null)
                     {
-                        SharedResources._c1a0_ idList = SharedResources.GetTranslationIdList(tbFilepath, null);
+                        SharedResources.TranslationIdList idList = SharedResources.GetTranslationIdList(tbFilepath, null);
                         if (idList != null)
                             FillSearchList(idList);
                     }

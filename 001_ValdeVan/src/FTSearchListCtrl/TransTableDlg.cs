@@ -8,12 +8,12 @@ namespace FTSearchListCtrl
     /// </summary>
     public class TransTableDlg : SearchList
     {
-        public TransTableDlg(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+        public TransTableDlg(SharedResources.LanguageTable tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
             : base(tb_ado, lang, Dlg)
         {
         }
 
-        public TransTableDlg(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle)
+        public TransTableDlg(SharedResources.TranslationIdList idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle)
             : base(idList, Dlg, columnTitle)
         {
         }
@@ -26,12 +26,12 @@ namespace FTSearchListCtrl
     /// </summary>
     public class SearchListDialog : SearchList
     {
-        public SearchListDialog(SharedResources._c19f_ tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
+        public SearchListDialog(SharedResources.LanguageTable tb_ado, string lang, ManageDataBase.ManageProductDataBase Dlg)
             : base(tb_ado, lang, Dlg)
         {
         }
 
-        public SearchListDialog(SharedResources._c1a0_ idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
+        public SearchListDialog(SharedResources.TranslationIdList idList, ManageDataBase.ManageProductDataBase Dlg, string columnTitle = null)
             : base(idList, Dlg, columnTitle)
         {
         }

@@ -3,7 +3,7 @@ using System;
 namespace GalriVia
 {
     /// <summary>
-    /// Access to the product catalogue database. Its language entries (_s15_) name the languages
+    /// Access to the product catalogue database. Its language entries (LanguageDef) name the languages
     /// that the string tables and catalogues come in: ident is the language code, _f2d67_ the
     /// string id of its display name, _f2d68_ the text shown in selection lists.
     /// </summary>
@@ -26,9 +26,9 @@ namespace GalriVia
         }
 
         /// <summary>The catalogue's languages: none are readable here, so an empty list.</summary>
-        public _s15_[] GetLanguages()
+        public LanguageDef[] GetLanguages()
         {
-            return new _s15_[0];
+            return new LanguageDef[0];
         }
 
         /// <summary>The index of the catalogue's default language, or -1 when there is none.</summary>
@@ -37,7 +37,7 @@ namespace GalriVia
             return -1;
         }
 
-        public struct _s15_
+        public struct LanguageDef
         {
             public string ident;
             public string _f2d67_;
@@ -46,7 +46,7 @@ namespace GalriVia
             /// <summary>
             /// Orders entries by ident, so a sorted array can be searched by language code.
             /// </summary>
-            public static int Compare(_s15_ a, _s15_ b)
+            public static int Compare(LanguageDef a, LanguageDef b)
             {
                 return string.CompareOrdinal(a.ident, b.ident);
             }

@@ -28,9 +28,9 @@ namespace GalriVia
                     _e19b_ = Rect, _e198_ = None, frame = Rect, none = None, Thin_line = Rect, Rectangle = Rect, NoFrame = None,
                     RoundedRect = _e195_, RoundRect = _e195_, RoundCorners = _e195_, Ellipsoid = Ellipse }
 
-                public enum _f368d_ { _f661_ = 0, _e196_ = 1, _e197_ = 2, _e198_ = 3, _e199_ = 4, _e19a_ = 5, _e19b_ = 6, Dimension = 7, _e16b_ = 8 }
+                public enum TextFontCategory { _f661_ = 0, _e196_ = 1, _e197_ = 2, _e198_ = 3, _e199_ = 4, _e19a_ = 5, _e19b_ = 6, Dimension = 7, _e16b_ = 8 }
 
-                public struct _s2b_
+                public struct TextDrawCache
                 {
                     public bool _f2e54_;
 

@@ -50,7 +50,7 @@ namespace GalriVia
             public ComponentGraphics component_object { get { return parent; } set { parent = value; } }
             public System.Collections.ArrayList _f3601_ { get { return parameterList; } set { parameterList = value; } }
             public System.Collections.ArrayList components { get { return parameterList; } set { parameterList = value; } }
-            public ComponentGraphics._c1aa_[] _f360a_ { get { return elements; } set { elements = value; } }
+            public ComponentGraphics.SymbolVariant[] _f360a_ { get { return elements; } set { elements = value; } }
             public ComponentGraphics _f360b_() { return GetRoot(); }
             public PointD _f360c_ { get { return center; } }
             public void _f360d_() { SaveStateBeforeMove(); }

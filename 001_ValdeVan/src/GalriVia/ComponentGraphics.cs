@@ -17,22 +17,22 @@ namespace GalriVia
 		/// </summary>
 		public partial class ComponentGraphics
 		{
-			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, string _f2e46_, int add_count)
+			public bool _f37e5_(LayerInfo._s2d_[] prims, string _f2e46_, int add_count)
 			{
 				// Layer 0 is auto-named "default" with no suffix, so the name "default0" is routed
 				// to index 0 explicitly.
-				if (Layers == null || _f2e46_ == "default0") return _f37e5_(_f35e9_, 0, add_count);
+				if (Layers == null || _f2e46_ == "default0") return _f37e5_(prims, 0, add_count);
 				for (int count = 0; count < Layers.Length; count++)
 				{
-					if (Layers[count].name == _f2e46_) return _f37e5_(_f35e9_, count, add_count);
+					if (Layers[count].name == _f2e46_) return _f37e5_(prims, count, add_count);
 				}
 				// An unknown name goes to _f3646_, and the primitives are then put into the last
 				// layer.
 				_f3646_(_f2e46_);
-				return _f37e5_(_f35e9_, Layers.Length - 1, add_count);
+				return _f37e5_(prims, Layers.Length - 1, add_count);
 			}
 
-			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, int num, int add_count)
+			public bool _f37e5_(LayerInfo._s2d_[] prims, int num, int add_count)
 			{
 				// The array grows to hold index num, and existing layers are kept in place.
 				if (Layers == null) Layers = new LayerInfo[num + 1];
@@ -54,27 +54,27 @@ namespace GalriVia
 				}
 				// When the count equals the array length, the whole array goes through the
 				// one-argument overload.
-				if (_f35e9_.Length == add_count)
+				if (prims.Length == add_count)
 				{
-					return Layers[num]._f37e4_(_f35e9_);
+					return Layers[num]._f37e4_(prims);
 				}
-				return Layers[num]._f37e4_(_f35e9_, add_count);
+				return Layers[num]._f37e4_(prims, add_count);
 			}
 
-			public bool _f37e5_(LayerInfo._s2d_[] _f35e9_, int num)
+			public bool _f37e5_(LayerInfo._s2d_[] prims, int num)
 			{
-				return _f37e5_(_f35e9_, num, _f35e9_.Length);
+				return _f37e5_(prims, num, prims.Length);
 			}
 
-			public bool _f37e4_(LayerInfo._s2d_[] _f35e9_, int num)
+			public bool _f37e4_(LayerInfo._s2d_[] prims, int num)
 			{
 				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
-				return _f37e5_(_f35e9_, num, _f35e9_.Length);
+				return _f37e5_(prims, num, prims.Length);
 			}
-			public bool _f37e4_(LayerInfo._s2d_[] _f35e9_, int num, Color col, double thickness)
+			public bool _f37e4_(LayerInfo._s2d_[] prims, int num, Color col, double thickness)
 			{
-				List<LayerInfo._s2d_> list = new List<LayerInfo._s2d_>(_f35e9_.Length);
-				foreach (LayerInfo._s2d_ prim in _f35e9_)
+				List<LayerInfo._s2d_> list = new List<LayerInfo._s2d_>(prims.Length);
+				foreach (LayerInfo._s2d_ prim in prims)
 				{
 					LayerInfo._s2d_ copy = prim.Clone();
 					copy.color = col;
@@ -84,7 +84,7 @@ namespace GalriVia
 				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
 				// add_count is the original length, so the recoloured copies go through the same
 				// full-array path. The source primitives are not modified.
-				return _f37e5_(list.ToArray(), num, _f35e9_.Length);
+				return _f37e5_(list.ToArray(), num, prims.Length);
 			}
 
 			public ComponentGraphics Clone(bool copy_primitives, bool _f5416_)
@@ -117,7 +117,7 @@ namespace GalriVia
 				return componentGraphics;
 			}
 
-			public bool _f3812_(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
+			public bool DrawPrimitive(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
@@ -138,7 +138,7 @@ namespace GalriVia
 				return true;
 			}
 
-			public bool _f3813_(Graphics g, LayerInfo layer, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
+			public bool DrawLayer(Graphics g, LayerInfo layer, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
@@ -632,14 +632,14 @@ namespace GalriVia
 				options._f37cb_ = true;
 				return GetRealExtent(options);
 			}
-			public class _c1aa_ : object
+			public class SymbolVariant : object
 			{
 				public string id;
 				public string descr;
-				public _c1ab_[] options;
+				public VariantOption[] options;
 				public string _f3609_ = "";
 
-				public class _c1ab_ : object
+				public class VariantOption : object
 				{
 					public string id;
 					public string descr;
@@ -654,7 +654,7 @@ namespace GalriVia
 				}
 			}
 
-			public class _c1ac_
+			public class PaddingValues
 			{
 				internal bool _f3626_;
 				internal double _f3627_;
@@ -791,7 +791,7 @@ namespace GalriVia
 				public FontStyle _f242_;
 				public bool _f368c_;
 				public TextType text_type;
-				_s2b_ _f369c_;
+				TextDrawCache _f369c_;
 
 				public void _f3679_()
 				{
@@ -812,14 +812,14 @@ namespace GalriVia
 						FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
 				}
 
-				public static string[][] _f367b_(string line, char _f237a_)
+				public static string[][] _f367b_(string line, char separator)
 				{
 					try
 					{
-						if (line.Contains(_f237a_))
+						if (line.Contains(separator))
 						{
 							List<string[]> list = new List<string[]>();
-							foreach (string text in StringHelper.QuotedSplit(line, _f237a_, StringSplitOptions.None))
+							foreach (string text in StringHelper.QuotedSplit(line, separator, StringSplitOptions.None))
 							{
 								string text2 = text.TrimStart();
 								// Leading and trailing whitespace are rebuilt as runs of spaces of

@@ -325,7 +325,7 @@ namespace GalriVia
 							// go on the fixed attribute layer _f2e4a_.
 							label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers._f2e4a_;
 							label._f127b_ = false;
-							label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+							label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							label.GraphProps.text_box._f3259_ = new long[]{new_attr.ID};
 							if (!string.IsNullOrEmpty(new_attr.value))
 							{
@@ -571,11 +571,11 @@ namespace GalriVia
 
 								if (r_id != null && r_id.Length > 0)
 								{
-									label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_id}, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+									label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_id}, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 								}
 								else
 								{
-									label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+									label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 								}
 								// When no attribute was found, this line throws and the row's
 								// label is left half made, because the new label was not added to

@@ -346,7 +346,7 @@ namespace GalriVia
                                                     // FTConst._f3ff7_ is appended to the designation for
                                                     // the label text.
                                                     string[] str = { c.designation + FTConst._f3ff7_ };
-                                                    label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(str, FTComponent.ComponentGraphics.FTTextBox._f368d_._f661_, 0, System.Drawing.Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                                                    label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(str, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0, System.Drawing.Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                     label.GraphProps.text_box._f2dd3_ = c._f3586_(df) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f36b7_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f6e0_;
                                                     Components.Add(label);
                                                     c._f34ef_ = label;

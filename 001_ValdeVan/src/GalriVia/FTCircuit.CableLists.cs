@@ -15,7 +15,7 @@ namespace GalriVia
         /// with whatever was added so far.
         /// </summary>
         private static FTCircuit.ComponentList<FTComponent> BuildCableLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
-            Hashtable object_table, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker background_worker)
+            Hashtable object_table, SharedResources.LanguageTable translations, System.ComponentModel.BackgroundWorker background_worker)
         {
             // The outer catch keeps a failure in the gathering pass from aborting the caller.
             // comps is still returned unchanged in that case.

@@ -67,7 +67,7 @@ namespace GalriVia
         public string _f2ef6_(FTProject prj, FTComponent.DesignatingSystem system) { return GetDesignationFormatString(prj, system); }
         public FTTreeNode _f2ef7_(FTProject prj) { return GetInheritedFormatPage(prj); }
         public DesignationFormat _f2ef8_(FTProject prj) { return GetDesignationFormat(prj); }
-        public bool _f2ecd_(SharedResources._c19f_ translations, FTProject prj) { return UpdateTranslation(translations, prj); }
+        public bool _f2ecd_(SharedResources.LanguageTable translations, FTProject prj) { return UpdateTranslation(translations, prj); }
         public FTComponent[] _f19c6_(FTObject.SymbolType type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
         // As FTTreeNode's getters of the same names: _f30a5_ the terminal strips, _f30a7_ the cable bundles (_e16b_).
         public FTComponent[] _f30a5_() { return GetTerminalStrips(); }

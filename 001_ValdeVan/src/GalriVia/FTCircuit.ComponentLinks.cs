@@ -520,7 +520,7 @@ namespace GalriVia
 
                                 label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                     new string[] { term.designation + FTConst._f3ffe_ },
-                                    FTComponent.ComponentGraphics.FTTextBox._f368d_._e197_,
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e197_,
                                     0, Color.Black, halign, valign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                             }
@@ -593,7 +593,7 @@ namespace GalriVia
 
                                     label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                         new string[] { term.designation + FTConst._f4000_ },
-                                        FTComponent.ComponentGraphics.FTTextBox._f368d_._e198_,
+                                        FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_,
                                         0, Color.Black, halign, valign,
                                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                 }
@@ -654,7 +654,7 @@ namespace GalriVia
 
                                 label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                     new string[] { term.designation + FTConst._f4002_ },
-                                    FTComponent.ComponentGraphics.FTTextBox._f368d_._e198_,
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_,
                                     0, Color.Black, halign, valign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                             }
@@ -880,7 +880,7 @@ namespace GalriVia
                                             {
                                                 add = false;
                                                 string port_id = orig_conn._f2e1f_;
-                                                foreach (var part_no_remaping in SharedResources.PartNoRemapping[part_nr]._f33b8_)
+                                                foreach (var part_no_remaping in SharedResources.PartNoRemapping[part_nr].Entries)
                                                 {
                                                     if (part_no_remaping.SymbolName == symb_name && part_no_remaping.ParentID.EndsWith(":" + port_id))
                                                     {

@@ -13,7 +13,7 @@ namespace GalriVia {
     #region make connection list
 
     private static ComponentList<FTComponent> BuildConnectionLists(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
-      FTComponent[] cables, Hashtable objects, SharedResources._c19f_ translations, BackgroundWorker worker
+      FTComponent[] cables, Hashtable objects, SharedResources.LanguageTable translations, BackgroundWorker worker
     ) {
       try {
         Dictionary<long, FTCircuit> refkeyHash = new Dictionary<long, FTCircuit>();

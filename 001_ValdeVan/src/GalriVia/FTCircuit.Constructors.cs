@@ -457,7 +457,7 @@ namespace GalriVia
 		public bool RemoveComponentsOnLayer(int layer)
 		{
 			if(layer == 0) {
-				_f2eda_._f348a_ = null;
+				_f2eda_.frame_data = null;
 			}
 			bool removed = false;
 			if(Components != null) {
@@ -687,9 +687,9 @@ namespace GalriVia
 				bool landscape;
 				// Stored frame data with _f348c_ false takes precedence: its parsed size, unit and
 				// orientation are applied and the extent of layer 0 is not measured.
-				if(_f2eda_._f348a_ != null) {
+				if(_f2eda_.frame_data != null) {
 					if(_f2eda_._f348c_ == false) {
-						if(ParsePageFormat(_f2eda_._f348a_, out size, out unit, out landscape)) {
+						if(ParsePageFormat(_f2eda_.frame_data, out size, out unit, out landscape)) {
 							_f26b1_.unit = unit;
 							_f26b1_._f1da9_ = size.Width;
 							_f26b1_._f34b3_ = size.Height;
@@ -731,12 +731,12 @@ namespace GalriVia
 			// clears the stored frame data, so the new frame data is assigned only after this
 			// call.
 			bool had_Layer0 = RemoveComponentsOnLayer(0);
-			_f2eda_._f348a_ = frame_data;
+			_f2eda_.frame_data = frame_data;
 			try {
 				// Only a drawing that had no frame layer before gets its page-division line
 				// setting reset. An existing setting survives a frame replacement.
 				if(!had_Layer0) {
-					_f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
+					_f2edb_._f347b_ = PageDivisionData.DivisionMode._ecf_;
 				}
 				bool no_offset = !_f2eda_._f348c_;
 				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, basic_unit);
@@ -829,7 +829,7 @@ namespace GalriVia
 				}
 				// The current division-line setting is kept across replacing the page division
 				// with a copy of pd.
-				PageDivisionData._f347a_ div_lines_setting = _f2edb_._f347b_;
+				PageDivisionData.DivisionMode div_lines_setting = _f2edb_._f347b_;
 				_f2edb_ = pd.Clone();
 				_f2edb_._f347b_ = div_lines_setting;
 				for(int i = 0;i < _f2edb_._f3478_.Length;i++) {

@@ -81,7 +81,7 @@ namespace GalriVia
 
         private static bool CanConnect(FTConnector con1, FTConnector con2) { return _f3231_(con1, con2); }
 
-        private static string ApplyPLCDesignation(SharedResources._c19f_ translations, string text, char separator) { return _f2f0f_(translations, text, separator); }
+        private static string ApplyPLCDesignation(SharedResources.LanguageTable translations, string text, char separator) { return _f2f0f_(translations, text, separator); }
 
         // A value holding several lines becomes the text box's lines (FTCircuit.Graph.cs's split_if_multi_lines, otherwise uncalled).
         private static bool SetMultiContents(FTComponent comp, ref string[] contents, string value) { return split_if_multi_lines(comp, ref contents, value); }

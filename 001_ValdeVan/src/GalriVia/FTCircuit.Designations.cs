@@ -776,7 +776,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool UpdateTranslation(SharedResources._c19f_ translations, FTProject prj)
+        public bool UpdateTranslation(SharedResources.LanguageTable translations, FTProject prj)
         {
             try
             {

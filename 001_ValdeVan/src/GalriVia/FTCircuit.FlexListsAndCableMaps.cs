@@ -185,7 +185,7 @@ namespace GalriVia
         /// _f3693_ flag set, then adds the results to comps. A failure on one component skips only
         /// that component.
         /// </summary>
-        private static ComponentList<FTComponent> BuildCableMaps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources._c19f_ translations, BackgroundWorker worker)
+        private static ComponentList<FTComponent> BuildCableMaps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable objectTable, SharedResources.LanguageTable translations, BackgroundWorker worker)
         {
             try
             {

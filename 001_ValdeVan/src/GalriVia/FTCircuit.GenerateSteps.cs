@@ -21,7 +21,7 @@ namespace GalriVia
         /// A null from any step (cancellation) is passed straight back to the caller. changed is
         /// set by the last step or by a change in the component count.
         /// </summary>
-        public static ComponentList<FTComponent> RunGenerationSteps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources._c19f_ translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
+        public static ComponentList<FTComponent> RunGenerationSteps(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, FTComponent[] selected_comps, out bool changed, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db, SharedResources.LanguageTable translations, Hashtable object_ids, double contact_image_font_size, BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory)
         {
             changed = false;
 
@@ -383,7 +383,7 @@ namespace GalriVia
             }
         }
 
-        private static ComponentList<FTComponent> _f3055_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_ids, SharedResources._c19f_ translations,
+        private static ComponentList<FTComponent> _f3055_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Hashtable object_ids, SharedResources.LanguageTable translations,
             double font_size, BackgroundWorker worker)
         {
             try
@@ -795,7 +795,7 @@ namespace GalriVia
         /// object referenced by _f34d7_._f14d8_. It returns "" when neither has one or a lookup
         /// throws.
         /// </summary>
-        private static string GetComponentDescription(FTComponent comp, Hashtable object_ids, SharedResources._c19f_ translations)
+        private static string GetComponentDescription(FTComponent comp, Hashtable object_ids, SharedResources.LanguageTable translations)
         {
 
             try

@@ -373,7 +373,7 @@ public partial class FTCircuit
     catch { }
     return changed;
   }
-  public void _f130e_(SharedResources._c19f_ translations, FTProject prj)
+  public void _f130e_(SharedResources.LanguageTable translations, FTProject prj)
   {
     if(translations != null)
     {
@@ -381,7 +381,7 @@ public partial class FTCircuit
       SetChangedFlag();
     }
   }
-  public static bool _f2f05_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, SharedResources._c19f_ translations, BackgroundWorker worker)
+  public static bool _f2f05_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, SharedResources.LanguageTable translations, BackgroundWorker worker)
   {
     bool changed = false;
     try
@@ -490,7 +490,7 @@ public partial class FTCircuit
     // except for a whole-string match.
     return '\0';
   }
-  private static void _f2f0e_(SharedResources._c19f_ translations, FTComponent.ComponentAttribute attrib, char marker)
+  private static void _f2f0e_(SharedResources.LanguageTable translations, FTComponent.ComponentAttribute attrib, char marker)
   {
     if(translations != null)
     {
@@ -508,7 +508,7 @@ public partial class FTCircuit
     }
   }
 
-  public static string _f2f0f_(SharedResources._c19f_ translations, string str, char marker)
+  public static string _f2f0f_(SharedResources.LanguageTable translations, string str, char marker)
   {
     try
     {

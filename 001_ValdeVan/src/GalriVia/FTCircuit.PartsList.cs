@@ -391,7 +391,7 @@ namespace GalriVia
             Dictionary<string, int> column_indices, Hashtable unique_rows, List<string[]> table, 
             List<DkiDbStruct> catalog, string lang,
             bool group_parts, bool user_attribs_override_catalog_data, 
-            SharedResources._c19f_ translations, bool abort_on_double_entries, 
+            SharedResources.LanguageTable translations, bool abort_on_double_entries, 
             Dictionary<string, bool> conflict_columns, bool include_all_components,
             HashSet<long> added_components)
         {
@@ -704,7 +704,7 @@ namespace GalriVia
         /// true when any of these steps reported a modification. The same collection is returned.
         /// </summary>
         public static ComponentList<FTComponent> ApplyCatalogDataAndTranslations(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj,
-            string _f3e_, List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations, out bool change,
+            string _f3e_, List<DkiDbStruct> _f18a5_, SharedResources.LanguageTable translations, out bool change,
             BackgroundWorker background_worker)
         {
             change = false;
@@ -744,7 +744,7 @@ namespace GalriVia
         /// loop goes on with the next box.
         /// </summary>
         public static ComponentList<FTComponent> UpdatePartsLists(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, 
-            List<DkiDbStruct> _f18a5_, SharedResources._c19f_ translations,
+            List<DkiDbStruct> _f18a5_, SharedResources.LanguageTable translations,
             string _f3e_, BackgroundWorker background_worker)
         {
             foreach (FTComponent comp in comps)

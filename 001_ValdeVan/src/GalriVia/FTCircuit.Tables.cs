@@ -12,7 +12,7 @@ using GalriVia.ListAndTables;
 
 namespace GalriVia	{
     public partial class FTCircuit	{
-        private static FTCircuit.ComponentList<FTComponent> _f3046_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker)	{
+        private static FTCircuit.ComponentList<FTComponent> _f3046_(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources.LanguageTable translations, System.ComponentModel.BackgroundWorker worker)	{
             FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
             try	{
                 foreach(FTComponent comp in comps)	{
@@ -616,7 +616,7 @@ namespace GalriVia	{
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <param name="changed">Set to true if a table was updated.</param>
         /// <returns>The modified list of circuit's components.</returns>
-        private static FTCircuit.ComponentList<FTComponent> ApplyTables(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
+        private static FTCircuit.ComponentList<FTComponent> ApplyTables(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, System.Collections.Hashtable id_refs, SharedResources.LanguageTable translations, ref bool changed, System.ComponentModel.BackgroundWorker worker)	{
             try	{
                 FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
                 foreach(FTComponent comp in comps)	{
@@ -661,7 +661,7 @@ namespace GalriVia	{
         /// <param name="comp">Component that must have the GraphProps.text_box</param>
         /// <param name="translations">Translations for component designations.</param>
         /// <returns>true if comp updated.</returns>
-        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> comp_list, SharedResources._c19f_ translations, FTProject prj)	{
+        public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> comp_list, SharedResources.LanguageTable translations, FTProject prj)	{
             bool updated = false;
             try	{
                 Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
@@ -779,7 +779,7 @@ namespace GalriVia	{
         /// <param name="id_refs">Hashtable with ID-Component/Connector references, can be null.</param>
         /// <param name="translations">Translations for component designations. Can be null.</param>
         /// <returns>The circuit components with the new inserted ones</returns>
-        private static FTCircuit.ComponentList<FTComponent> RenderFlexLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources._c19f_ translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
+        private static FTCircuit.ComponentList<FTComponent> RenderFlexLists(FTCircuit.ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dki_db_data, System.Collections.Hashtable id_refs, SharedResources.LanguageTable translations, System.ComponentModel.BackgroundWorker worker, IFlexListAdapterFactory flexListAdapterFactory) {
             FTCircuit.ComponentList<FTComponent> circ_comps = new FTCircuit.ComponentList<FTComponent>();
             try {
                 // Flex lists are processed only when the FlexList feature is enabled. Otherwise

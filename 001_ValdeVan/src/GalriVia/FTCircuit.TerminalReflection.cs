@@ -145,7 +145,7 @@ namespace GalriVia
 		/// No, ako postoje stezaljke koje se nalaze s obje strane spojne linije (BACK - FRONT), onda se njihova veza u fb polju postavlja na 0
 		/// </summary>
 		public static ComponentList<FTComponent> _f30e4_(ComponentList<FTComponent> comps, FTCircuit ref_circ, bool option,
-			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources._c19f_ translations,
+			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources.LanguageTable translations,
 			System.ComponentModel.BackgroundWorker worker)
 		{
 		    try
@@ -371,7 +371,7 @@ namespace GalriVia
 		}
 
 		public static ComponentList<FTComponent> _f3206_(ComponentList<FTComponent> comps, FTCircuit ref_circ, bool option,
-			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources._c19f_ translations,
+			FTProject prj, Hashtable objectIds, ref bool changed, SharedResources.LanguageTable translations,
 			System.ComponentModel.BackgroundWorker worker)
 		{
 		    try

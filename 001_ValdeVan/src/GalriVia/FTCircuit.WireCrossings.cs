@@ -674,7 +674,7 @@ namespace GalriVia
                                                     ct.GraphProps.rotation = 90.0;
                                                 }
                                                 ct.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { ln.designation + "." + FTConst._f3ff6_ },
-                                                    FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_, 0.0, System.Drawing.Color.Black,
+                                                    FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0.0, System.Drawing.Color.Black,
                                                     align, FTComponent.ComponentGraphics._f3624_.Center,
                                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                 ct.GraphProps.text_box._f2dd3_ = ref_circ._f3224_(framed, prj);

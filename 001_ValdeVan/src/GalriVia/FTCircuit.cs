@@ -547,7 +547,7 @@ namespace GalriVia {
                     string[] text_lines = new string[1];
                     int layer = DrawingLayers._f2e4a_;
                     FTComponent.ComponentGraphics._f361c_ state = FTComponent.ComponentGraphics._f361c_.Normal;
-                    FTComponent.ComponentGraphics.FTTextBox._f368d_ txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._f661_;
+                    FTComponent.ComponentGraphics.FTTextBox.TextFontCategory txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_;
                     FTComponent o_comp = obj as FTComponent;
                     if (o_comp != null) {
                         text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, o_comp._f397e_, false);
@@ -597,7 +597,7 @@ namespace GalriVia {
                     } else {
                         FTLine o_line = obj as FTLine;
                         if (o_line != null) {
-                            txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_;
+                            txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_;
                             text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, o_line.connector.component._f397e_, false);
                             text_comp.attached_object = o_line;
                             FTComponent.ComponentGraphics._f3623_ line_anchor = FTComponent.ComponentGraphics._f3623_.Center;
@@ -624,11 +624,11 @@ namespace GalriVia {
                     if (text_comp.GraphProps.text_box == null) {
                         if (attrib != null) {
                             if (attrib.name == FTConst._f4005_) {
-                                txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_;
+                                txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_;
                             } else if (attrib.name == FTConst._f3fff_) {
-                                txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._e198_;
+                                txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_;
                             } else {
-                                txt_type = FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_;
+                                txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_;
                             }
                         }
                         text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, txt_type, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -680,7 +680,7 @@ namespace GalriVia {
                 // The text is the cable designation plus the _f4004_ suffix.
                 string[] text_lines = new string[1] { cable_symbol.designation + FTConst._f4004_ };
                 if (text_comp.GraphProps.text_box == null) {
-                    text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, FTComponent.ComponentGraphics.FTTextBox._f368d_._f661_, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                    text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     text_comp.GraphProps.layer = circuit_0.DrawingLayers._f2e4b_ ? cable_symbol.GraphProps.layer : circuit_0.DrawingLayers._f2e4a_;
                 } else {
                     text_comp.GraphProps.text_box._f2ff8_ = anchor_x;

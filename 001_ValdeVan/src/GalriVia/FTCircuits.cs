@@ -216,7 +216,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// fill the controller field format
 			////////////////////////////////////////////
-			SharedResources._c19f_ pdi = null;
+			SharedResources.LanguageTable pdi = null;
 			// PLC designation info for the circuit as a whole; a text box with its own
 			// controller_info gets its own info further down.
 			pdi = SharedResources.GetPLCDesignationInfo(ref_circ, prj);
@@ -1542,7 +1542,7 @@ namespace GalriVia
 							if (conts != null 
 								&& conts.Length > 0)
                             {
-								SharedResources._c19f_ pdi2 = pdi;
+								SharedResources.LanguageTable pdi2 = pdi;
 								if (comp.GraphProps.text_box.controller_info != null)
 								{
 									pdi2 = SharedResources.GetPLCDesignationInfo(comp, ref_circ, prj);

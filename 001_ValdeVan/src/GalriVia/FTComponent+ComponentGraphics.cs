@@ -202,54 +202,54 @@ namespace GalriVia
                 /// <param name="col">文字色</param>
                 /// <param name="hadj">水平方向の整列方法</param>
                 /// <param name="vadj">垂直方向の整列方法</param>
-                public FTTextBox(string[] lines, _f368d_ font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options.FTOptions.DefaultTextFont.Value, GalriVia.Options.FTOptions.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
+                public FTTextBox(string[] lines, TextFontCategory font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options.FTOptions.DefaultTextFont.Value, GalriVia.Options.FTOptions.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
                 {
                     // The chained constructor has already applied the default text font, size and
                     // style. This switch only overrides them for the listed categories, so any
                     // other category keeps the default.
                     switch (font)
                     {
-                        case _f368d_._e197_:
+                        case TextFontCategory._e197_:
                             this.font_name = GalriVia.Options.FTOptions.ConnectorIDFont.Value;
                             this.height = GalriVia.Options.FTOptions.ConnectorIDFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.ConnectorIDFontStyle.Value;
                             break;
-                        case _f368d_._e196_:
+                        case TextFontCategory._e196_:
                             this.font_name = GalriVia.Options.FTOptions.LineIDFont.Value;
                             this.height = GalriVia.Options.FTOptions.LineIDFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.LineIDFontStyle.Value;
                             break;
-                        case _f368d_._f661_:
+                        case TextFontCategory._f661_:
                             this.font_name = GalriVia.Options.FTOptions.ComponentIDFont.Value;
                             this.height = GalriVia.Options.FTOptions.ComponentIDFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.ComponentIDFontStyle.Value;
                             break;
-                        case _f368d_._e198_:
+                        case TextFontCategory._e198_:
                             this.font_name = GalriVia.Options.FTOptions.TerminalIDFont.Value;
                             this.height = GalriVia.Options.FTOptions.TerminalIDFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.TerminalIDFontStyle.Value;
                             break;
-                        case _f368d_._e199_:
+                        case TextFontCategory._e199_:
                             this.font_name = GalriVia.Options.FTOptions.AutoInsertFont.Value;
                             this.height = GalriVia.Options.FTOptions.AutoInsertFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.AutoInsertFontStyle.Value;
                             break;
-                        case _f368d_._e19a_:
+                        case TextFontCategory._e19a_:
                             this.font_name = GalriVia.Options.FTOptions.DefaultTextFont.Value;
                             this.height = GalriVia.Options.FTOptions.DefaultTextFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value;
                             break;
-                        case _f368d_._e19b_:
+                        case TextFontCategory._e19b_:
                             this.font_name = GalriVia.Options.FTOptions.CrossReferenceFont.Value;
                             this.height = GalriVia.Options.FTOptions.CrossReferenceFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.CrossReferenceFontStyle.Value;
                             break;
-                        case _f368d_.Dimension:
+                        case TextFontCategory.Dimension:
                             this.font_name = GalriVia.Options.FTOptions.DimensionFont.Value;
                             this.height = GalriVia.Options.FTOptions.DimensionFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.DimensionFontStyle.Value;
                             break;
-                        case _f368d_._e16b_:
+                        case TextFontCategory._e16b_:
                             this.font_name = GalriVia.Options.FTOptions.CableIDFont.Value;
                             this.height = GalriVia.Options.FTOptions.CableIDFontSize.Value;
                             this._f242_ = (FontStyle)GalriVia.Options.FTOptions.CableIDFontStyle.Value;
@@ -383,7 +383,7 @@ namespace GalriVia
                         // Each copy gets a new instance here rather than the source's, following
                         // the same shared flag as the field initialiser.
                         textbox._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
-                        textbox._f369c_ = new _s2b_();
+                        textbox._f369c_ = new TextDrawCache();
                     }
                     return textbox;
                 }
@@ -436,7 +436,7 @@ namespace GalriVia
                                         format.LineAlignment = StringAlignment.Center;
                                     else if (this._f2ff7_ == _f3624_.Bottom)
                                         format.LineAlignment = StringAlignment.Far;
-                                    // Here _f368d_ is checked as the table layout: each line is
+                                    // Here TextFontCategory is checked as the table layout: each line is
                                     // one row, and tabs separate the cells.
                                     var length = this._f303a_.Length;
                                     if (this._f368f_)  // 部品表の場合

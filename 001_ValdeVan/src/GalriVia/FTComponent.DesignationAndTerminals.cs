@@ -636,7 +636,7 @@ namespace GalriVia
 				}
 			}
 
-			public string GetDescription(SharedResources._c19f_ translations)
+			public string GetDescription(SharedResources.LanguageTable translations)
 			{
 				string text = descriptionText;
 				try

@@ -1032,7 +1032,7 @@ namespace GalriVia
             new_comp.GraphProps.layer = component.GraphProps.layer;
             new_comp.GraphProps.text_box = new ComponentGraphics.FTTextBox (
                new string[] { component.designation + ".~DimensionValueString" }
-               , ComponentGraphics.FTTextBox._f368d_.Dimension
+               , ComponentGraphics.FTTextBox.TextFontCategory.Dimension
                , 0
                , Color.Black
                , align_x

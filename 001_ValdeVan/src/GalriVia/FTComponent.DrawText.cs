@@ -15,7 +15,7 @@ namespace GalriVia
 				{
 					public static void _f3730_(System.Drawing.Graphics e, System.Drawing.Drawing2D.Matrix myMatrix,
 					System.Drawing.SolidBrush brush, double x1, double y1, double w, double h, string font_name, double height, _f3623_ hAlign, _f3624_ vAlign,
-					System.Drawing.FontStyle attribs, string[] text, ref FTTextBox._s2b_ draw_cache, bool do_stretch, bool ldots, bool do_wrap, double offsetX, double offsetY,
+					System.Drawing.FontStyle attribs, string[] text, ref FTTextBox.TextDrawCache draw_cache, bool do_stretch, bool ldots, bool do_wrap, double offsetX, double offsetY,
 					System.Drawing.Color latticeColor, System.Drawing.Color backColor, double lattice_thickness, int[] fixedWidths)
 					{
 						if (text == null || text.Length < 1) return;

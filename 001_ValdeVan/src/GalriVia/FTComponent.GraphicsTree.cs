@@ -41,7 +41,7 @@ namespace GalriVia
             public SizeD extent_before_move;
 
             public List<FTComponent.ComponentGraphics.LayerInfo> animation_layers;
-            public FTComponent.ComponentGraphics._c1aa_[] elements;
+            public FTComponent.ComponentGraphics.SymbolVariant[] elements;
 
             RectangleD cachedBounds;
             public FTCircuit.StateDiagramData circuitData;
@@ -76,7 +76,7 @@ namespace GalriVia
             public int snap_bottom;
 
             public FTComponent.ComponentGraphics._f3625_ styleFlags;
-            public FTComponent.ComponentGraphics._c1ac_ padding;
+            public FTComponent.ComponentGraphics.PaddingValues padding;
 
             public TriConStyle triConStyle;
 
@@ -156,7 +156,7 @@ namespace GalriVia
                 {
                     if (padding == null)
                     {
-                        padding = new _c1ac_();
+                        padding = new PaddingValues();
                     }
 
                     padding._f3626_ = value;
@@ -177,7 +177,7 @@ namespace GalriVia
                     {
                         if (padding == null)
                         {
-                            padding = new _c1ac_();
+                            padding = new PaddingValues();
                         }
 
                         padding._f3627_ = value;
@@ -197,7 +197,7 @@ namespace GalriVia
                     {
                         if (padding == null)
                         {
-                            padding = new _c1ac_();
+                            padding = new PaddingValues();
                         }
 
                         padding._f3628_ = value;
@@ -217,7 +217,7 @@ namespace GalriVia
                     {
                         if (padding == null)
                         {
-                            padding = new _c1ac_();
+                            padding = new PaddingValues();
                         }
 
                         padding._f3629_ = value;
@@ -238,7 +238,7 @@ namespace GalriVia
                     {
                         if (padding == null)
                         {
-                            padding = new _c1ac_();
+                            padding = new PaddingValues();
                         }
 
                         padding._f362a_ = value;

@@ -772,7 +772,7 @@ namespace GalriVia {
                                 _f36ce_ = SharedResources._f3472_(value, true);
                         }
                     }
-                    private SharedResources._c1a1_ _f36ce_;
+                    private SharedResources.ImageBuffer _f36ce_;
                     public _f36cc_ _f36d0_ {
                         get { return type; }
                     }

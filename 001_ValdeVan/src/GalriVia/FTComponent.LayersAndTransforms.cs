@@ -579,10 +579,10 @@ namespace GalriVia
             {
                 if (string.IsNullOrEmpty(component.DKI.sym_name) && !component._f34d7_._f39ce_)
                 {
-                    SharedResources._c19c_ remapping;
+                    SharedResources.PartNoRemap remapping;
                     if (dbs._f28d6_ != null && SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out remapping))
                     {
-                        foreach (SharedResources._c19c_._c19d_ entry in remapping._f33b8_)
+                        foreach (SharedResources.PartNoRemap.PartNoRemapEntry entry in remapping.Entries)
                         {
                             SymbolSpec spec;
                             if (SharedResources.SymbolSpecification.TryGetValue(entry.SymbolName, out spec))
@@ -749,7 +749,7 @@ namespace GalriVia
                     string sym_name = this.DKI.sym_name?.ToUpper();
                     if (partNo != null && sym_name != null && SharedResources.PartNoRemapping.ContainsKey(partNo))
                     {
-                        foreach (SharedResources._c19c_._c19d_ entry in SharedResources.PartNoRemapping[partNo]._f33b8_)
+                        foreach (SharedResources.PartNoRemap.PartNoRemapEntry entry in SharedResources.PartNoRemapping[partNo].Entries)
                         {
                             if (entry.SymbolName.ToUpper() == sym_name)
                             {
@@ -792,7 +792,7 @@ namespace GalriVia
                         string sym_name = this.DKI.sym_name?.ToUpper();
                         if (partNo != null && sym_name != null && SharedResources.PartNoRemapping.ContainsKey(partNo))
                         {
-                            foreach (SharedResources._c19c_._c19d_ entry in SharedResources.PartNoRemapping[partNo]._f33b8_)
+                            foreach (SharedResources.PartNoRemap.PartNoRemapEntry entry in SharedResources.PartNoRemapping[partNo].Entries)
                             {
                                 if (entry.SymbolName.ToUpper() == sym_name && entry._f33b1_)
                                 {

@@ -78,7 +78,7 @@ namespace GalriVia
         }
         public partial class DkiInfo
         {
-            public string _f3a01_(SharedResources._c19f_ translations) { return GetDescription(translations); }
+            public string _f3a01_(SharedResources.LanguageTable translations) { return GetDescription(translations); }
             public int _f3a02_ { get { return AttributeCount; } }
             public ComponentAttribute _f3a04_(string id_str, string name_str, string value_str, string comment_str) { return SetAttribute(id_str, name_str, value_str, comment_str); }
             public ComponentAttribute _f3a05_(string id_str, string name_str) { return RenameAttribute(id_str, name_str); }

@@ -64,7 +64,7 @@ namespace GalriVia
 
         public partial class DkiInfo
         {
-            public string FormatDescription(SharedResources._c19f_ t) { return _f3a01_(t); }
+            public string FormatDescription(SharedResources.LanguageTable t) { return _f3a01_(t); }
         }
 
         public partial class TerminalInfo

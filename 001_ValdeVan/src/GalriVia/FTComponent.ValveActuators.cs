@@ -534,7 +534,7 @@ namespace GalriVia
 						text.GraphProps.origin = _f353c_(con.component, null, out x_align, out y_align, circ.basic_unit, circ._f132f_);
 
 						text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines,
-							ComponentGraphics.FTTextBox._f368d_._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
+							ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 						if (textHeight > 0)
 							text.GraphProps.text_box.height = textHeight;
 
@@ -553,7 +553,7 @@ namespace GalriVia
 						text.GraphProps.origin = _f353c_(con.component, con, out x_align, out y_align, circ.basic_unit, circ._f132f_);
 
 						text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines, 
-							ComponentGraphics.FTTextBox._f368d_._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
+							ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 						if (textHeight > 0)
 							text.GraphProps.text_box.height = textHeight;
 
@@ -648,7 +648,7 @@ namespace GalriVia
 
 				string[] str = new string[] { designation + "." + con.designation + FTConst._f3ff7_ };
 				text.GraphProps.text_box = new ComponentGraphics.FTTextBox(str,
-					ComponentGraphics.FTTextBox._f368d_._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
+					ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 
 				con._f3a9a_ = text;
 				text.attached_object = con;
@@ -727,7 +727,7 @@ namespace GalriVia
 				string[] lines = new string[1];
 				lines[0] = this.designation + "." + FTConst._f3ff6_;
 				text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines,
-					ComponentGraphics.FTTextBox._f368d_._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
+					ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 
 				text.GraphProps.text_box._f2dd3_ = frameStyle;
 

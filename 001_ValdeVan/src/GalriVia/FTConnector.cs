@@ -189,7 +189,7 @@ namespace GalriVia
         ftComponent1.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[1]
         {
           term.designation + FTConst._f3ff7_
-        }, FTComponent.ComponentGraphics.FTTextBox._f368d_._f661_, 0.0, Color.Black, fHorPosStyle, fVerPosStyle, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+        }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0.0, Color.Black, fHorPosStyle, fVerPosStyle, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
         int frameStyle = term._f3586_(circ._f2ef8_(prj)) ? 2 : 0;
         ftComponent1.GraphProps.text_box._f2dd3_ = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle) frameStyle;
         circ.Components.Add(ftComponent1);

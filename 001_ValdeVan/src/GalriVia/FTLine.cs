@@ -808,7 +808,7 @@ namespace GalriVia
                     comp.GraphProps.extent.Height = 10; //text height
                     comp.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? GraphProps.layer : circ.DrawingLayers._f2e4a_;
                     comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { designation + "." + FTConst._f3ff6_ },
-                        FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
+                        FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     comp.GraphProps.text_box._f2dd3_ = text_frame_style;
                     comp.GraphProps.text_box._f3259_ = new long[] { ID };

@@ -462,7 +462,7 @@ namespace GalriVia
                         }
 
                         System.Collections.Generic.List<XMLInOut.DkiDbStruct> lang_db_list = null;
-                        SharedResources._c19f_ trans = null;
+                        SharedResources.LanguageTable trans = null;
                         string circ_file_name = circ._f2efc_(this);
                         if (_f229d_ != null && _f229d_.ContainsKey(circ_file_name)) {
                             lang_db_list = _f229d_[circ_file_name];
@@ -596,7 +596,7 @@ namespace GalriVia
                     if (!circ._f2daf_) {
                         FTComponent[] pot_tri_cons = circ_pot_tri_cons.ContainsKey(circ.ID) ? circ_pot_tri_cons[circ.ID] : null;
                         System.Collections.Generic.List<XMLInOut.DkiDbStruct> lang_db_list = null;
-                        SharedResources._c19f_ trans = null;
+                        SharedResources.LanguageTable trans = null;
                         string circ_file_name = circ._f2efc_(prj);
                         if (_f229d_ != null && _f229d_.ContainsKey(circ_file_name)) {
                             lang_db_list = _f229d_[circ_file_name];
@@ -2947,13 +2947,13 @@ namespace GalriVia
             try {
                 if (node.Circuits != null) {
                     foreach (FTCircuit circ in node.Circuits) {
-                        if (circ._f2eda_._f348b_) {
-                            RectangleD frame = circ.SetDrawingFrameComponents(components, fd._f348a_);
+                        if (circ._f2eda_.inherit) {
+                            RectangleD frame = circ.SetDrawingFrameComponents(components, fd.frame_data);
                             // The page division is applied only when it differs from the default.
                             // Pages using division type _ecf_ are shifted by the frame offset, and
                             // other pages are only marked with _f2ee1_.
                             if (pd != null && !FTCompare._f4075_(pd, new PageDivisionData())) {
-                                if (circ._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_) {
+                                if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(pd, fd, -frame.Left, -frame.Top);
                                 }
                                 else {
@@ -2965,7 +2965,7 @@ namespace GalriVia
                 }
                 if (node.TreeNodes != null) {
                     foreach (FTTreeNode subnode in node.TreeNodes) {
-                        if (subnode._f2eda_._f348b_) {
+                        if (subnode._f2eda_.inherit) {
                             _f43bb_(subnode, components, pd, fd);
                         }
                     }
@@ -2981,14 +2981,14 @@ namespace GalriVia
         private void RemovePartReferenceCircuits(FTTreeNode node) {
             if (node.Circuits != null) {
                 foreach (FTCircuit circ in node.Circuits) {
-                    if (circ._f2eda_._f348b_) {
+                    if (circ._f2eda_.inherit) {
                         circ.RemoveComponentsOnLayer(0);
                     }
                 }
             }
             if (node.TreeNodes != null) {
                 foreach (FTTreeNode subnode in node.TreeNodes) {
-                    if (subnode._f2eda_._f348b_) {
+                    if (subnode._f2eda_.inherit) {
                         RemovePartReferenceCircuits(subnode);
                     }
                 }
@@ -3101,10 +3101,10 @@ namespace GalriVia
 
                     if (node.TreeNodes != null) {
                         foreach (FTTreeNode subnode in node.TreeNodes) {
-                            // Only direct subnodes without _f348b_ are reloaded here. Subnodes
+                            // Only direct subnodes without inherit are reloaded here. Subnodes
                             // with that flag were already updated by the recursive pass over this
                             // node.
-                            if (!subnode._f2eda_._f348b_)
+                            if (!subnode._f2eda_.inherit)
                                 _f43bb_(subnode, _f132f_);
                         }
                     }
@@ -3156,7 +3156,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="node"></param>
         /// <param name="translations"></param>
-        public void UpdateNodeTranslations(FTTreeNode node, SharedResources._c19f_ translations) {
+        public void UpdateNodeTranslations(FTTreeNode node, SharedResources.LanguageTable translations) {
             try {
                 if (node != null) {
                     if (node.Circuits != null) {

@@ -303,7 +303,7 @@ namespace GalriVia
         {
             get
             {
-                if (!_f2eda_._f348b_)
+                if (!_f2eda_.inherit)
                 {
                     return _f2eda_;
                 }
@@ -385,7 +385,7 @@ namespace GalriVia
         /// </summary>
         public void RefreshDisplayTexts(FTProject prj)
         {
-            SharedResources._c19f_ translations = SharedResources.GetTranslationTable(this, prj);
+            SharedResources.LanguageTable translations = SharedResources.GetTranslationTable(this, prj);
             if (translations != null)
             {
                 _f3023_ = TranslateNodeText(prj, text, translations);
@@ -408,7 +408,7 @@ namespace GalriVia
         /// then shows the raw text. In split mode, only the middle part of each triple is
         /// translated, and the outer parts are copied through unchanged.
         /// </summary>
-        public static string TranslateNodeText(FTProject prj, string text, SharedResources._c19f_ translations)
+        public static string TranslateNodeText(FTProject prj, string text, SharedResources.LanguageTable translations)
         {
             try
             {
@@ -515,7 +515,7 @@ namespace GalriVia
                 {
                     return null;
                 }
-                if (node.Parent != null && node._f2eda_._f348b_)
+                if (node.Parent != null && node._f2eda_.inherit)
                 {
                     if (node.Parent != null)
                     {

@@ -7,8 +7,8 @@ namespace GalriVia
     public class FrameData
     {
         public string file_name;
-        public string _f348a_;
-        public bool _f348b_;
+        public string frame_data;
+        public bool inherit;
         public bool _f348c_;
         public string _sourceXml;
 

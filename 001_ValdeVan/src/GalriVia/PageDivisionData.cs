@@ -18,7 +18,7 @@ namespace GalriVia
 			LetterLower
 		}
 
-		public enum _f347a_
+		public enum DivisionMode
 		{
 			Manual,
 			Auto_Y,
@@ -28,14 +28,14 @@ namespace GalriVia
 			_ed0_ = Auto_X
 		}
 
-		public _f347a_ divisionMode;
+		public DivisionMode divisionMode;
 
 		// The names the reader, writer and drawing code use for these members.
 		public double[] _f3476_ { get { return vScale; } set { vScale = value; } }
 		public string[] _f3477_ { get { return vDesc; } set { vDesc = value; } }
 		public double[] _f3478_ { get { return hScale; } set { hScale = value; } }
 		public string[] _f3479_ { get { return hDesc; } set { hDesc = value; } }
-		public _f347a_ _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
+		public DivisionMode _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
 		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
 		public void _f347d_(double wpx, double hpx, bool landscape) { ResetScaleValues(wpx, hpx, landscape); }
 		public bool _f3480_ { get { return HDescDescending; } }

@@ -12,35 +12,35 @@ namespace GalriVia
     /// <summary>
     /// Holds project settings; only the standard settings are shown here.
     /// </summary>
-    public class _c1da_
+    public class ProjectSettings
     {
-        public class _c1db_
+        public class FailureModels
         {
-            public _c1db_()
+            public FailureModels()
             {
             }
 
             public bool Enabled = true;
-            public List<_c1dc_> Standards = new List<_c1dc_>(); // Standards with repair modes...
+            public List<FailureStandard> Standards = new List<FailureStandard>(); // Standards with repair modes...
             public string Info = "";
             public string Password;
             public bool ReadOnly = false;
 
             // The names the file reader and writer use for these settings.
             public bool _f3bc0_ { get { return Enabled; } set { Enabled = value; } }
-            public List<_c1dc_> _f3bc1_ { get { return Standards; } set { Standards = value; } }
+            public List<FailureStandard> _f3bc1_ { get { return Standards; } set { Standards = value; } }
             public string _f23a6_ { get { return Info; } set { Info = value; } }
-            public _c1dc_ _f3bc2_(string title) { return FindStandard(title); }
+            public FailureStandard _f3bc2_(string title) { return FindStandard(title); }
 
             /// <summary>
             /// A memberwise copy alone would share the Standards list; it is rebuilt with copied
             /// standards so edits to the copy stay separate.
             /// </summary>
-            public _c1db_ Clone()
+            public FailureModels Clone()
             {
-                _c1db_ result = (_c1db_)this.MemberwiseClone();
-                result.Standards = new List<_c1db_._c1dc_>(Standards.Count);
-                foreach (_c1dc_ standard in Standards)
+                FailureModels result = (FailureModels)this.MemberwiseClone();
+                result.Standards = new List<FailureModels.FailureStandard>(Standards.Count);
+                foreach (FailureStandard standard in Standards)
                 {
                     result.Standards.Add(standard.Clone());
                 }
@@ -51,11 +51,11 @@ namespace GalriVia
             /// Returns the first standard whose title matches exactly, or null when there is none,
             /// so duplicate titles hide later entries.
             /// </summary>
-            public _c1dc_ FindStandard(string title)
+            public FailureStandard FindStandard(string title)
             {
                 try
                 {
-                    foreach (_c1db_._c1dc_ std in Standards)
+                    foreach (FailureModels.FailureStandard std in Standards)
                         if (std.Title == title)
                             return std;
                 }
@@ -65,7 +65,7 @@ namespace GalriVia
                 return null;
             }
 
-            public class _c1dc_
+            public class FailureStandard
             {
                 public enum RepairMode { None = 0, Manual = 1, Automatic = 2, All = None, _e1d3_ = Manual, _e1d4_ = Automatic }
 
@@ -132,7 +132,7 @@ namespace GalriVia
                 /// </summary>
                 public int FirstDelaySeconds = -1;
                 public int SecondDelaySeconds = 5;
-                public List<_c1dd_> Components = new List<_c1dd_>();
+                public List<FailureModel> Components = new List<FailureModel>();
 
                 // The names the file reader and writer use for these fields.
                 public string _f241c_ { get { return Abbreviation; } set { Abbreviation = value; } }
@@ -142,14 +142,14 @@ namespace GalriVia
                 public System.Drawing.Color _f3bb5_ { get { return RepairedColor; } set { RepairedColor = value; } }
                 public int _f3bb8_ { get { return FirstDelaySeconds; } set { FirstDelaySeconds = value; } }
                 public int _f3bb9_ { get { return SecondDelaySeconds; } set { SecondDelaySeconds = value; } }
-                public List<_c1dd_> _f3bbf_ { get { return Components; } set { Components = value; } }
+                public List<FailureModel> _f3bbf_ { get { return Components; } set { Components = value; } }
 
-                public _c1dc_(string title = "")
+                public FailureStandard(string title = "")
                 {
                     Title = title;
                 }
 
-                public class _c1dd_
+                public class FailureModel
                 {
                     public long ID;
                     public string Kind;
@@ -159,20 +159,20 @@ namespace GalriVia
                     public int Quantity;
 
                     public Dictionary<string, FTKB.KBClass.FTParameter> KnowledgeBaseEntries;
-                    public List<_c1dd_._c1de_> Properties;
+                    public List<FailureModel.FailureValue> Properties;
 
                     // The names the file reader and writer use for these fields.
                     public int _f3bbd_ { get { return Quantity; } set { Quantity = value; } }
                     /// <summary>The kind of the failed object: its model name.</summary>
                     public string _f1fc3_ { get { return Kind; } set { Kind = value; } }
-                    public List<_c1de_> _f3bbe_ { get { return Properties; } set { Properties = value; } }
+                    public List<FailureValue> _f3bbe_ { get { return Properties; } set { Properties = value; } }
                     public Dictionary<string, FTKB.KBClass.FTParameter> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
 
-                    public _c1da_._c1db_._c1dc_._c1dd_ Clone()
+                    public ProjectSettings.FailureModels.FailureStandard.FailureModel Clone()
                     {
                         // Properties is not rebuilt here, so a copy shares its property list with
                         // the source.
-                        _c1da_._c1db_._c1dc_._c1dd_ result = (_c1da_._c1db_._c1dc_._c1dd_)this.MemberwiseClone();
+                        ProjectSettings.FailureModels.FailureStandard.FailureModel result = (ProjectSettings.FailureModels.FailureStandard.FailureModel)this.MemberwiseClone();
                         if (KnowledgeBaseEntries != null)
                         {
                             result.KnowledgeBaseEntries = new Dictionary<string, FTKB.KBClass.FTParameter>(KnowledgeBaseEntries.Count);
@@ -186,9 +186,9 @@ namespace GalriVia
                         return result;
                     }
 
-                    public class _c1de_
+                    public class FailureValue
                     {
-                        public _c1de_(string i, string v, string u)
+                        public FailureValue(string i, string v, string u)
                         {
                             ident = i;
                             value = v;
@@ -203,13 +203,13 @@ namespace GalriVia
                 /// <summary>
                 /// Copies the standard together with its list of components.
                 /// </summary>
-                public _c1da_._c1db_._c1dc_ Clone()
+                public ProjectSettings.FailureModels.FailureStandard Clone()
                 {
                     // A memberwise copy alone would share the Components list; it is rebuilt with
                     // copied components.
-                    _c1da_._c1db_._c1dc_ result = (_c1da_._c1db_._c1dc_)this.MemberwiseClone();
-                    result.Components = new List<_c1da_._c1db_._c1dc_._c1dd_>(Components.Count);
-                    foreach (_c1da_._c1db_._c1dc_._c1dd_ comp in Components)
+                    ProjectSettings.FailureModels.FailureStandard result = (ProjectSettings.FailureModels.FailureStandard)this.MemberwiseClone();
+                    result.Components = new List<ProjectSettings.FailureModels.FailureStandard.FailureModel>(Components.Count);
+                    foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel comp in Components)
                     {
                         result.Components.Add(comp.Clone());
                     }

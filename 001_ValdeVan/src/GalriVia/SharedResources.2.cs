@@ -97,8 +97,8 @@ namespace GalriVia
         public static bool GetLic(_lic feature) { return _f336c_((_f3363_)(long)feature); }
 
         /// <summary>The translations of a circuit (the other version's "PLC designation info"): GetTranslationTable.</summary>
-        public static _c19f_ GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return GetTranslationTable(circ, prj); }
-        public static _c19f_ GetPLCDesignationInfo(FTComponent comp, FTCircuit circ, FTProject prj) { return GetTranslationTable(comp, circ, prj); }
+        public static LanguageTable GetPLCDesignationInfo(FTCircuit circ, FTProject prj) { return GetTranslationTable(circ, prj); }
+        public static LanguageTable GetPLCDesignationInfo(FTComponent comp, FTCircuit circ, FTProject prj) { return GetTranslationTable(comp, circ, prj); }
 
         private static long change_counter = 0;
         /// <summary>A new, larger stamp on every read, for marking when an object was last changed.</summary>
@@ -116,9 +116,9 @@ namespace GalriVia
         /// <summary>Symbol specifications are used once the main window has loaded them.</summary>
         public static bool UseSymbolSpecification { get { return SymbolSpecification != null; } }
 
-        public partial class _c19c_
+        public partial class PartNoRemap
         {
-            public partial class _c19d_
+            public partial class PartNoRemapEntry
             {
                 /// <summary>The mapping's export flag (the constructor's export argument).</summary>
                 public bool _f33b1_ { get { return Export_x; } set { Export_x = value; } }

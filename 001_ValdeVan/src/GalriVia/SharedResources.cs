@@ -792,12 +792,12 @@ namespace GalriVia
         /// column named FTConst._f3fc4_, and every other column is one language whose column name
         /// is the language code.
         /// </summary>
-        private static Dictionary<string, _c19f_> LoadTranslationTableFile(string file_name)
+        private static Dictionary<string, LanguageTable> LoadTranslationTableFile(string file_name)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
 
-            Dictionary<string, _c19f_> tables = null;
+            Dictionary<string, LanguageTable> tables = null;
             try
             {
                 if (!string.IsNullOrEmpty(file_name) && File.Exists(file_name))
@@ -814,7 +814,7 @@ namespace GalriVia
                             ds.ReadXml(reader, System.Data.XmlReadMode.Auto);
                     }
                     System.Data.DataTable table = ds.Tables[FTConst._f3fc3_];
-                    tables = new Dictionary<string, _c19f_>(table.Columns.Count - 1);
+                    tables = new Dictionary<string, LanguageTable>(table.Columns.Count - 1);
                     if (table != null && table.Columns.Contains(FTConst._f3fc4_))
                     {
                         int key_column = -1;
@@ -827,7 +827,7 @@ namespace GalriVia
                             else
                             {
                                 lang_columns[n++] = col.Ordinal;
-                                tables[col.ColumnName] = new _c19f_(table.Rows.Count);
+                                tables[col.ColumnName] = new LanguageTable(table.Rows.Count);
                                 tables[col.ColumnName]._f342b_ = file_name;
                                 tables[col.ColumnName].lang = col.ColumnName;
                             }
@@ -840,7 +840,7 @@ namespace GalriVia
                         {
                             int index = lang_columns[i];
                             string lang = table.Columns[index].ToString();
-                            _c19f_ trans = tables[lang];
+                            LanguageTable trans = tables[lang];
                             foreach (System.Data.DataRow row in table.Rows)
                             {
                                 string text = row[index].ToString();
@@ -890,14 +890,14 @@ namespace GalriVia
         /// to local_path, the circuit or project file, by file name only. Both the original and the
         /// retried key are checked before anything is loaded.
         /// </summary>
-        private static Dictionary<string, _c19f_> GetTranslationTableFile(string table_file, string local_path)
+        private static Dictionary<string, LanguageTable> GetTranslationTableFile(string table_file, string local_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
             if (string.IsNullOrEmpty(table_file))
                 return null;
 
-            Dictionary<string, _c19f_> tables = null;
+            Dictionary<string, LanguageTable> tables = null;
             lock (TranslationFiles)
             {
                 try
@@ -964,7 +964,7 @@ namespace GalriVia
 
             try
             {
-                Dictionary<string, _c19f_> tables = GetTranslationTableFile(table_file, lacal_path);
+                Dictionary<string, LanguageTable> tables = GetTranslationTableFile(table_file, lacal_path);
                 if (tables != null && tables.Keys.Count > 0)
                 {
                     string[] langs = new string[tables.Keys.Count];
@@ -983,14 +983,14 @@ namespace GalriVia
         /// itself. After that each language is shown as the program translation of its code,
         /// followed by " - " and its own-language name when the two differ.
         /// </summary>
-        public static AdoDb._s15_[] _f3430_(string table_file, AdoDb._s15_[] idents)
+        public static AdoDb.LanguageDef[] _f3430_(string table_file, AdoDb.LanguageDef[] idents)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
 
             try
             {
-                List<AdoDb._s15_> list = new List<AdoDb._s15_>();
+                List<AdoDb.LanguageDef> list = new List<AdoDb.LanguageDef>();
                 string[] langs = GetTranslationLanguages(table_file);
                 if (langs != null && langs.Length != 0)
                 {
@@ -999,18 +999,18 @@ namespace GalriVia
                     Dictionary<string, string> ident_map = new Dictionary<string, string>(idents != null ? idents.Length : 0);
                     if (idents != null)
                     {
-                        foreach (AdoDb._s15_ item in idents)
+                        foreach (AdoDb.LanguageDef item in idents)
                             ident_map[item._f2d67_] = item.ident;
                     }
 
-                    AdoDb._s15_ key_entry = default(AdoDb._s15_);
+                    AdoDb.LanguageDef key_entry = default(AdoDb.LanguageDef);
                     key_entry._f2d67_ = key_entry.ident = FTConst._f3fc4_;
                     key_entry._f2d68_ = TransProg(FTConst._f3fc4_);
                     list.Add(key_entry);
 
                     foreach (string lang in langs)
                     {
-                        AdoDb._s15_ entry = default(AdoDb._s15_);
+                        AdoDb.LanguageDef entry = default(AdoDb.LanguageDef);
                         entry._f2d67_ = lang;
                         entry.ident = ident_map.ContainsKey(lang) ? ident_map[lang] : lang;
                         string prog_text = TransProg(entry._f2d67_);
@@ -1035,7 +1035,7 @@ namespace GalriVia
         /// project file serves as the base path only when the project is set up for it and contains
         /// the circuit.
         /// </summary>
-        public static _c19f_ GetTranslationTable(FTComponent comp, FTCircuit circ, FTProject prj)
+        public static LanguageTable GetTranslationTable(FTComponent comp, FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1057,7 +1057,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c19f_ GetTranslationTable(FTCircuit circ, FTProject prj)
+        public static LanguageTable GetTranslationTable(FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1077,7 +1077,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c19f_ GetTranslationTable(FTTreeNode node, FTProject prj)
+        public static LanguageTable GetTranslationTable(FTTreeNode node, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1101,17 +1101,17 @@ namespace GalriVia
         /// Both the table file and the language must be non-empty. An unknown language gives null,
         /// not a fallback table.
         /// </summary>
-        public static _c19f_ GetTranslationTable(string table_file, string lang, string local_path)
+        public static LanguageTable GetTranslationTable(string table_file, string lang, string local_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
 
-            _c19f_ res = null;
+            LanguageTable res = null;
             if (!string.IsNullOrEmpty(table_file) && !string.IsNullOrEmpty(lang))
             {
                 try
                 {
-                    Dictionary<string, _c19f_> tables = GetTranslationTableFile(table_file, local_path);
+                    Dictionary<string, LanguageTable> tables = GetTranslationTableFile(table_file, local_path);
                     if (tables != null && tables.ContainsKey(lang))
                         res = tables[lang];
                 }
@@ -1123,7 +1123,7 @@ namespace GalriVia
             return res;
         }
 
-        public static _c1a0_ GetTranslationIdList(FTCircuit circ, FTProject prj)
+        public static TranslationIdList GetTranslationIdList(FTCircuit circ, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1142,7 +1142,7 @@ namespace GalriVia
             return null;
         }
 
-        public static _c1a0_ GetTranslationIdList(FTTreeNode node, FTProject prj)
+        public static TranslationIdList GetTranslationIdList(FTTreeNode node, FTProject prj)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
@@ -1165,20 +1165,20 @@ namespace GalriVia
         /// Only the first language table is read for the id list. Every language holds the same key
         /// set, so one table is enough.
         /// </summary>
-        public static _c1a0_ GetTranslationIdList(string table_file, string local_path)
+        public static TranslationIdList GetTranslationIdList(string table_file, string local_path)
         {
             if (!_f3369_(SharedResources._f3363_.CustomLanguages))
                 return null;
 
-            _c1a0_ res = null;
+            TranslationIdList res = null;
             if (!string.IsNullOrEmpty(table_file))
             {
                 try
                 {
-                    Dictionary<string, _c19f_> tables = GetTranslationTableFile(table_file, local_path);
+                    Dictionary<string, LanguageTable> tables = GetTranslationTableFile(table_file, local_path);
                     if (tables != null && tables.Count > 0)
                     {
-                        res = new _c1a0_();
+                        res = new TranslationIdList();
                         foreach (string lang in tables.Keys)
                         {
                             res._f342b_ = tables[lang]._f342b_;
@@ -1354,8 +1354,8 @@ namespace GalriVia
         public static FTProject StandardSymbolTree  = null;
         public static FTProject FullSymbolTree = null;
 
-        public partial class _c19c_ {
-            public partial class _c19d_ {
+        public partial class PartNoRemap {
+            public partial class PartNoRemapEntry {
                 public string SymbolName;
                 public string Designation;
                 public bool Export_x;
@@ -1388,7 +1388,7 @@ namespace GalriVia
                 /// <param name="export">Ob dieses Symbol im Export berücksichtigt werden soll (true/false)</param>
                 /// <param name="object_id">Die Objekt-ID des Symbols</param>
                 /// <param name="parent_id">Die Parent-ID des Symbols (Bezug zur Modul-ID)</param>
-                public _c19d_(string sym_name, string designation, bool export, string object_id, string parent_id, string sort_order, string domain, bool standard = false)
+                public PartNoRemapEntry(string sym_name, string designation, bool export, string object_id, string parent_id, string sort_order, string domain, bool standard = false)
                 {
                     SymbolName = sym_name;
                     Designation = designation;
@@ -1407,9 +1407,9 @@ namespace GalriVia
                     Standard = standard || SortOrder == 0;
                 }
 
-                public _c19d_ Clone()
+                public PartNoRemapEntry Clone()
                 {
-                    return (_c19d_)this.MemberwiseClone();
+                    return (PartNoRemapEntry)this.MemberwiseClone();
                 }
                 public override string ToString()
                 {
@@ -1418,19 +1418,19 @@ namespace GalriVia
             }
             public string SymbolName;
 
-            List<_c19d_> list;
-            public bool _f33b7_ {
+            List<PartNoRemapEntry> list;
+            public bool HasEntries {
                 get
                 {
                     return list != null && list.Count > 0;
                 }
             }
-            public IEnumerable<_c19d_> _f33b8_ {
+            public IEnumerable<PartNoRemapEntry> Entries {
                 get
                 {
                     if (list != null)
                     {
-                        foreach (_c19d_ item in list)
+                        foreach (PartNoRemapEntry item in list)
                             yield return item;
                     }
                 }
@@ -1439,7 +1439,7 @@ namespace GalriVia
             /// Mappings are kept sorted by SortOrder and then ObjectID_Value. A new entry goes
             /// before the first equal-ranked entry, so among ties the later insert comes first.
             /// </summary>
-            public void _f33b9_(_c19d_ mapping)
+            public void AddEntry(PartNoRemapEntry mapping)
             {
                 try
                 {
@@ -1447,12 +1447,12 @@ namespace GalriVia
                     // below.
                     if (list == null)
                     {
-                        list = new List<_c19d_>();
+                        list = new List<PartNoRemapEntry>();
                     }
                     else
                     {
                         int pos = 0;
-                        foreach (_c19d_ item in _f33b8_)
+                        foreach (PartNoRemapEntry item in Entries)
                         {
                             if ((mapping.SortOrder < item.SortOrder || 
                                 (mapping.SortOrder == item.SortOrder && mapping.ObjectID_Value <= item.ObjectID_Value)) )
@@ -1470,13 +1470,13 @@ namespace GalriVia
                 {
                 }
             }
-            public _c19c_(string sym_name)
+            public PartNoRemap(string sym_name)
             {
                 SymbolName = sym_name;
             }
         }
         
-        public static Dictionary<string, _c19c_> PartNoRemapping = new Dictionary<string, _c19c_>();
+        public static Dictionary<string, PartNoRemap> PartNoRemapping = new Dictionary<string, PartNoRemap>();
 
         public static bool _f33ba_ = false;
 
@@ -1520,12 +1520,12 @@ namespace GalriVia
         public static MemoryStream _f3428_ = null;
 
         public static Dictionary<string, string[]> TemplateFiles = new Dictionary<string, string[]>();
-        public static Dictionary<string, Dictionary<string, _c19f_>> TranslationFiles = new Dictionary<string, Dictionary<string, _c19f_>>();
+        public static Dictionary<string, Dictionary<string, LanguageTable>> TranslationFiles = new Dictionary<string, Dictionary<string, LanguageTable>>();
         private static Dictionary<string, FileSystemWatcher> fwatchers = new Dictionary<string, FileSystemWatcher>();
 
         public static Dictionary<string, SymbolSpec> SymbolSpecification = null;
 
-        public static Dictionary<string, _c19e_> language_list = null;
+        public static Dictionary<string, LanguageTexts> language_list = null;
 
         public static Dictionary<string, string> _f1719_ = null;
 
@@ -1534,7 +1534,7 @@ namespace GalriVia
         public delegate bool OpenBrowserHelpDelegate(Form owner, string key, string anchor, bool open_default);
         public static OpenBrowserHelpDelegate _f1fb8_ = null;
 
-        public class _c19e_ : Dictionary<string, string>
+        public class LanguageTexts : Dictionary<string, string>
         {
             public bool _f3425_(string key)
             {
@@ -1551,7 +1551,7 @@ namespace GalriVia
             }
         }
 
-        public class _c19f_
+        public class LanguageTable
         {
             public string _f342b_;
             public string lang;
@@ -1567,27 +1567,27 @@ namespace GalriVia
             public Dictionary<string, string> ids_names { get { return _f24f0_; } }
             public string name { get { return _f342b_; } }
 
-            public _c19f_()
+            public LanguageTable()
             {
                 _f24f0_ = new Dictionary<string, string>();
             }
 
-            public _c19f_(int count)
+            public LanguageTable(int count)
             {
                 _f24f0_ = new Dictionary<string, string>(count);
             }
         }
-        public class _c1a0_
+        public class TranslationIdList
         {
             public string _f342b_;
             public List<string> ids;
             public string Filename { get { return _f342b_; } }
             public string name { get { return _f342b_; } }
-            public _c1a0_()
+            public TranslationIdList()
             {
                 ids = new List<string>();
             }
-            public _c1a0_(int count)
+            public TranslationIdList(int count)
             {
                 ids = new List<string>(count);
             }
@@ -1749,7 +1749,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1788,7 +1788,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1809,7 +1809,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1835,7 +1835,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1872,7 +1872,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1900,7 +1900,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1928,7 +1928,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1956,7 +1956,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -1983,7 +1983,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(language_program))
                     return;
 
-                _c19e_ dic = language_list[language_program];
+                LanguageTexts dic = language_list[language_program];
                 if (dic == null)
                     return;
 
@@ -2022,7 +2022,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(language_program))
                     return;
 
-                _c19e_ dic = language_list[language_program];
+                LanguageTexts dic = language_list[language_program];
                 if (dic == null)
                     return;
 
@@ -2064,7 +2064,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -2107,7 +2107,7 @@ namespace GalriVia
                 if (language_list == null || !language_list.ContainsKey(lang))
                     return;
 
-                _c19e_ dic = language_list[lang];
+                LanguageTexts dic = language_list[lang];
                 if (dic == null)
                     return;
 
@@ -2160,7 +2160,7 @@ namespace GalriVia
             {
                 if (!string.IsNullOrEmpty(text) && language_list != null && lang != null && language_list.ContainsKey(lang))
                 {
-                    _c19e_ dic = language_list[lang];
+                    LanguageTexts dic = language_list[lang];
                     if (dic != null )
                     {
                         if (text.StartsWith("~")  && dic._f3425_(text))
@@ -2204,7 +2204,7 @@ namespace GalriVia
             {
                 if (language_list != null && lang != null && language_list.ContainsKey(lang))
                 {
-                    _c19e_ dic = language_list[lang];
+                    LanguageTexts dic = language_list[lang];
                     if (dic != null)
                     {
                         foreach (string k in System.Linq.Enumerable.Reverse(dic.Keys))
@@ -2564,33 +2564,33 @@ namespace GalriVia
             }
         }
 
-        public struct _s23_
+        public struct PlaceholderInfo
         {
             public string var;
             public string descr;
-            public _s23_(string v, string d)
+            public PlaceholderInfo(string v, string d)
             {
                 var = v;
                 descr = d;
             }
         }
 
-        public static List<_s23_> _f345b_ = new List<_s23_>{
-                new _s23_(FTConst._f4025_, "~PageNumber"),
-                new _s23_(FTConst._f4026_, "~DKIDescription"),
-                new _s23_(FTConst._f4029_, "~TitleInstallation"),
-                new _s23_(FTConst._f4027_, "~TitleCircuit"),
-                new _s23_(FTConst._f4028_, "~TitleLocation"),
-                new _s23_(FTConst._f402b_, "~LabelFileName"),
-                new _s23_(FTConst._f402c_, "~FullFilePath"),
-                new _s23_(FTConst._f402d_, "~FullProjectPath"),
-                new _s23_(FTConst._f402a_, "~FileDateAndTime"),
-                new _s23_(FTConst._f402e_, "~FileDate"),
-                new _s23_(FTConst._f402f_, "~FileTime"),
-                new _s23_(FTConst._f4030_, "~TotalPages"),
-                new _s23_(FTConst._f4032_, "~ProjectDescription"),
-                new _s23_(FTConst._f4031_, "~ParentDescription"),
-                new _s23_(FTConst._f4033_, "~LabelUserName")
+        public static List<PlaceholderInfo> Placeholders = new List<PlaceholderInfo>{
+                new PlaceholderInfo(FTConst._f4025_, "~PageNumber"),
+                new PlaceholderInfo(FTConst._f4026_, "~DKIDescription"),
+                new PlaceholderInfo(FTConst._f4029_, "~TitleInstallation"),
+                new PlaceholderInfo(FTConst._f4027_, "~TitleCircuit"),
+                new PlaceholderInfo(FTConst._f4028_, "~TitleLocation"),
+                new PlaceholderInfo(FTConst._f402b_, "~LabelFileName"),
+                new PlaceholderInfo(FTConst._f402c_, "~FullFilePath"),
+                new PlaceholderInfo(FTConst._f402d_, "~FullProjectPath"),
+                new PlaceholderInfo(FTConst._f402a_, "~FileDateAndTime"),
+                new PlaceholderInfo(FTConst._f402e_, "~FileDate"),
+                new PlaceholderInfo(FTConst._f402f_, "~FileTime"),
+                new PlaceholderInfo(FTConst._f4030_, "~TotalPages"),
+                new PlaceholderInfo(FTConst._f4032_, "~ProjectDescription"),
+                new PlaceholderInfo(FTConst._f4031_, "~ParentDescription"),
+                new PlaceholderInfo(FTConst._f4033_, "~LabelUserName")
             };
 
         public static bool _f346d_ {
@@ -2967,15 +2967,15 @@ namespace GalriVia
             }
         }
 
-        private static Dictionary<string, _c1a1_> ImageBufferList = new Dictionary<string, _c1a1_>();
-        private static Dictionary<long, List<_c1a1_>> ImageBufferCache = new Dictionary<long, List<_c1a1_>>();
+        private static Dictionary<string, ImageBuffer> ImageBufferList = new Dictionary<string, ImageBuffer>();
+        private static Dictionary<long, List<ImageBuffer>> ImageBufferCache = new Dictionary<long, List<ImageBuffer>>();
 
         /// <summary>
         /// Buffers are looked up first by exact path and then by file length. Files of the same
         /// length are compared with FTCompare._f407e_ against existing buffers, so identical
         /// content under another path reuses the same buffer.
         /// </summary>
-        public static _c1a1_ _f3472_(string file_name, bool create)
+        public static ImageBuffer _f3472_(string file_name, bool create)
         {
             lock (ImageBufferList)
             {
@@ -2991,7 +2991,7 @@ namespace GalriVia
                         FileInfo fi = new FileInfo(file_name);
                         if (ImageBufferCache.ContainsKey(fi.Length))
                         {
-                            foreach (_c1a1_ buf in ImageBufferCache[fi.Length])
+                            foreach (ImageBuffer buf in ImageBufferCache[fi.Length])
                                 if (FTCompare._f407e_(file_name, buf.file_name))
                                     return buf;
                         }
@@ -3001,14 +3001,14 @@ namespace GalriVia
                         if (!create)
                             return null;
 
-                        _c1a1_ new_buf = new _c1a1_(file_name, fi.Length);
+                        ImageBuffer new_buf = new ImageBuffer(file_name, fi.Length);
                         ImageBufferList[file_name] = new_buf;
                         // ImageBufferCache groups buffers by byte length. This keeps the content
                         // comparison limited to candidates of the same size.
                         if (ImageBufferCache.ContainsKey(new_buf._f3471_))
                             ImageBufferCache[new_buf._f3471_].Add(new_buf);
                         else
-                            ImageBufferCache[new_buf._f3471_] = new List<_c1a1_>() { new_buf };
+                            ImageBufferCache[new_buf._f3471_] = new List<ImageBuffer>() { new_buf };
                         return new_buf;
                     }
                 }
@@ -3023,7 +3023,7 @@ namespace GalriVia
         /// This finds an existing buffer whose file holds exactly these bytes. It never creates
         /// one, and a null array gives null through the catch.
         /// </summary>
-        public static _c1a1_ _f3472_(byte[] bytes)
+        public static ImageBuffer _f3472_(byte[] bytes)
         {
             lock (ImageBufferList)
             {
@@ -3031,7 +3031,7 @@ namespace GalriVia
                 {
                     if (ImageBufferCache.ContainsKey(bytes.Length))
                     {
-                        foreach (_c1a1_ buf in ImageBufferCache[bytes.Length])
+                        foreach (ImageBuffer buf in ImageBufferCache[bytes.Length])
                             if (bytes.Length == buf._f3471_ && FTCompare.ArrayFileEqual(bytes, buf.file_name))
                                 return buf;
                     }
@@ -3117,12 +3117,12 @@ namespace GalriVia
             }
         }
 
-        public class _c1a1_
+        public class ImageBuffer
         {
             public string file_name;
             public long _f3471_;
 
-            public _c1a1_(string file, long len)
+            public ImageBuffer(string file, long len)
             {
                 file_name = file;
                 _f3471_ = len;
@@ -3133,7 +3133,7 @@ namespace GalriVia
             /// only deleted when its path is under the temp folder and shorter than 512 characters.
             /// Buffers that point at user files never delete them.
             /// </summary>
-            ~_c1a1_()
+            ~ImageBuffer()
             {
                 try
                 {

@@ -74,7 +74,7 @@ namespace GalriVia
 			GalriVia.PageMargins min_area = default(GalriVia.PageMargins);
 			DesignationFormat designation_format = new DesignationFormat();
 			PageDivisionData page_division = new PageDivisionData();
-			_c1da_._c1db_ fault_settings = new _c1da_._c1db_();
+			ProjectSettings.FailureModels fault_settings = new ProjectSettings.FailureModels();
 			string evaluation_xml = null;
 			// If the header has no creation attribute, the load time is used as the creation time.
 			DateTime creation_time = DateTime.UtcNow;
@@ -153,7 +153,7 @@ namespace GalriVia
 								// ReadOuterXml already moves the reader past the element. The next
 								// node is handled in this same pass if it is an element, otherwise
 								// the loop reads on.
-								background._f348a_ = input.ReadOuterXml();
+								background.frame_data = input.ReadOuterXml();
 
 								if (input.NodeType != XmlNodeType.Element)
 									continue;
@@ -163,7 +163,7 @@ namespace GalriVia
 							// section, so whichever of the two comes later in the document wins.
 							if (input.Name == TagSection && ReadStringAttribute(TagType, "") == "list-definition" && !input.IsEmptyElement)
 							{
-								background._f348a_ = input.ReadOuterXml();
+								background.frame_data = input.ReadOuterXml();
 
 								if (input.NodeType != XmlNodeType.Element)
 									continue;
@@ -294,7 +294,7 @@ namespace GalriVia
 												{
 												}
 
-												background._f348b_ = ReadBoolAttribute(TagInherit, false);
+												background.inherit = ReadBoolAttribute(TagInherit, false);
 
 												if (!input.IsEmptyElement)
 													_f4941_(background);
@@ -324,9 +324,9 @@ namespace GalriVia
 												// The first of the two flags wins. If neither is
 												// set, the mode already in page_division stays.
 												if (ReadBoolAttribute(TagInherit, false))
-													page_division._f347b_ = PageDivisionData._f347a_._ecf_;
+													page_division._f347b_ = PageDivisionData.DivisionMode._ecf_;
 												else if (ReadBoolAttribute(string_inherit_from_current_paths, false))
-													page_division._f347b_ = PageDivisionData._f347a_._ed0_;
+													page_division._f347b_ = PageDivisionData.DivisionMode._ed0_;
 
 												page_division._f2a37_ = ReadBoolAttribute(TagSkipIO, page_division._f2a37_);
 
@@ -394,7 +394,7 @@ namespace GalriVia
 															try
 															{
 																string p = null;
-																SharedResources._c1a1_ r = SharedResources._f3472_(b);
+																SharedResources.ImageBuffer r = SharedResources._f3472_(b);
 
 																if (r != null)
 																{
@@ -1891,9 +1891,9 @@ namespace GalriVia
 				if (fault_settings.ReadOnly)
 					circuit1._f14_ = true;
 
-				foreach (_c1da_._c1db_._c1dc_ fault_group in fault_settings._f3bc1_)
+				foreach (ProjectSettings.FailureModels.FailureStandard fault_group in fault_settings._f3bc1_)
 				{
-					foreach (_c1da_._c1db_._c1dc_._c1dd_ entry in fault_group._f3bbf_)
+					foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel entry in fault_group._f3bbf_)
 					{
 						FTComponent entry_component = _f4a09_(components_by_xml_id, entry.ID);
 						FTLine entry_line = null;
@@ -1950,7 +1950,7 @@ namespace GalriVia
 
 						if (entry._f3bbe_ != null && entry._f3bbe_.Count > 0)
 						{
-							foreach (_c1da_._c1db_._c1dc_._c1dd_._c1de_ fault_value in entry._f3bbe_)
+							foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue fault_value in entry._f3bbe_)
 							{
 								try
 								{
@@ -1990,11 +1990,11 @@ namespace GalriVia
 				}
 			}
 
-			if (!string.IsNullOrEmpty(background._f348a_))
+			if (!string.IsNullOrEmpty(background.frame_data))
 			{
 				// Embedded background-image ids inside text elements are replaced by the local
 				// resource path. Ids without a resource stay as they are.
-				background._f348a_ = Regex.Replace(background._f348a_, "(?<pre>\\<text.*?background-image=\")(?<bin>.*?)\"", (Match match) =>
+				background.frame_data = Regex.Replace(background.frame_data, "(?<pre>\\<text.*?background-image=\")(?<bin>.*?)\"", (Match match) =>
 				{
 					string resource_id = match.Groups["bin"].Value;
 					string resource_path = file_resources.ContainsKey(resource_id) ? file_resources[resource_id] : resource_id;

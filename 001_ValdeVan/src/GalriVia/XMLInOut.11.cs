@@ -578,7 +578,7 @@ namespace GalriVia
                         if (input.Name == TagDrawingFrame)
                             {
                             cir_tree_frame._f2eda_.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
-                            cir_tree_frame._f2eda_._f348b_ = ReadBoolAttribute(TagInherit, false);
+                            cir_tree_frame._f2eda_.inherit = ReadBoolAttribute(TagInherit, false);
                             if (!input.IsEmptyElement)
                                 _f4941_(cir_tree_frame._f2eda_);
                             }

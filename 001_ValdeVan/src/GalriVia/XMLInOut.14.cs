@@ -567,7 +567,7 @@ namespace GalriVia {
         /// colours, font and document number are always written, not only when they differ from a
         /// default.
         /// </summary>
-        private void WriteFailureModels(_c1da_._c1db_ fm)
+        private void WriteFailureModels(ProjectSettings.FailureModels fm)
         {
             this.OpenElement(XMLInOut.TagSection);
             this.WriteStringAttribute(XMLInOut.TagType, XMLInOut.TagFailureModels);
@@ -589,7 +589,7 @@ namespace GalriVia {
             {
                 this.WriteStringAttribute(XMLInOut.TagDefault, fm._f23a6_);
             }
-            foreach (_c1da_._c1db_._c1dc_ fillins in fm._f3bc1_)
+            foreach (ProjectSettings.FailureModels.FailureStandard fillins in fm._f3bc1_)
             {
                 this.OpenElement(XMLInOut.TagFailureConfiguration);
                 this.WriteStringAttribute(XMLInOut.TagTitle, fillins.Title);
@@ -622,7 +622,7 @@ namespace GalriVia {
                 {
                     this.WriteIntAttribute(XMLInOut.TagDisplayFalseDiagDuration, fillins._f3bb9_);
                 }
-                foreach (_c1da_._c1db_._c1dc_._c1dd_ documents in fillins._f3bbf_)
+                foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel documents in fillins._f3bbf_)
                 {
                     this.OpenElement(XMLInOut.TagComponentFailure);
                     this.WriteStringAttribute(XMLInOut.TagIdent, "O" + documents.ID.ToString());

@@ -336,11 +336,11 @@ namespace GalriVia
                         }
                     }
                 }
-                if (circuit._f2eda_ != null && !string.IsNullOrEmpty(circuit._f2eda_._f348a_))
+                if (circuit._f2eda_ != null && !string.IsNullOrEmpty(circuit._f2eda_.frame_data))
                 {
                     try
                     {
-                        string comment = circuit._f2eda_._f348a_;
+                        string comment = circuit._f2eda_.frame_data;
                         if (!string.IsNullOrEmpty(comment))
                         {
                             // Inside the stored comment markup, each background-image path on a
@@ -516,14 +516,14 @@ namespace GalriVia
                         }
                         if (circuit._f2eda_ != null)
                         {
-                            if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_._f348b_)
+                            if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_.inherit)
                             {
                                 OpenElement(TagDrawingFrame);
                                 if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
                                 {
                                     WriteStringAttribute(TagSrc, GetRelPath(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                                 }
-                                if (circuit._f2eda_._f348b_)
+                                if (circuit._f2eda_.inherit)
                                 {
                                     WriteBoolAttribute(TagInherit, true);
                                 }
@@ -545,11 +545,11 @@ namespace GalriVia
                                 {
                                     WriteDoubleArrayAttribute(TagColTabStops, circuit._f2edb_._f3478_);
                                 }
-                                if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_)
+                                if (circuit._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_)
                                 {
                                     WriteBoolAttribute(TagInherit, true);
                                 }
-                                else if (circuit._f2edb_._f347b_ == PageDivisionData._f347a_._ed0_)
+                                else if (circuit._f2edb_._f347b_ == PageDivisionData.DivisionMode._ed0_)
                                 {
                                     WriteBoolAttribute(string_inherit_from_current_paths, true);
                                 }
@@ -617,8 +617,8 @@ namespace GalriVia
                             foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
                             {
                                 // Inherited attributes are dropped only when _f2eda_ exists and
-                                // its _f348b_ is set.
-                                if (!ca.inherited || circuit._f2eda_ == null || !circuit._f2eda_._f348b_)
+                                // its inherit is set.
+                                if (!ca.inherited || circuit._f2eda_ == null || !circuit._f2eda_.inherit)
                                 {
                                     WriteComponentAttribute(ca, save_selection_flag);
                                 }
@@ -744,7 +744,7 @@ namespace GalriVia
                                     {
                                         if (cmp.GraphProps._f360a_ != null)
                                         {
-                                            foreach (FTComponent.ComponentGraphics._c1aa_ var in cmp.GraphProps._f360a_)
+                                            foreach (FTComponent.ComponentGraphics.SymbolVariant var in cmp.GraphProps._f360a_)
                                             {
                                                 OpenElement(@"variant");
                                                 if (!string.IsNullOrEmpty(var.id))
@@ -761,7 +761,7 @@ namespace GalriVia
                                                 }
                                                 if (var.options != null)
                                                 {
-                                                    foreach (FTComponent.ComponentGraphics._c1aa_._c1ab_ opt in var.options)
+                                                    foreach (FTComponent.ComponentGraphics.SymbolVariant.VariantOption opt in var.options)
                                                     {
                                                         OpenElement(@"option");
                                                         if (!string.IsNullOrEmpty(opt.id))

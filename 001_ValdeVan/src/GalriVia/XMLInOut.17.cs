@@ -402,14 +402,14 @@ namespace GalriVia
           }
           if (tree._f2eda_ != null)
           {
-            if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_._f348b_))
+            if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_.inherit))
             {
               OpenElement(TagDrawingFrame);
               if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
               {
                 WriteStringAttribute(TagSrc, GetRelPath(tree._f2eda_.file_name, basePath));
               }
-              if (tree._f2eda_._f348b_)
+              if (tree._f2eda_.inherit)
               {
                 WriteBoolAttribute(TagInherit, true);
               }

@@ -880,7 +880,7 @@ namespace GalriVia
             string part_no;
             string partno_upper;
             string partno_compact;
-            public List<XMLInOut.DkiDbStruct._c283_> entries;
+            public List<XMLInOut.DkiDbStruct.CustomPartNumberEntry> entries;
             string alt_sym;
             string alt_sym_upper;
             string sym_name;

@@ -789,7 +789,7 @@ namespace GalriVia
 			public List<PartSymbol> Symbols = new List<PartSymbol>();
 
 			public PartWithSymbols(DkiDbStruct dki_db_struct,
-									 SharedResources._c19c_._c19d_ part_map_x = null,
+									 SharedResources.PartNoRemap.PartNoRemapEntry part_map_x = null,
 									 FTCircuit.ComponentList<FTComponent> circuit = null)
 			{
 				this.DkiDbStruct = dki_db_struct;
@@ -841,12 +841,12 @@ namespace GalriVia
 			public class PartSymbol
 			{
 				public FTCircuit.ComponentList<FTComponent> circuit;
-				public SharedResources._c19c_._c19d_ part_map;
+				public SharedResources.PartNoRemap.PartNoRemapEntry part_map;
 
-				public SharedResources._c19c_._c19d_ _c19d_ { get { return part_map; } set { part_map = value; } }
+				public SharedResources.PartNoRemap.PartNoRemapEntry PartNoRemapEntry { get { return part_map; } set { part_map = value; } }
 				public FTCircuit.ComponentList<FTComponent> _f49cd_ { get { return circuit; } set { circuit = value; } }
 
-				public PartSymbol(SharedResources._c19c_._c19d_ part_map_x,
+				public PartSymbol(SharedResources.PartNoRemap.PartNoRemapEntry part_map_x,
 							  FTCircuit.ComponentList<FTComponent> circuit = null)
 				{
 					part_map = part_map_x;
@@ -930,21 +930,21 @@ namespace GalriVia
 				return (DkiDbStruct)this.MemberwiseClone();
 			}
 
-			public class _c283_
+			public class CustomPartNumberEntry
 			{
 				public string code;
 				public string text;
 				public string ident1;
 				public string ident2;
 
-				public _c283_()
+				public CustomPartNumberEntry()
 				{
 				}
 
 				public string _f499f_ { get { return code; } set { code = value; } }
 				public string _f49a0_ { get { return text; } set { text = value; } }
 
-				public _c283_(string code, string text, string ident1, string ident2)
+				public CustomPartNumberEntry(string code, string text, string ident1, string ident2)
 				{
 					this.code = code;
 					this.text = text;
@@ -957,9 +957,9 @@ namespace GalriVia
 					return text;
 				}
 
-				public _c283_ Clone()
+				public CustomPartNumberEntry Clone()
 				{
-					return (_c283_)this.MemberwiseClone();
+					return (CustomPartNumberEntry)this.MemberwiseClone();
 				}
 			}
 		}

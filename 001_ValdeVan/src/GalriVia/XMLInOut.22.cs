@@ -71,7 +71,7 @@ namespace GalriVia
         // name reaches it.
         public partial class DkiDbStruct
         {
-            public List<_c283_> _f1733_ { get { return entries; } set { entries = value; } }
+            public List<CustomPartNumberEntry> _f1733_ { get { return entries; } set { entries = value; } }
             public List<string[]> _f1f2e_ { get { return rows; } set { rows = value; } }
             public System.Drawing.Color _f2e82_ { get { return detail_color; } set { detail_color = value; } }
             public string _f28d6_ { get { return PartNoUpper; } }

@@ -42,17 +42,17 @@ namespace GalriVia
         }
 
         /// <summary>Reads a language table (lang.db): texts per language code and string id, and the languages it holds.</summary>
-        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, out AdoDb._s15_[] lang_defs)
+        public Dictionary<string, SharedResources.LanguageTexts> ReadLanguageTable(string filename, out AdoDb.LanguageDef[] lang_defs)
         {
             List<string> prog_ids, sym_ids, lang_ids;
             string[] prog_langs, sym_langs, lang_langs;
-            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, false, false, null);
+            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources.LanguageTexts>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, false, false, null);
         }
 
         /// <summary>Same, also collecting the string ids and languages of each table of the file.</summary>
-        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, string forced_langs, out AdoDb._s15_[] lang_defs)
+        public Dictionary<string, SharedResources.LanguageTexts> ReadLanguageTable(string filename, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, string forced_langs, out AdoDb.LanguageDef[] lang_defs)
         {
-            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_string_ids, out prog_string_langs, out sym_string_ids, out sym_string_langs, out lang_string_ids, out lang_string_langs, true, false, forced_langs);
+            return ReadLanguageStrings(filename, new Dictionary<string, SharedResources.LanguageTexts>(), out lang_defs, out prog_string_ids, out prog_string_langs, out sym_string_ids, out sym_string_langs, out lang_string_ids, out lang_string_langs, true, false, forced_langs);
         }
 
         /// <summary>Reads the knowledge base of component types (compat.kb).</summary>

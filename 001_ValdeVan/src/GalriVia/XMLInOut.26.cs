@@ -773,9 +773,9 @@ namespace GalriVia
         /// fails (by saved id, with their fault values). The caller binds the ids to the objects.
         /// The reader ends on the section's end tag.
         /// </summary>
-        private _c1da_._c1db_ ReadFailureModels()
+        private ProjectSettings.FailureModels ReadFailureModels()
         {
-            _c1da_._c1db_ fm = new _c1da_._c1db_();
+            ProjectSettings.FailureModels fm = new ProjectSettings.FailureModels();
             fm.ReadOnly = ReadBoolAttribute(TagReadOnly, false);
             fm._f3bc0_ = ReadBoolAttribute(TagAllowIntactSimulation, true);
             fm.Password = ReadStringAttribute(TagPassword, null);
@@ -790,7 +790,7 @@ namespace GalriVia
                 {
                     if (input.Name == TagFailureConfiguration)
                     {
-                        _c1da_._c1db_._c1dc_ fillins = new _c1da_._c1db_._c1dc_(ReadStringAttribute(TagTitle, ""));
+                        ProjectSettings.FailureModels.FailureStandard fillins = new ProjectSettings.FailureModels.FailureStandard(ReadStringAttribute(TagTitle, ""));
                         fillins._f241c_ = ReadStringAttribute(TagDescription, fillins._f241c_);
                         fillins.Comment = ReadStringAttribute(TagComment, fillins.Comment);
                         fillins.Visible = ReadBoolAttribute(TagVisible, true);
@@ -810,7 +810,7 @@ namespace GalriVia
                                 {
                                     if (input.Name == TagComponentFailure)
                                     {
-                                        _c1da_._c1db_._c1dc_._c1dd_ document = new _c1da_._c1db_._c1dc_._c1dd_();
+                                        ProjectSettings.FailureModels.FailureStandard.FailureModel document = new ProjectSettings.FailureModels.FailureStandard.FailureModel();
                                         string ident = ReadStringAttribute(TagIdent, "");
                                         long id;
                                         if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
@@ -833,8 +833,8 @@ namespace GalriVia
                                                         if (param_ident != null && value != null)
                                                         {
                                                             if (document._f3bbe_ == null)
-                                                                document._f3bbe_ = new List<_c1da_._c1db_._c1dc_._c1dd_._c1de_>();
-                                                            document._f3bbe_.Add(new _c1da_._c1db_._c1dc_._c1dd_._c1de_(param_ident, value, ReadStringAttribute(TagUnit, "")));
+                                                                document._f3bbe_ = new List<ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue>();
+                                                            document._f3bbe_.Add(new ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue(param_ident, value, ReadStringAttribute(TagUnit, "")));
                                                         }
                                                     }
                                                     SkipElement();

@@ -31,12 +31,12 @@ namespace GalriVia
         /// Reads a language table over the texts already in lang_list (a text of the file replaces
         /// the one held); the symbol string ids it holds that sym_string_ids lacks are added to it.
         /// </summary>
-        public Dictionary<string, SharedResources._c19e_> ReadLanguageTable(string filename, Dictionary<string, SharedResources._c19e_> lang_list, List<string> sym_string_ids)
+        public Dictionary<string, SharedResources.LanguageTexts> ReadLanguageTable(string filename, Dictionary<string, SharedResources.LanguageTexts> lang_list, List<string> sym_string_ids)
         {
-            AdoDb._s15_[] lang_defs;
+            AdoDb.LanguageDef[] lang_defs;
             List<string> prog_ids, sym_ids, lang_ids;
             string[] prog_langs, sym_langs, lang_langs;
-            Dictionary<string, SharedResources._c19e_> result = ReadLanguageStrings(filename, lang_list ?? new Dictionary<string, SharedResources._c19e_>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, sym_string_ids != null, true, null);
+            Dictionary<string, SharedResources.LanguageTexts> result = ReadLanguageStrings(filename, lang_list ?? new Dictionary<string, SharedResources.LanguageTexts>(), out lang_defs, out prog_ids, out prog_langs, out sym_ids, out sym_langs, out lang_ids, out lang_langs, sym_string_ids != null, true, null);
             if (sym_string_ids != null && sym_ids != null)
             {
                 foreach (string id in sym_ids)
@@ -93,7 +93,7 @@ namespace GalriVia
         /// element per id with one attribute per language (line breaks as the two characters \n).
         /// Returns false when the file cannot be written.
         /// </summary>
-        public bool WriteSymbolStringTable(string filename, List<string> ids, string[] langs, Dictionary<string, SharedResources._c19e_> texts)
+        public bool WriteSymbolStringTable(string filename, List<string> ids, string[] langs, Dictionary<string, SharedResources.LanguageTexts> texts)
         {
             if (filename == null || ids == null || langs == null)
                 return false;

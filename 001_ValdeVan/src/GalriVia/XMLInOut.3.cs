@@ -468,14 +468,14 @@ namespace GalriVia
 		/// <summary>
 		/// Values other than the three listed write no attribute but still return true.
 		/// </summary>
-		private bool WriteRepairModeAttribute(string internal_name,_c1da_._c1db_._c1dc_.RepairMode value)
+		private bool WriteRepairModeAttribute(string internal_name,ProjectSettings.FailureModels.FailureStandard.RepairMode value)
 		{
 			try {
-				if (value== _c1da_._c1db_._c1dc_.RepairMode.All) {
+				if (value== ProjectSettings.FailureModels.FailureStandard.RepairMode.All) {
 					output.WriteAttributeString(internal_name,TagNone);
-				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d3_) {
+				} else if (value== ProjectSettings.FailureModels.FailureStandard.RepairMode._e1d3_) {
 					output.WriteAttributeString(internal_name,TagEntireComponent);
-				} else if (value== _c1da_._c1db_._c1dc_.RepairMode._e1d4_) {
+				} else if (value== ProjectSettings.FailureModels.FailureStandard.RepairMode._e1d4_) {
 					output.WriteAttributeString(internal_name,TagSpecificFailure);
 				}
 			}

@@ -66,7 +66,7 @@ namespace GalriVia
                     {
                         if (input.Name == "X_PART_NUMBER_MAPPING" && !input.IsEmptyElement)
                         {
-                            SharedResources._c19c_ part = null;
+                            SharedResources.PartNoRemap part = null;
                             string part_no = null;
                             string mapped_part_no = null;
                             string desig_type = null;
@@ -141,13 +141,13 @@ namespace GalriVia
                                 if (SharedResources.PartNoRemapping.ContainsKey(part_no))
                                     part = SharedResources.PartNoRemapping[part_no];
                                 else
-                                    SharedResources.PartNoRemapping[part_no] = part = new SharedResources._c19c_(mapped_part_no);
+                                    SharedResources.PartNoRemapping[part_no] = part = new SharedResources.PartNoRemap(mapped_part_no);
 
                                 // Ids, sort order and domain are upper-cased so later comparisons
                                 // do not depend on case. Defaults apply when an element is
                                 // missing: object 1, parent 0, sort order 90, empty domain.
-                                SharedResources._c19c_._c19d_ variant = new SharedResources._c19c_._c19d_(mapped_part_no, desig_type, fixed_desig, object_id.ToUpper(), parent_id.ToUpper(), sortorder.ToUpper(), domain.ToUpper(), global_object);
-                                part._f33b9_(variant);
+                                SharedResources.PartNoRemap.PartNoRemapEntry variant = new SharedResources.PartNoRemap.PartNoRemapEntry(mapped_part_no, desig_type, fixed_desig, object_id.ToUpper(), parent_id.ToUpper(), sortorder.ToUpper(), domain.ToUpper(), global_object);
+                                part.AddEntry(variant);
                             }
                         }
                     }
@@ -164,9 +164,9 @@ namespace GalriVia
                     // -1 means no variant of this mapping has been selected yet.
                     int sortorder = -1;
 
-                    if (part_map._f33b7_)
+                    if (part_map.HasEntries)
                     {
-                        foreach (var variant in part_map._f33b8_)
+                        foreach (var variant in part_map.Entries)
                         {
                             // Only the first run of equal positive sort orders is selected. For
                             // sort orders 0, 90, 90, 10 the two 90 entries are selected and the
@@ -555,7 +555,7 @@ namespace GalriVia
                                                             if (SharedResources.PartNoRemapping.ContainsKey(part_no))
                                                                 SharedResources.PartNoRemapping[part_no].SymbolName = symbol_name;
                                                             else
-                                                                SharedResources.PartNoRemapping[part_no] = new SharedResources._c19c_(symbol_name);
+                                                                SharedResources.PartNoRemapping[part_no] = new SharedResources.PartNoRemap(symbol_name);
                                                         }
                                                     }
                                                 }

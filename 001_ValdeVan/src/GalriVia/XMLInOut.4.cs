@@ -369,22 +369,22 @@ namespace GalriVia
         /// Only the three exact values are recognised. Anything else, or a missing attribute, gives
         /// the default.
         /// </summary>
-        private _c1da_._c1db_._c1dc_.RepairMode ReadRepairModeAttribute(string internal_name, _c1da_._c1db_._c1dc_.RepairMode default_value)
+        private ProjectSettings.FailureModels.FailureStandard.RepairMode ReadRepairModeAttribute(string internal_name, ProjectSettings.FailureModels.FailureStandard.RepairMode default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
                 if (value == ATTR_VALUE_REPAIR_MODE_NONE)
                 {
-                    return _c1da_._c1db_._c1dc_.RepairMode.None;
+                    return ProjectSettings.FailureModels.FailureStandard.RepairMode.None;
                 }
                 else if (value == ATTR_VALUE_REPAIR_MODE_MIXED)
                 {
-                    return _c1da_._c1db_._c1dc_.RepairMode._e1d3_;
+                    return ProjectSettings.FailureModels.FailureStandard.RepairMode._e1d3_;
                 }
                 else if (value == ATTR_VALUE_REPAIR_MODE_BROWN)
                 {
-                    return _c1da_._c1db_._c1dc_.RepairMode._e1d4_;
+                    return ProjectSettings.FailureModels.FailureStandard.RepairMode._e1d4_;
                 }
             }
             return default_value;

@@ -13,14 +13,14 @@ namespace GalriVia
         /// variant element has no end tag, so reading it would swallow the parent's end tag. The
         /// caller checks this already and the guard here repeats it.
         /// </summary>
-        private bool ReadVariant(System.Collections.Generic.List<FTComponent.ComponentGraphics._c1aa_> variants)
+        private bool ReadVariant(System.Collections.Generic.List<FTComponent.ComponentGraphics.SymbolVariant> variants)
         {
             // Without this guard the loop below would stop on the enclosing element's end tag, and
             // the caller's loop would lose its own terminator.
             if (!this.input.IsEmptyElement)
             {
-                FTComponent.ComponentGraphics._c1aa_ variant = new FTComponent.ComponentGraphics._c1aa_();
-                List<FTComponent.ComponentGraphics._c1aa_._c1ab_> options = new List<FTComponent.ComponentGraphics._c1aa_._c1ab_>();
+                FTComponent.ComponentGraphics.SymbolVariant variant = new FTComponent.ComponentGraphics.SymbolVariant();
+                List<FTComponent.ComponentGraphics.SymbolVariant.VariantOption> options = new List<FTComponent.ComponentGraphics.SymbolVariant.VariantOption>();
 
                 // Attributes must be read before the first Read() call, because Read() moves the
                 // reader off the variant element.
@@ -37,7 +37,7 @@ namespace GalriVia
                             {
                                 // An option element without attributes is not recorded, but its
                                 // content is still consumed below.
-                                FTComponent.ComponentGraphics._c1aa_._c1ab_ option = new FTComponent.ComponentGraphics._c1aa_._c1ab_();
+                                FTComponent.ComponentGraphics.SymbolVariant.VariantOption option = new FTComponent.ComponentGraphics.SymbolVariant.VariantOption();
 
                                 option.id = this.ReadStringAttribute(TagIdent, "");
                                 option.descr = this.ReadStringAttribute(TagName, "");
@@ -95,7 +95,7 @@ namespace GalriVia
                     // swallowed exception.
                     this.round_read_values = true;
                     FTComponent.ComponentGraphics compg = new FTComponent.ComponentGraphics();
-                    List<FTComponent.ComponentGraphics._c1aa_> variants = new List<FTComponent.ComponentGraphics._c1aa_>();
+                    List<FTComponent.ComponentGraphics.SymbolVariant> variants = new List<FTComponent.ComponentGraphics.SymbolVariant>();
 
                     // A missing width or height gives 0.0, so the extent may be zero-sized.
                     compg.extent.Width = this.ReadDoubleAttribute(TagWidth, 0.0);

@@ -15,7 +15,7 @@ namespace GalriVia
         /// Reads program, language and symbol string tables into lang_list, keyed first by language
         /// code and then by string id, and optionally collects the ids and languages of each table.
         /// </summary>
-        private Dictionary<string, SharedResources._c19e_> ReadLanguageStrings(string filename, Dictionary<string, SharedResources._c19e_> lang_list, out AdoDb._s15_[] lang_defs, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, bool create_string_list, bool override_strings, string forced_langs, bool read_fs_sym_strings = false)
+        private Dictionary<string, SharedResources.LanguageTexts> ReadLanguageStrings(string filename, Dictionary<string, SharedResources.LanguageTexts> lang_list, out AdoDb.LanguageDef[] lang_defs, out List<string> prog_string_ids, out string[] prog_string_langs, out List<string> sym_string_ids, out string[] sym_string_langs, out List<string> lang_string_ids, out string[] lang_string_langs, bool create_string_list, bool override_strings, string forced_langs, bool read_fs_sym_strings = false)
         {
             // All out parameters are set first so every early return leaves them defined; the id
             // lists exist only when create_string_list is true.
@@ -155,18 +155,18 @@ namespace GalriVia
                                                 // lookups below always find one.
                                                 if(lang_list.ContainsKey(l) == false)
                                                 {
-                                                    lang_list.Add(l, new SharedResources._c19e_());
+                                                    lang_list.Add(l, new SharedResources.LanguageTexts());
                                                 }
                                             }
 
                                             // read string table strings and all languages for this id
                                             if(short_prefix && lang_defs == null)
                                             {
-                                                lang_defs = new AdoDb._s15_[sa.Length];
+                                                lang_defs = new AdoDb.LanguageDef[sa.Length];
                                                 int next = 0;
                                                 foreach(string l in sa)
                                                 {
-                                                    AdoDb._s15_ ld = new AdoDb._s15_();
+                                                    AdoDb.LanguageDef ld = new AdoDb.LanguageDef();
                                                     ld.ident = l;
                                                     // Each language gets the string id of its own
                                                     // display name, e.g. "DE" gives
@@ -210,7 +210,7 @@ namespace GalriVia
                                                                 // read language dependend string and store under language als string id
                                                                 foreach(string l in sa)
                                                                 {
-                                                                    SharedResources._c19e_ lsc = lang_list[l];
+                                                                    SharedResources.LanguageTexts lsc = lang_list[l];
                                                                     // Each language code is also the attribute name of
                                                                     // that language's text; a missing attribute stores
                                                                     // nothing for that language.
@@ -278,7 +278,7 @@ namespace GalriVia
                                             {
                                                 if(lang_list.ContainsKey(l) == false)
                                                 {
-                                                    lang_list.Add(l, new SharedResources._c19e_());
+                                                    lang_list.Add(l, new SharedResources.LanguageTexts());
                                                 }
                                             }
 
@@ -323,7 +323,7 @@ namespace GalriVia
                                                                     // other languages are stored under that id.
                                                                     if(has_lang_specific_sym_name || l != "DE")
                                                                     {
-                                                                        SharedResources._c19e_ lsc = lang_list[l];
+                                                                        SharedResources.LanguageTexts lsc = lang_list[l];
                                                                         string str_text = ReadStringAttribute(l, null);
                                                                         if(str_text != null)
                                                                         {
@@ -374,11 +374,11 @@ namespace GalriVia
                                             langs = ReadStringAttribute(xml_lang_prefix, langs);
                                             sa = langs.Split(new char[] { ',', ';', ' ', '\t' });
                                             // read string table strings and all languages for this id
-                                            lang_defs = new AdoDb._s15_[sa.Length];
+                                            lang_defs = new AdoDb.LanguageDef[sa.Length];
                                             int next = 0;
                                             foreach(string l in sa)
                                             {
-                                                AdoDb._s15_ ld = new AdoDb._s15_();
+                                                AdoDb.LanguageDef ld = new AdoDb.LanguageDef();
                                                 ld.ident = l;
                                                 ld._f2d67_ = "~P_LANGUAGE_ISO_" + l;
                                                 lang_defs[next++] = ld;
@@ -423,7 +423,7 @@ namespace GalriVia
             // ensure sorting for binary search!
             if(lang_defs != null && lang_defs.Length > 1)
             {
-                Array.Sort(lang_defs, AdoDb._s15_.Compare);
+                Array.Sort(lang_defs, AdoDb.LanguageDef.Compare);
             }
             // Returns the caller's dictionary filled with texts per language and id, or null on a
             // skipped file, a missing file or a parse error.
@@ -694,7 +694,7 @@ namespace GalriVia
                                                                         {
                                                                             if(input.IsEmptyElement == false)
                                                                             {
-                                                                                List<DkiDbStruct._c283_> l = new List<DkiDbStruct._c283_>();
+                                                                                List<DkiDbStruct.CustomPartNumberEntry> l = new List<DkiDbStruct.CustomPartNumberEntry>();
                                                                                 while(input.Read())
                                                                                 {
                                                                                     if(input.NodeType == XmlNodeType.Element)
@@ -703,7 +703,7 @@ namespace GalriVia
                                                                                         {
                                                                                             if(input.HasAttributes)
                                                                                             {
-                                                                                                DkiDbStruct._c283_ para = new DkiDbStruct._c283_();
+                                                                                                DkiDbStruct.CustomPartNumberEntry para = new DkiDbStruct.CustomPartNumberEntry();
                                                                                                 para._f499f_ = ReadStringAttribute(TagZallevia, null);
                                                                                                 para._f49a0_ = ReadStringAttribute(TagCustom, null);
                                                                                                 para.ident1 = ReadStringAttribute(TagIdent, null);
@@ -1015,7 +1015,7 @@ namespace GalriVia
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
                                     OpenElement(TagCustomPartNumbers);
-                                    foreach(DkiDbStruct._c283_ para in d._f1733_)
+                                    foreach(DkiDbStruct.CustomPartNumberEntry para in d._f1733_)
                                     {
                                         try
                                         {
@@ -1256,7 +1256,7 @@ namespace GalriVia
                                 if(d._f1733_ != null && d._f1733_.Count > 0)
                                 {
                                     OpenElement(TagCustomPartNumbers);
-                                    foreach(DkiDbStruct._c283_ para in d._f1733_)
+                                    foreach(DkiDbStruct.CustomPartNumberEntry para in d._f1733_)
                                     {
                                         try
                                         {

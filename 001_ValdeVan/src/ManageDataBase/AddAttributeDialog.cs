@@ -7,13 +7,13 @@ namespace ManageDataBase
     {
         string AppName;
         List<string> existingAttributes;
-        GalriVia.AdoDb._s15_[] languages;
+        GalriVia.AdoDb.LanguageDef[] languages;
 
         /// <summary>
         /// A non-null language array switches the dialog to adding a language. Then only names from
         /// that array or typed names are offered, with no data type.
         /// </summary>
-        public AddAttributeDialog(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb._s15_[] dki_lngs, string app_name)
+        public AddAttributeDialog(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb.LanguageDef[] dki_lngs, string app_name)
         {
             InitializeComponent();
 
@@ -127,7 +127,7 @@ namespace ManageDataBase
             // add predefined attributes into combo, except for existing
             if (languages != null)
             {
-                foreach (GalriVia.AdoDb._s15_ lng in languages)
+                foreach (GalriVia.AdoDb.LanguageDef lng in languages)
                 {
                     AddItem(predefinedItems, lng._f2d67_);
                 }

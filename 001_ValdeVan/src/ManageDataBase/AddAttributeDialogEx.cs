@@ -9,7 +9,7 @@ namespace ManageDataBase
     /// </summary>
     public class AddAttributeDialogEx : AddAttributeDialog
     {
-        public AddAttributeDialogEx(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb._s15_[] dki_lngs, string app_name)
+        public AddAttributeDialogEx(List<string> existing_attributes, bool show_predefined, GalriVia.AdoDb.LanguageDef[] dki_lngs, string app_name)
             : base(existing_attributes, show_predefined, dki_lngs, app_name)
         {
         }
@@ -37,7 +37,7 @@ namespace ManageDataBase
     {
         public SymbolSearchDialog(List<GalriVia.FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized,
             System.Drawing.Point _search_window_position, System.Drawing.Size _search_window_size, string selected_symbol, string library_name,
-            string search_text, GalriVia.SharedResources._c19f_ translations, bool description_as_sym_name)
+            string search_text, GalriVia.SharedResources.LanguageTable translations, bool description_as_sym_name)
             : base(tree_list, _fuzzy_search, _search_window_minimized, _search_window_maximized, _search_window_position, _search_window_size,
                 selected_symbol, library_name, search_text, translations, description_as_sym_name)
         {

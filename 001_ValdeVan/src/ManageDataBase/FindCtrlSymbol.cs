@@ -51,11 +51,11 @@ namespace ManageDataBase
         private string                                              preselected_symbol;
         private string                                              preselected_library;
         private bool                                                show_description;
-        private SharedResources._c19f_                              symbol_translations;
+        private SharedResources.LanguageTable                              symbol_translations;
         private Dictionary<FTCircuit, string>                       translated_descriptions = new Dictionary<FTCircuit, string>();
         private SimSearch                                              fuzzy_matcher = new SimSearch();
 
-        public FindCtrlSymbol(List<FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized, Point _search_window_position, Size _search_window_size, string selected_symbol, string library_name, string search_text, SharedResources._c19f_ translations, bool description_as_sym_name)
+        public FindCtrlSymbol(List<FTTreeNode> tree_list, bool _fuzzy_search, bool _search_window_minimized, bool _search_window_maximized, Point _search_window_position, Size _search_window_size, string selected_symbol, string library_name, string search_text, SharedResources.LanguageTable translations, bool description_as_sym_name)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);

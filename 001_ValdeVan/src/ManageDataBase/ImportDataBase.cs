@@ -80,7 +80,7 @@ namespace ManageDataBase
 		private Hashtable attributeDisplayNames = new Hashtable();
 
 		private string AppName;
-		public ImportDataBase(string file_name, bool is_trans_table, GalriVia.AdoDb._s15_[] languages, string app_name)
+		public ImportDataBase(string file_name, bool is_trans_table, GalriVia.AdoDb.LanguageDef[] languages, string app_name)
 		{			
 			InitializeComponent();
 
@@ -102,7 +102,7 @@ namespace ManageDataBase
 					List<string> items = new List<string>(languages.Length + 2);
 					items.Add("");
 					items.Add(FTConst._f3fc4_);
-					foreach(_s15_ language in languages)
+					foreach(LanguageDef language in languages)
 					{
 						items.Add(language._f2d67_);
 					}

@@ -23,7 +23,7 @@ namespace ManageDataBase {
         FTProject prj;
         String currentFileName;
         bool isTransTable;
-        AdoDb._s15_[] dkiLanguages;
+        AdoDb.LanguageDef[] dkiLanguages;
         System.ComponentModel.IContainer components;
         /// <summary>
         /// Set only while BindDataSet runs.
@@ -77,7 +77,7 @@ namespace ManageDataBase {
             DataBaseOptions _data_base_options, GetLastPathDelegate _GetLastPath,
             SetLastPathDelegate _SetLastPath, AddCompLibDelegate _AddCompLib,
             GetCompLibByFileNameDelegate _GetCompLibByFileName, GetLibsDelegate _GetLibs,
-            FTProject current_prj, bool is_trans_table, AdoDb._s15_[] dki_lngs,
+            FTProject current_prj, bool is_trans_table, AdoDb.LanguageDef[] dki_lngs,
             string sel_table, string _AppName, string _AppVersion, FTCircuit _circ_ref,
             bool _compress_files, FTProject _standard_sym_tree, bool _fuzzy_search,
             bool _search_window_minimized, bool _search_window_maximized, Point _search_window_position,
@@ -1125,7 +1125,7 @@ namespace ManageDataBase {
         /// holds the text.
         /// </summary>
         void AddText(string text, string lang, Dictionary<string, List<string>> text_dic,
-            Dictionary<string, SharedResources._c19f_> all_trans, SharedResources._c19f_ translations) {
+            Dictionary<string, SharedResources.LanguageTable> all_trans, SharedResources.LanguageTable translations) {
             if (String.IsNullOrEmpty(text)) {
                 return;
             }
@@ -1138,7 +1138,7 @@ namespace ManageDataBase {
             try {
                 if (translations != null && translations._f24f0_.ContainsKey(text)) {
                     if (!all_trans.ContainsKey(text)) {
-                        all_trans.Add(text, new SharedResources._c19f_());
+                        all_trans.Add(text, new SharedResources.LanguageTable());
                     }
                     if (!all_trans[text]._f24f0_.ContainsKey(lang)) {
                         all_trans[text]._f24f0_.Add(lang, translations._f24f0_[text]);
@@ -1151,7 +1151,7 @@ namespace ManageDataBase {
         /// <summary>
         /// Returns null when no translation was recorded, which leaves the cell empty.
         /// </summary>
-        string GetTranslation(string text, string lang, Dictionary<string, SharedResources._c19f_> all_trans) {
+        string GetTranslation(string text, string lang, Dictionary<string, SharedResources.LanguageTable> all_trans) {
             try {
                 if (all_trans.ContainsKey(text) && all_trans[text]._f24f0_.ContainsKey(lang)) {
                     return all_trans[text]._f24f0_[lang];
@@ -1167,10 +1167,10 @@ namespace ManageDataBase {
         /// of that node and its subtree, but not its siblings.
         /// </summary>
         void CollectTreeNodeTexts(FTTreeNode node, Dictionary<string, List<string>> all_text,
-            Dictionary<string, SharedResources._c19f_> all_trans) {
+            Dictionary<string, SharedResources.LanguageTable> all_trans) {
             try {
                 string lang = node._f4349_();
-                SharedResources._c19f_ translations = SharedResources.GetTranslationTable(node, prj);
+                SharedResources.LanguageTable translations = SharedResources.GetTranslationTable(node, prj);
 
                 if (node.UserAttributes != null) {
                     foreach (FTComponent.ComponentAttribute attrib in node.UserAttributes) {
@@ -1221,8 +1221,8 @@ namespace ManageDataBase {
 
                 Dictionary<string, List<string>> all_attr_name_value =
                     new Dictionary<string, List<string>>();
-                Dictionary<string, SharedResources._c19f_> all_attr_name_value_trans =
-                    new Dictionary<string, SharedResources._c19f_>();
+                Dictionary<string, SharedResources.LanguageTable> all_attr_name_value_trans =
+                    new Dictionary<string, SharedResources.LanguageTable>();
                 List<string> all_langs = new List<string>();
 
                 List<FTCircuit> cir = new List<FTCircuit>();
@@ -1244,7 +1244,7 @@ namespace ManageDataBase {
                     // Pages for which _f2daf_ is set contribute nothing.
                     if (!circuit._f2daf_) {
                         string isolang = circuit._f2efc_(prj);
-                        SharedResources._c19f_ translations = SharedResources.GetTranslationTable(circuit, prj);
+                        SharedResources.LanguageTable translations = SharedResources.GetTranslationTable(circuit, prj);
                         // Sprache der Seite ermitteln
                         if (String.IsNullOrEmpty(isolang)) {
                             isolang = circuit._f2efc_(prj);

@@ -109,7 +109,7 @@ namespace PartsListCtrl
             Dictionary<DataGridViewRow, bool> selected,
             bool group_components,
             bool user_attribs_override_catalog_data,
-            SharedResources._c19f_ translations,
+            SharedResources.LanguageTable translations,
             bool abort_on_double_entries,
             Dictionary<string, bool> conflict_columns, bool visible,
             HashSet<long> added_components)
@@ -531,7 +531,7 @@ namespace PartsListCtrl
 		/// </summary>
         //-----------------------------------------------------------
         public int Setup(FTCircuit.PartsListConfiguration dpl, FTCircuit circuit, FTProject project, 
-            List<XMLInOut.DkiDbStruct> dki_db, SharedResources._c19f_ translations)
+            List<XMLInOut.DkiDbStruct> dki_db, SharedResources.LanguageTable translations)
         //-----------------------------------------------------------
         {
             try
@@ -1046,7 +1046,7 @@ namespace PartsListCtrl
                 {
                 }
 
-                SharedResources._c1a0_ cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
+                SharedResources.TranslationIdList cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
                 this.bPartsListSettingsFile = cache_settings != null;
 
                 // Runs even when the inner build failed, so the circuit lock and locked flag are
@@ -1184,9 +1184,9 @@ namespace PartsListCtrl
                                             // Changed a not-yet existing attribute cell, then the | ~... should be set instead
                                             try
                                             {
-                                                if (this.dpl.user_attribs_override_catalog_data && attrib == null && this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources._c19f_)
+                                                if (this.dpl.user_attribs_override_catalog_data && attrib == null && this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources.LanguageTable)
                                                 {
-                                                    SharedResources._c19f_ translations = (SharedResources._c19f_)this.dataGridView1.Tag;
+                                                    SharedResources.LanguageTable translations = (SharedResources.LanguageTable)this.dataGridView1.Tag;
                                                     if (translations != null && comp.UserAttributes != null)
                                                     {
                                                         foreach (FTComponent.ComponentAttribute tag in comp.UserAttributes)
@@ -3056,9 +3056,9 @@ namespace PartsListCtrl
                     this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Tag = this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Value;
 
                     // translation only for non creator fields
-                    if (this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources._c19f_)
+                    if (this.dataGridView1.Tag != null && this.dataGridView1.Tag is SharedResources.LanguageTable)
                     {
-                        SharedResources._c19f_ translations = (SharedResources._c19f_)this.dataGridView1.Tag;
+                        SharedResources.LanguageTable translations = (SharedResources.LanguageTable)this.dataGridView1.Tag;
                         if (translations != null)
                         {
                             string text = (string)this.dataGridView1.Rows[e.RowIndex].Cells[col_idx].Value;
@@ -3097,14 +3097,14 @@ namespace PartsListCtrl
             {
                 FTSearchListCtrl.TransTableDlg dlg = null;
 
-                SharedResources._c19f_ _transtable = SharedResources.GetTranslationTable(this.ref_circ, this.prj);
+                SharedResources.LanguageTable _transtable = SharedResources.GetTranslationTable(this.ref_circ, this.prj);
                 if (_transtable != null)
                 {
                     dlg = new FTSearchListCtrl.TransTableDlg(_transtable, this.lang, this.lib_dlg);
                 }
                 else
                 {
-                    SharedResources._c1a0_ cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
+                    SharedResources.TranslationIdList cache_settings = SharedResources.GetTranslationIdList(this.ref_circ, this.prj);
                     if (cache_settings != null)
                     {
                         dlg = new FTSearchListCtrl.TransTableDlg(cache_settings, this.lib_dlg, null);

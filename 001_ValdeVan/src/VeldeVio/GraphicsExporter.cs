@@ -307,7 +307,7 @@ namespace VeldeVio
                             long timestamp = circ._fc96_;
 
                             List<GalriVia.XMLInOut.DkiDbStruct> dkiList = null;
-                            SharedResources._c19f_ contactPoints = null;
+                            SharedResources.LanguageTable contactPoints = null;
 
                             string dbKey = circuit._f2efc_(Project);
 
@@ -1591,7 +1591,7 @@ namespace VeldeVio
             SharedResources.reference_device = new System.Windows.Forms.ScrollableControl();
             XMLInOut langReader = new XMLInOut(null);
 
-            AdoDb._s15_[] languages = null;
+            AdoDb.LanguageDef[] languages = null;
             SharedResources.inst_path = Directory.GetCurrentDirectory();
 
             // The install path is found by looking for pic.kb: first in the current directory,

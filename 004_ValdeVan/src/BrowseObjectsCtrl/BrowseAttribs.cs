@@ -132,7 +132,7 @@ namespace BrowseObjectsCtrl
 		private string TranslateVariable(string str)
 		{
 			try {
-				foreach (GalriVia.SharedResources._s23_ item in GalriVia.SharedResources._f345b_) {
+				foreach (GalriVia.SharedResources.PlaceholderInfo item in GalriVia.SharedResources.Placeholders) {
 					if (item.var == str)
 						return GalriVia.SharedResources.TransProg(item.descr);
 				}

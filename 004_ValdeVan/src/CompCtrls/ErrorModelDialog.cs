@@ -13,7 +13,7 @@ namespace CompCtrls
     public class ErrorModelDialog : Form
     {
         private GalriVia.FTKB knowledgeBase;
-        private GalriVia._c1da_._c1db_._c1dc_._c1dd_ model;
+        private GalriVia.ProjectSettings.FailureModels.FailureStandard.FailureModel model;
         private FS5PropertyControlManual.ParameterTable propertyControl;
         private GalriVia.FTKB.KBClass mo_class;
         private System.ComponentModel.IContainer components;
@@ -30,7 +30,7 @@ namespace CompCtrls
         private GalriVia.FTComponent component = new GalriVia.FTComponent (GalriVia.FTObject.ObjectType.Component);
             
         public ErrorModelDialog(GalriVia.FTKB kb,
-                                GalriVia._c1da_._c1db_._c1dc_._c1dd_ model)
+                                GalriVia.ProjectSettings.FailureModels.FailureStandard.FailureModel model)
         {
             InitializeComponent();
             

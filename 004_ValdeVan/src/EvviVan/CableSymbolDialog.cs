@@ -1726,7 +1726,7 @@ namespace FluidTools
                                     comp1.GraphProps.layer : cb5.DrawingLayers._f2e4a_;
                                 text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                     new string[1] { comp1.designation + "." + attrName },
-                                    FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0,
+                                    FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0,
                                     Color.Black, hAlign, vAlign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                 text.GraphProps.text_box._f3259_ = new long[1]

@@ -399,7 +399,7 @@ namespace FluidTools
                             text.GraphProps.extent.Height = 10;
                             text.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? cable.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
                             text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cable.designation + FTConst._f4004_ }
-                                                                               , FTComponent.ComponentGraphics.FTTextBox._f368d_._e16b_
+                                                                               , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e16b_
                                                                                , 0, Color.Black, tb_alignment_h, tb_alignment_v
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                             text.GraphProps.text_box._f3259_ = new long[] { att.ID };
@@ -669,7 +669,7 @@ namespace FluidTools
                         text.GraphProps.origin.Offset(dxx, dxy);
                         text.GraphProps.layer = cmp.GraphProps.layer;
                         text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst._f4008_ }
-                                                                               , FTComponent.ComponentGraphics.FTTextBox._f368d_._e19b_
+                                                                               , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_
                                                                                , 0, Color.Black, tb_alignment_h1, tb_alignment_v1
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         text.GraphProps.text_box._f3259_ = new long[] { id };
@@ -742,7 +742,7 @@ namespace FluidTools
                         text2.GraphProps.origin.Offset(-delta_x, -delta_y);
                         text2.GraphProps.layer = cmp.GraphProps.layer;
                         text2.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst._f4006_ }
-                                                                            , FTComponent.ComponentGraphics.FTTextBox._f368d_._e196_
+                                                                            , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_
                                                                             , 0, Color.Black, tb_alignment_h2, tb_alignment_v2
                                                                             , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         text2.GraphProps.text_box._f3259_ = new long[] { id_down };

@@ -22,7 +22,7 @@ namespace FluidTools
         private int port_count;
         private Size grid_size_diff;
         private Size cart_size_diff;
-        private SharedResources._c19f_ translations;
+        private SharedResources.LanguageTable translations;
         private WebLinksControl web_links;
         private LibraryWindow parent_view;
         private BackgroundWorker search_worker;
@@ -803,7 +803,7 @@ namespace FluidTools
             return qm;
         }
 
-        private int ContainsText(string[] search_list, XMLInOut.DkiDbStruct dbs, GalriVia.SharedResources._c19c_ mapping, Dictionary<string, bool> search_attribs, bool fuzzy)
+        private int ContainsText(string[] search_list, XMLInOut.DkiDbStruct dbs, GalriVia.SharedResources.PartNoRemap mapping, Dictionary<string, bool> search_attribs, bool fuzzy)
         {
             int qm = NoMatch;
             try
@@ -824,9 +824,9 @@ namespace FluidTools
                 {
                     qm = Math.Min(qm, MatchQuality((use_sym ? dbs._f1ecb_ : dbs._f49a8_), dbs._f49ad_, search_list[0], fuzzy));
 
-                    if (mapping != null && mapping._f33b7_)
+                    if (mapping != null && mapping.HasEntries)
                     {
-                        foreach (GalriVia.SharedResources._c19c_._c19d_ i in mapping._f33b8_)
+                        foreach (GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry i in mapping.Entries)
                         {
                             qm = Math.Min(qm, MatchQuality(i.SymbolName, null, search_list[0], fuzzy));
                         }
@@ -896,7 +896,7 @@ namespace FluidTools
             {
                 if (search_word_list.Count > 0)
                 {
-                    SharedResources._c19c_ mapping = null;
+                    SharedResources.PartNoRemap mapping = null;
 
                     if (String.IsNullOrEmpty(dbs._f3a00_))
                     {
@@ -1026,10 +1026,10 @@ namespace FluidTools
             {
                 if (dbs != null && !string.IsNullOrEmpty(sym_name) && string.IsNullOrEmpty(dbs._f3a00_))
                 {
-                    SharedResources._c19c_ mapping;
+                    SharedResources.PartNoRemap mapping;
                     if (SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out mapping))
                     {
-                        foreach (SharedResources._c19c_._c19d_ syminfo in mapping._f33b8_)
+                        foreach (SharedResources.PartNoRemap.PartNoRemapEntry syminfo in mapping.Entries)
                         {
                             if (syminfo.SymbolName == sym_name)
                             {
@@ -1044,7 +1044,7 @@ namespace FluidTools
             return false;
         }
 
-        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.DkiDbStruct> list, GalriVia.SharedResources._c19f_ translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
+        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.DkiDbStruct> list, GalriVia.SharedResources.LanguageTable translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
         {
             List<XMLInOut.PartWithSymbols> items = new List<XMLInOut.PartWithSymbols>(cart_list.Count);
             foreach (XMLInOut.DkiDbStruct dbs in list)
@@ -1054,7 +1054,7 @@ namespace FluidTools
             return CreateRows(worker, search_text, items, translations, is_cart, max_items, progress_value, out selected_row);
         }
 
-        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.PartWithSymbols> list, GalriVia.SharedResources._c19f_ translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
+        private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text, List<XMLInOut.PartWithSymbols> list, GalriVia.SharedResources.LanguageTable translations, bool is_cart, int max_items, SetProgressBarValueDelegate progress_value, out DataGridViewRow selected_row)
         {
             selected_row = null;
 
@@ -1268,7 +1268,7 @@ namespace FluidTools
                             if (dbs._f1733_ != null)
                             {
                                 StringBuilder cpn1 = new StringBuilder();
-                                foreach (XMLInOut.DkiDbStruct._c283_ custom_pn in dbs._f1733_)
+                                foreach (XMLInOut.DkiDbStruct.CustomPartNumberEntry custom_pn in dbs._f1733_)
                                 {
                                     if (cpn1.Length > 0) cpn1.Append("/");
                                     cpn1.Append(custom_pn._f49a0_);
@@ -1284,9 +1284,9 @@ namespace FluidTools
                         else if (attrib == FTConst._f3fc8_)
                         {
                             nbsp.Clear();
-                            SharedResources._c19c_ variants;
+                            SharedResources.PartNoRemap variants;
                             if (string.IsNullOrEmpty(dbs._f3a00_) && SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out variants))
-                                foreach (SharedResources._c19c_._c19d_ variant in variants._f33b8_)
+                                foreach (SharedResources.PartNoRemap.PartNoRemapEntry variant in variants.Entries)
                                     if (variant.SymbolName != "X_VARIANTS")
                                         nbsp.Append(variant.SymbolName + " ");
 
@@ -1764,7 +1764,7 @@ namespace FluidTools
 
                             if (dlg._f1733_ != null)
                             {
-                                dbs.DkiDbStruct._f1733_ = new List<XMLInOut.DkiDbStruct._c283_>(1);
+                                dbs.DkiDbStruct._f1733_ = new List<XMLInOut.DkiDbStruct.CustomPartNumberEntry>(1);
                                 dbs.DkiDbStruct._f1733_.Add(dlg._f1733_.Clone());
                             }
                             else
@@ -1905,7 +1905,7 @@ namespace FluidTools
             return dbs;
         }
 
-        private bool CustomPartNoChanged(List<XMLInOut.DkiDbStruct._c283_> custom_partno1, XMLInOut.DkiDbStruct._c283_ custom_partno2)
+        private bool CustomPartNoChanged(List<XMLInOut.DkiDbStruct.CustomPartNumberEntry> custom_partno1, XMLInOut.DkiDbStruct.CustomPartNumberEntry custom_partno2)
         {
             try
             {
@@ -1940,7 +1940,7 @@ namespace FluidTools
                         GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCodeIMX(lang, dbs.DkiDbStruct.ident1, dbs.DkiDbStruct.ident2, dbs.DkiDbStruct.partno, out try_ident_codes, out mapped);
                         if (symbols != null)
                         {
-                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                             return;
                         }
                         else if (!try_ident_codes)
@@ -1958,7 +1958,7 @@ namespace FluidTools
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident1, false, false, 1, null, out abw, true);
                     if (symbols != null && symbols.Count > 0)
                     {
-                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
@@ -1967,7 +1967,7 @@ namespace FluidTools
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
-                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                         }
                     }
                 }
@@ -1980,7 +1980,7 @@ namespace FluidTools
                     GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> symbols = main_frame.libraryWindow.AssembleIdentCode(dbs.DkiDbStruct.ident2, false, false, 1, null, out abz, true);
                     if (symbols != null && symbols.Count > 0)
                     {
-                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                        dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                     }
                     else if (dbs.DkiDbStruct._f49c7_)
                     {
@@ -1989,7 +1989,7 @@ namespace FluidTools
                         if (circuit != null && circuit.Components.Count > 0)
                         {
                             symbols = circuit.Clone(true, true, true);
-                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources._c19c_._c19d_(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
+                            dbs.Symbols.Add(new XMLInOut.PartWithSymbols.PartSymbol(new GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry(dbs.DkiDbStruct.sym, null, false, "1", "0", "99", this.SelectPlanTypes(symbols), false), symbols));
                         }
                     }
                 }
@@ -2810,7 +2810,7 @@ namespace FluidTools
                             int c = 0;
                             foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in entry.Symbols)
                             {
-                                if (symbol._c19d_.SortOrder > 0) c++;
+                                if (symbol.PartNoRemapEntry.SortOrder > 0) c++;
                             }
 
                             tooltip_width = tooltip_height * c;
@@ -2877,7 +2877,7 @@ namespace FluidTools
 
                         foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in symbols)
                         {
-                            if (symbol._c19d_.SortOrder > 0)
+                            if (symbol.PartNoRemapEntry.SortOrder > 0)
                             {
                                 GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comps = symbol._f49cd_;
 

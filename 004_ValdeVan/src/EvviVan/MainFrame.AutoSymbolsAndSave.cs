@@ -103,7 +103,7 @@ namespace FluidTools
 					desgin_text.GraphProps.layer = comp.GraphProps.layer;
 					desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 					string[] texts = new string[] { comp.designation + FTConst._f3ff7_ };
-					desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+					desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 					// The text box refers to its owner by ID, and the two mappings below connect
 					// text and component in both directions.
 					desgin_text.GraphProps.text_box._f3259_ = new long[] { comp.ID };
@@ -232,7 +232,7 @@ namespace FluidTools
 									desgin_text.GraphProps.layer = comp.GraphProps.layer;
 									desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst._f3ff7_ };
-									desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+									desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 									desgin_text.GraphProps.text_box._f3259_ = new long[] { global_attribute_detailed_desgination_parent.ID };
 									desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(c_fmt) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
 									desgin_text._f127b_ = false; //do NOT mark a designation from specical format as auto created, it is a single designation with lead tube
@@ -440,7 +440,7 @@ namespace FluidTools
 							extra_vertical_distance = 20;
 							aad.GraphProps.origin.Y += extra_vertical_distance;
 						}
-						aad.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+						aad.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 						aad.GraphProps.text_box._f3259_ = new long[] { attribute.ID };
 
 						all_inserted_comps_and_texts.Add(aad);

@@ -917,7 +917,7 @@ namespace FluidTools
 
                                     ManageDataBase.ManageProductDataBase mng_db = null;
 
-                                    GalriVia.SharedResources._c19f_ search_url_data =
+                                    GalriVia.SharedResources.LanguageTable search_url_data =
                                         GalriVia.SharedResources.GetTranslationTable(c, circ, _f1456_(circ));
                                     string search_url = search_url_data == null ? null : search_url_data._f342b_;
                                     mng_db = new ManageDataBase.ManageProductDataBase

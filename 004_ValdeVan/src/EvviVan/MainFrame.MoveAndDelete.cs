@@ -1154,7 +1154,7 @@ namespace FluidTools
                 // The root takes over the settings object, so the circuit needs a new one. Sharing
                 // a single instance would make later edits on one show up on the other.
                 circ._f2eda_ = new GalriVia.FrameData();
-                circ._f2eda_._f348b_ = true;
+                circ._f2eda_.inherit = true;
                 sel_prj._f4377_.DrawingLayers = circ.DrawingLayers;
                 circ.DrawingLayers = new GalriVia.FTCircuit.DrawingLayerSet();
                 circ.DrawingLayers._f2e4c_ = true;

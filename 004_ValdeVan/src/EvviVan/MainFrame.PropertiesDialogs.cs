@@ -187,7 +187,7 @@ namespace FluidTools
 
                 double old_scale = circ.basic_unit;
 
-                GalriVia.PageDivisionData._f347a_ old_page_shape = circ._f2edb_._f347b_;
+                GalriVia.PageDivisionData.DivisionMode old_page_shape = circ._f2edb_._f347b_;
                 string old_pagination = circ._f2edb_.ToString();
 
                 var node = project == null || project._f4377_ == null ? null : project._f4377_.FindFolderAndIndex(circ);
@@ -266,14 +266,14 @@ namespace FluidTools
                             catch { }
                         dlg._f29e6_ = null;
                         new_dsn_table_path = null;
-                        circ._f2eda_._f348a_ = null;
+                        circ._f2eda_.frame_data = null;
                     }
 
                     // The frame is rebuilt when the dialog forces it, when the source path changed
                     // (case-insensitive), or when the page shape changed to anything other than
                     // the _ecf_ shape.
                     if (dlg._f29e4_ || old_dsn_table_path == null || !old_dsn_table_path.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase) ||
-                        circ._f2edb_._f347b_ != PageDivisionData._f347a_._ecf_ && old_page_shape != circ._f2edb_._f347b_)
+                        circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_ && old_page_shape != circ._f2edb_._f347b_)
                     {
                         new XMLInOut(_f132f_)._f4886_ = true;
                         
@@ -290,9 +290,9 @@ namespace FluidTools
 
                         string old_ref_sym = old_dsn_table_path;
 
-                        // With _f348b_ set the frame comes from the root node, so the comparison
+                        // With inherit set the frame comes from the root node, so the comparison
                         // below uses the root's source instead of this circuit's previous one.
-                        if (circ._f2eda_._f348b_ && node != null)
+                        if (circ._f2eda_.inherit && node != null)
                         {
                             var root = FTTreeNode._f237f_(node);
                             if (root != null)
@@ -304,7 +304,7 @@ namespace FluidTools
 
                         // A circuit bound to the root frame is only rebuilt when the new source is
                         // that same root source.
-                        if (!circ._f2eda_._f348b_ || old_ref_sym.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase))
+                        if (!circ._f2eda_.inherit || old_ref_sym.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase))
                         {
                             FTComponent old_lib_sym_db = null;
                             // The lone layer-0 bitmap is captured before the frame components are
@@ -315,7 +315,7 @@ namespace FluidTools
                             }
                             if (new_ref_circ != null && new_ref_circ.Components != null && new_ref_circ.Components.Count > 0)
                             {
-                                RectangleD frmsize = circ.SetDrawingFrameComponents(new_ref_circ.Components, new_ref_circ._f2eda_._f348a_);
+                                RectangleD frmsize = circ.SetDrawingFrameComponents(new_ref_circ.Components, new_ref_circ._f2eda_.frame_data);
                                 FTComponent new_lib_sym_db = null;
                                 if (!dlg._f29e4_)
                                 {
@@ -335,7 +335,7 @@ namespace FluidTools
                                     // A trial copy of the pagination is built on a scratch
                                     // circuit; the user is only asked when it differs from the
                                     // current one.
-                                    if (dlg._f29e4_ && circ._f2edb_._f347b_ != PageDivisionData._f347a_._ecf_)
+                                    if (dlg._f29e4_ && circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_)
                                     {
                                         FTCircuit tmp_circ = new FTCircuit(null);
                                         tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
@@ -343,7 +343,7 @@ namespace FluidTools
                                         {
                                             PageDivisionDialog clear_diag = new PageDivisionDialog(AppName);
                                             if (clear_diag.ShowDialog() == DialogResult.OK && clear_diag.TakeFrameDivision)
-                                                circ._f2edb_._f347b_ = PageDivisionData._f347a_._ecf_;
+                                                circ._f2edb_._f347b_ = PageDivisionData.DivisionMode._ecf_;
                                             else
                                             {
                                                 circ._f2ee1_ = true;
@@ -354,7 +354,7 @@ namespace FluidTools
                                     // Pagination is copied from the frame, offset by the frame
                                     // origin, only when the page shape is _ecf_, which is either
                                     // already set or chosen in the dialog above.
-                                    if (circ._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_)
+                                    if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_)
                                         circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
                                 }
                             }
@@ -362,7 +362,7 @@ namespace FluidTools
                             {
                                 // With neither a new source nor a stored frame reference, the
                                 // frame is reset through RemoveComponentsOnLayer(0).
-                                if ((new_dsn_table_path == null || new_dsn_table_path.Length < 1) && String.IsNullOrEmpty(circ._f2eda_._f348a_))
+                                if ((new_dsn_table_path == null || new_dsn_table_path.Length < 1) && String.IsNullOrEmpty(circ._f2eda_.frame_data))
                                     circ.RemoveComponentsOnLayer(0);
                                 else
                                 {
@@ -557,7 +557,7 @@ namespace FluidTools
 
         ref_circ._f2efc_(project);
 
-        GalriVia.SharedResources._c19f_ info = null;
+        GalriVia.SharedResources.LanguageTable info = null;
         info = SharedResources.GetTranslationTable(ref_circ, project);
         if (pl_obj != null)
             parts_list_ctrl.Setup(pl_obj.GraphProps.text_box.PartsListSettings, ref_circ, project, ProfessionalGetCircuitDKIDBList(ref_circ), info);

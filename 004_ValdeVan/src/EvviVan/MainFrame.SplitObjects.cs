@@ -335,13 +335,13 @@ public partial class MainFrame : Form
 							_f1aca_._f10e3_();
 							ori_circ._f2fb2_();
                             try {
-                                if (ori_circ._f2eda_ != null && ori_circ._f2eda_._f348a_ != null) {
+                                if (ori_circ._f2eda_ != null && ori_circ._f2eda_.frame_data != null) {
                                     // The stored fragment has no single root, so it is wrapped in
                                     // one to make it parseable XML. If an outer-margin or
                                     // inner-margin element or attribute is missing, the indexer
                                     // throws and the catch leaves the default margins of 96 and
                                     // 64.
-                                    string xml_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<evvivan2>\n" + ori_circ._f2eda_._f348a_ + "</evvivan2>";
+                                    string xml_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<evvivan2>\n" + ori_circ._f2eda_.frame_data + "</evvivan2>";
                                     XmlDocument xml = new XmlDocument();
                                     xml.LoadXml(xml_str);
                                     XmlNodeList xml_outer_margin_list = xml.GetElementsByTagName("outer-margin");
@@ -957,7 +957,7 @@ public partial class MainFrame : Form
                                                     textComp.GraphProps.extent.Width = 10;
                                                     textComp.GraphProps.extent.Height = 10;
                                                     textComp.GraphProps.layer = targetComp.GraphProps.layer;
-                                                    textComp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { targetComp.designation + FTConst._f4008_ }, FTComponent.ComponentGraphics.FTTextBox._f368d_._e19b_, 0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                                                    textComp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { targetComp.designation + FTConst._f4008_ }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                     textComp.GraphProps.text_box._f3259_ = new long[] { selConnID };
                                                     distributed_circuit.Components.Add(textComp);
                                                     targetComp._f34ed_(FTConst._f4007_, textComp);

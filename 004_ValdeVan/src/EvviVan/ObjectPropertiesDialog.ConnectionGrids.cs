@@ -1040,9 +1040,9 @@ namespace FluidTools
                 {
                     cell.Tag = cell.Value;
                     {
-                        if (dataGridViewUserAttributes.Tag != null && dataGridViewUserAttributes.Tag is GalriVia.SharedResources._c19f_)
+                        if (dataGridViewUserAttributes.Tag != null && dataGridViewUserAttributes.Tag is GalriVia.SharedResources.LanguageTable)
                         {
-                            GalriVia.SharedResources._c19f_ tt = (GalriVia.SharedResources._c19f_)dataGridViewUserAttributes.Tag;
+                            GalriVia.SharedResources.LanguageTable tt = (GalriVia.SharedResources.LanguageTable)dataGridViewUserAttributes.Tag;
 
                             if (tt != null)
                             {
@@ -1237,9 +1237,9 @@ namespace FluidTools
             {
                 try
                 {
-                    if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb._s15_)
+                    if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb.LanguageDef)
                     {
-                        AdoDb._s15_ c = (AdoDb._s15_)_f16d9_.SelectedItem;
+                        AdoDb.LanguageDef c = (AdoDb.LanguageDef)_f16d9_.SelectedItem;
 
                         // The selected database also becomes db_name for the picker. If this
                         // fails, the clone's database is cleared and db_name keeps its
@@ -1253,7 +1253,7 @@ namespace FluidTools
                 }
             }
 
-            GalriVia.SharedResources._c19f_ TBNconfig = GalriVia.SharedResources.GetTranslationTable(tmp_c, circ, prj);
+            GalriVia.SharedResources.LanguageTable TBNconfig = GalriVia.SharedResources.GetTranslationTable(tmp_c, circ, prj);
             if (TBNconfig != null)
             {
                 int sel_pos = _f1670_.SelectionStart;
@@ -1274,7 +1274,7 @@ namespace FluidTools
             {
                 // With no component-specific configuration, the local configuration is used
                 // instead. If the picker reports _f52d2_, the owner is marked as changed.
-                GalriVia.SharedResources._c1a0_ Local_TBNconfig = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
+                GalriVia.SharedResources.TranslationIdList Local_TBNconfig = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
                 if (Local_TBNconfig != null)
                 {
                     int sel_pos = _f1670_.SelectionStart;

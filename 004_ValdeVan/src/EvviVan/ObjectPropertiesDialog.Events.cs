@@ -290,7 +290,7 @@ namespace FluidTools {
             try
             {
                 var s = circ._f2efb_(prj);
-                GalriVia.SharedResources._c19f_ aw = GalriVia.SharedResources.GetTranslationTable(circ, prj);
+                GalriVia.SharedResources.LanguageTable aw = GalriVia.SharedResources.GetTranslationTable(circ, prj);
                 if (aw != null)
                 {
                     FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw, s,_f14f9_);
@@ -317,7 +317,7 @@ namespace FluidTools {
                 }
                 else
                 {
-                    GalriVia.SharedResources._c1a0_ aw2 = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
+                    GalriVia.SharedResources.TranslationIdList aw2 = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
                     if (aw2 != null)
                     {
                         FTSearchListCtrl.SearchListDialog scc = new FTSearchListCtrl.SearchListDialog(aw2,_f14f9_);
@@ -466,7 +466,7 @@ namespace FluidTools {
                     GalriVia.SharedResources._f3451_.Sort((a, b) => string.Compare(a, b, true));
                     System.Collections.Generic.HashSet<string> f1a4 = new System.Collections.Generic.HashSet<string>();
 
-                    GalriVia.SharedResources._c1a0_ aw = new GalriVia.SharedResources._c1a0_ { };
+                    GalriVia.SharedResources.TranslationIdList aw = new GalriVia.SharedResources.TranslationIdList { };
 
                     List<string> lt = GalriVia.SharedResources._f3451_;
 
@@ -751,7 +751,7 @@ namespace FluidTools {
                 {
                     var tag = circ._f2efb_(prj);
                     bool b = false;
-                    foreach (GalriVia.AdoDb._s15_ item in _f16d9_.Items)
+                    foreach (GalriVia.AdoDb.LanguageDef item in _f16d9_.Items)
                         if (item._f2d67_ == tag)
                         {
                             _f16d9_.SelectedItem = item;

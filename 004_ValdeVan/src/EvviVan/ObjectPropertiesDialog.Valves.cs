@@ -620,10 +620,10 @@ namespace FluidTools
 				string str = circ._f2efa_(prj);
 				try
 				{
-					GalriVia.AdoDb._s15_[] languages = GalriVia.SharedResources._f3430_(str, _f11f2_);
+					GalriVia.AdoDb.LanguageDef[] languages = GalriVia.SharedResources._f3430_(str, _f11f2_);
 					if (languages != null)
 					{
-						foreach (GalriVia.AdoDb._s15_ language in languages)
+						foreach (GalriVia.AdoDb.LanguageDef language in languages)
 						{
 							_f16d9_.Items.Add(language);
 							// The language matching the text box's stored value is selected; if

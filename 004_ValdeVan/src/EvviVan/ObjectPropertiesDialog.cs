@@ -56,7 +56,7 @@ namespace FluidTools
         private int _f909_;
         private bool _f14de_;
         private int _f14df_;
-        private AdoDb._s15_[] _f11f2_;
+        private AdoDb.LanguageDef[] _f11f2_;
         private List<TabPage> _f14f7_ = new List<TabPage>();
         private _c2b_ _f14e0_;
         private _c43_ _f14e1_;
@@ -507,7 +507,7 @@ namespace FluidTools
             }
         }
 
-        public ObjectPropertiesDialog(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, LibraryWindow parent_lib_wnd, AdoDb._s15_[] dlangs, DialogTab activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
+        public ObjectPropertiesDialog(FTCircuit ref_circ, long id, FTKB.KBClass cls, FTKB kb, MainFrame parent_wnd, LibraryWindow parent_lib_wnd, AdoDb.LanguageDef[] dlangs, DialogTab activated_tab, ManageDataBase.ManageProductDataBase Dlg, FTCircuit _f1181_ = null, long is_id = 0L, Form caller_dlg = null)
         {
             // The designer controls must exist before anything below touches them, so
             // InitializeComponent runs outside the try.

@@ -33,7 +33,7 @@ namespace FluidTools
         private string lang;
         public string selected_lang;
         private bool error;
-        private GalriVia.AdoDb._s15_[] avail_langs;
+        private GalriVia.AdoDb.LanguageDef[] avail_langs;
         private PartsListTab initial_tab;
         /// <summary>
         /// en-US with user overrides off, so scale and rotation text always uses '.' whatever the
@@ -133,7 +133,7 @@ namespace FluidTools
         /// ref_circ must be non-null, since its language is resolved here.
         /// </summary>
         public PartsListDialog(GalriVia.FTCircuit.PartsListConfiguration dpl, GalriVia.FTCircuit circuit, GalriVia.FTComponent pl_obj, GalriVia.FTProject project,
-            PartsListCtrl.PartsListControl plf, GalriVia.AdoDb._s15_[] dlangs, PartsListTab selected_tab)
+            PartsListCtrl.PartsListControl plf, GalriVia.AdoDb.LanguageDef[] dlangs, PartsListTab selected_tab)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);
@@ -417,9 +417,9 @@ namespace FluidTools
 
                 if (avail_langs != null)
                 {
-                    foreach (GalriVia.AdoDb._s15_ lang in avail_langs)
+                    foreach (GalriVia.AdoDb.LanguageDef lang in avail_langs)
                     {
-                        GalriVia.AdoDb._s15_ t = new GalriVia.AdoDb._s15_();
+                        GalriVia.AdoDb.LanguageDef t = new GalriVia.AdoDb.LanguageDef();
                         t.ident = lang.ident;
                         t._f2d67_ = lang._f2d67_;
                         t._f2d68_ = GalriVia.SharedResources._f343d_(lang._f2d67_, lang.ident, false);
@@ -618,9 +618,9 @@ namespace FluidTools
                     return;
                 }
 
-                if (comboBoxLanguage.SelectedItem != null && comboBoxLanguage.SelectedItem is GalriVia.AdoDb._s15_)
+                if (comboBoxLanguage.SelectedItem != null && comboBoxLanguage.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb._s15_ t = (GalriVia.AdoDb._s15_)comboBoxLanguage.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef t = (GalriVia.AdoDb.LanguageDef)comboBoxLanguage.SelectedItem;
                     selected_lang = t.ident;
                 }
             }
@@ -925,7 +925,7 @@ namespace FluidTools
                     // restore own circuit lang
                     ref_circ._f22fb_ = own_lang;
                 }
-                foreach (GalriVia.AdoDb._s15_ t in comboBoxLanguage.Items)
+                foreach (GalriVia.AdoDb.LanguageDef t in comboBoxLanguage.Items)
                 {
                     if (t.ident == lang)
                     {

@@ -185,11 +185,11 @@ namespace FluidTools
 
 				try
 				{
-					AdoDb._s15_[] symbols = SharedResources._f3430_( drawing_standard, this._f11f2_ );
+					AdoDb.LanguageDef[] symbols = SharedResources._f3430_( drawing_standard, this._f11f2_ );
 
 					if( symbols != null )
 					{
-						foreach( AdoDb._s15_ symbol in symbols )
+						foreach( AdoDb.LanguageDef symbol in symbols )
 						{
 							this._f16d9_.Items.Add( symbol );
 
@@ -267,9 +267,9 @@ namespace FluidTools
 					// im Tag wird das originale Textfeld gesichert?!
 					cell.Tag = cell.Value;
 
-					if( this._f2a72_.Tag != null && this._f2a72_.Tag is SharedResources._c19f_ )
+					if( this._f2a72_.Tag != null && this._f2a72_.Tag is SharedResources.LanguageTable )
 					{
-						SharedResources._c19f_ translation_table = ( SharedResources._c19f_ )this._f2a72_.Tag;
+						SharedResources.LanguageTable translation_table = ( SharedResources.LanguageTable )this._f2a72_.Tag;
 
 						if( translation_table != null )
 						{
@@ -538,16 +538,16 @@ namespace FluidTools
 		{
 			try
 			{
-				SharedResources._c19f_ found_translation = null;
-				SharedResources._c1a0_ found_translation_2 = null;
+				SharedResources.LanguageTable found_translation = null;
+				SharedResources.TranslationIdList found_translation_2 = null;
 
-				if( this._f2a72_.Tag is SharedResources._c19f_ )
+				if( this._f2a72_.Tag is SharedResources.LanguageTable )
 				{
-					found_translation = ( SharedResources._c19f_ )this._f2a72_.Tag;
+					found_translation = ( SharedResources.LanguageTable )this._f2a72_.Tag;
 				}
-				else if( this._f2a72_.Tag is SharedResources._c1a0_ )
+				else if( this._f2a72_.Tag is SharedResources.TranslationIdList )
 				{
-					found_translation_2 = ( SharedResources._c1a0_ )this._f2a72_.Tag;
+					found_translation_2 = ( SharedResources.TranslationIdList )this._f2a72_.Tag;
 				}
 
 				// The table is always fetched again for the current circuit or node, so one taken
@@ -574,9 +574,9 @@ namespace FluidTools
 					string superior_symbol = this.circ != null ? this.circ._f2efb_( this.prj ) : this.node._f4349_();
 					if( this._f16d9_.Text != null )
 					{
-						if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb._s15_ )
+						if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
 						{
-							superior_symbol = ( ( AdoDb._s15_ )this._f16d9_.SelectedItem )._f2d67_;
+							superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem )._f2d67_;
 						}
 						else
 						{
@@ -658,9 +658,9 @@ namespace FluidTools
 				string drawing_standard = this._f2537_.Text;
 				string superior_symbol = this._f16d9_.Text;
 
-				if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb._s15_ )
+				if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
 				{
-					superior_symbol = ( ( AdoDb._s15_ )this._f16d9_.SelectedItem )._f2d67_;
+					superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem )._f2d67_;
 				}
 
 				// Suche im Kontext dieses FTCircuit Docs / Projekts!
@@ -673,14 +673,14 @@ namespace FluidTools
 
 				// The symbol-specific table comes first and the standard-only table is the
 				// fallback; if both are null the Tag keeps its earlier table.
-				SharedResources._c19f_ found_translation = SharedResources.GetTranslationTable( drawing_standard, superior_symbol, file_name );
+				SharedResources.LanguageTable found_translation = SharedResources.GetTranslationTable( drawing_standard, superior_symbol, file_name );
 				if( found_translation != null )
 				{
 					this._f2a72_.Tag = found_translation;
 				}
 				else
 				{
-					SharedResources._c1a0_ found_translation_2 = SharedResources.GetTranslationIdList( drawing_standard, file_name );
+					SharedResources.TranslationIdList found_translation_2 = SharedResources.GetTranslationIdList( drawing_standard, file_name );
 					if( found_translation_2 != null )
 					{
 						this._f2a72_.Tag = found_translation_2;
@@ -827,7 +827,7 @@ namespace FluidTools
 				bool item_in_list = false;
 				// Selects the default entries from the options in three independent lists; each
 				// list falls back to no selection, so one failure does not stop the others.
-				foreach( AdoDb._s15_ item in this._f2673_.Items )
+				foreach( AdoDb.LanguageDef item in this._f2673_.Items )
 				{
 					if( item.ident == this._f23f_._f1aa9_._f22fb_ )
 					{
@@ -879,7 +879,7 @@ namespace FluidTools
 			try
 			{
 				bool item_in_list = false;
-				foreach( AdoDb._s15_ item in this._f16d9_.Items )
+				foreach( AdoDb.LanguageDef item in this._f16d9_.Items )
 				{
 					if( item._f2d67_ == this._f23f_._f1aa9_._f22fc_ )
 					{
@@ -1001,7 +1001,7 @@ namespace FluidTools
 			try
 			{
 				// Suche im Kontext dieses FTCircuit Docs / Projekts!
-				SharedResources._c19f_ found_translation = null;
+				SharedResources.LanguageTable found_translation = null;
 
 				if( this.circ != null )
 				{

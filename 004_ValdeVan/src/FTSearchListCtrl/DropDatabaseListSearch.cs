@@ -26,7 +26,7 @@ namespace FTSearchListCtrl
         public string str;
         private ManageProductDataBase dlgProductDataBase;
         public bool updated = false;
-        private SharedResources._c19f_ taskCollection;
+        private SharedResources.LanguageTable taskCollection;
         private string lang;
         private string taskcollectionname;
         #endregion
@@ -43,7 +43,7 @@ namespace FTSearchListCtrl
         /// Two-column table: a value column and one for the given language. The edit button is
         /// hidden when the collection has no name.
         /// </summary>
-        public DropDatabaseListSearch(SharedResources._c19f_ taskCollections, string language, ManageProductDataBase Dlg)
+        public DropDatabaseListSearch(SharedResources.LanguageTable taskCollections, string language, ManageProductDataBase Dlg)
             : base()
         {
             InitializeComponent();
@@ -70,7 +70,7 @@ namespace FTSearchListCtrl
             }
         }
 
-        private void setupListSearch(SharedResources._c19f_ taskCollections)
+        private void setupListSearch(SharedResources.LanguageTable taskCollections)
         {
             string[][] ids = new string[taskCollections.ids_names.Count][];
             int i = 0;
@@ -86,7 +86,7 @@ namespace FTSearchListCtrl
          /// One-column value list. _r_xml, when given, is the translation key for the column header
          /// instead of the default value label.
          /// </summary>
-         public DropDatabaseListSearch(SharedResources._c1a0_ _db,  ManageProductDataBase Dlg, string _r_xml = null)
+         public DropDatabaseListSearch(SharedResources.TranslationIdList _db,  ManageProductDataBase Dlg, string _r_xml = null)
             : base()
         {
             InitializeComponent();
@@ -110,7 +110,7 @@ namespace FTSearchListCtrl
             }
            
         }
-        private void setupListSearch(SharedResources._c1a0_ _db)
+        private void setupListSearch(SharedResources.TranslationIdList _db)
         {
             string[][] ids = new string[_db.ids.Count][];
             int i =0;
@@ -222,7 +222,7 @@ namespace FTSearchListCtrl
                         }
                         if (taskCollection == null)
                         {
-                            GalriVia.SharedResources._c1a0_ _db = SharedResources.load_main_symbol_attributes(taskcollectionname, null);
+                            GalriVia.SharedResources.TranslationIdList _db = SharedResources.load_main_symbol_attributes(taskcollectionname, null);
                             if (_db != null)
                                 setupListSearch(_db);
                         }

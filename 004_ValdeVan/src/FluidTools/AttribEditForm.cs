@@ -172,7 +172,7 @@ namespace FluidTools
 				grayed_out_style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
 				string circ_key = circ._f2efc_(prj);
-				SharedResources._c19f_ substitutions = null;
+				SharedResources.LanguageTable substitutions = null;
 
 				substitutions = SharedResources.GetTranslationTable(circ, prj);
 

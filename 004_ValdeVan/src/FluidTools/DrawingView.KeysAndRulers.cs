@@ -701,13 +701,13 @@ namespace FluidTools
 			// Enum there.
 			if (!GalriVia.FTCompare._f4075_(old_pd, new_pd))
 			{
-				if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData._f347a_.Manual)
+				if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData.DivisionMode.Manual)
 				{
 					if (MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageCannotEditPageDividers"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
 						OpenPageDividerProperties();
 					}
-					if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData._f347a_.Manual)
+					if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData.DivisionMode.Manual)
 					{
 						_fdac_._f2edb_ = old_pd;
 						return;

@@ -1348,7 +1348,7 @@ namespace FluidTools
 								// selection dialog opens only when there is none or it was not
 								// confirmed.
 								if (templateData == null || _fdc8_.DialogResult != DialogResult.OK)
-									templateData = GlobalTemplateOptionsHandling._f1865_(GalriVia.Options._c1eb_.ListTemplates, this, ParentWnd._f229d_, ParentWnd._f1a5f_, _fdac_, _fdac_.ID, "FluidDraw Professional", ParentWnd._f1a2e_, null, null);
+									templateData = GlobalTemplateOptionsHandling._f1865_(GalriVia.Options.SystemOptionsBase.ListTemplates, this, ParentWnd._f229d_, ParentWnd._f1a5f_, _fdac_, _fdac_.ID, "FluidDraw Professional", ParentWnd._f1a2e_, null, null);
 								// Nothing is inserted when the template file no longer exists. The
 								// selection is cleared instead.
 								if (templateData.DialogResult == DialogResult.OK && 

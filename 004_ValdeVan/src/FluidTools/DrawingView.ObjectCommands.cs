@@ -815,13 +815,13 @@ namespace FluidTools
                                                  .PartNoRemapping[target
                                                                       .DKI
                                                                       .part_nr]
-                                                 ._f33b7_))
+                                                 .HasEntries))
                         {
                             bool found = false;
-                            foreach (SharedResources._c19c_._c19d_ current in
+                            foreach (SharedResources.PartNoRemap.PartNoRemapEntry current in
                                      SharedResources
                                          .PartNoRemapping[target.DKI
-                                             .part_nr]._f33b8_)
+                                             .part_nr].Entries)
                             {
                                 // && binds tighter than ||: an entry matches when the target has
                                 // no symbol name and this is not a parent mapping, or the entry is
@@ -859,14 +859,14 @@ namespace FluidTools
                                             ._f33b3_ < 1)
                                     {
                                         foreach
-                                            (SharedResources._c19c_
-                                                 ._c19d_ item2 in
+                                            (SharedResources.PartNoRemap
+                                                 .PartNoRemapEntry item2 in
                                              SharedResources
                                                  .PartNoRemapping[target
                                                      .DKI
                                                      .part_nr
                                                  ]
-                                                 ._f33b8_)
+                                                 .Entries)
                                         {
                                             if (item2
                                                 ._f33b3_ ==

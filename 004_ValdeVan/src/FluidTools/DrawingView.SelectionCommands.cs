@@ -40,7 +40,7 @@ namespace FluidTools
 				{
 					_fdac_._f2efc_( project);
 
-					GalriVia.SharedResources._c19f_ resources = null;
+					GalriVia.SharedResources.LanguageTable resources = null;
 
 					resources = GalriVia.SharedResources.GetTranslationTable( _fdac_, project);
 
@@ -595,7 +595,7 @@ namespace FluidTools
 			ParentWnd._f10f0_( _fdac_, c);
 		}
 
-		public void OpenObjectsPropsDlg( GalriVia.FTObject[] objects, GalriVia.AdoDb._s15_[] db_entries)
+		public void OpenObjectsPropsDlg( GalriVia.FTObject[] objects, GalriVia.AdoDb.LanguageDef[] db_entries)
 		{
 			SetCapture( false);
 

@@ -77,7 +77,7 @@ namespace FluidTools
 								try
 								{
 									FTProject project = this.ParentWnd._f1456_(this._fdac_);
-									SharedResources._c19f_ sharedContext = SharedResources.GetTranslationTable(this._fdac_, project);
+									SharedResources.LanguageTable sharedContext = SharedResources.GetTranslationTable(this._fdac_, project);
 									if (sharedContext != null)
 									{
 										string contentInfo = cell_text_box.GetAttributeValue("content-info");

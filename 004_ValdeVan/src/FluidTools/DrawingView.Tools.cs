@@ -185,7 +185,7 @@ namespace FluidTools
                         // reports true while the dialog is up.
                         _fdbf_ = EditMode._e38_;
                         ParentWnd._f1aeb_();
-                        _fdc8_ = FluidTools.GlobalTemplateOptionsHandling._f1865_(GalriVia.Options._c1eb_.ListTemplates, this, ParentWnd._f229d_, ParentWnd._f1a5f_, _fdac_, _fdac_.ID, "FluidDraw Professional", ParentWnd._f1a2e_);
+                        _fdc8_ = FluidTools.GlobalTemplateOptionsHandling._f1865_(GalriVia.Options.SystemOptionsBase.ListTemplates, this, ParentWnd._f229d_, ParentWnd._f1a5f_, _fdac_, _fdac_.ID, "FluidDraw Professional", ParentWnd._f1a2e_);
                         // The tool is armed only if the dialog reports Ok, returns DialogResult.OK
                         // and gives a non-empty file name. Any other result either edits the
                         // template or leaves the loop.

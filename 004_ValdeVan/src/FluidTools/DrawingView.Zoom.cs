@@ -595,7 +595,7 @@ namespace FluidTools
 
                     ManageDataBase.ManageProductDataBase MngProductDB = null;
 
-                    SharedResources._c19f_ page_config = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
+                    SharedResources.LanguageTable page_config = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
 
                     string db_dkid = page_config != null ? page_config._f342b_ : null;
 
@@ -640,7 +640,7 @@ namespace FluidTools
                     partsListCtrl.Parent = this;
                     partsListCtrl.Dock = DockStyle.Fill;
 
-                    SharedResources._c19f_ page_cfg = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
+                    SharedResources.LanguageTable page_cfg = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
                     partsListCtrl.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_cfg);
                 }
                 else
@@ -691,7 +691,7 @@ namespace FluidTools
             {
                 _fdac_._f2efc_(ParentWnd._f1456_(this._fdac_));
 
-                SharedResources._c19f_ page_config = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
+                SharedResources.LanguageTable page_config = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
 
                 partsListCtrl.Setup(_fdac_.PartsListSettings, _fdac_, ParentWnd._f1456_(this._fdac_), ParentWnd.ProfessionalGetCircuitDKIDBList(this._fdac_), page_config);
 

@@ -30,7 +30,7 @@ namespace FluidTools
 		private readonly ComboBox variants = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 62), Size = new Size(250, 21) };
 
 		/// <summary>The chosen variant of a part with custom part numbers, else null.</summary>
-		public XMLInOut.DkiDbStruct._c283_ _f1733_ { get { return variants.SelectedItem as XMLInOut.DkiDbStruct._c283_; } }
+		public XMLInOut.DkiDbStruct.CustomPartNumberEntry _f1733_ { get { return variants.SelectedItem as XMLInOut.DkiDbStruct.CustomPartNumberEntry; } }
 
 		/// <summary>Ident code 2 as typed (empty when the box is not offered).</summary>
 		public string identcode2 { get { return textBoxIdentCode2.Visible ? textBoxIdentCode2.Text : ""; } }
@@ -49,7 +49,7 @@ namespace FluidTools
 			Controls.Add(new Label { Text = "~LabelIdentCode1", Location = new Point(12, 91), AutoSize = true });
 			// The variants are offered only for a part that lists more than one custom part number.
 			if (part != null && part._f1733_ != null && part._f1733_.Count > 1)
-				foreach (XMLInOut.DkiDbStruct._c283_ v in part._f1733_)
+				foreach (XMLInOut.DkiDbStruct.CustomPartNumberEntry v in part._f1733_)
 					variants.Items.Add(v);
 			variants.Enabled = variants.Items.Count > 0;
 			variants.SelectedIndexChanged += (s, e) =>

@@ -524,7 +524,7 @@ namespace FluidTools
                newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                {
                   component.designation + GalriVia.FTConst._f3ffe_
-               }, GalriVia.FTComponent.ComponentGraphics.FTTextBox._f368d_._e197_, 0.0, Color.Black, hori, vert, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+               }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0.0, Color.Black, hori, vert, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                // Ties the text to the attribute by ID so that the shown text follows the attribute
                // value.
                newText.GraphProps.text_box._f3259_ = new long[]
@@ -578,7 +578,7 @@ namespace FluidTools
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
                      component.designation + GalriVia.FTConst._f4000_
-                  }, GalriVia.FTComponent.ComponentGraphics.FTTextBox._f368d_._e198_, 0.0, Color.Black, hori2, vert2, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                  }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori2, vert2, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                   newText.GraphProps.text_box._f3259_ = new long[]
                   {
                      stripIdAttribute.ID
@@ -627,7 +627,7 @@ namespace FluidTools
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
                      component.designation + GalriVia.FTConst._f4002_
-                  }, GalriVia.FTComponent.ComponentGraphics.FTTextBox._f368d_._e198_, 0.0, Color.Black, hori3, vert3, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                  }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori3, vert3, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                   newText.GraphProps.text_box._f3259_ = new long[]
                   {
                      levelAttribute.ID

@@ -21,13 +21,13 @@ namespace FluidTools
         private MainFrame.CheckForUpdateDelegate _checkForUpdate;
         private MainFrame.CheckForSymbolUpdateDelegate _checkForSymbolUpdate;
         private MainFrame.ManageCustomDesignationsDelegateDelegate _manageCustomDesignations;
-        private GalriVia.AdoDb._s15_[] _databaseLanguages;
+        private GalriVia.AdoDb.LanguageDef[] _databaseLanguages;
 
         /// <summary>
         /// dlangs is kept so the custom language list can be rebuilt each time the translation
         /// table changes.
         /// </summary>
-        public FTOptionsDialogController(MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg, GalriVia.AdoDb._s15_[] dlangs)
+        public FTOptionsDialogController(MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg, GalriVia.AdoDb.LanguageDef[] dlangs)
         {
             _checkForUpdate = ftupd;
             _checkForSymbolUpdate = checkForSymbolUpdate;
@@ -97,14 +97,14 @@ namespace FluidTools
                 {
                     try
                     {
-                        GalriVia.AdoDb._s15_[] languages = SharedResources._f3430_(eventArgs.Option.GetValue(), _databaseLanguages);
+                        GalriVia.AdoDb.LanguageDef[] languages = SharedResources._f3430_(eventArgs.Option.GetValue(), _databaseLanguages);
 
                         List<String> values = new List<string>();
                         List<String> names = new List<string>();
                         // A null result leaves both lists empty, so the combo is cleared.
                         if (languages != null)
                         {
-                            foreach (GalriVia.AdoDb._s15_ language in languages)
+                            foreach (GalriVia.AdoDb.LanguageDef language in languages)
                             {
                                 values.Add(language._f2d67_);
                                 names.Add(language._f2d68_);

@@ -164,7 +164,7 @@ namespace FluidTools
         /// Prepares the language lists, then shows the dialog over the global options. On OK the
         /// new values are applied to FTOptions.All. Returns Cancel if showing the dialog throws.
         /// </summary>
-        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb._s15_[] plangs, GalriVia.AdoDb._s15_[] dlangs, global::ManageDataBase.DataBaseOptions dataBase,
+        public static DialogResult ShowOptionsDialog(Form Parent, GalriVia.AdoDb.LanguageDef[] plangs, GalriVia.AdoDb.LanguageDef[] dlangs, global::ManageDataBase.DataBaseOptions dataBase,
             MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, MainFrame.ManageCustomDesignationsDelegateDelegate mdlg,
             IOption optionToShowInDialog, string appName, string appVersion,
             Action<OptionsCollection> optionsAppliedHandler,
@@ -187,7 +187,7 @@ namespace FluidTools
                 {
                     List<string> values = new List<string>();
                     List<string> names = new List<string>();
-                    foreach (GalriVia.AdoDb._s15_ language in plangs)
+                    foreach (GalriVia.AdoDb.LanguageDef language in plangs)
                     {
                         values.Add(language.ident);
                         if (GalriVia.SharedResources.TransProg(language._f2d67_) !=
@@ -212,7 +212,7 @@ namespace FluidTools
                     {
                         List<string> values = new List<string>();
                         List<string> names = new List<string>();
-                        foreach (GalriVia.AdoDb._s15_ language in dlangs)
+                        foreach (GalriVia.AdoDb.LanguageDef language in dlangs)
                         {
                             values.Add(language.ident);
                             if (GalriVia.SharedResources.TransProg(language._f2d67_) !=
@@ -231,7 +231,7 @@ namespace FluidTools
 
                     try
                     {
-                        GalriVia.AdoDb._s15_[] customLanguages = null;
+                        GalriVia.AdoDb.LanguageDef[] customLanguages = null;
                         // Custom languages are looked up only for a translation table the database
                         // lists. Otherwise both lists are set to null.
                         if (GalriVia.Options.FTOptions.TranslationTable.Value != null &&
@@ -244,7 +244,7 @@ namespace FluidTools
                         {
                             List<string> values = new List<string>();
                             List<string> names = new List<string>();
-                            foreach (GalriVia.AdoDb._s15_ language in customLanguages)
+                            foreach (GalriVia.AdoDb.LanguageDef language in customLanguages)
                             {
                                 // Values use _f2d67_, as in FTOptionsDialogController, so both
                                 // list builders produce the same values.

@@ -14,7 +14,7 @@ using ValdeVan.FluidTools.Config.Controls.Templates;
 namespace FluidTools
 {
     /// <summary>
-    /// Counterpart of GlobalOptionsHandling for the template options (_c1eb_.All) stored in
+    /// Counterpart of GlobalOptionsHandling for the template options (SystemOptionsBase.All) stored in
     /// TemplateSettings.xml. It also shows the template dialogs and saves list definitions.
     /// </summary>
     public static class GlobalTemplateOptionsHandling
@@ -60,30 +60,30 @@ namespace FluidTools
                     iod.AppName = appName;
 
                 // Default directories are filled in only after a successful load.
-                bool loaded = GalriVia.Options._c1eb_.All.LoadValues(iod);
+                bool loaded = GalriVia.Options.SystemOptionsBase.All.LoadValues(iod);
                 if (loaded)
                 {
                     // Control if the used paths for template trees are available. If not, 
                     // set the defaults for the trees.
-                    if (GalriVia.Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory() == null)
+                    if (GalriVia.Options.SystemOptionsBase.DrawingFrames.Value.GetUserTemplateDirectory() == null)
                     {
-                        GalriVia.Options._c1eb_.DrawingFrames.Value.SetUserTemplateDirectory(
+                        GalriVia.Options.SystemOptionsBase.DrawingFrames.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationDrawingFrames.Value,
                             "*" + FileExtensionNames.DotFrm,
                             "~LabelUserFrames"
                             );
                     }
-                    if (GalriVia.Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory() == null)
+                    if (GalriVia.Options.SystemOptionsBase.ListTemplates.Value.GetUserTemplateDirectory() == null)
                     {
-                        GalriVia.Options._c1eb_.ListTemplates.Value.SetUserTemplateDirectory(
+                        GalriVia.Options.SystemOptionsBase.ListTemplates.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationListsAndTables.Value,
                             "*" + FileExtensionNames.DotRpt,
                             "~UserDefinedReports"
                             );
                     }
-                    if (GalriVia.Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory() == null)
+                    if (GalriVia.Options.SystemOptionsBase.ProjectTemplates.Value.GetUserTemplateDirectory() == null)
                     {
-                        GalriVia.Options._c1eb_.ProjectTemplates.Value.SetUserTemplateDirectory(
+                        GalriVia.Options.SystemOptionsBase.ProjectTemplates.Value.SetUserTemplateDirectory(
                             GalriVia.Options.FTOptions.FolderLocationProjectTemplates.Value,
                             "*" + FileExtensionNames.DotPjt,
                             "~LabelUserTemplates"
@@ -107,7 +107,7 @@ namespace FluidTools
         {
             try
             {
-                foreach (IOption option in GalriVia.Options._c1eb_.All)
+                foreach (IOption option in GalriVia.Options.SystemOptionsBase.All)
                 {
                     if (worker != null && worker.CancellationPending)
                         return false;
@@ -137,7 +137,7 @@ namespace FluidTools
                     iod.AppName = appName;
                     iod._f1a2e_ = appVersion;
                 }
-                return GalriVia.Options._c1eb_.All.SaveValues(iod, true);
+                return GalriVia.Options.SystemOptionsBase.All.SaveValues(iod, true);
             }
             catch (Exception) { }
             return false;
@@ -159,7 +159,7 @@ namespace FluidTools
                         iod.AppName = appName;
                         iod._f1a2e_ = appVersion;
                     }
-                    if (GalriVia.Options._c1eb_.All.SaveValues(iod))
+                    if (GalriVia.Options.SystemOptionsBase.All.SaveValues(iod))
                     {
                         st.Position = 0;
                         string xmlContent = null;
@@ -183,7 +183,7 @@ namespace FluidTools
             string appName, string appVersion, ProfileAllowsFeatureDelegate featureAllowed, string selected_drawing_frame = null)
         {
 
-            return ShowTemplateDialog(false, GalriVia.Options._c1eb_.All, parent, zalleviaCatalog, project, circ,
+            return ShowTemplateDialog(false, GalriVia.Options.SystemOptionsBase.All, parent, zalleviaCatalog, project, circ,
                 currentCircuitID,
                 appName, appVersion, featureAllowed, selected_drawing_frame);
         }
@@ -250,7 +250,7 @@ namespace FluidTools
                     // selection fields are filled.
                     if ((settings.DialogResult = dialog.ShowDialog(Parent)) == DialogResult.OK)
                     {
-                        GalriVia.Options._c1eb_.All.ApplyNewValues(dialog.Options);
+                        GalriVia.Options.SystemOptionsBase.All.ApplyNewValues(dialog.Options);
 
                         SaveFTGlobalTemplateOptionsToXml(appName, appVersion);
 

@@ -141,9 +141,9 @@ namespace FluidTools
                 // _f1733_ stays null unless _f624d_ has text. Both fill methods accept null there.
                 if (!string.IsNullOrEmpty(pd._f624d_))
                 {
-                    dki._f1733_ = new List<DkiDbStruct._c283_>(1)
+                    dki._f1733_ = new List<DkiDbStruct.CustomPartNumberEntry>(1)
                     {
-                        new DkiDbStruct._c283_() { _f49a0_ = pd._f624d_ }
+                        new DkiDbStruct.CustomPartNumberEntry() { _f49a0_ = pd._f624d_ }
                     };
                 }
             }

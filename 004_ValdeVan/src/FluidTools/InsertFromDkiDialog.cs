@@ -30,7 +30,7 @@ namespace FluidTools
 		private int connectionCount;
 		private Size resultGridMargin;
 		private Size cartGridMargin;
-		private SharedResources._c19f_ translations;
+		private SharedResources.LanguageTable translations;
 		private WebLinksControl webLinks;
 		private LibraryWindow symbolLibrary;
 		private BackgroundWorker searchWorker;
@@ -1633,7 +1633,7 @@ namespace FluidTools
 				if (search_attribs.ContainsKey(FTConst._f3fc9_)) { best = Math.Min(best, MatchRank(dbs._f28d6_, dbs._f49a4_, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fca_) && dbs._f1733_ != null)
 				{
-					foreach (DkiDbStruct._c283_ df in dbs._f1733_)
+					foreach (DkiDbStruct.CustomPartNumberEntry df in dbs._f1733_)
 					{
 						if (!string.IsNullOrEmpty(df._f49a0_))
 						{
@@ -1850,7 +1850,7 @@ namespace FluidTools
 		/// is still set to 100 so the bar hides.
 		/// </summary>
 		private DataGridViewRow[] CreateRows(BackgroundWorker worker, string search_text,
-			List<DkiDbStruct> list, SharedResources._c19f_ translations,
+			List<DkiDbStruct> list, SharedResources.LanguageTable translations,
 			bool is_cart, int max_items, SetProgressBarValueDelegate progress_value,
 			out DataGridViewRow selected_row)
 		{
@@ -2095,7 +2095,7 @@ namespace FluidTools
 							if (rdk._f1733_ != null)
 							{
 								StringBuilder sb = new StringBuilder();
-								foreach (DkiDbStruct._c283_ ddi in rdk._f1733_)
+								foreach (DkiDbStruct.CustomPartNumberEntry ddi in rdk._f1733_)
 								{
 									if (sb.Length > 0) sb.Append("/");
 									sb.Append(ddi._f49a0_);
@@ -2479,7 +2479,7 @@ namespace FluidTools
 						dbs.ident2 = dialog.identcode2;
 						if (dialog._f1733_ != null)
 						{
-							dbs._f1733_ = new List<DkiDbStruct._c283_>(1);
+							dbs._f1733_ = new List<DkiDbStruct.CustomPartNumberEntry>(1);
 							dbs._f1733_.Add(dialog._f1733_.Clone());
 						}
 						else

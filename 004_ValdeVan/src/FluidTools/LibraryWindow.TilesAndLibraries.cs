@@ -1796,7 +1796,7 @@ namespace FluidTools
 		/// <summary>
 		/// The symbols of a part by its ident codes, keyed by plan type (the IMX generator first, then the assembler).
 		/// </summary>
-		public bool _f13ed_(string types, string ident1, string ident2, string part_no, List<XMLInOut.DkiDbStruct._c283_> orderings, double basic_unit, string key, bool show_errors, out string circuit_name, out Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled, out bool cancelled)
+		public bool _f13ed_(string types, string ident1, string ident2, string part_no, List<XMLInOut.DkiDbStruct.CustomPartNumberEntry> orderings, double basic_unit, string key, bool show_errors, out string circuit_name, out Dictionary<string, FTCircuit.ComponentList<FTComponent>> assembled, out bool cancelled)
 		{
 			circuit_name = null;
 			assembled = null;

@@ -240,7 +240,7 @@ namespace FluidTools
             style.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
             string BaseSignalName = circ._f2efc_(prj);
-            SharedResources._c19f_ Attribute_Translation = null;
+            SharedResources.LanguageTable Attribute_Translation = null;
             Attribute_Translation = SharedResources.GetTranslationTable(circ, prj);
             // The translation table is kept on the grid's Tag so translate_cell can look up
             // display texts later.
@@ -1810,9 +1810,9 @@ namespace FluidTools
                 {
                     cell.Tag = cell.Value;
                     if (dataGridViewUserAttributes.Tag != null &&
-                        dataGridViewUserAttributes.Tag is SharedResources._c19f_)
+                        dataGridViewUserAttributes.Tag is SharedResources.LanguageTable)
                     {
-                        SharedResources._c19f_ info = (SharedResources._c19f_)dataGridViewUserAttributes.Tag;
+                        SharedResources.LanguageTable info = (SharedResources.LanguageTable)dataGridViewUserAttributes.Tag;
                         if (info != null)
                         {
                             string value = (string)cell.Value;
@@ -2022,7 +2022,7 @@ namespace FluidTools
                     });
                     HashSet<string> AttribList = new HashSet<string>();
 
-                    SharedResources._c1a0_ search_dlg_info = new SharedResources._c1a0_();
+                    SharedResources.TranslationIdList search_dlg_info = new SharedResources.TranslationIdList();
 
                     List<string> Translation_Attrib = SharedResources._f3451_;
                     string LabelTranslation = "~LabelAttributeName";
@@ -2178,7 +2178,7 @@ namespace FluidTools
 
             string prefix = circ._f2efb_(prj);
 
-            SharedResources._c19f_ trans_list = SharedResources.GetTranslationTable(circ, prj);
+            SharedResources.LanguageTable trans_list = SharedResources.GetTranslationTable(circ, prj);
             if (trans_list != null)
             {
 
@@ -2208,7 +2208,7 @@ namespace FluidTools
             }
             else
             {
-                SharedResources._c1a0_ id_list = SharedResources.GetTranslationIdList(circ, prj);
+                SharedResources.TranslationIdList id_list = SharedResources.GetTranslationIdList(circ, prj);
                 if (id_list != null)
                 {
                     FTSearchListCtrl.SearchListDialog dlg = new FTSearchListCtrl.SearchListDialog(id_list, productDataBase, (string)null);

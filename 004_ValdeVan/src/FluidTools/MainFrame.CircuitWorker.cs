@@ -32,7 +32,7 @@ namespace FluidTools
                     fin._f1b3e_ = fin.components.Count;
 
                     List<XMLInOut.DkiDbStruct> db = null;
-                    SharedResources._c19f_ db_diag = null;
+                    SharedResources.LanguageTable db_diag = null;
                     string db_circ_tile = fin.ref_circ._f2efc_(fin._f1b3b_);
                     lock (ReadDBLock)
                     {
@@ -148,7 +148,7 @@ namespace FluidTools
                     {
                         // _f3031_ is run only for this page division mode, and its result goes
                         // into fin._f1b4d_, not into the component list.
-                        if (fin.ref_circ._f2edb_._f347b_ == PageDivisionData._f347a_._ed0_)
+                        if (fin.ref_circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ed0_)
                         {
                             fin._f1b4d_ = FTCircuit._f3031_(fin.components, fin.ref_circ, worker);
                             if (worker.CancellationPending) { e.Cancel = true; goto entry; }

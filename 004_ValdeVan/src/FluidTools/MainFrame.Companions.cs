@@ -437,7 +437,7 @@ namespace FluidTools
 
 				var dlg = new PartsListWindow(this, circ, c.ID, dlg_ctrl);
 				List<XMLInOut.DkiDbStruct> dli_list = null;
-				SharedResources._c19f_ product = null;
+				SharedResources.LanguageTable product = null;
 				var circ_project = _f1456_(circ);
 				string databasefile = circ._f2efc_(circ_project);
 				dli_list = GetDKIDBList(databasefile);
@@ -574,13 +574,13 @@ namespace FluidTools
 					if (project == null)
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateCircuitAdapter(circ, null, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateCircuitAdapter(circ, null, _f229d_), Options.SystemOptionsBase.ListTemplates.Value);
 						propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
 					}
 					else
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_._f2e65_,
-							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options._c1eb_.ListTemplates.Value);
+							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options.SystemOptionsBase.ListTemplates.Value);
 						if (c.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;

@@ -119,7 +119,7 @@ namespace FluidTools
 
 							ref_txt = new FTComponent(FTComponent.ObjectType.Text, sel_list[0]._f397e_, true);
 							ref_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Reference" },
-								FTComponent.ComponentGraphics.FTTextBox._f368d_._e19b_, 0, Color.Black, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							ref_txt.GraphProps.text_box._f303a_ = null;
 							ref_txt.SetAttribute("Reference", "?", "");
@@ -143,7 +143,7 @@ namespace FluidTools
 
 							tgt_txt = new FTComponent(FTComponent.ObjectType.Text, sel_list[0]._f397e_, true);
 							tgt_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Target" },
-								FTComponent.ComponentGraphics.FTTextBox._f368d_._e19b_, 0, Color.DarkGray, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.DarkGray, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							tgt_txt.GraphProps.text_box._f303a_ = null;
 							tgt_txt.SetAttribute("Target", "?", "");

@@ -377,7 +377,7 @@ namespace FluidTools
                     if (templateChooser.DialogResult == DialogResult.OK && templateChooser.UserSelection == TemplateManagementDialog.SelectionResult.Edit)
                     {
                         UpdateUserFrameTemplates(); UpdateUserListTemplates(); UpdateUserProjectTemplates();
-                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ListTemplates.Ident)
+                        if (templateChooser.TemplateOptionIdent == Options.SystemOptionsBase.ListTemplates.Ident)
                         {
                             FlexListDefinition listDefinition = new FlexListDefinition();
                             if (listDefinition.Load(templateChooser.FileName))
@@ -398,7 +398,7 @@ namespace FluidTools
                                 _fd00_(SharedResources.TransProg("~MessageFailedToLoadFile"), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                         }
-                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.DrawingFrames.Ident)
+                        if (templateChooser.TemplateOptionIdent == Options.SystemOptionsBase.DrawingFrames.Ident)
                         {
                             if (templateChooser.FileName.Contains("|"))
                             {
@@ -425,7 +425,7 @@ namespace FluidTools
                                 }
                             }
                         }
-                        if (templateChooser.TemplateOptionIdent == Options._c1eb_.ProjectTemplates.Ident) { OpenProjectFile(templateChooser.FileName, true, true); return true; }
+                        if (templateChooser.TemplateOptionIdent == Options.SystemOptionsBase.ProjectTemplates.Ident) { OpenProjectFile(templateChooser.FileName, true, true); return true; }
                         // Any other template kind returns to the chooser after editing.
                         continue;
                     }
@@ -434,7 +434,7 @@ namespace FluidTools
                         var sketchEditor = _c121_._f2824_(_f1aa9_, templateChooser.FileName, true);
                         if (sketchEditor.ShowDialog(this) == DialogResult.OK)
                         {
-                            Options._c1eb_.DrawingFrames.Value.AddNewRecentlyAddedItem(sketchEditor.FileName, null);
+                            Options.SystemOptionsBase.DrawingFrames.Value.AddNewRecentlyAddedItem(sketchEditor.FileName, null);
                             file = sketchEditor.FileName;
                         }
                         continue;

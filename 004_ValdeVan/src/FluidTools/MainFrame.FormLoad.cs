@@ -558,7 +558,7 @@ namespace FluidTools
             // lang_sym.db is loaded first. lang_zallevia.xml is then merged over it, and the result
             // is written to lang_sym.xml and converted again, so the symbol translations include
             // the user's edits.
-            Dictionary<String, SharedResources._c19e_> idlist2 = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"),
+            Dictionary<String, SharedResources.LanguageTexts> idlist2 = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"),
               out List<String> c0, out String[] p0, out List<String> lbl, out String[] v0, out List<String> d19e_idents, out String[] d4, null, out _f1b7c_);
             idlist2 = inout_db.ReadLanguageTable(dbfile, idlist2, lbl);
             if (idlist2 != null)
@@ -752,7 +752,7 @@ namespace FluidTools
                   {
                     if (SharedResources.language_list.ContainsKey(lang))
                     {
-                      SharedResources._c19e_ langStrings = SharedResources.language_list[lang];
+                      SharedResources.LanguageTexts langStrings = SharedResources.language_list[lang];
 
                       RegistryKey key_lang = key_pr_tr.OpenSubKey(lang);
 
@@ -829,13 +829,13 @@ namespace FluidTools
             if ((SharedResources._f3400_ != null) && (SharedResources.language_list != null))
             {
               List<String> keylist = new List<string>();
-              SharedResources._c19e_ symIDs = SharedResources.language_list[SharedResources._f3400_];
+              SharedResources.LanguageTexts symIDs = SharedResources.language_list[SharedResources._f3400_];
               foreach (string lang in SharedResources.language_list.Keys)
               {
                 if (SharedResources._f3400_ != lang)
                 {
                   keylist.Clear();
-                  SharedResources._c19e_ langIDs = SharedResources.language_list[lang];
+                  SharedResources.LanguageTexts langIDs = SharedResources.language_list[lang];
                   foreach (string ident0 in langIDs.Keys)
                   {
                     if (string.IsNullOrEmpty(langIDs[ident0]) && !string.IsNullOrEmpty(symIDs[ident0]))
@@ -1345,7 +1345,7 @@ namespace FluidTools
                 }
                 if (_f11f2_ != null)
                 {
-                  foreach (AdoDb._s15_ item in _f11f2_)
+                  foreach (AdoDb.LanguageDef item in _f11f2_)
                     ReadDBLock.Add(item.ident, new object());
                 }
               }
@@ -1373,7 +1373,7 @@ namespace FluidTools
                 // _f11f2_ is assigned only when the ProductCatalog feature is on. Without it, it
                 // may still be null here.
                 if (_f11f2_ != null)
-                foreach (AdoDb._s15_ item in _f11f2_)
+                foreach (AdoDb.LanguageDef item in _f11f2_)
                 {
                   dkiReader.ReadDkiDb(item.ident, SharedResources._f2d65_, true);
                   progressDialog.SetValue(n++ * 100 / _f11f2_.Length);
@@ -1389,7 +1389,7 @@ namespace FluidTools
               string[] files = Directory.GetFiles(SharedResources._f2d65_, "xdki_*.db");
               if (files.Length > 0)
               {
-                List<AdoDb._s15_> cs2l = new List<AdoDb._s15_>();
+                List<AdoDb.LanguageDef> cs2l = new List<AdoDb.LanguageDef>();
                 foreach (string f in files)
                 {
                   // A language ident comes from the file name. For example, "xdki_dede.db" gives
@@ -1398,7 +1398,7 @@ namespace FluidTools
                   string ident = Path.GetFileNameWithoutExtension(f).Substring("xdki_".Length).ToUpper();
                   bool found = false;
                   if (_f11f2_ != null)
-                    foreach (AdoDb._s15_ item in _f11f2_)
+                    foreach (AdoDb.LanguageDef item in _f11f2_)
                     {
                       if (item.ident == ident)
                       {
@@ -1408,7 +1408,7 @@ namespace FluidTools
                     }
                   if (!found && !SharedResources.TransProg("~P_LANGUAGE_ISO_" + ident).StartsWith("~"))
                   {
-                    AdoDb._s15_ ad4 = default(AdoDb._s15_);
+                    AdoDb.LanguageDef ad4 = default(AdoDb.LanguageDef);
                     ad4.ident = ident;
                     ad4._f2d67_ = "~P_LANGUAGE_ISO_" + ident;
                     cs2l.Add(ad4);
@@ -1422,7 +1422,7 @@ namespace FluidTools
                   }
                   if (cs2l.Count > 1)
                   {
-                    cs2l.Sort(new Comparison<AdoDb._s15_>(AdoDb._s15_.Compare));
+                    cs2l.Sort(new Comparison<AdoDb.LanguageDef>(AdoDb.LanguageDef.Compare));
                   }
                   _f11f2_ = cs2l.ToArray();
                 }
@@ -1984,7 +1984,7 @@ namespace FluidTools
         }
       }
     }
-    public AdoDb._s15_[] _f11f2_;
+    public AdoDb.LanguageDef[] _f11f2_;
     private bool _f1a2d_;
     private bool _f1a3b_;
     private uint _f1a3c_;

@@ -26,7 +26,7 @@ namespace FluidTools
         /// <param name="connect_to_reference">Set to true to connect the parent component to the reference component.</param>
         /// <param name="link_to_reference">Set to true to link all parent components to the reference component</param>
         /// <param name="link_comp">The optional linked child component of the reference component</param>
-        private void InsertPartSymbols(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut.PartWithSymbols> res_list, long reference_comp_id, SharedResources._c19c_._c19d_ reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut.PartWithSymbols, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
+        private void InsertPartSymbols(FTCircuit circ, long start_comp_id, double offset_x, double offset_y, string lang, List<XMLInOut.PartWithSymbols> res_list, long reference_comp_id, SharedResources.PartNoRemap.PartNoRemapEntry reference_mapping, bool connect_to_reference, bool link_to_reference, FTComponent link_comp, Dictionary<XMLInOut.PartWithSymbols, FTCircuit.ComponentList<FTComponent>> new_local_components = null)
         {
             try
             {
@@ -99,13 +99,13 @@ namespace FluidTools
                     // produces a text label or browser component in the fallback branch below.
                     if (main_symbol.Symbols == null || main_symbol.Symbols.Count < 1)
                     {
-                        main_symbol.Symbols = new() { new XMLInOut.PartWithSymbols.PartSymbol(new SharedResources._c19c_._c19d_(null, null, false, "1", "0", "99", "MFS", false), null) };
+                        main_symbol.Symbols = new() { new XMLInOut.PartWithSymbols.PartSymbol(new SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", "0", "99", "MFS", false), null) };
                     }
                     foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in main_symbol.Symbols)
                     {
-                        int object_id = symbol._c19d_._f33b2_;
-                        int sort_order = symbol._c19d_.SortOrder;
-                        string parent_id = symbol._c19d_.ParentID;
+                        int object_id = symbol.PartNoRemapEntry._f33b2_;
+                        int sort_order = symbol.PartNoRemapEntry.SortOrder;
+                        string parent_id = symbol.PartNoRemapEntry.ParentID;
                         FTCircuit symbol_circuit = symbol._f49cd_ != null ? new FTCircuit(_f132f_, symbol._f49cd_) : null;
                         bool inserted = false;
                         string text_format = _f1aa9_._f2358_;
@@ -136,7 +136,7 @@ namespace FluidTools
                                         // gives a set holding only the empty string. In that case
                                         // every component that has a domain is removed, and
                                         // components without a domain stay.
-                                        HashSet<string> domains = new(symbol._c19d_.Domain.Split(new char[] { ';' }));
+                                        HashSet<string> domains = new(symbol.PartNoRemapEntry.Domain.Split(new char[] { ';' }));
                                         if (domains.Count > 0)
                                         {
                                             // Iterates over a copy (ToArray) because components
@@ -175,7 +175,7 @@ namespace FluidTools
                                     // sort order inserts a text label parented to start_comp_id.
                                     if (sort_order == 0)
                                     {
-                                        if (!string.IsNullOrEmpty(symbol._c19d_.SymbolName) && prj != null)
+                                        if (!string.IsNullOrEmpty(symbol.PartNoRemapEntry.SymbolName) && prj != null)
                                         {
                                             mapping_circuit = prj._f43b6_(true);
 
@@ -185,9 +185,9 @@ namespace FluidTools
                                                 // becomes parent_comp and is written to the mapping
                                                 // circuit after all symbols of the part are handled.
                                                 parent_comp = new(FTObject.ObjectType.Component);
-                                                parent_comp.designation = symbol._c19d_.SymbolName;
+                                                parent_comp.designation = symbol.PartNoRemapEntry.SymbolName;
                                                 parent_comp._f34d7_._f39ce_ = true;
-                                                parent_comp._f34d7_._f39c9_ = symbol._c19d_.SymbolName;
+                                                parent_comp._f34d7_._f39c9_ = symbol.PartNoRemapEntry.SymbolName;
                                                 parent_comp.WriteCatalogAttributes(main_symbol.DkiDbStruct, lang, _f1aa9_._f22fe_);
                                                 parent_comp.ApplyRemappedDesignation();
                                                 core_parents[object_id] = parent_comp;
@@ -202,7 +202,7 @@ namespace FluidTools
                                         text_comp.GraphProps.extent.Width = 150;
                                         text_comp.GraphProps.extent.Height = 10;
                                         string[] txts = GetPartsListTextLink(main_symbol.DkiDbStruct, text_comp);
-                                        text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(txts, FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0d, Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                                        text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(txts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0d, Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                         comps = new(1, circ.basic_unit);
                                         comps.Add(text_comp);
                                     }
@@ -335,9 +335,9 @@ namespace FluidTools
                                             comp.ApplyRemappedDesignation();
                                             try
                                             {
-                                                if (comp._f3916_ && symbol._c19d_ != null && comp.DKI.sym_name == symbol._c19d_.SymbolName)
+                                                if (comp._f3916_ && symbol.PartNoRemapEntry != null && comp.DKI.sym_name == symbol.PartNoRemapEntry.SymbolName)
                                                 {
-                                                    comp.designation = comp._f34d7_._f39c9_ = symbol._c19d_.Designation;
+                                                    comp.designation = comp._f34d7_._f39c9_ = symbol.PartNoRemapEntry.Designation;
                                                 }
                                             }
                                             catch { }
@@ -900,17 +900,17 @@ namespace FluidTools
         /// Recursive. Each child symbol placed here is searched again for its own mapped children.
         /// The mapping must not be cyclic, or the recursion does not end.
         /// </summary>
-        private void InsertChildSymbols(FTComponent comp, SharedResources._c19c_ mapping, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
+        private void InsertChildSymbols(FTComponent comp, SharedResources.PartNoRemap mapping, FTCircuit.ComponentList<FTComponent> all_inserted_comps_and_texts, double left, double top, double offset_x, double offset_y, ref double x, ref double y, ref double max_width, ref double row_height)
         {
             // Insert the symbols that are mapped as children of the component and link them to its ports
             if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
             {
                 try
                 {
-                    if (mapping != null && mapping._f33b7_)
+                    if (mapping != null && mapping.HasEntries)
                     {
                         string oid = "";
-                        foreach (SharedResources._c19c_._c19d_ map in mapping._f33b8_)
+                        foreach (SharedResources.PartNoRemap.PartNoRemapEntry map in mapping.Entries)
                         {
                             if (!string.IsNullOrEmpty(map.SymbolName) && map.SymbolName == comp.DKI.sym_name && map.SortOrder > 0)
                             {
@@ -923,7 +923,7 @@ namespace FluidTools
                         // ParentID starts with that ID are its children.
                         if (int.TryParse(oid, out int object_id) && object_id > 0)
                         {
-                            foreach (SharedResources._c19c_._c19d_ map2 in mapping._f33b8_)
+                            foreach (SharedResources.PartNoRemap.PartNoRemapEntry map2 in mapping.Entries)
                             {
                                 string[] parent_parts = map2.ParentID.Split(new char[] { ':' });
                                 if (parent_parts.Length > 0 && parent_parts[0] == oid)

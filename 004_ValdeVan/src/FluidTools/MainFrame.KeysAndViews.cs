@@ -488,7 +488,7 @@ namespace FluidTools
                     FTCircuit circuit = plbFormsToUpdate[form];
 
                     List<DkiDbStruct> allDkiDbStructList = null;
-                    SharedResources._c19f_ sharedInfo = null;
+                    SharedResources.LanguageTable sharedInfo = null;
 
                     string contentPath = circuit._f2efc_(prj);
                     allDkiDbStructList = GetDKIDBList(contentPath);

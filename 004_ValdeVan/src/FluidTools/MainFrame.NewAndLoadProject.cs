@@ -52,7 +52,7 @@ namespace FluidTools
             try
             {
                 // Template-Auswahl anzeigen
-                var generate = GlobalTemplateOptionsHandling._f1865_(GalriVia.Options._c1eb_.ProjectTemplates, this, _f229d_, null, null, 0, AppName, _f1a2e_);
+                var generate = GlobalTemplateOptionsHandling._f1865_(GalriVia.Options.SystemOptionsBase.ProjectTemplates, this, _f229d_, null, null, 0, AppName, _f1a2e_);
                 string file_name = generate.FileName;
                 if ((generate.DialogResult == DialogResult.OK) && (!string.IsNullOrEmpty(file_name)) && File.Exists(file_name))
                 {
@@ -410,16 +410,16 @@ namespace FluidTools
 
                             foreach (GalriVia.FTCircuit c in prj._f4377_)
                             {
-                                // The inner test of _f348b_ can never be true here, because the
+                                // The inner test of inherit can never be true here, because the
                                 // outer test already requires it to be false; libfile therefore
                                 // always comes from the circuit itself.
-                                if (!c._f2eda_._f348b_)
+                                if (!c._f2eda_.inherit)
                                 {
                                     GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(this._f132f_);
 
                                     GalriVia.FTCircuit c2 = null;
                                     string libfile = c._f2eda_.file_name;
-                                    if (c._f2eda_._f348b_)
+                                    if (c._f2eda_.inherit)
                                     {
                                         GalriVia.FTTreeNode tn = prj._f4377_.FindFolderAndIndex(c);
                                         if (tn != null)
@@ -443,9 +443,9 @@ namespace FluidTools
                                     if ((c2 != null) && (c2.Components != null) && (c2.Components.Count > 0))
                                     {
                                         // Get actual Drawing frame size
-                                        GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2._f2eda_._f348a_);
+                                        GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2._f2eda_.frame_data);
                                         // Move components of schema from file 
-                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare._f4075_(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_._f347b_ == GalriVia.PageDivisionData._f347a_._ecf_))
+                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare._f4075_(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_._f347b_ == GalriVia.PageDivisionData.DivisionMode._ecf_))
                                             c._f2f64_(c2._f2edb_, c2._f2eda_, -r.Left, -r.Top);
 
                                         // Set components

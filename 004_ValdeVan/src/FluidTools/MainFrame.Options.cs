@@ -77,13 +77,13 @@ namespace FluidTools
 			// values.
 			this._f1aa9_.SaveOptions(MainFrame.RegKeyOptions, this._f1a2e_);
 			Options.FTOptions.CustomDesignations.Value = this._f1aa9_.custom_designations;
-			TemplateUserDirectory userTemplateDirectory = Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory();
+			TemplateUserDirectory userTemplateDirectory = Options.SystemOptionsBase.DrawingFrames.Value.GetUserTemplateDirectory();
 			// If there is no user template directory, the folder shown falls back to
 			// SharedResources._f33e6_.
 			Options.FTOptions.FolderLocationDrawingFrames.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
-			userTemplateDirectory = Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory();
+			userTemplateDirectory = Options.SystemOptionsBase.ListTemplates.Value.GetUserTemplateDirectory();
 			Options.FTOptions.FolderLocationListsAndTables.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
-			userTemplateDirectory = Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory();
+			userTemplateDirectory = Options.SystemOptionsBase.ProjectTemplates.Value.GetUserTemplateDirectory();
 			Options.FTOptions.FolderLocationProjectTemplates.Value = ((userTemplateDirectory != null) ? userTemplateDirectory.Path : SharedResources._f33e6_);
 			// Every folder passes through _f1d06_ both here and after the dialog, so the two sides
 			// of the comparison are treated the same way.
@@ -221,7 +221,7 @@ namespace FluidTools
 			if (dialogResult == DialogResult.OK)
 			{
 				bool templatesChanged = false;
-				TemplateUserDirectory userTemplateDirectory2 = Options._c1eb_.DrawingFrames.Value.GetUserTemplateDirectory();
+				TemplateUserDirectory userTemplateDirectory2 = Options.SystemOptionsBase.DrawingFrames.Value.GetUserTemplateDirectory();
 				// The path comparison ignores case, so a change that only differs in letter case
 				// does not reload templates. Nothing happens when no user directory exists.
 				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationDrawingFrames.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
@@ -230,14 +230,14 @@ namespace FluidTools
 					this.UpdateUserFrameTemplates();
 					templatesChanged = true;
 				}
-				userTemplateDirectory2 = Options._c1eb_.ListTemplates.Value.GetUserTemplateDirectory();
+				userTemplateDirectory2 = Options.SystemOptionsBase.ListTemplates.Value.GetUserTemplateDirectory();
 				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationListsAndTables.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
 					userTemplateDirectory2.Path = Options.FTOptions.FolderLocationListsAndTables.Value;
 					this.UpdateUserListTemplates();
 					templatesChanged = true;
 				}
-				userTemplateDirectory2 = Options._c1eb_.ProjectTemplates.Value.GetUserTemplateDirectory();
+				userTemplateDirectory2 = Options.SystemOptionsBase.ProjectTemplates.Value.GetUserTemplateDirectory();
 				if (userTemplateDirectory2 != null && !string.Equals(Options.FTOptions.FolderLocationProjectTemplates.Value, userTemplateDirectory2.Path, StringComparison.OrdinalIgnoreCase))
 				{
 					userTemplateDirectory2.Path = Options.FTOptions.FolderLocationProjectTemplates.Value;

@@ -114,7 +114,7 @@ namespace FluidTools
 		/// <summary>The licence serial derived from the licence type ("999999" without one).</summary>
 		private string _f1a67_;
 		/// <summary>The program languages lang.db defines (ident, text key).</summary>
-		private GalriVia.AdoDb._s15_[] _f1b7c_;
+		private GalriVia.AdoDb.LanguageDef[] _f1b7c_;
 		/// <summary>The session licence of the older RLA protocol; nothing in this version opens one.</summary>
 		private RLA _f1b7f_;
 		/// <summary>The document the menu preview tool tip shows (a file name or a drawing).</summary>

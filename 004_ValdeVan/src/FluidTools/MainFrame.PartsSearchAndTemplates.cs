@@ -749,7 +749,7 @@ namespace FluidTools
 						new object[] {
 							_f1ed4_,
 							new RefreshUserTemplateDirectorDelegate(
-								GalriVia.Options._c1eb_.DrawingFrames.Value.RefreshUserTemplateDirectory)
+								GalriVia.Options.SystemOptionsBase.DrawingFrames.Value.RefreshUserTemplateDirectory)
 						});
 				}
 			}
@@ -773,7 +773,7 @@ namespace FluidTools
 					_f1ed6_.RunWorkerAsync(
 						new object[] {
 							_f1ed6_,
-							new RefreshUserTemplateDirectorDelegate(GalriVia.Options._c1eb_.ListTemplates.Value
+							new RefreshUserTemplateDirectorDelegate(GalriVia.Options.SystemOptionsBase.ListTemplates.Value
 								.RefreshUserTemplateDirectory)
 						});
 				}
@@ -799,7 +799,7 @@ namespace FluidTools
 						new object[] {
 							_f1ed8_,
 							new RefreshUserTemplateDirectorDelegate(
-								GalriVia.Options._c1eb_.ProjectTemplates.Value.RefreshUserTemplateDirectory)
+								GalriVia.Options.SystemOptionsBase.ProjectTemplates.Value.RefreshUserTemplateDirectory)
 						});
 				}
 			}

@@ -230,7 +230,7 @@ namespace FluidTools
                             try
                             {
                                 List<DkiDbStruct> list = null;
-                                _c19f_ mapper = null;
+                                LanguageTable mapper = null;
                                 string zallevia_file = circ._f2efc_(prj);
                                 // The component database is read once per file and cached. The
                                 // check is repeated under the lock so two printers racing on the
@@ -874,7 +874,7 @@ namespace FluidTools
                         string[] if_names = null;
                         DialogResult ret = DialogResult.Cancel;
                         List<PartWithSymbols> chosen_list = null;
-                        SharedResources._c19c_._c19d_ map_data = null;
+                        SharedResources.PartNoRemap.PartNoRemapEntry map_data = null;
                         if (comp != null)
                         {
                             string part_nr = comp != null ? comp.DKI?.part_nr : null;

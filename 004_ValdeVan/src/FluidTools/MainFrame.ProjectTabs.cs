@@ -290,7 +290,7 @@ namespace FluidTools
 													if (showtag)
 													{
 														tag.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? newComp.GraphProps.layer : circ.DrawingLayers._f2e4a_;
-														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst._f4008_ }, GalriVia.FTComponent.ComponentGraphics.FTTextBox._f368d_._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst._f4008_ }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 														tag.GraphProps.text_box._f3259_ = new long[] { compID };
 														newCirc.Components.Add(tag);
 														comps.Add(tag);

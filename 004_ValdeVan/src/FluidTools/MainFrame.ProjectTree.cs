@@ -633,7 +633,7 @@ namespace FluidTools
                 GalriVia.FTTreeNode folderNode = new GalriVia.FTTreeNode(node);
                 // The new folder takes the file name from the parent node's _f4347_ when one
                 // exists.
-                folderNode._f2eda_._f348b_ = true; // project-internal
+                folderNode._f2eda_.inherit = true; // project-internal
                 GalriVia.FrameData nodeFile = node._f4347_;
                 if (nodeFile != null)
                 {

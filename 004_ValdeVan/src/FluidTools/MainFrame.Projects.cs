@@ -171,7 +171,7 @@ namespace FluidTools
                                 // One explicit ordering code becomes a one-entry list. The
                                 // single-entry check below then decides whether the assembled
                                 // parts receive this data.
-                                if (!string.IsNullOrEmpty(part._f1f25_)) final._f1733_ = new List<GalriVia.XMLInOut.DkiDbStruct._c283_>() { new GalriVia.XMLInOut.DkiDbStruct._c283_() { _f49a0_ = part._f1f25_ } };
+                                if (!string.IsNullOrEmpty(part._f1f25_)) final._f1733_ = new List<GalriVia.XMLInOut.DkiDbStruct.CustomPartNumberEntry>() { new GalriVia.XMLInOut.DkiDbStruct.CustomPartNumberEntry() { _f49a0_ = part._f1f25_ } };
                                 final.ident1 = part.ident1;
                                 final.ident2 = part.ident2;
                                 final._f1f26_ = part._f1f26_;
@@ -205,7 +205,7 @@ namespace FluidTools
                                     }
                                 }
 
-                                GalriVia.XMLInOut.PartWithSymbols inst = new GalriVia.XMLInOut.PartWithSymbols(final, (GalriVia.SharedResources._c19c_._c19d_)null, (GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>)null);
+                                GalriVia.XMLInOut.PartWithSymbols inst = new GalriVia.XMLInOut.PartWithSymbols(final, (GalriVia.SharedResources.PartNoRemap.PartNoRemapEntry)null, (GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>)null);
                                 inst.Symbols = selected_symbols[part];
                                 // Failure entries whose name is reserved, or which have no name or
                                 // value, are left out. A bad entry is skipped alone, so the others
@@ -301,7 +301,7 @@ namespace FluidTools
                                                 var parent = comp.attached_object as GalriVia.FTComponent;
                                                 if (parent != null) rc = parent;
                                             }
-                                            if (!string.IsNullOrEmpty(rc.DKI.domain) && !symbol._c19d_.Domain.Contains(rc.DKI.domain))
+                                            if (!string.IsNullOrEmpty(rc.DKI.domain) && !symbol.PartNoRemapEntry.Domain.Contains(rc.DKI.domain))
                                             {
                                                 removed_ids.Add(comp.ID);
                                                 components.Remove(comp);
@@ -509,7 +509,7 @@ namespace FluidTools
                         foreach (string sym in symbol_names)
                         {
                             string symbol_nam = sym;
-                            GalriVia.SharedResources._c19c_ remap;
+                            GalriVia.SharedResources.PartNoRemap remap;
                             // A remapping entry for the part number replaces every listed symbol
                             // name with the same one.
                             if (!string.IsNullOrEmpty(part.part_nr) && GalriVia.SharedResources.PartNoRemapping.TryGetValue(part.part_nr, out remap)) symbol_nam = remap.SymbolName;
@@ -720,7 +720,7 @@ namespace FluidTools
                                                 displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst._f3fc9_);
                                             }
 
-                                            p.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(displayData, GalriVia.FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black, h_align, v_align, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                                            p.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(displayData, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, h_align, v_align, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                             // The found value becomes the visible text of the
                                             // placeholder.
                                             if (!string.IsNullOrEmpty(check))

@@ -254,7 +254,7 @@ namespace FluidTools {
                                 string f_name = circ._f2eda_.file_name;
                                 // In main-circuit context, the frame file name comes from the root
                                 // tree node of the project, not from the circuit itself.
-                                if (circ._f2eda_._f348b_) { // under project main circuit context
+                                if (circ._f2eda_.inherit) { // under project main circuit context
                                     FTTreeNode atn = prj._f4377_.FindFolderAndIndex(circ);
                                     if (atn != null) {
                                         atn = FTTreeNode._f237f_(atn);
@@ -273,14 +273,14 @@ namespace FluidTools {
                     dlgSaveChanges frm = new dlgSaveChanges(_f1b7e_, update_arr, "~TitleUpdateDrawingFrame", "~MessageDrawingFrameAffectsCircuits", "~ButtonUpdateSelected", "~ButtonUpdateNone");
                     if (frm.ShowDialog((IWin32Window)this) == DialogResult.OK) {
                         foreach (FTCircuit circ in update_arr) {
-                            RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ._f2eda_._f348a_);
+                            RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ._f2eda_.frame_data);
                             circ.AddMissingFrameAttributes(f_circ.Components);
 
                             // Page division is copied only when the source has non-default data
                             // and the target is in the matching mode; it is shifted by the old
                             // frame origin.
                             if (f_circ._f2edb_ != null && !FTCompare._f4075_(f_circ._f2edb_, new PageDivisionData())) {
-                                if (circ._f2edb_._f347b_ == PageDivisionData._f347a_._ecf_) {
+                                if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(f_circ._f2edb_, f_circ._f2eda_, -rect_old.Left, -rect_old.Top);
                                 }
                             }

@@ -1143,7 +1143,7 @@ namespace FluidTools
 
                     List<GalriVia.XMLInOut.DkiDbStruct> dki_list = null;
 
-                    GalriVia.SharedResources._c19f_ cat_no_calc = null;
+                    GalriVia.SharedResources.LanguageTable cat_no_calc = null;
 
                     FTProject prj = FindProject(circ);
                     string key = circ._f2efc_(prj);

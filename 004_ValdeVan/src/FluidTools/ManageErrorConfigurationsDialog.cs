@@ -18,7 +18,7 @@ namespace FluidTools
     public class ManageErrorConfigurationsDialog : Form
     {
         private FTProject prj;
-        private GalriVia._c1da_._c1db_ failureConfig;
+        private GalriVia.ProjectSettings.FailureModels failureConfig;
         private FTKB kb;
         private MainFrame mainFrame;
 
@@ -50,7 +50,7 @@ namespace FluidTools
         private System.Windows.Forms.ComboBox comboBoxDefaultConfiguration;
         private System.Windows.Forms.ColumnHeader columnHeaderShow;
 
-        public ManageErrorConfigurationsDialog(FTKB kb, FTProject Project, GalriVia._c1da_._c1db_ fms, MainFrame _main_wnd)
+        public ManageErrorConfigurationsDialog(FTKB kb, FTProject Project, GalriVia.ProjectSettings.FailureModels fms, MainFrame _main_wnd)
         {
             InitializeComponent();
 
@@ -108,14 +108,14 @@ namespace FluidTools
             {
                 // Holds every existing title, for _cc5_ to see alongside the new entry.
                 List<string> titles = new List<string>(failureConfig._f3bc1_.Count);
-                foreach (GalriVia._c1da_._c1db_._c1dc_ fmi in failureConfig._f3bc1_)
+                foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard fmi in failureConfig._f3bc1_)
                 {
                     titles.Add(fmi.Title);
                 }
 
                 // The entry starts with an empty title. It joins the list only if _cc5_ returns
                 // OK; otherwise it is dropped.
-                GalriVia._c1da_._c1db_._c1dc_ fm = new GalriVia._c1da_._c1db_._c1dc_("");
+                GalriVia.ProjectSettings.FailureModels.FailureStandard fm = new GalriVia.ProjectSettings.FailureModels.FailureStandard("");
 
                 FailureConfigurationDlg item_form = new FailureConfigurationDlg(kb, prj, fm, titles, mainFrame);
 
@@ -138,12 +138,12 @@ namespace FluidTools
                 // MultiSelect is off, so at most one row is ever selected.
                 if (listViewFailureModels.SelectedItems != null && listViewFailureModels.SelectedItems.Count == 1)
                 {
-                    GalriVia._c1da_._c1db_._c1dc_ fm = (GalriVia._c1da_._c1db_._c1dc_)listViewFailureModels.SelectedItems[0].Tag;
+                    GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
 
                     List<string> titles = new List<string>(failureConfig._f3bc1_.Count);
                     // Leaves out only the entry being edited, so the list holds the other entries'
                     // titles.
-                    foreach (GalriVia._c1da_._c1db_._c1dc_ other in failureConfig._f3bc1_)
+                    foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard other in failureConfig._f3bc1_)
                     {
                         if (other != fm)
                         {
@@ -157,7 +157,7 @@ namespace FluidTools
 
                     // _cc5_ works on a clone, so Cancel leaves the stored entry untouched. On OK
                     // the clone takes the original's place at the same index.
-                    GalriVia._c1da_._c1db_._c1dc_ new_fm = fm.Clone();
+                    GalriVia.ProjectSettings.FailureModels.FailureStandard new_fm = fm.Clone();
 
                     FailureConfigurationDlg item_form = new FailureConfigurationDlg(kb, prj, new_fm, titles, mainFrame);
 
@@ -180,7 +180,7 @@ namespace FluidTools
             {
                 if (listViewFailureModels.SelectedItems != null && listViewFailureModels.SelectedItems.Count == 1)
                 {
-                    GalriVia._c1da_._c1db_._c1dc_ fm = (GalriVia._c1da_._c1db_._c1dc_)listViewFailureModels.SelectedItems[0].Tag;
+                    GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
 
                     failureConfig._f3bc1_.Remove(fm);
                     UpdateList();
@@ -214,7 +214,7 @@ namespace FluidTools
             {
                 if (listViewFailureModels.SelectedItems != null && listViewFailureModels.SelectedItems.Count == 1)
                 {
-                    GalriVia._c1da_._c1db_._c1dc_ fm = (GalriVia._c1da_._c1db_._c1dc_)listViewFailureModels.SelectedItems[0].Tag;
+                    GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
                     int index = listViewFailureModels.SelectedIndices[0];
                     // The top entry cannot move up. Removing it and inserting at index - 1 swaps
                     // it with the one above.
@@ -237,7 +237,7 @@ namespace FluidTools
             {
                 if (listViewFailureModels.SelectedItems != null && listViewFailureModels.SelectedItems.Count == 1)
                 {
-                    GalriVia._c1da_._c1db_._c1dc_ fm = (GalriVia._c1da_._c1db_._c1dc_)listViewFailureModels.SelectedItems[0].Tag;
+                    GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
                     int index = listViewFailureModels.SelectedIndices[0];
                     // The last entry cannot move down. For [A,B,C], moving A (0): removal gives
                     // [B,C], and inserting at 1 gives [B,A,C].
@@ -262,7 +262,7 @@ namespace FluidTools
                 // set, those are not written to Visible and do not re-enter UpdateList.
                 if (!updatingList)
                 {
-                    ((GalriVia._c1da_._c1db_._c1dc_)e.Item.Tag).Visible = e.Item.Checked;
+                    ((GalriVia.ProjectSettings.FailureModels.FailureStandard)e.Item.Tag).Visible = e.Item.Checked;
                     UpdateList();
                 }
             }

@@ -792,7 +792,7 @@ namespace FluidTools
                                 // instead.
                                 if (!flag4)
                                 {
-                                    SharedResources._c1a1_ imageResource = SharedResources._f3472_(text4, false);
+                                    SharedResources.ImageBuffer imageResource = SharedResources._f3472_(text4, false);
                                     if (imageResource != null)
                                     {
                                         text4 = imageResource.file_name;
@@ -1262,7 +1262,7 @@ namespace FluidTools
                         {
                             FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ.basic_unit);
                             componentList.Add(component);
-                            SharedResources._c19f_ globalVariables = SharedResources.GetTranslationTable(circ, prj);
+                            SharedResources.LanguageTable globalVariables = SharedResources.GetTranslationTable(circ, prj);
                             FTCircuit._f2f05_(componentList, circ, prj, globalVariables, null);
                             component.GraphProps._f3641_();
                         }
@@ -1270,9 +1270,9 @@ namespace FluidTools
                         {
                             component.GraphProps.text_box._f22fc_ = null;
                         }
-                        else if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb._s15_)
+                        else if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb.LanguageDef)
                         {
-                            AdoDb._s15_ dbEntry = (AdoDb._s15_)_f16d9_.SelectedItem;
+                            AdoDb.LanguageDef dbEntry = (AdoDb.LanguageDef)_f16d9_.SelectedItem;
                             component.GraphProps.text_box._f22fc_ = dbEntry._f2d67_;
                         }
                     }
@@ -1554,7 +1554,7 @@ namespace FluidTools
                     {
                         if (component.ClassType == FTObject.ObjectType.Bitmap && component.GraphProps.layer < 1)
                         {
-                            circ._f2eda_._f348b_ = false;
+                            circ._f2eda_.inherit = false;
                         }
                     }
                     catch

@@ -120,9 +120,9 @@ namespace FluidTools
 							}
 							try
 							{
-								if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb._s15_)
+								if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
 								{
-									AdoDb._s15_ drawing_lang2 = (AdoDb._s15_)this._f16d9_.SelectedItem;
+									AdoDb.LanguageDef drawing_lang2 = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
 									preview_comp.GraphProps.text_box._f22fc_ = drawing_lang2._f2d67_;
 								}
 							}
@@ -154,9 +154,9 @@ namespace FluidTools
 							{
 								try
 								{
-									if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb._s15_)
+									if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
 									{
-										AdoDb._s15_ drawing_lang = (AdoDb._s15_)this._f16d9_.SelectedItem;
+										AdoDb.LanguageDef drawing_lang = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
 										preview_comp.GraphProps.text_box._f22fc_ = drawing_lang._f2d67_;
 									}
 								}
@@ -164,7 +164,7 @@ namespace FluidTools
 								{
 									preview_comp.GraphProps.text_box._f22fc_ = null;
 								}
-								SharedResources._c19f_ localization_info = SharedResources.GetTranslationTable(this.circ, this.prj);
+								SharedResources.LanguageTable localization_info = SharedResources.GetTranslationTable(this.circ, this.prj);
 								FTCircuit._f2f05_(components2, this.circ, this.prj, localization_info, null);
 							}
 						}

@@ -30,7 +30,7 @@ namespace FluidTools
 					string part_no = part.part_nr;
 					if (library == null || symbols.ContainsKey(part) || !library._f13f5_(part.ident1, part.ident2, ref part_no))
 						continue;
-					SharedResources._c19c_._c19d_ map = new SharedResources._c19c_._c19d_(string.Empty, part.designation, false, string.Empty, string.Empty, null, PritaToCode.AssembledSymbolType);
+					SharedResources.PartNoRemap.PartNoRemapEntry map = new SharedResources.PartNoRemap.PartNoRemapEntry(string.Empty, part.designation, false, string.Empty, string.Empty, null, PritaToCode.AssembledSymbolType);
 					map.Selected = true;
 					symbols[part] = new List<XMLInOut.PartWithSymbols.PartSymbol> { new XMLInOut.PartWithSymbols.PartSymbol(map) };
 				}

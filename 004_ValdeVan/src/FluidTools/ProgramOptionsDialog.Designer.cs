@@ -43,7 +43,7 @@ namespace FluidTools
         public int selectedTabIndex;
 
         MainFrame.UserOptions options;
-        GalriVia.AdoDb._s15_[] catalogLanguages, programLanguages;
+        GalriVia.AdoDb.LanguageDef[] catalogLanguages, programLanguages;
         string[] translationFiles;
 
         public bool _f1aa2_;
@@ -72,7 +72,7 @@ namespace FluidTools
 
         List<TabPage> removedPages = new List<TabPage>();
 
-        public ProgramOptionsDialog(MainFrame.UserOptions opts, MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, AdoDb._s15_[] plangs, AdoDb._s15_[] dlangs, string[] trans_files,
+        public ProgramOptionsDialog(MainFrame.UserOptions opts, MainFrame.CheckForUpdateDelegate ftupd, MainFrame.CheckForSymbolUpdateDelegate checkForSymbolUpdate, AdoDb.LanguageDef[] plangs, AdoDb.LanguageDef[] dlangs, string[] trans_files,
             OptionsTab selected_tab)
         {
             InitializeComponent();
@@ -376,9 +376,9 @@ namespace FluidTools
 
             if (programLanguages != null)
             {
-                foreach (AdoDb._s15_ lang in programLanguages)
+                foreach (AdoDb.LanguageDef lang in programLanguages)
                 {
-                    AdoDb._s15_ lang2 = new AdoDb._s15_();
+                    AdoDb.LanguageDef lang2 = new AdoDb.LanguageDef();
                     lang2.ident = lang.ident;
                     lang2._f2d67_ = lang._f2d67_;
 
@@ -415,9 +415,9 @@ namespace FluidTools
             {
                 if (catalogLanguages != null)
                 {
-                    foreach (AdoDb._s15_ lang in catalogLanguages)
+                    foreach (AdoDb.LanguageDef lang in catalogLanguages)
                     {
-                        AdoDb._s15_ lang2 = new AdoDb._s15_();
+                        AdoDb.LanguageDef lang2 = new AdoDb.LanguageDef();
                         lang2.ident = lang.ident;
                         lang2._f2d67_ = lang._f2d67_;
 
@@ -459,7 +459,7 @@ namespace FluidTools
 
                 if (options._f22fc_ != null && options._f22fc_.Length > 0)
                 {
-                    foreach (AdoDb._s15_ lang in comboBoxCustomTranslation.Items)
+                    foreach (AdoDb.LanguageDef lang in comboBoxCustomTranslation.Items)
                     {
                         if (lang._f2d67_ == options._f22fc_)
                         {
@@ -802,9 +802,9 @@ namespace FluidTools
             {
             }
 
-            if (comboBoxProgramLanguage.SelectedItem != null && comboBoxProgramLanguage.SelectedItem is AdoDb._s15_)
+            if (comboBoxProgramLanguage.SelectedItem != null && comboBoxProgramLanguage.SelectedItem is AdoDb.LanguageDef)
             {
-                AdoDb._s15_ lang = (AdoDb._s15_)comboBoxProgramLanguage.SelectedItem;
+                AdoDb.LanguageDef lang = (AdoDb.LanguageDef)comboBoxProgramLanguage.SelectedItem;
                 options.language_program = lang.ident;
             }
 
@@ -819,18 +819,18 @@ namespace FluidTools
 
             if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
             {
-                if (comboBoxCatalogueLanguage.SelectedItem != null && comboBoxCatalogueLanguage.SelectedItem is AdoDb._s15_)
+                if (comboBoxCatalogueLanguage.SelectedItem != null && comboBoxCatalogueLanguage.SelectedItem is AdoDb.LanguageDef)
                 {
-                    AdoDb._s15_ lang = (AdoDb._s15_)comboBoxCatalogueLanguage.SelectedItem;
+                    AdoDb.LanguageDef lang = (AdoDb.LanguageDef)comboBoxCatalogueLanguage.SelectedItem;
                     options._f22fb_ = lang.ident;
                 }
             }
 
             if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages))
             {
-                if (comboBoxCustomTranslation.SelectedItem != null && comboBoxCustomTranslation.SelectedItem is AdoDb._s15_)
+                if (comboBoxCustomTranslation.SelectedItem != null && comboBoxCustomTranslation.SelectedItem is AdoDb.LanguageDef)
                 {
-                    AdoDb._s15_ lang = (AdoDb._s15_)comboBoxCustomTranslation.SelectedItem;
+                    AdoDb.LanguageDef lang = (AdoDb.LanguageDef)comboBoxCustomTranslation.SelectedItem;
 
                     options._f22fc_ = lang._f2d67_;
                 }
@@ -1161,11 +1161,11 @@ namespace FluidTools
 
             try
             {
-                AdoDb._s15_[] existingLanguages = GalriVia.SharedResources._f3430_(file, catalogLanguages);
+                AdoDb.LanguageDef[] existingLanguages = GalriVia.SharedResources._f3430_(file, catalogLanguages);
 
                 if (existingLanguages != null)
                 {
-                    foreach (AdoDb._s15_ lang in existingLanguages)
+                    foreach (AdoDb.LanguageDef lang in existingLanguages)
                     {
                         comboBoxCustomTranslation.Items.Add(lang);
 

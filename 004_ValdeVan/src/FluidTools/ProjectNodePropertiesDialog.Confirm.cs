@@ -353,14 +353,14 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             else
             {
-                if (_f2673_.SelectedItem != null && _f2673_.SelectedItem is GalriVia.AdoDb._s15_)
+                if (_f2673_.SelectedItem != null && _f2673_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb._s15_ selectedItem = (GalriVia.AdoDb._s15_)_f2673_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem = (GalriVia.AdoDb.LanguageDef)_f2673_.SelectedItem;
                     _f263e_ = selectedItem.ident;
                 }
-                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb._s15_)
+                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb._s15_ selectedItem2 = (GalriVia.AdoDb._s15_)_f16d9_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem2 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
                     _f29e7_ = selectedItem2._f2d67_;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
@@ -459,15 +459,15 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 _f2a37_ = circ._f2edb_._f2a37_ = checkBoxSkipLettersIandO.Checked;
                 if (radioButtonAdoptFromDrawingFrame.Checked)
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData._f347a_._ecf_;
+                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode._ecf_;
                 }
                 else if (radioButtonAdoptFromCurrentPaths.Checked)
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData._f347a_._ed0_;
+                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode._ed0_;
                 }
                 else
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData._f347a_.Manual;
+                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode.Manual;
                 }
                 // The divider positions are rebuilt only when forced by _f2605_ or when the count
                 // differs from the existing label count. This keeps positions the user set by
@@ -586,14 +586,14 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             else
             {
-                if (_f2673_.SelectedItem != null && _f2673_.SelectedItem is GalriVia.AdoDb._s15_)
+                if (_f2673_.SelectedItem != null && _f2673_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb._s15_ selectedItem3 = (GalriVia.AdoDb._s15_)_f2673_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem3 = (GalriVia.AdoDb.LanguageDef)_f2673_.SelectedItem;
                     _f263e_ = selectedItem3.ident;
                 }
-                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb._s15_)
+                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb._s15_ selectedItem4 = (GalriVia.AdoDb._s15_)_f16d9_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem4 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
                     _f29e7_ = selectedItem4._f2d67_;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
@@ -736,11 +736,11 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         pdata.file_name = _f2833_.Text;
         if (_f2a75_.Checked)
         {
-            pdata._f348b_ = true;
+            pdata.inherit = true;
         }
         else
         {
-            pdata._f348b_ = false;
+            pdata.inherit = false;
         }
         // The node's owner is dereferenced without a null check when treeChanged is set.
         if ((circuitChanged || treeChanged) && circ != null)

@@ -102,7 +102,7 @@ namespace FluidTools
 			{
 				// drawing frame
 				_f2833_.Text = pdata != null ? (pdata.file_name ?? "") : "";
-				_f2a75_.Checked = pdata != null && pdata._f348b_;
+				_f2a75_.Checked = pdata != null && pdata.inherit;
 				_f2a13_(this, EventArgs.Empty);
 
 			}
@@ -115,7 +115,7 @@ namespace FluidTools
 				_f2673_.Items.Clear();
 				if (_f11f2_ != null)
 				{
-					foreach (AdoDb._s15_ lang in _f11f2_)
+					foreach (AdoDb.LanguageDef lang in _f11f2_)
 					{
 						_f2673_.Items.Add(lang);
 						if (lang.ident == (circ != null ? circ._f22fb_ : node._f22fb_))
@@ -136,7 +136,7 @@ namespace FluidTools
 				string custom = circ != null ? circ._f22fc_ : node._f22fc_;
 				foreach (object item in _f16d9_.Items)
 				{
-					if (item is AdoDb._s15_ && ((AdoDb._s15_)item)._f2d67_ == custom)
+					if (item is AdoDb.LanguageDef && ((AdoDb.LanguageDef)item)._f2d67_ == custom)
 					{
 						_f16d9_.SelectedItem = item;
 						break;
@@ -338,8 +338,8 @@ namespace FluidTools
 					if (SharedResources._f3369_(SharedResources._f3363_.PageDivider))
 					{
 						PageDivisionData division = circ._f2edb_;
-						_f2a35_ = division._f347b_ == PageDivisionData._f347a_._ecf_;
-						_f2a36_ = division._f347b_ == PageDivisionData._f347a_._ed0_;
+						_f2a35_ = division._f347b_ == PageDivisionData.DivisionMode._ecf_;
+						_f2a36_ = division._f347b_ == PageDivisionData.DivisionMode._ed0_;
 						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
 						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData._f2606_(division._f3477_) : PageDivisionData.DividerCountMode.Number;
 						_f2601_ = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
@@ -645,8 +645,8 @@ namespace FluidTools
 			try
 			{
 				if (node == null || circ != null) return;
-				string lang = _f2673_.SelectedItem is AdoDb._s15_ ? ((AdoDb._s15_)_f2673_.SelectedItem).ident : null;
-				string custom = _f16d9_.SelectedItem is AdoDb._s15_ ? ((AdoDb._s15_)_f16d9_.SelectedItem)._f2d67_ : null;
+				string lang = _f2673_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f2673_.SelectedItem).ident : null;
+				string custom = _f16d9_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f16d9_.SelectedItem)._f2d67_ : null;
 				string table = _f2537_.SelectedItem as string;
 				CopyLanguageSettings(node, lang, custom, table);
 				_f29e4_ = true;
@@ -864,7 +864,7 @@ namespace FluidTools
 		{
 			try
 			{
-				var result = GlobalTemplateOptionsHandling._f1865_(Options._c1eb_.DrawingFrames, this, _f23f_._f229d_, prj, circ, circ != null ? circ.ID : 0, "FluidDraw Professional", _f23f_._f1a2e_, null, _f2833_.Text);
+				var result = GlobalTemplateOptionsHandling._f1865_(Options.SystemOptionsBase.DrawingFrames, this, _f23f_._f229d_, prj, circ, circ != null ? circ.ID : 0, "FluidDraw Professional", _f23f_._f1a2e_, null, _f2833_.Text);
 				if (result != null && result.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(result.FileName))
 					_f2833_.Text = result.FileName;
 			}

@@ -29,7 +29,7 @@ namespace FluidTools
 		public bool _f29ec_ { get { return ApplyToAll; } set { ApplyToAll = value; } }
 		private bool _f29ed_ { get { return user_attributes_modified; } set { user_attributes_modified = value; } }
 		private bool _f29f1_ { get { return layers_modified; } set { layers_modified = value; } }
-		private GalriVia.AdoDb._s15_[] _f11f2_ { get { return dlangs_inner; } }
+		private GalriVia.AdoDb.LanguageDef[] _f11f2_ { get { return dlangs_inner; } }
 		private ManageDataBase.ManageProductDataBase _f14f9_ { get { return product_db_dialog; } }
 		private string _f2601_ { get { return Divider1Text; } set { Divider1Text = value; } }
 		private bool _f11bb_ { get { return Divider1Visible; } set { Divider1Visible = value; } }

@@ -32,10 +32,10 @@ namespace FluidTools
 
 					string circName = circuit != null ? circuit._f2efc_(prj) : compNode._f434a_();
 
-					GalriVia.SharedResources._c19f_ codeTable = null;
-					if (_f2a72_.Tag != null && _f2a72_.Tag is GalriVia.SharedResources._c19f_)
+					GalriVia.SharedResources.LanguageTable codeTable = null;
+					if (_f2a72_.Tag != null && _f2a72_.Tag is GalriVia.SharedResources.LanguageTable)
 					{
-						codeTable = (GalriVia.SharedResources._c19f_)_f2a72_.Tag;
+						codeTable = (GalriVia.SharedResources.LanguageTable)_f2a72_.Tag;
 					}
 
 

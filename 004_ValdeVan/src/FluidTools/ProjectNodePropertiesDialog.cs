@@ -25,7 +25,7 @@ namespace FluidTools
 		public string TranslationFileName;
 		public string LanguageName;
 		private string selected_attrib_inner;
-		private GalriVia.AdoDb._s15_[] dlangs_inner;
+		private GalriVia.AdoDb.LanguageDef[] dlangs_inner;
 		private string[] trans_files_inner;
 		private ManageProductDataBase product_db_dialog;
 		private Color default_back_color;
@@ -249,7 +249,7 @@ namespace FluidTools
 		private System.Windows.Forms.CheckBox checkBox30;
 		private System.Windows.Forms.CheckBox checkBox31;
 
-		public ProjectNodePropertiesDialog(GalriVia.FTCircuit circuit, GalriVia.FTTreeNode tree_node, GalriVia.FTProject project,GalriVia.FTKB kb,MainFrame frame,DialogTab activated_tab,string selected_attrib, GalriVia.AdoDb._s15_[] dlangs,string[] trans_files,ManageProductDataBase Dlg)
+		public ProjectNodePropertiesDialog(GalriVia.FTCircuit circuit, GalriVia.FTTreeNode tree_node, GalriVia.FTProject project,GalriVia.FTKB kb,MainFrame frame,DialogTab activated_tab,string selected_attrib, GalriVia.AdoDb.LanguageDef[] dlangs,string[] trans_files,ManageProductDataBase Dlg)
 		{
 			try
 			{
@@ -378,7 +378,7 @@ namespace FluidTools
 			try
 			{
 				if (node==null) return null;
-				if (!node._f2eda_._f348b_) return node;
+				if (!node._f2eda_.inherit) return node;
 				if (node.Parent!=null) return FindFirstNonInheritingNode(node.Parent);
 			}
 			catch{}
@@ -638,7 +638,7 @@ namespace FluidTools
 				// Page context used to resolve "~" placeholder names below, from the circuit when
 				// there is one, otherwise from the node.
 				string page = this.circ!=null ? (this.circ._f2efc_(prj)) : (node._f434a_());
-				GalriVia.SharedResources._c19f_ trans_data = dataGridViewUserAttributes.Tag!=null && dataGridViewUserAttributes.Tag is GalriVia.SharedResources._c19f_ ? (GalriVia.SharedResources._c19f_)dataGridViewUserAttributes.Tag : null;
+				GalriVia.SharedResources.LanguageTable trans_data = dataGridViewUserAttributes.Tag!=null && dataGridViewUserAttributes.Tag is GalriVia.SharedResources.LanguageTable ? (GalriVia.SharedResources.LanguageTable)dataGridViewUserAttributes.Tag : null;
 				Dictionary<string,string> attributes = new Dictionary<string,string>();
 				if (circ.UserAttributes!=null)
 				{

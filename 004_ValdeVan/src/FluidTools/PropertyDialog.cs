@@ -15,7 +15,7 @@ namespace FluidTools
 {
     public partial class PropertyDialog : Form
     {
-        public PropertyDialog(MainFrame parent_wnd, FTCircuit ref_circ, FTObject[] objects, GalriVia.AdoDb._s15_[] dki_lngs)
+        public PropertyDialog(MainFrame parent_wnd, FTCircuit ref_circ, FTObject[] objects, GalriVia.AdoDb.LanguageDef[] dki_lngs)
         {
             InitializeComponent();
             SharedResources.TranslateControls(this);
@@ -854,10 +854,10 @@ namespace FluidTools
                         {
                             LabelLanguage.ValueRange = new List<string>();
                             LabelLanguage.ValueNames = new List<string>();
-                            GalriVia.AdoDb._s15_[] cust_langs = SharedResources._f3430_(curr_language, dki_lngs);
+                            GalriVia.AdoDb.LanguageDef[] cust_langs = SharedResources._f3430_(curr_language, dki_lngs);
                             if (cust_langs != null)
                             {
-                                foreach (GalriVia.AdoDb._s15_ l in cust_langs)
+                                foreach (GalriVia.AdoDb.LanguageDef l in cust_langs)
                                 {
                                     LabelLanguage.ValueRange.Add(l._f2d67_);
                                     LabelLanguage.ValueNames.Add(l.ToString());

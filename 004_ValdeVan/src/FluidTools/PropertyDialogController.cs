@@ -69,7 +69,7 @@ namespace FluidTools
 			DataGridViewCellStyle dgvLightGrayTextStyle = new DataGridViewCellStyle();
 			dgvLightGrayTextStyle.BackColor = Color.FromKnownColor( KnownColor.ControlLight );
 			string lang = circ._f2efc_( prj );
-			SharedResources._c19f_ translations = SharedResources.GetTranslationTable( circ, prj );
+			SharedResources.LanguageTable translations = SharedResources.GetTranslationTable( circ, prj );
 
             parent.display_attrib_list = new List< AttributeListItem >();
             // Cleared on every load so that names from an earlier call do not remain.
@@ -1052,7 +1052,7 @@ namespace FluidTools
 			public Color color;
 			public CheckState state;
 
-			public AttributeListItem( string a_name, string attrib_name, string lang, bool also_indet, SharedResources._c19f_ translations, CheckState initial_state )
+			public AttributeListItem( string a_name, string attrib_name, string lang, bool also_indet, SharedResources.LanguageTable translations, CheckState initial_state )
 			{
 				_f2e_ = a_name;		// as displayed
 				_f2d_ = attrib_name;	// actual attribute name

@@ -13,7 +13,7 @@ namespace FluidTools
     {
         public FTProject prj;
         private FTObject[] objs;
-        private GalriVia.AdoDb._s15_[] dki_lngs;
+        private GalriVia.AdoDb.LanguageDef[] dki_lngs;
         private bool error = false;
         private bool update = false;
         private bool update_terminator = false;

@@ -16,7 +16,7 @@ namespace FluidTools
 	public class SelectPartDialog : Form
 	{
 		public List<XMLInOut.PartWithSymbols> res_list = new List<XMLInOut.PartWithSymbols>();
-		public SharedResources._c19c_._c19d_ mapping;
+		public SharedResources.PartNoRemap.PartNoRemapEntry mapping;
 
 		private readonly ListView parts = new ListView { View = View.Details, FullRowSelect = true, HideSelection = false };
 		private readonly TextBox filter = new TextBox();

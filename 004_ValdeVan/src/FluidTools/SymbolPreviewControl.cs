@@ -60,7 +60,7 @@ namespace FluidTools
             {
                 for (int i = 0; i < listCheckBoxes.Count; ++i)
                     if (listCheckBoxes[i].Checked)
-                        res.Add(new XMLInOut.PartWithSymbols.PartSymbol(list.Symbols[i]._c19d_, list.Symbols[i]._f49cd_));
+                        res.Add(new XMLInOut.PartWithSymbols.PartSymbol(list.Symbols[i].PartNoRemapEntry, list.Symbols[i]._f49cd_));
             }
             return res;
         }
@@ -71,9 +71,9 @@ namespace FluidTools
             try
             {
                 foreach (CheckBox chk in checkBoxSymbols.Keys)
-                    if (chk.Tag is SharedResources._c19c_._c19d_)
+                    if (chk.Tag is SharedResources.PartNoRemap.PartNoRemapEntry)
                     {
-                        SharedResources._c19c_._c19d_ tag = (SharedResources._c19c_._c19d_)chk.Tag;
+                        SharedResources.PartNoRemap.PartNoRemapEntry tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
                         tag.Selected = chk.Checked;
                         if (chk.Checked)
                         {
@@ -87,9 +87,9 @@ namespace FluidTools
                     res.Sort(delegate (XMLInOut.PartWithSymbols.PartSymbol a, XMLInOut.PartWithSymbols.PartSymbol b) { return DomainRank(a) - DomainRank(b); });
 
                     foreach (CheckBox chk in checkBoxSymbols.Keys)
-                        if (chk.Tag is SharedResources._c19c_._c19d_)
+                        if (chk.Tag is SharedResources.PartNoRemap.PartNoRemapEntry)
                         {
-                            SharedResources._c19c_._c19d_ tag = (SharedResources._c19c_._c19d_)chk.Tag;
+                            SharedResources.PartNoRemap.PartNoRemapEntry tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
                             // Entries with sort order 0 or flag _f33b4_ are put in front whether
                             // checked or not, so they are always part of a non-empty selection. A
                             // checked one appears twice.
@@ -111,17 +111,17 @@ namespace FluidTools
         {
             try
             {
-                if (a._c19d_ == null)
+                if (a.PartNoRemapEntry == null)
                     return 100;
-                if (string.IsNullOrEmpty(a._c19d_.Domain))
+                if (string.IsNullOrEmpty(a.PartNoRemapEntry.Domain))
                     return 90;
-                if (a._c19d_.Domain.StartsWith("M"))
+                if (a.PartNoRemapEntry.Domain.StartsWith("M"))
                     return 10;
-                if (a._c19d_.Domain.StartsWith("E"))
+                if (a.PartNoRemapEntry.Domain.StartsWith("E"))
                     return 20;
-                if (a._c19d_.Domain.StartsWith("P"))
+                if (a.PartNoRemapEntry.Domain.StartsWith("P"))
                     return 30;
-                if (a._c19d_.Domain.StartsWith("9"))
+                if (a.PartNoRemapEntry.Domain.StartsWith("9"))
                     return 40;
             }
             catch
@@ -139,10 +139,10 @@ namespace FluidTools
             var res = new List<XMLInOut.PartWithSymbols.PartSymbol>();
             try
             {
-                var added_px = new HashSet<SharedResources._c19c_._c19d_>();
+                var added_px = new HashSet<SharedResources.PartNoRemap.PartNoRemapEntry>();
                 foreach (XMLInOut.PartWithSymbols.PartSymbol entry in dbs)
                 {
-                    SharedResources._c19c_._c19d_ pnx = entry._c19d_;
+                    SharedResources.PartNoRemap.PartNoRemapEntry pnx = entry.PartNoRemapEntry;
                     if (dbs != null)
                     {
                         try
@@ -175,9 +175,9 @@ namespace FluidTools
                 if (res.Count > 0)
                 {
                     foreach (CheckBox chk in checkBoxSymbols.Keys)
-                        if (chk.Tag is SharedResources._c19c_._c19d_)
+                        if (chk.Tag is SharedResources.PartNoRemap.PartNoRemapEntry)
                         {
-                            SharedResources._c19c_._c19d_ tag = (SharedResources._c19c_._c19d_)chk.Tag;
+                            SharedResources.PartNoRemap.PartNoRemapEntry tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
                             if (tag.SortOrder == 0 || tag._f33b4_)
                                 res.Insert(0, new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
@@ -198,7 +198,7 @@ namespace FluidTools
             bool found = false;
             foreach (CheckBox chk in checkBoxSymbols.Keys)
             {
-                SharedResources._c19c_._c19d_ tag = chk.Tag as SharedResources._c19c_._c19d_;
+                SharedResources.PartNoRemap.PartNoRemapEntry tag = chk.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
                 if (tag != null)
                 {
                     if (domains == null)
@@ -235,7 +235,7 @@ namespace FluidTools
                 {
                     foreach (CheckBox chk in checkBoxSymbols.Keys)
                     {
-                        SharedResources._c19c_._c19d_ tag = chk.Tag as SharedResources._c19c_._c19d_;
+                        SharedResources.PartNoRemap.PartNoRemapEntry tag = chk.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
                         if (tag != null)
                         {
                             // Entries without a symbol name are matched by their domain instead.
@@ -251,7 +251,7 @@ namespace FluidTools
                     CheckBox first = null;
                     foreach (CheckBox chk in checkBoxSymbols.Keys)
                     {
-                        SharedResources._c19c_._c19d_ tag = chk.Tag as SharedResources._c19c_._c19d_;
+                        SharedResources.PartNoRemap.PartNoRemapEntry tag = chk.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
                         if (tag != null && first == null && tag.SortOrder != 99)
                             first = chk;
                     }
@@ -269,8 +269,8 @@ namespace FluidTools
         }
 
         private Dictionary<CheckBox, FTCircuit.ComponentList<FTComponent>> checkBoxSymbols = new Dictionary<CheckBox, FTCircuit.ComponentList<FTComponent>>();
-        private Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>> selected_all_symbols = new Dictionary<SharedResources._c19c_._c19d_, FTCircuit.ComponentList<FTComponent>>();
-        private Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_> selected_all_px = new Dictionary<SharedResources._c19c_._c19d_, SharedResources._c19c_._c19d_>();
+        private Dictionary<SharedResources.PartNoRemap.PartNoRemapEntry, FTCircuit.ComponentList<FTComponent>> selected_all_symbols = new Dictionary<SharedResources.PartNoRemap.PartNoRemapEntry, FTCircuit.ComponentList<FTComponent>>();
+        private Dictionary<SharedResources.PartNoRemap.PartNoRemapEntry, SharedResources.PartNoRemap.PartNoRemapEntry> selected_all_px = new Dictionary<SharedResources.PartNoRemap.PartNoRemapEntry, SharedResources.PartNoRemap.PartNoRemapEntry>();
         private List<Control> createdControls = new List<Control>();
         private GalriVia.XMLInOut.PartWithSymbols list;
         private double scaleMedium = 1.0;
@@ -310,7 +310,7 @@ namespace FluidTools
             foreach (XMLInOut.PartWithSymbols.PartSymbol nameSrc in list.Symbols)
             {
                 var circuit = new GalriVia.FTCircuit(null, nameSrc._f49cd_);
-                var cb = AddPreview(flowPanel, nameSrc._c19d_, circuit, null, ref x, ref y, w, h);
+                var cb = AddPreview(flowPanel, nameSrc.PartNoRemapEntry, circuit, null, ref x, ref y, w, h);
                 listCheckBoxes.Add(cb);
 
                 if (count++ < preselectCount)
@@ -319,7 +319,7 @@ namespace FluidTools
         }
 
         //list call with remapping
-        public SymbolPreviewControl(FlowLayoutPanel panel, bool call_symbol_service, string symName, SharedResources._c19c_._c19d_ mapping, bool ins_p, bool ins_c, bool sync_symbols, byte[] bdb, string bzip, GetSymbolBySymNameDelegate get_sym, AssembleIdentCodeDelegate assemble_id, AssembleIdentCodeIMXBgDelegate assemble_imx_id_bg, AssembleIdentCodesIMXDelegate assemble_imx_id, GalriVia.FTKB kb, int w, int h)
+        public SymbolPreviewControl(FlowLayoutPanel panel, bool call_symbol_service, string symName, SharedResources.PartNoRemap.PartNoRemapEntry mapping, bool ins_p, bool ins_c, bool sync_symbols, byte[] bdb, string bzip, GetSymbolBySymNameDelegate get_sym, AssembleIdentCodeDelegate assemble_id, AssembleIdentCodeIMXBgDelegate assemble_imx_id_bg, AssembleIdentCodesIMXDelegate assemble_imx_id, GalriVia.FTKB kb, int w, int h)
         {
             this.flowPanel = panel;
             this.callSymbolService = call_symbol_service;
@@ -493,7 +493,7 @@ namespace FluidTools
                         {
                             if (string.IsNullOrEmpty(dbStruct._f3a00_) && SharedResources.PartNoRemapping.ContainsKey(dbStruct.partno))
                             {
-                                if (SharedResources.PartNoRemapping[dbStruct.partno]._f33b7_)
+                                if (SharedResources.PartNoRemapping[dbStruct.partno].HasEntries)
                                 {
                                     // With the new remapping the first pass is skipped entirely.
                                     // Remapped entries are added once, on the pass that also adds
@@ -505,7 +505,7 @@ namespace FluidTools
                                     }
 
                                     visited.Add(s);
-                                    foreach (var px in SharedResources.PartNoRemapping[dbStruct.partno]._f33b8_)
+                                    foreach (var px in SharedResources.PartNoRemapping[dbStruct.partno].Entries)
                                     {
                                         if (!string.IsNullOrEmpty(px.SymbolName))
                                         {
@@ -577,7 +577,7 @@ namespace FluidTools
                                         {
                                             string symName = t;
                                             // (this version's symbol specification holds no other display name for the symbol: it keeps its name)
-                                            AddPreview(flowPanel, new SharedResources._c19c_._c19d_(t, symName, false, "1", "0", "90", "PIM"), syms, null, ref x, ref y, w, h);
+                                            AddPreview(flowPanel, new SharedResources.PartNoRemap.PartNoRemapEntry(t, symName, false, "1", "0", "90", "PIM"), syms, null, ref x, ref y, w, h);
                                         }
                                     }
                             }
@@ -614,7 +614,7 @@ namespace FluidTools
                                             {
                                                 legacyAdded = true;
                                                 string _temp_postfix = "PIM";
-                                                AddPreview(flowPanel, new SharedResources._c19c_._c19d_("", "", false, "1", "0", "10", _temp_postfix), new FTCircuit(kb, syms), null, ref x, ref y, w, h);
+                                                AddPreview(flowPanel, new SharedResources.PartNoRemap.PartNoRemapEntry("", "", false, "1", "0", "10", _temp_postfix), new FTCircuit(kb, syms), null, ref x, ref y, w, h);
                                             }
                                         }
                                     }
@@ -669,7 +669,7 @@ namespace FluidTools
                                             domains.Add(comp.DKI.domain);
                                     }
                                     FTCircuit allCircuit = new FTCircuit(kb, firstSyms);
-                                    SharedResources._c19c_._c19d_ px = new SharedResources._c19c_._c19d_("", "", false, "1", "0", "10", string.Join(";", domains.ToArray()));
+                                    SharedResources.PartNoRemap.PartNoRemapEntry px = new SharedResources.PartNoRemap.PartNoRemapEntry("", "", false, "1", "0", "10", string.Join(";", domains.ToArray()));
 
                                     var insertOrder = domains.ToList();
                                     // Domains come from a HashSet, so their order is not defined.
@@ -695,7 +695,7 @@ namespace FluidTools
                                         // Each per-domain preview records the merged entry px and
                                         // the full circuit, which GetSelection(dbs) uses to merge
                                         // domains back into one insert.
-                                        AddPreview(flowPanel, new SharedResources._c19c_._c19d_("", "", false, "1", "0", "10", domain), new FTCircuit(kb, syms), null, ref x, ref y, w, h, px, allCircuit);
+                                        AddPreview(flowPanel, new SharedResources.PartNoRemap.PartNoRemapEntry("", "", false, "1", "0", "10", domain), new FTCircuit(kb, syms), null, ref x, ref y, w, h, px, allCircuit);
                                     }
                                     break;
                                 }
@@ -747,7 +747,7 @@ namespace FluidTools
                                     // Sort order "99" marks an entry as a picture; SelectSymbols
                                     // and SelectDomains skip such entries when picking the first
                                     // item.
-                                    AddPreview(flowPanel, new SharedResources._c19c_._c19d_(null, null, false, "1", order, "99", "99"), null, preview, ref x, ref y, w, h);
+                                    AddPreview(flowPanel, new SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", order, "99", "99"), null, preview, ref x, ref y, w, h);
                                 }
                             }
                         }
@@ -790,7 +790,7 @@ namespace FluidTools
                                                     g.DrawImage(bitmap, 0, 0, width, height);
                                                 }
                                                 string order = "0";
-                                                AddPreview(flowPanel, new SharedResources._c19c_._c19d_(null, null, false, "1", order, "99", "99"), null, preview, ref x, ref y, w, h);
+                                                AddPreview(flowPanel, new SharedResources.PartNoRemap.PartNoRemapEntry(null, null, false, "1", order, "99", "99"), null, preview, ref x, ref y, w, h);
                                             }
                                         }
                                     }
@@ -889,7 +889,7 @@ namespace FluidTools
             return null;
         }
 
-        private CheckBox AddPreview(FlowLayoutPanel panel, SharedResources._c19c_._c19d_ pnx, FTCircuit sym_preview, Bitmap bmp_preview, ref int x, ref int y, int w, int h, SharedResources._c19c_._c19d_ all_pnx = null, FTCircuit all_sym = null)
+        private CheckBox AddPreview(FlowLayoutPanel panel, SharedResources.PartNoRemap.PartNoRemapEntry pnx, FTCircuit sym_preview, Bitmap bmp_preview, ref int x, ref int y, int w, int h, SharedResources.PartNoRemap.PartNoRemapEntry all_pnx = null, FTCircuit all_sym = null)
         {
             try
             {
@@ -1116,13 +1116,13 @@ namespace FluidTools
         {
             if (!syncSymbols)
                 return;
-            SharedResources._c19c_._c19d_ pnx = chk.Tag as SharedResources._c19c_._c19d_;
+            SharedResources.PartNoRemap.PartNoRemapEntry pnx = chk.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
             if (pnx != null && !string.IsNullOrEmpty(pnx.SymbolName))
             {
                 if (dbStruct != null)
                 {
-                    if (SharedResources.PartNoRemapping.ContainsKey(dbStruct.partno) && SharedResources.PartNoRemapping[dbStruct.partno]._f33b7_)
-                        foreach (SharedResources._c19c_._c19d_ pnx2 in SharedResources.PartNoRemapping[dbStruct.partno]._f33b8_)
+                    if (SharedResources.PartNoRemapping.ContainsKey(dbStruct.partno) && SharedResources.PartNoRemapping[dbStruct.partno].HasEntries)
+                        foreach (SharedResources.PartNoRemap.PartNoRemapEntry pnx2 in SharedResources.PartNoRemapping[dbStruct.partno].Entries)
                         {
                             if (pnx2.SortOrder == pnx.SortOrder)
                             {
@@ -1130,7 +1130,7 @@ namespace FluidTools
                                 {
                                     if (chk != other)
                                     {
-                                        SharedResources._c19c_._c19d_ tag = other.Tag as SharedResources._c19c_._c19d_;
+                                        SharedResources.PartNoRemap.PartNoRemapEntry tag = other.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
                                         if (tag != null && tag == pnx2)
                                             other.Checked = chk.Checked;
                                     }
@@ -1176,7 +1176,7 @@ namespace FluidTools
                         // The check box is the first child added to each thumbnail panel. Picture
                         // entries have a null name and give null.
                         CheckBox chk = panel_image.Controls[0] as CheckBox;
-                        if (chk != null && ((SharedResources._c19c_._c19d_)chk.Tag).SymbolName != null)
+                        if (chk != null && ((SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag).SymbolName != null)
                             return new FTCircuit(kb, checkBoxSymbols[chk]);
                     }
                 }
@@ -1307,7 +1307,7 @@ namespace FluidTools
                 flowPanel.SuspendLayout();
                 foreach (CheckBox chk in checkBoxSymbols.Keys)
                 {
-                    SharedResources._c19c_._c19d_ tag = chk.Tag as SharedResources._c19c_._c19d_;
+                    SharedResources.PartNoRemap.PartNoRemapEntry tag = chk.Tag as SharedResources.PartNoRemap.PartNoRemapEntry;
                     if (tag != null && tag.Domain == domain)
                         chk.Checked = true;
                     else
@@ -1332,11 +1332,11 @@ namespace FluidTools
         {
             try
             {
-                var selected = new HashSet<SharedResources._c19c_._c19d_>();
+                var selected = new HashSet<SharedResources.PartNoRemap.PartNoRemapEntry>();
                 bool imageSelected = false;
                 foreach (CheckBox chk in checkBoxSymbols.Keys)
                 {
-                    var tag = (SharedResources._c19c_._c19d_)chk.Tag;
+                    var tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
                     if (tag != null && chk.Checked)
                     {
                         selected.Add(tag);
@@ -1358,7 +1358,7 @@ namespace FluidTools
                     int i = 0;
                     foreach (XMLInOut.PartWithSymbols.PartSymbol nameSrc in list.Symbols)
                     {
-                        var cb = AddPreview(flowPanel, nameSrc._c19d_, new GalriVia.FTCircuit(null, nameSrc._f49cd_), null, ref lx, ref ly, previewWidth, previewHeight);
+                        var cb = AddPreview(flowPanel, nameSrc.PartNoRemapEntry, new GalriVia.FTCircuit(null, nameSrc._f49cd_), null, ref lx, ref ly, previewWidth, previewHeight);
                         listCheckBoxes.Add(cb);
                         if (cb != null && i < listChecked.Count && listChecked[i])
                             cb.Checked = true;
@@ -1372,7 +1372,7 @@ namespace FluidTools
 
                 foreach (CheckBox chk in checkBoxSymbols.Keys)
                 {
-                    var tag = (SharedResources._c19c_._c19d_)chk.Tag;
+                    var tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
                     if (tag != null)
                         chk.Checked = selected.Contains(tag) || (tag.SymbolName == null && imageSelected);
                 }

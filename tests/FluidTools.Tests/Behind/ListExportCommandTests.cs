@@ -142,7 +142,7 @@ namespace FluidTools.Tests.Behind
             BehindLicence.Run(f =>
             {
                 DrawingView pg = Open(f);
-                Assert.True(BehindLicence.WaitFor(() => (template = GalriVia.Options._c1eb_.ListTemplates.Value.AllNodes.Select(n => n.Data)
+                Assert.True(BehindLicence.WaitFor(() => (template = GalriVia.Options.SystemOptionsBase.ListTemplates.Value.AllNodes.Select(n => n.Data)
                     .OfType<TemplateSubFile>().Select(t => t.FileName).FirstOrDefault()) != null));
                 BehindLicence.Click(f, "barButtonItemInsertPartsList");
                 Press(pg, 20, 20);

@@ -386,7 +386,7 @@ namespace FluidTools.Tests.Behind
                 Assert.Equal(new[] { "200001" }, listed[1]);
                 string[] parts = circuit.Components.Cast<FTComponent>().Skip(3).Select(c => c.DKI.part_nr + " " + c._f34d1_.MoName).ToArray();
                 Assert.Equal(new[] { "100002 Pneu.Valve.ShutOffValve", "200001 Pneu.Valve.ShutOffValve" }, parts);
-                string template = GalriVia.Options._c1eb_.ListTemplates.Value.AllNodes.Select(n => n.Data).OfType<ValdeVan.FluidTools.Config.Base.Templates.TemplateSubFile>().Select(t => t.FileName).First();
+                string template = GalriVia.Options.SystemOptionsBase.ListTemplates.Value.AllNodes.Select(n => n.Data).OfType<ValdeVan.FluidTools.Config.Base.Templates.TemplateSubFile>().Select(t => t.FileName).First();
                 BehindLicence.Answer = dlg =>
                 {
                     if (dlg is ValdeVan.FluidTools.Config.Controls.Templates.TemplateManagementDialog templates)

@@ -30,7 +30,7 @@ namespace FluidTools.Tests.Ctrl004
             page.Components.Add(target);
             var xref = new FTComponent(FTObject.ObjectType.Text) { is_cross_reference_object = true };
             xref.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new[] { "" },
-                FTComponent.ComponentGraphics.FTTextBox._f368d_._e199_, 0, Color.Black,
+                FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black,
                 FTComponent.ComponentGraphics._f3623_.Left, FTComponent.ComponentGraphics._f3624_.Top,
                 FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
             page.Components.Add(xref);

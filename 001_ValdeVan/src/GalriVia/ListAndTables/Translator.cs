@@ -18,7 +18,7 @@ namespace GalriVia.ListAndTables
         /// <summary>
         /// The currently loaded translation table.
         /// </summary>
-        protected SharedResources._c19f_ m_TranslationTable;
+        protected SharedResources.LanguageTable m_TranslationTable;
 
         /// <summary>
         /// The Try Name in PRG file.
@@ -206,7 +206,7 @@ namespace GalriVia.ListAndTables
 
                 if (m_Circuit != null)
                 {
-                    SharedResources._c19f_ table = SharedResources.GetTranslationTable(m_Circuit, m_ParentProject);
+                    SharedResources.LanguageTable table = SharedResources.GetTranslationTable(m_Circuit, m_ParentProject);
 
                     if (table != null)
                     {
@@ -278,7 +278,7 @@ namespace GalriVia.ListAndTables
                 if (m_Project != null)
                 {
                     // The project's table and language are those of its root tree node.
-                    SharedResources._c19f_ table = SharedResources.GetTranslationTable(m_Project._f4377_, m_Project);
+                    SharedResources.LanguageTable table = SharedResources.GetTranslationTable(m_Project._f4377_, m_Project);
 
                     if (table != null)
                     {

@@ -51,9 +51,9 @@ namespace GalriVia.Options
     /// <summary>
     /// The system settings (the template search trees for drawing frames, report lists and
     /// project templates) with their own collection All; the program reads them as
-    /// Options._c1eb_ (also SystemOptions).
+    /// Options.SystemOptionsBase (also SystemOptions).
     /// </summary>
-    public abstract class _c1eb_
+    public abstract class SystemOptionsBase
     {
         /// <summary>
         /// The file extensions the template trees below filter on, as FileExtensions names them:
@@ -138,14 +138,14 @@ namespace GalriVia.Options
 
         /// <summary>
         /// Same reflection scheme as the internal AllOptions, but over the public static fields of
-        /// _c1eb_, so a new public static IOption field here is picked up by All with no
+        /// SystemOptionsBase, so a new public static IOption field here is picked up by All with no
         /// further change.
         /// </summary>
         private class AllOptions : IEnumerable<IOption>
         {
             public IEnumerator<IOption> GetEnumerator()
             {
-                Type t = typeof(_c1eb_);
+                Type t = typeof(SystemOptionsBase);
                 foreach (System.Reflection.FieldInfo fi in t.GetFields())
                 {
                     // Skipping OptionsCollection keeps All from enumerating itself.

@@ -27,10 +27,10 @@ namespace GalriVia.Options
     public abstract class Instance : FTOptions { }
 
     /// <summary>The system settings (template trees) under the names the frame editor and the template services read them by.</summary>
-    public abstract class SystemOptions : _c1eb_ { }
+    public abstract class SystemOptions : SystemOptionsBase { }
 
-    public abstract class TemplateTreeOptions : _c1eb_ { }
+    public abstract class TemplateTreeOptions : SystemOptionsBase { }
 
     /// <summary>The template trees under the name the main window's options reader reads them by.</summary>
-    public abstract class GlobalTemplateOptions : _c1eb_ { }
+    public abstract class GlobalTemplateOptions : SystemOptionsBase { }
 }

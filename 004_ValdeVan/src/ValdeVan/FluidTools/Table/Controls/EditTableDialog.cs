@@ -451,14 +451,14 @@ namespace ValdeVan.FluidTools.Table.Controls
                 FTSearchListCtrl.SearchListDialog frm = null;
                 // Prefers the list from the circuit or project. The table text attributes are only
                 // a fallback. If neither exists, no dialog opens and the cell is unchanged.
-                GalriVia.SharedResources._c19f_ frmList = GalriVia.SharedResources.GetTranslationTable(currentCircuit, currentProject);
+                GalriVia.SharedResources.LanguageTable frmList = GalriVia.SharedResources.GetTranslationTable(currentCircuit, currentProject);
                 if (frmList != null)
                 {
                     frm = new FTSearchListCtrl.SearchListDialog(frmList, customLanguage, manageTranslationsDialog);
                 }
                 else
                 {
-                    GalriVia.SharedResources._c1a0_ tableTextAttributes = GalriVia.SharedResources.GetTranslationIdList(currentCircuit, currentProject);
+                    GalriVia.SharedResources.TranslationIdList tableTextAttributes = GalriVia.SharedResources.GetTranslationIdList(currentCircuit, currentProject);
                     if (tableTextAttributes != null)
                     {
                         frm = new FTSearchListCtrl.SearchListDialog(tableTextAttributes, manageTranslationsDialog);

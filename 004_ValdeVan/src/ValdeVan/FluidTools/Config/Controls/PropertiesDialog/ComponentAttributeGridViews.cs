@@ -305,7 +305,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 CADAttributes.Tag = null;
                 if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages) && m_Circuit != null)
                 {
-                    SharedResources._c19f_ lang = SharedResources.GetTranslationTable(this.m_Circuit, m_Project);
+                    SharedResources.LanguageTable lang = SharedResources.GetTranslationTable(this.m_Circuit, m_Project);
                     CADAttributes.Tag = lang;
                 }
 
@@ -512,7 +512,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                                 // The tag keeps the untranslated text while the cell shows the
                                 // translation, highlighted with the info colour.
                                 commentNameCEll.Tag = description;
-                                SharedResources._c19f_ langChanger = CADAttributes.Tag as SharedResources._c19f_;
+                                SharedResources.LanguageTable langChanger = CADAttributes.Tag as SharedResources.LanguageTable;
                                 if (langChanger != null && langChanger.map.ContainsKey(description))
                                 {
                                     description = langChanger.map[description];
@@ -699,7 +699,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                 #region Create column for user attributes that are part of DB data. E.g.: comment, part number or symbol name.
                 DataGridViewCellStyle greyStyle = new DataGridViewCellStyle();
                 greyStyle.BackColor = System.Drawing.Color.FromKnownColor(System.Drawing.KnownColor.ControlLight);
-                SharedResources._c19f_ lang = this.CADAttributes.Tag as SharedResources._c19f_;
+                SharedResources.LanguageTable lang = this.CADAttributes.Tag as SharedResources.LanguageTable;
 
                 DataGridViewTextBoxCell NameCell = new DataGridViewTextBoxCell();
                 string nameStr = name;

@@ -20,7 +20,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public TelriBex.ConnectionRules _f401_ { get => ConnectionGroups; set => ConnectionGroups = value; }
 
         /// <summary>The open product databases.</summary>
-        public AdoDb._s15_[] ProductDatabases { get => OpenDatabases; set => OpenDatabases = value; }
+        public AdoDb.LanguageDef[] ProductDatabases { get => OpenDatabases; set => OpenDatabases = value; }
 
         /// <summary>Shows a text in the status bar (SetStatusText).</summary>
         public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }

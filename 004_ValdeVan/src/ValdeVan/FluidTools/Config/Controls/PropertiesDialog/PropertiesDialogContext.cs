@@ -19,7 +19,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 		/// </summary>
 		public FTKB ToolKb { get; set; }
 		public TelriBex.DomainDataController DomainDataCtrl { get; set; }
-		public AdoDb._s15_[] OpenDatabases { get; set; }
+		public AdoDb.LanguageDef[] OpenDatabases { get; set; }
 
 		public ManageDataBase.ManageProductDataBase ProductDatabase { get; set; }
 		/// <summary>The connection rules of the connector types (TelriBex): which connector types link to which.</summary>

@@ -777,7 +777,7 @@ namespace ValdeVan.FluidTools.Config.Controls.Templates
                 }
 
                 //special handling for drawing frame preview
-                if (templateTreeView.SelectedNode != null  && m_TemplateTreeOptionIdent == GalriVia.Options._c1eb_.DrawingFrames.Ident)
+                if (templateTreeView.SelectedNode != null  && m_TemplateTreeOptionIdent == GalriVia.Options.SystemOptionsBase.DrawingFrames.Ident)
                 { 
                     if( templateTreeView.SelectedNode.ImageIndex == TemplateTreeView.FileImageVersion5)
                     {

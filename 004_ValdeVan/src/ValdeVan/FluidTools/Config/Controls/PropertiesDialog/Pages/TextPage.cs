@@ -401,8 +401,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 // The languages are the columns of the circuit's translation table file.
-                SharedResources._c19f_ table = SharedResources.GetTranslationTable(circ, prj);
-                Dictionary<string, SharedResources._c19f_> languages = null;
+                SharedResources.LanguageTable table = SharedResources.GetTranslationTable(circ, prj);
+                Dictionary<string, SharedResources.LanguageTable> languages = null;
                 if (table != null && table.file != null)
                     SharedResources.TranslationFiles.TryGetValue(table.file, out languages);
 
@@ -745,13 +745,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 SearchList dialog = null; 
 
                 // FluidDraw V7 supports custom language translation on the component/text level
-                SharedResources._c19f_ lang = SharedResources.GetTranslationTable(_c,_circ,_prj);
+                SharedResources.LanguageTable lang = SharedResources.GetTranslationTable(_c,_circ,_prj);
                 if (lang != null)
                     dialog = new SearchList(lang, CustomLanguage.Value, this.context?.ProductDatabase);
                 else
                 {
                     // alternatively if component makes no use of language translation, use project translations
-                    SharedResources._c1a0_ defaultProject = SharedResources.GetTranslationIdList(_circ,_prj);
+                    SharedResources.TranslationIdList defaultProject = SharedResources.GetTranslationIdList(_circ,_prj);
                     if (defaultProject != null)
                         dialog = new SearchList(defaultProject, this.context?.ProductDatabase ,(string)null);
                 }

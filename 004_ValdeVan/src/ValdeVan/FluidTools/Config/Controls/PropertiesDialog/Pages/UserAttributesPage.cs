@@ -304,7 +304,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
             try
             {
                 string translationIdent = _circuit._f2efb_(_project);
-                SharedResources._c19f_ tbi = SharedResources.GetTranslationTable(_circuit, _project);
+                SharedResources.LanguageTable tbi = SharedResources.GetTranslationTable(_circuit, _project);
                 if (tbi is not null)
                 {
                     FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(tbi, translationIdent, _context?.ProductDatabase);
@@ -320,7 +320,7 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 }
                 else
                 {
-                    SharedResources._c1a0_ ani = SharedResources.GetTranslationIdList(_circuit, _project);
+                    SharedResources.TranslationIdList ani = SharedResources.GetTranslationIdList(_circuit, _project);
                     if (ani is not null)
                     {
                         FTSearchListCtrl.SearchList ctrl = new FTSearchListCtrl.SearchList(ani, _context?.ProductDatabase, (string)null);
@@ -535,9 +535,9 @@ toolStripDropDownButtonTextBuffer, toolStripSeparatorTextBuffer, toolStripButton
                 {
                     cell.Tag = cell.Value;
                 }
-                if (cell.Tag != null && cell.Tag is string && gridView.Tag != null && gridView.Tag is SharedResources._c19f_)
+                if (cell.Tag != null && cell.Tag is string && gridView.Tag != null && gridView.Tag is SharedResources.LanguageTable)
                 {
-                    SharedResources._c19f_ textBufferInfos = (SharedResources._c19f_)gridView.Tag;
+                    SharedResources.LanguageTable textBufferInfos = (SharedResources.LanguageTable)gridView.Tag;
                     if (textBufferInfos != null)
                     {
                         string originalValue = (string)cell.Value;
