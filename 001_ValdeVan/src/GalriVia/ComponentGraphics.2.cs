@@ -54,8 +54,8 @@ namespace GalriVia
                     if (_f303a_ == null || _f303a_.Length < 1)
                         return;
 
-                    _ = SharedResources._fed7_;
-                    _ = SharedResources._fedc_;
+                    _ = SharedResources.black_pen;
+                    _ = SharedResources.black_brush;
 
                     double x0 = ori_point.X;
                     double y0 = ori_point.Y;
@@ -105,7 +105,7 @@ namespace GalriVia
 
                         // A transparent override colour means "not set", so the text falls back to
                         // the box's own colour.
-                        SolidBrush solidBrush = SharedResources._f3469_(!FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color);
+                        SolidBrush solidBrush = SharedResources.GetBrush(!FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color);
                         double width = x - x0;
                         double height2 = y - y0;
                         double num3 = Math.Abs(width);
@@ -313,11 +313,11 @@ namespace GalriVia
                                         {
                                             if (!FTCompare._f4086_(_f2e82_))
                                             {
-                                                gx.FillRectangle(SharedResources._f3469_(_f2e82_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
+                                                gx.FillRectangle(SharedResources.GetBrush(_f2e82_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
                                             }
                                             else
                                             if (_f368c_ && SharedResources._f334e_)
-                                                gx.FillRectangle(SharedResources._f3469_(SharedResources._f3350_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
+                                                gx.FillRectangle(SharedResources.GetBrush(SharedResources._f3350_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
                                         }
                                         else
                                         {

@@ -184,7 +184,7 @@ namespace GalriVia
 					{
 						if (!FTCompare._f4086_(text_box._f2e82_))
 						{
-							SolidBrush brush = SharedResources._f3469_(text_box._f2e82_);
+							SolidBrush brush = SharedResources.GetBrush(text_box._f2e82_);
 							// The background rectangle is centred on the extent's centre and
 							// scaled by _f247_/_f248_ before zooming. For example, origin X 0,
 							// width 100 and _f247_ 0.5 give X = 50 - 25 = 25 and width 50.

@@ -368,14 +368,14 @@ namespace GalriVia
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2; 
                                                         // A layer colour overrides the default black only
                                                         // when it is not transparent.
-                                                        System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
+                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Small)
                                                     {
                                                         double crossing_dia = 3;
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2;
-                                                        System.Drawing.SolidBrush brush = SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
+                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Circle)
@@ -707,7 +707,7 @@ namespace GalriVia
                                                     }
                                                     System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * zoom_factor);
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources._f3469_(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
                                                 }
                                             }
 

@@ -1115,7 +1115,7 @@ namespace GalriVia
                     }
 
                     //----------------------------------------
-                    var image = (pixel_format < 1 ? new Bitmap(width, height) : new Bitmap(width, height, SharedResources._f3438_(pixel_format)));
+                    var image = (pixel_format < 1 ? new Bitmap(width, height) : new Bitmap(width, height, SharedResources.BitsToPixelFormat(pixel_format)));
 
                     using (Graphics graphics = Graphics.FromImage(image))
                     {

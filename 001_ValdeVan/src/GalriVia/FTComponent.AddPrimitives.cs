@@ -483,7 +483,7 @@ public partial class FTComponent : FTObject, IEnumerable
 
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = start;
                     _f3528_ = end;
@@ -507,7 +507,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     y_values = y;
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = start;
                     _f3528_ = end;
@@ -551,8 +551,8 @@ public partial class FTComponent : FTObject, IEnumerable
 
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
-                    bg_color2 = SharedResources._f3463_(bg_col2);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
+                    bg_color2 = SharedResources.NormalizeColor(bg_col2);
                     style = line_style;
                     // Set last, because gradient_direction writes the shared f5 slot. Passing None
                     // leaves whatever f5 already held.
@@ -651,7 +651,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     r2 = r1;
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = (_f3528_ = LineEndCap._f36e6_);
                     // The stored flag is the inverse of closed, so the default closed=true stores
@@ -682,7 +682,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     rotation = rot_ang;
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = (_f3528_ = LineEndCap._f36e6_);
                     _f36d6_ = !closed;
@@ -716,7 +716,7 @@ public partial class FTComponent : FTObject, IEnumerable
 
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = start;
                     _f3528_ = end_c;
@@ -789,7 +789,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     rotation = rot_ang;
                     thickness = line_width;
                     _f334b_ = line_color;
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     style = line_style;
                     _f3527_ = start;
                     _f3528_ = end_c;
@@ -816,8 +816,8 @@ public partial class FTComponent : FTObject, IEnumerable
                     rotation = rot_ang;
                     text_stretch = t_stretch;
                     line_stretch = l_stretch;
-                    _f334b_ = SharedResources._f3463_(line_color);
-                    _f2e82_ = SharedResources._f3463_(fill_color);
+                    _f334b_ = SharedResources.NormalizeColor(line_color);
+                    _f2e82_ = SharedResources.NormalizeColor(fill_color);
                     _f400_ = options;
                     _f373a_(p);
                     return true;

@@ -242,7 +242,7 @@ namespace GalriVia
                 text_pos.Offset(0, 1 * zoom);
 
                 Font font = SharedResources.GetFont(g, SharedResources.default_font, font_size, FontStyle.Regular);
-                SolidBrush brush = SharedResources._f3469_(fore_color);
+                SolidBrush brush = SharedResources.GetBrush(fore_color);
                 Matrix transform = new Matrix();
 
                 SizeF sz = g.MeasureString(text, font, text_pos._f332a_(), format);
@@ -263,7 +263,7 @@ namespace GalriVia
                     if (!FTCompare._f4086_(back_color))
                     {
                         Rectangle rect = new Rectangle((int)loc.X, (int)loc.Y, (int)sz.Width, (int)sz.Height);
-                        painter.FillRectangle(SharedResources._f3469_(back_color), rect, transform);
+                        painter.FillRectangle(SharedResources.GetBrush(back_color), rect, transform);
                     }
 
                     painter.AddText(text, font, brush,
@@ -282,7 +282,7 @@ namespace GalriVia
                     {
                         if (!FTCompare._f4086_(back_color))
                         {
-                            g.FillRectangle(SharedResources._f3469_(back_color), new RectangleF(loc, sz));
+                            g.FillRectangle(SharedResources.GetBrush(back_color), new RectangleF(loc, sz));
                         }
 
                         g.DrawString(text, font, brush, text_pos._f332a_(), format);
@@ -452,11 +452,11 @@ namespace GalriVia
                     {
                         text_color = GetStateColor(enabled, text_color);
                     }
-                    brush = SharedResources._f3469_(text_color);
+                    brush = SharedResources.GetBrush(text_color);
                 }
                 else
                 {
-                    brush = SharedResources._f3469_(fore_color);
+                    brush = SharedResources.GetBrush(fore_color);
                 }
                 Matrix transform = new Matrix();
                 // The transform is left as identity for angles equivalent to zero, so the screen
@@ -492,7 +492,7 @@ namespace GalriVia
                         if (!FTCompare._f4083_(rotation % 360))
                         {
                             Point[] pts = _f3599_(rect, text_pos, rotation);
-                            painter.FillPolygon(SharedResources._f3469_(back_color), pts);
+                            painter.FillPolygon(SharedResources.GetBrush(back_color), pts);
                             if (draw_border)
                                 painter.DrawPolygon(Pens.Black, pts);
                         }
@@ -512,7 +512,7 @@ namespace GalriVia
                                 rect.Offset(0, rect.Height);
                                 rect.Height = -rect.Height;
                             }
-                            painter.FillRectangle(SharedResources._f3469_(back_color), rect, transform);
+                            painter.FillRectangle(SharedResources.GetBrush(back_color), rect, transform);
                             if (draw_border)
                                 painter._f36e0_(Pens.Black, rect);
                         }
@@ -528,7 +528,7 @@ namespace GalriVia
                         if (!FTCompare._f4083_(rotation % 360))
                         {
                             Point[] pts = _f3599_(rect, text_pos, rotation);
-                            g.FillPolygon(SharedResources._f3469_(back_color), pts);
+                            g.FillPolygon(SharedResources.GetBrush(back_color), pts);
                             if (draw_border)
                                 g.DrawPolygon(Pens.Black, pts);
                         }
@@ -544,7 +544,7 @@ namespace GalriVia
                                 rect.Offset(0, rect.Height);
                                 rect.Height = -rect.Height;
                             }
-                            g.FillRectangle(SharedResources._f3469_(back_color), rect);
+                            g.FillRectangle(SharedResources.GetBrush(back_color), rect);
                             if (draw_border)
                                 g.DrawRectangle(Pens.Black, rect);
                         }
@@ -610,7 +610,7 @@ namespace GalriVia
 
             bool rotated = !(FTCompare._f4083_(rotation));
             Pen pen = SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * zoom);
-            SolidBrush brush = SharedResources._f3469_(Color.Black);
+            SolidBrush brush = SharedResources.GetBrush(Color.Black);
 
             // The tick points away from the centre: upward for a negative rel_y_offset, downward
             // otherwise.
@@ -669,7 +669,7 @@ namespace GalriVia
             double y = rect.Center.Y;
 
             bool rotated = !(FTCompare._f4083_(rotation));
-            SolidBrush brush = SharedResources._f3469_(Color.Black);
+            SolidBrush brush = SharedResources.GetBrush(Color.Black);
             PointD pt1 = new PointD(x + rect.Width * rel_x1_offset * scale_x - r * zoom,
                 y + rect.Height * rel_y1_offset * scale_y - r * zoom);
             if (rotated)

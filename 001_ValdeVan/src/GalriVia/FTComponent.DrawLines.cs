@@ -206,7 +206,7 @@ namespace GalriVia
 									screen_points[2].Y = (float)(origin_y + scaled_points[2].Y);
 								}
 								screen_points[3] = screen_points[0]; // 使最初的与最后的点重合，形成一条闭合线
-								FillPolygon(e, SharedResources._f3469_(color), screen_points);
+								FillPolygon(e, SharedResources.GetBrush(color), screen_points);
 							}
 							else
 							{
@@ -317,7 +317,7 @@ namespace GalriVia
 								screen_outline[4] = screen_outline[0];
 								// Fill first, then stroke the border. Otherwise the fill would
 								// cover half of the border line.
-								FillPolygon(e, SharedResources._f3469_(color), screen_outline);
+								FillPolygon(e, SharedResources.GetBrush(color), screen_outline);
 								PointF[] border_points = new PointF[4];
 								border_points[0] = screen_outline[0];
 								// The border runs through the midpoint of the two notch points. It
@@ -641,7 +641,7 @@ namespace GalriVia
 						// draw_only_caps suppresses it along with the body line.
 						if (!FTCompare._f4085_(fill_color, Color.Transparent) && xs.Length > 2 && !draw_only_caps)
 						{
-							SolidBrush solidBrush = SharedResources._f3469_(fill_color);
+							SolidBrush solidBrush = SharedResources.GetBrush(fill_color);
 							FillPolygon(g, solidBrush, screen_x, screen_y);
 						}
 						if (!FTCompare._f4085_(fill_color, color) || thickness > 0.0)

@@ -178,7 +178,7 @@ namespace GalriVia
                                 g.RotateTransform((float)-angle);
                                 g.TranslateTransform((float)-p.X, (float)-p.Y);
                             }
-                            DrawString(g, null, SharedResources._f3469_(color), p.X, p.Y, box_w, box_h, font_name,
+                            DrawString(g, null, SharedResources.GetBrush(color), p.X, p.Y, box_w, box_h, font_name,
                                 text_height * sy, _f2ff8_, _f2ff7_, _f242_, text, false, false);
                         }
                         finally

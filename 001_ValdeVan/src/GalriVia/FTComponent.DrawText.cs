@@ -269,7 +269,7 @@ namespace GalriVia
 									// 5.
 									if (Math.Abs(h / lineCount) < height * 4)
 									{ //draw only for small fonts, otherwise skip stripes
-										System.Drawing.SolidBrush backBrush = SharedResources._f3469_(backColor);
+										System.Drawing.SolidBrush backBrush = SharedResources.GetBrush(backColor);
 										double fillX = x1, fillY = y1;
 										if (hAlign == _f3623_.Center) fillX -= w / 2;
 										if (hAlign == _f3623_.Right) fillX -= w;

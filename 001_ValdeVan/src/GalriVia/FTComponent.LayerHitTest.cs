@@ -769,7 +769,7 @@ namespace GalriVia {
                             if(_f106d_)
                                 _f303a_ = new string[]{ value, value };
                             else
-                                _f36ce_ = SharedResources._f3472_(value, true);
+                                _f36ce_ = SharedResources.GetImageBuffer(value, true);
                         }
                     }
                     private SharedResources.ImageBuffer _f36ce_;

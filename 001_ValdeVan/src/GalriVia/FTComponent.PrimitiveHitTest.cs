@@ -88,7 +88,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                    if(!FTCompare._f3bf1_((c_rotation+shape_rotation)%180,0)){double tmp=rh; rh=rw; rw=tmp;}
                    if(FTCompare._f3bf1_(sweep_a,360)){
                       if(!FTCompare._f4085_(_f2e82_,System.Drawing.Color.Transparent)){
-                         System.Drawing.SolidBrush brush=GalriVia.SharedResources._f3469_(_f2e82_);
+                         System.Drawing.SolidBrush brush=GalriVia.SharedResources.GetBrush(_f2e82_);
                          // The fill goes before the outline so the fill does not cover the pen
                          // stroke.
                          FillEllipse(g, brush, px-rw, py-rh, rw*2, rh*2);

@@ -59,7 +59,7 @@ namespace GalriVia
                             {
                                 // In this branch the error list is empty, so the caller's brush is
                                 // always the one used.
-                                e.DrawString(text, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources._f3469_(Color.Red), x, y, _f3b07_);
+                                e.DrawString(text, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources.GetBrush(Color.Red), x, y, _f3b07_);
                             }
                             else
                             {
@@ -84,7 +84,7 @@ namespace GalriVia
                                         // Shifts left by an eighth of the font height, for example
                                         // 2 px for a 16 px font. This offsets the padding that
                                         // DrawString adds before a glyph.
-                                        e.DrawString(ch, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources._f3469_(Color.Red), (int)(rect.X - zoom / 8), y, o_format);
+                                        e.DrawString(ch, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources.GetBrush(Color.Red), (int)(rect.X - zoom / 8), y, o_format);
                                     }
                                 }
                                 else
@@ -143,7 +143,7 @@ namespace GalriVia
                                         if (_f3b07_.LineAlignment == StringAlignment.Far) segRect.Y -= fullheight;
                                         if (_f3b07_.LineAlignment == StringAlignment.Center) segRect.Y -= fullheight / 2;
 
-                                        DrawString(e, segment, font, errorMarks.Count < 1 ? _ff06_ : SharedResources._f3469_(Color.Red),
+                                        DrawString(e, segment, font, errorMarks.Count < 1 ? _ff06_ : SharedResources.GetBrush(Color.Red),
                                             (int)(segRect.X - zoom / 8), segRect.Y,
                                             segRect.Width, o_format);
 

@@ -1902,7 +1902,7 @@ namespace GalriVia
                         if (down || up)
                         {
                             int dir = up ? 1 : -1;
-                            SolidBrush brush = SharedResources._f3469_(pen.Color);
+                            SolidBrush brush = SharedResources.GetBrush(pen.Color);
                             int s = (int)((GraphProps.thickness + 3) * zoom) + 1;
                             for (index = 1; index < GraphProps.point.Count; index++)
                             {
@@ -1964,7 +1964,7 @@ namespace GalriVia
                     else g.FillRectangles(_ff06_, rects);
                     if (GraphProps._f19bf_ > 0 && GraphProps._f19bf_ < GraphProps.point.Count)
                     {
-                        _ff06_ = SharedResources._f3469_(Color.FromArgb(120, 50, 105, 200));
+                        _ff06_ = SharedResources.GetBrush(Color.FromArgb(120, 50, 105, 200));
                         Rectangle r = new Rectangle();
                         var p0 = Point(GraphProps._f19bf_ - 1);
                         var p1 = Point(GraphProps._f19bf_);
@@ -1983,9 +1983,9 @@ namespace GalriVia
                 if (_fe11_ > 0)
                 {
                     if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.AddLine(
-                        SharedResources._f3386_, screen_point[_fe11_ - 1], screen_point[_fe11_]);
+                        SharedResources.light_green_pen, screen_point[_fe11_ - 1], screen_point[_fe11_]);
                     else
-                        try { g.DrawLine(SharedResources._f3386_, screen_point[_fe11_ - 1], screen_point[_fe11_]); } catch { }
+                        try { g.DrawLine(SharedResources.light_green_pen, screen_point[_fe11_ - 1], screen_point[_fe11_]); } catch { }
                 }
             }
             return true;

@@ -141,7 +141,7 @@ namespace GalriVia
     /// <summary>Reads a wheel made of two axes of a game controller (ControllerAxisParameters.getWheel).</summary>
     internal delegate bool GetWheel(int controllerNumber, int axis1, int axis2, out double val);
 
-    /// <summary>Holder of the text entries a cached drawing hands to SharedResources._f3381_.</summary>
+    /// <summary>Holder of the text entries a cached drawing hands to SharedResources.RenderTextCache.</summary>
     public static class ComponentDrawingUtility
     {
         public class CachedText

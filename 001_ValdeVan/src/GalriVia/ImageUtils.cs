@@ -116,7 +116,7 @@ namespace GalriVia
 			{
 				// Accepts data only when its bit count equals width * height * bits per pixel, so
 				// rows must have no stride padding. Otherwise null is returned.
-				if ((data.Length * 8) == width * height * SharedResources._f3439_(pixel_format))
+				if ((data.Length * 8) == width * height * SharedResources.PixelFormatToBits(pixel_format))
 				{
 					System.Drawing.Bitmap img = new System.Drawing.Bitmap(width, height, pixel_format);
 					BitmapData bmpData = img.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.ReadWrite, img.PixelFormat);

@@ -3,7 +3,7 @@ using System.Drawing;
 namespace GalriVia
 {
     // Hooks through which a hardware renderer takes over the cached primitives of the drawing
-    // cache (SharedResources._feab_ .. _fdab_); null means the cache paints with GDI+ itself.
+    // cache (SharedResources.RenderLineCache .. DisposeTexture); null means the cache paints with GDI+ itself.
     // They mirror the painter's own calls: pen or brush, then integer device coordinates.
     public delegate void RenderLineCacheDelegate(Pen pen, int x1, int y1, int x2, int y2);
     public delegate void RenderLinesCacheDelegate(Pen pen, Point[] points);

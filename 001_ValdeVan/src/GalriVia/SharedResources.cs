@@ -478,7 +478,7 @@ namespace GalriVia
             {
                 // The per-user root is application data plus the product folder name, which is
                 // "FluidDraw7" when the FluidDrawV7 feature is on and otherwise ApplicationName.
-                return Path.Combine(_f22ad_, _f346c_);
+                return Path.Combine(app_data_path, _f346c_);
             }
         }
 
@@ -1203,7 +1203,7 @@ namespace GalriVia
         {
             try
             {
-                string chm_name = _f3443_();
+                string chm_name = GetHelpFileName();
                 string chm_path = Path.Combine(_fa26_, chm_name);
                 if (!File.Exists(chm_path))
                     chm_path = Path.Combine(_fa26_, "FluidDrawENGB.chm");
@@ -1492,7 +1492,7 @@ namespace GalriVia
         public static string _f1ab1_ = "";
         public static string _f1ab2_ = "";
 
-        public static string _f22ad_ = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+        public static string app_data_path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
         public static string _f22f5_ = FTConst._f400b_;
         public static string _f22f6_ = FTConst._f400a_;
         public static string _f22f7_ = FTConst._f400c_;
@@ -1704,7 +1704,7 @@ namespace GalriVia
             }
         }
 
-        public static PixelFormat _f3438_(int bits)
+        public static PixelFormat BitsToPixelFormat(int bits)
         {
             if (bits == 1)
                 return PixelFormat.Format1bppIndexed;
@@ -1721,7 +1721,7 @@ namespace GalriVia
             return PixelFormat.Undefined;
         }
 
-        public static int _f3439_(PixelFormat format)
+        public static int PixelFormatToBits(PixelFormat format)
         {
             if (format == PixelFormat.Format1bppIndexed)
                 return 1;
@@ -1733,7 +1733,7 @@ namespace GalriVia
                 return 16;
             if (format == PixelFormat.Format24bppRgb)
                 return 24;
-            // Both 32 bpp formats give 32. The reverse mapping, _f3438_, always picks
+            // Both 32 bpp formats give 32. The reverse mapping, BitsToPixelFormat, always picks
             // Format32bppArgb for 32 bits.
             if (format == PixelFormat.Format32bppRgb)
                 return 32;
@@ -2015,7 +2015,7 @@ namespace GalriVia
             }
         }
 
-        public static void _f343a_(ComboBox combo)
+        public static void TranslateComboItems(ComboBox combo)
         {
             try
             {
@@ -2198,7 +2198,7 @@ namespace GalriVia
         /// This is a reverse lookup: it finds the "~" key whose translation equals text. Keys are
         /// searched from last to first, so the entry added last wins among duplicates.
         /// </summary>
-        public static string _f343f_(string text, string lang)
+        public static string FindTranslationKey(string text, string lang)
         {
             try
             {
@@ -2219,7 +2219,7 @@ namespace GalriVia
                         {
                             if (text.StartsWith("~") && _f3400_ != null && lang != _f3400_)
                             {
-                                text = _f343f_(text, _f3400_);
+                                text = FindTranslationKey(text, _f3400_);
                             }
                         }
                         catch
@@ -2235,7 +2235,7 @@ namespace GalriVia
             return text;
         }
 
-        public static string _f3440_(string technology)
+        public static string TranslateTechnology(string technology)
         {
             try
             {
@@ -2336,7 +2336,7 @@ namespace GalriVia
             return res;
         }
 
-        public static string _f3443_()
+        public static string GetHelpFileName()
         {
             return ApplicationName + language_program + ".chm";
         }
@@ -2655,7 +2655,7 @@ namespace GalriVia
         /// Colours equal in ARGB to black, white, red or transparent are replaced by the named
         /// Color. Named and unnamed colours with the same value then compare equal with ==.
         /// </summary>
-        public static System.Drawing.Color _f3463_(System.Drawing.Color color)
+        public static System.Drawing.Color NormalizeColor(System.Drawing.Color color)
         {
             if (color.ToArgb() == System.Drawing.Color.Black.ToArgb())
                 return System.Drawing.Color.Black;
@@ -2736,7 +2736,7 @@ namespace GalriVia
 
             // Thin solid pens in a few named colours come from System.Drawing.Pens. These are
             // shared system pens, so they are never added to pen_cache and never disposed by
-            // _f346b_.
+            // ClearResourceCache.
             if (width <= 1 && style == LineStyle.STY_STDLINE && _f3353_)
             {
                 if (color == System.Drawing.Color.Black)
@@ -2904,7 +2904,7 @@ namespace GalriVia
         }
 
         private static List<BrushEntry> brush_cache = new List<BrushEntry>();   
-        public static System.Drawing.SolidBrush _f3469_(System.Drawing.Color color)
+        public static System.Drawing.SolidBrush GetBrush(System.Drawing.Color color)
         {
             // Black and white return the shared system brushes, which must not be disposed. Every
             // other colour gets one cached SolidBrush per Color value.
@@ -2929,10 +2929,10 @@ namespace GalriVia
 
         /// <summary>
         /// This disposes every cached pen, brush and font and clears the image buffer table. Any
-        /// Pen, Brush or Font obtained earlier from GetPen, _f3469_ or GetFont is invalid after
+        /// Pen, Brush or Font obtained earlier from GetPen, GetBrush or GetFont is invalid after
         /// this call. The shared system pens and brushes are untouched.
         /// </summary>
-        public static void _f346b_()
+        public static void ClearResourceCache()
         {
             foreach (PenEntry q in pen_cache)
             {
@@ -2975,7 +2975,7 @@ namespace GalriVia
         /// length are compared with FTCompare._f407e_ against existing buffers, so identical
         /// content under another path reuses the same buffer.
         /// </summary>
-        public static ImageBuffer _f3472_(string file_name, bool create)
+        public static ImageBuffer GetImageBuffer(string file_name, bool create)
         {
             lock (ImageBufferList)
             {
@@ -3023,7 +3023,7 @@ namespace GalriVia
         /// This finds an existing buffer whose file holds exactly these bytes. It never creates
         /// one, and a null array gives null through the catch.
         /// </summary>
-        public static ImageBuffer _f3472_(byte[] bytes)
+        public static ImageBuffer GetImageBuffer(byte[] bytes)
         {
             lock (ImageBufferList)
             {
@@ -3048,7 +3048,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Every name handed out is recorded so that _f1c57_ can delete it later. Before the new
+        /// Every name handed out is recorded so that DeleteTempFiles can delete it later. Before the new
         /// name is added, one recorded entry whose file no longer exists is dropped, which keeps
         /// the list from growing without bound.
         /// </summary>
@@ -3093,7 +3093,7 @@ namespace GalriVia
         /// This deletes every recorded temp file that still exists. Failures on single files are
         /// ignored, and the list itself is kept.
         /// </summary>
-        public static void _f1c57_()
+        public static void DeleteTempFiles()
         {
             lock (created_temp_files)
             {
@@ -3168,19 +3168,19 @@ namespace GalriVia
             public FontStyle style;
         }
 
-        public static RenderLineCacheDelegate _feab_ = null;
-        public static RenderLinesCacheDelegate _fead_ = null;
-        public static RenderFillTriangleCacheDelegate _feaf_ = null;
-        public static RenderRectangleCacheDelegate _feb1_ = null;
-        public static RenderFillRectangleCacheDelegate _feb3_ = null;
-        public static RenderAlphaRectangleCacheDelegate _feb4_ = null;
-        public static RenderFillPolygonCacheDelegate _feb5_ = null;
-        public static RenderEllipseCacheDelegate _feb7_ = null;
-        public static RenderFillEllipseCacheDelegate _feb9_ = null;
-        public static RenderAlphaEllipseCacheDelegate _feba_ = null;
-        public static RenderTexteCacheDelegate _f3381_ = null;
-        public static RenderBitmapCacheDelegate _febb_ = null;
-        public static DisposeTextureDelegate _fdab_ = null;
+        public static RenderLineCacheDelegate RenderLineCache = null;
+        public static RenderLinesCacheDelegate RenderLinesCache = null;
+        public static RenderFillTriangleCacheDelegate RenderFillTriangleCache = null;
+        public static RenderRectangleCacheDelegate RenderRectangleCache = null;
+        public static RenderFillRectangleCacheDelegate RenderFillRectangleCache = null;
+        public static RenderAlphaRectangleCacheDelegate RenderAlphaRectangleCache = null;
+        public static RenderFillPolygonCacheDelegate RenderFillPolygonCache = null;
+        public static RenderEllipseCacheDelegate RenderEllipseCache = null;
+        public static RenderFillEllipseCacheDelegate RenderFillEllipseCache = null;
+        public static RenderAlphaEllipseCacheDelegate RenderAlphaEllipseCache = null;
+        public static RenderTexteCacheDelegate RenderTextCache = null;
+        public static RenderBitmapCacheDelegate RenderBitmapCache = null;
+        public static DisposeTextureDelegate DisposeTexture = null;
 
         public static DrawingCache global_drawing_cache = null;
 
@@ -3188,26 +3188,26 @@ namespace GalriVia
         public static int _f3383_ = 100;
         public static double _f3384_ = 1.0;
 
-        public static Pen _fed7_ = new Pen(Color.Black, 1);
-        public static Pen _fed8_ = new Pen(Color.Red, 1);
-        public static Pen _fed9_ = new Pen(Color.Green, 1);
-        public static Pen _feda_ = new Pen(Color.DarkGray, 1);
+        public static Pen black_pen = new Pen(Color.Black, 1);
+        public static Pen red_pen = new Pen(Color.Red, 1);
+        public static Pen green_pen = new Pen(Color.Green, 1);
+        public static Pen dark_gray_pen = new Pen(Color.DarkGray, 1);
         public static Pen _f3385_ = new Pen(Color.FromArgb(234, 234, 234), 1);
-        public static Pen _fedb_ = new Pen(Color.DarkOrange, 1);
-        public static Pen _f3386_ = new Pen(Color.LightGreen, 1);
-        public static Pen _f3387_ = new Pen(Color.Blue, 1);
+        public static Pen dark_orange_pen = new Pen(Color.DarkOrange, 1);
+        public static Pen light_green_pen = new Pen(Color.LightGreen, 1);
+        public static Pen blue_pen = new Pen(Color.Blue, 1);
         public static Pen _fee2_ = new Pen(Color.FromArgb(50, 105, 200), 1);
 
-        public static SolidBrush _f1405_ = new SolidBrush(Color.White);
-        public static SolidBrush _fedc_ = new SolidBrush(Color.Black);
-        public static SolidBrush _f1404_ = new SolidBrush(Color.Blue);
-        public static SolidBrush _fedd_ = new SolidBrush(Color.Red);
-        public static SolidBrush _fede_ = new SolidBrush(Color.LightGreen);
-        public static SolidBrush _fedf_ = new SolidBrush(Color.DarkGray);
+        public static SolidBrush white_brush = new SolidBrush(Color.White);
+        public static SolidBrush black_brush = new SolidBrush(Color.Black);
+        public static SolidBrush blue_brush = new SolidBrush(Color.Blue);
+        public static SolidBrush red_brush = new SolidBrush(Color.Red);
+        public static SolidBrush light_green_brush = new SolidBrush(Color.LightGreen);
+        public static SolidBrush dark_gray_brush = new SolidBrush(Color.DarkGray);
         public static SolidBrush _fee1_ = new SolidBrush(Color.FromArgb(70, 50, 105, 200));
         public static SolidBrush _f3388_ = new SolidBrush(Color.FromArgb(128, 255, 192, 0));
-        public static SolidBrush _fee0_ = new SolidBrush(Color.DarkOrange);
-        public static SolidBrush _f3389_ = new SolidBrush(Color.Yellow);
+        public static SolidBrush dark_orange_brush = new SolidBrush(Color.DarkOrange);
+        public static SolidBrush yellow_brush = new SolidBrush(Color.Yellow);
         public static SolidBrush _f338a_ = new SolidBrush(Color.FromArgb(255, 255, 127));
         public static SolidBrush _f1402_ = new SolidBrush(Color.FromArgb(216, 220, 225));
         public static SolidBrush _f1403_ = new SolidBrush(Color.FromArgb(220, 235, 246));

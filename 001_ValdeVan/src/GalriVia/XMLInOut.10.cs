@@ -394,7 +394,7 @@ namespace GalriVia
 															try
 															{
 																string p = null;
-																SharedResources.ImageBuffer r = SharedResources._f3472_(b);
+																SharedResources.ImageBuffer r = SharedResources.GetImageBuffer(b);
 
 																if (r != null)
 																{

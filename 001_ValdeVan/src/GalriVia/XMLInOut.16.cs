@@ -245,9 +245,9 @@ namespace GalriVia
                                     OpenElement(TagBinary);
                                     WriteIntAttribute(TagWidth, thumbnail_image.Width);
                                     WriteIntAttribute(TagHeight, thumbnail_image.Height);
-                                    if (SharedResources._f3439_(thumbnail_image.PixelFormat) != 16)
+                                    if (SharedResources.PixelFormatToBits(thumbnail_image.PixelFormat) != 16)
                                     {
-                                        WriteIntAttribute(TagColorDepth, SharedResources._f3439_(thumbnail_image.PixelFormat));
+                                        WriteIntAttribute(TagColorDepth, SharedResources.PixelFormatToBits(thumbnail_image.PixelFormat));
                                     }
                                     WriteIntAttribute(TagSize, bin.Length);
                                     // Binary data is Base64 unless compression and _f487f_ are

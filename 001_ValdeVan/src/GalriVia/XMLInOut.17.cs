@@ -352,7 +352,7 @@ namespace GalriVia
         }
         if (SharedResources._f3355_)
         {
-          tree.text = SharedResources._f343f_(tree.text, SharedResources.language_program);
+          tree.text = SharedResources.FindTranslationKey(tree.text, SharedResources.language_program);
         }
         output.WriteAttributeString(TagName, tree.text);
         if (!_f4887_)
@@ -511,7 +511,7 @@ namespace GalriVia
               {
                 if (SharedResources._f3355_)
                 {
-                  circuit.description = SharedResources._f343f_(circuit.description, SharedResources.language_program);
+                  circuit.description = SharedResources.FindTranslationKey(circuit.description, SharedResources.language_program);
                 }
 
                 OpenElement(TagFile);

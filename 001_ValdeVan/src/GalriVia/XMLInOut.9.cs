@@ -585,7 +585,7 @@ namespace GalriVia
                                             byte[] bytes = ReadBinaryContent();
                                             if (bytes == null || bytes.Length == 0)
                                                 continue;
-                                            Bitmap bitmap = ImageUtils.GetBitmap(bytes, width, height, SharedResources._f3438_(pixelformat));
+                                            Bitmap bitmap = ImageUtils.GetBitmap(bytes, width, height, SharedResources.BitsToPixelFormat(pixelformat));
                                             // The reader is closed before the bitmap is returned,
                                             // so the caller gets a finished reader state.
                                             input.Close();

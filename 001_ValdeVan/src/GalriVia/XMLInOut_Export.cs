@@ -607,7 +607,7 @@ namespace GalriVia
                                 // This overwrites the component's own description with the
                                 // translated text. Saving therefore changes the model in memory,
                                 // not only the file.
-                                component.DKI.description = SharedResources._f343f_(component.DKI.description, SharedResources.language_program);
+                                component.DKI.description = SharedResources.FindTranslationKey(component.DKI.description, SharedResources.language_program);
                             }
 
                             output.WriteStartElement(TagDescription);

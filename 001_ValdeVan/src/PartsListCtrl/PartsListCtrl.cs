@@ -2658,7 +2658,7 @@ namespace PartsListCtrl
 
 
             Pen pen = line ? SharedResources.GetPen(dpl.line_color, scaling) : null;
-            SolidBrush brushBackgroundHeader = SharedResources._f3469_(dpl.header_bg_color);
+            SolidBrush brushBackgroundHeader = SharedResources.GetBrush(dpl.header_bg_color);
 
             try
             {
@@ -2674,7 +2674,7 @@ namespace PartsListCtrl
                 strFormat.Alignment = StringAlignment.Near;
                 strFormat.LineAlignment = StringAlignment.Near;
 
-                SolidBrush brush = SharedResources._f3469_(dpl.text_color);
+                SolidBrush brush = SharedResources.GetBrush(dpl.text_color);
 
                 //get lines
                 List<string[]> lines = null;

@@ -49,7 +49,7 @@ namespace CompCtrls
         {
             InitializeComponent();
 
-            GalriVia.SharedResources._f343a_(comboMaterial);
+            GalriVia.SharedResources.TranslateComboItems(comboMaterial);
         }
 
 

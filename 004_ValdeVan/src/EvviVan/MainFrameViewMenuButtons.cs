@@ -112,7 +112,7 @@ namespace FluidTools
           // The end cap goes on the right end with flag false. The start button draws at the left
           // end with true.
           _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), _f1aa9_._f22f2_, false);
-          SolidBrush brush = SharedResources._f3469_(Color.FromKnownColor(KnownColor.MenuText));
+          SolidBrush brush = SharedResources.GetBrush(Color.FromKnownColor(KnownColor.MenuText));
           e.Graphics.DrawString(SharedResources.TransProg("~LineEnd"), Font, brush, ((ToolStripDropDownButton)sender).ContentRectangle.X, right_y - Font.Height / 2);
         }
       }
@@ -346,7 +346,7 @@ namespace FluidTools
 
           // The start cap is drawn at the left end, with the flag true.
           _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), _f1aa9_._f22f1_, true);
-          SolidBrush brush = SharedResources._f3469_(Color.FromKnownColor(KnownColor.MenuText));
+          SolidBrush brush = SharedResources.GetBrush(Color.FromKnownColor(KnownColor.MenuText));
           e.Graphics.DrawString(SharedResources.TransProg("~LineStart"), Font, brush, ((ToolStripDropDownButton)sender).ContentRectangle.X, right_y - Font.Height / 2);
         }
       }
@@ -704,7 +704,7 @@ namespace FluidTools
           int width = tdd.Width - 16;
           int height = tdd.Height / 2;
 
-          SolidBrush brush = SharedResources._f3469_(Color.FromKnownColor(KnownColor.MenuText));
+          SolidBrush brush = SharedResources.GetBrush(Color.FromKnownColor(KnownColor.MenuText));
           e.Graphics.DrawString(SharedResources.TransProg("~T-DistributorShortWord"), Font, brush, ((ToolStripDropDownButton)sender).ContentRectangle.X, height - Font.Height / 2);
 
           int bs = Math.Min(tdd.Width, tdd.Height) - 4;

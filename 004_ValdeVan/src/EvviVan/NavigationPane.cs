@@ -244,7 +244,7 @@ namespace FluidTools
                             (int)((-d_1._fe61_.Y / zoom - offsetY) * scale),
                             (int)(d_1.ClientRectangle.Width / zoom * scale),
                             (int)(d_1.ClientRectangle.Height / zoom * scale));
-                        buffer_g.Graphics.FillRectangle(SharedResources._f1405_, this.cameraRect);
+                        buffer_g.Graphics.FillRectangle(SharedResources.white_brush, this.cameraRect);
                         buffer_g.Graphics.DrawRectangle(SharedResources._fee2_, this.cameraRect);
                     }
 
@@ -256,7 +256,7 @@ namespace FluidTools
             }
             else
             {
-                g.FillRectangle(SharedResources._f3469_(Color.FromKnownColor(KnownColor.Control)), this.ClientRectangle);
+                g.FillRectangle(SharedResources.GetBrush(Color.FromKnownColor(KnownColor.Control)), this.ClientRectangle);
             }
         }
 

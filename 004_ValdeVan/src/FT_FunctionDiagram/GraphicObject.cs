@@ -203,7 +203,7 @@ namespace FT_FunctionDiagram
                 return (lastPen);
             }
 
-            public SolidBrush _f3469_(System.Drawing.Color fillColor)
+            public SolidBrush GetBrush(System.Drawing.Color fillColor)
             {
                 if (lastBrush != null && fillColor == lastBrushColor)
                 {
@@ -2925,7 +2925,7 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        GraphicObject.SHARED_RESOURCES._f3469_(
+                        GraphicObject.SHARED_RESOURCES.GetBrush(
                             this.fillingColor);
                     dc.FillEllipse(br, xx1, yy1, xx2 - xx1, yy2 - yy1);
                 }
@@ -3046,7 +3046,7 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        GraphicObject.SHARED_RESOURCES._f3469_(
+                        GraphicObject.SHARED_RESOURCES.GetBrush(
                             this.fillingColor);
                     dc.FillRectangle(br, xx1, yy1, xx2 - xx1, yy2 - yy1);
                 }
@@ -3270,7 +3270,7 @@ namespace FT_FunctionDiagram
                 if (fillingColor != Color.Empty)
                 {
                     System.Drawing.SolidBrush br =
-                        GraphicObject.SHARED_RESOURCES._f3469_(fillingColor);
+                        GraphicObject.SHARED_RESOURCES.GetBrush(fillingColor);
                     dc.FillPolygon(br,
                         new System.Drawing.PointF[]
                         {

@@ -353,7 +353,7 @@ namespace FluidTools
 					return;
 				}
 
-				if (_fdce_ == ViewKind._feba_)
+				if (_fdce_ == ViewKind.RenderAlphaEllipseCache)
 				{
 					int nop = _fdac_._f2e03_();
 					// The page list is rebuilt only when its visibility no longer matches whether
@@ -478,7 +478,7 @@ namespace FluidTools
 						factorN *= 2;
 					}
 					Pen p = GalriVia.SharedResources.GetPen(Color.FromKnownColor(KnownColor.WindowText));
-					SolidBrush b = GalriVia.SharedResources._f3469_(Color.FromKnownColor(KnownColor.WindowText));
+					SolidBrush b = GalriVia.SharedResources.GetBrush(Color.FromKnownColor(KnownColor.WindowText));
 					// Markierungen
 					for (double x = 0; x * factorN < this.RulerH.Width; x++)
 					{
@@ -575,7 +575,7 @@ namespace FluidTools
 					}
 
 					Pen p = GalriVia.SharedResources.GetPen(Color.FromKnownColor(KnownColor.WindowText));
-					SolidBrush b = GalriVia.SharedResources._f3469_(Color.FromKnownColor(KnownColor.WindowText));
+					SolidBrush b = GalriVia.SharedResources.GetBrush(Color.FromKnownColor(KnownColor.WindowText));
 					// Markierungen
 					for (double y = 0; y * factorN < this.RulerV.Height; y++)
 					{

@@ -179,7 +179,7 @@ namespace FluidTools
             _e47_,
             _e48_,
             // the drawing view (_e47_) under the names its callers use (rulers and page list, delete, the open window of a page)
-            _feba_ = _e47_,
+            RenderAlphaEllipseCache = _e47_,
             _f23d5_ = _e47_,
             _cb6_ = _e47_,
         }

@@ -85,14 +85,14 @@ namespace FluidTools
           {
             try
             {
-              Pen pen_indicator_selected = SharedResources._fed7_;
-              Pen pen_indicator_selected2 = SharedResources._fed8_;
-              Pen pen_digital = SharedResources._feda_;
-              Pen pen_open_electric = SharedResources._fedb_;
-              SolidBrush brush = SharedResources._fedc_;
-              SolidBrush brush_con_selected = SharedResources._fedd_;
-              SolidBrush brush_greenyellow = SharedResources._fede_;
-              SolidBrush brush_con_error = SharedResources._fee0_;
+              Pen pen_indicator_selected = SharedResources.black_pen;
+              Pen pen_indicator_selected2 = SharedResources.red_pen;
+              Pen pen_digital = SharedResources.dark_gray_pen;
+              Pen pen_open_electric = SharedResources.dark_orange_pen;
+              SolidBrush brush = SharedResources.black_brush;
+              SolidBrush brush_con_selected = SharedResources.red_brush;
+              SolidBrush brush_greenyellow = SharedResources.light_green_brush;
+              SolidBrush brush_con_error = SharedResources.dark_orange_brush;
               SolidBrush brush_selected = SharedResources._fee1_;
               Pen pen_selected = SharedResources._fee2_;
               SolidBrush brush_flagged = SharedResources._fee3_;
@@ -503,7 +503,7 @@ namespace FluidTools
                               // The pie spans the part of the circle not swept (360 - sweep),
                               // starting at the current angle, with a 50 px radius around the
                               // component centre.
-                              graphics.FillPie((Brush)SharedResources._f3469_(Color.FromArgb(128, 246, 245, 236)), (float)centerX - 50f, (float)centerY - 50f, 100f, 100f, (float)currentAngle, (float)(360.0 - sweep));
+                              graphics.FillPie((Brush)SharedResources.GetBrush(Color.FromArgb(128, 246, 245, 236)), (float)centerX - 50f, (float)centerY - 50f, 100f, 100f, (float)currentAngle, (float)(360.0 - sweep));
                               graphics.DrawPie(Pens.DarkRed, (float)centerX - 50f, (float)centerY - 50f, 100f, 100f, (float)currentAngle, (float)(360.0 - sweep));
                               graphics.DrawLine(Pens.DarkRed, new Point((int)centerX, (int)centerY), pt2);
                               graphics.DrawLine(Pens.DarkRed, new Point((int)centerX, (int)centerY), pt1);
@@ -623,7 +623,7 @@ namespace FluidTools
                                     // 1.3333 * 1.125 is about 2.53, which rounds to 3 px.
                                     int outer_rad = (int)Math.Round(3.0 * zoom_ * colorFactor2 / 1.33333333 * 1.125);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache.FillEllipse(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Small)
                                   {
@@ -631,7 +631,7 @@ namespace FluidTools
                                     int y = (int)Math.Round(((double)comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0) * zoom_);
                                     int outer_rad = (int)Math.Round(2.0 * zoom_ * colorFactor2 / 1.33333333);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache.FillEllipse(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Circle)
                                   {
@@ -667,12 +667,12 @@ namespace FluidTools
                                 // Table-line highlights replace the usual flag colours. The pen
                                 // width grows with zoom: 2 * zoom + 1, so 5 at zoom 2.
                                 flagPen = SharedResources.GetPen(Color.FromArgb(128, Color.LightBlue), (double)(2.0 * this.zoom + 1.0));
-                                flagBrush = SharedResources._f3469_(Color.FromArgb(128, Color.FromArgb(216, 220, 225)));
+                                flagBrush = SharedResources.GetBrush(Color.FromArgb(128, Color.FromArgb(216, 220, 225)));
                               }
                               if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.SelectedTableLine))
                               {
                                 flagPen = SharedResources.GetPen(Color.FromArgb(128, Color.LightBlue), (double)(2.0 * this.zoom + 1.0));
-                                flagBrush = SharedResources._f3469_(Color.FromArgb(64, Color.LightBlue));
+                                flagBrush = SharedResources.GetBrush(Color.FromArgb(64, Color.LightBlue));
                               }
                               if (FTCompare._f3bf1_(comp.GraphProps.rotation, 0f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 180f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 360f))
                               {
@@ -987,7 +987,7 @@ namespace FluidTools
                                   arrowColor = comp.GraphProps.color;
                                 Pen arrowPen = SharedResources.GetPen(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor, lineWidth * zoom_);
                                 global_drawing_cache.AddLine(arrowPen, arrowLine[0], arrowLine[1]);
-                                global_drawing_cache.FillPolygon(SharedResources._f3469_(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
+                                global_drawing_cache.FillPolygon(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
                               }
                             }
                           }
@@ -1107,7 +1107,7 @@ namespace FluidTools
                                       selection = brush_flagged;
                                     }
                                     else if (line._f353a_ != null)
-                                      selection = SharedResources._f3469_(Color.DarkGreen);
+                                      selection = SharedResources.GetBrush(Color.DarkGreen);
                                     double cur_thickness = line.GraphProps.thickness;
                                     Color lineColor = line.GraphProps.color;
                                     LineStyle lineStyle = line.GraphProps.style;
@@ -1532,7 +1532,7 @@ namespace FluidTools
                       // Text size scales with the smaller panel side. An 800 by 600 panel gives
                       // 600 / 25 = 24.
                       int fontSize = Math.Min(DrawPanel.ClientRectangle.Width, DrawPanel.ClientRectangle.Height) / 25;
-                      global_drawing_cache.AddText("FOR EDUCATIONAL PURPOSES ONLY", SharedResources.GetFont(graphics, SharedResources.default_font, fontSize, FontStyle.Bold), SharedResources._f3469_(Color.FromArgb(128, 128, 128, 128)), (double)origin.X, (double)origin.Y, format2, matrix);
+                      global_drawing_cache.AddText("FOR EDUCATIONAL PURPOSES ONLY", SharedResources.GetFont(graphics, SharedResources.default_font, fontSize, FontStyle.Bold), SharedResources.GetBrush(Color.FromArgb(128, 128, 128, 128)), (double)origin.X, (double)origin.Y, format2, matrix);
                       global_drawing_cache.Draw(graphics, 0, 0, default(RectangleD));
                       global_drawing_cache.Clear(false);
                     }

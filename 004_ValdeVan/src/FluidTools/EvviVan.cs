@@ -135,8 +135,8 @@ namespace FluidTools
         /// px.
         /// </summary>
         int checkBoxSize = (int)(16.0 * SharedResources.dpi_scale);
-        System.Drawing.SolidBrush checkBoxBrush = SharedResources._f1405_;
-        System.Drawing.Pen checkBoxPen = SharedResources._feda_;
+        System.Drawing.SolidBrush checkBoxBrush = SharedResources.white_brush;
+        System.Drawing.Pen checkBoxPen = SharedResources.dark_gray_pen;
         Pen crossPen = new Pen(Color.FromArgb(128, Color.Red), (float)(SharedResources.dpi_scale * 4.0));
         
         Pen tickPen = new Pen(Color.FromArgb(128, Color.Green), (float)(SharedResources.dpi_scale * 4.0));
@@ -365,7 +365,7 @@ namespace FluidTools
                 var trCap = SharedResources.TransProg("~Folder" + cap);
                 if (trCap.StartsWith("~"))
                 {
-                    trCap = SharedResources._f3440_(caption);
+                    trCap = SharedResources.TranslateTechnology(caption);
                 }
 
                 if (trCap.StartsWith("~") && caption.ToUpper() == "CIRC")

@@ -225,7 +225,7 @@ namespace FluidTools
 
                                     String dk = p.ToUpper();
                                     // Translation is tried with the upper-cased key, then the key
-                                    // as written, then _f3440_. A result that still starts with
+                                    // as written, then TranslateTechnology. A result that still starts with
                                     // "~" counts as untranslated, and the raw folder name is kept.
                                     String dt = SharedResources.TransProg("~Folder" + dk);
                                     if (dt.StartsWith("~"))
@@ -234,7 +234,7 @@ namespace FluidTools
                                     }
                                     if (dt.StartsWith("~"))
                                     {
-                                        dt = SharedResources._f3440_(p);
+                                        dt = SharedResources.TranslateTechnology(p);
                                     }
                                     if (!dt.StartsWith("~")) p = dt;
                                     node.Text = p;

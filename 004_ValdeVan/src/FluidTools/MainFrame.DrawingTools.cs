@@ -422,7 +422,7 @@ namespace FluidTools
 		Pen pen = SharedResources.GetPen( color, _f1aa9_._f22ec_*2.0);
 		e.Graphics.DrawLine( pen, x1, y, x2, y);
 
-		SolidBrush textBrush = SharedResources._f3469_( color);
+		SolidBrush textBrush = SharedResources.GetBrush( color);
 		e.Graphics.DrawString( th.ToString(), Font, textBrush,
 			((ToolStripDropDownButton)sender).ContentRectangle.X, y - Font.Height / 2);
 		}
@@ -454,7 +454,7 @@ namespace FluidTools
 					int x1 = (int)(32.0*SharedResources.dpi_scale);
 					e.Graphics.DrawLine( pen, x1, y, item.Width - 4, y);
 
-					SolidBrush textBrush = SharedResources._f3469_( color);
+					SolidBrush textBrush = SharedResources.GetBrush( color);
 					e.Graphics.DrawString( th_val.ToString(), Font, textBrush, 2, y - Font.Height / 2);
 				}
 			}

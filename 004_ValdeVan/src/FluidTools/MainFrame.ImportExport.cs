@@ -41,7 +41,7 @@ namespace FluidTools
             this.Capture = false;
             try
             {
-                String help_file = GalriVia.SharedResources._f3443_();
+                String help_file = GalriVia.SharedResources.GetHelpFileName();
                 if  (!System.IO.File.Exists(Path.Combine(GalriVia.SharedResources._fa26_, help_file)))
                     help_file = "FluidDrawENGB.chm";
                 String[] strings = new String[]{

@@ -906,7 +906,7 @@ namespace FluidTools
         {
             try
             {
-                SharedResources._f1c57_();
+                SharedResources.DeleteTempFiles();
             }
             catch
             {

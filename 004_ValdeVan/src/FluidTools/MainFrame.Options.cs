@@ -537,7 +537,7 @@ namespace FluidTools
 					}
 					this._f1c59_();
 					this._f1c58_();
-					this._f1c57_();
+					this.DeleteTempFiles();
 					if (this._f1aa6_ && this._f1a73_ != null && this._f1a73_.Update != null)
 					{
 						try

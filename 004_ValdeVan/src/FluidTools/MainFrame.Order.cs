@@ -50,7 +50,7 @@ namespace FluidTools
 		private static int _f1c33_() { return GetSecondsUntilExpiration(); }
 		private int _f1c3f_(Form parent, out string[] ticketList) { return RenewSubscriptions(parent, out ticketList); }
 		public void _f1c56_() { FillInsertFromCustomDBMenu(); }
-		public void _f1c57_() { UpdateSharedResources(); }
+		public void DeleteTempFiles() { UpdateSharedResources(); }
 		public void _f1c58_() { DeleteTemporaryImportProjects(); }
 		private void _f1c59_() { DeleteRecoveryFiles(); }
 		private void _f1c5a_() { RecoverFiles(); }

@@ -792,7 +792,7 @@ namespace FluidTools
                                 // instead.
                                 if (!flag4)
                                 {
-                                    SharedResources.ImageBuffer imageResource = SharedResources._f3472_(text4, false);
+                                    SharedResources.ImageBuffer imageResource = SharedResources.GetImageBuffer(text4, false);
                                     if (imageResource != null)
                                     {
                                         text4 = imageResource.file_name;

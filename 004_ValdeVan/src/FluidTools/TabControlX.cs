@@ -146,7 +146,7 @@ namespace FluidTools
 				if (e.State == DrawItemState.Selected)
 					e.Graphics.FillRectangle( SharedResources._f338f_, rc);
 				else
-					e.Graphics.FillRectangle(SharedResources._f3469_(Color.FromKnownColor(KnownColor.Control)), rc);
+					e.Graphics.FillRectangle(SharedResources.GetBrush(Color.FromKnownColor(KnownColor.Control)), rc);
 
 				var f = e.Font;
 				var bmp = (e.State == DrawItemState.Selected || TabPages[e.Index] == hoverTab)
