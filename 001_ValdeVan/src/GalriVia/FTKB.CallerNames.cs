@@ -11,7 +11,7 @@ namespace GalriVia
         public KBClass _f3e2e_(FTComponent comp) { return GetClass(comp); }
         public KBClass _f3e3d_(string alias) { return GetClassByAlias(alias); }
 
-        // The knowledge-base reader (XMLInOut.19.cs) adds classes and the grafcet existence
+        // The knowledge-base reader (XMLInOut.CompressionAndClassDb.cs) adds classes and the grafcet existence
         // conditions under these names.
         public KBClass AddClass(string ident, KBClass father, int version, bool create) { return GetClass(ident, father, version, create); }
         public List<KBHint> Conditions { get { return Hints; } }
@@ -47,7 +47,7 @@ namespace GalriVia
             /// (004 MainFrame.6.cs RegisterHelpAnchorAliases: the ident becomes an alias of the
             /// help anchor the class names, if that anchor is known). The help topic is the
             /// class's "help-id" attribute, which the knowledge-base reader keeps in
-            /// help_resource_id (XMLInOut.19.cs).
+            /// help_resource_id (XMLInOut.CompressionAndClassDb.cs).
             /// </summary>
             public string _f1fc3_ { get { return ident; } }
             public string _f3d2b_ { get { return help_resource_id; } }
@@ -66,7 +66,7 @@ namespace GalriVia
                 }
             }
 
-            // Class properties the knowledge-base reader (XMLInOut.19.cs) sets.
+            // Class properties the knowledge-base reader (XMLInOut.CompressionAndClassDb.cs) sets.
             public string Label;
             public bool exclude_from_release_version;
             public string _use_random_control;

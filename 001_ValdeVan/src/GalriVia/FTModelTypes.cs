@@ -98,7 +98,7 @@ namespace GalriVia
         public string connector;
         public int count = 1;
         public string _f3e41_;
-        // The writer stores config_params as "comp-type" and side as "dialog-column", which the reader (XMLInOut.5.cs)
+        // The writer stores config_params as "comp-type" and side as "dialog-column", which the reader (XMLInOut.ReadComponentParts.cs)
         // reads back into _f52a_ and _f3e41_: one datum each.
         public string side { get { return _f3e41_; } set { _f3e41_ = value; } }
         public string config_params { get { return _f52a_; } set { _f52a_ = value; } }

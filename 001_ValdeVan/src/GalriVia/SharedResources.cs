@@ -365,7 +365,7 @@ namespace GalriVia
 
         /// <summary>
         /// The edition's feature table (no licence is consulted here; the licence questions are
-        /// in SharedResources.2.cs). AmericanDesignation is always reported as off.
+        /// in SharedResources.Features.cs). AmericanDesignation is always reported as off.
         /// DrawingFrameEditor, NewFunctionalDiagramEditor, RenumberProjectDesignations, FlexList,
         /// ObjectBrowser and FluidDrawV6 are always on. Every other flag is tested against the
         /// default set _f336f_.

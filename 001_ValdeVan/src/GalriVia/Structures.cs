@@ -636,7 +636,7 @@ namespace GalriVia
         public string SpacingUnit2 { get; set; }
         public bool CrossHatching { get; set; }
 
-        // The names under which ComponentGraphics.2.cs and FTComponent.LayerHitTest.cs use the second-line
+        // The names under which ComponentGraphics.TextBoxAndLayer.cs and FTComponent.LayerHitTest.cs use the second-line
         // settings (in declaration order; the first line keeps its readable names).
         [System.Xml.Serialization.XmlIgnore] public System.Drawing.Color _f3ecf_ { get { return LineColor2; } set { LineColor2 = value; } }
         [System.Xml.Serialization.XmlIgnore] public LineStyle _f3ed0_ { get { return LineStyle2; } set { LineStyle2 = value; } }

@@ -1,7 +1,7 @@
 namespace GalriVia
 {
-    // The names the graphics reader (XMLInOut.4.cs) reads elements, attributes and values under.
-    // Each is the name the writer uses for the same data (XMLInOut.3.cs value writers, .13.cs
+    // The names the graphics reader (XMLInOut.AttributeReadersAndLayers.cs) reads elements, attributes and values under.
+    // Each is the name the writer uses for the same data (XMLInOut.AttributeWritersAndReaders.cs value writers, .13.cs
     // shapes and connectors, .16.cs binaries, .17.cs layers), so that what is written reads back.
     public partial class XMLInOut
     {

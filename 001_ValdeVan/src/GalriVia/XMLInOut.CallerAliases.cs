@@ -16,13 +16,13 @@ namespace GalriVia
         /// <summary>Folder of the calling program, set by the catalogue readers' callers.</summary>
         public string AppDir { get; set; }
 
-        /// <summary>The component/connector list of objects as XML (XMLInOut.12.cs).</summary>
+        /// <summary>The component/connector list of objects as XML (XMLInOut.ReadProjectAndClipboard.cs).</summary>
         public MemoryStream _f4a51_(FTComponent[] all_label_comps, BackgroundWorker worker) { return XMLWriteComponentConnectors(all_label_comps, worker); }
 
         /// <summary>Preview of a drawing file for the file dialogs (GetBitmapFromFileDelegate).</summary>
         public Bitmap _f3c82_(string filename, int w, int h, BackgroundWorker worker) { return MakeThumb(filename, w, h, worker); }
 
-        // The element and attribute writers under the names OutputXMLToHTML (XMLInOut.28.cs) uses.
+        // The element and attribute writers under the names OutputXMLToHTML (XMLInOut.HtmlExport.cs) uses.
         private bool WriteStartElement(string internal_name) { return OpenElement(internal_name); }
         private bool WriteAttributeString(string internal_name, string value) { return WriteStringAttribute(internal_name, value); }
 

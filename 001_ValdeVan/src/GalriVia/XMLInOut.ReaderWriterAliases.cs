@@ -11,12 +11,12 @@ namespace GalriVia
     // the host programs use.
     public partial class XMLInOut
     {
-        // Objects and lines of a drawing by their XML id ("O" + number), or null (XMLInOut.9.cs).
+        // Objects and lines of a drawing by their XML id ("O" + number), or null (XMLInOut.PreviewAndLookups.cs).
         private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, string xml_id) { return FindComponent(components_by_xml_id, xml_id); }
         private FTComponent _f4a09_(Dictionary<string, FTComponent> components_by_xml_id, long id) { return FindComponent(components_by_xml_id, id); }
         private static FTLine _f4a0a_(Dictionary<string, FTLine> lines_by_xml_ids, long id) { return FindLine(lines_by_xml_ids, id); }
 
-        // The binary coordinate blocks of shapes (XMLInOut.12.cs).
+        // The binary coordinate blocks of shapes (XMLInOut.ReadProjectAndClipboard.cs).
         private byte[] _f4a4f_(double[] values, int data_size) { return DoublesToBytes(values, data_size); }
         private double[] _f4a50_(byte[] data, int count, int offset) { return BytesToDoubles(data, count, offset); }
 
@@ -26,7 +26,7 @@ namespace GalriVia
 
         private void _f4a6f_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle) { WriteFrameStyle(frameStyle); }
 
-        /// <summary>The symbols a component needs (XMLInOut.30.cs), as the reader _f4947_ reads them back.</summary>
+        /// <summary>The symbols a component needs (XMLInOut.Catalog.cs), as the reader _f4947_ reads them back.</summary>
         private void _f49e1_(List<Requirement> requirements) { exportSymbolCompatibilities(requirements); }
 
         /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
@@ -61,7 +61,7 @@ namespace GalriVia
         private bool OpenXMLDB(string filename) { return OpenInputFile(filename); }
         private bool OpenXMLDB(MemoryStream ms) { return OpenInputFromData(ms.ToArray()); }
 
-        // The attribute helpers under the names the knowledge-base reader (XMLInOut.19.cs) uses.
+        // The attribute helpers under the names the knowledge-base reader (XMLInOut.CompressionAndClassDb.cs) uses.
         private string GetStringAtr(string internal_name, string default_value) { return ReadStringAttribute(internal_name, default_value); }
         private int GetIntAtr(string internal_name, int default_value) { return ReadIntAttribute(internal_name, default_value); }
         private bool GetBoolAtr(string internal_name, bool default_value) { return ReadBoolAttribute(internal_name, default_value); }

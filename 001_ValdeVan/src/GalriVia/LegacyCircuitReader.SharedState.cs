@@ -4,7 +4,7 @@ using System.Text;
 
 namespace GalriVia
 {
-    // Shared state of the legacy circuit reader (LegacyCircuitReader.cs, LegacyCircuitReader.3.cs) that no piece declares.
+    // Shared state of the legacy circuit reader (LegacyCircuitReader.cs, LegacyCircuitReader.ValveConversion.cs) that no piece declares.
     public partial class LegacyCircuitReader
     {
         /// <summary>Decode tables built on first use by _f3efa_ (table i, byte) and their inverse.</summary>

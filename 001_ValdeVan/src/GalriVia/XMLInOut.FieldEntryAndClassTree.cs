@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 namespace GalriVia
 {
-    // What the exporter of the old component database (XMLInOut.21.cs, XMLComponent.WriteXml)
+    // What the exporter of the old component database (XMLInOut.XMLComponentAndDkiDb.cs, XMLComponent.WriteXml)
     // writes with: the fields of an old component entry, and the element and attribute names of
     // the knowledge base it writes, which are the names the knowledge-base reader
-    // (XMLInOut.19.cs LoadClasses) reads.
+    // (XMLInOut.CompressionAndClassDb.cs LoadClasses) reads.
     public partial class XMLInOut
     {
         private static string XMLpath { get { return TagClass; } }

@@ -21,7 +21,7 @@ namespace GalriVia
         public FTCircuit LoadCircuitFile(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
         public FTCircuit Read(string filename, string base_path) { return ReadCircuitFile(filename, base_path); }
         public FTCircuit XmlLoadCircuit(string filename, string tbn_folder_path, Dictionary<string, FTCircuit> sym_lib_graphics, bool sym_part_list_only, BackgroundWorker worker) { return ReadCircuitFile(filename, tbn_folder_path, sym_lib_graphics, sym_part_list_only, worker); }
-        /// <summary>A project with its drawings (XMLInOut.17.cs).</summary>
+        /// <summary>A project with its drawings (XMLInOut.WriteLayersAndProject.cs).</summary>
         public bool save(string filename, FTProject prj, bool compress_file, ProgressForm.SetProgressBarValueDelegate set_progress_val) { return WriteProjectFile(filename, prj, compress_file, set_progress_val); }
         public bool WriteProjectFile(string filename, FTProject prj, bool compress_file) { return WriteProjectFile(filename, prj, compress_file, null); }
         public Bitmap _f3c82_(string filename, int w, int h) { return MakeThumb(filename, w, h); }
@@ -48,7 +48,7 @@ namespace GalriVia
             return result;
         }
 
-        // Data files (the .db/.lib/.sym files are gzip-packed XML, XMLInOut.2.cs).
+        // Data files (the .db/.lib/.sym files are gzip-packed XML, XMLInOut.TagNamesAndOpening.cs).
         /// <summary>Writes an XML text to a file, packed when compress is set.</summary>
         public static bool ReadWriteString(string xml_text, string filename, bool compress) { return SaveXmlText(xml_text, filename, compress); }
         /// <summary>Packs an XML file into a data file (e.g. .xml to .db); false when it is no XML.</summary>
@@ -82,10 +82,10 @@ namespace GalriVia
         }
         public string ExtractPlainZipFile(string zip_file, string folder_path) { return extractPartsFromFTXMLZipFile(zip_file, folder_path); }
 
-        /// <summary>Puts objects on the clipboard data object (XMLInOut.17.cs).</summary>
+        /// <summary>Puts objects on the clipboard data object (XMLInOut.WriteLayersAndProject.cs).</summary>
         public bool CopyCircuitsToClipboard(System.Windows.Forms.DataObject DataObj, System.Collections.ArrayList items, bool write_plain_mode) { return PutOnDataObject(DataObj, items, write_plain_mode); }
 
-        /// <summary>Objects of clipboard data given as text (XMLInOut.12.cs).</summary>
+        /// <summary>Objects of clipboard data given as text (XMLInOut.ReadProjectAndClipboard.cs).</summary>
         public Dictionary<string, FTCircuit.ComponentList<FTComponent>> _f4b00_(double new_basic_scale, string clip_data) { return XMLReadClipboardComponents(new_basic_scale, clip_data); }
 
         /// <summary>
@@ -135,18 +135,18 @@ namespace GalriVia
             return false;
         }
 
-        /// <summary>The drawings of a folder tree as a project tree (XMLInOut.12.cs).</summary>
+        /// <summary>The drawings of a folder tree as a project tree (XMLInOut.ReadProjectAndClipboard.cs).</summary>
         public FTTreeNode ReadFilesFromDirectory(string path, ProgressForm.SetProgressBarValueDelegate set_progress_val, int totalCount, ref int count, BackgroundWorker worker) { return ReadDirectoryTree(path, set_progress_val, totalCount, ref count, worker); }
         /// <summary>The format number of a drawing file (root element "fluidtools" + n), or -1.</summary>
         public static int FileVersion(string filename) { return ReadFormatVersion(filename); }
 
-        // Previews of a drawing file (XMLInOut.20.cs).
+        // Previews of a drawing file (XMLInOut.ThumbnailsAndTypes.cs).
         public Bitmap CreatePreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap CircToBitmap(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap LoadGraficsFromXMLFileForPreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap GetBitmapFromFile(string filename, Graphics g, int w, int h, bool force_width, BackgroundWorker bw) { return MakeThumb(filename, g, w, h, force_width, bw); }
 
-        /// <summary>The parts list as an HTML page for the online basket (XMLInOut.28.cs).</summary>
+        /// <summary>The parts list as an HTML page for the online basket (XMLInOut.HtmlExport.cs).</summary>
         public bool _f4a8d_(string filename, List<string[]> lines, int productDescriptionColumn, int identCode1Column, int identCode2Column, int productQuantityColumn) { return OutputXMLToHTML(filename, lines, productDescriptionColumn, identCode1Column, identCode2Column, productQuantityColumn); }
 
         // Switches and callbacks of a read or write.

@@ -4,7 +4,7 @@ using System.Xml;
 
 namespace GalriVia
 {
-    // OutputXMLToHTML, moved unchanged out of XMLInOut.18.cs (the rest of that file is another
+    // OutputXMLToHTML, moved unchanged out of XMLInOut.SettingsFiles.cs (the rest of that file is another
     // version's settings I/O that stays out of the build); PartsListCtrl calls it.
     public partial class XMLInOut
     {

@@ -66,8 +66,8 @@ namespace GalriVia
             public Dictionary<SettingType, SettingRow> Settings = new Dictionary<SettingType, SettingRow>();
         }
 
-        // The members the catalogue reader/writer (XMLInOut.7.cs) and the parts lists use under their
-        // obfuscated names; where the readable declaration (XMLInOut.20.cs) holds the same datum, the
+        // The members the catalogue reader/writer (XMLInOut.LanguagesAndPartDb.cs) and the parts lists use under their
+        // obfuscated names; where the readable declaration (XMLInOut.ThumbnailsAndTypes.cs) holds the same datum, the
         // name reaches it.
         public partial class DkiDbStruct
         {

@@ -4,7 +4,7 @@ namespace GalriVia
     // them by (names of other versions of the same questions). Each enum holds only the features
     // asked for, with the values of _f3363_. The licence questions (modules licensed, licensed
     // functions) ask _f336c_: "not licensed" unless the licence runtime grants the feature (see
-    // LicenseRuntime in SharedResources.2.cs); the feature questions ask the edition's table _f3369_.
+    // LicenseRuntime in SharedResources.Features.cs); the feature questions ask the edition's table _f3369_.
     public static partial class SharedResources
     {
         public enum Features : long

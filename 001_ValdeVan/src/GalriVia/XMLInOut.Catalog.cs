@@ -6,7 +6,7 @@ using System.Xml;
 namespace GalriVia
 {
     // The part-number mapping and symbol specification readers and the symbol specification writer,
-    // moved out of XMLInOut.8.cs (the rest of that file, catalogue exporters and
+    // moved out of XMLInOut.PartsExportAndOptions.cs (the rest of that file, catalogue exporters and
     // readers of another version, stays out of the build: nothing calls them and they need types no
     // file has); the main window reads the mapping and the specifications at start.
     public partial class XMLInOut
