@@ -795,14 +795,14 @@ namespace GalriVia
                     this.Hatching.angle = new_hatching_settings.Angle;
                     // Spacing is converted from the setting's unit to internal length and divided
                     // by _f53ee_, which must not be zero.
-                    this.Hatching.spacing = FTConvert._f40a9_(new_hatching_settings.Spacing, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed5_)) / _f53ee_;
+                    this.Hatching.spacing = FTConvert.UnitLengthToMM(new_hatching_settings.Spacing, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed5_)) / _f53ee_;
                     this.Hatching.style = new_hatching_settings.LineStyle;
                     this.Hatching.thickness = new_hatching_settings._f3ed1_;
                     this.Hatching.col = new_hatching_settings.LineColor;
 
                     this.Hatching._f36ca_ = new_hatching_settings._f3ed7_;
                     this.Hatching._f36c6_ = new_hatching_settings._f3ed3_;
-                    this.Hatching._f36c5_ = FTConvert._f40a9_(new_hatching_settings._f3ed4_, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed6_)) / _f53ee_;
+                    this.Hatching._f36c5_ = FTConvert.UnitLengthToMM(new_hatching_settings._f3ed4_, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed6_)) / _f53ee_;
                     this.Hatching._f36c8_ = new_hatching_settings._f3ed0_;
                     this.Hatching._f36c9_ = new_hatching_settings._f3ed2_;
                     this.Hatching._f36c7_ = new_hatching_settings._f3ecf_;

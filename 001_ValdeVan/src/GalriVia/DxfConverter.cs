@@ -2707,7 +2707,7 @@ namespace GalriVia
 				}
 				item = "  0\nENDSEC\n  0\nEOF";
 				output.Add(item);
-				Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, Encoding.Default);
+				Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, Encoding.Default);
 				// Inside BLOCKS, the default colour 7 is stripped so block entities inherit the
 				// insert's colour. Entries written as a single string lose only their embedded "
 				// 62\n7\n" lines.
@@ -2835,7 +2835,7 @@ namespace GalriVia
 						string code = str.Substring(position + 2, 3);
 						if (byte.TryParse(code, out var result))
 						{
-							str = str.Replace("%%" + code, FTConvert._f4184_(result));
+							str = str.Replace("%%" + code, FTConvert.GetExtendedAsciiChar(result));
 						}
 						break;
 					}
@@ -3948,7 +3948,7 @@ namespace GalriVia
 				importPaperSpace = paperSpace;
 				importModelSpace = modelSpace;
 				importOffLayers = offLayers;
-				Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, Encoding.Default);
+				Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, Encoding.Default);
 				string[] lines = File.ReadAllLines(filename, encoding);
 				// The first line must be a group code of 0 or 999 (a comment), otherwise the file
 				// is not treated as DXF.

@@ -217,10 +217,10 @@ namespace GalriVia
             try
             {
                 // A unit string that is neither a length unit nor an angle unit gives 0.
-                if (FTConvert._f40a7_(unit_str))
+                if (FTConvert.UnitLengthCheck(unit_str))
                     return this.GetDimensionValue(real_extent, FTConvert.GetFTUnitLength(unit_str));
-                else if (FTConvert._f40c0_(unit_str))
-                    return this.GetDimensionValue(real_extent, FTConvert._f40c1_(unit_str));
+                else if (FTConvert.UnitAngleCheck(unit_str))
+                    return this.GetDimensionValue(real_extent, FTConvert.GetFTUnitAngle(unit_str));
             }
             catch { }
 
@@ -241,7 +241,7 @@ namespace GalriVia
                     string decimals = GetAttributeValue("~DimensionDecimals");
                     string unit_str = GetAttributeValue("~DimensionUnit");
 
-                    if (FTConvert._f40a7_(unit_str))
+                    if (FTConvert.UnitLengthCheck(unit_str))
                     {
                         // The decimals attribute is placed into the format, so a scale of 2, a
                         // value of 12.345 and decimals of "1" give "24.7". A null decimals value
@@ -250,10 +250,10 @@ namespace GalriVia
                         str = string.Format("{0:F" + decimals + "}",
                             this.GetDimensionValue(false, FTConvert.GetFTUnitLength(unit_str)) * scale, 0);
                     }
-                    else if (FTConvert._f40c0_(unit_str))
+                    else if (FTConvert.UnitAngleCheck(unit_str))
                     {
                         str = string.Format("{0:F" + decimals + "}",
-                            this.GetDimensionValue(false, FTConvert._f40c1_(unit_str)) * scale, 0);
+                            this.GetDimensionValue(false, FTConvert.GetFTUnitAngle(unit_str)) * scale, 0);
                     }
                     // The unit is appended whenever the ~ShowUnit attribute exists, whatever its
                     // value.

@@ -56,7 +56,7 @@ namespace GalriVia
             /// The parameter units under the names 004's virtual meter dialog uses
             /// (VirtualMeterDialog.cs: the measuring interval, stored in seconds): _c1f7_ is the
             /// family of ParameterUnit and _c1f9_ its time unit, Quantity02Unit, the unit that reads
-            /// unit texts with FTConvert._f40af_ as the dialog itself does beside it.
+            /// unit texts with FTConvert.GetFTUnitTime as the dialog itself does beside it.
             /// </summary>
             public static class _c1f7_
             {

@@ -715,7 +715,7 @@ namespace GalriVia
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40a6_();
+						return FTConvert.GetAllUnitLengthList();
 					}
 
 					public override string GetUnitString()
@@ -733,22 +733,22 @@ namespace GalriVia
 				{
 					public Quantity02Unit(string unit_str)
 					{
-						Current = FTConvert._f40af_(unit_str);
+						Current = FTConvert.GetFTUnitTime(unit_str);
 					}
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40af_(unit_str);
+						Current = FTConvert.GetFTUnitTime(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40ad_();
+						return FTConvert.GetUnitTimeList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40b0_(Current);
+						return FTConvert.GetUnitTimeStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -763,22 +763,22 @@ namespace GalriVia
 				{
 					public Quantity03Unit(string unit_str)
 					{
-						Current = FTConvert._f40c1_(unit_str);
+						Current = FTConvert.GetFTUnitAngle(unit_str);
 					}
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40c1_(unit_str);
+						Current = FTConvert.GetFTUnitAngle(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40bf_();
+						return FTConvert.GetUnitAngleList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40c2_(Current);
+						return FTConvert.GetUnitAngleStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -793,7 +793,7 @@ namespace GalriVia
 				{
 					public Quantity04Unit(string unit_str)
 					{
-						Current = FTConvert._f40b5_(unit_str);
+						Current = FTConvert.GetFTUnitArea(unit_str);
 					}
 
 					public FTUnitArea Current = FTUnitArea._ef3_;
@@ -808,17 +808,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40b5_(unit_str);
+						Current = FTConvert.GetFTUnitArea(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40b3_();
+						return FTConvert.GetUnitAreaList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40b6_(Current);
+						return FTConvert.GetUnitAreaStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -831,7 +831,7 @@ namespace GalriVia
 				{
 					public Quantity05Unit(string unit_str)
 					{
-						Current = FTConvert._f40bb_(unit_str);
+						Current = FTConvert.GetFTUnitVolume(unit_str);
 					}
 
 					public Quantity05Unit(FTUnitVolume unit)
@@ -850,17 +850,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40bb_(unit_str);
+						Current = FTConvert.GetFTUnitVolume(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40b9_();
+						return FTConvert.GetUnitVolumeList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40bc_(Current);
+						return FTConvert.GetUnitVolumeStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -873,7 +873,7 @@ namespace GalriVia
 				{
 					public Quantity06Unit(string unit_str)
 					{
-						Current = FTConvert._f40c7_(unit_str);
+						Current = FTConvert.GetFTUnitVelocity(unit_str);
 					}
 
 					public Quantity06Unit(FTUnitVelocity unit)
@@ -892,17 +892,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40c7_(unit_str);
+						Current = FTConvert.GetFTUnitVelocity(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40c5_();
+						return FTConvert.GetUnitVelocityList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40c8_(Current);
+						return FTConvert.GetUnitVelocityStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -917,7 +917,7 @@ namespace GalriVia
 
 					public Quantity07Unit(string unit_str)
 					{
-						Current = FTConvert._f40cd_(unit_str);
+						Current = FTConvert.GetFTUnitAcceleration(unit_str);
 					}
 
 					public Quantity07Unit(FTUnitAcceleration unit)
@@ -927,17 +927,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40cd_(unit_str);
+						Current = FTConvert.GetFTUnitAcceleration(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40cb_();
+						return FTConvert.GetUnitAccelerationList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40ce_(Current);
+						return FTConvert.GetUnitAccelerationStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -958,7 +958,7 @@ namespace GalriVia
 				{
 					public Quantity08Unit(string unit_str)
 					{
-						Current = FTConvert._f40d3_(unit_str);
+						Current = FTConvert.GetFTUnitForce(unit_str);
 					}
 
 					public Quantity08Unit(FTUnitForce unit)
@@ -977,17 +977,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40d3_(unit_str);
+						Current = FTConvert.GetFTUnitForce(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40d1_();
+						return FTConvert.GetUnitForceList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40d4_(Current);
+						return FTConvert.GetUnitForceStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1000,7 +1000,7 @@ namespace GalriVia
 				{
 					public Quantity09Unit(string unit_str)
 					{
-						Current = FTConvert._f40d9_(unit_str);
+						Current = FTConvert.GetFTUnitMass(unit_str);
 					}
 
 					public Quantity09Unit(FTUnitMass unit)
@@ -1019,17 +1019,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40d9_(unit_str);
+						Current = FTConvert.GetFTUnitMass(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40d7_();
+						return FTConvert.GetUnitMassList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40da_(Current);
+						return FTConvert.GetUnitMassStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1042,7 +1042,7 @@ namespace GalriVia
 				{
 					public PressureUnit(string unit_str)
 					{
-						Current = FTConvert._f40df_(unit_str);
+						Current = FTConvert.GetFTUnitPress(unit_str);
 					}
 
 					public PressureUnit(FTUnitPress unit)
@@ -1061,17 +1061,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40df_(unit_str);
+						Current = FTConvert.GetFTUnitPress(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40dd_();
+						return FTConvert.GetUnitPressList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40e0_(Current);
+						return FTConvert.GetUnitPressStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1084,7 +1084,7 @@ namespace GalriVia
 				{
 					public VolumeFlowUnit(string unit_str)
 					{
-						Current = FTConvert._f40e5_(unit_str);
+						Current = FTConvert.GetFTUnitFlow(unit_str);
 					}
 
 					public VolumeFlowUnit(FTUnitFlow unit)
@@ -1103,22 +1103,22 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40e5_(unit_str);
+						Current = FTConvert.GetFTUnitFlow(unit_str);
 					}
 
 					public override string[] GetUnitStrings(bool pneu_units)
 					{
-						return FTConvert._f40e3_(pneu_units);
+						return FTConvert.GetUnitFlowList(pneu_units);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40e3_(false);
+						return FTConvert.GetUnitFlowList(false);
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40e6_(Current);
+						return FTConvert.GetUnitFlowStr(Current);
 					}
 					public override double GetUnitValue(double val, string unit_str)
 					{
@@ -1130,7 +1130,7 @@ namespace GalriVia
 				{
 					public Quantity12Unit(string unit_str)
 					{
-						Current = FTConvert._f40eb_(unit_str);
+						Current = FTConvert.GetFTUnitRotSpeed(unit_str);
 					}
 
 					public FTUnitRotSpeed Current;
@@ -1145,17 +1145,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40eb_(unit_str);
+						Current = FTConvert.GetFTUnitRotSpeed(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40e9_();
+						return FTConvert.GetUnitRotSpeedList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40ec_(Current);
+						return FTConvert.GetUnitRotSpeedStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1168,7 +1168,7 @@ namespace GalriVia
 				{
 					public Quantity13Unit(string unit_str)
 					{
-						Current = FTConvert._f40f1_(unit_str);
+						Current = FTConvert.GetFTUnitCurrent(unit_str);
 					}
 
 					public Quantity13Unit(FTUnitCurrent unit)
@@ -1179,17 +1179,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40f1_(unit_str);
+						Current = FTConvert.GetFTUnitCurrent(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40ef_();
+						return FTConvert.GetUnitCurrentList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40f2_(Current);
+						return FTConvert.GetUnitCurrentStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1202,7 +1202,7 @@ namespace GalriVia
 				{
 					public Quantity14Unit(string unit_str)
 					{
-						Current = FTConvert._f40f7_(unit_str);
+						Current = FTConvert.GetFTUnitVoltage(unit_str);
 					}
 
 					public Quantity14Unit(FTUnitVoltage unit)
@@ -1213,17 +1213,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40f7_(unit_str);
+						Current = FTConvert.GetFTUnitVoltage(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40f5_();
+						return FTConvert.GetUnitVoltageList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40f8_(Current);
+						return FTConvert.GetUnitVoltageStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1236,7 +1236,7 @@ namespace GalriVia
 				{
 					public Quantity15Unit(string unit_str)
 					{
-						Current = FTConvert._f40fd_(unit_str);
+						Current = FTConvert.GetFTUnitResistance(unit_str);
 					}
 
 					public Quantity15Unit(FTUnitResistance unit)
@@ -1247,17 +1247,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f40fd_(unit_str);
+						Current = FTConvert.GetFTUnitResistance(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f40fb_();
+						return FTConvert.GetUnitResistanceList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f40fe_(Current);
+						return FTConvert.GetUnitResistanceStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1270,23 +1270,23 @@ namespace GalriVia
 				{
 					public Quantity16Unit(string unit_str)
 					{
-						Current = FTConvert._f4103_(unit_str);
+						Current = FTConvert.GetFTUnitCapacity(unit_str);
 					}
 					public FTUnitCapacity Current = FTUnitCapacity._e10b_;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4103_(unit_str);
+						Current = FTConvert.GetFTUnitCapacity(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4101_();
+						return FTConvert.GetUnitCapacityList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4104_(Current);
+						return FTConvert.GetUnitCapacityStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1299,23 +1299,23 @@ namespace GalriVia
 				{
 					public Quantity17Unit(string unit_str)
 					{
-						Current = FTConvert._f4109_(unit_str);
+						Current = FTConvert.GetFTUnitInductivity(unit_str);
 					}
 					public FTUnitInductivity Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4109_(unit_str);
+						Current = FTConvert.GetFTUnitInductivity(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4107_();
+						return FTConvert.GetUnitInductivityList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f410a_(Current);
+						return FTConvert.GetUnitInductivityStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1328,23 +1328,23 @@ namespace GalriVia
 				{
 					public Quantity18Unit(string unit_str)
 					{
-						Current = FTConvert._f410f_(unit_str);
+						Current = FTConvert.GetFTUnitFrequency(unit_str);
 					}
 					public FTUnitFrequency Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f410f_(unit_str);
+						Current = FTConvert.GetFTUnitFrequency(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f410d_();
+						return FTConvert.GetUnitFrequencyList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4110_(Current);
+						return FTConvert.GetUnitFrequencyStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1357,7 +1357,7 @@ namespace GalriVia
 				{
 					public Quantity19Unit(string unit_str)
 					{
-						Current = FTConvert._f4127_(unit_str);
+						Current = FTConvert.GetFTUnitTorque(unit_str);
 					}
 					public FTUnitTorque Current;
 
@@ -1371,17 +1371,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4127_(unit_str);
+						Current = FTConvert.GetFTUnitTorque(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4125_();
+						return FTConvert.GetUnitTorqueList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4128_(Current);
+						return FTConvert.GetUnitTorqueStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1394,7 +1394,7 @@ namespace GalriVia
 				{
 					public Quantity20Unit(string unit_str)
 					{
-						Current = FTConvert._f4115_(unit_str);
+						Current = FTConvert.GetFTUnitPower(unit_str);
 					}
 
 					public Quantity20Unit(FTUnitPower unit)
@@ -1405,17 +1405,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4115_(unit_str);
+						Current = FTConvert.GetFTUnitPower(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4113_();
+						return FTConvert.GetUnitPowerList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4116_(Current);
+						return FTConvert.GetUnitPowerStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1428,7 +1428,7 @@ namespace GalriVia
 				{
 					public Quantity21Unit(string unit_str)
 					{
-						Current = FTConvert._f411b_(unit_str);
+						Current = FTConvert.GetFTUnitApparentElectricPower(unit_str);
 					}
 
 					public Quantity21Unit(FTUnitApparentElectricPower unit)
@@ -1439,17 +1439,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f411b_(unit_str);
+						Current = FTConvert.GetFTUnitApparentElectricPower(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4119_();
+						return FTConvert.GetUnitApparentElectricPowerList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f411c_(Current);
+						return FTConvert.GetUnitApparentElectricPowerStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1462,7 +1462,7 @@ namespace GalriVia
 				{
 					public Quantity22Unit(string unit_str)
 					{
-						Current = FTConvert._f4121_(unit_str);
+						Current = FTConvert.GetFTUnitReactiveElectricPower(unit_str);
 					}
 
 					public Quantity22Unit(FTUnitReactiveElectricPower unit)
@@ -1473,17 +1473,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4121_(unit_str);
+						Current = FTConvert.GetFTUnitReactiveElectricPower(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f411f_();
+						return FTConvert.GetUnitReactiveElectricPowerList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4122_(Current);
+						return FTConvert.GetUnitReactiveElectricPowerStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1496,23 +1496,23 @@ namespace GalriVia
 				{
 					public Quantity23Unit(string unit_str)
 					{
-						Current = FTConvert._f412d_(unit_str);
+						Current = FTConvert.GetFTUnitTemp(unit_str);
 					}
 					public FTUnitTemp Current = FTUnitTemp._e11a_;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f412d_(unit_str);
+						Current = FTConvert.GetFTUnitTemp(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f412b_();
+						return FTConvert.GetUnitTempList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f412e_(Current);
+						return FTConvert.GetUnitTempStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1525,23 +1525,23 @@ namespace GalriVia
 				{
 					public Quantity24Unit(string unit_str)
 					{
-						Current = FTConvert._f4139_(unit_str);
+						Current = FTConvert.GetFTUnitDensity(unit_str);
 					}
 					public FTUnitDensity Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4139_(unit_str);
+						Current = FTConvert.GetFTUnitDensity(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4137_();
+						return FTConvert.GetUnitDensityList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f413a_(Current);
+						return FTConvert.GetUnitDensityStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1554,23 +1554,23 @@ namespace GalriVia
 				{
 					public Quantity25Unit(string unit_str)
 					{
-						Current = FTConvert._f413f_(unit_str);
+						Current = FTConvert.GetFTUnitViscosityDyn(unit_str);
 					}
 					public FTUnitViscosityDyn Current = FTUnitViscosityDyn._e126_;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f413f_(unit_str);
+						Current = FTConvert.GetFTUnitViscosityDyn(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f413d_();
+						return FTConvert.GetUnitViscosityDynList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4140_(Current);
+						return FTConvert.GetUnitViscosityDynStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1583,23 +1583,23 @@ namespace GalriVia
 				{
 					public Quantity26Unit(string unit_str)
 					{
-						Current = FTConvert._f4145_(unit_str);
+						Current = FTConvert.GetFTUnitSpecSpeed(unit_str);
 					}
 					public FTUnitSpecSpeed Current = FTUnitSpecSpeed._e128_;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4145_(unit_str);
+						Current = FTConvert.GetFTUnitSpecSpeed(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4143_();
+						return FTConvert.GetUnitSpecSpeedList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4146_(Current);
+						return FTConvert.GetUnitSpecSpeedStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1612,7 +1612,7 @@ namespace GalriVia
 				{
 					public Quantity27Unit(string unit_str)
 					{
-						Current = FTConvert._f414b_(unit_str);
+						Current = FTConvert.GetFTUnitViscFric(unit_str);
 					}
 					public FTUnitVISC_FRIC Current;
 
@@ -1626,17 +1626,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f414b_(unit_str);
+						Current = FTConvert.GetFTUnitViscFric(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4149_();
+						return FTConvert.GetUnitViscFricList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f414c_(Current);
+						return FTConvert.GetUnitViscFricStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1649,7 +1649,7 @@ namespace GalriVia
 				{
 					public Quantity28Unit(string unit_str)
 					{
-						Current = FTConvert._f4151_(unit_str);
+						Current = FTConvert.GetFTUnitViscVisc(unit_str);
 					}
 					public FTUnitVISC_VISC Current;
 
@@ -1663,17 +1663,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4151_(unit_str);
+						Current = FTConvert.GetFTUnitViscVisc(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f414f_();
+						return FTConvert.GetUnitViscViscList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4152_(Current);
+						return FTConvert.GetUnitViscViscStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1686,7 +1686,7 @@ namespace GalriVia
 				{
 					public Quantity29Unit(string unit_str)
 					{
-						Current = FTConvert._f4157_(unit_str);
+						Current = FTConvert.GetFTUnitViscFlow(unit_str);
 					}
 					public FTUnitVISC_FLOW Current;
 
@@ -1700,17 +1700,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4157_(unit_str);
+						Current = FTConvert.GetFTUnitViscFlow(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4155_();
+						return FTConvert.GetUnitViscFlowList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4158_(Current);
+						return FTConvert.GetUnitViscFlowStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1723,7 +1723,7 @@ namespace GalriVia
 				{
 					public Quantity30Unit(string unit_str)
 					{
-						Current = FTConvert._f415d_(unit_str);
+						Current = FTConvert.GetFTUnitViscTors(unit_str);
 					}
 					public FTUnitVISC_TORS Current;
 
@@ -1737,17 +1737,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f415d_(unit_str);
+						Current = FTConvert.GetFTUnitViscTors(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f415b_();
+						return FTConvert.GetUnitViscTorsList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f415e_(Current);
+						return FTConvert.GetUnitViscTorsStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1760,7 +1760,7 @@ namespace GalriVia
 				{
 					public Quantity31Unit(string unit_str)
 					{
-						Current = FTConvert._f4163_(unit_str);
+						Current = FTConvert.GetFTUnitInertia(unit_str);
 					}
 					public FTUnitInertia Current;
 
@@ -1774,17 +1774,17 @@ namespace GalriVia
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4163_(unit_str);
+						Current = FTConvert.GetFTUnitInertia(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4161_();
+						return FTConvert.GetUnitInertiaList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4164_(Current);
+						return FTConvert.GetUnitInertiaStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1797,23 +1797,23 @@ namespace GalriVia
 				{
 					public Quantity32Unit(string unit_str)
 					{
-						Current = FTConvert._f4169_(unit_str);
+						Current = FTConvert.GetFTUnitAcceleration2(unit_str);
 					}
 					public FTUnitAcceleration2 Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4169_(unit_str);
+						Current = FTConvert.GetFTUnitAcceleration2(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4167_();
+						return FTConvert.GetUnitAcceleration2List();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f416a_(Current);
+						return FTConvert.GetUnitAcceleration2Str(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1826,23 +1826,23 @@ namespace GalriVia
 				{
 					public Quantity33Unit(string unit_str)
 					{
-						Current = FTConvert._f4133_(unit_str);
+						Current = FTConvert.GetFTUnitPerc(unit_str);
 					}
 					public FTUnitPerc Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4133_(unit_str);
+						Current = FTConvert.GetFTUnitPerc(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4131_();
+						return FTConvert.GetUnitPercList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4134_(Current);
+						return FTConvert.GetUnitPercStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1855,23 +1855,23 @@ namespace GalriVia
 				{
 					public Quantity34Unit(string unit_str)
 					{
-						Current = FTConvert._f416f_(unit_str);
+						Current = FTConvert.GetFTUnitConductivity(unit_str);
 					}
 					public FTUnitConductivity Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f416f_(unit_str);
+						Current = FTConvert.GetFTUnitConductivity(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f416d_();
+						return FTConvert.GetUnitConductivityList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f4170_(Current);
+						return FTConvert.GetUnitConductivityStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1884,22 +1884,22 @@ namespace GalriVia
 				{
 					public Quantity35Unit(string unit_str)
 					{
-						Current = FTConvert._f4175_(unit_str);
+						Current = FTConvert.GetFTUnitSlewRate(unit_str);
 					}
 					public FTUnitSlewRate Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4175_(unit_str);
+						Current = FTConvert.GetFTUnitSlewRate(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4173_();
+						return FTConvert.GetUnitSlewRateList();
 					}
 					public override string GetUnitString()
 					{
-						return FTConvert._f4176_(Current);
+						return FTConvert.GetUnitSlewRateStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1912,23 +1912,23 @@ namespace GalriVia
 				{
 					public Quantity36Unit(string unit_str)
 					{
-						Current = FTConvert._f4179_(unit_str);
+						Current = FTConvert.GetFTUnitElectricEnergy(unit_str);
 					}
 					public FTUnitElectricEnergy Current;
 
 					public override void SetUnit(string unit_str)
 					{
-						Current = FTConvert._f4179_(unit_str);
+						Current = FTConvert.GetFTUnitElectricEnergy(unit_str);
 					}
 
 					public override string[] GetUnitStrings()
 					{
-						return FTConvert._f4177_();
+						return FTConvert.GetUnitElectricEnergyList();
 					}
 
 					public override string GetUnitString()
 					{
-						return FTConvert._f417a_(Current);
+						return FTConvert.GetUnitElectricEnergyStr(Current);
 					}
 
 					public override double GetUnitValue(double val, string unit_str)
@@ -1945,147 +1945,147 @@ namespace GalriVia
 				/// </summary>
 				public static ParameterUnit GetParameterUnit(string unit_str)
 				{
-					if (FTConvert._f40a7_(unit_str))
+					if (FTConvert.UnitLengthCheck(unit_str))
 					{
 						return new LengthUnit(unit_str);
 					}
-					if (FTConvert._f40ae_(unit_str))
+					if (FTConvert.UnitTimeCheck(unit_str))
 					{
 						return new Quantity02Unit(unit_str);
 					}
-					if (FTConvert._f40c0_(unit_str))
+					if (FTConvert.UnitAngleCheck(unit_str))
 					{
 						return new Quantity03Unit(unit_str);
 					}
-					if (FTConvert._f40b4_(unit_str))
+					if (FTConvert.UnitAreaCheck(unit_str))
 					{
 						return new Quantity04Unit(unit_str);
 					}
-					if (FTConvert._f40ba_(unit_str))
+					if (FTConvert.UnitVolumeCheck(unit_str))
 					{
 						return new Quantity05Unit(unit_str);
 					}
-					if (FTConvert._f40c6_(unit_str))
+					if (FTConvert.UnitVelocityCheck(unit_str))
 					{
 						return new Quantity06Unit(unit_str);
 					}
-					if (FTConvert._f40cc_(unit_str))
+					if (FTConvert.UnitAccelerationCheck(unit_str))
 					{
 						return new Quantity07Unit(unit_str);
 					}
-					if (FTConvert._f40d2_(unit_str))
+					if (FTConvert.UnitForceCheck(unit_str))
 					{
 						return new Quantity08Unit(unit_str);
 					}
-					if (FTConvert._f40d8_(unit_str))
+					if (FTConvert.UnitMassCheck(unit_str))
 					{
 						return new Quantity09Unit(unit_str);
 					}
-					if (FTConvert._f40de_(unit_str))
+					if (FTConvert.UnitPressCheck(unit_str))
 					{
 						return new PressureUnit(unit_str);
 					}
-					if (FTConvert._f40e4_(unit_str))
+					if (FTConvert.UnitFlowCheck(unit_str))
 					{
 						return new VolumeFlowUnit(unit_str);
 					}
-					if (FTConvert._f40ea_(unit_str))
+					if (FTConvert.UnitRotSpeedCheck(unit_str))
 					{
 						return new Quantity12Unit(unit_str);
 					}
-					if (FTConvert._f4132_(unit_str))
+					if (FTConvert.UnitPercCheck(unit_str))
 					{
 						return new Quantity33Unit(unit_str);
 					}
-					if (FTConvert._f40f0_(unit_str))
+					if (FTConvert.UnitCurrentCheck(unit_str))
 					{
 						return new Quantity13Unit(unit_str);
 					}
-					if (FTConvert._f40f6_(unit_str))
+					if (FTConvert.UnitVoltageCheck(unit_str))
 					{
 						return new Quantity14Unit(unit_str);
 					}
-					if (FTConvert._f40fc_(unit_str))
+					if (FTConvert.UnitResistanceCheck(unit_str))
 					{
 						return new Quantity15Unit(unit_str);
 					}
-					if (FTConvert._f4102_(unit_str))
+					if (FTConvert.UnitCapacityCheck(unit_str))
 					{
 						return new Quantity16Unit(unit_str);
 					}
-					if (FTConvert._f4108_(unit_str))
+					if (FTConvert.UnitInductivityCheck(unit_str))
 					{
 						return new Quantity17Unit(unit_str);
 					}
-					if (FTConvert._f410e_(unit_str))
+					if (FTConvert.UnitFrequencyCheck(unit_str))
 					{
 						return new Quantity18Unit(unit_str);
 					}
-					if (FTConvert._f4114_(unit_str))
+					if (FTConvert.UnitPowerCheck(unit_str))
 					{
 						return new Quantity20Unit(unit_str);
 					}
-					if (FTConvert._f411a_(unit_str))
+					if (FTConvert.UnitApparentElectricPowerCheck(unit_str))
 					{
 						return new Quantity21Unit(unit_str);
 					}
-					if (FTConvert._f4120_(unit_str))
+					if (FTConvert.UnitReactiveElectricPowerCheck(unit_str))
 					{
 						return new Quantity22Unit(unit_str);
 					}
-					if (FTConvert._f412c_(unit_str))
+					if (FTConvert.UnitTempCheck(unit_str))
 					{
 						return new Quantity23Unit(unit_str);
 					}
-					if (FTConvert._f4126_(unit_str))
+					if (FTConvert.UnitTorqueCheck(unit_str))
 					{
 						return new Quantity19Unit(unit_str);
 					}
-					if (FTConvert._f4138_(unit_str))
+					if (FTConvert.UnitDensityCheck(unit_str))
 					{
 						return new Quantity24Unit(unit_str);
 					}
-					if (FTConvert._f413e_(unit_str))
+					if (FTConvert.UnitViscosityDynCheck(unit_str))
 					{
 						return new Quantity25Unit(unit_str);
 					}
-					if (FTConvert._f4144_(unit_str))
+					if (FTConvert.UnitSpecSpeedCheck(unit_str))
 					{
 						return new Quantity26Unit(unit_str);
 					}
-					if (FTConvert._f414a_(unit_str))
+					if (FTConvert.UnitViscFricCheck(unit_str))
 					{
 						return new Quantity27Unit(unit_str);
 					}
-					if (FTConvert._f4150_(unit_str))
+					if (FTConvert.UnitViscViscCheck(unit_str))
 					{
 						return new Quantity28Unit(unit_str);
 					}
-					if (FTConvert._f4156_(unit_str))
+					if (FTConvert.UnitViscFlowCheck(unit_str))
 					{
 						return new Quantity29Unit(unit_str);
 					}
-					if (FTConvert._f415c_(unit_str))
+					if (FTConvert.UnitViscTorsCheck(unit_str))
 					{
 						return new Quantity30Unit(unit_str);
 					}
-					if (FTConvert._f4162_(unit_str))
+					if (FTConvert.UnitInertiaCheck(unit_str))
 					{
 						return new Quantity31Unit(unit_str);
 					}
-					if (FTConvert._f4168_(unit_str))
+					if (FTConvert.UnitAcceleration2Check(unit_str))
 					{
 						return new Quantity32Unit(unit_str);
 					}
-					if (FTConvert._f416e_(unit_str))
+					if (FTConvert.UnitConductivityCheck(unit_str))
 					{
 						return new Quantity34Unit(unit_str);
 					}
-					if (FTConvert._f4174_(unit_str))
+					if (FTConvert.UnitSlewRateCheck(unit_str))
 					{
 						return new Quantity35Unit(unit_str);
 					}
-					if (FTConvert._f4178_(unit_str))
+					if (FTConvert.UnitElectricEnergyCheck(unit_str))
 					{
 						return new Quantity36Unit(unit_str);
 					}
@@ -3562,22 +3562,22 @@ namespace GalriVia
 					{
 						if (unit_system == UnitSystem.UnitSystemMetricBar)
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._edf_));
+							parameter.ChangeUnit(FTConvert.GetUnitPressStr(FTUnitPress._edf_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._ee2_));
+							parameter.ChangeUnit(FTConvert.GetUnitPressStr(FTUnitPress._ee2_));
 						}
 					}
 					if (parameter.unit is ParameterUnit.Quantity27Unit)
 					{
 						if (unit_system == UnitSystem.UnitSystemMetricBar)
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12c_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFricStr(FTUnitVISC_FRIC._e12c_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12a_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFricStr(FTUnitVISC_FRIC._e12a_));
 						}
 					}
 					if (!parameter.unit.IsMetric)
@@ -3588,51 +3588,51 @@ namespace GalriVia
 						}
 						if (parameter.unit is ParameterUnit.Quantity09Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40da_(FTUnitMass._edc_));
+							parameter.ChangeUnit(FTConvert.GetUnitMassStr(FTUnitMass._edc_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity04Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40b6_(FTUnitArea._ef3_));
+							parameter.ChangeUnit(FTConvert.GetUnitAreaStr(FTUnitArea._ef3_));
 						}
 						if (parameter.unit is ParameterUnit.VolumeFlowUnit)
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow._ee6_));
+							parameter.ChangeUnit(FTConvert.GetUnitFlowStr(FTUnitFlow._ee6_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity08Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40d4_(FTUnitForce._ed9_));
+							parameter.ChangeUnit(FTConvert.GetUnitForceStr(FTUnitForce._ed9_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity06Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40c8_(FTUnitVelocity._ed1_));
+							parameter.ChangeUnit(FTConvert.GetUnitVelocityStr(FTUnitVelocity._ed1_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity05Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40bc_(FTUnitVolume._ef5_));
+							parameter.ChangeUnit(FTConvert.GetUnitVolumeStr(FTUnitVolume._ef5_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity19Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4128_(FTUnitTorque._e11c_));
+							parameter.ChangeUnit(FTConvert.GetUnitTorqueStr(FTUnitTorque._e11c_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity28Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4152_(FTUnitVISC_VISC._e12e_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscViscStr(FTUnitVISC_VISC._e12e_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity29Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e131_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFlowStr(FTUnitVISC_FLOW._e131_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity30Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f415e_(FTUnitVISC_TORS._e134_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscTorsStr(FTUnitVISC_TORS._e134_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity31Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4164_(FTUnitInertia._e138_));
+							parameter.ChangeUnit(FTConvert.GetUnitInertiaStr(FTUnitInertia._e138_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity12Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40ec_(FTUnitRotSpeed._efc_));
+							parameter.ChangeUnit(FTConvert.GetUnitRotSpeedStr(FTUnitRotSpeed._efc_));
 						}
 					}
 				}
@@ -3649,44 +3649,44 @@ namespace GalriVia
 					{
 						if (unit_system == UnitSystem.UnitSystemImperialUS)
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12d_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFricStr(FTUnitVISC_FRIC._e12d_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f414c_(FTUnitVISC_FRIC._e12b_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFricStr(FTUnitVISC_FRIC._e12b_));
 						}
 					}
 					if (parameter.unit is ParameterUnit.VolumeFlowUnit)
 					{
 						if (pneumatic)
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow.Unit_scfm));
+							parameter.ChangeUnit(FTConvert.GetUnitFlowStr(FTUnitFlow.Unit_scfm));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f40e6_(FTUnitFlow.Unit_cfm));
+							parameter.ChangeUnit(FTConvert.GetUnitFlowStr(FTUnitFlow.Unit_cfm));
 						}
 					}
 					if (parameter.unit is ParameterUnit.Quantity05Unit)
 					{
-						parameter.ChangeUnit(FTConvert._f40bc_(FTUnitVolume._efa_));
+						parameter.ChangeUnit(FTConvert.GetUnitVolumeStr(FTUnitVolume._efa_));
 					}
 					if (parameter.unit is ParameterUnit.Quantity29Unit)
 					{
 						if (unit_system == UnitSystem.UnitSystemImperialUS)
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e132_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFlowStr(FTUnitVISC_FLOW._e132_));
 						}
 						else
 						{
-							parameter.ChangeUnit(FTConvert._f4158_(FTUnitVISC_FLOW._e133_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscFlowStr(FTUnitVISC_FLOW._e133_));
 						}
 					}
 					if (parameter.unit.IsMetric)
 					{
 						if (parameter.unit is ParameterUnit.PressureUnit)
 						{
-							parameter.ChangeUnit(FTConvert._f40e0_(FTUnitPress._ee3_));
+							parameter.ChangeUnit(FTConvert.GetUnitPressStr(FTUnitPress._ee3_));
 						}
 						if (parameter.unit is ParameterUnit.LengthUnit)
 						{
@@ -3694,39 +3694,39 @@ namespace GalriVia
 						}
 						if (parameter.unit is ParameterUnit.Quantity09Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40da_(FTUnitMass._ede_));
+							parameter.ChangeUnit(FTConvert.GetUnitMassStr(FTUnitMass._ede_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity04Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40b6_(FTUnitArea._ef4_));
+							parameter.ChangeUnit(FTConvert.GetUnitAreaStr(FTUnitArea._ef4_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity08Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40d4_(FTUnitForce._eda_));
+							parameter.ChangeUnit(FTConvert.GetUnitForceStr(FTUnitForce._eda_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity06Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40c8_(FTUnitVelocity._ed4_));
+							parameter.ChangeUnit(FTConvert.GetUnitVelocityStr(FTUnitVelocity._ed4_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity19Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4128_(FTUnitTorque._e11f_));
+							parameter.ChangeUnit(FTConvert.GetUnitTorqueStr(FTUnitTorque._e11f_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity28Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4152_(FTUnitVISC_VISC._e130_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscViscStr(FTUnitVISC_VISC._e130_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity30Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f415e_(FTUnitVISC_TORS._e136_));
+							parameter.ChangeUnit(FTConvert.GetUnitViscTorsStr(FTUnitVISC_TORS._e136_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity31Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f4164_(FTUnitInertia._e139_));
+							parameter.ChangeUnit(FTConvert.GetUnitInertiaStr(FTUnitInertia._e139_));
 						}
 						if (parameter.unit is ParameterUnit.Quantity12Unit)
 						{
-							parameter.ChangeUnit(FTConvert._f40ec_(FTUnitRotSpeed._efd_));
+							parameter.ChangeUnit(FTConvert.GetUnitRotSpeedStr(FTUnitRotSpeed._efd_));
 						}
 					}
 				}

@@ -658,12 +658,12 @@ namespace GalriVia
 						comp._f34d1_._f395e_("xMax", out var stroke);
 						// The mass uses cylNumber as read back now, so a value that started as 0
 						// is already 1 here.
-						double mass = FTConvert._f337_(dPiston, dRod, cylCount, rod_L, rod_R, stroke);
+						double mass = FTConvert.mass_cyl_hyd_d(dPiston, dRod, cylCount, rod_L, rod_R, stroke);
 						comp._f34d1_.SetParameterValue("m_cyl", mass);
 					}
-					comp._f34d1_.SetParameterValue("F_B", FTConvert._f334_(dPiston));
-					comp._f34d1_.SetParameterValue("F_M", FTConvert._f335_(dPiston));
-					comp._f34d1_.SetParameterValue("F_V", FTConvert._f336_(dPiston));
+					comp._f34d1_.SetParameterValue("F_B", FTConvert.F_B_heur_d(dPiston));
+					comp._f34d1_.SetParameterValue("F_M", FTConvert.F_M_heur_d(dPiston));
+					comp._f34d1_.SetParameterValue("F_V", FTConvert.F_V_heur_d(dPiston));
 				}
 				if (comp._f3984_)
 				{
@@ -671,12 +671,12 @@ namespace GalriVia
 					comp._f34d1_._f395e_("d_rod", out var dRod2);
 					comp._f34d1_._f395f_("cylNumber", out var cylCount2);
 					comp._f34d1_._f395e_("xMax", out var stroke2);
-					double mass2 = FTConvert._f33d_(dPiston2, dRod2, cylCount2, rod_L, rod_R, stroke2);
+					double mass2 = FTConvert.mass_cyl_pneu_d(dPiston2, dRod2, cylCount2, rod_L, rod_R, stroke2);
 					comp._f34d1_.SetParameterValue("m_cyl", mass2);
-					comp._f34d1_.SetParameterValue("dp_ref", FTConvert._f339_(dPiston2));
-					comp._f34d1_.SetParameterValue("F_stat", FTConvert._f33a_(dPiston2));
-					comp._f34d1_.SetParameterValue("v_ref", FTConvert._f33b_(dPiston2));
-					comp._f34d1_.SetParameterValue("F_ref", FTConvert._f33c_(dPiston2));
+					comp._f34d1_.SetParameterValue("dp_ref", FTConvert.F_Friction_pneu_dp_ref_d(dPiston2));
+					comp._f34d1_.SetParameterValue("F_stat", FTConvert.F_Friction_pneu_F_stat_d(dPiston2));
+					comp._f34d1_.SetParameterValue("v_ref", FTConvert.F_Friction_pneu_v_ref_d(dPiston2));
+					comp._f34d1_.SetParameterValue("F_ref", FTConvert.F_Friction_pneu_F_ref_d(dPiston2));
 				}
 				// The areas are only written when one of these two flags is set.
 				if (!comp._f3987_ && !comp._f3984_)

@@ -227,7 +227,7 @@ namespace GalriVia {
           List<string> map_data = new List<string>();
           using (Stream stream = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "lang_map.txt"))) {
             if (stream != null) {
-              System.Text.Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, _f3ef9_);
+              System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, _f3ef9_);
               using (StreamReader reader = new StreamReader(stream, encoding)) {
                 if (reader != null) {
                   string line;
@@ -320,7 +320,7 @@ namespace GalriVia {
               }
             }
           }
-          System.Text.Encoding encoding = FTConvert._f40a5_(SharedResources.language_program, _f3ef9_);
+          System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, _f3ef9_);
           fs.Seek(0, System.IO.SeekOrigin.Begin);
           LegacyRecordReader file_reader = new LegacyRecordReader();
           // Five times the stream length gives room for a line that expands when read.

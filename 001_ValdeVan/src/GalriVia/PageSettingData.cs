@@ -27,18 +27,18 @@ namespace GalriVia
 
 		public double WidthValue
 		{
-			get { return FTConvert._f40a9_(paperWidth, unit); }
-			set { paperWidth = FTConvert._f40aa_(value, unit); }
+			get { return FTConvert.UnitLengthToMM(paperWidth, unit); }
+			set { paperWidth = FTConvert.UnitLengthFromMM(value, unit); }
 		}
-		public double WidthInch { get { return FTConvert._f40ab_(paperWidth, unit); } }
+		public double WidthInch { get { return FTConvert.UnitLengthFromIN(paperWidth, unit); } }
 		/// <summary>
 		/// Inches times 25.4 gives millimetres, and four pixels per millimetre. Example: 210 mm
 		/// width gives 840 px.
 		/// </summary>
 		public double WidthPx { get { return WidthInch * 25.4d * 4d; } }
 
-		public double HeightValue { get { return FTConvert._f40a9_(paperHeight, unit); } set { paperHeight = FTConvert._f40aa_(value, unit); } }
-		public double HeightInch { get { return FTConvert._f40ab_(paperHeight, unit); } }
+		public double HeightValue { get { return FTConvert.UnitLengthToMM(paperHeight, unit); } set { paperHeight = FTConvert.UnitLengthFromMM(value, unit); } }
+		public double HeightInch { get { return FTConvert.UnitLengthFromIN(paperHeight, unit); } }
 		public double HeightPx { get { return HeightInch * 25.4d * 4d; } }
 
 		public SizeD GetPageSize()
@@ -92,24 +92,24 @@ namespace GalriVia
 		public double bottom;
 		public FTUnitLength unit;
 
-		public double LeftValue { get { return FTConvert._f40a9_(left, unit); } set { left = FTConvert._f40aa_(value, unit); } }
-		public double LeftInch { get { return FTConvert._f40ab_(left, unit); } }
+		public double LeftValue { get { return FTConvert.UnitLengthToMM(left, unit); } set { left = FTConvert.UnitLengthFromMM(value, unit); } }
+		public double LeftInch { get { return FTConvert.UnitLengthFromIN(left, unit); } }
 		/// <summary>
 		/// Like the page size, the margin pixels go through the inch conversion first, so the
 		/// result does not depend on the stored unit.
 		/// </summary>
 		public double LeftPx { get { return LeftInch * 25.4d * 4d; } }
 
-		public double TopValue { get { return FTConvert._f40a9_(top, unit); } set { top = FTConvert._f40aa_(value, unit); } }
-		public double TopInch { get { return FTConvert._f40ab_(top, unit); } }
+		public double TopValue { get { return FTConvert.UnitLengthToMM(top, unit); } set { top = FTConvert.UnitLengthFromMM(value, unit); } }
+		public double TopInch { get { return FTConvert.UnitLengthFromIN(top, unit); } }
 		public double TopPx { get { return TopInch * 25.4d * 4d; } }
 
-		public double RightValue { get { return FTConvert._f40a9_(right, unit); } set { right = FTConvert._f40aa_(value, unit); } }
-		public double RightInch { get { return FTConvert._f40ab_(right, unit); } }
+		public double RightValue { get { return FTConvert.UnitLengthToMM(right, unit); } set { right = FTConvert.UnitLengthFromMM(value, unit); } }
+		public double RightInch { get { return FTConvert.UnitLengthFromIN(right, unit); } }
 		public double RightPx { get { return RightInch * 25.4d * 4d; } }
 
-		public double BottomValue { get { return FTConvert._f40a9_(bottom, unit); } set { bottom = FTConvert._f40aa_(value, unit); } }
-		public double BottomInch { get { return FTConvert._f40ab_(bottom, unit); } }
+		public double BottomValue { get { return FTConvert.UnitLengthToMM(bottom, unit); } set { bottom = FTConvert.UnitLengthFromMM(value, unit); } }
+		public double BottomInch { get { return FTConvert.UnitLengthFromIN(bottom, unit); } }
 		public double BottomPx { get { return BottomInch * 25.4d * 4d; } }
 
 		public void _f34c7_() { Reset(); }

@@ -12,7 +12,7 @@ namespace GalriVia
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
-                return FTConvert._f412d_(value);
+                return FTConvert.GetFTUnitTemp(value);
             }
             return default_value;
         }
@@ -22,7 +22,7 @@ namespace GalriVia
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
-                return FTConvert._f40af_(value);
+                return FTConvert.GetFTUnitTime(value);
             }
             return default_value;
         }
@@ -32,7 +32,7 @@ namespace GalriVia
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
-                return FTConvert._f416f_(value);
+                return FTConvert.GetFTUnitConductivity(value);
             }
             return default_value;
         }
@@ -42,7 +42,7 @@ namespace GalriVia
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
-                return FTConvert._f4175_(value);
+                return FTConvert.GetFTUnitSlewRate(value);
             }
             return default_value;
         }

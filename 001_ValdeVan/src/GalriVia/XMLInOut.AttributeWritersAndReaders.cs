@@ -256,7 +256,7 @@ namespace GalriVia
 		private bool WriteAreaUnitAttribute(string internal_name,FTUnitArea value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f40b6_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitAreaStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -264,7 +264,7 @@ namespace GalriVia
 		private bool WriteCurrentUnitAttribute(string internal_name,FTUnitCurrent value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f40f2_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitCurrentStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -272,7 +272,7 @@ namespace GalriVia
 		private bool WriteVoltageUnitAttribute(string internal_name,FTUnitVoltage value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f40f8_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitVoltageStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -280,7 +280,7 @@ namespace GalriVia
 		private bool WriteResistanceUnitAttribute(string internal_name,FTUnitResistance value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f40fe_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitResistanceStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -288,7 +288,7 @@ namespace GalriVia
 		private bool WriteCapacityUnitAttribute(string internal_name,FTUnitCapacity value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4104_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitCapacityStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -296,7 +296,7 @@ namespace GalriVia
 		private bool WriteFrequencyUnitAttribute(string internal_name,FTUnitFrequency value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4110_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitFrequencyStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -304,7 +304,7 @@ namespace GalriVia
 		private bool WritePowerUnitAttribute(string internal_name,FTUnitPower value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4116_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitPowerStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -312,7 +312,7 @@ namespace GalriVia
 		private bool WriteApparentPowerUnitAttribute(string internal_name,FTUnitApparentElectricPower value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f411c_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitApparentElectricPowerStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -320,7 +320,7 @@ namespace GalriVia
 		private bool WriteReactivePowerUnitAttribute(string internal_name,FTUnitReactiveElectricPower value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4122_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitReactiveElectricPowerStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -328,7 +328,7 @@ namespace GalriVia
 		private bool WriteTempUnitAttribute(string internal_name,FTUnitTemp value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f412e_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitTempStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -336,7 +336,7 @@ namespace GalriVia
 		private bool WriteTimeUnitAttribute(string internal_name,FTUnitTime value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f40b0_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitTimeStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -344,7 +344,7 @@ namespace GalriVia
 		private bool WriteConductivityUnitAttribute(string internal_name,FTUnitConductivity value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4170_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitConductivityStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -352,7 +352,7 @@ namespace GalriVia
 		private bool WriteSlewRateUnitAttribute(string internal_name,FTUnitSlewRate value)
 		{
 			try {
-				output.WriteAttributeString(internal_name,FTConvert._f4176_(value));
+				output.WriteAttributeString(internal_name,FTConvert.GetUnitSlewRateStr(value));
 			}
 			catch {return false;}
 			return true;
@@ -1112,7 +1112,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f40b5_(att_val);
+				return FTConvert.GetFTUnitArea(att_val);
 			}
 			return default_value;
 		}
@@ -1120,7 +1120,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f40f1_(att_val);
+				return FTConvert.GetFTUnitCurrent(att_val);
 			}
 			return default_value;
 		}
@@ -1128,7 +1128,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f40f7_(att_val);
+				return FTConvert.GetFTUnitVoltage(att_val);
 			}
 			return default_value;
 		}
@@ -1136,7 +1136,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f40fd_(att_val);
+				return FTConvert.GetFTUnitResistance(att_val);
 			}
 			return default_value;
 		}
@@ -1144,7 +1144,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f4103_(att_val);
+				return FTConvert.GetFTUnitCapacity(att_val);
 			}
 			return default_value;
 		}
@@ -1152,7 +1152,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f410f_(att_val);
+				return FTConvert.GetFTUnitFrequency(att_val);
 			}
 			return default_value;
 		}
@@ -1160,7 +1160,7 @@ namespace GalriVia
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
-				return FTConvert._f4115_(att_val);
+				return FTConvert.GetFTUnitPower(att_val);
 			}
 			return default_value;
 		}

@@ -248,7 +248,7 @@ namespace GalriVia
 												// attribute gives 1.0.
 												double plot_scale = ReadDoubleAttribute(TagM, 1.5);
 												plot_unit_length = ReadLengthUnitAttribute(TagUnit, FTUnitLength.Unit_mm);
-												plot_scale_factor = FTConvert._f40a9_(plot_scale, plot_unit_length) / 1.5;
+												plot_scale_factor = FTConvert.UnitLengthToMM(plot_scale, plot_unit_length) / 1.5;
 												plot_visible = ReadBoolAttribute(TagInherit, plot_visible);
 											}
 											else if (input.Name == TagLanguage)

@@ -571,7 +571,7 @@ namespace GalriVia
                             // the attribute is missing the raw value is the 1.5 default.
                             double raw_value = ReadDoubleAttribute(TagM, 1.5);
                             cir_tree_frame._f2eea_ = ReadLengthUnitAttribute(TagUnit, FTUnitLength.Unit_mm);
-                            cir_tree_frame.basic_unit = FTConvert._f40a9_(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
+                            cir_tree_frame.basic_unit = FTConvert.UnitLengthToMM(raw_value, cir_tree_frame._f2eea_) / 1.5;  // divided by standard
                             cir_tree_frame._f2eeb_ = ReadBoolAttribute(TagInherit, cir_tree_frame._f2eeb_);
                             }
                         else

@@ -413,7 +413,7 @@ namespace GalriVia
                         // keeps it.
                         vp._f3a3b_ = this.ReadTimeUnitAttribute(TagUnit, vp._f3a3b_);
                         FTKB.KBClass.ParameterUnit.Quantity02Unit s = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        s.SetUnit(FTConvert._f40b0_(vp._f3a3b_));
+                        s.SetUnit(FTConvert.GetUnitTimeStr(vp._f3a3b_));
                         // The value is read in the unit just set and converted to seconds. A
                         // missing value reuses the current _f3a3a_, which is taken as being in the
                         // new unit before conversion.

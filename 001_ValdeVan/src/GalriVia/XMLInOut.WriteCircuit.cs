@@ -454,7 +454,7 @@ namespace GalriVia
                         OpenElement(TagBasicLength);
                         // The stored value is 1.5 × basic_unit converted to the circuit's unit. The
                         // comment below it records how one stored unit relates to mm and inches.
-                        WriteDoubleAttribute(TagM, FTConvert._f40aa_(1.5 * circuit.basic_unit, circuit._f2eea_));
+                        WriteDoubleAttribute(TagM, FTConvert.UnitLengthFromMM(1.5 * circuit.basic_unit, circuit._f2eea_));
                         WriteLengthUnitAttribute(TagUnit, circuit._f2eea_);
                         if (circuit._f2eeb_)
                         {

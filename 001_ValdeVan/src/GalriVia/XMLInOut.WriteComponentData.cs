@@ -50,7 +50,7 @@ namespace GalriVia {
                     }
                     // Because text is reassigned here, the unit attribute written later holds the
                     // converted unit, not the one matched above.
-                    text = FTConvert._f40e6_(FTUnitFlow._ee7_);
+                    text = FTConvert.GetUnitFlowStr(FTUnitFlow._ee7_);
                     param.ChangeUnit(text);
                 }
                 else if (text == "in3" || text == "ft3")
@@ -65,7 +65,7 @@ namespace GalriVia {
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
-                    text = FTConvert._f40bc_(FTUnitVolume._ef8_);
+                    text = FTConvert.GetUnitVolumeStr(FTUnitVolume._ef8_);
                     param.ChangeUnit(text);
                 }
                 else if (text == "mmHg")
@@ -80,7 +80,7 @@ namespace GalriVia {
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
-                    text = FTConvert._f40e0_(FTUnitPress._ee2_);
+                    text = FTConvert.GetUnitPressStr(FTUnitPress._ee2_);
                     param.ChangeUnit(text);
                 }
                 else if (text == "inHg")
@@ -95,7 +95,7 @@ namespace GalriVia {
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
-                    text = FTConvert._f40e0_(FTUnitPress._ee3_);
+                    text = FTConvert.GetUnitPressStr(FTUnitPress._ee3_);
                     param.ChangeUnit(text);
                 }
                 else if (text == "rpm")
@@ -110,7 +110,7 @@ namespace GalriVia {
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomUnit, text);
                     }
-                    text = FTConvert._f40ec_(FTUnitRotSpeed._efc_);
+                    text = FTConvert.GetUnitRotSpeedStr(FTUnitRotSpeed._efc_);
                     param.ChangeUnit(text);
                 }
 

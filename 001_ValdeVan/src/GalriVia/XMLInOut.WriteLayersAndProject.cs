@@ -376,7 +376,7 @@ namespace GalriVia
           // The stored value is 1.5 times the node's scale, converted to the node's unit. The
           // comment written after it records the matching factors: 0.25 mm per unit, and 0.25 /
           // 25.4 ≈ 0.00984 in.
-          WriteDoubleAttribute(TagM, FTConvert._f40aa_((1.5 * tree.basic_unit), tree._f2eea_));
+          WriteDoubleAttribute(TagM, FTConvert.UnitLengthFromMM((1.5 * tree.basic_unit), tree._f2eea_));
           WriteLengthUnitAttribute(TagUnit, tree._f2eea_);
           if (tree._f2eeb_)
           {

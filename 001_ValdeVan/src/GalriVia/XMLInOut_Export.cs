@@ -683,7 +683,7 @@ namespace GalriVia
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
                         FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert._f40b0_(component._e16f_._f3a3b_)));
+                        WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert.GetUnitTimeStr(component._e16f_._f3a3b_)));
                         WriteTimeUnitAttribute(TagUnit, component._e16f_._f3a3b_);
                         output.WriteEndElement();
                         if (component._e16f_._f3a2f_ > 0)

@@ -1730,7 +1730,7 @@ namespace VeldeVio
                 {
                     LoadFTGlobalOptionsFromXml();
 
-                    GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert._f40a8_(Options.FTOptions.GridStyle.Value), Options.FTOptions.GridWidth.Value, FTConvert.GetFTUnitLength( Options.FTOptions.GridUnit.Value), form, AppName, _f1a2e_, null);
+                    GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert.GetLDataType(Options.FTOptions.GridStyle.Value), Options.FTOptions.GridWidth.Value, FTConvert.GetFTUnitLength( Options.FTOptions.GridUnit.Value), form, AppName, _f1a2e_, null);
 
                     if (!exporter._f1ff3_(circuits, drawOptions, extent, outFile, false, null, null))
                     {

@@ -72,7 +72,7 @@ namespace CompCtrls {
 				double mixed = this.mixedFrictionEdit.Parameter.GetMoUnitValue();
 				double breakaway = this.breakawayFrictionEdit.Parameter.GetMoUnitValue();
 				if(this.useViscousDamping) {
-					double damping = GalriVia.FTConvert._f333_(force, velocity, breakaway, mixed, this.v_M);
+					double damping = GalriVia.FTConvert.StribeckFriction_F_v(force, velocity, breakaway, mixed, this.v_M);
 					this.viscousDampingEdit._f904_(damping);
 				}
 			} catch { }
@@ -93,7 +93,7 @@ namespace CompCtrls {
 				double mixed = this.mixedFrictionEdit.Parameter.GetMoUnitValue();
 				double breakaway = this.breakawayFrictionEdit.Parameter.GetMoUnitValue();
 				double damping = this.viscousDampingEdit.Parameter.GetMoUnitValue();
-				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert._f330_(velocity, breakaway, mixed, damping, this.v_M), GalriVia.FTConvert._f40d3_(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
+				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.StribeckFriction_v(velocity, breakaway, mixed, damping, this.v_M), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
 			} catch { }
 			ok = false;
 			return 0;
@@ -110,7 +110,7 @@ namespace CompCtrls {
 				double breakaway = this.breakawayFrictionEdit.Parameter.GetMoUnitValue();
 				double pointVelocity = this.velocityEdit.Parameter.GetMoUnitValue();
 				double pointForce = this.forceEdit.Parameter.GetMoUnitValue();
-				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert._f338_(velocity, pointVelocity, this.v_M, breakaway, pointForce, mixed), GalriVia.FTConvert._f40d3_(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
+				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.F_Friction_pneu_d(velocity, pointVelocity, this.v_M, breakaway, pointForce, mixed), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
 			} catch { }
 			ok = false;
 			return 0;
@@ -162,7 +162,7 @@ namespace CompCtrls {
 					double mixed = mixedFrictionEdit.Parameter.GetMoUnitValue();
 					double breakaway = breakawayFrictionEdit.Parameter.GetMoUnitValue();
 					if(useViscousDamping) {
-						double damping = GalriVia.FTConvert._f333_(force, velocity, breakaway, mixed, this.v_M);
+						double damping = GalriVia.FTConvert.StribeckFriction_F_v(force, velocity, breakaway, mixed, this.v_M);
 						viscousDampingEdit._f904_(damping);
 					} else {
 						velocityEdit._f904_(velocity);
@@ -246,7 +246,7 @@ namespace CompCtrls {
 					double mixed = mixedFrictionEdit.Parameter.GetMoUnitValue(); //-> Mixed Friction
 					double breakaway = breakawayFrictionEdit.Parameter.GetMoUnitValue(); //-> Breakaway
 					double damping = this.viscousDampingEdit.Parameter.GetMoUnitValue(); //-> V_m
-					double force = GalriVia.FTConvert._f330_(velocity, breakaway, mixed, damping, this.v_M);
+					double force = GalriVia.FTConvert.StribeckFriction_v(velocity, breakaway, mixed, damping, this.v_M);
 					this.forceEdit._f904_(force);
 				}
 				// Syncs the field lock state with whatever is selected at load.

@@ -81,7 +81,7 @@ namespace CompCtrls
 				{
 					// Damping is derived from the selected force and velocity plus both friction
 					// values.
-					double num = FTConvert._f333_(moUnitValue, moUnitValue2, moUnitValue4, moUnitValue3, v_M);
+					double num = FTConvert.StribeckFriction_F_v(moUnitValue, moUnitValue2, moUnitValue4, moUnitValue3, v_M);
 					unitValueEditCtrlDamping._f904_(num);
 				}
 			}
@@ -99,7 +99,7 @@ namespace CompCtrls
 				double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
 				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 				double moUnitValue3 = unitValueEditCtrlDamping.Parameter.GetMoUnitValue();
-				return FTConvert.Value2Value(FTConvert._f330_(num, moUnitValue2, moUnitValue, moUnitValue3, v_M), FTConvert._f40d3_(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+				return FTConvert.Value2Value(FTConvert.StribeckFriction_v(num, moUnitValue2, moUnitValue, moUnitValue3, v_M), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
 			}
 			catch
 			{
@@ -119,7 +119,7 @@ namespace CompCtrls
 				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 				double moUnitValue3 = unitValueEditCtrlV.Parameter.GetMoUnitValue();
 				double moUnitValue4 = unitValueEditCtrlF.Parameter.GetMoUnitValue();
-				return FTConvert.Value2Value(FTConvert._f338_(num, moUnitValue3, v_M, moUnitValue2, moUnitValue4, moUnitValue), FTConvert._f40d3_(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+				return FTConvert.Value2Value(FTConvert.F_Friction_pneu_d(num, moUnitValue3, v_M, moUnitValue2, moUnitValue4, moUnitValue), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
 			}
 			catch
 			{
@@ -190,7 +190,7 @@ namespace CompCtrls
 					double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 					if (useDamping)
 					{
-						double num5 = FTConvert._f333_(num4, num3, moUnitValue2, moUnitValue, v_M);
+						double num5 = FTConvert.StribeckFriction_F_v(num4, num3, moUnitValue2, moUnitValue, v_M);
 						unitValueEditCtrlDamping._f904_(num5);
 					}
 					else
@@ -297,10 +297,10 @@ namespace CompCtrls
 					double moUnitValue2 = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
 					double moUnitValue3 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 					double moUnitValue4 = unitValueEditCtrlDamping.Parameter.GetMoUnitValue();
-					// The argument order differs from _f333_: here breakaway comes before mixed,
+					// The argument order differs from StribeckFriction_F_v: here breakaway comes before mixed,
 					// with velocity first. Damping mode derives the starting force from the other
 					// values.
-					double num = FTConvert._f330_(moUnitValue, moUnitValue3, moUnitValue2, moUnitValue4, v_M);
+					double num = FTConvert.StribeckFriction_v(moUnitValue, moUnitValue3, moUnitValue2, moUnitValue4, v_M);
 					unitValueEditCtrlF._f904_(num);
 				}
 				// Syncs the editors with any point already selected at load.

@@ -535,7 +535,7 @@ namespace FluidTools
 		{
 			try
 			{
-				double x = GalriVia.FTConvert._f40ac_(v, GalriVia.FTConvert.GetFTUnitLength(unitCombo.Text));
+				double x = GalriVia.FTConvert.UnitLengthFromPX(v, GalriVia.FTConvert.GetFTUnitLength(unitCombo.Text));
 				// Values within 1e-12 of a 3-decimal number are rounded to 10 places, so
 				// 12.4999999999999 shows as 12.5 rather than a long tail.
 				if (Math.Abs(x - Math.Round(x, 3)) < 0.000000000001)
@@ -585,13 +585,13 @@ namespace FluidTools
 		private void FillAlternateUnits(ComboBox unitCombo)
 		{
 			unitCombo.Items.Clear();
-			unitCombo.Items.AddRange(GalriVia.FTConvert._f40a6_());
+			unitCombo.Items.AddRange(GalriVia.FTConvert.GetAllUnitLengthList());
 		}
 
 		private void FillExtraUnits(ComboBox unitCombo)
 		{
 			unitCombo.Items.Clear();
-			unitCombo.Items.AddRange(GalriVia.FTConvert._f40b3_());
+			unitCombo.Items.AddRange(GalriVia.FTConvert.GetUnitAreaList());
 		}
 
 		public void UpdateFullComponentIDPreview(string id)

@@ -65,11 +65,11 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = descriptionColumnWidthTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    descriptionColumnWidthTextBox.Text = FTConvert._f40ac_(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
+                    descriptionColumnWidthTextBox.Text = FTConvert.UnitLengthFromPX(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    descriptionColumnWidthTextBox.Text = FTConvert._f40ac_(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
+                    descriptionColumnWidthTextBox.Text = FTConvert.UnitLengthFromPX(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -150,11 +150,11 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = diagramColumnWidthTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    diagramColumnWidthTextBox.Text = FTConvert._f40ac_(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
+                    diagramColumnWidthTextBox.Text = FTConvert.UnitLengthFromPX(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    diagramColumnWidthTextBox.Text = FTConvert._f40ac_(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
+                    diagramColumnWidthTextBox.Text = FTConvert.UnitLengthFromPX(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -184,11 +184,11 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = rowHeightTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    rowHeightTextBox.Text = FTConvert._f40ac_(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
+                    rowHeightTextBox.Text = FTConvert.UnitLengthFromPX(value, comboBox._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    rowHeightTextBox.Text = FTConvert._f40ac_(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
+                    rowHeightTextBox.Text = FTConvert.UnitLengthFromPX(value, FTUnitLength.Unit_mm).ToString("0.##", CultureInfo.InvariantCulture);
                 }
             }
         }
@@ -281,8 +281,8 @@ namespace FT_FunctionDiagram
             if (DescriptionColumnWidth < 1 || DescriptionColumnWidth > MaxDimension)
             {
                 MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
-                    FTConvert._f40ac_(1d, unit),
-                    FTConvert._f40ac_(MaxDimension, unit),
+                    FTConvert.UnitLengthFromPX(1d, unit),
+                    FTConvert.UnitLengthFromPX(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 descriptionColumnWidthTextBox.Focus();
@@ -302,8 +302,8 @@ namespace FT_FunctionDiagram
             if (DiagramColumnWidth < 1 || DiagramColumnWidth > MaxDimension)
             {
                 MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
-                    FTConvert._f40ac_(1d, unit),
-                    FTConvert._f40ac_(MaxDimension, unit),
+                    FTConvert.UnitLengthFromPX(1d, unit),
+                    FTConvert.UnitLengthFromPX(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 diagramColumnWidthTextBox.Focus();
@@ -314,8 +314,8 @@ namespace FT_FunctionDiagram
             if (RowHeight < 1 || RowHeight > MaxDimension)
             {
                 MessageBox.Show(FunctionDiagramEditorForm._f5624_._f565f_(
-                    FTConvert._f40ac_(1d, unit),
-                    FTConvert._f40ac_(MaxDimension, unit),
+                    FTConvert.UnitLengthFromPX(1d, unit),
+                    FTConvert.UnitLengthFromPX(MaxDimension, unit),
                     "0.##"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 rowHeightTextBox.Focus();

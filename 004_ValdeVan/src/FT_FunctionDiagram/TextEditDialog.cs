@@ -53,7 +53,7 @@ namespace FT_FunctionDiagram
 
         private static string Format(double px, _c32d_ unit)
         {
-            return FTConvert._f40ac_(px, unit._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
+            return FTConvert.UnitLengthFromPX(px, unit._f57d4_ ? FTUnitLength.Unit_mm : FTUnitLength.Inch).ToString("0.##", CultureInfo.InvariantCulture);
         }
 
         /// <summary>A size entered in the unit chosen, in the diagram's units; text that does not parse keeps the size given.</summary>

@@ -53,7 +53,7 @@ namespace FluidTools {
 		/// </summary>
 		private double GetDistanceInUnit() {
 			if (Unit != GalriVia.FTUnitLength.Unit_Modul) {
-				return FTConvert._f40aa_(BlockDistance / 4, Unit);
+				return FTConvert.UnitLengthFromMM(BlockDistance / 4, Unit);
 			}
 
 			return BlockDistance / moduleScale / 1.5 / 4;
@@ -64,7 +64,7 @@ namespace FluidTools {
 				return val * 1.5 * moduleScale * 4;
 			}
 
-			return FTConvert._f40a9_(val, Unit) * 4;
+			return FTConvert.UnitLengthToMM(val, Unit) * 4;
 		}
 
 		public DistributePagesDialog(FTKB kb, List<List<FTComponent>> cluster_list, Dictionary<long, RectangleD> rects, FTUnitLength unit, double scale, double page_width) {

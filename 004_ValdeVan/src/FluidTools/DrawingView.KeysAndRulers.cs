@@ -492,7 +492,7 @@ namespace FluidTools
 						// The screen position is turned into a whole unit value and back to
 						// pixels, so each label sits exactly on its rounded value. Ticks that
 						// round to the same value are drawn only once.
-						position = (int)Math.Round(GalriVia.FTConvert._f40ac_(request_x, unit));
+						position = (int)Math.Round(GalriVia.FTConvert.UnitLengthFromPX(request_x, unit));
 						d_x = GalriVia.FTConvert.Value2PX(position, unit) * py_factor * this.zoom;
 						d_x += scroll.X + offset + delta;
 						if (position != last_text)
@@ -586,7 +586,7 @@ namespace FluidTools
 						{
 							unit = (SharedResources._f346e_ ? FTUnitLength.Unit_Inch : FTUnitLength.Unit_Millimeters);
 						}
-						position = (int)Math.Round(GalriVia.FTConvert._f40ac_(request_y, unit));
+						position = (int)Math.Round(GalriVia.FTConvert.UnitLengthFromPX(request_y, unit));
 						d_y = GalriVia.FTConvert.Value2PX(position, unit) * py_factor * this.zoom;
 						d_y += scroll.Y + offset + delta;
 						if (position != last_text)

@@ -1866,7 +1866,7 @@ namespace FluidTools
 								dimension.UserAttributes = new List<FTComponent.ComponentAttribute>();
 								// Arc dimensions always use the angle unit _ef0_, not the length
 								// unit setting used at 1496.
-								dimension.SetAttribute("~DimensionUnit", FTConvert._f40c2_(GalriVia.FTUnitAngle._ef0_), "");
+								dimension.SetAttribute("~DimensionUnit", FTConvert.GetUnitAngleStr(GalriVia.FTUnitAngle._ef0_), "");
 								if (ParentWnd._f1aa9_._f2315_)
 									dimension.SetAttribute("~ShowUnit", "True", "");
 								dimension.SetAttribute("~DimensionScale", ParentWnd._f1aa9_._f2317_.ToString(), "");

@@ -535,7 +535,7 @@ namespace FluidTools
                                 // tooltip branch.
                                 if (unit == FTUnitLength.Unit_Modul)
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
-                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert._f40ac_(drawing[0].w * comp.GraphProps._f247_, unit), (object)FTConvert._f40ac_(drawing[0].h * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
+                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert.UnitLengthFromPX(drawing[0].w * comp.GraphProps._f247_, unit), (object)FTConvert.UnitLengthFromPX(drawing[0].h * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
                               }
                               else if (comp.ClassType == FTObject.ObjectType._e169_)
                               {
@@ -543,7 +543,7 @@ namespace FluidTools
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 if (unit == FTUnitLength.Unit_Modul)
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
-                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert._f40ac_(drawing[0].r1 * comp.GraphProps._f247_, unit), (object)FTConvert._f40ac_(drawing[0]._f36d3_ * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
+                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert.UnitLengthFromPX(drawing[0].r1 * comp.GraphProps._f247_, unit), (object)FTConvert.UnitLengthFromPX(drawing[0]._f36d3_ * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
                               }
                               else if (comp._f35d3_)
                               {
@@ -553,7 +553,7 @@ namespace FluidTools
                                   ul1 = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
                                 // This branch replaces the factor text with a single length, so
                                 // the message starts with a line break.
-                                msg = Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {1}", (object)FTConvert._f40ac_(drawing[0].w * comp.GraphProps._f247_, ul1), (object)FTConvert.GetUnitLengthStr(ul1));
+                                msg = Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {1}", (object)FTConvert.UnitLengthFromPX(drawing[0].w * comp.GraphProps._f247_, ul1), (object)FTConvert.GetUnitLengthStr(ul1));
                               }
                               measureToolTip.Show(msg, (IWin32Window)DrawPanel, ptm);
                             }
@@ -568,7 +568,7 @@ namespace FluidTools
                                   var unit = ParentWnd._f1aa9_._f2301_;
                                   if (unit == FTUnitLength.Unit_Modul)
                                     unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
-                                  string msg = string.Format((IFormatProvider)numberFormat, "{0:F2} {1}", (object)FTConvert._f40ac_(len1, unit), (object)FTConvert.GetUnitLengthStr(unit));
+                                  string msg = string.Format((IFormatProvider)numberFormat, "{0:F2} {1}", (object)FTConvert.UnitLengthFromPX(len1, unit), (object)FTConvert.GetUnitLengthStr(unit));
                                   measureToolTip.Show(msg, (IWin32Window)DrawPanel, ptm);
                                 }
                               }

@@ -173,8 +173,8 @@ namespace FluidTools
 
                 // Dividing by 4 mirrors the factor of 4 in the size setters. The result is shown
                 // in the chosen unit, rounded to two decimals.
-                double wp = FTConvert._f40aa_(r.Width / 4, unit) * scale;
-                double hp = FTConvert._f40aa_(r.Height / 4, unit) * scale;
+                double wp = FTConvert.UnitLengthFromMM(r.Width / 4, unit) * scale;
+                double hp = FTConvert.UnitLengthFromMM(r.Height / 4, unit) * scale;
                 textBoxWidthInPaperUnit.Text = String.Format("{0:G}", Math.Round(wp, 2));
                 textBoxHeightInPaperUnit.Text = String.Format("{0:G}", Math.Round(hp, 2));
             }

@@ -940,7 +940,7 @@ namespace FluidTools
 #else
 				        // The pages are written by this version's exporter (VeldeVio.GraphicsExporter, as the command line export
 				        // uses it): every page of the list, or the active one, in the chosen format.
-				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert._f40a8_(GalriVia.Options.FTOptions.GridStyle.Value), GalriVia.Options.FTOptions.GridWidth.Value,
+				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert.GetLDataType(GalriVia.Options.FTOptions.GridStyle.Value), GalriVia.Options.FTOptions.GridWidth.Value,
 					        FTConvert.GetFTUnitLength(GalriVia.Options.FTOptions.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
 				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,

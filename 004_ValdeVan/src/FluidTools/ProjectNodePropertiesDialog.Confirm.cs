@@ -936,10 +936,10 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                             {
                                 circ._f2eea_ = GalriVia.FTUnitLength.Unit_in;
                             }
-                            // A custom scale is the entered length converted by _f40a9_ for the
+                            // A custom scale is the entered length converted by UnitLengthToMM for the
                             // chosen unit, divided by 1.5. For example, a converted value of 3
                             // gives a scale of 2. Any parse failure keeps the current scale.
-                            scale = GalriVia.FTConvert._f40a9_(double.Parse(_f2a84_.Text.Replace(",", "."), _f138_), circ._f2eea_) / 1.5;
+                            scale = GalriVia.FTConvert.UnitLengthToMM(double.Parse(_f2a84_.Text.Replace(",", "."), _f138_), circ._f2eea_) / 1.5;
                         }
                         catch
                         {
@@ -1065,7 +1065,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                             {
                                 node._f2eea_ = GalriVia.FTUnitLength.Unit_in;
                             }
-                            scale2 = GalriVia.FTConvert._f40a9_(double.Parse(_f2a84_.Text.Replace(",", "."), _f138_), node._f2eea_) / 1.5;
+                            scale2 = GalriVia.FTConvert.UnitLengthToMM(double.Parse(_f2a84_.Text.Replace(",", "."), _f138_), node._f2eea_) / 1.5;
                         }
                         catch
                         {

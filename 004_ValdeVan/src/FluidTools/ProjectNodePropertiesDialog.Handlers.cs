@@ -420,7 +420,7 @@ namespace FluidTools
 			else _f2a86_.Checked = true;
 			_f2a83_.SelectedIndex = unit == FTUnitLength.Unit_cm ? 1 : (unit == FTUnitLength.Unit_in ? 2 : 0);
 			// The module is 1.5 times the basic unit (OK divides the entered length by 1.5).
-			_f2a84_.Text = FTConvert._f40ac_(scale * 1.5, unit).ToString(_f138_);
+			_f2a84_.Text = FTConvert.UnitLengthFromPX(scale * 1.5, unit).ToString(_f138_);
 			_f2a2b_(this, EventArgs.Empty);
 		}
 

@@ -417,7 +417,7 @@ namespace FluidTools
                             }
                             catch { }
                             string unit_str = comp.GetAttributeValue("~DimensionUnit");
-                            if (FTConvert._f40a7_(unit_str))
+                            if (FTConvert.UnitLengthCheck(unit_str))
                             {
                                 LengthUnit_values.Add(unit_str);
                             }
@@ -915,8 +915,8 @@ namespace FluidTools
                     {
                         OptionDimensionAngularUnit.ValueRange = new List<string>();
                         OptionDimensionAngularUnit.ValueNames = new List<string>();
-                        OptionDimensionAngularUnit.ValueRange.AddRange(FTConvert._f40bf_());
-                        OptionDimensionAngularUnit.ValueNames.AddRange(FTConvert._f40bf_());
+                        OptionDimensionAngularUnit.ValueRange.AddRange(FTConvert.GetUnitAngleList());
+                        OptionDimensionAngularUnit.ValueNames.AddRange(FTConvert.GetUnitAngleList());
                         AddComboBox(xml_string, "LabelAngle", OptionDimensionAngularUnit, AngularUnit_values, 1, true, true, true);
                     }
                     AddCheckBox(xml_string, OptionShowDimensionUnit, ShowUnit_values, "OptionDisplayUnit", true, true);
@@ -1745,7 +1745,7 @@ namespace FluidTools
                                 if (value_str != null && double.TryParse(value_str.Replace(',', '.'), NumberStyles.Float, nfi, out outValue))
                                 {
                                     string newUnit;
-                                    if (FTConvert._f40a7_(unit_str))
+                                    if (FTConvert.UnitLengthCheck(unit_str))
                                     {
                                         newUnit = OptionDimensionLengthUnit.Indeterminate ? unit_str : OptionDimensionLengthUnit.Value;
                                     }

@@ -403,7 +403,7 @@ namespace FluidTools {
 				}
 				// Stores the chosen unit before the text is rewritten, so the TextChanged round
 				// trip uses the new unit.
-				a._e16f_._f3a3b_ = FTConvert._f40af_(this.comboBoxIntervalUnit.Text);
+				a._e16f_._f3a3b_ = FTConvert.GetFTUnitTime(this.comboBoxIntervalUnit.Text);
                 FTKB.KBClass._c1f7_._c1f9_ t = new FTKB.KBClass._c1f7_._c1f9_(comboBoxIntervalUnit.Text);
                 t.SetUnit("s");
 				// Re-displays the stored seconds value in the newly selected unit. Setting Text

@@ -613,8 +613,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             if( double.TryParse( pairs[ i * 2 ], System.Globalization.NumberStyles.Float, _f138_, out pos) &&
                                 double.TryParse( pairs[ i * 2 + 1 ], System.Globalization.NumberStyles.Float, _f138_, out force) )
                             {
-                                pos = FTConvert._f40aa_(pos, FTConvert.GetFTUnitLength(unitS));
-                                force = FTConvert._f40d5_(force, FTConvert._f40d3_(unit));
+                                pos = FTConvert.UnitLengthFromMM(pos, FTConvert.GetFTUnitLength(unitS));
+                                force = FTConvert.UnitForceFromBase(force, FTConvert.GetFTUnitForce(unit));
 
                                 if( force < yMin )
                                     yMin = force;
@@ -632,7 +632,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 yMax = (int)yMax / 10 * 10;
 
                 // Make sure Canvas is not too small
-                double force1000N = FTConvert._f40d5_(100, FTConvert._f40d3_(unit));
+                double force1000N = FTConvert.UnitForceFromBase(100, FTConvert.GetFTUnitForce(unit));
                 // Widens a narrow range by the converted 100-unit value split evenly above and
                 // below.
                 if( ( yMax - yMin ) < force1000N )
@@ -676,11 +676,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     double prev = -1000;
                     foreach( Canvas.BearPoint point in list )
                     {
-                        double pos = FTConvert._f40a9_(point.X, FTConvert.GetFTUnitLength(xUnit));
+                        double pos = FTConvert.UnitLengthToMM(point.X, FTConvert.GetFTUnitLength(xUnit));
                         if( Math.Abs( prev - pos ) < 0.00001 )
                             continue;
                         prev = pos;
-                        double force = FTConvert._f40d6_(point.Y, FTConvert._f40d3_(forceUnit));
+                        double force = FTConvert.UnitForceToBase(point.Y, FTConvert.GetFTUnitForce(forceUnit));
                         sValues += pos.ToString( _f138_ ) + "," + force.ToString( _f138_ ) + ",";
                     }
                 }
