@@ -27,7 +27,6 @@ namespace DsgnCtrl
 		public long _f9e8_ { set { _id_of_container_ = value; } }
 		public long _f9e9_ { set { container_module_id = value; } }
 		public bool _f9ee_ { get { return toggle_only; } set { toggle_only = value; } }
-		public void _f9ef_() { set_as_toggle_only(); }
 
 		// The same fields under the names of the detailed designation dialog: plant = installation,
 		// function = circuit part, object ID = the free-text box with the suppress box.

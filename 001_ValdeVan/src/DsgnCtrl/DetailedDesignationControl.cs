@@ -247,7 +247,7 @@ namespace DsgnCtrl
 			// Combo layout depends on this flag. When it is false the entries are 0 Free, 1
 			// Fluidics, 2 Electric, 3 UserDefined. When it is true they are 0 Free, 1 UserDefined.
 			// A toggle-only blank entry is always last.
-			_hide_fluidics_and_electrics_if_common = hide_fluidics_and_electrics_if_common && circuit._f2ef8_(project).IsUniform;
+			_hide_fluidics_and_electrics_if_common = hide_fluidics_and_electrics_if_common && circuit.GetDesignationFormat(project).IsUniform;
 
 			// The panel edits this clone, so c_dsg is left unchanged.
 			detailed_designation_original = c_dsg.Clone();
@@ -453,7 +453,7 @@ namespace DsgnCtrl
 					textBoxIPlc.Text = inherited_location;
 				}
 
-				DesignationFormat frm = circ._f2ef8_(prj);
+				DesignationFormat frm = circ.GetDesignationFormat(prj);
 				if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 				{
 					extraprefix = frm.fluidic;
@@ -520,7 +520,7 @@ namespace DsgnCtrl
 				if (comboBoxDsgSys.SelectedIndex > 0)
 				{
 					string extraprefix="";
-					DesignationFormat frm = circ._f2ef8_(prj);
+					DesignationFormat frm = circ.GetDesignationFormat(prj);
 					if (!_hide_fluidics_and_electrics_if_common && comboBoxDsgSys.SelectedIndex == 1)
 					{
 						extraprefix = frm.fluidic;

@@ -123,7 +123,7 @@ namespace FTTable
 
             while (true)
             {
-                Table parent = result._f67ea_;
+                Table parent = result.ParentTable;
 
                 if (parent == null)
                     break;
@@ -300,7 +300,7 @@ namespace FTTable
 
         public String getRowName(int row)
         {
-            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0).RowProps;
 
             return rowProps != null ? rowProps._f67e1_ : null;
         }
@@ -310,12 +310,12 @@ namespace FTTable
         /// </summary>
         public void setRowName(int row, String value)
         {
-            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0).RowProps;
 
             if (rowProps == null)
             {
                 rowProps = new TableCell.RowProperties();
-                cellAt(row, 0)._f67e9_ = rowProps;
+                cellAt(row, 0).RowProps = rowProps;
             }
 
             rowProps._f67e1_ = value;
@@ -323,19 +323,19 @@ namespace FTTable
 
         public TableCell.Style getRowStyle(int row)
         {
-            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0).RowProps;
 
             return rowProps != null ? rowProps._f67e2_ : null;
         }
 
         public void setRowStyle(int row, TableCell.Style style)
         {
-            TableCell.RowProperties rowProps = cellAt(row, 0)._f67e9_;
+            TableCell.RowProperties rowProps = cellAt(row, 0).RowProps;
 
             if (rowProps == null)
             {
                 rowProps = new TableCell.RowProperties();
-                cellAt(row, 0)._f67e9_ = rowProps;
+                cellAt(row, 0).RowProps = rowProps;
             }
 
             rowProps._f67e2_ = style;
@@ -343,7 +343,7 @@ namespace FTTable
 
         public TableCell.RowProperties getRowProperties(int row)
         {
-            return cellAt(row, 0)._f67e9_;
+            return cellAt(row, 0).RowProps;
         }
 
 
@@ -461,15 +461,15 @@ namespace FTTable
                     // cell back into 1x1, and the loop after the layout rebuilds the merges from
                     // the anchors. Anchor spans are cut back so they never run past the last row
                     // or column.
-                    if (cell._f62bf_ == 0)
+                    if (cell.RowSpan == 0)
                     {
-                        cell._f62bf_ = 1;
+                        cell.RowSpan = 1;
                         cell._f62c0_ = 1;
                     }
                     else
                     {
-                        if (cell._f62bf_ > Rows - i)
-                            cell._f62bf_ = Rows - i;
+                        if (cell.RowSpan > Rows - i)
+                            cell.RowSpan = Rows - i;
                         if (cell._f62c0_ > Columns - j)
                             cell._f62c0_ = Columns - j;
                     }
@@ -488,15 +488,15 @@ namespace FTTable
 
             // A top-level table takes its size from the summed columns and rows. A sub-table
             // always takes the size of the parent cell it sits in.
-            if (_f67ea_ == null)
+            if (ParentTable == null)
             {
                 _f66f0_ = x;
                 m_height = y;
             }
             else
             {
-                _f66f0_ = _f67ea_.getColumnWidth(Column);
-                m_height = _f67ea_.getRowHeight(Row);
+                _f66f0_ = ParentTable.getColumnWidth(Column);
+                m_height = ParentTable.getRowHeight(Row);
 
             }
 
@@ -504,9 +504,9 @@ namespace FTTable
             {
                 // Rebuilding the merge turns the cells under the anchor back to 0/0, after the
                 // reset above made them 1x1.
-                if (cell_._f62bf_ > 1 || cell_._f62c0_ > 1)
+                if (cell_.RowSpan > 1 || cell_._f62c0_ > 1)
                 {
-                    mergeCells(cell_.Row, cell_.Column, cell_._f62bf_, cell_._f62c0_, false);
+                    mergeCells(cell_.Row, cell_.Column, cell_.RowSpan, cell_._f62c0_, false);
                 }
 
                 // A nested table is scaled to fill its cell. That layout runs again through
@@ -588,7 +588,7 @@ namespace FTTable
                     setContactCell(contact, row, col, false);
                     TextBoxCell textBox = (TextBoxCell)cellAt(row, c2);
                     textBox._f671a_ = contact.Link;
-                    textBox._f67b9_ = contact._f6764_;
+                    textBox.Reference = contact._f6764_;
                     textBox._f671d_ = true;
                 }
 
@@ -708,9 +708,9 @@ namespace FTTable
 
                     // A cell that already anchors a span has its old block reset to 1x1 first, so
                     // no stale covered cells are left behind after the new merge.
-                    if (cell._f62bf_ > 1 || cell._f62c0_ > 1)
+                    if (cell.RowSpan > 1 || cell._f62c0_ > 1)
                     {
-                        int savedRowCount = cell._f62bf_;
+                        int savedRowCount = cell.RowSpan;
                         int savedColumnCount = cell._f62c0_;
 
                         for (int k = 0; k < savedRowCount; ++k)
@@ -721,7 +721,7 @@ namespace FTTable
                                 // larger, so all of the old block is cleared.
                                 cell = cellAt(row + i + k, column + j + l);
 
-                                cell._f62bf_ = 1;
+                                cell.RowSpan = 1;
                                 cell._f62c0_ = 1;
                             }
                         }
@@ -734,17 +734,17 @@ namespace FTTable
                     // A 0 here means a cell still covered by a merge whose anchor lies outside
                     // this block. The method stops with -4, and any cells already changed stay
                     // changed.
-                    if (cell._f62bf_ == 0 || cell._f62c0_ == 0)
+                    if (cell.RowSpan == 0 || cell._f62c0_ == 0)
                         return -4;
 
                     if (i == 0 && j == 0)
                     {
-                        cell._f62bf_ = rowspan;
+                        cell.RowSpan = rowspan;
                         cell._f62c0_ = colspan;
                     }
                     else
                     {
-                        cell._f62bf_ = 0;
+                        cell.RowSpan = 0;
                         cell._f62c0_ = 0;
                     }
                 }
@@ -785,7 +785,7 @@ namespace FTTable
                 j++;
             }
 
-            (_f67ea_ == null ? this : _f67ea_).fixTable(true);
+            (ParentTable == null ? this : ParentTable).fixTable(true);
 
             return 0;
         }
@@ -798,8 +798,8 @@ namespace FTTable
             for (int row = 0; row < Rows; ++row)
             {
                 TableCell cell = cellAt(row, 0);
-                props[row] = cell._f67e9_;
-                cell._f67e9_ = null;
+                props[row] = cell.RowProps;
+                cell.RowProps = null;
             }
 
             return props;
@@ -810,7 +810,7 @@ namespace FTTable
             for (int row = 0; row < Rows; ++row)
             {
                 TableCell cell = cellAt(row, 0);
-                cell._f67e9_ = props[row];
+                cell.RowProps = props[row];
             }
         }
 
@@ -850,7 +850,7 @@ namespace FTTable
             }
 
             attachRowProperties(props);
-            (_f67ea_ == null ? this : _f67ea_).fixTable(true);
+            (ParentTable == null ? this : ParentTable).fixTable(true);
             return 0;
         }
 
@@ -871,7 +871,7 @@ namespace FTTable
 
             m_rows--;
 
-            (_f67ea_ == null ? this : _f67ea_).fixTable(updatePrimitives);
+            (ParentTable == null ? this : ParentTable).fixTable(updatePrimitives);
 
             return 0;
         }
@@ -897,7 +897,7 @@ namespace FTTable
             m_columns--;
 
             attachRowProperties(props);
-            (_f67ea_ == null ? this : _f67ea_).fixTable(updatePrimitives);
+            (ParentTable == null ? this : ParentTable).fixTable(updatePrimitives);
 
             return 0;
         }
@@ -1001,12 +1001,12 @@ namespace FTTable
             // In a sub-table, a change to the last column is passed up as a change to the parent
             // column under this cell's right edge. ShiftNext becomes Default there, so the
             // sub-table never grows past its cell.
-            if (_f67ea_ != null)
+            if (ParentTable != null)
             {
                 if (column == m_columns - 1)
                 {
-                    return _f67ea_.changeColumnWidth(Column + _f62c0_ - 1,
-                        _f67ea_.getColumnWidth(Column + _f62c0_ - 1) + dw, resizeMode);
+                    return ParentTable.changeColumnWidth(Column + _f62c0_ - 1,
+                        ParentTable.getColumnWidth(Column + _f62c0_ - 1) + dw, resizeMode);
                 }
 
                 if (resizeMode == TableCell.CellResizeMode.ShiftNext)
@@ -1201,7 +1201,7 @@ namespace FTTable
 
             scaleFontHeight(factor);
 
-            if (_f67ea_ == null)
+            if (ParentTable == null)
             {
                 TableCell.Style style = getStyle("conn-descr");
 
@@ -1237,12 +1237,12 @@ namespace FTTable
         {
             double dh = height - getRowHeight(row);
 
-            if (_f67ea_ != null)
+            if (ParentTable != null)
             {
                 if (row == m_rows - 1)
                 {
-                    return _f67ea_.changeRowHeight(Row + _f62bf_ - 1,
-                        _f67ea_.getRowHeight(Row + _f62bf_ - 1) + dh, resizeMode);
+                    return ParentTable.changeRowHeight(Row + RowSpan - 1,
+                        ParentTable.getRowHeight(Row + RowSpan - 1) + dh, resizeMode);
                 }
 
                 if (resizeMode == TableCell.CellResizeMode.ShiftNext)
@@ -1487,7 +1487,7 @@ namespace FTTable
 		{
 			_f6703_();
 
-            if (_f62bf_ == 0 || _f62c0_ == 0)
+            if (RowSpan == 0 || _f62c0_ == 0)
                 return;
 
 			base.RebuildPrimitives();
@@ -1552,7 +1552,7 @@ namespace FTTable
                 }
             }
 
-			_f67eb_(rowStyle);
+			DrawBorders(rowStyle);
 		}
 
         #endregion
@@ -1702,7 +1702,7 @@ namespace FTTable
             int depth = reader.Depth;
             cell = new TextBoxCell(row, column);
             TextBoxCell cellText = (TextBoxCell)cell;
-            cell._f62bf_ = rowspan;
+            cell.RowSpan = rowspan;
             cell._f62c0_ = colspan;
             _f66ff_(cell);
             cell.Height = height;
@@ -1860,7 +1860,7 @@ namespace FTTable
             // This constructor only places the table in the parent grid. Its rows and columns come
             // from the nested XML.
             Table subtab = new Table(row, column, height);
-            subtab._f62bf_ = rowspan;
+            subtab.RowSpan = rowspan;
             subtab._f62c0_ = colspan;
 
             _f66ff_(subtab);
@@ -1935,7 +1935,7 @@ namespace FTTable
                 LineDefinition.Type._f5fc8_ : LineDefinition.Type.Cable);
             cell.Row = row;
             cell.Column = column;
-            cell._f62bf_ = rowspan;
+            cell.RowSpan = rowspan;
             cell._f62c0_ = colspan;
             _f66ff_(cell);
             cell.Height = height;
@@ -2107,7 +2107,7 @@ namespace FTTable
             if (cell == null)
             {
                 cell = new TextBoxCell(row, column);
-                cell._f62bf_ = rowspan;
+                cell.RowSpan = rowspan;
                 cell._f62c0_ = colspan;
                 _f66ff_(cell);
                 cell.Height = height;
@@ -2123,7 +2123,7 @@ namespace FTTable
                 cell.Properties.bottomBorder = props.bottomBorder;
             // Row properties hang only on the column 0 cell, which is where getRowProperties reads them.
             if (column == 0)
-                cell._f67e9_ = rowProps;
+                cell.RowProps = rowProps;
 
             column++;
 
@@ -2385,10 +2385,10 @@ namespace FTTable
                     style._f362e_ = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("line-space");
                 if (name != null)
-                    style._f67e5_ = FTools.Tools.string2Double(name);
+                    style.VerticalSpacing = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("cell-space");
                 if (name != null)
-                    style._f67e6_ = FTools.Tools.string2Double(name);
+                    style.HorizontalSpacing = FTools.Tools.string2Double(name);
                 name = reader.GetAttribute("grid-color");
                 if (name != null)
                     style.GridColor = FTools.Tools.string2Color(name);
@@ -2778,10 +2778,10 @@ namespace FTTable
             if (style._f362e_ > -0.5)
                 writer.WriteAttributeString("margin-bottom", FTools.Tools.double2String(style._f362e_));
 
-            if (style._f67e5_ > -0.5)
-                writer.WriteAttributeString("line-space", FTools.Tools.double2String(style._f67e5_));
-            if (style._f67e6_ > -0.5)
-                writer.WriteAttributeString("cell-space", FTools.Tools.double2String(style._f67e6_));
+            if (style.VerticalSpacing > -0.5)
+                writer.WriteAttributeString("line-space", FTools.Tools.double2String(style.VerticalSpacing));
+            if (style.HorizontalSpacing > -0.5)
+                writer.WriteAttributeString("cell-space", FTools.Tools.double2String(style.HorizontalSpacing));
 
             if (style.GridColor != Color.Transparent)
                 writer.WriteAttributeString("grid-color", FTools.Tools.color2String(style.GridColor));
@@ -2902,7 +2902,7 @@ namespace FTTable
         /// </summary>
         public int writeTable(XmlWriter writer, string id, string parent, double width)
         {
-            bool isBase = _f67ea_ == null;
+            bool isBase = ParentTable == null;
 
             if (isBase)
             {
@@ -2982,8 +2982,8 @@ namespace FTTable
 
                     if (cell._f62c0_ != 1)
                         writer.WriteAttributeString("colspan", cell._f62c0_.ToString());
-                    if (cell._f62bf_ != 1)
-                        writer.WriteAttributeString("rowspan", cell._f62bf_.ToString());
+                    if (cell.RowSpan != 1)
+                        writer.WriteAttributeString("rowspan", cell.RowSpan.ToString());
 
                     if (cell is Table)
                         ((Table)cell).writeTable(writer, null, null, -1.0);

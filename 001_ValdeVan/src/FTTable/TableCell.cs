@@ -190,7 +190,6 @@ namespace FTTable
 		}
 
 		// The names the table (Table.cs) reads and sets the cell by.
-		public int _f62bf_ { get { return RowSpan; } set { RowSpan = value; } }
 		public int _f62c0_ { get { return ColumnSpan; } set { ColumnSpan = value; } }
 		public double _f362d_ { get { return MarginTop; } set { MarginTop = value; } }
 		public double _f67de_ { get { return MarginLeft; } set { MarginLeft = value; } }
@@ -198,9 +197,6 @@ namespace FTTable
 		public double _f362e_ { get { return MarginBottom; } set { MarginBottom = value; } }
 		public Style _f67e2_ { get { return EffectiveStyle; } set { EffectiveStyle = value; } }
 		public Style _f670c_ { get { return m_style; } set { m_style = value; } }
-		public RowProperties _f67e9_ { get { return RowProps; } set { RowProps = value; } }
-		public Table _f67ea_ => ParentTable;
-		public void _f67eb_(Style style) { DrawBorders(style); }
 
 		/// <summary>
 		/// Draws each side that has a Border object, in the cell's own coordinates from (0,0) to
@@ -528,8 +524,6 @@ namespace FTTable
 			public double _f67de_ { get { return MarginLeft; } set { MarginLeft = value; } }
 			public double _f362c_ { get { return MarginRight; } set { MarginRight = value; } }
 			public double _f362e_ { get { return MarginBottom; } set { MarginBottom = value; } }
-			public double _f67e5_ { get { return VerticalSpacing; } set { VerticalSpacing = value; } }
-			public double _f67e6_ { get { return HorizontalSpacing; } set { HorizontalSpacing = value; } }
 			public bool _f671c_ { get { return WordWrap; } set { WordWrap = value; } }
 
 			/// <summary>Whether text is cut at the cell; no table file sets it.</summary>

@@ -4,10 +4,8 @@ namespace GalriVia
     // PackedBinary that AQ_CompositeParts.cs declares under another name.
     public partial class PackedBinary
     {
-        public string _f288c_ { get { return DirectoryName; } }
         public string RootPath { get { return DirectoryName; } }
         public string FileName { get { return FilePath; } }
-        public System.Drawing.Bitmap _f191a_(string name) { return ReadImage(name); }
         public byte[] GetReader(string name) { return ReadBytes(name); }
         public byte[][] GetMultipleHTMLFiles(string[] names) { return ReadBytes(names); }
         public string[][] GetFile(string[] names) { return ReadLines(names); }

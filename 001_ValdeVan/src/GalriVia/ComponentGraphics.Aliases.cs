@@ -26,22 +26,6 @@ namespace GalriVia
             public void _f3530_() { ClearToBeUpdated(); }
             public void _f3532_() { ClearToBeUpdated(); }
             public LayerInfo _f3646_(string name) { return AddLayer(name); }
-            public LayerInfo _f364b_(string name) { return GetLayer(name); }
-            public LayerInfo _f364b_(long conID) { return GetLayer(conID); }
-            public bool _f3647_(FTConnector con, bool check_only) { return SymbolConnectsToBlindPlug(con, check_only); }
-            public void _f3649_(double scale, bool scale_font_size, bool scale_line_segments) { Rescale(scale, scale_font_size, scale_line_segments); }
-            public void _f364a_(double xoffset, double yoffset) { MoveOrigin(xoffset, yoffset); }
-            public void _f364e_(double xoffset, double yoffset, bool use_ForceTop) { OffsetPrimitives(xoffset, yoffset, use_ForceTop); }
-            public RectangleD _f364f_(double xoffset, double yoffset, double zoom) { return GetRect(xoffset, yoffset, zoom); }
-            public RectangleD _f364f_() { return GetRect(); }
-            public System.Drawing.Rectangle _f3650_(double xoffset, double yoffset, double zoom) { return GetRectangle(xoffset, yoffset, zoom); }
-            public System.Drawing.Rectangle _f3650_() { return GetRectangle(); }
-            public System.Drawing.Rectangle _f3653_(System.Drawing.Graphics g) { return GetRealRectangle(g); }
-            public System.Drawing.Rectangle _f3653_(double xoffset, double yoffset, double zoom) { return GetRealRectangle(xoffset, yoffset, zoom); }
-            public RectangleD _f3651_(double xoffset, double yoffset, double zoom) { return GetMarkerRect(xoffset, yoffset, zoom); }
-            public RectangleD _f3652_() { return GetRealRect(); }
-            public RectangleD _f3652_(double xoffset, double yoffset, double zoom) { return GetRealRect(xoffset, yoffset, zoom); }
-            public RectangleD _f3645_(RectangleD text_rect) { return AlignTextTo(text_rect); }
             public void _f3641_() { ResetRects(); }
             public ref SizeD _f3604_ => ref extent_before_move;
             public ref PointD _f3603_ => ref origin_before_move;
@@ -52,8 +36,6 @@ namespace GalriVia
             public System.Collections.ArrayList components { get { return parameterList; } set { parameterList = value; } }
             public ComponentGraphics.SymbolVariant[] _f360a_ { get { return elements; } set { elements = value; } }
             public ComponentGraphics _f360b_() { return GetRoot(); }
-            public PointD _f360c_ { get { return center; } }
-            public void _f360d_() { SaveStateBeforeMove(); }
             public ref RectangleD _f360f_ => ref cachedBounds;
             public System.Collections.Generic.List<string> _f3610_ { get { return tags; } set { tags = value; } }
             public double _f3613_ { get { return marker_scale_width; } set { marker_scale_width = value; } }
@@ -70,7 +52,6 @@ namespace GalriVia
             public bool _f361a_ { get { return flag4; } set { flag4 = value; } }
             public bool _f361b_ { get { return flag5; } set { flag5 = value; } }
             public ComponentGraphics._f361f_ _f3621_ { get { return mode; } set { mode = value; } }
-            public double _f362b_ { get { return padding_left; } set { padding_left = value; } }
             public double _f362c_ { get { return padding_top; } set { padding_top = value; } }
             public double _f362d_ { get { return padding_right; } set { padding_right = value; } }
             public double _f362e_ { get { return padding_bottom; } set { padding_bottom = value; } }
@@ -125,16 +106,7 @@ namespace GalriVia
                 {
                     public bool _f36d1_ { get { return is_hatch_line; } set { is_hatch_line = value; } }
                     public _s2d_.GratientDirection _f36d2_ { get { return gradient_direction; } set { gradient_direction = value; } }
-                    public double _f36d3_ { get { return r2; } set { r2 = value; } }
-                    public bool _f36d4_ { get { return is_line_option; } set { is_line_option = value; } }
                     public double _f36d5_ { get { return rotation; } set { rotation = value; } }
-                    public bool _f36d8_ { get { return is_flagged; } set { is_flagged = value; } }
-                    public bool _f106d_ { get { return is_linked; } set { is_linked = value; } }
-                    public double _f36d7_ { get { return rotation_raw; } set { rotation_raw = value; } }
-                    public double _f36d9_ { get { return line_stretch; } set { line_stretch = value; } }
-                    public double[] _f36da_ { get { return x_values; } set { x_values = value; } }
-                    public double[] _f36db_ { get { return y_values; } set { y_values = value; } }
-                    public static PointD _f36dc_(double rx, double ry, double begin, double end) { return EllipseAngles(rx, ry, begin, end); }
                     public bool _f36df_(PointD[] points, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end) { return AddPolyline(points, line_width, line_color, fill_color, line_style, start, end); }
                     public bool _f36df_(double[] x, double[] y, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end) { return AddPolyline(x, y, line_width, line_color, fill_color, line_style, start, end); }
                     public bool _f36e0_(PointD p, SizeD s, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style) { return AddRectangle(p, s, line_width, line_color, fill_color, line_style); }
@@ -145,17 +117,10 @@ namespace GalriVia
                     public bool _f36e2_(PointD p, double rad1, double rad2, double rot_ang, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, bool closed = true) { return AddEllipse(p, rad1, rad2, rot_ang, line_width, line_color, fill_color, line_style, closed); }
                     public bool _f36e3_(PointD p, double rad, double start_angle, double end_angle, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end_c, bool closed = true) { return AddArc(p, rad, start_angle, end_angle, line_width, line_color, fill_color, line_style, start, end_c, closed); }
                     public bool _f36e4_(PointD p, double rad1, double rad2, double start_angle, double end_angle, double rot_ang, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end_c, bool closed = true) { return AddEllipseArc(p, rad1, rad2, start_angle, end_angle, rot_ang, line_width, line_color, fill_color, line_style, start, end_c, closed); }
-                    public bool _f36e5_(PointD p, System.Drawing.Color col, string str) { return AddMarker(p, col, str); }
-                    public double _f36a3_ { get { return text_stretch; } set { text_stretch = value; } }
-                    public double _f110c_ { get { return text_height; } set { text_height = value; } }
                     public double _f2f9c_ { get { return begin; } set { begin = value; } }
-                    public PointD _f3761_(double angle, double zoom_x, double zoom_y) { return GetRayPoint(angle, zoom_x, zoom_y); }
-                    public PointD _f3761_(double angle, double zoom_x, double zoom_y, bool consider_axis_rot) { return GetRayPoint(angle, zoom_x, zoom_y, consider_axis_rot); }
-                    public PointD _f376a_(double angle, double zoom_x, double zoom_y) { return GetAnglePoint(angle, zoom_x, zoom_y); }
                     public static double _f36fe_(System.Drawing.Graphics e, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, System.Drawing.SizeF layoutSize, double scaleX, out double[] charWidths) { return MeasureCharacterWidths(e, w, align, text, drawFont, format, layoutSize, scaleX, out charWidths); }
                     public static void _f3704_(System.Drawing.Graphics e, System.Drawing.SolidBrush brush, double x1, double y1, double box_w, double w, ComponentGraphics._f3623_ align, string text, System.Drawing.Font drawFont, System.Drawing.StringFormat format, double[] charWidths, double scale) { DrawSpacedText(e, brush, x1, y1, box_w, w, align, text, drawFont, format, charWidths, scale); }
                     public bool _f376b_(SegmentD line, PointD pref, double rotation, double dx, double dy, double zoom_x, double zoom_y, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options) { return HitTest(line, pref, rotation, dx, dy, zoom_x, zoom_y, out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options); }
-                    public bool _f3793_(PointD point, PointD from, PointD pref, double rotation, double offsetX, double offsetY, double scaleX, double scaleY, bool check_outside, out PointD hit_point, System.Collections.Generic.List<PointD> candidates, int index, double tolerance, ExtentOptions options) { return GetTangentPoint(point, from, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, candidates, index, tolerance, options); }
                     public double[] PointArrayX { get { return x_values; } set { x_values = value; } }
                     public double[] PointArrayY { get { return y_values; } set { y_values = value; } }
                     public double[] poly_x { get { return x_values; } set { x_values = value; } }

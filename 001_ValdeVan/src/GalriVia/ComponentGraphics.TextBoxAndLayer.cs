@@ -105,7 +105,7 @@ namespace GalriVia
 
                         // A transparent override colour means "not set", so the text falls back to
                         // the box's own colour.
-                        SolidBrush solidBrush = SharedResources.GetBrush(!FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color);
+                        SolidBrush solidBrush = SharedResources.GetBrush(!FTCompare.AreColorsSame(_f22ee_, Color.Transparent) ? _f22ee_ : color);
                         double width = x - x0;
                         double height2 = y - y0;
                         double num3 = Math.Abs(width);
@@ -248,7 +248,7 @@ namespace GalriVia
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
                                         _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
                                         r, num6,
-                                        _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                        _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
                                 }
                                 else 
@@ -256,7 +256,7 @@ namespace GalriVia
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                       _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
                                                       r, num6,
-                                                      _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                                      _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                       _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
 
                                 if (state_after_flip != null)
@@ -311,7 +311,7 @@ namespace GalriVia
                                         // with the bitmap axes.
                                         if (!FTCompare._f4083_(rotation))
                                         {
-                                            if (!FTCompare._f4086_(_f2e82_))
+                                            if (!FTCompare.ColorIsTransparent(_f2e82_))
                                             {
                                                 gx.FillRectangle(SharedResources.GetBrush(_f2e82_), (int)((num3 / 2.0 - width / 2.0) * zoom), (int)((num4 / 2.0 - height2 / 2.0) * zoom), (int)(width * zoom), (int)(height2 * zoom));
                                             }
@@ -321,7 +321,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            if (!FTCompare._f4086_(_f2e82_))
+                                            if (!FTCompare.ColorIsTransparent(_f2e82_))
                                             {
                                                 gx.Clear(_f2e82_);
                                             }
@@ -367,7 +367,7 @@ namespace GalriVia
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
                                             _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
                                             r, num6,
-                                            _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                            _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                             _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, new int[] { (int)(width * zoom) });
                                     }
                                     else
@@ -377,7 +377,7 @@ namespace GalriVia
                                                   font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                   _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
                                                   r, num6,
-                                                  _f368f_ ? (FTCompare._f4086_(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
+                                                  _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                   _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
                                     }
 
@@ -420,7 +420,7 @@ namespace GalriVia
 
                             // A frame is drawn when a frame style is set, or for parts lists whose
                             // frame colour is not transparent.
-                            if (_f2dd3_ != TextFrameStyle.None || (_f368f_ && !FTCompare._f4085_(PartsListSettings._f263a_, Color.Transparent)))
+                            if (_f2dd3_ != TextFrameStyle.None || (_f368f_ && !FTCompare.AreColorsSame(PartsListSettings._f263a_, Color.Transparent)))
                             {
                                 // frame
                                 try
@@ -430,9 +430,9 @@ namespace GalriVia
                                     double num16 = (_f37d6_ < 0d ? SharedResources._f33a0_ : _f37d6_) * zoom;
                                     Pen pen;
                                     if (_f368f_)
-                                        pen = SharedResources.GetPen(zoom, !FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : PartsListSettings._f263a_, num16);
+                                        pen = SharedResources.GetPen(zoom, !FTCompare.AreColorsSame(_f22ee_, Color.Transparent) ? _f22ee_ : PartsListSettings._f263a_, num16);
                                     else
-                                        pen = SharedResources.GetPen(zoom, !FTCompare._f4085_(_f22ee_, Color.Transparent) ? _f22ee_ : color, num16);
+                                        pen = SharedResources.GetPen(zoom, !FTCompare.AreColorsSame(_f22ee_, Color.Transparent) ? _f22ee_ : color, num16);
                                     if (!force_regeneration)
                                         SharedResources.global_drawing_cache = SharedResources._f3377_ ? _fea4_ : null;
                                     // The frame uses the scale around the box centre, worked out
@@ -454,7 +454,7 @@ namespace GalriVia
                                             LayerInfo._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
                                         else
                                         {
-                                            PointD[] ellipse_points = FTMath._f41c7_(zoom, r2, _f247_, _f248_, rotation);
+                                            PointD[] ellipse_points = FTMath.GetEllipsePoints(zoom, r2, _f247_, _f248_, rotation);
                                             LayerInfo._s2d_.DrawLines(g, pen, ellipse_points);
                                         }
                                     }
@@ -462,9 +462,9 @@ namespace GalriVia
                                     if (_f3699_ || (_f369a_ && !flag3))
                                     {
                                         RectangleD rounded_rect = r2;
-                                        // _f2c24_ is applied to a copy before the radius is
+                                        // Normalize is applied to a copy before the radius is
                                         // derived, so r2 stays unchanged for the rotated helpers.
-                                        rounded_rect._f2c24_();
+                                        rounded_rect.Normalize();
                                         double radius = Math.Min(rounded_rect.Width / 2.0, rounded_rect.Height / 2.0);
                                         if (_f3699_)
                                         {
@@ -488,7 +488,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            PointD[] corner_points = FTMath._f41c6_(r2, rounded_rect, radius, rotation);
+                                            PointD[] corner_points = FTMath.GetRoundRectPoints(r2, rounded_rect, radius, rotation);
                                             double cx1 = corner_points[0].X;
                                             double cy1 = corner_points[0].Y;
                                             double cx2 = corner_points[1].X;
@@ -517,7 +517,7 @@ namespace GalriVia
                                     if (_f369a_ && flag3)
                                     {
                                         RectangleD stadium_rect = r2;
-                                        stadium_rect._f2c24_();
+                                        stadium_rect.Normalize();
                                         // The radius is half the height, so the two end arcs each
                                         // span 180 degrees and meet the top and bottom edges.
                                         double radius = stadium_rect.Height / 2.0;
@@ -531,7 +531,7 @@ namespace GalriVia
                                         }
                                         else
                                         {
-                                            PointD[] stadium_points = FTMath._f41c5_(r2, stadium_rect, radius, rotation);
+                                            PointD[] stadium_points = FTMath.GetStadiumPoints(r2, stadium_rect, radius, rotation);
                                             double cx1 = stadium_points[0].X;
                                             double cy1 = stadium_points[0].Y;
                                             double cx2 = stadium_points[1].X;
@@ -805,7 +805,7 @@ namespace GalriVia
                     this.Hatching._f36c5_ = FTConvert.UnitLengthToMM(new_hatching_settings._f3ed4_, GalriVia.FTConvert.GetFTUnitLength(new_hatching_settings._f3ed6_)) / _f53ee_;
                     this.Hatching._f36c8_ = new_hatching_settings._f3ed0_;
                     this.Hatching._f36c9_ = new_hatching_settings._f3ed2_;
-                    this.Hatching._f36c7_ = new_hatching_settings._f3ecf_;
+                    this.Hatching._f36c7_ = new_hatching_settings.LineColor2;
 
                     this.Hatching._f1247_ = !scale_hatching;
                     this.Hatching._f1248_ = !rotate_hatching;

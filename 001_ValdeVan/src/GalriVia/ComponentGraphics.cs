@@ -174,7 +174,7 @@ namespace GalriVia
 				{
 					Color color = this.color;
 					if (_f3602_ != null &&
-						!FTCompare._f4085_(_f3602_.color, Color.Transparent))
+						!FTCompare.AreColorsSame(_f3602_.color, Color.Transparent))
 					{
 						color = _f360b_().color;
 					}
@@ -182,7 +182,7 @@ namespace GalriVia
 
 					if (text_box != null)
 					{
-						if (!FTCompare._f4086_(text_box._f2e82_))
+						if (!FTCompare.ColorIsTransparent(text_box._f2e82_))
 						{
 							SolidBrush brush = SharedResources.GetBrush(text_box._f2e82_);
 							// The background rectangle is centred on the extent's centre and
@@ -193,7 +193,7 @@ namespace GalriVia
 								origin.Y + extent.Height / 2.0 - extent.Height / 2.0 * _f248_,
 								extent.Width * _f247_,
 								extent.Height * _f248_) * zoom;
-							rectangleD._f2c24_();
+							rectangleD.Normalize();
 							rectangleD.Offset(_fe5a_.X, _fe5a_.Y);
 							// Abs is used because a negative scale can give the rectangle a
 							// negative width or height. The result selects the pill shape only
@@ -212,7 +212,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array = FTMath._f41c7_(zoom, rectangleD, _f247_, _f248_, rotation);
+									PointD[] array = FTMath.GetEllipsePoints(zoom, rectangleD, _f247_, _f248_, rotation);
 									LayerInfo._s2d_.FillPolygon(g, brush, array);
 								}
 							}
@@ -256,7 +256,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array2 = FTMath._f41c6_(rectangleD, rectangleD2, num2, rotation);
+									PointD[] array2 = FTMath.GetRoundRectPoints(rectangleD, rectangleD2, num2, rotation);
 									double X = array2[0].X;
 									double Y = array2[0].Y;
 									double X2 = array2[1].X;
@@ -326,7 +326,7 @@ namespace GalriVia
 								}
 								else
 								{
-									PointD[] array3 = FTMath._f41c5_(rectangleD, rectangleD3, num3, rotation);
+									PointD[] array3 = FTMath.GetStadiumPoints(rectangleD, rectangleD3, num3, rotation);
 									double X5 = array3[0].X;
 									double Y5 = array3[0].Y;
 									double X6 = array3[1].X;
@@ -361,11 +361,11 @@ namespace GalriVia
 						}
 						// A non-transparent override colour wins. Otherwise, under _fed1_, black
 						// text is drawn white.
-						if (!FTCompare._f4085_(options._f22ee_, Color.Transparent))
+						if (!FTCompare.AreColorsSame(options._f22ee_, Color.Transparent))
 						{
 							color = options._f22ee_;
 						}
-						else if (options._fed1_ && FTCompare._f4085_(text_box.color, Color.Black))
+						else if (options._fed1_ && FTCompare.AreColorsSame(text_box.color, Color.Black))
 						{
 							color = Color.White;
 						}
@@ -611,7 +611,7 @@ namespace GalriVia
 				}
 				if (options._f37cb_)
 				{
-					num -= _f362b_;
+					num -= padding_left;
 					num3 += _f362c_;
 					num2 -= _f362d_;
 					num4 += _f362e_;
@@ -628,7 +628,7 @@ namespace GalriVia
 			public RectangleD _f381a_()
 			{
 				LayerInfo.ExtentOptions options = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
-				// The same as GetRealExtent(), plus the _f362b_ to _f362e_ margins on each side.
+				// The same as GetRealExtent(), plus the padding_left to _f362e_ margins on each side.
 				options._f37cb_ = true;
 				return GetRealExtent(options);
 			}
@@ -808,7 +808,7 @@ namespace GalriVia
 						FTCompare._f3bf1_(_fea4_.zoom, zoom) &&
 						FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) &&
 						FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) &&
-						FTCompare._f4085_(_fea4_.color, color) &&
+						FTCompare.AreColorsSame(_fea4_.color, color) &&
 						FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
 				}
 

@@ -517,7 +517,7 @@ namespace GalriVia
 			double offsetX = ox * unitScale;
 			double offsetY = oy * unitScale;
 			// A Transparent or White fill counts as unfilled and is written as an outline.
-			bool unfilled = FTCompare._f4085_(prim._f2e82_, Color.Transparent) || FTCompare._f4085_(prim._f2e82_, Color.White);
+			bool unfilled = FTCompare.AreColorsSame(prim._f2e82_, Color.Transparent) || FTCompare.AreColorsSame(prim._f2e82_, Color.White);
 			switch (prim._f36d0_)
 			{
 			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
@@ -576,7 +576,7 @@ namespace GalriVia
 					break;
 				}
 				FTComponent.ComponentGraphics.LayerInfo._s2d_ solid = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-				solid._f36da_ = new double[5]
+				solid.x_values = new double[5]
 				{
 					corner.X,
 					corners[1].X,
@@ -584,7 +584,7 @@ namespace GalriVia
 					corners[3].X,
 					corners[4].X
 				};
-				solid._f36db_ = new double[5]
+				solid.y_values = new double[5]
 				{
 					corner.Y,
 					corners[1].Y,
@@ -603,10 +603,10 @@ namespace GalriVia
 			{
 				if (unfilled)
 				{
-					List<PointD> outline = new List<PointD>(prim._f36da_.Length);
-					for (int k = 0; k < prim._f36da_.Length; k++)
+					List<PointD> outline = new List<PointD>(prim.x_values.Length);
+					for (int k = 0; k < prim.x_values.Length; k++)
 					{
-						outline.Add(new PointD(prim._f36da_[k] * sx + ox, prim._f36db_[k] * sy + oy));
+						outline.Add(new PointD(prim.x_values[k] * sx + ox, prim.y_values[k] * sy + oy));
 					}
 					WritePolyline(outline, prim.style, layer, pen, 0.0, y_max);
 				}
@@ -614,12 +614,12 @@ namespace GalriVia
 				{
 					// A closed 5-point polygon that collapses to an axis-aligned rectangle is
 					// written as SOLIDs. Any other shape is triangulated.
-					if (prim._f36da_.Length == 5)
+					if (prim.x_values.Length == 5)
 					{
-						List<PointD> quad = new List<PointD>(prim._f36da_.Length);
-						for (int l = 0; l < prim._f36da_.Length; l++)
+						List<PointD> quad = new List<PointD>(prim.x_values.Length);
+						for (int l = 0; l < prim.x_values.Length; l++)
 						{
-							PointD point = new PointD(prim._f36da_[l] + ox, prim._f36db_[l] + oy);
+							PointD point = new PointD(prim.x_values[l] + ox, prim.y_values[l] + oy);
 							if (l == 0 || !FTCompare._f3bf1_(point, quad[quad.Count - 1]))
 							{
 								quad.Add(point);
@@ -644,12 +644,12 @@ namespace GalriVia
 							return;
 						}
 					}
-					if (prim._f36da_.Length > 4)
+					if (prim.x_values.Length > 4)
 					{
-						List<PointD> polygon = new List<PointD>(prim._f36da_.Length);
-						for (int i = 0; i < prim._f36da_.Length; i++)
+						List<PointD> polygon = new List<PointD>(prim.x_values.Length);
+						for (int i = 0; i < prim.x_values.Length; i++)
 						{
-							PointD point = new PointD(prim._f36da_[i] + ox, prim._f36db_[i] + oy);
+							PointD point = new PointD(prim.x_values[i] + ox, prim.y_values[i] + oy);
 							if (i == 0 || !FTCompare._f3bf1_(point, polygon[polygon.Count - 1]))
 							{
 								polygon.Add(point);
@@ -668,31 +668,31 @@ namespace GalriVia
 						return;
 					}
 					// A triangle of 3 or 4 points becomes a single SOLID.
-					if (prim._f36da_.Length > 2)
+					if (prim.x_values.Length > 2)
 					{
 						WriteSolid(prim, layer, pen, offsetX, offsetY, 0, 1, 2);
 					}
 				}
-				if (prim._f36da_.Length > 1)
+				if (prim.x_values.Length > 1)
 				{
 					if (prim._f3528_ != LineEndCap.CAP_NONE)
 					{
 						// The end cap direction comes from the last segment and the start cap from
 						// the first, so arrows follow the polyline ends.
-						int last = prim._f36da_.Length - 1;
-						double px1 = prim._f36da_[last - 1] * unitScale;
-						double py1 = (0.0 - prim._f36db_[last - 1]) * unitScale;
-						double px2 = prim._f36da_[last] * unitScale;
-						double py2 = (0.0 - prim._f36db_[last]) * unitScale;
+						int last = prim.x_values.Length - 1;
+						double px1 = prim.x_values[last - 1] * unitScale;
+						double py1 = (0.0 - prim.y_values[last - 1]) * unitScale;
+						double px2 = prim.x_values[last] * unitScale;
+						double py2 = (0.0 - prim.y_values[last]) * unitScale;
 						string capInsert = GetLineCapInsert(prim._f3528_, layer, offsetX, offsetY, px1, py1, px2, py2, reverse: false);
 						output.Add(capInsert);
 					}
 					if (prim._f3527_ != LineEndCap.CAP_NONE)
 					{
-						double px1 = prim._f36da_[0] * unitScale;
-						double py1 = (0.0 - prim._f36db_[0]) * unitScale;
-						double px2 = prim._f36da_[1] * unitScale;
-						double py2 = (0.0 - prim._f36db_[1]) * unitScale;
+						double px1 = prim.x_values[0] * unitScale;
+						double py1 = (0.0 - prim.y_values[0]) * unitScale;
+						double px2 = prim.x_values[1] * unitScale;
+						double py2 = (0.0 - prim.y_values[1]) * unitScale;
 						string capInsert = GetLineCapInsert(prim._f3527_, layer, offsetX, offsetY, px1, py1, px2, py2, reverse: true);
 						output.Add(capInsert);
 					}
@@ -767,9 +767,9 @@ namespace GalriVia
 				if (prim._f3528_ != LineEndCap.CAP_NONE)
 				{
 					double radiusX = prim.r1 * unitScale;
-					double radiusY = prim._f36d3_ * unitScale;
+					double radiusY = prim.r2 * unitScale;
 					// The cap direction uses the end angle and a point 1° further on. Note that Y
-					// uses _f36d3_ as the radius.
+					// uses r2 as the radius.
 					double px1 = centerX + Math.Cos(prim.end * Math.PI / 180.0) * radiusX;
 					double py1 = centerY + Math.Sin(prim.end * Math.PI / 180.0) * radiusY;
 					double px2 = centerX + Math.Cos((prim.end + 1.0) * Math.PI / 180.0) * radiusX;
@@ -780,7 +780,7 @@ namespace GalriVia
 				if (prim._f3527_ != LineEndCap.CAP_NONE)
 				{
 					double radiusX = prim.r1 * unitScale;
-					double radiusY = prim._f36d3_ * unitScale;
+					double radiusY = prim.r2 * unitScale;
 					double px1 = centerX + Math.Cos(prim._f2f9c_ * Math.PI / 180.0) * radiusX;
 					double py1 = centerY + Math.Sin(prim._f2f9c_ * Math.PI / 180.0) * radiusY;
 					double px2 = centerX + Math.Cos((prim._f2f9c_ + 1.0) * Math.PI / 180.0) * radiusX;
@@ -795,7 +795,7 @@ namespace GalriVia
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
 				double radiusX = prim.r1 * unitScale;
-				double radiusY = prim._f36d3_ * unitScale;
+				double radiusY = prim.r2 * unitScale;
 				WriteEllipseArc(centerX, centerY, radiusX, radiusY, 0.0, 360.0, 0.0, style, layer, pen, offsetX, offsetY, false, !unfilled, prim._f36d6_);
 				break;
 			}
@@ -804,7 +804,7 @@ namespace GalriVia
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
 				double radiusX = prim.r1 * unitScale;
-				double radiusY = prim._f36d3_ * unitScale;
+				double radiusY = prim.r2 * unitScale;
 				double start = prim._f2f9c_;
 				double end = prim.end;
 				double rotation = prim._f36d5_;
@@ -813,8 +813,8 @@ namespace GalriVia
 				{
 					// For ellipse sectors the caps take their tangent from parametric angles 0.1°
 					// beyond each end, rotated like the sector itself.
-					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
-					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
 					double dx1 = Math.Cos(angles.Y) * radiusX;
 					double dy1 = Math.Sin(angles.Y) * radiusY;
 					double dx2 = Math.Cos(anglesWide.Y) * radiusX;
@@ -839,8 +839,8 @@ namespace GalriVia
 				}
 				if (prim._f3527_ != LineEndCap.CAP_NONE)
 				{
-					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start - 0.1, end + 0.1);
-					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
 					double dx1 = Math.Cos(anglesWide.X) * radiusX;
 					double dy1 = Math.Sin(anglesWide.X) * radiusY;
 					double dx2 = Math.Cos(angles.X) * radiusX;
@@ -871,12 +871,12 @@ namespace GalriVia
 				double top = (0.0 - prim.y1) * unitScale;
 				double right = prim.x2 * unitScale;
 				double bottom = (0.0 - prim.y2) * unitScale;
-				double h = prim._f110c_ * unitScale;
+				double h = prim.text_height * unitScale;
 				FTComponent.ComponentGraphics._f3623_ hAlign = prim._f2ff8_;
 				FTComponent.ComponentGraphics._f3624_ vAlign = prim._f2ff7_;
-				bool mirrorX = prim._f36a3_ < 0.0;
+				bool mirrorX = prim.text_stretch < 0.0;
 				bool mirrorY = false;
-				double widthFactor = Math.Abs(prim._f36a3_);
+				double widthFactor = Math.Abs(prim.text_stretch);
 				RectangleD realExtent = prim.GetRealExtent(0.0, 1.0, 1.0, false);
 				// Line height is the real extent split evenly across the lines of text. Example:
 				// extent 30, 3 lines, unitScale 0.25 gives 2.5 per line.
@@ -948,18 +948,18 @@ namespace GalriVia
 		/// </summary>
 		private void WriteSolid(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, string layer, string pen, double offsetX, double offsetY, int i0, int i1, int i2)
 		{
-			double x0 = prim._f36da_[i0] * unitScale;
-			double y0 = (0.0 - prim._f36db_[i0]) * unitScale;
-			double x1 = prim._f36da_[i1] * unitScale;
-			double y1 = (0.0 - prim._f36db_[i1]) * unitScale;
-			double x2 = prim._f36da_[i2] * unitScale;
-			double y2 = (0.0 - prim._f36db_[i2]) * unitScale;
+			double x0 = prim.x_values[i0] * unitScale;
+			double y0 = (0.0 - prim.y_values[i0]) * unitScale;
+			double x1 = prim.x_values[i1] * unitScale;
+			double y1 = (0.0 - prim.y_values[i1]) * unitScale;
+			double x2 = prim.x_values[i2] * unitScale;
+			double y2 = (0.0 - prim.y_values[i2]) * unitScale;
 			double x3 = x2;
 			double y3 = y2;
-			if (prim._f36da_.Length > 3)
+			if (prim.x_values.Length > 3)
 			{
-				x3 = prim._f36da_[3] * unitScale;
-				y3 = (0.0 - prim._f36db_[3]) * unitScale;
+				x3 = prim.x_values[3] * unitScale;
+				y3 = (0.0 - prim.y_values[3]) * unitScale;
 			}
 			string item = string.Format(numberFormat, "  0\nSOLID\n  8\n{0}\n 62\n{1}\n 10\n{2}\n 20\n{3}\n 11\n{4}\n 21\n{5}\n 12\n{6}\n 22\n{7}\n 13\n{8}\n 23\n{9}", layer, pen, x0 + offsetX, y0 - offsetY, x1 + offsetX, y1 - offsetY, x3 + offsetX, y3 - offsetY, x2 + offsetX, y2 - offsetY);
 			output.Add(item);
@@ -1066,7 +1066,7 @@ namespace GalriVia
 				break;
 			}
 			text += "\n 70\n0\n 66\n1\n 40\n0\n 41\n0";
-			PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(rx, ry, start, end);
+			PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(rx, ry, start, end);
 			double startAngle = angles.X;
 			double endAngle = angles.Y;
 			double span = ((start < end) ? (end - start) : (360.0 + (end - start)));
@@ -1268,7 +1268,7 @@ namespace GalriVia
 				}
 				// Miters are kept up to 1.2·√2 times the half-width, about a 90° corner. Sharper
 				// turns are cut back to bevel points clamped to the half-width along each segment.
-				if (FTCompare._f4091_(path[i], intersection) < width * Math.Sqrt(2.0) * 1.2)
+				if (FTCompare.Distance(path[i], intersection) < width * Math.Sqrt(2.0) * 1.2)
 				{
 					result.Add(intersection);
 					continue;
@@ -1277,7 +1277,7 @@ namespace GalriVia
 				SegmentD centerLine2 = new SegmentD(new PointD(px, py), new PointD(path[i + 1].X, path[i + 1].Y));
 				PointD cut = FTMath._f391d_(centerLine, offsetLine2);
 				PointD cut2 = FTMath._f391d_(offsetLine, centerLine2);
-				if (FTCompare._f4091_(cut, path[i - 1]) < FTCompare._f4091_(intersection, path[i - 1]) && FTCompare._f4091_(cut2, path[i + 1]) < FTCompare._f4091_(intersection, path[i + 1]))
+				if (FTCompare.Distance(cut, path[i - 1]) < FTCompare.Distance(intersection, path[i - 1]) && FTCompare.Distance(cut2, path[i + 1]) < FTCompare.Distance(intersection, path[i + 1]))
 				{
 					double u = RotateCoordinate(1, 0.0 - a, cut2.X - px, cut2.Y - py);
 					double v = RotateCoordinate(0, 0.0 - a, cut2.X - px, cut2.Y - py);
@@ -1467,7 +1467,7 @@ namespace GalriVia
 									double centerX = prim.x1 + reference_x + offsetX;
 									double centerY = prim.y1 + reference_y + offsetY;
 									double radiusX = prim.r1;
-									double radiusY = prim._f36d3_;
+									double radiusY = prim.r2;
 									int segments = SharedResources._f3395_ + (int)(radiusX * 8.0 + radiusY * 8.0);
 									double angle = 0.0;
 									// The step totals just over 2π, so the last sample overlaps
@@ -1501,7 +1501,7 @@ namespace GalriVia
 									double centerX = prim.x1 + reference_x + offsetX;
 									double centerY = prim.y1 + reference_y + offsetY;
 									double radiusX = prim.r1;
-									double radiusY = prim._f36d3_;
+									double radiusY = prim.r2;
 									if (filled)
 									{
 										radiusX += thickness;
@@ -1544,7 +1544,7 @@ namespace GalriVia
 									}
 									else
 									{
-										PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_._f36dc_(radiusX, radiusY, start, end);
+										PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
 										double startAngle = angles.X;
 										double endAngle = angles.Y;
 										angle = startAngle;
@@ -1574,10 +1574,10 @@ namespace GalriVia
 								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
-									List<PointD> polygon = new List<PointD>(prim._f36da_.Length);
-									for (int j = 0; j < prim._f36da_.Length; j++)
+									List<PointD> polygon = new List<PointD>(prim.x_values.Length);
+									for (int j = 0; j < prim.x_values.Length; j++)
 									{
-										polygon.Add(new PointD(prim._f36da_[j] * scal_x + reference_x + offsetX, prim._f36db_[j] * scal_y + reference_y + offsetY));
+										polygon.Add(new PointD(prim.x_values[j] * scal_x + reference_x + offsetX, prim.y_values[j] * scal_y + reference_y + offsetY));
 									}
 									// Filled polygons are closed explicitly before orientation and
 									// union.
@@ -1602,7 +1602,7 @@ namespace GalriVia
 									double textBottom = offsetY + reference_y + prim.y2;
 									// Glyph outlines come from GDI+ AddString. The em size follows
 									// the Y cap scale with the same 1.4 factor the caps use.
-									double emSize = prim._f110c_ * line_cap_scal_y * 1.4;
+									double emSize = prim.text_height * line_cap_scal_y * 1.4;
 									double lineHeight = prim.GetRealExtent(0.0, 1.0, 1.0, false).Height / (double)prim._f303a_.Length;
 									FTComponent.ComponentGraphics._f3623_ hAlign = prim._f2ff8_;
 									FTComponent.ComponentGraphics._f3624_ vAlign = prim._f2ff7_;
@@ -2117,7 +2117,7 @@ namespace GalriVia
 						}
 						// Layer indices outside 0..255 are skipped. A null layer entry counts as
 						// visible.
-						int layerIndex = ((!component._f39a2_) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
+						int layerIndex = ((!component.is_move_packed) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
 						if (layerIndex >= 0 && layerIndex <= 255 && (circuit.DrawingLayers.Layers[layerIndex] == null || circuit.DrawingLayers.Layers[layerIndex].visible))
 						{
 							int componentLayer = component.GraphProps.layer;
@@ -2253,7 +2253,7 @@ namespace GalriVia
 						{
 							continue;
 						}
-						int layerIndex = ((!component._f39a2_) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
+						int layerIndex = ((!component.is_move_packed) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
 						if (layerIndex < 0 || layerIndex > 255 || (circuit.DrawingLayers.Layers[layerIndex] != null && !circuit.DrawingLayers.Layers[layerIndex].visible))
 						{
 							continue;
@@ -2340,7 +2340,7 @@ namespace GalriVia
 									{
 										gridColor = component.GraphProps.text_box.PartsListSettings._f263a_;
 									}
-									if (!FTCompare._f4085_(gridColor, Color.Transparent))
+									if (!FTCompare.AreColorsSame(gridColor, Color.Transparent))
 									{
 										double lineY = top - rowHeight;
 										for (int j = 1; j < rowCount; j++)
@@ -2426,7 +2426,7 @@ namespace GalriVia
 											cellLeft += columnWidth;
 										}
 									}
-									if (component.GraphProps.text_box._f2dd3_ == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect || !FTCompare._f4085_(gridColor, Color.Transparent))
+									if (component.GraphProps.text_box._f2dd3_ == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect || !FTCompare.AreColorsSame(gridColor, Color.Transparent))
 									{
 										// Frame points go back to drawing units because
 										// WritePolyline scales them again. The y_max offset
@@ -2684,7 +2684,7 @@ namespace GalriVia
 					{
 						continue;
 					}
-					int layerIndex = ((!component._f39a2_) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
+					int layerIndex = ((!component.is_move_packed) ? component.GraphProps.layer : component._f399e_().GraphProps.layer);
 					if (layerIndex < 0 || layerIndex > 255 || (circuit.DrawingLayers.Layers[layerIndex] != null && !circuit.DrawingLayers.Layers[layerIndex].visible) || component.GraphProps.Layers.Length == 0 || component.GraphProps.text_box != null)
 					{
 						continue;
@@ -3432,7 +3432,7 @@ namespace GalriVia
 			{
 				if (item2.ClassType == FTObject.ObjectType._e166_)
 				{
-					item2._f39ac_();
+					item2.RefreshLayerList();
 				}
 			}
 			RectangleD realExtent = FTCircuit.GetRealExtent(components);
@@ -3449,7 +3449,7 @@ namespace GalriVia
 				// Each primitive set is re-centred on its own extent, and origin is then taken
 				// relative to the overall left/bottom, with Y flipped, so the imported drawing is
 				// Y-down.
-				item3.GraphProps._f364e_(0.0 - extent.Width / 2.0 - extent.Left, 0.0 - extent.Height / 2.0 - extent.Top, true);
+				item3.GraphProps.OffsetPrimitives(0.0 - extent.Width / 2.0 - extent.Left, 0.0 - extent.Height / 2.0 - extent.Top, true);
 				item3.GraphProps.origin = new PointD(extent.Left - left, bottom - (extent.Top + extent.Height));
 				if (item3.GraphProps.text_box == null)
 				{
@@ -3536,7 +3536,7 @@ namespace GalriVia
 			{
 				if (item5.ClassType == FTObject.ObjectType._e166_)
 				{
-					item5._f39ac_();
+					item5.RefreshLayerList();
 				}
 			}
 			return components;
@@ -3586,7 +3586,7 @@ namespace GalriVia
 				{
 					continue;
 				}
-				if (entityLayer != null && FTCompare._f4085_(entityLayer.color, Color.Transparent) && entityLayer.name != "CONNECTION_LAYER")
+				if (entityLayer != null && FTCompare.AreColorsSame(entityLayer.color, Color.Transparent) && entityLayer.name != "CONNECTION_LAYER")
 				{
 					continue;
 				}

@@ -278,7 +278,7 @@ namespace GalriVia
 							}
 							else if (comp != null)
 							{
-								if (comp._f3982_)
+								if (comp.has_motor)
 								{
 									// グループ
 									if (r_name.EndsWith("label1"))
@@ -305,7 +305,7 @@ namespace GalriVia
 										// A centred label whose origin lies above the component's
 										// bounds is aligned from the bottom, so the text stays
 										// outside the symbol.
-										if (label.GraphProps.origin.Y < comp.GraphProps._f364f_().Top)
+										if (label.GraphProps.origin.Y < comp.GraphProps.GetRect().Top)
 										{
 											align_v = FTComponent.ComponentGraphics._f3624_.Bottom;
 										}
@@ -550,7 +550,7 @@ namespace GalriVia
 											align_v = FTComponent.ComponentGraphics._f3624_.Top;
 											label.GraphProps.origin = comp._f391b_();
 											double origin_y = label.GraphProps.origin.Y;
-											RectangleD bounds = comp.GraphProps._f364f_();
+											RectangleD bounds = comp.GraphProps.GetRect();
 											if (origin_y < bounds.Top)
 											{
 												align_v = FTComponent.ComponentGraphics._f3624_.Bottom;
@@ -697,7 +697,7 @@ namespace GalriVia
                                     string group_name = group._f34d1_.GetStringParameter("name");
                                     if (!string.IsNullOrEmpty(group_name) && !group_bounds.ContainsKey(group_name))
                                     {
-                                        group_bounds.Add(group_name, group.GraphProps._f3650_());
+                                        group_bounds.Add(group_name, group.GraphProps.GetRectangle());
                                     }
                                 }
                             }
@@ -722,7 +722,7 @@ namespace GalriVia
                                     // the choice depends on insertion order.
                                     foreach (string group_name in group_bounds.Keys)
                                     {
-                                        if (group_bounds[group_name].Contains(component.GraphProps._f3650_()))
+                                        if (group_bounds[group_name].Contains(component.GraphProps.GetRectangle()))
                                         {
                                             text = group_name;
                                             break;
@@ -1001,7 +1001,7 @@ namespace GalriVia
 									string group_name = group._f34d1_.GetStringParameter("name");
 									if (!string.IsNullOrEmpty(group_name) && !dictionary.ContainsKey(group_name))
 									{
-										dictionary.Add(group_name, group.GraphProps._f3650_());
+										dictionary.Add(group_name, group.GraphProps.GetRectangle());
 									}
 								}
 							}
@@ -1023,7 +1023,7 @@ namespace GalriVia
 							}
 							foreach (string group_name in dictionary.Keys)
 							{
-								if (dictionary[group_name].Contains(fTComponent.GraphProps._f3650_()))
+								if (dictionary[group_name].Contains(fTComponent.GraphProps.GetRectangle()))
 								{
 									parent = group_name;
 									break;
@@ -1040,7 +1040,7 @@ namespace GalriVia
 									string step_group = null;
 									foreach (string group_name in dictionary.Keys)
 									{
-										if (dictionary[group_name].Contains(step.GraphProps._f3650_()))
+										if (dictionary[group_name].Contains(step.GraphProps.GetRectangle()))
 										{
 											step_group = group_name;
 											break;
@@ -1121,8 +1121,8 @@ namespace GalriVia
 						{
 							if (group.is_cross_reference_object)
 							{
-								FTComponent reference = group._f3920_();
-								FTComponent target = group._f3921_();
+								FTComponent reference = group.GetFirstComponentHavingElement();
+								FTComponent target = group.GetComponentHavingTarget();
 								if (reference != null)
 								{
 									// The label text is moved into a "Reference" attribute so it

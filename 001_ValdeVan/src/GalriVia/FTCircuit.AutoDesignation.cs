@@ -56,7 +56,7 @@ namespace GalriVia
                 {
                     if (c.group_members != null && !c._f3993_)
                         without_text.Add(c);
-                    else if (!c._f34d7_._f39ce_ || c._f34d7_._f14d8_ < 1 || c._f39a2_)
+                    else if (!c._f34d7_._f39ce_ || c._f34d7_._f14d8_ < 1 || c.is_move_packed)
                         with_text.Add(c);
                     else
                         with_text_label.Add(c);
@@ -133,7 +133,7 @@ namespace GalriVia
                             // from being assigned to itself as parent.
                             foreach (FTComponent c in comp_list)
                             {
-                                if (FTCompare._f4090_(c, SharedResources.Fitting)) continue;
+                                if (FTCompare.LabelEqual(c, SharedResources.Fitting)) continue;
                                 foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                 {
                                     FTComponent c2 = fc._f3ab0_(comp_list, temp_d2, temp_d1);
@@ -170,7 +170,7 @@ namespace GalriVia
 
                                     string place_value = _f2f01_(prj);
 
-                                    DesignationFormat df = _f2ef8_(prj);
+                                    DesignationFormat df = GetDesignationFormat(prj);
 
                                     // Maps link ids already owned by existing components, so that
                                     // new connectors that copy those ids can be unlinked below.
@@ -249,7 +249,7 @@ namespace GalriVia
                                         if (!c._f35fc_)
                                         {
                                             int n = 0;
-                                            foreach (FTConnector fc in c._f3a5c_(temp_c1))
+                                            foreach (FTConnector fc in c.GetReferenceConnectors(temp_c1))
                                             {
                                                 // A copied connector still points at a link owned by
                                                 // an existing component, so its link is cleared to
@@ -317,7 +317,7 @@ namespace GalriVia
                                         // items get no text label below.
                                         bool isaustausch = c.designation.StartsWith("?") || (c._f34d7_ != null && c._f34d7_._f39ce_ && string.IsNullOrEmpty(c._f34d7_._f39c9_) == false && c._f34d7_._f39c9_.StartsWith("?"));
 
-                                        if (_f1091_ && !string.IsNullOrEmpty(c.designation) && !isaustausch && c._f34ef_ == null && !c._f39a2_ && c.ClassType != FTObject.ObjectType._e16d_)
+                                        if (_f1091_ && !string.IsNullOrEmpty(c.designation) && !isaustausch && c._f34ef_ == null && !c.is_move_packed && c.ClassType != FTObject.ObjectType._e16d_)
                                         {
                                             // Only top-level components, or those flagged _f39ba_,
                                             // get a label text and extra objects.
@@ -357,7 +357,7 @@ namespace GalriVia
                                                     Components.AddRange(extra);
                                             }
                                         }
-                                        if (!c._f39a2_)
+                                        if (!c.is_move_packed)
                                         {
                                             // In this branch a '?' is added when _f1091_ is set,
                                             // and linked connectors take the same designation.
@@ -473,7 +473,7 @@ namespace GalriVia
                                                             {
                                                                 try
                                                                 {
-                                                                    FTConnector main_conn = c._f3a6d_();
+                                                                    FTConnector main_conn = c.GetVirtualConnector();
                                                                     if (main_conn != null && main_conn._f3a98_ != null && main_conn._f3a98_._f3a79_)
                                                                     {
                                                                         // When the main connector is linked, the designation
@@ -608,7 +608,7 @@ namespace GalriVia
                                                     // one already renamed in this batch gets the same
                                                     // new name, as long as both have a main connector.
                                                     // This keeps the members of a split device together.
-                                                    if (used_designations.ContainsKey(designation) && person_designations.ContainsKey(old_designation) && c._f3a6d_() != null && used_designations[designation]._f3a6d_() != null)
+                                                    if (used_designations.ContainsKey(designation) && person_designations.ContainsKey(old_designation) && c.GetVirtualConnector() != null && used_designations[designation].GetVirtualConnector() != null)
                                                         designation = person_designations[old_designation];
                                                     else
                                                         while (used_designations.ContainsKey(designation))
@@ -770,7 +770,7 @@ namespace GalriVia
                                         {
                                             // Connectors that reference a renamed designation
                                             // follow the renames made in this batch.
-                                            if (fc._f3aa5_ && !string.IsNullOrEmpty(fc.designation) && person_designations.ContainsKey(fc.designation))
+                                            if (fc.IsLabel && !string.IsNullOrEmpty(fc.designation) && person_designations.ContainsKey(fc.designation))
                                                 fc.designation = person_designations[fc.designation];
                                         }
                                     }

@@ -339,10 +339,10 @@ namespace GalriVia
                                                                         ln_comp2 = pcon.component;
                                                                     }
                                                                 }
-                                                                // When _f39a2_ is set, _f399d_ is used to step from
+                                                                // When is_move_packed is set, _f399d_ is used to step from
                                                                 // this component to another one before its pin is
                                                                 // read.
-                                                                if (ln_comp2._f39a2_)
+                                                                if (ln_comp2.is_move_packed)
                                                                 {
                                                                     ln_comp2 = ln_comp2._f399d_();
                                                                 }
@@ -366,7 +366,7 @@ namespace GalriVia
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp2 = pcon.component;
-                                                                        if (ln_comp2._f39a2_)
+                                                                        if (ln_comp2.is_move_packed)
                                                                         {
                                                                             ln_comp2 = ln_comp2._f399d_();
                                                                         }
@@ -403,7 +403,7 @@ namespace GalriVia
                                                                         ln_comp3 = pcon.component;
                                                                     }
                                                                 }
-                                                                if (ln_comp3._f39a2_)
+                                                                if (ln_comp3.is_move_packed)
                                                                 {
                                                                     ln_comp3 = ln_comp3._f399d_();
                                                                 }
@@ -427,7 +427,7 @@ namespace GalriVia
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp3 = pcon.component;
-                                                                        if (ln_comp3._f39a2_)
+                                                                        if (ln_comp3.is_move_packed)
                                                                         {
                                                                             ln_comp3 = ln_comp3._f399d_();
                                                                         }
@@ -478,7 +478,7 @@ namespace GalriVia
                                                 (first ? _f305d_(connect_comp.designation) : "") + "\t" +
                                                 (first ? connect_comp._e16b_._f24d7_.ToString() : "") + "\t" +
                                                 (first ? comps_connected.ToString() : "") + "\t" +
-                                                (first ? _f305d_(connect_comp.DKI._f3a01_(translations)) : "") + "\t" +
+                                                (first ? _f305d_(connect_comp.DKI.GetDescription(translations)) : "") + "\t" +
                                                 line1 + "\t" + line2 + "\t" +
                                                 (first ? System.Security.SecurityElement.Escape(ln_circ_title) : "")
                                                 );
@@ -861,14 +861,14 @@ namespace GalriVia
                             break;
                         }
                         // The first connector that has a connection is followed, stepping through
-                        // _f399d_ when _f39a2_ is set. The loop then checks the new component.
+                        // _f399d_ when is_move_packed is set. The loop then checks the new component.
                         foreach (FTConnector comp_con in comp.GetAllConnectors())
                         {
                             if (comp_con.connection != null)
                             {
                                 con = comp_con.connection;
                                 comp = con.component;
-                                if (!comp._f39a2_)
+                                if (!comp.is_move_packed)
                                 {
                                     break;
                                 }

@@ -42,17 +42,12 @@ namespace GalriVia
 
         // FTCircuit.SnapLineAndEditing.cs declares these in this order: PushUndo, DeselectComps, ResetAllCompPositions,
         // AlignAllCompsToGrid, convert_line_to_end, duplicate_selection (checked against the callers:
-        // _f2fb3_(comps, true) is static, _f2fb6_(line, con, syncid) returns the new end component,
+        // _f2fb3_(comps, true) is static, convert_line_to_end(line, con, syncid) returns the new end component,
         // _f2fb7_ may return null (nothing selected), _f2fbd_(true, true) returns the cut components).
         public void _f2fb2_(bool deep_copy = false) { PushUndo(deep_copy); }
         public static void _f2fb3_(ComponentList<FTComponent> comps, bool keep_animated = true) { DeselectComps(comps, keep_animated); }
         public void _f2fb3_(bool keep_animated = true) { DeselectComps(keep_animated); }
-        public void _f2fb4_() { ResetAllCompPositions(); }
-        public void _f2fb5_() { AlignAllCompsToGrid(); }
-        public FTComponent _f2fb6_(FTLine l, FTConnector con, long syncid) { return convert_line_to_end(l, con, syncid); }
         public ComponentList<FTComponent> _f2fb7_(bool combine_tri_lines, bool keep_lines, bool include_logo_box_comps) { return duplicate_selection(combine_tri_lines, keep_lines, include_logo_box_comps); }
-        public void _f2fbb_() { ClearHighlighting(); }
-        public void _f2fbc_() { DeleteLocked(); }
         public ComponentList<FTComponent> _f2fbd_(bool include_logo_box_comps, bool keep_lines) { return duplicate_selection(include_logo_box_comps, keep_lines); }
         private FTCircuit.ComponentList<FTComponent> Components_GetSelected() { return GetSelectedComponents(); }
 
@@ -61,13 +56,6 @@ namespace GalriVia
             CollectConnectorColumns(comps, ref con_cols, ref con_origins);
         }
 
-        public FTCircuit.DrawingLayerSet _f2ef3_(FTProject prj) { return GetDrawingLayers(prj); }
-        public string _f2ef4_(FTProject prj) { return GetDrawingLayerName(prj); }
-        public bool _f2ef5_(FTProject prj) { return GetPartNumbersVisible(prj); }
-        public string _f2ef6_(FTProject prj, FTComponent.DesignatingSystem system) { return GetDesignationFormatString(prj, system); }
-        public FTTreeNode _f2ef7_(FTProject prj) { return GetInheritedFormatPage(prj); }
-        public DesignationFormat _f2ef8_(FTProject prj) { return GetDesignationFormat(prj); }
-        public bool _f2ecd_(SharedResources.LanguageTable translations, FTProject prj) { return UpdateTranslation(translations, prj); }
         public FTComponent[] _f19c6_(FTObject.SymbolType type, bool only_free, long exclude_id, FTProject prj) { return GetPotentialTriConnectors(type, only_free, exclude_id, prj); }
         // As FTTreeNode's getters of the same names: _f30a5_ the terminal strips, _f30a7_ the cable bundles (_e16b_).
         public FTComponent[] _f30a5_() { return GetTerminalStrips(); }

@@ -1192,7 +1192,7 @@ namespace GalriVia
                         {
                             if (param != null)
                             {
-                                return param._f2e75_;
+                                return param.Recorder;
                             }
                             return null;
                         }

@@ -160,7 +160,7 @@ namespace GalriVia {
                         new_connector = line.connector.connection;
                       }
                       FTComponent new_comp = new_connector.component;
-                      if (new_comp._f39a2_) new_comp = new_comp._f399d_();
+                      if (new_comp.is_move_packed) new_comp = new_comp._f399d_();
                       if (new_comp._f35c2_)
                         FollowPotentialJunctions(comHash, ref new_connector, ref new_comp);
                       string new_dwg = "";
@@ -208,7 +208,7 @@ namespace GalriVia {
 
                       FTConnector old_connector = new_connector.connection;
                       FTComponent old_comp = old_connector.component;
-                      if (old_comp._f39a2_) old_comp = old_comp._f399d_();
+                      if (old_comp.is_move_packed) old_comp = old_comp._f399d_();
                       if (old_comp._f35c2_)
                         FollowPotentialJunctions(comHash, ref old_connector, ref old_comp);
                       string old_dwg = "";
@@ -278,7 +278,7 @@ namespace GalriVia {
                         // together.
                         string _iter = string.Format("{0:D8}", temp_pos++);
                         temp_list.Add(_iter + "\t" + getTabString(line.designation) + "\t" +
-                           getTabString(line.DKI._f3a01_(translations)) + "\t" + new_dwg + "\t" + getTabString(f_name)
+                           getTabString(line.DKI.GetDescription(translations)) + "\t" + new_dwg + "\t" + getTabString(f_name)
                            + "\t" + getTabString(f_pin) + "\t" + old_dwg + "\t" + getTabString(t_name) + "\t" + getTabString(t_pin)
                            );
 

@@ -49,12 +49,12 @@ namespace GalriVia
           // The visit key is built from the component and its connector list; a key already seen
           // means this component was entered before and is skipped, which breaks cycles through
           // parts.
-          string source_key = con_comp.ClassType == FTObject.ObjectType._e164_ ? _f30c2_(con_comp, con_comp._f3a60_()) : _f30c2_(con_comp, selected_connectors);
+          string source_key = con_comp.ClassType == FTObject.ObjectType._e164_ ? BuildConnectionKey(con_comp, con_comp.GetConnectedConnectors()) : BuildConnectionKey(con_comp, selected_connectors);
 
           if (!_f30b3_.ContainsKey(source_key)) {
             _f30b3_.Add(source_key, true);
 
-            List<FTConnector> comp_connectors = con_comp._f3a60_();
+            List<FTConnector> comp_connectors = con_comp.GetConnectedConnectors();
             if (selected_connectors != null) {
               comp_connectors = new List<FTConnector>();
               if (selected_connectors != null)
@@ -67,9 +67,9 @@ namespace GalriVia
               bool directional = false;
               if (consider_tri_con_directions && con_comp._f30c9_) {
                 directional = true;
-                // For a directional tri-con the connectors are narrowed by _f30bc_ relative to the
+                // For a directional tri-con the connectors are narrowed by SortTriConnectorOutputs relative to the
                 // entry connector, and the first branch that yields anything ends the loop.
-                comp_connectors = _f30bc_(con_comp, con.connection, comp_connectors);
+                comp_connectors = SortTriConnectorOutputs(con_comp, con.connection, comp_connectors);
               }
               foreach (FTConnector next_con in comp_connectors)
                 if (next_con != con.connection) {
@@ -164,13 +164,13 @@ namespace GalriVia
             // algorithm's loop breaker
             _f30b3_.Add(con_comp.ID, true);
 
-            var comp_connectors = con_comp._f3a60_();
+            var comp_connectors = con_comp.GetConnectedConnectors();
             if (selected_connectors != null)
               comp_connectors = selected_connectors;
             bool directional = false;
             if (con_comp._f30c9_) {
               directional = true;
-              comp_connectors = _f30bc_(con_comp, con.connection, comp_connectors);
+              comp_connectors = SortTriConnectorOutputs(con_comp, con.connection, comp_connectors);
             }
             foreach (FTConnector next_con in comp_connectors)
               if (next_con != con.connection) {
@@ -244,13 +244,13 @@ namespace GalriVia
 
         List<RectangleD> components_bounds = new List<RectangleD>();
 
-        // Only components flagged _f39c2_ contribute obstacle bounds; connector-type components
+        // Only components flagged AnyConnections contribute obstacle bounds; connector-type components
         // count only when _f3993_ is set.
         foreach (FTComponent c in this.Components)
           if (c.ClassType != FTObject.ObjectType._e166_ || c._f3993_) {
             // ignoring terminal connectors
-            if (c._f39c2_) {
-              var bounds = c.GraphProps._f3652_();
+            if (c.AnyConnections) {
+              var bounds = c.GraphProps.GetRealRect();
               // Shrinking each box by 2 on every side keeps a wire that just touches a part's edge
               // from counting as blocked.
               bounds.Inflate(-2, -2);
@@ -272,7 +272,7 @@ namespace GalriVia
 
           // vertical connecting of components connectors
           foreach (FTComponent c in this.Components)
-            foreach (FTConnector c2 in c._f3a5f_())
+            foreach (FTConnector c2 in c.GetMarkedConnectors())
               if ((pneu_ver && c2.ConnectionType == FTObject.SymbolType.Pneumatic) || (el_ver && c2.ConnectionType == FTObject.SymbolType.Electric) || (el_ver && c2.ConnectionType == FTObject.SymbolType.ElectricSinglePole) || (hyd_ver && c2.ConnectionType == FTObject.SymbolType.Hydraulic) || (digi_ver && c2.ConnectionType == FTObject.SymbolType.Digital) || (gr_ver && c2.ConnectionType == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
@@ -395,7 +395,7 @@ namespace GalriVia
 
           // horizontal connecting of components connectors
           foreach (FTComponent c in this.Components)
-            foreach (FTConnector c2 in c._f3a5f_())
+            foreach (FTConnector c2 in c.GetMarkedConnectors())
               if ((pneu_hor && c2.ConnectionType == FTObject.SymbolType.Pneumatic) || (el_hor && c2.ConnectionType == FTObject.SymbolType.Electric) || (el_hor && c2.ConnectionType == FTObject.SymbolType.ElectricSinglePole) || (hyd_hor && c2.ConnectionType == FTObject.SymbolType.Hydraulic) || (digi_hor && c2.ConnectionType == FTObject.SymbolType.Digital) || (gr_hor && c2.ConnectionType == FTObject.SymbolType.Grafcet)) {
                 // we need more accuratly distiguish connectors in different groups - in fact the definition of a group is
                 // not accurate enough - connectors from different components may appear in the same group by e.g. 0.2 pixels
@@ -558,7 +558,7 @@ namespace GalriVia
             // we're interested in tri-cons with a bridge only
             foreach (FTConnector con in c.GetAllConnectors(all_cons)) {
               if (con.connection != null) {
-                int con_pos = con._f3aaf_(); // connector position
+                int con_pos = con.GetLineDirection(); // connector position
                 // Position 5 is the centre and is never usable; each bridge style also excludes
                 // one side: BRW 6, BRE 4, BRN 2, BRS 8.
                 bool usable = !(con_pos == 5); // everything is ok, if this is not a directional tri-connector

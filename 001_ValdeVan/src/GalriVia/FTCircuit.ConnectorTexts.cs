@@ -210,7 +210,7 @@ namespace GalriVia
 								  {
 									  // Texts are placed relative to their layer reference point,
 									  // so that offset is added before measuring.
-									  d = FTCompare._f4091_( con.GraphProps._f3a8a_ , new PointD( curr_img_prim_layer.reference_x + fx , curr_img_prim_layer.reference_y + fy ) );
+									  d = FTCompare.Distance( con.GraphProps._f3a8a_ , new PointD( curr_img_prim_layer.reference_x + fx , curr_img_prim_layer.reference_y + fy ) );
 								  }
 
 
@@ -541,7 +541,7 @@ namespace GalriVia
 				                             // connector designations. The raw label text and the
 				                             // connector ID are kept separately in the text box.
 				                             tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + con.designation + "." +FTConst._f3ff6_ },
-												  img_prims2[ ti ].font_name , img_prims2[ ti ]._f110c_ , img_prims2[ ti ]._f242_ , 0,
+												  img_prims2[ ti ].font_name , img_prims2[ ti ].text_height , img_prims2[ ti ]._f242_ , 0,
 				                                   img_prims2[ ti ].color , hal,val, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_ );
    
 												  FTComponent.ComponentGraphics.FTTextBox text_box = tag.GraphProps.text_box;
@@ -629,7 +629,7 @@ namespace GalriVia
 								foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ img_prim in layer._f37e1_ )
 								{
 									if( img_prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text
-										&& img_prim._f36d8_ //visible
+										&& img_prim.is_flagged //visible
 										)
 									{
 										which_layer = layer;
@@ -696,7 +696,7 @@ namespace GalriVia
 
 
 				                tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + FTConst._f3ff6_ },
-												  img_prims2[ ti ].font_name , img_prims2[ ti ]._f110c_ , img_prims2[ ti ]._f242_ , 0,
+												  img_prims2[ ti ].font_name , img_prims2[ ti ].text_height , img_prims2[ ti ]._f242_ , 0,
 				                                   img_prims2[ ti ].color , hal,val,  FTComponent.ComponentGraphics.FTTextBox.TextType._e191_  );
    
 				                FTComponent.ComponentGraphics.FTTextBox text_box = tag.GraphProps.text_box;

@@ -62,7 +62,7 @@ namespace GalriVia
 			int level = 2;
 			try {
 				if(Components != null) {
-					if((kb != null) && kb._f3e3b_) {
+					if((kb != null) && kb.HasClasses) {
 						foreach(FTComponent comp in Components) {
 							FTKB.KBClass kr = kb._f3e2e_(comp);
 							if(kr != null) {
@@ -140,7 +140,7 @@ namespace GalriVia
 				try {
 					if(Components != null) {
 						foreach(FTComponent com in Components) {
-							if(com._f3a52_ == true) {
+							if(com.Marked == true) {
 								return(true);
 							}
 						}
@@ -410,8 +410,8 @@ namespace GalriVia
 		{
 			_f132f_ = Kb;
 			InitFrameLayer();
-			_f26b1_._f34bc_();
-			_f2edb_._f347d_(_f26b1_._f187e_, _f26b1_._f187f_, _f26b1_._f34b4_);
+			_f26b1_.SetDefaults();
+			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_._f34b4_);
 			Components = new FTCircuit.ComponentList <FTComponent>(100, 1);
 			file_name = "";
 			bool id_counter = SharedResources._f346e_;
@@ -420,8 +420,8 @@ namespace GalriVia
 		{
 			_f132f_ = Kb;
 			InitFrameLayer();
-			_f26b1_._f34bc_();
-			_f2edb_._f347d_(_f26b1_._f187e_, _f26b1_._f187f_, _f26b1_._f34b4_);
+			_f26b1_.SetDefaults();
+			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_._f34b4_);
 			Components = comps;
 			file_name = "";
 			bool id_counter = SharedResources._f346e_;
@@ -707,8 +707,8 @@ namespace GalriVia
 						RectangleD extent = GetRealExtent(drawing_frame_comps, -1, options);
 						// The frame's right and bottom edges are scaled by 2.5 / 10 (a factor of
 						// 0.25), e.g. an extent ending at X = 840 gives 210.
-						_f26b1_._f34b7_ = (extent.Left + extent.Width) * 2.5 / 10;
-						_f26b1_._f34b9_ = (extent.Top + extent.Height) * 2.5 / 10;
+						_f26b1_.WidthValue = (extent.Left + extent.Width) * 2.5 / 10;
+						_f26b1_.HeightValue = (extent.Top + extent.Height) * 2.5 / 10;
 						// Landscape is derived from the current width/height pair. When width is
 						// larger, the two are swapped so _f1da9_ holds the smaller value, e.g. 297
 						// x 210 becomes 210 x 297 with landscape true.
@@ -853,7 +853,7 @@ namespace GalriVia
 			try {
 				// The count is one less than the number of tab stops, e.g. 5 stops give 4.
 				election_list_elem.SetAttribute("fixed-number", "" + (tabs.Length - 1));
-				election_list_elem.SetAttribute("numbering-scheme", PageDivisionData._f347c_(descriptions));
+				election_list_elem.SetAttribute("numbering-scheme", PageDivisionData.DetectModeName(descriptions));
 				// In descending order the first item is the last description.
 				election_list_elem.SetAttribute("first-item", IsDescendingOrder ? descriptions[descriptions.Length - 1] : descriptions[0]);
 				election_list_elem.SetAttribute("descending-order", IsDescendingOrder ? "true" : "false");

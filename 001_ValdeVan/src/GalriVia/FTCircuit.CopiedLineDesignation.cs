@@ -92,7 +92,7 @@ namespace GalriVia
                         string circuitValueA = _f2eff_(prj);
                         string circuitValueB = _f2f00_(prj);
                         string circuitValueC = _f2f01_(prj);
-                        DesignationFormat designationFormat = _f2ef8_(prj);
+                        DesignationFormat designationFormat = GetDesignationFormat(prj);
                         if (copiedLine._f34d7_._f39cb_)
                         {
                             copiedLine._f34d7_._f1292_ = circuitValueA;

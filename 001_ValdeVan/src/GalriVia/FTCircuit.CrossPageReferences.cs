@@ -763,7 +763,7 @@ namespace GalriVia
                             // check if the value at the ID is a component
                             if (id_map.ContainsKey(id) && id_map[id] is FTComponent)
                             {
-                                conn = ((FTComponent)id_map[id])._f3a6c_(conn_desc);
+                                conn = ((FTComponent)id_map[id]).FindConnectorByIdent(conn_desc);
                                 if (conn != null)
                                 {
                                     break;
@@ -884,7 +884,7 @@ namespace GalriVia
                                                         // When a connector name is stored but not found on
                                                         // the component, the link ID stays unresolved rather
                                                         // than falling back to the component.
-                                                        FTConnector conn = linked_comp._f3a6c_(circ._f2dae_);
+                                                        FTConnector conn = linked_comp.FindConnectorByIdent(circ._f2dae_);
                                                         if (conn == null)
                                                         {
                                                             break;
@@ -993,7 +993,7 @@ namespace GalriVia
                                             {
                                                 if (parent_comp._f34d7_._f39ce_ && objc1 != null)
                                                 {
-                                                    string pref = objc1._f2ef6_(prj, FTComponent.DesignatingSystem.Electric);
+                                                    string pref = objc1.GetDesignationFormatString(prj, FTComponent.DesignatingSystem.Electric);
                                                     // Non-word characters are removed before the name
                                                     // goes into the detailed designation. On failure,
                                                     // the plain "designation.name" form is used instead.
@@ -1127,7 +1127,7 @@ namespace GalriVia
                                 {
                                     if (!string.IsNullOrEmpty(requi.connector))
                                     {
-                                        FTConnector conn = comp._f3a6c_(requi.connector);
+                                        FTConnector conn = comp.FindConnectorByIdent(requi.connector);
 
                                         // The compatibility map is keyed on the symbol name as
                                         // stored, not in upper case. It is consulted only when the
@@ -1135,7 +1135,7 @@ namespace GalriVia
                                         if (conn == null && SymbolSpec.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requi.connector))
                                         {
                                             // compatibility mapping of the connectors
-                                            conn = comp._f3a6c_(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requi.connector]);
+                                            conn = comp.FindConnectorByIdent(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requi.connector]);
                                         }
 
                                         if (conn != null && conn._f3a98_ != null)

@@ -110,8 +110,8 @@ namespace GalriVia
         public string GetPagePrefix(FTProject prj) { return _f2f00_(prj); }
         public string GetPageSuffix(FTProject prj) { return _f2f01_(prj); }
         public string page { get { return _f2e30_; } }
-        public string GetVariantSuffix(FTProject prj) { return _f2ef4_(prj); }
-        public bool IsVariantModified(FTProject prj) { return _f2ef5_(prj); }
+        public string GetVariantSuffix(FTProject prj) { return GetDrawingLayerName(prj); }
+        public bool IsVariantModified(FTProject prj) { return GetPartNumbersVisible(prj); }
         public char GetFileSeparator(FTProject prj) { return _f2f0d_(prj); }
         public PageDivisionData root_node { get { return _f2edb_; } }
 

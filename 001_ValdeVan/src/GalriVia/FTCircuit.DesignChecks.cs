@@ -307,7 +307,7 @@ namespace GalriVia
                                         Point p = new Point(xco, yco);
                                         if (p != csp)
                                         {
-                                            if (FTCompare._f4091_(new PointD(xco, yco), new PointD(csp.X, csp.Y)) < 10)
+                                            if (FTCompare.Distance(new PointD(xco, yco), new PointD(csp.X, csp.Y)) < 10)
                                             {
                                                 if (conn_warn.ContainsKey(p))
                                                 {
@@ -364,7 +364,7 @@ namespace GalriVia
                         try
                         {
                             if (background_worker != null && background_worker.CancellationPending) return null;
-                            foreach (var con in c._f3a73_())
+                            foreach (var con in c.GetVisibleReferenceConnectors())
                             {
                                 // Only connectors whose _f3a98_ has both _f110e_ and _f3a7c_
                                 // greater than 0 take part; _f3a7c_ is the ID of the target that
@@ -426,8 +426,8 @@ namespace GalriVia
                         // Objects in any of the excluded kinds are not registered in ids, so they
                         // can never be reported as duplicate designations.
                         if (c.attached_object == null && !c.is_cross_reference_object &&
-                          !c._f3995_ && c.ClassType != ObjectType._e16c_ &&
-                          !c._f39a2_)
+                          !c.is_named_root_obj && c.ClassType != ObjectType._e16c_ &&
+                          !c.is_move_packed)
                         {
                             comps1.Add(c);
                             _f32bc_(ids, comps_by_grp_id, c);
@@ -442,7 +442,7 @@ namespace GalriVia
                                 if (background_worker != null && background_worker.CancellationPending) return null;
                                 // Project components already present in comps are skipped so they
                                 // are not counted twice as duplicates of themselves.
-                                if (!comps_by_id.ContainsKey(c.ID) && c.attached_object == null && !c.is_cross_reference_object && !c._f3995_ && c.ClassType != ObjectType._e16c_ && !c._f39a2_)
+                                if (!comps_by_id.ContainsKey(c.ID) && c.attached_object == null && !c.is_cross_reference_object && !c.is_named_root_obj && c.ClassType != ObjectType._e16c_ && !c.is_move_packed)
                                     _f32bc_(ids, comps_by_grp_id, c);
                             }
                     }
@@ -628,7 +628,7 @@ namespace GalriVia
                                     {
                                         if (cc._f34d1_.MoName == "Digital.Logo.Switch" || cc._f34d1_.MoName == "Digital.Logo.OutputQ")
                                         {
-                                            FTConnector con = cc._f3a6c_("A");
+                                            FTConnector con = cc.FindConnectorByIdent("A");
                                             if (con != null && !string.IsNullOrEmpty(con.label) && con.label.Length > 1)
                                             {
                                                 int index;
@@ -728,8 +728,8 @@ namespace GalriVia
                                     {
                                         String org = comp.GraphProps.text_box._f367e_[txtoff];
                                         // Any text that differs from a non-empty original is
-                                        // flagged, unless _f4068_ accepts the original.
-                                        if (comp.GraphProps.text_box._f303a_[txtoff] != org && !string.IsNullOrEmpty(org) && !FTCompare._f4068_(org))
+                                        // flagged, unless SkipComponentForComparison accepts the original.
+                                        if (comp.GraphProps.text_box._f303a_[txtoff] != org && !string.IsNullOrEmpty(org) && !FTCompare.SkipComponentForComparison(org))
                                         {
                                             comp.GraphProps._f352f_(warnings._f3281_._f326d_);
                                             break;
@@ -768,7 +768,7 @@ namespace GalriVia
                             }
                             else if (comp.ClassType == ObjectType.Bitmap &&
                               comp.GraphProps.Layers[0].get_prim_count > 0 &&
-                              comp.GraphProps.Layers[0]._f37e1_[0]._f106d_ &&
+                              comp.GraphProps.Layers[0]._f37e1_[0].is_linked &&
                               comp.GraphProps.Layers[0]._f37e1_[0].image_link != null)
                             {
                                 String lkstr = comp.GraphProps.Layers[0]._f37e1_[0].image_link;
@@ -830,7 +830,7 @@ namespace GalriVia
                                 if (bbox_holder.ContainsKey(c.ID))
                                     bbox = bbox_holder[c.ID];
                                 else
-                                    bbox_holder.Add(c.ID, bbox = c.GraphProps._f364f_());
+                                    bbox_holder.Add(c.ID, bbox = c.GraphProps.GetRect());
                                 // Objects on a higher layer may touch the edge by 1 unit. Layer 0
                                 // objects are shrunk by up to 20 on each side, capped at half
                                 // their size. For example, a 30 wide box shrinks by 15.
@@ -995,13 +995,13 @@ namespace GalriVia
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
                         if (c.ClassType == ObjectType._e166_ && !c._f3993_) continue;
-                        if (c._f39a2_ || !c._f39c2_) continue;
+                        if (c.is_move_packed || !c.AnyConnections) continue;
 
                         RectangleD bbox1;
                         if (bbox_holder.ContainsKey(c.ID))
                             bbox1 = bbox_holder[c.ID];
                         else
-                            bbox_holder.Add(c.ID, bbox1 = c.GraphProps._f364f_());
+                            bbox_holder.Add(c.ID, bbox1 = c.GraphProps.GetRect());
                         // _e164_ objects are shrunk by 6 and everything else by 1, so objects that
                         // only touch or barely overlap at the edge are not reported.
                         if (c.ClassType == ObjectType._e164_)
@@ -1025,12 +1025,12 @@ namespace GalriVia
                             // groups are skipped.
                             if (c._f397e_ != c2._f397e_) continue;
                             if (c2.ClassType == ObjectType._e166_ && !c2._f3993_) continue;
-                            if (c2._f39a2_ || !c2._f39c2_) continue;
+                            if (c2.is_move_packed || !c2.AnyConnections) continue;
                             RectangleD bbox2;
                             if (bbox_holder.ContainsKey(c2.ID))
                                 bbox2 = bbox_holder[c2.ID];
                             else
-                                bbox_holder.Add(c2.ID, bbox2 = c2.GraphProps._f364f_());
+                                bbox_holder.Add(c2.ID, bbox2 = c2.GraphProps.GetRect());
                             if (c2.ClassType == ObjectType._e164_)
                                 bbox2.Inflate(-6, -6);
                             else
@@ -1049,30 +1049,30 @@ namespace GalriVia
                             }
                             else if (rect_pts1 != null && rect_pts2 != null)
                             {
-                                int_c = FTCompare._f4097_(rect_pts1, rect_pts2);
+                                int_c = FTCompare.RectangleIntersectsRect(rect_pts1, rect_pts2);
                             }
                             else if (rect_pts1 != null && rect_pts2 == null)
                             {
-                                int_c = FTCompare._f409d_(rect_pts1, bbox2);
+                                int_c = FTCompare.PolygonIntersectsRect(rect_pts1, bbox2);
                             }
                             else if (rect_pts1 == null && rect_pts2 != null)
                             {
-                                int_c = FTCompare._f409d_(rect_pts2, bbox1);
+                                int_c = FTCompare.PolygonIntersectsRect(rect_pts2, bbox1);
                             }
                             // If one object is _e164_ and the other is a plain component with
-                            // layers, _f32ba_ checks the real shapes so that bounding boxes alone
+                            // layers, IntersectsComponent checks the real shapes so that bounding boxes alone
                             // do not cause a false alarm.
                             if (int_c && !c._f39b6_(c2, temp_sd))
                             {
                                 if (c.ClassType == ObjectType._e164_ && c2.ClassType == ObjectType.Component &&
                                   c2.GraphProps.Layers != null)
                                 {
-                                    int_c = _f32ba_(c, c2);
+                                    int_c = IntersectsComponent(c, c2);
                                 }
                                 else if (c2.ClassType == ObjectType._e164_ && c.ClassType == ObjectType.Component &&
                                   c.GraphProps.Layers != null)
                                 {
-                                    int_c = _f32ba_(c2, c);
+                                    int_c = IntersectsComponent(c2, c);
                                 }
 						
                                 if (int_c)
@@ -1218,7 +1218,7 @@ namespace GalriVia
                                             rpt2 = con.line.Point(con.line.GraphProps.point.Count - 1);
                                         }
 
-                                        if (FTCompare._f4091_(rpt1, rpt2) > .9)   // Don't detect one point lines.
+                                        if (FTCompare.Distance(rpt1, rpt2) > .9)   // Don't detect one point lines.
                                         {
                                             // The box of the segment is moved by the connector's
                                             // start point plus 5 and widened by 1. For example,
@@ -1244,14 +1244,14 @@ namespace GalriVia
                                                         if (bbox_holder.ContainsKey(c3.ID))
                                                             c3box = bbox_holder[c3.ID];
                                                         else
-                                                            bbox_holder.Add(c3.ID, c3box = c3.GraphProps._f364f_());
+                                                            bbox_holder.Add(c3.ID, c3box = c3.GraphProps.GetRect());
                                                         // The box of the component is shrunk by 2 so that
                                                         // lines running along its edge are not reported.
                                                         c3box.Inflate(-2, -2);
                                                         bool intersects = false;
                                                         if (!FTCompare._f3bf1_(c3.GraphProps.rotation, 0) && !FTCompare._f3bf1_(c3.GraphProps.rotation, 180))
                                                         {
-                                                            intersects = FTCompare._f409d_(FTObject._f3599_(c3box, c3.GraphProps.rotation), linebox);
+                                                            intersects = FTCompare.PolygonIntersectsRect(FTObject._f3599_(c3box, c3.GraphProps.rotation), linebox);
                                                         }
                                                         else
                                                         {
@@ -1284,7 +1284,7 @@ namespace GalriVia
                                                                 if (c3.ClassType == ObjectType.Component &&
                                                                   c3.GraphProps.Layers != null)
                                                                 {
-                                                                    intersects = _f32ba_(con.line._f354b_(k), c3);
+                                                                    intersects = IntersectsComponent(con.line._f354b_(k), c3);
                                                                 }
                                                                 if (intersects)
                                                                 {
@@ -1350,7 +1350,7 @@ namespace GalriVia
                                                                 {
                                                                     PointD rpt11 = con2.line.Point(l - 1);
                                                                     PointD rpt21 = con2.line.Point(l);
-                                                                    if (FTCompare._f4091_(rpt11, rpt21) > .9)   // Don't detect one point lines.
+                                                                    if (FTCompare.Distance(rpt11, rpt21) > .9)   // Don't detect one point lines.
                                                                     {
                                                                         // Two straight, parallel segments on the same axis,
                                                                         // closer than 1 apart, whose spans overlap according

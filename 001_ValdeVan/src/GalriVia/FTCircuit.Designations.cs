@@ -114,7 +114,7 @@ namespace GalriVia
                     // contains tsd_id, in which case that later one wins.
                     if (selected_designation == designation)
                     {
-                        if (ret < 0 || comp.TerminalStrip._f39f0_(tsd_id) >= 0)
+                        if (ret < 0 || comp.TerminalStrip.GetTerminalNumber(tsd_id) >= 0)
                             ret = count;            // The item at position ret in the list has been selected.
                     }
                     count++;
@@ -258,10 +258,10 @@ namespace GalriVia
                         }
                         // Every tracked field is compared first so that changed is only set when
                         // something really differs; dest_text is both compared and stored below.
-                        if (!FTCompare._f4076_(comp._f34d7_._f39c9_, new_comp._f34d7_._f39c9_, true) ||
-                            !FTCompare._f4076_(comp._f34d7_._f1292_, new_comp._f34d7_._f1292_, true) ||
-                            !FTCompare._f4076_(comp._f34d7_._f1293_, new_comp._f34d7_._f1293_, true) ||
-                            !FTCompare._f4076_(comp._f34d7_._f1294_, new_comp._f34d7_._f1294_, true) ||
+                        if (!FTCompare.StringsEqual(comp._f34d7_._f39c9_, new_comp._f34d7_._f39c9_, true) ||
+                            !FTCompare.StringsEqual(comp._f34d7_._f1292_, new_comp._f34d7_._f1292_, true) ||
+                            !FTCompare.StringsEqual(comp._f34d7_._f1293_, new_comp._f34d7_._f1293_, true) ||
+                            !FTCompare.StringsEqual(comp._f34d7_._f1294_, new_comp._f34d7_._f1294_, true) ||
                             comp._f34d7_._f39cb_ != new_comp._f34d7_._f39cb_ ||
                             comp._f34d7_._f39cc_ != new_comp._f34d7_._f39cc_ ||
                             comp._f34d7_._f39cd_ != new_comp._f34d7_._f39cd_ ||
@@ -540,7 +540,7 @@ namespace GalriVia
                     // position and once by y position.
                     for (int i = 0; i < 2; i++)         // i == 0: horizontal,  i == 1: vertical
                     {
-                        List<FTConnector> free_cons = comp._f3a5f_();  //  Selected components can have more than two free connectors...
+                        List<FTConnector> free_cons = comp.GetMarkedConnectors();  //  Selected components can have more than two free connectors...
 
                         //  If this component isn't connected on the same horizontal level as the previous component,
                         //  then try to join those two connectors with a link...
@@ -703,7 +703,7 @@ namespace GalriVia
                     if (this.Components.Contains(term))      // Is this terminal strip on the current page?
                     {
                         //  Join the two in-line terminal strips together, delete the joining line and the clicked terminal strip.
-                        List<FTConnector> free_cons = term._f3a60_();
+                        List<FTConnector> free_cons = term.GetConnectedConnectors();
                         // A join is attempted only when the strip has exactly two free connectors.
                         if (free_cons.Count == 2)
                         {
@@ -711,7 +711,7 @@ namespace GalriVia
                             FTConnector con_b = free_cons[1];
                             if (term._f3304_(con_a, con_b))  // Join the two connectors together.
                             {
-                                List<FTComponent> lines = term._f3a4f_();
+                                List<FTComponent> lines = term.GetAllRelatedComponents();
                                 foreach (FTComponent comp in lines)
                                     this.Components.Remove(comp);
                                 this.Components.Remove(term);
@@ -738,7 +738,7 @@ namespace GalriVia
                         return false;
                     if (this.Components.Contains(tri))      // Is this component on the current page?
                     {
-                        List<FTConnector> free_cons = tri._f3a60_();
+                        List<FTConnector> free_cons = tri.GetConnectedConnectors();
                         if (free_cons.Count > 1)
                         {
                             FTConnector con_a = null;
@@ -747,9 +747,9 @@ namespace GalriVia
                             {
                                 // The connectors are picked by the values 4 and 6; both must be
                                 // present before anything moves.
-                                if (con._f3aaf_() == 4)
+                                if (con.GetLineDirection() == 4)
                                     con_a = con;
-                                else if (con._f3aaf_() == 6)
+                                else if (con.GetLineDirection() == 6)
                                     con_b = con;
                             }
                             if (con_a != null && con_b != null && tri._f3304_(con_a, con_b))  // Join the two connectors together.
@@ -950,9 +950,9 @@ namespace GalriVia
                     if (con.connection != null && con.line != null && con.line.GraphProps.point != null)
                     {
                         //  Compensate for a change in the straight line ends based on the terminal strip spacing and offset values...
-                        PointD offset1 = con1._f3aba_;
+                        PointD offset1 = con1.OriginBeforeMove;
                         FTConnector other = con.connection;
-                        PointD offset2 = other._f3aba_;
+                        PointD offset2 = other.OriginBeforeMove;
                         PointD p = con.line.GraphProps.point[con.line.GraphProps.point.Count - 1];
                         // dx and dy are the gap between the two connector origins after removing
                         // each connector's stored offset, for example origins 100 and 90 with
@@ -964,7 +964,7 @@ namespace GalriVia
                         p.Offset(con.Origin);           // Move it to real sheet coordinates.
                         if (!FTCompare._f3bf1_(p, other.Origin))
                         {
-                            con._f3ad6_(con1, dx, dy);
+                            con.AdjustLineEnds(con1, dx, dy);
                         }
                     }
                 }
@@ -974,15 +974,15 @@ namespace GalriVia
                     FTConnector con = other.connection;
                     if (con != null && con.line != null && con.line.GraphProps.point != null)
                     {
-                        PointD offset1 = other._f3aba_;
-                        PointD offset2 = con._f3aba_;
+                        PointD offset1 = other.OriginBeforeMove;
+                        PointD offset2 = con.OriginBeforeMove;
                         PointD p = con.line.GraphProps.point[con.line.GraphProps.point.Count - 1];
                         double dx = -offset1.X + other.Origin.X - (con.Origin.X - offset2.X);
                         double dy = -offset1.Y + other.Origin.Y - (con.Origin.Y - offset2.Y);
                         p.Offset(con.Origin);       // Move it to real sheet coordinates.
                         if (!FTCompare._f3bf1_(p, other.Origin))
                         {
-                            con._f3ad6_(other, dx, dy);
+                            con.AdjustLineEnds(other, dx, dy);
                         }
                     }
                 }

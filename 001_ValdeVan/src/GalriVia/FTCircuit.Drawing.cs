@@ -54,10 +54,10 @@ namespace GalriVia
                             // Components without _e16f_ or without its ID array take no part in
                             // the interruption marking.
                             if (component._e16f_ == null || component._e16f_._f3a2d_ == null) continue;
-                            // When _f39a2_ is set, the layer comes from the object returned by
+                            // When is_move_packed is set, the layer comes from the object returned by
                             // _f399e_ rather than from the component itself; the same rule is used
                             // for visibility checks everywhere in this file.
-                            int layer = component._f39a2_ ? component._f399e_().GraphProps.layer : component.GraphProps.layer;
+                            int layer = component.is_move_packed ? component._f399e_().GraphProps.layer : component.GraphProps.layer;
                             // Layer numbers outside 0..255 are skipped because
                             // DrawingLayers.Layers is indexed by them; a null layer entry counts
                             // as visible, so only an existing, hidden layer suppresses the
@@ -122,7 +122,7 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        int layer = t1._f39a2_ ? t1._f399e_().GraphProps.layer : t1.GraphProps.layer;
+                        int layer = t1.is_move_packed ? t1._f399e_().GraphProps.layer : t1.GraphProps.layer;
                         // Components on hidden layers or with layer numbers outside 0..255 are
                         // left out, so lines are never drawn to invisible terminals.
                         if (layer < 0 || layer > 255 || this.DrawingLayers.Layers[layer] != null && !this.DrawingLayers.Layers[layer].visible)
@@ -130,9 +130,9 @@ namespace GalriVia
                             continue;
                         }
                         FTConnector t2 = null;
-                        // Only the single connector returned by _f3a6d_ is used per component;
+                        // Only the single connector returned by GetVirtualConnector is used per component;
                         // components where it is null are skipped.
-                        if ((t2 = t1._f3a6d_()) != null)
+                        if ((t2 = t1.GetVirtualConnector()) != null)
                         {
                             string t3 = t2.designation;
                             // Empty designations are left out so unnamed terminals are not all
@@ -277,7 +277,7 @@ namespace GalriVia
                                 // Each pass draws only the components whose z location matches, so
                                 // every component is drawn once.
                                 if (wp.GraphProps._f362f_ != z_location) continue;
-                                int layer = wp._f39a2_ ? wp._f399e_().GraphProps.layer : wp.GraphProps.layer;
+                                int layer = wp.is_move_packed ? wp._f399e_().GraphProps.layer : wp.GraphProps.layer;
                                 // Unlike the visibility check, components with a layer number
                                 // outside 0..255 are skipped before any indexing into Layers.
                                 if (layer < 0 || layer > 255) continue;
@@ -368,19 +368,19 @@ namespace GalriVia
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2; 
                                                         // A layer colour overrides the default black only
                                                         // when it is not transparent.
-                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
+                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Small)
                                                     {
                                                         double crossing_dia = 3;
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2;
-                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
+                                                        System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Circle)
                                                     {
-                                                        System.Drawing.Pen pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : Color.Black);
+                                                        System.Drawing.Pen pen = SharedResources.GetPen(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         // The circle is inset by 3 units on each side, so
                                                         // its size is the extent minus 6.
                                                         FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * zoom_factor), (float)((wp.GraphProps.origin.Y + 3) * zoom_factor), (float)((wp.GraphProps.extent.Width - 6) * zoom_factor), (float)((wp.GraphProps.extent.Height - 6) * zoom_factor));
@@ -449,7 +449,7 @@ namespace GalriVia
                                                                         GalriVia.FTObject ref_object = (prj == null) ? this._f2fe1_(ref_id) : prj._f2fe1_(ref_id, out co);
                                                                         if (ref_object != null)
                                                                         {
-                                                                            string y = ref_object._f3591_(language, content_info);
+                                                                            string y = ref_object.GetValueForPropertyString(language, content_info);
                                                                             if (!String.IsNullOrEmpty(y))
                                                                             {
                                                                                 wp.GraphProps.text_box._f368a_ = y;
@@ -569,7 +569,7 @@ namespace GalriVia
                                                                     {
                                                                         wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[tt[0].ID];
                                                                     }
-                                                                    FTConnector lnk = rhs._f3a6d_();
+                                                                    FTConnector lnk = rhs.GetVirtualConnector();
                                                                     if (lnk != null)
                                                                     {
                                                                         FTConnector[] tlnk = prj._f2fe0_(lnk.ID, out tdummy);
@@ -650,7 +650,7 @@ namespace GalriVia
                                             {
                                                 System.Drawing.SolidBrush dBrush = SharedResources._fee1_;
                                                 System.Drawing.Pen dPen = SharedResources._fee2_;
-                                                System.Drawing.Rectangle rect = wp.GraphProps._f3650_(0.0, 0.0, zoom_factor);
+                                                System.Drawing.Rectangle rect = wp.GraphProps.GetRectangle(0.0, 0.0, zoom_factor);
 
                                                 // At 0 or 180 degrees the unrotated selection
                                                 // rectangle fits the component.
@@ -698,16 +698,16 @@ namespace GalriVia
                                                 if (this._f2feb_(wp, zoom_factor, 0, 0, lnk_thk, out arrow, out link_line))
                                                 {
                                                     Color lnk_color = Color.Black;
-                                                    // The component colour replaces black unless _f4086_
+                                                    // The component colour replaces black unless ColorIsTransparent
                                                     // says it has none; a non-transparent layer colour
                                                     // overrides both.
-                                                    if (!FTCompare._f4086_(wp.GraphProps.color))
+                                                    if (!FTCompare.ColorIsTransparent(wp.GraphProps.color))
                                                     { 
                                                         lnk_color = wp.GraphProps.color;
                                                     }
-                                                    System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * zoom_factor);
+                                                    System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * zoom_factor);
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources.GetBrush(!FTCompare._f4085_(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
+                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
                                                 }
                                             }
 
@@ -747,7 +747,7 @@ namespace GalriVia
                                                             // non-transparent colour, and a style other than
                                                             // STY_NO_VALUE.
                                                             if (drawing_layer._fef7_ >= 0) line_width = drawing_layer._fef7_;
-                                                            if (!FTCompare._f4085_(drawing_layer.color, Color.Transparent)) line_color = drawing_layer.color;
+                                                            if (!FTCompare.AreColorsSame(drawing_layer.color, Color.Transparent)) line_color = drawing_layer.color;
                                                             if (drawing_layer._f986_ != LineStyle.STY_NO_VALUE) line_style = drawing_layer._f986_;
                                                         }
                                                         System.Drawing.Pen line_pen = SharedResources.GetPen(zoom_factor, line_color, zoom_factor * line_width, line_style);

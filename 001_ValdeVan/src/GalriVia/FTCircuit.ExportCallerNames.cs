@@ -22,7 +22,6 @@ namespace GalriVia
         public static string GetComponentLocation(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
         /// <summary>The page's own sheet name, which FTLine.cs passes as the source sheet.</summary>
         public string source_id { get { return _f2e30_; } set { _f2e30_ = value; } }
-        public FTComponent _f2e20_(FTObject.SymbolType connector_type, double dx, double dy, double rot, double line_width, Color color, FTComponent parent) { return AddTerminalPin(connector_type, dx, dy, rot, line_width, color, parent); }
         public DesignationFormat GetActiveDesignationFormat(FTProject prj) { return GetDesignationFormat(prj); }
 
         public static bool IsComponentAllowedInSelectionResult(FTObject obj, _f2dca_ type, bool SelectionActiverLayerOnly, int active_layer)
@@ -36,7 +35,6 @@ namespace GalriVia
         // Steps of the page update that 004's MainFrame.9.cs runs under these names; argument lists
         // match the readable declarations one to one.
         public static ComponentList<FTComponent> _f2e29_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, System.ComponentModel.BackgroundWorker worker) { return UpdateDesignations(comps, ref_circ, prj, out changed, worker); }
-        public static ComponentList<FTComponent> _f30af_(ComponentList<FTComponent> comps, FTCircuit circ, FTProject prj, FTComponent[] pot_tri_cons, System.ComponentModel.BackgroundWorker worker, out bool changed) { return UpdateTerminalJumpers(comps, circ, prj, pot_tri_cons, worker, out changed); }
         public static bool _f3244_(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, out System.Collections.Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) { return CollectReferenceData(circ, prj, out ref_tree, out references, out objectIds, out componentCircuits, add_local_references); }
         public static string _f3241_(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) { return FormatReferenceText(prj, display_circ, comp, checkPageSuppression, componentCircuits); }
 
@@ -62,21 +60,11 @@ namespace GalriVia
         // numbers (ExtendedPartNumberMapping), extra table pages, main ids (FTTreeNode._f2e06_ is the
         // same name), cross-reference components (FTTreeNode._f2db_), terminal strip assignment and
         // designation lists, tri connectors and the attribute grids.
-        public static string[] _f2df4_(string part_nr) { return GetAccessoryPartNumbers(part_nr); }
-        public static string[] _f2df4_(string[] part_nrs) { return GetAccessoryPartNumbers(part_nrs); }
         public int _f2e03_() { return GetExtraTablePageCount(); }
         public void _f2e06_(HashSet<long> MainIDs) { CollectMainIDs(MainIDs); }
         public FTComponent[] _f2db_() { return GetCrossReferenceComponents(); }
         public FTComponent[] _f2db_(string label) { return GetCrossReferenceComponents(label); }
-        public FTCircuit _f2e08_(string strip_name, FTComponent term, FTProject prj, bool auto_designation, string designation_pattern, int show_designation, int show_strip_label, int show_level, List<FTCircuit> changed_circuits) { return AssignTerminalToStrip(strip_name, term, prj, auto_designation, designation_pattern, show_designation, show_strip_label, show_level, changed_circuits); }
-        public static int _f2e23_(FTProject prj, FTCircuit circ, string selected_designation, long tsd_id, List<string> designations) { return GetTerminalStripDesignations(prj, circ, selected_designation, tsd_id, designations); }
-        public static int _f2e27_(FTProject prj, FTCircuit circ, string selected_designation, List<string> designations) { return GetUniqueTerminalStripDesignations(prj, circ, selected_designation, designations); }
-        public FTComponent _f331c_(FTObject.SymbolType objectKind, double cx, double cy, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, cx, cy, style, withMarker, parentComponent); }
-        public FTComponent _f331c_(FTObject.SymbolType objectKind, PointD center, FTComponent.ComponentGraphics.TriConStyle style, bool withMarker, FTComponent parentComponent) { return CreateTriConComp(objectKind, center, style, withMarker, parentComponent); }
-        public void _f331d_(FTObject obj, System.Windows.Forms.DataGridView grid, int placement, FTProject prj) { ApplyUserAttributes(obj, grid, placement, prj); }
-        public void _f331f_(FTObject obj, System.Windows.Forms.DataGridView grid, int placement, FTProject prj) { ApplyAutoAttributes(obj, grid, placement, prj); }
 
-        public void _f2eec_(List<RectangleD> rects, SetStatusTextDelegate set_status, FTComponent comp) { StretchConnectionLines(rects, set_status, comp); }
 
         /// <summary>Deselects every component of the page (004 calls it before selecting one).</summary>
         public void _ff61_() { DeselectComps(); }
@@ -86,16 +74,10 @@ namespace GalriVia
         // names with the same argument lists (FTCircuit.3/5/6/20/22/28/34.cs).
         private static PointD _f2e21_(ComponentList<FTComponent> comps, FTComponent c, double scale, double spacing, double x_offset, double y_offset, int row, int column) { return GetLabelLocation(comps, c, scale, spacing, x_offset, y_offset, row, column); }
         private static void _f30a4_(Dictionary<long, FTCircuit> all_tubes, Dictionary<long, FTCircuit> all_wires, Dictionary<long, long> all_wire_ids, Dictionary<string, List<FTComponent>> all_potentials, List<FTConnector> buffer, FTCircuit circ) { CollectTubesWiresAndPotentials(all_tubes, all_wires, all_wire_ids, all_potentials, buffer, circ); }
-        private static List<FTConnector> _f30bc_(FTComponent tri, FTConnector src_con, List<FTConnector> cons) { return SortTriConnectorOutputs(tri, src_con, cons); }
-        private static string _f30c2_(FTComponent comp, List<FTConnector> cons) { return BuildConnectionKey(comp, cons); }
         private static FTConnector _f320a_(ComponentList<FTComponent> comps, Dictionary<string, List<FTComponent>> pot_comps, FTConnector con, FTProject prj) { return FollowPotentialTarget(comps, pot_comps, con, prj); }
         private static FTConnector _f3325_(ComponentList<FTComponent> comps, FTConnector con, Dictionary<string, List<FTComponent>> pot_comps, FTProject prj, HashSet<long> visited) { return FollowStackedConnector(comps, con, pot_comps, prj, visited); }
         private static void _f32b9_(FTComponent comp, Dictionary<string, List<FTLine>> designations, List<FTConnector> connector_buffer, HashSet<long> circ_lines) { AddLineDesignations(comp, designations, connector_buffer, circ_lines); }
-        private static bool _f32ba_(FTComponent tri, FTComponent comp) { return IntersectsComponent(tri, comp); }
-        private static bool _f32ba_(SegmentD l, FTComponent comp) { return IntersectsComponent(l, comp); }
         private static void _f32bc_(Dictionary<string, ComponentList<FTComponent>> designations, Dictionary<long, ComponentList<FTComponent>> terminal_references, FTComponent comp) { CollectDesignations(designations, terminal_references, comp); }
-        private static string _f32c5_(FTComponent c) { return JoinConnectorDesignations(c); }
-        private static System.Xml.XmlElement _f2f65_(System.Xml.XmlDocument xml, string elem_name, string height_text, string[] descriptions, bool IsDescendingOrder, double[] tabs) { return CreateNumberingElement(xml, elem_name, height_text, descriptions, IsDescendingOrder, tabs); }
 
         /// <summary>Updates the drawing frame borders of the page (FTCircuit.PageBorder.cs UpdatePageBorder) and returns the list.</summary>
         public static ComponentList<FTComponent> _f1ba0_(ComponentList<FTComponent> comps, FTCircuit ref_circ) { return (UpdatePageBorder(comps, ref_circ) as ComponentList<FTComponent>) ?? comps; }
@@ -128,7 +110,6 @@ namespace GalriVia
         public bool _f2e5a_(Color color, double thickness, LineStyle style, out List<JoinedConnection> cons) { return JoinSelectedComponents(color, thickness, style, out cons); }
         public bool _f2e5d_(FTComponent term) { return JoinTerminalStrip(term); }
         public bool _f2e5f_(FTComponent tri, PointD new_center, FTLine line, int segment) { return MoveTriangle(tri, new_center, line, segment); }
-        public static PointD _f2f97_(FTComponent comp, double x, double y, double xy_offset) { return GetConnectionPoint(comp, x, y, xy_offset); }
 
         public partial class CircuitModuleItem
         {

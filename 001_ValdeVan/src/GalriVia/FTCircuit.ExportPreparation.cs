@@ -74,7 +74,7 @@ namespace GalriVia
                         PointD p1 = new PointD(tri.GraphProps.center.X, tri.GraphProps.center.Y);
                         if (!FTCompare._f4083_(comp.GraphProps.rotation) || !FTCompare._f3bf1_(comp.GraphProps._f247_, 1f) || !FTCompare._f3bf1_(comp.GraphProps._f248_, 1f))
                         {
-                            p1._f332c_(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
+                            p1.RotateAt_IncludeScale(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
                         }
                         // Any crossings result that differs from the default value counts as an
                         // intersection.
@@ -111,8 +111,8 @@ namespace GalriVia
                     PointD p2 = l.p2;
                     if (!FTCompare._f4083_(comp.GraphProps.rotation) || !FTCompare._f3bf1_(comp.GraphProps._f247_, 1f) || !FTCompare._f3bf1_(comp.GraphProps._f248_, 1f))
                     {
-                        p1._f332c_(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
-                        p2._f332c_(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
+                        p1.RotateAt_IncludeScale(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
+                        p2.RotateAt_IncludeScale(comp.GraphProps.center, comp.GraphProps.rotation, comp.GraphProps._f247_, comp.GraphProps._f248_);
                     }
                     // Rebuilding the segment from fresh copies of the end points each pass keeps
                     // the transform from piling up across layers.
@@ -267,7 +267,7 @@ namespace GalriVia
                         // enumeration is not changed while it runs.
                         foreach (FTConnector c in lcs)
                         {
-                            comp._f3a59_(c);
+                            comp.RemoveConnector(c);
                             // The IDs of removed connectors are recorded on the collection.
                             comps._f2dab_.Add(c.ID);
                         }
@@ -432,7 +432,7 @@ namespace GalriVia
                                 // On an optimised component, an unconnected connector that the
                                 // component reports as its inner connector is hidden rather than
                                 // removed.
-                                if (comp._f35d2_ && (object)c == (object)comp._f3a75_() && c.connection == null)
+                                if (comp._f35d2_ && (object)c == (object)comp.GetGroupTerminalConnector() && c.connection == null)
                                 {
                                     c.GraphProps.visible = false;   // remove visble inner connectors for unconnected optimised connectors
                                 }

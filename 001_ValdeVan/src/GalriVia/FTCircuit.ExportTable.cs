@@ -102,7 +102,7 @@ namespace GalriVia
             foreach (FTComponent comp in objects)
             {
                 int layer;
-                if (comp._f127b_ && !comp._f39a2_ && !comp._f3995_ && !comp._f35c2_ && !comp._f35c4_)
+                if (comp._f127b_ && !comp.is_move_packed && !comp.is_named_root_obj && !comp._f35c2_ && !comp._f35c4_)
                 {
                     layer = comp.GraphProps.layer;
                     // A null Layers array lets every layer through. Otherwise the layer must lie
@@ -117,13 +117,13 @@ namespace GalriVia
                             // drawn hidden.
                             if (comp.GraphProps.visible || comp.ClassType == FTObject.ObjectType.TerminalStrip || comp.ClassType == FTObject.ObjectType._e16b_)
                             {
-                                if (!comp._f398c_)
+                                if (!comp.is_position_sensor)
                                 {
                                     if (background_worker != null && background_worker.CancellationPending) return t;
                                     // A component gets a row if it has a designation and no
                                     // attached_object. It also gets one if it carries DKI or user
                                     // attributes; the Contains checks keep that to one row.
-                                    if (comp.attached_object == null && comp.designation != null && !comp._f3995_)
+                                    if (comp.attached_object == null && comp.designation != null && !comp.is_named_root_obj)
                                     {
                                         comps.Add(comp);
                                     }
@@ -157,7 +157,7 @@ namespace GalriVia
             foreach (FTComponent comp in objects)
             {
                 int layer;
-                if (comp._f127b_ && !comp._f39a2_ && !comp._f3995_ && !comp._f35c2_ && !comp._f35c4_)
+                if (comp._f127b_ && !comp.is_move_packed && !comp.is_named_root_obj && !comp._f35c2_ && !comp._f35c4_)
                 {
                     layer = comp.GraphProps.layer;
                     if (Layers == null || (layer > 0 && layer <= 255 && layer >= 1 && (_f211a_ || Layers[layer] == null || Layers[layer].visible)))
@@ -166,7 +166,7 @@ namespace GalriVia
                         {
                             if (comp.GraphProps.visible || comp.ClassType == FTObject.ObjectType.TerminalStrip || comp.ClassType == FTObject.ObjectType._e16b_)
                             {
-                                if (!comp._f398c_)
+                                if (!comp.is_position_sensor)
                                 {
                                     if (background_worker != null && background_worker.CancellationPending) return t;
                                     if (comp.UserAttributes != null && comp.UserAttributes.Count > 0)
@@ -333,18 +333,18 @@ namespace GalriVia
                         }
                     }
                 }
-                // _f32c5_ is called again for each comparison and each write in the branch below,
+                // JoinConnectorDesignations is called again for each comparison and each write in the branch below,
                 // so it must give the same result for the same component every time.
-                if (columnIndex.ContainsKey(FTConst._f3fe7_)) row.columns[columnIndex[FTConst._f3fe7_]] = "-" + _f32c5_(comp);
+                if (columnIndex.ContainsKey(FTConst._f3fe7_)) row.columns[columnIndex[FTConst._f3fe7_]] = "-" + JoinConnectorDesignations(comp);
                 if (_f2da7_)
                 {
                     for (int n = 0; n < t._f2e55_.Length; n++)
                     {
                         if (t._f2e55_[n]._f2d_ == FTConst._f3fe7_)
                         {
-                            if (row.columns[n] != "-" + _f32c5_(comp))
+                            if (row.columns[n] != "-" + JoinConnectorDesignations(comp))
                             {
-                                row.columns[n] = "-" + _f32c5_(comp);
+                                row.columns[n] = "-" + JoinConnectorDesignations(comp);
                             }
                             break;
                         }
@@ -664,15 +664,15 @@ namespace GalriVia
                                     // When no template matches, a part name containing "Silencer"
                                     // means a silencer, and an empty name means a blind plug. Any
                                     // other name leaves the port at None.
-                                    if (_f32cc_ != null && FTCompare._f4090_(other, _f32cc_))
+                                    if (_f32cc_ != null && FTCompare.LabelEqual(other, _f32cc_))
                                         f3._f3a9c_ = FTConnector._f3a9b_._e1cf_;
-                                    else if (_f32cd_ != null && FTCompare._f4090_(other, _f32cd_))
+                                    else if (_f32cd_ != null && FTCompare.LabelEqual(other, _f32cd_))
                                         f3._f3a9c_ = FTConnector._f3a9b_.Silencer;
-                                    else if (_f32ce_ != null && FTCompare._f4090_(other, _f32ce_))
+                                    else if (_f32ce_ != null && FTCompare.LabelEqual(other, _f32ce_))
                                         f3._f3a9c_ = FTConnector._f3a9b_._e1d0_;
-                                    else if (_f32cf_ != null && FTCompare._f4090_(other, _f32cf_))
+                                    else if (_f32cf_ != null && FTCompare.LabelEqual(other, _f32cf_))
                                         f3._f3a9c_ = FTConnector._f3a9b_._e1d1_;
-                                    else if (_f32d0_ != null && FTCompare._f4090_(other, _f32d0_))
+                                    else if (_f32d0_ != null && FTCompare.LabelEqual(other, _f32d0_))
                                         f3._f3a9c_ = FTConnector._f3a9b_.Fitting;
                                     else if (other._f34d1_.MoName != null && other._f34d1_.MoName.Contains("Silencer"))
                                         f3._f3a9c_ = FTConnector._f3a9b_.Silencer;
@@ -727,7 +727,7 @@ namespace GalriVia
                                                 // side into addedComponents. It is not yet in the
                                                 // list while the loop runs.
                                                 f3._f3aa7_(f4, component_list, false, null, null);
-                                                f3._f3ab2_(addedComponents, f4, f3._f3ac3_(true));
+                                                f3._f3ab2_(addedComponents, f4, f3.GetUnrotatedPosition(true));
                                             }
                                         }
                                     }
@@ -738,7 +738,7 @@ namespace GalriVia
                         }
                         if (f1.GroupParent != null)
                         {
-                            f1.GroupParent._f39ac_();
+                            f1.GroupParent.RefreshLayerList();
                         }
                     }
                 }
@@ -779,7 +779,7 @@ namespace GalriVia
 
                                 double add_x = 0, add_y = 0;
 
-                                FTConnector.Pos pos = f3._f3ac3_(false);
+                                FTConnector.Pos pos = f3.GetUnrotatedPosition(false);
                                 // The mark runs 6 units from the port into the symbol. For
                                 // example, a top port at (100, 50) gets a line to (100, 56), and a
                                 // left port at (100, 50) gets one to (106, 50).
@@ -792,7 +792,7 @@ namespace GalriVia
                                 Color color = f1.GraphProps.color;
                                 // A transparent part colour would make the marks invisible, so
                                 // black is used instead.
-                                if (FTCompare._f4085_(color, Color.Transparent))
+                                if (FTCompare.AreColorsSame(color, Color.Transparent))
                                 {
                                     color = Color.Black;
                                 }

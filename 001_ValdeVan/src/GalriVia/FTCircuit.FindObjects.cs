@@ -21,7 +21,7 @@ namespace GalriVia
             // Any failure while reading the style counts as false.
             try
             {
-                var style = _f2ef8_(prj);
+                var style = GetDesignationFormat(prj);
                 return style._f25d4_;
             }
             catch (Exception)
@@ -84,7 +84,7 @@ namespace GalriVia
                 FTComponent TopComp = null;
 
                 // Non-group components, or a missing cross-reference circuit, return null.
-                if (group_comp._f3995_ && v_circ != null)
+                if (group_comp.is_named_root_obj && v_circ != null)
                 {
                     foreach (FTComponent comp in group_comp._f39a1_)
                     {
@@ -158,12 +158,12 @@ namespace GalriVia
                             FTComponent target = comp;
 
                             // For group cross ref objects, find the topmost parent component
-                            if (comp._f3995_ /*group object*/ && comp.GroupParent == null)
+                            if (comp.is_named_root_obj /*group object*/ && comp.GroupParent == null)
                             {
                                 target = FindGroupCrossReferenceTarget(comp, v_circ);
                             }
 
-                            if (target != null && !comp._f39b8_ && target._f35a6_)
+                            if (target != null && !comp.IsUserComponent && target._f35a6_)
                             {
                                 foreach (var disp in auto_disp_list)
                                 {
@@ -178,11 +178,11 @@ namespace GalriVia
                                             FTComponent text_comp = null;
                                             FTComponent.ComponentAttribute dki_attrib;
                                             // A non-component object that is not flagged _f3993_
-                                            // takes its designation attribute from _f3a4d_ instead
+                                            // takes its designation attribute from GetTypeAttribute instead
                                             // of from the target.
                                             if (comp.ClassType != FTObject.ObjectType.Component && !comp._f3993_ && (disp._f2e_ == FTConst._f3ff6_))
                                             {
-                                                dki_attrib = comp._f3a4d_();
+                                                dki_attrib = comp.GetTypeAttribute();
                                             }
                                             else
                                             {
@@ -235,7 +235,7 @@ namespace GalriVia
                     }
 
                     {
-                        var format = _f2ef8_(prj);
+                        var format = GetDesignationFormat(prj);
 
                         var lines = new List<FTLine>();
                         foreach (var comp in comp_list)
@@ -284,17 +284,17 @@ namespace GalriVia
                             catch { }   // from old file versions
 
                             // For group cross ref objects, find the topmost parent component
-                            if (comp._f3995_ /*group object*/ && comp.GroupParent == null && !comp._f39b8_ && v_circ != null)
+                            if (comp.is_named_root_obj /*group object*/ && comp.GroupParent == null && !comp.IsUserComponent && v_circ != null)
                             {
                                 // Unlike the first loop, group targets are resolved here only when
-                                // v_circ is present and the comp is not flagged _f39b8_.
+                                // v_circ is present and the comp is not flagged IsUserComponent.
                                 target = FindGroupCrossReferenceTarget(comp, v_circ);
                             }
                             if (include_valve_terminals)
                             {
                                 if (target != null && target.DKI != null)
                                 {
-                                    target.DKI._f3a0b_ = true;
+                                    target.DKI.IsLocal = true;
                                 }
                             }
 
@@ -360,7 +360,7 @@ namespace GalriVia
         {
             try
             {
-                var format = _f2ef8_(prj);
+                var format = GetDesignationFormat(prj);
 
                 var auto_disp_list = FindCircuitAutoAttributeDisplay(prj);
                 // The circuit's displays are appended to the caller's include_attribs list, which
@@ -679,7 +679,7 @@ namespace GalriVia
         // also matches the formatted designation
         public FTComponent FindTerminalStrip(string designation, FTProject prj)
         {
-            DesignationFormat format = _f2ef8_(prj);
+            DesignationFormat format = GetDesignationFormat(prj);
             foreach (var comp in this.Components)
             {
                 if (comp.ClassType == FTObject.ObjectType.TerminalStrip)
@@ -831,7 +831,7 @@ namespace GalriVia
         // also matches the formatted designation
         public FTComponent FindHarness(string designation, FTProject prj)
         {
-            DesignationFormat format = _f2ef8_(prj);
+            DesignationFormat format = GetDesignationFormat(prj);
             foreach (var comp in this.Components)
             {
                 if (comp.ClassType == FTObject.ObjectType._e16b_)
@@ -1153,7 +1153,7 @@ namespace GalriVia
         {
             // The id parameter is not used. Visibility is decided only by the component's own
             // flags.
-            return comp.GraphProps.visible && !comp._f3a52_;
+            return comp.GraphProps.visible && !comp.Marked;
         }
         //----------------------------------------
         public bool DrawPage(Graphics g, long _fdd4_, SizeD offset, double zoom_factor,bool show_selection, bool use_drawing_cache, System.ComponentModel.BackgroundWorker background_worker)

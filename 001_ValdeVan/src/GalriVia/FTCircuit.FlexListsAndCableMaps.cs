@@ -117,7 +117,7 @@ namespace GalriVia
             try
             {
                 flexParams.ListDefinition = fdata;
-                flexParams._f5f45_ = list_circ._f2efc_(prj);
+                flexParams.ObjectDataBase = list_circ._f2efc_(prj);
                 ValdeVan.FluidTools.FlexList.Base.IFlexListObject flo;
                 if (prj != null)
                 {
@@ -224,10 +224,10 @@ namespace GalriVia
                                     cc = (FTComponent)comp_;
                                     cm._f2e69_ = cc.designation; 
                                     cn = cc._e16b_._f24d7_;
-                                    ct = cc._f3a4c_(FTConst._f3ff1_); 
-                                    co = cc.DKI._f3a01_(translations);
-                                    cl = cc._f3a4c_(FTConst._f3ff3_); 
-                                    cla = cc._f3a4c_(FTConst._f3ff2_);
+                                    ct = cc.GetAttributeValueOrDefault(FTConst._f3ff1_); 
+                                    co = cc.DKI.GetDescription(translations);
+                                    cl = cc.GetAttributeValueOrDefault(FTConst._f3ff3_); 
+                                    cla = cc.GetAttributeValueOrDefault(FTConst._f3ff2_);
 
                                     foreach (FTComponent.HarnessInfo.HarnessCable ci in cc._e16b_.cables)
                                     {
@@ -323,7 +323,7 @@ namespace GalriVia
                                                             }
                                                             if (int_c != null)
                                                             {
-                                                                if (int_c._f39a2_)
+                                                                if (int_c.is_move_packed)
                                                                 {
                                                                     int_c = int_c._f399d_();
                                                                 }
@@ -384,7 +384,7 @@ namespace GalriVia
                                                             }
                                                             if (ext_c != null)
                                                             {
-                                                                if (ext_c._f39a2_)
+                                                                if (ext_c.is_move_packed)
                                                                 {
                                                                     ext_c = ext_c._f399d_();
                                                                 }

@@ -267,8 +267,8 @@ namespace GalriVia
                                                     FTComponent.ComponentAttribute attr = u_comp._f34ec_(attr_name);
 
                                                     // _f368c_ is also set when the attribute is missing
-                                                    // and FTConst._f3fe4_ accepts its name.
-                                                    if ((attr is not null && attr._f3971_ == true) || (attr is null && FTConst._f3fe4_(attr_name) == true))
+                                                    // and FTConst.IsApplicationUri accepts its name.
+                                                    if ((attr is not null && attr._f3971_ == true) || (attr is null && FTConst.IsApplicationUri(attr_name) == true))
                                                     {
 
                                                         c.GraphProps.text_box._f368c_ = true;
@@ -338,10 +338,10 @@ namespace GalriVia
                 _l_s_f._f127b_ = false;
                 // The owner's extent becomes the frame size in unscaled units. For example, a
                 // frame 200 wide with scale_x 2 gives 100.
-                comp.GraphProps._f3645_(new RectangleD(0.0, 0.0, _l_s_f.GraphProps.extent.Width / scale_x,
+                comp.GraphProps.AlignTextTo(new RectangleD(0.0, 0.0, _l_s_f.GraphProps.extent.Width / scale_x,
                     _l_s_f.GraphProps.extent.Height / scale_y));
 
-                // The owner's height is read after _f3645_ has resized the owner, so the placement
+                // The owner's height is read after AlignTextTo has resized the owner, so the placement
                 // below uses the new size.
                 double comp_height = comp.GraphProps.extent.Height;
 
@@ -351,7 +351,7 @@ namespace GalriVia
                     _l_s_f.GraphProps.center.X, _l_s_f.GraphProps.center.Y, true, true);
                 // The frame is moved to the owner's scaled top-left corner. For example, center X
                 // 100, width 20 and scale_x 2 give 100 - 10*2 = 80.
-                _l_s_f.GraphProps._f364a_(comp.GraphProps.center.X - (comp.GraphProps.extent.Width / 2.0) * scale_x,
+                _l_s_f.GraphProps.MoveOrigin(comp.GraphProps.center.X - (comp.GraphProps.extent.Width / 2.0) * scale_x,
                     comp.GraphProps.center.Y - (comp_height / 2.0) * scale_y);
 
                 _l_s_f.GraphProps.layer = comp.GraphProps.layer;
@@ -359,9 +359,9 @@ namespace GalriVia
 
                 // The frame takes the text colour only when the owner is transparent and its text
                 // colour is not black.
-                if (FTCompare._f4085_(comp.GraphProps.color, Color.Transparent)
+                if (FTCompare.AreColorsSame(comp.GraphProps.color, Color.Transparent)
                     && comp.GraphProps.text_box is not null
-                    && FTCompare._f4085_(comp.GraphProps.text_box.color, Color.Black) is false)
+                    && FTCompare.AreColorsSame(comp.GraphProps.text_box.color, Color.Black) is false)
                 {
 
                     _l_s_f.GraphProps.color = comp.GraphProps.text_box.color;
@@ -402,7 +402,7 @@ namespace GalriVia
                         if (comp._f3a3c_ is not null && comp._f3a3c_._f3967_ is true)
                         {
 
-                            FTConnector label_conn = comp._f3a6d_();
+                            FTConnector label_conn = comp.GetVirtualConnector();
 
                             if (label_conn is not null && label_conn.ConnectionType == FTObject.SymbolType.ElectricLabel)
                             {
@@ -804,7 +804,7 @@ namespace GalriVia
                 if (string.IsNullOrEmpty(comp.DKI.description) is false)
                 {
 
-                    return comp.DKI._f3a01_(translations);
+                    return comp.DKI.GetDescription(translations);
                 }
 
                 // Only a positive reference that maps to a component is followed.

@@ -168,8 +168,6 @@ namespace GalriVia
             public bool _f2eaa_ { get { return descending; } set { descending = value; } }
             public bool _f2eac_ { get { return group_components; } set { group_components = value; } }
             public bool _f2eaf_ { get { return visible; } set { visible = value; } }
-            public int _f2eb0_() { return AttribCount(); }
-            public int _f2eb1_() { return ColumnWidthCount(); }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -212,8 +210,6 @@ namespace GalriVia
             public bool _f2dd4_ { get { return IsUserAttribute; } set { IsUserAttribute = value; } }
             public static List<AutoAttributeDisplay> _f2dd5_() { return CreateDefaultList(); }
             public bool _f2dd6_(AutoAttributeDisplay obj) { return EqualsSettings(obj); }
-            public bool _f2dd7_ { get { return IsDefault; } }
-            public static AutoAttributeDisplay[] _f2dd8_() { return GetDefaults(); }
         }
 
         public partial class DrawingLayer
@@ -248,8 +244,6 @@ namespace GalriVia
         public partial class _c17d_
         {
             public Hashtable _f3043_ { get { return keys; } set { keys = value; } }
-            public int _f3044_ { get { return MinKey; } }
-            public int _f2e12_ { get { return MaxKey; } }
         }
 
         public partial class DesignCheck

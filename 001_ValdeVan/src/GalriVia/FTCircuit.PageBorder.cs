@@ -115,9 +115,9 @@ namespace GalriVia
                             List<FTComponent> yAxis_comps = new List<FTComponent>();
                             foreach (FTComponent c in comps)
                             {
-                                if (c.GraphProps.layer == 0 && !c._f3995_ && c.GraphProps.Layers != null && c.GraphProps.Layers.Length > 0)
+                                if (c.GraphProps.layer == 0 && !c.is_named_root_obj && c.GraphProps.Layers != null && c.GraphProps.Layers.Length > 0)
                                 {
-                                    RectangleD rect = c.GraphProps._f3652_();
+                                    RectangleD rect = c.GraphProps.GetRealRect();
                                     // Anything wider than 500 counts as a horizontal frame edge
                                     // candidate. Its top and bottom widen the outer frame.
                                     if (rect.Width > 500)
@@ -150,7 +150,7 @@ namespace GalriVia
                             }
                             foreach (FTComponent c in xAxis_comps)
                             {
-                                RectangleD rect = c.GraphProps._f3652_();
+                                RectangleD rect = c.GraphProps.GetRealRect();
                                 // The 5-unit margin keeps the outer edge itself from being taken
                                 // as the inner edge. The inner top is the lowest such top still
                                 // above the current inner value.
@@ -193,7 +193,7 @@ namespace GalriVia
                             }
                             foreach (FTComponent c in yAxis_comps)
                             {
-                                RectangleD rect = c.GraphProps._f3652_();
+                                RectangleD rect = c.GraphProps.GetRealRect();
                                 if (rect.Left > (frame_left + 5) && rect.Left < inner_frame_left)
                                 {
                                     inner_frame_left = rect.Left;
@@ -236,7 +236,7 @@ namespace GalriVia
                                     // Frame text that reaches more than 20 units below the inner
                                     // bottom edge means the bottom band is already in use, so no
                                     // bottom ruler is added.
-                                    if ((c.GraphProps._f3652_().Bottom - 20) > inner_frame_bottom
+                                    if ((c.GraphProps.GetRealRect().Bottom - 20) > inner_frame_bottom
                                         && c.ClassType == FTObject.ObjectType.Text
                                         && c.GraphProps.text_box != null
                                         && c.GraphProps.text_box._f368e_)
@@ -266,9 +266,9 @@ namespace GalriVia
                             {
                                 foreach (FTComponent c in comps)
                                 {
-                                    if (c.GraphProps.layer == 0 && !c._f3995_)
+                                    if (c.GraphProps.layer == 0 && !c.is_named_root_obj)
                                     {
-                                        RectangleD rect = c.GraphProps._f3652_();
+                                        RectangleD rect = c.GraphProps.GetRealRect();
                                         // Small items whose centre falls inside a ruled band are
                                         // treated as old edge labels and queued for removal.
                                         // Because of the else-if order, a corner item is queued
@@ -377,7 +377,7 @@ namespace GalriVia
 
                     if (skip_pd_top | skip_pd_left | skip_pd_bottom | skip_pd_right)
                     {
-                        FTComponent.ComponentGraphics.LayerInfo folding_mark_layer = pd_comp.GraphProps._f364b_("$DIV_RULER");
+                        FTComponent.ComponentGraphics.LayerInfo folding_mark_layer = pd_comp.GraphProps.GetLayer("$DIV_RULER");
                         if (folding_mark_layer == null)
                         {
                             folding_mark_layer = pd_comp.GraphProps.AddLayer("$DIV_RULER");
@@ -430,8 +430,8 @@ namespace GalriVia
                                 // as its children. The rows and columns are then rebuilt from the
                                 // current division data.
                                 nl[0].RemoveAll();
-                                nl[0].AppendChild(_f2f65_(doc_marker, "rows", rows_h, curDPD._f3477_, curDPD._f3481_, curDPD._f3476_));
-                                nl[0].AppendChild(_f2f65_(doc_marker, "columns", cols_h, curDPD._f3479_, curDPD._f3480_, curDPD._f3478_));
+                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "rows", rows_h, curDPD._f3477_, curDPD.VDescDescending, curDPD._f3476_));
+                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "columns", cols_h, curDPD._f3479_, curDPD.HDescDescending, curDPD._f3478_));
                                 XmlNodeList sl = doc_marker.GetElementsByTagName("drawing-size");
                                 string ds_width = sl[0].Attributes["width"].Value;
                                 string ds_height = sl[0].Attributes["height"].Value;

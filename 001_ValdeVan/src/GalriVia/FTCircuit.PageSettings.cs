@@ -133,7 +133,7 @@ public partial class FTCircuit
         // Layer 0 holds instruction texts, which keep their size.
         if(c.GraphProps.layer > 0) // scale everything, except instruction text
         {
-          c.GraphProps._f3649_(factor, scale_font_size, true);
+          c.GraphProps.Rescale(factor, scale_font_size, true);
           c._f2e58_();
         }
       }
@@ -329,7 +329,7 @@ public partial class FTCircuit
         dki._f3a05_(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, language, false)); // info6
         // Reports a change only when the attributes differ from the clone taken before the update.
         // Setting the same names again therefore counts as unchanged.
-        if(FTCompare._f408e_(dki2, dki) == false) { changed = true; }
+        if(FTCompare.DKIEqual(dki2, dki) == false) { changed = true; }
       }
 
     }
@@ -366,7 +366,7 @@ public partial class FTCircuit
         // keep info5+6 always
         dki._f3a05_(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, language, false)); // info5
         dki._f3a05_(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, language, false)); // info6
-        if(FTCompare._f408e_(dki2, dki) == false) { changed = true; }
+        if(FTCompare.DKIEqual(dki2, dki) == false) { changed = true; }
       }
 
     }
@@ -459,7 +459,7 @@ public partial class FTCircuit
       {
         // Only connected components get their attributes translated. Line attributes are
         // translated for every component's connectors.
-        if(comp._f3a47_ > 0 && comp.UserAttributes != null) // connected
+        if(comp.UserAttributeCount > 0 && comp.UserAttributes != null) // connected
         {
           if(worker != null && worker.CancellationPending) { return false; }
           foreach(var attrib in comp.UserAttributes)
@@ -740,7 +740,7 @@ public partial class FTCircuit
         {
           if(c._f34ef_ == null || !c._f34ef_.GraphProps.visible)
           {
-            if(c._f3a47_ < 1 && c.DKI._f3a02_ < 1 && c.ClassType != FTObject.ObjectType.Table && c.ClassType != FTObject.ObjectType.TerminalStrip)
+            if(c.UserAttributeCount < 1 && c.DKI._f3a02_ < 1 && c.ClassType != FTObject.ObjectType.Table && c.ClassType != FTObject.ObjectType.TerminalStrip)
             {
               if(!c.GraphProps.text_box._f368e_) // label
               {

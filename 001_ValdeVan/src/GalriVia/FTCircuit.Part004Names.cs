@@ -18,15 +18,10 @@ namespace GalriVia
         /// <summary>The connectors of the page joined to con (as FTTreeNode._f2e1b_ for a project).</summary>
         public FTConnector[] _f2e1b_(FTConnector con, TelriBex.ConnectionRules kb) { return FindConnectedConnectors(con, kb); }
 
-        public static FTComponent[] _f2f5_(long[] ids, FTCircuit circ, FTProject prj) { return ResolveComponents(ids, circ, prj); }
-        public static FTComponent[] _f2f5_(string reference, FTCircuit circ, FTProject prj) { return ResolveComponents(reference, circ, prj); }
         public static FTComponent[] GetComponentLinks(long[] ids, FTCircuit circ, FTProject prj) { return ResolveComponents(ids, circ, prj); }
         public static FTComponent[] GetComponentLinks(string reference, FTCircuit circ, FTProject prj) { return ResolveComponents(reference, circ, prj); }
 
         // The GRAFCET lists the step and transition dialogs offer.
-        public List<string> _f51d_(long id, string sub_grafcet, bool is_action) { return GetStepNames(id, sub_grafcet, is_action); }
-        public List<string> _f518_() { return GetGroupNames(); }
-        public Dictionary<string, string> _f61e_(FTProject prj, bool expert_mode, bool verbose) { return GetVariableMap(prj, expert_mode, verbose); }
         public Dictionary<string, string> GetVariablesDictForGrafcet(FTProject prj, bool expert_mode, bool verbose) { return GetVariableMap(prj, expert_mode, verbose); }
         public List<string> GetStringsFromListOfGrafcetConditions(FTProject prj, bool expert_mode, bool verbose) { return GetVariableNames(prj, expert_mode, verbose); }
 
@@ -37,7 +32,6 @@ namespace GalriVia
 
         public partial class StateDiagramData
         {
-            public DiagramComponent _f24d4_(FTComponent comp, bool add) { return GetOrAddComponent(comp, add); }
         }
 
         public partial class PartsListConfiguration
@@ -45,8 +39,6 @@ namespace GalriVia
             /// <summary>The checksum of the listed objects at the last update (runtime; -1: none yet).</summary>
             [System.Xml.Serialization.XmlIgnore]
             public long _f2eae_ = -1;
-            public long _f2ebd_(FTCircuit circ, FTProject prj) { return GetChecksum(circ, prj); }
-            public bool _f2eb2_(string name, string lang) { return IsAttribSelected(name, lang); }
             public void _f2e6f_() { ClearSymbolProfiles(); }
         }
 

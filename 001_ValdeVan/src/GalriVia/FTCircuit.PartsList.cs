@@ -123,7 +123,7 @@ namespace GalriVia
                                     FTConnector connector = (FTConnector)comp.attached_object;
                                     if (connector.component != null && key.EndsWith(FTConst._f3ff7_))
                                     {
-                                        result[index] = connector._f3aa3_;
+                                        result[index] = connector.DesignationUnique;
                                         ids[index] = connector.ID;
                                         found = true;
                                     }
@@ -718,7 +718,7 @@ namespace GalriVia
 
                     if (ref_circ != null)
                     {
-                        change = change | ref_circ._f2ecd_(translations, prj);
+                        change = change | ref_circ.UpdateTranslation(translations, prj);
                     }
                 }
             }
@@ -1125,7 +1125,7 @@ namespace GalriVia
                         {
                             if (strip.TerminalStrip != null && strip.TerminalStrip.terminals != null)
                             {
-                                int num = strip.TerminalStrip._f39f0_(comp.ID);
+                                int num = strip.TerminalStrip.GetTerminalNumber(comp.ID);
                                 // Only positive numbers are kept as positions. Anything else is
                                 // stored as 0.
                                 if (num > 0)

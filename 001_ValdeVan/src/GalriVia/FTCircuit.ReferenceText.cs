@@ -69,7 +69,7 @@ namespace GalriVia {
         public static string FormatReferenceText(FTProject prj, FTCircuit display_circ, FTComponent comp, bool checkPageSuppression, Dictionary<long, FTCircuit> componentCircuits) {
             try {
                 if (display_circ != null) {
-                    string format = display_circ._f2ef4_(prj);
+                    string format = display_circ.GetDrawingLayerName(prj);
                     FTCircuit componentCircuit = null;
                     string tc = null;
                     string to = null;
@@ -78,7 +78,7 @@ namespace GalriVia {
                     // be found by ID. Only in that case can page info be suppressed.
                     if ((display_circ.Components.Contains(comp)) || (display_circ.FindComponent(comp.ID) != null)) {
                         componentCircuit = display_circ;
-                        if (checkPageSuppression) suppressPageInfo = display_circ._f2ef5_(prj);
+                        if (checkPageSuppression) suppressPageInfo = display_circ.GetPartNumbersVisible(prj);
                     } else if ((prj != null) && (prj != null) && (prj._f4377_ != null) && (prj._f2e71_(display_circ))) {
                         // The prebuilt ID-to-circuit map is used first, so the project does not
                         // have to be searched once per component.
@@ -88,7 +88,7 @@ namespace GalriVia {
                     if (componentCircuit != null) {
                         // When the flag is set, the component is swapped for the one returned by
                         // the call, and its data is used from here on.
-                        if (comp._f39a2_) comp = comp._f399d_();
+                        if (comp.is_move_packed) comp = comp._f399d_();
                         if (comp._f2f1_ != null) {
                             // The value must hold exactly two tab-separated parts, column then
                             // row. Any other count gives "<?>".

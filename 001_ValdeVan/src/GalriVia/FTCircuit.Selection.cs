@@ -217,7 +217,7 @@ namespace GalriVia
                     foreach (FTConnector f in com.GetAllConnectors(list))
                     {
                         if (f.connection != null && f.connection.component == com)                        
-                            f._f3ac4_(); // Göm anslutning                        
+                            f.Disconnect(); // Göm anslutning                        
                     }
                 }
             }
@@ -280,9 +280,9 @@ namespace GalriVia
                         if (com._f35d3_)
                         {
                             bool again = true;
-                            // When _f3a59_ returns true, the connector set may have changed, so
+                            // When RemoveConnector returns true, the connector set may have changed, so
                             // enumeration starts again. The loop ends once no open connector owned
-                            // by this component makes _f3a59_ return true.
+                            // by this component makes RemoveConnector return true.
                             while (again)
                             {
                                 again = false;
@@ -290,7 +290,7 @@ namespace GalriVia
                                 {
                                     if (c.connection == null && c.component == com)
                                     {
-                                        if (com._f3a59_(c))
+                                        if (com.RemoveConnector(c))
                                         {
                                             again = true;
                                             break;
@@ -346,12 +346,12 @@ namespace GalriVia
                 {
                     foreach (FTComponent c2 in c.group_members)
                     {
-                        c2._f39af_(st);
+                        c2.SetStateNoRecursion(st);
                     }
                 }
                 else if (c.ClassType == FTObject.ObjectType.Table && c._f3978_ != null)
                 {
-                    c._f3978_._f39af_(st);
+                    c._f3978_.SetStateNoRecursion(st);
                 }
             }
         }
@@ -427,7 +427,7 @@ namespace GalriVia
             {
                 try
                 {
-                    if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && !com._f39a2_)
+                    if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && !com.is_move_packed)
                     {
                         bool ok = false;
                         // A component counts when it has no parent, when its parent component is
@@ -634,7 +634,7 @@ namespace GalriVia
             {
                 if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                 {
-                    if (com._f39a2_ == false && com._f3995_ == false)
+                    if (com.is_move_packed == false && com.is_named_root_obj == false)
                     {
                         found.Add(com);
                         if (max > 0 && found.Count >= max)

@@ -53,10 +53,10 @@ namespace GalriVia
                     var tcomponent = moving_components[0];
                     if (tcomponent._f3a50_ == 1)
                     {
-                        var tc = tcomponent._f3a5a_();
+                        var tc = tcomponent.GetFirstMarkedConnector();
                         if (tc != null)
                         {
-                            var pt = tc._f3aba_;
+                            var pt = tc.OriginBeforeMove;
                             // Snap keys are coordinates scaled by 10000 and truncated to int.
                             // Coordinates beyond about ±214748 would overflow this cast.
                             var spojr2 = (int)(pt.X * 10000);
@@ -73,7 +73,7 @@ namespace GalriVia
                     // Components on layers outside 0..255 or on hidden layers never serve as
                     // targets. Neither do components with a different owner, or with any owner
                     // when owner_id is 0 or less.
-                    var layer = component._f39a2_ ? component._f399e_().GraphProps.layer : component.GraphProps.layer;
+                    var layer = component.is_move_packed ? component._f399e_().GraphProps.layer : component.GraphProps.layer;
                     if (layer < 0 || layer > 255)
                         continue;
                     if (DrawingLayers.Layers[layer] != null && !DrawingLayers.Layers[layer].visible)
@@ -193,7 +193,7 @@ namespace GalriVia
 
 
                         }
-                        if (component.ClassType == FTObject.ObjectType.Component && !component._f3995_)
+                        if (component.ClassType == FTObject.ObjectType.Component && !component.is_named_root_obj)
                         {
 
                             foreach (var e_layer in component.GraphProps.Layers)
@@ -303,9 +303,9 @@ namespace GalriVia
                                 continue;
                             // points_used keeps the unshifted connector position, and the current
                             // offset is added again when the guides are built.
-                            var pt = connector._f3aba_ + new SizeD(offset_x, offset_y);
-                            if (!points_used.ContainsKey(connector._f3aba_))
-                            { points_used.Add(connector._f3aba_, true); }
+                            var pt = connector.OriginBeforeMove + new SizeD(offset_x, offset_y);
+                            if (!points_used.ContainsKey(connector.OriginBeforeMove))
+                            { points_used.Add(connector.OriginBeforeMove, true); }
 
                             var spojr2 = (int)(pt.X * 10000);
                             var spojr3 = (int)(pt.Y * 10000);
@@ -375,8 +375,8 @@ namespace GalriVia
                                         {
                                             var line = component.GraphProps.Layers[0]._f37e1_[0];
                                             OfferMovingPoint(component, line.x1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            OfferMovingPoint(component, line.x1, line.y1 + line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
-                                            OfferMovingPoint(component, line.x1, line.y1 - line._f36d3_, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1 + line.r2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
+                                            OfferMovingPoint(component, line.x1, line.y1 - line.r2, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, line.x1 + line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                             OfferMovingPoint(component, line.x1 - line.r1, line.y1, offset_x, offset_y, grid_step, garr, garry, ref grid_system, ref grid_system_y, ref ari, ref ari2);
                                         }

@@ -40,7 +40,7 @@ namespace GalriVia {
                     double minypos = Math.Min(line.p1.Y, line.p2.Y) - 5;
                     double maxypos = Math.Max(line.p1.Y, line.p2.Y) - 5;
                     foreach (FTComponent comp in this.Components) {
-                        int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
+                        int layer = comp.is_move_packed ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                         // Skips components on layers outside 0..255, on hidden layers, and drawing
                         // objects. A null layer entry counts as visible. Cables are judged by the
                         // layer of their CableOut.
@@ -99,7 +99,7 @@ namespace GalriVia {
                         // match the minimum found in the first pass.
                         minxoffset += 0.000001;
                         foreach (FTComponent comp in this.Components) {
-                            int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
+                            int layer = comp.is_move_packed ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                             if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                                 foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
                                     // X is rounded to 15 digits so that connectors on the same
@@ -172,7 +172,7 @@ namespace GalriVia {
                     double minxpos = Math.Min(line.p1.X, line.p2.X) - 5;
                     double maxxpos = Math.Max(line.p1.X, line.p2.X) - 5;
                     foreach (FTComponent comp in this.Components) {
-                        int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
+                        int layer = comp.is_move_packed ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                         if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                             double distance;
                             foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
@@ -211,7 +211,7 @@ namespace GalriVia {
                     if (minyoffset < offsetextent) {
                         minyoffset += 0.000001;
                         foreach (FTComponent comp in this.Components) {
-                            int layer = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
+                            int layer = comp.is_move_packed ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                             if (layer >= 0 && layer <= 0xff && (DrawingLayers.Layers[layer] == null || DrawingLayers.Layers[layer].visible) && comp.cType != FTObject.ObjectType.Drawing) {
                                 foreach (FTConnector thisConn in comp.GetAllConnectors(conlist)) {
                                     double y = Math.Round(thisConn.Origin.Y, 15);
@@ -655,7 +655,7 @@ namespace GalriVia {
 
             foreach (FTComponent thisComp in Components) {
                 bool remove = false;
-                int layer = (thisComp._f39a2_) ? thisComp._f399e_().GraphProps.layer : thisComp.GraphProps.layer;
+                int layer = (thisComp.is_move_packed) ? thisComp._f399e_().GraphProps.layer : thisComp.GraphProps.layer;
                 if (layer < 0 || layer > 0xff || (DrawingLayers.Layers[layer] != null && !DrawingLayers.Layers[layer].editable)) {
                     remove = true;
                 }

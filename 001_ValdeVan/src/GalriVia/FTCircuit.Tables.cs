@@ -87,10 +87,10 @@ namespace GalriVia	{
                                                 if (conn != null) {
                                                     FTComponent linked_comp = conn.component;
                                                     if (linked_comp != null) {
-                                                        // When _f39a2_ is set, the values come from the
+                                                        // When is_move_packed is set, the values come from the
                                                         // component returned by _f399d_ and not from the
                                                         // connector's own component.
-                                                        if (linked_comp._f39a2_) {
+                                                        if (linked_comp.is_move_packed) {
                                                             linked_comp = linked_comp._f399d_();
                                                         }
                                                         int_page = target_comp._e165_._f34fe_._f34f8_;
@@ -154,7 +154,7 @@ namespace GalriVia	{
                                                 if (conn != null) {
                                                     FTComponent linked_comp = conn.component;
                                                     if (linked_comp != null) {
-                                                        if (linked_comp._f39a2_) {
+                                                        if (linked_comp.is_move_packed) {
                                                             linked_comp = linked_comp._f399d_();
                                                         }
                                                         ext_page = target_comp._e165_._f34ff_._f34f8_;
@@ -386,9 +386,9 @@ namespace GalriVia	{
                                                                                             foreach (FTCircuit._c17d_ d in levels) {
                                                                                                 // A plug link overlaps when, at the same level, one
                                                                                                 // of its positions lies strictly between an earlier
-                                                                                                // link's _f3044_ and _f2e12_ and is not itself one
+                                                                                                // link's MinKey and MaxKey and is not itself one
                                                                                                 // of that link's positions.
-                                                                                                if (int_level == d.level && !d._f3043_.ContainsKey(this_pos) && this_pos > d._f3044_ && this_pos < d._f2e12_) {
+                                                                                                if (int_level == d.level && !d._f3043_.ContainsKey(this_pos) && this_pos > d.MinKey && this_pos < d.MaxKey) {
                                                                                                     is_overflow = true;
                                                                                                 }                                                                                                
                                                                                             }
@@ -624,7 +624,7 @@ namespace GalriVia	{
                         // A black text box whose _f3978_ is not transparent is forced to update.
                         // Any exception here, such as a missing text box, skips the whole
                         // component.
-                        if (comp._f3978_ != null && FTCompare._f4085_(comp.GraphProps.text_box.color, Color.Black) && !FTCompare._f4085_(comp._f3978_.GraphProps.color, Color.Transparent)) {
+                        if (comp._f3978_ != null && FTCompare.AreColorsSame(comp.GraphProps.text_box.color, Color.Black) && !FTCompare.AreColorsSame(comp._f3978_.GraphProps.color, Color.Transparent)) {
                             comp.GraphProps.text_box._f3687_.update = true;
                         }
                         if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box._f3687_ != null) {

@@ -157,7 +157,7 @@ namespace GalriVia
 				else
 					objectIds = ref_circ.CollectObjectIDs();
 			}
-			DesignationFormat ref_circuit_format = ref_circ._f2ef8_(prj);
+			DesignationFormat ref_circuit_format = ref_circ.GetDesignationFormat(prj);
 			string ref_circuit_alternative_project = ref_circ._f2eff_(prj);
 			string ref_circuit_function_group = ref_circ._f2f00_(prj);
 			string ref_circuit_location = ref_circ._f2f01_(prj);
@@ -187,7 +187,7 @@ namespace GalriVia
 
 						if (pageInfo == null)
 						{
-							DesignationFormat pageFormat = circ._f2ef8_(prj);
+							DesignationFormat pageFormat = circ.GetDesignationFormat(prj);
 							string pageAlternativeProject = circ._f2eff_(prj);
 							string pageFunctionGroup = circ._f2f00_(prj);
 							string pageLocation = circ._f2f01_(prj);
@@ -310,7 +310,7 @@ namespace GalriVia
 						}
 						else
 							cmpnnt._e165_._f39ea_ = final_parent_comp.designation;
-						cmpnnt._e165_._f39eb_ = final_parent_comp.DKI._f3a01_(translations);
+						cmpnnt._e165_._f39eb_ = final_parent_comp.DKI.GetDescription(translations);
 
 						// postavi atribut tb
 						string atr_val = cmpnnt.GetAttributeValue(FTConst._f3fff_);
@@ -383,7 +383,7 @@ namespace GalriVia
 				else
 					objectIds = ref_circ.CollectObjectIDs();
 			}
-			DesignationFormat ref_circuit_format = ref_circ._f2ef8_(prj);
+			DesignationFormat ref_circuit_format = ref_circ.GetDesignationFormat(prj);
 			string ref_circuit_alternative_project = ref_circ._f2eff_(prj);
 			string ref_circuit_function_group = ref_circ._f2f00_(prj);
 			string ref_circuit_location = ref_circ._f2f01_(prj);
@@ -410,7 +410,7 @@ namespace GalriVia
 
 						if (pageInfo == null)
 						{
-							DesignationFormat pageFormat = circ._f2ef8_(prj);
+							DesignationFormat pageFormat = circ.GetDesignationFormat(prj);
 							string pageAlternativeProject = circ._f2eff_(prj);
 							string pageFunctionGroup = circ._f2f00_(prj);
 							string pageLocation = circ._f2f01_(prj);
@@ -547,19 +547,19 @@ namespace GalriVia
 									string parent_ref_circuit_function_group = (string)info[2];
 									string parent_ref_circuit_location = (string)info[3];
 
-									cmprnt.Cable._f39fd_ = final_parent_comp._f34e5_(parent_ref_circuit_format, final_parent_comp._f34d7_._f3257_,
+									cmprnt.Cable.Text = final_parent_comp._f34e5_(parent_ref_circuit_format, final_parent_comp._f34d7_._f3257_,
 										parent_ref_circuit_alternative_project, parent_ref_circuit_function_group, parent_ref_circuit_location,
 										ref_circuit_alternative_project, ref_circuit_function_group, ref_circuit_location,
 										ref_circ._f2e30_);
 								}
 								else
-									cmprnt.Cable._f39fd_ = final_parent_comp.designation;
+									cmprnt.Cable.Text = final_parent_comp.designation;
 
 								// postavi atribut tb
 								string atr_val = cmprnt.GetAttributeValue(FTConst._f4003_);
-								if (atr_val == null || atr_val != cmprnt.Cable._f39fd_)
+								if (atr_val == null || atr_val != cmprnt.Cable.Text)
 								{
-									cmprnt.SetAttribute(FTConst._f4003_, cmprnt.Cable._f39fd_, "");
+									cmprnt.SetAttribute(FTConst._f4003_, cmprnt.Cable.Text, "");
 									cmprnt.changed = changed = true;
 								}
 
@@ -640,7 +640,7 @@ namespace GalriVia
 					if (existing == null)
 					{
 						// set value
-						cable.DKI._f3a09_();
+						cable.DKI.ClearAttributes();
 						cable.changed = changed = true;
 						cable.UserAttributes.Add(attr.Clone(true));
 					}
@@ -807,8 +807,8 @@ namespace GalriVia
 						{
 							if (pot_comp.ID == junction.ID)
 								continue;
-							List<FTConnector> rml = pot_comp._f3a60_();
-							// The first other component with no _f3a60_ connectors ends the search
+							List<FTConnector> rml = pot_comp.GetConnectedConnectors();
+							// The first other component with no GetConnectedConnectors connectors ends the search
 							// for this round, and later components with the same name are not
 							// tried.
 							if (rml == null || rml.Count <= 0)

@@ -312,7 +312,7 @@ namespace GalriVia
                 // Scaling is skipped when the factor compares equal to 1, which leaves unscaled
                 // symbols untouched.
                 if (!FTCompare._f3bf1_(basic_unit, 1f))
-					comp.GraphProps._f3649_(basic_unit, false, true);
+					comp.GraphProps.Rescale(basic_unit, false, true);
 
 				comp._f127b_ = false;
 			}

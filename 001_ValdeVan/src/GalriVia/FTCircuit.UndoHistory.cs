@@ -28,7 +28,7 @@ namespace GalriVia
 					double arrow_spread = 2.0;
 					arrow_height *= basic_unit;
 					arrow_spread *= basic_unit;
-					System.Drawing.Rectangle rect = comp.GraphProps._f3650_(offset_x, offset_y, scale);
+					System.Drawing.Rectangle rect = comp.GraphProps.GetRectangle(offset_x, offset_y, scale);
 					RectangleD bounds = new RectangleD(rect);
 					bounds.Inflate(0 * scale, -5 * scale);
 					PointD[] corners = FTObject._f3599_(bounds, comp.GraphProps.rotation);
@@ -84,7 +84,7 @@ namespace GalriVia
 				half_height *= basic_unit * scale;
 				left *= basic_unit * scale;
 				right *= basic_unit * scale;
-				System.Drawing.Rectangle rect = comp.GraphProps._f3650_(offset_x, offset_y, scale);
+				System.Drawing.Rectangle rect = comp.GraphProps.GetRectangle(offset_x, offset_y, scale);
 				PointD center = new PointD(rect.Left + (rect.Width / 2), rect.Top + (rect.Height / 2));
 				PointD[] corners = new PointD[4];
 				corners[0] = corners[1] = corners[2] = corners[3] = center;
@@ -232,7 +232,7 @@ namespace GalriVia
 							}
 							else
 							{
-								connector._f3a97_();
+								connector.RemoveFlowMarker();
 								result = true;
 							}
 						}
@@ -380,13 +380,13 @@ namespace GalriVia
 									o.line = null;
 									result = true;
 									// A component of type _e164_ left with no connections, not
-									// flagged _f39a2_ and not grouped is removed once the loop
+									// flagged is_move_packed and not grouped is removed once the loop
 									// ends, so the collection being iterated is not changed.
-									if( comp1 != null && comp1.ClassType == FTObject.ObjectType._e164_ && comp1._f3a60_().Count < 1 && !comp1._f39a2_ && comp1.GroupParent == null )
+									if( comp1 != null && comp1.ClassType == FTObject.ObjectType._e164_ && comp1.GetConnectedConnectors().Count < 1 && !comp1.is_move_packed && comp1.GroupParent == null )
 									{
 										to_remove.Add(comp1);
 									}
-									if( comp2 != null && comp2.ClassType == FTObject.ObjectType._e164_ && comp2._f3a60_().Count < 1 && !comp2._f39a2_ && comp2.GroupParent == null )
+									if( comp2 != null && comp2.ClassType == FTObject.ObjectType._e164_ && comp2.GetConnectedConnectors().Count < 1 && !comp2.is_move_packed && comp2.GroupParent == null )
 									{
 										to_remove.Add(comp2);
 									}

@@ -243,7 +243,7 @@ namespace GalriVia
 
                 // Only components that report a change are marked. The ref flag is only ever set
                 // to true here, never cleared.
-                if (!comp._f3997_ && !comp._f39a2_ && comp._f3a25_(ref_circ._f2edb_, ref_circ.description))
+                if (!comp._f3997_ && !comp.is_move_packed && comp.ChangePageIfChanged(ref_circ._f2edb_, ref_circ.description))
                 {
                     modified = comp.changed = true;
                 }
@@ -351,7 +351,7 @@ namespace GalriVia
                                     {
                                         if (props == null)
                                         {
-                                            DesignationFormat df = circ._f2ef8_(prj);
+                                            DesignationFormat df = circ.GetDesignationFormat(prj);
                                             string sN1Name = circ._f2eff_(prj);
                                             string sN1Class = circ._f2f00_(prj);
                                             string sN1Type = circ._f2f01_(prj);
@@ -368,7 +368,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    DesignationFormat df = ref_circ._f2ef8_(prj);
+                    DesignationFormat df = ref_circ.GetDesignationFormat(prj);
                     string sN1Name = ref_circ._f2eff_(prj);
                     string sN1Class = ref_circ._f2f00_(prj);
                     string sN1Type = ref_circ._f2f01_(prj);
@@ -622,8 +622,8 @@ namespace GalriVia
                                                     {
                                                         // move text to neutral position
                                                         FTComponent txt2 = txt;
-                                                        RectangleD bndext = txt2.GraphProps._f364f_();
-                                                        RectangleD rect = txt2.GraphProps._f3652_();
+                                                        RectangleD bndext = txt2.GraphProps.GetRect();
+                                                        RectangleD rect = txt2.GraphProps.GetRealRect();
                                                         // Vertical wires get the label centred above the
                                                         // crossing. Horizontal wires get it 5 units to the
                                                         // right.

@@ -319,7 +319,7 @@ namespace GalriVia {
                     if (old_cmp == null && term_type == FTConnector._f3a9b_.None && !con._f3a9d_) {
                         change_component = false;
                     }
-                    if (old_cmp != null && FTCompare._f4090_(new_comp, old_cmp)) {
+                    if (old_cmp != null && FTCompare.LabelEqual(new_comp, old_cmp)) {
                         change_component = false;
                     }
                     if (change_component) {
@@ -336,7 +336,7 @@ namespace GalriVia {
                         }
                         if (con.connection == null) {
                             if (con._f3a9d_ && term_type != FTConnector._f3a9b_._e1d2_) {
-                                con._f3a97_();
+                                con.RemoveFlowMarker();
                             }
                             if (old_cmp != null) {
                                 // The old fitting leaves its group. A group left with fewer than
@@ -372,25 +372,25 @@ namespace GalriVia {
                                 new_comp._f34d7_ = old_cmp._f34d7_;
                                 new_comp.designation = old_cmp.designation;
                             }
-                            // Kind _e1d2_ clears the fitting kind and calls _f3a95_. Any other
+                            // Kind _e1d2_ clears the fitting kind and calls AddFlowMarker. Any other
                             // kind except None places the new fitting. None just clears the kind.
                             if (term_type == FTConnector._f3a9b_._e1d2_) {
                                 con._f3a9c_ = FTConnector._f3a9b_.None;
-                                con._f3a95_(basic_unit, false);
+                                con.AddFlowMarker(basic_unit, false);
                             } else if (term_type != FTConnector._f3a9b_.None) {
                                 // MarkPortClosures runs on the components before the position is adjusted
                                 // and the fitting is placed.
                                 FTCircuit.MarkPortClosures(Components, basic_unit, null);
-                                pos = con._f3a90_(pos);
+                                pos = con.RotatePosition(pos);
                                 con._f3ab2_(Components, new_comp, pos);
                                 if (con.component.GroupParent != null) {
-                                    con.component.GroupParent._f39ac_();
+                                    con.component.GroupParent.RefreshLayerList();
                                 }
                             } else {
                                 con._f3a9c_ = FTConnector._f3a9b_.None;
                             }
                             if (old_cmp == null && new_comp != null) {
-                                con._f3a8f_(new_comp, this, prj);
+                                con.CreateTerminalLabel(new_comp, this, prj);
                             }
                         }
                     }
@@ -409,8 +409,8 @@ namespace GalriVia {
                 foreach (var property in FindCircuitAutoAttributeDisplay(prj)) {
                     if (property._f2e_ == FTConst._f3ff6_ && !property._f2dd4_) {
                         // The remove-existing-text argument is true for anything that is not a
-                        // plain Component, or when _f3a4d_ returns an attribute.
-                        bool attrib_comp = comp.ClassType != FTObject.ObjectType.Component || comp._f3a4d_() != null;
+                        // plain Component, or when GetTypeAttribute returns an attribute.
+                        bool attrib_comp = comp.ClassType != FTObject.ObjectType.Component || comp.GetTypeAttribute() != null;
                         // Overload resolution picks the string-name overload here, so the null
                         // name together with own_attribute true looks up _f34ec_(null) on
                         // attrib_comp.
@@ -457,12 +457,12 @@ namespace GalriVia {
                 if (attrib == null) {
                     FTComponent auto_comp = obj as FTComponent;
                     // For objects that are neither plain components, text nor groups, a null
-                    // attribute is replaced by the one from _f3a4d_. If there is none, no label is
+                    // attribute is replaced by the one from GetTypeAttribute. If there is none, no label is
                     // made.
                     if (auto_comp != null && !auto_comp._f35aa_ && auto_comp.ClassType != FTObject.ObjectType.Component) {
                         if (auto_comp.ClassType != FTObject.ObjectType._e164_ || auto_comp._f35c2_) {
                             if (auto_comp.ClassType != FTObject.ObjectType.Text && auto_comp.ClassType != FTObject.ObjectType._e166_) {
-                                attrib = auto_comp._f3a4d_();
+                                attrib = auto_comp.GetTypeAttribute();
                                 if (attrib == null) {
                                     return null;
                                 }
@@ -578,7 +578,7 @@ namespace GalriVia {
                                 text_comp.GraphProps.origin = o_comp._f391b_();
                                 // A label that would start above the top of the symbol's bounds is
                                 // anchored at its bottom, so it grows away from the symbol.
-                                if (text_comp.GraphProps.origin.Y < o_comp.GraphProps._f364f_().Top) {
+                                if (text_comp.GraphProps.origin.Y < o_comp.GraphProps.GetRect().Top) {
                                     anchor_y = FTComponent.ComponentGraphics._f3624_.Bottom;
                                 }
                             }
@@ -689,8 +689,8 @@ namespace GalriVia {
                 // A cable with no cable attribute throws here and the method returns null.
                 text_comp.GraphProps.text_box._f3259_ = new long[1] { cable_attrib.ID };
                 cable_symbol._f34ed_(FTConst._f4003_, text_comp);
-                cable_symbol.GraphProps._f360d_();
-                text_comp.GraphProps._f360d_();
+                cable_symbol.GraphProps.SaveStateBeforeMove();
+                text_comp.GraphProps.SaveStateBeforeMove();
                 cable_symbol.GraphProps._f3616_ = 0.0;
                 cable_symbol.GraphProps._f3611_ = 1.0;
                 cable_symbol.GraphProps._f3612_ = 1.0;
@@ -760,7 +760,7 @@ namespace GalriVia {
                         }
                     }
                     foreach (FTConnector conn in mechanical) {
-                        conn.component._f3a59_(conn);
+                        conn.component.RemoveConnector(conn);
                         Components._f2dab_.Add(conn.ID);
                     }
                 }

@@ -9,13 +9,7 @@ namespace GalriVia
     // declared at the same place of FTCompare.cs.
     public static partial class FTCompare
     {
-        public static int _f4063_(string v1, string v2) { return CompareVersionString(v1, v2); }
-        public static bool _f4068_(string str) { return SkipComponentForComparison(str); }
-        public static string _f4069_(string label) { return CreateUniqueLabel(label); }
-        public static bool _f4070_(FTCircuit.DrawingLayerSet p1, FTCircuit.DrawingLayerSet p2, bool compare_inherit, bool compare_default_layer) { return SymbolGraphPropsEqual(p1, p2, compare_inherit, compare_default_layer); }
-        public static bool _f4072_(FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c1, FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions c2) { return FillPatternsEqual(c1, c2); }
-        public static bool _f4075_(PageDivisionData pd1, PageDivisionData pd2) { return SymbolPageFramesEqual(pd1, pd2); }
-        /// <summary>The sortable form of a label (its number padded), as _f4069_.</summary>
+        /// <summary>The sortable form of a label (its number padded), as CreateUniqueLabel.</summary>
         public static string NaturalKey(string label) { return CreateUniqueLabel(label); }
 
         /// <summary>NaturalComparer under the program's name.</summary>
@@ -23,9 +17,6 @@ namespace GalriVia
         {
             public static int Compare(string x, string y) { return NaturalComparer.Compare(x, y); }
         }
-        public static bool _f4076_(string a, string b, bool null_eq_empty = false) { return StringsEqual(a, b, null_eq_empty); }
-        public static bool _f4077_(string[] a, string[] b) { return StringArrayEqual(a, b); }
-        public static bool _f407e_(string fullname1, string fullname2) { return FileArrayEqual(fullname1, fullname2); }
 
         public static bool _f3bf1_(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool _f3bf1_(float x, float y) { return SymbolDoublesEqual(x, y); }
@@ -39,25 +30,6 @@ namespace GalriVia
         public static bool _f4083_(float x) { return SymbolDoubleIsZero(x); }
         public static bool _f4083_(SizeD s) { return SymbolDoubleIsZero(s); }
         public static bool _f4083_(PointD p) { return SymbolDoubleIsZero(p); }
-        public static bool _f4084_(double x, double y, double eps) { return SymbolDoublesNear(x, y, eps); }
-        public static bool _f4084_(PointD a, PointD b, double eps) { return SymbolDoublesNear(a, b, eps); }
-        public static bool _f4084_(SizeD a, SizeD b, double eps) { return SymbolDoublesNear(a, b, eps); }
-        public static bool _f4085_(Color col1, Color col2) { return AreColorsSame(col1, col2); }
-        public static bool _f4086_(Color col) { return ColorIsTransparent(col); }
-        public static bool _f4087_(Color col) { return ColorIsBlack(col); }
-        public static bool _f4088_(double x, double y) { return SymbolAngleEquals(x, y); }
-        public static bool _f408d_(FTConnector c1, FTConnector c2) { return FTConnectorEqual(c1, c2); }
-        public static bool _f408e_(FTComponent.DkiInfo dki1, FTComponent.DkiInfo dki2) { return DKIEqual(dki1, dki2); }
-        public static bool _f408f_(FTComponent c1, FTComponent c2, string exclude_attrib = null) { return FTComponentEqual(c1, c2, exclude_attrib); }
-        public static bool _f4090_(FTComponent t1, FTComponent t2) { return LabelEqual(t1, t2); }
-        public static double _f4091_(PointD p1, PointD p2) { return Distance(p1, p2); }
-        public static double _f4091_(Point p1, Point p2) { return Distance(p1, p2); }
-        public static double _f4091_(PointF p1, PointF p2) { return Distance(p1, p2); }
-        public static double _f4091_(PointD p, LineD l) { return Distance(p, l); }
-        public static double _f4092_(PointD p1, PointD p2) { return Distance2(p1, p2); }
-        public static double _f4094_(PointD p, LineD l) { return SegmentDistance(p, l); }
-        public static bool _f4097_(PointD[] p1, PointD[] p2) { return RectangleIntersectsRect(p1, p2); }
-        public static bool _f409d_(PointD[] p, RectangleD r) { return PolygonIntersectsRect(p, r); }
 
         /// <summary>
         /// Whether two objects of one class hold equal values: public fields and readable

@@ -305,7 +305,7 @@ namespace GalriVia
 						{
 							_f381d_(g, renderer, zoom, scale, offset, " G" + graphName + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, GraphProps.extent.Height / 2.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.White);
 						}
-						string activatedBy = _f3a3d_("ActivatedByStep");
+						string activatedBy = GetSlot("ActivatedByStep");
 						if (!string.IsNullOrEmpty(activatedBy))
 						{
 							_f381d_(g, renderer, zoom, scale, offset, activatedBy + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, -GraphProps.extent.Height / 2.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.White);
@@ -405,7 +405,7 @@ namespace GalriVia
 			RectangleD bb = _f399d_().GraphProps.GetRealExtent();
 			foreach (FTComponent item in _f399d_()._f39a1_)
 			{
-				foreach (FTComponent item2 in item._f3a4f_())
+				foreach (FTComponent item2 in item.GetAllRelatedComponents())
 				{
 					RectangleD realExtent = item2.GraphProps.GetRealExtent();
 					bb.Combine(realExtent);
@@ -441,7 +441,7 @@ namespace GalriVia
 				}
 				if (kb != null)
 				{
-					FTKB.KBClass picMap = kb._f3e3d_(_f358e_);
+					FTKB.KBClass picMap = kb.GetClassByAlias(_f358e_);
 					if (picMap != null)
 					{
 						if (string.IsNullOrEmpty(picture))
@@ -497,7 +497,7 @@ namespace GalriVia
 								FTComponent sample = SharedResources._f33aa_;
 								if (sample != null)
 								{
-									ComponentGraphics.LayerInfo sampleTriangle = sample.GraphProps._f364b_("TRI");
+									ComponentGraphics.LayerInfo sampleTriangle = sample.GraphProps.GetLayer("TRI");
 									if (sampleTriangle != null)
 									{
 										triangle._f37e4_(sampleTriangle.Clone(true, true)._f37e1_);
@@ -512,13 +512,13 @@ namespace GalriVia
 								FTComponent flowSample = SharedResources._f33aa_;
 								if (flowSample != null)
 								{
-									ComponentGraphics.LayerInfo sampleBar = flowSample.GraphProps._f364b_("VOLM");
+									ComponentGraphics.LayerInfo sampleBar = flowSample.GraphProps.GetLayer("VOLM");
 									if (sampleBar != null)
 									{
 										volumeBar._f37e4_(sampleBar.Clone(true, true)._f37e1_);
 									}
 								}
-								string measureVol = _f3a3d_("MEASURE_VOL");
+								string measureVol = GetSlot("MEASURE_VOL");
 								// The volume bar is shown when MEASURE_VOL starts with T, ignoring
 								// case, for example "True".
 								bool visible = !string.IsNullOrEmpty(measureVol) && measureVol.ToUpper().StartsWith("T");
@@ -543,7 +543,7 @@ namespace GalriVia
 								if (!FTCompare._f3bf1_(scale, 1.0))
 								{
 									// Only the x axis is scaled.
-									symbol.GraphProps._f3649_(scale, true, false);
+									symbol.GraphProps.Rescale(scale, true, false);
 								}
 								double offsetX = (symbol.GraphProps.extent.Width - GraphProps.extent.Width) / 2.0;
 								double offsetY = (symbol.GraphProps.extent.Height - GraphProps.extent.Height) / 2.0;
@@ -568,7 +568,7 @@ namespace GalriVia
 						}
 						// The CAM helper is added only once, because its existence is checked
 						// first, and only for components with an "actuated" attribute.
-						if (GraphProps.Layers != null && GraphProps.Layers.Length != 0 && _f34d1_._f1641_("actuated") != null && GraphProps._f364b_("CAM") == null)
+						if (GraphProps.Layers != null && GraphProps.Layers.Length != 0 && _f34d1_._f1641_("actuated") != null && GraphProps.GetLayer("CAM") == null)
 						{
 							double arrowX = (0f - GraphProps.extent.Width) / 2;
 							double factor = -0.5;
@@ -583,7 +583,7 @@ namespace GalriVia
 							FTComponent camSample = SharedResources._f33aa_;
 							if (camSample != null)
 							{
-								ComponentGraphics.LayerInfo sampleLayer = camSample.GraphProps._f364b_(elementName);
+								ComponentGraphics.LayerInfo sampleLayer = camSample.GraphProps.GetLayer(elementName);
 								if (sampleLayer != null)
 								{
 									camera._f37e4_(sampleLayer.Clone(true, true)._f37e1_);

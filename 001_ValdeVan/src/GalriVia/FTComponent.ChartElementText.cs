@@ -73,7 +73,7 @@ namespace GalriVia
             firstText = secondText = null;
             try
             {
-                List<FTConnector> connectors = _f3a60_();
+                List<FTConnector> connectors = GetConnectedConnectors();
                 if (connectors != null && connectors.Count == 1)
                 {
                     FTLine line = connectors[0].line;
@@ -260,7 +260,7 @@ namespace GalriVia
 
                 if (painter != null)
                 {
-                    if (!FTCompare._f4086_(back_color))
+                    if (!FTCompare.ColorIsTransparent(back_color))
                     {
                         Rectangle rect = new Rectangle((int)loc.X, (int)loc.Y, (int)sz.Width, (int)sz.Height);
                         painter.FillRectangle(SharedResources.GetBrush(back_color), rect, transform);
@@ -280,7 +280,7 @@ namespace GalriVia
 
                     try
                     {
-                        if (!FTCompare._f4086_(back_color))
+                        if (!FTCompare.ColorIsTransparent(back_color))
                         {
                             g.FillRectangle(SharedResources.GetBrush(back_color), new RectangleF(loc, sz));
                         }
@@ -487,7 +487,7 @@ namespace GalriVia
 
                 if (painter != null)
                 {
-                    if (!FTCompare._f4086_(back_color))
+                    if (!FTCompare.ColorIsTransparent(back_color))
                     {
                         if (!FTCompare._f4083_(rotation % 360))
                         {
@@ -523,7 +523,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    if (!FTCompare._f4086_(back_color))
+                    if (!FTCompare.ColorIsTransparent(back_color))
                     {
                         if (!FTCompare._f4083_(rotation % 360))
                         {

@@ -58,7 +58,7 @@ namespace GalriVia
 									double ay = refY + y1 * n + dy;
 									// A marker is hit only when the pointer is strictly closer
 									// than tolerance to its scaled, offset anchor.
-									if (FTCompare._f4091_(new PointD(px, py), new PointD(ax, ay)) < tolerance)
+									if (FTCompare.Distance(new PointD(px, py), new PointD(ax, ay)) < tolerance)
 									{
 										hit_point = new PointD(ax, ay);
 										return true;
@@ -98,10 +98,10 @@ namespace GalriVia
 											// y2 so the line code can be shared. They are reset to
 											// 0 right after the scaled coordinates are taken, so a
 											// polyline leaves these fields at 0.
-											x1 = _f36da_[index - 1];
-											y1 = _f36db_[index - 1];
-											x2 = _f36da_[index];
-											y2 = _f36db_[index];
+											x1 = x_values[index - 1];
+											y1 = y_values[index - 1];
+											x2 = x_values[index];
+											y2 = y_values[index];
 										}
 										double ax = refX + x1 * m + dx;
 										double ay = refY + y1 * n + dy;
@@ -129,7 +129,7 @@ namespace GalriVia
 											// coordinate kept.
 											if (FTCompare._f3bf1_(ax, bx))
 											{
-												if (FTCompare._f4084_(
+												if (FTCompare.SymbolDoublesNear(
 													px, ax, tolerance))
 												{
 													hit_point = new PointD(ax, py);
@@ -138,17 +138,17 @@ namespace GalriVia
 											}
 											else if (FTCompare._f3bf1_(ay, by))
 											{
-												if (FTCompare._f4084_(
+												if (FTCompare.SymbolDoublesNear(
 													py, ay, tolerance))
 												{
 													hit_point = new PointD(px, ay);
 													return true;
 												}
 											}
-											else if (FTCompare._f4084_(
+											else if (FTCompare.SymbolDoublesNear(
 												py, ay + (px - ax) *
 												(by - ay) / (bx - ax), tolerance)
-												|| FTCompare._f4084_(
+												|| FTCompare.SymbolDoublesNear(
 												px, ax + (py - ay) *
 												(bx - ax) / (by - ay), tolerance))
 											{
@@ -171,7 +171,7 @@ namespace GalriVia
 														footX = Math.Max(ax, bx);
 												}
 												double footY = b + k * footX;
-												double dist = FTCompare._f4091_(new PointD(px, py), new PointD(footX, footY));
+												double dist = FTCompare.Distance(new PointD(px, py), new PointD(footX, footY));
 												if (dist < min)
 												{
 													nearest = new PointD(footX, footY);
@@ -182,7 +182,7 @@ namespace GalriVia
 										}
 										if (type != _f36cc_._e19c_)
 											break;
-										if (++index >= _f36da_.Length)
+										if (++index >= x_values.Length)
 											break;
 									}
 									// The nearest segment over the whole polyline wins. index then
@@ -235,7 +235,7 @@ namespace GalriVia
 									// The edges are tried in order: top, bottom, left, right, then
 									// centre. The first match wins, so near a corner the top or
 									// bottom edge is preferred.
-									if (FTCompare._f4084_(py, top, tolerance) &&
+									if (FTCompare.SymbolDoublesNear(py, top, tolerance) &&
 										px >= left - tolerance && px <= right + tolerance)
 									{
 										// When the pointer lies exactly on a vertical edge inside
@@ -254,7 +254,7 @@ namespace GalriVia
 										}
 										found = true;
 									}
-									else if (FTCompare._f4084_(
+									else if (FTCompare.SymbolDoublesNear(
 										py, bottom, tolerance) && px >= left - tolerance &&
 										px <= right + tolerance)
 									{
@@ -269,7 +269,7 @@ namespace GalriVia
 										}
 										found = true;
 									}
-									else if (FTCompare._f4084_(
+									else if (FTCompare.SymbolDoublesNear(
 										px, left, tolerance) && py >= top - tolerance &&
 										py <= bottom + tolerance)
 									{
@@ -284,7 +284,7 @@ namespace GalriVia
 										}
 										found = true;
 									}
-									else if (FTCompare._f4084_(
+									else if (FTCompare.SymbolDoublesNear(
 										px, right, tolerance) && py >= top - tolerance &&
 										py <= bottom + tolerance)
 									{
@@ -299,9 +299,9 @@ namespace GalriVia
 										}
 										found = true;
 									}
-									else if (FTCompare._f4084_(
+									else if (FTCompare.SymbolDoublesNear(
 										px, (left + right) / 2, tolerance) &&
-										FTCompare._f4084_(py, (top + bottom) / 2, tolerance))
+										FTCompare.SymbolDoublesNear(py, (top + bottom) / 2, tolerance))
 									{
 										hit = new PointD((left + right) / 2, (top + bottom) / 2);
 										found = true;
@@ -355,7 +355,7 @@ namespace GalriVia
 								double radius = r1 * m;
 								// The shape is hit when the pointer's distance from the centre is
 								// within tolerance of the radius.
-								if (FTCompare._f4084_(FTCompare._f4091_(
+								if (FTCompare.SymbolDoublesNear(FTCompare.Distance(
 									new PointD(px, py), new PointD(cx, cy)), radius, tolerance))
 								{
 									double start = _f2f9c_;
@@ -431,8 +431,8 @@ namespace GalriVia
 													double sy = -Math.Sin(_f2f9c_ * Math.PI / 180) * radius;
 													double ex = Math.Cos(this.end * Math.PI / 180) * radius;
 													double ey = -Math.Sin(this.end * Math.PI / 180) * radius;
-													if (FTCompare._f4091_(new PointD(sx + cx, sy + cy), new PointD(px, py)) <
-														FTCompare._f4091_(new PointD(ex + cx, ey + cy), new PointD(px, py)))
+													if (FTCompare.Distance(new PointD(sx + cx, sy + cy), new PointD(px, py)) <
+														FTCompare.Distance(new PointD(ex + cx, ey + cy), new PointD(px, py)))
 													{
 														hx = sx;
 														hy = sy;
@@ -453,28 +453,28 @@ namespace GalriVia
 								{
 									// With check_outside, the four corners of the bounding square
 									// also snap. They are tried in this order.
-									if (FTCompare._f4084_(px, cx + radius, tolerance) &&
-										FTCompare._f4084_(py, cy + radius, tolerance))
+									if (FTCompare.SymbolDoublesNear(px, cx + radius, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy + radius, tolerance))
 									{
 										hit_point = new PointD(cx + radius, cy + radius);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx - radius, tolerance) &&
-										FTCompare._f4084_(py, cy + radius, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx - radius, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy + radius, tolerance))
 									{
 										hit_point = new PointD(cx - radius,
 											cy + radius);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx + radius, tolerance) &&
-										FTCompare._f4084_(py, cy - radius, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx + radius, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy - radius, tolerance))
 									{
 										hit_point = new PointD(cx + radius,
 											cy - radius);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx - radius, tolerance) &&
-										FTCompare._f4084_(py, cy - radius, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx - radius, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy - radius, tolerance))
 									{
 										hit_point = new PointD(cx - radius,
 											cy - radius);
@@ -512,7 +512,7 @@ namespace GalriVia
 								double cx = refX + x1 * m + dx;
 								double cy = refY + y1 * n + dy;
 								double rx = r1 * m;
-								double ry = _f36d3_ * n;
+								double ry = r2 * n;
 								// The foci lie on the longer axis. For example, rx=5 and ry=3 give
 								// focal=4, so the foci are at cx±4.
 								double focal = rx >= ry ? Math.Sqrt(rx * rx - ry * ry) : Math.Sqrt(ry * ry - rx * rx);
@@ -522,7 +522,7 @@ namespace GalriVia
 								double f2y = rx >= ry ? cy : cy + focal;
 								// A point is on the ellipse when its distances to the two foci add
 								// up to the major axis. In the example above, that sum is 10.
-								if (FTCompare._f4084_(2 * Math.Max(rx, ry), FTCompare._f4091_(new PointD(px, py), new PointD(f1x, f1y)) + FTCompare._f4091_(new PointD(px, py), new PointD(f2x, f2y)), tolerance))
+								if (FTCompare.SymbolDoublesNear(2 * Math.Max(rx, ry), FTCompare.Distance(new PointD(px, py), new PointD(f1x, f1y)) + FTCompare.Distance(new PointD(px, py), new PointD(f2x, f2y)), tolerance))
 								{
 									double start = _f2f9c_;
 									double end = this.end;
@@ -584,18 +584,18 @@ namespace GalriVia
 												if (!(start > end) ||
 													angle < start && angle > end)
 												{
-													// The arc end points come from _f3761_ and are then
+													// The arc end points come from GetRayPoint and are then
 													// scaled by m and n, as in the code.
-													PointD startPoint = _f3761_(_f2f9c_, m, n,
+													PointD startPoint = GetRayPoint(_f2f9c_, m, n,
 														false);
 													double sx = startPoint.X * m;
 													double sy = startPoint.Y * n;
-													PointD endPoint = _f3761_(this.end, m, n,
+													PointD endPoint = GetRayPoint(this.end, m, n,
 														false);
 													double ex = endPoint.X * m;
 													double ey = endPoint.Y * n;
-													if (FTCompare._f4091_(new PointD(sx + cx, sy + cy), new PointD(px, py)) <
-														FTCompare._f4091_(new PointD(ex + cx, ey + cy), new PointD(px, py)))
+													if (FTCompare.Distance(new PointD(sx + cx, sy + cy), new PointD(px, py)) <
+														FTCompare.Distance(new PointD(ex + cx, ey + cy), new PointD(px, py)))
 													{
 														hx = sx;
 														hy = sy;
@@ -621,27 +621,27 @@ namespace GalriVia
 								}
 								if (check_outside)
 								{
-									if (FTCompare._f4084_(px, cx + rx, tolerance) &&
-										FTCompare._f4084_(py, cy + ry, tolerance))
+									if (FTCompare.SymbolDoublesNear(px, cx + rx, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy + ry, tolerance))
 									{
 										hit_point = new PointD(cx + rx, cy + ry);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx - rx, tolerance) &&
-										FTCompare._f4084_(py, cy + ry, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx - rx, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy + ry, tolerance))
 									{
 										hit_point = new PointD(cx - rx,
 											cy + ry);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx + rx, tolerance) &&
-										FTCompare._f4084_(py, cy - ry, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx + rx, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy - ry, tolerance))
 									{
 										hit_point = new PointD(cx + rx, cy - ry);
 										return true;
 									}
-									else if (FTCompare._f4084_(px, cx - rx, tolerance) &&
-										FTCompare._f4084_(py, cy - ry, tolerance))
+									else if (FTCompare.SymbolDoublesNear(px, cx - rx, tolerance) &&
+										FTCompare.SymbolDoublesNear(py, cy - ry, tolerance))
 									{
 										hit_point = new PointD(cx - rx, cy - ry);
 										return true;
@@ -685,7 +685,7 @@ namespace GalriVia
 										{
 											// A valid polyline segment index runs from 1 to
 											// Length-1.
-											if (index < 1 || index >= _f36da_.Length)
+											if (index < 1 || index >= x_values.Length)
 											{
 												hit_point = new PointD();
 												return false;
@@ -703,10 +703,10 @@ namespace GalriVia
 										}
 										if (type == _f36cc_._e19c_)
 										{
-											x1 = _f36da_[index - 1];
-											y1 = _f36db_[index - 1];
-											x2 = _f36da_[index];
-											y2 = _f36db_[index];
+											x1 = x_values[index - 1];
+											y1 = y_values[index - 1];
+											x2 = x_values[index];
+											y2 = y_values[index];
 										}
 										double ax = refX + x1 * m + dx;
 										double ay = refY + y1 * n + dy;
@@ -843,8 +843,8 @@ namespace GalriVia
 										}
 										else
 										{
-											if (FTCompare._f4091_(new PointD(px, py), new PointD(hx, top)) <
-											FTCompare._f4091_(new PointD(px, py), new PointD(hx, bottom)))
+											if (FTCompare.Distance(new PointD(px, py), new PointD(hx, top)) <
+											FTCompare.Distance(new PointD(px, py), new PointD(hx, bottom)))
 											{
 												hy = top;
 											}
@@ -904,9 +904,9 @@ namespace GalriVia
 											double upperY = hy - point.Y + cy;
 											double lowerX = hx - point.X + cx;
 											double lowerY = -hy - point.Y + cy;
-											if (FTCompare._f4091_(new PointD(lowerX + cx,
+											if (FTCompare.Distance(new PointD(lowerX + cx,
 												lowerY + cy), point) <
-												FTCompare._f4091_(new PointD(upperX + cx,
+												FTCompare.Distance(new PointD(upperX + cx,
 												upperY + cy), point))
 											{
 												upperX = lowerX;
@@ -943,7 +943,7 @@ namespace GalriVia
 										double cx = refX + x1 * m + dx;
 										double cy = refY + y1 * n + dy;
 										double rx = r1 * m;
-										double ry = _f36d3_ * n;
+										double ry = r2 * n;
 										double hx;
 										double hy;
 										if (FTCompare._f3bf1_(px, cx))
@@ -980,8 +980,8 @@ namespace GalriVia
 												double diffY = _f3595_(0, _f36d5_, hx, hy) - point.Y + cy;
 												double altX = _f3595_(1, _f36d5_, hx, -hy) - point.X + cx;
 												double altY = _f3595_(0, _f36d5_, hx, -hy) - point.Y + cy;
-												if (FTCompare._f4091_(new PointD(altX + cx, altY + cy), point) <
-													FTCompare._f4091_(new PointD(diffX + cx, diffY + cy), point))
+												if (FTCompare.Distance(new PointD(altX + cx, altY + cy), point) <
+													FTCompare.Distance(new PointD(diffX + cx, diffY + cy), point))
 												{
 													diffX = altX;
 													hy = -hy;
@@ -1000,8 +1000,8 @@ namespace GalriVia
 												double nextDiffY = _f3595_(0, _f36d5_, nextX, nextY) - point.Y + cy;
 												double nextAltX = _f3595_(1, _f36d5_, nextX, -nextY) - point.X + cx;
 												double nextAltY = _f3595_(0, _f36d5_, nextX, -nextY) - point.Y + cy;
-												if (FTCompare._f4091_(new PointD(nextAltX + cx, nextAltY + cy), point) <
-													FTCompare._f4091_(new PointD(nextDiffX + cx, nextDiffY + cy), point))
+												if (FTCompare.Distance(new PointD(nextAltX + cx, nextAltY + cy), point) <
+													FTCompare.Distance(new PointD(nextDiffX + cx, nextDiffY + cy), point))
 												{
 													nextDiffX = nextAltX;
 													nextY = -nextY;

@@ -16,7 +16,7 @@ namespace GalriVia
         {
             // Template holding every cylinder part as a named layer; its layers are cloned below
             // and never changed in place.
-            FTComponent assembly_comp = this._f3987_ ? SharedResources._f33a7_ : SharedResources._f33a6_;
+            FTComponent assembly_comp = this.is_hydraulic_cylinder ? SharedResources._f33a7_ : SharedResources._f33a6_;
 
             // Rotation and both scale factors are saved and reset to identity so that all layout
             // below works in unrotated, unscaled template units. They are restored at the end even
@@ -36,12 +36,12 @@ namespace GalriVia
                 Dictionary<FTConnector, PointD> conn_pos = new Dictionary<FTConnector, PointD>();
                 foreach (FTConnector conn in GetAllConnectors( ))
                 {
-                    // For connectors with this flag set, _f3a97_ is called and the flag is then
+                    // For connectors with this flag set, RemoveFlowMarker is called and the flag is then
                     // set again, because the call may clear it. The flag is cleared for good at
                     // the end, where visible connectors are redrawn.
                     if (conn._f3a9d_)
                     {
-                        conn._f3a97_();
+                        conn.RemoveFlowMarker();
                         conn._f3a9d_ = true;
                     }
                     conn_pos.Add( conn, conn.GraphProps._f3a8a_);
@@ -585,7 +585,7 @@ namespace GalriVia
                                                 else
                                                 {
                                                     if (conn0.connection != null)
-                                                        conn0._f3ac4_();
+                                                        conn0.Disconnect();
                                                     if (conn0._f3a9a_ != null)
                                                     {
                                                         if (conn0._f3a9a_.GroupParent != null && conn0._f3a9a_.GroupParent.group_members.Contains(conn0._f3a9a_))
@@ -620,7 +620,7 @@ namespace GalriVia
                                     PointD ref0 = GraphProps._f3603_;
                                     SizeD bound0 = GraphProps._f3604_;
 
-                                    GraphProps._f3649_(fx, true, false);
+                                    GraphProps.Rescale(fx, true, false);
 
                                     GraphProps.origin = origin0;
                                     GraphProps.extent = ext0;
@@ -712,7 +712,7 @@ namespace GalriVia
                                         {
                                             tg._f3a9d_ = false;
                                             if ( tg.GraphProps.visible)
-                                                tg._f3a95_( circ_comps.basic_unit, false);
+                                                tg.AddFlowMarker( circ_comps.basic_unit, false);
                                         }
                                     }
                                 }

@@ -19,7 +19,7 @@ namespace GalriVia
 			{
 				try
 				{
-					string t = circ._f2ef6_(prj, ori_dsg.designating_system);
+					string t = circ.GetDesignationFormatString(prj, ori_dsg.designating_system);
 					if(t!=null && t.Contains("%CM%"))
 					{
 						// All changes go to this clone, so a null return leaves the caller's

@@ -27,11 +27,11 @@ namespace GalriVia
                 circuit.Components = new FTCircuit.ComponentList<FTComponent>();
                 var root_component = this.Clone(true, true, true);
                 circuit.Components.Add(root_component);
-                // Components in group_members are added through the clone's _f3a0d_ so they appear in
+                // Components in group_members are added through the clone's GetAllSubComponents so they appear in
                 // the preview too.
                 if (this.group_members != null)
                 {
-                    circuit.Components.AddRange(root_component._f3a0d_());
+                    circuit.Components.AddRange(root_component.GetAllSubComponents());
                 }
                 circuit.Components = circuit.Clone(true, true, true); // copies all
                 foreach (var comp in circuit.Components)
@@ -118,7 +118,7 @@ namespace GalriVia
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
                             ComponentGraphics.LayerInfo._s2d_ prim2 = GraphProps.Layers[0]._f37e1_[0];
-                            val = FTCompare._f4091_(new PointD(prim2.x1 * sx,
+                            val = FTCompare.Distance(new PointD(prim2.x1 * sx,
                                                                        prim2.y1 * sy),
                                                             new PointD(prim2.x2 * sx,
                                                                        prim2.y2 * sy));
@@ -178,8 +178,8 @@ namespace GalriVia
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
-                            double angle1 = FTMath._f41c3_(prim._f2f9c_, sx * 1, sy * 1),
-                                   angle2 = FTMath._f41c3_(prim.end, sx * 1, sy * 1) - angle1;
+                            double angle1 = FTMath.EllipseAngle(prim._f2f9c_, sx * 1, sy * 1),
+                                   angle2 = FTMath.EllipseAngle(prim.end, sx * 1, sy * 1) - angle1;
                             // A negative sweep is wrapped into 0..360, so a start of 300 and an
                             // end of 30 give -270 and then 90.
                             if (angle2 < 0) angle2 = 360 + angle2;
@@ -324,9 +324,9 @@ namespace GalriVia
                                 prims[1].y2 = prims[1].y2 * sy;
                             }
                             // must be Arc
-                            prims[last]._f2f9c_ = FTMath._f41c3_(prims[last]._f2f9c_,
+                            prims[last]._f2f9c_ = FTMath.EllipseAngle(prims[last]._f2f9c_,
                                 abs_sx * 1, abs_sy * 1);
-                            prims[last].end = FTMath._f41c3_(prims[last].end,
+                            prims[last].end = FTMath.EllipseAngle(prims[last].end,
                                 abs_sx * 1, abs_sy * 1);
 
                             // If y-scale is negative, exchange start and end angles and mirror arc in horizontal direction
@@ -363,7 +363,7 @@ namespace GalriVia
                                 // Both radii are set to the same value, the distance from the arc
                                 // centre to the end of the first line, so the arc stays circular
                                 // and reaches that line.
-                                prims[last].r1 = prims[last]._f36d3_ = FTCompare._f4091_(arc_end,
+                                prims[last].r1 = prims[last].r2 = FTCompare.Distance(arc_end,
                                     new PointD(prims[0].x2, prims[0].y2));
 
                                 prims[last].x1 = arc_end.X;
@@ -373,7 +373,7 @@ namespace GalriVia
                             {
                                 // Scale the radii
                                 prims[last].r1 = prims[last].r1 * abs_sx;
-                                prims[last]._f36d3_ = prims[last]._f36d3_ * abs_sy;
+                                prims[last].r2 = prims[last].r2 * abs_sy;
                             }
                         }
                         else
@@ -455,7 +455,7 @@ namespace GalriVia
                             double delta_raw_X = GraphProps.origin.X - raw_extent.X;
                             double delta_raw_Y = GraphProps.origin.Y - raw_extent.Y;
                             // scale with new size from center (left/bottom corner static)
-                            this.GraphProps._f364e_(delta_X / 2.0 + delta_raw_X,
+                            this.GraphProps.OffsetPrimitives(delta_X / 2.0 + delta_raw_X,
                                 delta_Y / 2.0 + delta_raw_Y, false);
 
                             // set div size
@@ -1009,7 +1009,7 @@ namespace GalriVia
                     double start_angle = prims[2]._f2f9c_ < prims[2].end ? prims[2]._f2f9c_ + prims[2].end :
                         prims[2]._f2f9c_ + prims[2].end + 360;
                     double angle = start_angle / 2;
-                    var arc_mitte = prims[2]._f376a_(angle, 1, 1);
+                    var arc_mitte = prims[2].GetAnglePoint(angle, 1, 1);
                     add_y = (arc_mitte.Y + prims[2].y1) * sgn_y;
                     sgn_y *= Math.Sign(add_y * sgn_y);
                     add_x = arc_mitte.X + prims[2].x1;
@@ -1378,11 +1378,11 @@ namespace GalriVia
         {
             get
             {
-                if (this._f3984_)
+                if (this.is_pneumatic_cylinder)
                 {
                     return true;
                 }
-                else if (this._f398a_)
+                else if (this.is_directional_valve_pneu)
                 {
                     return true;
                 }

@@ -29,7 +29,7 @@ namespace GalriVia
 						// must stay.
 						if (!_f37d2_)
 						{
-							arrow_rot = FTMath._f41c3_(arrow_rot, Math.Abs(_f1519_), Math.Abs(_f151a_));
+							arrow_rot = FTMath.EllipseAngle(arrow_rot, Math.Abs(_f1519_), Math.Abs(_f151a_));
 							var max = System.Math.Max(Math.Abs(_f1519_), Math.Abs(_f151a_));
 							_f1519_ = Math.Sign(_f1519_) * max;
 							_f151a_ = Math.Sign(_f151a_) * max;
@@ -639,12 +639,12 @@ namespace GalriVia
 						}
 						// A fill needs at least three points and a non-transparent fill color.
 						// draw_only_caps suppresses it along with the body line.
-						if (!FTCompare._f4085_(fill_color, Color.Transparent) && xs.Length > 2 && !draw_only_caps)
+						if (!FTCompare.AreColorsSame(fill_color, Color.Transparent) && xs.Length > 2 && !draw_only_caps)
 						{
 							SolidBrush solidBrush = SharedResources.GetBrush(fill_color);
 							FillPolygon(g, solidBrush, screen_x, screen_y);
 						}
-						if (!FTCompare._f4085_(fill_color, color) || thickness > 0.0)
+						if (!FTCompare.AreColorsSame(fill_color, color) || thickness > 0.0)
 						{
 							Pen pen = SharedResources.GetPen(zoom, color, thickness, options._f1511_ ? style : LineStyle.STY_SOLID);
 							try
@@ -732,7 +732,7 @@ namespace GalriVia
 					{
 						// Only segments longer than 3 units get the stroke. It covers the last 3
 						// units, ending at the segment's end point.
-						if (FTCompare._f4091_(new PointD(start_x, start_y), new PointD(end_x, end_y)) > 3.0)
+						if (FTCompare.Distance(new PointD(start_x, start_y), new PointD(end_x, end_y)) > 3.0)
 						{
 							double newx2;
 							double newy2;

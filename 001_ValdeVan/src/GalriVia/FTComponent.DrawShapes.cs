@@ -546,7 +546,7 @@ namespace GalriVia
                                     }
                                     double extent = 0;
                                     bool flag;
-                                    foreach (var l in TextMeasure._f3e59_(e, text, drawFont, out flag))
+                                    foreach (var l in TextMeasure.FmtLabels(e, text, drawFont, out flag))
                                     {
                                         // Each laid-out line is compressed to the box width but
                                         // never stretched: scale stays within -1 to 1.

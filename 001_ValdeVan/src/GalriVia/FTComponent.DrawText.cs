@@ -261,7 +261,7 @@ namespace GalriVia
 							try
 							{
 								/**** Fill background ****/
-								if (!FTCompare._f4085_(backColor, System.Drawing.Color.Transparent))
+								if (!FTCompare.AreColorsSame(backColor, System.Drawing.Color.Transparent))
 								{
 									// Only the first row band is filled, and only when a row is
 									// under four font heights tall. For example, h = 100 with 5
@@ -279,7 +279,7 @@ namespace GalriVia
 
 
 								/**** Draw lattice ****/
-								if (!FTCompare._f4085_(latticeColor, System.Drawing.Color.Transparent))
+								if (!FTCompare.AreColorsSame(latticeColor, System.Drawing.Color.Transparent))
 								{
 									System.Drawing.Pen latticePen = SharedResources.GetPen(latticeColor, lattice_thickness);
 									double lineY = y1 + mirror * (h / lineCount);
@@ -520,7 +520,7 @@ namespace GalriVia
 									System.Drawing.Graphics.FromImage(SharedResources._f3394_)
 									: SharedResources.reference_device.CreateGraphics())
 								{
-									System.Drawing.Font font = SharedResources.GetFont(graphics, font_name, Math.Abs(_f110c_), _f242_);
+									System.Drawing.Font font = SharedResources.GetFont(graphics, font_name, Math.Abs(text_height), _f242_);
 									// On a null font, w and h are reset to 0, but x1 and y1 keep
 									// their earlier values.
 									w = 0;
@@ -545,34 +545,34 @@ namespace GalriVia
 										for (int i = 0; i < lineCount; i++)
 										{
 											System.Drawing.SizeF sf = graphics.MeasureString(_f303a_[i], font);
-											// Line widths are multiplied by |_f36a3_|, so a
+											// Line widths are multiplied by |text_stretch|, so a
 											// negative value only flips the alignment below and
 											// never gives a negative width.
-											_f987_[i] = sf.Width * Math.Abs(_f36a3_);
+											_f987_[i] = sf.Width * Math.Abs(text_stretch);
 
 											if (_f987_[i] > w) w = _f987_[i];
 											h += sf.Height;
-											// Between lines, extra spacing of (_f36d9_ - 1) × 0.4
+											// Between lines, extra spacing of (line_stretch - 1) × 0.4
 											// × the line height is added. A value of 1 adds
 											// nothing, and values below 1 pull the lines closer
 											// together.
-											if (i < lineCount - 1) h += (_f36d9_ - 1) * sf.Height * 0.4;
+											if (i < lineCount - 1) h += (line_stretch - 1) * sf.Height * 0.4;
 										}
 
 										double px = point.X;
 										double py = point.Y;
 
 										//apply justify and alignment
-										if (_f36a3_ >= 0 && _f2ff8_ == _f3623_.Left
-											|| _f36a3_ < 0 && _f2ff8_ == _f3623_.Right) x1 = px;
-										else if (_f36a3_ >= 0 && _f2ff8_ == _f3623_.Right
-											|| _f36a3_ < 0 && _f2ff8_ == _f3623_.Left) x1 = px - w;
+										if (text_stretch >= 0 && _f2ff8_ == _f3623_.Left
+											|| text_stretch < 0 && _f2ff8_ == _f3623_.Right) x1 = px;
+										else if (text_stretch >= 0 && _f2ff8_ == _f3623_.Right
+											|| text_stretch < 0 && _f2ff8_ == _f3623_.Left) x1 = px - w;
 										else x1 = px - w / 2;
 
-										if (_f110c_ >= 0 && _f2ff7_ == _f3624_.Top
-											|| _f110c_ < 0 && _f2ff7_ == _f3624_.Bottom) y1 = py;
-										else if (_f110c_ >= 0 && _f2ff7_ == _f3624_.Bottom
-											|| _f110c_ < 0 && _f2ff7_ == _f3624_.Top) y1 = py - h;
+										if (text_height >= 0 && _f2ff7_ == _f3624_.Top
+											|| text_height < 0 && _f2ff7_ == _f3624_.Bottom) y1 = py;
+										else if (text_height >= 0 && _f2ff7_ == _f3624_.Bottom
+											|| text_height < 0 && _f2ff7_ == _f3624_.Top) y1 = py - h;
 										else y1 = py - h / 2;
 									}
 

@@ -910,22 +910,22 @@ namespace GalriVia
                 {
                     FTConnector con = cons[i];
 
-                    if (con._f3aaf_() == 4)
+                    if (con.GetLineDirection() == 4)
                     {
                         V = false;
                     }
 
-                    if (con._f3aaf_() == 6)
+                    if (con.GetLineDirection() == 6)
                     {
                         L = false;
                     }
 
-                    if (con._f3aaf_() == 8)
+                    if (con.GetLineDirection() == 8)
                     {
                         X = false;
                     }
 
-                    if (con._f3aaf_() == 2)
+                    if (con.GetLineDirection() == 2)
                     {
                         E = false;
                     }
@@ -1126,7 +1126,7 @@ namespace GalriVia
 
 
 
-                FTCircuit.ComponentList<FTComponent> child_comps = this._f3a4f_();
+                FTCircuit.ComponentList<FTComponent> child_comps = this.GetAllRelatedComponents();
 
                 if (child_comps != null)
                 {
@@ -1355,7 +1355,7 @@ namespace GalriVia
                 if (has_connected == false)
                 {
                     FTConnector virtual_con = this.GetVirtualConnector();
-                    ComponentGraphics.LayerInfo lay = this.GraphProps._f364b_(virtual_con.ID);
+                    ComponentGraphics.LayerInfo lay = this.GraphProps.GetLayer(virtual_con.ID);
                     if (lay != null)
                     {
                         // Both connector caches are cleared before the layer changes.
@@ -1415,7 +1415,7 @@ namespace GalriVia
             {
                 if (con.ConnectionType == FTComponent.SymbolType.ContactConnection && con.connection != null && con.GraphProps.visible == false)
                 {
-                    con._f3ac4_();
+                    con.Disconnect();
                 }
             }
         }

@@ -86,7 +86,7 @@ namespace GalriVia {
                                     // max_dist holds the gap between the two curves from the
                                     // previous pass. It starts as the gap at the first hit and
                                     // drives the divergence counter below.
-                                    double max_dist = FTCompare._f4091_(hit_point, circ_pt);
+                                    double max_dist = FTCompare.Distance(hit_point, circ_pt);
                                     double mpx = hit_point.X;
                                     double py = hit_point.Y;
                                     double py2 = hit_point.Y;
@@ -141,13 +141,13 @@ namespace GalriVia {
                                         // numerator of the Newton step.
                                         double delta_y = hit_point.Y - circ_pt.Y;
 
-                                        double dist = FTCompare._f4091_(hit_point, circ_pt);
+                                        double dist = FTCompare.Distance(hit_point, circ_pt);
                                         // The search ends when the two points coincide. It also
                                         // ends when they are already within the radius but the
                                         // point has moved farther from the cursor than the best
                                         // intersection so far, since that pair cannot win.
                                         if(FTCompare._f3bf1_(hit_point, circ_pt) || (dist < _f2f8c_) && 
-                                            (FTCompare._f4091_(point, hit_point) > best_dist))
+                                            (FTCompare.Distance(point, hit_point) > best_dist))
                                             break;
                                         // The probes shift old_hit.X by +delta and then by
                                         // -2*delta. The +delta further down brings it back to the
@@ -224,7 +224,7 @@ namespace GalriVia {
                                     if(!FTCompare._f3bf1_(p1, hit_point) && !FTCompare._f3bf1_(tp1,hit_point) && FTCompare._f3bf1_(p1,tp1)) /* ignore disjoint overlaps */
                                         continue;
          
-                                    double dist3 = FTCompare._f4091_(point, hit_point);
+                                    double dist3 = FTCompare.Distance(point, hit_point);
                                     // Each closer intersection replaces the returned pair. Its
                                     // point is also appended to _f2fa3_, so the list keeps points
                                     // from earlier, farther candidates too.
@@ -280,7 +280,7 @@ namespace GalriVia {
                             // add snap points to _f2fa3_ for every primitive that is hit, not only
                             // for the closest one.
                             s.SnapToEndpoint(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
-                            double dist = FTCompare._f4091_(point, hit_point);
+                            double dist = FTCompare.Distance(point, hit_point);
                             // The comparison is strict and starts at the radius. Of primitives at
                             // an equal distance, the first in array order wins, and at most one
                             // primitive is returned.
@@ -333,7 +333,7 @@ namespace GalriVia {
                             // other snap helpers here.
                             s.SnapToMarker(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                                 rotation,_fde8_,_fde9_,_f247_,_f248_,out hit_point, _f2f8c_, options);
-                            double dist = FTCompare._f4091_(point, hit_point);
+                            double dist = FTCompare.Distance(point, hit_point);
                             if(dist < best_dist) {
                                 best_dist = dist;
                                 result.Clear();
@@ -399,7 +399,7 @@ namespace GalriVia {
                                 best_points.AddRange(my_points);
                                 found_prim = true;
                             }
-                            double dist = FTCompare._f4091_(point, hit_point);
+                            double dist = FTCompare.Distance(point, hit_point);
                             if(dist < best_dist) {
                                 best_points.Clear();
                                 best_points.AddRange(my_points);
@@ -462,7 +462,7 @@ namespace GalriVia {
                                 found_prim = true;
                             }
                             
-                            double dist = FTCompare._f4091_(point, hit_point);
+                            double dist = FTCompare.Distance(point, hit_point);
                             if(dist < best_dist) {
                                 best_points.Clear();
                                 best_points.AddRange(my_points);
@@ -485,7 +485,7 @@ namespace GalriVia {
                     return new System.Collections.Generic.List<_s2d_>();
                 }
                 /// <summary>
-                /// This search is relative to a second point, _f242c_, handed to _f3793_. A
+                /// This search is relative to a second point, _f242c_, handed to GetTangentPoint. A
                 /// candidate counts only if the point it returns is still on the primitive.
                 /// </summary>
                 public System.Collections.Generic.List<_s2d_> _f380c_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
@@ -505,9 +505,9 @@ namespace GalriVia {
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
                             out in_interior, out sub_prim,_f2f8c_, options))
                             continue;
-                        // _f3793_ moves hit_point to a point derived from _f242c_ and may add snap
+                        // GetTangentPoint moves hit_point to a point derived from _f242c_ and may add snap
                         // points to _f2fa3_ before the result is checked.
-                        s._f3793_(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
+                        s.GetTangentPoint(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
                             false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
                         PointD on_prim;
                         // The derived point is hit-tested again and must equal the projected
@@ -518,7 +518,7 @@ namespace GalriVia {
                             out in_interior, out sub_prim,_f2f8c_, options))
                             continue;
                         if(!FTCompare._f3bf1_(hit_point, on_prim)) continue;
-                        double dist = FTCompare._f4091_(point, hit_point);
+                        double dist = FTCompare.Distance(point, hit_point);
                         if(dist < best_dist) {
                             best_dist = dist;
                             result.Clear();
@@ -562,7 +562,7 @@ namespace GalriVia {
                             out in_interior, out sub_prim,_f2f8c_, options))
                             continue;
                         if(!FTCompare._f3bf1_(hit_point, on_prim)) continue;
-                        double dist = FTCompare._f4091_(point, hit_point);
+                        double dist = FTCompare.Distance(point, hit_point);
                         if(dist < best_dist) {
                             best_dist = dist;
                             result.Clear();
@@ -678,7 +678,7 @@ namespace GalriVia {
                             LineStyle = style,
                             _f3ed1_ = thickness,
                             _f3ed3_ = _f36c6_,
-                            _f3ecf_ = _f36c7_,
+                            LineColor2 = _f36c7_,
                             _f3ed4_ = _f36c5_ * _f1cde_,
                             _f3ed0_ = _f36c8_,
                             _f3ed2_ = _f36c9_,
@@ -742,16 +742,16 @@ namespace GalriVia {
                     }
                     public string _f36cf_ {
                         get {
-                            // When _f106d_ is false, slot 1 of _f303a_ is read, and a null or
-                            // short array yields null. When _f106d_ is true, this returns text.
-                            if(!_f106d_)
+                            // When is_linked is false, slot 1 of _f303a_ is read, and a null or
+                            // short array yields null. When is_linked is true, this returns text.
+                            if(!is_linked)
                                 return _f303a_ != null ? _f303a_.Length >= 2 ? _f303a_[1] : null : null;
                             return text;
                         }
                         set {
                             // The setter replaces the whole _f303a_ array, so text in slot 0 is
                             // lost. Slot 0 becomes image_link or null.
-                            if(_f106d_)
+                            if(is_linked)
                                 _f303a_ = new string[]{ image_link, value };
                             else
                                 _f303a_ = new string[]{ null, value };
@@ -759,14 +759,14 @@ namespace GalriVia {
                     }
                     public string image_link {
                         get {
-                            // When _f106d_ is false, the link is the file name of the shared
+                            // When is_linked is false, the link is the file name of the shared
                             // resource in _f36ce_. When it is true, the link is stored as text.
-                            if(!_f106d_)
+                            if(!is_linked)
                                 return _f36ce_ != null ? _f36ce_.file_name : null;
                             return text;
                         }
                         set {
-                            if(_f106d_)
+                            if(is_linked)
                                 _f303a_ = new string[]{ value, value };
                             else
                                 _f36ce_ = SharedResources.GetImageBuffer(value, true);
@@ -847,17 +847,17 @@ namespace GalriVia {
                     }
                     public double _f119a_ {
                         get {
-                            // This is the X of the text anchor. A negative _f36a3_ swaps Left and
-                            // Right, so for example Right with _f36a3_ < 0 anchors at x1. Other
+                            // This is the X of the text anchor. A negative text_stretch swaps Left and
+                            // Right, so for example Right with text_stretch < 0 anchors at x1. Other
                             // types always use x1.
                             double pos = x1;
                             if(type == _f36cc_.Text) {
-                                if(_f36a3_ >= 0 &&
+                                if(text_stretch >= 0 &&
                                     _f2ff8_ == _f3623_.Left ||
-                                    _f36a3_ < 0 && _f2ff8_ == _f3623_.Right)
+                                    text_stretch < 0 && _f2ff8_ == _f3623_.Right)
                                     pos = x1;
-                                else if(_f36a3_ >= 0 && _f2ff8_ == _f3623_.Right ||
-                                    _f36a3_ < 0 && _f2ff8_ == _f3623_.Left)
+                                else if(text_stretch >= 0 && _f2ff8_ == _f3623_.Right ||
+                                    text_stretch < 0 && _f2ff8_ == _f3623_.Left)
                                     pos = x2;
                                 else if(_f2ff8_ == _f3623_.Center)
                                     pos = x1 + w / 2;

@@ -207,25 +207,25 @@ namespace GalriVia
 					{
 						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
 						{
-							double[] px = _f37ba_[0]._f36da_;
-							double[] py = _f37ba_[0]._f36db_;
+							double[] px = _f37ba_[0].x_values;
+							double[] py = _f37ba_[0].y_values;
 
 							if (px != null && py != null && index >= 0 && index < px.Length)
 							{
-								_f37ba_[0]._f36da_ = new double[px.Length + 1];
-								_f37ba_[0]._f36db_ = new double[py.Length + 1];
+								_f37ba_[0].x_values = new double[px.Length + 1];
+								_f37ba_[0].y_values = new double[py.Length + 1];
 
 								for (int i = 0; i <= index; i++)
 								{
-									_f37ba_[0]._f36da_[i] = px[i];
-									_f37ba_[0]._f36db_[i] = py[i];
+									_f37ba_[0].x_values[i] = px[i];
+									_f37ba_[0].y_values[i] = py[i];
 								}
-								_f37ba_[0]._f36da_[index + 1] = new_point.X;
-								_f37ba_[0]._f36db_[index + 1] = new_point.Y;
+								_f37ba_[0].x_values[index + 1] = new_point.X;
+								_f37ba_[0].y_values[index + 1] = new_point.Y;
 								for (int i = index + 1; i < px.Length; i++)
 								{
-									_f37ba_[0]._f36da_[i + 1] = px[i];
-									_f37ba_[0]._f36db_[i + 1] = py[i];
+									_f37ba_[0].x_values[i + 1] = px[i];
+									_f37ba_[0].y_values[i + 1] = py[i];
 								}
 							}
 						}
@@ -239,25 +239,25 @@ namespace GalriVia
 					{
 						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
 						{
-							double[] px = _f37ba_[0]._f36da_;
-							double[] py = _f37ba_[0]._f36db_;
+							double[] px = _f37ba_[0].x_values;
+							double[] py = _f37ba_[0].y_values;
 
 							// The shape must keep at least two points, so a vertex is removed only
 							// when there are three or more.
 							if (px != null && py != null && index >= 0 && index < px.Length && px.Length > 2)
 							{
-								_f37ba_[0]._f36da_ = new double[px.Length - 1];
-								_f37ba_[0]._f36db_ = new double[py.Length - 1];
+								_f37ba_[0].x_values = new double[px.Length - 1];
+								_f37ba_[0].y_values = new double[py.Length - 1];
 
 								for (int i = 0; i < index; i++)
 								{
-									_f37ba_[0]._f36da_[i] = px[i];
-									_f37ba_[0]._f36db_[i] = py[i];
+									_f37ba_[0].x_values[i] = px[i];
+									_f37ba_[0].y_values[i] = py[i];
 								}
 								for (int i = index + 1; i < px.Length; i++)
 								{
-									_f37ba_[0]._f36da_[i - 1] = px[i];
-									_f37ba_[0]._f36db_[i - 1] = py[i];
+									_f37ba_[0].x_values[i - 1] = px[i];
+									_f37ba_[0].y_values[i - 1] = py[i];
 								}
 								return true;
 							}
@@ -455,7 +455,7 @@ namespace GalriVia
 							double thickness_factor = options._f37d6_;
 							LineStyle line_style_factor = options._f22ed_;
 
-							if (!FTCompare._f4085_(options._f22ee_, Color.Transparent))
+							if (!FTCompare.AreColorsSame(options._f22ee_, Color.Transparent))
 							{
 								override_color = options._f22ee_;
 							}
@@ -470,7 +470,7 @@ namespace GalriVia
 									(options._f37d1_ || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Marker)
 								)
 								{
-									if (!FTCompare._f4085_(override_color, Color.Transparent) ||
+									if (!FTCompare.AreColorsSame(override_color, Color.Transparent) ||
 										(thickness_factor >= 0) ||
 										line_style_factor != LineStyle.STY_NO_VALUE ||
 										options._fed1_
@@ -483,12 +483,12 @@ namespace GalriVia
 
 										if (options._fed1_)
 										{
-											if (FTCompare._f4085_(c, Color.Black))
+											if (FTCompare.AreColorsSame(c, Color.Black))
 											{
 												tcolor = Color.White;
 											}
 
-											if (FTCompare._f4085_(fill_color, Color.Black))
+											if (FTCompare.AreColorsSame(fill_color, Color.Black))
 											{
 												tfill_color = Color.White;
 											}
@@ -497,11 +497,11 @@ namespace GalriVia
 										// A shape drawn in transparent keeps its transparency even
 										// when an override colour is set, so invisible outlines
 										// stay invisible.
-										_f37ba_[index].color = (!FTCompare._f4085_(override_color, Color.Transparent) && !FTCompare._f4085_(c, Color.Transparent)) ? override_color : tcolor;
+										_f37ba_[index].color = (!FTCompare.AreColorsSame(override_color, Color.Transparent) && !FTCompare.AreColorsSame(c, Color.Transparent)) ? override_color : tcolor;
 										// The fill takes the override colour only when the fill is
 										// neither transparent nor white. With keep_rect_fill set,
 										// rectangles keep their own fill whatever the override.
-										_f37ba_[index]._f2e82_ = ((!keep_rect_fill || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare._f4085_(tfill_color, Color.Transparent) && !FTCompare._f4085_(tfill_color, Color.White) && !FTCompare._f4085_(override_color, Color.Transparent))) ? override_color : tfill_color;
+										_f37ba_[index]._f2e82_ = ((!keep_rect_fill || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare.AreColorsSame(tfill_color, Color.Transparent) && !FTCompare.AreColorsSame(tfill_color, Color.White) && !FTCompare.AreColorsSame(override_color, Color.Transparent))) ? override_color : tfill_color;
 										
 										double o_thickn = _f37ba_[index].thickness;
 										LineStyle o_style = _f37ba_[index].style;
@@ -694,8 +694,8 @@ namespace GalriVia
 							for (int i = 0; i < get_prim_count; i++)
 							{
 								// Unless _f3397_ is set, shapes with a positive _f400_ or with
-								// _f36d8_ set are left out of the bounds.
-								if (SharedResources._f3397_ || (_f37ba_[i]._f400_ < 1 && !_f37ba_[i]._f36d8_))
+								// is_flagged set are left out of the bounds.
+								if (SharedResources._f3397_ || (_f37ba_[i]._f400_ < 1 && !_f37ba_[i].is_flagged))
 								{
 									RectangleD prim_ext = _f37ba_[i].GetRealExtent(angle, sx, sy, this.Hatching != null);
 									if (SharedResources._f346f_)
@@ -943,7 +943,7 @@ namespace GalriVia
 							// origin.
 							hit_point = new PointD(con.Origin.X + con.GraphProps.extent.Width / 2, con.Origin.Y + con.GraphProps.extent.Height / 2);
 
-							if (FTCompare._f4084_(hit_point, point, tolerance))
+							if (FTCompare.SymbolDoublesNear(hit_point, point, tolerance))
 							{
 								hit_con = con;
 								break;
@@ -1085,7 +1085,7 @@ namespace GalriVia
 								)
 							)
 							{
-								double dist = FTCompare._f4091_(point, hit_point);
+								double dist = FTCompare.Distance(point, hit_point);
 								if (dist < min_dist)
 								{
 									min_dist = dist;

@@ -70,8 +70,8 @@ namespace GalriVia
                                 {
                                     // These two fields are copied back by hand after the clone,
                                     // which suggests Clone does not carry them over for text.
-                                    m._f110c_ = prim._f110c_;
-                                    m._f36a3_ = prim._f36a3_;
+                                    m.text_height = prim.text_height;
+                                    m.text_stretch = prim.text_stretch;
                                     // The text's real extent is also recorded in the seen-set,
                                     // alongside the primitive itself.
                                     if (!seen.ContainsKey(m.GetRealExtent(0, 1, 1, layer.Hatching != null)))
@@ -145,7 +145,7 @@ namespace GalriVia
                                     restart = false;
                                     foreach (FTComponent._c1b7_ segment in segments)
                                     {
-                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare._f4085_(prim.color, segment.color))
+                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
                                             // The new span lies wholly inside an existing segment,
                                             // so it is dropped.
@@ -210,7 +210,7 @@ namespace GalriVia
                                     restart = false;
                                     foreach (FTComponent._c1b7_ segment in segments)
                                     {
-                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare._f4085_(prim.color, segment.color))
+                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
                                             if (minX >= segment._f2f9c_ && maxX <= segment.end)
                                             {
@@ -449,8 +449,8 @@ namespace GalriVia
                     FTComponent component = connector.component;
                     if (component != null)
                     {
-                        PointD anchor = connector._f3abb_;
-                        PointD ownCenter = this.GraphProps._f360c_;
+                        PointD anchor = connector.CenterBeforeMove;
+                        PointD ownCenter = this.GraphProps.center;
                         double dx = anchor.X - ownCenter.X;
                         double dy = anchor.Y - ownCenter.Y;
                         double rx = FTObject._f3595_(1, -component.GraphProps._f3616_, dx, dy) * Math.Sign(component.GraphProps._f3611_ * scaleX);
@@ -580,7 +580,7 @@ namespace GalriVia
                 if (string.IsNullOrEmpty(component.DKI.sym_name) && !component._f34d7_._f39ce_)
                 {
                     SharedResources.PartNoRemap remapping;
-                    if (dbs._f28d6_ != null && SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out remapping))
+                    if (dbs.PartNoUpper != null && SharedResources.PartNoRemapping.TryGetValue(dbs.PartNoUpper, out remapping))
                     {
                         foreach (SharedResources.PartNoRemap.PartNoRemapEntry entry in remapping.Entries)
                         {
@@ -594,10 +594,10 @@ namespace GalriVia
                             }
                         }
                     }
-                    if (!component._f34d7_._f39ce_ && component._f39c2_)
+                    if (!component._f34d7_._f39ce_ && component.AnyConnections)
                     {
                         component.designation = component._f34d7_._f39c9_ = component._f34d8_();
-                        if (component._f39be_)
+                        if (component.HasOnlyPneumaticHydraulicComponents)
                         {
                             component._f34d7_.designating_system = FTComponent.DesignatingSystem._e1a9_;
                         }
@@ -711,7 +711,7 @@ namespace GalriVia
                                 // plainly. Recognised ones are stored with the group constant, and
                                 // the prefix is stripped when present. A failure on one field
                                 // skips only that field.
-                                if (!FTConst._f3fe4_(ffFields[0]))
+                                if (!FTConst.IsApplicationUri(ffFields[0]))
                                 {
                                     component.SetAttribute(ffFields[0], ffFields[1], "", 
                                         (component.DKI._f1c96_ != null && ffFields[0] != FTConst._f3fc6_ && ffFields[0] != FTConst._f3fce_));
@@ -845,7 +845,7 @@ namespace GalriVia
             {
                 foreach(FTComponent ancestor in _f39a1_)
                 {
-                    if (ancestor.ClassType == ObjectType.Component && !ancestor._f3995_)
+                    if (ancestor.ClassType == ObjectType.Component && !ancestor.is_named_root_obj)
                     {
                         return ancestor;
                     }
@@ -933,7 +933,7 @@ namespace GalriVia
             try
             {
                 PointD pos = new PointD();
-                RectangleD extent = this._f399d_().GraphProps._f364f_();
+                RectangleD extent = this._f399d_().GraphProps.GetRect();
                 // If more connectors sit at the bottom, the label goes north, and otherwise south.
                 // Ties go south. This keeps the designation clear of the side where lines attach.
                 int balance = CountConnectorBalance(extent.Top, extent.Bottom);
@@ -1071,7 +1071,7 @@ namespace GalriVia
                         done = false;
                     }
                 }
-                if (this._f3995_)
+                if (this.is_named_root_obj)
                 {
                     FTComponent owner = this.GetNearestComponentAncestor();
                     if (owner != null && owner._f3979_ != null)

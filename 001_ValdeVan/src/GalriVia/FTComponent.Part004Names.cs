@@ -5,16 +5,8 @@ namespace GalriVia
     public partial class FTComponent
     {
         public FTCircuit.ComponentList<FTComponent> _f351d_(bool remove_relation = false) { return GetRelatedComponents(remove_relation); }
-        public bool _f399f_(FTCircuit.DrawingLayer[] layers) { return HasEditableLayer(layers); }
-        public FTComponent _f3a4e_() { return GetDimensionValueTextComponent(); }
-        public void _f3a17_() { ResizeDimension(); }
-        public void _f3a14_(bool update_dim_text) { UpdateDimensionValue(update_dim_text); }
-        public void _f39b3_(double diff_x, double diff_y) { UpdatePositionOfAttributesAndConnections(diff_x, diff_y); }
         public bool _f3517_() { return RemoveConfigDataAttributes(); }
-        public ComponentAttribute _f3a77_(long id) { return GetAttribute(id); }
         public System.Collections.Generic.List<FTComponent> _f3a69_() { return CollectLinkedComponents(); }
-        public System.Collections.Generic.HashSet<long> _f3a5e_() { return GetMarkedConnectorIds(); }
-        public int _f3a58_(FTObject.SymbolType connector_type) { return CountConnectors(connector_type); }
         public ComponentAttribute _f34eb_(string name_str) { return GetAttributeOrDefault(name_str); }
         public ComponentAttribute[] attributes { get { return _aAllAttributes; } }
         public ComponentAttribute[] Attributes { get { return _aAllAttributes; } }
@@ -25,7 +17,6 @@ namespace GalriVia
             public int _f3622_ { get { return sortIndex; } set { sortIndex = value; } }
             public ComponentGraphics._f361c_ _f3521_ { get { return state_before_move; } set { state_before_move = value; } }
             public void _f3655_() { ResetRects(); }
-            public void _f3654_(RectangleD rect) { SetRealRect(rect); }
             public bool _f3626_ { get { return padding_enabled; } set { padding_enabled = value; } }
             public bool _f3618_ { get { return flag2; } set { flag2 = value; } }
             public void _f3531_(ComponentGraphics._f3522_ state) { ClearToBeUpdated(state); }
@@ -51,7 +42,6 @@ namespace GalriVia
 
     public partial class FTConnector
     {
-        public bool _f3a83_ { get { return is_unattached; } }
         public bool _f3a80_(FTCircuit.ComponentList<FTComponent> comps) { return IsConnectionWithoutSysoptThere(comps); }
         public bool _f3a80_(System.Collections.Generic.Dictionary<FTConnector, FTComponent> connectors, System.Collections.Generic.Dictionary<FTConnector, PointD> origins_list) { return IsConnectionWithoutSysoptThere(connectors, origins_list); }
     }

@@ -54,8 +54,8 @@ namespace GalriVia
                                     // For a polyline, index selects the segment from vertex
                                     // index-1 to index, so index must be at least 1 and less than
                                     // the vertex count.
-                                    x1 = _f36da_[index - 1]; y1 = _f36db_[index - 1];
-                                    x2 = _f36da_[index]; y2 = _f36db_[index];
+                                    x1 = x_values[index - 1]; y1 = y_values[index - 1];
+                                    x2 = x_values[index]; y2 = y_values[index];
                                 }
                                 double lineX1 = pref.X + x1 * sx + dx, lineY1 = pref.Y + y1 * sy + dy,
                                     lineX2 = pref.X + x2 * sx + dx, lineY2 = pref.Y + y2 * sy + dy;
@@ -146,7 +146,7 @@ namespace GalriVia
                                     {
                                         intersections.Add(new PointD(orx, ory));
                                     }
-                                    double distance = FTCompare._f4091_(new PointD(px, py), new PointD(orx, ory));
+                                    double distance = FTCompare.Distance(new PointD(px, py), new PointD(orx, ory));
                                     if (distance < bestDistance)
                                     {
                                         bestX = orx; bestY = ory; bestDistance = distance;
@@ -167,7 +167,7 @@ namespace GalriVia
                                     {
                                         intersections.Add(new PointD(orx, ory));
                                     }
-                                    double distance = FTCompare._f4091_(new PointD(px, py), new PointD(orx, ory));
+                                    double distance = FTCompare.Distance(new PointD(px, py), new PointD(orx, ory));
                                     if (distance < bestDistance)
                                     {
                                         bestX = orx; bestY = ory; bestDistance = distance;
@@ -188,7 +188,7 @@ namespace GalriVia
                                     {
                                         intersections.Add(new PointD(orx, ory));
                                     }
-                                    double distance = FTCompare._f4091_(new PointD(px, py), new PointD(orx, ory));
+                                    double distance = FTCompare.Distance(new PointD(px, py), new PointD(orx, ory));
                                     if (distance < bestDistance)
                                     {
                                         bestX = orx; bestY = ory; bestDistance = distance;
@@ -209,7 +209,7 @@ namespace GalriVia
                                     {
                                         intersections.Add(new PointD(orx, ory));
                                     }
-                                    double distance = FTCompare._f4091_(new PointD(px, py), new PointD(orx, ory));
+                                    double distance = FTCompare.Distance(new PointD(px, py), new PointD(orx, ory));
                                     if (distance < bestDistance)
                                     {
                                         bestX = orx; bestY = ory; bestDistance = distance;
@@ -242,7 +242,7 @@ namespace GalriVia
                                     ay1 = _f3595_(0, -rot, px - pref.X - dx, py - pref.Y - dy) + pref.Y + dy;
                                     px = ax1; py = ay1;
                                 }
-                                double x_arc = pref.X + x1 * sx + dx, y_arc = pref.Y + y1 * sy + dy, rx_arc = r1 * sx, ry_arc = _f36d3_ * sy;
+                                double x_arc = pref.X + x1 * sx + dx, y_arc = pref.Y + y1 * sy + dy, rx_arc = r1 * sx, ry_arc = r2 * sy;
                                 PointD approx_arc = new PointD(sourcePoint.X - x_arc, sourcePoint.Y - y_arc), oref_arc = approx_arc;
                                 double relX = oref_arc.X, relY = oref_arc.Y;
                                 // Starting the best distance at twice the tolerance means a
@@ -265,7 +265,7 @@ namespace GalriVia
                                     if (hit)
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -277,7 +277,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -294,7 +294,7 @@ namespace GalriVia
                                     if (hit)
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -306,7 +306,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -339,7 +339,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -351,7 +351,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestArcDistance)
                                         {
                                             bestArcDistance = distance;
@@ -394,7 +394,7 @@ namespace GalriVia
                                 double x_arc_elipse, y_arc_elipse;
                                 x_arc_elipse = pref.X + x1 * sx + dx;
                                 y_arc_elipse = pref.Y + y1 * sy + dy;
-                                double semiX = r1 * sx, semiY = _f36d3_ * sy;
+                                double semiX = r1 * sx, semiY = r2 * sy;
                                 PointD relElipse = new PointD(sourcePoint.X - x_arc_elipse, sourcePoint.Y - y_arc_elipse);
                                 double relEx = relElipse.X, relEy = relElipse.Y;
                                 double bestElipseDistance = 2 * tolerance;
@@ -415,7 +415,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestElipseDistance)
                                         {
                                             bestElipseDistance = distance;
@@ -433,7 +433,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestElipseDistance)
                                         {
                                             bestElipseDistance = distance;
@@ -455,7 +455,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestElipseDistance)
                                         {
                                             bestElipseDistance = distance;
@@ -473,7 +473,7 @@ namespace GalriVia
                                     if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                     {
                                         intersections.Add(candidate);
-                                        double distance = FTCompare._f4091_(point, candidate);
+                                        double distance = FTCompare.Distance(point, candidate);
                                         if (distance < bestElipseDistance)
                                         {
                                             bestElipseDistance = distance;
@@ -498,7 +498,7 @@ namespace GalriVia
                                     // root is multiplied by semiX to give an X offset from the
                                     // ellipse centre, so the coefficients must stay in that scaled
                                     // form.
-                                    try { FTMath._f41b1_(degree, new double[5] { -semiX * semiX * relEx * relEx, 2 * relEx * semiX * semiX * semiX - 2 * semiY * semiY * relEx * semiX, 2 * semiY * semiY * semiX * semiX - semiX * semiX * semiX * semiX + relEy * relEy * semiY * semiY + semiX * semiX * relEx * relEx - semiY * semiY * semiY * semiY, -2 * relEx * semiX * semiX * semiX + 2 * semiY * semiY * relEx * semiX, semiY * semiY * semiY * semiY - 2 * semiY * semiY * semiX * semiX + semiX * semiX * semiX * semiX }, ref realRoots, ref imagRoots); }
+                                    try { FTMath.SolvePolynomial(degree, new double[5] { -semiX * semiX * relEx * relEx, 2 * relEx * semiX * semiX * semiX - 2 * semiY * semiY * relEx * semiX, 2 * semiY * semiY * semiX * semiX - semiX * semiX * semiX * semiX + relEy * relEy * semiY * semiY + semiX * semiX * relEx * relEx - semiY * semiY * semiY * semiY, -2 * relEx * semiX * semiX * semiX + 2 * semiY * semiY * relEx * semiX, semiY * semiY * semiY * semiY - 2 * semiY * semiY * semiX * semiX + semiX * semiX * semiX * semiX }, ref realRoots, ref imagRoots); }
                                     catch
                                     {
                                         hit_point = default(PointD);
@@ -541,7 +541,7 @@ namespace GalriVia
                                                 if (_f377b_(candidate, pref, rotation, offsetX, offsetY, scaleX, scaleY, check_outside, out hit_point, out _, out _, tolerance, options) && FTCompare._f3bf1_(hit_point, candidate))
                                                 {
                                                     intersections.Add(candidate);
-                                                    double distance = FTCompare._f4091_(point, candidate);
+                                                    double distance = FTCompare.Distance(point, candidate);
                                                     if (distance < bestElipseDistance)
                                                     {
                                                         bestElipseDistance = distance;
@@ -592,7 +592,7 @@ namespace GalriVia
                             {
                                 // Equal radii are drawn as a circle, since the ellipse's own
                                 // rotation has no visible effect then.
-                                if (FTCompare._f3bf1_(r1, _f36d3_))
+                                if (FTCompare._f3bf1_(r1, r2))
                                 {
                                     _f36e1_(new PointD(ax, ay), r1, thickness, _f334b_, _f2e82_, style, true);
                                 }
@@ -603,12 +603,12 @@ namespace GalriVia
                                     // through unchanged.
                                     for (; ellipseAngle >= 360; )
                                         ellipseAngle -= 360;
-                                    _f36e2_(new PointD(ax, ay), r1, _f36d3_, ellipseAngle, thickness, _f334b_, _f2e82_, style, true);
+                                    _f36e2_(new PointD(ax, ay), r1, r2, ellipseAngle, thickness, _f334b_, _f2e82_, style, true);
                                 }
                             }
                             if (type == _f36cc_.Arc || type == _f36cc_._e19e_)
                             {
-                                if (FTCompare._f3bf1_(r1, _f36d3_))
+                                if (FTCompare._f3bf1_(r1, r2))
                                 {
                                     // Start and end angles are shifted by the rotation before the
                                     // stored fields are reduced, so the reduction does not affect
@@ -629,14 +629,14 @@ namespace GalriVia
                                     double arcAngle = _f36d5_ + angle;
                                     for (; arcAngle >= 360; )
                                         arcAngle -= 360;
-                                    _f36e4_(new PointD(ax, ay), r1, _f36d3_, _f2f9c_, end, arcAngle, thickness, _f334b_, _f2e82_, style, _f3527_, _f3528_, true);
+                                    _f36e4_(new PointD(ax, ay), r1, r2, _f2f9c_, end, arcAngle, thickness, _f334b_, _f2e82_, style, _f3527_, _f3528_, true);
                                 }
                             }
                         }
                         if (type == _f36cc_.Marker)
                         {
                             double ax = _f3595_(1, angle, x1, y1), ay = _f3595_(0, angle, x1, y1);
-                            _f36e5_(new PointD(ax, ay), color, comment);
+                            AddMarker(new PointD(ax, ay), color, comment);
                         }
                         if (type == _f36cc_.Line)
                         {
@@ -648,10 +648,10 @@ namespace GalriVia
                         {
                             // Every polyline vertex is turned by the same angle, keeping the
                             // vertex order.
-                            int count = _f36da_.Length; PointD[] points = new PointD[count];
+                            int count = x_values.Length; PointD[] points = new PointD[count];
                             for (int k = 0; k < count; k++)
                             {
-                                double vx = _f36da_[k], vy = _f36db_[k];
+                                double vx = x_values[k], vy = y_values[k];
                                 points[k].X = _f3595_(1, angle, vx, vy);
                                 points[k].Y = _f3595_(0, angle, vx, vy);
                             }
@@ -677,7 +677,7 @@ namespace GalriVia
                             double textAngle = _f36d5_ + angle;
                             for (; textAngle >= 360; )
                                 textAngle -= 360;
-                            AddText(new PointD(textX, textY), font_name, _f242_, _f110c_, _f2ff8_, _f2ff7_, textAngle, _f36a3_, _f36d9_, _f334b_, _f2e82_, _f303a_, _f400_);
+                            AddText(new PointD(textX, textY), font_name, _f242_, text_height, _f2ff8_, _f2ff7_, textAngle, text_stretch, line_stretch, _f334b_, _f2e82_, _f303a_, _f400_);
                         }
                         return true;
                     }

@@ -38,7 +38,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                   double cx=x1; // ось X
                   double cy=y1; // ось Y
                   double rx=r1;
-                  double wr1=_f36d3_;
+                  double wr1=r2;
                   // масштабирование фигуры
                   if((int)(shape_scale_x*_f3600_)!=100){cx*=shape_scale_x; rx*=shape_scale_x;}
                   if((int)(shape_scale_y*_f3600_)!=100){cy*=shape_scale_y; wr1*=shape_scale_y;}
@@ -87,7 +87,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                    // rx=10, wr1=4 rotated by 90 is drawn 8 wide and 20 high before zoom.
                    if(!FTCompare._f3bf1_((c_rotation+shape_rotation)%180,0)){double tmp=rh; rh=rw; rw=tmp;}
                    if(FTCompare._f3bf1_(sweep_a,360)){
-                      if(!FTCompare._f4085_(_f2e82_,System.Drawing.Color.Transparent)){
+                      if(!FTCompare.AreColorsSame(_f2e82_,System.Drawing.Color.Transparent)){
                          System.Drawing.SolidBrush brush=GalriVia.SharedResources.GetBrush(_f2e82_);
                          // The fill goes before the outline so the fill does not cover the pen
                          // stroke.
@@ -95,7 +95,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                       }
                       DrawEllipse(g, pen, px-rw, py-rh, rw*2, rh*2);
                       return true;
-                   }else if(FTCompare._f3bf1_(rx,wr1) && FTCompare._f4085_(_f2e82_,System.Drawing.Color.Transparent)){
+                   }else if(FTCompare._f3bf1_(rx,wr1) && FTCompare.AreColorsSame(_f2e82_,System.Drawing.Color.Transparent)){
                       // The start angle is mirrored and the sweep negated because beg_a counts
                       // counter-clockwise with Y up, while the drawing surface counts clockwise
                       // with Y down.
@@ -123,7 +123,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                 /// </summary>
                 public PointD GetRayPoint(double angle, double zoom_x, double zoom_y, bool consider_axis_rot)
                 {
-                  double r_x=r1*zoom_x, r_y=_f36d3_*zoom_y;
+                  double r_x=r1*zoom_x, r_y=r2*zoom_y;
                   double a_x=System.Math.Abs(r_x), a_y=System.Math.Abs(r_y);
                   double px, py;
                   // Exact multiples of 90 degrees are handled separately because tan is infinite
@@ -165,7 +165,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                 /// </summary>
                 public PointD GetAnglePoint(double angle, double zoom_x, double zoom_y)
                 {
-                  double r_x=r1*zoom_x, r_y=_f36d3_*zoom_y;
+                  double r_x=r1*zoom_x, r_y=r2*zoom_y;
                   double px, py;
                   if(FTCompare._f3bf1_(angle,0)) {px=r_x; py=0;}
                   else if(FTCompare._f3bf1_(angle,90)) {px=0; py=-r_y;}
@@ -245,10 +245,10 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                           // pair. They are reset to zero after the shape points are computed, so
                           // these fields never hold a polyline segment when the method returns
                           // normally.
-                          x1=_f36da_[index-1];
-                          y1=_f36db_[index-1];
-                          x2=_f36da_[index];
-                          y2=_f36db_[index];
+                          x1=x_values[index-1];
+                          y1=y_values[index-1];
+                          x2=x_values[index];
+                          y2=y_values[index];
                         }
                         double pl_x=pref_x+x1*pzoom_x+off_x, pl_y=pref_y+y1*pzoom_y+off_y;
                         double pr_x=pref_x+x2*pzoom_x+off_x, pr_y=pref_y+y2*pzoom_y+off_y;
@@ -270,7 +270,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                         if(type==_f36cc_.Line) break;
                         // The polyline needs at least two vertices. index ends as the number of
                         // the segment that was hit, counted from 1.
-                        if(type==_f36cc_._e19c_ && (++index)>=_f36da_.Length) break;
+                        if(type==_f36cc_._e19c_ && (++index)>=x_values.Length) break;
                       }
                      }
                    }break;
@@ -400,7 +400,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                        p2_y_=FTObject._f3595_( 0, -p_r, q2_x-pref_x-off_x, q2_y-pref_y-off_y)+pref_y+off_y;
                      }
                      double p_x=pref_x+x1*pzoom_x+off_x, p_y=pref_y+y1*pzoom_y+off_y;
-                     double rad_x=r1*pzoom_x, rad_y=_f36d3_*pzoom_y;
+                     double rad_x=r1*pzoom_x, rad_y=r2*pzoom_y;
                      SegmentD seg=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
                      PointD po1, po2; int num;
                      if((num=FTMath._f391d_(seg, new PointD(p_x,p_y), rad_x, rad_y,out po1,out po2))>0){

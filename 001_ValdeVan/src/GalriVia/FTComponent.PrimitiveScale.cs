@@ -153,9 +153,9 @@ namespace GalriVia {
                 y2 *= scaleY;
                 return true;
               case _f36cc_._e19c_:
-                for(int i = 0; i < _f36da_.Length; i++) {
-                  _f36da_[i] *= scaleX;
-                  _f36db_[i] *= scaleY;
+                for(int i = 0; i < x_values.Length; i++) {
+                  x_values[i] *= scaleX;
+                  y_values[i] *= scaleY;
                 }
                 return true;
               case _f36cc_.Rectangle:
@@ -171,8 +171,8 @@ namespace GalriVia {
                 // Radii are stored as magnitudes, so a mirroring scale flips only the centre and
                 // not the radius sign.
                 r1 = Math.Abs(r1 * scaleX);
-                _f36d3_ = Math.Abs(_f36d3_ * scaleY);
-                if(!(FTCompare._f4082_(r1, _f36d3_))) {
+                r2 = Math.Abs(r2 * scaleY);
+                if(!(FTCompare._f4082_(r1, r2))) {
                   // Unequal scaling turns a circle into an ellipse. The type switch keeps the two
                   // radii meaningful for later drawing and extents.
                   type = _f36cc_.Ellipse; // change type to retain information, unclean
@@ -182,10 +182,10 @@ namespace GalriVia {
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
-                _f36d3_ = Math.Abs(_f36d3_ * scaleY);
+                r2 = Math.Abs(r2 * scaleY);
                 // Equal radii after scaling turn an ellipse back into a circle, so the type always
                 // matches the radii.
-                if(FTCompare._f4082_(r1, _f36d3_)) {
+                if(FTCompare._f4082_(r1, r2)) {
                   type = _f36cc_.Circle; // change type to retain information, unclean
                 }
                 return true;
@@ -193,11 +193,11 @@ namespace GalriVia {
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
-                _f36d3_ = Math.Abs(_f36d3_ * scaleY);
+                r2 = Math.Abs(r2 * scaleY);
                 // Arc angles are mirrored only after the radii are set. The call itself depends
                 // only on the signs of the scales.
                 _f37a5_(scaleX, scaleY);
-                if(!FTCompare._f3bf1_(r1, _f36d3_)) {
+                if(!FTCompare._f3bf1_(r1, r2)) {
                   type = _f36cc_._e19e_; // change type to retain information, unclean
                 }
                 return true;
@@ -205,9 +205,9 @@ namespace GalriVia {
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
-                _f36d3_ = Math.Abs(_f36d3_ * scaleY);
+                r2 = Math.Abs(r2 * scaleY);
                 _f37a5_(scaleX, scaleY);
-                if(FTCompare._f3bf1_(r1, _f36d3_)) {
+                if(FTCompare._f3bf1_(r1, r2)) {
                   // When an elliptic arc becomes circular, its rotation _f36d5_ is folded into the
                   // start and end angles and then reset to 0. Angles are wrapped into [0,360) only
                   // from above. For example, a start of 350 rotated by 20 gives 10.
@@ -231,7 +231,7 @@ namespace GalriVia {
                 w *= scaleX;
                 h *= scaleY;
                 // Font height follows the vertical scale only.
-                _f110c_ *= scaleY;
+                text_height *= scaleY;
                 // Re-applies positioning around the text anchor (_f119a_, _f11a8_) after its box
                 // has been scaled.
                 _f373a_(new PointD(_f119a_, _f11a8_));
@@ -302,9 +302,9 @@ namespace GalriVia {
                 y2 += deltaY;
                 return true;
               case _f36cc_._e19c_:
-                for(int i = 0; i < _f36da_.Length; i++) {
-                  _f36da_[i] += deltaX;
-                  _f36db_[i] += deltaY;
+                for(int i = 0; i < x_values.Length; i++) {
+                  x_values[i] += deltaX;
+                  y_values[i] += deltaY;
                 }
                 return true;
               case _f36cc_.Rectangle:
@@ -358,19 +358,19 @@ namespace GalriVia {
               }
               case _f36cc_._e19c_: {
                 // Assumes at least one vertex. An empty array throws here.
-                double x1 = _f36da_[0] * scaleX;
-                double y1 = _f36db_[0] * scaleY;
+                double x1 = x_values[0] * scaleX;
+                double y1 = y_values[0] * scaleY;
                 if((int) (rotation * _f3600_) != 0) {
-                  x1 = _f3595_(1, rotation, _f36da_[0] * scaleX, _f36db_[0] * scaleY);
-                  y1 = _f3595_(0, rotation, _f36da_[0] * scaleX, _f36db_[0] * scaleY);
+                  x1 = _f3595_(1, rotation, x_values[0] * scaleX, y_values[0] * scaleY);
+                  y1 = _f3595_(0, rotation, x_values[0] * scaleX, y_values[0] * scaleY);
                 }
                 double left = x1, right = x1, top = y1, bottom = y1;
-                for(int i = 1; i < _f36da_.Length; i++) {
-                  double x1_ = _f36da_[i] * scaleX;
-                  double y1_ = _f36db_[i] * scaleY;
+                for(int i = 1; i < x_values.Length; i++) {
+                  double x1_ = x_values[i] * scaleX;
+                  double y1_ = y_values[i] * scaleY;
                   if((int) (rotation * _f3600_) != 0) {
-                    x1_ = _f3595_(1, rotation, _f36da_[i] * scaleX, _f36db_[i] * scaleY);
-                    y1_ = _f3595_(0, rotation, _f36da_[i] * scaleX, _f36db_[i] * scaleY);
+                    x1_ = _f3595_(1, rotation, x_values[i] * scaleX, y_values[i] * scaleY);
+                    y1_ = _f3595_(0, rotation, x_values[i] * scaleX, y_values[i] * scaleY);
                   }
                   // The else-if is sound only because left and right both start at the first
                   // vertex, so a point cannot be below left and above right at once.
@@ -431,7 +431,7 @@ namespace GalriVia {
                   for(double ang = 0; ang < 2 * Math.PI; ang += 0.1 * Math.PI / 100) {
                     // Y is negated because screen y grows downward while angles go
                     // counter-clockwise.
-                    double px1 = r1 * Math.Cos(ang), py1 = -_f36d3_ * Math.Sin(ang);
+                    double px1 = r1 * Math.Cos(ang), py1 = -r2 * Math.Sin(ang);
                     double x_ = x + _f3595_(1, _f36d5_, px1, py1) * scaleX;
                     double y_ = y + _f3595_(0, _f36d5_, px1, py1) * scaleY;
                     double x1 = _f3595_(1, rotation, x_, y_);
@@ -441,8 +441,8 @@ namespace GalriVia {
                   }
                   return new RectangleD(left, top, right - left, bottom - top);
                 } else {
-                  double radius1 = r1 * scaleX, radius2 = _f36d3_ * scaleY;
-                  return new RectangleD(x - Math.Abs(r1 * scaleX), y - Math.Abs(_f36d3_ * scaleY), Math.Abs(2.0 * radius1), Math.Abs(2.0 * radius2));
+                  double radius1 = r1 * scaleX, radius2 = r2 * scaleY;
+                  return new RectangleD(x - Math.Abs(r1 * scaleX), y - Math.Abs(r2 * scaleY), Math.Abs(2.0 * radius1), Math.Abs(2.0 * radius2));
                 }
               }
               case _f36cc_.Arc:
@@ -450,13 +450,13 @@ namespace GalriVia {
                 double x = x1 * scaleX;
                 double y = y1 * scaleY;
                 double radius1 = r1 * scaleX;
-                double radius2 = _f36d3_ * scaleY;
+                double radius2 = r2 * scaleY;
                 PointD pt1 = FTCompare._f3bf1_(radius1, radius2) 
-                    ? _f376a_(_f2f9c_, 1.0, 1.0) 
-                    : _f3761_(_f2f9c_, 1.0, 1.0, false);
+                    ? GetAnglePoint(_f2f9c_, 1.0, 1.0) 
+                    : GetRayPoint(_f2f9c_, 1.0, 1.0, false);
                 PointD pt2 = FTCompare._f3bf1_(radius1, radius2)
-                    ? _f376a_(end, 1.0, 1.0)
-                    : _f3761_(end, 1.0, 1.0, false);
+                    ? GetAnglePoint(end, 1.0, 1.0)
+                    : GetRayPoint(end, 1.0, 1.0, false);
 
                 // The sampled path is used for any rotation or mirroring. Otherwise the
                 // axis-aligned case is worked out from quadrant crossings.
@@ -480,7 +480,7 @@ namespace GalriVia {
                   // A filled or hatched arc that is not _f36d6_ is drawn as a pie, so the centre
                   // belongs in the box. Otherwise the box starts from sentinel values that the
                   // first sample replaces.
-                  if((!FTCompare._f4085_(_f2e82_, Color.Transparent) || hatching) && !_f36d6_) {
+                  if((!FTCompare.AreColorsSame(_f2e82_, Color.Transparent) || hatching) && !_f36d6_) {
                     right = left = _f3595_(1, rotation, x, y);
                     bottom = top = _f3595_(0, rotation, x, y);
                   } else {
@@ -488,7 +488,7 @@ namespace GalriVia {
                     right = bottom = -100000;
                   }
                   for(double ang = ang1; ang <= ang2; ang += 0.1 * Math.PI / 100) {
-                    double px1 = r1 * Math.Cos(ang), py1 = -_f36d3_ * Math.Sin(ang);
+                    double px1 = r1 * Math.Cos(ang), py1 = -r2 * Math.Sin(ang);
                     double x_ = x + _f3595_(1, _f36d5_, px1, py1) * scaleX;
                     double y_ = y + _f3595_(0, _f36d5_, px1, py1) * scaleY;
                     double x1 = _f3595_(1, rotation, x_, y_);
@@ -543,7 +543,7 @@ namespace GalriVia {
                     }
                   }
                   // As above, the centre is added for filled or hatched pie-shaped arcs.
-                  if((!FTCompare._f4085_(_f2e82_, Color.Transparent) || hatching) && !_f36d6_) {
+                  if((!FTCompare.AreColorsSame(_f2e82_, Color.Transparent) || hatching) && !_f36d6_) {
                     left = Math.Min(left, x);
                     top = Math.Min(top, y);
                     right = Math.Max(right, x);

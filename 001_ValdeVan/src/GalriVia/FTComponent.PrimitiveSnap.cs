@@ -29,11 +29,11 @@ namespace GalriVia {
                 // Segment index selects the pair (index-1, index) of poly-line vertices, so valid
                 // values run from 1 to Length-1. Anything else yields an empty hit_point and false
                 // before any shared field is touched.
-                if (index < 1 || index >= _f36da_.Length) { hit_point = new PointD(); return false; }
-                x1 = _f36da_[index - 1];
-                y1 = _f36db_[index - 1];
-                x2 = _f36da_[index];
-                y2 = _f36db_[index];
+                if (index < 1 || index >= x_values.Length) { hit_point = new PointD(); return false; }
+                x1 = x_values[index - 1];
+                y1 = y_values[index - 1];
+                x2 = x_values[index];
+                y2 = y_values[index];
               }
               // The cursor is rotated back by -r about the reference point plus offset, so the
               // unrotated geometry can be compared directly. The integer cast skips rotations
@@ -58,7 +58,7 @@ namespace GalriVia {
               }
               double hpx, hpy;
               // On an exact tie in distance, the second (right-hand) endpoint wins.
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(lx1, ly1)) < FTCompare._f4091_(new PointD(px, py), new PointD(lx2, ly2))) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(lx1, ly1)) < FTCompare.Distance(new PointD(px, py), new PointD(lx2, ly2))) {
                 hpx = lx1; hpy = ly1;
               } else {
                 hpx = lx2; hpy = ly2;
@@ -91,13 +91,13 @@ namespace GalriVia {
               // The choice is made in unrotated space, and the corresponding rotated corner is
               // reported below.
               int imin = 1;
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(x2c, y2c)) < FTCompare._f4091_(new PointD(px, py), new PointD(min_x, min_y))) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(x2c, y2c)) < FTCompare.Distance(new PointD(px, py), new PointD(min_x, min_y))) {
                 min_x = x2c; min_y = y2c; imin = 2;
               }
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(x1c, y2c)) < FTCompare._f4091_(new PointD(px, py), new PointD(min_x, min_y))) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(x1c, y2c)) < FTCompare.Distance(new PointD(px, py), new PointD(min_x, min_y))) {
                 min_x = x1c; min_y = y2c; imin = 3;
               }
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(x2c, y1c)) < FTCompare._f4091_(new PointD(px, py), new PointD(min_x, min_y))) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(x2c, y1c)) < FTCompare.Distance(new PointD(px, py), new PointD(min_x, min_y))) {
                 min_x = x2c; min_y = y1c; imin = 4;
               }
               double p1x = x1c, p1y = y2c, p2x = x2c, p2y = y1c;
@@ -143,16 +143,16 @@ namespace GalriVia {
               }
               double rx2 = rx + x1 * sx + ox, ry2 = ry + y1 * sy + oy;
               PointD arc_start, arc_end;
-              arc_start = _f376a_(_f2f9c_, sx, sy); arc_start.X += rx2; arc_start.Y += ry2;
-              arc_end = _f376a_(end, sx, sy); arc_end.X += rx2; arc_end.Y += ry2;
+              arc_start = GetAnglePoint(_f2f9c_, sx, sy); arc_start.X += rx2; arc_start.Y += ry2;
+              arc_end = GetAnglePoint(end, sx, sy); arc_end.X += rx2; arc_end.Y += ry2;
               snap_points.Add(arc_start);
               snap_points.Add(arc_end);
               // Only the nearer arc end is tested against the tolerance. Both ends are added to
               // snap_points in either case.
-              if (FTCompare._f4091_(new PointD(px, py), arc_end) < FTCompare._f4091_(new PointD(px, py), arc_start)) {
+              if (FTCompare.Distance(new PointD(px, py), arc_end) < FTCompare.Distance(new PointD(px, py), arc_start)) {
                 arc_start = arc_end;
               }
-              if (FTCompare._f4091_(new PointD(px, py), arc_start) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), arc_start) < tolerance) {
                 hit_point = new PointD(arc_start.X, arc_start.Y);
                 return true;
               }
@@ -172,8 +172,8 @@ namespace GalriVia {
               PointD start_point, end_point;
               // The end offsets are computed before the element rotation. They are rotated
               // afterwards, and the rotated copies are what get added and reported.
-              start_point = _f3761_(_f2f9c_, sx, sy, false);
-              end_point = _f3761_(end, sx, sy, false);
+              start_point = GetRayPoint(_f2f9c_, sx, sy, false);
+              end_point = GetRayPoint(end, sx, sy, false);
               double fx1 = start_point.X, fy1 = start_point.Y, fx2 = end_point.X, fy2 = end_point.Y;
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, _f36d5_, fx1, fy1), rot_y = _f3595_(0, _f36d5_, fx1, fy1);
@@ -188,12 +188,12 @@ namespace GalriVia {
               snap_points.Add(new PointD(fx2 + rx3, fy2 + ry3));
               // The nearer end is chosen and tested with the unrotated offsets against the
               // back-rotated cursor, which keeps the comparison in a single frame.
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(end_point.X + rx3, end_point.Y + ry3)) < FTCompare._f4091_(new PointD(px, py), new PointD(start_point.X + rx3, start_point.Y + ry3))) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(end_point.X + rx3, end_point.Y + ry3)) < FTCompare.Distance(new PointD(px, py), new PointD(start_point.X + rx3, start_point.Y + ry3))) {
                 start_point = end_point;
                 fx1 = fx2;
                 fy1 = fy2;
               }
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(start_point.X + rx3, start_point.Y + ry3)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(start_point.X + rx3, start_point.Y + ry3)) < tolerance) {
                 hit_point = new PointD(fx1 + rx3, fy1 + ry3);
                 return true;
               }
@@ -221,7 +221,7 @@ namespace GalriVia {
                 py = rot_y;
               }
               double mark_x = rx + x1 * sx + ox, mark_y = ry + y1 * sy + oy;
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(mark_x, mark_y)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(mark_x, mark_y)) < tolerance) {
                 hit_point = new PointD(mark_x, mark_y);
                 return true;
               }
@@ -232,7 +232,7 @@ namespace GalriVia {
           /// <summary>
           /// Midpoint and centre snap. Segments give their midpoint, and rectangle-like shapes give
           /// their centre and four side midpoints. Round shapes give their centre and the four axis
-          /// points at ±r1 and ±_f36d3_.
+          /// points at ±r1 and ±r2.
           /// </summary>
           public bool SnapToMidpoint(PointD point, PointD pref, double rotation, double offset_x, double offset_y,
                             double scale_x, double scale_y, bool check_outside, out PointD hit_point,
@@ -254,10 +254,10 @@ namespace GalriVia {
               if (type == _f36cc_._e19c_) {
                 // Unlike SnapToEndpoint, index is not range-checked here, so it has to be between 1 and
                 // Length-1 for poly-lines.
-                x1 = _f36da_[index - 1];
-                y1 = _f36db_[index - 1];
-                x2 = _f36da_[index];
-                y2 = _f36db_[index];
+                x1 = x_values[index - 1];
+                y1 = y_values[index - 1];
+                x2 = x_values[index];
+                y2 = y_values[index];
               }
               double lx1 = rx + x1 * sx + ox, ly1 = ry + y1 * sy + oy, lx2 = rx + x2 * sx + ox, ly2 = ry + y2 * sy + oy;
               if (type == _f36cc_._e19c_) {
@@ -265,7 +265,7 @@ namespace GalriVia {
               }
               double cpx = (lx1 + lx2) / 2, cpy = (ly1 + ly2) / 2;
               snap_points.Add(new PointD(cpx, cpy));
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(cpx, cpy)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(cpx, cpy)) < tolerance) {
                 hit_point = new PointD(cpx, cpy);
                 return true;
               }
@@ -298,7 +298,7 @@ namespace GalriVia {
               } else {
                 snap_points.Add(p1);
               }
-              if (FTCompare._f4091_(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
+              if (FTCompare.Distance(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
               p1 = new PointD((x1c + x2c) / 2, y1c);
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, _f36d5_, p1.X - c_x, p1.Y - c_y), rot_y = _f3595_(0, _f36d5_, p1.X - c_x, p1.Y - c_y);
@@ -306,7 +306,7 @@ namespace GalriVia {
               } else {
                 snap_points.Add(p1);
               }
-              if (FTCompare._f4091_(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
+              if (FTCompare.Distance(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
               p1 = new PointD((x1c + x2c) / 2, y2c);
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, _f36d5_, p1.X - c_x, p1.Y - c_y), rot_y = _f3595_(0, _f36d5_, p1.X - c_x, p1.Y - c_y);
@@ -314,7 +314,7 @@ namespace GalriVia {
               } else {
                 snap_points.Add(p1);
               }
-              if (FTCompare._f4091_(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
+              if (FTCompare.Distance(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
               p1 = new PointD(x1c, (y1c + y2c) / 2);
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, _f36d5_, p1.X - c_x, p1.Y - c_y), rot_y = _f3595_(0, _f36d5_, p1.X - c_x, p1.Y - c_y);
@@ -322,7 +322,7 @@ namespace GalriVia {
               } else {
                 snap_points.Add(p1);
               }
-              if (FTCompare._f4091_(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
+              if (FTCompare.Distance(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
               p1 = new PointD(x2c, (y1c + y2c) / 2);
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, _f36d5_, p1.X - c_x, p1.Y - c_y), rot_y = _f3595_(0, _f36d5_, p1.X - c_x, p1.Y - c_y);
@@ -330,7 +330,7 @@ namespace GalriVia {
               } else {
                 snap_points.Add(p1);
               }
-              if (FTCompare._f4091_(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
+              if (FTCompare.Distance(point2, p1) < tolerance) { hit_point = p1; found1 = true; }
               if (found1) {
                 // The winning unrotated point is rotated about the centre before it is returned,
                 // so it matches the snap point that was added.
@@ -362,12 +362,12 @@ namespace GalriVia {
               double fx0 = rx + x1 * sx + ox, fy0 = ry + y1 * sy + oy;
               // The half-axes are scaled per axis. For example, r1 = 5 with sx = 2 gives an x
               // offset of 10.
-              double ofx1 = r1 * sx, ofy1 = _f36d3_ * sy;
+              double ofx1 = r1 * sx, ofy1 = r2 * sy;
               hit_point = new PointD(px, py);
               double hit_dx = 0, hit_dy = 0;
               bool found = false;
               snap_points.Add(new PointD(fx0, fy0));
-              if (FTCompare._f4091_(hit_point, new PointD(fx0, fy0)) < tolerance) {
+              if (FTCompare.Distance(hit_point, new PointD(fx0, fy0)) < tolerance) {
                 hit_dx = 0;
                 hit_dy = 0;
                 found = true;
@@ -389,7 +389,7 @@ namespace GalriVia {
                   snap_points.Add(axis_p1);
                   // This compares the original, untransformed point with axis_p1, which is in rotated
                   // element space, while the centre test above uses the back-rotated cursor.
-                  if (FTCompare._f4091_(point, axis_p1) < tolerance) {
+                  if (FTCompare.Distance(point, axis_p1) < tolerance) {
                     hit_dx = mx;
                     hit_dy = my;
                     found = true;
@@ -407,7 +407,7 @@ namespace GalriVia {
               if (_f377b_(p1, pref, rotation, offset_x, offset_y, scale_x, scale_y, check_outside, out check_point, out inside, out jside, tolerance, options)) {
                 if (FTCompare._f3bf1_(check_point, p1)) {
                   snap_points.Add(p1);
-                  if (FTCompare._f4091_(point, p1) < tolerance) {
+                  if (FTCompare.Distance(point, p1) < tolerance) {
                     hit_dx = mx;
                     hit_dy = my;
                     found = true;
@@ -425,7 +425,7 @@ namespace GalriVia {
               if (_f377b_(p1, pref, rotation, offset_x, offset_y, scale_x, scale_y, check_outside, out check_point, out inside, out jside, tolerance, options)) {
                 if (FTCompare._f3bf1_(check_point, p1)) {
                   snap_points.Add(p1);
-                  if (FTCompare._f4091_(point, p1) < tolerance) {
+                  if (FTCompare.Distance(point, p1) < tolerance) {
                     hit_dx = mx;
                     hit_dy = my;
                     found = true;
@@ -443,7 +443,7 @@ namespace GalriVia {
               if (_f377b_(p1, pref, rotation, offset_x, offset_y, scale_x, scale_y, check_outside, out check_point, out inside, out jside, tolerance, options)) {
                 if (FTCompare._f3bf1_(check_point, p1)) {
                   snap_points.Add(p1);
-                  if (FTCompare._f4091_(point, p1) < tolerance) {
+                  if (FTCompare.Distance(point, p1) < tolerance) {
                     hit_dx = mx;
                     hit_dy = my;
                     found = true;
@@ -461,7 +461,7 @@ namespace GalriVia {
             return false;
           }
           /// <summary>
-          /// Quadrant-corner snap for round shapes: the four points (±r1·sx, ±_f36d3_·sy) from the
+          /// Quadrant-corner snap for round shapes: the four points (±r1·sx, ±r2·sy) from the
           /// centre, each rotated by the element rotation. If more than one matches, the last
           /// matching corner wins.
           /// </summary>
@@ -491,7 +491,7 @@ namespace GalriVia {
                 py = rot_y;
               }
               double fx0 = rx + x1 * sx + ox, fy0 = ry + y1 * sy + oy;
-              double ofx1 = r1 * sx, ofy1 = _f36d3_ * sy;
+              double ofx1 = r1 * sx, ofy1 = r2 * sy;
               double hit_dx = 0, hit_dy = 0;
               bool found = false;
               double mx = ofx1, my = ofy1;
@@ -503,7 +503,7 @@ namespace GalriVia {
               snap_points.Add(new PointD(mx + fx0, my + fy0));
               // The hit test uses the unrotated corner against the back-rotated cursor, whereas
               // the added snap point and the returned hit use the rotated offset.
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 + ofx1, fy0 + ofy1)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(fx0 + ofx1, fy0 + ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -516,7 +516,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 + ofx1, fy0 - ofy1)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(fx0 + ofx1, fy0 - ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -529,7 +529,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 - ofx1, fy0 + ofy1)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(fx0 - ofx1, fy0 + ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;
@@ -542,7 +542,7 @@ namespace GalriVia {
                 my = rot_y;
               }
               snap_points.Add(new PointD(mx + fx0, my + fy0));
-              if (FTCompare._f4091_(new PointD(px, py), new PointD(fx0 - ofx1, fy0 - ofy1)) < tolerance) {
+              if (FTCompare.Distance(new PointD(px, py), new PointD(fx0 - ofx1, fy0 - ofy1)) < tolerance) {
                 hit_dx = mx;
                 hit_dy = my;
                 found = true;

@@ -142,7 +142,7 @@ namespace GalriVia
                                                     // label units around the anchor (xi, yi). For
                                                     // example, with xi = 100 and a measured Left of 160,
                                                     // X becomes 100 + 60 / 6 = 110.
-                                                    rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
+                                                    rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
                                                     if (_f3b07_.Alignment == StringAlignment.Far)
                                                         rc2.X -= rc_width;
@@ -193,7 +193,7 @@ namespace GalriVia
                                                 string t1 = text.Substring(j, len);
 
                                                 RectangleF rc3 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, j, j + len - 1, use_sub_super);
-                                                rc3 = new RectangleD(xi + (rc3.Left - xi) / div, yi + (rc3.Top - yi) / div, rc3.Width / div, rc3.Height / div)._f332e_();
+                                                rc3 = new RectangleD(xi + (rc3.Left - xi) / div, yi + (rc3.Top - yi) / div, rc3.Width / div, rc3.Height / div).ToRectangleF();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
                                                     rc3.X -= rc_width;
@@ -208,7 +208,7 @@ namespace GalriVia
                                                 // The span is split into tokens and positioned
                                                 // parts; a part with a nonzero vertical offset is
                                                 // raised or lowered text.
-                                                TextMeasure.LabelTextLine[] tokens = TextMeasure._f3e59_(t1, font, out font_with_space);
+                                                TextMeasure.LabelTextLine[] tokens = TextMeasure.FmtLabels(t1, font, out font_with_space);
 
                                                 string f_line = _f3b37_;
                                                 string s_line = _f3b37_;
@@ -284,7 +284,7 @@ namespace GalriVia
                                                             // using the font chosen for that part, so reduced
                                                             // glyphs are spaced by their own widths.
                                                             RectangleF rc5 = GetCharRangeBox(svg_steps_g, cp.Text, font2, (int)x1, (int)y1, format, fontsize, l, l, use_sub_super);
-                                                            rc5 = new RectangleD(x1 + (rc5.Left - x1) / div, y1 + (rc5.Top - y1) / div, rc5.Width / div, rc5.Height / div)._f332e_();
+                                                            rc5 = new RectangleD(x1 + (rc5.Left - x1) / div, y1 + (rc5.Top - y1) / div, rc5.Width / div, rc5.Height / div).ToRectangleF();
 
                                                             if (svg_line != null)
                                                             {
@@ -324,7 +324,7 @@ namespace GalriVia
                                             if (in1 <= in2 && text.Length > in1 && text.Length > in2)
                                             {
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in2, use_sub_super);
-                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
+                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;
@@ -376,7 +376,7 @@ namespace GalriVia
                                             if (text.Length > in1)
                                             {
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
-                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
+                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;
@@ -439,7 +439,7 @@ namespace GalriVia
                                             if (text.Length > in1)
                                             {
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
-                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div)._f332e_();
+                                                rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
                                                 if (_f3b07_.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;

@@ -89,7 +89,7 @@ namespace GalriVia
                                         // point wins. The choice is made even when neither point
                                         // passed the hit test, so the method returns true whenever
                                         // a real tangent exists.
-                                        if (FTCompare._f4091_(new PointD(px, py), new PointD(tx + cx, tyB + cy)) < FTCompare._f4091_(new PointD(px, py), new PointD(tx + cx, tyA + cy)))
+                                        if (FTCompare.Distance(new PointD(px, py), new PointD(tx + cx, tyB + cy)) < FTCompare.Distance(new PointD(px, py), new PointD(tx + cx, tyA + cy)))
                                         {
                                             tyA = tyB;
                                         }
@@ -129,7 +129,7 @@ namespace GalriVia
                                     {
                                         candidates.Add(tangent);
                                     }
-                                    if (FTCompare._f4091_(new PointD(px, py), new PointD(bx + cx, by + cy)) < FTCompare._f4091_(new PointD(px, py), new PointD(ax + cx, ay + cy)))
+                                    if (FTCompare.Distance(new PointD(px, py), new PointD(bx + cx, by + cy)) < FTCompare.Distance(new PointD(px, py), new PointD(ax + cx, ay + cy)))
                                     {
                                         ax = bx;
                                         ay = by;
@@ -168,7 +168,7 @@ namespace GalriVia
                             double cx = refX + x1 * sx + ox;
                             double cy = refY + y1 * sy + oy;
                             double semiA = r1 * sx;
-                            double semiB = _f36d3_ * sy;
+                            double semiB = r2 * sy;
                             PointD rel = new PointD(from.X - cx, from.Y - cy);
                             double dx = rel.X;
                             double dy = rel.Y;
@@ -224,7 +224,7 @@ namespace GalriVia
                                         // unrotated query point, and only the chosen one is
                                         // rotated forward afterward. Rotating first would mix the
                                         // two frames.
-                                        if (FTCompare._f4091_(new PointD(px, py), new PointD(tx + cx, tyB + cy)) < FTCompare._f4091_(new PointD(px, py), new PointD(tx + cx, tyA + cy)))
+                                        if (FTCompare.Distance(new PointD(px, py), new PointD(tx + cx, tyB + cy)) < FTCompare.Distance(new PointD(px, py), new PointD(tx + cx, tyA + cy)))
                                         {
                                             tyA = tyB;
                                         }
@@ -286,7 +286,7 @@ namespace GalriVia
                                     {
                                         candidates.Add(tangent);
                                     }
-                                    if (FTCompare._f4091_(new PointD(px, py), new PointD(bx + cx, by + cy)) < FTCompare._f4091_(new PointD(px, py), new PointD(ax + cx, ay + cy)))
+                                    if (FTCompare.Distance(new PointD(px, py), new PointD(bx + cx, by + cy)) < FTCompare.Distance(new PointD(px, py), new PointD(ax + cx, ay + cy)))
                                     {
                                         ax = bx;
                                         ay = by;

@@ -26,9 +26,7 @@ namespace GalriVia
         }
         public partial class TerminalStripInfo
         {
-            public int _f39f0_(long t_id) { return GetTerminalNumber(t_id); }
             public int _f39f1_(TerminalInfo td) { return FindTerminalIndex(td); }
-            public string[] _f39f3_(int p, out string p_string) { return GetTerminalList(p, out p_string); }
 
             public partial class TerminalEntry
             {
@@ -46,7 +44,6 @@ namespace GalriVia
             public int _f39f9_ { get { return Count; } set { Count = value; } }
             public bool _f39fa_ { get { return Visible; } set { Visible = value; } }
             public string _f39fb_ { get { return DefaultText; } set { DefaultText = value; } }
-            public string _f39fd_ { get { return Text; } set { Text = value; } }
 
             public partial class CableWireEntry
             {
@@ -78,15 +75,12 @@ namespace GalriVia
         }
         public partial class DkiInfo
         {
-            public string _f3a01_(SharedResources.LanguageTable translations) { return GetDescription(translations); }
             public int _f3a02_ { get { return AttributeCount; } }
             public ComponentAttribute _f3a04_(string id_str, string name_str, string value_str, string comment_str) { return SetAttribute(id_str, name_str, value_str, comment_str); }
             public ComponentAttribute _f3a05_(string id_str, string name_str) { return RenameAttribute(id_str, name_str); }
             public bool _f3a06_(string id_str) { return RemoveAttribute(id_str); }
             public ComponentAttribute _f3a07_(string name) { return GetAttributeByName(name); }
             public ComponentAttribute _f3a08_(string id_str) { return GetAttribute(id_str); }
-            public void _f3a09_() { ClearAttributes(); }
-            public bool _f3a0b_ { get { return IsLocal; } set { IsLocal = value; } }
             public ComponentAttribute _f3a0c_(long id) { return GetAttributeById(id); }
             public System.Collections.Generic.List<ComponentAttribute> _f3a03_ { get { return Attributes; } set { Attributes = value; } }
             public System.Collections.Generic.List<ComponentAttribute> attributes { get { return Attributes; } set { Attributes = value; } }

@@ -30,8 +30,8 @@ namespace GalriVia
         public bool cross_reference_linked { get { return _f35c1_; } set { _f35c1_ = value; } }
         public bool cross_reference_by_designation { get { return _f3996_; } set { _f3996_ = value; } }
         public bool is_reference { get { return _f368e_; } }
-        public FTComponent GetCrossReferenceTextComponent() { return group_members != null && group_members.Count > 0 ? _f3921_() : this; }
-        public FTComponent GetTextComponent() { return group_members != null && group_members.Count > 0 ? _f3920_() : null; }
+        public FTComponent GetCrossReferenceTextComponent() { return group_members != null && group_members.Count > 0 ? GetComponentHavingTarget() : this; }
+        public FTComponent GetTextComponent() { return group_members != null && group_members.Count > 0 ? GetFirstComponentHavingElement() : null; }
         public FTConnector GetFirstConnector() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0] : null; }
         public FTComponent TableGroup { get { return GroupParent; } }
         public string plc_address { get { return _f2f1_; } set { _f2f1_ = value; } }
@@ -64,7 +64,7 @@ namespace GalriVia
 
         public partial class DkiInfo
         {
-            public string FormatDescription(SharedResources.LanguageTable t) { return _f3a01_(t); }
+            public string FormatDescription(SharedResources.LanguageTable t) { return GetDescription(t); }
         }
 
         public partial class TerminalInfo

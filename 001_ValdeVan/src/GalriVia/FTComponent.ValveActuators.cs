@@ -562,9 +562,9 @@ namespace GalriVia
 					}
 
 					circ.Components.Add(text);
-					// Called after the text is added, so the new text is included in what _f2fb4_
+					// Called after the text is added, so the new text is included in what ResetAllCompPositions
 					// does.
-					circ._f2fb4_();
+					circ.ResetAllCompPositions();
 
 					// These fields are reset to 0, 1 and 1 before _f39a6_ aligns the text with the
 					// component's scale and rotation about its centre.
@@ -656,8 +656,8 @@ namespace GalriVia
 
 				if (!centerText)
 				{
-					GraphProps._f360d_();
-					text.GraphProps._f360d_();
+					GraphProps.SaveStateBeforeMove();
+					text.GraphProps.SaveStateBeforeMove();
 
 					GraphProps._f3616_ = 0;
 					GraphProps._f3611_ = 1;
@@ -742,7 +742,7 @@ namespace GalriVia
 					text.attached_object = insert_comp;
 				}
 
-				circ._f2fb4_();
+				circ.ResetAllCompPositions();
 
 				insert_comp.GraphProps._f3616_ = 0;
 				insert_comp.GraphProps._f3611_ = 1;

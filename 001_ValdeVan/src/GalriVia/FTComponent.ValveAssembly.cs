@@ -21,7 +21,7 @@ namespace GalriVia
 		{
 			#region Variables
 			bool v_compose_inline = SharedResources._f3399_;
-			FTComponent v_comp_in = _f398b_ ? SharedResources._f33a9_ : SharedResources._f33a8_;
+			FTComponent v_comp_in = is_directional_valve_hyd ? SharedResources._f33a9_ : SharedResources._f33a8_;
 			double v_rotation = GraphProps.rotation;
 			double v_scale_x = GraphProps._f247_;
 			double v_scale_y = GraphProps._f248_;
@@ -41,12 +41,12 @@ namespace GalriVia
 				Dictionary<FTConnector, PointD> v_conns_pos = new Dictionary<FTConnector, PointD>();
 				foreach (FTConnector v_conn in GetAllConnectors())
 				{
-					// For a connector flagged as pending, _f3a97_ is called and the flag is then
+					// For a connector flagged as pending, RemoveFlowMarker is called and the flag is then
 					// set back to true. This keeps the connector in the pending pass at line 837,
 					// which clears the flag and refreshes the connector.
 					if (v_conn._f3a9d_)
 					{
-						v_conn._f3a97_();
+						v_conn.RemoveFlowMarker();
 						v_conn._f3a9d_ = true;
 					}
 					v_conns_pos.Add(v_conn, v_conn.GraphProps._f3a8a_);
@@ -747,11 +747,11 @@ namespace GalriVia
 												v_newLabel.line = v_prevConn.line;
 												v_newLabel.line.connector = v_newLabel;
 												v_prevConn.line = null;
-												v_newLabel._f3ad6_(v_newLabel, v_newLabel.GraphProps._f3a8a_.X - v_prevConn.GraphProps._f3a8a_.X, v_newLabel.GraphProps._f3a8a_.Y - v_prevConn.GraphProps._f3a8a_.Y);
+												v_newLabel.AdjustLineEnds(v_newLabel, v_newLabel.GraphProps._f3a8a_.X - v_prevConn.GraphProps._f3a8a_.X, v_newLabel.GraphProps._f3a8a_.Y - v_prevConn.GraphProps._f3a8a_.Y);
 											}
 											else
 											{
-												v_newLabel.connection._f3ad6_(v_newLabel, v_newLabel.GraphProps._f3a8a_.X - v_prevConn.GraphProps._f3a8a_.X, v_newLabel.GraphProps._f3a8a_.Y - v_prevConn.GraphProps._f3a8a_.Y);
+												v_newLabel.connection.AdjustLineEnds(v_newLabel, v_newLabel.GraphProps._f3a8a_.X - v_prevConn.GraphProps._f3a8a_.X, v_newLabel.GraphProps._f3a8a_.Y - v_prevConn.GraphProps._f3a8a_.Y);
 											}
 										}
 										if (v_prevConn._f3a9a_ != null)
@@ -768,7 +768,7 @@ namespace GalriVia
 										// and from the circuit.
 										if (v_prevConn.connection != null)
 										{
-											v_prevConn._f3ac4_();
+											v_prevConn.Disconnect();
 										}
 										if (v_prevConn._f3a9a_ != null)
 										{
@@ -824,13 +824,13 @@ namespace GalriVia
 					}
 					#endregion
 
-					// _f3649_ rescales the layers, but origin, extent and the corner values are
+					// Rescale rescales the layers, but origin, extent and the corner values are
 					// saved and restored so the symbol's placement is not changed by it.
 					PointD v_origin = GraphProps.origin;
 					SizeD v_extent = GraphProps.extent;
 					PointD v_corner = GraphProps._f3603_;
 					SizeD v_cornerExtent = GraphProps._f3604_;
-					GraphProps._f3649_(v_scale_factor, true, false);
+					GraphProps.Rescale(v_scale_factor, true, false);
 
 					GraphProps.origin = v_origin;
 					GraphProps.extent = v_extent;
@@ -939,7 +939,7 @@ namespace GalriVia
 							v_pending._f3a9d_ = false;
 							if (v_pending.GraphProps.visible)
 							{
-								v_pending._f3a95_(circ_comps.basic_unit, false);
+								v_pending.AddFlowMarker(circ_comps.basic_unit, false);
 							}
 						}
 					}

@@ -137,11 +137,11 @@ namespace GalriVia
                     // 1 and are excluded.
                     if (_f397a_ >= 1L)
                         return false;
-                    if (_f39a2_)
+                    if (is_move_packed)
                         return false;
-                    if (DKI != null && !DKI._f3a0b_ && !string.IsNullOrEmpty(DKI.domain))
+                    if (DKI != null && !DKI.IsLocal && !string.IsNullOrEmpty(DKI.domain))
                         return false;
-                    if (_f3a4b_)
+                    if (IsSymbol900001)
                         return false;
                     bool b = false;
                     bool c = false;
@@ -155,7 +155,7 @@ namespace GalriVia
                             b = TerminatorGroupCache[GroupParent];
                         else
                         {
-                            b = GroupParent._f39b8_;
+                            b = GroupParent.IsUserComponent;
                             TerminatorGroupCache[GroupParent] = b;
                         }
                         if (GroupParent.GroupParent != null)
@@ -164,7 +164,7 @@ namespace GalriVia
                                 c = TerminatorGroupCache[GroupParent.GroupParent];
                             else
                             {
-                                c = GroupParent.GroupParent._f39b8_;
+                                c = GroupParent.GroupParent.IsUserComponent;
                                 TerminatorGroupCache[GroupParent.GroupParent] = c;
                             }
                             if (GroupParent.GroupParent.GroupParent != null)
@@ -173,7 +173,7 @@ namespace GalriVia
                                     c = TerminatorGroupCache[GroupParent.GroupParent.GroupParent];
                                 else
                                 {
-                                    c = GroupParent.GroupParent.GroupParent._f39b8_;
+                                    c = GroupParent.GroupParent.GroupParent.IsUserComponent;
                                     TerminatorGroupCache[GroupParent.GroupParent.GroupParent] = c;
                                 }
                             }
@@ -185,7 +185,7 @@ namespace GalriVia
                         // is set and an ancestor flag is true.
                         if (GroupParent == null || GroupParent.GroupParent == null || GroupParent.GroupParent.GroupParent == null || (_f39ba_ && (b || c)))
                         {
-                            if (_f34d7_._f14d8_ < 1L || _f39ba_ || GroupParent == null || b || DKI._f3a0b_)
+                            if (_f34d7_._f14d8_ < 1L || _f39ba_ || GroupParent == null || b || DKI.IsLocal)
                                 return true;
                         }
                     }
@@ -210,7 +210,7 @@ namespace GalriVia
                         if (!_f368e_ || _f127b_)
                         {
                             if (!is_cross_reference_object)
-                                return !_f39a2_;
+                                return !is_move_packed;
                         }
                     }
                     return false;
@@ -385,7 +385,7 @@ namespace GalriVia
             {
                 FTComponent fTComponent = this;
                 bool result = false;
-                List<FTConnector> list = fTComponent._f3a60_();
+                List<FTConnector> list = fTComponent.GetConnectedConnectors();
                 if (list != null && list.Count > 0 && list[0].ConnectionType == FTObject.SymbolType.Electric)
                 {
                     if ((fTComponent._f3a3c_ != null && fTComponent._f3a3c_._f3966_) ||
@@ -397,9 +397,9 @@ namespace GalriVia
                     bool flag2 = false;
                     foreach (FTConnector fTConnector in list)
                     {
-                        if (fTConnector._f3aaf_() == 8)
+                        if (fTConnector.GetLineDirection() == 8)
                             flag = true;
-                        if (fTConnector._f3aaf_() == 2)
+                        if (fTConnector.GetLineDirection() == 2)
                             flag2 = true;
                         if (flag && flag2)
                         {
@@ -622,7 +622,7 @@ namespace GalriVia
         {
             try
             {
-                if (con._f3aaf_() == line_dir)
+                if (con.GetLineDirection() == line_dir)
                 {
                     if (GraphProps._f22f3_ == _f2ad9_)
                     {
@@ -758,7 +758,7 @@ namespace GalriVia
             {
                 // Attribute copying is skipped when both components match in the attribute with id
                 // FTConst._f3fc8_. The designation settings below are still compared.
-                if (!FTCompare._f408f_(fTComponent, src_comp, FTConst._f3fc8_))
+                if (!FTCompare.FTComponentEqual(fTComponent, src_comp, FTConst._f3fc8_))
                 {
                     result = true;
                     if (src_comp.DKI != null)
@@ -874,8 +874,8 @@ namespace GalriVia
                         {
                             // Matching connectors are found by _f2e1f_. Source connectors with no
                             // match here are skipped.
-                            FTConnector fTConnector2 = fTComponent._f3a6c_(fTConnector._f2e1f_);
-                            if (fTConnector2 != null && fTConnector._f3a98_ != null && !FTCompare._f408d_(fTConnector2, fTConnector))
+                            FTConnector fTConnector2 = fTComponent.FindConnectorByIdent(fTConnector._f2e1f_);
+                            if (fTConnector2 != null && fTConnector._f3a98_ != null && !FTCompare.FTConnectorEqual(fTConnector2, fTConnector))
                             {
                                 result = true;
                                 fTConnector2._f3a98_ = fTConnector._f3a98_.Clone();
@@ -974,7 +974,7 @@ namespace GalriVia
             {
                 try
                 {
-                    foreach (FTConnector fTConnector in _f3a60_())
+                    foreach (FTConnector fTConnector in GetConnectedConnectors())
                     {
                         if (fTConnector.connection.component != null && fTConnector.connection.component._f35d1_)
                             return true;
@@ -991,9 +991,9 @@ namespace GalriVia
             {
                 try
                 {
-                    foreach (FTConnector fTConnector in _f3a60_())
+                    foreach (FTConnector fTConnector in GetConnectedConnectors())
                     {
-                        if (fTConnector._f3a84_)
+                        if (fTConnector.IsLineConnector)
                             return true;
                     }
                 }
@@ -1003,7 +1003,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Counts connectors with _f3a84_ set. If an exception occurs, the count reached so far is
+        /// Counts connectors with IsLineConnector set. If an exception occurs, the count reached so far is
         /// returned.
         /// </summary>
         public int _f35ca_
@@ -1013,9 +1013,9 @@ namespace GalriVia
                 int result = 0;
                 try
                 {
-                    foreach (FTConnector fTConnector in _f3a60_())
+                    foreach (FTConnector fTConnector in GetConnectedConnectors())
                     {
-                        if (fTConnector._f3a84_)
+                        if (fTConnector.IsLineConnector)
                             result++;
                     }
                 }
@@ -1038,7 +1038,7 @@ namespace GalriVia
             {
                 try
                 {
-                    foreach (FTConnector fTConnector in _f3a60_())
+                    foreach (FTConnector fTConnector in GetConnectedConnectors())
                     {
                         // The angle is read again for every connector, but it does not depend on
                         // the connector.
@@ -1049,12 +1049,12 @@ namespace GalriVia
                         {
                             if (GraphProps._f248_ >= 0.0)
                             {
-                                if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 2)
+                                if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 2)
                                     return true;
                             }
                             else
                             {
-                                if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 8)
+                                if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 8)
                                     return true;
                             }
                         }
@@ -1064,12 +1064,12 @@ namespace GalriVia
                             {
                                 if (GraphProps._f247_ >= 0.0)
                                 {
-                                    if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 6)
+                                    if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 6)
                                         return true;
                                 }
                                 else
                                 {
-                                    if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 4)
+                                    if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 4)
                                         return true;
                                 }
                             }
@@ -1079,12 +1079,12 @@ namespace GalriVia
                                 {
                                     if (GraphProps._f248_ >= 0.0)
                                     {
-                                        if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 8)
+                                        if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 8)
                                             return true;
                                     }
                                     else
                                     {
-                                        if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 2)
+                                        if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 2)
                                             return true;
                                     }
                                 }
@@ -1092,12 +1092,12 @@ namespace GalriVia
                                 {
                                     if (GraphProps._f247_ >= 0.0)
                                     {
-                                        if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 4)
+                                        if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 4)
                                             return true;
                                     }
                                     else
                                     {
-                                        if (fTConnector._f3a84_ && fTConnector._f3aaf_() == 6)
+                                        if (fTConnector.IsLineConnector && fTConnector.GetLineDirection() == 6)
                                             return true;
                                     }
                                 }
@@ -1111,7 +1111,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// True when a connector with _f3a84_ set leads out of this chain: either the owner lacks
+        /// True when a connector with IsLineConnector set leads out of this chain: either the owner lacks
         /// _f3965_, or a component further along returns true. IDs are recorded so a loop cannot
         /// recurse forever, and a component reached twice returns false.
         /// </summary>
@@ -1124,9 +1124,9 @@ namespace GalriVia
                 else if (visited_comps.Contains(ID))
                     return false;
                 visited_comps.Add(ID);
-                foreach (FTConnector fTConnector in _f3a60_())
+                foreach (FTConnector fTConnector in GetConnectedConnectors())
                 {
-                    if (fTConnector._f3a84_ && (!fTConnector.component._f3965_ || fTConnector.connection.component._f35cc_(visited_comps)))
+                    if (fTConnector.IsLineConnector && (!fTConnector.component._f3965_ || fTConnector.connection.component._f35cc_(visited_comps)))
                         return true;
                 }
             }
@@ -1135,7 +1135,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Collects this component and everything reached through connectors with _f3a84_ set. A
+        /// Collects this component and everything reached through connectors with IsLineConnector set. A
         /// component already visited returns null, and callers skip nulls. Exceptions also return
         /// null.
         /// </summary>
@@ -1150,9 +1150,9 @@ namespace GalriVia
                     return null;
                 visited_comps.Add(ID);
                 list.Add(this);
-                foreach (FTConnector fTConnector in _f3a60_())
+                foreach (FTConnector fTConnector in GetConnectedConnectors())
                 {
-                    if (fTConnector._f3a84_)
+                    if (fTConnector.IsLineConnector)
                     {
                         FTComponent[] array = fTConnector.connection.component._f35cd_(visited_comps);
                         if (array != null)

@@ -375,7 +375,7 @@ namespace GalriVia
                                 RectangleD result = new RectangleD(lx, ly, width, height);
 
 
-                                return result._f332e_();
+                                return result.ToRectangleF();
                             }
                             catch
                             {
@@ -411,7 +411,7 @@ namespace GalriVia
                                 // The layout box is 20 font heights per character in each
                                 // direction, so the text never wraps and the ranges never split.
                                 var z = new RectangleD(x, y, 20 * zoom * text.Length, 20 * zoom * text.Length);
-                                var rect = z._f332e_();
+                                var rect = z.ToRectangleF();
                                 var rg = e.MeasureCharacterRanges(text, font, rect, fm);
                                 var b1 = rg[0].GetBounds(e);
                                 var b2 = rg[1].GetBounds(e);

@@ -33,11 +33,6 @@ namespace GalriVia
         public FTConnector.Pos _f3abc_() { return GetPosition(); }
         public FTConnector.Pos _f3abc_(bool exact_edge, bool consider_macro_parent) { return GetPosition(exact_edge, consider_macro_parent); }
         public FTConnector.Pos _f3abc_(bool exact_edge, bool consider_macro_parent, double delta) { return GetPosition(exact_edge, consider_macro_parent, delta); }
-        public FTConnector.Pos _f3ac3_(bool consider_macro_parent) { return GetUnrotatedPosition(consider_macro_parent); }
-        public FTConnector.Pos _f3a90_(FTConnector.Pos con_pos) { return RotatePosition(con_pos); }
-        public int _f3aaf_() { return GetLineDirection(); }
-        public void _f3ad6_(FTConnector c_gate, double dx, double dy) { AdjustLineEnds(c_gate, dx, dy); }
-        public void _f3a8f_(FTComponent term, FTCircuit circ, FTProject prj) { CreateTerminalLabel(term, circ, prj); }
         public List<FTConnector> _f3aab_(List<FTComponent> comps) { return GetAttachedConnectors(comps); }
         public List<FTConnector> _f3aab_(FTCircuit.ComponentList<FTComponent> comps) { return GetAttachedConnectors(comps); }
         public List<FTConnector> _f3aab_(Dictionary<int, List<FTConnector>> con_cols, Dictionary<FTConnector, PointD> origins_list) { return GetAttachedConnectors(con_cols, origins_list); }

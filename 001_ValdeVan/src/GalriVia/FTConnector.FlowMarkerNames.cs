@@ -5,19 +5,10 @@ namespace GalriVia
     public partial class FTConnector
     {
         public bool _f3a9d_ { get { return hasPreviewLine; } set { hasPreviewLine = value; } }
-        public bool _f3a95_(double scale, bool checkOnly) { return AddFlowMarker(scale, checkOnly); }
-        public bool _f3a97_() { return RemoveFlowMarker(); }
-        public bool _f3a84_ { get { return IsLineConnector; } }
         public int _f3a9e_ { get { return con_state; } set { con_state = value; } }
-        public bool _f3ac4_() { return Disconnect(); }
-        public string _f3aa3_ { get { return DesignationUnique; } set { DesignationUnique = value; } }
         public string _f3a82_(out long id) { return GetComponentDesignation(out id); }
         public string _f3a82_() { return GetComponentDesignation(); }
         public void _f3ab2_(FTCircuit.ComponentList<FTComponent> components, FTComponent term, FTConnector.Pos con_pos) { AttachTerminal(components, term, con_pos); }
-        public bool _f3aa5_ { get { return IsLabel; } }
-        public PointD _f3aba_ { get { return OriginBeforeMove; } }
-        public PointD _f3abb_ { get { return CenterBeforeMove; } }
-        public void _f3aa8_() { AssignFunction(); }
         public bool _f39b6_(FTCircuit.ComponentList<FTComponent> components) { return SelectFittingTerminatorConnections(components); }
         public void _f3aa7_(FTComponent term, FTCircuit.ComponentList<FTComponent> comps, bool prefix, System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<FTConnector>> con_cols = default, System.Collections.Generic.Dictionary<FTConnector, PointD> con_origins = default) { AssignTerminalDesignation(term, comps, prefix, con_cols, con_origins); }
         public FTComponent linked_component { get { return _f3a9a_; } set { _f3a9a_ = value; } }

@@ -50,7 +50,7 @@ namespace GalriVia
       bool flag = false;
       try
       {
-        if (FTCompare._f4090_(this.component, SharedResources.Fitting))
+        if (FTCompare.LabelEqual(this.component, SharedResources.Fitting))
         {
           foreach (FTConnector connector in this.component.GetAllConnectors())
           {
@@ -167,7 +167,7 @@ namespace GalriVia
     {
       try
       {
-        if (string.IsNullOrEmpty(term.designation) || term._f3556_ || term._f34ef_ != null || term._f39a2_)
+        if (string.IsNullOrEmpty(term.designation) || term._f3556_ || term._f34ef_ != null || term.is_move_packed)
           return;
         FTComponent ftComponent1 = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
         ftComponent1.GraphProps.extent.Width = 10.0;
@@ -190,7 +190,7 @@ namespace GalriVia
         {
           term.designation + FTConst._f3ff7_
         }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0.0, Color.Black, fHorPosStyle, fVerPosStyle, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-        int frameStyle = term._f3586_(circ._f2ef8_(prj)) ? 2 : 0;
+        int frameStyle = term._f3586_(circ.GetDesignationFormat(prj)) ? 2 : 0;
         ftComponent1.GraphProps.text_box._f2dd3_ = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle) frameStyle;
         circ.Components.Add(ftComponent1);
         term._f34ef_ = ftComponent1;
@@ -490,13 +490,13 @@ namespace GalriVia
                           if (Math.Abs(y) > 1.0)
                           {
                             p4.AddLine(p3.x1 - 3.0 * scale, by, p3.x1, by + y, p3.thickness, p3.color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                            p4._f36d4_ = true;
+                            p4.is_line_option = true;
                             primitives.Add(p4);
                             p4.AddLine(p3.x1 + 3.0 * scale, by, p3.x1, by + y, p3.thickness, p3.color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                            p4._f36d4_ = true;
+                            p4.is_line_option = true;
                             primitives.Add(p4);
                             p4 = p3.Clone();
-                            p4._f36d4_ = true;
+                            p4.is_line_option = true;
                             p4.color = Color.Transparent;
                             this.GraphProps.position.Y = by + y;
                             // Only one arrow is added per stub. Breaking here leaves the
@@ -504,13 +504,13 @@ namespace GalriVia
                             break;
                           }
                           p4.AddLine(bx, p3.y1 - 3.0 * scale, bx + x, p3.y1, p3.thickness, p3.color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                          p4._f36d4_ = true;
+                          p4.is_line_option = true;
                           primitives.Add(p4);
                           p4.AddLine(bx, p3.y1 + 3.0 * scale, bx + x, p3.y1, p3.thickness, p3.color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                          p4._f36d4_ = true;
+                          p4.is_line_option = true;
                           primitives.Add(p4);
                           p4 = p3.Clone();
-                          p4._f36d4_ = true;
+                          p4.is_line_option = true;
                           p4.color = Color.Transparent;
                           this.GraphProps.position.X = bx + x;
                           break;
@@ -559,13 +559,13 @@ namespace GalriVia
               FTComponent.ComponentGraphics.LayerInfo._s2d_ p1 = p;
               // && binds tighter than ||, so any primitive ending at savedPosition matches even
               // when it is not marked.
-              if (p._f36d4_ && this.IsLineEndAt(p, this.GraphProps.position) || this.IsLineEndAt(p, this.GraphProps.savedPosition))
+              if (p.is_line_option && this.IsLineEndAt(p, this.GraphProps.position) || this.IsLineEndAt(p, this.GraphProps.savedPosition))
               {
                 flag = true;
-                if (!FTCompare._f4085_(p.color, Color.Transparent))
+                if (!FTCompare.AreColorsSame(p.color, Color.Transparent))
                   continue;
                 p1 = p.Clone();
-                p1._f36d4_ = false;
+                p1.is_line_option = false;
                 p1.color = Color.Black;
               }
               primitives.Add(p1);
@@ -781,7 +781,7 @@ namespace GalriVia
         term._f34d7_._f14d8_ = this.component.ID;
         try
         {
-          if (Options.FTOptions.SkipSubObjectsForAutoLineDesignation.Value && term._f3a4b_)
+          if (Options.FTOptions.SkipSubObjectsForAutoLineDesignation.Value && term.IsSymbol900001)
           {
             if (term._f3a3c_ == null)
               term._f3a3c_ = new FTComponent.SymbolData();
@@ -915,7 +915,7 @@ namespace GalriVia
             {
               foreach (FTConnector connector in comp.GetAllConnectors())
               {
-                if (connector.GraphProps.visible && FTCompare._f4091_(origin1, connector.Origin) < 1.0)
+                if (connector.GraphProps.visible && FTCompare.Distance(origin1, connector.Origin) < 1.0)
                 {
                   if (ftConnectorList == null)
                     ftConnectorList = new List<FTConnector>();
@@ -960,7 +960,7 @@ namespace GalriVia
             {
               foreach (FTConnector connector in comp.GetAllConnectors())
               {
-                if (connector.GraphProps.visible && FTCompare._f4092_(origin1, connector.Origin) < num1)
+                if (connector.GraphProps.visible && FTCompare.Distance2(origin1, connector.Origin) < num1)
                 {
                   if (ftConnectorList == null)
                     ftConnectorList = new List<FTConnector>();
@@ -1002,7 +1002,7 @@ namespace GalriVia
             {
               foreach (FTConnector connector in con_cols[key])
               {
-                if (connector.GraphProps.visible && connector.component != this.component && this.component._f397e_ == connector.component._f397e_ && FTCompare._f4092_(origin1, origins_list[connector]) < num1)
+                if (connector.GraphProps.visible && connector.component != this.component && this.component._f397e_ == connector.component._f397e_ && FTCompare.Distance2(origin1, origins_list[connector]) < num1)
                 {
                   if (ftConnectorList == null)
                     ftConnectorList = new List<FTConnector>();
@@ -1038,7 +1038,7 @@ namespace GalriVia
               {
                 foreach (FTConnector connector in comp.GetAllConnectors())
                 {
-                  if (connector.GraphProps.visible && FTCompare._f4091_(origin1, connector.Origin) < 1.0)
+                  if (connector.GraphProps.visible && FTCompare.Distance(origin1, connector.Origin) < 1.0)
                     return true;
                 }
               }
@@ -1065,7 +1065,7 @@ namespace GalriVia
             PointD origin1 = this.Origin;
             foreach (FTConnector connector in connectors.Keys)
             {
-              if (connector.GraphProps.visible && connector.component != this.component && connector.component.ClassType != NodeObjectType && this.component._f397e_ == connector.component._f397e_ && FTCompare._f4091_(origin1, origins_list[connector]) < 1.0)
+              if (connector.GraphProps.visible && connector.component != this.component && connector.component.ClassType != NodeObjectType && this.component._f397e_ == connector.component._f397e_ && FTCompare.Distance(origin1, origins_list[connector]) < 1.0)
                 return true;
             }
           }
@@ -1081,7 +1081,7 @@ namespace GalriVia
     {
       try
       {
-        return c_con.GraphProps.visible && this.component._f397e_ == c_con.component._f397e_ && FTCompare._f4091_(this.Origin, c_con.Origin) < 1.0;
+        return c_con.GraphProps.visible && this.component._f397e_ == c_con.component._f397e_ && FTCompare.Distance(this.Origin, c_con.Origin) < 1.0;
       }
       catch
       {
@@ -1107,7 +1107,7 @@ namespace GalriVia
           while (index < this.line.GraphProps.point.Count - 1 && FTCompare._f3bf1_(this.line._f354a_(index), this.line._f354a_(index - 1)))
             ++index;
           pointD1 = this.line._f354a_(index);
-          if (FTCompare._f4084_(this.component.GraphProps.center, pointD1, 1.5) && this.line.GraphProps.point.Count > index + 1)
+          if (FTCompare.SymbolDoublesNear(this.component.GraphProps.center, pointD1, 1.5) && this.line.GraphProps.point.Count > index + 1)
             pointD1 = this.line._f354a_(index + 1);
         }
         else if (this.connection.line != null)
@@ -1116,7 +1116,7 @@ namespace GalriVia
           while (index > 1 && FTCompare._f3bf1_(this.connection.line._f354a_(index), this.connection.line._f354a_(index - 1)))
             --index;
           pointD1 = this.connection.line._f354a_(index - 1);
-          if (FTCompare._f4084_(this.component.GraphProps.center, pointD1, 1.5) && index > 1)
+          if (FTCompare.SymbolDoublesNear(this.component.GraphProps.center, pointD1, 1.5) && index > 1)
             pointD1 = this.connection.line._f354a_(index - 2);
         }
         return pointD1;
@@ -1173,9 +1173,9 @@ namespace GalriVia
         if (ftConnectorList == null || ftConnectorList.Count != 1)
           return null;
         FTConnector ftConnector = ftConnectorList[0];
-        if (!this.component._f397d_(ftConnector.component.GroupParent))
+        if (!this.component.IsMemberOfLabelGroup(ftConnector.component.GroupParent))
           return null;
-        if (ftConnector.component._f3a50_ != 1 && !FTCompare._f4090_(ftConnector.component, SharedResources.Fitting))
+        if (ftConnector.component._f3a50_ != 1 && !FTCompare.LabelEqual(ftConnector.component, SharedResources.Fitting))
           return null;
         return ftConnector.component;
       }
@@ -1197,9 +1197,9 @@ namespace GalriVia
         if (ftConnectorList == null || ftConnectorList.Count != 1)
           return null;
         FTConnector ftConnector = ftConnectorList[0];
-        if (!this.component._f397d_(ftConnector.component.GroupParent))
+        if (!this.component.IsMemberOfLabelGroup(ftConnector.component.GroupParent))
           return null;
-        if (ftConnector.component._f3a50_ != 1 && !FTCompare._f4090_(ftConnector.component, SharedResources.Fitting))
+        if (ftConnector.component._f3a50_ != 1 && !FTCompare.LabelEqual(ftConnector.component, SharedResources.Fitting))
           return null;
         return ftConnector.component;
       }
@@ -1222,7 +1222,7 @@ namespace GalriVia
 
     /// <summary>
     /// Places the terminal so that its connector sits on this connector, puts both in one group and
-    /// creates the group if the gate has none. term._f3a5a_() is used before its null check, so a
+    /// creates the group if the gate has none. term.GetFirstMarkedConnector() is used before its null check, so a
     /// terminal without that connector fails here.
     /// </summary>
     public void AttachTerminal(
@@ -1233,7 +1233,7 @@ namespace GalriVia
       FTComponent gate = this.component;
       double num = gate.GraphProps.rotation;
       FTConnector.Pos pos1 = con_pos;
-      FTConnector connector = term._f3a5a_();
+      FTConnector connector = term.GetFirstMarkedConnector();
       FTConnector.Pos pos2 = connector.GetUnrotatedPosition(false);
       num += FTConnector.GetAttachRotation(pos1, pos2);
       if (connector != null)
@@ -1312,7 +1312,7 @@ namespace GalriVia
         FTComponent gate = this.component;
         double num = gate.GraphProps.rotation;
         FTConnector.Pos pos1 = con_pos;
-        FTConnector connector = term._f3a5a_();
+        FTConnector connector = term.GetFirstMarkedConnector();
         FTConnector.Pos pos2 = connector.GetUnrotatedPosition(false);
         num += FTConnector.GetAttachRotation(pos1, pos2);
         if (connector != null)
@@ -1380,9 +1380,9 @@ namespace GalriVia
       PointD pointD4 = new PointD(num1 + 4.0 * zoom, num2 + 5.0 * zoom);
       if (!FTCompare._f4083_(rotation) || !FTCompare._f3bf1_(scaleX, 1f) || !FTCompare._f3bf1_(scaleY, 1f))
       {
-        pointD2._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD3._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD4._f332b_(pointD1, rotation, scaleX, scaleY);
+        pointD2.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD3.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD4.RotateAt(pointD1, rotation, scaleX, scaleY);
       }
       else
       {
@@ -1413,9 +1413,9 @@ namespace GalriVia
       PointD pointD4 = new PointD(num1, num2 + 8.0 * zoom);
       if (!FTCompare._f4083_(rotation) || !FTCompare._f3bf1_(scaleX, 1f) || !FTCompare._f3bf1_(scaleY, 1f))
       {
-        pointD2._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD3._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD4._f332b_(pointD1, rotation, scaleX, scaleY);
+        pointD2.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD3.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD4.RotateAt(pointD1, rotation, scaleX, scaleY);
       }
       else
       {
@@ -1461,19 +1461,19 @@ namespace GalriVia
       PointD pointD14 = new PointD(num1, num2 + 14.5 * zoom);
       if (!FTCompare._f4083_(rotation) || !FTCompare._f3bf1_(scaleX, 1f) || !FTCompare._f3bf1_(scaleY, 1f))
       {
-        pointD2._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD3._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD4._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD5._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD6._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD7._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD8._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD9._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD10._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD11._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD12._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD13._f332b_(pointD1, rotation, scaleX, scaleY);
-        pointD14._f332b_(pointD1, rotation, scaleX, scaleY);
+        pointD2.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD3.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD4.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD5.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD6.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD7.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD8.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD9.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD10.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD11.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD12.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD13.RotateAt(pointD1, rotation, scaleX, scaleY);
+        pointD14.RotateAt(pointD1, rotation, scaleX, scaleY);
       }
       else
       {
@@ -1563,7 +1563,7 @@ namespace GalriVia
     {
       get
       {
-        return this.ComputeOrigin(this.component.GraphProps.rotation, this.layer.rotation, this.component.GraphProps._f247_, this.component.GraphProps._f248_, this.layer._f247_, this.layer._f248_, this.layer.reference_x, this.layer.reference_y, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps._f364f_());
+        return this.ComputeOrigin(this.component.GraphProps.rotation, this.layer.rotation, this.component.GraphProps._f247_, this.component.GraphProps._f248_, this.layer._f247_, this.layer._f248_, this.layer.reference_x, this.layer.reference_y, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetRect());
       }
     }
 
@@ -1574,7 +1574,7 @@ namespace GalriVia
     {
       get
       {
-        PointD center = this.ComputeOrigin(this.component.GraphProps.rotation, this.layer.rotation, this.component.GraphProps._f247_, this.component.GraphProps._f248_, this.layer._f247_, this.layer._f248_, this.layer.reference_x, this.layer.reference_y, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps._f364f_());
+        PointD center = this.ComputeOrigin(this.component.GraphProps.rotation, this.layer.rotation, this.component.GraphProps._f247_, this.component.GraphProps._f248_, this.layer._f247_, this.layer._f248_, this.layer.reference_x, this.layer.reference_y, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetRect());
         center.Offset(this.GraphProps.extent.Width / 2.0, this.GraphProps.extent.Height / 2.0);
         return center;
       }
@@ -1584,7 +1584,7 @@ namespace GalriVia
     {
       get
       {
-        return this.ComputeOrigin(this.component.GraphProps._f3616_, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer._f37be_, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps._f3651_(0.0, 0.0, 1.0));
+        return this.ComputeOrigin(this.component.GraphProps._f3616_, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer._f37be_, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetMarkerRect(0.0, 0.0, 1.0));
       }
     }
 
@@ -1615,7 +1615,7 @@ namespace GalriVia
       // Tiny symbols with an empty first layer have no usable drawn extent, so the logical bounds
       // are used instead.
       if (extent.Width < 11.0 && extent.Height < 11.0 && this.component.GraphProps.Layers != null && this.component.GraphProps.Layers.Length != 0 && this.component.GraphProps.Layers[0].get_prim_count < 1)
-        extent = this.component.GraphProps._f364f_();
+        extent = this.component.GraphProps.GetRect();
       PointD origin = this.Origin;
       // While a flow marker is shown, position is temporarily moved, so the saved position is used
       // to find the true edge.
@@ -1623,7 +1623,7 @@ namespace GalriVia
         origin.Offset(this.GraphProps.savedPosition.X - this.GraphProps.position.X, this.GraphProps.savedPosition.Y - this.GraphProps.position.Y);
       // Adds 5 to move from the 10x10 box's corner to its centre.
       origin.Offset(new PointD(5.0, 5.0));
-      if (consider_macro_parent && this.component._f39a2_)
+      if (consider_macro_parent && this.component.is_move_packed)
         extent = this.component._f399e_().GraphProps.GetRealExtent();
       int distLeft = (int) Math.Round(Math.Abs(origin.X - extent.Left));
       int distRight = (int) Math.Round(Math.Abs(extent.Left + extent.Width - origin.X));
@@ -1811,8 +1811,8 @@ namespace GalriVia
           FTComponent target = drop_con.component;
           // Runs before routing on both ends. The second argument false means it acts instead of
           // only checking, as in the check-only call in the point-list overload below.
-          source.GraphProps._f3647_(this, false);
-          target.GraphProps._f3647_(drop_con, false);
+          source.GraphProps.SymbolConnectsToBlindPlug(this, false);
+          target.GraphProps.SymbolConnectsToBlindPlug(drop_con, false);
           FTComponent splitComponent = null;
           FTConnector splitConnector = null;
           FTConnector splitConnection = null;
@@ -1834,7 +1834,7 @@ namespace GalriVia
             if (splitComponent != null)
             {
               target = splitComponent;
-              drop_con = splitComponent._f3a5a_();
+              drop_con = splitComponent.GetFirstMarkedConnector();
               sindex2 = 0;
             }
           }
@@ -2419,13 +2419,13 @@ namespace GalriVia
           {
             if (connect_only_if_no_fixed_terminator)
             {
-              if (source.GraphProps._f3647_(this, true))
+              if (source.GraphProps.SymbolConnectsToBlindPlug(this, true))
                 return null;
-              if (target.GraphProps._f3647_(drop_con, true))
+              if (target.GraphProps.SymbolConnectsToBlindPlug(drop_con, true))
                 return null;
             }
-            source.GraphProps._f3647_(this, false);
-            target.GraphProps._f3647_(drop_con, false);
+            source.GraphProps.SymbolConnectsToBlindPlug(this, false);
+            target.GraphProps.SymbolConnectsToBlindPlug(drop_con, false);
           }
           this.line = new FTLine(false, false);
           this.line.connector = this;

@@ -121,7 +121,6 @@ namespace GalriVia
         public static string _f4032_ { get { return PlaceholderProjectDescription; } }
         public static string _f4033_ { get { return PlaceholderUserName; } }
         public static string IDColumnName { get { return TextID; } }
-        public static bool _f3fe4_(string uri) { return IsApplicationUri(uri); }
 
         // The web-link attribute names under the names ExportLinks uses.
         public static string ExtWebLink_Documentation { get { return DKIWebDocuments; } }

@@ -129,10 +129,10 @@ namespace GalriVia
                 // Non-vertical line y = slope·x + b, taken relative to the center, is put into
                 // x²/rx² + y²/ry² = 1. The line misses the ellipse, or only touches it, when ry² +
                 // rx²·slope² − b² ≤ 0. A tangent gives no point.
-                if (line._f2c05_.X != 0)
+                if (line.direction.X != 0)
                 {
-                    double slope = line._f2c05_.Y / line._f2c05_.X;
-                    double b = line._f2c04_.Y - Center.Y - (line._f2c04_.X - Center.X) * slope;
+                    double slope = line.direction.Y / line.direction.X;
+                    double b = line.start.Y - Center.Y - (line.start.X - Center.X) * slope;
                     double A = _f2c19_ * _f2c19_ + _f2c18_ * _f2c18_ * slope * slope;
                     double dis = A - b * b;
                     if (dis <= 0)
@@ -149,7 +149,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    double dx = line._f2c04_.X - Center.X;
+                    double dx = line.start.X - Center.X;
                     double ySquared = (_f2c18_ * _f2c18_ * _f2c19_ * _f2c19_ - _f2c19_ * _f2c19_ * dx * dx) / (_f2c18_ * _f2c18_);
                     if (ySquared <= 0)
                     {

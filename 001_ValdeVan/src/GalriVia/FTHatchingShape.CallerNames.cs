@@ -16,8 +16,6 @@ namespace GalriVia
     {
         public Vector Direction { get { return direction; } set { direction = value; } }
         public Vector RefPoint { get { return start; } set { start = value; } }
-        public Vector _f2c04_ { get { return start; } set { start = value; } }
-        public Vector _f2c05_ { get { return direction; } set { direction = value; } }
     }
 
     public partial class FTHatchingPolyline

@@ -6,10 +6,8 @@ namespace GalriVia
     public partial class FTKB
     {
         public Dictionary<string, FTComponent> _f22ea_ { get { return Components; } set { Components = value; } }
-        public bool _f3e3b_ { get { return HasClasses; } }
         public KBClass _f3e2e_(string mo_name) { return GetClass(mo_name); }
         public KBClass _f3e2e_(FTComponent comp) { return GetClass(comp); }
-        public KBClass _f3e3d_(string alias) { return GetClassByAlias(alias); }
 
         // The knowledge-base reader (XMLInOut.CompressionAndClassDb.cs) adds classes and the grafcet existence
         // conditions under these names.
@@ -130,9 +128,6 @@ namespace GalriVia
                 public int _f1574_ { get { return order; } set { order = value; } }
                 /// <summary>The control a game controller works the parameter with: label, step-wise flag (index), range.</summary>
                 public string _f1657_ { get { return ControllerLabel; } set { ControllerLabel = value; } }
-                public int _f3db2_ { get { return ControllerIndex; } set { ControllerIndex = value; } }
-                public double _f3db3_ { get { return ControllerMin; } set { ControllerMin = value; } }
-                public double _f3db4_ { get { return ControllerMax; } set { ControllerMax = value; } }
                 public OpcBinding _f3dac_ { get { return opc; } set { opc = value; } }
                 /// <summary>Set when the value is not valid and the alternate (recommended) value applies.</summary>
                 public bool _f3da6_ { get { return UseAlternateValue; } set { UseAlternateValue = value; } }
@@ -146,7 +141,6 @@ namespace GalriVia
                 public string controller_sync_download;
                 public string controller_offline_default;
 
-                public string _f3e01_() { return GetKindTag(); }
                 public string _f3e15_(int decimals) { return GetValueString(decimals); }
                 public string _f3e15_() { return GetValueString(); }
                 /// <summary>The parameter cannot be changed (shown as read-only data).</summary>

@@ -3455,7 +3455,6 @@ namespace GalriVia
 					}
 				}
 
-				public ValueRecorder _f2e75_ { get { return Recorder; } }
 
 				public ValueRecorder Recorder
 				{

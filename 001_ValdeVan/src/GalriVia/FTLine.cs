@@ -158,8 +158,8 @@ namespace GalriVia
                 if (connection != null && connection.component != null)
                 {
                     FTComponent c1 = c, c2 = connection.component;
-                    c1 = c1._f39a2_ ? c1._f399d_() : c1;
-                    c2 = c2._f39a2_ ? c2._f399d_() : c2;
+                    c1 = c1.is_move_packed ? c1._f399d_() : c1;
+                    c2 = c2.is_move_packed ? c2._f399d_() : c2;
 
                     FTCircuit displayed_circ_1 = circ, displayed_circ_2 = circ;
                     if (prj != null)
@@ -553,7 +553,7 @@ namespace GalriVia
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
                     bool a = (connector.ConnectionType == SymbolType.Grafcet && (connector.component._f35c5_ || connector.component.ClassType == FTObject.ObjectType._e164_));
                     bool b = (connector.connection.ConnectionType == SymbolType.Grafcet && (connector.connection.component._f35c6_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
-                    bool c = (connector._f3aaf_() != 2 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 8 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
+                    bool c = (connector.GetLineDirection() != 2 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection.GetLineDirection() != 8 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y < connector.connection.component.GraphProps.center.Y && ReachesDownwardTarget(connector);
                 }
                 catch { }
@@ -575,7 +575,7 @@ namespace GalriVia
                     if (connector.component._f35d2_ && connector.connection.component._f35d2_) return false;
                     bool a = (connector.ConnectionType == SymbolType.Grafcet && (connector.component._f35c6_ || connector.component.ClassType == FTObject.ObjectType._e164_));
                     bool b = (connector.connection.ConnectionType == SymbolType.Grafcet && (connector.connection.component._f35c5_ || connector.connection.component.ClassType == FTObject.ObjectType._e164_));
-                    bool c = (connector._f3aaf_() != 8 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection._f3aaf_() != 2 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
+                    bool c = (connector.GetLineDirection() != 8 || connector.component.ClassType == FTObject.ObjectType._e164_), d = (connector.connection.GetLineDirection() != 2 || connector.connection.component.ClassType == FTObject.ObjectType._e164_);
                     return a && c && b && d && connector.component.GraphProps.center.Y > connector.connection.component.GraphProps.center.Y && ReachesUpwardTarget(connector);
                 }
                 catch { }
@@ -612,9 +612,9 @@ namespace GalriVia
                     if (a != null && a.Length > 1)
                         try
                         {
-                            // Keys that pass _f3fe4_ are stored as marked attributes, with their
+                            // Keys that pass IsApplicationUri are stored as marked attributes, with their
                             // prefix removed if they have one.
-                            if (!FTConst._f3fe4_(a[0]))
+                            if (!FTConst.IsApplicationUri(a[0]))
                                 line.SetAttribute(a[0], a[1], "", a[0] != FTConst._f3fc6_ && a[0] != FTConst._f3fce_ &&
                                     a[0] != FTConst._f3ff2_ && a[0] != FTConst._f3ff3_ && a[0] != FTConst._f3ff1_ && a[0] != FTConst._f3ff4_ && a[0] != FTConst._f3ff5_);
                             else if (a[0].StartsWith(FTConst._f3fdf_))
@@ -1190,10 +1190,10 @@ namespace GalriVia
                         SegmentD line = new SegmentD(p1, p2);
                         double distance;
                         if (line.IsVertical && obj_center.Y >= Math.Min(p1.Y, p2.Y) && obj_center.Y <= Math.Max(p1.Y, p2.Y))
-                            distance = FTCompare._f4091_(obj_center, line);
+                            distance = FTCompare.Distance(obj_center, line);
                         else if (line.IsHorizontal && obj_center.X >= Math.Min(p1.X, p2.X) && obj_center.X <= Math.Max(p1.X, p2.X))
-                            distance = FTCompare._f4091_(obj_center, line);
-                        else distance = Math.Min(FTCompare._f4091_(p1, obj_center), FTCompare._f4091_(p2, obj_center));
+                            distance = FTCompare.Distance(obj_center, line);
+                        else distance = Math.Min(FTCompare.Distance(p1, obj_center), FTCompare.Distance(p2, obj_center));
 
                         if (best_distance < 0 || distance < best_distance)
                         {
@@ -1280,7 +1280,7 @@ namespace GalriVia
         public PointD _f354c_(int index)
         {
             PointD p = GraphProps._f3526_[index];
-            p.Offset(connector._f3aba_);
+            p.Offset(connector.OriginBeforeMove);
             p.Offset(connector.GraphProps.extent.Width / 2, connector.GraphProps.extent.Height / 2);
             return p;
         }
@@ -1776,7 +1776,7 @@ namespace GalriVia
                                         // Only crossings within 2 units of this segment get an
                                         // arc. DonePoints lets each crossing be drawn as a hop by
                                         // just one of the two lines that meet there.
-                                        if (FTCompare._f4094_(new PointD(intp), l) < 2) //not 4 for whatever reason
+                                        if (FTCompare.SegmentDistance(new PointD(intp), l) < 2) //not 4 for whatever reason
                                         {
                                             if (DonePoints != null)
                                             {
@@ -2180,7 +2180,7 @@ namespace GalriVia
                             PointD disp_center = disp_obj.GraphProps.center;
                             for (int i = 1; i < _f3540_; i++)
                             {
-                                var d = FTCompare._f4091_(disp_center, _f354b_(i));
+                                var d = FTCompare.Distance(disp_center, _f354b_(i));
                                 if (d < p)
                                 {
                                     p = d;
@@ -2300,7 +2300,7 @@ namespace GalriVia
                     rotation = 90;
                 }
 
-                FTComponent triconnector = _fdac_._f2e20_(line_type, tri_x, tri_y, rotation, thickness, color, _f397c_);
+                FTComponent triconnector = _fdac_.AddTerminalPin(line_type, tri_x, tri_y, rotation, thickness, color, _f397c_);
                 FTConnector con_1 = triconnector.GraphProps.Layers[0]._f37bc_[0], con_2 = triconnector.GraphProps.Layers[0]._f37bc_[1],
                     d1, d2;
                 // d1 is the connector that faces the start of the route when the segment runs in
@@ -2503,7 +2503,7 @@ namespace GalriVia
 
         public string _f34e5_(bool _f3257_, FTCircuit src_circ, FTCircuit display_circ, FTProject prj, out bool _f127f_)
         {
-            DesignationFormat format = src_circ._f2ef8_(prj);
+            DesignationFormat format = src_circ.GetDesignationFormat(prj);
             string src_id = _f34e2_(src_circ, prj), src_circ_id = _f34e3_(src_circ, prj), src_loc_id = _f34e4_(src_circ, prj);
             _f127f_ = _f3586_(format);
 

@@ -5,14 +5,9 @@ namespace GalriVia
     // declared at the same place there.
     public partial class FTMath
     {
-        public static int _f41b1_(int n, double[] a, ref double[] zreal, ref double[] zimag) { return SolvePolynomial(n, a, ref zreal, ref zimag); }
         public static PointD _f391d_(LineSegment l1, LineSegment l2) { return Intersect(l1, l2); }
         public static PointD _f391d_(Line l1, Line l2) { return Intersect(l1, l2); }
         public static int _f391d_(LineSegment line, PointD center, double radius, out PointD pi1, out PointD pi2) { return Intersect(line, center, radius, out pi1, out pi2); }
         public static int _f391d_(LineSegment line, PointD center, double rx, double ry, out PointD pi1, out PointD pi2) { return Intersect(line, center, rx, ry, out pi1, out pi2); }
-        public static double _f41c3_(double angle, double rx, double ry) { return EllipseAngle(angle, rx, ry); }
-        public static PointD[] _f41c5_(RectangleD bounds, RectangleD fr, double r, double rotation) { return GetStadiumPoints(bounds, fr, r, rotation); }
-        public static PointD[] _f41c6_(RectangleD bounds, RectangleD fr, double r, double rotation) { return GetRoundRectPoints(bounds, fr, r, rotation); }
-        public static PointD[] _f41c7_(double zoom, RectangleD bounds, double scaleX, double scaleY, double rotation) { return GetEllipsePoints(zoom, bounds, scaleX, scaleY, rotation); }
     }
 }

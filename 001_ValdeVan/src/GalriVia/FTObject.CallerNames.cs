@@ -26,9 +26,7 @@ namespace GalriVia
 
         public bool _f3590_ { get { return IsWire; } }
 
-        public string _f3591_(string lang, string text) { return GetValueForPropertyString(lang, text); }
         public static string _f3593_(ObjectType objStructType, SymbolType domain) { return GetEplanMultiPinName(objStructType, domain); }
-        public static ObjectType _f3594_(string name) { return GetStructTypeUsingEplanMultiPinName(name); }
         public static double _f3595_(int which, double rot, double x, double y) { return RotX(which, rot, x, y); }
         public static PointD _f3597_(double rot, PointD p) { return RotX(rot, p); }
         public static PointD _f3597_(double rot, PointD p, PointD center_point) { return RotX(rot, p, center_point); }

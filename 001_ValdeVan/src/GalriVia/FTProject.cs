@@ -638,7 +638,7 @@ namespace GalriVia
                         if (changed_3) changed = true;
 
                         bool changed_4;
-                        circ.Components = FTCircuit._f30af_(circ.Components, circ, prj, pot_tri_cons, null, out changed_4);
+                        circ.Components = FTCircuit.UpdateTerminalJumpers(circ.Components, circ, prj, pot_tri_cons, null, out changed_4);
                         if (changed_4) changed = true;
 
                         circ.Components = FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
@@ -817,7 +817,7 @@ namespace GalriVia
                 if (!SharedResources._f3369_(SharedResources._f3363_.FixedPosNumbers)) {
                     return false;
                 }
-                if (StaticPosNo != null && StaticPosNo._f6054_) {
+                if (StaticPosNo != null && StaticPosNo.EvaluatePosNo) {
                     System.Collections.Generic.Dictionary<long, ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider.PosNoAttribute> pos_nos = StaticPosNo.IdentifySameProductsToSetUserDefinedPosNo(obj.ID, posNo, _f36cd_);
                     if (pos_nos != null && pos_nos.Count > 0) {
                         return _f43ab_(pos_nos, circ);
@@ -864,8 +864,8 @@ namespace GalriVia
                 if (!SharedResources._f3369_(SharedResources._f3363_.FixedPosNumbers)) {
                     return false;
                 }
-                if (StaticPosNo != null && StaticPosNo._f6054_) {
-                    string pos_attribute = StaticPosNo._f5dcb_;
+                if (StaticPosNo != null && StaticPosNo.EvaluatePosNo) {
+                    string pos_attribute = StaticPosNo.AttributeName;
                     System.Collections.Generic.List<long> ids = new System.Collections.Generic.List<long>();
                     if (_f881_ != null) {
                         foreach (FTComponent comp in _f881_) {
@@ -1761,9 +1761,9 @@ namespace GalriVia
                                 }
                                 System.Collections.Generic.List<FTCircuit.AutoAttributeDisplay> auto_attributes = circ.FindCircuitAutoAttributeDisplay(this);
 
-                                if (auto_attributes != null && StaticPosNo != null && !string.IsNullOrEmpty(StaticPosNo._f5dcb_)) {
+                                if (auto_attributes != null && StaticPosNo != null && !string.IsNullOrEmpty(StaticPosNo.AttributeName)) {
                                     foreach (FTCircuit.AutoAttributeDisplay item in auto_attributes) {
-                                        if (item._f2e_ == StaticPosNo._f5dcb_) {
+                                        if (item._f2e_ == StaticPosNo.AttributeName) {
                                             _ = item.pos;
                                             break;
                                         }
@@ -2952,7 +2952,7 @@ namespace GalriVia
                             // The page division is applied only when it differs from the default.
                             // Pages using division type _ecf_ are shifted by the frame offset, and
                             // other pages are only marked with _f2ee1_.
-                            if (pd != null && !FTCompare._f4075_(pd, new PageDivisionData())) {
+                            if (pd != null && !FTCompare.SymbolPageFramesEqual(pd, new PageDivisionData())) {
                                 if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(pd, fd, -frame.Left, -frame.Top);
                                 }
@@ -3250,11 +3250,11 @@ namespace GalriVia
                                 glob_circ2.Components = new FTCircuit.ComponentList<FTComponent>();
 
                                 // The result is a separate circuit named "GLOBAL.circ" that holds
-                                // copies marked with _f3a52_. It is not added to the tree.
+                                // copies marked with Marked. It is not added to the tree.
                                 glob_circ2.file_name = "GLOBAL.circ";
                                 foreach (FTComponent comp in found_comps) {
                                     FTComponent comp_copy = comp.Clone(true, false, true);
-                                    comp_copy._f3a52_ = true;
+                                    comp_copy.Marked = true;
                                     glob_circ2.Components.Add(comp_copy);
                                 }
                                 return glob_circ2;

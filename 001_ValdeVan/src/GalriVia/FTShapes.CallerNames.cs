@@ -8,9 +8,6 @@ namespace GalriVia
     {
         public PointF _f332a_() { return ToPointF(); }
         public Point _f3327_() { return ToPoint(); }
-        public void _f332b_(PointD c, double angle) { RotateAt(c, angle); }
-        public void _f332b_(PointD c, double angle, double sx, double sy) { RotateAt(c, angle, sx, sy); }
-        public void _f332c_(PointD c, double angle, double sx, double sy) { RotateAt_IncludeScale(c, angle, sx, sy); }
 
         /// <summary>Length of the point taken as a vector from the origin.</summary>
         public double Length { get { return System.Math.Sqrt(X * X + Y * Y); } }
@@ -48,7 +45,5 @@ namespace GalriVia
     {
         public RectangleF _f332a_() { return ToRectangleF(); }
         public Rectangle _f3327_() { return ToRectangle(); }
-        public void _f2c24_() { Normalize(); }
-        public RectangleF _f332e_() { return ToRectangleF(); }
     }
 }

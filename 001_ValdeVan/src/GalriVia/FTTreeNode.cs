@@ -688,7 +688,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// True when there are no displays or when every display has _f2dd7_ set.
+        /// True when there are no displays or when every display has IsDefault set.
         /// </summary>
         public bool _f432b_
         {
@@ -700,7 +700,7 @@ namespace GalriVia
                 }
                 foreach (FTCircuit.AutoAttributeDisplay item in _f2dd9_)
                 {
-                    if (!item._f2dd7_)
+                    if (!item.IsDefault)
                     {
                         return false;
                     }
@@ -794,7 +794,7 @@ namespace GalriVia
                             {
                                 if (component.ClassType == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box._f3688_ != null)
                                 {
-                                    component.GraphProps.text_box._f3688_._f2e65_._f5f38_(old_attrib_name, _f89_);
+                                    component.GraphProps.text_box._f3688_._f2e65_.RenameAttribut(old_attrib_name, _f89_);
                                 }
                             }
                             catch
@@ -1074,7 +1074,7 @@ namespace GalriVia
                         // example, the format "[=%IN%]" with the value "A1" gives "=A1". Any text
                         // outside that group is dropped. When no group matches, the raw value is
                         // used.
-                        Match match = Regex.Match(circ._f2ef6_(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%IN%)(?<post>[^\\[\\]]*?)\\]");
+                        Match match = Regex.Match(circ.GetDesignationFormatString(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%IN%)(?<post>[^\\[\\]]*?)\\]");
                         if (match.Success)
                         {
                             valueIN = Regex.Replace(match.Value, "\\[(?<pre>[^\\[\\]]*?)%IN%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueIN + "${post}");
@@ -1095,7 +1095,7 @@ namespace GalriVia
                     {
                         // Same rule as for %IN%, applied to the first bracketed group that holds
                         // %CT%.
-                        Match match2 = Regex.Match(circ._f2ef6_(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%CT%)(?<post>[^\\[\\]]*?)\\]");
+                        Match match2 = Regex.Match(circ.GetDesignationFormatString(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%CT%)(?<post>[^\\[\\]]*?)\\]");
                         if (match2.Success)
                         {
                             valueCT = Regex.Replace(match2.Value, "\\[(?<pre>[^\\[\\]]*?)%CT%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueCT + "${post}");
@@ -1116,7 +1116,7 @@ namespace GalriVia
                     {
                         // Same rule as for %IN%, applied to the first bracketed group that holds
                         // %LC%.
-                        Match match3 = Regex.Match(circ._f2ef6_(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%LC%)(?<post>[^\\[\\]]*?)\\]");
+                        Match match3 = Regex.Match(circ.GetDesignationFormatString(prj, FTComponent.DesignatingSystem._e1a9_), "\\[(?<pre>[^\\[\\]]*?)(%LC%)(?<post>[^\\[\\]]*?)\\]");
                         if (match3.Success)
                         {
                             valueLC = Regex.Replace(match3.Value, "\\[(?<pre>[^\\[\\]]*?)%LC%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueLC + "${post}");
@@ -1499,7 +1499,7 @@ namespace GalriVia
                     {
                         continue;
                     }
-                    if (!add_attrib_links && component._f39a2_)
+                    if (!add_attrib_links && component.is_move_packed)
                     {
                         continue;
                     }
@@ -2949,7 +2949,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f398c_)
+                                if (component.is_position_sensor)
                                 {
                                     comps.Add(component);
                                 }
@@ -2981,7 +2981,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f3983_)
+                                if (component.has_semi_rotary_motor_fluidic_muscle)
                                 {
                                     comps.Add(component);
                                 }

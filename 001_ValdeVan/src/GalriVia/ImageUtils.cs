@@ -574,7 +574,7 @@ namespace GalriVia
 				{
 					// The new edge is attached only in the orientation that moves away from the
 					// point before the outline's end, so the outline does not double back.
-					if (FTCompare._f4091_(v[v.Count - 2], pt2) > FTCompare._f4091_(v[v.Count - 2], pt1))
+					if (FTCompare.Distance(v[v.Count - 2], pt2) > FTCompare.Distance(v[v.Count - 2], pt1))
 					{
 						v.Add(pt1);
 						v.Add(pt2);
@@ -584,7 +584,7 @@ namespace GalriVia
 				v = FindPolygonByFirstPoint(pt1, shape_polygons, null);
 				if (v != null)
 				{
-					if (FTCompare._f4091_(v[1], pt2) > FTCompare._f4091_(v[1], pt1))
+					if (FTCompare.Distance(v[1], pt2) > FTCompare.Distance(v[1], pt1))
 					{
 						v.Insert(0, pt1);
 						v.Insert(0, pt2);
@@ -594,7 +594,7 @@ namespace GalriVia
 				v = FindPolygonByLastPoint(pt2, shape_polygons, null);
 				if (v != null)
 				{
-					if (FTCompare._f4091_(v[v.Count - 2], pt1) > FTCompare._f4091_(v[v.Count - 2], pt2))
+					if (FTCompare.Distance(v[v.Count - 2], pt1) > FTCompare.Distance(v[v.Count - 2], pt2))
 					{
 						v.Add(pt2);
 						v.Add(pt1);
@@ -604,7 +604,7 @@ namespace GalriVia
 				v = FindPolygonByFirstPoint(pt2, shape_polygons, null);
 				if (v != null)
 				{
-					if (FTCompare._f4091_(v[1], pt1) > FTCompare._f4091_(v[1], pt2))
+					if (FTCompare.Distance(v[1], pt1) > FTCompare.Distance(v[1], pt2))
 					{
 						v.Insert(0, pt2);
 						v.Insert(0, pt1);
@@ -889,7 +889,7 @@ namespace GalriVia
 		public static unsafe Bitmap ReplaceColor(Bitmap srcImage, Color col1, Color col2)
 		{
 			if (srcImage == null) return null;
-			if (FTCompare._f4085_(col1, col2))
+			if (FTCompare.AreColorsSame(col1, col2))
 			{
 				return srcImage.Clone() as Bitmap;
 			}

@@ -31,7 +31,7 @@ namespace GalriVia
                     // starting at X 100.
                     if (component.GroupParent == null && component.attached_object == null && component.GraphProps.origin.X < -10000.0)
                     {
-                        component._f39b4_(0.0 - component.GraphProps.origin.X + nextX, 0.0 - circuitExtent.Top + 10.0);
+                        component.UpdatePosition(0.0 - component.GraphProps.origin.X + nextX, 0.0 - circuitExtent.Top + 10.0);
                         // Each placed part moves the next start point by its width plus 200. For
                         // example, widths 60 and 80 give start points 100, 360 and 640.
                         nextX += component.GraphProps.extent.Width + 200.0;
@@ -69,7 +69,7 @@ namespace GalriVia
                             // Only the first connector whose partner already has a recorded X is
                             // used for alignment. A side connector, or any used connector, ends
                             // the loop for this part.
-                            foreach (FTConnector connector in component._f3a68_(false, false, false))
+                            foreach (FTConnector connector in component.GetConnectorsInOrder(false, false, false))
                             {
                                 if (connector.connection == null || !connectorX.ContainsKey(connector.connection))
                                 {
@@ -115,7 +115,7 @@ namespace GalriVia
                                 }
                                 if (canMove)
                                 {
-                                    component._f399d_()._f39b4_(targetX - component.GraphProps.origin.X, 0.0);
+                                    component._f399d_().UpdatePosition(targetX - component.GraphProps.origin.X, 0.0);
                                 }
                                 break;
                             }
@@ -144,7 +144,7 @@ namespace GalriVia
                                     otherBounds.Inflate(4.0, 0.0);
                                     if (bounds.IntersectsWith(otherBounds))
                                     {
-                                        other._f39b4_(bounds.Right - otherBounds.Left + 8.0, 0.0);
+                                        other.UpdatePosition(bounds.Right - otherBounds.Left + 8.0, 0.0);
                                         break;
                                     }
                                 }
@@ -299,7 +299,7 @@ namespace GalriVia
                             continue;
                         }
                         moved = true;
-                        component._f399d_()._f39b4_(offsets[component].X, offsets[component].Y);
+                        component._f399d_().UpdatePosition(offsets[component].X, offsets[component].Y);
                     }
                     if (!moved)
                     {
@@ -673,7 +673,7 @@ namespace GalriVia
                                     {
                                         continue;
                                     }
-                                    if (!(FTCompare._f4094_(loose.Center, branchSegment) < bestDistance))
+                                    if (!(FTCompare.SegmentDistance(loose.Center, branchSegment) < bestDistance))
                                     {
                                         continue;
                                     }
@@ -703,7 +703,7 @@ namespace GalriVia
                                     }
                                     if (crosses)
                                     {
-                                        bestDistance = FTCompare._f4094_(loose.Center, branchSegment);
+                                        bestDistance = FTCompare.SegmentDistance(loose.Center, branchSegment);
                                         via = branch;
                                     }
                                 }
@@ -1173,7 +1173,7 @@ namespace GalriVia
                     // the bottom ends the sweep through the else branch.
                     if (rowEmpty && below.Count > 0)
                     {
-                        circuit._f2fb4_();
+                        circuit.ResetAllCompPositions();
                         foreach (FTComponent component in circuit.Components)
                         {
                             foreach (FTConnector connector in component.GetAllConnectors())
@@ -1226,7 +1226,7 @@ namespace GalriVia
                         FTCircuit.MoveObjects(below, new PointD(0.0, row.Top - nextTop), false);
                         foreach (FTComponent component in circuit.Components)
                         {
-                            circuit._f2eec_(null, null, component);
+                            circuit.StretchConnectionLines(null, null, component);
                         }
                         // The sweep skips past the band it just closed, and the wire and part
                         // checks run again on the new geometry.
@@ -1473,7 +1473,7 @@ namespace GalriVia
                     }
                     if (columnEmpty && right.Count > 0)
                     {
-                        circuit._f2fb4_();
+                        circuit.ResetAllCompPositions();
                         foreach (FTComponent component in circuit.Components)
                         {
                             foreach (FTConnector connector in component.GetAllConnectors())
@@ -1536,7 +1536,7 @@ namespace GalriVia
                         FTCircuit.MoveObjects(right, new PointD(column.Left - nextLeft, 0.0), false);
                         foreach (FTComponent component in circuit.Components)
                         {
-                            circuit._f2eec_(null, null, component);
+                            circuit.StretchConnectionLines(null, null, component);
                         }
                         columnLeft = column.Right + columnWidth;
                     }
@@ -1603,7 +1603,7 @@ namespace GalriVia
                                 FTComponent root = linked._f399d_();
                                 if (!shifted.ContainsKey(root.ID))
                                 {
-                                    root._f39b4_(shift, 0.0);
+                                    root.UpdatePosition(shift, 0.0);
                                     shifted.Add(root.ID, root);
                                 }
                             }
@@ -1706,7 +1706,7 @@ namespace GalriVia
                         }
                         try
                         {
-                            List<FTConnector> ends = component._f3a60_();
+                            List<FTConnector> ends = component.GetConnectedConnectors();
                             if (ends.Count != 3)
                             {
                                 continue;
@@ -1724,7 +1724,7 @@ namespace GalriVia
                                 // connector.
                                 if (thirdTarget.component.ClassType == FTObject.ObjectType._e164_)
                                 {
-                                    foreach (FTConnector end in thirdTarget.component._f3a60_())
+                                    foreach (FTConnector end in thirdTarget.component.GetConnectedConnectors())
                                     {
                                         if (end.connection.component.ClassType != FTObject.ObjectType._e164_ && end.connection._f3abc_() == FTConnector.Pos.Left)
                                         {
@@ -1734,9 +1734,9 @@ namespace GalriVia
                                     }
                                 }
                                 FTLine firstLine = (first.line != null) ? first.line : first.connection.line;
-                                double firstSecond = FTCompare._f4091_(firstTarget.Center, secondTarget.Center);
-                                double firstThird = FTCompare._f4091_(firstTarget.Center, thirdTarget.Center);
-                                double secondThird = FTCompare._f4091_(secondTarget.Center, thirdTarget.Center);
+                                double firstSecond = FTCompare.Distance(firstTarget.Center, secondTarget.Center);
+                                double firstThird = FTCompare.Distance(firstTarget.Center, thirdTarget.Center);
+                                double secondThird = FTCompare.Distance(secondTarget.Center, thirdTarget.Center);
                                 // The rewire applies only when the third target is a Left
                                 // connector level with the first target (Y within 2) and to its
                                 // right, and it is the closest of the three targets to the first.
@@ -1769,17 +1769,17 @@ namespace GalriVia
                                     // The third target is cut loose from its old part and
                                     // connected to the new junction by an L-shaped path: straight
                                     // up or down, then across.
-                                    thirdTarget._f3ac4_();
+                                    thirdTarget.Disconnect();
                                     PointD[] path = new PointD[3];
                                     path[0] = new PointD(0.0, 0.0);
                                     path[1] = new PointD(0.0, newJunction.GraphProps.center.Y - thirdTarget.Center.Y);
                                     path[2] = new PointD(newJunction.GraphProps.center.X - thirdTarget.Center.X, newJunction.GraphProps.center.Y - thirdTarget.Center.Y);
-                                    thirdTarget.Connect(newJunction._f3a5a_(), path, true, false);
+                                    thirdTarget.Connect(newJunction.GetFirstMarkedConnector(), path, true, false);
                                     // An old part of the same type left with two ends is passed to
                                     // _f3304_ with those two ends.
                                     if (oldOwner.ClassType == FTObject.ObjectType._e164_)
                                     {
-                                        List<FTConnector> remaining = oldOwner._f3a60_();
+                                        List<FTConnector> remaining = oldOwner.GetConnectedConnectors();
                                         if (remaining.Count == 2)
                                         {
                                             oldOwner._f3304_(remaining[0], remaining[1]);
@@ -1826,7 +1826,7 @@ namespace GalriVia
                     }
                     foreach (FTComponent linked in attached)
                     {
-                        linked._f39b4_(shift, 0.0);
+                        linked.UpdatePosition(shift, 0.0);
                     }
                 }
                 foreach (FTComponent component in circuit.Components)
@@ -1838,7 +1838,7 @@ namespace GalriVia
                             // Lines flagged _f34d2_ are disconnected at this point.
                             if (connector.line != null && connector.line._f34d2_)
                             {
-                                connector._f3ac4_();
+                                connector.Disconnect();
                             }
                         }
                     }
@@ -1860,7 +1860,7 @@ namespace GalriVia
                     {
                         continue;
                     }
-                    List<FTConnector> ends = component._f3a60_();
+                    List<FTConnector> ends = component.GetConnectedConnectors();
                     if (ends == null || ends.Count != 1)
                     {
                         continue;
@@ -1873,7 +1873,7 @@ namespace GalriVia
                     }
                     own.line = null;
                     target.line = null;
-                    component._f39b4_(0.0 - own.Center.X + target.Center.X, 0.0 - own.Center.Y + target.Center.Y);
+                    component.UpdatePosition(0.0 - own.Center.X + target.Center.X, 0.0 - own.Center.Y + target.Center.Y);
                     if (target.component.GroupParent != null)
                     {
                         target.component.GroupParent.group_members.Add(component);
@@ -2163,7 +2163,7 @@ namespace GalriVia
                 {
                     PointD from = points[i - 1];
                     PointD to = points[i];
-                    length += FTCompare._f4091_(from, to);
+                    length += FTCompare.Distance(from, to);
                 }
             }
             catch

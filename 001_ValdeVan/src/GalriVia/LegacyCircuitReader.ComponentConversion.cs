@@ -47,7 +47,7 @@ namespace GalriVia
 				while ((text = kbEntry._f25de_("link-type", i++)) != null)
 				{
 					string[] parts = text.Split(':');
-					if (parts.Length == 2 && comp._f3a6c_(parts[0]) == label_con)
+					if (parts.Length == 2 && comp.FindConnectorByIdent(parts[0]) == label_con)
 					{
 						if (label_con._f3a98_ == null)
 						{
@@ -62,7 +62,7 @@ namespace GalriVia
 				while ((text = kbEntry._f25de_("link-descr", i++)) != null)
 				{
 					string[] descrParts = text.Split(':');
-					if (descrParts.Length == 2 && comp._f3a6c_(descrParts[0]) == label_con)
+					if (descrParts.Length == 2 && comp.FindConnectorByIdent(descrParts[0]) == label_con)
 					{
 						if (label_con._f3a98_ == null)
 						{
@@ -561,9 +561,9 @@ namespace GalriVia
 				{
 					cylinderTemplate = templates["CT_S_1"];
 				}
-				bool sensing = comp._f3a3d_("SENSING") == "T";
-				bool coupling = comp._f3a3d_("COUPLING") == "T";
-				bool sledge = comp._f3a3d_("SLEDGE") == "T";
+				bool sensing = comp.GetSlot("SENSING") == "T";
+				bool coupling = comp.GetSlot("COUPLING") == "T";
+				bool sledge = comp.GetSlot("SLEDGE") == "T";
 				FTComponent psTemplate;
 				// Only four combinations of sensing, coupling and sledge have their own PS
 				// template. Every other combination, including all three set, falls back to PS_1.
@@ -599,7 +599,7 @@ namespace GalriVia
 				{
 					damping_L = true;
 				}
-				if (comp._f3a3d_("DAMPING_ADJ_L") == "T")
+				if (comp.GetSlot("DAMPING_ADJ_L") == "T")
 				{
 					damping_auto_adjust = true;
 				}
@@ -619,11 +619,11 @@ namespace GalriVia
 				// connector at (96,58) moves the origin by (4,-8).
 				if (gate_map != null)
 				{
-					FTConnector gateConnector = comp._f3a6c_(gate_map);
+					FTConnector gateConnector = comp.FindConnectorByIdent(gate_map);
 					if (gateConnector != null)
 					{
 						comp.GraphProps.origin.Offset(new_pos.X - gateConnector.Center.X, new_pos.Y - gateConnector.Center.Y);
-						comp.GraphProps._f360d_();
+						comp.GraphProps.SaveStateBeforeMove();
 					}
 				}
 				// Reroutes every attached line after the move. The line may belong to either end
@@ -646,12 +646,12 @@ namespace GalriVia
 				}
 				if (comp.GroupParent != null)
 				{
-					comp._f399d_()._f39ac_();
+					comp._f399d_().RefreshLayerList();
 				}
-				if (comp._f3989_)
+				if (comp.is_hydraulic_cylinder_or_loading_unit)
 				{
 					comp._f34d1_._f395e_("d_piston", out var dPiston);
-					if (comp._f3987_)
+					if (comp.is_hydraulic_cylinder)
 					{
 						comp._f34d1_._f395e_("d_rod", out var dRod);
 						comp._f34d1_._f395f_("cylNumber", out var cylCount);
@@ -665,7 +665,7 @@ namespace GalriVia
 					comp._f34d1_.SetParameterValue("F_M", FTConvert.F_M_heur_d(dPiston));
 					comp._f34d1_.SetParameterValue("F_V", FTConvert.F_V_heur_d(dPiston));
 				}
-				if (comp._f3984_)
+				if (comp.is_pneumatic_cylinder)
 				{
 					comp._f34d1_._f395e_("d_piston", out var dPiston2);
 					comp._f34d1_._f395e_("d_rod", out var dRod2);
@@ -679,7 +679,7 @@ namespace GalriVia
 					comp._f34d1_.SetParameterValue("F_ref", FTConvert.F_Friction_pneu_F_ref_d(dPiston2));
 				}
 				// The areas are only written when one of these two flags is set.
-				if (!comp._f3987_ && !comp._f3984_)
+				if (!comp.is_hydraulic_cylinder && !comp.is_pneumatic_cylinder)
 				{
 					return;
 				}

@@ -62,9 +62,9 @@ namespace GalriVia
                 // read below.
                 if (comp._f358e_ != null && comp._f358e_ == "PVWM_DXF")
                 {
-                    comp._f3a3e_("VALUECLASS", "(1\tC3P-S) (2\tC3C-S)");
+                    comp.SetSlot("VALUECLASS", "(1\tC3P-S) (2\tC3C-S)");
                 }
-                string text = comp._f3a3d_("VALUECLASS");
+                string text = comp.GetSlot("VALUECLASS");
                 if (text != null)
                 {
                     // Splits on '(', ' ' and ')' but not on tab. So "(1\tC3P-S) (2\tC3C-S)" yields
@@ -78,7 +78,7 @@ namespace GalriVia
                 }
                 // The value is expected to look like "(2...": the digit after the opening bracket
                 // is the reset position. TryParse leaves 0 when that character is not a digit.
-                string text2 = comp._f3a3d_("POS_RESET");
+                string text2 = comp.GetSlot("POS_RESET");
                 if (text2 != null && text2.Length > 1)
                 {
                     int.TryParse(text2.Substring(1, 1), out resetPosition);
@@ -230,7 +230,7 @@ namespace GalriVia
                                 // end moved.
                                 if (item3.connection != null && item3.line != null)
                                 {
-                                    item3._f3ad6_(item3, 0.0 - dx, 0.0 - dy);
+                                    item3.AdjustLineEnds(item3, 0.0 - dx, 0.0 - dy);
                                 }
                             }
                             // The layer keeps only the 'C' ports, in the order they were found.
@@ -276,23 +276,23 @@ namespace GalriVia
                 FTComponent body4 = null;
                 // The pilot attributes use "T", while the spring attributes below use "TRUE". Each
                 // flag is set only on an exact match.
-                if (comp._f3a3d_("PILOT_L") == "T")
+                if (comp.GetSlot("PILOT_L") == "T")
                 {
                     flag = true;
                 }
-                if (comp._f3a3d_("PILOT_R") == "T")
+                if (comp.GetSlot("PILOT_R") == "T")
                 {
                     flag2 = true;
                 }
-                if (comp._f3a3d_("PNEU_SPRING_L") == "TRUE")
+                if (comp.GetSlot("PNEU_SPRING_L") == "TRUE")
                 {
                     flag3 = true;
                 }
-                if (comp._f3a3d_("PNEU_SPRING_R") == "TRUE")
+                if (comp.GetSlot("PNEU_SPRING_R") == "TRUE")
                 {
                     flag4 = true;
                 }
-                if (comp._f3a3d_("EXT_L") == "T")
+                if (comp.GetSlot("EXT_L") == "T")
                 {
                     flag5 = true;
                     // The external supply connector "SEL" is moved onto the layer named "EXTSUPL"
@@ -300,7 +300,7 @@ namespace GalriVia
                     FTComponent.ComponentGraphics.LayerInfo supplyLeftLayer = comp.GraphProps._f3646_("EXTSUPL");
                     AssignActuationConnector("SEL", "EXTSUPL", dictionary, dictionary4, supplyLeftLayer);
                 }
-                if (comp._f3a3d_("EXT_R") == "T")
+                if (comp.GetSlot("EXT_R") == "T")
                 {
                     flag6 = true;
                     FTComponent.ComponentGraphics.LayerInfo supplyRightLayer = comp.GraphProps._f3646_("EXTSUPR");
@@ -308,7 +308,7 @@ namespace GalriVia
                 }
                 // Any non-empty value other than "1" sets flag7. The values "2" and "0.5" also set
                 // their own flags.
-                string text3 = comp._f3a3d_("DOMINANT");
+                string text3 = comp.GetSlot("DOMINANT");
                 if (!string.IsNullOrEmpty(text3))
                 {
                     if (text3 != "1")
@@ -401,7 +401,7 @@ namespace GalriVia
                         }
                     }
                 }
-                string text4 = comp._f3a3d_("ACTUATION_L_MA");
+                string text4 = comp.GetSlot("ACTUATION_L_MA");
                 if (!string.IsNullOrEmpty(text4))
                 {
                     // Unrecognised values are kept unchanged and used directly as the template
@@ -467,7 +467,7 @@ namespace GalriVia
                         manualLeft = dictionary4[text5];
                     }
                 }
-                string text6 = comp._f3a3d_("ACTUATION_R_MA");
+                string text6 = comp.GetSlot("ACTUATION_R_MA");
                 if (!string.IsNullOrEmpty(text6))
                 {
                     string text7 = text6;
@@ -529,7 +529,7 @@ namespace GalriVia
                         manualRight = dictionary4[text7];
                     }
                 }
-                string text8 = comp._f3a3d_("ACTUATION_L_ME");
+                string text8 = comp.GetSlot("ACTUATION_L_ME");
                 if (!string.IsNullOrEmpty(text8))
                 {
                     string text9 = text8;
@@ -581,7 +581,7 @@ namespace GalriVia
                         AssignActuationConnector("ML", text9, dictionary, dictionary4, mechanicalLeftLayer);
                     }
                 }
-                string text10 = comp._f3a3d_("ACTUATION_R_ME");
+                string text10 = comp.GetSlot("ACTUATION_R_ME");
                 if (!string.IsNullOrEmpty(text10))
                 {
                     string text11 = text10;
@@ -631,7 +631,7 @@ namespace GalriVia
                         AssignActuationConnector("MR", text11, dictionary, dictionary4, mechanicalRightLayer);
                     }
                 }
-                string text12 = comp._f3a3d_("ACTUATION_L_EL_PN");
+                string text12 = comp.GetSlot("ACTUATION_L_EL_PN");
                 if (!string.IsNullOrEmpty(text12))
                 {
                     string text13 = text12;
@@ -677,7 +677,7 @@ namespace GalriVia
                         AssignActuationConnector("EL", "Y1", text13, dictionary, dictionary4, electricLeftLayer);
                     }
                 }
-                string text14 = comp._f3a3d_("ACTUATION_R_EL_PN");
+                string text14 = comp.GetSlot("ACTUATION_R_EL_PN");
                 if (!string.IsNullOrEmpty(text14))
                 {
                     string text15 = text14;
@@ -725,7 +725,7 @@ namespace GalriVia
                 }
                 // "(2", "(3" and "(4" select positions 2 to 4. Any other value, including "(1" or
                 // an empty string, selects the first position. A missing attribute selects none.
-                string text16 = comp._f3a3d_("POS_RESET");
+                string text16 = comp.GetSlot("POS_RESET");
                 if (text16 != null)
                 {
                     if (text16.StartsWith("(2"))
@@ -780,7 +780,7 @@ namespace GalriVia
                 layer.AddConnector(connector);
                 if (layer_components.ContainsKey(tpl_layer_name))
                 {
-                    FTConnector templateConnector = layer_components[tpl_layer_name]._f3a6c_(new_con_name);
+                    FTConnector templateConnector = layer_components[tpl_layer_name].FindConnectorByIdent(new_con_name);
                     if (templateConnector != null)
                     {
                         connector.GraphProps._f3a8a_ = templateConnector.GraphProps._f3a8a_;

@@ -37,10 +37,6 @@ namespace GalriVia
 		public string[] _f3479_ { get { return hDesc; } set { hDesc = value; } }
 		public DivisionMode _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
 		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
-		public void _f347d_(double wpx, double hpx, bool landscape) { ResetScaleValues(wpx, hpx, landscape); }
-		public bool _f3480_ { get { return HDescDescending; } }
-		public bool _f3481_ { get { return VDescDescending; } }
-		public static string _f347c_(string[] descriptions) { return DetectModeName(descriptions); }
 		/// <summary>The counting mode of existing divider labels (the page settings dialog, the page splitters).</summary>
 		public static DividerCountMode _f2606_(string[] strings) { return DetectMode(strings); }
 		/// <summary>count equally spaced divider positions over length (count = fields + 1).</summary>

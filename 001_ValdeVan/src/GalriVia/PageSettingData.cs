@@ -58,14 +58,6 @@ namespace GalriVia
 		public bool _f34b4_ { get { return landscape; } set { landscape = value; } }
 		public bool _f34b5_ { get { return foldingMarks; } set { foldingMarks = value; } }
 		public _f34b1_ _f34b6_ { get { return pageFormat; } set { pageFormat = value; } }
-		public double _f34b7_ { get { return WidthValue; } set { WidthValue = value; } }
-		public double _f34b8_ { get { return WidthInch; } }
-		public double _f187e_ { get { return WidthPx; } }
-		public double _f34b9_ { get { return HeightValue; } set { HeightValue = value; } }
-		public double _f34ba_ { get { return HeightInch; } }
-		public double _f187f_ { get { return HeightPx; } }
-		public SizeD _f34bb_() { return GetPageSize(); }
-		public void _f34bc_() { SetDefaults(); }
 
 		public void SetDefaults()
 		{
@@ -112,7 +104,6 @@ namespace GalriVia
 		public double BottomInch { get { return FTConvert.UnitLengthFromIN(bottom, unit); } }
 		public double BottomPx { get { return BottomInch * 25.4d * 4d; } }
 
-		public void _f34c7_() { Reset(); }
 
 		public void Reset()
 		{
@@ -166,7 +157,6 @@ namespace GalriVia
 		}
 
 		// The names the options dialog and the designation check show the rule by.
-		public static string _f34ca_ { get { return InvalidConventionMessage; } }
 		public static string DesignationFormatErrorMessage { get { return InvalidConventionMessage; } }
 		public static bool IsValidDesignationFormat(string format) { return format != null && ContainsComponentPlaceholder(format); }
 

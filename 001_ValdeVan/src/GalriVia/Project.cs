@@ -30,7 +30,6 @@ namespace GalriVia
             public bool _f3bc0_ { get { return Enabled; } set { Enabled = value; } }
             public List<FailureStandard> _f3bc1_ { get { return Standards; } set { Standards = value; } }
             public string _f23a6_ { get { return Info; } set { Info = value; } }
-            public FailureStandard _f3bc2_(string title) { return FindStandard(title); }
 
             /// <summary>
             /// A memberwise copy alone would share the Standards list; it is rebuilt with copied

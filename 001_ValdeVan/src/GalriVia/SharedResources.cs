@@ -295,7 +295,7 @@ namespace GalriVia
 
                                         foreach (FTCircuit.PageSetup.PageStamp field in vari._f2e47_)
                                         {
-                                            FTComponent.ComponentGraphics.LayerInfo layer = tc.GraphProps._f364b_(field._f2e46_);
+                                            FTComponent.ComponentGraphics.LayerInfo layer = tc.GraphProps.GetLayer(field._f2e46_);
                                             if (layer != null)
                                             {
                                                 var nl = (FTComponent.ComponentGraphics.LayerInfo)layer.Clone(true, true);
@@ -333,7 +333,7 @@ namespace GalriVia
 
         /// <summary>
         /// The leftmost pneumatic connector by X is labelled "A". When there is no pneumatic
-        /// connector, the fallback connector from _f3a5a_ gets the label instead.
+        /// connector, the fallback connector from GetFirstMarkedConnector gets the label instead.
         /// </summary>
         private static void MarkLeftmostConnector(FTComponent term_comp)
         {
@@ -356,7 +356,7 @@ namespace GalriVia
                 if (conn != null)
                     conn._f2e1f_ = "A";
                 else
-                    term_comp._f3a5a_()._f2e1f_ = "A";
+                    term_comp.GetFirstMarkedConnector()._f2e1f_ = "A";
             }
             catch
             {
@@ -2972,7 +2972,7 @@ namespace GalriVia
 
         /// <summary>
         /// Buffers are looked up first by exact path and then by file length. Files of the same
-        /// length are compared with FTCompare._f407e_ against existing buffers, so identical
+        /// length are compared with FTCompare.FileArrayEqual against existing buffers, so identical
         /// content under another path reuses the same buffer.
         /// </summary>
         public static ImageBuffer GetImageBuffer(string file_name, bool create)
@@ -2992,7 +2992,7 @@ namespace GalriVia
                         if (ImageBufferCache.ContainsKey(fi.Length))
                         {
                             foreach (ImageBuffer buf in ImageBufferCache[fi.Length])
-                                if (FTCompare._f407e_(file_name, buf.file_name))
+                                if (FTCompare.FileArrayEqual(file_name, buf.file_name))
                                     return buf;
                         }
 

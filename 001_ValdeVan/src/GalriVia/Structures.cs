@@ -638,7 +638,6 @@ namespace GalriVia
 
         // The names under which ComponentGraphics.TextBoxAndLayer.cs and FTComponent.LayerHitTest.cs use the second-line
         // settings (in declaration order; the first line keeps its readable names).
-        [System.Xml.Serialization.XmlIgnore] public System.Drawing.Color _f3ecf_ { get { return LineColor2; } set { LineColor2 = value; } }
         [System.Xml.Serialization.XmlIgnore] public LineStyle _f3ed0_ { get { return LineStyle2; } set { LineStyle2 = value; } }
         [System.Xml.Serialization.XmlIgnore] public double _f3ed1_ { get { return LineWidth; } set { LineWidth = value; } }
         [System.Xml.Serialization.XmlIgnore] public double _f3ed2_ { get { return LineWidth2; } set { LineWidth2 = value; } }

@@ -57,8 +57,6 @@ namespace GalriVia
         /// <param name="haveFmtLabels">true if the text contains subscripts or superscript markup</param>
         /// <returns>Positions of each string and position of transformed text</returns>
         // The name under which FTComponent.17/18.cs call FmtLabels.
-        public static LabelTextLine[] _f3e59_(string txt, Font font, out bool haveFmtLabels) { return FmtLabels(txt, font, out haveFmtLabels); }
-        public static LabelTextLine[] _f3e59_(Graphics g, string txt, Font font, out bool haveFmtLabels) { return FmtLabels(g, txt, font, out haveFmtLabels); }
 
         public static LabelTextLine[] FmtLabels(string txt, Font font, out bool haveFmtLabels)
         {

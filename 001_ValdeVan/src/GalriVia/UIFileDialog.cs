@@ -130,8 +130,6 @@ namespace GalriVia
 		// wrappers, the preview placement and the view mode.
 		public OpenFileWrapper _f3c7d_ { get { return OpenFile; } }
 		public SaveFileWrapper _f3c7e_ { get { return SaveFile; } }
-		public OptionControlPosition _f3c7f_ { get { return PreviewControl; } set { PreviewControl = value; } }
-		public FileDialogExViewMode _f3c80_ { get { return Platform; } set { Platform = value; } }
 		// The same under the names the main window's project dialogs use (004 EvviVan/MainFrame.4/5.cs
 		// as _f2370_, like the setting they copy it from; FluidTools/MainFrame.OpenDocuments.cs with the other
 		// version's names ControlStartPage, ControlScrollBarStyle, OpenFileDlg).

@@ -626,7 +626,7 @@ namespace GalriVia
                                     // by both y coordinates. That is why the first point is
                                     // (values[0], values[2]) and the second is (values[1],
                                     // values[3]).
-                                    double[] values = _f4a50_(coord, ptcount, 0);
+                                    double[] values = BytesToDoubles(coord, ptcount, 0);
                                     // A line is kept only when its endpoints differ in x or in y,
                                     // so a zero-length line never reaches the layer.
                                     if (!FTCompare._f3bf1_(values[0], values[1]) || !FTCompare._f3bf1_(values[2], values[3]))
@@ -770,10 +770,10 @@ namespace GalriVia
                                 // short read, leaves the polyline out.
                                 if (input.ReadElementContentAsBinHex(coord, 0, coord_count) == coord_count && ptcount > 1)
                                 {
-                                    double[] x = _f4a50_(coord, ptcount, 0);
+                                    double[] x = BytesToDoubles(coord, ptcount, 0);
                                     // The y values start at index ptcount, right after the x
                                     // block, and do not interleave with the x values.
-                                    double[] y = _f4a50_(coord, ptcount, ptcount);
+                                    double[] y = BytesToDoubles(coord, ptcount, ptcount);
                                     // With three or more points the polyline is always kept. With
                                     // exactly two, it is kept only if the points are not equal.
                                     if (ptcount > 2 || !FTCompare._f3bf1_(x[0], x[1]) || !FTCompare._f3bf1_(y[0], y[1]))
@@ -822,7 +822,7 @@ namespace GalriVia
                     }
                     else if (input.Name == ELEM_NAME_RASTERBLOCK && input.HasAttributes)
                     {
-                        new_prim._f36e5_(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadStringAttribute(ATTR_NAME_DATA, null));
+                        new_prim.AddMarker(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadStringAttribute(ATTR_NAME_DATA, null));
                     }
                     else if (input.Name == ELEM_NAME_TEXT && input.HasAttributes)
                     {
@@ -831,7 +831,7 @@ namespace GalriVia
                             string txt_id = ReadStringAttribute(ATTR_NAME_TXTID, "");
                             // The screen-oriented flag is set before the id lookup, so a failure
                             // in the id step does not lose it.
-                            new_prim._f36d8_ = ReadBoolAttribute(ATTR_NAME_SCREENORIENTED, false);
+                            new_prim.is_flagged = ReadBoolAttribute(ATTR_NAME_SCREENORIENTED, false);
                             if (txt_id.Length > 0)
                             {
                                 // The recorded index is the count of the batch list before this

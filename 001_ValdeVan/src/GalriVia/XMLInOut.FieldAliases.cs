@@ -49,7 +49,6 @@ namespace GalriVia
 
         private static NumberFormatInfo _f138_ { get { return nfi; } }
 
-        private static bool _f4aa7_(Stream stream) { return IsGZipStream(stream); }
 
         /// <summary>A symbol settings document: one row (standard flag, save flag, XML value) per setting.</summary>
         public class XMLSymbolDocument
@@ -74,9 +73,6 @@ namespace GalriVia
             public List<CustomPartNumberEntry> _f1733_ { get { return entries; } set { entries = value; } }
             public List<string[]> _f1f2e_ { get { return rows; } set { rows = value; } }
             public System.Drawing.Color _f2e82_ { get { return detail_color; } set { detail_color = value; } }
-            public string _f28d6_ { get { return PartNoUpper; } }
-            public string _f49a4_ { get { return PartNoCompact; } }
-            public string _f49a7_ { get { return AltSym; } set { AltSym = value; } }
             /// <summary>list-price, x-price, x-name, x-min, x-max, x-step, x-unit.</summary>
             public double _f49ae_ { get { return value1; } set { value1 = value; } }
             public double _f49af_ { get { return value2; } set { value2 = value; } }

@@ -160,16 +160,6 @@ namespace GalriVia
         {
             // The search keys of an entry in upper case and compact form (upper case without '-'
             // and '/'), as the product search compares them, and the symbol of the chosen kind.
-            public string _f49aa_(bool dki) { return GetSym(dki); }
-            public string _f1ecb_ { get { return SymUpper; } }
-            public string _f49a8_ { get { return AltSymUpper; } }
-            public string _f49ad_ { get { return SymCompact; } }
-            public string _f49b7_ { get { return TypeUpper; } }
-            public string _f49b9_ { get { return TypeCompact; } }
-            public string _f49bf_ { get { return CodeUpper; } }
-            public string _f49c1_ { get { return info_text; } }
-            public string _f49c4_ { get { return article_no_upper; } }
-            public string _f49c6_ { get { return article_no_stripped; } }
             /// <summary>The price of the quantity taken (list price times quantity); negative: on request.</summary>
             public double _f49c9_ { get { return _f49ae_ < 0 ? _f49ae_ : _f49ae_ * _f49c8_; } }
         }

@@ -803,7 +803,7 @@ namespace GalriVia
                         if(SharedResources.PartNoRemapping.ContainsKey(d.partno))
                         {
                             var rem = SharedResources.PartNoRemapping[d.partno];
-                            d._f49a7_ = rem.SymbolName;
+                            d.AltSym = rem.SymbolName;
                         }
                     }
                 }

@@ -673,7 +673,7 @@ namespace GalriVia
 
         /// <summary>
         /// Returns the header date attribute from a gzip-compressed file, or null. A file that
-        /// fails the _f4aa7_ check returns null before any decompression.
+        /// fails the IsGZipStream check returns null before any decompression.
         /// </summary>
         public static string XMLGetHeaderDate(string filename)
             {
@@ -686,7 +686,7 @@ namespace GalriVia
                         System.IO.Compression.GZipStream gzip = null;
                         using (System.IO.FileStream inputFile = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read, FileShare.Read))
                             {
-                            if (_f4aa7_(inputFile) == false)
+                            if (IsGZipStream(inputFile) == false)
                                 return null;
 
                             using (gzip = new System.IO.Compression.GZipStream(inputFile, System.IO.Compression.CompressionMode.Decompress))

@@ -99,8 +99,8 @@ namespace GalriVia
 
 			// The page border and minimum area get their defaults before any attribute can
 			// override them.
-			def_page_border._f34bc_();
-			min_area._f34c7_();
+			def_page_border.SetDefaults();
+			min_area.Reset();
 
 			string plotter_driver = null;
 			string printer_driver = null;
@@ -855,9 +855,9 @@ namespace GalriVia
 																			if (!string.IsNullOrWhiteSpace(label_choice))
 																			{
 																				p._f1657_ = label_choice;
-																				p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
-																				p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
-																				p._f3db2_ = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
+																				p.ControllerMin = ReadDoubleAttribute(TagControllerMin, double.NaN);
+																				p.ControllerMax = ReadDoubleAttribute(TagControllerMax, double.NaN);
+																				p.ControllerIndex = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
 																			}
 
 																			string label_text = ReadStringAttribute(TagAlias, null);
@@ -961,9 +961,9 @@ namespace GalriVia
 															string sink_connector_name = sink_id.Substring(sink_id.IndexOf('.') + 1);
 
 															// For components of type _e164_, the name is ignored
-															// and their single connector from _f3a5a_ is used.
-															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
-															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
+															// and their single connector from GetFirstMarkedConnector is used.
+															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component.GetFirstMarkedConnector() : source_component.FindConnectorByIdent(source_connector_name);
+															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component.GetFirstMarkedConnector() : sink_component.FindConnectorByIdent(sink_connector_name);
 
 															if (source_connector != null && sink_connector != null)
 															{
@@ -1002,8 +1002,8 @@ namespace GalriVia
 															string source_connector_name = source_id.Substring(source_id.IndexOf('.') + 1);
 															string sink_connector_name = sink_id.Substring(sink_id.IndexOf('.') + 1);
 
-															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component._f3a5a_() : source_component._f3a6c_(source_connector_name);
-															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component._f3a5a_() : sink_component._f3a6c_(sink_connector_name);
+															source_connector = source_component.ClassType == FTObject.ObjectType._e164_ ? source_component.GetFirstMarkedConnector() : source_component.FindConnectorByIdent(source_connector_name);
+															sink_connector = sink_component.ClassType == FTObject.ObjectType._e164_ ? sink_component.GetFirstMarkedConnector() : sink_component.FindConnectorByIdent(sink_connector_name);
 
 															if (source_connector != null && sink_connector != null)
 															{
@@ -1250,10 +1250,10 @@ namespace GalriVia
 												if (c != null)
 												{
 													// Components in this section are marked with
-													// _f3a52_. Only TagComponent elements are taken, and a
+													// Marked. Only TagComponent elements are taken, and a
 													// missing id skips the element without reading its
 													// subtree.
-													c._f3a52_ = true;
+													c.Marked = true;
 												}
 
 												if(worker != null && worker.CancellationPending)
@@ -1613,7 +1613,7 @@ namespace GalriVia
 
 							if (com != null && con.component.ID != com.ID && !com._f3965_)
 							{
-								foreach (FTConnector c2 in com._f3a73_())
+								foreach (FTConnector c2 in com.GetVisibleReferenceConnectors())
 								{
 									if (!string.IsNullOrEmpty(con.designation) && !string.IsNullOrEmpty(c2.designation) && con.designation == c2.designation)
 									{
@@ -1678,7 +1678,7 @@ namespace GalriVia
 							if (c2 != null)
 							{
 								string start_connector_name = start_ref.Substring(start_ref.IndexOf('.') + 1);
-								FTConnector c3 = c2._f3a6c_(start_connector_name);
+								FTConnector c3 = c2.FindConnectorByIdent(start_connector_name);
 
 								if(c3 != null)
 									c._e165_._f34fe_._f110e_ = c3.ID;
@@ -1699,7 +1699,7 @@ namespace GalriVia
 							if (c2 != null)
 							{
 								string end_connector_name = end_ref.Substring(end_ref.IndexOf('.') + 1);
-								FTConnector c3 = c2._f3a6c_(end_connector_name);
+								FTConnector c3 = c2.FindConnectorByIdent(end_connector_name);
 
 								if (c3 != null)
 									c._e165_._f34ff_._f110e_ = c3.ID;
@@ -1801,7 +1801,7 @@ namespace GalriVia
 								{
 									if (previous_label != null && previous_label._f3a98_ == null && con._f3a98_ != null)
 									{
-										c._f3a59_(previous_label);
+										c.RemoveConnector(previous_label);
 										break;
 									}
 
@@ -2004,18 +2004,18 @@ namespace GalriVia
 			}
 
 			// For an indicator layer holding one primitive of kind _e19c_: when the base layer has
-			// exactly two primitives and one of them is an _e19c_ whose colour _f4087_ accepts,
+			// exactly two primitives and one of them is an _e19c_ whose colour ColorIsBlack accepts,
 			// that primitive is dropped from the base layer and the indicator's primitive is set
 			// to black. Returns true only when this split was done.
 			bool SplitIndicatorLayer(FTComponent indicator_component, string not_broken_layer, string indicator_layer)
 			{
 				try
 				{
-					FTComponent.ComponentGraphics.LayerInfo not_broken = indicator_component.GraphProps._f364b_(not_broken_layer);
+					FTComponent.ComponentGraphics.LayerInfo not_broken = indicator_component.GraphProps.GetLayer(not_broken_layer);
 
 					if (not_broken != null)
 					{
-						FTComponent.ComponentGraphics.LayerInfo indicator = indicator_component.GraphProps._f364b_(indicator_layer);
+						FTComponent.ComponentGraphics.LayerInfo indicator = indicator_component.GraphProps.GetLayer(indicator_layer);
 
 						if (indicator != null)
 						{
@@ -2029,7 +2029,7 @@ namespace GalriVia
 								{
 									for (int k = 0; k < 2; k++)
 									{
-										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && FTCompare._f4087_(not_broken_prims[k]._f2e82_))
+										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && FTCompare.ColorIsBlack(not_broken_prims[k]._f2e82_))
 										{
 											not_broken._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { not_broken_prims[1 - k] });
 											indicator_prims[0]._f2e82_ = Color.Black;
@@ -2094,7 +2094,7 @@ namespace GalriVia
 
 								if (start_component != null)
 								{
-									FTConnector start_connector = start_component._f3a6c_(start_ref.Substring(start_ref.IndexOf('.') + 1));
+									FTConnector start_connector = start_component.FindConnectorByIdent(start_ref.Substring(start_ref.IndexOf('.') + 1));
 
 									if (start_connector != null)
 										wire_line.Wire._f34fe_._f110e_ = start_connector.ID;
@@ -2118,7 +2118,7 @@ namespace GalriVia
 
 								if (end_component != null)
 								{
-									FTConnector end_connector = end_component._f3a6c_(end_ref.Substring(end_ref.IndexOf('.') + 1));
+									FTConnector end_connector = end_component.FindConnectorByIdent(end_ref.Substring(end_ref.IndexOf('.') + 1));
 
 									if (end_connector != null)
 										wire_line.Wire._f34ff_._f110e_ = end_connector.ID;
@@ -2209,7 +2209,7 @@ namespace GalriVia
 
 						foreach (FTConnector con in c.GetAllConnectors(connector_buffer))
 						{
-							con._f3aa8_();
+							con.AssignFunction();
 
 							foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 							{
@@ -2253,7 +2253,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c._f3984_ || c._f3987_)
+				if (c.is_pneumatic_cylinder || c.is_hydraulic_cylinder)
 				{
 					if (string.IsNullOrEmpty(c.DKI.sym_name))
 						c.DKI.sym_name = "CONFCYL";
@@ -2306,7 +2306,7 @@ namespace GalriVia
 					// The sink component is moved so that its connector lands on the source
 					// connector.
 					if (center1.X != center2.X || center1.Y != center2.Y)
-						dock.comp2._f39b4_(center1.X - center2.X, center1.Y - center2.Y);
+						dock.comp2.UpdatePosition(center1.X - center2.X, center1.Y - center2.Y);
 				}
 			}
 			catch
@@ -2349,8 +2349,8 @@ namespace GalriVia
 			circuit1._f2edb_ = page_division;
 
 			// A page division still at its defaults is rebuilt from the default page border.
-			if (FTCompare._f4075_(page_division, new PageDivisionData()))
-				circuit1._f2edb_._f347d_(def_page_border._f187e_, def_page_border._f187f_, def_page_border._f34b4_);
+			if (FTCompare.SymbolPageFramesEqual(page_division, new PageDivisionData()))
+				circuit1._f2edb_.ResetScaleValues(def_page_border.WidthPx, def_page_border.HeightPx, def_page_border._f34b4_);
 
 			if (!string.IsNullOrEmpty(evaluation_xml))
 				circuit1._f2dbe_ = evaluation_xml;
@@ -2564,7 +2564,7 @@ namespace GalriVia
 
 			if (_f488d_)
 			{
-				_f4a45_(circuit1);
+				RemapLinkedIds(circuit1);
 			}
 
 			foreach (FTComponent c in circuit1.Components)
@@ -2596,9 +2596,9 @@ namespace GalriVia
 
 			foreach (FTComponent c in circuit1.Components)
 			{
-				// Text bindings to components that have _f3995_ set are removed in both
+				// Text bindings to components that have is_named_root_obj set are removed in both
 				// directions.
-				if (c._f368e_ && c.attached_object != null && c.attached_object is FTComponent && ((FTComponent)c.attached_object)._f3995_)
+				if (c._f368e_ && c.attached_object != null && c.attached_object is FTComponent && ((FTComponent)c.attached_object).is_named_root_obj)
 				{
 					try
 					{
@@ -2646,7 +2646,7 @@ namespace GalriVia
 				extension.LayOutImportedCircuit(components, connector_links, circuit1, attributeLabels, designationLabels, _f132f_);
 			}
 
-			if (_f33a5_ == "Symbol Editor" && FTCompare._f4063_(_f1d41_, "1.6.21.0") < 0)
+			if (_f33a5_ == "Symbol Editor" && FTCompare.CompareVersionString(_f1d41_, "1.6.21.0") < 0)
 			{
 				foreach (FTComponent c in circuit1.Components)
 				{
@@ -2660,7 +2660,7 @@ namespace GalriVia
 
 			try
 			{
-				if (_f33a5_ == "FluidSIM" && FTCompare._f4063_(_f1d41_, "5.1.0.3") < 0 && circuit1.GetRequiredKBVersion(_f132f_) > 6)
+				if (_f33a5_ == "FluidSIM" && FTCompare.CompareVersionString(_f1d41_, "5.1.0.3") < 0 && circuit1.GetRequiredKBVersion(_f132f_) > 6)
 					return null;
 			}
 			catch
@@ -2678,7 +2678,7 @@ namespace GalriVia
 						if (con._f3a9d_)
 						{
 							con._f3a9d_ = false;
-							con._f3a95_(circuit1.basic_unit, false);
+							con.AddFlowMarker(circuit1.basic_unit, false);
 						}
 					}
 				}

@@ -20,7 +20,7 @@ namespace GalriVia
             FTCircuit.DrawingLayerSet parms = new FTCircuit.DrawingLayerSet();
             if (!string.IsNullOrWhiteSpace(_f1d41_))
                 {
-                if (FTCompare._f4063_(_f1d41_, "6.0.0.0") < 1)
+                if (FTCompare.CompareVersionString(_f1d41_, "6.0.0.0") < 1)
                     // old circuits dont know the new global layer color flag
                     parms._f2e4c_ = false;
                 }
@@ -395,7 +395,7 @@ namespace GalriVia
                         // A single layer with exactly one primitive is reclassified by that
                         // primitive's kind: circle, arc, ellipse and pie share one type, and
                         // rectangle, line, polygon and bitmap each have their own.
-                        if (!new_component._f39c2_ &&
+                        if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
                             new_component.GraphProps.Layers.Length == 1 &&
                             new_component.GraphProps.Layers[0]._f37df_ == 1)
@@ -430,7 +430,7 @@ namespace GalriVia
                         // A second, hidden layer with the port-name layer name marks a library
                         // cell. The check below can still override it when there is only one
                         // layer.
-                        if (!new_component._f39c2_ &&
+                        if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
                             new_component.GraphProps.Layers.Length == 2 &&
                              !new_component.GraphProps.Layers[1].visible && // hidden layer with only port names
@@ -439,7 +439,7 @@ namespace GalriVia
                             new_component.ClassType = FTObject.ObjectType._e170_;      // lib. cell without tb_port names
                             new_component.GraphProps._f361a_ = true;
                             }
-                        if (!new_component._f39c2_ &&
+                        if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
                              new_component.GraphProps.Layers.Length == 1 &&
                             new_component.GraphProps.Layers[0].name == FTConst._f3fe2_)

@@ -364,7 +364,7 @@ namespace GalriVia
                                 string connectorName = con_name.Substring(con_name.IndexOf('.') + 1);
                                 // For components of type _e164_, the connector name is ignored and
                                 // the first connector of the first layer is used.
-                                connector = component.ClassType == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component._f3a6c_(connectorName);
+                                connector = component.ClassType == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component.FindConnectorByIdent(connectorName);
                                 if (connector != null)
                                 {
                                     return connector;
@@ -587,7 +587,7 @@ namespace GalriVia
                                     string connectorName = this.ReadStringAttribute(TagConRef, "");
                                     string reference = this.ReadStringAttribute(TagValue, "");
                                     double default_height = this.ReadDoubleAttribute(TagHeight, default_con_height);
-                                    FTConnector connector = (obj as FTComponent)._f3a6c_(connectorName);
+                                    FTConnector connector = (obj as FTComponent).FindConnectorByIdent(connectorName);
                                     // An unknown connector name drops the designation without any
                                     // notice.
                                     if (connector != null)
@@ -629,7 +629,7 @@ namespace GalriVia
                             try
                             {
                                 string connectorName = this.ReadStringAttribute(TagConRef, "");
-                                FTConnector connector = component._f3a6c_(connectorName);
+                                FTConnector connector = component.FindConnectorByIdent(connectorName);
                                 if (connector != null)
                                 {
                                     string category = this.ReadStringAttribute(TagType, "");

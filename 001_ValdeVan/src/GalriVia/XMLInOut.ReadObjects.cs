@@ -65,7 +65,7 @@ namespace GalriVia
                 // Multi-pin objects are told by their model name; a component element with a
                 // switch-path style is a tri-connector (the writer writes the style only for those).
                 if (!string.IsNullOrEmpty(mo_name))
-                    type = FTObject._f3594_(mo_name);
+                    type = FTObject.GetStructTypeUsingEplanMultiPinName(mo_name);
                 if (!string.IsNullOrEmpty(switch_path))
                     type = FTObject.ObjectType._e164_;
             }
@@ -405,7 +405,7 @@ namespace GalriVia
                     {
                         if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
                         {
-                            FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim._f303a_, prim.font_name, prim._f110c_, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
+                            FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim._f303a_, prim.font_name, prim.text_height, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
                             box._f2e82_ = prim._f2e82_;
                             return box;
                         }
@@ -498,9 +498,9 @@ namespace GalriVia
             if (!string.IsNullOrWhiteSpace(label_choice))
             {
                 p._f1657_ = label_choice;
-                p._f3db3_ = ReadDoubleAttribute(TagControllerMin, double.NaN);
-                p._f3db4_ = ReadDoubleAttribute(TagControllerMax, double.NaN);
-                p._f3db2_ = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
+                p.ControllerMin = ReadDoubleAttribute(TagControllerMin, double.NaN);
+                p.ControllerMax = ReadDoubleAttribute(TagControllerMax, double.NaN);
+                p.ControllerIndex = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
             }
 
             string label_text = ReadStringAttribute(TagAlias, null);

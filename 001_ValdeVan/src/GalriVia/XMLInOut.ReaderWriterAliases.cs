@@ -17,14 +17,10 @@ namespace GalriVia
         private static FTLine _f4a0a_(Dictionary<string, FTLine> lines_by_xml_ids, long id) { return FindLine(lines_by_xml_ids, id); }
 
         // The binary coordinate blocks of shapes (XMLInOut.ReadProjectAndClipboard.cs).
-        private byte[] _f4a4f_(double[] values, int data_size) { return DoublesToBytes(values, data_size); }
-        private double[] _f4a50_(byte[] data, int count, int offset) { return BytesToDoubles(data, count, offset); }
 
         private void _f4a0c_(FTConnector con, List<AttributeLabel> displays) { ReadConnectorAttributes(con, displays); }
 
-        private void _f4a45_(FTCircuit circ) { RemapLinkedIds(circ); }
 
-        private void _f4a6f_(FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle) { WriteFrameStyle(frameStyle); }
 
         /// <summary>The symbols a component needs (XMLInOut.Catalog.cs), as the reader _f4947_ reads them back.</summary>
         private void _f49e1_(List<Requirement> requirements) { exportSymbolCompatibilities(requirements); }

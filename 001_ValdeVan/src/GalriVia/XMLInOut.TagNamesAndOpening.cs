@@ -794,7 +794,7 @@ namespace GalriVia
                                 gzip = new GZipStream(CreateDecryptStream(fs, xml.password).cs, CompressionMode.Decompress);
                             }
                             else {
-                                if (!_f4aa7_(fs)) {
+                                if (!IsGZipStream(fs)) {
                                     fs.Close();
                                     return null;
                                 }
@@ -990,7 +990,7 @@ namespace GalriVia
                             gzip = new GZipStream(CreateDecryptStream(fs, password).cs, CompressionMode.Decompress);
                         }
                         else {
-                            if (!_f4aa7_(fs)) {
+                            if (!IsGZipStream(fs)) {
                                 fs.Close();
                                 return false;
                             }

@@ -296,7 +296,7 @@ namespace GalriVia
                 {
                 }
                 // Each image file used by text items gets a 1-based number. A path that
-                // FTCompare._f407e_ matches with a path already listed reuses that path's number,
+                // FTCompare.FileArrayEqual matches with a path already listed reuses that path's number,
                 // so one file is written only once. Files that do not exist at save time get no
                 // number and are never embedded.
                 Dictionary<string, int> bin_ref = new Dictionary<string, int>();
@@ -311,14 +311,14 @@ namespace GalriVia
                             {
                                 foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ txt in lyr._f37e1_)
                                 {
-                                    if (txt._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_ && !txt._f106d_)
+                                    if (txt._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_ && !txt.is_linked)
                                     {
                                         string link = txt.image_link;
                                         if (link != null && !bin_ref.ContainsKey(link))
                                         {
                                             foreach (string key in bin_ref.Keys)
                                             {
-                                                if (FTCompare._f407e_(key, link))
+                                                if (FTCompare.FileArrayEqual(key, link))
                                                 {
                                                     bin_ref.Add(link, bin_ref[key]);
                                                     break;
@@ -534,7 +534,7 @@ namespace GalriVia
                         {
                             // Page division is left out of selection saves and is written only
                             // when it differs from a freshly built PageDivisionData.
-                            if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare._f4075_(circuit._f2edb_, new PageDivisionData()))
+                            if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(circuit._f2edb_, new PageDivisionData()))
                             {
                                 OpenElement(TagPageDivision);
                                 if (circuit._f2edb_._f3476_ != null)
@@ -726,7 +726,7 @@ namespace GalriVia
                                                     if (conn._f3a9d_)
                                                     {
                                                         conn.component = cmp;
-                                                        conn._f3a97_();
+                                                        conn.RemoveFlowMarker();
                                                         conn.component = null;
                                                         conn._f3a9d_ = true;
                                                     }
@@ -992,7 +992,7 @@ namespace GalriVia
                                 // Separated components are skipped here and written afterwards in
                                 // their own section without cross-reference maps. count is raised
                                 // but not used after this point.
-                                if (cmp._f3a52_)
+                                if (cmp.Marked)
                                 {
                                     continue;
                                 }
@@ -1036,7 +1036,7 @@ namespace GalriVia
                             FTCircuit.ComponentList<FTComponent> separated_components = new FTCircuit.ComponentList<FTComponent>();
                             foreach (FTComponent cmp in circuit.Components)
                             {
-                                if (cmp._f3a52_)
+                                if (cmp.Marked)
                                 {
                                     separated_components.Add(cmp);
                                 }

@@ -22,7 +22,7 @@ namespace GalriVia {
 
                 // From here the element is open until the single WriteEndElement at the end. Every
                 // attribute below must be written before any child content.
-                this.output.WriteStartElement(param._f3e01_());
+                this.output.WriteStartElement(param.GetKindTag());
                 this.output.WriteAttributeString(XMLInOut.TagIdent, param.name);
                 // The unit text chosen here is the unit the value and slider limits are written in
                 // further down. The branches below may replace it with a converted unit.
@@ -156,17 +156,17 @@ namespace GalriVia {
                     this.output.WriteAttributeString(XMLInOut.TagAlias, param._f1653_);
                 }
                 // NaN marks an unset bound, and unset bounds are not written.
-                if (!double.IsNaN(param._f3db3_))
+                if (!double.IsNaN(param.ControllerMin))
                 {
-                    this.WriteDoubleAttribute(XMLInOut.TagControllerMin, param._f3db3_);
+                    this.WriteDoubleAttribute(XMLInOut.TagControllerMin, param.ControllerMin);
                 }
-                if (!double.IsNaN(param._f3db4_))
+                if (!double.IsNaN(param.ControllerMax))
                 {
-                    this.WriteDoubleAttribute(XMLInOut.TagControllerMax, param._f3db4_);
+                    this.WriteDoubleAttribute(XMLInOut.TagControllerMax, param.ControllerMax);
                 }
-                // Only a positive _f3db2_ is recorded, as the boolean true. Zero and negative
+                // Only a positive ControllerIndex is recorded, as the boolean true. Zero and negative
                 // values write nothing.
-                if (param._f3db2_ > 0)
+                if (param.ControllerIndex > 0)
                 {
                     this.WriteBoolAttribute(XMLInOut.TagStepwiseControl, true);
                 }
@@ -440,7 +440,7 @@ namespace GalriVia {
                 {
                     this.WriteFontStyleAttribute(XMLInOut.TagStyle, parts_list_data._f242_);
                 }
-                if (!FTCompare._f4085_(parts_list_data._f243_, global::System.Drawing.Color.Black))
+                if (!FTCompare.AreColorsSame(parts_list_data._f243_, global::System.Drawing.Color.Black))
                 {
                     this.WriteColorAttribute(XMLInOut.TagColor, parts_list_data._f243_);
                 }
@@ -454,11 +454,11 @@ namespace GalriVia {
                 {
                     this.WriteDoubleAttribute(XMLInOut.TagCellSpace, parts_list_data._f2639_);
                 }
-                if (!FTCompare._f4085_(parts_list_data._f263a_, global::System.Drawing.Color.Black))
+                if (!FTCompare.AreColorsSame(parts_list_data._f263a_, global::System.Drawing.Color.Black))
                 {
                     this.WriteColorAttribute(XMLInOut.TagGridColor, parts_list_data._f263a_);
                 }
-                if (!FTCompare._f4085_(parts_list_data.header_bg_color, global::System.Drawing.Color.LightGray))
+                if (!FTCompare.AreColorsSame(parts_list_data.header_bg_color, global::System.Drawing.Color.LightGray))
                 {
                     this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, parts_list_data.header_bg_color);
                 }
@@ -490,7 +490,7 @@ namespace GalriVia {
                 }
                 this.output.WriteEndElement();
                 // The column element is needed when a column mode is set or a column list exists.
-                if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data._f2eb0_() > 0)
+                if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data.AttribCount() > 0)
                 {
                     this.OpenElement(XMLInOut.TagAttributes);
                     // A column list written with mode None still records the None marker, so the
@@ -507,9 +507,9 @@ namespace GalriVia {
                     {
                         this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListDesignation);
                     }
-                    if (parts_list_data._f2eb0_() > 0 || parts_list_data._f2eb1_() > 0)
+                    if (parts_list_data.AttribCount() > 0 || parts_list_data.ColumnWidthCount() > 0)
                     {
-                        if (parts_list_data._f2eb0_() > 0)
+                        if (parts_list_data.AttribCount() > 0)
                         {
                             foreach (string text2 in parts_list_data._f2ea7_)
                             {
@@ -531,7 +531,7 @@ namespace GalriVia {
                         // Widths stored for columns outside the listed set are kept as extra
                         // hidden entries (visibility false). This keeps a width the user set even
                         // though the column is not shown. Only positive widths qualify.
-                        if (parts_list_data._f2eb1_() > 0)
+                        if (parts_list_data.ColumnWidthCount() > 0)
                         {
                             foreach (string text3 in parts_list_data.parts_list_column_width.Keys)
                             {
@@ -583,9 +583,9 @@ namespace GalriVia {
             {
                 this.WriteStringAttribute(XMLInOut.TagPassword, fm.Password);
             }
-            // The selected entry is written only when the lookup _f3bc2_ still finds it. This
+            // The selected entry is written only when the lookup FindStandard still finds it. This
             // keeps a stale reference out of the file.
-            if (!string.IsNullOrEmpty(fm._f23a6_) && fm._f3bc2_(fm._f23a6_) != null)
+            if (!string.IsNullOrEmpty(fm._f23a6_) && fm.FindStandard(fm._f23a6_) != null)
             {
                 this.WriteStringAttribute(XMLInOut.TagDefault, fm._f23a6_);
             }
@@ -658,9 +658,9 @@ namespace GalriVia {
                     {
                         foreach (FTCircuit.AutoAttributeDisplay designation in designations)
                         {
-                            // An entry is written when it is shown, or when _f2dd7_ is false. A
-                            // hidden entry with _f2dd7_ set is left out.
-                            if (designation.show || !designation._f2dd7_)
+                            // An entry is written when it is shown, or when IsDefault is false. A
+                            // hidden entry with IsDefault set is left out.
+                            if (designation.show || !designation.IsDefault)
                             {
                                 this.OpenElement(XMLInOut.TagAttribute);
                                 // _f2dd4_ decides whether the text is stored as a name or as an
@@ -677,7 +677,7 @@ namespace GalriVia {
                                 {
                                     this.WriteBoolAttribute(XMLInOut.TagShow, designation.show);
                                 }
-                                this._f4a6f_(designation._f2dd3_);
+                                this.WriteFrameStyle(designation._f2dd3_);
                                 // Position S is the default and is not written.
                                 if (designation.pos != DesignationPos.S)
                                 {
@@ -733,7 +733,7 @@ namespace GalriVia {
             {
                 this.WriteFontStyleAttribute(XMLInOut.TagStyle, term_assign_data._f242_);
             }
-            if (!FTCompare._f4085_(term_assign_data._f243_, obj._f243_))
+            if (!FTCompare.AreColorsSame(term_assign_data._f243_, obj._f243_))
             {
                 this.WriteColorAttribute(XMLInOut.TagColor, term_assign_data._f243_);
             }
@@ -745,11 +745,11 @@ namespace GalriVia {
             {
                 this.WriteDoubleAttribute(XMLInOut.TagCellSpace, term_assign_data._f2639_);
             }
-            if (!FTCompare._f4085_(term_assign_data._f263a_, obj._f263a_))
+            if (!FTCompare.AreColorsSame(term_assign_data._f263a_, obj._f263a_))
             {
                 this.WriteColorAttribute(XMLInOut.TagGridColor, term_assign_data._f263a_);
             }
-            if (!FTCompare._f4085_(term_assign_data.header_bg_color, obj.header_bg_color))
+            if (!FTCompare.AreColorsSame(term_assign_data.header_bg_color, obj.header_bg_color))
             {
                 this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, term_assign_data.header_bg_color);
             }
@@ -806,7 +806,7 @@ namespace GalriVia {
             {
                 this.WriteFontStyleAttribute(XMLInOut.TagStyle, cable_map_data._f242_);
             }
-            if (!FTCompare._f4085_(cable_map_data._f243_, obj._f243_))
+            if (!FTCompare.AreColorsSame(cable_map_data._f243_, obj._f243_))
             {
                 this.WriteColorAttribute(XMLInOut.TagColor, cable_map_data._f243_);
             }
@@ -818,11 +818,11 @@ namespace GalriVia {
             {
                 this.WriteDoubleAttribute(XMLInOut.TagCellSpace, cable_map_data._f2639_);
             }
-            if (!FTCompare._f4085_(cable_map_data._f263a_, obj._f263a_))
+            if (!FTCompare.AreColorsSame(cable_map_data._f263a_, obj._f263a_))
             {
                 this.WriteColorAttribute(XMLInOut.TagGridColor, cable_map_data._f263a_);
             }
-            if (!FTCompare._f4085_(cable_map_data.header_bg_color, obj.header_bg_color))
+            if (!FTCompare.AreColorsSame(cable_map_data.header_bg_color, obj.header_bg_color))
             {
                 this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, cable_map_data.header_bg_color);
             }
@@ -883,7 +883,7 @@ namespace GalriVia {
             {
                 this.WriteFontStyleAttribute(XMLInOut.TagStyle, cable_list_data._f242_);
             }
-            if (!FTCompare._f4085_(cable_list_data._f243_, obj._f243_))
+            if (!FTCompare.AreColorsSame(cable_list_data._f243_, obj._f243_))
             {
                 this.WriteColorAttribute(XMLInOut.TagColor, cable_list_data._f243_);
             }
@@ -895,11 +895,11 @@ namespace GalriVia {
             {
                 this.WriteDoubleAttribute(XMLInOut.TagCellSpace, cable_list_data._f2639_);
             }
-            if (!FTCompare._f4085_(cable_list_data._f263a_, obj._f263a_))
+            if (!FTCompare.AreColorsSame(cable_list_data._f263a_, obj._f263a_))
             {
                 this.WriteColorAttribute(XMLInOut.TagGridColor, cable_list_data._f263a_);
             }
-            if (!FTCompare._f4085_(cable_list_data.header_bg_color, obj.header_bg_color))
+            if (!FTCompare.AreColorsSame(cable_list_data.header_bg_color, obj.header_bg_color))
             {
                 this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, cable_list_data.header_bg_color);
             }
@@ -998,7 +998,7 @@ namespace GalriVia {
             {
                 this.WriteFontStyleAttribute(XMLInOut.TagStyle, connection_list_data._f242_);
             }
-            if (!FTCompare._f4085_(connection_list_data._f243_, obj._f243_))
+            if (!FTCompare.AreColorsSame(connection_list_data._f243_, obj._f243_))
             {
                 this.WriteColorAttribute(XMLInOut.TagColor, connection_list_data._f243_);
             }
@@ -1010,11 +1010,11 @@ namespace GalriVia {
             {
                 this.WriteDoubleAttribute(XMLInOut.TagCellSpace, connection_list_data._f2639_);
             }
-            if (!FTCompare._f4085_(connection_list_data._f263a_, obj._f263a_))
+            if (!FTCompare.AreColorsSame(connection_list_data._f263a_, obj._f263a_))
             {
                 this.WriteColorAttribute(XMLInOut.TagGridColor, connection_list_data._f263a_);
             }
-            if (!FTCompare._f4085_(connection_list_data.header_bg_color, obj.header_bg_color))
+            if (!FTCompare.AreColorsSame(connection_list_data.header_bg_color, obj.header_bg_color))
             {
                 this.WriteColorAttribute(XMLInOut.TagHeaderFillColor, connection_list_data.header_bg_color);
             }
@@ -1060,13 +1060,13 @@ namespace GalriVia {
             {
                 this.WriteFontStyleAttribute(XMLInOut.TagStyle, switching_table_data._f242_);
             }
-            if (!FTCompare._f4085_(switching_table_data._f243_, obj._f243_))
+            if (!FTCompare.AreColorsSame(switching_table_data._f243_, obj._f243_))
             {
                 this.WriteColorAttribute(XMLInOut.TagColor, switching_table_data._f243_);
             }
             // The switching table compares _f244_ with black directly, not with the fresh
             // instance.
-            if (!FTCompare._f4085_(switching_table_data._f244_, global::System.Drawing.Color.Black))
+            if (!FTCompare.AreColorsSame(switching_table_data._f244_, global::System.Drawing.Color.Black))
             {
                 this.WriteColorAttribute(XMLInOut.TagGridColor, switching_table_data._f244_);
             }

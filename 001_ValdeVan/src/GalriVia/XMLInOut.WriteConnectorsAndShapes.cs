@@ -674,7 +674,7 @@ namespace GalriVia
 			      
 			        // Content must follow the attributes. That is why the binary write comes after
 			        // all attribute writes and just before the element is closed.
-			        output.WriteBinHex(_f4a4f_(coords_tmp, data_size), 0, data_size);
+			        output.WriteBinHex(DoublesToBytes(coords_tmp, data_size), 0, data_size);
 			      }
 			    
 			    output.WriteEndElement ();
@@ -755,7 +755,7 @@ namespace GalriVia
 			    // With this flag set, the image link text itself is stored. Otherwise only a file
 			    // reference from bin_ref is written, and an image missing from bin_ref gets no
 			    // reference at all.
-			    if (prim._f106d_)
+			    if (prim.is_linked)
 			      {
 			        WriteStringAttribute (TagSrc, prim.image_link);           // Kompakt im Text
 			      }
@@ -778,21 +778,21 @@ namespace GalriVia
 			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
 			    // A polyline with fewer than two points in either array is skipped completely,
 			    // with no element written.
-			    if (prim._f36da_.Length > 1 &&
-			        prim._f36db_.Length > 1)
+			    if (prim.x_values.Length > 1 &&
+			        prim.y_values.Length > 1)
 			      {
 			        OpenElement (TagPolyline);
 			        
 			        if (! (_f487d_ && _f487f_))
 			          {
-			            StringBuilder points_buf = new StringBuilder(prim._f36da_.Length * 20);
-			            for (int i = 0; i < prim._f36da_.Length; i++)
+			            StringBuilder points_buf = new StringBuilder(prim.x_values.Length * 20);
+			            for (int i = 0; i < prim.x_values.Length; i++)
 			              {
 			                if (i > 0)
 			                  {
 			                    points_buf.Append(" ");
 			                  }
-			                points_buf.AppendFormat (_f138_, "{0:G},{1:G}", prim._f36da_[i], prim._f36db_[i]);
+			                points_buf.AppendFormat (_f138_, "{0:G},{1:G}", prim.x_values[i], prim.y_values[i]);
 			              }
 			            WriteStringAttribute (TagPoints, points_buf.ToString());
 			          }
@@ -827,11 +827,11 @@ namespace GalriVia
 			            // There are 8 bytes per double. Example: 5 points give 40 bytes for each
 			            // array. The point count is written first so that a reader can split the
 			            // two BinHex blocks that follow.
-			            int data_size = prim._f36da_.Length * 8;
+			            int data_size = prim.x_values.Length * 8;
 
-			            WriteIntAttribute (TagCount, prim._f36da_.Length);
-			            output.WriteBinHex(_f4a4f_(prim._f36da_, data_size), 0, data_size);
-			            output.WriteBinHex(_f4a4f_(prim._f36db_, data_size), 0, data_size);
+			            WriteIntAttribute (TagCount, prim.x_values.Length);
+			            output.WriteBinHex(DoublesToBytes(prim.x_values, data_size), 0, data_size);
+			            output.WriteBinHex(DoublesToBytes(prim.y_values, data_size), 0, data_size);
 			          }			        
 			        
 			        output.WriteEndElement ();
@@ -921,7 +921,7 @@ namespace GalriVia
 			    WriteDoubleAttribute (TagCx, prim.x1);
 			    WriteDoubleAttribute (TagCy, prim.y1);
 			    WriteDoubleAttribute (TagRx, prim.r1);
-			    WriteDoubleAttribute (TagRy, prim._f36d3_);
+			    WriteDoubleAttribute (TagRy, prim.r2);
 			    // A rotation of 0 is the default and is left out. Scale values on lines 952 and
 			    // 956 are left out at their default of 1.
 			    if (! FTCompare._f3bf1_(prim._f36d5_, 0))
@@ -960,7 +960,7 @@ namespace GalriVia
 			    WriteDoubleAttribute (TagCx, prim.x1);
 			    WriteDoubleAttribute (TagCy, prim.y1);
 			    WriteDoubleAttribute (TagRx, prim.r1);
-			    WriteDoubleAttribute (TagRy, prim._f36d3_);
+			    WriteDoubleAttribute (TagRy, prim.r2);
 			    WriteDoubleAttribute (TagStart, prim._f2f9c_);
 			    WriteDoubleAttribute (TagEnd, prim.end);
 			    if (! FTCompare._f3bf1_ (prim._f36d5_, 0))
@@ -1006,7 +1006,7 @@ namespace GalriVia
 			    
 			    WriteDoubleAttribute (TagX1, prim._f119a_);
 			    WriteDoubleAttribute (TagY1, prim._f11a8_);
-			    WriteDoubleAttribute (TagHeight, prim._f110c_);
+			    WriteDoubleAttribute (TagHeight, prim.text_height);
 			    WriteStringAttribute (TagFont, prim.font_name);
 			    if (prim._f242_ != 0)
 			      {
@@ -1025,13 +1025,13 @@ namespace GalriVia
 			      {
 			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
-			    if (!FTCompare._f3bf1_(prim._f36a3_, 1))
+			    if (!FTCompare._f3bf1_(prim.text_stretch, 1))
 			      {
-			        WriteDoubleAttribute (TagStretch, prim._f36a3_);
+			        WriteDoubleAttribute (TagStretch, prim.text_stretch);
 			      }
-			    if (!FTCompare._f3bf1_(prim._f36d9_, 1))
+			    if (!FTCompare._f3bf1_(prim.line_stretch, 1))
 			      {
-			        WriteDoubleAttribute (TagLineStretch, prim._f36d9_);
+			        WriteDoubleAttribute (TagLineStretch, prim.line_stretch);
 			      }
 			    if (prim._f334b_.ToArgb() != Color.Black.ToArgb())
 			      {
@@ -1047,9 +1047,9 @@ namespace GalriVia
 			      {
 			        WriteStringAttribute (TagConRef, (String)text_refs[prim._f400_]);
 			      }
-			    if (prim._f36d8_)
+			    if (prim.is_flagged)
 			      {
-			        WriteBoolAttribute (TagIsDesignation, prim._f36d8_);
+			        WriteBoolAttribute (TagIsDesignation, prim.is_flagged);
 			      }
 			    if (prim._f303a_ != null)
 			      {

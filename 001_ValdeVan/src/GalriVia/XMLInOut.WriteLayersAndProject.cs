@@ -75,7 +75,7 @@ namespace GalriVia
             {
               WriteLineStyleAttribute(TagStyle, layerSettings._f986_);
             }
-            if (!FTCompare._f4085_(layerSettings.color, Color.Transparent))
+            if (!FTCompare.AreColorsSame(layerSettings.color, Color.Transparent))
             {
               WriteColorAttribute(TagColor, layerSettings.color);
             }
@@ -114,7 +114,7 @@ namespace GalriVia
         {
           WriteDoubleAttribute(TagHatchAngle, layer.Hatching.angle);
         }
-        if (!FTCompare._f4085_(defaultHatching.col, layer.Hatching.col))
+        if (!FTCompare.AreColorsSame(defaultHatching.col, layer.Hatching.col))
         {
           WriteColorAttribute(TagHatchColor, layer.Hatching.col);
         }
@@ -145,7 +145,7 @@ namespace GalriVia
           {
             WriteDoubleAttribute(TagHatch2Angle, layer.Hatching._f36c6_);
           }
-          if (!FTCompare._f4085_(defaultHatching._f36c7_, layer.Hatching._f36c7_))
+          if (!FTCompare.AreColorsSame(defaultHatching._f36c7_, layer.Hatching._f36c7_))
           {
             WriteColorAttribute(TagHatch2Color, layer.Hatching._f36c7_);
           }

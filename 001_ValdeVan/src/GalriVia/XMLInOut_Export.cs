@@ -279,7 +279,7 @@ namespace GalriVia
                 }
 
                 // A transparent colour means none was chosen, so it is omitted.
-                if (!FTCompare._f4085_(component.GraphProps.color, Color.Transparent))
+                if (!FTCompare.AreColorsSame(component.GraphProps.color, Color.Transparent))
                 {
                     WriteColorAttribute(TagColor, component.GraphProps.color);
                 }
@@ -328,7 +328,7 @@ namespace GalriVia
                             }
                         }
 
-                        _f4a6f_(component.GraphProps.text_box._f2dd3_);
+                        WriteFrameStyle(component.GraphProps.text_box._f2dd3_);
                         if (!component.GraphProps.text_box._f3677_)
                         {
                             WriteBoolAttribute(TagAutoSize, component.GraphProps.text_box._f3677_);
@@ -451,7 +451,7 @@ namespace GalriVia
 
                     // The second text list is written only when it differs from _f303a_. A copy
                     // identical to the main text is left out to keep the file small.
-                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare._f4077_(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
+                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare.StringArrayEqual(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
                     {
                         OpenElement(TagTextId);
                         WriteLinesContent(TagText, component.GraphProps.text_box._f367e_);
@@ -925,7 +925,7 @@ namespace GalriVia
                         WriteColorAttribute(TagColor, component.GraphProps._e16e_.color);
                         // The second colour is written only when FTCompare does not treat it as
                         // empty. The first colour is always written.
-                        if (!FTCompare._f4086_(component.GraphProps._e16e_._f2e82_))
+                        if (!FTCompare.ColorIsTransparent(component.GraphProps._e16e_._f2e82_))
                         {
                             WriteColorAttribute(TagFillColor, component.GraphProps._e16e_._f2e82_);
                         }
@@ -986,7 +986,7 @@ namespace GalriVia
                                             WriteStringAttribute(TagIdent, entry._f52d_);
                                             // Black is the default entry colour and is left out.
                                             // Position values are always written.
-                                            if (!FTCompare._f4085_(entry.color, Color.Black))
+                                            if (!FTCompare.AreColorsSame(entry.color, Color.Black))
                                             {
                                                 WriteColorAttribute(TagColor, entry.color);
                                             }

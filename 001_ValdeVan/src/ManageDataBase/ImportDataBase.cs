@@ -229,7 +229,7 @@ namespace ManageDataBase
 					try
 					{
 						string text = SharedResources.TransProg(attribute);
-						if(FTConst._f3fe4_(attribute))
+						if(FTConst.IsApplicationUri(attribute))
 						{
 							text += " (" + SharedResources.TransProg("~MenuItemOnlineService") + ")";
 						}
@@ -471,7 +471,7 @@ namespace ManageDataBase
 									if(attributeMap.Contains(name))
 									{
 										attributeText = SharedResources.TransProg(attribute);
-										if(FTConst._f3fe4_(attribute))
+										if(FTConst.IsApplicationUri(attribute))
 										{
 											attributeText += " (" + SharedResources.TransProg("~MenuItemOnlineService") + ")";
 										}
@@ -875,9 +875,9 @@ namespace ManageDataBase
 									{
 										string fld = (string)nameCell.Value;
 										attributeMap.Add(fld, attributeItems[i]);
-										// Attributes for which FTConst._f3fe4_ is true force the
+										// Attributes for which FTConst.IsApplicationUri is true force the
 										// column's type to file link.
-										if(FTConst._f3fe4_(attributeItems[i]))
+										if(FTConst.IsApplicationUri(attributeItems[i]))
 										{
 											try
 											{

@@ -244,7 +244,7 @@ namespace ManageDataBase {
         }
 
         /// <summary>
-        /// Every row whose first cell fails FTCompare._f4068_ gets an error mark. Empty and null
+        /// Every row whose first cell fails FTCompare.SkipComponentForComparison gets an error mark. Empty and null
         /// cells are never marked. Any exception simply stops the pass.
         /// </summary>
         void CheckTranslatedNumbers() {
@@ -252,7 +252,7 @@ namespace ManageDataBase {
                 foreach (DataGridViewRow row in dataGridViewWords.Rows) {
                     if (row.Cells != null && row.Cells.Count > 0 && row.Cells[0].Value != null) {
                         String num_str = row.Cells[0].Value.ToString();
-                        if (!String.IsNullOrEmpty(num_str) && !FTCompare._f4068_(num_str)) {
+                        if (!String.IsNullOrEmpty(num_str) && !FTCompare.SkipComponentForComparison(num_str)) {
                             row.Cells[0].ErrorText = SharedResources.TransProg("~MessageDrawingWarningTranslatedNumbers");
                         }
                     }
@@ -477,7 +477,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-            ofd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+            ofd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
             ofd._f3c7e_.AddExtension = true;
 
             if (isTransTable) {
@@ -693,7 +693,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-            ofd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+            ofd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
             ofd._f3c7d_.AddExtension = true;
             if (isTransTable) {
                 ofd._f3c7d_.InitialDirectory = getLastPath(".xmltt");
@@ -812,7 +812,7 @@ namespace ManageDataBase {
             UIFileDialog ofd = new UIFileDialog(
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 false, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase")) {
-                _f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom,
+                PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom,
                 _f3c7d_ = {
                     AddExtension = true,
                     InitialDirectory = getLastPath(".txt"),
@@ -869,7 +869,7 @@ namespace ManageDataBase {
                         UIFileDialog sfd = new UIFileDialog(
                             new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                             true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
-                        sfd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                        sfd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                         sfd._f3c7e_.AddExtension = true;
                         sfd._f3c7e_.DefaultExt = "txt";
                         sfd._f3c7e_.InitialDirectory = getLastPath(".txt");
@@ -1304,7 +1304,7 @@ namespace ManageDataBase {
                             }
 
                             if (comp.ClassType == FTObject.ObjectType.Component
-                                || (comp.ClassType == FTObject.ObjectType.Text && comp.attached_object == null && comp._f3a47_ > 0)
+                                || (comp.ClassType == FTObject.ObjectType.Text && comp.attached_object == null && comp.UserAttributeCount > 0)
                                 || comp.ClassType == FTObject.ObjectType.Cable
                                 || comp.ClassType == FTObject.ObjectType._e16a_
                                 || comp.ClassType == FTObject.ObjectType._e167_
@@ -1491,7 +1491,7 @@ namespace ManageDataBase {
                 if (e.RowIndex >= 0 && e.ColumnIndex == 0) {
                     string num_str =
                         dataGridViewWords.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
-                    if (!String.IsNullOrEmpty(num_str) && !FTCompare._f4068_(num_str)) {
+                    if (!String.IsNullOrEmpty(num_str) && !FTCompare.SkipComponentForComparison(num_str)) {
                         dataGridViewWords.Rows[e.RowIndex].Cells[0].ErrorText = SharedResources.TransProg("~MessageDrawingWarningTranslatedNumbers");
                     }
                     else {

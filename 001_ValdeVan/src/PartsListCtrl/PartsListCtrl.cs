@@ -1097,9 +1097,9 @@ namespace PartsListCtrl
                 return;
 
             string prop_id = null;
-            if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
+            if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo.EvaluatePosNo)
             {
-                prop_id = prj.StaticPosNo._f5dcb_;
+                prop_id = prj.StaticPosNo.AttributeName;
             }
 
             List<FTObject> objs = new List<FTObject>();
@@ -3039,9 +3039,9 @@ namespace PartsListCtrl
                 }
 
                 string prop_id = null;
-                if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
+                if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo.EvaluatePosNo)
                 {
-                    prop_id = prj.StaticPosNo._f5dcb_;
+                    prop_id = prj.StaticPosNo.AttributeName;
                     if (sAttrib == prop_id)
                     {
                         this.locked = false;

@@ -323,7 +323,7 @@ namespace VeldeVio
                                 // flag is set.
                                 if (combinePages && sbb.Width < 0)
                                 {
-                                    sbb = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new SizeD(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                    sbb = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
                                     int tiles = 1;
                                     // Finds the smallest tile count per side with tiles² ≥ pages.
                                     // For example, 5 pages give 3×3 tiles at scale 1/3.
@@ -405,7 +405,7 @@ namespace VeldeVio
                                             {
                                                 try
                                                 {
-                                                    SizeD sba = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_._f187f_, circuit._f26b1_._f187e_) : new SizeD(circuit._f26b1_._f187e_, circuit._f26b1_._f187f_);
+                                                    SizeD sba = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
                                                     // A sheet larger than the first one is shrunk
                                                     // further, using the tighter of the horizontal and
                                                     // vertical ratios, so that it still fits its tile.
@@ -483,7 +483,7 @@ namespace VeldeVio
                                 try
                                 {
                                     int res = exportParams.res;
-                                    rect = new RectangleD(new GalriVia.PointD(0, 0), circuit._f26b1_._f34bb_());
+                                    rect = new RectangleD(new GalriVia.PointD(0, 0), circuit._f26b1_.GetPageSize());
                                     // res and exportParams.res are equal here, so the bitmap
                                     // matches the sheet extent one to one.
                                     int wi = (int)(rect.Width * res / exportParams.res);
@@ -561,7 +561,7 @@ namespace VeldeVio
                                                 var format = ImageFormat.Png;
                                                 // The bitmap is saved only when the format string
                                                 // maps to a GDI+ image format.
-                                                if (ImageUtils._f3c84_(exportParams.format, out format))
+                                                if (ImageUtils.TryGetImageFormat(exportParams.format, out format))
                                                     bmp.Save(currentFile, format);
 
                                                 SharedResources._f3379_ = null;
@@ -1189,16 +1189,16 @@ namespace VeldeVio
                 if (pdfDoc != null)
                 {
                     if (circ._f26b1_._f34b4_)
-                        FTPDFnewPage(res, circ._f26b1_._f34b9_ / 10.0, circ._f26b1_._f34b7_ / 10.0, title_tree);
+                        FTPDFnewPage(res, circ._f26b1_.HeightValue / 10.0, circ._f26b1_.WidthValue / 10.0, title_tree);
                     else
-                        FTPDFnewPage(res, circ._f26b1_._f34b7_ / 10.0, circ._f26b1_._f34b9_ / 10.0, title_tree);
+                        FTPDFnewPage(res, circ._f26b1_.WidthValue / 10.0, circ._f26b1_.HeightValue / 10.0, title_tree);
                 }
                 else
                 {
                     if (circ._f26b1_._f34b4_)
-                        FTPDFcreatePDF(res, circ._f26b1_._f34b9_ / 10.0, circ._f26b1_._f34b7_ / 10.0, title_tree);
+                        FTPDFcreatePDF(res, circ._f26b1_.HeightValue / 10.0, circ._f26b1_.WidthValue / 10.0, title_tree);
                     else
-                        FTPDFcreatePDF(res, circ._f26b1_._f34b7_ / 10.0, circ._f26b1_._f34b9_ / 10.0, title_tree);
+                        FTPDFcreatePDF(res, circ._f26b1_.WidthValue / 10.0, circ._f26b1_.HeightValue / 10.0, title_tree);
                 }
             }
             catch
@@ -1301,7 +1301,7 @@ namespace VeldeVio
                     {
                         try
                         {
-                            Bitmap reduced = ImageUtils._f3ca4_(bmp, colorDepth);
+                            Bitmap reduced = ImageUtils.ReduceColorDepth(bmp, colorDepth);
                             // The original bitmap is disposed only when reduction returned a
                             // different instance, and that instance keeps the original dpi.
                             if (reduced != null && reduced != bmp)
@@ -1345,8 +1345,8 @@ namespace VeldeVio
         /// </summary>
         public static void _f2bae_(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle _fed0_)
         {
-            double width = _fdac_._f26b1_._f187e_ * zoom;
-            double height = _fdac_._f26b1_._f187f_ * zoom;
+            double width = _fdac_._f26b1_.WidthPx * zoom;
+            double height = _fdac_._f26b1_.HeightPx * zoom;
 
             double w = _fdac_._f26b1_._f34b4_ ? height : width;
             double h = _fdac_._f26b1_._f34b4_ ? width : height;

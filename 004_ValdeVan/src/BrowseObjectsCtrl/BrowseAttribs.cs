@@ -699,8 +699,8 @@ namespace BrowseObjectsCtrl
 				string tx = ((TreeNode)x).Text;
 				string ty = ((TreeNode)y).Text;
 
-				string str1 = GalriVia.FTCompare._f4069_(tx);
-				ty = GalriVia.FTCompare._f4069_(ty);
+				string str1 = GalriVia.FTCompare.CreateUniqueLabel(tx);
+				ty = GalriVia.FTCompare.CreateUniqueLabel(ty);
 
 				// Compares the transformed texts with the culture-sensitive string.Compare.
 				return string.Compare(str1, ty);

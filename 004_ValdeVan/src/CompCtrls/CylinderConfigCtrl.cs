@@ -440,7 +440,7 @@ public class CylinderConfigCtrl : UserControl
 		initializing = true;
 		comp = c;
 
-		FTComponent cyl = c._f3984_ ? GalriVia.SharedResources._f33a6_ : GalriVia.SharedResources._f33a7_;
+		FTComponent cyl = c.is_pneumatic_cylinder ? GalriVia.SharedResources._f33a6_ : GalriVia.SharedResources._f33a7_;
 		System.Collections.Generic.Dictionary<string, FTComponent> dicSymbolsByLayerName = new System.Collections.Generic.Dictionary<string, FTComponent>();
 
 		try
@@ -650,13 +650,13 @@ public class CylinderConfigCtrl : UserControl
 				startPosition = strokeLength * slPistonPos.Value / slPistonPos.Maximum;
 				if (startPosition >= 0)
 				{
-					if (c._f3985_ || c._f3989_ || c._f3981_)
+					if (c.is_pneumatic_cylinder_or_3_4_position_cylinder || c.is_hydraulic_cylinder_or_loading_unit || c.is_fluidic_muscle)
 					{
 						c._f34d1_.SetParameterValue("x", startPosition);
 						c._f34d1_.SetParameterValue("xStart", startPosition);
 					}
 				}
-				if (startPosition1 >= 0 && c._f3986_)
+				if (startPosition1 >= 0 && c.is_3_4_position_cylinder)
 				{
 					// Clamped to at most startPosition and half the stroke.
 					if (startPosition1 > startPosition) startPosition1 = startPosition;

@@ -327,7 +327,7 @@ namespace CompCtrls {
 									// The X difference is new minus old and the Y difference is
 									// old minus new, so the component keeps the centre it had
 									// before the reshape.
-									comp.GraphProps._f364e_( newExtent.Center.X - oldExtent.Center.X,
+									comp.GraphProps.OffsetPrimitives( newExtent.Center.X - oldExtent.Center.X,
                                                                       oldExtent.Center.Y - newExtent.Center.Y, false );
                                     //ensure that with regard to GetRealExtent and GetBoundingRectangle in FTComponent that comp.GraphProps.extent = PdGraph extent
                                     //We do this on purpose since the way how DrawArrow computes the rotation about the x axis does not

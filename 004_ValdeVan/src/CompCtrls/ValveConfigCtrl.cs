@@ -41,7 +41,7 @@ namespace CompCtrls
 				if (c._f34d1_.MoName != null)
 				{
 					string prefix = "Pneu";
-					if (c._f398b_)
+					if (c.is_directional_valve_hyd)
 					{
 						template = SharedResources._f33a9_;
 						prefix = "Hyd";
@@ -603,13 +603,13 @@ namespace CompCtrls
 
 		/// <summary>
 		/// Dominant signal needs a pilot on either side, or a selected pneumatic-row symbol whose
-		/// _f39be_ flag is set. Any exception here yields false.
+		/// HasOnlyPneumaticHydraulicComponents flag is set. Any exception here yields false.
 		/// </summary>
 		private bool CanUseDominantSignal()
 		{
 			try
 			{
-				return this.checkBoxLeftPiloted.Checked || this.checkBoxRightPiloted.Checked || (this.symbolLeftPneumatic._f108c_ != null && this.symbolLeftPneumatic._f108c_._f39be_) || (this.symbolRightPneumatic._f108c_ != null && this.symbolRightPneumatic._f108c_._f39be_);
+				return this.checkBoxLeftPiloted.Checked || this.checkBoxRightPiloted.Checked || (this.symbolLeftPneumatic._f108c_ != null && this.symbolLeftPneumatic._f108c_.HasOnlyPneumaticHydraulicComponents) || (this.symbolRightPneumatic._f108c_ != null && this.symbolRightPneumatic._f108c_.HasOnlyPneumaticHydraulicComponents);
 			}
 			catch
 			{

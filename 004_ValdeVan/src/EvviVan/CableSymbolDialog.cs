@@ -316,7 +316,7 @@ namespace FluidTools
                 val = comp.Cable._f39fb_;
             }
             List<string> cableNames = new List<string>();
-            int index = FTCircuit._f2e27_(prj, circ, val, cableNames);
+            int index = FTCircuit.GetUniqueTerminalStripDesignations(prj, circ, val, cableNames);
 
             try
             {
@@ -1618,12 +1618,12 @@ namespace FluidTools
                     }
                 }
             }
-            // The _f4003_ attribute is rewritten from _f39fd_ on every Apply, and the visibility
+            // The _f4003_ attribute is rewritten from Text on every Apply, and the visibility
             // of its text follows the checkbox.
             try
             {
                 comp.SetAttribute(
-                    FTConst._f4003_, comp.Cable._f39fd_, "");
+                    FTConst._f4003_, comp.Cable.Text, "");
                 FTComponent comp_attr_view = comp._f351a_(FTConst._f4003_);
                 if (comp_attr_view != null && circ.FindComponent(comp_attr_view.ID) != null)
                 {
@@ -1818,7 +1818,7 @@ namespace FluidTools
             // circ writes its undo entry first. The other circuits then pass circ._f3011_, so they
             // must stay after this call.
             circ._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
-            circ._f2fbb_();
+            circ.ClearHighlighting();
             circ._f2f46_();
             try
             {

@@ -98,7 +98,7 @@ namespace FluidTools
 
                     GalriVia.DesignationFormat df = null;
                     if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value)
-                        df = _fdac_._f2ef8_(prj);
+                        df = _fdac_.GetDesignationFormat(prj);
                     foreach (FTConnector conn in new_tri.GetAllConnectors())
                     {
                         FTLine line = conn.line;
@@ -141,7 +141,7 @@ namespace FluidTools
 
                     if (GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value)
                     {
-                        GalriVia.DesignationFormat df = _fdac_._f2ef8_(prj);
+                        GalriVia.DesignationFormat df = _fdac_.GetDesignationFormat(prj);
 
                         // A designation that starts with "?" is still unassigned and gets either
                         // an automatic value or a value based on the connector type. Any other
@@ -328,7 +328,7 @@ namespace FluidTools
                 _f242c_.Offset(-c.X, -c.Y);
                 _f242d_.Offset(-c.X, -c.Y);
 
-                double width = FTCompare._f4091_(_f242c_, _f242d_);
+                double width = FTCompare.Distance(_f242c_, _f242d_);
                 // A vertical pair is forced to 90 degrees, whatever its direction. Y is negated in
                 // Atan2, so the angle is measured with Y pointing down.
                 double rotation =
@@ -406,7 +406,7 @@ namespace FluidTools
                             _fdac_.Components.Add(text);
                             cable._f34ed_(FTConst._f4003_, text);
 
-                            _fdac_._f2fb4_();
+                            _fdac_.ResetAllCompPositions();
                             // These values are set before the text is attached to the cable, so it
                             // is aligned about the cable's centre (ox, oy).
                             cable.GraphProps._f3616_ = 0;
@@ -452,8 +452,8 @@ namespace FluidTools
                     if (conn2 != null)
                     {
                         // we have selected one of existing lines and determine the nearest connector
-                        double distance1 = FTCompare._f4091_(conn1.Center, point);
-                        double distance2 = FTCompare._f4091_(conn2.Center, point);
+                        double distance1 = FTCompare.Distance(conn1.Center, point);
+                        double distance2 = FTCompare.Distance(conn2.Center, point);
 
                         // If the nearer end is a tricon that is not allowed, the other end is
                         // taken instead, as long as that end qualifies.
@@ -550,7 +550,7 @@ namespace FluidTools
 
                 int count = 0;
 
-                DesignationFormat line_ident_format = circ._f2ef8_(prj);
+                DesignationFormat line_ident_format = circ.GetDesignationFormat(prj);
 
                 // This collects the identifications already in use in this circuit and in the
                 // project's other circuits that pass the _f2daf_ check. Only components whose
@@ -611,7 +611,7 @@ namespace FluidTools
                         FTComponent.ComponentGraphics._f3623_ tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Center;
                         FTComponent.ComponentGraphics._f3624_ tb_alignment_v2 = FTComponent.ComponentGraphics._f3624_.Center;
 
-                        var ll = cmp._f3a60_();
+                        var ll = cmp.GetConnectedConnectors();
                         // determine text origin
                         if (ll.Count == 1 && ll[0].connection != null)
                         {
@@ -679,7 +679,7 @@ namespace FluidTools
                         // The first text is created hidden. Only the identification text below
                         // follows add_ident.
                         text.GraphProps.visible = false;
-                        var contacts = cmp._f3a60_();
+                        var contacts = cmp.GetConnectedConnectors();
                         // prepare identification text
                         string ident;
                         do
@@ -690,7 +690,7 @@ namespace FluidTools
                             // tricons in this call, so a used number is never handed out twice.
                             // For example, if "P1" and "P2" already exist, the first free label is
                             // "P3".
-                            ident = (cmp._f3a68_(false, false, false)[0].ConnectionType == FTObject.SymbolType.Electric ? "L" : "P") + count;        // L2, P5 format
+                            ident = (cmp.GetConnectorsInOrder(false, false, false)[0].ConnectionType == FTObject.SymbolType.Electric ? "L" : "P") + count;        // L2, P5 format
                         }
                         while (existing_idents.ContainsKey(ident));
 

@@ -236,7 +236,7 @@ namespace FluidTools
                                     if (open_web_link && _fe1a_ != null)
                                     {
                                         string full_dir = _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
-                                        string url = t._f3591_(full_dir, _fe1a_);
+                                        string url = t.GetValueForPropertyString(full_dir, _fe1a_);
                                         if (!string.IsNullOrEmpty(url))
                                         {
                                             navigated = true;
@@ -286,7 +286,7 @@ namespace FluidTools
                                     if (open_web_link && _fe1a_ != null)
                                     {
                                         string full_dir = _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
-                                        string url = l._f3591_(full_dir, _fe1a_);
+                                        string url = l.GetValueForPropertyString(full_dir, _fe1a_);
                                         if (!string.IsNullOrEmpty(url))
                                         {
                                             navigated = true;

@@ -89,7 +89,7 @@ namespace FluidTools
             {
                 foreach (XMLInOut.DkiDbStruct dbs in list)
                 {
-                    if (dbs._f1ecb_ == name)
+                    if (dbs.SymUpper == name)
                         return symbol_name;
                 }
             }
@@ -97,7 +97,7 @@ namespace FluidTools
             {
                 foreach (XMLInOut.DkiDbStruct dbs in list)
                 {
-                    if (dbs._f49a8_ == name)
+                    if (dbs.AltSymUpper == name)
                         return symbol_name;
                 }
             }
@@ -642,7 +642,7 @@ namespace FluidTools
                 foreach (string[] pair in dbs._f1f2e_)
                 {
                     string key = pair[0];
-                    if (!string.IsNullOrEmpty(pair[1]) && !string.IsNullOrEmpty(key) && !FTConst._f3fe4_(key))
+                    if (!string.IsNullOrEmpty(pair[1]) && !string.IsNullOrEmpty(key) && !FTConst.IsApplicationUri(key))
                         AddAttribute(attribs, ref index, key, true);
                 }
             }
@@ -810,7 +810,7 @@ namespace FluidTools
             {
                 if (search_attribs.ContainsKey(FTConst._f3fc9_))
                 {
-                    qm = Math.Min(qm, MatchQuality(dbs._f28d6_, dbs._f49a4_, search_list[0], fuzzy));
+                    qm = Math.Min(qm, MatchQuality(dbs.PartNoUpper, dbs.PartNoCompact, search_list[0], fuzzy));
                 }
 
                 if (search_attribs.ContainsKey(FTConst._f3fca_) && dbs._f1733_ != null)
@@ -822,7 +822,7 @@ namespace FluidTools
 
                 if (search_attribs.ContainsKey(FTConst._f3fc8_))
                 {
-                    qm = Math.Min(qm, MatchQuality((use_sym ? dbs._f1ecb_ : dbs._f49a8_), dbs._f49ad_, search_list[0], fuzzy));
+                    qm = Math.Min(qm, MatchQuality((use_sym ? dbs.SymUpper : dbs.AltSymUpper), dbs.SymCompact, search_list[0], fuzzy));
 
                     if (mapping != null && mapping.HasEntries)
                     {
@@ -840,7 +840,7 @@ namespace FluidTools
 
                 if (search_attribs.ContainsKey(FTConst._f3fcb_))
                 {
-                    qm = Math.Min(qm, MatchQuality(dbs._f49b7_, dbs._f49b9_, search_list[0], fuzzy));
+                    qm = Math.Min(qm, MatchQuality(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy));
                 }
 
                 if (search_attribs.ContainsKey(FTConst._f3fd0_))
@@ -857,12 +857,12 @@ namespace FluidTools
                 {
                     if (search_attribs.ContainsKey(FTConst._f3fd1_))
                     {
-                        qm = Math.Min(qm, MatchQuality(dbs._f49bf_, dbs._f49c1_, text2, true));
+                        qm = Math.Min(qm, MatchQuality(dbs.CodeUpper, dbs.info_text, text2, true));
                     }
 
                     if (search_attribs.ContainsKey(FTConst._f3fd2_))
                     {
-                        qm = Math.Min(qm, MatchQuality(dbs._f49c4_, dbs._f49c6_, text2, true));
+                        qm = Math.Min(qm, MatchQuality(dbs.article_no_upper, dbs.article_no_stripped, text2, true));
                     }
 
                     if (dbs._f1f2e_ != null)
@@ -900,7 +900,7 @@ namespace FluidTools
 
                     if (String.IsNullOrEmpty(dbs._f3a00_))
                     {
-                        SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out mapping);
+                        SharedResources.PartNoRemapping.TryGetValue(dbs.PartNoUpper, out mapping);
                     }
 
                     int i = 0;
@@ -1027,7 +1027,7 @@ namespace FluidTools
                 if (dbs != null && !string.IsNullOrEmpty(sym_name) && string.IsNullOrEmpty(dbs._f3a00_))
                 {
                     SharedResources.PartNoRemap mapping;
-                    if (SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out mapping))
+                    if (SharedResources.PartNoRemapping.TryGetValue(dbs.PartNoUpper, out mapping))
                     {
                         foreach (SharedResources.PartNoRemap.PartNoRemapEntry syminfo in mapping.Entries)
                         {
@@ -1194,7 +1194,7 @@ namespace FluidTools
                     if (!ignore_accessory_parts && acc_pns != null && acc_pns.Count > 0 && !acc_pns.ContainsKey(dbs.partno))
                         continue;
 
-                    if (sym_name != null && dbs._f49aa_(use_sym) != null && dbs._f49aa_(use_sym).Contains(sym_name))
+                    if (sym_name != null && dbs.GetSym(use_sym) != null && dbs.GetSym(use_sym).Contains(sym_name))
                     {
                         dbs = dbs.Clone();
 
@@ -1203,14 +1203,14 @@ namespace FluidTools
                             if (use_sym)
                                 dbs.sym = sym_name;
                             else
-                                dbs._f49a7_ = sym_name;
+                                dbs.AltSym = sym_name;
                         }
                     }
 
-                    if (!(ignore_accessory_parts || sym_name == null || sym_name.Length < 1 || sym_name == dbs._f49aa_(use_sym) || IsMappedSymbol(dbs, sym_name) || (dbs._f49aa_(use_sym) != null && (sym_name == "*" && dbs._f49aa_(use_sym).Length > 0) || IsMatchingValve(sym_name, dbs._f49aa_(use_sym), pin_count, port_count) || IsMatchingCylinder(sym_name, dbs._f49aa_(use_sym), pin_count))))
+                    if (!(ignore_accessory_parts || sym_name == null || sym_name.Length < 1 || sym_name == dbs.GetSym(use_sym) || IsMappedSymbol(dbs, sym_name) || (dbs.GetSym(use_sym) != null && (sym_name == "*" && dbs.GetSym(use_sym).Length > 0) || IsMatchingValve(sym_name, dbs.GetSym(use_sym), pin_count, port_count) || IsMatchingCylinder(sym_name, dbs.GetSym(use_sym), pin_count))))
                         continue;
 
-                    if (!(ignore_accessory_parts || part_nr == null || sym_name == null || sym_name.Length <= 0 || !string.IsNullOrEmpty(dbs.sym) || !string.IsNullOrEmpty(dbs._f49a7_))) continue;
+                    if (!(ignore_accessory_parts || part_nr == null || sym_name == null || sym_name.Length <= 0 || !string.IsNullOrEmpty(dbs.sym) || !string.IsNullOrEmpty(dbs.AltSym))) continue;
                     if(!(dbs._f49cb_ == null || dbs._f49cb_.Contains(options._f235f_))) continue;
                     // cancel pending?
                     if (worker != null && worker.CancellationPending) break;
@@ -1285,7 +1285,7 @@ namespace FluidTools
                         {
                             nbsp.Clear();
                             SharedResources.PartNoRemap variants;
-                            if (string.IsNullOrEmpty(dbs._f3a00_) && SharedResources.PartNoRemapping.TryGetValue(dbs._f28d6_, out variants))
+                            if (string.IsNullOrEmpty(dbs._f3a00_) && SharedResources.PartNoRemapping.TryGetValue(dbs.PartNoUpper, out variants))
                                 foreach (SharedResources.PartNoRemap.PartNoRemapEntry variant in variants.Entries)
                                     if (variant.SymbolName != "X_VARIANTS")
                                         nbsp.Append(variant.SymbolName + " ");
@@ -1293,7 +1293,7 @@ namespace FluidTools
                             if (nbsp.Length > 1)
                                 row_cell.Value = nbsp.ToString();
                             else
-                                row_cell.Value = dbs._f49aa_(use_sym);
+                                row_cell.Value = dbs.GetSym(use_sym);
                             continue;
                         }
                         else if (attrib == FTConst._f3ff0_)
@@ -1336,9 +1336,9 @@ namespace FluidTools
                         else if (attrib == "~InfoCol")
                         {
                             row_cell.Value = dbs.info_id_s;
-                            if (!FTCompare._f4085_(dbs.color_s, System.Drawing.Color.Transparent))
+                            if (!FTCompare.AreColorsSame(dbs.color_s, System.Drawing.Color.Transparent))
                                 row_cell.Style.ForeColor = dbs.color_s;
-                            if (!FTCompare._f4085_(dbs.bg_color_s, System.Drawing.Color.Transparent))
+                            if (!FTCompare.AreColorsSame(dbs.bg_color_s, System.Drawing.Color.Transparent))
                                 row_cell.Style.BackColor = dbs.bg_color_s;
                             continue;
                         }
@@ -1374,9 +1374,9 @@ namespace FluidTools
 
                     row.Cells.AddRange(cells);
 
-                    if (!FTCompare._f4085_(dbs.color, System.Drawing.Color.Transparent))
+                    if (!FTCompare.AreColorsSame(dbs.color, System.Drawing.Color.Transparent))
                         row.DefaultCellStyle.ForeColor = dbs.color;
-                    if (!FTCompare._f4085_(dbs._f2e82_, System.Drawing.Color.Transparent))
+                    if (!FTCompare.AreColorsSame(dbs._f2e82_, System.Drawing.Color.Transparent))
                         row.DefaultCellStyle.BackColor = dbs._f2e82_;
 
                     if (part_nr != null && part_nr == dbs.partno)

@@ -108,7 +108,7 @@ namespace FluidTools
 					// text and component in both directions.
 					desgin_text.GraphProps.text_box._f3259_ = new long[] { comp.ID };
 					desgin_text.GraphProps.text_box._f369b_ = true;
-					desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(_f1aca_._fdac_._f2ef8_(Project)) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
+					desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(_f1aca_._fdac_.GetDesignationFormat(Project)) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
 					comp._f34ef_ = desgin_text;
 					desgin_text.attached_object = comp;
 					all_inserted_comps_and_texts.Add(desgin_text);
@@ -426,7 +426,7 @@ namespace FluidTools
 						string[] texts = new string[] { comp.designation + "." + auto_attribute_name };
 						double extra_vertical_distance = 0;
 						double original_text_origin_y = aad.GraphProps.origin.Y;
-						RectangleD comp_dim = comp.GraphProps._f364f_();
+						RectangleD comp_dim = comp.GraphProps.GetRect();
 						// A text origin above the symbol puts the attribute 10 below the symbol,
 						// aligned at the bottom. Otherwise, if _f22eb_ is not set, it is moved
 						// down 20 and that extra distance also counts toward max_dimension_y.

@@ -479,7 +479,7 @@ namespace FluidTools
             GalriVia.FTComponent comp)
         {
             if (comp == null) return;
-            if (!comp._f398c_) return;
+            if (!comp.is_position_sensor) return;
             // Single instance: Simple position comment dlg
             foreach (Form form in _f1aa3_)
             {
@@ -596,9 +596,9 @@ namespace FluidTools
                     {
                         return;
                     }
-                    // When _f39a2_ is set, c is replaced by the result of _f399d_(), and every
+                    // When is_move_packed is set, c is replaced by the result of _f399d_(), and every
                     // later check uses that component.
-                    if (c._f39a2_)
+                    if (c.is_move_packed)
                     {
                         c = c._f399d_();
                     }
@@ -627,9 +627,9 @@ namespace FluidTools
                     // Connector-like components go to the connector dialog. The GRAFCET kinds open
                     // their dialog only when the Grafcet feature is present, but they return in
                     // either case.
-                    if (c._f3965_ && c._f3a6d_() != null)
+                    if (c._f3965_ && c.GetVirtualConnector() != null)
                     {
-                        OpenConnectorConnectionsDlg(circ, c._f3a6d_());
+                        OpenConnectorConnectionsDlg(circ, c.GetVirtualConnector());
                         return;
                     }
                     else if (c._f35d0_)

@@ -611,7 +611,7 @@ namespace FluidTools
                 {
                     saveDialog._f3c7e_.FileName = circ.file_name + ".circ";
                 }
-                saveDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                 saveDialog._f2370_ = _f1aa9_._f2370_;
                 saveDialog._f3c7e_.AddExtension = true;
                 saveDialog._f3c7e_.DefaultExt = "circ";

@@ -358,7 +358,7 @@ namespace FluidTools
                         if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPRJ) || Project._f2f3d_)
                             SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames.DotFdprj;
 
-                    SaveFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                    SaveFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                     SaveFileDialog._f3c7e_.AddExtension = true;
                     SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames.DotPjt + ")" + "|*" + GalriVia.FileExtensionNames.DotPjt + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
@@ -689,7 +689,7 @@ namespace FluidTools
             {
                 retry = false;
                 GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
-                SaveFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                SaveFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                 SaveFileDialog._f3c7e_.AddExtension = true;
                 SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
                 SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
@@ -933,7 +933,7 @@ namespace FluidTools
                         SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";|" +
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
-                    OpenFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                    OpenFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     // PJT may be null, so an empty string is passed instead.
                     OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.PJT ?? "");
@@ -948,7 +948,7 @@ namespace FluidTools
                         SharedResources.TransProg("~FileTypeProjectFiles") + " " + SharedResources.TransProg("~FluidDrawVersion") + " 5 (*.prj)" + "|*.prj;|" +
                         SharedResources.TransProg("~FileTypeProjectTemplates") + " (*." + GalriVia.FileExtensionNames.pjt + ")" + "|*." + GalriVia.FileExtensionNames.pjt + ";|" +
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
-                    OpenFileDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                    OpenFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
                 }

@@ -326,11 +326,11 @@ namespace FluidTools
                                 // new bitmap.
                                 if (old_lib_sym_db != null && new_lib_sym_db != null)
                                 {
-                                    old_lib_sym_db.GraphProps._f364a_(new_lib_sym_db.GraphProps.center.X - old_lib_sym_db.GraphProps.center.X, new_lib_sym_db.GraphProps.center.Y - old_lib_sym_db.GraphProps.center.Y);
+                                    old_lib_sym_db.GraphProps.MoveOrigin(new_lib_sym_db.GraphProps.center.X - old_lib_sym_db.GraphProps.center.X, new_lib_sym_db.GraphProps.center.Y - old_lib_sym_db.GraphProps.center.Y);
                                     circ.Components.Remove(new_lib_sym_db);
                                     circ.Components.Add(old_lib_sym_db.Clone(true, true, true));
                                 }
-                                if (new_ref_circ._f2edb_ != null && !FTCompare._f4075_(new_ref_circ._f2edb_, new PageDivisionData()))
+                                if (new_ref_circ._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(new_ref_circ._f2edb_, new PageDivisionData()))
                                 {
                                     // A trial copy of the pagination is built on a scratch
                                     // circuit; the user is only asked when it differs from the
@@ -677,13 +677,13 @@ namespace FluidTools
                         // within the FTCompare tolerance.
                         if (!FTCompare._f3bf1_(rot_diff, 0) || !FTCompare._f3bf1_(width_ratio, 1) || !FTCompare._f3bf1_(height_ratio, 1))
                         {
-                            ref_circ._f2fb4_();
+                            ref_circ.ResetAllCompPositions();
                             pl_clone.GraphProps.rotation += rot_diff;
                             pl_clone.GraphProps._f247_ *= width_ratio;
                             pl_clone.GraphProps._f248_ *= height_ratio;
 
                             if (pl_clone.group_members != null && pl_clone.group_members.Count > 0)
-                                pl_clone._f39a3_(width_ratio, height_ratio, rot_diff, ref_circ.Components);
+                                pl_clone.UpdatePositionSel(width_ratio, height_ratio, rot_diff, ref_circ.Components);
                             else
                             {
                                 // Without sub-objects the clone scales and rotates about the
@@ -691,10 +691,10 @@ namespace FluidTools
                                 // gives (30,50).
                                 double origin_x = pl_clone.GraphProps.origin.X + pl_clone.GraphProps.extent.Width / 2;
                                 double origin_y = pl_clone.GraphProps.origin.Y + pl_clone.GraphProps.extent.Height / 2;
-                                pl_clone._f39b0_(width_ratio, height_ratio, rot_diff, origin_x, origin_y, ref_circ.Components);
+                                pl_clone.UpdateComponentTransform(width_ratio, height_ratio, rot_diff, origin_x, origin_y, ref_circ.Components);
                             }
 
-                            ref_circ._f2eec_(null, _f1c9f_, pl_obj);
+                            ref_circ.StretchConnectionLines(null, _f1c9f_, pl_obj);
                         }
                     }
                     _fe71_(ref_circ);
@@ -717,7 +717,7 @@ namespace FluidTools
         {
             GalriVia.UIFileDialog diag = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
             diag._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
-            diag._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+            diag.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
             diag._f3c7e_.AddExtension = true;
             diag._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 

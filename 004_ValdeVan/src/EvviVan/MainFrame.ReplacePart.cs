@@ -36,7 +36,7 @@ namespace FluidTools
                     if (c.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
                     {
                         sel_comp.Add(c);
-                        if (c._f39c2_)
+                        if (c.AnyConnections)
                         {
                             foreach (FTConnector conn in c.GetAllConnectors())
                             {
@@ -80,14 +80,14 @@ namespace FluidTools
                         break;
                     }
                 }
-                // Falls back to the only top-level component with no attached_object and with _f39c2_ set.
+                // Falls back to the only top-level component with no attached_object and with AnyConnections set.
                 // If two such components qualify, neither is chosen and the method returns true
                 // without replacing.
                 if (locked_comp == null)
                 {
                     foreach (FTComponent c in comps)
                     {
-                        if (c.ClassType == FTObject.ObjectType.Component && c.attached_object == null && c._f39c2_ &&
+                        if (c.ClassType == FTObject.ObjectType.Component && c.attached_object == null && c.AnyConnections &&
                             c.GroupParent == null)
                         {
                             if (locked_comp != null)
@@ -120,7 +120,7 @@ namespace FluidTools
                         FTComponent c_from = from_comps[p];
                         // V7.10.107 - match string comps at the same side of pneumatic
                         if (c_from.DKI.sym_name == c.DKI.sym_name ||
-                            c_from._f3a58_(FTObject.SymbolType.Pneumatic) == c._f3a58_(FTObject.SymbolType.Pneumatic))
+                            c_from.CountConnectors(FTObject.SymbolType.Pneumatic) == c.CountConnectors(FTObject.SymbolType.Pneumatic))
                         {
                             re_map[c] = c_from;
                             re_map_rev[c_from] = c;
@@ -157,7 +157,7 @@ namespace FluidTools
                         foreach (FTComponent c_from in from_comps.Values)
                         {
                             if (!re_map_rev.ContainsKey(c_from) && c.DKI.sym_name == c_from.DKI.sym_name &&
-                                c_from._f3a58_(FTObject.SymbolType.Pneumatic) == c._f3a58_(FTObject.SymbolType.Pneumatic))
+                                c_from.CountConnectors(FTObject.SymbolType.Pneumatic) == c.CountConnectors(FTObject.SymbolType.Pneumatic))
                             {
                                 re_map[c] = c_from;
                                 re_map_rev[c_from] = c;
@@ -204,7 +204,7 @@ namespace FluidTools
                         // V7.10.107 - copying connector designation
                         foreach (FTConnector conn in c)
                         {
-                            FTConnector conn_to = c_to._f3a6c_(conn._f2e1f_);
+                            FTConnector conn_to = c_to.FindConnectorByIdent(conn._f2e1f_);
                             if (conn_to != null)
                             {
                                 conn_to.designation = conn.designation;
@@ -404,7 +404,7 @@ namespace FluidTools
                     }
                 }
 
-                if (locked_comp != null) locked_comp._f39ac_();
+                if (locked_comp != null) locked_comp.RefreshLayerList();
                 // For prj 624
                 if (v_circ != null && v_comp != null)
                     v_circ.Components.Remove(v_comp);
@@ -421,7 +421,7 @@ namespace FluidTools
                         c1.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                         circ.Components.Add(c1);
                         FTCircuit.RepairGroupLinks(circ.Components);
-                        c1._f39ac_();
+                        c1.RefreshLayerList();
                     }
                 }
 
@@ -434,23 +434,23 @@ namespace FluidTools
                 Dictionary<FTConnector, FTComponent> remove_port_map = new Dictionary<FTConnector, FTComponent>();
                 foreach (FTComponent c in comps)
                 {
-                    if (c._f34d7_._f39ce_ && c._f34d7_._f14d8_ > 0 && c._f3a6d_() != null)
+                    if (c._f34d7_._f39ce_ && c._f34d7_._f14d8_ > 0 && c.GetVirtualConnector() != null)
                     {
                         FTComponent sc = circ.FindComponent(c._f34d7_._f14d8_);
-                        if (sc != null && sc._f3a3c_ != null && sc._f3a3c_._f3968_ != null && sc._f3a73_() != null)
+                        if (sc != null && sc._f3a3c_ != null && sc._f3a3c_._f3968_ != null && sc.GetVisibleReferenceConnectors() != null)
                         {
-                            foreach (FTConnector c_old in sc._f3a73_())
+                            foreach (FTConnector c_old in sc.GetVisibleReferenceConnectors())
                             {
                                 if (c_old._f3a9a_ != null && c_old._f3a9a_.GraphProps.text_box != null)
                                     c_old._f3a9a_.GraphProps.text_box._f3681_ = null;
-                                if (c_old._f3a98_ != null && c_old._f3a98_._f110e_ == c._f3a6d_().ID)
+                                if (c_old._f3a98_ != null && c_old._f3a98_._f110e_ == c.GetVirtualConnector().ID)
                                 {
                                     FTComponent npc;
                                     re_map.TryGetValue(sc, out npc);
                                     if (npc != null && npc._f3a3c_ != null && npc._f3a3c_._f3968_ != null &&
-                                        npc._f3a73_() != null)
+                                        npc.GetVisibleReferenceConnectors() != null)
                                     {
-                                        foreach (FTConnector c_new in npc._f3a73_())
+                                        foreach (FTConnector c_new in npc.GetVisibleReferenceConnectors())
                                         {
                                             if (c_new._f3a98_ != null && c_old._f2e1f_ == c_new._f2e1f_)
                                             {
@@ -473,16 +473,16 @@ namespace FluidTools
                 foreach (FTComponent c in circ.Components)
                 {
                     if (!comps.Contains(c) && c._f34d7_._f39ce_ && c._f34d7_._f14d8_ > 0 &&
-                        c._f3a6d_() != null)
+                        c.GetVirtualConnector() != null)
                     {
                         // map to new connector
                         FTConnector new_conn;
-                        if (new_conn_map.TryGetValue(c._f3a6d_(), out new_conn))
+                        if (new_conn_map.TryGetValue(c.GetVirtualConnector(), out new_conn))
                         {
                             // remove_port_map always holds this key because it is filled together
                             // with new_conn_map.
-                            remove_ports.Add(remove_port_map[c._f3a6d_()]);
-                            new_conn._f3a98_._f110e_ = c._f3a6d_().ID;
+                            remove_ports.Add(remove_port_map[c.GetVirtualConnector()]);
+                            new_conn._f3a98_._f110e_ = c.GetVirtualConnector().ID;
                             new_conn._f3a98_._f3a7c_ = c.ID;
                             new_conn._f3a98_._f34fa_ = c.designation;
                         }
@@ -546,7 +546,7 @@ namespace FluidTools
                     foreach (FTConnector conn_new in new_comp.GetAllConnectors())
                     {
                         if (mapped.Contains(conn_new)) continue;
-                        double d1 = FTCompare._f4091_(conn_old.GraphProps._f3a8a_, conn_new.GraphProps._f3a8a_);
+                        double d1 = FTCompare.Distance(conn_old.GraphProps._f3a8a_, conn_new.GraphProps._f3a8a_);
                         if (d1 < dist)
                         {
                             conn_new1 = conn_new;
@@ -581,7 +581,7 @@ namespace FluidTools
                 return new PointD(group_comp.GraphProps.origin.X, group_comp.GraphProps.origin.Y);
             foreach (FTComponent c in group_comp.group_members)
             {
-                if (c.ClassType == FTObject.ObjectType.Component && c.GraphProps._f3650_().Width > 30)
+                if (c.ClassType == FTObject.ObjectType.Component && c.GraphProps.GetRectangle().Width > 30)
                 {
                     if (c.GraphProps.origin.Y < min_y) min_y = c.GraphProps.origin.Y;
                     if (c.GraphProps.origin.X < min_x)

@@ -71,8 +71,8 @@ public partial class MainFrame : Form
 									foreach (FTComponent comp in sel_comps)
 									{
 										// A component that is not in a group, has no group_members and
-										// has _f39c2_ set stops the whole split.
-										if (comp.group_members == null && comp._f39c2_ && comp.GroupParent == null)
+										// has AnyConnections set stops the whole split.
+										if (comp.group_members == null && comp.AnyConnections && comp.GroupParent == null)
 										{
 											return false;
 										}
@@ -182,7 +182,7 @@ public partial class MainFrame : Form
 							}
 							foreach (FTComponent comp3 in sel_comps)
 							{
-								if (comp3.ClassType != FTObject.ObjectType.Component || !comp3._f39c2_ || comp3._f34d7_._f14d8_ < 1)
+								if (comp3.ClassType != FTObject.ObjectType.Component || !comp3.AnyConnections || comp3._f34d7_._f14d8_ < 1)
 								{
 									continue;
 								}
@@ -372,13 +372,13 @@ public partial class MainFrame : Form
 							// chosen by the _f34b4_ flag, and both margins are subtracted.
 							// Example: 1200 minus (96 + 64) leaves 1040 when no margin XML is
 							// present.
-							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_._f187f_ : ori_circ._f26b1_._f187e_;
+							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_.HeightPx : ori_circ._f26b1_.WidthPx;
 							holding_x -= margin_left + margin_right;
 							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ.basic_unit, holding_x);
 							Dlg._f293e_();
 							if (Dlg.ShowDialog() == DialogResult.OK)
 							{
-								ori_circ._f2fb4_(); // must be after "holding_x" is calculated
+								ori_circ.ResetAllCompPositions(); // must be after "holding_x" is calculated
 								_f1aca_._f10f9_(false, false);
                                 
                                 Func<CancellableProgressDialog, CancellationToken, Task> DistributeTaskAction = (dlg, token) =>
@@ -423,7 +423,7 @@ public partial class MainFrame : Form
                                                                 var other_comp = other_conn.component._f399d_();
                                                                 if (!sel_comps.Contains(other_comp)) {
                                                                     // only connections between components that end up on different pages
-                                                                    if ((int)Math.Floor(comp.GraphProps._f3652_().Right / holding_x) != (int)Math.Floor(other_conn.component.GraphProps._f3652_().Right / holding_x)) {
+                                                                    if ((int)Math.Floor(comp.GraphProps.GetRealRect().Right / holding_x) != (int)Math.Floor(other_conn.component.GraphProps.GetRealRect().Right / holding_x)) {
                                                                         DistributePagesHelpers.HandleInterruptionOfConnectedObjects(Dict_Connectors, comp_lines, ProcessedLines, Lines_Asscociated, dict_wireRef, dict_wirePlugRef, dict_labels, conn, other_conn);
                                                                     }
                                                                 }
@@ -676,7 +676,7 @@ public partial class MainFrame : Form
                                                 var cl_rect = comp_cluster.GraphProps.GetRealExtent();
                                                 if (cl_rect.Left < comps_rect_min_x)
                                                     comps_rect_min_x = cl_rect.Left;
-                                                if (comp_cluster._f39c2_) {
+                                                if (comp_cluster.AnyConnections) {
                                                     foreach (FTConnector cl_con in comp_cluster.GetAllConnectors(tmp3_conns)) {
                                                         if (cl_con.Center.X < comps_min_cp_x)
                                                             comps_min_cp_x = cl_con.Center.X;
@@ -695,7 +695,7 @@ public partial class MainFrame : Form
                                                 try {
                                                     if (cl_comp.GraphProps.layer == 0)
                                                         continue;
-                                                    cl_comp.GraphProps._f360d_();
+                                                    cl_comp.GraphProps.SaveStateBeforeMove();
                                                     // Each copy is shifted so that the leftmost cluster
                                                     // extent starts at the left margin. Its own cluster
                                                     // distance is added to that, plus the snap
@@ -711,7 +711,7 @@ public partial class MainFrame : Form
                                                         }
                                                     }
                                                     foreach (FTComponent cl_comp_cosnt_f in second_x_components_0_conn) {
-                                                        cl_comp_cosnt_f.GraphProps._f360d_();
+                                                        cl_comp_cosnt_f.GraphProps.SaveStateBeforeMove();
                                                         cl_comp_cosnt_f.GraphProps.origin.Offset(offset_x, 0);
                                                     }
                                                     // The extra dependents are shifted only once, by the
@@ -768,7 +768,7 @@ public partial class MainFrame : Form
                                                                     // Two stacked connectors on the same page are wired
                                                                     // directly, but only when their centres are more
                                                                     // than 1 apart.
-                                                                    if (FTCompare._f4091_(con.Center, opposite_conn.Center) > 1) {
+                                                                    if (FTCompare.Distance(con.Center, opposite_conn.Center) > 1) {
                                                                         var offsetPS = new PointD[] { default(PointD), opposite_conn.Center - con.Center };
                                                                         con.Connect(opposite_conn, offsetPS, true, false);
                                                                     }
@@ -902,15 +902,15 @@ public partial class MainFrame : Form
                                                             // topmost connector, on its standing side, at the
                                                             // height of the bar's centre or of the single
                                                             // connector.
-                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn.ConnectionType, new PointD(minYConn.Center.X - 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTL, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
+                                                            comp_ms_cusp = distributed_circuit.CreateTriConComp(minYConn.ConnectionType, new PointD(minYConn.Center.X - 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTL, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
                                                         }
                                                         else {
-                                                            comp_ms_cusp = distributed_circuit._f331c_(minYConn.ConnectionType, new PointD(minYConn.Center.X + 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTR, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
+                                                            comp_ms_cusp = distributed_circuit.CreateTriConComp(minYConn.ConnectionType, new PointD(minYConn.Center.X + 36, connect_y), FTComponent.ComponentGraphics.TriConStyle.INTR, true, distributed_circuit.FindComponent(_f1aca_._fdd4_));
                                                         }
                                                         if (comp_ms_cusp != null) {
                                                             comp_ms_cusp._f35c2_ = true;
                                                             comp_ms_cusp.GraphProps.layer = minYConn.component.GraphProps.layer;
-                                                            FTConnector cusp_conn = comp_ms_cusp._f3a5a_();
+                                                            FTConnector cusp_conn = comp_ms_cusp.GetFirstMarkedConnector();
                                                             cusp_conn.Connect(conn_reference, new PointD[] { default(PointD), cusp_conn.Center - conn_reference.Center }, true, false);
                                                             long ref_con_id = minYConn.ID;
                                                             if (!con_pos.ContainsKey(ref_con_id) && first_to_second_conns.ContainsKey(minYConn)) {
@@ -968,7 +968,7 @@ public partial class MainFrame : Form
                                                 // New symbols were added to the group parent, so the
                                                 // group is updated once per page.
                                                 FTCircuit.RepairGroupLinks(distributed_circuit.Components);
-                                                group_parent._f39ac_();
+                                                group_parent.RefreshLayerList();
                                             }
                                         }
                                     }
@@ -1075,7 +1075,7 @@ public partial class MainFrame : Form
                                                                     distCircuit.Components.AddRange(comps_line);
                                                                     foreach (var comp_line in comps_line) {
                                                                         comp_line.GroupParent = null;
-                                                                        comp_line._f39b4_(distance, 0);
+                                                                        comp_line.UpdatePosition(distance, 0);
                                                                         comp_line.attached_object = usedLine;
                                                                         if (ProcessedLines.Contains(comp_line.ID)) {
                                                                             usedLine._f34ef_ = comp_line;
@@ -1212,7 +1212,7 @@ public partial class MainFrame : Form
                                                 if (cluster_comp != null) {
                                                     foreach (var d_conn in cluster_comp.GetAllConnectors()) {
                                                         if (d_conn._f3a98_ != null) {
-                                                            var dest_circuit_conn = c_ind_conn_dest_comp._f3a6c_(d_conn._f2e1f_);
+                                                            var dest_circuit_conn = c_ind_conn_dest_comp.FindConnectorByIdent(d_conn._f2e1f_);
                                                             if (dest_circuit_conn != null && d_conn.ConnectionType == dest_circuit_conn.ConnectionType) {
                                                                 // The link data moves from the copy's connector to
                                                                 // the matching connector of the redirected target.

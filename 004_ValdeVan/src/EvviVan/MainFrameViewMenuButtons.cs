@@ -582,7 +582,7 @@ namespace FluidTools
           {
             for (int y = 0; y < bmp.Height; y++)
             {
-              if (FTCompare._f4085_(bmp.GetPixel(x, y), Color.Black))
+              if (FTCompare.AreColorsSame(bmp.GetPixel(x, y), Color.Black))
               {
                 bmp.SetPixel(x, y, col);
               }

@@ -92,7 +92,7 @@ namespace FluidTools
                     Close();
                     return;
                 }
-                FTConnector con = c1._f3a6d_();
+                FTConnector con = c1.GetVirtualConnector();
                 if (con != null)
                 {
                     FTCircuit circ1 = circ;
@@ -257,7 +257,7 @@ namespace FluidTools
                                 // A candidate must be a different component that passes every flag
                                 // test and has exactly the typed designation. The first match
                                 // wins.
-                                if (!c._f39a2_ && c._f34d7_._f39ce_ && c._f34d7_._f14d8_ <= 0 && c.ID != c1.ID && !c._f3965_ && !c._f35fc_ && designation2 == c.designation)
+                                if (!c.is_move_packed && c._f34d7_._f39ce_ && c._f34d7_._f14d8_ <= 0 && c.ID != c1.ID && !c._f3965_ && !c._f35fc_ && designation2 == c.designation)
                                 {
                                     _f14d8_ = c.ID;
                                     // If the match equals one of the component's own stored
@@ -278,7 +278,7 @@ namespace FluidTools
                                 {
                                     foreach (FTComponent c in circ2.Components)
                                     {
-                                        if (!c._f39a2_ && c._f34d7_._f39ce_ && c._f34d7_._f14d8_ <= 0 && c.ID != c1.ID && !c._f3965_ && !c._f35fc_ && designation2 == c.designation)
+                                        if (!c.is_move_packed && c._f34d7_._f39ce_ && c._f34d7_._f14d8_ <= 0 && c.ID != c1.ID && !c._f3965_ && !c._f35fc_ && designation2 == c.designation)
                                         {
                                             _f14d8_ = c.ID;
                                             if (c1._f1d2c_ == designation2 || c1._f34d7_._f1d2b_ == designation2)

@@ -75,7 +75,7 @@ namespace FluidTools {
                     foreach (GalriVia.FTCircuit circ in prj._f4377_)
                     {
                         foreach (GalriVia.FTComponent x in circ.Components) // search an existing component of the correct object type
-                            if ((!x._f39a2_) && x._f34d7_._f39ce_)
+                            if ((!x.is_move_packed) && x._f34d7_._f39ce_)
                             {
                                 if (((x.ID != c.ID) && (!x._f3965_) && (!x._f35fc_) &&
                                     (s == x.designation)))

@@ -167,7 +167,7 @@ namespace FluidTools
 
 								if (L != null) {
 									FTComponent L_Component = L.component;
-									if (L.component._f39a2_) {
+									if (L.component.is_move_packed) {
 										L_Component = L.component._f399d_();
 									}
 									// Combines the component and connector designations, for
@@ -221,7 +221,7 @@ namespace FluidTools
 								}
 								if (R != null) {
 									FTComponent R_Component = R.component;
-									if (R.component._f39a2_) {
+									if (R.component.is_move_packed) {
 										R_Component = R.component._f399d_();
 									}
 									string R_Text = R.designation == null ? R_Component.designation : (R_Component.designation + " : " + R.designation);

@@ -382,15 +382,15 @@ namespace FluidTools
 
 		/// <summary>
 		/// A dome is offered only with a plate on either side or an actuator whose component has
-		/// _f39be_ set. Any exception gives false.
+		/// HasOnlyPneumaticHydraulicComponents set. Any exception gives false.
 		/// </summary>
 		private bool IsDomeAllowed()
 		{
 			try
 			{
 				return _f93a_.Checked || _f931_.Checked ||
-					(_f93d_._f108c_ != null && _f93d_._f108c_._f39be_) ||
-					(_f930_._f108c_ != null && _f930_._f108c_._f39be_);
+					(_f93d_._f108c_ != null && _f93d_._f108c_.HasOnlyPneumaticHydraulicComponents) ||
+					(_f930_._f108c_ != null && _f930_._f108c_.HasOnlyPneumaticHydraulicComponents);
 			}
 			catch { }
 

@@ -240,7 +240,7 @@ namespace FluidTools
 
             Dictionary<string, bool> added_attribs = new Dictionary<string, bool>();
             // add attributes of this BOM by default
-            if (pl._f2eb0_() > 0)
+            if (pl.AttribCount() > 0)
             {
                 foreach (string att in pl._f2ea7_)
                 {
@@ -261,7 +261,7 @@ namespace FluidTools
             }
             foreach (string att in al)
             {
-                if (!pl._f2eb2_(att, lang) && !added_attribs.ContainsKey(att))
+                if (!pl.IsAttribSelected(att, lang) && !added_attribs.ContainsKey(att))
                 {
                     checkedListBoxAttribs.Items.Add(new AttribListItem(att, lang), radioButtonAttribsAll.Checked);
                     added_attribs[att] = true;

@@ -510,19 +510,19 @@ namespace FluidTools
 				this._f2605_ = true; // Flag, dass Schaltplan Seiteneinteilung exisitert
 
 				GalriVia.FTCircuit circuit_copy = new GalriVia.FTCircuit( null );
-				circuit_copy._f2edb_._f347d_( circ._f26b1_._f187e_, circ._f26b1_._f187f_, circ._f26b1_._f34b4_ );
+				circuit_copy._f2edb_.ResetScaleValues( circ._f26b1_.WidthPx, circ._f26b1_.HeightPx, circ._f26b1_._f34b4_ );
 
 				this._f25ff_ = circuit_copy._f2edb_._f3477_.Length;
 				this._f2600_ = GalriVia.PageDivisionData._f2606_( circuit_copy._f2edb_._f3477_ );
 				// Index 0 is the first divider label, used as the start value; an empty array
 				// throws and the catch leaves the dialog unchanged.
 				this._f2601_ = circuit_copy._f2edb_._f3477_[0];
-				this._f11bb_ = circuit_copy._f2edb_._f3481_;
+				this._f11bb_ = circuit_copy._f2edb_.VDescDescending;
 
 				this._f2602_ = circuit_copy._f2edb_._f3479_.Length;
 				this._f2603_ = GalriVia.PageDivisionData._f2606_( circuit_copy._f2edb_._f3479_ );
 				this._f2604_ = circuit_copy._f2edb_._f3479_[0];
-				this._f11b8_ = circuit_copy._f2edb_._f3480_;
+				this._f11b8_ = circuit_copy._f2edb_.HDescDescending;
 
 				this._f2a37_ = circuit_copy._f2edb_._f2a37_;
 
@@ -1317,7 +1317,7 @@ namespace FluidTools
 				Dictionary<string, FTCircuit.AutoAttributeDisplay> TopLevelComponents = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
 				Dictionary<string, FTCircuit.AutoAttributeDisplay> SubLevelComponents = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
 
-				foreach( FTCircuit.AutoAttributeDisplay attrib in FTCircuit.AutoAttributeDisplay._f2dd8_() )
+				foreach( FTCircuit.AutoAttributeDisplay attrib in FTCircuit.AutoAttributeDisplay.GetDefaults() )
 				{
 					if( attrib._f2dd4_ )
 					{

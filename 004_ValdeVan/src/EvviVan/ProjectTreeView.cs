@@ -1012,7 +1012,7 @@ namespace FluidTools
 							// and label stay empty.
 							if (temp_strip_comp.group_members != null && temp_strip_comp.group_members.Count >= 2)
 							{
-								ref_comp = temp_strip_comp._f3920_(); // use up to 3rd text (if present)
+								ref_comp = temp_strip_comp.GetFirstComponentHavingElement(); // use up to 3rd text (if present)
 							}
 
 							string reference = "";
@@ -1056,11 +1056,11 @@ namespace FluidTools
 									// 20250715 - prefer text props
 									if (ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box._f3259_ != null)
 									{
-										refd_comps = GalriVia.FTCircuit._f2f5_(ref_comp.GraphProps.text_box._f3259_, temp_circ, project);
+										refd_comps = GalriVia.FTCircuit.ResolveComponents(ref_comp.GraphProps.text_box._f3259_, temp_circ, project);
 									}
 									else
 									{
-										refd_comps = GalriVia.FTCircuit._f2f5_(reference, temp_circ, project);
+										refd_comps = GalriVia.FTCircuit.ResolveComponents(reference, temp_circ, project);
 									}
 								}
 								catch
@@ -1558,7 +1558,7 @@ namespace FluidTools
 					text = GalriVia.SharedResources.TransProg(text);
 				}
 				upper_text = text.ToUpper();
-				sort_text = GalriVia.FTCompare._f4069_(upper_text);
+				sort_text = GalriVia.FTCompare.CreateUniqueLabel(upper_text);
 				tool_tip = _tool_tip;
 				if (string.IsNullOrEmpty(tool_tip)) { tool_tip = ""; }
 				object_type = ot;

@@ -456,7 +456,7 @@ namespace FluidTools
 			}
 			else
 			{
-				FTTreeNode node = circ._f2ef7_(prj);
+				FTTreeNode node = circ.GetInheritedFormatPage(prj);
 				if (node != null)
 					_f23f_._f1dd6_(_f23f_._f1456_(circ), node, null, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, ParentDlg);
 				else

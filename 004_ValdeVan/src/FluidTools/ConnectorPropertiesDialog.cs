@@ -234,7 +234,7 @@ namespace FluidTools
                         Term_wo_Pin.Clear();
                         Term_wo_Pin.Add(T0w, T1);
 
-                        T0.GraphProps.visible = connector._f3a95_(circ.basic_unit, true);
+                        T0.GraphProps.visible = connector.AddFlowMarker(circ.basic_unit, true);
                     }
                     else
                     {
@@ -270,33 +270,33 @@ namespace FluidTools
                     {
                         // Matches the terminator currently in the circuit against each candidate,
                         // so the selector shows the existing choice.
-                        if (GalriVia.FTCompare._f4090_(comp, cred))
+                        if (GalriVia.FTCompare.LabelEqual(comp, cred))
                         {
                             symbolSelector._f108c_ = comp;
                         }
-                        else if (T0w != null && GalriVia.FTCompare._f4090_(T0w, cred))
+                        else if (T0w != null && GalriVia.FTCompare.LabelEqual(T0w, cred))
                         {
                             symbolSelector._f108c_ = T0w;
                         }
-                        else if (T1 != null && GalriVia.FTCompare._f4090_(T1, cred))
+                        else if (T1 != null && GalriVia.FTCompare.LabelEqual(T1, cred))
                         {
                             // A match on T1 selects T0w, because T1 is the inserted form of T0w
                             // (see Term_wo_Pin).
                             symbolSelector._f108c_ = T0w;
                         }
-                        else if (T2 != null && GalriVia.FTCompare._f4090_(T2, cred))
+                        else if (T2 != null && GalriVia.FTCompare.LabelEqual(T2, cred))
                         {
                             symbolSelector._f108c_ = T2;
                         }
-                        else if (T3 != null && GalriVia.FTCompare._f4090_(T3, cred))
+                        else if (T3 != null && GalriVia.FTCompare.LabelEqual(T3, cred))
                         {
                             symbolSelector._f108c_ = T3;
                         }
-                        else if (T4 != null && GalriVia.FTCompare._f4090_(T4, cred))
+                        else if (T4 != null && GalriVia.FTCompare.LabelEqual(T4, cred))
                         {
                             symbolSelector._f108c_ = T4;
                         }
-                        else if (fitting != null && GalriVia.FTCompare._f4090_(fitting, cred))
+                        else if (fitting != null && GalriVia.FTCompare.LabelEqual(fitting, cred))
                         {
                             symbolSelector._f108c_ = fitting;
                         }
@@ -575,7 +575,7 @@ namespace FluidTools
 
                 try
                 {
-                    GalriVia.DesignationFormat df = circ._f2ef8_(prj);
+                    GalriVia.DesignationFormat df = circ.GetDesignationFormat(prj);
                     labelControl._f4cdd_(connector.component, connector.component._f34d7_._f3257_, df._f404_, df._f405_);
 
                     connector.component.DKI.description = textBoxDescription.Text;
@@ -640,7 +640,7 @@ namespace FluidTools
             else
             {
                 // Runs before the terminator swap and the designation update.
-                connector.component.GraphProps._f3647_(connector, false);
+                connector.component.GraphProps.SymbolConnectsToBlindPlug(connector, false);
 
                 GalriVia.FTComponent termConnect = null;
                 if (symbolSelector._f108c_ != null)
@@ -654,10 +654,10 @@ namespace FluidTools
 
                     if (connector._f3a9d_)
                     {
-                        // Calls _f3a97_ on the connector unless the new choice is of type _e1d2_.
+                        // Calls RemoveFlowMarker on the connector unless the new choice is of type _e1d2_.
                         if (!TermType.ContainsKey(symbolSelector._f108c_) || TermType[symbolSelector._f108c_] != GalriVia.FTConnector._f3a9b_._e1d2_)
                         {
-                            connector._f3a97_();
+                            connector.RemoveFlowMarker();
                         }
                     }
 
@@ -681,7 +681,7 @@ namespace FluidTools
 
                     // The terminator is replaced only when the symbol or the orientation changed.
                     // Otherwise the existing one, with its attributes, is kept as it is.
-                    if (!GalriVia.FTCompare._f4090_(termConnect, cexist) || conpos != initialConnectorPos)
+                    if (!GalriVia.FTCompare.LabelEqual(termConnect, cexist) || conpos != initialConnectorPos)
                     {
                         if (cexist != null)
                         {
@@ -733,7 +733,7 @@ namespace FluidTools
                         if (TermType.ContainsKey(symbolSelector._f108c_) && TermType[symbolSelector._f108c_] == GalriVia.FTConnector._f3a9b_._e1d2_)
                         {
                             connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
-                            connector._f3a95_(circ.basic_unit, false);
+                            connector.AddFlowMarker(circ.basic_unit, false);
                         }
                         else if (termConnect.ClassType != GalriVia.FTObject.ObjectType.NA)
                         {
@@ -749,7 +749,7 @@ namespace FluidTools
 
                             // The connector may adjust the requested side, and the adjusted side
                             // is used for placement.
-                            conpos = connector._f3a90_(conpos);
+                            conpos = connector.RotatePosition(conpos);
 
                             // Restores full size on the inserted clone, because the preview
                             // versions were set to 0.6.
@@ -759,7 +759,7 @@ namespace FluidTools
 
                             if (connector.component.GroupParent != null)
                             {
-                                connector.component.GroupParent._f39ac_();
+                                connector.component.GroupParent.RefreshLayerList();
                             }
                         }
                         else
@@ -771,7 +771,7 @@ namespace FluidTools
                     // Runs only when no terminator existed before and a new one was created.
                     if (cexist == null && termConnect != null)
                     {
-                        connector._f3a8f_(termConnect, circ, prj);
+                        connector.CreateTerminalLabel(termConnect, circ, prj);
                     }
                 }
 

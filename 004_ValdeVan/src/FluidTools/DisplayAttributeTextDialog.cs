@@ -198,9 +198,9 @@ namespace FluidTools
 				this.textBoxScaleY.Text = String.Format(_f138_, "{0:G}", comp.GraphProps._f248_);
 				this.textBoxRotation.Text = String.Format(_f138_, "{0:G}", comp.GraphProps.rotation);
 				this.colorDialogText.Color = comp.GraphProps.text_box.color;
-				// When _f4086_ accepts the stored background colour, the label counts as having
+				// When ColorIsTransparent accepts the stored background colour, the label counts as having
 				// none. The colour button is then disabled and the picker reset to transparent.
-				if (!FTCompare._f4086_(comp.GraphProps.text_box._f2e82_))
+				if (!FTCompare.ColorIsTransparent(comp.GraphProps.text_box._f2e82_))
 				{
 					this.checkBoxBackgroundColor.Checked = true;
 					this.colorDialogBackground.Color = comp.GraphProps.text_box._f2e82_;

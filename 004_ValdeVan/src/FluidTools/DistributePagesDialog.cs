@@ -283,7 +283,7 @@ namespace FluidTools {
 									foreach (var comp in cluster) {
 										var cc = comp.Clone(true, false, true);
 										circuit.Components.Add(cc);
-										cc.GraphProps._f364a_(x, 0);
+										cc.GraphProps.MoveOrigin(x, 0);
 									}
 									// clusterOffsets records the shift of each cluster in the
 									// preview; it relies on the clusters keeping the same order as

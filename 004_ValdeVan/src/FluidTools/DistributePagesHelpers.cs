@@ -108,7 +108,7 @@ namespace FluidTools
 					group.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 					circ.Components.Add(group);
 					FTCircuit.RepairGroupLinks(circ.Components);
-					group._f39ac_();
+					group.RefreshLayerList();
 					return group;
 				}
 			}

@@ -309,7 +309,7 @@ namespace FluidTools {
                         var _cmpt1 = _cmpt.Clone(true, false, true);
                         
                         addBreaks.Components.Add(_cmpt1);
-                        _cmpt1.GraphProps._f364a_(operatingSpace, 0.0);
+                        _cmpt1.GraphProps.MoveOrigin(operatingSpace, 0.0);
                       }
                       clusterOffsets[circuitIndex] = operatingSpace;
                       circuitIndex++;

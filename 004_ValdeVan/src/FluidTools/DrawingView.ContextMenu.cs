@@ -118,7 +118,7 @@ namespace FluidTools
                                             {
                                                 // The stored entry is compared against the
                                                 // upper-cased part number.
-                                                if (profinet._f28d6_ == part_nr.ToUpper())
+                                                if (profinet.PartNoUpper == part_nr.ToUpper())
                                                 {
                                                     qurl.WebLinks = profinet._f1f2e_;
                                                     // A database hit also makes the item visible and
@@ -146,7 +146,7 @@ namespace FluidTools
                                                 // The larger of width and height sets the scale, so
                                                 // the symbol fits both ways. The 0.99 factor leaves
                                                 // a slight margin inside the square.
-                                                double factor = sz / Math.Max(timp.GraphProps._f3652_().Width, timp.GraphProps._f3652_().Height);
+                                                double factor = sz / Math.Max(timp.GraphProps.GetRealRect().Width, timp.GraphProps.GetRealRect().Height);
                                                 tsi.Image = timp.GetBitmap(null, sz, sz, factor * 0.99, null);
                                                 tsi.ImageScaling = ToolStripItemImageScaling.None;
                                             }
@@ -330,7 +330,7 @@ namespace FluidTools
                                 {
                                     // Only components with a designation that pass all three flag
                                     // checks are indexed by designation or reference.
-                                    if (timp.designation != null && !timp._f3556_ && !timp._f39a2_ && !timp._f3997_)
+                                    if (timp.designation != null && !timp._f3556_ && !timp.is_move_packed && !timp._f3997_)
                                     {
                                         if (timp._f9de_ > 0)
                                         {
@@ -405,7 +405,7 @@ namespace FluidTools
 
                         foreach (var selected in comp_list)
                         {
-                            if (selected._f3995_)
+                            if (selected.is_named_root_obj)
                             {
                                 if (menu_indx++ >= 64) break;
                                 continue;
@@ -503,7 +503,7 @@ namespace FluidTools
                             {
                                 // Adds the components that own connectors attached to this
                                 // component's connector.
-                                var iconnector = selected._f3a6d_();
+                                var iconnector = selected.GetVirtualConnector();
                                 if (iconnector != null)
                                 {
                                     FTCircuit found_circuit = _fdac_;
@@ -590,7 +590,7 @@ namespace FluidTools
                                     if (component_list_ids.Contains(timp.ID)) continue;
                                     component_list_ids.Add(timp.ID);
                                     if (timp.ID == selected.ID) continue;
-                                    if (!_feca_(timp) || timp._f39a2_ || timp._f3997_) continue;
+                                    if (!_feca_(timp) || timp.is_move_packed || timp._f3997_) continue;
                                     // Components without a recorded circuit cannot be located, so
                                     // they get no entry.
                                     if (!our_circuit.ContainsKey(timp.ID)) continue;
@@ -637,7 +637,7 @@ namespace FluidTools
                                     {
                                         // Uses the same icon sizing as the online-services items.
                                         int sz = tsi.Height * 2 - 2;
-                                        double factor = sz / Math.Max(timp.GraphProps._f3652_().Width, timp.GraphProps._f3652_().Height);
+                                        double factor = sz / Math.Max(timp.GraphProps.GetRealRect().Width, timp.GraphProps.GetRealRect().Height);
                                         tsi.Image = timp.GetBitmap(null, sz, sz, factor * 0.99, null);
                                         tsi.ImageScaling = ToolStripItemImageScaling.None;
                                     }

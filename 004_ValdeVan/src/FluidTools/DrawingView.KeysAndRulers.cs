@@ -96,7 +96,7 @@ namespace FluidTools
 							include = false;
 						}
 					}
-					if (!_feca_(c) || c._f39a2_ || c.attached_object != null || c._f3995_ || c._f3997_ || c.is_cross_reference_object || c._f35fc_ || c._f35c4_)
+					if (!_feca_(c) || c.is_move_packed || c.attached_object != null || c.is_named_root_obj || c._f3997_ || c.is_cross_reference_object || c._f35fc_ || c._f35c4_)
 					{
 						include = false;
 					}
@@ -137,11 +137,11 @@ namespace FluidTools
 								// is then evaluated normally.
 								try
 								{
-									if (cl.component._f3a53_)
+									if (cl.component.IsCompact)
 									{
 										continue;
 									}
-									if (cl.connection != null && cl.connection.component._f3a53_)
+									if (cl.connection != null && cl.connection.component.IsCompact)
 									{
 										continue;
 									}
@@ -661,7 +661,7 @@ namespace FluidTools
 					new_pd._f3478_ = tab_stops;
 					int len = new_pd._f3479_.Length;
 					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData._f2606_(new_pd._f3479_);
-					bool alpha = new_pd._f3480_;
+					bool alpha = new_pd.HDescDescending;
 					// The start label for regenerating names is the last existing name when alpha
 					// is set, otherwise the first. The count is one less than the number of stops,
 					// since n stops bound n-1 fields.
@@ -679,7 +679,7 @@ namespace FluidTools
 					new_pd._f3476_ = tab_stops;
 					int len = new_pd._f3477_.Length;
 					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData._f2606_(new_pd._f3477_);
-					bool alpha = new_pd._f3481_;
+					bool alpha = new_pd.VDescDescending;
 					string first = new_pd._f3477_[0];
 					if (alpha)
 					{
@@ -699,7 +699,7 @@ namespace FluidTools
 			// If the stops really changed but the division mode is not Enum, the user is offered
 			// the properties dialog. The old division is restored unless the mode was switched to
 			// Enum there.
-			if (!GalriVia.FTCompare._f4075_(old_pd, new_pd))
+			if (!GalriVia.FTCompare.SymbolPageFramesEqual(old_pd, new_pd))
 			{
 				if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData.DivisionMode.Manual)
 				{

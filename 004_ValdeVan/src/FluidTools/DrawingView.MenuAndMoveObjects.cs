@@ -46,11 +46,11 @@ namespace FluidTools
                     // add sub-circuits to the library
                     if (_c.GraphProps.text_box == null)
                     {
-                        if (_c._f3995_)
+                        if (_c.is_named_root_obj)
                         {
                             foreach (FTComponent _ce in _c._f39a1_)
                             {
-                                if (_ce.attached_object == null && !_ce._f3995_ && !_ce._f39a2_)
+                                if (_ce.attached_object == null && !_ce.is_named_root_obj && !_ce.is_move_packed)
                                 {
                                     // A second qualifying sub-component resets _c0 to the parent
                                     // and stops the search. A nested component stands in for the
@@ -383,7 +383,7 @@ namespace FluidTools
                         _fdac_._f2fb2_();
                         _fe56_ = true;
                     }
-                    _fdac_._f2fb4_();
+                    _fdac_.ResetAllCompPositions();
 
                     FTCircuit.ComponentList<FTComponent> _cu = _fdac_.GetSelectedComponents();
                     FTCircuit.ComponentList<FTComponent> _cu2 = _fdac_._f3317_(-1);
@@ -531,7 +531,7 @@ namespace FluidTools
 
                     foreach (FTComponent _c2 in _c1)
                     {
-                        _c2.GraphProps._f364a_(dx, dy);
+                        _c2.GraphProps.MoveOrigin(dx, dy);
                     }
                     foreach (FTLine _r in line)
                     {
@@ -580,7 +580,7 @@ namespace FluidTools
                     _c1 = _fdac_.GetSelectedComponents();
                     foreach (FTComponent _c3 in _c1)
                     {
-                        _fdac_._f2eec_(null, ParentWnd._f1c9f_, _c3);
+                        _fdac_.StretchConnectionLines(null, ParentWnd._f1c9f_, _c3);
                     }
 
                     InvalidateAllViews(false);

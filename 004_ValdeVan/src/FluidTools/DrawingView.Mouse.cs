@@ -9,7 +9,7 @@ namespace FluidTools
 	/// <summary>
 	/// Press (_f1052_) and move (_ff70_) handling of the drawing panel; the release is _f1073_. The press leaves what the
 	/// release reads: the press flag _f1aa0_, the drag flag _fdb7_, the press point _fdba_ (drawing units), a pending undo
-	/// entry with the positions and states before the press (_f2fb2_, _f2fb4_), the edit mode a press on an object starts,
+	/// entry with the positions and states before the press (_f2fb2_, ResetAllCompPositions), the edit mode a press on an object starts,
 	/// and the first point and stage _fdc7_ of a drawing tool. The move drags, updates the points of the tool being drawn
 	/// and the hover state (_ffdc_).
 	/// </summary>
@@ -45,7 +45,7 @@ namespace FluidTools
 				drag_last_point = new PointD(px, py);
 				// The release records this entry or drops it, and compares with the saved positions and states.
 				_fdac_._f2fb2_();
-				_fdac_._f2fb4_();
+				_fdac_.ResetAllCompPositions();
 				// A right button press only enters _e19_; the release ends it, which also leaves a tool.
 				if ((e.Button & MouseButtons.Right) != 0)
 				{
@@ -267,7 +267,7 @@ namespace FluidTools
 				if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
 				    FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
 				{
-					bool inside = c.GraphProps._f364f_().IntersectsWith(area);
+					bool inside = c.GraphProps.GetRect().IntersectsWith(area);
 					FTComponent.ComponentGraphics._f361c_ state = c.GraphProps.state;
 					if (inside && state == FTComponent.ComponentGraphics._f361c_.Normal)
 						c.GraphProps.state = FTComponent.ComponentGraphics._f361c_._f12df_;
@@ -325,7 +325,7 @@ namespace FluidTools
 
 		/// <summary>
 		/// The start of a connection line (_e1d_): a free connector of the line's kind at the point, else a junction
-		/// splitting a line of that kind there, else a new line end (_f331c_). The line then follows the pointer.
+		/// splitting a line of that kind there, else a new line end (CreateTriConComp). The line then follows the pointer.
 		/// </summary>
 		private void StartConnectionLine(PointD p)
 		{
@@ -341,11 +341,11 @@ namespace FluidTools
 					_f10a6_(start);
 				}
 				else
-					start = _fdac_._f331c_(_fdc2_, p, ParentWnd._f2006_, true, _fdac_.FindComponent(_fdd4_));
+					start = _fdac_.CreateTriConComp(_fdc2_, p, ParentWnd._f2006_, true, _fdac_.FindComponent(_fdd4_));
 				if (_fdac_.DrawingLayers._f2e4b_ == false)
 					start.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 				_fdac_.SetChangedFlag();
-				con = start._f3a5a_();
+				con = start.GetFirstMarkedConnector();
 			}
 			_fe0d_ = con;
 			if (_fe0d_ != null)
@@ -364,7 +364,7 @@ namespace FluidTools
 
 		private void MoveRubberBand(PointD p)
 		{
-			_fe0d_._f3ac4_();
+			_fe0d_.Disconnect();
 			_fe29_.GraphProps.origin = new PointD(p.X - 6, p.Y - 6);
 			ConnectRubberBand();
 			InvalidateAllViews(false);

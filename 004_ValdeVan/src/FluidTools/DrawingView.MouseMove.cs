@@ -85,14 +85,14 @@ namespace FluidTools
                 // new_status forces the status bar to refresh even when nothing else is found.
                 if (_fe23_ != null)
                 {
-                    invalid_rects.Add(_fe23_.GraphProps._f3652_());
+                    invalid_rects.Add(_fe23_.GraphProps.GetRealRect());
                     new_status = true;
                     _fe23_ = null;
                 }
 
                 if (_fe25_ != null)
                 {
-                    invalid_rects.Add(_fe25_.GraphProps._f3652_());
+                    invalid_rects.Add(_fe25_.GraphProps.GetRealRect());
                     _fe25_ = null;
                 }
 
@@ -446,7 +446,7 @@ namespace FluidTools
                                                         // The pointer is turned into the table's unrotated
                                                         // frame before the edge test, so edges are also
                                                         // found on rotated tables.
-                                                        _ff56_(x / zoom, y / zoom, comp, comp.GraphProps.rotation, comp.GraphProps._f364f_(), out double x0, out double y0);
+                                                        _ff56_(x / zoom, y / zoom, comp, comp.GraphProps.rotation, comp.GraphProps.GetRect(), out double x0, out double y0);
                                                         _fe1f_ = _ff59_(x0, y0, comp)._f3327_();
                                                         if (comp.GraphProps.text_box._f3688_ != null)
                                                         {
@@ -514,7 +514,7 @@ namespace FluidTools
                                                             // The row is matched by the cell centre Y in the
                                                             // group's unrotated frame. Cells with the same Y and
                                                             // the same height are highlighted as one row.
-                                                            var node_extent = comp1.GroupParent.GraphProps._f364f_(0, 0, 1);
+                                                            var node_extent = comp1.GroupParent.GraphProps.GetRect(0, 0, 1);
                                                             double tableref_y = comp1.GraphProps.center.Y;
                                                             var rot = comp1.GroupParent.GraphProps.rotation;
                                                             // The rotation is undone only when it is not zero,
@@ -552,7 +552,7 @@ namespace FluidTools
                                     // Small symbols are enlarged on hover only for a normal
                                     // circuit, when the option is on, and for these object kinds
                                     // or flags.
-                                    if (_fdac_._f2dcc_ == GalriVia.FTCircuit._f2dcb_.Normal && ParentWnd._f1aa9_._f257c_ && !comp._f398c_ &&
+                                    if (_fdac_._f2dcc_ == GalriVia.FTCircuit._f2dcb_.Normal && ParentWnd._f1aa9_._f257c_ && !comp.is_position_sensor &&
                                         (comp.ClassType == GalriVia.FTObject.ObjectType._e16e_ || comp.ClassType == GalriVia.FTObject.ObjectType.Table || comp.ClassType == GalriVia.FTObject.ObjectType._e16d_
                                          || comp.ClassType == GalriVia.FTObject.ObjectType._e16a_ || comp.ClassType == GalriVia.FTObject.ObjectType._e167_ || comp.ClassType == GalriVia.FTObject.ObjectType._e169_
                                          || comp.ClassType == GalriVia.FTObject.ObjectType._ec8_ || comp.ClassType == GalriVia.FTObject.ObjectType.Blockly || comp._f35d4_ || comp._f35d3_))
@@ -561,7 +561,7 @@ namespace FluidTools
                                         // set and editing is disabled.
                                         if (!ParentWnd._f1a98_ && !ParentWnd._f1a99_ && _fdbf_ == EditMode.Disabled)
                                         {
-                                            var invalid_rect = comp.GraphProps._f3652_();
+                                            var invalid_rect = comp.GraphProps.GetRealRect();
 
                                             double tolerance = 4 * GalriVia.SharedResources.dpi_scale;
                                             double threshold = ParentWnd._f1aa9_._ff51_ * GalriVia.SharedResources.dpi_scale;
@@ -641,7 +641,7 @@ namespace FluidTools
                                                 }
                                             }
 
-                                            if (!comp2._f3995_ || comp2._f3993_ || comp2.group_members == null)
+                                            if (!comp2.is_named_root_obj || comp2._f3993_ || comp2.group_members == null)
                                                 break;
                                             var comp3 = FindComponent(x / zoom, y / zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, false, _fdbf_ != EditMode._e1a_ && _fdbf_ != EditMode._e1b_ && _fdbf_ != EditMode._e1c_ && !(_fdbf_ == EditMode._e1e_), true, panel);
                                             if (comp3 == comp2)
@@ -792,7 +792,7 @@ namespace FluidTools
                                         {
                                             // Any failure reading the layer or image is ignored,
                                             // so the status still shows the text built so far.
-                                            if (comp.ClassType == GalriVia.FTObject.ObjectType.Bitmap && !string.IsNullOrEmpty(comp.GraphProps.Layers[0]._f37e1_[0].image_link) && comp.GraphProps.Layers[0]._f37e1_[0]._f106d_)
+                                            if (comp.ClassType == GalriVia.FTObject.ObjectType.Bitmap && !string.IsNullOrEmpty(comp.GraphProps.Layers[0]._f37e1_[0].image_link) && comp.GraphProps.Layers[0]._f37e1_[0].is_linked)
                                                 status_string += " (" + comp.GraphProps.Layers[0]._f37e1_[0].image_link + ")";
                                         }
                                         catch
@@ -806,7 +806,7 @@ namespace FluidTools
                                     // partial string.
                                     status_string = "";
                                 }
-                                invalid_rects.Add(comp.GraphProps._f3652_());
+                                invalid_rects.Add(comp.GraphProps.GetRealRect());
                             }
                             new_status = true;
 
@@ -833,7 +833,7 @@ namespace FluidTools
                                 {
                                 }
 
-                                invalid_rects.Add(_fe22_.GraphProps._f3652_());
+                                invalid_rects.Add(_fe22_.GraphProps.GetRealRect());
                                 _fe23_ = _fe22_;
                                 new_status = true;
                             }
@@ -846,7 +846,7 @@ namespace FluidTools
 
                                 if (_fe24_ != null)
                                 {
-                                    invalid_rects.Add(_fe24_.GraphProps._f3652_());
+                                    invalid_rects.Add(_fe24_.GraphProps.GetRealRect());
                                     _fe25_ = _fe24_;
                                 }
                             }
@@ -1077,7 +1077,7 @@ namespace FluidTools
                 {
                     if (hover_component != null)
                     {
-                        invalid_rects.Add(hover_component.GraphProps._f3652_());
+                        invalid_rects.Add(hover_component.GraphProps.GetRealRect());
                     }
                 }
 

@@ -242,9 +242,9 @@ namespace FluidTools
 							{
 								oldCenter1 = _fe0d_.connection.Center;
 								// When the dragged handle belonged to a connected connector, the
-								// connection's centre is kept and _f3ac4_ is called on the
+								// connection's centre is kept and Disconnect is called on the
 								// connector.
-								_fe0d_._f3ac4_();
+								_fe0d_.Disconnect();
 							}
 							else if (_fe10_ != null)
 								oldCenter1 = _fe29_.GraphProps.center;
@@ -452,7 +452,7 @@ namespace FluidTools
 										potentialComponent._f35c2_ = true;
 									}
 									else
-										potentialComponent = _fdac_._f331c_(_fdc2_, pointX, pointY, FTComponent.ComponentGraphics.TriConStyle.Small, true, _fdac_.FindComponent(_fdd4_));
+										potentialComponent = _fdac_.CreateTriConComp(_fdc2_, pointX, pointY, FTComponent.ComponentGraphics.TriConStyle.Small, true, _fdac_.FindComponent(_fdd4_));
 									// When the drawing does not use the layer carried by the
 									// object (_f2e4b_ false), the new object goes to the current
 									// layer _f2e4a_.
@@ -544,7 +544,7 @@ namespace FluidTools
 											terminal._e165_._f1080_ = commonPotential;
 									}
 									else
-										terminal = _fdac_._f2e20_(FTObject.SymbolType.Electric,		// electric
+										terminal = _fdac_.AddTerminalPin(FTObject.SymbolType.Electric,		// electric
 										    pointX, pointY,
 										    SC._f346e_ ? 90 : 0,		// automatic standard-dependent rotation
 										    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, _fdac_.FindComponent(_fdd4_));
@@ -597,7 +597,7 @@ namespace FluidTools
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, _fdac_.FindComponent(_fdd4_));
 									}
 									else
-										terminal = _fdac_._f2e20_(FTObject.SymbolType.Electric,		// electric
+										terminal = _fdac_.AddTerminalPin(FTObject.SymbolType.Electric,		// electric
 										    pointX, pointY,
 										    SC._f346e_ ? 90 : 0,		// automatic standard-dependent rotation
 										    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, _fdac_.FindComponent(_fdd4_));
@@ -612,7 +612,7 @@ namespace FluidTools
 											terminal._e165_.designation = _f1006_;
 										else
 											terminal._e165_.designation = "";		// clear designation
-										// The settings are re-applied and _f2e08_ is retried while
+										// The settings are re-applied and AssignTerminalToStrip is retried while
 										// the terminal did not land on strip _f1005_ with position
 										// >= 1, as long as _f1fca_ agrees to retry. A refusal
 										// clears _fdb3_, so later placements stop asking.
@@ -623,7 +623,7 @@ namespace FluidTools
 											terminal.GraphProps.layer = _f100b_;
 											terminal._e165_._f39ec_ = _f1009_;
 											terminal._e165_.level = _f100e_;
-											_fdac_._f2e08_(_f1005_, terminal, project, _f100c_, _f1006_, _f1007_ ? 1 : 0, _f1008_ ? 1 : 0,
+											_fdac_.AssignTerminalToStrip(_f1005_, terminal, project, _f100c_, _f1006_, _f1007_ ? 1 : 0, _f1008_ ? 1 : 0,
 											    ParentWnd._f1aa9_._f259f_ ? (_f1009_ ? 1 : 0) : -1, null);
 											if (terminal._e165_._f1080_ != _f1005_ || terminal._e165_.position >= 1)
 												break;
@@ -696,10 +696,10 @@ namespace FluidTools
 								// Releasing on empty space creates a new end component with a
 								// connector. The connection is drawn from the source connector
 								// _fe0d_ to it.
-								FTComponent endComponent = _fdac_._f331c_(_fdc2_, draw_point2, ParentWnd._f2007_, true, _fdac_.FindComponent(_fdd4_));
+								FTComponent endComponent = _fdac_.CreateTriConComp(_fdc2_, draw_point2, ParentWnd._f2007_, true, _fdac_.FindComponent(_fdd4_));
 								if (_fdac_.DrawingLayers._f2e4b_ == false) endComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
 								_fdac_.SetChangedFlag();
-								createdConnector = endComponent._f3a5a_();
+								createdConnector = endComponent.GetFirstMarkedConnector();
 								FTComponent.ComponentGraphics.TriConStyle endStyle = ParentWnd._f2007_;
 								FTComponent.ComponentGraphics.TriConStyle startStyle = _fe0d_.component.GraphProps._f22f3_;
 								try
@@ -779,17 +779,17 @@ namespace FluidTools
 												_f10a6_(startComponent);
 											}
 											else
-												startComponent = _fdac_._f331c_(_fdc2_, new PointD(x0, y0), startStyle, true, _fdac_.FindComponent(_fdd4_));
+												startComponent = _fdac_.CreateTriConComp(_fdc2_, new PointD(x0, y0), startStyle, true, _fdac_.FindComponent(_fdd4_));
 											if (_fdac_.DrawingLayers._f2e4b_ == false)
 												startComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-											startConnector = startComponent._f3a5a_();
+											startConnector = startComponent.GetFirstMarkedConnector();
 										}
 										// The end of each copy is always a new component, drawn in
 										// the end style adjusted at 611.
-										FTComponent endComponent2 = _fdac_._f331c_(_fdc2_, new PointD(x1, y1), endStyle, true, _fdac_.FindComponent(_fdd4_));
+										FTComponent endComponent2 = _fdac_.CreateTriConComp(_fdc2_, new PointD(x1, y1), endStyle, true, _fdac_.FindComponent(_fdd4_));
 										if (_fdac_.DrawingLayers._f2e4b_ == false)
 											endComponent2.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
-										FTConnector endConnector = endComponent2._f3a5a_();
+										FTConnector endConnector = endComponent2.GetFirstMarkedConnector();
 										sourceComponents.Add(startComponent);
 										targetComponents.Add(endComponent2);
 										startConnector.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_),
@@ -855,7 +855,7 @@ namespace FluidTools
 								PointD center = new PointD((_fdc3_.X + draw_point2.X) / 2, (_fdc3_.Y + draw_point2.Y) / 2);
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
-								double length = FTCompare._f4091_(_fdc3_, draw_point2);
+								double length = FTCompare.Distance(_fdc3_, draw_point2);
 								double angle = (System.Math.Atan2(_fdc3_.Y - draw_point2.Y, draw_point2.X - _fdc3_.X) * 180 / System.Math.PI);
 								while (angle < 0) angle += 360;
 								shape.AddLine(new PointD(-length / 2, 0), new PointD(length / 2, 0),
@@ -1029,7 +1029,7 @@ namespace FluidTools
 								PointD center = _fdc3_;
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
-								double radius = FTCompare._f4091_(_fdc3_, draw_point2);
+								double radius = FTCompare.Distance(_fdc3_, draw_point2);
 								shape._f36e1_(new PointD(0, 0), radius, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, Color.Transparent, ParentWnd._f1aa9_._f22ed_, true);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e169_, _fdac_.FindComponent(_fdd4_), true);
 								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
@@ -1498,7 +1498,7 @@ namespace FluidTools
 						if (_fdc7_ == _fdc1_._e42_)
 						{
 							GalriVia.UIFileDialog imageDialog = new GalriVia.UIFileDialog(new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(ParentWnd._f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleSelectFile"));
-							imageDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+							imageDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 							imageDialog._f3c7d_.AddExtension = true;
 							imageDialog._f3c7d_.Filter = GalriVia.SharedResources.TransProg("~FileTypeImageFiles") + "|*.jpg;*.jpeg;*.jpe;*.bmp;*.gif;*.tif;*.tiff;*.png|" +
 							                            GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
@@ -1675,8 +1675,8 @@ namespace FluidTools
 								double cdy = dimension.GraphProps.extent.Height - realExtent.Height;
 								double lrx = -realExtent.X + dimension.GraphProps.origin.X + cdx/2;
 								double lry = -realExtent.Y + dimension.GraphProps.origin.Y + cdy/2;
-								dimension.GraphProps._f364e_(lrx, lry, false);
-								dimension.GraphProps._f364a_(-lrx + cdx/2, -lry + cdy/2);
+								dimension.GraphProps.OffsetPrimitives(lrx, lry, false);
+								dimension.GraphProps.MoveOrigin(-lrx + cdx/2, -lry + cdy/2);
 								dimension.GraphProps.extent = realExtent.Extent;
 								// A positive dimension layer setting (_f2319_) takes precedence
 								// over the current-layer rule.
@@ -1703,7 +1703,7 @@ namespace FluidTools
 								}
 								if (_fdbf_ == EditMode._e2e_ || _fdbf_ == EditMode._e2f_)
 									dimension._f3912_(rotation, _fdc3_.X + center.X, _fdc3_.Y + center.Y, false);
-								FTComponent dimensionText = dimension._f3a4e_();
+								FTComponent dimensionText = dimension.GetDimensionValueTextComponent();
 								if (dimensionText != null)
 								{
 									_fdac_.Components.Add(dimensionText);
@@ -1778,7 +1778,7 @@ namespace FluidTools
 									PointD point1 = draw_point2;
 									PointD point2 = draw_point3;
 									PointD point3 = draw_point4;
-									radius = FTCompare._f4091_(arcCenter, point3);
+									radius = FTCompare.Distance(arcCenter, point3);
 									// Angles are taken counterclockwise on screen (360 minus the
 									// Atan2 result, because Y points down) and normalised into
 									// 0..360. The points on the circle use cos for X and minus sin
@@ -1853,8 +1853,8 @@ namespace FluidTools
 								double cdy = dimension.GraphProps.extent.Height - realExtent.Height;
 								double lrx = -realExtent.X + dimension.GraphProps.origin.X + cdx/2;
 								double lry = -realExtent.Y + dimension.GraphProps.origin.Y + cdy/2;
-								dimension.GraphProps._f364e_(lrx, lry, false);
-								dimension.GraphProps._f364a_(-lrx + cdx/2, -lry + cdy/2);
+								dimension.GraphProps.OffsetPrimitives(lrx, lry, false);
+								dimension.GraphProps.MoveOrigin(-lrx + cdx/2, -lry + cdy/2);
 								dimension.GraphProps.extent = realExtent.Extent;
 								if (ParentWnd._f1aa9_._f2319_ > 0)
 									dimension.GraphProps.layer = ParentWnd._f1aa9_._f2319_;
@@ -1878,7 +1878,7 @@ namespace FluidTools
 									dimension.SetAttribute("~DimensionValue", dimension.GetDimensionValue(true, ParentWnd._f1aa9_._f2314_).ToString(), "");
 								}
 								dimension._f3912_(arcRotation, _fdc3_.X + center.X, _fdc3_.Y + center.Y, false);
-								FTComponent dimensionText = dimension._f3a4e_();
+								FTComponent dimensionText = dimension.GetDimensionValueTextComponent();
 								if (dimensionText != null)
 								{
 									_fdac_.Components.Add(dimensionText);
@@ -1916,13 +1916,13 @@ namespace FluidTools
 								// the match test.
 								if (linkInfo == null)
 									linkInfo = linkComponent.GraphProps._e16e_ = new FTCircuit.StateDiagramData();
-								if (selected != null && selected._f34d1_ != null && selected._f34d1_.Parameter != null && linkInfo._f24d4_(selected, true) != null)
+								if (selected != null && selected._f34d1_ != null && selected._f34d1_.Parameter != null && linkInfo.GetOrAddComponent(selected, true) != null)
 								{
 									linkFound = true;
 									linkedId = selected.ID;
 								}
 							}
-							_fdac_._f2fb5_();
+							_fdac_.AlignAllCompsToGrid();
 							if (linkFound)
 							{
 								undoIndex = _fdac_._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
@@ -1944,14 +1944,14 @@ namespace FluidTools
 							foreach (FTComponent selected in _fdac_.GetSelectedComponents())
 							{
 								// The selection can join the group only when no selected component
-								// that has _f39c2_ lacks the flag the group requires: _f39c0_ for
-								// _fee8_ and _f39c1_ for _fee9_.
-								if (hasSourcePotential && selected._f39c2_ == true && selected._f39c0_ == false)
+								// that has AnyConnections lacks the flag the group requires: HasGrafcetConnectors for
+								// _fee8_ and HasConnectorsRecursive for _fee9_.
+								if (hasSourcePotential && selected.AnyConnections == true && selected.HasGrafcetConnectors == false)
 								{
 									assignAllowed = false;
 									break;
 								}
-								if (hasTargetPotential && selected._f39c2_ == true && selected._f39c1_ == false)
+								if (hasTargetPotential && selected.AnyConnections == true && selected.HasConnectorsRecursive == false)
 								{
 									assignAllowed = false;
 									break;
@@ -1959,7 +1959,7 @@ namespace FluidTools
 							}
 							bool membersAdded = false;
 							//----
-							_fdac_._f2fb5_();
+							_fdac_.AlignAllCompsToGrid();
 							if (assignAllowed)
 							{
 								foreach (FTComponent member in _fdac_.GetSelectedComponents())
@@ -2121,7 +2121,7 @@ namespace FluidTools
 						{
 							_fdac_.SetChangedFlag();
 							// When pasting from another drawing or from outside, components
-							// flagged _f3a52_ are moved into the project's line circuit.
+							// flagged Marked are moved into the project's line circuit.
 							// References to them are remapped through adp by designation.
 							if (ParentWnd._f1a9e_ == null || ParentWnd._f1a9e_._fdac_ != _fdac_)
 							{
@@ -2135,10 +2135,10 @@ namespace FluidTools
 										// removed, so adp can still relate each component to its
 										// original index.
 										indices[pasted] = _fdb5_.IndexOf(pasted);
-										if (pasted._f3a52_)
+										if (pasted.Marked)
 										{
 											lineComponents.Add(pasted);
-											pasted._f3a52_ = false;
+											pasted.Marked = false;
 										}
 									}
 									if (lineComponents.Count > 0)
@@ -2302,12 +2302,12 @@ namespace FluidTools
 						bool scaled = false;
 						foreach (FTComponent component in _fdac_.Components)
 						{
-							// Selected groups are handled with _f39ae_ and _f39ac_ before the
+							// Selected groups are handled with _f39ae_ and RefreshLayerList before the
 							// scale test.
 							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
 								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
-								component._f39ac_();
+								component.RefreshLayerList();
 							}
 							// An object counts as scaled when its scale or extent differs from the
 							// saved values. Tables copy the new scale into their definition so a
@@ -2319,7 +2319,7 @@ namespace FluidTools
 								if (component.ClassType == FTObject.ObjectType._e16c_)
 									try
 									{
-										component._f3a17_();
+										component.ResizeDimension();
 									}
 									catch { }
 								if (component.ClassType == FTObject.ObjectType.Table)
@@ -2372,7 +2372,7 @@ namespace FluidTools
 							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
 								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
-								component._f39ac_();
+								component.RefreshLayerList();
 							}
 							// An object counts as rotated when rotation differs from the saved
 							// value _f3616_. _f3913_ then completes the rotation for that object.
@@ -2404,7 +2404,7 @@ namespace FluidTools
 								                         ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(junction);
 								DesignateConnectedLines(junction, _fe10_);
-								_fe0d_ = junction._f3a5a_();
+								_fe0d_ = junction.GetFirstMarkedConnector();
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, targetConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
@@ -2445,8 +2445,8 @@ namespace FluidTools
 								                                       ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f3_, true);
 								_f10a6_(secondJunction);
 								DesignateConnectedLines(secondJunction, otherLine);
-								_fe0d_ = firstJunction._f3a5a_();
-								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction._f3a5a_(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
+								_fe0d_ = firstJunction.GetFirstMarkedConnector();
+								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction.GetFirstMarkedConnector(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
 								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
@@ -2477,9 +2477,9 @@ namespace FluidTools
 							catch { }
 							_fdac_.TidyLooseLineEnds();
 							// When _fed2_ is on, ends of different kinds may not be connected. The
-							// end is reset through _f3ac4_ and no undo step is recorded.
+							// end is reset through Disconnect and no undo step is recorded.
 							if (ParentWnd._f1aa9_._fed2_ && _fe0e_.ConnectionType != _fe0e_.connection.ConnectionType)	// electrical/others restriction
-								_fe0e_._f3ac4_();
+								_fe0e_.Disconnect();
 							else
 								undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 						}
@@ -2535,7 +2535,7 @@ namespace FluidTools
 										_f10a6_(junction);
 									}
 									if (junction != null)
-										newTarget = junction._f3a5a_();
+										newTarget = junction.GetFirstMarkedConnector();
 								}
 								_fdac_.TidyLooseLineEnds();
 								_fdac_.SetChangedFlag();
@@ -2580,12 +2580,12 @@ namespace FluidTools
 								if (target == null && newTarget != null && newTarget.connection == null)
 									target = newTarget;
 								// A connector of a different kind is never used as the target. It
-								// rejects the connection when it lacks _f3a83_ or when _fed2_ is
+								// rejects the connection when it lacks is_unattached or when _fed2_ is
 								// on.
 								if (target == null)
 								{	// source can't be terminal or electric line
 									target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, FTObject.SymbolType.NA);
-									if (target != null && !target._f3a83_)		// target terminal? 
+									if (target != null && !target.is_unattached)		// target terminal? 
 										rejected = true;
 									if (target != null && ParentWnd._f1aa9_._fed2_)
 										rejected = true;
@@ -2781,7 +2781,7 @@ namespace FluidTools
 										// connect manually without create second line
 										_fe0d_.connection = target;
 										target.connection = _fe0d_;
-										target.component.GraphProps._f3647_(target, false);
+										target.component.GraphProps.SymbolConnectsToBlindPlug(target, false);
 										// When the last segment is vertical, the route ends with a
 										// horizontal leg. For a target on the top or bottom it
 										// first goes 5 units past the target's side. Left and
@@ -2844,7 +2844,7 @@ namespace FluidTools
 										// Clicking within snapDistance of the drawn line's own end
 										// counts as hitting that line. snapDistance is 2 units, or
 										// half the grid when _f230a_ is on.
-										if (FTCompare._f4084_(lineEnd, new PointD(mx / (double)zoom, my / (double)zoom), snapDistance))
+										if (FTCompare.SymbolDoublesNear(lineEnd, new PointD(mx / (double)zoom, my / (double)zoom), snapDistance))
 										{
 											_fe10_ = drawnLine;		// end-point: go on as usual
 											_fe11_ = _fe10_.GraphProps.point.Count - 1;
@@ -2856,11 +2856,11 @@ namespace FluidTools
 								// the line. The points after index _fe11_ are cut: with 6 points
 								// and _fe11_ = 3, two are removed.
 								if (_fe10_ != null && _fe10_ == _fe0d_.line &&
-								    FTCompare._f4084_(_f1072_, new PointD((double)mx, (double)my), 3))
+								    FTCompare.SymbolDoublesNear(_f1072_, new PointD((double)mx, (double)my), 3))
 								{
 									undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 									drawnLine.GraphProps.point.RemoveRange(_fe11_ + 1, pointCount - _fe11_ - 1);
-									if (_fdac_._f2fb6_(drawnLine, _fe0d_, _fdd4_) != null)
+									if (_fdac_.convert_line_to_end(drawnLine, _fe0d_, _fdd4_) != null)
 									{
 										RestoreDeletedLineProperties(drawnLine, ParentWnd._f1456_(_fdac_));
 									}
@@ -3030,7 +3030,7 @@ namespace FluidTools
 							// unlike the edit steps above.
 							_fdac_._f3009_("~ActionSelectObjects", false, false, -1, false, false);
 							if (SC._f3369_(SC._f3363_.FluidDrawV6))
-								_fdac_._f2fb4_();
+								_fdac_.ResetAllCompPositions();
 						}
 					}
 

@@ -425,7 +425,7 @@ namespace FluidTools
                         }
 
 
-                        int result = string.Compare(FTCompare._f4069_(a), FTCompare._f4069_(b));
+                        int result = string.Compare(FTCompare.CreateUniqueLabel(a), FTCompare.CreateUniqueLabel(b));
                         // When the normalized keys are equal, the full original text breaks the
                         // tie so the order stays stable.
                         if (result == 0) return string.Compare(

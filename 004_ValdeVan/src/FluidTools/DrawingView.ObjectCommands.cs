@@ -752,7 +752,7 @@ namespace FluidTools
                         // instead. Children without a part number are skipped, and so is a child
                         // whose only connector is joined to nothing but its own parent. A second
                         // remaining candidate makes the whole call return false.
-                        if (target._f3995_)
+                        if (target.is_named_root_obj)
                         {
                             foreach (FTComponent item in target.group_members)
                             {
@@ -801,7 +801,7 @@ namespace FluidTools
                         string sym_name = target?.DKI?.sym_name?.ToUpper();
                         // Mapping applies only to a target that passes these flags and whose part
                         // number has a remapping entry marked as usable.
-                        if (!target._f39a2_ && target._f34d7_._f39ce_
+                        if (!target.is_move_packed && target._f34d7_._f39ce_
                                             && !target._f3965_ &&
                                             ((!string.IsNullOrEmpty(target
                                                                             ?.DKI

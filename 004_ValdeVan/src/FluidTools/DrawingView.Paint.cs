@@ -38,7 +38,7 @@ namespace FluidTools
         BufferedGraphics buffer = null;
         try
         {
-          bool blackBackground = FTCompare._f4085_(DrawPanel.BackColor, Color.Black);
+          bool blackBackground = FTCompare.AreColorsSame(DrawPanel.BackColor, Color.Black);
           bool strictConnectorTypes = ParentWnd._f1aa9_._fed2_;
           BufferedGraphicsContext currentContext = BufferedGraphicsManager.Current;
           // One pixel larger than the panel, so an allocation of the full client rectangle fits
@@ -188,9 +188,9 @@ namespace FluidTools
                     else if (this.highlighted_con_end != null && this.highlighted_con_end != connector && (connector.connection == this.highlighted_con_end || freeTarget && this.highlighted_con_end.connection == null && !this.highlighted_con_end._f39b6_(circuit.Components)))
                     {
                       // A connection is allowed only between two plain connectors that both pass
-                      // _f3a83_, whose types match when strict typing is on, and where the end is
+                      // is_unattached, whose types match when strict typing is on, and where the end is
                       // not already connected elsewhere.
-                      if (this.highlighted_con_end._f3a9c_ == FTConnector._f3a9b_.None && this.highlighted_con_end._f3a83_ && connector._f3a83_ && (!strictConnectorTypes || connector.ConnectionType == this.highlighted_con_end.ConnectionType) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
+                      if (this.highlighted_con_end._f3a9c_ == FTConnector._f3a9b_.None && this.highlighted_con_end.is_unattached && connector.is_unattached && (!strictConnectorTypes || connector.ConnectionType == this.highlighted_con_end.ConnectionType) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -423,7 +423,7 @@ namespace FluidTools
                         {
                           if (!IsComponentVisible(comp))
                             continue;
-                          int layerIndex = comp._f39a2_ ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
+                          int layerIndex = comp.is_move_packed ? comp._f399e_().GraphProps.layer : comp.GraphProps.layer;
                           // Layer indices outside 0 to 255 are skipped; so is a layer that exists
                           // but is hidden. A missing layer entry counts as visible.
                           if (layerIndex < 0 || layerIndex > 255 || this.circuit.DrawingLayers.Layers[layerIndex] != null && !this.circuit.DrawingLayers.Layers[layerIndex].visible)
@@ -445,13 +445,13 @@ namespace FluidTools
                             penColor = circuit.DrawingLayers.Layers[layerIndex].color;
                             penStyle = circuit.DrawingLayers.Layers[layerIndex]._f986_;
                           }
-                          Rectangle bounds = comp.GraphProps._f3653_(0.0, 0.0, zoom_);
+                          Rectangle bounds = comp.GraphProps.GetRealRectangle(0.0, 0.0, zoom_);
                           // Simulated components, and everything while the simulation runs, get
                           // larger bounds (250 by 50 units scaled by zoom), so effects drawn
                           // outside the nominal extent still repaint.
                           if (comp._f35c4_ || circuit._f2dcc_ != FTCircuit._f2dcb_.Off)
                             bounds.Inflate((int)(250.0 * zoom), (int)(50.0 * zoom));
-                          if (comp._f398a_ || comp._f398b_)
+                          if (comp.is_directional_valve_pneu || comp.is_directional_valve_hyd)
                           {
                             if (comp._f34d1_._f395f_("posNoActuated", out int actuatedPos) && actuatedPos > 0)
                               bounds.Inflate((int)(50.0 * zoom), (int)(50.0 * zoom));
@@ -483,7 +483,7 @@ namespace FluidTools
                               if (comp.GraphProps.snap_right != 0 && comp.GraphProps.snap_top != 0)
                                 comp.GraphProps.origin.X = comp.GraphProps.origin.Y = 0.0;
                             }
-                            Rectangle compRect = comp.GraphProps._f3650_((double)location.X, (double)location.Y, zoom_);
+                            Rectangle compRect = comp.GraphProps.GetRectangle((double)location.X, (double)location.Y, zoom_);
                             if (editMode == DrawingView.EditMode._e18_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
                             {
                               double centerX = compRect.X + compRect.Width / 2;
@@ -512,13 +512,13 @@ namespace FluidTools
                             if (editMode == DrawingView.EditMode._e17_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
                             {
                               if (comp.ClassType == FTObject.ObjectType._e16c_)
-                                comp._f3a14_(true);
+                                comp.UpdateDimensionValue(true);
                               if (comp.group_members != null)
                               {
                                 foreach (FTComponent child in comp._f39a1_)
                                 {
                                   if (child.ClassType == FTObject.ObjectType._e16c_)
-                                    child._f3a14_(true);
+                                    child.UpdateDimensionValue(true);
                                 }
                               }
                               string msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)comp.GraphProps._f247_, (object)comp.GraphProps._f248_);
@@ -543,7 +543,7 @@ namespace FluidTools
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 if (unit == FTUnitLength.Unit_Modul)
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
-                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert.UnitLengthFromPX(drawing[0].r1 * comp.GraphProps._f247_, unit), (object)FTConvert.UnitLengthFromPX(drawing[0]._f36d3_ * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
+                                msg = msg + Environment.NewLine + string.Format((IFormatProvider)numberFormat, "{0:F2} {2}:{1:F2} {2}", (object)FTConvert.UnitLengthFromPX(drawing[0].r1 * comp.GraphProps._f247_, unit), (object)FTConvert.UnitLengthFromPX(drawing[0].r2 * comp.GraphProps._f248_, unit), (object)FTConvert.GetUnitLengthStr(unit));
                               }
                               else if (comp._f35d3_)
                               {
@@ -564,7 +564,7 @@ namespace FluidTools
                                 if (comp._f3590_)
                                 {
                                   var lineDrawing = comp.GraphProps.Layers[0]._f37e1_;
-                                  var len1 = FTCompare._f4091_(new PointD(lineDrawing[0].x1, lineDrawing[0].y1), new PointD(lineDrawing[0].x2, lineDrawing[0].y2));
+                                  var len1 = FTCompare.Distance(new PointD(lineDrawing[0].x1, lineDrawing[0].y1), new PointD(lineDrawing[0].x2, lineDrawing[0].y2));
                                   var unit = ParentWnd._f1aa9_._f2301_;
                                   if (unit == FTUnitLength.Unit_Modul)
                                     unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
@@ -579,7 +579,7 @@ namespace FluidTools
                             if (comp.GraphProps.state == ComponentGraphics._f361c_.Selected || comp.GraphProps.state == ComponentGraphics._f361c_._f12df_ || comp.GraphProps._f352d_(ComponentGraphics._f3522_.Flagged))
                             {
                               // Group-internal children get no selection fill of their own.
-                              if (!comp._f3997_ && (comp.GroupParent == null || !comp._f39a2_))
+                              if (!comp._f3997_ && (comp.GroupParent == null || !comp.is_move_packed))
                               {
                                 // 0, 180 and 360 degrees leave the rectangle axis-aligned; 90 and
                                 // 270 swap width and height around the centre; any other angle
@@ -623,7 +623,7 @@ namespace FluidTools
                                     // 1.3333 * 1.125 is about 2.53, which rounds to 3 px.
                                     int outer_rad = (int)Math.Round(3.0 * zoom_ * colorFactor2 / 1.33333333 * 1.125);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Small)
                                   {
@@ -631,7 +631,7 @@ namespace FluidTools
                                     int y = (int)Math.Round(((double)comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0) * zoom_);
                                     int outer_rad = (int)Math.Round(2.0 * zoom_ * colorFactor2 / 1.33333333);
                                     int outer_rad2 = outer_rad;
-                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
+                                    global_drawing_cache.FillEllipse(SharedResources.GetBrush(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : defaultColor), x - outer_rad + location.X, y - outer_rad2 + location.Y, outer_rad * 2, outer_rad2 * 2);
                                   }
                                   else if (comp.GraphProps._f22f3_ == ComponentGraphics.TriConStyle.Circle)
                                   {
@@ -641,7 +641,7 @@ namespace FluidTools
                                     // extent width of 20 at zoom 1 gives 11 / 2 + 1 = 6.
                                     int x_rad = (int)Math.Round(comp.GraphProps.extent.Width / 2.0 * zoom_ + 1.0) / 2 + 1;
                                     int y_rad = (int)Math.Round(comp.GraphProps.extent.Height / 2.0 * zoom_ + 1.0) / 2 + 1;
-                                    var circlePen = SharedResources.GetPen(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : defaultColor, SharedResources._f33a0_ * zoom_);
+                                    var circlePen = SharedResources.GetPen(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : defaultColor, SharedResources._f33a0_ * zoom_);
                                     global_drawing_cache._f36e2_(circlePen, x - x_rad + location.X, y - y_rad + location.Y, x_rad * 2, y_rad * 2);
                                   }
                                 }
@@ -826,7 +826,7 @@ namespace FluidTools
                               int hornMode;
                               if (comp._f34d1_._f395f_("mode", out hornMode))
                               {
-                                ComponentGraphics.LayerInfo camLayer = comp.GraphProps._f364b_("CAM");
+                                ComponentGraphics.LayerInfo camLayer = comp.GraphProps.GetLayer("CAM");
                                 if (camLayer != null)
                                 {
                                   // The horn layer blinks: it is shown during the first half of
@@ -928,7 +928,7 @@ namespace FluidTools
                             {
                               // With no layer override and no dark background, the plain draw is
                               // used. Sources pass false for the last flag.
-                              if (penWidth < 0.0 && FTCompare._f4085_(penColor, Color.Transparent) && !blackBackground && penStyle == LineStyle.STY_NO_VALUE)
+                              if (penWidth < 0.0 && FTCompare.AreColorsSame(penColor, Color.Transparent) && !blackBackground && penStyle == LineStyle.STY_NO_VALUE)
                               {
                                 if (comp._f3978_ == null)
                                 {
@@ -983,11 +983,11 @@ namespace FluidTools
                                 Color arrowColor = Color.Black;
                                 if (blackBackground)
                                   arrowColor = Color.White;
-                                if (!FTCompare._f4086_(comp.GraphProps.color))
+                                if (!FTCompare.ColorIsTransparent(comp.GraphProps.color))
                                   arrowColor = comp.GraphProps.color;
-                                Pen arrowPen = SharedResources.GetPen(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor, lineWidth * zoom_);
+                                Pen arrowPen = SharedResources.GetPen(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : arrowColor, lineWidth * zoom_);
                                 global_drawing_cache.AddLine(arrowPen, arrowLine[0], arrowLine[1]);
-                                global_drawing_cache.FillPolygon(SharedResources.GetBrush(!FTCompare._f4085_(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
+                                global_drawing_cache.FillPolygon(SharedResources.GetBrush(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : arrowColor), arrowHead);
                               }
                             }
                           }
@@ -1117,13 +1117,13 @@ namespace FluidTools
                                       // a non-transparent colour, or a style.
                                       if (this.circuit.DrawingLayers.Layers[storedLayer]._fef7_ >= 0.0)
                                         cur_thickness = this.circuit.DrawingLayers.Layers[storedLayer]._fef7_;
-                                      if (!FTCompare._f4085_(this.circuit.DrawingLayers.Layers[storedLayer].color, Color.Transparent))
+                                      if (!FTCompare.AreColorsSame(this.circuit.DrawingLayers.Layers[storedLayer].color, Color.Transparent))
                                         lineColor = this.circuit.DrawingLayers.Layers[storedLayer].color;
                                       if (this.circuit.DrawingLayers.Layers[storedLayer]._f986_ != LineStyle.STY_NO_VALUE)
                                         lineStyle = this.circuit.DrawingLayers.Layers[storedLayer]._f986_;
                                     }
                                     // Black lines are drawn white on a black background.
-                                    if (blackBackground && FTCompare._f4085_(lineColor, Color.Black))
+                                    if (blackBackground && FTCompare.AreColorsSame(lineColor, Color.Black))
                                       lineColor = Color.White;
                                     Pen linePen = SharedResources.GetPen(zoom_, lineColor, zoom_ * cur_thickness, lineStyle);
                                     line.Draw(graphics, linePen, new GalriVia.SizeD(con.Origin.X + 5.0, con.Origin.Y + 5.0), 1.0, 1.0, zoom_, colorFactor2, new SizeF((PointF)location), (object)line == (object)this.highlighted_line ? (this.highlighted_segment2 > 0 ? this.highlighted_segment2 : this.highlighted_segment) : -1, selection, LineInconsistence.ContainsKey(line.ID), ObjectIdIdList.ContainsKey(line.ID), false, debugPoints1, debugPoints2, debugPoints3, debugPoints4, finished[0] ? drawn_connectors : null);
@@ -1305,7 +1305,7 @@ namespace FluidTools
                         if (draw_point2.X != 0.0 || draw_point2.Y != 0.0)
                           pt2 = new PointF((float)(draw_point2.X * zoom_ + location.X), (float)(draw_point2.Y * zoom_ + location.Y));
                         // Circle radius is the distance from the centre to the second point.
-                        float radius = (float)FTCompare._f4091_(pt1, new PointF(pt2.X, pt2.Y));
+                        float radius = (float)FTCompare.Distance(pt1, new PointF(pt2.X, pt2.Y));
                         graphics.DrawEllipse(SharedResources.GetPen(Color.Black), pt1.X - radius, pt1.Y - radius, 2f * radius, 2f * radius);
                       }
                     }
@@ -1422,7 +1422,7 @@ namespace FluidTools
                             if (draw_point4.X != 0.0 || draw_point4.Y != 0.0)
                               pt4_ = new PointF((float)(draw_point4.X * zoom_ + location.X), (float)(draw_point4.Y * zoom_ + location.Y));
                             PointD pt4 = new PointD(pt4_);
-                            double radius = FTCompare._f4091_(pt1, pt4);
+                            double radius = FTCompare.Distance(pt1, pt4);
                             RectangleD ellipse = new RectangleD(new PointD(pt1.X - radius, pt1.Y - radius), new GalriVia.SizeD(2.0 * radius, 2.0 * radius));
                             if (ellipse.Height > 0.0 && ellipse.Width > 0.0)
                             {
@@ -1510,12 +1510,12 @@ namespace FluidTools
                     }
                     if (this.dragRectangleTo != null)
                     {
-                      GalriVia.RectangleD realRectangle = this.dragRectangleTo.GraphProps._f3652_((double)location.X, (double)location.Y, zoom_);
+                      GalriVia.RectangleD realRectangle = this.dragRectangleTo.GraphProps.GetRealRect((double)location.X, (double)location.Y, zoom_);
                       global_drawing_cache._f36e0_(pen_selected, realRectangle);
                     }
                     if (this.dragRectangleFrom != null)
                     {
-                      GalriVia.RectangleD realRectangle = this.dragRectangleFrom.GraphProps._f3652_((double)location.X, (double)location.Y, zoom_);
+                      GalriVia.RectangleD realRectangle = this.dragRectangleFrom.GraphProps.GetRealRect((double)location.X, (double)location.Y, zoom_);
                       global_drawing_cache._f36e0_(pen_selected, realRectangle);
                     }
                   }
@@ -1583,7 +1583,7 @@ namespace FluidTools
                     {
                       try
                       {
-                        Rectangle componentRect = component.GraphProps._f3650_((double)location.X, (double)location.Y, zoom_);
+                        Rectangle componentRect = component.GraphProps.GetRectangle((double)location.X, (double)location.Y, zoom_);
                         componentRect.Inflate(4, 4);
                         if (clip.IntersectsWith(componentRect))
                         {
@@ -1611,7 +1611,7 @@ namespace FluidTools
                               if (clip.IntersectsWith(segRect))
                               {
                                 Pen linePen;
-                                if (blackBackground && FTCompare._f4085_(line.GraphProps.color, Color.Black))
+                                if (blackBackground && FTCompare.AreColorsSame(line.GraphProps.color, Color.Black))
                                   linePen = SharedResources.GetPen(zoom_, Color.White, zoom_ * line.GraphProps.thickness, line.GraphProps.style);
                                 else
                                   linePen = SharedResources.GetPen(zoom_, line.GraphProps.color, zoom_ * line.GraphProps.thickness, line.GraphProps.style);

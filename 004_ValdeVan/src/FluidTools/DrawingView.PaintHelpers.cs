@@ -178,7 +178,7 @@ namespace FluidTools
                     c.GraphProps._f3622_ = 0;
                 else
                 {
-                    RectangleD rect = c.GraphProps._f364f_();
+                    RectangleD rect = c.GraphProps.GetRect();
                     // Larger shapes get a more negative z-order, so a small component on top of a
                     // large one wins the pick. A 40 x 20 rect gives -800 and a 10 x 10 rect gives
                     // -100.
@@ -226,7 +226,7 @@ namespace FluidTools
                     if (c.ClassType != ObjectType.Connector && !c._f3997_ && _feca_(c))
                     {
                         // For a member of a macro, the parent's layer decides visibility.
-                        int layer = c._f39a2_ ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
+                        int layer = c.is_move_packed ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
                         // Layer 0 and layers outside 1..255 are never picked. Layers are indexed
                         // directly, so this bound also keeps the index in range.
                         if (layer != 0 && layer >= 0 && layer <= 255)
@@ -234,7 +234,7 @@ namespace FluidTools
                             if (find_non_editable || _fdac_.DrawingLayers.Layers[layer] == null ||
                                 _fdac_.DrawingLayers.Layers[layer].editable)
                             {
-                                if (find_macro_members || c.GroupParent == null || !c._f39a2_)
+                                if (find_macro_members || c.GroupParent == null || !c.is_move_packed)
                                 {
                                     if (showMembers || c.GroupParent == null || c.GroupParent._f3993_)
                                     {
@@ -246,7 +246,7 @@ namespace FluidTools
                                                 {
                                                     double rot = c.GraphProps.rotation;
 
-                                                    RectangleD rect = c.GraphProps._f364f_();
+                                                    RectangleD rect = c.GraphProps.GetRect();
                                                     double x1, y1;
                                                     UnrotatePoint(x, y, c, rot, rect, out x1, out y1);
 
@@ -257,7 +257,7 @@ namespace FluidTools
                                                     {
                                                         // Selecting component if hidden in macro with invisible parent
                                                         if (c.group_members == null || c.group_members.Count <= 0 ||
-                                                            c._f399f_(_fdac_.DrawingLayers.Layers))
+                                                            c.HasEditableLayer(_fdac_.DrawingLayers.Layers))
                                                         {
                                                             // If the objects overlap, select the component with the highest z-order
                                                             if (c_min == null || c.GraphProps._f3622_ >= c_min.GraphProps._f3622_)
@@ -301,12 +301,12 @@ namespace FluidTools
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
                     if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
                     {
-                        PointD start = FTCircuit._f2f97_(c_min, shape.x1, shape.y1, 0);
-                        PointD end = FTCircuit._f2f97_(c_min, shape.x2, shape.y2, 0);
+                        PointD start = FTCircuit.GetConnectionPoint(c_min, shape.x1, shape.y1, 0);
+                        PointD end = FTCircuit.GetConnectionPoint(c_min, shape.x2, shape.y2, 0);
 
-                        if (FTCompare._f4084_(new PointD(x, y), start, 3))
+                        if (FTCompare.SymbolDoublesNear(new PointD(x, y), start, 3))
                             edge_type = _ff46_._e4e_;
-                        else if (FTCompare._f4084_(new PointD(x, y), end, 3))
+                        else if (FTCompare.SymbolDoublesNear(new PointD(x, y), end, 3))
                             edge_type = _ff46_._e4e_;
                     }
                     return c_min;
@@ -314,18 +314,18 @@ namespace FluidTools
                 else if (ParentWnd._f1a9a_ && c_min.ClassType == FTObject.ObjectType._e168_) // IsPolygon
                 {
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
-                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && shape._f36da_ != null && shape._f36db_ != null)
+                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && shape.x_values != null && shape.y_values != null)
                     {
-                        Int32 nPoints = shape._f36da_.Length;
+                        Int32 nPoints = shape.x_values.Length;
                         if (nPoints > 0)
                         {
                             // The last matching vertex wins when vertices lie within 3 units of
                             // each other.
                             for (Int32 i = 0; i < nPoints; ++i)
                             {
-                                double polyline_x1 = shape._f36da_[i], polyline_y1 = shape._f36db_[i];
-                                PointD point = FTCircuit._f2f97_(c_min, polyline_x1, polyline_y1, 0);
-                                if (FTCompare._f4084_(new PointD(x, y), point, 3))
+                                double polyline_x1 = shape.x_values[i], polyline_y1 = shape.y_values[i];
+                                PointD point = FTCircuit.GetConnectionPoint(c_min, polyline_x1, polyline_y1, 0);
+                                if (FTCompare.SymbolDoublesNear(new PointD(x, y), point, 3))
                                     polyline_point_index = i;
                             }
 
@@ -339,13 +339,13 @@ namespace FluidTools
                                 // picked.
                                 for (Int32 i = 0; i < nPoints - 1; ++i)
                                 {
-                                    double polyline_x1 = shape._f36da_[i + 0], polyline_y1 = shape._f36db_[i + 0];
-                                    double polyline_x2 = shape._f36da_[i + 1], polyline_y2 = shape._f36db_[i + 1];
-                                    PointD point1 = FTCircuit._f2f97_(c_min, polyline_x1, polyline_y1, 0);
-                                    PointD point2 = FTCircuit._f2f97_(c_min, polyline_x2, polyline_y2, 0);
+                                    double polyline_x1 = shape.x_values[i + 0], polyline_y1 = shape.y_values[i + 0];
+                                    double polyline_x2 = shape.x_values[i + 1], polyline_y2 = shape.y_values[i + 1];
+                                    PointD point1 = FTCircuit.GetConnectionPoint(c_min, polyline_x1, polyline_y1, 0);
+                                    PointD point2 = FTCircuit.GetConnectionPoint(c_min, polyline_x2, polyline_y2, 0);
 
                                     SegmentD segment = new SegmentD(point1, point2);
-                                    if (FTCompare._f4094_(new PointD(x, y), segment) < 3 /*PICK_TOLERANCE*/)
+                                    if (FTCompare.SegmentDistance(new PointD(x, y), segment) < 3 /*PICK_TOLERANCE*/)
                                         polyline_line_index = i;
                                 }
                             }
@@ -360,7 +360,7 @@ namespace FluidTools
                     {
                         double rot = c_min.GraphProps.rotation;
 
-                        RectangleD rect = c_min.GraphProps._f364f_();
+                        RectangleD rect = c_min.GraphProps.GetRect();
                         double x1c, y1c;
                         UnrotatePoint(x, y, c_min, rot, rect, out x1c, out y1c);
 
@@ -517,12 +517,12 @@ namespace FluidTools
                     y = pointY;
                     if (c.ClassType != ObjectType.Connector && !c._f3997_ && _feca_(c))
                     {
-                        int layer = c._f39a2_ ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
+                        int layer = c.is_move_packed ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
                         if (layer != 0 && layer >= 0 && layer <= 255)
                         {
                             if (_fdac_.DrawingLayers.Layers[layer] == null || _fdac_.DrawingLayers.Layers[layer].editable)
                             {
-                                if (c.GroupParent == null || !c._f39a2_)
+                                if (c.GroupParent == null || !c.is_move_packed)
                                 {
                                     if (c.ClassType == type)
                                     {
@@ -530,7 +530,7 @@ namespace FluidTools
                                         {
                                             double rot = c.GraphProps.rotation;
 
-                                            RectangleD rect = c.GraphProps._f364f_();
+                                            RectangleD rect = c.GraphProps.GetRect();
 
                                             UnrotatePoint(x, y, c, rot, rect, out x1, out y1);
 
@@ -540,7 +540,7 @@ namespace FluidTools
                                                 (y1 <= (rect.Y + rect.Height + pick_tolerance)))
                                             {
                                                 if (c.group_members == null || c.group_members.Count <= 0 ||
-                                                    c._f399f_(_fdac_.DrawingLayers.Layers))
+                                                    c.HasEditableLayer(_fdac_.DrawingLayers.Layers))
                                                 {
                                                     if (c_min == null || c.GraphProps._f3622_ >= c_min.GraphProps._f3622_)
                                                     {
@@ -672,8 +672,8 @@ namespace FluidTools
                     }
                     else if (!connector.GraphProps.visible && connector.connection != null)
                     {
-                        if (FTCompare._f4091_(connector.Origin, new PointD(x, y)) < 12 ||
-                            FTCompare._f4091_(connector.connection.Origin, new PointD(x, y)) < 12)
+                        if (FTCompare.Distance(connector.Origin, new PointD(x, y)) < 12 ||
+                            FTCompare.Distance(connector.connection.Origin, new PointD(x, y)) < 12)
                         {
                             segmentIndex = -1;
                             return null;
@@ -745,9 +745,9 @@ namespace FluidTools
                     if (connector.ConnectionType == FTObject.SymbolType.Mechanical || !connector.GraphProps.visible)
                         continue;
 
-                    // Unless any type is requested, only connectors with _f3a83_ set are
+                    // Unless any type is requested, only connectors with is_unattached set are
                     // candidates.
-                    if (!connector._f3a83_ && type != SymbolType._fe06_)
+                    if (!connector.is_unattached && type != SymbolType._fe06_)
                         continue;
 
                     if (separateByType)
@@ -810,7 +810,7 @@ namespace FluidTools
                 if (c.attached_object != null)
                     continue;
 
-                RectangleD rect = c.GraphProps._f364f_();
+                RectangleD rect = c.GraphProps.GetRect();
                 if (c.ClassType != ObjectType.Connector &&
                     (rect.X - tolerance) <= x && x <= (rect.Left + rect.Width + tolerance) &&
                     (rect.Y - tolerance) <= y && y <= (rect.Y + rect.Height + tolerance))
@@ -830,11 +830,11 @@ namespace FluidTools
                 if (c.ClassType != ObjectType.Bitmap)
                     continue;
                 // Bitmaps inside macros are ignored.
-                if (c._f39a2_)
+                if (c.is_move_packed)
                     continue;
 
 
-                RectangleD rect = c.GraphProps._f364f_();
+                RectangleD rect = c.GraphProps.GetRect();
                 if (c.ClassType != ObjectType.Connector &&
                     (rect.X - tolerance) <= x && x <= (rect.Left + rect.Width + tolerance) &&
                     (rect.Y - tolerance) <= y && y <= (rect.Y + rect.Height + tolerance))

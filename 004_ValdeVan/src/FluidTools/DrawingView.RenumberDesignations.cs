@@ -27,11 +27,11 @@ namespace FluidTools
 			{
 				Boolean hasMultiplePages = false;
 
-				// The project counts as multi-page as soon as one circuit's _f2ef8_(prj)._f34cb_
+				// The project counts as multi-page as soon as one circuit's GetDesignationFormat(prj)._f34cb_
 				// is false; this decides whether the page range fields of the dialog are honoured.
 				if (prj != null)
 					foreach (FTCircuit Circuit in prj.GetAllCircuits())
-						if (!Circuit._f2ef8_(prj)._f34cb_) { hasMultiplePages = true; break; }
+						if (!Circuit.GetDesignationFormat(prj)._f34cb_) { hasMultiplePages = true; break; }
 
 				if (_fdac_ != null && _fdac_.Components.Count > 0)
 				{
@@ -421,7 +421,7 @@ namespace FluidTools
 														string newDesignation;
 														if (actComp._f34d7_._f39ce_)
 														{
-															string oldMainDesignation = _fdac_._f2ef6_(prj, actComp._f34d7_.designating_system);
+															string oldMainDesignation = _fdac_.GetDesignationFormatString(prj, actComp._f34d7_.designating_system);
 															string predefined_designation;
 															// A positive increment puts the number in front of
 															// the prefix ("3B"); otherwise it goes after it
@@ -610,7 +610,7 @@ namespace FluidTools
 														if (search_designation_prefix.Length > 0)
 														{
 															actLine._f34d7_._f39ce_ = GalriVia.Options.FTOptions.AutoDesignationEnumLinesV7.Value;
-															string oldMainDesignation = _fdac_._f2ef6_(prj, actLine._f34d7_.designating_system);
+															string oldMainDesignation = _fdac_.GetDesignationFormatString(prj, actLine._f34d7_.designating_system);
 															string existingComponentKindString = _f1161_(LocationPrefix, LocationSuffix, LocationSeparator, actLine._f34d7_, search_designation_prefix);
 
 															string predefined_designation;

@@ -91,7 +91,7 @@ namespace FluidTools
 
 				if( this._fe0e_ != null)
 				{
-					this._fe0e_._f3ac4_();
+					this._fe0e_.Disconnect();
 				}
 
 				if( this._fe29_ != null)
@@ -114,7 +114,7 @@ namespace FluidTools
 				_fdbb_ = new System.Drawing.Rectangle( 0, 0, 0, 0);
 
 				// _fe0d_ and _fe0e_ are cleared only after the line and connection of _fe0d_ have
-				// been dropped and _f3ac4_ has been called on _fe0e_ above.
+				// been dropped and Disconnect has been called on _fe0e_ above.
 				_fe0d_ = this._fe0e_ = null;
 				_fdba_.Width = _fdba_.Height = 0;
 				_fe17_ = null;
@@ -415,7 +415,7 @@ namespace FluidTools
 					{
 						// A single selected group whose members are, apart from one, all attached
 						// to something is treated as that one member, so its own dialog opens.
-						if( t.Count == 1 && t[ 0]._f3995_) //is a group
+						if( t.Count == 1 && t[ 0].is_named_root_obj) //is a group
 						{
 							GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> m = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>( t[ 0].group_members);
 
@@ -457,12 +457,12 @@ namespace FluidTools
 							// When one of two selected symbols refers to the other by _f35dd_,
 							// only the referenced symbol is kept. Connectors are then dropped if
 							// all of them belong to it.
-							if( tm1._f398c_ && tm1._f35df_ != null && tm1._f35df_._f35dd_ == tm2.ID)
+							if( tm1.is_position_sensor && tm1._f35df_ != null && tm1._f35df_._f35dd_ == tm2.ID)
 							{
 								t = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> { tm2 };
 							}
 
-							if( tm2._f398c_ && tm2._f35df_ != null && tm2._f35df_._f35dd_ == tm1.ID)
+							if( tm2.is_position_sensor && tm2._f35df_ != null && tm2._f35df_._f35dd_ == tm1.ID)
 							{
 								t = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> { tm1 };
 							}
@@ -893,7 +893,7 @@ namespace FluidTools
 						}
 					}
 
-					_fdac_._f2fb4_();
+					_fdac_.ResetAllCompPositions();
 
 					foreach( GalriVia.FTComponent com in comps)
 					{
@@ -911,13 +911,13 @@ namespace FluidTools
 						// not moved and its children are left alone.
 						if( !GalriVia.FTCompare._f3bf1_( dx, 0) || !GalriVia.FTCompare._f3bf1_( dy, 0))
 						{
-							com.GraphProps._f364a_( dx, dy);
+							com.GraphProps.MoveOrigin( dx, dy);
 
-							foreach( GalriVia.FTComponent c in com._f3a4f_()) //move the connns too, as useall do after alignments
+							foreach( GalriVia.FTComponent c in com.GetAllRelatedComponents()) //move the connns too, as useall do after alignments
 							{
 								if( c.GroupParent == null) //not the group members, as they are moved by the parent already
 								{
-									c.GraphProps._f364a_( dx, dy);
+									c.GraphProps.MoveOrigin( dx, dy);
 								}
 							}
 						}
@@ -927,7 +927,7 @@ namespace FluidTools
 
 					foreach( GalriVia.FTComponent c in comps)
 					{
-						_fdac_._f2eec_( null, ParentWnd._f1c9f_, c);
+						_fdac_.StretchConnectionLines( null, ParentWnd._f1c9f_, c);
 					}
 
 					_fdac_._f3009_( "~ActionAlignObjects");
@@ -1015,12 +1015,12 @@ namespace FluidTools
 					this.MarkDesignationUserDefined( theGroup);
 
 					// The group is added to the component list before RepairGroupLinks runs and before
-					// _f39ac_ works out its outer box from the members.
+					// RefreshLayerList works out its outer box from the members.
 					_fdac_.Components.Add( theGroup);
 
 					GalriVia.FTCircuit.RepairGroupLinks( _fdac_.Components);
 
-					theGroup._f39ac_(); //update outter x,y and width,height of new group
+					theGroup.RefreshLayerList(); //update outter x,y and width,height of new group
 
 					InvalidateAllViews( false);
 
@@ -1050,8 +1050,8 @@ namespace FluidTools
 						{
 							if( group.is_cross_reference_object) //convert links to attribs
 							{
-								GalriVia.FTComponent reference = group._f3920_();
-								GalriVia.FTComponent target = group._f3921_();
+								GalriVia.FTComponent reference = group.GetFirstComponentHavingElement();
+								GalriVia.FTComponent target = group.GetComponentHavingTarget();
 
 								//original links are converted to attribs now
 								if( reference != null)
@@ -1208,7 +1208,7 @@ namespace FluidTools
 						return true;
 					}
 
-					_fdac_._f2fb4_();
+					_fdac_.ResetAllCompPositions();
 
 					foreach( GalriVia.FTComponent c in comps)
 					{
@@ -1231,11 +1231,11 @@ namespace FluidTools
 
 							if( c.group_members != null && c.group_members.Count > 0)
 							{
-								c._f39a3_( 1, 1, deg, _fdac_.Components); //zur Berechnung der Gruppenbox
+								c.UpdatePositionSel( 1, 1, deg, _fdac_.Components); //zur Berechnung der Gruppenbox
 							}
 							else
 							{
-								c._f39b0_( 1, 1, deg, cx, cy, _fdac_.Components); //Komponente drehen
+								c.UpdateComponentTransform( 1, 1, deg, cx, cy, _fdac_.Components); //Komponente drehen
 							}
 						}
 						//else parent rotation will handle it
@@ -1263,7 +1263,7 @@ namespace FluidTools
 					// the final positions of its neighbours.
 					foreach( GalriVia.FTComponent c in comps)
 					{
-						_fdac_._f2eec_( null, ParentWnd._f1c9f_, c);
+						_fdac_.StretchConnectionLines( null, ParentWnd._f1c9f_, c);
 					}
 
 					return true;
@@ -1293,7 +1293,7 @@ namespace FluidTools
 						return true;
 					}
 
-					_fdac_._f2fb4_();
+					_fdac_.ResetAllCompPositions();
 
 					foreach( GalriVia.FTComponent com in c)
 					{
@@ -1313,11 +1313,11 @@ namespace FluidTools
 							{
 								// Groups are passed an angle of 0, so only the scale factors take
 								// effect.
-								com._f39a3_( scale_x, scale_y, 0, _fdac_.Components); //zur Berechnung der Gruppenbox
+								com.UpdatePositionSel( scale_x, scale_y, 0, _fdac_.Components); //zur Berechnung der Gruppenbox
 							}
 							else
 							{
-								com._f39b0_( scale_x, scale_y, 0, cx, cy, _fdac_.Components);
+								com.UpdateComponentTransform( scale_x, scale_y, 0, cx, cy, _fdac_.Components);
 							}
 						}
 					}
@@ -1340,7 +1340,7 @@ namespace FluidTools
 
 					foreach( GalriVia.FTComponent com in c)
 					{
-						_fdac_._f2eec_( null, ParentWnd._f1c9f_, com);
+						_fdac_.StretchConnectionLines( null, ParentWnd._f1c9f_, com);
 					}
 
 					// The undo entry is written only after every symbol, line and connection has

@@ -58,7 +58,7 @@ namespace FluidTools
 								this._f10bc_.AutoSize = false;
 							}
 							this._f10bc_.Tag = new _c9b_(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
-							Rectangle bounds = cell_text_box.GraphProps._f3650_(0.0, 0.0, 1.0);
+							Rectangle bounds = cell_text_box.GraphProps.GetRectangle(0.0, 0.0, 1.0);
 							// Cell bounds are unscaled, so they are multiplied by zoom and shifted
 							// by the offset; the extra 1 and the minus 1 in size keep the panel
 							// inside the cell border.
@@ -414,9 +414,9 @@ namespace FluidTools
 						}
 					}
 					FTProject project = this.ParentWnd._f1456_(this._fdac_);
-					if (project != null && project.StaticPosNo != null && project.StaticPosNo._f6054_)
+					if (project != null && project.StaticPosNo != null && project.StaticPosNo.EvaluatePosNo)
 					{
-						linkAttribute = project.StaticPosNo._f5dcb_;
+						linkAttribute = project.StaticPosNo.AttributeName;
 					}
 					if (contentRefs != null && contentRefs.Length != 0)
 					{
@@ -819,7 +819,7 @@ namespace FluidTools
 						if (project != null && project.StaticPosNo != null && linkedObjects.Count > 0)
 						{
 							bool linkedUpdated = false;
-							linkAttribute = project.StaticPosNo._f5dcb_;
+							linkAttribute = project.StaticPosNo.AttributeName;
 							// The confirmation for linked objects is shown once for the whole
 							// edit; a single linked value is used, taken from the last deferred
 							// reference.
@@ -887,7 +887,7 @@ namespace FluidTools
 					FTComponent ftcomponent = this.FindComponent((double)cell_props._f10bf_.X, (double)cell_props._f10bf_.Y, 1.0, out this._fe26_, out this._fe27_, out this._fe28_, true, true, true, true, this.DrawPanel);
 					if (ftcomponent != null)
 					{
-						Rectangle bounds = ftcomponent.GraphProps._f3650_(0.0, 0.0, 1.0);
+						Rectangle bounds = ftcomponent.GraphProps.GetRectangle(0.0, 0.0, 1.0);
 						// The 6-unit step lands inside the neighbouring cell; with dx and dy both
 						// zero it stays 6 units inside the top-left corner.
 						int x = bounds.Left + 6;
@@ -912,7 +912,7 @@ namespace FluidTools
 						double targetY;
 						// The point is transformed with the negated rotation so neighbours are
 						// found in the table's own frame when it is rotated.
-						_ff56_(x, y, ftcomponent, -ftcomponent.GraphProps.rotation, ftcomponent.GraphProps._f364f_(), out targetX, out targetY);
+						_ff56_(x, y, ftcomponent, -ftcomponent.GraphProps.rotation, ftcomponent.GraphProps.GetRect(), out targetX, out targetY);
 						this._fdac_.SetChangedFlag();
 						this._fe1c_ = new PointD(targetX, targetY)._f3327_();
 						return true;

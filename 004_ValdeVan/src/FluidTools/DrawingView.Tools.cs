@@ -29,7 +29,7 @@ namespace FluidTools
             _fdba_.Width = _fdba_.Height = 0;
             _fdb7_ = true;
             _fdbf_ = EditMode._e12_;
-            _fdac_._f2fb4_();
+            _fdac_.ResetAllCompPositions();
         }
         /// <summary>
         /// Permanent mode keeps a tool active after one use. Almost every Activate method below
@@ -702,7 +702,7 @@ namespace FluidTools
                             try
                             {
                                 con.component.changed = true;
-                                con.component._f3a59_(con);
+                                con.component.RemoveConnector(con);
                                 // The deleted connector IDs are collected in the component list's
                                 // _f2dab_ set.
                                 _fdac_.Components._f2dab_.Add(con.ID);

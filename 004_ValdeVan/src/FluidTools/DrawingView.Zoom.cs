@@ -344,8 +344,8 @@ namespace FluidTools
                 // The scroll area covers the larger of the page size plus 10, the configured
                 // minimum, and the drawing extent plus 5 percent. This keeps every part reachable
                 // by scrolling.
-                double width = Math.Max(_fdaf_, _fdac_._f26b1_._f187e_ + 10);
-                double height = Math.Max(_fdb0_, _fdac_._f26b1_._f187f_ + 10);
+                double width = Math.Max(_fdaf_, _fdac_._f26b1_.WidthPx + 10);
+                double height = Math.Max(_fdb0_, _fdac_._f26b1_.HeightPx + 10);
 
                 RectangleD extent = this._fdac_.GetRealExtent();
 
@@ -374,7 +374,7 @@ namespace FluidTools
 					GalriVia.FTComponent comp = FindComponent(edit_info._f10bf_.X, edit_info._f10bf_.Y, 1, out _fe26_, out _fe27_, out _fe28_, true, true, true, true, DrawPanel);
 					if (comp != null)
 					{
-                        Rectangle text_rect = comp.GraphProps._f3650_(0, 0, 1);
+                        Rectangle text_rect = comp.GraphProps.GetRectangle(0, 0, 1);
 
                         _f10bd_.Location = new PointD(text_rect.Location.X * zoom + _fe60_.X, text_rect.Location.Y * zoom + _fe60_.Y)._f3327_();
                         _f10bd_.Size = new GalriVia.SizeD(text_rect.Size.Width * zoom, text_rect.Height * zoom)._f3327_();
@@ -402,8 +402,8 @@ namespace FluidTools
 		{ 
 			try 
 			{ 
-                double width = Math.Max(_fdaf_, _fdac_._f26b1_._f187e_ + 10);
-                double height = Math.Max(_fdb0_, _fdac_._f26b1_._f187f_ + 10);
+                double width = Math.Max(_fdaf_, _fdac_._f26b1_.WidthPx + 10);
+                double height = Math.Max(_fdb0_, _fdac_._f26b1_.HeightPx + 10);
 
                 RectangleD extent = this._fdac_.GetRealExtent();
 

@@ -468,7 +468,7 @@ namespace FluidTools
 				// current view when the zoom differs or the scroll position moved by more than
 				// zero units.
 				return _fe5b_.zoom != 0
-					&& (!FTCompare._f3bf1_(zoom, _fe5b_.zoom) || FTCompare._f4091_(_fe60_, _fe5b_._fe5a_) > 0);
+					&& (!FTCompare._f3bf1_(zoom, _fe5b_.zoom) || FTCompare.Distance(_fe60_, _fe5b_._fe5a_) > 0);
 			}
 		}
 
@@ -537,7 +537,7 @@ namespace FluidTools
 				PointD scroll_pos = new PointD((PointF)DrawPanel.AutoScrollPosition);
 				// A cached value within a distance of 2 is returned unchanged, so small rounding
 				// drift in the integer scroll position does not move the cached point.
-				if(FTCompare._f4091_(_fe3e_, scroll_pos) < 2)
+				if(FTCompare.Distance(_fe3e_, scroll_pos) < 2)
 					return _fe3e_;
 				return _fe3e_ = scroll_pos;
 			}

@@ -125,7 +125,7 @@ namespace FluidTools
          List<string> names = new List<string>();
          // The returned index is the current strip's place in the names list, or negative when it
          // is not in the list; the names list is filled as a side effect.
-         int selectedIndex = GalriVia.FTCircuit._f2e23_(project, this.circ, stripName, component.ID, names);
+         int selectedIndex = GalriVia.FTCircuit.GetTerminalStripDesignations(project, this.circ, stripName, component.ID, names);
          foreach (string item in names)
          {
             this.comboBoxStrip.Items.Add(item);
@@ -170,7 +170,7 @@ namespace FluidTools
             {
                return;
             }
-            int position = strip.TerminalStrip._f39f0_(this.componentId);
+            int position = strip.TerminalStrip.GetTerminalNumber(this.componentId);
             // A position below 1 means this terminal is not yet on the strip, so the position
             // offered is one past the slot the second lookup returns, and the description is
             // turned on for display.
@@ -186,7 +186,7 @@ namespace FluidTools
                this.comboBoxPosition.Enabled = true;
                this.comboBoxPosition.Items.Clear();
                string text;
-               string[] array = strip.TerminalStrip._f39f3_(position, out text);
+               string[] array = strip.TerminalStrip.GetTerminalList(position, out text);
                if (array != null)
                {
                   foreach (string item in array)
@@ -376,7 +376,7 @@ namespace FluidTools
          this.circ.SetChangedFlag();
          this.circ._f2fb2_();
          component.changed = true;
-         GalriVia.DesignationFormat fmt = this.circ._f2ef8_(this.prj);
+         GalriVia.DesignationFormat fmt = this.circ.GetDesignationFormat(this.prj);
          if (component._e165_ == null)
          {
             component._e165_ = new GalriVia.FTComponent.TerminalInfo();
@@ -652,7 +652,7 @@ namespace FluidTools
          // This circuit's undo entry is recorded first, and its ID is passed to the other
          // circuits' entries so that they link to it.
          this.circ._f3009_("~ActionEditComponentProperties", true, false, -1L, false, false);
-         this.circ._f2fbb_();
+         this.circ.ClearHighlighting();
          this.circ._f2f46_();
          foreach (GalriVia.FTCircuit undoCircuit in undoCircuits)
          {

@@ -92,7 +92,7 @@ namespace FluidTools
             // choices are rebuilt from it.
             if (string.Equals(GalriVia.Options.FTOptions.TranslationTable.Ident, eventArgs.Ident, StringComparison.Ordinal))
             {
-                ComboBoxCell comboCell = eventArgs._f5a46_.GetOptionCell(GalriVia.Options.FTOptions.LanguageCustom.Ident) as ComboBoxCell;
+                ComboBoxCell comboCell = eventArgs.OptionsDialogControl.GetOptionCell(GalriVia.Options.FTOptions.LanguageCustom.Ident) as ComboBoxCell;
                 if (comboCell != null)
                 {
                     try

@@ -19,7 +19,7 @@ namespace FluidTools
                 GalriVia.FTCircuit._f2ef2_(_fdac_.Components, ref dictionary, ref prevdxy);
                 foreach (GalriVia.FTComponent c in _fdac_.Components)
                 {
-                    var nLayer = c._f39a2_ ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
+                    var nLayer = c.is_move_packed ? c._f399e_().GraphProps.layer : c.GraphProps.layer;
                     // Layer 0 is never taken, and only layers 1 to 255 pass, so the index into
                     // DrawingLayers.Layers stays in range.
                     if (nLayer != 0 && nLayer >= 0 && nLayer <= 255)
@@ -28,7 +28,7 @@ namespace FluidTools
                         // non-editable layer blocks the part.
                         if (_fdac_.DrawingLayers.Layers[nLayer] == null || _fdac_.DrawingLayers.Layers[nLayer].editable)
                         {
-                            if (c.group_members == null || c.group_members.Count <= 0 || c._f399f_(_fdac_.DrawingLayers.Layers))
+                            if (c.group_members == null || c.group_members.Count <= 0 || c.HasEditableLayer(_fdac_.DrawingLayers.Layers))
                             {
                                 if (c.ClassType != GalriVia.FTObject.ObjectType.TerminalStrip)
                                 {
@@ -97,10 +97,10 @@ namespace FluidTools
                         }
                     }
                 }
-                // _f2fb4_ runs only in FluidDrawV6 mode, after every part has been visited.
+                // ResetAllCompPositions runs only in FluidDrawV6 mode, after every part has been visited.
                 if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6))
                 {
-                    _fdac_._f2fb4_();
+                    _fdac_.ResetAllCompPositions();
                 }
             }
             catch

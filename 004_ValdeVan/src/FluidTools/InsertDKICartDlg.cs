@@ -136,7 +136,7 @@ namespace FluidTools
                 // A null IdentCode2 or the literal text "undefined" becomes an empty string.
                 dki.ident2 = pd.IdentCode2 == null || pd.IdentCode2 == "undefined" ? "" : pd.IdentCode2;
                 dki.type = pd.Type;
-                dki._f1918_ = pd._f624e_;
+                dki._f1918_ = pd.Manufacturer;
                 dki._f1f2a_ = pd.Description;
                 // _f1733_ stays null unless _f624d_ has text. Both fill methods accept null there.
                 if (!string.IsNullOrEmpty(pd._f624d_))

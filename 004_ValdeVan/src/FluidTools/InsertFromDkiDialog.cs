@@ -220,7 +220,7 @@ namespace FluidTools
 			{
 				foreach (DkiDbStruct dbs in list)
 				{
-					if (dbs._f1ecb_ == cupper)
+					if (dbs.SymUpper == cupper)
 					{
 						return symbol;
 					}
@@ -230,7 +230,7 @@ namespace FluidTools
 			{
 				foreach (DkiDbStruct dbs in list)
 				{
-					if (dbs._f49a8_ == cupper)
+					if (dbs.AltSymUpper == cupper)
 					{
 						return symbol;
 					}
@@ -915,7 +915,7 @@ namespace FluidTools
 					comboBoxDatabase.Items.Add(d);
 				}
 				comboBoxDatabase.SelectedIndex = (int)dbIndex;
-				// Databases other than index 0 always use the _f1ecb_ symbol field.
+				// Databases other than index 0 always use the SymUpper symbol field.
 				useDkiSymbol = (dbIndex > 0) || !mainFrame._f1aa9_._f25ce_;
 
 				resultGridMargin = Size - dataGridViewResults.Size;
@@ -1410,7 +1410,7 @@ namespace FluidTools
 						if (!string.IsNullOrEmpty(dbs._f1f2e_[i][1]))
 						{
 							string attr = dbs._f1f2e_[i][0];
-							if (!string.IsNullOrEmpty(attr) && !FTConst._f3fe4_(attr) && !dict.ContainsKey(attr))
+							if (!string.IsNullOrEmpty(attr) && !FTConst.IsApplicationUri(attr) && !dict.ContainsKey(attr))
 							{
 								dict.Add(attr, index++);
 							}
@@ -1630,7 +1630,7 @@ namespace FluidTools
 
 			try
 			{
-				if (search_attribs.ContainsKey(FTConst._f3fc9_)) { best = Math.Min(best, MatchRank(dbs._f28d6_, dbs._f49a4_, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst._f3fc9_)) { best = Math.Min(best, MatchRank(dbs.PartNoUpper, dbs.PartNoCompact, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fca_) && dbs._f1733_ != null)
 				{
 					foreach (DkiDbStruct.CustomPartNumberEntry df in dbs._f1733_)
@@ -1641,9 +1641,9 @@ namespace FluidTools
 						}
 					}
 				}
-				if (search_attribs.ContainsKey(FTConst._f3fc8_)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs._f1ecb_ : dbs._f49a8_, dbs._f49ad_, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst._f3fc8_)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs.SymUpper : dbs.AltSymUpper, dbs.SymCompact, search_list[0], fuzzy)); }
 				if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
-				if (search_attribs.ContainsKey(FTConst._f3fcb_)) { best = Math.Min(best, MatchRank(dbs._f49b7_, dbs._f49b9_, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst._f3fcb_)) { best = Math.Min(best, MatchRank(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fd0_)) { best = Math.Min(best, MatchRank(dbs._f49bc_, null, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst._f3fd3_)) { best = Math.Min(best, MatchRank(dbs._f1f2d_, null, search_list[0], fuzzy)); }
 
@@ -1651,8 +1651,8 @@ namespace FluidTools
 				{
 					// These two fields are always matched as substrings, whatever the fuzzy
 					// setting.
-					if (search_attribs.ContainsKey(FTConst._f3fd1_)) { best = Math.Min(best, MatchRank(dbs._f49bf_, dbs._f49c1_, input_word, true)); }
-					if (search_attribs.ContainsKey(FTConst._f3fd2_)) { best = Math.Min(best, MatchRank(dbs._f49c4_, dbs._f49c6_, input_word, true)); }
+					if (search_attribs.ContainsKey(FTConst._f3fd1_)) { best = Math.Min(best, MatchRank(dbs.CodeUpper, dbs.info_text, input_word, true)); }
+					if (search_attribs.ContainsKey(FTConst._f3fd2_)) { best = Math.Min(best, MatchRank(dbs.article_no_upper, dbs.article_no_stripped, input_word, true)); }
 					if (dbs._f1f2e_ != null)
 					{
 						foreach (string[] s in dbs._f1f2e_)
@@ -2002,7 +2002,7 @@ namespace FluidTools
 					// Contains is a substring test, so a part listing several symbols matches the
 					// requested one. The entry is cloned so that the shared catalogue entry keeps
 					// its full symbol list while this row shows only the requested symbol.
-					if (sym_name != null && rdk._f49aa_(useDkiSymbol) != null && rdk._f49aa_(useDkiSymbol).Contains(sym_name))
+					if (sym_name != null && rdk.GetSym(useDkiSymbol) != null && rdk.GetSym(useDkiSymbol).Contains(sym_name))
 					{
 						// Show the symbol that belongs to this module when filtering.
 						rdk = rdk.Clone();
@@ -2012,22 +2012,22 @@ namespace FluidTools
 						}
 						else
 						{
-							rdk._f49a7_ = sym_name;
+							rdk.AltSym = sym_name;
 						}
 					}
 					// With the filter on, a part is kept if its symbol equals sym_name, if
 					// sym_name is "*" and the part has any symbol, or if it passes the
 					// configurable valve or cylinder check.
 					if (!show_all && sym_name != null && sym_name.Length > 0 &&
-						sym_name != rdk._f49aa_(useDkiSymbol) &&
-						(rdk._f49aa_(useDkiSymbol) == null || sym_name != "*" || rdk._f49aa_(useDkiSymbol).Length <= 0) &&
-						!IsMatchingValve(sym_name, rdk._f49aa_(useDkiSymbol), pinCount, connectionCount) &&
-						!IsMatchingCylinder(sym_name, rdk._f49aa_(useDkiSymbol), pinCount))
+						sym_name != rdk.GetSym(useDkiSymbol) &&
+						(rdk.GetSym(useDkiSymbol) == null || sym_name != "*" || rdk.GetSym(useDkiSymbol).Length <= 0) &&
+						!IsMatchingValve(sym_name, rdk.GetSym(useDkiSymbol), pinCount, connectionCount) &&
+						!IsMatchingCylinder(sym_name, rdk.GetSym(useDkiSymbol), pinCount))
 					{
 						continue;
 					}
 					if (!show_all && part_nr != null && sym_name != null && sym_name.Length > 0 &&
-						string.IsNullOrEmpty(rdk.sym) && string.IsNullOrEmpty(rdk._f49a7_))
+						string.IsNullOrEmpty(rdk.sym) && string.IsNullOrEmpty(rdk.AltSym))
 					{
 						// The Dki part has no symbol defined.
 						continue;
@@ -2109,7 +2109,7 @@ namespace FluidTools
 						}
 						else if (attr == FTConst._f3fc8_)
 						{
-							dgvr.Value = rdk._f49aa_(useDkiSymbol);
+							dgvr.Value = rdk.GetSym(useDkiSymbol);
 						}
 						else if (attr == FTConst._f3ff0_)
 						{
@@ -2138,11 +2138,11 @@ namespace FluidTools
 						else if (attr == "~InfoCol")
 						{
 							dgvr.Value = rdk.info_id_s;
-							if (!FTCompare._f4085_(rdk.color_s, Color.Transparent))
+							if (!FTCompare.AreColorsSame(rdk.color_s, Color.Transparent))
 							{
 								dgvr.Style.ForeColor = rdk.color_s;
 							}
-							if (!FTCompare._f4085_(rdk.bg_color_s, Color.Transparent))
+							if (!FTCompare.AreColorsSame(rdk.bg_color_s, Color.Transparent))
 							{
 								dgvr.Style.BackColor = rdk.bg_color_s;
 							}
@@ -2174,11 +2174,11 @@ namespace FluidTools
 					}
 					dgr.Cells.AddRange(cells);
 
-					if (!FTCompare._f4085_(rdk.color, Color.Transparent))
+					if (!FTCompare.AreColorsSame(rdk.color, Color.Transparent))
 					{
 						dgr.DefaultCellStyle.ForeColor = rdk.color;
 					}
-					if (!FTCompare._f4085_(rdk._f2e82_, Color.Transparent))
+					if (!FTCompare.AreColorsSame(rdk._f2e82_, Color.Transparent))
 					{
 						dgr.DefaultCellStyle.BackColor = rdk._f2e82_;
 					}
@@ -2372,7 +2372,7 @@ namespace FluidTools
 						try
 						{
 							DkiDbStruct dbs = (DkiDbStruct)dgvr.Tag;
-							if (!string.IsNullOrEmpty(dbs._f49aa_(useDkiSymbol)) && dbs._f49aa_(useDkiSymbol).Contains(sym_name))
+							if (!string.IsNullOrEmpty(dbs.GetSym(useDkiSymbol)) && dbs.GetSym(useDkiSymbol).Contains(sym_name))
 							{
 								// Option for multiple symbols. Show the symbol that was selected.
 								dbs = dbs.Clone();
@@ -2382,7 +2382,7 @@ namespace FluidTools
 								}
 								else
 								{
-									dbs._f49a7_ = sym_name;
+									dbs.AltSym = sym_name;
 								}
 							}
 							// Parts with a length range or more than one variant go through
@@ -2768,7 +2768,7 @@ namespace FluidTools
 			try
 			{
 				FTCircuit circuit = new FTCircuit(mainFrame._f132f_);
-				string symbols = dki ? part.sym : part._f49a7_;
+				string symbols = dki ? part.sym : part.AltSym;
 
 				// Add all symbols in sym
 				try

@@ -927,7 +927,7 @@ namespace FluidTools
                 {
                     // For libraries with _f4375_ set, the circuit takes the id and designation of
                     // the first component that has a connector with _f3a98_ set.
-                    FTConnector connector = comp._f3a6d_();
+                    FTConnector connector = comp.GetVirtualConnector();
                     if (connector != null && connector._f3a98_ != null)
                     {
                         circ._f2dac_ = connector._f3a98_._f3a7d_;
@@ -974,7 +974,7 @@ namespace FluidTools
                             comp.GraphProps._f3604_ = comp.GraphProps.extent;
                             if (circ._f2dac_ > 0L)
                             {
-                                FTConnector connector = comp._f3a6d_();
+                                FTConnector connector = comp.GetVirtualConnector();
                                 if (connector != null && connector._f3a98_ != null)
                                     connector._f3a98_._f3a7d_ = circ._f2dac_;
                             }

@@ -375,7 +375,7 @@ namespace FluidTools
             }
             else
             {
-                FTTreeNode inherit_node = circ._f2ef7_(prj);
+                FTTreeNode inherit_node = circ.GetInheritedFormatPage(prj);
                 if (inherit_node != null)
                 {
                     mainFrame._f1dd6_(mainFrame._f1456_(circ), inherit_node, null, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, ParentDlg);
@@ -426,7 +426,7 @@ namespace FluidTools
 
             if (prj != null)
             {
-                sharedAttributeKey = prj.StaticPosNo?._f5dcb_;
+                sharedAttributeKey = prj.StaticPosNo?.AttributeName;
                 if (!string.IsNullOrEmpty(sharedAttributeKey))
                 {
                     sharedAttributeValue = line.GetAttributeValue(sharedAttributeKey);
@@ -919,7 +919,7 @@ namespace FluidTools
                 }
                 else if (checkBoxDisplayDesignation.Checked)
                 {
-                    DesignationFormat info = circ._f2ef8_(prj);
+                    DesignationFormat info = circ.GetDesignationFormat(prj);
                     line._f34f1_(circ, line._f3586_(info), prj, true);
                 }
             }
@@ -959,8 +959,8 @@ namespace FluidTools
                     dataGridViewUserAttributes.Rows.Add(row2);
                 }
             }
-            circ._f331d_(line, dataGridViewUserAttributes, lineGraphId, prj);
-            circ._f331f_(line, dataGridViewCatalogue, lineGraphId, prj);
+            circ.ApplyUserAttributes(line, dataGridViewUserAttributes, lineGraphId, prj);
+            circ.ApplyAutoAttributes(line, dataGridViewCatalogue, lineGraphId, prj);
 
             // A non-empty part number is written as a catalogue attribute if the catalogue defines
             // one, otherwise as a line attribute. The description below follows the same rule.
@@ -1037,11 +1037,11 @@ namespace FluidTools
 
             circ._f3009_("~ActionEditProperties", true, false, -1, false, false);
 
-            circ._f2fbb_();
+            circ.ClearHighlighting();
 
             if (prj != null &&
                 prj.StaticPosNo != null &&
-                prj.StaticPosNo._f6054_)
+                prj.StaticPosNo.EvaluatePosNo)
             {
                 bool write_multiple_files = false;
                 if (!string.IsNullOrEmpty(sharedAttributeKey))
@@ -2309,7 +2309,7 @@ namespace FluidTools
                                         // The connector position code picks the orientation: 4/6
                                         // give left or right, and 8/2 give top or bottom, with the
                                         // choice reversed by the direction.
-                                        if (connector._f3aaf_() == 4)
+                                        if (connector.GetLineDirection() == 4)
                                         {
                                             if (status)
                                             {
@@ -2320,7 +2320,7 @@ namespace FluidTools
                                                 complist.GraphProps._f22f3_ = FTComponent.ComponentGraphics.TriConStyle.INTR;
                                             }
                                         }
-                                        if (connector._f3aaf_() == 6)
+                                        if (connector.GetLineDirection() == 6)
                                         {
                                             if (status)
                                             {
@@ -2331,7 +2331,7 @@ namespace FluidTools
                                                 complist.GraphProps._f22f3_ = FTComponent.ComponentGraphics.TriConStyle.INTL;
                                             }
                                         }
-                                        if (connector._f3aaf_() == 8)
+                                        if (connector.GetLineDirection() == 8)
                                         {
                                             if (status)
                                             {
@@ -2342,7 +2342,7 @@ namespace FluidTools
                                                 complist.GraphProps._f22f3_ = FTComponent.ComponentGraphics.TriConStyle.INTB;
                                             }
                                         }
-                                        if (connector._f3aaf_() == 2)
+                                        if (connector.GetLineDirection() == 2)
                                         {
                                             if (status)
                                             {

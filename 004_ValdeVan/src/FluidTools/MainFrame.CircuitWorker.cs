@@ -255,7 +255,7 @@ namespace FluidTools
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         sr_updated = false;
-                        fin.components = FTCircuit._f30af_(fin.components, fin.ref_circ, fin._f1b3b_, this_fin_com_ptr, worker, out sr_updated);
+                        fin.components = FTCircuit.UpdateTerminalJumpers(fin.components, fin.ref_circ, fin._f1b3b_, this_fin_com_ptr, worker, out sr_updated);
                         if (sr_updated) fin.changed_flag = true;
                         if (net_name_conflict_chg) fin._f1b49_ = true;
                         if (sr_updated) fin._f1b4b_ = fin._f1b4c_ = true;
@@ -321,7 +321,7 @@ namespace FluidTools
                         if (_f1aa9_._f2300_)
                         {
                             fin.components = FTCircuit.RunDesignChecks(fin.components, fin.ref_circ, _f401_,
-                                fin.ref_circ._f26b1_._f34bb_(), fin._f1b3b_, _f1aa9_._f1753_, worker);
+                                fin.ref_circ._f26b1_.GetPageSize(), fin._f1b3b_, _f1aa9_._f1753_, worker);
                             if (worker.CancellationPending)
                                 { e.Cancel = true; goto entry; }
                         }

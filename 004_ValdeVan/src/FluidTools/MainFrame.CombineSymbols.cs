@@ -50,7 +50,7 @@ namespace FluidTools
 								double minX = double.MaxValue;
 								foreach (var xcoord in xcoords)
 								{
-									if (xcoord._f39c2_)
+									if (xcoord.AnyConnections)
 									{
 										var extent = xcoord.GraphProps.GetRealExtent();
 										if (extent.Left < minX) minX = extent.Left;
@@ -107,7 +107,7 @@ namespace FluidTools
                                         List<FTComponent> newSel = new List<FTComponent>();
                                         foreach (FTComponent comp in circuit.Components)
                                         {
-                                            if (comp._f39bd_ && comp._f34d7_._f14d8_ == mptsym.ID)
+                                            if (comp.HasPneumaticHydraulicConnectors && comp._f34d7_._f14d8_ == mptsym.ID)
                                             {
                                                 FTComponent parent = comp._f399d_();
                                                 // A lone ungrouped terminal part linked to the
@@ -118,7 +118,7 @@ namespace FluidTools
                                                 {
                                                     parent = new FTComponent(FTObject.ObjectType._e166_);
                                                     parent.group_members = new FTCircuit.ComponentList<FTComponent>() { comp };
-                                                    var subele = comp._f3a4f_();
+                                                    var subele = comp.GetAllRelatedComponents();
                                                     if (subele != null && subele.Count > 0)
                                                     {
                                                         parent.group_members.AddRange(subele);
@@ -126,7 +126,7 @@ namespace FluidTools
                                                     comp.GroupParent = parent;
                                                     newSel.Add(parent);
                                                 }
-                                                if (parent != null && parent._f3995_ && parent.group_members != null && !masterCircuits.ContainsKey(parent))
+                                                if (parent != null && parent.is_named_root_obj && parent.group_members != null && !masterCircuits.ContainsKey(parent))
                                                 {
                                                     masterCircuits.Add(parent, circuit);
 
@@ -141,7 +141,7 @@ namespace FluidTools
                                         {
                                             circuit.Components.Add(newComp);
                                             FTCircuit.RepairGroupLinks(circuit.Components);
-                                            newComp._f39ac_();
+                                            newComp.RefreshLayerList();
                                         }
                                     }
                                     catch { }
@@ -172,7 +172,7 @@ namespace FluidTools
                                         // one set.
                                         foreach (FTComponent curr in allmastercomps)
                                         {
-                                            if (!compModule.ContainsKey(curr) && curr._f39c2_)
+                                            if (!compModule.ContainsKey(curr) && curr.AnyConnections)
                                             {
                                                 HashSet<FTConnector>                   tempVisited = new HashSet<FTConnector>();
                                                 foreach (var connector in curr.GetAllConnectors())
@@ -322,7 +322,7 @@ namespace FluidTools
                                                         {
                                                             foreach (var ccon in current._f1e04_)
                                                             {
-                                                                ccon._f3ac4_();
+                                                                ccon.Disconnect();
                                                             }
                                                             HashSet<FTComponent> visited = new HashSet<FTComponent>();
                                                             foreach (var comp in current.comps)
@@ -428,7 +428,7 @@ namespace FluidTools
                                             {
                                                 foreach (FTConnector conn in comp.GetAllConnectors())
                                                 {
-                                                    if (conn.connection != null && conn.connection.component != null && conn.connection.component._f3a53_)
+                                                    if (conn.connection != null && conn.connection.component != null && conn.connection.component.IsCompact)
                                                     {
                                                         string circuitName = comp._f3519_(FTConst._f4007_);
                                                         if (string.IsNullOrEmpty(circuitName)) break;
@@ -698,7 +698,7 @@ namespace FluidTools
 												if (!string.IsNullOrEmpty(circuitName) && foundCircuitMap.ContainsKey(circuitName) && foundCircuitMap[circuitName].Count == 2)
 												{
 													pmpVisited.Add(current);
-													foreach (FTComponent subComp in current._f3a4f_())
+													foreach (FTComponent subComp in current.GetAllRelatedComponents())
 													{
 														pmpVisited.Add(subComp);
 													}
@@ -716,11 +716,11 @@ namespace FluidTools
                                                                     {
                                                                         newProcess.Add(subCon);
                                                                     }
-																	subCon._f3ac4_();
+																	subCon.Disconnect();
 																}
 															}
 
-															currCon._f3ac4_();
+															currCon.Disconnect();
 														}
 													}
 												}
@@ -886,14 +886,14 @@ namespace FluidTools
 												var name = current._f3519_(FTConst._f4007_);
 												if (!string.IsNullOrEmpty(name))
                                                 {
-													var cons = current._f3a60_();
+													var cons = current.GetConnectedConnectors();
 													if (cons != null && cons.Count == 1 && cons[0].connection != null)
                                                     {
 														var con = cons[0].connection;
 														if (counterMap.ContainsKey(name))
                                                         {
 															var comp = counterMap[name];
-															var ocon = comp._f3a60_()[0].connection;
+															var ocon = comp.GetConnectedConnectors()[0].connection;
 
 															try
 															{
@@ -916,8 +916,8 @@ namespace FluidTools
 																}
 																FTLine firstLine = (!line.designation.StartsWith("?")) ? line : oline;
 																firstLine = firstLine.Clone(true, true, false);
-																con._f3ac4_();
-																ocon._f3ac4_();
+																con.Disconnect();
+																ocon.Disconnect();
 																con.Connect(null, cir, ocon, false, null, -1, null, -1, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, _fe55_, null);
 																firstLine.GraphProps.point = con.line.GraphProps.point;
 																con.line = firstLine;
@@ -966,7 +966,7 @@ namespace FluidTools
 
 									cir._ff61_();
 									FTCircuit.RepairGroupLinks(cir.Components);
-									mainmptsym._f39ac_();
+									mainmptsym.RefreshLayerList();
 									
 									CheckCancel(100, ref dlg);
 
@@ -976,7 +976,7 @@ namespace FluidTools
 									{
 										foreach (var current in allComps[com])
 										{
-											if (current._f39c2_)
+											if (current.AnyConnections)
 											{
 
 												var ext = current.GraphProps.GetRealExtent();
@@ -1021,7 +1021,7 @@ namespace FluidTools
 										}
 									}
 
-									mainmptsym._f39af_(FTComponent.ComponentGraphics._f361c_.Selected);
+									mainmptsym.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
 									var extent = FTCircuit.GetRealExtent(cir.Components);
 									// After moving, the drawing is shifted back so that no part of
 									// it lies at a negative coordinate.

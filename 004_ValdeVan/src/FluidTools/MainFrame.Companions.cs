@@ -304,9 +304,9 @@ namespace FluidTools
 						{
 							if (!circ_ids.ContainsKey(c.ID))
 							{
-								// Components with _f39a2_ set are not added themselves, but their
+								// Components with is_move_packed set are not added themselves, but their
 								// connectors and lines still are.
-								if (!c._f39a2_)
+								if (!c.is_move_packed)
 									circ_ids.Add(c.ID, circ);
 								foreach (FTConnector ct in c.GetAllConnectors(connectors))
 								{
@@ -629,7 +629,7 @@ namespace FluidTools
 						circ._f3012_();
 					// These three calls run after both OK and Cancel, so they match the state
 					// changes made before the dialog opened.
-					circ._f2fbb_();
+					circ.ClearHighlighting();
 					circ._f2e58_();
 					circ._f2f46_();
 				}
@@ -689,7 +689,7 @@ namespace FluidTools
 				}
 				else
 					circ._f3012_();
-				circ._f2fbb_();
+				circ.ClearHighlighting();
 				circ._f2e58_();
 				circ._f2f46_();
 			}

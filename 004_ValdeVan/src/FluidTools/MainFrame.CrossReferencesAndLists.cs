@@ -160,7 +160,7 @@ namespace FluidTools
           for (; ; )
           {
             comp.ExtProps.prefix_sign = pattern + num.ToString();
-            comp.designation = comp._f34e5_(circ._f2ef8_(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
+            comp.designation = comp._f34e5_(circ.GetDesignationFormat(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
             if (!ht.ContainsKey(comp.designation))
             {
               break;
@@ -171,7 +171,7 @@ namespace FluidTools
         else
         {
           comp.ExtProps.prefix_sign = pattern + "1";
-          comp.designation = comp._f34e5_(circ._f2ef8_(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
+          comp.designation = comp._f34e5_(circ.GetDesignationFormat(Project), circ._f2eff_(Project), "", "", circ._f2e30_);
         }
 
         // The body runs exactly once. The loop only groups the create and cancel paths.

@@ -191,12 +191,12 @@ namespace FluidTools {
 				Options.FTOptions.ExportPDFLinks.Value = GalriVia.SharedResources.exportCrossReferenceLinks;
 				Options.FTOptions.UnplacedObjects.Value = _f2591_;
 
-				Options.FTOptions.DesignationFormatStringFluidic.Value._f59d5_ = _f22f5_;
-				Options.FTOptions.DesignationFormatStringElectric.Value._f59d5_ = _f22f6_;
-				Options.FTOptions.DesignationFormatStringUserDefined.Value._f59d5_ = _f22f7_;
+				Options.FTOptions.DesignationFormatStringFluidic.Value.Format = _f22f5_;
+				Options.FTOptions.DesignationFormatStringElectric.Value.Format = _f22f6_;
+				Options.FTOptions.DesignationFormatStringUserDefined.Value.Format = _f22f7_;
 				Options.FTOptions.AutoDesignationEnumeration.Value = _f10a7_;
 				Options.FTOptions.AutoDesignationConsiderProject.Value = _f22f8_;
-				Options.FTOptions.ReferenceFormatString.Value._f59d5_ = _f22f9_;
+				Options.FTOptions.ReferenceFormatString.Value.Format = _f22f9_;
 				Options.FTOptions.ReferenceSuppressInherited.Value = _f2585_;
 				Options.FTOptions.FrameFluidicDesignationText.Value = _f404_;
 				Options.FTOptions.FrameElectricDesignationText.Value = _f405_;

@@ -376,7 +376,7 @@ namespace FluidTools
                             GalriVia.FTConnector[] connectors = comp.GetAllConnectors();
                             foreach (GalriVia.FTConnector old_connector in connectors)
                             {
-                                GalriVia.FTConnector new_connector = new_main._f3a6c_(old_connector._f2e1f_);
+                                GalriVia.FTConnector new_connector = new_main.FindConnectorByIdent(old_connector._f2e1f_);
                                 if (new_connector != null && old_connector._f3a98_ != null)
                                 {
                                     new_connector._f3a98_ = old_connector._f3a98_.Clone();
@@ -945,7 +945,7 @@ namespace FluidTools
                                 double minY = 10000000;
                                 foreach (GalriVia.FTComponent comp in pasteObjects)
                                 {
-                                    GalriVia.RectangleD rect = comp.GraphProps._f3652_();
+                                    GalriVia.RectangleD rect = comp.GraphProps.GetRealRect();
                                     if (rect.X < minX)
                                     {
                                         minX = rect.X;

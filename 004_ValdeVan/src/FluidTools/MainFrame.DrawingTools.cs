@@ -793,11 +793,11 @@ namespace FluidTools
 								c = comp.GraphProps.text_box.color;
 							}
 
-						// _f4086_ on the running value is the "nothing seen yet" test, so the
+						// ColorIsTransparent on the running value is the "nothing seen yet" test, so the
 						// first colour read starts the comparison.
-						if ( FTCompare._f4086_( line_color))
+						if ( FTCompare.ColorIsTransparent( line_color))
                             line_color = c;
-                        else if ( !FTCompare._f4085_( c, line_color))
+                        else if ( !FTCompare.AreColorsSame( c, line_color))
                             return Color.Transparent;
                         }
 					}
@@ -807,9 +807,9 @@ namespace FluidTools
                     {
                     foreach ( FTLine line in sel_lines)
                         {
-                        if ( FTCompare._f4086_( line_color))
+                        if ( FTCompare.ColorIsTransparent( line_color))
                             line_color = line.GraphProps.color;
-                        else if ( !FTCompare._f4085_( line.GraphProps.color, line_color))
+                        else if ( !FTCompare.AreColorsSame( line.GraphProps.color, line_color))
                             return Color.Transparent;
                         }
                     }
@@ -913,7 +913,7 @@ namespace FluidTools
 				List<FTLine> sel_lines;
 				Color prev_line_color = GetSelectionColor( out sel_comps, out sel_lines);
 				if ( sel_comps.Count + sel_lines.Count > 0 &&
-					 !FTCompare._f4085_( line_color, prev_line_color) &&
+					 !FTCompare.AreColorsSame( line_color, prev_line_color) &&
 					 _fd00_( SharedResources.TransProg( "~QuestionAssignPropertiesToSelectedObjects"),
 						AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning) == DialogResult.Yes)
 					{

@@ -53,7 +53,7 @@ namespace FluidTools
 						// and the selection is then read again.
 						if (comp_list.Count == 1)
 						{
-							if (comp_list[0]._f3995_ || comp_list[0]._f3993_)
+							if (comp_list[0].is_named_root_obj || comp_list[0]._f3993_)
 							{
 								_f1aca_._f10f9_(false, false);
 
@@ -465,8 +465,8 @@ namespace FluidTools
 			System.Drawing.Printing.PaperSize paper = _f21da_.DefaultPageSettings.PaperSize;
 			// Both paper limits are truncated to whole hundredths of an inch to match PaperSize
 			// units; e.g. 8.2675 becomes 826.
-			double square_required = (int)(_f1aca_._fdac_._f26b1_._f34b8_ * 100);  // core returns values with more than just 1/100 inch accuracy - must do a rounding here
-			double min_width = (int)(_f1aca_._fdac_._f26b1_._f34ba_ * 100);
+			double square_required = (int)(_f1aca_._fdac_._f26b1_.WidthInch * 100);  // core returns values with more than just 1/100 inch accuracy - must do a rounding here
+			double min_width = (int)(_f1aca_._fdac_._f26b1_.HeightInch * 100);
 
 			// Walks every paper the printer offers. While the current choice is too small in
 			// either direction, any paper at least as large by area replaces it if its aspect
@@ -807,7 +807,7 @@ namespace FluidTools
 							if (!_f1e67_._f26fd_.Checked)
 								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(single_print_circ.file_name) + ".bin";
 
-							file_dlg._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+							file_dlg.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 							file_dlg._f3c7e_.AddExtension = true;
 
 							file_dlg._f3c7e_.Filter = SharedResources.TransProg("~FileTypeBinaryFiles") + " (*.bin)|*.bin|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";

@@ -403,7 +403,7 @@ namespace FluidTools
         // capped at 100. The embedded tool is then extracted into the pic folder and run with
         // /auto, with that folder as the working directory. Its AllInOne.bin output replaces
         // img.bin, which is converted to img.db. Finally the temporary tool, the .bin and the
-        // source JPGs are deleted, so the next start skips this step. If _f191d_ returns false,
+        // source JPGs are deleted, so the next start skips this step. If ShrinkImages returns false,
         // nothing is deleted.
         Func<CancellableProgressDialog, CancellationToken, Task> convertImageContent = (dlg, token) =>
         {
@@ -413,7 +413,7 @@ namespace FluidTools
             string[] binImgFiles = Directory.GetFiles(binImgFolder, "*.jpg", SearchOption.TopDirectoryOnly);
             if ((binImgFiles != null) && (binImgFiles.Length > 0))
             {
-              if (ImageUtils._f191d_(binImgFiles, 360, 240, (n) => { dlg.ProgressPosition = Math.Min(100, n); }, token))
+              if (ImageUtils.ShrinkImages(binImgFiles, 360, 240, (n) => { dlg.ProgressPosition = Math.Min(100, n); }, token))
               {
                 string fhpath = Path.Combine(binImgFolder, "FluidToolsPicManager.exe");
                 using (Stream strm = Assembly.GetExecutingAssembly().GetManifestResourceStream("FluidTools.Resources.FluidToolsPicManager.exe"))

@@ -306,7 +306,7 @@ namespace FluidTools
                             // Moves the anchor by the offset between the two origins, so the new
                             // diagram takes the old one's place. Old origin (100,50) and new (0,0)
                             // give a shift of (100,50).
-                            nc0.GraphProps._f364a_(c.GraphProps.origin.X - nc0.GraphProps.origin.X, c.GraphProps.origin.Y - nc0.GraphProps.origin.Y);
+                            nc0.GraphProps.MoveOrigin(c.GraphProps.origin.X - nc0.GraphProps.origin.X, c.GraphProps.origin.Y - nc0.GraphProps.origin.Y);
                             nc0._f3912_(c.GraphProps.rotation, c.GraphProps.center.X, c.GraphProps.center.Y, false);
                             nc0.GraphProps.state = c.GraphProps.state;
                             // The old component and its member components are removed before the
@@ -441,7 +441,7 @@ namespace FluidTools
         void MenuItemImportDXF_Click(object sender, System.EventArgs e)
         {
             GalriVia.UIFileDialog d =new GalriVia.UIFileDialog(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
-                {_f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
+                {PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
             ;
             DialogResult dresult = d.ShowDialog(this);
             String fn = d._f3c7d_.FileName;
@@ -639,7 +639,7 @@ namespace FluidTools
 
 			        var d = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 			        d._f3c7e_.FileName = exportParams.filename;
-			        d._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+			        d.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 			        d._f3c7e_.AddExtension = true;
 			        string ext = exportParams.format.ToLower();
 			        d._f3c7e_.DefaultExt = ext;

@@ -245,7 +245,7 @@ namespace FluidTools
                                 // Only the last clone component can move to the object-browser
                                 // circuit. It is taken out of comps before placement, so it is
                                 // never positioned on the page or added to the schematic.
-                                if (comps.Count > 0 && comps.Last()._f3a52_ && SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser) && prj != null)
+                                if (comps.Count > 0 && comps.Last().Marked && SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser) && prj != null)
                                 {
                                     mapping_circuit = prj._f43b6_(true);
                                     if (mapping_circuit != null)
@@ -324,8 +324,8 @@ namespace FluidTools
 
                                     // data_set limits the part data to the first eligible
                                     // component of each clone. Texts (attached_object set), components
-                                    // flagged _f39a2_ and build-2 components are skipped.
-                                    if (comp.attached_object == null && !comp._f39a2_ && !data_set)
+                                    // flagged is_move_packed and build-2 components are skipped.
+                                    if (comp.attached_object == null && !comp.is_move_packed && !data_set)
                                     {
                                         if (comp.DKI == null || comp.DKI.build != 2)
                                         {
@@ -373,7 +373,7 @@ namespace FluidTools
                                                     }
                                                     if (string.IsNullOrEmpty(main_symbol.DkiDbStruct._f3a00_))
                                                     {
-                                                        browser_comp = _f1f50_(comp, circ._f2ef8_(prj), parent_comp);
+                                                        browser_comp = _f1f50_(comp, circ.GetDesignationFormat(prj), parent_comp);
                                                     }
                                                     if (browser_comp != null)
                                                     {
@@ -428,7 +428,7 @@ namespace FluidTools
                                                 catch { }
                                                 foreach (FTComponent local_comp in all_new_comps)
                                                 {
-                                                    if (local_comp.attached_object == null && !local_comp._f39a2_)
+                                                    if (local_comp.attached_object == null && !local_comp.is_move_packed)
                                                     {
                                                         if (local_comp.DKI == null || local_comp.DKI.build != 2)
                                                         {
@@ -477,7 +477,7 @@ namespace FluidTools
                                                                 {
                                                                     if (linked_comp._f34d7_._f14d8_ == parent_comp.ID)
                                                                     {
-                                                                        FTConnector linked_port = linked_comp._f3a6c_(parent_parts[1]);
+                                                                        FTConnector linked_port = linked_comp.FindConnectorByIdent(parent_parts[1]);
                                                                         if (linked_port != null && !linked_ports.Contains(linked_port.ID))
                                                                         {
                                                                             parent = linked_comp;
@@ -562,7 +562,7 @@ namespace FluidTools
                                                     // throws here, and the catch skips that text.
                                                     if (text.GraphProps.text_box._f3259_ != null & text.GraphProps.text_box._f3259_.Length == 1)
                                                     {
-                                                        FTComponent.ComponentAttribute attribute = owner._f3a77_(text.GraphProps.text_box._f3259_[0]);
+                                                        FTComponent.ComponentAttribute attribute = owner.GetAttribute(text.GraphProps.text_box._f3259_[0]);
                                                         if (attribute != null && text.GraphProps.text_box._f3259_[0] == attribute.ID)
                                                         {
                                                             attribute._f3970_ = null;
@@ -737,7 +737,7 @@ namespace FluidTools
                     // An empty cluster ends the whole layout, so later clusters keep their
                     // positions. Only non-empty clusters are added, so this should not happen.
                     if (comps.Count < 1) { return; }
-                    // Attached components (_f3a4f_, _f3979_) move with their cluster. Components
+                    // Attached components (GetAllRelatedComponents, _f3979_) move with their cluster. Components
                     // at the origin (-1,-1) are treated as unplaced and left out of both the
                     // bounds and the move.
                     List<FTComponent> over_all_comps = new(comps);
@@ -745,7 +745,7 @@ namespace FluidTools
                     foreach (FTComponent comp in comps)
                     {
                         bounds.Combine(comp.GetExtentWithAttachedObjects());
-                        foreach (FTComponent cp in comp._f3a4f_())
+                        foreach (FTComponent cp in comp.GetAllRelatedComponents())
                         {
                             if (!over_all_comps.Contains(cp))
                             {
@@ -809,7 +809,7 @@ namespace FluidTools
         {
             try
             {
-                if (comp.attached_object == null && !comp._f39a2_)
+                if (comp.attached_object == null && !comp.is_move_packed)
                 {
                     bool found = false;
                     // With define_secondary_if_parent_exists, a child that already has an owner
@@ -840,18 +840,18 @@ namespace FluidTools
                     if (parent_parts.Length > 1)
                     {
                         string port_name = parent_parts[1];
-                        FTConnector port = parent_comp._f3a6c_(port_name);
+                        FTConnector port = parent_comp.FindConnectorByIdent(port_name);
                         if (port == null && sec_comps != null)
                         {
                             foreach (FTComponent c in sec_comps)
                             {
-                                port = c._f3a6c_(port_name);
+                                port = c.FindConnectorByIdent(port_name);
                                 if (port != null) { break; }
                             }
                         }
                         if (port != null)
                         {
-                            FTConnector conn = comp._f3a6d_();
+                            FTConnector conn = comp.GetVirtualConnector();
                             if (conn != null)
                             {
                                 // Any connectors already linked to the child's connector are
@@ -951,16 +951,16 @@ namespace FluidTools
                                                 {
                                                     row_height = c.GraphProps.extent.Height;
                                                 }
-                                                if (c.attached_object == null && !c._f39a2_)
+                                                if (c.attached_object == null && !c.is_move_packed)
                                                 {
                                                     c._f34d7_._f14d8_ = comp.ID;
                                                     if (parent_parts.Length > 1)
                                                     {
                                                         string port_name = parent_parts[1];
-                                                        FTConnector in_c = comp._f3a6c_(port_name);
+                                                        FTConnector in_c = comp.FindConnectorByIdent(port_name);
                                                         if (in_c != null)
                                                         {
-                                                            FTConnector conn = c._f3a6d_();
+                                                            FTConnector conn = c.GetVirtualConnector();
                                                             if (conn != null)
                                                             {
                                                                 // Creates the port's _f3a98_ when it has none yet.

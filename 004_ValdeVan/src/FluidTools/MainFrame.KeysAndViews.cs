@@ -441,7 +441,7 @@ namespace FluidTools
             FTProject prj = _f1456_(circ);
             // -1 forces a refresh. Because -1 is stored at the end, the next unforced call always
             // finds a differing checksum and refreshes again.
-            long dynamic_checksum = force_refresh ? -1 : circ.PartsListSettings._f2ebd_(circ, prj);
+            long dynamic_checksum = force_refresh ? -1 : circ.PartsListSettings.GetChecksum(circ, prj);
             if (circ.PartsListSettings._f2eae_ != dynamic_checksum || dynamic_checksum < 0)
             {
                 // A dictionary is used so each parts-list form is set up only once, even when

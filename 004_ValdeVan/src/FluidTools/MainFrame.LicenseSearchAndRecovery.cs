@@ -1192,7 +1192,7 @@ namespace FluidTools
         private void OpenLibraryClick(object sender, System.EventArgs e)
         {
             UIFileDialog dialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(_f132f_)._f3c82_), false, GalriVia.SharedResources.TransProg("~TitleOpenLibrary"));
-            dialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+            dialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
             dialog._f3c7d_.AddExtension = true;
             dialog._f3c7d_.InitialDirectory = GetInitialDirectory(".LIB");
             dialog._f3c7d_.Filter = GalriVia.SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib;|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";

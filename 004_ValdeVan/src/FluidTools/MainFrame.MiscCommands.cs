@@ -693,7 +693,7 @@ namespace FluidTools
 					FTCircuit.DrawingLayer[] layers = ftcircuit2.DrawingLayers.Layers;
 					foreach (FTComponent ftcomponent in ftcircuit2.Components)
 					{
-						bool flag6 = !ftcomponent._f127b_ || ftcomponent._f39a2_ || ftcomponent._f3995_ || ftcomponent._f35c2_ || ftcomponent._f35c4_;
+						bool flag6 = !ftcomponent._f127b_ || ftcomponent.is_move_packed || ftcomponent.is_named_root_obj || ftcomponent._f35c2_ || ftcomponent._f35c4_;
 						if (!flag6)
 						{
 							int layer = ftcomponent.GraphProps.layer;
@@ -728,7 +728,7 @@ namespace FluidTools
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
-					saveDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+					saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;
 					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);
@@ -797,7 +797,7 @@ namespace FluidTools
 					bool flag6 = false;
 					foreach (FTComponent ftcomponent in ftcircuit2.Components)
 					{
-						bool flag7 = ftcomponent._f39a2_ || ftcomponent._f3995_ || ftcomponent._f35c2_ || ftcomponent._f35c4_;
+						bool flag7 = ftcomponent.is_move_packed || ftcomponent.is_named_root_obj || ftcomponent._f35c2_ || ftcomponent._f35c4_;
 						if (!flag7)
 						{
 							int layer = ftcomponent.GraphProps.layer;
@@ -915,7 +915,7 @@ namespace FluidTools
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
 					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
-					saveDialog._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+					saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 					saveDialog._f3c7e_.AddExtension = true;
 					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);
@@ -958,7 +958,7 @@ namespace FluidTools
 											bool flag28 = array3.Length > 3 && array4.Length > 3;
 											if (flag28)
 											{
-												int num4 = FTCompare._f4069_(array3[3]).CompareTo(FTCompare._f4069_(array4[3]));
+												int num4 = FTCompare.CreateUniqueLabel(array3[3]).CompareTo(FTCompare.CreateUniqueLabel(array4[3]));
 												bool flag29 = num4 != 0;
 												if (flag29)
 												{

@@ -445,7 +445,7 @@ namespace FluidTools
                                         // Get actual Drawing frame size
                                         GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2._f2eda_.frame_data);
                                         // Move components of schema from file 
-                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare._f4075_(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_._f347b_ == GalriVia.PageDivisionData.DivisionMode._ecf_))
+                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare.SymbolPageFramesEqual(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_._f347b_ == GalriVia.PageDivisionData.DivisionMode._ecf_))
                                             c._f2f64_(c2._f2edb_, c2._f2eda_, -r.Left, -r.Top);
 
                                         // Set components

@@ -373,14 +373,14 @@ namespace FluidTools
 				}
 				// The circuit settings are propagated, and every view redrawn, only when they
 				// differ from the clone taken on entry.
-				if (!FTCompare._f4070_(this._f1aa9_._f2584_, oldCircuitSettings, true, true))
+				if (!FTCompare.SymbolGraphPropsEqual(this._f1aa9_._f2584_, oldCircuitSettings, true, true))
 				{
 					SharedResources._f2584_ = this._f1aa9_._f2584_;
 					try
 					{
 						foreach (DrawingView document5 in this.DrawingViews)
 						{
-							document5._fdac_._f2fbb_();
+							document5._fdac_.ClearHighlighting();
 							this.InvalidateAllViews(document5._fdac_, false);
 						}
 					}
@@ -624,7 +624,7 @@ namespace FluidTools
 			try
 			{
 				UIFileDialog openfiledialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), false, "");
-				openfiledialog._f3c7f_ = OptionControlPosition.Bottom;
+				openfiledialog.PreviewControl = OptionControlPosition.Bottom;
 				openfiledialog._f3c7d_.InitialDirectory = this._f1c5d_(".CSV");
 				openfiledialog._f3c7d_.AddExtension = true;
 				openfiledialog._f3c7d_.Filter = SharedResources.TransProg("~FileTypeCSV") + " (*.csv)|*.csv|" + SharedResources.TransProg("~FileTypeXML") + " (*.xml)|*.xml|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
@@ -671,7 +671,7 @@ namespace FluidTools
 		{
 			try
 			{
-				// Symbol names are matched in upper case, so the stored _f1ecb_ must also be upper
+				// Symbol names are matched in upper case, so the stored SymUpper must also be upper
 				// case to match.
 				sym_name = sym_name.ToUpper();
 				string text = Path.ChangeExtension(lib_name, ".xmldb");
@@ -682,7 +682,7 @@ namespace FluidTools
 				{
 					foreach (DkiDbStruct dkiDbStruct in LoadCustomDb(text, null))
 					{
-						if (dkiDbStruct._f1ecb_ == sym_name)
+						if (dkiDbStruct.SymUpper == sym_name)
 						{
 							return dkiDbStruct;
 						}

@@ -704,7 +704,7 @@ namespace FluidTools
                                                                         // The database part number is compared against the
                                                                         // upper-cased import value. This assumes database
                                                                         // keys are stored upper-case.
-                                                                        if (db_item._f28d6_ == item.part_nr.ToUpper())
+                                                                        if (db_item.PartNoUpper == item.part_nr.ToUpper())
                                                                         {
                                                                             // A candidate is accepted when either side has no
                                                                             // supplier, or both suppliers match

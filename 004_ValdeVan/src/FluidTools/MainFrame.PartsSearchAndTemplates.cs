@@ -216,7 +216,7 @@ namespace FluidTools
 
 				foreach (GalriVia.FTComponent comp in comps)
 				{
-					if (comp.attached_object == null && !comp._f39a2_ && !comp._f3995_)
+					if (comp.attached_object == null && !comp.is_move_packed && !comp.is_named_root_obj)
 					{
 						// fill in missing symbol name
 						if (comp.DKI != null 
@@ -486,12 +486,12 @@ namespace FluidTools
 
 										if (!string.IsNullOrEmpty(requirement.connector))
 										{
-											FTConnector connector = comp._f3a6c_(requirement.connector);
+											FTConnector connector = comp.FindConnectorByIdent(requirement.connector);
 											// fall back to the compatibility mapping of older connector names
 											if (connector == null
 												&& SymbolSpec.CompatConnectionMapping.ContainsKey(comp.DKI.sym_name + "." + requirement.connector))
 											{
-												connector = comp._f3a6c_(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requirement.connector]);
+												connector = comp.FindConnectorByIdent(SymbolSpec.CompatConnectionMapping[comp.DKI.sym_name + "." + requirement.connector]);
 											}
 
 											// A circuit is queued only when the connector or
@@ -512,7 +512,7 @@ namespace FluidTools
 															&& sideComp.DKI.sym_name != null
 															&& sideComp.DKI.sym_name == requirement.symbol)
 														{
-															FTConnector sourceConnector = sideComp._f3a6d_();
+															FTConnector sourceConnector = sideComp.GetVirtualConnector();
 															if (sourceConnector == null)
 															{
 																// use the input connector "E" or create one
@@ -521,7 +521,7 @@ namespace FluidTools
 																// target connector is an ElectricLabel with no
 																// _f3a98_. Otherwise a hidden "E" connector is added
 																// at the origin of the first layer.
-																FTConnector existingConnector = sideComp._f3a6c_("E");
+																FTConnector existingConnector = sideComp.FindConnectorByIdent("E");
 																if (existingConnector != null
 																	&& connector.ConnectionType == FTComponent.SymbolType.ElectricLabel
 																	&& connector._f3a98_ == null)
@@ -540,9 +540,9 @@ namespace FluidTools
 																electricConnector._f3a98_._f3a79_ = true;
 																sideComp._f3a3c_._f52a_ = "universal-interface";
 																electricConnector._f3a98_.description = "~ElectricContact";
-																// _f3a6d_ is queried again after marking the
+																// GetVirtualConnector is queried again after marking the
 																// connector, because it returned null before.
-																sourceConnector = sideComp._f3a6d_();
+																sourceConnector = sideComp.GetVirtualConnector();
 															}
 															if (sourceConnector != null)
 															{

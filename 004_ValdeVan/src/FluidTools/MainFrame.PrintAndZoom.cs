@@ -787,7 +787,7 @@ namespace FluidTools
                 {
                     // Returns the entry's own symbol when requested, otherwise the other symbol
                     // field. Returns null when the type is empty or unknown.
-                    return dki_sym_if_available ? dps.sym : dps._f49a7_;
+                    return dki_sym_if_available ? dps.sym : dps.AltSym;
                 }
             }
             catch
@@ -869,7 +869,7 @@ namespace FluidTools
                         int act_idx_;
                         CatalogueFile[] reslist = _f1c90_(sym_key, zallevia_file, out act_idx_);
                         if (open_zallevia_db) act_idx_ = 0;
-                        int pneumatic_id = comp != null ? comp._f3a58_(FTObject.SymbolType.Pneumatic) : -1;
+                        int pneumatic_id = comp != null ? comp.CountConnectors(FTObject.SymbolType.Pneumatic) : -1;
 
                         string[] if_names = null;
                         DialogResult ret = DialogResult.Cancel;

@@ -29,7 +29,7 @@ namespace FluidTools
 			double x = 40;
 			double y = 40;
 			
-			GalriVia.SizeD size = circ._f26b1_._f34bb_();
+			GalriVia.SizeD size = circ._f26b1_.GetPageSize();
 			
 			// The usable sheet width is the page width minus three 40-unit margins. On a 1000-wide
 			// page each slice spans at most 880 units.
@@ -146,13 +146,13 @@ namespace FluidTools
 						// Removal takes in the whole group: connected components, auxiliary
 						// objects and their connections go too, so no fragments are left.
 						compMap[comp._f399d_()] = true;
-						foreach (GalriVia.FTComponent conn in comp._f3a4f_()) compMap[conn] = true;
+						foreach (GalriVia.FTComponent conn in comp.GetAllRelatedComponents()) compMap[conn] = true;
 						if (comp._f399d_().group_members != null)
 						{
 							foreach (GalriVia.FTComponent baux in comp._f399d_()._f39a1_)
 							{
 								compMap[baux] = true;
-								foreach (GalriVia.FTComponent aux in baux._f3a4f_()) compMap[aux] = true;
+								foreach (GalriVia.FTComponent aux in baux.GetAllRelatedComponents()) compMap[aux] = true;
 							}
 						}
 					}
@@ -389,7 +389,7 @@ namespace FluidTools
 									xcomps.Add(comp);
 									xcomps.Add(connector.component);
 							
-									comp._f39b4_(connector.Center.X - conn.Center.X + 96, 0);
+									comp.UpdatePosition(connector.Center.X - conn.Center.X + 96, 0);
 							
 									if (conn.line != null)
 									{
@@ -662,7 +662,7 @@ namespace FluidTools
 								}
 								else
 								{
-									bool changed = FTCompare._f4077_(circ.PartsListSettings._f2e6e_.ToArray(), partsListPaths.ToArray());
+									bool changed = FTCompare.StringArrayEqual(circ.PartsListSettings._f2e6e_.ToArray(), partsListPaths.ToArray());
 									if (!changed)
 									{
 										circ._f2f49_ = true; //hehehe, we change things, so we have to save!

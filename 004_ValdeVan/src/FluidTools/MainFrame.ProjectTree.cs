@@ -833,13 +833,13 @@ namespace FluidTools
                 if( Project._f4377_ != null )
                 {
                     // Copies the display settings of the first root entry whose _f2e_ matches the
-                    // provider's _f5dcb_ into the provider. Unknown frame styles map to None,
+                    // provider's AttributeName into the provider. Unknown frame styles map to None,
                     // unknown positions to NorthWest.
                     foreach( GalriVia.FTCircuit.AutoAttributeDisplay entry in Project._f4377_._f2dd9_ )
                     {
-                        if( entry._f2e_ == Project.StaticPosNo._f5dcb_ )
+                        if( entry._f2e_ == Project.StaticPosNo.AttributeName )
                         {
-                            Project.StaticPosNo._f6055_ = entry.show;
+                            Project.StaticPosNo.DoDisplay = entry.show;
 
                             if( entry._f2dd3_ == GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect )
                             {
@@ -864,16 +864,16 @@ namespace FluidTools
 
                             switch( entry.pos )
                             {
-                                case GalriVia.DesignationPos.N: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.North; break;
-                                case GalriVia.DesignationPos.E: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.East; break;
-                                case GalriVia.DesignationPos.S: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.South; break;
-                                case GalriVia.DesignationPos.W: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.West; break;
-                                case GalriVia.DesignationPos.NE: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthEast; break;
-                                case GalriVia.DesignationPos.NW: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
-                                case GalriVia.DesignationPos.SE: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthEast; break;
-                                case GalriVia.DesignationPos.SW: Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthWest; break;
+                                case GalriVia.DesignationPos.N: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.North; break;
+                                case GalriVia.DesignationPos.E: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.East; break;
+                                case GalriVia.DesignationPos.S: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.South; break;
+                                case GalriVia.DesignationPos.W: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.West; break;
+                                case GalriVia.DesignationPos.NE: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthEast; break;
+                                case GalriVia.DesignationPos.NW: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
+                                case GalriVia.DesignationPos.SE: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthEast; break;
+                                case GalriVia.DesignationPos.SW: Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.SouthWest; break;
                                 default:
-                                    Project.StaticPosNo._f6056_ = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
+                                    Project.StaticPosNo.TextAlignment = ValdeVan.FluidTools.FlexList.Base.StaticPosNo.Alignment.NorthWest; break;
                             }
 
                             break;
@@ -894,8 +894,8 @@ namespace FluidTools
                         UpdateStaticPosNumbers( Project );
                     }
 
-                    // When the dialog changed the provider, every circuit takes the new _f5dcb_.
-                    // Old texts are renamed only when the new _f5dcb_ is non-empty and differs
+                    // When the dialog changed the provider, every circuit takes the new AttributeName.
+                    // Old texts are renamed only when the new AttributeName is non-empty and differs
                     // from the old one.
                     if( !Project.StaticPosNo.IsEqualTo( dialog.Provider, true ) )
                     {
@@ -903,12 +903,12 @@ namespace FluidTools
                         {
                             foreach( GalriVia.FTCircuit circuit in Project._f4377_ )
                             {
-                                circuit._f2ee8_ = dialog.Provider._f5dcb_;
+                                circuit._f2ee8_ = dialog.Provider.AttributeName;
                             }
 
-                            if( !string.IsNullOrEmpty( dialog.Provider._f5dcb_ ) && Project.StaticPosNo._f5dcb_ != dialog.Provider._f5dcb_ )
+                            if( !string.IsNullOrEmpty( dialog.Provider.AttributeName ) && Project.StaticPosNo.AttributeName != dialog.Provider.AttributeName )
                             {
-                                Project._f4377_.RenameAttributeReferences( Project.StaticPosNo._f5dcb_, dialog.Provider._f5dcb_ );
+                                Project._f4377_.RenameAttributeReferences( Project.StaticPosNo.AttributeName, dialog.Provider.AttributeName );
                             }
                         }
 
@@ -918,8 +918,8 @@ namespace FluidTools
                         Project.StaticPosNo = dialog.Provider;
 
                         {
-                            var newEntry = new GalriVia.FTCircuit.AutoAttributeDisplay( Project.StaticPosNo._f5dcb_, true );
-                            newEntry.show = Project.StaticPosNo._f6055_;
+                            var newEntry = new GalriVia.FTCircuit.AutoAttributeDisplay( Project.StaticPosNo.AttributeName, true );
+                            newEntry.show = Project.StaticPosNo.DoDisplay;
 
                             if( Project.StaticPosNo._f6057_ == ValdeVan.FluidTools.FlexList.Base.StaticPosNo.FrameShape.Rectangle )
                             {
@@ -949,7 +949,7 @@ namespace FluidTools
 
                             // Alignment is matched as a compass string here; anything unknown
                             // becomes NW, the same default as the load mapping above.
-                            switch( Project.StaticPosNo._f6056_ )
+                            switch( Project.StaticPosNo.TextAlignment )
                             {
                                 case "N":
                                     newEntry.pos = GalriVia.DesignationPos.N;
@@ -980,12 +980,12 @@ namespace FluidTools
                                     break;
                             }
 
-                            // Removes at most one old entry with the same _f5dcb_ before adding
-                            // the new one, so each _f5dcb_ has a single entry. The break also
+                            // Removes at most one old entry with the same AttributeName before adding
+                            // the new one, so each AttributeName has a single entry. The break also
                             // keeps the foreach from going on over the changed list.
                             foreach( GalriVia.FTCircuit.AutoAttributeDisplay oldEntry in Project._f4377_._f2dd9_ )
                             {
-                                if( oldEntry._f2e_ == Project.StaticPosNo._f5dcb_ )
+                                if( oldEntry._f2e_ == Project.StaticPosNo.AttributeName )
                                 {
                                     Project._f4377_._f2dd9_.Remove( oldEntry );
                                     break;
@@ -997,7 +997,7 @@ namespace FluidTools
 
                     if( _f1aca_ != null && dialog.InsertReportRequested )
                     {
-                        _f1aca_._f1020_( dialog.Provider._f605d_ );
+                        _f1aca_._f1020_( dialog.Provider.ListDefinitionForPosNoGeneration );
                     }
 
                     // Runs again even when nothing changed, which also reapplies numbering after

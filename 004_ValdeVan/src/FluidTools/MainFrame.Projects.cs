@@ -218,7 +218,7 @@ namespace FluidTools
                                         try
                                         {
                                             if (!string.IsNullOrEmpty(attr.name) && attr.value != null &&
-                                                    !GalriVia.FTConst._f3fe4_(attr.name))
+                                                    !GalriVia.FTConst.IsApplicationUri(attr.name))
                                                 final._f1f2e_.Add(new string[3] { attr.name, attr.value, attr.comment });
                                         }
                                         catch { }
@@ -280,7 +280,7 @@ namespace FluidTools
                                         {
                                             foreach (GalriVia.FTComponent c in GalriVia.PritaToCode.OtherTypeSymbols(assembled).ToArray())
                                             {
-                                                if (c.ClassType == GalriVia.FTObject.ObjectType.Component && c.attached_object == null && !c._f39a2_ && c.GroupParent == null)
+                                                if (c.ClassType == GalriVia.FTObject.ObjectType.Component && c.attached_object == null && !c.is_move_packed && c.GroupParent == null)
                                                     if (c.DKI == null || c.DKI.build != 2)
                                                         instance_dki[c.ID] = inst.DkiDbStruct;
                                             }
@@ -401,7 +401,7 @@ namespace FluidTools
                                 double min_y = 10000000;
                                 foreach (GalriVia.FTComponent c in moved_components)
                                 {
-                                    GalriVia.RectangleD rectC = c.GraphProps._f3652_();
+                                    GalriVia.RectangleD rectC = c.GraphProps.GetRealRect();
                                     if (rectC.X < min_x) min_x = rectC.X;
                                     if (rectC.Y < min_y) min_y = rectC.Y;
                                 }
@@ -775,7 +775,7 @@ namespace FluidTools
                                             // Only the first top-level component of a group
                                             // receives the part data, designation and attributes;
                                             // the rest of the group keeps its own data.
-                                            if (comp.attached_object == null && !comp._f39a2_ && !dki_assigned)
+                                            if (comp.attached_object == null && !comp.is_move_packed && !dki_assigned)
                                             {
                                                 if (comp.DKI != null && comp.DKI.build != 2)
                                                 {
@@ -812,7 +812,7 @@ namespace FluidTools
                                                         {
                                                             try
                                                             {
-                                                                if (!string.IsNullOrEmpty(attr.name) && attr.value != null && !GalriVia.FTConst._f3fe4_(attr.name))
+                                                                if (!string.IsNullOrEmpty(attr.name) && attr.value != null && !GalriVia.FTConst.IsApplicationUri(attr.name))
                                                                     comp.SetAttribute(attr.name, attr.value, attr.comment);
                                                             }
                                                             catch { }
@@ -868,7 +868,7 @@ namespace FluidTools
                                                                             .Component);
                                                             }
 
-                                                            group_component = _f1f50_(comp, _f1aca_._fdac_._f2ef8_(project), locker);
+                                                            group_component = _f1f50_(comp, _f1aca_._fdac_.GetDesignationFormat(project), locker);
 
                                                             if (group_component != null)
                                                                 new_components.Add(group_component);

@@ -144,7 +144,7 @@ namespace FluidTools
 			if (current == null || terminal == null) return false;
 			foreach (FTConnector conn in current.GetAllConnectors())
 			{
-				if (conn.connection != null && conn.connection.component != null && conn.connection.component != terminal && conn.connection.component._f3a53_)
+				if (conn.connection != null && conn.connection.component != null && conn.connection.component != terminal && conn.connection.component.IsCompact)
 					return true;
 			}
 			return false;

@@ -30,7 +30,7 @@ namespace FluidTools {
                 string loaded_version = circ != null ? circ._f1d41_ : prj._f1d41_;
                 // Version strings are compared with FTCompare; a negative result means older than
                 // 5.3.0.0.
-                if ((circ != null ? circ._f2f28_ : prj._f2f28_) && FTCompare._f4063_(loaded_version, "5.3.0.0") < 0) {
+                if ((circ != null ? circ._f2f28_ : prj._f2f28_) && FTCompare.CompareVersionString(loaded_version, "5.3.0.0") < 0) {
                     if (circ != null) {
                         circ._f1d41_ = this._f1a2e_;
                     }
@@ -279,7 +279,7 @@ namespace FluidTools {
                             // Page division is copied only when the source has non-default data
                             // and the target is in the matching mode; it is shifted by the old
                             // frame origin.
-                            if (f_circ._f2edb_ != null && !FTCompare._f4075_(f_circ._f2edb_, new PageDivisionData())) {
+                            if (f_circ._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(f_circ._f2edb_, new PageDivisionData())) {
                                 if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(f_circ._f2edb_, f_circ._f2eda_, -rect_old.Left, -rect_old.Top);
                                 }

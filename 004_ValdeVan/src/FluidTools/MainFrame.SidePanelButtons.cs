@@ -34,7 +34,7 @@ namespace FluidTools
 				UIFileDialog df = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
 				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
-				df._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+				df.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 
 				df._f3c7e_.InitialDirectory = _f1c5d_(".LIB");
 				df._f3c7e_.AddExtension = true;
@@ -1087,7 +1087,7 @@ namespace FluidTools
                         // _f2f44_(false) runs before the worker starts, and _f2f46_ runs after it
                         // on both exit paths, so the two calls must stay paired.
                         circ._f2f44_(false);
-                        _f1b35_.RunWorkerAsync(new object[] { circ.Components, circ, circ._f26b1_._f34bb_(), (is_project ? prj : null) });
+                        _f1b35_.RunWorkerAsync(new object[] { circ.Components, circ, circ._f26b1_.GetPageSize(), (is_project ? prj : null) });
 
                         if (!_f1e8a_(ref _f1a89_))
                         {
@@ -1107,7 +1107,7 @@ namespace FluidTools
 						    ws._f326a_ = true;
 					    }
 
-					    FTCircuit.RunDesignChecks(circ.Components, circ, _f401_, circ._f26b1_._f34bb_(), (is_project ? prj : null), ds_list, null);
+					    FTCircuit.RunDesignChecks(circ.Components, circ, _f401_, circ._f26b1_.GetPageSize(), (is_project ? prj : null), ds_list, null);
 					}
 
 					InvalidateAllViews(circ, false);

@@ -650,7 +650,7 @@ namespace FluidTools
                                         _f1b50_.ref_circ = _circ1_;
                                         _f1b50_._f1b3b_ = FindProject(_circ1_);
 
-                                        DesignationFormat desig_fmt = _circ1_._f2ef8_(_f1b50_._f1b3b_);
+                                        DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b50_._f1b3b_);
 
                                         _f1b50_._f404_ = desig_fmt._f404_;
                                         _f1b50_._f405_ = desig_fmt._f405_;
@@ -736,7 +736,7 @@ namespace FluidTools
                                                 _f1b51_.ref_circ = _circ1_;
                                                 _f1b51_._f1b3b_ = FindProject(_circ1_);
 
-                                                DesignationFormat desig_fmt = _circ1_._f2ef8_(_f1b51_._f1b3b_);
+                                                DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b51_._f1b3b_);
 
                                                 _f1b51_._f404_ = desig_fmt._f404_;
                                                 _f1b51_._f405_ = desig_fmt._f405_;
@@ -859,7 +859,7 @@ namespace FluidTools
                                                                 request.ref_circ = _circ1_;
                                                                 request._f1b3b_ = prj;
 
-                                                                DesignationFormat desig_fmt = _circ1_._f2ef8_(prj);
+                                                                DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(prj);
 
                                                                 request._f404_ = desig_fmt._f404_;
                                                                 request._f405_ = desig_fmt._f405_;
@@ -990,16 +990,16 @@ namespace FluidTools
                 {
                     FTCircuit.DrawingLayerSet layers;
 
-                    layers = circ._f2ef3_(FindProject(circ));
+                    layers = circ.GetDrawingLayers(FindProject(circ));
 
                     // Assigns, marks changed and redraws only on a real difference, which avoids a
                     // redraw on every tick.
-                    if (!FTCompare._f4070_(circ.DrawingLayers, layers, false, false))
+                    if (!FTCompare.SymbolGraphPropsEqual(circ.DrawingLayers, layers, false, false))
                     {
                         circ.DrawingLayers = layers.Clone();
                         circ.DrawingLayers._f2e4c_ = true;
 
-                        circ._f2fbb_();
+                        circ.ClearHighlighting();
                         circ._f2e58_();
 
                         circ.SetChangedFlag();

@@ -254,7 +254,7 @@ namespace FluidTools
                     // the project.
                     last_active_project_window[proj] = wnd;
                     _f1a93_._f244d_ = proj;
-                    wnd._fdac_._f2ee8_ = (proj.StaticPosNo == null) ? null : proj.StaticPosNo._f5dcb_;  
+                    wnd._fdac_._f2ee8_ = (proj.StaticPosNo == null) ? null : proj.StaticPosNo.AttributeName;  
                 }
                 UpdateNestedProjectDocuments();
                 UpdateLayerControl();
@@ -479,7 +479,7 @@ namespace FluidTools
                         string nn = Path.Combine(SharedResources._f2d65_, Path.GetFileName(file));
                         // Only files that already exist in the target folder and differ in content
                         // are queued; new file names are never installed here.
-                        if (File.Exists(nn) && !FTCompare._f407e_(file, nn))
+                        if (File.Exists(nn) && !FTCompare.FileArrayEqual(file, nn))
                             filesToCopy[file] = nn;
                     }
                     foreach (String file in Directory.GetFiles(symbol_dir, "*.lib"))
@@ -490,7 +490,7 @@ namespace FluidTools
                         if (!StampAndConvertUpdateFile(update, file, "file-id=", "lib"))
                             return;
                         string nn = Path.Combine(SharedResources._f3414_ , Path.GetFileName(file));
-                        if (File.Exists(nn) && !FTCompare._f407e_(file, nn))
+                        if (File.Exists(nn) && !FTCompare.FileArrayEqual(file, nn))
                             filesToCopy[file] = nn;
                     }
                     // The result array is positional: copy map, symbol folder, archive path, and

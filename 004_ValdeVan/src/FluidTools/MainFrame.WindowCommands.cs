@@ -493,13 +493,13 @@ namespace FluidTools
             if (check_only) return !String.IsNullOrEmpty(part_nr) && (!String.IsNullOrEmpty(ident_code1) || !String.IsNullOrEmpty(ident_code2));
 
             _f1aca_._fdac_._ff61_();
-            if (group != null) group._f39af_(FTComponent.ComponentGraphics._f361c_.Selected);
+            if (group != null) group.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
             else
               if (cmp != null)
                 if (cmp.GroupParent != null)
                 {
                   group = cmp._f399d_();
-                  group._f39af_(FTComponent.ComponentGraphics._f361c_.Selected);
+                  group.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
                 }
                 else cmp.SelectObject();
 

@@ -408,7 +408,7 @@ namespace FluidTools
                                             {
                                                 comp2._f34d7_ = dd;
                                                 comp2._f34d7_._f39ce_ = true;
-                                                DesignationFormat format = circ2._f2ef8_(prj);
+                                                DesignationFormat format = circ2.GetDesignationFormat(prj);
                                                 string prefix_highlevel = circ2._f2eff_(prj);
                                                 string prefix_function = circ2._f2f00_(prj);
                                                 string prefix_freedom = circ2._f2f01_(prj);
@@ -503,7 +503,7 @@ namespace FluidTools
                                         {
                                         }
 
-                                        DesignationFormat format = circ2._f2ef8_(prj);
+                                        DesignationFormat format = circ2.GetDesignationFormat(prj);
                                         string prefix_highlevel = circ2._f2eff_(prj);
                                         string prefix_function = circ2._f2f00_(prj);
                                         string prefix_freedom = circ2._f2f01_(prj);

@@ -53,16 +53,16 @@ namespace FluidTools
                             {
                                 if (!ftcomponent._f35fc_)
                                 {
-                                    if (!ftcomponent._f39a2_)
+                                    if (!ftcomponent.is_move_packed)
                                     {
                                         if (ftcomponent.ClassType != FTObject.ObjectType.Cable)
                                         {
-                                            // Two components where one carries _f398d_ and the
-                                            // other has _f3984_ or _f3987_ may share a label. Both
+                                            // Two components where one carries is_position_sensor_target and the
+                                            // other has is_pneumatic_cylinder or is_hydraulic_cylinder may share a label. Both
                                             // directions are checked.
-                                            if ((!ftcomponent._f3984_ && !ftcomponent._f3987_) || !component._f398d_)
+                                            if ((!ftcomponent.is_pneumatic_cylinder && !ftcomponent.is_hydraulic_cylinder) || !component.is_position_sensor_target)
                                             {
-                                                if ((!component._f3984_ && !component._f3987_) || !ftcomponent._f398d_)
+                                                if ((!component.is_pneumatic_cylinder && !component.is_hydraulic_cylinder) || !ftcomponent.is_position_sensor_target)
                                                 {
                                                     // A component whose label is taken from this
                                                     // component, by the link flag together with a
@@ -256,7 +256,7 @@ namespace FluidTools
                                         component._f3a3c_ = new FTComponent.SymbolData();
                                     }
                                     component._f3a3c_._f3963_ = true;
-                                    if (component._f3a6d_() == null)
+                                    if (component.GetVirtualConnector() == null)
                                     {
                                         FTConnector ftconnector3 = new FTConnector(FTObject.SymbolType.ElectricLabel);
                                         ftconnector3._f2e1f_ = "E";
@@ -271,7 +271,7 @@ namespace FluidTools
                                         FTComponent.ComponentGraphics.LayerInfo firstLayer = component.GraphProps.Layers[0];
                                         component.AddConnector(firstLayer, ftconnector3);
                                     }
-                                    FTConnector ftconnector4 = component._f3a6d_();
+                                    FTConnector ftconnector4 = component.GetVirtualConnector();
                                     if (ftconnector4 != null)
                                     {
                                         ftconnector4.GraphProps.visible = false;
@@ -283,10 +283,10 @@ namespace FluidTools
                                 // Turning checkBoxTreatAsContactActuator off removes that connector and records its ID in
                                 // circ.Components._f2dab_.
                                 component._f3a3c_._f3963_ = false;
-                                FTConnector ftconnector5 = component._f3a6d_();
+                                FTConnector ftconnector5 = component.GetVirtualConnector();
                                 if (ftconnector5 != null)
                                 {
-                                    component._f3a59_(ftconnector5);
+                                    component.RemoveConnector(ftconnector5);
                                     circ.Components._f2dab_.Add(ftconnector5.ID);
                                 }
                             }
@@ -546,16 +546,16 @@ namespace FluidTools
                             double num10 = 0.0;
                             double num11 = 0.0;
                             double num12 = arr2[0].r1;
-                            double num13 = arr2[0]._f36d3_;
+                            double num13 = arr2[0].r2;
                             num10 = double.Parse(_f12ad_.Text.Replace(',', '.'), _f138_);
                             num11 = double.Parse(_f12ab_.Text.Replace(',', '.'), _f138_);
                             bool closed = _f12d2_.Checked;
                             // For type _e169_ a changed width or height becomes the new pair of
-                            // radii, r1 and _f36d3_.
-                            if (!FTCompare._f4084_(_f14dd_, num8, 1E-08) || !FTCompare._f4084_(_f5c0a_, num9, 1E-08))
+                            // radii, r1 and r2.
+                            if (!FTCompare.SymbolDoublesNear(_f14dd_, num8, 1E-08) || !FTCompare.SymbolDoublesNear(_f5c0a_, num9, 1E-08))
                             {
                                 arr2[0].r1 = num12 = num8;
-                                arr2[0]._f36d3_ = num13 = num9;
+                                arr2[0].r2 = num13 = num9;
                             }
                             FTComponent.ComponentGraphics.LayerInfo._s2d_ s;
                             s = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
@@ -565,7 +565,7 @@ namespace FluidTools
                             // the elliptical one.
                             if ((num10 != 0.0 || num11 != 0.0) && num10 != num11)
                             {
-                                if (FTCompare._f4084_(num12, num13, 1E-08))
+                                if (FTCompare.SymbolDoublesNear(num12, num13, 1E-08))
                                 {
                                     s._f36e3_(new PointD(arr2[0].x1, arr2[0].y1), num12, num10, num11, arr2[0].thickness, arr2[0].color, arr2[0]._f2e82_, arr2[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, closed);
                                 }
@@ -586,7 +586,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                if (FTCompare._f4084_(num12, num13, 1E-08))
+                                if (FTCompare.SymbolDoublesNear(num12, num13, 1E-08))
                                 {
                                     s._f36e1_(new PointD(arr2[0].x1, arr2[0].y1), num12, arr2[0].thickness, arr2[0].color, arr2[0]._f2e82_, arr2[0].style, closed);
                                 }
@@ -606,7 +606,7 @@ namespace FluidTools
                         }
                     }
                     FTComponent ftcomponent5 = component;
-                    if (component._f39c2_)
+                    if (component.AnyConnections)
                     {
                         ftcomponent5 = component._f399d_();
                     }
@@ -627,13 +627,13 @@ namespace FluidTools
                     }
                     bool flag2 = false;
                     bool flag3 = false;
-                    // flag3 marks a changed size. flag2 makes sure _f2fb4_ on circ runs at most
+                    // flag3 marks a changed size. flag2 makes sure ResetAllCompPositions on circ runs at most
                     // once, however many geometry branches apply.
-                    if (!FTCompare._f4084_(_f14dd_, num8, 1E-08) || !FTCompare._f4084_(_f5c0a_, num9, 1E-08))
+                    if (!FTCompare.SymbolDoublesNear(_f14dd_, num8, 1E-08) || !FTCompare.SymbolDoublesNear(_f5c0a_, num9, 1E-08))
                     {
                         flag3 = true;
                     }
-                    if (component.ClassType == FTObject.ObjectType._e16a_ && (!FTCompare._f4084_(_f14dc_, num6, 1E-08) || !FTCompare._f4084_(old_top_cy, num7, 1E-08) || !FTCompare._f4084_(value, 1.0, 1E-08)))
+                    if (component.ClassType == FTObject.ObjectType._e16a_ && (!FTCompare.SymbolDoublesNear(_f14dc_, num6, 1E-08) || !FTCompare.SymbolDoublesNear(old_top_cy, num7, 1E-08) || !FTCompare.SymbolDoublesNear(value, 1.0, 1E-08)))
                     {
                         flag3 = true;
                     }
@@ -641,7 +641,7 @@ namespace FluidTools
                     {
                         if (!flag2)
                         {
-                            circ._f2fb4_();
+                            circ.ResetAllCompPositions();
                             flag2 = true;
                         }
                         if (component.ClassType == FTObject.ObjectType._e167_)
@@ -649,7 +649,7 @@ namespace FluidTools
                             try
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr3 = component.GraphProps.Layers[0]._f37e1_;
-                                if (!FTCompare._f4084_(_f14dd_, num8, 1E-08) || !FTCompare._f4084_(_f5c0a_, num9, 1E-08))
+                                if (!FTCompare.SymbolDoublesNear(_f14dd_, num8, 1E-08) || !FTCompare.SymbolDoublesNear(_f5c0a_, num9, 1E-08))
                                 {
                                     // The rectangle is resized about its centre. For example, a
                                     // width going from 10 to 6 moves x1 by +2.
@@ -695,29 +695,29 @@ namespace FluidTools
                     }
                     if (component.ClassType == FTObject.ObjectType._e16a_)
                     {
-                        if (!FTCompare._f4084_(_f14dc_, num6, 1E-08) || !FTCompare._f4084_(old_top_cy, num7, 1E-08) || !FTCompare._f4084_(value, 1.0, 1E-08))
+                        if (!FTCompare.SymbolDoublesNear(_f14dc_, num6, 1E-08) || !FTCompare.SymbolDoublesNear(old_top_cy, num7, 1E-08) || !FTCompare.SymbolDoublesNear(value, 1.0, 1E-08))
                         {
                             if (!flag2)
                             {
-                                circ._f2fb4_();
+                                circ.ResetAllCompPositions();
                                 flag2 = true;
                             }
                             // Movement is a change applied both to the graphics and to the
-                            // connectors through _f39b3_.
+                            // connectors through UpdatePositionOfAttributesAndConnections.
                             double num22 = num6 - component.GraphProps.origin.X;
                             double num23 = num7 - component.GraphProps.origin.Y;
-                            component.GraphProps._f364a_(num22, num23);
-                            component._f39b3_(num22, num23);
+                            component.GraphProps.MoveOrigin(num22, num23);
+                            component.UpdatePositionOfAttributesAndConnections(num22, num23);
                             component.GraphProps._f247_ *= value;
                         }
                     }
                     else
                     {
-                        if (!FTCompare._f4084_(component.GraphProps.origin.X, num6, 1E-08) || !FTCompare._f4084_(component.GraphProps.origin.Y, num7, 1E-08))
+                        if (!FTCompare.SymbolDoublesNear(component.GraphProps.origin.X, num6, 1E-08) || !FTCompare.SymbolDoublesNear(component.GraphProps.origin.Y, num7, 1E-08))
                         {
                             if (!flag2)
                             {
-                                circ._f2fb4_();
+                                circ.ResetAllCompPositions();
                                 flag2 = true;
                             }
                             double num24 = num6 - component.GraphProps.origin.X;
@@ -733,31 +733,31 @@ namespace FluidTools
                                     num25 = num7 - (component.GraphProps.origin.Y + component.GraphProps.extent.Height / 2.0 + graphData[0].y1);
                                 }
                             }
-                            component.GraphProps._f364a_(num24, num25);
-                            component._f39b3_(num24, num25);
+                            component.GraphProps.MoveOrigin(num24, num25);
+                            component.UpdatePositionOfAttributesAndConnections(num24, num25);
                         }
                         if (!FTCompare._f3bf1_(num14, 0f) || !FTCompare._f3bf1_(value, 1f) || !FTCompare._f3bf1_(value2, 1f))
                         {
                             if (!flag2)
                             {
-                                circ._f2fb4_();
+                                circ.ResetAllCompPositions();
                                 flag2 = true;
                             }
                             // A grouped component applies rotation and scale to the object
-                            // returned by _f399d_. Children are transformed through _f39a3_ when
+                            // returned by _f399d_. Children are transformed through UpdatePositionSel when
                             // present, otherwise about the centre of the extent.
                             ftcomponent5.GraphProps.rotation += num14;
                             ftcomponent5.GraphProps._f247_ *= value;
                             ftcomponent5.GraphProps._f248_ *= value2;
                             if (ftcomponent5.group_members != null && ftcomponent5.group_members.Count > 0)
                             {
-                                ftcomponent5._f39a3_(value, value2, num14, circ.Components);
+                                ftcomponent5.UpdatePositionSel(value, value2, num14, circ.Components);
                             }
                             else
                             {
                                 double cx = ftcomponent5.GraphProps.origin.X + ftcomponent5.GraphProps.extent.Width / 2.0;
                                 double cy = ftcomponent5.GraphProps.origin.Y + ftcomponent5.GraphProps.extent.Height / 2.0;
-                                ftcomponent5._f39b0_(value, value2, num14, cx, cy, circ.Components);
+                                ftcomponent5.UpdateComponentTransform(value, value2, num14, cx, cy, circ.Components);
                             }
                         }
                     }
@@ -888,7 +888,7 @@ namespace FluidTools
                                         }
                                         realExtent = component.GraphProps.GetRealExtent();
                                     }
-                                    component.GraphProps._f364a_(rectangleD.Left - realExtent.Left, rectangleD.Top - realExtent.Top);
+                                    component.GraphProps.MoveOrigin(rectangleD.Left - realExtent.Left, rectangleD.Top - realExtent.Top);
                                     circ.SetChangedFlag();
                                 }
                             }
@@ -901,14 +901,14 @@ namespace FluidTools
                     {
                         if (!flag2)
                         {
-                            circ._f2fb4_();
+                            circ.ResetAllCompPositions();
                             flag2 = true;
                         }
                         // Before the valve is assembled the attribute "posNoActuated" is set to 0
                         // and the existing connector IDs are collected. _f38fc_ receives those IDs
                         // and returns components that are added to the circuit.
                         component._f34d1_.SetParameterValue("posNoActuated", 0);
-                        HashSet<long> hashSet = component._f3a5e_();
+                        HashSet<long> hashSet = component.GetMarkedConnectorIds();
                         RebuildValveSymbol(component, _f909_, true);
                         component.DKI.sym_name = "CONFDV";
                         if (component._f3a3c_ == null)
@@ -923,14 +923,14 @@ namespace FluidTools
                         }
                         if (component.GroupParent != null)
                         {
-                            component._f399d_()._f39ac_();
+                            component._f399d_().RefreshLayerList();
                         }
                     }
                     if (_f1664_.TabPages.Contains(tabPageConfigureCylinder))
                     {
                         if (!flag2)
                         {
-                            circ._f2fb4_();
+                            circ.ResetAllCompPositions();
                             flag2 = true;
                         }
                         try
@@ -964,7 +964,7 @@ namespace FluidTools
                         component._f3a3c_._f52a_ = "cylinder";
                         if (component.GroupParent != null)
                         {
-                            component._f399d_()._f39ac_();
+                            component._f399d_().RefreshLayerList();
                         }
                     }
                     else if (_f37d_.Visible)
@@ -1050,7 +1050,7 @@ namespace FluidTools
                                 SizeD extent = component.GraphProps.extent;
                                 component.GraphProps.rotation = 0.0;
                                 component.GraphProps._f247_ = (component.GraphProps._f248_ = 1.0);
-                                component.GraphProps.extent = new SizeD(2.0 * arr5[0].r1, 2.0 * arr5[0]._f36d3_);
+                                component.GraphProps.extent = new SizeD(2.0 * arr5[0].r1, 2.0 * arr5[0].r2);
                                 double x = arr5[0].x1;
                                 double y = arr5[0].y1;
                                 arr5[0].x1 = 0.0;
@@ -1069,22 +1069,22 @@ namespace FluidTools
                                 component.GraphProps._f247_ = zf;
                                 component.GraphProps._f248_ = zf2;
                                 // If the measured size differs, the old extent is restored just
-                                // before _f2fb4_ on circ runs, then the shape is moved so its
+                                // before ResetAllCompPositions on circ runs, then the shape is moved so its
                                 // visual centre stays where it was.
-                                if (!FTCompare._f4084_(component.GraphProps.extent, new SizeD(realExtent2.Width, realExtent2.Height), 1E-08))
+                                if (!FTCompare.SymbolDoublesNear(component.GraphProps.extent, new SizeD(realExtent2.Width, realExtent2.Height), 1E-08))
                                 {
                                     if (!flag2)
                                     {
                                         component.GraphProps.extent = extent;
-                                        circ._f2fb4_();
+                                        circ.ResetAllCompPositions();
                                         flag2 = true;
                                     }
-                                    component.GraphProps._f364a_(x + extent.Width / 2.0 - num28 - realExtent2.Width / 2.0, y + extent.Height / 2.0 - num29 - realExtent2.Height / 2.0);
+                                    component.GraphProps.MoveOrigin(x + extent.Width / 2.0 - num28 - realExtent2.Width / 2.0, y + extent.Height / 2.0 - num29 - realExtent2.Height / 2.0);
                                 }
                                 component.GraphProps.extent = new SizeD(realExtent2.Width, realExtent2.Height);
                                 if (component.GroupParent != null)
                                 {
-                                    component._f399d_()._f39ac_();
+                                    component._f399d_().RefreshLayerList();
                                 }
                             }
                             if (_f12cb_.Checked)
@@ -1276,16 +1276,16 @@ namespace FluidTools
                             component.GraphProps.text_box._f22fc_ = dbEntry._f2d67_;
                         }
                     }
-                    // Runs only when at least one geometry step ran _f2fb4_ on circ.
+                    // Runs only when at least one geometry step ran ResetAllCompPositions on circ.
                     if (flag2)
                     {
-                        circ._f2eec_(null, new SetStatusTextDelegate(_f23f_._f1c9f_), component);
+                        circ.StretchConnectionLines(null, new SetStatusTextDelegate(_f23f_._f1c9f_), component);
                     }
                     // flag8 holds the result of _f3586_ and is passed to each later _f34f1_ call.
                     bool flag8 = false;
                     if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
                     {
-                        DesignationFormat designationFormat = circ._f2ef8_(prj);
+                        DesignationFormat designationFormat = circ.GetDesignationFormat(prj);
                         flag8 = component._f3586_(designationFormat);
                     }
                     else
@@ -1381,8 +1381,8 @@ namespace FluidTools
                         {
                         }
                     }
-                    circ._f331d_(component, dataGridViewUserAttributes, -1, prj);
-                    circ._f331f_(component, dataGridViewCatalogue, -1, prj);
+                    circ.ApplyUserAttributes(component, dataGridViewUserAttributes, -1, prj);
+                    circ.ApplyAutoAttributes(component, dataGridViewCatalogue, -1, prj);
                     if (!string.IsNullOrEmpty(component.DKI.part_nr))
                     {
                         // The part number and description are also stored as attributes. An
@@ -1549,7 +1549,7 @@ namespace FluidTools
                     }
                     // The edit is committed as one undo step before any other circuit is touched.
                     circ._f3009_("~ActionEditComponentProperties", true, false, -1L, false, false);
-                    circ._f2fbb_();
+                    circ.ClearHighlighting();
                     try
                     {
                         if (component.ClassType == FTObject.ObjectType.Bitmap && component.GraphProps.layer < 1)
@@ -1569,7 +1569,7 @@ namespace FluidTools
                         ftcircuit = circ;
                         ftcomponent9 = ((prj != null) ? prj.FindComponent(component._f9de_, out ftcircuit) : circ.FindComponent(component._f9de_));
                     }
-                    if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo._f6054_)
+                    if (prj != null && prj.StaticPosNo != null && prj.StaticPosNo.EvaluatePosNo)
                     {
                         bool flag10 = false;
                         if (!string.IsNullOrEmpty(_f10cf_))

@@ -1665,7 +1665,7 @@ namespace FluidTools
             hatchingSettings1._f3ed3_ = -45D;
             hatchingSettings1._f3ed7_ = false;
             hatchingSettings1.LineColor = System.Drawing.Color.Black;
-            hatchingSettings1._f3ecf_ = System.Drawing.Color.Black;
+            hatchingSettings1.LineColor2 = System.Drawing.Color.Black;
             hatchingSettings1.LineStyle = GalriVia.LineStyle.STY_STDLINE;
             hatchingSettings1._f3ed0_ = GalriVia.LineStyle.STY_STDLINE;
             hatchingSettings1._f3ed1_ = 0.6;

@@ -98,7 +98,7 @@ namespace FluidTools
 			if (_f1664_.TabPages.Contains(_f1697_))
 			{
 				_f12d4_.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, _f1675_, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
-				_f12d4_._f9ef_();
+				_f12d4_.set_as_toggle_only();
 			}
 		}
 
@@ -250,7 +250,7 @@ namespace FluidTools
 			if (c.ClassType == FTObject.ObjectType._e169_ && has_prim)
 			{
 				w = prims[0].r1;
-				h = prims[0]._f36d3_;
+				h = prims[0].r2;
 				_f12ab_.Text = prims[0].end.ToString(_f138_);
 				_f12ad_.Text = prims[0]._f2f9c_.ToString(_f138_);
 			}
@@ -302,7 +302,7 @@ namespace FluidTools
 			if (c.ClassType == FTObject.ObjectType.Bitmap && has_prim)
 			{
 				_f16a2_.Text = prims[0].image_link ?? "";
-				_f16a1_.Checked = prims[0]._f106d_;
+				_f16a1_.Checked = prims[0].is_linked;
 			}
 		}
 

@@ -178,7 +178,7 @@ namespace FluidTools
 								// Only the first drawing of layer 0 gets the image. Its size is
 								// set to the file's pixel size, and the bitmap is disposed once
 								// the size has been read.
-								preview_comp.GraphProps.Layers[0]._f37e1_[0]._f106d_ = true;
+								preview_comp.GraphProps.Layers[0]._f37e1_[0].is_linked = true;
 								preview_comp.GraphProps.Layers[0]._f37e1_[0].image_link = this._f16a2_.Text;
 								using (Bitmap bmp = new Bitmap(this._f16a2_.Text))
 								{
@@ -294,7 +294,7 @@ namespace FluidTools
 							if (this._f169d_.Text.Length > 0)
 							{
 								double v6 = this._f1526_(this._f169d_.Text, this._f16b1_);
-								drawings[0]._f36d3_ = v6;
+								drawings[0].r2 = v6;
 							}
 						}
 						catch
@@ -305,7 +305,7 @@ namespace FluidTools
 						if (!FTCompare._f4083_(drawings[0]._f2f9c_) || !FTCompare._f4083_(drawings[0].end))
 						{
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] arc = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
-							arc[0]._f36e4_(new PointD(drawings[0].x1, drawings[0].y1), drawings[0].r1, drawings[0]._f36d3_, drawings[0]._f2f9c_, drawings[0].end, drawings[0]._f36d5_, drawings[0].thickness, drawings[0]._f334b_, drawings[0]._f2e82_, drawings[0].style, drawings[0]._f3527_, drawings[0]._f3528_, !drawings[0]._f36d6_);
+							arc[0]._f36e4_(new PointD(drawings[0].x1, drawings[0].y1), drawings[0].r1, drawings[0].r2, drawings[0]._f2f9c_, drawings[0].end, drawings[0]._f36d5_, drawings[0].thickness, drawings[0]._f334b_, drawings[0]._f2e82_, drawings[0].style, drawings[0]._f3527_, drawings[0]._f3528_, !drawings[0]._f36d6_);
 							preview_comp.GraphProps.Layers[0]._f37e4_(arc);
 						}
 					}
@@ -333,7 +333,7 @@ namespace FluidTools
 								array[0]._f2e82_ = Color.Transparent;
 							}
 						}
-						else if (this._f3a6_.Enabled && !FTCompare._f4085_(this._f3a6_.color, preview_comp.GraphProps.color))
+						else if (this._f3a6_.Enabled && !FTCompare.AreColorsSame(this._f3a6_.color, preview_comp.GraphProps.color))
 						{
 							preview_comp.GraphProps.color = this._f3a6_.color;
 						}

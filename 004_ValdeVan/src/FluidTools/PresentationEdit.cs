@@ -194,16 +194,16 @@ namespace FluidTools
                     if (item .BinFileName != null 
                         && string .Compare (
                         Path .Combine (
-                        packedBinary ._f288c_,
+                        packedBinary .DirectoryName,
                         Path .GetFileName (item .BinFileName )), 
                         item .BinFileName,
                         true ) == 0 )
                     {
                         if (packedBinary .Contains (item .BinFileName ) )
-                            return item .preview = packedBinary ._f191a_ (item .BinFileName );
+                            return item .preview = packedBinary .ReadImage (item .BinFileName );
                     }
                     if (packedBinary .Contains (item .BinFileName ) )
-                        return item .preview = packedBinary ._f191a_ (item .BinFileName );
+                        return item .preview = packedBinary .ReadImage (item .BinFileName );
 
                     // Falls back to rendering the drawing file at the requested size when the
                     // packed binary has no entry.
@@ -300,7 +300,7 @@ namespace FluidTools
                         }
                         else if (string .Compare (
                             Path .Combine (
-                            packedBinary ._f288c_,
+                            packedBinary .DirectoryName,
                             Path .GetFileName (sih .file )), 
                             sih .file,
                             true ) == 0 )
@@ -310,8 +310,8 @@ namespace FluidTools
                             // part of that folder onward. If that folder path has no "\html\",
                             // Substring throws and the catch opens the save dialog.
                             lines .Add (
-                                packedBinary ._f288c_ .Substring (
-                                packedBinary ._f288c_ .LastIndexOf ("\\html\\")) + "\\" +
+                                packedBinary .DirectoryName .Substring (
+                                packedBinary .DirectoryName .LastIndexOf ("\\html\\")) + "\\" +
                                 Path. GetFileName (sih .file ));
                         }
 
@@ -336,7 +336,7 @@ namespace FluidTools
                 UIFileDialog dlg = new UIFileDialog (
                     new XMLInOut .GetBitmapFromFileDelegate (new XMLInOut (knowledgeBase ) ._f3c82_ ), true, "" );
                 dlg. _f3c7e_. FileName = presentationFile ;
-                dlg. _f3c7f_ = GalriVia .Controls .OptionControlPosition. Bottom;
+                dlg. PreviewControl = GalriVia .Controls .OptionControlPosition. Bottom;
 
                 dlg. _f3c7e_ .InitialDirectory = mainFrame ._f1c5d_ (".SHW" );
                 dlg. _f3c7e_ .AddExtension = true;

@@ -343,11 +343,11 @@ namespace FluidTools
 						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
 						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData._f2606_(division._f3477_) : PageDivisionData.DividerCountMode.Number;
 						_f2601_ = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
-						_f11bb_ = division._f3481_;
+						_f11bb_ = division.VDescDescending;
 						_f2602_ = division._f3479_ != null ? division._f3479_.Length : 0;
 						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData._f2606_(division._f3479_) : PageDivisionData.DividerCountMode.Number;
 						_f2604_ = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
-						_f11b8_ = division._f3480_;
+						_f11b8_ = division.HDescDescending;
 						_f2a37_ = division._f2a37_;
 						_f2a38_();
 					}

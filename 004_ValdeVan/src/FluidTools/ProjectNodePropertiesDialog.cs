@@ -733,9 +733,9 @@ namespace FluidTools
 					// confirmed.
 					bool inherit = circ._f2dcf_;
 					circ._f2dcf_ = checkBoxInheritReference.Checked;
-					filename = circ._f2ef4_(prj);
+					filename = circ.GetDrawingLayerName(prj);
 					circ._f2dcf_ = inherit;
-					invalid = circ._f2ef5_(prj);
+					invalid = circ.GetPartNumbersVisible(prj);
 				}
 				else if (node!=null)
 				{

@@ -124,7 +124,7 @@ namespace FluidTools
                 FTComponent comp = obj as FTComponent;
                 if (comp != null)
                 {
-                    if (!comp._f39a2_ && !comp._f3995_ && !comp._f3997_)
+                    if (!comp.is_move_packed && !comp.is_named_root_obj && !comp._f3997_)
                     {
                         numberOfSelectedComponents++;
                         if (comp.attached_object == null)
@@ -142,7 +142,7 @@ namespace FluidTools
 
                         if (
                             (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_) &&
-                            !comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                            !comp.is_move_packed && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
                             comp.ClassType != FTObject.ObjectType._e165_ && !comp._f35c2_)
                         {
                             FTComponent conn_comp = comp;
@@ -176,7 +176,7 @@ namespace FluidTools
                         }
                         if (
                             (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_) &&
-                            !comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                            !comp.is_move_packed && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
                             comp.ClassType != FTObject.ObjectType._e165_ && comp.ClassType != FTObject.ObjectType.Table &&
                             comp.ClassType != FTObject.ObjectType._e16c_ && !comp._f35c2_)
                         {
@@ -187,7 +187,7 @@ namespace FluidTools
 
                         if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
                         {
-                            if (comp.attached_object == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible)
+                            if (comp.attached_object == null && !comp.is_named_root_obj && !comp.is_move_packed && comp.GraphProps.visible)
                             {
                                 FTComponent.DesignatingSystem design_value = comp._f34d7_._f39ce_ ? comp._f34d7_.designating_system : FTComponent.DesignatingSystem.IEC81346_2009;
                                 DesignatingSystem_values.Add(design_value);
@@ -221,7 +221,7 @@ namespace FluidTools
                                     }
                                 }
                             }
-                            if (comp._f3a4b_ && comp._f34d7_._f14d8_ > 0)
+                            if (comp.IsSymbol900001 && comp._f34d7_._f14d8_ > 0)
                             {
                                 SkipFittings_values.Add(comp._f3a3c_ != null && comp._f3a3c_._f3964_);
                             }
@@ -242,7 +242,7 @@ namespace FluidTools
                             {
                                 TextColor_values.Add(comp.GraphProps.text_box.color.ToArgb());
                                 TextBackgroundColor_values.Add(comp.GraphProps.text_box._f2e82_.ToArgb());
-                                TextBackground_values.Add(!FTCompare._f4086_(comp.GraphProps.text_box._f2e82_));
+                                TextBackground_values.Add(!FTCompare.ColorIsTransparent(comp.GraphProps.text_box._f2e82_));
                                 FontName_values.Add(comp.GraphProps.text_box.font_name);
                                 FontStyle_values.Add(comp.GraphProps.text_box._f242_);
                                 FontSize_values.Add((int)(Math.Round(comp.GraphProps.text_box.height * 100)));
@@ -266,7 +266,7 @@ namespace FluidTools
                             FontStyle_values.Add(comp.GraphProps.text_box.PartsListSettings._f242_);
                             FontSize_values.Add((int)(Math.Round(comp.GraphProps.text_box.PartsListSettings._f241_ * 100)));
                             FixedTextWidth_values.Add(comp.GraphProps.text_box.PartsListSettings._f2eab_);
-                            OverrideColor_values.Add(!FTCompare._f4087_(color));
+                            OverrideColor_values.Add(!FTCompare.ColorIsBlack(color));
                         }
                         if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                         {
@@ -300,7 +300,7 @@ namespace FluidTools
                         else if (comp.ClassType != FTObject.ObjectType.Table && comp.ClassType != FTObject.ObjectType._ec8_)
                         {
                             color = comp.GraphProps.color;
-                            if (FTCompare._f4086_(color)) color = Color.Black;
+                            if (FTCompare.ColorIsTransparent(color)) color = Color.Black;
                             ObjectColor_values.Add(color.ToArgb());
                         }
                         if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e167_ ||
@@ -336,7 +336,7 @@ namespace FluidTools
                                 if (lay_0 != null)
                                 {
                                     hatching_enabled_values.Add(lay_0.Hatching != null);
-                                    if (hatching_values.Count < 1 || !FTCompare._f4072_(lay_0.Hatching, hatching_values.ElementAt(0)))
+                                    if (hatching_values.Count < 1 || !FTCompare.FillPatternsEqual(lay_0.Hatching, hatching_values.ElementAt(0)))
                                     {
                                         hatching_values.Add(lay_0.Hatching);
                                     }
@@ -352,7 +352,7 @@ namespace FluidTools
                             if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_)
                             {
                                 BackgroundColor_values.Add(gfx0._f2e82_.ToArgb());
-                                FillArea_values.Add(!FTCompare._f4085_(gfx0._f2e82_, Color.Transparent));
+                                FillArea_values.Add(!FTCompare.AreColorsSame(gfx0._f2e82_, Color.Transparent));
                             }
                         }
                         if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
@@ -428,7 +428,7 @@ namespace FluidTools
                         }
                         if (comp.ClassType != FTObject.ObjectType.Table)
                         {
-                            OverrideColor_values.Add(!FTCompare._f4087_(color));
+                            OverrideColor_values.Add(!FTCompare.ColorIsBlack(color));
                         }
                     }
                 }
@@ -548,7 +548,7 @@ namespace FluidTools
                             LineIsBridge_values.Add(false);
                         }
                     }
-                    OverrideColor_values.Add(!FTCompare._f4087_(color));
+                    OverrideColor_values.Add(!FTCompare.ColorIsBlack(color));
                 }
                 else if (obj is FTConnector)
                 {
@@ -635,24 +635,24 @@ namespace FluidTools
             }
             catch { }
 
-            foreach (Color clr in used_table_styles._f63c4_)
+            foreach (Color clr in used_table_styles.UsedFontColors)
             {
                 TextColor_values.Add(clr.ToArgb());
             }
-            foreach (Color clr in used_table_styles._f63c5_)
+            foreach (Color clr in used_table_styles.UsedBorderColors)
             {
                 ObjectColor_values.Add(clr.ToArgb());
-                OverrideColor_values.Add(!FTCompare._f4087_(clr));
+                OverrideColor_values.Add(!FTCompare.ColorIsBlack(clr));
             }
-            foreach (String s in used_table_styles._f63c6_)
+            foreach (String s in used_table_styles.UsedFontFamilies)
             {
                 FontName_values.Add(s);
             }
-            foreach (FontStyle fs in used_table_styles._f63c8_)
+            foreach (FontStyle fs in used_table_styles.UsedFontStyles)
             {
                 FontStyle_values.Add(fs);
             }
-            foreach (double sz in used_table_styles._f63c7_)
+            foreach (double sz in used_table_styles.UsedFontSizes)
             {
                 FontSize_values.Add((int)(Math.Round(sz * 100)));
             }
@@ -1008,8 +1008,8 @@ namespace FluidTools
                 {
                     int.TryParse(LabelLayer.Value, out label_layer);
                 }
-                DesignationFormat det_spec = circ._f2ef8_(prj);
-                circ._f2fb4_();
+                DesignationFormat det_spec = circ.GetDesignationFormat(prj);
+                circ.ResetAllCompPositions();
                 var hatching_cnstr_list = new HashSet<FTComponent>();
                 var lay_update_list = new List<FTObject>();
                 Dictionary<int, List<FTConnector>> point2con = new Dictionary<int, List<FTConnector>>();
@@ -1027,7 +1027,7 @@ namespace FluidTools
                         FTComponent comp = org as FTComponent;
                         if (comp != null)
                         {
-                            if (comp._f39a2_ || comp._f3995_ || comp._f3997_) continue;
+                            if (comp.is_move_packed || comp.is_named_root_obj || comp._f3997_) continue;
                             try
                             {
                                 if (display_attrib_list != null)
@@ -1093,7 +1093,7 @@ namespace FluidTools
                                 }
                                 else if (owner.ClassType != FTObject.ObjectType._e166_ || owner._f3993_)
                                 {
-                                    if (!owner._f39a2_ && owner.ClassType != FTObject.ObjectType._ec8_ && owner.ClassType != FTObject.ObjectType._e16d_ &&
+                                    if (!owner.is_move_packed && owner.ClassType != FTObject.ObjectType._ec8_ && owner.ClassType != FTObject.ObjectType._e16d_ &&
                                         owner.ClassType != FTObject.ObjectType._e165_ && owner.ClassType != FTObject.ObjectType.Table &&
                                         owner.ClassType != FTObject.ObjectType._e16c_ && !owner._f35c2_)
                                     {
@@ -1131,7 +1131,7 @@ namespace FluidTools
 
                             if (!attached_to_connector)
                             {
-                                if (comp.DKI != null && comp._f3a4b_ && comp._f34d7_._f14d8_ > 0 && !OptionSkipFittingsForLineDesignation.Indeterminate)
+                                if (comp.DKI != null && comp.IsSymbol900001 && comp._f34d7_._f14d8_ > 0 && !OptionSkipFittingsForLineDesignation.Indeterminate)
                                 {
                                     if (OptionSkipFittingsForLineDesignation.Value)
                                     {
@@ -1144,7 +1144,7 @@ namespace FluidTools
                                     }
                                 }
 
-                                if (comp.attached_object == null && !comp._f3995_ && !comp._f39a2_ && comp.GraphProps.visible && designation_ctrl != null)
+                                if (comp.attached_object == null && !comp.is_named_root_obj && !comp.is_move_packed && comp.GraphProps.visible && designation_ctrl != null)
                                 {
                                     if (comp._f9de_ < 1 && !designation_ctrl.Indeterminate)
                                     {
@@ -1213,7 +1213,7 @@ namespace FluidTools
                                 {
                                     if (comp.ClassType != FTObject.ObjectType._e166_ || comp._f3993_)
                                     {
-                                        if (!comp._f39a2_ && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
+                                        if (!comp.is_move_packed && comp.ClassType != FTObject.ObjectType._ec8_ && comp.ClassType != FTObject.ObjectType._e16d_ &&
                                             comp.ClassType != FTObject.ObjectType._e165_ && comp.ClassType != FTObject.ObjectType.Table &&
                                             comp.ClassType != FTObject.ObjectType._e16c_ && !comp._f35c2_)
                                         {
@@ -1273,7 +1273,7 @@ namespace FluidTools
                                     }
                                     double pin_x = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2.0d;
                                     double pin_y = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0d;
-                                    comp._f39b0_(ScaleX.Value, ScaleY.Value, Rotation.Value, pin_x, pin_y, circ.Components);
+                                    comp.UpdateComponentTransform(ScaleX.Value, ScaleY.Value, Rotation.Value, pin_x, pin_y, circ.Components);
                                 }
                                 else
                                 {
@@ -1296,20 +1296,20 @@ namespace FluidTools
                                             }
                                             if (parent_comp.group_members != null && parent_comp.group_members.Count > 0)
                                             {
-                                                parent_comp._f39a3_(f_x, f_y, r, circ.Components);
+                                                parent_comp.UpdatePositionSel(f_x, f_y, r, circ.Components);
                                             }
                                             else if (parent_comp == comp)
                                             {
                                                 double pin_x = parent_comp.GraphProps.origin.X + parent_comp.GraphProps.extent.Width / 2.0d;
                                                 double pin_y = parent_comp.GraphProps.origin.Y + parent_comp.GraphProps.extent.Height / 2.0d;
-                                                parent_comp._f39b0_(f_x, f_y, r, pin_x, pin_y, circ.Components);
+                                                parent_comp.UpdateComponentTransform(f_x, f_y, r, pin_x, pin_y, circ.Components);
                                             }
                                         }
                                         if (comp.GroupParent != null)
                                         {
                                             double pin_x = parent_comp.GraphProps.origin.X + parent_comp.GraphProps.extent.Width / 2.0d;
                                             double pin_y = parent_comp.GraphProps.origin.Y + parent_comp.GraphProps.extent.Height / 2.0d;
-                                            comp._f39b0_(f_x, f_y, r, pin_x, pin_y, circ.Components);
+                                            comp.UpdateComponentTransform(f_x, f_y, r, pin_x, pin_y, circ.Components);
                                         }
                                     }
                                     if (add_update_list) to_refresh.Add(comp);
@@ -1418,7 +1418,7 @@ namespace FluidTools
                                                 if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
                                                 {
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                                                    gfx0_._f36e4_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, arcStart, arcEnd, gfx[0]._f36d5_,
+                                                    gfx0_._f36e4_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].r2, arcStart, arcEnd, gfx[0]._f36d5_,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
@@ -1438,7 +1438,7 @@ namespace FluidTools
                                                 if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_)
                                                 {
                                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                                                    gfx0_._f36e2_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0]._f36d3_, gfx[0]._f36d5_, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
+                                                    gfx0_._f36e2_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].r2, gfx[0]._f36d5_, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
                                                     comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
                                                 }
@@ -1501,7 +1501,7 @@ namespace FluidTools
                                             comp.GraphProps.rotation = 0.0d;
                                             comp.GraphProps._f248_ = 1.0d;
                                             comp.GraphProps._f247_ = 1.0d;
-                                            comp.GraphProps.extent = new GalriVia.SizeD(2.0d * gfx[0].r1, 2.0d * gfx[0]._f36d3_);
+                                            comp.GraphProps.extent = new GalriVia.SizeD(2.0d * gfx[0].r1, 2.0d * gfx[0].r2);
                                             gfx[0].x1 = 0.0d;
                                             gfx[0].y1 = 0.0d;
                                             comp.GraphProps.Layers[0]._f3679_();
@@ -1516,7 +1516,7 @@ namespace FluidTools
                                             comp.GraphProps.extent = new GalriVia.SizeD(real_extent.Width, real_extent.Height);
                                             if (comp.GroupParent != null)
                                             {
-                                                comp._f399d_()._f39ac_();
+                                                comp._f399d_().RefreshLayerList();
                                             }
                                         }
                                     }
@@ -1705,7 +1705,7 @@ namespace FluidTools
                                 }
                                 if (!DisplayTermDesignation.Indeterminate || !DisplayTermStripDesignation.Indeterminate || term_level != -1)
                                 {
-                                    circ._f2e08_(label_str, comp, prj, false, "",
+                                    circ.AssignTerminalToStrip(label_str, comp, prj, false, "",
                                                  CheckState2Int(DisplayTermDesignation), CheckState2Int(DisplayTermStripDesignation), term_level, changed_parents);
                                 }
                             }
@@ -1756,7 +1756,7 @@ namespace FluidTools
                                     double newValue = comp._f3a0f_(true, newUnit);
                                     comp.SetAttribute("~DimensionUnit", newUnit, "");
                                     comp.SetAttribute("~DimensionValue", newValue.ToString().Replace(",", "."), "");
-                                    comp._f3a17_();
+                                    comp.ResizeDimension();
                                 }
                                 comp.SetAttribute("~DimensionDecimals", decimals.ToString().Replace(",", "."), "");
                                 comp.SetAttribute("~DimensionScale", scale.ToString().Replace(",", "."), "");
@@ -2147,7 +2147,7 @@ namespace FluidTools
                     catch { }
                     foreach (FTComponent refresh_comp in to_refresh)
                     {
-                        circ._f2eec_(null, new SetStatusTextDelegate(ParentFrame._f1c9f_), refresh_comp);
+                        circ.StretchConnectionLines(null, new SetStatusTextDelegate(ParentFrame._f1c9f_), refresh_comp);
                     }
                 }
                 circ.SetChangedFlag();

@@ -334,7 +334,7 @@ namespace FluidTools
 						// Passes false for the last flag but one when Shift is held while the cell
 						// is created.
 						parent._f11f9_.Setup( new FTComponent.DetailedDesignation(), "", -1/*NA*/, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, DesignationSystemChanged, ( Control.ModifierKeys != Keys.Shift ), null );
-						parent._f11f9_._f9ef_();
+						parent._f11f9_.set_as_toggle_only();
 
 						// The ints below hold a three-way state: a negative value means
 						// indeterminate, 1 means checked and 0 means unchecked. OnBeforeOptionValueChanged writes
@@ -457,8 +457,8 @@ namespace FluidTools
 				{
 					// The label-level combo is enabled only when the bridge cell is enabled, not
 					// indeterminate and set to "s".
-					BrineVio.RadioButtonCell lineIsBridge = eventArgs._f5a46_.GetOptionCell( "LabelElectricBridge" ) as BrineVio.RadioButtonCell;
-					BrineVio.ComboBoxCell labelAtLevel = eventArgs._f5a46_.GetOptionCell( "LabelLevel" ) as BrineVio.ComboBoxCell;
+					BrineVio.RadioButtonCell lineIsBridge = eventArgs.OptionsDialogControl.GetOptionCell( "LabelElectricBridge" ) as BrineVio.RadioButtonCell;
+					BrineVio.ComboBoxCell labelAtLevel = eventArgs.OptionsDialogControl.GetOptionCell( "LabelLevel" ) as BrineVio.ComboBoxCell;
 						
 					if ( lineIsBridge != null && labelAtLevel != null )
 						labelAtLevel.Enabled = lineIsBridge.Enabled && !lineIsBridge.Indeterminate && lineIsBridge.Value == "s";
@@ -466,7 +466,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "DKITubeCrossSection", StringComparison.Ordinal ) )
 				{
-					BrineVio.TextBoxCell o = eventArgs._f5a46_.GetOptionCell( "DKITubeCrossSection" ) as BrineVio.TextBoxCell;
+					BrineVio.TextBoxCell o = eventArgs.OptionsDialogControl.GetOptionCell( "DKITubeCrossSection" ) as BrineVio.TextBoxCell;
 					if ( o != null )
 					{
 						o.CellControl.Enter += new System.EventHandler( CrossSection_Enter );
@@ -478,7 +478,7 @@ namespace FluidTools
 
 				if ( string.Equals( eventArgs.Ident, "DKICableCrossSection", StringComparison.Ordinal ) )
 				{
-					BrineVio.TextBoxCell o = eventArgs._f5a46_.GetOptionCell( "DKICableCrossSection" ) as BrineVio.TextBoxCell;
+					BrineVio.TextBoxCell o = eventArgs.OptionsDialogControl.GetOptionCell( "DKICableCrossSection" ) as BrineVio.TextBoxCell;
 					if ( o != null )
 					{
 						o.CellControl.Enter += new System.EventHandler( CrossSection_Enter );
@@ -638,9 +638,9 @@ namespace FluidTools
 				if ( string.Equals( eventArgs.Ident, "OptionLineIsBridge", StringComparison.Ordinal ) ||
 					string.Equals( eventArgs.Ident, "LabelElectricBridge", StringComparison.Ordinal ) )
 				{
-					BrineVio.CheckBoxCell lineIsBridge = eventArgs._f5a46_.GetOptionCell( "OptionLineIsBridge" ) as BrineVio.CheckBoxCell;
-					BrineVio.RadioButtonCell labelIsBridge = eventArgs._f5a46_.GetOptionCell( "LabelElectricBridge" ) as BrineVio.RadioButtonCell;
-					BrineVio.ComboBoxCell labelAtLevel = eventArgs._f5a46_.GetOptionCell( "LabelLevel" ) as BrineVio.ComboBoxCell;
+					BrineVio.CheckBoxCell lineIsBridge = eventArgs.OptionsDialogControl.GetOptionCell( "OptionLineIsBridge" ) as BrineVio.CheckBoxCell;
+					BrineVio.RadioButtonCell labelIsBridge = eventArgs.OptionsDialogControl.GetOptionCell( "LabelElectricBridge" ) as BrineVio.RadioButtonCell;
+					BrineVio.ComboBoxCell labelAtLevel = eventArgs.OptionsDialogControl.GetOptionCell( "LabelLevel" ) as BrineVio.ComboBoxCell;
 						
 					if ( lineIsBridge != null && labelIsBridge != null && labelAtLevel != null )
 						labelAtLevel.Enabled = !lineIsBridge.Indeterminate && lineIsBridge.Value.ToLower() == "true" && labelIsBridge.Value == "s";
@@ -650,7 +650,7 @@ namespace FluidTools
 				// DisplayAttribs_ItemCheck does the same in the opposite direction.
 				if ( string.Equals( eventArgs.Ident, "OptionDisplayObjectID", StringComparison.Ordinal ) )
 				{
-					BrineVio.CheckBoxCell option = eventArgs._f5a46_.GetOptionCell( "OptionDisplayObjectID" ) as BrineVio.CheckBoxCell;
+					BrineVio.CheckBoxCell option = eventArgs.OptionsDialogControl.GetOptionCell( "OptionDisplayObjectID" ) as BrineVio.CheckBoxCell;
 					if ( option != null && parent.display_attrib_list != null )
 					{
 						foreach ( AttributeListItem item in parent.display_attrib_list )
@@ -771,11 +771,11 @@ namespace FluidTools
 					parent._f1232_();
 					parent.TitleTerminalStrip.Value = ts.designation;
 
-					BrineVio.ComboBoxCell titleTerminalStrip = (BrineVio.ComboBoxCell)e._f5a46_.GetOptionCell( parent.TitleTerminalStrip.Ident );
+					BrineVio.ComboBoxCell titleTerminalStrip = (BrineVio.ComboBoxCell)e.OptionsDialogControl.GetOptionCell( parent.TitleTerminalStrip.Ident );
 					if ( titleTerminalStrip != null )
 					{
 						titleTerminalStrip.PopulateComboBoxItems( parent.TitleTerminalStrip.ValueRange.ToArray(), parent.TitleTerminalStrip.ValueNames.ToArray(), parent.TitleTerminalStrip.Indeterminate );
-						e._f5a46_.UpdateOptionsView( parent.TitleTerminalStrip.Ident );
+						e.OptionsDialogControl.UpdateOptionsView( parent.TitleTerminalStrip.Ident );
 					}
 				}
 			}
@@ -805,7 +805,7 @@ namespace FluidTools
 						// are unwrapped to their DkiDbStruct.
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
-							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1215_.ToArray() );
+							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent._f1215_.ToArray() );
 							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
@@ -874,7 +874,7 @@ namespace FluidTools
 							// it, res_list stays null and nothing below changes.
 							if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 							{
-								string[] attribute_value_list = FTCircuit._f2df4_( ( do_tube ? parent._f1216_ : parent._f1217_ ).ToArray() );
+								string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( ( do_tube ? parent._f1216_ : parent._f1217_ ).ToArray() );
 								InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 								if ( dialog.ShowDialog() == DialogResult.OK )
 								{
@@ -988,7 +988,7 @@ namespace FluidTools
 			{}
 
 			// The view is refreshed on every path, including a cancel or a failure.
-			e._f5a46_.UpdateOptionsView();
+			e.OptionsDialogControl.UpdateOptionsView();
 		}
 
 		private void ShowTriconnectorProperties( System.Object sender, EventArgs e )
@@ -1012,7 +1012,7 @@ namespace FluidTools
 
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
-							string[] attribute_value_list = FTCircuit._f2df4_( parent._f1218_.ToArray() );
+							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent._f1218_.ToArray() );
 							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{

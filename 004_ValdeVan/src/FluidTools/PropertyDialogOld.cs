@@ -76,12 +76,12 @@ namespace FluidTools
                     {
                         foreach (FTConnector._f3a9b_ type in pneu_terms.Keys)
                         {
-                            if (FTCompare._f4090_(pneu_terms[type], c_term))
+                            if (FTCompare.LabelEqual(pneu_terms[type], c_term))
                             {
                                 return type;
                             }
                         }
-                        if (FTCompare._f4090_(term2a, c_term))
+                        if (FTCompare.LabelEqual(term2a, c_term))
                         {
                             return FTConnector._f3a9b_._e1cf_;
                         }
@@ -90,7 +90,7 @@ namespace FluidTools
                     {
                         foreach (FTConnector._f3a9b_ type in hyd_terms.Keys)
                         {
-                            if (FTCompare._f4090_(hyd_terms[type], c_term))
+                            if (FTCompare.LabelEqual(hyd_terms[type], c_term))
                             {
                                 return type;
                             }
@@ -126,7 +126,7 @@ namespace FluidTools
             TitleTerminalStrip.ValueRange = new List<string>();
             TitleTerminalStrip.ValueNames = new List<string>();
             List<string> terminal_strip_designations = new List<string>();
-            FTCircuit._f2e23_(prj, circ, "", -1, terminal_strip_designations);
+            FTCircuit.GetTerminalStripDesignations(prj, circ, "", -1, terminal_strip_designations);
             if (terminal_strip_designations.Count > 0)
             {
                 foreach (string desig in terminal_strip_designations)

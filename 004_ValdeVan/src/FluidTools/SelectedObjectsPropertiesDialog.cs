@@ -170,14 +170,14 @@ namespace FluidTools
 					{
 						GalriVia.FTComponent comp = (GalriVia.FTComponent)obj;
 						if( !comp._f3965_ ) continue;
-						GalriVia.FTConnector conn = comp._f3a6d_();
+						GalriVia.FTConnector conn = comp.GetVirtualConnector();
 						if( conn == null || conn._f3a98_ == null || !conn._f3a98_._f3a79_ ) continue;
 						if( tmp_comp == null )
 						{
 							// The control edits a clone, so the circuit is not touched until OK
 							// applies the contact data to each component.
 							tmp_comp = comp.Clone( false, false, false );
-							GalriVia.FTConnector tempConn = tmp_comp._f3a6d_();
+							GalriVia.FTConnector tempConn = tmp_comp.GetVirtualConnector();
 							if( tempConn != null && tempConn._f3a98_ != null && tempConn._f3a98_._f3a79_ ) 
 								tmp_conn = tempConn;
 						}
@@ -208,7 +208,7 @@ namespace FluidTools
 			comboBoxTerminalStrip.SuspendLayout(); 
 			comboBoxTerminalStrip.Items.Clear();
 			List<string> desglist = new List<string>(); 
-			int idx = GalriVia.FTCircuit._f2e23_( prj, circ, designation, -1L, desglist );
+			int idx = GalriVia.FTCircuit.GetTerminalStripDesignations( prj, circ, designation, -1L, desglist );
 			foreach( string s in desglist ) 
 				comboBoxTerminalStrip.Items.Add( s );
 			if( idx >= 0 ) 
@@ -289,7 +289,7 @@ namespace FluidTools
 			if( GalriVia.SharedResources._f3369_( GalriVia.SharedResources._f3363_.DetailedDesignation ) )
 			{
 				designationControl.Setup( new GalriVia.FTComponent.DetailedDesignation(), "", -1, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, null, !( Control.ModifierKeys == Keys.Shift ), null );
-				designationControl._f9ef_();
+				designationControl.set_as_toggle_only();
 			}
 			bool gotdesgentry = false;
 			bool affixes_set = false;
@@ -366,7 +366,7 @@ namespace FluidTools
 						textBoxRotation.Text = "";
 
 					if( c.ClassType != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ )
-						if( !c._f39a2_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
+						if( !c.is_move_packed && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && !c._f35c2_ )
 						{
 							if ( !visible_set )
 							{
@@ -408,19 +408,19 @@ namespace FluidTools
 						}
 						else
 							colorControlLine.color = obj_color = c.GraphProps.color;
-						checkBoxLineColor.Checked = !GalriVia.FTCompare._f4085_( obj_color, Color.Transparent );
+						checkBoxLineColor.Checked = !GalriVia.FTCompare.AreColorsSame( obj_color, Color.Transparent );
 						objclr_flag = true;
 					}
 					else if ( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
-						if ( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 && !GalriVia.FTCompare._f4085_( shapes[ 0 ]._f334b_, obj_color ) )
+						if ( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 && !GalriVia.FTCompare.AreColorsSame( shapes[ 0 ]._f334b_, obj_color ) )
 						{
 							colorControlLine.color = Color.Black;
 							checkBoxLineColor.CheckState = CheckState.Indeterminate;
 						}
 					}
-					else if ( !GalriVia.FTCompare._f4085_( c.GraphProps.color, obj_color ) )
+					else if ( !GalriVia.FTCompare.AreColorsSame( c.GraphProps.color, obj_color ) )
 					{
 						colorControlLine.color = Color.Black;
 						checkBoxLineColor.CheckState = CheckState.Indeterminate;
@@ -433,10 +433,10 @@ namespace FluidTools
 							if( !fillclr_flag )
 							{
 								colorControlFill.color = fill_color = shapes[0]._f2e82_;
-								checkBoxFillColor.Checked = !GalriVia.FTCompare._f4085_( fill_color, Color.Transparent );
+								checkBoxFillColor.Checked = !GalriVia.FTCompare.AreColorsSame( fill_color, Color.Transparent );
 								fillclr_flag = true;
 							}
-							else if ( !GalriVia.FTCompare._f4085_( shapes[ 0 ]._f2e82_, fill_color ) )
+							else if ( !GalriVia.FTCompare.AreColorsSame( shapes[ 0 ]._f2e82_, fill_color ) )
 							{
 								colorControlFill.color = Color.Transparent;
 								checkBoxFillColor.CheckState = CheckState.Indeterminate;
@@ -473,7 +473,7 @@ namespace FluidTools
 								}
 								hatching_set = true;
 							}
-							else if ( !GalriVia.FTCompare._f4072_( first_layer.Hatching, hatching ) )
+							else if ( !GalriVia.FTCompare.FillPatternsEqual( first_layer.Hatching, hatching ) )
 							{
 								hatchingControl.HatchingSettings = new GalriVia.HatchingParameters();
 								checkBoxHatching.CheckState = CheckState.Indeterminate;
@@ -481,7 +481,7 @@ namespace FluidTools
 						}
 					}
 					if ( GalriVia.SharedResources._f3369_( GalriVia.SharedResources._f3363_.DetailedDesignation ) )
-						if( c.attached_object == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
+						if( c.attached_object == null && ( !c.is_named_root_obj ) && ( !c.is_move_packed ) && c.GraphProps.visible )
 						{
 							objs_setup_count++;
 
@@ -655,10 +655,10 @@ namespace FluidTools
 							{
 								if( !use_fill_set )
 								{
-									checkBoxFillColor.Checked = use_fill = !GalriVia.FTCompare._f4085_( shape._f2e82_, Color.Transparent );
+									checkBoxFillColor.Checked = use_fill = !GalriVia.FTCompare.AreColorsSame( shape._f2e82_, Color.Transparent );
 									use_fill_set = true;
 								}
-								else if ( !GalriVia.FTCompare._f4085_( shape._f2e82_, Color.Transparent ) != use_fill )
+								else if ( !GalriVia.FTCompare.AreColorsSame( shape._f2e82_, Color.Transparent ) != use_fill )
 									checkBoxFillColor.CheckState = CheckState.Indeterminate;
 							}
 						}
@@ -823,10 +823,10 @@ namespace FluidTools
 					if( !objclr_flag )
 					{
 						colorControlLine.color = obj_color = l.GraphProps.color;
-						checkBoxLineColor.Checked = !GalriVia.FTCompare._f4085_( obj_color, Color.Transparent );
+						checkBoxLineColor.Checked = !GalriVia.FTCompare.AreColorsSame( obj_color, Color.Transparent );
 						objclr_flag = true;
 					}
-					else if ( !GalriVia.FTCompare._f4085_( l.GraphProps.color, obj_color ) )
+					else if ( !GalriVia.FTCompare.AreColorsSame( l.GraphProps.color, obj_color ) )
 					{
 						colorControlLine.color = Color.Black;
 						checkBoxLineColor.CheckState = CheckState.Indeterminate;
@@ -1023,13 +1023,13 @@ namespace FluidTools
 			ArrayList targetlist = new ArrayList( objs.Length );
 			try
 			{
-				circ._f2fb4_();
+				circ.ResetAllCompPositions();
 
 				#region Optimierung 2
 				Hashtable optimierung_2 = new Hashtable( objs.Length );
 				#endregion
 
-				GalriVia.DesignationFormat df = circ._f2ef8_( prj );
+				GalriVia.DesignationFormat df = circ.GetDesignationFormat( prj );
 				foreach( GalriVia.FTObject o in objs )
 				{
 					#region if ( o is GalriVia.FTComponent )
@@ -1074,7 +1074,7 @@ namespace FluidTools
 							if( new_visible_set )
 							{
 								if( ( c.ClassType != GalriVia.FTObject.ObjectType._e166_ || c._f3993_ ) )
-									if( !c._f39a2_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && c.ClassType != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ )
+									if( !c.is_move_packed && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && c.ClassType != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ )
 										c._f127b_ = new_visible;
 							}
 							if( new_add_names_set && ( c.ClassType != GalriVia.FTObject.ObjectType._e166_ && c.ClassType != GalriVia.FTObject.ObjectType._ec8_ && c.ClassType != GalriVia.FTObject.ObjectType._e16d_ && c.ClassType != GalriVia.FTObject.ObjectType._e165_ && c.ClassType != GalriVia.FTObject.ObjectType.Table && !c._f35c2_ ) )
@@ -1124,7 +1124,7 @@ namespace FluidTools
 									{
 										string term= comboBoxTerminalStrip.Text;
 										if( string.IsNullOrEmpty( term ) ) term = c._e165_._f1080_;
-										circ._f2e08_( term, c, prj, false,"",					
+										circ.AssignTerminalToStrip( term, c, prj, false,"",					
 											checkBoxTargetDescription.Checked ? 1 : 0,
 											checkBoxStripObjectId.Checked ? 1 : 0, 0, null );
 									}
@@ -1134,7 +1134,7 @@ namespace FluidTools
 							#region electric contact
 							if(  terminal_strip_set && c._f3965_)
 							{
-								GalriVia.FTConnector con = c._f3a6d_();
+								GalriVia.FTConnector con = c.GetVirtualConnector();
 								if( con != null && con._f3a98_ != null && con._f3a98_._f3a79_ )
 									try
 									{
@@ -1166,7 +1166,7 @@ namespace FluidTools
 									p.GraphProps._f248_ *= sy;
 									#endregion
 									if( p.group_members != null && p.group_members.Count > 0 )
-										p._f39a3_( sx, sy, drot, circ.Components );
+										p.UpdatePositionSel( sx, sy, drot, circ.Components );
 									else
 									{
 										GalriVia.PointD pt = p.GraphProps.origin;
@@ -1174,7 +1174,7 @@ namespace FluidTools
 										// centre of the extent. Example: origin (10, 20) and
 										// extent 40 x 10 give the pivot (30, 25).
 										double orgx = pt.X + p.GraphProps.extent.Width / 2, orgy = pt.Y + p.GraphProps.extent.Height / 2;
-										p._f39b0_( sx, sy, drot, orgx, orgy, circ.Components );
+										p.UpdateComponentTransform( sx, sy, drot, orgx, orgy, circ.Components );
 									}
 								}
 							}
@@ -1210,7 +1210,7 @@ namespace FluidTools
 				} //foreach
 			}catch{}
 			foreach( GalriVia.FTComponent comp in targetlist )
-				circ._f2eec_( null, new GalriVia.SetStatusTextDelegate( mainFrame._f1c9f_ ), comp ); //do it at the end, because it must be done after setting rotation
+				circ.StretchConnectionLines( null, new GalriVia.SetStatusTextDelegate( mainFrame._f1c9f_ ), comp ); //do it at the end, because it must be done after setting rotation
 			try
 			{
 				foreach( GalriVia.FTObject o in objs )
@@ -1275,7 +1275,7 @@ namespace FluidTools
 												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ s2d;
 												s2d = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
 												s2d._f36e4_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
-													shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, st, en, shapes[ 0 ]._f36d5_,
+													shapes[ 0 ].r1, shapes[ 0 ].r2, st, en, shapes[ 0 ]._f36d5_,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { s2d }, 0 );
@@ -1297,7 +1297,7 @@ namespace FluidTools
 											{
 												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ ellipse;
 												ellipse = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
-												ellipse._f36e2_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1, shapes[ 0 ]._f36d3_, shapes[ 0 ]._f36d5_, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
+												ellipse._f36e2_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1, shapes[ 0 ].r2, shapes[ 0 ]._f36d5_, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
 												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { ellipse }, 0 );
 											}
@@ -1316,7 +1316,7 @@ namespace FluidTools
 										double oldrot = c.GraphProps.rotation;
 										double oldscx = c.GraphProps._f247_, oldscy = c.GraphProps._f248_;
 										c.GraphProps.rotation = 0; c.GraphProps._f247_ = c.GraphProps._f248_ = 1;
-										c.GraphProps.extent = new GalriVia.SizeD( 2 * shapes[ 0 ].r1, 2 * shapes[ 0 ]._f36d3_ );
+										c.GraphProps.extent = new GalriVia.SizeD( 2 * shapes[ 0 ].r1, 2 * shapes[ 0 ].r2 );
 										shapes[ 0 ].x1 = shapes[ 0 ].y1 = 0;										
 										c.GraphProps.Layers[ 0 ]._f3679_();
 										GalriVia.RectangleD real_extent = c.GraphProps.GetRealExtent();
@@ -1330,7 +1330,7 @@ namespace FluidTools
 										c.GraphProps.rotation = oldrot; c.GraphProps._f247_ = oldscx; c.GraphProps._f248_ = oldscy;
 										c.GraphProps.extent = new GalriVia.SizeD( real_extent.Width, real_extent.Height );
 										if( c.GroupParent != null )
-											c._f399d_()._f39ac_();
+											c._f399d_().RefreshLayerList();
 									}
 								}
 							}
@@ -1396,7 +1396,7 @@ namespace FluidTools
 								}
 								catch{}
 						}
-						if( c.attached_object == null && ( !c._f3995_ ) && ( !c._f39a2_ ) && c.GraphProps.visible )
+						if( c.attached_object == null && ( !c.is_named_root_obj ) && ( !c.is_move_packed ) && c.GraphProps.visible )
 						{
 							if( designation_system_changed )
 							{
@@ -1454,7 +1454,7 @@ namespace FluidTools
 							// A transparent result for a line becomes black, so a connecting line
 							// is never made invisible.
 							if( objclr_flag )
-								if( GalriVia.FTCompare._f4085_( line_color, Color.Transparent ) )
+								if( GalriVia.FTCompare.AreColorsSame( line_color, Color.Transparent ) )
 									l.GraphProps.color = Color.Black;
 								else
 									l.GraphProps.color = line_color;
@@ -1470,7 +1470,7 @@ namespace FluidTools
 			circ._f2f46_();
 			circ.SetChangedFlag();
 			circ._f2e58_();
-			circ._f2fbb_();
+			circ.ClearHighlighting();
 		}
 
 		private void checkBoxLineColor_CheckedChanged( object sender, EventArgs e )

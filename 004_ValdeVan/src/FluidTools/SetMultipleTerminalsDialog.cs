@@ -129,7 +129,7 @@ namespace FluidTools
 
             List<string> strs = new List<string>();
 
-            FTCircuit._f2e23_(project, circ, "X1", -1, strs);
+            FTCircuit.GetTerminalStripDesignations(project, circ, "X1", -1, strs);
 
             foreach (string its in strs)
             {

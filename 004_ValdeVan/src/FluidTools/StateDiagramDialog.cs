@@ -154,7 +154,7 @@ namespace FluidTools
 
 				this.colorControlFill.color = props.color;
 
-				this.checkBoxFillArea.Checked = !FTCompare._f4086_(props._f2e82_);
+				this.checkBoxFillArea.Checked = !FTCompare.ColorIsTransparent(props._f2e82_);
 				this.checkBoxDescription.Checked = props._f2e8b_;
 				this.checkBoxObjectId.Checked = props._f1414_;
 				this.checkBoxQuantityValue.Checked = props._f2e8c_;
@@ -370,7 +370,7 @@ namespace FluidTools
 				GalriVia.UIFileDialog p7 = new GalriVia.UIFileDialog(
 					new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(mainFrame._f132f_)._f3c82_), true, groupBoxLogFile.Text)
 				{
-					_f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom,
+					PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom,
 					_f3c7e_ =
 					{
 
@@ -855,7 +855,7 @@ namespace FluidTools
 							if (props == null)
 								props = new FTCircuit.StateDiagramData();
 
-							props._f24d4_(comp, true);
+							props.GetOrAddComponent(comp, true);
 						}
 					}
 

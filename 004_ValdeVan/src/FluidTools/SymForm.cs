@@ -119,7 +119,7 @@ namespace FluidTools
                     SharedResources._f33a8_ = com;
                     FTConnector[] cons = com.GetAllConnectors();
                     // Each connector of the valve prototype is processed once after loading.
-                    for (int g = 0; g < cons.Length; g++) cons[g]._f3aa8_();
+                    for (int g = 0; g < cons.Length; g++) cons[g].AssignFunction();
                 }
             }
             // load zallevia valve
@@ -138,7 +138,7 @@ namespace FluidTools
                     com._f3a3c_._f52a_ = "directional-valve";
                     SharedResources._f33a9_ = com;
                     FTConnector[] cons = com.GetAllConnectors();
-                    for (int g = 0; g < cons.Length; g++) cons[g]._f3aa8_();
+                    for (int g = 0; g < cons.Length; g++) cons[g].AssignFunction();
                 }
             }
             // load FluidDraw cylinder valve

@@ -469,11 +469,11 @@ namespace FluidTools
                 bool variantsAdded = false;
                 var visited = new HashSet<string>();
                 // Runs at most twice. The first pass uses dbStruct.sym and the second
-                // dbStruct._f49a7_. Pictures, IMX variants and attached images are added only on
+                // dbStruct.AltSym. Pictures, IMX variants and attached images are added only on
                 // the second pass, so they come after the first-pass symbols.
                 while (true)
                 {
-                    string s = (firstPass ? dbStruct.sym : dbStruct._f49a7_);
+                    string s = (firstPass ? dbStruct.sym : dbStruct.AltSym);
                     // Stops the loop when the second-pass string equals one already handled by the
                     // remapping branch, so the same remapping is not added twice.
                     if (visited.Contains(s))

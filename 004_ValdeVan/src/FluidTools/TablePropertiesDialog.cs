@@ -237,7 +237,7 @@ namespace FluidTools
             List<string> list = new List<string>();
             // Fills the list and returns the index of the stored name in it, or a negative number
             // when the name is not there.
-            int selected = GalriVia.FTCircuit._f2e23_(
+            int selected = GalriVia.FTCircuit.GetTerminalStripDesignations(
                 prj, circ, circuit, -1, list);
             foreach (string s in list)
             {
@@ -278,7 +278,7 @@ namespace FluidTools
                 circuit = mycomp.GraphProps.text_box.CableMap._f2e69_;
             }
             List<string> list = new List<string>();
-            int selected = GalriVia.FTCircuit._f2e27_(
+            int selected = GalriVia.FTCircuit.GetUniqueTerminalStripDesignations(
                 prj, circ, circuit, list);
             foreach (string s in list)
             {
@@ -1075,7 +1075,7 @@ namespace FluidTools
                 prj.SetChangedFlag(circ);
             }
             circ._f3009_("~ActionEditComponentProperties", true, false, -1L, false, false);
-            circ._f2fbb_();
+            circ.ClearHighlighting();
             circ._f2f46_();
             circ._f2e58_();
             // Reloads the dialog from the component, so rejected spacing or scale input is
@@ -1423,7 +1423,7 @@ namespace FluidTools
                 GalriVia.UIFileDialog fd = new GalriVia.UIFileDialog(new GalriVia.XMLInOut(main_window._f132f_)._f3c82_, true, "");
                 // Suggests the circuit's file name with a .txt extension.
                 fd._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
-                fd._f3c7f_ = GalriVia.Controls.OptionControlPosition.Bottom;
+                fd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                 fd._f3c7e_.AddExtension = true;
                 fd._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") +
                     " (*.txt;*.csv)|*.txt;*.csv|" +

@@ -73,7 +73,7 @@ namespace GrafcetDialogs
 
 					SaveProperties(c2);
 
-					GalriVia.RectangleD rectd = c2.GraphProps._f3652_();
+					GalriVia.RectangleD rectd = c2.GraphProps.GetRealRect();
 					rectd.Inflate(0, 20);
 					// Tries 2x, then 1.5x, then 1x. If the rectangle still overflows, it is fitted
 					// with a 1.2 margin. Example: for a 324 x 124 area and a 400 x 50 rectangle,
@@ -132,7 +132,7 @@ namespace GrafcetDialogs
 		{
 			// The sub-grafcet text is passed only for actions; otherwise null is passed.
 			string sg = is_action ? grafcetUserControl1.Grafcet : null;
-			return circ._f51d_(ActionId, sg, is_action);
+			return circ.GetStepNames(ActionId, sg, is_action);
 		}
 
 		public List<string> GetActionGrafcetStringList ()
@@ -208,7 +208,7 @@ namespace GrafcetDialogs
 
 				grafcetUserControl1._f4b97_ = c._f34d1_.GetStringParameter("var");
 
-				grafcetUserControl1._f4b91_ = new GetStringListDelegate(circ._f518_);
+				grafcetUserControl1._f4b91_ = new GetStringListDelegate(circ.GetGroupNames);
 				grafcetUserControl1._f4b90_ = new GetStringTreeDelegate(GetGrafcetConditionsDict);
 				grafcetUserControl1._f4b92_ = new GetStringListDelegate(GetStringsFromConditionList);
 

@@ -8,7 +8,7 @@ namespace GrafcetDialogs
 {
     /// <summary>
     /// Small properties dialog of one Grafcet object: a column of text fields, each bound to one
-    /// slot of the component (FTComponent._f3a3d_ / _f3a3e_), with OK, Apply and Cancel.
+    /// slot of the component (FTComponent.GetSlot / SetSlot), with OK, Apply and Cancel.
     /// Like the other Grafcet dialogs only the component ID is kept; Apply looks the component
     /// up again and closes the dialog when it is gone.
     /// </summary>
@@ -87,7 +87,7 @@ namespace GrafcetDialogs
             if (c == null)
                 return;
             for (int i = 0; i < slots.Length; i++)
-                boxes[i].Text = c._f3a3d_(slots[i]) ?? string.Empty;
+                boxes[i].Text = c.GetSlot(slots[i]) ?? string.Empty;
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace GrafcetDialogs
             circ._f2fb2_();
             c.changed = true;
             for (int i = 0; i < slots.Length; i++)
-                c._f3a3e_(slots[i], boxes[i].Text.Trim());
+                c.SetSlot(slots[i], boxes[i].Text.Trim());
             circ._f3009_(undoText, true, false, -1, false, false);
             circ._f2f46_();
             circ._f2e58_();

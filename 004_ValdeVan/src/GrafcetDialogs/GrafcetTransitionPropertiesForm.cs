@@ -49,7 +49,7 @@ namespace GrafcetDialogs
 					// circuit. Only Apply writes to the real component.
 					FTComponent c2 = c.Clone(true, true, true);
 					ApplyControlValues(c2);
-					RectangleD r_all = c2.GraphProps._f3652_();
+					RectangleD r_all = c2.GraphProps.GetRealRect();
 					double draw_scale = 1.0;
 					// If the bounds do not fit at 1.0, 1.5 is tried, and the scale drops back to
 					// 1.0 when that does not fit either.
@@ -105,12 +105,12 @@ namespace GrafcetDialogs
 
 		public Dictionary<string, string> GetVariableTree(bool verbose_output)
 		{
-			return circ._f61e_(prj, expertMode, verbose_output);
+			return circ.GetVariableMap(prj, expertMode, verbose_output);
 		}
 		public List<string> GetVariableList(bool is_action)
 		{
 			string new_condition = null;
-			return circ._f51d_(ComponentId, new_condition, is_action);
+			return circ.GetStepNames(ComponentId, new_condition, is_action);
 		}
 		public List<string> GetConditionVariables()
 		{
@@ -197,14 +197,14 @@ namespace GrafcetDialogs
 				comp._f34d1_.SetParameterValue("cond-descr", transitionControl.Description.Trim());
 				string target_info =  transitionControl.TargetInfo.Trim();
 				comp._f34d1_.SetParameterValue("target-info", target_info);
-				var conn = comp._f3a6c_("GrafcetTransitionOut");
+				var conn = comp.FindConnectorByIdent("GrafcetTransitionOut");
 				if (conn != null)
 				{
 					// The outgoing connector is visible only when no link target is set.
 					conn.GraphProps.visible = String.IsNullOrEmpty(target_info);
 
 					if (conn.connection != null)
-						conn._f3ac4_();
+						conn.Disconnect();
 				}
 				comp._f34d1_.SetParameterValue("condition",  transitionControl._e9e_.Trim());
 				comp._f34d1_.SetParameterValue("show-cond-descr", transitionControl.ShowDescription);
@@ -296,7 +296,7 @@ namespace GrafcetDialogs
 			ApplyControlValues(comp);
 			try
 			{
-				var out_conn = comp._f3a6c_("GC_T_out");
+				var out_conn = comp.FindConnectorByIdent("GC_T_out");
 				if (out_conn != null)
 				{	// Fix Fluidsim 5.5 link target icon
 					out_conn.GraphProps.visible = String.IsNullOrEmpty(comp._f34d1_.GetStringParameter("target-info"));

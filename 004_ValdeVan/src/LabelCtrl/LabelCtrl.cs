@@ -97,7 +97,7 @@ private System.Windows.Forms.CheckBox checkBoxIsLink;
 		}
 	}
 	/// <summary>
-	/// Orders by the keys FTCompare._f4069_ derives from descr, not by the raw text. Both arguments
+	/// Orders by the keys FTCompare.CreateUniqueLabel derives from descr, not by the raw text. Both arguments
 	/// must be LabelItem.
 	/// </summary>
 	public class LabelItemComparer:  IComparer  
@@ -107,8 +107,8 @@ private System.Windows.Forms.CheckBox checkBoxIsLink;
       		string descrX = ((LabelItem)x).descr;
       		string descrY = ((LabelItem)y).descr;
       			
-	   		string x1 = FTCompare._f4069_( descrX);
-	   		string y1 = FTCompare._f4069_( descrY);
+	   		string x1 = FTCompare.CreateUniqueLabel( descrX);
+	   		string y1 = FTCompare.CreateUniqueLabel( descrY);
 
 	  		return string.Compare( x1, y1);
    		}
@@ -357,7 +357,7 @@ private LabelItem FindLabelItem(string label)
 			if( (label_comps != null) && (label_comps.Length != 0) )
 			{
 				foreach(FTComponent labelComp in label_comps)
-					for(int i = 1; i <= labelComp._f3928_(); i++)
+					for(int i = 1; i <= labelComp.GetNumberOfSlots(); i++)
 					{
 						string	label
 									=	labelComp._f34d1_.GetStringParameter("label" + i.ToString());
@@ -401,7 +401,7 @@ private LabelItem FindLabelItem(string label)
 	}
 
 	/// <summary>
-	/// Maps a label id to a connector id. Example: component 42 whose _f3a6d_ connector is 17 gives
+	/// Maps a label id to a connector id. Example: component 42 whose GetVirtualConnector connector is 17 gives
 	/// 17, and component 42 without a connector gives -1. If no component 42 exists, or a lookup
 	/// throws, 42 is returned.
 	/// </summary>
@@ -419,7 +419,7 @@ private LabelItem FindLabelItem(string label)
 				}	
 				if( comp != null)
 				{
-					FTConnector connector = comp._f3a6d_( );
+					FTConnector connector = comp.GetVirtualConnector( );
 					if(connector != null)
 						return connector.ID;
 					else
@@ -729,13 +729,13 @@ private LabelItem FindLabelItem(string label)
 													path;
 									    
 									// For a component, the owner named by _f35df_ replaces it when
-									// _f398c_ is set. Example: if _f4359_ gives "C1" and the owner
+									// is_position_sensor is set. Example: if _f4359_ gives "C1" and the owner
 									// is "V2", label "X" becomes "C1.V2.X".
 									obj = prj._f2fe1_(item.componentId, out circuit);
 									if(obj != null && (obj is FTComponent) )
 									{
 										FTComponent	comp	=	(FTComponent) (obj);
-										if(comp._f398c_ && comp._f35df_ != null)
+										if(comp.is_position_sensor && comp._f35df_ != null)
 											comp	=	prj.FindComponent(comp._f35df_._f35dd_, out circuit);
 										path		=	prj._f4377_._f4359_(circuit) + "." + 
 														comp.designation + "." + 
@@ -749,7 +749,7 @@ private LabelItem FindLabelItem(string label)
 									if( (comp != null) && (comp != null))
 									{
 										FTComponent	owner	=	comp;
-										if(owner._f398c_ && owner._f35df_ != null)
+										if(owner.is_position_sensor && owner._f35df_ != null)
 											owner	=	circ.FindComponent(owner._f35df_._f35dd_);
 										path		= owner.designation + "." + path;
 									}

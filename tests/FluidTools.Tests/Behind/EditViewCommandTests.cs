@@ -177,9 +177,9 @@ namespace FluidTools.Tests.Behind
             {
                 PressOn(pg, Component(pg, "1V1"));
                 Assert.Equal(new[] { "1V1" }, pg._fdac_.GetSelectedComponents().Cast<FTComponent>().Select(c => c.designation));
-                double[] lefts = Components(pg).Select(c => c.GraphProps._f3652_().X).ToArray();
+                double[] lefts = Components(pg).Select(c => c.GraphProps.GetRealRect().X).ToArray();
                 BehindLicence.Click(f, "barButtonItemAlignLeft");
-                Assert.Equal(lefts, Components(pg).Select(c => c.GraphProps._f3652_().X));
+                Assert.Equal(lefts, Components(pg).Select(c => c.GraphProps.GetRealRect().X));
                 Assert.Empty(Questions());
                 // the drawing layers drop-down moves the selected valve to layer 2 once the user agrees
                 BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Yes; return true; };
@@ -200,7 +200,7 @@ namespace FluidTools.Tests.Behind
                 Assert.All(Components(pg), c => Assert.Equal(0, c.GraphProps.rotation % 360));
                 BehindLicence.Click(f, "barButtonItemRotate");
                 BehindLicence.Click(f, "barButtonItemAlignLeft");
-                Assert.Single(Components(pg).Select(c => Math.Round(c.GraphProps._f3652_().X, 3)).Distinct());
+                Assert.Single(Components(pg).Select(c => Math.Round(c.GraphProps.GetRealRect().X, 3)).Distinct());
                 string saved = Saved(f);
                 Assert.Equal(3, saved.Split(new[] { "rotation=\"90\"" }, StringSplitOptions.None).Length - 1);
                 Assert.Contains("layer-ref=\"2\"", saved);

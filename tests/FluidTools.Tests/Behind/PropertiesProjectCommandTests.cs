@@ -341,7 +341,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, "buttonOK");
                 };
                 ((ToolStripMenuItem)BehindLicence.Field(f, "MenuItemManageFixedPosNo")).PerformClick();
-                Assert.True(f._f1a5f_.StaticPosNo != null && f._f1a5f_.StaticPosNo._f6054_, string.Join("|", BehindLicence.Dialogs));
+                Assert.True(f._f1a5f_.StaticPosNo != null && f._f1a5f_.StaticPosNo.EvaluatePosNo, string.Join("|", BehindLicence.Dialogs));
                 item.PerformClick();
                 Assert.Equal(new[] { false, true }, shown);
             }, true, Project());
@@ -487,12 +487,12 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemPageManageTerminalLists");
                 Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
                 System.Collections.Generic.List<string> strips = new System.Collections.Generic.List<string>();
-                FTCircuit._f2e23_(prj, circ, "", -1, strips);
+                FTCircuit.GetTerminalStripDesignations(prj, circ, "", -1, strips);
                 designation = "W7";
                 BehindLicence.Click(f, "barButtonItemProjectManageCable");
                 Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.OfType<ManageTerminalStrips>().Any()));
                 System.Collections.Generic.List<string> cables = new System.Collections.Generic.List<string>();
-                FTCircuit._f2e27_(prj, circ, "", cables);
+                FTCircuit.GetUniqueTerminalStripDesignations(prj, circ, "", cables);
                 Assert.Equal(new[] { "~MenuItemManageTerminalStrips: 1  Valve circuit 0", "None ~MessageDesignationAlreadyExists", "X5",
                     "~MenuItemManageCables: Two-page project 0", "None ~MessageDesignationAlreadyExists", "W7" }, seen);
                 // (with or without the sign of the electric designating system: a new cable's designation gets it when the

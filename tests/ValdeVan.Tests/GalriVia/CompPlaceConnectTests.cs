@@ -41,10 +41,10 @@ namespace ValdeVan.Tests.GalriVia
         {
             FTComponent comp = Component(0, 0, "1", "2");
             Assert.Equal(2, comp.ConnectorCount);
-            FTConnector con = comp._f3a6c_("2");
+            FTConnector con = comp.FindConnectorByIdent("2");
             Assert.NotNull(con);
             Assert.Same(comp, con.component);
-            Assert.Null(comp._f3a6c_("3"));
+            Assert.Null(comp.FindConnectorByIdent("3"));
         }
 
         [Fact]
@@ -53,8 +53,8 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent comp = Component(10, 10, "1");
             FTComponent label = new FTComponent(FTObject.ObjectType.Text, comp._f397e_, false);
             label.GraphProps.origin = new PointD(12, 0);
-            comp._f3a6c_("1")._f3a9a_ = label;
-            comp._f39b4_(5, -3);
+            comp.FindConnectorByIdent("1")._f3a9a_ = label;
+            comp.UpdatePosition(5, -3);
             Assert.Equal(15, comp.GraphProps.origin.X, 6);
             Assert.Equal(7, comp.GraphProps.origin.Y, 6);
             Assert.Equal(17, label.GraphProps.origin.X, 6);
@@ -64,27 +64,27 @@ namespace ValdeVan.Tests.GalriVia
         [Fact]
         public void ConnectJoinsBothEndsAndDisconnectReleasesThem()
         {
-            FTConnector a = Component(0, 0, "1")._f3a6c_("1");
-            FTConnector b = Component(100, 0, "1")._f3a6c_("1");
+            FTConnector a = Component(0, 0, "1").FindConnectorByIdent("1");
+            FTConnector b = Component(100, 0, "1").FindConnectorByIdent("1");
             FTLine line = a.Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
             Assert.NotNull(line);
             Assert.Same(b, a.connection);
             Assert.Same(a, b.connection);
             Assert.Equal(2, line.GraphProps.point.Count);
             // An end that is taken can't be connected again.
-            Assert.Null(Component(0, 50, "1")._f3a6c_("1").Connect(b, null, false, false));
-            Assert.True(a._f3ac4_());
+            Assert.Null(Component(0, 50, "1").FindConnectorByIdent("1").Connect(b, null, false, false));
+            Assert.True(a.Disconnect());
             Assert.Null(a.connection);
             Assert.Null(b.connection);
-            Assert.False(a._f3ac4_());
+            Assert.False(a.Disconnect());
         }
 
         [Fact]
         public void RemovedConnectorLeavesTheComponent()
         {
             FTComponent comp = Component(0, 0, "1", "2");
-            FTConnector con = comp._f3a6c_("1");
-            Assert.True(comp._f3a59_(con));
+            FTConnector con = comp.FindConnectorByIdent("1");
+            Assert.True(comp.RemoveConnector(con));
             Assert.Equal(1, comp.ConnectorCount);
             Assert.Null(con.component);
         }

@@ -219,7 +219,7 @@ namespace GalriVia.Options
                 {
                     var item = option.Value[a];
                     // Items with an empty name, or with the other flag set, are never written.
-                    if (item != null && !string.IsNullOrEmpty(item._f2e_) && !item._f2dd7_)
+                    if (item != null && !string.IsNullOrEmpty(item._f2e_) && !item.IsDefault)
                     {
                         var child = m_OutputRootNode.OwnerDocument.CreateElement(XmlTags.Item);
                         

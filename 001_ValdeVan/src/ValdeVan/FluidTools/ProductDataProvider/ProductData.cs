@@ -37,7 +37,6 @@ namespace ValdeVan.FluidTools.ProductDataProvider
         /// ProductUrl and Manufacturer under the names the shopping basket import reads.
         /// </summary>
         public string _f624d_ { get { return ProductUrl; } set { ProductUrl = value; } }
-        public string _f624e_ { get { return Manufacturer; } set { Manufacturer = value; } }
 
         private Dictionary<string, string> AdditionalData { get; set; }
     }

@@ -54,7 +54,6 @@ namespace ValdeVan.FluidTools.Config.Base
         /// Format under the names the options and the format control use.
         /// </summary>
         public string DesignationFormatInternal { get { return Format; } set { Format = value; } }
-        public string _f59d5_ { get { return Format; } set { Format = value; } }
 
         public List<FormatStringLine> Lines { get; private set; }
 

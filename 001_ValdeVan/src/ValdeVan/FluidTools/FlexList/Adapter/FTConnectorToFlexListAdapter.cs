@@ -58,7 +58,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 if (propertyName.StartsWith(Properties.Designation.Name, StringComparison.OrdinalIgnoreCase))
                 {
                     if (Connector.component != null)
-                        return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(Connector.component.designation + ":" + Connector._f3aa3_, Connector.ID);
+                        return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(Connector.component.designation + ":" + Connector.DesignationUnique, Connector.ID);
                 }
 
                 // Checked after Designation without else, so a Designation request on a connector
@@ -67,7 +67,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // matches whichever check comes first.
                 if (propertyName.StartsWith(Properties.ConnectorDesignation.Name, StringComparison.OrdinalIgnoreCase))
                 {
-                    return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(Connector._f3aa3_, Connector.ID);
+                    return ValdeVan.FluidTools.FlexList.Base.FlexListPropertyValue.Create(Connector.DesignationUnique, Connector.ID);
                 }
 
                 if (propertyName.StartsWith(Properties.Location.Name, StringComparison.OrdinalIgnoreCase))

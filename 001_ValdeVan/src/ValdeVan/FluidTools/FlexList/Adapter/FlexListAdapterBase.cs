@@ -1240,7 +1240,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     {
                         // Corner values 4, 6, 8 and 2 go into the lists named Sw, Se, Nw and Ne.
                         // Any other corner value leaves the connector out.
-                        int corner = conn._f3aaf_();
+                        int corner = conn.GetLineDirection();
 
                         if (corner == 4)
                         {

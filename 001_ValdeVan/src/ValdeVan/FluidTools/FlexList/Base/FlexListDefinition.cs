@@ -358,7 +358,6 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// (the page update and the project tree use them).
         /// </summary>
         public TableDisplayProperties _f5f1e_ { get { return TableMetrics; } }
-        public void _f5f38_(string oldName, string newName) { RenameAttribut(oldName, newName); }
 
         /// <summary>
         /// Kept for the lists that are built in code (e.g. the internal list of the position

@@ -26,6 +26,5 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		/// use.
 		/// </summary>
 		public string DKILanguage { get { return ObjectDataBase; } set { ObjectDataBase = value; } }
-		public string _f5f45_ { get { return ObjectDataBase; } set { ObjectDataBase = value; } }
 	}	
 }

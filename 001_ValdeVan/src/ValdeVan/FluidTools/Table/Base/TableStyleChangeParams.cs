@@ -72,10 +72,5 @@ namespace ValdeVan.FluidTools.Table.Base
         public List<FontStyle> UsedFontStyles { get; } = new List<FontStyle>();
 
         // The lists above under the program's short names (the properties dialog reads them).
-        public List<Color> _f63c4_ { get { return UsedFontColors; } }
-        public List<Color> _f63c5_ { get { return UsedBorderColors; } }
-        public List<string> _f63c6_ { get { return UsedFontFamilies; } }
-        public List<double> _f63c7_ { get { return UsedFontSizes; } }
-        public List<FontStyle> _f63c8_ { get { return UsedFontStyles; } }
     }
 }

@@ -49,7 +49,6 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
         public OptionsPageControlBase OptionPage { get { return OptionsDialogControl; } }
         public OptionsPageControlBase Context { get { return OptionsDialogControl; } }
         public OptionsPageControlBase OptionsPageView { get { return OptionsDialogControl; } }
-        public OptionsPageControlBase _f5a46_ { get { return OptionsDialogControl; } }
         public OptionsPageControlBase OptionsPageControls { get { return OptionsDialogControl; } }
 
         public OptionsPageEventArgs(string ident, IOption option, OptionsCollection options, OptionsPageControlBase optionsDialogControl)

@@ -46,7 +46,6 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
         /// </summary>
         public string Placeholder { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public string PartIdentifier { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
-        public string _f5a49_ { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public string Image { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public string Details { get { return HelpLinkRef; } set { HelpLinkRef = value; } }
         public string HelpChapter { get { return HelpLinkRef; } set { HelpLinkRef = value; } }

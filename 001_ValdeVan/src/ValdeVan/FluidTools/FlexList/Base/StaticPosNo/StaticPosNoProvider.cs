@@ -371,19 +371,9 @@ namespace ValdeVan.FluidTools.FlexList.Base.StaticPosNo
 
 
 		#region The members under the program's short names
-		public string _f5dcb_ { get { return AttributeName; } set { AttributeName = value; } }
-		public bool _f6054_ { get { return EvaluatePosNo; } set { EvaluatePosNo = value; } }
-		public bool _f6055_ { get { return DoDisplay; } set { DoDisplay = value; } }
-		public Alignment _f6056_ { get { return TextAlignment; } set { TextAlignment = value; } }
 		public FrameShape _f6057_ { get { return DataSheetEntryFrame; } set { DataSheetEntryFrame = value; } }
-		public string _f6052_ { get { return DefaultAlternativeName; } }
-		public int _f603b_ { get { return GenerationExclusionIndicatorColumn; } }
-		public StaticPosNoCache _f5ee1_ { get { return StaticPosNoCache; } }
 		public IPosNoInitialIndexFactory PosNoNumberer { get { return PosNoFactory; } set { PosNoFactory = value; } }
 		public void _f6064_(IFlexListObject rootObject) { NotifyPosNoCacheToUpdate(rootObject); }
-		public FlexListDefinition _f605d_ { get { return ListDefinitionForPosNoGeneration; } }
-		public List<int> _f606b_(out FlexListView flexListView) { return GetNonCriterionColumns(out flexListView); }
-		public void _f606c_(FlexListSortCriteriaList flexListSortCriteriaList) { SetSortCriteria(flexListSortCriteriaList); }
 		#endregion
 
 		public StaticPosNoProvider(string defaultAttributeName) : base()

@@ -343,7 +343,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // clone, in case the user cancels
                 this.editedComponent = pp.Clone( true, false, true );
                 if ( pp._f3993_ ) {
-                    pp._f39ac_();
+                    pp.RefreshLayerList();
                 }
 
                 // set data on dialog controls
@@ -445,7 +445,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// </summary>
         private void ReadProjectAttribute() {
             if ( project != null && editedComponent != null ) {
-                this.projectAttributeName = this.project.StaticPosNo?._f5dcb_;
+                this.projectAttributeName = this.project.StaticPosNo?.AttributeName;
                 if ( !string.IsNullOrEmpty( this.projectAttributeName ) ) {
                     // When no attribute name is configured, the value from the previous call is
                     // kept.
@@ -553,12 +553,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
 
         private void AnimatePistonPosition( FTComponent c ) {
             try {
-                if ( c._f3985_ || c._f3989_ || c._f3988_ || c._f3981_ ) {
+                if ( c.is_pneumatic_cylinder_or_3_4_position_cylinder || c.is_hydraulic_cylinder_or_loading_unit || c.is_hydraulic_dual_function_cylinder || c.is_fluidic_muscle ) {
                     double xStart = 0;
                     double xMax = 0;
                     if ( c._f34d1_._f395e_( "xStart", out xStart ) && c._f34d1_._f395e_( "xMax", out xMax ) ) {
                         // For pistons and cylinder rods
-                        if ( c._f3985_ || c._f3989_ || c._f3988_ ) {
+                        if ( c.is_pneumatic_cylinder_or_3_4_position_cylinder || c.is_hydraulic_cylinder_or_loading_unit || c.is_hydraulic_dual_function_cylinder ) {
                             if ( xMax > 0 && xStart <= xMax ) {
                                 foreach ( FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers ) {
                                     if ( layer.Animations != null ) {
@@ -583,13 +583,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                                                 // range. For example, xStart1 30 and xMax 200 give 2
                                                 // * 30 / 200 * 100 = 30. Requiring xStart1 <= xMax /
                                                 // 2 keeps the fraction at most 1.
-                                                if ( c._f3986_ && xStart1 <= xStart && xStart1 <= ( xMax / 2 ) ) {
+                                                if ( c.is_3_4_position_cylinder && xStart1 <= xStart && xStart1 <= ( xMax / 2 ) ) {
                                                     picX4_1 = ( ( ( xStart1 * 2 ) / xMax ) * layer.Animations._f36c3_.Multiplier );
                                                 }
                                                 // When both flags are set, this assignment replaces
                                                 // the one above it. If neither applies, picX4_1
                                                 // keeps the current value and nothing is written.
-                                                if ( c._f3988_ && xStart1 <= xStart && xStart1 <= xMax ) {
+                                                if ( c.is_hydraulic_dual_function_cylinder && xStart1 <= xStart && xStart1 <= xMax ) {
                                                     picX4_1 = ( xStart1 / xMax ) * layer.Animations._f36c3_.Multiplier;
                                                 }
                                                 if ( !FTCompare._f3bf1_( layer._fde8_, picX4_1 ) ) {
@@ -602,7 +602,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                             }
                         }
                         // Cylinder with animation
-                        if ( c._f3981_ && xMax > 0 && xStart <= xMax ) {
+                        if ( c.is_fluidic_muscle && xMax > 0 && xStart <= xMax ) {
                             foreach ( FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers ) {
                                 if ( layer.Animations != null ) {
                                     if ( !string.IsNullOrEmpty( layer.Animations._f36c3_._f36c2_ ) && layer.Animations._f36c3_._f36c2_ == "PIC_CYL_x" ) {
@@ -865,7 +865,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.AnimatePistonPosition( c );
 
                 if ( needWorkFilesUpdateDueToTypeChange ) {
-                    circ?._f2eec_( null, this.DialogContext?._f1c9f_, c );
+                    circ?.StretchConnectionLines( null, this.DialogContext?._f1c9f_, c );
                 }
 
                 if ( prj != null && prj._f4377_ != null ) {
@@ -876,7 +876,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // by SaveChangedAndUndo is then recorded with the action name stored for it, and
                 // receives circ._f3005_ as read after that first entry.
                 circ._f3009_( "~ActionEditComponentProperties", true, false, -1, false, false );
-                circ._f2fbb_();
+                circ.ClearHighlighting();
                 circ._f2f46_();
                 foreach ( GalriVia.FTCircuit term_circ in this.undoCircuits ) {
                     term_circ._f3009_( ( string ) this.undoActionNames[ term_circ ], true, false, circ._f3005_, false, false );
@@ -1217,7 +1217,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         private bool IsDesignationFramed() {
             bool framed = false;
             if ( SharedResources._f3369_( SharedResources._f3363_.DetailedDesignation ) ) {
-                GalriVia.DesignationFormat desg_fmt = this.circuit._f2ef8_( this.project );
+                GalriVia.DesignationFormat desg_fmt = this.circuit.GetDesignationFormat( this.project );
                 framed = this.editedComponent._f3586_( desg_fmt );
             } else {
                 framed = this.editedComponent._f3586_( FTOptions.FrameFluidicDesignationText.Value, FTOptions.FrameElectricDesignationText.Value );
@@ -1282,13 +1282,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         // circuit is searched.
                         List<GalriVia.FTComponent> components = this.project != null ? this.project._f43a8_() : this.circuit.Components;
                         foreach ( FTComponent ftc in components ) {
-                            if ( ftc._f3965_ || ftc._f35fc_ || ftc._f39a2_ )
+                            if ( ftc._f3965_ || ftc._f35fc_ || ftc.is_move_packed )
                                 continue;
                             if ( ftc.ClassType == FTObject.ObjectType.Cable )
                                 continue;
-                            if ( ( ftc._f3984_ || ftc._f3987_ ) && c._f398d_ )
+                            if ( ( ftc.is_pneumatic_cylinder || ftc.is_hydraulic_cylinder ) && c.is_position_sensor_target )
                                 continue;
-                            if ( ( c._f3984_ || c._f3987_ ) && ftc._f398d_ )
+                            if ( ( c.is_pneumatic_cylinder || c.is_hydraulic_cylinder ) && ftc.is_position_sensor_target )
                                 continue;
                             if ( ftc._f34d7_._f39ce_ && ftc._f34d7_._f14d8_ == c.ID )
                                 continue;
@@ -1453,11 +1453,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
             if ( this.CylinderConfiguration == null )
                 return;
             try {
-                // Whichever of geometry, cylinder or valve apply runs first calls _f2fb4_ and sets
+                // Whichever of geometry, cylinder or valve apply runs first calls ResetAllCompPositions and sets
                 // the flag. The later ones then skip the call, and ButtonApply_Click updates the
                 // work files once at the end.
                 if ( !needWorkFilesUpdate ) {
-                    circ._f2fb4_();
+                    circ.ResetAllCompPositions();
                     needWorkFilesUpdate = true;
                 }
                 this.CylinderConfiguration?.ApplyValuesTo( c, circ );
@@ -1467,7 +1467,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 c._f3a3c_._f52a_ = "cylinder";
                 if ( c.GroupParent != null ) {
-                    c._f399d_()._f39ac_();
+                    c._f399d_().RefreshLayerList();
                 }
             }
             catch ( Exception ) { }
@@ -1485,7 +1485,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 return;
             try {
                 if ( !needWorkFilesUpdate ) {
-                    circ._f2fb4_();
+                    circ.ResetAllCompPositions();
                     needWorkFilesUpdate = true;
                 }
                 // The actuated position is reset to 0 before the page applies its values, so the
@@ -1493,7 +1493,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 c._f34d1_.SetParameterValue( "posNoActuated", 0 );
                 // The switch IDs are taken before the page changes the valve, then passed to
                 // _f38fc_ afterwards. Any components it returns are appended to the circuit.
-                HashSet<long> switch_ids = c._f3a5e_();
+                HashSet<long> switch_ids = c.GetMarkedConnectorIds();
                 this.ValveConfiguration?.ApplyValuesTo( c, circ, prj, this.DialogContext._f132f_ );
                 c.DKI.sym_name = "CONFDV";  // Rebuild symbol on apply
                 if ( c._f3a3c_ == null ) {
@@ -1505,7 +1505,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     circ.Components.AddRange( fc );
                 }
                 if ( c.GroupParent != null ) {
-                    c._f399d_()._f39ac_();
+                    c._f399d_().RefreshLayerList();
                 }
             }
             catch ( Exception ) { }

@@ -141,7 +141,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         ch = CreateFixableHeaderCell( prefix + Provider.Columns[i].Heading );
                     }
 
-                    // The column at _f6038_ gets the editable PosNo kind. The column at _f603b_
+                    // The column at _f6038_ gets the editable PosNo kind. The column at GenerationExclusionIndicatorColumn
                     // gets the user-defined flag kind and shows a user icon instead of a text
                     // heading. FillRow and the IsPosNoColumn/IsProductCriterionColumn/IsUserDefinedFlagColumn checks read these tags.
                     if (i == posNoSHeaderIndex)
@@ -251,7 +251,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             buttonRenumber.Text = buttonRenumber.Text + "...";
             labelMandatoryField.Text = "* " + labelMandatoryField.Text;
             InitializeGrid();
-            if (Provider != null && Provider._f6054_)
+            if (Provider != null && Provider.EvaluatePosNo)
             {
                 Provider._f6064_( RootObject );
                 // The unified product list is kept so FillRow can mark those rows with an error
@@ -309,8 +309,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 return;
             try
             {
-                Provider._f6054_ = checkBoxUseStaticPositionNumbers.Checked;
-                if (Provider._f6054_)
+                Provider.EvaluatePosNo = checkBoxUseStaticPositionNumbers.Checked;
+                if (Provider.EvaluatePosNo)
                 {
                     Provider._f6064_( RootObject );
                 }
@@ -353,7 +353,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             try
             {
                 FlexListView rootListView;
-                List<int> curPosToInitialColumnIndices = Provider._f606b_( out rootListView );
+                List<int> curPosToInitialColumnIndices = Provider.GetNonCriterionColumns( out rootListView );
                 if (rootListView == null)
                     return;
                 StaticPosNoSortingDialog sortDialog = new StaticPosNoSortingDialog( rootListView );
@@ -369,7 +369,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                             // settings are stored.
                             vc.ColumnIndex = curPosToInitialColumnIndices[vc.ColumnIndex];
                         }
-                        Provider._f606c_( dlg.EditedSortCriteria.CreateCopy() );
+                        Provider.SetSortCriteria( dlg.EditedSortCriteria.CreateCopy() );
                         // The sort is applied by rebuilding the cache, so the grid shows the new
                         // order.
                         Provider._f6064_( RootObject );
@@ -387,9 +387,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 return;
             try
             {
-                if (Provider._f5ee1_ != null)
+                if (Provider.StaticPosNoCache != null)
                 {
-                    StaticPosNoCacheEntry cacheEntry = Provider._f5ee1_._f6040_();
+                    StaticPosNoCacheEntry cacheEntry = Provider.StaticPosNoCache._f6040_();
                     if (cacheEntry == null)
                         return;
                     UpdateView();
@@ -434,7 +434,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         continue;
                     if (!CanRemove( entry ))
                         continue;
-                    Provider._f5ee1_.Remove( entry );
+                    Provider.StaticPosNoCache.Remove( entry );
                 }
                 UpdateView();
                 // The first selected row may no longer exist after removal, so focus is clamped to
@@ -477,23 +477,23 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 };
                 if (dlg.ShowDialog( this ) == DialogResult.OK)
                 {
-                    String newAttributeName = dlg.Provider._f5dcb_;
+                    String newAttributeName = dlg.Provider.AttributeName;
                     // The names are compared ordinally, so a change in case alone also counts as a
                     // rename and moves the values.
-                    if (!String.Equals( newAttributeName, Provider._f5dcb_, StringComparison.Ordinal ))
+                    if (!String.Equals( newAttributeName, Provider.AttributeName, StringComparison.Ordinal ))
                     {
                         // Values must move to the new name before the provider's name changes.
                         // RenameAttribute reads the old name from the objects and compares
                         // comments with the provider.
-                        RenameAttribute( Provider._f5dcb_, newAttributeName );
-                        Provider._f5dcb_ = newAttributeName;
+                        RenameAttribute( Provider.AttributeName, newAttributeName );
+                        Provider.AttributeName = newAttributeName;
                         InitializeGrid();
                         Provider._f6064_( RootObject );
                         UpdateView();
                     }
                     // These two properties are taken over from the dialog even when the name did
                     // not change.
-                    Provider._f6056_ = dlg.Provider._f6056_;
+                    Provider.TextAlignment = dlg.Provider.TextAlignment;
                     Provider._f6057_ = dlg.Provider._f6057_;
                 }
             }
@@ -512,7 +512,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 {
                     // The lead object IDs are captured before the provider is swapped. Afterwards
                     // they can be compared with the leads under the new criteria.
-                    List<long> originalStaticPosNoObjectLead = Provider._f5ee1_._f6041_();
+                    List<long> originalStaticPosNoObjectLead = Provider.StaticPosNoCache._f6041_();
                     Provider = dlg.Criterions;
                     bool cachedAutomaticUpdate = Provider.AssignAutomatically;
                     // Automatic update is switched off while the grid and cache are rebuilt. It is
@@ -521,7 +521,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                     InitializeGrid();
                     Provider._f6064_( RootObject );
                     Provider.AssignAutomatically = cachedAutomaticUpdate;
-                    List<long> newStaticPosNoObjectLead = Provider._f5ee1_._f6041_();
+                    List<long> newStaticPosNoObjectLead = Provider.StaticPosNoCache._f6041_();
                     // An object that led before but no longer does loses its position-number
                     // attribute. Only an existing value is removed, and each removal is recorded.
                     foreach (long objID in originalStaticPosNoObjectLead)
@@ -529,9 +529,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         if (!newStaticPosNoObjectLead.Contains( objID ))
                         {
                             FTObject f = FindObject( objID, RootObject );
-                            if (GetAttributeValue( f, Provider._f5dcb_ ) != null)
+                            if (GetAttributeValue( f, Provider.AttributeName ) != null)
                             {
-                                RemoveAttribute( f, Provider._f5dcb_ );
+                                RemoveAttribute( f, Provider.AttributeName );
                             }
                         }
                     }
@@ -566,7 +566,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 return;
             try
             {
-                Provider._f6055_ = checkBoxDoDisplay.Checked;
+                Provider.DoDisplay = checkBoxDoDisplay.Checked;
             }
             catch (Exception)
             {
@@ -588,11 +588,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
             try
             {
                 m_UpdatingView = true;
-                checkBoxUseStaticPositionNumbers.Checked = Provider._f6054_;
-                groupBoxStaticPositionNumbers.Enabled = Provider._f6054_;
+                checkBoxUseStaticPositionNumbers.Checked = Provider.EvaluatePosNo;
+                groupBoxStaticPositionNumbers.Enabled = Provider.EvaluatePosNo;
                 textBoxNumbering.Text = Provider.PosNoNumberer.Example();
-                textBoxAttribute.Text = TextTranslator.Translate( Provider._f5dcb_ );
-                checkBoxDoDisplay.Checked = Provider._f6055_;
+                textBoxAttribute.Text = TextTranslator.Translate( Provider.AttributeName );
+                checkBoxDoDisplay.Checked = Provider.DoDisplay;
 
                 // The grid is rebuilt from scratch, so the active cell is saved and focused again
                 // afterwards.
@@ -615,13 +615,13 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 // Cutting back to the fixed rows drops all data rows first. A disabled feature or
                 // a missing cache therefore leaves just the header.
                 grid.RowsCount = grid.FixedRows;
-                if (Provider == null || Provider._f5ee1_ == null)
+                if (Provider == null || Provider.StaticPosNoCache == null)
                     return;
 
-                if (!Provider._f6054_)
+                if (!Provider.EvaluatePosNo)
                     return;
 
-                StaticPosNoCache psn = Provider._f5ee1_;
+                StaticPosNoCache psn = Provider.StaticPosNoCache;
                 if (psn == null || psn.Count == 0)
                 {
                     // With an empty cache there is nothing to renumber, so the button is disabled.
@@ -828,9 +828,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                 foreach (long id in newObjectIDs)
                 {
                     // Each object gets the provider's current attribute name, and the comment from
-                    // _f6052_.
+                    // DefaultAlternativeName.
                     SetPosNoAttribute( rootObject, id,
-                        new StaticPosNoProvider.PosNoAttribute( Provider._f5dcb_, positionNumber, Provider._f6052_ ) );
+                        new StaticPosNoProvider.PosNoAttribute( Provider.AttributeName, positionNumber, Provider.DefaultAlternativeName ) );
                 }
             }
             catch (Exception)
@@ -973,7 +973,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         }
         private void RenameAttribute( string oldAttributeName, string newAttributeName )
         {
-            foreach (StaticPosNoCacheEntry entry in Provider._f5ee1_)
+            foreach (StaticPosNoCacheEntry entry in Provider.StaticPosNoCache)
             {
                 if (entry.UsesArtsObject)
                 {
@@ -986,7 +986,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
                         {
                             // The old attribute is removed only if its comment matches the
                             // provider's comment, so attributes set by other means stay in place.
-                            if (String.Equals( comment, Provider._f6052_, StringComparison.Ordinal ))
+                            if (String.Equals( comment, Provider.DefaultAlternativeName, StringComparison.Ordinal ))
                             {
                                 RemoveAttribute( o, oldAttributeName );
                             }

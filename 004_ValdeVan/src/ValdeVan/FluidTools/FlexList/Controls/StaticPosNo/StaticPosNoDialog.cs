@@ -101,10 +101,10 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPosNo
         {
             #region closing warning & project changes
 
-            // The prompt appears only when there are effective changes and PosNoProvider._f6054_
+            // The prompt appears only when there are effective changes and PosNoProvider.EvaluatePosNo
             // is false. Cancel keeps the dialog open. Yes calls ClearEffectiveProjectChanges and then closes with OK.
             // No closes with OK without calling it. No is the default button.
-            if (GetEffectiveProjectChanges().Count > 0 && !PosNoProvider._f6054_)
+            if (GetEffectiveProjectChanges().Count > 0 && !PosNoProvider.EvaluatePosNo)
             {
                 var result = System.Windows.Forms.MessageBox.Show(SharedResources.TransProg("~QuestionDiscardChanges?"), Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.Cancel)

@@ -29,7 +29,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     return null;
                 // A page exists only for components where either of these two flags is set;
                 // otherwise null is returned.
-                if( component._f3984_ == true ||  component._f3987_ == true )
+                if( component.is_pneumatic_cylinder == true ||  component.is_hydraulic_cylinder == true )
                     return new CylinderConfigurationPage( pageStyles, component, updatePreview );
             }
             catch( Exception )
@@ -63,7 +63,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             Page page = new Page( Ident )
             {
                 DisplayName = DisplayName,
-                _f5a49_ = _f5a33_,
+                HelpLinkRef = _f5a33_,
                 Columns = 6,
             };
             if( pageStyles != null )

@@ -41,7 +41,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             DisplayName = "~CylinderExternalLoad";
             HelpLinkRef = "dlg-tab-cylinder-external-load";
-            var page = new Page(Ident) { DisplayName = DisplayName, _f5a49_ = HelpLinkRef, Columns = 6 };
+            var page = new Page(Ident) { DisplayName = DisplayName, HelpLinkRef = HelpLinkRef, Columns = 6 };
             if (pageStyles != null)
                 foreach (Style style in pageStyles)
                     page.AddStyle(style);

@@ -61,7 +61,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             Page page = new Page( Ident )
             {
                 DisplayName = DisplayName,
-                _f5a49_ = _f5a33_,
+                HelpLinkRef = _f5a33_,
                 Columns = 6,
             };
             if( pageStyles != null )
@@ -268,7 +268,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 // Applies only to components for which the configuration page factory also builds
                 // a page.
-                if( c._f3984_ == false &&  c._f3987_ == false )
+                if( c.is_pneumatic_cylinder == false &&  c.is_hydraulic_cylinder == false )
                     return;
 
                 // The stored flag is the inverse of the profile radio button.

@@ -178,7 +178,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             var page = new Page(Ident)
             {
                 DisplayName = DisplayName,
-                _f5a49_ = _f5a33_,
+                HelpLinkRef = _f5a33_,
                 Columns = pageColumnCount
             };
 
@@ -270,7 +270,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     if (!_skipSetup || _detailedDesignationControl._f9e1_.Text == null || _detailedDesignationControl._f9e1_.Text.Length < 1)
                     {
                         var parentid = -1L;
-                        var pc = c._f3a6d_();
+                        var pc = c.GetVirtualConnector();
                         if (pc != null)
                         {
                             parentid = pc.ID;
@@ -303,7 +303,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _comboBoxParentObject.Items.Clear();
                     foreach (var component in circ.Components)
                     {
-                        if (!component._f39a2_ && component._f34d7_._f39ce_ && component._f34d7_._f14d8_ <= 0L && component.ID != c.ID && !component._f3965_ && !component._f35fc_)
+                        if (!component.is_move_packed && component._f34d7_._f39ce_ && component._f34d7_._f14d8_ <= 0L && component.ID != c.ID && !component._f3965_ && !component._f35fc_)
                         {
                             var item = component.designation;
                             list.Add(item);
@@ -535,7 +535,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             }
 
                             c._f3a3c_._f3963_ = true;
-                            if (c._f3a6d_() == null)
+                            if (c.GetVirtualConnector() == null)
                             {
                                 var electricLabel = new FTConnector(FTObject.SymbolType.ElectricLabel);
                                 electricLabel._f2e1f_ = "E";
@@ -552,7 +552,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 c.AddConnector(layer, electricLabel);
                             }
 
-                            var electric = c._f3a6d_();
+                            var electric = c.GetVirtualConnector();
                             if (electric != null)
                             {
                                 electric.GraphProps.visible = false;
@@ -565,10 +565,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             if (!_checkBoxIsSolenoidCoil.Checked && c._f3a3c_ != null && c._f3a3c_._f3967_)
                             {
                                 c._f3a3c_._f3963_ = false;
-                                var electric2 = c._f3a6d_();
+                                var electric2 = c.GetVirtualConnector();
                                 if (electric2 != null)
                                 {
-                                    c._f3a59_(electric2);
+                                    c.RemoveConnector(electric2);
                                     circ.Components._f2dab_.Add(electric2.ID);
                                 }
                             }
@@ -593,7 +593,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             base.OptionCellCreated(sender, eventArgs);
 
-            _optionsView = eventArgs._f5a46_;
+            _optionsView = eventArgs.OptionsDialogControl;
 
             if (sender is IOptionCellViewer optionCellViewer)
             {
@@ -651,7 +651,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // The find-target button is shown only when the component has an electric
                         // connector, and is enabled only when exactly one target connector is
                         // found.
-                        var src_con = _component._f3a6d_();
+                        var src_con = _component.GetVirtualConnector();
                         if (src_con != null)
                         {
                             _buttonFindTarget.Visible = true;
@@ -679,7 +679,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             if (eventArgs.Ident == SymbolType.Ident)
             {
                 comboBoxSymbolType_SelectedIndexChanged(sender, eventArgs);
-                eventArgs._f5a46_.UpdateOptionsView();
+                eventArgs.OptionsDialogControl.UpdateOptionsView();
             }
         }
 
@@ -799,7 +799,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     {
                         foreach (var comp in circ.Components)
                         {
-                            if (!comp._f39a2_ && comp._f34d7_._f39ce_ && comp.ID != _component.ID && !comp._f3965_ && !comp._f35fc_ && text == comp.designation)
+                            if (!comp.is_move_packed && comp._f34d7_._f39ce_ && comp.ID != _component.ID && !comp._f3965_ && !comp._f35fc_ && text == comp.designation)
                             {
                                 text = _project._f4377_._f4359_(circ) + "." + comp.designation;
                                 defaultID = comp.ID;
@@ -910,7 +910,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             try
             {
-                var src_con = _component._f3a6d_();
+                var src_con = _component.GetVirtualConnector();
                 if (src_con != null)
                 {
                     var hcirc = _circuit;
@@ -991,7 +991,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             var text = _comboBoxParentObject.Text;
                             foreach (var component2 in _circuit.Components)
                             {
-                                if (!component2._f39a2_ && component2._f34d7_._f39ce_ && component2._f34d7_._f14d8_ <= 0L && component2.ID != c.ID && !component2._f3965_ && !component2._f35fc_ && text == component2.designation)
+                                if (!component2.is_move_packed && component2._f34d7_._f39ce_ && component2._f34d7_._f14d8_ <= 0L && component2.ID != c.ID && !component2._f3965_ && !component2._f35fc_ && text == component2.designation)
                                 {
                                     RelatedObjectID = component2.ID;
                                     if (c._f1d2c_ != text && c._f34d7_._f1d2b_ != text)
@@ -1009,7 +1009,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 {
                                     foreach (var component3 in circ.Components)
                                     {
-                                        if (!component3._f39a2_ && component3._f34d7_._f39ce_ && component3._f34d7_._f14d8_ <= 0L && component3.ID != c.ID && !component3._f3965_ && !component3._f35fc_ && text == component3.designation)
+                                        if (!component3.is_move_packed && component3._f34d7_._f39ce_ && component3._f34d7_._f14d8_ <= 0L && component3.ID != c.ID && !component3._f3965_ && !component3._f35fc_ && text == component3.designation)
                                         {
                                             RelatedObjectID = component3.ID;
                                             if (c._f1d2c_ != text && c._f34d7_._f1d2b_ != text)
@@ -1166,7 +1166,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             }
             else
             {
-                var hfolder = _circuit._f2ef7_(_project);
+                var hfolder = _circuit.GetInheritedFormatPage(_project);
                 if (hfolder != null)
                 {
                     _context?._f1dd6_?.Invoke(_project, hfolder, null, 4, ParentDlg);

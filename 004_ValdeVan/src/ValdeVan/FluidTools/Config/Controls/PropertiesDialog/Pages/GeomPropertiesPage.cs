@@ -830,7 +830,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // Scale and rotation changes are applied to the group head, so every member of the
                 // group is transformed together.
                 var headComponent = c;
-                if (c._f39c2_)
+                if (c.AnyConnections)
                 {
                     headComponent = c._f399d_();
                 }
@@ -970,7 +970,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // the group extent.
                         if (c.GroupParent != null)
                         {
-                            c._f399d_()._f39ac_();
+                            c._f399d_().RefreshLayerList();
                         }
 
                         // x and y were entered as the ellipse centre. Here they are turned into
@@ -1052,7 +1052,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             // group is rotated and scaled around the head's centre.
                             if (headComponent.group_members != null && headComponent.group_members.Count > 0)
                             {
-                                headComponent._f39a3_(scaleFactorX, scaleFactorY, rotationDiff, circ.Components);
+                                headComponent.UpdatePositionSel(scaleFactorX, scaleFactorY, rotationDiff, circ.Components);
                             }
                             else
                             {
@@ -1061,13 +1061,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                headComponent.GraphProps.extent.Width / 2;
                                 double fRotY = headComponent.GraphProps.origin.Y +
                                                headComponent.GraphProps.extent.Height / 2;
-                                headComponent._f39b0_(scaleFactorX, scaleFactorY, rotationDiff,
+                                headComponent.UpdateComponentTransform(scaleFactorX, scaleFactorY, rotationDiff,
                                     fRotX, fRotY, circ.Components);
                             }
 
                             if ((headComponent.Type == FTObject.ObjectType.StructElement))
                             {
-                                headComponent._f39ac_();
+                                headComponent.RefreshLayerList();
                             }
                         }
                     }

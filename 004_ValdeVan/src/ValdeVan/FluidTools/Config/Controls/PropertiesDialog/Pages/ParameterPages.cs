@@ -82,7 +82,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             var page = new Page(Ident)
             {
                 DisplayName = DisplayName,
-                _f5a49_ = _f5a33_,
+                HelpLinkRef = _f5a33_,
                 Columns = 3 + (showUnit ? 1 : 0) + (showRange ? 1 : 0) + (showAlias ? 1 : 0) + (showDisplay ? 1 : 0)
             };
             if (_pageStyles != null)

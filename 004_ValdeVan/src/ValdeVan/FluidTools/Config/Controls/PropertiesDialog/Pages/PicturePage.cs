@@ -42,7 +42,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _updatePreview = updatePreview;
             DisplayName = "~TabPicture";
             HelpLinkRef = "dlg-tab-picture";
-            var page = new Page(Ident) { DisplayName = DisplayName, _f5a49_ = HelpLinkRef, Columns = 6 };
+            var page = new Page(Ident) { DisplayName = DisplayName, HelpLinkRef = HelpLinkRef, Columns = 6 };
             if (pageStyles != null)
                 foreach (Style style in pageStyles)
                     page.AddStyle(style);
@@ -62,7 +62,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 var picture = c.GraphProps.Layers[0]._f37e1_[0];
-                LinkImage.Value = picture._f106d_;
+                LinkImage.Value = picture.is_linked;
                 ImageFile.Value = picture.image_link ?? string.Empty;
             }
             catch (Exception)
@@ -93,10 +93,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 var layer = c.GraphProps.Layers[0];
-                if (string.Equals(layer._f37e1_[0].image_link, ImageFile.Value) && layer._f37e1_[0]._f106d_ == LinkImage.Value)
+                if (string.Equals(layer._f37e1_[0].image_link, ImageFile.Value) && layer._f37e1_[0].is_linked == LinkImage.Value)
                     return false;
                 // the link mode first: it decides where the image link is kept
-                layer._f37e1_[0]._f106d_ = LinkImage.Value;
+                layer._f37e1_[0].is_linked = LinkImage.Value;
                 layer._f37e1_[0].image_link = string.IsNullOrEmpty(ImageFile.Value) ? null : ImageFile.Value;
                 return true;
             }
