@@ -440,7 +440,7 @@ namespace FluidTools
             FTConnector conn = null;
             try
             {
-                if (_f1045_(line.connector))
+                if (CanConnect(line.connector))
                 {
                     GalriVia.FTComponent.MeasuringChannelInfo.MeasuringChannel demo_type = _fdcb_;
                     FTComponent component = _fdac_.FindComponent(_fdc5_);
@@ -498,7 +498,7 @@ namespace FluidTools
                         if (evh._f396b_ == GalriVia.FTComponent.EventHandlerItem._f3969_._e19f_)
                         {
                             if (ParentWnd.IsEditAllowed(null, _fdac_, true))
-                                _f1062_(evh);
+                                HighlightEventObject(evh);
                             else
                                 return;
                         }
@@ -524,7 +524,7 @@ namespace FluidTools
                                 {
                                     FTComponent.EventHandlerItem._f396a_ action = FTComponent.EventHandlerItem._f396a_._e1a5_;
                                     FTComponent.EventHandlerItem evh = new FTComponent.EventHandlerItem((FTComponent.EventHandlerItem._f3969_._e19f_), target, action);
-                                    _f1062_(evh);
+                                    HighlightEventObject(evh);
                                 }
                                 else
                                     return;

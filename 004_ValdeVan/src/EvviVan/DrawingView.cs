@@ -269,7 +269,7 @@ namespace FluidTools
                             if (obj is FTConnector)
                             {
                                 FTConnector con = (FTConnector)obj;
-                                ParentWnd._f1abe_(con);
+                                ParentWnd.FocusConnector(con);
 
                                 ApplyCursor(Cursors.Default);
                                 _fdac_._f3012_();
@@ -309,7 +309,7 @@ namespace FluidTools
                                 {
                                 }
                                 if (!navigated)
-                                    ParentWnd._f1abf_(l);
+                                    ParentWnd.FocusLine(l);
 
                                 ApplyCursor(Cursors.Default);
                                 _fdac_._f3012_();

@@ -1490,11 +1490,11 @@ namespace FluidTools
                                 buttonAdd.PerformClick();
                                 if (main_frame._f1aa9_._f25ce_)
                                 {
-                                    symbol_preview._f28cc_("MFS");
+                                    symbol_preview.SelectDomain("MFS");
                                 }
                                 else
                                 {
-                                    symbol_preview._f28cc_("PIM");
+                                    symbol_preview.SelectDomain("PIM");
                                 }
                             }
                             else
@@ -1853,7 +1853,7 @@ namespace FluidTools
                         // new symbols found
                         if (dbs.Symbols.Count > 1 && dbs.Symbols.Count > count2)
                         {
-                            SelectPartDialog symbol_dlg = new SelectPartDialog(dbs, main_frame._f1c90_(lang).ToArray(), main_frame.libraryWindow, lang, main_frame, count2);
+                            SelectPartDialog symbol_dlg = new SelectPartDialog(dbs, main_frame.GetCustomDataBases(lang).ToArray(), main_frame.libraryWindow, lang, main_frame, count2);
 
                             if (center_point.X > 0 && center_point.Y > 0)
                             {
@@ -2048,7 +2048,7 @@ namespace FluidTools
             catch { web_links.WebLinks = null; }
 
             contextMenuWebLinks.Items.Clear();
-            contextMenuWebLinks.Items.AddRange(web_links._f2b3d_());
+            contextMenuWebLinks.Items.AddRange(web_links.GetWebLinksContextmenu());
 
             SharedResources.TranslateControls(contextMenuWebLinks.Items);
         }
@@ -2099,10 +2099,10 @@ namespace FluidTools
                                 if (Options.FTOptions.SymbolTypePhoto.Value == true)
                                     protocolls.Add("99");
 
-                                symbol_preview._f28b3_(protocolls);
+                                symbol_preview.SelectDomains(protocolls);
 
                                 if (symbol_preview._f1380_().Count < 1)
-                                    symbol_preview._f28b3_(null);
+                                    symbol_preview.SelectDomains(null);
                             }
                         }
                     }
@@ -2715,13 +2715,13 @@ namespace FluidTools
                     if (partno != null || ident1 != null || ident2 != null)
                     {
                         web_links.PartNumber = partno;
-                        web_links._f2b39_ = ident1;
-                        web_links._f2b3a_ = ident2;
+                        web_links.ModelNr = ident1;
+                        web_links.CalendarWeek = ident2;
 
                         web_links.WebLinks = GetCurrentWebLinks(sender);
 
                         string manufacturer = GetCurrentManufacturer(sender);
-                        web_links._f2b3b_ = string.IsNullOrEmpty(manufacturer) || manufacturer.ToUpper() == "ZALLEVIA";
+                        web_links._AdminMode = string.IsNullOrEmpty(manufacturer) || manufacturer.ToUpper() == "ZALLEVIA";
 
                         contextMenuWebLinks.Enabled = true;
                         return;

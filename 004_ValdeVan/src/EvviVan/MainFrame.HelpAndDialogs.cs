@@ -271,7 +271,7 @@ namespace FluidTools
             {
                 // ChromiumBrowser.CreateBrowserControl is called only once per frame. The working
                 // directory is switched to _fa26_ for that call and then restored.
-                this._f1c5b_();
+                this.SaveRecoveryFile();
                 if (!this._f1fb4_)
                 {
                     string currentdirectory = Directory.GetCurrentDirectory();
@@ -921,7 +921,7 @@ namespace FluidTools
                                         GalriVia.SharedResources.GetTranslationTable(c, circ, _f1456_(circ));
                                     string search_url = search_url_data == null ? null : search_url_data._f342b_;
                                     mng_db = new ManageDataBase.ManageProductDataBase
-                                    (_f132f_, _f1ab3_, this._f1c5d_, this._f1c5e_, libraryWindow.AddLibraryTab,
+                                    (_f132f_, _f1ab3_, this.GetInitialDirectory, this.SetInitialDirectory, libraryWindow.AddLibraryTab,
                                         libraryWindow.FindLibraryByFileName, libraryWindow._f1351_,
                                         _f1a5f_, true, _f11f2_, search_url, AppName,
                                         this._f1a2e_, circ, this._f1aa9_._f2320_, this.libraryWindow.StandardSymbolTree,

@@ -886,7 +886,7 @@ namespace FluidTools
 
                 if (!prj._f1e63_)
                 {
-                    if(!_f1f54_(sel_prj))
+                    if(!SaveProjectAndRemoveCircuitFiles(sel_prj))
                     {
                         return false;
                     }

@@ -93,7 +93,7 @@ namespace FluidTools
                         // kept and passed to _f2160_.
                         if (Project._f1e63_)
                         {
-                            _f1f55_(Project, circ.file_name, false);
+                            RemoveCircuitFile(Project, circ.file_name, false);
                             circ.file_name = Path.GetFileName(circ.file_name);
                         }
                         else
@@ -129,9 +129,9 @@ namespace FluidTools
                 if ((c95 != null) && (c95._fdac_ != null))
                 {
                     // The active circuit is added only while _f1456_ returns null for it, and
-                    // _f1a61_ is called only after the add succeeds.
+                    // UpdateNestedProjectDocuments is called only after the add succeeds.
                     if ((_f1456_(c95._fdac_) == null) && AddCircuitToProject(c95._fdac_, c95._fdd4_, Project, node, true))
-                        _f1a61_();
+                        UpdateNestedProjectDocuments();
                 }
             }
             catch
@@ -216,9 +216,9 @@ namespace FluidTools
                     c95._fdac_.file_name = "noname.circ";
                 string ct_file_name = c95._fdac_.file_name;
                 RemoveCircuitFromProject(this._f1a5f_, ct_file_name);
-                // _f1a61_ runs even when the removal was cancelled or did nothing, so the status
+                // UpdateNestedProjectDocuments runs even when the removal was cancelled or did nothing, so the status
                 // bar always matches the current state.
-                _f1a61_(); //// to update the status bar etc.
+                UpdateNestedProjectDocuments(); //// to update the status bar etc.
             }
             catch
             {
@@ -588,7 +588,7 @@ namespace FluidTools
                     try
                     {
                         if (!file_is_temporary)
-                            _f1c76_(Project.file_name);
+                            AddRemoveLRUItem_Prj(Project.file_name);
                     }
                     catch
                     {
@@ -678,7 +678,7 @@ namespace FluidTools
                 // the DotFDPRJ folder, passing the names of all open projects. Any failure here
                 // drops through to the dialog.
                 if (!ask_for_file_name)
-                    return (GenerateFileName(RegStringProject, GalriVia.FileExtensionNames.fdprj, this._f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ), false, GetOpenProjectFileNames(null)));
+                    return (GenerateFileName(RegStringProject, GalriVia.FileExtensionNames.fdprj, this.GetInitialDirectory(GalriVia.FileExtensionNames.DotFDPRJ), false, GetOpenProjectFileNames(null)));
             }
             catch
             {
@@ -692,7 +692,7 @@ namespace FluidTools
                 SaveFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                 SaveFileDialog._f3c7e_.AddExtension = true;
                 SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
-                SaveFileDialog._f3c7e_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
+                SaveFileDialog._f3c7e_.InitialDirectory = GetInitialDirectory(GalriVia.FileExtensionNames.DotFDPRJ);
                 SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                 DialogResult DialogResult = SaveFileDialog.ShowDialog(this);
@@ -700,7 +700,7 @@ namespace FluidTools
                 SaveFileDialog.Dispose();
                 if (DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
-                    _f1c5e_(save_file_name);
+                    SetInitialDirectory(save_file_name);
                     try
                     {
                         // A new project may not reuse the file of an open project: that project is
@@ -874,7 +874,7 @@ namespace FluidTools
 
                 try
                 {
-                    GalriVia.FTCircuit circ = _f1dd2_(new_Project, new_Project._f4377_);
+                    GalriVia.FTCircuit circ = AddCircuit(new_Project, new_Project._f4377_);
                     if (circ != null)
                     {
                         circ.description = "noname1";
@@ -897,7 +897,7 @@ namespace FluidTools
                 UpdateProjectTabs();
                 _f1aeb_();
                 if (ask_for_file_name)
-                    _f1c76_(file_name);
+                    AddRemoveLRUItem_Prj(file_name);
             }
         }
 
@@ -936,7 +936,7 @@ namespace FluidTools
                     OpenFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
                     // PJT may be null, so an empty string is passed instead.
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.PJT ?? "");
+                    OpenFileDialog._f3c7d_.InitialDirectory = GetInitialDirectory(GalriVia.FileExtensionNames.PJT ?? "");
                     OpenFileDialog._f3c7d_.DefaultExt = GalriVia.FileExtensionNames.pjt;
                 }
                 else
@@ -950,7 +950,7 @@ namespace FluidTools
                         SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                     OpenFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                     OpenFileDialog._f3c7d_.AddExtension = true;
-                    OpenFileDialog._f3c7d_.InitialDirectory = _f1c5d_(GalriVia.FileExtensionNames.DotFDPRJ);
+                    OpenFileDialog._f3c7d_.InitialDirectory = GetInitialDirectory(GalriVia.FileExtensionNames.DotFDPRJ);
                 }
 
                 DialogResult DialogResult = OpenFileDialog.ShowDialog(this);
@@ -958,7 +958,7 @@ namespace FluidTools
                 OpenFileDialog.Dispose();
                 if (DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
-                    _f1c5e_(file_name);
+                    SetInitialDirectory(file_name);
                     return (file_name);
                 }
             }
@@ -985,7 +985,7 @@ namespace FluidTools
                     // called only when the open succeeded and ignore is false.
                     if ((ext == ".CT") || (ext == ".CIRC") || (ext == ".DXF"))
                     {
-                        _f1c5e_(file_name);
+                        SetInitialDirectory(file_name);
                         if ((OpenDocument(file_name, out bool ignore, true, true) != null) && !ignore)
                             _f1c71_(file_name, false);
                     }

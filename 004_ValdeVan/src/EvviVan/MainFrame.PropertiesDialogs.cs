@@ -37,7 +37,7 @@ namespace FluidTools
 
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
 
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, GetInitialDirectory, SetInitialDirectory, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, prj_comp_lib_path, AppName, _f1a2e_, lib_ref_circuit, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(null, node, Project, _f132f_, this, selected_tab, selected_row, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
 
                 if (dlg.ShowDialog(ParentDlg) == DialogResult.OK)
@@ -183,7 +183,7 @@ namespace FluidTools
                 ManageProductDataBase mngd_prod_db = null;
                 var circ_comp_lib = SharedResources.GetTranslationTable(circ, project);
                 string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
-                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, _f1c5d_, _f1c5e_, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
+                mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, GetInitialDirectory, SetInitialDirectory, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
                 double old_scale = circ.basic_unit;
 
@@ -763,7 +763,7 @@ namespace FluidTools
 
             if (node != null)
             {
-                GalriVia.FTCircuit circ = _f1dd2_(pPrjTmp, node);
+                GalriVia.FTCircuit circ = AddCircuit(pPrjTmp, node);
 
                 if (circ != null)
                 {
@@ -777,7 +777,7 @@ namespace FluidTools
         }
         catch { }
         // Runs on every path, including the early return and after exceptions.
-        _f1a61_();
+        UpdateNestedProjectDocuments();
     }
 
     public void CreateScaledCircuit_Click(object sender, EventArgs e)
@@ -795,7 +795,7 @@ namespace FluidTools
 
             if (node != null)
             {
-                var circ = _f1dd2_(pPrjTmp, node);
+                var circ = AddCircuit(pPrjTmp, node);
                 if (circ != null)
                 {
                     circ._f2ed9_ = GalriVia.FTCircuit.DefaultView._ec8_;
@@ -808,7 +808,7 @@ namespace FluidTools
             }
         }
         catch { }
-        _f1a61_();
+        UpdateNestedProjectDocuments();
     }
 
     #endregion

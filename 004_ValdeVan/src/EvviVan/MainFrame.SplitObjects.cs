@@ -375,11 +375,11 @@ public partial class MainFrame : Form
 							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_.HeightPx : ori_circ._f26b1_.WidthPx;
 							holding_x -= margin_left + margin_right;
 							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ.basic_unit, holding_x);
-							Dlg._f293e_();
+							Dlg.InitializeDialog();
 							if (Dlg.ShowDialog() == DialogResult.OK)
 							{
 								ori_circ.ResetAllCompPositions(); // must be after "holding_x" is calculated
-								_f1aca_._f10f9_(false, false);
+								_f1aca_.UngroupSelectedObjects(false, false);
                                 
                                 Func<CancellableProgressDialog, CancellationToken, Task> DistributeTaskAction = (dlg, token) =>
                                 {

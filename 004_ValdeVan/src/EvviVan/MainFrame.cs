@@ -166,14 +166,14 @@ namespace FluidTools
             }
 
 
-            _f1a4a_.Click += new EventHandler(_f1f75_);
+            _f1a4a_.Click += new EventHandler(CircuitDrawingFrame_Click);
             _f1a4c_.Click += new EventHandler(_f1f76_);
-            _f1a4b_.Click += new EventHandler(_f1f77_);
+            _f1a4b_.Click += new EventHandler(CircuitLanguage_Click);
             
-            MenuItemInsertFromCustomDB.Click += new EventHandler(_f1c92_);
+            MenuItemInsertFromCustomDB.Click += new EventHandler(InsertFromCustomDB_Click);
 
             toolStripMenuItemNewProject.Text = GalriVia.SharedResources.TransProg("~MenuItemProjectFile");
-            toolStripMenuItemNewProject.Click += new EventHandler(_f1d90_);
+            toolStripMenuItemNewProject.Click += new EventHandler(NewProject_Click);
         
             toolStripMenuItemNewProjectFromTemplate.Text = GalriVia.SharedResources.TransProg("~MenuItemProjectFromTemplate");
             toolStripMenuItemNewProjectFromTemplate.Click += new EventHandler(_f1d96_);
@@ -238,7 +238,7 @@ namespace FluidTools
                 // The selection type is first cleared to None, then the "all objects" item is
                 // clicked through its handler. This way the start state goes through the same path
                 // as a user click.
-                this._f1a5b_(GalriVia.FTCircuit._f2dca_.None);
+                this.SetSpecialElements(GalriVia.FTCircuit._f2dca_.None);
 
                 _f20af_(_f1a47_, new System.EventArgs());
 
@@ -258,8 +258,8 @@ namespace FluidTools
             this._f21cf_.DropDownItems.Insert(this._f21cf_.DropDownItems.IndexOf(MenuItemPaperSize) + 1, _f21ce_);
 
             GalriVia.SharedResources._f1719_ = null;
-            this.DragDrop += new DragEventHandler(_f1ca1_);
-            this.DragEnter += new DragEventHandler(_f1ca2_);
+            this.DragDrop += new DragEventHandler(MainFrame_DragDrop);
+            this.DragEnter += new DragEventHandler(MainFrame_DragEnter);
 
             // The install path and every derived folder start as the current directory. They are
             // overwritten step by step below, so the order of these checks decides the result.

@@ -416,7 +416,7 @@ namespace FluidTools
 								FTCircuit.UpdateTextLinks(target_circ, prj, _f23f_._f132f_);
 								if (anchor == null)
 								{
-									view._f1002_(cursor_pos);
+									view.StartSelectionRectangle(cursor_pos);
 								}
 								_f23f_.InvalidateAllViews(target_circ, false);
 								target_circ._f3009_("~ActionInsertObjects", true, false, circ._f3011_, false, false);

@@ -748,6 +748,5 @@ namespace FluidTools {
 		public bool _f2931_ { get { return DrawConnectionLines; } }
 		public bool _f2932_ { get { return InsertSingleInterruptions; } }
 		public double _f2933_ { get { return BlockDistance; } }
-		public void _f293e_() { InitializeDialog(); }
 	}
 }

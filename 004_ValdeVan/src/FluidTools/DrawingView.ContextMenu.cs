@@ -103,13 +103,13 @@ namespace FluidTools
                                     var manufacturer = timp.GetAttributeValue(FTConst._f3fc6_);
                                     // An empty manufacturer or "ZALLEVIA" marks the query as in the
                                     // list, so the item is shown even without a database match.
-                                    qurl._f2b3b_ = string.IsNullOrEmpty(manufacturer) || (manufacturer.ToUpper() == "ZALLEVIA");
-                                    in_list |= qurl._f2b3b_;
+                                    qurl._AdminMode = string.IsNullOrEmpty(manufacturer) || (manufacturer.ToUpper() == "ZALLEVIA");
+                                    in_list |= qurl._AdminMode;
                                     var file_key = timp.DKI._f1c96_;
                                     if (!string.IsNullOrEmpty(file_key))
                                     {
                                         int db_number;
-                                        XMLInOut.CatalogueFile[] lst_profinet_values = ParentWnd._f1c90_(file_key, platform_code, out db_number);
+                                        XMLInOut.CatalogueFile[] lst_profinet_values = ParentWnd.GetCustomDataBases(file_key, platform_code, out db_number);
                                         // db_number 0 counts as no match. A non-zero value indexes
                                         // straight into the returned array.
                                         if (lst_profinet_values != null && db_number != 0)
@@ -156,7 +156,7 @@ namespace FluidTools
                                                 // menu item, just without an icon.
                                                 tsi.Image = null;
                                             }
-                                            tsi.DropDownItems.AddRange(qurl._f2b3d_());
+                                            tsi.DropDownItems.AddRange(qurl.GetWebLinksContextmenu());
                                             menu_items.Add(tsi);
                                             // The check runs after the add, so at most 33
                                             // component entries appear.

@@ -211,7 +211,7 @@ namespace FluidTools
 		{
 			// Keys claimed by the parent are marked as input keys so the form does not use them
 			// for focus navigation. They then return before any move logic runs.
-			if (ParentWnd._f1b27_(e.KeyData))
+			if (ParentWnd.IsShortcutKey(e.KeyData))
 			{
 				e.IsInputKey = true;
 				return;
@@ -298,12 +298,12 @@ namespace FluidTools
 			else if (e.KeyValue == 35) // End
 			{
 				e.IsInputKey = true;
-				ParentWnd._f1ca6_(sender, e);
+				ParentWnd.toolStripStatusBarZoomFitButton_Click(sender, e);
 			}
 			else if (e.KeyValue == 8) // Backspace
 			{
 				e.IsInputKey = true;
-				ParentWnd._f1ca7_(sender, e);
+				ParentWnd.toolStripStatusBarPrintButton_Click(sender, e);
 			}
 			else if (e.KeyValue == 16 || e.KeyValue == 17) // Shift / Control
 			{
@@ -646,7 +646,7 @@ namespace FluidTools
 		}
 		private void DrawPanel_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			_f10e5_(sender, e);
+			View_KeyDown(sender, e);
 		}
 		private void StopsChanged(Object sender, double[] tab_stops)
 		{
@@ -883,7 +883,7 @@ namespace FluidTools
 			if (_fdbf_ == EditMode.Default &&
 				_fe17_ != null && _fe18_ != null)
 			{
-				_f106c_(true);
+				NavigateToLink(true);
 			}
 		}
 		private void ContextMenuStripPopup_Opening(object sender, System.ComponentModel.CancelEventArgs e)

@@ -527,7 +527,7 @@ namespace FluidTools
                         }
                     }
 
-                    _ffc1_(_c1);
+                    SelectLineSegment(_c1);
 
                     foreach (FTComponent _c2 in _c1)
                     {

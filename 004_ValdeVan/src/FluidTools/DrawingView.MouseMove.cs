@@ -178,7 +178,7 @@ namespace FluidTools
                                 // pending or visible one is removed.
                                 if (_fdb7_)
                                 {
-                                    _ffd7_();
+                                    CloseToolTipPanel();
                                     _f11ef_.Hide(DrawPanel);
                                 }
                                 else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value)
@@ -203,7 +203,7 @@ namespace FluidTools
                                             // The old tooltip is stopped and hidden before a new
                                             // one is scheduled, even if there is no warning text,
                                             // so a stale tooltip never stays on screen.
-                                            _ffd7_();
+                                            CloseToolTipPanel();
                                             _f11ef_.Hide(DrawPanel);
 
                                             if (sb.Length > 0)
@@ -218,10 +218,10 @@ namespace FluidTools
                                                 if (_ffd2_ == null)
                                                 {
                                                     _ffd2_ = new System.Windows.Forms.Timer();
-                                                    _ffd2_.Tick += new EventHandler(_ffd5_);
+                                                    _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
                                                 }
                                                 // The tooltip appears only after the pointer has
-                                                // stayed still for 500 ms. _ffd5_ reads the text and
+                                                // stayed still for 500 ms. PopupTimerResult_Tick reads the text and
                                                 // both positions from Tag.
                                                 _ffd2_.Interval = 500;
                                                 var pos1 = new Point(x + tt_positon.X, y + 8 + tt_positon.Y);
@@ -236,7 +236,7 @@ namespace FluidTools
                                         }
                                         else
                                         {
-                                            _ffd7_();
+                                            CloseToolTipPanel();
                                             _f11ef_.Hide(DrawPanel);
                                         }
                                     }
@@ -332,7 +332,7 @@ namespace FluidTools
                                 {
                                     if (_fdb7_)
                                     {
-                                        _ffd7_();
+                                        CloseToolTipPanel();
                                         _f11ef_.Hide(DrawPanel);
                                     }
                                     else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value)
@@ -351,7 +351,7 @@ namespace FluidTools
                                                     if (gm1._f326f_ != GalriVia.FTLine.LineGraphics._f3522_.None && hl.GraphProps._f352d_(gm1._f326f_))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
                                                 }
-                                                _ffd7_();
+                                                CloseToolTipPanel();
                                                 _f11ef_.Hide(DrawPanel);
 
                                                 if (sb.Length > 0)
@@ -361,7 +361,7 @@ namespace FluidTools
                                                     if (_ffd2_ == null)
                                                     {
                                                         _ffd2_ = new System.Windows.Forms.Timer();
-                                                        _ffd2_.Tick += new EventHandler(_ffd5_);
+                                                        _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
                                                     }
 
                                                     _ffd2_.Interval = 500;
@@ -376,7 +376,7 @@ namespace FluidTools
                                             }
                                             else
                                             {
-                                                _ffd7_();
+                                                CloseToolTipPanel();
                                                 _f11ef_.Hide(DrawPanel);
                                             }
                                         }
@@ -446,8 +446,8 @@ namespace FluidTools
                                                         // The pointer is turned into the table's unrotated
                                                         // frame before the edge test, so edges are also
                                                         // found on rotated tables.
-                                                        _ff56_(x / zoom, y / zoom, comp, comp.GraphProps.rotation, comp.GraphProps.GetRect(), out double x0, out double y0);
-                                                        _fe1f_ = _ff59_(x0, y0, comp)._f3327_();
+                                                        UnrotatePoint(x / zoom, y / zoom, comp, comp.GraphProps.rotation, comp.GraphProps.GetRect(), out double x0, out double y0);
+                                                        _fe1f_ = ToComponentCoordinates(x0, y0, comp)._f3327_();
                                                         if (comp.GraphProps.text_box._f3688_ != null)
                                                         {
                                                             ValdeVan.FluidTools.FlexList.Base.FlexListResult flex_list_result;
@@ -521,14 +521,14 @@ namespace FluidTools
                                                             // which saves the transform in the common case.
                                                             if (!GalriVia.FTCompare._f4083_(rot))
                                                             {
-                                                                _ff56_(comp1.GraphProps.center.X, comp1.GraphProps.center.Y, comp1, rot, node_extent, out _, out tableref_y);
+                                                                UnrotatePoint(comp1.GraphProps.center.X, comp1.GraphProps.center.Y, comp1, rot, node_extent, out _, out tableref_y);
                                                             }
                                                             foreach (var gc in comp1.GroupParent.group_members)
                                                             {
                                                                 double test_tableref_y = gc.GraphProps.center.Y;
                                                                 if (!GalriVia.FTCompare._f4083_(rot))
                                                                 {
-                                                                    _ff56_(gc.GraphProps.center.X, gc.GraphProps.center.Y, gc, rot, node_extent, out _, out test_tableref_y);
+                                                                    UnrotatePoint(gc.GraphProps.center.X, gc.GraphProps.center.Y, gc, rot, node_extent, out _, out test_tableref_y);
                                                                 }
 
                                                                 if (GalriVia.FTCompare._f4082_(tableref_y, test_tableref_y) && GalriVia.FTCompare._f4082_(gc.GraphProps.extent.Height, comp1.GraphProps.extent.Height))
@@ -615,7 +615,7 @@ namespace FluidTools
                                 {
                                     if (_fdb7_)
                                     {
-                                        _ffd7_();
+                                        CloseToolTipPanel();
                                         _f11ef_.Hide(DrawPanel);
                                     }
                                     else if (GalriVia.Options.FTOptions.EnableWarningToolTip.Value && (hover_component == null || hover_component.ID != comp.ID))
@@ -650,7 +650,7 @@ namespace FluidTools
                                             if (cnt++ > 10)
                                                 break;
                                         }
-                                        _ffd7_();
+                                        CloseToolTipPanel();
                                         _f11ef_.Hide(DrawPanel);
 
                                         if (sb.Length > 0)
@@ -660,7 +660,7 @@ namespace FluidTools
                                             if (_ffd2_ == null)
                                             {
                                                 _ffd2_ = new System.Windows.Forms.Timer();
-                                                _ffd2_.Tick += new EventHandler(_ffd5_);
+                                                _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
                                             }
                                             _ffd2_.Interval = 500;
                                             // pos2 is the alternative position at the component's
@@ -675,7 +675,7 @@ namespace FluidTools
                                     }
                                     else
                                     {
-                                        _ffd7_();
+                                        CloseToolTipPanel();
                                         _f11ef_.Hide(DrawPanel);
                                     }
                                 }
@@ -812,11 +812,11 @@ namespace FluidTools
 
                         }
 
-                        // Text lookups run only when no component was hit. A hit from _ff5f_ that
+                        // Text lookups run only when no component was hit. A hit from FindTextBox that
                         // has text sets the status to the first text line.
                         if (comp == null)
                         {
-                            _fe22_ = _ff5f_(x / zoom, y / zoom);
+                            _fe22_ = FindTextBox(x / zoom, y / zoom);
 
                             if (_fe22_ != null && _fe22_.GraphProps.text_box._f3681_ != null && _fe22_.GraphProps.text_box._f3681_.Length != 0)
                             {
@@ -838,11 +838,11 @@ namespace FluidTools
                                 new_status = true;
                             }
 
-                            // The _ff60_ lookup runs only when _ff5f_ finds nothing. It repaints
+                            // The FindBitmap lookup runs only when FindTextBox finds nothing. It repaints
                             // its hit but does not change the status text.
                             if (_fe22_ == null)
                             {
-                                _fe24_ = _ff60_(x / zoom, y / zoom);
+                                _fe24_ = FindBitmap(x / zoom, y / zoom);
 
                                 if (_fe24_ != null)
                                 {
@@ -1001,7 +1001,7 @@ namespace FluidTools
                 // With no hover target left, any pending or visible tooltip is stopped.
                 if (_fe17_ == null && _fe10_ == null && _fe0f_ == null)
                 {
-                    _ffd7_();
+                    CloseToolTipPanel();
                 }
 
                 // The status bar is written only for a normal circuit, and only when something

@@ -1900,7 +1900,7 @@ namespace FluidTools
 					else if (_fdbf_ == EditMode._e12_ ||
 					    (_fdbf_ == EditMode._e14_ && _fe0e_ == null))
 					{
-						FTComponent linkComponent = _ff52_(mx / (double)zoom, my / (double)zoom, zoom);
+						FTComponent linkComponent = FindSpecialComponent(mx / (double)zoom, my / (double)zoom, zoom);
 	#region text/attribute edit 
 						if (linkComponent != null && linkComponent.ClassType == GalriVia.FTObject.ObjectType._e16e_ &&
 						    linkComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Normal)
@@ -1932,9 +1932,9 @@ namespace FluidTools
 							else
 								_fdac_._f3013_();
 						}
-						FTComponent groupComponent = _ff53_(mx / (double)zoom, my / (double)zoom, zoom);
+						FTComponent groupComponent = FindLogoBox(mx / (double)zoom, my / (double)zoom, zoom);
 						if (groupComponent == null)
-							groupComponent = _ff54_(mx / (double)zoom, my / (double)zoom, zoom);
+							groupComponent = FindGrafcetPlc(mx / (double)zoom, my / (double)zoom, zoom);
 						if (groupComponent != null &&
 						    groupComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Normal)
 						{
@@ -2046,7 +2046,7 @@ namespace FluidTools
 							if (selection.Count == 1)
 								foreach (FTComponent.EventHandlerItem handler in ((FTComponent)selection[0]).event_handlers)
 									if (handler._f396b_ == FTComponent.EventHandlerItem._f3969_._e19f_)
-										_f1062_(handler);
+										HighlightEventObject(handler);
 						}
 	#region line moving - if the line still has the line-end symbol, activate it by moving it
 						// A line that still carries its line-end symbol is reselected with the

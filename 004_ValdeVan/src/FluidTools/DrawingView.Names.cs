@@ -14,17 +14,11 @@ namespace FluidTools
 	public partial class DrawingView
 	{
 		private FTConnector _ff5e_(double x, double y, bool flag1, bool flag2, FTObject.SymbolType type = FTObject.SymbolType.NA) { return FindConnector(x, y, flag1, flag2, type); }
-		public bool _f10f7_(bool flag1, bool flag2, bool flag3) { return GroupSelectedObjects(flag1, flag2, flag3); }
-		public bool _f10f9_(bool flag1, bool flag2) { return UngroupSelectedObjects(flag1, flag2); }
-		private bool _f1062_(FTComponent.EventHandlerItem obj) { return HighlightEventObject(obj); }
 		private void _f1067_(FTConnector con) { OpenConnectorPropsDlg(con); }
 		private bool AutoConnectComponents() { return AddNewWires(); }
-		private bool _f106c_(bool open_web_link) { return NavigateToLink(open_web_link); }
 		private bool _f106f_(bool check_only) { return ReverseLinkedLines(check_only); }
 
 		// DrawingView.Tools.cs: the tools.
-		public void _f1002_(System.Drawing.Point location) { StartSelectionRectangle(location); }
-		public void _f1004_() { SetPermanentMode(); }
 		public void _f100f_(string terminal_designation, string next_terminal_designation, bool option1, bool option2, bool option3, int terminal_layer, bool option4, bool option5, bool option6, int terminal_level)
 		{
 			SetTerminalSettings(terminal_designation, next_terminal_designation, option1, option2, option3, terminal_layer, option4, option5, option6, terminal_level);
@@ -52,7 +46,6 @@ namespace FluidTools
 		public void _f1025_() { ActivateToolL(); }
 		public void _f1026_() { ActivateToolM(); }
 		public bool _f1042_() { return IsToolGroupActive(); }
-		public bool _f1045_(FTConnector con) { return CanConnect(con); }
 		public void _f1047_() { ActivateTypedToolB(); }
 		public void _f1047_(FTObject.SymbolType type, bool permanent_mode) { ActivateTypedToolB(type, permanent_mode); }
 		public void _f1049_(FTObject.SymbolType type, bool option, bool permanent_mode) { ActivateTypedToolC(type, option, permanent_mode); }
@@ -63,40 +56,23 @@ namespace FluidTools
 
 		// DrawingView.SelectionCommands.cs: edit state and commands on the selection.
 		public void _f10e3_() { ResetEditState(); }
-		public void _f10e5_(object sender, System.Windows.Forms.KeyEventArgs e) { View_KeyDown(sender, e); }
 		public bool AlignSelection(_f10f4_ type) { return AlignSelectedObjects(type); }
 		public bool _f10fd_(double deg) { return RotateSelectedObjects(deg); }
-		public bool _f1100_(double scale_x, double scale_y) { return MirrorSelectedObjects(scale_x, scale_y); }
 		public bool _f1106_(bool testonly) { return Uncluster(testonly); }
 
 		// DrawingView.PaintHelpers.cs: hit tests.
-		private FTComponent _ff52_(double x, double y, double zoom) { return FindSpecialComponent(x, y, zoom); }
-		private FTComponent _ff53_(double x, double y, double zoom) { return FindLogoBox(x, y, zoom); }
-		private FTComponent _ff54_(double x, double y, double zoom) { return FindGrafcetPlc(x, y, zoom); }
-		private static void _ff56_(double px, double py, FTComponent c, double rot, RectangleD rect, out double x, out double y) { UnrotatePoint(px, py, c, rot, rect, out x, out y); }
-		private static PointD _ff59_(double x, double y, FTComponent comp) { return ToComponentCoordinates(x, y, comp); }
 		private FTLine _ff5a_(double x, double y, out int segment, bool exclude_selected, FTLine exclude_line = null, FTObject.SymbolType type = FTObject.SymbolType.NA)
 		{
 			return FindLine(x, y, out segment, exclude_selected, exclude_line, type);
 		}
-		private FTComponent _ff5f_(double x, double y) { return FindTextBox(x, y); }
-		private FTComponent _ff60_(double x, double y) { return FindBitmap(x, y); }
 		public void _ff61_() { UpdateCircuit(); }
 		public void _ff62_() { RevalidateSelection(); }
 
 		// DrawingView.MovingAndTooltips.cs: moving helpers and the hover tool tip.
-		private static void _ffc1_(List<FTComponent> list) { SelectLineSegment(list); }
-		private void _ffd5_(object state, System.EventArgs e) { PopupTimerResult_Tick(state, e); }
-		public void _ffd7_() { CloseToolTipPanel(); }
-		public bool _ffda_ { get { return IsVisibleSearchControl; } }
-		public void _ffdb_() { SearchControlPasteClipboard(); }
 
 		// DrawingView.cs: the viewer actions of the main window.
-		public void _fe69_() { AddChangeComponentDescriptionThroughContextMenu(); }
-		public void _fe6b_() { AddChangeCustomUserTextThroughContextMenu(); }
 
 		// The paint handler (OnPaint paints through it while the shared flag is set) and the circuit view of the main window.
-		private void _fece_(object sender, System.Windows.Forms.PaintEventArgs e) { DrawPanel_Paint(sender, e); }
 		private void _f24b_(FTCircuit circ) { ParentWnd._f24b_(circ); }
 		// The table buttons: properties as the pop-up menu's properties item.
 		private void TablePropsButton_Click(object sender, System.EventArgs e) { EditReplacementProperties_Click(sender, e); }

@@ -364,7 +364,7 @@ namespace FluidTools
             {
                 try
                 {
-                    if (((DrawingView)Parent).ParentWnd._f1c97_(e))
+                    if (((DrawingView)Parent).ParentWnd.ZoomChildFormOnMouseWheel(e))
                         return;
                 }
                 catch

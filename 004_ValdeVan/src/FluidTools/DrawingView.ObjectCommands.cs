@@ -934,7 +934,7 @@ namespace FluidTools
             {
                 if (_fdb5_ != null && ParentWnd._f1456_(_fdac_) != null)
                 {
-                    ParentWnd._f1a63_(this);
+                    ParentWnd.SetActiveProjectWindow(this);
                     ParentWnd._f1d71_(_fdac_, _fdd4_);
                 }
             }

@@ -204,7 +204,7 @@ namespace FluidTools
             // When this flag is set, the custom painter replaces the base form painting entirely.
             if (SharedResources._f3376_)
             {
-                _fece_(null, e);
+                DrawPanel_Paint(null, e);
             }
             else
             {

@@ -103,7 +103,7 @@ namespace FluidTools
               double zoom_ = this.zoom;
               Point ptm = DrawPanel.PointToClient(Cursor.Position);
               if (ParentWnd.ActiveMdiChild == this)
-                ParentWnd._f1ca9_(this.zoom);
+                ParentWnd.UpdateToolbarPctZoom(this.zoom);
               // During area selection no connector highlight is used for the cursor choice.
               FTConnector connector = editMode == EditMode.SelectArea ? null : this.highlighted_con;
 

@@ -18,7 +18,7 @@ namespace FluidTools
 				return;
 			}
 
-			this.ParentWnd._f1a63_( this);
+			this.ParentWnd.SetActiveProjectWindow( this);
 
 			try
 			{
@@ -174,7 +174,7 @@ namespace FluidTools
 			}
 
 			//Exit if view or circuit is read-only
-			if( this.ParentWnd._f1b28_( e.KeyData))
+			if( this.ParentWnd.ProcessKey( e.KeyData))
 			{
 				return;
 			}

@@ -912,7 +912,7 @@ namespace FluidTools
 						double targetY;
 						// The point is transformed with the negated rotation so neighbours are
 						// found in the table's own frame when it is rotated.
-						_ff56_(x, y, ftcomponent, -ftcomponent.GraphProps.rotation, ftcomponent.GraphProps.GetRect(), out targetX, out targetY);
+						UnrotatePoint(x, y, ftcomponent, -ftcomponent.GraphProps.rotation, ftcomponent.GraphProps.GetRect(), out targetX, out targetY);
 						this._fdac_.SetChangedFlag();
 						this._fe1c_ = new PointD(targetX, targetY)._f3327_();
 						return true;
@@ -962,7 +962,7 @@ namespace FluidTools
 				char key = char.ToUpper(e.KeyChar);
 				// Escape cancels the current action only if the main window did not consume the
 				// key itself.
-				if (key == '\u001b' && !this.ParentWnd._f1b27_(Keys.Escape))
+				if (key == '\u001b' && !this.ParentWnd.IsShortcutKey(Keys.Escape))
 				{
 					e.Handled = true;
 					if (this.ParentWnd.libraryWindow != null)
@@ -996,7 +996,7 @@ namespace FluidTools
 						this._fdac_._f2f46_();
 						this._fdac_._f3012_();
 					}
-					this.ParentWnd._f1b2d_();
+					this.ParentWnd.RefreshAllViews();
 					if (this.ParentWnd.libraryWindow != null)
 					{
 						this.ParentWnd.libraryWindow.ClearIdentCodeCache();
@@ -1009,8 +1009,8 @@ namespace FluidTools
 					// collection, which the following GC.Collect performs.
 					GCSettings.LargeObjectHeapCompactionMode = GCLargeObjectHeapCompactionMode.CompactOnce;
 					GC.Collect();
-					this.ParentWnd._f1cea_();
-					this.ParentWnd._f1c58_();
+					this.ParentWnd.ClearGlobalReferenceCache();
+					this.ParentWnd.DeleteTemporaryImportProjects();
 					this.InvalidateAllViews(true);
 				}
 				// Every key reaching this point is marked handled, including keys with no
@@ -1022,11 +1022,11 @@ namespace FluidTools
 				}
 				else if (key == '>')
 				{
-					this.ParentWnd._f1ca4_(sender, e);
+					this.ParentWnd.toolStripStatusBarZoomInButton_Click(sender, e);
 				}
 				else if (key == '<')
 				{
-					this.ParentWnd._f1ca5_(sender, e);
+					this.ParentWnd.toolStripStatusBarZoomOutButton_Click(sender, e);
 				}
 				else if (key == 'T')
 				{

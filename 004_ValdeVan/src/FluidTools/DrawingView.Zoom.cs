@@ -602,8 +602,8 @@ namespace FluidTools
                     MngProductDB = new ManageDataBase.ManageProductDataBase(
                         ParentWnd._f132f_,
                         ParentWnd._f1ab3_,
-                        new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(ParentWnd._f1c5d_),
-                        new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(ParentWnd._f1c5e_),
+                        new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(ParentWnd.GetInitialDirectory),
+                        new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(ParentWnd.SetInitialDirectory),
                         new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(ParentWnd.libraryWindow.AddLibraryTab),
                         new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(ParentWnd.libraryWindow.FindLibraryByFileName),
                         new ManageDataBase.ManageProductDataBase.GetLibsDelegate(ParentWnd.libraryWindow._f1351_),

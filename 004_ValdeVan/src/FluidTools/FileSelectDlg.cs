@@ -158,7 +158,7 @@ namespace FluidTools
 					// it, not only directly inside it.
 					String[] files = Directory.GetFiles(path, "*.circ", System.IO.SearchOption.AllDirectories);
 
-					Boolean files_available = files.Length > 0 && (fileView._f12d9_ || fileView._f1810_);
+					Boolean files_available = files.Length > 0 && (fileView._f12d9_ || fileView.ShowHiddenFiles);
 					// With no visibility map, every existing folder qualifies. Otherwise a folder
 					// with files qualifies only if at least one file is marked visible, unless one
 					// of the fileView flags is set.
@@ -488,7 +488,7 @@ namespace FluidTools
 					lastSelectedPath = null;
 				}
 
-				fileView._f180f_();
+				fileView.StopWatching();
 
 				if (DlgClosing != null)
 				{
@@ -566,17 +566,17 @@ namespace FluidTools
 
 		private void MenuItemShowSelectedFiles_Click(object sender, EventArgs e)
 		{
-			fileView._f1812_();
+			fileView.ShowSelected();
 		}
 
 		private void MenuItemHideSelectedFiles_Click(object sender, EventArgs e)
 		{
-			fileView._f1813_();
+			fileView.HideSelected();
 		}
 
 		private void MenuItemInvertVisibility_Click(object sender, EventArgs e)
 		{
-			fileView._f1814_();
+			fileView.ToggleSelected();
 		}
 
 		private void ContextMenuFiles_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -647,7 +647,7 @@ namespace FluidTools
 					String p = n.Tag as String;
 					if (p != null)
 					{
-						fileView._f1828_(p, visible);
+						fileView.SetFolderVisible(p, visible);
 					}
 					else
 					{
@@ -656,7 +656,7 @@ namespace FluidTools
 						{
 							foreach (String s in a)
 							{
-								fileView._f1828_(s, visible);
+								fileView.SetFolderVisible(s, visible);
 							}
 						}
 					}
@@ -936,12 +936,12 @@ namespace FluidTools
 			this.fileView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 			| System.Windows.Forms.AnchorStyles.Left)
 			| System.Windows.Forms.AnchorStyles.Right)));
-			this.fileView._f180a_ = null;
+			this.fileView.Technologies = null;
 			this.fileView.ContextMenuStrip = this.contextMenuFiles;
 			this.fileView._f12d9_ = false;
 			this.fileView.Location = new System.Drawing.Point(0, 49);
 			this.fileView.Name = "fileView";
-			this.fileView._f1810_ = false;
+			this.fileView.ShowHiddenFiles = false;
 			this.fileView.Size = new System.Drawing.Size(451, 462);
 			this.fileView.TabIndex = 2;
 			this.fileView.TileSize = 128;

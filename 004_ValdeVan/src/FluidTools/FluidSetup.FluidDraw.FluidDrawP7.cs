@@ -177,7 +177,7 @@ namespace FluidTools
                                 {
                                     // Only when this is the project's last open window does
                                     // closing it close the whole project.
-                                    if (ParentWnd._f1b2b_(_fdac_).Count < 2)
+                                    if (ParentWnd.GetViews(_fdac_).Count < 2)
                                     {
                                         // Set before closing the project so the close request that
                                         // comes back from it is not handled twice; reset if the
@@ -246,12 +246,12 @@ namespace FluidTools
                 _fdd0_ = null;
                 if (ParentWnd.DrawingViews.Count < 1)
                 {
-                    ParentWnd._f1a61_();
+                    ParentWnd.UpdateNestedProjectDocuments();
                 }
                 if (_ffd2_ != null)
                 {
                     // Handlers are detached before disposing so no event reaches a closed window.
-                    _ffd2_.Tick -= _ffd5_;
+                    _ffd2_.Tick -= PopupTimerResult_Tick;
                     _ffd2_.Dispose();
                 }
                 if (_ffd3_ != null)

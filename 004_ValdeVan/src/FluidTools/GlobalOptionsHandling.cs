@@ -41,7 +41,6 @@ namespace FluidTools
 
         /// <summary>The settings file name and the options dialog definition under the names the main window uses (MainFrame.HelperClasses.cs, MainFrame.PartsSearchAndTemplates.cs).</summary>
         public static string globalfilename => SettingsFileName;
-        public static string _f1853_ => OptionsDialogResourceName;
 
         /// <summary>
         /// One IO helper serves registry, file and stream access.

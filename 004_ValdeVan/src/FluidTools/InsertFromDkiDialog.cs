@@ -2587,7 +2587,7 @@ namespace FluidTools
 			}
 
 			contextMenuStripWeb.Items.Clear();
-			contextMenuStripWeb.Items.AddRange(webLinks._f2b3d_());
+			contextMenuStripWeb.Items.AddRange(webLinks.GetWebLinksContextmenu());
 			SharedResources.TranslateControls(contextMenuStripWeb.Items);
 		}
 
@@ -3449,7 +3449,7 @@ namespace FluidTools
 				webLinks.PartNumber = part_no;
 				webLinks.WebLinks = GetCurrentWebLinks(sender);
 				string manufacturer = this.GetCurrentManufacturer(sender);
-				webLinks._f2b3b_ = string.IsNullOrEmpty(manufacturer) || manufacturer.ToUpper() == "ZALLEVIA";
+				webLinks._AdminMode = string.IsNullOrEmpty(manufacturer) || manufacturer.ToUpper() == "ZALLEVIA";
 			}
 
 			// The web menu is disabled when the current row has no part number.

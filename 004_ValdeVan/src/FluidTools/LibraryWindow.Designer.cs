@@ -98,7 +98,7 @@ namespace FluidTools
 			//
 			// _f14a5_
 			//
-			_f14a5_._f29b3_ = FluidTools.Properties.Resources.close;
+			_f14a5_.CloseButtonImage = FluidTools.Properties.Resources.close;
 			_f14a5_.ContextMenuStrip = _f14b5_;
 			_f14a5_.Dock = System.Windows.Forms.DockStyle.Fill;
 			_f14a5_.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;

@@ -162,7 +162,7 @@ namespace FluidTools
 						{
 							if (_f12f2_)
 								_f1471_(sender, e);
-							if (mainFrame._f1f56_(prj, true, true))
+							if (mainFrame.SaveCircuits(prj, true, true))
 							{
 								MessageBox.Show("Library saved at" + Environment.NewLine + prj.file_name, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
 								return;
@@ -242,13 +242,13 @@ namespace FluidTools
 							// The assignment sets the project's file name to the export path
 							// before it is written. The following save then uses that path.
 							xml_io.WriteProjectFile(project.file_name = System.IO.Path.Combine(export_path, "FullSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
-							sym_exportaded = ParentWnd._f1f56_(project, true, true);
+							sym_exportaded = ParentWnd.SaveCircuits(project, true, true);
 						}
 						else
 						{
 							xml_io.WriteProjectFile(project.file_name = System.IO.Path.Combine(export_path, "StandardSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
 							project._f4377_.text = "sym";
-							symf_exportaded = ParentWnd._f1f56_(project, true, true);
+							symf_exportaded = ParentWnd.SaveCircuits(project, true, true);
 						}
 					}
 					// Success is reported only if both libraries saved. Non-short-circuit & still
@@ -493,7 +493,7 @@ namespace FluidTools
 					Location = new Point(32, 32);
 				else
 					Location = new Point(-32, 32);
-				mainFrame._f1f70_(this);
+				mainFrame.DockToolForm(this);
 			}
 			catch { }
 		}

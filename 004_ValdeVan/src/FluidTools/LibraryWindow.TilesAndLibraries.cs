@@ -464,7 +464,7 @@ namespace FluidTools
 				_f14ca_.Visible = false;
 				_f14c1_.Checked = _f12f2_;
 				TabPage standard_page = new TabPage();
-				_f14a5_._f29b5_(standard_page, SharedResources.TransProg("~TabStandardSymbols"), false);
+				_f14a5_.SetTabTitle(standard_page, SharedResources.TransProg("~TabStandardSymbols"), false);
 				standard_page.Tag = StandardSymbolTree;
 				standard_page.ToolTipText = Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
 				if (StandardSymbolTree != null && StandardSymbolTree._f14_)
@@ -478,7 +478,7 @@ namespace FluidTools
 					// The full library is searched and listed, but it has no tab of its own.
 					_f12eb_ = FullSymbolTree;
 					_f12ea_ = new TabPage();
-					_f14a5_._f29b5_(_f12ea_, "Zallevia", false);
+					_f14a5_.SetTabTitle(_f12ea_, "Zallevia", false);
 					_f12ea_.Tag = _f12eb_;
 					_f12ea_.ImageIndex = 0;
 				}
@@ -622,7 +622,7 @@ namespace FluidTools
 				prj.file_name = new_file;
 				if (prj._f4377_ != null)
 					prj._f4377_.text = name;
-				_f14a5_._f29b5_(_f14a5_.SelectedTab, name, true);
+				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
 				_f14a5_.SelectedTab.ToolTipText = new_file;
 			}
 			catch { }
@@ -917,7 +917,7 @@ namespace FluidTools
 				return;
 			node.text = name;
 			if (object.ReferenceEquals(node, _f12e9_._f4377_))
-				_f14a5_._f29b5_(_f14a5_.SelectedTab, name, true);
+				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
 			_f12e9_._f2f49_ = true;
 		}
 
@@ -1020,7 +1020,7 @@ namespace FluidTools
 				FTProject prj = new FTProject(sym_node);
 				prj._f4375_ = _f4375_;
 				TabPage tab = new TabPage();
-				_f14a5_._f29b5_(tab, SharedResources.TransProg(sym_node.text ?? ""), true);
+				_f14a5_.SetTabTitle(tab, SharedResources.TransProg(sym_node.text ?? ""), true);
 				tab.Tag = prj;
 				tab.ToolTipText = tooltip_text;
 				_f14a5_.TabPages.Add(tab);
@@ -1101,7 +1101,7 @@ namespace FluidTools
 				_f1436_(mainFrame.GetStoredEntries(file_name), prj._f4377_);
 				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj._f4377_);
 				TabPage tab = new TabPage();
-				_f14a5_._f29b5_(tab, prj._f4377_.text ?? Path.GetFileNameWithoutExtension(file_name), true);
+				_f14a5_.SetTabTitle(tab, prj._f4377_.text ?? Path.GetFileNameWithoutExtension(file_name), true);
 				tab.Tag = prj;
 				tab.ToolTipText = file_name;
 				if (prj._f14_)

@@ -64,7 +64,7 @@ Form
 						if
 						(
 							f.mainFrame.
-							_f1c97_(e)
+							ZoomChildFormOnMouseWheel(e)
 						)
 						{
 							return;

@@ -714,7 +714,7 @@ namespace FluidTools
             int y = e.Y - scroll.Y;
             if (_f12e9_ == null)
                 return;
-            ParentWnd._f1cd7_();
+            ParentWnd.NotifyMessageProcessing();
             if (_fdbf_ == EditMode._e59_)
             {
                 // In mode _e59_, only the height follows the mouse.

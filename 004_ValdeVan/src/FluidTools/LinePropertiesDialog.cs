@@ -1587,7 +1587,7 @@ namespace FluidTools
             int filterCount = 0;
             string DKIDBFilter = null;
             DKIDBFilter = line.DKI._f1c96_;
-            XMLInOut.CatalogueFile[] databases = mainFrame._f1c90_(DKIDBFilter, baseSignalName, out filterCount);
+            XMLInOut.CatalogueFile[] databases = mainFrame.GetCustomDataBases(DKIDBFilter, baseSignalName, out filterCount);
             if (databases != null)
             {
                 // Without a catalogue filter the filter count is treated as 0.

@@ -120,9 +120,9 @@ namespace FluidTools
                         else
                         {
                             // When the cache holds more entries than there are open projects,
-                            // _f1cea_ is called before the new entry is added.
+                            // ClearGlobalReferenceCache is called before the new entry is added.
                             if (GlobalReferenceCache.Count > Projects.Count)
-                                _f1cea_();
+                                ClearGlobalReferenceCache();
                             // reference data has not been initialized for the given fin._f1b38_)
                             // so build up globally shared reference data now
                             FTCircuit._f3244_(fin.ref_circ, fin._f1b3b_, out ref_tree, out ref_comps, out ref_cross, out common_comp_circs, false);
@@ -621,11 +621,11 @@ namespace FluidTools
                                                 catch (Exception) { }
                                             }
 
-                                            _f1b29_(ref_circ);
+                                            UpdateWorkingArea(ref_circ);
 
                                             if (SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser))
                                             {
-                                                _f1b2a_(fin._f1b3b_);
+                                                UpdateProjectView(fin._f1b3b_);
                                             }
 
                                             InvalidateAllViews(ref_circ, false);

@@ -330,7 +330,7 @@ namespace FluidTools
     {
       // Keys taken by this check are marked handled and suppressed, and never reach the active
       // view.
-      if (_f1b28_(e.KeyData))
+      if (ProcessKey(e.KeyData))
       {
         e.Handled = true;
         e.SuppressKeyPress = true;
@@ -342,7 +342,7 @@ namespace FluidTools
         {
           // Exceptions from the view's key handling are swallowed so keyboard input cannot crash
           // the form.
-          _f1aca_._f10e5_(sender, e); 
+          _f1aca_.View_KeyDown(sender, e); 
         }
         catch
         {
@@ -370,7 +370,7 @@ namespace FluidTools
       {
         try
         {
-          _f1aca_._f10e5_(sender, e);  
+          _f1aca_.View_KeyDown(sender, e);  
         }
         catch
         {
@@ -449,11 +449,11 @@ namespace FluidTools
 
                 if (mitem.Checked)
                 {
-                  _f1a5b_(FTCircuit._f2dca_.All);
+                  SetSpecialElements(FTCircuit._f2dca_.All);
                 }
                 else
                 {
-                  _f1a5b_(FTCircuit._f2dca_.None);
+                  SetSpecialElements(FTCircuit._f2dca_.None);
                 }
 
                 foreach (ToolStripItem k in _f1a44_.DropDownItems)
@@ -475,11 +475,11 @@ namespace FluidTools
 
                 if (mitem.Checked)
                 {
-                  _f1a5c_(level);
+                  AddSpecialElements(level);
                 }
                 else
                 {
-                  _f1a5d_(level);
+                  RemoveSpecialElements(level);
                 }
 
                 bool allChecked = true;
@@ -498,12 +498,12 @@ namespace FluidTools
                   }
                 }
                 _f1a47_.Checked = allChecked;
-                if (allChecked) _f1a5b_(FTCircuit._f2dca_.All);
+                if (allChecked) SetSpecialElements(FTCircuit._f2dca_.All);
               }
             }
           }
           // Runs after any sender, so views are refreshed even for an unmapped sender.
-          _f27d4_(_f1a54_);
+          UpdateRibbonMenusCheckStateInTime(_f1a54_);
           if (_f1aca_ != null)
           {
             _f1aca_._ff62_();

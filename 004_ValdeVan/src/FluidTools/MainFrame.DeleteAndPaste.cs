@@ -582,10 +582,10 @@ namespace FluidTools
                 {
                     bool nextPasteStd = false;
 
-                    // While _ffda_ is set, the paste is handed to _ffdb_ and nothing else happens.
-                    if (_f1aca_._ffda_)
+                    // While IsVisibleSearchControl is set, the paste is handed to SearchControlPasteClipboard and nothing else happens.
+                    if (_f1aca_.IsVisibleSearchControl)
                     {
-                        _f1aca_._ffdb_();
+                        _f1aca_.SearchControlPasteClipboard();
                         return;
                     }
                     // As with deletion, nothing is pasted while _f14_ or WBT_NOEDIT is set on the
@@ -1031,7 +1031,7 @@ namespace FluidTools
                             // objects stay where they were placed.
                             if (save_undo & moveWithMouse)
                             {
-                                _f1aca_._f1002_(p); // in CircuitView selektierte Komponenten bewegen
+                                _f1aca_.StartSelectionRectangle(p); // in CircuitView selektierte Komponenten bewegen
                             }
                         }
                         catch

@@ -1074,7 +1074,7 @@ namespace FluidTools
 			// 
 			this.MenuItemProjectNew.Name = "MenuItemProjectNew";
 			this.MenuItemProjectNew.Text = "~MenuItemProjectNew";
-			this.MenuItemProjectNew.Click += new System.EventHandler(this._f1d90_);
+			this.MenuItemProjectNew.Click += new System.EventHandler(this.NewProject_Click);
 			// 
 			// MenuItemNewPage
 			// 

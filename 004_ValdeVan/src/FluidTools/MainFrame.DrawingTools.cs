@@ -268,10 +268,10 @@ namespace FluidTools
                         {
                         if ( !string.IsNullOrEmpty( termsel.TerminalStrip))
                             {
-                            // _f1004_ runs before _f100f_ receives all dialog values; the menu is
+                            // SetPermanentMode runs before _f100f_ receives all dialog values; the menu is
                             // refreshed and the method returns so the activation after the loop is
                             // skipped.
-                            _f1aca_._f1004_();
+                            _f1aca_.SetPermanentMode();
 							    _f1aca_._f100f_( termsel.TerminalStrip,
 								termsel.FirstNumber, termsel._f28dd_, termsel.ShowStripLabel,
 								termsel._f28fd_, termsel.Layer, termsel.AutoDesignation,

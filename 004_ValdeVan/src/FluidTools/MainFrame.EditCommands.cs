@@ -49,13 +49,13 @@ namespace FluidTools
 					{
 						GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> comp_list = _f1aca_._fdac_._f3315_();
 
-						// A lone selected object with either flag set is handled by _f10f9_ first,
+						// A lone selected object with either flag set is handled by UngroupSelectedObjects first,
 						// and the selection is then read again.
 						if (comp_list.Count == 1)
 						{
 							if (comp_list[0].is_named_root_obj || comp_list[0]._f3993_)
 							{
-								_f1aca_._f10f9_(false, false);
+								_f1aca_.UngroupSelectedObjects(false, false);
 
 								sel_list = _f1aca_._fdac_.GetSelectedComponents();
 							}
@@ -159,7 +159,7 @@ namespace FluidTools
                             sel_list.Add(tgt_txt);
 						}
 
-						if (!_f1aca_._f10f7_(false, true, true))
+						if (!_f1aca_.GroupSelectedObjects(false, true, true))
 						{
 							_f1aca_._fdac_._f3012_();
 						}
@@ -238,8 +238,8 @@ namespace FluidTools
 
 				try
 				{
-                    // The two mirror handlers differ only in the sign pair passed to _f1100_.
-                    if (!_f1aca_._f1100_(-1, 1))
+                    // The two mirror handlers differ only in the sign pair passed to MirrorSelectedObjects.
+                    if (!_f1aca_.MirrorSelectedObjects(-1, 1))
 					{
 						_f1aca_._fdac_._f3012_();
 					}
@@ -261,7 +261,7 @@ namespace FluidTools
 
 				try
 				{
-                    if (!_f1aca_._f1100_(1, -1))
+                    if (!_f1aca_.MirrorSelectedObjects(1, -1))
 					{
 						_f1aca_._fdac_._f3012_();
 					}
@@ -656,7 +656,7 @@ namespace FluidTools
 				_f8fc_.Stop();
 				_f1b67_.Stop();
 				_f1b68_.Stop();
-				_f1c5b_();
+				SaveRecoveryFile();
 
 				if (System.Drawing.Printing.PrinterSettings.InstalledPrinters.Count < 1) return;
 
@@ -932,7 +932,7 @@ namespace FluidTools
 			{
 				if (Project != null && Project._f4377_ != null)
 				{
-					_f1ce4_(Project, !_f1aa9_._f2591_, set_progress_val == null);
+					RemoveExportedDeletedCircuits(Project, !_f1aa9_._f2591_, set_progress_val == null);
 
 					Project._f4377_.RefreshDisplayTexts(Project);
 					FTDataBase.DataBaseReader FTSmartDB = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);

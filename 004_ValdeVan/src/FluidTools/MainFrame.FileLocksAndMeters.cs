@@ -664,22 +664,22 @@ namespace FluidTools
 
         private void OnFirstOptionClick(object sender, System.EventArgs e)
         {
-            this._f1fab_(true, false);
+            this.ImportShoppingCart(true, false);
         }
 
         private void OnSecondOptionClick(object sender, System.EventArgs e)
         {
-            this._f1fab_(false, true);
+            this.ImportShoppingCart(false, true);
         }
 
         private void OnViewerActionAClick(object sender, System.EventArgs e)
         {
-            this._f1aca_._fe6b_();
+            this._f1aca_.AddChangeCustomUserTextThroughContextMenu();
         }
 
         private void OnViewerActionBClick(object sender, System.EventArgs e)
         {
-            this._f1aca_._fe69_();
+            this._f1aca_.AddChangeComponentDescriptionThroughContextMenu();
         }
 
        #region Designer

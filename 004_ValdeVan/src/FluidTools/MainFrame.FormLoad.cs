@@ -307,8 +307,8 @@ namespace FluidTools
 
       _f1b34_ = new BackgroundWorker();
       _f1b34_.WorkerSupportsCancellation = true;
-      _f1b34_.DoWork += _f1a75_;
-      _f1b34_.RunWorkerCompleted += _f1a76_;
+      _f1b34_.DoWork += UpdateCheckWorker_DoWork;
+      _f1b34_.RunWorkerCompleted += UpdateCheckWorker_RunWorkerCompleted;
 
       //get and convert databases from .xml to .db
       {
@@ -348,7 +348,7 @@ namespace FluidTools
             string[] bmpfiles = Directory.GetFiles(symbolbmppath, "*.bmp");
             foreach (string bmpfile in bmpfiles)
             {
-              ToolStripButton item = new ToolStripButton("", new Bitmap(bmpfile), _f1b70_);
+              ToolStripButton item = new ToolStripButton("", new Bitmap(bmpfile), UserToolButton_Click);
               item.Tag = Path.GetFileNameWithoutExtension(bmpfile);
               item.ToolTipText = Path.GetFileNameWithoutExtension(bmpfile);
               int indexInsert = 0;
@@ -365,25 +365,25 @@ namespace FluidTools
         }
         catch { }
 
-        // Each _f1c23_ call converts one named XML database to .db. These calls must run before
+        // Each ConvertDatabaseFile call converts one named XML database to .db. These calls must run before
         // the matching .db files are read below.
-        _f1c23_("sym_conv");
+        ConvertDatabaseFile("sym_conv");
 
-        _f1c23_("X_VARIANTS");
-        _f1c23_("X_PART_NUMBER_MAPPING");
-        _f1c23_("X_FDDATA");
-        _f1c23_("X_FDRULES");
-        _f1c23_("X_UNPLACED_SYMBOLS");
-        _f1c23_("X_VARIANTS2D");
-        _f1c23_("X_CONTACT_IMAGE_MAP");
-        _f1c23_("X_CIRCTYPES");
-        _f1c23_("X_CLASS2SYM");
-        _f1c23_("X_MATID2SYM");
-        _f1c23_("X_OBJ2MAIN");
-        _f1c23_("X_SYM2CONN");
-        _f1c23_("X_DOCK");
-        _f1c23_("X_IMXPARTS");
-        _f1c23_("X_SYMGROUPS");
+        ConvertDatabaseFile("X_VARIANTS");
+        ConvertDatabaseFile("X_PART_NUMBER_MAPPING");
+        ConvertDatabaseFile("X_FDDATA");
+        ConvertDatabaseFile("X_FDRULES");
+        ConvertDatabaseFile("X_UNPLACED_SYMBOLS");
+        ConvertDatabaseFile("X_VARIANTS2D");
+        ConvertDatabaseFile("X_CONTACT_IMAGE_MAP");
+        ConvertDatabaseFile("X_CIRCTYPES");
+        ConvertDatabaseFile("X_CLASS2SYM");
+        ConvertDatabaseFile("X_MATID2SYM");
+        ConvertDatabaseFile("X_OBJ2MAIN");
+        ConvertDatabaseFile("X_SYM2CONN");
+        ConvertDatabaseFile("X_DOCK");
+        ConvertDatabaseFile("X_IMXPARTS");
+        ConvertDatabaseFile("X_SYMGROUPS");
 
         string[] domainfilesxml = null;
         try
@@ -552,7 +552,7 @@ namespace FluidTools
           SharedResources._f3400_ = null;
           try
           {
-            _f1c23_("lang_sym");
+            ConvertDatabaseFile("lang_sym");
 
             XMLInOut inout_db = new XMLInOut(null);
             // lang_sym.db is loaded first. lang_zallevia.xml is then merged over it, and the result
@@ -571,7 +571,7 @@ namespace FluidTools
               if (inout_db != null)
               {
                 //use modified languagefile
-                _f1c23_("lang_sym");
+                ConvertDatabaseFile("lang_sym");
               }
               else
               {
@@ -585,7 +585,7 @@ namespace FluidTools
           }
         }
 
-        _f1c23_("lang");
+        ConvertDatabaseFile("lang");
 
         // Downloader for symbol service data. The folders created right after this must exist
         // before its integrity check runs.
@@ -912,23 +912,23 @@ namespace FluidTools
 
           if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6))
           {
-            _f1b22_();
+            InitDevExpressUI();
             if (!_f1aa9_._f257a_)
             {
-              _f27d6_();
+              SetupRibbon();
             }
           }
 
-          // If _f27d3_ fails and _f257a_ is not set yet, _f257a_ is set and _f27d6_ runs. _f27d6_
+          // If CheckAndConvertPopupMenuItems fails and _f257a_ is not set yet, _f257a_ is set and SetupRibbon runs. SetupRibbon
           // runs at most once more here, because _f257a_ is now true.
-          if ((!_f27d3_()) && (!_f1aa9_._f257a_))
+          if ((!CheckAndConvertPopupMenuItems()) && (!_f1aa9_._f257a_))
           {
             _f1aa9_._f257a_ = true;
-            _f27d6_();
+            SetupRibbon();
           }
 
-          _f1b20_(null);
-          _f1b71_();
+          LoadRibbonMenuMapping(null);
+          TranslateMainFrame();
 
           //find debug log
           string debuglog = Path.Combine(Path.GetTempPath(), "FluidToolsDebug.log");
@@ -1463,8 +1463,8 @@ namespace FluidTools
 
           _f1b33_ = new BackgroundWorker();
           _f1b33_.WorkerSupportsCancellation = true;
-          _f1b33_.DoWork += _f1c8c_;
-          _f1b33_.RunWorkerCompleted += _f1c8e_;
+          _f1b33_.DoWork += backgroundWorkerFUllLoader_DoWork;
+          _f1b33_.RunWorkerCompleted += backgroundWorkerFUllLoader_RunWorkerCompleted;
           // The database loader starts here only when _f1b6c_ is 2 or more. Otherwise it starts
           // after the drawings are reopened, further down. The two checks are exclusive, so
           // RunWorkerAsync is never called twice.
@@ -1481,13 +1481,13 @@ namespace FluidTools
 
           _f1b32_ = new BackgroundWorker();
           _f1b32_.WorkerSupportsCancellation = true;
-          _f1b32_.DoWork += _f1c80_;
-          _f1b32_.RunWorkerCompleted += _f1c81_;
+          _f1b32_.DoWork += backgroundWorkerFiller_DoWork;
+          _f1b32_.RunWorkerCompleted += backgroundWorkerFiller_RunWorkerCompleted;
 
           _f1b35_ = new BackgroundWorker();
           _f1b35_.WorkerSupportsCancellation = true;
-          _f1b35_.DoWork += _f1f79_;
-          _f1b35_.RunWorkerCompleted += _f1f7b_;
+          _f1b35_.DoWork += CheckWorker_DoWork;
+          _f1b35_.RunWorkerCompleted += CheckWorker_RunWorkerCompleted;
 
           _f1d98_ = new BackgroundWorker();
           _f1d98_.DoWork += _f1d99_;
@@ -1497,8 +1497,8 @@ namespace FluidTools
           _f1d9b_.DoWork += _f1d9c_;
           _f1d9b_.RunWorkerCompleted += _f1d9d_;
 
-          _f1c6a_();
-          _f205f_();
+          InitializeToolstripZoom();
+          toolStripTriConStyles_load();
 
           // get line width menu liste
           double[] thicknessList = SharedResources.thickness_list();
@@ -1548,7 +1548,7 @@ namespace FluidTools
             item.Text = "        ";
           }
 
-          _f27c8_();
+          UpdateRibbonControlGroup();
 
           // _f4884_ is set only while pic.kb is read and is cleared again right after. Component
           // keys are upper-cased, and a duplicate key throws from Add.
@@ -1584,8 +1584,8 @@ namespace FluidTools
           }
 
           _f1c6f_();
-          _f1c79_();
-          _f1c7a_();
+          AddDocumentMenuItemsLRUPjt();
+          AddDocumentMenuItemsLRUPrj();
 
           _f1aba_ = new WindowLayout(RegKeyWindowLayout);
           _f1aa9_._f2326_ = Options.FTOptions.WindowMaximized.Value;
@@ -1642,7 +1642,7 @@ namespace FluidTools
           while (SharedResources.FullSymbolTree == null || SharedResources.StandardSymbolTree == null)
             Thread.Sleep(250);
 
-          _f1c5c_();
+          RecreateLibraryWindow();
           _f1a93_ = new ProjectForm(this);
           foreach (FTProject sketch in Projects)
           {
@@ -1676,7 +1676,7 @@ namespace FluidTools
             }
           }
 
-          _f1b7a_();
+          RegisterHelpAnchorAliases();
 
           if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
           {
@@ -1717,11 +1717,11 @@ namespace FluidTools
           }
           catch { }
 
-          _f1c69_();
+          InitFormSizeLocation();
 
           if (_f1ac3_)
           {
-            _f1c5a_();
+            RecoverFiles();
           }
 
           if ((_f1ac3_) && (_f1aba_._f1ab4_ != null) && (_f1aba_._f1ab4_.Count > 0))
@@ -1745,7 +1745,7 @@ namespace FluidTools
           }
           else if (_f1aa9_._f2341_ && _f1aa9_._f2347_ == 1 && _f2246_.Visible && !_f2246_.Checked)
           {
-            _f1dce_();
+            ToggleProjectView();
           }
           else if (_f1aa9_._f25b9_ && _f1aa9_._f2347_ == 2 && _f2279_.Visible && !_f2279_.Checked)
           {
@@ -1758,7 +1758,7 @@ namespace FluidTools
           }
           else if (_f1aa9_._f2342_ && _f1aa9_._f2348_ == 1 && _f2245_.Visible && !_f2245_.Checked)
           {
-            _f1dce_();
+            ToggleProjectView();
           }
           else if (_f1aa9_._f25ba_ && _f1aa9_._f2348_ == 2 && _f227a_.Visible && !_f227a_.Checked)
           {
@@ -1866,7 +1866,7 @@ namespace FluidTools
 
           _f1aeb_();
 
-          _f1c4c_();
+          LoadCustomDatabaseLibraries();
 
           try
           {
@@ -1901,15 +1901,15 @@ namespace FluidTools
           _f8fc_.Interval = 100;
           _f8fc_.Start();
 
-          _f1b66_.Tick += _f1cc5_;
+          _f1b66_.Tick += ViewRefreshTimer_Tick;
           _f1b66_.Interval = 133;
           _f1b66_.Start();
 
-          _f1b67_.Tick += _f1cba_;
+          _f1b67_.Tick += StatusTimer_Tick;
           _f1b67_.Interval = 566;
           _f1b67_.Start();
 
-          _f1b68_.Tick += _f1cb2_;
+          _f1b68_.Tick += ShowUpdateResults;
           _f1b68_.Interval = 990;
           _f1b68_.Start();
 
@@ -1929,7 +1929,7 @@ namespace FluidTools
             _f1a73_ = null;
           }
 
-          _f1c22_(debuglog);
+          TryDeleteFile(debuglog);
 
           if (_f1b7f_ != null)
           {

@@ -53,7 +53,7 @@ namespace FluidTools {
                         // This handler is called directly, not deferred, unlike the open and new
                         // handlers around it.
                         if (mi.StartsWith("popupbarButtonItemInsertFromUserDatabase") && e.Tag is System.Windows.Forms.ToolStripMenuItem) {
-                            _f1c92_(e.Tag, new EventArgs());
+                            InsertFromCustomDB_Click(e.Tag, new EventArgs());
                         }
 #if OTHER_VERSION // left out: another ribbon's drop-down entries (simulation start, new: popupbarButtonItem* items and handlers, no twin)
                         if (mi.StartsWith("popupbarButtonItemSimulationStart")) {

@@ -441,14 +441,14 @@ namespace FluidTools
         void MenuItemImportDXF_Click(object sender, System.EventArgs e)
         {
             GalriVia.UIFileDialog d =new GalriVia.UIFileDialog(new GalriVia.XMLInOut(_f132f_)._f3c82_, false, "")
-                {PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom, _f3c7d_ = { InitialDirectory = _f1c5d_(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
+                {PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom, _f3c7d_ = { InitialDirectory = GetInitialDirectory(".DXF"), AddExtension = true, Filter = GalriVia.SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*" }}
             ;
             DialogResult dresult = d.ShowDialog(this);
             String fn = d._f3c7d_.FileName;
             d.Dispose();
             if (dresult == DialogResult.OK)
             {
-                _f1c5e_(fn);
+                SetInitialDirectory(fn);
                 bool bManualRoute;
                 OpenDocument(fn, out bManualRoute, true, true, null);
             }
@@ -461,7 +461,7 @@ namespace FluidTools
                 // Ignored while an asynchronous export started by _f1ff3_ is running.
                 if (_f1aea_)
                     return;
-                _f1c5b_();
+                SaveRecoveryFile();
                 
                 GalriVia.FTCircuit ac = null;
                 long component_id = -1;
@@ -505,7 +505,7 @@ namespace FluidTools
 		        _f1b67_.Stop();
 		        _f1b68_.Stop();
 		        
-		        _f1c5b_();
+		        SaveRecoveryFile();
 		
 		        FTCircuit circ = active_circ;
 		        // With no active circuit the first circuit whose _f2daf_ flag is not set is used;
@@ -837,7 +837,7 @@ namespace FluidTools
                                                     // In async mode the PDF page is opened here and must
                                                     // be closed with PDF_end_page_ext and then _f1108_
                                                     // in that order.
-                                                    IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
+                                                    IntPtr stream_ptr = filepdf.MirrorSelectedObjects(file_name, extent.Width, extent.Height);
                                                     export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
                                                     ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false, exp_th);
                                                     pdflib.PDF_end_page_ext(stream_ptr, "");
@@ -906,7 +906,7 @@ namespace FluidTools
                                                 ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false);
                                             else
                                             {
-                                                IntPtr stream_ptr = filepdf._f1100_(file_name, extent.Width, extent.Height);
+                                                IntPtr stream_ptr = filepdf.MirrorSelectedObjects(file_name, extent.Width, extent.Height);
                                                 export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
                                                 ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, exportParams.useProjectTree, exp_th);
                                                 pdflib.PDF_end_page_ext(stream_ptr, "");
@@ -987,7 +987,7 @@ namespace FluidTools
 			        // On success the folder of the file is stored; on failure an error message is
 			        // shown.
 			        if (ret)
-    			        _f1c5e_(file_name);
+    			        SetInitialDirectory(file_name);
 			        else
 			        {
 						_fd00_(file_name + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OKCancel, MessageBoxIcon.Error);
@@ -1103,9 +1103,9 @@ namespace FluidTools
                         _f1aca_._f1026_();
                     else if ((object)menu_item == (object)MenuItemDrawFlexList)
                         _f1aca_._f101e_();
-                    // Holding Shift passes the tool through _f1004_ after it is started.
+                    // Holding Shift passes the tool through SetPermanentMode after it is started.
                     if ((Control.ModifierKeys & Keys.Shift) == Keys.Shift)
-                        _f1aca_._f1004_();
+                        _f1aca_.SetPermanentMode();
                     _f1aca_.InvalidateAllViews(false);
                 }
                 else

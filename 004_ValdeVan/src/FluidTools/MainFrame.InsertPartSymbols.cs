@@ -239,7 +239,7 @@ namespace FluidTools
                                         top = pos_comp.GraphProps.origin.Y;
                                     }
                                 }
-                                int comp_count = _f1f4f_(comps);
+                                int comp_count = CountMutiplePropertyFormat(comps);
 
                                 bool moved_to_browser = false;
                                 // Only the last clone component can move to the object-browser
@@ -343,7 +343,7 @@ namespace FluidTools
                                             catch { }
                                             if (comp.GraphProps.text_box == null)
                                             {
-                                                _f1f52_(ref max_width, ref row_height, texts, comp, circ.DrawingLayers._f2e4b_ ? comp.GraphProps.layer : circ.DrawingLayers._f2e4a_, text_format, lang, circ.FindCircuitAutoAttributeDisplay(prj));
+                                                InsertAllAutoAttributes(ref max_width, ref row_height, texts, comp, circ.DrawingLayers._f2e4b_ ? comp.GraphProps.layer : circ.DrawingLayers._f2e4a_, text_format, lang, circ.FindCircuitAutoAttributeDisplay(prj));
                                             }
                                             // A clone with more than one counted component goes to
                                             // the browser or child-linking path. A single
@@ -373,7 +373,7 @@ namespace FluidTools
                                                     }
                                                     if (string.IsNullOrEmpty(main_symbol.DkiDbStruct._f3a00_))
                                                     {
-                                                        browser_comp = _f1f50_(comp, circ.GetDesignationFormat(prj), parent_comp);
+                                                        browser_comp = InsertDetailedDesignation(comp, circ.GetDesignationFormat(prj), parent_comp);
                                                     }
                                                     if (browser_comp != null)
                                                     {
@@ -387,7 +387,7 @@ namespace FluidTools
                                                 // so only the part-number branch runs here.
                                                 if (inserted)
                                                 {
-                                                    _f1f4d_(prj, all_inserted_comps_and_texts, comp);
+                                                    CreateAutoSymbols(prj, all_inserted_comps_and_texts, comp);
                                                 }
                                                 else if (comp.DKI != null && !string.IsNullOrEmpty(comp.DKI.part_nr))
                                                 {

@@ -73,7 +73,7 @@ namespace FluidTools
 
                 if (string.IsNullOrEmpty(ribbonConfiguration))
                 {
-                    ribbonConfiguration = _f27da_(true);
+                    ribbonConfiguration = ReadRibbonDefinition(true);
                 }
                 if (!string.IsNullOrEmpty(ribbonConfiguration))
                 {
@@ -166,10 +166,10 @@ namespace FluidTools
         {
             try
             {
-                int defaultChecksum = _f27dd_(null);
+                int defaultChecksum = GetRibbonVersion(null);
 
-                string configuration = _f27da_(true);
-                int userChecksum = _f27dd_(configuration);
+                string configuration = ReadRibbonDefinition(true);
+                int userChecksum = GetRibbonVersion(configuration);
 
                 if (defaultChecksum != userChecksum)
                 {
@@ -186,7 +186,7 @@ namespace FluidTools
                             File.Delete(backupPath);
                         }
                         File.Move(_f1a30_, backupPath);
-                        configuration = _f27da_(false);
+                        configuration = ReadRibbonDefinition(false);
                     }
                     // "No" keeps the user configuration. It is passed to _f27e4_, presumably to
                     // stop the question from coming back.
@@ -731,10 +731,10 @@ namespace FluidTools
         public void UpdateSidePanels()
         {
             // A side panel is hidden only when none of its three toggles is checked and nothing is
-            // left docked in it after _f1d01_.
+            // left docked in it after PanelShow.
             if (!_f21c6_.Checked && !_f2246_.Checked && !_f2279_.Checked)
             {
-                _f1d01_(0, _f3cd_);
+                PanelShow(0, _f3cd_);
                 if (!_f3cd_.HasChildren)
                 {
                     _f21c5_.Hide();
@@ -742,7 +742,7 @@ namespace FluidTools
             }
             if (!_f21f9_.Checked && !_f2245_.Checked && !_f227a_.Checked)
             {
-                _f1d01_(0, _fd08_);
+                PanelShow(0, _fd08_);
                 if (!_fd08_.HasChildren)
                 {
                     _f21f5_.Hide();
@@ -773,7 +773,7 @@ namespace FluidTools
                 }
 			}
 			
-			// Menu texts are translated before _f1c6a_ runs, so anything it builds from them uses
+			// Menu texts are translated before InitializeToolstripZoom runs, so anything it builds from them uses
 			// the new language.
 			SharedResources.TranslateControls(menuStrip1.Items);
             SharedResources.TranslateControls(_f21c0_.Items);
@@ -786,7 +786,7 @@ namespace FluidTools
 			SharedResources.TranslateControls(_f2238_.Items);
 			SharedResources.TranslateControls(_f21c5_.Items);
 			SharedResources.TranslateControls(_f21f5_.Items);
-			_f1c6a_();
+			InitializeToolstripZoom();
 
 			SharedResources.TranslateControls(statusStrip1);
 
@@ -837,7 +837,7 @@ namespace FluidTools
             }
             if (_f1a54_ != null)
             {
-                _f27de_();
+                GetRibbonTranslations();
             }
 		}
 		#endregion

@@ -863,7 +863,7 @@ namespace FluidTools
                         tsmi.Text = Path.GetFileNameWithoutExtension(CDB_file) + "...";
                         tsmi.ToolTipText = CDB_file;
                         tsmi.Tag = CDB_file;
-                        tsmi.Click += new System.EventHandler(_f1c92_);
+                        tsmi.Click += new System.EventHandler(InsertFromCustomDB_Click);
                         toolStripItems[i] = tsmi;
 
                         if (_f1a54_ != null)
@@ -1105,21 +1105,21 @@ namespace FluidTools
 
             if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value || SharedResources._f346e_)
             {
-                _f20b6_();
+                UpdateOrganizerBehaviour();
             }
 
             if (_f1aa9_._f233c_)
             {
-                _f1c98_(libraryWindow, _f3cd_);
+                ShowChildForm(libraryWindow, _f3cd_);
             }
             else if (_f1aa9_._f233d_)
             {
-                _f1c98_(libraryWindow, _fd08_);
+                ShowChildForm(libraryWindow, _fd08_);
             }
             else
             {
                 libraryWindow.FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                _f1c99_(libraryWindow);
+                SetChildFormSysMenu(libraryWindow);
                 libraryWindow.Show();
                 libraryWindow.Location = WindowPlacement.ForceToMainScreen(_f1aa9_._f233e_);
                 libraryWindow.Size = _f1aa9_._f233f_;

@@ -57,7 +57,7 @@ namespace FluidTools
 					ToolStripSplitButtonRedo.DropDownItems.Add(new ToolStripMenuItem(active.GetUndoOperationText(redo[step].level)) { Name = redo[step].level.ToString() });
 				MenuItemUndo.Enabled = ToolStripSplitButtonUndo.Enabled = undo.Count > 0;
 				MenuItemRedo.Enabled = ToolStripSplitButtonRedo.Enabled = redo.Count > 0;
-				_f27d4_(_f1a54_);
+				UpdateRibbonMenusCheckStateInTime(_f1a54_);
 				if (!update_context_menu || _f1aca_ == null || _f1aca_._fdac_ == null)
 					return;
 				DrawingView view = _f1aca_;
@@ -69,8 +69,8 @@ namespace FluidTools
 				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));
 				var connectors = circ.GetSelectedConnectors();
 				view.EnableMenuItems(selected, selected && editable, paste,
-					editable && view._f10f7_(true, false, false), editable && view._f10f9_(true, false),
-					editable && view._f10f7_(true, true, true),
+					editable && view.GroupSelectedObjects(true, false, false), editable && view.UngroupSelectedObjects(true, false),
+					editable && view.GroupSelectedObjects(true, true, true),
 					selected && editable, components > 1 && editable, selected && editable, selected,
 					false, components == 1, editable && connectors != null && connectors.Count > 0, false,
 					editable && SplitObjects(true), editable && ConfigureValveTerminal(true), editable && CombineSymbolGroups(true),

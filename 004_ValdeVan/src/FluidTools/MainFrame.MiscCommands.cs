@@ -60,7 +60,7 @@ namespace FluidTools
 								{
 									ftcircuit2.file_name = this._f1d05_("noname", Path.GetDirectoryName(dest_prj.file_name));
 								}
-								bool flag6 = this._f1d7b_(ftcircuit2, -1L, dest_prj, dest_node, false);
+								bool flag6 = this.AddCircuitToProject(ftcircuit2, -1L, dest_prj, dest_node, false);
 								if (flag6)
 								{
 									ftcircuit2._f2e30_ = dest_prj.GetNextCircuitNumber(dest_node, ftcircuit2._f2e30_);
@@ -110,7 +110,7 @@ namespace FluidTools
 						bool flag10 = !node2._f4321_;
 						if (flag10)
 						{
-							FTTreeNode ftttreeNode = this._f1dd0_(dest_prj, dest_node, node2.text);
+							FTTreeNode ftttreeNode = this.CreateFolder(dest_prj, dest_node, node2.text);
 							bool flag11 = ftttreeNode != null;
 							if (flag11)
 							{
@@ -231,7 +231,7 @@ namespace FluidTools
 						bool visible = this._f1a94_.Visible;
 						if (visible)
 						{
-							this._f1d01_(0, panel);
+							this.PanelShow(0, panel);
 							toolStripButton.Checked = false;
 						}
 						else
@@ -249,7 +249,7 @@ namespace FluidTools
 							bool flag5 = panel == this._f3cd_;
 							if (flag5)
 							{
-								this._f1d01_(MainFrame._f1b6a_, panel);
+								this.PanelShow(MainFrame._f1b6a_, panel);
 								this._f2279_.Checked = toolStripButton == this._f2279_;
 								this._f21c6_.Checked = toolStripButton == this._f21c6_;
 								this._f2246_.Checked = toolStripButton == this._f2246_;
@@ -257,7 +257,7 @@ namespace FluidTools
 							bool flag6 = panel == this._fd08_;
 							if (flag6)
 							{
-								this._f1d01_(MainFrame._f1b6b_, panel);
+								this.PanelShow(MainFrame._f1b6b_, panel);
 								this._f227a_.Checked = toolStripButton == this._f227a_;
 								this._f21f9_.Checked = toolStripButton == this._f21f9_;
 								this._f2245_.Checked = toolStripButton == this._f2245_;
@@ -406,7 +406,7 @@ namespace FluidTools
 						this._fd00_(SharedResources.TransProg("~MessageNoUpdateAvailable"), "FluidDraw Professional " + Application.ProductVersion.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						try
 						{
-							this._f1848_(false);
+							this.StartSymbolDownloader(false);
 						}
 						catch
 						{
@@ -497,7 +497,7 @@ namespace FluidTools
 			try
 			{
 				FTCircuit ftcircuit = (this._f1aca_ != null) ? this._f1aca_._fdac_ : null;
-				this._f1c5b_();
+				this.SaveRecoveryFile();
 				bool flag = this._f1a5f_ != null;
 				if (flag)
 				{
@@ -637,7 +637,7 @@ namespace FluidTools
 			{
 				SharedResources.language_program = MainFrame._f2103_;
 			}
-			this._f1b6e_();
+			this.TranslateMainFrame();
 		}
 
 		public object _f2104_(FTCircuit circ)

@@ -83,37 +83,20 @@ namespace FluidTools
 		private void _PaintPenStyleMenuIcon(object sender, PaintEventArgs e) { _f2046_(sender, e); }
 		private void _PaintLineStartMenuIcon(object sender, PaintEventArgs e) { toolStripLineStart_ItemMenu_Paint(sender, e); }
 		private void _PaintLineEndMenuIcon(object sender, PaintEventArgs e) { toolStripLineEnd_ItemMenu_Paint(sender, e); }
-		private void _f27e3_(object sender, RibbonEventArgs e) { RenlaRix_Clicked(sender, e); }
-		private void _f1d01_(int width, Panel panel) { PanelShow(width, panel); }
-		public void _f1c98_(Form child_frm, Panel panel) { ShowChildForm(child_frm, panel); }
-		public void _f1c9a_(Form child_frm, Panel panel) { DetachChildForm(child_frm, panel); }
-		public static void _f1c99_(Form child_frm) { SetChildFormSysMenu(child_frm); }
 
 		// timer ticks (attached by the load handler)
 		private void OnTimerTick(object sender, EventArgs e) { BackgroundTimer_Tick(sender, e); }
-		private void _f1cc5_(object sender, EventArgs e) { ViewRefreshTimer_Tick(sender, e); }
-		private void _f1cba_(object sender, EventArgs e) { StatusTimer_Tick(sender, e); }
-		private void _f1cb2_(object sender, EventArgs e) { ShowUpdateResults(sender, e); }
 		private void _f22a3_(object sender, EventArgs e) { LicenseTimer_Tick(sender, e); }
 
 		// background workers (attached by the load handler and the update check)
-		private void _f1a75_(object sender, DoWorkEventArgs e) { UpdateCheckWorker_DoWork(sender, e); }
-		private void _f1a76_(object sender, RunWorkerCompletedEventArgs e) { UpdateCheckWorker_RunWorkerCompleted(sender, e); }
-		private void _f1f79_(object sender, DoWorkEventArgs e) { CheckWorker_DoWork(sender, e); }
-		private void _f1f7b_(object sender, RunWorkerCompletedEventArgs e) { CheckWorker_RunWorkerCompleted(sender, e); }
 		private void _f1f7d_(object sender, DoWorkEventArgs e) { WaitWorker_DoWork(sender, e); }
 		private void _f1f80_(object sender, RunWorkerCompletedEventArgs e) { WaitWorker_RunWorkerCompleted(sender, e); }
-		private void _f1c80_(object sender, DoWorkEventArgs e) { backgroundWorkerFiller_DoWork(sender, e); }
-		private void _f1c81_(object sender, RunWorkerCompletedEventArgs e) { backgroundWorkerFiller_RunWorkerCompleted(sender, e); }
-		private void _f1c8c_(object sender, DoWorkEventArgs e) { backgroundWorkerFUllLoader_DoWork(sender, e); }
-		private void _f1c8e_(object sender, RunWorkerCompletedEventArgs e) { backgroundWorkerFUllLoader_RunWorkerCompleted(sender, e); }
 		private void _f1c27_(object sender, DoWorkEventArgs e) { LicenseSearchDoWork(sender, e); }
 		private void _f1c29_(object sender, RunWorkerCompletedEventArgs e) { LicenseSearchCompleted(sender, e); }
 		private void _f1c3a_(object sender, DoWorkEventArgs e) { SubscriptionInfoDoWork(sender, e); }
 		private void _f1c3b_(object sender, RunWorkerCompletedEventArgs e) { SubscriptionInfoCompleted(sender, e); }
 
 		// menu commands the ribbon and the constructor call by their other name
-		private void _f1d90_(object sender, EventArgs e) { NewProject_Click(sender, e); }
 		private void ToolStripSplitButtonUndo_ButtonClick(object sender, EventArgs e) { ActionUndo_Click(sender, e); }
 		private void ToolStripSplitButtonRedo_ButtonClick(object sender, EventArgs e) { ActionRedo_Click(sender, e); }
 		private void MenuItemSaveFile_Click(object sender, EventArgs e) { _f1d4c_(sender, e); }
@@ -122,24 +105,15 @@ namespace FluidTools
 		private void MenuItemOpenFile_Click(object sender, EventArgs e) { OpenFile_Click(sender, e); }
 		private void MenuItemCheckForUpdates_Click(object sender, EventArgs e) { _f20d9_(sender, e); }
 		private void MenuItemPagePreview_Click(object sender, EventArgs e) { _f1e59_(sender, e); }
-		private void _f1ca1_(object sender, DragEventArgs e) { MainFrame_DragDrop(sender, e); }
-		private void _f1ca2_(object sender, DragEventArgs e) { MainFrame_DragEnter(sender, e); }
-		private void _f1c92_(object sender, EventArgs e) { InsertFromCustomDB_Click(sender, e); }
-		private void _f1f75_(object sender, EventArgs e) { CircuitDrawingFrame_Click(sender, e); }
-		private void _f1f77_(object sender, EventArgs e) { CircuitLanguage_Click(sender, e); }
 
 		// helpers the pieces call by another name (matched by their full parameter list)
 		public bool _f1d84_(GalriVia.FTProject prj, string file_name, bool flag1, bool flag2) { return SaveProjectAs(prj, file_name, flag1, flag2); }
-		private static string _f1f29_(System.Xml.XmlNode item, string attrib) { return GetAttributeValue(item, attrib); }
 		public object _f1b88_(object[] args, bool cancel_button, bool topmost, string title) { return RunInBackgroundWithWait(args, cancel_button, topmost, title); }
 		private bool _f1f46_(System.Collections.Generic.List<GalriVia.FTComponent.ComponentAttribute> attribs, string attributeId, out string value) { return TryGetAttributeValue(attribs, attributeId, out value); }
 		public GalriVia.FTTreeNode NewFolder(GalriVia.FTProject prj, GalriVia.FTTreeNode node, string name, bool update_treeview) { return AddFolder(prj, node, name, update_treeview); }
 		private bool EqualRibbonMenuItems(ToolStripMenuItem menu, ref ToolStripMenuItem item) { return FindMenuItem(menu, ref item); }
-		public GalriVia.FTCircuit _f1dd2_(GalriVia.FTProject prj, GalriVia.FTTreeNode node) { return AddCircuit(prj, node); }
-		public void _f1a63_(DrawingView wnd) { SetActiveProjectWindow(wnd); }
 		public bool _fe71_(GalriVia.FTCircuit circ, bool force_refresh = false) { return UpdatePartsLists(circ, force_refresh); }
 
-		private double _f1f52_(ref double x, ref double y, GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> texts, GalriVia.FTComponent comp, int layer, string format, string lang, System.Collections.Generic.List<GalriVia.FTCircuit.AutoAttributeDisplay> display) { return InsertAllAutoAttributes(ref x, ref y, texts, comp, layer, format, lang, display); }
 
 		public GalriVia.FTProject _f1456_(GalriVia.FTCircuit circ) { return FindProject(circ); }
 
@@ -157,18 +131,13 @@ namespace FluidTools
 	
 		// The status bar texts (EvviVan/MainFrame.ChildWindowsAndZoom.cs, after the field _f1c9e_ the method stores the text in) and the zoom
 		// buttons there, in their order: _f1c9f_ UpdateStatus, _f1ca0_ UpdateStatusPN, the drag handlers, the open button,
-		// _f1ca4_.._f1ca7_ zoom in/out/fit/print, _f1ca8_ UpdateToolbarComboBoxZoom, _f1ca9_ UpdateToolbarPctZoom; SetStatusText
+		// toolStripStatusBarZoomInButton_Click..toolStripStatusBarPrintButton_Click zoom in/out/fit/print, _f1ca8_ UpdateToolbarComboBoxZoom, UpdateToolbarPctZoom UpdateToolbarPctZoom; SetStatusText
 		// is UpdateStatus under the drawing window's readable name.
 		public string _f1c9f_(string text) { return UpdateStatus(text); }
 		public string SetStatusText(string text) { return UpdateStatus(text); }
-		public void _f1ca4_(object sender, EventArgs e) { toolStripStatusBarZoomInButton_Click(sender, e); }
-		public void _f1ca5_(object sender, EventArgs e) { toolStripStatusBarZoomOutButton_Click(sender, e); }
-		public void _f1ca6_(object sender, EventArgs e) { toolStripStatusBarZoomFitButton_Click(sender, e); }
-		public void _f1ca7_(object sender, EventArgs e) { toolStripStatusBarPrintButton_Click(sender, e); }
-		public bool _f1ca9_(double zoom) { return UpdateToolbarPctZoom(zoom); }
 		// The connector properties of the drawing window (EvviVan/MainFrame.HelpAndDialogs.cs).
 		public void _f1067_(GalriVia.FTCircuit circ, GalriVia.FTConnector con) { OpenConnectorConnectionsDlg(circ, con); }
-		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker _f1c80_/_f1c81_, the menu preview
+		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker backgroundWorkerFiller_DoWork/backgroundWorkerFiller_RunWorkerCompleted, the menu preview
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).
 		public void _f1c87_() { MenuOpenedDocuments_Popup(); }
 		// The drawing window under a screen point.

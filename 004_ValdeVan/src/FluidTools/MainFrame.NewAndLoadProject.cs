@@ -89,7 +89,7 @@ namespace FluidTools
                         if (new_prj != null)
                         {
                             bool bReplaceProject = _f1aa9_._f2583_;
-                            var sCurrentProjectFileName = _f1d8e_( bReplaceProject );
+                            var sCurrentProjectFileName = GetNewProjectFileName( bReplaceProject );
                             // Without a target file name, or when _f1d84_ fails, the new project
                             // stays open as loaded and nothing is replaced.
                             if (string.IsNullOrEmpty(sCurrentProjectFileName) || !_f1d84_(new_prj, sCurrentProjectFileName, true, true))
@@ -103,7 +103,7 @@ namespace FluidTools
                                 if ( !bReplaceProject && (_f1a5f_ != null) && (_f1a5f_.file_name == sCurrentProjectFileName) )
                                 {
                                     DeleteProjectFile( _f1a5f_ );
-                                    _f1d91_( _f1a5f_ );
+                                    SetProjectFileNameFromTitle( _f1a5f_ );
                                     _f1a5f_._f2f49_ = true;
                                 }
 
@@ -383,7 +383,7 @@ namespace FluidTools
                                 {
                                     this.libraryWindow.AddLibraryTab(namedTopLevelFolder, prj.file_name, true);
                                 }
-                                this._f1a61_();
+                                this.UpdateNestedProjectDocuments();
                             } catch { }
                         }
 
@@ -622,7 +622,7 @@ namespace FluidTools
                     if ((save_lru) && (ext == ".PRJ" || ext == ".FSWEB" || ext == GalriVia.FileExtensionNames.DotFDPRJ ))
                     {
                         // Save lru
-                        this._f1c76_(file_name);
+                        this.AddRemoveLRUItem_Prj(file_name);
                     }
 
                     Func<CancellableProgressDialog, CancellationToken, Task> task = (dlg, token) =>
@@ -691,11 +691,11 @@ namespace FluidTools
 
         private void _f1da4_()
         {
-            // _f1dce_ may run twice when both options are set and both menu items are unchecked.
+            // ToggleProjectView may run twice when both options are set and both menu items are unchecked.
             if (_f1aa9_._f2341_ && !_f2246_.Checked)
-                _f1dce_();
+                ToggleProjectView();
             if (_f1aa9_._f2342_ && !_f2245_.Checked)
-                _f1dce_();
+                ToggleProjectView();
         }
 
         #endregion

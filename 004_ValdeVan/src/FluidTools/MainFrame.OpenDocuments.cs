@@ -447,7 +447,7 @@ namespace FluidTools {
                                     if (ext == GalriVia.FileExtensionNames.DotPJT) {
 
                                         bool CompanyPage = _f1aa9_._f2583_;
-                                        string project_file = _f1d8e_(CompanyPage);
+                                        string project_file = GetNewProjectFileName(CompanyPage);
                                         // If no target project file is chosen or adding to it
                                         // fails, the loaded project is discarded.
                                         if (String.IsNullOrEmpty(project_file) || !_f1d84_(p, project_file, true, true)) {
@@ -458,7 +458,7 @@ namespace FluidTools {
                                         if (!CompanyPage && _f1a5f_ != null && _f1a5f_.file_name == project_file) {
 
                                             DeleteProjectFile(_f1a5f_);
-                                            _f1d91_(_f1a5f_);
+                                            SetProjectFileNameFromTitle(_f1a5f_);
                                         }
 
                                         _f1d74_(_f1a5f_);
@@ -754,7 +754,7 @@ namespace FluidTools {
 
                             if (Project._f1e63_) {
                                 if (!circuit._f2ecf_) {
-                                    _f1f55_(Project, file_name, false);
+                                    RemoveCircuitFile(Project, file_name, false);
                                 }
                             }
                             Project._f43bb_(Node, _f132f_);
@@ -828,7 +828,7 @@ namespace FluidTools {
                         // and subfolders are added recursively at position 0. The recursive
                         // results are discarded, so update is set explicitly.
                         if (!node._f4365_(file_name, false, null)) {
-                            FTTreeNode folder = _f1dd0_(Project, node, Path.GetFileName(file_name));
+                            FTTreeNode folder = CreateFolder(Project, node, Path.GetFileName(file_name));
                             if (folder != null) {
                                 AddFilesToProject(System.IO.Directory.GetFiles(file_name), Project, folder, 0, update);
                                 AddFilesToProject(System.IO.Directory.GetDirectories(file_name), Project, folder, 0, update);
@@ -956,7 +956,7 @@ namespace FluidTools {
                 dlg.ControlScrollBarStyle = GalriVia.Controls.OptionControlPosition.Bottom;
                 dlg.ControlStartPage = _f1aa9_._f2370_;
                 dlg.OpenFileDlg.AddExtension = true;
-                dlg.OpenFileDlg.InitialDirectory = _f1c5d_(".CIRC");
+                dlg.OpenFileDlg.InitialDirectory = GetInitialDirectory(".CIRC");
                 dlg.OpenFileDlg.Filter = GalriVia.SharedResources.TransProg("~FileTypeCircuitFiles") + " (*.circ;*.ct)|*.circ;*.ct|"
                     + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
                 dlg.OpenFileDlg.Multiselect = true;
@@ -966,7 +966,7 @@ namespace FluidTools {
                 dlg.Dispose();
                 if (result == DialogResult.OK && files.Length != 0) {
 
-                    _f1c5e_(files[0]);
+                    SetInitialDirectory(files[0]);
                     bool update = false;
 
                     foreach (string file_name in files) {

@@ -24,7 +24,7 @@ namespace FluidTools
 		{
 			// Runs before any old values are captured, so the snapshot below reflects whatever
 			// state this call leaves behind.
-			this._f1c5b_();
+			this.SaveRecoveryFile();
 			// These old values are compared after the dialog closes, and only the settings that
 			// differ are pushed into SharedResources and open circuits.
 			bool oldProjectOption = this._f1aa9_._f2320_;
@@ -68,7 +68,7 @@ namespace FluidTools
 				Options.FTOptions.FrameFluidicDesignationText.Visible = true;
 				Options.FTOptions.FrameElectricDesignationText.Visible = true;
 			}
-			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
+			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this.StartSymbolDownloader), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
 			legacyOptions.selectedTabIndex = this._f1ed1_;
 			legacyOptions._f1aa2_ = this._f1aa2_;
 			DialogResult dialogResult = DialogResult.OK;
@@ -108,7 +108,7 @@ namespace FluidTools
 			catch
 			{
 			}
-			dialogResult = GlobalOptionsHandling.ShowOptionsDialog(ParentDlg, this._f1b7c_, this._f11f2_, this._f1ab3_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this._f1848_), new MainFrame.ManageCustomDesignationsDelegateDelegate(this.ManageCustomDesignations), option, MainFrame.AppName, this._f1a2e_, null, null);
+			dialogResult = GlobalOptionsHandling.ShowOptionsDialog(ParentDlg, this._f1b7c_, this._f11f2_, this._f1ab3_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this.StartSymbolDownloader), new MainFrame.ManageCustomDesignationsDelegateDelegate(this.ManageCustomDesignations), option, MainFrame.AppName, this._f1a2e_, null, null);
 			if (dialogResult == DialogResult.OK)
 			{
 				try
@@ -129,7 +129,7 @@ namespace FluidTools
 				this._f1aa9_.custom_designations = Options.FTOptions.CustomDesignations.Value;
 				bool regionUnits = Options.FTOptions.RegionAndUnits.Value == 1;
 				// RefreshUnits runs only when the region flag actually changes. If libraryWindow is
-				// null, RefreshUnits returns early and _f20b6_ is not called either.
+				// null, RefreshUnits returns early and UpdateOrganizerBehaviour is not called either.
 				if (regionUnits != SharedResources._f346e_)
 				{
 					SharedResources._f346e_ = regionUnits;
@@ -137,7 +137,7 @@ namespace FluidTools
 				}
 				else
 				{
-					this._f20b6_();
+					this.UpdateOrganizerBehaviour();
 				}
 				try
 				{
@@ -325,7 +325,7 @@ namespace FluidTools
 				if (this._f1aa9_.language_program != oldLanguage)
 				{
 					SharedResources.language_program = this._f1aa9_.language_program;
-					this._f1b6e_();
+					this.TranslateMainFrame();
 					if (this.libraryWindow != null)
 					{
 						this.libraryWindow._f130e_(this._f1aa9_.language_program);
@@ -392,7 +392,7 @@ namespace FluidTools
 				{
 					foreach (FTProject project in this.Projects)
 					{
-						this._f1ce4_(project, true, true);
+						this.RemoveExportedDeletedCircuits(project, true, true);
 					}
 				}
 				// When all eight flags are false, automatic update is forced off. Otherwise the
@@ -405,7 +405,7 @@ namespace FluidTools
 				{
 					this._f1aa9_._f259e_ = oldAutoUpdate;
 				}
-				this._f27d6_();
+				this.SetupRibbon();
 				this.UpdateLayerControl();
 				this._f1aeb_();
 				return true;
@@ -420,7 +420,7 @@ namespace FluidTools
 				return;
 			}
 			this.libraryWindow._f133f_();
-			this._f20b6_();
+			this.UpdateOrganizerBehaviour();
 		}
 
 		private void AttachFrame(MainFrame frame)
@@ -535,8 +535,8 @@ namespace FluidTools
 					catch
 					{
 					}
-					this._f1c59_();
-					this._f1c58_();
+					this.DeleteRecoveryFiles();
+					this.DeleteTemporaryImportProjects();
 					this.DeleteTempFiles();
 					if (this._f1aa6_ && this._f1a73_ != null && this._f1a73_.Update != null)
 					{
@@ -625,7 +625,7 @@ namespace FluidTools
 			{
 				UIFileDialog openfiledialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), false, "");
 				openfiledialog.PreviewControl = OptionControlPosition.Bottom;
-				openfiledialog._f3c7d_.InitialDirectory = this._f1c5d_(".CSV");
+				openfiledialog._f3c7d_.InitialDirectory = this.GetInitialDirectory(".CSV");
 				openfiledialog._f3c7d_.AddExtension = true;
 				openfiledialog._f3c7d_.Filter = SharedResources.TransProg("~FileTypeCSV") + " (*.csv)|*.csv|" + SharedResources.TransProg("~FileTypeXML") + " (*.xml)|*.xml|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 				DialogResult dialogResult = openfiledialog.ShowDialog(this);
@@ -635,7 +635,7 @@ namespace FluidTools
 				openfiledialog.Dispose();
 				if (dialogResult == DialogResult.OK)
 				{
-					this._f1c5e_(filename);
+					this.SetInitialDirectory(filename);
 					List<MainFrame._sc_> list = this._f1f35_(filename);
 					if (list != null && list.Count > 0)
 					{

@@ -11,53 +11,30 @@ namespace FluidTools
 	/// The obfuscated names the pieces call for members that stand in the readable pieces under their readable names.
 	/// The names follow the order of declaration: each run of readable members continues the numbers of the known
 	/// names around it (e.g. MainFrame.6.cs: IsLicenseExpired = _f1c2b_ ... RenewSubscriptions = _f1c3f_ ...
-	/// FillInsertFromCustomDBMenu = _f1c56_ ... SetInitialDirectory = _f1c5e_), and each pairing was checked against
+	/// FillInsertFromCustomDBMenu = _f1c56_ ... SetInitialDirectory = SetInitialDirectory), and each pairing was checked against
 	/// the callers (argument list, result and what the call site does). Each one hands its call on unchanged.
 	/// </summary>
 	public partial class MainFrame
 	{
 		// MainFrame.2.cs
 		public bool HasTypes(FTCircuit._f2dca_ types) { return HasSpecialElements(types); }
-		public void _f1a5b_(FTCircuit._f2dca_ types) { SetSpecialElements(types); }
-		public void _f1a5c_(FTCircuit._f2dca_ types) { AddSpecialElements(types); }
-		public void _f1a5d_(FTCircuit._f2dca_ types) { RemoveSpecialElements(types); }
 		/// <summary>The current project (the project views set it).</summary>
 		public FTProject _f1a5f_ { get { return CurrentProject; } set { CurrentProject = value; } }
-		public void _f1a61_() { UpdateNestedProjectDocuments(); }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool failed) { return CheckForUpdates(auto_download, runAsync, out failed); }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool updateFlag, out bool failed) { return CheckForUpdates(auto_download, runAsync, out updateFlag, out failed); }
-		public void _f1abe_(FTConnector con) { FocusConnector(con); }
-		public void _f1abf_(FTLine line) { FocusLine(line); }
 
 		// MainFrame.4.cs
-		private void _f1b20_(string ribbonConfiguration) { LoadRibbonMenuMapping(ribbonConfiguration); }
-		public bool _f1b26_ { get { return HasShortcutMapping; } }
-		public bool _f1b27_(Keys key) { return IsShortcutKey(key); }
-		public bool _f1b28_(Keys key) { return ProcessKey(key); }
-		public void _f1b29_(FTCircuit circ) { UpdateWorkingArea(circ); }
-		public void _f1b2a_(FTProject prj) { UpdateProjectView(prj); }
-		public List<DrawingView> _f1b2b_(FTCircuit circ) { return GetViews(circ); }
-		public void _f1b2d_() { RefreshAllViews(); }
 
 		// MainFrame.6.cs
 		private void symLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { IntegrityCheckCompleted(sender, e); }
 		private void symLoadWorker_DoWork(object sender, DoWorkEventArgs e) { IntegrityCheckDoWork(sender, e); }
 		private static string _f1c1e_(int minutes) { return FormatSessionExpiryMessage(minutes); }
 		private static void _f1c1f_(string file) { TrackOldestHeaderDate(file); }
-		private static void _f1c22_(string path) { TryDeleteFile(path); }
-		private static void _f1c23_(string file) { ConvertDatabaseFile(file); }
 		private static bool _f1c2b_(GalriVia._c273_._f45f9_ lic) { return IsLicenseExpired(lic); }
 		private static int _f1c33_() { return GetSecondsUntilExpiration(); }
 		private int _f1c3f_(Form parent, out string[] ticketList) { return RenewSubscriptions(parent, out ticketList); }
 		public void _f1c56_() { FillInsertFromCustomDBMenu(); }
 		public void DeleteTempFiles() { UpdateSharedResources(); }
-		public void _f1c58_() { DeleteTemporaryImportProjects(); }
-		private void _f1c59_() { DeleteRecoveryFiles(); }
-		private void _f1c5a_() { RecoverFiles(); }
-		private void _f1c5b_() { SaveRecoveryFile(); }
-		private void _f1c5c_() { RecreateLibraryWindow(); }
-		public string _f1c5d_(string ext) { return GetInitialDirectory(ext); }
-		public void _f1c5e_(string file) { SetInitialDirectory(file); }
 
 		// MainFrame.7.cs
 		private bool _f1c71_(string filename, bool remove_item) { return AddRemoveLRUItem(filename, remove_item); }
@@ -68,19 +45,11 @@ namespace FluidTools
 		public string _f1d06_(string path) { return ResolveUserDir(path); }
 
 		// EvviVan/MainFrame.ChildWindowsAndZoom.cs, .6.cs, .7.cs, .10.cs, .11.cs
-		public bool _f1c97_(MouseEventArgs e) { return ZoomChildFormOnMouseWheel(e); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
 		private bool _f1dff_(FTCircuit circ, FTProject Project, FTComponent main_comp, FTCircuit v_circ, FTComponent v_comp, string a, string b, string c) { return ReplaceComponentPart(circ, Project, main_comp, v_circ, v_comp, a, b, c); }
-		private void _f1f4d_(FTProject Project, FTCircuit.ComponentList<FTComponent> comps, FTComponent comp) { CreateAutoSymbols(Project, comps, comp); }
-		private static int _f1f4f_(FTCircuit.ComponentList<FTComponent> comp_copy) { return CountMutiplePropertyFormat(comp_copy); }
-		private static FTComponent _f1f50_(FTComponent comp, DesignationFormat c_fmt, FTComponent global_object) { return InsertDetailedDesignation(comp, c_fmt, global_object); }
-		public bool _f1f54_(FTProject Project) { return SaveProjectAndRemoveCircuitFiles(Project); }
-		private void _f1f55_(FTProject Project, string file_name, bool delete_ori_file) { RemoveCircuitFile(Project, file_name, delete_ori_file); }
-		public bool _f1f56_(FTProject Project, bool create_folders, bool prj_is_sym_and_zallevia_lib) { return SaveCircuits(Project, create_folders, prj_is_sym_and_zallevia_lib); }
 		private bool _f1f58_(FTCircuit circ) { return ConfirmSaveAsEducational(circ); }
-		private void _f1fab_(bool online, bool offline) { ImportShoppingCart(online, offline); }
 
 		// MainFrame.Options.cs, .24.cs
 		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog.OptionsTab startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
@@ -88,14 +57,6 @@ namespace FluidTools
 		private List<_sc_> _f1f35_(string file_name, out string list_name) { return ReadPartList(file_name, out list_name); }
 
 		// MainFrame.CreateRibbon380.cs, .32.cs, .33.cs, .34.cs
-		private void _f27c8_() { UpdateRibbonControlGroup(); }
-		private bool _f27d3_() { return CheckAndConvertPopupMenuItems(); }
-		private void _f27d4_(RenlaRix.RibbonAndStatusBar r) { UpdateRibbonMenusCheckStateInTime(r); }
-		private void _f27d5_(object sender, string editIdent) { UpdateRibbonTileView_Handling(sender, editIdent); }
-		private void _f27d6_() { SetupRibbon(); }
-		private string _f27da_(bool custom_if_exist) { return ReadRibbonDefinition(custom_if_exist); }
-		private int _f27dd_(string rib) { return GetRibbonVersion(rib); }
-		private Dictionary<string, string> _f27de_() { return GetRibbonTranslations(); }
 		private void _f27e4_(string RibbonConfig) { MigrateRibbonConfig(RibbonConfig); }
 	}
 }
@@ -122,23 +83,11 @@ namespace FluidTools
 
 		private void _f1c48_() { WriteLicenseInfoFile(); }
 		private void _f1c49_() { EnableMenuEntries(); }
-		private void _f1c4c_() { LoadCustomDatabaseLibraries(); }
-		private void _f1c69_() { InitFormSizeLocation(); }
-		private void _f1c6a_() { InitializeToolstripZoom(); }
 		private void _f1c6f_() { AddDocumentMenuItemsLRU(); }
-		private bool _f1c76_(string filename) { return AddRemoveLRUItem_Prj(filename); }
-		private void _f1c79_() { AddDocumentMenuItemsLRUPjt(); }
-		private void _f1c7a_() { AddDocumentMenuItemsLRUPrj(); }
-		private void _f1b22_() { InitDevExpressUI(); }
-		private void _f1b70_(object sender, EventArgs e) { UserToolButton_Click(sender, e); }
-		private void _f1b71_() { TranslateMainFrame(); }
 		private void _f1a22_() { BeforeLicenseCheck(); }
 		private void _f1a23_() { ApplyToolStripRenderMode(); }
-		private void _f1b7a_() { RegisterHelpAnchorAliases(); }
 		private void _f1b57_() { NotifyUserActivity(); }
 		private void _f133f_() { RefreshUnits(); }
-		public void _f1dce_() { ToggleProjectView(); }
-		private void _f205f_() { toolStripTriConStyles_load(); }
 
 		/// <summary>
 		/// Opens the help in the browser window (SharedResources hands the help requests to it).
@@ -201,7 +150,7 @@ namespace FluidTools
 
 		// EvviVan/MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.ProjectTabs.cs), the file load
-		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (_f1c5d_/_f1c5e_).
+		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (GetInitialDirectory/SetInitialDirectory).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
 		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
 		private DrawingView GetChildSetById(long unique_id) { return FindWindowByUniqueId(unique_id); }
@@ -209,8 +158,8 @@ namespace FluidTools
 		private DrawingView[] GetChildSetsOfDocument(FTCircuit circ) { return FindWindowsByCircuit(circ); }
 		private DrawingView ProcessFileLoad(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return OpenDocument(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private bool UpdateRecentFileList(string filename, bool remove_item) { return _f1c71_(filename, remove_item); }
-		public string GetBrowseDirectory(string ext) { return _f1c5d_(ext); }
-		public void SetBrowseDirectory(string file_name) { _f1c5e_(file_name); }
+		public string GetBrowseDirectory(string ext) { return GetInitialDirectory(ext); }
+		public void SetBrowseDirectory(string file_name) { SetInitialDirectory(file_name); }
 		/// <summary>The text UpdateStatus last showed.</summary>
 		private string _f1c9e_;
 		/// <summary>After a tool window was docked or undocked: the drawings' area (the tabs and the windows) takes the room left.</summary>
@@ -269,30 +218,19 @@ namespace FluidTools
 	/// <summary>
 	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
 	/// (MainFrame.FileLocksAndMeters.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
-	/// _f2161_, UnlockProjectFiles = _f2162_, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations,
-	/// UpdateOrganizerBehaviour = _f20b6_; EvviVan/MainFrame.ProjectFiles.cs AddCircuitToProject = _f1d7b_ ...
-	/// GetNewProjectFileName = _f1d8e_, SetProjectFileNameFromTitle = _f1d91_; MainFrame.ProjectTree.cs ToggleProjectView =
-	/// _f1dce_, CreateFolder = _f1dd0_), and the fields only the pieces use.
+	/// _f2161_, UnlockProjectFiles = UnlockProjectFiles, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations,
+	/// UpdateOrganizerBehaviour = UpdateOrganizerBehaviour; EvviVan/MainFrame.ProjectFiles.cs AddCircuitToProject = AddCircuitToProject ...
+	/// GetNewProjectFileName = GetNewProjectFileName, SetProjectFileNameFromTitle = SetProjectFileNameFromTitle; MainFrame.ProjectTree.cs ToggleProjectView =
+	/// ToggleProjectView, CreateFolder = CreateFolder), and the fields only the pieces use.
 	/// </summary>
 	public partial class MainFrame
 	{
 		public bool _f215d_(string file, bool unlock_msg = false) { return ConfirmFileNotLocked(file, unlock_msg); }
 		public bool _f2160_(string file, bool force) { return LockFile(file, force); }
 		public bool _f2161_(string file) { return UnlockFileIfUnused(file); }
-		public void _f2162_(FTProject prj) { UnlockProjectFiles(prj); }
 		public void _f2164_() { UnlockAllFiles(); }
-		private void _f20b6_() { UpdateOrganizerBehaviour(); }
-		public bool _f1d7b_(FTCircuit circ, long circuit_id, FTProject Project, FTTreeNode node, bool update_treeview) { return AddCircuitToProject(circ, circuit_id, Project, node, update_treeview); }
-		private string _f1d8e_(bool ask_for_file_name) { return GetNewProjectFileName(ask_for_file_name); }
-		private void _f1d91_(FTProject prj) { SetProjectFileNameFromTitle(prj); }
-		public FTTreeNode _f1dd0_(FTProject Project, FTTreeNode node, string folderName) { return CreateFolder(Project, node, folderName); }
-		public void _f1cea_() { ClearGlobalReferenceCache(); }
-		private void _f1ce4_(FTProject prj, bool delete_all, bool update_lib_wnd) { RemoveExportedDeletedCircuits(prj, delete_all, update_lib_wnd); }
-		public void _f1f70_(Form form) { DockToolForm(form); }
-		public void _f1848_(bool auto_download) { StartSymbolDownloader(auto_download); }
 		private bool IsDataUpdateAvailable { get { return SymbolDownloaderFlag1; } }
 		private bool IsOffline { get { return SymbolDownloaderFlag2; } }
-		private void _f1b6e_() { TranslateMainFrame(); }
 
 		/// <summary>The key of the settings of the DXF export and import (the DXF dialogs keep their choices there).</summary>
 		internal static string RegKeyDxfExport { get { return RegKeyRoot + @"\DXFExport"; } }
@@ -396,8 +334,6 @@ namespace FluidTools
 
 		// MainFrame.7.cs: the catalogues of a language, its product catalogue first, then the user's databases (all loaded;
 		// or only the one named, whose place the index gives).
-		public XMLInOut.CatalogueFile[] _f1c90_(string lang) { return GetCustomDataBases(lang); }
-		public XMLInOut.CatalogueFile[] _f1c90_(string name, string lang, out int index) { return GetCustomDataBases(name, lang, out index); }
 	}
 }
 
@@ -411,7 +347,6 @@ namespace FluidTools
 
 		/// <summary>The background work waits for the user (MainFrame.8.cs: NotifyUserActivity, NotifyMessageProcessing).</summary>
 		public void _f1cd6_() { NotifyUserActivity(); }
-		public void _f1cd7_() { NotifyMessageProcessing(); }
 
 		/// <summary>Shows a message of the symbol service or the library (none when empty).</summary>
 		public DialogResult _f1bbe_(string msg)
@@ -522,8 +457,8 @@ namespace FluidTools
 	/// </summary>
 	public partial class MainFrame
 	{
-		private string UserPath(string ext) { return _f1c5d_(ext); }
-		private void SetUserPath(string file_name) { _f1c5e_(file_name); }
+		private string UserPath(string ext) { return GetInitialDirectory(ext); }
+		private void SetUserPath(string file_name) { SetInitialDirectory(file_name); }
 		private DrawingView OpenLibraryOrProject(string file_name, out bool is_dki_db, bool show_read_only_warning, bool check_changed_file, FTProject project) { return OpenDocument(file_name, out is_dki_db, show_read_only_warning, check_changed_file, project); }
 		private FTProject GetProjectFromModel(FTCircuit circ) { return _f1456_(circ); }
 		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return OpenPartPicker(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }

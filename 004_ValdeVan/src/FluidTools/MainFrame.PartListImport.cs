@@ -201,7 +201,7 @@ namespace FluidTools
                 if (File.Exists(file_name))
                 {
                     string lang = this._f1aa9_._f22fb_;
-                    GalriVia.XMLInOut.CatalogueFile[] databases = _f1c90_(lang);
+                    GalriVia.XMLInOut.CatalogueFile[] databases = GetCustomDataBases(lang);
                     int error_counter = 0;
                     string[] lines = File.ReadAllLines(file_name, Encoding.Default);
                     // If the second character of the first line is NUL, or the first line is
@@ -240,7 +240,7 @@ namespace FluidTools
                                     System.Xml.XmlNode rootNode = xmlDocument.ChildNodes[1];
                                     try
                                     {
-                                        list_name = _f1f29_(rootNode, "name");
+                                        list_name = GetAttributeValue(rootNode, "name");
                                     }
                                     catch { list_name = null; }
                                     System.Xml.XmlNodeList partNodes = rootNode.ChildNodes;
@@ -260,10 +260,10 @@ namespace FluidTools
                                                 {
                                                     try
                                                     {
-                                                        string attr_name = _f1f29_(childNode, "name");
+                                                        string attr_name = GetAttributeValue(childNode, "name");
                                                         if (attr_name == "supplier")
                                                             attr_name = GalriVia.FTConst._f3fc6_;
-                                                        string attr_value = _f1f29_(childNode, "value");
+                                                        string attr_value = GetAttributeValue(childNode, "value");
                                                         // Attribute pairs are packed as "name&value&" into
                                                         // the last semicolon field. A name or value
                                                         // containing ';', '&' or a tab would shift the field
@@ -280,21 +280,21 @@ namespace FluidTools
                                         {
                                             try
                                             {
-                                                string part_no = _f1f29_(partNode, "part-no");
-                                                string cust_part_no = _f1f29_(partNode, "cust-part-no");
-                                                string symbol = _f1f29_(partNode, "symbol");
-                                                string type = _f1f29_(partNode, "type");
-                                                string id1 = _f1f29_(partNode, "id1");
-                                                string id2 = _f1f29_(partNode, "id2");
-                                                string x_stroke = _f1f29_(partNode, "x-stroke");
-                                                string designation = _f1f29_(partNode, "designation");
-                                                string description = _f1f29_(partNode, "description");
+                                                string part_no = GetAttributeValue(partNode, "part-no");
+                                                string cust_part_no = GetAttributeValue(partNode, "cust-part-no");
+                                                string symbol = GetAttributeValue(partNode, "symbol");
+                                                string type = GetAttributeValue(partNode, "type");
+                                                string id1 = GetAttributeValue(partNode, "id1");
+                                                string id2 = GetAttributeValue(partNode, "id2");
+                                                string x_stroke = GetAttributeValue(partNode, "x-stroke");
+                                                string designation = GetAttributeValue(partNode, "designation");
+                                                string description = GetAttributeValue(partNode, "description");
                                                 int quantity = 0;
                                                 // Only quantities from 1 to 999 produce a row. A
                                                 // part with a missing, non-numeric or out-of-range
                                                 // quantity is silently skipped, and the entry number
                                                 // is not consumed.
-                                                if (int.TryParse(_f1f29_(partNode, "quantity"), out quantity) && quantity > 0 && quantity < 1000)
+                                                if (int.TryParse(GetAttributeValue(partNode, "quantity"), out quantity) && quantity > 0 && quantity < 1000)
                                                 {
                                                     // This is the canonical 12-field row:
                                                     // number;part;qty;custpart;id1;id2;xstroke;type;designation;symbol;description;attribs.

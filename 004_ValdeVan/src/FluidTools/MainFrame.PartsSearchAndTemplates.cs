@@ -78,12 +78,12 @@ namespace FluidTools
 							namedComponents[0]._f34d7_._f14d8_ = 0;
 							namedComponents[0]._f34d7_._f1d2b_ = null;
 						}
-						// The interface component is taken out of the list before _f1f52_ runs, so
+						// The interface component is taken out of the list before InsertAllAutoAttributes runs, so
 						// the interface point is built from the remaining entries only.
 						interfaceComps.Remove(interfaceComps[0]);
 
 						// create interface point
-						_f1f52_(ref posX, ref posY, interfaceComps, namedComponents[0], _f1aca_._fdac_.DrawingLayers._f2e4b_ ? namedComponents[0].GraphProps.layer : _f1aca_._fdac_.DrawingLayers._f2e4a_, interfaceName, language, null);
+						InsertAllAutoAttributes(ref posX, ref posY, interfaceComps, namedComponents[0], _f1aca_._fdac_.DrawingLayers._f2e4b_ ? namedComponents[0].GraphProps.layer : _f1aca_._fdac_.DrawingLayers._f2e4a_, interfaceName, language, null);
 
 						// update references 
 						foreach (FTComponent comp in all_inserted_comps_and_texts)
@@ -404,7 +404,7 @@ namespace FluidTools
 									}
 
 									_f1aca_._fdac_.SetChangedFlag();
-									_f1aca_._f1002_(mousePosition);
+									_f1aca_.StartSelectionRectangle(mousePosition);
 
 									InvalidateAllViews(_f1aca_._fdac_, false);
 								}
@@ -872,7 +872,7 @@ namespace FluidTools
 			try
 			{
 				// read the installed ribbon and translations
-				string installedConfig = _f27da_(false);
+				string installedConfig = ReadRibbonDefinition(false);
 
 				if (installedConfig != null)
 				{
@@ -882,7 +882,7 @@ namespace FluidTools
 					// the edited one.
 					try
 					{
-						editedConfig = _f27da_(true);
+						editedConfig = ReadRibbonDefinition(true);
 					}
 					catch
 					{
@@ -942,7 +942,7 @@ namespace FluidTools
 									// write the changed default ribbon and...
 									_f27e4_(customizationForm.RibbonConfig);
 									// ... write the changed ribbon configuration
-									_f1b20_(customizationForm.RibbonConfig);
+									LoadRibbonMenuMapping(customizationForm.RibbonConfig);
 								}
 								catch
 								{
@@ -996,18 +996,18 @@ namespace FluidTools
 				// write the changed default ribbon...
 				_f27e4_(ribbonConfig);
 				// ... write the changed ribbon configuration
-				_f1b20_(ribbonConfig);
+				LoadRibbonMenuMapping(ribbonConfig);
 				// totally rebuild the menu
 				if (_f1a54_ != null)
 				{
 					// The handler is unsubscribed and the ribbon removed before disposing, so
-					// _f27d6_ builds a fresh ribbon without duplicate handlers.
-					_f1a54_.RibbonEvent -= new EventHandler<RibbonEventArgs>(_f27e3_);
+					// SetupRibbon builds a fresh ribbon without duplicate handlers.
+					_f1a54_.RibbonEvent -= new EventHandler<RibbonEventArgs>(RenlaRix_Clicked);
 					this.Controls.Remove(_f1a54_.Ribbon);
 					_f1a54_.Dispose();
 					_f1a54_ = null;
 				}
-				_f27d6_(); // plus set other values based on newly set ribbon, etc.
+				SetupRibbon(); // plus set other values based on newly set ribbon, etc.
 			}
 			catch
 			{
@@ -1075,7 +1075,7 @@ namespace FluidTools
 			{
 				// A missing options stream returns false without showing the dialog.
 				using (Stream stream = SharedResources.OpenInstallFile(Path.Combine(SharedResources._f3412_,
-						GlobalOptionsHandling._f1853_)))
+						GlobalOptionsHandling.OptionsDialogResourceName)))
 				{
 					if (stream != null
 						&& new FTCustomize.CustomizeDlg(stream, options).ShowDialog() == DialogResult.OK)

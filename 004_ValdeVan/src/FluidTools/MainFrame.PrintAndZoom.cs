@@ -36,16 +36,16 @@ namespace FluidTools
             int width_paper, height_paper;
             if (_f1e67_ != null)
             {
-                var size = _f1e67_._f26bf_();
+                var size = _f1e67_.MyPaperSize();
                 width_paper = size.Width;
 
-                size = _f1e67_._f26bf_();
+                size = _f1e67_.MyPaperSize();
                 height_paper = size.Height;
 
-                var area = _f1e67_._f26c0_();
+                var area = _f1e67_.MyPrintableArea();
                 pt_prnt_area.X = area.Width;
 
-                area = _f1e67_._f26c0_();
+                area = _f1e67_.MyPrintableArea();
                 pt_prnt_area.Y = area.Height;
             }
             else
@@ -548,7 +548,7 @@ namespace FluidTools
                 {
                     if (libraryWindow.Visible)
                     {
-                        _f1d01_(0, panel);
+                        PanelShow(0, panel);
                         btn.Checked = false;
                     }
                     else
@@ -557,14 +557,14 @@ namespace FluidTools
                         libraryWindow.Show();
                         if (panel == _f3cd_)
                         {
-                            _f1d01_(_f1b6a_, panel);
+                            PanelShow(_f1b6a_, panel);
                             _f2279_.Checked = btn == _f2279_;
                             _f21c6_.Checked = btn == _f21c6_;
                             _f2246_.Checked = btn == _f2246_;
                         }
                         if (panel == _fd08_)
                         {
-                            _f1d01_(_f1b6b_, panel);
+                            PanelShow(_f1b6b_, panel);
                             _f227a_.Checked = btn == _f227a_;
                             _f21f9_.Checked = btn == _f21f9_;
                             _f2245_.Checked = btn == _f2245_;
@@ -867,7 +867,7 @@ namespace FluidTools
                         if (!string.IsNullOrEmpty(_f2d6f_)) sym_key = _f2d6f_;
                         else if (comp != null && comp.DKI != null) sym_key = comp.DKI._f1c96_;
                         int act_idx_;
-                        CatalogueFile[] reslist = _f1c90_(sym_key, zallevia_file, out act_idx_);
+                        CatalogueFile[] reslist = GetCustomDataBases(sym_key, zallevia_file, out act_idx_);
                         if (open_zallevia_db) act_idx_ = 0;
                         int pneumatic_id = comp != null ? comp.CountConnectors(FTObject.SymbolType.Pneumatic) : -1;
 
@@ -963,7 +963,7 @@ namespace FluidTools
                             double y = p.Y / _f1acc_._fdb4_();
 
                             InsertPartSymbols(circ, _f1acc_._fdd4_, x, y, zallevia_file, chosen_list, comp != null ? comp.ID : -1, map_data, _f1f49_, _f1f4a_, link_comp);
-                            _f1acc_._f1002_(p);
+                            _f1acc_.StartSelectionRectangle(p);
                             return true;
                         }
                     }

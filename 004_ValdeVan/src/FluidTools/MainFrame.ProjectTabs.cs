@@ -716,7 +716,7 @@ namespace FluidTools
 
 				if (singleCircuit != null || !ask_for_save || _f1dc8_(prj))
 				{
-					_f2162_(prj);
+					UnlockProjectFiles(prj);
 					ReleaseFileLock(prj.file_name);
 
 					// To inform others...
@@ -735,7 +735,7 @@ namespace FluidTools
 					if (Projects.Count < 1)
 					{
 						if (_f1a93_.Visible)
-							_f1dce_();
+							ToggleProjectView();
 						if (_f1a94_ != null && _f1a94_.Visible)
 							_f20d8_();
 					}
@@ -744,7 +744,7 @@ namespace FluidTools
 					{
 						if (_f1aca_ != null && _f1aca_._fdac_ != null)
 						{
-							_f1a63_(_f1aca_);
+							SetActiveProjectWindow(_f1aca_);
 							_f1d71_(_f1aca_._fdac_, _f1aca_._fdd4_);
 						}
 					}

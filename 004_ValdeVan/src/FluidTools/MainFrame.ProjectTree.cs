@@ -509,9 +509,9 @@ namespace FluidTools
                 {
                     if (_f1a93_.Visible)
                     {
-                        // Passes 0 to _f1d01_ when hiding the tree; showing passes _f1b6a_ or
+                        // Passes 0 to PanelShow when hiding the tree; showing passes _f1b6a_ or
                         // _f1b6b_ for the panel it sits in.
-                        _f1d01_(0, panel);
+                        PanelShow(0, panel);
                         button.Checked = false;
                     }
                     else
@@ -526,7 +526,7 @@ namespace FluidTools
 
                         if (panel == _f3cd_)
                         {
-                            _f1d01_(_f1b6a_, panel);
+                            PanelShow(_f1b6a_, panel);
                             // Checks only the button that belongs to the tree and unchecks the
                             // other two in the same panel.
                             _f2279_.Checked = (button == _f2279_);
@@ -535,7 +535,7 @@ namespace FluidTools
                         }
                         if (panel == _fd08_)
                         {
-                            _f1d01_(_f1b6b_, panel);
+                            PanelShow(_f1b6b_, panel);
                             _f227a_.Checked = (button == _f227a_);
                             _f21f9_.Checked = (button == _f21f9_);
                             _f2245_.Checked = (button == _f2245_);
@@ -669,7 +669,7 @@ namespace FluidTools
                             circuit._f2e30_ = Project.GetNextCircuitNumber(node, circuit._f2e30_);
                             // Passes the node itself only when its _f4324_ is the project root;
                             // otherwise the project root node is passed.
-                            _f1d7b_(circuit, -1L, Project, node._f4324_ == Project._f4377_ ? node : Project._f4377_, false);
+                            AddCircuitToProject(circuit, -1L, Project, node._f4324_ == Project._f4377_ ? node : Project._f4377_, false);
                             circuit._f2eea_ = node._f2eea_; // inherit from folder
                             circuit.basic_unit = node.basic_unit; // inherit from folder
                             circuit._f2eeb_ = true;

@@ -749,7 +749,7 @@ namespace FluidTools
                                             if (comp.GraphProps.origin.Y < min_y) min_y = comp.GraphProps.origin.Y;
                                         }
 
-                                        int group_len = _f1f4f_(inserted);
+                                        int group_len = CountMutiplePropertyFormat(inserted);
 
                                         foreach (GalriVia.FTComponent comp in inserted)
                                         {
@@ -825,7 +825,7 @@ namespace FluidTools
                                                         // label, which moves the layout extents. The label
                                                         // stays in a side list until the locker and option
                                                         // checks below decide whether it is kept.
-                                                        _f1f52_(
+                                                        InsertAllAutoAttributes(
                                                                 ref max_x,
                                                                 ref row_bottom,
                                                                 extra_components,
@@ -868,7 +868,7 @@ namespace FluidTools
                                                                             .Component);
                                                             }
 
-                                                            group_component = _f1f50_(comp, _f1aca_._fdac_.GetDesignationFormat(project), locker);
+                                                            group_component = InsertDetailedDesignation(comp, _f1aca_._fdac_.GetDesignationFormat(project), locker);
 
                                                             if (group_component != null)
                                                                 new_components.Add(group_component);
@@ -876,7 +876,7 @@ namespace FluidTools
                                                     }
                                                     else if (single_ident_found)
                                                     {
-                                                        _f1f4d_(project, new_components, comp);
+                                                        CreateAutoSymbols(project, new_components, comp);
                                                     }
                                                     else if (comp.DKI != null && !string.IsNullOrEmpty(comp.DKI.part_nr))
                                                     {
@@ -1030,7 +1030,7 @@ namespace FluidTools
                 cwnd._fdac_.SetChangedFlag();
                 // With mouse tracking the new selection follows the cursor for placing; otherwise
                 // the view is simply refreshed.
-                if (enter_mouse_move) cwnd._f1002_(point); else cwnd._ff61_();
+                if (enter_mouse_move) cwnd.StartSelectionRectangle(point); else cwnd._ff61_();
                 // A circuit whose description matches this constant has its changed flag cleared
                 // again.
                 if ((String.Compare(cwnd._fdac_.description, GalriVia.FTConst._f4009_, true) == 0)) cwnd._fdac_._f2f49_ = false;

@@ -117,7 +117,7 @@ namespace FluidTools
 		private void MenuItemHelpIndex_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -1); }
 		private void MenuItemHelpSearch_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -2); }
 
-		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = _f1b6e_): MainFrame.4.cs's UpdateSidePanels.</summary>
+		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = TranslateMainFrame): MainFrame.4.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }
 
 		/// <summary>Load progress of a project or drawing (MainFrame.NewAndLoadProject.cs hands it to the readers): the start's progress bar.</summary>
@@ -168,7 +168,7 @@ namespace FluidTools
 				}
 				Point p = view._fe0c_.PointToClient(System.Windows.Forms.Cursor.Position);
 				InsertPartSymbols(view._fdac_, view._fdd4_, p.X / view._fdb4_(), p.Y / view._fdb4_(), lang, list, -1, null, false, false, null);
-				if (select_drag_move_symbol) view._f1002_(p);
+				if (select_drag_move_symbol) view.StartSelectionRectangle(p);
 			}
 			catch
 			{
@@ -181,7 +181,7 @@ namespace FluidTools
 			FTProject prj = _f1a5f_;
 			FTCircuit circ = CreateNewFormCircuitOnly(prj);
 			if (circ != null && prj != null && prj._f4377_ != null)
-				_f1d7b_(circ, -1L, prj, prj._f4377_, true);
+				AddCircuitToProject(circ, -1L, prj, prj._f4377_, true);
 		}
 
 		/// <summary>A new drawing of a project (AddCircuit in MainFrame.ProjectTree.cs puts it into the chosen folder): named like the project's other drawings.</summary>
@@ -279,7 +279,7 @@ namespace FluidTools
 			}
 		}
 
-		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside _f1f75_ drawing frame and _f1f77_ language): the page's properties on their drawing layers tab.</summary>
+		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside CircuitDrawingFrame_Click drawing frame and CircuitLanguage_Click language): the page's properties on their drawing layers tab.</summary>
 		private void _f1f76_(object sender, EventArgs e)
 		{
 			try

@@ -81,8 +81,8 @@ namespace FluidTools
                                     // The event handlers are attached only when the ribbon is
                                     // newly created; the reshow path below does not attach them
                                     // again, so they are not registered twice.
-                                    this._f1a54_.RibbonEvent += new EventHandler<RibbonEventArgs>(_f27e3_);
-                                    this._f1a54_.EditorShowing += new EventHandler<string>(_f27d5_);
+                                    this._f1a54_.RibbonEvent += new EventHandler<RibbonEventArgs>(RenlaRix_Clicked);
+                                    this._f1a54_.EditorShowing += new EventHandler<string>(UpdateRibbonTileView_Handling);
 
                                     // then its status bar
                                     this._f1a54_.AddRibbonStatusBarToControls(this.Controls,
@@ -100,7 +100,7 @@ namespace FluidTools
                                     // TranslateRibbon returns early unless the ribbon is visible,
                                     // so translation only takes effect if the ribbon is already
                                     // visible at this point.
-                                    this._f27c8_();
+                                    this.UpdateRibbonControlGroup();
                                 }
                                 else
                                 {
@@ -163,7 +163,7 @@ namespace FluidTools
                             this.statusStrip1.Visible = false;
                             this._f1a54_.Ribbon.Visible = true;
                             this._f1a54_.StatusBar.Visible = true;
-                            this._f27c8_();
+                            this.UpdateRibbonControlGroup();
                         }
                         #endregion add ribbon
                     }
@@ -189,8 +189,8 @@ namespace FluidTools
                     this._f1aeb_();
                     this._f1c87_();
                     this._f1c6f_();
-                    this._f1c79_();
-                    this._f1c7a_();
+                    this.AddDocumentMenuItemsLRUPjt();
+                    this.AddDocumentMenuItemsLRUPrj();
                     #endregion set ribbon
                 }
             }

@@ -36,7 +36,7 @@ namespace FluidTools
 				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
 				df.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 
-				df._f3c7e_.InitialDirectory = _f1c5d_(".LIB");
+				df._f3c7e_.InitialDirectory = GetInitialDirectory(".LIB");
 				df._f3c7e_.AddExtension = true;
 				df._f3c7e_.DefaultExt = "lib";
 				df._f3c7e_.Filter = SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
@@ -46,7 +46,7 @@ namespace FluidTools
 					string new_library_path = df._f3c7e_.FileName;
 
 					df.Dispose();
-					_f1c5e_(new_library_path);
+					SetInitialDirectory(new_library_path);
                     this.Update();
 					progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);
 					progressDialog.Show(this);
@@ -129,7 +129,7 @@ namespace FluidTools
 				_f1b6a_ = Math.Max(1, _f1b6a_);
 				libraryWindow.Show();
 				libraryWindow.Width = _f1b6a_;
-				_f1d01_(_f1b6a_, _f3cd_);
+				PanelShow(_f1b6a_, _f3cd_);
 			}
 			else
 			{
@@ -139,7 +139,7 @@ namespace FluidTools
 				}
 				catch{}
 
-				_f1d01_(0, _f3cd_);
+				PanelShow(0, _f3cd_);
 			}
 
 			_f1aeb_();
@@ -158,7 +158,7 @@ namespace FluidTools
 				}
 
 				libraryWindow.Show();
-				_f1d01_(_f1b6a_, _f3cd_);
+				PanelShow(_f1b6a_, _f3cd_);
 			}
 		}
 
@@ -195,7 +195,7 @@ namespace FluidTools
 				_f1b6a_ = Math.Max(1, _f1b6a_);
 				_f1a93_.Show();
 				_f1a93_.Width = _f1b6a_;
-				_f1d01_(_f1b6a_, _f3cd_);
+				PanelShow(_f1b6a_, _f3cd_);
 			}
 			else
 			{
@@ -205,7 +205,7 @@ namespace FluidTools
 				}
 				catch{}
 
-				_f1d01_(0, _f3cd_);
+				PanelShow(0, _f3cd_);
 			}
 
 			_f1aeb_();
@@ -224,7 +224,7 @@ namespace FluidTools
 				}
 
 				_f1a93_.Show();
-				_f1d01_(_f1b6a_, _f3cd_);
+				PanelShow(_f1b6a_, _f3cd_);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace FluidTools
 					_f1b6a_ = Math.Max(1, _f1b6a_);
 					_f1a94_.Show();
 					_f1a94_.Width = _f1b6a_;
-					_f1d01_(_f1b6a_, _f3cd_);
+					PanelShow(_f1b6a_, _f3cd_);
 				}
 				else
 				{
@@ -269,7 +269,7 @@ namespace FluidTools
 					}
 					catch{}
 
-					_f1d01_(0, _f3cd_);
+					PanelShow(0, _f3cd_);
 				}
 
 				_f1aeb_();
@@ -289,7 +289,7 @@ namespace FluidTools
 				}
 
 				_f1a94_.Show();
-				_f1d01_(_f1b6a_, _f3cd_);
+				PanelShow(_f1b6a_, _f3cd_);
 			}
 		}
 
@@ -325,7 +325,7 @@ namespace FluidTools
 				_f1b6b_ = Math.Max(1, _f1b6b_);
 				libraryWindow.Show();
 				libraryWindow.Width = _f1b6b_;
-				_f1d01_(_f1b6b_, _fd08_);
+				PanelShow(_f1b6b_, _fd08_);
 			}
 			else
 			{
@@ -335,7 +335,7 @@ namespace FluidTools
 				}
 				catch{}
 
-				_f1d01_(0, _fd08_);
+				PanelShow(0, _fd08_);
 			}
 
 			_f1aeb_();
@@ -354,7 +354,7 @@ namespace FluidTools
 				}
 
 				libraryWindow.Show();
-				_f1d01_(_f1b6b_, _fd08_);
+				PanelShow(_f1b6b_, _fd08_);
 			}
 		}
 
@@ -387,7 +387,7 @@ namespace FluidTools
 				_f1b6b_ = Math.Max(1, _f1b6b_);
 				_f1a93_.Show();
 				_f1a93_.Width = _f1b6b_;
-				_f1d01_(_f1b6b_, _fd08_);
+				PanelShow(_f1b6b_, _fd08_);
 			}
 			else
 			{
@@ -397,7 +397,7 @@ namespace FluidTools
 				}
 				catch{}
 
-				_f1d01_(0, _fd08_);
+				PanelShow(0, _fd08_);
 			}
 
 			_f1aeb_();
@@ -416,7 +416,7 @@ namespace FluidTools
 				}
 
 				_f1a93_.Show();
-				_f1d01_(_f1b6b_, _fd08_);
+				PanelShow(_f1b6b_, _fd08_);
 			}
 		}
 
@@ -541,7 +541,7 @@ namespace FluidTools
 					_f1b6b_ = Math.Max(2, _f1b6b_);
 					_f1a94_.Show();
 					_f1a94_.Width = _f1b6b_;
-					_f1d01_(_f1b6b_, _fd08_);
+					PanelShow(_f1b6b_, _fd08_);
 				}
 				else
 				{
@@ -551,7 +551,7 @@ namespace FluidTools
 					}
 					catch{}
 
-					_f1d01_(0, _fd08_);
+					PanelShow(0, _fd08_);
 				}
 
 				_f1aeb_();
@@ -571,7 +571,7 @@ namespace FluidTools
 				}
 
 				_f1a94_.Show();
-				_f1d01_(_f1b6b_, _fd08_);
+				PanelShow(_f1b6b_, _fd08_);
 			}
 		}
 
@@ -603,12 +603,12 @@ namespace FluidTools
 			{
 				if (pt.X < -5 || pt.X + form.Width > _f3cd_.Width)
 				{
-					_f1c9a_(form, (Panel)form.Parent);
+					DetachChildForm(form, (Panel)form.Parent);
 					return;
 				}
 				else
 				{
-					_f1c98_(form, _f3cd_);
+					ShowChildForm(form, _f3cd_);
 					return;
 				}
 			}
@@ -616,12 +616,12 @@ namespace FluidTools
 			{
 				if (pt.X < -5 || pt.X + form.Width > _fd08_.Width)
 				{
-					_f1c9a_(form, (Panel)form.Parent);
+					DetachChildForm(form, (Panel)form.Parent);
 					return;
 				}
 				else
 				{
-					_f1c98_(form, _fd08_);
+					ShowChildForm(form, _fd08_);
 					return;
 				}
 			}
@@ -630,16 +630,16 @@ namespace FluidTools
 				if ((pt.X + form.Width) >= (Location.X) &&
                     pt.X <= (Location.X + _f3cd_.Width))
 				{
-					_f1c98_(form, _f3cd_);
+					ShowChildForm(form, _f3cd_);
 				}
 				else if ((pt.X + form.Width) >= (Location.X + Size.Width - _fd08_.Width) &&
                     pt.X <= (Location.X + Size.Width))
 				{
-					_f1c98_(form, _fd08_);
+					ShowChildForm(form, _fd08_);
 				}
 				else if (form.Parent is Panel)
 				{
-					_f1c9a_(form, (Panel)form.Parent);
+					DetachChildForm(form, (Panel)form.Parent);
 				}
 			}
 

@@ -91,7 +91,7 @@ namespace FluidTools
         foreach(FTProject prj in Projects)
         {
           // Each project's file is registered in the LRU list as it is closed.
-          this._f2162_(prj);
+          this.UnlockProjectFiles(prj);
           ReleaseFileLock(prj.file_name);
         }
 
@@ -326,7 +326,7 @@ namespace FluidTools
         _f1aca_._fdac_._f2fb2_();
         try
         {
-          if (!_f1aca_._f10f7_(false, false, false)) _f1aca_._fdac_._f3012_();
+          if (!_f1aca_.GroupSelectedObjects(false, false, false)) _f1aca_._fdac_._f3012_();
           _f1aeb_();
         }
         catch { _f1aca_._fdac_._f3012_(); }
@@ -344,7 +344,7 @@ namespace FluidTools
         _f1aca_._fdac_._f2fb2_();
         try
         {
-          if (!_f1aca_._f10f9_(false, true)) _f1aca_._fdac_._f3012_();
+          if (!_f1aca_.UngroupSelectedObjects(false, true)) _f1aca_._fdac_._f3012_();
           _f1aeb_();
         }
         catch { _f1aca_._fdac_._f3012_(); }
@@ -362,7 +362,7 @@ namespace FluidTools
         _f1aca_._fdac_._f2fb2_();
         try
         {
-          if (!_f1aca_._f10f7_(false, true, false)) _f1aca_._fdac_._f3012_();
+          if (!_f1aca_.GroupSelectedObjects(false, true, false)) _f1aca_._fdac_._f3012_();
           _f1aeb_();
         }
         catch { _f1aca_._fdac_._f3012_(); }

@@ -610,7 +610,7 @@ namespace FluidTools
             this.tabControlProjects.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.tabControlProjects._f29b3_ = global::FluidTools.Properties.Resources.close;
+            this.tabControlProjects.CloseButtonImage = global::FluidTools.Properties.Resources.close;
             this.tabControlProjects.ContextMenuStrip = this.contextMenuTab;
             this.tabControlProjects.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
             this.tabControlProjects.ItemSize = new System.Drawing.Size(10, 22);

@@ -387,23 +387,23 @@ namespace FluidTools
         {
           if( treeView.Nodes!=null && treeView.Nodes.Count>0 )
           {
-            tabControlProjects._f29b5_( page, treeView.Nodes[0].Text, true );
+            tabControlProjects.SetTabTitle( page, treeView.Nodes[0].Text, true );
             page.ToolTipText = project._f4383_;
           }
           if ( mainFrame._f1aa9_._f25b9_ )
           {
             if( mainFrame._f2279_.Visible!=true )
-              mainFrame._f1c98_(this, mainFrame._f3cd_);
+              mainFrame.ShowChildForm(this, mainFrame._f3cd_);
           }
           else if ( mainFrame._f1aa9_._f25ba_ )
           {
             if( mainFrame._f227a_.Visible!=true )
-              mainFrame._f1c98_(this, mainFrame._fd08_);
+              mainFrame.ShowChildForm(this, mainFrame._fd08_);
           }
           else if( TopMost!=true || Location.Equals(mainFrame._f1aa9_._f25bc_)!=true || Size.Equals(mainFrame._f1aa9_._f25bd_)!=true )
           {
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
-            MainFrame._f1c99_(this);
+            MainFrame.SetChildFormSysMenu(this);
             Show();
             this.Location = GalriVia.WindowPlacement.ForceToMainScreen(mainFrame._f1aa9_._f25bc_);
             this.Size = mainFrame._f1aa9_._f25bd_;
@@ -415,7 +415,7 @@ namespace FluidTools
           {
             Panel parentPanel = (Panel)this.Parent;
 
-           mainFrame._f1c9a_(this, (Panel)this.Parent );
+           mainFrame.DetachChildForm(this, (Panel)this.Parent );
             mainFrame._f20d8_();
             // These flags record which panel the browser left, so the branch above can dock it
             // there again.
@@ -520,9 +520,9 @@ namespace FluidTools
           if( obj is GalriVia.FTComponent ) 
             mainFrame._f2dc_( (GalriVia.FTComponent)obj );
           if( obj is GalriVia.FTConnector )
-            mainFrame._f1abe_( (GalriVia.FTConnector)obj );
+            mainFrame.FocusConnector( (GalriVia.FTConnector)obj );
           if( obj is GalriVia.FTLine )
-            mainFrame._f1abf_( (GalriVia.FTLine)obj );
+            mainFrame.FocusLine( (GalriVia.FTLine)obj );
         }
       }
       catch { }
@@ -1162,7 +1162,7 @@ namespace FluidTools
     }
 
     /// <summary>
-    /// Resizing undocks the form; ResizeEnd passes it to mainFrame._f1f70_.
+    /// Resizing undocks the form; ResizeEnd passes it to mainFrame.DockToolForm.
     /// </summary>
     void ObjectBrowser_ResizeBegin(object sender, EventArgs e)
     {
@@ -1171,7 +1171,7 @@ namespace FluidTools
 
     void ObjectBrowser_ResizeEnd(object sender, EventArgs e)
     {
-      mainFrame._f1f70_( this );
+      mainFrame.DockToolForm( this );
     }
 
     void checkBoxSecondarySymbols_CheckedChanged( object sender, EventArgs e )
@@ -1297,12 +1297,12 @@ namespace FluidTools
 
     void tabControlProjects_KeyDown( object sender, KeyEventArgs e )
     {
-      mainFrame._f1b28_( e.KeyData );
+      mainFrame.ProcessKey( e.KeyData );
     }
 
     void tabControlProjects_KeyPress( object sender, KeyPressEventArgs e )
     {
-      if (mainFrame._f1b26_)
+      if (mainFrame.HasShortcutMapping)
           ;
     }
 
@@ -1310,7 +1310,7 @@ namespace FluidTools
     {
       // Keys that mainFrame claims are marked as input keys, so they reach KeyDown and are not
       // used for dialog navigation.
-      if( mainFrame._f1b27_(e.KeyData) )
+      if( mainFrame.IsShortcutKey(e.KeyData) )
         e.IsInputKey = true;
     }
 
@@ -1330,7 +1330,7 @@ namespace FluidTools
           Location = new Point( 32, 32 );
         else 
           Location = new Point( -32, 32 );
-        mainFrame._f1f70_( this );
+        mainFrame.DockToolForm( this );
       }
       catch {}
     }

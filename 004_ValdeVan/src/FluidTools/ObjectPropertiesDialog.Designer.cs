@@ -438,7 +438,7 @@ namespace FluidTools
             this.ButtonCancel.TabIndex = 13;
             this.ButtonCancel.Text = "~ButtonCancel";
             this.ButtonCancel.UseVisualStyleBackColor = true;
-            this.ButtonCancel.Click += new System.EventHandler(this._f253_);
+            this.ButtonCancel.Click += new System.EventHandler(this.ButtonCancel_Click);
             // 
             // ButtonOK
             // 
@@ -668,7 +668,7 @@ namespace FluidTools
             this._f16bf_.TabIndex = 5;
             this._f16bf_.Text = "~ButtonFindTarget";
             this._f16bf_.UseVisualStyleBackColor = true;
-            this._f16bf_.Click += new System.EventHandler(this._f1621_);
+            this._f16bf_.Click += new System.EventHandler(this.buttonSourceConnector_Click);
             // 
             // _f12d4_
             // 
@@ -877,7 +877,7 @@ namespace FluidTools
             this._f16c3_.TabIndex = 14;
             this._f16c3_.Text = "~ButtonPredefinedVariable";
             this._f16c3_.UseVisualStyleBackColor = true;
-            this._f16c3_.Click += new System.EventHandler(this._f1633_);
+            this._f16c3_.Click += new System.EventHandler(this.buttonAppendSymbol_Click);
             // 
             // _f16c0_
             // 
@@ -887,7 +887,7 @@ namespace FluidTools
             this._f16c0_.TabIndex = 13;
             this._f16c0_.Text = "~ButtonFindTarget";
             this._f16c0_.UseVisualStyleBackColor = true;
-            this._f16c0_.Click += new System.EventHandler(this._f1622_);
+            this._f16c0_.Click += new System.EventHandler(this.buttonSourceRefComp_Click);
             // 
             // _f1690_
             // 
@@ -1065,7 +1065,7 @@ namespace FluidTools
             this._f323_.TabIndex = 12;
             this._f323_.Text = "~ButtonBrowse";
             this._f323_.UseVisualStyleBackColor = true;
-            this._f323_.Click += new System.EventHandler(this._f2ff_);
+            this._f323_.Click += new System.EventHandler(this.buttonAppendAttribute_Click);
             // 
             // _f1670_
             // 
@@ -1529,9 +1529,9 @@ namespace FluidTools
             this.dataGridViewUserAttributes.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewUserAttributes.Size = new System.Drawing.Size(563, 287);
             this.dataGridViewUserAttributes.TabIndex = 10;
-            this.dataGridViewUserAttributes.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this._f162e_);
+            this.dataGridViewUserAttributes.CellBeginEdit += new System.Windows.Forms.DataGridViewCellCancelEventHandler(this.dataGridViewTable_CellBeginEdit);
             this.dataGridViewUserAttributes.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this._f15ea_);
-            this.dataGridViewUserAttributes.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1632_);
+            this.dataGridViewUserAttributes.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTable_CellEndEdit);
             this.dataGridViewUserAttributes.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1614_);
             this.dataGridViewUserAttributes.SelectionChanged += new System.EventHandler(this._f1613_);
             this.dataGridViewUserAttributes.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165f_);
@@ -1989,7 +1989,7 @@ namespace FluidTools
             this._f12b5_.TabIndex = 8;
             this._f12b5_.Text = "~FillAreaWithColor";
             this._f12b5_.UseVisualStyleBackColor = true;
-            this._f12b5_.CheckedChanged += new System.EventHandler(this._f12a3_);
+            this._f12b5_.CheckedChanged += new System.EventHandler(this.LineColorChanged);
             // 
             // _f12ae_
             // 
@@ -3254,12 +3254,12 @@ namespace FluidTools
             this._f16b4_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this._f16b4_.Size = new System.Drawing.Size(563, 258);
             this._f16b4_.TabIndex = 13;
-            this._f16b4_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this._f1628_);
-            this._f16b4_.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this._f1626_);
-            this._f16b4_.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this._f162c_);
-            this._f16b4_.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this._f1629_);
-            this._f16b4_.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this._f162b_);
-            this._f16b4_.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this._f162a_);
+            this._f16b4_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTerminals_CellClick);
+            this._f16b4_.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewCables_DataError);
+            this._f16b4_.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this.dataGridViewTerminals_SortCompare);
+            this._f16b4_.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserAddedRow);
+            this._f16b4_.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserDeletedRow);
+            this._f16b4_.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dataGridViewTerminals_UserDeletingRow);
             // 
             // _f16de_
             // 
@@ -3383,7 +3383,7 @@ namespace FluidTools
             this.toolStripButtonTerminalRowsUp.Name = "toolStripButtonTerminalRowsUp";
             this.toolStripButtonTerminalRowsUp.Size = new System.Drawing.Size(23, 22);
             this.toolStripButtonTerminalRowsUp.Text = "~ButtonUp";
-            this.toolStripButtonTerminalRowsUp.Click += new System.EventHandler(this._f1624_);
+            this.toolStripButtonTerminalRowsUp.Click += new System.EventHandler(this.toolStripButtonTerminalUp_Click);
             // 
             // toolStripButtonTerminalRowsDown
             // 
@@ -3393,7 +3393,7 @@ namespace FluidTools
             this.toolStripButtonTerminalRowsDown.Name = "toolStripButtonTerminalRowsDown";
             this.toolStripButtonTerminalRowsDown.Size = new System.Drawing.Size(23, 22);
             this.toolStripButtonTerminalRowsDown.Text = "~ButtonDown";
-            this.toolStripButtonTerminalRowsDown.Click += new System.EventHandler(this._f1625_);
+            this.toolStripButtonTerminalRowsDown.Click += new System.EventHandler(this.toolStripButtonTerminalDown_Click);
             // 
             // tabPageElectricCable
             // 
@@ -3781,7 +3781,7 @@ namespace FluidTools
             this._f9e1_.Name = "_f9e1_";
             this._f9e1_.Size = new System.Drawing.Size(138, 20);
             this._f9e1_.TabIndex = 13;
-            this._f9e1_.TextChanged += new System.EventHandler(this._f1623_);
+            this._f9e1_.TextChanged += new System.EventHandler(this.buttonSourceName_Click);
             this._f9e1_.Enter += new System.EventHandler(this._f161c_);
             // 
             // toolStripSeparator7

@@ -356,7 +356,6 @@ namespace FluidTools
 
 		/// <summary>The typed value of a position / size box in drawing units (same reader as everywhere on the page).</summary>
 		private double ComponentRectValue(string text, ComboBox unit) { return ParseLength(text, unit); }
-		private double _f1526_(string text, ComboBox unit) { return ParseLength(text, unit); }
 
 		/// <summary>Apply's name for writing the valve page into the component.</summary>
 		private void RebuildValveSymbol(FTComponent c, int pins, bool remove_lost_connector_obects) { ApplyWayValve(c, pins, remove_lost_connector_obects); }
@@ -530,12 +529,7 @@ namespace FluidTools
 			RequestPreview();
 		}
 
-		private void _f2ff_(object sender, EventArgs e) { buttonAppendAttribute_Click(sender, e); }
-		private void _f1633_(object sender, EventArgs e) { buttonAppendSymbol_Click(sender, e); }
 		private void ButtonShowTranslationTable_Click(object sender, EventArgs e) { toolStripButtonShowTranslationTable_Click(sender, e); }
-		private void _f1622_(object sender, EventArgs e) { buttonSourceRefComp_Click(sender, e); }
-		private void _f1621_(object sender, EventArgs e) { buttonSourceConnector_Click(sender, e); }
-		private void _f1623_(object sender, EventArgs e) { buttonSourceName_Click(sender, e); }
 
 		/// <summary>Entering a label / name box selects its text.</summary>
 		private void _f161c_(object sender, EventArgs e)
@@ -666,8 +660,6 @@ namespace FluidTools
 			toolStripButtonUserCut.Enabled = toolStripButtonUserCopy.Enabled = toolStripButtonUserDelete.Enabled = selection;
 		}
 
-		private void _f162e_(object sender, DataGridViewCellCancelEventArgs e) { dataGridViewTable_CellBeginEdit(sender, e); }
-		private void _f1632_(object sender, DataGridViewCellEventArgs e) { dataGridViewTable_CellEndEdit(sender, e); }
 
 		// ---- drawing properties ----
 
@@ -679,7 +671,6 @@ namespace FluidTools
 			RequestPreview();
 		}
 
-		private void _f12a3_(object sender, EventArgs e) { LineColorChanged(sender, e); }
 
 		private void _f12a4_(object sender, EventArgs e)
 		{
@@ -817,13 +808,5 @@ namespace FluidTools
 
 		// ---- terminals (handled by the terminal strip code under its readable names) ----
 
-		private void _f1628_(object sender, DataGridViewCellEventArgs e) { dataGridViewTerminals_CellClick(sender, e); }
-		private void _f1626_(object sender, DataGridViewDataErrorEventArgs e) { dataGridViewCables_DataError(sender, e); }
-		private void _f162c_(object sender, DataGridViewSortCompareEventArgs e) { dataGridViewTerminals_SortCompare(sender, e); }
-		private void _f1629_(object sender, DataGridViewRowEventArgs e) { dataGridViewTerminals_UserAddedRow(sender, e); }
-		private void _f162b_(object sender, DataGridViewRowEventArgs e) { dataGridViewTerminals_UserDeletedRow(sender, e); }
-		private void _f162a_(object sender, DataGridViewRowCancelEventArgs e) { dataGridViewTerminals_UserDeletingRow(sender, e); }
-		private void _f1624_(object sender, EventArgs e) { toolStripButtonTerminalUp_Click(sender, e); }
-		private void _f1625_(object sender, EventArgs e) { toolStripButtonTerminalDown_Click(sender, e); }
 	}
 }

@@ -11,7 +11,6 @@ namespace FluidTools
 	public partial class ObjectPropertiesDialog
 	{
 		private void _f92_(object sender, EventArgs e) { ButtonOK_Click(sender, e); }
-		private void _f253_(object sender, EventArgs e) { ButtonCancel_Click(sender, e); }
 		private void _f365_() { CylinderPreview(); }
 		private void _f365_(object sender, EventArgs e) { CylinderPreview(); }
 	}

@@ -234,7 +234,7 @@ namespace FluidTools
 						{
 							if (this._f169c_.Text.Length > 0)
 							{
-								double v = this._f1526_(this._f169c_.Text, this._f16b2_);
+								double v = this.ParseLength(this._f169c_.Text, this._f16b2_);
 								drawings2[0].w = v;
 							}
 						}
@@ -245,7 +245,7 @@ namespace FluidTools
 						{
 							if (this._f169d_.Text.Length > 0)
 							{
-								double v2 = this._f1526_(this._f169d_.Text, this._f16b1_);
+								double v2 = this.ParseLength(this._f169d_.Text, this._f16b1_);
 								drawings2[0].h = v2;
 							}
 						}
@@ -282,7 +282,7 @@ namespace FluidTools
 						{
 							if (this._f169c_.Text.Length > 0)
 							{
-								double v5 = this._f1526_(this._f169c_.Text, this._f16b2_);
+								double v5 = this.ParseLength(this._f169c_.Text, this._f16b2_);
 								drawings[0].r1 = v5;
 							}
 						}
@@ -293,7 +293,7 @@ namespace FluidTools
 						{
 							if (this._f169d_.Text.Length > 0)
 							{
-								double v6 = this._f1526_(this._f169d_.Text, this._f16b1_);
+								double v6 = this.ParseLength(this._f169d_.Text, this._f16b1_);
 								drawings[0].r2 = v6;
 							}
 						}

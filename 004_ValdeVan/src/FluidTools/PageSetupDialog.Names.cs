@@ -12,7 +12,5 @@ namespace FluidTools
 		public CheckBox _f26fd_ { get { return checkBox_prjfiles_checked; } }
 		/// <summary>True when the project's pages are printed (not only the one drawing).</summary>
 		public bool _f26a5_ { get { return checkBox_prjfiles_checked.Checked; } }
-		public System.Drawing.Size _f26bf_() { return MyPaperSize(); }
-		public System.Drawing.RectangleF _f26c0_() { return MyPrintableArea(); }
 	}
 }

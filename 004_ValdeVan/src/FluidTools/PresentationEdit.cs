@@ -331,14 +331,14 @@ namespace FluidTools
                 catch { }
 
                 if ( string. IsNullOrEmpty (presentationFile ) )
-                    presentationFile = GetUnusedFileName ("noname", mainFrame ._f1c5d_ (".SHW" ) );
+                    presentationFile = GetUnusedFileName ("noname", mainFrame .GetInitialDirectory (".SHW" ) );
 
                 UIFileDialog dlg = new UIFileDialog (
                     new XMLInOut .GetBitmapFromFileDelegate (new XMLInOut (knowledgeBase ) ._f3c82_ ), true, "" );
                 dlg. _f3c7e_. FileName = presentationFile ;
                 dlg. PreviewControl = GalriVia .Controls .OptionControlPosition. Bottom;
 
-                dlg. _f3c7e_ .InitialDirectory = mainFrame ._f1c5d_ (".SHW" );
+                dlg. _f3c7e_ .InitialDirectory = mainFrame .GetInitialDirectory (".SHW" );
                 dlg. _f3c7e_ .AddExtension = true;
                 dlg. _f3c7e_ .Filter = SharedResources .TransProg ("~FileTypePresentationFiles") + " (*.shw)|*.shw|" +
                         SharedResources .TransProg ("~FileTypeAllFiles") + "|*.*";
@@ -350,7 +350,7 @@ namespace FluidTools
                 string fileName = dlg ._f3c7e_ .FileName;
                 dlg. Dispose ( );
 
-                mainFrame ._f1c5e_ (fileName );
+                mainFrame .SetInitialDirectory (fileName );
                 presentationFile = fileName;
             }
             // Reached only when the save dialog was cancelled. A successful write returns above

@@ -603,24 +603,24 @@ namespace FluidTools
                 {
                     if (treeView.Nodes != null && treeView.Nodes.Count > 0)
                     {
-                        tabControlProjects._f29b5_(page, treeView.Nodes[0].Text, true);
+                        tabControlProjects.SetTabTitle(page, treeView.Nodes[0].Text, true);
                         page.ToolTipText = project.FullPath;
                     }
 
                     if (mainFrame._f1aa9_._f2341_)
                     {
                         if (this.Parent != mainFrame._f3cd_)
-                            mainFrame._f1c98_(this, mainFrame._f3cd_);
+                            mainFrame.ShowChildForm(this, mainFrame._f3cd_);
                     }
                     else if (mainFrame._f1aa9_._f2342_)
                     {
                         if (this.Parent != mainFrame._fd08_)
-                            mainFrame._f1c98_(this, mainFrame._fd08_);
+                            mainFrame.ShowChildForm(this, mainFrame._fd08_);
                     }
                     else if(!TopMost || !Location.Equals(mainFrame._f1aa9_._f2343_) || !Size.Equals(mainFrame._f1aa9_._f2344_))
                     {
                         FormBorderStyle = FormBorderStyle.SizableToolWindow;
-                        MainFrame._f1c99_(this);
+                        MainFrame.SetChildFormSysMenu(this);
                         Show();
                         Location = GalriVia.WindowPlacement.ForceToMainScreen(mainFrame._f1aa9_._f2343_);
                         Size = mainFrame._f1aa9_._f2344_;
@@ -631,7 +631,7 @@ namespace FluidTools
                     // The panel is captured before UndockForm so the dock side can still be
                     // recorded after it has run.
                     Panel panel1 = (Panel)this.Parent;
-                    mainFrame._f1c9a_(this, (Panel)this.Parent);
+                    mainFrame.DetachChildForm(this, (Panel)this.Parent);
                     mainFrame.ToggleProjectView();
                     if (panel1 == mainFrame._f3cd_)
                     {
@@ -1631,7 +1631,7 @@ namespace FluidTools
 
 		private void ProjectForm_ResizeEnd(object sender, EventArgs e)
 		{
-			this.mainFrame._f1f70_(this);
+			this.mainFrame.DockToolForm(this);
 		}
 
         private void ProjectForm_Resize(object sender, EventArgs e)
@@ -1683,7 +1683,7 @@ namespace FluidTools
                                 FTCircuit.UpdateTextLinks(new_circ, other_prj, this.mainFrame._f132f_);
                                 new_circ.Components.AddRange(comp_objs);
 
-                                this.mainFrame._f1f56_(other_prj, true, false);
+                                this.mainFrame.SaveCircuits(other_prj, true, false);
                                 CurrentProject = other_prj;
                                 CurrentCircuit = new_circ;
                                 mainFrame.OpenCircuitProps(new_circ, ProjectNodePropertiesDialog.DialogTab._e82_);
@@ -1759,7 +1759,7 @@ namespace FluidTools
             {
                 FTCircuit cirbuff = this.CurrentCircuit;
                 // Close Windows is enabled only when a window for the selected circuit is open.
-                this.menuItemCloseFileWindows.Enabled = cirbuff != null && this.mainFrame._f1b2b_(cirbuff).Count > 0;
+                this.menuItemCloseFileWindows.Enabled = cirbuff != null && this.mainFrame.GetViews(cirbuff).Count > 0;
                 foreach (ToolStripMenuItem mi in MenuItemCopyFileToOtherProject.DropDownItems)
                 {
                     mi.Click -= new EventHandler(MenuItemCopyFileToProject_Click);
@@ -1905,7 +1905,7 @@ namespace FluidTools
                         FTCircuit.UpdateTextLinks(new_circ, prj, mainFrame._f132f_);
                         new_circ.Components.AddRange(comp_objs);
 
-                        mainFrame._f1f56_(prj, true, false);
+                        mainFrame.SaveCircuits(prj, true, false);
                         mainFrame.OpenCircuitProps(new_circ, ProjectNodePropertiesDialog.DialogTab._e82_);
                     }
                 }
@@ -2181,12 +2181,12 @@ namespace FluidTools
 
 		private void tabControlProjects_KeyDown(Object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			this.mainFrame._f1b28_(e.KeyData);
+			this.mainFrame.ProcessKey(e.KeyData);
 		}
 
 		private void tabControlProjects_KeyPress(Object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-			if (this.mainFrame._f1b26_) {
+			if (this.mainFrame.HasShortcutMapping) {
 				return;
 			}
 		}
@@ -2219,7 +2219,7 @@ namespace FluidTools
                 {
                     Location = new Point(-32, 32);
                 }
-                this.mainFrame._f1f70_(this);
+                this.mainFrame.DockToolForm(this);
             }
             catch
             {
@@ -2781,7 +2781,7 @@ namespace FluidTools
 			// 
 			this.tabControlProjects.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.tabControlProjects._f29b3_ = global::FluidTools.Properties.Resources.close;
+			this.tabControlProjects.CloseButtonImage = global::FluidTools.Properties.Resources.close;
 			this.tabControlProjects.ContextMenuStrip = this.contextMenuStripTab;
 			this.tabControlProjects.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
 			this.tabControlProjects.ImageList = this.imageList2;

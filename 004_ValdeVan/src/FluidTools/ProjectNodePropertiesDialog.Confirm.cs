@@ -664,12 +664,12 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 {
                     if (!prj._f1e63_)
                     {
-                        _f23f_._f1f54_(prj);
+                        _f23f_.SaveProjectAndRemoveCircuitFiles(prj);
                     }
                 }
                 else if (prj._f1e63_)
                 {
-                    _f23f_._f1f56_(prj, false, false);
+                    _f23f_.SaveCircuits(prj, false, false);
                 }
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Encryption))

@@ -48,11 +48,9 @@ namespace FluidTools
 		public int _f1223_ { get { return numberOfTriConnectors; } }
 		public int _f1224_ { get { return numberOfElectricTriConnectors; } }
 		public int _f1225_ { get { return numberOfTriConnectorsMarked; } }
-		public GalriVia.FTConnector._f3a9b_ _f122d_(GalriVia.FTComponent c_term) { return GetTerminatorType(c_term); }
 		public GalriVia.XMLInOut.DkiDbStruct _f122e_ { get { return TerminatorDki; } set { TerminatorDki = value; } }
 		public GalriVia.XMLInOut.DkiDbStruct _f122f_ { get { return TubeDki; } set { TubeDki = value; } }
 		public GalriVia.XMLInOut.DkiDbStruct _f1230_ { get { return CableDki; } set { CableDki = value; } }
 		public GalriVia.XMLInOut.DkiDbStruct _f1231_ { get { return TriconnectorDki; } set { TriconnectorDki = value; } }
-		public void _f1232_() { UpdateTitleTerminalStrip(); }
 	}
 }

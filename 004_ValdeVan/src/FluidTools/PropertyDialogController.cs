@@ -593,7 +593,7 @@ namespace FluidTools
 			{
 				// An NA result is stored as None, so that later checks need not treat 0 and None
 				// separately.
-				parent.ConnectionTerminator.Value = parent._f122d_( body._f108c_ );
+				parent.ConnectionTerminator.Value = parent.GetTerminatorType( body._f108c_ );
 				if ( parent.ConnectionTerminator.Value == 0/*NA*/ )
 					parent.ConnectionTerminator.Value = FTConnector._f3a9b_.None;
 
@@ -739,12 +739,12 @@ namespace FluidTools
 						SharedResources.ModelessDialogs = old_modelessdialogs;
 
 						// The strip is looked up again by ID because the dialog may have replaced
-						// the component object. A changed designation triggers _f1232_() before
+						// the component object. A changed designation triggers UpdateTitleTerminalStrip() before
 						// the title value is updated.
 						ts = found_circ.FindComponent( ts.ID );
 						if ( ts != null && stringID != ts.designation )
 						{
-							parent._f1232_();
+							parent.UpdateTitleTerminalStrip();
 							parent.TitleTerminalStrip.Value = ts.designation;
 						}
 					}
@@ -766,9 +766,9 @@ namespace FluidTools
 				FTComponent ts = mainFrame._f20a3_( parent, mainFrame._f1456_( circ ), circ, FTObject.ObjectType.TerminalStrip );
 				if ( ts != null )
 				{
-					// _f1232_() runs before the value is set. The combo is then refilled from
+					// UpdateTitleTerminalStrip() runs before the value is set. The combo is then refilled from
 					// ValueRange and ValueNames so that it shows the new strip.
-					parent._f1232_();
+					parent.UpdateTitleTerminalStrip();
 					parent.TitleTerminalStrip.Value = ts.designation;
 
 					BrineVio.ComboBoxCell titleTerminalStrip = (BrineVio.ComboBoxCell)e.OptionsDialogControl.GetOptionCell( parent.TitleTerminalStrip.Ident );
@@ -794,7 +794,7 @@ namespace FluidTools
 					{
 						string lang = circ._f2efc_( prj );
 						int nsyms;
-						CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
+						CatalogueFile[] list = mainFrame.GetCustomDataBases( null, lang, out nsyms );
 
 						// A null symbol name is passed as an empty string.
 						string name = parent._f11fa_._f108c_.DKI.sym_name ?? "";
@@ -859,7 +859,7 @@ namespace FluidTools
 						{
 							string lang = circ._f2efc_( prj );
 							int nsyms;
-							CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
+							CatalogueFile[] list = mainFrame.GetCustomDataBases( null, lang, out nsyms );
 
 							string name = "";
 							List< DkiDbStruct> res_list = null;
@@ -1002,7 +1002,7 @@ namespace FluidTools
 					{
 						string lang = circ._f2efc_( prj );
 						int nsyms;
-						CatalogueFile[] list = mainFrame._f1c90_( null, lang, out nsyms );
+						CatalogueFile[] list = mainFrame.GetCustomDataBases( null, lang, out nsyms );
 
 						string name = "";
 						List< DkiDbStruct> res_list = null;

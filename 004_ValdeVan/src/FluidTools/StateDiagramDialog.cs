@@ -376,7 +376,7 @@ namespace FluidTools
 
 						AddExtension = true,
 						DefaultExt = "txt",
-						InitialDirectory = mainFrame._f1c5d_(".txt"),
+						InitialDirectory = mainFrame.GetInitialDirectory(".txt"),
 						Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv;*.log)|*.txt;*.csv;*.log|"
 						+ GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*",
 						FileName = this.textBoxLogFile.Text
@@ -897,7 +897,7 @@ namespace FluidTools
 				// Character 27 is Escape, which ends any drag in progress.
 				if (e.KeyChar == 27)
 				{
-					mainFrame._f1b2d_();
+					mainFrame.RefreshAllViews();
 					dragList = null;
 					SetCursor(Cursors.Default);
 				}

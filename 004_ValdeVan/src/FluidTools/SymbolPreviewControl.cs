@@ -1539,7 +1539,5 @@ namespace FluidTools
       // the names the insert dialogs use for these members
       public List<XMLInOut.PartWithSymbols.PartSymbol> _f1380_() { return GetSelection(); }
       public bool _f1920_(XMLInOut.DkiDbStruct db, HashSet<string> sel_sym_names, bool background) { return LoadSymbols(db, sel_sym_names, background); }
-      public void _f28b3_(HashSet<string> domains) { SelectDomains(domains); }
-      public void _f28cc_(string domain) { SelectDomain(domain); }
     }
 }

@@ -239,9 +239,5 @@ namespace FluidTools
     }
 
     // the names the dialogs and the drawing window use for these members
-    public string _f2b39_ { get { return ModelNr; } set { ModelNr = value; } }
-    public string _f2b3a_ { get { return CalendarWeek; } set { CalendarWeek = value; } }
-    public bool _f2b3b_ { get { return _AdminMode; } set { _AdminMode = value; } }
-    public ToolStripItem[] _f2b3d_() { return GetWebLinksContextmenu(); }
   }
 }

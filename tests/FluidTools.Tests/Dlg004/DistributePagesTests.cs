@@ -47,7 +47,7 @@ namespace FluidTools.Tests.Dlg004
             Assert.True(FluidTools.DistributePagesHelpers.ParentInCluster(group, cluster));
         }
 
-        // The dialog as MainFrame prepares it (_f293e_): the default gap of 96 stays and counts in the automatic breaks,
+        // The dialog as MainFrame prepares it (InitializeDialog): the default gap of 96 stays and counts in the automatic breaks,
         // so two groups of 400 with 100 between them no longer fit one page of 1000 once the gaps are added.
         [Fact]
         public void TheDefaultGapStaysAndCountsInTheAutomaticBreaks()
@@ -58,7 +58,7 @@ namespace FluidTools.Tests.Dlg004
             var clusters = new List<List<FTComponent>> { new List<FTComponent> { a }, new List<FTComponent> { b } };
             using (var dlg = new DistributePagesDialog(null, clusters, rects, FTUnitLength.Unit_mm, 1, 1000))
             {
-                dlg._f293e_();
+                dlg.InitializeDialog();
                 Assert.Equal(96, dlg._f2933_);
                 Assert.Equal(2, dlg.UserClusters.Count);
             }
@@ -73,7 +73,7 @@ namespace FluidTools.Tests.Dlg004
             var clusters = new List<List<FTComponent>> { new List<FTComponent> { a } };
             using (var dlg = new DistributePagesDialog(null, clusters, rects, FTUnitLength.Unit_mm, 1, 1000))
             {
-                dlg._f293e_();
+                dlg.InitializeDialog();
                 Assert.Single(dlg.UserClusters);
             }
         }
