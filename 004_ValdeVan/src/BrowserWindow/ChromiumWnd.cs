@@ -515,7 +515,6 @@ namespace BrowserWindow
 
         /// <summary>FindHelpIndex and Search under the names the main window uses.</summary>
         public bool _f85_(string help_index) { return FindHelpIndex(help_index); }
-        public bool _f86_(string search_text) { return Search(search_text); }
         #endregion
 
         #region Tree Node Item

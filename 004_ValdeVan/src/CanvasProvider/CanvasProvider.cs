@@ -449,9 +449,9 @@ namespace CanvasProvider
         {
             // Repeats the Resize arithmetic so the bars line up before the first resize. The
             // offset grows with DPI: 100 px at 96 DPI and 125 px at 144 DPI.
-            canvas._f127_ = 50 + (int)Math.Round(50.0 * dpi_scale);
-            canvas._f124_ = canvas.Width - canvas._f127_ - (int)Math.Round(20.0 * dpi_scale);
-            canvas._f123_ = canvas.Height - canvas._f128_ - (int)Math.Round(20.0 * dpi_scale);
+            canvas.PanelLeft = 50 + (int)Math.Round(50.0 * dpi_scale);
+            canvas._f124_ = canvas.Width - canvas.PanelLeft - (int)Math.Round(20.0 * dpi_scale);
+            canvas._f123_ = canvas.Height - canvas.PanelTop - (int)Math.Round(20.0 * dpi_scale);
 
             UpdateControls();
 
@@ -936,13 +936,13 @@ namespace CanvasProvider
 
         private void CanvasProvider_MouseClick(object sender, MouseEventArgs e)
         {
-            canvas._f1b5_();
+            canvas.ClearSelection();
         }
 
         private void canvas1_EventMouseWheel(object sender, MouseEventArgs e)
         {
             //CHK CTRL
-            if (!Canvas.Canvas._f19a_(Keys.ControlKey))
+            if (!Canvas.Canvas.IsKeyPressed(Keys.ControlKey))
             {
                 return;
             }
@@ -950,8 +950,8 @@ namespace CanvasProvider
             {
                 int mouseX = e.X;
                 int mouseY = e.Y;
-                double realX = canvas._f1ca_(mouseX);
-                double realY = canvas._f1cc_(canvas._f1c9_(mouseY));
+                double realX = canvas.DisplayToRealX(mouseX);
+                double realY = canvas.DisplayToRealY(canvas.InvertY(mouseY));
                 PointD pnt = new PointD(realX, realY);//display id focus point of mouse
                 //try set values of zoom
                 int trackBarTempValue = 0;
@@ -1038,11 +1038,11 @@ namespace CanvasProvider
         }
         public void ResetCanvas()
         {
-            canvas._f156_();
+            canvas.Destructor();
         }
         public void RefreshCanvas()
         {
-            canvas._f157_();
+            canvas.RefreshPanel();
         }
 
         private void CanvasProvider_Resize(object sender, EventArgs e)
@@ -1074,22 +1074,22 @@ namespace CanvasProvider
             canvas.Width = num2;
             canvas.Height = num;
 
-            canvas._f127_ = 50 + (int)Math.Round(50.0 * dpi_scale);
-            canvas._f124_ = canvas.Width - canvas._f127_ - (int)Math.Round(20.0 * dpi_scale);
-            canvas._f123_ = canvas.Height - canvas._f128_ - (int)Math.Round(20.0 * dpi_scale);
+            canvas.PanelLeft = 50 + (int)Math.Round(50.0 * dpi_scale);
+            canvas._f124_ = canvas.Width - canvas.PanelLeft - (int)Math.Round(20.0 * dpi_scale);
+            canvas._f123_ = canvas.Height - canvas.PanelTop - (int)Math.Round(20.0 * dpi_scale);
 
             if (scrollBarX != null)
             {
-                // The X bars start at _f127_ and span _f124_, and the Y bars start at _f128_ and
+                // The X bars start at PanelLeft and span _f124_, and the Y bars start at PanelTop and
                 // span _f123_, so they line up with the same pixels inside the canvas.
-                scrollBarX.Left = canvas.Left + canvas._f127_;
+                scrollBarX.Left = canvas.Left + canvas.PanelLeft;
                 scrollBarX.Width = canvas._f124_;
                 scrollBarX.Top = canvas.Bottom + Margin.Bottom;
             }
 
             if (trackBarX != null)
             {
-                trackBarX.Left = canvas.Left + canvas._f127_;
+                trackBarX.Left = canvas.Left + canvas.PanelLeft;
                 trackBarX.Width = canvas._f124_;
                 if (scrollBarX != null)
                 {
@@ -1103,14 +1103,14 @@ namespace CanvasProvider
 
             if (scrollBarY != null)
             {
-                scrollBarY.Top = canvas.Top + canvas._f128_;
+                scrollBarY.Top = canvas.Top + canvas.PanelTop;
                 scrollBarY.Height = canvas._f123_;
                 scrollBarY.Left = canvas.Right + Margin.Right;
             }
 
             if (trackBarY != null)
             {
-                trackBarY.Top = canvas.Top + canvas._f128_;
+                trackBarY.Top = canvas.Top + canvas.PanelTop;
                 trackBarY.Height = canvas._f123_;
                 if (scrollBarY != null)
                 {
@@ -1186,64 +1186,64 @@ namespace CanvasProvider
             defaultTrackBarY.ValueChanged += new EventHandler(TrackBarY_ValueChanged);
             // canvas
             canvas.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            canvas._f133_ = null;
-            canvas._f134_ = null;
-            canvas._f122_ = Color.Black;
+            canvas.xName = null;
+            canvas.yName = null;
+            canvas.LabelColor = Color.Black;
             canvas.BackColor = SystemColors.Control;
-            canvas._f114_ = Color.FromArgb(132, 172, 221);
-            canvas._f112_ = 3;
-            canvas._f116_ = Color.Black;
-            canvas._f110_ = 6;
-            canvas._f111_ = 5;
-            canvas._f115_ = Color.FromArgb(132, 172, 221);
-            canvas._f113_ = 5;
+            canvas.BearPointBorderColor = Color.FromArgb(132, 172, 221);
+            canvas.MarkerSizeNormal = 3;
+            canvas.BearPointFixedBorderColor = Color.Black;
+            canvas.HitRadius = 6;
+            canvas.MarkerSize = 5;
+            canvas.BearPointSelectedBorderColor = Color.FromArgb(132, 172, 221);
+            canvas.MarkerSizeSelected = 5;
             canvas.BorderColor = Color.Gray;
             canvas.BorderVisible = true;
             canvas.BorderWidth = 2;
-            canvas._f13d_ = null;
-            canvas._f13b_ = Color.FromArgb(51, 153, 255);
-            canvas._f13c_ = Color.Blue;
-            canvas._f144_ = Color.White;
-            canvas._f130_ = new Font("Microsoft Sans Serif", 8f);
-            canvas._f131_ = new Font("Microsoft Sans Serif", 10f);
-            canvas._f132_ = new Font("Microsoft Sans Serif", 12f);
-            canvas._f145_ = Color.Blue;
-            canvas._f146_ = 1;
-            canvas._f139_ = Keys.ControlKey;
-            canvas._f13a_ = Keys.ControlKey;
+            canvas.LineSelectionBrush = null;
+            canvas.SelectionRectangleBorderColor = Color.FromArgb(51, 153, 255);
+            canvas.LineSelectionColor = Color.Blue;
+            canvas.panelColor = Color.White;
+            canvas.xLableFont = new Font("Microsoft Sans Serif", 8f);
+            canvas.yLableFont = new Font("Microsoft Sans Serif", 10f);
+            canvas.axisNameFont = new Font("Microsoft Sans Serif", 12f);
+            canvas.PenLimit2Color = Color.Blue;
+            canvas.PenLimit2Width = 1;
+            canvas.MultiSelectKey1 = Keys.ControlKey;
+            canvas.MultiSelectKey2 = Keys.ControlKey;
             canvas.Location = new Point(0, 3);
             canvas.Name = "canvas";
-            canvas._f143_ = Color.Gainsboro;
+            canvas.panelBackColor = Color.Gainsboro;
             canvas._f123_ = 130;
-            canvas._f127_ = 50;
-            canvas._f128_ = 10;
+            canvas.PanelLeft = 50;
+            canvas.PanelTop = 10;
             canvas._f124_ = 385;
-            canvas._f10a_ = Color.LightGray;
-            canvas._f147_ = 1;
-            canvas._f108_ = true;
-            canvas._f109_ = true;
-            canvas._f12f_ = Color.FromArgb(51, 153, 255);
-            canvas._f12d_ = 4;
-            canvas._f12e_ = 4;
+            canvas.GridColor = Color.LightGray;
+            canvas.GridWidth = 1;
+            canvas.GridXVisible = true;
+            canvas.GridYVisible = true;
+            canvas.SelectionRectangleColor = Color.FromArgb(51, 153, 255);
+            canvas.MinDragDistanceX = 4;
+            canvas.MinDragDistanceY = 4;
             canvas.SectionMaxX = 0;
             canvas.SectionMaxY = 0;
             canvas.SectionMinX = 0;
             canvas.SectionMinY = 0;
-            canvas._f148_ = 2;
+            canvas.SelectionRectangleWidth = 2;
             canvas.Size = new Size(445, 160);
             canvas.TabIndex = 10;
-            canvas._f140_ = 80;
-            canvas._f13f_ = 30;
+            canvas.dispStepMax = 80;
+            canvas.dispStepMin = 30;
             canvas._f11b_ = 0;
             canvas._f11a_ = 0;
-            canvas._f120_ = true;
-            canvas._f142_ = 40;
-            canvas._f141_ = 13;
+            canvas.XLabelsVisible = true;
+            canvas.dispStepMaxY = 40;
+            canvas.dispStepMinY = 13;
             canvas._f11d_ = 0;
             canvas._f11c_ = 0;
-            canvas._f121_ = true;
+            canvas.YLabelsVisible = true;
             canvas._f12c_ = false;
-            canvas._f149_ = 2;
+            canvas.LineSelectionWidth = 2;
             // CanvasProvider
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;

@@ -37,12 +37,12 @@ namespace CompCtrls {
 				double velocity = this.velocityEdit.Parameter.GetValue(velocityUnit);
 				string forceUnit = this.forceEdit.Parameter.unit.GetUnitString();
 				double force = this.forceEdit.Parameter.GetValue(forceUnit);
-				Canvas.BearPoint [] selectedPoints = this.frictionCanvas._f23a_._f1b2_();
+				Canvas.BearPoint [] selectedPoints = this.frictionCanvas._f23a_.GetSelectedBearPoints();
 				if(selectedPoints != null && selectedPoints.Length == 1) {
 					selectedPoints[0].X = velocity;
 					selectedPoints[0].Y = force;
 					this.UpdateViscousDamping();
-					this.frictionCanvas._f23a_._f1b6_();
+					this.frictionCanvas._f23a_.RefreshPanel();
 				}
 			} catch {}
 		}
@@ -58,7 +58,7 @@ namespace CompCtrls {
 					this.mixedFrictionEdit._f905_(mixedMin, breakaway);
 					this.UpdateViscousDamping();
 				}
-				this.frictionCanvas._f23a_._f1b6_();
+				this.frictionCanvas._f23a_.RefreshPanel();
 			} catch {}
 		}
 		/// <summary>
@@ -128,7 +128,7 @@ namespace CompCtrls {
 		/// </summary>
 		private void UpdateSelectedBearPoint(object sender) {
 			try {
-				Canvas.BearPoint [] lp = ((Canvas.Canvas)sender)._f1b2_();
+				Canvas.BearPoint [] lp = ((Canvas.Canvas)sender).GetSelectedBearPoints();
 				if(lp != null && lp.Length == 1) {
 					this.forceEdit._f902_ = this.velocityEdit._f902_ = true;
 					this.velocityEdit.Update(lp[0].X, false);
@@ -193,7 +193,7 @@ namespace CompCtrls {
 				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.X *= scale;
 				}
-				this.frictionCanvas._f23a_._f1b6_();
+				this.frictionCanvas._f23a_.RefreshPanel();
 			} catch { }
 		}
 		/// <summary>
@@ -209,13 +209,13 @@ namespace CompCtrls {
 				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.Y *= scale;
 				}
-				this.frictionCanvas._f23a_._f1b6_();
+				this.frictionCanvas._f23a_.RefreshPanel();
 			} catch { }
 		}
 		private void CylinderFrictionForm_Load(object sender, EventArgs e) {
-			this.frictionCanvas._f23a_._f135_ = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
-			this.frictionCanvas._f23a_._f136_ = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
-			this.frictionCanvas._f23a_._f137_ = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas._f23a_._penLimit_1 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas._f23a_._penLimit_2 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas._f23a_._penLimit_3 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
 			try {
 				// Without a damping Parameter, the damping field is hidden and the point-based
 				// curve is used.

@@ -33,7 +33,7 @@ namespace CompCtrls
 				double unitValue = unitValueEditCtrlV.Parameter.GetValue(unitString);
 				string unitString2 = unitValueEditCtrlF.Parameter.unit.GetUnitString();
 				double unitValue2 = unitValueEditCtrlF.Parameter.GetValue(unitString2);
-				Canvas.BearPoint[] array = canvas1._f23a_._f1b2_();
+				Canvas.BearPoint[] array = canvas1._f23a_.GetSelectedBearPoints();
 				// Only a single selected point follows the editors. With no selection or several,
 				// the points stay unchanged.
 				if (array != null && array.Length == 1)
@@ -41,7 +41,7 @@ namespace CompCtrls
 					array[0].X = unitValue;
 					array[0].Y = unitValue2;
 					UpdateDamping();
-					canvas1._f23a_._f1b6_();
+					canvas1._f23a_.RefreshPanel();
 				}
 			}
 			catch
@@ -62,7 +62,7 @@ namespace CompCtrls
 					unitValueEditCtrlMixedFriction._f905_(moUnitMinValue, moUnitValue);
 					UpdateDamping();
 				}
-				canvas1._f23a_._f1b6_();
+				canvas1._f23a_.RefreshPanel();
 			}
 			catch
 			{
@@ -140,7 +140,7 @@ namespace CompCtrls
 		{
 			try
 			{
-				BearPoint[] array = ((Canvas.Canvas)sender)._f1b2_();
+				BearPoint[] array = ((Canvas.Canvas)sender).GetSelectedBearPoints();
 				if (array != null && array.Length == 1)
 				{
 					// Both editors get true only while exactly one point is selected, and false
@@ -233,7 +233,7 @@ namespace CompCtrls
 				{
 					obj.X *= num2;
 				}
-				canvas1._f23a_._f1b6_();
+				canvas1._f23a_.RefreshPanel();
 			}
 			catch
 			{
@@ -256,7 +256,7 @@ namespace CompCtrls
 				{
 					obj.Y *= num2;
 				}
-				canvas1._f23a_._f1b6_();
+				canvas1._f23a_.RefreshPanel();
 			}
 			catch
 			{

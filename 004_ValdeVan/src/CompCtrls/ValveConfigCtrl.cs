@@ -87,8 +87,8 @@ namespace CompCtrls
 				this.body3.items.Add(null);
 				this.body4.items = new ArrayList();
 				this.body4.items.Add(null);
-				this.body4._f108c_ = null;
-				this.body1._f108c_ = (this.body2._f108c_ = (this.body3._f108c_ = null));
+				this.body4.SymDraw = null;
+				this.body1.SymDraw = (this.body2.SymDraw = (this.body3.SymDraw = null));
 				this.body1._f8d0_ = (this.body2._f8d0_ = (this.body3._f8d0_ = (this.body4._f8d0_ = new SymCtrl.CallBackDelegate(this.OnBodyChanged))));
 				this.symbolLeftManual._f8d0_ = (this.symbolRightManual._f8d0_ = (this.symbolLeftPneumatic._f8d0_ = (this.symbolRightPneumatic._f8d0_ = (this.symbolLeftMechanical._f8d0_ = (this.symbolRightMechanical._f8d0_ = new SymCtrl.CallBackDelegate(this.OnActuatorChanged))))));
 				this.symbolLeftManual.items = new ArrayList();
@@ -103,10 +103,10 @@ namespace CompCtrls
 				this.symbolLeftMechanical.items.Add(null);
 				this.symbolRightMechanical.items = new ArrayList();
 				this.symbolRightMechanical.items.Add(null);
-				this.symbolLeftMechanical._f108c_ = null;
-				this.symbolLeftManual._f108c_ = (this.symbolLeftPneumatic._f108c_ = null);
-				this.symbolRightMechanical._f108c_ = null;
-				this.symbolRightManual._f108c_ = (this.symbolRightPneumatic._f108c_ = null);
+				this.symbolLeftMechanical.SymDraw = null;
+				this.symbolLeftManual.SymDraw = (this.symbolLeftPneumatic.SymDraw = null);
+				this.symbolRightMechanical.SymDraw = null;
+				this.symbolRightManual.SymDraw = (this.symbolRightPneumatic.SymDraw = null);
 				// All options are reset before reading layers so flags from a previously shown
 				// component do not carry over.
 				this.checkBoxLeftSpringReturn.Checked = this.checkBoxLeftPneumaticSpring.Checked = (this.checkBoxLeftPiloted.Checked = (this.checkBoxLeftExternalSupply.Checked = false));
@@ -190,7 +190,7 @@ namespace CompCtrls
 						{
 							if (bodyIndex == 1)
 							{
-								this.body1._f108c_ = layerComponents[layer.name];
+								this.body1.SymDraw = layerComponents[layer.name];
 								// A position counts as initial when its x is within 2.0 of the
 								// connector's x. For example, with the connector at 40.0, a body
 								// at 41.5 qualifies (difference 1.5) and one at 43.0 does not. The
@@ -199,27 +199,27 @@ namespace CompCtrls
 							}
 							else if (bodyIndex == 2)
 							{
-								this.body2._f108c_ = layerComponents[layer.name];
+								this.body2.SymDraw = layerComponents[layer.name];
 								this.radioInitial2.Checked = (Math.Abs(layer.reference_x - connectorX) < 2.0);
 							}
 							else if (bodyIndex == 3)
 							{
-								this.body3._f108c_ = layerComponents[layer.name];
+								this.body3.SymDraw = layerComponents[layer.name];
 								this.radioInitial3.Checked = (Math.Abs(layer.reference_x - connectorX) < 2.0);
 							}
 							else if (bodyIndex == 4)
 							{
-								this.body4._f108c_ = layerComponents[layer.name];
+								this.body4.SymDraw = layerComponents[layer.name];
 								this.radioInitial4.Checked = (Math.Abs(layer.reference_x - connectorX) < 2.0);
 							}
 							bodyIndex++;
 						}
 						else if (layer.name.StartsWith("AMANL"))
-							this.symbolLeftManual._f108c_ = layerComponents[layer.name];
+							this.symbolLeftManual.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
-							this.symbolLeftPneumatic._f108c_ = layerComponents[layer.name];
+							this.symbolLeftPneumatic.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("AMECHL"))
-							this.symbolLeftMechanical._f108c_ = layerComponents[layer.name];
+							this.symbolLeftMechanical.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("SPL"))
 							this.checkBoxLeftSpringReturn.Checked = true;
 						else if (layer.name.StartsWith("PLTL"))
@@ -243,11 +243,11 @@ namespace CompCtrls
 						else if (layer.name == "PLAIREX2L")
 							this.checkBoxLeftPilotAirExhaust.Checked = true;
 						else if (layer.name.StartsWith("AMANR"))
-							this.symbolRightManual._f108c_ = layerComponents[layer.name];
+							this.symbolRightManual.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
-							this.symbolRightPneumatic._f108c_ = layerComponents[layer.name];
+							this.symbolRightPneumatic.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("AMECHR"))
-							this.symbolRightMechanical._f108c_ = layerComponents[layer.name];
+							this.symbolRightMechanical.SymDraw = layerComponents[layer.name];
 						else if (layer.name.StartsWith("SPR"))
 							this.checkBoxRightSpringReturn.Checked = true;
 						else if (layer.name.StartsWith("PLTR"))
@@ -278,21 +278,21 @@ namespace CompCtrls
 					switch (initialPosition)
 					{
 						case 1:
-							this.radioInitial1.Checked = (this.body1._f108c_ != null);
+							this.radioInitial1.Checked = (this.body1.SymDraw != null);
 							break;
 						case 2:
-							this.radioInitial2.Checked = (this.body2._f108c_ != null);
+							this.radioInitial2.Checked = (this.body2.SymDraw != null);
 							break;
 						case 3:
-							this.radioInitial3.Checked = (this.body3._f108c_ != null);
+							this.radioInitial3.Checked = (this.body3.SymDraw != null);
 							break;
 						case 4:
-							this.radioInitial4.Checked = (this.body4._f108c_ != null);
+							this.radioInitial4.Checked = (this.body4.SymDraw != null);
 							break;
 					}
 				}
-				if (this.body1._f108c_ == null)
-					this.body1._f108c_ = (FTComponent)this.body1.items[0];
+				if (this.body1.SymDraw == null)
+					this.body1.SymDraw = (FTComponent)this.body1.items[0];
 				// These options only apply when the side is piloted or has a pneumatic spring.
 				// Their EnabledChanged handlers clear them when disabled, which drops any such
 				// flag read from layers without piloting.
@@ -310,12 +310,12 @@ namespace CompCtrls
 				// If dominant signal cannot be used, disabling the box clears it through
 				// OnDominantSignalEnabledChanged.
 				this.checkBoxDominantSignal.Enabled = this.CanUseDominantSignal();
-				this.radioInitial2.Enabled = (this.body2._f108c_ != null);
-				this.radioInitial3.Enabled = (this.body3._f108c_ != null);
-				this.radioInitial4.Enabled = (this.body4._f108c_ != null);
-				if (this.body1._f108c_ == null)
+				this.radioInitial2.Enabled = (this.body2.SymDraw != null);
+				this.radioInitial3.Enabled = (this.body3.SymDraw != null);
+				this.radioInitial4.Enabled = (this.body4.SymDraw != null);
+				if (this.body1.SymDraw == null)
 				{
-					this.body1._f108c_ = (FTComponent)this.body1.items[0];
+					this.body1.SymDraw = (FTComponent)this.body1.items[0];
 				}
 				this.body1.Setup();
 				this.body2.Setup();
@@ -567,27 +567,27 @@ namespace CompCtrls
 		{
 			if (body == this.body2)
 			{
-				if (body._f108c_ == null)
+				if (body.SymDraw == null)
 				{
 					this.radioInitial2.Checked = false;
 				}
-				this.radioInitial2.Enabled = (body._f108c_ != null);
+				this.radioInitial2.Enabled = (body.SymDraw != null);
 			}
 			else if (body == this.body3)
 			{
-				if (body._f108c_ == null)
+				if (body.SymDraw == null)
 				{
 					this.radioInitial3.Checked = false;
 				}
-				this.radioInitial3.Enabled = (body._f108c_ != null);
+				this.radioInitial3.Enabled = (body.SymDraw != null);
 			}
 			else if (body == this.body4)
 			{
-				if (body._f108c_ == null)
+				if (body.SymDraw == null)
 				{
 					this.radioInitial4.Checked = false;
 				}
-				this.radioInitial4.Enabled = (body._f108c_ != null);
+				this.radioInitial4.Enabled = (body.SymDraw != null);
 			}
 			if (!this.radioInitial2.Checked && !this.radioInitial3.Checked && !this.radioInitial4.Checked)
 			{
@@ -609,7 +609,7 @@ namespace CompCtrls
 		{
 			try
 			{
-				return this.checkBoxLeftPiloted.Checked || this.checkBoxRightPiloted.Checked || (this.symbolLeftPneumatic._f108c_ != null && this.symbolLeftPneumatic._f108c_.HasOnlyPneumaticHydraulicComponents) || (this.symbolRightPneumatic._f108c_ != null && this.symbolRightPneumatic._f108c_.HasOnlyPneumaticHydraulicComponents);
+				return this.checkBoxLeftPiloted.Checked || this.checkBoxRightPiloted.Checked || (this.symbolLeftPneumatic.SymDraw != null && this.symbolLeftPneumatic.SymDraw.HasOnlyPneumaticHydraulicComponents) || (this.symbolRightPneumatic.SymDraw != null && this.symbolRightPneumatic.SymDraw.HasOnlyPneumaticHydraulicComponents);
 			}
 			catch
 			{
@@ -631,7 +631,7 @@ namespace CompCtrls
 			bool initial2 = this.radioInitial2.Checked;
 			bool initial3 = this.radioInitial3.Checked;
 			bool initial4 = this.radioInitial4.Checked;
-			c.RebuildValveSymbol(comps, pins, remove_lost_connector_obects, this.checkBoxLeftPiloted.Checked, this.checkBoxRightPiloted.Checked, this.checkBoxLeftPneumaticSpring.Checked, this.checkBoxRightPneumaticSpring.Checked, this.checkBoxLeftExternalSupply.Checked, this.checkBoxRightExternalSupply.Checked, this.checkBoxDominantSignal.Checked, this.radioDominantLeft.Checked, this.radioDominantRight.Checked, this.checkBoxLeftSpringReturn.Checked, this.checkBoxRightSpringReturn.Checked, this.checkBoxLeftDuctedExhaust.Checked, this.checkBoxRightDuctedExhaust.Checked, this.checkBoxLeftPilotAirExhaust.Checked, this.checkBoxRightPilotAirExhaust.Checked, initial1, initial2, initial3, initial4, this.symbolLeftManual._f108c_, this.symbolRightManual._f108c_, this.symbolLeftPneumatic._f108c_, this.symbolRightPneumatic._f108c_, this.symbolLeftMechanical._f108c_, this.symbolRightMechanical._f108c_, this.body1._f108c_, this.body2._f108c_, this.body3._f108c_, this.body4._f108c_);
+			c.RebuildValveSymbol(comps, pins, remove_lost_connector_obects, this.checkBoxLeftPiloted.Checked, this.checkBoxRightPiloted.Checked, this.checkBoxLeftPneumaticSpring.Checked, this.checkBoxRightPneumaticSpring.Checked, this.checkBoxLeftExternalSupply.Checked, this.checkBoxRightExternalSupply.Checked, this.checkBoxDominantSignal.Checked, this.radioDominantLeft.Checked, this.radioDominantRight.Checked, this.checkBoxLeftSpringReturn.Checked, this.checkBoxRightSpringReturn.Checked, this.checkBoxLeftDuctedExhaust.Checked, this.checkBoxRightDuctedExhaust.Checked, this.checkBoxLeftPilotAirExhaust.Checked, this.checkBoxRightPilotAirExhaust.Checked, initial1, initial2, initial3, initial4, this.symbolLeftManual.SymDraw, this.symbolRightManual.SymDraw, this.symbolLeftPneumatic.SymDraw, this.symbolRightPneumatic.SymDraw, this.symbolLeftMechanical.SymDraw, this.symbolRightMechanical.SymDraw, this.body1.SymDraw, this.body2.SymDraw, this.body3.SymDraw, this.body4.SymDraw);
 		}
 
 		/// <summary>
@@ -777,7 +777,7 @@ namespace CompCtrls
 			this.checkBoxRightExternalSupply.EnabledChanged += this.OnRightExternalSupplyEnabledChanged;
 			this.symbolRightMechanical.Location = new Point(6, 71);
 			this.symbolRightMechanical.Name = "symbolRightMechanical";
-			this.symbolRightMechanical._f108c_ = null;
+			this.symbolRightMechanical.SymDraw = null;
 			this.symbolRightMechanical.Size = new Size(50, 38);
 			this.symbolRightMechanical.TabIndex = 2;
 			this.labelRightPneumatically.AutoSize = true;
@@ -788,7 +788,7 @@ namespace CompCtrls
 			this.labelRightPneumatically.Text = "~LabelPneumatically";
 			this.symbolRightPneumatic.Location = new Point(6, 115);
 			this.symbolRightPneumatic.Name = "symbolRightPneumatic";
-			this.symbolRightPneumatic._f108c_ = null;
+			this.symbolRightPneumatic.SymDraw = null;
 			this.symbolRightPneumatic.Size = new Size(50, 38);
 			this.symbolRightPneumatic.TabIndex = 4;
 			this.labelRightMechanically.AutoSize = true;
@@ -808,7 +808,7 @@ namespace CompCtrls
 			this.checkBoxRightPiloted.CheckedChanged += this.OnRightPilotedCheckedChanged;
 			this.symbolRightManual.Location = new Point(6, 27);
 			this.symbolRightManual.Name = "symbolRightManual";
-			this.symbolRightManual._f108c_ = null;
+			this.symbolRightManual.SymDraw = null;
 			this.symbolRightManual.Size = new Size(50, 38);
 			this.symbolRightManual.TabIndex = 0;
 			this.labelRightManually.AutoSize = true;
@@ -922,17 +922,17 @@ namespace CompCtrls
 			this.checkBoxLeftSpringReturn.CheckedChanged += this.OnOptionChanged;
 			this.symbolLeftMechanical.Location = new Point(6, 71);
 			this.symbolLeftMechanical.Name = "symbolLeftMechanical";
-			this.symbolLeftMechanical._f108c_ = null;
+			this.symbolLeftMechanical.SymDraw = null;
 			this.symbolLeftMechanical.Size = new Size(50, 38);
 			this.symbolLeftMechanical.TabIndex = 2;
 			this.symbolLeftPneumatic.Location = new Point(6, 115);
 			this.symbolLeftPneumatic.Name = "symbolLeftPneumatic";
-			this.symbolLeftPneumatic._f108c_ = null;
+			this.symbolLeftPneumatic.SymDraw = null;
 			this.symbolLeftPneumatic.Size = new Size(50, 38);
 			this.symbolLeftPneumatic.TabIndex = 4;
 			this.symbolLeftManual.Location = new Point(6, 27);
 			this.symbolLeftManual.Name = "symbolLeftManual";
-			this.symbolLeftManual._f108c_ = null;
+			this.symbolLeftManual.SymDraw = null;
 			this.symbolLeftManual.Size = new Size(50, 38);
 			this.symbolLeftManual.TabIndex = 0;
 			this.groupBoxValveBody.Controls.Add(this.groupBoxDominantSignal);
@@ -985,22 +985,22 @@ namespace CompCtrls
 			this.checkBoxDominantSignal.EnabledChanged += this.OnDominantSignalEnabledChanged;
 			this.body4.Location = new Point(179, 19);
 			this.body4.Name = "body4";
-			this.body4._f108c_ = null;
+			this.body4.SymDraw = null;
 			this.body4.Size = new Size(52, 38);
 			this.body4.TabIndex = 3;
 			this.body3.Location = new Point(124, 19);
 			this.body3.Name = "body3";
-			this.body3._f108c_ = null;
+			this.body3.SymDraw = null;
 			this.body3.Size = new Size(52, 38);
 			this.body3.TabIndex = 2;
 			this.body2.Location = new Point(65, 19);
 			this.body2.Name = "body2";
-			this.body2._f108c_ = null;
+			this.body2.SymDraw = null;
 			this.body2.Size = new Size(52, 38);
 			this.body2.TabIndex = 1;
 			this.body1.Location = new Point(6, 19);
 			this.body1.Name = "body1";
-			this.body1._f108c_ = null;
+			this.body1.SymDraw = null;
 			this.body1.Size = new Size(52, 38);
 			this.body1.TabIndex = 0;
 			this.groupBoxInitialPosition.Controls.Add(this.radioInitial4);

@@ -159,17 +159,17 @@ namespace CompCtrls {
 	    // 
 	    this.frictionCanvas.Anchor = (System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
 	    this.frictionCanvas.Location = new System.Drawing.Point(12,64);
-	    this.frictionCanvas._f206_ = ((uint)(10u));
-	    this.frictionCanvas._f207_ = ((uint)(10u));
+	    this.frictionCanvas.SpacingX = ((uint)(10u));
+	    this.frictionCanvas.SpacingY = ((uint)(10u));
 	    this.frictionCanvas.Name = "frictionCanvas";
 	    this.frictionCanvas.Size = new System.Drawing.Size(546,237);
 	    this.frictionCanvas.TabIndex = 10;
-	    this.frictionCanvas._f202_ = true;
-	    this.frictionCanvas._f204_ = 0;
+	    this.frictionCanvas.LinearZoomX = true;
+	    this.frictionCanvas.LogZoomRangeX = 0;
 	    this.frictionCanvas._f11b_ = 0D;
 	    this.frictionCanvas._f11a_ = 0D;
-	    this.frictionCanvas._f203_ = true;
-	    this.frictionCanvas._f205_ = 0;
+	    this.frictionCanvas.LinearZoomY = true;
+	    this.frictionCanvas.LogZoomRangeY = 0;
 	    this.frictionCanvas._f11d_ = 0D;
 	    this.frictionCanvas._f11c_ = 0D;
 	    this.frictionCanvas._f12c_ = false;

@@ -309,7 +309,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            this._f1fb3_._f86_(page);
+                            this._f1fb3_.Search(page);
                         }
                         // The window belongs to the browser thread. Every UI change is marshalled
                         // there through Invoke.

@@ -34,7 +34,7 @@ namespace FluidTools
 				_f942_.items = new System.Collections.ArrayList();
 				_f942_.items.Add(null);
 
-				_f945_._f108c_ = _f944_._f108c_ = _f943_._f108c_ = _f942_._f108c_ = null;
+				_f945_.SymDraw = _f944_.SymDraw = _f943_.SymDraw = _f942_.SymDraw = null;
 				_f945_._f8d0_ = _f944_._f8d0_ = _f943_._f8d0_ = _f942_._f8d0_ = new SymCtrl.CallBackDelegate(OnBodyChanged);
 
 				_f93e_._f8d0_ = _f932_._f8d0_ = _f93d_._f8d0_ = _f930_._f8d0_ = _f93c_._f8d0_ = _f92e_._f8d0_ = new SymCtrl.CallBackDelegate(OnActuatorChanged);
@@ -57,8 +57,8 @@ namespace FluidTools
 				_f92e_.items = new System.Collections.ArrayList();
 				_f92e_.items.Add(null);
 
-				_f93e_._f108c_ = _f93d_._f108c_ = _f93c_._f108c_ = null;
-				_f932_._f108c_ = _f930_._f108c_ = _f92e_._f108c_ = null;
+				_f93e_.SymDraw = _f93d_.SymDraw = _f93c_.SymDraw = null;
+				_f932_.SymDraw = _f930_.SymDraw = _f92e_.SymDraw = null;
 
 				_f93b_.Checked = _f939_.Checked = _f93a_.Checked = _f938_.Checked = false;
 				_f934_.Checked = _f92c_.Checked = _f931_.Checked = _f92d_.Checked = false;
@@ -170,7 +170,7 @@ namespace FluidTools
 						{
 							if (nth_branch == 1)
 							{
-								_f945_._f108c_ = dict[layer.name];
+								_f945_.SymDraw = dict[layer.name];
 								// A body counts as the active branch when its x lies within 2
 								// units of the CON layer, e.g. a CON offset of 40 and a body at
 								// 41.5 gives true.
@@ -178,17 +178,17 @@ namespace FluidTools
 							}
 							else if (nth_branch == 2)
 							{
-								_f944_._f108c_ = dict[layer.name];
+								_f944_.SymDraw = dict[layer.name];
 								_f948_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							else if (nth_branch == 3)
 							{
-								_f943_._f108c_ = dict[layer.name];
+								_f943_.SymDraw = dict[layer.name];
 								_f947_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							else if (nth_branch == 4)
 							{
-								_f942_._f108c_ = dict[layer.name];
+								_f942_.SymDraw = dict[layer.name];
 								_f946_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							nth_branch++;
@@ -196,17 +196,17 @@ namespace FluidTools
 						}
 						if (layer.name.StartsWith("AMANL"))
 						{
-							_f93e_._f108c_ = dict[layer.name];
+							_f93e_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
 						{
-							_f93d_._f108c_ = dict[layer.name];
+							_f93d_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("AMECHL"))
 						{
-							_f93c_._f108c_ = dict[layer.name];
+							_f93c_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("SPL"))		//seat
@@ -252,17 +252,17 @@ namespace FluidTools
 
 						if (layer.name.StartsWith("AMANR"))
 						{
-							_f932_._f108c_ = dict[layer.name];
+							_f932_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
 						{
-							_f930_._f108c_ = dict[layer.name];
+							_f930_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("AMECHR"))
 						{
-							_f92e_._f108c_ = dict[layer.name];
+							_f92e_.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("SPR"))		//seat
@@ -315,23 +315,23 @@ namespace FluidTools
 					switch (init)
 					{
 						case 1:
-							_f949_.Checked = _f945_._f108c_ != null;
+							_f949_.Checked = _f945_.SymDraw != null;
 							break;
 						case 2:
-							_f948_.Checked = _f944_._f108c_ != null;
+							_f948_.Checked = _f944_.SymDraw != null;
 							break;
 						case 3:
-							_f947_.Checked = _f943_._f108c_ != null;
+							_f947_.Checked = _f943_.SymDraw != null;
 							break;
 						case 4:
-							_f946_.Checked = _f942_._f108c_ != null;
+							_f946_.Checked = _f942_.SymDraw != null;
 							break;
 					}
 				}
 
-				if (_f945_._f108c_ == null)
+				if (_f945_.SymDraw == null)
 				{
-					_f945_._f108c_ = (GalriVia.FTComponent)_f945_.items[0];
+					_f945_.SymDraw = (GalriVia.FTComponent)_f945_.items[0];
 				}
 
 				// External support and both exhaust options apply only when a plate or pilot plate
@@ -355,13 +355,13 @@ namespace FluidTools
 				checkBoxDominantSignal.Enabled = IsDomeAllowed();
 
 
-				_f948_.Enabled = _f944_._f108c_ != null;
-				_f947_.Enabled = _f943_._f108c_ != null;
-				_f946_.Enabled = _f942_._f108c_ != null;
+				_f948_.Enabled = _f944_.SymDraw != null;
+				_f947_.Enabled = _f943_.SymDraw != null;
+				_f946_.Enabled = _f942_.SymDraw != null;
 
 
-				if (_f945_._f108c_ == null)
-					_f945_._f108c_ = (GalriVia.FTComponent)_f945_.items[0];
+				if (_f945_.SymDraw == null)
+					_f945_.SymDraw = (GalriVia.FTComponent)_f945_.items[0];
 
 				_f945_.Setup();
 				_f944_.Setup();
@@ -389,8 +389,8 @@ namespace FluidTools
 			try
 			{
 				return _f93a_.Checked || _f931_.Checked ||
-					(_f93d_._f108c_ != null && _f93d_._f108c_.HasOnlyPneumaticHydraulicComponents) ||
-					(_f930_._f108c_ != null && _f930_._f108c_.HasOnlyPneumaticHydraulicComponents);
+					(_f93d_.SymDraw != null && _f93d_.SymDraw.HasOnlyPneumaticHydraulicComponents) ||
+					(_f930_.SymDraw != null && _f930_.SymDraw.HasOnlyPneumaticHydraulicComponents);
 			}
 			catch { }
 
@@ -435,16 +435,16 @@ namespace FluidTools
 			branch2Active,
 			branch3Active,
 			branch4Active,
-			_f93e_._f108c_,
-			_f932_._f108c_,
-			_f93d_._f108c_,
-			_f930_._f108c_,
-			_f93c_._f108c_,
-			_f92e_._f108c_,
-			_f945_._f108c_,
-			_f944_._f108c_,
-			_f943_._f108c_,
-			_f942_._f108c_
+			_f93e_.SymDraw,
+			_f932_.SymDraw,
+			_f93d_.SymDraw,
+			_f930_.SymDraw,
+			_f93c_.SymDraw,
+			_f92e_.SymDraw,
+			_f945_.SymDraw,
+			_f944_.SymDraw,
+			_f943_.SymDraw,
+			_f942_.SymDraw
 			);
 		}
 
@@ -501,21 +501,21 @@ namespace FluidTools
 		{
 			if (body == _f944_)
 			{
-				if (_f944_._f108c_ == null)
+				if (_f944_.SymDraw == null)
 					_f948_.Checked = false;
-				_f948_.Enabled = _f944_._f108c_ != null;
+				_f948_.Enabled = _f944_.SymDraw != null;
 			}
 			else if (body == _f943_)
 			{
-				if (_f943_._f108c_ == null)
+				if (_f943_.SymDraw == null)
 					_f947_.Checked = false;
-				_f947_.Enabled = _f943_._f108c_ != null;
+				_f947_.Enabled = _f943_.SymDraw != null;
 			}
 			else if (body == _f942_)
 			{
-				if (_f942_._f108c_ == null)
+				if (_f942_.SymDraw == null)
 					_f946_.Checked = false;
-				_f946_.Enabled = _f942_._f108c_ != null;
+				_f946_.Enabled = _f942_.SymDraw != null;
 			}
 
 			// At least one branch is always marked active; when the others are off, branch 1 is

@@ -7,13 +7,9 @@ namespace FluidTools
 	/// </summary>
 	public partial class ProjectTreeView
 	{
-		public void _f24bd_(ImageList image_list) { SetImageList(image_list); }
 		public GalriVia.FTTreeNode _f244e_ { get { return SelectedProjectNode; } }
 		public GalriVia.FTCircuit _f244f_ { get { return SelectedCircuit; } }
-		public GalriVia.FTObject _f24bf_ { get { return SelectedObject; } }
 		public long _f2450_ { get { return SelectedObjectID; } }
-		public void _c11d_(GalriVia.FTCircuit circ) { SelectCircuit(circ); }
-		public void _f24c2_(long id) { SelectObject(id); }
 		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options) { return Refill(project, types, filter, search_options); }
 
 		public partial class TreeItem

@@ -696,10 +696,10 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
-                                        subCell.MinWidth = sizeColl._f83f_;
-                                        subCell.MaxWidth = sizeColl._f83e_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
+                                        subCell.MinWidth = sizeColl.DescriptionMin;
+                                        subCell.MaxWidth = sizeColl.DescriptionMax;
                                     }
                                     subCell.Type = CellKind.LabelCell;
                                     subCell.Role = CellRole.DescriptionCell;
@@ -743,10 +743,10 @@ IsBuilding = false;
                                             subCell.valueButtonShown = showButton;
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
                                         subCell.MinWidth = sizeColl._f83d_;
-                                        subCell.MaxWidth = sizeColl._f836_;
+                                        subCell.MaxWidth = sizeColl.ValueMax;
                                     }
                                     subCell.Role = CellRole.ValueCell;
 
@@ -769,10 +769,10 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
-                                        subCell.MinWidth = sizeColl._f835_;
-                                        subCell.MaxWidth = sizeColl._f834_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
+                                        subCell.MinWidth = sizeColl.MinMaxMin;
+                                        subCell.MaxWidth = sizeColl.MinMaxMax;
                                     }
                                     subCell.Type = CellKind.LabelCell;
                                     subCell.Role = CellRole.MinMaxCell;
@@ -803,10 +803,10 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
-                                        subCell.MinWidth = sizeColl._f837_;
-                                        subCell.MaxWidth = sizeColl._f838_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
+                                        subCell.MinWidth = sizeColl.UnitMin;
+                                        subCell.MaxWidth = sizeColl.UnitMax;
                                     }
                                     subCell.Role = CellRole.UnitCell;
                                 }
@@ -824,10 +824,10 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
-                                        subCell.MinWidth = sizeColl._f839_;
-                                        subCell.MaxWidth = sizeColl._f83a_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
+                                        subCell.MinWidth = sizeColl.ShowMin;
+                                        subCell.MaxWidth = sizeColl.ShowMax;
                                     }
                                     subCell.Type = CellKind._c42b_; // checkbox
                                     subCell.Role = CellRole.ShowCell;
@@ -846,10 +846,10 @@ IsBuilding = false;
                                         }
                                     }
                                     if (sizeColl != null) {
-                                        subCell.MinHeight = sizeColl._f841_;
-                                        subCell.MaxHeight = sizeColl._f840_;
-                                        subCell.MinWidth = sizeColl._f83b_;
-                                        subCell.MaxWidth = sizeColl._f83c_;
+                                        subCell.MinHeight = sizeColl.HeightMin;
+                                        subCell.MaxHeight = sizeColl.HeightMax;
+                                        subCell.MinWidth = sizeColl.ButtonMin;
+                                        subCell.MaxWidth = sizeColl.ButtonMax;
                                     }
                                     subCell.Type = CellKind._c42a_; // Button
                                     subCell.Role = CellRole._c42a_;

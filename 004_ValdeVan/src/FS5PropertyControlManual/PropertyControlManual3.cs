@@ -73,20 +73,7 @@ namespace FS5PropertyControlManual {
         public int HeightMin { get => heightMin; set => heightMin = value; }
 
         // The names the table builder uses for these bounds.
-        public int _f834_ => MinMaxMax;
-        public int _f835_ => MinMaxMin;
-        public int _f836_ => ValueMax;
-        public int _f837_ => UnitMin;
-        public int _f838_ => UnitMax;
-        public int _f839_ => ShowMin;
-        public int _f83a_ => ShowMax;
-        public int _f83b_ => ButtonMin;
-        public int _f83c_ => ButtonMax;
         public int _f83d_ => ValueMin;
-        public int _f83e_ => DescriptionMax;
-        public int _f83f_ => DescriptionMin;
-        public int _f840_ => HeightMax;
-        public int _f841_ => HeightMin;
 
         #endregion
 

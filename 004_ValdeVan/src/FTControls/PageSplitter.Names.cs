@@ -3,15 +3,9 @@ namespace FTControls
     // The splitter's properties under the names the drawing view uses.
     public partial class PageSplitter
     {
-        public double[] _f2b55_ { get { return Stops; } set { Stops = value; } }
-        public string[] _f2b56_ { get { return StopTexts; } set { StopTexts = value; } }
-        public string _f2b57_ { get { return StopsFontName; } set { StopsFontName = value; } }
-        public double _f2b58_ { get { return StopsFontSize; } set { StopsFontSize = value; } }
         public bool _fdb8_ { get { return SplitDualPageDraw; } }
         public bool _f2b52_ { get { return AdjustStopsOnPageSource; } set { AdjustStopsOnPageSource = value; } }
         public bool _f2b54_ { get { return RedrawOnPageSource; } set { RedrawOnPageSource = value; } }
-        public System.Drawing.FontStyle _f2b59_ { get { return StopsFontStyle; } set { StopsFontStyle = value; } }
-        public System.Drawing.Color _f2b5a_ { get { return StopsFontColor; } set { StopsFontColor = value; } }
         public System.Windows.Forms.ToolStrip _f2b74_ { get { return panel; } }
         public System.Windows.Forms.Panel _f2b75_ { get { return panelSource; } }
         public System.Windows.Forms.ToolStripSeparator _f2b76_ { get { return toolStripSeparatorSource; } }

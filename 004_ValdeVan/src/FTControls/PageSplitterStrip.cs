@@ -97,7 +97,7 @@ namespace FTControls
         /// </summary>
         public bool MoveStop(int index, double position)
         {
-            double[] t = _splitter._f2b55_;
+            double[] t = _splitter.Stops;
             bool b = true;
             int j = t.Length - 1;
             if (index < 0)
@@ -224,7 +224,7 @@ namespace FTControls
         private bool HitTestStop(ref double z, out int i, double tolerance)
         {
             i = -1;
-            var endpoints = _splitter._f2b55_;
+            var endpoints = _splitter.Stops;
             if (endpoints == null)
                 return false;
             double zoom = _splitter.Zoom;
@@ -270,17 +270,17 @@ namespace FTControls
         {
             _f6703_();
             // While dragging, the preview stops are drawn in place of the committed stops.
-            var endpoints = _dragStops ?? _splitter._f2b55_;
+            var endpoints = _dragStops ?? _splitter.Stops;
             if (endpoints == null)
                 return;
             int n = endpoints.Length;
             double zoom = _splitter.Zoom;
             double offset = _splitter.Offset;
-            var label = _splitter._f2b56_;
-            var labelsFont = _splitter._f2b57_;
-            var labelsFontSize = _splitter._f2b58_;
-            var labelsFontStyle = _splitter._f2b59_;
-            var labelsColor = _splitter._f2b5a_;
+            var label = _splitter.StopTexts;
+            var labelsFont = _splitter.StopsFontName;
+            var labelsFontSize = _splitter.StopsFontSize;
+            var labelsFontStyle = _splitter.StopsFontStyle;
+            var labelsColor = _splitter.StopsFontColor;
             double a, b;
             if (_splitter.Horizontal)
             {
@@ -383,7 +383,7 @@ namespace FTControls
             _f66f2_ = Mode._e225_;
             double a = _splitter.Horizontal ? args.X : args.Y;
             var f = _f6733_;
-            var endpoints = _splitter._f2b55_;
+            var endpoints = _splitter.Stops;
             if (endpoints == null)
                 return 0;
             double zoom = _splitter.Zoom;
@@ -490,11 +490,11 @@ namespace FTControls
             a /= _splitter.Zoom;
             // When the ends are locked, an inner stop's target is kept 8 units inside the current
             // first and last stops before being passed to the move method.
-            if (!_f2b54_ && _dragIndex >= 0 && _dragIndex < _splitter._f2b55_.Length)
+            if (!_f2b54_ && _dragIndex >= 0 && _dragIndex < _splitter.Stops.Length)
             {
-                double min = _splitter._f2b55_[0] + 8;
-                double max = _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8;
-                double newPosition = _splitter._f2b55_[_dragIndex] + p - a;
+                double min = _splitter.Stops[0] + 8;
+                double max = _splitter.Stops[_splitter.Stops.Length - 1] - 8;
+                double newPosition = _splitter.Stops[_dragIndex] + p - a;
                 if (newPosition < min)
                     newPosition = min;
                 if (newPosition > max)
@@ -505,20 +505,20 @@ namespace FTControls
             {
                 MoveStop(_dragIndex, p);
             }
-            else if (_dragIndex >= _splitter._f2b55_.Length)
+            else if (_dragIndex >= _splitter.Stops.Length)
             {
-                MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + p - a);
+                MoveStop(_dragIndex, _splitter.Stops[_dragIndex - 1] + (ButtonsLength() + 8) + p - a);
             }
             else
             {
-                MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex] + p - a);
+                MoveStop(_dragIndex, _splitter.Stops[_dragIndex] + p - a);
             }
             // The result is committed as a copy so that later previews cannot change the
             // splitter's array. The callback sees only the committed stops.
-            _splitter._f2b55_ = (double[])_dragStops.Clone();
+            _splitter.Stops = (double[])_dragStops.Clone();
             if (_splitter.StopChangedCallback != null)
             {
-                _splitter.StopChangedCallback(_splitter, _splitter._f2b55_);
+                _splitter.StopChangedCallback(_splitter, _splitter.Stops);
             }
             _f66fd_();
             _dragStops = null;
@@ -552,7 +552,7 @@ namespace FTControls
                 d = Cursors.NoMoveVert;
             }
             var f2 = _f6733_;
-            var endpoints = _splitter._f2b55_;
+            var endpoints = _splitter.Stops;
             if (object.ReferenceEquals(f, this))
             {
                 // Both the position and the start point are turned into stop units before any
@@ -585,28 +585,28 @@ namespace FTControls
                 }
                 else
                 {
-                    if (_dragIndex >= _splitter._f2b55_.Length)
+                    if (_dragIndex >= _splitter.Stops.Length)
                     {
                         // For the trailing handle, the target is rebuilt from the last stop plus
                         // the button area and gap. The move method then takes that amount off
                         // again.
-                        c = MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex - 1] + (ButtonsLength() + 8) + a - tg);
+                        c = MoveStop(_dragIndex, _splitter.Stops[_dragIndex - 1] + (ButtonsLength() + 8) + a - tg);
                     }
                     else
                     {
-                        if (!_f2b54_ && _splitter._f2b55_[_dragIndex] + a - tg < _splitter._f2b55_[0] + 8)
+                        if (!_f2b54_ && _splitter.Stops[_dragIndex] + a - tg < _splitter.Stops[0] + 8)
                         {
-                            c = MoveStop(_dragIndex, _splitter._f2b55_[0] + 8);
+                            c = MoveStop(_dragIndex, _splitter.Stops[0] + 8);
                         }
                         else
                         {
-                            if (!_f2b54_ && _splitter._f2b55_[_dragIndex] + a - tg > _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8)
+                            if (!_f2b54_ && _splitter.Stops[_dragIndex] + a - tg > _splitter.Stops[_splitter.Stops.Length - 1] - 8)
                             {
-                                c = MoveStop(_dragIndex, _splitter._f2b55_[_splitter._f2b55_.Length - 1] - 8);
+                                c = MoveStop(_dragIndex, _splitter.Stops[_splitter.Stops.Length - 1] - 8);
                             }
                             else
                             {
-                                c = MoveStop(_dragIndex, _splitter._f2b55_[_dragIndex] + a - tg);
+                                c = MoveStop(_dragIndex, _splitter.Stops[_dragIndex] + a - tg);
                             }
                         }
                     }

@@ -7,12 +7,6 @@ namespace FT_FunctionDiagram
     {
         /// <summary>The type the next inserted signal gets (LastSignalType).</summary>
         public static int _f56c6_ { get => LastSignalType; set => LastSignalType = value; }
-        public double _f56c7_() => GetXConn();
-        public void _f56c8_(double x) => SetXConn(x);
-        public double _f56c9_() => GetYConn();
-        public void _f56ca_(double y) => SetYConn(y);
-        public int _f56cb_() => GetSignalType();
-        public void _f56cc_(int type, bool changeXY = true) => SetSignalType(type, changeXY);
         public DsdLineConnector _f2d63_() => GetPort();
         public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => Read(tokens, ref pos, objectOfId);
 

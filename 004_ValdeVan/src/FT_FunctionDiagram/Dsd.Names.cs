@@ -124,25 +124,12 @@ namespace FT_FunctionDiagram
         public bool _f55b8_ { get => currentFormatTexts; set => currentFormatTexts = value; }
         public bool _f55bb_ { get => currentTextWrap; set => currentTextWrap = value; }
         public int _f55c9_() => GetMaxSteps();
-        public void _f55ca_(int n) => SetMaxSteps(n);
         public double _f55cc_() => GetStepWidth();
         public void _f55cd_(double w) => SetStepWidth(w);
         public int _f55cf_() => GetNumOfDescriptionColumns();
         public void _f55d0_(int n) => SetNumOfDescriptionColumns(n);
         public double _f55d1_() => GetDescriptionWidth();
-        public void _f55d2_(double w) => SetDescriptionWidth(w);
-        public int _f55d3_() => GetSeparatorSteps();
-        public void _f55d4_(int n) => SetSeparatorSteps(n);
-        public int _f55d5_() => GetSeparatorStart();
-        public void _f55d6_(int n) => SetSeparatorStart(n);
-        public double _f55d7_() => GetRowHeight();
-        public void _f55d8_(double h) => SetRowHeight(h);
-        public void _f55dc_() => DuplicateRow();
-        public bool _f55e8_(int rowNo1, int rowNo2) => SwapRows(rowNo1, rowNo2);
         public void _f55f0_() => UpdateFromRows();
-        public void _f55f6_() => DistributeDescriptionColumns();
-        public Color _f55f7_() => GetDiagramGridColor();
-        public void _f55f8_(Color color) => SetDiagramGridColor(color);
 
         // The names under which the texts, signals and rows call the diagram.
         public static void SetCursor(int mode) => SetCursorMode(mode);

@@ -901,7 +901,7 @@ namespace FT_FunctionDiagram
       }
       // The index is read before deletion, so the row that moves into that position can be
       // selected afterwards.
-      int n = row._f5689_();
+      int n = row.GetRowIndex();
 
       row.Delete_GObject();
       // Selects the row that follows. If the deleted row was the last one, the selection is
@@ -1574,7 +1574,7 @@ namespace FT_FunctionDiagram
         _f5825_(ref x, ref y, row);			// gemäß Kodierungssystem
         DiagramSignal cir = new DiagramSignal(true);
         GetCurrent()._f581b_(cir, 0);
-        cir._f56cc_(DiagramSignal._f56c6_, true);
+        cir.SetSignalType(DiagramSignal._f56c6_, true);
 
         if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {

@@ -10,7 +10,6 @@ namespace FT_FunctionDiagram
         public DsdDescriptionColumn GetTextBoxRow() => GetDescriptionColumn();
         public DsdDiagramColumn _f5688_() => GetDiagramColumn();
         public DsdDiagramColumn GetDiagram() => GetDiagramColumn();
-        public int _f5689_() => GetRowIndex();
         public double _f55d1_() => GetDescriptionWidth();
 
         /// <summary>

@@ -1825,8 +1825,8 @@ namespace FT_FunctionDiagram
 
                     DsdSignalLine line = Dsd._f55ee_();
 
-                    double connX = conn._f56c7_();
-                    double connY = conn._f56c9_();
+                    double connX = conn.GetXConn();
+                    double connY = conn.GetYConn();
 
                     conn._f5825_(ref connX, ref connY, this);
 
@@ -2109,8 +2109,8 @@ namespace FT_FunctionDiagram
 
                         double endY = py;
 
-                        px = line._f56c7_();
-                        py = line._f56c9_();
+                        px = line.GetXConn();
+                        py = line.GetYConn();
                         line._f5825_(ref px, ref py, Dsd._f5607_());
 
                         double bendX = px;
@@ -2693,8 +2693,8 @@ namespace FT_FunctionDiagram
                 // y, and links the line to the connector's connection in both directions.
                 if (isSignalConnector && pointsRefObject is DiagramSignal conSigEvent)
                 {
-                    xP = conSigEvent._f56c7_();
-                    yP = conSigEvent._f56c9_();
+                    xP = conSigEvent.GetXConn();
+                    yP = conSigEvent.GetYConn();
 
                     conSigEvent._f5825_(ref xP, ref yP, dsd);
 

@@ -262,7 +262,7 @@ namespace FluidTools
                     // below, that selection overrides it.
                     if (connector._f3a9d_)
                     {
-                        symbolSelector._f108c_ = T0;
+                        symbolSelector.SymDraw = T0;
                     }
 
                     GalriVia.FTComponent cred = connector._f3ab0_(circ.Components);
@@ -272,33 +272,33 @@ namespace FluidTools
                         // so the selector shows the existing choice.
                         if (GalriVia.FTCompare.LabelEqual(comp, cred))
                         {
-                            symbolSelector._f108c_ = comp;
+                            symbolSelector.SymDraw = comp;
                         }
                         else if (T0w != null && GalriVia.FTCompare.LabelEqual(T0w, cred))
                         {
-                            symbolSelector._f108c_ = T0w;
+                            symbolSelector.SymDraw = T0w;
                         }
                         else if (T1 != null && GalriVia.FTCompare.LabelEqual(T1, cred))
                         {
                             // A match on T1 selects T0w, because T1 is the inserted form of T0w
                             // (see Term_wo_Pin).
-                            symbolSelector._f108c_ = T0w;
+                            symbolSelector.SymDraw = T0w;
                         }
                         else if (T2 != null && GalriVia.FTCompare.LabelEqual(T2, cred))
                         {
-                            symbolSelector._f108c_ = T2;
+                            symbolSelector.SymDraw = T2;
                         }
                         else if (T3 != null && GalriVia.FTCompare.LabelEqual(T3, cred))
                         {
-                            symbolSelector._f108c_ = T3;
+                            symbolSelector.SymDraw = T3;
                         }
                         else if (T4 != null && GalriVia.FTCompare.LabelEqual(T4, cred))
                         {
-                            symbolSelector._f108c_ = T4;
+                            symbolSelector.SymDraw = T4;
                         }
                         else if (fitting != null && GalriVia.FTCompare.LabelEqual(fitting, cred))
                         {
-                            symbolSelector._f108c_ = fitting;
+                            symbolSelector.SymDraw = fitting;
                         }
 
                         // An existing terminator enables the properties button even before the
@@ -447,7 +447,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.FTComponent cred = symbolSelector._f108c_;
+                GalriVia.FTComponent cred = symbolSelector.SymDraw;
                 if (cred != null && TermType.ContainsKey(cred))
                 {
                     // Terminators of type _e1d2_ have no properties of their own, so the button
@@ -643,19 +643,19 @@ namespace FluidTools
                 connector.component.GraphProps.SymbolConnectsToBlindPlug(connector, false);
 
                 GalriVia.FTComponent termConnect = null;
-                if (symbolSelector._f108c_ != null)
+                if (symbolSelector.SymDraw != null)
                 {
-                    termConnect = symbolSelector._f108c_.Clone(true, true, true);
+                    termConnect = symbolSelector.SymDraw.Clone(true, true, true);
 
-                    if (Term_wo_Pin.ContainsKey(symbolSelector._f108c_))
+                    if (Term_wo_Pin.ContainsKey(symbolSelector.SymDraw))
                     {
-                        termConnect = Term_wo_Pin[symbolSelector._f108c_].Clone(true, true, true);
+                        termConnect = Term_wo_Pin[symbolSelector.SymDraw].Clone(true, true, true);
                     }
 
                     if (connector._f3a9d_)
                     {
                         // Calls RemoveFlowMarker on the connector unless the new choice is of type _e1d2_.
-                        if (!TermType.ContainsKey(symbolSelector._f108c_) || TermType[symbolSelector._f108c_] != GalriVia.FTConnector._f3a9b_._e1d2_)
+                        if (!TermType.ContainsKey(symbolSelector.SymDraw) || TermType[symbolSelector.SymDraw] != GalriVia.FTConnector._f3a9b_._e1d2_)
                         {
                             connector.RemoveFlowMarker();
                         }
@@ -730,7 +730,7 @@ namespace FluidTools
                             termConnect.designation = cexist.designation;
                         }
 
-                        if (TermType.ContainsKey(symbolSelector._f108c_) && TermType[symbolSelector._f108c_] == GalriVia.FTConnector._f3a9b_._e1d2_)
+                        if (TermType.ContainsKey(symbolSelector.SymDraw) && TermType[symbolSelector.SymDraw] == GalriVia.FTConnector._f3a9b_._e1d2_)
                         {
                             connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
                             connector.AddFlowMarker(circ.basic_unit, false);
@@ -738,9 +738,9 @@ namespace FluidTools
                         else if (termConnect.ClassType != GalriVia.FTObject.ObjectType.NA)
                         {
                             GalriVia.FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
-                            if (TermType.ContainsKey(symbolSelector._f108c_))
+                            if (TermType.ContainsKey(symbolSelector.SymDraw))
                             {
-                                connector._f3a9c_ = TermType[symbolSelector._f108c_];
+                                connector._f3a9c_ = TermType[symbolSelector.SymDraw];
                             }
                             else
                             {
@@ -1103,7 +1103,7 @@ namespace FluidTools
             // 
             this.symbolSelector.Location = new System.Drawing.Point(68, 37);
             this.symbolSelector.Name = "symbolSelector";
-            this.symbolSelector._f108c_ = null;
+            this.symbolSelector.SymDraw = null;
             this.symbolSelector.Size = new System.Drawing.Size(68, 38);
             this.symbolSelector.TabIndex = 0;
             // 

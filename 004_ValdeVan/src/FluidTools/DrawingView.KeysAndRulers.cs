@@ -398,16 +398,16 @@ namespace FluidTools
 					// divided by zoom.
 					pageSplitterH.Offset = scroll.X / zoom;
 					pageSplitterH.Zoom = zoom;
-					pageSplitterH._f2b55_ = _fdac_._f2edb_._f3478_;
-					pageSplitterH._f2b56_ = _fdac_._f2edb_._f3479_;
+					pageSplitterH.Stops = _fdac_._f2edb_._f3478_;
+					pageSplitterH.StopTexts = _fdac_._f2edb_._f3479_;
 				}
 				if (SplitterPanelV.Visible)
 				{
 					Point scroll = _fe61_;
 					pageSplitterV.Offset = scroll.Y / zoom;
 					pageSplitterV.Zoom = zoom;
-					pageSplitterV._f2b55_ = _fdac_._f2edb_._f3476_;
-					pageSplitterV._f2b56_ = _fdac_._f2edb_._f3477_;
+					pageSplitterV.Stops = _fdac_._f2edb_._f3476_;
+					pageSplitterV.StopTexts = _fdac_._f2edb_._f3477_;
 				}
 			}
 			catch
@@ -672,7 +672,7 @@ namespace FluidTools
 					}
 					string[] names = GalriVia.PageDivisionData.MakeEnumStrings(tab_stops.Length - 1, first, fix, alpha, new_pd._f2a37_);
 					new_pd._f3479_ = names;
-					pageSplitterH._f2b56_ = new_pd._f3479_;
+					pageSplitterH.StopTexts = new_pd._f3479_;
 				}
 				else if (sender == pageSplitterV)
 				{
@@ -687,7 +687,7 @@ namespace FluidTools
 					}
 					string[] names = GalriVia.PageDivisionData.MakeEnumStrings(tab_stops.Length - 1, first, fix, alpha, new_pd._f2a37_);
 					new_pd._f3477_ = names;
-					pageSplitterV._f2b56_ = new_pd._f3477_;
+					pageSplitterV.StopTexts = new_pd._f3477_;
 				}
 			}
 			catch

@@ -913,17 +913,17 @@ namespace FluidTools
 
 				pageSplitterH.StopChangedCallback = new FTControls.PageSplitter.StopsChangedCallbackDelegate(StopsChanged);
 
-                pageSplitterH._f2b55_ = _fdac_._f2edb_._f3478_; 
-				pageSplitterH._f2b56_ = _fdac_._f2edb_._f3479_; 
-				pageSplitterH._f2b57_ = pageSplitterV.Font.Name; 
-				pageSplitterH._f2b58_ = pageSplitterV.Font.Size; 
+                pageSplitterH.Stops = _fdac_._f2edb_._f3478_; 
+				pageSplitterH.StopTexts = _fdac_._f2edb_._f3479_; 
+				pageSplitterH.StopsFontName = pageSplitterV.Font.Name; 
+				pageSplitterH.StopsFontSize = pageSplitterV.Font.Size; 
  
 				pageSplitterV.StopChangedCallback = new FTControls.PageSplitter.StopsChangedCallbackDelegate(StopsChanged);
 
-				pageSplitterV._f2b55_ = _fdac_._f2edb_._f3476_; 
-				pageSplitterV._f2b56_ = _fdac_._f2edb_._f3477_; 
-				pageSplitterV._f2b57_ = pageSplitterV.Font.Name; 
-				pageSplitterV._f2b58_ = pageSplitterV.Font.Size; 
+				pageSplitterV.Stops = _fdac_._f2edb_._f3476_; 
+				pageSplitterV.StopTexts = _fdac_._f2edb_._f3477_; 
+				pageSplitterV.StopsFontName = pageSplitterV.Font.Name; 
+				pageSplitterV.StopsFontSize = pageSplitterV.Font.Size; 
  
 				/* set position of rulers and splitter */
 				int left = RulerV.Visible ? RulerV.Width : 0; 

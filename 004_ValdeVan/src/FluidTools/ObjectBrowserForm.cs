@@ -242,12 +242,12 @@ namespace FluidTools
     public GalriVia.FTCircuit _f244f_
     {
       get { return CurrentTreeView._f244f_; }
-      set { CurrentTreeView._c11d_( value ); }
+      set { CurrentTreeView.SelectCircuit( value ); }
     }
     public long _f2450_
     {
       get { return CurrentTreeView._f2450_; }
-      set { CurrentTreeView._f24c2_( value ); }
+      set { CurrentTreeView.SelectObject( value ); }
    }
 
     TabPage GetTabPage( GalriVia.FTProject prj )
@@ -375,7 +375,7 @@ namespace FluidTools
             imageList1 = scaledList;
           }
 
-          treeView._f24bd_( imageList1 );
+          treeView.SetImageList( imageList1 );
         }
         else
           treeView = (ProjectTreeView)page.Tag;
@@ -514,7 +514,7 @@ namespace FluidTools
     {
       try
       {
-        GalriVia.FTObject obj = CurrentTreeView._f24bf_;
+        GalriVia.FTObject obj = CurrentTreeView.SelectedObject;
         if( obj!=null )
         {
           if( obj is GalriVia.FTComponent ) 
@@ -532,7 +532,7 @@ namespace FluidTools
     { 
       try
       {
-        GalriVia.FTObject obj = CurrentTreeView._f24bf_;
+        GalriVia.FTObject obj = CurrentTreeView.SelectedObject;
         GalriVia.FTProject prj = _f244d_;
         if( obj!=null && prj!=null )
         {
@@ -579,7 +579,7 @@ namespace FluidTools
 
       try
       {
-        GalriVia.FTObject obj = CurrentTreeView._f24bf_;
+        GalriVia.FTObject obj = CurrentTreeView.SelectedObject;
         GalriVia.FTProject prj = _f244d_;
         if( obj!=null && prj!=null )
         {
@@ -901,7 +901,7 @@ namespace FluidTools
     {
       try
       {
-        GalriVia.FTObject obj = CurrentTreeView._f24bf_;
+        GalriVia.FTObject obj = CurrentTreeView.SelectedObject;
         GalriVia.FTProject prj = _f244d_;
         if( obj!=null && prj!=null )
         {

@@ -2531,7 +2531,7 @@ namespace FluidTools
             // 
             this._f92e_.Location = new System.Drawing.Point(6, 71);
             this._f92e_.Name = "_f92e_";
-            this._f92e_._f108c_ = null;
+            this._f92e_.SymDraw = null;
             this._f92e_.Size = new System.Drawing.Size(50, 38);
             this._f92e_.TabIndex = 2;
             // 
@@ -2548,7 +2548,7 @@ namespace FluidTools
             // 
             this._f930_.Location = new System.Drawing.Point(6, 115);
             this._f930_.Name = "_f930_";
-            this._f930_._f108c_ = null;
+            this._f930_.SymDraw = null;
             this._f930_.Size = new System.Drawing.Size(50, 38);
             this._f930_.TabIndex = 4;
             // 
@@ -2577,7 +2577,7 @@ namespace FluidTools
             // 
             this._f932_.Location = new System.Drawing.Point(6, 27);
             this._f932_.Name = "_f932_";
-            this._f932_._f108c_ = null;
+            this._f932_.SymDraw = null;
             this._f932_.Size = new System.Drawing.Size(50, 38);
             this._f932_.TabIndex = 0;
             // 
@@ -2733,7 +2733,7 @@ namespace FluidTools
             // 
             this._f93c_.Location = new System.Drawing.Point(6, 71);
             this._f93c_.Name = "_f93c_";
-            this._f93c_._f108c_ = null;
+            this._f93c_.SymDraw = null;
             this._f93c_.Size = new System.Drawing.Size(50, 38);
             this._f93c_.TabIndex = 2;
             // 
@@ -2741,7 +2741,7 @@ namespace FluidTools
             // 
             this._f93d_.Location = new System.Drawing.Point(6, 115);
             this._f93d_.Name = "_f93d_";
-            this._f93d_._f108c_ = null;
+            this._f93d_.SymDraw = null;
             this._f93d_.Size = new System.Drawing.Size(50, 38);
             this._f93d_.TabIndex = 4;
             // 
@@ -2749,7 +2749,7 @@ namespace FluidTools
             // 
             this._f93e_.Location = new System.Drawing.Point(6, 27);
             this._f93e_.Name = "_f93e_";
-            this._f93e_._f108c_ = null;
+            this._f93e_.SymDraw = null;
             this._f93e_.Size = new System.Drawing.Size(50, 38);
             this._f93e_.TabIndex = 0;
             // 
@@ -2820,7 +2820,7 @@ namespace FluidTools
             // 
             this._f942_.Location = new System.Drawing.Point(179, 19);
             this._f942_.Name = "_f942_";
-            this._f942_._f108c_ = null;
+            this._f942_.SymDraw = null;
             this._f942_.Size = new System.Drawing.Size(52, 38);
             this._f942_.TabIndex = 3;
             // 
@@ -2828,7 +2828,7 @@ namespace FluidTools
             // 
             this._f943_.Location = new System.Drawing.Point(124, 19);
             this._f943_.Name = "_f943_";
-            this._f943_._f108c_ = null;
+            this._f943_.SymDraw = null;
             this._f943_.Size = new System.Drawing.Size(52, 38);
             this._f943_.TabIndex = 2;
             // 
@@ -2836,7 +2836,7 @@ namespace FluidTools
             // 
             this._f944_.Location = new System.Drawing.Point(65, 19);
             this._f944_.Name = "_f944_";
-            this._f944_._f108c_ = null;
+            this._f944_.SymDraw = null;
             this._f944_.Size = new System.Drawing.Size(52, 38);
             this._f944_.TabIndex = 1;
             // 
@@ -2844,7 +2844,7 @@ namespace FluidTools
             // 
             this._f945_.Location = new System.Drawing.Point(6, 19);
             this._f945_.Name = "_f945_";
-            this._f945_._f108c_ = null;
+            this._f945_.SymDraw = null;
             this._f945_.Size = new System.Drawing.Size(52, 38);
             this._f945_.TabIndex = 0;
             // 
@@ -2978,7 +2978,7 @@ namespace FluidTools
             // 
             this._f36c_.Location = new System.Drawing.Point(6, 28);
             this._f36c_.Name = "_f36c_";
-            this._f36c_._f108c_ = null;
+            this._f36c_.SymDraw = null;
             this._f36c_.Size = new System.Drawing.Size(141, 46);
             this._f36c_.TabIndex = 0;
             // 
@@ -3029,7 +3029,7 @@ namespace FluidTools
             // 
             this._f371_.Location = new System.Drawing.Point(6, 19);
             this._f371_.Name = "_f371_";
-            this._f371_._f108c_ = null;
+            this._f371_.SymDraw = null;
             this._f371_.Size = new System.Drawing.Size(215, 46);
             this._f371_.TabIndex = 0;
             // 
@@ -3084,7 +3084,7 @@ namespace FluidTools
             // 
             this._f376_.Location = new System.Drawing.Point(6, 19);
             this._f376_.Name = "_f376_";
-            this._f376_._f108c_ = null;
+            this._f376_.SymDraw = null;
             this._f376_.Size = new System.Drawing.Size(64, 46);
             this._f376_.TabIndex = 0;
             // 

@@ -574,20 +574,20 @@ namespace FluidTools
 		{
 			if (object.ReferenceEquals(this._f36c_, body))
 			{
-				FTComponent cyl_body = this._f36c_._f108c_;
+				FTComponent cyl_body = this._f36c_.SymDraw;
 				if (cyl_body != null && cyl_body.GraphProps.Layers != null && cyl_body.GraphProps.Layers.Length != 0)
 				{
 					if (cyl_body.GraphProps.Layers[0].name.EndsWith("0"))
 					{
-						this._f371_._f108c_ = null;
+						this._f371_.SymDraw = null;
 						this._f371_.Enabled = false;
 					}
 					else
 					{
 						this._f371_.Enabled = true;
-						if (this._f371_._f108c_ == null)
+						if (this._f371_.SymDraw == null)
 						{
-							this._f371_._f108c_ = (FTComponent)this._f371_.items[0];
+							this._f371_.SymDraw = (FTComponent)this._f371_.items[0];
 						}
 					}
 				}
@@ -612,7 +612,7 @@ namespace FluidTools
 				this._f376_._f8d0_ = this._f366_;
 				this._f371_.items = new ArrayList();
 				this._f371_._f8d0_ = this._f366_;
-				this._f36c_._f108c_ = (this._f376_._f108c_ = (this._f371_._f108c_ = null));
+				this._f36c_.SymDraw = (this._f376_.SymDraw = (this._f371_.SymDraw = null));
 				this.checkBoxLeft.Checked = (this.checkBoxRight.Checked = false);
 				this.checkBoxCylinderCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = (this.checkBoxSelfAdjustingCushioning.Checked = false));
 				this._f36b_.Checked = true;
@@ -722,7 +722,7 @@ namespace FluidTools
 						{
 							if (piston_comp.GraphProps.Layers[0].name == pist_body_name)
 							{
-								this._f376_._f108c_ = piston_comp;
+								this._f376_.SymDraw = piston_comp;
 								break;
 							}
 						}
@@ -748,7 +748,7 @@ namespace FluidTools
 					{
 						continue;
 					}
-					this._f371_._f108c_ = body_rod_dict[rod_name];
+					this._f371_.SymDraw = body_rod_dict[rod_name];
 				}
 				try
 				{
@@ -757,29 +757,29 @@ namespace FluidTools
 					// from the first list item further down.
 					if (!rodpist_found)
 					{
-						this._f36c_._f108c_ = body_rod_dict["CT_S_0"];
+						this._f36c_.SymDraw = body_rod_dict["CT_S_0"];
 					}
 					else if (!pist_found && !dual_rod)
 					{
-						this._f36c_._f108c_ = body_rod_dict["CT_S_1"];
+						this._f36c_.SymDraw = body_rod_dict["CT_S_1"];
 					}
 					else if (!pist_found && dual_rod)
 					{
-						this._f36c_._f108c_ = body_rod_dict["CT_S_2"];
+						this._f36c_.SymDraw = body_rod_dict["CT_S_2"];
 					}
 					else if (pist_found && !dual_rod)
 					{
-						this._f36c_._f108c_ = body_rod_dict["CT_T_1"];
+						this._f36c_.SymDraw = body_rod_dict["CT_T_1"];
 					}
 					else if (pist_found && dual_rod)
 					{
 						if (!multi_cu1)
 						{
-							this._f36c_._f108c_ = body_rod_dict["CT_T_2_1"];
+							this._f36c_.SymDraw = body_rod_dict["CT_T_2_1"];
 						}
 						else
 						{
-							this._f36c_._f108c_ = body_rod_dict["CT_T_2_2"];
+							this._f36c_.SymDraw = body_rod_dict["CT_T_2_2"];
 						}
 					}
 				}
@@ -843,13 +843,13 @@ namespace FluidTools
 					this.checkBoxSelfAdjustingCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = false);
 				}
 				this.checkBoxSelfAdjustingCushioning.Enabled = (this.checkBoxAdjustableCushioning.Enabled = this.checkBoxCylinderCushioning.Checked);
-				if (this._f36c_._f108c_ == null)
+				if (this._f36c_.SymDraw == null)
 				{
-					this._f36c_._f108c_ = (FTComponent)this._f36c_.items[0];
+					this._f36c_.SymDraw = (FTComponent)this._f36c_.items[0];
 				}
-				if (this._f376_._f108c_ == null)
+				if (this._f376_.SymDraw == null)
 				{
-					this._f376_._f108c_ = (FTComponent)this._f376_.items[0];
+					this._f376_.SymDraw = (FTComponent)this._f376_.items[0];
 				}
 				this._f36c_.Setup();
 				this._f376_.Setup();
@@ -868,7 +868,7 @@ namespace FluidTools
 			// part-way through.
 			if (!this._f240_)
 			{
-				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this._f37d_.Value, this._f37d_.Maximum, this._f36b_.Checked, this._f369_.Checked, this.radioButtonDoubleActingCylinder.Checked, this.checkBoxLeft.Checked, this.checkBoxRight.Checked, this.checkBoxCylinderCushioning.Checked, this.checkBoxAdjustableCushioning.Checked, this.checkBoxSelfAdjustingCushioning.Checked, this._f36c_._f108c_, this._f376_._f108c_, this._f371_._f108c_);
+				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this._f37d_.Value, this._f37d_.Maximum, this._f36b_.Checked, this._f369_.Checked, this.radioButtonDoubleActingCylinder.Checked, this.checkBoxLeft.Checked, this.checkBoxRight.Checked, this.checkBoxCylinderCushioning.Checked, this.checkBoxAdjustableCushioning.Checked, this.checkBoxSelfAdjustingCushioning.Checked, this._f36c_.SymDraw, this._f376_.SymDraw, this._f371_.SymDraw);
 				try
 				{
 					if (this._f37d_.Maximum > 0)

@@ -428,7 +428,7 @@ namespace FluidTools
 						// Preselects the current terminator. If it is not in CommonTerms, nothing
 						// is selected.
 						if ( parent.CommonTerms.ContainsKey( parent.ConnectionTerminator.Value ) )
-							parent._f11fa_._f108c_ = parent.CommonTerms[ parent.ConnectionTerminator.Value ];
+							parent._f11fa_.SymDraw = parent.CommonTerms[ parent.ConnectionTerminator.Value ];
 					}
 				}
 
@@ -593,7 +593,7 @@ namespace FluidTools
 			{
 				// An NA result is stored as None, so that later checks need not treat 0 and None
 				// separately.
-				parent.ConnectionTerminator.Value = parent.GetTerminatorType( body._f108c_ );
+				parent.ConnectionTerminator.Value = parent.GetTerminatorType( body.SymDraw );
 				if ( parent.ConnectionTerminator.Value == 0/*NA*/ )
 					parent.ConnectionTerminator.Value = FTConnector._f3a9b_.None;
 
@@ -787,7 +787,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if ( parent._f11fa_._f108c_ != null )
+				if ( parent._f11fa_.SymDraw != null )
 				{
 					circ._f2f44_( false );
 					try
@@ -797,7 +797,7 @@ namespace FluidTools
 						CatalogueFile[] list = mainFrame.GetCustomDataBases( null, lang, out nsyms );
 
 						// A null symbol name is passed as an empty string.
-						string name = parent._f11fa_._f108c_.DKI.sym_name ?? "";
+						string name = parent._f11fa_.SymDraw.DKI.sym_name ?? "";
 						string sym_name_list = null;
 						List< DkiDbStruct> res_list = null;
 
@@ -806,7 +806,7 @@ namespace FluidTools
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
 							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent._f1215_.ToArray() );
-							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
@@ -816,7 +816,7 @@ namespace FluidTools
 						}
 						else
 						{
-							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_._f108c_._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, null, circ );
+							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, null, circ );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 								res_list = dialog.res_list;
 						}

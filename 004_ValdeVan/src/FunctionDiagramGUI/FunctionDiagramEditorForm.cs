@@ -174,7 +174,7 @@ namespace FunctionDiagramGUI
                 SetEnabled(this.Button_AddRow, true);
                 if (more)
                 {
-                    int row = dsdRow._f5689_();
+                    int row = dsdRow.GetRowIndex();
                     SetEnabled(this.Button_CopyRow, true);
                     SetEnabled(this.Button_InsertRow, true);
                     if (FT_FunctionDiagram.Dsd._f5607_()._f55eb_() > 1)
@@ -655,10 +655,10 @@ namespace FunctionDiagramGUI
             if (dsd == null) return;
             try
             {
-                int fillBrightness = dsd._f55d3_();
-                int fillBrightness2 = dsd._f55d5_();
+                int fillBrightness = dsd.GetSeparatorSteps();
+                int fillBrightness2 = dsd.GetSeparatorStart();
                 DsdRow dsdRow = dsd._f55ea_();
-                Color fillColor = dsd._f55f7_();
+                Color fillColor = dsd.GetDiagramGridColor();
                 int stepCount;
                 double stepWidth;
                 int enterThreeTables;
@@ -673,7 +673,7 @@ namespace FunctionDiagramGUI
                     stepWidth = Math.Round(dsdRow._f55d1_() / stepCount, MidpointRounding.AwayFromZero);
                     enterThreeTables = dsd._f55c9_();
                     gridSize = dsd._f55cc_();
-                    objectSize = dsd._f55d7_();
+                    objectSize = dsd.GetRowHeight();
                 }
                 else
                 {
@@ -730,11 +730,11 @@ namespace FunctionDiagramGUI
                                 }
                                 if (objectSize >= 1.0 && Math.Abs(oldObjectSize - objectSize) > 1E-06)
                                 {
-                                    dsd._f55d8_(objectSize);
+                                    dsd.SetRowHeight(objectSize);
                                 }
                                 if (enterThreeTables > 0 && oldEnterThreeTables != enterThreeTables)
                                 {
-                                    dsd._f55ca_(enterThreeTables + 1);
+                                    dsd.SetMaxSteps(enterThreeTables + 1);
                                 }
                                 if (gridSize >= 1.0 && Math.Abs(oldGridSize - gridSize) > 1E-06)
                                 {
@@ -749,21 +749,21 @@ namespace FunctionDiagramGUI
                                         dsd._f55cd_(gridSize);
                                     }
                                 }
-                                dsd._f55f8_(fillColor);
+                                dsd.SetDiagramGridColor(fillColor);
                                 if (stepWidth >= 1.0 && Math.Abs(oldStepWidth - stepWidth) > 0.0001)
                                 {
                                     // The stored value is the total width, step count times step
                                     // width, not the per-step width the dialog edits.
-                                    dsd._f55d2_((double)stepCount * stepWidth);
-                                    dsd._f55f6_();
+                                    dsd.SetDescriptionWidth((double)stepCount * stepWidth);
+                                    dsd.DistributeDescriptionColumns();
                                 }
                                 if (fillBrightness >= 0)
                                 {
-                                    dsd._f55d4_(fillBrightness);
+                                    dsd.SetSeparatorSteps(fillBrightness);
                                 }
                                 if (fillBrightness2 >= 0)
                                 {
-                                    dsd._f55d6_(fillBrightness2);
+                                    dsd.SetSeparatorStart(fillBrightness2);
                                 }
                                 dsd._f5822_();
                                 FT_FunctionDiagram.Dsd._f5617_();
@@ -1177,7 +1177,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5607_()._f55dc_();
+                FT_FunctionDiagram.Dsd._f5607_().DuplicateRow();
                 this.viewport.Redraw();
                 this.UpdateControls();
             }
@@ -1219,8 +1219,8 @@ namespace FunctionDiagramGUI
                 DsdRow dsdRow = FT_FunctionDiagram.Dsd._f5607_()?._f55ed_();
                 if (dsdRow != null)
                 {
-                    int row = dsdRow._f5689_();
-                    if (FT_FunctionDiagram.Dsd._f5607_()._f55e8_(row, row - 1))
+                    int row = dsdRow.GetRowIndex();
+                    if (FT_FunctionDiagram.Dsd._f5607_().SwapRows(row, row - 1))
                     {
                         this.viewport.Redraw();
                         this.UpdateControls();
@@ -1239,8 +1239,8 @@ namespace FunctionDiagramGUI
                 DsdRow dsdRow = FT_FunctionDiagram.Dsd._f5607_()?._f55ed_();
                 if (dsdRow != null)
                 {
-                    int row = dsdRow._f5689_();
-                    if (FT_FunctionDiagram.Dsd._f5607_()._f55e8_(row, row + 1))
+                    int row = dsdRow.GetRowIndex();
+                    if (FT_FunctionDiagram.Dsd._f5607_().SwapRows(row, row + 1))
                     {
                         this.viewport.Redraw();
                         this.UpdateControls();

@@ -42,7 +42,6 @@ namespace SymCtrl
         public System.Collections.ArrayList items;
         private bool ignoreSelectIndexChange;
         public CallBackDelegate Index_changed;
-        public FTComponent _f108c_ { get { return SymDraw; } set { SymDraw = value; } }
         public CallBackDelegate _f8d0_ { get { return Index_changed; } set { Index_changed = value; } }
 
         private System.ComponentModel.IContainer components = null;

@@ -162,8 +162,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 _forceProfileCtrl.forceProfileExtraction._f11b_ = _forceProfileCtrl.forceProfileRetraction._f11b_ = c._f34d1_._f1641_( "xMax" ).GetValue( c._f34d1_._f1641_( "xStart" ).unit.GetUnitString() );
                 _forceProfileCtrl.forceProfileExtraction._f11c_ = _forceProfileCtrl.forceProfileRetraction._f11c_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1c_(c._f34d1_._f1641_( "F_extern_const" ).unit.GetUnitString());
                 _forceProfileCtrl.forceProfileExtraction._f11d_ = _forceProfileCtrl.forceProfileRetraction._f11d_ = c._f34d1_._f1641_( "F_extern_const" )._f5a1d_(c._f34d1_._f1641_("F_extern_const").unit.GetUnitString());
-                _forceProfileCtrl.forceProfileExtraction._f203_ = _forceProfileCtrl.forceProfileRetraction._f203_ = false;
-                _forceProfileCtrl.forceProfileExtraction._f205_ = _forceProfileCtrl.forceProfileRetraction._f205_ = 6;
+                _forceProfileCtrl.forceProfileExtraction.LinearZoomY = _forceProfileCtrl.forceProfileRetraction.LinearZoomY = false;
+                _forceProfileCtrl.forceProfileExtraction.LogZoomRangeY = _forceProfileCtrl.forceProfileRetraction.LogZoomRangeY = 6;
 
                 bool useForceConstOnly = c._f34d1_._f395d_( "use_F_const" );
                 // Two separate clones keep the constant force value and the profile point value
@@ -195,7 +195,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
 
                 _forceProfileCtrl.forceProfileExtraction._f10c_( rePointsExt );
-                _forceProfileCtrl.forceProfileExtraction._f21d_( 0, _forceProfileCtrl.forceProfileExtraction._f11b_, reExMin, reExMax );
+                _forceProfileCtrl.forceProfileExtraction.SetSection( 0, _forceProfileCtrl.forceProfileExtraction._f11b_, reExMin, reExMax );
 
                 // Same flat-line fallback for the retract profile, independent of the extend
                 // profile.
@@ -206,13 +206,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
 
                 _forceProfileCtrl.forceProfileRetraction._f10c_( rePoints );
-                _forceProfileCtrl.forceProfileRetraction._f21d_( 0, _forceProfileCtrl.forceProfileRetraction._f11b_, reMin, reMax );
+                _forceProfileCtrl.forceProfileRetraction.SetSection( 0, _forceProfileCtrl.forceProfileRetraction._f11b_, reMin, reMax );
 
                 // Subscribed on every SetupControl call, so calling it twice on one page adds the
                 // handler twice.
                 _forceProfileCtrl.tabControl.SelectedIndexChanged += profileSelector_SelectedIndexChanged;
 
-                ActiveCanvasProvider._f23a_._f1b6_();
+                ActiveCanvasProvider._f23a_.RefreshPanel();
 
                 // Set values from component
                 GalriVia.FTKB.KBClass.FTParameterReal xStart = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_( "xStart" ).Clone();
@@ -225,9 +225,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 _forceProfileCtrl.radioButtonForceProfile.Checked = !useForceConstOnly;
                 _forceProfileCtrl.radioButtonConstantForce.Checked = useForceConstOnly;
 
-                _forceProfileCtrl.forceProfileExtraction._f23a_._f135_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f135_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
-                _forceProfileCtrl.forceProfileExtraction._f23a_._f136_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f136_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
-                _forceProfileCtrl.forceProfileExtraction._f23a_._f137_ = _forceProfileCtrl.forceProfileRetraction._f23a_._f137_ = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_1 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_1 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_2 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_2 = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
+                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_3 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_3 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
 
                 // Run once here so enabled states and the force parameter match the radio buttons
                 // set just above.
@@ -359,7 +359,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         { 
             try
             {
-                Canvas.BearPoint[] selectedBearPoint = ((Canvas.Canvas)sender)._f1b2_();
+                Canvas.BearPoint[] selectedBearPoint = ((Canvas.Canvas)sender).GetSelectedBearPoints();
 
                 // The numeric editors follow a point only when exactly one point is selected.
                 if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
@@ -435,12 +435,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     string forceValueUnitted = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
                     double forceValue = _forceProfileCtrl.physicalForce.Parameter.GetValue( forceValueUnitted );
 
-                    Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
+                    Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_.GetSelectedBearPoints();
                     if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                     {
                         selectedBearPoint[ 0 ].X = xStart;
                         selectedBearPoint[ 0 ].Y = forceValue;
-                        ActiveCanvasProvider._f23a_._f1b6_();
+                        ActiveCanvasProvider._f23a_.RefreshPanel();
                     }
                 }
             }
@@ -477,7 +477,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.X *= scale;
                 }
-                ActiveCanvasProvider._f23a_._f1b6_();
+                ActiveCanvasProvider._f23a_.RefreshPanel();
             }
             catch( Exception )
             {
@@ -514,7 +514,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.Y *= scale;
                 }
-                ActiveCanvasProvider._f23a_._f1b6_();
+                ActiveCanvasProvider._f23a_.RefreshPanel();
             }
             catch( Exception )
             {
@@ -544,8 +544,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // Enables the canvas and its four controls only in profile mode.
                 bool isForeProfile = _forceProfileCtrl.radioButtonForceProfile.Checked;
                 ActiveCanvasProvider._f23a_.Enabled = isForeProfile;
-                ActiveCanvasProvider._f20a_.Enabled = ActiveCanvasProvider._f208_.Enabled = isForeProfile;
-                ActiveCanvasProvider._f20b_.Enabled = ActiveCanvasProvider._f209_.Enabled = isForeProfile;
+                ActiveCanvasProvider.HorizontalScrollBar.Enabled = ActiveCanvasProvider.TrackBarX.Enabled = isForeProfile;
+                ActiveCanvasProvider.VerticalScrollBar.Enabled = ActiveCanvasProvider.TrackBarY.Enabled = isForeProfile;
 
                 _forceProfileCtrl.checkBoxForceEquals.Enabled = isForeProfile;
 
@@ -554,7 +554,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // Suppresses the value-changed handler while the force parameter is swapped.
                     _updating = true;
                     try {
-                        Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_._f1b2_();
+                        Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_.GetSelectedBearPoints();
                         _forceProfileCtrl.physicalForce.Parameter = _profileForceParameter;
                         if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                         {

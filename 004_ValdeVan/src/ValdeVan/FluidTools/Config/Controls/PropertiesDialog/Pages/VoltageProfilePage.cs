@@ -163,7 +163,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				// The x axis runs to 1.5 times the largest time, leaving room to drag points past
 				// the last one.
 				this.m_VoltageProfileControl.m_canvas.SetMinMax(0.0, xmax * 1.5, ymin, ymax);
-				this.m_VoltageProfileControl.m_canvas.canvas._f1b6_();
+				this.m_VoltageProfileControl.m_canvas.canvas.RefreshPanel();
 
 				FTParameterReal startTime = (FTParameterReal)c._f34d1_._f1641_("tp").Clone();
 
@@ -173,9 +173,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				this.m_VoltageProfileControl.unitValueEditCtrlF.Parameter = amplitude;
 				this.m_VoltageProfileControl.unitValueEditCtrlS.ShowNothing = this.m_VoltageProfileControl.unitValueEditCtrlF.ShowNothing = false;
 
-				this.m_VoltageProfileControl.m_canvas.canvas._f135_ = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
-				this.m_VoltageProfileControl.m_canvas.canvas._f136_ = SharedResources.GetPen(Color.Black, 1.0);
-				this.m_VoltageProfileControl.m_canvas.canvas._f137_ = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+				this.m_VoltageProfileControl.m_canvas.canvas._penLimit_1 = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+				this.m_VoltageProfileControl.m_canvas.canvas._penLimit_2 = SharedResources.GetPen(Color.Black, 1.0);
+				this.m_VoltageProfileControl.m_canvas.canvas._penLimit_3 = SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
 			}
 			catch (Exception e)
 			{
@@ -419,7 +419,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		{
 			try
 			{
-				CanvasPoint[] bearPoints = ((Canvas.Canvas)sender)._f1b2_();
+				CanvasPoint[] bearPoints = ((Canvas.Canvas)sender).GetSelectedBearPoints();
 				if (bearPoints != null && bearPoints.Length == 1)
 				{
 					if (m_VoltageProfileControl != null)
@@ -481,14 +481,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 					double value = m_VoltageProfileControl.unitValueEditCtrlS.Parameter.GetValue(unitString);
 					string unitString2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.unit.GetUnitString();
 					double value2 = m_VoltageProfileControl.unitValueEditCtrlF.Parameter.GetValue(unitString2);
-					CanvasPoint[] selection = m_canvas.canvas._f1b2_();
+					CanvasPoint[] selection = m_canvas.canvas.GetSelectedBearPoints();
 					if (selection != null && selection.Length == 1)
 					{
 						// Field values are written straight into the selected canvas point, so an
 						// edit moves that point.
 						selection[0].X = value;
 						selection[0].Y = value2;
-						m_canvas.canvas._f1b6_();
+						m_canvas.canvas.RefreshPanel();
 					}
 				}
 			}
@@ -523,7 +523,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 						canvasPoint.X *= num;
 					}
 				}
-				m_canvas.canvas._f1b6_();
+				m_canvas.canvas.RefreshPanel();
 			}
 			catch (Exception e2)
 			{
@@ -558,7 +558,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 						canvasPoint.Y *= num;
 					}
 				}
-				m_canvas.canvas._f1b6_();
+				m_canvas.canvas.RefreshPanel();
 			}
 			catch (Exception e2)
 			{
