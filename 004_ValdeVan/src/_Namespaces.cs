@@ -1,4 +1,4 @@
-// Namespaces that files of the control folders (all but FluidTools/ and EvviVan/) import and from which they use no type:
+// Namespaces that files of the control folders (all but FluidTools/ and FluidTools/) import and from which they use no type:
 // declared so that the imports resolve.
 namespace CircLib { }
 namespace ErdLib { }

@@ -10,7 +10,7 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// The handler names the drawing window's InitializeComponent (EvviVan/DrawPanelForm.cs) attaches, for handlers the
+	/// The handler names the drawing window's InitializeComponent (DrawPanelForm.cs) attaches, for handlers the
 	/// other pieces hold under another name; each hands its call on unchanged. The context-menu commands are the main
 	/// window's commands on the active drawing (the same methods its Edit menu and object browser call).
 	/// </summary>
@@ -82,7 +82,7 @@ namespace FluidTools
 		private Cursor cursorTextEdit { get { return Cursors.IBeam; } }
 		private Cursor customCursor { get { return _fe63_; } }
 
-		// The paint handler's names for the helpers of DrawingView.PageNavigation.cs, DrawingView.PaintHelpers.cs, DrawingView.Tools.cs and EvviVan/DrawingView.NewLines.cs.
+		// The paint handler's names for the helpers of DrawingView.PageNavigation.cs, DrawingView.PaintHelpers.cs, DrawingView.Tools.cs and DrawingView.NewLines.cs.
 		private bool IsComponentVisible(FTComponent comp) { return _feca_(comp); }
 		private bool IsConnectorAllowed(FTConnector con) { return CanConnect(con); }
 		private bool IsComponentConnectMode() { return IsComponentToolActive(); }

@@ -83,7 +83,7 @@ namespace FluidTools
 			CollectSelectableObjects(b1, b2, b3, b4, b5, b6, filter, components, drive_components, component_dictionary, skipped_lines, line_components, line_dictionary);
 		}
 
-		// The main window's names (EvviVan/MainFrame.ChildWindowsAndZoom.cs: new window, zoom box): the drawing the window shows, its number
+		// The main window's names (MainFrame.ChildWindowsAndZoom.cs: new window, zoom box): the drawing the window shows, its number
 		// (the ":n" SetCaption adds), the flag set while Show runs, the zoom limits.
 		public FTCircuit document { get { return _fdac_; } }
 		public FTCircuit Model { get { return _fdac_; } }

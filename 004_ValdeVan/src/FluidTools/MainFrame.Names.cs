@@ -129,13 +129,13 @@ namespace FluidTools
 			public bool classic_ui { get { return _f257a_; } set { _f257a_ = value; } }
 		}
 	
-		// The status bar texts (EvviVan/MainFrame.ChildWindowsAndZoom.cs, after the field _f1c9e_ the method stores the text in) and the zoom
+		// The status bar texts (MainFrame.ChildWindowsAndZoom.cs, after the field _f1c9e_ the method stores the text in) and the zoom
 		// buttons there, in their order: _f1c9f_ UpdateStatus, _f1ca0_ UpdateStatusPN, the drag handlers, the open button,
 		// toolStripStatusBarZoomInButton_Click..toolStripStatusBarPrintButton_Click zoom in/out/fit/print, _f1ca8_ UpdateToolbarComboBoxZoom, UpdateToolbarPctZoom UpdateToolbarPctZoom; SetStatusText
 		// is UpdateStatus under the drawing window's readable name.
 		public string _f1c9f_(string text) { return UpdateStatus(text); }
 		public string SetStatusText(string text) { return UpdateStatus(text); }
-		// The connector properties of the drawing window (EvviVan/MainFrame.HelpAndDialogs.cs).
+		// The connector properties of the drawing window (MainFrame.HelpAndDialogs.cs).
 		public void _f1067_(GalriVia.FTCircuit circ, GalriVia.FTConnector con) { OpenConnectorConnectionsDlg(circ, con); }
 		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker backgroundWorkerFiller_DoWork/backgroundWorkerFiller_RunWorkerCompleted, the menu preview
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).

@@ -44,7 +44,7 @@ namespace FluidTools
 		public string _f1d05_(string prefix, string dir) { return UniqueFileName(prefix, dir); }
 		public string _f1d06_(string path) { return ResolveUserDir(path); }
 
-		// EvviVan/MainFrame.ChildWindowsAndZoom.cs, .6.cs, .7.cs, .10.cs, .11.cs
+		// MainFrame.ChildWindowsAndZoom.cs, .6.cs, .7.cs, .10.cs, .11.cs
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
@@ -144,11 +144,11 @@ namespace FluidTools
 	public partial class MainFrame
 	{
 		/// <summary>
-		/// The status tick's licence connector check (EvviVan/MainFrame.ChildWindowsAndZoom.cs: ReloginDialog follows the fields _f1cb4_/_f1cb5_ it uses).
+		/// The status tick's licence connector check (MainFrame.ChildWindowsAndZoom.cs: ReloginDialog follows the fields _f1cb4_/_f1cb5_ it uses).
 		/// </summary>
 		private bool _f1cb8_(_c11b_ handler) { return ReloginDialog(handler); }
 
-		// EvviVan/MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.3.cs/EvviVan/MainFrame.cs (the tabs
+		// MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.3.cs/MainFrame.Constructor.cs (the tabs
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.ProjectTabs.cs), the file load
 		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (GetInitialDirectory/SetInitialDirectory).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
@@ -219,7 +219,7 @@ namespace FluidTools
 	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
 	/// (MainFrame.FileLocksAndMeters.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
 	/// _f2161_, UnlockProjectFiles = UnlockProjectFiles, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations,
-	/// UpdateOrganizerBehaviour = UpdateOrganizerBehaviour; EvviVan/MainFrame.ProjectFiles.cs AddCircuitToProject = AddCircuitToProject ...
+	/// UpdateOrganizerBehaviour = UpdateOrganizerBehaviour; MainFrame.ProjectFiles.cs AddCircuitToProject = AddCircuitToProject ...
 	/// GetNewProjectFileName = GetNewProjectFileName, SetProjectFileNameFromTitle = SetProjectFileNameFromTitle; MainFrame.ProjectTree.cs ToggleProjectView =
 	/// ToggleProjectView, CreateFolder = CreateFolder), and the fields only the pieces use.
 	/// </summary>
@@ -324,7 +324,7 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>Loads the product catalogue of a language (EvviVan/MainFrame.PropertiesDialogs.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
+		/// <summary>Loads the product catalogue of a language (MainFrame.PropertiesDialogs.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
 		public bool _f1dd7_(string lang) { return LoadDKIDBList(lang); }
 		private bool CheckDkiDataBaseLoaded(string lang) { return LoadDKIDBList(lang); }
 
@@ -438,7 +438,7 @@ namespace FluidTools
 namespace FluidTools
 {
 	/// <summary>
-	/// The shorter argument lists some pieces call (EvviVan/MainFrame.MoveAndDelete.cs/.6.cs): the circuit's own project, a full
+	/// The shorter argument lists some pieces call (MainFrame.MoveAndDelete.cs/.6.cs): the circuit's own project, a full
 	/// refresh left out, the messages shown as every other caller of ShowCircuitWindow asks.
 	/// </summary>
 	public partial class MainFrame

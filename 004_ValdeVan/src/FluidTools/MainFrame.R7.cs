@@ -62,7 +62,7 @@ namespace FluidTools
 		/// <summary>The cross reference window's list of a page's (or its project's) components (CompCtrls._c1f_): GetComponents.</summary>
 		public FTComponent[] _f2db_(FTCircuit circ) { return GetComponents(circ); }
 
-		// EvviVan/MainFrame.AutoSymbolsAndSave.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
+		// MainFrame.AutoSymbolsAndSave.cs (auto attributes of inserted symbols): the part number of ident codes as the library window
 		// finds it (status: the text to look for in the catalogue when none is found), the catalogue entry of a part number
 		// (FindDbEntryByPartNumber), and the part selection opened with a search text (OpenPartPicker).
 		private string FindPartnrInDb(string ident1, string ident2, out string status)
@@ -80,7 +80,7 @@ namespace FluidTools
 		private XMLInOut.DkiDbStruct GetDataFromXmlString(string part_nr) { return FindDbEntryByPartNumber(part_nr); }
 		private void OpenDKI(string search_text, int timeout, bool b) { OpenPartPicker(true, false, false, null, _f1aca_, null, null, null, search_text); }
 
-		/// <summary>The children of a group numbered one after the other (EvviVan/MainFrame.AutoSymbolsAndSave.cs): in the order they were made (their ids).</summary>
+		/// <summary>The children of a group numbered one after the other (MainFrame.AutoSymbolsAndSave.cs): in the order they were made (their ids).</summary>
 		private class comp_comparer_for_incremental_detailed_designation : IComparer<FTComponent>
 		{
 			public int Compare(FTComponent a, FTComponent b) { return a.ID.CompareTo(b.ID); }
@@ -279,7 +279,7 @@ namespace FluidTools
 			}
 		}
 
-		/// <summary>The drawing layers entry of the page menu (EvviVan/MainFrame.cs, beside CircuitDrawingFrame_Click drawing frame and CircuitLanguage_Click language): the page's properties on their drawing layers tab.</summary>
+		/// <summary>The drawing layers entry of the page menu (MainFrame.Constructor.cs, beside CircuitDrawingFrame_Click drawing frame and CircuitLanguage_Click language): the page's properties on their drawing layers tab.</summary>
 		private void _f1f76_(object sender, EventArgs e)
 		{
 			try
@@ -351,7 +351,7 @@ namespace FluidTools
 		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
 		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and
 		/// the paste re-points the pasted objects at the project's global objects and adds the missing ones to the
-		/// project's global page itself (RepointGlobalObjectReferences, EvviVan/MainFrame.MoveAndDelete.cs), so the paste goes on: nothing is left to refuse.
+		/// project's global page itself (RepointGlobalObjectReferences, MainFrame.MoveAndDelete.cs), so the paste goes on: nothing is left to refuse.
 		/// </summary>
 		public bool _f20c9_(FTProject Project, FTCircuit.ComponentList<FTComponent> objects_to_be_moved, Dictionary<string, FTComponent> copied_global_objects, Dictionary<string, FTComponent> replaced_global_objects, ref FTCircuit virtual_circ, bool make_new_global_obj_all = false)
 		{

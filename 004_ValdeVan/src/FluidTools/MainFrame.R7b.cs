@@ -14,14 +14,14 @@ namespace FluidTools
 		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects) { return DuplicateCircuit(circ, src_prj, dest_prj, duplicate_global_objects); }
 		public FTCircuit _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, bool duplicate_global_objects, Dictionary<string, long> global_refs, Dictionary<long, long> new_glob_syms_or_attribs, HashSet<FTComponent> glob_comps, Dictionary<string, string> guid_mapping) { return DuplicateCircuit(circ, src_prj, dest_prj, duplicate_global_objects, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping); }
 		public FTCircuit[] _f20cf_(FTCircuit circ, FTProject src_prj, FTProject dest_prj, int count, CancellationToken token, bool duplicate_global_objects = false, Dictionary<string, long> global_refs = null, Dictionary<long, long> new_glob_syms_or_attribs = null, HashSet<FTComponent> glob_comps = null, Dictionary<string, string> guid_mapping = null, ProgressForm.SetProgressBarValueDelegate set_progress_val = null) { return DuplicateCircuit(circ, src_prj, dest_prj, count, token, duplicate_global_objects, global_refs, new_glob_syms_or_attribs, glob_comps, guid_mapping, set_progress_val); }
-		/// <summary>A copy of the page in its own project (EvviVan/MainFrame.MoveAndDelete.cs puts it into a new project).</summary>
+		/// <summary>A copy of the page in its own project (MainFrame.MoveAndDelete.cs puts it into a new project).</summary>
 		public FTCircuit _f20cf_(FTCircuit circ) { FTProject prj = _f1456_(circ); return DuplicateCircuit(circ, prj, prj, false); }
 		/// <summary>Undo/redo of a drawing to the given step (MainFrame.9.cs UndoToLevel/RedoToLevel): MainFrame.10.cs ActionUndo.</summary>
 		private void _f1cef_(FTCircuit circ, int level, UndoRedoAction action) { ActionUndo(circ, level, action); }
 		/// <summary>After a cut in a project page (MainFrame.11.cs): MainFrame.10.cs CleanupReferenced (the project's global page _f43b6_).</summary>
 		private void _f1d15_(FTCircuit circ, FTCircuit.ComponentList<FTComponent> cut_comps, FTProject Project) { CleanupReferenced(circ, cut_comps, Project); }
 
-		/// <summary>The objects to the clipboard (LibraryWindow.TilesAndLibraries.cs, EvviVan/MainFrame.MoveAndDelete.cs): MainFrame.10.cs SetToClipboard.</summary>
+		/// <summary>The objects to the clipboard (LibraryWindow.TilesAndLibraries.cs, MainFrame.MoveAndDelete.cs): MainFrame.10.cs SetToClipboard.</summary>
 		public void _f1d12_(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> components, FTCircuit.DrawingLayer[] layers, double factor, bool linked, bool extended, long source_id) { SetToClipboard(ref_circ, components, layers, factor, linked, extended, source_id); }
 
 		/// <summary>

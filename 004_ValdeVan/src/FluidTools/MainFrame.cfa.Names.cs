@@ -182,7 +182,7 @@ namespace FluidTools
 			public bool WindowMinimized { get { return _f232c_; } set { _f232c_ = value; } }
 			public System.Drawing.Point WindowLocation { get { return _f2329_; } set { _f2329_ = value; } }
 			public System.Drawing.Size WindowSize { get { return _f232a_; } set { _f232a_ = value; } }
-			// The floating tool windows' places (EvviVan/MainFrame.ChildWindowsAndZoom.cs, DetachChildForm), as MainFrame.SidePanelButtons.cs stores them:
+			// The floating tool windows' places (MainFrame.ChildWindowsAndZoom.cs, DetachChildForm), as MainFrame.SidePanelButtons.cs stores them:
 			// the library window (_f233e_/_f233f_), the project window (_f2343_/_f2344_), the object browser (_f25bc_/_f25bd_).
 			// The main window's own place (MainFrame.7.cs InitFormSizeLocation), as the start reads it (MainFrame.5.cs).
 			public bool RegMainFrameMax { get { return _f2326_; } set { _f2326_ = value; } }

@@ -18,7 +18,7 @@ namespace FluidTools
 		/// </summary>
 		public enum DialogTab { _e82_, _e81_, TabPaperSize, TabDrawingFrame, TabLanguage, TabRepresentation, TabPageDivider, TabDesignationFormat, TabDrawingLayers }
 
-		// The dialog's state and results under the names the obfuscated pieces (EvviVan/ProjectNodePropertiesDialog.cs, MainFrame's callers)
+		// The dialog's state and results under the names the obfuscated pieces (ProjectNodePropertiesDialog.PropertyBar.cs, MainFrame's callers)
 		// use; ProjectNodePropertiesDialog.cs declares them under readable names in the same order (ReferenceFileName = _f29e7_,
 		// TranslationFileName = _f29e8_, ..., Divider1Count = _f25ff_ ... Divider2CountMode = _f2603_).
 		public bool _f29e4_ { get { return AttributesChanged; } set { AttributesChanged = value; } }

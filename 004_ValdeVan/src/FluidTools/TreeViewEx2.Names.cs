@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace FluidTools
 {
 	/// <summary>
-	/// The project window (ProjectForm) calls its project tree (FluidTools/ProjectTreeView.cs) by these names.
+	/// The project window (ProjectForm) calls its project tree (FluidTools/TreeViewEx2.cs) by these names.
 	/// </summary>
 	public partial class TreeViewEx2
 	{

@@ -6,7 +6,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The parts list dialog (obfuscated _c10c_) under the names the main window's caller
-	/// (EvviVan/MainFrame.PropertiesDialogs.cs EditPartsListSettings) gives its fields and controls. The names
+	/// (MainFrame.PropertiesDialogs.cs EditPartsListSettings) gives its fields and controls. The names
 	/// pair up with the parts list settings (PartsListConfiguration) the caller copies in and out: _f241_ font
 	/// size, _f242_ font style, _f243_ font colour, _f2638_/_f2639_ row/cell spacing, _f263a_ grid
 	/// colour, _f263b_ header background, _f263c_ repeated column header, _f263d_ page header
