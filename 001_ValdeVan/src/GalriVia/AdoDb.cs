@@ -9,7 +9,7 @@ namespace GalriVia
     /// </summary>
     public class AdoDb
     {
-        // The start (004 MainFrame.5.cs) asks the catalogue database for three things when it
+        // The start (004 MainFrame.FormLoad.cs) asks the catalogue database for three things when it
         // rebuilds the per-language product databases (xdki_<LANG>.db) from lang.xml: the
         // database version it hands to the device-data reader (DataBaseReader), the catalogue's languages
         // and the index of the catalogue's default language. That database is read through ADO in

@@ -53,7 +53,7 @@ namespace GalriVia
             UpdateSwitchingTables(prj, ref_circ, comps, switch_comps, component_circs, ref changed, worker);
         }
 
-        // ... and the uncalled steps of this model's own update (FTCircuit.15/21/22/24.cs, FTCircuit.PageSettings.cs):
+        // ... and the uncalled steps of this model's own update (FTCircuit.PartsList.cs, FTCircuit.ConnectorAnalysis.cs, FTCircuit.TerminalReflection.cs, FTCircuit.CrossPageReferences.cs, FTCircuit.PageSettings.cs):
         // terminal positions in their strips, terminal connections (cross references of terminals), the parent and the
         // object references of detailed designations, the resolution of linked texts, the connection test, the
         // translation of linked texts and the removal of the separators.

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace GalriVia
 {
     // Members of FTCircuit and its nested settings under the names the component, line and
-    // export code use (FTComponent.7/9/12.cs, FTLine.cs, XMLInOut_Export.cs); each forwards to
+    // export code use (FTComponent.LayersAndTransforms.cs, FTComponent.StateAndPosition.cs, FTComponent.GraphicsLayers.cs, FTLine.cs, XMLInOut_Export.cs); each forwards to
     // the member that holds the value.
     public partial class FTCircuit
     {
@@ -32,7 +32,7 @@ namespace GalriVia
         /// <summary>Drops the cached drawing data of every component (FTCircuit.Designations.cs RefreshComponents).</summary>
         public void _f2e58_() { RefreshComponents(); }
 
-        // Steps of the page update that 004's MainFrame.9.cs runs under these names; argument lists
+        // Steps of the page update that 004's MainFrame.CircuitWorker.cs runs under these names; argument lists
         // match the readable declarations one to one.
         public static ComponentList<FTComponent> _f2e29_(ComponentList<FTComponent> comps, FTCircuit ref_circ, FTProject prj, out bool changed, System.ComponentModel.BackgroundWorker worker) { return UpdateDesignations(comps, ref_circ, prj, out changed, worker); }
         public static bool _f3244_(FTCircuit circ, FTProject prj, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, out System.Collections.Hashtable objectIds, out Dictionary<long, FTCircuit> componentCircuits, bool add_local_references = true) { return CollectReferenceData(circ, prj, out ref_tree, out references, out objectIds, out componentCircuits, add_local_references); }
@@ -71,7 +71,7 @@ namespace GalriVia
         public void DeselectAll() { DeselectComps(); }
 
         // Helpers the obfuscated pieces call by id; the readable pieces declare them under these
-        // names with the same argument lists (FTCircuit.3/5/6/20/22/28/34.cs).
+        // names with the same argument lists (FTCircuit.Designations.cs, FTCircuit.Constructors.cs, FTCircuit.PageBorder.cs, FTCircuit.TerminalsAndCables.cs, FTCircuit.TerminalReflection.cs, FTCircuit.ExportPreparation.cs, FTCircuit.ComponentList.cs).
         private static PointD _f2e21_(ComponentList<FTComponent> comps, FTComponent c, double scale, double spacing, double x_offset, double y_offset, int row, int column) { return GetLabelLocation(comps, c, scale, spacing, x_offset, y_offset, row, column); }
         private static void _f30a4_(Dictionary<long, FTCircuit> all_tubes, Dictionary<long, FTCircuit> all_wires, Dictionary<long, long> all_wire_ids, Dictionary<string, List<FTComponent>> all_potentials, List<FTConnector> buffer, FTCircuit circ) { CollectTubesWiresAndPotentials(all_tubes, all_wires, all_wire_ids, all_potentials, buffer, circ); }
         private static FTConnector _f320a_(ComponentList<FTComponent> comps, Dictionary<string, List<FTComponent>> pot_comps, FTConnector con, FTProject prj) { return FollowPotentialTarget(comps, pot_comps, con, prj); }

@@ -6,7 +6,7 @@ namespace GalriVia
         /// <summary>
         /// Run mode of a page (_f2dcc_): Off outside a simulation, the page being edited (0, what nothing changes), which
         /// the pieces also call Normal (hover and status bar) and File (the undo history records only then), and None as
-        /// a project's mode (MainFrame.3.cs), which Save all compares with Normal.
+        /// a project's mode (MainFrame.FindWindows.cs), which Save all compares with Normal.
         /// </summary>
         public enum _f2dcb_ { Off, Start, _ec6_, None = Off, Normal = Off, File = Off }
 

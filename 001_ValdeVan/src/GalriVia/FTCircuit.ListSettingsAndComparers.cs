@@ -10,7 +10,7 @@ namespace GalriVia
 {
     public partial class FTCircuit
     {
-        // The second view is named _ec8_ by XMLInOut.10/16.cs; 004 calls the two Standard and Layout, and the second one
+        // The second view is named _ec8_ by XMLInOut.ReadCircuit.cs, XMLInOut.WriteCircuit.cs; 004 calls the two Standard and Layout, and the second one
         // also Schematic where a page opens in it (MainFrame.OpenDocuments.cs, the list view _e48_).
         public enum DefaultView { Circuit, _ec8_, HomeFunction = _ec8_, Standard = Circuit, Layout = _ec8_, Schematic = _ec8_ };
 

@@ -99,7 +99,7 @@ namespace GalriVia
 
 namespace GalriVia
 {
-    // Further names under which the pieces FTCircuit.6/7/9/26.cs, FTShapes.cs and FTCircuit.TerminalsAndCables.cs
+    // Further names under which the pieces FTCircuit.PageBorder.cs, FTCircuit.SnapPoints.cs, FTCircuit.SnapLineAndEditing.cs, FTCircuit.Graph.cs, FTShapes.cs and FTCircuit.TerminalsAndCables.cs
     // call the same helpers.
     public static partial class FTCompare
     {
@@ -113,7 +113,7 @@ namespace GalriVia
         public static bool Intersect(PointD p1a, PointD p1b, PointD p2a, PointD p2b) { return XYIntersect(p1a, p1b, p2a, p2b); }
         public static double Distance2Line(PointD p, LineD l) { return SegmentDistance(p, l); }
         public static bool StringEquals(string a, string b, bool null_eq_empty = false) { return StringsEqual(a, b, null_eq_empty); }
-        // FTComponent.8/9/12.cs, XMLInOut.ReadComponent.cs and FTConvert.cs use these names for the same tolerance tests.
+        // FTComponent.SlotsAndGroups.cs, FTComponent.StateAndPosition.cs, FTComponent.GraphicsLayers.cs, XMLInOut.ReadComponent.cs and FTConvert.cs use these names for the same tolerance tests.
         public static bool Equal(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool Equal(float x, float y) { return SymbolDoublesEqual(x, y); }
         public static bool Equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }

@@ -2,7 +2,7 @@ using SymbolType = GalriVia.FTObject.SymbolType;
 
 namespace GalriVia
 {
-    // Names of FTComponent and its parts as FTComponent.8/9/12.cs use them, joined to the members
+    // Names of FTComponent and its parts as FTComponent.SlotsAndGroups.cs, FTComponent.StateAndPosition.cs, FTComponent.GraphicsLayers.cs use them, joined to the members
     // that hold the same data under the names the rest of the program uses.
     public partial class FTComponent
     {

@@ -42,7 +42,7 @@ namespace GalriVia
             public List<KBClass> classes { get { return Children ?? new List<KBClass>(); } }
             /// <summary>
             /// The class's ident and its help topic, as the start registers help aliases
-            /// (004 MainFrame.6.cs RegisterHelpAnchorAliases: the ident becomes an alias of the
+            /// (004 MainFrame.LicenseSearchAndRecovery.cs RegisterHelpAnchorAliases: the ident becomes an alias of the
             /// help anchor the class names, if that anchor is known). The help topic is the
             /// class's "help-id" attribute, which the knowledge-base reader keeps in
             /// help_resource_id (XMLInOut.CompressionAndClassDb.cs).

@@ -26,7 +26,7 @@ namespace GalriVia
             Wire, Cable, Cubicle, Enclosure, Bitmap, Note, Pane,
             Table, TableColumn, TaggedValue, Blockly,
             _e164_, _e165_, _e166_, _e167_, _e168_, _e169_, _e16a_, _e16b_, _e16c_, _e16d_, _e16e_, _e16f_, _e170_,
-            // _ec8_ is named only by comparisons (FTCircuit.2/13.cs, XMLInOut.ReadProjectAndClipboard.cs, XMLInOut_Export.cs:
+            // _ec8_ is named only by comparisons (FTCircuit.ComponentLinks.cs, FTCircuit.Drawing.cs, XMLInOut.ReadProjectAndClipboard.cs, XMLInOut_Export.cs:
             // a component whose text box carries parts-list settings); it stands after the others.
             _ec8_,
             Terminal = _e165_, StructElement = _e166_, CableBundle = _e16b_, Unspecified = NA,

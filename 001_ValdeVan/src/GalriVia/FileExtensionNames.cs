@@ -3,7 +3,7 @@ namespace GalriVia
     /// <summary>
     /// File name extensions under the names the callers use. DotCirc and DotFdprj are the two that
     /// FTCircuit names pages and projects with (_f2df2_, _f2df3_): a page file is "*.circ"
-    /// (FTProject: "noname1.circ"), a project file "*.fdprj" (XMLInOut.12/20.cs). The others are
+    /// (FTProject: "noname1.circ"), a project file "*.fdprj" (XMLInOut.ReadProjectAndClipboard.cs, XMLInOut.ThumbnailsAndTypes.cs). The others are
     /// the values of FileExtensions (FTIOFile.cs) in the form each caller needs.
     /// </summary>
     public static class FileExtensionNames

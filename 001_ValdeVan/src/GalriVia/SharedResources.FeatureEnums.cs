@@ -145,7 +145,7 @@ namespace GalriVia
         public static string LicenseDllPath { get { return _fa26_; } }
 
         /// <summary>
-        /// Session flag of the start's licence search (004 MainFrame.5/6.cs): set once the full
+        /// Session flag of the start's licence search (004 MainFrame.FormLoad.cs, MainFrame.LicenseSearchAndRecovery.cs): set once the full
         /// search for a licence has run or the licence information file has been written, so
         /// both happen at most once; the technology dialog then hides its licence diagnosis
         /// button. A plain state flag that 004 sets; it answers no licence question.

@@ -56,7 +56,7 @@ namespace GalriVia
         /// <param name="font">The font</param>
         /// <param name="haveFmtLabels">true if the text contains subscripts or superscript markup</param>
         /// <returns>Positions of each string and position of transformed text</returns>
-        // The name under which FTComponent.17/18.cs call FmtLabels.
+        // The name under which FTComponent.DrawShapes.cs, FTComponent.SvgPdfText.cs call FmtLabels.
 
         public static LabelTextLine[] FmtLabels(string txt, Font font, out bool haveFmtLabels)
         {

@@ -130,8 +130,8 @@ namespace GalriVia
 		// wrappers, the preview placement and the view mode.
 		public OpenFileWrapper _f3c7d_ { get { return OpenFile; } }
 		public SaveFileWrapper _f3c7e_ { get { return SaveFile; } }
-		// The same under the names the main window's project dialogs use (004 FluidTools/MainFrame.4/5.cs
-		// as _f2370_, like the setting they copy it from; FluidTools/MainFrame.OpenDocuments.cs with the other
+		// The same under the names the main window's project dialogs use (004 MainFrame.MoveAndDelete.cs, MainFrame.ProjectFiles.cs
+		// as _f2370_, like the setting they copy it from; MainFrame.OpenDocuments.cs with the other
 		// version's names ControlStartPage, ControlScrollBarStyle, OpenFileDlg).
 		public FileDialogExViewMode _f2370_ { get { return Platform; } set { Platform = value; } }
 		public FileDialogExViewMode ControlStartPage { get { return Platform; } set { Platform = value; } }

@@ -11,7 +11,7 @@ namespace GalriVia
     // forwards to the member that does the job.
     public partial class XMLInOut
     {
-        // Drawings written to and read from a file (XMLInOut.16/17.cs writer, XMLInOut.9/10.cs reader).
+        // Drawings written to and read from a file (XMLInOut.WriteCircuit.cs, XMLInOut.WriteLayersAndProject.cs writer, XMLInOut.PreviewAndLookups.cs, XMLInOut.ReadCircuit.cs reader).
         public bool write_circ(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
         public bool SaveCircuitAs(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }
         public bool WriteXMLFile(string filename, FTCircuit circuit, string basePath, bool only_symbol_graphics, bool compress_file) { return WriteCircuitFile(filename, circuit, basePath, only_symbol_graphics, compress_file); }

@@ -1,8 +1,8 @@
 namespace GalriVia
 {
     // The names the graphics reader (XMLInOut.AttributeReadersAndLayers.cs) reads elements, attributes and values under.
-    // Each is the name the writer uses for the same data (XMLInOut.AttributeWritersAndReaders.cs value writers, .13.cs
-    // shapes and connectors, .16.cs binaries, .17.cs layers), so that what is written reads back.
+    // Each is the name the writer uses for the same data (XMLInOut.AttributeWritersAndReaders.cs value writers, XMLInOut.WriteConnectorsAndShapes.cs
+    // shapes and connectors, XMLInOut.WriteCircuit.cs binaries, XMLInOut.WriteLayersAndProject.cs layers), so that what is written reads back.
     public partial class XMLInOut
     {
         private static string ELEM_NAME_LAYER { get { return TagSymbolLayer; } }

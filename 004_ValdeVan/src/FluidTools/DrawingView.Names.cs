@@ -99,14 +99,14 @@ namespace FluidTools
 			else
 				ZoomToActualSize();
 		}
-		/// <summary>The view's second command of the main window (MainFrame.4.cs, beside _f1106_ = Uncluster): forming a cluster.</summary>
+		/// <summary>The view's second command of the main window (MainFrame.KeysAndViews.cs, beside _f1106_ = Uncluster): forming a cluster.</summary>
 		public bool _f1107_(bool testonly) { return FormCluster(testonly, false); }
-		/// <summary>MainFrame.9.cs passes the table cell's position as a point.</summary>
+		/// <summary>MainFrame.CircuitWorker.cs passes the table cell's position as a point.</summary>
 		internal void _ffdc_(System.Drawing.Point p, System.Windows.Forms.Panel panel, bool enter_next_table_edit_cell = false) { _ffdc_(p.X, p.Y, panel, enter_next_table_edit_cell); }
 		// The paint code's names for the text box (_fe22_) and picture (_fe24_) under the mouse that it frames as highlighted.
 		private FTComponent dragRectangleTo { get { return _fe22_; } }
 		private FTComponent dragRectangleFrom { get { return _fe24_; } }
-		/// <summary>The main window hands key presses on to the active view (MainFrame.10.cs): the view's key press handling.</summary>
+		/// <summary>The main window hands key presses on to the active view (MainFrame.UndoAndClipboard.cs): the view's key press handling.</summary>
 		public void FetchKeyPressEvent(object sender, System.Windows.Forms.KeyPressEventArgs e) { _f10db_(sender, e); }
 		// The ribbon's zoom bar (MainFrame.HelperClasses.cs): the view's zoom, its scroll offset and the zoom to a factor at a view position.
 		public double GetZoom() { return _fdb4_(); }

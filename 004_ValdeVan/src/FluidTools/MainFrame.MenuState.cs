@@ -40,7 +40,7 @@ namespace FluidTools
 					MenuItemShowPageDividers.Checked = _f1aca_._fe47_;
 					MenuItemDisplaySwitchingElementsTable.Checked = active._f2db2_;
 				}
-				// The undo and redo lists, whose first entry Undo and Redo take (MainFrame.10.cs): the active drawing's
+				// The undo and redo lists, whose first entry Undo and Redo take (MainFrame.UndoAndClipboard.cs): the active drawing's
 				// steps, the next one first, each named by the level ActionUndo_Click reads; with none the command is off.
 				ToolStripSplitButtonUndo.DropDownItems.Clear();
 				ToolStripSplitButtonRedo.DropDownItems.Clear();

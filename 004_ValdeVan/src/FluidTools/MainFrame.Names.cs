@@ -137,7 +137,7 @@ namespace FluidTools
 		public string SetStatusText(string text) { return UpdateStatus(text); }
 		// The connector properties of the drawing window (MainFrame.HelpAndDialogs.cs).
 		public void _f1067_(GalriVia.FTCircuit circ, GalriVia.FTConnector con) { OpenConnectorConnectionsDlg(circ, con); }
-		// The opened-documents menu (MainFrame.7.cs, in order after the filler worker backgroundWorkerFiller_DoWork/backgroundWorkerFiller_RunWorkerCompleted, the menu preview
+		// The opened-documents menu (MainFrame.RecentFiles.cs, in order after the filler worker backgroundWorkerFiller_DoWork/backgroundWorkerFiller_RunWorkerCompleted, the menu preview
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).
 		public void _f1c87_() { MenuOpenedDocuments_Popup(); }
 		// The drawing window under a screen point.

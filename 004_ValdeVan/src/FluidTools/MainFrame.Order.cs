@@ -10,22 +10,22 @@ namespace FluidTools
 	/// <summary>
 	/// The obfuscated names the pieces call for members that stand in the readable pieces under their readable names.
 	/// The names follow the order of declaration: each run of readable members continues the numbers of the known
-	/// names around it (e.g. MainFrame.6.cs: IsLicenseExpired = _f1c2b_ ... RenewSubscriptions = _f1c3f_ ...
+	/// names around it (e.g. MainFrame.LicenseSearchAndRecovery.cs: IsLicenseExpired = _f1c2b_ ... RenewSubscriptions = _f1c3f_ ...
 	/// FillInsertFromCustomDBMenu = _f1c56_ ... SetInitialDirectory = SetInitialDirectory), and each pairing was checked against
 	/// the callers (argument list, result and what the call site does). Each one hands its call on unchanged.
 	/// </summary>
 	public partial class MainFrame
 	{
-		// MainFrame.2.cs
+		// MainFrame.UpdateCheck.cs
 		public bool HasTypes(FTCircuit._f2dca_ types) { return HasSpecialElements(types); }
 		/// <summary>The current project (the project views set it).</summary>
 		public FTProject _f1a5f_ { get { return CurrentProject; } set { CurrentProject = value; } }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool failed) { return CheckForUpdates(auto_download, runAsync, out failed); }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool updateFlag, out bool failed) { return CheckForUpdates(auto_download, runAsync, out updateFlag, out failed); }
 
-		// MainFrame.4.cs
+		// MainFrame.KeysAndViews.cs
 
-		// MainFrame.6.cs
+		// MainFrame.LicenseSearchAndRecovery.cs
 		private void symLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { IntegrityCheckCompleted(sender, e); }
 		private void symLoadWorker_DoWork(object sender, DoWorkEventArgs e) { IntegrityCheckDoWork(sender, e); }
 		private static string _f1c1e_(int minutes) { return FormatSessionExpiryMessage(minutes); }
@@ -36,27 +36,27 @@ namespace FluidTools
 		public void _f1c56_() { FillInsertFromCustomDBMenu(); }
 		public void DeleteTempFiles() { UpdateSharedResources(); }
 
-		// MainFrame.7.cs
+		// MainFrame.RecentFiles.cs
 		private bool _f1c71_(string filename, bool remove_item) { return AddRemoveLRUItem(filename, remove_item); }
 
-		// MainFrame.10.cs
+		// MainFrame.UndoAndClipboard.cs
 		public string GenerateFileName(string prefix, string ext, string dir, bool random_filename, List<string> dont_check) { return UniqueFileName(prefix, ext, dir, random_filename, dont_check); }
 		public string _f1d05_(string prefix, string dir) { return UniqueFileName(prefix, dir); }
 		public string _f1d06_(string path) { return ResolveUserDir(path); }
 
-		// MainFrame.ChildWindowsAndZoom.cs, .6.cs, .7.cs, .10.cs, .11.cs
+		// MainFrame.ChildWindowsAndZoom.cs, MainFrame.LicenseSearchAndRecovery.cs, MainFrame.RecentFiles.cs, MainFrame.UndoAndClipboard.cs, MainFrame.DeleteAndPaste.cs
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row, ProjectNodePropertiesDialog.DialogTab selected_tab, Form ParentDlg) { OpenNodeProps(Project, node, selected_row, selected_tab, ParentDlg); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node) { OpenNodeProps(Project, node); }
 		public void _f1dd6_(FTProject Project, FTTreeNode node, string selected_row) { OpenNodeProps(Project, node, selected_row); }
 		private bool _f1dff_(FTCircuit circ, FTProject Project, FTComponent main_comp, FTCircuit v_circ, FTComponent v_comp, string a, string b, string c) { return ReplaceComponentPart(circ, Project, main_comp, v_circ, v_comp, a, b, c); }
 		private bool _f1f58_(FTCircuit circ) { return ConfirmSaveAsEducational(circ); }
 
-		// MainFrame.Options.cs, .24.cs
+		// MainFrame.Options.cs, MainFrame.PartListImport.cs
 		public bool _f1f0c_(Form ParentDlg, ProgramOptionsDialog.OptionsTab startPage, ValdeVan.FluidTools.Config.Base.Options.IOption option) { return EditOptions(ParentDlg, startPage, option); }
 		private List<_sc_> _f1f35_(string file_name) { return ReadPartList(file_name); }
 		private List<_sc_> _f1f35_(string file_name, out string list_name) { return ReadPartList(file_name, out list_name); }
 
-		// MainFrame.CreateRibbon380.cs, .32.cs, .33.cs, .34.cs
+		// MainFrame.CreateRibbon380.cs, MainFrame.RibbonMenuState.cs, MainFrame.RibbonSetup.cs, MainFrame.HelperClasses.cs
 		private void _f27e4_(string RibbonConfig) { MigrateRibbonConfig(RibbonConfig); }
 	}
 }
@@ -64,7 +64,7 @@ namespace FluidTools
 namespace FluidTools
 {
 	/// <summary>
-	/// The start's steps (MainFrame.5.cs, the load handler) and their fields, under the names the start calls them by.
+	/// The start's steps (MainFrame.FormLoad.cs, the load handler) and their fields, under the names the start calls them by.
 	/// Where a readable piece holds the step (a method nothing else calls), the name hands on to it; the pairing
 	/// follows the step's place in the start and its body.
 	/// </summary>
@@ -148,7 +148,7 @@ namespace FluidTools
 		/// </summary>
 		private bool _f1cb8_(_c11b_ handler) { return ReloginDialog(handler); }
 
-		// MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.3.cs/MainFrame.Constructor.cs (the tabs
+		// MainFrame.ChildWindowsAndZoom.cs: the names it calls for the window lookups of MainFrame.FindWindows.cs/MainFrame.Constructor.cs (the tabs
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.ProjectTabs.cs), the file load
 		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (GetInitialDirectory/SetInitialDirectory).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
@@ -328,11 +328,11 @@ namespace FluidTools
 		public bool _f1dd7_(string lang) { return LoadDKIDBList(lang); }
 		private bool CheckDkiDataBaseLoaded(string lang) { return LoadDKIDBList(lang); }
 
-		/// <summary>Jumps to a component (FocusComponent of MainFrame.2.cs; the parts list and cross references call it).</summary>
+		/// <summary>Jumps to a component (FocusComponent of MainFrame.UpdateCheck.cs; the parts list and cross references call it).</summary>
 		public void _f2dc_(FTComponent comp) { FocusComponent(comp); }
 		public void _f2dc_(FTComponent comp, FTCircuit circ, FTComponent source) { FocusComponent(comp, circ, source); }
 
-		// MainFrame.7.cs: the catalogues of a language, its product catalogue first, then the user's databases (all loaded;
+		// MainFrame.RecentFiles.cs: the catalogues of a language, its product catalogue first, then the user's databases (all loaded;
 		// or only the one named, whose place the index gives).
 	}
 }
@@ -345,7 +345,7 @@ namespace FluidTools
 		internal static string _f1a2f_ { get { return WindowFileName; } }
 		internal static string _f1a31_ { get { return CompLibFileName; } }
 
-		/// <summary>The background work waits for the user (MainFrame.8.cs: NotifyUserActivity, NotifyMessageProcessing).</summary>
+		/// <summary>The background work waits for the user (MainFrame.Timers.cs: NotifyUserActivity, NotifyMessageProcessing).</summary>
 		public void _f1cd6_() { NotifyUserActivity(); }
 
 		/// <summary>Shows a message of the symbol service or the library (none when empty).</summary>
@@ -452,7 +452,7 @@ namespace FluidTools
 namespace FluidTools
 {
 	/// <summary>
-	/// MainFrame.7.cs's names for members that stand under other names (same parameter lists): the browse folder, the
+	/// MainFrame.RecentFiles.cs's names for members that stand under other names (same parameter lists): the browse folder, the
 	/// file load (OpenDocument), a drawing's project, the part selection (OpenPartPicker) and the insertion of chosen parts (_f1ea8_).
 	/// </summary>
 	public partial class MainFrame
@@ -464,7 +464,7 @@ namespace FluidTools
 		private bool ShowPartSelection(bool open_zallevia_db, bool b1, bool b2, string sym_name, DrawingView view, string db_name, FTComponent comp, FTComponent link_comp, string key) { return OpenPartPicker(open_zallevia_db, b1, b2, sym_name, view, db_name, comp, link_comp, key); }
 		private void InsertPartsFromList(string lang, List<XMLInOut.DkiDbStruct> parts, bool select_drag_move_symbol) { _f1ea8_(lang, parts, select_drag_move_symbol); }
 
-		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.7.cs, MainFrame.RibbonMenuState.cs): its caption, its drawing's id and the window's id.</summary>
+		/// <summary>The data of a window's entry in the ribbon's window lists (MainFrame.RecentFiles.cs, MainFrame.RibbonMenuState.cs): its caption, its drawing's id and the window's id.</summary>
 		public class OpenPassedFileTransfer
 		{
 			public string Caption;

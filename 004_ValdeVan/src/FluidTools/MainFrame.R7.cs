@@ -33,8 +33,8 @@ namespace FluidTools
 		/// <summary>A file opened from the template chooser (MainFrame.FileLocksAndMeters.cs) with the usual read-only warning and changed-file check.</summary>
 		public DrawingView OpenDocument(string file_name, out bool is_dki_db) { return OpenDocument(file_name, out is_dki_db, true, false); }
 
-		// MainFrame.10.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.9.cs), the
-		// window list (MainFrame.7.cs), the state update of menus and tool bars.
+		// MainFrame.UndoAndClipboard.cs's names for this version's members: a page's project, undo/redo of a page (MainFrame.CircuitWorker.cs), the
+		// window list (MainFrame.RecentFiles.cs), the state update of menus and tool bars.
 		private FTProject ProjectForCircuit(FTCircuit circ) { return _f1456_(circ); }
 		private void ActionUndo(FTCircuit circ, int level) { UndoToLevel(circ, level); }
 		private void ActionRedo(FTCircuit circ, int level) { RedoToLevel(circ, level); }
@@ -117,7 +117,7 @@ namespace FluidTools
 		private void MenuItemHelpIndex_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -1); }
 		private void MenuItemHelpSearch_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -2); }
 
-		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = TranslateMainFrame): MainFrame.4.cs's UpdateSidePanels.</summary>
+		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = TranslateMainFrame): MainFrame.KeysAndViews.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }
 
 		/// <summary>Load progress of a project or drawing (MainFrame.NewAndLoadProject.cs hands it to the readers): the start's progress bar.</summary>
@@ -175,7 +175,7 @@ namespace FluidTools
 			}
 		}
 
-		/// <summary>The New command's drawing (MainFrame.10.cs): an empty drawing in a window of its own, added to the open project when there is one.</summary>
+		/// <summary>The New command's drawing (MainFrame.UndoAndClipboard.cs): an empty drawing in a window of its own, added to the open project when there is one.</summary>
 		private void NewWindowCircuitAndLink_Click(object sender, EventArgs e)
 		{
 			FTProject prj = _f1a5f_;
@@ -197,7 +197,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// The licence search worker that StartLicenseWorker starts (MainFrame.6.cs): asks the licence runtime for the
+		/// The licence search worker that StartLicenseWorker starts (MainFrame.LicenseSearchAndRecovery.cs): asks the licence runtime for the
 		/// licence's totals on the given server; the runtime's stand-in refuses, so the result stays "no licence".
 		/// </summary>
 		private void _f1bb1_(object sender, DoWorkEventArgs e)
@@ -226,7 +226,7 @@ namespace FluidTools
 		}
 
 		/// <summary>
-		/// The start's check of the program's data files (MainFrame.6.cs IntegrityCheckDoWork): the data folder's files
+		/// The start's check of the program's data files (MainFrame.LicenseSearchAndRecovery.cs IntegrityCheckDoWork): the data folder's files
 		/// are compared with the check sum that "&lt;name&gt;.db" beside them holds, built as the symbol service builds a
 		/// group's sum (the XOR of every file's MD5, the sum file itself left out). Without that file there is nothing
 		/// to compare and the check passes.
@@ -346,7 +346,7 @@ namespace FluidTools
 		// DuplicateCircuit (forwarders in MainFrame.R7b.cs).
 
 		/// <summary>
-		/// Objects pasted into a page of a project (MainFrame.11.cs, DrawingView.MouseUp.cs): MainFrame.DuplicateCircuit.cs's synchronisation of the
+		/// Objects pasted into a page of a project (MainFrame.DeleteAndPaste.cs, DrawingView.MouseUp.cs): MainFrame.DuplicateCircuit.cs's synchronisation of the
 		/// pasted objects with the project's other pages needs another model's parent objects (object id, old designation,
 		/// fixed flag), its children lists per parent, cable bundle and terminal strip, its synchronisation circuit and its
 		/// interfaces on terminals (no twin). In this model a symbol names its global object by id and path (_f34d7_), and

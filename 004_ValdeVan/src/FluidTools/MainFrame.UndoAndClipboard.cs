@@ -1015,7 +1015,7 @@ namespace FluidTools
       }
     }
 
-#if OTHER_VERSION // left out: the cut of another model (FTCircuit.GetSelectedComponents/Permissions/Linked/Factor/Extended/CancelUndoStep: no twin); this version cuts in MainFrame.11.cs
+#if OTHER_VERSION // left out: the cut of another model (FTCircuit.GetSelectedComponents/Permissions/Linked/Factor/Extended/CancelUndoStep: no twin); this version cuts in MainFrame.DeleteAndPaste.cs
     public void MenuItemProjectCopy_Click(object sender, EventArgs e)
     {
       if (_f1aca_ != null && _f1aca_.Circuit != null)

@@ -184,7 +184,7 @@ namespace FluidTools
 			public System.Drawing.Size WindowSize { get { return _f232a_; } set { _f232a_ = value; } }
 			// The floating tool windows' places (MainFrame.ChildWindowsAndZoom.cs, DetachChildForm), as MainFrame.SidePanelButtons.cs stores them:
 			// the library window (_f233e_/_f233f_), the project window (_f2343_/_f2344_), the object browser (_f25bc_/_f25bd_).
-			// The main window's own place (MainFrame.7.cs InitFormSizeLocation), as the start reads it (MainFrame.5.cs).
+			// The main window's own place (MainFrame.RecentFiles.cs InitFormSizeLocation), as the start reads it (MainFrame.FormLoad.cs).
 			public bool RegMainFrameMax { get { return _f2326_; } set { _f2326_ = value; } }
 			public System.Drawing.Point RegMainFrameLocation { get { return _f2324_; } set { _f2324_ = value; } }
 			public System.Drawing.Size RegMainFrameSize { get { return _f2325_; } set { _f2325_ = value; } }

@@ -14,7 +14,7 @@ namespace FluidTools
     [Flags]
     public enum SearchFlags { None = 0, MatchCase = 1, WholeWord = 2, RegEx = 4 }
     public bool _f12dd_ { get { return textBoxFilter.Focused; } } 
-    /// <summary>The filter box is being edited (the main window then keeps key presses from the drawing; MainFrame.10.cs).</summary>
+    /// <summary>The filter box is being edited (the main window then keeps key presses from the drawing; MainFrame.UndoAndClipboard.cs).</summary>
     public bool IsOpen { get { return _f12dd_; } }
 
     private MainFrame mainFrame; // the MainFrame Parent

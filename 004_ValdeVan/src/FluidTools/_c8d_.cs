@@ -6,7 +6,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The program's build information: its version and the year it was built (the start derives the end of
-	/// educational and test licences from the build year, MainFrame.5.cs).
+	/// educational and test licences from the build year, MainFrame.FormLoad.cs).
 	/// </summary>
 	public static class _c8d_
 	{
