@@ -1,6 +1,5 @@
 using System.Text;
 
-using LDataType = GalriVia.LDataType;
 
 namespace GalriVia
 {

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using LDataType = GalriVia.LDataType;
 
 namespace GalriVia
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 
 using GObject = FT_FunctionDiagram.GraphicObject;
-using DsdDiagramColumn = FT_FunctionDiagram.DsdDiagramColumn;
 
 namespace FT_FunctionDiagram
 {

@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
-using PropertyDialogController = FluidTools.PropertyDialogController;
 
 namespace FluidTools
 {

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using GalriVia;
 using ValdeVan.FluidTools.Config.Base.Options;
-using PropertyDialogController = FluidTools.PropertyDialogController;
 
 namespace FluidTools
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using GalriVia.OS;
 using Win32Functions = GalriVia.OS.Win32Interop;
 using SetWindowPosFlags = GalriVia.OS.WindowPosFlags;
-using FileDialogExViewMode = GalriVia.OS.FileDialogExViewMode;
 using GalriViaDockStyle = GalriVia.Controls.OptionControlPosition;
 using ControlIdentifier = GalriVia.Controls.FileDialogControlId;
 

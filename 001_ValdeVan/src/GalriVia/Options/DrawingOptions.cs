@@ -5,7 +5,6 @@ using ValdeVan.FluidTools.Config.Base;
 using ValdeVan.FluidTools.Config.Base.Options;
 using ValdeVan.FluidTools.Config.Base.IO;
 using ValdeVan.FluidTools.Config.Base.Templates;
-using FTOptions = GalriVia.Options.FTOptions;
 
 namespace GalriVia.Options
 {
