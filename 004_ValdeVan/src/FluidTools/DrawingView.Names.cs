@@ -68,10 +68,6 @@ namespace FluidTools
 		public void _ff61_() { UpdateCircuit(); }
 		public void _ff62_() { RevalidateSelection(); }
 
-		// DrawingView.MovingAndTooltips.cs: moving helpers and the hover tool tip.
-
-		// DrawingView.cs: the viewer actions of the main window.
-
 		// The paint handler (OnPaint paints through it while the shared flag is set) and the circuit view of the main window.
 		private void _f24b_(FTCircuit circ) { ParentWnd._f24b_(circ); }
 		// The table buttons: properties as the pop-up menu's properties item.

@@ -11,7 +11,7 @@ namespace FluidTools
 	/// The obfuscated names the pieces call for members that stand in the readable pieces under their readable names.
 	/// The names follow the order of declaration: each run of readable members continues the numbers of the known
 	/// names around it (e.g. MainFrame.LicenseSearchAndRecovery.cs: IsLicenseExpired = _f1c2b_ ... RenewSubscriptions = _f1c3f_ ...
-	/// FillInsertFromCustomDBMenu = _f1c56_ ... SetInitialDirectory = SetInitialDirectory), and each pairing was checked against
+	/// FillInsertFromCustomDBMenu = _f1c56_ ...), and each pairing was checked against
 	/// the callers (argument list, result and what the call site does). Each one hands its call on unchanged.
 	/// </summary>
 	public partial class MainFrame
@@ -22,8 +22,6 @@ namespace FluidTools
 		public FTProject _f1a5f_ { get { return CurrentProject; } set { CurrentProject = value; } }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool failed) { return CheckForUpdates(auto_download, runAsync, out failed); }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool updateFlag, out bool failed) { return CheckForUpdates(auto_download, runAsync, out updateFlag, out failed); }
-
-		// MainFrame.KeysAndViews.cs
 
 		// MainFrame.LicenseSearchAndRecovery.cs
 		private void symLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { IntegrityCheckCompleted(sender, e); }
@@ -218,10 +216,8 @@ namespace FluidTools
 	/// <summary>
 	/// More names of the main window's pieces: the readable member each hands on to stands in the same file run
 	/// (MainFrame.FileLocksAndMeters.cs file locking: ConfirmFileNotLocked = _f215d_, LockFile = _f2160_, UnlockFileIfUnused =
-	/// _f2161_, UnlockProjectFiles = UnlockProjectFiles, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations,
-	/// UpdateOrganizerBehaviour = UpdateOrganizerBehaviour; MainFrame.ProjectFiles.cs AddCircuitToProject = AddCircuitToProject ...
-	/// GetNewProjectFileName = GetNewProjectFileName, SetProjectFileNameFromTitle = SetProjectFileNameFromTitle; MainFrame.ProjectTree.cs ToggleProjectView =
-	/// ToggleProjectView, CreateFolder = CreateFolder), and the fields only the pieces use.
+	/// _f2161_, UnlockAllFiles = _f2164_; MainFrame.CrossReferencesAndLists.cs _f20b5_, ManageCustomDesignations), and the fields only
+	/// the pieces use.
 	/// </summary>
 	public partial class MainFrame
 	{

@@ -117,7 +117,7 @@ namespace FluidTools
 		private void MenuItemHelpIndex_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -1); }
 		private void MenuItemHelpSearch_Click(object sender, EventArgs e) { SharedResources.OpenHelp(this, -2); }
 
-		/// <summary>The step after a view is activated or entered and after the splash closes (numbered right before TranslateMainFrame = TranslateMainFrame): MainFrame.KeysAndViews.cs's UpdateSidePanels.</summary>
+		/// <summary>The step after a view is activated or entered and after the splash closes: MainFrame.KeysAndViews.cs's UpdateSidePanels.</summary>
 		public void _f1b6d_() { UpdateSidePanels(); }
 
 		/// <summary>Load progress of a project or drawing (MainFrame.NewAndLoadProject.cs hands it to the readers): the start's progress bar.</summary>
