@@ -12,7 +12,7 @@ namespace FTools
 	public class GraphicObject : FTDrawing
 	{
 		/// <summary>Set while the mouse drags an object of the panel.</summary>
-		public static bool _f6730_;
+		public static bool Dragging;
 
 		public static bool _f66f7_
 		{

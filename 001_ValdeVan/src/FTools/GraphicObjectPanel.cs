@@ -54,7 +54,7 @@ namespace FTools
             // drag stays half done.
             if (Capture == false && GraphicObject._f66fc_())
             {
-                GraphicObject._f6730_ = false;
+                GraphicObject.Dragging = false;
                 Cursor = Cursors.Default;
                 foreach (GraphicObject obj in m_gobjects)
                 {
@@ -199,7 +199,7 @@ namespace FTools
             if (newState != 0)
                 Invalidate();
 
-            GraphicObject._f6730_ = false;
+            GraphicObject.Dragging = false;
         }
 
 
@@ -227,7 +227,7 @@ namespace FTools
             if (newState != 0)
                 Invalidate();
 
-            GraphicObject._f6730_ = false;
+            GraphicObject.Dragging = false;
         }
 
 

@@ -601,7 +601,7 @@ namespace GalriVia
 
                 private _s2d_[] _f37ba_;
 
-                public RectangleD _fed0_;
+                public RectangleD clipRect;
 
                 public FTConnector[] _f37bb_;
 

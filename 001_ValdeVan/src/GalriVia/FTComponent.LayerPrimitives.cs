@@ -607,10 +607,10 @@ namespace GalriVia
 						{
 							RectangleD ext = new RectangleD();
 
-							if (_fed0_.Width > 0 && _fed0_.Height > 0)
+							if (clipRect.Width > 0 && clipRect.Height > 0)
 							{
-								ext = _fed0_;
-								// Turns the clip rectangle _fed0_ into screen pixels. For example,
+								ext = clipRect;
+								// Turns the clip rectangle clipRect into screen pixels. For example,
 								// ori 10, ref 0, reference_x 5, ext.X 2, scale_x 2, zoom 3, offset
 								// 4 gives ((10 + 0 + 10 + 4) * 3) + 4 = 76.
 								ext.Location = new PointD((ori_point.X + (ref_point.X + (reference_x * scale_x) + (ext.X * scale_x))) * zoom + offset.X, (ori_point.Y + (ref_point.Y + (reference_y * scale_y) + (ext.Y * scale_y))) * zoom + offset.Y);
@@ -710,14 +710,14 @@ namespace GalriVia
 							}
 						}
 
-						// With option _f37c7_, the bounds are clipped to _fed0_. This is only done
-						// when _fed0_ has a positive size.
-						if (options._f37c7_ && _fed0_.Width > 0 && _fed0_.Height > 0)
+						// With option _f37c7_, the bounds are clipped to clipRect. This is only done
+						// when clipRect has a positive size.
+						if (options._f37c7_ && clipRect.Width > 0 && clipRect.Height > 0)
 						{
-							if (min_x < _fed0_.Left) min_x = _fed0_.Left;
-							if (max_x > _fed0_.Right) max_x = _fed0_.Right;
-							if (min_y < _fed0_.Top) min_y = _fed0_.Top;
-							if (max_y > _fed0_.Bottom) max_y = _fed0_.Bottom;
+							if (min_x < clipRect.Left) min_x = clipRect.Left;
+							if (max_x > clipRect.Right) max_x = clipRect.Right;
+							if (min_y < clipRect.Top) min_y = clipRect.Top;
+							if (max_y > clipRect.Bottom) max_y = clipRect.Bottom;
 						}
 
 						if (SharedResources._f3396_ || _f37ba_ == null)

@@ -1023,7 +1023,7 @@ namespace GalriVia
                     {
                         double clip_x = ReadDoubleAttribute("clipping-x", 0d);
                         double clip_y = ReadDoubleAttribute("clipping-y", 0d);
-                        new_layer._fed0_ = new RectangleD(clip_x, clip_y, clip_w, clip_h);
+                        new_layer.clipRect = new RectangleD(clip_x, clip_y, clip_w, clip_h);
                     }
                     new_layer._f37c5_ = ReadBoolAttribute(ATTR_NAME_LOCK, false);
                     FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions hatching;

@@ -207,12 +207,12 @@ namespace GalriVia
       }
       // A clipping rectangle is written only if both its width and height are positive. A
       // rectangle with zero size means no clipping.
-      if ((layer._fed0_.Width > 0) && (layer._fed0_.Height > 0))
+      if ((layer.clipRect.Width > 0) && (layer.clipRect.Height > 0))
       {
-        WriteDoubleAttribute("clipping-x", layer._fed0_.X);
-        WriteDoubleAttribute("clipping-y", layer._fed0_.Y);
-        WriteDoubleAttribute("clipping-w", layer._fed0_.Width);
-        WriteDoubleAttribute("clipping-h", layer._fed0_.Height);
+        WriteDoubleAttribute("clipping-x", layer.clipRect.X);
+        WriteDoubleAttribute("clipping-y", layer.clipRect.Y);
+        WriteDoubleAttribute("clipping-w", layer.clipRect.Width);
+        WriteDoubleAttribute("clipping-h", layer.clipRect.Height);
       }
       if (!only_symbol_graphics)
       {

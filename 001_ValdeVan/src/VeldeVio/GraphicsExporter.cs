@@ -188,7 +188,7 @@ namespace VeldeVio
         /// Returns the grid spacing in quarter millimetres, rounded to 4 decimals. For example, a 5
         /// mm grid gives 20 and a 1 in grid gives 101.6.
         /// </summary>
-        public double _f2306_(double basic_unit)
+        public double GridSpacing(double basic_unit)
         {
             return Math.Round(GridWidthInInches(basic_unit) * 25.4 * 4, 4);
         }
@@ -222,7 +222,7 @@ namespace VeldeVio
         /// deleted. For non-PDF output, and for PDF when the single-file flag is off, each page
         /// gets its own file named name_2, name_3 and so on.
         /// </summary>
-        public bool _f1ff3_(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool onlyCountPrinted, InvalidateAllViewsDelegate InvalidateAllViews,
+        public bool ExportCircuits(List<FTCircuit.CircuitModuleItem> circs, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, RectangleD rect, string file_name, bool onlyCountPrinted, InvalidateAllViewsDelegate InvalidateAllViews,
             ProgressForm.SetProgressBarValueDelegateEx _fd01_)
         {
             try
@@ -1027,7 +1027,7 @@ namespace VeldeVio
                             {
                                 PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                                 Point gridOrigin = origin._f3327_();
-                                _f2bae_(g, circ, zoom, _f2306_(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                                DrawGrid(g, circ, zoom, GridSpacing(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                             }
 
                             circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
@@ -1047,7 +1047,7 @@ namespace VeldeVio
                         {
                             PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                             Point gridOrigin = origin._f3327_();
-                            _f2bae_(g, circ, zoom, _f2306_(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                            DrawGrid(g, circ, zoom, GridSpacing(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
                         }
 
                         circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);
@@ -1094,7 +1094,7 @@ namespace VeldeVio
 
         /// <summary>
         /// Adds grid marks to the drawing cache for vector output, covering the extent scaled by
-        /// scale. Spacing comes from _f2306_ multiplied by the cache zoom. Errors are ignored, so a
+        /// scale. Spacing comes from GridSpacing multiplied by the cache zoom. Errors are ignored, so a
         /// failed grid never stops the export.
         /// </summary>
         private void PrintGrid(FTCircuit circ, double scale)
@@ -1105,7 +1105,7 @@ namespace VeldeVio
 
                 RectangleD extent = circ.GetRealExtent();
 
-                double delta = _f2306_(circ.basic_unit);
+                double delta = GridSpacing(circ.basic_unit);
                 double zoom = SharedResources.global_drawing_cache.zoom;
                 double w = extent.Width * scale;
                 double h = extent.Height * scale;
@@ -1343,7 +1343,7 @@ namespace VeldeVio
         /// by orientation. _fe44_ adds a red frame. Spacing below 2 px is drawn as a solid grey
         /// fill instead.
         /// </summary>
-        public static void _f2bae_(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle _fed0_)
+        public static void DrawGrid(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle clipRect)
         {
             double width = _fdac_._f26b1_.WidthPx * zoom;
             double height = _fdac_._f26b1_.HeightPx * zoom;
@@ -1385,7 +1385,7 @@ namespace VeldeVio
                                 ggg.DrawRectangles(Pens.Black, pointsA.ToArray());
 
                                 // The stamped tiles overrun the sheet, so drawing is clipped to
-                                // the sheet. The clip is then set to _fed0_ when it is not empty.
+                                // the sheet. The clip is then set to clipRect when it is not empty.
                                 g.SetClip(new RectangleF((float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h));
 
                                 for (int x = 0; x < 8; x++)
@@ -1397,8 +1397,8 @@ namespace VeldeVio
                                 }
                             }
                         }
-                        if (_fed0_.Width > 0 && _fed0_.Height > 0)
-                            g.SetClip(_fed0_);
+                        if (clipRect.Width > 0 && clipRect.Height > 0)
+                            g.SetClip(clipRect);
                     }
                     else if (style == LDataType.Cross)
                     {
@@ -1439,8 +1439,8 @@ namespace VeldeVio
                             }
                         }
 
-                        if (_fed0_.Width > 0 && _fed0_.Height > 0)
-                            g.SetClip(_fed0_);
+                        if (clipRect.Width > 0 && clipRect.Height > 0)
+                            g.SetClip(clipRect);
                     }
                     else
                     {
@@ -1713,7 +1713,7 @@ namespace VeldeVio
                 RectangleD extent = firstCirc.GetRealExtent(drawOptions);
                 extent.Inflate(4d, 4d);
 
-                // The first exported circuit's extent sets the starting reference size. _f1ff3_
+                // The first exported circuit's extent sets the starting reference size. ExportCircuits
                 // resets it per page.
                 GraphicsExporter.ExportParams ep = new GraphicsExporter.ExportParams((int)extent.Width, (int)extent.Height);
                 ep.format = format;
@@ -1732,7 +1732,7 @@ namespace VeldeVio
 
                     GraphicsExporter exporter = new GraphicsExporter(ep, project, dbLists, FTConvert.GetLDataType(Options.FTOptions.GridStyle.Value), Options.FTOptions.GridWidth.Value, FTConvert.GetFTUnitLength( Options.FTOptions.GridUnit.Value), form, AppName, _f1a2e_, null);
 
-                    if (!exporter._f1ff3_(circuits, drawOptions, extent, outFile, false, null, null))
+                    if (!exporter.ExportCircuits(circuits, drawOptions, extent, outFile, false, null, null))
                     {
                         message = "Failed to write file " + outFile;
                         return false;

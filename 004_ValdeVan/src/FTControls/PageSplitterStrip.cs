@@ -396,7 +396,7 @@ namespace FTControls
                 if (_f2b54_ || ((_dragIndex > 0) && (_dragStops.Length - 1 != _dragIndex)))
                 {
                     _f66fe_(args.X, args.Y, hitPoint);
-                    _f6730_ = true;
+                    Dragging = true;
                     return 1;
                 }
                 _dragStops = null;
@@ -408,7 +408,7 @@ namespace FTControls
                     _dragIndex = endpoints.Length;
                     _dragStops = (double[])endpoints.Clone();
                     _f66fe_(args.X, args.Y, hitPoint);
-                    _f6730_ = true;
+                    Dragging = true;
                     return 1;
                 }
 
@@ -423,7 +423,7 @@ namespace FTControls
                     _dragIndex = -1;
                     _dragStops = (double[])endpoints.Clone();
                     _f66fe_(args.X, args.Y, hitPoint);
-                    _f6730_ = true;
+                    Dragging = true;
                     return 1;
                 }
             }
@@ -483,7 +483,7 @@ namespace FTControls
                 _dragStops = null;
                 _f6733_.Cursor = Cursors.Default;
                 RebuildPrimitives();
-                _f6730_ = false;
+                Dragging = false;
                 return 1;
             }
             p /= _splitter.Zoom;
@@ -524,7 +524,7 @@ namespace FTControls
             _dragStops = null;
             _f6733_.Cursor = Cursors.Default;
             RebuildPrimitives();
-            _f6730_ = false;
+            Dragging = false;
             return 1;
         }
 
@@ -680,7 +680,7 @@ namespace FTControls
                 _dragStops = null;
                 _f6733_.Cursor = Cursors.Default;
                 RebuildPrimitives();
-                _f6730_ = false;
+                Dragging = false;
                 return 1;
             }
             return 0;

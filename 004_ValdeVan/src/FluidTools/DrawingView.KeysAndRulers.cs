@@ -223,7 +223,7 @@ namespace FluidTools
 			{
 				if (ParentWnd._f1aa9_._f230a_)
 				{
-					step = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
+					step = ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit);
 				}
 				else
 				{
@@ -439,7 +439,7 @@ namespace FluidTools
 
 				// Text und Markierung
 
-				double factor = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
+				double factor = ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit);
 				double py_factor = 1;
 
 				if (RulerH.Size.Width < 1 || RulerH.Size.Height < 1) { return; }
@@ -536,7 +536,7 @@ namespace FluidTools
 
 				// Text und Markierung
 
-				double factor = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit);
+				double factor = ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit);
 				double py_factor = 1;
 
 				if (RulerV.Size.Width < 1 || RulerV.Size.Height < 1) { return; }

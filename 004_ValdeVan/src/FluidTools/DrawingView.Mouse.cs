@@ -244,7 +244,7 @@ namespace FluidTools
 			SegmentD[] guides_y;
 			SegmentD[] guides_x;
 			if ((Control.ModifierKeys & Keys.Control) != Keys.Control &&
-			    _fdac_._f2f9d_(_fdb5_, ref snap_x, ref snap_y, out guides_y, out guides_x, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_, _fdd4_))
+			    _fdac_._f2f9d_(_fdb5_, ref snap_x, ref snap_y, out guides_y, out guides_x, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_, _fdd4_))
 			{
 				foreach (FTComponent c in _fdb5_)
 					c.GraphProps.origin = new PointD(c.GraphProps.origin.X + snap_x, c.GraphProps.origin.Y + snap_y);
@@ -374,7 +374,7 @@ namespace FluidTools
 		{
 			_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, _fe29_.GraphProps.Layers[0]._f37bc_[0], true, null, 0, null, 0,
 			               ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-			               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
+			               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 		}
 
 		/// <summary>
@@ -388,7 +388,7 @@ namespace FluidTools
 			{
 				SegmentD[] snap_lines_x;
 				SegmentD[] snap_lines_y;
-				_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snap_x, ref snap_y, out snap_lines_x, out snap_lines_y, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit),
+				_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snap_x, ref snap_y, out snap_lines_x, out snap_lines_y, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit),
 				               ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_, _fdd4_, null);
 			}
 			return new PointD(snap_x + mx / zoom, snap_y + my / zoom);

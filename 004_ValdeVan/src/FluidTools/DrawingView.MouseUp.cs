@@ -320,7 +320,7 @@ namespace FluidTools
 										SegmentD[] snapLinesX;
 										SegmentD[] snapLinesY;
 										_fdac_._f2f9d_((double)mx, (double)my, zoom, ref snapX, ref snapY,
-										               out snapLinesX, out snapLinesY, ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_,
+										               out snapLinesX, out snapLinesY, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_,
 										               ParentWnd._f1aa9_._f2309_, _fdd4_, null);
 									}
 									// _f2f9d_ returns offsets, not positions, so the model
@@ -728,7 +728,7 @@ namespace FluidTools
 								               _fdac_, createdConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								                                                   ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								                                                   _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								                                                   ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
+								                                                   ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 								DesignateConnectedLines(_fe0d_, null);
 								createdConnector = null;
 								// Coordinates are rounded to 2 decimals so the straightness test
@@ -796,7 +796,7 @@ namespace FluidTools
 										                _fdac_, endConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 										                               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 										                               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-										                               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), null);
+										                               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 										DesignateConnectedLines(startConnector, null);
 									}
 								}
@@ -1366,9 +1366,9 @@ namespace FluidTools
 									newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
 									newComponent.GraphProps.text_box._f3688_._f2e65_ = new FlexListDefinition();
 									newComponent.GraphProps.text_box._f3688_._f2e65_.Load(templateData.FileName);
-									// Templates flagged _f5f22_ switch the list data mode to
+									// Templates flagged CurrentFileOnly switch the list data mode to
 									// _ec3_.
-									if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
+									if (newComponent.GraphProps.text_box._f3688_._f2e65_.CurrentFileOnly)
 										newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 									IFlexListObject flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
@@ -1472,7 +1472,7 @@ namespace FluidTools
 								newComponent.GraphProps.text_box._f3691_ = true;
 								newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
 								newComponent.GraphProps.text_box._f3688_._f2e65_ = _fdca_;
-								if (newComponent.GraphProps.text_box._f3688_._f2e65_._f5f22_)
+								if (newComponent.GraphProps.text_box._f3688_._f2e65_.CurrentFileOnly)
 									newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 								var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
@@ -2408,7 +2408,7 @@ namespace FluidTools
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, targetConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
+								               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 								DesignateConnectedLines(_fe0d_, null);
 							}
 						}
@@ -2449,7 +2449,7 @@ namespace FluidTools
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction.GetFirstMarkedConnector(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-								               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
+								               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 								DesignateConnectedLines(_fe0d_, null);
 							}
 							else if (_fe10_._f3554_())
@@ -2638,7 +2638,7 @@ namespace FluidTools
 											_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, target, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 											               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 											               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
-											               ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit), _fe10_);
+											               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 											try
 											{
 												if (opposites)		// exchange the cap info
@@ -2839,7 +2839,7 @@ namespace FluidTools
 										pointCount = drawnLine.GraphProps.point.Count;
 										double snapDistance = 2;
 										if (ParentWnd._f1aa9_._f230a_)
-											snapDistance = ParentWnd._f1aa9_._f2306_(_fdac_.basic_unit) / 2;
+											snapDistance = ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit) / 2;
 										PointD lineEnd = new PointD(_fe0d_.Origin.X + 5 + drawnLine.Point(pointCount - 1).X, _fe0d_.Origin.Y + 5 + drawnLine.Point(pointCount - 1).Y);
 										// Clicking within snapDistance of the drawn line's own end
 										// counts as hitting that line. snapDistance is 2 units, or

@@ -382,7 +382,7 @@ namespace FluidTools
                     }
                   }
                   if (circuit._f2dcc_ == FTCircuit._f2dcb_.Off)
-                    GraphicsExporter._f2bae_(graphics, circuit, this.zoom, ParentWnd._f1aa9_._f2306_(colorFactor2), ParentWnd._f1aa9_._f2302_, location, this.pageOrigin, this.pageSize, tmp_panel.ClientRectangle);
+                    GraphicsExporter.DrawGrid(graphics, circuit, this.zoom, ParentWnd._f1aa9_.GridSpacing(colorFactor2), ParentWnd._f1aa9_._f2302_, location, this.pageOrigin, this.pageSize, tmp_panel.ClientRectangle);
                   // Connector rings are drawn only when this option is on, and only outside
                   // simulation or while a connect mode is active.
                   bool flag2 = (circuit._f2dcc_ == FTCircuit._f2dcb_.Off || IsComponentConnectMode() || IsLineConnectMode()) && ParentWnd._f1aa9_._fef3_;

@@ -996,7 +996,7 @@ namespace FluidTools
 									// compMinX 10, compMinXConn 13, distxx 40, distcomb 5 gives a
 									// raw offset of 43, which is rounded up to 45, so move is 2.
 									double distxx = minX;
-									double distcomb = _f1aa9_._f2306_(cir.basic_unit);
+									double distcomb = _f1aa9_.GridSpacing(cir.basic_unit);
 									double move = Math.Ceiling((-compMinX + compMinXConn + distxx) / distcomb) * distcomb - (-compMinX + compMinXConn+distxx);
 
 									foreach (var com in masterCircuits.Keys)

@@ -777,7 +777,7 @@ namespace FluidTools
       {
         if (_f1aca_ != null && _f1aca_.circ != null)
         {
-          DefineConnectionDialog dlg = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, true, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_.circ.basic_unit), FTComponent.ComponentGraphics.TriConStyle.Undefined, FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+          DefineConnectionDialog dlg = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, true, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_.circ.basic_unit), FTComponent.ComponentGraphics.TriConStyle.Undefined, FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
           if (dlg.ShowDialog(this) == DialogResult.OK)
           {
             _f1aca_._f10e3_();

@@ -420,7 +420,7 @@ namespace FluidTools
                 if (_f1aca_ != null && _f1aca_._fdac_ != null)
                 {
                     DefineConnectionDialog d;
-                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_._f2306_(_f1aca_._fdac_.basic_unit), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_._fdac_.basic_unit), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
                     if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)
                     {
                         _f1aca_._f10e3_();
@@ -458,7 +458,7 @@ namespace FluidTools
         {
             try
             {
-                // Ignored while an asynchronous export started by _f1ff3_ is running.
+                // Ignored while an asynchronous export started by ExportCircuits is running.
                 if (_f1aea_)
                     return;
                 SaveRecoveryFile();
@@ -596,12 +596,12 @@ namespace FluidTools
 				        firstExport = export_dlg.onlyCountPrinted;
 
 				        // Per-export PDF state is cleared before the export starts, so it starts fresh;
-				        // an async export is still running when _f1ff3_ returns.
+				        // an async export is still running when ExportCircuits returns.
 				        SharedResources._f3379_ = null;
 				        SharedResources.PDFObjectRefPages = null;
 				        SharedResources._f337e_ = false;
 
-				        _f1ff3_(export_async, active_circ, draw_options, rect, exp_prj, export_dlg.exportParams, null);
+				        ExportCircuits(export_async, active_circ, draw_options, rect, exp_prj, export_dlg.exportParams, null);
 
 				        _f1e66_(exp_prj, Project);
 		                _f1aeb_();
@@ -619,7 +619,7 @@ namespace FluidTools
 	        }
         }
 
-        bool _f1ff3_(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams exportParams, string file_name)
+        bool ExportCircuits(bool export_async, GalriVia.FTCircuit active_circ, GalriVia.FTComponent.ComponentGraphics.LayerInfo.ExtentOptions draw_options, GalriVia.RectangleD rect, FTProject Project, VeldeVio.GraphicsExporter.ExportParams exportParams, string file_name)
         {
 	        GalriVia.RectangleD extent = rect;
 	        bool ret = false;
@@ -943,7 +943,7 @@ namespace FluidTools
 				        var exporter = new VeldeVio.GraphicsExporter(exportParams, Project, _f229d_, FTConvert.GetLDataType(GalriVia.Options.FTOptions.GridStyle.Value), GalriVia.Options.FTOptions.GridWidth.Value,
 					        FTConvert.GetFTUnitLength(GalriVia.Options.FTOptions.GridUnit.Value), this, AppName, _f1a2e_, null);
 				        exporter._f2b95_ = token;
-				        ret = exporter._f1ff3_(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,
+				        ret = exporter.ExportCircuits(circs, draw_options, extent, file_name, firstExport, InvalidateAllViews,
 					        (int percent, string text) => { dlg.ProgressPosition = Math.Min(100, percent); });
 				        token.ThrowIfCancellationRequested();
 #endif

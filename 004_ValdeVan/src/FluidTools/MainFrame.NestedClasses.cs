@@ -118,7 +118,7 @@ namespace FluidTools
                 }
                 return _f1198_;
             }
-            public double _f2306_(double scale)
+            public double GridSpacing(double scale)
             {
                 return System.Math.Round(_f2305_(scale) * 25.4 * 4, 4);
             }

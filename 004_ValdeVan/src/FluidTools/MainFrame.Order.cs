@@ -312,7 +312,7 @@ namespace FluidTools
 		/// <summary>
 		/// The step pasted and inserted objects are moved by (the active drawing's grid step in drawing units).
 		/// </summary>
-		private double _fe55_ { get { return _f1aa9_._f2306_(_f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdac_.basic_unit : 1.0); } }
+		private double _fe55_ { get { return _f1aa9_.GridSpacing(_f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdac_.basic_unit : 1.0); } }
 	}
 }
 

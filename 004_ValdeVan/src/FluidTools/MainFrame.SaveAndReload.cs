@@ -124,7 +124,7 @@ namespace FluidTools {
                                 prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
                         }
-                        this._f1ff3_(false, circ, pars, extent, prj, ce, file_name);
+                        this.ExportCircuits(false, circ, pars, extent, prj, ce, file_name);
                     }
                 } catch {
                 }
@@ -168,7 +168,7 @@ namespace FluidTools {
                                 prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
                         }
-                        this._f1ff3_(false, circ, pars, extent, prj, ce, file_name);
+                        this.ExportCircuits(false, circ, pars, extent, prj, ce, file_name);
                         // Shared PDF state is reset after the export so the next PDF export starts
                         // from empty page references.
                         SharedResources._f3379_ = null;

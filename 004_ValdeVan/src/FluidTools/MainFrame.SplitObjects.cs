@@ -685,7 +685,7 @@ public partial class MainFrame : Form
                                             }
 
                                             // "offset_additional_x" is used to round the holding positions to the next snapping point
-                                            double sub_sheet_snap = _f1aa9_._f2306_(newCircuit.basic_unit);
+                                            double sub_sheet_snap = _f1aa9_.GridSpacing(newCircuit.basic_unit);
                                             // This rounds the placement up to the next snapping
                                             // step. Example: with a snap of 10 and a raw value of
                                             // 103, the ceiling gives 110, so 7 is added.

@@ -169,7 +169,7 @@ namespace FluidTools
 				foreach (FTComponent.ComponentGraphics.LayerInfo layer in template.GraphProps.Layers)
 					if (layer.name != null && layer.name.StartsWith("CT_")) { cylinder = true; break; }
 			if (cylinder && c.DKI.sym_name != "CONFDV")
-				_f35a_(c, template);
+				SetupCylinder(c, template);
 			else
 				RemoveTabPage(tabPageConfigureCylinder);
 

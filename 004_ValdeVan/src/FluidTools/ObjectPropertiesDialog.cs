@@ -600,7 +600,7 @@ namespace FluidTools
 		/// choices from c's layer names. _f240_ stays true meanwhile so that AssembleCylinder does
 		/// nothing while the controls are being set.
 		/// </summary>
-		private void _f35a_(FTComponent c, FTComponent template_comp)
+		private void SetupCylinder(FTComponent c, FTComponent template_comp)
 		{
 			this._f240_ = true;
 			Dictionary<string, FTComponent> body_rod_dict = new Dictionary<string, FTComponent>();

@@ -336,7 +336,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// reverse under the program's short name (the list covers the current file only).
         /// </summary>
         public bool _useAllCircuits { get { return ShowAllFiles; } }
-        public bool _f5f22_ { get { return !ShowAllFiles; } }
+        public bool CurrentFileOnly { get { return !ShowAllFiles; } }
 
         public bool ExcludeGlobalObjects { get; set; }
 

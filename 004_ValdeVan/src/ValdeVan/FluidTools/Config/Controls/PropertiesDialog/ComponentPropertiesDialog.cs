@@ -304,7 +304,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 this.SpecializedComponentParametersPage?.SetupControl( this.editedComponent, this.circuit, this.project );
                 this.SimulatedOutputValues?.Update( this.editedComponent, this.ParameterDisplay );
                 this.DetailedDesignation?.SetOptionValues( this.editedComponent, this.circuit, this.project );
-                this.CylinderConfiguration?._f35a_( this.editedComponent );
+                this.CylinderConfiguration?.SetupCylinder( this.editedComponent );
                 this.ValveConfiguration?.SetupWayValve( this.editedComponent );
                 this.ConnectorLabels?.SetupLabelControls( this.editedComponent );
                 this.CylinderActuatingLabels?.SetupControl( this.editedComponent );

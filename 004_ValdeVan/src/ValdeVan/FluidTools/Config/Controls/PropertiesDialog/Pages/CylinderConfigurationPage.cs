@@ -134,7 +134,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             _updatePreview?.Invoke();
         }
 
-        public void _f35a_( FTComponent c )
+        public void SetupCylinder( FTComponent c )
         {
             // Guard around the refresh; an exception from the control would leave the flag set and
             // block later previews.
