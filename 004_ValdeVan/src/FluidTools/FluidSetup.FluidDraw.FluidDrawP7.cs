@@ -8,7 +8,7 @@ namespace FluidTools
 {
     public partial class DrawingView : Form
     {
-        public void _ff63_()
+        public void SelectAll()
         {
             Dictionary<int, List<GalriVia.FTConnector>> dictionary;
             try

@@ -1524,7 +1524,7 @@ namespace FluidTools
 				circ._f2e50_._f2e4e_ = false;
 		}
 
-		/// <summary>The background load of a library file (LoadDoc of SymForm.cs) runs in _f12f5_ too.</summary>
+		/// <summary>The background load of a library file (LoadDoc of SymForm.cs) runs in projectLoader too.</summary>
 		private void _f1346_(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
 			Background_Document_Loader_DoWork(sender, e);

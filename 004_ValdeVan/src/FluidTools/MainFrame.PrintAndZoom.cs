@@ -849,7 +849,7 @@ namespace FluidTools
         /// Opens the part picker for a component, or for a symbol name when no component is given.
         /// Returns true only when parts were chosen and placed at the mouse position.
         /// </summary>
-        public bool OpenPartPicker(bool open_zallevia_db, bool _f1f49_, bool _f1f4a_, string sym_name, DrawingView _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
+        public bool OpenPartPicker(bool open_zallevia_db, bool connect_to_reference, bool link_to_reference, string sym_name, DrawingView _f1acc_, string _f2d6f_, GalriVia.FTComponent comp, GalriVia.FTComponent link_comp = null, string _f195d_ = null)
         {
             try
             {
@@ -900,7 +900,7 @@ namespace FluidTools
                             if (comp_for_if_names != null && comp_for_if_names.DKI != null && !string.IsNullOrEmpty(comp_for_if_names.DKI.part_nr))
                                 part_nr = comp_for_if_names.DKI.part_nr;
 
-                            SelectPartDialog req_part_no = new SelectPartDialog(_f1f49_, _f1f4a_, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, libraryWindow, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
+                            SelectPartDialog req_part_no = new SelectPartDialog(connect_to_reference, link_to_reference, comp.designation, reslist.ToArray(), act_idx_, sym_name, pneumatic_id, part_nr, comp != null ? comp._f34d1_?.MoName : null, libraryWindow, zallevia_file, this, if_names, circ, comp == null && string.IsNullOrEmpty(sym_name));
                             ret = req_part_no.ShowDialog();
                             chosen_list = req_part_no.res_list;
                             map_data = req_part_no.mapping;
@@ -962,7 +962,7 @@ namespace FluidTools
                             double x = p.X / _f1acc_._fdb4_();
                             double y = p.Y / _f1acc_._fdb4_();
 
-                            InsertPartSymbols(circ, _f1acc_._fdd4_, x, y, zallevia_file, chosen_list, comp != null ? comp.ID : -1, map_data, _f1f49_, _f1f4a_, link_comp);
+                            InsertPartSymbols(circ, _f1acc_._fdd4_, x, y, zallevia_file, chosen_list, comp != null ? comp.ID : -1, map_data, connect_to_reference, link_to_reference, link_comp);
                             _f1acc_.StartSelectionRectangle(p);
                             return true;
                         }

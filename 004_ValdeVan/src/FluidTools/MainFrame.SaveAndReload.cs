@@ -339,7 +339,7 @@ namespace FluidTools {
         private void MenuItemSelectAll_Click(object sender, EventArgs e) {
             if (this._f1aca_ != null && this._f1aca_._fdac_ != null) {
                 try {
-                    this._f1aca_._ff63_();
+                    this._f1aca_.SelectAll();
                 } catch {
                 }
                 this._f1aca_.InvalidateAllViews(false);

@@ -14,7 +14,7 @@ namespace FluidTools
         protected FTCircuit circ = null;
 
         private IContainer components = null;
-        public DataGridView _f16b4_;
+        public DataGridView dataGridViewTerminals;
         public Button buttonHelp;
         public Button ButtonCancel;
         public Button ButtonOK;
@@ -81,7 +81,7 @@ namespace FluidTools
                 // first.
                 this.Text = this.Text.TrimEnd(".".ToCharArray()) + ": " + name;
                 SharedResources.TranslateControls(toolStrip2.Items);
-                SharedResources.TransProg(_f16b4_.Columns);
+                SharedResources.TransProg(dataGridViewTerminals.Columns);
             }
             catch
             {
@@ -199,9 +199,9 @@ namespace FluidTools
                 try
                 {
                     // An ID below 1 means keep whichever row is selected now.
-                    if (selectedId < 1 && _f16b4_.SelectedRows.Count > 0)
+                    if (selectedId < 1 && dataGridViewTerminals.SelectedRows.Count > 0)
                     {
-                        DataGridViewRow sel_row = _f16b4_.SelectedRows[0];
+                        DataGridViewRow sel_row = dataGridViewTerminals.SelectedRows[0];
                         if (sel_row.Cells[0].Tag is long)
                             selectedId = (long)sel_row.Cells[0].Tag;
                     }
@@ -217,12 +217,12 @@ namespace FluidTools
                     toolStripButtonUserDelete.Enabled = false;
                     foreach (FTCircuit c in circuits)
                         c._f2f46_();
-                    _f16b4_.Rows.Clear();
+                    dataGridViewTerminals.Rows.Clear();
                 }
                 else
                 {
-                    _f16b4_.SuspendLayout();
-                    _f16b4_.Rows.Clear();
+                    dataGridViewTerminals.SuspendLayout();
+                    dataGridViewTerminals.Rows.Clear();
                     {
                         List<DataGridViewRow> row_list = new List<DataGridViewRow>();
                         {
@@ -332,15 +332,15 @@ namespace FluidTools
                                 c._f2f46_();
                             // Rows are added in one call, sorted by designation, and then the
                             // previous selection is restored by ID.
-                            _f16b4_.Rows.AddRange(row_list.ToArray());
-                            _f16b4_.Sort(_f16b4_.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
-                            foreach (DataGridViewRow r in _f16b4_.Rows)
+                            dataGridViewTerminals.Rows.AddRange(row_list.ToArray());
+                            dataGridViewTerminals.Sort(dataGridViewTerminals.Columns[0], System.ComponentModel.ListSortDirection.Ascending);
+                            foreach (DataGridViewRow r in dataGridViewTerminals.Rows)
                                 if (r.Cells[0].Tag is long && ((long)r.Cells[0].Tag) == selectedId)
                                     r.Selected = true;
                                 else
                                     r.Selected = false;
-                            _f16b4_.ResumeLayout();
-                            toolStripButtonUserDelete.Enabled = (_f16b4_.SelectedRows.Count > 0);
+                            dataGridViewTerminals.ResumeLayout();
+                            toolStripButtonUserDelete.Enabled = (dataGridViewTerminals.SelectedRows.Count > 0);
                         }
                     }
                 }
@@ -374,7 +374,7 @@ namespace FluidTools
             {
                 if (e.ColumnIndex >= 0 && e.RowIndex >= 0)
                 {
-                    DataGridViewCell cell = _f16b4_.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                    DataGridViewCell cell = dataGridViewTerminals.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     if (cell is DataGridViewComboBoxCell && cell.Tag is List<FTCircuit>)
                     {
                         List<FTCircuit> rowCircuits = (List<FTCircuit>)cell.Tag;
@@ -382,12 +382,12 @@ namespace FluidTools
                         if (circ2 != null)
                         {
                             cell.ToolTipText = circ2.file_name;
-                            if (_f16b4_.Rows[e.RowIndex].Cells[0].Tag is long)
+                            if (dataGridViewTerminals.Rows[e.RowIndex].Cells[0].Tag is long)
                             {
-                                long ID = (long)_f16b4_.Rows[e.RowIndex].Cells[0].Tag;
-                                if (_f16b4_.Rows[e.RowIndex].Tag is FTCircuit)
+                                long ID = (long)dataGridViewTerminals.Rows[e.RowIndex].Cells[0].Tag;
+                                if (dataGridViewTerminals.Rows[e.RowIndex].Tag is FTCircuit)
                                 {
-                                    FTCircuit circ1 = (FTCircuit)_f16b4_.Rows[e.RowIndex].Tag;
+                                    FTCircuit circ1 = (FTCircuit)dataGridViewTerminals.Rows[e.RowIndex].Tag;
                                     FTComponent comp1 = circ1.FindComponent(ID);
                                     if (comp1 != null && comp1._f34d7_._f39ce_)
                                     {
@@ -396,7 +396,7 @@ namespace FluidTools
                                         // Column 0 may hold a rename that has not been applied
                                         // yet, so detection uses the cell text, not the stored
                                         // designation.
-                                        comp2.designation = (string)_f16b4_.Rows[e.RowIndex].Cells[0].Value;
+                                        comp2.designation = (string)dataGridViewTerminals.Rows[e.RowIndex].Cells[0].Value;
                                         try
                                         {
                                             comp2._f34d7_._f39ce_ = false;
@@ -412,7 +412,7 @@ namespace FluidTools
                                                 string prefix_highlevel = circ2._f2eff_(prj);
                                                 string prefix_function = circ2._f2f00_(prj);
                                                 string prefix_freedom = circ2._f2f01_(prj);
-                                                _f16b4_.Rows[e.RowIndex].Cells[0].Value = comp2._f34e5_(format, prefix_highlevel, prefix_function, prefix_freedom, circ2._f2e30_);
+                                                dataGridViewTerminals.Rows[e.RowIndex].Cells[0].Value = comp2._f34e5_(format, prefix_highlevel, prefix_function, prefix_freedom, circ2._f2e30_);
                                             }
                                         }
                                         catch
@@ -429,19 +429,19 @@ namespace FluidTools
                     }
                     else if (e.ColumnIndex == 0 && cell is DataGridViewTextBoxCell && cell.Tag is long)
                     {
-                        long ID = (long)_f16b4_.Rows[e.RowIndex].Cells[0].Tag;
-                        if (_f16b4_.Rows[e.RowIndex].Tag is FTCircuit)
+                        long ID = (long)dataGridViewTerminals.Rows[e.RowIndex].Cells[0].Tag;
+                        if (dataGridViewTerminals.Rows[e.RowIndex].Tag is FTCircuit)
                         {
-                            FTCircuit circ2 = (FTCircuit)_f16b4_.Rows[e.RowIndex].Tag;
+                            FTCircuit circ2 = (FTCircuit)dataGridViewTerminals.Rows[e.RowIndex].Tag;
                             FTComponent comp = circ2.FindComponent(ID);
                             if (comp != null)
                             {
                                 string new_label = (string)cell.Value;
 
                                 // Checking duplicated labels: 
-                                for (int i = 0; i < _f16b4_.Rows.Count; i++)
+                                for (int i = 0; i < dataGridViewTerminals.Rows.Count; i++)
                                 {
-                                    DataGridViewTextBoxCell c = (DataGridViewTextBoxCell)_f16b4_.Rows[i].Cells[0];
+                                    DataGridViewTextBoxCell c = (DataGridViewTextBoxCell)dataGridViewTerminals.Rows[i].Cells[0];
                                     if (cell != c && (string)c.Value == new_label)
                                     {
                                         // A modal box hides this form. When it closes, Activated
@@ -552,7 +552,7 @@ namespace FluidTools
                 try
                 {
                     Hashtable circ_ch = new Hashtable();
-                    foreach (DataGridViewRow dgvr in _f16b4_.Rows)
+                    foreach (DataGridViewRow dgvr in dataGridViewTerminals.Rows)
                     {
                         DataGridViewCell c_1 = dgvr.Cells[0];
                         DataGridViewCell c_2 = dgvr.Cells[1];
@@ -814,7 +814,7 @@ namespace FluidTools
                 int row_index = e.RowIndex;
                 int col_index = e.ColumnIndex;
                 if (row_index < 0 || col_index < 0) return;
-                DataGridViewRow row = _f16b4_.Rows[row_index];
+                DataGridViewRow row = dataGridViewTerminals.Rows[row_index];
 
                 if (row.Tag != null && !row.IsNewRow && row.Tag is FTCircuit)
                     if (row.Cells[col_index] is DataGridViewButtonCell)
@@ -880,11 +880,11 @@ namespace FluidTools
             {
                 // Selected rows are copied first, because removing rows changes SelectedRows
                 // during the loop. Only rows are removed here; the objects go on Apply.
-                List<DataGridViewRow> rows = new List<DataGridViewRow>(_f16b4_.SelectedRows.Count);
-                foreach (DataGridViewRow row in _f16b4_.SelectedRows)
+                List<DataGridViewRow> rows = new List<DataGridViewRow>(dataGridViewTerminals.SelectedRows.Count);
+                foreach (DataGridViewRow row in dataGridViewTerminals.SelectedRows)
                     rows.Add(row);
                 foreach (DataGridViewRow row in rows)
-                    _f16b4_.Rows.Remove(row);
+                    dataGridViewTerminals.Rows.Remove(row);
             }
             catch
             {
@@ -895,7 +895,7 @@ namespace FluidTools
         {
             try
             {
-                if (_f16b4_.Rows.Count < 1)
+                if (dataGridViewTerminals.Rows.Count < 1)
                     toolStripButtonUserDelete.Enabled = false;
             }
             catch
@@ -956,7 +956,7 @@ namespace FluidTools
 
         private void dataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            this.toolStripButtonUserDelete.Enabled = this._f16b4_.SelectedRows.Count > 0;
+            this.toolStripButtonUserDelete.Enabled = this.dataGridViewTerminals.SelectedRows.Count > 0;
         }
 
         protected override void Dispose(bool disposing)
@@ -971,7 +971,7 @@ namespace FluidTools
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(ManageTerminalStrips));
-            this._f16b4_ = new DataGridView();
+            this.dataGridViewTerminals = new DataGridView();
             this.ColumnObjectID = new DataGridViewTextBoxColumn();
             this.ColumnDescription = new DataGridViewTextBoxColumn();
             this.ColumnSelection = new DataGridViewTextBoxColumn();
@@ -991,37 +991,37 @@ namespace FluidTools
             this.toolStripButtonUserDelete = new ToolStripButton();
             this.panelGrid = new Panel();
             this.ColumnCircuit = new DataGridViewComboBoxColumn();
-            ((ISupportInitialize)(this._f16b4_)).BeginInit();
+            ((ISupportInitialize)(this.dataGridViewTerminals)).BeginInit();
             this.toolStrip2.SuspendLayout();
             this.panelGrid.SuspendLayout();
             this.SuspendLayout();
             // 
-            // _f16b4_
+            // dataGridViewTerminals
             // 
-            this._f16b4_.AllowUserToAddRows = false;
-            this._f16b4_.AllowUserToResizeRows = false;
-            this._f16b4_.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            this._f16b4_.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
-            this._f16b4_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f16b4_.BorderStyle = BorderStyle.None;
-            this._f16b4_.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f16b4_.Columns.AddRange(new DataGridViewColumn[] {
+            this.dataGridViewTerminals.AllowUserToAddRows = false;
+            this.dataGridViewTerminals.AllowUserToResizeRows = false;
+            this.dataGridViewTerminals.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            this.dataGridViewTerminals.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
+            this.dataGridViewTerminals.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewTerminals.BorderStyle = BorderStyle.None;
+            this.dataGridViewTerminals.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewTerminals.Columns.AddRange(new DataGridViewColumn[] {
                 this.ColumnObjectID,
                 this.ColumnDescription,
                 this.ColumnSelection,
                 this.Column2,
                 this.ColumnProperties});
-            this._f16b4_.Dock = DockStyle.Fill;
-            this._f16b4_.Location = new System.Drawing.Point(0, 25);
-            this._f16b4_.Name = "_f16b4_";
-            this._f16b4_.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            this._f16b4_.Size = new System.Drawing.Size(618, 304);
-            this._f16b4_.TabIndex = 0;
-            this._f16b4_.CellClick += new DataGridViewCellEventHandler(this.dataGridView_CellClick);
-            this._f16b4_.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView_CellValueChanged);
-            this._f16b4_.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView_DataError);
-            this._f16b4_.RowsRemoved += new DataGridViewRowsRemovedEventHandler(this.dataGridView_RowsRemoved);
-            this._f16b4_.SelectionChanged += new EventHandler(this.dataGridView_SelectionChanged);
+            this.dataGridViewTerminals.Dock = DockStyle.Fill;
+            this.dataGridViewTerminals.Location = new System.Drawing.Point(0, 25);
+            this.dataGridViewTerminals.Name = "_f16b4_";
+            this.dataGridViewTerminals.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewTerminals.Size = new System.Drawing.Size(618, 304);
+            this.dataGridViewTerminals.TabIndex = 0;
+            this.dataGridViewTerminals.CellClick += new DataGridViewCellEventHandler(this.dataGridView_CellClick);
+            this.dataGridViewTerminals.CellValueChanged += new DataGridViewCellEventHandler(this.dataGridView_CellValueChanged);
+            this.dataGridViewTerminals.DataError += new DataGridViewDataErrorEventHandler(this.dataGridView_DataError);
+            this.dataGridViewTerminals.RowsRemoved += new DataGridViewRowsRemovedEventHandler(this.dataGridView_RowsRemoved);
+            this.dataGridViewTerminals.SelectionChanged += new EventHandler(this.dataGridView_SelectionChanged);
             // 
             // ColumnObjectID
             // 
@@ -1183,7 +1183,7 @@ namespace FluidTools
             this.panelGrid.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Left)
                         | AnchorStyles.Right)));
-            this.panelGrid.Controls.Add(this._f16b4_);
+            this.panelGrid.Controls.Add(this.dataGridViewTerminals);
             this.panelGrid.Controls.Add(this.toolStrip2);
             this.panelGrid.Location = new System.Drawing.Point(0, 0);
             this.panelGrid.Margin = new Padding(0, 0, 0, 3);
@@ -1220,7 +1220,7 @@ namespace FluidTools
             this.Activated += new EventHandler(this.ManageTerminalStrips_Activated);
             this.FormClosed += new FormClosedEventHandler(this.ManageTerminalStrips_FormClosed);
             this.Load += new EventHandler(this.ManageTerminalStrips_Load);
-            ((ISupportInitialize)(this._f16b4_)).EndInit();
+            ((ISupportInitialize)(this.dataGridViewTerminals)).EndInit();
             this.toolStrip2.ResumeLayout(false);
             this.toolStrip2.PerformLayout();
             this.panelGrid.ResumeLayout(false);

@@ -306,7 +306,7 @@ namespace FluidTools
                             // The scroll position is saved so the terminal grid can be restored to
                             // the same row after the dialog is rebuilt. A grid with no rows can
                             // throw here, which the empty catch absorbs.
-                            _f14df_ = _f16b4_.FirstDisplayedScrollingRowIndex;
+                            _f14df_ = dataGridViewTerminals.FirstDisplayedScrollingRowIndex;
                         }
                         catch
                         {
@@ -316,8 +316,8 @@ namespace FluidTools
                         // new-row placeholder, so three terminal rows plus the placeholder give a
                         // length of 3. The loop below skips that placeholder, so indices stay in
                         // range.
-                        component.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[_f16b4_.Rows.Count - 1];
-                        foreach (object obj2 in _f16b4_.Rows)
+                        component.TerminalStrip.terminals = new FTComponent.TerminalStripInfo.TerminalEntry[dataGridViewTerminals.Rows.Count - 1];
+                        foreach (object obj2 in dataGridViewTerminals.Rows)
                         {
                             DataGridViewRow dataGridViewRow = (DataGridViewRow)obj2;
                             if (!dataGridViewRow.IsNewRow)

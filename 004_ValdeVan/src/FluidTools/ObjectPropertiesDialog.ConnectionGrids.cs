@@ -366,23 +366,23 @@ namespace FluidTools
         {
             try
             {
-                int fvci = _f16b4_.FirstDisplayedScrollingRowIndex;
+                int fvci = dataGridViewTerminals.FirstDisplayedScrollingRowIndex;
 
                 int max_num = 0;
 
-                if (_f16b4_.Rows.Count > 1)
+                if (dataGridViewTerminals.Rows.Count > 1)
                 {
-                    List<DataGridViewRow> rows = new List<DataGridViewRow>(_f16b4_.Rows.Count);
-                    List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(_f16b4_.SelectedRows.Count);
+                    List<DataGridViewRow> rows = new List<DataGridViewRow>(dataGridViewTerminals.Rows.Count);
+                    List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(dataGridViewTerminals.SelectedRows.Count);
 
-                    foreach (DataGridViewRow row in _f16b4_.Rows)
+                    foreach (DataGridViewRow row in dataGridViewTerminals.Rows)
                     {
                         if (!row.IsNewRow)
                         {
                             rows.Add(row);
                         }
                     }
-                    foreach (DataGridViewRow row in _f16b4_.SelectedRows)
+                    foreach (DataGridViewRow row in dataGridViewTerminals.SelectedRows)
                     {
                         if (!row.IsNewRow)
                         {
@@ -393,7 +393,7 @@ namespace FluidTools
                     // The rows have to leave the grid before their position values are rewritten
                     // and they are added back. The DataGridViewRow objects are reused, so their
                     // cells and tags survive.
-                    _f16b4_.Rows.Clear();
+                    dataGridViewTerminals.Rows.Clear();
                     int num = 1;
                     foreach (DataGridViewRow row in rows)
                     {
@@ -409,12 +409,12 @@ namespace FluidTools
                             row.Cells[0].Value = (num++).ToString();
                         }
                     }
-                    _f16b4_.Rows.AddRange(rows.ToArray());
+                    dataGridViewTerminals.Rows.AddRange(rows.ToArray());
                     try
                     {
                         // AddRange can leave the first row selected by default. It is deselected
                         // first so that only the rows selected before the rebuild end up selected.
-                        _f16b4_.Rows[0].Selected = false;
+                        dataGridViewTerminals.Rows[0].Selected = false;
                         foreach (DataGridViewRow row in sel_rows)
                         {
                             row.Selected = true;
@@ -427,11 +427,11 @@ namespace FluidTools
 
                 // If the grid has fewer rows than before, setting this can throw. The outer catch
                 // then also skips the spinner updates below.
-                _f16b4_.FirstDisplayedScrollingRowIndex = fvci;
+                dataGridViewTerminals.FirstDisplayedScrollingRowIndex = fvci;
 
                 _f16b5_.Minimum = max_num;
                 // The grid's new row counts as one, so the spinner holds the number of real rows.
-                _f16b5_.Value = _f16b4_.Rows.Count - 1;
+                _f16b5_.Value = dataGridViewTerminals.Rows.Count - 1;
             }
             catch
             {
@@ -446,22 +446,22 @@ namespace FluidTools
         {
             try
             {
-                if (_f16b4_.Rows.Count > 1)
+                if (dataGridViewTerminals.Rows.Count > 1)
                 {
-                    if (!_f16b4_.Rows[0].Selected)
+                    if (!dataGridViewTerminals.Rows[0].Selected)
                     {
-                        int fvci = _f16b4_.FirstDisplayedScrollingRowIndex;
+                        int fvci = dataGridViewTerminals.FirstDisplayedScrollingRowIndex;
 
                         // The array size leaves out the grid's trailing new row, and the loop
                         // breaks before reaching it.
-                        DataGridViewRow[] rows = new DataGridViewRow[_f16b4_.Rows.Count - 1];
+                        DataGridViewRow[] rows = new DataGridViewRow[dataGridViewTerminals.Rows.Count - 1];
 
-                        List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(_f16b4_.SelectedRows.Count);
+                        List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(dataGridViewTerminals.SelectedRows.Count);
 
                         int i = 0;
-                        foreach (DataGridViewRow row in _f16b4_.Rows)
+                        foreach (DataGridViewRow row in dataGridViewTerminals.Rows)
                         {
-                            if (_f16b4_.SelectedRows.Contains(row))
+                            if (dataGridViewTerminals.SelectedRows.Contains(row))
                             {
                                 // A selected row swaps with the slot before it. Row 0 is never
                                 // selected here, so i is at least 1 whenever this branch runs.
@@ -479,18 +479,18 @@ namespace FluidTools
                             }
                         }
 
-                        _f16b4_.SuspendLayout();
-                        _f16b4_.Rows.Clear();
+                        dataGridViewTerminals.SuspendLayout();
+                        dataGridViewTerminals.Rows.Clear();
                         try
                         {
                             for (i = 0; i < rows.Length; i++)
                             {
                                 rows[i].Cells[0].Value = (i + 1).ToString();
                             }
-                            _f16b4_.Rows.AddRange(rows);
+                            dataGridViewTerminals.Rows.AddRange(rows);
                             // AddRange leaves row 0 selected, so it is cleared before the moved
                             // rows are selected again.
-                            _f16b4_.Rows[0].Selected = false;
+                            dataGridViewTerminals.Rows[0].Selected = false;
                             foreach (DataGridViewRow row in sel_rows)
                             {
                                 row.Selected = true;
@@ -499,8 +499,8 @@ namespace FluidTools
                         catch
                         {
                         }
-                        _f16b4_.FirstDisplayedScrollingRowIndex = fvci;
-                        _f16b4_.ResumeLayout();
+                        dataGridViewTerminals.FirstDisplayedScrollingRowIndex = fvci;
+                        dataGridViewTerminals.ResumeLayout();
                     }
                 }
             }
@@ -518,21 +518,21 @@ namespace FluidTools
         {
             try
             {
-                int count = _f16b4_.Rows.Count;
+                int count = dataGridViewTerminals.Rows.Count;
                 if (count > 1)
                 {
-                    if (!_f16b4_.Rows[count - 2].Selected)
+                    if (!dataGridViewTerminals.Rows[count - 2].Selected)
                     {
-                        int fvci = _f16b4_.FirstDisplayedScrollingRowIndex;
+                        int fvci = dataGridViewTerminals.FirstDisplayedScrollingRowIndex;
 
-                        DataGridViewRow[] rows = new DataGridViewRow[_f16b4_.Rows.Count - 1];
+                        DataGridViewRow[] rows = new DataGridViewRow[dataGridViewTerminals.Rows.Count - 1];
 
-                        List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(_f16b4_.SelectedRows.Count);
+                        List<DataGridViewRow> sel_rows = new List<DataGridViewRow>(dataGridViewTerminals.SelectedRows.Count);
 
                         for (int i = count - 2; i >= 0; i--)
                         {
-                            DataGridViewRow row = _f16b4_.Rows[i];
-                            if (_f16b4_.SelectedRows.Contains(row))
+                            DataGridViewRow row = dataGridViewTerminals.Rows[i];
+                            if (dataGridViewTerminals.SelectedRows.Contains(row))
                             {
                                 // Going backwards means rows[i + 1] is already filled when a
                                 // selected row claims it. For rows A, B(selected), C the result is
@@ -547,16 +547,16 @@ namespace FluidTools
                             }
                         }
 
-                        _f16b4_.SuspendLayout();
-                        _f16b4_.Rows.Clear();
+                        dataGridViewTerminals.SuspendLayout();
+                        dataGridViewTerminals.Rows.Clear();
                         try
                         {
                             for (int i = 0; i < rows.Length; i++)
                             {
                                 rows[i].Cells[0].Value = (i + 1).ToString();
                             }
-                            _f16b4_.Rows.AddRange(rows);
-                            _f16b4_.Rows[0].Selected = false;
+                            dataGridViewTerminals.Rows.AddRange(rows);
+                            dataGridViewTerminals.Rows[0].Selected = false;
                             foreach (DataGridViewRow row in sel_rows)
                             {
                                 row.Selected = true;
@@ -565,8 +565,8 @@ namespace FluidTools
                         catch
                         {
                         }
-                        _f16b4_.FirstDisplayedScrollingRowIndex = fvci;
-                        _f16b4_.ResumeLayout();
+                        dataGridViewTerminals.FirstDisplayedScrollingRowIndex = fvci;
+                        dataGridViewTerminals.ResumeLayout();
                     }
                 }
             }
@@ -581,7 +581,7 @@ namespace FluidTools
 
         private void dataGridViewTerminals_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            _f16b5_.Value = _f16b4_.Rows.Count - 1;
+            _f16b5_.Value = dataGridViewTerminals.Rows.Count - 1;
             RenumberTerminalPos();
         }
 
@@ -593,7 +593,7 @@ namespace FluidTools
         {
             if (_fd45_ == 0)
             {
-                _fd45_ = _f16b4_.SelectedRows.Count;
+                _fd45_ = dataGridViewTerminals.SelectedRows.Count;
             }
         }
 
@@ -639,12 +639,12 @@ namespace FluidTools
         {
             try
             {
-                _f16b4_.SuspendLayout();
+                dataGridViewTerminals.SuspendLayout();
 
                 DataGridViewCellStyle ro_cs = new DataGridViewCellStyle();
                 ro_cs.BackColor = Color.FromKnownColor(KnownColor.ControlLight);
 
-                foreach (DataGridViewRow row in _f16b4_.SelectedRows)
+                foreach (DataGridViewRow row in dataGridViewTerminals.SelectedRows)
                 {
                     if (row.Tag != null && !row.IsNewRow)
                     {
@@ -686,7 +686,7 @@ namespace FluidTools
 
                 int max_num = 0;
                 int num = 1;
-                foreach (DataGridViewRow row in _f16b4_.Rows)
+                foreach (DataGridViewRow row in dataGridViewTerminals.Rows)
                 {
                     // Same rule as RenumberTerminalPos. The minimum is the 1-based index of the
                     // last row whose cell 5 still has a Tag.
@@ -698,7 +698,7 @@ namespace FluidTools
                 }
                 _f16b5_.Minimum = max_num;
 
-                _f16b4_.ResumeLayout();
+                dataGridViewTerminals.ResumeLayout();
             }
             catch
             {
@@ -711,21 +711,21 @@ namespace FluidTools
         /// </summary>
         private void numericUpDownTerminalCount_ValueChanged(object sender, EventArgs e)
         {
-            _f16b4_.SuspendLayout();
+            dataGridViewTerminals.SuspendLayout();
             try
             {
                 // The trailing new row is left out of the count. With a Value of 5 and 4 real rows
                 // (Rows.Count 5), delt_rows is 1.
-                int delt_rows = (int)_f16b5_.Value - (_f16b4_.Rows.Count - 1);
+                int delt_rows = (int)_f16b5_.Value - (dataGridViewTerminals.Rows.Count - 1);
                 if (delt_rows < 0)
                 {
                     DataGridViewRow[] rows = new DataGridViewRow[(int)_f16b5_.Value];
                     for (int i = 0; i < rows.Length; i++)
                     {
-                        rows[i] = _f16b4_.Rows[i];
+                        rows[i] = dataGridViewTerminals.Rows[i];
                     }
-                    _f16b4_.Rows.Clear();
-                    _f16b4_.Rows.AddRange(rows);
+                    dataGridViewTerminals.Rows.Clear();
+                    dataGridViewTerminals.Rows.AddRange(rows);
                 }
 
                 DataGridViewCellStyle ro_cs = new DataGridViewCellStyle();
@@ -736,7 +736,7 @@ namespace FluidTools
                     List<DataGridViewRow> rows = new List<DataGridViewRow>(delt_rows);
                     // Rows.Count includes the new row, so it already equals the next 1-based
                     // position. With 4 real rows, the first added row is numbered 5.
-                    int num = _f16b4_.Rows.Count;
+                    int num = dataGridViewTerminals.Rows.Count;
                     for (int i = 0; i < delt_rows; i++)
                     {
                         DataGridViewRow row = new DataGridViewRow();
@@ -769,13 +769,13 @@ namespace FluidTools
                         c5.FlatStyle = FlatStyle.Flat;
                         c5.Style = ro_cs;
                     }
-                    _f16b4_.Rows.AddRange(rows.ToArray());
+                    dataGridViewTerminals.Rows.AddRange(rows.ToArray());
                 }
             }
             catch
             {
             }
-            _f16b4_.ResumeLayout();
+            dataGridViewTerminals.ResumeLayout();
         }
 
         /// <summary>
@@ -794,7 +794,7 @@ namespace FluidTools
                 {
                     return;
                 }
-                DataGridViewRow row = _f16b4_.Rows[ri];
+                DataGridViewRow row = dataGridViewTerminals.Rows[ri];
                 if (row.Tag != null && !row.IsNewRow)
                 {
                     long ID = (long)row.Tag;
@@ -818,7 +818,7 @@ namespace FluidTools
 
                             // A click on the button cell first applies the pending edits, then
                             // calls _f24b_ on the circuit that holds the component.
-                            if (_f16b4_.Rows[ri].Cells[ci] is DataGridViewButtonCell)
+                            if (dataGridViewTerminals.Rows[ri].Cells[ci] is DataGridViewButtonCell)
                             {
                                 ButtonApply_Click(sender, e);
                                 _f23f_._f24b_(circ_found);

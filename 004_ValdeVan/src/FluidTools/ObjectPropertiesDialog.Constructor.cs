@@ -367,7 +367,7 @@ namespace FluidTools
         private ToolStripButton toolStripButton3;
         private ToolStripSeparator toolStripSeparator5;
         private ToolStripButton toolStripButtonTerminalDelete;
-        public DataGridView _f16b4_;
+        public DataGridView dataGridViewTerminals;
         private ToolStripSeparator toolStripSeparator6;
         private ToolStripButton toolStripButtonTerminalRowsUp;
         private ToolStripButton toolStripButtonTerminalRowsDown;

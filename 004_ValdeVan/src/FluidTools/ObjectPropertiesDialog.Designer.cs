@@ -294,7 +294,7 @@ namespace FluidTools
             this._f2b3_ = new System.Windows.Forms.Label();
             this._f16b5_ = new System.Windows.Forms.NumericUpDown();
             this._f3a5_ = new System.Windows.Forms.Label();
-            this._f16b4_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewTerminals = new System.Windows.Forms.DataGridView();
             this._f16de_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16df_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16e0_ = new System.Windows.Forms.DataGridViewComboBoxColumn();
@@ -417,7 +417,7 @@ namespace FluidTools
             ((System.ComponentModel.ISupportInitialize)(this._f37d_)).BeginInit();
             this.tabPageTerminals.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this._f16b4_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTerminals)).BeginInit();
             this.toolStrip3.SuspendLayout();
             this.tabPageElectricCable.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16cb_)).BeginInit();
@@ -3166,7 +3166,7 @@ namespace FluidTools
             this.tabPageTerminals.Controls.Add(this._f2b3_);
             this.tabPageTerminals.Controls.Add(this._f16b5_);
             this.tabPageTerminals.Controls.Add(this._f3a5_);
-            this.tabPageTerminals.Controls.Add(this._f16b4_);
+            this.tabPageTerminals.Controls.Add(this.dataGridViewTerminals);
             this.tabPageTerminals.Controls.Add(this.toolStrip3);
             this.tabPageTerminals.Location = new System.Drawing.Point(4, 22);
             this.tabPageTerminals.Name = "_f16b3_";
@@ -3232,13 +3232,13 @@ namespace FluidTools
             this._f3a5_.Text = "~LabelNumberOfTerminals";
             this._f3a5_.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
-            // _f16b4_
+            // dataGridViewTerminals
             // 
-            this._f16b4_.AllowUserToResizeRows = false;
-            this._f16b4_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f16b4_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f16b4_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f16b4_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewTerminals.AllowUserToResizeRows = false;
+            this.dataGridViewTerminals.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewTerminals.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewTerminals.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewTerminals.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this._f16de_,
             this._f16df_,
             this._f16e0_,
@@ -3246,20 +3246,20 @@ namespace FluidTools
             this.Column1,
             this._f16e1_});
             // Set after the columns: Mono's grid sizes the cells of the new-row line while the columns are still being added.
-            this._f16b4_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f16b4_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f16b4_.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this._f16b4_.Location = new System.Drawing.Point(0, 57);
-            this._f16b4_.Name = "_f16b4_";
-            this._f16b4_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f16b4_.Size = new System.Drawing.Size(563, 258);
-            this._f16b4_.TabIndex = 13;
-            this._f16b4_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTerminals_CellClick);
-            this._f16b4_.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewCables_DataError);
-            this._f16b4_.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this.dataGridViewTerminals_SortCompare);
-            this._f16b4_.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserAddedRow);
-            this._f16b4_.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserDeletedRow);
-            this._f16b4_.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dataGridViewTerminals_UserDeletingRow);
+            this.dataGridViewTerminals.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewTerminals.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewTerminals.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dataGridViewTerminals.Location = new System.Drawing.Point(0, 57);
+            this.dataGridViewTerminals.Name = "_f16b4_";
+            this.dataGridViewTerminals.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewTerminals.Size = new System.Drawing.Size(563, 258);
+            this.dataGridViewTerminals.TabIndex = 13;
+            this.dataGridViewTerminals.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewTerminals_CellClick);
+            this.dataGridViewTerminals.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewCables_DataError);
+            this.dataGridViewTerminals.SortCompare += new System.Windows.Forms.DataGridViewSortCompareEventHandler(this.dataGridViewTerminals_SortCompare);
+            this.dataGridViewTerminals.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserAddedRow);
+            this.dataGridViewTerminals.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewTerminals_UserDeletedRow);
+            this.dataGridViewTerminals.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(this.dataGridViewTerminals_UserDeletingRow);
             // 
             // _f16de_
             // 
@@ -4043,7 +4043,7 @@ namespace FluidTools
             this.tabPageTerminals.ResumeLayout(false);
             this.tabPageTerminals.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this._f16b4_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTerminals)).EndInit();
             this.toolStrip3.ResumeLayout(false);
             this.toolStrip3.PerformLayout();
             this.tabPageElectricCable.ResumeLayout(false);

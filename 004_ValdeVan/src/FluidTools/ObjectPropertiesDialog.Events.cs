@@ -927,7 +927,7 @@ namespace FluidTools {
         {
             try
             {
-                if (_f16b4_.SelectedRows.Count > 0)
+                if (dataGridViewTerminals.SelectedRows.Count > 0)
                 {
                     GalriVia.FTComponent c = circ.FindComponent(this._f23d_);
                     if (c == null)
@@ -940,7 +940,7 @@ namespace FluidTools {
                         // Terminal changes are bracketed by _f2f44_ and _f2f46_. An undo state is
                         // saved for each terminal's circuit before its direction flag is toggled.
                         circ._f2f44_(false);
-                        foreach (System.Windows.Forms.DataGridViewRow row in _f16b4_.SelectedRows)
+                        foreach (System.Windows.Forms.DataGridViewRow row in dataGridViewTerminals.SelectedRows)
                             if (row.Tag != null && !row.IsNewRow)
                             {
                                 // Row tags must hold a boxed long terminal ID; any other type

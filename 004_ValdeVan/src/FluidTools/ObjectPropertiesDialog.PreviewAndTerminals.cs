@@ -47,14 +47,14 @@ namespace FluidTools
 		private void SetupTerminalStrip(FTComponent.TerminalStripInfo TSD)
 		{
 			try {
-				_f16b4_.SuspendLayout();
+				dataGridViewTerminals.SuspendLayout();
 
 				// 1. Store current selecteion
 				List<long> SelectedComponents = new List<long>();
 				// The selection is remembered by the long ID in each row's Tag, because the rows
 				// are rebuilt and their indexes do not stay the same.
-				if (_f16b4_.SelectedRows != null && _f16b4_.SelectedRows.Count > 0) {
-					foreach (DataGridViewRow C in _f16b4_.SelectedRows) {
+				if (dataGridViewTerminals.SelectedRows != null && dataGridViewTerminals.SelectedRows.Count > 0) {
+					foreach (DataGridViewRow C in dataGridViewTerminals.SelectedRows) {
 						if (C.Tag is long) {
 							SelectedComponents.Add((long)C.Tag);
 						}
@@ -62,11 +62,11 @@ namespace FluidTools
 				}
 
 				// 2. Clear rows
-				_f16b4_.Rows.Clear();
+				dataGridViewTerminals.Rows.Clear();
 
 				// 3. Exit if no terminal strip
 				if (TSD == null || TSD.terminals == null) {
-					_f16b4_.ResumeLayout();
+					dataGridViewTerminals.ResumeLayout();
 					return;
 				}
 
@@ -301,10 +301,10 @@ namespace FluidTools
 
 				// All rows are added in one call after the loop, instead of growing the grid one
 				// row at a time.
-				_f16b4_.Rows.AddRange(dataGridViewRows.ToArray());
+				dataGridViewTerminals.Rows.AddRange(dataGridViewRows.ToArray());
 
 				// 133. Make the selection as before
-				foreach (DataGridViewRow C in _f16b4_.Rows) {
+				foreach (DataGridViewRow C in dataGridViewTerminals.Rows) {
 					if (C.Tag != null && C.Tag is long) {
 						C.Selected = SelectedComponents.Contains((long)C.Tag);
 					}
@@ -313,11 +313,11 @@ namespace FluidTools
 				// 68. Set minimum for terminal number up/dn
 				_f16b5_.Minimum = lastUsedTermNo;
 
-				_f16b4_.ResumeLayout();
+				dataGridViewTerminals.ResumeLayout();
 				try {
 					// The earlier scroll position can be past the end of the new row list. In that
 					// case the exception is ignored and the grid keeps its default scroll.
-					_f16b4_.FirstDisplayedScrollingRowIndex = _f14df_;
+					dataGridViewTerminals.FirstDisplayedScrollingRowIndex = _f14df_;
 				}
 				catch {
 				}

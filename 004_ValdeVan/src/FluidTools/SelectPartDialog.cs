@@ -24,7 +24,7 @@ namespace FluidTools
 		private readonly List<XMLInOut.DkiDbStruct> catalogue = new List<XMLInOut.DkiDbStruct>();
 		private readonly List<XMLInOut.PartWithSymbols.PartSymbol> symbol_sets = new List<XMLInOut.PartWithSymbols.PartSymbol>();
 
-		public SelectPartDialog(bool _f1f49_, bool _f1f4a_, string designation, XMLInOut.CatalogueFile[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
+		public SelectPartDialog(bool connect_to_reference, bool link_to_reference, string designation, XMLInOut.CatalogueFile[] lists, int list_index, string symbol_name, int ports, string part_nr, string symbol_type, LibraryWindow parent, string language, MainFrame main, string[] accessory_part_nos, FTCircuit circ, bool show_cart_lst)
 		{
 			Setup("~TitleSelectPart", string.IsNullOrEmpty(designation) ? null : designation);
 			if (lists != null && list_index >= 0 && list_index < lists.Length && lists[list_index].list != null)

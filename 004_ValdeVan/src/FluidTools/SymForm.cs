@@ -77,9 +77,9 @@ namespace FluidTools
             documentLoader = new BackgroundWorker();
             documentLoader.DoWork += new DoWorkEventHandler(Background_Document_Loader_DoWork); 
             documentLoader.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Background_Document_Loader_RunWorkerCompleted); 
-            _f12f5_ = new BackgroundWorker();
-            _f12f5_.DoWork += new DoWorkEventHandler(_f1346_); 
-            _f12f5_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_f1347_);
+            projectLoader = new BackgroundWorker();
+            projectLoader.DoWork += new DoWorkEventHandler(_f1346_); 
+            projectLoader.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_f1347_);
             SymSpecs = specs;
             mainFrame = main_frame;
             knowledgeBase = mainFrame._f132f_;
@@ -501,17 +501,17 @@ namespace FluidTools
                 hydraulic_lib = System.IO.Path.Combine(SharedResources.inst_path, "sym\\hyd.lib");
             }
             progressDialog = new GalriVia.ProgressForm(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), new GalriVia.ProgressForm.SetProgressBarValueDelegate(Program._fd01_));
-            _f12f3_ = new BackgroundWorker();
-            _f12f3_.DoWork += new DoWorkEventHandler(bw_DoWork_Standard_Library); 
+            standardLibraryLoader = new BackgroundWorker();
+            standardLibraryLoader.DoWork += new DoWorkEventHandler(bw_DoWork_Standard_Library); 
             // Without the wait box no completion handler is attached, so the local tree fields are
             // not set from the shared ones here and the call returns while loading is still
             // running.
             if (show_wait_box)
-                _f12f3_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted_Standard_Library);
+                standardLibraryLoader.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_RunWorkerCompleted_Standard_Library);
             // The hydraulic library is loaded only under FluidDrawV7.
             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
-                _f12f3_.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib, hydraulic_lib } });
-            else _f12f3_.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib } });
+                standardLibraryLoader.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib, hydraulic_lib } });
+            else standardLibraryLoader.RunWorkerAsync(new object[] { new string[] { full_lib, standard_lib } });
             // wait until either cancel is pressed or the background worker sets the dialog result to OK
             if (show_wait_box)
             {
@@ -722,9 +722,9 @@ namespace FluidTools
         private Dictionary<string, SymbolSpec> SymSpecs;
         private MainFrame mainFrame;
         private FTKB knowledgeBase;
-        private BackgroundWorker _f12f3_;
+        private BackgroundWorker standardLibraryLoader;
         private BackgroundWorker documentLoader;
-        private BackgroundWorker _f12f5_;
+        private BackgroundWorker projectLoader;
         private FTProject loadedProject;
         private GalriVia.ProgressForm progressDialog;
         private string language_program;

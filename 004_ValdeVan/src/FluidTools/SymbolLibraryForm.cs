@@ -429,7 +429,7 @@ namespace FluidTools
 			{
 				this.loadedProject = null;
 				this.progressDialog = new GalriVia.ProgressBarDialog(GalriVia.SharedResources.TransProg("~TitleWaitWhileLoading"), Program.SetProgressBar);
-                this._f12f5_.RunWorkerAsync(filename);
+                this.projectLoader.RunWorkerAsync(filename);
 				DialogResult dlg_result = this.progressDialog.DialogResult;
 				if (dlg_result == DialogResult.None)
 				{
@@ -614,12 +614,12 @@ namespace FluidTools
                                     {
                                         if (prj != null)
                                         {
-                                            if (this._f12f8_.IsBusy)
+                                            if (this.bgworkerOnlyCircs.IsBusy)
                                             {
                                                 // A running library scan is cancelled and the
                                                 // project is marked for a full reload, because the
                                                 // scan may miss this change.
-                                                this._f12f8_.CancelAsync();
+                                                this.bgworkerOnlyCircs.CancelAsync();
                                                 prj.ForceReload = true;
                                             }
                                             if (prj.ChangedFile(e, this.knowledgeBase))
@@ -665,9 +665,9 @@ namespace FluidTools
                             GalriVia.FTProject prj = (GalriVia.FTProject)tab.Tag;
                             if (prj != null)
                             {
-                                if (this._f12f8_.IsBusy)
+                                if (this.bgworkerOnlyCircs.IsBusy)
                                 {
-                                    this._f12f8_.CancelAsync();
+                                    this.bgworkerOnlyCircs.CancelAsync();
                                     prj.ForceReload = true;
                                 }
                                 if (prj.ChangedFile(e.OldFullPath, e.FullPath, this.knowledgeBase))
@@ -884,10 +884,10 @@ namespace FluidTools
 			UpdateOnlyLibCircs(false);
 
 			// The worker supports cancellation, because file watcher events cancel it.
-			this._f12f8_ = new System.ComponentModel.BackgroundWorker();
-			this._f12f8_.WorkerSupportsCancellation = true;
-			this._f12f8_.DoWork += new DoWorkEventHandler(bgworkerOnlyCircs_DoWork);
-			this._f12f8_.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgworkerOnlyCircs_RunWorkerCompleted);
+			this.bgworkerOnlyCircs = new System.ComponentModel.BackgroundWorker();
+			this.bgworkerOnlyCircs.WorkerSupportsCancellation = true;
+			this.bgworkerOnlyCircs.DoWork += new DoWorkEventHandler(bgworkerOnlyCircs_DoWork);
+			this.bgworkerOnlyCircs.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgworkerOnlyCircs_RunWorkerCompleted);
 
 			this._f12f9_.Tick += new EventHandler(timerResizeHost_Tick);
 			this._f12f9_.Interval = 1000;
@@ -1116,7 +1116,7 @@ namespace FluidTools
 		public TabPage _f12ea_;
 		public GalriVia.FTProject loadedProject;
 		public GalriVia.ProgressBarDialog progressDialog;
-		public BackgroundWorker _f12f8_;
+		public BackgroundWorker bgworkerOnlyCircs;
 		private Cursor _fe2f_;
 		private Cursor _fe30_;
 		private Cursor _fe33_;

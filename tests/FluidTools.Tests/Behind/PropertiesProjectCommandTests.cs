@@ -466,9 +466,9 @@ namespace FluidTools.Tests.Behind
                         dlg.BeginInvoke(new Action(() =>
                         {
                             typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty });
-                            seen.Add(dlg.Text + " " + Find<DataGridView>(dlg, "_f16b4_").Rows.Count);
+                            seen.Add(dlg.Text + " " + Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Count);
                             ((ToolStrip)dlg.Controls.Find("toolStrip2", true)[0]).Items["toolStripButtonNewTermStrip"].PerformClick();
-                            seen.Add(string.Join(",", Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells[0].Value).TrimStart('-'))));
+                            seen.Add(string.Join(",", Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells[0].Value).TrimStart('-'))));
                             Find<Button>(dlg, "ButtonOK").PerformClick();
                         }));
                         return true;
@@ -523,7 +523,7 @@ namespace FluidTools.Tests.Behind
                             add.PerformClick();
                             designation = "X6";
                             add.PerformClick();
-                            DataGridViewRow[] rows = Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().ToArray();
+                            DataGridViewRow[] rows = Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Cast<DataGridViewRow>().ToArray();
                             rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X6").Cells[0].Value = rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X5").Cells[0].Value;
                             Find<Button>(dlg, "ButtonOK").PerformClick();
                         }));
