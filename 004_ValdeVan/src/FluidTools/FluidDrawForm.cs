@@ -60,9 +60,9 @@ namespace FluidTools
                     return sym;
             }
 
-            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f12ea_ != null)
+            if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && zalleviaTab != null)
             {
-                FTProject proj = _f12ea_.Tag as FTProject;
+                FTProject proj = zalleviaTab.Tag as FTProject;
                 if (proj != null)
                 {
                     already_processesed_projects.Add(proj);

@@ -31,7 +31,7 @@ namespace FluidTools
 		public bool _f12dc_;
 		/// <summary>The full symbol library (FluidDrawV7) and its tab, which is kept out of the tab control.</summary>
 		private FTProject _f12eb_;
-		private TabPage _f12ea_;
+		private TabPage zalleviaTab;
 		/// <summary>Tile size of a symbol (menu: large/medium/small) and the display scale it is multiplied with.</summary>
 		private int _f12f0_ = 64;
 		private double _f12f1_ = SharedResources.dpi_scale;
@@ -413,8 +413,8 @@ namespace FluidTools
 
 		private void _f1434_(object sender, EventArgs e)
 		{
-			if (_f12e1_ != null)
-				_f12e1_.HideTip();
+			if (toolTipWnd != null)
+				toolTipWnd.HideTip();
 			_f1370_ = null;
 			_f1371_ = null;
 			mainFrame._f1c9f_("");
@@ -460,7 +460,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
+				toolTipWnd = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
 				_f14ca_.Visible = false;
 				_f14c1_.Checked = _f12f2_;
 				TabPage standard_page = new TabPage();
@@ -477,10 +477,10 @@ namespace FluidTools
 				{
 					// The full library is searched and listed, but it has no tab of its own.
 					_f12eb_ = FullSymbolTree;
-					_f12ea_ = new TabPage();
-					_f14a5_.SetTabTitle(_f12ea_, "Zallevia", false);
-					_f12ea_.Tag = _f12eb_;
-					_f12ea_.ImageIndex = 0;
+					zalleviaTab = new TabPage();
+					_f14a5_.SetTabTitle(zalleviaTab, "Zallevia", false);
+					zalleviaTab.Tag = _f12eb_;
+					zalleviaTab.ImageIndex = 0;
 				}
 				_f14a5_.SelectedTab = standard_page;
 				_f12e9_ = StandardSymbolTree;
@@ -1243,8 +1243,8 @@ namespace FluidTools
 		public void CloseFinally()
 		{
 			_f12e5_ = true;
-			if (_f12e1_ != null)
-				_f12e1_.HideTip();
+			if (toolTipWnd != null)
+				toolTipWnd.HideTip();
 		}
 
 		/// <summary>Clears the selection of all open libraries (the drawing window's selection changed).</summary>

@@ -571,8 +571,8 @@ namespace FluidTools
         }
         private void _f136d_(object sender, MouseEventArgs e)
         {
-            if (_f12e1_ != null)
-                _f12e1_.HideTip();
+            if (toolTipWnd != null)
+                toolTipWnd.HideTip();
             ParentWnd._f1cd6_();
             ParentWnd._f1aa0_ = true;
             _fdb7_ = true;
@@ -764,14 +764,14 @@ namespace FluidTools
                             description = Regex.Replace(description, ",\\s*", Environment.NewLine);
                             // The tooltip window is rebuilt when HasShownText is set. Right-to-left
                             // layout is chosen from the text.
-                            if (_f12e1_ != null && _f12e1_.HasShownText)
+                            if (toolTipWnd != null && toolTipWnd.HasShownText)
                             {
-                                _f12e1_.Dispose();
-                                _f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
+                                toolTipWnd.Dispose();
+                                toolTipWnd = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
                                 if (TextDirection.IsAnyCharacterRightToLeft(description))
-                                    _f12e1_.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+                                    toolTipWnd.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                             }
-                            _f12e1_.ShowText(description);
+                            toolTipWnd.ShowText(description);
                         }
                         catch
                         {
@@ -788,12 +788,12 @@ namespace FluidTools
                     {
                         if (!object.ReferenceEquals(_f1371_, node))
                         {
-                            if (_f12e1_ != null && _f12e1_.HasShownText)
+                            if (toolTipWnd != null && toolTipWnd.HasShownText)
                             {
-                                _f12e1_.Dispose();
-                                _f12e1_ = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
+                                toolTipWnd.Dispose();
+                                toolTipWnd = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
                             }
-                            _f12e1_.ShowText(node.text);
+                            toolTipWnd.ShowText(node.text);
                             _f1371_ = node;
                         }
                     }
@@ -802,8 +802,8 @@ namespace FluidTools
                 }
             }
             // The tooltip is hidden once neither a circuit nor a node is under the mouse.
-            if (_f1370_ == null && _f1371_ == null && _f12e1_ != null)
-                _f12e1_.HideTip();
+            if (_f1370_ == null && _f1371_ == null && toolTipWnd != null)
+                toolTipWnd.HideTip();
             if (_fdbf_ == EditMode._e15_)
             {
                 _f12ee_.Width = x - _f12ee_.X;
@@ -1025,7 +1025,7 @@ namespace FluidTools
             if (changed)
                 EnableMenuItems(false);
         }
-        private ToolTipWnd _f12e1_;
+        private ToolTipWnd toolTipWnd;
         private FTTreeNode _f12ec_;
         private List<FTCircuit> _f12ed_ = new List<FTCircuit>();
         private Rectangle _f12ee_;

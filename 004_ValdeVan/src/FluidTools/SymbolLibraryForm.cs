@@ -753,7 +753,7 @@ namespace FluidTools
 			this.FilterVisible = true;
             _f14ca_.Visible = false;
 
-			this._f12e1_ = new ToolTipWnd(this, GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7));
+			this.toolTipWnd = new ToolTipWnd(this, GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7));
 			TabPage standard_page = new TabPage();
 			this._f14a5_.InitTabPage(standard_page, GalriVia.SharedResources.TransProg("~TabStandardSymbols"), false);
 			standard_page.Tag = (this._f12e9_ = this.StandardSymbolTree);
@@ -798,7 +798,7 @@ namespace FluidTools
 						GalriVia.FTTreeNode tn = this.FullSymbolTree.node;
 						tn.text = "Zallevia";
 						// The full tree is added as a tab only to run the tab setup and icon
-						// marking. Its tab is kept in _f12ea_ and taken out of the tab control
+						// marking. Its tab is kept in zalleviaTab and taken out of the tab control
 						// below.
 						GalriVia.FTProject prj = AddProject(tn, "Zallevia", false, true);
 						prj.force_read_only = true;
@@ -813,7 +813,7 @@ namespace FluidTools
 									if (p == prj)
 									{
 										// will remove
-										this._f12ea_ = tab;
+										this.zalleviaTab = tab;
 										tab.ImageIndex = 0;
 										foreach (GalriVia.FTTreeNode tx in prj.node.TreeNodes)
 										{
@@ -841,7 +841,7 @@ namespace FluidTools
 							}
 						}
 
-						_f14a5_.TabPages.Remove(this._f12ea_);
+						_f14a5_.TabPages.Remove(this.zalleviaTab);
 						// Clearing the reference leaves the tree reachable only through the
 						// removed tab.
 						FullSymbolTree = null;
@@ -1112,8 +1112,8 @@ namespace FluidTools
 			}
 			return null;
 		}
-		public ToolTipWnd _f12e1_;
-		public TabPage _f12ea_;
+		public ToolTipWnd toolTipWnd;
+		public TabPage zalleviaTab;
 		public GalriVia.FTProject loadedProject;
 		public GalriVia.ProgressBarDialog progressDialog;
 		public BackgroundWorker bgworkerOnlyCircs;
