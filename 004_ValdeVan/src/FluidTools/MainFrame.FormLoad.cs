@@ -1341,7 +1341,7 @@ namespace FluidTools
                 if (gloabl_default_lang >= 0)
                 {
                   _f1aa9_._f235f_ = gloabl_default_lang;
-                  _f1aa2_ = true;
+                  productSubsetLocked = true;
                 }
                 if (_f11f2_ != null)
                 {
@@ -1991,7 +1991,7 @@ namespace FluidTools
     private bool _f1a43_;
     public ProjectForm _f1a93_;
     public ObjectBrowserForm _f1a94_;
-    public bool _f1aa2_;
+    public bool productSubsetLocked;
     public TabSettings _f1aae_;
     public MainFrame.WindowLayout _f1aba_;
     private BackgroundWorker _f1b32_;

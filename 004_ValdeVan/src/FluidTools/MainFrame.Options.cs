@@ -70,7 +70,7 @@ namespace FluidTools
 			}
 			ProgramOptionsDialog legacyOptions = new ProgramOptionsDialog(this._f1aa9_, new MainFrame.CheckForUpdateDelegate(this._f1a79_), new MainFrame.CheckForSymbolUpdateDelegate(this.StartSymbolDownloader), this._f1b7c_, this._f11f2_, this._f1ab3_._f1ab0_.ToArray(), startPage);
 			legacyOptions.selectedTabIndex = this._f1ed1_;
-			legacyOptions._f1aa2_ = this._f1aa2_;
+			legacyOptions.productSubsetLocked = this.productSubsetLocked;
 			DialogResult dialogResult = DialogResult.OK;
 			bool oldToolbarOption = SharedResources._f1f1a_;
 			// Options are saved before the dialog opens, so the dialog starts from the current

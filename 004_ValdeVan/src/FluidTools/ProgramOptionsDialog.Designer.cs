@@ -46,7 +46,7 @@ namespace FluidTools
         GalriVia.AdoDb.LanguageDef[] catalogLanguages, programLanguages;
         string[] translationFiles;
 
-        public bool _f1aa2_;
+        public bool productSubsetLocked;
         bool folderWarningShown;
 
         MainFrame.CheckForUpdateDelegate updateCheck;
@@ -366,7 +366,7 @@ namespace FluidTools
                     comboBoxProductSubSet.SelectedIndex = 0;
                 }
 
-                if (_f1aa2_)
+                if (productSubsetLocked)
                 {
                     comboBoxProductSubSet.Enabled = false;
                     groupBoxProductSubSet.MouseDoubleClick += GroupBoxProductSubSet_MouseDoubleClick;
