@@ -246,7 +246,7 @@ namespace GalriVia
                                     // scaled box.
                                     LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                        _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
+                                        _f242_, _f303a_, ref _f369c_, false, true, autoWrap,
                                         r, num6,
                                         _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
@@ -254,7 +254,7 @@ namespace GalriVia
                                 else 
                                     LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                                      _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
+                                                      _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
                                                       r, num6,
                                                       _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                       _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
@@ -365,7 +365,7 @@ namespace GalriVia
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
                                         LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                            _f242_, _f303a_, ref _f369c_, false, true, _f3678_,
+                                            _f242_, _f303a_, ref _f369c_, false, true, autoWrap,
                                             r, num6,
                                             _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                             _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, new int[] { (int)(width * zoom) });
@@ -375,7 +375,7 @@ namespace GalriVia
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
                                         LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                                   font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                                  _f242_, _f303a_, ref _f369c_, false, draw_h_separators, _f3678_,
+                                                  _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
                                                   r, num6,
                                                   _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                   _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);

@@ -767,7 +767,7 @@ namespace GalriVia
 			}
 			public partial class FTTextBox
 			{
-				public bool _f3678_;
+				public bool autoWrap;
 				public bool ellipsis;
 				public string _f22fc_;
 				public string[] _f367e_;

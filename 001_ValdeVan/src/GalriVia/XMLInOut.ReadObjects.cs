@@ -187,7 +187,7 @@ namespace GalriVia
                     }
                     text_box._f2dd3_ = !ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                     text_box._f3677_ = ReadBoolAttribute(TagAutoSize, true);
-                    text_box._f3678_ = ReadBoolAttribute(TagAutoWrap, false);
+                    text_box.autoWrap = ReadBoolAttribute(TagAutoWrap, false);
                     comp._f397a_ = ReadLongAttribute(TagAnchorRef, 0L);
                 }
 

@@ -333,9 +333,9 @@ namespace GalriVia
                         {
                             WriteBoolAttribute(TagAutoSize, component.GraphProps.text_box._f3677_);
                         }
-                        if (component.GraphProps.text_box._f3678_)
+                        if (component.GraphProps.text_box.autoWrap)
                         {
-                            WriteBoolAttribute(TagAutoWrap, component.GraphProps.text_box._f3678_);
+                            WriteBoolAttribute(TagAutoWrap, component.GraphProps.text_box.autoWrap);
                         }
 
                         if (component._f397a_ > 0)

@@ -427,11 +427,11 @@ namespace FT_FunctionDiagram
         row_title._f5688_()?.SetBaseState(0);
         row_title._f5688_()?.SetNumber(maxSteps - 1);
         cell = (row_title._f5688_()?._f581f_(0)) as _c324_;
-        cell?._f5835_(_f57da_, false);
+        cell?._f5835_(NO_INTERACTION, false);
         cell?.SetText("Zeit-Maßstab 5mm = 2s");
         cell?.SetWidth(120);
         cell = (row_title._f5688_()?._f581f_(1)) as _c324_;
-        cell?._f5835_(_f57da_, false);
+        cell?._f5835_(NO_INTERACTION, false);
         cell?.SetText("Zustandsänderung");
         cell?.SetWidth(100);
 
@@ -443,7 +443,7 @@ namespace FT_FunctionDiagram
           cell?.SetText("vor-\r\n\r\nrück");
           cell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 16, FontStyle.Regular));
           cell?._f5721_(Color.FromArgb(0, 128, 0));
-          cell?._f5728_(_f57e9_ | _f57ea_);
+          cell?._f5728_(J_RIGHT | A_LEFT);
         }
         _f5822_();
 
@@ -762,7 +762,7 @@ namespace FT_FunctionDiagram
       }
 
       DsdRow newRow = (DsdRow)GraphicObject.CreateCopy(row);
-      int index = _f581d_(row);
+      int index = GetSubIndex(row);
       if (index >= 0)
       {
         double newY = row._f45be_() + row.GetHeight();
@@ -788,7 +788,7 @@ namespace FT_FunctionDiagram
         CopyMarks(top, bottom, offset);
 
         SetHeight(GetHeight() + GetRowHeight());
-        row._f5837_();
+        row.UnmarkSubtree();
         _f5822_();						// Aktualisieren
         SaveUndoCopy();						// Undo-Kopie sichern
       }
@@ -814,7 +814,7 @@ namespace FT_FunctionDiagram
       if (!atBottom && (row != null))
       {
         newRow.GetDescription()?._f55d0_(GetNumOfDescriptionColumns());
-        int n = _f581d_(row);
+        int n = GetSubIndex(row);
         if (n >= 0)
         {
           double y = row._f45be_();
@@ -873,7 +873,7 @@ namespace FT_FunctionDiagram
           firstCellDescriptionCell?.SetText(label);
           firstCellDescriptionCell?._f5722_(SHARED_RESOURCES._f5869_("Arial", 14, FontStyle.Regular));
           firstCellDescriptionCell?._f5721_(Color.FromArgb(0, 0, 0));
-          firstCellDescriptionCell?._f5728_(_f57eb_ | _f57e9_);
+          firstCellDescriptionCell?._f5728_(A_RIGHT | J_RIGHT);
         }
       }
 
@@ -1009,8 +1009,8 @@ namespace FT_FunctionDiagram
       SwapRowObjects(row1, row2);
 
       // Die Zeilen müssen in der globalen Liste vertauscht werden:
-      int n = _f581d_(row1);
-      int m = _f581d_(row2);
+      int n = GetSubIndex(row1);
+      int m = GetSubIndex(row2);
       // Both rows are removed and reinserted at each other's old index, with row2 going in first.
       // This swaps their order in the child list.
       _f581c_(row1);
@@ -1382,7 +1382,7 @@ namespace FT_FunctionDiagram
 
       // The diagram draws nothing when this flag is set; the primitives have already been cleared
       // at that point.
-      if (this._f5834_(_f57da_))
+      if (this._f5834_(NO_INTERACTION))
       {
         return;
       }
@@ -1523,10 +1523,10 @@ namespace FT_FunctionDiagram
         // einfügen eines Textes
         state = 1;
         _c324_ cell = new _c324_();
-        cell._f5835_(_f57e1_, DefaultFormatTexts);
-        cell._f5835_(_f57dc_, true);
-        cell._f5835_(_f57e3_, true);
-        cell._f5835_(_f57f2_, true);
+        cell._f5835_(MOUSE_INSIDE, DefaultFormatTexts);
+        cell._f5835_(MOVEABLE, true);
+        cell._f5835_(RESIZEABLE, true);
+        cell._f5835_(FOREGROUND, true);
         cell.SetWidth(80);
         cell.SetHeight(40);
         cell.SetX(x - 40);
@@ -1624,13 +1624,13 @@ namespace FT_FunctionDiagram
           // cleared before the new point is added.
           int m = append ? line._f56e8_() - 1 : 0;
           line._f56e9_(m, ref xxx, ref xxx, ref nn);
-          GraphicObject._f5835_(ref nn, GraphicObject._f57d9_, false);
+          GraphicObject._f5835_(ref nn, GraphicObject.MARKED, false);
           line.SetPointAttributes(m, nn);
         }
 
-        // A click within CURSOR_TOLERANCE of the line, or the modifier state from _f5828_, ends
+        // A click within CURSOR_TOLERANCE of the line, or the modifier state from IsDragging, ends
         // the line instead of adding a point.
-        if (line.SnapToSegment(ref x, ref y, CURSOR_TOLERANCE) || GraphicObject._f5828_())
+        if (line.SnapToSegment(ref x, ref y, CURSOR_TOLERANCE) || GraphicObject.IsDragging())
         {
           // normales Ende
           line._f56dc_();
@@ -1642,7 +1642,7 @@ namespace FT_FunctionDiagram
           {
             line.SnapOrthogonal(ref x, ref y, line._f56e8_());
           }
-          line.InsertPoint(line._f56e8_(), x, y, _f57d9_);
+          line.InsertPoint(line._f56e8_(), x, y, MARKED);
         }
         else
         {
@@ -1653,7 +1653,7 @@ namespace FT_FunctionDiagram
             // after insertion at 0.
             line.SnapOrthogonal(ref x, ref y, 1);
           }
-          line.InsertPoint(0, x, y, _f57d9_);
+          line.InsertPoint(0, x, y, MARKED);
         }
 
         SaveUndoCopy();		// Undo-Kopie sichern
@@ -1896,7 +1896,7 @@ namespace FT_FunctionDiagram
       GetSingleLine()?._f56dc_();
       GraphicObject._f5831_(null, -1, -1);
       SetCursorMode(GetMode());			// Cursor-Shape aktualisieren
-      _f5837_();
+      UnmarkSubtree();
 
       return 1;
     }
@@ -1933,7 +1933,7 @@ namespace FT_FunctionDiagram
         }
 
         GraphicObject.ClearObjectGroup();
-        GetCurrent()._f5837_();	// Änderung über GUI: keine Notification versenden!
+        GetCurrent().UnmarkSubtree();	// Änderung über GUI: keine Notification versenden!
         GetCurrent()._f5822_();
 
         GraphicObject.GetViewport()?.Redraw();
@@ -2234,7 +2234,7 @@ namespace FT_FunctionDiagram
           {
             // The first pass gathers marks, line points and nodes so that each row can write the
             // ones belonging to it.
-            line._f571f_(ref linePoints, ref nodes);
+            line.AppendLinePoints(ref linePoints, ref nodes);
             continue;
           }
         }
@@ -2331,17 +2331,17 @@ namespace FT_FunctionDiagram
       str = root.Attribute("selectable")?.Value;
       if (!string.IsNullOrWhiteSpace(str) && str.ToLower() == "true")
       {
-        this._f5835_(_f57db_, true);
+        this._f5835_(SELECTABLE, true);
       }
       str = root.Attribute("moveable")?.Value;
       if (!string.IsNullOrWhiteSpace(str) && str.ToLower() == "true")
       {
-        this._f5835_(_f57dc_, true);
+        this._f5835_(MOVEABLE, true);
       }
       str = root.Attribute("resizeable")?.Value;
       if (!string.IsNullOrWhiteSpace(str) && str.ToLower() == "true")
       {
-        this._f5835_(_f57e3_, true);
+        this._f5835_(RESIZEABLE, true);
       }
 
       // Schleife um die Knoten
@@ -2387,7 +2387,7 @@ namespace FT_FunctionDiagram
       {
         // Rows are read after text boxes and lines. pos tells the row reader where to insert in
         // the child list, starting after the last free object.
-        pos = _f581d_(lastObject);
+        pos = GetSubIndex(lastObject);
         if (pos < 0)
         {
           pos = 0;
@@ -2414,7 +2414,7 @@ namespace FT_FunctionDiagram
         // Übernahme aus den Zeilen...
         pp._f55f0_();
       }
-      _f5837_();					// Zeilennummern aktualisieren
+      UnmarkSubtree();					// Zeilennummern aktualisieren
       _f5822_();
 
       return 0;						// alles OK
@@ -2579,7 +2579,7 @@ namespace FT_FunctionDiagram
         // References between objects are resolved only after all tokens have been read, using the
         // id dictionary.
         newDsd.UpdateGObjectElements(objects);
-        newDsd._f5837_();					// letztendlich Zeilennummern aktualisieren
+        newDsd.UnmarkSubtree();					// letztendlich Zeilennummern aktualisieren
         newDsd._f5822_();
 
         return newDsd;
@@ -2633,7 +2633,7 @@ namespace FT_FunctionDiagram
           // The slot is copied again rather than used directly, so later edits to current never
           // alter the stored history entry.
           current = (Dsd)GraphicObject.CreateCopy(undoBuffer[undoIndex]);
-          current._f5837_();										// Zeilennummern aktualisieren
+          current.UnmarkSubtree();										// Zeilennummern aktualisieren
           current._f5822_();
           numOfAvailableUndos--;
           numOfAvailableRedos = Math.Min(numOfAvailableRedos + 1, undoBuffer.Length);
@@ -2662,7 +2662,7 @@ namespace FT_FunctionDiagram
           // possible while numOfAvailableRedos is positive.
           undoIndex = (undoIndex + 1) % undoBuffer.Length;
           current = (Dsd)GraphicObject.CreateCopy(undoBuffer[undoIndex]);
-          current._f5837_();										// Zeilennummern aktualisieren
+          current.UnmarkSubtree();										// Zeilennummern aktualisieren
           current._f5822_();
         }
       }

@@ -68,7 +68,7 @@ namespace FT_FunctionDiagram {
             _f37e3_();
             // When this check succeeds the primitives stay cleared and the arrow is not drawn at
             // all.
-            if(_f5834_(_f57da_)) {
+            if(_f5834_(NO_INTERACTION)) {
                 return;
             }
             /* P3 draw */
@@ -285,7 +285,7 @@ namespace FT_FunctionDiagram {
 
             // This flag is set before the base export and is not reset afterwards, so it stays set
             // once the arrow has been written.
-            this._f5835_(_f57db_, true);
+            this._f5835_(SELECTABLE, true);
             base._f5610_(node);
 
             /* x1, y1, x2, y2, x3, y3 */

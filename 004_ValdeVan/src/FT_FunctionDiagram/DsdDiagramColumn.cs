@@ -53,10 +53,10 @@ namespace FT_FunctionDiagram
             {
                 _c324_ text = new _c324_();
                 text._f2a1_(-3);
-                text._f5728_(_f57e9_ | _f57ea_ | _f57ed_);
-                text._f5835_(_f57da_, true);
-                text._f5835_(_f57dc_, true);
-                text._f5835_(_f57e3_, true);
+                text._f5728_(J_RIGHT | A_LEFT | _f57ed_);
+                text._f5835_(NO_INTERACTION, true);
+                text._f5835_(MOVEABLE, true);
+                text._f5835_(RESIZEABLE, true);
                 text._f5812_(2);
                 text.SetWidth(100);
                 text.SetHeight(Math.Max(10, GetHeight() / 2));
@@ -190,7 +190,7 @@ namespace FT_FunctionDiagram
         public override void UpdatePrimitives()
         {
             _f37e3_();
-            if (_f5834_(_f57da_))
+            if (_f5834_(NO_INTERACTION))
             {
                 return;
             }
@@ -231,7 +231,7 @@ namespace FT_FunctionDiagram
                 {
                     text += "=" + startNumber.ToString(CultureInfo.InvariantCulture);
                 }
-                AddText(x - stepWidth / 2, 0, x + stepWidth / 2, GetHeight(), text, font, _f57ec_ | _f57e9_, Color.Black);
+                AddText(x - stepWidth / 2, 0, x + stepWidth / 2, GetHeight(), text, font, A_CENTER | J_RIGHT, Color.Black);
             }
         }
 
@@ -320,7 +320,7 @@ namespace FT_FunctionDiagram
             _c324_ text1 = GetText(0);
             _c324_ text2 = GetText(1);
             using (DiagramColumnDialog dialog = new DiagramColumnDialog(numOfStates, baseState, startColumn, startNumber, number, numberStep, loop, displayArrows,
-                displayGridHorizontal, displayGridVertical, text1 != null && !text1._f5834_(_f57da_), text2 != null && !text2._f5834_(_f57da_),
+                displayGridHorizontal, displayGridVertical, text1 != null && !text1._f5834_(NO_INTERACTION), text2 != null && !text2._f5834_(NO_INTERACTION),
                 lineColor, lineStyle, Dsd._f55c7_))
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
@@ -335,8 +335,8 @@ namespace FT_FunctionDiagram
                     displayArrows = dialog.DisplayArrows;
                     displayGridHorizontal = dialog.DisplayGridHorizontal;
                     displayGridVertical = dialog.DisplayGridVertical;
-                    text1?._f5835_(_f57da_, !dialog.DisplayText1);
-                    text2?._f5835_(_f57da_, !dialog.DisplayText2);
+                    text1?._f5835_(NO_INTERACTION, !dialog.DisplayText1);
+                    text2?._f5835_(NO_INTERACTION, !dialog.DisplayText2);
                     lineColor = dialog.LineColor;
                     lineStyle = dialog.LineStyle;
                     // nodes of states the row no longer has go
@@ -385,7 +385,7 @@ namespace FT_FunctionDiagram
                         _f581a_(text);
                     }
                     text.Read(child);
-                    text._f5835_(_f57da_, !ReadBool(child, "display", true));
+                    text._f5835_(NO_INTERACTION, !ReadBool(child, "display", true));
                 }
                 else if (child.Name == "node")
                 {
@@ -442,7 +442,7 @@ namespace FT_FunctionDiagram
                         XElement textBox = new XElement("textbox");
                         node.Add(textBox);
                         text._f5610_(textBox, true, false, false, false);
-                        textBox.Add(new XAttribute("display", (!text._f5834_(_f57da_)).ToString()));
+                        textBox.Add(new XAttribute("display", (!text._f5834_(NO_INTERACTION)).ToString()));
                     }
                     else if (sub is DsdNode dsdNode)
                     {

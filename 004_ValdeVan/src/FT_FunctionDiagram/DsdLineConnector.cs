@@ -162,12 +162,12 @@ namespace FT_FunctionDiagram {
         /* update line connector rendering (AND and OR function) */
         public override void UpdatePrimitives() {
             _f37e3_();
-            if(_f5834_(_f57da_)) {
+            if(_f5834_(NO_INTERACTION)) {
                 return;
             }
             /* IC3 highlight line connector if selected */
             if(IsMarked()) {
-                int mrk = _f5813_();
+                int mrk = GetBoundingBoxTolerance();
                 // The selection frame reaches out by the marker size on every side.
                 _f36e0_(-mrk, -mrk, GetWidth() + mrk, GetHeight() + mrk, DashStyle.Solid, Color.Black, Dsd._f5576_, 1);
             }
@@ -221,7 +221,7 @@ namespace FT_FunctionDiagram {
                     _f5836_();
                     intLin.SetMarked(true);
                     GetSuper()._f5825_(ref x, ref y, intLin);
-                    intLin._f56e4_(x, y, GraphicObject._f57d9_);
+                    intLin._f56e4_(x, y, GraphicObject.MARKED);
                     intLin._f56de_(this);
                     Dsd._f5617_();
                 }
@@ -431,11 +431,11 @@ namespace FT_FunctionDiagram {
             var oldWidth = width;
             var oldHeight = height;
             width = height = 8;
-            this._f5835_(_f57db_, true);
+            this._f5835_(SELECTABLE, true);
             base._f5610_(node);
             width = oldWidth;
             height = oldHeight;
-            this._f5835_(_f57db_, false);
+            this._f5835_(SELECTABLE, false);
 
             node.Add(new XAttribute("is-signal-connector", "True"));
             node.Add(new XAttribute("is-signal-line-connection", "False"));

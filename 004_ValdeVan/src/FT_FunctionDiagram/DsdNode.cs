@@ -67,7 +67,7 @@ namespace FT_FunctionDiagram {
 
         public override void UpdatePrimitives() {
             _f37e3_();
-            if(_f5834_(_f57da_)) {
+            if(_f5834_(NO_INTERACTION)) {
                 return;
             }
             // In mode 1 or during the shared highlight every node is filled, white unless marked;
@@ -103,7 +103,7 @@ namespace FT_FunctionDiagram {
                 double x1 = GetWidth() / 2;
                 double y1 = GetHeight() / 2;
                 _f5825_(ref x1, ref y1, intLin);
-                intLin._f56e4_(x1, y1, _f57d9_);
+                intLin._f56e4_(x1, y1, MARKED);
                 _f5836_();
                 intLin.SetMarked(true);
                 _f5824_(ref x, ref y);

@@ -179,7 +179,7 @@ namespace FT_FunctionDiagram
             if (showDescriptionP)
             {
                 _c324_ gm = GetDescription()?._f581f_(0) as _c324_;
-                if (gm != null && !gm._f5834_(GraphicObject._f57da_))
+                if (gm != null && !gm._f5834_(GraphicObject.NO_INTERACTION))
                 {
                     showAdditionalDescriptionP = true;
                 }
@@ -222,14 +222,14 @@ namespace FT_FunctionDiagram
 
             // The start arrow is created hidden and becomes visible only through SetArrowAtStart.
             DsdArrowhead gm = new DsdArrowhead();
-            gm._f5835_(_f57da_, true);
+            gm._f5835_(NO_INTERACTION, true);
             _f581a_(gm);
             arrowAtStartPointNo = 0;
             // A relative position of 1.0 puts the start arrow exactly on point 0.
             arrowAtStartRelPos = 1.0;
 
             gm = new DsdArrowhead();
-            gm._f5835_(_f57da_, true);
+            gm._f5835_(NO_INTERACTION, true);
             _f581a_(gm);
             arrowAtEndPointNo = 0;
             // For the end arrow, 0.0 means exactly on point arrowAtEndPointNo. That point number
@@ -238,12 +238,12 @@ namespace FT_FunctionDiagram
 
             _c324_ gp = new _c324_();
             gp._f2a1_(-4);
-            gp._f5728_(_f57e9_ | _f57ec_ | _f57ed_);
+            gp._f5728_(J_RIGHT | A_CENTER | _f57ed_);
 
-            gp._f5835_(_f57dc_, true);
-            gp._f5835_(_f57e3_, true);
-            gp._f5835_(_f57da_, true);
-            gp._f5835_(_f57e1_, true);
+            gp._f5835_(MOVEABLE, true);
+            gp._f5835_(RESIZEABLE, true);
+            gp._f5835_(NO_INTERACTION, true);
+            gp._f5835_(MOUSE_INSIDE, true);
             gp._f5835_(_f57ed_, true);
 
             gp.SetWidth(18);
@@ -257,7 +257,7 @@ namespace FT_FunctionDiagram
 
             _c324_ gs = new _c324_();
             gs._f2a1_(-5);
-            gs._f5728_(_f57e9_ | _f57ea_ | _f57ed_);
+            gs._f5728_(J_RIGHT | A_LEFT | _f57ed_);
             gs.SetWidth(50);
             gs.SetHeight(21);
             // The additional description sits 5 units to the right of the 18×18 description box
@@ -265,8 +265,8 @@ namespace FT_FunctionDiagram
             gs.SetX(gp.GetWidth() + 5);
             gs.SetY((gp.GetHeight() - gs.GetHeight()) / 2.0);
 
-            gs._f5835_(_f57dc_, true);
-            gs._f5835_(_f57e3_, true);
+            gs._f5835_(MOVEABLE, true);
+            gs._f5835_(RESIZEABLE, true);
 
             gs._f5812_(3);
 
@@ -1038,7 +1038,7 @@ namespace FT_FunctionDiagram
             return (int)pointList[no * 3 + 2];
         }
         /// <summary>
-        /// Index of the first point whose attributes carry the _f57d9_ flag, or −1 if no point has
+        /// Index of the first point whose attributes carry the MARKED flag, or −1 if no point has
         /// it.
         /// </summary>
         public int FindMarkedPoint()
@@ -1055,7 +1055,7 @@ namespace FT_FunctionDiagram
             for (int i = 0; i < n; i++)
             {
                 _f56e9_(i, ref x, ref y, ref attributes);
-                if (_f5834_(attributes, _f57d9_))
+                if (_f5834_(attributes, MARKED))
                 {
                     no = i;
                     break;
@@ -1124,7 +1124,7 @@ namespace FT_FunctionDiagram
                 {
                     // The direction vector and its normal are passed together, so the helper can
                     // intersect the segment with the perpendicular through (x, y).
-                    double r = _f5840_(oldx, oldy, oldx - pnx, oldy - pny, x, y, oldy - pny, pnx - oldx, ref xs, ref ys);
+                    double r = IntersectLinesByDirection(oldx, oldy, oldx - pnx, oldy - pny, x, y, oldy - pny, pnx - oldx, ref xs, ref ys);
 
                     if (r == -1)
                     {
@@ -1191,7 +1191,7 @@ namespace FT_FunctionDiagram
                 double xs = x;
                 double ys = y;
 
-                double r = _f5840_(px, py, px - pnx, py - pny, x, y, py - pny, pnx - px, ref xs, ref ys);
+                double r = IntersectLinesByDirection(px, py, px - pnx, py - pny, x, y, py - pny, pnx - px, ref xs, ref ys);
 
                 // −1 is taken to mean the point already lies on this segment. The search stops
                 // there and keeps (x, y).
@@ -1318,11 +1318,11 @@ namespace FT_FunctionDiagram
 
             if (flag)
             {
-                sa._f5835_(_f57da_, false);
+                sa._f5835_(NO_INTERACTION, false);
             }
             else
             {
-                sa._f5835_(_f57da_, true);
+                sa._f5835_(NO_INTERACTION, true);
             }
         }
 
@@ -1359,11 +1359,11 @@ namespace FT_FunctionDiagram
 
             if (flag)
             {
-                ea._f5835_(_f57da_, false);
+                ea._f5835_(NO_INTERACTION, false);
             }
             else
             {
-                ea._f5835_(_f57da_, true);
+                ea._f5835_(NO_INTERACTION, true);
             }
         }
 
@@ -1410,7 +1410,7 @@ namespace FT_FunctionDiagram
                 SetShowAdditionalDescription(flag);
             }
 
-            GetDescription()?._f5835_(_f57da_, !flag);
+            GetDescription()?._f5835_(NO_INTERACTION, !flag);
         }
         public bool GetShowAdditionalDescription()
         {
@@ -1423,7 +1423,7 @@ namespace FT_FunctionDiagram
             _c324_ gs = GetDescription()?._f581f_(0) as _c324_;
             if (gs != null)
             {
-                gs._f5835_(_f57da_, !flag);
+                gs._f5835_(NO_INTERACTION, !flag);
             }
         }
         public int GetDescriptionSegment()
@@ -1478,7 +1478,7 @@ namespace FT_FunctionDiagram
         {
             _f37e3_();
 
-            if (_f5834_(_f57da_))
+            if (_f5834_(NO_INTERACTION))
             {
                 return;
             }
@@ -1503,7 +1503,7 @@ namespace FT_FunctionDiagram
                 {
                     DashStyle dash = GetDashStyle(GetAttributes());
 
-                    if (IsMarked() && !_f5834_(attributes, _f57e2_))
+                    if (IsMarked() && !_f5834_(attributes, SELECTED))
                     {
                         AddLine(oldX, oldY, xs, ys, dash, Dsd._f5576_, 3);
                     }
@@ -1521,13 +1521,13 @@ namespace FT_FunctionDiagram
             for (pointno = 0; pointno < n; pointno++)
             {
                 _f56e9_(pointno, ref xs, ref ys, ref attributes);
-                if (IsMarked() && !_f5834_(GetAttributes(), _f57e2_) || Dsd._f5604_() == 5 ||
+                if (IsMarked() && !_f5834_(GetAttributes(), SELECTED) || Dsd._f5604_() == 5 ||
                     Dsd._f5604_() == 4)
                 {
                     _f36e2_(xs - 4, ys - 4, xs + 4, ys + 4, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
                 }
 
-                if (_f5834_(attributes, _f57d9_))
+                if (_f5834_(attributes, MARKED))
                 {
                     _f36e2_(xs - 4, ys - 4, xs + 4, ys + 4, DashStyle.Solid, Color.Black, Dsd._f5576_, 1);
                 }
@@ -1550,17 +1550,17 @@ namespace FT_FunctionDiagram
 
                 bool needsRedraw = false;
 
-                _f5835_(_f57e2_, false);
+                _f5835_(SELECTED, false);
 
                 for (int pointno = 0; pointno < n; pointno++)
                 {
                     // Only the attributes are used here, so x and y share one throwaway variable.
                     _f56e9_(pointno, ref xs, ref xs, ref attributes);
-                    if (_f5834_(attributes, _f57d9_))
+                    if (_f5834_(attributes, MARKED))
                     {
                         needsRedraw = true;
 
-                        GraphicObject._f5835_(ref attributes, _f57d9_, false);
+                        GraphicObject._f5835_(ref attributes, MARKED, false);
                         SetPointAttributes(pointno, attributes);
                     }
                 }
@@ -1606,10 +1606,10 @@ namespace FT_FunctionDiagram
 
                         _f5836_();
 
-                        SetPointAttributes(no, _f57d9_);
+                        SetPointAttributes(no, MARKED);
 
                         SetMarked(true);
-                        _f5835_(_f57e2_, true);
+                        _f5835_(SELECTED, true);
 
                         UpdatePrimitives();
 
@@ -1656,7 +1656,7 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject._f5828_())
+            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject.IsDragging())
             {
                 result = 1;
 
@@ -1666,7 +1666,7 @@ namespace FT_FunctionDiagram
 
                 SetMarked(true);
                 // The new point goes into the segment after the nearest one, and is selected.
-                InsertPoint(no + 1, x, y, _f57d9_);
+                InsertPoint(no + 1, x, y, MARKED);
 
                 Dsd._f5617_();
             }
@@ -1675,7 +1675,7 @@ namespace FT_FunctionDiagram
                 result = 1;
 
                 int attributes = 0;
-                _f5835_(ref attributes, _f57d9_, true);
+                _f5835_(ref attributes, MARKED, true);
 
                 if (no == 0)
                 {
@@ -1734,7 +1734,7 @@ namespace FT_FunctionDiagram
                 line2.SetMarked(true);
 
                 _f5825_(ref x, ref y, line2);
-                line2._f56e4_(x, y, _f57d9_);
+                line2._f56e4_(x, y, MARKED);
                 line2._f56de_(conn1);
 
                 Dsd._f5617_();
@@ -2071,7 +2071,7 @@ namespace FT_FunctionDiagram
 
             bool foundpoint = SnapToSegment(ref x, ref y, 5); // do (x/y) hit line?
 
-            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject._f5828_())
+            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject.IsDragging())
             {
                 result = 1;
 
@@ -2180,7 +2180,7 @@ namespace FT_FunctionDiagram
 
             if (IsMarked())
             {
-                if (_f5834_(_f57e2_))
+                if (_f5834_(SELECTED))
                 {
                     if (_f56e8_() > 2)
                     {
@@ -2399,7 +2399,7 @@ namespace FT_FunctionDiagram
                     return false;
                 }
 
-                byte[] pointlist = GraphicObject._f5847_(lines, ref pos);
+                byte[] pointlist = GraphicObject.ReadByteArray(lines, ref pos);
 
                 if (pointlist == null || pointlist.Length % sizeof(double) * 3 != 0)
                 {
@@ -2725,7 +2725,7 @@ namespace FT_FunctionDiagram
         /// attached to the first and last points. Connections whose _f5677_ is null are added to
         /// connections. Does nothing unless the parent is a Dsd.
         /// </summary>
-        public void _f571f_(ref List<LinePoint> pointList, ref List<DsdLineConnector> connections)
+        public void AppendLinePoints(ref List<LinePoint> pointList, ref List<DsdLineConnector> connections)
         {
             if (!(GetSuper() is Dsd))
             {

@@ -10,44 +10,44 @@ namespace FT_FunctionDiagram
     public partial class GraphicObject
     {
         // Text attributes (the attributes of a text cell, the alignment of a text primitive). The values are the
-        // ones the editor (FunctionDiagramEditorForm), the diagram (Dsd) and the signal line (DsdSignalLine) set and test under _f57e8_.._f57f1_.
-        public static readonly int FlagAlignLeft = _f57ea_;
-        public static readonly int FlagAlignCenter = _f57ec_;
-        public static readonly int FlagAlignRight = _f57eb_;
+        // ones the editor (FunctionDiagramEditorForm), the diagram (Dsd) and the signal line (DsdSignalLine) set and test under J_LEFT..ABOVE.
+        public static readonly int FlagAlignLeft = A_LEFT;
+        public static readonly int FlagAlignCenter = A_CENTER;
+        public static readonly int FlagAlignRight = A_RIGHT;
         /// <summary>Top is the absence of the centre and bottom bits (the editor reads any other text as top).</summary>
         public static readonly int FlagVAlignTop = 0;
-        public static readonly int FlagVAlignCenter = _f57e9_;
-        public static readonly int FlagVAlignBottom = _f57e8_;
-        public static readonly int FlagNegate = _f57f1_;
+        public static readonly int FlagVAlignCenter = J_RIGHT;
+        public static readonly int FlagVAlignBottom = J_LEFT;
+        public static readonly int FlagNegate = ABOVE;
         /// <summary>A text that is no table cell (Dsd and DsdSignalLine set it on free and line texts).</summary>
         public static readonly int FlagFreeText = _f57ed_;
-        public static readonly int AlignLeft = _f57ea_;
-        public static readonly int AlignRight = _f57eb_;
-        public static readonly int AlignHCenter = _f57ec_;
-        public static readonly int AlignVCenter = _f57e9_;
+        public static readonly int AlignLeft = A_LEFT;
+        public static readonly int AlignRight = A_RIGHT;
+        public static readonly int AlignHCenter = A_CENTER;
+        public static readonly int AlignVCenter = J_RIGHT;
         /// <summary>The bit the signal line's texts carry beside their alignment (_f57ed_).</summary>
         public static readonly int AlignWrap = _f57ed_;
-        public static readonly int ALIGN_LEFT = _f57ea_;
-        public static readonly int ALIGN_VCENTER = _f57e9_;
+        public static readonly int ALIGN_LEFT = A_LEFT;
+        public static readonly int ALIGN_VCENTER = J_RIGHT;
 
         // Object attributes.
         /// <summary>Hidden: neither drawn nor taking part in the mouse handling.</summary>
-        public static readonly int FlagHidden = _f57da_;
-        public static readonly int FlagMovable = _f57dc_;
-        public static readonly int FlagResizable = _f57e3_;
+        public static readonly int FlagHidden = NO_INTERACTION;
+        public static readonly int FlagMovable = MOVEABLE;
+        public static readonly int FlagResizable = RESIZEABLE;
         /// <summary>A frame around a text (what the editor offers as frame for texts that are no cells).</summary>
-        public static readonly int FlagDrawFrame = _f57e1_;
+        public static readonly int FlagDrawFrame = MOUSE_INSIDE;
         /// <summary>Set up for selection and dragging (a signal symbol and its description).</summary>
-        public static readonly int FlagInit = _f57db_;
+        public static readonly int FlagInit = SELECTABLE;
         /// <summary>The point a line is being drawn from (the point attribute Dsd and DsdNode give a new line's first point).</summary>
-        public static readonly int FlagStartPoint = _f57d9_;
+        public static readonly int FlagStartPoint = MARKED;
         // Marks that only the text and the signal set for themselves; no other code reads these bits.
-        public static readonly int FlagHasText = _f57dd_;
-        public static readonly int FlagSubObject = _f57dd_;
-        public static readonly int FlagDeletable = _f57de_;
-        public static readonly int FlagSaved = _f57df_;
-        public static readonly int FlagRebase = _f57df_;
-        public static readonly int FlagRightBorder = _f57e0_;
+        public static readonly int FlagHasText = ADDING_DETAILS;
+        public static readonly int FlagSubObject = ADDING_DETAILS;
+        public static readonly int FlagDeletable = DIALOG_OPEN;
+        public static readonly int FlagSaved = MOVING;
+        public static readonly int FlagRebase = MOVING;
+        public static readonly int FlagRightBorder = CREATING;
 
         /// <summary>The type number of a text in the older token format (Dsd.FromTokens).</summary>
         public const int TYPE_TEXTBOX = 11;
@@ -83,8 +83,8 @@ namespace FT_FunctionDiagram
         public static void CheckObjectUnderCursor(out GraphicObject obj, out double x, out double y) => _f5832_(out obj, out x, out y);
         public static void SetDragOffset(double xOffset, double yOffset, GraphicObject frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
         public static void MouseMove(double xOffset, double yOffset, GraphicObject frameObject, bool drawDragged) => _f5833_(xOffset, yOffset, frameObject, drawDragged);
-        /// <summary>A drag moves the object; with Ctrl held (_f5828_) it copies it.</summary>
-        public static bool IsMoveOperation() => !_f5828_();
+        /// <summary>A drag moves the object; with Ctrl held (IsDragging) it copies it.</summary>
+        public static bool IsMoveOperation() => !IsDragging();
         /// <summary>Alt held: objects move freely instead of snapping to the grid.</summary>
         public static bool IsObjectMoveFreely() => _f582e_();
         /// <summary>The buffer of preview shapes drawn over the diagram.</summary>
@@ -96,7 +96,7 @@ namespace FT_FunctionDiagram
         public static GraphicObject CreateDragShadow(GraphicObject original)
         {
             DragShadow shadow = new DragShadow();
-            shadow._f5812_(original._f5813_());
+            shadow._f5812_(original.GetBoundingBoxTolerance());
             return shadow;
         }
 
@@ -138,7 +138,7 @@ namespace FT_FunctionDiagram
         public void BringToFront()
         {
             GraphicObject parent = GetSuper();
-            if (parent != null && parent._f581d_(this) > 0)
+            if (parent != null && parent.GetSubIndex(this) > 0)
             {
                 parent._f581c_(this);
                 parent._f581b_(this, 0);

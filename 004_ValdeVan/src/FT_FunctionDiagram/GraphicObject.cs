@@ -25,35 +25,35 @@ namespace FT_FunctionDiagram
         private static SharedResources SHARED_RESOURCES_ = null;
 
         // attributes
-        public static int _f57d9_ = 0x01; // MARKED
-        public static int _f57da_ = 0x02; // NO_INTERACTION
-        public static int _f57db_ = 0x04; // SELECTABLE
-        public static int _f57dc_ = 0x08; // MOVEABLE
-        public static int _f57dd_ = 0x0010; // ADDING_DETAILS
-        public static int _f57de_ = 0x0020; // DIALOG_OPEN
-        public static int _f57df_ = 0x0040; // MOVING
-        public static int _f57e0_ = 0x0080; // CREATING
-        public static int _f57e1_ = 0x0100; // MOUSE_INSIDE
-        public static int _f57e2_ = 0x0200; // SELECTED
-        public static int _f57e3_ = 0x0400; // RESIZEABLE
+        public static int MARKED = 0x01; // MARKED
+        public static int NO_INTERACTION = 0x02; // NO_INTERACTION
+        public static int SELECTABLE = 0x04; // SELECTABLE
+        public static int MOVEABLE = 0x08; // MOVEABLE
+        public static int ADDING_DETAILS = 0x0010; // ADDING_DETAILS
+        public static int DIALOG_OPEN = 0x0020; // DIALOG_OPEN
+        public static int MOVING = 0x0040; // MOVING
+        public static int CREATING = 0x0080; // CREATING
+        public static int MOUSE_INSIDE = 0x0100; // MOUSE_INSIDE
+        public static int SELECTED = 0x0200; // SELECTED
+        public static int RESIZEABLE = 0x0400; // RESIZEABLE
 
-        public static int _f57e4_ = 0x01; // VLINE_TYPE_STDLINE
-        public static int _f57e5_ = 0x02; // VLINE_TYPE_DASH
-        public static int _f57e6_ = 0x04; // VLINE_TYPE_DOT
-        public static int _f57e7_ = 0x08; // VLINE_TYPE_DASHDOT
+        public static int VLINE_TYPE_STDLINE = 0x01; // VLINE_TYPE_STDLINE
+        public static int VLINE_TYPE_DASH = 0x02; // VLINE_TYPE_DASH
+        public static int VLINE_TYPE_DOT = 0x04; // VLINE_TYPE_DOT
+        public static int VLINE_TYPE_DASHDOT = 0x08; // VLINE_TYPE_DASHDOT
 
-        public static int _f57e8_ = 0x10; // J_LEFT
-        public static int _f57e9_ = 0x20; // J_RIGHT
-        public static int _f57ea_ = 0x40; // A_LEFT
-        public static int _f57eb_ = 0x80; // A_RIGHT
-        public static int _f57ec_ = 0x100; // A_CENTER
+        public static int J_LEFT = 0x10; // J_LEFT
+        public static int J_RIGHT = 0x20; // J_RIGHT
+        public static int A_LEFT = 0x40; // A_LEFT
+        public static int A_RIGHT = 0x80; // A_RIGHT
+        public static int A_CENTER = 0x100; // A_CENTER
         public const int _f57ed_ = 0x200;
-        public const int _f57ee_ = 0x0400; // line style DASH
-        public const int _f57ef_ = 0x0800; // line style DOT
-        public const int _f57f0_ = 0x1000; // line style DASHDOT
+        public const int LINE_STYLE_DASH = 0x0400; // line style DASH
+        public const int LINE_STYLE_DOT = 0x0800; // line style DOT
+        public const int LINE_STYLE_DASHDOT = 0x1000; // line style DASHDOT
 
-        public static int _f57f1_ = 0x2000; // ABOVE
-        public static int _f57f2_ = _f57f1_ * 2;
+        public static int ABOVE = 0x2000; // ABOVE
+        public static int FOREGROUND = ABOVE * 2;
 
         // Resize States
 
@@ -65,14 +65,14 @@ namespace FT_FunctionDiagram
 
 
         // in out ring
-        public const int _f57f3_ = 1;
-        public const int _f57f4_ = 2;
-        public const int _f57f5_ = 3;
-        public const int _f57f6_ = 4;
-        public const int _f57f7_ = 5;
-        public const int _f57f8_ = 6;
-        public const int _f57f9_ = 7;
-        public const int _f57fa_ = 8;
+        public const int BORDER_TOP = 1;
+        public const int BORDER_TOP_LEFT = 2;
+        public const int BORDER_TOP_RIGHT = 3;
+        public const int BORDER_LEFT = 4;
+        public const int BORDER_RIGHT = 5;
+        public const int BORDER_BOTTOM = 6;
+        public const int BORDER_BOTTOM_LEFT = 7;
+        public const int BORDER_BOTTOM_RIGHT = 8;
 
         public const int INSIDE = 9;
         public const int OUTSIDE = 10;
@@ -133,7 +133,7 @@ namespace FT_FunctionDiagram
 
             private System.Drawing.Color lastBrushColor = System.Drawing.Color.Black;
 
-            private SharedResources.StringFormatKey lastStringFormatKey = new SharedResources.StringFormatKey(_f57ea_, false);
+            private SharedResources.StringFormatKey lastStringFormatKey = new SharedResources.StringFormatKey(A_LEFT, false);
 
             // methods
 
@@ -380,7 +380,7 @@ namespace FT_FunctionDiagram
             public StringFormat GetStringFormat(int alignment, bool multiline)
             {
                 // One-entry cache like the pen and brush caches above.
-                if (lastStringFormat != null && lastStringFormatKey.alignment == alignment && lastStringFormatKey._f3678_ == multiline)
+                if (lastStringFormat != null && lastStringFormatKey.alignment == alignment && lastStringFormatKey.autoWrap == multiline)
                 {
                     return (lastStringFormat);
                 }
@@ -398,17 +398,17 @@ namespace FT_FunctionDiagram
                     }
 
                     // set the adjustment flags
-                    if ((alignment & GraphicObject._f57ea_) != 0)
+                    if ((alignment & GraphicObject.A_LEFT) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Near;
                     }
 
-                    if ((alignment & GraphicObject._f57ec_) != 0)
+                    if ((alignment & GraphicObject.A_CENTER) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Center;
                     }
 
-                    if ((alignment & GraphicObject._f57eb_) != 0)
+                    if ((alignment & GraphicObject.A_RIGHT) != 0)
                     {
                         lastStringFormat.Alignment = StringAlignment.Far;
                     }
@@ -511,12 +511,12 @@ namespace FT_FunctionDiagram
             public struct StringFormatKey
             {
                 public int alignment;
-                public bool _f3678_;
+                public bool autoWrap;
 
                 public StringFormatKey(int alignment, bool multiline)
                 {
                     this.alignment = alignment;
-                    this._f3678_ = multiline;
+                    this.autoWrap = multiline;
                 }
             }
 
@@ -832,45 +832,45 @@ namespace FT_FunctionDiagram
             {
                 if (System.Math.Abs(y) < 2.0001)
                 {
-                    retVal = GraphicObject._f57f9_;
+                    retVal = GraphicObject.BORDER_BOTTOM_LEFT;
                 }
                 else if (System.Math.Abs(y - this.GetHeight()) < 2.0001)
                 {
-                    retVal = GraphicObject._f57f4_;
+                    retVal = GraphicObject.BORDER_TOP_LEFT;
                 }
                 else if ((y > 0) && (y < this.GetHeight()))
                 {
-                    retVal = GraphicObject._f57f6_;
+                    retVal = GraphicObject.BORDER_LEFT;
                 }
             }
             else if (System.Math.Abs(x - this.GetWidth()) < 2.0001)
             {
                 if (System.Math.Abs(y) < 2.0001)
                 {
-                    retVal = GraphicObject._f57fa_;
+                    retVal = GraphicObject.BORDER_BOTTOM_RIGHT;
                 }
                 else if (System.Math.Abs(y - this.GetHeight()) < 2.0001)
                 {
-                    retVal = GraphicObject._f57f5_;
+                    retVal = GraphicObject.BORDER_TOP_RIGHT;
                 }
                 else if ((y > 0) && (y < this.GetHeight()))
                 {
-                    retVal = GraphicObject._f57f7_;
+                    retVal = GraphicObject.BORDER_RIGHT;
                 }
             }
             else if ((System.Math.Abs(y) < 2.0001) && (x > 0) && (x < this.GetWidth()))
             {
-                retVal = GraphicObject._f57f8_;
+                retVal = GraphicObject.BORDER_BOTTOM;
             }
             else if ((System.Math.Abs(y - this.GetHeight()) < 2.0001) && (x > 0) && (x < this.GetWidth()))
             {
-                retVal = GraphicObject._f57f3_;
+                retVal = GraphicObject.BORDER_TOP;
             }
             else
             {
                 // The inner test is done with the tolerance set to zero and then restored, so a
                 // widened box does not count the surrounding ring as inside.
-                int boundingBoxTolerance = this._f5813_();
+                int boundingBoxTolerance = this.GetBoundingBoxTolerance();
                 this._f5812_(0);
 
                 if (this._f5814_(x, y))
@@ -896,7 +896,7 @@ namespace FT_FunctionDiagram
         /// <summary>
         /// Get the tolerance of the BBox
         /// </summary>
-        public int _f5813_()
+        public int GetBoundingBoxTolerance()
         {
             return this.boundingBoxTolerance;
         }
@@ -1010,7 +1010,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Get the position index of a subelement </summary>
-        public int _f581d_(GraphicObject sub)
+        public int GetSubIndex(GraphicObject sub)
         {
             if (subs != null)
             {
@@ -1276,7 +1276,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse down </summary>
         public virtual int OnMouseDown(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_))
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
             {
                 return 0;
             }
@@ -1286,7 +1286,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
+                    if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
                     {
                         double xx = x - o._f45bd_();
                         double yy = y - o._f45be_();
@@ -1308,7 +1308,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse up </summary>
         public virtual int OnMouseUp(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_))
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
             {
                 return 0;
             }
@@ -1346,7 +1346,7 @@ namespace FT_FunctionDiagram
                 foreach (GraphicObject o in subs)
                 {
                     if (!o._f5834_(
-                            /* NO_INTERACTION */ _f57da_))
+                            /* NO_INTERACTION */ NO_INTERACTION))
                     {
                         x_ = x - o._f45bd_();
                         y_ = y - o._f45be_();
@@ -1389,7 +1389,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse double click </summary>
         public virtual int OnMouseDoubleClick(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_) || subs == null)
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1397,7 +1397,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
+                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
                 {
                     double xx = x - o._f45bd_();
                     double yy = y - o._f45be_();
@@ -1419,7 +1419,7 @@ namespace FT_FunctionDiagram
         /// </returns>
         public virtual int OnMouseMove(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_) || subs == null)
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1429,7 +1429,7 @@ namespace FT_FunctionDiagram
             double yy = y;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
+                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
                 {
                     xx = x - o._f45bd_();
                     yy = y - o._f45be_();
@@ -1448,7 +1448,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for object deletion per key press event  </summary>
         public virtual int OnDeleteKey()
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_) || subs == null)
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1460,7 +1460,7 @@ namespace FT_FunctionDiagram
             List<GraphicObject> list = new List<GraphicObject>(subs);
             foreach (GraphicObject o in list)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
+                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
                 {
                     done = o.OnDeleteKey();
                 }
@@ -1477,7 +1477,7 @@ namespace FT_FunctionDiagram
         /// <summary>Event handler for key esc  </summary>
         public virtual int OnEscapeKey()
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_) || subs == null)
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1485,7 +1485,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ _f57da_))
+                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
                 {
                     done = o.OnEscapeKey();
                 }
@@ -1513,7 +1513,7 @@ namespace FT_FunctionDiagram
         private static double frameOffsetY = 0;
 
         /// <summary> Is any GraphicObject selected to be dragged </summary>
-        public static bool _f5828_()
+        public static bool IsDragging()
         {
             return (isDragging);
         }
@@ -1664,7 +1664,7 @@ namespace FT_FunctionDiagram
         /// <returns> Is the GraphicObject marked  </returns>
         public virtual bool IsMarked()
         {
-            return (this._f5834_(/* MARKED */ _f57d9_));
+            return (this._f5834_(/* MARKED */ MARKED));
         }
 
         /// <summary>
@@ -1676,7 +1676,7 @@ namespace FT_FunctionDiagram
             // Primitives are rebuilt only when the flag actually changes.
             if (flag != this.IsMarked())
             {
-                this._f5835_(/* MARKED */ _f57d9_, flag);
+                this._f5835_(/* MARKED */ MARKED, flag);
                 UpdatePrimitives();
             }
         }
@@ -1684,11 +1684,11 @@ namespace FT_FunctionDiagram
         /// <summary> unmark all elements below the root of this GraphicObject </summary>
         public int _f5836_()
         {
-            return (_f5823_()._f5837_());
+            return (_f5823_().UnmarkSubtree());
         }
 
         /// <summary> unmark this element and all subsequent ones </summary>
-        public int _f5837_()
+        public int UnmarkSubtree()
         {
             int ret = 0;
             if (this.IsMarked())
@@ -1703,7 +1703,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    if (o._f5837_() != 0)
+                    if (o.UnmarkSubtree() != 0)
                     {
                         ret = 1;
                     }
@@ -1754,13 +1754,13 @@ namespace FT_FunctionDiagram
             // values set below reuse those constants as codes.
             int inner = _f5815_(clickedX, clickedY);
 
-            bool rsz_enabled = this._f5834_(_f57e3_);
-            bool msa_enabled = this._f5834_(_f57dc_);
+            bool rsz_enabled = this._f5834_(RESIZEABLE);
+            bool msa_enabled = this._f5834_(MOVEABLE);
 
             if (rsz_enabled)
             {
                 // resize bottom
-                if ((inner == _f57f9_) || (inner == _f57f8_) || (inner == _f57fa_))
+                if ((inner == BORDER_BOTTOM_LEFT) || (inner == BORDER_BOTTOM) || (inner == BORDER_BOTTOM_RIGHT))
                 {
                     // The new size must stay above 3 units, otherwise nothing changes; y moves by
                     // the drop offset and height shrinks by the same amount, so the opposite edge
@@ -1769,7 +1769,7 @@ namespace FT_FunctionDiagram
                     {
                         this.SetY(y + droppedY);
                         this.SetHeight(height - droppedY);
-                        ret = _f57f7_;
+                        ret = BORDER_RIGHT;
                     }
                 }
             }
@@ -1777,12 +1777,12 @@ namespace FT_FunctionDiagram
             if (rsz_enabled)
             {
                 // resize right
-                if ((inner == _f57fa_) || (inner == _f57f7_) || (inner == _f57f5_))
+                if ((inner == BORDER_BOTTOM_RIGHT) || (inner == BORDER_RIGHT) || (inner == BORDER_TOP_RIGHT))
                 {
                     if (droppedX > 2.9999)
                     {
                         this.SetWidth(droppedX);
-                        ret = _f57f6_;
+                        ret = BORDER_LEFT;
                     }
                 }
             }
@@ -1790,12 +1790,12 @@ namespace FT_FunctionDiagram
             if (rsz_enabled)
             {
                 // resize top
-                if ((inner == _f57f4_) || (inner == _f57f3_) || (inner == _f57f5_))
+                if ((inner == BORDER_TOP_LEFT) || (inner == BORDER_TOP) || (inner == BORDER_TOP_RIGHT))
                 {
                     if (droppedY > 2.9999)
                     {
                         this.SetHeight(droppedY);
-                        ret = _f57f5_;
+                        ret = BORDER_TOP_RIGHT;
                     }
                 }
             }
@@ -1803,13 +1803,13 @@ namespace FT_FunctionDiagram
             if (rsz_enabled)
             {
                 // resize left
-                if ((inner == _f57f9_) || (inner == _f57f6_) || (inner == _f57f4_))
+                if ((inner == BORDER_BOTTOM_LEFT) || (inner == BORDER_LEFT) || (inner == BORDER_TOP_LEFT))
                 {
                     if (droppedX < this.width - 3.0001)
                     {
                         this.SetX(x + droppedX);
                         this.SetWidth(width - droppedX);
-                        ret = _f57f4_;
+                        ret = BORDER_TOP_LEFT;
                     }
                 }
             }
@@ -1853,7 +1853,7 @@ namespace FT_FunctionDiagram
             h = this.GetHeight();
 
             // resize bottom
-            if ((position == _f57f9_) || (position == _f57f8_) || (position == _f57fa_))
+            if ((position == BORDER_BOTTOM_LEFT) || (position == BORDER_BOTTOM) || (position == BORDER_BOTTOM_RIGHT))
             {
                 // Same rules as Resize but computes the result into the ref values without
                 // changing the object; the thresholds here are exact 3 and 2 instead of small
@@ -1867,7 +1867,7 @@ namespace FT_FunctionDiagram
             }
 
             // resize right
-            if ((position == _f57fa_) || (position == _f57f7_) || (position == _f57f5_))
+            if ((position == BORDER_BOTTOM_RIGHT) || (position == BORDER_RIGHT) || (position == BORDER_TOP_RIGHT))
             {
                 if (droppedX > 2.0)
                 {
@@ -1877,7 +1877,7 @@ namespace FT_FunctionDiagram
             }
 
             // resize top
-            if ((position == _f57f4_) || (position == _f57f3_) || (position == _f57f5_))
+            if ((position == BORDER_TOP_LEFT) || (position == BORDER_TOP) || (position == BORDER_TOP_RIGHT))
             {
                 if (droppedY > 2.0)
                 {
@@ -1887,7 +1887,7 @@ namespace FT_FunctionDiagram
             }
 
             // resize left
-            if ((position == _f57f9_) || (position == _f57f6_) || (position == _f57f4_))
+            if ((position == BORDER_BOTTOM_LEFT) || (position == BORDER_LEFT) || (position == BORDER_TOP_LEFT))
             {
                 if (droppedX < this.width - 3.0)
                 {
@@ -1940,19 +1940,19 @@ namespace FT_FunctionDiagram
 
             // The point is projected along each edge's normal onto that edge's line; a projection
             // outside the edge's span in x or y means the point is outside the triangle.
-            _f5840_(x1, y1, x1 - x2, y1 - y2, x, y, y1 - y2, x2 - x1, ref Px, ref Py);
+            IntersectLinesByDirection(x1, y1, x1 - x2, y1 - y2, x, y, y1 - y2, x2 - x1, ref Px, ref Py);
             if ((((x1 - Px) * (x2 - Px)) > 0) || (((y1 - Py) * (y2 - Py)) > 0))
             {
                 return (false);
             }
 
-            _f5840_(x2, y2, x2 - x3, y2 - y3, x, y, y2 - y3, x3 - x2, ref Px, ref Py);
+            IntersectLinesByDirection(x2, y2, x2 - x3, y2 - y3, x, y, y2 - y3, x3 - x2, ref Px, ref Py);
             if ((((x2 - Px) * (x3 - Px)) > 0) || (((y2 - Py) * (y3 - Py)) > 0))
             {
                 return (false);
             }
 
-            _f5840_(x3, y3, x3 - x1, y3 - y1, x, y, y3 - y1, x1 - x3, ref Px, ref Py);
+            IntersectLinesByDirection(x3, y3, x3 - x1, y3 - y1, x, y, y3 - y1, x1 - x3, ref Px, ref Py);
             if ((((x3 - Px) * (x1 - Px)) > 0) || (((y3 - Py) * (y1 - Py)) > 0))
             {
                 return (false);
@@ -1968,7 +1968,7 @@ namespace FT_FunctionDiagram
         }
 
         /// <summary> Intersection of two lines given by two points and two direction vectors </summary>
-        public static int _f5840_(
+        public static int IntersectLinesByDirection(
             double a1x, double a1y, double b1x, double b1y,
             double a2x, double a2y, double b2x, double b2y,
             ref double xi, ref double yi)
@@ -2042,7 +2042,7 @@ namespace FT_FunctionDiagram
             double x21, double y21, double x22, double y22,
             ref double xi, ref double yi)
         {
-            return (_f5840_(
+            return (IntersectLinesByDirection(
                 x11, y11, x12 - x11, y12 - y11,
                 x21, y21, x22 - x21, y22 - y21,
                 ref xi, ref yi));
@@ -2136,7 +2136,7 @@ namespace FT_FunctionDiagram
         #endregion
 
         /// <summary> Read an array of entries </summary>
-        public static byte[] _f5847_(string[] tokens, ref int pos)
+        public static byte[] ReadByteArray(string[] tokens, ref int pos)
         {
             string ident;
 
@@ -2234,7 +2234,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* SELECTABLE */ _f57db_, true);
+                    this._f5835_(/* SELECTABLE */ SELECTABLE, true);
                 }
             }
 
@@ -2243,7 +2243,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* MOVEABLE */ _f57dc_, true);
+                    this._f5835_(/* MOVEABLE */ MOVEABLE, true);
                 }
             }
 
@@ -2252,7 +2252,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* RESIZEABLE */ _f57e3_, true);
+                    this._f5835_(/* RESIZEABLE */ RESIZEABLE, true);
                 }
             }
         }
@@ -2265,17 +2265,17 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("height", Double2String(height)));
             node.Add(new XAttribute("selectable",
                 this._f5834_(
-                    /* SELECTABLE */ _f57db_)
+                    /* SELECTABLE */ SELECTABLE)
                     ? "True"
                     : "False"));
             node.Add(new XAttribute("moveable",
                 this._f5834_(
-                    /* MOVEABLE */ _f57dc_)
+                    /* MOVEABLE */ MOVEABLE)
                     ? "True"
                     : "False"));
             node.Add(new XAttribute("resizeable",
                 this._f5834_(
-                    /* RESIZEABLE */ _f57e3_)
+                    /* RESIZEABLE */ RESIZEABLE)
                     ? "True"
                     : "False"));
         }
@@ -2473,7 +2473,7 @@ namespace FT_FunctionDiagram
                 }
 
                 {
-                    var data = _f5847_(tokens, ref pos);
+                    var data = ReadByteArray(tokens, ref pos);
                     // Sub ids are stored as 4-byte integers, so a length that is not a multiple of
                     // 4 rejects the whole record.
                     if ((data == null) || ((data.Length % 4) != 0))
@@ -2572,17 +2572,17 @@ namespace FT_FunctionDiagram
         /// </summary>
         public GraphicLineStyle ToGraphicLineStyle(int style)
         {
-            if (style == GraphicObject._f57ee_)
+            if (style == GraphicObject.LINE_STYLE_DASH)
             {
                 return (GraphicLineStyle.STY_DASH);
             }
 
-            if (style == GraphicObject._f57ef_)
+            if (style == GraphicObject.LINE_STYLE_DOT)
             {
                 return (GraphicLineStyle.STY_DOT);
             }
 
-            if (style == GraphicObject._f57f0_)
+            if (style == GraphicObject.LINE_STYLE_DASHDOT)
             {
                 return (GraphicLineStyle.STY_DASHDOT);
             }
@@ -2592,19 +2592,19 @@ namespace FT_FunctionDiagram
 
         public static DashStyle GetDashStyle(int attr)
         {
-            if (_f5834_(attr, /* VLINE_TYPE_DASH */ GraphicObject._f57ee_))
+            if (_f5834_(attr, /* VLINE_TYPE_DASH */ GraphicObject.LINE_STYLE_DASH))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dash;
             }
 
-            if (_f5834_(attr, /* VLINE_TYPE_DOT */ GraphicObject._f57ef_))
+            if (_f5834_(attr, /* VLINE_TYPE_DOT */ GraphicObject.LINE_STYLE_DOT))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dot;
             }
 
-            if (_f5834_(attr, /* VLINE_TYPE_DASHDOT */ GraphicObject._f57f0_))
+            if (_f5834_(attr, /* VLINE_TYPE_DASHDOT */ GraphicObject.LINE_STYLE_DASHDOT))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .DashDot;
@@ -2617,7 +2617,7 @@ namespace FT_FunctionDiagram
 
         public void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, DrawMode drawMode, System.Collections.Generic.List<Text.TextSymbol> textSymbols)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_))
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
             {
                 return;
             }
@@ -2625,12 +2625,12 @@ namespace FT_FunctionDiagram
             offsetX += x;
             offsetY += y;
 
-            // The flag _f57f2_ splits objects into foreground and background passes; the first
+            // The flag FOREGROUND splits objects into foreground and background passes; the first
             // mode draws both.
             if (
                 (drawMode == DrawMode._f53ca_) ||
-                ((drawMode == DrawMode.DrawOnlyBackground) && !this._f5834_(_f57f2_)) ||
-                ((drawMode == DrawMode.DrawOnlyForeground) && this._f5834_(_f57f2_))
+                ((drawMode == DrawMode.DrawOnlyBackground) && !this._f5834_(FOREGROUND)) ||
+                ((drawMode == DrawMode.DrawOnlyForeground) && this._f5834_(FOREGROUND))
             )
             {
                 if (primitives != null)
@@ -2663,7 +2663,7 @@ namespace FT_FunctionDiagram
         /// </summary>
         public int Draw(Graphics dc, double offsetX, double offsetY, double zoom, bool drawDragged, DrawMode drawMode)
         {
-            if (this._f5834_(/* NO_INTERACTION */ _f57da_))
+            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
             {
                 return 0;
             }
@@ -2680,8 +2680,8 @@ namespace FT_FunctionDiagram
             
             if (
                 (drawMode == DrawMode._f53ca_) ||
-                ((drawMode == DrawMode.DrawOnlyBackground) && !this._f5834_(_f57f2_)) ||
-                ((drawMode == DrawMode.DrawOnlyForeground) && this._f5834_(_f57f2_))
+                ((drawMode == DrawMode.DrawOnlyBackground) && !this._f5834_(FOREGROUND)) ||
+                ((drawMode == DrawMode.DrawOnlyForeground) && this._f5834_(FOREGROUND))
             )
             {
                 if (primitives != null)
@@ -2743,19 +2743,19 @@ namespace FT_FunctionDiagram
         /// </summary>
         public System.Drawing.Drawing2D.DashStyle StringToLineStyle()
         {
-            if (this._f5834_(/* VLINE_TYPE_DASH */ _f57ee_))
+            if (this._f5834_(/* VLINE_TYPE_DASH */ LINE_STYLE_DASH))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dash;
             }
 
-            if (this._f5834_(/* VLINE_TYPE_DOT */ _f57ef_))
+            if (this._f5834_(/* VLINE_TYPE_DOT */ LINE_STYLE_DOT))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .Dot;
             }
 
-            if (this._f5834_(/* VLINE_TYPE_DASHDOT */ _f57f0_))
+            if (this._f5834_(/* VLINE_TYPE_DASHDOT */ LINE_STYLE_DASHDOT))
             {
                 return System.Drawing.Drawing2D.DashStyle
                     .DashDot;
@@ -2771,25 +2771,25 @@ namespace FT_FunctionDiagram
         {
             // All three style bits are cleared first so that only one style bit is ever set; Solid
             // leaves them all clear.
-            this._f5835_(/* VLINE_TYPE_DASH */ _f57ee_, false);
-            this._f5835_(/* VLINE_TYPE_DOT */ _f57ef_, false);
-            this._f5835_(/* VLINE_TYPE_DASHDOT */ _f57f0_, false);
+            this._f5835_(/* VLINE_TYPE_DASH */ LINE_STYLE_DASH, false);
+            this._f5835_(/* VLINE_TYPE_DOT */ LINE_STYLE_DOT, false);
+            this._f5835_(/* VLINE_TYPE_DASHDOT */ LINE_STYLE_DASHDOT, false);
 
             if (style == System.Drawing.Drawing2D.DashStyle.Dash)
             {
-                this._f5835_(/* VLINE_TYPE_DASH */ _f57ee_, true);
+                this._f5835_(/* VLINE_TYPE_DASH */ LINE_STYLE_DASH, true);
                 return;
             }
 
             if (style == System.Drawing.Drawing2D.DashStyle.DashDot)
             {
-                this._f5835_(/* VLINE_TYPE_DASHDOT */ _f57f0_, true);
+                this._f5835_(/* VLINE_TYPE_DASHDOT */ LINE_STYLE_DASHDOT, true);
                 return;
             }
 
             if (style == System.Drawing.Drawing2D.DashStyle.Dot)
             {
-                this._f5835_(/* VLINE_TYPE_DOT */ _f57ef_, true);
+                this._f5835_(/* VLINE_TYPE_DOT */ LINE_STYLE_DOT, true);
             }
         }
 

@@ -27,7 +27,7 @@ namespace FT_FunctionDiagram
 
         // as a cell of a description column (DsdTextBox)
         /// <summary>Sets the text up as an object of the given type of the older token format; a cell is resized with its column.</summary>
-        public void Create(int type, bool resizable) => _f5835_(_f57e3_, resizable);
+        public void Create(int type, bool resizable) => _f5835_(RESIZEABLE, resizable);
         public void SetPadding(int tolerance) => _f5812_(tolerance);
         public void SetTextFlags(int fontAttributes) => SetFontAttributes(fontAttributes);
         /// <summary>The width of this cell alone (the base width, not the whole column).</summary>

@@ -800,26 +800,26 @@ namespace FunctionDiagramGUI
                     int attributes = element._f5727_();
                     textFont = element.GetFont();
                     textColor = element._f5720_();
-                    multiLingual = (((element._f5726_() < 0) ? GraphicObject._f5834_(element.GetAttributes(), GraphicObject._f57e1_) : false));
+                    multiLingual = (((element._f5726_() < 0) ? GraphicObject._f5834_(element.GetAttributes(), GraphicObject.MOUSE_INSIDE) : false));
                     hAlign = HorizontalAlignment.Left;
-                    if (GraphicObject._f5834_(attributes, GraphicObject._f57ec_))
+                    if (GraphicObject._f5834_(attributes, GraphicObject.A_CENTER))
                     {
                         hAlign = HorizontalAlignment.Center;
                     }
-                    else if (GraphicObject._f5834_(attributes, GraphicObject._f57eb_))
+                    else if (GraphicObject._f5834_(attributes, GraphicObject.A_RIGHT))
                     {
                         hAlign = HorizontalAlignment.Right;
                     }
                     vAlign = GraphicObject.VerticalAlignment.Top;
-                    if (GraphicObject._f5834_(attributes, GraphicObject._f57e9_))
+                    if (GraphicObject._f5834_(attributes, GraphicObject.J_RIGHT))
                     {
                         vAlign = GraphicObject.VerticalAlignment.Center;
                     }
-                    else if (GraphicObject._f5834_(attributes, GraphicObject._f57e8_))
+                    else if (GraphicObject._f5834_(attributes, GraphicObject.J_LEFT))
                     {
                         vAlign = GraphicObject.VerticalAlignment.Bottom;
                     }
-                    negate = GraphicObject._f5834_(attributes, GraphicObject._f57f1_);
+                    negate = GraphicObject._f5834_(attributes, GraphicObject.ABOVE);
                 }
                 else
                 {
@@ -1435,12 +1435,12 @@ namespace FunctionDiagramGUI
             try
             {
                 // Wheel scrolling is horizontal when IsMoving() holds, and vertical unless
-                // _f5828_() holds. A negative delta moves down or right.
+                // IsDragging() holds. A negative delta moves down or right.
                 if (GraphicObject.IsMoving())
                 {
                     Scroll(horizontal: true, e.Delta <= 0);
                 }
-                else if (!GraphicObject._f5828_())
+                else if (!GraphicObject.IsDragging())
                 {
                     Scroll(horizontal: false, e.Delta <= 0);
                 }

@@ -215,7 +215,7 @@ namespace FunctionDiagramGUI
             try
             {
                 // With Ctrl held the wheel zooms about the pointer; else the editor scrolls.
-                if (GraphicObject._f5828_())
+                if (GraphicObject.IsDragging())
                 {
                     FunctionDiagramEditorForm.Instance?.Zoom(args.Delta > 0, args.X + ScrollOffsetX, args.Y + ScrollOffsetY);
                 }

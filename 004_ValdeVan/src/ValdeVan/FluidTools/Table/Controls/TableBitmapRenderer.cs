@@ -674,7 +674,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             var textBox = new FTTextBox(lines, style.FontFamily, style._f62db_*m_FontSizeFactor*m_ZoomFactor, style.FontStyle, 0,
                                         textColor,
                                         horizontalAlignment, verticalAlignment, FTTextBox.TextType.Normal);
-            textBox._f3678_ = style._f5f16_;
+            textBox.autoWrap = style._f5f16_;
 
             if (UseEllipsis)
                 textBox.ellipsis = true;
