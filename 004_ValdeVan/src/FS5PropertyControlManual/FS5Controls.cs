@@ -134,14 +134,14 @@ namespace FS5PropertyControlManual
         }
 
         /// <summary>The value's editor is enabled (the value is not taken automatically).</summary>
-        public bool _f876_
+        public bool EnabledNew
         {
             get => value == null || value.enabledNew;
-            set { foreach (ParameterCell cell in Cells) cell._f86a_(value); }
+            set { foreach (ParameterCell cell in Cells) cell.SetEnabledNew(value); }
         }
 
         /// <summary>The value is valid (an invalid value is shown red).</summary>
-        public bool _f877_
+        public bool Valid
         {
             get => valid;
             set { valid = value; this.value?.ShowValid(value); }

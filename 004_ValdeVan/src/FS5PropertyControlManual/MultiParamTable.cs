@@ -217,8 +217,8 @@ IsBuilding = false;
 
                     // Flags zurücksetzen
                     if (resetFlags) {
-                        if (!prop._f877_) {
-                            prop._f877_ = true;
+                        if (!prop.Valid) {
+                            prop.Valid = true;
                             this.IsMeasured = false;
                         }
 
@@ -227,8 +227,8 @@ IsBuilding = false;
                             this.IsMeasured = false;
                         }
 
-                        if (!prop._f876_) {
-                            prop._f876_ = true;
+                        if (!prop.EnabledNew) {
+                            prop.EnabledNew = true;
                             this.IsMeasured = false;
                         }
                     }
@@ -342,8 +342,8 @@ IsBuilding = false;
                             case "enabledNew":
                                 bool usingautomaticvalue;
                                 if (bool.TryParse(attr.Value, out usingautomaticvalue)) {
-                                    if (prop._f876_ != usingautomaticvalue) {
-                                        prop._f876_ = usingautomaticvalue;
+                                    if (prop.EnabledNew != usingautomaticvalue) {
+                                        prop.EnabledNew = usingautomaticvalue;
                                         this.IsMeasured = false;
                                     }
                                 }

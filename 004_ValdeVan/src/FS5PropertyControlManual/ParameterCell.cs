@@ -1069,7 +1069,7 @@ namespace FS5PropertyControlManual{
         /// <summary>
         /// Applies the other enabled state to the control and, for composite cells, to each child.
         /// </summary>
-        internal void _f86a_(bool enabledNew) {
+        internal void SetEnabledNew(bool enabledNew) {
             this.enabledNew = enabledNew;
             if (control == null)
                 return;

@@ -157,7 +157,7 @@ namespace FluidTools
 				contactControl._f4ccf_ = new LabelCtrl.OpenCompPropsDelegate( mainFrame.OpenCompPropsDlg );
 				contactControl._f4cd0_ = new LabelCtrl.SetCircuitViewCallBackDelegate( mainFrame._f24b_ );
 				contactControl.ButtonApply_Click = new LabelCtrl.ButtonApply_ClickDelegate( buttonOK_Click );
-				contactControl._f4ccc_ = false; //no direct Apply
+				contactControl.DirectApply = false; //no direct Apply
 				GalriVia.FTComponent tmp_comp = null;
 				GalriVia.FTConnector tmp_conn = null;				
 				// Becomes false as soon as one later connector has a different designation; the

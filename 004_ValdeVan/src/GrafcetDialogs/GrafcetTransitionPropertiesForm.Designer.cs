@@ -110,7 +110,7 @@ namespace GrafcetDialogs
 			this.transitionControl.Location = new System.Drawing.Point(9, 155);
 			this.transitionControl.Name = "transitionControl";
 			this.transitionControl.ShowDescription = false;
-			this.transitionControl._f4c13_ = false;
+			this.transitionControl.TargetInfoVisible = false;
 			this.transitionControl.Size = new System.Drawing.Size(354, 294);
 			this.transitionControl.TabIndex = 0;
 			this.transitionControl.TransitionName = "";

@@ -81,7 +81,7 @@ namespace GrafcetUserControl
         public string TargetInfo { get { return textBoxTargetInfo.Text; } set { textBoxTargetInfo.Text = value; } }
 
         /// <summary>Whether the target information is shown.</summary>
-        public bool _f4c13_
+        public bool TargetInfoVisible
         {
             get { return textBoxTargetInfo.Visible; }
             set { textBoxTargetInfo.Visible = labelTargetInfo.Visible = value; }

@@ -68,7 +68,7 @@ namespace GrafcetUserControl
 
             StepName = stepNameText;
             PartGrafcet = partGrafcetText;
-            _f4bed_ = startStep;
+            StepType = startStep;
         }
         #endregion
 
@@ -120,7 +120,7 @@ namespace GrafcetUserControl
             }
         }
 
-        public Steps _f4bed_
+        public Steps StepType
         {
             get
             {
@@ -179,7 +179,7 @@ namespace GrafcetUserControl
         }
         #endregion
 
-        public Boolean _f4bee_
+        public Boolean UseComboBox
         {
             get { return useComboBox; }
             set

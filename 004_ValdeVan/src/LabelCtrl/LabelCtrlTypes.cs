@@ -27,7 +27,7 @@ namespace LabelCtrl
         /// <summary>
         /// Whether the owner applies edits at once; the contact dialog clears it and applies on OK.
         /// </summary>
-        public bool _f4ccc_ { get; set; } = true;
+        public bool DirectApply { get; set; } = true;
         public void _f4cd6_(FTConnector con, string title) { ShowConnector(con, title); }
         public void _f4cdd_(FTComponent c, bool linkFlag, bool labelOption1, bool labelOption2) { ApplyLabel(c, linkFlag, labelOption1, labelOption2); }
     }
