@@ -5,7 +5,7 @@ namespace CompCtrls
     // The page controls the component properties window (ObjectPropertiesDialog) keeps fields of. No code of this version creates
     // or reads those fields, so these types have no members of their own.
 
-    /// <summary>DigitalConnectionControl under its other name (its designer file is _fCf_._c24_.Designer.cs).</summary>
+    /// <summary>DigitalConnectionControl under its other name (its designer file is DigitalConnectionControl.Designer.cs).</summary>
     public class _c24_ : DigitalConnectionControl { }
 
     // No readable class of these could be identified; each is a page control of the properties window.
