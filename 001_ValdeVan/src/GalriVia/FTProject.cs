@@ -369,12 +369,12 @@ namespace GalriVia
                             // single variable shared by every iteration. Wait is called before it
                             // moves on, so the value read is still the current pass.
                             var taskThask = System.Threading.Tasks.Task.Run(() => UpdateProjectCircuit(it == 0,
-                                                 /* _f132f_ */ _f132f_,
-                                                 /* _f229d_ */ _f229d_,
+                                                 _f132f_,
+                                                 _f229d_,
                                                  /* _f240d_ */ comp_circs,
-                                                 /* references */ references,
-                                                 /* ref_tree */ ref_tree,
-                                                 /* ID_tbl */ ID_tbl,
+                                                 references,
+                                                 ref_tree,
+                                                 ID_tbl,
                                                  circ_pot_tri_cons,
                                                  /* circ */ this.GetAllCircuits(),
                                                  WORK_LOAD, this, set_progress_val, token));
@@ -406,12 +406,12 @@ namespace GalriVia
                                     // Every batch in a pass reads the same references and ID
                                     // table, but each batch only writes to its own pages.
                                     var taskThask = System.Threading.Tasks.Task.Run(() => UpdateProjectCircuit(it == 0,
-                                                         /* _f132f_ */ _f132f_,
-                                                         /* _f229d_ */ _f229d_,
+                                                         _f132f_,
+                                                         _f229d_,
                                                          /* _f240d_ */ comp_circs,
-                                                         /* references */ references,
-                                                         /* ref_tree */ ref_tree,
-                                                         /* ID_tbl */ ID_tbl,
+                                                         references,
+                                                         ref_tree,
+                                                         ID_tbl,
                                                          circ_pot_tri_cons,
                                                          /* circ */ tmpTskCrcs,
                                                          WORK_LOAD, this, set_progress_val, token));
@@ -696,9 +696,9 @@ namespace GalriVia
                                                  /* _f132f_ */ null,
                                                  /* _f229d_ */ null,
                                                  /* _f240d_ */ comp_circs,
-                                                 /* references */ references,
-                                                 /* ref_tree */ ref_tree,
-                                                 /* ID_tbl */ ID_tbl,
+                                                 references,
+                                                 ref_tree,
+                                                 ID_tbl,
                                                  circ_pot_tri_cons,
                                                  /* circ */ this.GetAllCircuits(),
                                                  WORK_LOAD, this, null, default(System.Threading.CancellationToken));

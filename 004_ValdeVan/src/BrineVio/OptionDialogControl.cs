@@ -116,8 +116,8 @@ namespace BrineVio {
 		/// Event mask saved while drawing is locked
 		IntPtr handleRedraw = IntPtr.Zero;
 
-		private const int WM_SETREDRAW = 0xB;		// WM_SETREDRAW
-		private const int WM_USER = 0x400;			// WM_USER
+		private const int WM_SETREDRAW = 0xB;
+		private const int WM_USER = 0x400;
 		private const int EM_GETEVENTMASK = WM_USER + 59;
 		private const int EM_SETEVENTMASK = WM_USER + 69;
 

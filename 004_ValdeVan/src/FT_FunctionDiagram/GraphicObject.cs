@@ -25,34 +25,34 @@ namespace FT_FunctionDiagram
         private static SharedResources SHARED_RESOURCES_ = null;
 
         // attributes
-        public static int MARKED = 0x01; // MARKED
-        public static int NO_INTERACTION = 0x02; // NO_INTERACTION
-        public static int SELECTABLE = 0x04; // SELECTABLE
-        public static int MOVEABLE = 0x08; // MOVEABLE
-        public static int ADDING_DETAILS = 0x0010; // ADDING_DETAILS
-        public static int DIALOG_OPEN = 0x0020; // DIALOG_OPEN
-        public static int MOVING = 0x0040; // MOVING
-        public static int CREATING = 0x0080; // CREATING
-        public static int MOUSE_INSIDE = 0x0100; // MOUSE_INSIDE
-        public static int SELECTED = 0x0200; // SELECTED
-        public static int RESIZEABLE = 0x0400; // RESIZEABLE
+        public static int MARKED = 0x01;
+        public static int NO_INTERACTION = 0x02;
+        public static int SELECTABLE = 0x04;
+        public static int MOVEABLE = 0x08;
+        public static int ADDING_DETAILS = 0x0010;
+        public static int DIALOG_OPEN = 0x0020;
+        public static int MOVING = 0x0040;
+        public static int CREATING = 0x0080;
+        public static int MOUSE_INSIDE = 0x0100;
+        public static int SELECTED = 0x0200;
+        public static int RESIZEABLE = 0x0400;
 
-        public static int VLINE_TYPE_STDLINE = 0x01; // VLINE_TYPE_STDLINE
-        public static int VLINE_TYPE_DASH = 0x02; // VLINE_TYPE_DASH
-        public static int VLINE_TYPE_DOT = 0x04; // VLINE_TYPE_DOT
-        public static int VLINE_TYPE_DASHDOT = 0x08; // VLINE_TYPE_DASHDOT
+        public static int VLINE_TYPE_STDLINE = 0x01;
+        public static int VLINE_TYPE_DASH = 0x02;
+        public static int VLINE_TYPE_DOT = 0x04;
+        public static int VLINE_TYPE_DASHDOT = 0x08;
 
-        public static int J_LEFT = 0x10; // J_LEFT
-        public static int J_RIGHT = 0x20; // J_RIGHT
-        public static int A_LEFT = 0x40; // A_LEFT
-        public static int A_RIGHT = 0x80; // A_RIGHT
-        public static int A_CENTER = 0x100; // A_CENTER
+        public static int J_LEFT = 0x10;
+        public static int J_RIGHT = 0x20;
+        public static int A_LEFT = 0x40;
+        public static int A_RIGHT = 0x80;
+        public static int A_CENTER = 0x100;
         public const int _f57ed_ = 0x200;
         public const int LINE_STYLE_DASH = 0x0400; // line style DASH
         public const int LINE_STYLE_DOT = 0x0800; // line style DOT
         public const int LINE_STYLE_DASHDOT = 0x1000; // line style DASHDOT
 
-        public static int ABOVE = 0x2000; // ABOVE
+        public static int ABOVE = 0x2000;
         public static int FOREGROUND = ABOVE * 2;
 
         // Resize States
@@ -1276,7 +1276,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse down </summary>
         public virtual int OnMouseDown(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+            if (this._f5834_(NO_INTERACTION))
             {
                 return 0;
             }
@@ -1286,7 +1286,7 @@ namespace FT_FunctionDiagram
             {
                 foreach (GraphicObject o in subs)
                 {
-                    if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+                    if (!o._f5834_(NO_INTERACTION))
                     {
                         double xx = x - o._f45bd_();
                         double yy = y - o._f45be_();
@@ -1308,7 +1308,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse up </summary>
         public virtual int OnMouseUp(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+            if (this._f5834_(NO_INTERACTION))
             {
                 return 0;
             }
@@ -1346,7 +1346,7 @@ namespace FT_FunctionDiagram
                 foreach (GraphicObject o in subs)
                 {
                     if (!o._f5834_(
-                            /* NO_INTERACTION */ NO_INTERACTION))
+                            NO_INTERACTION))
                     {
                         x_ = x - o._f45bd_();
                         y_ = y - o._f45be_();
@@ -1389,7 +1389,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for mouse double click </summary>
         public virtual int OnMouseDoubleClick(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
+            if (this._f5834_(NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1397,7 +1397,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+                if (!o._f5834_(NO_INTERACTION))
                 {
                     double xx = x - o._f45bd_();
                     double yy = y - o._f45be_();
@@ -1419,7 +1419,7 @@ namespace FT_FunctionDiagram
         /// </returns>
         public virtual int OnMouseMove(double x, double y)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
+            if (this._f5834_(NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1429,7 +1429,7 @@ namespace FT_FunctionDiagram
             double yy = y;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+                if (!o._f5834_(NO_INTERACTION))
                 {
                     xx = x - o._f45bd_();
                     yy = y - o._f45be_();
@@ -1448,7 +1448,7 @@ namespace FT_FunctionDiagram
         /// <summary> Event handler for object deletion per key press event  </summary>
         public virtual int OnDeleteKey()
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
+            if (this._f5834_(NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1460,7 +1460,7 @@ namespace FT_FunctionDiagram
             List<GraphicObject> list = new List<GraphicObject>(subs);
             foreach (GraphicObject o in list)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+                if (!o._f5834_(NO_INTERACTION))
                 {
                     done = o.OnDeleteKey();
                 }
@@ -1477,7 +1477,7 @@ namespace FT_FunctionDiagram
         /// <summary>Event handler for key esc  </summary>
         public virtual int OnEscapeKey()
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION) || subs == null)
+            if (this._f5834_(NO_INTERACTION) || subs == null)
             {
                 return 0;
             }
@@ -1485,7 +1485,7 @@ namespace FT_FunctionDiagram
             int done = 0;
             foreach (GraphicObject o in subs)
             {
-                if (!o._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+                if (!o._f5834_(NO_INTERACTION))
                 {
                     done = o.OnEscapeKey();
                 }
@@ -1664,7 +1664,7 @@ namespace FT_FunctionDiagram
         /// <returns> Is the GraphicObject marked  </returns>
         public virtual bool IsMarked()
         {
-            return (this._f5834_(/* MARKED */ MARKED));
+            return (this._f5834_(MARKED));
         }
 
         /// <summary>
@@ -1676,7 +1676,7 @@ namespace FT_FunctionDiagram
             // Primitives are rebuilt only when the flag actually changes.
             if (flag != this.IsMarked())
             {
-                this._f5835_(/* MARKED */ MARKED, flag);
+                this._f5835_(MARKED, flag);
                 UpdatePrimitives();
             }
         }
@@ -2234,7 +2234,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* SELECTABLE */ SELECTABLE, true);
+                    this._f5835_(SELECTABLE, true);
                 }
             }
 
@@ -2243,7 +2243,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* MOVEABLE */ MOVEABLE, true);
+                    this._f5835_(MOVEABLE, true);
                 }
             }
 
@@ -2252,7 +2252,7 @@ namespace FT_FunctionDiagram
             {
                 if (s.ToLower() == "true")
                 {
-                    this._f5835_(/* RESIZEABLE */ RESIZEABLE, true);
+                    this._f5835_(RESIZEABLE, true);
                 }
             }
         }
@@ -2265,17 +2265,17 @@ namespace FT_FunctionDiagram
             node.Add(new XAttribute("height", Double2String(height)));
             node.Add(new XAttribute("selectable",
                 this._f5834_(
-                    /* SELECTABLE */ SELECTABLE)
+                    SELECTABLE)
                     ? "True"
                     : "False"));
             node.Add(new XAttribute("moveable",
                 this._f5834_(
-                    /* MOVEABLE */ MOVEABLE)
+                    MOVEABLE)
                     ? "True"
                     : "False"));
             node.Add(new XAttribute("resizeable",
                 this._f5834_(
-                    /* RESIZEABLE */ RESIZEABLE)
+                    RESIZEABLE)
                     ? "True"
                     : "False"));
         }
@@ -2617,7 +2617,7 @@ namespace FT_FunctionDiagram
 
         public void WritePrimitives(XElement node, double offsetX, double offsetY, GraphicPrimitive.PrimitiveShapes shapes, DrawMode drawMode, System.Collections.Generic.List<Text.TextSymbol> textSymbols)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+            if (this._f5834_(NO_INTERACTION))
             {
                 return;
             }
@@ -2663,7 +2663,7 @@ namespace FT_FunctionDiagram
         /// </summary>
         public int Draw(Graphics dc, double offsetX, double offsetY, double zoom, bool drawDragged, DrawMode drawMode)
         {
-            if (this._f5834_(/* NO_INTERACTION */ NO_INTERACTION))
+            if (this._f5834_(NO_INTERACTION))
             {
                 return 0;
             }

@@ -607,7 +607,7 @@ namespace FluidTools
 							pot_comps[comp.ID] = comp;
 
 							// update potential group list..
-							string guid = comp._f3519_(GalriVia.FTConst._f4007_); // guid
+							string guid = comp._f3519_(GalriVia.FTConst._f4007_);
 							if (!string.IsNullOrEmpty(guid))
 							{
 								if (!guids.ContainsKey(guid))

@@ -27,8 +27,8 @@ namespace FluidTools
 
         public string terminalStripName; // next terminal strip name
         public string startNumber; // start number
-        public int layer = 1; // layer
-        public int level = 1; // level
+        public int layer = 1;
+        public int level = 1;
 
         // controls
 
