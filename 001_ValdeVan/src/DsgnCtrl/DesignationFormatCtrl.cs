@@ -250,7 +250,7 @@ namespace DsgnCtrl
             // commonFormatOnly is never cleared. From here on, their formats and automatic flags
             // are read from the user-defined tab, while the hidden rows keep whatever was parsed
             // above.
-            if (hide_if_common && format != null && format._f34cb_)
+            if (hide_if_common && format != null && format.IsUniform)
             {
                 this.tabControlFormats.TabPages.Remove(this.tabPageFluidics);
                 this.tabControlFormats.TabPages.Remove(this.tabPageElectric);
@@ -457,22 +457,22 @@ namespace DsgnCtrl
         }
 
         /// <summary>
-        /// True only when all three formats pass the _f34c9_ check. In common mode the user-defined
+        /// True only when all three formats pass the ContainsComponentPlaceholder check. In common mode the user-defined
         /// format is checked three times.
         /// </summary>
         public bool AreFormatsValid
         {
             get
             {
-                if (!DesignationFormat._f34c9_(this.GetFluidicFormat()))
+                if (!DesignationFormat.ContainsComponentPlaceholder(this.GetFluidicFormat()))
                 {
                     return false;
                 }
-                if (!DesignationFormat._f34c9_(this.GetElectricFormat()))
+                if (!DesignationFormat.ContainsComponentPlaceholder(this.GetElectricFormat()))
                 {
                     return false;
                 }
-                if (!DesignationFormat._f34c9_(this.GetUserDefinedFormat()))
+                if (!DesignationFormat.ContainsComponentPlaceholder(this.GetUserDefinedFormat()))
                 {
                     return false;
                 }

@@ -838,7 +838,7 @@ namespace GalriVia
                     // end.
                     XMLInOut xml = new XMLInOut(null);
                     //export symbols
-                    MemoryStream stream = xml._f4a51_(comps, null);
+                    MemoryStream stream = xml.XMLWriteComponentConnectors(comps, null);
 
                     stream.Position = 0;
 

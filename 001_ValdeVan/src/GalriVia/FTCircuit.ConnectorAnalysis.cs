@@ -93,8 +93,8 @@ namespace GalriVia
                       if (cluster_comp.ID != con.connection.component.ID && cluster_comp.ID != con.component.ID) {
                         // checking all connectors of this particular tri-con
                         foreach (FTConnector cluster_con in cluster_comp.GetAllConnectors()) {
-                          // Connectors with _f3aa6_ set are not followed into the group.
-                          if (!cluster_con._f3aa6_) {
+                          // Connectors with is_unattached set are not followed into the group.
+                          if (!cluster_con.is_unattached) {
                             // checking all connectors connected to this tri-con
                             List<FTConnector> cluster_linked = _f30c3_(cluster_con, _f30b0_, _f30b3_, potentials, kb, search_through_bridges, search_through_galvanic_clusters, search_through_terminals, consider_tri_con_directions);
                             if (cluster_linked.Count > 0) {
@@ -192,7 +192,7 @@ namespace GalriVia
                     if (cluster_comp.ID != con.connection.component.ID && cluster_comp.ID != con.component.ID) {
                       // checking all connectors of this particular tri-con
                       foreach (FTConnector cluster_con in cluster_comp.GetAllConnectors()) {
-                        if (!cluster_con._f3aa6_) {
+                        if (!cluster_con.is_unattached) {
                           // checking all connectors connected to this tri-con
                           List<FTConnector> cluster_linked = _f30ca_(cluster_con, _f30b0_, _f30b3_, potentials);
                           if (cluster_linked.Count > 0) {

@@ -493,7 +493,7 @@ namespace GalriVia
                             try
                             {
                                 var exporter = new XMLInOut(null);
-                                var mstream = exporter._f4a51_(new List<FTComponent>(ids_comp1.Keys).ToArray(), background_worker);
+                                var mstream = exporter.XMLWriteComponentConnectors(new List<FTComponent>(ids_comp1.Keys).ToArray(), background_worker);
                                 // A null export stream ends the whole method at once and returns
                                 // comps, which skips every check after this point.
                                 if (mstream == null)

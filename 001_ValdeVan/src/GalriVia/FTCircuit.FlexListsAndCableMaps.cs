@@ -38,7 +38,7 @@ namespace GalriVia
                     double band = Math.Abs(comp.GraphProps._f248_);
 
                     ToCircExportParams config = new ValdeVan.FluidTools.Table.Base.ToCircExportParams();
-                    int rows_pp = comp.GraphProps.text_box._f3688_._f2e65_._f5f1e_._f6395_;
+                    int rows_pp = comp.GraphProps.text_box._f3688_._f2e65_._f5f1e_.NumberOfRows;
                     if (rows_pp > 0)
                     {
                         try

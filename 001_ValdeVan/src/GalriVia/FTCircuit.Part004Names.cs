@@ -12,8 +12,6 @@ namespace GalriVia
         /// <summary>The obstacle rectangles a connector's line is routed around (as FTConnector's drop does).</summary>
         public List<RectangleD> GetConnectorNearestConnectors(FTConnector con, bool a, bool b, long group_id) { return CollectRoutingObstacles(con, a, b, group_id); }
 
-        /// <summary>Adds the page's attribute names, values and comments to the attribute text buffers (SharedResources).</summary>
-        public void _f3326_() { ProcessUserAttributes(); }
 
         /// <summary>The connectors of the page joined to con (as FTTreeNode._f2e1b_ for a project).</summary>
         public FTConnector[] _f2e1b_(FTConnector con, TelriBex.ConnectionRules kb) { return FindConnectedConnectors(con, kb); }

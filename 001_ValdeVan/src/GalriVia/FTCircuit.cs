@@ -298,10 +298,10 @@ namespace GalriVia {
                 if (con.component == null || con.component.ClassType != FTObject.ObjectType.Component) {
                     return false;
                 }
-                // A connector that has no fitting yet is left alone unless _f3aa6_ is set and
+                // A connector that has no fitting yet is left alone unless is_unattached is set and
                 // _f39b6_ returns false for the current components.
                 if (con._f3a9c_ == FTConnector._f3a9b_.None) {
-                    if (!con._f3aa6_ || con._f39b6_(Components)) {
+                    if (!con.is_unattached || con._f39b6_(Components)) {
                         return false;
                     }
                 }

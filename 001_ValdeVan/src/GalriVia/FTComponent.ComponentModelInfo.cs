@@ -65,7 +65,7 @@ namespace GalriVia
             }
 
             /// <summary>
-            /// Sets the flag _f3da6_ and then applies _f3e11_ through _f3e12_, but only a real
+            /// Sets the flag UseAlternateValue and then applies _f3e11_ through _f3e12_, but only a real
             /// parameter is returned. Any other type matched by name still has its flag set, and
             /// the search goes on.
             /// </summary>
@@ -80,7 +80,7 @@ namespace GalriVia
                         FTKB.KBClass.FTParameter p = this.Parameter[name];
                         // The flag is set before the type check. A non-real parameter under this
                         // key is still changed even though null may come back.
-                        p._f3da6_ = val;
+                        p.UseAlternateValue = val;
                         if (p is FTKB.KBClass.FTParameterReal)
                         {
                             FTKB.KBClass.FTParameterReal r = (FTKB.KBClass.FTParameterReal)p;
@@ -97,7 +97,7 @@ namespace GalriVia
                         // the first match in enumeration order wins.
                         if (pval._f1d35_ == name)
                         {
-                            pval._f3da6_ = val;
+                            pval.UseAlternateValue = val;
                             if (pval is FTKB.KBClass.FTParameterReal)
                             {
                                 FTKB.KBClass.FTParameterReal r = (FTKB.KBClass.FTParameterReal)pval;

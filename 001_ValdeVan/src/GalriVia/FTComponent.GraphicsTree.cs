@@ -658,7 +658,7 @@ namespace GalriVia
         {
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f3aa6_ == true)
+                if (con.is_unattached == true)
                 {
                     return con;
                 }
@@ -850,7 +850,7 @@ namespace GalriVia
             HashSet<Int64> results = new HashSet<Int64>();
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f3aa6_ == true)
+                if (con.is_unattached == true)
                 {
                     results.Add(con.ID);
                 }
@@ -864,7 +864,7 @@ namespace GalriVia
             List<FTConnector> results = new List<FTConnector>();
             foreach (FTConnector con in this.GetAllConnectors())
             {
-                if (con._f3aa6_ == true)
+                if (con.is_unattached == true)
                 {
                     results.Add(con);
                 }

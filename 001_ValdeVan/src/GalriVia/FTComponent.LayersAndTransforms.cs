@@ -904,7 +904,7 @@ namespace GalriVia
             int balance = 0;
             foreach (FTConnector connector in this.GetAllConnectors())
             {
-                if (connector._f3aa6_)
+                if (connector.is_unattached)
                 {
                     PointD center = connector.Center;
                     double y = center.Y;

@@ -68,9 +68,6 @@ namespace GalriVia
             public int _f3a39_ { get { return UsedConnectorCount; } }
         }
 
-        /// <summary>The connectors of this component matched to the given components (004's name of the two overloads).</summary>
-        public FTConnector[] _f39b7_(List<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
-        public static HashSet<FTConnector> _f39b7_(FTCircuit.ComponentList<FTComponent> comps) { return GetMatchingConnectorsInComponentList(comps); }
 
         public partial class TerminalStripInfo
         {

@@ -94,10 +94,6 @@ namespace GalriVia
             public static string _f3a26_(MeasuringChannelInfo.MeasuringChannel type) { return GetMeasuringName(type); }
             public long[] _f3a2d_ { get { return ConnectorIDs; } set { ConnectorIDs = value; } }
             public string[] _f3a2e_ { get { return ConnectorNames; } set { ConnectorNames = value; } }
-            /// <summary>The number of probes placed (the writer saves the probes when there are any; the meter dialog compares it with _f3a39_).</summary>
-            public int _f3a2f_ { get { return ConnectedCount; } }
-            /// <summary>A probe of the meter sits on a connector of the domain (_e1a9_: pneumatic or hydraulic).</summary>
-            public bool _f3a30_(FTCircuit circ, FTObject.SymbolType type) { return HasConnectorOfDomain(circ, type); }
             /// <summary>Set back to 0 whenever the probes change (swapped or a tip deleted); nothing here reads it.</summary>
             public int _f3a31_;
             public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }

@@ -14,8 +14,6 @@ namespace GalriVia
         public FTComponent linked_component { get { return _f3a9a_; } set { _f3a9a_ = value; } }
         public FTObject.SymbolType symbol_type { get { return conType; } set { conType = value; } }
 
-        /// <summary>Free connector, that a line can start at or end on (declared between IsLabel and AssignTerminalDesignation).</summary>
-        public bool _f3aa6_ { get { return is_unattached; } }
         /// <summary>Offset of the connector text from the connector position.</summary>
         public PointD _f3a9f_;
 

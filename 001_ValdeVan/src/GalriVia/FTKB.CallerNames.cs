@@ -13,8 +13,6 @@ namespace GalriVia
         // conditions under these names.
         public KBClass AddClass(string ident, KBClass father, int version, bool create) { return GetClass(ident, father, version, create); }
         public List<KBHint> Conditions { get { return Hints; } }
-        /// <summary>All classes of the knowledge base (the start registers their help aliases).</summary>
-        public KBClass[] _f3e30_ { get { return AllClasses; } }
 
         /// <summary>
         /// Description of an element's fields as a project file lists them
@@ -126,11 +124,7 @@ namespace GalriVia
                 public string _f66e_ { get { return label; } set { label = value; } }
                 public string _f1653_ { get { return display_name; } set { display_name = value; } }
                 public int _f1574_ { get { return order; } set { order = value; } }
-                /// <summary>The control a game controller works the parameter with: label, step-wise flag (index), range.</summary>
-                public string _f1657_ { get { return ControllerLabel; } set { ControllerLabel = value; } }
                 public OpcBinding _f3dac_ { get { return opc; } set { opc = value; } }
-                /// <summary>Set when the value is not valid and the alternate (recommended) value applies.</summary>
-                public bool _f3da6_ { get { return UseAlternateValue; } set { UseAlternateValue = value; } }
 
                 public ParameterUnit _f1075_ { get { return mo_unit; } set { mo_unit = value; } }
                 public int min_tag_level { get { return order; } set { order = value; } }
@@ -143,8 +137,6 @@ namespace GalriVia
 
                 public string _f3e15_(int decimals) { return GetValueString(decimals); }
                 public string _f3e15_() { return GetValueString(); }
-                /// <summary>The parameter cannot be changed (shown as read-only data).</summary>
-                public bool _f3dad_ { get { return Locked; } }
                 public double _f5a1c_(string unit_str) { return GetMinValue(unit_str); }
                 public double _f5a1d_(string unit_str) { return GetMaxValue(unit_str); }
 
@@ -167,8 +159,6 @@ namespace GalriVia
                 public string _f3e14_(int decimals) { return GetAlternateValueString(decimals); }
                 /// <summary>Sets the alternate (recommended) value, in the parameter's unit.</summary>
                 public void _f3e12_(double val) { SetAlternateValue(val); }
-                /// <summary>Brings the value into its range before it is shown (ClampValue).</summary>
-                public void _f3e1a_() { ClampValue(); }
                 public double getMin(string unit_str) { return GetMinValue(unit_str); }
                 public double getMax(string unit_str) { return GetMaxValue(unit_str); }
                 /// <summary>Puts the value back to the start value of the parameter.</summary>

@@ -37,10 +37,6 @@ namespace GalriVia
 		public string[] _f3479_ { get { return hDesc; } set { hDesc = value; } }
 		public DivisionMode _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
 		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
-		/// <summary>The counting mode of existing divider labels (the page settings dialog, the page splitters).</summary>
-		public static DividerCountMode _f2606_(string[] strings) { return DetectMode(strings); }
-		/// <summary>count equally spaced divider positions over length (count = fields + 1).</summary>
-		public static double[] _f3484_(int count, double length) { return MakeScale(count, length); }
 
 		public bool skipLettersIAndO;
 		public static string GetModeName(DividerCountMode mode)

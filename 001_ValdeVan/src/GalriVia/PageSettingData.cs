@@ -138,10 +138,6 @@ namespace GalriVia
 		public bool _f405_ { get { return electricFlag; } set { electricFlag = value; } }
 		public bool _f1b45_ { get { return generalFlag; } set { generalFlag = value; } }
 		public bool _f1b46_ { get { return freeFlag; } set { freeFlag = value; } }
-		/// <summary>Whether fluidic and electric share one format (IsUniform).</summary>
-		public bool _f34cb_ { get { return IsUniform; } }
-		/// <summary>Whether a format names the component (ContainsComponentPlaceholder).</summary>
-		public static bool _f34c9_(string format) { return ContainsComponentPlaceholder(format); }
 		public bool _f25d4_ { get { return numberByCircuit; } set { numberByCircuit = value; } }
 
 		public DesignationFormat Clone()

@@ -241,8 +241,6 @@ namespace GalriVia
             else return false;
         }
 
-        /// <summary>Contains under the name the drawing window calls it by.</summary>
-        public bool _f4405_(Point p) { return Contains(p); }
 
         /// <summary>
         /// Returns the area of the link

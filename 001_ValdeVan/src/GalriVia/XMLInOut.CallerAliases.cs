@@ -16,8 +16,6 @@ namespace GalriVia
         /// <summary>Folder of the calling program, set by the catalogue readers' callers.</summary>
         public string AppDir { get; set; }
 
-        /// <summary>The component/connector list of objects as XML (XMLInOut.ReadProjectAndClipboard.cs).</summary>
-        public MemoryStream _f4a51_(FTComponent[] all_label_comps, BackgroundWorker worker) { return XMLWriteComponentConnectors(all_label_comps, worker); }
 
         /// <summary>Preview of a drawing file for the file dialogs (GetBitmapFromFileDelegate).</summary>
         public Bitmap _f3c82_(string filename, int w, int h, BackgroundWorker worker) { return MakeThumb(filename, w, h, worker); }

@@ -849,11 +849,7 @@ namespace GalriVia
         private bool WriteBoolAttrib(string internal_name, bool value) { return WriteBoolAttribute(internal_name, value); }
         private bool WriteOptionalAttrib(string internal_name, string value) { return WriteNonEmptyStringAttribute(internal_name, value); }
         private bool WriteDesigPosAttrib(string internal_name, DesignationPos value) { return WritePosAttribute(internal_name, value); }
-        /// <summary>Writes the symbol specification document (domain-kb.xml) that XMLReadSymbolSpecs reads.</summary>
-        public bool _f49e0_(string filename) { return exportNonFTCatalogStatements(filename); }
 
-        /// <summary>Unpacks a data archive into a folder of the same name (or null).</summary>
-        public string _f49d8_(string zip_file, string folder_path) { return extractPartsFromFTXMLZipFile(zip_file, folder_path); }
         /// <summary>Reads the part-number mapping (X_PART_NUMBER_MAPPING.xml) into SharedResources.PartNoRemapping.</summary>
         public bool _f49d9_(string file, bool clear_all) { return importXMLCatalogStatements(file, clear_all); }
 

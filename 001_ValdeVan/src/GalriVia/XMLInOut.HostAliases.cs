@@ -146,8 +146,6 @@ namespace GalriVia
         public Bitmap LoadGraficsFromXMLFileForPreview(string filename, int w, int h) { return MakeThumb(filename, w, h); }
         public Bitmap GetBitmapFromFile(string filename, Graphics g, int w, int h, bool force_width, BackgroundWorker bw) { return MakeThumb(filename, g, w, h, force_width, bw); }
 
-        /// <summary>The parts list as an HTML page for the online basket (XMLInOut.HtmlExport.cs).</summary>
-        public bool _f4a8d_(string filename, List<string[]> lines, int productDescriptionColumn, int identCode1Column, int identCode2Column, int productQuantityColumn) { return OutputXMLToHTML(filename, lines, productDescriptionColumn, identCode1Column, identCode2Column, productQuantityColumn); }
 
         // Switches and callbacks of a read or write.
         public CancellationToken cancellationToken { get { return cancel; } set { cancel = value; } }

@@ -854,7 +854,7 @@ namespace GalriVia
 																			// stored as 1 or 0.
 																			if (!string.IsNullOrWhiteSpace(label_choice))
 																			{
-																				p._f1657_ = label_choice;
+																				p.ControllerLabel = label_choice;
 																				p.ControllerMin = ReadDoubleAttribute(TagControllerMin, double.NaN);
 																				p.ControllerMax = ReadDoubleAttribute(TagControllerMax, double.NaN);
 																				p.ControllerIndex = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
@@ -869,7 +869,7 @@ namespace GalriVia
 
 																			// The stored attribute is the inverse, and a missing
 																			// attribute leaves the parameter not hidden.
-																			p._f3da6_ = !ReadBoolAttribute(TagValid, true);
+																			p.UseAlternateValue = !ReadBoolAttribute(TagValid, true);
 
 																			string unit = ReadStringAttribute(TagUnit, "");
 

@@ -497,7 +497,7 @@ namespace GalriVia
             string label_choice = ReadStringAttribute(TagLabel, null);
             if (!string.IsNullOrWhiteSpace(label_choice))
             {
-                p._f1657_ = label_choice;
+                p.ControllerLabel = label_choice;
                 p.ControllerMin = ReadDoubleAttribute(TagControllerMin, double.NaN);
                 p.ControllerMax = ReadDoubleAttribute(TagControllerMax, double.NaN);
                 p.ControllerIndex = ReadBoolAttribute(TagStepwiseControl, false) ? 1 : 0;
@@ -516,7 +516,7 @@ namespace GalriVia
                     ReadDoubleAttribute("opc-factor", 1.0), ReadDoubleAttribute("opc-offset", 0.0), ReadBoolAttribute("opc-active", true));
             }
 
-            p._f3da6_ = !ReadBoolAttribute(TagValid, true);
+            p.UseAlternateValue = !ReadBoolAttribute(TagValid, true);
 
             string unit = ReadStringAttribute(TagUnit, "");
             string value = ReadStringAttribute(TagValue, null);

@@ -22,8 +22,6 @@ namespace GalriVia
 
 
 
-        /// <summary>The symbols a component needs (XMLInOut.Catalog.cs), as the reader _f4947_ reads them back.</summary>
-        private void _f49e1_(List<Requirement> requirements) { exportSymbolCompatibilities(requirements); }
 
         /// <summary>Texts of the language tables keep a line break as the two characters \n.</summary>
         private static string UnescapeLineBreaks(string text)
@@ -51,8 +49,6 @@ namespace GalriVia
             return ReadLanguageStrings(filename, new Dictionary<string, SharedResources.LanguageTexts>(), out lang_defs, out prog_string_ids, out prog_string_langs, out sym_string_ids, out sym_string_langs, out lang_string_ids, out lang_string_langs, true, false, forced_langs);
         }
 
-        /// <summary>Reads the knowledge base of component types (compat.kb).</summary>
-        public FTKB _f4af1_(string filename) { return InputXMLDB(filename); }
 
         private bool OpenXMLDB(string filename) { return OpenInputFile(filename); }
         private bool OpenXMLDB(MemoryStream ms) { return OpenInputFromData(ms.ToArray()); }

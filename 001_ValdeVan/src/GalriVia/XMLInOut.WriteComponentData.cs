@@ -14,7 +14,7 @@ namespace GalriVia {
                 {
                     // An Output parameter with no OPC link, both texts empty and no unit has
                     // nothing to store beyond its defaults, so no element is written for it.
-                    if (param._f3dac_ == null && string.IsNullOrEmpty(param._f1657_) && string.IsNullOrEmpty(param.unit.GetUnitString()) && string.IsNullOrEmpty(param._f1653_))
+                    if (param._f3dac_ == null && string.IsNullOrEmpty(param.ControllerLabel) && string.IsNullOrEmpty(param.unit.GetUnitString()) && string.IsNullOrEmpty(param._f1653_))
                     {
                         return;
                     }
@@ -147,9 +147,9 @@ namespace GalriVia {
                 {
                     this.output.WriteAttributeString(XMLInOut.TagUnit, text);
                 }
-                if (!string.IsNullOrEmpty(param._f1657_))
+                if (!string.IsNullOrEmpty(param.ControllerLabel))
                 {
-                    this.output.WriteAttributeString(XMLInOut.TagLabel, param._f1657_);
+                    this.output.WriteAttributeString(XMLInOut.TagLabel, param.ControllerLabel);
                 }
                 if (!string.IsNullOrEmpty(param._f1653_))
                 {
@@ -203,11 +203,11 @@ namespace GalriVia {
                         this.WriteBoolAttribute("opc-active", false);
                     }
                 }
-                // This branch runs only when _f3da6_ is true, so the boolean written is always
+                // This branch runs only when UseAlternateValue is true, so the boolean written is always
                 // false.
-                if (param._f3da6_)
+                if (param.UseAlternateValue)
                 {
-                    this.WriteBoolAttribute(XMLInOut.TagValid, !param._f3da6_);
+                    this.WriteBoolAttribute(XMLInOut.TagValid, !param.UseAlternateValue);
                     // The recommended value is written only for real-valued parameters. Other
                     // types carry only the flag.
                     if (param is FTKB.KBClass.FTParameterReal)

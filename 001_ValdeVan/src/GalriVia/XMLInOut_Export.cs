@@ -652,7 +652,7 @@ namespace GalriVia
                         if (component._f3a3c_._f3968_ != null && component._f3a3c_._f3968_.Count > 0)
                         {
                             output.WriteStartElement(TagImxRequirements);
-                            _f49e1_(component._f3a3c_._f3968_);
+                            exportSymbolCompatibilities(component._f3a3c_._f3968_);
                             output.WriteEndElement();
                         }
                         output.WriteEndElement();
@@ -686,7 +686,7 @@ namespace GalriVia
                         WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert.GetUnitTimeStr(component._e16f_._f3a3b_)));
                         WriteTimeUnitAttribute(TagUnit, component._e16f_._f3a3b_);
                         output.WriteEndElement();
-                        if (component._e16f_._f3a2f_ > 0)
+                        if (component._e16f_.ConnectedCount > 0)
                         {
                             output.WriteStartElement(TagConRef);
                             // Any failure while resolving connectors is swallowed so the enclosing

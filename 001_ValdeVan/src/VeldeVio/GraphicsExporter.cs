@@ -1672,7 +1672,7 @@ namespace VeldeVio
 
             try
             {
-                FTKB kb = reader._f4af1_(compatKb);
+                FTKB kb = reader.InputXMLDB(compatKb);
 
                 Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbLists = new Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>>();
                 FTDataBase.DataBaseReader database = new FTDataBase.DataBaseReader(AppName, _f1a2e_, "0", false);

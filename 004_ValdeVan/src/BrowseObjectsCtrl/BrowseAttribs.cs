@@ -520,7 +520,7 @@ namespace BrowseObjectsCtrl
 
           if (param != null) {
               label1.Text = param.DataTypeString;
-              label2.Text = GalriVia.SharedResources.TransProg(param._f3dad_ ? "~DataIsReadonly" : "~DataIsReadableAndWritable");
+              label2.Text = GalriVia.SharedResources.TransProg(param.Locked ? "~DataIsReadonly" : "~DataIsReadableAndWritable");
               label1.Visible = label2.Visible = true;
           }
 

@@ -142,7 +142,7 @@ namespace CompCtrls
             updating = true;
             param = value;
 
-            param._f3e1a_();
+            param.ClampValue();
 
             unitComboBox.Items.AddRange(param.unit.GetUnitStrings());
             unitComboBox.Text = param.unit.GetUnitString();

@@ -660,7 +660,7 @@ namespace FluidTools
 				{
 					new_pd._f3478_ = tab_stops;
 					int len = new_pd._f3479_.Length;
-					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData._f2606_(new_pd._f3479_);
+					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd._f3479_);
 					bool alpha = new_pd.HDescDescending;
 					// The start label for regenerating names is the last existing name when alpha
 					// is set, otherwise the first. The count is one less than the number of stops,
@@ -678,7 +678,7 @@ namespace FluidTools
 				{
 					new_pd._f3476_ = tab_stops;
 					int len = new_pd._f3477_.Length;
-					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData._f2606_(new_pd._f3477_);
+					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd._f3477_);
 					bool alpha = new_pd.VDescDescending;
 					string first = new_pd._f3477_[0];
 					if (alpha)

@@ -760,11 +760,11 @@ namespace FluidTools
 										FTComponent startComponent = null;
 										FTConnector startConnector = null;
 										// A copy starts on an existing connector when one of the
-										// same kind lies there and _f3aa6_ holds. It splits a line
+										// same kind lies there and is_unattached holds. It splits a line
 										// of the original line's kind if one lies there instead.
 										// Otherwise it starts on a new component.
 										FTConnector foundConnector = _ff5e_(x0, y0, false, true, _fdc2_);
-										if (foundConnector != null && foundConnector._f3aa6_)
+										if (foundConnector != null && foundConnector.is_unattached)
 										{
 											startConnector = foundConnector;
 											startComponent = foundConnector.component;
@@ -2395,7 +2395,7 @@ namespace FluidTools
 						FTConnector targetConnector = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe10_.connector.ConnectionType);
 						if (targetConnector != null)
 						{
-							if (targetConnector._f3aa6_ && !targetConnector._f39b6_(_fdac_.Components))
+							if (targetConnector.is_unattached && !targetConnector._f39b6_(_fdac_.Components))
 							{
 								undoIndex = _fdac_._f3009_("~ActionDrawConnectionLine", true, false, -1, false, false);
 								_fe10_._f3584_();
@@ -2498,7 +2498,7 @@ namespace FluidTools
 						// Releasing a free source on a line of the same kind splits that segment.
 						// The new junction becomes the target, and only segments 1..Count-1
 						// qualify.
-						if (_fe0d_ != null && _fe0d_._f3aa6_ && !sourceConnected &&
+						if (_fe0d_ != null && _fe0d_.is_unattached && !sourceConnected &&
 						    _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_._f3507_)
 						{
 							_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_.ConnectionType);
@@ -2543,7 +2543,7 @@ namespace FluidTools
 						}
 						// Releasing on a component with _f35d3_ adds a connector of the source
 						// kind to it. This is refused when _fed2_ is on, except for Grafcet.
-						if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
+						if (_fe0d_ != null && _fe0d_.is_unattached && _fe17_ != null && _fe17_._f35d3_)
 						{
 							if(!ParentWnd._f1aa9_._fed2_ || _fe0d_.ConnectionType == FTObject.SymbolType.Grafcet)
 							{
@@ -2573,7 +2573,7 @@ namespace FluidTools
 						}
 						if (!connectionRejected)
 						{
-							if (_fe0d_ != null && _fe0d_._f3aa6_ && !sourceConnected)
+							if (_fe0d_ != null && _fe0d_.is_unattached && !sourceConnected)
 							{
 								bool rejected = false;
 								FTConnector target = _ff5e_(mx / (double)zoom, my / (double)zoom, false, true, _fe0d_.ConnectionType);
@@ -2601,7 +2601,7 @@ namespace FluidTools
 										bool targetConnected = target._f39b6_(_fdac_.Components);
 										// The target must differ from the source, be free, and not
 										// be a second connector on the same joint component.
-										if (_fe0d_ != target && target._f3aa6_ && !targetConnected
+										if (_fe0d_ != target && target.is_unattached && !targetConnected
 										    && (_fe0d_.component != target.component || _fe0d_.component.ClassType != FTObject.ObjectType._e164_))	// joint
 										{
 											if (_fdbf_ != EditMode._e1d_)
@@ -2748,7 +2748,7 @@ namespace FluidTools
 							PointD previousPoint = drawnLine.Point(pointCount - 2);
 							PointD endPoint = drawnLine.Point(pointCount - 1);
 							FTConnector addedConnector = null;
-							if (_fe0d_ != null && _fe0d_._f3aa6_ && _fe17_ != null && _fe17_._f35d3_)
+							if (_fe0d_ != null && _fe0d_.is_unattached && _fe17_ != null && _fe17_._f35d3_)
 							{
 								if(!ParentWnd._f1aa9_._fed2_ || _fe0d_.ConnectionType == FTObject.SymbolType.Grafcet)	// this code creates a target connector on the component
 								{
@@ -2772,7 +2772,7 @@ namespace FluidTools
 							if (target != null)
 							{
 								bool targetConnected = target._f39b6_(_fdac_.Components);
-								if (_fe0d_ != target && target._f3aa6_ && !targetConnected)
+								if (_fe0d_ != target && target.is_unattached && !targetConnected)
 								{
 									if (target.component != _fe0d_.component || _fe0d_.component.ClassType != FTObject.ObjectType.LineEnd)	// reply sign
 									{

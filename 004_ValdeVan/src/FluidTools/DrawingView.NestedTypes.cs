@@ -275,10 +275,10 @@ namespace FluidTools
                         // http://support.microsoft.com/kb/74665
                         case WM_MOUSEHWHEEL:
                             {
-                                int zDelta = (Int16)OS.Win32Interop._f4606_(m.WParam);        // distance the wheel was tilted
+                                int zDelta = (Int16)OS.Win32Interop.HIWORD(m.WParam);        // distance the wheel was tilted
                                 short fwKeys = OS.Win32Interop._f4608_(m.WParam);     // indicates which virtual keys are down
                                 int xPos = OS.Win32Interop._f4608_(m.LParam);             // x-coordinate relative to the upper-left corner of the screen
-                                int yPos = OS.Win32Interop._f4606_(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
+                                int yPos = OS.Win32Interop.HIWORD(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
                                 // Only a tilt of at least one full notch (120) pans the view.
                                 // Smaller partial deltas are dropped, not accumulated.
                                 if (zDelta <= -WHEEL_DELTA || zDelta >= WHEEL_DELTA)
@@ -302,7 +302,7 @@ namespace FluidTools
                         case WM_POINTERUPDATE:
                             {
                                 int xPos = OS.Win32Interop._f4608_(m.LParam);             // x-coordinate relative to the upper-left corner of the screen
-                                int yPos = OS.Win32Interop._f4606_(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
+                                int yPos = OS.Win32Interop.HIWORD(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
                                 {
                                     DrawingView fdx = (DrawingView)this.Parent;
                                     if (fdx._fdbf_ != EditMode._e2c_)
@@ -322,7 +322,7 @@ namespace FluidTools
                         case WM_POINTERUP:
                             {
                                 int xPos = OS.Win32Interop._f4608_(m.LParam);             // x-coordinate relative to the upper-left corner of the screen
-                                int yPos = OS.Win32Interop._f4606_(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
+                                int yPos = OS.Win32Interop.HIWORD(m.LParam);             // y-coordinate relative to the upper-left corner of the screen
                                 
                                 {
                                     DrawingView fdx = (DrawingView)this.Parent;

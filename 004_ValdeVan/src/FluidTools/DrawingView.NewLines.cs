@@ -515,7 +515,7 @@ namespace FluidTools
                     {
                         // The click is converted to coordinates relative to the text box using the
                         // zoomed origin.
-                        if (ele._f4405_(new Point((int)(x - _fe17_.GraphProps.origin.X * zoom), (int)(y - _fe17_.GraphProps.origin.Y * zoom))))
+                        if (ele.Contains(new Point((int)(x - _fe17_.GraphProps.origin.X * zoom), (int)(y - _fe17_.GraphProps.origin.Y * zoom))))
                         {
                             string target = ele.target;
                             if (!String.IsNullOrEmpty(target))

@@ -167,7 +167,7 @@ namespace FluidTools
                                         // The basket page is opened only when writing the file
                                         // reports success.
                                         if (xio
-                                            ._f4a8d_("basket.html",
+                                            .OutputXMLToHTML("basket.html",
                                                      lines,
                                                      ci_sku,
                                                      ci_supl,

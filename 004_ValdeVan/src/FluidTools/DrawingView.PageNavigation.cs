@@ -150,7 +150,7 @@ namespace FluidTools
                         {
                             // The point is made relative to the component origin, which is scaled
                             // by zoom to match x and y.
-                            if (text_box._f4405_(new Point((int)(x - _fe17_.GraphProps.origin.X * zoom), (int)(y - _fe17_.GraphProps.origin.Y * zoom))))
+                            if (text_box.Contains(new Point((int)(x - _fe17_.GraphProps.origin.X * zoom), (int)(y - _fe17_.GraphProps.origin.Y * zoom))))
                             {
                                 return true;
                             }

@@ -1010,10 +1010,10 @@ namespace FluidTools
                               int outerRy = (int)Math.Round(con.GraphProps.extent.Height * zoom_) / 2;
                               if ((object)highlighted_con_end == (object)con)
                               {
-                                if (this.circuit._f2dcc_ == FTCircuit._f2dcb_.Off && (con._f3aa6_ || con.component.ClassType != FTObject.ObjectType._e164_ || FTCompare._f3bf1_(con.GraphProps._f3a8a_, new PointD(0.0, 0.0))))
+                                if (this.circuit._f2dcc_ == FTCircuit._f2dcb_.Off && (con.is_unattached || con.component.ClassType != FTObject.ObjectType._e164_ || FTCompare._f3bf1_(con.GraphProps._f3a8a_, new PointD(0.0, 0.0))))
                                 {
                                   SolidBrush conBrush = brush_con_selected;
-                                  if (highlighted_con != null && (object)con.connection == (object)highlighted_con || (highlighted_con_target != null && (object)con.connection == (object)highlighted_con_target || con._f3aa6_ && !con._f39b6_(circuit.Components)))
+                                  if (highlighted_con != null && (object)con.connection == (object)highlighted_con || (highlighted_con_target != null && (object)con.connection == (object)highlighted_con_target || con.is_unattached && !con._f39b6_(circuit.Components)))
                                     conBrush = brush_greenyellow;
                                   global_drawing_cache.FillEllipse(conBrush, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                                 }

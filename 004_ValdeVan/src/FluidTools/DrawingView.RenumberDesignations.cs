@@ -27,11 +27,11 @@ namespace FluidTools
 			{
 				Boolean hasMultiplePages = false;
 
-				// The project counts as multi-page as soon as one circuit's GetDesignationFormat(prj)._f34cb_
+				// The project counts as multi-page as soon as one circuit's GetDesignationFormat(prj).IsUniform
 				// is false; this decides whether the page range fields of the dialog are honoured.
 				if (prj != null)
 					foreach (FTCircuit Circuit in prj.GetAllCircuits())
-						if (!Circuit.GetDesignationFormat(prj)._f34cb_) { hasMultiplePages = true; break; }
+						if (!Circuit.GetDesignationFormat(prj).IsUniform) { hasMultiplePages = true; break; }
 
 				if (_fdac_ != null && _fdac_.Components.Count > 0)
 				{

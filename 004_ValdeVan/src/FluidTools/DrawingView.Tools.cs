@@ -562,11 +562,11 @@ namespace FluidTools
                     // pneumatic.
                     if (comp != null && comp._e16f_.SymbolType != FTObject.SymbolType._e19d_ && comp._e16f_.SymbolType != con.ConnectionType)
                     {
-                        if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Pneumatic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Hydraulic))
+                        if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Pneumatic && !comp._e16f_.HasConnectorOfDomain(_fdac_, FTObject.SymbolType.Hydraulic))
                         {
                             return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }
-                        else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Hydraulic && !comp._e16f_._f3a30_(_fdac_, FTObject.SymbolType.Pneumatic))
+                        else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Hydraulic && !comp._e16f_.HasConnectorOfDomain(_fdac_, FTObject.SymbolType.Pneumatic))
                         {
                             return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
                         }

@@ -13,7 +13,7 @@ namespace FluidTools
             Dictionary<int, List<GalriVia.FTConnector>> dictionary;
             try
             {
-                GalriVia.FTComponent._f39b7_(_fdac_.Components);
+                GalriVia.FTComponent.GetMatchingConnectorsInComponentList(_fdac_.Components);
                 dictionary = new Dictionary<int, List<GalriVia.FTConnector>>();
                 Dictionary<GalriVia.FTConnector, GalriVia.PointD> prevdxy = new Dictionary<GalriVia.FTConnector, GalriVia.PointD>();
                 GalriVia.FTCircuit._f2ef2_(_fdac_.Components, ref dictionary, ref prevdxy);

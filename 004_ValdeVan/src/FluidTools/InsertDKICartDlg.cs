@@ -138,12 +138,12 @@ namespace FluidTools
                 dki.type = pd.Type;
                 dki._f1918_ = pd.Manufacturer;
                 dki._f1f2a_ = pd.Description;
-                // _f1733_ stays null unless _f624d_ has text. Both fill methods accept null there.
-                if (!string.IsNullOrEmpty(pd._f624d_))
+                // _f1733_ stays null unless ProductUrl has text. Both fill methods accept null there.
+                if (!string.IsNullOrEmpty(pd.ProductUrl))
                 {
                     dki._f1733_ = new List<DkiDbStruct.CustomPartNumberEntry>(1)
                     {
-                        new DkiDbStruct.CustomPartNumberEntry() { _f49a0_ = pd._f624d_ }
+                        new DkiDbStruct.CustomPartNumberEntry() { _f49a0_ = pd.ProductUrl }
                     };
                 }
             }

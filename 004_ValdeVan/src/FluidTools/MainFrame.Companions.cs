@@ -238,10 +238,10 @@ namespace FluidTools
                             if (_f1a5f_ != null)
                             {
                                 foreach (FTCircuit tmp1 in _f1a5f_.GetAllCircuits())
-                                    tmp1._f3326_();
+                                    tmp1.ProcessUserAttributes();
                             }
                             else
-                                circ._f3326_();
+                                circ.ProcessUserAttributes();
                             if(!Options.FTOptions.LocalAttributeTextBuffer.Value)
                                 if (Projects.Count > 0)
                                 {
@@ -250,7 +250,7 @@ namespace FluidTools
                                         if (pj != _f1a5f_)
                                         {
                                             foreach (FTCircuit tmp1 in pj.GetAllCircuits())
-                                                tmp1._f3326_();
+                                                tmp1.ProcessUserAttributes();
                                         }
                                     }
                                 }

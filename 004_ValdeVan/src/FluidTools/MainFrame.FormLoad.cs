@@ -676,7 +676,7 @@ namespace FluidTools
 
           SharedResources.reference_device = this;
 
-          new LibraryWindow(inout_file._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
+          new LibraryWindow(inout_file.InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
 
           SharedResources._f346e_ = Options.FTOptions.RegionAndUnits.Value == 1;
 
@@ -1568,7 +1568,7 @@ namespace FluidTools
 
           if (_f132f_ == null)
           {
-            _f132f_ = inout_file._f4af1_(Path.Combine(SharedResources._fa26_, "compat.kb"));
+            _f132f_ = inout_file.InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb"));
           }
 
           if (_f132f_ != null)

@@ -928,7 +928,7 @@ namespace FluidTools
                                         this._f1aa9_._f147e_, this._f1aa9_._f233b_, this._f1aa9_._f233a_,
                                         this._f1aa9_._f2338_, this._f1aa9_._f2339_);
                                     GalriVia.SharedResources._f3454_();
-                                    // The _f3326_ pass runs over every circuit of the current
+                                    // The ProcessUserAttributes pass runs over every circuit of the current
                                     // project, or only over circ when _f1a5f_ is null. If
                                     // LocalAttributeTextBuffer is off, the circuits of all other
                                     // open projects get the same pass.
@@ -936,12 +936,12 @@ namespace FluidTools
                                     {
                                         foreach (GalriVia.FTCircuit circuit in this._f1a5f_.GetAllCircuits())
                                         {
-                                            circuit._f3326_();
+                                            circuit.ProcessUserAttributes();
                                         }
                                     }
                                     else /* Single project */
                                     {
-                                        circ._f3326_();
+                                        circ.ProcessUserAttributes();
                                     }
                                     if (!GalriVia.Options.FTOptions.LocalAttributeTextBuffer.Value)
                                     {
@@ -953,7 +953,7 @@ namespace FluidTools
                                                 {
                                                     foreach (GalriVia.FTCircuit circuit in prj.GetAllCircuits())
                                                     {
-                                                        circuit._f3326_();
+                                                        circuit.ProcessUserAttributes();
                                                     }
                                                 }
                                             }

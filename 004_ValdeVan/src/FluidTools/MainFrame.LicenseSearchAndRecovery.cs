@@ -801,7 +801,7 @@ namespace FluidTools
             {
                 if (_f132f_ != null)
                 {
-                    foreach (FTKB.KBClass line in _f132f_._f3e30_)
+                    foreach (FTKB.KBClass line in _f132f_.AllClasses)
                     {
                         // Adds an alias only when its target anchor is known and the alias itself
                         // is not, so existing entries are never overwritten.

@@ -322,7 +322,7 @@ namespace FluidTools
 
                         // Connections are moved only from old components that will actually be
                         // deleted, so re-parented ones keep theirs. A target connector is used
-                        // only when _f3aa6_ holds and _f39b6_(comps) is false.
+                        // only when is_unattached holds and _f39b6_(comps) is false.
                         if (re_map.TryGetValue(comp1, out FTComponent from_c) && sel_comp.Contains(from_c))
                         {
                             // Remap connection
@@ -334,7 +334,7 @@ namespace FluidTools
                                 {
                                     // V7.10.107 copying connection
                                     FTConnector conn1;
-                                    if (conn_map.TryGetValue(c, out conn1) && conn1._f3aa6_ && !conn1._f39b6_(comps))
+                                    if (conn_map.TryGetValue(c, out conn1) && conn1.is_unattached && !conn1._f39b6_(comps))
                                     {
                                         conn1.connection = c.connection;
                                         conn1.connection.connection = conn1;
@@ -359,7 +359,7 @@ namespace FluidTools
                                     // and shifted by the offset between the old and new connector
                                     // centres. It also joins the new component's group.
                                     if (bpc.ContainsKey(c) && !circ.Components.Contains(bpc[c]) && conn_map.TryGetValue(c, out conn2)
-                                        && conn2._f3aa6_ && !conn2._f39b6_(comps))
+                                        && conn2.is_unattached && !conn2._f39b6_(comps))
                                     {
                                         FTComponent bp = bpc[c];
                                         bp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;

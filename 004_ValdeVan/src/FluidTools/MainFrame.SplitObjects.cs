@@ -154,7 +154,7 @@ public partial class MainFrame : Form
 									{
 										continue;
 									}
-									FTConnector[] constr_list = sel_comp._f39b7_(sel_comps);
+									FTConnector[] constr_list = sel_comp.GetMatchingConnectorsInComponentList(sel_comps);
 									if (constr_list != null && constr_list.Length == sel_comp._f3a50_)
                                     {
 										long constrTo = 0L;
@@ -216,7 +216,7 @@ public partial class MainFrame : Form
 								}
 								try
 								{
-									FTConnector[] constr_connectors_0_1 = comp_sel._f39b7_(comp_IDs.Values.ToList());
+									FTConnector[] constr_connectors_0_1 = comp_sel.GetMatchingConnectorsInComponentList(comp_IDs.Values.ToList());
 									if (constr_connectors_0_1 != null && constr_connectors_0_1.Length > 0)
 									{
 										FTConnector[] array4 = constr_connectors_0_1;
@@ -316,7 +316,7 @@ public partial class MainFrame : Form
 							{
 								foreach (FTComponent comp6 in cluster2) {
                                     foreach (FTConnector conn3 in comp6.GetAllConnectors()) {
-                                        if (conn3._f3aa6_) {
+                                        if (conn3.is_unattached) {
                                             PointD conn_center = conn3.Center;
                                             // Connector centres are rounded to whole points so
                                             // that connectors lying on top of each other share one
@@ -1107,7 +1107,7 @@ public partial class MainFrame : Form
                                                     if (!con_pos.ContainsKey(local_conn_ID) && first_to_second_conns.ContainsKey(conn)) { // connector moved into a new circuit
                                                         local_conn_ID = first_to_second_conns[conn].ID;
                                                     }
-                                                    if (conn._f3aa6_)
+                                                    if (conn.is_unattached)
                                                     {
                                                         FTComponent comp_wire = null;
                                                         FTLine wire_line = null;

@@ -317,7 +317,7 @@ namespace FluidTools
 
                 GalriVia.XMLInOut rndctl = new GalriVia.XMLInOut(_f132f_);
 
-                rndctl._f49e0_(Path.Combine(
+                rndctl.exportNonFTCatalogStatements(Path.Combine(
                     SharedResources._f3403_, "domain-kb.xml"));
 
                 // The flag is cleared before the dialog, so later ticks do not repeat this. The

@@ -463,7 +463,7 @@ namespace FluidTools
                 // empty folder.
                 if (Directory.Exists(updateDir)) // found: delete potential Update Folder
                     Directory.Delete(updateDir, true);
-                string symbol_dir = xml_reader._f49d8_(update._f1a80_, updateDir); //file updates in psm data archives 
+                string symbol_dir = xml_reader.extractPartsFromFTXMLZipFile(update._f1a80_, updateDir); //file updates in psm data archives 
                 if (symbol_dir != null && Directory.Exists(symbol_dir))
                 {
                     foreach (String file in Directory.GetFiles(symbol_dir, "*.xml"))

@@ -351,7 +351,7 @@ namespace FluidTools
             ImageList imageListCopy = new ImageList();
             foreach( Bitmap bitmap in imageList1.Images )
             {
-              Bitmap converted = GalriVia.ImageUtils._f3ca9_(bitmap);
+              Bitmap converted = GalriVia.ImageUtils.RecolorTheme(bitmap);
               imageListCopy.Images.Add( converted );
             }
             imageList1 = imageListCopy;

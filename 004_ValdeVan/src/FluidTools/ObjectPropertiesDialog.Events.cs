@@ -651,9 +651,9 @@ namespace FluidTools {
                                 // first iterate through all still open connectors 
                                 try
                                 {
-                                    // The search first tries the connectors _f39b7_ returns for
+                                    // The search first tries the connectors GetMatchingConnectorsInComponentList returns for
                                     // the candidates. A single unique hit is taken directly.
-                                    FTConnector[] conns = c._f39b7_(s.ToList());
+                                    FTConnector[] conns = c.GetMatchingConnectorsInComponentList(s.ToList());
                                     if (conns != null && conns.Length > 0)
                                     {
                                         foreach (var conn in conns)

@@ -701,7 +701,7 @@ namespace FluidTools
 					//render the image we have into the print preview
 					if (grayscale_preview && !Document.PrinterSettings.DefaultPageSettings.Color)
 					{
-						Bitmap new_image = GalriVia.ImageUtils._f3ca7_(bmppr);
+						Bitmap new_image = GalriVia.ImageUtils.MakeGrayscale(bmppr);
 						if (new_image != null && new_image != bmppr)
 						{
 							bmppr.Dispose();

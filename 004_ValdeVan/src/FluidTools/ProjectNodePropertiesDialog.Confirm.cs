@@ -475,14 +475,14 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 // _f34b4_, with the dimensions swapped between the two axes.
                 if (_f2605_ || _f25ff_ != circ._f2edb_._f3477_.Length)
                 {
-                    circ._f2edb_._f3476_ = GalriVia.PageDivisionData._f3484_(_f25ff_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.WidthPx : circ._f26b1_.HeightPx);
+                    circ._f2edb_._f3476_ = GalriVia.PageDivisionData.MakeScale(_f25ff_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.WidthPx : circ._f26b1_.HeightPx);
                 }
                 // Labels are regenerated every time, after the length comparison above, because
                 // that comparison reads the old label array.
                 circ._f2edb_._f3477_ = GalriVia.PageDivisionData.MakeEnumStrings(_f25ff_, _f2601_, _f2600_, _f11bb_, _f2a37_);
                 if (_f2605_ || _f2602_ != circ._f2edb_._f3479_.Length)
                 {
-                    circ._f2edb_._f3478_ = GalriVia.PageDivisionData._f3484_(_f2602_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.HeightPx : circ._f26b1_.WidthPx);
+                    circ._f2edb_._f3478_ = GalriVia.PageDivisionData.MakeScale(_f2602_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.HeightPx : circ._f26b1_.WidthPx);
                 }
                 circ._f2edb_._f3479_ = GalriVia.PageDivisionData.MakeEnumStrings(_f2602_, _f2604_, _f2603_, _f11b8_, _f2a37_);
             }

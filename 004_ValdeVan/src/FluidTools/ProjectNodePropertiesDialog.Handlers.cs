@@ -341,11 +341,11 @@ namespace FluidTools
 						_f2a35_ = division._f347b_ == PageDivisionData.DivisionMode._ecf_;
 						_f2a36_ = division._f347b_ == PageDivisionData.DivisionMode._ed0_;
 						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
-						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData._f2606_(division._f3477_) : PageDivisionData.DividerCountMode.Number;
+						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData.DetectMode(division._f3477_) : PageDivisionData.DividerCountMode.Number;
 						_f2601_ = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
 						_f11bb_ = division.VDescDescending;
 						_f2602_ = division._f3479_ != null ? division._f3479_.Length : 0;
-						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData._f2606_(division._f3479_) : PageDivisionData.DividerCountMode.Number;
+						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData.DetectMode(division._f3479_) : PageDivisionData.DividerCountMode.Number;
 						_f2604_ = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
 						_f11b8_ = division.HDescDescending;
 						_f2a37_ = division._f2a37_;
@@ -734,7 +734,7 @@ namespace FluidTools
 				{
 					circ._f2dd9_ = list;
 					circ._f2f44_(false);
-					circ._f3326_();
+					circ.ProcessUserAttributes();
 					circ._f2f46_();
 					_f23f_.InvalidateAllViews(circ, false);
 				}

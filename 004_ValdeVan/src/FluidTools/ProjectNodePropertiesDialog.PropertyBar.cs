@@ -513,14 +513,14 @@ namespace FluidTools
 				circuit_copy._f2edb_.ResetScaleValues( circ._f26b1_.WidthPx, circ._f26b1_.HeightPx, circ._f26b1_._f34b4_ );
 
 				this._f25ff_ = circuit_copy._f2edb_._f3477_.Length;
-				this._f2600_ = GalriVia.PageDivisionData._f2606_( circuit_copy._f2edb_._f3477_ );
+				this._f2600_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3477_ );
 				// Index 0 is the first divider label, used as the start value; an empty array
 				// throws and the catch leaves the dialog unchanged.
 				this._f2601_ = circuit_copy._f2edb_._f3477_[0];
 				this._f11bb_ = circuit_copy._f2edb_.VDescDescending;
 
 				this._f2602_ = circuit_copy._f2edb_._f3479_.Length;
-				this._f2603_ = GalriVia.PageDivisionData._f2606_( circuit_copy._f2edb_._f3479_ );
+				this._f2603_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3479_ );
 				this._f2604_ = circuit_copy._f2edb_._f3479_[0];
 				this._f11b8_ = circuit_copy._f2edb_.HDescDescending;
 

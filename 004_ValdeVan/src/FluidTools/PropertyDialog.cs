@@ -608,7 +608,7 @@ namespace FluidTools
                         {
                             Terminator_values.Add(FTConnector._f3a9b_._e1d2_);
                         }
-                        else if (connector._f3aa6_)
+                        else if (connector.is_unattached)
                         {
                             if (connector._f3a9c_ != FTConnector._f3a9b_.None || !connector._f39b6_(circ.Components))
                             {

@@ -134,7 +134,7 @@ namespace FluidTools
 							using (var g1 = Graphics.FromImage(btmp))
 							{
 								g1.DrawImage(closeImage, 0, 0);
-								closeImageInactive = GalriVia.ImageUtils._f3ca7_(btmp);
+								closeImageInactive = GalriVia.ImageUtils.MakeGrayscale(btmp);
 							}
 						}
 					}

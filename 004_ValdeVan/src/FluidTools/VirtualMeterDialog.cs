@@ -179,12 +179,12 @@ namespace FluidTools {
             SharedResources.TranslateControls(this);
 
 			//Reset connections if type of system does not match connections
-            if (this.radioButtonElectric.Checked && c._e16f_._f3a30_(circ, FTObject.SymbolType._e1a9_)) {
+            if (this.radioButtonElectric.Checked && c._e16f_.HasConnectorOfDomain(circ, FTObject.SymbolType._e1a9_)) {
                 // Probes are cleared when the chosen system, electric or fluidic, does not match
-                // the connections that _f3a30_ reports.
+                // the connections that HasConnectorOfDomain reports.
                 c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
             }
-            if (this.radioButtonFluidics.Checked && c._e16f_._f3a30_(circ, FTObject.SymbolType.Electric)) {
+            if (this.radioButtonFluidics.Checked && c._e16f_.HasConnectorOfDomain(circ, FTObject.SymbolType.Electric)) {
                 c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
             }
 
@@ -227,7 +227,7 @@ namespace FluidTools {
 				FTComponent a = this.GetComponent();
 				// Runs only while the tool window loses focus and fewer probes are set than the
 				// mode allows.
-				if (a != null && a._e16f_._f3a2f_ < a._e16f_._f3a39_) {
+				if (a != null && a._e16f_.ConnectedCount < a._e16f_._f3a39_) {
                     //Try to set probe if it is not me set yet, but another probe will not be set
                     if (setProbeCallBack(null, 0) < 1) {
                         if (a._e16f_._f3a2d_[0] == 0) {
@@ -483,7 +483,7 @@ namespace FluidTools {
 							// The count is read after the copy has been applied, so both sides
 							// come from the new settings. With forceNotReset set, the probes stay
 							// whatever the counts are.
-							if (!forceNotReset && oldP != comp._e16f_._f3a2f_) {
+							if (!forceNotReset && oldP != comp._e16f_.ConnectedCount) {
 								comp._e16f_._f3a2d_[0] = 0;
 								comp._e16f_._f3a2d_[1] = 0;
 								comp._e16f_._f3a2d_[2] = 0;

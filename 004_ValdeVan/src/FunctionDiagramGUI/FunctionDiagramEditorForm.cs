@@ -1469,7 +1469,7 @@ namespace FunctionDiagramGUI
                 // Setting Result to 1 marks the message as handled.
                 if (m.Msg == 526)
                 {
-                    int delta = (short)Win32Interop._f4606_(m.WParam);
+                    int delta = (short)Win32Interop.HIWORD(m.WParam);
                     if (delta <= -120 || delta >= 120)
                     {
                         Scroll(horizontal: true, delta >= 0);

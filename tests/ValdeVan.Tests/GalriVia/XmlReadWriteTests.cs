@@ -145,7 +145,7 @@ namespace ValdeVan.Tests.GalriVia
             try
             {
                 SharedResources.SymbolSpecification = new Dictionary<string, SymbolSpec> { { "VALVE1", spec } };
-                Assert.True(new XMLInOut(null)._f49e0_(file));
+                Assert.True(new XMLInOut(null).exportNonFTCatalogStatements(file));
                 Dictionary<string, SymbolSpec> back = new XMLInOut(null).XMLReadSymUpdates(file, null, null);
 
                 Assert.Equal("V", back["VALVE1"].designation);

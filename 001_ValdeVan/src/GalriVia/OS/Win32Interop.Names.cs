@@ -6,8 +6,6 @@ namespace GalriVia.OS;
 // The helpers of Win32Interop under the names the main window and its dialogs call them by.
 public static partial class Win32Interop
 {
-    /// <summary>The high word of a message parameter (HIWORD), e.g. the wheel delta.</summary>
-    public static int _f4606_(IntPtr value) { return HIWORD(value); }
 
     /// <summary>
     /// The low word of a message parameter as a signed 16-bit value (GET_X_LPARAM): the key flags

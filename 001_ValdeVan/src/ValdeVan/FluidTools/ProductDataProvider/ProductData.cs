@@ -33,10 +33,6 @@ namespace ValdeVan.FluidTools.ProductDataProvider
 
         public string SalesUnit { get; set; }
 
-        /// <summary>
-        /// ProductUrl and Manufacturer under the names the shopping basket import reads.
-        /// </summary>
-        public string _f624d_ { get { return ProductUrl; } set { ProductUrl = value; } }
 
         private Dictionary<string, string> AdditionalData { get; set; }
     }

@@ -41,10 +41,6 @@ namespace ValdeVan.FluidTools.FlexList.Base
         /// </summary>
         public bool _f5f16_ { get { return AutoWrap; } set { AutoWrap = value; } }
 
-        /// <summary>
-        /// GroupFunction under the program's short name.
-        /// </summary>
-        public string _f5f15_ { get { return GroupFunction; } set { GroupFunction = value; } }
 
         public FlexListColumnProperties() : base()
         {

@@ -282,7 +282,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 					FlexListColumnProperties columnProperties = this.Columns[i] as FlexListColumnProperties;
 					if (columnProperties != null)
 					{
-						groupFunctions[i] = columnProperties._f5f15_;
+						groupFunctions[i] = columnProperties.GroupFunction;
 					}
 				}
 				return groupFunctions;
@@ -435,7 +435,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			}
 			FlexListColumnProperties column = (FlexListColumnProperties)this.Columns[columnIndex];
 			column.Heading = heading;
-			column._f5f15_ = groupFunction;
+			column.GroupFunction = groupFunction;
 			this.SetColumnContent(columnIndex, content);
 		}
 
@@ -1017,7 +1017,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 		{
 			// Only when top rows are not repeated and a positive row height is set is the range
 			// fitted to maxRows times that height.
-			if (!areTopRowsToRepeat && maxRows > 0 && this._f5f1e_._f6396_ > 0)
+			if (!areTopRowsToRepeat && maxRows > 0 && this._f5f1e_.RowHeigthForExport > 0)
 			{
 				if (!this.Rows._f6312_(topRowIndex))
 				{
@@ -1030,7 +1030,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 					endRow = startRow + maxRows - 1;
 				}
 				// E.g. maxRows 20 with row height 5 allows a total of 100.
-				double availableHeight = maxRows * this._f5f1e_._f6396_;
+				double availableHeight = maxRows * this._f5f1e_.RowHeigthForExport;
 				bool done = false;
 				Range newRange, correctedRange;
 				do

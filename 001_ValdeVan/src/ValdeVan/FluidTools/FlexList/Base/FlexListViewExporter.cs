@@ -40,7 +40,7 @@ namespace ValdeVan.FluidTools.FlexList.Base
 			}
 			// Without the header, export starts at the position row, which comes after all header
 			// rows; if there is none this is -1.
-			if (!parameters._f63c0_)
+			if (!parameters.ExportHeaderNames)
 			{
 				// this is also the case if the table only has the position row
 				return this.FlexListView.GetPositionRowIndex();

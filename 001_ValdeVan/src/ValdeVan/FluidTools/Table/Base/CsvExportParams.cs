@@ -13,10 +13,6 @@ namespace ValdeVan.FluidTools.Table.Base
 
         public bool ExportHeaderNames { get; set; }
 
-        /// <summary>
-        /// ExportHeaderNames under the program's short name.
-        /// </summary>
-        public bool _f63c0_ { get { return ExportHeaderNames; } set { ExportHeaderNames = value; } }
 
         public string Delimiter { get; set; }
 

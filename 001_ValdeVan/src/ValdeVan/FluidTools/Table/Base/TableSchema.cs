@@ -52,15 +52,7 @@ namespace ValdeVan.FluidTools.Table.Base
         /// </summary>
         public double RowHeigthForExport { get; set; }
 
-        /// <summary>
-        /// RowHeigthForExport under the program's short name.
-        /// </summary>
-        public double _f6396_ { get { return RowHeigthForExport; } set { RowHeigthForExport = value; } }
 
-        /// <summary>
-        /// NumberOfRows under the program's short name.
-        /// </summary>
-        public int _f6395_ { get { return NumberOfRows; } set { NumberOfRows = value; } }
 
         /// <summary>
         /// NumberOfRows is the number of lines a page of the table takes.

@@ -167,7 +167,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             {
                 if (this.Table != null)
                 {
-                    this.Table._f5f1e_._f6395_ = value;
+                    this.Table._f5f1e_.NumberOfRows = value;
                 }
 
                 UpdateView();
@@ -177,7 +177,7 @@ namespace ValdeVan.FluidTools.Table.Controls
             {
                 if (this.Table != null)
                 {
-                    return this.Table._f5f1e_._f6395_;
+                    return this.Table._f5f1e_.NumberOfRows;
                 }
                 // Without a table, 0 is reported, meaning no lines-per-page limit.
                 return 0;
@@ -653,13 +653,13 @@ namespace ValdeVan.FluidTools.Table.Controls
                 {
                     if (checkBoxNumberOfLinesPerPage.Checked)
                     {
-                        this.Table._f5f1e_._f6395_ = (int)numericUpDownNumberOfLinesPerPage.Value;
+                        this.Table._f5f1e_.NumberOfRows = (int)numericUpDownNumberOfLinesPerPage.Value;
                     }
                     else
                     {
                         // 0 means no lines-per-page limit. UpdateView treats any value above 0 as
                         // enabled.
-                        this.Table._f5f1e_._f6395_ = 0;
+                        this.Table._f5f1e_.NumberOfRows = 0;
                     }
                 }
             }

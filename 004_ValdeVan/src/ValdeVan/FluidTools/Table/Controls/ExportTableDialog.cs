@@ -199,7 +199,7 @@ namespace ValdeVan.FluidTools.Table.Controls
 
                 ValdeVan.FluidTools.Table.Base.CsvExportSettings csvSettings = new ValdeVan.FluidTools.Table.Base.CsvExportSettings();
 
-                csvSettings._f63c0_ = this.ExportHeader;
+                csvSettings.ExportHeaderNames = this.ExportHeader;
                 csvSettings.UseQuotationMarks = this.ExportQuotationMarks;
                 csvSettings.Delimiter = Delimiter;
                 csvSettings.Encoding = Encoding;

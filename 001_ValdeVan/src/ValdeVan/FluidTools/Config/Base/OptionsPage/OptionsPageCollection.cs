@@ -47,10 +47,6 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
             get { return _rootNode == null ? 0 : _rootNode.Children.Count; }
         }
 
-        /// <summary>
-        /// NumberOfVisibleTabs under the program's short name.
-        /// </summary>
-        public int _f5a4a_ { get { return NumberOfVisibleTabs; } }
 
         /// <summary>
         /// Gets the number of visible Tabs.

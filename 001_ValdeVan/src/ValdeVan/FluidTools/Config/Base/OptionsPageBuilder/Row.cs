@@ -391,11 +391,6 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPageBuilder
             return AddTextBox(option, 0);
         }
 
-        /// <summary>
-        /// AddSpareHeight under the names the property pages set it by: the share of the spare
-        /// height of the group the row takes.
-        /// </summary>
-        public double _f5a6e_ { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
         public double FillRemainingSpace { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
         public double PercentHeight { get { return AddSpareHeight; } set { AddSpareHeight = value; } }
         public double HeightFactor { get { return AddSpareHeight; } set { AddSpareHeight = value; } }

@@ -1620,7 +1620,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
         /// </summary>
         private void AdjustDialogSize() {
             bool hide_treeview_before_update = this.optionsManagementControl.PageSelectionHidden;
-            int optionsPageCount = this.optionsManagementControl.Pages != null ? this.optionsManagementControl.Pages._f5a4a_ : 0;
+            int optionsPageCount = this.optionsManagementControl.Pages != null ? this.optionsManagementControl.Pages.NumberOfVisibleTabs : 0;
             // The tree view is hidden when there is at most one page. When that state flips, the
             // width changes by the splitter distance, for example by 175 px with the designer
             // value.

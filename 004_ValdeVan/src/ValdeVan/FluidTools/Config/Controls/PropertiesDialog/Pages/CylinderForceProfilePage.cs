@@ -76,7 +76,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             // first row, it contains the force profile
             Row firstRow = page.Body.AddRow();
-            firstRow._f5a6e_ = 1;
+            firstRow.AddSpareHeight = 1;
 
             Base.OptionsPageBuilder.Cells.CustomCell cells = firstRow._f5a74_( "ForceProfile" );
             cells.Style.ContentAlignment = ContentAlignment.TopLeft;
