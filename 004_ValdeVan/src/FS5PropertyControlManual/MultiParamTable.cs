@@ -613,7 +613,7 @@ IsBuilding = false;
                     foreach (System.Xml.XmlNode child in node.ChildNodes) {
                         // Children are laid out into the group's own control, not into the outer
                         // parent. Their failures are not checked here.
-                        BuildTree(child, ref col, ref row, groupCell.Control, sC._f842_() ? sizeColl : sC);
+                        BuildTree(child, ref col, ref row, groupCell.Control, sC.IsEmpty() ? sizeColl : sC);
                     }
 
                     // The cursor steps back to the spacer column, so the closing border row spans

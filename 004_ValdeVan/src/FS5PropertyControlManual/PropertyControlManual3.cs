@@ -177,11 +177,6 @@ namespace FS5PropertyControlManual {
 
         #endregion
 
-        /// <summary>
-        /// Returns true if this attribute object is empty, or in other words it contains no
-        /// information about min or max width.
-        /// </summary>
-        public bool _f842_() => IsEmpty();
 
         public bool IsEmpty() {
             // Returns false as soon as any of the fourteen bounds differs from -1, including a

@@ -434,7 +434,7 @@ namespace FT_FunctionDiagram
             if ((this.StateCount < 0) || (this.StateCount > MaxStateCount))
             {
                 System.Windows.Forms.MessageBox.Show(
-                    FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(0, 20, "g"), 
+                    FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(0, 20, "g"), 
                     this.Text, 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Exclamation
@@ -452,7 +452,7 @@ namespace FT_FunctionDiagram
                 if ((this.BaseState < -1) || ((this.BaseState >= this.StateCount)))
                 {
                     System.Windows.Forms.MessageBox.Show(
-                        FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(0, StateCount, "g"), 
+                        FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(0, StateCount, "g"), 
                         this.Text, 
                         System.Windows.Forms.MessageBoxButtons.OK, 
                         System.Windows.Forms.MessageBoxIcon.Exclamation
@@ -467,7 +467,7 @@ namespace FT_FunctionDiagram
             if ((this.Number < 0) || (this.Number > MaxNumber))
             {
                 System.Windows.Forms.MessageBox.Show(
-                    FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(0, MaxNumber, "g"), 
+                    FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(0, MaxNumber, "g"), 
                     this.Text, 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Exclamation
@@ -479,7 +479,7 @@ namespace FT_FunctionDiagram
             if ((this.StartColumn < 1) || (this.StartColumn > MaxStartColumn))
             {
                 System.Windows.Forms.MessageBox.Show(
-                    FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(1, MaxStartColumn, "g"), 
+                    FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(1, MaxStartColumn, "g"), 
                     this.Text, 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Exclamation
@@ -492,7 +492,7 @@ namespace FT_FunctionDiagram
             if ((this.StartNumber < 0) || (this.StartNumber > MaxStartNumber))
             {
                 System.Windows.Forms.MessageBox.Show(
-                    FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(0, MaxStartNumber, "g"), 
+                    FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(0, MaxStartNumber, "g"), 
                     this.Text, 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Exclamation
@@ -506,7 +506,7 @@ namespace FT_FunctionDiagram
             if ((this.StepWidth < 0.1) || (this.StepWidth > 1000))
             {
                 System.Windows.Forms.MessageBox.Show(
-                    FunctionDiagramGUI.ConnectionCheckSet._f55ef_._f562a_(0.1, 1000, "0.#"), 
+                    FunctionDiagramGUI.ConnectionCheckSet.SetSingleLine._f562a_(0.1, 1000, "0.#"), 
                     this.Text, 
                     System.Windows.Forms.MessageBoxButtons.OK, 
                     System.Windows.Forms.MessageBoxIcon.Exclamation

@@ -9,50 +9,22 @@ namespace FT_FunctionDiagram
     // Dsd (the function diagram), and the names the texts, signals and rows call it by.
     partial class Dsd
     {
-        /// <summary>The editing mode (GetMode).</summary>
-        public static int _f5604_() => GetMode();
 
-        /// <summary>Sets the editing mode (SetMode).</summary>
-        public static int _f5602_(int m) => SetMode(m);
 
-        /// <summary>Sets the cursor shown for the mode (SetCursorMode).</summary>
-        public static void _f5605_(int value) => SetCursorMode(value);
 
-        /// <summary>The diagram being edited (GetCurrent).</summary>
-        public static Dsd _f5607_() => GetCurrent();
 
         /// <summary>The diagram being edited (the field current).</summary>
         public static Dsd _f55c1_ { get => current; set => current = value; }
 
-        /// <summary>The signal line being drawn (GetSingleLine).</summary>
-        public static DsdSignalLine _f55ee_() => GetSingleLine();
 
-        /// <summary>Sets the signal line being drawn (SetSingleLine).</summary>
-        public static void _f55ef_(DsdSignalLine line, bool append = true) => SetSingleLine(line, append);
 
-        /// <summary>Converts diagram coordinates to step coordinates (ToStepCoordinates).</summary>
-        public void _f5608_(double x, double y, ref double stepX, ref double stepY) => ToStepCoordinates(x, y, ref stepX, ref stepY);
 
-        /// <summary>Converts step coordinates to diagram coordinates (FromStepCoordinates).</summary>
-        public void _f5609_(double stepX, double stepY, ref double x, ref double y) => FromStepCoordinates(stepX, stepY, ref x, ref y);
 
-        /// <summary>A length in mm or inch in pixels (ToPixels).</summary>
-        public static int _f561d_(double len_mm_or_inch, bool is_mm) => ToPixels(len_mm_or_inch, is_mm);
 
-        /// <summary>The diagram as a circuit file (ToFluidtoolsXml): what the editor hands back to the main window and saves.</summary>
-        public XElement _f560b_() => ToFluidtoolsXml();
 
-        /// <summary>Shows a message (ShowMessage).</summary>
-        public static void _f556f_(string msg) => ShowMessage(msg);
 
-        /// <summary>Records the diagram after a change as an undo step (SaveUndoCopy).</summary>
-        public static void _f5617_() => SaveUndoCopy();
 
-        /// <summary>An undo step is there (CanUndo).</summary>
-        public static bool _f5618_() => CanUndo();
 
-        /// <summary>A redo step is there (CanRedo).</summary>
-        public static bool _f5619_() => CanRedo();
 
         /// <summary>Opens the help (the field openHelp).</summary>
         public static FunctionDiagramGUI.OpenHelp _f55c7_ { get => openHelp; set => openHelp = value; }
@@ -84,23 +56,13 @@ namespace FT_FunctionDiagram
         /// <summary>This diagram's vertical text alignment (currentVerticalAlignment).</summary>
         public VerticalAlignment _f55ba_ { get => currentVerticalAlignment; set => currentVerticalAlignment = value; }
 
-        /// <summary>The number of rows (GetNumOfRows).</summary>
-        public int _f55eb_() => GetNumOfRows();
 
-        /// <summary>The first row (GetFirstRow): the editor's properties take the column geometry from it.</summary>
-        public DsdRow _f55ea_() => GetFirstRow();
 
-        /// <summary>The selected row (GetSelectedRow).</summary>
-        public DsdRow _f55ed_() => GetSelectedRow();
 
-        /// <summary>The signal line being drawn and whether points are appended to it (GetSingleLine).</summary>
-        public static DsdSignalLine _f55ee_(out bool append) => GetSingleLine(out append);
 
         /// <summary>The diagram from the tokens of the older file format (FromTokens).</summary>
         public static Dsd _f5615_(string[] tokens) => FromTokens(tokens);
 
-        /// <summary>Starts the undo list anew with the present diagram (ResetUndo).</summary>
-        public static void _f561a_() => ResetUndo();
 
         /// <summary>Nothing to discard (the field isUnmodified).</summary>
         public static bool _f55be_ { get => isUnmodified; set => isUnmodified = value; }

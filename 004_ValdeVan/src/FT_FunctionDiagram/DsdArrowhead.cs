@@ -86,7 +86,7 @@ namespace FT_FunctionDiagram {
         public override int OnMouseDown(double x, double y) {
             if(!_f5814_(x, y)) { return 0; }
             int unseen = 0;
-            if(Dsd._f5604_() == 0) {
+            if(Dsd.GetMode() == 0) {
                 unseen = 1;
                 // The click point is converted before it is stored with this object as the drag
                 // target.
@@ -111,9 +111,9 @@ namespace FT_FunctionDiagram {
             _f5832_(out g, out x_ptr, out y_ptr);
             /* highlight selection of 1. descendant */
             if(g == this) {
-                if(Dsd._f5604_() == 0) {
+                if(Dsd.GetMode() == 0) {
                     unseen = 1;
-                    Dsd._f5605_(3);
+                    Dsd.SetCursorMode(3);
                     int n_ptr = 0;
                     double desc_x_ptr = 0;
                     double desc_y_ptr = 0;
@@ -129,11 +129,11 @@ namespace FT_FunctionDiagram {
                     // Finds the point index on the line nearest to the cursor and snaps the cursor
                     // to it before it is converted to screen coordinates.
                     line._f56f3_(ref x, ref y, ref n_ptr);
-                    line._f5825_(ref x, ref y, Dsd._f5607_());
+                    line._f5825_(ref x, ref y, Dsd.GetCurrent());
                     /* highlight point, if mouse cursor is not located at the first or last point of the line */
                     if(line.GetStartArrow() == this) {
                         line._f56e9_(n_ptr + 1, ref desc_x_ptr, ref desc_y_ptr, ref selectedDescendant);
-                        line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd._f5607_());
+                        line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd.GetCurrent());
                         // A preview arrow is only drawn when the cursor is more than one unit away
                         // from that neighbour, so a zero-length head is never built.
                         if(System.Math.Abs(x - desc_x_ptr) > 1 || System.Math.Abs(y - desc_y_ptr) > 1) {
@@ -144,7 +144,7 @@ namespace FT_FunctionDiagram {
                         }
                     } else {		/* GetStartArrow() != this  */
                         line._f56e9_(n_ptr, ref desc_x_ptr, ref desc_y_ptr, ref selectedDescendant);
-                        line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd._f5607_());
+                        line._f5825_(ref desc_x_ptr, ref desc_y_ptr, Dsd.GetCurrent());
                         if(System.Math.Abs(x - desc_x_ptr) > 1 || System.Math.Abs(y - desc_y_ptr) > 1) {
                             _f583d_(desc_x_ptr, desc_y_ptr, x, y, h, w, ref x1_p, ref y1_p, ref x2_p, ref y2_p);
                             _f37e3_();
@@ -159,7 +159,7 @@ namespace FT_FunctionDiagram {
                 // When nothing above took the move, a hit only restores the cursor of the current
                 // mode.
                 if(_f5814_(x, y)) {
-                    Dsd._f5605_(Dsd._f5604_());
+                    Dsd.SetCursorMode(Dsd.GetMode());
                     unseen = 1;
                 }
             }
@@ -181,7 +181,7 @@ namespace FT_FunctionDiagram {
                     line.SetArrowAtEnd(false);
                 }
                 line._f5822_();
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
             return unseen;
         }

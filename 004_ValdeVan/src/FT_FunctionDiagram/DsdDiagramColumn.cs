@@ -243,7 +243,7 @@ namespace FT_FunctionDiagram
                 return state;
             }
 
-            if (Dsd._f5604_() == 1 && numOfStates > 0)
+            if (Dsd.GetMode() == 1 && numOfStates > 0)
             {
                 // a node on the nearest grid point (none where there is one)
                 int step = NearestStep(x);
@@ -254,12 +254,12 @@ namespace FT_FunctionDiagram
                     _f581a_(node);
                     node._f55f0_();
                     UpdatePrimitives();
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
                 return 1;
             }
 
-            if (Dsd._f5604_() == 0)
+            if (Dsd.GetMode() == 0)
             {
                 // selects the row
                 _f5836_();
@@ -280,13 +280,13 @@ namespace FT_FunctionDiagram
 
             // a node dragged within its column goes to the grid point it was dropped on
             _f5832_(out GraphicObject dragged, out _, out _);
-            if (dragged is DsdNode node && node.GetSuper() == this && (Dsd._f5604_() == 0 || Dsd._f5604_() == 1))
+            if (dragged is DsdNode node && node.GetSuper() == this && (Dsd.GetMode() == 0 || Dsd.GetMode() == 1))
             {
                 _f5831_(null, -1, -1);
                 node.SetStepNo(NearestStep(x));
                 node.SetStateNo(NearestState(y));
                 UpdatePrimitives();
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
                 return 1;
             }
 
@@ -296,7 +296,7 @@ namespace FT_FunctionDiagram
         public override int OnMouseMove(double x, double y)
         {
             int state = base.OnMouseMove(x, y);
-            if (state == 0 && Dsd._f5604_() == 1 && numOfStates > 0 && _f5814_(x, y))
+            if (state == 0 && Dsd.GetMode() == 1 && numOfStates > 0 && _f5814_(x, y))
             {
                 // the grid point a click would set a node on
                 double px = XOfStep(NearestStep(x));
@@ -312,7 +312,7 @@ namespace FT_FunctionDiagram
         public override int OnMouseDoubleClick(double x, double y)
         {
             int state = base.OnMouseDoubleClick(x, y);
-            if (state != 0 || !_f5814_(x, y) || Dsd._f5604_() != 0)
+            if (state != 0 || !_f5814_(x, y) || Dsd.GetMode() != 0)
             {
                 return state;
             }
@@ -345,7 +345,7 @@ namespace FT_FunctionDiagram
                         node.Delete_GObject();
                     }
                     _f5823_()._f5822_();
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
             }
             return 1;

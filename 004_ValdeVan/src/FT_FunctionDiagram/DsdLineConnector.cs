@@ -191,11 +191,11 @@ namespace FT_FunctionDiagram {
             int unseen = 0;
             // In line mode a connector that already has a line takes the click but changes
             // nothing, so it never gets a second link.
-            if(Dsd._f5604_() == 4 && _f5677_() != null) {
+            if(Dsd.GetMode() == 4 && _f5677_() != null) {
                 unseen = 1;
-            } else if(Dsd._f5604_() == 4 && _f5677_() == null) {
+            } else if(Dsd.GetMode() == 4 && _f5677_() == null) {
                 unseen = 1;
-                DsdSignalLine intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd.GetSingleLine();
                 // get line connection point in diagram coordinates
                 x = _f45bd_() + GetWidth() / 2;
                 y = _f45be_() + GetHeight() / 2;
@@ -210,12 +210,12 @@ namespace FT_FunctionDiagram {
                     intLin._f56e0_(this);
                     intLin._f56dc_();
                     _f5836_();
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 } else {
                     /* preview connection line of a new line */
                     intLin = new DsdSignalLine(true);	//TRUE=only Arrow ->no double arrow at end
-                    Dsd._f5607_()._f581b_(intLin, 0);
-                    Dsd._f55ef_(intLin, true);
+                    Dsd.GetCurrent()._f581b_(intLin, 0);
+                    Dsd.SetSingleLine(intLin, true);
                     _f5678_(intLin);
                     SetConnectedWithStartPoint(true);
                     _f5836_();
@@ -223,9 +223,9 @@ namespace FT_FunctionDiagram {
                     GetSuper()._f5825_(ref x, ref y, intLin);
                     intLin._f56e4_(x, y, GraphicObject.MARKED);
                     intLin._f56de_(this);
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
-            } else if(Dsd._f5604_() == 0) {
+            } else if(Dsd.GetMode() == 0) {
                 unseen = 1;
                 _f5824_(ref x, ref y);
                 _f5831_(this, x, y);
@@ -274,7 +274,7 @@ namespace FT_FunctionDiagram {
                     }
                     SetConnectionType(type);
                     UpdatePrimitives();
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
             }
             return unseen;
@@ -289,9 +289,9 @@ namespace FT_FunctionDiagram {
             _f5832_(out GraphicObject g, out double x_ptr, out double y_ptr);
             /* highlight selection of descendant DsdSignalLine of the line connector */
             if(g == this) {
-                if(Dsd._f5604_() == 0) {
+                if(Dsd.GetMode() == 0) {
                     unseen = 1;
-                    Dsd._f5605_(3);
+                    Dsd.SetCursorMode(3);
                     DsdSignalLine line = (DsdSignalLine)GetSuper();
                     int n_ptr = 0;
                     _f5825_(ref x, ref y, line);
@@ -300,7 +300,7 @@ namespace FT_FunctionDiagram {
                     line._f56f3_(ref x, ref y, ref n_ptr);	//Punkt auf Linie suchen
                     double desc_x = x;
                     double desc_y = y;
-                    line._f5825_(ref desc_x, ref desc_y, Dsd._f5607_());	//für mousecoord
+                    line._f5825_(ref desc_x, ref desc_y, Dsd.GetCurrent());	//für mousecoord
                     line._f5825_(ref x, ref y, _f5823_());						//für connector-koordinaten
                     // The snapped point gives the connector's new top left, so its centre stays on
                     // the line while dragging.
@@ -320,15 +320,15 @@ namespace FT_FunctionDiagram {
                         } else {
                             line._f56e9_(line._f56e8_() - 2, ref x1, ref y1, ref selectedDescendant);	//Endpunkt im Diagramm holen
                         }
-                        line._f5825_(ref x1, ref y1, Dsd._f5607_());	//Anfangspunkt auf den Bildschirm umrechnen
+                        line._f5825_(ref x1, ref y1, Dsd.GetCurrent());	//Anfangspunkt auf den Bildschirm umrechnen
                         _f584e_().AddLine(x1, y1, desc_x, desc_y, DashStyle.Dot, Color.Black, 1);	//draw new line
                     }
                 } /* m_state==SelectTool: seek */
             } /* select connection line */
             /* default */
-            if(unseen == 0 && Dsd._f5604_() == 0) {
+            if(unseen == 0 && Dsd.GetMode() == 0) {
                 if(_f5814_(x, y)) {
-                    Dsd._f5605_(0);
+                    Dsd.SetCursorMode(0);
                     unseen = 1;
                 }
             }
@@ -343,7 +343,7 @@ namespace FT_FunctionDiagram {
             if(IsMarked()) {
                 unseen = 1;
                 Delete_GObject();
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
             return unseen;
         }

@@ -72,7 +72,7 @@ namespace FT_FunctionDiagram {
             }
             // In mode 1 or during the shared highlight every node is filled, white unless marked;
             // otherwise only a marked node is shown.
-            if(Dsd._f5604_() == 1 || highlightAllNodes) {
+            if(Dsd.GetMode() == 1 || highlightAllNodes) {
                 _f36e2_(0, 0, GetWidth(), GetHeight(), DashStyle.Solid, Color.Black, IsMarked() ? _f585d_(Dsd._f5576_, 255) : Color.White, 1);
             } else {
                 if(IsMarked()) {
@@ -84,7 +84,7 @@ namespace FT_FunctionDiagram {
         public override int OnMouseDown(double x, double y) {
             if(!_f5814_(x, y)) { return 0; }
             int unseen = 0;
-            if(Dsd._f5604_() == 0) {
+            if(Dsd.GetMode() == 0) {
                 unseen = 1;
                 _f5824_(ref x, ref y);
                 _f5831_(this, x, y);
@@ -95,11 +95,11 @@ namespace FT_FunctionDiagram {
                 highlightAllNodes = true;
                 GetSuper()._f5822_();
                 highlightAllNodes = false;
-            } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() == null) {
+            } else if(Dsd.GetMode() == 4 && Dsd.GetSingleLine() == null) {
                 unseen = 1;
                 DsdSignalLine intLin = new DsdSignalLine(true);	//TRUE=only Arrow ->no double arrow at end
-                Dsd._f5607_()._f581b_(intLin, 0);
-                Dsd._f55ef_(intLin, true);	//Vorschau-Verbindung, um 2.Zustand zu waehlen
+                Dsd.GetCurrent()._f581b_(intLin, 0);
+                Dsd.SetSingleLine(intLin, true);	//Vorschau-Verbindung, um 2.Zustand zu waehlen
                 double x1 = GetWidth() / 2;
                 double y1 = GetHeight() / 2;
                 _f5825_(ref x1, ref y1, intLin);
@@ -108,9 +108,9 @@ namespace FT_FunctionDiagram {
                 intLin.SetMarked(true);
                 _f5824_(ref x, ref y);
                 _f5831_(this, x, y);
-            } else if(Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
+            } else if(Dsd.GetMode() == 4 && Dsd.GetSingleLine() != null) {
                 unseen = 1;
-                DsdSignalLine intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd.GetSingleLine();
                 double x1 = GetWidth() / 2;
                 double y1 = GetHeight() / 2;
                 _f5825_(ref x1, ref y1, intLin);
@@ -132,10 +132,10 @@ namespace FT_FunctionDiagram {
             // not below the end and right when it is, at a quarter and at three quarters of the
             // height between them. Example: start at y 0 and end at y 40 gives middle y 20 and
             // bends at y 10 and 30.
-            if(g != null && g != this && g is DsdNode && Dsd._f5604_() == 4 && Dsd._f55ee_() != null) {
+            if(g != null && g != this && g is DsdNode && Dsd.GetMode() == 4 && Dsd.GetSingleLine() != null) {
                 _f5831_(null, -1, -1);
                 unseen = 1;
-                DsdSignalLine intLin = Dsd._f55ee_();
+                DsdSignalLine intLin = Dsd.GetSingleLine();
                 double xPnt = 0;
                 double yPnt = 0;
                 int n = 0;
@@ -167,8 +167,8 @@ namespace FT_FunctionDiagram {
                 intLin.SetArrowAtEnd(true);
                 intLin._f55f0_();
                 _f5836_();
-                Dsd._f5617_();
-            } else if(Dsd._f5604_() == 0) {
+                Dsd.SaveUndoCopy();
+            } else if(Dsd.GetMode() == 0) {
                 // In mode 0, dropping a node on another node of the same step swaps their states,
                 // and with that their places.
                 if(g is DsdNode && g != this && ((DsdNode)g).GetStepNo() == GetStepNo()) {
@@ -189,48 +189,48 @@ namespace FT_FunctionDiagram {
             _f5832_(out GraphicObject g, out double x_ptr, out double y_ptr);
             /* highlight step */
             if(g == this) {
-                if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
+                if(Dsd.GetMode() == 0 || Dsd.GetMode() == 1) {
                     unseen = 1;
                     DsdDiagramColumn diag = (DsdDiagramColumn)GetSuper();
                     _f5825_(ref x, ref y, diag);
                     if(diag._f5814_(x, y)) {
-                        Dsd._f5605_(3);
+                        Dsd.SetCursorMode(3);
                         // The cursor is snapped to the nearest grid point and marked there with a
                         // circle of radius 5.
                         x_ptr = diag.XOfStep(diag.NearestStep(x));
                         y_ptr = diag.YOfState(diag.NearestState(y));
-                        diag._f5825_(ref x_ptr, ref y_ptr, Dsd._f5607_());
+                        diag._f5825_(ref x_ptr, ref y_ptr, Dsd.GetCurrent());
                         double r = 5;
                         _f584e_()._f36e2_(x_ptr - r, y_ptr - r, x_ptr + r, y_ptr + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, 100), 1);
                     } /* mouse in diagram */
                     else {
                         // Outside the diagram the cursor shows the cross instead.
-                        Dsd._f5605_(6);
+                        Dsd.SetCursorMode(6);
                     } /* Cross */
                 } /* STATE_EDIT_MODE  */
             } /* select state */
             if(g != null && g != this) {
                 if(g is DsdNode) {
-                    if(Dsd._f5604_() == 0 || Dsd._f5604_() == 1) {
+                    if(Dsd.GetMode() == 0 || Dsd.GetMode() == 1) {
                         if(_f5814_(x, y)) {
                             unseen = 1;
                             // Hovering over another node shows the cross unless the mode is 0 and
                             // both nodes share a step, which is the case where a swap is allowed.
-                            if(!(Dsd._f5604_() == 0 && ((DsdNode)g).GetStepNo() == GetStepNo())) {
-                                Dsd._f5605_(6);	/* Cross */
+                            if(!(Dsd.GetMode() == 0 && ((DsdNode)g).GetStepNo() == GetStepNo())) {
+                                Dsd.SetCursorMode(6);	/* Cross */
                             }
                         } /* mouse in state */
                     } /* STATE_EDIT_MODE  */
                 } /* GN_NODE (label) */
             } /* select linked label */
-            if(Dsd._f5604_() == 4) {
+            if(Dsd.GetMode() == 4) {
                 if(_f5814_(x, y)) {
                     unseen = 1;
-                    Dsd._f5605_(7);
+                    Dsd.SetCursorMode(7);
                     // Over a node this draws the same dotted path with two bends that releasing
                     // the button would create.
                     if(g is DsdNode) {
-                        DsdSignalLine intLin = Dsd._f55ee_();
+                        DsdSignalLine intLin = Dsd.GetSingleLine();
                         double x1 = 0;
                         double y1 = 0;
                         int n = 0;
@@ -251,25 +251,25 @@ namespace FT_FunctionDiagram {
                         }
                         xc2 = xc1;
 
-                        _f5825_(ref x1, ref y1, Dsd._f5607_());
-                        _f5825_(ref xc1, ref yc1, Dsd._f5607_());
-                        _f5825_(ref xc2, ref yc2, Dsd._f5607_());
-                        _f5825_(ref x2, ref y2, Dsd._f5607_());
+                        _f5825_(ref x1, ref y1, Dsd.GetCurrent());
+                        _f5825_(ref xc1, ref yc1, Dsd.GetCurrent());
+                        _f5825_(ref xc2, ref yc2, Dsd.GetCurrent());
+                        _f5825_(ref x2, ref y2, Dsd.GetCurrent());
                         _f584e_().AddLine(x1, y1, xc1, yc1, DashStyle.Dot, Color.Black, 1);
                         _f584e_().AddLine(xc1, yc1, xc2, yc2, DashStyle.Dot, Color.Black, 1);
                         _f584e_().AddLine(xc2, yc2, x2, y2, DashStyle.Dot, Color.Black, 1);
                     } else {
-                        if(Dsd._f55ee_() != null) {
+                        if(Dsd.GetSingleLine() != null) {
                             // Over empty space or an object of that type, a dotted line runs from
                             // the line's last point to the cursor.
                             if(g == null || g is DiagramSignal) {
-                                DsdSignalLine intLin = Dsd._f55ee_();
+                                DsdSignalLine intLin = Dsd.GetSingleLine();
                                 double x1 = 0;
                                 double y1 = 0;
                                 int n = 0;
                                 intLin._f56e9_(intLin._f56e8_() - 1, ref x1, ref y1, ref n);
-                                intLin._f5825_(ref x1, ref y1, Dsd._f5607_());	//Anfangspunkt in mousecoords (Bildschirm)
-                                _f5825_(ref x, ref y, Dsd._f5607_());			//Endpunkt in mousecoords(Bildschirm)
+                                intLin._f5825_(ref x1, ref y1, Dsd.GetCurrent());	//Anfangspunkt in mousecoords (Bildschirm)
+                                _f5825_(ref x, ref y, Dsd.GetCurrent());			//Endpunkt in mousecoords(Bildschirm)
                                 _f584e_().AddLine(x1, y1, x, y, DashStyle.Dot, Color.Black, 1);
                             }
                         }
@@ -279,7 +279,7 @@ namespace FT_FunctionDiagram {
             /* default */
             if(unseen == 0) {
                 if(_f5814_(x, y)) {
-                    Dsd._f5605_(Dsd._f5604_());
+                    Dsd.SetCursorMode(Dsd.GetMode());
                     unseen = 1;
                 }
             }
@@ -296,7 +296,7 @@ namespace FT_FunctionDiagram {
                 GraphicObject diag = GetSuper();
                 Delete_GObject();
                 diag.UpdatePrimitives();
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
             return unseen;
         }

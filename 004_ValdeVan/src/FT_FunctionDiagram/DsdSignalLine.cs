@@ -285,9 +285,9 @@ namespace FT_FunctionDiagram
 
             // Cancels any line that is still being drawn before this line goes away, so no drawing
             // stays tied to a deleted line.
-            if (Dsd._f55ee_() != null)
+            if (Dsd.GetSingleLine() != null)
             {
-                Dsd._f55ef_(null, true);
+                Dsd.SetSingleLine(null, true);
             }
 
             // Detaches this line from the connections at both ends, so they no longer point at it.
@@ -309,7 +309,7 @@ namespace FT_FunctionDiagram
         //! finishes the line being drawn
         public void _f56dc_()
         {
-            Dsd._f55ef_(null, true);
+            Dsd.SetSingleLine(null, true);
 
             if (_f56e8_() <= 1)
             {
@@ -630,7 +630,7 @@ namespace FT_FunctionDiagram
 
             _f5825_(ref xm, ref ym, dsd);
 
-            dsd._f5608_(xm, ym, ref xs, ref ys);
+            dsd.ToStepCoordinates(xm, ym, ref xs, ref ys);
 
             pointList.Add(xs);
             pointList.Add(ys);
@@ -714,7 +714,7 @@ namespace FT_FunctionDiagram
 
                 _f5825_(ref xm, ref ym, dsd);
 
-                dsd._f5608_(xm, ym, ref xs, ref ys);
+                dsd.ToStepCoordinates(xm, ym, ref xs, ref ys);
 
                 // The three entries are inserted in reverse order at the same index, so the list
                 // ends up as x, y, attributes.
@@ -949,7 +949,7 @@ namespace FT_FunctionDiagram
             double ym = (double)pointList[no++];
             attributes = (int)pointList[no++];
 
-            dsd._f5609_(xm, ym, ref x, ref y);
+            dsd.FromStepCoordinates(xm, ym, ref x, ref y);
 
             x -= _f45bd_();
             y -= _f45be_();
@@ -973,7 +973,7 @@ namespace FT_FunctionDiagram
 
             _f5825_(ref x, ref ys, dsd);
 
-            dsd._f5608_(x, ys, ref xs, ref ys);
+            dsd.ToStepCoordinates(x, ys, ref xs, ref ys);
 
             pointList[no * 3] = xs;
 
@@ -995,7 +995,7 @@ namespace FT_FunctionDiagram
 
             _f5825_(ref xs, ref y, dsd);
 
-            dsd._f5608_(xs, y, ref xs, ref ys);
+            dsd.ToStepCoordinates(xs, y, ref xs, ref ys);
 
             pointList[no * 3 + 1] = ys;
 
@@ -1521,8 +1521,8 @@ namespace FT_FunctionDiagram
             for (pointno = 0; pointno < n; pointno++)
             {
                 _f56e9_(pointno, ref xs, ref ys, ref attributes);
-                if (IsMarked() && !_f5834_(GetAttributes(), SELECTED) || Dsd._f5604_() == 5 ||
-                    Dsd._f5604_() == 4)
+                if (IsMarked() && !_f5834_(GetAttributes(), SELECTED) || Dsd.GetMode() == 5 ||
+                    Dsd.GetMode() == 4)
                 {
                     _f36e2_(xs - 4, ys - 4, xs + 4, ys + 4, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
                 }
@@ -1595,7 +1595,7 @@ namespace FT_FunctionDiagram
 
                 no = n;
 
-                if (n != -1 && Dsd._f5604_() == 0 && no >= 0)
+                if (n != -1 && Dsd.GetMode() == 0 && no >= 0)
                 {
                     // End points that hold a connection cannot be selected. Moving them would
                     // detach the line from what it connects to.
@@ -1641,7 +1641,7 @@ namespace FT_FunctionDiagram
 
             // The non-short-circuit & evaluates both operands. foundpoint has already been
             // computed, so there is nothing else to run.
-            if (Dsd._f5604_() == 0 & foundpoint)
+            if (Dsd.GetMode() == 0 & foundpoint)
             {
                 if ((no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
                 {
@@ -1656,7 +1656,7 @@ namespace FT_FunctionDiagram
                 }
             }
 
-            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject.IsDragging())
+            if (Dsd.GetMode() == 4 & foundpoint && GraphicObject.IsDragging())
             {
                 result = 1;
 
@@ -1668,9 +1668,9 @@ namespace FT_FunctionDiagram
                 // The new point goes into the segment after the nearest one, and is selected.
                 InsertPoint(no + 1, x, y, MARKED);
 
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
-            else if (Dsd._f5604_() == 4 && Dsd._f55ee_() == null && (no == 0 && GetStartPort() == null || no == _f56e8_() - 1 && GetEndPort() == null))
+            else if (Dsd.GetMode() == 4 && Dsd.GetSingleLine() == null && (no == 0 && GetStartPort() == null || no == _f56e8_() - 1 && GetEndPort() == null))
             {
                 result = 1;
 
@@ -1680,15 +1680,15 @@ namespace FT_FunctionDiagram
                 if (no == 0)
                 {
                     SetPointAttributes(0, attributes);
-                    Dsd._f55ef_(this, false);
+                    Dsd.SetSingleLine(this, false);
                 }
                 else
                 {
                     SetPointAttributes(_f56e8_() - 1, attributes);
-                    Dsd._f55ef_(this, true);
+                    Dsd.SetSingleLine(this, true);
                 }
             }
-            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() == null && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
+            else if (Dsd.GetMode() == 4 & foundpoint && Dsd.GetSingleLine() == null && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
             {
                 result = 1;
                 DsdLineConnector conn1 = new DsdLineConnector();
@@ -1724,9 +1724,9 @@ namespace FT_FunctionDiagram
 
                 DsdSignalLine line2 = new DsdSignalLine(true);
                 // The new line is inserted at position 0 of the Dsd's children.
-                Dsd._f5607_()._f581b_(line2, 0);
+                Dsd.GetCurrent()._f581b_(line2, 0);
 
-                Dsd._f55ef_(line2, true);
+                Dsd.SetSingleLine(line2, true);
 
                 conn1._f5678_(line2);
 
@@ -1737,9 +1737,9 @@ namespace FT_FunctionDiagram
                 line2._f56e4_(x, y, MARKED);
                 line2._f56de_(conn1);
 
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
-            else if (Dsd._f5604_() == 4 & foundpoint && Dsd._f55ee_() != null && Dsd._f55ee_() != this && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
+            else if (Dsd.GetMode() == 4 & foundpoint && Dsd.GetSingleLine() != null && Dsd.GetSingleLine() != this && (no != 0 || GetStartPort() == null) && (no != _f56e8_() - 1 || GetEndPort() == null))
             {
                 result = 1;
                 DsdLineConnector conn2 = new DsdLineConnector();
@@ -1774,7 +1774,7 @@ namespace FT_FunctionDiagram
                 conn2.SetConnectionPointNo(segmentNo);
                 conn2.SetConnectionRelPos(relPos);
 
-                DsdSignalLine line2 = Dsd._f55ee_();
+                DsdSignalLine line2 = Dsd.GetSingleLine();
 
                 conn2._f5678_(line2);
 
@@ -1787,7 +1787,7 @@ namespace FT_FunctionDiagram
 
                 _f5836_();
 
-                Dsd._f5617_();
+                Dsd.SaveUndoCopy();
             }
 
             return result;
@@ -1813,9 +1813,9 @@ namespace FT_FunctionDiagram
 
             GraphicObject._f5832_(out var poGB, out _, out _);
 
-            if (poGB is DiagramSignal && Dsd._f55ee_() != null)
+            if (poGB is DiagramSignal && Dsd.GetSingleLine() != null)
             {
-                if (SnapToSegment(ref x, ref y, 5) && Dsd._f5604_() == 4)
+                if (SnapToSegment(ref x, ref y, 5) && Dsd.GetMode() == 4)
                 {
                     _f5831_(null, -1, -1);
 
@@ -1823,7 +1823,7 @@ namespace FT_FunctionDiagram
 
                     DiagramSignal conn = poGB as DiagramSignal;
 
-                    DsdSignalLine line = Dsd._f55ee_();
+                    DsdSignalLine line = Dsd.GetSingleLine();
 
                     double connX = conn.GetXConn();
                     double connY = conn.GetYConn();
@@ -1910,7 +1910,7 @@ namespace FT_FunctionDiagram
 
                     _f5836_();
 
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
             }
 
@@ -1923,7 +1923,7 @@ namespace FT_FunctionDiagram
         /// <returns>1, wenn Ereignis optisch dargestellt werden soll, sonst 0</returns>
         public override int OnMouseDoubleClick(double x, double y)
         {
-            if (Dsd._f5604_() != 0)
+            if (Dsd.GetMode() != 0)
             {
                 return 0;
             }
@@ -1967,7 +1967,7 @@ namespace FT_FunctionDiagram
 
                             _f55f0_();
 
-                            Dsd._f5617_();
+                            Dsd.SaveUndoCopy();
                         }
                     }
 
@@ -2008,7 +2008,7 @@ namespace FT_FunctionDiagram
 
             int no;
 
-            if (poGB == this && Dsd._f5604_() == 0)
+            if (poGB == this && Dsd.GetMode() == 0)
             {
                 px = downX;
                 py = downY;
@@ -2035,13 +2035,13 @@ namespace FT_FunctionDiagram
 
                         // Feedback is drawn in Dsd coordinates, so every point is converted before
                         // it is drawn.
-                        _f5825_(ref x, ref y, Dsd._f5607_());
+                        _f5825_(ref x, ref y, Dsd.GetCurrent());
 
                         if (no > 0)
                         {
                             _f56e9_(no - 1, ref px, ref py, ref attributes);
 
-                            _f5825_(ref px, ref py, Dsd._f5607_());
+                            _f5825_(ref px, ref py, Dsd.GetCurrent());
 
                             GraphicObject._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
                         }
@@ -2050,7 +2050,7 @@ namespace FT_FunctionDiagram
                         {
                             _f56e9_(no + 1, ref px, ref py, ref attributes);
 
-                            _f5825_(ref px, ref py, Dsd._f5607_());
+                            _f5825_(ref px, ref py, Dsd.GetCurrent());
 
                             GraphicObject._f584e_().AddLine(px, py, x, y, DashStyle.Dot, Color.Black, 1);
                         }
@@ -2067,11 +2067,11 @@ namespace FT_FunctionDiagram
                 return 0;
             }
 
-            DsdSignalLine lineOld2 = Dsd._f55ee_(out var isNextPoint);
+            DsdSignalLine lineOld2 = Dsd.GetSingleLine(out var isNextPoint);
 
             bool foundpoint = SnapToSegment(ref x, ref y, 5); // do (x/y) hit line?
 
-            if (Dsd._f5604_() == 4 & foundpoint && GraphicObject.IsDragging())
+            if (Dsd.GetMode() == 4 & foundpoint && GraphicObject.IsDragging())
             {
                 result = 1;
 
@@ -2079,11 +2079,11 @@ namespace FT_FunctionDiagram
 
                 GraphicObject.ClearObjectGroup();
 
-                _f5825_(ref x, ref y, Dsd._f5607_());
+                _f5825_(ref x, ref y, Dsd.GetCurrent());
 
                 GraphicObject._f584e_()._f36e2_(x - d, y - d, x + d, y + d, DashStyle.Solid, Color.Black, Color.FromArgb(255, 255, 255), 1);
             }
-            else if (foundpoint && Dsd._f5604_() == 4 && Dsd._f55ee_() != this)
+            else if (foundpoint && Dsd.GetMode() == 4 && Dsd.GetSingleLine() != this)
             {
                 if (poGB == null || poGB is DsdNode)
                 {
@@ -2091,7 +2091,7 @@ namespace FT_FunctionDiagram
 
                     GraphicObject.ClearObjectGroup();
 
-                    Dsd._f5605_(7);
+                    Dsd.SetCursorMode(7);
 
                     no = 0;
 
@@ -2099,7 +2099,7 @@ namespace FT_FunctionDiagram
                     py = y;
 
                     _f56f3_(ref px, ref py, ref no);
-                    _f5825_(ref px, ref py, Dsd._f5607_());
+                    _f5825_(ref px, ref py, Dsd.GetCurrent());
 
                     if (poGB != null && poGB is DiagramSignal && poGB as DiagramSignal != null)
                     {
@@ -2111,7 +2111,7 @@ namespace FT_FunctionDiagram
 
                         px = line.GetXConn();
                         py = line.GetYConn();
-                        line._f5825_(ref px, ref py, Dsd._f5607_());
+                        line._f5825_(ref px, ref py, Dsd.GetCurrent());
 
                         double bendX = px;
                         // Same routing rule as OnMouseUp, so the preview matches the line that
@@ -2150,16 +2150,16 @@ namespace FT_FunctionDiagram
                         // The preview starts at the end of the line being drawn that is growing:
                         // the last point, or point 0.
                         lineOld2._f56e9_(isNextPoint ? lineOld2._f56e8_() - 1 : 0, ref startX, ref startY, ref attributes);
-                        lineOld2._f5825_(ref startX, ref startY, Dsd._f5607_());
+                        lineOld2._f5825_(ref startX, ref startY, Dsd.GetCurrent());
 
                         GraphicObject._f584e_().AddLine(startX, startY, px, py, DashStyle.Dot, Color.Black, 1);
                     }
                 }
             }
-            else if (poGB == null && foundpoint && Dsd._f5604_() == 0)
+            else if (poGB == null && foundpoint && Dsd.GetMode() == 0)
             {
                 result = 1;
-                Dsd._f5605_(0);
+                Dsd.SetCursorMode(0);
             }
 
             return result;
@@ -2189,19 +2189,19 @@ namespace FT_FunctionDiagram
                         if (no > -1)
                         {
                             RemovePoint(no);
-                            Dsd._f5617_();
+                            Dsd.SaveUndoCopy();
                         }
                     }
                     else
                     {
                         Delete_GObject();
-                        Dsd._f5617_();
+                        Dsd.SaveUndoCopy();
                     }
                 }
                 else
                 {
                     Delete_GObject();
-                    Dsd._f5617_();
+                    Dsd.SaveUndoCopy();
                 }
             }
 
@@ -2700,7 +2700,7 @@ namespace FT_FunctionDiagram
 
                     // The conversion writes its result over its own inputs, which is intended,
                     // because the values are stored as Dsd coordinates.
-                    dsd._f5608_(xP, yP, ref xP, ref yP);
+                    dsd.ToStepCoordinates(xP, yP, ref xP, ref yP);
 
                     slObject.StorePoint(no, xP, yP);
                     slObject._f56de_(conSigEvent._f2d63_());
@@ -2711,7 +2711,7 @@ namespace FT_FunctionDiagram
                 {
                     pointsRefObject._f5825_(ref xP, ref yP, dsd);
 
-                    dsd._f5608_(xP, yP, ref xP, ref yP);
+                    dsd.ToStepCoordinates(xP, yP, ref xP, ref yP);
 
                     slObject.StorePoint(no, xP, yP);
                 }

@@ -50,10 +50,10 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = descriptionColumnWidthTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    return Dsd._f561d_(number, comboBox._f57d4_);
+                    return Dsd.ToPixels(number, comboBox._f57d4_);
                 }
 
-                return Dsd._f561d_(number, true);
+                return Dsd.ToPixels(number, true);
             }
             set
             {
@@ -138,10 +138,10 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = diagramColumnWidthTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    return Dsd._f561d_(number, comboBox._f57d4_);
+                    return Dsd.ToPixels(number, comboBox._f57d4_);
                 }
 
-                return Dsd._f561d_(number, true);
+                return Dsd.ToPixels(number, true);
             }
             set
             {
@@ -172,10 +172,10 @@ namespace FT_FunctionDiagram
                 _c32d_ comboBox = rowHeightTextBox.Tag as _c32d_;
                 if (comboBox != null)
                 {
-                    return Dsd._f561d_(number, comboBox._f57d4_);
+                    return Dsd.ToPixels(number, comboBox._f57d4_);
                 }
 
-                return Dsd._f561d_(number, true);
+                return Dsd.ToPixels(number, true);
             }
             set
             {

@@ -64,7 +64,7 @@ namespace FT_FunctionDiagram
             {
                 return given;
             }
-            return Dsd._f561d_(number, unit._f57d4_);
+            return Dsd.ToPixels(number, unit._f57d4_);
         }
 
         public string ResultText => textBox.Text;

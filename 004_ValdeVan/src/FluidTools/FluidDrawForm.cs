@@ -160,7 +160,7 @@ namespace FluidTools
                 string symbol_lib = mainFrame._f1aa9_._f22fb_;
                 // Returns null if the configured symbol library is not available, or if creating
                 // the identification object fails.
-                if (mainFrame._f1dd7_(symbol_lib))
+                if (mainFrame.LoadDKIDBList(symbol_lib))
                 {
                     var projects = new List<FTProject>();
                     if (FullSymbolTree != null)

@@ -33,8 +33,6 @@ namespace FluidTools
         /// <summary>The template settings file name as the main window names it (MainFrame.HelperClasses.cs).</summary>
         public static string globalfilename => SettingsFileName;
 
-        /// <summary>Saves the template settings (the main window calls it after template folders changed).</summary>
-        public static bool _f1861_(string appName, string appVersion) { return SaveFTGlobalTemplateOptionsToXml(appName, appVersion); }
 
         private static IIO _optionsIO = new GalriVia.Options.FTSettingsReaderWriterFactory();
 

@@ -573,7 +573,7 @@ namespace FluidTools
         {
             if (toolTipWnd != null)
                 toolTipWnd.HideTip();
-            ParentWnd._f1cd6_();
+            ParentWnd.NotifyUserActivity();
             ParentWnd._f1aa0_ = true;
             _fdb7_ = true;
             // A right button press only records the point and enters _e19_. It does no hit testing

@@ -53,7 +53,7 @@ namespace FluidTools
                 var dlg2 = new InsertDKICartDlg(online, offline, libraryWindow, _project_guid, _f1aa9_, RegKeyOptionsProf);
                 if (dlg2.ShowDialog() == DialogResult.OK)
                 {
-                    if (!_f1dd7_(_project_guid)) return;
+                    if (!LoadDKIDBList(_project_guid)) return;
 
                     try
                     {

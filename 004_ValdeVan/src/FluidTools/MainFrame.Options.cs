@@ -247,7 +247,7 @@ namespace FluidTools
 				if (templatesChanged)
 				{
 					// This runs once, even if several template folders changed.
-					GlobalTemplateOptionsHandling._f1861_(MainFrame.AppName, this._f1a2e_);
+					GlobalTemplateOptionsHandling.SaveFTGlobalTemplateOptionsToXml(MainFrame.AppName, this._f1a2e_);
 				}
 				if (this._f1aa9_._f22fb_ != oldProductDatabase)
 				{

@@ -320,8 +320,6 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>Loads the product catalogue of a language (MainFrame.PropertiesDialogs.cs: OpenNodeProps = _f1dd6_, LoadDKIDBList).</summary>
-		public bool _f1dd7_(string lang) { return LoadDKIDBList(lang); }
 		private bool CheckDkiDataBaseLoaded(string lang) { return LoadDKIDBList(lang); }
 
 		/// <summary>Jumps to a component (FocusComponent of MainFrame.UpdateCheck.cs; the parts list and cross references call it).</summary>
@@ -341,8 +339,6 @@ namespace FluidTools
 		internal static string _f1a2f_ { get { return WindowFileName; } }
 		internal static string _f1a31_ { get { return CompLibFileName; } }
 
-		/// <summary>The background work waits for the user (MainFrame.Timers.cs: NotifyUserActivity, NotifyMessageProcessing).</summary>
-		public void _f1cd6_() { NotifyUserActivity(); }
 
 		/// <summary>Shows a message of the symbol service or the library (none when empty).</summary>
 		public DialogResult _f1bbe_(string msg)

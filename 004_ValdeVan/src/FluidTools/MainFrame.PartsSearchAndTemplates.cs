@@ -167,9 +167,9 @@ namespace FluidTools
 		//parts search data list of a language plus the additional data sources
 		public List<GalriVia.XMLInOut.CatalogueFile> GetDKIDBLists(string lang)
 		{
-			// Returns null for a language that _f1dd7_ rejects. Callers must handle null rather
+			// Returns null for a language that LoadDKIDBList rejects. Callers must handle null rather
 			// than an empty list.
-			if (!_f1dd7_(lang))
+			if (!LoadDKIDBList(lang))
 			{
 				return null;
 			}
@@ -188,7 +188,7 @@ namespace FluidTools
 		//parts search data list of a language
 		public List<GalriVia.XMLInOut.DkiDbStruct> GetDKIDBList(string lang)
 		{
-			if (!_f1dd7_(lang))
+			if (!LoadDKIDBList(lang))
 			{
 				return null;
 			}

@@ -747,7 +747,7 @@ namespace FluidTools
                 string zallevia_file = _f1aa9_._f22fb_;
                 // Lookups use the default component database, which must be loadable first. The
                 // first match wins, so duplicate part numbers or types return the earliest entry.
-                if (!_f1dd7_(zallevia_file)) return null;
+                if (!LoadDKIDBList(zallevia_file)) return null;
                 foreach (var dps in _f229d_[zallevia_file])
                 {
                     if (dps.partno == partno) return dps;
@@ -765,7 +765,7 @@ namespace FluidTools
             {
                 if (string.IsNullOrEmpty(type)) return null;
                 string zallevia_file = _f1aa9_._f22fb_;
-                if (!_f1dd7_(zallevia_file)) return null;
+                if (!LoadDKIDBList(zallevia_file)) return null;
                 foreach (var dps in _f229d_[zallevia_file])
                 {
                     if (dps.type == type) return dps;
@@ -858,7 +858,7 @@ namespace FluidTools
                     var circ = _f1acc_._fdac_;
                     string zallevia_file = circ._f2efc_(_f1456_(circ));
                     FTProject prj = _f1456_(circ);
-                    if (!_f1dd7_(zallevia_file)) return false;
+                    if (!LoadDKIDBList(zallevia_file)) return false;
                     this.Update();
 
                     if (SharedResources._f3369_(SharedResources._f3363_.ExtendedPartNumberMapping))
@@ -990,7 +990,7 @@ namespace FluidTools
                     }
 
                     string zallevia_file = _f1aca_._fdac_._f2efc_(_f1456_(_f1aca_._fdac_));
-                    if (!_f1dd7_(zallevia_file)) return;
+                    if (!LoadDKIDBList(zallevia_file)) return;
                     this.Update();
 
                     // The first entry is the full database list. Each known type follows with no

@@ -920,7 +920,7 @@ namespace FluidTools {
 
         private void _f1660_(Object sender, System.Windows.Forms.DataGridViewRowEventArgs e)
         {
-            _f160c_();
+            RequestPreview();
         }
 
         private void buttonReverseSelectedTerminalDirections_Click(Object sender, System.EventArgs e)

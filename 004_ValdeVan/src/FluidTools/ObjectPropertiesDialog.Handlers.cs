@@ -348,11 +348,7 @@ namespace FluidTools
 
 		private void UpdateExamplePreview(FTComponent c) { RenderPreview(c); }
 
-		/// <summary>A user attribute row was deleted: the preview follows (texts may show the attribute).</summary>
-		private void _f160c_() { RequestPreview(); }
 
-		/// <summary>The attribute delimiter link names the delimiter again after the project's representation settings were opened.</summary>
-		private void _f158b_() { UpdateDelimiterLinkLabel(); }
 
 		/// <summary>The typed value of a position / size box in drawing units (same reader as everywhere on the page).</summary>
 		private double ComponentRectValue(string text, ComboBox unit) { return ParseLength(text, unit); }

@@ -36,7 +36,7 @@ namespace FluidTools
 		{
 			try {
 				_f23f_.ShowProjectRepresentation(prj);
-				_f158b_();
+				UpdateDelimiterLinkLabel();
 			}
 			catch {
 			}

@@ -90,7 +90,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             Dictionary<string, string> attributeValues = new Dictionary<string, string>();
             foreach (System.Windows.Forms.DataGridViewRow row in _f2a72_.Rows)
             {
-                string attributeName = _f29f6_(row);
+                string attributeName = GetAttributeName(row);
                 if (attributeName == null)
                 {
                     continue;
@@ -290,7 +290,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             Dictionary<string, bool> inheritedNames = new Dictionary<string, bool>();
             foreach (System.Windows.Forms.DataGridViewRow row2 in _f2a72_.Rows)
             {
-                string attributeName = _f29f6_(row2);
+                string attributeName = GetAttributeName(row2);
                 if (string.IsNullOrEmpty(attributeName))
                 {
                     continue;
@@ -535,7 +535,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             Dictionary<string, bool> inheritedNames2 = new Dictionary<string, bool>();
             foreach (System.Windows.Forms.DataGridViewRow row3 in _f2a72_.Rows)
             {
-                string attributeName = _f29f6_(row3);
+                string attributeName = GetAttributeName(row3);
                 if (string.IsNullOrEmpty(attributeName))
                 {
                     continue;

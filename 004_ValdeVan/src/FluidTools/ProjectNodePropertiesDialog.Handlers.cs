@@ -21,8 +21,6 @@ namespace FluidTools
 		/// <summary>The attribute the dialog was opened for (the attribute page selects its row).</summary>
 		private string _f29e9_ { get { return selected_attrib_inner; } }
 
-		/// <summary>The attribute name of a row of the attribute table (the untranslated one when the cell keeps it).</summary>
-		private string _f29f6_(DataGridViewRow row) { return GetAttributeName(row); }
 
 		/// <summary>The paper sizes of the standard-size list in its order (width x height; mm for A5..A0, inch for the rest).</summary>
 		private static readonly double[,] StandardPaperSizes = {

@@ -161,15 +161,15 @@ namespace FunctionDiagramGUI
         }
 
         /// <summary>
-        /// Row buttons are enabled only while _f5604_() is 0. Up is disabled on row 0 and Down on
-        /// the last row. Delete and both moves also require _f55eb_() above 1.
+        /// Row buttons are enabled only while GetMode() is 0. Up is disabled on row 0 and Down on
+        /// the last row. Delete and both moves also require GetNumOfRows() above 1.
         /// </summary>
         private void UpdateRowButtons()
         {
-            if (FT_FunctionDiagram.Dsd._f5607_() == null) return;
-            FT_FunctionDiagram.DsdRow dsdRow = FT_FunctionDiagram.Dsd._f5607_()._f55ed_();
+            if (FT_FunctionDiagram.Dsd.GetCurrent() == null) return;
+            FT_FunctionDiagram.DsdRow dsdRow = FT_FunctionDiagram.Dsd.GetCurrent().GetSelectedRow();
             bool more = dsdRow != null;
-            if (FT_FunctionDiagram.Dsd._f5604_() == 0)
+            if (FT_FunctionDiagram.Dsd.GetMode() == 0)
             {
                 SetEnabled(this.Button_AddRow, true);
                 if (more)
@@ -177,7 +177,7 @@ namespace FunctionDiagramGUI
                     int row = dsdRow.GetRowIndex();
                     SetEnabled(this.Button_CopyRow, true);
                     SetEnabled(this.Button_InsertRow, true);
-                    if (FT_FunctionDiagram.Dsd._f5607_()._f55eb_() > 1)
+                    if (FT_FunctionDiagram.Dsd.GetCurrent().GetNumOfRows() > 1)
                     {
                         SetEnabled(this.Button_DeleteRow, true);
                         if (row == 0)
@@ -188,7 +188,7 @@ namespace FunctionDiagramGUI
                         {
                             SetEnabled(this.Button_RowUp, true);
                         }
-                        if (row + 1 >= FT_FunctionDiagram.Dsd._f5607_()._f55eb_())
+                        if (row + 1 >= FT_FunctionDiagram.Dsd.GetCurrent().GetNumOfRows())
                         {
                             SetEnabled(this.Button_RowDown, false);
                             return;
@@ -221,7 +221,7 @@ namespace FunctionDiagramGUI
 
         private void UpdateScrollBars()
         {
-            FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
+            FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd.GetCurrent();
             if (dsd == null) return;
             // Arrows move 5 % of the viewport and page clicks move 25 %. For example, a 937 px
             // wide viewport gives SmallChange 46 and LargeChange 234.
@@ -262,8 +262,8 @@ namespace FunctionDiagramGUI
 
         private void UpdateUndoRedoButtons()
         {
-            SetEnabled(this.Button_Undo, FT_FunctionDiagram.Dsd._f5618_());
-            SetEnabled(this.Button_Redo, FT_FunctionDiagram.Dsd._f5619_());
+            SetEnabled(this.Button_Undo, FT_FunctionDiagram.Dsd.CanUndo());
+            SetEnabled(this.Button_Redo, FT_FunctionDiagram.Dsd.CanRedo());
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace FunctionDiagramGUI
         /// </summary>
         private void UpdateModeButtons()
         {
-            if (FT_FunctionDiagram.Dsd._f5607_() == null) return;
+            if (FT_FunctionDiagram.Dsd.GetCurrent() == null) return;
             if (this.Button_EditMode.Checked != (FT_FunctionDiagram.Dsd.mode == 0))
             {
                 bool isEditMode = FT_FunctionDiagram.Dsd.mode == 0;
@@ -455,9 +455,9 @@ namespace FunctionDiagramGUI
                 this.viewport.ShowDiagram(dsd);
                 FT_FunctionDiagram.GraphicObject.SetViewport(this.viewport);
                 this.UpdateControls();
-                // _f561a_() runs after the viewport and controls are set up. _f55be_ is then set,
+                // ResetUndo() runs after the viewport and controls are set up. _f55be_ is then set,
                 // so the freshly loaded diagram counts as having nothing to discard.
-                FT_FunctionDiagram.Dsd._f561a_();
+                FT_FunctionDiagram.Dsd.ResetUndo();
                 FT_FunctionDiagram.Dsd._f55be_ = true;
                 return;
             }
@@ -590,10 +590,10 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                // Edit mode also resets _f5605_ to 0, as Escape and OK do. The other mode buttons
+                // Edit mode also resets SetCursorMode to 0, as Escape and OK do. The other mode buttons
                 // set only the mode.
-                FT_FunctionDiagram.Dsd._f5602_(0);
-                FT_FunctionDiagram.Dsd._f5605_(0);
+                FT_FunctionDiagram.Dsd.SetMode(0);
+                FT_FunctionDiagram.Dsd.SetCursorMode(0);
                 this.UpdateControls();
             }
             catch
@@ -605,7 +605,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5602_(1);
+                FT_FunctionDiagram.Dsd.SetMode(1);
                 this.UpdateControls();
             }
             catch
@@ -617,7 +617,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5602_(2);
+                FT_FunctionDiagram.Dsd.SetMode(2);
                 this.UpdateControls();
             }
             catch
@@ -629,7 +629,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5602_(9);
+                FT_FunctionDiagram.Dsd.SetMode(9);
                 this.UpdateControls();
             }
             catch
@@ -641,7 +641,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5602_(4);
+                FT_FunctionDiagram.Dsd.SetMode(4);
                 this.UpdateControls();
             }
             catch
@@ -651,13 +651,13 @@ namespace FunctionDiagramGUI
 
         private void Button_Properties_Click(object sender, EventArgs e)
         {
-            FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
+            FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd.GetCurrent();
             if (dsd == null) return;
             try
             {
                 int fillBrightness = dsd.GetSeparatorSteps();
                 int fillBrightness2 = dsd.GetSeparatorStart();
-                DsdRow dsdRow = dsd._f55ea_();
+                DsdRow dsdRow = dsd.GetFirstRow();
                 Color fillColor = dsd.GetDiagramGridColor();
                 int stepCount;
                 double stepWidth;
@@ -708,15 +708,15 @@ namespace FunctionDiagramGUI
                         // is refused with a message.
                         if (stepCount * stepWidth + enterThreeTables * gridSize > 4850.0)
                         {
-                            FT_FunctionDiagram.Dsd._f556f_("DIAG_WIDTH_EXCEEDED");
+                            FT_FunctionDiagram.Dsd.ShowMessage("DIAG_WIDTH_EXCEEDED");
                         }
                         else
                         {
-                            // Height is checked the same way: _f55eb_() times the object size must
+                            // Height is checked the same way: GetNumOfRows() times the object size must
                             // stay within 4850.
-                            if (dsd._f55eb_() * objectSize > 4850.0)
+                            if (dsd.GetNumOfRows() * objectSize > 4850.0)
                             {
-                                FT_FunctionDiagram.Dsd._f556f_("DIAG_HEIGHT_EXCEEDED");
+                                FT_FunctionDiagram.Dsd.ShowMessage("DIAG_HEIGHT_EXCEEDED");
                             }
                             else
                             {
@@ -766,7 +766,7 @@ namespace FunctionDiagramGUI
                                     dsd.SetSeparatorStart(fillBrightness2);
                                 }
                                 dsd._f5822_();
-                                FT_FunctionDiagram.Dsd._f5617_();
+                                FT_FunctionDiagram.Dsd.SaveUndoCopy();
                                 this.viewport.Redraw();
                                 this.UpdateControls();
                             }
@@ -783,7 +783,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
+                FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd.GetCurrent();
                 if (dsd == null) return;
                 FT_FunctionDiagram._c324_ element = dsd.GetFirstMarked() as FT_FunctionDiagram._c324_;
                 Font textFont;
@@ -851,11 +851,11 @@ namespace FunctionDiagramGUI
                             FT_FunctionDiagram.Dsd._f55b3_ = dsd._f55b9_;
                             FT_FunctionDiagram.Dsd._f55b4_ = dsd._f55ba_;
                             FT_FunctionDiagram.Dsd._f55b5_ = dsd._f55bb_;
-                            FT_FunctionDiagram.Dsd._f5617_();
+                            FT_FunctionDiagram.Dsd.SaveUndoCopy();
                         }
                         // After a format is chosen, the editor switches into format mode (16).
-                        FT_FunctionDiagram.Dsd._f5602_(16);
-                        FT_FunctionDiagram.Dsd._f5605_(16);
+                        FT_FunctionDiagram.Dsd.SetMode(16);
+                        FT_FunctionDiagram.Dsd.SetCursorMode(16);
                         this.UpdateControls();
                     }
                 }
@@ -894,15 +894,15 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
+                FT_FunctionDiagram.Dsd dsd = FT_FunctionDiagram.Dsd.GetCurrent();
                 // The stream is written only when it accepts writes. Before saving, the mode is
-                // reset with _f5602_(0) and _f5605_(0).
+                // reset with SetMode(0) and SetCursorMode(0).
                 if (dsd != null && this.diagramStream.CanWrite)
                 {
                     dsd._f5836_();
-                    FT_FunctionDiagram.Dsd._f5602_(0);
-                    FT_FunctionDiagram.Dsd._f5605_(0);
-                    string text = dsd._f560b_().ToString();
+                    FT_FunctionDiagram.Dsd.SetMode(0);
+                    FT_FunctionDiagram.Dsd.SetCursorMode(0);
+                    string text = dsd.ToFluidtoolsXml().ToString();
                     // The stream is truncated first. Otherwise a shorter diagram would leave the
                     // tail of the old content behind it.
                     this.diagramStream.SetLength(0L);
@@ -981,8 +981,8 @@ namespace FunctionDiagramGUI
                 }
                 if (e.KeyCode == Keys.Menu)
                 {
-                    // Menu is the Alt key. The event is swallowed while _f5604_() is 4 or 2.
-                    if (FT_FunctionDiagram.Dsd._f5604_() == 4 || FT_FunctionDiagram.Dsd._f5604_() == 2)
+                    // Menu is the Alt key. The event is swallowed while GetMode() is 4 or 2.
+                    if (FT_FunctionDiagram.Dsd.GetMode() == 4 || FT_FunctionDiagram.Dsd.GetMode() == 2)
                     {
                         e.Handled = true;
                     }
@@ -998,8 +998,8 @@ namespace FunctionDiagramGUI
                 {
                     // Escape returns to edit mode before the viewport's own Escape handling and
                     // refresh.
-                    FT_FunctionDiagram.Dsd._f5602_(0);
-                    FT_FunctionDiagram.Dsd._f5605_(0);
+                    FT_FunctionDiagram.Dsd.SetMode(0);
+                    FT_FunctionDiagram.Dsd.SetCursorMode(0);
                     viewport.RootObject.OnEscapeKey();
                     viewport.RootObject._f5822_();
                     viewport.Redraw();
@@ -1164,7 +1164,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5607_().AddRow(true);
+                FT_FunctionDiagram.Dsd.GetCurrent().AddRow(true);
                 this.viewport.Redraw();
                 this.UpdateControls();
             }
@@ -1177,7 +1177,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5607_().DuplicateRow();
+                FT_FunctionDiagram.Dsd.GetCurrent().DuplicateRow();
                 this.viewport.Redraw();
                 this.UpdateControls();
             }
@@ -1190,7 +1190,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5607_().AddRow(false);
+                FT_FunctionDiagram.Dsd.GetCurrent().AddRow(false);
                 this.viewport.Redraw();
                 this.UpdateControls();
             }
@@ -1203,7 +1203,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f5607_().DeleteRow();
+                FT_FunctionDiagram.Dsd.GetCurrent().DeleteRow();
                 this.viewport.Redraw();
                 this.UpdateControls();
             }
@@ -1216,11 +1216,11 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                DsdRow dsdRow = FT_FunctionDiagram.Dsd._f5607_()?._f55ed_();
+                DsdRow dsdRow = FT_FunctionDiagram.Dsd.GetCurrent()?.GetSelectedRow();
                 if (dsdRow != null)
                 {
                     int row = dsdRow.GetRowIndex();
-                    if (FT_FunctionDiagram.Dsd._f5607_().SwapRows(row, row - 1))
+                    if (FT_FunctionDiagram.Dsd.GetCurrent().SwapRows(row, row - 1))
                     {
                         this.viewport.Redraw();
                         this.UpdateControls();
@@ -1236,11 +1236,11 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                DsdRow dsdRow = FT_FunctionDiagram.Dsd._f5607_()?._f55ed_();
+                DsdRow dsdRow = FT_FunctionDiagram.Dsd.GetCurrent()?.GetSelectedRow();
                 if (dsdRow != null)
                 {
                     int row = dsdRow.GetRowIndex();
-                    if (FT_FunctionDiagram.Dsd._f5607_().SwapRows(row, row + 1))
+                    if (FT_FunctionDiagram.Dsd.GetCurrent().SwapRows(row, row + 1))
                     {
                         this.viewport.Redraw();
                         this.UpdateControls();
@@ -1295,7 +1295,7 @@ namespace FunctionDiagramGUI
                     if (dsd != null)
                     {
                         viewport.ShowDiagram(dsd);
-                        FT_FunctionDiagram.Dsd._f561a_();
+                        FT_FunctionDiagram.Dsd.ResetUndo();
                         viewport.Redraw();
                         messageLabel.Text = "";
                         // A newly opened file counts as having nothing to discard.
@@ -1309,14 +1309,14 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                Dsd dsd = FT_FunctionDiagram.Dsd._f5607_();
+                Dsd dsd = FT_FunctionDiagram.Dsd.GetCurrent();
                 if (dsd != null)
                 {
                     // The mode is reset and the controls updated before the file dialog opens.
                     // Empty or whitespace file names are not saved.
                     dsd._f5836_();
-                    FT_FunctionDiagram.Dsd._f5602_(0);
-                    FT_FunctionDiagram.Dsd._f5605_(0);
+                    FT_FunctionDiagram.Dsd.SetMode(0);
+                    FT_FunctionDiagram.Dsd.SetCursorMode(0);
                     UpdateControls();
                     using (SaveFileDialog saveFileDialog = new SaveFileDialog())
                     {
@@ -1324,7 +1324,7 @@ namespace FunctionDiagramGUI
                         saveFileDialog.Title = "Fluidtools 6 circ file";
                         if (saveFileDialog.ShowDialog() == DialogResult.OK && !string.IsNullOrWhiteSpace(saveFileDialog.FileName))
                         {
-                            dsd._f560b_().Save(saveFileDialog.FileName);
+                            dsd.ToFluidtoolsXml().Save(saveFileDialog.FileName);
                             FT_FunctionDiagram.Dsd._f55be_ = true;
                         }
                     }
@@ -1341,7 +1341,7 @@ namespace FunctionDiagramGUI
             {
                 // A missing diagram is reported once the window is visible, because the
                 // constructor cannot show it earlier.
-                if (FT_FunctionDiagram.Dsd._f5607_() == null)
+                if (FT_FunctionDiagram.Dsd.GetCurrent() == null)
                 {
                     string text;
                     if (!tildeTextDic.TryGetValue("~MessageErrorOccurred", out text))
@@ -1375,7 +1375,7 @@ namespace FunctionDiagramGUI
 
         public void Zoom(bool zoomIn, double x, double y)
         {
-            Dsd dsd = Dsd._f5607_();
+            Dsd dsd = Dsd.GetCurrent();
             if (dsd == null)
             {
                 return;
