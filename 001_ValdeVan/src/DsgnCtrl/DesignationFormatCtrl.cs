@@ -439,20 +439,20 @@ namespace DsgnCtrl
         {
             if (this.tabControlFormats.SelectedTab == this.tabPageFluidics)
             {
-                this.SetFluidicFormat(FTConst._f400b_);
+                this.SetFluidicFormat(FTConst.DesignationFormat);
             }
             else if (this.tabControlFormats.SelectedTab == this.tabPageElectric)
             {
-                this.SetElectricFormat(FTConst._f400a_);
+                this.SetElectricFormat(FTConst.DefaultDesignationFormat);
             }
             else if (this.tabControlFormats.SelectedTab == this.tabPageUserDefined)
             {
-                this.SetUserDefinedFormat(FTConst._f400c_);
+                this.SetUserDefinedFormat(FTConst.ProjectDesignationFormat);
             }
-            this.checkBoxFluidicsAutomatic.Checked = FTConst._f400d_;
-            this.checkBoxElectricAutomatic.Checked = FTConst._f400e_;
-            this.checkBoxUserDefinedAutomatic.Checked = FTConst._f400f_;
-            this.checkBoxFreeInputAutomatic.Checked = FTConst._f4010_;
+            this.checkBoxFluidicsAutomatic.Checked = FTConst.DesignationFlagA;
+            this.checkBoxElectricAutomatic.Checked = FTConst.DesignationFlagB;
+            this.checkBoxUserDefinedAutomatic.Checked = FTConst.DesignationFlagC;
+            this.checkBoxFreeInputAutomatic.Checked = FTConst.DesignationFlagD;
             this.checkBoxNumberBeforeComponent.Checked = false;
         }
 

@@ -414,7 +414,7 @@ namespace GalriVia
 									}
 									// This returns true at once, so layers after this one are not
 									// drawn.
-									if (current.name == FTConst._f3fe2_ && current.get_prim_count == 1)
+									if (current.name == FTConst.Blockly && current.get_prim_count == 1)
 									{
 										g.FillRectangle(Brushes.LightGray, new RectangleD(pointD * zoom + _fe5a_, extent * zoom)._f332a_());
 										StringFormat format = new StringFormat();

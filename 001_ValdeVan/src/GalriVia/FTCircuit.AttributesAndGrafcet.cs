@@ -21,7 +21,7 @@ namespace GalriVia
 		    tricomp.GraphProps._f22f3_ = style;
 		    if (withMarker)
 		    {
-		        tricomp.SetAttribute(FTConst._f4005_, "", "");
+		        tricomp.SetAttribute(FTConst.PotentialDesignation, "", "");
 		        tricomp._f35c2_ = true;
 		    }
 		    tricomp._f34d1_.MoName = FTObject._f3593_(tricomp.ClassType, objectKind);
@@ -1202,7 +1202,7 @@ namespace GalriVia
 												{
 													// A single-line binding is redirected to the new
 													// owner's designation.
-													fTComponent.GraphProps.text_box._f3681_[0] = fTComponent.designation + FTConst._f3ff7_;
+													fTComponent.GraphProps.text_box._f3681_[0] = fTComponent.designation + FTConst.DotObjectID;
 												}
 												fTComponent.attached_object = null;
 												try

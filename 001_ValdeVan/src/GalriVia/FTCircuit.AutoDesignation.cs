@@ -87,7 +87,7 @@ namespace GalriVia
                     {
                         // A visible auto attribute display for this attribute already shows the
                         // designation, so no separate label text is created.
-                        if (attr._f2e_ == FTConst._f3ff6_ && !attr._f2dd4_)
+                        if (attr._f2e_ == FTConst.ObjectID && !attr._f2dd4_)
                             create_designation_text = false;
                     }
                 }
@@ -343,9 +343,9 @@ namespace GalriVia
                                                     }
                                                     label.GraphProps.layer = c.GraphProps.layer;
                                                     label.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                                                    // FTConst._f3ff7_ is appended to the designation for
+                                                    // FTConst.DotObjectID is appended to the designation for
                                                     // the label text.
-                                                    string[] str = { c.designation + FTConst._f3ff7_ };
+                                                    string[] str = { c.designation + FTConst.DotObjectID };
                                                     label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(str, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0, System.Drawing.Color.Black, h_align, v_align, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                     label.GraphProps.text_box._f2dd3_ = c._f3586_(df) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f36b7_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._f6e0_;
                                                     Components.Add(label);

@@ -839,7 +839,7 @@ namespace GalriVia
                 while (comp._f35c2_ && !visited.ContainsKey(comp.ID))
                 {
                     visited.Add(comp.ID, comp);
-                    string line = comp._f3519_(FTConst._f4007_);
+                    string line = comp._f3519_(FTConst.PotentialTarget);
                     if (string.IsNullOrEmpty(line))
                     {
                         break;

@@ -338,7 +338,7 @@ namespace GalriVia
                         // group forms.
                         if (comp.ClassType == FTObject.ObjectType._e164_ && comp._f35c2_)
                         {
-                            string group = comp._f3519_(FTConst._f4007_);
+                            string group = comp._f3519_(FTConst.PotentialTarget);
                             if (!String.IsNullOrEmpty(group))
                             {
                                 if (pot_groups == null)
@@ -490,13 +490,13 @@ namespace GalriVia
                     // The attribute is always written. The show flag only changes visibility:
                     // below 0 leaves the display as it is, 1 shows or creates it, and any other
                     // value hides an existing one.
-                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst._f3ffd_, term._e165_._f34ce_, "");
+                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst.TerminalDesignation, term._e165_._f34ce_, "");
 
                     if (show_designation >= 0)
                     {
                         if (show_designation == 1)
                         {
-                            FTComponent label = term._f351a_(FTConst._f3ffd_);
+                            FTComponent label = term._f351a_(FTConst.TerminalDesignation);
                             if (label == null)
                             {
                                 label = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
@@ -519,7 +519,7 @@ namespace GalriVia
                                 label.GraphProps.layer = term.GraphProps.layer;
 
                                 label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
-                                    new string[] { term.designation + FTConst._f3ffe_ },
+                                    new string[] { term.designation + FTConst.DotTerminalDesignation },
                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e197_,
                                     0, Color.Black, halign, valign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -534,12 +534,12 @@ namespace GalriVia
                             label.GraphProps.text_box._f303a_ = new string[] { term._e165_.designation };
                             if (!Components.Contains(label))
                                 Components.Add(label);
-                            term._f34ed_(FTConst._f3ffd_, label);
+                            term._f34ed_(FTConst.TerminalDesignation, label);
                             label.GraphProps._f3641_();
                         }
                         else
                         {
-                            FTComponent label = term._f351a_(FTConst._f3ffd_);
+                            FTComponent label = term._f351a_(FTConst.TerminalDesignation);
                             if (label != null)
                                 label.GraphProps.visible = false;
                         }
@@ -549,13 +549,13 @@ namespace GalriVia
 
                 try
                 {
-                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst._f3fff_, term._e165_._f39ea_, "");
+                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst.TerminalStripDesignation, term._e165_._f39ea_, "");
 
                     if (show_strip_label >= 0)
                     {
                         if (show_strip_label == 1)
                         {
-                            FTComponent label = term._f351a_(FTConst._f3fff_);
+                            FTComponent label = term._f351a_(FTConst.TerminalStripDesignation);
                             if (label == null)
                             {
                                 bool show_other = true;
@@ -564,7 +564,7 @@ namespace GalriVia
                                 // text would not appear twice.
                                 foreach (AutoAttributeDisplay disp in FindCircuitAutoAttributeDisplay(prj))
                                 {
-                                    if (disp._f2e_ == FTConst._f3ff6_ && !disp._f2dd4_)
+                                    if (disp._f2e_ == FTConst.ObjectID && !disp._f2dd4_)
                                     {
                                         if (disp.show && disp.pos != DesignationPos.Default)
                                             show_other = false;
@@ -592,7 +592,7 @@ namespace GalriVia
                                     label.GraphProps.layer = term.GraphProps.layer;
 
                                     label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
-                                        new string[] { term.designation + FTConst._f4000_ },
+                                        new string[] { term.designation + FTConst.DotTerminalStripDesignation },
                                         FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_,
                                         0, Color.Black, halign, valign,
                                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -608,13 +608,13 @@ namespace GalriVia
                                 label.GraphProps.text_box._f303a_ = new string[] { term._e165_._f39ea_ };
                                 if (!Components.Contains(label))
                                     Components.Add(label);
-                                term._f34ed_(FTConst._f3fff_, label);
+                                term._f34ed_(FTConst.TerminalStripDesignation, label);
                                 label.GraphProps._f3641_();
                             }
                         }
                         else
                         {
-                            FTComponent label = term._f351a_(FTConst._f3fff_);
+                            FTComponent label = term._f351a_(FTConst.TerminalStripDesignation);
                             if (label != null)
                                 label.GraphProps.visible = false;
                         }
@@ -624,13 +624,13 @@ namespace GalriVia
 
                 try
                 {
-                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst._f4001_, term._e165_.level.ToString(), "");
+                    FTComponent.ComponentAttribute comp = term.SetAttribute(FTConst.TerminalLevel, term._e165_.level.ToString(), "");
 
                     if (show_level >= 0)
                     {
                         if (show_level == 1)
                         {
-                            FTComponent label = term._f351a_(FTConst._f4001_);
+                            FTComponent label = term._f351a_(FTConst.TerminalLevel);
                             if (label == null)
                             {
                                 label = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
@@ -653,7 +653,7 @@ namespace GalriVia
                                 label.GraphProps.layer = term.GraphProps.layer;
 
                                 label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
-                                    new string[] { term.designation + FTConst._f4002_ },
+                                    new string[] { term.designation + FTConst.DotTerminalLevel },
                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_,
                                     0, Color.Black, halign, valign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -666,12 +666,12 @@ namespace GalriVia
                             label.GraphProps.text_box._f303a_ = new string[] { term._e165_.level.ToString() };
                             if (!Components.Contains(label))
                                 Components.Add(label);
-                            term._f34ed_(FTConst._f4001_, label);
+                            term._f34ed_(FTConst.TerminalLevel, label);
                             label.GraphProps._f3641_();
                         }
                         else
                         {
-                            FTComponent label = term._f351a_(FTConst._f4001_);
+                            FTComponent label = term._f351a_(FTConst.TerminalLevel);
                             if (label != null)
                                 label.GraphProps.visible = false;
                         }
@@ -733,7 +733,7 @@ namespace GalriVia
                     FTProject.ReferenceTree ref_tree = null;
                     FTObject.ReferenceDictionary comp_refs = null;
                     prj.CollectReferences(circ, out ref_tree, out comp_refs, true, true, true, true, true, false, false, true, false);
-                    var comp_ref = comp_refs.GetValue(link + FTConst._f3ff7_);
+                    var comp_ref = comp_refs.GetValue(link + FTConst.DotObjectID);
                     if (comp_ref != null && comp_ref.Count > 0)
                     {
                         foreach (long comp_id in comp_ref.Keys)
@@ -793,7 +793,7 @@ namespace GalriVia
                     FTProject.ReferenceTree ref_tree = null;
                     FTObject.ReferenceDictionary line_refs = null;
                     prj.CollectReferences(circ, out ref_tree, out line_refs, true, true, true, true, true, false, false, true, false);
-                    var line_ref = line_refs.GetValue(link + FTConst._f3ff7_);
+                    var line_ref = line_refs.GetValue(link + FTConst.DotObjectID);
                     if (line_ref != null && line_ref.Count > 0)
                     {
                         foreach (long line_id in line_ref.Keys)

@@ -426,8 +426,8 @@ namespace GalriVia
             {
                 return new List<FTCircuit.AutoAttributeDisplay>
 			    {
-				    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-				    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
+				    new FTCircuit.AutoAttributeDisplay(true, FTConst.ObjectID, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+				    new FTCircuit.AutoAttributeDisplay(true, FTConst.DKIType, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default)
 			    };
             }
             /// <summary>
@@ -505,23 +505,23 @@ namespace GalriVia
             {
                 return new FTCircuit.AutoAttributeDisplay[]
                 {
-                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3ff6_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
-                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fcb_, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst.ObjectID, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default, DesignationPos.Default),
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst.DKIType, false, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None, DesignationPos.Default),
                     new FTCircuit.AutoAttributeDisplay(FTConst._f3fd1_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff2_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff3_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff1_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fca_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fce_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fd4_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fd5_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc9_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fcd_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc6_, false),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3fc8_, false),
-                    new FTCircuit.AutoAttributeDisplay(true, FTConst._f3fc5_, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff3_, true),
-                    new FTCircuit.AutoAttributeDisplay(FTConst._f3ff1_, true)
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICableCrossSection, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICableLength, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICableType, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICustomPartNumber, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKIDescription, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKIIdentCode1, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKIIdentCode2, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKIPartNumber, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKIRemark, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKISupplier, false),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKISymbolName, false),
+                    new FTCircuit.AutoAttributeDisplay(true, FTConst.PosNo, true, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape, DesignationPos.SW),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICableLength, true),
+                    new FTCircuit.AutoAttributeDisplay(FTConst.DKICableType, true)
                 };
             }
         }

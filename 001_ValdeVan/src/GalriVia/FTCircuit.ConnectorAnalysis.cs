@@ -38,7 +38,7 @@ namespace GalriVia
 
         if (con.connection.component.ClassType == FTObject.ObjectType._e164_) {
           // terminal or connector component
-          if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst._f4007_)))
+          if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst.PotentialTarget)))
             consider_component = true;
         }
 
@@ -84,7 +84,7 @@ namespace GalriVia
                 // search in galvanic cluster
                 try {
                   // potential id
-                  string potential_id = con.connection.component._f3519_(FTConst._f4007_);
+                  string potential_id = con.connection.component._f3519_(FTConst.PotentialTarget);
                   if (!string.IsNullOrEmpty(potential_id) && potentials.ContainsKey(potential_id)) {
                     // checking out all other components from the same galvanic cluster
                     foreach (FTComponent cluster_comp in potentials[potential_id]) {
@@ -149,7 +149,7 @@ namespace GalriVia
         List<FTConnector> selected_connectors = null;
 
         if (con.connection.component.ClassType == FTObject.ObjectType._e164_) {
-          if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst._f4007_))) {
+          if (!con.connection.component._f35c2_ || !string.IsNullOrEmpty(con.connection.component._f3519_(FTConst.PotentialTarget))) {
             // 1. component is terminal, or
             // 2. component is tri-con and is not in galvanic cluster
             consider_component = true;
@@ -185,7 +185,7 @@ namespace GalriVia
               // search in galvanic cluster
               try {
                 // potential id
-                string potential_id = con.connection.component._f3519_(FTConst._f4007_);
+                string potential_id = con.connection.component._f3519_(FTConst.PotentialTarget);
                 if (!string.IsNullOrEmpty(potential_id) && potentials.ContainsKey(potential_id)) {
                   // checking out all other components from the same galvanic cluster
                   foreach (FTComponent cluster_comp in potentials[potential_id]) {
@@ -663,7 +663,7 @@ namespace GalriVia
                     foreach (var tri_con in pot_tri_cons) {
                       // Tri-cons without a potential ID are left out, so they never join a
                       // galvanic group.
-                      string potential_id = tri_con._f3519_(FTConst._f4007_);
+                      string potential_id = tri_con._f3519_(FTConst.PotentialTarget);
                       if (!string.IsNullOrEmpty(potential_id)) {
                         List<FTComponent> comp_list = null;
 

@@ -540,7 +540,7 @@ namespace GalriVia
 				                             // The displayed string joins the component and
 				                             // connector designations. The raw label text and the
 				                             // connector ID are kept separately in the text box.
-				                             tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + con.designation + "." +FTConst._f3ff6_ },
+				                             tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + con.designation + "." +FTConst.ObjectID },
 												  img_prims2[ ti ].font_name , img_prims2[ ti ].text_height , img_prims2[ ti ]._f242_ , 0,
 				                                   img_prims2[ ti ].color , hal,val, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_ );
    
@@ -695,7 +695,7 @@ namespace GalriVia
 				                }
 
 
-				                tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + FTConst._f3ff6_ },
+				                tag.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox( new string[]{comp.designation + "." + FTConst.ObjectID },
 												  img_prims2[ ti ].font_name , img_prims2[ ti ].text_height , img_prims2[ ti ]._f242_ , 0,
 				                                   img_prims2[ ti ].color , hal,val,  FTComponent.ComponentGraphics.FTTextBox.TextType._e191_  );
    

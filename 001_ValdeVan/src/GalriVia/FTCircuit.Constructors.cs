@@ -21,7 +21,7 @@ namespace GalriVia
 		public FTCircuit._f2db8_ _f2db9_ = FTCircuit._f2db8_.Individual;
 		public FTCircuit._f2db8_ _f2dba_ = FTCircuit._f2db8_.Individual;
 		public DesignationFormat _f2dce_ = new DesignationFormat();
-		public bool _f2585_ = FTConst._f4012_;
+		public bool _f2585_ = FTConst.PageDesignationFlag;
 		public string _f1294_ = "";
 		public bool _f2dd0_ = true;
 		public string template = "";

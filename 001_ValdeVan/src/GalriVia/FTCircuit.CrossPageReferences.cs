@@ -488,7 +488,7 @@ namespace GalriVia
                             {
                                 foreach (FTComponent clac in pot_tri_cons)
                                 {
-                                    string detType = clac._f3519_(FTConst._f4007_);
+                                    string detType = clac._f3519_(FTConst.PotentialTarget);
                                     if (!string.IsNullOrEmpty(detType))
                                     {
                                         List<FTComponent> comp_list = null;
@@ -703,7 +703,7 @@ namespace GalriVia
         /// <summary>
         /// Builds a cross-page reference: page key, component designation, then the connector
         /// designation when the component has no _e165_ object and the connector has a designation.
-        /// Then _f3ff7_ is added, followed by _f2e1f_ when no connector designation was used.
+        /// Then DotObjectID is added, followed by _f2e1f_ when no connector designation was used.
         /// Returns null when prj is null or on any exception.
         /// </summary>
         public static string BuildCrossPageReference(FTProject prj, FTConnector tcon, FTCircuit target_circ)
@@ -718,7 +718,7 @@ namespace GalriVia
                         tempId += "." + tcon.designation;
                     }
 
-                    tempId += FTConst._f3ff7_;
+                    tempId += FTConst.DotObjectID;
 
                     if (tcon.component._e165_ != null || (tcon.component._e165_ == null && string.IsNullOrEmpty(tcon.designation)))
                     {
@@ -734,7 +734,7 @@ namespace GalriVia
 
         /// <summary>
         /// Resolves a reference string to a connector. When the full name is unknown but contains
-        /// the _f3ff7_ separator before its end, the text up to and including the separator is
+        /// the DotObjectID separator before its end, the text up to and including the separator is
         /// looked up as a component. The text after the separator and one more character is looked
         /// up as that component's connector. Otherwise the first connector of the reference that is
         /// also among the candidates wins, and failing that the first connector of the reference.
@@ -746,14 +746,14 @@ namespace GalriVia
             try
             {
                 Dictionary<long, string> target = references.GetValue(ref_name);
-                if (target == null && !ref_name.EndsWith(FTConst._f3ff7_) && ref_name.Contains(FTConst._f3ff7_))
+                if (target == null && !ref_name.EndsWith(FTConst.DotObjectID) && ref_name.Contains(FTConst.DotObjectID))
                 {
                     // try to resolve differently
-                    int indx = ref_name.IndexOf(FTConst._f3ff7_);
+                    int indx = ref_name.IndexOf(FTConst.DotObjectID);
                     // The slice keeps the separator, because component references are registered
-                    // with it. _f3260_ callers also append _f3ff7_ before lookup.
-                    string desig = ref_name.Substring(0, indx + FTConst._f3ff7_.Length);
-                    string conn_desc = ref_name.Substring(indx + FTConst._f3ff7_.Length + 1);
+                    // with it. _f3260_ callers also append DotObjectID before lookup.
+                    string desig = ref_name.Substring(0, indx + FTConst.DotObjectID.Length);
+                    string conn_desc = ref_name.Substring(indx + FTConst.DotObjectID.Length + 1);
 
                     target = references.GetValue(desig);
                     if (target != null && target.Count > 0)
@@ -867,7 +867,7 @@ namespace GalriVia
                                 if (!string.IsNullOrEmpty(circ._f2dad_))
                                 {
                                     // try getting the connector and refresh the ID
-                                    Dictionary<long, string> target = references.GetValue(circ._f2dad_ + FTConst._f3ff7_);
+                                    Dictionary<long, string> target = references.GetValue(circ._f2dad_ + FTConst.DotObjectID);
                                     if (target != null && target.Count > 0)
                                     {
                                         foreach (long id in target.Keys)

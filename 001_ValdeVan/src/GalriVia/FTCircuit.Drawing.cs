@@ -512,7 +512,7 @@ namespace GalriVia
                                                                 if(rhs.ClassType == FTObject.ObjectType._e164_  && rhs._f35c2_) //Check if it is a custom net name
                                                                 {
                                                                     //Search for all nets
-                                                                    string custom_net_name = rhs._f3519_(FTConst._f4007_);
+                                                                    string custom_net_name = rhs._f3519_(FTConst.PotentialTarget);
                                                                     if (!String.IsNullOrEmpty(custom_net_name))
                                                                     {
                                                                         FTComponent[] nets = this._f19c6_(GalriVia.FTObject.SymbolType.NA, false,rhs.ID, prj);
@@ -520,7 +520,7 @@ namespace GalriVia
                                                                         {
                                                                             foreach (FTComponent net_t in nets)
                                                                             {
-                                                                                string net_n = net_t._f3519_(FTConst._f4007_);
+                                                                                string net_n = net_t._f3519_(FTConst.PotentialTarget);
                                                                                 if (!String.IsNullOrEmpty(net_n) && custom_net_name == net_n)
                                                                                 {
                                                                                     if (SharedResources.PDFObjectRefPages.ContainsKey(net_t.ID))

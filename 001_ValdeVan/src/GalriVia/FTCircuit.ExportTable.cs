@@ -87,15 +87,15 @@ namespace GalriVia
             // The fixed columns are added first so they always take the lowest indices. After them
             // come the component DKI ids, the component user attribute names, the line DKI ids and
             // then the line user attribute names, in that order.
-            _f32c6_(new ExportCell() { text = FTConst._f3ff6_, _f2d_ = FTConst._f3ff6_, _f2e53_ = true }, header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fce_, false), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fc6_, false), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fc9_, false), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fcb_, false), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fe6_, true), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fe7_, true), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fed_, true), header, eplan_user_polderCollection);
-            _f32c6_(MakeExportCell(FTConst._f3fee_, true), header, eplan_user_polderCollection);
+            _f32c6_(new ExportCell() { text = FTConst.ObjectID, _f2d_ = FTConst.ObjectID, _f2e53_ = true }, header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.DKIDescription, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.DKISupplier, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.DKIPartNumber, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.DKIType, false), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.TitleLocation, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.TabConnectionLabels, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.TargetIDFrom, true), header, eplan_user_polderCollection);
+            _f32c6_(MakeExportCell(FTConst.TargetIDTo, true), header, eplan_user_polderCollection);
             // First pass: collect the components that get a row and the DKI columns. The filter
             // chain must match the second pass exactly, or a component could get columns without a
             // row.
@@ -289,7 +289,7 @@ namespace GalriVia
                 row._f2e52_ = objectclones.Contains(comp.ID);
                 // The designation cell is prefixed "+" while derived and DKI cells are prefixed
                 // "-". User attribute cells take "-" when _f3971_ is set and "+" otherwise.
-                if (columnIndex.ContainsKey(FTConst._f3ff6_)) row.columns[columnIndex[FTConst._f3ff6_]] = "+" + comp.designation;
+                if (columnIndex.ContainsKey(FTConst.ObjectID)) row.columns[columnIndex[FTConst.ObjectID]] = "+" + comp.designation;
                 // With _f2da7_ set, the first column whose id matches is written again by a linear
                 // scan. This only differs from the dictionary lookup when several columns share
                 // that id.
@@ -297,7 +297,7 @@ namespace GalriVia
                 {
                     for (int n = 0; n < t._f2e55_.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst._f3ff6_)
+                        if (t._f2e55_[n]._f2d_ == FTConst.ObjectID)
                         {
                             if (row.columns[n] != "+" + comp.designation)
                             {
@@ -307,20 +307,20 @@ namespace GalriVia
                         }
                     }
                 }
-                if (columnIndex.ContainsKey(FTConst._f3fe6_))
+                if (columnIndex.ContainsKey(FTConst.TitleLocation))
                 {
                     string silvertext = _f3241_(prj, ref_circ, comp, false, _f240d_);
                     // The "<?>" placeholder is exported as an empty cell. The two-character
                     // sequence backslash-n becomes a space, so "A\nB" exports as "-A B".
                     if (silvertext == "<?>") silvertext = "";
                     if (!string.IsNullOrEmpty(silvertext) && silvertext.Contains("\\n")) silvertext = silvertext.Replace("\\n", " ");
-                    row.columns[columnIndex[FTConst._f3fe6_]] = "-" + silvertext;
+                    row.columns[columnIndex[FTConst.TitleLocation]] = "-" + silvertext;
                 }
                 if (_f2da7_)
                 {
                     for (int n = 0; n < t._f2e55_.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst._f3fe6_)
+                        if (t._f2e55_[n]._f2d_ == FTConst.TitleLocation)
                         {
                             string silvertext = _f3241_(prj, ref_circ, comp, false, _f240d_);
                             if (silvertext == "<?>") silvertext = "";
@@ -335,12 +335,12 @@ namespace GalriVia
                 }
                 // JoinConnectorDesignations is called again for each comparison and each write in the branch below,
                 // so it must give the same result for the same component every time.
-                if (columnIndex.ContainsKey(FTConst._f3fe7_)) row.columns[columnIndex[FTConst._f3fe7_]] = "-" + JoinConnectorDesignations(comp);
+                if (columnIndex.ContainsKey(FTConst.TabConnectionLabels)) row.columns[columnIndex[FTConst.TabConnectionLabels]] = "-" + JoinConnectorDesignations(comp);
                 if (_f2da7_)
                 {
                     for (int n = 0; n < t._f2e55_.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst._f3fe7_)
+                        if (t._f2e55_[n]._f2d_ == FTConst.TabConnectionLabels)
                         {
                             if (row.columns[n] != "-" + JoinConnectorDesignations(comp))
                             {
@@ -415,15 +415,15 @@ namespace GalriVia
                 ObjectRow row = new ObjectRow();
                 row.columns = new string[t._f2e55_.Length];
                 row._f2e51_ = line;
-                if (columnIndex.ContainsKey(FTConst._f3ff6_)) row.columns[columnIndex[FTConst._f3ff6_]] = "+" + line.designation;
-                if (columnIndex.ContainsKey(FTConst._f3fe9_)) row.columns[columnIndex[FTConst._f3fe9_]] = "-" + line._f34d3_;
-                if (columnIndex.ContainsKey(FTConst._f3fea_)) row.columns[columnIndex[FTConst._f3fea_]] = "-" + line._f34d4_;
-                if (columnIndex.ContainsKey(FTConst._f3feb_)) row.columns[columnIndex[FTConst._f3feb_]] = "-" + line._f34d5_;
-                if (columnIndex.ContainsKey(FTConst._f3fec_)) row.columns[columnIndex[FTConst._f3fec_]] = "-" + line._f34d6_;
+                if (columnIndex.ContainsKey(FTConst.ObjectID)) row.columns[columnIndex[FTConst.ObjectID]] = "+" + line.designation;
+                if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineSourceComponent)) row.columns[columnIndex[FTConst.ColumnHeaderLineSourceComponent]] = "-" + line._f34d3_;
+                if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineSourceConnector)) row.columns[columnIndex[FTConst.ColumnHeaderLineSourceConnector]] = "-" + line._f34d4_;
+                if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineTargetComponent)) row.columns[columnIndex[FTConst.ColumnHeaderLineTargetComponent]] = "-" + line._f34d5_;
+                if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineTargetConnector)) row.columns[columnIndex[FTConst.ColumnHeaderLineTargetConnector]] = "-" + line._f34d6_;
                 // Joins the two parts with a colon only when the second is present. For example,
                 // _f34d3_ "X1" and _f34d4_ "3" give "-X1:3", while an empty _f34d4_ gives "-X1".
-                if (columnIndex.ContainsKey(FTConst._f3fed_)) row.columns[columnIndex[FTConst._f3fed_]] = "-" + line._f34d3_ + (string.IsNullOrEmpty(line._f34d4_) ? "" : ":" + line._f34d4_);
-                if (columnIndex.ContainsKey(FTConst._f3fee_)) row.columns[columnIndex[FTConst._f3fee_]] = "-" + line._f34d5_ + (string.IsNullOrEmpty(line._f34d6_) ? "" : ":" + line._f34d6_);
+                if (columnIndex.ContainsKey(FTConst.TargetIDFrom)) row.columns[columnIndex[FTConst.TargetIDFrom]] = "-" + line._f34d3_ + (string.IsNullOrEmpty(line._f34d4_) ? "" : ":" + line._f34d4_);
+                if (columnIndex.ContainsKey(FTConst.TargetIDTo)) row.columns[columnIndex[FTConst.TargetIDTo]] = "-" + line._f34d5_ + (string.IsNullOrEmpty(line._f34d6_) ? "" : ":" + line._f34d6_);
 
 
                 // Unlike the component branch, every matching column is written here, not just the
@@ -432,31 +432,31 @@ namespace GalriVia
                 {
                     for (int n = 0; n < t._f2e55_.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst._f3ff6_)
+                        if (t._f2e55_[n]._f2d_ == FTConst.ObjectID)
                         {
                             row.columns[n] = "+" + line.designation;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3fe9_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineSourceComponent)
                         {
                             row.columns[n] = "-" + line._f34d3_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3fea_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineSourceConnector)
                         {
                             row.columns[n] = "-" + line._f34d4_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3feb_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineTargetComponent)
                         {
                             row.columns[n] = "-" + line._f34d5_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3fec_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineTargetConnector)
                         {
                             row.columns[n] = "-" + line._f34d6_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3fed_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.TargetIDFrom)
                         {
                             row.columns[n] = "-" + line._f34d3_ + (string.IsNullOrEmpty(line._f34d4_) ? "" : ":" + line._f34d4_);
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst._f3fee_)
+                        else if (t._f2e55_[n]._f2d_ == FTConst.TargetIDTo)
                         {
                             row.columns[n] = "-" + line._f34d5_ + (string.IsNullOrEmpty(line._f34d6_) ? "" : ":" + line._f34d6_);
                         }

@@ -42,7 +42,7 @@ namespace GalriVia
                 {
                     // Only the first designation display that is not custom (_f2dd4_ false) is
                     // used. Later matches are ignored.
-                    if (item._f2e_ == FTConst._f3ff6_ && !item._f2dd4_)
+                    if (item._f2e_ == FTConst.ObjectID && !item._f2dd4_)
                     {
                         style = item._f2dd3_;
                         return (item.pos == DesignationPos.Default);
@@ -63,7 +63,7 @@ namespace GalriVia
             {
                 foreach (var item in this.FindCircuitAutoAttributeDisplay(prj))
                 {
-                    if (item._f2e_ == FTConst._f3ff6_ && !item._f2dd4_)
+                    if (item._f2e_ == FTConst.ObjectID && !item._f2dd4_)
                     {
                         return item._f2dd3_;
                     }
@@ -180,7 +180,7 @@ namespace GalriVia
                                             // A non-component object that is not flagged _f3993_
                                             // takes its designation attribute from GetTypeAttribute instead
                                             // of from the target.
-                                            if (comp.ClassType != FTObject.ObjectType.Component && !comp._f3993_ && (disp._f2e_ == FTConst._f3ff6_))
+                                            if (comp.ClassType != FTObject.ObjectType.Component && !comp._f3993_ && (disp._f2e_ == FTConst.ObjectID))
                                             {
                                                 dki_attrib = comp.GetTypeAttribute();
                                             }
@@ -204,7 +204,7 @@ namespace GalriVia
                                             }
                                             else
                                             {
-                                                if (disp._f2e_ == FTConst._f3ff6_)      // This refers to the designation attribute of the object
+                                                if (disp._f2e_ == FTConst.ObjectID)      // This refers to the designation attribute of the object
                                                 {
                                                     if (target == comp)
                                                     {
@@ -218,7 +218,7 @@ namespace GalriVia
                                             }
                                             if (text_comp != null)
                                             {
-                                                if ((disp._f2e_ != FTConst._f3ff6_) || !comp._f35c2_)
+                                                if ((disp._f2e_ != FTConst.ObjectID) || !comp._f35c2_)
                                                 {
                                                     text_comp.GraphProps.origin = new PointD(-1, -1);
                                                     text_comp.GraphProps.extent = new SizeD();
@@ -421,7 +421,7 @@ namespace GalriVia
                                     // A line without that attribute still has its designation text
                                     // updated, with a Default style resolved to Rect or None from
                                     // the format.
-                                    if (disp._f2e_ == FTConst._f3ff6_)
+                                    if (disp._f2e_ == FTConst.ObjectID)
                                     {
                                         if (disp._f2dd3_ == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default)
                                         {

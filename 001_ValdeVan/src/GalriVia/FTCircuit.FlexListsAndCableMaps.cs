@@ -224,10 +224,10 @@ namespace GalriVia
                                     cc = (FTComponent)comp_;
                                     cm._f2e69_ = cc.designation; 
                                     cn = cc._e16b_._f24d7_;
-                                    ct = cc.GetAttributeValueOrDefault(FTConst._f3ff1_); 
+                                    ct = cc.GetAttributeValueOrDefault(FTConst.DKICableType); 
                                     co = cc.DKI.GetDescription(translations);
-                                    cl = cc.GetAttributeValueOrDefault(FTConst._f3ff3_); 
-                                    cla = cc.GetAttributeValueOrDefault(FTConst._f3ff2_);
+                                    cl = cc.GetAttributeValueOrDefault(FTConst.DKICableLength); 
+                                    cla = cc.GetAttributeValueOrDefault(FTConst.DKICableCrossSection);
 
                                     foreach (FTComponent.HarnessInfo.HarnessCable ci in cc._e16b_.cables)
                                     {

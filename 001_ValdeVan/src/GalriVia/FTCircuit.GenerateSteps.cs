@@ -230,7 +230,7 @@ namespace GalriVia
                                 string attr_name = _l_s[1].Substring("user-attribute[".Length);
                                 attr_name = attr_name.Substring(0, attr_name.Length - 1);
 
-                                if (attr_name != FTConst._f3fd4_ && attr_name != FTConst._f3fd5_ && attr_name != FTConst._f3fce_)
+                                if (attr_name != FTConst.DKIIdentCode1 && attr_name != FTConst.DKIIdentCode2 && attr_name != FTConst.DKIDescription)
                                 {
 
                                     string[] ids = null;

@@ -192,17 +192,17 @@ namespace GalriVia
                         }
                     }
                 }
-                // The fixed columns are added only when some columns are listed: _f3fef_ goes
-                // first and _f3fe5_ goes last. When prepend_column is set, _f3fe8_ goes in front
+                // The fixed columns are added only when some columns are listed: ColumnHeaderItemPos goes
+                // first and ColumnHeaderFindTarget goes last. When prepend_column is set, ColumnHeaderNumberOfItems goes in front
                 // of both.
                 if (this.AttribCount() > 0 || this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None)
                 {
-                    stringList.Insert(0, FTConst._f3fef_);
-                    stringList.Add(FTConst._f3fe5_);
+                    stringList.Insert(0, FTConst.ColumnHeaderItemPos);
+                    stringList.Add(FTConst.ColumnHeaderFindTarget);
                     if (this.prepend_column)
-                        stringList.Insert(0, FTConst._f3fe8_);
-                    else if (stringList.Contains(FTConst._f3fe8_))
-                        stringList.Remove(FTConst._f3fe8_);
+                        stringList.Insert(0, FTConst.ColumnHeaderNumberOfItems);
+                    else if (stringList.Contains(FTConst.ColumnHeaderNumberOfItems))
+                        stringList.Remove(FTConst.ColumnHeaderNumberOfItems);
                 }
                 // This re-sort runs after the fixed columns were added. With ListSelectedAttribs,
                 // SortHeaders keeps only the entries named in attrib_list, so those fixed columns

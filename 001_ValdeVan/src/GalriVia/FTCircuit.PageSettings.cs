@@ -200,7 +200,7 @@ public partial class FTCircuit
           try
           {
             comp.DKI.description = SharedResources._f343d_(comp.DKI.description.Trim(), language, false);
-            comp.SetAttribute(FTConst._f3fce_, comp.DKI.description, comp._f3519_(FTConst._f3fce_));
+            comp.SetAttribute(FTConst.DKIDescription, comp.DKI.description, comp._f3519_(FTConst.DKIDescription));
           }
           catch { }
         }
@@ -229,7 +229,7 @@ public partial class FTCircuit
           if(comp.DKI._f1c96_ == null)
           {
             // Without database data, only the "number" attribute name is translated.
-            comp.DKI._f3a05_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, language, false)); // number
+            comp.DKI._f3a05_(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, language, false)); // number
             if(comp.DKI.part_nr != null && comp.DKI.part_nr.Length > 0 && part_nr_mapping != null && part_nr_mapping.ContainsKey(comp.DKI.part_nr))
             {
               if(_f2f0c_(language, part_nr_mapping, comp.DKI)) { changed = true; }
@@ -317,16 +317,16 @@ public partial class FTCircuit
       if(dki._f3a03_ != null)
       {
         var dki2 = dki.Clone(false);
-        dki._f3a05_(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, language, false)); // supplier
-        dki._f3a05_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, language, false)); // number
-        if(dki.GetAttribute(FTConst._f3ff0_) != null) { dki._f3a05_(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, language, false)); } // ~DKIOnRequest
-        dki._f3a05_(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, language, false)); // type
-        dki._f3a05_(FTConst._f3fd0_, SharedResources._f343d_(FTConst._f3fd0_, language, false)); // info
+        dki._f3a05_(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, language, false)); // supplier
+        dki._f3a05_(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, language, false)); // number
+        if(dki.GetAttribute(FTConst.DKIListPriceUnitEUR) != null) { dki._f3a05_(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, language, false)); } // ~DKIOnRequest
+        dki._f3a05_(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, language, false)); // type
+        dki._f3a05_(FTConst.DKIPackagingUnit, SharedResources._f343d_(FTConst.DKIPackagingUnit, language, false)); // info
         dki._f3a05_(FTConst._f3fd1_, SharedResources._f343d_(FTConst._f3fd1_, language, false)); // info2
-        dki._f3a05_(FTConst._f3fd2_, SharedResources._f343d_(FTConst._f3fd2_, language, false)); // info3
-        dki._f3a05_(FTConst._f3fd3_, SharedResources._f343d_(FTConst._f3fd3_, language, false)); // info4
-        dki._f3a05_(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, language, false)); // info5
-        dki._f3a05_(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, language, false)); // info6
+        dki._f3a05_(FTConst.DKIOther, SharedResources._f343d_(FTConst.DKIOther, language, false)); // info3
+        dki._f3a05_(FTConst.DKIUnit, SharedResources._f343d_(FTConst.DKIUnit, language, false)); // info4
+        dki._f3a05_(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, language, false)); // info5
+        dki._f3a05_(FTConst.DKIIdentCode2, SharedResources._f343d_(FTConst.DKIIdentCode2, language, false)); // info6
         // Reports a change only when the attributes differ from the clone taken before the update.
         // Setting the same names again therefore counts as unchanged.
         if(FTCompare.DKIEqual(dki2, dki) == false) { changed = true; }
@@ -349,23 +349,23 @@ public partial class FTCircuit
         // The callers check that the part number is a key before calling, so this indexer does not
         // miss.
         var drow = part_nr_mapping[dki.part_nr];
-        dki._f3a04_(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, language, false), drow.partno, ""); // supplier
+        dki._f3a04_(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, language, false), drow.partno, ""); // supplier
         if(!string.IsNullOrEmpty(dki.sym_name))
         {
-          dki._f3a04_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, language, false), dki.sym_name, ""); // number
+          dki._f3a04_(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, language, false), dki.sym_name, ""); // number
         }
-        else { dki._f3a06_(FTConst._f3fc8_); }
-        if(dki.GetAttribute(FTConst._f3ff0_) != null) { dki._f3a04_(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, language, false), NumberText.Price(drow._f49ae_, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
+        else { dki._f3a06_(FTConst.DKISymbolName); }
+        if(dki.GetAttribute(FTConst.DKIListPriceUnitEUR) != null) { dki._f3a04_(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, language, false), NumberText.Price(drow._f49ae_, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
         // When the flag is set and the component already has a value in the info5 attribute, that
         // value is used as type. Otherwise the type comes from the database row.
-        var inxtype = dki.GetAttributeValue(FTConst._f3fd4_); var type = drow.type; dki._f3a04_(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, language, false), SharedResources._f257b_ && !string.IsNullOrEmpty(inxtype) ? inxtype : type, ""); // type, INX priority for backup export
-        dki._f3a04_(FTConst._f3fd0_, SharedResources._f343d_(FTConst._f3fd0_, language, false), drow._f49bc_, ""); // info
+        var inxtype = dki.GetAttributeValue(FTConst.DKIIdentCode1); var type = drow.type; dki._f3a04_(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, language, false), SharedResources._f257b_ && !string.IsNullOrEmpty(inxtype) ? inxtype : type, ""); // type, INX priority for backup export
+        dki._f3a04_(FTConst.DKIPackagingUnit, SharedResources._f343d_(FTConst.DKIPackagingUnit, language, false), drow._f49bc_, ""); // info
         dki._f3a04_(FTConst._f3fd1_, SharedResources._f343d_(FTConst._f3fd1_, language, false), drow._f1f2a_, ""); // info2
-        dki._f3a04_(FTConst._f3fd2_, SharedResources._f343d_(FTConst._f3fd2_, language, false), drow._f1f2b_, ""); // info3
-        dki._f3a04_(FTConst._f3fd3_, SharedResources._f343d_(FTConst._f3fd3_, language, false), drow._f1f2d_, ""); // info4
+        dki._f3a04_(FTConst.DKIOther, SharedResources._f343d_(FTConst.DKIOther, language, false), drow._f1f2b_, ""); // info3
+        dki._f3a04_(FTConst.DKIUnit, SharedResources._f343d_(FTConst.DKIUnit, language, false), drow._f1f2d_, ""); // info4
         // keep info5+6 always
-        dki._f3a05_(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, language, false)); // info5
-        dki._f3a05_(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, language, false)); // info6
+        dki._f3a05_(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, language, false)); // info5
+        dki._f3a05_(FTConst.DKIIdentCode2, SharedResources._f343d_(FTConst.DKIIdentCode2, language, false)); // info6
         if(FTCompare.DKIEqual(dki2, dki) == false) { changed = true; }
       }
 

@@ -78,7 +78,7 @@ namespace GalriVia
                                 if (comp.attached_object is FTComponent)
                                 {
                                     FTComponent parent = (FTComponent)comp.attached_object;
-                                    if (key.EndsWith(FTConst._f3ff7_))
+                                    if (key.EndsWith(FTConst.DotObjectID))
                                     {
                                         FTCircuit owner;
                                         if (comp._f9de_ > 0 && prj != null && prj.FindComponent(comp._f9de_, out owner) != null && owner != null)
@@ -121,7 +121,7 @@ namespace GalriVia
                                 else if (comp.attached_object is FTConnector)
                                 {
                                     FTConnector connector = (FTConnector)comp.attached_object;
-                                    if (connector.component != null && key.EndsWith(FTConst._f3ff7_))
+                                    if (connector.component != null && key.EndsWith(FTConst.DotObjectID))
                                     {
                                         result[index] = connector.DesignationUnique;
                                         ids[index] = connector.ID;
@@ -131,7 +131,7 @@ namespace GalriVia
                                 else if (comp.attached_object is FTLine)
                                 {
                                     FTLine line = (FTLine)comp.attached_object;
-                                    if (key.EndsWith(FTConst._f3ff7_))
+                                    if (key.EndsWith(FTConst.DotObjectID))
                                     {
                                         if (line._f34d7_ != null && line._f34d7_._f39ce_)
                                         {
@@ -360,7 +360,7 @@ namespace GalriVia
                 if (part_nr_mapping != null && part_nr != null && part_nr_mapping.ContainsKey(part_nr))
                 {
                     DkiDbStruct dki = part_nr_mapping[part_nr];
-                    if (id == FTConst._f3fcb_)
+                    if (id == FTConst.DKIType)
                     {
                         return dki.type;
                     }
@@ -368,11 +368,11 @@ namespace GalriVia
                     {
                         return dki._f1f2a_;
                     }
-                    else if (id == FTConst._f3fd2_)
+                    else if (id == FTConst.DKIOther)
                     {
                         return dki._f1f2b_;
                     }
-                    else if (id == FTConst._f3fd3_)
+                    else if (id == FTConst.DKIUnit)
                     {
                         return dki._f1f2d_;
                     }
@@ -588,7 +588,7 @@ namespace GalriVia
                                                 string txt = id != null ? id : text;
                                                 if (txt != null)
                                                 {
-                                                    if (txt == FTConst._f3ff6_) // for title concatenation
+                                                    if (txt == FTConst.ObjectID) // for title concatenation
                                                     {
                                                         title_column = source_column;
                                                     }
@@ -619,9 +619,9 @@ namespace GalriVia
                             {
                                 string[] row = (string[])unique_rows[current_part_nr];
                                 {
-                                    if (column_indices.ContainsKey(FTConst._f3fe8_))
+                                    if (column_indices.ContainsKey(FTConst.ColumnHeaderNumberOfItems))
                                     {
-                                        int idx = column_indices[FTConst._f3fe8_];
+                                        int idx = column_indices[FTConst.ColumnHeaderNumberOfItems];
                                         if (idx >= 0 && idx < header_count)
                                         {
                                             // Quantity goes up by one for each merged component.
@@ -632,9 +632,9 @@ namespace GalriVia
                                     }
                                 }
                                 {
-                                    if (column_indices.ContainsKey(FTConst._f3ff6_))// combine titles by appending the title
+                                    if (column_indices.ContainsKey(FTConst.ObjectID))// combine titles by appending the title
                                     {                                        
-                                        int idx = column_indices[FTConst._f3ff6_];
+                                        int idx = column_indices[FTConst.ObjectID];
                                         if (idx >= 0 && idx < header_count)
                                         {
                                             if (title_column >= 0 && title_column < component.columns.Length)
@@ -663,11 +663,11 @@ namespace GalriVia
                                     }
                                 }
                             }
-                            else if(titlelocation_column_count > 0 || column_indices.ContainsKey(FTConst._f3fe5_))
+                            else if(titlelocation_column_count > 0 || column_indices.ContainsKey(FTConst.ColumnHeaderFindTarget))
                             {
-                                if (column_indices.ContainsKey(FTConst._f3fe8_))
+                                if (column_indices.ContainsKey(FTConst.ColumnHeaderNumberOfItems))
                                 {
-                                    int idx = column_indices[FTConst._f3fe8_];
+                                    int idx = column_indices[FTConst.ColumnHeaderNumberOfItems];
                                     if (idx >= 0 && idx < header_count)
                                     {
                                         // A new row starts with quantity 1.
@@ -679,9 +679,9 @@ namespace GalriVia
                                 // Only group_parts makes later rows merge into it.
                                 unique_rows[current_part_nr] = tmprow;
 
-                                if (column_indices.ContainsKey(FTConst._f3fef_))
+                                if (column_indices.ContainsKey(FTConst.ColumnHeaderItemPos))
                                 {
-                                    int idx = column_indices[FTConst._f3fef_];
+                                    int idx = column_indices[FTConst.ColumnHeaderItemPos];
                                     if (idx >= 0 && idx < header_count)
                                     {
                                         // The line number is the row's position in table once it
@@ -845,7 +845,7 @@ namespace GalriVia
                                 {
                                     List<FTCircuit> circuitlist;
                                     List<string> titles = comp.GraphProps.text_box.PartsListSettings._f2eb4_(ref_circ, prj, ref_circ._f2efc_(prj), out circuitlist);
-                                    titles.Remove(FTConst._f3fe5_);// remove full exclusion flag
+                                    titles.Remove(FTConst.ColumnHeaderFindTarget);// remove full exclusion flag
 
                                     Dictionary<string, bool> conflict_columns = new Dictionary<string, bool>();
                                     // The whole table is rebuilt when a cell conflict aborts
@@ -950,9 +950,9 @@ namespace GalriVia
                                                 // Line numbers are reassigned after sorting, because
                                                 // the numbers given during collection follow
                                                 // collection order.
-                                                if (column_indices.ContainsKey(FTConst._f3fef_))
+                                                if (column_indices.ContainsKey(FTConst.ColumnHeaderItemPos))
                                                 {
-                                                    int idx = column_indices[FTConst._f3fef_];
+                                                    int idx = column_indices[FTConst.ColumnHeaderItemPos];
                                                     if (idx >= 0)
                                                     {
                                                         int line_number = 1;

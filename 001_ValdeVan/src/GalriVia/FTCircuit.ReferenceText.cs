@@ -98,7 +98,7 @@ namespace GalriVia {
                                 // When this flag is set, the ID comes from an attribute instead of
                                 // the designation, and the terminal values are filled.
                                 if (comp._f35c2_) {
-                                    id = comp.GetAttributeValue(FTConst._f4005_);
+                                    id = comp.GetAttributeValue(FTConst.PotentialDesignation);
                                     comp._f35fe_(out tc, out to);
                                 }
                                 return FormatReferenceText(format, suppressPageInfo, id, componentCircuit.description, componentCircuit._f2e30_, str_arr[0], str_arr[1], tc, to);

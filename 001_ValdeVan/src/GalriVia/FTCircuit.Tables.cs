@@ -116,9 +116,9 @@ namespace GalriVia	{
                                                             int_comp_ident = linked_comp.designation;
                                                             if (linked_comp._f35c2_) {
                                                                 // When _f35c2_ is set, the identifier comes from the
-                                                                // _f4005_ attribute. A missing attribute value is
+                                                                // PotentialDesignation attribute. A missing attribute value is
                                                                 // turned into an empty string just below.
-                                                                int_comp_ident = linked_comp.GetAttributeValue(FTConst._f4005_);
+                                                                int_comp_ident = linked_comp.GetAttributeValue(FTConst.PotentialDesignation);
                                                             }
                                                             if (int_comp_ident == null) {
                                                                 int_comp_ident = "";
@@ -172,7 +172,7 @@ namespace GalriVia	{
                                                         else {
                                                             ext_comp_ident = linked_comp.designation;
                                                             if (linked_comp._f35c2_) {
-                                                                ext_comp_ident = linked_comp.GetAttributeValue(FTConst._f4005_);
+                                                                ext_comp_ident = linked_comp.GetAttributeValue(FTConst.PotentialDesignation);
                                                             }
                                                             if (ext_comp_ident == null) {
                                                                 ext_comp_ident = "";

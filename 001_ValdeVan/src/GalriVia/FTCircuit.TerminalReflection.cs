@@ -49,7 +49,7 @@ namespace GalriVia
 						else if (!string.IsNullOrEmpty(cmpnnt._f34d7_._f1d2b_))
 						{
 							// ako je zadana referenca i object id nije valjan, nadi ga u references po designaciji
-							Dictionary<long, string> refs = references.GetValue(cmpnnt._f34d7_._f1d2b_ + FTConst._f3ff7_);
+							Dictionary<long, string> refs = references.GetValue(cmpnnt._f34d7_._f1d2b_ + FTConst.DotObjectID);
 							if (refs != null && refs.Count > 0)
 							{
 								FTComponent source_cmp = null;
@@ -113,7 +113,7 @@ namespace GalriVia
 						else if (!string.IsNullOrEmpty(cmpt._f1d2c_))
 						{
 							// ako je zadana referenca i object id nije valjan, nadi ga u references po designaciji
-							Dictionary<long, string> refs = references.GetValue(cmpt._f1d2c_ + FTConst._f3ff7_);
+							Dictionary<long, string> refs = references.GetValue(cmpt._f1d2c_ + FTConst.DotObjectID);
 							if (refs != null && refs.Count > 0)
 							{
 								foreach (long ref_id in refs.Keys)
@@ -313,12 +313,12 @@ namespace GalriVia
 						cmpnnt._e165_._f39eb_ = final_parent_comp.DKI.GetDescription(translations);
 
 						// postavi atribut tb
-						string atr_val = cmpnnt.GetAttributeValue(FTConst._f3fff_);
+						string atr_val = cmpnnt.GetAttributeValue(FTConst.TerminalStripDesignation);
 						// The attribute is written only when it is missing or differs, so a pass
 						// that finds nothing new leaves changed false.
 						if (atr_val == null || atr_val != cmpnnt._e165_._f39ea_)
 						{
-							cmpnnt.SetAttribute(FTConst._f3fff_, cmpnnt._e165_._f39ea_, "");
+							cmpnnt.SetAttribute(FTConst.TerminalStripDesignation, cmpnnt._e165_._f39ea_, "");
 							cmpnnt.changed = changed = true;
 						}
 						// Only the first matching terminal within a strip is used. The outer loop
@@ -556,10 +556,10 @@ namespace GalriVia
 									cmprnt.Cable.Text = final_parent_comp.designation;
 
 								// postavi atribut tb
-								string atr_val = cmprnt.GetAttributeValue(FTConst._f4003_);
+								string atr_val = cmprnt.GetAttributeValue(FTConst.CableBundleDesignation);
 								if (atr_val == null || atr_val != cmprnt.Cable.Text)
 								{
-									cmprnt.SetAttribute(FTConst._f4003_, cmprnt.Cable.Text, "");
+									cmprnt.SetAttribute(FTConst.CableBundleDesignation, cmprnt.Cable.Text, "");
 									cmprnt.changed = changed = true;
 								}
 
@@ -631,7 +631,7 @@ namespace GalriVia
 			Dictionary<string, bool> used_attributes = new Dictionary<string, bool>();
 			// The attribute set from the strip designation is pre-marked as used, so the cleanup
 			// below never deletes it.
-			used_attributes.Add(FTConst._f4003_, true);
+			used_attributes.Add(FTConst.CableBundleDesignation, true);
 			if (sourceComp != null)
 			{
 				foreach (FTComponent.ComponentAttribute attr in sourceComp.AllAttributes)
@@ -798,7 +798,7 @@ namespace GalriVia
 			{
 
 				FTComponent junction = line_src_target_con.component;
-				string potentialName = junction._f3519_(FTConst._f4007_);
+				string potentialName = junction._f3519_(FTConst.PotentialTarget);
 				if (!string.IsNullOrEmpty(potentialName))
 				{
 					if (pot_comps.ContainsKey(potentialName))

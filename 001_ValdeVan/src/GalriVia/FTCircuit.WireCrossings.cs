@@ -263,7 +263,7 @@ namespace GalriVia
             {
                 foreach (AutoAttributeDisplay at in FindCircuitAutoAttributeDisplay(prj))
                 {
-                    if (at._f2e_ == FTConst._f3ff6_ &&
+                    if (at._f2e_ == FTConst.ObjectID &&
                         at._f2dd4_ == false)
                     {
                         frame = at._f2dd3_;
@@ -673,7 +673,7 @@ namespace GalriVia
                                                 {
                                                     ct.GraphProps.rotation = 90.0;
                                                 }
-                                                ct.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { ln.designation + "." + FTConst._f3ff6_ },
+                                                ct.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { ln.designation + "." + FTConst.ObjectID },
                                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0.0, System.Drawing.Color.Black,
                                                     align, FTComponent.ComponentGraphics._f3624_.Center,
                                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);

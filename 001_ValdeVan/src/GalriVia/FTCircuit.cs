@@ -24,7 +24,7 @@ namespace GalriVia {
         public bool _f2daa_ { get { return password != null && password == SharedResources._f33c1_; } }
         public bool _f2daf_;
         public bool _f2db0_;
-        public bool _f2db1_ { get { return _f2ecc_ == FTConst._f3ff8_; } }
+        public bool _f2db1_ { get { return _f2ecc_ == FTConst.VirtualObjects; } }
         public bool _f2db2_;
 
         public bool _f2db4_;
@@ -172,9 +172,9 @@ namespace GalriVia {
                         // other text on a component as an attribute link. Texts with more than one
                         // line fall through and are not matched here.
                         if (comp.ClassType == FTObject.ObjectType.Text && !comp._f3997_ && comp.attached_object != null && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length == 1 && !string.IsNullOrEmpty(comp.GraphProps.text_box._f3681_[0])) {
-                            bool is_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ff6_);
-                            bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4003_);
-                            bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f4005_);
+                            bool is_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID);
+                            bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.CableBundleDesignation);
+                            bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.PotentialDesignation);
                             if (is_designation | is_other_designation) {
                                 return HasTypes(type, FTCircuit._f2dca_.ComponentDesignations);
                             }
@@ -407,7 +407,7 @@ namespace GalriVia {
         public bool CreateDesignationLabel(FTComponent comp, FTProject prj) {
             try {
                 foreach (var property in FindCircuitAutoAttributeDisplay(prj)) {
-                    if (property._f2e_ == FTConst._f3ff6_ && !property._f2dd4_) {
+                    if (property._f2e_ == FTConst.ObjectID && !property._f2dd4_) {
                         // The remove-existing-text argument is true for anything that is not a
                         // plain Component, or when GetTypeAttribute returns an attribute.
                         bool attrib_comp = comp.ClassType != FTObject.ObjectType.Component || comp.GetTypeAttribute() != null;
@@ -428,7 +428,7 @@ namespace GalriVia {
                 FTComponent.ComponentAttribute attrib = own_attribute ? attrib_comp._f34ec_(name) : attrib_comp.DKI?._f3a08_(name);
                 // A missing attribute still goes ahead when the name is the designation constant,
                 // because a null attribute stands for the designation label.
-                if (attrib != null || name == FTConst._f3ff6_) {
+                if (attrib != null || name == FTConst.ObjectID) {
                     return ShowAttributeLabel(comp, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, pos, attrib_comp);
                 }
             } catch {
@@ -438,7 +438,7 @@ namespace GalriVia {
         public FTComponent ShowAttributeLabel(FTLine line, string name, bool own_attribute, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style) {
             try {
                 FTComponent.ComponentAttribute attrib = own_attribute ? line._f34ec_(name) : line.DKI?._f3a08_(name);
-                if (attrib != null || name == FTConst._f3ff6_) {
+                if (attrib != null || name == FTConst.ObjectID) {
                     return ShowAttributeLabel(line, attrib, show, show_only_if_not_hidden, remove_existing_text, keep_text_pos, suppress_questionmark, frame_style, DesignationPos.N, null);
                 }
             } catch {
@@ -451,7 +451,7 @@ namespace GalriVia {
         /// </summary>
         public FTComponent ShowAttributeLabel(FTObject obj, FTComponent.ComponentAttribute attrib, bool show, bool show_only_if_not_hidden, bool remove_existing_text, bool keep_text_pos, bool suppress_questionmark, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame_style, DesignationPos pos, FTComponent attrib_comp = null) {
             try {
-                string attrib_name = attrib != null ? attrib.name : FTConst._f3ff6_;
+                string attrib_name = attrib != null ? attrib.name : FTConst.ObjectID;
                 string descr = "";
                 FTComponent attrib_symbol = null;
                 if (attrib == null) {
@@ -566,7 +566,7 @@ namespace GalriVia {
                             anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
                             if (o_comp.ClassType == FTObject.ObjectType.Cable) {
                                 UpdateCableDesignationLabel(o_comp, text_comp);
-                            } else if (attrib_name == FTConst._f3ff6_) {
+                            } else if (attrib_name == FTConst.ObjectID) {
                                 string designation_text = "?";
                                 text_comp.GraphProps.origin = o_comp._f353c_(_f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, basic_unit);
                                 // The label's origin is shifted 10 by 5 drawing units from the
@@ -623,9 +623,9 @@ namespace GalriVia {
                     // keeps its settings and gets new anchors only.
                     if (text_comp.GraphProps.text_box == null) {
                         if (attrib != null) {
-                            if (attrib.name == FTConst._f4005_) {
+                            if (attrib.name == FTConst.PotentialDesignation) {
                                 txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_;
-                            } else if (attrib.name == FTConst._f3fff_) {
+                            } else if (attrib.name == FTConst.TerminalStripDesignation) {
                                 txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_;
                             } else {
                                 txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_;
@@ -669,7 +669,7 @@ namespace GalriVia {
         public FTComponent UpdateCableDesignationLabel(FTComponent cable_symbol, FTComponent old_text_comp = null) {
             try {
                 FTCircuit circuit_0 = this;
-                FTComponent.ComponentAttribute cable_attrib = cable_symbol._f34ec_(FTConst._f4003_);
+                FTComponent.ComponentAttribute cable_attrib = cable_symbol._f34ec_(FTConst.CableBundleDesignation);
                 FTComponent.ComponentGraphics._f3623_ anchor_x = FTComponent.ComponentGraphics._f3623_.Center;
                 FTComponent.ComponentGraphics._f3624_ anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
                 FTComponent text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, cable_symbol._f397e_, false);
@@ -677,8 +677,8 @@ namespace GalriVia {
                 text_comp.GraphProps.origin = cable_symbol._f353c_(circuit_0._f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, circuit_0.basic_unit);
                 text_comp.GraphProps.extent.Width = 10d;
                 text_comp.GraphProps.extent.Height = 10d;
-                // The text is the cable designation plus the _f4004_ suffix.
-                string[] text_lines = new string[1] { cable_symbol.designation + FTConst._f4004_ };
+                // The text is the cable designation plus the DotCableBundleDesignation suffix.
+                string[] text_lines = new string[1] { cable_symbol.designation + FTConst.DotCableBundleDesignation };
                 if (text_comp.GraphProps.text_box == null) {
                     text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     text_comp.GraphProps.layer = circuit_0.DrawingLayers._f2e4b_ ? cable_symbol.GraphProps.layer : circuit_0.DrawingLayers._f2e4a_;
@@ -688,7 +688,7 @@ namespace GalriVia {
                 }
                 // A cable with no cable attribute throws here and the method returns null.
                 text_comp.GraphProps.text_box._f3259_ = new long[1] { cable_attrib.ID };
-                cable_symbol._f34ed_(FTConst._f4003_, text_comp);
+                cable_symbol._f34ed_(FTConst.CableBundleDesignation, text_comp);
                 cable_symbol.GraphProps.SaveStateBeforeMove();
                 text_comp.GraphProps.SaveStateBeforeMove();
                 cable_symbol.GraphProps._f3616_ = 0.0;

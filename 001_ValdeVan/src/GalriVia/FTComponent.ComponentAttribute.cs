@@ -56,7 +56,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return this.name != null && this.comment != null && this.name.StartsWith(FTConst._f3fbb_) && this.comment.StartsWith(FTConst._f3fbc_);
+                    return this.name != null && this.comment != null && this.name.StartsWith(FTConst.NameValueSeparator) && this.comment.StartsWith(FTConst.ParamMarker);
                 }
             }
             /// <summary>
@@ -66,7 +66,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return this.name != null && this.comment != null && this.comment.StartsWith(FTConst._f3fe0_);
+                    return this.name != null && this.comment != null && this.comment.StartsWith(FTConst.UriPrefixUpper);
                 }
             }
             /// <summary>

@@ -938,9 +938,9 @@ namespace GalriVia
 				get
 				{
 					// True if either of the two special attribute ids is present.
-					if(FindAttribute(FTConst._f3fd4_) == null)
+					if(FindAttribute(FTConst.DKIIdentCode1) == null)
 					{
-						return FindAttribute(FTConst._f3fd5_) != null;
+						return FindAttribute(FTConst.DKIIdentCode2) != null;
 					}
 					return true;
 				}

@@ -896,16 +896,16 @@ namespace GalriVia
                 // to be set.
                 if (this.ClassType == ObjectType.Cable)
                 {
-                    return this.GetUserAttribute(FTConst._f4003_);
+                    return this.GetUserAttribute(FTConst.CableBundleDesignation);
                 }
                 else if (this.ClassType == ObjectType._e165_)
                 {
-                    return this.GetUserAttribute(FTConst._f3fff_);
+                    return this.GetUserAttribute(FTConst.TerminalStripDesignation);
                 }
                 else if (this.ClassType == ObjectType._e164_
                     && this._f35c2_)
                 {
-                    return this.GetUserAttribute(FTConst._f4005_);
+                    return this.GetUserAttribute(FTConst.PotentialDesignation);
                 }
             }
             catch { }

@@ -639,21 +639,21 @@ namespace GalriVia
                 component.DKI._f1c96_ = dbs._f3a00_;
                 component.DKI.part_nr = dbs.partno;
 
-                component.DKI.SetAttribute(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, lang, false), dbs.partno, "");
+                component.DKI.SetAttribute(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, lang, false), dbs.partno, "");
                 if (!string.IsNullOrEmpty(dbs.partno))
                 {
-                    component._f3516_(FTConst._f3fc9_);
+                    component._f3516_(FTConst.DKIPartNumber);
                 }
 
                 // The entry is written only when the collection holds exactly one value. Zero or
                 // several values leave the attribute untouched.
                 if (dbs._f1733_ != null && dbs._f1733_.Count == 1)
                 {
-                    component.DKI.SetAttribute(FTConst._f3fca_, SharedResources._f343d_(FTConst._f3fca_, lang, false), dbs._f1733_[0].ToString(), "");
+                    component.DKI.SetAttribute(FTConst.DKICustomPartNumber, SharedResources._f343d_(FTConst.DKICustomPartNumber, lang, false), dbs._f1733_[0].ToString(), "");
                 }
                 if (dbs.sym != null && dbs.sym.Length > 0)
                 {
-                    component.DKI.SetAttribute(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, lang, false), dbs.sym, "");
+                    component.DKI.SetAttribute(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, lang, false), dbs.sym, "");
                 }
 
                 if (!dbs._f1f26_)
@@ -662,41 +662,41 @@ namespace GalriVia
                 }
                 if (!string.IsNullOrEmpty(dbs.ident1))
                 {
-                    component.DKI.SetAttribute(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, lang, false), dbs.ident1, "");
+                    component.DKI.SetAttribute(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, lang, false), dbs.ident1, "");
                 }
                 if (!string.IsNullOrEmpty(dbs.ident2))
                 {
-                    component.DKI.SetAttribute(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, lang, false), dbs.ident2, "");
+                    component.DKI.SetAttribute(FTConst.DKIIdentCode2, SharedResources._f343d_(FTConst.DKIIdentCode2, lang, false), dbs.ident2, "");
                 }
                 if (relative_part_no_entries)
                 {
-                    component.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+                    component.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
                 }
 
                 // Under the global flag, with no database value and a non-empty ident1, ident1
                 // takes the place of the type.
-                component.DKI.SetAttribute(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, lang, false), (SharedResources._f257b_ && string.IsNullOrEmpty(dbs._f3a00_) && !string.IsNullOrEmpty(dbs.ident1) ? dbs.ident1 : dbs.type), "");
+                component.DKI.SetAttribute(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, lang, false), (SharedResources._f257b_ && string.IsNullOrEmpty(dbs._f3a00_) && !string.IsNullOrEmpty(dbs.ident1) ? dbs.ident1 : dbs.type), "");
                 if (!string.IsNullOrEmpty(dbs.type))
                 {
-                    component._f3516_(FTConst._f3fcb_);
+                    component._f3516_(FTConst.DKIType);
                 }
-                component.DKI.SetAttribute(FTConst._f3fd0_, SharedResources._f343d_(FTConst._f3fd0_, lang, false), dbs._f49bc_, "");
+                component.DKI.SetAttribute(FTConst.DKIPackagingUnit, SharedResources._f343d_(FTConst.DKIPackagingUnit, lang, false), dbs._f49bc_, "");
                 component.DKI.SetAttribute(FTConst._f3fd1_, SharedResources._f343d_(FTConst._f3fd1_, lang, false), dbs._f1f2a_, "");
                 if (!string.IsNullOrEmpty(dbs._f1f2a_))
                 {
                     component._f3516_(FTConst._f3fd1_);
                 }
-                component.DKI.SetAttribute(FTConst._f3fd2_, SharedResources._f343d_(FTConst._f3fd2_, lang, false), dbs._f1f2b_, "");
-                component.DKI.SetAttribute(FTConst._f3fd3_, SharedResources._f343d_(FTConst._f3fd3_, lang, false), dbs._f1f2d_, "");
+                component.DKI.SetAttribute(FTConst.DKIOther, SharedResources._f343d_(FTConst.DKIOther, lang, false), dbs._f1f2b_, "");
+                component.DKI.SetAttribute(FTConst.DKIUnit, SharedResources._f343d_(FTConst.DKIUnit, lang, false), dbs._f1f2d_, "");
 
                 if (dbs._f1918_ != null && dbs._f1918_.Length > 0)
                 {
-                    component.DKI.SetAttribute(FTConst._f3fd6_, SharedResources._f343d_(FTConst._f3fd6_, lang, false), dbs._f1918_, "");
+                    component.DKI.SetAttribute(FTConst.DKIxStroke, SharedResources._f343d_(FTConst.DKIxStroke, lang, false), dbs._f1918_, "");
                 }
 
                 if (component.DKI._f1c96_ == null)
                 {
-                    component.SetAttribute(FTConst._f3fc6_, "Zallevia", "");
+                    component.SetAttribute(FTConst.DKISupplier, "Zallevia", "");
                 }
 
                 if (dbs._f1f2e_ != null && dbs._f1f2e_.Count > 0)
@@ -714,15 +714,15 @@ namespace GalriVia
                                 if (!FTConst.IsApplicationUri(ffFields[0]))
                                 {
                                     component.SetAttribute(ffFields[0], ffFields[1], "", 
-                                        (component.DKI._f1c96_ != null && ffFields[0] != FTConst._f3fc6_ && ffFields[0] != FTConst._f3fce_));
+                                        (component.DKI._f1c96_ != null && ffFields[0] != FTConst.DKISupplier && ffFields[0] != FTConst.DKIDescription));
                                 }
-                                else if (ffFields[0].StartsWith(FTConst._f3fdf_))
+                                else if (ffFields[0].StartsWith(FTConst.UriPrefix))
                                 {
-                                    component.SetAttribute(ffFields[0].Substring(FTConst._f3fdf_.Length), ffFields[1], FTConst._f3fe0_, true);
+                                    component.SetAttribute(ffFields[0].Substring(FTConst.UriPrefix.Length), ffFields[1], FTConst.UriPrefixUpper, true);
                                 }
                                 else
                                 {
-                                    component.SetAttribute(ffFields[0], ffFields[1], FTConst._f3fe0_, true);
+                                    component.SetAttribute(ffFields[0], ffFields[1], FTConst.UriPrefixUpper, true);
                                 }
                             }
                             catch { }
@@ -876,7 +876,7 @@ namespace GalriVia
                             {
                                 return child;
                             }
-                            else if (child._f9de_ == ID && child.GraphProps.text_box._f3681_ != null && child.GraphProps.text_box._f3681_.Length > 0 && child.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ff6_))
+                            else if (child._f9de_ == ID && child.GraphProps.text_box._f3681_ != null && child.GraphProps.text_box._f3681_.Length > 0 && child.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID))
                             {
                                 return child;
                             }

@@ -394,7 +394,7 @@ namespace GalriVia
             {
                 if (get_target)
                 {
-                    if (GraphProps.text_box.lines[0] == "Target" || GraphProps.text_box.lines[0].EndsWith(FTConst._f4007_) || GraphProps.text_box.lines[0].EndsWith(FTConst._f4008_))
+                    if (GraphProps.text_box.lines[0] == "Target" || GraphProps.text_box.lines[0].EndsWith(FTConst.PotentialTarget) || GraphProps.text_box.lines[0].EndsWith(FTConst.DotPotentialTarget))
                     {
                         return this;
                     }
@@ -1010,7 +1010,7 @@ namespace GalriVia
                 }
                 if (_f35c2_)
                 {
-                    return GetAttributeValue(FTConst._f4005_) == null ? "" : GetAttributeValue(FTConst._f4005_);
+                    return GetAttributeValue(FTConst.PotentialDesignation) == null ? "" : GetAttributeValue(FTConst.PotentialDesignation);
                 }
                 // Uses the outermost move-packed ancestor, or this component if it has none.
                 FTComponent comp = GetParentMostComponentSpecial();

@@ -490,10 +490,10 @@ namespace GalriVia
 					con.component.designation = newDesignation;
 					con.component._f34d7_._f39ce_ = false;
 
-					lines[0] = con.component.designation + FTConst._f3ff7_;
+					lines[0] = con.component.designation + FTConst.DotObjectID;
 				}
 				else
-					lines[0] = con.component.designation + "." + con.designation + FTConst._f3ff7_;
+					lines[0] = con.component.designation + "." + con.designation + FTConst.DotObjectID;
 
 				if (existingText != null)
 				{
@@ -646,7 +646,7 @@ namespace GalriVia
 				text.GraphProps.state = this.GraphProps.state;
 				text.GraphProps._f3617_ = showText;
 
-				string[] str = new string[] { designation + "." + con.designation + FTConst._f3ff7_ };
+				string[] str = new string[] { designation + "." + con.designation + FTConst.DotObjectID };
 				text.GraphProps.text_box = new ComponentGraphics.FTTextBox(str,
 					ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 
@@ -701,7 +701,7 @@ namespace GalriVia
 					{
 						// If the circuit defines an automatic display for this attribute, that
 						// display is used instead of a plain text box.
-						if (display._f2e_ == FTConst._f3ff6_ && !display._f2dd4_)
+						if (display._f2e_ == FTConst.ObjectID && !display._f2dd4_)
 						{
 							autoText = circ.ShowAttributeLabel(insert_comp, display._f2e_, display._f2dd4_, true, true, false, true, false, frameStyle, display.pos, insert_comp);
 
@@ -725,7 +725,7 @@ namespace GalriVia
 				text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? insert_comp.GraphProps.layer : circ.DrawingLayers._f2e4a_;
 
 				string[] lines = new string[1];
-				lines[0] = this.designation + "." + FTConst._f3ff6_;
+				lines[0] = this.designation + "." + FTConst.ObjectID;
 				text.GraphProps.text_box = new ComponentGraphics.FTTextBox(lines,
 					ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0f, Color.Black, x_align, y_align, ComponentGraphics.FTTextBox.TextType._e191_);
 

@@ -721,10 +721,10 @@ namespace GalriVia
                     {
                         // Pots with the same non-empty value of this attribute are treated as
                         // linked even without a wire, so they get the same style.
-                        string text = _f3519_(FTConst._f4007_);
+                        string text = _f3519_(FTConst.PotentialTarget);
                         if (!string.IsNullOrEmpty(text))
                             foreach (FTComponent fTComponent in all_pots)
-                                if (fTComponent != this && text == fTComponent._f3519_(FTConst._f4007_))
+                                if (fTComponent != this && text == fTComponent._f3519_(FTConst.PotentialTarget))
                                 {
                                     bool flag2 = false;
                                     if (GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.INTL || GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.INTR)
@@ -757,8 +757,8 @@ namespace GalriVia
             try
             {
                 // Attribute copying is skipped when both components match in the attribute with id
-                // FTConst._f3fc8_. The designation settings below are still compared.
-                if (!FTCompare.FTComponentEqual(fTComponent, src_comp, FTConst._f3fc8_))
+                // FTConst.DKISymbolName. The designation settings below are still compared.
+                if (!FTCompare.FTComponentEqual(fTComponent, src_comp, FTConst.DKISymbolName))
                 {
                     result = true;
                     if (src_comp.DKI != null)
@@ -780,13 +780,13 @@ namespace GalriVia
                                 }
                                 else
                                 {
-                                    // Merge by id. The attribute with id FTConst._f3fc8_ is never
+                                    // Merge by id. The attribute with id FTConst.DKISymbolName is never
                                     // overwritten here and never removed below.
                                     HashSet<string> hashSet = new HashSet<string>();
                                     foreach (FTComponent.ComponentAttribute attribute in src_comp.DKI._f3a03_)
                                     {
                                         hashSet.Add(attribute.id);
-                                        if (attribute.id != FTConst._f3fc8_)
+                                        if (attribute.id != FTConst.DKISymbolName)
                                         {
                                             fTComponent.DKI.SetAttribute(attribute.id, attribute.name, attribute.value, attribute.comment);
                                         }
@@ -804,7 +804,7 @@ namespace GalriVia
                                         }
                                         foreach (string text in list)
                                         {
-                                            if (!hashSet.Contains(text) && text != FTConst._f3fc8_)
+                                            if (!hashSet.Contains(text) && text != FTConst.DKISymbolName)
                                             {
                                                 fTComponent.DKI._f3a06_(text);
                                             }

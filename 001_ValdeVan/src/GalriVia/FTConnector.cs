@@ -188,7 +188,7 @@ namespace GalriVia
         ftComponent1.GraphProps.layer = term.GraphProps.layer;
         ftComponent1.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[1]
         {
-          term.designation + FTConst._f3ff7_
+          term.designation + FTConst.DotObjectID
         }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0.0, Color.Black, fHorPosStyle, fVerPosStyle, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
         int frameStyle = term._f3586_(circ.GetDesignationFormat(prj)) ? 2 : 0;
         ftComponent1.GraphProps.text_box._f2dd3_ = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle) frameStyle;

@@ -4,122 +4,17 @@ namespace GalriVia
     // use and by declaration order (the Topic* constants take no number).
     public static partial class FTConst
     {
-        public static string _f3fb7_ { get { return UpdateDateKey; } }
         public static string _f3fb8_ { get { return UpdateDateAttribute; } }
-        public static char _f3fb9_ { get { return ConcatChar; } }
-        public static string _f3fba_ { get { return ConcatString; } }
-        public static string _f3fbb_ { get { return NameValueSeparator; } }
-        public static string _f3fbc_ { get { return ParamMarker; } }
-        public static string _f3fbd_ { get { return ParamUnit; } }
-        public static string _f3fbe_ { get { return ParamName; } }
-        public static string _f3fbf_ { get { return ParamVariable; } }
-        public static string _f3fc0_ { get { return KeyNone; } }
-        public static string _f3fc1_ { get { return KeyControl; } }
-        public static string _f3fc2_ { get { return KeyShift; } }
-        public static string _f3fc3_ { get { return Words; } }
-        public static string _f3fc4_ { get { return TextID; } }
-        public static string _f3fc5_ { get { return PosNo; } }
-        public static string _f3fc6_ { get { return DKISupplier; } }
-        public static string _f3fc7_ { get { return Products; } }
-        public static string _f3fc8_ { get { return DKISymbolName; } }
-        public static string _f3fc9_ { get { return DKIPartNumber; } }
-        public static string _f3fca_ { get { return DKICustomPartNumber; } }
-        public static string _f3fcb_ { get { return DKIType; } }
-        public static string _f3fcc_ { get { return DKIProductName; } }
-        public static string _f3fcd_ { get { return DKIRemark; } }
-        public static string _f3fce_ { get { return DKIDescription; } }
-        public static string _f3fcf_ { get { return LabelNumberOfWires; } }
-        public static string _f3fd0_ { get { return DKIPackagingUnit; } }
         public static string _f3fd1_ { get { return DKIArticleDesignation; } }
-        public static string _f3fd2_ { get { return DKIOther; } }
-        public static string _f3fd3_ { get { return DKIUnit; } }
-        public static string _f3fd4_ { get { return DKIIdentCode1; } }
-        public static string _f3fd5_ { get { return DKIIdentCode2; } }
-        public static string _f3fd6_ { get { return DKIxStroke; } }
-        public static string _f3fd7_ { get { return DKIWebDocuments; } }
-        public static string _f3fd8_ { get { return DKIWebDataSheet; } }
-        public static string _f3fd9_ { get { return DKIWebAccessories; } }
-        public static string _f3fda_ { get { return DKIWebCAD; } }
-        public static string _f3fdb_ { get { return DKIWebPartImagePhoto; } }
-        public static string _f3fdc_ { get { return DKIWebPartImageSymbol; } }
-        public static string _f3fdd_ { get { return DKIWebPartImageLineDraw; } }
-        public static string _f3fde_ { get { return DKIWebSpareParts; } }
-        public static string _f3fdf_ { get { return UriPrefix; } }
-        public static string _f3fe0_ { get { return UriPrefixUpper; } }
-        public static string _f3fe1_ { get { return SvgAnimation; } }
-        public static string _f3fe2_ { get { return Blockly; } }
-        public static string _f3fe3_ { get { return BlocklyWorkspace; } }
-        public static string _f3fe5_ { get { return ColumnHeaderFindTarget; } }
-        public static string _f3fe6_ { get { return TitleLocation; } }
-        public static string _f3fe7_ { get { return TabConnectionLabels; } }
-        public static string _f3fe8_ { get { return ColumnHeaderNumberOfItems; } }
-        public static string _f3fe9_ { get { return ColumnHeaderLineSourceComponent; } }
-        public static string _f3fea_ { get { return ColumnHeaderLineSourceConnector; } }
-        public static string _f3feb_ { get { return ColumnHeaderLineTargetComponent; } }
-        public static string _f3fec_ { get { return ColumnHeaderLineTargetConnector; } }
-        public static string _f3fed_ { get { return TargetIDFrom; } }
-        public static string _f3fee_ { get { return TargetIDTo; } }
-        public static string _f3fef_ { get { return ColumnHeaderItemPos; } }
-        public static string _f3ff0_ { get { return DKIListPriceUnitEUR; } }
-        public static string _f3ff1_ { get { return DKICableType; } }
-        public static string _f3ff2_ { get { return DKICableCrossSection; } }
-        public static string _f3ff3_ { get { return DKICableLength; } }
-        public static string _f3ff4_ { get { return DKITubeCrossSection; } }
-        public static string _f3ff5_ { get { return DKITubeLength; } }
-        public static string _f3ff6_ { get { return ObjectID; } }
-        public static string _f3ff7_ { get { return DotObjectID; } }
-        public static string _f3ff8_ { get { return VirtualObjects; } }
         /// <summary>The description of pages for internal use, which the project window hides.</summary>
         public static string HiddenCircuitDescription { get { return VirtualObjects; } }
-        public static string _f3ff9_ { get { return RefLocation; } }
-        public static string _f3ffa_ { get { return DotRefLocation; } }
-        public static string _f3ffb_ { get { return RefDescription; } }
-        public static string _f3ffc_ { get { return DotRefDescription; } }
-        public static string _f3ffd_ { get { return TerminalDesignation; } }
-        public static string _f3ffe_ { get { return DotTerminalDesignation; } }
-        public static string _f3fff_ { get { return TerminalStripDesignation; } }
-        public static string _f4000_ { get { return DotTerminalStripDesignation; } }
-        public static string _f4001_ { get { return TerminalLevel; } }
-        public static string _f4002_ { get { return DotTerminalLevel; } }
-        public static string _f4003_ { get { return CableBundleDesignation; } }
-        public static string _f4004_ { get { return DotCableBundleDesignation; } }
-        public static string _f4005_ { get { return PotentialDesignation; } }
-        public static string _f4006_ { get { return DotPotentialDesignation; } }
-        public static string _f4007_ { get { return PotentialTarget; } }
-        public static string _f4008_ { get { return DotPotentialTarget; } }
-        public static string _f4009_ { get { return _ObjectsToBePlaced; } }
-        public static string _f400a_ { get { return DefaultDesignationFormat; } }
-        public static string _f400b_ { get { return DesignationFormat; } }
-        public static string _f400c_ { get { return ProjectDesignationFormat; } }
-        public static bool _f400d_ { get { return DesignationFlagA; } }
-        public static bool _f400e_ { get { return DesignationFlagB; } }
-        public static bool _f400f_ { get { return DesignationFlagC; } }
-        public static bool _f4010_ { get { return DesignationFlagD; } }
-        public static string _f4011_ { get { return PageDesignationFormat; } }
-        public static bool _f4012_ { get { return PageDesignationFlag; } }
         // The defaults the cross-reference format editors reset to.
-        public static string DefaultReferenceFormat { get { return _f4011_; } }
-        public static string DefaultFormatDesignation { get { return _f4011_; } }
-        public static bool DefaultSuppressInherited { get { return _f4012_; } }
-        public static bool DefaultSuppressInheritedData { get { return _f4012_; } }
+        public static string DefaultReferenceFormat { get { return PageDesignationFormat; } }
+        public static string DefaultFormatDesignation { get { return PageDesignationFormat; } }
+        public static bool DefaultSuppressInherited { get { return PageDesignationFlag; } }
+        public static bool DefaultSuppressInheritedData { get { return PageDesignationFlag; } }
         public static string _f4013_ { get { return StateChangeover; } }
-        public static string _f4014_ { get { return StateReady; } }
         public static string _f4015_ { get { return StateReadyDefault; } }
-        public static string _f4025_ { get { return PlaceholderPageNumber; } }
-        public static string _f4026_ { get { return PlaceholderPageDescription; } }
-        public static string _f4027_ { get { return PlaceholderPageCircuit; } }
-        public static string _f4028_ { get { return PlaceholderPageLocation; } }
-        public static string _f4029_ { get { return PlaceholderPageInstallation; } }
-        public static string _f402a_ { get { return PlaceholderPageFileDateTime; } }
-        public static string _f402b_ { get { return PlaceholderPageFileName; } }
-        public static string _f402c_ { get { return PlaceholderPageFullFilePath; } }
-        public static string _f402d_ { get { return PlaceholderProjectFullFilePath; } }
-        public static string _f402e_ { get { return PlaceholderPageFileDate; } }
-        public static string _f402f_ { get { return PlaceholderPageFileTime; } }
-        public static string _f4030_ { get { return PlaceholderTotalPages; } }
-        public static string _f4031_ { get { return PlaceholderParentDescription; } }
-        public static string _f4032_ { get { return PlaceholderProjectDescription; } }
-        public static string _f4033_ { get { return PlaceholderUserName; } }
         public static string IDColumnName { get { return TextID; } }
 
         // The web-link attribute names under the names ExportLinks uses.
@@ -207,7 +102,7 @@ namespace GalriVia
 
         // The parameter display attributes of the component properties dialog: name prefix and
         // the flags kept in the attribute's comment.
-        public static string UserAttribParamDisplayStringPrefix { get { return _f3fbb_; } }
+        public static string UserAttribParamDisplayStringPrefix { get { return NameValueSeparator; } }
         public static string DisplayValue { get { return ParamMarker; } }
         public static string DisplayUnit { get { return ParamUnit; } }
         public static string DisplayDescription { get { return ParamName; } }

@@ -171,8 +171,8 @@ namespace GalriVia
                     string str_c1 = _f34d7_ != null && c1._f34d7_._f39ce_ ? c1._f34e5_(_f34d7_._f3257_, displayed_circ_1, circ, prj, out dummy) : c1.designation,
                     str_c2 = _f34d7_ != null && c2._f34d7_._f39ce_ ? c2._f34e5_(_f34d7_._f3257_, displayed_circ_2, circ, prj, out dummy) : c2.designation,
                     str_con = con.designation, str_connection = connection.designation;
-                    if (c1._f35c2_) str_c1 = c1.GetAttributeValue(FTConst._f4005_);
-                    if (c2._f35c2_) str_c2 = c2.GetAttributeValue(FTConst._f4005_);
+                    if (c1._f35c2_) str_c1 = c1.GetAttributeValue(FTConst.PotentialDesignation);
+                    if (c2._f35c2_) str_c2 = c2.GetAttributeValue(FTConst.PotentialDesignation);
 
                     String str0 = _f34d3_, str1 = _f34d4_, str2 = _f34d5_, str3 = _f34d6_;
                     if (GraphProps._f351f_ || (Wire != null && Wire._f28fd_))
@@ -328,7 +328,7 @@ namespace GalriVia
 
             try
             {
-                if (_f34ef_ != null && _f34ef_.GraphProps.visible) set_attr_props(FTConst._f3ff6_, _f34ef_.GraphProps);
+                if (_f34ef_ != null && _f34ef_.GraphProps.visible) set_attr_props(FTConst.ObjectID, _f34ef_.GraphProps);
                 foreach (FTComponent.ComponentAttribute a in AllAttributes)
                     if (a._f3970_ != null && a._f3970_.GraphProps.visible)
                         set_attr_props(a._f3971_.ToString() + (a.id != null ? a.id : a.name), a._f3970_.GraphProps);
@@ -588,23 +588,23 @@ namespace GalriVia
             FTLine line = this;
             line.DKI._f1c96_ = dbs._f3a00_;
             line.DKI.part_nr = dbs.partno;
-            line.DKI.SetAttribute(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, lang, false), dbs.partno, "");
-            if (!String.IsNullOrEmpty(dbs.partno)) line._f3516_(FTConst._f3fc9_);
+            line.DKI.SetAttribute(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, lang, false), dbs.partno, "");
+            if (!String.IsNullOrEmpty(dbs.partno)) line._f3516_(FTConst.DKIPartNumber);
             // A catalogue entry's single value is stored only when there is exactly one.
             if (dbs._f1733_ != null && dbs._f1733_.Count == 1)
-                line.DKI.SetAttribute(FTConst._f3fca_, SharedResources._f343d_(FTConst._f3fca_, lang, false), dbs._f1733_[0].ToString(), "");
+                line.DKI.SetAttribute(FTConst.DKICustomPartNumber, SharedResources._f343d_(FTConst.DKICustomPartNumber, lang, false), dbs._f1733_[0].ToString(), "");
             if (!dbs._f1f26_)
                 line.DKI.SetAttribute("~DKIAmountOfItems", SharedResources._f343d_("~DKIAmountOfItems", lang, false), dbs.count.ToString(), "");
-            if (dbs.ident1 != null && dbs.ident1.Length > 0) line.DKI.SetAttribute(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, lang, false), dbs.ident1, "");
-            if (_f22fe_) line.DKI.SetAttribute(FTConst._f3ff0_, SharedResources._f343d_(FTConst._f3ff0_, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
-            line.DKI.SetAttribute(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, lang, false), dbs.type, "");
-            if (!String.IsNullOrEmpty(dbs.type)) line._f3516_(FTConst._f3fcb_);
+            if (dbs.ident1 != null && dbs.ident1.Length > 0) line.DKI.SetAttribute(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, lang, false), dbs.ident1, "");
+            if (_f22fe_) line.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+            line.DKI.SetAttribute(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, lang, false), dbs.type, "");
+            if (!String.IsNullOrEmpty(dbs.type)) line._f3516_(FTConst.DKIType);
 
             line.DKI.SetAttribute(FTConst._f3fd1_, SharedResources._f343d_(FTConst._f3fd1_, lang, false), dbs._f1f2a_, "");
             if (!String.IsNullOrEmpty(dbs._f1f2a_)) line._f3516_(FTConst._f3fd1_);
-            line.DKI.SetAttribute(FTConst._f3fd2_, SharedResources._f343d_(FTConst._f3fd2_, lang, false), dbs._f1f2b_, "");
+            line.DKI.SetAttribute(FTConst.DKIOther, SharedResources._f343d_(FTConst.DKIOther, lang, false), dbs._f1f2b_, "");
 
-            if (line.DKI._f1c96_ == null) line.SetAttribute(FTConst._f3fc6_, "Zallevia", "");
+            if (line.DKI._f1c96_ == null) line.SetAttribute(FTConst.DKISupplier, "Zallevia", "");
 
 
             if (dbs._f1f2e_ != null && dbs._f1f2e_.Count > 0)
@@ -615,11 +615,11 @@ namespace GalriVia
                             // Keys that pass IsApplicationUri are stored as marked attributes, with their
                             // prefix removed if they have one.
                             if (!FTConst.IsApplicationUri(a[0]))
-                                line.SetAttribute(a[0], a[1], "", a[0] != FTConst._f3fc6_ && a[0] != FTConst._f3fce_ &&
-                                    a[0] != FTConst._f3ff2_ && a[0] != FTConst._f3ff3_ && a[0] != FTConst._f3ff1_ && a[0] != FTConst._f3ff4_ && a[0] != FTConst._f3ff5_);
-                            else if (a[0].StartsWith(FTConst._f3fdf_))
-                                line.SetAttribute(a[0].Substring(FTConst._f3fdf_.Length), a[1], FTConst._f3fe0_, true);
-                            else line.SetAttribute(a[0], a[1], FTConst._f3fe0_, true);
+                                line.SetAttribute(a[0], a[1], "", a[0] != FTConst.DKISupplier && a[0] != FTConst.DKIDescription &&
+                                    a[0] != FTConst.DKICableCrossSection && a[0] != FTConst.DKICableLength && a[0] != FTConst.DKICableType && a[0] != FTConst.DKITubeCrossSection && a[0] != FTConst.DKITubeLength);
+                            else if (a[0].StartsWith(FTConst.UriPrefix))
+                                line.SetAttribute(a[0].Substring(FTConst.UriPrefix.Length), a[1], FTConst.UriPrefixUpper, true);
+                            else line.SetAttribute(a[0], a[1], FTConst.UriPrefixUpper, true);
                         }
                         catch { }
         }
@@ -807,7 +807,7 @@ namespace GalriVia
                     comp.GraphProps.extent.Width = 10;
                     comp.GraphProps.extent.Height = 10; //text height
                     comp.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? GraphProps.layer : circ.DrawingLayers._f2e4a_;
-                    comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { designation + "." + FTConst._f3ff6_ },
+                    comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { designation + "." + FTConst.ObjectID },
                         FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     comp.GraphProps.text_box._f2dd3_ = text_frame_style;

@@ -128,7 +128,7 @@ namespace GalriVia
         /// <summary>
         /// Delimiter character of linked texts; it applies only while _f4381_ is set.
         /// </summary>
-        public char _f4380_ = FTConst._f3fb9_;
+        public char _f4380_ = FTConst.ConcatChar;
 
         public int _fed3_ = 1;
         public int _fed5_ = 1;
@@ -2048,12 +2048,12 @@ namespace GalriVia
                         System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> comps_by_attribute = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>>();
                         foreach (FTCircuit circ in _f4377_) {
                             foreach (FTComponent comp in circ.Components) {
-                                // Components sharing the same comment of FTConst._f4007_ are
+                                // Components sharing the same comment of FTConst.PotentialTarget are
                                 // grouped. If any member of a group has a known page, that page is
                                 // flagged. Components with _f35c2_ set are also added to the
                                 // changed map.
                                 if (comp._f35c2_) {
-                                    string ID = comp._f3519_(FTConst._f4007_);
+                                    string ID = comp._f3519_(FTConst.PotentialTarget);
                                     if (!string.IsNullOrEmpty(ID)) {
                                         if (!comps_by_attribute.ContainsKey(ID)) {
                                             comps_by_attribute.Add(ID, new System.Collections.Generic.List<long>(1));
@@ -2793,7 +2793,7 @@ namespace GalriVia
                     if (create) {
                         lock (_f3739_) {
                             FTCircuit glob_circ = new FTCircuit((FTKB)null);
-                            glob_circ.description = FTConst._f3ff8_;
+                            glob_circ.description = FTConst.VirtualObjects;
                             glob_circ.file_name = "0_" + glob_circ.description + ".circ";
                             glob_circ._f2e30_ = "";
                             glob_circ._f1294_ = null;

@@ -205,7 +205,7 @@ namespace GalriVia
 
         public string _f22f9_;
 
-        public bool _f2585_ = FTConst._f4012_;
+        public bool _f2585_ = FTConst.PageDesignationFlag;
 
         public DesignationFormat _f2dce_ = new DesignationFormat();
 
@@ -1080,15 +1080,15 @@ namespace GalriVia
                             valueIN = Regex.Replace(match.Value, "\\[(?<pre>[^\\[\\]]*?)%IN%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueIN + "${post}");
                         }
                     }
-                    string keyIN = prefix + FTConst._f4029_;
+                    string keyIN = prefix + FTConst.PlaceholderPageInstallation;
                     references.Add(keyIN, new FTObject.ReferenceItem(circ.ID, valueIN));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4029_, new FTObject.ReferenceItem(circ.ID, valueIN));
+                        references.Add(FTConst.PlaceholderPageInstallation, new FTObject.ReferenceItem(circ.ID, valueIN));
                     }
                     if (_f35_)
                     {
-                        AddPredefinedVariable(circTree, circ.ID, FTConst._f4029_, valueIN);
+                        AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageInstallation, valueIN);
                     }
                     string valueCT = circ._f2f00_(prj) ?? "";
                     if (circ._f2f02_(prj))
@@ -1101,15 +1101,15 @@ namespace GalriVia
                             valueCT = Regex.Replace(match2.Value, "\\[(?<pre>[^\\[\\]]*?)%CT%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueCT + "${post}");
                         }
                     }
-                    string keyCT = prefix + FTConst._f4027_;
+                    string keyCT = prefix + FTConst.PlaceholderPageCircuit;
                     references.Add(keyCT, new FTObject.ReferenceItem(circ.ID, valueCT));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4027_, new FTObject.ReferenceItem(circ.ID, valueCT));
+                        references.Add(FTConst.PlaceholderPageCircuit, new FTObject.ReferenceItem(circ.ID, valueCT));
                     }
                     if (_f35_)
                     {
-                        AddPredefinedVariable(circTree, circ.ID, FTConst._f4027_, valueCT);
+                        AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageCircuit, valueCT);
                     }
                     string valueLC = circ._f2f01_(prj) ?? "";
                     if (circ._f2f02_(prj))
@@ -1122,15 +1122,15 @@ namespace GalriVia
                             valueLC = Regex.Replace(match3.Value, "\\[(?<pre>[^\\[\\]]*?)%LC%(?<post>[^\\[\\]]*?)\\]", "${pre}" + valueLC + "${post}");
                         }
                     }
-                    string keyLC = prefix + FTConst._f4028_;
+                    string keyLC = prefix + FTConst.PlaceholderPageLocation;
                     references.Add(keyLC, new FTObject.ReferenceItem(circ.ID, valueLC));
                     if (includes_ref_circ && inProject)
                     {
-                        references.Add(FTConst._f4028_, new FTObject.ReferenceItem(circ.ID, valueLC));
+                        references.Add(FTConst.PlaceholderPageLocation, new FTObject.ReferenceItem(circ.ID, valueLC));
                     }
                     if (_f35_)
                     {
-                        AddPredefinedVariable(circTree, circ.ID, FTConst._f4028_, valueLC);
+                        AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageLocation, valueLC);
                     }
                 }
                 catch
@@ -1147,46 +1147,46 @@ namespace GalriVia
                         {
                             pageId = pageId + "-" + (circ._fc94_ + 1).ToString();
                         }
-                        string pageIdKey = prefix + FTConst._f4025_;
+                        string pageIdKey = prefix + FTConst.PlaceholderPageNumber;
                         references.Add(pageIdKey, new FTObject.ReferenceItem(circ.ID, pageId));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4025_, new FTObject.ReferenceItem(circ.ID, pageId));
+                            references.Add(FTConst.PlaceholderPageNumber, new FTObject.ReferenceItem(circ.ID, pageId));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f4025_, pageId);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageNumber, pageId);
                         }
                     }
                     if (!string.IsNullOrEmpty(circ.description))
                     {
-                        string descriptionKey = prefix + FTConst._f4026_;
+                        string descriptionKey = prefix + FTConst.PlaceholderPageDescription;
                         references.Add(descriptionKey, new FTObject.ReferenceItem(circ.ID, circ.description));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4026_, new FTObject.ReferenceItem(circ.ID, circ.description));
+                            references.Add(FTConst.PlaceholderPageDescription, new FTObject.ReferenceItem(circ.ID, circ.description));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f4026_, circ.description);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageDescription, circ.description);
                         }
                     }
                     if (!string.IsNullOrEmpty(Environment.UserName))
                     {
-                        string userKey = prefix + FTConst._f4033_;
+                        string userKey = prefix + FTConst.PlaceholderUserName;
                         references.Add(userKey, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f4033_, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
+                            references.Add(FTConst.PlaceholderUserName, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f4033_, Environment.UserName);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderUserName, Environment.UserName);
                         }
                     }
                     if (!string.IsNullOrEmpty(circ.file_name))
                     {
-                        string fileNameKey = prefix + FTConst._f402b_;
+                        string fileNameKey = prefix + FTConst.PlaceholderPageFileName;
                         try
                         {
                             // The file variable holds the name without extension. If Path throws
@@ -1201,15 +1201,15 @@ namespace GalriVia
                         {
                             try
                             {
-                                references.Add(FTConst._f402b_, new FTObject.ReferenceItem(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
+                                references.Add(FTConst.PlaceholderPageFileName, new FTObject.ReferenceItem(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
                                 if (_f35_)
                                 {
-                                    AddPredefinedVariable(circTree, circ.ID, FTConst._f402b_, Path.GetFileNameWithoutExtension(circ.file_name));
+                                    AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileName, Path.GetFileNameWithoutExtension(circ.file_name));
                                 }
                             }
                             catch
                             {
-                                references.Add(FTConst._f402b_, new FTObject.ReferenceItem(circ.ID, circ.file_name));
+                                references.Add(FTConst.PlaceholderPageFileName, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             }
                         }
                     }
@@ -1217,15 +1217,15 @@ namespace GalriVia
                     {
                         try
                         {
-                            string filePathKey = prefix + FTConst._f402c_;
+                            string filePathKey = prefix + FTConst.PlaceholderPageFullFilePath;
                             references.Add(filePathKey, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             if (includes_ref_circ && inProject)
                             {
-                                references.Add(FTConst._f402c_, new FTObject.ReferenceItem(circ.ID, circ.file_name));
+                                references.Add(FTConst.PlaceholderPageFullFilePath, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             }
                             if (_f35_)
                             {
-                                AddPredefinedVariable(circTree, circ.ID, FTConst._f402c_, circ.file_name);
+                                AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFullFilePath, circ.file_name);
                             }
                         }
                         catch
@@ -1238,11 +1238,11 @@ namespace GalriVia
                     {
                         try
                         {
-                            string projectKey = prefix + FTConst._f402d_;
+                            string projectKey = prefix + FTConst.PlaceholderProjectFullFilePath;
                             references.Add(projectKey, new FTObject.ReferenceItem(circ.ID, prj.file_name));
                             if (includes_ref_circ && inProject)
                             {
-                                references.Add(FTConst._f402d_, new FTObject.ReferenceItem(circ.ID, prj.file_name));
+                                references.Add(FTConst.PlaceholderProjectFullFilePath, new FTObject.ReferenceItem(circ.ID, prj.file_name));
                             }
                         }
                         catch
@@ -1251,8 +1251,8 @@ namespace GalriVia
                         try
                         {
                             FTTreeNode node = prj._f4377_.FindFolderAndIndex(circ);
-                            string variable = FTConst._f4031_;
-                            // The first level uses FTConst._f4031_. Each level after that adds one
+                            string variable = FTConst.PlaceholderParentDescription;
+                            // The first level uses FTConst.PlaceholderParentDescription. Each level after that adds one
                             // more "Parent", so the second folder up is "%ParentParentDescription"
                             // and the third is "%ParentParentParentDescription". Folders with an
                             // empty _f3023_ are skipped, but they still advance the depth.
@@ -1283,7 +1283,7 @@ namespace GalriVia
                         }
                         try
                         {
-                            string rootKey = prefix + FTConst._f4032_;
+                            string rootKey = prefix + FTConst.PlaceholderProjectDescription;
                             if (!string.IsNullOrEmpty(prj._f4377_._f3023_))
                             {
                                 references.Add(rootKey, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
@@ -1291,7 +1291,7 @@ namespace GalriVia
                                 // inProject.
                                 if (includes_ref_circ)
                                 {
-                                    references.Add(FTConst._f4032_, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
+                                    references.Add(FTConst.PlaceholderProjectDescription, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
                                 }
                             }
                         }
@@ -1328,11 +1328,11 @@ namespace GalriVia
                     {
                         pageTotalText = prj.print_collection.Count.ToString();
                     }
-                    string pageTotalKey = prefix + FTConst._f4030_;
+                    string pageTotalKey = prefix + FTConst.PlaceholderTotalPages;
                     references.Add(pageTotalKey, new FTObject.ReferenceItem(circ.ID, pageTotalText));
                     if (includes_ref_circ)
                     {
-                        references.Add(FTConst._f4030_, new FTObject.ReferenceItem(circ.ID, pageTotalText));
+                        references.Add(FTConst.PlaceholderTotalPages, new FTObject.ReferenceItem(circ.ID, pageTotalText));
                     }
                 }
                 catch
@@ -1360,37 +1360,37 @@ namespace GalriVia
                         SharedResources._f3474_("GetLastWriteTime start " + dateSource);
                         DateTime lastWriteTime = File.GetLastWriteTime(dateSource);
                         string value = lastWriteTime.ToString();
-                        string dateKey = prefix + FTConst._f402a_;
+                        string dateKey = prefix + FTConst.PlaceholderPageFileDateTime;
                         references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402a_, new FTObject.ReferenceItem(circ.ID, value));
+                            references.Add(FTConst.PlaceholderPageFileDateTime, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f402a_, value);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileDateTime, value);
                         }
                         value = lastWriteTime.ToShortDateString();
-                        dateKey = prefix + FTConst._f402e_;
+                        dateKey = prefix + FTConst.PlaceholderPageFileDate;
                         references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402e_, new FTObject.ReferenceItem(circ.ID, value));
+                            references.Add(FTConst.PlaceholderPageFileDate, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f402e_, value);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileDate, value);
                         }
                         value = lastWriteTime.ToShortTimeString();
-                        dateKey = prefix + FTConst._f402f_;
+                        dateKey = prefix + FTConst.PlaceholderPageFileTime;
                         references.Add(dateKey, new FTObject.ReferenceItem(circ.ID, value));
                         if (includes_ref_circ && inProject)
                         {
-                            references.Add(FTConst._f402f_, new FTObject.ReferenceItem(circ.ID, value));
+                            references.Add(FTConst.PlaceholderPageFileTime, new FTObject.ReferenceItem(circ.ID, value));
                         }
                         if (_f35_)
                         {
-                            AddPredefinedVariable(circTree, circ.ID, FTConst._f402f_, value);
+                            AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileTime, value);
                         }
                         SharedResources._f3474_("GetLastWriteTime end");
                     }
@@ -1506,7 +1506,7 @@ namespace GalriVia
                     FTProject.ReferenceTree compTree;
                     // Only components without _f35c2_ are recorded in componentTrees, so only they
                     // can be regrouped by the hierarchical view below. Components with _f35c2_
-                    // take their caption from the _f4005_ attribute and fall back to the
+                    // take their caption from the PotentialDesignation attribute and fall back to the
                     // designation.
                     if (!component._f35c2_)
                     {
@@ -1515,7 +1515,7 @@ namespace GalriVia
                     }
                     else
                     {
-                        string caption = component.GetAttributeValue(FTConst._f4005_);
+                        string caption = component.GetAttributeValue(FTConst.PotentialDesignation);
                         if (string.IsNullOrEmpty(caption))
                         {
                             caption = component.designation;
@@ -1533,10 +1533,10 @@ namespace GalriVia
                         added = true;
                         if (_f35_)
                         {
-                            FTComponent.ComponentAttribute designationAttribute = new FTComponent.ComponentAttribute(FTConst._f3ff6_, SharedResources.TransProg(FTConst._f3ff6_), component.designation, "");
+                            FTComponent.ComponentAttribute designationAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), component.designation, "");
                             designationAttribute.ID = component.ID;
                             compTree.Attributes.Add(designationAttribute);
-                            string designationVar = component.designation + FTConst._f3ff7_;
+                            string designationVar = component.designation + FTConst.DotObjectID;
                             string designationKey = prefix + designationVar;
                             references.Add(designationKey, new FTObject.ReferenceItem(component.ID, component.designation));
                             // Unqualified keys are added for the reference page, and also for any
@@ -1555,7 +1555,7 @@ namespace GalriVia
                             // below is always added.
                             if (!string.IsNullOrEmpty(location) || isSpecialPage)
                             {
-                                string placeVar = component.designation + FTConst._f3ffa_;
+                                string placeVar = component.designation + FTConst.DotRefLocation;
                                 string placeKey = prefix + placeVar;
                                 references.Add(placeKey, new FTObject.ReferenceItem(component.ID, location));
                                 if (includes_ref_circ || component._f34d7_._f39ce_)
@@ -1563,7 +1563,7 @@ namespace GalriVia
                                     references.Add(placeVar, new FTObject.ReferenceItem(component.ID, location));
                                 }
                             }
-                            string positionVar = component.designation + FTConst._f3ffc_;
+                            string positionVar = component.designation + FTConst.DotRefDescription;
                             string positionKey = prefix + positionVar;
                             references.Add(positionKey, new FTObject.ReferenceItem(component.ID, location));
                             if (includes_ref_circ || component._f34d7_._f39ce_)
@@ -1628,10 +1628,10 @@ namespace GalriVia
                             compTree._f438b_.Add(connectorTree);
                             if (_f35_)
                             {
-                                FTComponent.ComponentAttribute connectorAttribute = new FTComponent.ComponentAttribute(FTConst._f3ff6_, SharedResources.TransProg(FTConst._f3ff6_), connector.designation, "");
+                                FTComponent.ComponentAttribute connectorAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), connector.designation, "");
                                 connectorAttribute.ID = connector.ID;
                                 connectorTree.Attributes.Add(connectorAttribute);
-                                string connectorVar = component.designation + "." + connector.designation + "." + FTConst._f3ff6_;
+                                string connectorVar = component.designation + "." + connector.designation + "." + FTConst.ObjectID;
                                 string connectorKey = prefix + connectorVar;
                                 references.Add(connectorKey, new FTObject.ReferenceItem(connector.ID, connector.designation));
                                 if (includes_ref_circ || component._f34d7_._f39ce_)
@@ -1698,10 +1698,10 @@ namespace GalriVia
                             circTree._f438b_.Add(lineTree);
                             if (_f35_)
                             {
-                                FTComponent.ComponentAttribute lineAttribute = new FTComponent.ComponentAttribute(FTConst._f3ff6_, SharedResources.TransProg(FTConst._f3ff6_), line.designation, "");
+                                FTComponent.ComponentAttribute lineAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), line.designation, "");
                                 lineAttribute.ID = line.ID;
                                 lineTree.Attributes.Add(lineAttribute);
-                                string lineVar = line.designation + "." + FTConst._f3ff6_;
+                                string lineVar = line.designation + "." + FTConst.ObjectID;
                                 string lineKey = prefix + lineVar;
                                 references.Add(lineKey, new FTObject.ReferenceItem(line.ID, line.designation));
                                 if (includes_ref_circ || lineComponent._f34d7_._f39ce_)
@@ -2638,7 +2638,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Groups components by their _f4007_ value. Empty values are skipped, and a component
+        /// Groups components by their PotentialTarget value. Empty values are skipped, and a component
         /// appears at most once per group.
         /// </summary>
         public Dictionary<string, List<FTComponent>> GetPotentialComps()
@@ -2658,7 +2658,7 @@ namespace GalriVia
                                 {
                                     continue;
                                 }
-                                string text = component._f3519_(FTConst._f4007_);
+                                string text = component._f3519_(FTConst.PotentialTarget);
                                 if (!string.IsNullOrEmpty(text))
                                 {
                                     List<FTComponent> list = null;

@@ -336,7 +336,7 @@ namespace GalriVia
                 {
                     // This step relinks text components whose owner was just placed. The text is
                     // renamed to "designation.attribute" and linked by ID, either to the owner
-                    // itself (the FTConst._f3ff6_ suffix) or to the first user attribute whose
+                    // itself (the FTConst.ObjectID suffix) or to the first user attribute whose
                     // name matches the text's suffix.
                     if (component.attached_object != null && component.attached_object is FTComponent && component.ClassType == FTObject.ObjectType.Text && placed.Contains((FTComponent)component.attached_object))
                     {
@@ -345,9 +345,9 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        if (component.GraphProps.text_box._f3681_[0].EndsWith("." + FTConst._f3ff6_))
+                        if (component.GraphProps.text_box._f3681_[0].EndsWith("." + FTConst.ObjectID))
                         {
-                            component.GraphProps.text_box._f3681_[0] = owner.designation + "." + FTConst._f3ff6_;
+                            component.GraphProps.text_box._f3681_[0] = owner.designation + "." + FTConst.ObjectID;
                             component.GraphProps.text_box._f3259_ = new long[1]
                             {
                                 owner.ID
@@ -1380,9 +1380,9 @@ namespace GalriVia
                     text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(textLines, "Arial", label.height, FontStyle.Regular, 0.0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     text.GraphProps.text_box._f2dd3_ = label._f2dd3_;
                     circuit.Components.Add(text);
-                    // A label whose attribute ends with FTConst._f3ff6_ becomes the owner's
+                    // A label whose attribute ends with FTConst.ObjectID becomes the owner's
                     // designation text; others are attached under the attribute name.
-                    if (label.attrib.EndsWith(FTConst._f3ff6_))
+                    if (label.attrib.EndsWith(FTConst.ObjectID))
                     {
                         text.attached_object = owner;
                         owner._f34ef_ = text;
@@ -1665,7 +1665,7 @@ namespace GalriVia
                         FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Top;
                         text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(textLines, "Arial", label.height, FontStyle.Regular, 0.0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         circuit.Components.Add(text);
-                        if (label.attrib.EndsWith(FTConst._f3ff6_))
+                        if (label.attrib.EndsWith(FTConst.ObjectID))
                         {
                             text.attached_object = owner;
                             line._f34ef_ = text;

@@ -125,10 +125,10 @@ namespace GalriVia
 		public string electric;
 		public string general;
 		public bool inherit = true;
-		public bool fluidicFlag = FTConst._f400d_;
-		public bool electricFlag = FTConst._f400e_;
-		public bool generalFlag = FTConst._f400f_;
-		public bool freeFlag = FTConst._f4010_;
+		public bool fluidicFlag = FTConst.DesignationFlagA;
+		public bool electricFlag = FTConst.DesignationFlagB;
+		public bool generalFlag = FTConst.DesignationFlagC;
+		public bool freeFlag = FTConst.DesignationFlagD;
 
 		public bool numberByCircuit;
 

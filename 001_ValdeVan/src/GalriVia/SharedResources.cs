@@ -788,8 +788,8 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// The file is read as an XML DataSet. The table named FTConst._f3fc3_ must have a key
-        /// column named FTConst._f3fc4_, and every other column is one language whose column name
+        /// The file is read as an XML DataSet. The table named FTConst.Words must have a key
+        /// column named FTConst.TextID, and every other column is one language whose column name
         /// is the language code.
         /// </summary>
         private static Dictionary<string, LanguageTable> LoadTranslationTableFile(string file_name)
@@ -813,16 +813,16 @@ namespace GalriVia
                         using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(file_name, settings))
                             ds.ReadXml(reader, System.Data.XmlReadMode.Auto);
                     }
-                    System.Data.DataTable table = ds.Tables[FTConst._f3fc3_];
+                    System.Data.DataTable table = ds.Tables[FTConst.Words];
                     tables = new Dictionary<string, LanguageTable>(table.Columns.Count - 1);
-                    if (table != null && table.Columns.Contains(FTConst._f3fc4_))
+                    if (table != null && table.Columns.Contains(FTConst.TextID))
                     {
                         int key_column = -1;
                         int[] lang_columns = new int[table.Columns.Count - 1];
                         int n = 0;
                         foreach (System.Data.DataColumn col in table.Columns)
                         {
-                            if (col.ColumnName == FTConst._f3fc4_)
+                            if (col.ColumnName == FTConst.TextID)
                                 key_column = col.Ordinal;
                             else
                             {
@@ -1004,8 +1004,8 @@ namespace GalriVia
                     }
 
                     AdoDb.LanguageDef key_entry = default(AdoDb.LanguageDef);
-                    key_entry._f2d67_ = key_entry.ident = FTConst._f3fc4_;
-                    key_entry._f2d68_ = TransProg(FTConst._f3fc4_);
+                    key_entry._f2d67_ = key_entry.ident = FTConst.TextID;
+                    key_entry._f2d68_ = TransProg(FTConst.TextID);
                     list.Add(key_entry);
 
                     foreach (string lang in langs)
@@ -1493,15 +1493,15 @@ namespace GalriVia
         public static string _f1ab2_ = "";
 
         public static string app_data_path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-        public static string _f22f5_ = FTConst._f400b_;
-        public static string _f22f6_ = FTConst._f400a_;
-        public static string _f22f7_ = FTConst._f400c_;
-        public static string _f22f9_ = FTConst._f4011_;
-        public static bool _f2585_ = FTConst._f4012_;
-        public static bool _f404_ = FTConst._f400d_;
-        public static bool _f405_ = FTConst._f400e_;
-        public static bool _f235a_ = FTConst._f400f_;
-        public static bool _f235b_ = FTConst._f4010_;
+        public static string _f22f5_ = FTConst.DesignationFormat;
+        public static string _f22f6_ = FTConst.DefaultDesignationFormat;
+        public static string _f22f7_ = FTConst.ProjectDesignationFormat;
+        public static string _f22f9_ = FTConst.PageDesignationFormat;
+        public static bool _f2585_ = FTConst.PageDesignationFlag;
+        public static bool _f404_ = FTConst.DesignationFlagA;
+        public static bool _f405_ = FTConst.DesignationFlagB;
+        public static bool _f235a_ = FTConst.DesignationFlagC;
+        public static bool _f235b_ = FTConst.DesignationFlagD;
         public static bool _f25d4_ = false;
         public static FTCircuit.DrawingLayerSet _f2584_ = new FTCircuit.DrawingLayerSet();
         public static string _f3400_ = "ENUS";
@@ -2464,7 +2464,7 @@ namespace GalriVia
 
         /// <summary>
         /// The most recent text goes first, and the buffer keeps at most 64 entries. Texts starting
-        /// with "~" or FTConst._f3fbb_, empty texts and duplicates are not added.
+        /// with "~" or FTConst.NameValueSeparator, empty texts and duplicates are not added.
         /// </summary>
         private static void AddToBuffer(List<string> buffer, string str)
         {
@@ -2477,7 +2477,7 @@ namespace GalriVia
                 if (string.IsNullOrEmpty(str))
                     return;
 
-                if (str != null && !str.StartsWith("~") && !str.StartsWith(FTConst._f3fbb_) && !string.IsNullOrEmpty(str) && !buffer.Contains(str))
+                if (str != null && !str.StartsWith("~") && !str.StartsWith(FTConst.NameValueSeparator) && !string.IsNullOrEmpty(str) && !buffer.Contains(str))
                     buffer.Insert(0, str);
                 // Only one insert can happen per call, so removing the single 65th entry is enough
                 // to keep the cap.
@@ -2499,7 +2499,7 @@ namespace GalriVia
                 // one value list.
                 attrib = attrib.Trim().ToLower();
                 val = val.Trim();
-                if (string.IsNullOrEmpty(attrib) || string.IsNullOrEmpty(val) || attrib.StartsWith(FTConst._f3fbb_) || string.IsNullOrEmpty(attrib) || val.StartsWith("~") || val.StartsWith(FTConst._f3fbb_))
+                if (string.IsNullOrEmpty(attrib) || string.IsNullOrEmpty(val) || attrib.StartsWith(FTConst.NameValueSeparator) || string.IsNullOrEmpty(attrib) || val.StartsWith("~") || val.StartsWith(FTConst.NameValueSeparator))
                     return;
                 List<string> values;
                 if (buffer.TryGetValue(attrib, out values))
@@ -2576,21 +2576,21 @@ namespace GalriVia
         }
 
         public static List<PlaceholderInfo> Placeholders = new List<PlaceholderInfo>{
-                new PlaceholderInfo(FTConst._f4025_, "~PageNumber"),
-                new PlaceholderInfo(FTConst._f4026_, "~DKIDescription"),
-                new PlaceholderInfo(FTConst._f4029_, "~TitleInstallation"),
-                new PlaceholderInfo(FTConst._f4027_, "~TitleCircuit"),
-                new PlaceholderInfo(FTConst._f4028_, "~TitleLocation"),
-                new PlaceholderInfo(FTConst._f402b_, "~LabelFileName"),
-                new PlaceholderInfo(FTConst._f402c_, "~FullFilePath"),
-                new PlaceholderInfo(FTConst._f402d_, "~FullProjectPath"),
-                new PlaceholderInfo(FTConst._f402a_, "~FileDateAndTime"),
-                new PlaceholderInfo(FTConst._f402e_, "~FileDate"),
-                new PlaceholderInfo(FTConst._f402f_, "~FileTime"),
-                new PlaceholderInfo(FTConst._f4030_, "~TotalPages"),
-                new PlaceholderInfo(FTConst._f4032_, "~ProjectDescription"),
-                new PlaceholderInfo(FTConst._f4031_, "~ParentDescription"),
-                new PlaceholderInfo(FTConst._f4033_, "~LabelUserName")
+                new PlaceholderInfo(FTConst.PlaceholderPageNumber, "~PageNumber"),
+                new PlaceholderInfo(FTConst.PlaceholderPageDescription, "~DKIDescription"),
+                new PlaceholderInfo(FTConst.PlaceholderPageInstallation, "~TitleInstallation"),
+                new PlaceholderInfo(FTConst.PlaceholderPageCircuit, "~TitleCircuit"),
+                new PlaceholderInfo(FTConst.PlaceholderPageLocation, "~TitleLocation"),
+                new PlaceholderInfo(FTConst.PlaceholderPageFileName, "~LabelFileName"),
+                new PlaceholderInfo(FTConst.PlaceholderPageFullFilePath, "~FullFilePath"),
+                new PlaceholderInfo(FTConst.PlaceholderProjectFullFilePath, "~FullProjectPath"),
+                new PlaceholderInfo(FTConst.PlaceholderPageFileDateTime, "~FileDateAndTime"),
+                new PlaceholderInfo(FTConst.PlaceholderPageFileDate, "~FileDate"),
+                new PlaceholderInfo(FTConst.PlaceholderPageFileTime, "~FileTime"),
+                new PlaceholderInfo(FTConst.PlaceholderTotalPages, "~TotalPages"),
+                new PlaceholderInfo(FTConst.PlaceholderProjectDescription, "~ProjectDescription"),
+                new PlaceholderInfo(FTConst.PlaceholderParentDescription, "~ParentDescription"),
+                new PlaceholderInfo(FTConst.PlaceholderUserName, "~LabelUserName")
             };
 
         public static bool _f346d_ {

@@ -708,11 +708,11 @@ namespace GalriVia
                                                 {
                                                 return null;
                                                 }
-                                            if (r.GetAttribute(FTConst._f3fb7_) != null)
+                                            if (r.GetAttribute(FTConst.UpdateDateKey) != null)
                                                 {
                                                 // GetAttribute is called twice, so the attribute
                                                 // lookup is repeated on the same node.
-                                                return r.GetAttribute(FTConst._f3fb7_);
+                                                return r.GetAttribute(FTConst.UpdateDateKey);
                                                 }
                                             }
                                         }

@@ -87,7 +87,7 @@ namespace GalriVia
 			string ftsim_ip = null;
 			bool cables_visible = true;
 			bool symbol_voltages_visible = false;
-			bool ftsim_compute = FTConst._f4012_;
+			bool ftsim_compute = FTConst.PageDesignationFlag;
 			double plot_scale_factor = 1.0;
 
 			FTUnitLength plot_unit_length = FTUnitLength.Unit_mm;
@@ -314,7 +314,7 @@ namespace GalriVia
 											else if (input.Name == TagCrossReference)
 											{
 												ftsim_ip = ReadStringAttribute(TagFormatString, null);
-												ftsim_compute = ReadBoolAttribute(TagSuppressInherited, FTConst._f4012_);
+												ftsim_compute = ReadBoolAttribute(TagSuppressInherited, FTConst.PageDesignationFlag);
 											}
 											else if (input.Name == TagPageDivision)
 											{
@@ -1389,7 +1389,7 @@ namespace GalriVia
 			{
 				// This binds text displays to the component they belong to. The text shows either
 				// "designation.attribute", where the attribute id is preferred over its name, or
-				// the designation with the _f3ff7_ suffix.
+				// the designation with the DotObjectID suffix.
 				foreach(ComponentTextDisplay ctd in components_text_displays)
 				{
 					FTComponent tdc = _f4a09_(components_by_xml_id, ctd._f492b_);
@@ -1422,7 +1422,7 @@ namespace GalriVia
 
 							try
 							{
-								tdc.GraphProps.text_box._f3681_ = new string[] { ctd.comp.designation + FTConst._f3ff7_ };
+								tdc.GraphProps.text_box._f3681_ = new string[] { ctd.comp.designation + FTConst.DotObjectID };
 								tdc.GraphProps.text_box._f3259_ = new long[] { ctd.comp.ID };
 							}
 							catch
@@ -1451,7 +1451,7 @@ namespace GalriVia
 						{
 							// The connector text reference is "component.connector" plus the
 							// suffix.
-							tdc.GraphProps.text_box._f3681_ = new string[] { ctd.con.component.designation + "." + ctd.con.designation + FTConst._f3ff7_ };
+							tdc.GraphProps.text_box._f3681_ = new string[] { ctd.con.component.designation + "." + ctd.con.designation + FTConst.DotObjectID };
 							tdc.GraphProps.text_box._f3259_ = new long[] { ctd.con.ID };
 						}
 						catch
@@ -1498,7 +1498,7 @@ namespace GalriVia
 							try
 							{
 								// This reads the line resolved just above.
-								tdc.GraphProps.text_box._f3681_ = new string[] { line.designation + FTConst._f3ff7_ };
+								tdc.GraphProps.text_box._f3681_ = new string[] { line.designation + FTConst.DotObjectID };
 								tdc.GraphProps.text_box._f3259_ = new long[] { line.ID };
 							}
 							catch
@@ -2055,7 +2055,7 @@ namespace GalriVia
 				{
 					// The cable count is stored as an attribute before the cable references are
 					// resolved. Unresolved references are negated, as for terminals.
-					c.SetAttribute(FTConst._f3fcf_, c._e16b_._f24d7_.ToString(), c._f3519_(FTConst._f3fcf_));
+					c.SetAttribute(FTConst.LabelNumberOfWires, c._e16b_._f24d7_.ToString(), c._f3519_(FTConst.LabelNumberOfWires));
 
 					foreach (FTComponent.HarnessInfo.HarnessCable cable in c._e16b_.cables)
 					{
@@ -2165,7 +2165,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				if (c.ClassType == FTObject.ObjectType._e164_ && c._f351b_(FTConst._f4005_) > 0)
+				if (c.ClassType == FTObject.ObjectType._e164_ && c._f351b_(FTConst.PotentialDesignation) > 0)
 					c._f35c2_ = true;
 			}
 
@@ -2617,10 +2617,10 @@ namespace GalriVia
 			{
 				// The part number and description are mirrored into attributes.
 				if (!string.IsNullOrEmpty(circuit_component.DKI.part_nr))
-					circuit_component.SetAttribute(FTConst._f3fc9_, circuit_component.DKI.part_nr, circuit_component._f3519_(FTConst._f3fc9_));
+					circuit_component.SetAttribute(FTConst.DKIPartNumber, circuit_component.DKI.part_nr, circuit_component._f3519_(FTConst.DKIPartNumber));
 
 				if (!string.IsNullOrEmpty(circuit_component.DKI.description))
-					circuit_component.SetAttribute(FTConst._f3fce_, circuit_component.DKI.description, circuit_component._f3519_(FTConst._f3fce_));
+					circuit_component.SetAttribute(FTConst.DKIDescription, circuit_component.DKI.description, circuit_component._f3519_(FTConst.DKIDescription));
 			}
 
 			bool components_changed = false;

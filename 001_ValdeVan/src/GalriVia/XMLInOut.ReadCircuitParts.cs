@@ -434,7 +434,7 @@ namespace GalriVia
                             new_component.GraphProps.Layers != null &&
                             new_component.GraphProps.Layers.Length == 2 &&
                              !new_component.GraphProps.Layers[1].visible && // hidden layer with only port names
-                            new_component.GraphProps.Layers[1].name == FTConst._f3fe1_)
+                            new_component.GraphProps.Layers[1].name == FTConst.SvgAnimation)
                             {
                             new_component.ClassType = FTObject.ObjectType._e170_;      // lib. cell without tb_port names
                             new_component.GraphProps._f361a_ = true;
@@ -442,7 +442,7 @@ namespace GalriVia
                         if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
                              new_component.GraphProps.Layers.Length == 1 &&
-                            new_component.GraphProps.Layers[0].name == FTConst._f3fe2_)
+                            new_component.GraphProps.Layers[0].name == FTConst.Blockly)
                             {
                             new_component.ClassType = FTObject.ObjectType.Blockly;
                             new_component.GraphProps._f361b_ = true;
@@ -606,7 +606,7 @@ namespace GalriVia
                         if (input.Name == TagCrossReference)
                             {
                             cir_tree_frame._f22f9_ = ReadStringAttribute(TagFormatString, null);
-                            cir_tree_frame._f2585_ = ReadBoolAttribute(TagSuppressInherited, FTConst._f4012_);
+                            cir_tree_frame._f2585_ = ReadBoolAttribute(TagSuppressInherited, FTConst.PageDesignationFlag);
                             } // checksum
                         else
                         if (input.Name == TagLanguage)

@@ -862,12 +862,12 @@ namespace GalriVia
                         string attrType = this.ReadStringAttribute(TagComment, "");
                         FTComponent.ComponentAttribute attribute = null;
                         // Named attributes go into the DKI set. Unnamed ones become user
-                        // attributes, unless their id equals _f3ff9_.
+                        // attributes, unless their id equals RefLocation.
                         if (!string.IsNullOrEmpty(attrName))
                         {
                             attribute = component.DKI.SetAttribute(attrName, attrId, attrDescription, attrType);
                         }
-                        else if (attrId != FTConst._f3ff9_)
+                        else if (attrId != FTConst.RefLocation)
                         {
                             if (component.UserAttributes == null)
                             {

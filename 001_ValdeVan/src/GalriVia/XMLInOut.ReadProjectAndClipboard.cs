@@ -122,7 +122,7 @@ namespace GalriVia
                                             using (var xmlStream = new MemoryStream(Encoding.UTF8.GetBytes(value)))
                                             {
                                                 ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer serializer = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoSerializer();
-                                                project.StaticPosNo = serializer.LoadFromXmlStream(xmlStream, FTConst._f3fc5_);
+                                                project.StaticPosNo = serializer.LoadFromXmlStream(xmlStream, FTConst.PosNo);
                                             }
                                         }
                                         catch

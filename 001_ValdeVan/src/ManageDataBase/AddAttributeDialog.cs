@@ -134,34 +134,34 @@ namespace ManageDataBase
             }
             else
             {
-                AddItem(predefinedItems, GalriVia.FTConst._f3fc6_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fc9_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fca_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fc8_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fcb_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fcc_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fcd_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fce_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fd4_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fd5_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fd0_);
+                AddItem(predefinedItems, GalriVia.FTConst.DKISupplier);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIPartNumber);
+                AddItem(predefinedItems, GalriVia.FTConst.DKICustomPartNumber);
+                AddItem(predefinedItems, GalriVia.FTConst.DKISymbolName);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIType);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIProductName);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIRemark);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIDescription);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIIdentCode1);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIIdentCode2);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIPackagingUnit);
                 AddItem(predefinedItems, GalriVia.FTConst._f3fd1_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fd2_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3fd3_);
-                AddItem(predefinedItems, GalriVia.FTConst._f3ff2_, "~TabElectricCable");
-                AddItem(predefinedItems, GalriVia.FTConst._f3ff3_, "~TabElectricCable");
-                AddItem(predefinedItems, GalriVia.FTConst._f3ff1_, "~TabElectricCable");
-                AddItem(predefinedItems, GalriVia.FTConst._f3ff4_, "~TabFluidicTube");
-                AddItem(predefinedItems, GalriVia.FTConst._f3ff5_, "~TabFluidicTube");
+                AddItem(predefinedItems, GalriVia.FTConst.DKIOther);
+                AddItem(predefinedItems, GalriVia.FTConst.DKIUnit);
+                AddItem(predefinedItems, GalriVia.FTConst.DKICableCrossSection, "~TabElectricCable");
+                AddItem(predefinedItems, GalriVia.FTConst.DKICableLength, "~TabElectricCable");
+                AddItem(predefinedItems, GalriVia.FTConst.DKICableType, "~TabElectricCable");
+                AddItem(predefinedItems, GalriVia.FTConst.DKITubeCrossSection, "~TabFluidicTube");
+                AddItem(predefinedItems, GalriVia.FTConst.DKITubeLength, "~TabFluidicTube");
 
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fd7_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fd8_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fd9_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fda_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fdb_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fdc_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fdd_);
-                AddItem(onlineServiceItems, GalriVia.FTConst._f3fde_);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebDocuments);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebDataSheet);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebAccessories);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebCAD);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebPartImagePhoto);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebPartImageSymbol);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebPartImageLineDraw);
+                AddItem(onlineServiceItems, GalriVia.FTConst.DKIWebSpareParts);
             }
 
             // With nothing left to offer, only a user-defined name is possible, so the predefined

@@ -56,9 +56,9 @@ namespace ManageDataBase
                 // PrimaryKey[0] is read only when the table has a primary key.
                 if (attrib == null ||
                     (table.PrimaryKey.Length > 0 && (object)table.PrimaryKey[0] == (object)attrib) ||
-                    attrib.ColumnName == FTConst._f3fc9_ ||
-                    attrib.ColumnName == FTConst._f3fc6_ ||
-                    attrib.ColumnName == FTConst._f3fc8_)
+                    attrib.ColumnName == FTConst.DKIPartNumber ||
+                    attrib.ColumnName == FTConst.DKISupplier ||
+                    attrib.ColumnName == FTConst.DKISymbolName)
                 {
                     return false;
                 }

@@ -34,11 +34,11 @@ namespace ManageDataBase
 		/// </summary>
 		Hashtable typeMap = new Hashtable();
 		public DataTable ImportedTable;
-		string tableName = FTConst._f3fc7_;
+		string tableName = FTConst.Products;
 		string fileName;
 		private bool isTransTable;		// import translation table
-		string[] attributesDefault = {"", FTConst._f3fc6_, FTConst._f3fc9_, FTConst._f3fca_, FTConst._f3fc8_, FTConst._f3fcb_, FTConst._f3fcc_, FTConst._f3fcd_, FTConst._f3fd0_, FTConst._f3fd1_, FTConst._f3fd2_, FTConst._f3fd3_};
-		string[] attributesExtended = {"", FTConst._f3fc6_, FTConst._f3fc9_, FTConst._f3fca_, FTConst._f3fc8_, FTConst._f3fcb_, FTConst._f3fcc_, FTConst._f3fcd_, FTConst._f3fce_, FTConst._f3fd0_, FTConst._f3fd1_, FTConst._f3fd2_, FTConst._f3fd3_, FTConst._f3fd4_, FTConst._f3fd5_, FTConst._f3fd7_, FTConst._f3fd8_, FTConst._f3fd9_, FTConst._f3fda_, FTConst._f3fdb_, FTConst._f3fdc_, FTConst._f3fdd_, FTConst._f3fde_};
+		string[] attributesDefault = {"", FTConst.DKISupplier, FTConst.DKIPartNumber, FTConst.DKICustomPartNumber, FTConst.DKISymbolName, FTConst.DKIType, FTConst.DKIProductName, FTConst.DKIRemark, FTConst.DKIPackagingUnit, FTConst._f3fd1_, FTConst.DKIOther, FTConst.DKIUnit};
+		string[] attributesExtended = {"", FTConst.DKISupplier, FTConst.DKIPartNumber, FTConst.DKICustomPartNumber, FTConst.DKISymbolName, FTConst.DKIType, FTConst.DKIProductName, FTConst.DKIRemark, FTConst.DKIDescription, FTConst.DKIPackagingUnit, FTConst._f3fd1_, FTConst.DKIOther, FTConst.DKIUnit, FTConst.DKIIdentCode1, FTConst.DKIIdentCode2, FTConst.DKIWebDocuments, FTConst.DKIWebDataSheet, FTConst.DKIWebAccessories, FTConst.DKIWebCAD, FTConst.DKIWebPartImagePhoto, FTConst.DKIWebPartImageSymbol, FTConst.DKIWebPartImageLineDraw, FTConst.DKIWebSpareParts};
 		string[] attributeItems;
 		/// <summary>
 		/// Reentrancy guard. Filling the grids and changing controls raises their change events,
@@ -86,13 +86,13 @@ namespace ManageDataBase
 
 			AppName = app_name;
 
-			// In translation table mode the attribute column lists an empty entry, FTConst._f3fc4_
+			// In translation table mode the attribute column lists an empty entry, FTConst.TextID
 			// and then the language names, and the type column is hidden. When languages is null,
 			// attributeItems is left unset.
 			if(is_trans_table)
 			{
 				this.Text = "~LabelTranslationTable";
-				tableName = FTConst._f3fc3_;
+				tableName = FTConst.Words;
 				dataGridViewColumns.Columns["DoImportAttrib"].HeaderText = "~OptionDoImportLanguage";
 				dataGridViewColumns.Columns["Attribute"].HeaderText = "~OptionPredefinedLanguage";
 				dataGridViewColumns.Columns["Type"].Visible = false;
@@ -101,7 +101,7 @@ namespace ManageDataBase
 				{
 					List<string> items = new List<string>(languages.Length + 2);
 					items.Add("");
-					items.Add(FTConst._f3fc4_);
+					items.Add(FTConst.TextID);
 					foreach(LanguageDef language in languages)
 					{
 						items.Add(language._f2d67_);

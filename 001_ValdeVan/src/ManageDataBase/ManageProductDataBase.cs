@@ -134,9 +134,9 @@ namespace ManageDataBase {
 
             // The tab tags name the table that each tab edits, and the handlers read them from the
             // selected tab.
-            tabPageProducts.Tag = FTConst._f3fc7_;
-            tabPageSupplier.Tag = FTConst._f3fc6_;
-            tabPageWords.Tag = FTConst._f3fc3_;
+            tabPageProducts.Tag = FTConst.Products;
+            tabPageSupplier.Tag = FTConst.DKISupplier;
+            tabPageWords.Tag = FTConst.Words;
 
             // Translation tables show only the words tab. Product databases show only the products
             // and supplier tabs.
@@ -176,7 +176,7 @@ namespace ManageDataBase {
                 dataGridViewWords.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells;
                 try {
                     dataGridViewWords.DataSource = dataSet;
-                    dataGridViewWords.DataMember = FTConst._f3fc3_;
+                    dataGridViewWords.DataMember = FTConst.Words;
                 }
                 catch {
                 }
@@ -199,18 +199,18 @@ namespace ManageDataBase {
                     // columns then use it for the supplier field instead of a plain text column.
                     // Its choices come from the supplier table of the same DataSet.
                     DataGridViewComboBoxColumn supplierColumn = new DataGridViewComboBoxColumn();
-                    supplierColumn.DataSource = dataSet.Tables[FTConst._f3fc6_];
+                    supplierColumn.DataSource = dataSet.Tables[FTConst.DKISupplier];
                     supplierColumn.DisplayMember = "SupplierName";
-                    supplierColumn.DataPropertyName = FTConst._f3fc6_;
-                    supplierColumn.HeaderText = FTConst._f3fc6_;
+                    supplierColumn.DataPropertyName = FTConst.DKISupplier;
+                    supplierColumn.HeaderText = FTConst.DKISupplier;
                     supplierColumn.SortMode = DataGridViewColumnSortMode.Automatic;
                     dataGridViewProducts.Columns.Add(supplierColumn);
                     dataGridViewProducts.DataSource = dataSet;
-                    dataGridViewProducts.DataMember = FTConst._f3fc7_;
+                    dataGridViewProducts.DataMember = FTConst.Products;
                     dataGridViewSupplier.DataSource = dataSet;
-                    dataGridViewSupplier.DataMember = FTConst._f3fc6_;
+                    dataGridViewSupplier.DataMember = FTConst.DKISupplier;
                     if (dataGridViewSupplier.Columns != null && dataGridViewSupplier.Columns.Count > 0) {
-                        dataGridViewSupplier.Columns[0].HeaderText = FTConst._f3fc6_;
+                        dataGridViewSupplier.Columns[0].HeaderText = FTConst.DKISupplier;
                     }
                 }
                 catch {
@@ -362,7 +362,7 @@ namespace ManageDataBase {
                 }
                 AddAttributeDialogEx nti = new AddAttributeDialogEx(
                     col_names,
-                    table_name == FTConst._f3fc7_ || table_name == FTConst._f3fc3_,
+                    table_name == FTConst.Products || table_name == FTConst.Words,
                     isTransTable ? dkiLanguages : null,
                     AppName);
                 if (nti.ShowDialog() == DialogResult.OK) {
@@ -514,13 +514,13 @@ namespace ManageDataBase {
                     if (table == null) {
                         table = new DataTable();
                     }
-                    table.TableName = FTConst._f3fc3_;
+                    table.TableName = FTConst.Words;
                     DataColumn originalColumn;
-                    if (table.Columns.Contains(FTConst._f3fc4_)) {
-                        originalColumn = table.Columns[FTConst._f3fc4_];
+                    if (table.Columns.Contains(FTConst.TextID)) {
+                        originalColumn = table.Columns[FTConst.TextID];
                     }
                     else {
-                        originalColumn = table.Columns.Add(FTConst._f3fc4_, typeof(string));
+                        originalColumn = table.Columns.Add(FTConst.TextID, typeof(string));
                     }
                     // Maps an upper-cased original text to the next suffix number to try for that
                     // base text. Blank and case-insensitive duplicate texts get a numbered suffix.
@@ -581,18 +581,18 @@ namespace ManageDataBase {
                     if (table == null) {
                         table = new DataTable();
                     }
-                    table.TableName = FTConst._f3fc7_;
+                    table.TableName = FTConst.Products;
                     DataTable suppliers_table = new DataTable();
-                    suppliers_table.TableName = FTConst._f3fc6_;
+                    suppliers_table.TableName = FTConst.DKISupplier;
                     DataColumn keyColumn;
 
-                    if (table.Columns.Contains(FTConst._f3fc9_)) {
-                        keyColumn = table.Columns[FTConst._f3fc9_];
+                    if (table.Columns.Contains(FTConst.DKIPartNumber)) {
+                        keyColumn = table.Columns[FTConst.DKIPartNumber];
                     } else {
-                        keyColumn = table.Columns.Add(FTConst._f3fc9_, typeof(string));
+                        keyColumn = table.Columns.Add(FTConst.DKIPartNumber, typeof(string));
                     }
-                    if (!table.Columns.Contains(FTConst._f3fc8_)) {
-                        table.Columns.Add(FTConst._f3fc8_, typeof(string));
+                    if (!table.Columns.Contains(FTConst.DKISymbolName)) {
+                        table.Columns.Add(FTConst.DKISymbolName, typeof(string));
                     }
 
                     // Supplier names are keyed by their upper-case form, so spellings that differ
@@ -603,8 +603,8 @@ namespace ManageDataBase {
                     suppliers.Add("ZALLEVIA", "Zallevia");
 
                     DataColumn supplierColumn;
-                    if (table.Columns.Contains(FTConst._f3fc6_)) {
-                        supplierColumn = table.Columns[FTConst._f3fc6_];
+                    if (table.Columns.Contains(FTConst.DKISupplier)) {
+                        supplierColumn = table.Columns[FTConst.DKISupplier];
                         foreach (DataRow dr in table.Rows) {
                             String supp = dr.ItemArray[supplierColumn.Ordinal] as String;
                             if (supp != null) {
@@ -619,7 +619,7 @@ namespace ManageDataBase {
                         }
                     }
                     else {
-                        supplierColumn = table.Columns.Add(FTConst._f3fc6_, typeof(string));
+                        supplierColumn = table.Columns.Add(FTConst.DKISupplier, typeof(string));
                     }
 
                     DataColumn supplierNameColumn = suppliers_table.Columns.Add(FTConst.SupplierName, typeof(string));
@@ -849,7 +849,7 @@ namespace ManageDataBase {
                 // In translation mode the words grid is always used. Otherwise the supplier grid
                 // is used only when the supplier tab is selected.
                 DataGridView grid =
-                    (isTransTable ? dataGridViewWords : (table_name == FTConst._f3fc6_ ? dataGridViewSupplier : dataGridViewProducts));
+                    (isTransTable ? dataGridViewWords : (table_name == FTConst.DKISupplier ? dataGridViewSupplier : dataGridViewProducts));
                 DataSet ds = (DataSet)grid.DataSource;
                 // Sorting is passed as a column index and a direction of 1, -1 or 0. An unsorted
                 // grid gives column 0 and direction 0.
@@ -907,8 +907,8 @@ namespace ManageDataBase {
                     // agree on it. Empty cells are ignored. Example: "A", "A", empty gives "A";
                     // "A", "B" gives null.
                     foreach (DataGridViewRow row in dataGridViewProducts.SelectedRows) {
-                        if (row.Cells[FTConst._f3fc8_].Value is string) {
-                            string value = (string)row.Cells[FTConst._f3fc8_].Value;
+                        if (row.Cells[FTConst.DKISymbolName].Value is string) {
+                            string value = (string)row.Cells[FTConst.DKISymbolName].Value;
                             if (symbol_name == null || value == symbol_name) {
                                 symbol_name = value;
                             }
@@ -964,8 +964,8 @@ namespace ManageDataBase {
                         DataTable dt = ds.Tables[table_name];
                         // The column must exist before the cells are set by name below, otherwise
                         // the indexer throws.
-                        if (!dt.Columns.Contains(FTConst._f3fc8_)) {
-                            dt.Columns.Add(FTConst._f3fc8_, typeof(string));
+                        if (!dt.Columns.Contains(FTConst.DKISymbolName)) {
+                            dt.Columns.Add(FTConst.DKISymbolName, typeof(string));
                             SharedResources.TransProg(dataGridViewProducts.Columns);
                         }
                         try {
@@ -1012,7 +1012,7 @@ namespace ManageDataBase {
                         // Each selected row stores the symbol file name without its folder and
                         // extension, e.g. "Motor3.sym" becomes "Motor3".
                         foreach (DataGridViewRow row in dataGridViewProducts.SelectedRows) {
-                            row.Cells[FTConst._f3fc8_].Value = Path.GetFileNameWithoutExtension(ssd.result.file_name);
+                            row.Cells[FTConst.DKISymbolName].Value = Path.GetFileNameWithoutExtension(ssd.result.file_name);
                         }
                     }
                 }
@@ -1051,61 +1051,61 @@ namespace ManageDataBase {
             }
 
             if (!String.IsNullOrEmpty(attrib.id)) {
-                if (attrib.id == FTConst._f3fd4_) {
+                if (attrib.id == FTConst.DKIIdentCode1) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fd5_) {
+                if (attrib.id == FTConst.DKIIdentCode2) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fcb_) {
+                if (attrib.id == FTConst.DKIType) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fd3_) {
+                if (attrib.id == FTConst.DKIUnit) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3ff4_) {
+                if (attrib.id == FTConst.DKITubeCrossSection) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3ff5_) {
+                if (attrib.id == FTConst.DKITubeLength) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fd6_) {
+                if (attrib.id == FTConst.DKIxStroke) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fc8_) {
+                if (attrib.id == FTConst.DKISymbolName) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fc9_) {
+                if (attrib.id == FTConst.DKIPartNumber) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fcf_) {
+                if (attrib.id == FTConst.LabelNumberOfWires) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3ff0_) {
+                if (attrib.id == FTConst.DKIListPriceUnitEUR) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fca_) {
+                if (attrib.id == FTConst.DKICustomPartNumber) {
                     return true;
                 }
-                if (attrib.id == FTConst._f4005_) {
+                if (attrib.id == FTConst.PotentialDesignation) {
                     return true;
                 }
-                if (attrib.id == FTConst._f4007_) {
+                if (attrib.id == FTConst.PotentialTarget) {
                     return true;
                 }
-                if (attrib.id == FTConst._f4001_) {
+                if (attrib.id == FTConst.TerminalLevel) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3ff9_) {
+                if (attrib.id == FTConst.RefLocation) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fef_) {
+                if (attrib.id == FTConst.ColumnHeaderItemPos) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fed_) {
+                if (attrib.id == FTConst.TargetIDFrom) {
                     return true;
                 }
-                if (attrib.id == FTConst._f3fee_) {
+                if (attrib.id == FTConst.TargetIDTo) {
                     return true;
                 }
                 if (attrib.id.StartsWith("~DKIWeb")) {
@@ -1329,9 +1329,9 @@ namespace ManageDataBase {
                                             // Values of these three attribute names are never
                                             // collected, though their names may be.
                                             if (!IsAttributeValueExcluded(attrib)
-                                                && attrib.name != FTConst._f4003_
-                                                && attrib.name != FTConst._f3fff_
-                                                && attrib.name != FTConst._f4005_) {
+                                                && attrib.name != FTConst.CableBundleDesignation
+                                                && attrib.name != FTConst.TerminalStripDesignation
+                                                && attrib.name != FTConst.PotentialDesignation) {
                                                 AddText(attrib.value, isolang, all_attr_name_value, all_attr_name_value_trans, translations);
                                             }
                                         }
@@ -1388,7 +1388,7 @@ namespace ManageDataBase {
 
                 {
                     // Ermittelte Übersetzungen der Tabelle hinzufügen
-                    DataTable dt = ((DataSet)dataGridViewWords.DataSource).Tables[FTConst._f3fc3_];
+                    DataTable dt = ((DataSet)dataGridViewWords.DataSource).Tables[FTConst.Words];
                     // Every language found gets a column before any row is written, so the items
                     // arrays below can address all of them by position.
                     foreach (String lang in all_langs) {
@@ -1398,8 +1398,8 @@ namespace ManageDataBase {
                     }
                     SharedResources.TransProg(dataGridViewWords.Columns);
 
-                    if (!dt.Columns.Contains(FTConst._f3fc4_)) {
-                        dt.Columns.Add(FTConst._f3fc4_, typeof(string));
+                    if (!dt.Columns.Contains(FTConst.TextID)) {
+                        dt.Columns.Add(FTConst.TextID, typeof(string));
                     }
 
                     // Alle Original-Texte hinzufügen
@@ -1440,7 +1440,7 @@ namespace ManageDataBase {
                                     string[] items = new string[dt.Columns.Count];
                                     for (int pos = 0; pos < dt.Columns.Count; ++pos) {
                                         DataColumn column = dt.Columns[pos];
-                                        if (column.Caption == FTConst._f3fc4_) {
+                                        if (column.Caption == FTConst.TextID) {
                                             items[pos] = text;
                                         }
                                         else if (all_attr_name_value[text].Contains(column.Caption)) {

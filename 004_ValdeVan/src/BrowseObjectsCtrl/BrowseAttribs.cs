@@ -159,7 +159,7 @@ namespace BrowseObjectsCtrl
 					foreach (GalriVia.FTComponent.ComponentAttribute attr in tree.Attributes)
 					{
 						// filter attributes
-						if (attr.name == GalriVia.FTConst._f4007_ || attr.name == GalriVia.FTConst._f4005_ || attr._f3972_)
+						if (attr.name == GalriVia.FTConst.PotentialTarget || attr.name == GalriVia.FTConst.PotentialDesignation || attr._f3972_)
 							continue;
 
 						string label = (attr._f396f_ != null) ? attr._f396f_ : attr.name;
@@ -319,11 +319,11 @@ namespace BrowseObjectsCtrl
 								// preselection can never pick them.
 								if (mtree._f438a_ != null && mtree._f438a_.Count > 0)
 								{
-									cnode.Tag = new NodeInfo(0, str + GalriVia.FTConst._f3ff7_, mtree.text, null);
+									cnode.Tag = new NodeInfo(0, str + GalriVia.FTConst.DotObjectID, mtree.text, null);
 								}
 								else
 								{
-									cnode.Tag = new NodeInfo(mtree.ID, str + GalriVia.FTConst._f3ff7_, mtree.text, null);
+									cnode.Tag = new NodeInfo(mtree.ID, str + GalriVia.FTConst.DotObjectID, mtree.text, null);
 								}
 								CheckPreselect(cnode, str, parent_name0);
 								list.Add(cnode);

@@ -854,7 +854,7 @@ namespace CompCtrls
                     // in this circuit gives the bare designation. One found elsewhere in the
                     // project gets its circuit path and a period in front. If the target is not
                     // found, only the suffix is cut off.
-                    if (BrowseAttributesDialog.description.EndsWith(FTConst._f3ff7_))
+                    if (BrowseAttributesDialog.description.EndsWith(FTConst.DotObjectID))
                     {
                         GalriVia.FTComponent target_comp = circ.FindComponent(BrowseAttributesDialog.idReference);
                         if (target_comp != null)
@@ -874,7 +874,7 @@ namespace CompCtrls
                             else
                             {
                                 BrowseAttributesDialog.description = BrowseAttributesDialog.description.Substring(0,
-                                    BrowseAttributesDialog.description.Length - FTConst._f3ff7_.Length);
+                                    BrowseAttributesDialog.description.Length - FTConst.DotObjectID.Length);
                             }
                         }
                     }

@@ -205,7 +205,7 @@ namespace FluidTools
 						DataGridViewTextBoxCell attrib_name = new DataGridViewTextBoxCell();
 						string p_s = a.name;
 
-						if (setup_custom_db_attribs_only && p_s != null && p_s == FTConst._f3fce_)
+						if (setup_custom_db_attribs_only && p_s != null && p_s == FTConst.DKIDescription)
 						{
 							continue;
 						}
@@ -288,7 +288,7 @@ namespace FluidTools
 
 						// Custom database attributes go into the other grid without a comment
 						// cell. The one name excluded here stays in the main grid with a comment.
-						if (a._f3971_ && (a.name == null || a.name != FTConst._f3fce_))
+						if (a._f3971_ && (a.name == null || a.name != FTConst.DKIDescription))
 						{
 							dataGridViewCatalogue.Rows.Add(row);
 						}

@@ -558,8 +558,8 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// The checkbox list is built from the cable's attributes. _f4003_ and names starting with
-        /// _f3fbb_ are left out. An item is checked when this symbol already shows that attribute's
+        /// The checkbox list is built from the cable's attributes. CableBundleDesignation and names starting with
+        /// NameValueSeparator are left out. An item is checked when this symbol already shows that attribute's
         /// text.
         /// </summary>
         void SetupUserAttributes(FTComponent.ComponentAttribute[] cable_attribs, List<FTComponent.ComponentAttribute> this_attribs)
@@ -586,8 +586,8 @@ namespace FluidTools
                 try
                 {
                     FTComponent.ComponentAttribute attrib = cable_attribs[i];
-                    if (attrib.name == FTConst._f4003_ ||
-                        attrib.name.StartsWith(FTConst._f3fbb_))
+                    if (attrib.name == FTConst.CableBundleDesignation ||
+                        attrib.name.StartsWith(FTConst.NameValueSeparator))
                     {
                         continue;
                     }
@@ -654,7 +654,7 @@ namespace FluidTools
                 PopulateLayerList();
                 PopulateCableList();
                 this.textBoxWiring.Text = comp.Cable != null ? comp.Cable._f39fb_ : "";
-                FTComponent comp_attr_view = comp._f351a_(FTConst._f4003_);
+                FTComponent comp_attr_view = comp._f351a_(FTConst.CableBundleDesignation);
                 bool on_symbol = comp_attr_view != null
                     && comp_attr_view.GraphProps.visible
                     && circ.FindComponent(comp_attr_view.ID) != null;
@@ -1536,7 +1536,7 @@ namespace FluidTools
                     comp.Cable._f39f8_ = true;
                     comp.Cable._f39fa_ = radioButtonWiring.Checked;
                     comp.Cable._f39fb_ = cableName;
-                    comp.SetAttribute(FTConst._f4003_,
+                    comp.SetAttribute(FTConst.CableBundleDesignation,
                         comp.Cable._f39fb_, "");
                     bool restart = false;
                     string cableRef = null;
@@ -1618,13 +1618,13 @@ namespace FluidTools
                     }
                 }
             }
-            // The _f4003_ attribute is rewritten from Text on every Apply, and the visibility
+            // The CableBundleDesignation attribute is rewritten from Text on every Apply, and the visibility
             // of its text follows the checkbox.
             try
             {
                 comp.SetAttribute(
-                    FTConst._f4003_, comp.Cable.Text, "");
-                FTComponent comp_attr_view = comp._f351a_(FTConst._f4003_);
+                    FTConst.CableBundleDesignation, comp.Cable.Text, "");
+                FTComponent comp_attr_view = comp._f351a_(FTConst.CableBundleDesignation);
                 if (comp_attr_view != null && circ.FindComponent(comp_attr_view.ID) != null)
                 {
                     circ.FindComponent(comp_attr_view.ID).GraphProps.visible = checkBoxDisplayObjectID.Checked;
@@ -1633,10 +1633,10 @@ namespace FluidTools
                 {
                     bool createText = true;
                     // The text is not created when an automatic attribute display already shows
-                    // _f3ff6_ at a non-zero position.
+                    // ObjectID at a non-zero position.
                     foreach (FTCircuit.AutoAttributeDisplay display in circ.FindCircuitAutoAttributeDisplay(prj))
                     {
-                        if (display._f2e_ == FTConst._f3ff6_ && !display._f2dd4_)
+                        if (display._f2e_ == FTConst.ObjectID && !display._f2dd4_)
                         {
                             if (display.show && display.pos != 0)
                             {
@@ -1772,13 +1772,13 @@ namespace FluidTools
                 {
                 }
             }
-            // When the object ID display is off, _f3ff6_ is passed as hidden to _f2fd9_. When it
+            // When the object ID display is off, ObjectID is passed as hidden to _f2fd9_. When it
             // is on, null is passed.
             HashSet<string> hiddenAttributes;
             if (!checkBoxDisplayObjectID.Checked)
             {
                 hiddenAttributes = new HashSet<string>();
-                hiddenAttributes.Add(FTConst._f3ff6_);
+                hiddenAttributes.Add(FTConst.ObjectID);
             }
             else
             {
@@ -1796,7 +1796,7 @@ namespace FluidTools
                         if (cableCircuits[comp1] == cb5)
                         {
                             components.Add(comp1);
-                            FTComponent comp_attr_view = comp1._f351a_(FTConst._f4003_);
+                            FTComponent comp_attr_view = comp1._f351a_(FTConst.CableBundleDesignation);
                             FTCircuit attr_circ;
                             // The object ID text may lie in another circuit, so it is looked up
                             // across the project.

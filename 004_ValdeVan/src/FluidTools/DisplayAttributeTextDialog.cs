@@ -97,9 +97,9 @@ namespace FluidTools
 					FTComponent owner = comp.attached_object as FTComponent;
 					if (owner != null && owner._f35c2_)
 					{
-						if (!string.IsNullOrEmpty(owner.GetAttributeValue(FTConst._f4005_)))
+						if (!string.IsNullOrEmpty(owner.GetAttributeValue(FTConst.PotentialDesignation)))
 						{
-							this.Text = owner.GetAttributeValue(FTConst._f4005_) + " - " + SharedResources.TransProg("~TitleElectricalPotential");
+							this.Text = owner.GetAttributeValue(FTConst.PotentialDesignation) + " - " + SharedResources.TransProg("~TitleElectricalPotential");
 						}
 						else
 						{

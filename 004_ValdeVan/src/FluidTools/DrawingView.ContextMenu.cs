@@ -95,12 +95,12 @@ namespace FluidTools
                                 string part_nr = timp.DKI.part_nr;
                                 // A part qualifies when it has a part number or either of the two
                                 // attributes. part_nr itself may still be empty.
-                                if (!string.IsNullOrEmpty(part_nr) || timp.DKI.GetAttributeValue(FTConst._f3fd4_) != null || timp.DKI.GetAttributeValue(FTConst._f3fd5_) != null)
+                                if (!string.IsNullOrEmpty(part_nr) || timp.DKI.GetAttributeValue(FTConst.DKIIdentCode1) != null || timp.DKI.GetAttributeValue(FTConst.DKIIdentCode2) != null)
                                 {
                                     var platform_code = _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
                                     var qurl = new WebLinksControl(platform_code, part_nr,
-                                        timp.DKI.GetAttributeValue(FTConst._f3fd4_), timp.DKI.GetAttributeValue(FTConst._f3fd5_));
-                                    var manufacturer = timp.GetAttributeValue(FTConst._f3fc6_);
+                                        timp.DKI.GetAttributeValue(FTConst.DKIIdentCode1), timp.DKI.GetAttributeValue(FTConst.DKIIdentCode2));
+                                    var manufacturer = timp.GetAttributeValue(FTConst.DKISupplier);
                                     // An empty manufacturer or "ZALLEVIA" marks the query as in the
                                     // list, so the item is shown even without a database match.
                                     qurl._AdminMode = string.IsNullOrEmpty(manufacturer) || (manufacturer.ToUpper() == "ZALLEVIA");

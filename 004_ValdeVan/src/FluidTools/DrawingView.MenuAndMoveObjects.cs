@@ -22,8 +22,8 @@ namespace FluidTools
             try
             {
                 string _s1 = _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));    // schema
-                string _s3 = SharedResources.TransProg(FTConst._f3fc6_);  // Product name
-                string _s4 = SharedResources._f343d_(FTConst._f3fc6_, _s1, false); // schema name
+                string _s3 = SharedResources.TransProg(FTConst.DKISupplier);  // Product name
+                string _s4 = SharedResources._f343d_(FTConst.DKISupplier, _s1, false); // schema name
                 string pn = (string)((ToolStripMenuItem)sender).Tag;
                 System.Data.DataSet _pds = new System.Data.DataSet();
                 _pds.ReadXml(pn, System.Data.XmlReadMode.Auto);
@@ -181,14 +181,14 @@ namespace FluidTools
                     }
 
                     // data base for makro values
-                    if (_c0.DKI.part_nr != null && _c0.DKI.part_nr.Length > 0 && !_ds5.Columns.Contains(FTConst._f3fc9_))
+                    if (_c0.DKI.part_nr != null && _c0.DKI.part_nr.Length > 0 && !_ds5.Columns.Contains(FTConst.DKIPartNumber))
                     {
-                        _ds5.Columns.Add(FTConst._f3fc9_);
+                        _ds5.Columns.Add(FTConst.DKIPartNumber);
                     }
 
-                    if (_c0.DKI.sym_name != null && _c0.DKI.sym_name.Length > 0 && !_ds5.Columns.Contains(FTConst._f3fc8_))
+                    if (_c0.DKI.sym_name != null && _c0.DKI.sym_name.Length > 0 && !_ds5.Columns.Contains(FTConst.DKISymbolName))
                     {
-                        _ds5.Columns.Add(FTConst._f3fc8_);
+                        _ds5.Columns.Add(FTConst.DKISymbolName);
                     }
 
                     {
@@ -200,11 +200,11 @@ namespace FluidTools
                         if (_s == null)
                             _s = _c0.GetAttributeValue(_s3);
                         if (_s == null)
-                            _s = _c0.GetAttributeValue(FTConst._f3fc6_);
+                            _s = _c0.GetAttributeValue(FTConst.DKISupplier);
                         if (_s == null)
                             _s = "";
 
-                        _c0.SetAttribute(FTConst._f3fc6_, _s, "");
+                        _c0.SetAttribute(FTConst.DKISupplier, _s, "");
 
                         if ((_c0.ClassType == FTObject.ObjectType.Bitmap ||
                             _c0.ClassType == FTObject.ObjectType._e169_ ||
@@ -238,7 +238,7 @@ namespace FluidTools
                             {
                                 string attributeName = _c2.ToString();
 
-                                if (attributeName == FTConst._f3fc9_)
+                                if (attributeName == FTConst.DKIPartNumber)
                                 {
                                     string _sp = _c0.DKI.part_nr;
                                     if (_sp == null || _sp.Length < 1)
@@ -261,7 +261,7 @@ namespace FluidTools
                                     }
                                     _l6.Add(_sp);
                                 }
-                                else if (attributeName == FTConst._f3fc8_)
+                                else if (attributeName == FTConst.DKISymbolName)
                                 {
                                     string _sn = _c0.DKI.sym_name;
                                     if (_sn == null)
@@ -276,10 +276,10 @@ namespace FluidTools
                                     {
                                         if (_c3.value != null)
                                         {
-                                            if (attributeName == FTConst._f3fc6_ && _c3.name == FTConst._f3fc6_)
+                                            if (attributeName == FTConst.DKISupplier && _c3.name == FTConst.DKISupplier)
                                             {
                                                 _sv = _c3.value;
-                                                System.Data.DataTable dt = _pds.Tables[FTConst._f3fc6_];
+                                                System.Data.DataTable dt = _pds.Tables[FTConst.DKISupplier];
                                                 // Each supplier value is added to the supplier table
                                                 // once; a value already present is only used for the
                                                 // cell.

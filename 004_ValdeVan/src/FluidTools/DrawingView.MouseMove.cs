@@ -119,7 +119,7 @@ namespace FluidTools
                             // For these connectors the status shows an attribute of the owning
                             // component instead of the built text.
                             if (hc.component._f35c2_)
-                                status_string = hc.component.GetAttributeValue(GalriVia.FTConst._f4005_);
+                                status_string = hc.component.GetAttributeValue(GalriVia.FTConst.PotentialDesignation);
                             else
                             {
                                 status_string = GalriVia.SharedResources.TransProg("~ObjectTypeConnector");

@@ -446,9 +446,9 @@ namespace FluidTools
 										potentialComponent = hitLine.InsertBranch(_fdac_, segmentIndex, pointX, pointY,
 										    ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.TriConStyle.Small, false);
 										// A potential placed on a line is a junction marked with
-										// _f35c2_ and an empty FTConst._f4005_ attribute. Without
+										// _f35c2_ and an empty FTConst.PotentialDesignation attribute. Without
 										// a line, a free component is created instead.
-										potentialComponent.SetAttribute(FTConst._f4005_, "", "");
+										potentialComponent.SetAttribute(FTConst.PotentialDesignation, "", "");
 										potentialComponent._f35c2_ = true;
 									}
 									else
@@ -2186,7 +2186,7 @@ namespace FluidTools
 													{
 														pasted.GraphProps.text_box._f3681_[0] = pasted.GraphProps.text_box._f3681_[0].Replace(linkParts[linkParts.Length - 2], sourceComponent.designation);
 														pasted._f9de_ = sourceComponent.ID;
-														if (linkParts[linkParts.Length - 1] == FTConst._f3ff6_)	// designation
+														if (linkParts[linkParts.Length - 1] == FTConst.ObjectID)	// designation
 															pasted.GraphProps.text_box._f3259_[0] = pasted.ID;
 														else
 														{

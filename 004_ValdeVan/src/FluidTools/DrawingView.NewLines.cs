@@ -293,7 +293,7 @@ namespace FluidTools
                                 if (line._f34ef_ != null)
                                 {
                                     if (FTCircuit.TemplateShownAttribsProps.TryGetValue(
-                                        GalriVia.FTConst._f3ff6_, out FTCircuit.TextStyleProperties def_text_props))
+                                        GalriVia.FTConst.ObjectID, out FTCircuit.TextStyleProperties def_text_props))
                                     {
                                         ApplyDefaultTextProps(line._f34ef_.GraphProps, def_text_props);
                                     }
@@ -364,7 +364,7 @@ namespace FluidTools
 
                 // The designation attribute is set once here and set again below if it is shown.
                 // The second call returns the attribute whose ID the text links to.
-                cable.SetAttribute(FTConst._f4003_, cable.Cable._f39fb_, "");
+                cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable._f39fb_, "");
 
                 _fdac_._ff61_();
 
@@ -378,7 +378,7 @@ namespace FluidTools
                         {
                             // Any designation auto-attribute that is not shown, or is not placed
                             // at Property, turns off the designation text.
-                            if (sa._f2e_ == GalriVia.FTConst._f3ff6_   && (!sa._f2dd4_))
+                            if (sa._f2e_ == GalriVia.FTConst.ObjectID   && (!sa._f2dd4_))
                             {
                                 if ((!sa.show) || sa.pos != GalriVia.DesignationPos.Default)
                                     show_designation = false;
@@ -386,7 +386,7 @@ namespace FluidTools
                         }
                         if (show_designation)
                         {
-                            FTComponent.ComponentAttribute att = cable.SetAttribute(FTConst._f4003_, cable.Cable._f39fb_, "");
+                            FTComponent.ComponentAttribute att = cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable._f39fb_, "");
                             FTComponent.ComponentGraphics._f3623_ tb_alignment_h =
                                 FTComponent.ComponentGraphics._f3623_.Center;
                             FTComponent.ComponentGraphics._f3624_ tb_alignment_v =
@@ -398,13 +398,13 @@ namespace FluidTools
                             text.GraphProps.extent.Width = 10;
                             text.GraphProps.extent.Height = 10;
                             text.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? cable.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
-                            text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cable.designation + FTConst._f4004_ }
+                            text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cable.designation + FTConst.DotCableBundleDesignation }
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e16b_
                                                                                , 0, Color.Black, tb_alignment_h, tb_alignment_v
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                             text.GraphProps.text_box._f3259_ = new long[] { att.ID };
                             _fdac_.Components.Add(text);
-                            cable._f34ed_(FTConst._f4003_, text);
+                            cable._f34ed_(FTConst.CableBundleDesignation, text);
 
                             _fdac_.ResetAllCompPositions();
                             // These values are set before the text is attached to the cable, so it
@@ -582,7 +582,7 @@ namespace FluidTools
                             {
                                 if (!comp._f35c2_)
                                     continue;
-                                string ident = comp.GetAttributeValue(FTConst._f4005_);
+                                string ident = comp.GetAttributeValue(FTConst.PotentialDesignation);
                                 if (!String.IsNullOrEmpty(ident))
                                     existing_idents[ident] = true;
                             }
@@ -651,8 +651,8 @@ namespace FluidTools
                             }
                         }
 
-                        cmp.SetAttribute(FTConst._f4007_, "", "");
-                        var id = cmp._f351b_(FTConst._f4007_);
+                        cmp.SetAttribute(FTConst.PotentialTarget, "", "");
+                        var id = cmp._f351b_(FTConst.PotentialTarget);
                         FTComponent text = new FTComponent(FTObject.ObjectType.Text, cmp._f397e_, false);
                         text.GraphProps.extent.Width = 10;
                         text.GraphProps.extent.Height = 10;
@@ -668,14 +668,14 @@ namespace FluidTools
                             text.GraphProps.rotation = 90;
                         text.GraphProps.origin.Offset(dxx, dxy);
                         text.GraphProps.layer = cmp.GraphProps.layer;
-                        text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst._f4008_ }
+                        text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst.DotPotentialTarget }
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_
                                                                                , 0, Color.Black, tb_alignment_h1, tb_alignment_v1
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         text.GraphProps.text_box._f3259_ = new long[] { id };
 
                         _fdac_.Components.Add(text);
-                        cmp._f34ed_(FTConst._f4007_, text);
+                        cmp._f34ed_(FTConst.PotentialTarget, text);
                         // The first text is created hidden. Only the identification text below
                         // follows add_ident.
                         text.GraphProps.visible = false;
@@ -699,12 +699,12 @@ namespace FluidTools
                         // still moved on, so the skipped number is left unused.
                         if (contacts != null && contacts.Count == 1 && contacts[0].connection != null)
                         {
-                            var ident_connecting_component = contacts[0].connection.component.GetAttributeValue(FTConst._f4005_);
+                            var ident_connecting_component = contacts[0].connection.component.GetAttributeValue(FTConst.PotentialDesignation);
                             if (!String.IsNullOrEmpty(ident_connecting_component))
                                 ident = ident_connecting_component;
                         }
-                        cmp.SetAttribute(FTConst._f4005_, ident, "");
-                        var id_down = cmp._f351b_(FTConst._f4005_);
+                        cmp.SetAttribute(FTConst.PotentialDesignation, ident, "");
+                        var id_down = cmp._f351b_(FTConst.PotentialDesignation);
                         FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle down_ident_frame_style;
 
                         _fdac_._f2fd6_(prj, out down_ident_frame_style);
@@ -741,14 +741,14 @@ namespace FluidTools
                         // The negated offset places this text on the side opposite the first one.
                         text2.GraphProps.origin.Offset(-delta_x, -delta_y);
                         text2.GraphProps.layer = cmp.GraphProps.layer;
-                        text2.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst._f4006_ }
+                        text2.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cmp.designation + FTConst.DotPotentialDesignation }
                                                                             , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_
                                                                             , 0, Color.Black, tb_alignment_h2, tb_alignment_v2
                                                                             , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         text2.GraphProps.text_box._f3259_ = new long[] { id_down };
                         text2.GraphProps.text_box._f2dd3_ = down_ident_frame_style;
                         _fdac_.Components.Add(text2);
-                        cmp._f34ed_(FTConst._f4005_, text2);
+                        cmp._f34ed_(FTConst.PotentialDesignation, text2);
                         text2.GraphProps.visible = add_ident;
                     }
                 }

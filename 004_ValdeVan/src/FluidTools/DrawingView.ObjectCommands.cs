@@ -562,13 +562,13 @@ namespace FluidTools
                                             comp.GraphProps.text_box
                                                 ._f3681_[i] = replaced;
                                             // The stored reference id becomes the parent id when
-                                            // the path ends with FTConst._f3ff6_, otherwise the
+                                            // the path ends with FTConst.ObjectID, otherwise the
                                             // new parent's id for that attribute. It stays 0 when
                                             // the lookup gives no positive id.
                                             long ref_id = 0L;
                                             if (replaced.EndsWith(
                                                                FTConst
-                                                                   ._f3ff6_))
+                                                                   .ObjectID))
                                             {
                                                 ref_id = parent_id;
                                             }

@@ -1140,7 +1140,7 @@ namespace FluidTools
 
 												if( text_comp.GraphProps.text_box._f3681_.Length == 1)
 												{
-													text_comp.GraphProps.text_box._f3681_[ 0] = text_comp.designation + GalriVia.FTConst._f3ff7_;
+													text_comp.GraphProps.text_box._f3681_[ 0] = text_comp.designation + GalriVia.FTConst.DotObjectID;
 												}
 
 												text_comp.attached_object = null;

@@ -539,7 +539,7 @@ namespace FluidTools
 																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																		}
 																	}
-																	if (attributeName == FTConst._f3fce_ && component.DKI != null)
+																	if (attributeName == FTConst.DKIDescription && component.DKI != null)
 																	{
 																		component.DKI.description = value;
 																	}
@@ -564,7 +564,7 @@ namespace FluidTools
 																			}, new FlexListAdapterFactory().CreateProjectAdapter(project));
 																		}
 																	}
-																	if (attributeName == FTConst._f3fce_ && line.DKI != null)
+																	if (attributeName == FTConst.DKIDescription && line.DKI != null)
 																	{
 																		line.DKI.description = value;
 																	}
@@ -589,13 +589,13 @@ namespace FluidTools
 																	// attribute, preferring the DKI attribute when one
 																	// exists and otherwise the component's own
 																	// attribute.
-																	if (component.DKI._f3a08_(FTConst._f3fce_) != null)
+																	if (component.DKI._f3a08_(FTConst.DKIDescription) != null)
 																	{
-																		component.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, circuitContext, false), component.DKI.description, "");
+																		component.DKI.SetAttribute(FTConst.DKIDescription, SharedResources._f343d_(FTConst.DKIDescription, circuitContext, false), component.DKI.description, "");
 																	}
 																	else
 																	{
-																		component.SetAttribute(FTConst._f3fce_, component.DKI.description, component._f3519_(FTConst._f3fce_));
+																		component.SetAttribute(FTConst.DKIDescription, component.DKI.description, component._f3519_(FTConst.DKIDescription));
 																	}
 																}
 															}
@@ -606,13 +606,13 @@ namespace FluidTools
 																{
 																	this._f10cc_(owner, changedCircuits);
 																	line.DKI.description = value;
-																	if (line.DKI._f3a08_(FTConst._f3fce_) != null)
+																	if (line.DKI._f3a08_(FTConst.DKIDescription) != null)
 																	{
-																		line.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, circuitContext, false), line.DKI.description, "");
+																		line.DKI.SetAttribute(FTConst.DKIDescription, SharedResources._f343d_(FTConst.DKIDescription, circuitContext, false), line.DKI.description, "");
 																	}
 																	else
 																	{
-																		line.SetAttribute(FTConst._f3fce_, line.DKI.description, line._f3519_(FTConst._f3fce_));
+																		line.SetAttribute(FTConst.DKIDescription, line.DKI.description, line._f3519_(FTConst.DKIDescription));
 																	}
 																}
 															}

@@ -228,14 +228,14 @@ namespace FluidTools
          // The note is hidden only when the circuit's display mode is Individual.
          this.labelNote.Visible = (this.circ._f2dba_ != GalriVia.FTCircuit._f2db8_.Individual);
          this.PopulateLayerList();
-         GalriVia.FTComponent descriptionText = component._f351a_(GalriVia.FTConst._f3ffd_);
+         GalriVia.FTComponent descriptionText = component._f351a_(GalriVia.FTConst.TerminalDesignation);
          bool showDescription = false;
          if (descriptionText != null && descriptionText.GraphProps.visible && this.circ.FindComponent(descriptionText.ID) != null)
          {
             showDescription = true;
          }
          this.checkBoxShowDescription.Checked = showDescription;
-         GalriVia.FTComponent stripIdText = component._f351a_(GalriVia.FTConst._f3fff_);
+         GalriVia.FTComponent stripIdText = component._f351a_(GalriVia.FTConst.TerminalStripDesignation);
          bool showStripId = false;
          if (stripIdText != null && stripIdText.GraphProps.visible && this.circ.FindComponent(stripIdText.ID) != null)
          {
@@ -246,7 +246,7 @@ namespace FluidTools
          // drawing is visible. Otherwise it follows the flag stored on the terminal.
          if (this.mainFrame._f1aa9_._f259f_)
          {
-            GalriVia.FTComponent levelText = component._f351a_(GalriVia.FTConst._f4001_);
+            GalriVia.FTComponent levelText = component._f351a_(GalriVia.FTConst.TerminalLevel);
             bool showLevel = false;
             if (levelText != null && levelText.GraphProps.visible && this.circ.FindComponent(levelText.ID) != null)
             {
@@ -491,8 +491,8 @@ namespace FluidTools
          horizontal = (horizontal || (component.GraphProps.rotation >= 135.0 && component.GraphProps.rotation <= 225.0));
          try
          {
-            GalriVia.FTComponent.ComponentAttribute descriptionAttribute = component.SetAttribute(GalriVia.FTConst._f3ffd_, component._e165_._f34ce_, "");
-            GalriVia.FTComponent descriptionText = component._f351a_(GalriVia.FTConst._f3ffd_);
+            GalriVia.FTComponent.ComponentAttribute descriptionAttribute = component.SetAttribute(GalriVia.FTConst.TerminalDesignation, component._e165_._f34ce_, "");
+            GalriVia.FTComponent descriptionText = component._f351a_(GalriVia.FTConst.TerminalDesignation);
             // An existing label only has its visibility toggled. A new one is created only when
             // the box is checked and no label is in the circuit.
             if (descriptionText != null && this.circ.FindComponent(descriptionText.ID) != null)
@@ -523,7 +523,7 @@ namespace FluidTools
                newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
                newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                {
-                  component.designation + GalriVia.FTConst._f3ffe_
+                  component.designation + GalriVia.FTConst.DotTerminalDesignation
                }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0.0, Color.Black, hori, vert, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                // Ties the text to the attribute by ID so that the shown text follows the attribute
                // value.
@@ -532,7 +532,7 @@ namespace FluidTools
                   descriptionAttribute.ID
                };
                this.circ.Components.Add(newText);
-               component._f34ed_(GalriVia.FTConst._f3ffd_, newText);
+               component._f34ed_(GalriVia.FTConst.TerminalDesignation, newText);
             }
          }
          catch
@@ -540,8 +540,8 @@ namespace FluidTools
          }
          try
          {
-            GalriVia.FTComponent.ComponentAttribute stripIdAttribute = component.SetAttribute(GalriVia.FTConst._f3fff_, component._e165_._f39ea_, "");
-            GalriVia.FTComponent stripIdText = component._f351a_(GalriVia.FTConst._f3fff_);
+            GalriVia.FTComponent.ComponentAttribute stripIdAttribute = component.SetAttribute(GalriVia.FTConst.TerminalStripDesignation, component._e165_._f39ea_, "");
+            GalriVia.FTComponent stripIdText = component._f351a_(GalriVia.FTConst.TerminalStripDesignation);
             if (stripIdText != null && this.circ.FindComponent(stripIdText.ID) != null)
             {
                this.circ.FindComponent(stripIdText.ID).GraphProps.visible = this.checkBoxShowStripId.Checked;
@@ -577,7 +577,7 @@ namespace FluidTools
                   newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
-                     component.designation + GalriVia.FTConst._f4000_
+                     component.designation + GalriVia.FTConst.DotTerminalStripDesignation
                   }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori2, vert2, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                   newText.GraphProps.text_box._f3259_ = new long[]
                   {
@@ -585,7 +585,7 @@ namespace FluidTools
                   };
                   newText.GraphProps.text_box._f2dd3_ = textFrameStyle;
                   this.circ.Components.Add(newText);
-                  component._f34ed_(GalriVia.FTConst._f3fff_, newText);
+                  component._f34ed_(GalriVia.FTConst.TerminalStripDesignation, newText);
                }
             }
          }
@@ -598,8 +598,8 @@ namespace FluidTools
          {
             try
             {
-               GalriVia.FTComponent.ComponentAttribute levelAttribute = component.SetAttribute(GalriVia.FTConst._f4001_, component._e165_.level.ToString(), "");
-               GalriVia.FTComponent levelText = component._f351a_(GalriVia.FTConst._f4001_);
+               GalriVia.FTComponent.ComponentAttribute levelAttribute = component.SetAttribute(GalriVia.FTConst.TerminalLevel, component._e165_.level.ToString(), "");
+               GalriVia.FTComponent levelText = component._f351a_(GalriVia.FTConst.TerminalLevel);
                if (levelText != null && this.circ.FindComponent(levelText.ID) != null)
                {
                   this.circ.FindComponent(levelText.ID).GraphProps.visible = this.checkBoxShowLevel.Checked;
@@ -626,14 +626,14 @@ namespace FluidTools
                   newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
-                     component.designation + GalriVia.FTConst._f4002_
+                     component.designation + GalriVia.FTConst.DotTerminalLevel
                   }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori3, vert3, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                   newText.GraphProps.text_box._f3259_ = new long[]
                   {
                      levelAttribute.ID
                   };
                   this.circ.Components.Add(newText);
-                  component._f34ed_(GalriVia.FTConst._f4001_, newText);
+                  component._f34ed_(GalriVia.FTConst.TerminalLevel, newText);
                }
             }
             catch

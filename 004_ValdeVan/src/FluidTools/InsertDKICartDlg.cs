@@ -459,16 +459,16 @@ namespace FluidTools
 
             int num2 = 0;
             SetupColumn(columns[num2++], "~DKIAmountOfItems");
-            SetupColumn(columns[num2++], FTConst._f3fc9_);
-            SetupColumn(columns[num2++], FTConst._f3fca_);
-            SetupColumn(columns[num2++], FTConst._f3fc8_);
-            SetupColumn(columns[num2++], FTConst._f3fcb_);
+            SetupColumn(columns[num2++], FTConst.DKIPartNumber);
+            SetupColumn(columns[num2++], FTConst.DKICustomPartNumber);
+            SetupColumn(columns[num2++], FTConst.DKISymbolName);
+            SetupColumn(columns[num2++], FTConst.DKIType);
             SetupColumn(columns[num2++], FTConst._f3fd1_);
-            SetupColumn(columns[num2++], FTConst._f3fd3_);
-            SetupColumn(columns[num2++], FTConst._f3fd6_);
-            SetupColumn(columns[num2++], FTConst._f3fd4_);
-            SetupColumn(columns[num2++], FTConst._f3fd5_);
-            SetupColumn(columns[num2++], FTConst._f3ff0_);
+            SetupColumn(columns[num2++], FTConst.DKIUnit);
+            SetupColumn(columns[num2++], FTConst.DKIxStroke);
+            SetupColumn(columns[num2++], FTConst.DKIIdentCode1);
+            SetupColumn(columns[num2++], FTConst.DKIIdentCode2);
+            SetupColumn(columns[num2++], FTConst.DKIListPriceUnitEUR);
             SetupColumn(columns[num2++], "~DKITotalPriceEUR");
             SetupColumn(columns[num2++], "~DKIItemSelection");
             this.dataGridView.Columns.AddRange(columns);
@@ -559,15 +559,15 @@ namespace FluidTools
         }
         private void AutoSizeListViewColumns(ListView listViewToSize)
         {
-            // Widths from header sizing are kept as a floor for every column except _f3fd3_, which
+            // Widths from header sizing are kept as a floor for every column except DKIUnit, which
             // instead gets at least 50 pixels. A column whose header needs 80 and content 60 ends
-            // at 80. The _f3fd3_ column with content needing 30 ends at 50.
+            // at 80. The DKIUnit column with content needing 30 ends at 50.
             listViewToSize.BeginUpdate();
             Dictionary<int, int> dictionary = new Dictionary<int, int>();
             listViewToSize.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
             foreach (ColumnHeader current in listViewToSize.Columns)
             {
-                if ((string)current.Tag != FTConst._f3fd3_)
+                if ((string)current.Tag != FTConst.DKIUnit)
                 {
                     dictionary.Add(current.Index, current.Width);
                 }
@@ -591,23 +591,23 @@ namespace FluidTools
         private void FillListView(List<DkiDbStruct> list)
         {
             fillingGrid = true;
-            // The list view's column order differs from the grid: the _f3fd3_ column comes second
+            // The list view's column order differs from the grid: the DKIUnit column comes second
             // here. Price columns are added only with _f22fe_, and the cells below follow the same
             // condition so each item has one cell per column.
             listView.Columns.Clear();
             listView.Items.Clear();
             AddLVColumn("~DKIAmountOfItems");
-            AddLVColumn(FTConst._f3fd3_);
-            AddLVColumn(FTConst._f3fc9_);
-            AddLVColumn(FTConst._f3fca_);
-            AddLVColumn(FTConst._f3fcb_);
+            AddLVColumn(FTConst.DKIUnit);
+            AddLVColumn(FTConst.DKIPartNumber);
+            AddLVColumn(FTConst.DKICustomPartNumber);
+            AddLVColumn(FTConst.DKIType);
             AddLVColumn(FTConst._f3fd1_);
-            AddLVColumn(FTConst._f3fd6_);
-            AddLVColumn(FTConst._f3fd4_);
-            AddLVColumn(FTConst._f3fd5_);
+            AddLVColumn(FTConst.DKIxStroke);
+            AddLVColumn(FTConst.DKIIdentCode1);
+            AddLVColumn(FTConst.DKIIdentCode2);
             if (options._f22fe_)
             {
-                AddLVColumn(FTConst._f3ff0_);
+                AddLVColumn(FTConst.DKIListPriceUnitEUR);
                 AddLVColumn("~DKITotalPriceEUR");
             }
 

@@ -1264,7 +1264,7 @@ namespace FluidTools
 			{
 				if (!string.IsNullOrEmpty(dbs.partno))
 				{
-					attrName = FTConst._f3fc9_;
+					attrName = FTConst.DKIPartNumber;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1278,7 +1278,7 @@ namespace FluidTools
 			{
 				if (dbs._f1733_ != null)
 				{
-					attrName = FTConst._f3fca_;
+					attrName = FTConst.DKICustomPartNumber;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1292,7 +1292,7 @@ namespace FluidTools
 			{
 				if (!string.IsNullOrEmpty(dbs.sym))
 				{
-					attrName = FTConst._f3fc8_;
+					attrName = FTConst.DKISymbolName;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1306,7 +1306,7 @@ namespace FluidTools
 			{
 				if (options._f22fe_ && dbs._f49ae_ > 0)
 				{
-					attrName = FTConst._f3ff0_;
+					attrName = FTConst.DKIListPriceUnitEUR;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1320,7 +1320,7 @@ namespace FluidTools
 			{
 				if (!string.IsNullOrEmpty(dbs.type))
 				{
-					attrName = FTConst._f3fcb_;
+					attrName = FTConst.DKIType;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1334,7 +1334,7 @@ namespace FluidTools
 			{
 				if (!FTCompare._f4083_(dbs._f1f2c_))
 				{
-					attrName = FTConst._f3fd0_;
+					attrName = FTConst.DKIPackagingUnit;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1362,7 +1362,7 @@ namespace FluidTools
 			{
 				if (!string.IsNullOrEmpty(dbs._f1f2b_))
 				{
-					attrName = FTConst._f3fd2_;
+					attrName = FTConst.DKIOther;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1376,7 +1376,7 @@ namespace FluidTools
 			{
 				if (!string.IsNullOrEmpty(dbs._f1f2d_))
 				{
-					attrName = FTConst._f3fd3_;
+					attrName = FTConst.DKIUnit;
 					if (dict.ContainsKey(attrName))
 					{
 						break;
@@ -1630,8 +1630,8 @@ namespace FluidTools
 
 			try
 			{
-				if (search_attribs.ContainsKey(FTConst._f3fc9_)) { best = Math.Min(best, MatchRank(dbs.PartNoUpper, dbs.PartNoCompact, search_list[0], fuzzy)); }
-				if (search_attribs.ContainsKey(FTConst._f3fca_) && dbs._f1733_ != null)
+				if (search_attribs.ContainsKey(FTConst.DKIPartNumber)) { best = Math.Min(best, MatchRank(dbs.PartNoUpper, dbs.PartNoCompact, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst.DKICustomPartNumber) && dbs._f1733_ != null)
 				{
 					foreach (DkiDbStruct.CustomPartNumberEntry df in dbs._f1733_)
 					{
@@ -1641,18 +1641,18 @@ namespace FluidTools
 						}
 					}
 				}
-				if (search_attribs.ContainsKey(FTConst._f3fc8_)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs.SymUpper : dbs.AltSymUpper, dbs.SymCompact, search_list[0], fuzzy)); }
-				if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
-				if (search_attribs.ContainsKey(FTConst._f3fcb_)) { best = Math.Min(best, MatchRank(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy)); }
-				if (search_attribs.ContainsKey(FTConst._f3fd0_)) { best = Math.Min(best, MatchRank(dbs._f49bc_, null, search_list[0], fuzzy)); }
-				if (search_attribs.ContainsKey(FTConst._f3fd3_)) { best = Math.Min(best, MatchRank(dbs._f1f2d_, null, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst.DKISymbolName)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs.SymUpper : dbs.AltSymUpper, dbs.SymCompact, search_list[0], fuzzy)); }
+				if (options._f22fe_ && search_attribs.ContainsKey(FTConst.DKIListPriceUnitEUR)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst.DKIType)) { best = Math.Min(best, MatchRank(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst.DKIPackagingUnit)) { best = Math.Min(best, MatchRank(dbs._f49bc_, null, search_list[0], fuzzy)); }
+				if (search_attribs.ContainsKey(FTConst.DKIUnit)) { best = Math.Min(best, MatchRank(dbs._f1f2d_, null, search_list[0], fuzzy)); }
 
 				foreach (string input_word in search_list)
 				{
 					// These two fields are always matched as substrings, whatever the fuzzy
 					// setting.
 					if (search_attribs.ContainsKey(FTConst._f3fd1_)) { best = Math.Min(best, MatchRank(dbs.CodeUpper, dbs.info_text, input_word, true)); }
-					if (search_attribs.ContainsKey(FTConst._f3fd2_)) { best = Math.Min(best, MatchRank(dbs.article_no_upper, dbs.article_no_stripped, input_word, true)); }
+					if (search_attribs.ContainsKey(FTConst.DKIOther)) { best = Math.Min(best, MatchRank(dbs.article_no_upper, dbs.article_no_stripped, input_word, true)); }
 					if (dbs._f1f2e_ != null)
 					{
 						foreach (string[] s in dbs._f1f2e_)
@@ -2086,11 +2086,11 @@ namespace FluidTools
 							// _f49c8_ value instead.
 							dgvr.Value = is_cart ? rdk.count.ToString() : rdk._f49c8_.ToString();
 						}
-						else if (attr == FTConst._f3fc9_)
+						else if (attr == FTConst.DKIPartNumber)
 						{
 							dgvr.Value = rdk.partno;
 						}
-						else if (attr == FTConst._f3fca_)
+						else if (attr == FTConst.DKICustomPartNumber)
 						{
 							if (rdk._f1733_ != null)
 							{
@@ -2107,19 +2107,19 @@ namespace FluidTools
 								dgvr.Value = "";
 							}
 						}
-						else if (attr == FTConst._f3fc8_)
+						else if (attr == FTConst.DKISymbolName)
 						{
 							dgvr.Value = rdk.GetSym(useDkiSymbol);
 						}
-						else if (attr == FTConst._f3ff0_)
+						else if (attr == FTConst.DKIListPriceUnitEUR)
 						{
 							dgvr.Value = NumberText.Price(rdk._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
 						}
-						else if (attr == FTConst._f3fcb_)
+						else if (attr == FTConst.DKIType)
 						{
 							dgvr.Value = rdk.type;
 						}
-						else if (attr == FTConst._f3fd0_)
+						else if (attr == FTConst.DKIPackagingUnit)
 						{
 							dgvr.Value = rdk._f1f2c_;
 						}
@@ -2127,11 +2127,11 @@ namespace FluidTools
 						{
 							dgvr.Value = rdk._f1f2a_;
 						}
-						else if (attr == FTConst._f3fd2_)
+						else if (attr == FTConst.DKIOther)
 						{
 							dgvr.Value = rdk._f1f2b_;
 						}
-						else if (attr == FTConst._f3fd3_)
+						else if (attr == FTConst.DKIUnit)
 						{
 							dgvr.Value = rdk._f1f2d_;
 						}
@@ -3129,7 +3129,7 @@ namespace FluidTools
 			string tag = (string)e.Column.Tag;
 			// Amount and part number columns compare as integers when both cells parse. Otherwise
 			// Handled stays false and the grid's default comparison is used.
-			if (tag == "~DKIAmountOfItems" || tag == FTConst._f3fc9_)
+			if (tag == "~DKIAmountOfItems" || tag == FTConst.DKIPartNumber)
 			{
 				try
 				{
@@ -3144,7 +3144,7 @@ namespace FluidTools
 				{
 				}
 			}
-			else if (tag == FTConst._f3ff0_)
+			else if (tag == FTConst.DKIListPriceUnitEUR)
 			{
 				try
 				{
@@ -3169,7 +3169,7 @@ namespace FluidTools
 				{
 				}
 			}
-			else if (tag == FTConst._f3fd0_)
+			else if (tag == FTConst.DKIPackagingUnit)
 			{
 				// Sort on X/Y
 				try
@@ -3427,7 +3427,7 @@ namespace FluidTools
 				{
 					foreach (string[] attr in dbs._f1f2e_)
 					{
-						if (attr.Length > 1 && attr[0] == FTConst._f3fc6_)
+						if (attr.Length > 1 && attr[0] == FTConst.DKISupplier)
 						{
 							return attr[1];
 						}

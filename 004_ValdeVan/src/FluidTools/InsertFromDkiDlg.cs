@@ -618,20 +618,20 @@ namespace FluidTools
                 foreach (string[] pair in dbs._f1f2e_)
                 {
                     string key = pair[0];
-                    if (!string.IsNullOrEmpty(pair[1]) && !string.IsNullOrEmpty(key) && key == FTConst._f3fc6_)
+                    if (!string.IsNullOrEmpty(pair[1]) && !string.IsNullOrEmpty(key) && key == FTConst.DKISupplier)
                         AddAttribute(attribs, ref index, key, true);
                 }
             }
 
-            AddAttribute(attribs, ref index, FTConst._f3fc9_, list.Any(dbs => !string.IsNullOrEmpty(dbs.partno)));
-            AddAttribute(attribs, ref index, FTConst._f3fcb_, list.Any(dbs => !string.IsNullOrEmpty(dbs.type)));
+            AddAttribute(attribs, ref index, FTConst.DKIPartNumber, list.Any(dbs => !string.IsNullOrEmpty(dbs.partno)));
+            AddAttribute(attribs, ref index, FTConst.DKIType, list.Any(dbs => !string.IsNullOrEmpty(dbs.type)));
             AddAttribute(attribs, ref index, FTConst._f3fd1_, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2a_)));
-            AddAttribute(attribs, ref index, FTConst._f3fca_, list.Any(dbs => dbs._f1733_ != null));
-            AddAttribute(attribs, ref index, FTConst._f3fc8_, list.Any(dbs => !string.IsNullOrEmpty(dbs.sym)));
-            AddAttribute(attribs, ref index, FTConst._f3fd3_, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2d_)));
-            AddAttribute(attribs, ref index, FTConst._f3fd0_, list.Any(dbs => !FTCompare._f4083_(dbs._f1f2c_)));
-            AddAttribute(attribs, ref index, FTConst._f3ff0_, options._f22fe_ && list.Any(dbs => dbs._f49ae_ > 0));
-            AddAttribute(attribs, ref index, FTConst._f3fd2_, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2b_)));
+            AddAttribute(attribs, ref index, FTConst.DKICustomPartNumber, list.Any(dbs => dbs._f1733_ != null));
+            AddAttribute(attribs, ref index, FTConst.DKISymbolName, list.Any(dbs => !string.IsNullOrEmpty(dbs.sym)));
+            AddAttribute(attribs, ref index, FTConst.DKIUnit, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2d_)));
+            AddAttribute(attribs, ref index, FTConst.DKIPackagingUnit, list.Any(dbs => !FTCompare._f4083_(dbs._f1f2c_)));
+            AddAttribute(attribs, ref index, FTConst.DKIListPriceUnitEUR, options._f22fe_ && list.Any(dbs => dbs._f49ae_ > 0));
+            AddAttribute(attribs, ref index, FTConst.DKIOther, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2b_)));
             AddAttribute(attribs, ref index, "~InfoCol", list.Any(dbs => !string.IsNullOrEmpty(dbs.info_id_s)));
 
             foreach (XMLInOut.DkiDbStruct dbs in list)
@@ -808,19 +808,19 @@ namespace FluidTools
             int qm = NoMatch;
             try
             {
-                if (search_attribs.ContainsKey(FTConst._f3fc9_))
+                if (search_attribs.ContainsKey(FTConst.DKIPartNumber))
                 {
                     qm = Math.Min(qm, MatchQuality(dbs.PartNoUpper, dbs.PartNoCompact, search_list[0], fuzzy));
                 }
 
-                if (search_attribs.ContainsKey(FTConst._f3fca_) && dbs._f1733_ != null)
+                if (search_attribs.ContainsKey(FTConst.DKICustomPartNumber) && dbs._f1733_ != null)
                 {
                     foreach (var ident1 in dbs._f1733_)
                         if (!string.IsNullOrEmpty(ident1._f49a0_))
                             qm = Math.Min(qm, MatchQuality(ident1._f49a0_.ToUpperInvariant(), null, search_list[0], fuzzy));
                 }
 
-                if (search_attribs.ContainsKey(FTConst._f3fc8_))
+                if (search_attribs.ContainsKey(FTConst.DKISymbolName))
                 {
                     qm = Math.Min(qm, MatchQuality((use_sym ? dbs.SymUpper : dbs.AltSymUpper), dbs.SymCompact, search_list[0], fuzzy));
 
@@ -833,22 +833,22 @@ namespace FluidTools
                     }
                 }
 
-                if (options._f22fe_ && search_attribs.ContainsKey(FTConst._f3ff0_))
+                if (options._f22fe_ && search_attribs.ContainsKey(FTConst.DKIListPriceUnitEUR))
                 {
                     qm = Math.Min(qm, MatchQuality(GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy));
                 }
 
-                if (search_attribs.ContainsKey(FTConst._f3fcb_))
+                if (search_attribs.ContainsKey(FTConst.DKIType))
                 {
                     qm = Math.Min(qm, MatchQuality(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy));
                 }
 
-                if (search_attribs.ContainsKey(FTConst._f3fd0_))
+                if (search_attribs.ContainsKey(FTConst.DKIPackagingUnit))
                 {
                     qm = Math.Min(qm, MatchQuality(dbs._f49bc_, null, search_list[0], fuzzy));
                 }
 
-                if (search_attribs.ContainsKey(FTConst._f3fd3_))
+                if (search_attribs.ContainsKey(FTConst.DKIUnit))
                 {
                     qm = Math.Min(qm, MatchQuality(dbs._f1f2d_, null, search_list[0], fuzzy));
                 }
@@ -860,7 +860,7 @@ namespace FluidTools
                         qm = Math.Min(qm, MatchQuality(dbs.CodeUpper, dbs.info_text, text2, true));
                     }
 
-                    if (search_attribs.ContainsKey(FTConst._f3fd2_))
+                    if (search_attribs.ContainsKey(FTConst.DKIOther))
                     {
                         qm = Math.Min(qm, MatchQuality(dbs.article_no_upper, dbs.article_no_stripped, text2, true));
                     }
@@ -1258,12 +1258,12 @@ namespace FluidTools
                             row_cell.Value = is_cart ? entry.count.ToString() : dbs._f49c8_.ToString();
                             continue;
                         }
-                        else if (attrib == FTConst._f3fc9_)
+                        else if (attrib == FTConst.DKIPartNumber)
                         {
                             row_cell.Value = dbs.partno;
                             continue;
                         }
-                        else if (attrib == FTConst._f3fca_)
+                        else if (attrib == FTConst.DKICustomPartNumber)
                         {
                             if (dbs._f1733_ != null)
                             {
@@ -1281,7 +1281,7 @@ namespace FluidTools
                             }
                             continue;
                         }
-                        else if (attrib == FTConst._f3fc8_)
+                        else if (attrib == FTConst.DKISymbolName)
                         {
                             nbsp.Clear();
                             SharedResources.PartNoRemap variants;
@@ -1296,12 +1296,12 @@ namespace FluidTools
                                 row_cell.Value = dbs.GetSym(use_sym);
                             continue;
                         }
-                        else if (attrib == FTConst._f3ff0_)
+                        else if (attrib == FTConst.DKIListPriceUnitEUR)
                         {
                             row_cell.Value = GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
                             continue;
                         }
-                        else if (attrib == FTConst._f3fcb_)
+                        else if (attrib == FTConst.DKIType)
                         {
                             try
                             {
@@ -1313,7 +1313,7 @@ namespace FluidTools
                             }
                             continue;
                         }
-                        else if (attrib == FTConst._f3fd0_)
+                        else if (attrib == FTConst.DKIPackagingUnit)
                         {
                             row_cell.Value = dbs._f1f2c_;
                             continue;
@@ -1323,12 +1323,12 @@ namespace FluidTools
                             row_cell.Value = dbs._f1f2a_;
                             continue;
                         }
-                        else if (attrib == FTConst._f3fd2_)
+                        else if (attrib == FTConst.DKIOther)
                         {
                             row_cell.Value = dbs._f1f2b_;
                             continue;
                         }
-                        else if (attrib == FTConst._f3fd3_)
+                        else if (attrib == FTConst.DKIUnit)
                         {
                             row_cell.Value = dbs._f1f2d_;
                             continue;
@@ -2406,7 +2406,7 @@ namespace FluidTools
         {
             string id = (string)e.Column.Tag;
 
-            if (id == "~DKIAmountOfItems" || id == FTConst._f3fc9_)
+            if (id == "~DKIAmountOfItems" || id == FTConst.DKIPartNumber)
             {
                 try
                 {
@@ -2419,7 +2419,7 @@ namespace FluidTools
                 }
                 catch { }
             }
-            else if (id == FTConst._f3ff0_)
+            else if (id == FTConst.DKIListPriceUnitEUR)
             {
                 try
                 {
@@ -2435,7 +2435,7 @@ namespace FluidTools
                 }
                 catch { }
             }
-            else if (id == FTConst._f3fd0_)
+            else if (id == FTConst.DKIPackagingUnit)
             {
                 try
                 {
@@ -2685,7 +2685,7 @@ namespace FluidTools
                 if (dbs != null && dbs._f1f2e_ != null)
                     foreach (string[] item in dbs._f1f2e_)
                     {
-                        if (item.Length > 1 && item[0] == FTConst._f3fc6_)
+                        if (item.Length > 1 && item[0] == FTConst.DKISupplier)
                             return item[1];
                     }
             }

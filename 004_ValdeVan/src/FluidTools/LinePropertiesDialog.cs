@@ -270,7 +270,7 @@ namespace FluidTools
                     string name = attrib.name;
                     if (setup_custom_db_attribs_only &&
                         name != null &&
-                        name == FTConst._f3fce_)
+                        name == FTConst.DKIDescription)
                     {
                         continue;
                     }
@@ -454,21 +454,21 @@ namespace FluidTools
             // as rows in the user grid. The set depends on the _f3504_ flag.
             try
             {
-                AddAttribute(line, FTConst._f3fc6_);
-                AddAttribute(line, FTConst._f3fcb_);
-                AddAttribute(line, FTConst._f3fce_);
-                AddAttribute(line, FTConst._f3fc9_);
+                AddAttribute(line, FTConst.DKISupplier);
+                AddAttribute(line, FTConst.DKIType);
+                AddAttribute(line, FTConst.DKIDescription);
+                AddAttribute(line, FTConst.DKIPartNumber);
                 AddAttribute(line, FTConst._f3fd1_);
                 if (line._f3504_)
                 {
-                    AddAttribute(line, FTConst._f3ff4_);
-                    AddAttribute(line, FTConst._f3ff5_);
+                    AddAttribute(line, FTConst.DKITubeCrossSection);
+                    AddAttribute(line, FTConst.DKITubeLength);
                 }
                 else
                 {
-                    AddAttribute(line, FTConst._f3ff2_);
-                    AddAttribute(line, FTConst._f3ff3_);
-                    AddAttribute(line, FTConst._f3ff1_);
+                    AddAttribute(line, FTConst.DKICableCrossSection);
+                    AddAttribute(line, FTConst.DKICableLength);
+                    AddAttribute(line, FTConst.DKICableType);
                 }
             }
             catch
@@ -488,7 +488,7 @@ namespace FluidTools
             }
 
             // This key is always treated as changed, whatever its value.
-            changedAttributeIds.Add(FTConst._f3ff6_);
+            changedAttributeIds.Add(FTConst.ObjectID);
             foreach (FTComponent.ComponentAttribute attribute in line.AllAttributes)
             {
                 if (!string.IsNullOrEmpty(attribute.value))
@@ -515,13 +515,13 @@ namespace FluidTools
             {
                 textBoxPartNumber.Text = line.DKI.part_nr;
             }
-            else if (!string.IsNullOrEmpty(line.GetAttributeValue(FTConst._f3fc9_)))
+            else if (!string.IsNullOrEmpty(line.GetAttributeValue(FTConst.DKIPartNumber)))
             {
-                textBoxPartNumber.Text = line.GetAttributeValue(FTConst._f3fc9_);
+                textBoxPartNumber.Text = line.GetAttributeValue(FTConst.DKIPartNumber);
             }
-            else if (!string.IsNullOrEmpty(line.DKI.GetAttributeValue(FTConst._f3fc9_)))
+            else if (!string.IsNullOrEmpty(line.DKI.GetAttributeValue(FTConst.DKIPartNumber)))
             {
-                textBoxPartNumber.Text = line.DKI.GetAttributeValue(FTConst._f3fc9_);
+                textBoxPartNumber.Text = line.DKI.GetAttributeValue(FTConst.DKIPartNumber);
             }
             if (line.designation != null)
             {
@@ -566,13 +566,13 @@ namespace FluidTools
             {
                 textBoxDescription.Text = line.DKI.description;
             }
-            else if (!string.IsNullOrEmpty(line.GetAttributeValue(FTConst._f3fce_)))
+            else if (!string.IsNullOrEmpty(line.GetAttributeValue(FTConst.DKIDescription)))
             {
-                textBoxDescription.Text = line.GetAttributeValue(FTConst._f3fce_);
+                textBoxDescription.Text = line.GetAttributeValue(FTConst.DKIDescription);
             }
-            else if (!string.IsNullOrEmpty(line.DKI.GetAttributeValue(FTConst._f3fce_)))
+            else if (!string.IsNullOrEmpty(line.DKI.GetAttributeValue(FTConst.DKIDescription)))
             {
-                textBoxDescription.Text = line.DKI.GetAttributeValue(FTConst._f3fce_);
+                textBoxDescription.Text = line.DKI.GetAttributeValue(FTConst.DKIDescription);
             }
 
             checkBoxDisplayInPartsLists.Checked = line._f127b_;
@@ -649,7 +649,7 @@ namespace FluidTools
             // attributes are appended instead of rebuilding.
             SetupUserAttributes(line.UserAttributes, dataGridViewUserAttributes.RowCount > 1);
 
-            FTComponent comp = line._f351a_(FTConst._f3fce_);
+            FTComponent comp = line._f351a_(FTConst.DKIDescription);
             if (comp != null && comp.GraphProps.visible)
             {
                 checkBoxDisplayDescription.Checked = true;
@@ -966,26 +966,26 @@ namespace FluidTools
             // one, otherwise as a line attribute. The description below follows the same rule.
             if (!string.IsNullOrEmpty(line.DKI.part_nr))
             {
-                if (line.DKI._f3a08_(FTConst._f3fc9_) != null)
+                if (line.DKI._f3a08_(FTConst.DKIPartNumber) != null)
                 {
                     string baseSignalName = circ._f2efc_(prj);
-                    line.DKI.SetAttribute(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, baseSignalName, false), line.DKI.part_nr, "");
+                    line.DKI.SetAttribute(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, baseSignalName, false), line.DKI.part_nr, "");
                 }
                 else
                 {
-                    line.SetAttribute(FTConst._f3fc9_, line.DKI.part_nr, line._f3519_(FTConst._f3fc9_));
+                    line.SetAttribute(FTConst.DKIPartNumber, line.DKI.part_nr, line._f3519_(FTConst.DKIPartNumber));
                 }
             }
             if (!string.IsNullOrEmpty(line.DKI.description))
             {
-                if (line.DKI._f3a08_(FTConst._f3fce_) != null)
+                if (line.DKI._f3a08_(FTConst.DKIDescription) != null)
                 {
                     string baseSignalName = circ._f2efc_(prj);
-                    line.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, baseSignalName, false), line.DKI.description, "");
+                    line.DKI.SetAttribute(FTConst.DKIDescription, SharedResources._f343d_(FTConst.DKIDescription, baseSignalName, false), line.DKI.description, "");
                 }
                 else
                 {
-                    line.SetAttribute(FTConst._f3fce_, line.DKI.description, line._f3519_(FTConst._f3fce_));
+                    line.SetAttribute(FTConst.DKIDescription, line.DKI.description, line._f3519_(FTConst.DKIDescription));
                 }
             }
             // Combo index + 1 is the layer. Attached components move with the line only if they
@@ -1170,7 +1170,7 @@ namespace FluidTools
                         parameter.SetValue(set.Value);
                     }
 
-                    string key = FTConst._f3fbb_ + parameter.name;
+                    string key = FTConst.NameValueSeparator + parameter.name;
                     if (!existingKeys.Contains(key) && set.Show)
                     {
                         DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
@@ -1182,18 +1182,18 @@ namespace FluidTools
                         DataGridViewTextBoxCell cell4 = new DataGridViewTextBoxCell();
                         // The comment collects flags for which parts of the parameter are
                         // displayed.
-                        string comment = FTConst._f3fbc_;
+                        string comment = FTConst.ParamMarker;
                         if (showDesignation)
                         {
-                            comment += FTConst._f3fbe_;
+                            comment += FTConst.ParamName;
                         }
                         if (showUnit)
                         {
-                            comment += FTConst._f3fbf_;
+                            comment += FTConst.ParamVariable;
                         }
                         if (showVariable)
                         {
-                            comment += FTConst._f3fbd_;
+                            comment += FTConst.ParamUnit;
                         }
                         cell4.Value = comment;
                         DataGridViewRow row = new DataGridViewRow();
@@ -1487,11 +1487,11 @@ namespace FluidTools
                     dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Tag is string)
                 {
                     string key = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[0].Tag;
-                    if (key == FTConst._f3fc9_)
+                    if (key == FTConst.DKIPartNumber)
                     {
                         textBoxPartNumber.Text = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[1].Value;
                     }
-                    else if (key == FTConst._f3fce_)
+                    else if (key == FTConst.DKIDescription)
                     {
                         textBoxDescription.Text = (string)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[1].Value;
                     }
@@ -1738,8 +1738,8 @@ namespace FluidTools
                         string.IsNullOrEmpty((string)dataGridViewUserAttributes.Rows[i].Cells[1].Value))
                     {
                         string key = (string)dataGridViewUserAttributes.Rows[i].Cells[0].Tag;
-                        if (key == FTConst._f3ff2_ ||
-                            key == FTConst._f3ff4_)
+                        if (key == FTConst.DKICableCrossSection ||
+                            key == FTConst.DKITubeCrossSection)
                         {
                             dataGridViewUserAttributes.Rows[i].Cells[1].Value = "Ø";
                         }
@@ -1832,11 +1832,11 @@ namespace FluidTools
                     if (row.Cells[0].Tag is string)
                     {
                         string key = (string)row.Cells[0].Tag;
-                        if (key == FTConst._f3fce_)
+                        if (key == FTConst.DKIDescription)
                         {
                             textBoxDescription.Text = (string)cell.Tag;
                         }
-                        if (key == FTConst._f3fc9_)
+                        if (key == FTConst.DKIPartNumber)
                         {
                             textBoxPartNumber.Text = (string)cell.Tag;
                         }
@@ -1874,8 +1874,8 @@ namespace FluidTools
                         (string)dataGridViewUserAttributes.Rows[i].Cells[1].Value == "Ø")
                     {
                         string key = (string)dataGridViewUserAttributes.Rows[i].Cells[0].Tag;
-                        if (key == FTConst._f3ff2_ ||
-                            key == FTConst._f3ff4_)
+                        if (key == FTConst.DKICableCrossSection ||
+                            key == FTConst.DKITubeCrossSection)
                         {
                             dataGridViewUserAttributes.Rows[i].Cells[1].Value = "";
                         }
@@ -1905,7 +1905,7 @@ namespace FluidTools
                             row.Cells[0].Tag is string)
                         {
                             key = (string)row.Cells[0].Tag;
-                            if (!string.IsNullOrEmpty(key) && key == FTConst._f3fce_)
+                            if (!string.IsNullOrEmpty(key) && key == FTConst.DKIDescription)
                             {
                                 row.Cells[2].Value = checkBoxDisplayDescription.Checked;
                                 return;
@@ -1927,12 +1927,12 @@ namespace FluidTools
 
                     DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                     int RowMergeFactor = 1;
-                    string name = FTConst._f3fce_;
+                    string name = FTConst.DKIDescription;
 
                     // evaluate macros
                     name = SharedResources._f343d_(name, BaseSignalName, false);
                     cell.Style = style;
-                    cell.Tag = FTConst._f3fce_;
+                    cell.Tag = FTConst.DKIDescription;
 
                     cell.Value = name;
 
@@ -1993,7 +1993,7 @@ namespace FluidTools
                 try
                 {
                     if (attribute != null &&
-                        attribute.name == FTConst._f3fce_)
+                        attribute.name == FTConst.DKIDescription)
                     {
                         checkBoxDisplayDescription.Checked = cell2.Value == null || !(bool)cell2.Value;
                     }
@@ -2492,8 +2492,8 @@ namespace FluidTools
                             string key = idgve_control.EditingControlDataGridView.Rows[idgve_control.EditingControlRowIndex].Cells[0].Tag as string;
                             if (key != null)
                             {
-                                if (key == FTConst._f3ff2_ ||
-                                    key == FTConst._f3ff4_)
+                                if (key == FTConst.DKICableCrossSection ||
+                                    key == FTConst.DKITubeCrossSection)
                                 {
                                     if (tb.Text == "Ø" && tb.SelectionStart == 0 && tb.SelectionLength == 1)
                                     {

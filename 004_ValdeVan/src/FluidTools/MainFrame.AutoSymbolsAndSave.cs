@@ -80,7 +80,7 @@ namespace FluidTools
 						{
 							// Only the first designation entry decides; when the list is missing
 							// or the lookup throws, the text is inserted by default.
-							if (aad._f2e_ == FTConst._f3ff6_) //designation
+							if (aad._f2e_ == FTConst.ObjectID) //designation
 							{
 								insert_designation_text = aad.show;
 								break;
@@ -102,7 +102,7 @@ namespace FluidTools
 					desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 					desgin_text.GraphProps.layer = comp.GraphProps.layer;
 					desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-					string[] texts = new string[] { comp.designation + FTConst._f3ff7_ };
+					string[] texts = new string[] { comp.designation + FTConst.DotObjectID };
 					desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 					// The text box refers to its owner by ID, and the two mappings below connect
 					// text and component in both directions.
@@ -231,7 +231,7 @@ namespace FluidTools
 									desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 									desgin_text.GraphProps.layer = comp.GraphProps.layer;
 									desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst._f3ff7_ };
+									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst.DotObjectID };
 									desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 									desgin_text.GraphProps.text_box._f3259_ = new long[] { global_attribute_detailed_desgination_parent.ID };
 									desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(c_fmt) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
@@ -381,10 +381,10 @@ namespace FluidTools
 				string auto_attribute_name = prefered_attribute_name;
 				{
 					//set extra description (exactly uppercase 'CAD-Description')
-					string cad_desciption = comp.DKI.GetAttributeValue(FTConst._f3fd4_);
+					string cad_desciption = comp.DKI.GetAttributeValue(FTConst.DKIIdentCode1);
 					if (!String.IsNullOrEmpty(cad_desciption))
 					{
-						comp.DKI.SetAttribute(FTConst._f3fcb_, SharedResources._f343d_(FTConst._f3fcb_, language, false), cad_desciption, comp.DKI._f3519_(FTConst._f3fcb_));
+						comp.DKI.SetAttribute(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, language, false), cad_desciption, comp.DKI._f3519_(FTConst.DKIType));
 					}
 
 					// Fallback order for the displayed attribute: the preferred name, then the doc
@@ -393,22 +393,22 @@ namespace FluidTools
 					FTComponent.ComponentAttribute attribute = comp.DKI.GetAttribute(auto_attribute_name);
 					if (attribute == null)
 					{
-						auto_attribute_name = FTConst._f3fcb_; //doc
+						auto_attribute_name = FTConst.DKIType; //doc
 						attribute = comp.DKI.GetAttribute(auto_attribute_name);
 					}
 					if (attribute == null)
 					{
-						auto_attribute_name = FTConst._f3fd5_; //part-nr
+						auto_attribute_name = FTConst.DKIIdentCode2; //part-nr
 						attribute = comp.DKI.GetAttribute(auto_attribute_name);
 					}
 					if (attribute == null)
 					{
-						auto_attribute_name = FTConst._f3fd4_; //and att exceptionally with uppercase 'CAD-Description'
+						auto_attribute_name = FTConst.DKIIdentCode1; //and att exceptionally with uppercase 'CAD-Description'
 						attribute = comp.DKI.GetAttribute(auto_attribute_name);
 					}
 					if (attribute == null || attribute.value == null || attribute.value.Length < 1)
 					{
-						auto_attribute_name = FTConst._f3fc9_; //val
+						auto_attribute_name = FTConst.DKIPartNumber; //val
 						attribute = comp.DKI.GetAttribute(auto_attribute_name);
 					}
 
@@ -468,8 +468,8 @@ namespace FluidTools
                         {
 							//search "Colloquial designation" (CODE-SIGNIFICATION)
 
-							string identifier1 = comp.DKI.GetAttributeValue(FTConst._f3fd4_);
-							string identifier2 = comp.DKI.GetAttributeValue(FTConst._f3fd5_);
+							string identifier1 = comp.DKI.GetAttributeValue(FTConst.DKIIdentCode1);
+							string identifier2 = comp.DKI.GetAttributeValue(FTConst.DKIIdentCode2);
 							string status = "";
 							string part_nr = "";
 

@@ -510,7 +510,7 @@ namespace FluidTools
                                                     {
                                                         Dictionary<long, string> dico = new Dictionary<long, string>();
                                                         foreach (FTComponent com in components2)
-                                                            dico.Add(com.ID, com._f3519_(FTConst._f4007_));
+                                                            dico.Add(com.ID, com._f3519_(FTConst.PotentialTarget));
                                                         foreach (FTComponent com in components1)
                                                         {
                                                             if (dico.ContainsKey(com.ID))
@@ -519,7 +519,7 @@ namespace FluidTools
                                                                 // between the live and the new list, the result is
                                                                 // discarded and the method jumps straight to
                                                                 // cleanup.
-                                                                if (com._f3519_(FTConst._f4007_) != dico[com.ID])
+                                                                if (com._f3519_(FTConst.PotentialTarget) != dico[com.ID])
                                                                     goto error;
                                                             }
                                                         }

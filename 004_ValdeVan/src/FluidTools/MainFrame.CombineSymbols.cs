@@ -430,7 +430,7 @@ namespace FluidTools
                                                 {
                                                     if (conn.connection != null && conn.connection.component != null && conn.connection.component.IsCompact)
                                                     {
-                                                        string circuitName = comp._f3519_(FTConst._f4007_);
+                                                        string circuitName = comp._f3519_(FTConst.PotentialTarget);
                                                         if (string.IsNullOrEmpty(circuitName)) break;
                                                         if (foundCircuitMap.ContainsKey(circuitName))
                                                         {
@@ -466,7 +466,7 @@ namespace FluidTools
 												if (current.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.INTL || 
                                                     current.GraphProps._f22f3_ == FTComponent.ComponentGraphics.TriConStyle.INTR)                 // Index component
                                                 {
-													var circuitName = current._f3519_(FTConst._f4007_);
+													var circuitName = current._f3519_(FTConst.PotentialTarget);
 													if (!string.IsNullOrEmpty(circuitName))     // If it has a circuit name
 													{
 														if (foundCircuitMap.ContainsKey(circuitName) || IsIndexComponent(current, key))         // Check if it found the circuit name in one of the circuits
@@ -504,7 +504,7 @@ namespace FluidTools
 												{
 													if (current._f35c2_)
 													{
-														var name = current._f3519_(FTConst._f4007_);
+														var name = current._f3519_(FTConst.PotentialTarget);
 														if (!string.IsNullOrEmpty(name))
 														{
 															if (Math.Abs(current.GraphProps.center.X - intlcom.GraphProps.center.X) < 1)
@@ -541,7 +541,7 @@ namespace FluidTools
 												{
 													if (current._f35c2_)
 													{
-														var name = current._f3519_(FTConst._f4007_);
+														var name = current._f3519_(FTConst.PotentialTarget);
 														if (!string.IsNullOrEmpty(name))
 														{
 															if (Math.Abs(current.GraphProps.center.X - intlcom.GraphProps.center.X) < 1)
@@ -690,7 +690,7 @@ namespace FluidTools
 											if (current._f35c2_)
 											{
 												// Index component
-												var circuitName = current._f3519_(FTConst._f4007_);
+												var circuitName = current._f3519_(FTConst.PotentialTarget);
 												// Off-page pairs that join exactly two sections are
 												// removed together with their connected parts. The
 												// lines involved are disconnected so the sections
@@ -828,7 +828,7 @@ namespace FluidTools
 											// Title texts are kept only from the active circuit,
 											// where they are repositioned later. Copies from other
 											// sections are dropped so they do not appear twice.
-											if (current.ClassType == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box._f368e_ && current.GraphProps.text_box._f3681_ != null && current.GraphProps.text_box._f3681_.Length > 0 && current.GraphProps.text_box._f3681_[0].Contains(FTConst._f3ff8_))
+											if (current.ClassType == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box._f368e_ && current.GraphProps.text_box._f3681_ != null && current.GraphProps.text_box._f3681_.Length > 0 && current.GraphProps.text_box._f3681_[0].Contains(FTConst.VirtualObjects))
                                             {
 												if (currCir == cir)
 												{
@@ -883,7 +883,7 @@ namespace FluidTools
                                         {
 											if (current._f35c2_)
                                             {
-												var name = current._f3519_(FTConst._f4007_);
+												var name = current._f3519_(FTConst.PotentialTarget);
 												if (!string.IsNullOrEmpty(name))
                                                 {
 													var cons = current.GetConnectedConnectors();
@@ -1011,11 +1011,11 @@ namespace FluidTools
 									foreach (var title in titles)
 									{
 										var text = title.GraphProps.text_box._f3681_[0];
-										if (text.Contains(FTConst._f3ff6_))
+										if (text.Contains(FTConst.ObjectID))
 										{
 											title.GraphProps.origin = new PointD(mainmptsym.GraphProps.origin.X - title.GraphProps.extent.Width, mainmptsym.GraphProps.origin.Y - title.GraphProps.extent.Height);
 										}
-										else if (text.Contains(FTConst._f3fd4_) || text.Contains(FTConst._f3fd5_) || text.Contains(FTConst._f3fcb_))
+										else if (text.Contains(FTConst.DKIIdentCode1) || text.Contains(FTConst.DKIIdentCode2) || text.Contains(FTConst.DKIType))
 										{
 											title.GraphProps.origin = new PointD(mainmptsym.GraphProps.center.X - title.GraphProps.extent.Width / 2, mainmptsym.GraphProps.origin.Y + mainmptsym.GraphProps.extent.Height + 24 * count++);
 										}

@@ -94,12 +94,12 @@ namespace FluidTools
 
 								// A text ending in either hose suffix also counts as the target.
 								// Its label is then not copied to the new object.
-								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ffa_))
+								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DotRefLocation))
 								{
 									tgt_txt = comp;
 									hose_connection_target = true;
 								}
-								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ffc_))
+								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DotRefDescription))
 								{
 									tgt_txt = comp;
 									hose_connection_target = true;

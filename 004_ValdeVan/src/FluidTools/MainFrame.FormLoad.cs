@@ -1121,11 +1121,11 @@ namespace FluidTools
                 string lastUsageDate = FTConst._f4015_;
 
                 // The last-usage date is queried only for a real product. Both sentinel results,
-                // _f4014_ and _f4015_, go through the network wait of totalnet_waittime seconds.
+                // StateReady and _f4015_, go through the network wait of totalnet_waittime seconds.
                 if (_f1a67_ != "999999")
                 {
                   lastUsageDate = _c273_.GetTeldevelInfo(SharedResources._fa26_, _f1a67_, -2);
-                  if (lastUsageDate == FTConst._f4014_)
+                  if (lastUsageDate == FTConst.StateReady)
                   {
                     lastUsageDate = _f1d59_(totalnet_waittime);
                   }
@@ -1206,7 +1206,7 @@ namespace FluidTools
                   license_found = true;
                   break;
                 }
-                else if (lastUsageDate == FTConst._f4014_)
+                else if (lastUsageDate == FTConst.StateReady)
                 {
                   no_free = true;
                 }

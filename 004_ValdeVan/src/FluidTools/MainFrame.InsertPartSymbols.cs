@@ -127,7 +127,7 @@ namespace FluidTools
                                     comps = symbol_circuit.Clone(true, true, true);
                                     if (main_symbol.DkiDbStruct.sym == "X_VARIANTS" && !string.IsNullOrEmpty(main_symbol.DkiDbStruct.type))
                                     {
-                                        text_format = FTConst._f3fcb_;
+                                        text_format = FTConst.DKIType;
                                     }
                                     try
                                     {
@@ -155,11 +155,11 @@ namespace FluidTools
                                                     {
                                                         if (domain_comp.DKI._f13db_ == 1)
                                                         {
-                                                            text_format = FTConst._f3fd4_;
+                                                            text_format = FTConst.DKIIdentCode1;
                                                         }
                                                         else if (domain_comp.DKI._f13db_ == 2)
                                                         {
-                                                            text_format = FTConst._f3fd5_;
+                                                            text_format = FTConst.DKIIdentCode2;
                                                         }
                                                     }
                                                 }
@@ -268,12 +268,12 @@ namespace FluidTools
                                                     // designation and ID. The whole-component suffix
                                                     // maps to the component ID. Any other trailing
                                                     // attribute name is resolved through _f351b_.
-                                                    if (tc.GraphProps.text_box._f3681_[0].EndsWith(mapping_circuit.description + "." + old_designation + "." + FTConst._f3ff6_))
+                                                    if (tc.GraphProps.text_box._f3681_[0].EndsWith(mapping_circuit.description + "." + old_designation + "." + FTConst.ObjectID))
                                                     {
                                                         tc.GraphProps.text_box._f3259_ = new long[] { parent_comp.ID };
                                                         tc.GraphProps.text_box._f303a_[0] = parent_comp.designation;
                                                         tc._f9de_ = parent_comp.ID;
-                                                        tc.GraphProps.text_box._f3681_[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst._f3ff6_;
+                                                        tc.GraphProps.text_box._f3681_[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst.ObjectID;
                                                     }
                                                     else if (tc.GraphProps.text_box._f3681_[0].Contains(mapping_circuit.description + "." + old_designation + "."))
                                                     {
@@ -671,11 +671,11 @@ namespace FluidTools
                         // The others have it removed. Components without DKI data are skipped.
                         if (cc.DKI != null && !string.IsNullOrEmpty(cc.DKI.sym_name))
                         {
-                            cc.DKI._f3a04_(FTConst._f3fc8_, SharedResources._f343d_(FTConst._f3fc8_, lang), cc.DKI.sym_name, "");
+                            cc.DKI._f3a04_(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, lang), cc.DKI.sym_name, "");
                         }
                         else if (cc.DKI != null)
                         {
-                            cc.DKI._f3a06_(FTConst._f3fc8_);
+                            cc.DKI._f3a06_(FTConst.DKISymbolName);
                             cc.DKI.sym_name = null;
                         }
                     }
@@ -683,7 +683,7 @@ namespace FluidTools
                     {
                         if (cc.DKI != null)
                         {
-                            cc.DKI._f3a06_(FTConst._f3fc8_);
+                            cc.DKI._f3a06_(FTConst.DKISymbolName);
                             cc.DKI.sym_name = null;
                         }
                     }

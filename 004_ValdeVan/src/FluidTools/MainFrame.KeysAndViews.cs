@@ -603,7 +603,7 @@ namespace FluidTools
 
             try
             {
-                if (_c273_.GetTeldevelInfo(this.Text, 1) == FTConst._f4014_)
+                if (_c273_.GetTeldevelInfo(this.Text, 1) == FTConst.StateReady)
                 {
                     _f1b56_ = 1024;
                 }
@@ -666,7 +666,7 @@ namespace FluidTools
 
                         return;
                     }
-                    else if (info == FTConst._f4014_)
+                    else if (info == FTConst.StateReady)
                     {
                         // Jumping to 1024 and continuing re-runs the limit check above. At
                         // intervals over about 586 ms, that takes the break and leads to the final

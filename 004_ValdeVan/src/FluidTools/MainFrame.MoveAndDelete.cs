@@ -115,7 +115,7 @@ namespace FluidTools
                                 // References are written as "<separator>.<designation>". Each
                                 // rewrite below replaces that suffix or segment, so the
                                 // designation is renamed only where it follows the separator.
-                                string go_sep = GalriVia.FTConst._f3ff8_;
+                                string go_sep = GalriVia.FTConst.VirtualObjects;
 
                                 // fix IDs for those attached to movables, that we do not move too
                                 foreach (GalriVia.FTComponent movo in objects_to_be_moved)
@@ -321,22 +321,22 @@ namespace FluidTools
                                 && movo.ClassType == GalriVia.FTObject.ObjectType.Text)
                             {
                                 string text = movo.GraphProps.text_box._f3681_[0];
-                                if (text.Contains(GalriVia.FTConst._f3ff8_))
+                                if (text.Contains(GalriVia.FTConst.VirtualObjects))
                                 {
-                                    int bgo_idx = text.IndexOf(GalriVia.FTConst._f3ff8_ + ".");
+                                    int bgo_idx = text.IndexOf(GalriVia.FTConst.VirtualObjects + ".");
                                     // Index 0 is excluded, so a text starting with the separator
                                     // is left as it is. Only a text with a prefix before the
                                     // separator is re-bound and re-prefixed.
                                     if (bgo_idx > 0)
                                     {
-                                        if (text.EndsWith(GalriVia.FTConst._f3ff6_))
+                                        if (text.EndsWith(GalriVia.FTConst.ObjectID))
                                         {
-                                            // A text ending in _f3ff6_ is bound to the whole
+                                            // A text ending in ObjectID is bound to the whole
                                             // global object, which is searched among the
                                             // destination's virtual-circuit components.
                                             foreach (GalriVia.FTComponent go in (prj_vcirc != null ? prj_vcirc.Components : new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>()))
                                             {
-                                                if (text.EndsWith(GalriVia.FTConst._f3ff8_ + "." + go.designation + "." + GalriVia.FTConst._f3ff6_))
+                                                if (text.EndsWith(GalriVia.FTConst.VirtualObjects + "." + go.designation + "." + GalriVia.FTConst.ObjectID))
                                                 {
                                                     movo.GraphProps.text_box._f3259_[0] = go.ID;
                                                     break;
@@ -352,7 +352,7 @@ namespace FluidTools
 
                                             foreach (GalriVia.FTComponent go in glob_objs)
                                             {
-                                                if (text.EndsWith(GalriVia.FTConst._f3ff8_ + "." + go.designation + "." + attr))
+                                                if (text.EndsWith(GalriVia.FTConst.VirtualObjects + "." + go.designation + "." + attr))
                                                 {
                                                     // The description attribute is preferred. The
                                                     // fallback _f351b_ is taken only when that is
@@ -425,12 +425,12 @@ namespace FluidTools
                 string go_local_path = go_full_path;
                 // The lookup key is the part after "<separator>.". A path with no separator, or
                 // with it at index 0, is used whole as the key.
-                if (go_full_path.Contains(GalriVia.FTConst._f3ff8_))
+                if (go_full_path.Contains(GalriVia.FTConst.VirtualObjects))
                 {
-                    int bgo_idx = go_full_path.IndexOf(GalriVia.FTConst._f3ff8_ + ".");
+                    int bgo_idx = go_full_path.IndexOf(GalriVia.FTConst.VirtualObjects + ".");
                     if (bgo_idx > 0)
                     {
-                        go_local_path = go_full_path.Substring(bgo_idx + GalriVia.FTConst._f3ff8_.Length + 1);
+                        go_local_path = go_full_path.Substring(bgo_idx + GalriVia.FTConst.VirtualObjects.Length + 1);
                     }
                 }
 
@@ -1206,10 +1206,10 @@ namespace FluidTools
 
                     foreach (GalriVia.FTComponent top in circ.Components)
                     {
-                        // These are text components that carry a _f3fd4_ value and point to a
+                        // These are text components that carry a DKIIdentCode1 value and point to a
                         // grouped component.
                         if (top.ClassType == GalriVia.FTObject.ObjectType.Text && top.DKI != null
-                          && !string.IsNullOrEmpty(top.DKI.GetAttributeValue(GalriVia.FTConst._f3fd4_))
+                          && !string.IsNullOrEmpty(top.DKI.GetAttributeValue(GalriVia.FTConst.DKIIdentCode1))
                           && top._f397a_ > 0)
                         {
                             GalriVia.FTComponent need_text = circ.FindComponent(top._f397a_);

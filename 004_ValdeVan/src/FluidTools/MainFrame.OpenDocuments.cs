@@ -176,7 +176,7 @@ namespace FluidTools {
                                 circuit.description = description;
                             }
                             else {
-                                circuit.description = FTConst._f4009_;
+                                circuit.description = FTConst._ObjectsToBePlaced;
                             }
                             string directory = Directory.GetCurrentDirectory();
                             circuit.file_name = _f1d05_("ZalleviaQuickSearch", directory);

@@ -35,7 +35,7 @@ namespace FluidTools
                         {
                             string name = list[i * 2];
                             string value = list[i * 2 + 1];
-                            if (name == GalriVia.FTConst._f3fc6_ && value.Length > 0)
+                            if (name == GalriVia.FTConst.DKISupplier && value.Length > 0)
                                 supplier = value;
                             // The first occurrence of a name wins. Database attributes added below
                             // never overwrite import attributes with the same name.
@@ -58,7 +58,7 @@ namespace FluidTools
                         string value = tuple[1];
                         // The database supplier is compared by its localised name, because
                         // database attribute names may already be translated.
-                        if (GalriVia.SharedResources._f343d_(name, lang, false) == GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fc6_, lang, false) && value.Length > 0)
+                        if (GalriVia.SharedResources._f343d_(name, lang, false) == GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKISupplier, lang, false) && value.Length > 0)
                             supplier2 = value;
                         if (!attribs.ContainsKey(name))
                         {
@@ -108,20 +108,20 @@ namespace FluidTools
                 value_text = import_part._f1f25_;
                 if (value_text != null && value_text.Length > 0)
                 {
-                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fca_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fca_, lang, false), value_text, ""));
+                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKICustomPartNumber, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKICustomPartNumber, lang, false), value_text, ""));
                     current_item._f1f25_ = value_text;
                 }
             }
             string type_text = import_part.type;
             value_text = type_text;
             if (type_text != null && value_text.Length > 0)
-                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fcb_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fcb_, lang, false), value_text, ""));
+                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIType, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIType, lang, false), value_text, ""));
             if (import_part._f1f2c_ > 0.0)
             {
                 string number_text = import_part._f1f2c_.ToString();
                 value_text = number_text;
                 if (number_text != null && value_text.Length > 0)
-                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd0_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd0_, lang, false), value_text, ""));
+                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIPackagingUnit, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIPackagingUnit, lang, false), value_text, ""));
             }
             string first_text = import_part._f1f2a_;
             value_text = first_text;
@@ -130,11 +130,11 @@ namespace FluidTools
             string second_text = import_part._f1f2b_;
             value_text = second_text;
             if (second_text != null && value_text.Length > 0)
-                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd2_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd2_, lang, false), value_text, ""));
+                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIOther, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIOther, lang, false), value_text, ""));
             string third_text = import_part._f1f2d_;
             value_text = third_text;
             if (third_text != null && value_text.Length > 0)
-                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd3_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd3_, lang, false), value_text, ""));
+                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIUnit, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIUnit, lang, false), value_text, ""));
             // Identifiers from the import are only attached when the database entry has no
             // `_f3a00_`. Rows without a database entry get no identifier attributes.
             if (dbs2 != null && dbs2._f3a00_ == null)
@@ -144,7 +144,7 @@ namespace FluidTools
                 if (ident1_text != null && value_text.Length > 0)
                 {
                     current_item.ident1 = value_text;
-                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd4_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd4_, lang, false), value_text, ""));
+                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIIdentCode1, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIIdentCode1, lang, false), value_text, ""));
                 }
             }
             if (dbs2 != null && dbs2._f3a00_ == null)
@@ -154,13 +154,13 @@ namespace FluidTools
                 if (ident2_text != null && value_text.Length > 0)
                 {
                     current_item.ident2 = value_text;
-                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd5_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd5_, lang, false), value_text, ""));
+                    current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIIdentCode2, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIIdentCode2, lang, false), value_text, ""));
                 }
             }
             string stroke_text = import_part._f1918_;
             value_text = stroke_text;
             if (stroke_text != null && value_text.Length > 0)
-                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd6_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd6_, lang, false), value_text, ""));
+                current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIxStroke, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIxStroke, lang, false), value_text, ""));
             try
             {
                 // Under the `_f257b_` setting, type and ident1 are kept in step. An empty ident1
@@ -170,7 +170,7 @@ namespace FluidTools
                     if (string.IsNullOrEmpty(current_item.ident1) && !string.IsNullOrEmpty(import_part.type))
                     {
                         current_item.ident1 = import_part.type;
-                        current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst._f3fd4_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fd4_, lang, false), import_part.type, ""));
+                        current_item.attribs.Add(new GalriVia.FTComponent.ComponentAttribute(GalriVia.FTConst.DKIIdentCode1, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIIdentCode1, lang, false), import_part.type, ""));
                     }
                     else if (!string.IsNullOrEmpty(current_item.ident1))
                         import_part.type = current_item.ident1;
@@ -262,7 +262,7 @@ namespace FluidTools
                                                     {
                                                         string attr_name = GetAttributeValue(childNode, "name");
                                                         if (attr_name == "supplier")
-                                                            attr_name = GalriVia.FTConst._f3fc6_;
+                                                            attr_name = GalriVia.FTConst.DKISupplier;
                                                         string attr_value = GetAttributeValue(childNode, "value");
                                                         // Attribute pairs are packed as "name&value&" into
                                                         // the last semicolon field. A name or value
@@ -429,7 +429,7 @@ namespace FluidTools
                                                         {
                                                             string extra_name = extra_columns[key];
                                                             if (extra_name == "supplier")
-                                                                extra_name = GalriVia.FTConst._f3fc6_;
+                                                                extra_name = GalriVia.FTConst.DKISupplier;
                                                             if (!extra_name.Contains(";") && !extra_value.Contains(";") && (!extra_name.Contains("&") && !extra_value.Contains("&")) && (!extra_name.Contains("\t") && !extra_value.Contains("\t")))
                                                                 row_attributes.Append(extra_name + "&" + extra_value + "&");
                                                         }
@@ -699,7 +699,7 @@ namespace FluidTools
                                                                     // A database attribute name counts as the supplier
                                                                     // key either in its raw form or in its localised
                                                                     // form for the current language.
-                                                                    if (pair[0] == GalriVia.FTConst._f3fc6_ || pair[0] == GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fc6_, lang, false))
+                                                                    if (pair[0] == GalriVia.FTConst.DKISupplier || pair[0] == GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKISupplier, lang, false))
                                                                     {
                                                                         // The database part number is compared against the
                                                                         // upper-cased import value. This assumes database
@@ -748,9 +748,9 @@ namespace FluidTools
                                                                                         // it is read last.
                                                                                         foreach (GalriVia.FTComponent.ComponentAttribute attribute in candidate.attribs)
                                                                                         {
-                                                                                            if (attribute.name == GalriVia.FTConst._f3fd4_)
+                                                                                            if (attribute.name == GalriVia.FTConst.DKIIdentCode1)
                                                                                                 candidate_id1 = attribute.value;
-                                                                                            if (attribute.name == GalriVia.FTConst._f3fd5_)
+                                                                                            if (attribute.name == GalriVia.FTConst.DKIIdentCode2)
                                                                                                 candidate_id2 = attribute.value;
                                                                                         }
                                                                                     }
@@ -758,9 +758,9 @@ namespace FluidTools
                                                                                     {
                                                                                         foreach (GalriVia.FTComponent.ComponentAttribute attribute in candidate._f1f2e_)
                                                                                         {
-                                                                                            if (attribute.name == GalriVia.FTConst._f3fd4_)
+                                                                                            if (attribute.name == GalriVia.FTConst.DKIIdentCode1)
                                                                                                 candidate_id1 = attribute.value;
-                                                                                            if (attribute.name == GalriVia.FTConst._f3fd5_)
+                                                                                            if (attribute.name == GalriVia.FTConst.DKIIdentCode2)
                                                                                                 candidate_id2 = attribute.value;
                                                                                         }
                                                                                     }

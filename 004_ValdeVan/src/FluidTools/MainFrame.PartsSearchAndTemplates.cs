@@ -115,7 +115,7 @@ namespace FluidTools
 				dbs.type = dbs.ident1;
 			}
 
-			if (attribute == FTConst._f3fca_)
+			if (attribute == FTConst.DKICustomPartNumber)
 			{
 				if (dbs._f1733_ != null
 					&& dbs._f1733_.Count > 0
@@ -124,26 +124,26 @@ namespace FluidTools
 					value = dbs._f1733_[0]._f49a0_;
 				}
 			}
-			else if (attribute == FTConst._f3fc9_)
+			else if (attribute == FTConst.DKIPartNumber)
 			{
 				value = dbs.partno;
 			}
-			else if (attribute == FTConst._f3fc8_)
+			else if (attribute == FTConst.DKISymbolName)
 			{
 				value = dbs.sym;
 			}
-			else if (attribute == FTConst._f3fd4_)
+			else if (attribute == FTConst.DKIIdentCode1)
 			{
 				value = dbs.ident1;
 			}
-			else if (attribute == FTConst._f3fd5_)
+			else if (attribute == FTConst.DKIIdentCode2)
 			{
 				value = dbs.ident2;
 			}
 			else
 			{
 				// An unknown display attribute is treated as the type attribute.
-				attribute = FTConst._f3fcb_;
+				attribute = FTConst.DKIType;
 				value = dbs.type;
 			}
 
@@ -155,11 +155,11 @@ namespace FluidTools
 			// attribute. With type empty and partno "P", it ends in the partno attribute.
 			if (string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(dbs.type))
 			{
-				links[0] = text_comp.designation + "." + FTConst._f3fcb_;
+				links[0] = text_comp.designation + "." + FTConst.DKIType;
 			}
 			if (string.IsNullOrEmpty(dbs.type) && !string.IsNullOrEmpty(dbs.partno))
 			{
-				links[0] = text_comp.designation + "." + FTConst._f3fc9_;
+				links[0] = text_comp.designation + "." + FTConst.DKIPartNumber;
 			}
 			return links;
 		}
@@ -221,13 +221,13 @@ namespace FluidTools
 						// fill in missing symbol name
 						if (comp.DKI != null 
 							&& !string.IsNullOrEmpty(comp.DKI.sym_name)
-							&& comp.DKI._f3a08_(FTConst._f3fc8_) == null)
+							&& comp.DKI._f3a08_(FTConst.DKISymbolName) == null)
 						{
 							comp.DKI.SetAttribute(
-								FTConst._f3fc8_,
+								FTConst.DKISymbolName,
 								SharedResources._f343d_(
-									FTConst._f3fc8_,
-									SharedResources._f343d_(FTConst._f3fc8_, language, false),
+									FTConst.DKISymbolName,
+									SharedResources._f343d_(FTConst.DKISymbolName, language, false),
 									false),
 								comp.DKI.sym_name,
 								null);
@@ -238,7 +238,7 @@ namespace FluidTools
 							// if a language specific data id is already set - do nothing
 							foreach (string lang in _f229d_.Keys)
 							{
-								if (!string.IsNullOrEmpty(comp.GetAttributeValue(SharedResources._f343d_(FTConst._f3fc6_, lang, false))))
+								if (!string.IsNullOrEmpty(comp.GetAttributeValue(SharedResources._f343d_(FTConst.DKISupplier, lang, false))))
 								{
 									// This return leaves the whole method, not just this
 									// component. Components after the first one that has a
@@ -248,10 +248,10 @@ namespace FluidTools
 							}
 						}
 
-						SetEmptyAttribute(comp, FTConst._f3fc6_);
-						SetEmptyAttribute(comp, FTConst._f3fce_);
-						SetEmptyAttribute(comp, FTConst._f3fc9_);
-						SetEmptyAttribute(comp, FTConst._f3fcb_);
+						SetEmptyAttribute(comp, FTConst.DKISupplier);
+						SetEmptyAttribute(comp, FTConst.DKIDescription);
+						SetEmptyAttribute(comp, FTConst.DKIPartNumber);
+						SetEmptyAttribute(comp, FTConst.DKIType);
 						SetEmptyAttribute(comp, FTConst._f3fd1_);
 					}
 				}

@@ -252,14 +252,14 @@ namespace FluidTools
 												guid = Guid.NewGuid().ToString();
 												guids.Add(key, guid);
 											}
-											newComp.SetAttribute(GalriVia.FTConst._f4007_, "<?>", guid);
+											newComp.SetAttribute(GalriVia.FTConst.PotentialTarget, "<?>", guid);
 											comps.Add(newComp);
 											try
 											{
 												if (showtag)
 												{
 													//add tagging
-													long compID = newComp._f351b_(GalriVia.FTConst._f4007_);
+													long compID = newComp._f351b_(GalriVia.FTConst.PotentialTarget);
 													
 													GalriVia.FTComponent tag = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, newComp._f397e_, false);
 													GalriVia.FTComponent.ComponentGraphics._f3623_ ha = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
@@ -290,11 +290,11 @@ namespace FluidTools
 													if (showtag)
 													{
 														tag.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? newComp.GraphProps.layer : circ.DrawingLayers._f2e4a_;
-														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst._f4008_ }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst.DotPotentialTarget }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 														tag.GraphProps.text_box._f3259_ = new long[] { compID };
 														newCirc.Components.Add(tag);
 														comps.Add(tag);
-														newComp._f34ed_(FTConst._f4007_, tag);
+														newComp._f34ed_(FTConst.PotentialTarget, tag);
 														// Each removed component gets at most one tag, even
 														// when several of its lines are cut.
 														showtag = false;

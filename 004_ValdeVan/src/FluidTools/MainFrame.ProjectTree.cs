@@ -828,7 +828,7 @@ namespace FluidTools
 
                 if( Project.StaticPosNo == null )
                 {
-                    Project.StaticPosNo = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider( GalriVia.FTConst._f3fc5_ );
+                    Project.StaticPosNo = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider( GalriVia.FTConst.PosNo );
                 }
                 if( Project._f4377_ != null )
                 {

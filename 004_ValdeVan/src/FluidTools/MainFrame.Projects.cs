@@ -182,11 +182,11 @@ namespace FluidTools
                                         // Only four attribute ids are copied into the instance
                                         // data; other attributes are applied later by the callee
                                         // or not at all on this path.
-                                        if (attr.id == GalriVia.FTConst._f3fd6_)
+                                        if (attr.id == GalriVia.FTConst.DKIxStroke)
                                         {
                                             if (!string.IsNullOrEmpty(attr.value)) final._f1918_ = attr.value;
                                         }
-                                        else if (attr.id == GalriVia.FTConst._f3fd0_)
+                                        else if (attr.id == GalriVia.FTConst.DKIPackagingUnit)
                                         {
                                             int count = 0;
                                             // A count that does not parse is left unset and never
@@ -194,7 +194,7 @@ namespace FluidTools
                                             if (!string.IsNullOrEmpty(attr.value) && int.TryParse(attr.value, out count))
                                                 final._f1f2c_ = count;
                                         }
-                                        else if (attr.id == GalriVia.FTConst._f3fd3_)
+                                        else if (attr.id == GalriVia.FTConst.DKIUnit)
                                         {
                                             if (!string.IsNullOrEmpty(attr.value)) final._f1f2d_ = attr.value;
                                         }
@@ -565,7 +565,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fcb_;
+                                                display_mode = GalriVia.FTConst.DKIType;
                                             }
                                         }
 
@@ -580,13 +580,13 @@ namespace FluidTools
                                             // is tried.
                                             foreach (GalriVia.FTComponent.ComponentAttribute attr in part.attribs)
                                             {
-                                                if (attr.id == GalriVia.FTConst._f3fcb_)
+                                                if (attr.id == GalriVia.FTConst.DKIType)
                                                 {
                                                     if ((inserted = libraryWindow.AssembleIdentCode(attr.value, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                                     {
                                                         refresh_view_fast = true;
                                                         single_ident_found = true;
-                                                        display_mode = GalriVia.FTConst._f3fcb_;
+                                                        display_mode = GalriVia.FTConst.DKIType;
                                                     }
                                                     break;
                                                 }
@@ -598,8 +598,8 @@ namespace FluidTools
                                             if ((inserted = libraryWindow.AssembleIdentCode(part.ident1, true, false, cwnd._fdac_.basic_unit, null, out message, true)) != null)
                                             {
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd4_;
-                                                display_mode = GalriVia.FTConst._f3fcb_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode1;
+                                                display_mode = GalriVia.FTConst.DKIType;
                                             }
                                         }
                                         if (step == 1 && part.ident2 != null)
@@ -608,7 +608,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd5_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode2;
                                             }
                                         }
 
@@ -621,7 +621,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd4_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode1;
                                             }
                                         }
                                         if (step == 3 && part.ident2 != null)
@@ -630,7 +630,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd5_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode2;
                                             }
                                         }
 
@@ -640,7 +640,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd4_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode1;
                                             }
                                         }
                                         if (step == 5 && part.ident2 != null)
@@ -649,7 +649,7 @@ namespace FluidTools
                                             {
                                                 refresh_view_fast = true;
                                                 single_ident_found = true;
-                                                display_mode = GalriVia.FTConst._f3fd5_;
+                                                display_mode = GalriVia.FTConst.DKIIdentCode2;
                                             }
                                         }
                                     }
@@ -709,15 +709,15 @@ namespace FluidTools
 
                                             string[] displayData = new string[1];
                                             string check = "";
-                                            string mode_rep = GalriVia.FTConst._f3fcb_;
-                                            if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst._f3fcb_, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst._f3fcb_);
-                                            else if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst._f3fd4_, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst._f3fd4_);
-                                            else if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst._f3fd5_, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst._f3fd5_);
+                                            string mode_rep = GalriVia.FTConst.DKIType;
+                                            if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst.DKIType, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst.DKIType);
+                                            else if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst.DKIIdentCode1, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst.DKIIdentCode1);
+                                            else if (part.attribs.Count > 0 && _f1f46_(part.attribs, GalriVia.FTConst.DKIIdentCode2, out check)) displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst.DKIIdentCode2);
                                             else
                                             {
-                                                _f1f46_(part.attribs, GalriVia.FTConst._f3fc9_, out check);
+                                                _f1f46_(part.attribs, GalriVia.FTConst.DKIPartNumber, out check);
 
-                                                displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst._f3fc9_);
+                                                displayData[0] = p.designation + "." + (mode_rep = GalriVia.FTConst.DKIPartNumber);
                                             }
 
                                             p.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(displayData, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, h_align, v_align, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -792,10 +792,10 @@ namespace FluidTools
                                                         designations.Add(comp, comp.designation = part.designation);
 
                                                     if (part_no != null && part_no.Length > 0)
-                                                        comp.DKI.SetAttribute(GalriVia.FTConst._f3fc9_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fc9_, project_key, false), part_no, "");
+                                                        comp.DKI.SetAttribute(GalriVia.FTConst.DKIPartNumber, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKIPartNumber, project_key, false), part_no, "");
 
                                                     if (symbol_nam != null && symbol_nam.Length > 0)
-                                                        comp.DKI.SetAttribute(GalriVia.FTConst._f3fc8_, GalriVia.SharedResources._f343d_(GalriVia.FTConst._f3fc8_, project_key, false), symbol_nam, "");
+                                                        comp.DKI.SetAttribute(GalriVia.FTConst.DKISymbolName, GalriVia.SharedResources._f343d_(GalriVia.FTConst.DKISymbolName, project_key, false), symbol_nam, "");
 
                                                     // Every attribute the part carries is copied, except
                                                     // those without a value. These can overwrite the
@@ -805,7 +805,7 @@ namespace FluidTools
                                                         if (attr.value != null)
                                                             comp.DKI.SetAttribute(attr.id, attr.name, attr.value, attr.comment);
                                                     }
-                                                    comp.SetAttribute(GalriVia.FTConst._f3fc6_, "Zallevia", "");
+                                                    comp.SetAttribute(GalriVia.FTConst.DKISupplier, "Zallevia", "");
 
                                                     if (part._f1f2e_ != null)
                                                         foreach (GalriVia.FTComponent.ComponentAttribute attr in part._f1f2e_)
@@ -1033,7 +1033,7 @@ namespace FluidTools
                 if (enter_mouse_move) cwnd.StartSelectionRectangle(point); else cwnd._ff61_();
                 // A circuit whose description matches this constant has its changed flag cleared
                 // again.
-                if ((String.Compare(cwnd._fdac_.description, GalriVia.FTConst._f4009_, true) == 0)) cwnd._fdac_._f2f49_ = false;
+                if ((String.Compare(cwnd._fdac_.description, GalriVia.FTConst._ObjectsToBePlaced, true) == 0)) cwnd._fdac_._f2f49_ = false;
                 InvalidateAllViews(cwnd._fdac_, false);
             }
             catch

@@ -539,20 +539,20 @@ namespace FluidTools
 
         // These five attributes are always present, added only once and in this order after any
         // existing entries.
-        if (!available_attribs.Contains(FTConst._f3fc9_))
-            available_attribs.Add(FTConst._f3fc9_);
+        if (!available_attribs.Contains(FTConst.DKIPartNumber))
+            available_attribs.Add(FTConst.DKIPartNumber);
 
-        if (!available_attribs.Contains(FTConst._f3fd4_))
-            available_attribs.Add(FTConst._f3fd4_);
+        if (!available_attribs.Contains(FTConst.DKIIdentCode1))
+            available_attribs.Add(FTConst.DKIIdentCode1);
 
-        if (!available_attribs.Contains(FTConst._f3fd5_))
-            available_attribs.Add(FTConst._f3fd5_);
+        if (!available_attribs.Contains(FTConst.DKIIdentCode2))
+            available_attribs.Add(FTConst.DKIIdentCode2);
 
-        if (!available_attribs.Contains(FTConst._f3fe8_))
-            available_attribs.Add(FTConst._f3fe8_);
+        if (!available_attribs.Contains(FTConst.ColumnHeaderNumberOfItems))
+            available_attribs.Add(FTConst.ColumnHeaderNumberOfItems);
 
-        if (!available_attribs.Contains(FTConst._f3fd6_))
-            available_attribs.Add(FTConst._f3fd6_);
+        if (!available_attribs.Contains(FTConst.DKIxStroke))
+            available_attribs.Add(FTConst.DKIxStroke);
         var project = _f1456_(ref_circ);
 
         ref_circ._f2efc_(project);

@@ -426,8 +426,8 @@ namespace FluidTools
                 }
 
                 main_comp.DKI.part_nr = part_nr;
-                main_comp.DKI.SetAttribute(FTConst._f3fd4_, SharedResources._f343d_(FTConst._f3fd4_, language, false), ident1, "");
-                main_comp.DKI.SetAttribute(FTConst._f3fd5_, SharedResources._f343d_(FTConst._f3fd5_, language, false), ident2, "");
+                main_comp.DKI.SetAttribute(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, language, false), ident1, "");
+                main_comp.DKI.SetAttribute(FTConst.DKIIdentCode2, SharedResources._f343d_(FTConst.DKIIdentCode2, language, false), ident2, "");
 
                 // Fix external pneumatic port connections on child comps
                 Dictionary<FTConnector, FTConnector> new_conn_map = new Dictionary<FTConnector, FTConnector>();

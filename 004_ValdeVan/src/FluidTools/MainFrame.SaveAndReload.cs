@@ -855,7 +855,7 @@ namespace FluidTools {
             } catch {
             }
             // Returned when the wait throws or yields no string.
-            return FTConst._f4014_;
+            return FTConst.StateReady;
         }
         /// <summary>
         /// wait while searching for TELDEVEL license servers

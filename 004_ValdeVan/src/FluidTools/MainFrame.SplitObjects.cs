@@ -400,11 +400,11 @@ public partial class MainFrame : Form
                                             if (global_object != null) {
                                                 foreach (FTComponent comp in sel_comps) {
                                                     if (comp.ClassType == FTObject.ObjectType.Text && comp._f368e_) {
-                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fd4_) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fd5_) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3fcb_)) {
+                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIIdentCode1) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIIdentCode2) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIType)) {
                                                             global_objects_to_transport.Add(comp);
                                                         }
                                                         // a comment referring to the global object
-                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst._f3ff6_) && comp.GraphProps.text_box._f3259_[0] == global_object.ID) {
+                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID) && comp.GraphProps.text_box._f3259_[0] == global_object.ID) {
                                                             src_component = comp;
                                                         }
                                                     }
@@ -926,7 +926,7 @@ public partial class MainFrame : Form
                                                             }
                                                             // The cusp uses the same stack label as the matching
                                                             // transition on the other page.
-                                                            comp_ms_cusp.SetAttribute(FTConst._f4007_, "<?>", cusp_label);
+                                                            comp_ms_cusp.SetAttribute(FTConst.PotentialTarget, "<?>", cusp_label);
                                                             if (has_left_stand) {
                                                                 if (inserted[0] == null || inserted[0].GraphProps.origin.Y > comp_ms_cusp.GraphProps.origin.Y)
                                                                     inserted[0] = comp_ms_cusp;
@@ -946,7 +946,7 @@ public partial class MainFrame : Form
                                                     // Index 0 holds the left-standing transitions and
                                                     // gets right-aligned text.
                                                     bool right = (i == 0);
-                                                    long selConnID = targetComp._f351b_(FTConst._f4007_);
+                                                    long selConnID = targetComp._f351b_(FTConst.PotentialTarget);
                                                     var textComp = new FTComponent(FTObject.ObjectType.Text, targetComp._f397e_, false);
                                                     var halign = FTComponent.ComponentGraphics._f3623_.Left;
                                                     var valign = FTComponent.ComponentGraphics._f3624_.Top;
@@ -957,10 +957,10 @@ public partial class MainFrame : Form
                                                     textComp.GraphProps.extent.Width = 10;
                                                     textComp.GraphProps.extent.Height = 10;
                                                     textComp.GraphProps.layer = targetComp.GraphProps.layer;
-                                                    textComp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { targetComp.designation + FTConst._f4008_ }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
+                                                    textComp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { targetComp.designation + FTConst.DotPotentialTarget }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                     textComp.GraphProps.text_box._f3259_ = new long[] { selConnID };
                                                     distributed_circuit.Components.Add(textComp);
-                                                    targetComp._f34ed_(FTConst._f4007_, textComp);
+                                                    targetComp._f34ed_(FTConst.PotentialTarget, textComp);
                                                 }
                                             }
 

@@ -80,9 +80,9 @@ namespace FluidTools
                 {
                     // Both comparisons run, so the later match wins. The default Control is kept
                     // if the options object throws.
-                    if (_f1aa9_._f2594_ == FTConst._f3fc2_)
+                    if (_f1aa9_._f2594_ == FTConst.KeyShift)
                         key = Keys.Shift;
-                    if (_f1aa9_._f2594_ == FTConst._f3fc0_)
+                    if (_f1aa9_._f2594_ == FTConst.KeyNone)
                         key = Keys.None;
                 }
                 catch { }

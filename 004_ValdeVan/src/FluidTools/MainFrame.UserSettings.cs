@@ -427,17 +427,17 @@ namespace FluidTools {
       /// <summary>
       /// String für Schriftart
       /// </summary>
-      private string _f22f4_ = A._f400b_;
+      private string _f22f4_ = A.DesignationFormat;
 
       /// <summary>
       /// String für Schriftart
       /// </summary>
-      public string _f22f6_ = A._f400a_;
+      public string _f22f6_ = A.DefaultDesignationFormat;
 
       /// <summary>
       /// String für Schriftart Parameter
       /// </summary>
-      public string _f22f7_ = A._f400c_;
+      public string _f22f7_ = A.ProjectDesignationFormat;
 
       /// <summary>
       /// Ausdruckslupe
@@ -457,9 +457,9 @@ namespace FluidTools {
       /// <summary>
       /// Zustandsinspektor
       /// </summary>
-      public string _f22f9_ = A._f4011_;
+      public string _f22f9_ = A.PageDesignationFormat;
 
-      public bool _f2585_ = A._f4012_;
+      public bool _f2585_ = A.PageDesignationFlag;
 
       /// <summary>
       /// The language fields start as "DE". Empty strings below mean no custom value is set.
@@ -535,7 +535,7 @@ namespace FluidTools {
       /// </summary>
       public FTCircuit._f2dc9_ _f2309_ = FTCircuit._f2dc9_.None;
 
-      public string _f2594_ = A._f3fc1_;
+      public string _f2594_ = A.KeyControl;
 
       public bool _f2311_ = true;
 
@@ -667,7 +667,7 @@ namespace FluidTools {
       /// <summary>
       /// automatic update (download of language update files)
       /// </summary>
-      public List<string> _f2331_ = new List<string> () { A._f3fc9_, A._f3fcb_, A._f3fd1_ };
+      public List<string> _f2331_ = new List<string> () { A.DKIPartNumber, A.DKIType, A._f3fd1_ };
 
       public Point _f2332_ = new Point (-65535, -65535);
 
@@ -764,19 +764,19 @@ namespace FluidTools {
 
       public bool _f2357_ = true;
 
-      public string _f2358_ = A._f3fd5_;
+      public string _f2358_ = A.DKIIdentCode2;
 
       public int _f2359_ = 10;
 
       public bool _f25ce_ = true;
 
-      private bool _f25cf_ = A._f400d_;
+      private bool _f25cf_ = A.DesignationFlagA;
 
-      private bool _f25d0_ = A._f400e_;
+      private bool _f25d0_ = A.DesignationFlagB;
 
-      private bool _f25d1_ = A._f400f_;
+      private bool _f25d1_ = A.DesignationFlagC;
 
-      private bool _f25d2_ = A._f4010_;
+      private bool _f25d2_ = A.DesignationFlagD;
 
       #endregion display
 

@@ -485,8 +485,8 @@ namespace FluidTools
           try
           {
             // get DKI of the symbol
-            string ident_code1 = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
-            string ident_code2 = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
+            string ident_code1 = cmp.DKI.GetAttributeValue(FTConst.DKIIdentCode1);
+            string ident_code2 = cmp.DKI.GetAttributeValue(FTConst.DKIIdentCode2);
             string part_nr = cmp.DKI.part_nr;
             // In check mode the method reports only whether a part number and at least one ident
             // code are present, and changes nothing else.
@@ -511,8 +511,8 @@ namespace FluidTools
             for (; ; )
             {
               ValveTerminalCodesDialog dlg = new ValveTerminalCodesDialog();
-              dlg.StoredIdentCode1 = cmp.DKI.GetAttributeValue(FTConst._f3fd4_);
-              dlg.StoredIdentCode2 = cmp.DKI.GetAttributeValue(FTConst._f3fd5_);
+              dlg.StoredIdentCode1 = cmp.DKI.GetAttributeValue(FTConst.DKIIdentCode1);
+              dlg.StoredIdentCode2 = cmp.DKI.GetAttributeValue(FTConst.DKIIdentCode2);
               dlg.StoredPartNumber = cmp.DKI.part_nr;
               dlg.UsedIdentCode1 = ident_code1;
               dlg.UsedIdentCode2 = ident_code2;

@@ -615,7 +615,7 @@ namespace FluidTools
                                         circ1._f2fb2_(true);
                                     }
                                     comp.DKI.description = new_desc;
-                                    comp.SetAttribute(FTConst._f3fce_, comp.DKI.description, comp._f3519_(FTConst._f3fce_));
+                                    comp.SetAttribute(FTConst.DKIDescription, comp.DKI.description, comp._f3519_(FTConst.DKIDescription));
                                 }
 
                                 FTCircuit dest_circ = item_circ[(string)c_3.Value];

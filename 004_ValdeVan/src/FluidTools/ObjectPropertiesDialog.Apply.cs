@@ -351,7 +351,7 @@ namespace FluidTools
                                             // terminal label.
                                             SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, "~ActionEditComponentProperties");
                                             ftcomponent3._e165_.designation = dataGridViewTextBoxCell.Value.ToString();
-                                            ftcomponent3.SetAttribute(FTConst._f3ffd_, ftcomponent3._e165_._f34ce_, "");
+                                            ftcomponent3.SetAttribute(FTConst.TerminalDesignation, ftcomponent3._e165_._f34ce_, "");
                                         }
                                         // This branch only registers the circuit for undo and
                                         // makes no change itself. The condition compares _f1080_
@@ -373,8 +373,8 @@ namespace FluidTools
                                                 {
                                                     SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, null);
                                                     ftcomponent3._e165_.level = num2;
-                                                    ftcomponent3.SetAttribute(FTConst._f4001_, num2.ToString(), "");
-                                                    ftcomponent3.SetAttribute(FTConst._f3ffd_, ftcomponent3._e165_._f34ce_, "");
+                                                    ftcomponent3.SetAttribute(FTConst.TerminalLevel, num2.ToString(), "");
+                                                    ftcomponent3.SetAttribute(FTConst.TerminalDesignation, ftcomponent3._e165_._f34ce_, "");
                                                 }
                                             }
                                             catch
@@ -1302,8 +1302,8 @@ namespace FluidTools
                         else if (_f1676_.Checked)
                         {
                             // The check compares the text with the old label followed by
-                            // FTConst._f3ff7_, so the label is checked as it was before the edit.
-                            if (component.GraphProps.text_box == null || !_f1670_.Text.Equals(text + FTConst._f3ff7_))
+                            // FTConst.DotObjectID, so the label is checked as it was before the edit.
+                            if (component.GraphProps.text_box == null || !_f1670_.Text.Equals(text + FTConst.DotObjectID))
                             {
                                 if (circ._f2db1_)
                                 {
@@ -1388,31 +1388,31 @@ namespace FluidTools
                         // The part number and description are also stored as attributes. An
                         // existing entry is updated under the label for the current circuit, and a
                         // new one gets the component's own label.
-                        if (component.DKI._f3a08_(FTConst._f3fc9_) != null)
+                        if (component.DKI._f3a08_(FTConst.DKIPartNumber) != null)
                         {
                             string label_id = circ._f2efc_(prj);
-                            component.DKI.SetAttribute(FTConst._f3fc9_, SharedResources._f343d_(FTConst._f3fc9_, label_id, false), component.DKI.part_nr, "");
+                            component.DKI.SetAttribute(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, label_id, false), component.DKI.part_nr, "");
                         }
                         else
                         {
-                            component.SetAttribute(FTConst._f3fc9_, component.DKI.part_nr, component._f3519_(FTConst._f3fc9_));
+                            component.SetAttribute(FTConst.DKIPartNumber, component.DKI.part_nr, component._f3519_(FTConst.DKIPartNumber));
                         }
                     }
                     if (!string.IsNullOrEmpty(component.DKI.description))
                     {
-                        if (component.DKI._f3a08_(FTConst._f3fce_) != null)
+                        if (component.DKI._f3a08_(FTConst.DKIDescription) != null)
                         {
                             string label_id2 = circ._f2efc_(prj);
-                            component.DKI.SetAttribute(FTConst._f3fce_, SharedResources._f343d_(FTConst._f3fce_, label_id2, false), component.DKI.description, "");
+                            component.DKI.SetAttribute(FTConst.DKIDescription, SharedResources._f343d_(FTConst.DKIDescription, label_id2, false), component.DKI.description, "");
                         }
                         else
                         {
-                            component.SetAttribute(FTConst._f3fce_, component.DKI.description, component._f3519_(FTConst._f3fce_));
+                            component.SetAttribute(FTConst.DKIDescription, component.DKI.description, component._f3519_(FTConst.DKIDescription));
                         }
                     }
                     if (component._e16b_ != null)
                     {
-                        component.SetAttribute(FTConst._f3fcf_, component._e16b_._f24d7_.ToString(), component._f3519_(FTConst._f3fcf_));
+                        component.SetAttribute(FTConst.LabelNumberOfWires, component._e16b_._f24d7_.ToString(), component._f3519_(FTConst.LabelNumberOfWires));
                         if (prj != null)
                         {
                             prj.SetChangedFlag(circ);

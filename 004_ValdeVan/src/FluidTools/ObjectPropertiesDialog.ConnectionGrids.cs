@@ -1071,11 +1071,11 @@ namespace FluidTools
                         string s1 = (string)row.Cells[0].Tag;
                         // When the row is one of the two attributes matched by the FTConst fields,
                         // the raw untranslated value is copied into the matching text field.
-                        if (s1 == FTConst._f3fce_)
+                        if (s1 == FTConst.DKIDescription)
                         {
                             _f413_.Text = (string)cell.Tag;
                         }
-                        if (s1 == FTConst._f3fc9_)
+                        if (s1 == FTConst.DKIPartNumber)
                         {
                             _f166b_.Text = (string)cell.Tag;
                         }

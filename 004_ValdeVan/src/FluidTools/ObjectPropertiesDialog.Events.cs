@@ -194,7 +194,7 @@ namespace FluidTools {
                             if ((row.Cells[0].Tag != null) && (row.Cells[0].Tag is string))
                             {
                                 s1 = (string)row.Cells[0].Tag;
-                                if ((!string.IsNullOrEmpty(s1)) && (s1 == GalriVia.FTConst._f3fce_))
+                                if ((!string.IsNullOrEmpty(s1)) && (s1 == GalriVia.FTConst.DKIDescription))
                                 {
                                     row.Cells[2].Value = _f16c9_.Checked;
                                     // If a row tagged with the terminal-designation key already
@@ -219,7 +219,7 @@ namespace FluidTools {
                             if ((row.Cells[0].Tag != null) && (row.Cells[0].Tag is string))
                             {
                                 s1 = (string)row.Cells[0].Tag;
-                                if ((!string.IsNullOrEmpty(s1)) && (s1 == GalriVia.FTConst._f3fce_))
+                                if ((!string.IsNullOrEmpty(s1)) && (s1 == GalriVia.FTConst.DKIDescription))
                                 {
                                     row.Cells[2].Value = _f16c9_.Checked;
                                     return;
@@ -240,13 +240,13 @@ namespace FluidTools {
                         var s = circ._f2efc_(prj); // report tag--the project relative path
                         System.Windows.Forms.DataGridViewTextBoxCell dataGridViewTextBoxCell1 = new System.Windows.Forms.DataGridViewTextBoxCell();
                         var lheight = 1;
-                        var s1 = GalriVia.FTConst._f3fce_;
+                        var s1 = GalriVia.FTConst.DKIDescription;
                         // getting the right translated attribute
                         s1 = GalriVia.SharedResources._f343d_(s1, s);
                         dataGridViewTextBoxCell1.Style = cellStyle1;
                         // The untranslated key goes in the Tag so later lookups match the key and
                         // not the translated display text.
-                        dataGridViewTextBoxCell1.Tag = GalriVia.FTConst._f3fce_;
+                        dataGridViewTextBoxCell1.Tag = GalriVia.FTConst.DKIDescription;
                         dataGridViewTextBoxCell1.Value = s1;
                         // value
                         System.Windows.Forms.DataGridViewTextBoxCell dataGridViewTextBoxCell2 = new System.Windows.Forms.DataGridViewTextBoxCell();

@@ -176,7 +176,7 @@ namespace FluidTools
 									string S_Text = L.designation == null ? L_Component.designation : (L_Component.designation + " : " + L.designation);
 
 									if (L.component._f35c2_) {
-										S_Text = L.component.GetAttributeValue(FTConst._f4005_);
+										S_Text = L.component.GetAttributeValue(FTConst.PotentialDesignation);
 									}
 
 									if (S_Text == null) {
@@ -226,7 +226,7 @@ namespace FluidTools
 									}
 									string R_Text = R.designation == null ? R_Component.designation : (R_Component.designation + " : " + R.designation);
 									if (R.component._f35c2_) {
-										R_Text = R.component.GetAttributeValue(FTConst._f4005_);
+										R_Text = R.component.GetAttributeValue(FTConst.PotentialDesignation);
 									}
 
 									if (R_Text == null) {

@@ -66,7 +66,7 @@ namespace FluidTools
             public override string ToString()
             {
                 // Tested before the '~' case so this key gets its own label. str must not be null.
-                if (str == FTConst._f3fe5_)
+                if (str == FTConst.ColumnHeaderFindTarget)
                 {
                     return SharedResources.TransProg("~OptionFindTargetButton");
                 }
@@ -175,9 +175,9 @@ namespace FluidTools
             }
 
             ArrayList al = new ArrayList();
-            al.Add(FTConst._f3ff6_);
-            al.Add(FTConst._f3fe6_);
-            al.Add(FTConst._f3fe7_);
+            al.Add(FTConst.ObjectID);
+            al.Add(FTConst.TitleLocation);
+            al.Add(FTConst.TabConnectionLabels);
             Hashtable ht = new Hashtable();
             if (!radioButtonCircuitsDoShowNone.Checked)
             {
@@ -229,14 +229,14 @@ namespace FluidTools
                 }
             }
 
-            al.Add(FTConst._f3fe5_);
+            al.Add(FTConst.ColumnHeaderFindTarget);
 
             // for consistent ordering of attributes
-            al.Insert(0, FTConst._f3fe8_);
-            // Inserting at 0 in reverse gives the order _f3fef_, _f3fe8_, _f3ff6_, _f3fe6_,
-            // _f3fe7_, the circuit attributes, then _f3fe5_. A circuit attribute equal to an
+            al.Insert(0, FTConst.ColumnHeaderNumberOfItems);
+            // Inserting at 0 in reverse gives the order ColumnHeaderItemPos, ColumnHeaderNumberOfItems, ObjectID, TitleLocation,
+            // TabConnectionLabels, the circuit attributes, then ColumnHeaderFindTarget. A circuit attribute equal to an
             // inserted key appears twice in al; added_attribs keeps the list box to one item.
-            al.Insert(0, FTConst._f3fef_);
+            al.Insert(0, FTConst.ColumnHeaderItemPos);
 
             Dictionary<string, bool> added_attribs = new Dictionary<string, bool>();
             // add attributes of this BOM by default

@@ -25,8 +25,8 @@ namespace FluidTools
 			ClientSize = new Size(300, 260);
 			list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 			foreach (string placeholder in new[] {
-				FTConst._f4025_, FTConst._f4026_, FTConst._f4027_, FTConst._f4028_, FTConst._f4029_, FTConst._f402a_, FTConst._f402b_,
-				FTConst._f402c_, FTConst._f402d_, FTConst._f402e_, FTConst._f402f_, FTConst._f4030_, FTConst._f4031_, FTConst._f4032_, FTConst._f4033_ })
+				FTConst.PlaceholderPageNumber, FTConst.PlaceholderPageDescription, FTConst.PlaceholderPageCircuit, FTConst.PlaceholderPageLocation, FTConst.PlaceholderPageInstallation, FTConst.PlaceholderPageFileDateTime, FTConst.PlaceholderPageFileName,
+				FTConst.PlaceholderPageFullFilePath, FTConst.PlaceholderProjectFullFilePath, FTConst.PlaceholderPageFileDate, FTConst.PlaceholderPageFileTime, FTConst.PlaceholderTotalPages, FTConst.PlaceholderParentDescription, FTConst.PlaceholderProjectDescription, FTConst.PlaceholderUserName })
 			{
 				if (!string.IsNullOrEmpty(placeholder)) list.Items.Add(placeholder);
 			}

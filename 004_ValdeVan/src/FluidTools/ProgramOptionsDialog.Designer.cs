@@ -81,9 +81,9 @@ namespace FluidTools
             GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, Options_HelpButtonClicked);
 
             comboBoxMouseWheel.Items.Clear();
-            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst._f3fc0_));
-            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst._f3fc1_));
-            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst._f3fc2_));
+            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst.KeyNone));
+            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst.KeyControl));
+            comboBoxMouseWheel.Items.Add(GalriVia.SharedResources.TransProg(GalriVia.FTConst.KeyShift));
             
             labelMouseWheel.Text += "  +";
 
@@ -121,11 +121,11 @@ namespace FluidTools
 
         void Options_Load(object sender, EventArgs e)
         {
-            if (options._f2594_ == FTConst._f3fc1_)
+            if (options._f2594_ == FTConst.KeyControl)
             {
                 comboBoxMouseWheel.SelectedIndex = 1;
             }
-            else if (options._f2594_ == FTConst._f3fc2_)
+            else if (options._f2594_ == FTConst.KeyShift)
             {
                 comboBoxMouseWheel.SelectedIndex = 2;
             }
@@ -635,15 +635,15 @@ namespace FluidTools
 
             if (comboBoxMouseWheel.SelectedIndex == 1)
             {
-                options._f2594_ = GalriVia.FTConst._f3fc1_;
+                options._f2594_ = GalriVia.FTConst.KeyControl;
             }
             else if (comboBoxMouseWheel.SelectedIndex == 2)
             {
-                options._f2594_ = GalriVia.FTConst._f3fc2_;
+                options._f2594_ = GalriVia.FTConst.KeyShift;
             }
             else
             {
-                options._f2594_ = GalriVia.FTConst._f3fc0_;
+                options._f2594_ = GalriVia.FTConst.KeyNone;
             }
 
             options._f2595_ = checkBoxReverseWheel.Checked;

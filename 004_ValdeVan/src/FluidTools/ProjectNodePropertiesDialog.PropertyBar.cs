@@ -1242,10 +1242,10 @@ namespace FluidTools
 					foreach( FTComponent.ComponentAttribute attrib in obj_attribs )
 					{
 						if( !string.IsNullOrEmpty( attrib.name )
-							&& attrib.name != FTConst._f4003_              // ID (alt!)
-							&& !attrib.name.StartsWith( FTConst._f3fbb_ )  // PLT ID und PLT Description
-							&& attrib.name != FTConst._f4007_              // fluid flag
-							&& attrib.name != FTConst._f4005_              // spice flag
+							&& attrib.name != FTConst.CableBundleDesignation              // ID (alt!)
+							&& !attrib.name.StartsWith( FTConst.NameValueSeparator )  // PLT ID und PLT Description
+							&& attrib.name != FTConst.PotentialTarget              // fluid flag
+							&& attrib.name != FTConst.PotentialDesignation              // spice flag
 							&& !SharedResources.TransProg( attrib.name ).StartsWith( "~" )
 						)
 						{

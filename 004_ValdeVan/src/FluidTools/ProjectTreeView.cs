@@ -607,7 +607,7 @@ namespace FluidTools
 							pot_comps[comp.ID] = comp;
 
 							// update potential group list..
-							string guid = comp._f3519_(GalriVia.FTConst._f4007_);
+							string guid = comp._f3519_(GalriVia.FTConst.PotentialTarget);
 							if (!string.IsNullOrEmpty(guid))
 							{
 								if (!guids.ContainsKey(guid))
@@ -967,8 +967,8 @@ namespace FluidTools
 						foreach (GalriVia.FTComponent pot_comp in pot_comps.Values)
 						{
 							GalriVia.FTCircuit pot_circ = pages[pot_comp.ID];
-							string guid = pot_comp._f3519_(GalriVia.FTConst._f4007_);
-							TreeItem node = new TreeItem(null, pot_comp.ID, pot_comp.GetAttributeValue(GalriVia.FTConst._f4005_), pot_comp.GetAttributeValue(GalriVia.FTConst._f4007_), GalriVia.FTObject.ObjectType.NA);
+							string guid = pot_comp._f3519_(GalriVia.FTConst.PotentialTarget);
+							TreeItem node = new TreeItem(null, pot_comp.ID, pot_comp.GetAttributeValue(GalriVia.FTConst.PotentialDesignation), pot_comp.GetAttributeValue(GalriVia.FTConst.PotentialTarget), GalriVia.FTObject.ObjectType.NA);
 							if (!string.IsNullOrEmpty(guid) && guids.ContainsKey(guid))
 							{
 								foreach (long linked_id in guids[guid])
@@ -978,7 +978,7 @@ namespace FluidTools
 									if (linked_id != pot_comp.ID)
 									{
 										GalriVia.FTComponent linked_comp = pot_comps[linked_id];
-										TreeItem child = new TreeItem(node, linked_comp.ID, GalriVia.SharedResources.TransProg("~LabelTarget") + ": " + linked_comp.GetAttributeValue(GalriVia.FTConst._f4005_), linked_comp.GetAttributeValue(GalriVia.FTConst._f4007_), GalriVia.FTObject.ObjectType.TerminalStrip);
+										TreeItem child = new TreeItem(node, linked_comp.ID, GalriVia.SharedResources.TransProg("~LabelTarget") + ": " + linked_comp.GetAttributeValue(GalriVia.FTConst.PotentialDesignation), linked_comp.GetAttributeValue(GalriVia.FTConst.PotentialTarget), GalriVia.FTObject.ObjectType.TerminalStrip);
 										if (pages.ContainsKey(child.ID))
 										{
 											AddPageNode(child, pages[child.ID]);

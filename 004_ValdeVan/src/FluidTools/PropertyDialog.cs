@@ -32,13 +32,13 @@ namespace FluidTools
 
             List<FTComponent.ComponentAttribute> dki_attribs = new List<FTComponent.ComponentAttribute>()
             {
-                new FTComponent.ComponentAttribute(FTConst._f3fc9_, SharedResources.TransProg(FTConst._f3fc9_), "", null)
-                , new FTComponent.ComponentAttribute(FTConst._f3fca_, SharedResources.TransProg(FTConst._f3fca_), "", null)
-                , new FTComponent.ComponentAttribute(FTConst._f3fd4_, SharedResources.TransProg(FTConst._f3fd4_), "", null)
-                , new FTComponent.ComponentAttribute(FTConst._f3fd5_, SharedResources.TransProg(FTConst._f3fd5_), "", null)
-                , new FTComponent.ComponentAttribute(FTConst._f3fcb_, SharedResources.TransProg(FTConst._f3fcb_), "", null)
+                new FTComponent.ComponentAttribute(FTConst.DKIPartNumber, SharedResources.TransProg(FTConst.DKIPartNumber), "", null)
+                , new FTComponent.ComponentAttribute(FTConst.DKICustomPartNumber, SharedResources.TransProg(FTConst.DKICustomPartNumber), "", null)
+                , new FTComponent.ComponentAttribute(FTConst.DKIIdentCode1, SharedResources.TransProg(FTConst.DKIIdentCode1), "", null)
+                , new FTComponent.ComponentAttribute(FTConst.DKIIdentCode2, SharedResources.TransProg(FTConst.DKIIdentCode2), "", null)
+                , new FTComponent.ComponentAttribute(FTConst.DKIType, SharedResources.TransProg(FTConst.DKIType), "", null)
                 , new FTComponent.ComponentAttribute(FTConst._f3fd1_, SharedResources.TransProg(FTConst._f3fd1_), "", null)
-                , new FTComponent.ComponentAttribute(FTConst._f3fd2_, SharedResources.TransProg(FTConst._f3fd2_), "", null)
+                , new FTComponent.ComponentAttribute(FTConst.DKIOther, SharedResources.TransProg(FTConst.DKIOther), "", null)
             };
             options_control.Controller = new PropertyDialogController(this);
 
@@ -166,7 +166,7 @@ namespace FluidTools
                                 bool rs = pid_comp != null && pid_comp.GraphProps.visible && circ.FindComponent(pid_comp.ID) != null;
                                 if (!rs && conn_comp.attached_object == null && conn_comp.GraphProps.text_box != null && conn_comp.GraphProps.text_box._f368e_ &&
                                     conn_comp.GraphProps.text_box._f3681_ != null && conn_comp.GraphProps.text_box._f3681_.Length == 1 &&
-                                    conn_comp.GraphProps.text_box._f3681_[0].Equals(conn_comp.designation + FTConst._f3ff7_))
+                                    conn_comp.GraphProps.text_box._f3681_[0].Equals(conn_comp.designation + FTConst.DotObjectID))
                                 {
                                     rs = true;
                                 }
@@ -360,15 +360,15 @@ namespace FluidTools
                             DirectionArrow_values.Add(comp._e165_._f1285_);
                             if (comp._e165_.level > 0 && comp._e165_.level < 5)
                                 TerminalLevel_values.Add(comp._e165_.level.ToString());
-                            FTComponent desig_tag = comp._f351a_(FTConst._f3fff_);
+                            FTComponent desig_tag = comp._f351a_(FTConst.TerminalStripDesignation);
                             bool rs = desig_tag != null && desig_tag.GraphProps.visible && circ.FindComponent(desig_tag.ID) != null;
                             TermStripDesignation_values.Add(rs);
-                            FTComponent desig_desc = comp._f351a_(FTConst._f3ffd_);
+                            FTComponent desig_desc = comp._f351a_(FTConst.TerminalDesignation);
                             rs = desig_desc != null && desig_desc.GraphProps.visible && circ.FindComponent(desig_desc.ID) != null;
                             TermDesignation_values.Add(rs);
                             if (ParentFrame._f1aa9_._f259f_)
                             {
-                                FTComponent level_comp = comp._f351a_(FTConst._f4001_);
+                                FTComponent level_comp = comp._f351a_(FTConst.TerminalLevel);
                                 rs = level_comp != null && level_comp.GraphProps.visible && circ.FindComponent(level_comp.ID) != null;
                                 DisplayTermLevel_values.Add(rs);
                             }
@@ -454,11 +454,11 @@ namespace FluidTools
                             tube_part_nrs.Add(line.DKI.part_nr);
                             tube_part_nrs_used.Add(line.DKI.part_nr);
                         }
-                        String L1 = line.GetAttributeValue(FTConst._f3ff5_);
-                        if (string.IsNullOrEmpty(L1) && line.DKI != null) L1 = line.DKI.GetAttributeValue(FTConst._f3ff5_);
+                        String L1 = line.GetAttributeValue(FTConst.DKITubeLength);
+                        if (string.IsNullOrEmpty(L1) && line.DKI != null) L1 = line.DKI.GetAttributeValue(FTConst.DKITubeLength);
                         tube_length_values.Add(L1 == null ? "" : L1);
-                        String L2 = line.GetAttributeValue(FTConst._f3ff4_);
-                        if (string.IsNullOrEmpty(L2) && line.DKI != null) L2 = line.DKI.GetAttributeValue(FTConst._f3ff4_);
+                        String L2 = line.GetAttributeValue(FTConst.DKITubeCrossSection);
+                        if (string.IsNullOrEmpty(L2) && line.DKI != null) L2 = line.DKI.GetAttributeValue(FTConst.DKITubeCrossSection);
                         tube_cross_section_values.Add(L2 == null ? "" : L2);
                     }
                     if (line._f3500_ || line._f3501_)
@@ -468,14 +468,14 @@ namespace FluidTools
                             cable_part_nrs.Add(line.DKI.part_nr);
                             cable_part_nrs_used.Add(line.DKI.part_nr);
                         }
-                        String L1 = line.GetAttributeValue(FTConst._f3ff3_);
-                        if (string.IsNullOrEmpty(L1) && line.DKI != null) L1 = line.DKI.GetAttributeValue(FTConst._f3ff3_);
+                        String L1 = line.GetAttributeValue(FTConst.DKICableLength);
+                        if (string.IsNullOrEmpty(L1) && line.DKI != null) L1 = line.DKI.GetAttributeValue(FTConst.DKICableLength);
                         cable_length_values.Add(L1 == null ? "" : L1);
-                        String L2 = line.GetAttributeValue(FTConst._f3ff2_);
-                        if (string.IsNullOrEmpty(L2) && line.DKI != null) L2 = line.DKI.GetAttributeValue(FTConst._f3ff2_);
+                        String L2 = line.GetAttributeValue(FTConst.DKICableCrossSection);
+                        if (string.IsNullOrEmpty(L2) && line.DKI != null) L2 = line.DKI.GetAttributeValue(FTConst.DKICableCrossSection);
                         cable_cross_section_values.Add(L2 == null ? "" : L2);
-                        String L3 = line.GetAttributeValue(FTConst._f3ff1_);
-                        if (string.IsNullOrEmpty(L3) && line.DKI != null) L3 = line.DKI.GetAttributeValue(FTConst._f3ff1_);
+                        String L3 = line.GetAttributeValue(FTConst.DKICableType);
+                        if (string.IsNullOrEmpty(L3) && line.DKI != null) L3 = line.DKI.GetAttributeValue(FTConst.DKICableType);
                         cable_type_values.Add(L3 == null ? "" : L3);
                     }
 
@@ -622,14 +622,14 @@ namespace FluidTools
             {
                 if (numberOfTubeLines > 0)
                 {
-                    if (!AllUserAttribs.ContainsKey(FTConst._f3ff5_)) AllUserAttribs.Add(FTConst._f3ff5_, 0);
-                    if (!AllUserAttribs.ContainsKey(FTConst._f3ff4_)) AllUserAttribs.Add(FTConst._f3ff4_, 0);
+                    if (!AllUserAttribs.ContainsKey(FTConst.DKITubeLength)) AllUserAttribs.Add(FTConst.DKITubeLength, 0);
+                    if (!AllUserAttribs.ContainsKey(FTConst.DKITubeCrossSection)) AllUserAttribs.Add(FTConst.DKITubeCrossSection, 0);
                 }
                 if (numberOfCableLines > 0)
                 {
-                    if (!AllUserAttribs.ContainsKey(FTConst._f3ff3_)) AllUserAttribs.Add(FTConst._f3ff3_, 0);
-                    if (!AllUserAttribs.ContainsKey(FTConst._f3ff2_)) AllUserAttribs.Add(FTConst._f3ff2_, 0);
-                    if (!AllUserAttribs.ContainsKey(FTConst._f3ff1_)) AllUserAttribs.Add(FTConst._f3ff1_, 0);
+                    if (!AllUserAttribs.ContainsKey(FTConst.DKICableLength)) AllUserAttribs.Add(FTConst.DKICableLength, 0);
+                    if (!AllUserAttribs.ContainsKey(FTConst.DKICableCrossSection)) AllUserAttribs.Add(FTConst.DKICableCrossSection, 0);
+                    if (!AllUserAttribs.ContainsKey(FTConst.DKICableType)) AllUserAttribs.Add(FTConst.DKICableType, 0);
                 }
             }
             catch { }
@@ -802,11 +802,11 @@ namespace FluidTools
                 {
                     if (OptionDisplayObjectID != null && OptionDisplayObjectID.Indeterminate)
                     {
-                        AllDKIAttribs.Add(FTConst._f3ff6_, -1);
+                        AllDKIAttribs.Add(FTConst.ObjectID, -1);
                     }
                     else
                     {
-                        AllDKIAttribs.Add(FTConst._f3ff6_, OptionDisplayObjectID.Value ? 1 : 0);
+                        AllDKIAttribs.Add(FTConst.ObjectID, OptionDisplayObjectID.Value ? 1 : 0);
                     }
                 }
                 if (AllUserAttribs.Count + AllDKIAttribs.Count > 0)
@@ -1822,24 +1822,24 @@ namespace FluidTools
                                     {
                                         if (!TubeLength.Indeterminate)
                                         {
-                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst._f3ff5_) != null)
+                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst.DKITubeLength) != null)
                                             {
-                                                line.DKI.SetAttribute(FTConst._f3ff5_, SharedResources._f343d_(FTConst._f3ff5_, method, false), TubeLength.Value, null);
+                                                line.DKI.SetAttribute(FTConst.DKITubeLength, SharedResources._f343d_(FTConst.DKITubeLength, method, false), TubeLength.Value, null);
                                             }
                                             else
                                             {
-                                                line.SetAttribute(FTConst._f3ff5_, TubeLength.Value, null);
+                                                line.SetAttribute(FTConst.DKITubeLength, TubeLength.Value, null);
                                             }
                                         }
                                         if (!TubeCrossSection.Indeterminate)
                                         {
-                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst._f3ff4_) != null)
+                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst.DKITubeCrossSection) != null)
                                             {
-                                                line.DKI.SetAttribute(FTConst._f3ff4_, SharedResources._f343d_(FTConst._f3ff4_, method, false), TubeCrossSection.Value, null);
+                                                line.DKI.SetAttribute(FTConst.DKITubeCrossSection, SharedResources._f343d_(FTConst.DKITubeCrossSection, method, false), TubeCrossSection.Value, null);
                                             }
                                             else
                                             {
-                                                line.SetAttribute(FTConst._f3ff4_, TubeCrossSection.Value, null);
+                                                line.SetAttribute(FTConst.DKITubeCrossSection, TubeCrossSection.Value, null);
                                             }
                                         }
                                     }
@@ -1847,35 +1847,35 @@ namespace FluidTools
                                     {
                                         if (!CableLength.Indeterminate)
                                         {
-                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst._f3ff3_) != null)
+                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst.DKICableLength) != null)
                                             {
-                                                line.DKI.SetAttribute(FTConst._f3ff3_, SharedResources._f343d_(FTConst._f3ff3_, method, false), CableLength.Value, null);
+                                                line.DKI.SetAttribute(FTConst.DKICableLength, SharedResources._f343d_(FTConst.DKICableLength, method, false), CableLength.Value, null);
                                             }
                                             else
                                             {
-                                                line.SetAttribute(FTConst._f3ff3_, CableLength.Value, null);
+                                                line.SetAttribute(FTConst.DKICableLength, CableLength.Value, null);
                                             }
                                         }
                                         if (!CableCrossSection.Indeterminate)
                                         {
-                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst._f3ff2_) != null)
+                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst.DKICableCrossSection) != null)
                                             {
-                                                line.DKI.SetAttribute(FTConst._f3ff2_, SharedResources._f343d_(FTConst._f3ff2_, method, false), CableCrossSection.Value, null);
+                                                line.DKI.SetAttribute(FTConst.DKICableCrossSection, SharedResources._f343d_(FTConst.DKICableCrossSection, method, false), CableCrossSection.Value, null);
                                             }
                                             else
                                             {
-                                                line.SetAttribute(FTConst._f3ff2_, CableCrossSection.Value, null);
+                                                line.SetAttribute(FTConst.DKICableCrossSection, CableCrossSection.Value, null);
                                             }
                                         }
                                         if (!CableType.Indeterminate)
                                         {
-                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst._f3ff1_) != null)
+                                            if (line.DKI != null && line.DKI.GetAttribute(FTConst.DKICableType) != null)
                                             {
-                                                line.DKI.SetAttribute(FTConst._f3ff1_, SharedResources._f343d_(FTConst._f3ff1_, method, false), CableType.Value, null);
+                                                line.DKI.SetAttribute(FTConst.DKICableType, SharedResources._f343d_(FTConst.DKICableType, method, false), CableType.Value, null);
                                             }
                                             else
                                             {
-                                                line.SetAttribute(FTConst._f3ff1_, CableType.Value, null);
+                                                line.SetAttribute(FTConst.DKICableType, CableType.Value, null);
                                             }
                                         }
                                     }

@@ -122,7 +122,7 @@ namespace FluidTools
 					// Whatever state the DKI dictionary holds for this attribute is overridden
 					// here. The item is created above, but only the value passed to Items.Add sets
 					// its box.
-					if ( dki_attribute == FTConst._f3ff6_ )	// as a special case, the check state for the Object ID is taken from the Object ID option
+					if ( dki_attribute == FTConst.ObjectID )	// as a special case, the check state for the Object ID is taken from the Object ID option
 					{
 						if ( parent.OptionDisplayObjectID.Indeterminate )
 							state = CheckState.Indeterminate;
@@ -189,7 +189,7 @@ namespace FluidTools
 
 					// Keeps the Object ID option in step with its entry in this list.
 					// AfterOptionValueChanged handles the opposite direction.
-					if ( item2._f2d_ == FTConst._f3ff6_ && parent.OptionDisplayObjectID != null )
+					if ( item2._f2d_ == FTConst.ObjectID && parent.OptionDisplayObjectID != null )
 					{
 						parent.OptionDisplayObjectID.Indeterminate = ( item2.state == CheckState.Indeterminate );
 						if ( item2.state == CheckState.Checked )
@@ -655,7 +655,7 @@ namespace FluidTools
 					{
 						foreach ( AttributeListItem item in parent.display_attrib_list )
 						{
-							if ( item._f2d_ == FTConst._f3ff6_ )
+							if ( item._f2d_ == FTConst.ObjectID )
 							{
 								if ( option.Indeterminate )
 									item.state = CheckState.Indeterminate;
@@ -926,12 +926,12 @@ namespace FluidTools
 												// Only the known attribute names are copied into
 												// options, and each one copied clears that option's
 												// indeterminate state.
-												if ( pair[ 0 ] == FTConst._f3ff4_ )
+												if ( pair[ 0 ] == FTConst.DKITubeCrossSection )
 												{
 													parent._f120f_.Value = pair[ 1 ];
 													parent._f120f_.Indeterminate = false;
 												}
-												else if ( pair[ 0 ] == FTConst._f3ff5_ )
+												else if ( pair[ 0 ] == FTConst.DKITubeLength )
 												{
 													parent._f120e_.Value = pair[ 1 ];
 													parent._f120e_.Indeterminate = false;
@@ -952,17 +952,17 @@ namespace FluidTools
 										{
 											foreach ( string[] pair in parent._f1230_._f1f2e_ )
 											{
-												if ( pair[ 0 ] == FTConst._f3ff2_ )
+												if ( pair[ 0 ] == FTConst.DKICableCrossSection )
 												{
 													parent._f1211_.Value = pair[ 1 ];
 													parent._f1211_.Indeterminate = false;
 												}
-												else if ( pair[ 0 ] == FTConst._f3ff3_ )
+												else if ( pair[ 0 ] == FTConst.DKICableLength )
 												{
 													parent._f1210_.Value = pair[ 1 ];
 													parent._f1210_.Indeterminate = false;
 												}
-												else if ( pair[ 0 ] == FTConst._f3ff1_ )
+												else if ( pair[ 0 ] == FTConst.DKICableType )
 												{
 													parent._f1212_.Value = pair[ 1 ];
 													parent._f1212_.Indeterminate = false;

@@ -150,8 +150,8 @@ namespace FluidTools
                 {
                     foreach (FTComponent.ComponentAttribute attrib in all_attribs)
                     {
-                        if (!string.IsNullOrEmpty(attrib.name) && attrib.name != FTConst._f4003_ &&
-                            !attrib.name.StartsWith(FTConst._f3fbb_))
+                        if (!string.IsNullOrEmpty(attrib.name) && attrib.name != FTConst.CableBundleDesignation &&
+                            !attrib.name.StartsWith(FTConst.NameValueSeparator))
                         {
                             int checked_state = 0;
                             FTComponent valueObj = attrib._f3970_;

@@ -387,7 +387,7 @@ namespace FluidTools
 							// A single-line text box that holds exactly the designation plus the
 							// suffix constant also counts as a shown label when no separate label
 							// is visible.
-							if( !label_set && c.attached_object == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box._f368e_ ) && ( c.GraphProps.text_box._f3681_ != null ) && ( c.GraphProps.text_box._f3681_.Length == 1 ) && ( c.GraphProps.text_box._f3681_[ 0 ].Equals( c.designation + GalriVia.FTConst._f3ff7_ ) ) )
+							if( !label_set && c.attached_object == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box._f368e_ ) && ( c.GraphProps.text_box._f3681_ != null ) && ( c.GraphProps.text_box._f3681_.Length == 1 ) && ( c.GraphProps.text_box._f3681_[ 0 ].Equals( c.designation + GalriVia.FTConst.DotObjectID ) ) )
 								label_set = true;
 							if ( !add_names_set )
 							{
@@ -707,14 +707,14 @@ namespace FluidTools
 
 							if ( !show_object_id_set )
 							{
-								GalriVia.FTComponent x = c._f351a_( GalriVia.FTConst._f3fff_ );
+								GalriVia.FTComponent x = c._f351a_( GalriVia.FTConst.TerminalStripDesignation );
 								bool x_set = x != null && x.GraphProps.visible && circ.FindComponent( x.ID ) != null;
 								checkBoxStripObjectId.Checked = show_object_id = x_set;
 								show_object_id_set = true;
 							}
 							else
 							{
-								GalriVia.FTComponent x = c._f351a_( GalriVia.FTConst._f3fff_ );
+								GalriVia.FTComponent x = c._f351a_( GalriVia.FTConst.TerminalStripDesignation );
 								bool x_set = x != null && x.GraphProps.visible && circ.FindComponent( x.ID ) != null;
 								if( show_object_id != x_set )
 									checkBoxStripObjectId.CheckState = CheckState.Indeterminate;
@@ -722,14 +722,14 @@ namespace FluidTools
 
 							if ( !show_target_desc_set )
 							{
-								GalriVia.FTComponent h = c._f351a_( GalriVia.FTConst._f3ffd_ );
+								GalriVia.FTComponent h = c._f351a_( GalriVia.FTConst.TerminalDesignation );
 								bool h_set = h != null && h.GraphProps.visible && circ.FindComponent( h.ID ) != null;
 								checkBoxTargetDescription.Checked = show_target_desc = h_set;
 								show_target_desc_set = true;
 							}
 							else
 							{
-								GalriVia.FTComponent h = c._f351a_( GalriVia.FTConst._f3ffd_ );
+								GalriVia.FTComponent h = c._f351a_( GalriVia.FTConst.TerminalDesignation );
 								bool h_set = h != null && h.GraphProps.visible && circ.FindComponent( h.ID ) != null;
 								if( show_target_desc != h_set )
 									checkBoxTargetDescription.CheckState = CheckState.Indeterminate;

@@ -42,10 +42,10 @@ namespace GalriVia.Options
         public static readonly BoolOption EnableAutoConnect = new BoolOption("EnableAutoConnect", true);
         public static readonly BoolOption EnableBackgroundCheck = new BoolOption("EnableBackgroundCheck", true);
         public static readonly BoolOption EnableZalleviaOnlineServices = new BoolOption("EnableZalleviaOnlineServices", true);
-        public static readonly BoolOption FrameDesignationText = new BoolOption("FrameDesignationText", FTConst._f4010_);
-        public static readonly BoolOption FrameElectricDesignationText = new BoolOption("FrameElectricDesignationText", FTConst._f400e_);
-        public static readonly BoolOption FrameFluidicDesignationText = new BoolOption("FrameFluidicDesignationText", FTConst._f400d_);
-        public static readonly BoolOption FrameUserDefinedDesignationText = new BoolOption("FrameUserDefinedDesignationText", FTConst._f400f_);
+        public static readonly BoolOption FrameDesignationText = new BoolOption("FrameDesignationText", FTConst.DesignationFlagD);
+        public static readonly BoolOption FrameElectricDesignationText = new BoolOption("FrameElectricDesignationText", FTConst.DesignationFlagB);
+        public static readonly BoolOption FrameFluidicDesignationText = new BoolOption("FrameFluidicDesignationText", FTConst.DesignationFlagA);
+        public static readonly BoolOption FrameUserDefinedDesignationText = new BoolOption("FrameUserDefinedDesignationText", FTConst.DesignationFlagC);
         public static readonly BoolOption FuzzySearch = new BoolOption("FuzzySearch", true);
         public static readonly BoolOption IgnoreLinkLabelCase = new BoolOption("IgnoreLinkLabelCase", true);
         public static readonly BoolOption InheritFromGlobalOptions = new BoolOption("InheritFromGlobalOptions", false);
@@ -62,7 +62,7 @@ namespace GalriVia.Options
         public static readonly BoolOption PartsListExportQuotation = new BoolOption("PartsListExportQuotation", true);
         public static readonly BoolOption PasteStickToMouse = new BoolOption("PasteStickToMouse", true);
         public static readonly BoolOption ProtectConnectorTexts = new BoolOption("ProtectConnectorTexts", false);
-        public static readonly BoolOption ReferenceSuppressInherited = new BoolOption("ReferenceSuppressInherited", FTConst._f4012_);
+        public static readonly BoolOption ReferenceSuppressInherited = new BoolOption("ReferenceSuppressInherited", FTConst.PageDesignationFlag);
         public static readonly BoolOption ReverseMouseWheelDirection = new BoolOption("ReverseMouseWheelDirection", false);
         public static readonly BoolOption SaveNewProjectAsSingleFile = new BoolOption("SaveNewProjectAsSingleFile", true);
         public static readonly BoolOption SearchBoxMaximized = new BoolOption("SearchBoxMaximized", false);
@@ -248,7 +248,7 @@ namespace GalriVia.Options
         public static readonly DoubleOption PhysicalFluidSpecHeat = new DoubleOption("PhysicalFluidSpecHeat", 0.0);
 
         // Texts: names, folders, languages, unit texts (as FTConvert writes them), delimiters.
-        public static readonly StringOption AutoInsertAttribute = new StringOption("AutoInsertAttribute", FTConst._f3fd5_);
+        public static readonly StringOption AutoInsertAttribute = new StringOption("AutoInsertAttribute", FTConst.DKIIdentCode2);
         public static readonly StringOption DefaultFont = new StringOption("DefaultFont", SharedResources.default_font);
         public static readonly StringOption DimensionUnit = new StringOption("DimensionUnit", FTConvert.GetUnitLengthStr(FTUnitLength.Unit_mm));
         public static readonly StringOption DXFExportTextLayer = new StringOption("DXFExportTextLayer", "");
@@ -263,13 +263,13 @@ namespace GalriVia.Options
         public static readonly StringOption FolderLocationCustomProfiles = new StringOption("FolderLocationCustomProfiles", "");
         public static readonly StringOption FolderLocationDida = new StringOption("FolderLocationDida", "");
         public static readonly StringOption FolderLocationPresentations = new StringOption("FolderLocationPresentations", "");
-        public static readonly StringOption InsertBoxSearchColumns = new StringOption("InsertBoxSearchColumns", string.Join("\t", new string[] { FTConst._f3fc9_, FTConst._f3fcb_, FTConst._f3fd1_ }));
+        public static readonly StringOption InsertBoxSearchColumns = new StringOption("InsertBoxSearchColumns", string.Join("\t", new string[] { FTConst.DKIPartNumber, FTConst.DKIType, FTConst._f3fd1_ }));
         public static readonly StringOption LanguageCustom = new StringOption("LanguageCustom", "");
         public static readonly StringOption LanguageProductCatalogue = new StringOption("LanguageProductCatalogue", "DE");
         public static readonly StringOption LanguageProgram = new StringOption("LanguageProgram", "DE");
-        public static readonly StringOption LineTokenDelimiter = new StringOption("LineTokenDelimiter", FTConst._f3fb9_.ToString());
+        public static readonly StringOption LineTokenDelimiter = new StringOption("LineTokenDelimiter", FTConst.ConcatChar.ToString());
         public static readonly StringOption PartsListExportDelimiter = new StringOption("PartsListExportDelimiter", ";");
-        public static readonly StringOption ZoomKey = new StringOption("ZoomKey", FTConst._f3fc1_);
+        public static readonly StringOption ZoomKey = new StringOption("ZoomKey", FTConst.KeyControl);
         public static readonly StringOption ComponentLibraryDock = new StringOption("ComponentLibraryDock", "Left");
         public static readonly StringOption ObjectBrowserTreeDock = new StringOption("ObjectBrowserTreeDock", "Right");
         public static readonly StringOption ProjectTreeDock = new StringOption("ProjectTreeDock", "Right");
@@ -337,10 +337,10 @@ namespace GalriVia.Options
         public static readonly StringDictionaryOption InsertBoxShoppingBasketColumnHeaders = new StringDictionaryOption("InsertBoxShoppingBasketColumnHeaders");
 
         // Designation and reference formats; their defaults are the program's (as SharedResources starts with them).
-        public static readonly DesignationFormatStringOption DesignationFormatStringElectric = new DesignationFormatStringOption("DesignationFormatStringElectric", FTConst._f400a_);
-        public static readonly DesignationFormatStringOption DesignationFormatStringFluidic = new DesignationFormatStringOption("DesignationFormatStringFluidic", FTConst._f400b_);
-        public static readonly DesignationFormatStringOption DesignationFormatStringUserDefined = new DesignationFormatStringOption("DesignationFormatStringUserDefined", FTConst._f400c_);
-        public static readonly DesignationFormatStringOption ReferenceFormatString = new DesignationFormatStringOption("ReferenceFormatString", FTConst._f4011_);
+        public static readonly DesignationFormatStringOption DesignationFormatStringElectric = new DesignationFormatStringOption("DesignationFormatStringElectric", FTConst.DefaultDesignationFormat);
+        public static readonly DesignationFormatStringOption DesignationFormatStringFluidic = new DesignationFormatStringOption("DesignationFormatStringFluidic", FTConst.DesignationFormat);
+        public static readonly DesignationFormatStringOption DesignationFormatStringUserDefined = new DesignationFormatStringOption("DesignationFormatStringUserDefined", FTConst.ProjectDesignationFormat);
+        public static readonly DesignationFormatStringOption ReferenceFormatString = new DesignationFormatStringOption("ReferenceFormatString", FTConst.PageDesignationFormat);
 
         // Drawing layers and the automatic attribute display of new drawings.
         public static readonly DrawingLayersOption DrawingLayers = new DrawingLayersOption("DrawingLayers");

@@ -207,11 +207,11 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                         foreach (GalriVia.FTCircuit circ in Tree.Circuits)
                         {
                             String caption = circ._f2ed1_;
-                            // A leading "~" marks internal descriptions. The one matching _f3ff8_
+                            // A leading "~" marks internal descriptions. The one matching VirtualObjects
                             // is hidden, and other ones get a translated caption.
                             if (circ.description != null && circ.description.StartsWith("~"))
                             {
-                                if (circ.description == GalriVia.FTConst._f3ff8_) // Skip nodes for internal use
+                                if (circ.description == GalriVia.FTConst.VirtualObjects) // Skip nodes for internal use
                                     continue;
                                 else
                                     caption = GalriVia.SharedResources.TransProg(caption);

@@ -630,7 +630,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
                     if (row.Cells[0].Tag != null)
                     {
                         string tagValue = row.Cells[0].Tag as string;
-                        if (tagValue != null && string.Equals(tagValue, FTConst._f3fcf_))
+                        if (tagValue != null && string.Equals(tagValue, FTConst.LabelNumberOfWires))
                         {
                             DataGridViewCell numberOfWiresCell = row.Cells[1];
                             numberOfWiresCell.Value = numberOfWires ?? string.Empty;

@@ -645,10 +645,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // text.
                 if ( !string.IsNullOrEmpty( this.editedComponent.DKI.part_nr ) ) {
                     textBoxPartNumber.Text = this.editedComponent.DKI.part_nr;
-                } else if ( !string.IsNullOrEmpty( this.editedComponent.GetAttributeValue( FTConst._f3fc9_ ) ) ) {
-                    textBoxPartNumber.Text = this.editedComponent.GetAttributeValue( FTConst._f3fc9_ );
-                } else if ( !string.IsNullOrEmpty( this.editedComponent.DKI.GetAttributeValue( FTConst._f3fc9_ ) ) ) {
-                    textBoxPartNumber.Text = this.editedComponent.DKI.GetAttributeValue( FTConst._f3fc9_ );
+                } else if ( !string.IsNullOrEmpty( this.editedComponent.GetAttributeValue( FTConst.DKIPartNumber ) ) ) {
+                    textBoxPartNumber.Text = this.editedComponent.GetAttributeValue( FTConst.DKIPartNumber );
+                } else if ( !string.IsNullOrEmpty( this.editedComponent.DKI.GetAttributeValue( FTConst.DKIPartNumber ) ) ) {
+                    textBoxPartNumber.Text = this.editedComponent.DKI.GetAttributeValue( FTConst.DKIPartNumber );
                 }
                 if ( this.editedComponent.designation != null ) {
                     textBoxAliasName.Text = this.editedComponent.designation;
@@ -662,17 +662,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 // and blocks the attribute fallbacks.
                 if ( this.editedComponent.DKI.description != null ) {
                     textBoxDescription.Text = this.editedComponent.DKI.description;
-                } else if ( !string.IsNullOrEmpty( this.editedComponent.GetAttributeValue( FTConst._f3fce_ ) ) ) {
-                    textBoxDescription.Text = this.editedComponent.GetAttributeValue( FTConst._f3fce_ );
-                } else if ( !string.IsNullOrEmpty( this.editedComponent.DKI.GetAttributeValue( FTConst._f3fce_ ) ) ) {
-                    textBoxDescription.Text = this.editedComponent.DKI.GetAttributeValue( FTConst._f3fce_ );
+                } else if ( !string.IsNullOrEmpty( this.editedComponent.GetAttributeValue( FTConst.DKIDescription ) ) ) {
+                    textBoxDescription.Text = this.editedComponent.GetAttributeValue( FTConst.DKIDescription );
+                } else if ( !string.IsNullOrEmpty( this.editedComponent.DKI.GetAttributeValue( FTConst.DKIDescription ) ) ) {
+                    textBoxDescription.Text = this.editedComponent.DKI.GetAttributeValue( FTConst.DKIDescription );
                 }
                 // With a user attribute page, the checkbox state comes from the attribute grid.
                 // Otherwise it comes from the visibility of the linked description object.
                 if ( UserAttributes != null ) {
                     checkBoxShowDescription.Checked = this.attributeGridViews.GetUserCommentDisplayChecked();
                 } else {
-                    FTComponent c = this.editedComponent._f351a_( FTConst._f3fce_ );
+                    FTComponent c = this.editedComponent._f351a_( FTConst.DKIDescription );
                     if ( c != null && c.GraphProps.visible ) {
                         checkBoxShowDescription.Checked = true;
                     } else {
@@ -691,7 +691,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         this.editedComponent.GraphProps.text_box._f368e_ &&
                         this.editedComponent.GraphProps.text_box._f3681_ != null &&
                         this.editedComponent.GraphProps.text_box._f3681_.Length == 1 &&
-                        this.editedComponent.GraphProps.text_box._f3681_[ 0 ].Equals( this.editedComponent.designation + FTConst._f3ff7_ ) ) {
+                        this.editedComponent.GraphProps.text_box._f3681_[ 0 ].Equals( this.editedComponent.designation + FTConst.DotObjectID ) ) {
                     showDesignation = true;
                 }
                 checkBoxShowDesignation.Checked = showDesignation;
@@ -1177,7 +1177,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         bool framed = IsDesignationFramed();
 
                         if ( this.TextPage.Lines.Value[ 0 ].Equals( this.editedComponent.designation + ".~DKIType" ) ) {
-                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( ".~DKIType", FTConst._f3ff7_ );
+                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( ".~DKIType", FTConst.DotObjectID );
                             if ( framed ) {
                                 this.TextPage.TextFrameStyle.Value = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
                             } else {
@@ -1185,7 +1185,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                             }
                         }
                         if ( this.TextPage.Lines.Value[ 0 ].Equals( this.editedComponent.designation + ".~DKIPartNumber" ) ) {
-                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( ".~DKIPartNumber", FTConst._f3ff7_ );
+                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( ".~DKIPartNumber", FTConst.DotObjectID );
                             if ( framed ) {
                                 this.TextPage.TextFrameStyle.Value = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect;
                             } else {
@@ -1196,8 +1196,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     } else {
                         // When the designation is switched off, the line falls back to the type
                         // reference and the frame is removed.
-                        if ( this.TextPage.Lines.Value[ 0 ].Equals( this.editedComponent.designation + FTConst._f3ff7_ ) ) {
-                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( FTConst._f3ff7_, ".~DKIType" );
+                        if ( this.TextPage.Lines.Value[ 0 ].Equals( this.editedComponent.designation + FTConst.DotObjectID ) ) {
+                            this.TextPage.Lines.Value[ 0 ] = this.TextPage.Lines.Value[ 0 ].Replace( FTConst.DotObjectID, ".~DKIType" );
                             this.TextPage.TextFrameStyle.Value = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
                         }
                     }
@@ -1377,7 +1377,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         // the text page holds one line that does not already show the old
                         // designation with the suffix. This prevents the designation from being
                         // shown twice.
-                        if ( c.GraphProps.text_box == null || ( this.TextPage?.Lines?.Value != null && this.TextPage.Lines.Value.Length == 1 && !this.TextPage.Lines.Value[ 0 ].Equals( oldDesignation + FTConst._f3ff7_ ) ) ) {
+                        if ( c.GraphProps.text_box == null || ( this.TextPage?.Lines?.Value != null && this.TextPage.Lines.Value.Length == 1 && !this.TextPage.Lines.Value[ 0 ].Equals( oldDesignation + FTConst.DotObjectID ) ) ) {
                             if ( circ._f2db1_ ) {
                                 if ( ( this.terminalCircuit != null ) ) {
                                     // This call is paired with _f2f46_ below, and the terminal
@@ -1554,7 +1554,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 foreach ( var userAtt in c.UserAttributes ) {
                     // The iterator is lazy, so the attributes are read while the caller loops over
                     // them.
-                    if ( userAtt != null && !string.IsNullOrWhiteSpace( userAtt.name ) && userAtt.name.StartsWith( FTConst._f3fbb_ ) ) {
+                    if ( userAtt != null && !string.IsNullOrWhiteSpace( userAtt.name ) && userAtt.name.StartsWith( FTConst.NameValueSeparator ) ) {
                         yield return userAtt;
                     }
                 }

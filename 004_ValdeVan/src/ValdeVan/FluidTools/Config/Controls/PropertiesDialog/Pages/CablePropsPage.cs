@@ -501,7 +501,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         {
             if (_component?.CableBundle != null)
                 c.CableBundle.nofWires = _component.CableBundle.nofWires;
-            c.SetAttribute(FTConst._f3fcf_, c.CableBundle.nofWires.ToString(), c._f3519_(FTConst._f3fcf_));
+            c.SetAttribute(FTConst.LabelNumberOfWires, c.CableBundle.nofWires.ToString(), c._f3519_(FTConst.LabelNumberOfWires));
             if (project != null)
             {
                 project.SetChangedFlag(circuit);

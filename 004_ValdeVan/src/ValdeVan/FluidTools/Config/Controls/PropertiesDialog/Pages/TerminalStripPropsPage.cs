@@ -685,7 +685,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                         // The designation attribute is set from FullDesignation,
                                         // so the displayed value picks up level and strip parts as
                                         // well.
-                                        compd.SetAttribute(FTConst._f3ffd_, compd.Terminal.FullDesignation, "");
+                                        compd.SetAttribute(FTConst.TerminalDesignation, compd.Terminal.FullDesignation, "");
                                     }
                                     if (compd.Terminal.strip != c.designation) // Checking whether the terminal block is the same, 'compd' is the terminal
                                     {
@@ -706,8 +706,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                                 compd.Terminal.level = nlevel;
                                                 // Level feeds into FullDesignation, so the
                                                 // designation attribute is refreshed too.
-                                                compd.SetAttribute(FTConst._f4001_, nlevel.ToString(), "");
-                                                compd.SetAttribute(FTConst._f3ffd_, compd.Terminal.FullDesignation, "");
+                                                compd.SetAttribute(FTConst.TerminalLevel, nlevel.ToString(), "");
+                                                compd.SetAttribute(FTConst.TerminalDesignation, compd.Terminal.FullDesignation, "");
                                             }
                                         }
                                         catch { }
