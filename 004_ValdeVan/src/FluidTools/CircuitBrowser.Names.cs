@@ -8,8 +8,5 @@ namespace FluidTools
 	public partial class CircuitBrowser
 	{
 		public bool _f12d9_ { get { return ShowCheckBoxes; } set { ShowCheckBoxes = value; } }
-		public string[] _f1806_ { get { return SelectedFiles; } }
-		public string[] _f1807_ { get { return AllFiles; } }
-		public bool _f180b_ { get { return VisibilityModified; } }
 	}
 }

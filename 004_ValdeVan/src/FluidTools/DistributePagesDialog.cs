@@ -745,8 +745,5 @@ namespace FluidTools {
 		#endregion
 
 		// the names the main window reads these settings by
-		public bool _f2931_ { get { return DrawConnectionLines; } }
-		public bool _f2932_ { get { return InsertSingleInterruptions; } }
-		public double _f2933_ { get { return BlockDistance; } }
 	}
 }

@@ -94,8 +94,6 @@ namespace FluidTools
             private String A;
             private String B;
             public Attrib(String a, String b) { A = a; B = b; }
-            public String _fe87_ { get { return A; } }
-            public String _fe88_ { get { return B; } }
         }
 
 

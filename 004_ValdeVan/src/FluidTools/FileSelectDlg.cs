@@ -63,7 +63,7 @@ namespace FluidTools
 		{
 			get
 			{
-				return fileView._f180b_;
+				return fileView.VisibilityModified;
 			}
 		}
 
@@ -369,7 +369,7 @@ namespace FluidTools
 			{
 				// Files is filled before LoadFiles is raised so that handlers can read the
 				// selection.
-				Files = fileView._f1806_;
+				Files = fileView.SelectedFiles;
 
 				if (LoadFiles != null)
 				{
@@ -390,7 +390,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if (fileView._f180b_)
+				if (fileView.VisibilityModified)
 				{
 					Dictionary<string, bool> vf = fileView.VisibleFiles;
 					if (vf != null)
@@ -442,17 +442,17 @@ namespace FluidTools
 		{
 			try
 			{
-				Int32 u = fileView._f1806_.Length;
+				Int32 u = fileView.SelectedFiles.Length;
 				this.ButtonOpen.Enabled = !fileView._f12d9_ && u > 0;
 				if (u > 0)
 				{
 					// Shows "selected / total", for example "3 / 20". With nothing selected it
 					// shows only the total.
-					this.labelCount.Text = u.ToString() + " / " + fileView._f1807_.Length.ToString();
+					this.labelCount.Text = u.ToString() + " / " + fileView.AllFiles.Length.ToString();
 				}
 				else
 				{
-					this.labelCount.Text = fileView._f1807_.Length.ToString();
+					this.labelCount.Text = fileView.AllFiles.Length.ToString();
 				}
 
 				this.checkBoxCustomize.Checked = fileView._f12d9_;
@@ -593,7 +593,7 @@ namespace FluidTools
 				GalriVia.SharedResources.TranslateControls(contextMenuFiles.Items);
 				this.menuItemCustomizeFiles.Text = this.menuItemCustomizeFiles.Text.TrimEnd('.');
 
-				Int32 u = fileView._f1806_.Length;
+				Int32 u = fileView.SelectedFiles.Length;
 				this.menuItemShowSelectedFiles.Enabled = this.menuItemInvertVisibility.Enabled = fileView._f12d9_ && u > 0;
 
 				this.menuItemCustomizeFiles.Checked = fileView._f12d9_;

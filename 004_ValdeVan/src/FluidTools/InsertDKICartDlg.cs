@@ -1699,6 +1699,5 @@ namespace FluidTools
         }
 
       // the name the main window reads the chosen cart lines by
-      public ArrayList _f18a2_ { get { return SelectedLines; } }
     }
 }

@@ -10,6 +10,5 @@ namespace FluidTools
 	public partial class InsertFromDkiDlg
 	{
 		public string _f195d_ { get { return auto_search_text; } set { auto_search_text = value; } }
-		public Point _f195e_ { get { return center_point; } set { center_point = value; } }
 	}
 }

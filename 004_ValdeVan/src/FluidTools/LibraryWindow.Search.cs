@@ -384,7 +384,7 @@ namespace FluidTools
 							words = System.Linq.Enumerable.ToArray(word_set);
 							// Builds the vocabulary from every circuit's description and display
 							// name, then asks for up to 100 matches per token.
-							matches = _f1480_._f174e_(words, tokens.ToArray(), 100);
+							matches = SymbolIndex._f174e_(words, tokens.ToArray(), 100);
 						}
 						int token_index = 0;
 						foreach (string token in tokens)

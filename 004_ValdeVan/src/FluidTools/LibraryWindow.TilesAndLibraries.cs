@@ -47,8 +47,6 @@ namespace FluidTools
 
 		/// <summary>The scroll position of each open library (SymForm.cs keeps it as TreeScrollPositions).</summary>
 		private Dictionary<FTProject, Point> _fe61_ { get { return TreeScrollPositions; } }
-		/// <summary>The fuzzy word matcher of the search box (SymForm.cs keeps it as SymbolIndex).</summary>
-		private SimSearch _f1480_ { get { return SymbolIndex; } }
 
 		/// <summary>The search box has the keyboard (the main window then leaves the keys to it).</summary>
 		public bool _f12dd_ { get { return _f14c7_.Focused; } }

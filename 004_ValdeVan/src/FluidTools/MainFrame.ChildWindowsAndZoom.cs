@@ -400,12 +400,12 @@ namespace FluidTools
                     child_frm.Show();
                     if (panel == _f3cd_)
                     {
-                        this._f21cb_.Show();
+                        this.buttonClosePanel.Show();
                         _f21c5_.Show();
                     }
                     if (panel == _fd08_)
                     {
-                        this._f21f4_.Show();
+                        this.buttonPageDivider.Show();
                         _f21f5_.Show();
                     }
                     UpdateMasterFolder();
@@ -490,7 +490,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                this._f21cb_.Hide();
+                                this.buttonClosePanel.Hide();
                             }
                             if (child_frm.WindowState != FormWindowState.Normal)
                             {
@@ -532,7 +532,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                this._f21f4_.Hide();
+                                this.buttonPageDivider.Hide();
                             }
                             if (child_frm.WindowState != FormWindowState.Normal)
                             {
@@ -580,13 +580,13 @@ namespace FluidTools
             {
                 try
                 {
-                    if (_f21ca_.SelectedTab != null)
+                    if (tabControl1.SelectedTab != null)
                     {
-                        string SelectedFileres = _f21ca_.SelectedTab.ToolTipText;
+                        string SelectedFileres = tabControl1.SelectedTab.ToolTipText;
                         // A tab is matched to its drawing by the id in its Tag first, and by the
                         // file path in its tooltip if that fails. The drawing is only activated if
                         // it is not already the current one.
-                        ChildSet cs = GetChildSetById((long)_f21ca_.SelectedTab.Tag);
+                        ChildSet cs = GetChildSetById((long)tabControl1.SelectedTab.Tag);
                         if (cs == null)
                         {
                             cs = GetChildSetBySelectedTab(SelectedFileres);
@@ -612,7 +612,7 @@ namespace FluidTools
                 this._f1c9e_ = text;
                 if (_f1aa9_.classic_ui)
                 {
-                    _f21bc_.Text = text;
+                    toolStripStatusLabelInfo1.Text = text;
                 }
                 else if (_f1a54_ != null)
                 {
@@ -634,7 +634,7 @@ namespace FluidTools
             {
                 if (_f1aa9_.classic_ui)
                 {
-                    _f21bd_.Text = text;
+                    toolStripStatusLabelInfo2.Text = text;
                 }
                 else if (_f1a54_ != null)
                 {

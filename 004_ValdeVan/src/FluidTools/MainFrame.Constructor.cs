@@ -184,7 +184,7 @@ namespace FluidTools
             toolStripButtonApplyDefaultLineAttribs.Text = GalriVia.SharedResources.TransProg("~ApplyDefaultAttributesToNewLines");
             toolStripButtonApplyDefaultLineAttribs.Click += new EventHandler(OnViewerActionBClick);
 
-            _f1aa8_ = new ToolStrip[]{_f21c0_,_f21ec_,_f21ed_,_f21ee_,_f2200_,_f2202_,_f2238_,_f227b_,_f2235_ };
+            _f1aa8_ = new ToolStrip[]{toolStripFileEdit,toolStripAlignTransform,toolStripView,toolStripHelp,toolStripDraw,toolStripPenBrush,toolStripSnap,toolStripLayer,toolStripDimension };
 
             // The two designation items are added to the Library menu only when the
             // DetailedDesignation feature is licensed. Without it they stay detached and their
@@ -344,31 +344,31 @@ namespace FluidTools
                 List<ToolStrip> toolbars = new List<ToolStrip>();
 
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.FileEdit))
-                    toolbars.Add(_f21c0_);
+                    toolbars.Add(toolStripFileEdit);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.AlignTransform))
-                    toolbars.Add(_f21ec_);
+                    toolbars.Add(toolStripAlignTransform);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.View))
-                    toolbars.Add(_f21ed_);
+                    toolbars.Add(toolStripView);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Help))
-                    toolbars.Add(_f21ee_);
+                    toolbars.Add(toolStripHelp);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Draw))
-                    toolbars.Add(_f2200_);
+                    toolbars.Add(toolStripDraw);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.PenBrush))
-                    toolbars.Add(_f2202_);
+                    toolbars.Add(toolStripPenBrush);
                 if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Snap) && GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Snap))
-                    toolbars.Add(_f2238_);
+                    toolbars.Add(toolStripSnap);
                 if (GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Layer))
-                    toolbars.Add(_f227b_);
+                    toolbars.Add(toolStripLayer);
                 if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Dimensioning) && GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Dimension))
-                    toolbars.Add(_f2235_);
+                    toolbars.Add(toolStripDimension);
                 if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Simulation) && GalriVia.SharedResources._f336e_(GalriVia.SharedResources._f3364_.Simulate))
-                    toolbars.Add(_f21ea_);
+                    toolbars.Add(toolStripSimulate);
 
                 _f1aa8_ = toolbars.ToArray();
-                // Every control that shares a parent with _f21ed_ is cast to ToolStrip. A control
+                // Every control that shares a parent with toolStripView is cast to ToolStrip. A control
                 // of another type there throws, and the catch leaves the remaining controls
                 // unchanged.
-                foreach (Control c in _f21ed_.Parent.Controls)
+                foreach (Control c in toolStripView.Parent.Controls)
                     c.Visible = toolbars.Contains((ToolStrip)c);
             }
             catch
@@ -397,8 +397,8 @@ namespace FluidTools
                 this.MenuItemTranslationTable.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CustomLanguages);
                 this.MenuItemCircuitLanguage.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.CustomLanguages);
 
-                this._f2236_.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Dimensioning);
-                this._f2237_.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Dimensioning);
+                this.toolStripSeparatorDimension.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Dimensioning);
+                this.MenuItemDimension.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Dimensioning);
 
                 this._f223f_.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Terminals);
                 this.MenuItemDrawTerm.Visible = GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Terminals);

@@ -207,19 +207,19 @@ namespace FluidTools
                         _items.Items.Add(new ListInformationItem(null, menu, bmp, bmp));
                         // Each style matches only its own menu-item field. A style not listed here
                         // leaves the selection at 0.
-                        if ((style == LineStyle.STY_STDLINE) && (menu == _f2203_))
+                        if ((style == LineStyle.STY_STDLINE) && (menu == MenuItemPenStyleSolid))
                         {
                             nSelectionIndex = nStyleIndex;
                         }
-                        else if ((style == LineStyle.STY_DASH) && (menu == _f2204_))
+                        else if ((style == LineStyle.STY_DASH) && (menu == MenuItemPenStyleDash))
                         {
                             nSelectionIndex = nStyleIndex;
                         }
-                        else if ((style == LineStyle.STY_DOT) && (menu == _f2205_))
+                        else if ((style == LineStyle.STY_DOT) && (menu == MenuItemPenStyleDot))
                         {
                             nSelectionIndex = nStyleIndex;
                         }
-                        else if ((style == LineStyle.STY_DASHDOT) && (menu == _f2206_))
+                        else if ((style == LineStyle.STY_DASHDOT) && (menu == MenuItemPenStyleDashDot))
                         {
                             nSelectionIndex = nStyleIndex;
                         }
@@ -263,39 +263,39 @@ namespace FluidTools
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW1) && (menu == _f220c_))
+                        else if ((cap == LineEndCap.CAP_ARROW1) && (menu == MenuItemLineStart1))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW2) && (menu == _f220d_))
+                        else if ((cap == LineEndCap.CAP_ARROW2) && (menu == MenuItemLineStart2))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW3) && (menu == _f220e_))
+                        else if ((cap == LineEndCap.CAP_ARROW3) && (menu == MenuItemLineStart3))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG0) && (menu == _f220f_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG0) && (menu == MenuItemLineStart4))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG1) && (menu == _f2210_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG1) && (menu == MenuItemLineStart5))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG2) && (menu == _f2211_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG2) && (menu == MenuItemLineStart6))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW1R) && (menu == _f2212_))
+                        else if ((cap == LineEndCap.CAP_ARROW1R) && (menu == MenuItemLineStart7))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW2R) && (menu == _f2213_))
+                        else if ((cap == LineEndCap.CAP_ARROW2R) && (menu == MenuItemLineStart8))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW3R) && (menu == _f2214_))
+                        else if ((cap == LineEndCap.CAP_ARROW3R) && (menu == MenuItemLineStart9))
                         {
                             nSelectionIndex = nCapIndex;
                         }
@@ -333,43 +333,43 @@ namespace FluidTools
 
                         // These are the end-side menu items. Swapping them with the start-side
                         // fields would highlight the wrong tile.
-                        if ((cap == LineEndCap.CAP_NONE) && (menu == _f220a_))
+                        if ((cap == LineEndCap.CAP_NONE) && (menu == MenuItemLineEndNone))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW1) && (menu == _f2215_))
+                        else if ((cap == LineEndCap.CAP_ARROW1) && (menu == MenuItemLineEnd1))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW2) && (menu == _f2216_))
+                        else if ((cap == LineEndCap.CAP_ARROW2) && (menu == MenuItemLineEnd2))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW3) && (menu == _f2217_))
+                        else if ((cap == LineEndCap.CAP_ARROW3) && (menu == MenuItemLineEnd3))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG0) && (menu == _f2218_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG0) && (menu == MenuItemLineEnd4))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG1) && (menu == _f2219_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG1) && (menu == MenuItemLineEnd5))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_BLIND_PLUG2) && (menu == _f221a_))
+                        else if ((cap == LineEndCap.CAP_BLIND_PLUG2) && (menu == MenuItemLineEnd6))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW1R) && (menu == _f221b_))
+                        else if ((cap == LineEndCap.CAP_ARROW1R) && (menu == MenuItemLineEnd7))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW2R) && (menu == _f221c_))
+                        else if ((cap == LineEndCap.CAP_ARROW2R) && (menu == MenuItemLineEnd8))
                         {
                             nSelectionIndex = nCapIndex;
                         }
-                        else if ((cap == LineEndCap.CAP_ARROW3R) && (menu == _f221d_))
+                        else if ((cap == LineEndCap.CAP_ARROW3R) && (menu == MenuItemLineEnd9))
                         {
                             nSelectionIndex = nCapIndex;
                         }

@@ -658,15 +658,15 @@ namespace FluidTools
       if (_f1aca_ != null && _f1aca_.circ != null)
       {
         FTCircuit circ = _f1aca_.circ;
-        if (sender == _f225b_)
+        if (sender == MenuItemTerminalDirectionsAll)
         {
           circ._f2dba_ = FTCircuit._f2db8_.All;
         }
-        else if (sender == _f225c_)
+        else if (sender == MenuItemTerminalDirectionsIndividual)
         {
           circ._f2dba_ = FTCircuit._f2db8_.Individual;
         }
-        else if (sender == _f225d_)
+        else if (sender == MenuItemTerminalDirectionsNone)
         {
           circ._f2dba_ = FTCircuit._f2db8_.None;
         }

@@ -4236,58 +4236,8 @@ namespace FluidTools
 		private System.Windows.Forms.ToolStripButton _f2292_;
 
 		// Names the pieces use for controls that stand in MainFrame.cs under their designer name.
-		private System.Windows.Forms.ToolStrip _f21c0_ { get { return this.toolStripFileEdit; } }
-		private System.Windows.Forms.ToolStrip _f21ec_ { get { return this.toolStripAlignTransform; } }
-		private System.Windows.Forms.ToolStrip _f21ed_ { get { return this.toolStripView; } }
-		private System.Windows.Forms.ToolStrip _f21ee_ { get { return this.toolStripHelp; } }
-		private System.Windows.Forms.ToolStrip _f2200_ { get { return this.toolStripDraw; } }
-		private System.Windows.Forms.ToolStrip _f2202_ { get { return this.toolStripPenBrush; } }
-		private System.Windows.Forms.ToolStrip _f2238_ { get { return this.toolStripSnap; } }
-		private System.Windows.Forms.ToolStrip _f227b_ { get { return this.toolStripLayer; } }
-		private System.Windows.Forms.ToolStrip _f2235_ { get { return this.toolStripDimension; } }
-		private System.Windows.Forms.ToolStrip _f21ea_ { get { return this.toolStripSimulate; } }
 		public System.Windows.Forms.Panel _f3cd_ { get { return this.panelDocuments; } }
 		public System.Windows.Forms.Panel _fd08_ { get { return this.panelPageDivider; } }
-		private System.Windows.Forms.Button _f21cb_ { get { return this.buttonClosePanel; } }
-		private System.Windows.Forms.Button _f21f4_ { get { return this.buttonPageDivider; } }
-		private System.Windows.Forms.TabControl _f21ca_ { get { return this.tabControl1; } }
-		private System.Drawing.Printing.PrintDocument _f21da_ { get { return this.printDocument; } }
-		private System.Windows.Forms.PageSetupDialog _f21dc_ { get { return this.pageSetupDialog; } }
-		private System.Windows.Forms.ToolStripComboBox _f227c_ { get { return this.toolStripComboBoxLayer; } }
-		private System.Windows.Forms.ToolStripStatusLabel _f21bc_ { get { return this.toolStripStatusLabelInfo1; } }
-		private System.Windows.Forms.ToolStripStatusLabel _f21bd_ { get { return this.toolStripStatusLabelInfo2; } }
-		private System.Windows.Forms.ToolStripMenuItem _f21be_ { get { return this.MenuItemRecentFiles; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2254_ { get { return this.MenuItemRecentProjects; } }
-		private System.Windows.Forms.ToolStripSeparator _f21ef_ { get { return this.toolStripSeparator7; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2203_ { get { return this.MenuItemPenStyleSolid; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2204_ { get { return this.MenuItemPenStyleDash; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2205_ { get { return this.MenuItemPenStyleDot; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2206_ { get { return this.MenuItemPenStyleDashDot; } }
-		private System.Windows.Forms.ToolStripMenuItem _f220a_ { get { return this.MenuItemLineEndNone; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2215_ { get { return this.MenuItemLineEnd1; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2216_ { get { return this.MenuItemLineEnd2; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2217_ { get { return this.MenuItemLineEnd3; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2218_ { get { return this.MenuItemLineEnd4; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2219_ { get { return this.MenuItemLineEnd5; } }
-		private System.Windows.Forms.ToolStripMenuItem _f221a_ { get { return this.MenuItemLineEnd6; } }
-		private System.Windows.Forms.ToolStripMenuItem _f221b_ { get { return this.MenuItemLineEnd7; } }
-		private System.Windows.Forms.ToolStripMenuItem _f221c_ { get { return this.MenuItemLineEnd8; } }
-		private System.Windows.Forms.ToolStripMenuItem _f221d_ { get { return this.MenuItemLineEnd9; } }
-		private System.Windows.Forms.ToolStripMenuItem _f220c_ { get { return this.MenuItemLineStart1; } }
-		private System.Windows.Forms.ToolStripMenuItem _f220d_ { get { return this.MenuItemLineStart2; } }
-		private System.Windows.Forms.ToolStripMenuItem _f220e_ { get { return this.MenuItemLineStart3; } }
-		private System.Windows.Forms.ToolStripMenuItem _f220f_ { get { return this.MenuItemLineStart4; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2210_ { get { return this.MenuItemLineStart5; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2211_ { get { return this.MenuItemLineStart6; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2212_ { get { return this.MenuItemLineStart7; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2213_ { get { return this.MenuItemLineStart8; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2214_ { get { return this.MenuItemLineStart9; } }
-		private System.Windows.Forms.ToolStripSeparator _f2236_ { get { return this.toolStripSeparatorDimension; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2237_ { get { return this.MenuItemDimension; } }
-		private System.Windows.Forms.ToolStripMenuItem _f21d5_ { get { return this.MenuItemAlign; } }
-		private System.Windows.Forms.ToolStripMenuItem _f21d3_ { get { return this.MenuItemGroup; } }
-		private System.Windows.Forms.ToolStripMenuItem _f21b6_ { get { return this.MenuItemProfiles; } }
-		private System.Windows.Forms.ToolStripMenuItem _f2251_ { get { return this.MenuItemNew; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemAddExistingLib { get { return this.MenuItemAddLibrary; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemCreateCrossRef { get { return this.MenuItemCreateCrossReference; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemCreateNewLibrary { get { return this.MenuItemNewLibrary; } }
@@ -4312,9 +4262,6 @@ namespace FluidTools
 		private System.Windows.Forms.ToolStripMenuItem MenuItemTermDirectionAll { get { return this.MenuItemTerminalDirectionsAll; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemTermDirectionNone { get { return this.MenuItemTerminalDirectionsNone; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemTermDirectionSelected { get { return this.MenuItemTerminalDirectionsIndividual; } }
-		private System.Windows.Forms.ToolStripMenuItem _f225b_ { get { return this.MenuItemTerminalDirectionsAll; } }
-		private System.Windows.Forms.ToolStripMenuItem _f225c_ { get { return this.MenuItemTerminalDirectionsIndividual; } }
-		private System.Windows.Forms.ToolStripMenuItem _f225d_ { get { return this.MenuItemTerminalDirectionsNone; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemManageTemplates { get { return this.MenuItemManageProjectTemplates; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemSelectOnlyDrawingLayer { get { return this._f1a45_; } }
 		private System.Windows.Forms.ToolStripMenuItem MenuItemSelectObjectsByRubberband { get { return this._f1a46_; } }

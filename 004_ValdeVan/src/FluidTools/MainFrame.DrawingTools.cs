@@ -647,11 +647,11 @@ namespace FluidTools
 
 					// Items other than the three named ones show a solid line.
 					LineStyle ps = LineStyle.STY_STDLINE;
-					if ( sender == (object)_f2204_)
+					if ( sender == (object)MenuItemPenStyleDash)
 						ps = LineStyle.STY_DASH;
-					if ( sender == (object)_f2205_)
+					if ( sender == (object)MenuItemPenStyleDot)
 						ps = LineStyle.STY_DOT;
-					if ( sender == (object)_f2206_)
+					if ( sender == (object)MenuItemPenStyleDashDot)
 						ps = LineStyle.STY_DASHDOT;
 
 					Color color = Color.FromKnownColor( item.Selected == true ? KnownColor.HighlightText : KnownColor.MenuText);
@@ -672,13 +672,13 @@ namespace FluidTools
 				// Any clicked item that is not one of the four style items also selects the solid
 				// style.
 				LineStyle ps = LineStyle.STY_STDLINE;
-				if ( e.ClickedItem == (object)_f2203_)
+				if ( e.ClickedItem == (object)MenuItemPenStyleSolid)
 					ps = LineStyle.STY_STDLINE;
-				if ( e.ClickedItem == (object)_f2204_)
+				if ( e.ClickedItem == (object)MenuItemPenStyleDash)
 					ps = LineStyle.STY_DASH;
-				if ( e.ClickedItem == (object)_f2205_)
+				if ( e.ClickedItem == (object)MenuItemPenStyleDot)
 					ps = LineStyle.STY_DOT;
-				if ( e.ClickedItem == (object)_f2206_)
+				if ( e.ClickedItem == (object)MenuItemPenStyleDashDot)
 					ps = LineStyle.STY_DASHDOT;
 
 				_f1aa9_._f22ed_ = ps;

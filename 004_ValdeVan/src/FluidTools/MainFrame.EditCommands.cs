@@ -448,8 +448,8 @@ namespace FluidTools
 
 				if (_f1aca_ != null)
 				{
-					_f21da_.DocumentName = _f1aca_._fdac_.description;
-					printPreview.Document = _f21da_;
+					printDocument.DocumentName = _f1aca_._fdac_.description;
+					printPreview.Document = printDocument;
 					printPreview.ShowDialog();
 				}
 			}
@@ -462,7 +462,7 @@ namespace FluidTools
 		/// </summary>
 		private System.Drawing.Printing.PaperSize ChoosePaperSize()
 		{
-			System.Drawing.Printing.PaperSize paper = _f21da_.DefaultPageSettings.PaperSize;
+			System.Drawing.Printing.PaperSize paper = printDocument.DefaultPageSettings.PaperSize;
 			// Both paper limits are truncated to whole hundredths of an inch to match PaperSize
 			// units; e.g. 8.2675 becomes 826.
 			double square_required = (int)(_f1aca_._fdac_._f26b1_.WidthInch * 100);  // core returns values with more than just 1/100 inch accuracy - must do a rounding here
@@ -471,7 +471,7 @@ namespace FluidTools
 			// Walks every paper the printer offers. While the current choice is too small in
 			// either direction, any paper at least as large by area replaces it if its aspect
 			// ratio is no further from the required one.
-			foreach (System.Drawing.Printing.PaperSize paper2 in _f21da_.DefaultPageSettings.PrinterSettings.PaperSizes)
+			foreach (System.Drawing.Printing.PaperSize paper2 in printDocument.DefaultPageSettings.PrinterSettings.PaperSizes)
 			{
 				if (paper.Width < square_required || paper.Height < min_width)
 				{
@@ -758,11 +758,11 @@ namespace FluidTools
 				}
 
 				_f1e67_ = new PageSetupDialog(this, exp_prj, single_print_circ, _f1aca_ != null && _f1aca_._fdac_ != null ? _f1aca_._fdd4_ : -1, onlyCountPrinted);
-				_f1e67_.Document = _f21da_;
+				_f1e67_.Document = printDocument;
 
-				System.Drawing.Printing.PaperSize def_size = _f21da_.DefaultPageSettings.PaperSize;
+				System.Drawing.Printing.PaperSize def_size = printDocument.DefaultPageSettings.PaperSize;
 				// Assigning the same paper size back makes the preview use it on the first page.
-				_f21da_.DefaultPageSettings.PaperSize = def_size;
+				printDocument.DefaultPageSettings.PaperSize = def_size;
 					// Workaround because of a bug in PrintPreviewDialog - without it the page size gets adjusted only when changing dlgUp-/-Down, but not at the first view
 
 				int sel_page_no = 0;
@@ -788,14 +788,14 @@ namespace FluidTools
 							SharedResources._f3378_ = exp_prj;    // print job settings
 						}
 
-						_f1aa9_._f2371_ = _f21da_.DefaultPageSettings.Margins.Left;
-						_f1aa9_._f2372_ = _f21da_.DefaultPageSettings.Margins.Top;
-						_f1aa9_._f2373_ = _f21da_.DefaultPageSettings.Margins.Right;
-						_f1aa9_._f2374_ = _f21da_.DefaultPageSettings.Margins.Bottom;
+						_f1aa9_._f2371_ = printDocument.DefaultPageSettings.Margins.Left;
+						_f1aa9_._f2372_ = printDocument.DefaultPageSettings.Margins.Top;
+						_f1aa9_._f2373_ = printDocument.DefaultPageSettings.Margins.Right;
+						_f1aa9_._f2374_ = printDocument.DefaultPageSettings.Margins.Bottom;
 
 						GalriVia.UIFileDialog file_dlg;
 
-						if (_f21da_.PrinterSettings.PrintToFile)
+						if (printDocument.PrinterSettings.PrintToFile)
 						{
 							file_dlg = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
@@ -804,7 +804,7 @@ namespace FluidTools
 
 							// A single circuit print offers that circuit's name instead of the
 							// project's name.
-							if (!_f1e67_._f26fd_.Checked)
+							if (!_f1e67_.checkBox_prjfiles_checked.Checked)
 								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(single_print_circ.file_name) + ".bin";
 
 							file_dlg.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
@@ -817,7 +817,7 @@ namespace FluidTools
 
 							if (dlg_ret == DialogResult.OK)
 							{
-								_f21da_.PrinterSettings.PrintFileName = file_dlg._f3c7e_.FileName;
+								printDocument.PrinterSettings.PrintFileName = file_dlg._f3c7e_.FileName;
 							}
 							else
 							{
@@ -832,7 +832,7 @@ namespace FluidTools
 
 						Update();
 
-						_f21da_.PrintController = new System.Drawing.Printing.StandardPrintController();
+						printDocument.PrintController = new System.Drawing.Printing.StandardPrintController();
 						_f1e73_ = 0;
 
 						Func<ValdeVan.Common.Controls.CancellableProgressDialog, CancellationToken, Task> exp2 = (dlg, token) =>
@@ -875,11 +875,11 @@ namespace FluidTools
 
 								// A cancelled or failed print removes any partly written print
 								// file.
-								if (db_result != DialogResult.OK && _f21da_.PrinterSettings.PrintToFile && _f21da_.PrinterSettings.PrintFileName != null)
+								if (db_result != DialogResult.OK && printDocument.PrinterSettings.PrintToFile && printDocument.PrinterSettings.PrintFileName != null)
 								{
 									try
 									{
-										System.IO.File.Delete(_f21da_.PrinterSettings.PrintFileName);
+										System.IO.File.Delete(printDocument.PrinterSettings.PrintFileName);
 									}
 									catch { }
 								}

@@ -463,14 +463,14 @@ namespace FluidTools
             {
                 if (_f1aca_ != null && _f1aca_._fdac_ != null)
                 {
-                    int selectedIndex = this._f227c_.SelectedIndex;
+                    int selectedIndex = this.toolStripComboBoxLayer.SelectedIndex;
                     this.ApplyDrawingLayer(selectedIndex);
                 }
                 else
                 {
                     // Without an active circuit the layer combo is disabled instead of applying
                     // anything.
-                    _f227c_.Enabled = false;
+                    toolStripComboBoxLayer.Enabled = false;
                 }
             }
             catch { }

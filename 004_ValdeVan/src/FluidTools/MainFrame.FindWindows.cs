@@ -171,21 +171,21 @@ namespace FluidTools
 				if (cwnd != null)
 				{
 					// check for unique ID first
-					for (int i = 0; i < _f21ca_.TabCount; i++)
+					for (int i = 0; i < tabControl1.TabCount; i++)
 					{
 						// A window with an ID of 0 or more is matched only by tab Tag; a window
 						// without one is matched by tooltip title, ignoring case.
 						if (cwnd._fdd4_ >= 0)
 						{
-							if ((long)_f21ca_.TabPages[i].Tag != cwnd._fdd4_) continue;
-							_f21ca_.SelectedIndex = i;
+							if ((long)tabControl1.TabPages[i].Tag != cwnd._fdd4_) continue;
+							tabControl1.SelectedIndex = i;
 							_f1a92_ = false;
 							return;
 						}
 						// no unique ID, check by window title
-						else if (_f21ca_.TabPages[i].ToolTipText.ToUpperInvariant() == cwnd.Text.ToUpperInvariant())
+						else if (tabControl1.TabPages[i].ToolTipText.ToUpperInvariant() == cwnd.Text.ToUpperInvariant())
 						{
-							_f21ca_.SelectedIndex = i;
+							tabControl1.SelectedIndex = i;
 							_f1a92_ = false;
 							return;
 						}
@@ -194,7 +194,7 @@ namespace FluidTools
 			}
 			catch { }
 			// No matching tab, or no current window, leaves no tab selected.
-			_f21ca_.SelectedIndex = -1;
+			tabControl1.SelectedIndex = -1;
 			_f1a92_ = false;
 		}
 
@@ -254,13 +254,13 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f227c_.Items.Count < 1) // fill list
+				if (toolStripComboBoxLayer.Items.Count < 1) // fill list
 				{
 					// Fixed 256 entries so that list index equals layer number; index 0 is the
 					// "preserve layer" entry, not a real layer.
 					for (int k = 0; k < 256; k++)
 					{
-                        _f227c_.Items.Add(new LayerItem(k, ""));
+                        toolStripComboBoxLayer.Items.Add(new LayerItem(k, ""));
 					}
 				}
 				if (cwnd != null && cwnd._fdac_ != null)
@@ -271,7 +271,7 @@ namespace FluidTools
 					// nothing is selected (-1) and the circuit flag _f2e4b_ is set.
 					if ((circ.DrawingLayers._f2e4b_ && layer < 0) || layer == 0)
 					{
-						_f227c_.SelectedIndex = 0; // all items
+						toolStripComboBoxLayer.SelectedIndex = 0; // all items
 						if (_f1a54_ != null) _f1a54_.SetImageDropDownIndex(barEditItemDrawingLayers, 0);
 					}
 					else
@@ -280,7 +280,7 @@ namespace FluidTools
 						// Out-of-range layers fall back to layer 1 so SelectedIndex stays inside
 						// the 256-entry list.
 						if (i < 0 || i > 255) i = 1;
-						_f227c_.SelectedIndex = i;
+						toolStripComboBoxLayer.SelectedIndex = i;
                         if (_f1a54_ != null) _f1a54_.SetImageDropDownIndex(barEditItemDrawingLayers, i);
                     }
 					if (_f1a54_ != null)
@@ -289,7 +289,7 @@ namespace FluidTools
 						{
 							// A ribbon dropdown whose count differs from the list is stale, so the
 							// descriptions are rebuilt even if the caller did not ask for it.
-							if (_f1a54_.GetFillImageDropDownCount(barEditItemDrawingLayers) != _f227c_.Items.Count)
+							if (_f1a54_.GetFillImageDropDownCount(barEditItemDrawingLayers) != toolStripComboBoxLayer.Items.Count)
 							{
 								update_layer_descriptions = true; // force update
 							}
@@ -301,12 +301,12 @@ namespace FluidTools
 						RenlaRix.ListInformationContainer lic = new RenlaRix.ListInformationContainer();
                         LayerItem aux = new LayerItem(0, (string)GalriVia.SharedResources.TransProg("~OptionPreserveObjectLayer"));
                         lic.Items.Add(new RenlaRix.ListInformationItem(aux.ToString(), aux, null, null, RenlaRix.ListInformationItemType.None)); // add "preserve layer" entry
-                        _f227c_.Items[0] = aux;
+                        toolStripComboBoxLayer.Items[0] = aux;
                         for (int i = 1; i < 256; i++)
 						{
 							string description = circ.DrawingLayers.Layers[i] != null && circ.DrawingLayers.Layers[i].description != null ? circ.DrawingLayers.Layers[i].description : "";
                             aux = new LayerItem(i, description);
-                            _f227c_.Items[i] = aux;
+                            toolStripComboBoxLayer.Items[i] = aux;
                             lic.Items.Add(new RenlaRix.ListInformationItem(aux.ToString(), aux, null, null, RenlaRix.ListInformationItemType.None));
                         }
                         if (_f1a54_ != null)
@@ -326,15 +326,15 @@ namespace FluidTools
                             _f1a54_.FillImageDropDown(barEditItemDrawingLayers, lic);
                             // Refilling the dropdown replaces its contents, so the selection is
                             // set again afterwards.
-                            _f1a54_.SetImageDropDownIndex(barEditItemDrawingLayers, _f227c_.SelectedIndex); // synchronize current selection
+                            _f1a54_.SetImageDropDownIndex(barEditItemDrawingLayers, toolStripComboBoxLayer.SelectedIndex); // synchronize current selection
                         }
 					}
-					_f227c_.Enabled = true;
+					toolStripComboBoxLayer.Enabled = true;
 				}
 				else
 				{
 					// cannot interact with windowless tool!
-					_f227c_.Enabled = false;
+					toolStripComboBoxLayer.Enabled = false;
 				}
 			}
 			catch { }
@@ -404,10 +404,10 @@ namespace FluidTools
 		// convert from discrete zoom units on trackbar into continuous zoom factors
 		private double ZoomUnitsToFactor(int z)
 		{
-			// Inverse of ZoomFactorToUnits: 1.2 steps per power of _f1ae5_, step 100 is factor 1.0. Ceiling
+			// Inverse of ZoomFactorToUnits: 1.2 steps per power of ZoomStep, step 100 is factor 1.0. Ceiling
 			// snaps to whole powers, e.g. z = 103 gives gen = ceil(2.5) = 3.
 			int gen = (int)Math.Ceiling((z - 100) / 1.2);
-			double zz = Math.Pow(_f1ae5_, gen);
+			double zz = Math.Pow(ZoomStep, gen);
 			// The schematic's limits are applied before the DPI scale, so they bound the zoom
 			// level the user sees, not the device-scaled one.
 			if (zz > _f1aca_._fdae_) zz = _f1aca_._fdae_;	// also honor minimum and maximum zoom factors as selected for schematic
@@ -418,10 +418,10 @@ namespace FluidTools
 		// convert back from zoom factor to discrete zoom units on trackbar
 		private static int ZoomFactorToUnits(double zoom)
 		{
-			// Trackbar step from a zoom factor: 1.2 steps per power of _f1ae5_, with zoom 1.0 at
+			// Trackbar step from a zoom factor: 1.2 steps per power of ZoomStep, with zoom 1.0 at
 			// step 100. The result is rounded and clamped to 0..200, so factors beyond that range
 			// all map to an end of the bar.
-			int z = (int)Math.Round(Math.Log(zoom) / Math.Log(_f1ae5_) * 1.2 + 100);
+			int z = (int)Math.Round(Math.Log(zoom) / Math.Log(ZoomStep) * 1.2 + 100);
 			if (z > 200) z = 200; // some limits..
 			if (z < 0) z = 0;
 			return z;

@@ -197,12 +197,12 @@ namespace FluidTools
         // not an error, just some ctomisation for the P7 product
         try
         {
-          toolStripLineEnd.DropDownItems.Remove(_f221d_);
-          toolStripLineEnd.DropDownItems.Remove(_f221c_);
-          toolStripLineEnd.DropDownItems.Remove(_f221b_);
-          toolStripLineStart.DropDownItems.Remove(_f2214_);
-          toolStripLineStart.DropDownItems.Remove(_f2213_);
-          toolStripLineStart.DropDownItems.Remove(_f2212_);
+          toolStripLineEnd.DropDownItems.Remove(MenuItemLineEnd9);
+          toolStripLineEnd.DropDownItems.Remove(MenuItemLineEnd8);
+          toolStripLineEnd.DropDownItems.Remove(MenuItemLineEnd7);
+          toolStripLineStart.DropDownItems.Remove(MenuItemLineStart9);
+          toolStripLineStart.DropDownItems.Remove(MenuItemLineStart8);
+          toolStripLineStart.DropDownItems.Remove(MenuItemLineStart7);
         }
         catch { }
       }
@@ -359,7 +359,7 @@ namespace FluidTools
               var match = Regex.Match(Path.GetFileNameWithoutExtension(bmpfile), @"\D*?(?<pos>\d+)");
               if (match != null && match.Groups.Count == 2)
                 int.TryParse(match.Groups["pos"].ToString(), out indexInsert);
-              _f21c0_.Items.Insert(indexInsert, item);
+              toolStripFileEdit.Items.Insert(indexInsert, item);
             }
           }
         }
@@ -1724,11 +1724,11 @@ namespace FluidTools
             RecoverFiles();
           }
 
-          if ((_f1ac3_) && (_f1aba_._f1ab4_ != null) && (_f1aba_._f1ab4_.Count > 0))
+          if ((_f1ac3_) && (_f1aba_.projects != null) && (_f1aba_.projects.Count > 0))
           {
             try
             {
-              foreach (string a in _f1aba_._f1ab4_)
+              foreach (string a in _f1aba_.projects)
               {
                 OpenProjectFile(a, false, true);
               }
@@ -1784,7 +1784,7 @@ namespace FluidTools
 
           if (_f1ac3_)
           {
-            foreach (XMLInOut.WindowLayoutEntry sketch_plc in _f1aba_._f22a0_)
+            foreach (XMLInOut.WindowLayoutEntry sketch_plc in _f1aba_.windows)
             {
               try
               {

@@ -63,7 +63,7 @@ namespace FluidTools
                         {
                             return;
                         }
-                        ArrayList al = dlg2._f18a2_;
+                        ArrayList al = dlg2.SelectedLines;
                         if (al != null)
                         {
                             if (al.Count > 0)

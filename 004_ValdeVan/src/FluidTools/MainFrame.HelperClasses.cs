@@ -535,8 +535,6 @@ namespace FluidTools {
             public string selectedFile;
             public System.Collections.ArrayList tabs = new System.Collections.ArrayList();
             public bool showAllSymbols = true;
-            /// <summary>The tabs' settings under the name the main window reads them by.</summary>
-            public System.Collections.ArrayList _f1aab_ { get { return tabs; } }
 
             public TabSettings(string reg_path) {
                 if (reg_path == null) {
@@ -686,8 +684,6 @@ namespace FluidTools {
                 public string file_name;
                 public System.Collections.Generic.List<string> expanded = new System.Collections.Generic.List<string>();
                 public System.Collections.Generic.List<string> hidden = new System.Collections.Generic.List<string>();
-                public System.Collections.Generic.List<string> _f12fc_ { get { return expanded; } set { expanded = value; } }
-                public System.Collections.Generic.List<string> _f12fd_ { get { return hidden; } set { hidden = value; } }
 
                 public TabFolderSettings() {
                 }
@@ -697,9 +693,6 @@ namespace FluidTools {
         public class WindowLayout {
             public List<GalriVia.XMLInOut.WindowLayoutEntry> windows = new System.Collections.Generic.List<GalriVia.XMLInOut.WindowLayoutEntry>();
             public List<string> projects = new System.Collections.Generic.List<string>();
-            /// <summary>The start's names for the projects and the drawing windows of the saved layout.</summary>
-            public List<string> _f1ab4_ { get { return projects; } }
-            public List<GalriVia.XMLInOut.WindowLayoutEntry> _f22a0_ { get { return windows; } set { windows = value; } }
 
             /// <summary>
             /// The registry path is not used; the layout comes from the window layout file.

@@ -797,7 +797,7 @@ namespace FluidTools
                                         if (i != p1_from-1 && ci == null)
                                             break;
                                         if (ci != null)
-                                            soll.Add(ci._f220a_);
+                                            soll.Add(ci.MenuItemLineEndNone);
 
                                         if (!is_pdf)
                                         {
@@ -889,7 +889,7 @@ namespace FluidTools
                                       }
                                       );
                                     if (ci != null)
-                                        soll.Add(ci._f220a_);
+                                        soll.Add(ci.MenuItemLineEndNone);
                                     if (is_canceled || dlg._canceled)
                                         return Task.CompletedTask;
                                     {

@@ -776,14 +776,14 @@ namespace FluidTools
 			// Menu texts are translated before InitializeToolstripZoom runs, so anything it builds from them uses
 			// the new language.
 			SharedResources.TranslateControls(menuStrip1.Items);
-            SharedResources.TranslateControls(_f21c0_.Items);
-            SharedResources.TranslateControls(_f2200_.Items);
-			SharedResources.TranslateControls(_f21ec_.Items);
-			SharedResources.TranslateControls(_f21ed_.Items);
-			SharedResources.TranslateControls(_f21ee_.Items);
-			SharedResources.TranslateControls(_f2202_.Items);
-			SharedResources.TranslateControls(_f2235_.Items);
-			SharedResources.TranslateControls(_f2238_.Items);
+            SharedResources.TranslateControls(toolStripFileEdit.Items);
+            SharedResources.TranslateControls(toolStripDraw.Items);
+			SharedResources.TranslateControls(toolStripAlignTransform.Items);
+			SharedResources.TranslateControls(toolStripView.Items);
+			SharedResources.TranslateControls(toolStripHelp.Items);
+			SharedResources.TranslateControls(toolStripPenBrush.Items);
+			SharedResources.TranslateControls(toolStripDimension.Items);
+			SharedResources.TranslateControls(toolStripSnap.Items);
 			SharedResources.TranslateControls(_f21c5_.Items);
 			SharedResources.TranslateControls(_f21f5_.Items);
 			InitializeToolstripZoom();

@@ -456,16 +456,16 @@ namespace FluidTools
 			{
 				this.menuStrip1.BackColor = SystemColors.Control;
 			}
-			this._f21c0_.RenderMode = renderMode;
-			this._f2200_.RenderMode = renderMode;
-			this._f2202_.RenderMode = renderMode;
-			this._f21ec_.RenderMode = renderMode;
-			this._f21ed_.RenderMode = renderMode;
-			this._f21ee_.RenderMode = renderMode;
-			this._f2238_.RenderMode = renderMode;
-			this._f227b_.RenderMode = renderMode;
-			this._f2235_.RenderMode = renderMode;
-			this._f21ea_.RenderMode = renderMode;
+			this.toolStripFileEdit.RenderMode = renderMode;
+			this.toolStripDraw.RenderMode = renderMode;
+			this.toolStripPenBrush.RenderMode = renderMode;
+			this.toolStripAlignTransform.RenderMode = renderMode;
+			this.toolStripView.RenderMode = renderMode;
+			this.toolStripHelp.RenderMode = renderMode;
+			this.toolStripSnap.RenderMode = renderMode;
+			this.toolStripLayer.RenderMode = renderMode;
+			this.toolStripDimension.RenderMode = renderMode;
+			this.toolStripSimulate.RenderMode = renderMode;
 			this._f21c5_.RenderMode = renderMode;
 			this._f21f5_.RenderMode = renderMode;
 			this.statusStrip1.RenderMode = renderMode;
@@ -505,7 +505,7 @@ namespace FluidTools
 					{
 						// The list is cleared and rebuilt, so only projects open at close time are
 						// saved.
-						this._f1aae_._f1aab_.Clear();
+						this._f1aae_.tabs.Clear();
 						FTProject[] openProjects = this.libraryWindow._f1351_();
 						if (openProjects != null && openProjects.Length != 0)
 						{
@@ -513,9 +513,9 @@ namespace FluidTools
 							{
 								MainFrame.TabSettings.TabFolderSettings item = new MainFrame.TabSettings.TabFolderSettings();
 								item.file_name = ftproject.file_name;
-								item._f12fc_ = this.libraryWindow.GetOpenFolderPaths(ftproject);
-								item._f12fd_ = this.libraryWindow.GetHiddenPaths(ftproject);
-								this._f1aae_._f1aab_.Add(item);
+								item.expanded = this.libraryWindow.GetOpenFolderPaths(ftproject);
+								item.hidden = this.libraryWindow.GetHiddenPaths(ftproject);
+								this._f1aae_.tabs.Add(item);
 							}
 						}
 						this._f1aae_.SaveOptions(MainFrame.RegKeyCompLib, this.libraryWindow.GetSelectedLibrary(), this.libraryWindow._f12dc_);
@@ -529,7 +529,7 @@ namespace FluidTools
 								_f33a5_ = MainFrame.AppName,
 								_f1d41_ = this._f1a2e_
 							};
-							xmlinOut.WriteWindowLayout(MainFrame._f1a2f_, this._f1aba_._f1ab4_, this._f1aba_._f22a0_, this._f1aa9_._f2320_);
+							xmlinOut.WriteWindowLayout(MainFrame.WindowFileName, this._f1aba_.projects, this._f1aba_.windows, this._f1aa9_._f2320_);
 						}
 					}
 					catch

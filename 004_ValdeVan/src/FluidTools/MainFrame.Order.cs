@@ -161,11 +161,11 @@ namespace FluidTools
 		/// <summary>The text UpdateStatus last showed.</summary>
 		private string _f1c9e_;
 		/// <summary>After a tool window was docked or undocked: the drawings' area (the tabs and the windows) takes the room left.</summary>
-		private void UpdateMasterFolder() { _f21ca_.PerformLayout(); PerformLayout(); }
+		private void UpdateMasterFolder() { tabControl1.PerformLayout(); PerformLayout(); }
 		/// <summary>After a side panel was emptied and hidden: the frame lays out its panels again.</summary>
 		private void UpdatePanelLayout() { PerformLayout(); }
 		/// <summary>The status bar shows a new text at once (not only at the next idle paint).</summary>
-		private void RefreshStatusBar() { if (_f21bc_.Owner != null) _f21bc_.Owner.Update(); }
+		private void RefreshStatusBar() { if (toolStripStatusLabelInfo1.Owner != null) toolStripStatusLabelInfo1.Owner.Update(); }
 
 		/// <summary>The parts list's commands (PartsListCtrl calls them back): export the list, edit its settings.</summary>
 		public void CsvExportOptionsDialog(PartsListCtrl.PartsListControl parts_list_ctrl, FTCircuit ref_circ) { ExportPartsList(parts_list_ctrl, ref_circ); }
@@ -285,8 +285,6 @@ namespace FluidTools
 		private static string _f2103_;
 		/// <summary>The form the help of the companion windows opens over.</summary>
 		private Form _f1fd5_;
-		/// <summary>The base of the zoom steps (the zoom bar's step is a power of it).</summary>
-		private static double _f1ae5_ { get { return ZoomStep; } }
 	}
 }
 
@@ -335,9 +333,6 @@ namespace FluidTools
 {
 	public partial class MainFrame
 	{
-		/// <summary>The settings files' names under their obfuscated names (the window layout, the library file).</summary>
-		internal static string _f1a2f_ { get { return WindowFileName; } }
-		internal static string _f1a31_ { get { return CompLibFileName; } }
 
 
 		/// <summary>Shows a message of the symbol service or the library (none when empty).</summary>

@@ -1033,7 +1033,7 @@ namespace FluidTools
 					DialogResult result = messageBox.ShowDialog(this);
 					// Set when the user chose not to see this warning again. That choice persists
 					// even if the answer is No.
-					if (messageBox._f241f_)
+					if (messageBox.DoNotShowAgain)
 					{
 						GalriVia.Options.FTOptions.LegacyValveTerminalSymbolsWarning.Value = false;
 					}

@@ -89,7 +89,7 @@ namespace FluidTools
 
             try
             {
-                if (_f21da_ != null)
+                if (printDocument != null)
                 {
                     // An empty or missing print queue ends the job at once.
                     if (_f2383_ == null)
@@ -367,7 +367,7 @@ namespace FluidTools
 
             // Single-circuit printing queues only the current circuit, optionally filtered to one
             // component. Otherwise the project's print collection is queued.
-            bool single_circ = _f1e67_ != null?!_f1e67_._f26a5_:_f1aca_ != null && _f21da_.DocumentName == _f1aca_._fdac_.description;
+            bool single_circ = _f1e67_ != null?!_f1e67_._f26a5_:_f1aca_ != null && printDocument.DocumentName == _f1aca_._fdac_.description;
 
             FTProject prj = _f1e67_ != null ? _f1e67_.Project : (_f1aca_ != null ? _f1456_(_f1aca_._fdac_) : null);
             if (single_circ)
@@ -397,16 +397,16 @@ namespace FluidTools
                 if (PrinterSettings.InstalledPrinters.Count < 1) return;
                 if (_f1aca_ != null)
                 {
-                    _f21dc_.EnableMetric = true;
-                    _f21dc_.Document = _f21da_;
-                    if (_f21dc_.ShowDialog() == DialogResult.OK)
+                    pageSetupDialog.EnableMetric = true;
+                    pageSetupDialog.Document = printDocument;
+                    if (pageSetupDialog.ShowDialog() == DialogResult.OK)
                     {
                         // The chosen margins are copied into the settings so the next print starts
                         // with them.
-                        _f1aa9_._f2371_ = _f21da_.DefaultPageSettings.Margins.Left;
-                        _f1aa9_._f2372_ = _f21da_.DefaultPageSettings.Margins.Top;
-                        _f1aa9_._f2373_ = _f21da_.DefaultPageSettings.Margins.Right;
-                        _f1aa9_._f2374_ = _f21da_.DefaultPageSettings.Margins.Bottom;
+                        _f1aa9_._f2371_ = printDocument.DefaultPageSettings.Margins.Left;
+                        _f1aa9_._f2372_ = printDocument.DefaultPageSettings.Margins.Top;
+                        _f1aa9_._f2373_ = printDocument.DefaultPageSettings.Margins.Right;
+                        _f1aa9_._f2374_ = printDocument.DefaultPageSettings.Margins.Bottom;
                     }
                 }
             }
@@ -932,7 +932,7 @@ namespace FluidTools
                             {
                                 qrvctrl._f195d_ = _f195d_;
                                 qrvctrl.StartPosition = FormStartPosition.Manual;
-                                qrvctrl._f195e_ = _f1e96_(GetForegroundScreenIndex(), default(Size));
+                                qrvctrl.center_point = _f1e96_(GetForegroundScreenIndex(), default(Size));
                                 // With a start text given, the picker opens off-screen and hidden
                                 // from the taskbar. The centered position is stored on the picker.
                                 qrvctrl.Location = new Point(-20000, -20000);

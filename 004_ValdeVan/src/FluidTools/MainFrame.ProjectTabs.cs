@@ -484,7 +484,7 @@ namespace FluidTools
 			try
 			{
 				_f1db8_.Tag = null;
-				_f1db8_.Hide(_f21ca_);
+				_f1db8_.Hide(tabControl1);
 			}
 			catch { }
 		}
@@ -496,12 +496,12 @@ namespace FluidTools
 			try
 			{
 				Point pt = e.Location;
-				for (int num = 0; num < _f21ca_.TabCount; num++)
+				for (int num = 0; num < tabControl1.TabCount; num++)
 				{
-					Rectangle rect = _f21ca_.GetTabRect(num);
+					Rectangle rect = tabControl1.GetTabRect(num);
 					if (rect.Contains(pt))
 					{
-						TabPage tp = this._f21ca_.TabPages[num];
+						TabPage tp = this.tabControl1.TabPages[num];
 						string fileName = tp.ToolTipText;
 						
 						// The tab Tag holds the window ID. If no window has that ID, the window is
@@ -518,7 +518,7 @@ namespace FluidTools
 							break;
 						
 						_f1db8_.Tag = null;
-						_f1db8_.Hide(_f21ca_);
+						_f1db8_.Hide(tabControl1);
 						
 						_f1dbf_(rect, circuitWindow._fdac_);
 						break;
@@ -539,7 +539,7 @@ namespace FluidTools
 					_f1db8_.Tag = circ;
 					// The preview opens above the tab strip, _f1db9_ plus 4 pixels up, and hides
 					// after 5 seconds.
-					_f1db8_.Show(circ._f2ed1_, _f21ca_, r.Left + 2, 0 - _f1db9_ - 4, 5000);
+					_f1db8_.Show(circ._f2ed1_, tabControl1, r.Left + 2, 0 - _f1db9_ - 4, 5000);
 				}
 				else
 					_f1db8_.Tag = null;
@@ -554,13 +554,13 @@ namespace FluidTools
 			try
 			{
 				Point pt = System.Windows.Forms.Cursor.Position;
-				Point ptc = _f21ca_.PointToClient(pt);
-				for (int num = 0; num < this._f21ca_.TabCount; num++)
+				Point ptc = tabControl1.PointToClient(pt);
+				for (int num = 0; num < this.tabControl1.TabCount; num++)
 				{
-					Rectangle rect = _f21ca_.GetTabRect(num);
+					Rectangle rect = tabControl1.GetTabRect(num);
 					if (rect.Contains(ptc))
 					{
-						TabPage tp = this._f21ca_.TabPages[num];
+						TabPage tp = this.tabControl1.TabPages[num];
 						string fileName = tp.ToolTipText;
 
 						DrawingView circuitWindow = this.FindWindowByUniqueId((long)tp.Tag);
@@ -588,10 +588,10 @@ namespace FluidTools
 					return;
 				
 				_f1a92_ = true;
-				_f21ca_.SuspendLayout();
+				tabControl1.SuspendLayout();
 				
 				// Refresh semua visible TabPage
-				_f21ca_.TabPages.Clear();
+				tabControl1.TabPages.Clear();
 				
 				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
 				{
@@ -603,7 +603,7 @@ namespace FluidTools
 							TabPage newTP = new TabPage(cinf._fdac_._f2ed1_);
 							newTP.ToolTipText = cinf.Text;
 							newTP.Tag = cinf._fdd4_;
-							_f21ca_.TabPages.Add(newTP);
+							tabControl1.TabPages.Add(newTP);
 
 							if (_f1db8_ == null)
 								_f1dba_();
@@ -611,16 +611,16 @@ namespace FluidTools
 					}
 				}
 				
-				if (_f21ca_.TabPages.Count > 0)
+				if (tabControl1.TabPages.Count > 0)
 				{
-					_f21ca_.Show();
+					tabControl1.Show();
 				}
 				else
 				{
-					_f21ca_.Hide();
+					tabControl1.Hide();
 				}
 				
-				_f21ca_.ResumeLayout();
+				tabControl1.ResumeLayout();
 				SelectActiveWindowTab();
 				_f1a92_ = false;
 				

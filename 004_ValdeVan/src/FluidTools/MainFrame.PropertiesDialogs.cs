@@ -88,7 +88,7 @@ namespace FluidTools
 
                     // The "|" form names a circuit inside a project; any other path is opened as a
                     // file.
-                    if (dlg._f29eb_ && file_name != null)
+                    if (dlg.ApplyToChildren && file_name != null)
                         if (file_name.Contains("|"))
                         {
                             OpenCircuitInProject(file_name);
@@ -254,17 +254,17 @@ namespace FluidTools
 
                     #region Shape Sheet Table File Name
                     string new_dsn_table_path = circ._f2eda_.file_name;
-                    if (dlg._f29e6_ != null)
-                        new_dsn_table_path = dlg._f29e6_;
+                    if (dlg.ResultFileName != null)
+                        new_dsn_table_path = dlg.ResultFileName;
                     // When the dialog asks to drop the frame source, the temporary file it
                     // produced is deleted and both the path and the frame reference are cleared,
                     // so the rebuild below sees an empty source.
-                    if (dlg._f29e5_)
+                    if (dlg.LayersChanged)
                     {
-                        if (dlg._f29e6_ != null)
-                            try { File.Delete(dlg._f29e6_); }
+                        if (dlg.ResultFileName != null)
+                            try { File.Delete(dlg.ResultFileName); }
                             catch { }
-                        dlg._f29e6_ = null;
+                        dlg.ResultFileName = null;
                         new_dsn_table_path = null;
                         circ._f2eda_.frame_data = null;
                     }
@@ -272,7 +272,7 @@ namespace FluidTools
                     // The frame is rebuilt when the dialog forces it, when the source path changed
                     // (case-insensitive), or when the page shape changed to anything other than
                     // the _ecf_ shape.
-                    if (dlg._f29e4_ || old_dsn_table_path == null || !old_dsn_table_path.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase) ||
+                    if (dlg.AttributesChanged || old_dsn_table_path == null || !old_dsn_table_path.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase) ||
                         circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_ && old_page_shape != circ._f2edb_._f347b_)
                     {
                         new XMLInOut(_f132f_)._f4886_ = true;
@@ -309,7 +309,7 @@ namespace FluidTools
                             FTComponent old_lib_sym_db = null;
                             // The lone layer-0 bitmap is captured before the frame components are
                             // replaced, so it can be put back at the position of the new one.
-                            if (!dlg._f29e4_)
+                            if (!dlg.AttributesChanged)
                             {
                                 old_lib_sym_db = GetSingleBitmapComponent(circ);
                             }
@@ -317,7 +317,7 @@ namespace FluidTools
                             {
                                 RectangleD frmsize = circ.SetDrawingFrameComponents(new_ref_circ.Components, new_ref_circ._f2eda_.frame_data);
                                 FTComponent new_lib_sym_db = null;
-                                if (!dlg._f29e4_)
+                                if (!dlg.AttributesChanged)
                                 {
                                     new_lib_sym_db = GetSingleBitmapComponent(circ);
                                 }
@@ -335,7 +335,7 @@ namespace FluidTools
                                     // A trial copy of the pagination is built on a scratch
                                     // circuit; the user is only asked when it differs from the
                                     // current one.
-                                    if (dlg._f29e4_ && circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_)
+                                    if (dlg.AttributesChanged && circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_)
                                     {
                                         FTCircuit tmp_circ = new FTCircuit(null);
                                         tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
@@ -373,7 +373,7 @@ namespace FluidTools
                             circ._f2ee1_ = true;
                         }
 
-                        if (!dlg._f29eb_ && dlg._f29ec_ && new_ref_circ != null)
+                        if (!dlg.ApplyToChildren && dlg.ApplyToAll && new_ref_circ != null)
                         {
                             _f1d4a_(new_ref_circ, circ.ID);
                         }
@@ -384,10 +384,10 @@ namespace FluidTools
 
                     // The temporary frame file is removed in every case, including when it was
                     // already used as the new source above.
-                    if (dlg._f29e6_ != null)
-                        try { File.Delete(dlg._f29e6_); }
+                    if (dlg.ResultFileName != null)
+                        try { File.Delete(dlg.ResultFileName); }
                         catch { }
-                    dlg._f29e6_ = null;
+                    dlg.ResultFileName = null;
                     #endregion Shape Sheet Table File Name
 
                     #region Title Table File Name
@@ -440,7 +440,7 @@ namespace FluidTools
                         _f1c87_();
                     UpdateProjectTabs();
 
-                    if (dlg._f29eb_ && new_dsn_table_path != null)
+                    if (dlg.ApplyToChildren && new_dsn_table_path != null)
                         if (new_dsn_table_path.Contains("|"))
                         {
                             OpenCircuitInProject(new_dsn_table_path);
@@ -589,14 +589,14 @@ namespace FluidTools
                 dlg._f2638_ = settings._f2638_;
                 dlg._f2639_ = settings._f2639_;
                 dlg._f263a_ = settings._f263a_;
-                dlg._f263b_ = settings.header_bg_color;
+                dlg.header_bg_color = settings.header_bg_color;
                 dlg._f263c_ = settings._f263c_;
                 dlg._f263d_ = settings._f263d_;
 
-                dlg._f266c_.Checked = settings._f2eac_;
+                dlg.radioButtonPartsListAccumulated.Checked = settings._f2eac_;
                 // The two check boxes act as a pair, so exactly one is set.
-                dlg._f266d_.Checked = !settings._f2eac_;
-                dlg._f266e_.Checked = settings._f2ead_;
+                dlg.radioButtonPartsListSinglePosition.Checked = !settings._f2eac_;
+                dlg.checkBoxSortAsNumber.Checked = settings._f2ead_;
 
                 dlg._f1227_ = settings._f1227_;
 
@@ -635,7 +635,7 @@ namespace FluidTools
                     else
                         settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec4_;
 
-                    if (dlg._f2665_.Checked)
+                    if (dlg.radioButtonAttribsAll.Checked)
                         settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec5_;
                     else
                         settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
@@ -643,8 +643,8 @@ namespace FluidTools
                     settings.user_attribs_override_catalog_data = dlg.user_attribs_override_catalog_data;
 
                     settings._f2e6d_ = dlg.checkedCircuitIds;
-                    settings._f2e6e_ = dlg._f2636_;
-                    settings._f2ea7_ = dlg._f2637_;
+                    settings._f2e6e_ = dlg.check_circ_names;
+                    settings._f2ea7_ = dlg.check_attribs;
                     settings.font_name = dlg.font_name;
                     settings._f241_ = dlg._f241_;
                     settings._f242_ = dlg._f242_;
@@ -652,11 +652,11 @@ namespace FluidTools
                     settings._f2638_ = dlg._f2638_;
                     settings._f2639_ = dlg._f2639_;
                     settings._f263a_ = dlg._f263a_;
-                    settings.header_bg_color = dlg._f263b_;
+                    settings.header_bg_color = dlg.header_bg_color;
                     settings._f263c_ = dlg._f263c_;
                     settings._f263d_ = dlg._f263d_;
-                    settings._f2eac_ = dlg._f266c_.Checked;
-                    settings._f2ead_ = dlg._f266e_.Checked;
+                    settings._f2eac_ = dlg.radioButtonPartsListAccumulated.Checked;
+                    settings._f2ead_ = dlg.checkBoxSortAsNumber.Checked;
 
                     settings._f1227_ = dlg._f1227_;
                     settings._f245_ = dlg._f245_;

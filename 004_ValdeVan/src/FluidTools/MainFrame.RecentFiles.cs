@@ -218,7 +218,7 @@ namespace FluidTools
             try
             {
                 string[] files = GetLRUList();
-                _f21be_.DropDownItems.Clear();
+                MenuItemRecentFiles.DropDownItems.Clear();
                 if (files != null)
                 {
                     if (files.Length > 0)
@@ -247,17 +247,17 @@ namespace FluidTools
                             {
                             }
                         }
-                        _f21be_.DropDownItems.AddRange(list.ToArray());
-                        _f21be_.Enabled = true;
+                        MenuItemRecentFiles.DropDownItems.AddRange(list.ToArray());
+                        MenuItemRecentFiles.Enabled = true;
                     }
                     else
                     {
-                        _f21be_.Enabled = false;
+                        MenuItemRecentFiles.Enabled = false;
                     }
                 }
                 else
                 {
-                    _f21be_.Enabled = false;
+                    MenuItemRecentFiles.Enabled = false;
                 }
             }
             catch
@@ -593,7 +593,7 @@ namespace FluidTools
 
         private void AddDocumentMenuItemsLRUPrj()
         {
-            AddDocumentMenuItemsLRU(_f2254_, GetLRUList_Prj(), MenuMRUProject_Click);
+            AddDocumentMenuItemsLRU(MenuItemRecentProjects, GetLRUList_Prj(), MenuMRUProject_Click);
         }
 
         private void MenuMRUProject_Click(object sender, EventArgs e)
@@ -905,7 +905,7 @@ namespace FluidTools
                 bool rebuildEditItem = (elementEditItem != null) && elementEditItem.Visible;
                 if (DrawingViews != null && DrawingViews.Count > 0)
                 {
-                    _f21ef_.Visible = true;
+                    toolStripSeparator7.Visible = true;
                     List<ToolStripItem> groups = new List<ToolStripItem>(DrawingViews.Count);
                     for (int i = 0; i < DrawingViews.Count; i++)
                     {
@@ -952,7 +952,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    _f21ef_.Visible = false;
+                    toolStripSeparator7.Visible = false;
                 }
                 if (_f1a54_ != null)
                 {

@@ -414,11 +414,11 @@ namespace FluidTools
                 trans[ribbonGroupSelectionTypes] = SharedResources.TransProg("~LabelObjectTypes");
                 trans[ribbonPageElectricalContact] = SharedResources.TransProg("~ColumnHeaderElectricContact");
                 trans[ribbonPageGroupProjectPages] = _f21cf_.Text;
-                trans[ribbonPageGroupAligment] = _f21d5_.Text;
+                trans[ribbonPageGroupAligment] = MenuItemAlign.Text;
                 trans[ribbonPageGroupFileFiles] = MenuItemFile.Text;
-                trans[ribbonPageGroupGrouping] = _f21d3_.Text;
+                trans[ribbonPageGroupGrouping] = MenuItemGroup.Text;
                 trans[ribbonPageGroupLibraryAdd] = MenuItemAddFile.Text;
-                trans[ribbonPageGroupMeasuring] = _f2237_.Text;
+                trans[ribbonPageGroupMeasuring] = MenuItemDimension.Text;
                 trans[ribbonPageGroupMirror] = MenuItemMirror.Text;
                 trans[ribbonPageGroupRotate] = MenuItemRotate.Text;
                 trans[ribbonPageGroupSelection] = _f1a44_.Text;
@@ -426,7 +426,7 @@ namespace FluidTools
                 trans[ribbonPageGroupViewTerminalDirection] = MenuItemDisplayTerminalDirections.Text;
                 trans[ribbonPageGroupViewWindows] = MenuItemWindow.Text;
                 trans[ribbonPageGroupOptions] = MenuItemOptions.Text;
-                trans[ribbonPageGroupProfiles] = _f21b6_.Text;
+                trans[ribbonPageGroupProfiles] = MenuItemProfiles.Text;
                 trans[ribbonPageWindow] = MenuItemWindow.Text;
                 trans[ribbonPageGroupToolWindows] = MenuItemWindow.Text;
                 trans[ribbonGroupMessage] = SharedResources.TransProg("~MenuItemMessages");
@@ -463,7 +463,7 @@ namespace FluidTools
                 trans["backstageViewTabItemPrint"] = SharedResources.TransProg("~MenuItemPrintFile");
                 trans["backstageViewButtonItemExit"] = SharedResources.TransProg("~MenuItemQuit");
                 trans["backstageViewTabItemOpenRecentFiles"] = SharedResources.TransProg("~MenuItemRecentFiles");
-                trans[barSubItemNew] = _f2251_.Text;
+                trans[barSubItemNew] = MenuItemNew.Text;
                 trans[barButtonItemOpen] = SharedResources.TransProg("~MenuItemOpen");
                 trans[barEditItemZoomText] = SharedResources.TransProg("~TabOptionsZoom");
                 trans[barButtonItemRotate] = SharedResources.TransProg("~RotateCounterclockwise");

@@ -500,7 +500,7 @@ public partial class MainFrame : Form
                                         cnt++;
                                         if (cnt == 1) {
                                             // the content of the first cluster stays in the original circuit
-                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
+                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg.BlockDistance);
 
                                             foreach (FTComponent comp in out_ClMove_Components.Values) {
                                                 if (comp.GraphProps.layer != 0) {
@@ -559,7 +559,7 @@ public partial class MainFrame : Form
                                             circuit_to_node.Add(newCircuit, node); // the new circuit is added later to the same node as the original circuit
 
                                             List<FTComponent> cl_components = new List<FTComponent>(newCircuit.Components.Count);
-                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg._f2933_);
+                                            DistributePagesHelpers.Calc_move_comps_lst(comp_IDs, cluster, out_ClMove_Components, out_ClMove_Components_Dist, Dlg.BlockDistance);
                                             HashSet<long> undelayed_comps = new HashSet<long>();
 
                                             // add components whose parent lies within the cluster's range
@@ -596,7 +596,7 @@ public partial class MainFrame : Form
                                                         foreach (FTComponent pc in parent_comp_list) {
                                                             undelayed_comps.Add(pc.ID);
                                                             out_ClMove_Components[pc.ID] = pc;
-                                                            out_ClMove_Components_Dist[pc.ID] = Dlg._f2933_;
+                                                            out_ClMove_Components_Dist[pc.ID] = Dlg.BlockDistance;
                                                         }
                                                     }
                                                 }
@@ -736,8 +736,8 @@ public partial class MainFrame : Form
                                     List<FTCircuit> ManipCircuits = new List<FTCircuit>(circuit_to_node.Keys);
                                     ManipCircuits.Add(ori_circ);
                                     // create the page transitions of stacked connector pairs
-                                    if (Dlg._f2931_) {
-                                        bool vertical_align = Dlg._f2932_;
+                                    if (Dlg.DrawConnectionLines) {
+                                        bool vertical_align = Dlg.InsertSingleInterruptions;
                                         var stack_labels = new Dictionary<Point, string>();
                                         foreach (var distributed_circuit in ManipCircuits) {
                                             var circuit_comps = new Dictionary<long, FTComponent>();

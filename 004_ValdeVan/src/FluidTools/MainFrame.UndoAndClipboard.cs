@@ -589,9 +589,9 @@ namespace FluidTools
         }
         panel.Visible = false;
         if (panel == _f3cd_)
-          _f21cb_.Hide();
+          buttonClosePanel.Hide();
         if (panel == _fd08_)
-          _f21f4_.Hide();
+          buttonPageDivider.Hide();
       }
       else
       {
@@ -613,12 +613,12 @@ namespace FluidTools
         if (panel == _f3cd_)
         {
           panel.Width = _f1b6a_ = width;
-          _f21cb_.Show();
+          buttonClosePanel.Show();
         }
         if (panel == _fd08_)
         {
           panel.Width = _f1b6b_ = width;
-          _f21f4_.Show();
+          buttonPageDivider.Show();
         }
       }
       _f1d00_ = false;
@@ -812,18 +812,18 @@ namespace FluidTools
     {
       if (_fdb7_)
       {
-        if (sender == this._f21cb_)
+        if (sender == this.buttonClosePanel)
         {
           // Dragging the close button resizes its panel. The left panel's width is the pointer's X
           // position. The right panel's width is measured from the pointer to the panel's right
           // edge. Either width is at least 1.
-          Point point = _f21cb_.PointToScreen(e.Location);
+          Point point = buttonClosePanel.PointToScreen(e.Location);
           point = this._f3cd_.PointToClient(point);
           _f3cd_.Width = System.Math.Max(1, point.X);
         }
-        else if (sender == this._f21f4_)
+        else if (sender == this.buttonPageDivider)
         {
-          Point point = _f21f4_.PointToScreen(e.Location);
+          Point point = buttonPageDivider.PointToScreen(e.Location);
           point = this.PointToClient(point);
           _fd08_.Width = System.Math.Max(1, _fd08_.Location.X + _fd08_.Width - point.X);
         }

@@ -747,15 +747,15 @@ namespace FluidTools
             try
             {
                 List<string> lst = new List<string>();
-                foreach (TabSettings.TabFolderSettings s in _f1aae_._f1aab_)
+                foreach (TabSettings.TabFolderSettings s in _f1aae_.tabs)
                 {
                     // Matching is exact first, then case-insensitive. Every matching entry
                     // contributes, so duplicates across entries are kept. A null file name matches
                     // only entries with a null name.
                     if (file_name == s.file_name)
-                        lst.AddRange(s._f12fc_);
+                        lst.AddRange(s.expanded);
                     else if (file_name != null && s.file_name != null && file_name.ToUpperInvariant() == s.file_name.ToUpperInvariant())
-                        lst.AddRange(s._f12fc_);
+                        lst.AddRange(s.expanded);
                 }
                 return lst;
             }
@@ -768,12 +768,12 @@ namespace FluidTools
             try
             {
                 List<string> lst = new List<string>();
-                foreach (TabSettings.TabFolderSettings s in _f1aae_._f1aab_)
+                foreach (TabSettings.TabFolderSettings s in _f1aae_.tabs)
                 {
                     if (file_name == s.file_name)
-                        lst.AddRange(s._f12fd_);
+                        lst.AddRange(s.hidden);
                     else if (file_name != null && s.file_name != null && file_name.ToUpperInvariant() == s.file_name.ToUpperInvariant())
-                        lst.AddRange(s._f12fd_);
+                        lst.AddRange(s.hidden);
                 }
                 return lst;
             }

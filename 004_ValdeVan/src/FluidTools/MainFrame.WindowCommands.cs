@@ -99,14 +99,14 @@ namespace FluidTools
         if (_f1aba_ != null)
         {
           // write project names
-          _f1aba_._f1ab4_.Clear();
+          _f1aba_.projects.Clear();
           // Only projects with a file name and a non-null _f4377_ are reopened next time.
           foreach (FTProject prj in Projects)
             if (prj.file_name != null && prj.file_name.Length > 0 && prj._f4377_ != null)
-              _f1aba_._f1ab4_.Add(prj.file_name);
+              _f1aba_.projects.Add(prj.file_name);
 
           // write position of each window
-          _f1aba_._f22a0_ = new List<XMLInOut.WindowLayoutEntry>(DrawingViews.Count);
+          _f1aba_.windows = new List<XMLInOut.WindowLayoutEntry>(DrawingViews.Count);
           foreach(DrawingView wnd in DrawingViews)
           {
             // register the window position in the LRU list
@@ -127,7 +127,7 @@ namespace FluidTools
             if (wnd == ActiveMdiChild)
               ww.topmost = true;
 
-            _f1aba_._f22a0_.Add(ww);
+            _f1aba_.windows.Add(ww);
           }
         }
 
@@ -144,16 +144,16 @@ namespace FluidTools
           // strips at Y = 0, 2 and 30 get (row 1, line 1), (row 2, line 1) and (row 1, line 2).
           if (ts.Location.Y > y + MaxLRUItems) { row = 1; line++; } else row++;
           y = ts.Location.Y;
-          if (ts == _f21c0_) { _f1aa9_._f2360_ = row; _f1aa9_._f2361_ = line; }
-          if (ts == _f21ec_) { _f1aa9_._f2362_ = row; _f1aa9_._f2363_ = line; }
-          if (ts == _f21ed_) { _f1aa9_._f2364_ = row; _f1aa9_._f2365_ = line; }
-          if (ts == _f21ee_) { _f1aa9_._f2366_ = row; _f1aa9_._f2367_ = line; }
-          if (ts == _f2200_) { _f1aa9_._f2368_ = row; _f1aa9_._f2369_ = line; }
-          if (ts == _f2202_) { _f1aa9_._f236e_ = row; _f1aa9_._f236f_ = line; }
-          if (ts == _f2238_) { _f1aa9_._f236c_ = row; _f1aa9_._f236d_ = line; }
-          if (ts == _f227b_) { _f1aa9_._f25d5_ = row; _f1aa9_._f25d6_ = line; }
-          if (ts == _f2235_) { _f1aa9_._f236a_ = row; _f1aa9_._f236b_ = line; }
-          if (ts == _f21ea_) { _f1aa9_._f25d7_ = row; _f1aa9_._f25d8_ = line; }
+          if (ts == toolStripFileEdit) { _f1aa9_._f2360_ = row; _f1aa9_._f2361_ = line; }
+          if (ts == toolStripAlignTransform) { _f1aa9_._f2362_ = row; _f1aa9_._f2363_ = line; }
+          if (ts == toolStripView) { _f1aa9_._f2364_ = row; _f1aa9_._f2365_ = line; }
+          if (ts == toolStripHelp) { _f1aa9_._f2366_ = row; _f1aa9_._f2367_ = line; }
+          if (ts == toolStripDraw) { _f1aa9_._f2368_ = row; _f1aa9_._f2369_ = line; }
+          if (ts == toolStripPenBrush) { _f1aa9_._f236e_ = row; _f1aa9_._f236f_ = line; }
+          if (ts == toolStripSnap) { _f1aa9_._f236c_ = row; _f1aa9_._f236d_ = line; }
+          if (ts == toolStripLayer) { _f1aa9_._f25d5_ = row; _f1aa9_._f25d6_ = line; }
+          if (ts == toolStripDimension) { _f1aa9_._f236a_ = row; _f1aa9_._f236b_ = line; }
+          if (ts == toolStripSimulate) { _f1aa9_._f25d7_ = row; _f1aa9_._f25d8_ = line; }
         }
         // Runs after all positions are written into the settings objects above.
         _f2164_();
@@ -226,7 +226,7 @@ namespace FluidTools
       {
         if (navigationPane != null)
         {
-          if(force_repaint) navigationPane._f242a_ = true;
+          if(force_repaint) navigationPane.RefreshBuffer = true;
           navigationPane.Invalidate();
         }
       }

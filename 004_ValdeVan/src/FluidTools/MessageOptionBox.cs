@@ -17,8 +17,6 @@ namespace FluidTools
         private string title;
         private string Message;
         public bool DoNotShowAgain;
-        /// <summary>"Do not show again" as the main window reads it (MainFrame.PartsSearchAndTemplates.cs).</summary>
-        public bool _f241f_ { get { return DoNotShowAgain; } }
         private CheckBox checkBoxDoNotShowAgain;
         private Panel panelMessage;
 

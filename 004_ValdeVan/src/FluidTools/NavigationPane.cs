@@ -324,6 +324,5 @@ namespace FluidTools
         }
 
       // the name the main window uses for this member
-      public bool _f242a_ { get { return RefreshBuffer; } set { RefreshBuffer = value; } }
     }
 }

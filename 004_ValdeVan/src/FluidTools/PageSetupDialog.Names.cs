@@ -9,7 +9,6 @@ namespace FluidTools
 	{
 		public long _fdd4_ { get { return print_id; } }
 		public bool onlyCountPrinted { get { return only_count_printed; } }
-		public CheckBox _f26fd_ { get { return checkBox_prjfiles_checked; } }
 		/// <summary>True when the project's pages are printed (not only the one drawing).</summary>
 		public bool _f26a5_ { get { return checkBox_prjfiles_checked.Checked; } }
 	}

@@ -9,7 +9,7 @@ namespace FluidTools
 	/// (MainFrame.PropertiesDialogs.cs EditPartsListSettings) gives its fields and controls. The names
 	/// pair up with the parts list settings (PartsListConfiguration) the caller copies in and out: _f241_ font
 	/// size, _f242_ font style, _f243_ font colour, _f2638_/_f2639_ row/cell spacing, _f263a_ grid
-	/// colour, _f263b_ header background, _f263c_ repeated column header, _f263d_ page header
+	/// colour, header_bg_color header background, _f263c_ repeated column header, _f263d_ page header
 	/// lines, _f1227_ rows per page, _f245_/_f246_ anchored right/bottom, _f247_/_f248_ scale.
 	/// </summary>
 	public partial class PartsListDialog
@@ -20,7 +20,6 @@ namespace FluidTools
 		public double _f2638_ { get { return line_spacing; } set { line_spacing = value; } }
 		public double _f2639_ { get { return cell_spacing; } set { cell_spacing = value; } }
 		public Color _f263a_ { get { return selected_color; } set { selected_color = value; } }
-		public Color _f263b_ { get { return header_bg_color; } set { header_bg_color = value; } }
 		public bool _f263c_ { get { return repeat_column_header; } set { repeat_column_header = value; } }
 		public string[] _f263d_ { get { return page_header; } set { page_header = value; } }
 		/// <summary>The language picked on the language page (null: inherited).</summary>
@@ -32,20 +31,11 @@ namespace FluidTools
 		public double _f248_ { get { return scale_y; } set { scale_y = value; } }
 		/// <summary>Ids, names of the checked drawings; checked attribute keys.</summary>
 		public List<long> checkedCircuitIds { get { return check_circ_ids; } set { check_circ_ids = value; } }
-		public List<string> _f2636_ { get { return check_circ_names; } set { check_circ_names = value; } }
-		public List<string> _f2637_ { get { return check_attribs; } set { check_attribs = value; } }
 
 		/// <summary>"This drawing's components only" / "all drawings" (the third: selected drawings).</summary>
 		public RadioButton radioButtonIncludeThisCircuit { get { return radioButtonCircuitsDoShowNone; } }
 		public RadioButton radioButtonIncludeAllFiles { get { return radioButtonCircuitsAll; } }
 		public RadioButton radioButtonIncludeSelectedFiles { get { return radioButtonCircuitsSelected; } }
-		/// <summary>All attributes listed (otherwise the selected ones).</summary>
-		public RadioButton _f2665_ { get { return radioButtonAttribsAll; } }
-		/// <summary>Accumulated list / one row per position.</summary>
-		public RadioButton _f266c_ { get { return radioButtonPartsListAccumulated; } }
-		public RadioButton _f266d_ { get { return radioButtonPartsListSinglePosition; } }
-		/// <summary>Sort numbers naturally.</summary>
-		public CheckBox _f266e_ { get { return checkBoxSortAsNumber; } }
 		public TextBox textBoxPageHeader { get { return textBoxPartsListPageHeader; } }
 		/// <summary>Page header taken from the description.</summary>
 		public CheckBox checkBoxAdoptDescription { get { return checkBoxPartsListAdoptDescription; } }

@@ -442,8 +442,8 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 {
                     _f2600_ = GalriVia.PageDivisionData.DividerCountMode.LetterLower;
                 }
-                _f2601_ = _f2616_.Text;
-                _f11bb_ = _f2619_.Checked;
+                Divider1Text = _f2616_.Text;
+                Divider1Visible = _f2619_.Checked;
                 _f2602_ = (int)_f2610_.Value;
                 _f2603_ = GalriVia.PageDivisionData.DividerCountMode.Number;
                 if (_f2615_.SelectedIndex == 1)
@@ -454,8 +454,8 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 {
                     _f2603_ = GalriVia.PageDivisionData.DividerCountMode.LetterLower;
                 }
-                _f2604_ = _f2617_.Text;
-                _f11b8_ = _f2618_.Checked;
+                Divider2Text = _f2617_.Text;
+                Divider2Visible = _f2618_.Checked;
                 _f2a37_ = circ._f2edb_._f2a37_ = checkBoxSkipLettersIandO.Checked;
                 if (radioButtonAdoptFromDrawingFrame.Checked)
                 {
@@ -469,22 +469,22 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 {
                     circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode.Manual;
                 }
-                // The divider positions are rebuilt only when forced by _f2605_ or when the count
+                // The divider positions are rebuilt only when forced by TextPagesChanged or when the count
                 // differs from the existing label count. This keeps positions the user set by
                 // hand. Count n produces n+1 positions. The page dimension used depends on
                 // _f34b4_, with the dimensions swapped between the two axes.
-                if (_f2605_ || _f25ff_ != circ._f2edb_._f3477_.Length)
+                if (TextPagesChanged || _f25ff_ != circ._f2edb_._f3477_.Length)
                 {
                     circ._f2edb_._f3476_ = GalriVia.PageDivisionData.MakeScale(_f25ff_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.WidthPx : circ._f26b1_.HeightPx);
                 }
                 // Labels are regenerated every time, after the length comparison above, because
                 // that comparison reads the old label array.
-                circ._f2edb_._f3477_ = GalriVia.PageDivisionData.MakeEnumStrings(_f25ff_, _f2601_, _f2600_, _f11bb_, _f2a37_);
-                if (_f2605_ || _f2602_ != circ._f2edb_._f3479_.Length)
+                circ._f2edb_._f3477_ = GalriVia.PageDivisionData.MakeEnumStrings(_f25ff_, Divider1Text, _f2600_, Divider1Visible, _f2a37_);
+                if (TextPagesChanged || _f2602_ != circ._f2edb_._f3479_.Length)
                 {
                     circ._f2edb_._f3478_ = GalriVia.PageDivisionData.MakeScale(_f2602_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.HeightPx : circ._f26b1_.WidthPx);
                 }
-                circ._f2edb_._f3479_ = GalriVia.PageDivisionData.MakeEnumStrings(_f2602_, _f2604_, _f2603_, _f11b8_, _f2a37_);
+                circ._f2edb_._f3479_ = GalriVia.PageDivisionData.MakeEnumStrings(_f2602_, Divider2Text, _f2603_, Divider2Visible, _f2a37_);
             }
             _f24f1_(circ.DrawingLayers);
             circ._f2ee7_ = _f2abb_.Checked;

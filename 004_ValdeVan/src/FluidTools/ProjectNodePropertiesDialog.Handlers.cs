@@ -18,8 +18,6 @@ namespace FluidTools
 	/// </summary>
 	public partial class ProjectNodePropertiesDialog
 	{
-		/// <summary>The attribute the dialog was opened for (the attribute page selects its row).</summary>
-		private string _f29e9_ { get { return selected_attrib_inner; } }
 
 
 		/// <summary>The paper sizes of the standard-size list in its order (width x height; mm for A5..A0, inch for the rest).</summary>
@@ -48,7 +46,7 @@ namespace FluidTools
 				layers._f2e4b_ = radioButtonPreserveObjectLayer.Checked;
 				layers._f2e4c_ = _f2ab4_.Checked;
 				layers.modified = true;
-				_f29e5_ = true;
+				LayersChanged = true;
 			}
 			catch
 			{
@@ -58,7 +56,7 @@ namespace FluidTools
 		/// <summary>Form load: fills every page from the edited circuit or tree node and opens the requested tab.</summary>
 		private void _f2a0e_(object sender, EventArgs e)
 		{
-			_f29ed_ = false;
+			user_attributes_modified = false;
 			if (circ == null && node == null) return;
 			bool is_project_root = circ == null && node != null && node.Parent == null;
 			FrameData pdata = circ != null ? circ._f2eda_ : node._f2eda_;
@@ -80,7 +78,7 @@ namespace FluidTools
 					_f277d_.Text = prj != null && is_project_root ? (prj.file_name ?? "") : "";
 					_f277d_.Enabled = _f323_.Enabled = false;
 				}
-				_f29ea_ = _f413_.BackColor;
+				default_back_color = _f413_.BackColor;
 
 			}
 			catch
@@ -340,12 +338,12 @@ namespace FluidTools
 						_f2a36_ = division._f347b_ == PageDivisionData.DivisionMode._ed0_;
 						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
 						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData.DetectMode(division._f3477_) : PageDivisionData.DividerCountMode.Number;
-						_f2601_ = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
-						_f11bb_ = division.VDescDescending;
+						Divider1Text = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
+						Divider1Visible = division.VDescDescending;
 						_f2602_ = division._f3479_ != null ? division._f3479_.Length : 0;
 						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData.DetectMode(division._f3479_) : PageDivisionData.DividerCountMode.Number;
-						_f2604_ = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
-						_f11b8_ = division.HDescDescending;
+						Divider2Text = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
+						Divider2Visible = division.HDescDescending;
 						_f2a37_ = division._f2a37_;
 						_f2a38_();
 					}
@@ -396,7 +394,7 @@ namespace FluidTools
 					case DialogTab.TabDrawingLayers: page = _f2574_; break;
 					case DialogTab._e81_: page = _f2a78_; break;
 				}
-				if (_f29e9_ != null) page = _f2a78_;
+				if (selected_attrib_inner != null) page = _f2a78_;
 				if (page != null && _f2a77_.TabPages.Contains(page))
 					_f2a77_.SelectedTab = page;
 			}
@@ -404,7 +402,7 @@ namespace FluidTools
 			{
 			}
 			// From here on the page handlers react to the user (messages, questions).
-			_f29ed_ = true;
+			user_attributes_modified = true;
 		}
 
 		/// <summary>Shows the stored basic unit length on the unit page (one of the three module sizes, else user defined).</summary>
@@ -647,7 +645,7 @@ namespace FluidTools
 				string custom = _f16d9_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f16d9_.SelectedItem)._f2d67_ : null;
 				string table = _f2537_.SelectedItem as string;
 				CopyLanguageSettings(node, lang, custom, table);
-				_f29e4_ = true;
+				AttributesChanged = true;
 			}
 			catch
 			{
@@ -882,7 +880,7 @@ namespace FluidTools
 				{
 					if (!string.IsNullOrEmpty(editor.FileName))
 						_f2833_.Text = editor.FileName;
-					_f29e4_ = true;
+					AttributesChanged = true;
 					_f2a0f_(sender, e);
 				}
 			}
@@ -901,7 +899,7 @@ namespace FluidTools
 		/// <summary>"Reload the drawing frame attributes": the frame's texts are read again on OK.</summary>
 		private void ButtonReloadDrawingFrameAttributes_Click(object sender, EventArgs e)
 		{
-			_f29e4_ = true;
+			AttributesChanged = true;
 			_f2a0f_(sender, e);
 		}
 	}

@@ -125,7 +125,7 @@ namespace FluidTools
 
 							// The advice is shown only while the dialog flag is set, so loading
 							// the dialog does not raise the message.
-							if( password_found && this._f29ed_ )
+							if( password_found && this.user_attributes_modified )
 							{
 								MessageBox.Show( SharedResources.TransProg( "~MessageAdviceSaveProjectEncrypted" ), "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 								this._f2a77_.SelectedTab = this.tabPageEncryption;
@@ -151,7 +151,7 @@ namespace FluidTools
 			{
 				// Encryption needs the project saved as one file; choosing it asks to switch that
 				// on, and No turns encryption off again.
-				if( this.circ == null && node.Parent == null && this.checkBoxEnableEncryption.Checked && !this.checkBoxDoSaveProjectAsSingleFile.Checked && this._f29ed_ )
+				if( this.circ == null && node.Parent == null && this.checkBoxEnableEncryption.Checked && !this.checkBoxDoSaveProjectAsSingleFile.Checked && this.user_attributes_modified )
 				{
 					if( MessageBox.Show( SharedResources.TransProg( "~QuestionSaveProjectAsSingleFile" ), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation ) == DialogResult.Yes )
 					{
@@ -358,9 +358,9 @@ namespace FluidTools
 					this._f2614_.SelectedIndex = 2;
 				}
 
-				this._f2616_.Text = this._f2601_;
+				this._f2616_.Text = this.Divider1Text;
 
-				this._f2619_.Checked = this._f11bb_;
+				this._f2619_.Checked = this.Divider1Visible;
 
 				this._f2610_.Value = ( decimal )this._f2602_;
 
@@ -377,9 +377,9 @@ namespace FluidTools
 					this._f2615_.SelectedIndex = 2;
 				}
 
-				this._f2617_.Text = this._f2604_;
+				this._f2617_.Text = this.Divider2Text;
 
-				this._f2618_.Checked = this._f11b8_;
+				this._f2618_.Checked = this.Divider2Visible;
 
 				this.checkBoxSkipLettersIandO.Checked = this._f2a37_;
 
@@ -507,7 +507,7 @@ namespace FluidTools
 			{
 				// Only a copy of the circuit is given the current page data, so the live circuit
 				// is not changed when the values are read.
-				this._f2605_ = true; // Flag, dass Schaltplan Seiteneinteilung exisitert
+				this.TextPagesChanged = true; // Flag, dass Schaltplan Seiteneinteilung exisitert
 
 				GalriVia.FTCircuit circuit_copy = new GalriVia.FTCircuit( null );
 				circuit_copy._f2edb_.ResetScaleValues( circ._f26b1_.WidthPx, circ._f26b1_.HeightPx, circ._f26b1_._f34b4_ );
@@ -516,13 +516,13 @@ namespace FluidTools
 				this._f2600_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3477_ );
 				// Index 0 is the first divider label, used as the start value; an empty array
 				// throws and the catch leaves the dialog unchanged.
-				this._f2601_ = circuit_copy._f2edb_._f3477_[0];
-				this._f11bb_ = circuit_copy._f2edb_.VDescDescending;
+				this.Divider1Text = circuit_copy._f2edb_._f3477_[0];
+				this.Divider1Visible = circuit_copy._f2edb_.VDescDescending;
 
 				this._f2602_ = circuit_copy._f2edb_._f3479_.Length;
 				this._f2603_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3479_ );
-				this._f2604_ = circuit_copy._f2edb_._f3479_[0];
-				this._f11b8_ = circuit_copy._f2edb_.HDescDescending;
+				this.Divider2Text = circuit_copy._f2edb_._f3479_[0];
+				this.Divider2Visible = circuit_copy._f2edb_.HDescDescending;
 
 				this._f2a37_ = circuit_copy._f2edb_._f2a37_;
 
@@ -773,7 +773,7 @@ namespace FluidTools
 
 		private void _f2a45_( object sender, EventArgs e )
 		{
-			this._f29e4_ = true; // wir starten einen bewußten Klick- bzw. Tastatureingabevorgang
+			this.AttributesChanged = true; // wir starten einen bewußten Klick- bzw. Tastatureingabevorgang
 		}
 
 
@@ -1034,13 +1034,13 @@ namespace FluidTools
 					// das Setzen des Textfeldes soll den gesicherten Text im Tag nicht
 					// überschreiben
 
-					this._f29f1_ = true;
+					this.layers_modified = true;
 					this._f413_.Text = original;
-					this._f29f1_ = false;
+					this.layers_modified = false;
 
 					// The original back color is kept so it can be restored when the original text
 					// returns.
-					this._f29ea_ = this._f413_.BackColor;
+					this.default_back_color = this._f413_.BackColor;
 					this._f413_.BackColor = Color.FromKnownColor( KnownColor.Info );
 				}
 			}
@@ -1057,7 +1057,7 @@ namespace FluidTools
 				if( this._f413_.Tag is string )
 				{
 					this._f413_.Text = ( string )this._f413_.Tag;
-					this._f413_.BackColor = this._f29ea_;
+					this._f413_.BackColor = this.default_back_color;
 				}
 			}
 			catch
@@ -1078,7 +1078,7 @@ namespace FluidTools
 			{
 				// Only typing by the user, while the box has focus, updates the saved original
 				// text.
-				if( !this._f29f1_ && this._f413_.Focused )
+				if( !this.layers_modified && this._f413_.Focused )
 				{
 					this._f413_.Tag = this._f413_.Text;
 				}

@@ -111,7 +111,7 @@ namespace FluidTools
 								DataGridViewRow row = new DataGridViewRow();
 								row.Cells.AddRange(nameCell, valueCell, buttonCell, checkCell, commentCell);
 								row.Tag = attr;
-								if (_f29e9_ != null && attr.name == _f29e9_)
+								if (selected_attrib_inner != null && attr.name == selected_attrib_inner)
 									selectedRow = row;
 
 								// Attributes that do not belong to the edited element are shown read-only
@@ -149,7 +149,7 @@ namespace FluidTools
 									nameCell.ReadOnly = true;
 								}
 								// The current cell is set after each row is added, once a row with
-								// the name in _f29e9_ has been found, and it points at that row's
+								// the name in selected_attrib_inner has been found, and it points at that row's
 								// value column.
 								if (selectedRow != null)
 									_f2a72_.CurrentCell = selectedRow.Cells[1];

@@ -828,7 +828,7 @@ namespace FluidTools
                     }
                     else if (FontName_values.Count > 0)
                     {
-                        ((PropertyDialogController)options_control.Controller)._f1268_ = FontName_values.ElementAt(0);
+                        ((PropertyDialogController)options_control.Controller).FontNameDefault = FontName_values.ElementAt(0);
                     }
                     AddColorButton(xml_string, TextColor, TextColor_values, "LabelColor", true, true, null);
                     AddCheckBox(xml_string, OptionTextBackground, TextBackground_values, null, true, false);

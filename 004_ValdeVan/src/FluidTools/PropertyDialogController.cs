@@ -153,7 +153,7 @@ namespace FluidTools
 		{
 			try
 			{
-				AttributeListItem item = parent._f11fb_.Items[ e.Index ] as AttributeListItem;
+				AttributeListItem item = parent.option_list.Items[ e.Index ] as AttributeListItem;
 				// Three-state items cycle Unchecked -> Indeterminate -> Checked -> Unchecked.
 				// Items without allowIndeterminate keep the normal two-state toggle.
 				if ( item != null && item.allowIndeterminate )
@@ -178,13 +178,13 @@ namespace FluidTools
 				parent.display_attrib_list = new List<AttributeListItem>();
 				// The list box is Sorted, so item order can differ from the order of
 				// display_attrib_list. The list is therefore rebuilt in list-box order.
-				for ( int index = 0; index < parent._f11fb_.Items.Count; ++index )
+				for ( int index = 0; index < parent.option_list.Items.Count; ++index )
 				{
-					AttributeListItem item2 = (AttributeListItem)parent._f11fb_.Items[ index ];
+					AttributeListItem item2 = (AttributeListItem)parent.option_list.Items[ index ];
 					if ( index == e.Index )		// e.Index is the one which is about to change.
 						item2.state = e.NewValue;
 					else
-						item2.state = (CheckState)parent._f11fb_.GetItemCheckState( index );
+						item2.state = (CheckState)parent.option_list.GetItemCheckState( index );
 					parent.display_attrib_list.Add( item2 );
 
 					// Keeps the Object ID option in step with its entry in this list.
@@ -272,9 +272,9 @@ namespace FluidTools
 						// Some options of the style control are turned off when the related parent
 						// values differ. This must happen before Setup(), which builds the control
 						// from these flags.
-						if ( parent._f1223_ != parent._f1225_ )
+						if ( parent.numberOfTriConnectors != parent.numberOfTriConnectorsMarked )
 							parent._f11f8_._f8d2_ = false;
-						if ( parent._f1224_ != parent._f1223_ )
+						if ( parent.numberOfElectricTriConnectors != parent.numberOfTriConnectors )
 							parent._f11f8_._f8d3_ = parent._f11f8_._f8d4_ = false;
 
 						parent._f11f8_.Setup();
@@ -289,35 +289,35 @@ namespace FluidTools
 					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
-						parent._f11fb_ = new CheckedListBox();
-						SharedResources.TranslateControls( parent._f11fb_ );
-						customArgs.CellControl = parent._f11fb_;
+						parent.option_list = new CheckedListBox();
+						SharedResources.TranslateControls( parent.option_list );
+						customArgs.CellControl = parent.option_list;
 
-						parent._f11fb_.CheckOnClick = true;
-						parent._f11fb_.Sorted = true;
-						parent._f11fb_.BorderStyle = BorderStyle.None;
-						parent._f11fb_.IntegralHeight = false;
+						parent.option_list.CheckOnClick = true;
+						parent.option_list.Sorted = true;
+						parent.option_list.BorderStyle = BorderStyle.None;
+						parent.option_list.IntegralHeight = false;
 						
 						// When the cell is created again, the earlier display_attrib_list is
 						// reused so the states the user already set are kept. The dictionaries are
 						// read only on the first creation.
 						if ( parent.display_attrib_list != null )
 						{
-							parent._f11fb_.SuspendLayout();
+							parent.option_list.SuspendLayout();
 							foreach ( AttributeListItem item in parent.display_attrib_list )
 							{ 
-								parent._f11fb_.Items.Add( item, item.state );
+								parent.option_list.Items.Add( item, item.state );
 							}
-							parent._f11fb_.ResumeLayout();
+							parent.option_list.ResumeLayout();
 						}
 						else if ( ( parent.AllUserAttribs != null && parent.AllUserAttribs.Count > 0 )
 						   || ( parent.AllDKIAttribs != null && parent.AllDKIAttribs.Count > 0 ) )
 						{		
-							LoadDisplayAttributes( parent._f11fb_, parent.AllUserAttribs, parent.AllDKIAttribs );
+							LoadDisplayAttributes( parent.option_list, parent.AllUserAttribs, parent.AllDKIAttribs );
 						}
 						// The handler is attached after the list is filled, so adding items does
 						// not run it.
-						parent._f11fb_.ItemCheck += DisplayAttribs_ItemCheck;
+						parent.option_list.ItemCheck += DisplayAttribs_ItemCheck;
 					}
 				}
 
@@ -327,67 +327,67 @@ namespace FluidTools
 					if ( customArgs != null )
 					{
 						// Setup() must be called before any other member of this control is used.
-						parent._f11f9_ = new DsgnCtrl.DetailedDesignationControl();	// constructor is now parameterless. A call to Setup is required first.
-						SharedResources.TranslateControls( parent._f11f9_ );
-						parent._f11f9_.BackColor = Color.FromKnownColor( KnownColor.Transparent );
-						customArgs.CellControl = parent._f11f9_;
+						parent.designation_ctrl = new DsgnCtrl.DetailedDesignationControl();	// constructor is now parameterless. A call to Setup is required first.
+						SharedResources.TranslateControls( parent.designation_ctrl );
+						parent.designation_ctrl.BackColor = Color.FromKnownColor( KnownColor.Transparent );
+						customArgs.CellControl = parent.designation_ctrl;
 						// Passes false for the last flag but one when Shift is held while the cell
 						// is created.
-						parent._f11f9_.Setup( new FTComponent.DetailedDesignation(), "", -1/*NA*/, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, DesignationSystemChanged, ( Control.ModifierKeys != Keys.Shift ), null );
-						parent._f11f9_.set_as_toggle_only();
+						parent.designation_ctrl.Setup( new FTComponent.DetailedDesignation(), "", -1/*NA*/, circ, prj, null, new TextBox(), new TextBox(), mainFrame._f401_, null, DesignationSystemChanged, ( Control.ModifierKeys != Keys.Shift ), null );
+						parent.designation_ctrl.set_as_toggle_only();
 
 						// The ints below hold a three-way state: a negative value means
 						// indeterminate, 1 means checked and 0 means unchecked. OnBeforeOptionValueChanged writes
 						// them back with the same encoding.
-						if ( parent._f1203_ )
-							parent._f11f9_.DesignatingSystem = parent._f1202_;
+						if ( parent.DesignatingSystemDefined )
+							parent.designation_ctrl.DesignatingSystem = parent.DesignatingSystemValue;
 						else
-							parent._f11f9_.Indeterminate = true;
-						if ( parent._f1204_ < 0 )
-							parent._f11f9_._fa10_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.Indeterminate = true;
+						if ( parent.FreeArea_c < 0 )
+							parent.designation_ctrl._fa10_.CheckState = CheckState.Indeterminate;
 						else
-							parent._f11f9_._fa10_.Checked = ( parent._f1204_ == 1 );
+							parent.designation_ctrl._fa10_.Checked = ( parent.FreeArea_c == 1 );
 						if ( parent._f1205_ < 0 )
-							parent._f11f9_._f415_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl._f415_.CheckState = CheckState.Indeterminate;
 						else
-							parent._f11f9_._f415_.Checked = ( parent._f1205_ == 1 );
-						parent._f11f9_._fa0e_.Text = parent._f1206_;
-						parent._f11f9_._fa0f_.Text = parent._f1207_;
+							parent.designation_ctrl._f415_.Checked = ( parent._f1205_ == 1 );
+						parent.designation_ctrl._fa0e_.Text = parent.FreeArea_x;
+						parent.designation_ctrl._fa0f_.Text = parent.FreeArea_y;
 
-						if ( parent._f1208_ < 0 )
+						if ( parent.AutoTag_X_c < 0 )
 						{
-							parent._f11f9_._fa01_.CheckState = CheckState.Indeterminate;
-							parent._f11f9_._fa01_.ThreeState = true;
+							parent.designation_ctrl._fa01_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl._fa01_.ThreeState = true;
 						}
 						else
 						{
-							parent._f11f9_._fa01_.Checked = ( parent._f1208_ == 1 );
+							parent.designation_ctrl._fa01_.Checked = ( parent.AutoTag_X_c == 1 );
 							// The related text is loaded only while the box is unchecked. A
 							// checked or indeterminate box leaves the text box empty.
-							if ( !parent._f11f9_._fa01_.Checked )
-								parent._f11f9_._fa04_.Text = parent._f120b_;
+							if ( !parent.designation_ctrl._fa01_.Checked )
+								parent.designation_ctrl._fa04_.Text = parent.DesignationTag_X;
 						}
-						if ( parent._f1209_ < 0 )
+						if ( parent.AutoTag_Y_c < 0 )
 						{
-							parent._f11f9_._fa00_.CheckState = CheckState.Indeterminate;
-							parent._f11f9_._fa00_.ThreeState = true;
-						}
-						else
-						{
-							parent._f11f9_._fa00_.Checked = ( parent._f1209_ == 1 );
-							if ( !parent._f11f9_._fa00_.Checked )
-								parent._f11f9_._fa03_.Text = parent._f120c_;
-						}
-						if ( parent._f120a_ < 0 )
-						{
-							parent._f11f9_._f9ff_.CheckState = CheckState.Indeterminate;
-							parent._f11f9_._f9ff_.ThreeState = true;
+							parent.designation_ctrl._fa00_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl._fa00_.ThreeState = true;
 						}
 						else
 						{
-							parent._f11f9_._f9ff_.Checked = ( parent._f120a_ == 1 );
-							if ( !parent._f11f9_._f9ff_.Checked )
-								parent._f11f9_._fa02_.Text = parent._f120d_;
+							parent.designation_ctrl._fa00_.Checked = ( parent.AutoTag_Y_c == 1 );
+							if ( !parent.designation_ctrl._fa00_.Checked )
+								parent.designation_ctrl._fa03_.Text = parent.DesignationTag_Y;
+						}
+						if ( parent.AutoTag_Z_c < 0 )
+						{
+							parent.designation_ctrl._f9ff_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl._f9ff_.ThreeState = true;
+						}
+						else
+						{
+							parent.designation_ctrl._f9ff_.Checked = ( parent.AutoTag_Z_c == 1 );
+							if ( !parent.designation_ctrl._f9ff_.Checked )
+								parent.designation_ctrl._fa02_.Text = parent.DesignationTag_Z;
 						}
 					}
 				}
@@ -397,38 +397,38 @@ namespace FluidTools
 					BrineVio.CustomCell customArgs = sender as BrineVio.CustomCell;
 					if ( customArgs != null )
 					{
-						parent._f11fa_ = new SymCtrl.SymbolComboBox();
-						parent._f11fa_.items = new ArrayList();
+						parent.terminator_ctrl = new SymCtrl.SymbolComboBox();
+						parent.terminator_ctrl.items = new ArrayList();
 						// The first entry is an NA component that stands for "no terminator".
 						// OnTerminatorSelected maps NA to None.
-						parent._f11fa_.items.Add( new FTComponent( FTObject.ObjectType.NA ) );
+						parent.terminator_ctrl.items.Add( new FTComponent( FTObject.ObjectType.NA ) );
 						// Only terminator types that exist in CommonTerms are offered, and they
 						// are added in this fixed order.
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.BlindPlug ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.BlindPlug ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.BlindPlug ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.Fitting ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Fitting ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Fitting ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d2_ ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d2_ ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d2_ ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1cf_ ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1cf_ ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1cf_ ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.Silencer ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Silencer ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Silencer ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d0_ ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d0_ ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d0_ ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d1_ ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d1_ ] );
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d1_ ] );
 						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._f33ae_ ) )
-							parent._f11fa_.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._f33ae_ ] );
-						parent._f11fa_._f8d0_ = OnTerminatorSelected;
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._f33ae_ ] );
+						parent.terminator_ctrl._f8d0_ = OnTerminatorSelected;
 
-						parent._f11fa_.BackColor = Color.FromKnownColor( KnownColor.Transparent );
-						customArgs.CellControl = parent._f11fa_;
+						parent.terminator_ctrl.BackColor = Color.FromKnownColor( KnownColor.Transparent );
+						customArgs.CellControl = parent.terminator_ctrl;
 
 						// Preselects the current terminator. If it is not in CommonTerms, nothing
 						// is selected.
 						if ( parent.CommonTerms.ContainsKey( parent.ConnectionTerminator.Value ) )
-							parent._f11fa_.SymDraw = parent.CommonTerms[ parent.ConnectionTerminator.Value ];
+							parent.terminator_ctrl.SymDraw = parent.CommonTerms[ parent.ConnectionTerminator.Value ];
 					}
 				}
 
@@ -516,50 +516,50 @@ namespace FluidTools
 				{
 					// The CellControl check makes sure that only the control created in
 					// OptionCellCreated is read back. A stale or foreign control is ignored.
-					if ( string.Equals( eventArgs.Ident, "DetailedIDCell", StringComparison.Ordinal ) && customArgs.CellControl == parent._f11f9_ )
+					if ( string.Equals( eventArgs.Ident, "DetailedIDCell", StringComparison.Ordinal ) && customArgs.CellControl == parent.designation_ctrl )
 					{
-						parent._f1202_ = parent._f11f9_.DesignatingSystem;
-						if ( parent._f11f9_._fa10_.CheckState == CheckState.Indeterminate )
-							parent._f1204_ = -1;
+						parent.DesignatingSystemValue = parent.designation_ctrl.DesignatingSystem;
+						if ( parent.designation_ctrl._fa10_.CheckState == CheckState.Indeterminate )
+							parent.FreeArea_c = -1;
 						else
-							parent._f1204_ = parent._f11f9_._fa10_.Checked ? 1 : 0;
-						if ( parent._f11f9_._f415_.CheckState == CheckState.Indeterminate )
+							parent.FreeArea_c = parent.designation_ctrl._fa10_.Checked ? 1 : 0;
+						if ( parent.designation_ctrl._f415_.CheckState == CheckState.Indeterminate )
 							parent._f1205_ = -1;
 						else
-							parent._f1205_ = parent._f11f9_._f415_.Checked ? 1 : 0;
-						parent._f1206_ = parent._f11f9_._fa0e_.Text;
-						parent._f1207_ = parent._f11f9_._fa0f_.Text;
+							parent._f1205_ = parent.designation_ctrl._f415_.Checked ? 1 : 0;
+						parent.FreeArea_x = parent.designation_ctrl._fa0e_.Text;
+						parent.FreeArea_y = parent.designation_ctrl._fa0f_.Text;
 
-						if ( parent._f11f9_._fa01_.CheckState == CheckState.Indeterminate )
-							parent._f1208_ = -1;
+						if ( parent.designation_ctrl._fa01_.CheckState == CheckState.Indeterminate )
+							parent.AutoTag_X_c = -1;
 						else
-							parent._f1208_ = parent._f11f9_._fa01_.Checked ? 1 : 0;
+							parent.AutoTag_X_c = parent.designation_ctrl._fa01_.Checked ? 1 : 0;
 						// The texts are always copied back, even when their box is checked.
 						// OptionCellCreated, however, loads them only while the box is unchecked.
-						parent._f120b_ = parent._f11f9_._fa04_.Text;
+						parent.DesignationTag_X = parent.designation_ctrl._fa04_.Text;
 
-						if ( parent._f11f9_._fa00_.CheckState == CheckState.Indeterminate )
-							parent._f1209_ = -1;
+						if ( parent.designation_ctrl._fa00_.CheckState == CheckState.Indeterminate )
+							parent.AutoTag_Y_c = -1;
 						else
-							parent._f1209_ = parent._f11f9_._fa00_.Checked ? 1 : 0;
-						parent._f120c_ = parent._f11f9_._fa03_.Text;
+							parent.AutoTag_Y_c = parent.designation_ctrl._fa00_.Checked ? 1 : 0;
+						parent.DesignationTag_Y = parent.designation_ctrl._fa03_.Text;
 
-						if ( parent._f11f9_._f9ff_.CheckState == CheckState.Indeterminate )
-							parent._f120a_ = -1;
+						if ( parent.designation_ctrl._f9ff_.CheckState == CheckState.Indeterminate )
+							parent.AutoTag_Z_c = -1;
 						else
-							parent._f120a_ = parent._f11f9_._f9ff_.Checked ? 1 : 0;
-						parent._f120d_ = parent._f11f9_._fa02_.Text;
+							parent.AutoTag_Z_c = parent.designation_ctrl._f9ff_.Checked ? 1 : 0;
+						parent.DesignationTag_Z = parent.designation_ctrl._fa02_.Text;
 					}
 
-					if ( string.Equals( eventArgs.Ident, "DisplayAttribsCell", StringComparison.Ordinal ) && customArgs.CellControl == parent._f11fb_ )
+					if ( string.Equals( eventArgs.Ident, "DisplayAttribsCell", StringComparison.Ordinal ) && customArgs.CellControl == parent.option_list )
 					{
 						parent.display_attrib_list = new List<AttributeListItem>();
-						for ( int index = 0; index < parent._f11fb_.Items.Count; ++index )
+						for ( int index = 0; index < parent.option_list.Items.Count; ++index )
 						{
-							AttributeListItem item = (AttributeListItem)parent._f11fb_.Items[ index ];
+							AttributeListItem item = (AttributeListItem)parent.option_list.Items[ index ];
 							// The final states are taken from the list box itself, in list-box
 							// (sorted) order.
-							item.state = parent._f11fb_.GetItemCheckState( index );
+							item.state = parent.option_list.GetItemCheckState( index );
 							parent.display_attrib_list.Add( item );
 						}
 					}
@@ -574,12 +574,12 @@ namespace FluidTools
 		/// </summary>
 		public void DesignationSystemChanged( FTComponent.DesignatingSystem designatingSystem )
 		{
-			// Any designating system other than 0 forces _f11fe_ to false. The value is only
+			// Any designating system other than 0 forces OptionSkipFittingsForLineDesignation to false. The value is only
 			// written when it actually changes.
 			if ( designatingSystem != 0 )
 			{
-				if ( parent._f11fe_.Value != false )
-					parent._f11fe_.Value = false;
+				if ( parent.OptionSkipFittingsForLineDesignation.Value != false )
+					parent.OptionSkipFittingsForLineDesignation.Value = false;
 			}
 		}
 
@@ -602,11 +602,11 @@ namespace FluidTools
 					terminatorPropertiesButton.Enabled = ( parent.ConnectionTerminator.Value != 0/*NA*/ && parent.ConnectionTerminator.Value != FTConnector._f3a9b_.None && parent.ConnectionTerminator.Value != FTConnector._f3a9b_._e1d2_ );
 
 					// The display options are turned on only when the terminator has properties
-					// and a part (_f122e_) has already been chosen. Indeterminate options are
+					// and a part (TerminatorDki) has already been chosen. Indeterminate options are
 					// never touched.
-					if ( terminatorPropertiesButton.Enabled && parent._f122e_ != null && !parent.OptionDisplayTermObjectID.Indeterminate )
+					if ( terminatorPropertiesButton.Enabled && parent.TerminatorDki != null && !parent.OptionDisplayTermObjectID.Indeterminate )
 						parent.OptionDisplayTermObjectID.Value = true;
-					if ( terminatorPropertiesButton.Enabled && parent._f122e_ != null && !parent.OptionDoDisplayTermInPartsLists.Indeterminate )
+					if ( terminatorPropertiesButton.Enabled && parent.TerminatorDki != null && !parent.OptionDoDisplayTermInPartsLists.Indeterminate )
 						parent.OptionDoDisplayTermInPartsLists.Value = true;
 				}
 
@@ -787,7 +787,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if ( parent._f11fa_.SymDraw != null )
+				if ( parent.terminator_ctrl.SymDraw != null )
 				{
 					circ._f2f44_( false );
 					try
@@ -797,7 +797,7 @@ namespace FluidTools
 						CatalogueFile[] list = mainFrame.GetCustomDataBases( null, lang, out nsyms );
 
 						// A null symbol name is passed as an empty string.
-						string name = parent._f11fa_.SymDraw.DKI.sym_name ?? "";
+						string name = parent.terminator_ctrl.SymDraw.DKI.sym_name ?? "";
 						string sym_name_list = null;
 						List< DkiDbStruct> res_list = null;
 
@@ -805,8 +805,8 @@ namespace FluidTools
 						// are unwrapped to their DkiDbStruct.
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
-							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent._f1215_.ToArray() );
-							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent._f11fa_.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
+							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent.terminator_part_nrs.ToArray() );
+							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, parent.terminator_ctrl.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
 								res_list = new List<DkiDbStruct>();
@@ -816,7 +816,7 @@ namespace FluidTools
 						}
 						else
 						{
-							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent._f11fa_.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, null, circ );
+							InsertFromDkiDialog dialog = new InsertFromDkiDialog( list, nsyms, name, 1, sym_name_list, parent.terminator_ctrl.SymDraw._f34d1_.MoName, mainFrame.libraryWindow, lang, mainFrame, null, circ );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 								res_list = dialog.res_list;
 						}
@@ -825,7 +825,7 @@ namespace FluidTools
 						{
 							// Only the first picked entry is used. Choosing a part turns on the
 							// terminator display options unless they are indeterminate.
-							parent._f122e_ = res_list[ 0 ];
+							parent.TerminatorDki = res_list[ 0 ];
 							if ( !parent.OptionDisplayTermObjectID.Indeterminate )
 								parent.OptionDisplayTermObjectID.Value = true;
 							if ( !parent.OptionDoDisplayTermInPartsLists.Indeterminate )
@@ -866,15 +866,15 @@ namespace FluidTools
 							string sym_name_list;
 
 							if ( do_tube )
-								sym_name_list = parent._f121a_.Count == 1 ? parent._f121a_.First() : "";
+								sym_name_list = parent.tube_part_nrs_used.Count == 1 ? parent.tube_part_nrs_used.First() : "";
 							else
-								sym_name_list = parent._f121b_.Count == 1 ? parent._f121b_.First() : "";
+								sym_name_list = parent.cable_part_nrs_used.Count == 1 ? parent.cable_part_nrs_used.First() : "";
 
 							// This picker is shown only with ExtendedPartNumberMapping. Without
 							// it, res_list stays null and nothing below changes.
 							if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 							{
-								string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( ( do_tube ? parent._f1216_ : parent._f1217_ ).ToArray() );
+								string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( ( do_tube ? parent.tube_part_nrs : parent.cable_part_nrs ).ToArray() );
 								InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 								if ( dialog.ShowDialog() == DialogResult.OK )
 								{
@@ -902,12 +902,12 @@ namespace FluidTools
 											}
 										}
 
-										if ( parent._f11fb_ != null )
+										if ( parent.option_list != null )
 										{
-											parent._f11fb_.ItemCheck -= DisplayAttribs_ItemCheck;
-											parent._f11fb_.Items.Clear();
-											LoadDisplayAttributes( parent._f11fb_, parent.AllUserAttribs, parent.AllDKIAttribs );
-											parent._f11fb_.ItemCheck += DisplayAttribs_ItemCheck;
+											parent.option_list.ItemCheck -= DisplayAttribs_ItemCheck;
+											parent.option_list.Items.Clear();
+											LoadDisplayAttributes( parent.option_list, parent.AllUserAttribs, parent.AllDKIAttribs );
+											parent.option_list.ItemCheck += DisplayAttribs_ItemCheck;
 										}
 									}
 								}
@@ -916,25 +916,25 @@ namespace FluidTools
 
 								if ( do_tube )
 								{
-									parent._f122f_ = res_list[ 0 ];
+									parent.TubeDki = res_list[ 0 ];
 									try
 									{
-										if ( parent._f122f_ != null && parent._f122f_._f1f2e_ != null )
+										if ( parent.TubeDki != null && parent.TubeDki._f1f2e_ != null )
 										{
-											foreach ( string[] pair in parent._f122f_._f1f2e_ )
+											foreach ( string[] pair in parent.TubeDki._f1f2e_ )
 											{
 												// Only the known attribute names are copied into
 												// options, and each one copied clears that option's
 												// indeterminate state.
 												if ( pair[ 0 ] == FTConst.DKITubeCrossSection )
 												{
-													parent._f120f_.Value = pair[ 1 ];
-													parent._f120f_.Indeterminate = false;
+													parent.TubeCrossSection.Value = pair[ 1 ];
+													parent.TubeCrossSection.Indeterminate = false;
 												}
 												else if ( pair[ 0 ] == FTConst.DKITubeLength )
 												{
-													parent._f120e_.Value = pair[ 1 ];
-													parent._f120e_.Indeterminate = false;
+													parent.TubeLength.Value = pair[ 1 ];
+													parent.TubeLength.Indeterminate = false;
 												}
 											}
 										}
@@ -944,28 +944,28 @@ namespace FluidTools
 								}
 								else
 								{
-									parent._f1230_ = res_list[ 0 ];
+									parent.CableDki = res_list[ 0 ];
 									
 									try
 									{
-										if ( parent._f1230_ != null && parent._f1230_._f1f2e_ != null )
+										if ( parent.CableDki != null && parent.CableDki._f1f2e_ != null )
 										{
-											foreach ( string[] pair in parent._f1230_._f1f2e_ )
+											foreach ( string[] pair in parent.CableDki._f1f2e_ )
 											{
 												if ( pair[ 0 ] == FTConst.DKICableCrossSection )
 												{
-													parent._f1211_.Value = pair[ 1 ];
-													parent._f1211_.Indeterminate = false;
+													parent.CableCrossSection.Value = pair[ 1 ];
+													parent.CableCrossSection.Indeterminate = false;
 												}
 												else if ( pair[ 0 ] == FTConst.DKICableLength )
 												{
-													parent._f1210_.Value = pair[ 1 ];
-													parent._f1210_.Indeterminate = false;
+													parent.CableLength.Value = pair[ 1 ];
+													parent.CableLength.Indeterminate = false;
 												}
 												else if ( pair[ 0 ] == FTConst.DKICableType )
 												{
-													parent._f1212_.Value = pair[ 1 ];
-													parent._f1212_.Indeterminate = false;
+													parent.CableType.Value = pair[ 1 ];
+													parent.CableType.Indeterminate = false;
 												}
 											}
 										}
@@ -1008,11 +1008,11 @@ namespace FluidTools
 						List< DkiDbStruct> res_list = null;
 						// As for tubes and cables, a symbol name is pre-set only when exactly one
 						// is known.
-						string sym_name_list = parent._f1219_.Count == 1 ? parent._f1219_.First() : "";
+						string sym_name_list = parent.tricon_part_nrs_used.Count == 1 ? parent.tricon_part_nrs_used.First() : "";
 
 						if ( SharedResources._f3369_( SharedResources._f3363_.ExtendedPartNumberMapping ) )
 						{
-							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent._f1218_.ToArray() );
+							string[] attribute_value_list = FTCircuit.GetAccessoryPartNumbers( parent.tricon_part_nrs.ToArray() );
 							InsertFromDkiDlg dialog = new InsertFromDkiDlg( null, list, nsyms, name, 1, sym_name_list, "", mainFrame.libraryWindow, lang, mainFrame, attribute_value_list, circ, false );
 							if ( dialog.ShowDialog() == DialogResult.OK )
 							{
@@ -1024,7 +1024,7 @@ namespace FluidTools
 
 						if ( res_list != null && res_list.Count > 0 )
 						{
-							parent._f1231_ = res_list[ 0 ];
+							parent.TriconnectorDki = res_list[ 0 ];
 						}
 					}
 					// catch all, just in case the querier misses some situation where you get an exception

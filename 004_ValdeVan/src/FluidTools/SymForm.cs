@@ -259,7 +259,7 @@ namespace FluidTools
             {
                 try
                 {
-                    string lib_doc = MainFrame._f1a31_;
+                    string lib_doc = MainFrame.CompLibFileName;
                     if (!using_settings_lib || string.IsNullOrEmpty(lib_doc) || !File.Exists(lib_doc))
                     {
                          lib_doc = System.IO.Path.Combine(SharedResources.inst_path, "sym\\sym_fs.lib");

@@ -59,7 +59,7 @@ namespace FluidTools.Tests.Dlg004
             using (var dlg = new DistributePagesDialog(null, clusters, rects, FTUnitLength.Unit_mm, 1, 1000))
             {
                 dlg.InitializeDialog();
-                Assert.Equal(96, dlg._f2933_);
+                Assert.Equal(96, dlg.BlockDistance);
                 Assert.Equal(2, dlg.UserClusters.Count);
             }
         }
