@@ -239,7 +239,7 @@ namespace DsgnCtrl
             {
                 this.SetFluidicFormat(format.fluidic);
                 this.SetElectricFormat(format.electric);
-                this.SetUserDefinedFormat(format._f34c8_);
+                this.SetUserDefinedFormat(format.general);
                 this.checkBoxFluidicsAutomatic.Checked = format._f404_;
                 this.checkBoxElectricAutomatic.Checked = format._f405_;
                 this.checkBoxUserDefinedAutomatic.Checked = format._f1b45_;

@@ -292,10 +292,10 @@ namespace DsgnCtrl
 				}
 				// The value "\0" for both prefix and postfix means the default prefix and postfix
 				// are used. If either one holds real text, the default box starts unchecked.
-				checkBoxDefaultPrefixPostfix.Checked = detailed_designation_original._f39c7_ == "\0" && detailed_designation_original._f39ca_ == "\0";
-				if (detailed_designation_original._f39c7_ !=  "\0")
+				checkBoxDefaultPrefixPostfix.Checked = detailed_designation_original.PrefixText == "\0" && detailed_designation_original._f39ca_ == "\0";
+				if (detailed_designation_original.PrefixText !=  "\0")
 				{
-					textBoxPrefix.Text = detailed_designation_original._f39c7_;
+					textBoxPrefix.Text = detailed_designation_original.PrefixText;
 
 				}
 				if (detailed_designation_original._f39ca_ != "\0")
@@ -557,7 +557,7 @@ namespace DsgnCtrl
 
 					_cmp_.detailed_designation.designating_system = detailed_designation_original.designating_system;
 					_cmp_.detailed_designation._f39c9_ = up;
-					_cmp_.detailed_designation._f39c7_ = pfx;
+					_cmp_.detailed_designation.PrefixText = pfx;
 					_cmp_.detailed_designation._f39ca_ = pfy;
 					_cmp_._f9de_ = container_module_id_original;
 					_cmp_.detailed_designation._f14d8_ = detailed_designation_original._f14d8_;

@@ -30,33 +30,19 @@ namespace GalriVia
             public ref SizeD _f3604_ => ref extent_before_move;
             public ref PointD _f3603_ => ref origin_before_move;
             public ref PointD _f3605_ => ref reference_origin;
-            public ComponentGraphics _f3602_ { get { return parent; } set { parent = value; } }
             public ComponentGraphics component_object { get { return parent; } set { parent = value; } }
-            public System.Collections.ArrayList _f3601_ { get { return parameterList; } set { parameterList = value; } }
             public System.Collections.ArrayList components { get { return parameterList; } set { parameterList = value; } }
-            public ComponentGraphics.SymbolVariant[] _f360a_ { get { return elements; } set { elements = value; } }
             public ComponentGraphics _f360b_() { return GetRoot(); }
             public ref RectangleD _f360f_ => ref cachedBounds;
-            public System.Collections.Generic.List<string> _f3610_ { get { return tags; } set { tags = value; } }
-            public double _f3613_ { get { return marker_scale_width; } set { marker_scale_width = value; } }
-            public double _f3614_ { get { return marker_scale_height; } set { marker_scale_height = value; } }
-            public double _f3615_ { get { return rotation; } set { rotation = value; } }
-            public double _f3616_ { get { return rotation_before_move; } set { rotation_before_move = value; } }
             public double m_rotation { get { return rotation_before_move; } set { rotation_before_move = value; } }
             public double original_rotation { get { return rotation_before_move; } set { rotation_before_move = value; } }
             public ref PointD m_origin => ref origin_before_move;
             public ref PointD original_origin => ref origin_before_move;
             public ref SizeD pre_edit_extent => ref extent_before_move;
-            public bool _f3617_ { get { return flag1; } set { flag1 = value; } }
-            public bool _f3619_ { get { return flag3; } set { flag3 = value; } }
-            public bool _f361a_ { get { return flag4; } set { flag4 = value; } }
-            public bool _f361b_ { get { return flag5; } set { flag5 = value; } }
             public ComponentGraphics._f361f_ _f3621_ { get { return mode; } set { mode = value; } }
             public double _f362c_ { get { return padding_top; } set { padding_top = value; } }
             public double _f362d_ { get { return padding_right; } set { padding_right = value; } }
             public double _f362e_ { get { return padding_bottom; } set { padding_bottom = value; } }
-            public ComponentGraphics.ZLocation _f362f_ { get { return zLocation; } set { zLocation = value; } }
-            public ComponentGraphics._f3625_ _f3630_ { get { return styleFlags; } set { styleFlags = value; } }
             public ComponentGraphics._f3625_ selection_mode { get { return styleFlags; } set { styleFlags = value; } }
             public ref PointD absolute_origin => ref origin;
 

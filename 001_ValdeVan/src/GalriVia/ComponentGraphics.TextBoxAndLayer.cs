@@ -257,7 +257,7 @@ namespace GalriVia
                                                       _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
                                                       r, num6,
                                                       _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
-                                                      _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
+                                                      _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings.column_sizes : null);
 
                                 if (state_after_flip != null)
                                     g.Restore(state_after_flip);
@@ -378,7 +378,7 @@ namespace GalriVia
                                                   _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
                                                   r, num6,
                                                   _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
-                                                  _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings._f2ea8_ : null);
+                                                  _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings.column_sizes : null);
                                     }
 
                                     if (state_after_flip != null)

@@ -93,8 +93,8 @@ namespace GalriVia
 				// and the text box, the layers (only when there is no text box) and _e16e_ are
 				// cloned again.
 				ComponentGraphics componentGraphics = (ComponentGraphics)MemberwiseClone();
-				componentGraphics._f3601_ = null;
-				componentGraphics._f3602_ = null;
+				componentGraphics.parameterList = null;
+				componentGraphics.parent = null;
 				if (text_box != null)
 				{
 					componentGraphics.text_box = text_box.Clone(copy_primitives);
@@ -158,12 +158,12 @@ namespace GalriVia
 			public bool Draw(Graphics g, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
 			{
 				if (!visible) return false;
-				if ((_f3630_ & _f3625_.NoScroll) != 0)
+				if ((styleFlags & _f3625_.NoScroll) != 0)
 				{
 					// NoScroll drops the scroll offset, so the object stays fixed on screen.
 					_fe5a_ = default(PointF);
 				}
-				if ((_f3630_ & _f3625_.NoZoom) != 0)
+				if ((styleFlags & _f3625_.NoZoom) != 0)
 				{
 					zoom = 1.0;
 					// NoZoom still applies the DPI scale when it exceeds 1.05, so the object keeps
@@ -173,8 +173,8 @@ namespace GalriVia
 				try
 				{
 					Color color = this.color;
-					if (_f3602_ != null &&
-						!FTCompare.AreColorsSame(_f3602_.color, Color.Transparent))
+					if (parent != null &&
+						!FTCompare.AreColorsSame(parent.color, Color.Transparent))
 					{
 						color = _f360b_().color;
 					}
@@ -447,7 +447,7 @@ namespace GalriVia
 				{
 					// These settings live on a shared static options object. They hold only for
 					// this call and are reset afterwards to 1.0, true and false.
-					if (_f361a_) LayerInfo._f37de_._f37dd_ = true;
+					if (flag4) LayerInfo._f37de_._f37dd_ = true;
 					LayerInfo._f37de_.basic_unit = basic_unit;
 					LayerInfo._f37de_._f37db_ = _f37db_;
 					bool result = Draw(g, zoom, _fe5a_, LayerInfo._f37de_);
@@ -473,9 +473,9 @@ namespace GalriVia
 				double num2 = 1.0E+12;
 				double num3 = -1.0E+12;
 				double num4 = -1.0E+12;
-				if (_f3601_ != null)
+				if (parameterList != null)
 				{
-					foreach (object obj in _f3601_)
+					foreach (object obj in parameterList)
 					{
 						ComponentGraphics componentGraphics = (ComponentGraphics)obj;
 						RectangleD realExtent = componentGraphics.GetRealExtent(options);

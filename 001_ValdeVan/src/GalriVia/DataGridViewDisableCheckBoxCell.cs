@@ -17,14 +17,6 @@ namespace GalriVia
         public static DataGridViewCellStyle False = new DataGridViewCellStyle();
         public static DataGridViewCellStyle True = new DataGridViewCellStyle();
 
-        /// <summary>
-        /// The two shared styles under the names the attribute grids use (004 ProjectNodePropertiesDialog.cs): the
-        /// read-only cells of an attribute that does not belong to the edited element take the
-        /// disabled style (False), the enabled check box of a jump target the enabled one (True).
-        /// Same objects, so a colour set on one is seen by every cell that has it.
-        /// </summary>
-        public static DataGridViewCellStyle _f3bae_ { get { return False; } }
-        public static DataGridViewCellStyle _f3baf_ { get { return True; } }
 
         private bool _checkBoxEnabled;
 

@@ -245,10 +245,10 @@ namespace GalriVia
 						{
 							FTCircuit.AutoAttributeDisplay auto_display = null;
 							// Automatic placement is looked up only for rows tied to an earlier
-							// attribute whose name matches a user-attribute (_f2dd4_) entry.
+							// attribute whose name matches a user-attribute (IsUserAttribute) entry.
 							foreach (FTCircuit.AutoAttributeDisplay candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
 							{
-								if (r_tag != null && candidate._f2e_ == r_tag.name && candidate._f2dd4_)
+								if (r_tag != null && candidate._f2e_ == r_tag.name && candidate.IsUserAttribute)
 								{
 									auto_display = candidate;
 									break;
@@ -322,8 +322,8 @@ namespace GalriVia
 							}
 
 							// Labels follow the owner's layer when _f2e4b_ is set. Otherwise they
-							// go on the fixed attribute layer _f2e4a_.
-							label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers._f2e4a_;
+							// go on the fixed attribute layer currentLayer.
+							label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers.currentLayer;
 							label._f127b_ = false;
 							label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							label.GraphProps.text_box._f3259_ = new long[]{new_attr.ID};
@@ -511,8 +511,8 @@ namespace GalriVia
 									foreach (FTCircuit.AutoAttributeDisplay candidate in circuit.FindCircuitAutoAttributeDisplay(prj))
 									{
 										// Automatic placement here matches by attribute id and
-										// only among non-user (_f2dd4_ false) entries.
-										if (candidate._f2e_ == attribute.id && !candidate._f2dd4_)
+										// only among non-user (IsUserAttribute false) entries.
+										if (candidate._f2e_ == attribute.id && !candidate.IsUserAttribute)
 										{
 											auto_display = candidate;
 											break;
@@ -567,7 +567,7 @@ namespace GalriVia
 									}
 								}
 
-								label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers._f2e4a_;
+								label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers.currentLayer;
 
 								if (r_id != null && r_id.Length > 0)
 								{
@@ -615,9 +615,9 @@ namespace GalriVia
 				// Ids already listed in _f3a02_, plus DKI attributes absent from the grid, are
 				// removed through _f3a06_, and labels for the absent attributes are removed too.
 				List<string> list = new List<string>(autoAutr._f3a02_);
-				if (autoAutr._f3a03_ != null)
+				if (autoAutr.Attributes != null)
 				{
-					foreach(FTComponent.ComponentAttribute existing in autoAutr._f3a03_)
+					foreach(FTComponent.ComponentAttribute existing in autoAutr.Attributes)
 					{
 						if (!ats.Contains(existing.id))
 						{
@@ -910,12 +910,12 @@ namespace GalriVia
 	                            }
 	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.State))
 	                                continue;
-	                            // Entries with no _f66e_ or with _f1574_ outside 1..layer are
+	                            // Entries with no _f66e_ or with order outside 1..layer are
 	                            // skipped. With layer 1 only level-1 entries pass, and extended
 	                            // raises the limit to 2.
-	                            if (!string.IsNullOrEmpty(dkb._f66e_) && dkb._f1574_ > 0 && dkb._f1574_ <= layer)
+	                            if (!string.IsNullOrEmpty(dkb._f66e_) && dkb.order > 0 && dkb.order <= layer)
 	                            {
-	                                string fixedName = dkb._f1653_;
+	                                string fixedName = dkb.display_name;
 	                                // A "mode" entry of kind "state" with no fixed name takes the
 	                                // component designation as its name, unless that designation
 	                                // is still a "?" placeholder.
@@ -1163,7 +1163,7 @@ namespace GalriVia
 							foreach (FTComponent member in group.group_members)
 							{
 								member.GroupParent = null;
-								member.GraphProps._f3602_ = null;
+								member.GraphProps.parent = null;
 								if (group.is_cross_reference_object && member.GraphProps.text_box != null && member.GraphProps.text_box._f368e_)
 								{
 									string reference_value = member.GetAttributeValue("Reference");

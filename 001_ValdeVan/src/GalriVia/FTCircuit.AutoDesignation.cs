@@ -87,7 +87,7 @@ namespace GalriVia
                     {
                         // A visible auto attribute display for this attribute already shows the
                         // designation, so no separate label text is created.
-                        if (attr._f2e_ == FTConst.ObjectID && !attr._f2dd4_)
+                        if (attr._f2e_ == FTConst.ObjectID && !attr.IsUserAttribute)
                             create_designation_text = false;
                     }
                 }
@@ -187,11 +187,11 @@ namespace GalriVia
                                     {
                                         if (set_layer && !DrawingLayers._f2e4b_ && c.GraphProps.layer > 0)
                                         {
-                                            c.GraphProps.layer = DrawingLayers._f2e4a_;
+                                            c.GraphProps.layer = DrawingLayers.currentLayer;
                                             foreach (FTConnector fc in c.GetAllConnectors(temp_c1))
                                             {
                                                 if (fc.line != null)
-                                                    fc.line.GraphProps.layer = DrawingLayers._f2e4a_;
+                                                    fc.line.GraphProps.layer = DrawingLayers.currentLayer;
                                             }
                                         }
                                         if(show_hidden_designation_text && c._f34ef_ != null)
@@ -401,7 +401,7 @@ namespace GalriVia
                                                         if (c._f34d7_.designating_system == FTComponent.DesignatingSystem.Electric)
                                                             format = df.electric;
                                                         else if (c._f34d7_.designating_system == FTComponent.DesignatingSystem.UserDefined)
-                                                            format = df._f34c8_;
+                                                            format = df.general;
                                                         // Falls back to a shared default format by system
                                                         // when the sheet has none.
                                                         if (format == null)
@@ -412,7 +412,7 @@ namespace GalriVia
                                                             else if (c._f34d7_.designating_system == FTComponent.DesignatingSystem.UserDefined)
                                                                 format = SharedResources._f22f7_;
                                                         }
-                                                        string full = FTComponent.DetailedDesignation.FillDesignationFormat(format, vapor, ss, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, place_value, null, _f2e30_, c._f2f1_);
+                                                        string full = FTComponent.DetailedDesignation.FillDesignationFormat(format, vapor, ss, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_.PrefixText, part, c._f34d7_._f39ca_, place_value, null, _f2e30_, c._f2f1_);
 
                                                         int number = 2;
 
@@ -516,7 +516,7 @@ namespace GalriVia
                                                                                     if (delta_des.Length > 0) part = delta_des;
                                                                                 }
 
-                                                                                full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                                full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_.PrefixText, part, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                                 increment = false;
                                                                             }
                                                                         }
@@ -540,7 +540,7 @@ namespace GalriVia
                                                                     // number still 2 this gives prefix + "1", e.g. "M1".
                                                                     // The "part += 1" just above is overwritten by this
                                                                     // assignment.
-                                                                    full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                    full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_.PrefixText, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                 }
                                                             }
                                                             catch { }
@@ -572,9 +572,9 @@ namespace GalriVia
                                                                 do
                                                                 {
                                                                     if (ovde_is_eplan)
-                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = (number - 1).ToString() + number_prefix, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_.PrefixText, part = (number - 1).ToString() + number_prefix, c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                     else
-                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_._f39c7_, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
+                                                                        full = FTComponent.DetailedDesignation.FillDesignationFormat(format, c._f34d7_._f1292_, c._f34d7_._f1294_, c._f34d7_._f9f9_, c._f34d7_._f39c6_, c._f34d7_.PrefixText, part = number_prefix + (number - 1), c._f34d7_._f39ca_, c._f34d7_._f1293_, null, _f2e30_, c._f2f1_);
                                                                     // counter keeps the value used in this pass, so the
                                                                     // limit is checked against the suffix just tried.
                                                                     counter = number++;

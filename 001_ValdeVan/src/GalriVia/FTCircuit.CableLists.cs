@@ -53,12 +53,12 @@ namespace GalriVia
                             }
                             else if (comp.ClassType == FTObject.ObjectType.Table
                                 && comp.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap
-                                && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap._f2e6a_ > 0
-                                && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap._f2e6a_))
+                                && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap.componentID > 0
+                                && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap.componentID))
                             {
                                 // For a CableMap ID, the first circuit met wins. Later tables with
                                 // the same ID are ignored by the ContainsKey guard.
-                                all_connectsCable.Add(comp.GraphProps.text_box.CableMap._f2e6a_, circ_);
+                                all_connectsCable.Add(comp.GraphProps.text_box.CableMap.componentID, circ_);
                             }
                         }
                     }
@@ -71,12 +71,12 @@ namespace GalriVia
                     }
                     else if (comp.ClassType == FTObject.ObjectType.Table
                         && comp.GraphProps.text_box.text_type == FTComponent.ComponentGraphics.FTTextBox.TextType.CableMap
-                        && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap._f2e6a_ > 0
-                        && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap._f2e6a_))
+                        && comp.GraphProps.text_box.CableMap != null && comp.GraphProps.text_box.CableMap.componentID > 0
+                        && !all_connectsCable.ContainsKey(comp.GraphProps.text_box.CableMap.componentID))
                     {
                         // ref_circ is scanned after the other circuits, so a CableMap ID already
                         // taken by another circuit keeps that circuit.
-                        all_connectsCable.Add(comp.GraphProps.text_box.CableMap._f2e6a_, ref_circ);
+                        all_connectsCable.Add(comp.GraphProps.text_box.CableMap.componentID, ref_circ);
                     }
                 }
                 // The IDs are copied into an array so that SortIdsByDesignation can order them without touching
@@ -108,25 +108,25 @@ namespace GalriVia
                         // _f2e6d_ holds circuit IDs and _f2e6e_ holds circuit names. Whichever
                         // side is set is used to rebuild the other, so the two stay in step. IDs
                         // win when both are set.
-                        if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_ != null)
+                        if (comp.GraphProps.text_box.CableList.scope._f2e6d_ != null)
                         {
                             // The name list is cleared before it is refilled, so names left from
                             // an earlier run cannot pile up.
-                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_ == null)
-                                comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_ = new List<string>();
+                            if (comp.GraphProps.text_box.CableList.scope._f2e6e_ == null)
+                                comp.GraphProps.text_box.CableList.scope._f2e6e_ = new List<string>();
                             else
-                                comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Clear();
+                                comp.GraphProps.text_box.CableList.scope._f2e6e_.Clear();
                             if (prj != null && prj._f4377_ != null)
                             {
                                 foreach (FTCircuit circ_ in prj._f4377_)
                                 {
                                     try
                                     {
-                                        if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_.Contains(circ_.ID))
+                                        if (comp.GraphProps.text_box.CableList.scope._f2e6d_.Contains(circ_.ID))
                                         {
                                             // The inner catch skips any circuit whose name lookup
                                             // throws. That circuit's name is simply left out.
-                                            comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Add(prj._f4377_._f4358_(circ_));
+                                            comp.GraphProps.text_box.CableList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ_));
                                         }
                                     }
                                     catch { }
@@ -138,19 +138,19 @@ namespace GalriVia
                                 // list it, so it is never named twice.
                                 if (prj == null || !prj._f2e71_(ref_circ))
                                 {
-                                    if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_.Contains(ref_circ.ID))
+                                    if (comp.GraphProps.text_box.CableList.scope._f2e6d_.Contains(ref_circ.ID))
                                     {
-                                        comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Add(ref_circ._f2ed1_);
+                                        comp.GraphProps.text_box.CableList.scope._f2e6e_.Add(ref_circ._f2ed1_);
                                     }
                                 }
                             }
                             catch { }
                         }
-                        else if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_ != null)
+                        else if (comp.GraphProps.text_box.CableList.scope._f2e6e_ != null)
                         {
                             // A new list replaces any earlier ID list, since the IDs are rebuilt
                             // from the stored names.
-                            comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_ = new List<long>();
+                            comp.GraphProps.text_box.CableList.scope._f2e6d_ = new List<long>();
                             if (prj != null && prj._f4377_ != null)
                             {
                                 foreach (FTCircuit circ_ in prj._f4377_)
@@ -159,13 +159,13 @@ namespace GalriVia
                                     {
                                         // A name counts as a match under either of the project's
                                         // two naming forms, _f4358_ or _f4359_.
-                                        if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Contains(prj._f4377_._f4358_(circ_)))
+                                        if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ_)))
                                         {
-                                            comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_.Add(circ_.ID);
+                                            comp.GraphProps.text_box.CableList.scope._f2e6d_.Add(circ_.ID);
                                         }
-                                        else if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Contains(prj._f4377_._f4359_(circ_)))
+                                        else if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ_)))
                                         {
-                                            comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_.Add(circ_.ID);
+                                            comp.GraphProps.text_box.CableList.scope._f2e6d_.Add(circ_.ID);
                                         }
                                     }
                                     catch { }
@@ -177,10 +177,10 @@ namespace GalriVia
                                 {
                                     // When ref_circ is outside the project, it matches on either
                                     // its _f2ed1_ value or its description.
-                                    if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Contains(ref_circ._f2ed1_)
-                                    || comp.GraphProps.text_box.CableList._f2ea2_._f2e6e_.Contains(ref_circ.description))
+                                    if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(ref_circ._f2ed1_)
+                                    || comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(ref_circ.description))
                                     {
-                                        comp.GraphProps.text_box.CableList._f2ea2_._f2e6d_.Add(ref_circ.ID);
+                                        comp.GraphProps.text_box.CableList.scope._f2e6d_.Add(ref_circ.ID);
                                     }
                                 }
                             }
@@ -206,13 +206,13 @@ namespace GalriVia
                                 FTComponent connect_comp = (FTComponent)object_table[connect_comp_id];
                                 FTCircuit connect_circ = (FTCircuit)object_table[-connect_comp_id];
                                 // With the default scope, only connections on ref_circ are listed.
-                                if (CableList._f2ea2_._f2e6c_ == default(ListScope._f2e6b_) && connect_circ != ref_circ)
+                                if (CableList.scope._f2e6c_ == default(ListScope._f2e6b_) && connect_circ != ref_circ)
                                 {
                                     continue;
                                 }
                                 // With scope _ec4_, the circuit must pass the list's own _f2e71_
                                 // filter against the project.
-                                if (CableList._f2ea2_._f2e6c_ == ListScope._f2e6b_._ec4_ && !CableList._f2ea2_._f2e71_(connect_circ, prj))
+                                if (CableList.scope._f2e6c_ == ListScope._f2e6b_._ec4_ && !CableList.scope._f2e71_(connect_circ, prj))
                                 {
                                     continue;
                                 }
@@ -258,7 +258,7 @@ namespace GalriVia
                                     }
                                     // Counts the wires whose _f19be_ points at a real FTLine
                                     // across all cables of this connection. This is the used count
-                                    // that is set against _f24d7_ below.
+                                    // that is set against Count below.
                                     int comps_connected = 0;
                                     foreach (FTComponent.HarnessInfo.HarnessCable ln_conn in connect_comp._e16b_.cables)
                                     {
@@ -291,20 +291,20 @@ namespace GalriVia
                                             string pins2 = "";
                                             if (ln_comp.Cable != null)
                                             {
-                                                // _f39f7_ is an extra wire record that is listed
+                                                // MainWire is an extra wire record that is listed
                                                 // together with the ordinary wires. A cable that has
                                                 // only this record still produces rows.
-                                                if (ln_comp.Cable.wires != null || ln_comp.Cable._f39f7_ != null)
+                                                if (ln_comp.Cable.wires != null || ln_comp.Cable.MainWire != null)
                                                 {
                                                     // The wires are copied into a new list, so that
-                                                    // appending _f39f7_ never changes the cable's own
+                                                    // appending MainWire never changes the cable's own
                                                     // wires collection.
                                                     var ln_wires = ln_comp.Cable.wires != null
                                                         ? new List<FTComponent.CableInfo.CableWireEntry>(ln_comp.Cable.wires)
                                                         : new List<FTComponent.CableInfo.CableWireEntry>();
-                                                    if (ln_comp.Cable._f39f7_ != null)
+                                                    if (ln_comp.Cable.MainWire != null)
                                                     {
-                                                        ln_wires.Add(ln_comp.Cable._f39f7_);
+                                                        ln_wires.Add(ln_comp.Cable.MainWire);
                                                     }
                                                     foreach (FTComponent.CableInfo.CableWireEntry ln_wire in ln_wires)
                                                     {
@@ -322,18 +322,18 @@ namespace GalriVia
                                                                 FTComponent ln_comp2 = ln_conn2.Wire._f28fd_ ? ln_conn2.connector.component : ln_conn2.connector.connection.component;
                                                                 if (ln_conn2.Wire._f28fd_)
                                                                 {
-                                                                    if (ln_wire._f39f4_ != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire._f39f4_))
+                                                                    if (ln_wire.StartId != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire.StartId))
                                                                     {
-                                                                        FTConnector pcon = object_table[ln_wire._f39f4_] as FTConnector;
+                                                                        FTConnector pcon = object_table[ln_wire.StartId] as FTConnector;
                                                                         if (pcon != null)
                                                                         {
                                                                             ln_comp2 = pcon.component;
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire._f39f5_))
+                                                                else if (ln_wire.EndId != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire.EndId))
                                                                 {
-                                                                    FTConnector pcon = object_table[ln_wire._f39f5_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_wire.EndId] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp2 = pcon.component;
@@ -381,23 +381,23 @@ namespace GalriVia
                                                                     }
                                                                 }
                                                                 // This mirrors the pins2 lookup for the near end,
-                                                                // line, with the roles of _f39f4_ and _f39f5_
+                                                                // line, with the roles of StartId and EndId
                                                                 // swapped.
                                                                 FTComponent ln_comp3 = ln_conn2.Wire._f28fd_ ? ln_conn2.connector.connection.component : ln_conn2.connector.component;
                                                                 if (ln_conn2.Wire._f28fd_)
                                                                 {
-                                                                    if (ln_wire._f39f5_ != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire._f39f5_))
+                                                                    if (ln_wire.EndId != ln_conn2.connector.connection.ID && object_table.ContainsKey(ln_wire.EndId))
                                                                     {
-                                                                        FTConnector pcon = object_table[ln_wire._f39f5_] as FTConnector;
+                                                                        FTConnector pcon = object_table[ln_wire.EndId] as FTConnector;
                                                                         if (pcon != null)
                                                                         {
                                                                             ln_comp3 = pcon.component;
                                                                         }
                                                                     }
                                                                 }
-                                                                else if (ln_wire._f39f4_ != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire._f39f4_))
+                                                                else if (ln_wire.StartId != ln_conn2.connector.ID && object_table.ContainsKey(ln_wire.StartId))
                                                                 {
-                                                                    FTConnector pcon = object_table[ln_wire._f39f4_] as FTConnector;
+                                                                    FTConnector pcon = object_table[ln_wire.StartId] as FTConnector;
                                                                     if (pcon != null)
                                                                     {
                                                                         ln_comp3 = pcon.component;
@@ -476,7 +476,7 @@ namespace GalriVia
                                             // fields appear only on its first row.
                                             CableList_lines.Add(line_num + "\t" +
                                                 (first ? _f305d_(connect_comp.designation) : "") + "\t" +
-                                                (first ? connect_comp._e16b_._f24d7_.ToString() : "") + "\t" +
+                                                (first ? connect_comp._e16b_.Count.ToString() : "") + "\t" +
                                                 (first ? comps_connected.ToString() : "") + "\t" +
                                                 (first ? _f305d_(connect_comp.DKI.GetDescription(translations)) : "") + "\t" +
                                                 line1 + "\t" + line2 + "\t" +
@@ -486,7 +486,7 @@ namespace GalriVia
                                             // The row is flagged when more wires are used than the
                                             // cable provides. The template step colours the
                                             // wire-count cells of such rows.
-                                            CableList_wrn.Add(comps_connected > connect_comp._e16b_._f24d7_);
+                                            CableList_wrn.Add(comps_connected > connect_comp._e16b_.Count);
                                             first = false;
                                             // Each row after the first gets an empty attribute
                                             // map, so a cable's attributes appear only on its

@@ -10,7 +10,6 @@ namespace GalriVia
         public partial class ComponentList<T>
         {
             public double basic_unit { get { return Scale; } set { Scale = value; } }
-            public List<long> _f2dab_ { get { return RemovedIDs; } set { RemovedIDs = value; } }
         }
 
         /// <summary>The page's name as windows, lists and the project tree show it (DisplayName: page number and description).</summary>

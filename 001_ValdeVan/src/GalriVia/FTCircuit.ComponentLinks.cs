@@ -222,8 +222,8 @@ namespace GalriVia
                             FlexListSettings settings = comp.GraphProps.text_box._f3688_;
                             // This setting is taken as the extra page count directly, with no
                             // division; zero or negative values leave it at 0.
-                            if (settings._f5_ > 0)
-                                pages = settings._f5_;
+                            if (settings.index > 0)
+                                pages = settings.index;
 
                         }
                         catch { }
@@ -244,7 +244,7 @@ namespace GalriVia
                             // When start rows can be computed, they replace the plain division:
                             // pages after the first = number of start rows - 1. If the call throws
                             // or returns nothing, the division result stays.
-                            int[] start_rows = comp.GraphProps.text_box._f3687_._f2e61_.CalculateStartRowsForExportOf(comp.GraphProps.text_box._f3687_._f1227_);
+                            int[] start_rows = comp.GraphProps.text_box._f3687_.table.CalculateStartRowsForExportOf(comp.GraphProps.text_box._f3687_._f1227_);
                             if (start_rows != null && start_rows.Length > 0)
                                 pages = start_rows.Length - 1;
                         }
@@ -431,9 +431,9 @@ namespace GalriVia
 
 
                                     last_term_term._fd4a_ = 0;
-                                    last_term_term._f39ef_ = true;
-                                    last_term_term._fd58_ = null;
-                                    last_term_term._f39ee_ = counter.ToString();
+                                    last_term_term.IsFree = true;
+                                    last_term_term.Name = null;
+                                    last_term_term.Label = counter.ToString();
 
                                     break;
                                 }
@@ -457,11 +457,11 @@ namespace GalriVia
                                 // For manual designation, an empty slot name is first filled with
                                 // the position. The terminal then takes the slot's name, so both
                                 // agree.
-                                if (String.IsNullOrEmpty(_nterm.TerminalStrip.terminals[idx]._f39ee_))
-                                    _nterm.TerminalStrip.terminals[idx]._f39ee_ = term._e165_.position.ToString();
-                                term._e165_.designation = _nterm.TerminalStrip.terminals[idx]._f39ee_;
+                                if (String.IsNullOrEmpty(_nterm.TerminalStrip.terminals[idx].Label))
+                                    _nterm.TerminalStrip.terminals[idx].Label = term._e165_.position.ToString();
+                                term._e165_.designation = _nterm.TerminalStrip.terminals[idx].Label;
                             }
-                            _nterm.TerminalStrip.terminals[idx]._f39ef_ = false;
+                            _nterm.TerminalStrip.terminals[idx].IsFree = false;
                             _nterm.TerminalStrip.terminals[idx]._fd4a_ = term.ID;
                         }
 
@@ -564,7 +564,7 @@ namespace GalriVia
                                 // text would not appear twice.
                                 foreach (AutoAttributeDisplay disp in FindCircuitAutoAttributeDisplay(prj))
                                 {
-                                    if (disp._f2e_ == FTConst.ObjectID && !disp._f2dd4_)
+                                    if (disp._f2e_ == FTConst.ObjectID && !disp.IsUserAttribute)
                                     {
                                         if (disp.show && disp.pos != DesignationPos.Default)
                                             show_other = false;

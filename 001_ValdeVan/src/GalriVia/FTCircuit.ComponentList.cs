@@ -1485,7 +1485,7 @@ namespace GalriVia
 
                         DiagramComponent ret = null;
                         List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter> list = new List<FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter>();
-                        // Parameters are taken in ascending _f3da7_ order from 0 up to the number
+                        // Parameters are taken in ascending order order from 0 up to the number
                         // of parameters minus one. A parameter whose order lies outside that range
                         // is never added, and parameters sharing an order keep their dictionary
                         // order. For example, with 3 parameters ordered 2, 0 and 5, the entries
@@ -1495,7 +1495,7 @@ namespace GalriVia
                         {
                             foreach (FTKB.KBClass.FTParameter xx in comp._f34d1_.Parameter.Values)
                             {
-                                if (xx._f3da7_ != order)
+                                if (xx.order != order)
                                 {
                                     continue;
                                 }
@@ -1513,7 +1513,7 @@ namespace GalriVia
                                     active = true,
                                     name = xx.name,
                                     display_name = xx.display_name,
-                                    key = xx._f3da2_,
+                                    key = xx.name,
                                     unit = xx.unit.GetUnitString()
                                 });
                             }

@@ -75,16 +75,16 @@ namespace GalriVia {
               // The selected drawings are stored both as circuit IDs and as reference keys. When
               // IDs exist, the keys are rebuilt from them. When only keys exist, the IDs are
               // rebuilt from keys or descriptions, so the two lists always stay in step.
-              if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_ != null) {
-                if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_ == null)
-                  comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_ = new List<string>();
+              if (comp.GraphProps.text_box.ConnectionList.scope._f2e6d_ != null) {
+                if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_ == null)
+                  comp.GraphProps.text_box.ConnectionList.scope._f2e6e_ = new List<string>();
                 else
-                  comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Clear();
+                  comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Clear();
                 if ((prj != null) && (prj._f4377_ != null)) {
                   foreach (FTCircuit circ in prj._f4377_) {
                     try {
-                      if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Contains(circ.ID)) {
-                        comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                      if (comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Contains(circ.ID)) {
+                        comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
                       }
                     } catch {
                     }
@@ -94,22 +94,22 @@ namespace GalriVia {
                   // A drawing that is not part of the project is checked on its own, because the
                   // project loop above never reaches it.
                   if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
-                    if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Contains(ref_circ.ID))
-                      comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Add(ref_circ._f2ed1_);
+                    if (comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Contains(ref_circ.ID))
+                      comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Add(ref_circ._f2ed1_);
                   }
                 } catch {
                 }
 
 
-              } else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_ != null) {
-                comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_ = new List<long>();
+              } else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_ != null) {
+                comp.GraphProps.text_box.ConnectionList.scope._f2e6d_ = new List<long>();
                 if ((prj != null) && (prj._f4377_ != null)) {
                   foreach (FTCircuit circ in prj._f4377_) {
                     try {
-                      if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
-                        comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(circ.ID);
-                      } else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
-                        comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(circ.ID);
+                      if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
+                        comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(circ.ID);
+                      } else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
+                        comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(circ.ID);
                       }
                     } catch {
                     }
@@ -117,9 +117,9 @@ namespace GalriVia {
                 }
                 try {
                   if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
-                    if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(ref_circ._f2ed1_) ||
-                      comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6e_.Contains(ref_circ.description))
-                      comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6d_.Add(ref_circ.ID);
+                    if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(ref_circ._f2ed1_) ||
+                      comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(ref_circ.description))
+                      comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(ref_circ.ID);
                   }
                 } catch {
                 }
@@ -137,10 +137,10 @@ namespace GalriVia {
                 FTCircuit line_ref_circ = (FTCircuit)objects[-line_id];
                 // A nonzero scope lets lines from any drawing pass the first test. The
                 // scope of selected drawings then limits them to its selection.
-                if ((conn_list._f2ea3_._f2e6c_ != 0) || (line_ref_circ == ref_circ)) {
+                if ((conn_list.scope._f2e6c_ != 0) || (line_ref_circ == ref_circ)) {
                   if (
-                    (conn_list._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec4_) ||
-                    conn_list._f2ea3_._f2e71_(line_ref_circ, prj)
+                    (conn_list.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec4_) ||
+                    conn_list.scope._f2e71_(line_ref_circ, prj)
                     ) {
                     Dictionary<string, string> tx_attributes = new Dictionary<string, string>();
                     if (line.designation != null) {

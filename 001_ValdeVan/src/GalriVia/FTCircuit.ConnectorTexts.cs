@@ -157,45 +157,45 @@ namespace GalriVia
 											  {
 												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
-													  con._f3a9e_ = 7;
+													  con.con_state = 7;
 												  }
 												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
-													  con._f3a9e_ = 1;
+													  con.con_state = 1;
 												  }
 												  else //Middle
 												  {
-													  con._f3a9e_ = 4;
+													  con.con_state = 4;
 												  }
 											  }
 											  else if( prim._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right )
 											  {
 												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
-													  con._f3a9e_ = 9;
+													  con.con_state = 9;
 												  }
 												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
-													  con._f3a9e_ = 3;
+													  con.con_state = 3;
 												  }
 												  else //Middle
 												  {
-													  con._f3a9e_ = 6;
+													  con.con_state = 6;
 												  }
 											  }
 											  else //Middle
 											  {
 												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
 												  {
-													  con._f3a9e_ = 8;
+													  con.con_state = 8;
 												  }
 												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
 												  {
-													  con._f3a9e_ = 2;
+													  con.con_state = 2;
 												  }
 												  else //Middle
 												  {
-													  con._f3a9e_ = 0;
+													  con.con_state = 0;
 												  }
 											  }
 					

@@ -66,8 +66,8 @@ namespace GalriVia
 						foreach(FTComponent comp in Components) {
 							FTKB.KBClass kr = kb._f3e2e_(comp);
 							if(kr != null) {
-								if(kr._f3d29_ > level) {
-									level = kr._f3d29_;
+								if(kr.file_version > level) {
+									level = kr.file_version;
 								}
 							}
 						}
@@ -329,7 +329,7 @@ namespace GalriVia
 			set {
 				// With the no-save bit set, assignments are ignored entirely and _f2edf_ is not
 				// set either.
-				if((_f26b1_._f34b6_ & _f34b1_.WBT_NOSAVE) != 0) {
+				if((_f26b1_.pageFormat & _f34b1_.WBT_NOSAVE) != 0) {
 					return;
 				}
 				_f2edc_ = value;
@@ -411,7 +411,7 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			_f26b1_.SetDefaults();
-			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_._f34b4_);
+			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_.landscape);
 			Components = new FTCircuit.ComponentList <FTComponent>(100, 1);
 			file_name = "";
 			bool id_counter = SharedResources._f346e_;
@@ -421,7 +421,7 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			_f26b1_.SetDefaults();
-			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_._f34b4_);
+			_f2edb_.ResetScaleValues(_f26b1_.WidthPx, _f26b1_.HeightPx, _f26b1_.landscape);
 			Components = comps;
 			file_name = "";
 			bool id_counter = SharedResources._f346e_;
@@ -554,7 +554,7 @@ namespace GalriVia
 					foreach(FTComponent comp in comps) {
 						// Only components that pass the id filter, are visible and are not marked
 						// NoScroll contribute to the extent.
-						if((_feca_(comp, filter_id) == true) && (comp.GraphProps.visible == true) && ((comp.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.NoScroll) == 0)) {
+						if((_feca_(comp, filter_id) == true) && (comp.GraphProps.visible == true) && ((comp.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.NoScroll) == 0)) {
 							RectangleD re = comp.GraphProps.GetRealExtent(options);
 							// For these components only the horizontal extent is replaced by the
 							// nominal width centred on the component, e.g. centre 100 and width 40
@@ -693,7 +693,7 @@ namespace GalriVia
 							_f26b1_.unit = unit;
 							_f26b1_._f1da9_ = size.Width;
 							_f26b1_._f34b3_ = size.Height;
-							_f26b1_._f34b4_ = landscape;
+							_f26b1_.landscape = landscape;
 							return;
 						}
 					}
@@ -712,8 +712,8 @@ namespace GalriVia
 						// Landscape is derived from the current width/height pair. When width is
 						// larger, the two are swapped so _f1da9_ holds the smaller value, e.g. 297
 						// x 210 becomes 210 x 297 with landscape true.
-						_f26b1_._f34b4_ = _f26b1_._f1da9_ > _f26b1_._f34b3_;
-						if(_f26b1_._f34b4_) {
+						_f26b1_.landscape = _f26b1_._f1da9_ > _f26b1_._f34b3_;
+						if(_f26b1_.landscape) {
 							double tmp = _f26b1_._f1da9_;
 							_f26b1_._f1da9_ = _f26b1_._f34b3_;
 							_f26b1_._f34b3_ = tmp;
@@ -736,7 +736,7 @@ namespace GalriVia
 				// Only a drawing that had no frame layer before gets its page-division line
 				// setting reset. An existing setting survives a frame replacement.
 				if(!had_Layer0) {
-					_f2edb_._f347b_ = PageDivisionData.DivisionMode._ecf_;
+					_f2edb_.divisionMode = PageDivisionData.DivisionMode._ecf_;
 				}
 				bool no_offset = !_f2eda_._f348c_;
 				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, basic_unit);
@@ -780,8 +780,8 @@ namespace GalriVia
 					}
 					DetachEmptyOperandTexts(Components);
 				}
-				// Paper size is recalculated from the new frame only when _f34b5_ is set.
-				if(_f26b1_._f34b5_) {
+				// Paper size is recalculated from the new frame only when foldingMarks is set.
+				if(_f26b1_.foldingMarks) {
 					_f2f5e_();
 				}
 			} catch {
@@ -829,14 +829,14 @@ namespace GalriVia
 				}
 				// The current division-line setting is kept across replacing the page division
 				// with a copy of pd.
-				PageDivisionData.DivisionMode div_lines_setting = _f2edb_._f347b_;
+				PageDivisionData.DivisionMode div_lines_setting = _f2edb_.divisionMode;
 				_f2edb_ = pd.Clone();
-				_f2edb_._f347b_ = div_lines_setting;
-				for(int i = 0;i < _f2edb_._f3478_.Length;i++) {
-					_f2edb_._f3478_[i] += offset_x;
+				_f2edb_.divisionMode = div_lines_setting;
+				for(int i = 0;i < _f2edb_.hScale.Length;i++) {
+					_f2edb_.hScale[i] += offset_x;
 				}
-				for(int i = 0;i < _f2edb_._f3476_.Length;i++) {
-					_f2edb_._f3476_[i] += offset_y;
+				for(int i = 0;i < _f2edb_.vScale.Length;i++) {
+					_f2edb_.vScale[i] += offset_y;
 				}
 			}
 		}

@@ -113,7 +113,7 @@ namespace GalriVia
                         }
                         else if (copiedLine._f34d7_.designating_system == FTComponent.DesignatingSystem.UserDefined)
                         {
-                            formatPattern = designationFormat._f34c8_;
+                            formatPattern = designationFormat.general;
                         }
                         // When the chosen pattern is null, the shared default for the same
                         // designating system is used instead.
@@ -135,7 +135,7 @@ namespace GalriVia
                         // and the search stops after about 100000 attempts even if every candidate
                         // is taken.
                         int counter = 2;
-                        string candidate = FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_._f39c7_, counterText, copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null);
+                        string candidate = FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_.PrefixText, counterText, copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null);
                         // When the pattern has the %CM% placeholder, the number goes into that
                         // part, before or after its base depending on numberFirst. For a base of
                         // "Y", the candidates are "1Y", "2Y" and so on, or "Y1", "Y2" and so on.
@@ -146,7 +146,7 @@ namespace GalriVia
                             {
                                 // counterText is assigned inside the argument, so it holds the
                                 // part text used by the last candidate built.
-                                candidate = (numberFirst ? FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_._f39c7_, counterText = (counter - 1) + baseName, copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null) : FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_._f39c7_, counterText = baseName + (counter - 1), copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null));
+                                candidate = (numberFirst ? FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_.PrefixText, counterText = (counter - 1) + baseName, copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null) : FTComponent.DetailedDesignation.FillDesignationFormat(formatPattern, copiedLine._f34d7_._f1292_, copiedLine._f34d7_._f1294_, copiedLine._f34d7_._f9f9_, copiedLine._f34d7_._f39c6_, copiedLine._f34d7_.PrefixText, counterText = baseName + (counter - 1), copiedLine._f34d7_._f39ca_, copiedLine._f34d7_._f1293_, null, _f2e30_, null));
                             }
                             while (counter++ <= 100000 && usedDesignations.Contains(candidate));
                         }

@@ -68,7 +68,7 @@ namespace GalriVia
 
                     // run through all cable components in all circuits to record all needed wire references.
                     Dictionary<string, Dictionary<long, long>> cable_comp_dict = new Dictionary<string, Dictionary<long, long>>(); // Cable Type -> (Component ID, wire pos)
-                    // The first map is filled only from cables that have a single _f39f7_ wire
+                    // The first map is filled only from cables that have a single MainWire wire
                     // reference. The last map is filled only from cables that are walked wire by
                     // wire. A cable therefore appears in at most one of them per pass.
                     Dictionary<long, long> cables2comp_first_dict = new Dictionary<long, long>(); // cable component ID -> target component ID
@@ -90,7 +90,7 @@ namespace GalriVia
                                 if (comp.Cable != null)
                                 {
                                     // get the cable type
-                                    string ctype = comp.Cable._f39fb_;
+                                    string ctype = comp.Cable.DefaultText;
                                     if (!string.IsNullOrEmpty(ctype))
                                     {
                                         // create an empty list of components if it's not there
@@ -99,9 +99,9 @@ namespace GalriVia
                                             cable_comp_dict[ctype] = new Dictionary<long, long>();
                                         }
                                         Dictionary<long, long> list = cable_comp_dict[ctype];
-                                        if (comp.Cable._f39f7_ != null && comp.Cable._f39f7_._f19be_ > 0)
+                                        if (comp.Cable.MainWire != null && comp.Cable.MainWire._f19be_ > 0)
                                         {
-                                            long line_id = comp.Cable._f39f7_._f19be_;
+                                            long line_id = comp.Cable.MainWire._f19be_;
                                             if (line_id > 0 && id_map.ContainsKey(line_id))
                                             {
                                                 FTLine line = id_map[line_id] as FTLine;
@@ -109,19 +109,19 @@ namespace GalriVia
                                                 {
                                                     // _f28fd_ picks which of the two stored connector
                                                     // IDs is the far end for this wire's direction.
-                                                    long conn_id = line.Wire._f28fd_ ? comp.Cable._f39f7_._f39f4_ : comp.Cable._f39f7_._f39f5_;
+                                                    long conn_id = line.Wire._f28fd_ ? comp.Cable.MainWire.StartId : comp.Cable.MainWire.EndId;
                                                     if (conn_id > 0 && id_map.ContainsKey(conn_id))
                                                     {
                                                         FTConnector conn = id_map[conn_id] as FTConnector;
                                                         if (conn != null)
                                                         {
                                                             long conn_comp_id = conn.component.ID;
-                                                            // A cable with _f39f8_ set scores -1, so it never
+                                                            // A cable with IsBundled set scores -1, so it never
                                                             // beats an unflagged cable, whose score is _f344c_.
                                                             // When several cables reach one component, the
                                                             // highest score is kept. For example, scores 3 and 7
                                                             // give 7.
-                                                            long surpr_val = comp.Cable._f39f8_ ? -1 : comp._f344c_;
+                                                            long surpr_val = comp.Cable.IsBundled ? -1 : comp._f344c_;
                                                             if (list.ContainsKey(conn_comp_id))
                                                             {
                                                                 list[conn_comp_id] = Math.Max(list[conn_comp_id], surpr_val);
@@ -155,7 +155,7 @@ namespace GalriVia
                                                                 // The endpoint side is picked by _f28fd_, the same
                                                                 // way as in the single-wire branch above.
                                                                 long conn_comp_id = (line.Wire._f28fd_ ? line.connector.component : line.connector.connection.component).ID;
-                                                                long surpr_val = comp.Cable._f39f8_ ? -1 : comp._f344c_;
+                                                                long surpr_val = comp.Cable.IsBundled ? -1 : comp._f344c_;
                                                                 if (list.ContainsKey(conn_comp_id))
                                                                 {
                                                                     list[conn_comp_id] = Math.Max(list[conn_comp_id], surpr_val);
@@ -189,7 +189,7 @@ namespace GalriVia
                             {
                                 long otherId = cables2comp_first_dict[comp.ID];
 
-                                string ct1 = comp.Cable._f39fb_;
+                                string ct1 = comp.Cable.DefaultText;
                                 if (cable_comp_dict.ContainsKey(ct1))
                                 {
                                     Dictionary<long, long> list1 = cable_comp_dict[ct1];
@@ -203,7 +203,7 @@ namespace GalriVia
                                         if (n != otherId && list1.ContainsKey(otherId) && list1[n] > list1[otherId])
                                         {
                                             // we found a better component, so we will check out which wire ends on it.
-                                            long wire_id = comp.Cable._f39f7_._f19be_;
+                                            long wire_id = comp.Cable.MainWire._f19be_;
                                             FTLine line = _ff5a_(comps, wire_id);
                                             // Only the first better candidate is examined. If its
                                             // wire is not on a component in comps, or the wire
@@ -246,7 +246,7 @@ namespace GalriVia
                             if (cables2comp_last_dict.ContainsKey(comp.ID))
                             {
                                 long otherId = cables2comp_last_dict[comp.ID];
-                                string ct1 = comp.Cable._f39fb_;
+                                string ct1 = comp.Cable.DefaultText;
                                 if (cable_comp_dict.ContainsKey(ct1))
                                 {
                                     Dictionary<long, long> list1 = cable_comp_dict[ct1];
@@ -280,10 +280,10 @@ namespace GalriVia
                             // reset the cable flag
                             if (comp.Cable != null)
                             {
-                                // The _f39f8_ flag is cleared only for components in comps, after
+                                // The IsBundled flag is cleared only for components in comps, after
                                 // they have been evaluated. Cables in other circuits keep their
                                 // flag for their own pass.
-                                comp.Cable._f39f8_ = false;
+                                comp.Cable.IsBundled = false;
                             }
                         }
                         catch { }

@@ -41,7 +41,7 @@ namespace GalriVia
             {
                 // A circuit flagged as not editable is returned untouched, with no flags cleared
                 // and none set.
-                if ((ref_circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) != 0) return comps;
+                if ((ref_circ._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) != 0) return comps;
 
                 // Build list of components grouped by connection points.
                 var cons_org = new Dictionary<Point, List<FTConnector>>(comps.Count);   // pneumatic and hydraulic connection points
@@ -157,7 +157,7 @@ namespace GalriVia
                         }      
 
                         // Check for open pneumatic leads 
-                        if (warnings._f3276_._f326a_ || warnings._f3277_._f326a_)
+                        if (warnings.open_pneumatic_connectors.enabled || warnings.open_hydraulic_connectors.enabled)
                         {
                             // An open pneumatic or hydraulic lead is fine only when every other
                             // connector on the same rounded point has the same type and is also
@@ -194,17 +194,17 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3276_._f326a_ && con.ConnectionType == SymbolType.Pneumatic)
-                                            con.GraphProps._f352f_(warnings._f3276_._f326e_);
-                                        if (warnings._f3277_._f326a_ && con.ConnectionType == SymbolType.Hydraulic)
-                                            con.GraphProps._f352f_(warnings._f3277_._f326e_);
+                                        if (warnings.open_pneumatic_connectors.enabled && con.ConnectionType == SymbolType.Pneumatic)
+                                            con.GraphProps._f352f_(warnings.open_pneumatic_connectors.con_state);
+                                        if (warnings.open_hydraulic_connectors.enabled && con.ConnectionType == SymbolType.Hydraulic)
+                                            con.GraphProps._f352f_(warnings.open_hydraulic_connectors.con_state);
                                     }
                                 }
                             }
                         }
 
                         // Check for open electric leads
-                        if (warnings._f3278_._f326a_ || warnings._f3279_._f326a_ )
+                        if (warnings.open_electric_connectors.enabled || warnings.open_digital_connectors.enabled )
                         {
                             if (con.GraphProps.visible && con.connection == null &&
                               c.ClassType != ObjectType._e164_)
@@ -234,21 +234,21 @@ namespace GalriVia
                                     }
                                     if (!OK)
                                     {
-                                        if (warnings._f3278_._f326a_ && con.ConnectionType == SymbolType.Electric)
-                                            con.GraphProps._f352f_(warnings._f3278_._f326e_);
+                                        if (warnings.open_electric_connectors.enabled && con.ConnectionType == SymbolType.Electric)
+                                            con.GraphProps._f352f_(warnings.open_electric_connectors.con_state);
                                         // Single pole connectors use the same warning setting and
                                         // flag as normal electric ones.
-                                        if (warnings._f3278_._f326a_ && con.ConnectionType == SymbolType.ElectricSinglePole)
-                                            con.GraphProps._f352f_(warnings._f3278_._f326e_);
-                                        if (warnings._f3279_._f326a_ && con.ConnectionType == SymbolType.Digital)
-                                            con.GraphProps._f352f_(warnings._f3279_._f326e_);
+                                        if (warnings.open_electric_connectors.enabled && con.ConnectionType == SymbolType.ElectricSinglePole)
+                                            con.GraphProps._f352f_(warnings.open_electric_connectors.con_state);
+                                        if (warnings.open_digital_connectors.enabled && con.ConnectionType == SymbolType.Digital)
+                                            con.GraphProps._f352f_(warnings.open_digital_connectors.con_state);
                                     }
                                 }
                             }
                         }
 
                         // Check for mismatched connector types
-                        if (warnings._f327c_._f326a_)
+                        if (warnings.incompatible_connections.enabled)
                         {
                             bool OK1 = true;
                             // Two cases count as a mismatch: a connector linked to one of another
@@ -276,18 +276,18 @@ namespace GalriVia
                             }
                             if (!OK1)
                             {
-                                con.GraphProps._f352f_(warnings._f327c_._f326e_);
+                                con.GraphProps._f352f_(warnings.incompatible_connections.con_state);
                                 if (con.line != null)
-                                    con.line.GraphProps._f352f_(warnings._f327c_._f326f_);
+                                    con.line.GraphProps._f352f_(warnings.incompatible_connections.line_state);
                                 // Both line ends are flagged, so the mismatch shows no matter
                                 // which side the line is drawn from.
                                 if (con.connection != null && con.connection.line != null)
-                                    con.connection.line.GraphProps._f352f_(warnings._f327c_._f326f_);
+                                    con.connection.line.GraphProps._f352f_(warnings.incompatible_connections.line_state);
                             }
                         }
 
                         // Check for close connectors
-                        if (warnings._f3273_._f326a_ && con.GraphProps.visible)
+                        if (warnings.superimposed_objects.enabled && con.GraphProps.visible)
                         {
                             var OK2 = true;
                             PointD orig_p = con.Origin;
@@ -331,8 +331,8 @@ namespace GalriVia
                                                                 // Connectors of _e164_ objects are never flagged
                                                                 // themselves; only the object that owns them is.
                                                                 if (c2.component.ClassType != ObjectType._e164_)
-                                                                    c2.GraphProps._f352f_(warnings._f3273_._f326e_);
-                                                                c2.component.GraphProps._f352f_(warnings._f3273_._f326d_);
+                                                                    c2.GraphProps._f352f_(warnings.superimposed_objects.con_state);
+                                                                c2.component.GraphProps._f352f_(warnings.superimposed_objects.comp_state);
                                                                 OK2 = false;
                                                             }
                                                         }
@@ -346,15 +346,15 @@ namespace GalriVia
                             if (!OK2)
                             {
                                 if (c.ClassType != ObjectType._e164_)
-                                    con.GraphProps._f352f_(warnings._f3273_._f326e_);
-                                c.GraphProps._f352f_(warnings._f3273_._f326d_);
+                                    con.GraphProps._f352f_(warnings.superimposed_objects.con_state);
+                                c.GraphProps._f352f_(warnings.superimposed_objects.comp_state);
                             }
                         }
                     }
                 }
 
                 // Check for SIDMs with continuation jumpers to SIDMs that are in different graphs
-                if (warnings._f3282_._f326a_)
+                if (warnings.ambiguous_label_links.enabled)
                 {
                     // The ID lookup is built only once a connector is found that needs it, so
                     // circuits without such jumpers skip the work.
@@ -397,8 +397,8 @@ namespace GalriVia
                                             sidm._f34d7_._f14d8_ != this_sidm_id &&
                                             sidm._f34d7_._f14d8_ != c.ID)
                                         {
-                                            c.GraphProps._f352f_(warnings._f3282_._f326d_);
-                                            con.GraphProps._f352f_(warnings._f3282_._f326e_);
+                                            c.GraphProps._f352f_(warnings.ambiguous_label_links.comp_state);
+                                            con.GraphProps._f352f_(warnings.ambiguous_label_links.con_state);
                                         }
 
                                     }
@@ -413,7 +413,7 @@ namespace GalriVia
                 }
 
                 // Build list of duplicate designations.
-                if (warnings._f3270_._f326a_ || warnings._f327d_._f326a_)
+                if (warnings.duplicated_ids.enabled || warnings.ambiguous_terminal_references.enabled)
                 {
                     // Add throws on a duplicate component ID, and the outer catch then ends every
                     // check that follows.
@@ -446,7 +446,7 @@ namespace GalriVia
                                     _f32bc_(ids, comps_by_grp_id, c);
                             }
                     }
-                    if (warnings._f3270_._f326a_)
+                    if (warnings.duplicated_ids.enabled)
                     {
                         // Used as a set, so a component is exported only once, no matter through
                         // how many designations it was found.
@@ -544,9 +544,9 @@ namespace GalriVia
                                                     // warning to their component; all others are flagged
                                                     // themselves.
                                                     if (ind2._f3a98_ != null && ind2._f3a98_._f3a79_)
-                                                        ind2.component.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                                        ind2.component.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
                                                     else
-                                                        ind2.GraphProps._f352f_(warnings._f3270_._f326e_);
+                                                        ind2.GraphProps._f352f_(warnings.duplicated_ids.con_state);
                                                 }
                                             }
                                         }
@@ -569,7 +569,7 @@ namespace GalriVia
                                                 var c5 = ht[id];
                                                 if (c5 != null)
                                                 {
-                                                    c5.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                                    c5.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
                                                 }
                                             }
                                         }
@@ -584,7 +584,7 @@ namespace GalriVia
                     }
 
                     // Check for duplicate cross reference pieces of DT
-                    if (warnings._f327d_._f326a_)
+                    if (warnings.ambiguous_terminal_references.enabled)
                     {
                         foreach (long id in comps_by_grp_id.Keys)
                         {
@@ -596,11 +596,11 @@ namespace GalriVia
                                     // The group key is itself a component ID. The owner and its
                                     // members are flagged only when they are in comps.
                                     if (comps_by_id.ContainsKey(id))
-                                        comps_by_id[id].GraphProps._f352f_(warnings._f327d_._f326d_);
+                                        comps_by_id[id].GraphProps._f352f_(warnings.ambiguous_terminal_references.comp_state);
                                     foreach (FTComponent c in group)
                                     {
                                         if (comps_by_id.ContainsKey(c.ID))
-                                            c.GraphProps._f352f_(warnings._f327d_._f326d_);
+                                            c.GraphProps._f352f_(warnings.ambiguous_terminal_references.comp_state);
                                     }
                                 }
                                 catch
@@ -659,17 +659,17 @@ namespace GalriVia
                                         // Both the owning component and every child sharing the
                                         // address are flagged, using the designation warning
                                         // style.
-                                        comp.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                        comp.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
                                         foreach (FTComponent cc in I_by_addr[ii])
-                                            cc.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                            cc.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
 
                                     }
                                 foreach (int ii in Q_by_addr.Keys)
                                     if (Q_by_addr[ii].Count > 1)
                                     {
-                                        comp.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                        comp.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
                                         foreach (FTComponent cc in Q_by_addr[ii])
-                                            cc.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                            cc.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
 
                                     }
 
@@ -682,7 +682,7 @@ namespace GalriVia
                     }
                 }
 
-                if (warnings._f3280_._f326a_)
+                if (warnings.missing_translations.enabled)
                 {
                     foreach (FTComponent comp in comps)
                     {
@@ -700,7 +700,7 @@ namespace GalriVia
                                     for (int txtoff = 0; txtoff < comp.GraphProps.text_box._f303a_.Length; txtoff++)
                                         if (comp.GraphProps.text_box._f303a_[txtoff] != null && comp.GraphProps.text_box._f303a_[txtoff].EndsWith("\t") && comp.GraphProps.text_box._f303a_[txtoff].TrimEnd('\t') == comp.GraphProps.text_box._f367e_[txtoff])
                                         {
-                                            comp.GraphProps._f352f_(warnings._f3280_._f326d_);
+                                            comp.GraphProps._f352f_(warnings.missing_translations.comp_state);
                                             break;
                                         }
 
@@ -713,7 +713,7 @@ namespace GalriVia
                     }
                 }
 
-                if (warnings._f3281_._f326a_)
+                if (warnings.translated_numbers.enabled)
                 {
                     foreach (FTComponent comp in comps)
                     {
@@ -731,7 +731,7 @@ namespace GalriVia
                                         // flagged, unless SkipComponentForComparison accepts the original.
                                         if (comp.GraphProps.text_box._f303a_[txtoff] != org && !string.IsNullOrEmpty(org) && !FTCompare.SkipComponentForComparison(org))
                                         {
-                                            comp.GraphProps._f352f_(warnings._f3281_._f326d_);
+                                            comp.GraphProps._f352f_(warnings.translated_numbers.comp_state);
                                             break;
                                         }
                                     }
@@ -745,7 +745,7 @@ namespace GalriVia
                     }
                 }
 
-                if (warnings._f3272_._f326a_)
+                if (warnings.unresolved_links.enabled)
                 {
                     foreach (FTComponent comp in comps)
                     {
@@ -762,7 +762,7 @@ namespace GalriVia
                                             if (comp.GraphProps.text_box._f303a_[txtoff] != null)
                                                 if (comp.GraphProps.text_box._f303a_[txtoff].StartsWith("<") && comp.GraphProps.text_box._f303a_[txtoff].EndsWith(">"))
                                                 {
-                                                    comp.GraphProps._f352f_(warnings._f3272_._f326d_);
+                                                    comp.GraphProps._f352f_(warnings.unresolved_links.comp_state);
                                                 }
                                     }
                             }
@@ -779,7 +779,7 @@ namespace GalriVia
                                 if (lkstr != null && lkstr.Length > 2 && lkstr[0] == '\\' && lkstr[1] != '\\')
                                     lkstr = Path.Combine(SharedResources.inst_path, comp.GraphProps.Layers[0]._f37e1_[0].image_link.Substring(1));
                                 if (!File.Exists(lkstr))
-                                    comp.GraphProps._f352f_(warnings._f3272_._f326d_);
+                                    comp.GraphProps._f352f_(warnings.unresolved_links.comp_state);
                             }
                         }
                         catch
@@ -789,7 +789,7 @@ namespace GalriVia
                     }
                 }
 
-                if (warnings._f327b_._f326a_)
+                if (warnings.cyclic_references.enabled)
                 {
                     foreach (FTComponent comp in comps)
                     {
@@ -799,7 +799,7 @@ namespace GalriVia
                         {
                             if (comp._f39e0_(ref_circ, prj) || comp._f39e1_(ref_circ, prj))
                             {
-                                comp.GraphProps._f352f_(warnings._f327b_._f326d_);
+                                comp.GraphProps._f352f_(warnings.cyclic_references.comp_state);
                             }
                         }
                         catch
@@ -811,14 +811,14 @@ namespace GalriVia
                 // Bounding boxes are cached by ID and shared with the overlap and line checks
                 // below, so each one is computed only once.
                 var bbox_holder = new Dictionary<long, RectangleD>(comps.Count);
-                if (warnings._f327a_._f326a_)
+                if (warnings.objects_outside.enabled)
                 {
                     foreach (var c in comps)
                     {
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
                         // Check for objects that are out of range of the drawing area
-                        if (((c.GraphProps._f3630_ & (FTComponent.ComponentGraphics._f3625_.Static)) == 0) && c.GraphProps.visible)
+                        if (((c.GraphProps.styleFlags & (FTComponent.ComponentGraphics._f3625_.Static)) == 0) && c.GraphProps.visible)
                         {
                             // A text object with an empty first line is skipped, so empty labels
                             // are not reported as outside the page.
@@ -864,7 +864,7 @@ namespace GalriVia
                                 {
                                     // The flag goes on the object returned by _f399d_, not always
                                     // on c itself.
-                                    c._f399d_().GraphProps._f352f_(warnings._f327a_._f326d_);
+                                    c._f399d_().GraphProps._f352f_(warnings.objects_outside.comp_state);
                                 }
                             }
                         }
@@ -873,7 +873,7 @@ namespace GalriVia
 
                 // Check for component scope lines that have the "component scope" 
                 // property cleared - this indicates a bug that should be fixed
-                if (warnings._f327e_._f326a_)
+                if (warnings.unassigned_terminals.enabled)
                 {
                     foreach (FTComponent comp in comps)
                     {
@@ -886,14 +886,14 @@ namespace GalriVia
                             if (comp._e165_.position < 1 ||
                               string.IsNullOrEmpty(comp._e165_.designation))
                             {
-                                comp.GraphProps._f352f_(warnings._f327e_._f326d_);
+                                comp.GraphProps._f352f_(warnings.unassigned_terminals.comp_state);
                             }
                         }
                     }
                 }
 
                 // Check for unconnected shield membership in cables
-                if (warnings._f327f_._f326a_)
+                if (warnings.unassigned_cables.enabled)
                 {
                     FTComponent[] conn_comps = null;
                     FTComponent[] cable_comps = null;
@@ -934,7 +934,7 @@ namespace GalriVia
                                             not_lost[cbl._fd4a_] = true;
                                             // Each cable a connector references adds its wire
                                             // count. A connector passes only if that total stays
-                                            // at or below _f24d7_. For example, 2 cables with 3
+                                            // at or below Count. For example, 2 cables with 3
                                             // wires each against a limit of 4 fails.
                                             number_shield_connectors_linked += hs.Cable.wires.Count;
                                         }
@@ -943,7 +943,7 @@ namespace GalriVia
                             }
 
                             // A connector with no _e16b_ data always goes to the failing list.
-                            if (c1._e16b_ == null || number_shield_connectors_linked > c1._e16b_._f24d7_)
+                            if (c1._e16b_ == null || number_shield_connectors_linked > c1._e16b_.Count)
                                 pots_linked.Add(c1);
                         }
 
@@ -971,20 +971,20 @@ namespace GalriVia
                     {
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
-                        if (c.ClassType == ObjectType.Cable && c.Cable != null && !c.Cable._f39fa_)
+                        if (c.ClassType == ObjectType.Cable && c.Cable != null && !c.Cable.Visible)
                         {
-                            // A cable is flagged when _f39fb_ is empty or when no passing
-                            // connector links to it. Cables with _f39fa_ set are skipped.
-                            if (string.IsNullOrEmpty(c.Cable._f39fb_) || !not_lost.ContainsKey(c.ID))
+                            // A cable is flagged when DefaultText is empty or when no passing
+                            // connector links to it. Cables with Visible set are skipped.
+                            if (string.IsNullOrEmpty(c.Cable.DefaultText) || !not_lost.ContainsKey(c.ID))
                             {
-                                c.GraphProps._f352f_(warnings._f327f_._f326d_);
+                                c.GraphProps._f352f_(warnings.unassigned_cables.comp_state);
                             }
                         }
                     }
                 }
 
                 // Check for components that overlap with each other.
-                if (warnings._f3273_._f326a_)
+                if (warnings.superimposed_objects.enabled)
                 {
                     // Every pair is tested once, since k starts after j. This is quadratic in the
                     // number of components.
@@ -1082,8 +1082,8 @@ namespace GalriVia
                                     if (!c._f35ad_ || !c2._f35ad_ ||
                                       c._f399d_() != c2._f399d_())
                                     {
-                                        c.GraphProps._f352f_(warnings._f3273_._f326d_);
-                                        c2.GraphProps._f352f_(warnings._f3273_._f326d_);
+                                        c.GraphProps._f352f_(warnings.superimposed_objects.comp_state);
+                                        c2.GraphProps._f352f_(warnings.superimposed_objects.comp_state);
                                     }
                                 }
                             }
@@ -1092,7 +1092,7 @@ namespace GalriVia
                 }
 
                 // Check for lines with duplicate designations.
-                if (warnings._f3270_._f326a_)
+                if (warnings.duplicated_ids.enabled)
                 {
                     try
                     {
@@ -1153,7 +1153,7 @@ namespace GalriVia
                                             foundItem = true;
                                         }
                                         if (foundItem)
-                                            l.GraphProps._f352f_(warnings._f3270_._f326f_);
+                                            l.GraphProps._f352f_(warnings.duplicated_ids.line_state);
                                     }
                                 }
                             }
@@ -1165,14 +1165,14 @@ namespace GalriVia
                                 {
                                     if (relatedLines.Contains(l.ID))
                                     {
-                                        l.GraphProps._f352f_(warnings._f3270_._f326f_);
+                                        l.GraphProps._f352f_(warnings.duplicated_ids.line_state);
                                     }
                                 }
                                 foreach (var item in ids[im])
                                 {
                                     if (ref_circ.FindComponent(item.ID) != null)
                                     {
-                                        item.GraphProps._f352f_(warnings._f3270_._f326d_);
+                                        item.GraphProps._f352f_(warnings.duplicated_ids.comp_state);
                                     }
                                 }
                             }
@@ -1238,7 +1238,7 @@ namespace GalriVia
                                                     // The component the line starts from and the one it
                                                     // ends at are not tested for the line running
                                                     // through them.
-                                                    if (warnings._f3273_._f326a_ && c != c3 && con.connection.component != c3)
+                                                    if (warnings.superimposed_objects.enabled && c != c3 && con.connection.component != c3)
                                                     {
                                                         RectangleD c3box;
                                                         if (bbox_holder.ContainsKey(c3.ID))
@@ -1288,13 +1288,13 @@ namespace GalriVia
                                                                 }
                                                                 if (intersects)
                                                                 {
-                                                                    con.line.GraphProps._f352f_(warnings._f3273_._f326f_);
-                                                                    c3.GraphProps._f352f_(warnings._f3273_._f326d_);
+                                                                    con.line.GraphProps._f352f_(warnings.superimposed_objects.line_state);
+                                                                    c3.GraphProps._f352f_(warnings.superimposed_objects.comp_state);
                                                                 }
                                                             }
                                                         }
                                                     }
-                                                    if (warnings._f3275_._f326a_)
+                                                    if (warnings.lines_through_connectors.enabled)
                                                     {
                                                         foreach (var con2 in c3.GetAllConnectors(temp_l1))
                                                         {
@@ -1330,15 +1330,15 @@ namespace GalriVia
                                                                         }
                                                                         if (isinside)
                                                                         {
-                                                                            con.line.GraphProps._f352f_(warnings._f3275_._f326f_);
-                                                                            con2.GraphProps._f352f_(warnings._f3275_._f326e_);
+                                                                            con.line.GraphProps._f352f_(warnings.lines_through_connectors.line_state);
+                                                                            con2.GraphProps._f352f_(warnings.lines_through_connectors.con_state);
                                                                         }
                                                                     }
                                                                 }
                                                             }
                                                         }
                                                     }
-                                                    if (warnings._f3274_._f326a_)
+                                                    if (warnings.superimposed_lines.enabled)
                                                     {
                                                         foreach (var con2 in c3.GetAllConnectors(temp_l2))
                                                         {
@@ -1364,8 +1364,8 @@ namespace GalriVia
                                                                           Math.Abs(rorig.Y + rpt1.Y - (nw_org.Y + rpt11.Y)) < 1 &&
                                                                           _f3263_(rorig.X + rpt1.X, rorig.X + rpt2.X, nw_org.X + rpt11.X, nw_org.X + rpt21.X)))
                                                                         {
-                                                                            con.line.GraphProps._f352f_(warnings._f3274_._f326f_);
-                                                                            con2.line.GraphProps._f352f_(warnings._f3274_._f326f_);
+                                                                            con.line.GraphProps._f352f_(warnings.superimposed_lines.line_state);
+                                                                            con2.line.GraphProps._f352f_(warnings.superimposed_lines.line_state);
                                                                             break;
                                                                         }
                                                                     }
@@ -1386,7 +1386,7 @@ namespace GalriVia
                     }
                 }
                 // Build list of duplicate cross references if requested. 
-                if (warnings._f3271_._f326a_)
+                if (warnings.duplicated_cross_references.enabled)
                 {
                     var objs = (FTComponent[])null;
                     // Cross references are collected across the whole project when it owns this
@@ -1419,7 +1419,7 @@ namespace GalriVia
                         {
                             foreach (var comp_id in lst)
                                 if (comps_ha.ContainsKey(comp_id))
-                                    comps_ha[comp_id].GraphProps._f352f_(warnings._f3271_._f326d_);
+                                    comps_ha[comp_id].GraphProps._f352f_(warnings.duplicated_cross_references.comp_state);
                         }
                         else if (lst.Count == 1)
                         {
@@ -1431,7 +1431,7 @@ namespace GalriVia
 
                     }
                 }
-                if (warnings._f3272_._f326a_)
+                if (warnings.unresolved_links.enabled)
                 {
                     var link_ids = new HashSet<long>();
                     if (prj?._f4377_ != null && prj._f2e71_(ref_circ))

@@ -447,7 +447,7 @@ namespace GalriVia
             if (detail.designating_system == FTComponent.DesignatingSystem.Electric)
                 format = circuit_designation_format.electric;
             else if (detail.designating_system == FTComponent.DesignatingSystem.UserDefined)
-                format = circuit_designation_format._f34c8_;
+                format = circuit_designation_format.general;
             // Each flag chooses between the inherited prefix or suffix and the component's own
             // stored value; the chosen value is written back into detail, so this call changes the
             // record.
@@ -459,7 +459,7 @@ namespace GalriVia
             detail._f1293_ = new_suffix;
             string strip_designation = detail._f9f9_;
             string name = detail._f39c9_;
-            return FTComponent.DetailedDesignation.FillDesignationFormat(format, new_first, new_second, strip_designation, detail._f39c6_, detail._f39c7_, name,
+            return FTComponent.DetailedDesignation.FillDesignationFormat(format, new_first, new_second, strip_designation, detail._f39c6_, detail.PrefixText, name,
                                                     detail._f39ca_, new_suffix, null, termination, component_tag);
         }
 
@@ -1060,7 +1060,7 @@ namespace GalriVia
         {
             // Settings stored on the page are used unless it inherits; inherited values come from
             // its project tree node, with shared defaults when there is no project or node.
-            if (!this.DrawingLayers._f2e4c_) return this.DrawingLayers;
+            if (!this.DrawingLayers.useLayerColors) return this.DrawingLayers;
             if (prj == null || prj._f4377_ == null) return SharedResources._f2584_;
             FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f2584_;
@@ -1093,7 +1093,7 @@ namespace GalriVia
             else if (system == FTComponent.DesignatingSystem.Electric)
                 return page_designation_format.electric;
             else
-                return page_designation_format._f34c8_;
+                return page_designation_format.general;
         }
 
         public FTTreeNode GetInheritedFormatPage(FTProject prj)

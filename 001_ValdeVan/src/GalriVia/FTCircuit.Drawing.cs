@@ -27,7 +27,7 @@ namespace GalriVia
                 if (SharedResources._f3369_(SharedResources._f3363_.Diagnosis))
                 {
                     // Lookup from connector ID to connector across every component of this
-                    // circuit, used to resolve the IDs held in _f3a2d_.
+                    // circuit, used to resolve the IDs held in ConnectorIDs.
                     Dictionary<long, GalriVia.FTConnector> all_connectors = new Dictionary<long, GalriVia.FTConnector>();
                     // Add throws on a duplicate connector ID; the empty catch then stops filling
                     // the map, so connectors after the duplicate are not found and their
@@ -53,7 +53,7 @@ namespace GalriVia
                         {
                             // Components without _e16f_ or without its ID array take no part in
                             // the interruption marking.
-                            if (component._e16f_ == null || component._e16f_._f3a2d_ == null) continue;
+                            if (component._e16f_ == null || component._e16f_.ConnectorIDs == null) continue;
                             // When is_move_packed is set, the layer comes from the object returned by
                             // _f399e_ rather than from the component itself; the same rule is used
                             // for visibility checks everywhere in this file.
@@ -63,14 +63,14 @@ namespace GalriVia
                             // as visible, so only an existing, hidden layer suppresses the
                             // component.
                             if (layer < 0 || layer > 255 || this.DrawingLayers.Layers[layer] != null && !this.DrawingLayers.Layers[layer].visible) continue;
-                            // Only the first ID of _f3a2d_ is looked at; an empty array throws
+                            // Only the first ID of ConnectorIDs is looked at; an empty array throws
                             // here and the per-component catch skips that component.
-                            FTConnector t1 = all_connectors.ContainsKey(component._e16f_._f3a2d_[0]) ? all_connectors[component._e16f_._f3a2d_[0]] : null;
+                            FTConnector t1 = all_connectors.ContainsKey(component._e16f_.ConnectorIDs[0]) ? all_connectors[component._e16f_.ConnectorIDs[0]] : null;
                             // Connectors that belong to a component of type _e164_ are not marked,
                             // so those lines are never interrupted by this step.
                             if (t1 != null && t1.component != null && t1.component.ClassType != FTObject.ObjectType._e164_)
                             {
-                                if (component._e16f_._f3a36_ && t1 != null)
+                                if (component._e16f_.Recording && t1 != null)
                                 {
                                     if (t1.line != null)
                                     {
@@ -276,7 +276,7 @@ namespace GalriVia
                             {
                                 // Each pass draws only the components whose z location matches, so
                                 // every component is drawn once.
-                                if (wp.GraphProps._f362f_ != z_location) continue;
+                                if (wp.GraphProps.zLocation != z_location) continue;
                                 int layer = wp.is_move_packed ? wp._f399e_().GraphProps.layer : wp.GraphProps.layer;
                                 // Unlike the visibility check, components with a layer number
                                 // outside 0..255 are skipped before any indexing into Layers.
@@ -333,7 +333,7 @@ namespace GalriVia
                                         LineStyle layer_style = LineStyle.STY_NO_VALUE;
                                         if (this.DrawingLayers.Layers[layer] != null)
                                         {
-                                            layer_thickness = this.DrawingLayers.Layers[layer]._fef7_;
+                                            layer_thickness = this.DrawingLayers.Layers[layer].lineWidth;
                                             layer_color = this.DrawingLayers.Layers[layer].color;
                                             layer_style = this.DrawingLayers.Layers[layer]._f986_;
                                         }
@@ -474,7 +474,7 @@ namespace GalriVia
                                                                         foreach (FTComponent kvp in ((GalriVia.FTCircuit)circuit).Components)
                                                                         {
                                                                             if (kvp.GraphProps.text_box != null && kvp.GraphProps.text_box._f3690_ && kvp.GraphProps.text_box.TerminalAssignmentDiagram != null 
-                                                                                && rhs._e165_._f1080_ == kvp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_
+                                                                                && rhs._e165_._f1080_ == kvp.GraphProps.text_box.TerminalAssignmentDiagram.text
                                                                                 && SharedResources.PDFObjectRefPages.ContainsKey(kvp.ID)) //might be a terminal 
                                                                             {
                                                                                 wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[kvp.ID];
@@ -487,17 +487,17 @@ namespace GalriVia
                                                                     }
                                                                 }
                                                                 // Cable: the link goes to a cable map whose index
-                                                                // matches the cable's _f39fb_.
+                                                                // matches the cable's DefaultText.
                                                                 if (rhs.ClassType == FTObject.ObjectType.Cable && rhs.Cable != null)
                                                                 {
                                                                     //iterate all circuits
                                                                     foreach(object circuit in prj._f4377_)
                                                                     {
-                                                                        //search for a CAD with the same CableMap._f2e69_ index
+                                                                        //search for a CAD with the same CableMap.text index
                                                                         foreach (FTComponent kvp in ((GalriVia.FTCircuit)circuit).Components)
                                                                         {
                                                                             if (kvp.GraphProps.text_box != null && kvp.GraphProps.text_box._f3693_ && kvp.GraphProps.text_box.CableMap != null 
-                                                                                && rhs.Cable._f39fb_ == kvp.GraphProps.text_box.CableMap._f2e69_
+                                                                                && rhs.Cable.DefaultText == kvp.GraphProps.text_box.CableMap.text
                                                                                 && SharedResources.PDFObjectRefPages.ContainsKey(kvp.ID)) //might be a cable map
                                                                             {
                                                                                 wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[kvp.ID];
@@ -746,7 +746,7 @@ namespace GalriVia
                                                             // setting only when set: thickness from 0 up, a
                                                             // non-transparent colour, and a style other than
                                                             // STY_NO_VALUE.
-                                                            if (drawing_layer._fef7_ >= 0) line_width = drawing_layer._fef7_;
+                                                            if (drawing_layer.lineWidth >= 0) line_width = drawing_layer.lineWidth;
                                                             if (!FTCompare.AreColorsSame(drawing_layer.color, Color.Transparent)) line_color = drawing_layer.color;
                                                             if (drawing_layer._f986_ != LineStyle.STY_NO_VALUE) line_style = drawing_layer._f986_;
                                                         }

@@ -113,25 +113,14 @@ namespace GalriVia
 
         public partial class CircuitModuleItem
         {
-            /// <summary>The module the print entry refers to (004 builds entries with (circ, _fc96_, _f2dd2_)).</summary>
+            /// <summary>The module the print entry refers to (004 builds entries with (circ, _fc96_, ModuleDesignation)).</summary>
             public long _fc96_ { get { return ModuleID; } set { ModuleID = value; } }
-            public string _f2dd2_ { get { return ModuleDesignation; } set { ModuleDesignation = value; } }
         }
 
         // Page setup (XMLInOut.10 reads, XMLInOut.16 writes these with exactly the initializers of
         // FTCircuit.ComponentList.cs, in declaration order).
         public partial class PageSetup
         {
-            public string _f2e3d_ { get { return paperName; } set { paperName = value; } }
-            public bool _f2e3e_ { get { return portrait; } set { portrait = value; } }
-            public double _f2e3f_ { get { return width; } set { width = value; } }
-            public double _f2e40_ { get { return height; } set { height = value; } }
-            public double _f2e41_ { get { return marginLeft; } set { marginLeft = value; } }
-            public double _f2e42_ { get { return marginTop; } set { marginTop = value; } }
-            public double _f2e43_ { get { return marginRight; } set { marginRight = value; } }
-            public double _f2e44_ { get { return marginBottom; } set { marginBottom = value; } }
-            public double _f2e45_ { get { return headerOffset; } set { headerOffset = value; } }
-            public PageStamp[] _f2e47_ { get { return stamps; } set { stamps = value; } }
 
             public partial class PageStamp
             {
@@ -168,16 +157,9 @@ namespace GalriVia
 
                 public partial class DiagramParameter
                 {
-                    public string _f52d_ { get { return key; } set { key = value; } }
-                    /// <summary>The parameter's name (the state diagram lists an entry as "display name (name)").</summary>
-                    public string _f296c_ { get { return name; } set { name = value; } }
-                    public bool _f2e72_ { get { return autoScale; } set { autoScale = value; } }
-                    public double _f2e73_ { get { return minValue; } set { minValue = value; } }
-                    public double _f2e74_ { get { return maxValue; } set { maxValue = value; } }
                 }
             }
 
-            [XmlIgnore] public double _f2e88_ { get { return step; } set { step = value; } }
             // Diagram options the drawing file carries (XMLInOut.26 reads, XMLInOut_Export writes;
             // attribute names in brackets) that this class had no field for.
             /// <summary>Shown time range ("range").</summary>
@@ -196,10 +178,6 @@ namespace GalriVia
             [XmlIgnore] public bool _f2e8c_ = true;
 
             [XmlIgnore] public Color _f2e82_ { get { return fillColor; } set { fillColor = value; } }
-            [XmlIgnore] public string _f2e86_ { get { return simInfo; } set { simInfo = value; } }
-            /// <summary>The view zoom; 0 lets the next paint fit the diagram again (as Clone does).</summary>
-            [XmlIgnore] public double _f2e8f_ { get { return zoom; } set { zoom = value; } }
-            [XmlIgnore] public long _f2e90_ { get { return keyID; } set { keyID = value; } }
         }
 
         // The tables' text is never drawn flipped: no setting of these tables holds a flip, and

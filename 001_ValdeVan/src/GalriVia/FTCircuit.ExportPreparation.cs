@@ -269,7 +269,7 @@ namespace GalriVia
                         {
                             comp.RemoveConnector(c);
                             // The IDs of removed connectors are recorded on the collection.
-                            comps._f2dab_.Add(c.ID);
+                            comps.RemovedIDs.Add(c.ID);
                         }
                     }
                 }
@@ -364,9 +364,9 @@ namespace GalriVia
                 foreach (FTComponent comp in comps)
                 {
                     Dictionary<string, bool> planning_attributes = new Dictionary<string, bool>();
-                    if (comp.DKI != null && comp.DKI._f3a03_ != null)
+                    if (comp.DKI != null && comp.DKI.Attributes != null)
                     {
-                        foreach (FTComponent.ComponentAttribute p in comp.DKI._f3a03_)
+                        foreach (FTComponent.ComponentAttribute p in comp.DKI.Attributes)
                         {
                             // Add throws on a repeated id, and the outer catch then ends the pass
                             // for all remaining components.
@@ -447,7 +447,7 @@ namespace GalriVia
                                             // Only references to a trace that is both invisible
                                             // and without the second graphics flag can be cleared
                                             // here.
-                                            if (c._f3a9a_ != null && !c._f3a9a_.GraphProps.visible && !c._f3a9a_.GraphProps._f3617_)
+                                            if (c._f3a9a_ != null && !c._f3a9a_.GraphProps.visible && !c._f3a9a_.GraphProps.flag1)
                                             {
                                                 FTComponent trace = c._f3a9a_;
                                                 // dx and dy hold the trace origin relative to the

@@ -58,7 +58,7 @@ namespace GalriVia
                                     if (clonedcomponent != null && clonedcomponent._f127b_)
                                     {
                                         // The clone's ID is recorded so its row can be marked
-                                        // later as coming from a clone (_f2e52_).
+                                        // later as coming from a clone (selected).
                                         objects.Add(clonedcomponent.Clone(false, false, true));
                                         objectclones.Add(clonedcomponent.ID);
                                     }
@@ -87,7 +87,7 @@ namespace GalriVia
             // The fixed columns are added first so they always take the lowest indices. After them
             // come the component DKI ids, the component user attribute names, the line DKI ids and
             // then the line user attribute names, in that order.
-            _f32c6_(new ExportCell() { text = FTConst.ObjectID, _f2d_ = FTConst.ObjectID, _f2e53_ = true }, header, eplan_user_polderCollection);
+            _f32c6_(new ExportCell() { text = FTConst.ObjectID, _f2d_ = FTConst.ObjectID, isHeader = true }, header, eplan_user_polderCollection);
             _f32c6_(MakeExportCell(FTConst.DKIDescription, false), header, eplan_user_polderCollection);
             _f32c6_(MakeExportCell(FTConst.DKISupplier, false), header, eplan_user_polderCollection);
             _f32c6_(MakeExportCell(FTConst.DKIPartNumber, false), header, eplan_user_polderCollection);
@@ -139,7 +139,7 @@ namespace GalriVia
                                                 ExportCell header_item = new ExportCell();
                                                 string name = item.name;
                                                 header_item._f2d_ = item.id;
-                                                header_item._f2e53_ = true;
+                                                header_item.isHeader = true;
                                                 _f32c6_(header_item, header, eplan_user_polderCollection);
                                             }
                                         }
@@ -220,7 +220,7 @@ namespace GalriVia
                             {
                                 if (!string.IsNullOrEmpty(attr.value) && !ExportTableData._f2e56_(eplan_user_polderCollection, attr.id))
                                 {
-                                    _f32c6_(new ExportCell() { _f2d_ = attr.id, _f2e53_ = true }, header, eplan_user_polderCollection);
+                                    _f32c6_(new ExportCell() { _f2d_ = attr.id, isHeader = true }, header, eplan_user_polderCollection);
                                 }
                             }
                         }
@@ -263,8 +263,8 @@ namespace GalriVia
                     }
                 }
             }
-            t._f2e55_ = new ExportCell[header.Count];
-            header.CopyTo(t._f2e55_);
+            t.cells = new ExportCell[header.Count];
+            header.CopyTo(t.cells);
             header = null;
             // The row array is sized exactly to the components plus the lines. After a cancel, the
             // slots not yet filled stay null.
@@ -273,7 +273,7 @@ namespace GalriVia
             Dictionary<string, int> columnIndex = new Dictionary<string, int>();
             // Both the display text and the id of each column map to its index. If two columns
             // share a key, the later column wins the lookup.
-            for (int n = 0; n < t._f2e55_.Length; n++) { if (!string.IsNullOrEmpty(t._f2e55_[n].text)) columnIndex[t._f2e55_[n].text] = n; if (!string.IsNullOrEmpty(t._f2e55_[n]._f2d_)) columnIndex[t._f2e55_[n]._f2d_] = n; }
+            for (int n = 0; n < t.cells.Length; n++) { if (!string.IsNullOrEmpty(t.cells[n].text)) columnIndex[t.cells[n].text] = n; if (!string.IsNullOrEmpty(t.cells[n]._f2d_)) columnIndex[t.cells[n]._f2d_] = n; }
             // Circuits are loaded only when none were passed in. They feed the text lookup further
             // down.
             if (_f240d_ == null && prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
@@ -284,9 +284,9 @@ namespace GalriVia
             {
                 if (background_worker != null && background_worker.CancellationPending) return t;
                 ObjectRow row = new ObjectRow();
-                row.columns = new string[t._f2e55_.Length];
-                row._f2e51_ = comp;
-                row._f2e52_ = objectclones.Contains(comp.ID);
+                row.columns = new string[t.cells.Length];
+                row.obj = comp;
+                row.selected = objectclones.Contains(comp.ID);
                 // The designation cell is prefixed "+" while derived and DKI cells are prefixed
                 // "-". User attribute cells take "-" when _f3971_ is set and "+" otherwise.
                 if (columnIndex.ContainsKey(FTConst.ObjectID)) row.columns[columnIndex[FTConst.ObjectID]] = "+" + comp.designation;
@@ -295,9 +295,9 @@ namespace GalriVia
                 // that id.
                 if (_f2da7_)
                 {
-                    for (int n = 0; n < t._f2e55_.Length; n++)
+                    for (int n = 0; n < t.cells.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst.ObjectID)
+                        if (t.cells[n]._f2d_ == FTConst.ObjectID)
                         {
                             if (row.columns[n] != "+" + comp.designation)
                             {
@@ -318,9 +318,9 @@ namespace GalriVia
                 }
                 if (_f2da7_)
                 {
-                    for (int n = 0; n < t._f2e55_.Length; n++)
+                    for (int n = 0; n < t.cells.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst.TitleLocation)
+                        if (t.cells[n]._f2d_ == FTConst.TitleLocation)
                         {
                             string silvertext = _f3241_(prj, ref_circ, comp, false, _f240d_);
                             if (silvertext == "<?>") silvertext = "";
@@ -338,9 +338,9 @@ namespace GalriVia
                 if (columnIndex.ContainsKey(FTConst.TabConnectionLabels)) row.columns[columnIndex[FTConst.TabConnectionLabels]] = "-" + JoinConnectorDesignations(comp);
                 if (_f2da7_)
                 {
-                    for (int n = 0; n < t._f2e55_.Length; n++)
+                    for (int n = 0; n < t.cells.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst.TabConnectionLabels)
+                        if (t.cells[n]._f2d_ == FTConst.TabConnectionLabels)
                         {
                             if (row.columns[n] != "-" + JoinConnectorDesignations(comp))
                             {
@@ -362,9 +362,9 @@ namespace GalriVia
                     }
                     if (_f2da7_)
                     {
-                        for (int n = 0; n < t._f2e55_.Length; n++)
+                        for (int n = 0; n < t.cells.Length; n++)
                         {
-                            if (t._f2e55_[n]._f2d_ == item.id)
+                            if (t.cells[n]._f2d_ == item.id)
                             {
                                 if (row.columns[n] != "-" + attrvalue)
                                 {
@@ -389,11 +389,11 @@ namespace GalriVia
                             }
                             if (_f2da7_)
                             {
-                                for (int n = 0; n < t._f2e55_.Length; n++)
+                                for (int n = 0; n < t.cells.Length; n++)
                                 {
                                     // A name starting with "~" also matches a column by id, not
                                     // just by display text.
-                                    if (t._f2e55_[n].text == colname || (colname.StartsWith("~") && t._f2e55_[n]._f2d_ != null && t._f2e55_[n]._f2d_ == colname))
+                                    if (t.cells[n].text == colname || (colname.StartsWith("~") && t.cells[n]._f2d_ != null && t.cells[n]._f2d_ == colname))
                                     {
                                         if (row.columns[n] != (item._f3971_ ? "-" : "+") + item.value)
                                         {
@@ -413,8 +413,8 @@ namespace GalriVia
             {
                 if (background_worker != null && background_worker.CancellationPending) return t;
                 ObjectRow row = new ObjectRow();
-                row.columns = new string[t._f2e55_.Length];
-                row._f2e51_ = line;
+                row.columns = new string[t.cells.Length];
+                row.obj = line;
                 if (columnIndex.ContainsKey(FTConst.ObjectID)) row.columns[columnIndex[FTConst.ObjectID]] = "+" + line.designation;
                 if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineSourceComponent)) row.columns[columnIndex[FTConst.ColumnHeaderLineSourceComponent]] = "-" + line._f34d3_;
                 if (columnIndex.ContainsKey(FTConst.ColumnHeaderLineSourceConnector)) row.columns[columnIndex[FTConst.ColumnHeaderLineSourceConnector]] = "-" + line._f34d4_;
@@ -430,33 +430,33 @@ namespace GalriVia
                 // first one.
                 if (_f2da7_)
                 {
-                    for (int n = 0; n < t._f2e55_.Length; n++)
+                    for (int n = 0; n < t.cells.Length; n++)
                     {
-                        if (t._f2e55_[n]._f2d_ == FTConst.ObjectID)
+                        if (t.cells[n]._f2d_ == FTConst.ObjectID)
                         {
                             row.columns[n] = "+" + line.designation;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineSourceComponent)
+                        else if (t.cells[n]._f2d_ == FTConst.ColumnHeaderLineSourceComponent)
                         {
                             row.columns[n] = "-" + line._f34d3_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineSourceConnector)
+                        else if (t.cells[n]._f2d_ == FTConst.ColumnHeaderLineSourceConnector)
                         {
                             row.columns[n] = "-" + line._f34d4_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineTargetComponent)
+                        else if (t.cells[n]._f2d_ == FTConst.ColumnHeaderLineTargetComponent)
                         {
                             row.columns[n] = "-" + line._f34d5_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.ColumnHeaderLineTargetConnector)
+                        else if (t.cells[n]._f2d_ == FTConst.ColumnHeaderLineTargetConnector)
                         {
                             row.columns[n] = "-" + line._f34d6_;
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.TargetIDFrom)
+                        else if (t.cells[n]._f2d_ == FTConst.TargetIDFrom)
                         {
                             row.columns[n] = "-" + line._f34d3_ + (string.IsNullOrEmpty(line._f34d4_) ? "" : ":" + line._f34d4_);
                         }
-                        else if (t._f2e55_[n]._f2d_ == FTConst.TargetIDTo)
+                        else if (t.cells[n]._f2d_ == FTConst.TargetIDTo)
                         {
                             row.columns[n] = "-" + line._f34d5_ + (string.IsNullOrEmpty(line._f34d6_) ? "" : ":" + line._f34d6_);
                         }
@@ -472,9 +472,9 @@ namespace GalriVia
                         }
                         if (_f2da7_)
                         {
-                            for (int n = 0; n < t._f2e55_.Length; n++)
+                            for (int n = 0; n < t.cells.Length; n++)
                             {
-                                if (t._f2e55_[n]._f2d_ == item.id)
+                                if (t.cells[n]._f2d_ == item.id)
                                 {
                                     if (row.columns[n] != "-" + item.value)
                                     {
@@ -495,10 +495,10 @@ namespace GalriVia
                             if (columnIndex.ContainsKey(item.name)) row.columns[columnIndex[item.name]] = (item._f3971_ ? "-" : "+") + item.value;
                             if (_f2da7_)
                             {
-                                for (int n = 0; n < t._f2e55_.Length; n++)
+                                for (int n = 0; n < t.cells.Length; n++)
                                 {
                                     string colName = item.name;
-                                    if (t._f2e55_[n].text == colName || (colName.StartsWith("~") && t._f2e55_[n]._f2d_ != null && t._f2e55_[n]._f2d_ == colName))
+                                    if (t.cells[n].text == colName || (colName.StartsWith("~") && t.cells[n]._f2d_ != null && t.cells[n]._f2d_ == colName))
                                     {
                                         if (row.columns[n] != (item._f3971_ ? "-" : "+") + item.value)
                                         {
@@ -519,7 +519,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Makes a column whose display text and id are the same string. _f14_ sets _f2e53_.
+        /// Makes a column whose display text and id are the same string. _f14_ sets isHeader.
         /// </summary>
         private static ExportCell MakeExportCell(string _f303c_, bool _f14_)
         {
@@ -527,7 +527,7 @@ namespace GalriVia
             {
                 text = _f303c_,
                 _f2d_ = _f303c_,
-                _f2e53_ = _f14_
+                isHeader = _f14_
             };
         }
 
@@ -580,9 +580,9 @@ namespace GalriVia
                                     // from its graphics list before it is moved, so it never
                                     // belongs to two parents.
                                     f2.GroupParent.group_members.Remove(f2);
-                                    if (f2.GroupParent.GraphProps._f3601_ != null) f2.GroupParent.GraphProps._f3601_.Remove(f2.GraphProps);
+                                    if (f2.GroupParent.GraphProps.parameterList != null) f2.GroupParent.GraphProps.parameterList.Remove(f2.GraphProps);
                                 }
-                                f2.GraphProps._f3602_ = f1.GraphProps;
+                                f2.GraphProps.parent = f1.GraphProps;
                                 f2.GroupParent = f1;
                                 restart = true;
                                 break;

@@ -40,9 +40,9 @@ namespace GalriVia
             {
                 foreach (var item in this.FindCircuitAutoAttributeDisplay(prj))
                 {
-                    // Only the first designation display that is not custom (_f2dd4_ false) is
+                    // Only the first designation display that is not custom (IsUserAttribute false) is
                     // used. Later matches are ignored.
-                    if (item._f2e_ == FTConst.ObjectID && !item._f2dd4_)
+                    if (item._f2e_ == FTConst.ObjectID && !item.IsUserAttribute)
                     {
                         style = item._f2dd3_;
                         return (item.pos == DesignationPos.Default);
@@ -63,7 +63,7 @@ namespace GalriVia
             {
                 foreach (var item in this.FindCircuitAutoAttributeDisplay(prj))
                 {
-                    if (item._f2e_ == FTConst.ObjectID && !item._f2dd4_)
+                    if (item._f2e_ == FTConst.ObjectID && !item.IsUserAttribute)
                     {
                         return item._f2dd3_;
                     }
@@ -186,7 +186,7 @@ namespace GalriVia
                                             }
                                             else
                                             {
-                                                dki_attrib = disp._f2dd4_ ? target._f34ec_(disp._f2e_) : target.DKI?._f3a08_(disp._f2e_);
+                                                dki_attrib = disp.IsUserAttribute ? target._f34ec_(disp._f2e_) : target.DKI?._f3a08_(disp._f2e_);
                                             }
                                             if (dki_attrib != null)
                                             {
@@ -327,7 +327,7 @@ namespace GalriVia
                                         }
                                     }
 
-                                    this.ShowAttributeLabel(comp, disp2._f2e_, disp2._f2dd4_, disp2.show, false, remove_existing_text, keep_existing_text_pos, true, style2, disp2.pos, target);
+                                    this.ShowAttributeLabel(comp, disp2._f2e_, disp2.IsUserAttribute, disp2.show, false, remove_existing_text, keep_existing_text_pos, true, style2, disp2.pos, target);
                                 }
 
                                 // When RenumberLines is set, lines on this component's connectors are
@@ -389,7 +389,7 @@ namespace GalriVia
                             // either way.
                             if ((disp.show | remove_existing_text))
                             {
-                                var dki_attrib = disp._f2dd4_ ? line._f34ec_(disp._f2e_) : line.DKI?._f3a08_(disp._f2e_);
+                                var dki_attrib = disp.IsUserAttribute ? line._f34ec_(disp._f2e_) : line.DKI?._f3a08_(disp._f2e_);
                                 if (dki_attrib != null)
                                 {
                                     if (dki_attrib._f3970_ != null)
@@ -461,7 +461,7 @@ namespace GalriVia
                             // def_style holds the resolved frame style only for a designation
                             // display without an attribute. In every other case it is the
                             // display's own style, which may be Default.
-                            this.ShowAttributeLabel(line, disp._f2e_, disp._f2dd4_, disp.show, true, remove_existing_text, keep_existing_text_pos, suppress_questionmark, def_style);
+                            this.ShowAttributeLabel(line, disp._f2e_, disp.IsUserAttribute, disp.show, true, remove_existing_text, keep_existing_text_pos, suppress_questionmark, def_style);
                         }
                     }
                 }

@@ -38,7 +38,7 @@ namespace GalriVia
                     double band = Math.Abs(comp.GraphProps._f248_);
 
                     ToCircExportParams config = new ValdeVan.FluidTools.Table.Base.ToCircExportParams();
-                    int rows_pp = comp.GraphProps.text_box._f3688_._f2e65_._f5f1e_.NumberOfRows;
+                    int rows_pp = comp.GraphProps.text_box._f3688_.definition._f5f1e_.NumberOfRows;
                     if (rows_pp > 0)
                     {
                         try
@@ -58,13 +58,13 @@ namespace GalriVia
                             }
                             // Stores the number of extra pages, that is the page count minus one.
                             // No row limit means a single page.
-                            comp.GraphProps.text_box._f3688_._f5_ = start_rows.Length - 1;
+                            comp.GraphProps.text_box._f3688_.index = start_rows.Length - 1;
                         }
                         catch { }
                     }
                     else
                     {
-                        comp.GraphProps.text_box._f3688_._f5_ = 0;
+                        comp.GraphProps.text_box._f3688_.index = 0;
                     }
 
                     // Without a target list, only the page count is updated; no circuit is
@@ -153,11 +153,11 @@ namespace GalriVia
                 {
                     double px = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2.0;
 
-                    for (int i = 1; i < divider._f3478_.Length; i++)
+                    for (int i = 1; i < divider.hScale.Length; i++)
                     {
-                        if (px >= divider._f3478_[i - 1] && px <= divider._f3478_[i])
+                        if (px >= divider.hScale[i - 1] && px <= divider.hScale[i])
                         {
-                            return divider._f3479_[i - 1];
+                            return divider.hDesc[i - 1];
                         }
                     }
                 }
@@ -216,14 +216,14 @@ namespace GalriVia
                             string cla = "";
                             List<String> links = new List<string>();
                             FTComponent cc = null;
-                            if (comp.GraphProps.text_box.CableMap._f2e6a_ > 0)
+                            if (comp.GraphProps.text_box.CableMap.componentID > 0)
                             {
-                                object comp_ = objectTable[comp.GraphProps.text_box.CableMap._f2e6a_];
+                                object comp_ = objectTable[comp.GraphProps.text_box.CableMap.componentID];
                                 if (comp_ != null && comp_ is FTComponent)
                                 {
                                     cc = (FTComponent)comp_;
-                                    cm._f2e69_ = cc.designation; 
-                                    cn = cc._e16b_._f24d7_;
+                                    cm.text = cc.designation; 
+                                    cn = cc._e16b_.Count;
                                     ct = cc.GetAttributeValueOrDefault(FTConst.DKICableType); 
                                     co = cc.DKI.GetDescription(translations);
                                     cl = cc.GetAttributeValueOrDefault(FTConst.DKICableLength); 
@@ -690,7 +690,7 @@ namespace GalriVia
                                                 {
                                                     if (line.Contains("content=\"cable-ident\""))
                                                     {
-                                                        line = line.Replace(var_name, cm._f2e69_);
+                                                        line = line.Replace(var_name, cm.text);
                                                     }
                                                     if (line.Contains("content=\"cable-type\""))
                                                     {
@@ -714,7 +714,7 @@ namespace GalriVia
                                                         // Colors the wire-number cell with the shared
                                                         // highlight color when the declared wire count is
                                                         // less than the number of wires found.
-                                                        if (cc != null && cc._e16b_._f24d7_ < links.Count)
+                                                        if (cc != null && cc._e16b_.Count < links.Count)
                                                         {
                                                             line = line.Replace(@"<text ", String.Format(@"<text fill-color=""#{0:X8}"" ", iColor));
                                                         }

@@ -318,7 +318,7 @@ namespace GalriVia
                     c.GraphProps._f3604_ = c.GraphProps.extent;
                     c.GraphProps._f3611_ = c.GraphProps._f247_;
                     c.GraphProps._f3612_ = c.GraphProps._f248_;
-                    c.GraphProps._f3616_ = c.GraphProps.rotation;
+                    c.GraphProps.rotation_before_move = c.GraphProps.rotation;
 
                     c.GraphProps.layer = comp.GraphProps.layer;
                 }
@@ -439,7 +439,7 @@ namespace GalriVia
                                         _l_s_f_sw_t_comp.GraphProps.extent.Height = 10.0;
 
                                         _l_s_f_sw_t_comp.GraphProps.layer = ref_circ.DrawingLayers._f2e4b_ is false
-                                            ? ref_circ.DrawingLayers._f2e4a_ : comp.GraphProps.layer;
+                                            ? ref_circ.DrawingLayers.currentLayer : comp.GraphProps.layer;
 
                                         string[] text_lines = new string[] { comp.designation + "SwitchingElementsTable" };
                                         _l_s_f_sw_t_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
@@ -502,12 +502,12 @@ namespace GalriVia
                                 FTConnector _l_s_f_conn = ((FTConnector)para);
                                 FTComponent _l_s_f_para_comp = _l_s_f_conn.component;
 
-                                if (_l_s_f_para_comp._f3a45_ is not null && _l_s_f_para_comp._f3a45_._f39e8_ is not null)
+                                if (_l_s_f_para_comp._f3a45_ is not null && _l_s_f_para_comp._f3a45_.Entries is not null)
                                 {
 
                                     int entry_count = 0;
 
-                                    foreach (FTComponent.SwitchingTableInfo.SwitchingTableEntry entry in _l_s_f_para_comp._f3a45_._f39e8_)
+                                    foreach (FTComponent.SwitchingTableInfo.SwitchingTableEntry entry in _l_s_f_para_comp._f3a45_.Entries)
                                     {
 
                                         // Numeric pins are padded to eight digits so the string

@@ -141,10 +141,10 @@ namespace GalriVia
                         {
                             // A drawing with no text list adds nothing and is also left out of
                             // circs.
-                            if (parts_list_component_profile._f2ed7_._f2e55_ != null)
+                            if (parts_list_component_profile._f2ed7_.cells != null)
                             {
                                 circs.Add(parts_list_component_profile);
-                                foreach (FTCircuit.ExportCell text in parts_list_component_profile._f2ed7_._f2e55_)
+                                foreach (FTCircuit.ExportCell text in parts_list_component_profile._f2ed7_.cells)
                                 {
                                     // An entry is kept when every attribute is listed, or when
                                     // either its text or its key (_f2d_) matches a selected
@@ -173,10 +173,10 @@ namespace GalriVia
                         }
                     }
                 }
-                else if (ref_circ._f2ed7_._f2e55_ != null)
+                else if (ref_circ._f2ed7_.cells != null)
                 {
                     circs.Add(ref_circ);
-                    foreach (FTCircuit.ExportCell text in ref_circ._f2ed7_._f2e55_)
+                    foreach (FTCircuit.ExportCell text in ref_circ._f2ed7_.cells)
                     {
                         if (this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                         {

@@ -26,8 +26,6 @@ namespace GalriVia
             [XmlIgnore]
             public int _f2e63_;
 
-            public int _f2e60_ { get { return number; } set { number = value; } }
-            public ValdeVan.FluidTools.Table.Base.Table2D _f2e61_ { get { return table; } set { table = value; } }
             public int _f1227_ { get { return rows; } set { rows = value; } }
             /// <summary>Text anchored right (_f245_) and at the bottom (_f246_), as for the other tables.</summary>
             public bool _f245_;
@@ -36,9 +34,6 @@ namespace GalriVia
 
         public partial class FlexListSettings
         {
-            public ValdeVan.FluidTools.FlexList.Base.FlexListDefinition _f2e65_ { get { return definition; } set { definition = value; } }
-            public int _f5_ { get { return index; } set { index = value; } }
-            public ListScope _f2e64_ { get { return scope; } set { scope = value; } }
 
             public ValdeVan.FluidTools.FlexList.Base.FlexListResult _f2e66_(FTCircuit ref_circ, FTProject prj, Dictionary<string, List<XMLInOut.DkiDbStruct>> dkiDb, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory)
             {
@@ -61,8 +56,6 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public string _f1288_ { get { return text; } set { text = value; } }
-            public long _f2e68_ { get { return componentID; } set { componentID = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -80,8 +73,6 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public string _f2e69_ { get { return text; } set { text = value; } }
-            public long _f2e6a_ { get { return componentID; } set { componentID = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -99,7 +90,6 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public ListScope _f2ea2_ { get { return scope; } set { scope = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -117,7 +107,6 @@ namespace GalriVia
             public double _f2638_;
             public double _f2639_;
 
-            public ListScope _f2ea3_ { get { return scope; } set { scope = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -151,7 +140,6 @@ namespace GalriVia
             public bool group_components;
             public bool visible = true;
             public bool descending;
-            public bool _f2ead_ { get { return natural_sort; } set { natural_sort = value; } }
             public double alignment;
             public double galignment;
             public string[] title_lines;
@@ -161,13 +149,6 @@ namespace GalriVia
             public List<string> _f2e6e_ { get { return symbol_list; } set { symbol_list = value; } }
             public int _f2e70_() { return SymbolCount(); }
             public bool _f2e71_(FTCircuit circ, FTProject prj) { return IsSymbolProfileSelected(circ, prj); }
-            public _f2ea5_ _f2ea6_ { get { return connected_drawings; } set { connected_drawings = value; } }
-            public List<string> _f2ea7_ { get { return attrib_list; } set { attrib_list = value; } }
-            public int[] _f2ea8_ { get { return column_sizes; } set { column_sizes = value; } }
-            public string _f2ea9_ { get { return sort_column; } set { sort_column = value; } }
-            public bool _f2eaa_ { get { return descending; } set { descending = value; } }
-            public bool _f2eac_ { get { return group_components; } set { group_components = value; } }
-            public bool _f2eaf_ { get { return visible; } set { visible = value; } }
             public double _f241_ { get { return font_size; } set { font_size = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public Color _f243_ { get { return font_color; } set { font_color = value; } }
@@ -207,7 +188,6 @@ namespace GalriVia
         {
             public string _f2e_ { get { return AttributeName; } set { AttributeName = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return FrameStyle; } set { FrameStyle = value; } }
-            public bool _f2dd4_ { get { return IsUserAttribute; } set { IsUserAttribute = value; } }
             public static List<AutoAttributeDisplay> _f2dd5_() { return CreateDefaultList(); }
             public bool _f2dd6_(AutoAttributeDisplay obj) { return EqualsSettings(obj); }
         }
@@ -215,26 +195,19 @@ namespace GalriVia
         public partial class DrawingLayer
         {
             public LineStyle _f986_ { get { return lineStyle; } set { lineStyle = value; } }
-            public double _fef7_ { get { return lineWidth; } set { lineWidth = value; } }
         }
 
         public partial class DrawingLayerSet
         {
-            public int _f2e4a_ { get { return currentLayer; } set { currentLayer = value; } }
             public bool _f2e4b_ { get { return showLayers; } set { showLayers = value; } }
-            public bool _f2e4c_ { get { return useLayerColors; } set { useLayerColors = value; } }
         }
 
         public partial class PageViewInfo
         {
-            public Rectangle _f2e4d_ { get { return screen_rect; } set { screen_rect = value; } }
-            public bool _f2e4e_ { get { return invalid; } set { invalid = value; } }
-            public bool _f2e4f_ { get { return rendering; } set { rendering = value; } }
         }
 
         private partial class PendingUndoData
         {
-            public ComponentList<FTComponent> _f2fb1_ { get { return components; } set { components = value; } }
             public double basic_unit { get { return scale; } set { scale = value; } }
             public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
             public bool _f2f18_ { get { return sw; } set { sw = value; } }
@@ -243,59 +216,29 @@ namespace GalriVia
 
         public partial class _c17d_
         {
-            public Hashtable _f3043_ { get { return keys; } set { keys = value; } }
         }
 
         public partial class DesignCheck
         {
-            public bool _f326a_ { get { return enabled; } set { enabled = value; } }
-            public int _f326b_ { get { return count; } set { count = value; } }
-            public string _f326c_ { get { return text; } set { text = value; } }
-            public FTComponent.ComponentGraphics._f3522_ _f326d_ { get { return comp_state; } set { comp_state = value; } }
-            public FTConnector.ConnectorGraphics._f3522_ _f326e_ { get { return con_state; } set { con_state = value; } }
-            public FTLine.LineGraphics._f3522_ _f326f_ { get { return line_state; } set { line_state = value; } }
         }
 
         public partial class DesignCheckSettings
         {
-            public DesignCheck _f3270_ { get { return duplicated_ids; } }
-            public DesignCheck _f3271_ { get { return duplicated_cross_references; } }
-            public DesignCheck _f3272_ { get { return unresolved_links; } }
-            public DesignCheck _f3273_ { get { return superimposed_objects; } }
-            public DesignCheck _f3274_ { get { return superimposed_lines; } }
-            public DesignCheck _f3275_ { get { return lines_through_connectors; } }
-            public DesignCheck _f3276_ { get { return open_pneumatic_connectors; } }
-            public DesignCheck _f3277_ { get { return open_hydraulic_connectors; } }
-            public DesignCheck _f3278_ { get { return open_electric_connectors; } }
-            public DesignCheck _f3279_ { get { return open_digital_connectors; } }
-            public DesignCheck _f327a_ { get { return objects_outside; } }
-            public DesignCheck _f327b_ { get { return cyclic_references; } }
-            public DesignCheck _f327c_ { get { return incompatible_connections; } }
-            public DesignCheck _f327d_ { get { return ambiguous_terminal_references; } }
-            public DesignCheck _f327e_ { get { return unassigned_terminals; } }
-            public DesignCheck _f327f_ { get { return unassigned_cables; } }
-            public DesignCheck _f3280_ { get { return missing_translations; } }
-            public DesignCheck _f3281_ { get { return translated_numbers; } }
-            public DesignCheck _f3282_ { get { return ambiguous_label_links; } }
             public List<DesignCheck> _f3289_ { get { return all; } }
         }
 
         public partial struct ObjectRow
         {
-            public FTObject _f2e51_ { get { return obj; } set { obj = value; } }
-            public bool _f2e52_ { get { return selected; } set { selected = value; } }
         }
 
         public partial struct ExportCell
         {
             public string _f2d_ { get { return displayText; } set { displayText = value; } }
-            public bool _f2e53_ { get { return isHeader; } set { isHeader = value; } }
         }
 
         public partial struct ExportTableData
         {
             public bool _f2e54_ { get { return isVisible; } set { isVisible = value; } }
-            public ExportCell[] _f2e55_ { get { return cells; } set { cells = value; } }
             public static bool _f2e56_(Dictionary<string, bool> added_headers, string text) { return IsHeaderAdded(added_headers, text); }
         }
 
@@ -317,9 +260,7 @@ namespace GalriVia
             public string _f1b41_;
             public string _f1b42_;
 
-            public FTProject _f2f14_ { get { return project; } set { project = value; } }
             public double basic_unit { get { return scale; } set { scale = value; } }
-            public long _f2f17_ { get { return file_timestamp; } set { file_timestamp = value; } }
         }
     }
 }

@@ -386,8 +386,8 @@ namespace GalriVia
                         pd_comp.GraphProps.origin = new PointD(0, 0);
                         // The extent covers whichever is larger, the last division boundary or the
                         // outer frame edge. The marks are placed relative to this extent's centre.
-                        double h = Math.Max(curDPD._f3476_[curDPD._f3476_.Length - 1], frame_bottom);
-                        double w = Math.Max(curDPD._f3478_[curDPD._f3478_.Length - 1], frame_right);
+                        double h = Math.Max(curDPD.vScale[curDPD.vScale.Length - 1], frame_bottom);
+                        double w = Math.Max(curDPD.hScale[curDPD.hScale.Length - 1], frame_right);
                         pd_comp.GraphProps.extent = new SizeD(w, h);
                         pd_comp.GraphProps.layer = 0;
                         if (!string.IsNullOrEmpty(ref_circ._f2eda_._sourceXml))
@@ -430,8 +430,8 @@ namespace GalriVia
                                 // as its children. The rows and columns are then rebuilt from the
                                 // current division data.
                                 nl[0].RemoveAll();
-                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "rows", rows_h, curDPD._f3477_, curDPD.VDescDescending, curDPD._f3476_));
-                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "columns", cols_h, curDPD._f3479_, curDPD.HDescDescending, curDPD._f3478_));
+                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "rows", rows_h, curDPD.vDesc, curDPD.VDescDescending, curDPD.vScale));
+                                nl[0].AppendChild(CreateNumberingElement(doc_marker, "columns", cols_h, curDPD.hDesc, curDPD.HDescDescending, curDPD.hScale));
                                 XmlNodeList sl = doc_marker.GetElementsByTagName("drawing-size");
                                 string ds_width = sl[0].Attributes["width"].Value;
                                 string ds_height = sl[0].Attributes["height"].Value;
@@ -619,10 +619,10 @@ namespace GalriVia
             {
                 // With fewer than two boundaries the loop does nothing. The label array must hold
                 // at least one entry per cell.
-                for (int j = 0; j < pd._f3476_.Length - 1; j++)
+                for (int j = 0; j < pd.vScale.Length - 1; j++)
                 {
-                    double ln_y = -new_comp.GraphProps.extent.Height / 2 + pd._f3476_[j];
-                    double txt_y = -new_comp.GraphProps.extent.Height / 2 + (pd._f3476_[j] + pd._f3476_[j + 1]) / 2;
+                    double ln_y = -new_comp.GraphProps.extent.Height / 2 + pd.vScale[j];
+                    double txt_y = -new_comp.GraphProps.extent.Height / 2 + (pd.vScale[j] + pd.vScale[j + 1]) / 2;
                     // No separator is drawn at the first boundary because the frame edge already
                     // closes the band there.
                     if (j > 0)
@@ -633,7 +633,7 @@ namespace GalriVia
                     }
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                     txt_pr.AddText(new PointD(x + (ext2 - ext1) / 2, txt_y), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
-                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3477_[j] });
+                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd.vDesc[j] });
                     prims.Add(txt_pr);
                 }
             }
@@ -648,10 +648,10 @@ namespace GalriVia
             {
                 // This is the column counterpart of AddRowMarks: labels sit at the cell midpoints
                 // and separators at the interior boundaries.
-                for (int j = 0; j < pd._f3478_.Length - 1; j++)
+                for (int j = 0; j < pd.hScale.Length - 1; j++)
                 {
-                    double ln_x = -new_comp.GraphProps.extent.Width / 2 + pd._f3478_[j];
-                    double txt_x = -new_comp.GraphProps.extent.Width / 2 + (pd._f3478_[j] + pd._f3478_[j + 1]) / 2;
+                    double ln_x = -new_comp.GraphProps.extent.Width / 2 + pd.hScale[j];
+                    double txt_x = -new_comp.GraphProps.extent.Width / 2 + (pd.hScale[j] + pd.hScale[j + 1]) / 2;
                     if (j > 0)
                     {
                         FTComponent.ComponentGraphics.LayerInfo._s2d_ ln_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
@@ -661,7 +661,7 @@ namespace GalriVia
 
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                     txt_pr.AddText(new PointD(txt_x, y + (ext2 - ext1) / 2), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
-                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd._f3479_[j] });
+                        ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd.hDesc[j] });
                     prims.Add(txt_pr);
                 }
             }

@@ -235,7 +235,7 @@ public partial class FTCircuit
               if(_f2f0c_(language, part_nr_mapping, comp.DKI)) { changed = true; }
             }
           }
-          else if(comp.DKI._f3a03_ != null)
+          else if(comp.DKI.Attributes != null)
           {
             if(_f2f0b_(language, comp.DKI)) { changed = true; }
           }
@@ -255,7 +255,7 @@ public partial class FTCircuit
                   if(_f2f0c_(language, part_nr_mapping, ln.DKI)) { changed = true; }
                 }
               }
-              else if(ln.DKI._f3a03_ != null)
+              else if(ln.DKI.Attributes != null)
               {
                 if(_f2f0b_(language, ln.DKI)) { changed = true; }
               }
@@ -314,7 +314,7 @@ public partial class FTCircuit
     bool changed = false;
     try
     {
-      if(dki._f3a03_ != null)
+      if(dki.Attributes != null)
       {
         var dki2 = dki.Clone(false);
         dki._f3a05_(FTConst.DKIPartNumber, SharedResources._f343d_(FTConst.DKIPartNumber, language, false)); // supplier
@@ -343,7 +343,7 @@ public partial class FTCircuit
     bool changed = false;
     try
     {
-      if(dki._f3a03_ != null)
+      if(dki.Attributes != null)
       {
         var dki2 = dki.Clone(false);
         // The callers check that the part number is a key before calling, so this indexer does not
@@ -355,7 +355,7 @@ public partial class FTCircuit
           dki._f3a04_(FTConst.DKISymbolName, SharedResources._f343d_(FTConst.DKISymbolName, language, false), dki.sym_name, ""); // number
         }
         else { dki._f3a06_(FTConst.DKISymbolName); }
-        if(dki.GetAttribute(FTConst.DKIListPriceUnitEUR) != null) { dki._f3a04_(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, language, false), NumberText.Price(drow._f49ae_, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
+        if(dki.GetAttribute(FTConst.DKIListPriceUnitEUR) != null) { dki._f3a04_(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, language, false), NumberText.Price(drow.value1, SharedResources._f343d_("~DKIOnRequest", language, false)), ""); } // ~DKIOnRequest
         // When the flag is set and the component already has a value in the info5 attribute, that
         // value is used as type. Otherwise the type comes from the database row.
         var inxtype = dki.GetAttributeValue(FTConst.DKIIdentCode1); var type = drow.type; dki._f3a04_(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, language, false), SharedResources._f257b_ && !string.IsNullOrEmpty(inxtype) ? inxtype : type, ""); // type, INX priority for backup export
@@ -586,7 +586,7 @@ public partial class FTCircuit
       {
         if(_f2f19_[i].Components != null)
         {
-          var uredo = new UndoSnapshot(_f2f19_[i].Components, description, _f2f19_[i]._f2f14_, i,
+          var uredo = new UndoSnapshot(_f2f19_[i].Components, description, _f2f19_[i].project, i,
                                 _f2f19_[i].basic_unit, _f2f19_[i]._f2ee8_, _f2f19_[i]._f2f18_, _f2f19_[i]._f2e4b_);
           lst.Add(uredo);
           // Stops at the first level that still holds components in memory, so the result is the
@@ -611,7 +611,7 @@ public partial class FTCircuit
       if(_f2f19_[level].Components != null)
       {
         _f2f19_[level]._f1b41_ = circuit_file; _f2f19_[level]._f1b42_ = project_file; _f2f19_[level].basic_unit = basic_unit;
-        _f2f19_[level].Components = null; _f2f19_[level]._f2f14_ = null;
+        _f2f19_[level].Components = null; _f2f19_[level].project = null;
       }
     }
   }
@@ -648,7 +648,7 @@ public partial class FTCircuit
     if(_f2f19_ == null) { return null; }
     try
     {
-      if(_f2f19_[level]._f2f14_ == null && _f2f19_[level]._f1b42_ != null && File.Exists(_f2f19_[level]._f1b42_))
+      if(_f2f19_[level].project == null && _f2f19_[level]._f1b42_ != null && File.Exists(_f2f19_[level]._f1b42_))
       {
         var filename = _f2f19_[level]._f1b42_;
         if(filename != null && File.Exists(filename))
@@ -670,7 +670,7 @@ public partial class FTCircuit
                 if(!File.Exists(circ.file_name)) { circ._f2f49_ = true; }
               }
             }
-            _f2f19_[level]._f2f14_ = prj;
+            _f2f19_[level].project = prj;
           }
           // The temporary project file is deleted even when reading gave null, so a level whose
           // project failed to load stays null.
@@ -680,7 +680,7 @@ public partial class FTCircuit
     }
     catch { }
     if(Components != null) { basic_unit = _f2f19_[level].basic_unit; }
-    return _f2f19_[level]._f2f14_;
+    return _f2f19_[level].project;
   }
 
   public string _f2f25_(FTObject.SymbolType domain, int n)

@@ -43,8 +43,6 @@ namespace GalriVia
         // A page snapshot for the undo history, under the names 004's snapshot writer reads.
         public partial class UndoSnapshot
         {
-            public ComponentList<FTComponent> _f2f1f_ { get { return components; } set { components = value; } }
-            public string _f1d7a_ { get { return description; } set { description = value; } }
             public FTTreeNode _f2f20_ { get { return project_node; } set { project_node = value; } }
             public string _f2ee8_ { get { return position_no; } set { position_no = value; } }
             public bool _f2f18_ { get { return sw; } set { sw = value; } }

@@ -428,15 +428,15 @@ namespace GalriVia
                     #region PARTS_LISTS
                     foreach (ObjectRow component in circ._f2ed7_.lines)
                     {
-                        if (include_all_components || !component._f2e52_) //only add component if user wants to
+                        if (include_all_components || !component.selected) //only add component if user wants to
                         {
                             // added_components is shared across all circuits of one pass, so a
                             // component reached from several diagrams is listed only once.
-                            if (added_components.Contains(component._f2e51_.ID))
+                            if (added_components.Contains(component.obj.ID))
                             {
                                 continue;
                             }
-                            added_components.Add(component._f2e51_.ID);
+                            added_components.Add(component.obj.ID);
 
                             // The extra last slot, index header_count, holds the component ID. It
                             // is dropped when the row is printed.
@@ -449,8 +449,8 @@ namespace GalriVia
                             foreach (string value in component.columns)
                             {
                                 int currenttarget = -1;
-                                string id = circ._f2ed7_._f2e55_[source_column]._f2d_;
-                                string text = circ._f2ed7_._f2e55_[source_column].text;
+                                string id = circ._f2ed7_.cells[source_column]._f2d_;
+                                string text = circ._f2ed7_.cells[source_column].text;
                                 if (text != null && column_indices.ContainsKey(text))
                                 {
                                     currenttarget = column_indices[text];
@@ -487,7 +487,7 @@ namespace GalriVia
                                         tmprow[currenttarget] = cleanvalue;
                                         if (tmprow[header_count] == null)
                                         {
-                                            tmprow[header_count] = component._f2e51_.ID.ToString();
+                                            tmprow[header_count] = component.obj.ID.ToString();
                                         }
 
                                         if (value != null && value.Length > 0)
@@ -510,21 +510,21 @@ namespace GalriVia
                                             {
                                                 string part_nr = "";
                                                 string dkival = null;
-                                                if (component._f2e51_ is FTComponent)
+                                                if (component.obj is FTComponent)
                                                 {
-                                                    part_nr = ((FTComponent)component._f2e51_).DKI.part_nr;
+                                                    part_nr = ((FTComponent)component.obj).DKI.part_nr;
                                                     // The catalog lookup is made only when that field of
                                                     // the component's DKI is null. Otherwise the raw
                                                     // value is kept.
-                                                    if (((FTComponent)component._f2e51_).DKI._f1c96_ == null)
+                                                    if (((FTComponent)component.obj).DKI._f1c96_ == null)
                                                     {
                                                         dkival = GetCatalogColumnValue(id, part_nr, dkicache);
                                                     }
                                                 }
-                                                else if (component._f2e51_ is FTLine)
+                                                else if (component.obj is FTLine)
                                                 {
-                                                    part_nr = ((FTLine)component._f2e51_).DKI.part_nr;
-                                                    if (((FTLine)component._f2e51_).DKI._f1c96_ == null)
+                                                    part_nr = ((FTLine)component.obj).DKI.part_nr;
+                                                    if (((FTLine)component.obj).DKI._f1c96_ == null)
                                                     {
                                                         dkival = GetCatalogColumnValue(id, part_nr, dkicache);
                                                     }
@@ -566,7 +566,7 @@ namespace GalriVia
                                                     // When the source column is flagged, the first value
                                                     // written to the cell is kept and the rest of this
                                                     // column's handling is skipped.
-                                                    if (circ._f2ed7_._f2e55_[source_column]._f2e53_)
+                                                    if (circ._f2ed7_.cells[source_column].isHeader)
                                                     {
                                                         tmprow[currenttarget] = cachedstring; // stick with first value
                                                         source_column++;
@@ -911,7 +911,7 @@ namespace GalriVia
                                                 headerrow.Append(order + "\t");
                                             }
                                         }
-                                        comp.GraphProps.text_box.PartsListSettings._f2ea8_ = columnwidths.ToArray();
+                                        comp.GraphProps.text_box.PartsListSettings.column_sizes = columnwidths.ToArray();
                                         // The header row is always the first entry of the table,
                                         // so a page with rows always has a header.
                                         table.Add(headerrow.ToString().TrimEnd('\t')); // add header line now
@@ -921,8 +921,8 @@ namespace GalriVia
                                             HashSet<long> added_components = new HashSet<long>();
                                             foreach (FTCircuit circuit in circuitlist)//go through all circuit diagrams (NON RECURSIVE) now
                                             {
-                                                if (!AppendPartsListRows(circuit, header_count, column_indices, uniquemap, lines, _f18a5_, _f3e_, comp.GraphProps.text_box.PartsListSettings._f2eac_, comp.GraphProps.text_box.PartsListSettings.user_attribs_override_catalog_data,
-                                                    translations, true, conflict_columns, comp.GraphProps.text_box.PartsListSettings._f2eaf_, added_components) && container_layout)
+                                                if (!AppendPartsListRows(circuit, header_count, column_indices, uniquemap, lines, _f18a5_, _f3e_, comp.GraphProps.text_box.PartsListSettings.group_components, comp.GraphProps.text_box.PartsListSettings.user_attribs_override_catalog_data,
+                                                    translations, true, conflict_columns, comp.GraphProps.text_box.PartsListSettings.visible, added_components) && container_layout)
                                                 {
                                                     rebuild = true;
                                                     break;
@@ -935,11 +935,11 @@ namespace GalriVia
                                         }
 
                                         // perform reordering by column if needed
-                                        if (comp.GraphProps.text_box.PartsListSettings._f2ea9_ != null && column_indices.ContainsKey(comp.GraphProps.text_box.PartsListSettings._f2ea9_))
+                                        if (comp.GraphProps.text_box.PartsListSettings.sort_column != null && column_indices.ContainsKey(comp.GraphProps.text_box.PartsListSettings.sort_column))
                                         {
                                             try
                                             {
-                                                IComparer<string[]> comparer = new TableRowComparer(column_indices[comp.GraphProps.text_box.PartsListSettings._f2ea9_], comp.GraphProps.text_box.PartsListSettings._f2eaa_, comp.GraphProps.text_box.PartsListSettings._f2ead_);
+                                                IComparer<string[]> comparer = new TableRowComparer(column_indices[comp.GraphProps.text_box.PartsListSettings.sort_column], comp.GraphProps.text_box.PartsListSettings.descending, comp.GraphProps.text_box.PartsListSettings.natural_sort);
                                                 lines.Sort(comparer);
                                             }
                                             catch { }

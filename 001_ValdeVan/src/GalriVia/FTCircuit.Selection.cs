@@ -682,7 +682,7 @@ namespace GalriVia
             lock (this)
             {
                 result = new FTCircuit.ComponentList<FTComponent>(this.Components.Count, this.Components.basic_unit);
-                result._f2dab_ = new List<long>(this.Components._f2dab_);
+                result.RemovedIDs = new List<long>(this.Components.RemovedIDs);
                 // Keys are the IDs of the originals. A reference is redirected to its copy only if
                 // its ID is a key here; anything outside the copied set is set to null instead.
                 Dictionary<long, FTComponent> dictionary = new Dictionary<long, FTComponent>(this.Components.Count);
@@ -1036,23 +1036,23 @@ namespace GalriVia
                                 // The two endpoint IDs are remapped only if they resolve to
                                 // connectors, and the third only if it resolves to a line. An ID
                                 // pointing to any other kind of object is left unchanged.
-                                long key = wire._f39f5_;
+                                long key = wire.EndId;
                                 object tmp;
                                 if (ids.ContainsKey(key))
                                 {
                                     tmp = ids[key];
                                     if (tmp is FTConnector && ((FTConnector)tmp)._f358d_ != null)
                                     {
-                                        wire._f39f5_ = ((FTConnector)tmp)._f358d_.ID;
+                                        wire.EndId = ((FTConnector)tmp)._f358d_.ID;
                                     }
                                 }
-                                key = wire._f39f4_;
+                                key = wire.StartId;
                                 if (ids.ContainsKey(key))
                                 {
                                     tmp = ids[key];
                                     if (tmp is FTConnector && ((FTConnector)tmp)._f358d_ != null)
                                     {
-                                        wire._f39f4_ = ((FTConnector)tmp)._f358d_.ID;
+                                        wire.StartId = ((FTConnector)tmp)._f358d_.ID;
                                     }
                                 }
                                 key = wire._f19be_;
@@ -1100,19 +1100,19 @@ namespace GalriVia
                         {
                             try
                             {
-                                for (int i = 0; i < com2._e16f_._f3a2d_.Length; i++)
+                                for (int i = 0; i < com2._e16f_.ConnectorIDs.Length; i++)
                                 {
-                                    long key = com2._e16f_._f3a2d_[i];
+                                    long key = com2._e16f_.ConnectorIDs[i];
                                     // Each entry is zeroed before the lookup. Unlike every other
                                     // field here, an ID that does not resolve to a copied
                                     // connector ends up as 0 instead of keeping its old value.
-                                    com2._e16f_._f3a2d_[i] = 0L;
+                                    com2._e16f_.ConnectorIDs[i] = 0L;
                                     if (ids.ContainsKey(key))
                                     {
                                         object obj = ids[key];
                                         if (obj is FTConnector && ((FTConnector)obj)._f358d_ != null)
                                         {
-                                            com2._e16f_._f3a2d_[i] = ((FTConnector)obj)._f358d_.ID;
+                                            com2._e16f_.ConnectorIDs[i] = ((FTConnector)obj)._f358d_.ID;
                                         }
                                     }
                                 }
@@ -1122,7 +1122,7 @@ namespace GalriVia
                                 // If anything goes wrong partway through, the whole array is
                                 // replaced by three zero entries, so some entries already remapped
                                 // are lost as well.
-                                com2._e16f_._f3a2d_ = new long[3];
+                                com2._e16f_.ConnectorIDs = new long[3];
                             }
                         }
                     }

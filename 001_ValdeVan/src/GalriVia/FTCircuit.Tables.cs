@@ -25,8 +25,8 @@ namespace GalriVia	{
                             }
                             FTCircuit.TerminalDiagramSettings def = comp.GraphProps.text_box.TerminalAssignmentDiagram;
                             List<String> rows = new List<String>();
-                            if (id_refs.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram._f2e68_)) {
-                                object obj = id_refs[comp.GraphProps.text_box.TerminalAssignmentDiagram._f2e68_];
+                            if (id_refs.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram.componentID)) {
+                                object obj = id_refs[comp.GraphProps.text_box.TerminalAssignmentDiagram.componentID];
                                 if (obj is FTComponent) {
                                     FTComponent comp_link = (FTComponent)obj;
                                     int row_counter = 1;
@@ -198,7 +198,7 @@ namespace GalriVia	{
                                             }
                                         }
                                         else {
-                                            String terminal_ident = terminal._f39ee_;
+                                            String terminal_ident = terminal.Label;
                                             if (string.IsNullOrEmpty(terminal_ident)) {
                                                 terminal_ident = "?";
                                             }
@@ -380,15 +380,15 @@ namespace GalriVia	{
                                                                                             int this_pos = int.Parse(sss);
                                                                                             // Positions are kept as Hashtable keys, so a
                                                                                             // repeated position is stored once.
-                                                                                            if (!levelDef._f3043_.Contains(this_pos)) {
-                                                                                                levelDef._f3043_.Add(this_pos, true);
+                                                                                            if (!levelDef.keys.Contains(this_pos)) {
+                                                                                                levelDef.keys.Add(this_pos, true);
                                                                                             }
                                                                                             foreach (FTCircuit._c17d_ d in levels) {
                                                                                                 // A plug link overlaps when, at the same level, one
                                                                                                 // of its positions lies strictly between an earlier
                                                                                                 // link's MinKey and MaxKey and is not itself one
                                                                                                 // of that link's positions.
-                                                                                                if (int_level == d.level && !d._f3043_.ContainsKey(this_pos) && this_pos > d.MinKey && this_pos < d.MaxKey) {
+                                                                                                if (int_level == d.level && !d.keys.ContainsKey(this_pos) && this_pos > d.MinKey && this_pos < d.MaxKey) {
                                                                                                     is_overflow = true;
                                                                                                 }                                                                                                
                                                                                             }
@@ -532,7 +532,7 @@ namespace GalriVia	{
                                                                     }
                                                                     if (line.Contains("content=\"")) {
                                                                         if (line.Contains("content=\"term-strip-ident\"")) {
-                                                                            line = line.Replace(placeholder, def._f1288_);
+                                                                            line = line.Replace(placeholder, def.text);
                                                                         }
                                                                         line = System.Text.RegularExpressions.Regex.Replace(line, "var\\s*=\\s*\".*?\"", "");
                                                                     }
@@ -630,7 +630,7 @@ namespace GalriVia	{
                         if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box._f3687_ != null) {
                             // A table is rendered again when it is flagged for update, when it was
                             // last rendered for another page index, or when it has no _f3978_ yet.
-                            if (comp.GraphProps.text_box._f3687_.update || comp.GraphProps.text_box._f3687_._f2e60_ != ref_circ._fc94_ || comp._f3978_ == null) {
+                            if (comp.GraphProps.text_box._f3687_.update || comp.GraphProps.text_box._f3687_.number != ref_circ._fc94_ || comp._f3978_ == null) {
                                 if (worker != null && worker.CancellationPending) {
                                     return null;
                                 }
@@ -664,7 +664,7 @@ namespace GalriVia	{
         public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> comp_list, SharedResources.LanguageTable translations, FTProject prj)	{
             bool updated = false;
             try	{
-                Table2D table = comp.GraphProps.text_box._f3687_._f2e61_;
+                Table2D table = comp.GraphProps.text_box._f3687_.table;
                 double scale_x = Math.Abs(comp.GraphProps._f247_);
                 double scale_y = Math.Abs(comp.GraphProps._f248_);
                 ToCircExportParams export_params = new ToCircExportParams();
@@ -695,7 +695,7 @@ namespace GalriVia	{
                 {
                     // The page index is recorded before the export. A later call with the same
                     // page index and no update flag then skips the table.
-                    comp.GraphProps.text_box._f3687_._f2e60_ = ref_circ._fc94_;
+                    comp.GraphProps.text_box._f3687_.number = ref_circ._fc94_;
                     if (export_params.StartRow < Int32.MaxValue) {
                         MemoryStream circ_stream = table.ToCirc(ref export_params);
                         if (circ_stream != null) {
@@ -794,20 +794,20 @@ namespace GalriVia	{
                                 // The list of circuit IDs (_f2e6d_) is the leading source when
                                 // present. The list of names (_f2e6e_) is rebuilt from it in
                                 // project order.
-                                if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_ != null) {
-                                    if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_ == null) {
-                                        comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_ = new List<string>();
+                                if (comp.GraphProps.text_box._f3688_.scope._f2e6d_ != null) {
+                                    if (comp.GraphProps.text_box._f3688_.scope._f2e6e_ == null) {
+                                        comp.GraphProps.text_box._f3688_.scope._f2e6e_ = new List<string>();
                                     }
                                     else {
-                                        comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Clear();
+                                        comp.GraphProps.text_box._f3688_.scope._f2e6e_.Clear();
                                     }
                                     if (prj != null && prj._f4377_ != null) {
                                         foreach (FTCircuit circ in prj._f4377_) {
                                             try {
-                                                if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_.Contains(circ.ID)) {
+                                                if (comp.GraphProps.text_box._f3688_.scope._f2e6d_.Contains(circ.ID)) {
                                                     // An exception for one circuit skips only that
                                                     // circuit's name.
-                                                    comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                                                    comp.GraphProps.text_box._f3688_.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
                                                 }
                                             }
                                             catch {
@@ -819,24 +819,24 @@ namespace GalriVia	{
                                         // no project or when _f2e71_ reports false for it, so it
                                         // is still matched.
                                         if (prj == null || !prj._f2e71_(ref_circ)) {
-                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_.Contains(ref_circ.ID)) {
-                                                comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Add(ref_circ._f2ed1_);
+                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6d_.Contains(ref_circ.ID)) {
+                                                comp.GraphProps.text_box._f3688_.scope._f2e6e_.Add(ref_circ._f2ed1_);
                                             }
                                         }
                                     }
                                     catch {
                                     }                                    
                                 }
-                                else if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_ != null) {
-                                    comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_ = new List<Int64>();
+                                else if (comp.GraphProps.text_box._f3688_.scope._f2e6e_ != null) {
+                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_ = new List<Int64>();
                                     if (prj != null && prj._f4377_ != null) {
                                         foreach (FTCircuit circ in prj._f4377_) {
                                             try {
-                                                if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
-                                                    comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_.Add(circ.ID);
+                                                if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
+                                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(circ.ID);
                                                 }
-                                                else if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
-                                                    comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_.Add(circ.ID);
+                                                else if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
+                                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(circ.ID);
                                                 }
                                             }
                                             catch {
@@ -847,8 +847,8 @@ namespace GalriVia	{
                                         if (prj == null || !prj._f2e71_(ref_circ)) {
                                             // The current circuit also matches by its description,
                                             // and not only by _f2ed1_.
-                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Contains(ref_circ._f2ed1_) || comp.GraphProps.text_box._f3688_._f2e64_._f2e6e_.Contains(ref_circ.description)) {
-                                                comp.GraphProps.text_box._f3688_._f2e64_._f2e6d_.Add(ref_circ.ID);
+                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(ref_circ._f2ed1_) || comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(ref_circ.description)) {
+                                                comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(ref_circ.ID);
                                             }
                                         }
                                     }

@@ -263,9 +263,9 @@ namespace GalriVia
 					if (duplicates.Contains(terminal._fd4a_))
 					{
 						terminal._fd4a_ = 0;
-						terminal._f39ef_ = true; // u formatu više nije definirano treba li se nalaziti u fb polju
-						terminal._fd58_ = null;
-						terminal._f39ee_ = index.ToString();
+						terminal.IsFree = true; // u formatu više nije definirano treba li se nalaziti u fb polju
+						terminal.Name = null;
+						terminal.Label = index.ToString();
 						cmpnnt.changed = changed = true;
 						bad_comps_parents[cmpnnt.ID] = cmpnnt;
 					}
@@ -343,18 +343,18 @@ namespace GalriVia
 							// A valid ID refreshes the stored designation. Only when the ID is
 							// invalid is the designation used to find the strip and restore the
 							// ID, and the first strip with that exact designation wins.
-							if (diagram._f2e68_ > 0 && objectIds.ContainsKey(diagram._f2e68_))
+							if (diagram.componentID > 0 && objectIds.ContainsKey(diagram.componentID))
 							{
-								if (objectIds[diagram._f2e68_] is FTComponent)
-									diagram._f1288_ = ((FTComponent)objectIds[diagram._f2e68_]).designation;
+								if (objectIds[diagram.componentID] is FTComponent)
+									diagram.text = ((FTComponent)objectIds[diagram.componentID]).designation;
 							}
-							else if (!string.IsNullOrEmpty(diagram._f1288_))
+							else if (!string.IsNullOrEmpty(diagram.text))
 							{
 								foreach (FTComponent item in stripInfo.Keys)
 								{
-									if (item.designation == diagram._f1288_)
+									if (item.designation == diagram.text)
 									{
-										diagram._f2e68_ = item.ID;
+										diagram.componentID = item.ID;
 										break;
 									}
 								}
@@ -464,14 +464,14 @@ namespace GalriVia
 					else
 					{
 						// auto-jednoznačni vodovi: ako čitava referenca (cable DOT line) postoji dvaput znači da su dva potpuno identična voda - pobriši.
-						if (!string.IsNullOrEmpty(cableEntry._fd58_) && used_lines.Contains(cableEntry._fd58_))
+						if (!string.IsNullOrEmpty(cableEntry.Name) && used_lines.Contains(cableEntry.Name))
 						{
 							invalid_cables.Add(cableEntry);
 						}
 						// A null or empty reference is added too, and HashSet accepts null. Such
 						// entries are never queued for removal because of the IsNullOrEmpty check
 						// above.
-						used_lines.Add(cableEntry._fd58_);
+						used_lines.Add(cableEntry.Name);
 					}
 				}
 
@@ -505,7 +505,7 @@ namespace GalriVia
 						// Only entries with a positive ID can be listed in duplicates, so entries
 						// cleared here, now ID 0, are never matched again.
 						cableEntry._fd4a_ = 0;
-						cableEntry._fd58_ = null;
+						cableEntry.Name = null;
 						cmpnnt.changed = changed = true;
 						bad_comps_parents[cmpnnt.ID] = cmpnnt;
 					}
@@ -517,8 +517,8 @@ namespace GalriVia
 				// cable
 				if (cmprnt.ClassType == FTObject.ObjectType.Cable)
 				{
-					// Cables with _f39fa_ set are skipped entirely, with no attribute sync.
-					if (cmprnt.Cable != null && !cmprnt.Cable._f39fa_)
+					// Cables with Visible set are skipped entirely, with no attribute sync.
+					if (cmprnt.Cable != null && !cmprnt.Cable.Visible)
 					{
 						// temeljem ovoga izracunati cable text
 						bool source_comp_found = false;
@@ -538,7 +538,7 @@ namespace GalriVia
 								source_comp_found = true;
 								if (cmprnt.Cable == null)
 									cmprnt.Cable = new FTComponent.CableInfo();
-								cmprnt.Cable._f39fb_ = final_parent_comp.designation;
+								cmprnt.Cable.DefaultText = final_parent_comp.designation;
 								if (final_parent_comp._f34d7_._f39ce_)
 								{
 									object[] info = (object[])stripInfo[source_comp];
@@ -593,18 +593,18 @@ namespace GalriVia
 						if (cmpnnt.GraphProps.text_box.CableMap != null)
 						{
 							CableMapSettings cableMap = cmpnnt.GraphProps.text_box.CableMap;
-							if (cableMap._f2e6a_ > 0 && objectIds.ContainsKey(cableMap._f2e6a_))
+							if (cableMap.componentID > 0 && objectIds.ContainsKey(cableMap.componentID))
 							{
-								if (objectIds[cableMap._f2e6a_] is FTComponent)
-									cableMap._f2e69_ = ((FTComponent)objectIds[cableMap._f2e6a_]).designation;
+								if (objectIds[cableMap.componentID] is FTComponent)
+									cableMap.text = ((FTComponent)objectIds[cableMap.componentID]).designation;
 							}
 							else
 							{
 								foreach (FTComponent item in stripInfo.Keys)
 								{
-									if (item.designation == cableMap._f2e69_)
+									if (item.designation == cableMap.text)
 									{
-										cableMap._f2e6a_ = item.ID;
+										cableMap.componentID = item.ID;
 										break;
 									}
 								}

@@ -254,7 +254,7 @@ namespace GalriVia
 							{
 								to_delete.Add( connector.component.GroupParent );
 								connector.component.GroupParent = null;
-								connector.component.GraphProps._f3602_ = null;
+								connector.component.GraphProps.parent = null;
 							}
 						}
 						to_delete.Add( attached );
@@ -369,10 +369,10 @@ namespace GalriVia
 									}
 									try
 									{
-										Components._f2dab_.Add(o.line.ID);
+										Components.RemovedIDs.Add(o.line.ID);
 										foreach(FTComponent.ComponentAttribute att in o.line.AllAttributes)
 										{
-											Components._f2dab_.Add(att.ID);
+											Components.RemovedIDs.Add(att.ID);
 										}
 									}
 									catch{}
@@ -447,7 +447,7 @@ namespace GalriVia
 			int level = _f107e_ - 1;
 			if( _f2f19_[ level ].Components != null)
 			{
-				_f2f19_[ level ]._f2f14_ = prj;
+				_f2f19_[ level ].project = prj;
 				return true;
 			}
 			return false;
@@ -494,7 +494,7 @@ namespace GalriVia
 					// itself, returning its stored original timestamp.
 					if( _f2f19_ != null && _f2f19_.Length > 0 && _f107e_ >= 0 && _f107e_ < _f2f19_.Length )
 					{
-						return _f2f19_[ _f107e_]._f2f17_;
+						return _f2f19_[ _f107e_].file_timestamp;
 					}
 				}
 				catch{}
@@ -597,8 +597,8 @@ namespace GalriVia
 					_f107e_--;
 				}
 				_f2f19_[ _f107e_ ].timestamp = SharedResources._f344f_;
-				_f2f19_[ _f107e_ ]._f2f17_ = orig_timestamp;
-				_f2f19_[ _f107e_ ].Components = pending_undo_data._f2fb1_;
+				_f2f19_[ _f107e_ ].file_timestamp = orig_timestamp;
+				_f2f19_[ _f107e_ ].Components = pending_undo_data.components;
 				_f2f19_[ _f107e_ ].basic_unit = pending_undo_data.basic_unit;
 				_f2f19_[ _f107e_ ]._f2ee8_ = pending_undo_data._f2ee8_;
 				_f2f19_[ _f107e_ ]._f2f18_ = pending_undo_data._f2f18_;
@@ -690,7 +690,7 @@ namespace GalriVia
 				// keyed by timestamp so a repeated timestamp overwrites the earlier entry.
 				while( num >= 0 && count-- > 0)
 				{
-					operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ]._f2f17_, this);
+					operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ].file_timestamp, this);
 					num--;
 				}
 			}
@@ -728,7 +728,7 @@ namespace GalriVia
 				{
 					if( _f2f19_[ num ].timestamp >= min_timestamp)
 					{
-						operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ]._f2f17_, this);
+						operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ].file_timestamp, this);
 					}
 					num++;
 				}
@@ -812,7 +812,7 @@ namespace GalriVia
 					_f2f19_[ _f107e_ ].Components = Components;
 					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
 					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
-					_f2f19_[ _f107e_ ]._f2f14_ = project;
+					_f2f19_[ _f107e_ ].project = project;
 					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
 					_f2f19_[ _f107e_ ]._f2f18_ = _f2db2_;
 					_f2f19_[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
@@ -825,7 +825,7 @@ namespace GalriVia
 					_f2db3_ = _f2f19_[ _f107e_ ]._f2e4b_;
 					sec_selection_state = _f2f19_[ _f107e_ ]._f1cf1_;
 					undo_flag = _f2f19_[ _f107e_ ]._f1cf2_;
-					project = _f2f19_[ _f107e_ ]._f2f14_;
+					project = _f2f19_[ _f107e_ ].project;
 					if( project == null && _f2f19_[ _f107e_ ]._f1b42_ != null)
 					{
 						project = _f2f24_( _f107e_, history_path);// load circuit from history
@@ -873,7 +873,7 @@ namespace GalriVia
 		{
 			if( pending_undo_data != null)
 			{
-				Components = pending_undo_data._f2fb1_;
+				Components = pending_undo_data.components;
 				basic_unit = pending_undo_data.basic_unit;
 				pending_undo_data = null;
 				return Components;
@@ -904,7 +904,7 @@ namespace GalriVia
 					_f2f19_[ _f107e_ ].Components = Components;
 					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
 					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
-					_f2f19_[ _f107e_ ]._f2f14_ = project;
+					_f2f19_[ _f107e_ ].project = project;
 					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
 					_f2f19_[ _f107e_ ]._f2f18_ = _f2db2_;
 					_f2f19_[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
@@ -915,7 +915,7 @@ namespace GalriVia
 					_f2db2_ = _f2f19_[ _f107e_ ]._f2f18_;
 					_f2db3_ = _f2f19_[ _f107e_ ]._f2e4b_;
 					sec_selection_state = _f2f19_[ _f107e_ ]._f1cf1_;
-					project = _f2f19_[ _f107e_ ]._f2f14_;
+					project = _f2f19_[ _f107e_ ].project;
 					if( project == null && _f2f19_[ _f107e_ ]._f1b42_ != null)
 					{
 						project = _f2f24_( _f107e_, history_path);// load circuit from history

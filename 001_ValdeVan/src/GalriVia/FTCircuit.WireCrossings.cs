@@ -264,7 +264,7 @@ namespace GalriVia
                 foreach (AutoAttributeDisplay at in FindCircuitAutoAttributeDisplay(prj))
                 {
                     if (at._f2e_ == FTConst.ObjectID &&
-                        at._f2dd4_ == false)
+                        at.IsUserAttribute == false)
                     {
                         frame = at._f2dd3_;
                         if (at._f2dd3_ != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default)
@@ -399,22 +399,22 @@ namespace GalriVia
                             comp.GraphProps.text_box.CableMap != null)
                         {
                             CableMapSettings tb_cab = comp.GraphProps.text_box.CableMap;
-                            if (tb_cab._f2e6a_ > 0 &&
-                                objectIds.ContainsKey(tb_cab._f2e6a_))
+                            if (tb_cab.componentID > 0 &&
+                                objectIds.ContainsKey(tb_cab.componentID))
                             {
-                                if (objectIds[tb_cab._f2e6a_] is FTComponent)
+                                if (objectIds[tb_cab.componentID] is FTComponent)
                                 {
-                                    tb_cab._f2e69_ = ((FTComponent)
-                                        (objectIds[tb_cab._f2e6a_])).designation;
+                                    tb_cab.text = ((FTComponent)
+                                        (objectIds[tb_cab.componentID])).designation;
                                 }
                             }
-                            else if (!String.IsNullOrEmpty(tb_cab._f2e69_))
+                            else if (!String.IsNullOrEmpty(tb_cab.text))
                             {
                                 foreach (FTComponent cab in htCables.Keys)
                                 {
-                                    if (cab.designation == tb_cab._f2e69_)
+                                    if (cab.designation == tb_cab.text)
                                     {
-                                        tb_cab._f2e6a_ = cab.ID;
+                                        tb_cab.componentID = cab.ID;
                                         break;
                                     }
                                 }
@@ -463,7 +463,7 @@ namespace GalriVia
                             // Records the wires already attached, but only when the connectivity
                             // field is exactly 1 and explicit connectivity is off. This list later
                             // decides whether a line's flag is cleared.
-                            if (!cab.Cable._f39fa_ && cab.Cable._f39f9_ == 1 &&
+                            if (!cab.Cable.Visible && cab.Cable.Count == 1 &&
                             cab.Cable.wires != null)
                             {
                                 foreach (FTComponent.CableInfo.CableWireEntry wire in cab.Cable.wires)
@@ -502,20 +502,20 @@ namespace GalriVia
                                     SegmentD dir_line = new SegmentD(pd1, pd2);
                                     if (cab_drct_bnds.IntersectsWith(dir_line))
                                     {
-                                        if (cab.Cable._f39f7_ == null)
+                                        if (cab.Cable.MainWire == null)
                                         {
-                                            cab.Cable._f39f7_ = new FTComponent.CableInfo.CableWireEntry();
+                                            cab.Cable.MainWire = new FTComponent.CableInfo.CableWireEntry();
                                         }
-                                        cab.Cable._f39f7_._f19be_ = lin.ID;
+                                        cab.Cable.MainWire._f19be_ = lin.ID;
                                         // Uses the mapped ID when the connector has one greater
                                         // than zero, and the connector's own ID otherwise. The
                                         // other end follows the same rule.
-                                        cab.Cable._f39f7_._f39f4_ = lin.connector._f3a98_ != null && lin.connector._f3a98_._f110e_ > 0 ?
+                                        cab.Cable.MainWire.StartId = lin.connector._f3a98_ != null && lin.connector._f3a98_._f110e_ > 0 ?
                                             lin.connector._f3a98_._f110e_ : lin.connector.ID;
                                         FTConnector conn = lin.connector.connection;
-                                        cab.Cable._f39f7_._f39f5_ = conn._f3a98_ != null && conn._f3a98_._f110e_ > 0 ?
+                                        cab.Cable.MainWire.EndId = conn._f3a98_ != null && conn._f3a98_._f110e_ > 0 ?
                                             conn._f3a98_._f110e_ : conn.ID;
-                                        cab.Cable._f39f7_._f39f6_ = lin.designation;
+                                        cab.Cable.MainWire.Name = lin.designation;
                                         intersected_single = true;
                                         break;
                                     }
@@ -524,7 +524,7 @@ namespace GalriVia
                                     break;
                             }
                             if (!intersected_single)
-                                cab.Cable._f39f7_ = null;
+                                cab.Cable.MainWire = null;
 
                             RectangleD cab_bnds = cab.GraphProps.GetRealExtent();
                             List<FTComponent.CableInfo.CableWireEntry> wires = new List<FTComponent.CableInfo.CableWireEntry>();
@@ -573,11 +573,11 @@ namespace GalriVia
 
                                             FTComponent.CableInfo.CableWireEntry wi = new FTComponent.CableInfo.CableWireEntry();
                                             wi._f19be_ = ln.ID;
-                                            wi._f39f4_ = ln.connector.ID;
-                                            wi._f39f5_ = ln.connector.connection.ID;
-                                            wi._f39f6_ = ln.designation;
-                                            if (!cab.Cable._f39fa_ && // explicit connectivity is not used
-                                                cab.Cable._f39f9_ > 0 &&   // connectivity has been set
+                                            wi.StartId = ln.connector.ID;
+                                            wi.EndId = ln.connector.connection.ID;
+                                            wi.Name = ln.designation;
+                                            if (!cab.Cable.Visible && // explicit connectivity is not used
+                                                cab.Cable.Count > 0 &&   // connectivity has been set
                                                     !already_attached_to_cable.Contains(ln.ID))  // not attached to cable yet
                                             {
                                                 // only the first time connecting, so cable does not start moving along cable
@@ -668,7 +668,7 @@ namespace GalriVia
                                                 // Uses the wire's layer or the circuit's fixed text
                                                 // layer, depending on the circuit setting.
                                                 ct.GraphProps.layer =
-                                                    ref_circ.DrawingLayers._f2e4b_ ? ln.GraphProps.layer : ref_circ.DrawingLayers._f2e4a_;
+                                                    ref_circ.DrawingLayers._f2e4b_ ? ln.GraphProps.layer : ref_circ.DrawingLayers.currentLayer;
                                                 if (l.IsVertical)
                                                 {
                                                     ct.GraphProps.rotation = 90.0;
@@ -746,7 +746,7 @@ namespace GalriVia
                                     FTComponent.CableInfo.CableWireEntry w1 = cab.Cable.wires[i];
                                     FTComponent.CableInfo.CableWireEntry w2 = wr[i];
                                     if (w1._f19be_ != w2._f19be_ ||
-                                        w1._f39f4_ != w2._f39f4_ || w1._f39f5_ != w2._f39f5_)  // wire order or ends changed
+                                        w1.StartId != w2.StartId || w1.EndId != w2.EndId)  // wire order or ends changed
                                     {
                                         modified = cab.changed = true;
                                         break;
@@ -757,7 +757,7 @@ namespace GalriVia
                             cab.Cable.wires = wr;
                             // Sets connectivity to 1 so the next run treats these wires as already
                             // attached.
-                            cab.Cable._f39f9_ = 1;
+                            cab.Cable.Count = 1;
                         }
                         catch { }
                     }

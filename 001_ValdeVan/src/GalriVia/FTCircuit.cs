@@ -347,7 +347,7 @@ namespace GalriVia {
                                     if (con.component.GroupParent.group_members.Count < 2) {
                                         Delete(con.component.GroupParent);
                                         con.component.GroupParent = null;
-                                        con.component.GraphProps._f3602_ = null;
+                                        con.component.GraphProps.parent = null;
                                     }
                                 }
                                 Delete(old_cmp);
@@ -401,13 +401,13 @@ namespace GalriVia {
         }
         /// <summary>
         /// Creates the designation label for comp using the first auto-display setting named as a
-        /// designation, unless that setting has _f2dd4_ set. Returns false if no such setting
+        /// designation, unless that setting has IsUserAttribute set. Returns false if no such setting
         /// exists or anything throws.
         /// </summary>
         public bool CreateDesignationLabel(FTComponent comp, FTProject prj) {
             try {
                 foreach (var property in FindCircuitAutoAttributeDisplay(prj)) {
-                    if (property._f2e_ == FTConst.ObjectID && !property._f2dd4_) {
+                    if (property._f2e_ == FTConst.ObjectID && !property.IsUserAttribute) {
                         // The remove-existing-text argument is true for anything that is not a
                         // plain Component, or when GetTypeAttribute returns an attribute.
                         bool attrib_comp = comp.ClassType != FTObject.ObjectType.Component || comp.GetTypeAttribute() != null;
@@ -545,7 +545,7 @@ namespace GalriVia {
                     FTComponent.ComponentGraphics._f3624_ anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
                     FTComponent text_comp = null;
                     string[] text_lines = new string[1];
-                    int layer = DrawingLayers._f2e4a_;
+                    int layer = DrawingLayers.currentLayer;
                     FTComponent.ComponentGraphics._f361c_ state = FTComponent.ComponentGraphics._f361c_.Normal;
                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_;
                     FTComponent o_comp = obj as FTComponent;
@@ -632,7 +632,7 @@ namespace GalriVia {
                             }
                         }
                         text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, txt_type, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                        text_comp.GraphProps.layer = DrawingLayers._f2e4b_ ? layer : DrawingLayers._f2e4a_;
+                        text_comp.GraphProps.layer = DrawingLayers._f2e4b_ ? layer : DrawingLayers.currentLayer;
                     } else {
                         text_comp.GraphProps.text_box._f2ff8_ = anchor_x;
                         text_comp.GraphProps.text_box._f2ff7_ = anchor_y;
@@ -681,7 +681,7 @@ namespace GalriVia {
                 string[] text_lines = new string[1] { cable_symbol.designation + FTConst.DotCableBundleDesignation };
                 if (text_comp.GraphProps.text_box == null) {
                     text_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(text_lines, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_, 0d, Color.Black, anchor_x, anchor_y, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                    text_comp.GraphProps.layer = circuit_0.DrawingLayers._f2e4b_ ? cable_symbol.GraphProps.layer : circuit_0.DrawingLayers._f2e4a_;
+                    text_comp.GraphProps.layer = circuit_0.DrawingLayers._f2e4b_ ? cable_symbol.GraphProps.layer : circuit_0.DrawingLayers.currentLayer;
                 } else {
                     text_comp.GraphProps.text_box._f2ff8_ = anchor_x;
                     text_comp.GraphProps.text_box._f2ff7_ = anchor_y;
@@ -691,7 +691,7 @@ namespace GalriVia {
                 cable_symbol._f34ed_(FTConst.CableBundleDesignation, text_comp);
                 cable_symbol.GraphProps.SaveStateBeforeMove();
                 text_comp.GraphProps.SaveStateBeforeMove();
-                cable_symbol.GraphProps._f3616_ = 0.0;
+                cable_symbol.GraphProps.rotation_before_move = 0.0;
                 cable_symbol.GraphProps._f3611_ = 1.0;
                 cable_symbol.GraphProps._f3612_ = 1.0;
                 double center_x = cable_symbol.GraphProps.origin.X + cable_symbol.GraphProps.extent.Width / 2d;
@@ -746,7 +746,7 @@ namespace GalriVia {
         }
         /// <summary>
         /// Removes mechanical connectors from every component and records their IDs in
-        /// Components._f2dab_. The IDs are collected first and removed afterwards, so the connector
+        /// Components.RemovedIDs. The IDs are collected first and removed afterwards, so the connector
         /// list is not changed while it is being enumerated.
         /// </summary>
         public void RemoveMechanicalConnectors() {
@@ -761,7 +761,7 @@ namespace GalriVia {
                     }
                     foreach (FTConnector conn in mechanical) {
                         conn.component.RemoveConnector(conn);
-                        Components._f2dab_.Add(conn.ID);
+                        Components.RemovedIDs.Add(conn.ID);
                     }
                 }
             } catch {

@@ -276,7 +276,7 @@ namespace GalriVia
 	    try
 	    {
 		// The current (default) layer is compared only when compare_default_layer is set, and
-		// the inherit flag (useLayerColors, _f2e4c_: the page takes its project's layers) only
+		// the inherit flag (useLayerColors, useLayerColors: the page takes its project's layers) only
 		// when compare_inherit is set. The layer settings of a page hold no extent. Layers are
 		// compared in order.
 		if (compare_default_layer && p1.currentLayer != p2.currentLayer)

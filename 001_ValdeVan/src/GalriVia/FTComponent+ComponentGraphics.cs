@@ -490,7 +490,7 @@ namespace GalriVia
 
                                             if (text_box_setting._f2eab_)
                                             {
-                                                var parts_list_col_width = text_box_setting._f2ea8_;
+                                                var parts_list_col_width = text_box_setting.column_sizes;
                                                 if (parts_list_col_width != null && parts_list_col_width.Length == columns)
                                                 {
                                                     for (var j = 0; j < columns; j++)

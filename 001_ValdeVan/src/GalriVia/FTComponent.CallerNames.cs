@@ -33,7 +33,6 @@ namespace GalriVia
         public bool _f39e1_(FTCircuit circ, FTProject prj) { return checkRecursionDeepCR(circ, prj); }
         public bool _f39b6_(FTComponent comp, List<FTConnector> connectors) { return CanParentTheseComponents(comp, connectors); }
         private void _f391d_(double x_offset, double y_offset, int x_dir, int y_dir, ref double x, ref double y, ref bool ok, RectangleD rect, FTComponent attrib_text) { SetPosition(x_offset, y_offset, x_dir, y_dir, ref x, ref y, ref ok, rect, attrib_text); }
-        private static object _f391e_ { get { return idLock; } }
         public long _f351b_(string name_str) { return GetAttributeID(name_str); }
         public string _f34d8_() { return GetDefaultDesignation(); }
         public double _f3a0f_(bool real_extent, string unit_str) { return GetDimensionValue(real_extent, unit_str); }

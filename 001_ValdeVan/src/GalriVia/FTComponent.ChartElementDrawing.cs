@@ -446,7 +446,7 @@ namespace GalriVia
 					{
 						if (string.IsNullOrEmpty(picture))
 						{
-							picture = picMap._f3d27_;
+							picture = picMap.Picture;
 						}
 						// Picture overrides for particular models apply only outside simulation,
 						// so the live picture attribute wins while simulating.

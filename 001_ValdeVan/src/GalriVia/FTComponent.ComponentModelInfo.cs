@@ -24,7 +24,7 @@ namespace GalriVia
                 // An integer parameter yields its stored integer directly.
                 if (p != null && p is FTKB.KBClass.FTParameterInt)
                 {
-                    val = ((FTKB.KBClass.FTParameterInt)p)._fa87_;
+                    val = ((FTKB.KBClass.FTParameterInt)p).int_val;
                     return true;
                 }
 
@@ -32,7 +32,7 @@ namespace GalriVia
                 // mo_value_mapping; the mapped integer is returned in place of the text.
                 if (p != null && p is FTKB.KBClass.FTParameterString)
                 {
-                    string text = ((FTKB.KBClass.FTParameterString)p)._f3e1e_;
+                    string text = ((FTKB.KBClass.FTParameterString)p).string_val;
                     // Empty text, a missing mapping or an unmapped text all fall through to the
                     // false result.
                     if (!string.IsNullOrEmpty(text)
@@ -58,7 +58,7 @@ namespace GalriVia
                 FTKB.KBClass.FTParameter p = _f1641_(name);
                 if (p != null && p is FTKB.KBClass.FTParameterString)
                 {
-                    return ((FTKB.KBClass.FTParameterString)p)._f3e1e_;
+                    return ((FTKB.KBClass.FTParameterString)p).string_val;
                 }
 
                 return null;
@@ -92,10 +92,10 @@ namespace GalriVia
                     // Fall back to linear search if need to ...
                     foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
-                        // The linear search matches on the parameter's own _f1d35_ rather than the
+                        // The linear search matches on the parameter's own name rather than the
                         // dictionary key. It finds parameters stored under a different key, and
                         // the first match in enumeration order wins.
-                        if (pval._f1d35_ == name)
+                        if (pval.name == name)
                         {
                             pval.UseAlternateValue = val;
                             if (pval is FTKB.KBClass.FTParameterReal)
@@ -112,7 +112,7 @@ namespace GalriVia
             }
 
             /// <summary>
-            /// Sets a bool parameter by dictionary key or, failing that, by _f1d35_. Returns the
+            /// Sets a bool parameter by dictionary key or, failing that, by name. Returns the
             /// parameter changed, or null if no bool parameter has that name. A non-bool parameter
             /// with the name is left untouched.
             /// </summary>
@@ -134,7 +134,7 @@ namespace GalriVia
                     // Fall back to linear search if need to ...
                     foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
-                        if (pval._f1d35_ == name
+                        if (pval.name == name
                             && pval is FTKB.KBClass.FTParameterBool)
                         {
                             pval.SetValue(val);
@@ -168,7 +168,7 @@ namespace GalriVia
                     // Fall back to linear search if need to ...
                     foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
-                        if (pval._f1d35_ == name)
+                        if (pval.name == name)
                         {
                             if (pval is FTKB.KBClass.FTParameterInt || pval is FTKB.KBClass.FTParameterReal)
                             {
@@ -204,7 +204,7 @@ namespace GalriVia
                     // Fall back to linear search if need to ...
                     foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
-                        if (pval._f1d35_ == name)
+                        if (pval.name == name)
                         {
                             if (pval is FTKB.KBClass.FTParameterInt || pval is FTKB.KBClass.FTParameterReal)
                             {
@@ -240,7 +240,7 @@ namespace GalriVia
                     // Fall back to linear search if need to ...
                     foreach (FTKB.KBClass.FTParameter pval in this.Parameter.Values)
                     {
-                        if (pval._f1d35_ == name
+                        if (pval.name == name
                             && pval is FTKB.KBClass.FTParameterString)
                         {
                             pval.SetValue(val, "");

@@ -611,7 +611,7 @@ namespace GalriVia
                                         FTCircuit._f2f4f_( circ_comps, GroupParent);
 
                                         GroupParent = null;
-                                        GraphProps._f3602_ = null;
+                                        GraphProps.parent = null;
                                     }
 
                                     // restore scale

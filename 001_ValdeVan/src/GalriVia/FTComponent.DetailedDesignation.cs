@@ -93,7 +93,7 @@ namespace GalriVia
                 }
                 string format;
                 // The format string is chosen by designating system. Any system other than the two
-                // named ones uses _f34c8_.
+                // named ones uses general.
                 if (this.designating_system == FTComponent.DesignatingSystem.Electric)
                 {
                     format = _f3240_.electric;
@@ -104,7 +104,7 @@ namespace GalriVia
                 }
                 else
                 {
-                    format = _f3240_._f34c8_;
+                    format = _f3240_.general;
                 }
                 if (_f128e_)
                 {
@@ -121,7 +121,7 @@ namespace GalriVia
                         src_inherited_loc_id = null;
                     }
                 }
-                return FTComponent.DetailedDesignation.FillDesignationFormat(format, _f34e6_, src_inherited_circ_id, designation, this._f39c6_, this._f39c7_, this._f39c9_, this._f39ca_, src_inherited_loc_id, null, _f2e30_, ref_loc);
+                return FTComponent.DetailedDesignation.FillDesignationFormat(format, _f34e6_, src_inherited_circ_id, designation, this._f39c6_, this.PrefixText, this._f39c9_, this._f39ca_, src_inherited_loc_id, null, _f2e30_, ref_loc);
             }
 
             /// <summary>
@@ -322,7 +322,7 @@ namespace GalriVia
                                 {
                                     case 0:
                                         id = parent_did._f39c9_;
-                                        cm_pre = parent_did._f39c7_;
+                                        cm_pre = parent_did.PrefixText;
                                         cm_post = parent_did._f39ca_;
                                         if (x_pn != null)
                                         {
@@ -385,7 +385,7 @@ namespace GalriVia
             /// </summary>
             public static string FillDesignationFormat(string _f2e32_, DetailedDesignation d, string _fa93_, string _f2f1_)
             {
-                return FillDesignationFormat(_f2e32_, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d._f39c7_, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
+                return FillDesignationFormat(_f2e32_, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d.PrefixText, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
             }
         }
     }

@@ -560,14 +560,14 @@ namespace GalriVia
                             centerX = comp.GraphProps.origin.X + comp.GraphProps.extent.Width;
                     }
 
-                    for (int i = 1; i < divider._f3478_.Length; i++)
+                    for (int i = 1; i < divider.hScale.Length; i++)
                     {
                         // The boundaries are inclusive, so a point lying exactly on a shared
                         // boundary goes to the earlier column. With boundaries {0, 100, 200} and
                         // labels {"1", "2"}, an x of 150 gives "2".
-                        if (centerX >= divider._f3478_[i - 1] && centerX <= divider._f3478_[i])
+                        if (centerX >= divider.hScale[i - 1] && centerX <= divider.hScale[i])
                         {
-                            string_1 = divider._f3479_[i - 1];
+                            string_1 = divider.hDesc[i - 1];
                             break;
                         }
                     }
@@ -588,11 +588,11 @@ namespace GalriVia
 
                     // Row labels work like column labels: label i-1 belongs to the range between
                     // boundaries i-1 and i.
-                    for (int i = 1; i < divider._f3476_.Length; i++)
+                    for (int i = 1; i < divider.vScale.Length; i++)
                     {
-                        if (centerY >= divider._f3476_[i - 1] && centerY <= divider._f3476_[i])
+                        if (centerY >= divider.vScale[i - 1] && centerY <= divider.vScale[i])
                         {
-                            string_2 = divider._f3477_[i - 1];
+                            string_2 = divider.vDesc[i - 1];
                             break;
                         }
                     }

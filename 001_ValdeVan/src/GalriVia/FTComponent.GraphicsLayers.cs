@@ -694,9 +694,9 @@ namespace GalriVia
         this.origin.Y += yoffset;
 
         // Child graphics are shifted by the same offset, recursively.
-        if (this._f3601_ != null)
+        if (this.parameterList != null)
         {
-          foreach (FTComponent.ComponentGraphics g in this._f3601_)
+          foreach (FTComponent.ComponentGraphics g in this.parameterList)
           {
             g.MoveOrigin(xoffset, yoffset);
           }

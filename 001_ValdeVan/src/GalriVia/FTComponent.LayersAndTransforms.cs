@@ -328,9 +328,9 @@ namespace GalriVia
                     }
                 }
             }
-            if (this.DKI != null && this.DKI._f3a03_ != null)
+            if (this.DKI != null && this.DKI.Attributes != null)
             {
-                foreach (FTComponent.ComponentAttribute attribute in this.DKI._f3a03_)
+                foreach (FTComponent.ComponentAttribute attribute in this.DKI.Attributes)
                 {
                     attribute.CollectObjectIDs(ids, this);
                 }
@@ -453,8 +453,8 @@ namespace GalriVia
                         PointD ownCenter = this.GraphProps.center;
                         double dx = anchor.X - ownCenter.X;
                         double dy = anchor.Y - ownCenter.Y;
-                        double rx = FTObject._f3595_(1, -component.GraphProps._f3616_, dx, dy) * Math.Sign(component.GraphProps._f3611_ * scaleX);
-                        double ry = FTObject._f3595_(0, -component.GraphProps._f3616_, dx, dy) * Math.Sign(component.GraphProps._f3612_ * scaleY);
+                        double rx = FTObject._f3595_(1, -component.GraphProps.rotation_before_move, dx, dy) * Math.Sign(component.GraphProps._f3611_ * scaleX);
+                        double ry = FTObject._f3595_(0, -component.GraphProps.rotation_before_move, dx, dy) * Math.Sign(component.GraphProps._f3612_ * scaleY);
                         dx = FTObject._f3595_(1, component.GraphProps.rotation, rx, ry);
                         dy = FTObject._f3595_(0, component.GraphProps.rotation, rx, ry);
                         PointD center = connector.Center;
@@ -557,9 +557,9 @@ namespace GalriVia
                 if (this.ClassType == ObjectType.Text && attached_object != null && attached_object is FTConnector)
                 {
                     FTConnector connector = (FTConnector)attached_object;
-                    if (connector.component != null && connector.component.GraphProps.state == ComponentGraphics._f361c_.Normal && FTCompare._f4083_(connector.component.GraphProps._f3615_))
+                    if (connector.component != null && connector.component.GraphProps.state == ComponentGraphics._f361c_.Normal && FTCompare._f4083_(connector.component.GraphProps.rotation))
                     {
-                        connector.GraphProps._f3a8c_ = GraphProps._f3615_;
+                        connector.GraphProps._f3a8c_ = GraphProps.rotation;
                     }
                 }
             }
@@ -670,7 +670,7 @@ namespace GalriVia
                 }
                 if (relative_part_no_entries)
                 {
-                    component.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+                    component.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs.value1, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
                 }
 
                 // Under the global flag, with no database value and a non-empty ident1, ident1
@@ -758,7 +758,7 @@ namespace GalriVia
                                     break;
                                 }
 
-                                if (entry._f33b1_ || Options.FTOptions.ReferenceDesignationEN81346_2.Value)
+                                if (entry.Export_x || Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                                 {
                                     designation = this._f34d7_._f39c9_ = entry.Designation;
                                 }
@@ -794,7 +794,7 @@ namespace GalriVia
                         {
                             foreach (SharedResources.PartNoRemap.PartNoRemapEntry entry in SharedResources.PartNoRemapping[partNo].Entries)
                             {
-                                if (entry.SymbolName.ToUpper() == sym_name && entry._f33b1_)
+                                if (entry.SymbolName.ToUpper() == sym_name && entry.Export_x)
                                 {
                                     return true;
                                 }
@@ -830,7 +830,7 @@ namespace GalriVia
                 }
                 if (GraphProps._e16e_ != null)
                 {
-                    GraphProps._e16e_._f2e8f_ = 0;
+                    GraphProps._e16e_.zoom = 0;
                 }
             }
             catch { }

@@ -98,7 +98,7 @@ namespace GalriVia
         public partial class HarnessInfo
         {
             /// <summary>The number of wires of the bundle (what the cable dialog sets).</summary>
-            public int nofWires { get { return _f24d7_; } set { _f24d7_ = value; } }
+            public int nofWires { get { return Count; } set { Count = value; } }
 
             public partial class HarnessCable
             {

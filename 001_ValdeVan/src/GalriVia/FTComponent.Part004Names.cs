@@ -14,11 +14,9 @@ namespace GalriVia
 
         public partial class ComponentGraphics
         {
-            public int _f3622_ { get { return sortIndex; } set { sortIndex = value; } }
             public ComponentGraphics._f361c_ _f3521_ { get { return state_before_move; } set { state_before_move = value; } }
             public void _f3655_() { ResetRects(); }
             public bool _f3626_ { get { return padding_enabled; } set { padding_enabled = value; } }
-            public bool _f3618_ { get { return flag2; } set { flag2 = value; } }
             public void _f3531_(ComponentGraphics._f3522_ state) { ClearToBeUpdated(state); }
             public void _f3531_(int antimask) { ClearToBeUpdated(antimask); }
             public bool _f352e_ { get { return NothingToBeUpdated; } }

@@ -741,8 +741,8 @@ namespace GalriVia {
         return false;
       }
       /// <summary>
-      /// Looks up by dictionary key first, then by _f1d35_. A key hit wins over a parameter whose
-      /// _f1d35_ is the same name. Any exception gives null.
+      /// Looks up by dictionary key first, then by name. A key hit wins over a parameter whose
+      /// name is the same name. Any exception gives null.
       /// </summary>
       public FTKB.KBClass.FTParameter _f1641_(string name) {
         try {
@@ -751,7 +751,7 @@ namespace GalriVia {
               return Parameter[name];
             }
             foreach(FTKB.KBClass.FTParameter p in Parameter.Values) {
-              if(p._f1d35_==name) {
+              if(p.name==name) {
                 return p;
               }
             }
@@ -768,7 +768,7 @@ namespace GalriVia {
         try {
           if(Parameter != null) {
             foreach(FTKB.KBClass.FTParameter t in Parameter.Values) {
-              if(t._f1d35_==identifier) {
+              if(t.name==identifier) {
                 return t;
               }
             }
@@ -794,7 +794,7 @@ namespace GalriVia {
         try {
           if(Parameter != null) {
             foreach(FTKB.KBClass.FTParameter t in Parameter.Values) {
-              if(t._f1653_==alias) {
+              if(t.display_name==alias) {
                 return t;
               }
             }
@@ -809,7 +809,7 @@ namespace GalriVia {
       /// </summary>
       public bool _f395d_(string name) {
         FTKB.KBClass.FTParameter parameter = _f1641_(name);
-        return parameter != null && parameter is FTKB.KBClass.FTParameterBool && ((FTKB.KBClass.FTParameterBool) parameter)._f3e09_;
+        return parameter != null && parameter is FTKB.KBClass.FTParameterBool && ((FTKB.KBClass.FTParameterBool) parameter).bool_val;
       }
       /// <summary>
       /// val is 0 and the result false when there is no real parameter. The value is converted to

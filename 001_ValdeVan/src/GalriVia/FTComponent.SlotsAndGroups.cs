@@ -62,7 +62,7 @@ namespace GalriVia
                 // The shared stream is rewound before and after constructing the helper, so
                 // whichever reader uses it next starts at offset zero. The lock keeps two threads
                 // from creating the helper at once or moving the stream position under each other.
-                lock (_f391e_)
+                lock (idLock)
                 {
                     if (SharedResources._f3428_ != null)
                         SharedResources._f3428_.Position = 0;

@@ -32,40 +32,26 @@ namespace GalriVia
             {
                 public long _fd4a_ { get { return Id; } set { Id = value; } }
                 public long iD { get { return Id; } set { Id = value; } }
-                public string _fd58_ { get { return Name; } set { Name = value; } }
-                public string _f39ee_ { get { return Label; } set { Label = value; } }
-                public bool _f39ef_ { get { return IsFree; } set { IsFree = value; } }
             }
         }
         public partial class CableInfo
         {
-            public CableInfo.CableWireEntry _f39f7_ { get { return MainWire; } set { MainWire = value; } }
-            public bool _f39f8_ { get { return IsBundled; } set { IsBundled = value; } }
-            public int _f39f9_ { get { return Count; } set { Count = value; } }
-            public bool _f39fa_ { get { return Visible; } set { Visible = value; } }
-            public string _f39fb_ { get { return DefaultText; } set { DefaultText = value; } }
 
             public partial class CableWireEntry
             {
                 public long _f19be_ { get { return Id; } set { Id = value; } }
-                public long _f39f4_ { get { return StartId; } set { StartId = value; } }
-                public long _f39f5_ { get { return EndId; } set { EndId = value; } }
-                public string _f39f6_ { get { return Name; } set { Name = value; } }
             }
         }
         public partial class HarnessInfo
         {
-            public int _f24d7_ { get { return Count; } set { Count = value; } }
 
             public partial class HarnessCable
             {
                 public long _fd4a_ { get { return Id; } set { Id = value; } }
-                public string _fd58_ { get { return Name; } set { Name = value; } }
             }
         }
         public partial class SwitchingTableInfo
         {
-            public SwitchingTableInfo.SwitchingTableEntry[] _f39e8_ { get { return Entries; } set { Entries = value; } }
 
             public partial class SwitchingTableEntry
             {
@@ -82,7 +68,6 @@ namespace GalriVia
             public ComponentAttribute _f3a07_(string name) { return GetAttributeByName(name); }
             public ComponentAttribute _f3a08_(string id_str) { return GetAttribute(id_str); }
             public ComponentAttribute _f3a0c_(long id) { return GetAttributeById(id); }
-            public System.Collections.Generic.List<ComponentAttribute> _f3a03_ { get { return Attributes; } set { Attributes = value; } }
             public System.Collections.Generic.List<ComponentAttribute> attributes { get { return Attributes; } set { Attributes = value; } }
             public System.Collections.Generic.List<ComponentAttribute> attribs { get { return Attributes; } set { Attributes = value; } }
             public string _f1c96_, _f2ed4_;
@@ -92,18 +77,8 @@ namespace GalriVia
         public partial class MeasuringChannelInfo
         {
             public static string _f3a26_(MeasuringChannelInfo.MeasuringChannel type) { return GetMeasuringName(type); }
-            public long[] _f3a2d_ { get { return ConnectorIDs; } set { ConnectorIDs = value; } }
-            public string[] _f3a2e_ { get { return ConnectorNames; } set { ConnectorNames = value; } }
             /// <summary>Set back to 0 whenever the probes change (swapped or a tip deleted); nothing here reads it.</summary>
             public int _f3a31_;
-            public bool _f3a32_ { get { return ShowValue; } set { ShowValue = value; } }
-            public MeasuringChannelInfo.MeasuringChannel _f3a34_ { get { return MeasuringKind; } set { MeasuringKind = value; } }
-            public string _f3a35_ { get { return ErrorText; } set { ErrorText = value; } }
-            public bool _f3a36_ { get { return Recording; } set { Recording = value; } }
-            public bool _f3a37_ { get { return Selected; } set { Selected = value; } }
-            public bool _f3a38_ { get { return AutoScale; } set { AutoScale = value; } }
-            public double _f3a3a_ { get { return Resolution; } set { Resolution = value; } }
-            public FTUnitTime _f3a3b_ { get { return Format; } set { Format = value; } }
             public bool _f3a33_;
         }
         public partial class ComponentModelInfo
@@ -129,7 +104,6 @@ namespace GalriVia
         {
             public bool _f3257_ { get { return Show; } set { Show = value; } }
             // Prefix and postfix around the designation; "\0" means the text the format gives.
-            public string _f39c7_ { get { return PrefixText; } set { PrefixText = value; } }
             public string _f39ca_ { get { return SuffixText; } set { SuffixText = value; } }
             public bool _f39cb_, _f39cc_;
         }

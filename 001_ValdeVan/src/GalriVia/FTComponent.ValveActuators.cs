@@ -504,10 +504,10 @@ namespace GalriVia
 					{
 						found.GraphProps.text_box._f3681_ = lines;
 
-						// Visibility is forced only in Individual mode; _f3617_ is always updated.
+						// Visibility is forced only in Individual mode; flag1 is always updated.
 						if (circ._f2db9_ == FTCircuit._f2db8_.Individual)
 							found.GraphProps.visible = noSeparateGraphs;
-						found.GraphProps._f3617_ = noSeparateGraphs;
+						found.GraphProps.flag1 = noSeparateGraphs;
 					}
 					else
 						createText = noSeparateGraphs;
@@ -525,7 +525,7 @@ namespace GalriVia
 					ComponentGraphics._f3624_ y_align = ComponentGraphics._f3624_.Center;
 					text.GraphProps.extent.Width = 10;
 					text.GraphProps.extent.Height = 10;
-					text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? con.component.GraphProps.layer : circ.DrawingLayers._f2e4a_;
+					text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? con.component.GraphProps.layer : circ.DrawingLayers.currentLayer;
 
 					if (isComponentDesignation)
 					{
@@ -568,7 +568,7 @@ namespace GalriVia
 
 					// These fields are reset to 0, 1 and 1 before _f39a6_ aligns the text with the
 					// component's scale and rotation about its centre.
-					con.component.GraphProps._f3616_ = 0;
+					con.component.GraphProps.rotation_before_move = 0;
 					con.component.GraphProps._f3611_ = 1;
 					con.component.GraphProps._f3612_ = 1;
 
@@ -644,7 +644,7 @@ namespace GalriVia
 				text.GraphProps.layer = this.GraphProps.layer;
 				text.GraphProps.origin = dot_origin;
 				text.GraphProps.state = this.GraphProps.state;
-				text.GraphProps._f3617_ = showText;
+				text.GraphProps.flag1 = showText;
 
 				string[] str = new string[] { designation + "." + con.designation + FTConst.DotObjectID };
 				text.GraphProps.text_box = new ComponentGraphics.FTTextBox(str,
@@ -659,7 +659,7 @@ namespace GalriVia
 					GraphProps.SaveStateBeforeMove();
 					text.GraphProps.SaveStateBeforeMove();
 
-					GraphProps._f3616_ = 0;
+					GraphProps.rotation_before_move = 0;
 					GraphProps._f3611_ = 1;
 					GraphProps._f3612_ = 1;
 
@@ -701,9 +701,9 @@ namespace GalriVia
 					{
 						// If the circuit defines an automatic display for this attribute, that
 						// display is used instead of a plain text box.
-						if (display._f2e_ == FTConst.ObjectID && !display._f2dd4_)
+						if (display._f2e_ == FTConst.ObjectID && !display.IsUserAttribute)
 						{
-							autoText = circ.ShowAttributeLabel(insert_comp, display._f2e_, display._f2dd4_, true, true, false, true, false, frameStyle, display.pos, insert_comp);
+							autoText = circ.ShowAttributeLabel(insert_comp, display._f2e_, display.IsUserAttribute, true, true, false, true, false, frameStyle, display.pos, insert_comp);
 
 							if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation) && circ._f2db1_)
 							{
@@ -722,7 +722,7 @@ namespace GalriVia
 				text.GraphProps.origin = insert_comp._f353c_(circ._f132f_, null, out x_align, out y_align, ref industry_standard, true, circ.basic_unit);
 				text.GraphProps.extent.Width = 10;
 				text.GraphProps.extent.Height = 10;
-				text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? insert_comp.GraphProps.layer : circ.DrawingLayers._f2e4a_;
+				text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? insert_comp.GraphProps.layer : circ.DrawingLayers.currentLayer;
 
 				string[] lines = new string[1];
 				lines[0] = this.designation + "." + FTConst.ObjectID;
@@ -744,7 +744,7 @@ namespace GalriVia
 
 				circ.ResetAllCompPositions();
 
-				insert_comp.GraphProps._f3616_ = 0;
+				insert_comp.GraphProps.rotation_before_move = 0;
 				insert_comp.GraphProps._f3611_ = 1;
 				insert_comp.GraphProps._f3612_ = 1;
 

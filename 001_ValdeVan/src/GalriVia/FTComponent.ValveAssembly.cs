@@ -820,7 +820,7 @@ namespace GalriVia
 					{
 						FTCircuit._f2f4f_(circ_comps, GroupParent);
 						GroupParent = null;
-						GraphProps._f3602_ = null;
+						GraphProps.parent = null;
 					}
 					#endregion
 

@@ -770,20 +770,20 @@ namespace GalriVia
                             fTComponent.DKI.part_nr = src_comp.DKI.part_nr;
                             fTComponent.DKI.description = src_comp.DKI.description;
                             fTComponent.DKI._f2ed4_ = src_comp.DKI._f2ed4_;
-                            if (src_comp.DKI._f3a03_ != null)
+                            if (src_comp.DKI.Attributes != null)
                             {
-                                if (fTComponent.DKI._f3a03_ == null)
+                                if (fTComponent.DKI.Attributes == null)
                                 {
-                                    fTComponent.DKI._f3a03_ = new List<FTComponent.ComponentAttribute>(src_comp.DKI._f3a03_.Count);
-                                    foreach (FTComponent.ComponentAttribute attribute in src_comp.DKI._f3a03_)
-                                        fTComponent.DKI._f3a03_.Add(attribute.Clone(true));
+                                    fTComponent.DKI.Attributes = new List<FTComponent.ComponentAttribute>(src_comp.DKI.Attributes.Count);
+                                    foreach (FTComponent.ComponentAttribute attribute in src_comp.DKI.Attributes)
+                                        fTComponent.DKI.Attributes.Add(attribute.Clone(true));
                                 }
                                 else
                                 {
                                     // Merge by id. The attribute with id FTConst.DKISymbolName is never
                                     // overwritten here and never removed below.
                                     HashSet<string> hashSet = new HashSet<string>();
-                                    foreach (FTComponent.ComponentAttribute attribute in src_comp.DKI._f3a03_)
+                                    foreach (FTComponent.ComponentAttribute attribute in src_comp.DKI.Attributes)
                                     {
                                         hashSet.Add(attribute.id);
                                         if (attribute.id != FTConst.DKISymbolName)
@@ -793,12 +793,12 @@ namespace GalriVia
                                     }
                                     // Extra ids are removed only when the counts differ. With
                                     // equal counts every id is assumed to be covered already.
-                                    if (src_comp.DKI._f3a03_.Count != fTComponent.DKI._f3a03_.Count)
+                                    if (src_comp.DKI.Attributes.Count != fTComponent.DKI.Attributes.Count)
                                     {
                                         // Ids are copied to a separate list first, because _f3a06_
                                         // changes the collection being enumerated.
-                                        List<string> list = new List<string>(fTComponent.DKI._f3a03_.Count);
-                                        foreach (FTComponent.ComponentAttribute componentAttribute in fTComponent.DKI._f3a03_)
+                                        List<string> list = new List<string>(fTComponent.DKI.Attributes.Count);
+                                        foreach (FTComponent.ComponentAttribute componentAttribute in fTComponent.DKI.Attributes)
                                         {
                                             list.Add(componentAttribute.id);
                                         }
@@ -813,7 +813,7 @@ namespace GalriVia
                                 }
                             }
                             else
-                                fTComponent.DKI._f3a03_ = null;
+                                fTComponent.DKI.Attributes = null;
                         }
                     }
                     else

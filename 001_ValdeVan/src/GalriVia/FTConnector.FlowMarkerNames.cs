@@ -5,7 +5,6 @@ namespace GalriVia
     public partial class FTConnector
     {
         public bool _f3a9d_ { get { return hasPreviewLine; } set { hasPreviewLine = value; } }
-        public int _f3a9e_ { get { return con_state; } set { con_state = value; } }
         public string _f3a82_(out long id) { return GetComponentDesignation(out id); }
         public string _f3a82_() { return GetComponentDesignation(); }
         public void _f3ab2_(FTCircuit.ComponentList<FTComponent> components, FTComponent term, FTConnector.Pos con_pos) { AttachTerminal(components, term, con_pos); }

@@ -223,7 +223,7 @@ namespace GalriVia
       try
       {
         FTConnector ftConnector = this;
-        double rotation = ftConnector.component.GraphProps._f3615_;
+        double rotation = ftConnector.component.GraphProps.rotation;
         _ = ftConnector.component.GraphProps._f247_;
         _ = ftConnector.component.GraphProps._f248_;
         if (rotation > 45.0 && rotation < 135.0)
@@ -1584,7 +1584,7 @@ namespace GalriVia
     {
       get
       {
-        return this.ComputeOrigin(this.component.GraphProps._f3616_, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer._f37be_, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetMarkerRect(0.0, 0.0, 1.0));
+        return this.ComputeOrigin(this.component.GraphProps.rotation_before_move, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer._f37be_, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetMarkerRect(0.0, 0.0, 1.0));
       }
     }
 

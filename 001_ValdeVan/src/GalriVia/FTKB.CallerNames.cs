@@ -34,9 +34,6 @@ namespace GalriVia
 
         public partial class KBClass
         {
-            public int _f3d29_ { get { return file_version; } set { file_version = value; } }
-            /// <summary>The picture a class maps a model's picture to (the class found by the picture's alias).</summary>
-            public string _f3d27_ { get { return Picture; } set { Picture = value; } }
             public List<KBClass> classes { get { return Children ?? new List<KBClass>(); } }
             /// <summary>
             /// The class's ident and its help topic, as the start registers help aliases
@@ -109,24 +106,14 @@ namespace GalriVia
             public abstract partial class FTParameter
             {
                 public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
-                /// <summary>The parameter's own name (the key it is usually stored under).</summary>
-                public string _f1d35_ { get { return name; } set { name = value; } }
                 /// <summary>The alias the dialogs show for the parameter: its label.</summary>
                 public string alias { get { return label; } set { label = value; } }
                 public string GetParamName() { return name; }
                 /// <summary>The game-controller settings of the parameter.</summary>
                 public _c21e_ _f3dab_ { get { return controller; } set { controller = value; } }
-                /// <summary>The place of the parameter in its class's display order.</summary>
-                public int _f3da7_ { get { return order; } set { order = value; } }
-                /// <summary>The key a state-diagram entry of the parameter is stored under: its name.</summary>
-                public string _f3da2_ { get { return name; } }
                 /// <summary>Caption and alias of the parameter.</summary>
                 public string _f66e_ { get { return label; } set { label = value; } }
-                public string _f1653_ { get { return display_name; } set { display_name = value; } }
-                public int _f1574_ { get { return order; } set { order = value; } }
-                public OpcBinding _f3dac_ { get { return opc; } set { opc = value; } }
 
-                public ParameterUnit _f1075_ { get { return mo_unit; } set { mo_unit = value; } }
                 public int min_tag_level { get { return order; } set { order = value; } }
                 // Further texts and controller settings of the knowledge base.
                 public string info;
@@ -148,9 +135,6 @@ namespace GalriVia
 
                 public partial class OpcBinding
                 {
-                    public string _f66f_ { get { return server_name; } set { server_name = value; } }
-                    public string _f670_ { get { return server_url; } set { server_url = value; } }
-                    public string _f3db0_ { get { return variable; } set { variable = value; } }
                 }
             }
 
@@ -167,7 +151,6 @@ namespace GalriVia
 
             public partial class FTParameterInt
             {
-                public int _fa87_ { get { return int_val; } set { int_val = value; } }
                 public int IntValue { get { return int_val; } set { int_val = value; } }
                 public double getMin(string unit_str) { return GetMinValue(unit_str); }
                 public double getMax(string unit_str) { return GetMaxValue(unit_str); }
@@ -178,12 +161,10 @@ namespace GalriVia
 
             public partial class FTParameterString
             {
-                public string _f3e1e_ { get { return string_val; } set { string_val = value; } }
             }
 
             public partial class FTParameterBool
             {
-                public bool _f3e09_ { get { return bool_val; } set { bool_val = value; } }
             }
         }
     }

@@ -596,7 +596,7 @@ namespace GalriVia
             if (!dbs._f1f26_)
                 line.DKI.SetAttribute("~DKIAmountOfItems", SharedResources._f343d_("~DKIAmountOfItems", lang, false), dbs.count.ToString(), "");
             if (dbs.ident1 != null && dbs.ident1.Length > 0) line.DKI.SetAttribute(FTConst.DKIIdentCode1, SharedResources._f343d_(FTConst.DKIIdentCode1, lang, false), dbs.ident1, "");
-            if (_f22fe_) line.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
+            if (_f22fe_) line.DKI.SetAttribute(FTConst.DKIListPriceUnitEUR, SharedResources._f343d_(FTConst.DKIListPriceUnitEUR, lang, false), NumberText.Price(dbs.value1, SharedResources._f343d_("~DKIOnRequest", lang, false)), "");
             line.DKI.SetAttribute(FTConst.DKIType, SharedResources._f343d_(FTConst.DKIType, lang, false), dbs.type, "");
             if (!String.IsNullOrEmpty(dbs.type)) line._f3516_(FTConst.DKIType);
 
@@ -761,8 +761,8 @@ namespace GalriVia
             get
             {
                 List<FTComponent.ComponentAttribute> list = new List<FTComponent.ComponentAttribute>();
-                if (DKI != null && DKI._f3a03_ != null)
-                    foreach (FTComponent.ComponentAttribute attr in DKI._f3a03_) list.Add(attr);
+                if (DKI != null && DKI.Attributes != null)
+                    foreach (FTComponent.ComponentAttribute attr in DKI.Attributes) list.Add(attr);
                 if (UserAttributes != null)
                     foreach (FTComponent.ComponentAttribute attr in UserAttributes) list.Add(attr);
                 return list.ToArray();
@@ -774,8 +774,8 @@ namespace GalriVia
             object_table[ID] = this;
             object_table[-ID] = containing_circ;
 
-            if (DKI != null && DKI._f3a03_ != null)
-                foreach (FTComponent.ComponentAttribute attr in DKI._f3a03_)
+            if (DKI != null && DKI.Attributes != null)
+                foreach (FTComponent.ComponentAttribute attr in DKI.Attributes)
                     attr.CollectObjectIDs(object_table, this);
 
             if (UserAttributes != null)
@@ -806,7 +806,7 @@ namespace GalriVia
                     text_adj = FTComponent.ComponentGraphics._f3623_.Center;
                     comp.GraphProps.extent.Width = 10;
                     comp.GraphProps.extent.Height = 10; //text height
-                    comp.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? GraphProps.layer : circ.DrawingLayers._f2e4a_;
+                    comp.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? GraphProps.layer : circ.DrawingLayers.currentLayer;
                     comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { designation + "." + FTConst.ObjectID },
                         FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
@@ -1492,8 +1492,8 @@ namespace GalriVia
                     line.DKI = DKI.Clone(_f5416_);
                     try
                     {
-                        if (!keep_display_object && line.DKI != null && line.DKI._f3a03_ != null)
-                            foreach (FTComponent.ComponentAttribute attr in line.DKI._f3a03_) attr._f3970_ = null;
+                        if (!keep_display_object && line.DKI != null && line.DKI.Attributes != null)
+                            foreach (FTComponent.ComponentAttribute attr in line.DKI.Attributes) attr._f3970_ = null;
                     }
                     catch { }
                 }
@@ -2064,7 +2064,7 @@ namespace GalriVia
                 // connectors match the medium.
                 if (line_type == SymbolType.Unknown) line_type = next_con.ConnectionType;
                 FTComponent triconnector = new FTComponent(FTObject.ObjectType._e164_, connector.component._f397e_, true);
-                triconnector.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
+                triconnector.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? GraphProps.layer : _fdac_.DrawingLayers.currentLayer;
                 triconnector._f34d1_.MoName = FTObject._f3593_(triconnector.ClassType, line_type);
                 triconnector._f127b_ = false;
 

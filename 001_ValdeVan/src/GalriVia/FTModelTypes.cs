@@ -74,11 +74,8 @@ namespace GalriVia
         // The names part 004 reads them by: the symbol kind ("cylinder...", "...-valve", as SymbolData._f52a_ and
         // Requirement._f52a_), the plain designation and the US designation ("designation_us").
         public string _f52a_ { get { return config_params; } set { config_params = value; } }
-        public string _f1183_ { get { return _designation_1; } set { _designation_1 = value; } }
-        public string _f3e43_ { get { return _designation_2; } set { _designation_2 = value; } }
         // The EN 81346-2 designation: the file's designation as read, which the options handler puts back when the
         // option is switched on again (designation itself is overwritten by the plain or custom one).
-        public string _f16f3_ { get { return _designation_1; } }
     }
 
     /// <summary>One switching element of a symbol: its type and the 1-based numbers of its pins.</summary>

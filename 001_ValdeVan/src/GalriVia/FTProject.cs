@@ -1962,7 +1962,7 @@ namespace GalriVia
                                 }
 
                                 // deleted objects
-                                foreach (long ID in circ.Components._f2dab_) {
+                                foreach (long ID in circ.Components.RemovedIDs) {
                                     ID_circs[ID] = circ;
                                 }
                             }
@@ -2008,7 +2008,7 @@ namespace GalriVia
                             if (circ_ids.ContainsKey(circ.ID))
                                 circ.SetChangedFlag();
 
-                            circ.Components._f2dab_.Clear();
+                            circ.Components.RemovedIDs.Clear();
                         }
                     }
                 }
@@ -2040,8 +2040,8 @@ namespace GalriVia
                                     connected_change_counts[comp._f9de_] = comp._f344c_;
 
                                 // remember changed cables by their indicating designation
-                                if (comp.changed && comp.Cable != null && !string.IsNullOrEmpty(comp.Cable._f39fb_))
-                                    cable_indicating_components[comp.Cable._f39fb_] = comp.ID;
+                                if (comp.changed && comp.Cable != null && !string.IsNullOrEmpty(comp.Cable.DefaultText))
+                                    cable_indicating_components[comp.Cable.DefaultText] = comp.ID;
                             }
                         }
 
@@ -2120,7 +2120,7 @@ namespace GalriVia
                                     }
                                 }
                                 if (comp.ClassType == FTObject.ObjectType.Cable && comp.Cable != null) {
-                                    if (!string.IsNullOrEmpty(comp.Cable._f39fb_) && cable_indicating_components.ContainsKey(comp.Cable._f39fb_)) {
+                                    if (!string.IsNullOrEmpty(comp.Cable.DefaultText) && cable_indicating_components.ContainsKey(comp.Cable.DefaultText)) {
                                         ID_circs[circ.ID] = true;
                                     }
 
@@ -2129,18 +2129,18 @@ namespace GalriVia
                                     System.Collections.Generic.List<long> cond_deps = comp_deps[comp.ID];
                                     if (comp.Cable.wires != null) {
                                         foreach (FTComponent.CableInfo.CableWireEntry cond in comp.Cable.wires) {
-                                            if (cond._f39f5_ > 0)
-                                                cond_deps.Add(cond._f39f5_);
-                                            if (cond._f39f4_ > 0)
-                                                cond_deps.Add(cond._f39f4_);
+                                            if (cond.EndId > 0)
+                                                cond_deps.Add(cond.EndId);
+                                            if (cond.StartId > 0)
+                                                cond_deps.Add(cond.StartId);
                                         }
                                     }
 
-                                    if (comp.Cable._f39f7_ != null) {
-                                        if (comp.Cable._f39f7_._f39f5_ > 0)
-                                            cond_deps.Add(comp.Cable._f39f7_._f39f5_);
-                                        if (comp.Cable._f39f7_._f39f4_ > 0)
-                                            cond_deps.Add(comp.Cable._f39f7_._f39f4_);
+                                    if (comp.Cable.MainWire != null) {
+                                        if (comp.Cable.MainWire.EndId > 0)
+                                            cond_deps.Add(comp.Cable.MainWire.EndId);
+                                        if (comp.Cable.MainWire.StartId > 0)
+                                            cond_deps.Add(comp.Cable.MainWire.StartId);
                                     }
                                 }
                                 if (comp.ClassType == FTObject.ObjectType.TerminalStrip && comp.TerminalStrip != null && comp.TerminalStrip.terminals != null) {
@@ -2172,14 +2172,14 @@ namespace GalriVia
                                 foreach (FTComponent comp in circ.Components) {
                                     if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null) {
                                         if (comp.GraphProps.text_box.CableMap != null) {
-                                            long ID = comp.GraphProps.text_box.CableMap._f2e6a_;
+                                            long ID = comp.GraphProps.text_box.CableMap.componentID;
                                             if (DependsOnChangedIDs(orig_circ_from_id, comp_deps, ID, 0)) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
                                         }
                                         if (comp.GraphProps.text_box.TerminalAssignmentDiagram != null) {
-                                            long ID = comp.GraphProps.text_box.TerminalAssignmentDiagram._f2e68_;
+                                            long ID = comp.GraphProps.text_box.TerminalAssignmentDiagram.componentID;
                                             if (DependsOnChangedIDs(orig_circ_from_id, comp_deps, ID, 0)) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
@@ -2189,12 +2189,12 @@ namespace GalriVia
                                             // Here changed_circ is used without a null check. A
                                             // null value is caught by the outer try, and the whole
                                             // result is then cut short.
-                                            if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.ConnectionList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
-                                                comp.GraphProps.text_box.ConnectionList._f2ea3_._f2e71_(changed_circ, this);
+                                            else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
+                                                comp.GraphProps.text_box.ConnectionList.scope._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
                                                 break;
@@ -2202,12 +2202,12 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box.CableList != null) {
-                                            if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box.CableList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box.CableList._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
-                                                comp.GraphProps.text_box.CableList._f2ea2_._f2e71_(changed_circ, this);
+                                            else if (comp.GraphProps.text_box.CableList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
+                                                comp.GraphProps.text_box.CableList.scope._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
                                                 break;
@@ -2215,12 +2215,12 @@ namespace GalriVia
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
                                         else if (comp.GraphProps.text_box._f3688_ != null) {
-                                            if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box._f3688_._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
-                                                comp.GraphProps.text_box._f3688_._f2e64_._f2e71_(changed_circ, this);
+                                            else if (comp.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
+                                                comp.GraphProps.text_box._f3688_.scope._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
                                                 break;
@@ -2953,7 +2953,7 @@ namespace GalriVia
                             // Pages using division type _ecf_ are shifted by the frame offset, and
                             // other pages are only marked with _f2ee1_.
                             if (pd != null && !FTCompare.SymbolPageFramesEqual(pd, new PageDivisionData())) {
-                                if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
+                                if (circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(pd, fd, -frame.Left, -frame.Top);
                                 }
                                 else {
@@ -3227,9 +3227,9 @@ namespace GalriVia
                                     }
                                 }
                                 else if (comp.ClassType == FTObject.ObjectType.Cable) {
-                                    if (comp.Cable != null && !string.IsNullOrEmpty(comp.Cable._f39fb_)) {
+                                    if (comp.Cable != null && !string.IsNullOrEmpty(comp.Cable.DefaultText)) {
                                         FTCircuit comp_circ;
-                                        FTComponent glob_comp = FindHarness(comp.Cable._f39fb_, out comp_circ);
+                                        FTComponent glob_comp = FindHarness(comp.Cable.DefaultText, out comp_circ);
                                         if (glob_comp != null && comp_circ == glob_circ) {
                                             found_comps.Add(glob_comp);
                                         }

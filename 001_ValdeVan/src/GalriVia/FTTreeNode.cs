@@ -237,7 +237,7 @@ namespace GalriVia
         {
             get
             {
-                if (!DrawingLayers._f2e4c_)
+                if (!DrawingLayers.useLayerColors)
                 {
                     return DrawingLayers;
                 }
@@ -483,7 +483,7 @@ namespace GalriVia
             Parent = parent;
             if (parent == null)
             {
-                DrawingLayers._f2e4c_ = false;
+                DrawingLayers.useLayerColors = false;
                 _f2ee7_ = false;
                 _f2dda_ = false;
                 _f2dd0_ = false;
@@ -532,7 +532,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// True as soon as one page in the subtree has _f2e50_._f2e4e_ unset.
+        /// True as soon as one page in the subtree has _f2e50_.invalid unset.
         /// </summary>
         public static bool _f4328_(FTTreeNode node)
         {
@@ -546,7 +546,7 @@ namespace GalriVia
                 {
                     foreach (FTCircuit circuit in node.Circuits)
                     {
-                        if (!circuit._f2e50_._f2e4e_)
+                        if (!circuit._f2e50_.invalid)
                         {
                             return true;
                         }
@@ -794,7 +794,7 @@ namespace GalriVia
                             {
                                 if (component.ClassType == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box._f3688_ != null)
                                 {
-                                    component.GraphProps.text_box._f3688_._f2e65_.RenameAttribut(old_attrib_name, _f89_);
+                                    component.GraphProps.text_box._f3688_.definition.RenameAttribut(old_attrib_name, _f89_);
                                 }
                             }
                             catch
@@ -1591,9 +1591,9 @@ namespace GalriVia
                                     references.Add(attributeVar, new FTObject.ReferenceItem(attribute.ID, attribute.value));
                                 }
                             }
-                            if (component.DKI._f3a03_ != null)
+                            if (component.DKI.Attributes != null)
                             {
-                                foreach (FTComponent.ComponentAttribute dkiAttribute in component.DKI._f3a03_)
+                                foreach (FTComponent.ComponentAttribute dkiAttribute in component.DKI.Attributes)
                                 {
                                     string dkiVar = component.designation + "." + dkiAttribute.name;
                                     string dkiKey = prefix + dkiVar;
@@ -2549,7 +2549,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// A null _f1d2d_ returns every cable. Otherwise only cables whose _f39fb_ equals it are
+        /// A null _f1d2d_ returns every cable. Otherwise only cables whose DefaultText equals it are
         /// returned.
         /// </summary>
         public FTComponent[] _f30a8_(string _f1d2d_ = null, bool do_lock = true)
@@ -2565,7 +2565,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component.ClassType == FTObject.ObjectType.Cable && (_f1d2d_ == null || (component.Cable != null && component.Cable._f39fb_ == _f1d2d_)))
+                                if (component.ClassType == FTObject.ObjectType.Cable && (_f1d2d_ == null || (component.Cable != null && component.Cable.DefaultText == _f1d2d_)))
                                 {
                                     if (comps == null)
                                     {

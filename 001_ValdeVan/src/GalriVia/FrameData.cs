@@ -12,6 +12,5 @@ namespace GalriVia
         public bool _f348c_;
         public string _sourceXml;
 
-        public string _f3488_ { get { return file_name; } }
     }
 }

@@ -1301,7 +1301,7 @@ namespace GalriVia
                     text.GraphProps.rotation = label.rotation;
                     text.GraphProps.extent.Width = 10.0;
                     text.GraphProps.extent.Height = 10.0;
-                    text.GraphProps.layer = (circuit.DrawingLayers._f2e4b_ ? owner.GraphProps.layer : circuit.DrawingLayers._f2e4a_);
+                    text.GraphProps.layer = (circuit.DrawingLayers._f2e4b_ ? owner.GraphProps.layer : circuit.DrawingLayers.currentLayer);
                     string[] textLines = new string[1]
                     {
                         owner.designation + "." + label.attrib
@@ -1353,11 +1353,11 @@ namespace GalriVia
                     }
                     else
                     {
-                        if (label._f512_ < 0.0 && label._f493c_ != 0.0)
+                        if (label._f512_ < 0.0 && label.y_insert != 0.0)
                         {
                             valign = FTComponent.ComponentGraphics._f3624_.Bottom;
                         }
-                        if (label._f512_ > 0.0 && label._f493c_ != 0.0)
+                        if (label._f512_ > 0.0 && label.y_insert != 0.0)
                         {
                             valign = FTComponent.ComponentGraphics._f3624_.Top;
                         }
@@ -1656,7 +1656,7 @@ namespace GalriVia
                         text.GraphProps.rotation = angle;
                         text.GraphProps.extent.Width = 10.0;
                         text.GraphProps.extent.Height = 10.0;
-                        text.GraphProps.layer = (circuit.DrawingLayers._f2e4b_ ? layer : circuit.DrawingLayers._f2e4a_);
+                        text.GraphProps.layer = (circuit.DrawingLayers._f2e4b_ ? layer : circuit.DrawingLayers.currentLayer);
                         string[] textLines = new string[1]
                         {
                             line.designation + "." + label.attrib

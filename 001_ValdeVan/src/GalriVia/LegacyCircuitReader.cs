@@ -412,7 +412,7 @@ namespace GalriVia {
           // SWF files keep the component extent as their size. Bitmaps take their own pixel size,
           // and an unreadable image also falls back to the extent.
           if (Path.GetExtension(source_file).ToUpper().EndsWith("SWF")) {
-            comp.GraphProps._f3619_ = true;
+            comp.GraphProps.flag3 = true;
           } else {
             using (Bitmap bm = new Bitmap(image_file)) {
               s = bm.Size;

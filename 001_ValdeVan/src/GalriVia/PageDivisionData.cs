@@ -31,11 +31,6 @@ namespace GalriVia
 		public DivisionMode divisionMode;
 
 		// The names the reader, writer and drawing code use for these members.
-		public double[] _f3476_ { get { return vScale; } set { vScale = value; } }
-		public string[] _f3477_ { get { return vDesc; } set { vDesc = value; } }
-		public double[] _f3478_ { get { return hScale; } set { hScale = value; } }
-		public string[] _f3479_ { get { return hDesc; } set { hDesc = value; } }
-		public DivisionMode _f347b_ { get { return divisionMode; } set { divisionMode = value; } }
 		public bool _f2a37_ { get { return skipLettersIAndO; } set { skipLettersIAndO = value; } }
 
 		public bool skipLettersIAndO;

@@ -55,9 +55,6 @@ namespace GalriVia
 		public double height { get { return paperHeight; } set { paperHeight = value; } }
 		public double _f1da9_ { get { return paperWidth; } set { paperWidth = value; } }
 		public double _f34b3_ { get { return paperHeight; } set { paperHeight = value; } }
-		public bool _f34b4_ { get { return landscape; } set { landscape = value; } }
-		public bool _f34b5_ { get { return foldingMarks; } set { foldingMarks = value; } }
-		public _f34b1_ _f34b6_ { get { return pageFormat; } set { pageFormat = value; } }
 
 		public void SetDefaults()
 		{
@@ -133,7 +130,6 @@ namespace GalriVia
 		public bool numberByCircuit;
 
 		// The names the reader and writer use for these members.
-		public string _f34c8_ { get { return general; } set { general = value; } }
 		public bool _f404_ { get { return fluidicFlag; } set { fluidicFlag = value; } }
 		public bool _f405_ { get { return electricFlag; } set { electricFlag = value; } }
 		public bool _f1b45_ { get { return generalFlag; } set { generalFlag = value; } }

@@ -27,9 +27,6 @@ namespace GalriVia
             public bool ReadOnly = false;
 
             // The names the file reader and writer use for these settings.
-            public bool _f3bc0_ { get { return Enabled; } set { Enabled = value; } }
-            public List<FailureStandard> _f3bc1_ { get { return Standards; } set { Standards = value; } }
-            public string _f23a6_ { get { return Info; } set { Info = value; } }
 
             /// <summary>
             /// A memberwise copy alone would share the Standards list; it is rebuilt with copied
@@ -134,14 +131,6 @@ namespace GalriVia
                 public List<FailureModel> Components = new List<FailureModel>();
 
                 // The names the file reader and writer use for these fields.
-                public string _f241c_ { get { return Abbreviation; } set { Abbreviation = value; } }
-                public bool _f3bb2_ { get { return Active; } set { Active = value; } }
-                public RepairMode _f3bb3_ { get { return Mode; } set { Mode = value; } }
-                public System.Drawing.Color _f3bb4_ { get { return PendingColor; } set { PendingColor = value; } }
-                public System.Drawing.Color _f3bb5_ { get { return RepairedColor; } set { RepairedColor = value; } }
-                public int _f3bb8_ { get { return FirstDelaySeconds; } set { FirstDelaySeconds = value; } }
-                public int _f3bb9_ { get { return SecondDelaySeconds; } set { SecondDelaySeconds = value; } }
-                public List<FailureModel> _f3bbf_ { get { return Components; } set { Components = value; } }
 
                 public FailureStandard(string title = "")
                 {
@@ -161,11 +150,8 @@ namespace GalriVia
                     public List<FailureModel.FailureValue> Properties;
 
                     // The names the file reader and writer use for these fields.
-                    public int _f3bbd_ { get { return Quantity; } set { Quantity = value; } }
                     /// <summary>The kind of the failed object: its model name.</summary>
                     public string _f1fc3_ { get { return Kind; } set { Kind = value; } }
-                    public List<FailureValue> _f3bbe_ { get { return Properties; } set { Properties = value; } }
-                    public Dictionary<string, FTKB.KBClass.FTParameter> _f4b03_ { get { return KnowledgeBaseEntries; } set { KnowledgeBaseEntries = value; } }
 
                     public ProjectSettings.FailureModels.FailureStandard.FailureModel Clone()
                     {

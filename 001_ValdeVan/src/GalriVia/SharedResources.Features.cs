@@ -120,17 +120,6 @@ namespace GalriVia
         {
             public partial class PartNoRemapEntry
             {
-                /// <summary>The mapping's export flag (the constructor's export argument).</summary>
-                public bool _f33b1_ { get { return Export_x; } set { Export_x = value; } }
-                /// <summary>The number in the mapping's object id.</summary>
-                public int _f33b2_ { get { return ObjectID_Value; } set { ObjectID_Value = value; } }
-                /// <summary>
-                /// The number in the parent id (the module the symbol belongs to; 0 without one):
-                /// the part-number remapping compares it with another entry's _f33b2_.
-                /// </summary>
-                public int _f33b3_ { get { return ParentID_Value; } set { ParentID_Value = value; } }
-                /// <summary>Standard entry (sort order 0 or marked standard): put first in a selection.</summary>
-                public bool _f33b4_ { get { return Standard; } set { Standard = value; } }
             }
         }
     }

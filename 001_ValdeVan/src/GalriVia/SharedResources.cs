@@ -293,7 +293,7 @@ namespace GalriVia
 
                                         List<FTComponent.ComponentGraphics.LayerInfo> layers = new List<FTComponent.ComponentGraphics.LayerInfo>();
 
-                                        foreach (FTCircuit.PageSetup.PageStamp field in vari._f2e47_)
+                                        foreach (FTCircuit.PageSetup.PageStamp field in vari.stamps)
                                         {
                                             FTComponent.ComponentGraphics.LayerInfo layer = tc.GraphProps.GetLayer(field._f2e46_);
                                             if (layer != null)

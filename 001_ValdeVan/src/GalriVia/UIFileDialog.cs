@@ -129,7 +129,6 @@ namespace GalriVia
 		// The names the callers (database manager, main window, dialogs) use: the open and save
 		// wrappers, the preview placement and the view mode.
 		public OpenFileWrapper _f3c7d_ { get { return OpenFile; } }
-		public SaveFileWrapper _f3c7e_ { get { return SaveFile; } }
 		// The same under the names the main window's project dialogs use (004 MainFrame.MoveAndDelete.cs, MainFrame.ProjectFiles.cs
 		// as _f2370_, like the setting they copy it from; MainFrame.OpenDocuments.cs with the other
 		// version's names ControlStartPage, ControlScrollBarStyle, OpenFileDlg).

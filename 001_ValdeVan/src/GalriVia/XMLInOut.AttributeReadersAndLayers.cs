@@ -893,7 +893,7 @@ namespace GalriVia
                         str_val = ReadStringAttribute(ATTR_NAME_AREATYPE, null);
                         if (str_val != null)
                         {
-                            new_cnr._f3a9e_ = StringToAlignment(str_val);
+                            new_cnr.con_state = StringToAlignment(str_val);
                             new_cnr._f3a9f_ = ReadPointAttributes(ATTR_NAME_AREAX, 0d, ATTR_NAME_AREAY, 0d);
                         }
                         string connected_to_id = ReadStringAttribute(ATTR_NAME_CONNECTEDTO, "");

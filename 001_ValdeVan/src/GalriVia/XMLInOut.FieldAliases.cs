@@ -21,8 +21,6 @@ namespace GalriVia
         private string template_version;
         public CancellationToken _f2b95_ { get { return cancel; } set { cancel = value; } }
         public ShowValidationMessagesDelegate _f488b_ { get { return ShowValidationMessages; } set { ShowValidationMessages = value; } }
-        /// <summary>Messages of the last schema validation of a read file.</summary>
-        public string[] _f4889_ { get { return sts_output_validation_mesgs; } set { sts_output_validation_mesgs = value; } }
         public string[] ValidationMessages { get { return sts_output_validation_mesgs; } }
 
         /// <summary>Per-character hash table for the resource buckets (filled once in the constructor).</summary>
@@ -73,15 +71,7 @@ namespace GalriVia
             public List<CustomPartNumberEntry> _f1733_ { get { return entries; } set { entries = value; } }
             public List<string[]> _f1f2e_ { get { return rows; } set { rows = value; } }
             public System.Drawing.Color _f2e82_ { get { return detail_color; } set { detail_color = value; } }
-            /// <summary>list-price, x-price, x-name, x-min, x-max, x-step, x-unit.</summary>
-            public double _f49ae_ { get { return value1; } set { value1 = value; } }
-            public double _f49af_ { get { return value2; } set { value2 = value; } }
-            public string _f49b0_ { get { return text1; } set { text1 = value; } }
-            public string _f49b1_ { get { return text2; } set { text2 = value; } }
-            public double _f49b2_ { get { return value3; } set { value3 = value; } }
             public double _f49b3_ { get { return value4; } set { value4 = value; } }
-            public double _f49b4_ { get { return value5; } set { value5 = value; } }
-            public string _f49b5_ { get { return text3; } set { text3 = value; } }
 
             /// <summary>designation, description, packing unit, unit ("STK" = pieces), stroke text.</summary>
             public string _f1f2a_;
@@ -105,7 +95,6 @@ namespace GalriVia
             public int _f1916_;
             // The code in compact form (see Code), and the article number with its upper-case and
             // stripped forms (see article_no).
-            private string _f49c0_ { get { return code_compact; } }
             private string _f49c2_;
             private string _f49c3_;
             private string _f49c5_;

@@ -159,7 +159,7 @@ namespace GalriVia
             // The search keys of an entry in upper case and compact form (upper case without '-'
             // and '/'), as the product search compares them, and the symbol of the chosen kind.
             /// <summary>The price of the quantity taken (list price times quantity); negative: on request.</summary>
-            public double _f49c9_ { get { return _f49ae_ < 0 ? _f49ae_ : _f49ae_ * _f49c8_; } }
+            public double _f49c9_ { get { return value1 < 0 ? value1 : value1 * _f49c8_; } }
         }
     }
 }

@@ -578,14 +578,14 @@ namespace GalriVia
                                                         // Unlike the fields around it, this one falls back
                                                         // to -1 and not to the current value, matching the
                                                         // saver, which leaves out -1.
-                                                        d._f49ae_ = ReadDoubleAttribute(TagListPrice, -1d);
+                                                        d.value1 = ReadDoubleAttribute(TagListPrice, -1d);
                                                         d._f49c7_ = ReadBoolAttribute(TagIsSymKit, d._f49c7_);
-                                                        d._f49b1_ = ReadStringAttribute(TagXName, d._f49b1_);
-                                                        d._f49af_ = ReadDoubleAttribute(TagXPrice, d._f49af_);
-                                                        d._f49b2_ = ReadDoubleAttribute(TagXMin, d._f49b2_);
+                                                        d.text2 = ReadStringAttribute(TagXName, d.text2);
+                                                        d.value2 = ReadDoubleAttribute(TagXPrice, d.value2);
+                                                        d.value3 = ReadDoubleAttribute(TagXMin, d.value3);
                                                         d._f49b3_ = ReadDoubleAttribute(TagXMax, d._f49b3_);
-                                                        d._f49b4_ = ReadDoubleAttribute(TagXStep, d._f49b4_);
-                                                        d._f49b5_ = ReadStringAttribute(TagXUnit, d._f49b5_);
+                                                        d.value5 = ReadDoubleAttribute(TagXStep, d.value5);
+                                                        d.text3 = ReadStringAttribute(TagXUnit, d.text3);
                                                         d.type = ReadStringAttribute(TagType, d.type);
                                                         d._f1f2c_ = ReadDoubleAttribute(TagPackingUnit, d._f1f2c_);
 
@@ -704,7 +704,7 @@ namespace GalriVia
                                                                                             if(input.HasAttributes)
                                                                                             {
                                                                                                 DkiDbStruct.CustomPartNumberEntry para = new DkiDbStruct.CustomPartNumberEntry();
-                                                                                                para._f499f_ = ReadStringAttribute(TagZallevia, null);
+                                                                                                para.code = ReadStringAttribute(TagZallevia, null);
                                                                                                 para._f49a0_ = ReadStringAttribute(TagCustom, null);
                                                                                                 para.ident1 = ReadStringAttribute(TagIdent, null);
                                                                                                 para.ident2 = ReadStringAttribute("ident2", null);
@@ -898,9 +898,9 @@ namespace GalriVia
                                 // Attributes equal to the read defaults are left out to keep the
                                 // file small: -1 here, 0 for the four values below, 1 for TagPackingUnit
                                 // and "STK" for the unit.
-                                if(d._f49ae_ != -1)
+                                if(d.value1 != -1)
                                 {
-                                    WriteDoubleAttribute(TagListPrice, d._f49ae_);
+                                    WriteDoubleAttribute(TagListPrice, d.value1);
                                 }
                                 // Written only when true; the reader keeps the entry's previous
                                 // value when it is missing.
@@ -908,29 +908,29 @@ namespace GalriVia
                                 {
                                     WriteBoolAttribute(TagIsSymKit, d._f49c7_);
                                 }
-                                if(d._f49af_ != 0)
+                                if(d.value2 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXPrice, d._f49af_);
+                                    WriteDoubleAttribute(TagXPrice, d.value2);
                                 }
-                                if(d._f49b2_ != 0)
+                                if(d.value3 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXMin, d._f49b2_);
+                                    WriteDoubleAttribute(TagXMin, d.value3);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
                                     WriteDoubleAttribute(TagXMax, d._f49b3_);
                                 }
-                                if(d._f49b4_ != 0)
+                                if(d.value5 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXStep, d._f49b4_);
+                                    WriteDoubleAttribute(TagXStep, d.value5);
                                 }
-                                if(d._f49b1_ != null && d._f49b1_.Length > 0)
+                                if(d.text2 != null && d.text2.Length > 0)
                                 {
-                                    WriteStringAttribute(TagXName, d._f49b1_);
+                                    WriteStringAttribute(TagXName, d.text2);
                                 }
-                                if(d._f49b5_ != null && d._f49b5_.Length > 0)
+                                if(d.text3 != null && d.text3.Length > 0)
                                 {
-                                    WriteStringAttribute(TagXUnit, d._f49b5_);
+                                    WriteStringAttribute(TagXUnit, d.text3);
                                 }
                                 if(d.type != null && d.type.Length > 0)
                                 {
@@ -1024,9 +1024,9 @@ namespace GalriVia
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
                                                 OpenElement(TagPartNumber);
-                                                if(!string.IsNullOrEmpty(para._f499f_))
+                                                if(!string.IsNullOrEmpty(para.code))
                                                 {
-                                                    WriteStringAttribute(TagZallevia, para._f499f_);
+                                                    WriteStringAttribute(TagZallevia, para.code);
                                                 }
                                                 WriteStringAttribute(TagCustom, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))
@@ -1152,41 +1152,41 @@ namespace GalriVia
                                 }
                                 // Default values are left out as in the full save, so a later read
                                 // restores them.
-                                if(d._f49ae_ != -1)
+                                if(d.value1 != -1)
                                 {
-                                    WriteDoubleAttribute(TagListPrice, d._f49ae_);
+                                    WriteDoubleAttribute(TagListPrice, d.value1);
                                 }
 
                                 if(d._f49c7_)
                                 {
                                     WriteBoolAttribute(TagIsSymKit, d._f49c7_);
                                 }
-                                if(d._f49af_ != 0)
+                                if(d.value2 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXPrice, d._f49af_);
+                                    WriteDoubleAttribute(TagXPrice, d.value2);
                                 }
 
-                                if(d._f49b2_ != 0)
+                                if(d.value3 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXMin, d._f49b2_);
+                                    WriteDoubleAttribute(TagXMin, d.value3);
                                 }
                                 if(d._f49b3_ != 0)
                                 {
                                     WriteDoubleAttribute(TagXMax, d._f49b3_);
                                 }
-                                if(d._f49b4_ != 0)
+                                if(d.value5 != 0)
                                 {
-                                    WriteDoubleAttribute(TagXStep, d._f49b4_);
+                                    WriteDoubleAttribute(TagXStep, d.value5);
                                 }
 
-                                if(d._f49b1_ != null && d._f49b1_.Length > 0)
+                                if(d.text2 != null && d.text2.Length > 0)
                                 {
-                                    WriteStringAttribute(TagXName, d._f49b1_);
+                                    WriteStringAttribute(TagXName, d.text2);
                                 }
 
-                                if(d._f49b5_ != null && d._f49b5_.Length > 0)
+                                if(d.text3 != null && d.text3.Length > 0)
                                 {
-                                    WriteStringAttribute(TagXUnit, d._f49b5_);
+                                    WriteStringAttribute(TagXUnit, d.text3);
                                 }
 
                                 if(d.type != null && d.type.Length > 0)
@@ -1264,9 +1264,9 @@ namespace GalriVia
                                             if(!string.IsNullOrEmpty(para._f49a0_))
                                             {
                                                 OpenElement(TagPartNumber);
-                                                if(!string.IsNullOrEmpty(para._f499f_))
+                                                if(!string.IsNullOrEmpty(para.code))
                                                 {
-                                                    WriteStringAttribute(TagZallevia, para._f499f_);
+                                                    WriteStringAttribute(TagZallevia, para.code);
                                                 }
                                                 WriteStringAttribute(TagCustom, para._f49a0_);
                                                 if(!string.IsNullOrEmpty(para.ident1))

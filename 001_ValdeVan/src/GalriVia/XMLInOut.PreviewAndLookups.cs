@@ -36,12 +36,12 @@ namespace GalriVia
                                 {
                                 // Each attribute read passes the current field value as its
                                 // default, so a missing attribute leaves the field unchanged.
-                                r._f1288_ = ReadStringAttribute(TagValue, r._f1288_);
+                                r.text = ReadStringAttribute(TagValue, r.text);
                                 // Ids are read only when the caller asks for them. Otherwise the
                                 // field keeps its constructor value.
                                 if (read_ids)
                                     {
-                                    r._f2e68_ = ReadLongAttribute(TagLinkRefs, r._f2e68_);
+                                    r.componentID = ReadLongAttribute(TagLinkRefs, r.componentID);
                                     }
                                 }
                             }
@@ -107,10 +107,10 @@ namespace GalriVia
                             {
                             if (input.HasAttributes)
                                 {
-                                r._f2e69_ = ReadStringAttribute(TagValue, r._f2e69_);
+                                r.text = ReadStringAttribute(TagValue, r.text);
                                 if (read_ids)
                                     {
-                                    r._f2e6a_ = ReadLongAttribute(TagLinkRefs, r._f2e6a_);
+                                    r.componentID = ReadLongAttribute(TagLinkRefs, r.componentID);
                                     }
                                 }
                             }
@@ -171,13 +171,13 @@ namespace GalriVia
                             // _ec3_. Its children are then never read, even if it has some.
                             if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
-                                r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
                             // Once the mode is _ec3_, later blocks in the same label are skipped
                             // as well, because the mode is checked here before it could be reset.
-                            if (input.IsEmptyElement == false && r._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2ea2_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -217,7 +217,7 @@ namespace GalriVia
             // list.
             if (keys.Count > 0)
                 {
-                r._f2ea2_._f2e6e_ = keys;
+                r.scope._f2e6e_ = keys;
                 }
             // Values attach only if there is exactly one per key. ReadParameters drops
             // non-positive values, so a single zero value loses all values for the label. For
@@ -225,7 +225,7 @@ namespace GalriVia
             // both counts are 0, so an empty value list is attached.
             if (vals.Count == keys.Count)
                 {
-                r._f2ea2_._f2e6d_ = vals;
+                r.scope._f2e6d_ = vals;
                 }
             return r;
             }
@@ -245,12 +245,12 @@ namespace GalriVia
             if (id != null && id.Length > 0 && flex_list_map.ContainsKey(id) == true)
                 {
                 string flex_list = flex_list_map[id];
-                r._f2e65_ = new ValdeVan.FluidTools.FlexList.Base.FlexListDefinition();
+                r.definition = new ValdeVan.FluidTools.FlexList.Base.FlexListDefinition();
                 // The stored list text is loaded as UTF-8 bytes. The stream is disposed straight
                 // after Load.
                 using (MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(flex_list)))
                     {
-                    r._f2e65_.Load(m);
+                    r.definition.Load(m);
                     }
                 }
             List<string> keys = new List<string>();
@@ -268,11 +268,11 @@ namespace GalriVia
                             // parameters from being read.
                             if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
-                                r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
-                            if (input.IsEmptyElement == false && r._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -286,11 +286,11 @@ namespace GalriVia
             // The same key and value pairing rule as the parameter label applies here.
             if (keys.Count > 0)
                 {
-                r._f2e64_._f2e6e_ = keys;
+                r.scope._f2e6e_ = keys;
                 }
             if (vals.Count == keys.Count)
                 {
-                r._f2e64_._f2e6d_ = vals;
+                r.scope._f2e6d_ = vals;
                 }
             return r;
             }
@@ -307,10 +307,10 @@ namespace GalriVia
             if (id != null && id.Length > 0 && static_table_map.ContainsKey(id) == true)
                 {
                 string table = static_table_map[id];
-                r._f2e61_ = new ValdeVan.FluidTools.Table.Base.Table2D();
+                r.table = new ValdeVan.FluidTools.Table.Base.Table2D();
                 using (MemoryStream m = new MemoryStream(Encoding.UTF8.GetBytes(table)))
                     {
-                    r._f2e61_.Load(m);
+                    r.table.Load(m);
                     }
                 }
             if (input.IsEmptyElement == false)
@@ -367,13 +367,13 @@ namespace GalriVia
                             {
                             if (input.HasAttributes && ReadStringAttribute(TagMode, "") == TagListAll)
                                 {
-                                r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
                                 }
                             // Once the _ec3_ mode is set, later parameter blocks in this label are
                             // not read.
-                            if (input.IsEmptyElement == false && r._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
+                            if (input.IsEmptyElement == false && r.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec3_)
                                 {
-                                r._f2ea3_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
+                                r.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
                                 ReadParameters(keys, vals);
                                 }
                             }
@@ -415,12 +415,12 @@ namespace GalriVia
                 }
             if (keys.Count > 0)
                 {
-                r._f2ea3_._f2e6e_ = keys;
+                r.scope._f2e6e_ = keys;
                 }
             // Values are attached only when their count equals the key count.
             if (vals.Count == keys.Count)
                 {
-                r._f2ea3_._f2e6d_ = vals;
+                r.scope._f2e6d_ = vals;
                 }
             return r;
             }
@@ -851,11 +851,11 @@ namespace GalriVia
             xmlinout.input = XmlReader.Create(ms);
             // A null file name makes the reader already set here be used.
             FTCircuit r = xmlinout.ReadCircuitFile(null, base_path, null, false, null);
-            // File name, template, the _f2e4e_ value and ID are carried over from tmp_circ,
+            // File name, template, the invalid value and ID are carried over from tmp_circ,
             // because the fragment does not hold them.
             r.file_name = tmp_circ.file_name;
             r.template = tmp_circ.template;
-            r._f2e50_._f2e4e_ = tmp_circ._f2e50_._f2e4e_;
+            r._f2e50_.invalid = tmp_circ._f2e50_.invalid;
             r.ID = tmp_circ.ID;
             // The old circuit's component list is dropped once the new circuit has been built.
             tmp_circ.Components = null;

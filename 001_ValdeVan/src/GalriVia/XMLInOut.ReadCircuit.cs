@@ -228,9 +228,9 @@ namespace GalriVia
 											{
 												def_page_border._f1da9_ = ReadDoubleAttribute(TagWidth, def_page_border._f1da9_);
 												def_page_border._f34b3_ = ReadDoubleAttribute(TagHeight, def_page_border._f34b3_);
-												def_page_border._f34b4_ = ReadBoolAttribute(TagLandscape, def_page_border._f34b4_);
+												def_page_border.landscape = ReadBoolAttribute(TagLandscape, def_page_border.landscape);
 												def_page_border.unit = ReadLengthUnitAttribute(TagUnit, def_page_border.unit);
-												def_page_border._f34b5_ = ReadBoolAttribute(TagAutoSize, def_page_border._f34b5_);
+												def_page_border.foldingMarks = ReadBoolAttribute(TagAutoSize, def_page_border.foldingMarks);
 											}
 											else if (input.Name == TagMargins)
 											{
@@ -285,7 +285,7 @@ namespace GalriVia
 												// result.
 												try
 												{
-													if (!File.Exists(background._f3488_) && filename != null)
+													if (!File.Exists(background.file_name) && filename != null)
 													{
 														background.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), Path.GetDirectoryName(filename));
 													}
@@ -318,15 +318,15 @@ namespace GalriVia
 											}
 											else if (input.Name == TagPageDivision)
 											{
-												page_division._f3476_ = ReadDoubleArrayAttribute(TagRowTabStops, page_division._f3476_);
-												page_division._f3478_ = ReadDoubleArrayAttribute(TagColTabStops, page_division._f3478_);
+												page_division.vScale = ReadDoubleArrayAttribute(TagRowTabStops, page_division.vScale);
+												page_division.hScale = ReadDoubleArrayAttribute(TagColTabStops, page_division.hScale);
 
 												// The first of the two flags wins. If neither is
 												// set, the mode already in page_division stays.
 												if (ReadBoolAttribute(TagInherit, false))
-													page_division._f347b_ = PageDivisionData.DivisionMode._ecf_;
+													page_division.divisionMode = PageDivisionData.DivisionMode._ecf_;
 												else if (ReadBoolAttribute(string_inherit_from_current_paths, false))
-													page_division._f347b_ = PageDivisionData.DivisionMode._ed0_;
+													page_division.divisionMode = PageDivisionData.DivisionMode._ed0_;
 
 												page_division._f2a37_ = ReadBoolAttribute(TagSkipIO, page_division._f2a37_);
 
@@ -337,9 +337,9 @@ namespace GalriVia
 														if (input.NodeType == XmlNodeType.Element)
 														{
 															if (input.Name == TagRowDescriptions)
-																page_division._f3477_ = ReadStringArrayAttribute(TagValue, page_division._f3477_);
+																page_division.vDesc = ReadStringArrayAttribute(TagValue, page_division.vDesc);
 															else if (input.Name == TagColDescriptions)
-																page_division._f3479_ = ReadStringArrayAttribute(TagValue, page_division._f3479_);
+																page_division.hDesc = ReadStringArrayAttribute(TagValue, page_division.hDesc);
 															else
 																SkipElement();
 														}
@@ -609,18 +609,18 @@ namespace GalriVia
 															string symbol_name = ReadStringAttribute(TagExportConfiguration, null);
 
 															if (symbol_name != null)
-																s._f2e3d_ = symbol_name;
+																s.paperName = symbol_name;
 
 															// Defaults for attributes that are missing from the
 															// set element.
-															s._f2e3e_ = ReadBoolAttribute(TagDefaultTextArrangement, true);
-															s._f2e3f_ = ReadDoubleAttribute(TagDxfXOffset, 0.0);
-															s._f2e40_ = ReadDoubleAttribute(TagDxfYOffset, 0.0);
-															s._f2e41_ = ReadDoubleAttribute(TagFixedXOffset, 0.5);
-															s._f2e42_ = ReadDoubleAttribute(TagAddXOffset, 0.5);
-															s._f2e43_ = ReadDoubleAttribute(TagFixedYOffset, 3.0);
-															s._f2e44_ = ReadDoubleAttribute(TagRelYOffset, 0.25);
-															s._f2e45_ = ReadDoubleAttribute(TagCellCorrection, -2.0);
+															s.portrait = ReadBoolAttribute(TagDefaultTextArrangement, true);
+															s.width = ReadDoubleAttribute(TagDxfXOffset, 0.0);
+															s.height = ReadDoubleAttribute(TagDxfYOffset, 0.0);
+															s.marginLeft = ReadDoubleAttribute(TagFixedXOffset, 0.5);
+															s.marginTop = ReadDoubleAttribute(TagAddXOffset, 0.5);
+															s.marginRight = ReadDoubleAttribute(TagFixedYOffset, 3.0);
+															s.marginBottom = ReadDoubleAttribute(TagRelYOffset, 0.25);
+															s.headerOffset = ReadDoubleAttribute(TagCellCorrection, -2.0);
 
 															List<FTCircuit.PageSetup.PageStamp> set_items = new List<FTCircuit.PageSetup.PageStamp>();
 															Dictionary<string, bool> set_item_ids = new Dictionary<string, bool>();
@@ -693,7 +693,7 @@ namespace GalriVia
 																}
 															}
 
-															s._f2e47_ = set_items.ToArray();
+															s.stamps = set_items.ToArray();
 															component_parameter_sets.Add(s);
 														}
 													}
@@ -864,7 +864,7 @@ namespace GalriVia
 
 																			if (!string.IsNullOrWhiteSpace(label_text))
 																			{
-																				p._f1653_ = label_text;
+																				p.display_name = label_text;
 																			}
 
 																			// The stored attribute is the inverse, and a missing
@@ -1311,9 +1311,9 @@ namespace GalriVia
 
 											using (MemoryStream m = new MemoryStream(b))
 											{
-												_f4889_ = validate.Validate(m);
+												sts_output_validation_mesgs = validate.Validate(m);
 
-												if (_f4889_ != null && _f4889_.Length != 0)
+												if (sts_output_validation_mesgs != null && sts_output_validation_mesgs.Length != 0)
 													_f488b_(this, filename);
 											}
 										}
@@ -1392,7 +1392,7 @@ namespace GalriVia
 				// the designation with the DotObjectID suffix.
 				foreach(ComponentTextDisplay ctd in components_text_displays)
 				{
-					FTComponent tdc = _f4a09_(components_by_xml_id, ctd._f492b_);
+					FTComponent tdc = _f4a09_(components_by_xml_id, ctd.id);
 
 					if(tdc != null)
 					{
@@ -1440,7 +1440,7 @@ namespace GalriVia
 			{
 				foreach (ConnectorTextDisplay ctd in cons_text_displays)
 				{
-					FTComponent tdc = _f4a09_(components_by_xml_id, ctd._f492b_);
+					FTComponent tdc = _f4a09_(components_by_xml_id, ctd.id);
 
 					if (tdc != null)
 					{
@@ -1468,13 +1468,13 @@ namespace GalriVia
 			{
 				foreach (LineTextDisplay ltd in lines_text_displays)
 				{
-					FTComponent tdc = _f4a09_(components_by_xml_id, ltd._f492b_);
+					FTComponent tdc = _f4a09_(components_by_xml_id, ltd.id);
 
 					// Line texts are bound only when the line's real object was created by a
 					// connection.
-					if (tdc != null && lines_by_xml_ids.ContainsKey(ltd._f492c_))
+					if (tdc != null && lines_by_xml_ids.ContainsKey(ltd.value_ref))
 					{
-						FTLine line = lines_by_xml_ids[ltd._f492c_];
+						FTLine line = lines_by_xml_ids[ltd.value_ref];
 
 						tdc.attached_object = line;
 
@@ -1516,7 +1516,7 @@ namespace GalriVia
 			{
 				try
 				{
-					FTComponent member_comp = _f4a09_(components_by_xml_id, cgrp._f492b_);
+					FTComponent member_comp = _f4a09_(components_by_xml_id, cgrp.id);
 
 					if (member_comp != null)
 					{
@@ -1598,7 +1598,7 @@ namespace GalriVia
 
 			foreach (FTComponent c in components)
 			{
-				double component_size = c.GraphProps._f3615_;
+				double component_size = c.GraphProps.rotation;
 
 				foreach (FTConnector con in c.GetAllConnectors(connector_buffer))
 				{
@@ -1641,7 +1641,7 @@ namespace GalriVia
 
 								if (txt.ClassType == FTObject.ObjectType.Text)
 								{
-									con.GraphProps._f3a8c_ = txt.GraphProps._f3615_;
+									con.GraphProps._f3a8c_ = txt.GraphProps.rotation;
 								}
 							}
 						}
@@ -1869,11 +1869,11 @@ namespace GalriVia
 							// The three connector references are turned into connector IDs. Any
 							// that cannot be resolved becomes 0, and the array always has three
 							// entries.
-							FTConnector con1 = FindConnectorByName(refs._f3a2e_[0], components_by_xml_id);
-							FTConnector con2 = FindConnectorByName(refs._f3a2e_[1], components_by_xml_id);
-							FTConnector con3 = FindConnectorByName(refs._f3a2e_[2], components_by_xml_id);
+							FTConnector con1 = FindConnectorByName(refs.ConnectorNames[0], components_by_xml_id);
+							FTConnector con2 = FindConnectorByName(refs.ConnectorNames[1], components_by_xml_id);
+							FTConnector con3 = FindConnectorByName(refs.ConnectorNames[2], components_by_xml_id);
 
-							refs._f3a2d_ = new long[] { con1 != null ? con1.ID : 0, con2 != null ? con2.ID : 0, con3 != null ? con3.ID : 0 };
+							refs.ConnectorIDs = new long[] { con1 != null ? con1.ID : 0, con2 != null ? con2.ID : 0, con3 != null ? con3.ID : 0 };
 						}
 					}
 				}
@@ -1884,16 +1884,16 @@ namespace GalriVia
 
 			// Fault settings are bound to components first, then to lines with the same XML id.
 			// Entries that match neither get ID 0 and are skipped.
-			if (fault_settings != null && fault_settings._f3bc1_ != null)
+			if (fault_settings != null && fault_settings.Standards != null)
 			{
-				circuit1._f2da8_ = fault_settings._f23a6_;
+				circuit1._f2da8_ = fault_settings.Info;
 
 				if (fault_settings.ReadOnly)
 					circuit1._f14_ = true;
 
-				foreach (ProjectSettings.FailureModels.FailureStandard fault_group in fault_settings._f3bc1_)
+				foreach (ProjectSettings.FailureModels.FailureStandard fault_group in fault_settings.Standards)
 				{
-					foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel entry in fault_group._f3bbf_)
+					foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel entry in fault_group.Components)
 					{
 						FTComponent entry_component = _f4a09_(components_by_xml_id, entry.ID);
 						FTLine entry_line = null;
@@ -1919,13 +1919,13 @@ namespace GalriVia
 								{
 									if (component_parameter.name.Contains("_err"))
 									{
-										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
+										if (entry.KnowledgeBaseEntries == null)
+											entry.KnowledgeBaseEntries = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
 										// The Add throws when two parameters share a name, and
 										// that aborts copying the rest of this entry's "_err"
 										// parameters.
-										entry._f4b03_.Add(component_parameter.name, component_parameter.Clone());
+										entry.KnowledgeBaseEntries.Add(component_parameter.name, component_parameter.Clone());
 									}
 								}
 							}
@@ -1936,10 +1936,10 @@ namespace GalriVia
 								{
 									if (line_parameter.name.Contains("_err"))
 									{
-										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
+										if (entry.KnowledgeBaseEntries == null)
+											entry.KnowledgeBaseEntries = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
-										entry._f4b03_.Add(line_parameter.name, line_parameter.Clone());
+										entry.KnowledgeBaseEntries.Add(line_parameter.name, line_parameter.Clone());
 									}
 								}
 							}
@@ -1948,9 +1948,9 @@ namespace GalriVia
 						{
 						}
 
-						if (entry._f3bbe_ != null && entry._f3bbe_.Count > 0)
+						if (entry.Properties != null && entry.Properties.Count > 0)
 						{
-							foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue fault_value in entry._f3bbe_)
+							foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue fault_value in entry.Properties)
 							{
 								try
 								{
@@ -1975,10 +1975,10 @@ namespace GalriVia
 										if (fault_parameter is FTKB.KBClass.FTParameterString)
 											fault_parameter.SetValue(fault_value.value);
 
-										if (entry._f4b03_ == null)
-											entry._f4b03_ = new Dictionary<string, FTKB.KBClass.FTParameter>();
+										if (entry.KnowledgeBaseEntries == null)
+											entry.KnowledgeBaseEntries = new Dictionary<string, FTKB.KBClass.FTParameter>();
 
-										entry._f4b03_[fault_parameter.name] = fault_parameter;
+										entry.KnowledgeBaseEntries[fault_parameter.name] = fault_parameter;
 									}
 								}
 								catch
@@ -2055,7 +2055,7 @@ namespace GalriVia
 				{
 					// The cable count is stored as an attribute before the cable references are
 					// resolved. Unresolved references are negated, as for terminals.
-					c.SetAttribute(FTConst.LabelNumberOfWires, c._e16b_._f24d7_.ToString(), c._f3519_(FTConst.LabelNumberOfWires));
+					c.SetAttribute(FTConst.LabelNumberOfWires, c._e16b_.Count.ToString(), c._f3519_(FTConst.LabelNumberOfWires));
 
 					foreach (FTComponent.HarnessInfo.HarnessCable cable in c._e16b_.cables)
 					{
@@ -2350,7 +2350,7 @@ namespace GalriVia
 
 			// A page division still at its defaults is rebuilt from the default page border.
 			if (FTCompare.SymbolPageFramesEqual(page_division, new PageDivisionData()))
-				circuit1._f2edb_.ResetScaleValues(def_page_border.WidthPx, def_page_border.HeightPx, def_page_border._f34b4_);
+				circuit1._f2edb_.ResetScaleValues(def_page_border.WidthPx, def_page_border.HeightPx, def_page_border.landscape);
 
 			if (!string.IsNullOrEmpty(evaluation_xml))
 				circuit1._f2dbe_ = evaluation_xml;
@@ -2554,11 +2554,11 @@ namespace GalriVia
 			{
 				if(c.attached_object != null && c.attached_object is FTConnector)
 				{
-					c.GraphProps._f3617_ = c.GraphProps.visible;
-					// The original visibility of connector texts is kept in _f3617_. The element
+					c.GraphProps.flag1 = c.GraphProps.visible;
+					// The original visibility of connector texts is kept in flag1. The element
 					// visibility setting then decides: All shows every text, Individual keeps each
 					// text's own visibility, and any other value hides them.
-					c.GraphProps.visible = connector_text_visibility == FTCircuit._f2db8_.All || (connector_text_visibility == FTCircuit._f2db8_.Individual && c.GraphProps._f3617_);
+					c.GraphProps.visible = connector_text_visibility == FTCircuit._f2db8_.All || (connector_text_visibility == FTCircuit._f2db8_.Individual && c.GraphProps.flag1);
 				}
 			}
 
@@ -2582,7 +2582,7 @@ namespace GalriVia
 								{
 									c._f3993_ = false;
 									c.UserAttributes = null;
-									c.DKI._f3a03_ = null;
+									c.DKI.Attributes = null;
 									break;
 								}
 							}
@@ -2694,7 +2694,7 @@ namespace GalriVia
 					// A group with unit scale takes over the scale its non-text children share. If
 					// the children differ, it falls back to 1 by 1. If there are none, it stays at
 					// 0.
-					if (c._f3993_ && c.GraphProps._f3613_ == 1 && c.GraphProps._f3614_ == 1 && c.group_members != null)
+					if (c._f3993_ && c.GraphProps.marker_scale_width == 1 && c.GraphProps.marker_scale_height == 1 && c.group_members != null)
 					{
 						double scale_x = 0;
 						double scale_y = 0;
@@ -2725,8 +2725,8 @@ namespace GalriVia
 							}
 						}
 
-						c.GraphProps._f3613_ = scale_x;
-						c.GraphProps._f3614_ = scale_y;
+						c.GraphProps.marker_scale_width = scale_x;
+						c.GraphProps.marker_scale_height = scale_y;
 					}
 				}
 				catch

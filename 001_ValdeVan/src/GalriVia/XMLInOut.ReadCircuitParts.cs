@@ -22,17 +22,17 @@ namespace GalriVia
                 {
                 if (FTCompare.CompareVersionString(_f1d41_, "6.0.0.0") < 1)
                     // old circuits dont know the new global layer color flag
-                    parms._f2e4c_ = false;
+                    parms.useLayerColors = false;
                 }
 
             try
                 {
                 if (input.HasAttributes)
                     {
-                    parms._f2e4a_ = ReadIntAttribute(TagDefault, 1);
+                    parms.currentLayer = ReadIntAttribute(TagDefault, 1);
                     parms._f2e4b_ = ReadBoolAttribute(TagPreserveLayer, true);
                     parms._f1b44_ = ReadBoolAttribute(TagListHidden, false);
-                    parms._f2e4c_ = ReadBoolAttribute(TagInherit, parms._f2e4c_);
+                    parms.useLayerColors = ReadBoolAttribute(TagInherit, parms.useLayerColors);
                     }
 
                 if (!input.IsEmptyElement)
@@ -56,7 +56,7 @@ namespace GalriVia
                                             var sh = new FTCircuit.DrawingLayer();
                                             parms.Layers[idx] = sh;
                                             sh.description = ReadStringAttribute(TagName, null);
-                                            sh._fef7_ = ReadDoubleAttribute(TagPenWidth, -1d);
+                                            sh.lineWidth = ReadDoubleAttribute(TagPenWidth, -1d);
                                             sh._f986_ = ReadLineStyleAttribute(TagStyle, LineStyle.STY_NO_VALUE);
                                             sh.color = ReadColorAttribute(TagColor, Color.Transparent);
                                             sh.visible = ReadBoolAttribute(TagVisible, true);
@@ -123,7 +123,7 @@ namespace GalriVia
             df.inherit = ReadBoolAttribute(TagInherit, df.inherit);
             df.fluidic = ReadStringAttribute(TagFluidic, df.fluidic);
             df.electric = ReadStringAttribute(TagElectric, df.electric);
-            df._f34c8_ = ReadStringAttribute(TagUserDefined, df._f34c8_);
+            df.general = ReadStringAttribute(TagUserDefined, df.general);
             df._f404_ = ReadBoolAttribute(TagFrameFluidic, df._f404_);
             df._f405_ = ReadBoolAttribute(TagFrameElectric, df._f405_);
             df._f1b45_ = ReadBoolAttribute(TagFrameUserDefined, df._f1b45_);
@@ -179,7 +179,7 @@ namespace GalriVia
                                 line._f34d7_._f39c9_ = desig_char;
                             string desig_symbol = ReadStringAttribute(TagPrefix, null);
                             if (desig_symbol != null)
-                                line._f34d7_._f39c7_ = desig_symbol;
+                                line._f34d7_.PrefixText = desig_symbol;
                             string desig_symbol_name = ReadStringAttribute(TagPostfix, null);
                             if (desig_symbol_name != null)
                                 line._f34d7_._f39ca_ = desig_symbol_name;
@@ -437,7 +437,7 @@ namespace GalriVia
                             new_component.GraphProps.Layers[1].name == FTConst.SvgAnimation)
                             {
                             new_component.ClassType = FTObject.ObjectType._e170_;      // lib. cell without tb_port names
-                            new_component.GraphProps._f361a_ = true;
+                            new_component.GraphProps.flag4 = true;
                             }
                         if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
@@ -445,7 +445,7 @@ namespace GalriVia
                             new_component.GraphProps.Layers[0].name == FTConst.Blockly)
                             {
                             new_component.ClassType = FTObject.ObjectType.Blockly;
-                            new_component.GraphProps._f361b_ = true;
+                            new_component.GraphProps.flag5 = true;
                             }
                         }
                     } // ObjectType known
@@ -695,7 +695,7 @@ namespace GalriVia
                                     {
                                     ct.file_name = symb_full_path;
                                     ct.template = symb_presentation;
-                                    ct._f2e50_._f2e4e_ = is_visible;
+                                    ct._f2e50_.invalid = is_visible;
                                     // This maps the master id stored in the file to the new
                                     // circuit ID so that links can be resolved after loading; a
                                     // missing attribute maps from 0.

@@ -129,11 +129,11 @@ namespace GalriVia
                         }
                     }
 
-                    // _f360a_ is left unchanged when no variant survived, rather than being set to
+                    // elements is left unchanged when no variant survived, rather than being set to
                     // an empty array.
                     if (variants.Count > 0)
                     {
-                        compg._f360a_ = variants.ToArray();
+                        compg.elements = variants.ToArray();
                     }
                     return compg;
                 }
@@ -165,7 +165,7 @@ namespace GalriVia
                         string netref_id = this.ReadStringAttribute(TagTermRef, "");
                         string netref_string = this.ReadStringAttribute(TagDescription, "");
                         FTComponent.TerminalStripInfo.TerminalEntry netref = new FTComponent.TerminalStripInfo.TerminalEntry();
-                        netref._fd58_ = netref_url;
+                        netref.Name = netref_url;
                         // The id is the text after its first character. For example, "n42" gives
                         // 42. A one-character id, or a non-numeric one, makes Parse throw and
                         // stores 0. A missing id leaves the field at its default.
@@ -181,7 +181,7 @@ namespace GalriVia
                                 netref._fd4a_ = 0;
                             }
                         }
-                        netref._f39ee_ = netref_string;
+                        netref.Label = netref_string;
                         netref_list.Add(netref);
                     }
                     else
@@ -212,7 +212,7 @@ namespace GalriVia
                         string cable_designtion = this.ReadStringAttribute(TagValue, "");
                         string cable_ref = this.ReadStringAttribute(TagCableRef, "");
                         FTComponent.HarnessInfo.HarnessCable cable = new FTComponent.HarnessInfo.HarnessCable();
-                        cable._fd58_ = cable_designtion;
+                        cable.Name = cable_designtion;
                         // The first character of the reference is dropped before parsing, so "c7"
                         // gives 7. Any parse failure stores 0.
                         if (cable_ref != null &&
@@ -262,16 +262,16 @@ namespace GalriVia
                             // because the list holds the same object.
                             SC_entry.Add(l_p);
 
-                            l_p._f52d_ = positionId;
+                            l_p.key = positionId;
                             // Defaults when an attribute is missing: black, active, zero
                             // thickness, standard line style, flag on, range -10.0 to 10.0.
                             l_p.color = this.ReadColorAttribute(TagColor, System.Drawing.Color.Black);
                             l_p.active = this.ReadBoolAttribute(TagVisible, true);
                             l_p.thickness = this.ReadDoubleAttribute(TagPenWidth, 0.0);
                             l_p.style = this.ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);
-                            l_p._f2e72_ = this.ReadBoolAttribute(TagAutoRange, true);
-                            l_p._f2e73_ = this.ReadDoubleAttribute(TagYMin, -10.0);
-                            l_p._f2e74_ = this.ReadDoubleAttribute(TagYMax, 10.0);
+                            l_p.autoScale = this.ReadBoolAttribute(TagAutoRange, true);
+                            l_p.minValue = this.ReadDoubleAttribute(TagYMin, -10.0);
+                            l_p.maxValue = this.ReadDoubleAttribute(TagYMax, 10.0);
                         }
                     }
                     else
@@ -393,31 +393,31 @@ namespace GalriVia
                     if (this.input.Name == TagType)
                     {
                         string subtype = this.ReadStringAttribute(TagValue, "");
-                        // An unknown subtype keeps the previous _f3a34_. The parameter below is
+                        // An unknown subtype keeps the previous MeasuringKind. The parameter below is
                         // still rebuilt from that kept type.
                         if (FTComponent.MeasuringChannelInfo.MeasuringTypeMapping.ContainsKey(subtype))
                         {
-                            vp._f3a34_ = FTComponent.MeasuringChannelInfo.MeasuringTypeMapping[subtype];
+                            vp.MeasuringKind = FTComponent.MeasuringChannelInfo.MeasuringTypeMapping[subtype];
                         }
                         // The parameter is rebuilt before its unit is set. A later VAR element
                         // then fills in this new parameter.
-                        vp.param._f66e_ = FTComponent.MeasuringChannelInfo._f3a26_(vp._f3a34_);
-                        if (FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping.ContainsKey(vp._f3a34_))
+                        vp.param._f66e_ = FTComponent.MeasuringChannelInfo._f3a26_(vp.MeasuringKind);
+                        if (FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping.ContainsKey(vp.MeasuringKind))
                         {
-                            vp.param._f1075_ = FTKB.KBClass.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp._f3a34_]);
+                            vp.param.mo_unit = FTKB.KBClass.ParameterUnit.GetParameterUnit(FTComponent.MeasuringChannelInfo.MeasuringMoUnitMapping[vp.MeasuringKind]);
                         }
                     }
                     else if (this.input.Name == TagInterval)
                     {
                         // The stored unit text defaults to the current one, so a missing unit
                         // keeps it.
-                        vp._f3a3b_ = this.ReadTimeUnitAttribute(TagUnit, vp._f3a3b_);
+                        vp.Format = this.ReadTimeUnitAttribute(TagUnit, vp.Format);
                         FTKB.KBClass.ParameterUnit.Quantity02Unit s = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        s.SetUnit(FTConvert.GetUnitTimeStr(vp._f3a3b_));
+                        s.SetUnit(FTConvert.GetUnitTimeStr(vp.Format));
                         // The value is read in the unit just set and converted to seconds. A
-                        // missing value reuses the current _f3a3a_, which is taken as being in the
+                        // missing value reuses the current Resolution, which is taken as being in the
                         // new unit before conversion.
-                        vp._f3a3a_ = s.GetUnitValue(this.ReadDoubleAttribute(TagValue, vp._f3a3a_), "s");
+                        vp.Resolution = s.GetUnitValue(this.ReadDoubleAttribute(TagValue, vp.Resolution), "s");
                     }
                     else if (this.input.Name == TagConRef)
                     {
@@ -425,7 +425,7 @@ namespace GalriVia
                         string con2 = this.ReadStringAttribute("con2", "");
                         string con3 = this.ReadStringAttribute("con3", "");
                         //add connector designations
-                        vp._f3a2e_ = new string[] { con1, con2, con3 };
+                        vp.ConnectorNames = new string[] { con1, con2, con3 };
                     }
                     else if (this.input.Name == "VAR")
                     {
@@ -481,7 +481,7 @@ namespace GalriVia
                     }
                     else if (this.input.Name == TagCableBundle)
                     {
-                        CD._f39fb_ = this.ReadStringAttribute(TagValue, "");
+                        CD.DefaultText = this.ReadStringAttribute(TagValue, "");
                     }
                     else
                     {
@@ -750,7 +750,7 @@ namespace GalriVia
                         string shieldBegin = this.ReadStringAttribute(TagPrefix, null);
                         if (shieldBegin != null)
                         {
-                            component._f34d7_._f39c7_ = shieldBegin;
+                            component._f34d7_.PrefixText = shieldBegin;
                         }
                         string shieldEnd = this.ReadStringAttribute(TagPostfix, null);
                         if (shieldEnd != null)
@@ -1233,7 +1233,7 @@ namespace GalriVia
                         // Only outer whitespace is trimmed. Splitting on both CR and LF turns
                         // "a\r\nb" into "a", "" and "b", so empty lines appear between CRLF lines.
                         List<string> instructions = new List<string>(this.input.Value.Trim("\n\r\t ".ToCharArray()).Split("\n\r".ToCharArray()));
-                        component.GraphProps._f3610_ = instructions;
+                        component.GraphProps.tags = instructions;
                     }
                     catch
                     {

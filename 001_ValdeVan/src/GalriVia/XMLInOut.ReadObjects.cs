@@ -102,8 +102,8 @@ namespace GalriVia
                 comp.GraphProps._f403_ = ReadBoolAttribute(TagShowContactNumber, false);
                 if (ReadBoolAttribute(TagSelected, false))
                     comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                comp.GraphProps._f362f_ = ReadZLocationAttribute(TagZLocation, FTComponent.ComponentGraphics.ZLocation.Symbols);
-                comp.GraphProps._f3630_ = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(TagLayoutFlags, (int)comp.GraphProps._f3630_);
+                comp.GraphProps.zLocation = ReadZLocationAttribute(TagZLocation, FTComponent.ComponentGraphics.ZLocation.Symbols);
+                comp.GraphProps.styleFlags = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(TagLayoutFlags, (int)comp.GraphProps.styleFlags);
 
                 comp._f9de_ = ReadLongAttribute(TagPrimaryRef, comp._f9de_);
                 comp._f1d2c_ = ReadStringAttribute(TagPrimaryObject, comp._f1d2c_);
@@ -155,8 +155,8 @@ namespace GalriVia
                 comp.GraphProps.rotation = ReadDoubleAttribute(TagRotation, 0.0);
                 if (comp._f3993_)
                 {
-                    comp.GraphProps._f3613_ = ReadDoubleAttribute(TagMacroScaleX, 1.0);
-                    comp.GraphProps._f3614_ = ReadDoubleAttribute(TagMacroScaleY, 1.0);
+                    comp.GraphProps.marker_scale_width = ReadDoubleAttribute(TagMacroScaleX, 1.0);
+                    comp.GraphProps.marker_scale_height = ReadDoubleAttribute(TagMacroScaleY, 1.0);
                 }
 
                 long logo_box_id = ReadLongAttribute(TagLogoBoxRef, 0L);
@@ -258,11 +258,11 @@ namespace GalriVia
                             else if (name == TagVirtualMeterData)
                             {
                                 FTComponent.MeasuringChannelInfo meter = new FTComponent.MeasuringChannelInfo(null, FTObject.SymbolType.NA);
-                                meter._f3a32_ = ReadBoolAttribute(TagDisplayDescr, meter._f3a32_);
+                                meter.ShowValue = ReadBoolAttribute(TagDisplayDescr, meter.ShowValue);
                                 meter.ShowUnit = ReadBoolAttribute(TagDisplayUnit, meter.ShowUnit);
                                 meter._f3a33_ = ReadBoolAttribute(TagDisplayVar, meter._f3a33_);
-                                meter._f3a38_ = ReadBoolAttribute(TagAutoFlowDirection, true);
-                                meter._f3a37_ = meter._f3a38_ ? false : ReadBoolAttribute(TagReverseFlowDirection, false);
+                                meter.AutoScale = ReadBoolAttribute(TagAutoFlowDirection, true);
+                                meter.Selected = meter.AutoScale ? false : ReadBoolAttribute(TagReverseFlowDirection, false);
                                 comp._e16f_ = meter;
                                 if (!input.IsEmptyElement)
                                     ReadMeasuringSettings(meter, components_by_xml_id);
@@ -277,14 +277,14 @@ namespace GalriVia
                             {
                                 if (comp._e16b_ == null)
                                     comp._e16b_ = new FTComponent.HarnessInfo();
-                                comp._e16b_._f24d7_ = ReadIntAttribute(TagWires, 1);
+                                comp._e16b_.Count = ReadIntAttribute(TagWires, 1);
                                 comp._e16b_.cables = input.IsEmptyElement ? new List<FTComponent.HarnessInfo.HarnessCable>() : XMLReadCables();
                             }
                             else if (name == TagCableData)
                             {
                                 if (comp.Cable == null)
                                     comp.Cable = new FTComponent.CableInfo();
-                                comp.Cable._f39fa_ = ReadBoolAttribute(TagIsWiring, true);
+                                comp.Cable.Visible = ReadBoolAttribute(TagIsWiring, true);
                                 if (!input.IsEmptyElement)
                                     ReadWires(comp.Cable);
                             }
@@ -356,8 +356,8 @@ namespace GalriVia
                     comp.GraphProps.extent = placed.extent;
                     comp.GraphProps.visible = placed.visible;
                     comp.GraphProps.state = placed.state;
-                    comp.GraphProps._f362f_ = placed._f362f_;
-                    comp.GraphProps._f3630_ = placed._f3630_;
+                    comp.GraphProps.zLocation = placed.zLocation;
+                    comp.GraphProps.styleFlags = placed.styleFlags;
                     comp.GraphProps._f247_ = placed._f247_;
                     comp.GraphProps._f248_ = placed._f248_;
                     comp.GraphProps.rotation = placed.rotation;
@@ -505,14 +505,14 @@ namespace GalriVia
 
             string label_text = ReadStringAttribute(TagAlias, null);
             if (!string.IsNullOrWhiteSpace(label_text))
-                p._f1653_ = label_text;
+                p.display_name = label_text;
 
             string server_name = ReadStringAttribute("opc-server-name", null);
             string server_url = ReadStringAttribute("opc-server-url", null);
             string server_var = ReadStringAttribute("opc-var", null);
             if (server_name != null || server_url != null || server_var != null)
             {
-                p._f3dac_ = new FTKB.KBClass.FTParameter.OpcBinding(server_name, server_url, server_var,
+                p.opc = new FTKB.KBClass.FTParameter.OpcBinding(server_name, server_url, server_var,
                     ReadDoubleAttribute("opc-factor", 1.0), ReadDoubleAttribute("opc-offset", 0.0), ReadBoolAttribute("opc-active", true));
             }
 
@@ -557,14 +557,14 @@ namespace GalriVia
             diagram.start = ReadDoubleAttribute(TagStart, diagram.start);
             diagram.end = ReadDoubleAttribute(TagEnd, diagram.end);
             diagram._f2e83_ = ReadDoubleAttribute(TagRange, diagram._f2e83_);
-            diagram._f2e88_ = ReadDoubleAttribute(TagStep, diagram._f2e88_);
+            diagram.step = ReadDoubleAttribute(TagStep, diagram.step);
             diagram._f2e8a_ = ReadBoolAttribute(TagRegionalDecimalSeparator, false);
             diagram._f2e85_ = ReadBoolAttribute(TagAutoScroll, false);
             diagram._f161_ = ReadBoolAttribute(TagSkip, false);
             diagram._f2e8b_ = ReadBoolAttribute(TagDisplayDescr, false);
             diagram._f1414_ = ReadBoolAttribute(TagDisplayId, true);
             diagram._f2e8c_ = ReadBoolAttribute(TagDisplayQv, true);
-            diagram._f2e86_ = ReadStringAttribute(TagFile, diagram._f2e86_);
+            diagram.simInfo = ReadStringAttribute(TagFile, diagram.simInfo);
             if (!input.IsEmptyElement)
                 ReadComponentEntries(diagram);
             return diagram;
@@ -655,14 +655,14 @@ namespace GalriVia
         {
             FTCircuit.PartsListConfiguration plist = new FTCircuit.PartsListConfiguration();
 
-            plist._f2eac_ = ReadBoolAttribute(TagAccumulatedList, plist._f2eac_);
-            plist._f2ead_ = ReadStringAttribute(TagSortMode, null) == TagNumber;
-            plist._f2ea9_ = ReadStringAttribute(TagSortedColumn, null);
-            if (plist._f2ea9_ != null)
-                plist._f2eaa_ = ReadStringAttribute(TagSortOrder, null) == TagDescending;
+            plist.group_components = ReadBoolAttribute(TagAccumulatedList, plist.group_components);
+            plist.natural_sort = ReadStringAttribute(TagSortMode, null) == TagNumber;
+            plist.sort_column = ReadStringAttribute(TagSortedColumn, null);
+            if (plist.sort_column != null)
+                plist.descending = ReadStringAttribute(TagSortOrder, null) == TagDescending;
             plist.user_attribs_override_catalog_data = ReadBoolAttribute(TagUserAttribsOverrideCatalogData, true);
             // The file stores whether global objects are left out, the inverse of the list flag.
-            plist._f2eaf_ = !ReadBoolAttribute(TagExcludeGlobalObjects, false);
+            plist.visible = !ReadBoolAttribute(TagExcludeGlobalObjects, false);
 
             if (input.IsEmptyElement)
                 return plist;
@@ -710,7 +710,7 @@ namespace GalriVia
                     else if (input.Name == TagAttributes)
                     {
                         string mode = ReadStringAttribute(TagMode, null);
-                        plist._f2ea6_ = mode == TagListSelected ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
+                        plist.connected_drawings = mode == TagListSelected ? FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs : FTCircuit.PartsListConfiguration._f2ea5_.None;
                         if (!input.IsEmptyElement)
                         {
                             while (input.Read())
@@ -726,9 +726,9 @@ namespace GalriVia
                                             // not shown.
                                             if (ReadBoolAttribute(TagVisible, true))
                                             {
-                                                if (plist._f2ea7_ == null)
-                                                    plist._f2ea7_ = new List<string>();
-                                                plist._f2ea7_.Add(column);
+                                                if (plist.attrib_list == null)
+                                                    plist.attrib_list = new List<string>();
+                                                plist.attrib_list.Add(column);
                                             }
                                             int width = ReadIntAttribute(TagWidth, 0);
                                             if (width > 0)
@@ -777,9 +777,9 @@ namespace GalriVia
         {
             ProjectSettings.FailureModels fm = new ProjectSettings.FailureModels();
             fm.ReadOnly = ReadBoolAttribute(TagReadOnly, false);
-            fm._f3bc0_ = ReadBoolAttribute(TagAllowIntactSimulation, true);
+            fm.Enabled = ReadBoolAttribute(TagAllowIntactSimulation, true);
             fm.Password = ReadStringAttribute(TagPassword, null);
-            fm._f23a6_ = ReadStringAttribute(TagDefault, fm._f23a6_);
+            fm.Info = ReadStringAttribute(TagDefault, fm.Info);
 
             if (input.IsEmptyElement)
                 return fm;
@@ -791,16 +791,16 @@ namespace GalriVia
                     if (input.Name == TagFailureConfiguration)
                     {
                         ProjectSettings.FailureModels.FailureStandard fillins = new ProjectSettings.FailureModels.FailureStandard(ReadStringAttribute(TagTitle, ""));
-                        fillins._f241c_ = ReadStringAttribute(TagDescription, fillins._f241c_);
+                        fillins.Abbreviation = ReadStringAttribute(TagDescription, fillins.Abbreviation);
                         fillins.Comment = ReadStringAttribute(TagComment, fillins.Comment);
                         fillins.Visible = ReadBoolAttribute(TagVisible, true);
-                        fillins._f3bb2_ = ReadBoolAttribute(TagSuppressLineAnimation, true);
-                        fillins._f3bb5_ = ReadColorAttribute(TagIntactCol, fillins._f3bb5_);
-                        fillins._f3bb4_ = ReadColorAttribute(TagDefectCol, fillins._f3bb4_);
-                        fillins._f3bb3_ = ReadRepairModeAttribute(TagRepairMode, fillins._f3bb3_);
-                        fillins._f3bb8_ = ReadIntAttribute(TagDisplayRepairedDuration, -1);
-                        fillins._f3bb9_ = ReadIntAttribute(TagDisplayFalseDiagDuration, -1);
-                        fm._f3bc1_.Add(fillins);
+                        fillins.Active = ReadBoolAttribute(TagSuppressLineAnimation, true);
+                        fillins.RepairedColor = ReadColorAttribute(TagIntactCol, fillins.RepairedColor);
+                        fillins.PendingColor = ReadColorAttribute(TagDefectCol, fillins.PendingColor);
+                        fillins.Mode = ReadRepairModeAttribute(TagRepairMode, fillins.Mode);
+                        fillins.FirstDelaySeconds = ReadIntAttribute(TagDisplayRepairedDuration, -1);
+                        fillins.SecondDelaySeconds = ReadIntAttribute(TagDisplayFalseDiagDuration, -1);
+                        fm.Standards.Add(fillins);
 
                         if (!input.IsEmptyElement)
                         {
@@ -815,8 +815,8 @@ namespace GalriVia
                                         long id;
                                         if (ident.StartsWith("O") && long.TryParse(ident.Substring(1), NumberStyles.Integer, CultureInfo.InvariantCulture, out id))
                                             document.ID = id;
-                                        document._f3bbd_ = ReadIntAttribute(TagFailureCase, document._f3bbd_);
-                                        fillins._f3bbf_.Add(document);
+                                        document.Quantity = ReadIntAttribute(TagFailureCase, document.Quantity);
+                                        fillins.Components.Add(document);
 
                                         // The fault values: one parameter element each; the caller
                                         // turns them into parameters of the failed object.
@@ -832,9 +832,9 @@ namespace GalriVia
                                                         string value = ReadStringAttribute(TagValue, null);
                                                         if (param_ident != null && value != null)
                                                         {
-                                                            if (document._f3bbe_ == null)
-                                                                document._f3bbe_ = new List<ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue>();
-                                                            document._f3bbe_.Add(new ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue(param_ident, value, ReadStringAttribute(TagUnit, "")));
+                                                            if (document.Properties == null)
+                                                                document.Properties = new List<ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue>();
+                                                            document.Properties.Add(new ProjectSettings.FailureModels.FailureStandard.FailureModel.FailureValue(param_ident, value, ReadStringAttribute(TagUnit, "")));
                                                         }
                                                     }
                                                     SkipElement();

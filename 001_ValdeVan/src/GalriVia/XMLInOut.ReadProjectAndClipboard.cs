@@ -505,15 +505,15 @@ namespace GalriVia
                             {
                                 if (comp.GraphProps.text_box.CableList != null)
                                 {
-                                    RemapDisplayFileList(comp.GraphProps.text_box.CableList._f2ea2_);
+                                    RemapDisplayFileList(comp.GraphProps.text_box.CableList.scope);
                                 }
                                 if (comp.GraphProps.text_box.ConnectionList != null)
                                 {
-                                    RemapDisplayFileList(comp.GraphProps.text_box.ConnectionList._f2ea3_);
+                                    RemapDisplayFileList(comp.GraphProps.text_box.ConnectionList.scope);
                                 }
                                 if (comp.GraphProps.text_box._f3688_ != null)
                                 {
-                                    RemapDisplayFileList(comp.GraphProps.text_box._f3688_._f2e64_);
+                                    RemapDisplayFileList(comp.GraphProps.text_box._f3688_.scope);
                                 }
                             }
                             else if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null)

@@ -532,8 +532,6 @@ namespace GalriVia
             public int xoffset;
             public int yoffset;
 
-            public int _f1ab7_ { get { return xoffset; } set { xoffset = value; } }
-            public int _f1ab8_ { get { return yoffset; } set { yoffset = value; } }
             /// <summary>The view's scroll position (stored as the offsets).</summary>
             public int scrollx { get { return xoffset; } set { xoffset = value; } }
             public int scrolly { get { return yoffset; } set { yoffset = value; } }
@@ -595,7 +593,6 @@ namespace GalriVia
             public FTConnector con;
             public string id;
 
-            public string _f492b_ { get { return id; } }
 
             public ConnectorTextDisplay(FTConnector c, string _id)
             {
@@ -610,7 +607,6 @@ namespace GalriVia
             public FTComponent.ComponentAttribute attrib;
             public string id;
 
-            public string _f492b_ { get { return id; } }
 
             public ComponentTextDisplay(FTComponent c, FTComponent.ComponentAttribute a, string _id)
             {
@@ -625,7 +621,6 @@ namespace GalriVia
             public FTComponent comp;
             public long id;
 
-            public long _f492b_ { get { return id; } }
 
             public ComponentGroupEntry(FTComponent c, long _id)
             {
@@ -641,8 +636,6 @@ namespace GalriVia
             public FTComponent.ComponentAttribute attrib;
             public string id;
 
-            public string _f492b_ { get { return id; } }
-            public string _f492c_ { get { return value_ref; } }
 
             public LineTextDisplay(FTLine l, string r, FTComponent.ComponentAttribute a, string _id)
             {
@@ -676,7 +669,6 @@ namespace GalriVia
             public FTLine line { get { if (!(obj is FTLine)) return null; return (FTLine)obj; } }
             public FTConnector con { get { if (!(obj is FTConnector)) return null; return (FTConnector)obj; } }
             public double _f512_ { get { return y_offset; } set { y_offset = value; } }
-            public double _f493c_ { get { return y_insert; } set { y_insert = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return text_frame_style; } set { text_frame_style = value; } }
 
             public AttributeLabel(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,

@@ -431,13 +431,13 @@ namespace GalriVia
                             WriteDoubleAttribute(TagWidth, circuit._f26b1_._f1da9_);
                             WriteDoubleAttribute(TagHeight, circuit._f26b1_._f34b3_);
                             WriteLengthUnitAttribute(TagUnit, circuit._f26b1_.unit);
-                            if (circuit._f26b1_._f34b4_)
+                            if (circuit._f26b1_.landscape)
                             {
-                                WriteBoolAttribute(TagLandscape, circuit._f26b1_._f34b4_);
+                                WriteBoolAttribute(TagLandscape, circuit._f26b1_.landscape);
                             }
-                            if (!circuit._f26b1_._f34b5_)
+                            if (!circuit._f26b1_.foldingMarks)
                             {
-                                WriteBoolAttribute(TagAutoSize, circuit._f26b1_._f34b5_);
+                                WriteBoolAttribute(TagAutoSize, circuit._f26b1_.foldingMarks);
                             }
                             output.WriteEndElement();
                         }
@@ -537,19 +537,19 @@ namespace GalriVia
                             if (!save_selection_flag && !_f4885_ && circuit._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(circuit._f2edb_, new PageDivisionData()))
                             {
                                 OpenElement(TagPageDivision);
-                                if (circuit._f2edb_._f3476_ != null)
+                                if (circuit._f2edb_.vScale != null)
                                 {
-                                    WriteDoubleArrayAttribute(TagRowTabStops, circuit._f2edb_._f3476_);
+                                    WriteDoubleArrayAttribute(TagRowTabStops, circuit._f2edb_.vScale);
                                 }
-                                if (circuit._f2edb_._f3478_ != null)
+                                if (circuit._f2edb_.hScale != null)
                                 {
-                                    WriteDoubleArrayAttribute(TagColTabStops, circuit._f2edb_._f3478_);
+                                    WriteDoubleArrayAttribute(TagColTabStops, circuit._f2edb_.hScale);
                                 }
-                                if (circuit._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_)
+                                if (circuit._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_)
                                 {
                                     WriteBoolAttribute(TagInherit, true);
                                 }
-                                else if (circuit._f2edb_._f347b_ == PageDivisionData.DivisionMode._ed0_)
+                                else if (circuit._f2edb_.divisionMode == PageDivisionData.DivisionMode._ed0_)
                                 {
                                     WriteBoolAttribute(string_inherit_from_current_paths, true);
                                 }
@@ -557,16 +557,16 @@ namespace GalriVia
                                 {
                                     WriteBoolAttribute(TagSkipIO, circuit._f2edb_._f2a37_);
                                 }
-                                if (circuit._f2edb_._f3477_ != null)
+                                if (circuit._f2edb_.vDesc != null)
                                 {
                                     OpenElement(TagRowDescriptions);
-                                    WriteLinesContent(TagValue, circuit._f2edb_._f3477_);
+                                    WriteLinesContent(TagValue, circuit._f2edb_.vDesc);
                                     output.WriteEndElement();
                                 }
-                                if (circuit._f2edb_._f3479_ != null)
+                                if (circuit._f2edb_.hDesc != null)
                                 {
                                     OpenElement(TagColDescriptions);
-                                    WriteLinesContent(TagValue, circuit._f2edb_._f3479_);
+                                    WriteLinesContent(TagValue, circuit._f2edb_.hDesc);
                                     output.WriteEndElement();
                                 }
                                 output.WriteEndElement();
@@ -742,9 +742,9 @@ namespace GalriVia
                                     }
                                     try
                                     {
-                                        if (cmp.GraphProps._f360a_ != null)
+                                        if (cmp.GraphProps.elements != null)
                                         {
-                                            foreach (FTComponent.ComponentGraphics.SymbolVariant var in cmp.GraphProps._f360a_)
+                                            foreach (FTComponent.ComponentGraphics.SymbolVariant var in cmp.GraphProps.elements)
                                             {
                                                 OpenElement(@"variant");
                                                 if (!string.IsNullOrEmpty(var.id))
@@ -815,14 +815,14 @@ namespace GalriVia
                             {
                                 if (cmp.GraphProps.text_box != null)
                                 {
-                                    if (cmp.GraphProps.text_box._f3691_ && cmp.GraphProps.text_box._f3688_ != null && cmp.GraphProps.text_box._f3688_._f2e65_ != null)
+                                    if (cmp.GraphProps.text_box._f3691_ && cmp.GraphProps.text_box._f3688_ != null && cmp.GraphProps.text_box._f3688_.definition != null)
                                     {
                                         count2++;
                                         cmp2mod_tbl_dictionary[cmp] = @"list" + count2.ToString();
                                         // The id "listN" is written into the table object itself,
                                         // so the table keeps it after the save.
-                                        cmp.GraphProps.text_box._f3688_._f2e65_.Ident = cmp2mod_tbl_dictionary[cmp];
-                                        cmp.GraphProps.text_box._f3688_._f2e65_.WriteTo(output);
+                                        cmp.GraphProps.text_box._f3688_.definition.Ident = cmp2mod_tbl_dictionary[cmp];
+                                        cmp.GraphProps.text_box._f3688_.definition.WriteTo(output);
                                     }
                                 }
                             }
@@ -838,12 +838,12 @@ namespace GalriVia
                             {
                                 if (cmp.GraphProps.text_box != null)
                                 {
-                                    if (cmp.GraphProps.text_box._f3692_ && cmp.GraphProps.text_box._f3687_ != null && cmp.GraphProps.text_box._f3687_._f2e61_ != null)
+                                    if (cmp.GraphProps.text_box._f3692_ && cmp.GraphProps.text_box._f3687_ != null && cmp.GraphProps.text_box._f3687_.table != null)
                                     {
                                         count2++;
                                         cmp2stb_dictionary[cmp] = @"static-table" + count2.ToString();
-                                        cmp.GraphProps.text_box._f3687_._f2e61_.Ident = cmp2stb_dictionary[cmp];
-                                        cmp.GraphProps.text_box._f3687_._f2e61_.WriteTo(output, save_selection_flag);
+                                        cmp.GraphProps.text_box._f3687_.table.Ident = cmp2stb_dictionary[cmp];
+                                        cmp.GraphProps.text_box._f3687_.table.WriteTo(output, save_selection_flag);
                                     }
                                 }
                             }
@@ -905,7 +905,7 @@ namespace GalriVia
                             WriteStringAttribute(TagType, TagLayerConfigurations);
                             foreach (FTCircuit.PageSetup ps in circuit._f2e48_)
                             {
-                                if (ps._f2e47_ != null)
+                                if (ps.stamps != null)
                                 {
                                     OpenElement(TagConfiguration);
                                     WriteStringAttribute(TagIdent, ps.description);
@@ -913,22 +913,22 @@ namespace GalriVia
                                     {
                                         WriteStringAttribute(TagComment, ps.comment);
                                     }
-                                    if (!string.IsNullOrEmpty(ps._f2e3d_))
+                                    if (!string.IsNullOrEmpty(ps.paperName))
                                     {
-                                        WriteStringAttribute(TagExportConfiguration, ps._f2e3d_);
+                                        WriteStringAttribute(TagExportConfiguration, ps.paperName);
                                     }
-                                    if (!ps._f2e3e_)
+                                    if (!ps.portrait)
                                     {
-                                        WriteBoolAttribute(TagDefaultTextArrangement, ps._f2e3e_);
-                                        WriteDoubleAttribute(TagDxfXOffset, ps._f2e3f_);
-                                        WriteDoubleAttribute(TagDxfYOffset, ps._f2e40_);
-                                        WriteDoubleAttribute(TagFixedXOffset, ps._f2e41_);
-                                        WriteDoubleAttribute(TagAddXOffset, ps._f2e42_);
-                                        WriteDoubleAttribute(TagFixedYOffset, ps._f2e43_);
-                                        WriteDoubleAttribute(TagRelYOffset, ps._f2e44_);
-                                        WriteDoubleAttribute(TagCellCorrection, ps._f2e45_);
+                                        WriteBoolAttribute(TagDefaultTextArrangement, ps.portrait);
+                                        WriteDoubleAttribute(TagDxfXOffset, ps.width);
+                                        WriteDoubleAttribute(TagDxfYOffset, ps.height);
+                                        WriteDoubleAttribute(TagFixedXOffset, ps.marginLeft);
+                                        WriteDoubleAttribute(TagAddXOffset, ps.marginTop);
+                                        WriteDoubleAttribute(TagFixedYOffset, ps.marginRight);
+                                        WriteDoubleAttribute(TagRelYOffset, ps.marginBottom);
+                                        WriteDoubleAttribute(TagCellCorrection, ps.headerOffset);
                                     }
-                                    foreach (FTCircuit.PageSetup.PageStamp lv in ps._f2e47_)
+                                    foreach (FTCircuit.PageSetup.PageStamp lv in ps.stamps)
                                     {
                                         OpenElement(TagSettings);
                                         WriteStringAttribute(TagName, lv._f2e46_);

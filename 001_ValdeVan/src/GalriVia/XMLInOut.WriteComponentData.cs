@@ -14,7 +14,7 @@ namespace GalriVia {
                 {
                     // An Output parameter with no OPC link, both texts empty and no unit has
                     // nothing to store beyond its defaults, so no element is written for it.
-                    if (param._f3dac_ == null && string.IsNullOrEmpty(param.ControllerLabel) && string.IsNullOrEmpty(param.unit.GetUnitString()) && string.IsNullOrEmpty(param._f1653_))
+                    if (param.opc == null && string.IsNullOrEmpty(param.ControllerLabel) && string.IsNullOrEmpty(param.unit.GetUnitString()) && string.IsNullOrEmpty(param.display_name))
                     {
                         return;
                     }
@@ -151,9 +151,9 @@ namespace GalriVia {
                 {
                     this.output.WriteAttributeString(XMLInOut.TagLabel, param.ControllerLabel);
                 }
-                if (!string.IsNullOrEmpty(param._f1653_))
+                if (!string.IsNullOrEmpty(param.display_name))
                 {
-                    this.output.WriteAttributeString(XMLInOut.TagAlias, param._f1653_);
+                    this.output.WriteAttributeString(XMLInOut.TagAlias, param.display_name);
                 }
                 // NaN marks an unset bound, and unset bounds are not written.
                 if (!double.IsNaN(param.ControllerMin))
@@ -172,33 +172,33 @@ namespace GalriVia {
                 }
                 // The OPC link attributes are written only when a link object exists. Inside it,
                 // whitespace-only names, URLs and variables count as absent.
-                if (param._f3dac_ != null)
+                if (param.opc != null)
                 {
-                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f66f_))
+                    if (!string.IsNullOrWhiteSpace(param.opc.server_name))
                     {
-                        this.output.WriteAttributeString("opc-server-name", param._f3dac_._f66f_);
+                        this.output.WriteAttributeString("opc-server-name", param.opc.server_name);
                     }
-                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f670_))
+                    if (!string.IsNullOrWhiteSpace(param.opc.server_url))
                     {
-                        this.output.WriteAttributeString("opc-server-url", param._f3dac_._f670_);
+                        this.output.WriteAttributeString("opc-server-url", param.opc.server_url);
                     }
-                    if (!string.IsNullOrWhiteSpace(param._f3dac_._f3db0_))
+                    if (!string.IsNullOrWhiteSpace(param.opc.variable))
                     {
-                        this.output.WriteAttributeString("opc-var", param._f3dac_._f3db0_);
+                        this.output.WriteAttributeString("opc-var", param.opc.variable);
                     }
                     // Factor 1.0 and offset 0.0 are the identity mapping and are left out. A link
                     // with factor 2.0 and offset 0.5 writes both.
-                    if (param._f3dac_.factor != 1.0)
+                    if (param.opc.factor != 1.0)
                     {
-                        this.WriteDoubleAttribute("opc-factor", param._f3dac_.factor);
+                        this.WriteDoubleAttribute("opc-factor", param.opc.factor);
                     }
-                    if (param._f3dac_.offset != 0.0)
+                    if (param.opc.offset != 0.0)
                     {
-                        this.WriteDoubleAttribute("opc-offset", param._f3dac_.offset);
+                        this.WriteDoubleAttribute("opc-offset", param.opc.offset);
                     }
                     // Only an inactive link writes the flag, as false. Active is assumed when the
                     // attribute is missing.
-                    if (!param._f3dac_.active)
+                    if (!param.opc.active)
                     {
                         this.WriteBoolAttribute("opc-active", false);
                     }
@@ -363,20 +363,20 @@ namespace GalriVia {
             {
                 this.OpenElement(XMLInOut.TagSection);
                 this.WriteStringAttribute(XMLInOut.TagType, type_name);
-                if (parts_list_data._f2eac_)
+                if (parts_list_data.group_components)
                 {
-                    this.WriteBoolAttribute(XMLInOut.TagAccumulatedList, parts_list_data._f2eac_);
+                    this.WriteBoolAttribute(XMLInOut.TagAccumulatedList, parts_list_data.group_components);
                 }
-                if (parts_list_data._f2ead_)
+                if (parts_list_data.natural_sort)
                 {
                     this.WriteStringAttribute(XMLInOut.TagSortMode, XMLInOut.TagNumber);
                 }
-                if (parts_list_data._f2ea9_ != null)
+                if (parts_list_data.sort_column != null)
                 {
-                    this.WriteStringAttribute(XMLInOut.TagSortedColumn, parts_list_data._f2ea9_);
-                    // The flag under _f2ea9_ is written only when _f2ea9_ itself is present. It is
-                    // ignored when _f2ea9_ is null.
-                    if (parts_list_data._f2eaa_)
+                    this.WriteStringAttribute(XMLInOut.TagSortedColumn, parts_list_data.sort_column);
+                    // The flag under sort_column is written only when sort_column itself is present. It is
+                    // ignored when sort_column is null.
+                    if (parts_list_data.descending)
                     {
                         this.WriteStringAttribute(XMLInOut.TagSortOrder, XMLInOut.TagDescending);
                     }
@@ -387,10 +387,10 @@ namespace GalriVia {
                 {
                     this.WriteBoolAttribute(XMLInOut.TagUserAttribsOverrideCatalogData, parts_list_data.user_attribs_override_catalog_data);
                 }
-                // The stored value is the negation, so this writes true when _f2eaf_ is false.
-                if (!parts_list_data._f2eaf_)
+                // The stored value is the negation, so this writes true when visible is false.
+                if (!parts_list_data.visible)
                 {
-                    this.WriteBoolAttribute(XMLInOut.TagExcludeGlobalObjects, !parts_list_data._f2eaf_);
+                    this.WriteBoolAttribute(XMLInOut.TagExcludeGlobalObjects, !parts_list_data.visible);
                 }
                 // _ec2_ writes nothing and _ec3_ writes only the marker attribute. Any other mode
                 // writes the explicit file list, and nothing when that list is empty or null.
@@ -490,16 +490,16 @@ namespace GalriVia {
                 }
                 this.output.WriteEndElement();
                 // The column element is needed when a column mode is set or a column list exists.
-                if (parts_list_data._f2ea6_ != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data.AttribCount() > 0)
+                if (parts_list_data.connected_drawings != FTCircuit.PartsListConfiguration._f2ea5_.None || parts_list_data.AttribCount() > 0)
                 {
                     this.OpenElement(XMLInOut.TagAttributes);
                     // A column list written with mode None still records the None marker, so the
                     // list is not read as a selection.
-                    if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.None)
+                    if (parts_list_data.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None)
                     {
                         this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
                     }
-                    else if (parts_list_data._f2ea6_ == FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs)
+                    else if (parts_list_data.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs)
                     {
                         this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListSelected);
                     }
@@ -511,7 +511,7 @@ namespace GalriVia {
                     {
                         if (parts_list_data.AttribCount() > 0)
                         {
-                            foreach (string text2 in parts_list_data._f2ea7_)
+                            foreach (string text2 in parts_list_data.attrib_list)
                             {
                                 this.OpenElement(XMLInOut.TagAttribute);
                                 this.WriteStringAttribute(XMLInOut.TagName, text2);
@@ -535,7 +535,7 @@ namespace GalriVia {
                         {
                             foreach (string text3 in parts_list_data.parts_list_column_width.Keys)
                             {
-                                if (parts_list_data._f2ea7_ == null || !parts_list_data._f2ea7_.Contains(text3))
+                                if (parts_list_data.attrib_list == null || !parts_list_data.attrib_list.Contains(text3))
                                 {
                                     int num3 = parts_list_data.parts_list_column_width[text3];
                                     if (num3 > 0)
@@ -575,9 +575,9 @@ namespace GalriVia {
             {
                 this.WriteBoolAttribute(XMLInOut.TagReadOnly, fm.ReadOnly);
             }
-            if (!fm._f3bc0_)
+            if (!fm.Enabled)
             {
-                this.WriteBoolAttribute(XMLInOut.TagAllowIntactSimulation, fm._f3bc0_);
+                this.WriteBoolAttribute(XMLInOut.TagAllowIntactSimulation, fm.Enabled);
             }
             if (!string.IsNullOrEmpty(fm.Password))
             {
@@ -585,17 +585,17 @@ namespace GalriVia {
             }
             // The selected entry is written only when the lookup FindStandard still finds it. This
             // keeps a stale reference out of the file.
-            if (!string.IsNullOrEmpty(fm._f23a6_) && fm.FindStandard(fm._f23a6_) != null)
+            if (!string.IsNullOrEmpty(fm.Info) && fm.FindStandard(fm.Info) != null)
             {
-                this.WriteStringAttribute(XMLInOut.TagDefault, fm._f23a6_);
+                this.WriteStringAttribute(XMLInOut.TagDefault, fm.Info);
             }
-            foreach (ProjectSettings.FailureModels.FailureStandard fillins in fm._f3bc1_)
+            foreach (ProjectSettings.FailureModels.FailureStandard fillins in fm.Standards)
             {
                 this.OpenElement(XMLInOut.TagFailureConfiguration);
                 this.WriteStringAttribute(XMLInOut.TagTitle, fillins.Title);
-                if (!string.IsNullOrEmpty(fillins._f241c_))
+                if (!string.IsNullOrEmpty(fillins.Abbreviation))
                 {
-                    this.WriteStringAttribute(XMLInOut.TagDescription, fillins._f241c_);
+                    this.WriteStringAttribute(XMLInOut.TagDescription, fillins.Abbreviation);
                 }
                 if (!string.IsNullOrEmpty(fillins.Comment))
                 {
@@ -605,33 +605,33 @@ namespace GalriVia {
                 {
                     this.WriteBoolAttribute(XMLInOut.TagVisible, fillins.Visible);
                 }
-                // Visible and _f3bb2_ default to true, so only false is written.
-                if (!fillins._f3bb2_)
+                // Visible and Active default to true, so only false is written.
+                if (!fillins.Active)
                 {
-                    this.WriteBoolAttribute(XMLInOut.TagSuppressLineAnimation, fillins._f3bb2_);
+                    this.WriteBoolAttribute(XMLInOut.TagSuppressLineAnimation, fillins.Active);
                 }
-                this.WriteColorAttribute(XMLInOut.TagIntactCol, fillins._f3bb5_);
-                this.WriteColorAttribute(XMLInOut.TagDefectCol, fillins._f3bb4_);
-                this.WriteRepairModeAttribute(XMLInOut.TagRepairMode, fillins._f3bb3_);
+                this.WriteColorAttribute(XMLInOut.TagIntactCol, fillins.RepairedColor);
+                this.WriteColorAttribute(XMLInOut.TagDefectCol, fillins.PendingColor);
+                this.WriteRepairModeAttribute(XMLInOut.TagRepairMode, fillins.Mode);
                 // A negative value means unset and is skipped. Zero is written.
-                if (fillins._f3bb8_ >= 0)
+                if (fillins.FirstDelaySeconds >= 0)
                 {
-                    this.WriteIntAttribute(XMLInOut.TagDisplayRepairedDuration, fillins._f3bb8_);
+                    this.WriteIntAttribute(XMLInOut.TagDisplayRepairedDuration, fillins.FirstDelaySeconds);
                 }
-                if (fillins._f3bb9_ >= 0)
+                if (fillins.SecondDelaySeconds >= 0)
                 {
-                    this.WriteIntAttribute(XMLInOut.TagDisplayFalseDiagDuration, fillins._f3bb9_);
+                    this.WriteIntAttribute(XMLInOut.TagDisplayFalseDiagDuration, fillins.SecondDelaySeconds);
                 }
-                foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel documents in fillins._f3bbf_)
+                foreach (ProjectSettings.FailureModels.FailureStandard.FailureModel documents in fillins.Components)
                 {
                     this.OpenElement(XMLInOut.TagComponentFailure);
                     this.WriteStringAttribute(XMLInOut.TagIdent, "O" + documents.ID.ToString());
-                    this.WriteIntAttribute(XMLInOut.TagFailureCase, documents._f3bbd_);
-                    if (documents._f4b03_ != null && documents._f4b03_.Count > 0)
+                    this.WriteIntAttribute(XMLInOut.TagFailureCase, documents.Quantity);
+                    if (documents.KnowledgeBaseEntries != null && documents.KnowledgeBaseEntries.Count > 0)
                     {
                         // Document parameters go through the same parameter writer as components,
                         // so unit conversion and skipping apply to them too.
-                        foreach (FTKB.KBClass.FTParameter doc_param in documents._f4b03_.Values)
+                        foreach (FTKB.KBClass.FTParameter doc_param in documents.KnowledgeBaseEntries.Values)
                         {
                             this.WriteParameter(doc_param);
                         }
@@ -663,9 +663,9 @@ namespace GalriVia {
                             if (designation.show || !designation.IsDefault)
                             {
                                 this.OpenElement(XMLInOut.TagAttribute);
-                                // _f2dd4_ decides whether the text is stored as a name or as an
+                                // IsUserAttribute decides whether the text is stored as a name or as an
                                 // id.
-                                if (designation._f2dd4_)
+                                if (designation.IsUserAttribute)
                                 {
                                     this.WriteStringAttribute(XMLInOut.TagName, designation._f2e_);
                                 }
@@ -704,13 +704,13 @@ namespace GalriVia {
             FTCircuit.TerminalDiagramSettings obj = new FTCircuit.TerminalDiagramSettings();
             this.OpenElement(XMLInOut.TagSection);
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
-            if (!string.IsNullOrEmpty(term_assign_data._f1288_))
+            if (!string.IsNullOrEmpty(term_assign_data.text))
             {
                 this.OpenElement(XMLInOut.TagTerminalStrip);
-                this.WriteStringAttribute(XMLInOut.TagValue, term_assign_data._f1288_);
+                this.WriteStringAttribute(XMLInOut.TagValue, term_assign_data.text);
                 // The ID is written whenever the value text exists, including zero. The cable
                 // writer below writes it only when positive.
-                this.WriteLongAttribute(XMLInOut.TagLinkRefs, term_assign_data._f2e68_);
+                this.WriteLongAttribute(XMLInOut.TagLinkRefs, term_assign_data.componentID);
                 this.output.WriteEndElement();
             }
             if (!string.IsNullOrEmpty(term_assign_data.template))
@@ -782,14 +782,14 @@ namespace GalriVia {
             FTCircuit.CableMapSettings obj = new FTCircuit.CableMapSettings();
             this.OpenElement(XMLInOut.TagSection);
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
-            if (!string.IsNullOrEmpty(cable_map_data._f2e69_))
+            if (!string.IsNullOrEmpty(cable_map_data.text))
             {
                 this.OpenElement(XMLInOut.TagCable);
-                this.WriteStringAttribute(XMLInOut.TagValue, cable_map_data._f2e69_);
+                this.WriteStringAttribute(XMLInOut.TagValue, cable_map_data.text);
                 // Only a positive ID is written.
-                if (cable_map_data._f2e6a_ > 0L)
+                if (cable_map_data.componentID > 0L)
                 {
-                    this.WriteLongAttribute(XMLInOut.TagLinkRefs, cable_map_data._f2e6a_);
+                    this.WriteLongAttribute(XMLInOut.TagLinkRefs, cable_map_data.componentID);
                 }
                 this.output.WriteEndElement();
             }
@@ -857,9 +857,9 @@ namespace GalriVia {
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
             // The file list follows the same scheme as the parts list: _ec2_ writes nothing, _ec3_
             // writes the marker, and other modes write the names.
-            if (cable_list_data._f2ea2_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
+            if (cable_list_data.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (cable_list_data._f2ea2_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
+                if (cable_list_data.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
@@ -867,7 +867,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this.WriteDisplayFileList(cable_list_data._f2ea2_);
+                    this.WriteDisplayFileList(cable_list_data.scope);
                 }
             }
             this.OpenElement(XMLInOut.TagProperties);
@@ -972,9 +972,9 @@ namespace GalriVia {
                 this.WriteStringAttribute(XMLInOut.TagFile, connection_list_data.template);
                 this.output.WriteEndElement();
             }
-            if (connection_list_data._f2ea3_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
+            if (connection_list_data.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (connection_list_data._f2ea3_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
+                if (connection_list_data.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
@@ -982,7 +982,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this.WriteDisplayFileList(connection_list_data._f2ea3_);
+                    this.WriteDisplayFileList(connection_list_data.scope);
                 }
             }
             this.OpenElement(XMLInOut.TagProperties);
@@ -1096,9 +1096,9 @@ namespace GalriVia {
             this.OpenElement(XMLInOut.TagSection);
             this.WriteStringAttribute(XMLInOut.TagType, type_name);
             this.WriteStringAttribute(XMLInOut.TagListRef, list_name);
-            if (flex_list_data._f2e64_._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
+            if (flex_list_data.scope._f2e6c_ != FTCircuit.ListScope._f2e6b_._ec2_)
             {
-                if (flex_list_data._f2e64_._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
+                if (flex_list_data.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
                 {
                     this.OpenElement(XMLInOut.TagCircuits);
                     this.WriteStringAttribute(XMLInOut.TagMode, XMLInOut.TagListAll);
@@ -1106,7 +1106,7 @@ namespace GalriVia {
                 }
                 else
                 {
-                    this.WriteDisplayFileList(flex_list_data._f2e64_);
+                    this.WriteDisplayFileList(flex_list_data.scope);
                 }
             }
             this.output.WriteEndElement();

@@ -59,9 +59,9 @@ namespace GalriVia
 			WriteDoubleAttribute (TagR, la);
 			// The edge string is written together with the two offset coordinates, so none of them
 			// appears if the edge value is not positive or the edge text is empty.
-			if (con._f3a9e_ > 0)
+			if (con.con_state > 0)
 			{
-				String edgeStr = AlignmentToString(con._f3a9e_);
+				String edgeStr = AlignmentToString(con.con_state);
 				if (!string.IsNullOrEmpty(edgeStr))
 				{
 					WriteStringAttribute(TagTextAlignment, edgeStr);
@@ -373,9 +373,9 @@ namespace GalriVia
 			                      }
 			                    // A single NUL character marks "not set" and suppresses the
 			                    // attribute; an empty string still gets written.
-			                    if (l_line._f34d7_ ._f39c7_ != "\0")
+			                    if (l_line._f34d7_ .PrefixText != "\0")
 			                      {
-						            output.WriteAttributeString (TagPrefix, l_line._f34d7_ ._f39c7_);
+						            output.WriteAttributeString (TagPrefix, l_line._f34d7_ .PrefixText);
 			                      }
 			                    if (l_line._f34d7_ ._f39ca_ != "\0")
 			                      {

@@ -29,9 +29,9 @@ namespace GalriVia
       WriteStringAttribute(TagType, TagDrawingLayers);
       try
       {
-        if (drawingLayers._f2e4a_ != 1)
+        if (drawingLayers.currentLayer != 1)
         {
-          WriteIntAttribute(TagDefault, drawingLayers._f2e4a_);
+          WriteIntAttribute(TagDefault, drawingLayers.currentLayer);
         }
         if (!drawingLayers._f2e4b_)
         {
@@ -41,7 +41,7 @@ namespace GalriVia
         {
           WriteBoolAttribute(TagListHidden, true);
         }
-        if (!drawingLayers._f2e4c_)
+        if (!drawingLayers.useLayerColors)
         {
           WriteBoolAttribute(TagInherit, false);
         }
@@ -67,9 +67,9 @@ namespace GalriVia
             {
               WriteBoolAttribute(TagVisible, layerSettings.visible);
             }
-            if (!FTCompare._f3bf1_(layerSettings._fef7_, -1f))
+            if (!FTCompare._f3bf1_(layerSettings.lineWidth, -1f))
             {
-              WriteDoubleAttribute(TagPenWidth, layerSettings._fef7_);
+              WriteDoubleAttribute(TagPenWidth, layerSettings.lineWidth);
             }
             if (layerSettings._f986_ != LineStyle.STY_NO_VALUE)
             {
@@ -292,9 +292,9 @@ namespace GalriVia
         {
           WriteStringAttribute(TagElectric, format.electric);
         }
-        if (!string.IsNullOrEmpty(format._f34c8_))
+        if (!string.IsNullOrEmpty(format.general))
         {
-          WriteStringAttribute(TagUserDefined, format._f34c8_);
+          WriteStringAttribute(TagUserDefined, format.general);
         }
         DesignationFormat defaults = new DesignationFormat(); // default values
         WriteBoolAttribute(TagFrameFluidic, format._f404_);
@@ -507,7 +507,7 @@ namespace GalriVia
             {
               // In this mode, circuits flagged as hidden are left out. Otherwise hidden circuits
               // are written with visible=false.
-              if (!SharedResources._f3355_ || !circuit._f2e50_._f2e4e_)
+              if (!SharedResources._f3355_ || !circuit._f2e50_.invalid)
               {
                 if (SharedResources._f3355_)
                 {
@@ -534,7 +534,7 @@ namespace GalriVia
                   }
                 }
                 WriteLongAttribute(TagInternalID, circuit.ID);
-                if (circuit._f2e50_._f2e4e_)
+                if (circuit._f2e50_.invalid)
                 {
                   WriteBoolAttribute(TagVisible, false);
                 }
@@ -549,7 +549,7 @@ namespace GalriVia
             {
               OpenElement(TagFileRef);
               output.WriteAttributeString(TagSrc, GetRelPath(circuit.file_name, basePath));
-              if (circuit._f2e50_._f2e4e_)
+              if (circuit._f2e50_.invalid)
               {
                 WriteBoolAttribute(TagVisible, false);
               }

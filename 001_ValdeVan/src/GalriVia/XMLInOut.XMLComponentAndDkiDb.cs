@@ -875,7 +875,7 @@ namespace GalriVia
 
 		public partial class DkiDbStruct
 		{
-			public string info_text { get { return _f49c0_; } }
+			public string info_text { get { return code_compact; } }
 			public string article_no
 			{
 				get
@@ -909,10 +909,10 @@ namespace GalriVia
 				// Strings are reset to empty rather than null, so readers can call string methods
 				// on them without null checks. Assigning article_no here also refreshes its
 				// upper-case form.
-				partno = sym = _f49b0_ = _f49b1_ = _f49b5_ = type = _f1f2a_ = _f1f2b_ = article_no = _f1f2d_ = _f1918_ = ident1 = ident2 = _f49cc_ = info_id_s = "";
+				partno = sym = text1 = text2 = text3 = type = _f1f2a_ = _f1f2b_ = article_no = _f1f2d_ = _f1918_ = ident1 = ident2 = _f49cc_ = info_id_s = "";
 				_f1733_ = null;
 				_f1f26_ = true;
-				_f49ae_ = -1;
+				value1 = -1;
 				_f49ca_ = 0;
 				_f49c8_ = 1;
 				_f1f2c_ = 1.0;
@@ -941,7 +941,6 @@ namespace GalriVia
 				{
 				}
 
-				public string _f499f_ { get { return code; } set { code = value; } }
 				public string _f49a0_ { get { return text; } set { text = value; } }
 
 				public CustomPartNumberEntry(string code, string text, string ident1, string ident2)

@@ -142,12 +142,12 @@ namespace GalriVia
 
                 WriteDoubleAttribute(TagWidth, component.GraphProps.extent.Width);
                 WriteDoubleAttribute(TagHeight, component.GraphProps.extent.Height);
-                // When the parent is a connector, visibility comes from _f3617_ instead of the
+                // When the parent is a connector, visibility comes from flag1 instead of the
                 // general visible flag. Visible is the default, so an attribute appears only when
                 // the element is hidden.
                 if (component.attached_object != null && component.attached_object is FTConnector)
                 {
-                    if (!component.GraphProps._f3617_)
+                    if (!component.GraphProps.flag1)
                     {
                         WriteBoolAttribute(TagVisible, false);
                     }
@@ -174,14 +174,14 @@ namespace GalriVia
 
                 // Symbols is the default layer position and Alignment._f3631_ the default
                 // alignment, so both attributes are omitted for them.
-                if (component.GraphProps._f362f_ != FTComponent.ComponentGraphics.ZLocation.Symbols)
+                if (component.GraphProps.zLocation != FTComponent.ComponentGraphics.ZLocation.Symbols)
                 {
-                    WriteZLocationAttribute(TagZLocation, component.GraphProps._f362f_);
+                    WriteZLocationAttribute(TagZLocation, component.GraphProps.zLocation);
                 }
 
-                if (component.GraphProps._f3630_ != FTComponent.ComponentGraphics._f3625_.None)
+                if (component.GraphProps.styleFlags != FTComponent.ComponentGraphics._f3625_.None)
                 {
-                    WriteIntAttribute(TagLayoutFlags, (int)component.GraphProps._f3630_);
+                    WriteIntAttribute(TagLayoutFlags, (int)component.GraphProps.styleFlags);
                 }
 
                 if (component._f9de_ > 0)
@@ -262,14 +262,14 @@ namespace GalriVia
                 // neither written nor expected.
                 if (component._f3993_)
                 {
-                    if (!FTCompare._f3bf1_(component.GraphProps._f3613_, 1f))
+                    if (!FTCompare._f3bf1_(component.GraphProps.marker_scale_width, 1f))
                     {
-                        WriteDoubleAttribute(TagMacroScaleX, component.GraphProps._f3613_);
+                        WriteDoubleAttribute(TagMacroScaleX, component.GraphProps.marker_scale_width);
                     }
 
-                    if (!FTCompare._f3bf1_(component.GraphProps._f3614_, 1f))
+                    if (!FTCompare._f3bf1_(component.GraphProps.marker_scale_height, 1f))
                     {
-                        WriteDoubleAttribute(TagMacroScaleY, component.GraphProps._f3614_);
+                        WriteDoubleAttribute(TagMacroScaleY, component.GraphProps.marker_scale_height);
                     }
                 }
 
@@ -559,9 +559,9 @@ namespace GalriVia
                                 // A string holding a single NUL character serves as the "not set"
                                 // value here. An empty string does not count as unset, so it is
                                 // written.
-                                if (component._f34d7_._f39c7_ != "\0")
+                                if (component._f34d7_.PrefixText != "\0")
                                 {
-                                    output.WriteAttributeString(TagPrefix, component._f34d7_._f39c7_);
+                                    output.WriteAttributeString(TagPrefix, component._f34d7_.PrefixText);
                                 }
 
                                 if (component._f34d7_._f39ca_ != "\0")
@@ -661,30 +661,30 @@ namespace GalriVia
                     // A measuring block is written only when its kind has an entry in
                     // MeasuringStringMapping, because that name is written inside the block.
                     // Unmapped kinds leave no measuring block at all.
-                    if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_._f3a34_))
+                    if (component._e16f_ != null && component._e16f_.param != null && FTComponent.MeasuringChannelInfo.MeasuringStringMapping.ContainsKey(component._e16f_.MeasuringKind))
                     {
                         OpenElement(TagVirtualMeterData);
-                        WriteBoolAttribute(TagDisplayDescr, component._e16f_._f3a32_);
+                        WriteBoolAttribute(TagDisplayDescr, component._e16f_.ShowValue);
                         WriteBoolAttribute(TagDisplayUnit, component._e16f_.ShowUnit);
                         WriteBoolAttribute(TagDisplayVar, component._e16f_._f3a33_);
-                        if (!component._e16f_._f3a38_)
+                        if (!component._e16f_.AutoScale)
                         {
-                            WriteBoolAttribute(TagAutoFlowDirection, component._e16f_._f3a38_);
-                            if (component._e16f_._f3a37_)
+                            WriteBoolAttribute(TagAutoFlowDirection, component._e16f_.AutoScale);
+                            if (component._e16f_.Selected)
                             {
-                                WriteBoolAttribute(TagReverseFlowDirection, component._e16f_._f3a37_);
+                                WriteBoolAttribute(TagReverseFlowDirection, component._e16f_.Selected);
                             }
                         }
                         output.WriteStartElement(TagType);
-                        WriteStringAttribute(TagValue, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_._f3a34_]);
+                        WriteStringAttribute(TagValue, FTComponent.MeasuringChannelInfo.MeasuringStringMapping[component._e16f_.MeasuringKind]);
                         output.WriteEndElement();
                         output.WriteStartElement(TagInterval);
                         // The converter is built fresh for each measuring point with a fixed "s"
                         // argument. The value written is the converted number, and the raw unit
                         // field goes into a separate attribute beside it.
                         FTKB.KBClass.ParameterUnit.Quantity02Unit unitConverter = new FTKB.KBClass.ParameterUnit.Quantity02Unit("s");
-                        WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_._f3a3a_, FTConvert.GetUnitTimeStr(component._e16f_._f3a3b_)));
-                        WriteTimeUnitAttribute(TagUnit, component._e16f_._f3a3b_);
+                        WriteDoubleAttribute(TagValue, unitConverter.GetUnitValue(component._e16f_.Resolution, FTConvert.GetUnitTimeStr(component._e16f_.Format)));
+                        WriteTimeUnitAttribute(TagUnit, component._e16f_.Format);
                         output.WriteEndElement();
                         if (component._e16f_.ConnectedCount > 0)
                         {
@@ -694,9 +694,9 @@ namespace GalriVia
                             // attributes written before it.
                             try
                             {
-                                for (int j = 0; j < component._e16f_._f3a2d_.Length; j++)
+                                for (int j = 0; j < component._e16f_.ConnectorIDs.Length; j++)
                                 {
-                                    long connectorId = component._e16f_._f3a2d_[j];
+                                    long connectorId = component._e16f_.ConnectorIDs[j];
                                     // Zero or negative ids mark unused slots and are skipped.
                                     // Their position number is simply not used.
                                     if (connectorId <= 0)
@@ -830,9 +830,9 @@ namespace GalriVia
                             foreach (FTComponent.TerminalStripInfo.TerminalEntry terminal in component.TerminalStrip.terminals)
                             {
                                 output.WriteStartElement(TagTerminal);
-                                if (!string.IsNullOrEmpty(terminal._fd58_))
+                                if (!string.IsNullOrEmpty(terminal.Name))
                                 {
-                                    WriteStringAttribute(TagValue, terminal._fd58_);
+                                    WriteStringAttribute(TagValue, terminal.Name);
                                 }
 
                                 if (terminal._fd4a_ > 0)
@@ -840,9 +840,9 @@ namespace GalriVia
                                     WriteStringAttribute(TagTermRef, "O" + terminal._fd4a_);
                                 }
 
-                                if (!string.IsNullOrEmpty(terminal._f39ee_))
+                                if (!string.IsNullOrEmpty(terminal.Label))
                                 {
-                                    WriteStringAttribute(TagDescription, terminal._f39ee_);
+                                    WriteStringAttribute(TagDescription, terminal.Label);
                                 }
 
                                 output.WriteEndElement();
@@ -855,9 +855,9 @@ namespace GalriVia
                     {
                         OpenElement(TagCableBundleData);
                         // A count of 1 or less is the default and is not written.
-                        if (component._e16b_._f24d7_ > 1)
+                        if (component._e16b_.Count > 1)
                         {
-                            WriteIntAttribute(TagWires, component._e16b_._f24d7_);
+                            WriteIntAttribute(TagWires, component._e16b_.Count);
                         }
 
                         if (component._e16b_.cables != null)
@@ -869,9 +869,9 @@ namespace GalriVia
                                 if (cable._fd4a_ > 0)
                                 {
                                     output.WriteStartElement(TagCable);
-                                    if (!string.IsNullOrEmpty(cable._fd58_))
+                                    if (!string.IsNullOrEmpty(cable.Name))
                                     {
-                                        WriteStringAttribute(TagValue, cable._fd58_);
+                                        WriteStringAttribute(TagValue, cable.Name);
                                     }
 
                                     if (cable._fd4a_ > 0)
@@ -890,15 +890,15 @@ namespace GalriVia
                     if (component.ClassType == FTObject.ObjectType.Cable && component.Cable != null)
                     {
                         OpenElement(TagCableData);
-                        if (!component.Cable._f39fa_)
+                        if (!component.Cable.Visible)
                         {
-                            WriteBoolAttribute(TagIsWiring, component.Cable._f39fa_);
+                            WriteBoolAttribute(TagIsWiring, component.Cable.Visible);
                         }
 
-                        if (!string.IsNullOrEmpty(component.Cable._f39fb_))
+                        if (!string.IsNullOrEmpty(component.Cable.DefaultText))
                         {
                             output.WriteStartElement(TagCableBundle);
-                            output.WriteAttributeString(TagValue, component.Cable._f39fb_);
+                            output.WriteAttributeString(TagValue, component.Cable.DefaultText);
                             output.WriteEndElement();
                         }
 
@@ -933,7 +933,7 @@ namespace GalriVia
                         WriteDoubleAttribute(TagStart, component.GraphProps._e16e_.start);
                         WriteDoubleAttribute(TagEnd, component.GraphProps._e16e_.end);
                         WriteDoubleAttribute(TagRange, component.GraphProps._e16e_._f2e83_);
-                        WriteDoubleAttribute(TagStep, component.GraphProps._e16e_._f2e88_);
+                        WriteDoubleAttribute(TagStep, component.GraphProps._e16e_.step);
                         if (component.GraphProps._e16e_._f2e8a_)
                         {
                             WriteBoolAttribute(TagRegionalDecimalSeparator, component.GraphProps._e16e_._f2e8a_);
@@ -964,9 +964,9 @@ namespace GalriVia
                             WriteBoolAttribute(TagDisplayQv, component.GraphProps._e16e_._f2e8c_);
                         }
 
-                        if (!string.IsNullOrEmpty(component.GraphProps._e16e_._f2e86_))
+                        if (!string.IsNullOrEmpty(component.GraphProps._e16e_.simInfo))
                         {
-                            WriteStringAttribute(TagFile, component.GraphProps._e16e_._f2e86_);
+                            WriteStringAttribute(TagFile, component.GraphProps._e16e_.simInfo);
                         }
 
                         if (component.GraphProps._e16e_.components != null && component.GraphProps._e16e_.components.Count > 0)
@@ -980,10 +980,10 @@ namespace GalriVia
                                 {
                                     foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter entry in legendComponent.entries)
                                     {
-                                        if (entry != null && !string.IsNullOrEmpty(entry._f52d_))
+                                        if (entry != null && !string.IsNullOrEmpty(entry.key))
                                         {
                                             OpenElement(TagParameter);
-                                            WriteStringAttribute(TagIdent, entry._f52d_);
+                                            WriteStringAttribute(TagIdent, entry.key);
                                             // Black is the default entry colour and is left out.
                                             // Position values are always written.
                                             if (!FTCompare.AreColorsSame(entry.color, Color.Black))
@@ -1008,13 +1008,13 @@ namespace GalriVia
                                                 WriteLineStyleAttribute(TagStyle, entry.style);
                                             }
 
-                                            if (!entry._f2e72_)
+                                            if (!entry.autoScale)
                                             {
-                                                WriteBoolAttribute(TagAutoRange, entry._f2e72_);
+                                                WriteBoolAttribute(TagAutoRange, entry.autoScale);
                                             }
 
-                                            WriteDoubleAttribute(TagYMin, entry._f2e73_);
-                                            WriteDoubleAttribute(TagYMax, entry._f2e74_);
+                                            WriteDoubleAttribute(TagYMin, entry.minValue);
+                                            WriteDoubleAttribute(TagYMax, entry.maxValue);
                                             output.WriteEndElement();
                                         }
                                     }
@@ -1045,13 +1045,13 @@ namespace GalriVia
                         output.WriteEndElement();
                     }
 
-                    if (component.GraphProps._f3610_ != null && component.GraphProps._f3610_.Count > 0)
+                    if (component.GraphProps.tags != null && component.GraphProps.tags.Count > 0)
                     {
                         OpenElement(TagDiagramData);
                         System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
                         // AppendLine ends every line with a line break, including the last one. A
                         // reader that splits on line breaks may see a trailing empty entry.
-                        foreach (string line in component.GraphProps._f3610_)
+                        foreach (string line in component.GraphProps.tags)
                         {
                             stringBuilder.AppendLine(line);
                         }

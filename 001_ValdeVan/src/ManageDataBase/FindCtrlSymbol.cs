@@ -92,7 +92,7 @@ namespace ManageDataBase
                 {
                     // Circuits for which this flag is set are left out of both the list and the
                     // word index.
-                    if (!circ._f2e50_._f2e4e_)
+                    if (!circ._f2e50_.invalid)
                     {
                         SymbolEntry thiss;
                         thiss.circ = circ;

@@ -478,30 +478,30 @@ namespace ManageDataBase {
                 new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                 true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
             ofd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-            ofd._f3c7e_.AddExtension = true;
+            ofd.SaveFile.AddExtension = true;
 
             if (isTransTable) {
-                ofd._f3c7e_.DefaultExt = "xmltt";
-                ofd._f3c7e_.InitialDirectory = getLastPath(".xmltt");
-                ofd._f3c7e_.Filter = SharedResources.TransProg("~FileTypeDataTranslationTables") + " (*.xmltt)|*.xmltt|"
+                ofd.SaveFile.DefaultExt = "xmltt";
+                ofd.SaveFile.InitialDirectory = getLastPath(".xmltt");
+                ofd.SaveFile.Filter = SharedResources.TransProg("~FileTypeDataTranslationTables") + " (*.xmltt)|*.xmltt|"
                         + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
             }
             else {
-                ofd._f3c7e_.DefaultExt = "xmldb";
-                ofd._f3c7e_.InitialDirectory = getLastPath(".xmldb");
-                ofd._f3c7e_.Filter = SharedResources.TransProg("~FileTypeDataBaseFiles") + " (*.xmldb)|*.xmldb|"
+                ofd.SaveFile.DefaultExt = "xmldb";
+                ofd.SaveFile.InitialDirectory = getLastPath(".xmldb");
+                ofd.SaveFile.Filter = SharedResources.TransProg("~FileTypeDataBaseFiles") + " (*.xmldb)|*.xmldb|"
                         + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
             }
 
             if (def_file_name != null) {
-                ofd._f3c7e_.FileName = def_file_name;
+                ofd.SaveFile.FileName = def_file_name;
             }
 
             DialogResult dlg_res = ofd.ShowDialog(this);
             if (dlg_res != DialogResult.OK) {
                 return;
             }
-            String file_name = ofd._f3c7e_.FileName;
+            String file_name = ofd.SaveFile.FileName;
             ofd.Dispose();
 
             if (dlg_res == DialogResult.OK) {
@@ -870,20 +870,20 @@ namespace ManageDataBase {
                             new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),
                             true, SharedResources.TransProg(isTransTable ? "~LabelTranslationTable" : "~LabelProductDataBase"));
                         sfd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-                        sfd._f3c7e_.AddExtension = true;
-                        sfd._f3c7e_.DefaultExt = "txt";
-                        sfd._f3c7e_.InitialDirectory = getLastPath(".txt");
-                        sfd._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|"
+                        sfd.SaveFile.AddExtension = true;
+                        sfd.SaveFile.DefaultExt = "txt";
+                        sfd.SaveFile.InitialDirectory = getLastPath(".txt");
+                        sfd.SaveFile.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|"
                             + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                         // The proposed name keeps only the base name of the current file, e.g.
                         // "parts.xmldb" becomes "parts.txt", so the dialog opens in the last used
                         // text folder.
                         if (comboBoxFile.Text != null && File.Exists(comboBoxFile.Text)) {
-                            sfd._f3c7e_.FileName = Path.GetFileNameWithoutExtension(comboBoxFile.Text) + ".txt";
+                            sfd.SaveFile.FileName = Path.GetFileNameWithoutExtension(comboBoxFile.Text) + ".txt";
                         }
                         DialogResult dlg_res = sfd.ShowDialog(this);
-                        string file_name = sfd._f3c7e_.FileName;
+                        string file_name = sfd.SaveFile.FileName;
                         sfd.Dispose();
                         if (dlg_res == DialogResult.OK) {
                             setLastPath(file_name);
@@ -1286,11 +1286,11 @@ namespace ManageDataBase {
                             if (comp.ClassType == FTObject.ObjectType.Table
                                     && comp.GraphProps.text_box != null
                                     && comp.GraphProps.text_box._f3687_ != null
-                                    && comp.GraphProps.text_box._f3687_._f2e61_ != null) {
+                                    && comp.GraphProps.text_box._f3687_.table != null) {
                                 // Text im Stücklistenobjekt
                                 try {
                                     string[] fixedTexts =
-                                        comp.GraphProps.text_box._f3687_._f2e61_.GetAllFixedTexts();
+                                        comp.GraphProps.text_box._f3687_.table.GetAllFixedTexts();
                                     if (fixedTexts != null) {
                                         foreach (string txt in fixedTexts) {
                                             AddText(txt, isolang, all_attr_name_value, all_attr_name_value_trans, translations);
@@ -1336,8 +1336,8 @@ namespace ManageDataBase {
                                             }
                                         }
                                     }
-                                    if (comp.DKI._f3a03_ != null) {
-                                        foreach (FTComponent.ComponentAttribute attrib in comp.DKI._f3a03_) {
+                                    if (comp.DKI.Attributes != null) {
+                                        foreach (FTComponent.ComponentAttribute attrib in comp.DKI.Attributes) {
                                             if (!IsAttributeNameExcluded(attrib)) {
                                                 AddText(attrib.name, isolang, all_attr_name_value, all_attr_name_value_trans, translations);
                                             }

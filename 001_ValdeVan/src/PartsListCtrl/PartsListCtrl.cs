@@ -140,7 +140,7 @@ namespace PartsListCtrl
 
                     foreach (FTCircuit.ObjectRow l in circ._f2ed7_.lines)
                     {
-                        if (visible || !l._f2e52_)
+                        if (visible || !l.selected)
                         {
                             // Each object is added once across all connected circuits; the set is
                             // shared by the caller for a whole build.
@@ -176,8 +176,8 @@ namespace PartsListCtrl
                                     int idx = -1;
                                     // The column mapping is indexed in step with l.columns; both
                                     // must have the same order and length.
-                                    string type = circ._f2ed7_._f2e55_[lc]._f2d_;
-                                    string text = circ._f2ed7_._f2e55_[lc].text;
+                                    string type = circ._f2ed7_.cells[lc]._f2d_;
+                                    string text = circ._f2ed7_.cells[lc].text;
 
                                     if (text != null && lookup.ContainsKey(text))
                                     {
@@ -315,7 +315,7 @@ namespace PartsListCtrl
                                                         return false;
 
                                                     // only leave old value in cell if this column setting allows it
-                                                    if (circ._f2ed7_._f2e55_[lc]._f2e53_)
+                                                    if (circ._f2ed7_.cells[lc].isHeader)
                                                     {
                                                         cell.Value = old_value;
                                                         cell.Style = style;

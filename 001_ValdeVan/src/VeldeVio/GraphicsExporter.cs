@@ -323,7 +323,7 @@ namespace VeldeVio
                                 // flag is set.
                                 if (combinePages && sbb.Width < 0)
                                 {
-                                    sbb = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
+                                    sbb = circuit._f26b1_.landscape ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
                                     int tiles = 1;
                                     // Finds the smallest tile count per side with tiles² ≥ pages.
                                     // For example, 5 pages give 3×3 tiles at scale 1/3.
@@ -405,7 +405,7 @@ namespace VeldeVio
                                             {
                                                 try
                                                 {
-                                                    SizeD sba = circuit._f26b1_._f34b4_ ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
+                                                    SizeD sba = circuit._f26b1_.landscape ? new SizeD(circuit._f26b1_.HeightPx, circuit._f26b1_.WidthPx) : new SizeD(circuit._f26b1_.WidthPx, circuit._f26b1_.HeightPx);
                                                     // A sheet larger than the first one is shrunk
                                                     // further, using the tighter of the horizontal and
                                                     // vertical ratios, so that it still fits its tile.
@@ -1188,14 +1188,14 @@ namespace VeldeVio
             {
                 if (pdfDoc != null)
                 {
-                    if (circ._f26b1_._f34b4_)
+                    if (circ._f26b1_.landscape)
                         FTPDFnewPage(res, circ._f26b1_.HeightValue / 10.0, circ._f26b1_.WidthValue / 10.0, title_tree);
                     else
                         FTPDFnewPage(res, circ._f26b1_.WidthValue / 10.0, circ._f26b1_.HeightValue / 10.0, title_tree);
                 }
                 else
                 {
-                    if (circ._f26b1_._f34b4_)
+                    if (circ._f26b1_.landscape)
                         FTPDFcreatePDF(res, circ._f26b1_.HeightValue / 10.0, circ._f26b1_.WidthValue / 10.0, title_tree);
                     else
                         FTPDFcreatePDF(res, circ._f26b1_.WidthValue / 10.0, circ._f26b1_.HeightValue / 10.0, title_tree);
@@ -1348,8 +1348,8 @@ namespace VeldeVio
             double width = _fdac_._f26b1_.WidthPx * zoom;
             double height = _fdac_._f26b1_.HeightPx * zoom;
 
-            double w = _fdac_._f26b1_._f34b4_ ? height : width;
-            double h = _fdac_._f26b1_._f34b4_ ? width : height;
+            double w = _fdac_._f26b1_.landscape ? height : width;
+            double h = _fdac_._f26b1_.landscape ? width : height;
 
             if (_fe45_)
             {

@@ -89,11 +89,11 @@ namespace CompCtrls {
 		private double GetForceFromDamping(double x, out bool ok) {
 			ok = true;
 			try {
-				double velocity = this.velocityEdit.Parameter.unit.GetUnitValue(x, this.velocityEdit.Parameter._f1075_.GetUnitString());
+				double velocity = this.velocityEdit.Parameter.unit.GetUnitValue(x, this.velocityEdit.Parameter.mo_unit.GetUnitString());
 				double mixed = this.mixedFrictionEdit.Parameter.GetMoUnitValue();
 				double breakaway = this.breakawayFrictionEdit.Parameter.GetMoUnitValue();
 				double damping = this.viscousDampingEdit.Parameter.GetMoUnitValue();
-				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.StribeckFriction_v(velocity, breakaway, mixed, damping, this.v_M), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
+				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.StribeckFriction_v(velocity, breakaway, mixed, damping, this.v_M), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter.mo_unit.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
 			} catch { }
 			ok = false;
 			return 0;
@@ -105,12 +105,12 @@ namespace CompCtrls {
 		private double GetForceFromPoint(double x, out bool ok) {
 			ok = true;
 			try {
-				double velocity = this.velocityEdit.Parameter.unit.GetUnitValue(x, this.velocityEdit.Parameter._f1075_.GetUnitString());
+				double velocity = this.velocityEdit.Parameter.unit.GetUnitValue(x, this.velocityEdit.Parameter.mo_unit.GetUnitString());
 				double mixed = this.mixedFrictionEdit.Parameter.GetMoUnitValue();
 				double breakaway = this.breakawayFrictionEdit.Parameter.GetMoUnitValue();
 				double pointVelocity = this.velocityEdit.Parameter.GetMoUnitValue();
 				double pointForce = this.forceEdit.Parameter.GetMoUnitValue();
-				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.F_Friction_pneu_d(velocity, pointVelocity, this.v_M, breakaway, pointForce, mixed), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter._f1075_.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
+				return GalriVia.FTConvert.Value2Value(GalriVia.FTConvert.F_Friction_pneu_d(velocity, pointVelocity, this.v_M, breakaway, pointForce, mixed), GalriVia.FTConvert.GetFTUnitForce(this.forceEdit.Parameter.mo_unit.GetUnitString()), this.forceEdit.Parameter.unit.GetUnitString());
 			} catch { }
 			ok = false;
 			return 0;
@@ -157,8 +157,8 @@ namespace CompCtrls {
 				if(e.MovedBearPoint != null) {
 					mouseX = e.MovedBearPoint.X;
 					mouseY = e.MovedBearPoint.Y;
-					double velocity = velocityEdit.Parameter.unit.GetUnitValue(mouseX, velocityEdit.Parameter._f1075_.GetUnitString());
-					double force = forceEdit.Parameter.unit.GetUnitValue(mouseY, forceEdit.Parameter._f1075_.GetUnitString());
+					double velocity = velocityEdit.Parameter.unit.GetUnitValue(mouseX, velocityEdit.Parameter.mo_unit.GetUnitString());
+					double force = forceEdit.Parameter.unit.GetUnitValue(mouseY, forceEdit.Parameter.mo_unit.GetUnitString());
 					double mixed = mixedFrictionEdit.Parameter.GetMoUnitValue();
 					double breakaway = breakawayFrictionEdit.Parameter.GetMoUnitValue();
 					if(useViscousDamping) {

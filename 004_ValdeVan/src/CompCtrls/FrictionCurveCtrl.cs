@@ -95,11 +95,11 @@ namespace CompCtrls
 			ok = true;
 			try
 			{
-				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
+				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter.mo_unit.GetUnitString());
 				double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
 				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 				double moUnitValue3 = unitValueEditCtrlDamping.Parameter.GetMoUnitValue();
-				return FTConvert.Value2Value(FTConvert.StribeckFriction_v(num, moUnitValue2, moUnitValue, moUnitValue3, v_M), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+				return FTConvert.Value2Value(FTConvert.StribeckFriction_v(num, moUnitValue2, moUnitValue, moUnitValue3, v_M), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter.mo_unit.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
 			}
 			catch
 			{
@@ -114,12 +114,12 @@ namespace CompCtrls
 			ok = true;
 			try
 			{
-				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
+				double num = unitValueEditCtrlV.Parameter.unit.GetUnitValue(x, unitValueEditCtrlV.Parameter.mo_unit.GetUnitString());
 				double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
 				double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 				double moUnitValue3 = unitValueEditCtrlV.Parameter.GetMoUnitValue();
 				double moUnitValue4 = unitValueEditCtrlF.Parameter.GetMoUnitValue();
-				return FTConvert.Value2Value(FTConvert.F_Friction_pneu_d(num, moUnitValue3, v_M, moUnitValue2, moUnitValue4, moUnitValue), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter._f1075_.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
+				return FTConvert.Value2Value(FTConvert.F_Friction_pneu_d(num, moUnitValue3, v_M, moUnitValue2, moUnitValue4, moUnitValue), FTConvert.GetFTUnitForce(unitValueEditCtrlF.Parameter.mo_unit.GetUnitString()), unitValueEditCtrlF.Parameter.unit.GetUnitString());
 			}
 			catch
 			{
@@ -184,8 +184,8 @@ namespace CompCtrls
 				{
 					num = e.MovedBearPoint.X;
 					num2 = e.MovedBearPoint.Y;
-					double num3 = unitValueEditCtrlV.Parameter.unit.GetUnitValue(num, unitValueEditCtrlV.Parameter._f1075_.GetUnitString());
-					double num4 = unitValueEditCtrlF.Parameter.unit.GetUnitValue(num2, unitValueEditCtrlF.Parameter._f1075_.GetUnitString());
+					double num3 = unitValueEditCtrlV.Parameter.unit.GetUnitValue(num, unitValueEditCtrlV.Parameter.mo_unit.GetUnitString());
+					double num4 = unitValueEditCtrlF.Parameter.unit.GetUnitValue(num2, unitValueEditCtrlF.Parameter.mo_unit.GetUnitString());
 					double moUnitValue = unitValueEditCtrlMixedFriction.Parameter.GetMoUnitValue();
 					double moUnitValue2 = unitValueEditCtrlBreakawayFriction.Parameter.GetMoUnitValue();
 					if (useDamping)

@@ -50,11 +50,11 @@ namespace CompCtrls {
                     offTimeCheckBox.Checked = (BITMASK & 0x2) != 0;
                     onTimeCheckBox.Checked = (BITMASK & 0x1) != 0;
                 }
-                // Each settings object starts from its parameter's _f1653_ and is written to the
+                // Each settings object starts from its parameter's display_name and is written to the
                 // parameter's _f3dab_ in GetValues.
-                onTimeSettings._f3dba_ = onTimeEditor.Parameter._f1653_;
-                offTimeSettings._f3dba_ = offTimeEditor.Parameter._f1653_;
-                repetitionSettings._f3dba_ = repetitionEditor.Parameter._f1653_;
+                onTimeSettings._f3dba_ = onTimeEditor.Parameter.display_name;
+                offTimeSettings._f3dba_ = offTimeEditor.Parameter.display_name;
+                repetitionSettings._f3dba_ = repetitionEditor.Parameter.display_name;
             }
             catch { }
         }

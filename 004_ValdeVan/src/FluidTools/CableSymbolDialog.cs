@@ -168,15 +168,15 @@ namespace FluidTools
                     Close();
                     return;
                 }
-                // When there is no cable data, or _f39f7_ is set, wiring mode is turned off and
+                // When there is no cable data, or MainWire is set, wiring mode is turned off and
                 // its controls and the wires tab are hidden. The reverse-connection button takes
                 // the place of the cable combo.
-                if (comp.Cable == null || comp.Cable._f39f7_ != null)
+                if (comp.Cable == null || comp.Cable.MainWire != null)
                 {
-                    if (comp.Cable != null && comp.Cable._f39fa_)
+                    if (comp.Cable != null && comp.Cable.Visible)
                     {
-                        comp.Cable._f39fa_ = false;
-                        comp.Cable._f39fb_ = "";
+                        comp.Cable.Visible = false;
+                        comp.Cable.DefaultText = "";
                     }
                     radioButtonWiring.Visible = false;
                     textBoxWiring.Visible = false;
@@ -188,7 +188,7 @@ namespace FluidTools
                 }
                 else
                 {
-                    // The reverse-connection button applies only to symbols with _f39f7_.
+                    // The reverse-connection button applies only to symbols with MainWire.
                     buttonReverseConnection.Visible = false;
                 }
             }
@@ -311,24 +311,24 @@ namespace FluidTools
             comboBoxCable.Items.Clear();
 
             string val = "";
-            if (comp.Cable != null && comp.Cable._f39fb_ != null)
+            if (comp.Cable != null && comp.Cable.DefaultText != null)
             {
-                val = comp.Cable._f39fb_;
+                val = comp.Cable.DefaultText;
             }
             List<string> cableNames = new List<string>();
             int index = FTCircuit.GetUniqueTerminalStripDesignations(prj, circ, val, cableNames);
 
             try
             {
-                // For a symbol with _f39f7_ set, when it is in wiring mode or has no name, the
+                // For a symbol with MainWire set, when it is in wiring mode or has no name, the
                 // shown name comes from the cable symbol found on a line of the connected
                 // component. If several match, the last one found wins.
-                if (comp.Cable != null && comp.Cable._f39f7_ != null && comp.Cable._f39f7_._f19be_ > 0)
+                if (comp.Cable != null && comp.Cable.MainWire != null && comp.Cable.MainWire._f19be_ > 0)
                 {
-                    if (comp.Cable._f39fa_ || string.IsNullOrEmpty(val))
+                    if (comp.Cable.Visible || string.IsNullOrEmpty(val))
                     {
                         FTCircuit new_circ = circ;
-                        long id = comp.Cable._f39f7_._f39f4_;
+                        long id = comp.Cable.MainWire.StartId;
                         FTConnector conn1 = circ._ff5e_(id);
                         if (conn1 == null && prj != null)
                         {
@@ -346,7 +346,7 @@ namespace FluidTools
                                     FTComponent[] comps = new_circ.FindCablesByWire(line.ID);
                                     if (comps != null && comps.Length > 0)
                                     {
-                                        val = comps[0].Cable._f39fb_;
+                                        val = comps[0].Cable.DefaultText;
                                     }
                                 }
                             }
@@ -380,8 +380,8 @@ namespace FluidTools
             {
                 return;
             }
-            radioButtonCable.Checked = !CD._f39fa_;
-            radioButtonWiring.Checked = CD._f39fa_;
+            radioButtonCable.Checked = !CD.Visible;
+            radioButtonWiring.Checked = CD.Visible;
             dataGridView.SuspendLayout();
             // Selected line IDs are collected before the rows are cleared, so rows are reselected
             // after the rebuild. The list is shared across calls and keeps growing.
@@ -653,7 +653,7 @@ namespace FluidTools
                 this.SuspendLayout();
                 PopulateLayerList();
                 PopulateCableList();
-                this.textBoxWiring.Text = comp.Cable != null ? comp.Cable._f39fb_ : "";
+                this.textBoxWiring.Text = comp.Cable != null ? comp.Cable.DefaultText : "";
                 FTComponent comp_attr_view = comp._f351a_(FTConst.CableBundleDesignation);
                 bool on_symbol = comp_attr_view != null
                     && comp_attr_view.GraphProps.visible
@@ -667,7 +667,7 @@ namespace FluidTools
                     // line ID.
                     this.PopulateWires(comp.Cable, circ, prj, selectedIds, true);
                     FTCircuit cb = circ;
-                    FTComponent comp2 = mainFrame.FindHarness(comp.Cable._f39fb_, ref cb);
+                    FTComponent comp2 = mainFrame.FindHarness(comp.Cable.DefaultText, ref cb);
                     if (comp2 != null && comp2._e16b_ != null)
                     {
                         foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)
@@ -1285,7 +1285,7 @@ namespace FluidTools
                                     foreach (FTComponent.CableInfo.CableWireEntry loop2 in other_cable.Cable.wires)
                                     {
                                         int index;
-                                        if (int.TryParse(loop2._f39f6_, out index) &&
+                                        if (int.TryParse(loop2.Name, out index) &&
                                             index > max)
                                         {
                                             max = index;
@@ -1313,7 +1313,7 @@ namespace FluidTools
             }
             // The attribute tab is shown only for cable mode. It is removed in wiring mode and
             // added back otherwise.
-            if (comp.Cable != null && comp.Cable._f39fa_)
+            if (comp.Cable != null && comp.Cable.Visible)
             {
                 if (tabControl1.TabPages.Contains(tabPage2))
                 {
@@ -1515,11 +1515,11 @@ namespace FluidTools
             }
             try
             {
-                // If the symbol is stored as wiring but the Cable option is now checked, _f39f9_
+                // If the symbol is stored as wiring but the Cable option is now checked, Count
                 // is set to 2 before the name and mode are compared below.
-                if (radioButtonCable.Checked && comp.Cable._f39fa_)
+                if (radioButtonCable.Checked && comp.Cable.Visible)
                 {
-                    comp.Cable._f39f9_ = 2;
+                    comp.Cable.Count = 2;
                 }
             }
             catch
@@ -1530,19 +1530,19 @@ namespace FluidTools
                 string cableName = radioButtonCable.Checked ? comboBoxCable.Text : textBoxWiring.Text;
                 // The cable link is rebuilt only when the name or the cable/wiring mode actually
                 // changed, so an unchanged Apply leaves the cable lists alone.
-                if (comp.Cable._f39fb_ != cableName ||
-                    comp.Cable._f39fa_ != radioButtonWiring.Checked)
+                if (comp.Cable.DefaultText != cableName ||
+                    comp.Cable.Visible != radioButtonWiring.Checked)
                 {
-                    comp.Cable._f39f8_ = true;
-                    comp.Cable._f39fa_ = radioButtonWiring.Checked;
-                    comp.Cable._f39fb_ = cableName;
+                    comp.Cable.IsBundled = true;
+                    comp.Cable.Visible = radioButtonWiring.Checked;
+                    comp.Cable.DefaultText = cableName;
                     comp.SetAttribute(FTConst.CableBundleDesignation,
-                        comp.Cable._f39fb_, "");
+                        comp.Cable.DefaultText, "");
                     bool restart = false;
                     string cableRef = null;
                     // The loop runs until the lookup finds no cable that still lists this symbol.
                     // Each pass removes at most one entry, so duplicates are cleared one per pass.
-                    // cableRef keeps the _fd58_ of the last entry removed, and it is reused when
+                    // cableRef keeps the Name of the last entry removed, and it is reused when
                     // the new entry is added below.
                     while (!restart)
                     {
@@ -1562,7 +1562,7 @@ namespace FluidTools
                                 {
                                     if (loop._fd4a_ == componentId)
                                     {
-                                        cableRef = loop._fd58_;
+                                        cableRef = loop.Name;
                                         SaveChangedAndUndo(changedCircuits, undoCircuits, undoTexts,
                                             cb, "~ActionEditComponentProperties");
                                         cable_comp._e16b_.cables.Remove(loop);
@@ -1586,7 +1586,7 @@ namespace FluidTools
                                 FTComponent.HarnessInfo.HarnessCable loop =
                                     new FTComponent.HarnessInfo.HarnessCable();
                                 loop._fd4a_ = componentId;
-                                loop._fd58_ = cableRef;
+                                loop.Name = cableRef;
                                 cable_comp._e16b_.cables.Add(loop);
                                 FTCircuit.MirrorCableAttributes(comp, cable_comp);
                             }
@@ -1636,7 +1636,7 @@ namespace FluidTools
                     // ObjectID at a non-zero position.
                     foreach (FTCircuit.AutoAttributeDisplay display in circ.FindCircuitAutoAttributeDisplay(prj))
                     {
-                        if (display._f2e_ == FTConst.ObjectID && !display._f2dd4_)
+                        if (display._f2e_ == FTConst.ObjectID && !display.IsUserAttribute)
                         {
                             if (display.show && display.pos != 0)
                             {
@@ -1662,7 +1662,7 @@ namespace FluidTools
             Dictionary<FTComponent, FTCircuit> cableCircuits = new Dictionary<FTComponent, FTCircuit>();
             cableCircuits[comp] = circ;
             FTCircuit cb3 = circ;
-            FTComponent comp2 = mainFrame.FindHarness(comp.Cable._f39fb_, ref cb3);
+            FTComponent comp2 = mainFrame.FindHarness(comp.Cable.DefaultText, ref cb3);
             if (comp2 != null && comp2._e16b_ != null)
             {
                 foreach (FTComponent.HarnessInfo.HarnessCable cable_list in comp2._e16b_.cables)
@@ -1721,9 +1721,9 @@ namespace FluidTools
                                 text.GraphProps.extent.Width = 10.0;
                                 text.GraphProps.extent.Height = 10.0;
                                 // The new text goes on the symbol's layer when _f2e4b_ is set, and
-                                // otherwise on _f2e4a_.
+                                // otherwise on currentLayer.
                                 text.GraphProps.layer = cb5.DrawingLayers._f2e4b_ ?
-                                    comp1.GraphProps.layer : cb5.DrawingLayers._f2e4a_;
+                                    comp1.GraphProps.layer : cb5.DrawingLayers.currentLayer;
                                 text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                     new string[1] { comp1.designation + "." + attrName },
                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0,
@@ -1849,7 +1849,7 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// This reverses the single line given by _f39f7_._f19be_, with the same undo order as
+        /// This reverses the single line given by MainWire._f19be_, with the same undo order as
         /// Reverse All.
         /// </summary>
         void buttonReverseConnection_Click(object sender, EventArgs e)
@@ -1862,7 +1862,7 @@ namespace FluidTools
                     Close();
                     return;
                 }
-                if (comp.Cable != null && comp.Cable._f39f7_ != null)
+                if (comp.Cable != null && comp.Cable.MainWire != null)
                 {
                     ButtonApply_Click(sender, e);
                     List<FTCircuit> changedCircuits = new List<FTCircuit>();
@@ -1872,7 +1872,7 @@ namespace FluidTools
                     circ._f2f44_(false);
                     circ.SetChangedFlag();
                     circ._f2fb2_();
-                    long line_id = comp.Cable._f39f7_._f19be_;
+                    long line_id = comp.Cable.MainWire._f19be_;
                     FTCircuit cb = circ;
                     FTLine line = circ._ff5a_(line_id);
                     if (line == null && prj != null)

@@ -318,7 +318,7 @@ namespace FluidTools
                         // UpdateTerminatorRotation. For example, 90 gives Right, 180 gives Top,
                         // 270 gives Left, and 0 or 350 gives Bottom. The boundaries 135 and 225
                         // count as Top, while 45 and 315 fall to Bottom.
-                        double rot = cred.GraphProps._f3615_;
+                        double rot = cred.GraphProps.rotation;
                         if (rot > 45 && rot < 135)
                         {
                             conpos = GalriVia.FTConnector.Pos.Right;
@@ -373,7 +373,7 @@ namespace FluidTools
 
             // Checked only when the designation component exists, its flag is set, and it is still
             // present in the circuit.
-            checkBoxDisplayDesignation.Checked = connector._f3a9a_ != null && connector._f3a9a_.GraphProps._f3617_ && circ.FindComponent(connector._f3a9a_.ID) != null;
+            checkBoxDisplayDesignation.Checked = connector._f3a9a_ != null && connector._f3a9a_.GraphProps.flag1 && circ.FindComponent(connector._f3a9a_.ID) != null;
             checkBoxDisplayDesignation.Enabled = connector.designation != null && connector.designation.Length > 0;
 
             if (connector._f3a98_ != null)
@@ -695,7 +695,7 @@ namespace FluidTools
                                 {
                                     circ.Delete(connector.component.GroupParent);
                                     connector.component.GroupParent = null;
-                                    connector.component.GraphProps._f3602_ = null;
+                                    connector.component.GraphProps.parent = null;
                                 }
                             }
 

@@ -7,7 +7,7 @@ namespace FluidTools
 {
 	/// <summary>
 	/// The warnings of the drawing check (MainFrame, after the check found some): each kind found, with its count; the
-	/// checked kinds (<see cref="FTCircuit.DesignCheck._f326a_"/>) are the ones the caller marks in the drawing after OK.
+	/// checked kinds (<see cref="FTCircuit.DesignCheck.enabled"/>) are the ones the caller marks in the drawing after OK.
 	/// </summary>
 	public class DrawingCheckDialog : Form
 	{
@@ -25,10 +25,10 @@ namespace FluidTools
 			warnings.SetBounds(12, 12, 436, 246);
 			warnings.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			foreach (FTCircuit.DesignCheck ws in results._f3289_)
-				if (ws._f326b_ > 0)
+				if (ws.count > 0)
 				{
 					shown.Add(ws);
-					warnings.Items.Add(ws.ToString() + " (" + ws._f326b_ + ")", ws._f326a_);
+					warnings.Items.Add(ws.ToString() + " (" + ws.count + ")", ws.enabled);
 				}
 			Button ok = new Button { Text = "~ButtonOK", DialogResult = DialogResult.OK, Location = new Point(292, 268), Size = new Size(75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 			Button cancel = new Button { Text = "~ButtonCancel", DialogResult = DialogResult.Cancel, Location = new Point(373, 268), Size = new Size(75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
@@ -42,7 +42,7 @@ namespace FluidTools
 		{
 			if (DialogResult == DialogResult.OK)
 				for (int i = 0; i < shown.Count; i++)
-					shown[i]._f326a_ = warnings.GetItemChecked(i);
+					shown[i].enabled = warnings.GetItemChecked(i);
 			base.OnFormClosing(e);
 		}
 	}

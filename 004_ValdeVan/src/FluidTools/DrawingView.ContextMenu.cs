@@ -316,12 +316,12 @@ namespace FluidTools
                         {
                             foreach (var timp in circuit.Components)
                             {
-                                if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
+                                if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable.DefaultText))
                                 {
-                                    if (!our_cable_dict.ContainsKey(timp.Cable._f39fb_))
-                                        our_cable_dict.Add(timp.Cable._f39fb_, new List<FTComponent>() { timp });
+                                    if (!our_cable_dict.ContainsKey(timp.Cable.DefaultText))
+                                        our_cable_dict.Add(timp.Cable.DefaultText, new List<FTComponent>() { timp });
                                     else
-                                        our_cable_dict[timp.Cable._f39fb_].Add(timp);
+                                        our_cable_dict[timp.Cable.DefaultText].Add(timp);
                                     // Cables are indexed by cable name even when they fail the
                                     // designation checks below.
                                     our_circuit[timp.ID] = circuit;
@@ -431,9 +431,9 @@ namespace FluidTools
                             }
                             try
                             {
-                                if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_) && our_cable_dict.ContainsKey(selected.Cable._f39fb_))
+                                if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable.DefaultText) && our_cable_dict.ContainsKey(selected.Cable.DefaultText))
                                 {
-                                    var matches = our_cable_dict[selected.Cable._f39fb_];
+                                    var matches = our_cable_dict[selected.Cable.DefaultText];
                                     if (matches != null) component_list.AddRange(matches);
                                 }
                             }
@@ -602,8 +602,8 @@ namespace FluidTools
                                     // The "--> " prefix marks entries for which _f35fc_ is false.
                                     if (!timp._f35fc_)
                                         str_goto_objects += "--> ";
-                                    if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable._f39fb_))
-                                        str_goto_objects += timp.Cable._f39fb_ + " ";
+                                    if (timp.ClassType == FTObject.ObjectType.Cable && timp.Cable != null && !string.IsNullOrEmpty(timp.Cable.DefaultText))
+                                        str_goto_objects += timp.Cable.DefaultText + " ";
                                     else str_goto_objects += timp.designation + " ";
 
                                     try
@@ -673,8 +673,8 @@ namespace FluidTools
                                     #region GOTO OBJECT LIST GENERATION
                                     ToolStripMenuItem tsi = new ToolStripMenuItem();
                                     tsi.Tag = selected.ID;
-                                    if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable._f39fb_))
-                                        tsi.Text = selected.Cable._f39fb_;
+                                    if (selected.ClassType == FTObject.ObjectType.Cable && selected.Cable != null && !string.IsNullOrEmpty(selected.Cable.DefaultText))
+                                        tsi.Text = selected.Cable.DefaultText;
                                     else
                                         tsi.Text = selected.designation;
                                     list_lcl_goto_objects.Add(tsi);

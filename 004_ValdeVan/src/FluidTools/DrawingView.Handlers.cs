@@ -92,7 +92,7 @@ namespace FluidTools
 		private void SetValveGroupPicture(object layer_cache, FTComponent c, int layer, string picture, double pressure) { ApplyLinePicture(layer_cache, c, layer, picture, pressure); }
 		private static void ApplyLayerState(FTComponent c, double value, int layer, double center_x, double center_y) { DrawSignalIndicator(c, value, layer, center_x, center_y); }
 		// The area rectangle is shown where the drawing takes edits (as the release checks them).
-		private bool IsSelectionAllowed() { return !_fdac_._f14_ && (_fdac_._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0; }
+		private bool IsSelectionAllowed() { return !_fdac_._f14_ && (_fdac_._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) == 0; }
 		private void UpdateStatusText() { }
 		private void UpdateHoverInfo() { }
 
@@ -226,7 +226,7 @@ namespace FluidTools
 				if (circ != _fdac_)
 					_f24b_(circ);
 				circ._ff61_();
-				comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, circ.DrawingLayers._f2e4a_, false);
+				comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, circ.DrawingLayers.currentLayer, false);
 				ParentWnd.InvalidateAllViews(circ, false);
 				ParentWnd._f1aeb_();
 			}

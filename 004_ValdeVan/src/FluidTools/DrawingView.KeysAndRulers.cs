@@ -398,16 +398,16 @@ namespace FluidTools
 					// divided by zoom.
 					pageSplitterH.Offset = scroll.X / zoom;
 					pageSplitterH.Zoom = zoom;
-					pageSplitterH.Stops = _fdac_._f2edb_._f3478_;
-					pageSplitterH.StopTexts = _fdac_._f2edb_._f3479_;
+					pageSplitterH.Stops = _fdac_._f2edb_.hScale;
+					pageSplitterH.StopTexts = _fdac_._f2edb_.hDesc;
 				}
 				if (SplitterPanelV.Visible)
 				{
 					Point scroll = _fe61_;
 					pageSplitterV.Offset = scroll.Y / zoom;
 					pageSplitterV.Zoom = zoom;
-					pageSplitterV.Stops = _fdac_._f2edb_._f3476_;
-					pageSplitterV.StopTexts = _fdac_._f2edb_._f3477_;
+					pageSplitterV.Stops = _fdac_._f2edb_.vScale;
+					pageSplitterV.StopTexts = _fdac_._f2edb_.vDesc;
 				}
 			}
 			catch
@@ -658,36 +658,36 @@ namespace FluidTools
 			{
 				if (sender == pageSplitterH)
 				{
-					new_pd._f3478_ = tab_stops;
-					int len = new_pd._f3479_.Length;
-					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd._f3479_);
+					new_pd.hScale = tab_stops;
+					int len = new_pd.hDesc.Length;
+					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd.hDesc);
 					bool alpha = new_pd.HDescDescending;
 					// The start label for regenerating names is the last existing name when alpha
 					// is set, otherwise the first. The count is one less than the number of stops,
 					// since n stops bound n-1 fields.
-					string first = new_pd._f3479_[0];
+					string first = new_pd.hDesc[0];
 					if (alpha)
 					{
-						first = new_pd._f3479_[len - 1];
+						first = new_pd.hDesc[len - 1];
 					}
 					string[] names = GalriVia.PageDivisionData.MakeEnumStrings(tab_stops.Length - 1, first, fix, alpha, new_pd._f2a37_);
-					new_pd._f3479_ = names;
-					pageSplitterH.StopTexts = new_pd._f3479_;
+					new_pd.hDesc = names;
+					pageSplitterH.StopTexts = new_pd.hDesc;
 				}
 				else if (sender == pageSplitterV)
 				{
-					new_pd._f3476_ = tab_stops;
-					int len = new_pd._f3477_.Length;
-					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd._f3477_);
+					new_pd.vScale = tab_stops;
+					int len = new_pd.vDesc.Length;
+					GalriVia.PageDivisionData.DividerCountMode fix = GalriVia.PageDivisionData.DetectMode(new_pd.vDesc);
 					bool alpha = new_pd.VDescDescending;
-					string first = new_pd._f3477_[0];
+					string first = new_pd.vDesc[0];
 					if (alpha)
 					{
-						first = new_pd._f3477_[len - 1];
+						first = new_pd.vDesc[len - 1];
 					}
 					string[] names = GalriVia.PageDivisionData.MakeEnumStrings(tab_stops.Length - 1, first, fix, alpha, new_pd._f2a37_);
-					new_pd._f3477_ = names;
-					pageSplitterV.StopTexts = new_pd._f3477_;
+					new_pd.vDesc = names;
+					pageSplitterV.StopTexts = new_pd.vDesc;
 				}
 			}
 			catch
@@ -701,13 +701,13 @@ namespace FluidTools
 			// Enum there.
 			if (!GalriVia.FTCompare.SymbolPageFramesEqual(old_pd, new_pd))
 			{
-				if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData.DivisionMode.Manual)
+				if (_fdac_._f2edb_.divisionMode != GalriVia.PageDivisionData.DivisionMode.Manual)
 				{
 					if (MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageCannotEditPageDividers"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
 						OpenPageDividerProperties();
 					}
-					if (_fdac_._f2edb_._f347b_ != GalriVia.PageDivisionData.DivisionMode.Manual)
+					if (_fdac_._f2edb_.divisionMode != GalriVia.PageDivisionData.DivisionMode.Manual)
 					{
 						_fdac_._f2edb_ = old_pd;
 						return;

@@ -109,7 +109,7 @@ namespace FluidTools
                         l.GraphProps.style = ParentWnd._f1aa9_._f22ed_;
                         l.GraphProps._f3527_ = ParentWnd._f1aa9_._f22f1_;
                         l.GraphProps._f3528_ = ParentWnd._f1aa9_._f22f2_;
-                        l.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_;
+                        l.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer;
 
                         DesignateConnectedLines(l.connector, null);
                     }

@@ -127,16 +127,16 @@ namespace FluidTools
 				return;
 			}
 			FTComponent comp = con != null ? con.component : FindComponent(px, py, zoom, out _fe26_, out _fe27_, out _fe28_, false, false, true, false, DrawPanel);
-			if (comp != null && (comp.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-			    FTCircuit.PassesSelectionFilter(comp, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+			if (comp != null && (comp.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+			    FTCircuit.PassesSelectionFilter(comp, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 			{
 				bool selected = comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected;
 				if (toggle)
-					comp._f353b_(selected ? FTComponent.ComponentGraphics._f361c_.Normal : FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_, false);
+					comp._f353b_(selected ? FTComponent.ComponentGraphics._f361c_.Normal : FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 				else if (!selected)
 				{
 					_ff61_();
-					comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_, false);
+					comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 				}
 				if (comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
 					_fdbf_ = EditMode._e12_;
@@ -264,8 +264,8 @@ namespace FluidTools
 			{
 				if ((c._f397e_ != null && c._f397e_.ID != _fdd4_) || (c._f397e_ == null && _fdd4_ > 0L))
 					continue;
-				if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-				    FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+				if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+				    FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 				{
 					bool inside = c.GraphProps.GetRect().IntersectsWith(area);
 					FTComponent.ComponentGraphics._f361c_ state = c.GraphProps.state;
@@ -281,8 +281,8 @@ namespace FluidTools
 				foreach (FTConnector con in c.GetAllConnectors())
 				{
 					// A connector whose centre the rectangle holds (the release selects it, Delete connector takes it).
-					if ((c.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
-					    FTCircuit.PassesSelectionFilter(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+					if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+					    FTCircuit.PassesSelectionFilter(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 					{
 						bool holds = area.Contains(con.Center);
 						FTConnector.ConnectorGraphics.State con_state = con.GraphProps.state;
@@ -297,7 +297,7 @@ namespace FluidTools
 					}
 					FTLine line = con.line;
 					if (line == null || line.connector != con || line.GraphProps.point == null || line.GraphProps.point.Count < 2 ||
-					    !FTCircuit.PassesSelectionFilter(line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+					    !FTCircuit.PassesSelectionFilter(line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 						continue;
 					// Line points lie relative to the connector origin plus 5 (as the hover repaints them).
 					PointD low = line.Point(0), high = line.Point(0);
@@ -343,7 +343,7 @@ namespace FluidTools
 				else
 					start = _fdac_.CreateTriConComp(_fdc2_, p, ParentWnd._f2006_, true, _fdac_.FindComponent(_fdd4_));
 				if (_fdac_.DrawingLayers._f2e4b_ == false)
-					start.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+					start.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 				_fdac_.SetChangedFlag();
 				con = start.GetFirstMarkedConnector();
 			}
@@ -374,7 +374,7 @@ namespace FluidTools
 		{
 			_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, _fe29_.GraphProps.Layers[0]._f37bc_[0], true, null, 0, null, 0,
 			               ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-			               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
+			               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 		}
 
 		/// <summary>

@@ -197,8 +197,8 @@ namespace FluidTools
                                             // are skipped.
                                             foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                             {
-                                                if (gm1._f326e_ != GalriVia.FTConnector.ConnectorGraphics._f3522_.None && hc.GraphProps._f352d_(gm1._f326e_))
-                                                    sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
+                                                if (gm1.con_state != GalriVia.FTConnector.ConnectorGraphics._f3522_.None && hc.GraphProps._f352d_(gm1.con_state))
+                                                    sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                             }
                                             // The old tooltip is stopped and hidden before a new
                                             // one is scheduled, even if there is no warning text,
@@ -339,7 +339,7 @@ namespace FluidTools
                                     {
                                         // The tooltip is rescheduled only when a different line is
                                         // entered, the same as for connectors but keyed on the
-                                        // line flag _f326f_.
+                                        // line flag line_state.
                                         if (hover_line == null || hover_line.ID != hl.ID)
                                         {
                                             if (!hl.GraphProps._f352e_)
@@ -348,8 +348,8 @@ namespace FluidTools
 
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1._f326f_ != GalriVia.FTLine.LineGraphics._f3522_.None && hl.GraphProps._f352d_(gm1._f326f_))
-                                                        sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
+                                                    if (gm1.line_state != GalriVia.FTLine.LineGraphics._f3522_.None && hl.GraphProps._f352d_(gm1.line_state))
+                                                        sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                                 }
                                                 CloseToolTipPanel();
                                                 _f11ef_.Hide(DrawPanel);
@@ -467,7 +467,7 @@ namespace FluidTools
                                                         }
                                                         else if (comp.GraphProps.text_box._f3687_ != null)
                                                         {
-                                                            var res = comp.GraphProps.text_box._f3687_._f2e61_.PointOnEdge(_fe1f_, (int)Math.Round(Math.Max(3, 3 / zoom) * GalriVia.SharedResources.dpi_scale));
+                                                            var res = comp.GraphProps.text_box._f3687_.table.PointOnEdge(_fe1f_, (int)Math.Round(Math.Max(3, 3 / zoom) * GalriVia.SharedResources.dpi_scale));
                                                             if (res != ValdeVan.FluidTools.Table.Base.Table2D.PointOnEdgeResult.None)
                                                             {
                                                                 _fe1d_ = comp;
@@ -636,8 +636,8 @@ namespace FluidTools
                                             {
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1._f326d_ != GalriVia.FTComponent.ComponentGraphics._f3522_.None && comp2.GraphProps._f352d_(gm1._f326d_))
-                                                        sb.AppendLine(GalriVia.SharedResources.TransProg(gm1._f326c_));
+                                                    if (gm1.comp_state != GalriVia.FTComponent.ComponentGraphics._f3522_.None && comp2.GraphProps._f352d_(gm1.comp_state))
+                                                        sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                                 }
                                             }
 
@@ -716,9 +716,9 @@ namespace FluidTools
                                     {
                                         status_string = comp._f35c0_;   // foreign doc object name
                                     }
-                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType.Cable && comp.Cable != null && comp.Cable._f39fb_ != null)  // electric cable
+                                    else if (comp.ClassType == GalriVia.FTObject.ObjectType.Cable && comp.Cable != null && comp.Cable.DefaultText != null)  // electric cable
                                     {
-                                        status_string = comp.Cable._f39fb_;
+                                        status_string = comp.Cable.DefaultText;
                                     }
                                     else if (comp.ClassType == GalriVia.FTObject.ObjectType._ec8_) // parts list
                                     {
@@ -742,15 +742,15 @@ namespace FluidTools
                                             }
                                             else if (comp.GraphProps.text_box.CableMap != null) // electric cable map
                                             {
-                                                status_string = GalriVia.SharedResources.TransProg("~ElectricCableMap") + ": " + comp.GraphProps.text_box.CableMap._f2e69_;
+                                                status_string = GalriVia.SharedResources.TransProg("~ElectricCableMap") + ": " + comp.GraphProps.text_box.CableMap.text;
                                             }
                                             else if (comp.GraphProps.text_box.TerminalAssignmentDiagram != null)   // terminal assignment diagram
                                             {
-                                                status_string = GalriVia.SharedResources.TransProg("~MenuItemDrawTerminalAssignmentDiagram") + ": " + comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_;
+                                                status_string = GalriVia.SharedResources.TransProg("~MenuItemDrawTerminalAssignmentDiagram") + ": " + comp.GraphProps.text_box.TerminalAssignmentDiagram.text;
                                             }
                                             else if (comp.GraphProps.text_box._f3688_ != null)   // report table
                                             {
-                                                status_string = GalriVia.SharedResources.TransProg("~TitleReport") + ": " + GalriVia.SharedResources.TransProg(comp.GraphProps.text_box._f3688_._f2e65_.Name);
+                                                status_string = GalriVia.SharedResources.TransProg("~TitleReport") + ": " + GalriVia.SharedResources.TransProg(comp.GraphProps.text_box._f3688_.definition.Name);
                                             }
                                             else if (comp.GraphProps.text_box._f3687_ != null)   // static table
                                             {
@@ -764,8 +764,8 @@ namespace FluidTools
                                     else if (comp.ClassType == GalriVia.FTObject.ObjectType._e16e_) // state diag
                                     {
                                         status_string = GalriVia.SharedResources.TransProg("~TitleStateDiagram");
-                                        if (comp.GraphProps._e16e_ != null && !string.IsNullOrEmpty(comp.GraphProps._e16e_._f2e86_))
-                                            status_string = status_string + ": " + comp.GraphProps._e16e_._f2e86_;
+                                        if (comp.GraphProps._e16e_ != null && !string.IsNullOrEmpty(comp.GraphProps._e16e_.simInfo))
+                                            status_string = status_string + ": " + comp.GraphProps._e16e_.simInfo;
                                     }
                                     else if (comp.designation != null && comp.designation == "$DIV_RULER_COMP") // id for divider ruler for laid boxes
                                     {

@@ -218,7 +218,7 @@ namespace FluidTools
 					FollowTextLinks(mx, my);
 					// Drawings flagged _f14_ or carrying WBT_NOEDIT accept no edits. The pending
 					// paste list is discarded and the release ends after the optional warning.
-					if (_fdac_._f14_ || (_fdac_._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) != 0)
+					if (_fdac_._f14_ || (_fdac_._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) != 0)
 					{
 						if (_fdb5_ != null)
 							_fdb5_.Clear();
@@ -455,8 +455,8 @@ namespace FluidTools
 										potentialComponent = _fdac_.CreateTriConComp(_fdc2_, pointX, pointY, FTComponent.ComponentGraphics.TriConStyle.Small, true, _fdac_.FindComponent(_fdd4_));
 									// When the drawing does not use the layer carried by the
 									// object (_f2e4b_ false), the new object goes to the current
-									// layer _f2e4a_.
-									potentialComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? potentialComponent.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
+									// layer currentLayer.
+									potentialComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? potentialComponent.GraphProps.layer : _fdac_.DrawingLayers.currentLayer;
 									AddTriconTexts(new FTCircuit.ComponentList<FTComponent>() { potentialComponent }, ParentWnd._f200c_, true, _fdac_, ParentWnd._f1456_(_fdac_));
 									_fdc7_ = _fdc1_.NormalMode;
 									_fdac_.SetChangedFlag();
@@ -548,7 +548,7 @@ namespace FluidTools
 										    pointX, pointY,
 										    SC._f346e_ ? 90 : 0,		// automatic standard-dependent rotation
 										    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, _fdac_.FindComponent(_fdd4_));
-									terminal.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? terminal.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
+									terminal.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? terminal.GraphProps.layer : _fdac_.DrawingLayers.currentLayer;
 									_fdc7_ = _fdc1_.NormalMode;
 									_fdac_.SetChangedFlag();
 									undoIndex = _fdac_._f3009_("~ActionSetTerminal", true, false, -1, false, false);
@@ -697,7 +697,7 @@ namespace FluidTools
 								// connector. The connection is drawn from the source connector
 								// _fe0d_ to it.
 								FTComponent endComponent = _fdac_.CreateTriConComp(_fdc2_, draw_point2, ParentWnd._f2007_, true, _fdac_.FindComponent(_fdd4_));
-								if (_fdac_.DrawingLayers._f2e4b_ == false) endComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) endComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.SetChangedFlag();
 								createdConnector = endComponent.GetFirstMarkedConnector();
 								FTComponent.ComponentGraphics.TriConStyle endStyle = ParentWnd._f2007_;
@@ -727,7 +727,7 @@ namespace FluidTools
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_),
 								               _fdac_, createdConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								                                                   ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-								                                                   _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
+								                                                   _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer,
 								                                                   ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 								DesignateConnectedLines(_fe0d_, null);
 								createdConnector = null;
@@ -781,21 +781,21 @@ namespace FluidTools
 											else
 												startComponent = _fdac_.CreateTriConComp(_fdc2_, new PointD(x0, y0), startStyle, true, _fdac_.FindComponent(_fdd4_));
 											if (_fdac_.DrawingLayers._f2e4b_ == false)
-												startComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+												startComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 											startConnector = startComponent.GetFirstMarkedConnector();
 										}
 										// The end of each copy is always a new component, drawn in
 										// the end style adjusted at 611.
 										FTComponent endComponent2 = _fdac_.CreateTriConComp(_fdc2_, new PointD(x1, y1), endStyle, true, _fdac_.FindComponent(_fdd4_));
 										if (_fdac_.DrawingLayers._f2e4b_ == false)
-											endComponent2.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+											endComponent2.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 										FTConnector endConnector = endComponent2.GetFirstMarkedConnector();
 										sourceComponents.Add(startComponent);
 										targetComponents.Add(endComponent2);
 										startConnector.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_),
 										                _fdac_, endConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 										                               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-										                               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
+										                               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer,
 										                               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 										DesignateConnectedLines(startConnector, null);
 									}
@@ -863,7 +863,7 @@ namespace FluidTools
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e16a_, _fdac_.FindComponent(_fdd4_), true);
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The bounding box is the length plus 1 at each end and 4 units
@@ -871,7 +871,7 @@ namespace FluidTools
 								// clickable area.
 								newComponent.GraphProps.origin = new PointD(center.X - length / 2 - 1, center.Y - 2);
 								newComponent.GraphProps.extent = new SizeD(length + 2, 4);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -935,7 +935,7 @@ namespace FluidTools
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e168_, _fdac_.FindComponent(_fdd4_), true);
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The extent is the real shape bounds, at least 4x4. Layer 0 is
@@ -950,7 +950,7 @@ namespace FluidTools
 									newComponent.GraphProps.extent.Height = 4;
 								newComponent.GraphProps.Layers[0].OffsetShape(-realExtent.Left - realExtent.Width / 2, -realExtent.Top - realExtent.Height / 2);
 								newComponent.GraphProps.origin = new PointD(realExtent.Left + newComponent.GraphProps.extent.Width / 2 * 0, realExtent.Top + newComponent.GraphProps.extent.Height / 2 * 0);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -992,13 +992,13 @@ namespace FluidTools
 								    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent, Color.Transparent,
 								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e167_, _fdac_.FindComponent(_fdd4_), true);
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - width/2, center.Y - height/2);
 								newComponent.GraphProps.extent = new SizeD(width, height);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -1032,13 +1032,13 @@ namespace FluidTools
 								double radius = FTCompare.Distance(_fdc3_, draw_point2);
 								shape._f36e1_(new PointD(0, 0), radius, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, Color.Transparent, ParentWnd._f1aa9_._f22ed_, true);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e169_, _fdac_.FindComponent(_fdd4_), true);
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radius, center.Y - radius);
 								newComponent.GraphProps.extent = new SizeD(2 * radius, 2 * radius);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -1085,13 +1085,13 @@ namespace FluidTools
 								shape._f36e2_(new PointD(0, 0), radiusX, radiusY, 0,
                                     ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, Color.Transparent, ParentWnd._f1aa9_._f22ed_, true);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e169_, _fdac_.FindComponent(_fdd4_), true);
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radiusX, center.Y - radiusY);
 								newComponent.GraphProps.extent = new SizeD(2 * radiusX, 2 * radiusY);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -1124,7 +1124,7 @@ namespace FluidTools
 							// Text and table objects get a provisional 20x20 extent. Their real
 							// size is set later by their content.
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							MarkDesignationUserDefined(newComponent);
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
@@ -1156,7 +1156,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.PartsListSettings._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.PartsListSettings._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.PartsListSettings._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							_fdac_._ff61_();
 							newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1190,7 +1190,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1223,7 +1223,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.CableMap._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.CableMap._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.CableMap._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1256,7 +1256,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.CableList._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.CableList._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.CableList._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1289,7 +1289,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.ConnectionList._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.ConnectionList._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.ConnectionList._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1322,7 +1322,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box.ConnectionList._f242_ = ParentWnd._f1aa9_._f22f0_;
 							newComponent.GraphProps.text_box.ConnectionList._f243_ = ParentWnd._f1aa9_._f22ee_;
 							newComponent.GraphProps.text_box.ConnectionList._f263a_ = ParentWnd._f1aa9_._f22ee_;
-							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							OpenCompPropsDlg(newComponent);
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1364,23 +1364,23 @@ namespace FluidTools
 									newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 									newComponent.GraphProps.text_box._f3691_ = true;
 									newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
-									newComponent.GraphProps.text_box._f3688_._f2e65_ = new FlexListDefinition();
-									newComponent.GraphProps.text_box._f3688_._f2e65_.Load(templateData.FileName);
+									newComponent.GraphProps.text_box._f3688_.definition = new FlexListDefinition();
+									newComponent.GraphProps.text_box._f3688_.definition.Load(templateData.FileName);
 									// Templates flagged CurrentFileOnly switch the list data mode to
 									// _ec3_.
-									if (newComponent.GraphProps.text_box._f3688_._f2e65_.CurrentFileOnly)
-										newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+									if (newComponent.GraphProps.text_box._f3688_.definition.CurrentFileOnly)
+										newComponent.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 									IFlexListObject flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
-									newComponent.GraphProps.text_box._f3688_._f2e65_.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
-									var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
+									newComponent.GraphProps.text_box._f3688_.definition.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
+									var tableDefinition = newComponent.GraphProps.text_box._f3688_.definition._f5f1e_;
 									// Layer, scale and rotation come from the template. The layer
 									// is still replaced by the current one when _f2e4b_ is false.
 									newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 									newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 									newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
 									newComponent.GraphProps.rotation = tableDefinition.Rotation;
-									if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+									if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 									_fdac_.Components.Add(newComponent);
 									undoIndex = _fdac_._f3009_("~ActionInsertFlexList", true, false, -1, false, false);
 									OpenCompPropsDlg(newComponent);
@@ -1434,8 +1434,8 @@ namespace FluidTools
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3692_ = true;
 								newComponent.GraphProps.text_box._f3687_ = new FTCircuit.TableLinkInfo();
-								newComponent.GraphProps.text_box._f3687_._f2e61_ = table;
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								newComponent.GraphProps.text_box._f3687_.table = table;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(newComponent);
 								_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
 								nextMode = EditMode._e20_;
@@ -1471,16 +1471,16 @@ namespace FluidTools
 								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3691_ = true;
 								newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
-								newComponent.GraphProps.text_box._f3688_._f2e65_ = _fdca_;
-								if (newComponent.GraphProps.text_box._f3688_._f2e65_.CurrentFileOnly)
-									newComponent.GraphProps.text_box._f3688_._f2e64_._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+								newComponent.GraphProps.text_box._f3688_.definition = _fdca_;
+								if (newComponent.GraphProps.text_box._f3688_.definition.CurrentFileOnly)
+									newComponent.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
-								var tableDefinition = newComponent.GraphProps.text_box._f3688_._f2e65_._f5f1e_;
+								var tableDefinition = newComponent.GraphProps.text_box._f3688_.definition._f5f1e_;
 								newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 								newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 								newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
 								newComponent.GraphProps.rotation = tableDefinition.Rotation;
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(newComponent);
 								undoIndex = _fdac_._f3009_("~ActionInsertFlexList", true, false, -1, false, false);
 								_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1513,7 +1513,7 @@ namespace FluidTools
 								_fdc7_ = _fdc1_._e41_;
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType.Bitmap, _fdac_.FindComponent(_fdd4_), true);
-								newComponent.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								Size imageSize;
@@ -1532,7 +1532,7 @@ namespace FluidTools
 								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options.FTOptions.EmbedImages.Value, imageFile);
 								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
-								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
@@ -1683,7 +1683,7 @@ namespace FluidTools
 								if (ParentWnd._f1aa9_._f2319_ > 0)
 									dimension.GraphProps.layer = ParentWnd._f1aa9_._f2319_;
 								else if (_fdac_.DrawingLayers._f2e4b_ == false)
-									dimension.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+									dimension.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(dimension);
 								_fdac_._ff61_();
 								dimension.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1859,7 +1859,7 @@ namespace FluidTools
 								if (ParentWnd._f1aa9_._f2319_ > 0)
 									dimension.GraphProps.layer = ParentWnd._f1aa9_._f2319_;
 								else if (_fdac_.DrawingLayers._f2e4b_ == false)
-									dimension.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+									dimension.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(dimension);
 								_fdac_._ff61_();
 								dimension.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
@@ -1926,7 +1926,7 @@ namespace FluidTools
 							if (linkFound)
 							{
 								undoIndex = _fdac_._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
-								linkComponent.GraphProps._e16e_._f2e90_ = linkedId;
+								linkComponent.GraphProps._e16e_.keyID = linkedId;
 								ParentWnd.OpenCompPropsDlg(_fdac_, linkComponent, this);
 							}
 							else
@@ -2053,7 +2053,7 @@ namespace FluidTools
 						// stored segment _fe15_, and only when it passes the current selection
 						// filter. The stored line and segment are always cleared afterwards.
 						if (notMoved && auto_move_sel_line != null && _fe15_ > 0 &&
-						    FTCircuit.PassesSelectionFilter(auto_move_sel_line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+						    FTCircuit.PassesSelectionFilter(auto_move_sel_line, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 						{
 							_ff61_();
 							auto_move_sel_line._f353b_(FTLine.LineGraphics.State.Selected);
@@ -2325,15 +2325,15 @@ namespace FluidTools
 								if (component.ClassType == FTObject.ObjectType.Table)
 									try
 									{
-										if (component.GraphProps.text_box._f3688_ != null && component.GraphProps.text_box._f3688_._f2e65_ != null)
+										if (component.GraphProps.text_box._f3688_ != null && component.GraphProps.text_box._f3688_.definition != null)
 										{
-											component.GraphProps.text_box._f3688_._f2e65_._f5f1e_.ScaleX = component.GraphProps._f247_;
-											component.GraphProps.text_box._f3688_._f2e65_._f5f1e_.ScaleY = component.GraphProps._f248_;
+											component.GraphProps.text_box._f3688_.definition._f5f1e_.ScaleX = component.GraphProps._f247_;
+											component.GraphProps.text_box._f3688_.definition._f5f1e_.ScaleY = component.GraphProps._f248_;
 										}
-										else if (component.GraphProps.text_box._f3687_ != null && component.GraphProps.text_box._f3687_._f2e61_ != null)
+										else if (component.GraphProps.text_box._f3687_ != null && component.GraphProps.text_box._f3687_.table != null)
 										{
-											component.GraphProps.text_box._f3687_._f2e61_._f5f1e_.ScaleX = component.GraphProps._f247_;
-											component.GraphProps.text_box._f3687_._f2e61_._f5f1e_.ScaleY = component.GraphProps._f248_;
+											component.GraphProps.text_box._f3687_.table._f5f1e_.ScaleX = component.GraphProps._f247_;
+											component.GraphProps.text_box._f3687_.table._f5f1e_.ScaleY = component.GraphProps._f248_;
 										}
 									}
 									catch { }
@@ -2375,8 +2375,8 @@ namespace FluidTools
 								component.RefreshLayerList();
 							}
 							// An object counts as rotated when rotation differs from the saved
-							// value _f3616_. _f3913_ then completes the rotation for that object.
-							if (component.GraphProps._f3616_ != component.GraphProps.rotation)
+							// value rotation_before_move. _f3913_ then completes the rotation for that object.
+							if (component.GraphProps.rotation_before_move != component.GraphProps.rotation)
 							{
 								rotated = true;
 								component._f3913_();
@@ -2407,7 +2407,7 @@ namespace FluidTools
 								_fe0d_ = junction.GetFirstMarkedConnector();
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, targetConnector, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
+								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer,
 								               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 								DesignateConnectedLines(_fe0d_, null);
 							}
@@ -2448,7 +2448,7 @@ namespace FluidTools
 								_fe0d_ = firstJunction.GetFirstMarkedConnector();
 								_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, secondJunction.GetFirstMarkedConnector(), false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 								               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
+								               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer,
 								               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 								DesignateConnectedLines(_fe0d_, null);
 							}
@@ -2637,7 +2637,7 @@ namespace FluidTools
 											}
 											_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, target, false, null, 0, null, 0, ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_,
 											               ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
-											               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_,
+											               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer,
 											               ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), _fe10_);
 											try
 											{
@@ -2683,7 +2683,7 @@ namespace FluidTools
 										newLine.GraphProps.color = ParentWnd._f1aa9_._f22ee_;
 										newLine.GraphProps.thickness = ParentWnd._f1aa9_._f22ec_;
 										newLine.GraphProps.style = ParentWnd._f1aa9_._f22ed_;
-										newLine.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers._f2e4a_;
+										newLine.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer;
 										FTConnector.Pos sourcePosition = _fe0d_._f3abc_();
 										_f1072_ = new PointD((double)mx, (double)my);
 										double lineEndX = oldCenter1.X;
@@ -2949,9 +2949,9 @@ namespace FluidTools
 							{
 								if (component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
 								{
-									if ((component.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0)
+									if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0)
 										component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_, false);
+									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 									selectionChanged = true;
 								}
 							}
@@ -2960,7 +2960,7 @@ namespace FluidTools
 								{
 									component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
 									selectionChanged = true;
-									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_, false);
+									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 								}
 							if (component.GraphProps.state != component.GraphProps._f3521_)
 								selectionChanged = true;
@@ -2972,7 +2972,7 @@ namespace FluidTools
 								{
 									if (connector.GraphProps.state != FTConnector.ConnectorGraphics.State.Selected)
 									{
-										if ((component.GraphProps._f3630_ & FTComponent.ComponentGraphics._f3625_.Static) == 0)
+										if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0)
 											connector.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 										selectionChanged = true;
 									}

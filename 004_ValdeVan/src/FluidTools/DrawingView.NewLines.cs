@@ -241,14 +241,14 @@ namespace FluidTools
 
                         // DKI attribs
                         if (FTCircuit.HasTemplateFlag(FTCircuit._f2ff1_.DKI_attribs)
-                            && FTCircuit.TemplateLine.DKI != null && FTCircuit.TemplateLine.DKI._f3a03_ != null
-                            && FTCircuit.TemplateLine.DKI._f3a03_.Count > 0)
+                            && FTCircuit.TemplateLine.DKI != null && FTCircuit.TemplateLine.DKI.Attributes != null
+                            && FTCircuit.TemplateLine.DKI.Attributes.Count > 0)
                         {
                             // Attributes are deep cloned into a new list. An empty or null source
                             // list leaves the line's current attributes untouched.
-                            line.DKI._f3a03_ = new List<FTComponent.ComponentAttribute>(FTCircuit.TemplateLine.DKI._f3a03_.Count);
-                            foreach (FTComponent.ComponentAttribute at in FTCircuit.TemplateLine.DKI._f3a03_)
-                                line.DKI._f3a03_.Add(at.Clone(true));
+                            line.DKI.Attributes = new List<FTComponent.ComponentAttribute>(FTCircuit.TemplateLine.DKI.Attributes.Count);
+                            foreach (FTComponent.ComponentAttribute at in FTCircuit.TemplateLine.DKI.Attributes)
+                                line.DKI.Attributes.Add(at.Clone(true));
                         }
 
 
@@ -345,11 +345,11 @@ namespace FluidTools
 
                 FTComponent cable = new FTComponent(FTObject.ObjectType.Cable, _fdac_.FindComponent(_fdd4_), true);
                 cable.Cable = new FTComponent.CableInfo();
-                cable.Cable._f39fb_ = cable._f34d8_();
-                cable.Cable._f39fa_ = true;
+                cable.Cable.DefaultText = cable._f34d8_();
+                cable.Cable.Visible = true;
                 cable._f127b_ = false;    // do not export to reports
                 cable.GraphProps._f3646_("default");
-                cable.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Symbols;
+                cable.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Symbols;
                 cable.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { cable_shape }, 0);
                 cable.GraphProps.rotation = rotation;
                 // The box is 2 units wider and 4 units taller than the line, centred on c.
@@ -358,13 +358,13 @@ namespace FluidTools
                 _fdac_._f2efc_(ParentWnd._f1456_(_fdac_));
 
                 if (!_fdac_.DrawingLayers._f2e4b_)
-                    cable.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+                    cable.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 
                 _fdac_.Components.Add(cable);
 
                 // The designation attribute is set once here and set again below if it is shown.
                 // The second call returns the attribute whose ID the text links to.
-                cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable._f39fb_, "");
+                cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable.DefaultText, "");
 
                 _fdac_._ff61_();
 
@@ -378,7 +378,7 @@ namespace FluidTools
                         {
                             // Any designation auto-attribute that is not shown, or is not placed
                             // at Property, turns off the designation text.
-                            if (sa._f2e_ == GalriVia.FTConst.ObjectID   && (!sa._f2dd4_))
+                            if (sa._f2e_ == GalriVia.FTConst.ObjectID   && (!sa.IsUserAttribute))
                             {
                                 if ((!sa.show) || sa.pos != GalriVia.DesignationPos.Default)
                                     show_designation = false;
@@ -386,7 +386,7 @@ namespace FluidTools
                         }
                         if (show_designation)
                         {
-                            FTComponent.ComponentAttribute att = cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable._f39fb_, "");
+                            FTComponent.ComponentAttribute att = cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable.DefaultText, "");
                             FTComponent.ComponentGraphics._f3623_ tb_alignment_h =
                                 FTComponent.ComponentGraphics._f3623_.Center;
                             FTComponent.ComponentGraphics._f3624_ tb_alignment_v =
@@ -397,7 +397,7 @@ namespace FluidTools
                                 out tb_alignment_v, ref dummy, true, _fdac_.basic_unit);
                             text.GraphProps.extent.Width = 10;
                             text.GraphProps.extent.Height = 10;
-                            text.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? cable.GraphProps.layer : _fdac_.DrawingLayers._f2e4a_;
+                            text.GraphProps.layer = _fdac_.DrawingLayers._f2e4b_ ? cable.GraphProps.layer : _fdac_.DrawingLayers.currentLayer;
                             text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { cable.designation + FTConst.DotCableBundleDesignation }
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e16b_
                                                                                , 0, Color.Black, tb_alignment_h, tb_alignment_v
@@ -409,7 +409,7 @@ namespace FluidTools
                             _fdac_.ResetAllCompPositions();
                             // These values are set before the text is attached to the cable, so it
                             // is aligned about the cable's centre (ox, oy).
-                            cable.GraphProps._f3616_ = 0;
+                            cable.GraphProps.rotation_before_move = 0;
                             cable.GraphProps._f3611_ = 1;
                             cable.GraphProps._f3612_ = 1;
                             double ox = cable.GraphProps.origin.X + cable.GraphProps.extent.Width / 2;
@@ -445,7 +445,7 @@ namespace FluidTools
                     GalriVia.FTComponent.MeasuringChannelInfo.MeasuringChannel demo_type = _fdcb_;
                     FTComponent component = _fdac_.FindComponent(_fdc5_);
                     if (component != null)
-                        demo_type = component._e16f_._f3a34_;
+                        demo_type = component._e16f_.MeasuringKind;
 
                     FTConnector conn1 = line.connector;
                     FTConnector conn2 = conn1.connection;

@@ -36,7 +36,7 @@ namespace FluidTools
                 if (list.Count == 1 && list[index: 0].GraphProps.text_box._f3688_ != null)
                 {
                     FlexListDefinition fjfd = list[index: 0].GraphProps
-                        .text_box._f3688_._f2e65_;
+                        .text_box._f3688_.definition;
                     if (fjfd != null)
                     {
                         // The copy is taken before any column is inserted; it is what the finally
@@ -134,7 +134,7 @@ namespace FluidTools
                                 // codes close silently.
                                 if (fir != FlexListResult.PartsOrderExportResult.Success)
                                 {
-                                    list[index: 0].GraphProps.text_box._f3688_._f2e65_ = flex_copy;
+                                    list[index: 0].GraphProps.text_box._f3688_.definition = flex_copy;
                                     if (fir ==
                                         FlexListResult.PartsOrderExportResult.PartNumberMissing)
                                     {
@@ -203,7 +203,7 @@ namespace FluidTools
                             // Runs on success, on failure and on exceptions. The drawing is
                             // flagged as changed and redrawn, even though the restored definition
                             // matches the original.
-                            list[index: 0].GraphProps.text_box._f3688_._f2e65_ = flex_copy;
+                            list[index: 0].GraphProps.text_box._f3688_.definition = flex_copy;
                             _fdac_.SetChangedFlag();
                             InvalidateAllViews(true);
                         }
@@ -232,7 +232,7 @@ namespace FluidTools
                         ExportTableDialog exptd =
                             new ExportTableDialog(_f11d4_,
                                                   list[index: 0].GraphProps
-                                                      .text_box._f3687_._f2e61_,
+                                                      .text_box._f3687_.table,
                                                   ParentWnd._f1456_(_fdac_),
                                                   _fdac_);
                         if (exptd != null)
@@ -838,13 +838,13 @@ namespace FluidTools
                                         .ToUpper() ==
                                     sym_name)
                                 {
-                                    // Parent mapping needs an entry with a positive _f33b3_, and
+                                    // Parent mapping needs an entry with a positive ParentID_Value, and
                                     // secondary mapping accepts any matching entry. The _e3_ kind
-                                    // needs an entry with _f33b3_ below 1 whose _f33b2_ equals
-                                    // another entry's _f33b3_.
+                                    // needs an entry with ParentID_Value below 1 whose ObjectID_Value equals
+                                    // another entry's ParentID_Value.
                                     if (mapping_kind == SymbolMappingKind.Parent &&
                                         current
-                                            ._f33b3_ > 0)
+                                            .ParentID_Value > 0)
                                     {
                                         found = true;
                                     }
@@ -856,7 +856,7 @@ namespace FluidTools
 
                                     if (mapping_kind == SymbolMappingKind._e3_ &&
                                         current
-                                            ._f33b3_ < 1)
+                                            .ParentID_Value < 1)
                                     {
                                         foreach
                                             (SharedResources.PartNoRemap
@@ -869,9 +869,9 @@ namespace FluidTools
                                                  .Entries)
                                         {
                                             if (item2
-                                                ._f33b3_ ==
+                                                .ParentID_Value ==
                                                 current
-                                                    ._f33b2_)
+                                                    .ObjectID_Value)
                                             {
                                                 found = true;
                                                 break;

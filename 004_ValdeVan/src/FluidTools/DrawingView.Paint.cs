@@ -48,7 +48,7 @@ namespace FluidTools
           // Limits all buffer drawing to the invalidated area; the clip-intersection tests below
           // use the same rectangle.
           buffer.Graphics.SetClip(r);
-          if ((circuit._f26b1_._f34b6_ & _f34b1_.WBT_DARK_BACKGROUND) == _f34b1_.WBT_DARK_BACKGROUND)
+          if ((circuit._f26b1_.pageFormat & _f34b1_.WBT_DARK_BACKGROUND) == _f34b1_.WBT_DARK_BACKGROUND)
             buffer.Graphics.Clear(Color.FromArgb(89, 89, 89));
           else
             buffer.Graphics.Clear(Color.FromKnownColor(KnownColor.Window));
@@ -246,7 +246,7 @@ namespace FluidTools
                       // then decides whether the generic endpoint is accepted.
                       if (componentID > 0L)
                       {
-                        if (FTComponent.MeasuringChannelInfo._f3a2a_(circuit.FindComponent(componentID)._e16f_._f3a34_))
+                        if (FTComponent.MeasuringChannelInfo._f3a2a_(circuit.FindComponent(componentID)._e16f_.MeasuringKind))
                           SetPanelCursor(this.cursorConnect);
                         else
                           SetPanelCursor(this.cursorForbidden);
@@ -417,7 +417,7 @@ namespace FluidTools
                     List<FTConnector> connectorBuffer = new List<FTConnector>();
                     foreach (FTComponent comp in circuit.Components)
                     {
-                      if (comp.GraphProps._f362f_ == zLocation)
+                      if (comp.GraphProps.zLocation == zLocation)
                       {
                         try
                         {
@@ -441,7 +441,7 @@ namespace FluidTools
                           LineStyle penStyle = LineStyle.STY_NO_VALUE;
                           if (circuit.DrawingLayers.Layers[layerIndex] != null)
                           {
-                            penWidth = circuit.DrawingLayers.Layers[layerIndex]._fef7_;
+                            penWidth = circuit.DrawingLayers.Layers[layerIndex].lineWidth;
                             penColor = circuit.DrawingLayers.Layers[layerIndex].color;
                             penStyle = circuit.DrawingLayers.Layers[layerIndex]._f986_;
                           }
@@ -457,8 +457,8 @@ namespace FluidTools
                               bounds.Inflate((int)(50.0 * zoom), (int)(50.0 * zoom));
                           }
                           bool intersects_bool = contentClip.IntersectsWith(bounds);
-                          // A nonzero _f3630_ forces drawing even when the bounds miss the clip.
-                          if (intersects_bool || comp.GraphProps._f3630_ != 0)
+                          // A nonzero styleFlags forces drawing even when the bounds miss the clip.
+                          if (intersects_bool || comp.GraphProps.styleFlags != 0)
                           {
                             // Snapping to panel edges only applies when painting a panel other
                             // than DrawPanel. Panel pixels are divided by the DPI factor when it
@@ -490,7 +490,7 @@ namespace FluidTools
                               double centerY = compRect.Y + compRect.Height / 2;
                               Point pt1 = new Point((int)((double)selectionRect.Left * zoom_ + (double)location.X), (int)((double)selectionRect.Top * zoom_ + (double)location.Y));
                               Point pt2 = DrawPanel.PointToClient(Cursor.Position);
-                              double startAngle = 360.0 - comp.GraphProps._f3616_;
+                              double startAngle = 360.0 - comp.GraphProps.rotation_before_move;
                               double currentAngle = 360.0 - comp.GraphProps.rotation;
                               // Sweep is wrapped into 0..360. A start of 350 and a current angle
                               // of 10 give -340, which becomes 20; a zero sweep is drawn as a full
@@ -522,10 +522,10 @@ namespace FluidTools
                                 }
                               }
                               string msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)comp.GraphProps._f247_, (object)comp.GraphProps._f248_);
-                              // With _f3993_ set, both factors are multiplied by _f3613_ and
-                              // _f3614_ before display.
+                              // With _f3993_ set, both factors are multiplied by marker_scale_width and
+                              // marker_scale_height before display.
                               if (comp._f3993_)
-                                msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)(comp.GraphProps._f247_ * comp.GraphProps._f3613_), (object)(comp.GraphProps._f248_ * comp.GraphProps._f3614_));
+                                msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)(comp.GraphProps._f247_ * comp.GraphProps.marker_scale_width), (object)(comp.GraphProps._f248_ * comp.GraphProps.marker_scale_height));
                               if (comp.ClassType == FTObject.ObjectType._e167_)
                               {
                                 ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
@@ -1115,8 +1115,8 @@ namespace FluidTools
                                     {
                                       // Layer overrides apply only when set: a width of 0 or more,
                                       // a non-transparent colour, or a style.
-                                      if (this.circuit.DrawingLayers.Layers[storedLayer]._fef7_ >= 0.0)
-                                        cur_thickness = this.circuit.DrawingLayers.Layers[storedLayer]._fef7_;
+                                      if (this.circuit.DrawingLayers.Layers[storedLayer].lineWidth >= 0.0)
+                                        cur_thickness = this.circuit.DrawingLayers.Layers[storedLayer].lineWidth;
                                       if (!FTCompare.AreColorsSame(this.circuit.DrawingLayers.Layers[storedLayer].color, Color.Transparent))
                                         lineColor = this.circuit.DrawingLayers.Layers[storedLayer].color;
                                       if (this.circuit.DrawingLayers.Layers[storedLayer]._f986_ != LineStyle.STY_NO_VALUE)

@@ -175,14 +175,14 @@ namespace FluidTools
                 if (c.ClassType == FTObject.ObjectType.Connector)
                     continue;
                 if (textBoxesFirst && c.ClassType == FTObject.ObjectType._e16f_) // Text-box
-                    c.GraphProps._f3622_ = 0;
+                    c.GraphProps.sortIndex = 0;
                 else
                 {
                     RectangleD rect = c.GraphProps.GetRect();
                     // Larger shapes get a more negative z-order, so a small component on top of a
                     // large one wins the pick. A 40 x 20 rect gives -800 and a 10 x 10 rect gives
                     // -100.
-                    c.GraphProps._f3622_ = -(int)(rect.Width * rect.Height);
+                    c.GraphProps.sortIndex = -(int)(rect.Width * rect.Height);
                 }
             }
         }
@@ -260,7 +260,7 @@ namespace FluidTools
                                                             c.HasEditableLayer(_fdac_.DrawingLayers.Layers))
                                                         {
                                                             // If the objects overlap, select the component with the highest z-order
-                                                            if (c_min == null || c.GraphProps._f3622_ >= c_min.GraphProps._f3622_)
+                                                            if (c_min == null || c.GraphProps.sortIndex >= c_min.GraphProps.sortIndex)
                                                             {
                                                                 // If components have the same z-index, select the one where the cursor is closer to the center
                                                                 double distanceToCenter = Math.Max(
@@ -269,8 +269,8 @@ namespace FluidTools
 
                                                                 // Select comonent
                                                                 if (c_min == null ||
-                                                                    c.GraphProps._f3622_ > c_min.GraphProps._f3622_ ||    // larger z-index
-                                                                    Math.Abs(c.GraphProps._f3622_ - c_min.GraphProps._f3622_) < 100 && // same z-index
+                                                                    c.GraphProps.sortIndex > c_min.GraphProps.sortIndex ||    // larger z-index
+                                                                    Math.Abs(c.GraphProps.sortIndex - c_min.GraphProps.sortIndex) < 100 && // same z-index
                                                                     minDistance >= distanceToCenter) // closer to the center
                                                                 {
                                                                     c_min = c;
@@ -542,14 +542,14 @@ namespace FluidTools
                                                 if (c.group_members == null || c.group_members.Count <= 0 ||
                                                     c.HasEditableLayer(_fdac_.DrawingLayers.Layers))
                                                 {
-                                                    if (c_min == null || c.GraphProps._f3622_ >= c_min.GraphProps._f3622_)
+                                                    if (c_min == null || c.GraphProps.sortIndex >= c_min.GraphProps.sortIndex)
                                                     {
                                                         double distanceToCenter = Math.Max(
                                                             Math.Abs(rect.Center.X - x1),
                                                             Math.Abs(rect.Center.Y - y1));
                                                         if (c_min == null ||
-                                                            c.GraphProps._f3622_ > c_min.GraphProps._f3622_ ||
-                                                            Math.Abs(c.GraphProps._f3622_ - c_min.GraphProps._f3622_) < 100 &&
+                                                            c.GraphProps.sortIndex > c_min.GraphProps.sortIndex ||
+                                                            Math.Abs(c.GraphProps.sortIndex - c_min.GraphProps.sortIndex) < 100 &&
                                                             minDistance >= distanceToCenter)
                                                         {
                                                             c_min = c;
@@ -768,7 +768,7 @@ namespace FluidTools
                         // to the _f3a50_ counts.
                         if (found == null ||
                             found.connection != null ||
-                            connector.component.GraphProps._f3622_ <= found.component.GraphProps._f3622_ &&
+                            connector.component.GraphProps.sortIndex <= found.component.GraphProps.sortIndex &&
                             (connector.component._f3a50_ > 1 || found.component._f3a50_ < 2))
                         {
                             found = connector;
@@ -778,7 +778,7 @@ namespace FluidTools
                     {
                         if (found == null ||
                             found.connection != null &&
-                            connector.component.GraphProps._f3622_ <= found.component.GraphProps._f3622_)
+                            connector.component.GraphProps.sortIndex <= found.component.GraphProps.sortIndex)
                         {
                             // A connected connector doesn't replace a found one whose connection
                             // is _fe0d_.
@@ -863,7 +863,7 @@ namespace FluidTools
                         if (c.GraphProps._f3521_ == FTComponent.ComponentGraphics._f361c_.Selected)
                         {
                             if (FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_,
-                                _fdac_.DrawingLayers._f2e4a_))
+                                _fdac_.DrawingLayers.currentLayer))
                                 c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
                             else
                                 c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
@@ -873,7 +873,7 @@ namespace FluidTools
                             if (conn.GraphProps._f3521_ == FTConnector.ConnectorGraphics.State.Selected)
                             {
                                 if (FTCircuit.PassesSelectionFilter(conn, ParentWnd._f1a58_, ParentWnd._f1a56_,
-                                    _fdac_.DrawingLayers._f2e4a_))
+                                    _fdac_.DrawingLayers.currentLayer))
                                     conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
                                 else
                                     conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
@@ -885,7 +885,7 @@ namespace FluidTools
                                 if (line.GraphProps._f3521_ == FTLine.LineGraphics.State.Selected)
                                 {
                                     if (FTCircuit.PassesSelectionFilter(line, ParentWnd._f1a58_, ParentWnd._f1a56_,
-                                        _fdac_.DrawingLayers._f2e4a_))
+                                        _fdac_.DrawingLayers.currentLayer))
                                         line.GraphProps.state = FTLine.LineGraphics.State.Selected;
                                     else
                                         line.GraphProps.state = FTLine.LineGraphics.State.Normal;

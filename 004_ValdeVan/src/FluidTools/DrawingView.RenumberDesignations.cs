@@ -430,13 +430,13 @@ namespace FluidTools
 															{
 																predefined_designation = next_number.ToString() + search_designation_prefix;
 																actComp._f34d7_._f39c9_ = predefined_designation;
-																newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actComp._f34d7_._f1292_, actComp._f34d7_._f1294_, actComp._f34d7_._f9f9_, actComp._f34d7_._f39c6_, actComp._f34d7_._f39c7_, predefined_designation, actComp._f34d7_._f39ca_, actComp._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, actComp._f2f1_);
+																newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actComp._f34d7_._f1292_, actComp._f34d7_._f1294_, actComp._f34d7_._f9f9_, actComp._f34d7_._f39c6_, actComp._f34d7_.PrefixText, predefined_designation, actComp._f34d7_._f39ca_, actComp._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, actComp._f2f1_);
 															}
 															else
 															{
 																predefined_designation = search_designation_prefix + next_number.ToString();
 																actComp._f34d7_._f39c9_ = predefined_designation;
-																newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actComp._f34d7_._f1292_, actComp._f34d7_._f1294_, actComp._f34d7_._f9f9_, actComp._f34d7_._f39c6_, actComp._f34d7_._f39c7_, predefined_designation, actComp._f34d7_._f39ca_, actComp._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, actComp._f2f1_);
+																newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actComp._f34d7_._f1292_, actComp._f34d7_._f1294_, actComp._f34d7_._f9f9_, actComp._f34d7_._f39c6_, actComp._f34d7_.PrefixText, predefined_designation, actComp._f34d7_._f39ca_, actComp._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, actComp._f2f1_);
 															}
 														}
 														else
@@ -621,7 +621,7 @@ namespace FluidTools
 																// line is read back.
 																predefined_designation = bPositiveNumberingIncrement ? "1" + search_designation_prefix : search_designation_prefix + "1";
 																actLine._f34d7_._f39c9_ = predefined_designation;
-																string suffix = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_._f39c7_, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
+																string suffix = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_.PrefixText, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
 																existingComponentKindString = _f115f_(LocationPrefix, LocationSuffix, LocationSeparator, actLine._f34d7_, suffix, bPositiveNumberingIncrement, out _);
 															}
 
@@ -641,13 +641,13 @@ namespace FluidTools
 																{
 																	predefined_designation = next_number.ToString() + search_designation_prefix;
 																	actLine._f34d7_._f39c9_ = predefined_designation;
-																	newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_._f39c7_, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
+																	newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_.PrefixText, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
 																}
 																else
 																{
 																	predefined_designation = search_designation_prefix + next_number.ToString();
 																	actLine._f34d7_._f39c9_ = predefined_designation;
-																	newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_._f39c7_, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
+																	newDesignation = FTComponent.DetailedDesignation.FillDesignationFormat(oldMainDesignation, actLine._f34d7_._f1292_, actLine._f34d7_._f1294_, actLine._f34d7_._f9f9_, actLine._f34d7_._f39c6_, actLine._f34d7_.PrefixText, predefined_designation, actLine._f34d7_._f39ca_, actLine._f34d7_._f1293_ /* separator */, null, _fdac_._f2e30_, null);
 																}
 																// The composed name is parsed again so that _f39c9_
 																// holds the part as the parser sees it.

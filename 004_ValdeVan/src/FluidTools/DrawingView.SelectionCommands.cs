@@ -244,7 +244,7 @@ namespace FluidTools
 				if( c != null)
 				{
 					_ff61_();
-					if(( c.GraphProps._f3630_ & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) != 0)
+					if(( c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) != 0)
 					{
 						return;
 					}
@@ -355,7 +355,7 @@ namespace FluidTools
 													comp = ch.component;
 												}
 
-												comp._f39ae_( state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_, false);
+												comp._f39ae_( state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 											}
 										}
 									}
@@ -698,10 +698,10 @@ namespace FluidTools
 							// A negative tip encodes a symbol index as -(index + 1). For example,
 							// -1 selects index 0 and -3 selects index 2.
 							tip = -tip - 1;
-							if( comp._e16f_._f3a2d_.Length > tip)
+							if( comp._e16f_.ConnectorIDs.Length > tip)
 							{
 								_fdac_._f2fb2_();
-								comp._e16f_._f3a2d_[ tip] = 0;
+								comp._e16f_.ConnectorIDs[ tip] = 0;
 								comp._e16f_._f3a31_ = 0;
 								_fdac_._f3009_( "~DeleteMeasuringTip");
 							}
@@ -711,9 +711,9 @@ namespace FluidTools
 						else if( tip == 0)
 						{
 							_fdac_._f2fb2_();
-							for( int i = 0; i < comp._e16f_._f3a2d_.Length; i++)
+							for( int i = 0; i < comp._e16f_.ConnectorIDs.Length; i++)
 							{
-								comp._e16f_._f3a2d_[ i] = 0;
+								comp._e16f_.ConnectorIDs[ i] = 0;
 							}
 							comp._e16f_._f3a31_ = 0;
 							_fdac_._f3009_( "~DeleteMeasuringTip");
@@ -728,7 +728,7 @@ namespace FluidTools
 						else
 						{
 							// Positive tips are 1 to 3 and index from 0.
-							comp._e16f_._f3a2d_[ tip - 1] = 0;
+							comp._e16f_.ConnectorIDs[ tip - 1] = 0;
 
 							_fdc5_ = comp.ID;
 
@@ -998,7 +998,7 @@ namespace FluidTools
 					{
 						if( !_fdac_.DrawingLayers._f2e4b_)
 						{
-							theGroup.GraphProps.layer = _fdac_.DrawingLayers._f2e4a_;
+							theGroup.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 						}
 
 						if( create_macro)
@@ -1096,7 +1096,7 @@ namespace FluidTools
 							foreach( GalriVia.FTComponent c in group.group_members)
 							{
 								c.GroupParent = null;
-								c.GraphProps._f3602_ = null;
+								c.GraphProps.parent = null;
 
 								if( group.is_cross_reference_object && c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_)
 								{

@@ -496,9 +496,9 @@ namespace FluidTools
                 {
                     foreach (FTComponent comp in _fdac_.Components)
                     {
-                        if (comp.ClassType == FTObject.ObjectType._e16f_ && comp._e16f_ != null && comp._e16f_._f3a2d_ != null)
+                        if (comp.ClassType == FTObject.ObjectType._e16f_ && comp._e16f_ != null && comp._e16f_.ConnectorIDs != null)
                         {
-                            foreach (long cid in comp._e16f_._f3a2d_)
+                            foreach (long cid in comp._e16f_.ConnectorIDs)
                             {
                                 if (cid == con.ID)
                                 {
@@ -564,16 +564,16 @@ namespace FluidTools
                     {
                         if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Pneumatic && !comp._e16f_.HasConnectorOfDomain(_fdac_, FTObject.SymbolType.Hydraulic))
                         {
-                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_.MeasuringKind);
                         }
                         else if (comp._e16f_.SymbolType == FTObject.SymbolType._e1a9_ && con.ConnectionType == FTObject.SymbolType.Hydraulic && !comp._e16f_.HasConnectorOfDomain(_fdac_, FTObject.SymbolType.Pneumatic))
                         {
-                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_);
+                            return con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_.MeasuringKind);
                         }
                         return false;
                     }
                     // When the lookup finds no component, the result is true.
-                    return comp == null || (con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_._f3a34_));
+                    return comp == null || (con.component.ClassType != FTObject.ObjectType._e164_ ? true : FTComponent.MeasuringChannelInfo._f3a2a_(comp._e16f_.MeasuringKind));
                 }
                 else if (_fdcb_ != FTComponent.MeasuringChannelInfo.MeasuringChannel._e14b_)
                 {
@@ -704,8 +704,8 @@ namespace FluidTools
                                 con.component.changed = true;
                                 con.component.RemoveConnector(con);
                                 // The deleted connector IDs are collected in the component list's
-                                // _f2dab_ set.
-                                _fdac_.Components._f2dab_.Add(con.ID);
+                                // RemovedIDs set.
+                                _fdac_.Components.RemovedIDs.Add(con.ID);
                             }
                             catch
                             {

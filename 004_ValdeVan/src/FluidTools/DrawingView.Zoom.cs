@@ -714,7 +714,7 @@ namespace FluidTools
 			AutoScroll = false; 
 			Icon = new System.Drawing.Icon(typeof(MainFrame), "Resources.FluidTools_B.ico"); 
 
-			if (_fdac_._f26b1_._f34b6_ == GalriVia._f34b1_.WBT_NONE)
+			if (_fdac_._f26b1_.pageFormat == GalriVia._f34b1_.WBT_NONE)
 			{ 
 				_fe46_ = ParentWnd._f1aa9_._fe46_; 
 				_fe47_ = ParentWnd._f1aa9_._fe47_; 
@@ -769,7 +769,7 @@ namespace FluidTools
             {
             }
 
-            if (_fdac_._f26b1_._f34b6_ == GalriVia._f34b1_.WBT_NONE)
+            if (_fdac_._f26b1_.pageFormat == GalriVia._f34b1_.WBT_NONE)
             {
                 _fe45_ = ParentWnd._f1aa9_._fe45_;
                 _fe44_ = ParentWnd._f1aa9_._fe44_;
@@ -913,15 +913,15 @@ namespace FluidTools
 
 				pageSplitterH.StopChangedCallback = new FTControls.PageSplitter.StopsChangedCallbackDelegate(StopsChanged);
 
-                pageSplitterH.Stops = _fdac_._f2edb_._f3478_; 
-				pageSplitterH.StopTexts = _fdac_._f2edb_._f3479_; 
+                pageSplitterH.Stops = _fdac_._f2edb_.hScale; 
+				pageSplitterH.StopTexts = _fdac_._f2edb_.hDesc; 
 				pageSplitterH.StopsFontName = pageSplitterV.Font.Name; 
 				pageSplitterH.StopsFontSize = pageSplitterV.Font.Size; 
  
 				pageSplitterV.StopChangedCallback = new FTControls.PageSplitter.StopsChangedCallbackDelegate(StopsChanged);
 
-				pageSplitterV.Stops = _fdac_._f2edb_._f3476_; 
-				pageSplitterV.StopTexts = _fdac_._f2edb_._f3477_; 
+				pageSplitterV.Stops = _fdac_._f2edb_.vScale; 
+				pageSplitterV.StopTexts = _fdac_._f2edb_.vDesc; 
 				pageSplitterV.StopsFontName = pageSplitterV.Font.Name; 
 				pageSplitterV.StopsFontSize = pageSplitterV.Font.Size; 
  

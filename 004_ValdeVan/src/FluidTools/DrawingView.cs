@@ -403,7 +403,7 @@ namespace FluidTools
 				_fdac_ = Circuit;
 				_fdce_ = ViewKind._e47_;
 
-				if(_fdac_._f26b1_._f34b6_ != GalriVia._f34b1_.WBT_NONE)
+				if(_fdac_._f26b1_.pageFormat != GalriVia._f34b1_.WBT_NONE)
 				{
 					// Circuits from non-standard templates start with these four options switched
 					// off.
@@ -493,7 +493,7 @@ namespace FluidTools
 				if(_fdac_.file_name != null && Path.GetExtension(_fdac_.file_name).ToUpperInvariant() == ".CIRC")
 					caption = _fdac_._f2ed1_;
 				else if(!GalriVia.SharedResources._f3369_( GalriVia.SharedResources._f3363_.DebugMenu)
-					&& _fdac_._f26b1_._f34b6_ != GalriVia._f34b1_.WBT_NONE
+					&& _fdac_._f26b1_.pageFormat != GalriVia._f34b1_.WBT_NONE
 					&& !string.IsNullOrEmpty(_fdac_.description))
 					caption = _fdac_.description;
 				else

@@ -421,12 +421,12 @@ namespace FluidTools
                         index++;
                         if (terminal._fd4a_ == this.componentId)
                         {
-                           savedTarget = terminal._fd58_;
+                           savedTarget = terminal.Name;
                            this.SaveChangedAndUndo(changedCircuits, undoCircuits, undoActions, pg_circ, "~ActionEditComponentProperties");
                            terminal._fd4a_ = 0L;
-                           terminal._f39ef_ = true;
-                           terminal._fd58_ = null;
-                           terminal._f39ee_ = index.ToString();
+                           terminal.IsFree = true;
+                           terminal.Name = null;
+                           terminal.Label = index.ToString();
                            break;
                         }
                      }
@@ -455,11 +455,11 @@ namespace FluidTools
                         }
                         GalriVia.FTComponent.TerminalStripInfo.TerminalEntry newTerminal = strip.TerminalStrip.terminals[position - 1];
                         newTerminal._fd4a_ = this.componentId;
-                        newTerminal._f39ef_ = false;
+                        newTerminal.IsFree = false;
                         // The target moves with the terminal, so a connection made at the old slot
                         // follows it to the new one.
-                        newTerminal._fd58_ = savedTarget;
-                        newTerminal._f39ee_ = component._e165_.designation;
+                        newTerminal.Name = savedTarget;
+                        newTerminal.Label = component._e165_.designation;
                         component._e165_.position = position;
                      }
                   }
@@ -520,7 +520,7 @@ namespace FluidTools
                newText.GraphProps.extent.Height = 10.0;
                // New labels use the component's own layer or a fixed default layer, depending on
                // the layer settings.
-               newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
+               newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers.currentLayer);
                newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                {
                   component.designation + GalriVia.FTConst.DotTerminalDesignation
@@ -574,7 +574,7 @@ namespace FluidTools
                   }
                   newText.GraphProps.extent.Width = 10.0;
                   newText.GraphProps.extent.Height = 10.0;
-                  newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
+                  newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers.currentLayer);
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
                      component.designation + GalriVia.FTConst.DotTerminalStripDesignation
@@ -623,7 +623,7 @@ namespace FluidTools
                   }
                   newText.GraphProps.extent.Width = 10.0;
                   newText.GraphProps.extent.Height = 10.0;
-                  newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers._f2e4a_);
+                  newText.GraphProps.layer = (this.circ.DrawingLayers._f2e4b_ ? component.GraphProps.layer : this.circ.DrawingLayers.currentLayer);
                   newText.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[]
                   {
                      component.designation + GalriVia.FTConst.DotTerminalLevel

@@ -44,7 +44,7 @@ namespace FluidTools
                                         // Parts flagged Static are never selected, even inside the
                                         // area, though their connectors and lines are still
                                         // tested.
-                                        if (GalriVia.FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_) && (c.GraphProps._f3630_ & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
+                                        if (GalriVia.FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer) && (c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
                                         {
                                             c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
                                         }
@@ -54,7 +54,7 @@ namespace FluidTools
                                             // nor their lines get selected.
                                             if (tconn.ConnectionType != GalriVia.FTObject.SymbolType.Mechanical)
                                             {
-                                                if (GalriVia.FTCircuit.PassesSelectionFilter(tconn, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+                                                if (GalriVia.FTCircuit.PassesSelectionFilter(tconn, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
                                                 {
                                                     tconn.GraphProps.state = GalriVia.FTConnector.ConnectorGraphics.State.Selected;
                                                 }
@@ -66,7 +66,7 @@ namespace FluidTools
                                                     // same 1 to 255 and editable rule, so a line on a
                                                     // locked layer stays unselected even when its
                                                     // connector is selected.
-                                                    if (nLayerl != 0 && nLayerl >= 0 && nLayerl <= 255 && (_fdac_.DrawingLayers.Layers[nLayerl] == null || _fdac_.DrawingLayers.Layers[nLayerl].editable) && GalriVia.FTCircuit.PassesSelectionFilter(ftline, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers._f2e4a_))
+                                                    if (nLayerl != 0 && nLayerl >= 0 && nLayerl <= 255 && (_fdac_.DrawingLayers.Layers[nLayerl] == null || _fdac_.DrawingLayers.Layers[nLayerl].editable) && GalriVia.FTCircuit.PassesSelectionFilter(ftline, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
                                                     {
                                                         ftline.GraphProps.state = GalriVia.FTLine.LineGraphics.State.Selected;
                                                     }
@@ -79,7 +79,7 @@ namespace FluidTools
                                         // Without FluidDrawV6 the part is selected with no area
                                         // test, and its connectors and lines are reset to Normal
                                         // instead.
-                                        if ((c.GraphProps._f3630_ & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
+                                        if ((c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
                                         {
                                             c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
                                         }
@@ -284,7 +284,7 @@ namespace FluidTools
             GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> markedComponents = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>();
             foreach (GalriVia.FTComponent component in _fdac_.Components)
             {
-                if (component.GraphProps._f3618_)
+                if (component.GraphProps.flag2)
                 {
                     markedComponents.Add(component);
                 }

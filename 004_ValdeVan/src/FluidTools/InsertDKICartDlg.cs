@@ -538,7 +538,7 @@ namespace FluidTools
                 array2[z] = AddCell(display, z++, current._f1918_);
                 array2[z] = AddCell(display, z++, current.ident1);
                 array2[z] = AddCell(display, z++, current.ident2);
-                array2[z] = AddCell(display, z++, NumberText.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                array2[z] = AddCell(display, z++, NumberText.Price(current.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                 array2[z] = AddCell(display, z++, NumberText.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                 // Every line starts selected.
                 array2[z] = new DataGridViewCheckBoxCell();
@@ -637,7 +637,7 @@ namespace FluidTools
                 cells.Add(current.ident2);
                 if (options._f22fe_)
                 {
-                    cells.Add(NumberText.Price(current._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
+                    cells.Add(NumberText.Price(current.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                     cells.Add(NumberText.Price(current._f49c9_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)));
                 }
 

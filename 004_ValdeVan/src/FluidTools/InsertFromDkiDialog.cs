@@ -1304,7 +1304,7 @@ namespace FluidTools
 
 			foreach (DkiDbStruct dbs in list)
 			{
-				if (options._f22fe_ && dbs._f49ae_ > 0)
+				if (options._f22fe_ && dbs.value1 > 0)
 				{
 					attrName = FTConst.DKIListPriceUnitEUR;
 					if (dict.ContainsKey(attrName))
@@ -1642,7 +1642,7 @@ namespace FluidTools
 					}
 				}
 				if (search_attribs.ContainsKey(FTConst.DKISymbolName)) { best = Math.Min(best, MatchRank(useDkiSymbol ? dbs.SymUpper : dbs.AltSymUpper, dbs.SymCompact, search_list[0], fuzzy)); }
-				if (options._f22fe_ && search_attribs.ContainsKey(FTConst.DKIListPriceUnitEUR)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
+				if (options._f22fe_ && search_attribs.ContainsKey(FTConst.DKIListPriceUnitEUR)) { best = Math.Min(best, MatchRank(NumberText.Price(dbs.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst.DKIType)) { best = Math.Min(best, MatchRank(dbs.TypeUpper, dbs.TypeCompact, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst.DKIPackagingUnit)) { best = Math.Min(best, MatchRank(dbs._f49bc_, null, search_list[0], fuzzy)); }
 				if (search_attribs.ContainsKey(FTConst.DKIUnit)) { best = Math.Min(best, MatchRank(dbs._f1f2d_, null, search_list[0], fuzzy)); }
@@ -2113,7 +2113,7 @@ namespace FluidTools
 						}
 						else if (attr == FTConst.DKIListPriceUnitEUR)
 						{
-							dgvr.Value = NumberText.Price(rdk._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
+							dgvr.Value = NumberText.Price(rdk.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
 						}
 						else if (attr == FTConst.DKIType)
 						{
@@ -2441,11 +2441,11 @@ namespace FluidTools
 				}
 				if (dbs._f49b3_ > 0)
 				{
-					dialog.minimum = dbs._f49b2_;
+					dialog.minimum = dbs.value3;
 					dialog.maximum = dbs._f49b3_;
-					dialog.textBoxLength.Text = dbs._f49b2_.ToString();
-					dialog.labelLengthRange.Text = dbs._f49b2_ + ".." + dbs._f49b3_ + " " + dbs._f49b5_;
-					dialog.labelLength.Text = SharedResources._f343d_(dbs._f49b1_, lang, false);
+					dialog.textBoxLength.Text = dbs.value3.ToString();
+					dialog.labelLengthRange.Text = dbs.value3 + ".." + dbs._f49b3_ + " " + dbs.text3;
+					dialog.labelLength.Text = SharedResources._f343d_(dbs.text2, lang, false);
 					dialog.textBoxIdentCode1.ReadOnly = true;
 					dialog.labelIdentCode2.Visible = dialog.textBoxIdentCode2.Visible = false;
 				}
@@ -2502,22 +2502,22 @@ namespace FluidTools
 						}
 						if (dbs._f49b3_ > 0)
 						{
-							double len = dbs._f49b2_;
+							double len = dbs.value3;
 							try
 							{
 								// Commas are turned into dots so both decimal separators parse
 								// with the en-US format. Unparsable text falls back to the range
-								// minimum _f49b2_.
+								// minimum value3.
 								len = double.Parse(dialog.textBoxLength.Text.Replace(',', '.'), numberFormat);
 							}
 							catch
 							{
-								len = dbs._f49b2_;
+								len = dbs.value3;
 							}
 							dbs._f1918_ = len.ToString();
-							if (dbs._f49ae_ > 0)
+							if (dbs.value1 > 0)
 							{
-								dbs._f49ae_ += Math.Round((dbs._f49af_ / 1000) * len);
+								dbs.value1 += Math.Round((dbs.value2 / 1000) * len);
 							}
 						}
 						dbs.count = dbs._f49c8_;

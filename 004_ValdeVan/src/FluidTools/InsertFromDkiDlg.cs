@@ -630,7 +630,7 @@ namespace FluidTools
             AddAttribute(attribs, ref index, FTConst.DKISymbolName, list.Any(dbs => !string.IsNullOrEmpty(dbs.sym)));
             AddAttribute(attribs, ref index, FTConst.DKIUnit, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2d_)));
             AddAttribute(attribs, ref index, FTConst.DKIPackagingUnit, list.Any(dbs => !FTCompare._f4083_(dbs._f1f2c_)));
-            AddAttribute(attribs, ref index, FTConst.DKIListPriceUnitEUR, options._f22fe_ && list.Any(dbs => dbs._f49ae_ > 0));
+            AddAttribute(attribs, ref index, FTConst.DKIListPriceUnitEUR, options._f22fe_ && list.Any(dbs => dbs.value1 > 0));
             AddAttribute(attribs, ref index, FTConst.DKIOther, list.Any(dbs => !string.IsNullOrEmpty(dbs._f1f2b_)));
             AddAttribute(attribs, ref index, "~InfoCol", list.Any(dbs => !string.IsNullOrEmpty(dbs.info_id_s)));
 
@@ -835,7 +835,7 @@ namespace FluidTools
 
                 if (options._f22fe_ && search_attribs.ContainsKey(FTConst.DKIListPriceUnitEUR))
                 {
-                    qm = Math.Min(qm, MatchQuality(GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy));
+                    qm = Math.Min(qm, MatchQuality(GalriVia.NumberText.Price(dbs.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false)), null, search_list[0], fuzzy));
                 }
 
                 if (search_attribs.ContainsKey(FTConst.DKIType))
@@ -1298,7 +1298,7 @@ namespace FluidTools
                         }
                         else if (attrib == FTConst.DKIListPriceUnitEUR)
                         {
-                            row_cell.Value = GalriVia.NumberText.Price(dbs._f49ae_, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
+                            row_cell.Value = GalriVia.NumberText.Price(dbs.value1, SharedResources._f343d_("~DKIOnRequest", options._f22fb_, false));
                             continue;
                         }
                         else if (attrib == FTConst.DKIType)
@@ -1680,11 +1680,11 @@ namespace FluidTools
 
                 if (dbs.DkiDbStruct._f49b3_ > 0)
                 {
-                    dlg.minimum = dbs.DkiDbStruct._f49b2_;
+                    dlg.minimum = dbs.DkiDbStruct.value3;
                     dlg.maximum = dbs.DkiDbStruct._f49b3_;
-                    dlg.textBoxLength.Text = dbs.DkiDbStruct._f49b2_.ToString();
-                    dlg.labelLengthRange.Text = string.Format("{0}..{1} {2}", dbs.DkiDbStruct._f49b2_, dbs.DkiDbStruct._f49b3_, dbs.DkiDbStruct._f49b5_);
-                    dlg.labelLength.Text = SharedResources._f343d_(dbs.DkiDbStruct._f49b1_, lang, false);
+                    dlg.textBoxLength.Text = dbs.DkiDbStruct.value3.ToString();
+                    dlg.labelLengthRange.Text = string.Format("{0}..{1} {2}", dbs.DkiDbStruct.value3, dbs.DkiDbStruct._f49b3_, dbs.DkiDbStruct.text3);
+                    dlg.labelLength.Text = SharedResources._f343d_(dbs.DkiDbStruct.text2, lang, false);
 
                     dlg.textBoxIdentCode1.ReadOnly = true;
                     dlg.labelIdentCode2.Visible = dlg.textBoxIdentCode2.Visible = false;
@@ -1786,18 +1786,18 @@ namespace FluidTools
 
                             if (dbs.DkiDbStruct._f49b3_ > 0)
                             {
-                                double len = dbs.DkiDbStruct._f49b2_;
+                                double len = dbs.DkiDbStruct.value3;
                                 try
                                 {
                                     len = double.Parse(dlg.textBoxLength.Text.Replace(',', '.'), number_format);
                                 }
-                                catch { len = dbs.DkiDbStruct._f49b2_; }
+                                catch { len = dbs.DkiDbStruct.value3; }
 
                                 dbs.DkiDbStruct._f1918_ = len.ToString();
 
                                 // recalc Price
-                                if (dbs.DkiDbStruct._f49ae_ > 0)
-                                    dbs.DkiDbStruct._f49ae_ += Math.Round(dbs.DkiDbStruct._f49af_ / 1000 * len);
+                                if (dbs.DkiDbStruct.value1 > 0)
+                                    dbs.DkiDbStruct.value1 += Math.Round(dbs.DkiDbStruct.value2 / 1000 * len);
                             }
 
                             #region set count 

@@ -437,13 +437,13 @@ namespace FluidTools
 						else
 						if (_f1481_(filters, _f1483_(prj, circ)))
 							visible = false;
-						circ._f2e50_._f2e4f_ = visible;
+						circ._f2e50_.rendering = visible;
 					}
 				}
 				else
 				{
 					foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
-						circ._f2e50_._f2e4f_ = false;
+						circ._f2e50_.rendering = false;
 				}
 				LayoutLibrary();
 			}

@@ -25,7 +25,7 @@ namespace FluidTools
 		/// <summary>Width of the customize check box; the undocked window goes right of the main window when its parent sits left of it.</summary>
 		const int _f12e3_ = 80;
 
-		/// <summary>Whether the top right corner of a tile toggles the circuit's mark (_f2e4e_).</summary>
+		/// <summary>Whether the top right corner of a tile toggles the circuit's mark (invalid).</summary>
 		private bool _f12d9_ = true;
 		/// <summary>"Show all symbols": also the circuits hidden with "show symbols" are drawn.</summary>
 		public bool _f12dc_;
@@ -62,7 +62,7 @@ namespace FluidTools
 
 		bool IsShown(FTCircuit circ)
 		{
-			return !circ._f2e50_._f2e4f_ && (circ._f2e50_.visible || _f12dc_);
+			return !circ._f2e50_.rendering && (circ._f2e50_.visible || _f12dc_);
 		}
 
 		/// <summary>
@@ -239,7 +239,7 @@ namespace FluidTools
 			}
 			if (!circ._f2e50_.visible)
 				g.DrawRectangle(TranslationMissingIconPen, image_rect);
-			if (_f12d9_ && circ._f2e50_._f2e4e_)
+			if (_f12d9_ && circ._f2e50_.invalid)
 				g.FillEllipse(NormalIconBrush, r.Right - IconSize, r.Top, IconSize - 2, IconSize - 2);
 			string text = circ.description;
 			if (string.IsNullOrEmpty(text) && circ.file_name != null)
@@ -1515,11 +1515,11 @@ namespace FluidTools
 			}
 		}
 
-		/// <summary>A library taken from the settings starts with no symbol marked (_f2e4e_).</summary>
+		/// <summary>A library taken from the settings starts with no symbol marked (invalid).</summary>
 		private void _f1426_(FTTreeNode tree, bool mark)
 		{
 			foreach (FTCircuit circ in tree)
-				circ._f2e50_._f2e4e_ = false;
+				circ._f2e50_.invalid = false;
 		}
 
 		/// <summary>The background load of a library file (LoadDoc of SymForm.cs) runs in projectLoader too.</summary>

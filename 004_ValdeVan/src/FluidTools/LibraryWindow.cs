@@ -431,10 +431,10 @@ namespace FluidTools
         {
             if (tree != null)
             {
-                // Snapshots each circuit's draw_rect into _f2e4d_. A drag then moves circuits
+                // Snapshots each circuit's draw_rect into screen_rect. A drag then moves circuits
                 // relative to where they were when the button went down.
                 foreach (FTCircuit circ in tree)
-                    circ._f2e50_._f2e4d_ = circ._f2e50_.draw_rect;
+                    circ._f2e50_.screen_rect = circ._f2e50_.draw_rect;
             }
         }
         private void _ff61_(FTTreeNode tree)
@@ -615,7 +615,7 @@ namespace FluidTools
             {
                 if (_f12d9_ && _f1420_(new Point(e.X, e.Y), hit))
                 {
-                    hit._f2e50_._f2e4e_ = !hit._f2e50_._f2e4e_;
+                    hit._f2e50_.invalid = !hit._f2e50_.invalid;
                     _f1423_(hit, _f12e9_._f4377_);
                 }
                 else
@@ -883,8 +883,8 @@ namespace FluidTools
                     double dy = (y - _f12ee_.Y) / zoom;
                     foreach (FTCircuit circ in _f12ed_)
                     {
-                        circ._f2e50_.draw_rect.X = circ._f2e50_._f2e4d_.X + (int)dx;
-                        circ._f2e50_.draw_rect.Y = circ._f2e50_._f2e4d_.Y + (int)dy;
+                        circ._f2e50_.draw_rect.X = circ._f2e50_.screen_rect.X + (int)dx;
+                        circ._f2e50_.draw_rect.Y = circ._f2e50_.screen_rect.Y + (int)dy;
                     }
                 }
                 _f3cd_.Invalidate();
@@ -920,7 +920,7 @@ namespace FluidTools
             // The initial rectangle is a square with side _f12f1_ times _f12f0_, placed at the
             // drop point adjusted by the scroll position.
             Rectangle draw_rect = new Rectangle(_f12ee_.X + scroll_x, _f12ee_.Y + scroll_y, (int)(_f12f1_ * _f12f0_), (int)(_f12f1_ * _f12f0_));
-            circ._f2e50_._f2e4d_ = circ._f2e50_.draw_rect = draw_rect;
+            circ._f2e50_.screen_rect = circ._f2e50_.draw_rect = draw_rect;
             if (_f12e9_ != null && _f12e9_._f4377_ != null && _f12e9_._f4375_)
             {
                 foreach (FTComponent comp in circ.Components)
@@ -965,8 +965,8 @@ namespace FluidTools
                                 // is shifted so the extent is centered in the snapshot rectangle
                                 // and the scroll offset is removed.
                                 comp.GraphProps.origin = new PointD(
-                                    comp.GraphProps.origin.X - extent.X + circ._f2e50_._f2e4d_.X + circ._f2e50_.draw_rect.Width / 2 - extent.Width / 2d - scroll_x,
-                                    comp.GraphProps.origin.Y - extent.Y + circ._f2e50_._f2e4d_.Y + circ._f2e50_.draw_rect.Height / 2 - extent.Height / 2d - scroll_y);
+                                    comp.GraphProps.origin.X - extent.X + circ._f2e50_.screen_rect.X + circ._f2e50_.draw_rect.Width / 2 - extent.Width / 2d - scroll_x,
+                                    comp.GraphProps.origin.Y - extent.Y + circ._f2e50_.screen_rect.Y + circ._f2e50_.draw_rect.Height / 2 - extent.Height / 2d - scroll_y);
                             }
                             // Before-move origin, extent and layer references are stored so that
                             // the receiving editor can move the clones relative to these values.

@@ -877,11 +877,11 @@ namespace FluidTools
                 // texts.
                 if (designationControl._fa10_.Checked)
                 {
-                    line._f34d7_._f39c7_ = line._f34d7_._f39ca_ = "\0";
+                    line._f34d7_.PrefixText = line._f34d7_._f39ca_ = "\0";
                 }
                 else
                 {
-                    line._f34d7_._f39c7_ = designationControl._fa0e_.Text;
+                    line._f34d7_.PrefixText = designationControl._fa0e_.Text;
                     line._f34d7_._f39ca_ = designationControl._fa0f_.Text;
                 }
 
@@ -1642,9 +1642,9 @@ namespace FluidTools
                         line._f3517_();
                         foreach (XMLInOut.DkiDbStruct dkiStruct in (List<XMLInOut.DkiDbStruct>)res_list)
                         {
-                            if (line.DKI._f3a03_ != null)
+                            if (line.DKI.Attributes != null)
                             {
-                                line.DKI._f3a03_.Clear();
+                                line.DKI.Attributes.Clear();
                             }
                             line.WriteCatalogAttributes(dkiStruct, baseSignalName, mainFrame._f1aa9_._f22fe_);
                         }

@@ -364,14 +364,14 @@ namespace FluidTools
 		{
 			try
 			{
-				// Only entries that are shown and do not have _f2dd4_ set are used. A duplicate
+				// Only entries that are shown and do not have IsUserAttribute set are used. A duplicate
 				// key makes Add throw, and the outer catch then ends the method early.
 				Dictionary<string, FTCircuit.AutoAttributeDisplay> aad_dictionary = new Dictionary<string, FTCircuit.AutoAttributeDisplay>();
 				if (aad_list != null)
 				{
 					foreach (FTCircuit.AutoAttributeDisplay aad in aad_list)
 					{
-						if (aad.show && !aad._f2dd4_)
+						if (aad.show && !aad.IsUserAttribute)
 						{
 							aad_dictionary.Add(aad._f2e_, aad);
 						}

@@ -148,7 +148,7 @@ namespace FluidTools
                     {
                         // _f3031_ is run only for this page division mode, and its result goes
                         // into fin._f1b4d_, not into the component list.
-                        if (fin.ref_circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ed0_)
+                        if (fin.ref_circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ed0_)
                         {
                             fin._f1b4d_ = FTCircuit._f3031_(fin.components, fin.ref_circ, worker);
                             if (worker.CancellationPending) { e.Cancel = true; goto entry; }
@@ -344,7 +344,7 @@ namespace FluidTools
             // Both normal completion and the early return for the _f1b47_ mode come here. A
             // cancelled run has already jumped past this point to entry.
             exit:
-                if (fin._f1b40_ != null && fin._f1b40_._f2f1f_ != null && fin._f1b40_._f107e_ >= 0)
+                if (fin._f1b40_ != null && fin._f1b40_.components != null && fin._f1b40_._f107e_ >= 0)
                 {
                     // snapshots are created right at the end
                     XMLInOut serializer = new XMLInOut(null);
@@ -352,8 +352,8 @@ namespace FluidTools
                     serializer._f1d41_ = _f1a2e_;
                     // The snapshot is written from a separate circuit built from the captured
                     // data, not from the live circuit.
-                    FTCircuit copy = new FTCircuit((FTKB)null, fin._f1b40_._f2f1f_);
-                    copy.description = fin._f1b40_._f1d7a_;
+                    FTCircuit copy = new FTCircuit((FTKB)null, fin._f1b40_.components);
+                    copy.description = fin._f1b40_.description;
                     copy.basic_unit = fin._f1b40_._f1cde_;
                     copy._f2ee8_ = fin._f1b40_._f2ee8_;
                     copy._f2db2_ = fin._f1b40_._f2f18_;
@@ -585,7 +585,7 @@ namespace FluidTools
                                                         }
                                                     }
                                                     // set all components to have not changed
-                                                    ref_circ.Components._f2dab_.Clear();
+                                                    ref_circ.Components.RemovedIDs.Clear();
                                                     // The change tracking is reset only after the
                                                     // results have been spread to the other diagrams, so
                                                     // those diagrams have already seen the changes.

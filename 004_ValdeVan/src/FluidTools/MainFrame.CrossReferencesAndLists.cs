@@ -212,7 +212,7 @@ namespace FluidTools
             {
               comp.CableBundle.cables = new List<FTComponent.HarnessInfo.HarnessCable>();
               // dlg is non-null here, because the cable branch always builds a dialog.
-              comp.CableBundle._f24d7_ = dlg.ItemCount;
+              comp.CableBundle.Count = dlg.ItemCount;
             }
             else if (objectType == FTObject.ObjectType.TerminalStrip)
             {
@@ -582,17 +582,17 @@ namespace FluidTools
             {
               SharedResources.SymbolSpecification[s.name].designation = _f1aa9_.custom_designations[s.name];
             }
-            else if (SharedResources._f346e_ && !string.IsNullOrEmpty(SharedResources.SymbolSpecification[s.name]._f3e43_))
+            else if (SharedResources._f346e_ && !string.IsNullOrEmpty(SharedResources.SymbolSpecification[s.name]._designation_2))
             {
-              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._f3e43_;
+              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._designation_2;
             }
             else if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value)
             {
-              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._f1183_;
+              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._designation_1;
             }
             else
             {
-              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._f16f3_;
+              SharedResources.SymbolSpecification[s.name].designation = SharedResources.SymbolSpecification[s.name]._designation_1;
             }
           }
         }
@@ -746,7 +746,7 @@ namespace FluidTools
           {
               // Visible in mode All; in mode Individual only when the text's own flag is set;
               // hidden in mode None.
-              comp.GraphProps.visible = mode == FTCircuit._f2db8_.All || (mode == FTCircuit._f2db8_.Individual && comp.GraphProps._f3617_);
+              comp.GraphProps.visible = mode == FTCircuit._f2db8_.All || (mode == FTCircuit._f2db8_.Individual && comp.GraphProps.flag1);
           }
         }
         _f1aca_.circ.SetChangedFlag();

@@ -381,8 +381,8 @@ namespace FluidTools {
 				// written.
 				foreach (FTCircuit.DesignCheck tmp in _f1753_._f3289_) {
 					foreach (GlobalOptions_FluidDrawM.IOption o in Options.FTOptions.All) {
-						if ((o is GlobalOptions_FluidDrawM.BoolOption) && (o.Ident == tmp._f326c_.Substring(1))) {
-							((GlobalOptions_FluidDrawM.BoolOption)o).Value = tmp._f326a_;
+						if ((o is GlobalOptions_FluidDrawM.BoolOption) && (o.Ident == tmp.text.Substring(1))) {
+							((GlobalOptions_FluidDrawM.BoolOption)o).Value = tmp.enabled;
 							break;
 						}
 					}

@@ -34,9 +34,9 @@ namespace FluidTools
             // A null page is ignored, so every later step can assume a page is present.
             if (circ != null)
             {
-                // Nothing is deleted while the page's _f14_ flag is set or its _f26b1_._f34b6_
+                // Nothing is deleted while the page's _f14_ flag is set or its _f26b1_.pageFormat
                 // carries the WBT_NOEDIT bit. The method returns before _f2fb2_ is called.
-                if (circ._f14_ || (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) != 0)
+                if (circ._f14_ || (circ._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) != 0)
                 {
                     return;
                 }
@@ -77,7 +77,7 @@ namespace FluidTools
                                     {
                                         comp.GraphProps.visible = false;
                                     }
-                                    comp.GraphProps._f3617_ = false;
+                                    comp.GraphProps.flag1 = false;
                                     nachfolger_changed = true;
                                 }
                             }
@@ -92,7 +92,7 @@ namespace FluidTools
                                     {
                                         comp.GraphProps.visible = false;
                                     }
-                                    comp.GraphProps._f3617_ = false;
+                                    comp.GraphProps.flag1 = false;
                                     nachfolger_changed = true;
                                 }
                             }
@@ -590,7 +590,7 @@ namespace FluidTools
                     }
                     // As with deletion, nothing is pasted while _f14_ or WBT_NOEDIT is set on the
                     // page.
-                    if (_f1aca_._fdac_._f14_ || (_f1aca_._fdac_._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) != 0)
+                    if (_f1aca_._fdac_._f14_ || (_f1aca_._fdac_._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) != 0)
                     {
                         return;
                     }
@@ -751,7 +751,7 @@ namespace FluidTools
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
-                                newComp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+                                newComp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
                                 newComp.GraphProps._f3646_("default");
                                 Size imgSize = img.Size; // original size
@@ -775,7 +775,7 @@ namespace FluidTools
                                 // The current layer is assigned only when _f2e4b_ is false.
                                 if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)
                                 {
-                                    newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
+                                    newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers.currentLayer;
                                 }
 
                                 FTCircuit.ComponentList<FTComponent> pasteDataComps = new FTCircuit.ComponentList<FTComponent>(1, _f1aca_._fdac_.basic_unit);
@@ -793,7 +793,7 @@ namespace FluidTools
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
-                                newComp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+                                newComp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
                                 newComp.GraphProps._f3646_("default");
                                 Size imgSize = img.Size; // original size
@@ -813,7 +813,7 @@ namespace FluidTools
 
                                 if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)
                                 {
-                                    newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
+                                    newComp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers.currentLayer;
                                 }
 
                                 // A new dictionary is made here, unlike in the bitmap branch, but

@@ -636,7 +636,7 @@ namespace FluidTools
 
                     foreach (FTCircuit.CircuitModuleItem circ_ptr in src_prj.print_collection)
                     {
-                        dest_prj.print_collection.Add(new FTCircuit.CircuitModuleItem(dest_prj._f4377_._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr._f2dd2_));
+                        dest_prj.print_collection.Add(new FTCircuit.CircuitModuleItem(dest_prj._f4377_._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr.ModuleDesignation));
                     }
                 }
 			}
@@ -800,24 +800,24 @@ namespace FluidTools
 							file_dlg = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
 							if (exp_prj != null)
-								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(exp_prj.file_name) + ".bin";
+								file_dlg.SaveFile.FileName = System.IO.Path.GetFileNameWithoutExtension(exp_prj.file_name) + ".bin";
 
 							// A single circuit print offers that circuit's name instead of the
 							// project's name.
 							if (!_f1e67_.checkBox_prjfiles_checked.Checked)
-								file_dlg._f3c7e_.FileName = System.IO.Path.GetFileNameWithoutExtension(single_print_circ.file_name) + ".bin";
+								file_dlg.SaveFile.FileName = System.IO.Path.GetFileNameWithoutExtension(single_print_circ.file_name) + ".bin";
 
 							file_dlg.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-							file_dlg._f3c7e_.AddExtension = true;
+							file_dlg.SaveFile.AddExtension = true;
 
-							file_dlg._f3c7e_.Filter = SharedResources.TransProg("~FileTypeBinaryFiles") + " (*.bin)|*.bin|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+							file_dlg.SaveFile.Filter = SharedResources.TransProg("~FileTypeBinaryFiles") + " (*.bin)|*.bin|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
 							DialogResult dlg_ret = file_dlg.ShowDialog(this);
 							file_dlg.Dispose();
 
 							if (dlg_ret == DialogResult.OK)
 							{
-								printDocument.PrinterSettings.PrintFileName = file_dlg._f3c7e_.FileName;
+								printDocument.PrinterSettings.PrintFileName = file_dlg.SaveFile.FileName;
 							}
 							else
 							{

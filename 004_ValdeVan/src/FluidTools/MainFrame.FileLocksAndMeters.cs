@@ -524,7 +524,7 @@ namespace FluidTools
                         // with a non-negative value, leave the layer settings as they were.
                         if (decimals < 0)
                         {
-                            _f1aca_._fdac_.DrawingLayers._f2e4a_ = layer;
+                            _f1aca_._fdac_.DrawingLayers.currentLayer = layer;
                             _f1aca_._fdac_.DrawingLayers._f2e4b_ = false;
                         }
                     }
@@ -534,9 +534,9 @@ namespace FluidTools
                     }
                     // Layer numbers above 255 wrap back to 1, so a value of 300 becomes 1; values
                     // from 1 to 255 are kept as they are.
-                    if (_f1aca_._fdac_.DrawingLayers._f2e4a_ > 255)
+                    if (_f1aca_._fdac_.DrawingLayers.currentLayer > 255)
                     {
-                        _f1aca_._fdac_.DrawingLayers._f2e4a_ = 1;
+                        _f1aca_._fdac_.DrawingLayers.currentLayer = 1;
                     }
                 }
             }

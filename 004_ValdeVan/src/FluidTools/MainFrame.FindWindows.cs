@@ -276,7 +276,7 @@ namespace FluidTools
 					}
 					else
 					{
-						int i = layer > 0 ? layer : circ.DrawingLayers._f2e4a_;
+						int i = layer > 0 ? layer : circ.DrawingLayers.currentLayer;
 						// Out-of-range layers fall back to layer 1 so SelectedIndex stays inside
 						// the 256-entry list.
 						if (i < 0 || i > 255) i = 1;

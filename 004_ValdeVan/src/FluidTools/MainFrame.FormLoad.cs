@@ -811,7 +811,7 @@ namespace FluidTools
                   }
                   else if (!Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                   {
-                    SharedResources.SymbolSpecification[ident].designation = SharedResources.SymbolSpecification[ident]._f1183_;
+                    SharedResources.SymbolSpecification[ident].designation = SharedResources.SymbolSpecification[ident]._designation_1;
                   }
                 }
               }
@@ -1810,7 +1810,7 @@ namespace FluidTools
                     pg.Location = WindowPlacement.ForceToMainScreen(sketch_plc.position);
                     pg.Size = sketch_plc.size;
                   }
-                  pg.SetZoomAndOffset(sketch_plc.zoom / 100.0, new PointD(sketch_plc._f1ab7_, sketch_plc._f1ab8_), true);
+                  pg.SetZoomAndOffset(sketch_plc.zoom / 100.0, new PointD(sketch_plc.xoffset, sketch_plc.yoffset), true);
                   if (sketch_plc._f229f_ > 0)
                   {
                     pg._f11c4_(sketch_plc._f229f_);

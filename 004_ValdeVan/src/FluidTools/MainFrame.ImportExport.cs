@@ -177,7 +177,7 @@ namespace FluidTools
                     string tempFileName = GalriVia.SharedResources.GetTempFileName();
                     // The diagram lines are handed to the external editor through a temporary
                     // file, which it rewrites in place and which is read back below.
-                    System.IO.File.WriteAllLines(tempFileName, c.GraphProps._f3610_.ToArray());
+                    System.IO.File.WriteAllLines(tempFileName, c.GraphProps.tags.ToArray());
 
                     try
                     {
@@ -219,7 +219,7 @@ namespace FluidTools
                 {
                     System.IO.MemoryStream ms = new System.IO.MemoryStream();
                     System.IO.StreamWriter sw = new System.IO.StreamWriter(ms);
-                    sw.Write(String.Join(Environment.NewLine, c.GraphProps._f3610_.ToArray()));
+                    sw.Write(String.Join(Environment.NewLine, c.GraphProps.tags.ToArray()));
                     sw.Flush();
 
                     // Layer names for the built-in editor leave out layer 0, so list index li-1
@@ -638,17 +638,17 @@ namespace FluidTools
 		        {
 
 			        var d = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
-			        d._f3c7e_.FileName = exportParams.filename;
+			        d.SaveFile.FileName = exportParams.filename;
 			        d.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-			        d._f3c7e_.AddExtension = true;
+			        d.SaveFile.AddExtension = true;
 			        string ext = exportParams.format.ToLower();
-			        d._f3c7e_.DefaultExt = ext;
+			        d.SaveFile.DefaultExt = ext;
 			        if (exportParams.format == "DXF")
-				        d._f3c7e_.Filter = SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+				        d.SaveFile.Filter = SharedResources.TransProg("~FileTypeDXFFiles") + " (*.dxf)|*.dxf|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 			        else
-				        d._f3c7e_.Filter = SharedResources.TransProg("~FileTypeImageFiles") + " (*." + ext + ")|*." + ext + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+				        d.SaveFile.Filter = SharedResources.TransProg("~FileTypeImageFiles") + " (*." + ext + ")|*." + ext + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 			        save_result = d.ShowDialog(this);
-			        file_name = d._f3c7e_.FileName;
+			        file_name = d.SaveFile.FileName;
 			        d.Dispose();
 		        }
 		        if (save_result == DialogResult.OK)

@@ -103,7 +103,7 @@ namespace FluidTools
                     }
                     foreach (XMLInOut.PartWithSymbols.PartSymbol symbol in main_symbol.Symbols)
                     {
-                        int object_id = symbol.PartNoRemapEntry._f33b2_;
+                        int object_id = symbol.PartNoRemapEntry.ObjectID_Value;
                         int sort_order = symbol.PartNoRemapEntry.SortOrder;
                         string parent_id = symbol.PartNoRemapEntry.ParentID;
                         FTCircuit symbol_circuit = symbol._f49cd_ != null ? new FTCircuit(_f132f_, symbol._f49cd_) : null;
@@ -320,7 +320,7 @@ namespace FluidTools
                                     }
 
                                     comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-                                    if (!circ.DrawingLayers._f2e4b_) { comp.GraphProps.layer = circ.DrawingLayers._f2e4a_; }
+                                    if (!circ.DrawingLayers._f2e4b_) { comp.GraphProps.layer = circ.DrawingLayers.currentLayer; }
 
                                     // data_set limits the part data to the first eligible
                                     // component of each clone. Texts (attached_object set), components
@@ -343,7 +343,7 @@ namespace FluidTools
                                             catch { }
                                             if (comp.GraphProps.text_box == null)
                                             {
-                                                InsertAllAutoAttributes(ref max_width, ref row_height, texts, comp, circ.DrawingLayers._f2e4b_ ? comp.GraphProps.layer : circ.DrawingLayers._f2e4a_, text_format, lang, circ.FindCircuitAutoAttributeDisplay(prj));
+                                                InsertAllAutoAttributes(ref max_width, ref row_height, texts, comp, circ.DrawingLayers._f2e4b_ ? comp.GraphProps.layer : circ.DrawingLayers.currentLayer, text_format, lang, circ.FindCircuitAutoAttributeDisplay(prj));
                                             }
                                             // A clone with more than one counted component goes to
                                             // the browser or child-linking path. A single
@@ -455,7 +455,7 @@ namespace FluidTools
                                                     // in core_parents, unless it is the mapped ID of the
                                                     // reference and link_to_reference is set.
                                                     if (parent_parts.Length > 0 && int.TryParse(parent_parts[0], out parent_key) && parent_key > 0 &&
-                                                        (core_parents.ContainsKey(parent_key) || (link_to_reference && reference_parent != null && (reference_mapping != null && parent_key == reference_mapping._f33b2_))))
+                                                        (core_parents.ContainsKey(parent_key) || (link_to_reference && reference_parent != null && (reference_mapping != null && parent_key == reference_mapping.ObjectID_Value))))
                                                     {
                                                         // With link_to_reference every child goes to
                                                         // reference_parent, even if parent_key matched

@@ -63,7 +63,7 @@ namespace FluidTools
 				DrawingView view = _f1aca_;
 				FTCircuit circ = view._fdac_;
 				// As the release of the drawing checks it: a flagged drawing takes no edits.
-				bool editable = !circ._f14_ && (circ._f26b1_._f34b6_ & _f34b1_.WBT_NOEDIT) == 0;
+				bool editable = !circ._f14_ && (circ._f26b1_.pageFormat & _f34b1_.WBT_NOEDIT) == 0;
 				bool selected = circ.HasSelection();
 				int components = circ.GetSelectedComponents().Count;
 				bool paste = editable && (_f1a9e_ != null || Clipboard.ContainsText() || Clipboard.ContainsImage() || Clipboard.ContainsData(DataFormats.MetafilePict));

@@ -727,12 +727,12 @@ namespace FluidTools
 				if (flag11)
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
-					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
+					saveDialog.SaveFile.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
 					saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-					saveDialog._f3c7e_.AddExtension = true;
-					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+					saveDialog.SaveFile.AddExtension = true;
+					saveDialog.SaveFile.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);
-					string filename = saveDialog._f3c7e_.FileName;
+					string filename = saveDialog.SaveFile.FileName;
 					saveDialog.Dispose();
 					bool flag12 = dialogResult == DialogResult.OK;
 					if (flag12)
@@ -914,12 +914,12 @@ namespace FluidTools
 				if (flag23)
 				{
 					UIFileDialog saveDialog = new UIFileDialog(new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(this._f132f_)._f3c82_), true, "");
-					saveDialog._f3c7e_.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
+					saveDialog.SaveFile.FileName = Path.GetFileNameWithoutExtension(text) + ".txt";
 					saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-					saveDialog._f3c7e_.AddExtension = true;
-					saveDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+					saveDialog.SaveFile.AddExtension = true;
+					saveDialog.SaveFile.Filter = SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 					DialogResult dialogResult = saveDialog.ShowDialog(this);
-					string filename = saveDialog._f3c7e_.FileName;
+					string filename = saveDialog.SaveFile.FileName;
 					saveDialog.Dispose();
 					bool flag24 = dialogResult == DialogResult.OK;
 					if (flag24)

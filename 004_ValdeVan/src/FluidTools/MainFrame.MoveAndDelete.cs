@@ -152,11 +152,11 @@ namespace FluidTools
                                                 // should never happen (PLC belongs to only one terminal)
                                                 if (movo.ClassType == GalriVia.FTObject.ObjectType.Cable
                                                     && movo.Cable != null
-                                                    && !string.IsNullOrEmpty(movo.Cable._f39fb_)
-                                                    && movo.Cable._f39fb_.EndsWith(go_sep + "." + od))
+                                                    && !string.IsNullOrEmpty(movo.Cable.DefaultText)
+                                                    && movo.Cable.DefaultText.EndsWith(go_sep + "." + od))
                                                 {
-                                                    movo.Cable._f39fb_
-                                                        = movo.Cable._f39fb_.Replace(go_sep + "." + od,
+                                                    movo.Cable.DefaultText
+                                                        = movo.Cable.DefaultText.Replace(go_sep + "." + od,
                                                             go_sep + "." + new_indexes[old_indexes[od]]);
                                                 }
 
@@ -274,9 +274,9 @@ namespace FluidTools
                             }
                             else if (movo.ClassType == GalriVia.FTObject.ObjectType.Cable)
                             {
-                                if (movo.Cable != null && !string.IsNullOrEmpty(movo.Cable._f39fb_))
+                                if (movo.Cable != null && !string.IsNullOrEmpty(movo.Cable.DefaultText))
                                 {
-                                    string go_full_path = movo.Cable._f39fb_;
+                                    string go_full_path = movo.Cable.DefaultText;
 
                                     // -1 forces a path-only lookup. FindComponent(-1) is expected
                                     // to find nothing, so resolution falls through to the path
@@ -462,7 +462,7 @@ namespace FluidTools
             {
                 // Read-only circuits and circuits flagged WBT_NOEDIT ignore the delete command
                 // without any message.
-                if (_f1aca_._fdac_._f14_ || (_f1aca_._fdac_._f26b1_._f34b6_ & GalriVia._f34b1_.WBT_NOEDIT) != 0)
+                if (_f1aca_._fdac_._f14_ || (_f1aca_._fdac_._f26b1_.pageFormat & GalriVia._f34b1_.WBT_NOEDIT) != 0)
                 {
                     return;
                 }
@@ -503,7 +503,7 @@ namespace FluidTools
 
         public void CopySelectionToClipboard(GalriVia.FTCircuit circ)
         {
-            if (circ._f14_ || (circ._f26b1_._f34b6_ & GalriVia._f34b1_.WBT_NOEDIT) != 0)
+            if (circ._f14_ || (circ._f26b1_.pageFormat & GalriVia._f34b1_.WBT_NOEDIT) != 0)
             {
                 return;
             }
@@ -601,27 +601,27 @@ namespace FluidTools
                 // and "a.xyz" becomes "a.xyz.circ".
                 if (Path.GetExtension(circ.file_name).ToUpperInvariant() == ".CIRC")
                 {
-                    saveDialog._f3c7e_.FileName = circ.file_name;
+                    saveDialog.SaveFile.FileName = circ.file_name;
                 }
                 else if (Path.GetExtension(circ.file_name).ToUpperInvariant() == ".FRM")
                 {
-                    saveDialog._f3c7e_.FileName = Path.ChangeExtension(circ.file_name, ".circ");
+                    saveDialog.SaveFile.FileName = Path.ChangeExtension(circ.file_name, ".circ");
                 }
                 else
                 {
-                    saveDialog._f3c7e_.FileName = circ.file_name + ".circ";
+                    saveDialog.SaveFile.FileName = circ.file_name + ".circ";
                 }
                 saveDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
                 saveDialog._f2370_ = _f1aa9_._f2370_;
-                saveDialog._f3c7e_.AddExtension = true;
-                saveDialog._f3c7e_.DefaultExt = "circ";
-                saveDialog._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeCircuitFiles")
+                saveDialog.SaveFile.AddExtension = true;
+                saveDialog.SaveFile.DefaultExt = "circ";
+                saveDialog.SaveFile.Filter = GalriVia.SharedResources.TransProg("~FileTypeCircuitFiles")
                     + " (*.circ)|*.circ|"
                     + GalriVia.SharedResources.TransProg("~FileTypeAllFiles")
                     + "|*.*";
 
                 DialogResult rt = saveDialog.ShowDialog(this);
-                string fname = saveDialog._f3c7e_.FileName;
+                string fname = saveDialog.SaveFile.FileName;
                 _f1aa9_._f2370_ = saveDialog._f2370_;
                 saveDialog.Dispose();
 
@@ -720,7 +720,7 @@ namespace FluidTools
             {
                 if (!is_auto_save)
                 {
-                    if ((circ._f26b1_._f34b6_ & GalriVia._f34b1_.WBT_NOSAVE) != 0)
+                    if ((circ._f26b1_.pageFormat & GalriVia._f34b1_.WBT_NOSAVE) != 0)
                     {
                         return false;
                     }
@@ -1157,7 +1157,7 @@ namespace FluidTools
                 circ._f2eda_.inherit = true;
                 sel_prj._f4377_.DrawingLayers = circ.DrawingLayers;
                 circ.DrawingLayers = new GalriVia.FTCircuit.DrawingLayerSet();
-                circ.DrawingLayers._f2e4c_ = true;
+                circ.DrawingLayers.useLayerColors = true;
                 sel_prj._f4377_._f2dce_ = circ._f2dce_;
                 circ._f2dce_ = new GalriVia.DesignationFormat();
                 circ._f2dce_.inherit = true;

@@ -445,7 +445,7 @@ namespace FluidTools
                                         // Get actual Drawing frame size
                                         GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2._f2eda_.frame_data);
                                         // Move components of schema from file 
-                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare.SymbolPageFramesEqual(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_._f347b_ == GalriVia.PageDivisionData.DivisionMode._ecf_))
+                                        if ((c2._f2edb_ != null) && !GalriVia.FTCompare.SymbolPageFramesEqual(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_.divisionMode == GalriVia.PageDivisionData.DivisionMode._ecf_))
                                             c._f2f64_(c2._f2edb_, c2._f2eda_, -r.Left, -r.Top);
 
                                         // Set components
@@ -455,10 +455,10 @@ namespace FluidTools
                                     {
                                         // With no library file the sheet falls back to the default
                                         // size; with a file that yielded no components, _f2f5e_ is
-                                        // called only when _f34b5_ is set.
+                                        // called only when foldingMarks is set.
                                         if ((libfile == null) || (libfile.Length < 1))
                                             c.RemoveComponentsOnLayer(0);// Set default size
-                                        else if (c._f26b1_._f34b5_)
+                                        else if (c._f26b1_.foldingMarks)
                                             c._f2f5e_();
                                     }
 

@@ -212,7 +212,7 @@ namespace FluidTools {
                                     link = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 
                                     FTComponent c = new FTComponent(FTObject.ObjectType.Bitmap);
-                                    c.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+                                    c.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                     c._f127b_ = false;
                                     c.GraphProps._f3646_("default");
                                     SizeF sz = b.Size;

@@ -40,12 +40,12 @@ namespace FluidTools
 				}
 
 				// Only acts when the copy has exactly one top-level named component and exactly
-				// one interface component carrying a DKI with _f3a03_ set. Anything else leaves
+				// one interface component carrying a DKI with Attributes set. Anything else leaves
 				// the copy untouched.
 				if (namedComponents.Count == 1
 					&& interfaceComps.Count == 1
 					&& interfaceComps[0].DKI != null
-					&& interfaceComps[0].DKI._f3a03_ != null)
+					&& interfaceComps[0].DKI.Attributes != null)
 				{
 					if (interfaceComps[0]._f34ef_ != null || id_text != null)
 					{
@@ -83,7 +83,7 @@ namespace FluidTools
 						interfaceComps.Remove(interfaceComps[0]);
 
 						// create interface point
-						InsertAllAutoAttributes(ref posX, ref posY, interfaceComps, namedComponents[0], _f1aca_._fdac_.DrawingLayers._f2e4b_ ? namedComponents[0].GraphProps.layer : _f1aca_._fdac_.DrawingLayers._f2e4a_, interfaceName, language, null);
+						InsertAllAutoAttributes(ref posX, ref posY, interfaceComps, namedComponents[0], _f1aca_._fdac_.DrawingLayers._f2e4b_ ? namedComponents[0].GraphProps.layer : _f1aca_._fdac_.DrawingLayers.currentLayer, interfaceName, language, null);
 
 						// update references 
 						foreach (FTComponent comp in all_inserted_comps_and_texts)
@@ -359,7 +359,7 @@ namespace FluidTools
 										// forced onto the current drawing layer.
 										if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)
 										{
-											comp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers._f2e4a_;
+											comp.GraphProps.layer = _f1aca_._fdac_.DrawingLayers.currentLayer;
 										}
 									}
 

@@ -321,46 +321,46 @@ namespace FluidTools
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources.folder_project_templates;
-                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.pjt;
-                        SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
+                        SaveFileDialog.SaveFile.DefaultExt = GalriVia.FileExtensionNames.pjt;
+                        SaveFileDialog.SaveFile.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
 
-                        SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
+                        SaveFileDialog.SaveFile.InitialDirectory = pj_starting_dir;
                     }
                     else if (Path.GetExtension(pj_file_name).ToUpperInvariant() == GalriVia.FileExtensionNames.DotPRJ)
                     {
                         if (Project._f2f3d_)
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
-                            SaveFileDialog._f3c7e_.FileName = Path.ChangeExtension(pj_file_name, GalriVia.FileExtensionNames.DotFdprj);
-                            SaveFileDialog._f3c7e_.InitialDirectory = Path.GetDirectoryName(pj_file_name);
+                            SaveFileDialog.SaveFile.DefaultExt = GalriVia.FileExtensionNames.fdprj;
+                            SaveFileDialog.SaveFile.FileName = Path.ChangeExtension(pj_file_name, GalriVia.FileExtensionNames.DotFdprj);
+                            SaveFileDialog.SaveFile.InitialDirectory = Path.GetDirectoryName(pj_file_name);
                         }
                         else
                         {
-                            SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.prj;
-                            SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
-                            SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
+                            SaveFileDialog.SaveFile.DefaultExt = GalriVia.FileExtensionNames.prj;
+                            SaveFileDialog.SaveFile.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
+                            SaveFileDialog.SaveFile.InitialDirectory = pj_starting_dir;
                         }
                     }
                     else
                     {
                         if (!Directory.Exists(pj_starting_dir))
                             pj_starting_dir = SharedResources.folder_projects;
-                        SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
-                        SaveFileDialog._f3c7e_.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
-                        SaveFileDialog._f3c7e_.InitialDirectory = pj_starting_dir;
+                        SaveFileDialog.SaveFile.DefaultExt = GalriVia.FileExtensionNames.fdprj;
+                        SaveFileDialog.SaveFile.FileName = Path.Combine(pj_starting_dir, Path.GetFileName(pj_file_name));
+                        SaveFileDialog.SaveFile.InitialDirectory = pj_starting_dir;
                     }
 
                     // Adds the project extension DotFdprj to the suggested name unless it already
                     // ends in DotFDPRJ or DotPJT. A name ending in DotPRJ keeps its extension
                     // only when the project is not _f2f3d_; a legacy project gets the new
                     // extension appended so that it is converted.
-                    if (!String.IsNullOrEmpty(SaveFileDialog._f3c7e_.FileName) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotFDPRJ) && (Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPJT))
-                        if ((Path.GetExtension(SaveFileDialog._f3c7e_.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPRJ) || Project._f2f3d_)
-                            SaveFileDialog._f3c7e_.FileName += GalriVia.FileExtensionNames.DotFdprj;
+                    if (!String.IsNullOrEmpty(SaveFileDialog.SaveFile.FileName) && (Path.GetExtension(SaveFileDialog.SaveFile.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotFDPRJ) && (Path.GetExtension(SaveFileDialog.SaveFile.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPJT))
+                        if ((Path.GetExtension(SaveFileDialog.SaveFile.FileName).ToUpperInvariant() != GalriVia.FileExtensionNames.DotPRJ) || Project._f2f3d_)
+                            SaveFileDialog.SaveFile.FileName += GalriVia.FileExtensionNames.DotFdprj;
 
                     SaveFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-                    SaveFileDialog._f3c7e_.AddExtension = true;
-                    SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames.DotPjt + ")" + "|*" + GalriVia.FileExtensionNames.DotPjt + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                    SaveFileDialog.SaveFile.AddExtension = true;
+                    SaveFileDialog.SaveFile.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + ";*" + GalriVia.FileExtensionNames.DotPrj + "|" + SharedResources.TransProg("~FileTypeProjectTemplates") + " (*" + GalriVia.FileExtensionNames.DotPjt + ")" + "|*" + GalriVia.FileExtensionNames.DotPjt + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                     // When file_name is given, the dialog is skipped and OK is assumed, so callers
                     // can save without any user input.
@@ -370,7 +370,7 @@ namespace FluidTools
                         save_file_name = file_name;
                     else
                     {
-                        save_file_name = SaveFileDialog._f3c7e_.FileName;
+                        save_file_name = SaveFileDialog.SaveFile.FileName;
                         try
                         {
                             // The project title follows the chosen file name only when _f4379_ is
@@ -690,13 +690,13 @@ namespace FluidTools
                 retry = false;
                 GalriVia.UIFileDialog SaveFileDialog = new GalriVia.UIFileDialog(xMLInOut._f3c82_, true, SharedResources.TransProg("~TitleNewProject"));
                 SaveFileDialog.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-                SaveFileDialog._f3c7e_.AddExtension = true;
-                SaveFileDialog._f3c7e_.DefaultExt = GalriVia.FileExtensionNames.fdprj;
-                SaveFileDialog._f3c7e_.InitialDirectory = GetInitialDirectory(GalriVia.FileExtensionNames.DotFDPRJ);
-                SaveFileDialog._f3c7e_.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+                SaveFileDialog.SaveFile.AddExtension = true;
+                SaveFileDialog.SaveFile.DefaultExt = GalriVia.FileExtensionNames.fdprj;
+                SaveFileDialog.SaveFile.InitialDirectory = GetInitialDirectory(GalriVia.FileExtensionNames.DotFDPRJ);
+                SaveFileDialog.SaveFile.Filter = SharedResources.TransProg("~FileTypeProjectFiles") + " (*" + GalriVia.FileExtensionNames.DotFdprj + ")" + "|*" + GalriVia.FileExtensionNames.DotFdprj + "|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
                 DialogResult DialogResult = SaveFileDialog.ShowDialog(this);
-                string save_file_name = SaveFileDialog._f3c7e_.FileName;
+                string save_file_name = SaveFileDialog.SaveFile.FileName;
                 SaveFileDialog.Dispose();
                 if (DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
@@ -832,7 +832,7 @@ namespace FluidTools
                     // The layers are cloned, so later edits to this project do not change the
                     // shared default layers.
                     new_Project._f4377_.DrawingLayers = SharedResources._f2584_.Clone();
-                    new_Project._f4377_.DrawingLayers._f2e4c_ = false;
+                    new_Project._f4377_.DrawingLayers.useLayerColors = false;
                     new_Project._f4377_._f2ee6_ = _f1aa9_._f2587_ ? GalriVia.FTCircuit._f2ee5_.Arc : GalriVia.FTCircuit._f2ee5_.None;
                     new_Project._f4377_._f2ee7_ = false;
                     new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options.FTOptions.AutoAttribDisplay.Value);

@@ -289,7 +289,7 @@ namespace FluidTools
 													}
 													if (showtag)
 													{
-														tag.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? newComp.GraphProps.layer : circ.DrawingLayers._f2e4a_;
+														tag.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? newComp.GraphProps.layer : circ.DrawingLayers.currentLayer;
 														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst.DotPotentialTarget }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 														tag.GraphProps.text_box._f3259_ = new long[] { compID };
 														newCirc.Components.Add(tag);

@@ -770,7 +770,7 @@ namespace FluidTools
                                             // When the layer setting is off, every inserted object
                                             // goes onto the current drawing layer.
                                             if (!cwnd._fdac_.DrawingLayers._f2e4b_)
-                                                comp.GraphProps.layer = cwnd._fdac_.DrawingLayers._f2e4a_;
+                                                comp.GraphProps.layer = cwnd._fdac_.DrawingLayers.currentLayer;
 
                                             // Only the first top-level component of a group
                                             // receives the part data, designation and attributes;
@@ -833,7 +833,7 @@ namespace FluidTools
                                                                 (cwnd._fdac_.DrawingLayers._f2e4b_
                                                                     ? comp.GraphProps.layer
                                                                     : cwnd._fdac_.DrawingLayers
-                                                                        ._f2e4a_),
+                                                                        .currentLayer),
                                                                 display_mode,
                                                                 project_key,
                                                                 _f1aca_._fdac_.FindCircuitAutoAttributeDisplay(project));

@@ -187,7 +187,7 @@ namespace FluidTools
 
                 double old_scale = circ.basic_unit;
 
-                GalriVia.PageDivisionData.DivisionMode old_page_shape = circ._f2edb_._f347b_;
+                GalriVia.PageDivisionData.DivisionMode old_page_shape = circ._f2edb_.divisionMode;
                 string old_pagination = circ._f2edb_.ToString();
 
                 var node = project == null || project._f4377_ == null ? null : project._f4377_.FindFolderAndIndex(circ);
@@ -273,7 +273,7 @@ namespace FluidTools
                     // (case-insensitive), or when the page shape changed to anything other than
                     // the _ecf_ shape.
                     if (dlg.AttributesChanged || old_dsn_table_path == null || !old_dsn_table_path.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase) ||
-                        circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_ && old_page_shape != circ._f2edb_._f347b_)
+                        circ._f2edb_.divisionMode != PageDivisionData.DivisionMode._ecf_ && old_page_shape != circ._f2edb_.divisionMode)
                     {
                         new XMLInOut(_f132f_)._f4886_ = true;
                         
@@ -335,7 +335,7 @@ namespace FluidTools
                                     // A trial copy of the pagination is built on a scratch
                                     // circuit; the user is only asked when it differs from the
                                     // current one.
-                                    if (dlg.AttributesChanged && circ._f2edb_._f347b_ != PageDivisionData.DivisionMode._ecf_)
+                                    if (dlg.AttributesChanged && circ._f2edb_.divisionMode != PageDivisionData.DivisionMode._ecf_)
                                     {
                                         FTCircuit tmp_circ = new FTCircuit(null);
                                         tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
@@ -343,7 +343,7 @@ namespace FluidTools
                                         {
                                             PageDivisionDialog clear_diag = new PageDivisionDialog(AppName);
                                             if (clear_diag.ShowDialog() == DialogResult.OK && clear_diag.TakeFrameDivision)
-                                                circ._f2edb_._f347b_ = PageDivisionData.DivisionMode._ecf_;
+                                                circ._f2edb_.divisionMode = PageDivisionData.DivisionMode._ecf_;
                                             else
                                             {
                                                 circ._f2ee1_ = true;
@@ -354,7 +354,7 @@ namespace FluidTools
                                     // Pagination is copied from the frame, offset by the frame
                                     // origin, only when the page shape is _ecf_, which is either
                                     // already set or chosen in the dialog above.
-                                    if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_)
+                                    if (circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_)
                                         circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
                                 }
                             }
@@ -366,7 +366,7 @@ namespace FluidTools
                                     circ.RemoveComponentsOnLayer(0);
                                 else
                                 {
-                                    if (circ._f26b1_._f34b5_)
+                                    if (circ._f26b1_.foldingMarks)
                                         circ._f2f5e_();
                                 }
                             }
@@ -379,7 +379,7 @@ namespace FluidTools
                         }
                     }
 
-                    if (circ._f26b1_._f34b5_)
+                    if (circ._f26b1_.foldingMarks)
                         circ._f2f5e_();
 
                     // The temporary frame file is removed in every case, including when it was
@@ -514,27 +514,27 @@ namespace FluidTools
         // mode there is nothing to set up.
         if (pl_obj != null)
         {
-            if (pl_obj.GraphProps.text_box.PartsListSettings._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
+            if (pl_obj.GraphProps.text_box.PartsListSettings.connected_drawings == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
                 return;
         }
-        else if (ref_circ.PartsListSettings._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
+        else if (ref_circ.PartsListSettings.connected_drawings == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec4_)
             return;
 
         List<string> available_attribs = null;
 
         if (pl_obj != null)
         {
-            available_attribs = pl_obj.GraphProps.text_box.PartsListSettings._f2ea7_;
+            available_attribs = pl_obj.GraphProps.text_box.PartsListSettings.attrib_list;
 
             if (available_attribs == null)
-                available_attribs = pl_obj.GraphProps.text_box.PartsListSettings._f2ea7_ = new List<string>();
+                available_attribs = pl_obj.GraphProps.text_box.PartsListSettings.attrib_list = new List<string>();
         }
         else
         {
-            available_attribs = ref_circ.PartsListSettings._f2ea7_;
+            available_attribs = ref_circ.PartsListSettings.attrib_list;
 
             if (available_attribs == null)
-                available_attribs = ref_circ.PartsListSettings._f2ea7_ = new List<string>();
+                available_attribs = ref_circ.PartsListSettings.attrib_list = new List<string>();
         }
 
         // These five attributes are always present, added only once and in this order after any
@@ -593,10 +593,10 @@ namespace FluidTools
                 dlg._f263c_ = settings._f263c_;
                 dlg._f263d_ = settings._f263d_;
 
-                dlg.radioButtonPartsListAccumulated.Checked = settings._f2eac_;
+                dlg.radioButtonPartsListAccumulated.Checked = settings.group_components;
                 // The two check boxes act as a pair, so exactly one is set.
-                dlg.radioButtonPartsListSinglePosition.Checked = !settings._f2eac_;
-                dlg.checkBoxSortAsNumber.Checked = settings._f2ead_;
+                dlg.radioButtonPartsListSinglePosition.Checked = !settings.group_components;
+                dlg.checkBoxSortAsNumber.Checked = settings.natural_sort;
 
                 dlg._f1227_ = settings._f1227_;
 
@@ -636,15 +636,15 @@ namespace FluidTools
                         settings._f2e6c_ = GalriVia.FTCircuit.PartsListConfiguration._f2e6b_._ec4_;
 
                     if (dlg.radioButtonAttribsAll.Checked)
-                        settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec5_;
+                        settings.connected_drawings = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_._ec5_;
                     else
-                        settings._f2ea6_ = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
+                        settings.connected_drawings = GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
 
                     settings.user_attribs_override_catalog_data = dlg.user_attribs_override_catalog_data;
 
                     settings._f2e6d_ = dlg.checkedCircuitIds;
                     settings._f2e6e_ = dlg.check_circ_names;
-                    settings._f2ea7_ = dlg.check_attribs;
+                    settings.attrib_list = dlg.check_attribs;
                     settings.font_name = dlg.font_name;
                     settings._f241_ = dlg._f241_;
                     settings._f242_ = dlg._f242_;
@@ -655,8 +655,8 @@ namespace FluidTools
                     settings.header_bg_color = dlg.header_bg_color;
                     settings._f263c_ = dlg._f263c_;
                     settings._f263d_ = dlg._f263d_;
-                    settings._f2eac_ = dlg.radioButtonPartsListAccumulated.Checked;
-                    settings._f2ead_ = dlg.checkBoxSortAsNumber.Checked;
+                    settings.group_components = dlg.radioButtonPartsListAccumulated.Checked;
+                    settings.natural_sort = dlg.checkBoxSortAsNumber.Checked;
 
                     settings._f1227_ = dlg._f1227_;
                     settings._f245_ = dlg._f245_;
@@ -716,15 +716,15 @@ namespace FluidTools
         if (parts_list_ctrl != null && ref_circ != null)
         {
             GalriVia.UIFileDialog diag = new GalriVia.UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
-            diag._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
+            diag.SaveFile.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
             diag.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-            diag._f3c7e_.AddExtension = true;
-            diag._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+            diag.SaveFile.AddExtension = true;
+            diag.SaveFile.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") + " (*.txt;*.csv)|*.txt;*.csv|" + GalriVia.SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
             DialogResult res = diag.ShowDialog(parts_list_ctrl.Parent);
 
             // The name is read before Dispose, because the dialog object is gone after that.
-            string file_name = diag._f3c7e_.FileName;
+            string file_name = diag.SaveFile.FileName;
 
             diag.Dispose();
 

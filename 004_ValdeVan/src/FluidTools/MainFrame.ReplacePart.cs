@@ -308,7 +308,7 @@ namespace FluidTools
                                     // Otherwise the text box is relinked to main_comp's attribute
                                     // that has the same id as the v_comp DKI attribute it pointed
                                     // to.
-                                    foreach (FTComponent.ComponentAttribute attrib in v_comp.DKI._f3a03_)
+                                    foreach (FTComponent.ComponentAttribute attrib in v_comp.DKI.Attributes)
                                     {
                                         if (attrib.ID == comp1.GraphProps.text_box._f3259_[0])
                                         {

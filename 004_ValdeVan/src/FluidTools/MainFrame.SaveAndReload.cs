@@ -280,7 +280,7 @@ namespace FluidTools {
                             // and the target is in the matching mode; it is shifted by the old
                             // frame origin.
                             if (f_circ._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(f_circ._f2edb_, new PageDivisionData())) {
-                                if (circ._f2edb_._f347b_ == PageDivisionData.DivisionMode._ecf_) {
+                                if (circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_) {
                                     circ._f2f64_(f_circ._f2edb_, f_circ._f2eda_, -rect_old.Left, -rect_old.Top);
                                 }
                             }

@@ -33,17 +33,17 @@ namespace FluidTools
 
 				UIFileDialog df = new UIFileDialog(new XMLInOut(_f132f_)._f3c82_, true, "");
 
-				df._f3c7e_.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
+				df.SaveFile.FileName = Path.Combine(_f1aa9_._f231c_, Path.GetFileNameWithoutExtension(prj.file_name) + ".lib");
 				df.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
 
-				df._f3c7e_.InitialDirectory = GetInitialDirectory(".LIB");
-				df._f3c7e_.AddExtension = true;
-				df._f3c7e_.DefaultExt = "lib";
-				df._f3c7e_.Filter = SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
+				df.SaveFile.InitialDirectory = GetInitialDirectory(".LIB");
+				df.SaveFile.AddExtension = true;
+				df.SaveFile.DefaultExt = "lib";
+				df.SaveFile.Filter = SharedResources.TransProg("~FileTypeLibraryFiles") + " (*.lib)|*.lib|" + SharedResources.TransProg("~FileTypeAllFiles") + "|*.*";
 
 				if (df.ShowDialog(this) == DialogResult.OK)
 				{
-					string new_library_path = df._f3c7e_.FileName;
+					string new_library_path = df.SaveFile.FileName;
 
 					df.Dispose();
 					SetInitialDirectory(new_library_path);
@@ -1104,7 +1104,7 @@ namespace FluidTools
 
 					    foreach (FTCircuit.DesignCheck ws in ds_list._f3289_)
 					    {
-						    ws._f326a_ = true;
+						    ws.enabled = true;
 					    }
 
 					    FTCircuit.RunDesignChecks(circ.Components, circ, _f401_, circ._f26b1_.GetPageSize(), (is_project ? prj : null), ds_list, null);
@@ -1114,35 +1114,35 @@ namespace FluidTools
 
 					// Every warning entry in _f1aa9_._f1753_ is recounted from zero: the component
 					// flag, each connector's flag and each connected line's flag add one each.
-					// With only_selected_warnings set, entries whose _f326a_ is false stay at
+					// With only_selected_warnings set, entries whose enabled is false stay at
 					// zero.
 					foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 					{
-						ws._f326b_ = 0;
+						ws.count = 0;
 
 						foreach (FTComponent comp in circ.Components)
 						{
-							if (!only_selected_warnings || ws._f326a_)
+							if (!only_selected_warnings || ws.enabled)
 							{
-								if (ws._f326d_ != FTComponent.ComponentGraphics._f3522_.None && comp.GraphProps._f352d_(ws._f326d_))
+								if (ws.comp_state != FTComponent.ComponentGraphics._f3522_.None && comp.GraphProps._f352d_(ws.comp_state))
 								{
-									ws._f326b_++;
+									ws.count++;
 								}
 							}
 							foreach (FTConnector conn in comp.GetAllConnectors())
 							{
-								if (!only_selected_warnings || ws._f326a_)
+								if (!only_selected_warnings || ws.enabled)
 								{
-									if (ws._f326e_ != FTConnector.ConnectorGraphics._f3522_.None && conn.GraphProps._f352d_(ws._f326e_))
+									if (ws.con_state != FTConnector.ConnectorGraphics._f3522_.None && conn.GraphProps._f352d_(ws.con_state))
 									{
-										ws._f326b_++;
+										ws.count++;
 									}
 								}
-								if (!only_selected_warnings || ws._f326a_)
+								if (!only_selected_warnings || ws.enabled)
 								{
-									if (ws._f326f_ != FTLine.LineGraphics._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws._f326f_))
+									if (ws.line_state != FTLine.LineGraphics._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws.line_state))
 									{
-										ws._f326b_++;
+										ws.count++;
 									}
 								}
 							}
@@ -1153,7 +1153,7 @@ namespace FluidTools
 
 					foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 					{
-						if (ws._f326b_ > 0)
+						if (ws.count > 0)
 						{
 							HasWarnings = true;
 							break;
@@ -1178,7 +1178,7 @@ namespace FluidTools
 							}
 							else
 							{
-								// The _f326d_, _f326e_ and _f326f_ values of the selected entries
+								// The comp_state, con_state and line_state values of the selected entries
 								// are ORed into three masks. Components receive the first mask,
 								// connectors the second and lines the third. For example, values 1
 								// and 4 give a mask of 5.
@@ -1188,11 +1188,11 @@ namespace FluidTools
 
 								foreach (FTCircuit.DesignCheck ws in _f1aa9_._f1753_._f3289_)
 								{
-									if (ws._f326a_)
+									if (ws.enabled)
 									{
-										fatal_mask |= (int)ws._f326d_;
-										critical_mask |= (int)ws._f326e_;
-										other_mask |= (int)ws._f326f_;
+										fatal_mask |= (int)ws.comp_state;
+										critical_mask |= (int)ws.con_state;
+										other_mask |= (int)ws.line_state;
 									}
 								}
 

@@ -369,10 +369,10 @@ public partial class MainFrame : Form
                             }
                             catch { }
 							// This is the usable width of one page. One of two page dimensions is
-							// chosen by the _f34b4_ flag, and both margins are subtracted.
+							// chosen by the landscape flag, and both margins are subtracted.
 							// Example: 1200 minus (96 + 64) leaves 1040 when no margin XML is
 							// present.
-							double holding_x = ori_circ._f26b1_._f34b4_ ? ori_circ._f26b1_.HeightPx : ori_circ._f26b1_.WidthPx;
+							double holding_x = ori_circ._f26b1_.landscape ? ori_circ._f26b1_.HeightPx : ori_circ._f26b1_.WidthPx;
 							holding_x -= margin_left + margin_right;
 							Dlg = new DistributePagesDialog(_f132f_, cluster_list, comp_extent, _f1aa9_._f2301_, ori_circ.basic_unit, holding_x);
 							Dlg.InitializeDialog();

@@ -986,7 +986,7 @@ namespace FluidTools
             {
                 // Only circuits with this layer flag set are regenerated. The flag is set again
                 // after cloning, so the regenerated layers keep it.
-                if (circ.DrawingLayers._f2e4c_)
+                if (circ.DrawingLayers.useLayerColors)
                 {
                     FTCircuit.DrawingLayerSet layers;
 
@@ -997,7 +997,7 @@ namespace FluidTools
                     if (!FTCompare.SymbolGraphPropsEqual(circ.DrawingLayers, layers, false, false))
                     {
                         circ.DrawingLayers = layers.Clone();
-                        circ.DrawingLayers._f2e4c_ = true;
+                        circ.DrawingLayers.useLayerColors = true;
 
                         circ.ClearHighlighting();
                         circ._f2e58_();

@@ -609,9 +609,9 @@ namespace FluidTools
                         {
                             foreach (IOption im in GalriVia.Options.GlobalOptions.All)
                             {
-                                if (im is BoolOption && im.Ident == supCfg._f326c_.Substring(1))
+                                if (im is BoolOption && im.Ident == supCfg.text.Substring(1))
                                 {
-                                    supCfg._f326a_ = ((BoolOption)im).Value;
+                                    supCfg.enabled = ((BoolOption)im).Value;
                                     break;
                                 }
                             }

@@ -123,7 +123,7 @@ namespace FluidTools
             // The zoom is stored as a whole percentage; a factor of 1.25 is stored as 125.
             ww.zoom = (int)Math.Round(wnd._fdb4_() * 100.0);
             // The scroll offset is stored negated so that it is saved as a positive position.
-            ww._f1ab7_ = -wnd._fe61_.X; ww._f1ab8_ = -wnd._fe61_.Y;
+            ww.xoffset = -wnd._fe61_.X; ww.yoffset = -wnd._fe61_.Y;
             if (wnd == ActiveMdiChild)
               ww.topmost = true;
 

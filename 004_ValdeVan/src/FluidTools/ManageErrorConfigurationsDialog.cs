@@ -13,7 +13,7 @@ namespace FluidTools
 {
     /// <summary>
     /// Dialog over one failure configuration. Add, edit, delete, reorder and show/hide change
-    /// failureConfig._f3bc1_ as soon as they happen, not when OK is pressed.
+    /// failureConfig.Standards as soon as they happen, not when OK is pressed.
     /// </summary>
     public class ManageErrorConfigurationsDialog : Form
     {
@@ -88,12 +88,12 @@ namespace FluidTools
             }
 
             checkBoxProhibitModification.Checked = failureConfig.ReadOnly;
-            checkBoxAllowFailureFree.Checked = failureConfig._f3bc0_;
+            checkBoxAllowFailureFree.Checked = failureConfig.Enabled;
 
             // The combo uses DropDownList style, so setting Text only selects an item that already
             // exists. The name is read first and applied after UpdateList so the list is in place
             // when it is matched.
-            string txt = failureConfig._f23a6_;
+            string txt = failureConfig.Info;
             UpdateList(0);
             comboBoxDefaultConfiguration.Text = txt;
         }
@@ -107,8 +107,8 @@ namespace FluidTools
             try
             {
                 // Holds every existing title, for _cc5_ to see alongside the new entry.
-                List<string> titles = new List<string>(failureConfig._f3bc1_.Count);
-                foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard fmi in failureConfig._f3bc1_)
+                List<string> titles = new List<string>(failureConfig.Standards.Count);
+                foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard fmi in failureConfig.Standards)
                 {
                     titles.Add(fmi.Title);
                 }
@@ -121,9 +121,9 @@ namespace FluidTools
 
                 if (item_form.ShowDialog() == DialogResult.OK)
                 {
-                    failureConfig._f3bc1_.Add(fm);
+                    failureConfig.Standards.Add(fm);
                     // The new entry is appended, so its index is Count - 1.
-                    UpdateList(failureConfig._f3bc1_.Count - 1);
+                    UpdateList(failureConfig.Standards.Count - 1);
                 }
             }
             catch
@@ -140,10 +140,10 @@ namespace FluidTools
                 {
                     GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
 
-                    List<string> titles = new List<string>(failureConfig._f3bc1_.Count);
+                    List<string> titles = new List<string>(failureConfig.Standards.Count);
                     // Leaves out only the entry being edited, so the list holds the other entries'
                     // titles.
-                    foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard other in failureConfig._f3bc1_)
+                    foreach (GalriVia.ProjectSettings.FailureModels.FailureStandard other in failureConfig.Standards)
                     {
                         if (other != fm)
                         {
@@ -151,7 +151,7 @@ namespace FluidTools
                         }
                     }
 
-                    // The row index is used as the position in _f3bc1_. This relies on the rows
+                    // The row index is used as the position in Standards. This relies on the rows
                     // being in the same order as that list.
                     int index = listViewFailureModels.SelectedIndices[0];
 
@@ -163,8 +163,8 @@ namespace FluidTools
 
                     if (item_form.ShowDialog() == DialogResult.OK)
                     {
-                        failureConfig._f3bc1_.Remove(fm);
-                        failureConfig._f3bc1_.Insert(index, new_fm);
+                        failureConfig.Standards.Remove(fm);
+                        failureConfig.Standards.Insert(index, new_fm);
                         UpdateList(index);
                     }
                 }
@@ -182,7 +182,7 @@ namespace FluidTools
                 {
                     GalriVia.ProjectSettings.FailureModels.FailureStandard fm = (GalriVia.ProjectSettings.FailureModels.FailureStandard)listViewFailureModels.SelectedItems[0].Tag;
 
-                    failureConfig._f3bc1_.Remove(fm);
+                    failureConfig.Standards.Remove(fm);
                     UpdateList();
                 }
             }
@@ -220,8 +220,8 @@ namespace FluidTools
                     // it with the one above.
                     if (index > 0)
                     {
-                        failureConfig._f3bc1_.Remove(fm);
-                        failureConfig._f3bc1_.Insert(index - 1, fm);
+                        failureConfig.Standards.Remove(fm);
+                        failureConfig.Standards.Insert(index - 1, fm);
                         UpdateList(index);
                     }
                 }
@@ -243,8 +243,8 @@ namespace FluidTools
                     // [B,C], and inserting at 1 gives [B,A,C].
                     if (index < listViewFailureModels.Items.Count - 1)
                     {
-                        failureConfig._f3bc1_.Remove(fm);
-                        failureConfig._f3bc1_.Insert(index + 1, fm);
+                        failureConfig.Standards.Remove(fm);
+                        failureConfig.Standards.Insert(index + 1, fm);
                         UpdateList(index);
                     }
                 }

@@ -41,7 +41,7 @@ namespace FluidTools
 					SymbolSpec s = specs[name];
 					// The standard designation as the symbol file gives it (the US one where the file has it and the
 					// program runs in US English).
-					string standard = SharedResources._f346e_ && !string.IsNullOrEmpty(s._f3e43_) ? s._f3e43_ : s._f1183_;
+					string standard = SharedResources._f346e_ && !string.IsNullOrEmpty(s._designation_2) ? s._designation_2 : s._designation_1;
 					if (string.IsNullOrEmpty(standard)) continue;
 					string own;
 					custom_designations.TryGetValue(name, out own);

@@ -724,7 +724,7 @@ namespace FluidTools
                                 }
                                 else if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null &&
                                          comp.GraphProps.text_box._f3690_)
-                                    if (new_names.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_))
+                                    if (new_names.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram.text))
                                     {
                                         if (!circ_ch.Contains(circ1))
                                         {
@@ -732,13 +732,13 @@ namespace FluidTools
                                             circ1._f2fb2_(true);
                                         }
 
-                                        Dictionary<long, string> new_names_1 = new_names[comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_];
+                                        Dictionary<long, string> new_names_1 = new_names[comp.GraphProps.text_box.TerminalAssignmentDiagram.text];
                                         if (new_names_1.ContainsKey(circ1.ID))
-                                            comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_ = new_names_1[circ1.ID];
+                                            comp.GraphProps.text_box.TerminalAssignmentDiagram.text = new_names_1[circ1.ID];
                                         else
                                             foreach (string nn in new_names_1.Values)
                                             {
-                                                comp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_ = nn;
+                                                comp.GraphProps.text_box.TerminalAssignmentDiagram.text = nn;
                                                 break;
                                             }
                                     }
@@ -768,9 +768,9 @@ namespace FluidTools
                                             // object loses that link and gets a local label equal
                                             // to its position on the strip.
                                             t._fd4a_ = 0; // Break the link:
-                                            t._f39ef_ = true; // Replace link by local 
-                                            t._fd58_ = null;
-                                            t._f39ee_ = index2.ToString();
+                                            t.IsFree = true; // Replace link by local 
+                                            t.Name = null;
+                                            t.Label = index2.ToString();
 
                                             comp.changed = true;
                                         }

@@ -909,7 +909,7 @@ namespace FluidTools
           prj._f2fe1_( obj.ID, out circ );
           if( circ!=null )
           {
-            if( circ._f14_ || (circ._f26b1_._f34b6_ & GalriVia._f34b1_.WBT_NOEDIT)!=0 )
+            if( circ._f14_ || (circ._f26b1_.pageFormat & GalriVia._f34b1_.WBT_NOEDIT)!=0 )
               return null;
             circ._ff61_();
             if( obj is GalriVia.FTComponent ) 

@@ -209,11 +209,11 @@ namespace FluidTools
                         {
                             // Both fields are set to a single NUL character instead of the typed
                             // text when _fa10_ is checked.
-                            component._f34d7_._f39c7_ = (component._f34d7_._f39ca_ = "\0");
+                            component._f34d7_.PrefixText = (component._f34d7_._f39ca_ = "\0");
                         }
                         else
                         {
-                            component._f34d7_._f39c7_ = _f12d4_._fa0e_.Text;
+                            component._f34d7_.PrefixText = _f12d4_._fa0e_.Text;
                             component._f34d7_._f39ca_ = _f12d4_._fa0f_.Text;
                         }
                         component._f34d7_._f39cb_ = _f12d4_._fa01_.Checked;
@@ -281,13 +281,13 @@ namespace FluidTools
                             else if (!checkBoxTreatAsContactActuator.Checked && component._f3a3c_ != null && component._f3a3c_._f3967_)
                             {
                                 // Turning checkBoxTreatAsContactActuator off removes that connector and records its ID in
-                                // circ.Components._f2dab_.
+                                // circ.Components.RemovedIDs.
                                 component._f3a3c_._f3963_ = false;
                                 FTConnector ftconnector5 = component.GetVirtualConnector();
                                 if (ftconnector5 != null)
                                 {
                                     component.RemoveConnector(ftconnector5);
-                                    circ.Components._f2dab_.Add(ftconnector5.ID);
+                                    circ.Components.RemovedIDs.Add(ftconnector5.ID);
                                 }
                             }
                         }
@@ -327,7 +327,7 @@ namespace FluidTools
                                 component.TerminalStrip.terminals[num++] = terminal;
                                 if (dataGridViewTextBoxCell.Value != null)
                                 {
-                                    terminal._f39ee_ = dataGridViewTextBoxCell.Value.ToString();
+                                    terminal.Label = dataGridViewTextBoxCell.Value.ToString();
                                 }
                                 if (dataGridViewRow.Tag != null)
                                 {
@@ -502,7 +502,7 @@ namespace FluidTools
                     }
                     if (component._e16b_ != null)
                     {
-                        component._e16b_._f24d7_ = (int)_f16cc_.Value;
+                        component._e16b_.Count = (int)_f16cc_.Value;
                     }
                     if (component.ClassType == FTObject.ObjectType._e164_)
                     {
@@ -618,12 +618,12 @@ namespace FluidTools
                     // = 2.0.
                     double value = num3 / component.GraphProps._f247_;
                     double value2 = num4 / component.GraphProps._f248_;
-                    // For components flagged _f3993_ the ratio is taken against _f3613_ and
-                    // _f3614_ instead of the zoom values.
+                    // For components flagged _f3993_ the ratio is taken against marker_scale_width and
+                    // marker_scale_height instead of the zoom values.
                     if (component._f3993_)
                     {
-                        value = num3 / component.GraphProps._f3613_;
-                        value2 = num4 / component.GraphProps._f3614_;
+                        value = num3 / component.GraphProps.marker_scale_width;
+                        value2 = num4 / component.GraphProps.marker_scale_height;
                     }
                     bool flag2 = false;
                     bool flag3 = false;
@@ -765,15 +765,15 @@ namespace FluidTools
                     {
                         if (_f12b3_.Checked)
                         {
-                            component.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+                            component.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                         }
                         else if (_f12b4_.Checked)
                         {
-                            component.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Background;
+                            component.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Background;
                         }
                         else
                         {
-                            component.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Symbols;
+                            component.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Symbols;
                         }
                     }
                     // This runs for every component type, whatever the branches above did.
@@ -1412,7 +1412,7 @@ namespace FluidTools
                     }
                     if (component._e16b_ != null)
                     {
-                        component.SetAttribute(FTConst.LabelNumberOfWires, component._e16b_._f24d7_.ToString(), component._f3519_(FTConst.LabelNumberOfWires));
+                        component.SetAttribute(FTConst.LabelNumberOfWires, component._e16b_.Count.ToString(), component._f3519_(FTConst.LabelNumberOfWires));
                         if (prj != null)
                         {
                             prj.SetChangedFlag(circ);

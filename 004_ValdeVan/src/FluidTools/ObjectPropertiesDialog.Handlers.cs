@@ -54,7 +54,7 @@ namespace FluidTools
 					SetupTerminalStrip(c.TerminalStrip);
 				if (c._e16b_ != null && _f1664_.TabPages.Contains(tabPageElectricCable))
 				{
-					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_._f24d7_));
+					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_.Count));
 					SetupCableBundle(c._e16b_);
 				}
 				if (c.ClassType == FTObject.ObjectType._e164_ && _f11f8_ != null)
@@ -273,8 +273,8 @@ namespace FluidTools
 			_f14dd_ = ParseLength(_f169c_.Text, _f16b2_);
 			_f5c0a_ = ParseLength(_f169d_.Text, _f16b1_);
 
-			_f275_.Text = (c._f3993_ ? g._f3613_ : g._f247_).ToString(_f138_);
-			_f276_.Text = (c._f3993_ ? g._f3614_ : g._f248_).ToString(_f138_);
+			_f275_.Text = (c._f3993_ ? g.marker_scale_width : g._f247_).ToString(_f138_);
+			_f276_.Text = (c._f3993_ ? g.marker_scale_height : g._f248_).ToString(_f138_);
 			_f279_.Text = g.rotation.ToString(_f138_);
 
 			_f3a9_.Checked = g.color != Color.Transparent && g.color.A != 0;
@@ -296,8 +296,8 @@ namespace FluidTools
 				_f3a6_.color = g.color;
 			}
 			_f3a6_.Enabled = _f3a9_.Checked;
-			_f12b3_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground;
-			_f12b4_.Checked = g._f362f_ == FTComponent.ComponentGraphics.ZLocation.Background;
+			_f12b3_.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Foreground;
+			_f12b4_.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Background;
 
 			if (c.ClassType == FTObject.ObjectType.Bitmap && has_prim)
 			{

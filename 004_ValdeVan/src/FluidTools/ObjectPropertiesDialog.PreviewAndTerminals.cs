@@ -129,8 +129,8 @@ namespace FluidTools
 						if (T_Connected != null && T_Connected._e165_ != null && T_Connected._e165_.designation != null) {
 							T_Designation.Value = T_Connected._e165_.designation;
 						}
-						else if (T._f39ee_ != null) {
-							T_Designation.Value = T._f39ee_;
+						else if (T.Label != null) {
+							T_Designation.Value = T.Label;
 
 						}
 
@@ -412,7 +412,7 @@ namespace FluidTools
 								// counted. The names are joined with a trailing space, for example
 								// "1 2 3 ", with WP set to 3.
 								if (WD._f19be_ > 0) {
-									WN = WN + WD._f39f6_ + " ";
+									WN = WN + WD.Name + " ";
 									// NOW_T adds up the counted wires across all cables and
 									// becomes the return value. WP holds the count for this cable
 									// only.

@@ -278,7 +278,7 @@ namespace FluidTools
 					Document.DocumentName = circ.description;
 					// Orientation is set before anything reads Landscape, so the lazily cached
 					// value already reflects the circuit's setting.
-					Document.DefaultPageSettings.Landscape = circ._f26b1_._f34b4_;
+					Document.DefaultPageSettings.Landscape = circ._f26b1_.landscape;
 
 					checkedListBox_prjfiles.Enabled = print_projfiles;
 					checkBox_prjfiles_checked.Checked = print_projfiles;

@@ -10,7 +10,7 @@ using GalriVia;
 namespace FluidTools
 {
     /// <summary>
-    /// Settings dialog for a parts list. Only user_attribs_override_catalog_data and _f2eaf_ are
+    /// Settings dialog for a parts list. Only user_attribs_override_catalog_data and visible are
     /// written to pl; every other result is left in the public fields and lists for the caller to
     /// read after OK.
     /// </summary>
@@ -156,7 +156,7 @@ namespace FluidTools
         /// <summary>
         /// Rebuilds the attribute list from the checked circuits, or from ref_circ alone when only
         /// this circuit's components are included. It also replaces check_circ_ids with the IDs of
-        /// the checked circuits. Keys in pl._f2ea7_ come first, checked and in that order; the
+        /// the checked circuits. Keys in pl.attrib_list come first, checked and in that order; the
         /// other candidates follow, checked only when all attributes are listed.
         /// </summary>
         private void PopulateList()
@@ -185,11 +185,11 @@ namespace FluidTools
                 {
                     foreach (GalriVia.FTCircuit circ in prj._f4377_)
                     {
-                        if (check_circ_ids.Contains(circ.ID) && circ._f2ed7_._f2e55_ != null)
+                        if (check_circ_ids.Contains(circ.ID) && circ._f2ed7_.cells != null)
                         {
                             // _f2d_ is used when set, otherwise the text; either way each key
                             // enters al once.
-                            foreach (FTCircuit.ExportCell efql in circ._f2ed7_._f2e55_)
+                            foreach (FTCircuit.ExportCell efql in circ._f2ed7_.cells)
                             {
                                 if (efql._f2d_ != null)
                                 {
@@ -210,9 +210,9 @@ namespace FluidTools
             else
             {
                 // prj may be null on this path; ref_circ must not be.
-                if (ref_circ._f2ed7_._f2e55_ != null)
+                if (ref_circ._f2ed7_.cells != null)
                 {
-                    foreach (FTCircuit.ExportCell efqa in ref_circ._f2ed7_._f2e55_)
+                    foreach (FTCircuit.ExportCell efqa in ref_circ._f2ed7_.cells)
                     {
                         if (efqa._f2d_ != null)
                         {
@@ -242,7 +242,7 @@ namespace FluidTools
             // add attributes of this BOM by default
             if (pl.AttribCount() > 0)
             {
-                foreach (string att in pl._f2ea7_)
+                foreach (string att in pl.attrib_list)
                 {
                     // Only keys still among the candidates are listed, so a BOM attribute that no
                     // included circuit provides drops out.
@@ -312,7 +312,7 @@ namespace FluidTools
         private void PartsList_Load(object sender, System.EventArgs e)
         {
             checkedListBoxCircuits.SuspendLayout();
-            checkBoxHideGlobalObjects.Checked = !pl._f2eaf_;
+            checkBoxHideGlobalObjects.Checked = !pl.visible;
             radioButtonCircuitsAll.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.ShowAll;
             radioButtonCircuitsSelected.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.ShowSelected;
             radioButtonCircuitsDoShowNone.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.DontShow;
@@ -337,8 +337,8 @@ namespace FluidTools
             checkedListBoxCircuits.Enabled = radioButtonCircuitsSelected.Checked;
             checkedListBoxCircuits.ResumeLayout();
 
-            radioButtonAttribsAll.Checked = pl._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListAllAttribs;
-            radioButtonAttribsSelected.Checked = pl._f2ea6_ == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
+            radioButtonAttribsAll.Checked = pl.connected_drawings == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListAllAttribs;
+            radioButtonAttribsSelected.Checked = pl.connected_drawings == GalriVia.FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs;
             checkBoxUseUserAttribsOnly.Checked = pl.user_attribs_override_catalog_data;
 
             // Cleared only here, after all option controls hold pl's values. Clearing it earlier
@@ -516,7 +516,7 @@ namespace FluidTools
         private void buttonOK_Click(object sender, System.EventArgs e)
         {
             pl.user_attribs_override_catalog_data = checkBoxUseUserAttribsOnly.Checked;
-            pl._f2eaf_ = !checkBoxHideGlobalObjects.Checked;
+            pl.visible = !checkBoxHideGlobalObjects.Checked;
             if (radioButtonCircuitsSelected.Checked)
             {
                 // Rebuilt only in selected mode. Otherwise check_circ_ids keeps what PopulateList
@@ -685,7 +685,7 @@ namespace FluidTools
                 Color l = pl._f263a_;
                 Color m = pl.header_bg_color;
                 bool n = pl._f263c_;
-                bool p = pl._f2eac_;
+                bool p = pl.group_components;
                 string[] q = pl._f263d_;
 
                 pl.font_name = this.font_name;
@@ -701,7 +701,7 @@ namespace FluidTools
                 // A null header means the header comes from the description, matching what OK
                 // stores in page_header.
                 pl._f263d_ = checkBoxPartsListAdoptDescription.Checked ? null : this.page_header;
-                pl._f2eac_ = radioButtonPartsListAccumulated.Checked;
+                pl.group_components = radioButtonPartsListAccumulated.Checked;
 
                 // The restore below must follow this call, because the render reads pl, not the
                 // dialog's fields.
@@ -717,7 +717,7 @@ namespace FluidTools
                 pl.header_bg_color = m;
                 pl._f263c_ = n;
                 pl._f263d_ = q;
-                pl._f2eac_ = p;
+                pl.group_components = p;
 
                 tmp.Dispose();
                 PreviewBox.Image = bmap;

@@ -335,19 +335,19 @@ namespace FluidTools
 
                 UIFileDialog dlg = new UIFileDialog (
                     new XMLInOut .GetBitmapFromFileDelegate (new XMLInOut (knowledgeBase ) ._f3c82_ ), true, "" );
-                dlg. _f3c7e_. FileName = presentationFile ;
+                dlg. SaveFile. FileName = presentationFile ;
                 dlg. PreviewControl = GalriVia .Controls .OptionControlPosition. Bottom;
 
-                dlg. _f3c7e_ .InitialDirectory = mainFrame .GetInitialDirectory (".SHW" );
-                dlg. _f3c7e_ .AddExtension = true;
-                dlg. _f3c7e_ .Filter = SharedResources .TransProg ("~FileTypePresentationFiles") + " (*.shw)|*.shw|" +
+                dlg. SaveFile .InitialDirectory = mainFrame .GetInitialDirectory (".SHW" );
+                dlg. SaveFile .AddExtension = true;
+                dlg. SaveFile .Filter = SharedResources .TransProg ("~FileTypePresentationFiles") + " (*.shw)|*.shw|" +
                         SharedResources .TransProg ("~FileTypeAllFiles") + "|*.*";
                 // Leaving with DialogResult None below keeps the form open, which ButtonOK's
                 // DialogResult.OK would otherwise close.
                 if ( dlg. ShowDialog (this) != System. Windows. Forms. DialogResult .OK )
                 { dlg. Dispose ( ); break; }
 
-                string fileName = dlg ._f3c7e_ .FileName;
+                string fileName = dlg .SaveFile .FileName;
                 dlg. Dispose ( );
 
                 mainFrame .SetInitialDirectory (fileName );

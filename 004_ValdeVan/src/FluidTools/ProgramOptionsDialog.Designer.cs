@@ -244,7 +244,7 @@ namespace FluidTools
             {
                 foreach (FTCircuit.DesignCheck ch in options._f1753_._f3289_)
                 {
-                    checkedListBoxWarnings.Items.Add(ch, ch._f326a_);
+                    checkedListBoxWarnings.Items.Add(ch, ch.enabled);
                 }
             }
 
@@ -685,7 +685,7 @@ namespace FluidTools
             {
                 foreach (FTCircuit.DesignCheck ch in checkedListBoxWarnings.Items)
                 {
-                    ch._f326a_ = checkedListBoxWarnings.CheckedItems.Contains(ch);
+                    ch.enabled = checkedListBoxWarnings.CheckedItems.Contains(ch);
                 }
 
                 options._f2300_ = checkBoxBackgroundCheck.Checked;
@@ -910,7 +910,7 @@ namespace FluidTools
             {
                 options._f2584_.Layers = drawingLayerControl.Layers;
 
-                options._f2584_._f2e4a_ = comboBoxDefaultLayer.SelectedIndex + 1;
+                options._f2584_.currentLayer = comboBoxDefaultLayer.SelectedIndex + 1;
                 options._f2584_._f2e4b_ = radioButtonPreserveLayer.Checked;
                 options._f2584_._f1b44_ = checkBoxDisplayHiddenObjects.Checked;
             }
@@ -921,7 +921,7 @@ namespace FluidTools
         {
             FillDefaultLayers(DrawingLayers.Layers);
 
-            comboBoxDefaultLayer.SelectedIndex = DrawingLayers._f2e4a_ - 1;
+            comboBoxDefaultLayer.SelectedIndex = DrawingLayers.currentLayer - 1;
             
             radioButtonPreserveLayer.Checked = DrawingLayers._f2e4b_;
             radioButtonDefaultLayer.Checked = ! DrawingLayers._f2e4b_;

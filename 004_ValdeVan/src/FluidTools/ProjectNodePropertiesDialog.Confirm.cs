@@ -459,32 +459,32 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 _f2a37_ = circ._f2edb_._f2a37_ = checkBoxSkipLettersIandO.Checked;
                 if (radioButtonAdoptFromDrawingFrame.Checked)
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode._ecf_;
+                    circ._f2edb_.divisionMode = GalriVia.PageDivisionData.DivisionMode._ecf_;
                 }
                 else if (radioButtonAdoptFromCurrentPaths.Checked)
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode._ed0_;
+                    circ._f2edb_.divisionMode = GalriVia.PageDivisionData.DivisionMode._ed0_;
                 }
                 else
                 {
-                    circ._f2edb_._f347b_ = GalriVia.PageDivisionData.DivisionMode.Manual;
+                    circ._f2edb_.divisionMode = GalriVia.PageDivisionData.DivisionMode.Manual;
                 }
                 // The divider positions are rebuilt only when forced by TextPagesChanged or when the count
                 // differs from the existing label count. This keeps positions the user set by
                 // hand. Count n produces n+1 positions. The page dimension used depends on
-                // _f34b4_, with the dimensions swapped between the two axes.
-                if (TextPagesChanged || _f25ff_ != circ._f2edb_._f3477_.Length)
+                // landscape, with the dimensions swapped between the two axes.
+                if (TextPagesChanged || _f25ff_ != circ._f2edb_.vDesc.Length)
                 {
-                    circ._f2edb_._f3476_ = GalriVia.PageDivisionData.MakeScale(_f25ff_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.WidthPx : circ._f26b1_.HeightPx);
+                    circ._f2edb_.vScale = GalriVia.PageDivisionData.MakeScale(_f25ff_ + 1, circ._f26b1_.landscape ? circ._f26b1_.WidthPx : circ._f26b1_.HeightPx);
                 }
                 // Labels are regenerated every time, after the length comparison above, because
                 // that comparison reads the old label array.
-                circ._f2edb_._f3477_ = GalriVia.PageDivisionData.MakeEnumStrings(_f25ff_, Divider1Text, _f2600_, Divider1Visible, _f2a37_);
-                if (TextPagesChanged || _f2602_ != circ._f2edb_._f3479_.Length)
+                circ._f2edb_.vDesc = GalriVia.PageDivisionData.MakeEnumStrings(_f25ff_, Divider1Text, _f2600_, Divider1Visible, _f2a37_);
+                if (TextPagesChanged || _f2602_ != circ._f2edb_.hDesc.Length)
                 {
-                    circ._f2edb_._f3478_ = GalriVia.PageDivisionData.MakeScale(_f2602_ + 1, circ._f26b1_._f34b4_ ? circ._f26b1_.HeightPx : circ._f26b1_.WidthPx);
+                    circ._f2edb_.hScale = GalriVia.PageDivisionData.MakeScale(_f2602_ + 1, circ._f26b1_.landscape ? circ._f26b1_.HeightPx : circ._f26b1_.WidthPx);
                 }
-                circ._f2edb_._f3479_ = GalriVia.PageDivisionData.MakeEnumStrings(_f2602_, Divider2Text, _f2603_, Divider2Visible, _f2a37_);
+                circ._f2edb_.hDesc = GalriVia.PageDivisionData.MakeEnumStrings(_f2602_, Divider2Text, _f2603_, Divider2Visible, _f2a37_);
             }
             _f24f1_(circ.DrawingLayers);
             circ._f2ee7_ = _f2abb_.Checked;
@@ -866,8 +866,8 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     circ._f26b1_.unit = GalriVia.FTUnitLength.Unit_in;
                 }
             }
-            circ._f26b1_._f34b4_ = radioButtonPaperOrientationLandscape.Checked;
-            circ._f26b1_._f34b5_ = checkBoxAdoptFromDrawingFrame.Checked;
+            circ._f26b1_.landscape = radioButtonPaperOrientationLandscape.Checked;
+            circ._f26b1_.foldingMarks = checkBoxAdoptFromDrawingFrame.Checked;
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.BasicUnitLength))
             {
                 // The scale defaults to 1.0 and is kept at that value for the first option without
@@ -962,7 +962,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             {
                 circ._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
                 circ._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
-                circ._f2dce_._f34c8_ = DesignationFormatControl.GetUserDefinedFormat();
+                circ._f2dce_.general = DesignationFormatControl.GetUserDefinedFormat();
                 circ._f2dce_.inherit = _f2a8a_.Checked;
                 circ._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
                 circ._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;
@@ -989,7 +989,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             {
                 node._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
                 node._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
-                node._f2dce_._f34c8_ = DesignationFormatControl.GetUserDefinedFormat();
+                node._f2dce_.general = DesignationFormatControl.GetUserDefinedFormat();
                 node._f2dce_.inherit = _f2a8a_.Checked;
                 node._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
                 node._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;

@@ -42,9 +42,9 @@ namespace FluidTools
 				}
 				// Combo index k stands for layer k+1 (FillLayerComboBox leaves layer 0 out).
 				if (_f19b3_.SelectedIndex >= 0)
-					layers._f2e4a_ = _f19b3_.SelectedIndex + 1;
+					layers.currentLayer = _f19b3_.SelectedIndex + 1;
 				layers._f2e4b_ = radioButtonPreserveObjectLayer.Checked;
-				layers._f2e4c_ = _f2ab4_.Checked;
+				layers.useLayerColors = _f2ab4_.Checked;
 				layers.modified = true;
 				LayersChanged = true;
 			}
@@ -209,11 +209,11 @@ namespace FluidTools
 				if (layers != null)
 				{
 					FillLayerComboBox(_f19ba_.Layers);
-					if (layers._f2e4a_ >= 1 && layers._f2e4a_ - 1 < _f19b3_.Items.Count)
-						_f19b3_.SelectedIndex = layers._f2e4a_ - 1;
+					if (layers.currentLayer >= 1 && layers.currentLayer - 1 < _f19b3_.Items.Count)
+						_f19b3_.SelectedIndex = layers.currentLayer - 1;
 					radioButtonPreserveObjectLayer.Checked = layers._f2e4b_;
 					radioButtonPlaceObjectsOnDefaultLayer.Checked = !layers._f2e4b_;
-					_f2ab4_.Checked = layers._f2e4c_;
+					_f2ab4_.Checked = layers.useLayerColors;
 					radioButtonPlaceObjectsOnDefaultLayer_CheckedChanged(this, EventArgs.Empty);
 				}
 
@@ -312,9 +312,9 @@ namespace FluidTools
 				{
 					// paper size and orientation
 					PageSettings paper = circ._f26b1_;
-					radioButtonPaperOrientationLandscape.Checked = paper._f34b4_;
-					radioButtonPaperOrientationPortrait.Checked = !paper._f34b4_;
-					checkBoxAdoptFromDrawingFrame.Checked = paper._f34b5_;
+					radioButtonPaperOrientationLandscape.Checked = paper.landscape;
+					radioButtonPaperOrientationPortrait.Checked = !paper.landscape;
+					checkBoxAdoptFromDrawingFrame.Checked = paper.foldingMarks;
 					int standard = -1;
 					for (int i = 0; i < StandardPaperSizes.GetLength(0); i++)
 					{
@@ -334,15 +334,15 @@ namespace FluidTools
 					if (SharedResources._f3369_(SharedResources._f3363_.PageDivider))
 					{
 						PageDivisionData division = circ._f2edb_;
-						_f2a35_ = division._f347b_ == PageDivisionData.DivisionMode._ecf_;
-						_f2a36_ = division._f347b_ == PageDivisionData.DivisionMode._ed0_;
-						_f25ff_ = division._f3477_ != null ? division._f3477_.Length : 0;
-						_f2600_ = division._f3477_ != null && division._f3477_.Length > 0 ? PageDivisionData.DetectMode(division._f3477_) : PageDivisionData.DividerCountMode.Number;
-						Divider1Text = division._f3477_ != null && division._f3477_.Length > 0 ? division._f3477_[0] : "1";
+						_f2a35_ = division.divisionMode == PageDivisionData.DivisionMode._ecf_;
+						_f2a36_ = division.divisionMode == PageDivisionData.DivisionMode._ed0_;
+						_f25ff_ = division.vDesc != null ? division.vDesc.Length : 0;
+						_f2600_ = division.vDesc != null && division.vDesc.Length > 0 ? PageDivisionData.DetectMode(division.vDesc) : PageDivisionData.DividerCountMode.Number;
+						Divider1Text = division.vDesc != null && division.vDesc.Length > 0 ? division.vDesc[0] : "1";
 						Divider1Visible = division.VDescDescending;
-						_f2602_ = division._f3479_ != null ? division._f3479_.Length : 0;
-						_f2603_ = division._f3479_ != null && division._f3479_.Length > 0 ? PageDivisionData.DetectMode(division._f3479_) : PageDivisionData.DividerCountMode.Number;
-						Divider2Text = division._f3479_ != null && division._f3479_.Length > 0 ? division._f3479_[0] : "A";
+						_f2602_ = division.hDesc != null ? division.hDesc.Length : 0;
+						_f2603_ = division.hDesc != null && division.hDesc.Length > 0 ? PageDivisionData.DetectMode(division.hDesc) : PageDivisionData.DividerCountMode.Number;
+						Divider2Text = division.hDesc != null && division.hDesc.Length > 0 ? division.hDesc[0] : "A";
 						Divider2Visible = division.HDescDescending;
 						_f2a37_ = division._f2a37_;
 						_f2a38_();

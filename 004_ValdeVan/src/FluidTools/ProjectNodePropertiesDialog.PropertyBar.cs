@@ -510,18 +510,18 @@ namespace FluidTools
 				this.TextPagesChanged = true; // Flag, dass Schaltplan Seiteneinteilung exisitert
 
 				GalriVia.FTCircuit circuit_copy = new GalriVia.FTCircuit( null );
-				circuit_copy._f2edb_.ResetScaleValues( circ._f26b1_.WidthPx, circ._f26b1_.HeightPx, circ._f26b1_._f34b4_ );
+				circuit_copy._f2edb_.ResetScaleValues( circ._f26b1_.WidthPx, circ._f26b1_.HeightPx, circ._f26b1_.landscape );
 
-				this._f25ff_ = circuit_copy._f2edb_._f3477_.Length;
-				this._f2600_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3477_ );
+				this._f25ff_ = circuit_copy._f2edb_.vDesc.Length;
+				this._f2600_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_.vDesc );
 				// Index 0 is the first divider label, used as the start value; an empty array
 				// throws and the catch leaves the dialog unchanged.
-				this.Divider1Text = circuit_copy._f2edb_._f3477_[0];
+				this.Divider1Text = circuit_copy._f2edb_.vDesc[0];
 				this.Divider1Visible = circuit_copy._f2edb_.VDescDescending;
 
-				this._f2602_ = circuit_copy._f2edb_._f3479_.Length;
-				this._f2603_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_._f3479_ );
-				this.Divider2Text = circuit_copy._f2edb_._f3479_[0];
+				this._f2602_ = circuit_copy._f2edb_.hDesc.Length;
+				this._f2603_ = GalriVia.PageDivisionData.DetectMode( circuit_copy._f2edb_.hDesc );
+				this.Divider2Text = circuit_copy._f2edb_.hDesc[0];
 				this.Divider2Visible = circuit_copy._f2edb_.HDescDescending;
 
 				this._f2a37_ = circuit_copy._f2edb_._f2a37_;
@@ -1140,7 +1140,7 @@ namespace FluidTools
 				// options.
 				FTCircuit.DrawingLayerSet layers_copy = this._f23f_._f1aa9_._f2584_.Clone();
 
-				layers_copy._f2e4c_ = false;
+				layers_copy.useLayerColors = false;
 
 				this._f19ba_.Layers = layers_copy.Layers;
 
@@ -1274,7 +1274,7 @@ namespace FluidTools
 
 				if( c.DKI != null )
 				{
-					_f1233_( c.DKI._f3a03_, AllDKIAttribs );
+					_f1233_( c.DKI.Attributes, AllDKIAttribs );
 				}
 
 				foreach( FTConnector connector in c.GetAllConnectors() )
@@ -1285,7 +1285,7 @@ namespace FluidTools
 
 						if( connector.line.DKI != null )
 						{
-							_f1233_( connector.line.DKI._f3a03_, AllDKIAttribs );
+							_f1233_( connector.line.DKI.Attributes, AllDKIAttribs );
 						}
 					}
 
@@ -1319,7 +1319,7 @@ namespace FluidTools
 
 				foreach( FTCircuit.AutoAttributeDisplay attrib in FTCircuit.AutoAttributeDisplay.GetDefaults() )
 				{
-					if( attrib._f2dd4_ )
+					if( attrib.IsUserAttribute )
 					{
 						AllUserAttribs.Add( attrib._f2e_ );
 					}
@@ -1355,7 +1355,7 @@ namespace FluidTools
 						{
 							if( symbol != null )
 							{
-								if( symbol._f2dd4_ )
+								if( symbol.IsUserAttribute )
 								{
 									AllUserAttribs.Add( symbol._f2e_ );
 									TopLevelComponents[symbol._f2e_] = symbol.Clone();
@@ -1398,7 +1398,7 @@ namespace FluidTools
 					{
 						foreach( FTCircuit.AutoAttributeDisplay symbol in found )
 						{
-							if( symbol._f2dd4_ )
+							if( symbol.IsUserAttribute )
 							{
 								AllUserAttribs.Add( symbol._f2e_ );
 								TopLevelComponents[symbol._f2e_] = symbol.Clone();
@@ -1446,7 +1446,7 @@ namespace FluidTools
 						if( SubLevelComponents.TryGetValue( str, out existing ) )
 						{
 							// ja, dann darf auch nur dieses in der Liste erscheinen!
-							if( !existing._f2dd4_ )
+							if( !existing.IsUserAttribute )
 							{
 								// A found symbol takes the place of a plain entry only when its
 								// level matches the list it belongs to.
@@ -1467,7 +1467,7 @@ namespace FluidTools
 						if( TopLevelComponents.TryGetValue( str, out existing ) )
 						{
 							// ja, dann darf auch nur dieses in der Liste erscheinen!
-							if( existing._f2dd4_ )
+							if( existing.IsUserAttribute )
 							{
 								entry = existing;
 							}

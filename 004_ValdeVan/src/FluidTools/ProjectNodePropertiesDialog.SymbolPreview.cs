@@ -122,14 +122,14 @@ namespace FluidTools
 									nameCell.ReadOnly = valueCell.ReadOnly = commentCell.ReadOnly = true;
 									// This shared style replaces the gray or Info styles set above
 									// on these cells.
-									nameCell.Style = valueCell.Style = commentCell.Style = DataGridViewDisableCheckBoxCell._f3bae_;
+									nameCell.Style = valueCell.Style = commentCell.Style = DataGridViewDisableCheckBoxCell.False;
 								}
 
 								if (targetAttribs != null && targetAttribs.Contains(attr.name))
 								{
 									buttonCell.Value = " " + GalriVia.SharedResources.TransProg("~ButtonFindTarget") + " ";
 									checkCell.Enabled = true;
-									checkCell.Style = GalriVia.DataGridViewDisableCheckBoxCell._f3baf_;
+									checkCell.Style = GalriVia.DataGridViewDisableCheckBoxCell.True;
 									if (compNode == null) buttonCell.Tag = null;
 									else
 									{
@@ -185,7 +185,7 @@ namespace FluidTools
 				r.Inflate(-1, -1);
 
 				// We reserve the space such that there is a border one pixel wide on the outside
-				if (circ._f26b1_._f34b4_)
+				if (circ._f26b1_.landscape)
 				{
 					// In this branch the height shrinks by a quarter of the width and the
 					// rectangle moves down by half of the difference. For a 100 by 100 area it

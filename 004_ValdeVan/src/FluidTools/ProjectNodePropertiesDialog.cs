@@ -436,7 +436,7 @@ namespace FluidTools
 							// Inherited rows are locked and greyed so the copied values are not
 							// edited locally; unchecking below unlocks them again.
 							attribute_cell.ReadOnly = value_cell.ReadOnly = ic_value_cell.ReadOnly = true;
-							attribute_cell.Style = value_cell.Style = ic_value_cell.Style = GalriVia.DataGridViewDisableCheckBoxCell._f3bae_;
+							attribute_cell.Style = value_cell.Style = ic_value_cell.Style = GalriVia.DataGridViewDisableCheckBoxCell.False;
 						}	   
 					}
 					else
@@ -446,7 +446,7 @@ namespace FluidTools
 						DataGridViewTextBoxCell ic_value_cell = (DataGridViewTextBoxCell)dataGridViewUserAttributes.Rows[e.RowIndex].Cells[4];
 
 						name_cell.ReadOnly = wert_cell.ReadOnly = ic_value_cell.ReadOnly = false;
-						name_cell.Style = wert_cell.Style = ic_value_cell.Style = GalriVia.DataGridViewDisableCheckBoxCell._f3baf_;
+						name_cell.Style = wert_cell.Style = ic_value_cell.Style = GalriVia.DataGridViewDisableCheckBoxCell.True;
 					}
 				}	  
 				dataGridViewUserAttributes.Invalidate();

@@ -816,7 +816,7 @@ namespace FluidTools
 									if (temp_terminal._fd4a_ > 0 && terminals.ContainsKey(temp_terminal._fd4a_))
 									{
 										TreeItem terminal_node = new TreeItem(terminals_node, temp_terminal._fd4a_,
-											GalriVia.SharedResources.TransProg("~TitleElectricalTerminal") + ": " + temp_terminal._f39ee_, temp_terminal._fd58_, GalriVia.FTObject.ObjectType._e165_);
+											GalriVia.SharedResources.TransProg("~TitleElectricalTerminal") + ": " + temp_terminal.Label, temp_terminal.Name, GalriVia.FTObject.ObjectType._e165_);
 
 										if (pages.ContainsKey(temp_terminal._fd4a_))
 										{
@@ -861,7 +861,7 @@ namespace FluidTools
 										wire_count = subCable.Cable.wires.Count;
 									}
 									TreeItem cable_node = new TreeItem(cable_strip_node, temp_cable._fd4a_,
-										GalriVia.SharedResources.TransProg("~ElectricCableSymbol") + ": " + wire_count.ToString() + " wires", temp_cable._fd58_, GalriVia.FTObject.ObjectType.Cable);
+										GalriVia.SharedResources.TransProg("~ElectricCableSymbol") + ": " + wire_count.ToString() + " wires", temp_cable.Name, GalriVia.FTObject.ObjectType.Cable);
 
 									// 20250719 add parsing cable/wire
 									if ((types & GalriVia._f34cc_.Wires) == GalriVia._f34cc_.Wires && wire_count > 0)
@@ -936,7 +936,7 @@ namespace FluidTools
 													}
 
 													TreeItem wire_node = new TreeItem(wires_node, temp_wire._f19be_,
-														GalriVia.SharedResources.TransProg("~CableWire") + ": " + wire_info + source_label + " --> " + target_label, temp_wire._f39f6_, GalriVia.FTObject.ObjectType.Line);
+														GalriVia.SharedResources.TransProg("~CableWire") + ": " + wire_info + source_label + " --> " + target_label, temp_wire.Name, GalriVia.FTObject.ObjectType.Line);
 												}
 											}
 										}

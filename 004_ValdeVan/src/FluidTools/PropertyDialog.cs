@@ -134,7 +134,7 @@ namespace FluidTools
                             AddAttributesToQueried(dki_attribs, AllDKIAttribs);
                             if (comp.DKI != null)
                             {
-                                AddAttributesToQueried(comp.DKI._f3a03_, AllDKIAttribs);
+                                AddAttributesToQueried(comp.DKI.Attributes, AllDKIAttribs);
                             }
                         }
                         LabelLayer_values.Add(comp.GraphProps.layer.ToString());
@@ -190,11 +190,11 @@ namespace FluidTools
                             {
                                 FTComponent.DesignatingSystem design_value = comp._f34d7_._f39ce_ ? comp._f34d7_.designating_system : FTComponent.DesignatingSystem.IEC81346_2009;
                                 DesignatingSystem_values.Add(design_value);
-                                bool free_area_default = (comp._f34d7_._f39c7_ == "\0" && comp._f34d7_._f39ca_ == "\0");
+                                bool free_area_default = (comp._f34d7_.PrefixText == "\0" && comp._f34d7_._f39ca_ == "\0");
                                 FreeArea_values.Add(free_area_default);
                                 if (!free_area_default)
                                 {
-                                    FreeArea_x_values.Add(comp._f34d7_._f39c7_);
+                                    FreeArea_x_values.Add(comp._f34d7_.PrefixText);
                                     FreeArea_y_values.Add(comp._f34d7_._f39ca_);
                                 }
                                 DesignationA_values.Add(comp._f34d7_._f3257_);
@@ -225,8 +225,8 @@ namespace FluidTools
                                 SkipFittings_values.Add(comp._f3a3c_ != null && comp._f3a3c_._f3964_);
                             }
                         }
-                        if (comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Undefined || comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground)
-                            ZLocation_values.Add(comp.GraphProps._f362f_);
+                        if (comp.GraphProps.zLocation == FTComponent.ComponentGraphics.ZLocation.Undefined || comp.GraphProps.zLocation == FTComponent.ComponentGraphics.ZLocation.Foreground)
+                            ZLocation_values.Add(comp.GraphProps.zLocation);
 
                         if (comp.attached_object == null && comp._f397a_ < 1)
                         {
@@ -272,17 +272,17 @@ namespace FluidTools
                             if (comp.GraphProps.text_box._f3687_ != null)
                             {
                                 FTCircuit.TableLinkInfo col_rows = comp.GraphProps.text_box._f3687_;
-                                if (col_rows._f2e61_ != null)
+                                if (col_rows.table != null)
                                 {
-                                    col_rows._f2e61_.CollectUsedTableStyles(ref used_table_styles);
+                                    col_rows.table.CollectUsedTableStyles(ref used_table_styles);
                                 }
                             }
                             if (comp.GraphProps.text_box._f3688_ != null)
                             {
                                 FTCircuit.FlexListSettings row_cols = comp.GraphProps.text_box._f3688_;
-                                if (row_cols._f2e65_ != null)
+                                if (row_cols.definition != null)
                                 {
-                                    row_cols._f2e65_.CollectUsedTableStyles(ref used_table_styles);
+                                    row_cols.definition.CollectUsedTableStyles(ref used_table_styles);
                                 }
                             }
                         }
@@ -441,7 +441,7 @@ namespace FluidTools
                     AddAttributesToQueried(dki_attribs, AllDKIAttribs);
                     if (line.DKI != null)
                     {
-                        AddAttributesToQueried(line.DKI._f3a03_, AllDKIAttribs);
+                        AddAttributesToQueried(line.DKI.Attributes, AllDKIAttribs);
                     }
 
                     LabelLayer_values.Add(line.GraphProps.layer.ToString());
@@ -485,11 +485,11 @@ namespace FluidTools
                     {
                         FTComponent.DesignatingSystem design_value = line._f34d7_._f39ce_ ? line._f34d7_.designating_system : FTComponent.DesignatingSystem.IEC81346_2009;
                         DesignatingSystem_values.Add(design_value);
-                        bool free_area_default = (line._f34d7_._f39c7_ == "\0" && line._f34d7_._f39ca_ == "\0");
+                        bool free_area_default = (line._f34d7_.PrefixText == "\0" && line._f34d7_._f39ca_ == "\0");
                         FreeArea_values.Add(free_area_default);
                         if (!free_area_default)
                         {
-                            FreeArea_x_values.Add(line._f34d7_._f39c7_);
+                            FreeArea_x_values.Add(line._f34d7_.PrefixText);
                             FreeArea_y_values.Add(line._f34d7_._f39ca_);
                         }
                         DesignationA_values.Add(line._f34d7_._f3257_);
@@ -1040,7 +1040,7 @@ namespace FluidTools
                                         {
                                             foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                             {
-                                                if (!ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2d_)
+                                                if (!ad_item.IsUserAttribute && ad_item._f2e_ == attrib_item._f2d_)
                                                 {
                                                     ad_item_found = ad_item;
                                                     break;
@@ -1054,7 +1054,7 @@ namespace FluidTools
                                             {
                                                 foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                 {
-                                                    if (ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2e_)
+                                                    if (ad_item.IsUserAttribute && ad_item._f2e_ == attrib_item._f2e_)
                                                     {
                                                         ad_item_found = ad_item;
                                                         break;
@@ -1160,11 +1160,11 @@ namespace FluidTools
                                     {
                                         if (designation_ctrl._fa10_.Checked)
                                         {
-                                            comp._f34d7_._f39c7_ = comp._f34d7_._f39ca_ = "\0";
+                                            comp._f34d7_.PrefixText = comp._f34d7_._f39ca_ = "\0";
                                         }
                                         else
                                         {
-                                            comp._f34d7_._f39c7_ = designation_ctrl._fa0e_.Text;
+                                            comp._f34d7_.PrefixText = designation_ctrl._fa0e_.Text;
                                             comp._f34d7_._f39ca_ = designation_ctrl._fa0f_.Text;
                                         }
                                     }
@@ -1248,9 +1248,9 @@ namespace FluidTools
                                     }
                                 }
 
-                                if (comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Undefined || comp.GraphProps._f362f_ == FTComponent.ComponentGraphics.ZLocation.Foreground)
+                                if (comp.GraphProps.zLocation == FTComponent.ComponentGraphics.ZLocation.Undefined || comp.GraphProps.zLocation == FTComponent.ComponentGraphics.ZLocation.Foreground)
                                 {
-                                    comp.GraphProps._f362f_ = String2ZLocation[ZLocation.Value];
+                                    comp.GraphProps.zLocation = String2ZLocation[ZLocation.Value];
                                 }
 
                                 if (OptionTransformObjectsIndividually.Value)
@@ -1278,7 +1278,7 @@ namespace FluidTools
                                 {
                                     double f_x = (!ScaleX.Indeterminate) ? ScaleX.Value / comp.GraphProps._f3611_ : 1.0d;
                                     double f_y = (!ScaleY.Indeterminate) ? ScaleY.Value / comp.GraphProps._f3612_ : 1.0d;
-                                    double r = (!Rotation.Indeterminate) ? Rotation.Value - comp.GraphProps._f3616_ : 0.0d;
+                                    double r = (!Rotation.Indeterminate) ? Rotation.Value - comp.GraphProps.rotation_before_move : 0.0d;
                                     bool add_update_list = false;
                                     if (!FTCompare._f3bf1_(r, 0F) || !FTCompare._f3bf1_(f_x, 1F) || !FTCompare._f3bf1_(f_y, 1F))
                                     {
@@ -1662,13 +1662,13 @@ namespace FluidTools
                                         used_styles.BorderColor = Color.Black;
                                     }
                                 }
-                                if (comp.GraphProps.text_box._f3687_ != null && comp.GraphProps.text_box._f3687_._f2e61_.ApplyUniformStyle(used_styles))
+                                if (comp.GraphProps.text_box._f3687_ != null && comp.GraphProps.text_box._f3687_.table.ApplyUniformStyle(used_styles))
                                 {
                                     comp.GraphProps.text_box._f3687_.update = true;
                                 }
                                 if (comp.GraphProps.text_box._f3688_ != null)
                                 {
-                                    comp.GraphProps.text_box._f3688_._f2e65_.ApplyUniformStyle(used_styles);
+                                    comp.GraphProps.text_box._f3688_.definition.ApplyUniformStyle(used_styles);
                                 }
                             }
                             if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
@@ -1893,7 +1893,7 @@ namespace FluidTools
                                             {
                                                 foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                 {
-                                                    if (!ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2d_)
+                                                    if (!ad_item.IsUserAttribute && ad_item._f2e_ == attrib_item._f2d_)
                                                     {
                                                         ad_item_found = ad_item;
                                                         break;
@@ -1907,7 +1907,7 @@ namespace FluidTools
                                                 {
                                                     foreach (FTCircuit.AutoAttributeDisplay ad_item in defaults)
                                                     {
-                                                        if (ad_item._f2dd4_ && ad_item._f2e_ == attrib_item._f2e_)
+                                                        if (ad_item.IsUserAttribute && ad_item._f2e_ == attrib_item._f2e_)
                                                         {
                                                             ad_item_found = ad_item;
                                                             break;
@@ -1947,11 +1947,11 @@ namespace FluidTools
                                         {
                                             if (designation_ctrl._fa10_.Checked)
                                             {
-                                                line._f34d7_._f39c7_ = line._f34d7_._f39ca_ = "\0";
+                                                line._f34d7_.PrefixText = line._f34d7_._f39ca_ = "\0";
                                             }
                                             else
                                             {
-                                                line._f34d7_._f39c7_ = designation_ctrl._fa0e_.Text;
+                                                line._f34d7_.PrefixText = designation_ctrl._fa0e_.Text;
                                                 line._f34d7_._f39ca_ = designation_ctrl._fa0f_.Text;
                                             }
                                         }
@@ -2182,7 +2182,7 @@ namespace FluidTools
                 {
                     FTComponent pid_comp_canv = circ.FindComponent(pid_comp.ID);
                     pid_comp_canv.GraphProps.visible = OptionDisplayObjectID.Value;
-                    pid_comp_canv.GraphProps._f3617_ = OptionDisplayObjectID.Value;
+                    pid_comp_canv.GraphProps.flag1 = OptionDisplayObjectID.Value;
                 }
                 else if (OptionDisplayObjectID.Value && con.designation != null && !con.designation.StartsWith("?") && !circ._f2db1_)
                 {

@@ -503,11 +503,11 @@ namespace FluidTools
 							{
 								// Both affixes equal to "\0" is the marker that sets the checkbox;
 								// otherwise the actual prefix and postfix fill the text boxes.
-								gotdesgentry = c._f34d7_._f39c7_ == "\0" && c._f34d7_._f39ca_ == "\0";
+								gotdesgentry = c._f34d7_.PrefixText == "\0" && c._f34d7_._f39ca_ == "\0";
 
 								if( gotdesgentry == false )
 								{
-									designationControl._fa0e_.Text = txt_prefix = c._f34d7_._f39c7_;
+									designationControl._fa0e_.Text = txt_prefix = c._f34d7_.PrefixText;
 									designationControl._fa0f_.Text = txt_postfix = c._f34d7_._f39ca_;
 								}
 
@@ -517,10 +517,10 @@ namespace FluidTools
 							}
 							else
 							{
-								bool gotdesgentry_local = ( c._f34d7_._f39c7_ == "\0" && c._f34d7_._f39ca_ == "\0" );
+								bool gotdesgentry_local = ( c._f34d7_.PrefixText == "\0" && c._f34d7_._f39ca_ == "\0" );
 								if( gotdesgentry != gotdesgentry_local )
 									designationControl._fa10_.CheckState = CheckState.Indeterminate;
-								else if( c._f34d7_._f39c7_ != txt_prefix || c._f34d7_._f39ca_ != txt_postfix )
+								else if( c._f34d7_.PrefixText != txt_prefix || c._f34d7_._f39ca_ != txt_postfix )
 								{
 									designationControl._fa10_.CheckState = CheckState.Indeterminate;
 									designationControl._fa0e_.Text = "";
@@ -584,13 +584,13 @@ namespace FluidTools
 						{
 							if ( !img_loc_set )
 							{
-								img_location = c.GraphProps._f362f_;
+								img_location = c.GraphProps.zLocation;
 								if( img_location == GalriVia.FTComponent.ComponentGraphics.ZLocation.Background )
 									radioButtonBackground.Checked = true;
 								else radioButtonForeground.Checked = true;
 								img_loc_set = true;
 							}
-							else if ( c.GraphProps._f362f_ != img_location )
+							else if ( c.GraphProps.zLocation != img_location )
 								radioButtonBackground.Checked = radioButtonForeground.Checked = false;
 						}
 						if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
@@ -1042,7 +1042,7 @@ namespace FluidTools
 							// (rotation) or ratio (scale) from its own current value. Example: a
 							// text box value of 90 on an object already at 30 gives drot = 60; a
 							// scale of 2 on an object at 0.5 gives sx = 4.
-							double drot = delta_rotation_set ? delta_rotation - c.GraphProps._f3616_ : 0;
+							double drot = delta_rotation_set ? delta_rotation - c.GraphProps.rotation_before_move : 0;
 							double sx = x_scale_factor_set ? x_scale_factor / c.GraphProps._f3611_ : 1;
 							double sy = y_scale_factor_set ? y_scale_factor / c.GraphProps._f3612_ : 1;
 							if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
@@ -1228,9 +1228,9 @@ namespace FluidTools
 							if( c.ClassType == GalriVia.FTObject.ObjectType.Bitmap || c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 							{
 								if( radioButtonBackground.Checked ) 
-									c.GraphProps._f362f_ = GalriVia.FTComponent.ComponentGraphics.ZLocation.Background;
+									c.GraphProps.zLocation = GalriVia.FTComponent.ComponentGraphics.ZLocation.Background;
 								if( radioButtonForeground.Checked ) 
-									c.GraphProps._f362f_ = GalriVia.FTComponent.ComponentGraphics.ZLocation.Foreground;
+									c.GraphProps.zLocation = GalriVia.FTComponent.ComponentGraphics.ZLocation.Foreground;
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
@@ -1410,11 +1410,11 @@ namespace FluidTools
 									// "\0" in both affixes is the marker for the "designation
 									// entry" checkbox state, matched the same way when the dialog
 									// loads.
-									c._f34d7_._f39c7_ = c._f34d7_._f39ca_ = "\0";
+									c._f34d7_.PrefixText = c._f34d7_._f39ca_ = "\0";
 								}
 								else
 								{
-									c._f34d7_._f39c7_ = designationControl._fa0e_.Text;
+									c._f34d7_.PrefixText = designationControl._fa0e_.Text;
 									c._f34d7_._f39ca_ = designationControl._fa0f_.Text;
 								}
 							}

@@ -104,7 +104,7 @@ namespace FluidTools
                 comboBoxLayer.Items.Add(i.ToString() + " " + s);
             }
 
-            int k = circ.DrawingLayers._f2e4a_; // attribute layer
+            int k = circ.DrawingLayers.currentLayer; // attribute layer
 
             if (k < 1 || k > 255)
             {

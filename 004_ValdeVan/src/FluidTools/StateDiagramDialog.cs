@@ -167,8 +167,8 @@ namespace FluidTools
 				this.textBoxScrollInterval.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props._f2e83_, 5));
 				this.textBoxIntervalStart.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props.start, 5));
 				this.textBoxIntervalEnd.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props.end, 5));
-				this.textBoxResolution.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props._f2e88_, 7));
-				this.textBoxLogFile.Text = props._f2e86_;
+				this.textBoxResolution.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props.step, 7));
+				this.textBoxLogFile.Text = props.simInfo;
 
 				props = PopulateValueTree(props);
 
@@ -211,9 +211,9 @@ namespace FluidTools
 							bool flag = false;
 							foreach (FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter e in c.entries)
 							{
-								if (e != null && !string.IsNullOrEmpty(e._f52d_))
+								if (e != null && !string.IsNullOrEmpty(e.key))
 								{
-									string s2 = e._f296c_;
+									string s2 = e.name;
 									if (!string.IsNullOrEmpty(e.display_name))
 										s2 = GalriVia.SharedResources.TransProg(e.display_name, true) + " (" + s2 + ")";
 
@@ -238,13 +238,13 @@ namespace FluidTools
 					// A stored id of zero or more is used as the selection target; only when it is
 					// negative does the current selection decide which node to reselect after the
 					// rebuild.
-					long id = diagramProps._f2e90_;
+					long id = diagramProps.keyID;
 					{
 						string entryKey = null;
 
 						// The selection is read before Nodes.Clear, because clearing drops the
 						// selected node and its Tag.
-						if (treeViewValues.SelectedNode != null && diagramProps._f2e90_ < 0L)
+						if (treeViewValues.SelectedNode != null && diagramProps.keyID < 0L)
 						{
 							try
 							{
@@ -254,7 +254,7 @@ namespace FluidTools
 								{
 									if (treeViewValues.SelectedNode.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent)
 										id = ((FTCircuit.StateDiagramData.DiagramComponent)treeViewValues.SelectedNode.Parent.Tag)._f23d_;
-									entryKey = ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)treeViewValues.SelectedNode.Tag)._f52d_;
+									entryKey = ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)treeViewValues.SelectedNode.Tag).key;
 								}
 							}
 							catch
@@ -283,7 +283,7 @@ namespace FluidTools
 									&& tn.Parent.Tag is FTCircuit.StateDiagramData.DiagramComponent
 									&& ((FTCircuit.StateDiagramData.DiagramComponent)tn.Parent.Tag)._f23d_ == id
 									&& tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter
-									&& ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag)._f52d_ == entryKey)
+									&& ((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).key == entryKey)
 								{
 									treeViewValues.SelectedNode = tn;
 								}
@@ -371,7 +371,7 @@ namespace FluidTools
 					new GalriVia.XMLInOut.GetBitmapFromFileDelegate(new GalriVia.XMLInOut(mainFrame._f132f_)._f3c82_), true, groupBoxLogFile.Text)
 				{
 					PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom,
-					_f3c7e_ =
+					SaveFile =
 					{
 
 						AddExtension = true,
@@ -388,7 +388,7 @@ namespace FluidTools
 				// the chosen name is set.
 				LockDialog(true);
 				System.Windows.Forms.DialogResult result = p7.ShowDialog((System.Windows.Forms.Form)this);
-				string s2 = p7._f3c7e_.FileName;
+				string s2 = p7.SaveFile.FileName;
 				p7.Dispose();
 				this.BringToFront();
 				LockDialog(false);
@@ -419,19 +419,19 @@ namespace FluidTools
 
 					// Entries keyed "posNo" always use automatic scaling; their range box is
 					// disabled so no manual range can be entered for them.
-					if (props._f52d_ == "posNo")
+					if (props.key == "posNo")
 					{
 						checkBoxAutoScale.Checked = true;
 						groupBoxYRange.Enabled = false;
 					}
 					else
 					{
-						checkBoxAutoScale.Checked = props._f2e72_;
-						textBoxYMin.Enabled = !props._f2e72_;
-						textBoxYMax.Enabled = !props._f2e72_;
+						checkBoxAutoScale.Checked = props.autoScale;
+						textBoxYMin.Enabled = !props.autoScale;
+						textBoxYMax.Enabled = !props.autoScale;
 
-						textBoxYMin.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props._f2e73_, 5));
-						textBoxYMax.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props._f2e74_, 5));
+						textBoxYMin.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props.minValue, 5));
+						textBoxYMax.Text = string.Format(EnglishNumberFormat, "{0:G}", Math.Round(props.maxValue, 5));
 						groupBoxYRange.Enabled = true;
 					}
 				}
@@ -659,8 +659,8 @@ namespace FluidTools
 						FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter props =
 							(FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag;
 
-						props._f2e73_ = d1;
-						props._f2e74_ = d2;
+						props.minValue = d1;
+						props.maxValue = d2;
 					}
 				}
 
@@ -1218,7 +1218,7 @@ namespace FluidTools
 				TreeNode tn = treeViewValues.SelectedNode;
 				if (tn != null && tn.Tag is FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)
 				{
-					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag)._f2e72_ = checkBoxAutoScale.Checked;
+					((FTCircuit.StateDiagramData.DiagramComponent.DiagramParameter)tn.Tag).autoScale = checkBoxAutoScale.Checked;
 					treeViewValues.Focus();
 					treeViewValues.Invalidate();
 				}

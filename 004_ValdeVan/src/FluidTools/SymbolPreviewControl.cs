@@ -90,10 +90,10 @@ namespace FluidTools
                         if (chk.Tag is SharedResources.PartNoRemap.PartNoRemapEntry)
                         {
                             SharedResources.PartNoRemap.PartNoRemapEntry tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
-                            // Entries with sort order 0 or flag _f33b4_ are put in front whether
+                            // Entries with sort order 0 or flag Standard are put in front whether
                             // checked or not, so they are always part of a non-empty selection. A
                             // checked one appears twice.
-                            if (tag.SortOrder == 0 || tag._f33b4_)
+                            if (tag.SortOrder == 0 || tag.Standard)
                                 res.Insert(0, new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
                 }
@@ -178,7 +178,7 @@ namespace FluidTools
                         if (chk.Tag is SharedResources.PartNoRemap.PartNoRemapEntry)
                         {
                             SharedResources.PartNoRemap.PartNoRemapEntry tag = (SharedResources.PartNoRemap.PartNoRemapEntry)chk.Tag;
-                            if (tag.SortOrder == 0 || tag._f33b4_)
+                            if (tag.SortOrder == 0 || tag.Standard)
                                 res.Insert(0, new XMLInOut.PartWithSymbols.PartSymbol(tag, checkBoxSymbols[chk]));
                         }
                 }
@@ -337,8 +337,8 @@ namespace FluidTools
             sym_name = symName;
             if (mapping != null)
             {
-                mappingFirst = mapping._f33b2_;
-                mappingSecond = mapping._f33b3_;
+                mappingFirst = mapping.ObjectID_Value;
+                mappingSecond = mapping.ParentID_Value;
             }
             insertP = ins_p;
             insertC = ins_c;
@@ -516,21 +516,21 @@ namespace FluidTools
                                             // mappingSecond according to the insertP/insertC mode.
                                             // A negative mapping value disables the filter, so
                                             // every entry passes.
-                                            if (mappingSecond >= 0 || mappingFirst < 0 || px._f33b2_ == mappingFirst)
-                                                if (insertC || insertP || mappingSecond < 0 || mappingFirst < 0 || px._f33b2_ == mappingFirst)
-                                                    if (insertC || !insertP || mappingSecond < 0 || mappingFirst < 0 || px._f33b2_ == mappingSecond)
-                                                        if (insertP || !insertC || mappingSecond < 0 || mappingFirst < 0 || px._f33b3_ == mappingFirst)
+                                            if (mappingSecond >= 0 || mappingFirst < 0 || px.ObjectID_Value == mappingFirst)
+                                                if (insertC || insertP || mappingSecond < 0 || mappingFirst < 0 || px.ObjectID_Value == mappingFirst)
+                                                    if (insertC || !insertP || mappingSecond < 0 || mappingFirst < 0 || px.ObjectID_Value == mappingSecond)
+                                                        if (insertP || !insertC || mappingSecond < 0 || mappingFirst < 0 || px.ParentID_Value == mappingFirst)
                                                         {
                                                             if (t != "X_VARIANTS")
                                                             {
                                                                 var syms = GetSymbolBySymName(t);
                                                                 if (syms == null)
                                                                 {
-                                                                    // Entries with sort order 0 or flag _f33b4_ keep a
+                                                                    // Entries with sort order 0 or flag Standard keep a
                                                                     // thumbnail even when no symbol exists, using an
                                                                     // empty circuit. That lets them be inserted by
                                                                     // GetSelection.
-                                                                    if (px.SortOrder == 0 || px._f33b4_)
+                                                                    if (px.SortOrder == 0 || px.Standard)
                                                                         syms = new FTCircuit(kb);
                                                                 }
                                                                 if (syms != null)
@@ -948,7 +948,7 @@ namespace FluidTools
                     // create bitmap component and add as symbol
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ link = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                     FTComponent comp = new FTComponent(FTObject.ObjectType.Bitmap);
-                    comp.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Foreground;
+                    comp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                     comp.GraphProps._f3646_("default");
                     comp.AssignReferenceDesignation(dbStruct);
 
@@ -989,9 +989,9 @@ namespace FluidTools
                                 if (pnx.Designation != null)
                                 {
                                     // Only the first letter of the designation is shown unless
-                                    // _f33b1_ is set, the EN 81346-2 option is on, or the
+                                    // Export_x is set, the EN 81346-2 option is on, or the
                                     // designation is one character long.
-                                    if (pnx._f33b1_ || pnx.Designation.Length < 2 || GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value)
+                                    if (pnx.Export_x || pnx.Designation.Length < 2 || GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value)
                                         cur_dis_pn = pnx.Designation;
                                     else
                                         cur_dis_pn = pnx.Designation.Substring(0, 1);

@@ -230,9 +230,9 @@ namespace FluidTools
             comboBox_TerminalStrip.Items.Clear();
             // Starts empty so a null stored name counts as none.
             string circuit = "";
-            if (mycomp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_ != null)
+            if (mycomp.GraphProps.text_box.TerminalAssignmentDiagram.text != null)
             {
-                circuit = mycomp.GraphProps.text_box.TerminalAssignmentDiagram._f1288_;
+                circuit = mycomp.GraphProps.text_box.TerminalAssignmentDiagram.text;
             }
             List<string> list = new List<string>();
             // Fills the list and returns the index of the stored name in it, or a negative number
@@ -273,9 +273,9 @@ namespace FluidTools
             comboBox_TerminalStrip.SuspendLayout();
             comboBox_TerminalStrip.Items.Clear();
             string circuit = "";
-            if (mycomp.GraphProps.text_box.CableMap._f2e69_ != null)
+            if (mycomp.GraphProps.text_box.CableMap.text != null)
             {
-                circuit = mycomp.GraphProps.text_box.CableMap._f2e69_;
+                circuit = mycomp.GraphProps.text_box.CableMap.text;
             }
             List<string> list = new List<string>();
             int selected = GalriVia.FTCircuit.GetUniqueTerminalStripDesignations(
@@ -345,9 +345,9 @@ namespace FluidTools
                 // Each radio button matches one mode: radioButtonIncludeAllFiles (all project files) with _ec3_,
                 // radioButtonIncludeSelectedFiles (selected files) with _ec4_, and radioButtonIncludeThisCircuit (this circuit's components
                 // only) with _ec2_. Apply maps them back the same way.
-                radioButtonIncludeAllFiles.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
-                radioButtonIncludeSelectedFiles.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
-                radioButtonIncludeThisCircuit.Checked = (CD._f2ea2_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
+                radioButtonIncludeAllFiles.Checked = (CD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                radioButtonIncludeSelectedFiles.Checked = (CD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                radioButtonIncludeThisCircuit.Checked = (CD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -359,7 +359,7 @@ namespace FluidTools
                             // ticked by what the stored selection reports for it. Circuits with
                             // _f2daf_ set are left out.
                             cklbIncludeFiles.Items.Add(circ, (radioButtonIncludeAllFiles.Checked ||
-                                CD._f2ea2_._f2e71_(circ, prj)));
+                                CD.scope._f2e71_(circ, prj)));
                         }
                     }
                 }
@@ -383,9 +383,9 @@ namespace FluidTools
             {
                 cklbIncludeFiles.SuspendLayout();
                 cklbIncludeFiles.Items.Clear();
-                radioButtonIncludeAllFiles.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
-                radioButtonIncludeSelectedFiles.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
-                radioButtonIncludeThisCircuit.Checked = (TD._f2ea3_._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
+                radioButtonIncludeAllFiles.Checked = (TD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec3_);
+                radioButtonIncludeSelectedFiles.Checked = (TD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
+                radioButtonIncludeThisCircuit.Checked = (TD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
                     prj._f4377_ != null)
                 {
@@ -394,7 +394,7 @@ namespace FluidTools
                         if (!circ._f2daf_)
                         {
                             cklbIncludeFiles.Items.Add(circ, (radioButtonIncludeAllFiles.Checked ||
-                                TD._f2ea3_._f2e71_(circ, prj)));
+                                TD.scope._f2e71_(circ, prj)));
                         }
                     }
                 }
@@ -760,18 +760,18 @@ namespace FluidTools
                 // The target is looked up again only when the name changed; an unchanged name
                 // keeps the stored ID. -1 is stored when no component and circuit are found for
                 // the name.
-                if (p4._f1288_ != comboBox_TerminalStrip.Text)
+                if (p4.text != comboBox_TerminalStrip.Text)
                 {
-                    p4._f1288_ = comboBox_TerminalStrip.Text;
+                    p4.text = comboBox_TerminalStrip.Text;
                     var termasgcirc = circ;
-                    var termasgcomp = main_window.FindTerminalStrip(p4._f1288_, ref termasgcirc);
+                    var termasgcomp = main_window.FindTerminalStrip(p4.text, ref termasgcirc);
                     if (termasgcomp != null && termasgcirc != null)
                     {
-                        p4._f2e68_ = termasgcomp.ID;
+                        p4.componentID = termasgcomp.ID;
                     }
                     else
                     {
-                        p4._f2e68_ = -1;
+                        p4.componentID = -1;
                     }
                 }
 
@@ -835,18 +835,18 @@ namespace FluidTools
                 var p6 = mycomp.GraphProps.text_box.CableMap;
 
                 // Same rule as for the terminal assignment diagram, using the cable lookup.
-                if (p6._f2e69_ != comboBox_TerminalStrip.Text)
+                if (p6.text != comboBox_TerminalStrip.Text)
                 {
-                    p6._f2e69_ = comboBox_TerminalStrip.Text;
+                    p6.text = comboBox_TerminalStrip.Text;
                     var termasgcirc = circ;
-                    var termasgcomp = main_window.FindHarness(p6._f2e69_, ref termasgcirc);
+                    var termasgcomp = main_window.FindHarness(p6.text, ref termasgcirc);
                     if (termasgcomp != null && termasgcirc != null)
                     {
-                        p6._f2e6a_ = termasgcomp.ID;
+                        p6.componentID = termasgcomp.ID;
                     }
                     else
                     {
-                        p6._f2e6a_ = -1;
+                        p6.componentID = -1;
                     }
                 }
                 p6.font_name = font_name;
@@ -901,19 +901,19 @@ namespace FluidTools
             else if (mycomp.GraphProps.text_box.CableList != null)
             {
                 var p = mycomp.GraphProps.text_box.CableList;
-                p._f2ea2_._f2e6f_();
+                p.scope._f2e6f_();
 
                 if (radioButtonIncludeAllFiles.Checked)
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
                 else if (radioButtonIncludeThisCircuit.Checked)
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
                 else
                 {
-                    p._f2ea2_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
                 }
                 // The ID list is rebuilt from the ticked entries only in selected-files mode. In
                 // the other modes the field is stored as it stands, which is null unless an
@@ -926,7 +926,7 @@ namespace FluidTools
                         checkedCircuitIds.Add(cp.ID);
                     }
                 }
-                p._f2ea2_._f2e6d_ = checkedCircuitIds;
+                p.scope._f2e6d_ = checkedCircuitIds;
 
                 p.font_name = font_name;
                 p._f242_ = _f242_;
@@ -985,19 +985,19 @@ namespace FluidTools
                 // is stored here.
                 p.template = this.template;
 
-                p._f2ea3_._f2e6f_();
+                p.scope._f2e6f_();
 
                 if (radioButtonIncludeAllFiles.Checked)
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec3_;
                 }
                 else if (radioButtonIncludeThisCircuit.Checked)
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec2_;
                 }
                 else
                 {
-                    p._f2ea3_._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
+                    p.scope._f2e6c_ = GalriVia.FTCircuit.ListScope._f2e6b_._ec4_;
                 }
                 if (radioButtonIncludeSelectedFiles.Checked)
                 {
@@ -1007,7 +1007,7 @@ namespace FluidTools
                         checkedCircuitIds.Add(cp.ID);
                     }
                 }
-                p._f2ea3_._f2e6d_ = checkedCircuitIds;
+                p.scope._f2e6d_ = checkedCircuitIds;
 
                 p.font_name = font_name;
                 p._f242_ = _f242_;
@@ -1422,15 +1422,15 @@ namespace FluidTools
                 // Prompt for a file name
                 GalriVia.UIFileDialog fd = new GalriVia.UIFileDialog(new GalriVia.XMLInOut(main_window._f132f_)._f3c82_, true, "");
                 // Suggests the circuit's file name with a .txt extension.
-                fd._f3c7e_.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
+                fd.SaveFile.FileName = Path.GetFileNameWithoutExtension(ref_circ.file_name) + ".txt";
                 fd.PreviewControl = GalriVia.Controls.OptionControlPosition.Bottom;
-                fd._f3c7e_.AddExtension = true;
-                fd._f3c7e_.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") +
+                fd.SaveFile.AddExtension = true;
+                fd.SaveFile.Filter = GalriVia.SharedResources.TransProg("~FileTypeTextFiles") +
                     " (*.txt;*.csv)|*.txt;*.csv|" +
                     GalriVia.SharedResources.TransProg("~FileTypeAllFiles") +
                     "|*.*";
                 System.Windows.Forms.DialogResult ddr = fd.ShowDialog(this.Parent);
-                string file = fd._f3c7e_.FileName;
+                string file = fd.SaveFile.FileName;
                 fd.Dispose();
                 this.BringToFront();
 

@@ -151,9 +151,9 @@ namespace FluidTools {
 			if (this.radioButtonFluidics.Checked) {
 				//Configure dialog for pneumatic values
                 bool applyForHydraulicFlow =
-                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.RelativePressure) ||
-                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicFlow) ||
-                   (c._e16f_._f3a34_ == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicVolume);
+                   (c._e16f_.MeasuringKind == FTComponent.MeasuringChannelInfo.MeasuringChannel.RelativePressure) ||
+                   (c._e16f_.MeasuringKind == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicFlow) ||
+                   (c._e16f_.MeasuringKind == FTComponent.MeasuringChannelInfo.MeasuringChannel.HydraulicVolume);
 
                 // The hydraulic list is offered only when the current mode is already one of the
                 // three hydraulic ones. Otherwise the pneumatic list is shown.
@@ -182,21 +182,21 @@ namespace FluidTools {
             if (this.radioButtonElectric.Checked && c._e16f_.HasConnectorOfDomain(circ, FTObject.SymbolType._e1a9_)) {
                 // Probes are cleared when the chosen system, electric or fluidic, does not match
                 // the connections that HasConnectorOfDomain reports.
-                c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
+                c._e16f_.ConnectorIDs[0] = c._e16f_.ConnectorIDs[1] = c._e16f_.ConnectorIDs[2] = 0;
             }
             if (this.radioButtonFluidics.Checked && c._e16f_.HasConnectorOfDomain(circ, FTObject.SymbolType.Electric)) {
-                c._e16f_._f3a2d_[0] = c._e16f_._f3a2d_[1] = c._e16f_._f3a2d_[2] = 0;
+                c._e16f_.ConnectorIDs[0] = c._e16f_.ConnectorIDs[1] = c._e16f_.ConnectorIDs[2] = 0;
             }
 
             this.checkBoxUnit.Checked = c._e16f_.ShowUnit;
-            this.checkBoxDisplay.Checked = c._e16f_._f3a32_;
+            this.checkBoxDisplay.Checked = c._e16f_.ShowValue;
             this.checkBoxVariable.Checked = c._e16f_._f3a33_;
 
             int m = 0;
             // The loop does not stop at the first match, so the last matching item wins. If no
             // item matches, the first entry is selected instead of leaving the list empty.
             foreach (MeasuringTypeItem o in this.comboBoxMeasurementMode.Items) {
-                if (c._e16f_._f3a34_ == o.type) {
+                if (c._e16f_.MeasuringKind == o.type) {
                     this.comboBoxMeasurementMode.SelectedIndex = m;
                 }
                 m++;
@@ -230,11 +230,11 @@ namespace FluidTools {
 				if (a != null && a._e16f_.ConnectedCount < a._e16f_._f3a39_) {
                     //Try to set probe if it is not me set yet, but another probe will not be set
                     if (setProbeCallBack(null, 0) < 1) {
-                        if (a._e16f_._f3a2d_[0] == 0) {
+                        if (a._e16f_.ConnectorIDs[0] == 0) {
                             setProbeCallBack(a, 1);
-                        } else if (a._e16f_._f3a2d_[1] == 0) {
+                        } else if (a._e16f_.ConnectorIDs[1] == 0) {
                             setProbeCallBack(a, 2);
-                        } else if (a._e16f_._f3a2d_[2] == 0) {
+                        } else if (a._e16f_.ConnectorIDs[2] == 0) {
                             setProbeCallBack(a, 3);
                         }
                     }
@@ -273,7 +273,7 @@ namespace FluidTools {
 					Close();
 					return;
 				}
-                a._e16f_._f3a32_ = this.checkBoxDisplay.Checked;
+                a._e16f_.ShowValue = this.checkBoxDisplay.Checked;
             } catch { }
         }
 
@@ -389,7 +389,7 @@ namespace FluidTools {
 
                     FTKB.KBClass._c1f7_._c1f9_ u = new FTKB.KBClass._c1f7_._c1f9_("s");
                     u.SetUnit(comboBoxIntervalUnit.Text);
-                    a._e16f_._f3a3a_ = u.GetUnitValue(d, "s");
+                    a._e16f_.Resolution = u.GetUnitValue(d, "s");
                 }
             } catch { }
         }
@@ -403,12 +403,12 @@ namespace FluidTools {
 				}
 				// Stores the chosen unit before the text is rewritten, so the TextChanged round
 				// trip uses the new unit.
-				a._e16f_._f3a3b_ = FTConvert.GetFTUnitTime(this.comboBoxIntervalUnit.Text);
+				a._e16f_.Format = FTConvert.GetFTUnitTime(this.comboBoxIntervalUnit.Text);
                 FTKB.KBClass._c1f7_._c1f9_ t = new FTKB.KBClass._c1f7_._c1f9_(comboBoxIntervalUnit.Text);
                 t.SetUnit("s");
 				// Re-displays the stored seconds value in the newly selected unit. Setting Text
 				// raises TextChanged, which parses it back into seconds with the same unit.
-				this.textBoxInterval.Text = t.GetUnitValue(a._e16f_._f3a3a_, comboBoxIntervalUnit.Text).ToString(SharedResources._f138_);
+				this.textBoxInterval.Text = t.GetUnitValue(a._e16f_.Resolution, comboBoxIntervalUnit.Text).ToString(SharedResources._f138_);
             } catch { }
         }
 
@@ -437,8 +437,8 @@ namespace FluidTools {
 							// mode keeps them, and so does switching between a current mode and a
 							// voltage mode, in either direction. Any other change clears them
 							// further down if the connection count differs.
-							FTComponent.MeasuringChannelInfo.MeasuringChannel pm = comp._e16f_._f3a34_;
-							FTComponent.MeasuringChannelInfo.MeasuringChannel cm = comp_copy._e16f_._f3a34_;
+							FTComponent.MeasuringChannelInfo.MeasuringChannel pm = comp._e16f_.MeasuringKind;
+							FTComponent.MeasuringChannelInfo.MeasuringChannel cm = comp_copy._e16f_.MeasuringKind;
 							
 							if (pm == cm) {
 								forceNotReset = true;
@@ -484,49 +484,49 @@ namespace FluidTools {
 							// come from the new settings. With forceNotReset set, the probes stay
 							// whatever the counts are.
 							if (!forceNotReset && oldP != comp._e16f_.ConnectedCount) {
-								comp._e16f_._f3a2d_[0] = 0;
-								comp._e16f_._f3a2d_[1] = 0;
-								comp._e16f_._f3a2d_[2] = 0;
+								comp._e16f_.ConnectorIDs[0] = 0;
+								comp._e16f_.ConnectorIDs[1] = 0;
+								comp._e16f_.ConnectorIDs[2] = 0;
 							}
 
 							//Check connections to match type of measuring (hydraulics, pneumatics, electric)
 							FTConnector c1 = null, c2 = null, c3 = null;
 							// A slot value of 0 means no probe. Only positive values are looked
 							// up, so c1 to c3 stay null for empty slots.
-							if (comp._e16f_._f3a2d_[0] > 0) {
-								c1 = circ._ff5e_(comp._e16f_._f3a2d_[0]);
+							if (comp._e16f_.ConnectorIDs[0] > 0) {
+								c1 = circ._ff5e_(comp._e16f_.ConnectorIDs[0]);
 							}
-							if (comp._e16f_._f3a2d_[1] > 0) {
-								c2 = circ._ff5e_(comp._e16f_._f3a2d_[1]);
+							if (comp._e16f_.ConnectorIDs[1] > 0) {
+								c2 = circ._ff5e_(comp._e16f_.ConnectorIDs[1]);
 							}
-							if (comp._e16f_._f3a2d_[2] > 0) {
-								c3 = circ._ff5e_(comp._e16f_._f3a2d_[2]);
+							if (comp._e16f_.ConnectorIDs[2] > 0) {
+								c3 = circ._ff5e_(comp._e16f_.ConnectorIDs[2]);
 							}
 							// Electric modes keep only probes on electric connectors. Fluidic
 							// modes below accept either pneumatic or hydraulic connectors. A probe
 							// on the wrong kind of connector is cleared to 0.
-							if (MeasuringChannelInfo._f3a29_(comp._e16f_._f3a34_)) {
+							if (MeasuringChannelInfo._f3a29_(comp._e16f_.MeasuringKind)) {
 								//Only electric connections
 								if (c1 != null && c1.ConnectionType != FTObject.SymbolType.Electric) {
-									comp._e16f_._f3a2d_[0] = 0;
+									comp._e16f_.ConnectorIDs[0] = 0;
 								}
 								if (c2 != null && c2.ConnectionType != FTObject.SymbolType.Electric) {
-									comp._e16f_._f3a2d_[1] = 0;
+									comp._e16f_.ConnectorIDs[1] = 0;
 								}
 								if (c3 != null && c3.ConnectionType != FTObject.SymbolType.Electric) {
-									comp._e16f_._f3a2d_[2] = 0;
+									comp._e16f_.ConnectorIDs[2] = 0;
 								}
 							}
-							if (MeasuringChannelInfo._f3a28_(comp._e16f_._f3a34_)) {
+							if (MeasuringChannelInfo._f3a28_(comp._e16f_.MeasuringKind)) {
 								//Only fluidic connections
 								if (c1 != null && c1.ConnectionType != FTObject.SymbolType.Pneumatic && c1.ConnectionType != FTObject.SymbolType.Hydraulic) {
-									comp._e16f_._f3a2d_[0] = 0;
+									comp._e16f_.ConnectorIDs[0] = 0;
 								}
 								if (c2 != null && c2.ConnectionType != FTObject.SymbolType.Pneumatic && c2.ConnectionType != FTObject.SymbolType.Hydraulic) {
-									comp._e16f_._f3a2d_[1] = 0;
+									comp._e16f_.ConnectorIDs[1] = 0;
 								}
 								if (c3 != null && c3.ConnectionType != FTObject.SymbolType.Pneumatic && c3.ConnectionType != FTObject.SymbolType.Hydraulic) {
-									comp._e16f_._f3a2d_[2] = 0;
+									comp._e16f_.ConnectorIDs[2] = 0;
 								}
 							}
 
@@ -537,11 +537,11 @@ namespace FluidTools {
                             circ._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
 
 							//reset one Probe if measure type was changed
-							if (oldP > 0 && comp._e16f_._f3a2d_[0] < 1) {
+							if (oldP > 0 && comp._e16f_.ConnectorIDs[0] < 1) {
 								setProbeCallBack(comp, 1);
-							} else if (oldP > 1 && comp._e16f_._f3a2d_[1] < 1) {
+							} else if (oldP > 1 && comp._e16f_.ConnectorIDs[1] < 1) {
 								setProbeCallBack(comp, 2);
-							} else if (oldP > 2 && comp._e16f_._f3a2d_[2] < 1) {
+							} else if (oldP > 2 && comp._e16f_.ConnectorIDs[2] < 1) {
 								setProbeCallBack(comp, 3);
 							}
 							mainFrame.InvalidateAllViews(circ, false);
@@ -615,15 +615,15 @@ namespace FluidTools {
 					return;
 				}
 				//Inverter
-                if (comp._e16f_._f3a39_ > 1 && comp._e16f_._f3a2d_ != null && comp._e16f_._f3a2d_[0] > 0 && comp._e16f_._f3a2d_[1] > 0) {
-                    long t = comp._e16f_._f3a2d_[0];
-                    comp._e16f_._f3a2d_[0] = comp._e16f_._f3a2d_[1];
-                    comp._e16f_._f3a2d_[1] = t;
+                if (comp._e16f_._f3a39_ > 1 && comp._e16f_.ConnectorIDs != null && comp._e16f_.ConnectorIDs[0] > 0 && comp._e16f_.ConnectorIDs[1] > 0) {
+                    long t = comp._e16f_.ConnectorIDs[0];
+                    comp._e16f_.ConnectorIDs[0] = comp._e16f_.ConnectorIDs[1];
+                    comp._e16f_.ConnectorIDs[1] = t;
 					// The swap also resets _f3a31_ to 0.
 					comp._e16f_._f3a31_=0;
 				} else {
-					comp._e16f_._f3a38_=false;
-					comp._e16f_._f3a37_ = !comp._e16f_._f3a37_;
+					comp._e16f_.AutoScale=false;
+					comp._e16f_.Selected = !comp._e16f_.Selected;
 				}
 			} catch { }
         }

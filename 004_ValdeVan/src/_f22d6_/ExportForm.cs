@@ -299,9 +299,9 @@ namespace _f22d6_
 
 					FTCircuit first = print_items[0].circ;
 					// The sheet takes the aspect ratio of the first circuit, with width and height
-					// swapped when _f34b4_ is set. For example, a 300 x 230 box and a 420 x 297
+					// swapped when landscape is set. For example, a 300 x 230 box and a 420 x 297
 					// page give f = min(0.714, 0.774) and a sheet of 300 x 212.
-					SizeD old_d = (first._f26b1_._f34b4_) ? new SizeD(first._f26b1_.HeightPx, first._f26b1_.WidthPx) : new SizeD(first._f26b1_.WidthPx, first._f26b1_.HeightPx);
+					SizeD old_d = (first._f26b1_.landscape) ? new SizeD(first._f26b1_.HeightPx, first._f26b1_.WidthPx) : new SizeD(first._f26b1_.WidthPx, first._f26b1_.HeightPx);
 					double f1 = width / old_d.Width, f2 = height / old_d.Height;
 					double f = Math.Min(f1, f2);
 					width = (int)(old_d.Width * f);
@@ -332,7 +332,7 @@ namespace _f22d6_
 						foreach (FTCircuit.CircuitModuleItem cur in print_items)
 						{
 							FTCircuit circ = cur.circ;
-							SizeD new_d = (circ._f26b1_._f34b4_) ? new SizeD(circ._f26b1_.HeightPx, circ._f26b1_.WidthPx) : new SizeD(circ._f26b1_.WidthPx, circ._f26b1_.HeightPx);
+							SizeD new_d = (circ._f26b1_.landscape) ? new SizeD(circ._f26b1_.HeightPx, circ._f26b1_.WidthPx) : new SizeD(circ._f26b1_.WidthPx, circ._f26b1_.HeightPx);
 							f1 = width_per_page / new_d.Width;
 							f2 = height_per_page / new_d.Height;
 							f = Math.Min(f1, f2);

@@ -236,8 +236,8 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 Press(pg, 60, 20);
                 FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
-                Assert.Equal(3, table.GraphProps.text_box._f3687_._f2e61_.Columns.Count);
-                Assert.Equal(2, table.GraphProps.text_box._f3687_._f2e61_.Rows.Count);
+                Assert.Equal(3, table.GraphProps.text_box._f3687_.table.Columns.Count);
+                Assert.Equal(2, table.GraphProps.text_box._f3687_.table.Rows.Count);
                 Assert.Equal(6, Generated(pg._fdac_).Length);
             });
         }

@@ -386,7 +386,7 @@ namespace FluidTools.Tests.Behind
                 };
                 BehindLicence.Click(f, "barButtonItemPageDrawingLevels");
                 Assert.True(BehindLicence.WaitFor(() => circ.DrawingLayers.Layers[2] != null && !circ.DrawingLayers.Layers[2].visible), string.Join("|", BehindLicence.Dialogs));
-                Assert.False(circ.DrawingLayers._f2e4c_, "the page has layers of its own");
+                Assert.False(circ.DrawingLayers.useLayerColors, "the page has layers of its own");
                 layer = 3;
                 BehindLicence.Click(f, "barButtonItemProjectDrawingLevels");
                 Assert.True(BehindLicence.WaitFor(() => root.DrawingLayers.Layers[3] != null && !root.DrawingLayers.Layers[3].visible), string.Join("|", BehindLicence.Dialogs));
@@ -563,7 +563,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, null);
                 };
                 // the symbol specification shipped beside the program is empty: one symbol with its designation
-                SharedResources.SymbolSpecification["cylinder"] = new SymbolSpec { name = "cylinder", designation = "MM", _f1183_ = "MM" };
+                SharedResources.SymbolSpecification["cylinder"] = new SymbolSpec { name = "cylinder", designation = "MM", _designation_1 = "MM" };
                 BehindLicence.Click(f, "barCheckItemManageReferenceDesignation");
                 Assert.True(shown == "MM", string.Join("|", BehindLicence.Dialogs));
                 Assert.Equal("QZ", SharedResources.SymbolSpecification["cylinder"].designation);

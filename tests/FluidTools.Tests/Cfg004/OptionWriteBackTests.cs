@@ -16,10 +16,10 @@ namespace FluidTools.Tests.Cfg004
 
             Assert.False(option.Value);
             option.Value = true;
-            Assert.True(parameter._f3e09_);
+            Assert.True(parameter.bool_val);
 
             // The option reads the parameter, so a change made on the component shows at once.
-            parameter._f3e09_ = false;
+            parameter.bool_val = false;
             Assert.False(option.Value);
         }
 
@@ -31,7 +31,7 @@ namespace FluidTools.Tests.Cfg004
 
             Assert.Equal("old", option.Value);
             option.Value = "new";
-            Assert.Equal("new", parameter._f3e1e_);
+            Assert.Equal("new", parameter.string_val);
         }
 
         [Fact]

@@ -31,10 +31,10 @@ namespace FluidTools.Tests.Dlg004
                 Close(dlg, DialogResult.OK);
             }
 
-            Assert.False(results.duplicated_ids._f326a_);
-            Assert.True(results.unresolved_links._f326a_);
+            Assert.False(results.duplicated_ids.enabled);
+            Assert.True(results.unresolved_links.enabled);
             // A kind that was not found is not offered and keeps its setting.
-            Assert.True(results.superimposed_objects._f326a_);
+            Assert.True(results.superimposed_objects.enabled);
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace FluidTools.Tests.FD004
             ms.Position = 0;
             Assert.True(xmlio.OpenInputFromData(ms));
             GalriVia.FTCircuit circuit = xmlio.ReadCircuitFile(null, null);
-            string held = circuit.Components.Select(c => c.GraphProps._f3610_ == null ? "" : string.Join("\n", c.GraphProps._f3610_)).Single(t => t.Contains("<dsd"));
+            string held = circuit.Components.Select(c => c.GraphProps.tags == null ? "" : string.Join("\n", c.GraphProps.tags)).Single(t => t.Contains("<dsd"));
             Assert.Equal(2, Regex.Matches(held, "<row ").Count);
             Assert.Contains("text=\"Cylinder 1A\"", held);
             Assert.Equal(2, Regex.Matches(held, "<node ").Count);

@@ -97,8 +97,8 @@ namespace ValdeVan.Tests.GalriVia
             FTConnector a = ElectricPin(0, 0), b = ElectricPin(0, 0), lone = ElectricPin(200, 0);
             FTCircuit.DesignCheckSettings warnings = new FTCircuit.DesignCheckSettings();
             foreach (FTCircuit.DesignCheck check in warnings._f3289_)
-                check._f326a_ = false;
-            warnings._f3278_._f326a_ = true;
+                check.enabled = false;
+            warnings.open_electric_connectors.enabled = true;
 
             FTCircuit.RunDesignChecks(page.Components, page, null, default, null, warnings, null);
 

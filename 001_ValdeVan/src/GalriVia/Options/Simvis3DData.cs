@@ -44,7 +44,7 @@ namespace GalriVia.Options
                     int pos = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsInt(node, FTSettingsReaderWriterConsts.XmlTags.Layer, -1);
                     layer.description = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsString(node, FTSettingsReaderWriterConsts.XmlTags.Description, layer.description);
                     layer._f986_ = LegacyCircuitReader.StringToLineStyle(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsString(node, FTSettingsReaderWriterConsts.XmlTags.LineStyle, ""), layer._f986_);
-                    layer._fef7_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsDouble(node, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer._fef7_);
+                    layer.lineWidth = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsDouble(node, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer.lineWidth);
                     layer.color = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsColor(node, FTSettingsReaderWriterConsts.XmlTags.Color, layer.color);
                     layer.visible = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Visible, layer.visible);
                     layer.editable = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Editable, layer.editable);
@@ -102,7 +102,7 @@ namespace GalriVia.Options
                 foreach (var item in option.Value)
                 {
                     if (item != null)
-                        list[item._f2e_ + item._f2dd4_.ToString()] = item;
+                        list[item._f2e_ + item.IsUserAttribute.ToString()] = item;
                 }
 
                 foreach (System.Xml.XmlNode node in optionNode.ChildNodes)
@@ -115,14 +115,14 @@ namespace GalriVia.Options
                     {
                         // Falls Ident nicht vorhanden ist, wird möglicherweise Version 5.0 eingelesen
                         item._f2e_ = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.Name, item._f2e_);
-                        item._f2dd4_ = true;
+                        item.IsUserAttribute = true;
                     }
                     item._f2dd3_ = XMLInOut.StringToTextFrameStyle(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.FrameType, ""), item._f2dd3_);
                     item.pos = XMLInOut.StringToPos(ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttribute(node, FTSettingsReaderWriterConsts.XmlTags.DesignationPos, ""), item.pos);
                     item.show = ValdeVan.Common.Extensions.XmlNodeExtensions.GetAttributeAsBool(node, FTSettingsReaderWriterConsts.XmlTags.Show, item.show);
                     // File items replace matching default entries and add new ones; defaults
                     // absent from the file are kept.
-                    list[item._f2e_ + item._f2dd4_.ToString()] = item;
+                    list[item._f2e_ + item.IsUserAttribute.ToString()] = item;
                 }
 
                 // The resulting array order follows the dictionary's enumeration order, not the
@@ -187,8 +187,8 @@ namespace GalriVia.Options
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Color, layer.color);
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer._f986_ != defLayer._f986_)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.LineStyle, LegacyCircuitReader.LineStyleToString(layer._f986_));
-                        if (!SaveOnlyOptionsWithoutDefaultValue || layer._fef7_ != defLayer._fef7_)
-                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer._fef7_);
+                        if (!SaveOnlyOptionsWithoutDefaultValue || layer.lineWidth != defLayer.lineWidth)
+                            ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.PenWidth, layer.lineWidth);
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer.visible != defLayer.visible)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Visible, layer.visible);
                         if (!SaveOnlyOptionsWithoutDefaultValue || layer.editable != defLayer.editable)
@@ -227,7 +227,7 @@ namespace GalriVia.Options
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.FrameType, XMLInOut.TextFrameStyleToString(item._f2dd3_));
                         // The name attribute is always written, as Name or Ident depending on the
                         // flag, because the reader keys items on it.
-                        if (item._f2dd4_)
+                        if (item.IsUserAttribute)
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Name, item._f2e_);
                         else
                             ValdeVan.Common.Extensions.XmlNodeExtensions.AddAttribute(child, FTSettingsReaderWriterConsts.XmlTags.Ident, item._f2e_);

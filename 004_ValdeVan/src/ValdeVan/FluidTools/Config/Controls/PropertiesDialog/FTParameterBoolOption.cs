@@ -26,14 +26,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// </summary>
         public override bool Value
         {
-            get => m_Parameter?._f3e09_ ?? base.Value;
+            get => m_Parameter?.bool_val ?? base.Value;
 
 			set 
 			{
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter._f3e09_ = value;
+					m_Parameter.bool_val = value;
 			} 
         }
 
@@ -47,7 +47,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
 			if (parameter != null)
 			{
-				DefaultValue = parameter._f3e09_;
+				DefaultValue = parameter.bool_val;
 			}
         }
 

@@ -26,14 +26,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
         public override int Value
         {
-            get => m_Parameter?._fa87_ ?? base.Value;
+            get => m_Parameter?.int_val ?? base.Value;
 
 			set
             {
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter._fa87_ = value;
+					m_Parameter.int_val = value;
             }
         }
 
@@ -78,7 +78,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
 			if (parameter != null)
 			{
-				DefaultValue = parameter._fa87_;
+				DefaultValue = parameter.int_val;
 
 				// A min and max of both zero is taken as "unbounded", so the base keeps its own
 				// limits in that case.

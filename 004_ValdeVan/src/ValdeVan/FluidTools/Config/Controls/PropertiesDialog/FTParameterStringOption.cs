@@ -27,14 +27,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         /// </summary>
         public override string Value
         {
-            get => (m_Parameter != null) ? m_Parameter._f3e1e_ : base.Value;
+            get => (m_Parameter != null) ? m_Parameter.string_val : base.Value;
 
 			set 
 			{
 				if (m_Parameter == null) 
 					base.Value = value;
 				else
-					m_Parameter._f3e1e_ = value;
+					m_Parameter.string_val = value;
 			} 
         }
 		
@@ -47,7 +47,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
 
             if (parameter != null)
             {
-				DefaultValue = parameter._f3e1e_;
+				DefaultValue = parameter.string_val;
             }
         }
 

@@ -486,11 +486,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // values.
                     if (_detailedDesignationControl._fa10_.Checked)
                     {
-                        c._f34d7_._f39c7_ = c._f34d7_._f39ca_ = "\0";
+                        c._f34d7_.PrefixText = c._f34d7_._f39ca_ = "\0";
                     }
                     else
                     {
-                        c._f34d7_._f39c7_ = _detailedDesignationControl._fa0e_.Text;
+                        c._f34d7_.PrefixText = _detailedDesignationControl._fa0e_.Text;
                         c._f34d7_._f39ca_ = _detailedDesignationControl._fa0f_.Text;
                     }
 
@@ -569,7 +569,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                                 if (electric2 != null)
                                 {
                                     c.RemoveConnector(electric2);
-                                    circ.Components._f2dab_.Add(electric2.ID);
+                                    circ.Components.RemovedIDs.Add(electric2.ID);
                                 }
                             }
                         }

@@ -1522,7 +1522,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     c.Type == FTObject.ObjectType.Polyline ||
                     c.Type == FTObject.ObjectType.Text)
                 {
-                    ZLocationBG.Value = c.GraphProps._f362f_ ==
+                    ZLocationBG.Value = c.GraphProps.zLocation ==
                                             FTComponent.ComponentGraphics.ZLocation.Background;
                     ZLocationBG.Visible = true;
                 }
@@ -1552,13 +1552,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // is hidden, the component falls back to the symbols layer.
                     if (ZLocationBG.Visible)
                     {
-                        c.GraphProps._f362f_ = ZLocationBG.Value
+                        c.GraphProps.zLocation = ZLocationBG.Value
                             ? FTComponent.ComponentGraphics.ZLocation.Background
                             : FTComponent.ComponentGraphics.ZLocation.Foreground;
                     }
                     else
                     {
-                        c.GraphProps._f362f_ = FTComponent.ComponentGraphics.ZLocation.Symbols;
+                        c.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Symbols;
                     }
                 }
             }
