@@ -7,26 +7,17 @@ namespace DsgnCtrl
 	// and the prefix and postfix of the designation.
 	public partial class DetailedDesignationControl
 	{
-		public CheckBox _f9ff_ => checkBoxIPid;
-		public CheckBox _fa00_ => checkBoxIPlc;
-		public CheckBox _fa01_ => checkBoxIIns;
 		public TextBox _fa02_ => textBoxIPid;
 		public TextBox _fa03_ => textBoxIPlc;
 		public TextBox _fa04_ => textBoxIInst;
-		public TextBox _fa0e_ => textBoxPrefix;
-		public TextBox _fa0f_ => textBoxPostfix;
-		public CheckBox _fa10_ => checkBoxDefaultPrefixPostfix;
 
 		// The suppress box, the free-text box (the tag typed in Free mode), the computed full tag, the
 		// read-only tag, the parent and primary symbol IDs, the line-enumeration mode and the
 		// toggle-only setup of multiple selections.
-		public CheckBox _f415_ => checkBoxSuppressIht;
 		public TextBox _f9e1_ => textBoxPostInstallation;
-		public string _f9df_ => full_tag;
 		public string _f9e7_ { set { tagset = value; } }
 		public long _f9e8_ { set { _id_of_container_ = value; } }
 		public long _f9e9_ { set { container_module_id = value; } }
-		public bool _f9ee_ { get { return toggle_only; } set { toggle_only = value; } }
 
 		// The same fields under the names of the detailed designation dialog: plant = installation,
 		// function = circuit part, object ID = the free-text box with the suppress box.

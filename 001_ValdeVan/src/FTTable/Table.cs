@@ -1821,10 +1821,10 @@ namespace FTTable
 
             setting = reader.GetAttribute("content");
             if (setting != null)
-                cellText._f67b6_ = setting;
+                cellText.DataKey = setting;
             setting = reader.GetAttribute("var");
             if (setting != null)
-                cellText._f67b7_ = setting;
+                cellText.DataValue = setting;
 
             setting = reader.GetAttribute("object-ids");
             if (setting != null && !string.IsNullOrEmpty(setting))
@@ -2918,8 +2918,8 @@ namespace FTTable
             writer.WriteStartElement("table");
             if (m_type == TableType._e228_)
                 writer.WriteAttributeString("type", "full-contact-image");
-            if (_f670c_ != null && _f670c_.Name != null)
-                writer.WriteAttributeString("style", _f670c_.Name);
+            if (m_style != null && m_style.Name != null)
+                writer.WriteAttributeString("style", m_style.Name);
             if (id != null)
                 writer.WriteAttributeString("id", id);
             if (parent != null)
@@ -3015,10 +3015,10 @@ namespace FTTable
                             writer.WriteAttributeString("color", FTools.Tools.color2String(textCell.FontColor));
                         if (textCell.FillColor != Color.Transparent)
                             writer.WriteAttributeString("fill-color", FTools.Tools.color2String(textCell.FillColor));
-                        if (textCell._f67b6_ != null && textCell._f67b6_ != "")
-                            writer.WriteAttributeString("content", textCell._f67b6_);
-                        if (textCell._f67b7_ != null && textCell._f67b7_ != "")
-                            writer.WriteAttributeString("var", textCell._f67b7_);
+                        if (textCell.DataKey != null && textCell.DataKey != "")
+                            writer.WriteAttributeString("content", textCell.DataKey);
+                        if (textCell.DataValue != null && textCell.DataValue != "")
+                            writer.WriteAttributeString("var", textCell.DataValue);
 
 
                         FTools.GraphicObject.TableTextShape.Alignment align = textCell.Alignment;

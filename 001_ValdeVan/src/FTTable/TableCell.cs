@@ -196,7 +196,6 @@ namespace FTTable
 		public double _f362c_ { get { return MarginRight; } set { MarginRight = value; } }
 		public double _f362e_ { get { return MarginBottom; } set { MarginBottom = value; } }
 		public Style _f67e2_ { get { return EffectiveStyle; } set { EffectiveStyle = value; } }
-		public Style _f670c_ { get { return m_style; } set { m_style = value; } }
 
 		/// <summary>
 		/// Draws each side that has a Border object, in the cell's own coordinates from (0,0) to

@@ -112,8 +112,6 @@ namespace FTTable
         // The names the table (Table.cs) reads and writes the text cell by.
         public FTools.FTDrawing.TextBox _f67b8_ => tbData;
         public string _f671a_ { get { return Text; } set { Text = value; } }
-        public string _f67b6_ { get { return DataKey; } set { DataKey = value; } }
-        public string _f67b7_ { get { return DataValue; } set { DataValue = value; } }
         public bool _f671c_ { get { return WordWrap; } set { WordWrap = value; } }
         public bool _f671d_ { get { return tbData.AutoSize; } set { tbData.AutoSize = value; } }
         public bool IsLink { get { return tbData.IsLink; } set { tbData.IsLink = value; } }

@@ -72,7 +72,6 @@ public class ExportDataBase : System.Windows.Forms.Form
 	/// </summary>
 	private int sortColumnIndex  = -1;
 	public  string[] ExportLines;
-	public string[] _f4d0f_ => ExportLines;
 
 	private bool isTranslationTable;
 

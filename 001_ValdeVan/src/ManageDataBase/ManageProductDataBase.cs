@@ -864,7 +864,7 @@ namespace ManageDataBase {
                 ExportDataBase edb = new ExportDataBase(
                     ds.Tables[table_name], sort_column_index, sort_order, isTransTable);
                 if (edb.ShowDialog() == DialogResult.OK) {
-                    string[] lines = edb._f4d0f_;
+                    string[] lines = edb.ExportLines;
                     if (lines != null) {
                         UIFileDialog sfd = new UIFileDialog(
                             new XMLInOut.GetBitmapFromFileDelegate(new XMLInOut(ftkb)._f3c82_),

@@ -5,7 +5,6 @@ namespace BrowseObjectsCtrl
     {
         public long _f2d_ { get { return SelectedID; } set { SelectedID = value; } }
         public string _f2e_ { get { return SelectedName; } set { SelectedName = value; } }
-        public string _f30_ { get { return SelectedValue; } set { SelectedValue = value; } }
         public long id { get { return SelectedID; } set { SelectedID = value; } }
         /// <summary>The selected attribute's name (SelectedName), under the name the text page reads.</summary>
         public string SelectedAttribute { get { return SelectedName; } set { SelectedName = value; } }

@@ -30,8 +30,6 @@ namespace BrowserWindow
         private CloseCallBackDelegate m_close_delegate = null;
         private bool m_MouseWheelZoomReversed = false;
         public string circuit_file_name = null;
-        /// <summary>The key the main window keeps a circuit's didactics window under (circuit_file_name).</summary>
-        public string _f6e_ => circuit_file_name;
 
         private Panel clone_base_panel;
         private Point splitter_mouse_position;

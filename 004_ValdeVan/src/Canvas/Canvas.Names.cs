@@ -7,7 +7,6 @@ namespace Canvas
     // The canvas members under the names the canvas provider and the curve editors use.
     public partial class Canvas
     {
-        public delegate_GetYval _f9d_ { get { return ExternCalcY; } set { ExternCalcY = value; } }
         public void _f10c_(List<BearPoint> bearPoints) { SetBearPoints(bearPoints); }
         public void _f10c_(BearPoint[] bearPoints) { SetBearPoints(bearPoints); }
         public double _f11a_ { get { return RealUserSectionMinX; } set { RealUserSectionMinX = value; } }

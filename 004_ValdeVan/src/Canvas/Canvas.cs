@@ -3635,7 +3635,6 @@ namespace Canvas
         {
             public BearPoint BearPoint;
 
-            public BearPoint _f1d1_ { get { return BearPoint; } }
 
             public OnGetBearPointEventArgs(BearPoint _BearPoint)
             {

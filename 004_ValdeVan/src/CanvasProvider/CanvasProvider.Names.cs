@@ -6,7 +6,6 @@ namespace CanvasProvider
     // The provider's members under the names the curve editors and property pages use.
     public partial class CanvasProvider
     {
-        public Canvas.Canvas _f23a_ { get { return canvas; } }
         public void _f10c_(List<Canvas.BearPoint> bearPoints) { SetBearPoints(bearPoints); }
         public double _f11a_ { get { return RangeMinX; } set { RangeMinX = value; } }
         public double _f11b_ { get { return RangeMaxX; } set { RangeMaxX = value; } }

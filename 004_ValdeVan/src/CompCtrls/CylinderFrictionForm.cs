@@ -37,12 +37,12 @@ namespace CompCtrls {
 				double velocity = this.velocityEdit.Parameter.GetValue(velocityUnit);
 				string forceUnit = this.forceEdit.Parameter.unit.GetUnitString();
 				double force = this.forceEdit.Parameter.GetValue(forceUnit);
-				Canvas.BearPoint [] selectedPoints = this.frictionCanvas._f23a_.GetSelectedBearPoints();
+				Canvas.BearPoint [] selectedPoints = this.frictionCanvas.canvas.GetSelectedBearPoints();
 				if(selectedPoints != null && selectedPoints.Length == 1) {
 					selectedPoints[0].X = velocity;
 					selectedPoints[0].Y = force;
 					this.UpdateViscousDamping();
-					this.frictionCanvas._f23a_.RefreshPanel();
+					this.frictionCanvas.canvas.RefreshPanel();
 				}
 			} catch {}
 		}
@@ -58,7 +58,7 @@ namespace CompCtrls {
 					this.mixedFrictionEdit._f905_(mixedMin, breakaway);
 					this.UpdateViscousDamping();
 				}
-				this.frictionCanvas._f23a_.RefreshPanel();
+				this.frictionCanvas.canvas.RefreshPanel();
 			} catch {}
 		}
 		/// <summary>
@@ -120,7 +120,7 @@ namespace CompCtrls {
 		/// </summary>
 		public void ClearBearPoints() {
 			this.frictionCanvas._f10c_(new List<Canvas.BearPoint>());
-			this.UpdateSelectedBearPoint(this.frictionCanvas._f23a_);
+			this.UpdateSelectedBearPoint(this.frictionCanvas.canvas);
 		}
 		/// <summary>
 		/// One selected point unlocks the velocity and force fields and loads its coordinates. Zero
@@ -144,7 +144,7 @@ namespace CompCtrls {
 		}
 		private void canvas_EventBearPointAdded(object sender, Canvas.Canvas.OnGetBearPointEventArgs e) {
 			// The new point replaces all others, so the chart holds at most one point.
-			this.frictionCanvas._f10c_(new List<Canvas.BearPoint>() { e._f1d1_ });
+			this.frictionCanvas._f10c_(new List<Canvas.BearPoint>() { e.BearPoint });
 		}
 		/// <summary>
 		/// The readout shows coordinates rounded to four decimals, e.g. 0.123456 -&gt; 0.1235.
@@ -193,7 +193,7 @@ namespace CompCtrls {
 				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.X *= scale;
 				}
-				this.frictionCanvas._f23a_.RefreshPanel();
+				this.frictionCanvas.canvas.RefreshPanel();
 			} catch { }
 		}
 		/// <summary>
@@ -209,13 +209,13 @@ namespace CompCtrls {
 				foreach(Canvas.BearPoint p in this.frictionCanvas.GetBearPoints()) {
 					p.Y *= scale;
 				}
-				this.frictionCanvas._f23a_.RefreshPanel();
+				this.frictionCanvas.canvas.RefreshPanel();
 			} catch { }
 		}
 		private void CylinderFrictionForm_Load(object sender, EventArgs e) {
-			this.frictionCanvas._f23a_._penLimit_1 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
-			this.frictionCanvas._f23a_._penLimit_2 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
-			this.frictionCanvas._f23a_._penLimit_3 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas.canvas._penLimit_1 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas.canvas._penLimit_2 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
+			this.frictionCanvas.canvas._penLimit_3 = SharedResources.GetPen(System.Drawing.Color.Black, 1.0);
 			try {
 				// Without a damping Parameter, the damping field is hidden and the point-based
 				// curve is used.
@@ -224,14 +224,14 @@ namespace CompCtrls {
 					this.useViscousDamping = false;
 				}
 				if(this.useViscousDamping) {
-					this.frictionCanvas._f23a_._f9d_ = new Canvas.Canvas.delegate_GetYval(GetForceFromDamping);
+					this.frictionCanvas.canvas.ExternCalcY = new Canvas.Canvas.delegate_GetYval(GetForceFromDamping);
 				} else {
-					this.frictionCanvas._f23a_._f9d_ = new Canvas.Canvas.delegate_GetYval(GetForceFromPoint);
+					this.frictionCanvas.canvas.ExternCalcY = new Canvas.Canvas.delegate_GetYval(GetForceFromPoint);
 				}
-				this.frictionCanvas._f23a_.EventBearPointGetSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointGetSelection);
-				this.frictionCanvas._f23a_.EventBearPointLostSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas1_EventBearPointLostSelection);
-				this.frictionCanvas._f23a_.EventBearPointAdded += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointAdded);
-				this.frictionCanvas._f23a_.EventMouseMove += new EventHandler<Canvas.Canvas.OnMouseMoveEventArgs>(this.canvas_EventMouseMove);
+				this.frictionCanvas.canvas.EventBearPointGetSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointGetSelection);
+				this.frictionCanvas.canvas.EventBearPointLostSelection += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas1_EventBearPointLostSelection);
+				this.frictionCanvas.canvas.EventBearPointAdded += new EventHandler<Canvas.Canvas.OnGetBearPointEventArgs>(this.canvas_EventBearPointAdded);
+				this.frictionCanvas.canvas.EventMouseMove += new EventHandler<Canvas.Canvas.OnMouseMoveEventArgs>(this.canvas_EventMouseMove);
 				this.forceEdit.ValueChanged += new EventHandler(unitValueEditCtrl_ValueChanged);
 				this.velocityEdit.ValueChanged += new EventHandler(unitValueEditCtrl_ValueChanged);
 				this.breakawayFrictionEdit.ValueChanged += new EventHandler(this.frictionEdit_ValueChanged);
@@ -250,7 +250,7 @@ namespace CompCtrls {
 					this.forceEdit._f904_(force);
 				}
 				// Syncs the field lock state with whatever is selected at load.
-				this.UpdateSelectedBearPoint(this.frictionCanvas._f23a_);
+				this.UpdateSelectedBearPoint(this.frictionCanvas.canvas);
 
 			} catch { }
 		}

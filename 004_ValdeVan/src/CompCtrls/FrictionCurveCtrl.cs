@@ -33,7 +33,7 @@ namespace CompCtrls
 				double unitValue = unitValueEditCtrlV.Parameter.GetValue(unitString);
 				string unitString2 = unitValueEditCtrlF.Parameter.unit.GetUnitString();
 				double unitValue2 = unitValueEditCtrlF.Parameter.GetValue(unitString2);
-				Canvas.BearPoint[] array = canvas1._f23a_.GetSelectedBearPoints();
+				Canvas.BearPoint[] array = canvas1.canvas.GetSelectedBearPoints();
 				// Only a single selected point follows the editors. With no selection or several,
 				// the points stay unchanged.
 				if (array != null && array.Length == 1)
@@ -41,7 +41,7 @@ namespace CompCtrls
 					array[0].X = unitValue;
 					array[0].Y = unitValue2;
 					UpdateDamping();
-					canvas1._f23a_.RefreshPanel();
+					canvas1.canvas.RefreshPanel();
 				}
 			}
 			catch
@@ -62,7 +62,7 @@ namespace CompCtrls
 					unitValueEditCtrlMixedFriction._f905_(moUnitMinValue, moUnitValue);
 					UpdateDamping();
 				}
-				canvas1._f23a_.RefreshPanel();
+				canvas1.canvas.RefreshPanel();
 			}
 			catch
 			{
@@ -133,7 +133,7 @@ namespace CompCtrls
 			// Refreshing the selection afterwards sets _f902_ false on the velocity and force
 			// editors.
 			canvas1._f10c_(new List<BearPoint>());
-			UpdateSelectedBearPoint(canvas1._f23a_);
+			UpdateSelectedBearPoint(canvas1.canvas);
 		}
 
 		private void UpdateSelectedBearPoint(object sender)
@@ -169,7 +169,7 @@ namespace CompCtrls
 		{
 			// Adding a point replaces the whole list with just that point, so the canvas holds at
 			// most one point.
-			canvas1._f10c_(new List<BearPoint> { e._f1d1_ });
+			canvas1._f10c_(new List<BearPoint> { e.BearPoint });
 		}
 
 		private void canvas1_EventMouseMove(object sender, Canvas.Canvas.OnMouseMoveEventArgs e)
@@ -233,7 +233,7 @@ namespace CompCtrls
 				{
 					obj.X *= num2;
 				}
-				canvas1._f23a_.RefreshPanel();
+				canvas1.canvas.RefreshPanel();
 			}
 			catch
 			{
@@ -256,7 +256,7 @@ namespace CompCtrls
 				{
 					obj.Y *= num2;
 				}
-				canvas1._f23a_.RefreshPanel();
+				canvas1.canvas.RefreshPanel();
 			}
 			catch
 			{
@@ -274,16 +274,16 @@ namespace CompCtrls
 				}
 				if (useDamping)
 				{
-					canvas1._f23a_._f9d_ = GetForceWithDamping;
+					canvas1.canvas.ExternCalcY = GetForceWithDamping;
 				}
 				else
 				{
-					canvas1._f23a_._f9d_ = GetForceWithoutDamping;
+					canvas1.canvas.ExternCalcY = GetForceWithoutDamping;
 				}
-				canvas1._f23a_.EventBearPointGetSelection += canvas1_EventBearPointGetSelection;
-				canvas1._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
-				canvas1._f23a_.EventBearPointAdded += canvas1_EventBearPointAdded;
-				canvas1._f23a_.EventMouseMove += canvas1_EventMouseMove;
+				canvas1.canvas.EventBearPointGetSelection += canvas1_EventBearPointGetSelection;
+				canvas1.canvas.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+				canvas1.canvas.EventBearPointAdded += canvas1_EventBearPointAdded;
+				canvas1.canvas.EventMouseMove += canvas1_EventMouseMove;
 				unitValueEditCtrlF.ValueChanged += unitValueEditCtrl_ValueChanged;
 				unitValueEditCtrlV.ValueChanged += unitValueEditCtrl_ValueChanged;
 				unitValueEditCtrlBreakawayFriction.ValueChanged += unitValueEditCtrlFriction_ValueChanged;
@@ -304,7 +304,7 @@ namespace CompCtrls
 					unitValueEditCtrlF._f904_(num);
 				}
 				// Syncs the editors with any point already selected at load.
-				UpdateSelectedBearPoint(canvas1._f23a_);
+				UpdateSelectedBearPoint(canvas1.canvas);
 			}
 			catch
 			{

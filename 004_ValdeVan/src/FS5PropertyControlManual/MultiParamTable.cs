@@ -96,16 +96,8 @@ namespace FS5PropertyControlManual {
         internal Button ActiveButton = null;
 
         // The names the cells use for the table's members.
-        /// <summary>The control that shows the table (TableControl).</summary>
-        internal ParameterTable _f818_ => TableControl;
-        /// <summary>The button of the parameter whose dialog is open (ActiveButton).</summary>
-        internal Button _f81c_ { get => ActiveButton; set => ActiveButton = value; }
-        /// <summary>The table is being built (IsBuilding).</summary>
-        internal bool _f81d_ => IsBuilding;
         /// <summary>The cells' sizes are measured (IsMeasured); a cell change clears it.</summary>
         internal bool _f81e_ { get => IsMeasured; set => IsMeasured = value; }
-        /// <summary>Background of an editable cell (ENCOLOR).</summary>
-        internal static Color _f817_ => ENCOLOR;
         /// <summary>Paints the border of a group cell (PaintGroupBorder), handed to the group panels.</summary>
         internal Func<ParameterCell, PaintEventArgs, bool> _f82b_ => PaintGroupBorder;
         /// <summary>

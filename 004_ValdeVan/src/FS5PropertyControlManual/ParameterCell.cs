@@ -32,7 +32,7 @@ namespace FS5PropertyControlManual{
 				// The given value is in 96 DPI units and is scaled to the screen. Example: 4 at
 				// 144 DPI becomes 6. If no graphics can be created the unscaled value is kept.
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						paddingBottom = (int)(paddingBottom * (g.DpiY / 96f));
 					}
 				} catch (Exception) { }
@@ -46,7 +46,7 @@ namespace FS5PropertyControlManual{
 			{
 				paddingTop = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						paddingTop = (int)(paddingTop * (g.DpiY / 96f));
 					}
 				} catch (Exception) { }
@@ -60,7 +60,7 @@ namespace FS5PropertyControlManual{
 			{
 				paddingLeft = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						paddingLeft = (int)(paddingLeft * (g.DpiX / 96f));
 					}
 				} catch { }
@@ -74,7 +74,7 @@ namespace FS5PropertyControlManual{
 			{
 				paddingRight = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						paddingRight = (int)(paddingRight * (g.DpiX / 96f));
 					}
 				} catch (Exception) { }
@@ -220,7 +220,7 @@ namespace FS5PropertyControlManual{
 							if (ValueRange.Count == 0)
 								break;
 							this.control = new CellPanel();
-							control.BackColor = MultiParamTable._f817_;
+							control.BackColor = MultiParamTable.ENCOLOR;
                             // When names and range differ in count, each button shows the raw
                             // range value and has no Tag; otherwise it shows the name and keeps
                             // the range value in Tag, which t_CellChanged and Value read back.
@@ -260,7 +260,7 @@ namespace FS5PropertyControlManual{
 							paddingLeft = paddingTop = 2;
 							var cb = control as CellComboBox;
                             control.GotFocus += control_GotEnter;
-                            cb.BackColor = MultiParamTable._f817_;
+                            cb.BackColor = MultiParamTable.ENCOLOR;
 							cb.Format += cb_Format;
 							cb.FormattingEnabled = true;
 							cb.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -272,7 +272,7 @@ namespace FS5PropertyControlManual{
 					case CellKind.CheckBoxCell: {
 							this.control = new CheckBox();
 							control.GotFocus += control_GotEnter;
-							control.BackColor = MultiParamTable._f817_;
+							control.BackColor = MultiParamTable.ENCOLOR;
 							(control as CheckBox).CheckedChanged += t_CellChanged;
 						}
 						break;
@@ -320,8 +320,8 @@ namespace FS5PropertyControlManual{
 
                 // While the control is updated from code, this flag makes OnCellEvent drop the
                 // change events the update triggers, so only user edits are reported.
-                if (ownerTable != null && ownerTable._f818_ != null)
-                    ownerTable._f818_.UpdatingControls = true;
+                if (ownerTable != null && ownerTable.TableControl != null)
+                    ownerTable.TableControl.UpdatingControls = true;
 
                 switch (type) {
                     case CellKind.PropertyPanel:
@@ -368,8 +368,8 @@ namespace FS5PropertyControlManual{
                     default:
                         break;
                 }
-                if (ownerTable != null && ownerTable._f818_ != null)
-                    ownerTable._f818_.UpdatingControls = false;
+                if (ownerTable != null && ownerTable.TableControl != null)
+                    ownerTable.TableControl.UpdatingControls = false;
             }
 		}
 
@@ -452,7 +452,7 @@ namespace FS5PropertyControlManual{
 			set {
 				minHeight = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						minHeight = (int)(minHeight * (g.DpiY / 96f));
 					}
 					// -1 means no limit; any negative result is normalized to -1 after scaling.
@@ -470,7 +470,7 @@ namespace FS5PropertyControlManual{
 			set {
 				maxHeight = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						maxHeight = (int)(maxHeight * (g.DpiY / 96f));
 					}
 					if (maxHeight < 0) {
@@ -487,7 +487,7 @@ namespace FS5PropertyControlManual{
 			set {
 				minWidth = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						minWidth = (int)(minWidth * (g.DpiX / 96f));
 					}
 					if (minWidth < 0) {
@@ -504,7 +504,7 @@ namespace FS5PropertyControlManual{
 			set {
 				maxWidth = value;
 				try {
-					using (Graphics g = ownerTable._f818_.CreateGraphics()) {
+					using (Graphics g = ownerTable.TableControl.CreateGraphics()) {
 						maxWidth = (int)(maxWidth * (g.DpiX / 96f));
 					}
 					if (maxWidth < 0) {
@@ -573,7 +573,7 @@ namespace FS5PropertyControlManual{
             // Default paddings of 2 are scaled once to screen DPI. Example: at 120 DPI each
             // becomes 2 pixels since 2.5 truncates to 2.
             try {
-                using (Graphics g = tab._f818_.CreateGraphics()) {
+                using (Graphics g = tab.TableControl.CreateGraphics()) {
                     paddingBottom = (int)(paddingBottom * (g.DpiY / 96f));
                     paddingLeft = (int)(paddingLeft * (g.DpiX / 96f));
                     paddingRight = (int)(paddingRight * (g.DpiX / 96f));
@@ -870,7 +870,7 @@ namespace FS5PropertyControlManual{
                                     cc.Location = new Point(control.Width - cc.Size.Width, 0);
                                     // If this cell's value button is the table's active one, it is
                                     // shown again after relayout.
-                                    if (ownerTable._f81c_ == cc) {
+                                    if (ownerTable.ActiveButton == cc) {
                                         t_GotFocus(cc.Tag, null);
                                         activeButton = cc as Button;
                                     }
@@ -955,7 +955,7 @@ namespace FS5PropertyControlManual{
 		public event EventHandler<CellValueChangedEventArgs> CellEvent;
 		protected virtual void OnCellEvent(object sender, CellValueChangedEventArgs e) {
             // Changes made from code while the owner's flag is set are not reported to listeners.
-            if (ownerTable != null && ownerTable._f818_ != null && ownerTable._f818_.UpdatingControls) {
+            if (ownerTable != null && ownerTable.TableControl != null && ownerTable.TableControl.UpdatingControls) {
                 return;
             }
             if (CellEvent != null) {
@@ -1035,7 +1035,7 @@ namespace FS5PropertyControlManual{
                                 }
                                 // A disabled value cell hides its value button if that is the
                                 // currently shown one.
-                                if (!enabled && (cc is Button) && ownerTable._f81c_ == cc) {
+                                if (!enabled && (cc is Button) && ownerTable.ActiveButton == cc) {
                                     control_GotEnter(null, null);
                                 }
                             }
@@ -1061,7 +1061,7 @@ namespace FS5PropertyControlManual{
                     break;
             }
             // The parent is redrawn unless the owner's flag says to hold off.
-            if (!ownerTable._f81d_ && parentControl != null) {
+            if (!ownerTable.IsBuilding && parentControl != null) {
                 parentControl.Invalidate();
             }
         }
@@ -1133,7 +1133,7 @@ namespace FS5PropertyControlManual{
         /// Entering any other editor hides the table's single active value button.
         /// </summary>
         void control_GotEnter(object sender, EventArgs e) {
-            Button vB = ownerTable._f81c_;
+            Button vB = ownerTable.ActiveButton;
             if (vB != null) {
                 vB.Visible = false;
             }
@@ -1153,7 +1153,7 @@ namespace FS5PropertyControlManual{
         }
 
         void t_GotFocus(object sender, EventArgs e) {
-            Button vB = ownerTable._f81c_;
+            Button vB = ownerTable.ActiveButton;
             if (vB != null) {
                 vB.Visible = false;
             }
@@ -1164,7 +1164,7 @@ namespace FS5PropertyControlManual{
                 foreach (Control c in t.Parent.Controls) {
                     if (c is Button) {
                         c.Visible = true;
-                        ownerTable._f81c_ = c as Button;
+                        ownerTable.ActiveButton = c as Button;
                     }
                 }
             }
@@ -1202,9 +1202,9 @@ namespace FS5PropertyControlManual{
             // The owner's flag is raised during the rebuild so the Checked and
             // SelectedIndexChanged events fired by it are swallowed in OnCellEvent, then the
             // previous flag value is restored rather than cleared.
-            if (ownerTable != null && ownerTable._f818_ != null) {
-                oldFormChanged = ownerTable._f818_.UpdatingControls;
-                ownerTable._f818_.UpdatingControls = true;
+            if (ownerTable != null && ownerTable.TableControl != null) {
+                oldFormChanged = ownerTable.TableControl.UpdatingControls;
+                ownerTable.TableControl.UpdatingControls = true;
             }
             if (type == CellKind.ComboBoxCell) {
                 CellComboBox cb = (control as CellComboBox);
@@ -1219,7 +1219,7 @@ namespace FS5PropertyControlManual{
                 CellPanel p = control as CellPanel;
                 if (p == null) {
                     control = new CellPanel();
-                    control.BackColor = MultiParamTable._f817_;
+                    control.BackColor = MultiParamTable.ENCOLOR;
                     p = control as CellPanel;
                 }
                 foreach (RadioButton rb in p.Controls) {
@@ -1250,8 +1250,8 @@ namespace FS5PropertyControlManual{
                     }
                 }
             }
-            if (ownerTable != null && ownerTable._f818_ != null) {
-                ownerTable._f818_.UpdatingControls = oldFormChanged;
+            if (ownerTable != null && ownerTable.TableControl != null) {
+                ownerTable.TableControl.UpdatingControls = oldFormChanged;
             }
         }
 
@@ -1263,9 +1263,9 @@ namespace FS5PropertyControlManual{
             bool oldFormChanged = false;
             // Same suppression as in the range rebuild: the flag is saved, raised while the
             // buttons are recreated, and put back afterwards.
-            if (ownerTable != null && ownerTable._f818_ != null) {
-                oldFormChanged = ownerTable._f818_.UpdatingControls;
-                ownerTable._f818_.UpdatingControls = true;
+            if (ownerTable != null && ownerTable.TableControl != null) {
+                oldFormChanged = ownerTable.TableControl.UpdatingControls;
+                ownerTable.TableControl.UpdatingControls = true;
             }
             if (type == CellKind.RadioButtonCell) {
                 CellPanel p = control as CellPanel;
@@ -1304,8 +1304,8 @@ namespace FS5PropertyControlManual{
                 cb.FormattingEnabled = false;
                 cb.FormattingEnabled = true;
             }
-            if (ownerTable != null && ownerTable._f818_ != null) {
-                ownerTable._f818_.UpdatingControls = oldFormChanged;
+            if (ownerTable != null && ownerTable.TableControl != null) {
+                ownerTable.TableControl.UpdatingControls = oldFormChanged;
             }
         }
     }

@@ -6,9 +6,6 @@ namespace FTControls
         public bool _fdb8_ { get { return SplitDualPageDraw; } }
         public bool _f2b52_ { get { return AdjustStopsOnPageSource; } set { AdjustStopsOnPageSource = value; } }
         public bool _f2b54_ { get { return RedrawOnPageSource; } set { RedrawOnPageSource = value; } }
-        public System.Windows.Forms.ToolStrip _f2b74_ { get { return panel; } }
-        public System.Windows.Forms.Panel _f2b75_ { get { return panelSource; } }
-        public System.Windows.Forms.ToolStripSeparator _f2b76_ { get { return toolStripSeparatorSource; } }
 
         // Names the preview control uses.
         [System.ComponentModel.Browsable(false)]

@@ -256,11 +256,11 @@ namespace FTControls
             double r = 0;
             if (_splitter.Horizontal)
             {
-                r = 2 * Height + 3 * _splitter._f2b76_.Size.Width;
+                r = 2 * Height + 3 * _splitter.toolStripSeparatorSource.Size.Width;
             }
             else
             {
-                r = 2 * Width + 3 * _splitter._f2b76_.Size.Height;
+                r = 2 * Width + 3 * _splitter.toolStripSeparatorSource.Size.Height;
             }
 
             return r;
@@ -320,8 +320,8 @@ namespace FTControls
                 // for the trailing handle 8 units past the end plus ButtonsLength.
                 b = 5 + (endpoints[n - 1] + offset) * zoom;
                 a = ButtonsLength();
-                _splitter._f2b75_.Location = new Point((int)Math.Round(b), 0);
-                _splitter._f2b75_.Size = new Size((int)a, (int)Height);
+                _splitter.panelSource.Location = new Point((int)Math.Round(b), 0);
+                _splitter.panelSource.Size = new Size((int)a, (int)Height);
                 _f6705_(b + a, 0, 3, Height, DashStyle.Solid, SystemColors.Control,SystemColors.Control,1);
             }
             else
@@ -352,13 +352,13 @@ namespace FTControls
                         }
                     }
                 }
-                _splitter._f2b74_.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
+                _splitter.panel.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
                 _splitter.plusButton.Size = new Size((int)Width, (int)Width);
                 _splitter.minusButton.Size = _splitter.plusButton.Size;
                 b = 5 + (endpoints[n - 1] + offset) * zoom;
                 a = ButtonsLength();
-                _splitter._f2b75_.Location = new Point(0, (int)Math.Round(b));
-                _splitter._f2b75_.Size = new Size((int)Width, (int)a);
+                _splitter.panelSource.Location = new Point(0, (int)Math.Round(b));
+                _splitter.panelSource.Size = new Size((int)Width, (int)a);
                 _f6705_(0, b + a, Width, 3, DashStyle.Solid, SystemColors.Control, SystemColors.Control,1);
             }
             // These limits keep the number of stops, and so of sections, within the range of 2 to

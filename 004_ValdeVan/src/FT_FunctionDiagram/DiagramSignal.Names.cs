@@ -5,8 +5,6 @@ namespace FT_FunctionDiagram
     // The names under which the diagram (Dsd), the signal lines and the editor call the signal symbol (DiagramSignal).
     partial class DiagramSignal
     {
-        /// <summary>The type the next inserted signal gets (LastSignalType).</summary>
-        public static int _f56c6_ { get => LastSignalType; set => LastSignalType = value; }
         public DsdLineConnector _f2d63_() => GetPort();
         public override bool _f5615_(string[] tokens, ref int pos, Dictionary<int, GraphicObject> objectOfId) => Read(tokens, ref pos, objectOfId);
 

@@ -13,8 +13,6 @@ namespace FT_FunctionDiagram
 
 
 
-        /// <summary>The diagram being edited (the field current).</summary>
-        public static Dsd _f55c1_ { get => current; set => current = value; }
 
 
 
@@ -26,35 +24,17 @@ namespace FT_FunctionDiagram
 
 
 
-        /// <summary>Opens the help (the field openHelp).</summary>
-        public static FunctionDiagramGUI.OpenHelp _f55c7_ { get => openHelp; set => openHelp = value; }
 
-        /// <summary>Stay in the editing mode after an insertion (the field stayInEditMode).</summary>
-        public static bool _f55c8_ { get => stayInEditMode; set => stayInEditMode = value; }
 
         /// <summary>The default text font (DefaultFont).</summary>
         public static Font default_font { get => DefaultFont; set => DefaultFont = value; }
 
-        /// <summary>The default text colour (DefaultFontColor).</summary>
-        public static Color _f55b1_ { get => DefaultFontColor; set => DefaultFontColor = value; }
 
-        /// <summary>The default horizontal text alignment (DefaultHorizontalAlignment).</summary>
-        public static HorizontalAlignment _f55b3_ { get => DefaultHorizontalAlignment; set => DefaultHorizontalAlignment = value; }
 
-        /// <summary>The default vertical text alignment (DefaultVerticalAlignment).</summary>
-        public static VerticalAlignment _f55b4_ { get => DefaultVerticalAlignment; set => DefaultVerticalAlignment = value; }
 
-        /// <summary>This diagram's text font (currentFont).</summary>
-        public Font _f55b6_ { get => currentFont; set => currentFont = value; }
 
-        /// <summary>This diagram's text colour (currentFontColor).</summary>
-        public Color _f55b7_ { get => currentFontColor; set => currentFontColor = value; }
 
-        /// <summary>This diagram's horizontal text alignment (currentHorizontalAlignment).</summary>
-        public HorizontalAlignment _f55b9_ { get => currentHorizontalAlignment; set => currentHorizontalAlignment = value; }
 
-        /// <summary>This diagram's vertical text alignment (currentVerticalAlignment).</summary>
-        public VerticalAlignment _f55ba_ { get => currentVerticalAlignment; set => currentVerticalAlignment = value; }
 
 
 
@@ -64,27 +44,14 @@ namespace FT_FunctionDiagram
         public static Dsd _f5615_(string[] tokens) => FromTokens(tokens);
 
 
-        /// <summary>Nothing to discard (the field isUnmodified).</summary>
-        public static bool _f55be_ { get => isUnmodified; set => isUnmodified = value; }
 
         /// <summary>The colour of marked objects; translucent, so that what lies under a mark stays visible.</summary>
         public static Color _f5576_ = Color.FromArgb(MARKER_FILL_ALPHA, SystemColors.Highlight);
 
-        /// <summary>The colour of the cursor marker on the grid (the colour Dsd's own cursor marker is drawn in).</summary>
-        public static Color _f5575_ { get => DefaultDiagramGridColor; set => DefaultDiagramGridColor = value; }
 
         // The defaults of new diagrams.
-        public static bool _f55b2_ { get => DefaultFormatTexts; set => DefaultFormatTexts = value; }
-        public static bool _f55b5_ { get => DefaultTextWrap; set => DefaultTextWrap = value; }
-        public static double _f55c2_ { get => DefaultDescriptionWidth; set => DefaultDescriptionWidth = value; }
-        public static int _f55c3_ { get => DefaultNumOfDescriptionColumns; set => DefaultNumOfDescriptionColumns = value; }
-        public static double _f55c4_ { get => DefaultStepWidth; set => DefaultStepWidth = value; }
-        public static int _f55c5_ { get => DefaultMaxSteps; set => DefaultMaxSteps = value; }
-        public static double _f55c6_ { get => DefaultRowHeight; set => DefaultRowHeight = value; }
 
         // This diagram's settings.
-        public bool _f55b8_ { get => currentFormatTexts; set => currentFormatTexts = value; }
-        public bool _f55bb_ { get => currentTextWrap; set => currentTextWrap = value; }
         public int _f55c9_() => GetMaxSteps();
         public double _f55cc_() => GetStepWidth();
         public void _f55cd_(double w) => SetStepWidth(w);

@@ -1574,7 +1574,7 @@ namespace FT_FunctionDiagram
         _f5825_(ref x, ref y, row);			// gemäß Kodierungssystem
         DiagramSignal cir = new DiagramSignal(true);
         GetCurrent()._f581b_(cir, 0);
-        cir.SetSignalType(DiagramSignal._f56c6_, true);
+        cir.SetSignalType(DiagramSignal.LastSignalType, true);
 
         if (!GraphicObject._f582e_() && row._f5814_(x, y))
         {
@@ -1797,8 +1797,8 @@ namespace FT_FunctionDiagram
         // neue Marke ziehen
         state = 1;
         // Value 18 means the wider mark shape, 60 by 24. Other shapes use 20 by 20.
-        double w = DiagramSignal._f56c6_ == 18 ? 60 : 20;
-        double h = DiagramSignal._f56c6_ == 18 ? 24 : 20;
+        double w = DiagramSignal.LastSignalType == 18 ? 60 : 20;
+        double h = DiagramSignal.LastSignalType == 18 ? 24 : 20;
         int n = GetRowAt(y);
         DsdDiagramColumn line = GetRow(n)._f5688_();
 

@@ -303,7 +303,7 @@ namespace FT_FunctionDiagram
                 double py = YOfState(NearestState(y));
                 _f5825_(ref px, ref py, _f584e_().GetSuper() ?? GetDsd());
                 const double r = 5;
-                _f584e_()._f36e2_(px - r, py - r, px + r, py + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, Dsd.MARKER_FILL_ALPHA), 1);
+                _f584e_()._f36e2_(px - r, py - r, px + r, py + r, DashStyle.Solid, _f585d_(Dsd.DefaultDiagramGridColor, 255), _f585d_(Dsd.DefaultDiagramGridColor, Dsd.MARKER_FILL_ALPHA), 1);
                 state = 1;
             }
             return state;
@@ -321,7 +321,7 @@ namespace FT_FunctionDiagram
             _c324_ text2 = GetText(1);
             using (DiagramColumnDialog dialog = new DiagramColumnDialog(numOfStates, baseState, startColumn, startNumber, number, numberStep, loop, displayArrows,
                 displayGridHorizontal, displayGridVertical, text1 != null && !text1._f5834_(NO_INTERACTION), text2 != null && !text2._f5834_(NO_INTERACTION),
-                lineColor, lineStyle, Dsd._f55c7_))
+                lineColor, lineStyle, Dsd.openHelp))
             {
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {

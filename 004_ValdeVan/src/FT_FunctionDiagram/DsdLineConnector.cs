@@ -422,7 +422,7 @@ namespace FT_FunctionDiagram {
         public void _f5610_(XElement node, DsdDiagramColumn diagram, List<DsdSignalLine.LinePoint> pointList) {
 
             // Without this object nothing is written, not even the base attributes.
-            if(Dsd._f55c1_ == null) {
+            if(Dsd.current == null) {
                 return;
             }
 

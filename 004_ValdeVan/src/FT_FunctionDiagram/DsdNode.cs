@@ -201,7 +201,7 @@ namespace FT_FunctionDiagram {
                         y_ptr = diag.YOfState(diag.NearestState(y));
                         diag._f5825_(ref x_ptr, ref y_ptr, Dsd.GetCurrent());
                         double r = 5;
-                        _f584e_()._f36e2_(x_ptr - r, y_ptr - r, x_ptr + r, y_ptr + r, DashStyle.Solid, _f585d_(Dsd._f5575_, 255), _f585d_(Dsd._f5575_, 100), 1);
+                        _f584e_()._f36e2_(x_ptr - r, y_ptr - r, x_ptr + r, y_ptr + r, DashStyle.Solid, _f585d_(Dsd.DefaultDiagramGridColor, 255), _f585d_(Dsd.DefaultDiagramGridColor, 100), 1);
                     } /* mouse in diagram */
                     else {
                         // Outside the diagram the cursor shows the cross instead.

@@ -1954,7 +1954,7 @@ namespace FT_FunctionDiagram
                     Color color = _f56cd_();
                     DashStyle lineStyle = StringToLineStyle();
 
-                    using (_c32b_ f = new _c32b_(arrowAtStartP, arrowAtEndP, showDescriptionP, showAdditionalDescriptionP, color, lineStyle, Dsd._f55c7_))
+                    using (_c32b_ f = new _c32b_(arrowAtStartP, arrowAtEndP, showDescriptionP, showAdditionalDescriptionP, color, lineStyle, Dsd.openHelp))
                     {
                         if (f.ShowDialog() == DialogResult.OK)
                         {

@@ -551,7 +551,7 @@ namespace FluidTools
                                   !(System.Windows.Forms.Control.ModifierKeys == Keys.Shift),
                                   line);
                     // Mirrors the designation control's option into a field at setup time.
-                    designationUpdateEnabled = designationControl._f415_.Checked;
+                    designationUpdateEnabled = designationControl.checkBoxSuppressIht.Checked;
                 }
                 keepDesignationSetup = false;
             }
@@ -875,27 +875,27 @@ namespace FluidTools
 
                 // When this option is checked, both fields get a single "\0" instead of the typed
                 // texts.
-                if (designationControl._fa10_.Checked)
+                if (designationControl.checkBoxDefaultPrefixPostfix.Checked)
                 {
                     line._f34d7_.PrefixText = line._f34d7_._f39ca_ = "\0";
                 }
                 else
                 {
-                    line._f34d7_.PrefixText = designationControl._fa0e_.Text;
-                    line._f34d7_._f39ca_ = designationControl._fa0f_.Text;
+                    line._f34d7_.PrefixText = designationControl.textBoxPrefix.Text;
+                    line._f34d7_._f39ca_ = designationControl.textBoxPostfix.Text;
                 }
 
-                line._f34d7_._f39cb_ = designationControl._fa01_.Checked;
-                line._f34d7_._f39cd_ = designationControl._f9ff_.Checked;
-                line._f34d7_._f39cc_ = designationControl._fa00_.Checked;
+                line._f34d7_._f39cb_ = designationControl.checkBoxIIns.Checked;
+                line._f34d7_._f39cd_ = designationControl.checkBoxIPid.Checked;
+                line._f34d7_._f39cc_ = designationControl.checkBoxIPlc.Checked;
                 line._f34d7_._f39ce_ = designationControl.DesignatingSystem != FTComponent.DesignatingSystem.None;
-                line._f34d7_._f3257_ = designationControl._f415_.Checked;
+                line._f34d7_._f3257_ = designationControl.checkBoxSuppressIht.Checked;
                 line._f34d7_.designating_system = designationControl.DesignatingSystem;
                 // With a designating system active, the computed designation replaces the text box
                 // value.
                 if (line._f34d7_._f39ce_)
                 {
-                    line.designation = designationControl._f9df_;
+                    line.designation = designationControl.full_tag;
                 }
             }
             line.GraphProps._f3525_ = checkBoxStraightLine.Checked;
@@ -2416,7 +2416,7 @@ namespace FluidTools
                 Close(); return;
             }
 
-            designationControl._f9ee_ = checkBoxEnumerate.Checked;
+            designationControl.toggle_only = checkBoxEnumerate.Checked;
 
             if (checkBoxEnumerate.Checked)
             {

@@ -215,14 +215,14 @@ namespace FluidTools
         {
             try
             {
-                // Dida windows are keyed by _f6e_ and not by the window itself, so the entry is
+                // Dida windows are keyed by circuit_file_name and not by the window itself, so the entry is
                 // looked up through that value.
                 var bb_window = sender as BrowserWindow.ChromiumWnd;
                 if (bb_window != null)
                 {
-                    if (DidaWindows.ContainsKey(bb_window._f6e_))
+                    if (DidaWindows.ContainsKey(bb_window.circuit_file_name))
                     {
-                        DidaWindows.Remove(bb_window._f6e_);
+                        DidaWindows.Remove(bb_window.circuit_file_name);
                     }
                 }
             }

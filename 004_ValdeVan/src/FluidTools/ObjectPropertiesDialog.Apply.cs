@@ -205,22 +205,22 @@ namespace FluidTools
                         component._f34d7_._f1294_ = _f12d4_._fa02_.Text;
                         component._f34d7_._f39c9_ = _f12d4_._f9e1_.Text;
                         component._f34d7_._f1293_ = _f12d4_._fa03_.Text;
-                        if (_f12d4_._fa10_.Checked)
+                        if (_f12d4_.checkBoxDefaultPrefixPostfix.Checked)
                         {
                             // Both fields are set to a single NUL character instead of the typed
-                            // text when _fa10_ is checked.
+                            // text when checkBoxDefaultPrefixPostfix is checked.
                             component._f34d7_.PrefixText = (component._f34d7_._f39ca_ = "\0");
                         }
                         else
                         {
-                            component._f34d7_.PrefixText = _f12d4_._fa0e_.Text;
-                            component._f34d7_._f39ca_ = _f12d4_._fa0f_.Text;
+                            component._f34d7_.PrefixText = _f12d4_.textBoxPrefix.Text;
+                            component._f34d7_._f39ca_ = _f12d4_.textBoxPostfix.Text;
                         }
-                        component._f34d7_._f39cb_ = _f12d4_._fa01_.Checked;
-                        component._f34d7_._f39cd_ = _f12d4_._f9ff_.Checked;
-                        component._f34d7_._f39cc_ = _f12d4_._fa00_.Checked;
+                        component._f34d7_._f39cb_ = _f12d4_.checkBoxIIns.Checked;
+                        component._f34d7_._f39cd_ = _f12d4_.checkBoxIPid.Checked;
+                        component._f34d7_._f39cc_ = _f12d4_.checkBoxIPlc.Checked;
                         component._f34d7_._f39ce_ = (_f12d4_.DesignatingSystem != 0);
-                        component._f34d7_._f3257_ = _f12d4_._f415_.Checked;
+                        component._f34d7_._f3257_ = _f12d4_.checkBoxSuppressIht.Checked;
                         foreach (FTConnector ftconnector2 in component.GetAllConnectors())
                         {
                             // The _f3257_ setting is copied to every connector whose _f3a98_
@@ -236,7 +236,7 @@ namespace FluidTools
                         // in the designation box.
                         if (component._f34d7_._f39ce_)
                         {
-                            component.designation = _f12d4_._f9df_;
+                            component.designation = _f12d4_.full_tag;
                         }
                     }
                     try
@@ -1446,7 +1446,7 @@ namespace FluidTools
                                     LabelCtrl._c2a6_ labelControl = (LabelCtrl._c2a6_)control;
                                     if (labelControl.Visible)
                                     {
-                                        labelControl._f4cdd_(component, _f12d4_._f415_.Checked, _f23f_._f1aa9_._f404_, _f23f_._f1aa9_._f405_);
+                                        labelControl._f4cdd_(component, _f12d4_.checkBoxSuppressIht.Checked, _f23f_._f1aa9_._f404_, _f23f_._f1aa9_._f405_);
                                     }
                                 }
                             }

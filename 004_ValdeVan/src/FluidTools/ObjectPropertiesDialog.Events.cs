@@ -135,7 +135,7 @@ namespace FluidTools {
                         int idt = form._f2e_.IndexOf('.');
                         if (idt > 0)
                             form._f2e_ = form._f2e_.Remove(0, idt + 1);
-                        _f16c8_.Text = form._f30_;
+                        _f16c8_.Text = form.SelectedValue;
                         try
                         {
                             FTCircuit c2;
@@ -362,7 +362,7 @@ namespace FluidTools {
                     _f12d4_._f9e7_ = null;
                     _f16c7_.Enabled = false;
                     _f16c8_.Enabled = false;
-                    _f12d4_._f415_.Checked = _f14f6_;
+                    _f12d4_.checkBoxSuppressIht.Checked = _f14f6_;
                 }
                 else
                     if (_f16d2_.SelectedIndex == 1)
@@ -372,7 +372,7 @@ namespace FluidTools {
                     _f12d4_._f9e7_ = "~OptionInheritFromPrimarySymbol";
                     _f16c7_.Enabled = true;
                     _f16c8_.Enabled = true;
-                    _f12d4_._f415_.Checked = _f14f6_;
+                    _f12d4_.checkBoxSuppressIht.Checked = _f14f6_;
                 }
                 else
                     if (_f16d2_.SelectedIndex == 2)
@@ -384,9 +384,9 @@ namespace FluidTools {
                     _f16c8_.Enabled = true;
                     // The checkbox state is stored before parent-object mode forces it off, unless
                     // _f14f8_ is set. Switching back to auto or primary restores the stored state.
-                    _f14f6_ = _f12d4_._f415_.Checked;
+                    _f14f6_ = _f12d4_.checkBoxSuppressIht.Checked;
                     if (!_f14f8_)
-                        _f12d4_._f415_.Checked = false;
+                        _f12d4_.checkBoxSuppressIht.Checked = false;
                 };
                 if (_f16d2_.SelectedIndex == 1)
                 {

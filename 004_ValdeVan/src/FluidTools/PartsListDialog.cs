@@ -363,10 +363,10 @@ namespace FluidTools
                 colorControlGrid.color = selected_color;
             }
             colorControlGrid.Enabled = checkBoxGrid.Checked;
-            colorControlGrid._f4ceb_ = new LineCtrls.ColorCallBackDelegate(GridColorChanged);
+            colorControlGrid.ColorCallBack = new LineCtrls.ColorCallBackDelegate(GridColorChanged);
 
             colorControlHeaderBackground.color = header_bg_color;
-            colorControlHeaderBackground._f4ceb_ = new LineCtrls.ColorCallBackDelegate(HeaderBgColorChanged);
+            colorControlHeaderBackground.ColorCallBack = new LineCtrls.ColorCallBackDelegate(HeaderBgColorChanged);
 
             // A non-null ref_pl_obj means a placed parts list. The drawing properties tab stays,
             // and the language tab and page header go. Later code tests which tab is present

@@ -1156,29 +1156,29 @@ namespace FluidTools
                                         }
                                     }
 
-                                    if (comp._f9de_ < 1 && designation_ctrl._fa10_.CheckState != CheckState.Indeterminate)
+                                    if (comp._f9de_ < 1 && designation_ctrl.checkBoxDefaultPrefixPostfix.CheckState != CheckState.Indeterminate)
                                     {
-                                        if (designation_ctrl._fa10_.Checked)
+                                        if (designation_ctrl.checkBoxDefaultPrefixPostfix.Checked)
                                         {
                                             comp._f34d7_.PrefixText = comp._f34d7_._f39ca_ = "\0";
                                         }
                                         else
                                         {
-                                            comp._f34d7_.PrefixText = designation_ctrl._fa0e_.Text;
-                                            comp._f34d7_._f39ca_ = designation_ctrl._fa0f_.Text;
+                                            comp._f34d7_.PrefixText = designation_ctrl.textBoxPrefix.Text;
+                                            comp._f34d7_._f39ca_ = designation_ctrl.textBoxPostfix.Text;
                                         }
                                     }
 
-                                    if (designation_ctrl._f415_.CheckState != CheckState.Indeterminate)
+                                    if (designation_ctrl.checkBoxSuppressIht.CheckState != CheckState.Indeterminate)
                                     {
-                                        comp._f34d7_._f3257_ = designation_ctrl._f415_.Checked;
+                                        comp._f34d7_._f3257_ = designation_ctrl.checkBoxSuppressIht.Checked;
                                     }
 
                                     if (comp._f9de_ < 1 && comp._f34d7_._f14d8_ < 1)
                                     {
-                                        if (designation_ctrl._fa01_.CheckState != CheckState.Indeterminate)
+                                        if (designation_ctrl.checkBoxIIns.CheckState != CheckState.Indeterminate)
                                         {
-                                            comp._f34d7_._f39cb_ = designation_ctrl._fa01_.Checked;
+                                            comp._f34d7_._f39cb_ = designation_ctrl.checkBoxIIns.Checked;
                                             if (comp._f34d7_._f39cb_)
                                             {
                                                 comp._f34d7_._f1292_ = null;
@@ -1186,9 +1186,9 @@ namespace FluidTools
                                             else comp._f34d7_._f1292_ = designation_ctrl._fa04_.Text;
                                         }
 
-                                        if (designation_ctrl._fa00_.CheckState != CheckState.Indeterminate)
+                                        if (designation_ctrl.checkBoxIPlc.CheckState != CheckState.Indeterminate)
                                         {
-                                            comp._f34d7_._f39cc_ = designation_ctrl._fa00_.Checked;
+                                            comp._f34d7_._f39cc_ = designation_ctrl.checkBoxIPlc.Checked;
                                             if (comp._f34d7_._f39cc_)
                                             {
                                                 comp._f34d7_._f1293_ = null;
@@ -1196,9 +1196,9 @@ namespace FluidTools
                                             else comp._f34d7_._f1293_ = designation_ctrl._fa03_.Text;
                                         }
 
-                                        if (designation_ctrl._f9ff_.CheckState != CheckState.Indeterminate)
+                                        if (designation_ctrl.checkBoxIPid.CheckState != CheckState.Indeterminate)
                                         {
-                                            comp._f34d7_._f39cd_ = designation_ctrl._f9ff_.Checked;
+                                            comp._f34d7_._f39cd_ = designation_ctrl.checkBoxIPid.Checked;
                                             if (comp._f34d7_._f39cd_)
                                             {
                                                 comp._f34d7_._f1294_ = null;
@@ -1925,9 +1925,9 @@ namespace FluidTools
                                 catch { }
                                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && designation_ctrl != null)
                                 {
-                                    if (line._f34d7_ != null && designation_ctrl._f415_.CheckState != CheckState.Indeterminate)
+                                    if (line._f34d7_ != null && designation_ctrl.checkBoxSuppressIht.CheckState != CheckState.Indeterminate)
                                     {
-                                        line._f34d7_._f3257_ = designation_ctrl._f415_.Checked;
+                                        line._f34d7_._f3257_ = designation_ctrl.checkBoxSuppressIht.Checked;
                                     }
 
                                     if (line._f34d7_ != null && !line._f2fcb_)
@@ -1943,24 +1943,24 @@ namespace FluidTools
                                             }
                                         }
 
-                                        if (designation_ctrl._fa10_.CheckState != CheckState.Indeterminate)
+                                        if (designation_ctrl.checkBoxDefaultPrefixPostfix.CheckState != CheckState.Indeterminate)
                                         {
-                                            if (designation_ctrl._fa10_.Checked)
+                                            if (designation_ctrl.checkBoxDefaultPrefixPostfix.Checked)
                                             {
                                                 line._f34d7_.PrefixText = line._f34d7_._f39ca_ = "\0";
                                             }
                                             else
                                             {
-                                                line._f34d7_.PrefixText = designation_ctrl._fa0e_.Text;
-                                                line._f34d7_._f39ca_ = designation_ctrl._fa0f_.Text;
+                                                line._f34d7_.PrefixText = designation_ctrl.textBoxPrefix.Text;
+                                                line._f34d7_._f39ca_ = designation_ctrl.textBoxPostfix.Text;
                                             }
                                         }
 
                                         if (line._f34d7_._f14d8_ < 1)
                                         {
-                                            if (designation_ctrl._fa01_.CheckState != CheckState.Indeterminate)
+                                            if (designation_ctrl.checkBoxIIns.CheckState != CheckState.Indeterminate)
                                             {
-                                                line._f34d7_._f39cb_ = designation_ctrl._fa01_.Checked;
+                                                line._f34d7_._f39cb_ = designation_ctrl.checkBoxIIns.Checked;
                                                 if (line._f34d7_._f39cb_)
                                                 {
                                                     line._f34d7_._f1292_ = null;
@@ -1968,9 +1968,9 @@ namespace FluidTools
                                                 else line._f34d7_._f1292_ = designation_ctrl._fa04_.Text;
                                             }
 
-                                            if (designation_ctrl._fa00_.CheckState != CheckState.Indeterminate)
+                                            if (designation_ctrl.checkBoxIPlc.CheckState != CheckState.Indeterminate)
                                             {
-                                                line._f34d7_._f39cc_ = designation_ctrl._fa00_.Checked;
+                                                line._f34d7_._f39cc_ = designation_ctrl.checkBoxIPlc.Checked;
                                                 if (line._f34d7_._f39cc_)
                                                 {
                                                     line._f34d7_._f1293_ = null;
@@ -1978,9 +1978,9 @@ namespace FluidTools
                                                 else line._f34d7_._f1293_ = designation_ctrl._fa03_.Text;
                                             }
 
-                                            if (designation_ctrl._f9ff_.CheckState != CheckState.Indeterminate)
+                                            if (designation_ctrl.checkBoxIPid.CheckState != CheckState.Indeterminate)
                                             {
-                                                line._f34d7_._f39cd_ = designation_ctrl._f9ff_.Checked;
+                                                line._f34d7_._f39cd_ = designation_ctrl.checkBoxIPid.Checked;
                                                 if (line._f34d7_._f39cd_)
                                                 {
                                                     line._f34d7_._f1294_ = null;

@@ -344,49 +344,49 @@ namespace FluidTools
 						else
 							parent.designation_ctrl.Indeterminate = true;
 						if ( parent.FreeArea_c < 0 )
-							parent.designation_ctrl._fa10_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.checkBoxDefaultPrefixPostfix.CheckState = CheckState.Indeterminate;
 						else
-							parent.designation_ctrl._fa10_.Checked = ( parent.FreeArea_c == 1 );
+							parent.designation_ctrl.checkBoxDefaultPrefixPostfix.Checked = ( parent.FreeArea_c == 1 );
 						if ( parent._f1205_ < 0 )
-							parent.designation_ctrl._f415_.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.checkBoxSuppressIht.CheckState = CheckState.Indeterminate;
 						else
-							parent.designation_ctrl._f415_.Checked = ( parent._f1205_ == 1 );
-						parent.designation_ctrl._fa0e_.Text = parent.FreeArea_x;
-						parent.designation_ctrl._fa0f_.Text = parent.FreeArea_y;
+							parent.designation_ctrl.checkBoxSuppressIht.Checked = ( parent._f1205_ == 1 );
+						parent.designation_ctrl.textBoxPrefix.Text = parent.FreeArea_x;
+						parent.designation_ctrl.textBoxPostfix.Text = parent.FreeArea_y;
 
 						if ( parent.AutoTag_X_c < 0 )
 						{
-							parent.designation_ctrl._fa01_.CheckState = CheckState.Indeterminate;
-							parent.designation_ctrl._fa01_.ThreeState = true;
+							parent.designation_ctrl.checkBoxIIns.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.checkBoxIIns.ThreeState = true;
 						}
 						else
 						{
-							parent.designation_ctrl._fa01_.Checked = ( parent.AutoTag_X_c == 1 );
+							parent.designation_ctrl.checkBoxIIns.Checked = ( parent.AutoTag_X_c == 1 );
 							// The related text is loaded only while the box is unchecked. A
 							// checked or indeterminate box leaves the text box empty.
-							if ( !parent.designation_ctrl._fa01_.Checked )
+							if ( !parent.designation_ctrl.checkBoxIIns.Checked )
 								parent.designation_ctrl._fa04_.Text = parent.DesignationTag_X;
 						}
 						if ( parent.AutoTag_Y_c < 0 )
 						{
-							parent.designation_ctrl._fa00_.CheckState = CheckState.Indeterminate;
-							parent.designation_ctrl._fa00_.ThreeState = true;
+							parent.designation_ctrl.checkBoxIPlc.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.checkBoxIPlc.ThreeState = true;
 						}
 						else
 						{
-							parent.designation_ctrl._fa00_.Checked = ( parent.AutoTag_Y_c == 1 );
-							if ( !parent.designation_ctrl._fa00_.Checked )
+							parent.designation_ctrl.checkBoxIPlc.Checked = ( parent.AutoTag_Y_c == 1 );
+							if ( !parent.designation_ctrl.checkBoxIPlc.Checked )
 								parent.designation_ctrl._fa03_.Text = parent.DesignationTag_Y;
 						}
 						if ( parent.AutoTag_Z_c < 0 )
 						{
-							parent.designation_ctrl._f9ff_.CheckState = CheckState.Indeterminate;
-							parent.designation_ctrl._f9ff_.ThreeState = true;
+							parent.designation_ctrl.checkBoxIPid.CheckState = CheckState.Indeterminate;
+							parent.designation_ctrl.checkBoxIPid.ThreeState = true;
 						}
 						else
 						{
-							parent.designation_ctrl._f9ff_.Checked = ( parent.AutoTag_Z_c == 1 );
-							if ( !parent.designation_ctrl._f9ff_.Checked )
+							parent.designation_ctrl.checkBoxIPid.Checked = ( parent.AutoTag_Z_c == 1 );
+							if ( !parent.designation_ctrl.checkBoxIPid.Checked )
 								parent.designation_ctrl._fa02_.Text = parent.DesignationTag_Z;
 						}
 					}
@@ -519,35 +519,35 @@ namespace FluidTools
 					if ( string.Equals( eventArgs.Ident, "DetailedIDCell", StringComparison.Ordinal ) && customArgs.CellControl == parent.designation_ctrl )
 					{
 						parent.DesignatingSystemValue = parent.designation_ctrl.DesignatingSystem;
-						if ( parent.designation_ctrl._fa10_.CheckState == CheckState.Indeterminate )
+						if ( parent.designation_ctrl.checkBoxDefaultPrefixPostfix.CheckState == CheckState.Indeterminate )
 							parent.FreeArea_c = -1;
 						else
-							parent.FreeArea_c = parent.designation_ctrl._fa10_.Checked ? 1 : 0;
-						if ( parent.designation_ctrl._f415_.CheckState == CheckState.Indeterminate )
+							parent.FreeArea_c = parent.designation_ctrl.checkBoxDefaultPrefixPostfix.Checked ? 1 : 0;
+						if ( parent.designation_ctrl.checkBoxSuppressIht.CheckState == CheckState.Indeterminate )
 							parent._f1205_ = -1;
 						else
-							parent._f1205_ = parent.designation_ctrl._f415_.Checked ? 1 : 0;
-						parent.FreeArea_x = parent.designation_ctrl._fa0e_.Text;
-						parent.FreeArea_y = parent.designation_ctrl._fa0f_.Text;
+							parent._f1205_ = parent.designation_ctrl.checkBoxSuppressIht.Checked ? 1 : 0;
+						parent.FreeArea_x = parent.designation_ctrl.textBoxPrefix.Text;
+						parent.FreeArea_y = parent.designation_ctrl.textBoxPostfix.Text;
 
-						if ( parent.designation_ctrl._fa01_.CheckState == CheckState.Indeterminate )
+						if ( parent.designation_ctrl.checkBoxIIns.CheckState == CheckState.Indeterminate )
 							parent.AutoTag_X_c = -1;
 						else
-							parent.AutoTag_X_c = parent.designation_ctrl._fa01_.Checked ? 1 : 0;
+							parent.AutoTag_X_c = parent.designation_ctrl.checkBoxIIns.Checked ? 1 : 0;
 						// The texts are always copied back, even when their box is checked.
 						// OptionCellCreated, however, loads them only while the box is unchecked.
 						parent.DesignationTag_X = parent.designation_ctrl._fa04_.Text;
 
-						if ( parent.designation_ctrl._fa00_.CheckState == CheckState.Indeterminate )
+						if ( parent.designation_ctrl.checkBoxIPlc.CheckState == CheckState.Indeterminate )
 							parent.AutoTag_Y_c = -1;
 						else
-							parent.AutoTag_Y_c = parent.designation_ctrl._fa00_.Checked ? 1 : 0;
+							parent.AutoTag_Y_c = parent.designation_ctrl.checkBoxIPlc.Checked ? 1 : 0;
 						parent.DesignationTag_Y = parent.designation_ctrl._fa03_.Text;
 
-						if ( parent.designation_ctrl._f9ff_.CheckState == CheckState.Indeterminate )
+						if ( parent.designation_ctrl.checkBoxIPid.CheckState == CheckState.Indeterminate )
 							parent.AutoTag_Z_c = -1;
 						else
-							parent.AutoTag_Z_c = parent.designation_ctrl._f9ff_.Checked ? 1 : 0;
+							parent.AutoTag_Z_c = parent.designation_ctrl.checkBoxIPid.Checked ? 1 : 0;
 						parent.DesignationTag_Z = parent.designation_ctrl._fa02_.Text;
 					}
 

@@ -507,11 +507,11 @@ namespace FluidTools
 
 								if( gotdesgentry == false )
 								{
-									designationControl._fa0e_.Text = txt_prefix = c._f34d7_.PrefixText;
-									designationControl._fa0f_.Text = txt_postfix = c._f34d7_._f39ca_;
+									designationControl.textBoxPrefix.Text = txt_prefix = c._f34d7_.PrefixText;
+									designationControl.textBoxPostfix.Text = txt_postfix = c._f34d7_._f39ca_;
 								}
 
-								designationControl._fa10_.Checked = gotdesgentry;
+								designationControl.checkBoxDefaultPrefixPostfix.Checked = gotdesgentry;
 
 								affixes_set = true;
 							}
@@ -519,27 +519,27 @@ namespace FluidTools
 							{
 								bool gotdesgentry_local = ( c._f34d7_.PrefixText == "\0" && c._f34d7_._f39ca_ == "\0" );
 								if( gotdesgentry != gotdesgentry_local )
-									designationControl._fa10_.CheckState = CheckState.Indeterminate;
+									designationControl.checkBoxDefaultPrefixPostfix.CheckState = CheckState.Indeterminate;
 								else if( c._f34d7_.PrefixText != txt_prefix || c._f34d7_._f39ca_ != txt_postfix )
 								{
-									designationControl._fa10_.CheckState = CheckState.Indeterminate;
-									designationControl._fa0e_.Text = "";
-									designationControl._fa0f_.Text = "";
+									designationControl.checkBoxDefaultPrefixPostfix.CheckState = CheckState.Indeterminate;
+									designationControl.textBoxPrefix.Text = "";
+									designationControl.textBoxPostfix.Text = "";
 								}
 							}
 							
 							if( !doNumber_set )
 							{
 								doNumber = c._f34d7_._f3257_;
-								designationControl._f415_.Checked = doNumber;
+								designationControl.checkBoxSuppressIht.Checked = doNumber;
 								doNumber_set = true;
 							}
 							else if( doNumber != c._f34d7_._f3257_ )
-								designationControl._f415_.CheckState = CheckState.Indeterminate;
+								designationControl.checkBoxSuppressIht.CheckState = CheckState.Indeterminate;
 
 							if( !doPrefix_set )
 							{
-								designationControl._fa01_.Checked = doPrefix =
+								designationControl.checkBoxIIns.Checked = doPrefix =
 									c._f34d7_._f39cb_;
 								if( !doPrefix ) 
 									designationControl._fa04_.Text = bmk =
@@ -547,33 +547,33 @@ namespace FluidTools
 								doPrefix_set = true;
 							}
 							else if( doPrefix != c._f34d7_._f39cb_ )
-								designationControl._fa01_.CheckState = CheckState.Indeterminate;
+								designationControl.checkBoxIIns.CheckState = CheckState.Indeterminate;
 							else if( c._f34d7_._f1292_ != bmk ) 
 								designationControl._fa04_.Text = "";
 
 							if( !doNumber2_set )
 							{
-								designationControl._fa00_.Checked = doNumber2 = c._f34d7_._f39cc_;
+								designationControl.checkBoxIPlc.Checked = doNumber2 = c._f34d7_._f39cc_;
 								if( !doNumber2 ) 
 									designationControl._fa03_.Text = ident =
 										c._f34d7_._f1293_;
 								doNumber2_set = true;
 							}
 							else if( doNumber2 != c._f34d7_._f39cc_ ) 
-								designationControl._fa00_.CheckState = CheckState.Indeterminate;
+								designationControl.checkBoxIPlc.CheckState = CheckState.Indeterminate;
 							else if( c._f34d7_._f1293_ != ident ) 
 								designationControl._fa03_.Text = "";
 
 							if( !doPrefix2_set )
 							{
-								designationControl._f9ff_.Checked = doPrefix2 = c._f34d7_._f39cd_;
+								designationControl.checkBoxIPid.Checked = doPrefix2 = c._f34d7_._f39cd_;
 								if( !doPrefix2 ) 
 									designationControl._fa02_.Text = loc =
 										c._f34d7_._f1294_;
 								doPrefix2_set = true;
 							}
 							else if( doPrefix2 != c._f34d7_._f39cd_ ) 
-								designationControl._f9ff_.CheckState = CheckState.Indeterminate;
+								designationControl.checkBoxIPid.CheckState = CheckState.Indeterminate;
 							else if( c._f34d7_._f1294_ != loc ) 
 								designationControl._fa02_.Text = "";
 						}
@@ -996,15 +996,15 @@ namespace FluidTools
 			try{ if ( checkBoxHatching.CheckState != CheckState.Indeterminate ) { hatching = checkBoxHatching.Checked == true ? hatchingControl.HatchingSettings : null; hatching_set = true; } } catch {}
 			try{if( !designationControl.Indeterminate ){designation_system = designationControl.DesignatingSystem;designation_system_changed = true;}}catch{}
 			bool doNumber = false, doNumber_known = false;
-			try{if( designationControl._f415_.CheckState != CheckState.Indeterminate ){doNumber = designationControl._f415_.Checked; doNumber_known = true;}}catch{}
+			try{if( designationControl.checkBoxSuppressIht.CheckState != CheckState.Indeterminate ){doNumber = designationControl.checkBoxSuppressIht.Checked; doNumber_known = true;}}catch{}
 			bool gotdesgentry = false, gotdesgentry_known = false;
-			try{if( designationControl._fa10_.CheckState != CheckState.Indeterminate ){gotdesgentry = designationControl._fa10_.Checked;gotdesgentry_known = true; }}catch{}
+			try{if( designationControl.checkBoxDefaultPrefixPostfix.CheckState != CheckState.Indeterminate ){gotdesgentry = designationControl.checkBoxDefaultPrefixPostfix.Checked;gotdesgentry_known = true; }}catch{}
 			bool doPrefix = false, doPrefix_known = false;
-			try{if( designationControl._fa01_.CheckState != CheckState.Indeterminate ){doPrefix = designationControl._fa01_.Checked; doPrefix_known = true; }}catch{}
+			try{if( designationControl.checkBoxIIns.CheckState != CheckState.Indeterminate ){doPrefix = designationControl.checkBoxIIns.Checked; doPrefix_known = true; }}catch{}
 			bool doNumber2 = false, doNumber2_known = false;
-			try{if( designationControl._fa00_.CheckState != CheckState.Indeterminate ){doNumber2 = designationControl._fa00_.Checked; doNumber2_known = true; }}catch{}
+			try{if( designationControl.checkBoxIPlc.CheckState != CheckState.Indeterminate ){doNumber2 = designationControl.checkBoxIPlc.Checked; doNumber2_known = true; }}catch{}
 			bool doPrefix2 = false, doPrefix2_known = false;
-			try{if( designationControl._f9ff_.CheckState != CheckState.Indeterminate ){doPrefix2 = designationControl._f9ff_.Checked; doPrefix2_known = true; }}catch{}
+			try{if( designationControl.checkBoxIPid.CheckState != CheckState.Indeterminate ){doPrefix2 = designationControl.checkBoxIPid.Checked; doPrefix2_known = true; }}catch{}
 			bool tricon_style_set = false;
 			try{if( representationControl.style != GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined ){strip_style = representationControl.style; tricon_style_set = true;}}catch{}
 			bool terminal_strip_set = false;
@@ -1414,8 +1414,8 @@ namespace FluidTools
 								}
 								else
 								{
-									c._f34d7_.PrefixText = designationControl._fa0e_.Text;
-									c._f34d7_._f39ca_ = designationControl._fa0f_.Text;
+									c._f34d7_.PrefixText = designationControl.textBoxPrefix.Text;
+									c._f34d7_._f39ca_ = designationControl.textBoxPostfix.Text;
 								}
 							}
 							if( doNumber_known )

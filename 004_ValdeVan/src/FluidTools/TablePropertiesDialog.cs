@@ -557,10 +557,10 @@ namespace FluidTools
                 epcControl_Color.color = _f263a_;
             }
             epcControl_Color.Enabled = checkBox_Lattice.Checked;
-            epcControl_Color._f4ceb_ = SetGridLineColor;
+            epcControl_Color.ColorCallBack = SetGridLineColor;
 
             control_ColumnHeaderBg.color = header_bg_color;
-            control_ColumnHeaderBg._f4ceb_ = SetColumnHeaderColor;
+            control_ColumnHeaderBg.ColorCallBack = SetColumnHeaderColor;
 
             _f247_ = component.GraphProps._f247_;
             _f248_ = component.GraphProps._f248_;

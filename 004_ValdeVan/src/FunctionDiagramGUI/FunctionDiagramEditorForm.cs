@@ -399,7 +399,7 @@ namespace FunctionDiagramGUI
             this.diagramStream = diagramStream;
             if (openHelp != null)
             {
-                FT_FunctionDiagram.Dsd._f55c7_ = openHelp;
+                FT_FunctionDiagram.Dsd.openHelp = openHelp;
             }
             // Instance is set before InitializeComponent, so code reached during construction can
             // already use it.
@@ -455,10 +455,10 @@ namespace FunctionDiagramGUI
                 this.viewport.ShowDiagram(dsd);
                 FT_FunctionDiagram.GraphicObject.SetViewport(this.viewport);
                 this.UpdateControls();
-                // ResetUndo() runs after the viewport and controls are set up. _f55be_ is then set,
+                // ResetUndo() runs after the viewport and controls are set up. isUnmodified is then set,
                 // so the freshly loaded diagram counts as having nothing to discard.
                 FT_FunctionDiagram.Dsd.ResetUndo();
-                FT_FunctionDiagram.Dsd._f55be_ = true;
+                FT_FunctionDiagram.Dsd.isUnmodified = true;
                 return;
             }
             this.DisableAllControls();
@@ -574,7 +574,7 @@ namespace FunctionDiagramGUI
             {
                 // Fit-to-window takes the smaller of the width and height ratios, so the whole
                 // diagram including its margins fits. It is capped at 11.
-                this.viewport.zoom = Math.Min(11.0, Math.Min((double)this.viewport.Width / (FT_FunctionDiagram.Dsd._f55c1_.GetWidth() + 2.0 * FT_FunctionDiagram.Dsd._f55c1_._f45bd_()), (double)this.viewport.Height / (FT_FunctionDiagram.Dsd._f55c1_.GetHeight() + 2.0 * FT_FunctionDiagram.Dsd._f55c1_._f45be_())));
+                this.viewport.zoom = Math.Min(11.0, Math.Min((double)this.viewport.Width / (FT_FunctionDiagram.Dsd.current.GetWidth() + 2.0 * FT_FunctionDiagram.Dsd.current._f45bd_()), (double)this.viewport.Height / (FT_FunctionDiagram.Dsd.current.GetHeight() + 2.0 * FT_FunctionDiagram.Dsd.current._f45be_())));
                 this.hScrollBar.Value = 0;
                 this.vScrollBar.Value = 0;
                 this.viewport.ScrollOffsetX = 0;
@@ -677,11 +677,11 @@ namespace FunctionDiagramGUI
                 }
                 else
                 {
-                    stepCount = FT_FunctionDiagram.Dsd._f55c3_;
-                    stepWidth = Math.Round(FT_FunctionDiagram.Dsd._f55c2_ / stepCount, MidpointRounding.AwayFromZero);
-                    enterThreeTables = FT_FunctionDiagram.Dsd._f55c5_;
-                    gridSize = FT_FunctionDiagram.Dsd._f55c4_;
-                    objectSize = FT_FunctionDiagram.Dsd._f55c6_;
+                    stepCount = FT_FunctionDiagram.Dsd.DefaultNumOfDescriptionColumns;
+                    stepWidth = Math.Round(FT_FunctionDiagram.Dsd.DefaultDescriptionWidth / stepCount, MidpointRounding.AwayFromZero);
+                    enterThreeTables = FT_FunctionDiagram.Dsd.DefaultMaxSteps;
+                    gridSize = FT_FunctionDiagram.Dsd.DefaultStepWidth;
+                    objectSize = FT_FunctionDiagram.Dsd.DefaultRowHeight;
                 }
                 // The dialog shows this value one lower than the diagram stores it. The matching
                 // +1 is added back when writing it below, so the two lines must change together.
@@ -691,7 +691,7 @@ namespace FunctionDiagramGUI
                 double oldObjectSize = objectSize;
                 int oldEnterThreeTables = enterThreeTables;
                 double oldGridSize = gridSize;
-                using (_c328_ dialog = new _c328_(stepCount, stepWidth, enterThreeTables, fillBrightness, fillBrightness2, gridSize, objectSize, fillColor, FT_FunctionDiagram.Dsd._f55c7_))
+                using (_c328_ dialog = new _c328_(stepCount, stepWidth, enterThreeTables, fillBrightness, fillBrightness2, gridSize, objectSize, fillColor, FT_FunctionDiagram.Dsd.openHelp))
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
@@ -824,33 +824,33 @@ namespace FunctionDiagramGUI
                 else
                 {
                     textFont = FT_FunctionDiagram.Dsd.default_font;
-                    textColor = FT_FunctionDiagram.Dsd._f55b1_;
-                    multiLingual = FT_FunctionDiagram.Dsd._f55b2_;
-                    hAlign = FT_FunctionDiagram.Dsd._f55b3_;
-                    vAlign = FT_FunctionDiagram.Dsd._f55b4_;
-                    negate = FT_FunctionDiagram.Dsd._f55b5_;
+                    textColor = FT_FunctionDiagram.Dsd.DefaultFontColor;
+                    multiLingual = FT_FunctionDiagram.Dsd.DefaultFormatTexts;
+                    hAlign = FT_FunctionDiagram.Dsd.DefaultHorizontalAlignment;
+                    vAlign = FT_FunctionDiagram.Dsd.DefaultVerticalAlignment;
+                    negate = FT_FunctionDiagram.Dsd.DefaultTextWrap;
                 }
-                using (TextFormatDialog dialog = new TextFormatDialog(textFont, textColor, multiLingual, hAlign, vAlign, negate, FT_FunctionDiagram.Dsd._f55c7_))
+                using (TextFormatDialog dialog = new TextFormatDialog(textFont, textColor, multiLingual, hAlign, vAlign, negate, FT_FunctionDiagram.Dsd.openHelp))
                 {
                     if (dialog.ShowDialog() == DialogResult.OK)
                     {
-                        dsd._f55b6_ = GraphicObject.SHARED_RESOURCES.GetFont(dialog.TextFont);
-                        dsd._f55b7_ = dialog.TextColor;
-                        dsd._f55b8_ = dialog.DrawFrame;
-                        dsd._f55b9_ = dialog.HAlign;
-                        dsd._f55ba_ = dialog.VAlign;
-                        dsd._f55bb_ = dialog.Negate;
+                        dsd.currentFont = GraphicObject.SHARED_RESOURCES.GetFont(dialog.TextFont);
+                        dsd.currentFontColor = dialog.TextColor;
+                        dsd.currentFormatTexts = dialog.DrawFrame;
+                        dsd.currentHorizontalAlignment = dialog.HAlign;
+                        dsd.currentVerticalAlignment = dialog.VAlign;
+                        dsd.currentTextWrap = dialog.Negate;
                         // When UseAsDefault is set, the chosen format also becomes the static default.
                         // That default is what this dialog starts from the next time no _c324_
                         // element is selected.
                         if (dialog.UseAsDefault)
                         {
-                            FT_FunctionDiagram.Dsd.default_font = dsd._f55b6_;
-                            FT_FunctionDiagram.Dsd._f55b1_ = dsd._f55b7_;
-                            FT_FunctionDiagram.Dsd._f55b2_ = dsd._f55b8_;
-                            FT_FunctionDiagram.Dsd._f55b3_ = dsd._f55b9_;
-                            FT_FunctionDiagram.Dsd._f55b4_ = dsd._f55ba_;
-                            FT_FunctionDiagram.Dsd._f55b5_ = dsd._f55bb_;
+                            FT_FunctionDiagram.Dsd.default_font = dsd.currentFont;
+                            FT_FunctionDiagram.Dsd.DefaultFontColor = dsd.currentFontColor;
+                            FT_FunctionDiagram.Dsd.DefaultFormatTexts = dsd.currentFormatTexts;
+                            FT_FunctionDiagram.Dsd.DefaultHorizontalAlignment = dsd.currentHorizontalAlignment;
+                            FT_FunctionDiagram.Dsd.DefaultVerticalAlignment = dsd.currentVerticalAlignment;
+                            FT_FunctionDiagram.Dsd.DefaultTextWrap = dsd.currentTextWrap;
                             FT_FunctionDiagram.Dsd.SaveUndoCopy();
                         }
                         // After a format is chosen, the editor switches into format mode (16).
@@ -866,12 +866,12 @@ namespace FunctionDiagramGUI
         }
 
         /// <summary>
-        /// This returns true without asking when _f55be_ is already set. A Yes answer sets the
+        /// This returns true without asking when isUnmodified is already set. A Yes answer sets the
         /// flag, so the question is asked at most once. "No" is the default button.
         /// </summary>
         private bool ConfirmDiscardChanges()
         {
-            if (FT_FunctionDiagram.Dsd._f55be_)
+            if (FT_FunctionDiagram.Dsd.isUnmodified)
             {
                 return true;
             }
@@ -884,7 +884,7 @@ namespace FunctionDiagramGUI
             
             if (MessageBox.Show(text, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                FT_FunctionDiagram.Dsd._f55be_ = true;
+                FT_FunctionDiagram.Dsd.isUnmodified = true;
                 return true;
             }
             return false;
@@ -912,9 +912,9 @@ namespace FunctionDiagramGUI
             catch
             {
             }
-            // The dialog closes with OK even if writing failed. The _f55be_ flag is set so
+            // The dialog closes with OK even if writing failed. The isUnmodified flag is set so
             // FormClosing does not ask about discarding.
-            FT_FunctionDiagram.Dsd._f55be_ = true;
+            FT_FunctionDiagram.Dsd.isUnmodified = true;
             DialogResult = DialogResult.OK;
         }
 
@@ -960,7 +960,7 @@ namespace FunctionDiagramGUI
         {
             try
             {
-                FT_FunctionDiagram.Dsd._f55c7_?.Invoke("dsd");
+                FT_FunctionDiagram.Dsd.openHelp?.Invoke("dsd");
             }
             catch
             {
@@ -1043,9 +1043,9 @@ namespace FunctionDiagramGUI
             try
             {
                 Dsd.Undo();
-                // Undo and Redo rebind the viewport to _f55c1_ before refreshing, so it always
+                // Undo and Redo rebind the viewport to current before refreshing, so it always
                 // shows the diagram they produced.
-                viewport.ShowDiagram(FT_FunctionDiagram.Dsd._f55c1_);
+                viewport.ShowDiagram(FT_FunctionDiagram.Dsd.current);
                 UpdateControls();
                 viewport.Redraw();
             }
@@ -1059,7 +1059,7 @@ namespace FunctionDiagramGUI
             try
             {
                 Dsd.Redo();
-                viewport.ShowDiagram(FT_FunctionDiagram.Dsd._f55c1_);
+                viewport.ShowDiagram(FT_FunctionDiagram.Dsd.current);
                 UpdateControls();
                 viewport.Redraw();
             }
@@ -1141,7 +1141,7 @@ namespace FunctionDiagramGUI
             {
             }
             // This is assigned after every read attempt, including failed ones.
-            DiagramSignal._f56c6_ = 16;
+            DiagramSignal.LastSignalType = 16;
             return dsd;
         }
 
@@ -1299,7 +1299,7 @@ namespace FunctionDiagramGUI
                         viewport.Redraw();
                         messageLabel.Text = "";
                         // A newly opened file counts as having nothing to discard.
-                        FT_FunctionDiagram.Dsd._f55be_ = true;
+                        FT_FunctionDiagram.Dsd.isUnmodified = true;
                     }
                 }
             }
@@ -1325,7 +1325,7 @@ namespace FunctionDiagramGUI
                         if (saveFileDialog.ShowDialog() == DialogResult.OK && !string.IsNullOrWhiteSpace(saveFileDialog.FileName))
                         {
                             dsd.ToFluidtoolsXml().Save(saveFileDialog.FileName);
-                            FT_FunctionDiagram.Dsd._f55be_ = true;
+                            FT_FunctionDiagram.Dsd.isUnmodified = true;
                         }
                     }
                 }
@@ -1484,13 +1484,13 @@ namespace FunctionDiagramGUI
 
         private void Button_InsertSignalElements_DoubleClick(object sender, EventArgs e)
         {
-            // A double click sets _f55c8_ for both insert modes.
-            FT_FunctionDiagram.Dsd._f55c8_ = true;
+            // A double click sets stayInEditMode for both insert modes.
+            FT_FunctionDiagram.Dsd.stayInEditMode = true;
         }
 
         private void Button_InsertTextBoxes_DoubleClick(object sender, EventArgs e)
         {
-            FT_FunctionDiagram.Dsd._f55c8_ = true;
+            FT_FunctionDiagram.Dsd.stayInEditMode = true;
         }
 
         private void InitializeComponent()

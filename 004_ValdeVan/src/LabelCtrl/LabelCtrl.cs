@@ -779,7 +779,7 @@ private LabelItem FindLabelItem(string label)
 					// Setting Text raises comboBoxLabel_TextChanged, so TargetId and the link box
 					// are written afterwards to let the browsed result override it. Checking the
 					// box can still replace TargetId with a connector matched by the new text.
-					comboBoxLabel.Text	=	dlg._f30_;
+					comboBoxLabel.Text	=	dlg.SelectedValue;
 					// The browsed id may name a component. GetLabelConnectorId turns it into that
 					// component's connector ID, gives -1 if it has none, and keeps the id when no
 					// component has it.

@@ -12,7 +12,6 @@ namespace LineCtrls
         public ActivateCallBackDelegate _f2bd1_ { get { return ActivateCallBack; } set { ActivateCallBack = value; } }
         public ActivateCallBackDelegate activateCBK { get { return ActivateCallBack; } set { ActivateCallBack = value; } }
         public ActivateCallBackDelegate activate_callback { get { return ActivateCallBack; } set { ActivateCallBack = value; } }
-        public ColorCallBackDelegate _f4ceb_ { get { return ColorCallBack; } set { ColorCallBack = value; } }
         public ColorCallBackDelegate color_callback { get { return ColorCallBack; } set { ColorCallBack = value; } }
         Color _color = Color.Black;
         /// <summary>

@@ -131,17 +131,17 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 {
                     _forceProfileCtrl = new CompCtrls.CylinderForceProfileControl();
 
-                    _forceProfileCtrl.forceProfileExtraction._f23a_._f9d_ = GetForceProfileValue;
-                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
-                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
-                    _forceProfileCtrl.forceProfileExtraction._f23a_.EventMouseMove += canvas_EventMouseMove;
+                    _forceProfileCtrl.forceProfileExtraction.canvas.ExternCalcY = GetForceProfileValue;
+                    _forceProfileCtrl.forceProfileExtraction.canvas.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
+                    _forceProfileCtrl.forceProfileExtraction.canvas.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+                    _forceProfileCtrl.forceProfileExtraction.canvas.EventMouseMove += canvas_EventMouseMove;
 
                     // Uses += on the retract canvas while the extend canvas assigns with =, so a
                     // second assignment elsewhere would stack handlers here.
-                    _forceProfileCtrl.forceProfileRetraction._f23a_._f9d_ += GetForceProfileValue;
-                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
-                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
-                    _forceProfileCtrl.forceProfileRetraction._f23a_.EventMouseMove += canvas_EventMouseMove;
+                    _forceProfileCtrl.forceProfileRetraction.canvas.ExternCalcY += GetForceProfileValue;
+                    _forceProfileCtrl.forceProfileRetraction.canvas.EventBearPointGetSelection += canvas_EventBearPointGetSelection;
+                    _forceProfileCtrl.forceProfileRetraction.canvas.EventBearPointLostSelection += canvas1_EventBearPointLostSelection;
+                    _forceProfileCtrl.forceProfileRetraction.canvas.EventMouseMove += canvas_EventMouseMove;
 
                     _forceProfileCtrl.physicalPosition.ValueChanged += unitValueEditCtrl_ValueChanged;
                     _forceProfileCtrl.physicalForce.ValueChanged += unitValueEditCtrl_ValueChanged;
@@ -212,7 +212,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 // handler twice.
                 _forceProfileCtrl.tabControl.SelectedIndexChanged += profileSelector_SelectedIndexChanged;
 
-                ActiveCanvasProvider._f23a_.RefreshPanel();
+                ActiveCanvasProvider.canvas.RefreshPanel();
 
                 // Set values from component
                 GalriVia.FTKB.KBClass.FTParameterReal xStart = (GalriVia.FTKB.KBClass.FTParameterReal)c._f34d1_._f1641_( "xStart" ).Clone();
@@ -225,9 +225,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 _forceProfileCtrl.radioButtonForceProfile.Checked = !useForceConstOnly;
                 _forceProfileCtrl.radioButtonConstantForce.Checked = useForceConstOnly;
 
-                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_1 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_1 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
-                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_2 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_2 = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
-                _forceProfileCtrl.forceProfileExtraction._f23a_._penLimit_3 = _forceProfileCtrl.forceProfileRetraction._f23a_._penLimit_3 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction.canvas._penLimit_1 = _forceProfileCtrl.forceProfileRetraction.canvas._penLimit_1 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
+                _forceProfileCtrl.forceProfileExtraction.canvas._penLimit_2 = _forceProfileCtrl.forceProfileRetraction.canvas._penLimit_2 = GalriVia.SharedResources.GetPen(Color.Black, 1.0);
+                _forceProfileCtrl.forceProfileExtraction.canvas._penLimit_3 = _forceProfileCtrl.forceProfileRetraction.canvas._penLimit_3 = GalriVia.SharedResources.GetPen(Color.Black, 1.0, LineStyle.STY_DOT);
 
                 // Run once here so enabled states and the force parameter match the radio buttons
                 // set just above.
@@ -435,12 +435,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     string forceValueUnitted = _forceProfileCtrl.physicalForce.Parameter.unit.GetUnitString();
                     double forceValue = _forceProfileCtrl.physicalForce.Parameter.GetValue( forceValueUnitted );
 
-                    Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_.GetSelectedBearPoints();
+                    Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider.canvas.GetSelectedBearPoints();
                     if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                     {
                         selectedBearPoint[ 0 ].X = xStart;
                         selectedBearPoint[ 0 ].Y = forceValue;
-                        ActiveCanvasProvider._f23a_.RefreshPanel();
+                        ActiveCanvasProvider.canvas.RefreshPanel();
                     }
                 }
             }
@@ -477,7 +477,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.X *= scale;
                 }
-                ActiveCanvasProvider._f23a_.RefreshPanel();
+                ActiveCanvasProvider.canvas.RefreshPanel();
             }
             catch( Exception )
             {
@@ -514,7 +514,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     foreach( Canvas.BearPoint point in _forceProfileCtrl.forceProfileRetraction.GetBearPoints() )
                         point.Y *= scale;
                 }
-                ActiveCanvasProvider._f23a_.RefreshPanel();
+                ActiveCanvasProvider.canvas.RefreshPanel();
             }
             catch( Exception )
             {
@@ -543,7 +543,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             {
                 // Enables the canvas and its four controls only in profile mode.
                 bool isForeProfile = _forceProfileCtrl.radioButtonForceProfile.Checked;
-                ActiveCanvasProvider._f23a_.Enabled = isForeProfile;
+                ActiveCanvasProvider.canvas.Enabled = isForeProfile;
                 ActiveCanvasProvider.HorizontalScrollBar.Enabled = ActiveCanvasProvider.TrackBarX.Enabled = isForeProfile;
                 ActiveCanvasProvider.VerticalScrollBar.Enabled = ActiveCanvasProvider.TrackBarY.Enabled = isForeProfile;
 
@@ -554,12 +554,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // Suppresses the value-changed handler while the force parameter is swapped.
                     _updating = true;
                     try {
-                        Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider._f23a_.GetSelectedBearPoints();
+                        Canvas.BearPoint[] selectedBearPoint = ActiveCanvasProvider.canvas.GetSelectedBearPoints();
                         _forceProfileCtrl.physicalForce.Parameter = _profileForceParameter;
                         if( selectedBearPoint != null && selectedBearPoint.Length == 1 )
                         {
                             _forceProfileCtrl.physicalPosition._f902_ = _forceProfileCtrl.physicalForce._f902_ = true;
-                            UpdateSelectedBearPoint(ActiveCanvasProvider._f23a_);
+                            UpdateSelectedBearPoint(ActiveCanvasProvider.canvas);
                         }
                         else
                         {

@@ -118,7 +118,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         };
 
         public bool _f1205_ => IsInheritChecked;
-        public bool IsInheritChecked => _detailedDesignationControl != null && _detailedDesignationControl._f415_.Checked;
+        public bool IsInheritChecked => _detailedDesignationControl != null && _detailedDesignationControl.checkBoxSuppressIht.Checked;
         public StringOption RelatedObjectType { get; set; } = new StringOption("RelatedObjectType", SharedResources.TransProg("~ParentSymbol"));
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                         // Remembered so that switching SymbolType back to 0 or 1 can restore the
                         // inherit checkbox.
-                        _lastInheritState = _detailedDesignationControl._f415_.Checked;
+                        _lastInheritState = _detailedDesignationControl.checkBoxSuppressIht.Checked;
                     }
 
                     // Candidates: components with a designating system, that are not themselves
@@ -484,21 +484,21 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                     // When this checkbox is set, both fields get "\0" instead of the text box
                     // values.
-                    if (_detailedDesignationControl._fa10_.Checked)
+                    if (_detailedDesignationControl.checkBoxDefaultPrefixPostfix.Checked)
                     {
                         c._f34d7_.PrefixText = c._f34d7_._f39ca_ = "\0";
                     }
                     else
                     {
-                        c._f34d7_.PrefixText = _detailedDesignationControl._fa0e_.Text;
-                        c._f34d7_._f39ca_ = _detailedDesignationControl._fa0f_.Text;
+                        c._f34d7_.PrefixText = _detailedDesignationControl.textBoxPrefix.Text;
+                        c._f34d7_._f39ca_ = _detailedDesignationControl.textBoxPostfix.Text;
                     }
 
-                    c._f34d7_._f39cb_ = _detailedDesignationControl._fa01_.Checked;
-                    c._f34d7_._f39cd_ = _detailedDesignationControl._f9ff_.Checked;
-                    c._f34d7_._f39cc_ = _detailedDesignationControl._fa00_.Checked;
+                    c._f34d7_._f39cb_ = _detailedDesignationControl.checkBoxIIns.Checked;
+                    c._f34d7_._f39cd_ = _detailedDesignationControl.checkBoxIPid.Checked;
+                    c._f34d7_._f39cc_ = _detailedDesignationControl.checkBoxIPlc.Checked;
                     c._f34d7_._f39ce_ = _detailedDesignationControl.DesignatingSystem != FTComponent.DesignatingSystem.None;
-                    c._f34d7_._f3257_ = _detailedDesignationControl._f415_.Checked;
+                    c._f34d7_._f3257_ = _detailedDesignationControl.checkBoxSuppressIht.Checked;
 
                     // Copies the inherit flag to each connector whose data exists and is not
                     // flagged _f3a79_; the electric label added below sets that flag and so is
@@ -516,7 +516,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     // in use; otherwise the existing designation stays.
                     if (c._f34d7_._f39ce_)
                     {
-                        c.designation = _detailedDesignationControl._f9df_;
+                        c.designation = _detailedDesignationControl.full_tag;
                     }
                 }
 
@@ -714,14 +714,14 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 {
                     RelatedObjectType.Visible = false;
                     _detailedDesignationControl._f9e7_ = null;
-                    _detailedDesignationControl._f415_.Checked = _lastInheritState;
+                    _detailedDesignationControl.checkBoxSuppressIht.Checked = _lastInheritState;
                 }
                 else if (SymbolType.Value == 1) // primary symbol
                 {
                     RelatedObjectType.Value = SharedResources.TransProg("~PrimarySymbol");
                     RelatedObjectType.Visible = true;
                     _detailedDesignationControl._f9e7_ = "~OptionInheritFromPrimarySymbol";
-                    _detailedDesignationControl._f415_.Checked = _lastInheritState;
+                    _detailedDesignationControl.checkBoxSuppressIht.Checked = _lastInheritState;
                 }
                 else if (SymbolType.Value == 2) // parent symbol
                 {
@@ -730,10 +730,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     _detailedDesignationControl._f9e7_ = "~OptionInheritFromParentObject";
                     // Type 2 starts with inherit unchecked unless a parent was already stored; the
                     // earlier state is saved so type 0 or 1 can restore it.
-                    _lastInheritState = _detailedDesignationControl._f415_.Checked;
+                    _lastInheritState = _detailedDesignationControl.checkBoxSuppressIht.Checked;
                     if (!_hasParentObject)
                     {
-                        _detailedDesignationControl._f415_.Checked = false;
+                        _detailedDesignationControl.checkBoxSuppressIht.Checked = false;
                     }
                 }
 
@@ -850,7 +850,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         browseAttribs._f2e_ = browseAttribs._f2e_.Remove(0, dotIndex + 1);
                     }
 
-                    _comboBoxParentObject.Text = browseAttribs._f30_;
+                    _comboBoxParentObject.Text = browseAttribs.SelectedValue;
                     try
                     {
                         FTCircuit circuit;

@@ -145,7 +145,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 				m_VoltageProfileControl.m_canvas.m_section_y_value = c._f34d1_._f1641_("up").GetValue(c._f34d1_._f1641_("up").unit.GetUnitString());
 				m_VoltageProfileControl.m_canvas.m_section_y_size = c._f34d1_._f1641_("up").GetValue(c._f34d1_._f1641_("up").unit.GetUnitString());
 				
-				m_VoltageProfileControl.m_canvas.canvas._f9d_ = GetVoltageProfileValue;
+				m_VoltageProfileControl.m_canvas.canvas.ExternCalcY = GetVoltageProfileValue;
 
 				m_VoltageProfileControl.checkBoxRepeat.Checked = c._f34d1_._f395d_("repeat");
 
