@@ -57,16 +57,16 @@ namespace GalriVia
 
             public partial class FTTextBox
             {
-                public string[] lines { get { return _f303a_; } set { _f303a_ = value; } }
-                public string[] contents { get { return _f303a_; } set { _f303a_ = value; } }
-                public string[] Text { get { return _f303a_; } set { _f303a_ = value; } }
-                public string[] labels { get { return _f3681_; } set { _f3681_ = value; } }
-                public string[] link_texts { get { return _f3681_; } set { _f3681_ = value; } }
-                public long[] ref_ids { get { return _f3259_; } set { _f3259_ = value; } }
-                public long[] link_ids { get { return _f3259_; } set { _f3259_ = value; } }
-                public long[][] ref_id_parts { get { return _f325a_; } set { _f325a_ = value; } }
+                public string[] lines { get { return TextLines; } set { TextLines = value; } }
+                public string[] contents { get { return TextLines; } set { TextLines = value; } }
+                public string[] Text { get { return TextLines; } set { TextLines = value; } }
+                public string[] labels { get { return LinkNames; } set { LinkNames = value; } }
+                public string[] link_texts { get { return LinkNames; } set { LinkNames = value; } }
+                public long[] ref_ids { get { return LinkIds; } set { LinkIds = value; } }
+                public long[] link_ids { get { return LinkIds; } set { LinkIds = value; } }
+                public long[][] ref_id_parts { get { return LinkIdLists; } set { LinkIdLists = value; } }
                 public string[] raw_lines { get { return _f367e_; } set { _f367e_ = value; } }
-                public string[] Lines { get { return _f303a_; } set { _f303a_ = value; } }
+                public string[] Lines { get { return TextLines; } set { TextLines = value; } }
                 public ComponentGraphics.FTTextBox.TextFrameStyle frame_style { get { return _f2dd3_; } set { _f2dd3_ = value; } }
                 public ComponentGraphics.FTTextBox.TextFrameStyle textframestyle { get { return _f2dd3_; } set { _f2dd3_ = value; } }
                 public System.Drawing.FontStyle font_style { get { return _f242_; } set { _f242_ = value; } }
@@ -82,11 +82,11 @@ namespace GalriVia
             {
                 public _s2d_[] dwg_primitives { get { return _f37e1_; } }
                 public _s2d_[] components { get { return _f37e1_; } }
-                public FTConnector[] my_connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
-                public FTConnector[] connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
-                public FTConnector[] Connectors { get { return _f37bc_; } set { _f37bc_ = value; } }
-                public FTConnector[] connections { get { return _f37bc_; } set { _f37bc_ = value; } }
-                public FTConnector[] Connections { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] my_connectors { get { return LayerConnectors; } set { LayerConnectors = value; } }
+                public FTConnector[] connectors { get { return LayerConnectors; } set { LayerConnectors = value; } }
+                public FTConnector[] Connectors { get { return LayerConnectors; } set { LayerConnectors = value; } }
+                public FTConnector[] connections { get { return LayerConnectors; } set { LayerConnectors = value; } }
+                public FTConnector[] Connections { get { return LayerConnectors; } set { LayerConnectors = value; } }
 
                 public partial struct _s2d_
                 {

@@ -34,9 +34,9 @@ namespace GalriVia
                 {
                     public bool _f2e54_;
 
-                    public SizeF _f141b_;
+                    public SizeF total_size;
 
-                    public double[][] _f3675_;
+                    public double[][] char_widths;
 
                     public double[] scale;
 
@@ -46,12 +46,12 @@ namespace GalriVia
 
                     public double height;
 
-                    public Bitmap _f3676_;
+                    public Bitmap cacheBitmap;
                 }
 
                 public void Draw(Graphics g, PointD ori_point, SizeD box_size, double _f247_, double _f248_, double rotation, double zoom, PointF _fe5a_, Color _f22ee_, double _f37d6_, bool _f37d7_)
                 {
-                    if (_f303a_ == null || _f303a_.Length < 1)
+                    if (TextLines == null || TextLines.Length < 1)
                         return;
 
                     _ = SharedResources.black_pen;
@@ -78,7 +78,7 @@ namespace GalriVia
                         SharedResources._f337d_ = _f368a_;
 
                     // render text
-                    if (force_regeneration || !_f367a_(zoom, _f247_, _f248_, rotation, color))
+                    if (force_regeneration || !IsCacheValid(zoom, _f247_, _f248_, rotation, color))
                     {
                         if (_fea4_ != null)
                             _fea4_.Clear(true);
@@ -204,25 +204,25 @@ namespace GalriVia
                                     num11 = width + (num3 / 2.0 - width / 2.0);
                                 }
 
-                                if (_f3685_)
+                                if (IsRtf)
                                 {
-                                    if (_f3689_ == null)
+                                    if (rich_text_renderer == null)
                                     {
                                         // Cell borders are turned on only when the rich-text
                                         // source contains the \brdrs\cellx border control word.
-                                        bool b_draw_borders = _f303a_[0].Contains("\\brdrs\\cellx"); // it can come from non frame_text, for example cells etc
+                                        bool b_draw_borders = TextLines[0].Contains("\\brdrs\\cellx"); // it can come from non frame_text, for example cells etc
                                         // The rich-text renderer is created once, on first draw,
                                         // from the first text entry and the unscaled box size, and
                                         // later calls reuse it.
-                                        _f3689_ = new RichTextRenderer((int)width, (int)height2, b_draw_borders);
-                                        _f3689_._f43d1_(_f303a_[0]);
+                                        rich_text_renderer = new RichTextRenderer((int)width, (int)height2, b_draw_borders);
+                                        rich_text_renderer._f43d1_(TextLines[0]);
                                     }
                                     // Devices below 96 DPI are printed with a different last flag
                                     // than screens and printers.
                                     if (g.DpiY < 96)
                                     {
-                                        _f3689_.zoom(zoom, false);
-                                        _f3689_.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                        rich_text_renderer.zoom(zoom, false);
+                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
                                                       false, true);
                                     }
                                     else
@@ -231,10 +231,10 @@ namespace GalriVia
                                         // and zoom 1 the renderer therefore receives 0.16, so
                                         // device units are not scaled twice.
                                         if (g.DpiY > 299)
-                                            _f3689_.zoom(zoom * 96.0 / g.DpiY, true);
+                                            rich_text_renderer.zoom(zoom * 96.0 / g.DpiY, true);
                                         else
-                                            _f3689_.zoom(zoom, false);
-                                        _f3689_.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                            rich_text_renderer.zoom(zoom, false);
+                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
                                                       false, false);
                                     }
                                 }
@@ -246,7 +246,7 @@ namespace GalriVia
                                     // scaled box.
                                     LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                        _f242_, _f303a_, ref _f369c_, false, true, autoWrap,
+                                        _f242_, TextLines, ref drawCache, false, true, autoWrap,
                                         r, num6,
                                         _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
@@ -254,7 +254,7 @@ namespace GalriVia
                                 else 
                                     LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                                      _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
+                                                      _f242_, TextLines, ref drawCache, false, draw_h_separators, autoWrap,
                                                       r, num6,
                                                       _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                       _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, _f368f_ ? PartsListSettings.column_sizes : null);
@@ -333,30 +333,30 @@ namespace GalriVia
                                         }
                                     }
 
-                                    if (_f3685_)
+                                    if (IsRtf)
                                     {
-                                        if (_f3689_ == null)
+                                        if (rich_text_renderer == null)
                                         {
-                                            bool draw_borders = _f303a_[0].Contains("\\brdrs\\cellx");
-                                            _f3689_ = new RichTextRenderer((int)width, (int)height2, draw_borders);
-                                            _f3689_._f43d1_(_f303a_[0]);
+                                            bool draw_borders = TextLines[0].Contains("\\brdrs\\cellx");
+                                            rich_text_renderer = new RichTextRenderer((int)width, (int)height2, draw_borders);
+                                            rich_text_renderer._f43d1_(TextLines[0]);
                                         }
                                         {
-                                            _f3689_.zoom(zoom, false);
+                                            rich_text_renderer.zoom(zoom, false);
                                             // The rendered rich-text image is kept in _f43c7_ and
                                             // reused. It is produced once at the DPI of the first
                                             // target, with white turned transparent so the
                                             // background shows through.
-                                            if (_f3689_._f43c7_ != null)
+                                            if (rich_text_renderer._f43c7_ != null)
                                             {
-                                                gx.DrawImage(_f3689_._f43c7_, (int)((num11) * zoom), (int)((num12) * zoom));
+                                                gx.DrawImage(rich_text_renderer._f43c7_, (int)((num11) * zoom), (int)((num12) * zoom));
                                             }
                                             else
                                             {
-                                                Bitmap bm = _f3689_._f43e0_(g.DpiX, g.DpiY);
+                                                Bitmap bm = rich_text_renderer._f43e0_(g.DpiX, g.DpiY);
                                                 bm.MakeTransparent(Color.White);
                                                 gx.DrawImage(bm, (int)((num11) * zoom), (int)((num12) * zoom));
-                                                _f3689_._f43c7_ = bm;
+                                                rich_text_renderer._f43c7_ = bm;
                                             }
                                         }
                                     }
@@ -365,7 +365,7 @@ namespace GalriVia
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
                                         LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                            _f242_, _f303a_, ref _f369c_, false, true, autoWrap,
+                                            _f242_, TextLines, ref drawCache, false, true, autoWrap,
                                             r, num6,
                                             _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                             _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, new int[] { (int)(width * zoom) });
@@ -375,7 +375,7 @@ namespace GalriVia
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
                                         LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                                   font_name, height * zoom, _f2ff8_, _f2ff7_,
-                                                  _f242_, _f303a_, ref _f369c_, false, draw_h_separators, autoWrap,
+                                                  _f242_, TextLines, ref drawCache, false, draw_h_separators, autoWrap,
                                                   r, num6,
                                                   _f368f_ ? (FTCompare.ColorIsTransparent(_f22ee_) ? PartsListSettings._f263a_ : _f22ee_) : Color.Transparent,
                                                   _f368f_ ? PartsListSettings.header_bg_color : frame_color, _f37d6_, _f368f_ ? PartsListSettings.column_sizes : null);
@@ -393,7 +393,7 @@ namespace GalriVia
                                         bitmap_storage.RotateFlip(RotateFlipType.Rotate180FlipX);
 
                                     // When a cache object exists the bitmap goes into it with the
-                                    // parameters that _f367a_ compares later, so a matching zoom,
+                                    // parameters that IsCacheValid compares later, so a matching zoom,
                                     // colour, scale and rotation can reuse it. Otherwise the
                                     // bitmap is drawn once at the device resolution, so DrawImage
                                     // does not rescale it.
@@ -599,21 +599,21 @@ namespace GalriVia
 
                 public string name;
 
-                private _s2d_[] _f37ba_;
+                private _s2d_[] primitives;
 
                 public RectangleD clipRect;
 
-                public FTConnector[] _f37bb_;
+                public FTConnector[] layerConnectors;
 
                 public double reference_x;
 
                 public double reference_y;
 
-                public double _f37be_;
+                public double reference_x_before_move;
 
                 public double reference_y_before_move;
 
-                private double _f37c0_;
+                private double my_rotation;
 
                 public double _fde8_;
 
@@ -621,9 +621,9 @@ namespace GalriVia
 
                 private RectangleD extent;
 
-                private bool _f37c1_;
+                private bool extent_valid;
 
-                private double _f37c2_;
+                private double extent_rotation;
 
                 public bool _f37c5_;
 
@@ -634,68 +634,68 @@ namespace GalriVia
                     return name;
                 }
 
-                public FTConnector[] _f37bc_
+                public FTConnector[] LayerConnectors
                 {
                     get
                     {
-                        return _f37bb_;
+                        return layerConnectors;
                     }
                     set
                     {
-                        _f37bb_ = value;
-                        if (_f37bb_ != null)
-                            foreach (var con in _f37bb_)
+                        layerConnectors = value;
+                        if (layerConnectors != null)
+                            foreach (var con in layerConnectors)
                                 if (con != null)
                                     con.layer = this;
                     }
                 }
 
-                public bool _f37bd_(FTConnector con)
+                public bool HasConnector(FTConnector con)
                 {
-                    if (_f37bb_ != null)
+                    if (layerConnectors != null)
                     {
-                        foreach (var connector in _f37bc_)
+                        foreach (var connector in LayerConnectors)
                             if (object.ReferenceEquals(connector, con))
                                 return true;
                     }
                     return false;
                 }
 
-                public bool _f367a_(double zoom, double _f1519_, double _f151a_, double _f1518_)
+                public bool IsCacheValid(double zoom, double _f1519_, double _f151a_, double _f1518_)
                 {
                     // The cached bitmap is reusable only when caching is enabled and zoom, scale
                     // and rotation all equal the values it was made with.
                     return _fea4_ != null && SharedResources._f3377_ && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_.l_scale_x, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) && FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
                 }
 
-                public void _f3679_()
+                public void InvalidateCache()
                 {
-                    // Any change to the geometry drops the cache and clears _f37c1_, which marks
+                    // Any change to the geometry drops the cache and clears extent_valid, which marks
                     // the derived state as stale.
                     if (_fea4_ != null)
                         _fea4_.Clear(true);
-                    _f37c1_ = false;
+                    extent_valid = false;
                 }
 
                 public int get_prim_count
                 {
                     get
                     {
-                        if (_f37ba_ != null)
-                            return _f37ba_.Length;
+                        if (primitives != null)
+                            return primitives.Length;
                         return 0;
                     }
                 }
 
-                public int _f37df_
+                public int PrimitiveCountWithoutHatching
                 {
                     get
                     {
-                        if (_f37ba_ == null)
+                        if (primitives == null)
                             return 0;
                         // A single primitive always counts as one. Otherwise hatching lines,
                         // marked by _f36d1_, are not counted.
-                        if (_f37ba_.Length == 1)
+                        if (primitives.Length == 1)
                             return 1;
                         int c = 0;
                         foreach (var part in _f37e1_)
@@ -705,12 +705,12 @@ namespace GalriVia
                     }
                 }
 
-                public int _f37e0_
+                public int ConnectorCount
                 {
                     get
                     {
-                        if (_f37bc_ != null)
-                            return _f37bc_.Length;
+                        if (LayerConnectors != null)
+                            return LayerConnectors.Length;
                         return 0;
                     }
                 }
@@ -778,7 +778,7 @@ namespace GalriVia
                         }
                         _f37e5_(prims);
                     }
-                    _f3679_();
+                    InvalidateCache();
                 }
 
                 public void _f37c6_(HatchingParameters new_hatching_settings, double sx, double sy, double r, double _f53ee_, bool fill_pie, bool scale_hatching, bool rotate_hatching)
@@ -822,7 +822,7 @@ namespace GalriVia
                     set
                     {
                         _f37bf_ = value;
-                        _f37c1_ = false;
+                        extent_valid = false;
                     }
                 }
 
@@ -830,18 +830,18 @@ namespace GalriVia
                 {
                     get
                     {
-                        return _f37c0_;
+                        return my_rotation;
                     }
                     set
                     {
-                        _f37c0_ = value;
+                        my_rotation = value;
                         // The angle is normalised to 0..360. Exactly 360 is kept, which is why the
                         // checks use rotation % 360.
-                        while (_f37c0_ < 0)
-                            _f37c0_ = 360 + _f37c0_;
-                        while (_f37c0_ > 360)
-                            _f37c0_ -= 360;
-                        _f37c1_ = false;
+                        while (my_rotation < 0)
+                            my_rotation = 360 + my_rotation;
+                        while (my_rotation > 360)
+                            my_rotation -= 360;
+                        extent_valid = false;
                     }
                 }
 
@@ -855,7 +855,7 @@ namespace GalriVia
                     {
                         my_scale_y = value;
 
-                        _f37c1_ = false;
+                        extent_valid = false;
                     }
                 }
             }

@@ -625,7 +625,7 @@ namespace GalriVia
 				LayerInfo.ExtentOptions options = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				return GetRealExtent(options);
 			}
-			public RectangleD _f381a_()
+			public RectangleD GetRealExtentWithPadding()
 			{
 				LayerInfo.ExtentOptions options = new LayerInfo.ExtentOptions(true, true, true, true, true, true, true);
 				// The same as GetRealExtent(), plus the padding_left to _f362e_ margins on each side.
@@ -637,15 +637,15 @@ namespace GalriVia
 				public string id;
 				public string descr;
 				public VariantOption[] options;
-				public string _f3609_ = "";
+				public string variant_value = "";
 
 				public class VariantOption : object
 				{
 					public string id;
 					public string descr;
-					public string _f3606_;
-					public string _f3607_;
-					public bool _f3608_;
+					public string show_layers;
+					public string hide_layers;
+					public bool hide_others;
 
 					public override string ToString()
 					{
@@ -657,10 +657,10 @@ namespace GalriVia
 			public class PaddingValues
 			{
 				internal bool _f3626_;
-				internal double _f3627_;
-				internal double _f3628_;
-				internal double _f3629_;
-				internal double _f362a_;
+				internal double left;
+				internal double top;
+				internal double right;
+				internal double bottom;
 			}
 
 			public class _c1ad_
@@ -771,40 +771,40 @@ namespace GalriVia
 				public bool ellipsis;
 				public string _f22fc_;
 				public string[] _f367e_;
-				string[] _f367f_;
-				public string[] _f3680_;
-				public long[] _f3683_;
-				public long[][] _f3684_;
+				string[] textLines;
+				public string[] linkNames;
+				public long[] linkIds;
+				public long[][] linkIdLists;
 				public string[] _f1b43_;
 				public bool _f3686_;
-				public FTCircuit.TableLinkInfo _f3687_;
+				public FTCircuit.TableLinkInfo TableLink;
 				public FTCircuit.PartsListConfiguration PartsListSettings;
 				public FTCircuit.TerminalDiagramSettings TerminalAssignmentDiagram;
 				public FTCircuit.CableMapSettings CableMap;
 				public FTCircuit.CableListSettings CableList;
 				public FTCircuit.ConnectionListSettings ConnectionList;
 				public FTCircuit.SwitchingTableSettings SwitchingElementsTable;
-				public FTCircuit.FlexListSettings _f3688_;
-				public RichTextRenderer _f3689_;
+				public FTCircuit.FlexListSettings FlexList;
+				public RichTextRenderer rich_text_renderer;
 				public string _f368a_;
 				public int _f368b_;
 				public FontStyle _f242_;
 				public bool _f368c_;
 				public TextType text_type;
-				TextDrawCache _f369c_;
+				TextDrawCache drawCache;
 
-				public void _f3679_()
+				public void InvalidateCache()
 				{
-					_f369c_._f2e54_ = false;
-					// This marks the cached rendering stale and flags _f3687_ for update.
-					if (_f3687_ != null) _f3687_.update = true;
+					drawCache._f2e54_ = false;
+					// This marks the cached rendering stale and flags TableLink for update.
+					if (TableLink != null) TableLink.update = true;
 				}
 
-				public bool _f367a_(double zoom, double _f1519_, double _f151a_, double _f1518_, Color color)
+				public bool IsCacheValid(double zoom, double _f1519_, double _f151a_, double _f1518_, Color color)
 				{
 					// The cached rendering is reused only while it is valid and the zoom, the
 					// three geometry values and the colour all match.
-					return _fea4_ != null && this._f369c_._f2e54_ &&
+					return _fea4_ != null && this.drawCache._f2e54_ &&
 						FTCompare._f3bf1_(_fea4_.zoom, zoom) &&
 						FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) &&
 						FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) &&
@@ -865,34 +865,34 @@ namespace GalriVia
 					};
 				}
 
-				public string[] _f303a_
+				public string[] TextLines
 				{
 					get
 					{
-						return _f367f_;
+						return textLines;
 					}
 					set
 					{
 						// Re-assigning the same single line is ignored, so the cached rendering is
 						// kept. Any other change disposes it and marks it invalid.
-						if (_f367f_ != null && value != null && _f367f_.Length == value.Length && _f367f_.Length == 1 && _f367f_[0] == value[0])
+						if (textLines != null && value != null && textLines.Length == value.Length && textLines.Length == 1 && textLines[0] == value[0])
 						{
 							return;
 						}
-						_f367f_ = value;
-						if (_f369c_._f3676_ != null)
+						textLines = value;
+						if (drawCache.cacheBitmap != null)
 						{
-							_f369c_._f3676_.Dispose();
-							_f369c_._f3676_ = null;
+							drawCache.cacheBitmap.Dispose();
+							drawCache.cacheBitmap = null;
 						}
-						_f369c_._f2e54_ = false;
+						drawCache._f2e54_ = false;
 					}
 				}
-				public string[] _f3681_
+				public string[] LinkNames
 				{
 					get
 					{
-						return _f3680_;
+						return linkNames;
 					}
 					set
 					{
@@ -901,12 +901,12 @@ namespace GalriVia
 						Dictionary<string, long> dictionary = null;
 						try
 						{
-							if (_f3259_ != null && _f3680_ != null && _f3259_.Length == _f3680_.Length)
+							if (LinkIds != null && linkNames != null && LinkIds.Length == linkNames.Length)
 							{
-								dictionary = new Dictionary<string, long>(_f3259_.Length);
-								for (int i = 0; i < _f3259_.Length; i++)
+								dictionary = new Dictionary<string, long>(LinkIds.Length);
+								for (int i = 0; i < LinkIds.Length; i++)
 								{
-									dictionary[_f3680_[i]] = _f3259_[i];
+									dictionary[linkNames[i]] = LinkIds[i];
 								}
 							}
 						}
@@ -917,12 +917,12 @@ namespace GalriVia
 						Dictionary<string, long[]> dictionary2 = null;
 						try
 						{
-							if (_f325a_ != null && _f3680_ != null && _f325a_.Length == _f3680_.Length)
+							if (LinkIdLists != null && linkNames != null && LinkIdLists.Length == linkNames.Length)
 							{
-								dictionary2 = new Dictionary<string, long[]>(_f325a_.Length);
-								for (int j = 0; j < _f325a_.Length; j++)
+								dictionary2 = new Dictionary<string, long[]>(LinkIdLists.Length);
+								for (int j = 0; j < LinkIdLists.Length; j++)
 								{
-									dictionary2[_f3680_[j]] = _f325a_[j];
+									dictionary2[linkNames[j]] = LinkIdLists[j];
 								}
 							}
 						}
@@ -930,48 +930,48 @@ namespace GalriVia
 						{
 
 						}
-						_f3680_ = value;
+						linkNames = value;
 						try
 						{
 							// A null or empty new array leaves both id arrays unchanged.
-							if (_f3680_ != null && _f3680_.Length != 0)
+							if (linkNames != null && linkNames.Length != 0)
 							{
 								if (dictionary != null)
 								{
-									_f3259_ = new long[_f3680_.Length];
-									for (int k = 0; k < _f3680_.Length; k++)
+									LinkIds = new long[linkNames.Length];
+									for (int k = 0; k < linkNames.Length; k++)
 									{
-										string key = _f3680_[k];
+										string key = linkNames[k];
 										if (key != null && dictionary.ContainsKey(key))
 										{
-											_f3259_[k] = dictionary[key];
+											LinkIds[k] = dictionary[key];
 										}
 										else
 										{
 											// Names not present before get the id -1.
-											_f3259_[k] = -1L;
+											LinkIds[k] = -1L;
 										}
 									}
 								}
 								else
 								{
-									_f3259_ = null;
+									LinkIds = null;
 								}
 								if (dictionary2 != null)
 								{
-									_f325a_ = new long[_f3680_.Length][];
-									for (int l = 0; l < _f3680_.Length; l++)
+									LinkIdLists = new long[linkNames.Length][];
+									for (int l = 0; l < linkNames.Length; l++)
 									{
-										string key2 = _f3680_[l];
+										string key2 = linkNames[l];
 										if (key2 != null && dictionary2.ContainsKey(key2))
 										{
-											_f325a_[l] = dictionary2[key2];
+											LinkIdLists[l] = dictionary2[key2];
 										}
 										else
 										{
 											// Names not present before get the single-id list
 											// {-1}.
-											_f325a_[l] = new long[]
+											LinkIdLists[l] = new long[]
 											{
 												-1L
 											};
@@ -980,65 +980,65 @@ namespace GalriVia
 								}
 								else
 								{
-									_f325a_ = null;
+									LinkIdLists = null;
 								}
 							}
 						}
 						catch
 						{
 							// On failure both id arrays are dropped rather than left half-mapped.
-							_f3259_ = null;
-							_f325a_ = null;
+							LinkIds = null;
+							LinkIdLists = null;
 						}
 					}
 				}
-				public long[] _f3259_
+				public long[] LinkIds
 				{
 					get
 					{
-						return _f3683_;
+						return linkIds;
 					}
 					set
 					{
-						_f3683_ = value;
+						linkIds = value;
 					}
 				}
-				public long[][] _f325a_
+				public long[][] LinkIdLists
 				{
 					get
 					{
 						// When no jagged ids exist, they are built lazily from the flat ids, one
 						// entry per row.
-						if (_f3684_ == null && _f3259_ != null)
+						if (linkIdLists == null && LinkIds != null)
 						{
-							_f3684_ = new long[_f3259_.Length][];
-							for (int i = 0; i < _f3259_.Length; i++)
+							linkIdLists = new long[LinkIds.Length][];
+							for (int i = 0; i < LinkIds.Length; i++)
 							{
-								_f3684_[i] = new long[]
+								linkIdLists[i] = new long[]
 								{
-									_f3259_[i]
+									LinkIds[i]
 								};
 							}
 						}
-						return _f3684_;
+						return linkIdLists;
 					}
 					set
 					{
-						_f3684_ = value;
+						linkIdLists = value;
 					}
 				}
 
-				public bool _f3685_
+				public bool IsRtf
 				{
 					get
 					{
 						// The text counts as RTF only when it is a single line that starts with
 						// "{\rtf" and ends with "}".
-						try { return _f303a_ != null && _f303a_.Length == 1 && _f303a_[0] != null && _f303a_[0].StartsWith("{\\rtf") && _f303a_[0].EndsWith("}"); } catch { }
+						try { return TextLines != null && TextLines.Length == 1 && TextLines[0] != null && TextLines[0].StartsWith("{\\rtf") && TextLines[0].EndsWith("}"); } catch { }
 						return false;
 					}
 				}
-				public bool _f368e_
+				public bool IsLinkedText
 				{
 					get
 					{
@@ -1072,7 +1072,7 @@ namespace GalriVia
 						text_type = FTTextBox.TextType.Normal;
 					}
 				}
-				public bool _f3690_
+				public bool IsTerminalAssignmentDiagram
 				{
 					get
 					{
@@ -1088,7 +1088,7 @@ namespace GalriVia
 						text_type = FTTextBox.TextType.Normal;
 					}
 				}
-				public bool _f3691_
+				public bool IsFlexList
 				{
 					get
 					{

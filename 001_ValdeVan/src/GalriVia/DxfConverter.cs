@@ -880,13 +880,13 @@ namespace GalriVia
 				RectangleD realExtent = prim.GetRealExtent(0.0, 1.0, 1.0, false);
 				// Line height is the real extent split evenly across the lines of text. Example:
 				// extent 30, 3 lines, unitScale 0.25 gives 2.5 per line.
-				double lineHeight = realExtent.Height * unitScale / (double)prim._f303a_.Length;
+				double lineHeight = realExtent.Height * unitScale / (double)prim.TextLines.Length;
 				if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
 				{
 					// Centred text starts half the block height above the middle, plus one line,
 					// because each iteration subtracts a line before writing.
-					double lineY = (top + bottom) / 2.0 + (double)(prim._f303a_.Length - 1) * lineHeight / 2.0 + lineHeight;
-					foreach (string line in prim._f303a_)
+					double lineY = (top + bottom) / 2.0 + (double)(prim.TextLines.Length - 1) * lineHeight / 2.0 + lineHeight;
+					foreach (string line in prim.TextLines)
 					{
 						string text = line;
 						// Text mappings, chosen per graphics layer by the caller, replace whole
@@ -904,8 +904,8 @@ namespace GalriVia
 				}
 				else if (vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
 				{
-					double lineY = bottom + (double)prim._f303a_.Length * lineHeight;
-					foreach (string line in prim._f303a_)
+					double lineY = bottom + (double)prim.TextLines.Length * lineHeight;
+					foreach (string line in prim.TextLines)
 					{
 						string text = line;
 						if (options._c1b0_ != null && options._c1b0_.ContainsKey(text))
@@ -922,7 +922,7 @@ namespace GalriVia
 				else
 				{
 					double lineY = top;
-					foreach (string line in prim._f303a_)
+					foreach (string line in prim.TextLines)
 					{
 						string text = line;
 						if (options._c1b0_ != null && options._c1b0_.ContainsKey(text))
@@ -1603,7 +1603,7 @@ namespace GalriVia
 									// Glyph outlines come from GDI+ AddString. The em size follows
 									// the Y cap scale with the same 1.4 factor the caps use.
 									double emSize = prim.text_height * line_cap_scal_y * 1.4;
-									double lineHeight = prim.GetRealExtent(0.0, 1.0, 1.0, false).Height / (double)prim._f303a_.Length;
+									double lineHeight = prim.GetRealExtent(0.0, 1.0, 1.0, false).Height / (double)prim.TextLines.Length;
 									FTComponent.ComponentGraphics._f3623_ hAlign = prim._f2ff8_;
 									FTComponent.ComponentGraphics._f3624_ vAlign = prim._f2ff7_;
 									StringFormat stringFormat = new StringFormat();
@@ -1628,7 +1628,7 @@ namespace GalriVia
 									if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
 									{
 										stringFormat.LineAlignment = StringAlignment.Center;
-										textY = (textY + textBottom) / 2.0 - (double)(prim._f303a_.Length - 1) * lineHeight / 2.0;
+										textY = (textY + textBottom) / 2.0 - (double)(prim.TextLines.Length - 1) * lineHeight / 2.0;
 									}
 									if (vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
 									{
@@ -1637,7 +1637,7 @@ namespace GalriVia
 										stringFormat.LineAlignment = StringAlignment.Far;
 									}
 									double lineOffset = 0.0;
-									foreach (string line in prim._f303a_)
+									foreach (string line in prim.TextLines)
 									{
 										string mappedText = line;
 										if (options._c1b0_ != null && options._c1b0_.ContainsKey(mappedText))
@@ -2274,7 +2274,7 @@ namespace GalriVia
 						blockNames.Add(component, blockName);
 						try
 						{
-							if (component.GraphProps.text_box != null && component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length != 0)
+							if (component.GraphProps.text_box != null && component.GraphProps.text_box.TextLines != null && component.GraphProps.text_box.TextLines.Length != 0)
 							{
 								// Table and parts-list text boxes are laid out cell by cell.
 								// Columns are split on tabs and sized by measured width, then
@@ -2290,10 +2290,10 @@ namespace GalriVia
 									double textHeight = component.GraphProps.text_box.height * unitScale * scaleY;
 									FTComponent.ComponentGraphics._f3623_ hAlign = component.GraphProps.text_box._f2ff8_;
 									FTComponent.ComponentGraphics._f3624_ vAlign = component.GraphProps.text_box._f2ff7_;
-									double rowHeight = component.GraphProps.extent.Height * scaleY / (double)component.GraphProps.text_box._f303a_.Length * unitScale;
+									double rowHeight = component.GraphProps.extent.Height * scaleY / (double)component.GraphProps.text_box.TextLines.Length * unitScale;
 									bool mirrorX = component.GraphProps._f247_ < 0.0;
 									bool mirrorY = component.GraphProps._f248_ < 0.0;
-									List<string> lines = new List<string>(component.GraphProps.text_box._f303a_);
+									List<string> lines = new List<string>(component.GraphProps.text_box.TextLines);
 									// A Y-mirrored box lists its rows in reverse so they read top
 									// to bottom after mirroring.
 									if (mirrorY)
@@ -2549,7 +2549,7 @@ namespace GalriVia
 											WritePrimitive(prim, (lineStyle != LineStyle.STY_NO_VALUE) ? lineStyle : prim.style, layerName, "7", reference_x, reference_y, scal_x, scal_y, options, component.GraphProps.Layers[0].Hatching != null);
 										}
 									}
-									if (graphicsLayer._f37bc_ == null)
+									if (graphicsLayer.LayerConnectors == null)
 									{
 										continue;
 									}
@@ -2557,7 +2557,7 @@ namespace GalriVia
 									double refY = graphicsLayer.reference_y;
 									double refOffsetX = refX * unitScale;
 									double refOffsetY = refY * unitScale;
-									foreach (FTConnector connector in graphicsLayer._f37bc_)
+									foreach (FTConnector connector in graphicsLayer.LayerConnectors)
 									{
 										double connectorX = connector.GraphProps._f3a8a_.X * unitScale;
 										double connectorY = (0.0 - connector.GraphProps._f3a8a_.Y) * unitScale;

@@ -208,8 +208,8 @@ namespace GalriVia
 										new_attr._f3970_ = shown;
 										// A label shown again is rebound to "designation.name" and
 										// to the attribute's current ID.
-										shown.GraphProps.text_box._f3681_ = new string[]{address + "." + r_name};
-										shown.GraphProps.text_box._f3259_ = new long[]{new_attr.ID};
+										shown.GraphProps.text_box.LinkNames = new string[]{address + "." + r_name};
+										shown.GraphProps.text_box.LinkIds = new long[]{new_attr.ID};
 									}
 									else
 									{
@@ -326,12 +326,12 @@ namespace GalriVia
 							label.GraphProps.layer = circuit.DrawingLayers._f2e4b_ ? attr_layer : circuit.DrawingLayers.currentLayer;
 							label._f127b_ = false;
 							label.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[]{address + "." + r_name}, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, align_h, align_v, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-							label.GraphProps.text_box._f3259_ = new long[]{new_attr.ID};
+							label.GraphProps.text_box.LinkIds = new long[]{new_attr.ID};
 							if (!string.IsNullOrEmpty(new_attr.value))
 							{
 								// The stored value replaces the first text line only when it is
 								// non-empty.
-								label.GraphProps.text_box._f303a_[0] = new_attr.value;
+								label.GraphProps.text_box.TextLines[0] = new_attr.value;
 							}
 							if (auto_display != null)
 							{
@@ -467,11 +467,11 @@ namespace GalriVia
 											shown.GraphProps.visible = true; // 再表示
 											if (r_id != null && r_id.Length > 0)
 											{
-												shown.GraphProps.text_box._f3681_ = new string[]{address + "." + r_id};
+												shown.GraphProps.text_box.LinkNames = new string[]{address + "." + r_id};
 											}
 											else
 											{
-												shown.GraphProps.text_box._f3681_ = new string[]{address + "." + r_name};
+												shown.GraphProps.text_box.LinkNames = new string[]{address + "." + r_name};
 											}
 										}
 										else
@@ -580,10 +580,10 @@ namespace GalriVia
 								// When no attribute was found, this line throws and the row's
 								// label is left half made, because the new label was not added to
 								// the page.
-								label.GraphProps.text_box._f3259_ = new long[]{attribute.ID};
+								label.GraphProps.text_box.LinkIds = new long[]{attribute.ID};
 								if (!string.IsNullOrEmpty(attribute.value))
 								{
-									label.GraphProps.text_box._f303a_[0] = attribute.value;
+									label.GraphProps.text_box.TextLines[0] = attribute.value;
 								}
 								if (auto_display != null)
 								{
@@ -1128,12 +1128,12 @@ namespace GalriVia
 									// The label text is moved into a "Reference" attribute so it
 									// survives losing the group. The flag is set afterwards so a
 									// second run does not overwrite it.
-									if (!reference.GraphProps.text_box._f368e_)
+									if (!reference.GraphProps.text_box.IsLinkedText)
 									{
-										string text = (reference.GraphProps.text_box != null && reference.GraphProps.text_box._f303a_ != null && reference.GraphProps.text_box._f303a_.Length != 0) ? reference.GraphProps.text_box._f303a_[0] : "";
+										string text = (reference.GraphProps.text_box != null && reference.GraphProps.text_box.TextLines != null && reference.GraphProps.text_box.TextLines.Length != 0) ? reference.GraphProps.text_box.TextLines[0] : "";
 										reference.SetAttribute("Reference", text, "");
-										reference.GraphProps.text_box._f3681_ = new string[]{"Reference"};
-										reference.GraphProps.text_box._f368e_ = true;
+										reference.GraphProps.text_box.LinkNames = new string[]{"Reference"};
+										reference.GraphProps.text_box.IsLinkedText = true;
 									}
 									// The group's _f35c0_ is copied as "Label" only when the
 									// symbol has none, so an existing label is kept.
@@ -1144,12 +1144,12 @@ namespace GalriVia
 								}
 								if (target != null)
 								{
-									if (!target.GraphProps.text_box._f368e_)
+									if (!target.GraphProps.text_box.IsLinkedText)
 									{
-										string text = (target.GraphProps.text_box != null && target.GraphProps.text_box._f303a_ != null && target.GraphProps.text_box._f303a_.Length != 0) ? target.GraphProps.text_box._f303a_[0] : "";
+										string text = (target.GraphProps.text_box != null && target.GraphProps.text_box.TextLines != null && target.GraphProps.text_box.TextLines.Length != 0) ? target.GraphProps.text_box.TextLines[0] : "";
 										target.SetAttribute("Target", text, "");
-										target.GraphProps.text_box._f3681_ = new string[]{"Target"};
-										target.GraphProps.text_box._f368e_ = true;
+										target.GraphProps.text_box.LinkNames = new string[]{"Target"};
+										target.GraphProps.text_box.IsLinkedText = true;
 									}
 									if (target.GetAttributeValue("Label") == null)
 									{
@@ -1164,7 +1164,7 @@ namespace GalriVia
 							{
 								member.GroupParent = null;
 								member.GraphProps.parent = null;
-								if (group.is_cross_reference_object && member.GraphProps.text_box != null && member.GraphProps.text_box._f368e_)
+								if (group.is_cross_reference_object && member.GraphProps.text_box != null && member.GraphProps.text_box.IsLinkedText)
 								{
 									string reference_value = member.GetAttributeValue("Reference");
 									string target_value = member.GetAttributeValue("Target");
@@ -1198,11 +1198,11 @@ namespace GalriVia
 												fTComponent.UserAttributes = group.UserAttributes;
 												fTComponent._f127b_ = group._f127b_;
 												fTComponent.designation = group.designation;
-												if (fTComponent.GraphProps.text_box._f3681_.Length == 1)
+												if (fTComponent.GraphProps.text_box.LinkNames.Length == 1)
 												{
 													// A single-line binding is redirected to the new
 													// owner's designation.
-													fTComponent.GraphProps.text_box._f3681_[0] = fTComponent.designation + FTConst.DotObjectID;
+													fTComponent.GraphProps.text_box.LinkNames[0] = fTComponent.designation + FTConst.DotObjectID;
 												}
 												fTComponent.attached_object = null;
 												try

@@ -232,7 +232,7 @@ namespace GalriVia
                                                         fc._f3a9a_.GraphProps.text_box.font_name = GalriVia.Options.FTOptions.ConnectorIDFont.Value;
                                                         fc._f3a9a_.GraphProps.text_box.height = GalriVia.Options.FTOptions.ConnectorIDFontSize.Value;
                                                         fc._f3a9a_.GraphProps.text_box._f242_ = (System.Drawing.FontStyle)GalriVia.Options.FTOptions.ConnectorIDFontStyle.Value;
-                                                        fc._f3a9a_.GraphProps.text_box._f3679_();
+                                                        fc._f3a9a_.GraphProps.text_box.InvalidateCache();
                                                         if (fc._f3a9a_.GraphProps.text_box._f3677_)
                                                             fc._f3a9a_.GraphProps._f3641_();
                                                     }
@@ -594,7 +594,7 @@ namespace GalriVia
                                                         {
                                                             // A '?' is not added when the single text entry
                                                             // already starts with "designation.".
-                                                            if (c.GraphProps.text_box == null || c.GraphProps.text_box._f3681_ == null || c.GraphProps.text_box._f3681_.Length != 1 || !c.GraphProps.text_box._f3681_[0].StartsWith(c.designation + "."))
+                                                            if (c.GraphProps.text_box == null || c.GraphProps.text_box.LinkNames == null || c.GraphProps.text_box.LinkNames.Length != 1 || !c.GraphProps.text_box.LinkNames[0].StartsWith(c.designation + "."))
                                                                 c.designation = "?" + c.designation;
                                                         }
                                                         catch
@@ -626,16 +626,16 @@ namespace GalriVia
                                                     person_designations.Add(old_designation, designation);
                                                 if (old_designation != designation)
                                                 {
-                                                    if (c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_ && c.GraphProps.text_box._f3681_ != null)
+                                                    if (c.GraphProps.text_box != null && c.GraphProps.text_box.IsLinkedText && c.GraphProps.text_box.LinkNames != null)
                                                     {
-                                                        for (int i = 0; i < c.GraphProps.text_box._f3681_.Length; i++)
+                                                        for (int i = 0; i < c.GraphProps.text_box.LinkNames.Length; i++)
                                                         {
-                                                            string comment_token = c.GraphProps.text_box._f3681_[i];
+                                                            string comment_token = c.GraphProps.text_box.LinkNames[i];
                                                             // Only text entries of the form "old.x" are
                                                             // rewritten, and only when the part after the dot
                                                             // passes _f351b_ with a result above zero.
                                                             if (comment_token.StartsWith(old_designation + ".") && c._f351b_(comment_token.Substring(old_designation.Length + 1)) > 0)
-                                                                c.GraphProps.text_box._f3681_[i] = comment_token.Replace(old_designation + ".", designation + ".");
+                                                                c.GraphProps.text_box.LinkNames[i] = comment_token.Replace(old_designation + ".", designation + ".");
                                                         }
                                                     }
                                                     c.designation = designation;
@@ -679,7 +679,7 @@ namespace GalriVia
                                         // designation.
                                         if (c._f34ef_ != null && c._f34ef_.GraphProps.extent.Width < 11)
                                         {
-                                            c._f34ef_.GraphProps.text_box._f303a_ = new string[] { c.designation };
+                                            c._f34ef_.GraphProps.text_box.TextLines = new string[] { c.designation };
                                             c._f34ef_.GraphProps._f3641_();
                                         }
 

@@ -125,7 +125,7 @@ namespace GalriVia
                         comps.Add(comp);
                     else if ((types & _f34cc_.Interruptions) == (_f34cc_.Interruptions) && comp._f35c2_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.AttributeLinks) == (_f34cc_.AttributeLinks) && comp._f368e_ && !comp._f35ab_)
+                    else if ((types & _f34cc_.AttributeLinks) == (_f34cc_.AttributeLinks) && comp.IsLinkedText && !comp._f35ab_)
                         comps.Add(comp);
                 }
             }
@@ -214,12 +214,12 @@ namespace GalriVia
                     }
                     else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
-                        comp.GraphProps.text_box._f3688_ != null)
+                        comp.GraphProps.text_box.FlexList != null)
                     {
                         int pages = 0;
                         try
                         {
-                            FlexListSettings settings = comp.GraphProps.text_box._f3688_;
+                            FlexListSettings settings = comp.GraphProps.text_box.FlexList;
                             // This setting is taken as the extra page count directly, with no
                             // division; zero or negative values leave it at 0.
                             if (settings.index > 0)
@@ -233,18 +233,18 @@ namespace GalriVia
                     }
                     else if (comp.ClassType == FTObject.ObjectType.Table &&
                         comp.GraphProps.text_box != null &&
-                        comp.GraphProps.text_box._f3687_ != null &&
-                        comp.GraphProps.text_box._f3687_._f1227_ > 0 && comp.GraphProps.text_box._f3687_._f2e63_ > 0)
+                        comp.GraphProps.text_box.TableLink != null &&
+                        comp.GraphProps.text_box.TableLink._f1227_ > 0 && comp.GraphProps.text_box.TableLink._f2e63_ > 0)
                     {
-                        int pages = comp.GraphProps.text_box._f3687_._f2e63_ / comp.GraphProps.text_box._f3687_._f1227_;
-                        if ((comp.GraphProps.text_box._f3687_._f2e63_ % comp.GraphProps.text_box._f3687_._f1227_) == 0)
+                        int pages = comp.GraphProps.text_box.TableLink._f2e63_ / comp.GraphProps.text_box.TableLink._f1227_;
+                        if ((comp.GraphProps.text_box.TableLink._f2e63_ % comp.GraphProps.text_box.TableLink._f1227_) == 0)
                             pages--;
                         try
                         {
                             // When start rows can be computed, they replace the plain division:
                             // pages after the first = number of start rows - 1. If the call throws
                             // or returns nothing, the division result stays.
-                            int[] start_rows = comp.GraphProps.text_box._f3687_.table.CalculateStartRowsForExportOf(comp.GraphProps.text_box._f3687_._f1227_);
+                            int[] start_rows = comp.GraphProps.text_box.TableLink.table.CalculateStartRowsForExportOf(comp.GraphProps.text_box.TableLink._f1227_);
                             if (start_rows != null && start_rows.Length > 0)
                                 pages = start_rows.Length - 1;
                         }
@@ -530,8 +530,8 @@ namespace GalriVia
 
                             // Binds the label text to the attribute ID so the text follows the
                             // attribute value.
-                            label.GraphProps.text_box._f3259_ = new long[] { comp.ID };
-                            label.GraphProps.text_box._f303a_ = new string[] { term._e165_.designation };
+                            label.GraphProps.text_box.LinkIds = new long[] { comp.ID };
+                            label.GraphProps.text_box.TextLines = new string[] { term._e165_.designation };
                             if (!Components.Contains(label))
                                 Components.Add(label);
                             term._f34ed_(FTConst.TerminalDesignation, label);
@@ -604,8 +604,8 @@ namespace GalriVia
                             // The label can still be null here when creating it was skipped above.
                             if (label != null)
                             {
-                                label.GraphProps.text_box._f3259_ = new long[] { comp.ID };
-                                label.GraphProps.text_box._f303a_ = new string[] { term._e165_._f39ea_ };
+                                label.GraphProps.text_box.LinkIds = new long[] { comp.ID };
+                                label.GraphProps.text_box.TextLines = new string[] { term._e165_._f39ea_ };
                                 if (!Components.Contains(label))
                                     Components.Add(label);
                                 term._f34ed_(FTConst.TerminalStripDesignation, label);
@@ -662,8 +662,8 @@ namespace GalriVia
                                 label.GraphProps.visible = true;
 
 
-                            label.GraphProps.text_box._f3259_ = new long[] { comp.ID };
-                            label.GraphProps.text_box._f303a_ = new string[] { term._e165_.level.ToString() };
+                            label.GraphProps.text_box.LinkIds = new long[] { comp.ID };
+                            label.GraphProps.text_box.TextLines = new string[] { term._e165_.level.ToString() };
                             if (!Components.Contains(label))
                                 Components.Add(label);
                             term._f34ed_(FTConst.TerminalLevel, label);

@@ -545,8 +545,8 @@ namespace GalriVia
 				                                   img_prims2[ ti ].color , hal,val, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_ );
    
 												  FTComponent.ComponentGraphics.FTTextBox text_box = tag.GraphProps.text_box;
-												  text_box._f303a_ = new string[]{ img_prims2[ ti ].text };
-												  text_box._f3259_ = new long[]{ con.ID };
+												  text_box.TextLines = new string[]{ img_prims2[ ti ].text };
+												  text_box.LinkIds = new long[]{ con.ID };
 
                                              texts.Add( tag );
 
@@ -700,8 +700,8 @@ namespace GalriVia
 				                                   img_prims2[ ti ].color , hal,val,  FTComponent.ComponentGraphics.FTTextBox.TextType._e191_  );
    
 				                FTComponent.ComponentGraphics.FTTextBox text_box = tag.GraphProps.text_box;
-								text_box._f303a_ = new string[]{ img_prims2[ ti ].text };
-								text_box._f3259_ = new long[]{ comp.ID };
+								text_box.TextLines = new string[]{ img_prims2[ ti ].text };
+								text_box.LinkIds = new long[]{ comp.ID };
 
                                 texts.Add( tag );
 

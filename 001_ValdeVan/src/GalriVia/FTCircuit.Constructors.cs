@@ -159,11 +159,11 @@ namespace GalriVia
 						// the scan of the others.
 						try {
 							if(comp.GraphProps.text_box != null) {
-								// With _f368e_ set, the strings in _f3681_ are searched. Otherwise
-								// the ones in _f303a_ are searched. Attribute values are searched
+								// With IsLinkedText set, the strings in LinkNames are searched. Otherwise
+								// the ones in TextLines are searched. Attribute values are searched
 								// in both cases.
-								if((comp.GraphProps.text_box._f368e_ == true) && (comp.GraphProps.text_box._f3681_ != null) && (comp.GraphProps.text_box._f3681_.Length > 0)) {
-									foreach(string s in comp.GraphProps.text_box._f3681_) {
+								if((comp.GraphProps.text_box.IsLinkedText == true) && (comp.GraphProps.text_box.LinkNames != null) && (comp.GraphProps.text_box.LinkNames.Length > 0)) {
+									foreach(string s in comp.GraphProps.text_box.LinkNames) {
 										if(!string.IsNullOrEmpty(s)) {
 											if(s.Contains(ch)) {
 												return true;
@@ -171,8 +171,8 @@ namespace GalriVia
 										}
 									}
 								} else {
-									if((comp.GraphProps.text_box._f303a_ != null) && (comp.GraphProps.text_box._f303a_.Length > 0)) {
-										foreach(string s in comp.GraphProps.text_box._f303a_) {
+									if((comp.GraphProps.text_box.TextLines != null) && (comp.GraphProps.text_box.TextLines.Length > 0)) {
+										foreach(string s in comp.GraphProps.text_box.TextLines) {
 											if(!string.IsNullOrEmpty(s)) {
 												if(s.Contains(ch)) {
 													return true;
@@ -800,8 +800,8 @@ namespace GalriVia
 					}
 				}
 				foreach(FTComponent comp in frame_comps) {
-					if(comp.GraphProps.text_box != null && true == comp.GraphProps.text_box._f368e_ && comp.attached_object == null) {
-						foreach(string attr_name in comp.GraphProps.text_box._f3681_) {
+					if(comp.GraphProps.text_box != null && true == comp.GraphProps.text_box.IsLinkedText && comp.attached_object == null) {
+						foreach(string attr_name in comp.GraphProps.text_box.LinkNames) {
 							if(!attr_hash.ContainsKey(attr_name)) {
 								if(!attr_name.StartsWith("%")) {
 									if(UserAttributes == null) {

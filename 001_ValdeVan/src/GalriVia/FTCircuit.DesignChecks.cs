@@ -691,14 +691,14 @@ namespace GalriVia
                         try
                         {
                             if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f367e_ != null && comp.GraphProps.visible)
-                                if (comp.GraphProps.text_box._f303a_ != null && comp.GraphProps.text_box._f303a_.Length == comp.GraphProps.text_box._f367e_.Length)
+                                if (comp.GraphProps.text_box.TextLines != null && comp.GraphProps.text_box.TextLines.Length == comp.GraphProps.text_box._f367e_.Length)
                                 {
                                     // Flags a component whose displayed text ends with a tab and
                                     // otherwise equals the stored original text at the same
                                     // position. This relies on both arrays having the same length,
                                     // which is checked just above.
-                                    for (int txtoff = 0; txtoff < comp.GraphProps.text_box._f303a_.Length; txtoff++)
-                                        if (comp.GraphProps.text_box._f303a_[txtoff] != null && comp.GraphProps.text_box._f303a_[txtoff].EndsWith("\t") && comp.GraphProps.text_box._f303a_[txtoff].TrimEnd('\t') == comp.GraphProps.text_box._f367e_[txtoff])
+                                    for (int txtoff = 0; txtoff < comp.GraphProps.text_box.TextLines.Length; txtoff++)
+                                        if (comp.GraphProps.text_box.TextLines[txtoff] != null && comp.GraphProps.text_box.TextLines[txtoff].EndsWith("\t") && comp.GraphProps.text_box.TextLines[txtoff].TrimEnd('\t') == comp.GraphProps.text_box._f367e_[txtoff])
                                         {
                                             comp.GraphProps._f352f_(warnings.missing_translations.comp_state);
                                             break;
@@ -722,14 +722,14 @@ namespace GalriVia
                         try
                         {
                             if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f367e_ != null && comp.GraphProps.visible)
-                                if (comp.GraphProps.text_box._f303a_ != null && comp.GraphProps.text_box._f303a_.Length == comp.GraphProps.text_box._f367e_.Length)
+                                if (comp.GraphProps.text_box.TextLines != null && comp.GraphProps.text_box.TextLines.Length == comp.GraphProps.text_box._f367e_.Length)
                                 {
-                                    for (int txtoff = 0; txtoff < comp.GraphProps.text_box._f303a_.Length; txtoff++)
+                                    for (int txtoff = 0; txtoff < comp.GraphProps.text_box.TextLines.Length; txtoff++)
                                     {
                                         String org = comp.GraphProps.text_box._f367e_[txtoff];
                                         // Any text that differs from a non-empty original is
                                         // flagged, unless SkipComponentForComparison accepts the original.
-                                        if (comp.GraphProps.text_box._f303a_[txtoff] != org && !string.IsNullOrEmpty(org) && !FTCompare.SkipComponentForComparison(org))
+                                        if (comp.GraphProps.text_box.TextLines[txtoff] != org && !string.IsNullOrEmpty(org) && !FTCompare.SkipComponentForComparison(org))
                                         {
                                             comp.GraphProps._f352f_(warnings.translated_numbers.comp_state);
                                             break;
@@ -753,14 +753,14 @@ namespace GalriVia
 
                         try
                         {
-                            if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_)
+                            if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText)
                             {
                                 if (comp.GraphProps.visible)
-                                    if (comp.GraphProps.text_box._f303a_ != null)
+                                    if (comp.GraphProps.text_box.TextLines != null)
                                     {
-                                        for (int txtoff = 0; txtoff < comp.GraphProps.text_box._f303a_.Length; txtoff++)
-                                            if (comp.GraphProps.text_box._f303a_[txtoff] != null)
-                                                if (comp.GraphProps.text_box._f303a_[txtoff].StartsWith("<") && comp.GraphProps.text_box._f303a_[txtoff].EndsWith(">"))
+                                        for (int txtoff = 0; txtoff < comp.GraphProps.text_box.TextLines.Length; txtoff++)
+                                            if (comp.GraphProps.text_box.TextLines[txtoff] != null)
+                                                if (comp.GraphProps.text_box.TextLines[txtoff].StartsWith("<") && comp.GraphProps.text_box.TextLines[txtoff].EndsWith(">"))
                                                 {
                                                     comp.GraphProps._f352f_(warnings.unresolved_links.comp_state);
                                                 }
@@ -823,8 +823,8 @@ namespace GalriVia
                             // A text object with an empty first line is skipped, so empty labels
                             // are not reported as outside the page.
                             if (c.GraphProps.text_box == null ||
-                                (c.GraphProps.text_box._f303a_ != null && c.GraphProps.text_box._f303a_.Length >= 1 &&
-                                !string.IsNullOrEmpty(c.GraphProps.text_box._f303a_[0])))
+                                (c.GraphProps.text_box.TextLines != null && c.GraphProps.text_box.TextLines.Length >= 1 &&
+                                !string.IsNullOrEmpty(c.GraphProps.text_box.TextLines[0])))
                             {
                                 RectangleD bbox;
                                 if (bbox_holder.ContainsKey(c.ID))

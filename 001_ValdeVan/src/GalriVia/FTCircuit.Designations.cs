@@ -366,12 +366,12 @@ namespace GalriVia
                             try
                             {
                                 if (comp.GraphProps.text_box != null &&
-                                    comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length > 0)
+                                    comp.GraphProps.text_box.LinkNames != null && comp.GraphProps.text_box.LinkNames.Length > 0)
                                 {
-                                    string[] lines = new string[comp.GraphProps.text_box._f3681_.Length];
+                                    string[] lines = new string[comp.GraphProps.text_box.LinkNames.Length];
                                     int n = 0;
                                     bool found = false;
-                                    foreach (string text in comp.GraphProps.text_box._f3681_)
+                                    foreach (string text in comp.GraphProps.text_box.LinkNames)
                                     {
                                         // This must run before comp.designation is overwritten
                                         // below, since the old value is the match key.
@@ -385,7 +385,7 @@ namespace GalriVia
                                         n++;
                                     }
                                     if (found)
-                                        comp.GraphProps.text_box._f3681_ = lines;
+                                        comp.GraphProps.text_box.LinkNames = lines;
                                 }
                             }
                             catch

@@ -416,13 +416,13 @@ namespace GalriVia
                                                         // The link rules below run in a fixed order and each
                                                         // match overwrites _f368b_, so the last matching
                                                         // rule decides the target page.
-                                                        if (SharedResources.PDFObjectRefPages != null && wp.ClassType == FTObject.ObjectType.Text && wp.GraphProps.text_box != null && wp.GraphProps.text_box._f303a_ != null)
+                                                        if (SharedResources.PDFObjectRefPages != null && wp.ClassType == FTObject.ObjectType.Text && wp.GraphProps.text_box != null && wp.GraphProps.text_box.TextLines != null)
                                                         {
                                                             // A single referenced ID that already has a page
                                                             // gives the first candidate link.
-                                                            if(wp.GraphProps.text_box._f3259_ != null && wp.GraphProps.text_box._f3259_.Length == 1 && SharedResources.PDFObjectRefPages.ContainsKey(wp.GraphProps.text_box._f3259_[0]))
+                                                            if(wp.GraphProps.text_box.LinkIds != null && wp.GraphProps.text_box.LinkIds.Length == 1 && SharedResources.PDFObjectRefPages.ContainsKey(wp.GraphProps.text_box.LinkIds[0]))
                                                             {
-                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[wp.GraphProps.text_box._f3259_[0]];
+                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[wp.GraphProps.text_box.LinkIds[0]];
                                                             }
                                                             try
                                                             {
@@ -473,7 +473,7 @@ namespace GalriVia
                                                                         //search for a TAD with the same _f1080_ (terminal diagram index)
                                                                         foreach (FTComponent kvp in ((GalriVia.FTCircuit)circuit).Components)
                                                                         {
-                                                                            if (kvp.GraphProps.text_box != null && kvp.GraphProps.text_box._f3690_ && kvp.GraphProps.text_box.TerminalAssignmentDiagram != null 
+                                                                            if (kvp.GraphProps.text_box != null && kvp.GraphProps.text_box.IsTerminalAssignmentDiagram && kvp.GraphProps.text_box.TerminalAssignmentDiagram != null 
                                                                                 && rhs._e165_._f1080_ == kvp.GraphProps.text_box.TerminalAssignmentDiagram.text
                                                                                 && SharedResources.PDFObjectRefPages.ContainsKey(kvp.ID)) //might be a terminal 
                                                                             {

@@ -244,7 +244,7 @@ namespace GalriVia
                             try
                             {
                                 // handle existing custom designation text
-                                if (comp.ClassType == FTObject.ObjectType.Text && comp._f368e_ && comp._f397a_ > 0)
+                                if (comp.ClassType == FTObject.ObjectType.Text && comp.IsLinkedText && comp._f397a_ > 0)
                                 {
                                     foreach (var disp2 in auto_disp_list)
                                     {
@@ -256,7 +256,7 @@ namespace GalriVia
                                         // restyled only when that key ends with the display's
                                         // attribute name. Texts with several keys, or none, are
                                         // restyled for every display.
-                                        if (comp.GraphProps.text_box._f3681_.Length != 1 || comp.GraphProps.text_box._f3681_[0].EndsWith(disp2._f2e_))
+                                        if (comp.GraphProps.text_box.LinkNames.Length != 1 || comp.GraphProps.text_box.LinkNames[0].EndsWith(disp2._f2e_))
                                         {
                                             var co = comp.GraphProps;
                                             var style2 = disp2._f2dd3_;
@@ -309,7 +309,7 @@ namespace GalriVia
                                     }
                                     // Attributes already shown by this comp's own single-key
                                     // custom text are not placed a second time.
-                                    if (comp._f368e_ && (comp.GraphProps.text_box._f3681_.Length == 1 && comp.GraphProps.text_box._f3681_[0].EndsWith(disp2._f2e_)))
+                                    if (comp.IsLinkedText && (comp.GraphProps.text_box.LinkNames.Length == 1 && comp.GraphProps.text_box.LinkNames[0].EndsWith(disp2._f2e_)))
                                     {
                                         continue;
                                     }
@@ -991,7 +991,7 @@ namespace GalriVia
                     // Text objects that belong to a cross-reference owner are hidden for this
                     // render. Only those that were visible are recorded, so only they are made
                     // visible again.
-                    if (item._f368e_ && item.attached_object != null)
+                    if (item.IsLinkedText && item.attached_object != null)
                     {
                         if (item.GraphProps.visible)
                         {

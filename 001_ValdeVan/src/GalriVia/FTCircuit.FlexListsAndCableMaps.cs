@@ -31,14 +31,14 @@ namespace GalriVia
             try
             {
                 FTCircuit list_circ = null;
-                flr = comp.GraphProps.text_box._f3688_._f2e66_(ref_circ, prj, _f15d0_, flexListAdapterFactory);
+                flr = comp.GraphProps.text_box.FlexList._f2e66_(ref_circ, prj, _f15d0_, flexListAdapterFactory);
                 if (flr != null)
                 {
                     double echelon = Math.Abs(comp.GraphProps._f247_);
                     double band = Math.Abs(comp.GraphProps._f248_);
 
                     ToCircExportParams config = new ValdeVan.FluidTools.Table.Base.ToCircExportParams();
-                    int rows_pp = comp.GraphProps.text_box._f3688_.definition._f5f1e_.NumberOfRows;
+                    int rows_pp = comp.GraphProps.text_box.FlexList.definition._f5f1e_.NumberOfRows;
                     if (rows_pp > 0)
                     {
                         try
@@ -58,13 +58,13 @@ namespace GalriVia
                             }
                             // Stores the number of extra pages, that is the page count minus one.
                             // No row limit means a single page.
-                            comp.GraphProps.text_box._f3688_.index = start_rows.Length - 1;
+                            comp.GraphProps.text_box.FlexList.index = start_rows.Length - 1;
                         }
                         catch { }
                     }
                     else
                     {
-                        comp.GraphProps.text_box._f3688_.index = 0;
+                        comp.GraphProps.text_box.FlexList.index = 0;
                     }
 
                     // Without a target list, only the page count is updated; no circuit is

@@ -59,9 +59,9 @@ namespace GalriVia
                         {
                             if (comp._f3978_ is not null)
                             {
-                                if (comp.GraphProps.text_box._f3687_ is not null)
+                                if (comp.GraphProps.text_box.TableLink is not null)
                                 {
-                                    if (comp.GraphProps.text_box._f3687_.update is false)
+                                    if (comp.GraphProps.text_box.TableLink.update is false)
                                     {
                                         kept_tables[comp._f3978_.ID] = true;
                                     }
@@ -449,7 +449,7 @@ namespace GalriVia
 
                                         _l_s_f_sw_t_comp.GraphProps.text_box.SwitchingElementsTable._f241_ = font_size;
                                         // The placeholder records the label connector's ID.
-                                        _l_s_f_sw_t_comp.GraphProps.text_box._f3259_ = new long[] { label_conn.ID };
+                                        _l_s_f_sw_t_comp.GraphProps.text_box.LinkIds = new long[] { label_conn.ID };
 
                                         new_comps.Add(_l_s_f_sw_t_comp);
                                         // The label connector and the table are linked both ways,

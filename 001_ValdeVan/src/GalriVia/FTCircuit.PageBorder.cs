@@ -239,7 +239,7 @@ namespace GalriVia
                                     if ((c.GraphProps.GetRealRect().Bottom - 20) > inner_frame_bottom
                                         && c.ClassType == FTObject.ObjectType.Text
                                         && c.GraphProps.text_box != null
-                                        && c.GraphProps.text_box._f368e_)
+                                        && c.GraphProps.text_box.IsLinkedText)
                                     {
                                         dis_bottom_ruler = true;
                                         break;

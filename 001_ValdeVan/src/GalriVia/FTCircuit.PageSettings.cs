@@ -273,15 +273,15 @@ public partial class FTCircuit
     {
       foreach(var comp in comps)
       {
-        if(comp.GraphProps.layer == 0 && comp.GraphProps.text_box != null && !comp.GraphProps.text_box._f368e_)
+        if(comp.GraphProps.layer == 0 && comp.GraphProps.text_box != null && !comp.GraphProps.text_box.IsLinkedText)
         {
-          if((comp.GraphProps.text_box._f303a_ != null && comp.GraphProps.text_box._f303a_.Length > 0 && comp.GraphProps.text_box._f303a_[0].StartsWith("~")) || // Text_org[0]
+          if((comp.GraphProps.text_box.TextLines != null && comp.GraphProps.text_box.TextLines.Length > 0 && comp.GraphProps.text_box.TextLines[0].StartsWith("~")) || // Text_org[0]
              (comp.GraphProps.text_box._f367e_ != null && comp.GraphProps.text_box._f367e_.Length > 0 && comp.GraphProps.text_box._f367e_[0].StartsWith("~"))) // Text_old[0]
           {
             // Translations always start from the untranslated text. The saved copy is used when
             // there is one, otherwise a copy of the current text, so translating twice never
             // translates an already translated line.
-            var org = comp.GraphProps.text_box._f367e_ ?? (string[]) comp.GraphProps.text_box._f303a_.Clone();
+            var org = comp.GraphProps.text_box._f367e_ ?? (string[]) comp.GraphProps.text_box.TextLines.Clone();
             var text = new string[org.Length];
             bool btemp = false;
             for(int i = 0; i < org.Length; ++i)
@@ -291,13 +291,13 @@ public partial class FTCircuit
               var translated_value = txt;
               if(translated_value.StartsWith("~")) { translated_value = SharedResources._f343d_(translated_value, language, false); }
               text[i] = translated_value;
-              if(comp.GraphProps.text_box._f303a_[i] != translated_value) { btemp = true; }
+              if(comp.GraphProps.text_box.TextLines[i] != translated_value) { btemp = true; }
             }
             if(btemp)
             {
               // The translated lines become the shown text and the untranslated ones are kept in
               // the saved copy, so a later call can translate again from them or restore them.
-              comp.GraphProps.text_box._f303a_ = text; comp.GraphProps.text_box._f367e_ = org;
+              comp.GraphProps.text_box.TextLines = text; comp.GraphProps.text_box._f367e_ = org;
               changed = true; if(comp.GraphProps.text_box._f3677_) { comp.GraphProps._f3641_(); }
             }
           }
@@ -392,14 +392,14 @@ public partial class FTCircuit
         // own.
         if(comp.GroupParent == null || comp.GroupParent._f3997_ == false || (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3686_))
         {
-          if(comp._f3998_ == true && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f303a_ != null)
+          if(comp._f3998_ == true && comp.GraphProps.text_box != null && comp.GraphProps.text_box.TextLines != null)
           {
             if(worker != null && worker.CancellationPending) { return false; }
             // Components with marker texts are left out here, because they are handled by the
             // language-based translation. Only symbol graphics, operand texts and texts without a
             // marker on their first line pass.
-            if(comp.GraphProps.layer != 0 || comp.GraphProps.text_box == null || comp.GraphProps.text_box._f368e_ || // for each symbol graphic and for instruction texts
-                                        ((comp.GraphProps.text_box._f303a_ == null || comp.GraphProps.text_box._f303a_.Length == 0 || !comp.GraphProps.text_box._f303a_[0].StartsWith("~")) && // Text_org[0]
+            if(comp.GraphProps.layer != 0 || comp.GraphProps.text_box == null || comp.GraphProps.text_box.IsLinkedText || // for each symbol graphic and for instruction texts
+                                        ((comp.GraphProps.text_box.TextLines == null || comp.GraphProps.text_box.TextLines.Length == 0 || !comp.GraphProps.text_box.TextLines[0].StartsWith("~")) && // Text_org[0]
                                          (comp.GraphProps.text_box._f367e_ == null || comp.GraphProps.text_box._f367e_.Length == 0 || !comp.GraphProps.text_box._f367e_[0].StartsWith("~")))) // Text_old[0]
             {
               var mapping = translations;
@@ -417,7 +417,7 @@ public partial class FTCircuit
                 // cleared. Both steps are needed so a later translation clones fresh text.
                 if(comp.GraphProps.text_box._f367e_ != null)
                 {
-                  comp.GraphProps.text_box._f303a_ = comp.GraphProps.text_box._f367e_;
+                  comp.GraphProps.text_box.TextLines = comp.GraphProps.text_box._f367e_;
                   comp.GraphProps.text_box._f367e_ = null;
                   btemp = true;
                 }
@@ -426,7 +426,7 @@ public partial class FTCircuit
               {
                 // Starts from the saved untranslated copy when present, so switching languages
                 // repeatedly keeps working from the same source text.
-                var org = comp.GraphProps.text_box._f367e_ ?? (string[]) comp.GraphProps.text_box._f303a_.Clone();
+                var org = comp.GraphProps.text_box._f367e_ ?? (string[]) comp.GraphProps.text_box.TextLines.Clone();
                 var text = new string[org.Length];
                 for(int i = 0; i < org.Length; ++i)
                 {
@@ -434,11 +434,11 @@ public partial class FTCircuit
                   if(txt == null) { txt = ""; }
                   var translated_value = _f2f0f_(mapping, txt, ref_circ._f2f0d_(prj));
                   text[i] = translated_value;
-                  if(comp.GraphProps.text_box._f303a_[i] != translated_value) { btemp = true; }
+                  if(comp.GraphProps.text_box.TextLines[i] != translated_value) { btemp = true; }
                 }
                 if(btemp)
                 {
-                  comp.GraphProps.text_box._f303a_ = text; comp.GraphProps.text_box._f367e_ = org;
+                  comp.GraphProps.text_box.TextLines = text; comp.GraphProps.text_box._f367e_ = org;
                 }
               }
               if(btemp)
@@ -700,7 +700,7 @@ public partial class FTCircuit
     {
       try
       {
-        if(comp.GraphProps.layer == 0 && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ &&
+        if(comp.GraphProps.layer == 0 && comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText &&
            comp.attached_object != null && comp.attached_object is FTComponent)
         {
           var label_parent = (FTComponent) comp.attached_object;
@@ -712,7 +712,7 @@ public partial class FTCircuit
               {
                 attr._f3970_ = null; // PLC: keep ignore, comp.parent not meaningful
                 comp.attached_object = null;
-                comp.GraphProps.text_box._f3259_ = null; // PLC: keep operand, comp.parent not meaningful
+                comp.GraphProps.text_box.LinkIds = null; // PLC: keep operand, comp.parent not meaningful
                 changed = true; break;
               }
             }
@@ -742,16 +742,16 @@ public partial class FTCircuit
           {
             if(c.UserAttributeCount < 1 && c.DKI._f3a02_ < 1 && c.ClassType != FTObject.ObjectType.Table && c.ClassType != FTObject.ObjectType.TerminalStrip)
             {
-              if(!c.GraphProps.text_box._f368e_) // label
+              if(!c.GraphProps.text_box.IsLinkedText) // label
               {
                 // A label counts as empty when it has no lines or a single null or empty line.
-                if(c.GraphProps.text_box._f303a_ == null || c.GraphProps.text_box._f303a_.Length < 1 || //erroneous labels/texts
-                   (c.GraphProps.text_box._f303a_.Length == 1 && string.IsNullOrEmpty(c.GraphProps.text_box._f303a_[0])))
+                if(c.GraphProps.text_box.TextLines == null || c.GraphProps.text_box.TextLines.Length < 1 || //erroneous labels/texts
+                   (c.GraphProps.text_box.TextLines.Length == 1 && string.IsNullOrEmpty(c.GraphProps.text_box.TextLines[0])))
                 { lst.Add(c); continue; }
               }
-              if(c.GraphProps.text_box._f368e_) // PLC operand
+              if(c.GraphProps.text_box.IsLinkedText) // PLC operand
               {
-                if(c.GraphProps.text_box._f3681_ == null || c.GraphProps.text_box._f3681_.Length < 1) { lst.Add(c); }
+                if(c.GraphProps.text_box.LinkNames == null || c.GraphProps.text_box.LinkNames.Length < 1) { lst.Add(c); }
               }
             }
           }
@@ -867,7 +867,7 @@ public partial class FTCircuit
         {
           foreach(var comp in Components)
           {
-            if(comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3691_ && comp.GraphProps.text_box._f3688_ != null)
+            if(comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsFlexList && comp.GraphProps.text_box.FlexList != null)
             {
               return true;
             }
@@ -889,7 +889,7 @@ public partial class FTCircuit
         {
           foreach(var comp in Components)
           {
-            if(comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box._f3687_ != null)
+            if(comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box.TableLink != null)
             {
               return true;
             }
@@ -997,7 +997,7 @@ public partial class FTCircuit
             if(comp.ClassType == FTObject.ObjectType._e169_) // label
             {
               // True only for a label whose first layer has exactly one element that is flagged.
-              var list = comp.GraphProps.Layers[0]._f37e1_; if(list != null && comp.GraphProps.Layers[0]._f37df_ == 1 && list[0]._f36d6_)
+              var list = comp.GraphProps.Layers[0]._f37e1_; if(list != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 && list[0]._f36d6_)
               {
                 return true; // broken
               }

@@ -39,7 +39,7 @@ namespace GalriVia
                         // part by part below.
                         if (text[index].Contains(separator))
                         {
-                            if (prefix == null || !comp.GraphProps.text_box._f3681_[0].StartsWith(prefix))
+                            if (prefix == null || !comp.GraphProps.text_box.LinkNames[0].StartsWith(prefix))
                             {
                                 use_values = false;
                             }
@@ -63,7 +63,7 @@ namespace GalriVia
                         // A supplied value is used as it stands, and its source ID is copied over,
                         // only if it exists for this index and source_ids is long enough to hold
                         // an entry for it.
-                        if (values != null && values.Length > index && values[index] != null && use_values && comp.GraphProps.text_box._f3259_ != null && source_ids.Length > index)
+                        if (values != null && values.Length > index && values[index] != null && use_values && comp.GraphProps.text_box.LinkIds != null && source_ids.Length > index)
                         {
                             ids[index] = source_ids[index];
                             result[index] = values[index];
@@ -1064,11 +1064,11 @@ namespace GalriVia
                                         // even a header.
                                         if (removed_rows && lines.Count < 1)
                                         {
-                                            comp.GraphProps.text_box._f303a_ = null;
+                                            comp.GraphProps.text_box.TextLines = null;
                                         }
                                         else
                                         {
-                                            comp.GraphProps.text_box._f303a_ = table.ToArray();
+                                            comp.GraphProps.text_box.TextLines = table.ToArray();
                                         }
                                         comp.GraphProps.text_box.font_name = comp.GraphProps.text_box.PartsListSettings.font_name;
                                         comp.GraphProps.text_box._f242_ = comp.GraphProps.text_box.PartsListSettings._f242_;

@@ -239,8 +239,8 @@ namespace GalriVia
                             // A line end is expected to have its two connectors at indexes 0 and 1
                             // of layer 0. If reading them throws, the catch below handles the
                             // component the same way as a free end.
-                            FTConnector start = com.GraphProps.Layers[0]._f37bc_[0];
-                            FTConnector end = com.GraphProps.Layers[0]._f37bc_[1];
+                            FTConnector start = com.GraphProps.Layers[0].LayerConnectors[0];
+                            FTConnector end = com.GraphProps.Layers[0].LayerConnectors[1];
                             FTConnector startc = start.connection;
                             FTConnector endc = end.connection;
                             if (startc == null && endc == null)
@@ -697,12 +697,12 @@ namespace GalriVia
                     {
                         FTComponent.ComponentGraphics.LayerInfo layer = com.GraphProps.Layers[i];
                         FTComponent.ComponentGraphics.LayerInfo layerCopy = com2.GraphProps.Layers[i];
-                        if (layer._f37bc_ != null && layer._f37bc_.Length != 0)
+                        if (layer.LayerConnectors != null && layer.LayerConnectors.Length != 0)
                         {
-                            for (int j = 0; j < layer._f37bc_.Length; j++)
+                            for (int j = 0; j < layer.LayerConnectors.Length; j++)
                             {
-                                FTConnector source = layer._f37bc_[j];
-                                FTConnector target = layerCopy._f37bc_[j];
+                                FTConnector source = layer.LayerConnectors[j];
+                                FTConnector target = layerCopy.LayerConnectors[j];
                                 if (source.line != null)
                                 {
                                     // Each connector's line is cloned on its own and attached to
@@ -932,21 +932,21 @@ namespace GalriVia
                 {
                     try
                     {
-                        if (com2.GraphProps.text_box != null && com2.GraphProps.text_box._f368e_)
+                        if (com2.GraphProps.text_box != null && com2.GraphProps.text_box.IsLinkedText)
                         {
                             try
                             {
-                                if (com2.GraphProps.text_box._f3259_ != null && com2.GraphProps.text_box._f3259_.Length != 0)
+                                if (com2.GraphProps.text_box.LinkIds != null && com2.GraphProps.text_box.LinkIds.Length != 0)
                                 {
-                                    long[] newIds = new long[com2.GraphProps.text_box._f3259_.Length];
-                                    for (int i = 0; i < com2.GraphProps.text_box._f3259_.Length; i++)
+                                    long[] newIds = new long[com2.GraphProps.text_box.LinkIds.Length];
+                                    for (int i = 0; i < com2.GraphProps.text_box.LinkIds.Length; i++)
                                     {
-                                        long id = com2.GraphProps.text_box._f3259_[i];
+                                        long id = com2.GraphProps.text_box.LinkIds[i];
                                         // IDs that cannot be resolved keep their old value,
                                         // because MapCopiedId falls back to the ID it was given.
                                         newIds[i] = MapCopiedId(ids, id);
                                     }
-                                    com2.GraphProps.text_box._f3259_ = newIds;
+                                    com2.GraphProps.text_box.LinkIds = newIds;
                                 }
                             }
                             catch
@@ -954,19 +954,19 @@ namespace GalriVia
                             }
                             try
                             {
-                                if (com2.GraphProps.text_box._f325a_ != null && com2.GraphProps.text_box._f325a_.Length != 0)
+                                if (com2.GraphProps.text_box.LinkIdLists != null && com2.GraphProps.text_box.LinkIdLists.Length != 0)
                                 {
-                                    long[][] newIds = new long[com2.GraphProps.text_box._f325a_.Length][];
-                                    for (int i = 0; i < com2.GraphProps.text_box._f325a_.Length; i++)
+                                    long[][] newIds = new long[com2.GraphProps.text_box.LinkIdLists.Length][];
+                                    for (int i = 0; i < com2.GraphProps.text_box.LinkIdLists.Length; i++)
                                     {
-                                        newIds[i] = new long[com2.GraphProps.text_box._f325a_[i].Length];
-                                        for (int k2 = 0; k2 < com2.GraphProps.text_box._f325a_[i].Length; k2++)
+                                        newIds[i] = new long[com2.GraphProps.text_box.LinkIdLists[i].Length];
+                                        for (int k2 = 0; k2 < com2.GraphProps.text_box.LinkIdLists[i].Length; k2++)
                                         {
-                                            long id = com2.GraphProps.text_box._f325a_[i][k2];
+                                            long id = com2.GraphProps.text_box.LinkIdLists[i][k2];
                                             newIds[i][k2] = MapCopiedId(ids, id);
                                         }
                                     }
-                                    com2.GraphProps.text_box._f325a_ = newIds;
+                                    com2.GraphProps.text_box.LinkIdLists = newIds;
                                 }
                             }
                             catch

@@ -17,7 +17,7 @@ namespace GalriVia	{
             try	{
                 foreach(FTComponent comp in comps)	{
                     try	{
-                        if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3690_ && comp.GraphProps.text_box.TerminalAssignmentDiagram != null) {
+                        if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsTerminalAssignmentDiagram && comp.GraphProps.text_box.TerminalAssignmentDiagram != null) {
                             if (worker != null && worker.CancellationPending) {
                                 // Cancelling returns null rather than the list, so callers can
                                 // tell an aborted run from a finished one.
@@ -625,12 +625,12 @@ namespace GalriVia	{
                         // Any exception here, such as a missing text box, skips the whole
                         // component.
                         if (comp._f3978_ != null && FTCompare.AreColorsSame(comp.GraphProps.text_box.color, Color.Black) && !FTCompare.AreColorsSame(comp._f3978_.GraphProps.color, Color.Transparent)) {
-                            comp.GraphProps.text_box._f3687_.update = true;
+                            comp.GraphProps.text_box.TableLink.update = true;
                         }
-                        if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box._f3687_ != null) {
+                        if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3692_ && comp.GraphProps.text_box.TableLink != null) {
                             // A table is rendered again when it is flagged for update, when it was
                             // last rendered for another page index, or when it has no _f3978_ yet.
-                            if (comp.GraphProps.text_box._f3687_.update || comp.GraphProps.text_box._f3687_.number != ref_circ._fc94_ || comp._f3978_ == null) {
+                            if (comp.GraphProps.text_box.TableLink.update || comp.GraphProps.text_box.TableLink.number != ref_circ._fc94_ || comp._f3978_ == null) {
                                 if (worker != null && worker.CancellationPending) {
                                     return null;
                                 }
@@ -664,21 +664,21 @@ namespace GalriVia	{
         public static bool RenderTableRows(FTCircuit ref_circ, FTComponent comp, double basic_unit, FTCircuit.ComponentList<FTComponent> comp_list, SharedResources.LanguageTable translations, FTProject prj)	{
             bool updated = false;
             try	{
-                Table2D table = comp.GraphProps.text_box._f3687_.table;
+                Table2D table = comp.GraphProps.text_box.TableLink.table;
                 double scale_x = Math.Abs(comp.GraphProps._f247_);
                 double scale_y = Math.Abs(comp.GraphProps._f248_);
                 ToCircExportParams export_params = new ToCircExportParams();
                 // With a positive rows-per-page value, the start row depends on the page index.
                 // Without it, the default export parameters are used.
-                if (comp.GraphProps.text_box._f3687_._f1227_ > 0) {
+                if (comp.GraphProps.text_box.TableLink._f1227_ > 0) {
                     // This product serves as the start row only when the table's own start-row
                     // calculation throws.
-                    int rows_height = ref_circ._fc94_ * comp.GraphProps.text_box._f3687_._f1227_;
+                    int rows_height = ref_circ._fc94_ * comp.GraphProps.text_box.TableLink._f1227_;
                     export_params.StartRow = rows_height;
                     try {
                         // CalculateStartRowsForExportOf returns one start row per page. A page
                         // index past its end means this page has no rows.
-                        int[] start_rows = table.CalculateStartRowsForExportOf(comp.GraphProps.text_box._f3687_._f1227_);
+                        int[] start_rows = table.CalculateStartRowsForExportOf(comp.GraphProps.text_box.TableLink._f1227_);
                         if (ref_circ._fc94_ < start_rows.Length) {
                             export_params.StartRow = start_rows[ref_circ._fc94_];
                         }
@@ -695,12 +695,12 @@ namespace GalriVia	{
                 {
                     // The page index is recorded before the export. A later call with the same
                     // page index and no update flag then skips the table.
-                    comp.GraphProps.text_box._f3687_.number = ref_circ._fc94_;
+                    comp.GraphProps.text_box.TableLink.number = ref_circ._fc94_;
                     if (export_params.StartRow < Int32.MaxValue) {
                         MemoryStream circ_stream = table.ToCirc(ref export_params);
                         if (circ_stream != null) {
                             // The total row count is stored only after a successful export.
-                            comp.GraphProps.text_box._f3687_._f2e63_ = table.Rows.Count;
+                            comp.GraphProps.text_box.TableLink._f2e63_ = table.Rows.Count;
                             XMLInOut xml_reader = new XMLInOut(null);
                             xml_reader._f4886_ = true;
                             xml_reader._f4882_ = true;
@@ -736,7 +736,7 @@ namespace GalriVia	{
                     }
                     // The update flag is cleared only when components were produced. A failed
                     // render is attempted again on the next pass.
-                    comp.GraphProps.text_box._f3687_.update = false;
+                    comp.GraphProps.text_box.TableLink.update = false;
                     updated = true;
                 }
             }
@@ -787,27 +787,27 @@ namespace GalriVia	{
                 if (SharedResources._f3369_(SharedResources._f3363_.FlexList)) {
                     foreach (FTComponent comp in comps) {
                         try {
-                            if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3691_ && comp.GraphProps.text_box._f3688_ != null) {
+                            if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsFlexList && comp.GraphProps.text_box.FlexList != null) {
                                 if (worker != null && worker.CancellationPending) {
                                     return null;
                                 }
                                 // The list of circuit IDs (_f2e6d_) is the leading source when
                                 // present. The list of names (_f2e6e_) is rebuilt from it in
                                 // project order.
-                                if (comp.GraphProps.text_box._f3688_.scope._f2e6d_ != null) {
-                                    if (comp.GraphProps.text_box._f3688_.scope._f2e6e_ == null) {
-                                        comp.GraphProps.text_box._f3688_.scope._f2e6e_ = new List<string>();
+                                if (comp.GraphProps.text_box.FlexList.scope._f2e6d_ != null) {
+                                    if (comp.GraphProps.text_box.FlexList.scope._f2e6e_ == null) {
+                                        comp.GraphProps.text_box.FlexList.scope._f2e6e_ = new List<string>();
                                     }
                                     else {
-                                        comp.GraphProps.text_box._f3688_.scope._f2e6e_.Clear();
+                                        comp.GraphProps.text_box.FlexList.scope._f2e6e_.Clear();
                                     }
                                     if (prj != null && prj._f4377_ != null) {
                                         foreach (FTCircuit circ in prj._f4377_) {
                                             try {
-                                                if (comp.GraphProps.text_box._f3688_.scope._f2e6d_.Contains(circ.ID)) {
+                                                if (comp.GraphProps.text_box.FlexList.scope._f2e6d_.Contains(circ.ID)) {
                                                     // An exception for one circuit skips only that
                                                     // circuit's name.
-                                                    comp.GraphProps.text_box._f3688_.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                                                    comp.GraphProps.text_box.FlexList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
                                                 }
                                             }
                                             catch {
@@ -819,24 +819,24 @@ namespace GalriVia	{
                                         // no project or when _f2e71_ reports false for it, so it
                                         // is still matched.
                                         if (prj == null || !prj._f2e71_(ref_circ)) {
-                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6d_.Contains(ref_circ.ID)) {
-                                                comp.GraphProps.text_box._f3688_.scope._f2e6e_.Add(ref_circ._f2ed1_);
+                                            if (comp.GraphProps.text_box.FlexList.scope._f2e6d_.Contains(ref_circ.ID)) {
+                                                comp.GraphProps.text_box.FlexList.scope._f2e6e_.Add(ref_circ._f2ed1_);
                                             }
                                         }
                                     }
                                     catch {
                                     }                                    
                                 }
-                                else if (comp.GraphProps.text_box._f3688_.scope._f2e6e_ != null) {
-                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_ = new List<Int64>();
+                                else if (comp.GraphProps.text_box.FlexList.scope._f2e6e_ != null) {
+                                    comp.GraphProps.text_box.FlexList.scope._f2e6d_ = new List<Int64>();
                                     if (prj != null && prj._f4377_ != null) {
                                         foreach (FTCircuit circ in prj._f4377_) {
                                             try {
-                                                if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
-                                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(circ.ID);
+                                                if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
+                                                    comp.GraphProps.text_box.FlexList.scope._f2e6d_.Add(circ.ID);
                                                 }
-                                                else if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
-                                                    comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(circ.ID);
+                                                else if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
+                                                    comp.GraphProps.text_box.FlexList.scope._f2e6d_.Add(circ.ID);
                                                 }
                                             }
                                             catch {
@@ -847,8 +847,8 @@ namespace GalriVia	{
                                         if (prj == null || !prj._f2e71_(ref_circ)) {
                                             // The current circuit also matches by its description,
                                             // and not only by _f2ed1_.
-                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(ref_circ._f2ed1_) || comp.GraphProps.text_box._f3688_.scope._f2e6e_.Contains(ref_circ.description)) {
-                                                comp.GraphProps.text_box._f3688_.scope._f2e6d_.Add(ref_circ.ID);
+                                            if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(ref_circ._f2ed1_) || comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(ref_circ.description)) {
+                                                comp.GraphProps.text_box.FlexList.scope._f2e6d_.Add(ref_circ.ID);
                                             }
                                         }
                                     }

@@ -541,8 +541,8 @@ namespace GalriVia
 			try
 			{
 				FTComponent.ComponentGraphics gr = component.GraphProps;
-				if (gr.text_box != null && gr.text_box._f368e_ == true && gr.text_box._f3680_ != null && gr.text_box._f3680_.Length == 1)
-					gr.text_box._f3259_ = new long[] { ID };
+				if (gr.text_box != null && gr.text_box.IsLinkedText == true && gr.text_box.linkNames != null && gr.text_box.linkNames.Length == 1)
+					gr.text_box.LinkIds = new long[] { ID };
 			}
 			catch {}
 		}

@@ -304,8 +304,8 @@ namespace GalriVia
 								// Selecting a line end is redirected to whichever of its two
 								// connectors is connected, the second one if the first has no
 								// connection.
-								FTConnector first = conn.component.GraphProps.Layers[0]._f37bc_[0];
-								FTConnector second = conn.component.GraphProps.Layers[0]._f37bc_[1];
+								FTConnector first = conn.component.GraphProps.Layers[0].LayerConnectors[0];
+								FTConnector second = conn.component.GraphProps.Layers[0].LayerConnectors[1];
 								conn = (first.connection != null ? first : second);
 								conn.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 							}

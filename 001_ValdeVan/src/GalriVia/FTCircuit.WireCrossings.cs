@@ -678,7 +678,7 @@ namespace GalriVia
                                                     align, FTComponent.ComponentGraphics._f3624_.Center,
                                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                 ct.GraphProps.text_box._f2dd3_ = ref_circ._f3224_(framed, prj);
-                                                ct.GraphProps.text_box._f3259_ = new long[] { ln.ID };
+                                                ct.GraphProps.text_box.LinkIds = new long[] { ln.ID };
                                                 cons.Add(ct);
                                                 ln._f34ef_ = ct;
                                                 ct.attached_object = ln;

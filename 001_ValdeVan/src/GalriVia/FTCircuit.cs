@@ -171,10 +171,10 @@ namespace GalriVia {
                         // component designation, the cable suffix as a cable designation, and any
                         // other text on a component as an attribute link. Texts with more than one
                         // line fall through and are not matched here.
-                        if (comp.ClassType == FTObject.ObjectType.Text && !comp._f3997_ && comp.attached_object != null && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length == 1 && !string.IsNullOrEmpty(comp.GraphProps.text_box._f3681_[0])) {
-                            bool is_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID);
-                            bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.CableBundleDesignation);
-                            bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.PotentialDesignation);
+                        if (comp.ClassType == FTObject.ObjectType.Text && !comp._f3997_ && comp.attached_object != null && comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText && comp.GraphProps.text_box.LinkNames != null && comp.GraphProps.text_box.LinkNames.Length == 1 && !string.IsNullOrEmpty(comp.GraphProps.text_box.LinkNames[0])) {
+                            bool is_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.ObjectID);
+                            bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.CableBundleDesignation);
+                            bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.PotentialDesignation);
                             if (is_designation | is_other_designation) {
                                 return HasTypes(type, FTCircuit._f2dca_.ComponentDesignations);
                             }
@@ -474,7 +474,7 @@ namespace GalriVia {
                     FTComponent o_comp = obj as FTComponent;
                     // A text object that already shows this attribute's id as a reference would
                     // otherwise get a label of its own.
-                    if (o_comp != null && o_comp.ClassType == FTObject.ObjectType.Text && !string.IsNullOrEmpty(attrib.id) && o_comp.GraphProps.text_box != null && o_comp.GraphProps.text_box._f368e_ && o_comp.GraphProps.text_box._f3681_.Length == 1 && o_comp.GraphProps.text_box._f3681_[0].EndsWith("." + attrib.id)) {
+                    if (o_comp != null && o_comp.ClassType == FTObject.ObjectType.Text && !string.IsNullOrEmpty(attrib.id) && o_comp.GraphProps.text_box != null && o_comp.GraphProps.text_box.IsLinkedText && o_comp.GraphProps.text_box.LinkNames.Length == 1 && o_comp.GraphProps.text_box.LinkNames[0].EndsWith("." + attrib.id)) {
                         return null;
                     }
                     descr = attrib.value;
@@ -590,7 +590,7 @@ namespace GalriVia {
                         }
                         // The label text is a reference, not a value: the designation, a dot, then
                         // the attribute id or name. With designation -1V1 and id 7 this gives
-                        // "-1V1.7". The shown value goes separately into _f303a_.
+                        // "-1V1.7". The shown value goes separately into TextLines.
                         text_lines[0] = (attrib_comp != null ? attrib_comp.designation : o_comp.designation) + "." + (attrib != null && !string.IsNullOrEmpty(attrib.id) ? attrib.id : attrib_name);
                         layer = o_comp.GraphProps.layer;
                         state = o_comp.GraphProps.state;
@@ -639,8 +639,8 @@ namespace GalriVia {
                     }
                     // The label is linked by ID to the attribute, else to attrib_comp, else to obj
                     // itself.
-                    text_comp.GraphProps.text_box._f3259_ = new long[] { attrib != null ? attrib.ID : (attrib_comp != null ? attrib_comp.ID : obj.ID) };
-                    text_comp.GraphProps.text_box._f303a_ = new string[] { descr };
+                    text_comp.GraphProps.text_box.LinkIds = new long[] { attrib != null ? attrib.ID : (attrib_comp != null ? attrib_comp.ID : obj.ID) };
+                    text_comp.GraphProps.text_box.TextLines = new string[] { descr };
                     if (frame_style != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Default) {
                         text_comp.GraphProps.text_box._f2dd3_ = frame_style;
                     }
@@ -687,7 +687,7 @@ namespace GalriVia {
                     text_comp.GraphProps.text_box._f2ff7_ = anchor_y;
                 }
                 // A cable with no cable attribute throws here and the method returns null.
-                text_comp.GraphProps.text_box._f3259_ = new long[1] { cable_attrib.ID };
+                text_comp.GraphProps.text_box.LinkIds = new long[1] { cable_attrib.ID };
                 cable_symbol._f34ed_(FTConst.CableBundleDesignation, text_comp);
                 cable_symbol.GraphProps.SaveStateBeforeMove();
                 text_comp.GraphProps.SaveStateBeforeMove();

@@ -277,22 +277,22 @@ namespace GalriVia
                 }
                 public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, ADJUSTMENTTYPE hadj, ADJUSTMENTTYPE vadj, TextType type)
                 {
-                    // For any type other than Normal, _f3681_ gets its own array holding the same
+                    // For any type other than Normal, LinkNames gets its own array holding the same
                     // strings. Replacing an entry in one array does not change the other. A null
                     // or empty input is shared as is, not copied.
-                    this._f303a_ = lines;
+                    this.TextLines = lines;
                     if (type != TextType.Normal)
                     {
-                        if (this._f303a_ != null && this._f303a_.Length != 0)
+                        if (this.TextLines != null && this.TextLines.Length != 0)
                         {
-                            this._f3681_ = new string[this._f303a_.Length];
-                            for (var i = 0; i < this._f303a_.Length; i++)
+                            this.LinkNames = new string[this.TextLines.Length];
+                            for (var i = 0; i < this.TextLines.Length; i++)
                             {
-                                this._f3681_[i] = this._f303a_[i]; 
+                                this.LinkNames[i] = this.TextLines[i]; 
                             }
                         }
                         else
-                            this._f3681_ = this._f303a_;
+                            this.LinkNames = this.TextLines;
                     }
                     
                     this.font_name = fontName;
@@ -322,38 +322,38 @@ namespace GalriVia
                     {
                         // This is cleared rather than copied, so the copy does not keep the
                         // source's value.
-                        textbox._f3689_ = null;
+                        textbox.rich_text_renderer = null;
                         textbox.font_name = this.font_name;
-                        if (this._f303a_ != null)
+                        if (this.TextLines != null)
                         {
-                            textbox._f303a_ = new string[this._f303a_.Length];
-                            for (var a = 0; a < this._f303a_.Length; a++)
-                                textbox._f303a_[a] = this._f303a_[a];
+                            textbox.TextLines = new string[this.TextLines.Length];
+                            for (var a = 0; a < this.TextLines.Length; a++)
+                                textbox.TextLines[a] = this.TextLines[a];
                         }
-                        if (this._f3681_ != null)
+                        if (this.LinkNames != null)
                         {
-                            textbox._f3681_ = new string[this._f3681_.Length];
-                            for (var b = 0; b < this._f3681_.Length; b++)
-                                textbox._f3681_[b] = this._f3681_[b];
-                            // The two long arrays are copied only when _f3681_ is non-null.
+                            textbox.LinkNames = new string[this.LinkNames.Length];
+                            for (var b = 0; b < this.LinkNames.Length; b++)
+                                textbox.LinkNames[b] = this.LinkNames[b];
+                            // The two long arrays are copied only when LinkNames is non-null.
                             // Otherwise the copy keeps sharing the source's arrays. Null rows in
                             // the jagged array stay null in the copy.
-                            if (this._f3259_ != null)
+                            if (this.LinkIds != null)
                             {
-                                textbox._f3259_ = new long[this._f3259_.Length];
-                                for (var c = 0; c < this._f3259_.Length; c++)
-                                    textbox._f3259_[c] = this._f3259_[c];
+                                textbox.LinkIds = new long[this.LinkIds.Length];
+                                for (var c = 0; c < this.LinkIds.Length; c++)
+                                    textbox.LinkIds[c] = this.LinkIds[c];
                             }
-                            if (this._f325a_ != null)
+                            if (this.LinkIdLists != null)
                             {
-                                textbox._f325a_ = new long[this._f325a_.Length][];
-                                for (var d = 0; d < this._f325a_.Length; d++)
+                                textbox.LinkIdLists = new long[this.LinkIdLists.Length][];
+                                for (var d = 0; d < this.LinkIdLists.Length; d++)
                                 {
-                                    if (this._f325a_[d] != null)
+                                    if (this.LinkIdLists[d] != null)
                                     {
-                                        textbox._f325a_[d] = new long[this._f325a_[d].Length];
-                                        for (int e = 0; e < this._f325a_[d].Length; e++)
-                                            textbox._f325a_[d][e] = this._f325a_[d][e];
+                                        textbox.LinkIdLists[d] = new long[this.LinkIdLists[d].Length];
+                                        for (int e = 0; e < this.LinkIdLists[d].Length; e++)
+                                            textbox.LinkIdLists[d][e] = this.LinkIdLists[d][e];
                                     }
                                 }
                             }
@@ -376,14 +376,14 @@ namespace GalriVia
                             textbox.ConnectionList = this.ConnectionList.Clone();
                         if (this.SwitchingElementsTable != null)
                             textbox.SwitchingElementsTable = this.SwitchingElementsTable.Clone();
-                        if (this._f3688_ != null)
-                            textbox._f3688_ = this._f3688_.Clone();
-                        if (this._f3687_ != null)
-                            textbox._f3687_ = this._f3687_.Clone();
+                        if (this.FlexList != null)
+                            textbox.FlexList = this.FlexList.Clone();
+                        if (this.TableLink != null)
+                            textbox.TableLink = this.TableLink.Clone();
                         // Each copy gets a new instance here rather than the source's, following
                         // the same shared flag as the field initialiser.
                         textbox._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
-                        textbox._f369c_ = new TextDrawCache();
+                        textbox.drawCache = new TextDrawCache();
                     }
                     return textbox;
                 }
@@ -394,7 +394,7 @@ namespace GalriVia
                 public RectangleD _f369e_(PointD point)
                 {
                     // A box with no lines measures as an empty rectangle.
-                    if (this._f303a_ == null)
+                    if (this.TextLines == null)
                         return new RectangleD();
                     // The fallback bitmap and the reference device are shared by every text box.
                     // This lock serialises both their creation and the Graphics objects drawn from
@@ -438,7 +438,7 @@ namespace GalriVia
                                         format.LineAlignment = StringAlignment.Far;
                                     // Here TextFontCategory is checked as the table layout: each line is
                                     // one row, and tabs separate the cells.
-                                    var length = this._f303a_.Length;
+                                    var length = this.TextLines.Length;
                                     if (this._f368f_)  // 部品表の場合
                                     {
                                         // The size of "Wg" serves as the unit for the row and
@@ -451,7 +451,7 @@ namespace GalriVia
                                             // Rows may have different cell counts. The column
                                             // count is the largest count in any row, and a short
                                             // row adds nothing to the columns it lacks.
-                                            var cols = this._f303a_[i].Split(new char[] { '\t' });
+                                            var cols = this.TextLines[i].Split(new char[] { '\t' });
                                             lines.Add(cols);
                                             if (cols.Length > columns)
                                                 columns = cols.Length;
@@ -518,7 +518,7 @@ namespace GalriVia
                                     {
                                         for (var i = 0; i < length; i++)
                                         {
-                                            var str = this._f303a_[i];
+                                            var str = this.TextLines[i];
                                             // An empty line is measured as a space, so blank lines
                                             // still add one line height.
                                             if (string.IsNullOrEmpty(str))

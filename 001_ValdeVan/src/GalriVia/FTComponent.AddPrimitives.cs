@@ -271,9 +271,9 @@ public partial class FTComponent : FTObject, IEnumerable
                         result.y_values = (double[])y_values.Clone();
                     }
 
-                    if (_f303a_ != null && _f303a_.Length != 0)
+                    if (TextLines != null && TextLines.Length != 0)
                     {
-                        result._f303a_ = (string[])_f303a_.Clone();
+                        result.TextLines = (string[])TextLines.Clone();
                     }
 
                     if (_f987_ != null && _f987_.Length != 0)
@@ -811,7 +811,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     text_height = height;
                     _f2ff8_ = hadj;
                     _f2ff7_ = vadj;
-                    _f303a_ = txt;
+                    TextLines = txt;
                     // Routed through the wrapping setter, so text rotation is kept in [0, 360].
                     rotation = rot_ang;
                     text_stretch = t_stretch;

@@ -48,10 +48,10 @@ namespace GalriVia
         private int _f3a0e_;
 
         /// <summary>The text box shows a linked attribute text.</summary>
-        public bool _f368e_
+        public bool IsLinkedText
         {
-            get { return GraphProps != null && GraphProps.text_box != null && GraphProps.text_box._f368e_; }
-            set { if (GraphProps != null && GraphProps.text_box != null) GraphProps.text_box._f368e_ = value; }
+            get { return GraphProps != null && GraphProps.text_box != null && GraphProps.text_box.IsLinkedText; }
+            set { if (GraphProps != null && GraphProps.text_box != null) GraphProps.text_box.IsLinkedText = value; }
         }
 
         /// <summary>A group that holds members.</summary>

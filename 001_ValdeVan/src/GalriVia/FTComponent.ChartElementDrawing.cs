@@ -550,9 +550,9 @@ namespace GalriVia
 								// When layer 0 already has a connector, the symbol is aligned so
 								// that its first connector's position matches. Otherwise the
 								// symbol is centred on the component's extent.
-								if (GraphProps.Layers[0]._f37e0_ > 0)
+								if (GraphProps.Layers[0].ConnectorCount > 0)
 								{
-									FTConnector connector = GraphProps.Layers[0]._f37bc_[0];
+									FTConnector connector = GraphProps.Layers[0].LayerConnectors[0];
 									offsetX = symbol.GraphProps.origin.X - symbol.GraphProps.extent.Width / 2.0 - connector.GraphProps._f3a8a_.X;
 									offsetY = symbol.GraphProps.origin.Y - symbol.GraphProps.extent.Height / 2.0 - connector.GraphProps._f3a8a_.Y;
 								}

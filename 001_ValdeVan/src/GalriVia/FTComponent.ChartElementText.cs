@@ -42,8 +42,8 @@ namespace GalriVia
         public override string ToString()
         {
             string s = designation.ToString() + " (" + ID.ToString() + ")";
-            if (GraphProps != null && GraphProps.text_box != null && GraphProps.text_box._f303a_ != null && GraphProps.text_box._f303a_.Length > 0)
-                s += " : " + String.Join("; ", GraphProps.text_box._f303a_);
+            if (GraphProps != null && GraphProps.text_box != null && GraphProps.text_box.TextLines != null && GraphProps.text_box.TextLines.Length > 0)
+                s += " : " + String.Join("; ", GraphProps.text_box.TextLines);
             return s;
         }
 
@@ -53,11 +53,11 @@ namespace GalriVia
         /// </summary>
         ~FTComponent()
         {
-            if (GraphProps != null && GraphProps.text_box != null && GraphProps.text_box._f3689_ != null &&
-                GraphProps.text_box._f3689_._f43c7_ != null)
+            if (GraphProps != null && GraphProps.text_box != null && GraphProps.text_box.rich_text_renderer != null &&
+                GraphProps.text_box.rich_text_renderer._f43c7_ != null)
             {
-                GraphProps.text_box._f3689_._f43c7_.Dispose();
-                GraphProps.text_box._f3689_._f43c7_ = null;
+                GraphProps.text_box.rich_text_renderer._f43c7_.Dispose();
+                GraphProps.text_box.rich_text_renderer._f43c7_ = null;
             }
         }
 

@@ -207,7 +207,7 @@ namespace GalriVia
                         if ( oD1_1 != null)
                         {
                             ComponentGraphics.LayerInfo d1_g = oD1_1.GraphProps.Layers[0].Clone(true, true);
-                            if ( d1_g._f37bc_ != null)
+                            if ( d1_g.LayerConnectors != null)
                             {
                                 char cng = 'A';
 
@@ -216,7 +216,7 @@ namespace GalriVia
                                 // Each connector is named from its side of the body: left of x =
                                 // 27 gives "A", otherwise "B". The letter increment is discarded
                                 // because cng is set again on each pass.
-                                foreach ( FTConnector conn in d1_g._f37bc_)
+                                foreach ( FTConnector conn in d1_g.LayerConnectors)
                                 {
                                     if ( conn.GraphProps._f3a8a_.X < ex3w / 2)
                                     {
@@ -237,14 +237,14 @@ namespace GalriVia
 
                                 // The medium of the first connector picks the model name. Both
                                 // media report which sides carry a port.
-                                if ( d1_g._f37bc_[0].ConnectionType == SymbolType.Pneumatic)
+                                if ( d1_g.LayerConnectors[0].ConnectionType == SymbolType.Pneumatic)
                                 {
                                     _f34d1_.MoName = "Pneu.Actuator.CYL_CONF";
                                     DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_left", found_left) != null);
                                     DebugHelper.Verify( this._f34d1_.SetParameterValue( "connector_right", found_right) != null);
                                 }
                                 else
-                                    if (d1_g._f37bc_[0].ConnectionType == SymbolType.Hydraulic)
+                                    if (d1_g.LayerConnectors[0].ConnectionType == SymbolType.Hydraulic)
                                 {
                                     _f34d1_.MoName = "Hyd.Actuator.CYL_CONF";
                                     DebugHelper.Verify(this._f34d1_.SetParameterValue("connector_left", found_left) != null);
@@ -473,7 +473,7 @@ namespace GalriVia
                             Dictionary<string, ComponentGraphics.LayerInfo> old_layers = new Dictionary<string, ComponentGraphics.LayerInfo>();
                             foreach (ComponentGraphics.LayerInfo ge in GraphProps.Layers)
                             {
-                                if (ge._f37bc_ != null && ge._f37bc_.Length != 0)
+                                if (ge.LayerConnectors != null && ge.LayerConnectors.Length != 0)
                                 {
                                     old_layers.Add( ge.name, ge);
                                     if ( ge.name.StartsWith( "CON"))
@@ -481,7 +481,7 @@ namespace GalriVia
                                         // Position of the existing port before rebuilding. It is
                                         // compared later to keep the port still in the circuit. If
                                         // several CON layers exist, the last one wins.
-                                        first_conn_pos = ge._f37bc_[ 0].Origin;
+                                        first_conn_pos = ge.LayerConnectors[ 0].Origin;
                                     }
                                 }
                             }
@@ -502,11 +502,11 @@ namespace GalriVia
                                     if ( old_layers.ContainsKey( ge.name))
                                     {
                                         ComponentGraphics.LayerInfo ge2 = old_layers[ ge.name];
-                                        ge._f37bc_ = ge2._f37bc_;
-                                        ge._f37be_ = ge2._f37be_;
+                                        ge.LayerConnectors = ge2.LayerConnectors;
+                                        ge.reference_x_before_move = ge2.reference_x_before_move;
                                         ge.reference_y_before_move = ge2.reference_y_before_move;
 
-                                        foreach (FTConnector conn in ge2._f37bc_)
+                                        foreach (FTConnector conn in ge2.LayerConnectors)
                                         {
                                             conn.layer = ge;
                                         }
@@ -514,14 +514,14 @@ namespace GalriVia
                                         old_layers.Remove( ge.name);
                                     }
                                     else
-                                        if (ge._f37bc_ != null)
+                                        if (ge.LayerConnectors != null)
                                     {
-                                        foreach (FTConnector conn in ge._f37bc_)
+                                        foreach (FTConnector conn in ge.LayerConnectors)
                                             conn.component = this;
 
-                                        first_conn = ge._f37bc_[ 0];
-                                        if ( ge._f37bc_.Length > 1)
-                                            second_conn = ge._f37bc_[ 1];
+                                        first_conn = ge.LayerConnectors[ 0];
+                                        if ( ge.LayerConnectors.Length > 1)
+                                            second_conn = ge.LayerConnectors[ 1];
                                     }
                                 }
 
@@ -535,9 +535,9 @@ namespace GalriVia
                                     {
                                         foreach ( ComponentGraphics.LayerInfo ge in old_layers.Values)
                                         {
-                                            foreach ( FTConnector conn0 in ge._f37bc_)
+                                            foreach ( FTConnector conn0 in ge.LayerConnectors)
                                             {
-                                                if ( conn0 == ge._f37bc_[ 0] && first_conn != null)
+                                                if ( conn0 == ge.LayerConnectors[ 0] && first_conn != null)
                                                 {
                                                     first_conn.designation = conn0.designation;
                                                     if ( conn0.connection != null)
@@ -560,7 +560,7 @@ namespace GalriVia
                                                     }
                                                 }
                                                 else
-                                                    if (ge._f37bc_.Length > 1 && conn0 == ge._f37bc_[ 1] && second_conn != null)
+                                                    if (ge.LayerConnectors.Length > 1 && conn0 == ge.LayerConnectors[ 1] && second_conn != null)
                                                 {
                                                     second_conn.designation = conn0.designation;
                                                     if ( conn0.connection != null)
@@ -669,9 +669,9 @@ namespace GalriVia
 
                                         if (ge.name.StartsWith("CON"))
                                         {
-                                            if (ge._f37bc_ != null && ge._f37bc_.Length != 0)
+                                            if (ge.LayerConnectors != null && ge.LayerConnectors.Length != 0)
                                             {
-                                                PointD p1 = ge._f37bc_[0].Origin;
+                                                PointD p1 = ge.LayerConnectors[0].Origin;
                                                 // d is how far the port moved horizontally through
                                                 // rebuild and centring, in unrotated units.
                                                 d = p1.X - first_conn_pos.X;

@@ -67,9 +67,9 @@ namespace GalriVia
             {
                 foreach (ComponentGraphics.LayerInfo layer in GraphProps.Layers)
                 {
-                    if (layer._f37bc_ != null)
+                    if (layer.LayerConnectors != null)
                     {
-                        foreach (FTConnector conn in layer._f37bc_)
+                        foreach (FTConnector conn in layer.LayerConnectors)
                         {
                             // The counter goes up once for each connector handed out, across all
                             // layers.
@@ -276,7 +276,7 @@ namespace GalriVia
                 var comp = this.GetAttributeTextComponent("~DimensionValueString");
                 if (comp != null && comp.GraphProps.text_box != null)
                 {
-                    comp.GraphProps.text_box._f303a_ = new string[] { str };
+                    comp.GraphProps.text_box.TextLines = new string[] { str };
                 }
             }
         }
@@ -420,7 +420,7 @@ namespace GalriVia
                         // second time.
                         GraphProps._f247_ = GraphProps._f3611_;
                         GraphProps._f248_ = GraphProps._f3612_;
-                        GraphProps.Layers[0]._f3679_();
+                        GraphProps.Layers[0].InvalidateCache();
 
                         var old_origin = GraphProps.origin;
                         var old_extent = GraphProps.extent;
@@ -1361,9 +1361,9 @@ namespace GalriVia
                 {
                     foreach (var layer in this.GraphProps.Layers)
                     {
-                        if (layer._f37bc_ != null)
+                        if (layer.LayerConnectors != null)
                         {
-                            foreach (var conn in layer._f37bc_)
+                            foreach (var conn in layer.LayerConnectors)
                             {
                                 count++;
                             }

@@ -162,7 +162,7 @@ namespace GalriVia
                         double scale_x, double zoom_x, double scale_y, double zoom_y,
                         double c_rotation, double rotation, double zoom, PointF origin)
                     {
-                        if (_f303a_ == null || _f303a_.Length == 0 || string.IsNullOrEmpty(text))
+                        if (TextLines == null || TextLines.Length == 0 || string.IsNullOrEmpty(text))
                             return true;
                         PointD p = DevicePoint(_f119a_, _f11a8_, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin);
                         double sy = Math.Abs(scale_y * zoom_y) * zoom;

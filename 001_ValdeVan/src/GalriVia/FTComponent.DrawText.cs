@@ -120,10 +120,10 @@ namespace GalriVia
 
 						//cache invalid?
 						draw_cache._f2e54_ = draw_cache._f2e54_ && draw_cache.w == w && draw_cache.h == h && draw_cache.height == height;
-						if (!draw_cache._f2e54_ && draw_cache._f3676_ != null)
+						if (!draw_cache._f2e54_ && draw_cache.cacheBitmap != null)
 						{
-							draw_cache._f3676_.Dispose();
-							draw_cache._f3676_ = null;
+							draw_cache.cacheBitmap.Dispose();
+							draw_cache.cacheBitmap = null;
 						}
 						draw_cache._f2e54_ = false;
 
@@ -222,10 +222,10 @@ namespace GalriVia
 								for (int col = 0; col < columnCount; col++) totalSize.Width += columnWidths[col];
 
 								//store in cache
-								draw_cache._f141b_ = totalSize;
+								draw_cache.total_size = totalSize;
 							}
 							else
-								totalSize = draw_cache._f141b_;
+								totalSize = draw_cache.total_size;
 
 							//matrix, to be used
 							System.Drawing.Drawing2D.GraphicsState save_state = null;
@@ -327,7 +327,7 @@ namespace GalriVia
 									double[] scales;
 									if (draw_cache._f2e54_)
 									{
-										charWidths = draw_cache._f3675_;
+										charWidths = draw_cache.char_widths;
 										scales = draw_cache.scale;
 									}
 									else
@@ -357,11 +357,11 @@ namespace GalriVia
 										}
 
 										//cache now
-										draw_cache._f3675_ = charWidths;
+										draw_cache.char_widths = charWidths;
 										draw_cache.scale = scales;
 									}
 
-									if (!draw_cache._f2e54_ || draw_cache._f3676_ == null)
+									if (!draw_cache._f2e54_ || draw_cache.cacheBitmap == null)
 									{
 										//font
 										if (font == null)
@@ -502,7 +502,7 @@ namespace GalriVia
 
 					public RectangleD _f373a_(PointD point)
 					{
-						if (_f303a_ == null) return new RectangleD();
+						if (TextLines == null) return new RectangleD();
 
 						lock (_f3739_)
 						{
@@ -539,12 +539,12 @@ namespace GalriVia
 										else if (_f2ff7_ == _f3624_.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
 
 										//calculate size of bounding box, add it to original rectangle, update
-										int lineCount = _f303a_.Length;
+										int lineCount = TextLines.Length;
 										_f987_ = new double[lineCount];
 
 										for (int i = 0; i < lineCount; i++)
 										{
-											System.Drawing.SizeF sf = graphics.MeasureString(_f303a_[i], font);
+											System.Drawing.SizeF sf = graphics.MeasureString(TextLines[i], font);
 											// Line widths are multiplied by |text_stretch|, so a
 											// negative value only flips the alignment below and
 											// never gives a negative width.

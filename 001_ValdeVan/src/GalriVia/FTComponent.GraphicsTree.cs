@@ -120,7 +120,7 @@ namespace GalriVia
                             {
                                 foreach (LayerInfo layer in Layers)
                                 {
-                                    layer._f3679_();
+                                    layer.InvalidateCache();
                                 }
                             }
                         }
@@ -167,7 +167,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return (padding != null) ? padding._f3627_ : 0;
+                    return (padding != null) ? padding.left : 0;
                 }
                 // Zero is ignored rather than stored. Once padding exists, a side can't be set
                 // back to zero through this setter. The other three sides behave the same way.
@@ -180,7 +180,7 @@ namespace GalriVia
                             padding = new PaddingValues();
                         }
 
-                        padding._f3627_ = value;
+                        padding.left = value;
                     }
                 }
             }
@@ -189,7 +189,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return (padding != null) ? padding._f3628_ : 0;
+                    return (padding != null) ? padding.top : 0;
                 }
                 set
                 {
@@ -200,7 +200,7 @@ namespace GalriVia
                             padding = new PaddingValues();
                         }
 
-                        padding._f3628_ = value;
+                        padding.top = value;
                     }
                 }
             }
@@ -209,7 +209,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return (padding != null) ? padding._f3629_ : 0;
+                    return (padding != null) ? padding.right : 0;
                 }
                 set
                 {
@@ -220,7 +220,7 @@ namespace GalriVia
                             padding = new PaddingValues();
                         }
 
-                        padding._f3629_ = value;
+                        padding.right = value;
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace GalriVia
             {
                 get
                 {
-                    return (padding != null) ? padding._f362a_ : 0;
+                    return (padding != null) ? padding.bottom : 0;
                 }
 
                 set
@@ -241,7 +241,7 @@ namespace GalriVia
                             padding = new PaddingValues();
                         }
 
-                        padding._f362a_ = value;
+                        padding.bottom = value;
                     }
                 }
             }
@@ -295,12 +295,12 @@ namespace GalriVia
 
                 foreach (FTComponent.ComponentGraphics.LayerInfo layer in Layers)
                 {
-                    layer._f37be_ = layer.reference_x;
+                    layer.reference_x_before_move = layer.reference_x;
                     layer.reference_y_before_move = layer.reference_y;
 
-                    if (layer._f37bc_ != null)
+                    if (layer.LayerConnectors != null)
                     {
-                        foreach (FTConnector con in layer._f37bc_)
+                        foreach (FTConnector con in layer.LayerConnectors)
                         {
                             con.GraphProps._f3521_ = con.GraphProps.state;
 
@@ -331,11 +331,11 @@ namespace GalriVia
 
                 foreach (ComponentGraphics.LayerInfo layer in this.Layers)
                 {
-                    layer.reference_x = layer._f37be_;
+                    layer.reference_x = layer.reference_x_before_move;
                     layer.reference_y = layer.reference_y_before_move;
-                    if (layer._f37bc_ != null)
+                    if (layer.LayerConnectors != null)
                     {
-                        foreach (FTConnector con in layer._f37bc_)
+                        foreach (FTConnector con in layer.LayerConnectors)
                         {
                             if (con.line != null && con.line.GraphProps.point != null)
                             {
@@ -622,18 +622,18 @@ namespace GalriVia
                     con.connection.connection = null;
                 }
 
-                if (layer._f37bc_ != null)
+                if (layer.LayerConnectors != null)
                 {
-                    List<FTConnector> cons = new List<FTConnector>(layer._f37bc_.Length);
-                    cons.AddRange(layer._f37bc_);
+                    List<FTConnector> cons = new List<FTConnector>(layer.LayerConnectors.Length);
+                    cons.AddRange(layer.LayerConnectors);
                     cons.Remove(con);
 
                     if (cons.Count == 0)
-                        layer._f37bc_ = null;
+                        layer.LayerConnectors = null;
                     else
                     {
-                        layer._f37bc_ = new FTConnector[cons.Count];
-                        cons.CopyTo(layer._f37bc_);
+                        layer.LayerConnectors = new FTConnector[cons.Count];
+                        cons.CopyTo(layer.LayerConnectors);
                     }
 
                     cons = null;
@@ -706,9 +706,9 @@ namespace GalriVia
                 {
                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
-                        if (layer._f37bc_ != null)
+                        if (layer.LayerConnectors != null)
                         {
-                            foreach (FTConnector con in layer._f37bc_)
+                            foreach (FTConnector con in layer.LayerConnectors)
                             {
                                 list.Add(con);
                             }
@@ -757,9 +757,9 @@ namespace GalriVia
                 {
                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
-                        if (layer._f37bc_ != null)
+                        if (layer.LayerConnectors != null)
                         {
-                            foreach (FTConnector con in layer._f37bc_)
+                            foreach (FTConnector con in layer.LayerConnectors)
                             {
                                 if (con._f3a98_ != null)
                                 {
@@ -806,9 +806,9 @@ namespace GalriVia
                     List<FTConnector> list_virtual = new List<FTConnector>();
                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
-                        if (layer._f37bc_ != null)
+                        if (layer.LayerConnectors != null)
                         {
-                            foreach (FTConnector con in layer._f37bc_)
+                            foreach (FTConnector con in layer.LayerConnectors)
                             {
                                 list.Add(con);
                             }
@@ -1196,9 +1196,9 @@ namespace GalriVia
                 string con_name = names[1];
                 foreach (ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                 {
-                    if (layer._f37bc_ != null && layer.name == layer_name)
+                    if (layer.LayerConnectors != null && layer.name == layer_name)
                     {
-                        foreach (FTConnector con in layer._f37bc_)
+                        foreach (FTConnector con in layer.LayerConnectors)
                         {
                             if (con.name == con_name)
                             {

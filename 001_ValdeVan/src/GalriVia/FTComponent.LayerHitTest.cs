@@ -39,13 +39,13 @@ namespace GalriVia {
                     double best_dist = _f2f8c_;
                     PointD best_point = new PointD();               
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    if(_f37ba_ == null) goto some_error;
-                    if(_f37ba_.Length == 0) goto some_error;
+                    if(primitives == null) goto some_error;
+                    if(primitives.Length == 0) goto some_error;
                     if(!visible) goto some_error;
                     // Each unordered pair of primitives is tested once, because the inner loop
                     // starts at j+1. Text primitives are skipped as both first and second partner.
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         bool in_interior;
                         if(s._f36d0_ != _s2d_._f36cc_.Text && s._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), 
                             rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, 
@@ -54,9 +54,9 @@ namespace GalriVia {
                             // overwrites hit_point. It is restored at the start of each inner pass
                             // so every candidate s2 is tested against the same point on s.
                             PointD ipt = hit_point;
-                            for(int k = j+1; k < _f37ba_.Length; k++) {
+                            for(int k = j+1; k < primitives.Length; k++) {
                                 hit_point = ipt;
-                                _s2d_ s2 = _f37ba_[k];
+                                _s2d_ s2 = primitives[k];
                                 if(s2._f36d0_ == _s2d_._f36cc_.Text) continue;
                                 PointD circ_pt = point;
                                 int sub_prim2 = 0;
@@ -264,14 +264,14 @@ namespace GalriVia {
                 public System.Collections.Generic.List<_s2d_> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) { /* find endpoints in point */
                     int sub_prim = 0;
-                    if(_f37ba_ == null) goto some_error;
-                    if(_f37ba_.Length == 0) goto some_error;
+                    if(primitives == null) goto some_error;
+                    if(primitives.Length == 0) goto some_error;
                     PointD hit_prim = new PointD();
                     if(!visible) goto some_error;
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         bool in_interior;
                         if(s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -310,14 +310,14 @@ namespace GalriVia {
                 public System.Collections.Generic.List<_s2d_> _f3806_(PointD point, PointD o, out PointD hit_point, 
                     double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
-                    if(_f37ba_ == null) goto some_error;
-                    if(_f37ba_.Length == 0) goto some_error;                
+                    if(primitives == null) goto some_error;
+                    if(primitives.Length == 0) goto some_error;                
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         bool in_interior;
                         bool hit;
                         // A primitive that is not a polyline is always examined, even when the hit
@@ -363,8 +363,8 @@ namespace GalriVia {
                 public System.Collections.Generic.List<_s2d_> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
-                    if(_f37ba_ == null) goto some_error;
-                    if(_f37ba_.Length == 0) goto some_error;
+                    if(primitives == null) goto some_error;
+                    if(primitives.Length == 0) goto some_error;
                     if(!visible) goto some_error;
                     
                     System.Collections.Generic.List<PointD> my_points = new System.Collections.Generic.List<PointD>();
@@ -374,8 +374,8 @@ namespace GalriVia {
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         my_points.Clear();
                         bool in_interior;
                         bool hit;
@@ -431,8 +431,8 @@ namespace GalriVia {
                 public System.Collections.Generic.List<_s2d_> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) { /* find prim in group */
                     int sub_prim = 0;
-                    if(_f37ba_ == null) goto some_error;
-                    if(_f37ba_.Length == 0) goto some_error;
+                    if(primitives == null) goto some_error;
+                    if(primitives.Length == 0) goto some_error;
                     if(!visible) goto some_error;
                     System.Collections.Generic.List<PointD> my_points = new System.Collections.Generic.List<PointD>();
                     System.Collections.Generic.List<PointD> best_points = new System.Collections.Generic.List<PointD>();
@@ -440,8 +440,8 @@ namespace GalriVia {
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         my_points.Clear();
                         bool in_interior;
                         bool hit;
@@ -493,13 +493,13 @@ namespace GalriVia {
                     int sub_prim = 0;
                     // There is no separate empty-array check. An empty array simply skips the loop
                     // and returns the empty result.
-                    if(_f37ba_ == null) goto some_error;
+                    if(primitives == null) goto some_error;
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -540,13 +540,13 @@ namespace GalriVia {
                 public System.Collections.Generic.List<_s2d_> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
                     System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
-                    if(_f37ba_ == null) goto some_error;
+                    if(primitives == null) goto some_error;
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
                     System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
-                    for(int j = 0; j < _f37ba_.Length; j++) {
-                        _s2d_ s = _f37ba_[j];
+                    for(int j = 0; j < primitives.Length; j++) {
+                        _s2d_ s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -582,12 +582,12 @@ namespace GalriVia {
                 /// <summary>RemovePrimitive removes a primitive from a component.</summary>
                 /// <param name="_f4ec8_">Primitive to delete.</param>
                 public bool RemovePrimitive(_s2d_ _f4ec8_) {
-                    if(_f37ba_ != null) {
+                    if(primitives != null) {
                         // List.Remove deletes only the first element equal to the argument.
                         // Equality of the struct _s2d_ is value equality, so a duplicate primitive
                         // with the same field values stays in the array.
                         System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
-                        new_array.AddRange(_f37ba_);
+                        new_array.AddRange(primitives);
                         new_array.Remove(_f4ec8_);
                         _s2d_[] new_array2 = new _s2d_[new_array.Count];
                         new_array.CopyTo(new_array2);
@@ -603,9 +603,9 @@ namespace GalriVia {
                 /// <summary>_f3810_ removes primitives from a component.</summary>
                 /// <param name="del_prims">List of primitives to be removed</param>
                 public bool _f3810_(System.Collections.Generic.List<_s2d_> del_prims) {
-                    if(_f37ba_ != null) {
+                    if(primitives != null) {
                         System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
-                        new_array.AddRange(_f37ba_);
+                        new_array.AddRange(primitives);
                         // Every listed primitive removes at most one matching entry. Entries in
                         // del_prims that are not in the component are ignored.
                         foreach(var v in del_prims) 
@@ -620,11 +620,11 @@ namespace GalriVia {
                 /// <summary>RemoveHatchLines removes all the fill hatch lines from a component.
                 /// A fill hatch line is a line with attribute _f36d1_ = true, and type is a LINE.</summary>
                 public bool RemoveHatchLines() {
-                    if(_f37ba_ != null) {
+                    if(primitives != null) {
                         System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
-                        new_array.AddRange(_f37ba_);
+                        new_array.AddRange(primitives);
                         // The candidates come from _f37e1_, while the copy that is kept is built
-                        // from _f37ba_. Only entries found in both are removed.
+                        // from primitives. Only entries found in both are removed.
                         foreach(var v in _f37e1_)
                             if(v._f36d0_ == _s2d_._f36cc_.Line && v._f36d1_)
                                 new_array.Remove(v);
@@ -706,7 +706,7 @@ namespace GalriVia {
                     private double f8;
                     private double f9;
                     /// <summary>
-                    /// _f36cd_, _f33f_, _f303a_ and _f987_ are arrays, so copying this struct
+                    /// _f36cd_, _f33f_, TextLines and _f987_ are arrays, so copying this struct
                     /// shares them between the copies.
                     /// </summary>
                     private double[] _f36cd_;
@@ -722,12 +722,12 @@ namespace GalriVia {
                     }
                     public string text {
                         get {
-                            // text is slot 0 of _f303a_. Reading or writing it throws if _f303a_
+                            // text is slot 0 of TextLines. Reading or writing it throws if TextLines
                             // is null or empty.
-                            return _f303a_[0];
+                            return TextLines[0];
                         }
                         set {
-                            _f303a_[0] = value;
+                            TextLines[0] = value;
                         }
                     }
                     public string comment {
@@ -742,19 +742,19 @@ namespace GalriVia {
                     }
                     public string _f36cf_ {
                         get {
-                            // When is_linked is false, slot 1 of _f303a_ is read, and a null or
+                            // When is_linked is false, slot 1 of TextLines is read, and a null or
                             // short array yields null. When is_linked is true, this returns text.
                             if(!is_linked)
-                                return _f303a_ != null ? _f303a_.Length >= 2 ? _f303a_[1] : null : null;
+                                return TextLines != null ? TextLines.Length >= 2 ? TextLines[1] : null : null;
                             return text;
                         }
                         set {
-                            // The setter replaces the whole _f303a_ array, so text in slot 0 is
+                            // The setter replaces the whole TextLines array, so text in slot 0 is
                             // lost. Slot 0 becomes image_link or null.
                             if(is_linked)
-                                _f303a_ = new string[]{ image_link, value };
+                                TextLines = new string[]{ image_link, value };
                             else
-                                _f303a_ = new string[]{ null, value };
+                                TextLines = new string[]{ null, value };
                         }
                     }
                     public string image_link {
@@ -767,7 +767,7 @@ namespace GalriVia {
                         }
                         set {
                             if(is_linked)
-                                _f303a_ = new string[]{ value, value };
+                                TextLines = new string[]{ value, value };
                             else
                                 _f36ce_ = SharedResources.GetImageBuffer(value, true);
                         }
@@ -889,7 +889,7 @@ namespace GalriVia {
                     public double thickness;
                     public _f3623_ _f2ff8_;
                     public _f3624_ _f2ff7_;
-                    public string[] _f303a_;
+                    public string[] TextLines;
                     public double[] _f987_;
                     public string font_name;
                     public System.Drawing.FontStyle _f242_;

@@ -18,7 +18,7 @@ namespace GalriVia
 		{
 			public partial class LayerInfo
 			{
-				public _s2d_[] _f37e1_ { get { return _f37ba_; } }
+				public _s2d_[] _f37e1_ { get { return primitives; } }
 
 				/// <summary>
 				/// Swaps prim one place toward the end when dir &gt; 0, or toward the start when
@@ -31,10 +31,10 @@ namespace GalriVia
 					{
 						for (int i = 0; i < get_prim_count - 1; i++)
 						{
-							if (prim.Equals(_f37ba_[i]))
+							if (prim.Equals(primitives[i]))
 							{
-								_f37ba_[i] = _f37ba_[i + 1];
-								_f37ba_[i + 1] = prim;
+								primitives[i] = primitives[i + 1];
+								primitives[i + 1] = prim;
 								break;
 							}
 						}
@@ -43,10 +43,10 @@ namespace GalriVia
 					{
 						for (int i = 1; i < get_prim_count; i++)
 						{
-							if (prim.Equals(_f37ba_[i]))
+							if (prim.Equals(primitives[i]))
 							{
-								_f37ba_[i] = _f37ba_[i - 1];
-								_f37ba_[i - 1] = prim;
+								primitives[i] = primitives[i - 1];
+								primitives[i - 1] = prim;
 								break;
 							}
 						}
@@ -56,8 +56,8 @@ namespace GalriVia
 
 				public void _f37e3_()
 				{
-					_f37ba_ = null;
-					_f37c1_ = false;
+					primitives = null;
+					extent_valid = false;
 				}
 
 				/// <summary>
@@ -73,23 +73,23 @@ namespace GalriVia
 					if (copy_primitives)
 					{
 						cs._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
-						if (_f37ba_ != null)
+						if (primitives != null)
 						{
 							if (new_ids)
 							{
-								con_dic = new Dictionary<long, int>(_f37ba_.Length);
+								con_dic = new Dictionary<long, int>(primitives.Length);
 							}
-							cs._f37ba_ = new _s2d_[_f37ba_.Length];
-							for (int i = 0; i < _f37ba_.Length; i++)
+							cs.primitives = new _s2d_[primitives.Length];
+							for (int i = 0; i < primitives.Length; i++)
 							{
-								cs._f37ba_[i] = _f37ba_[i].Clone();
+								cs.primitives[i] = primitives[i].Clone();
 								// With new_ids, remember which Text shape points at which
 								// connector ID, so that once the connectors get new IDs the links
 								// can be pointed at the new IDs. Only the first Text shape for
 								// each ID is relinked.
-								if (con_dic != null && cs._f37ba_[i]._f400_ > 0 && !con_dic.ContainsKey(cs._f37ba_[i]._f400_) && cs._f37ba_[i]._f36d0_ == _s2d_._f36cc_.Text)
+								if (con_dic != null && cs.primitives[i]._f400_ > 0 && !con_dic.ContainsKey(cs.primitives[i]._f400_) && cs.primitives[i]._f36d0_ == _s2d_._f36cc_.Text)
 								{
-									con_dic.Add(cs._f37ba_[i]._f400_, i);
+									con_dic.Add(cs.primitives[i]._f400_, i);
 								}
 							}
 						}
@@ -99,16 +99,16 @@ namespace GalriVia
 						}
 					}
 
-					if (_f37bc_ != null && _f37bc_.Length > 0)
+					if (LayerConnectors != null && LayerConnectors.Length > 0)
 					{
-						FTConnector[] cons = new FTConnector[_f37bc_.Length];
+						FTConnector[] cons = new FTConnector[LayerConnectors.Length];
 
 						// The copy must get its own connector array. Without this, MemberwiseClone
 						// would leave both layers sharing one array.
-						cs._f37bc_ = cons;
+						cs.LayerConnectors = cons;
 
 						int index = 0;
-						foreach (FTConnector con in _f37bc_)
+						foreach (FTConnector con in LayerConnectors)
 						{
 							FTConnector p = con.Clone(new_ids);
 							cons[index++] = p;
@@ -118,7 +118,7 @@ namespace GalriVia
 							if (con_dic != null && con_dic.ContainsKey(con.ID))
 							{
 								int con_index = con_dic[con.ID];
-								cs._f37ba_[con_index]._f400_ = p.ID;
+								cs.primitives[con_index]._f400_ = p.ID;
 							}
 						}
 					}
@@ -132,17 +132,17 @@ namespace GalriVia
 				/// </summary>
 				public bool _f37e4_(_s2d_[] prims, int add_count)
 				{
-					if (_f37ba_ == null || _f37ba_.Length < add_count)
+					if (primitives == null || primitives.Length < add_count)
 					{
-						_f37ba_ = new _s2d_[add_count];
+						primitives = new _s2d_[add_count];
 					}
 
 					for (int i = 0; i < add_count; i++)
 					{
-						_f37ba_[i] = prims[i];
+						primitives[i] = prims[i];
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return true;
 				}
@@ -152,8 +152,8 @@ namespace GalriVia
 				{
 					if (prims != null && prims.Length >= 0)
 					{
-						_f37ba_ = (_s2d_[])prims.Clone();
-						_f37c1_ = false;
+						primitives = (_s2d_[])prims.Clone();
+						extent_valid = false;
 						return true;
 					}
 
@@ -164,8 +164,8 @@ namespace GalriVia
 				{
 					if (prim_list != null && prim_list.Count >= 0)
 					{
-						_f37ba_ = prim_list.ToArray();
-						_f37c1_ = false;
+						primitives = prim_list.ToArray();
+						extent_valid = false;
 						return true;
 					}
 
@@ -174,20 +174,20 @@ namespace GalriVia
 
 				public bool _f37e5_(_s2d_[] prims)
 				{
-					if (_f37ba_ == null || _f37ba_.Length < 1)
+					if (primitives == null || primitives.Length < 1)
 					{
 						return _f37e4_(prims);
 					}
 
 					// prims must not be null here, since Length is read.
-					_s2d_[] new_prims = new _s2d_[_f37ba_.Length + prims.Length];
+					_s2d_[] new_prims = new _s2d_[primitives.Length + prims.Length];
 
-					_f37ba_.CopyTo(new_prims, 0);
-					prims.CopyTo(new_prims, _f37ba_.Length);
+					primitives.CopyTo(new_prims, 0);
+					prims.CopyTo(new_prims, primitives.Length);
 
-					_f37ba_ = new_prims;
+					primitives = new_prims;
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return true;
 				}
@@ -205,27 +205,27 @@ namespace GalriVia
 				{
 					try
 					{
-						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						if (primitives != null && primitives[0]._f36d0_ == _s2d_._f36cc_._e19c_)
 						{
-							double[] px = _f37ba_[0].x_values;
-							double[] py = _f37ba_[0].y_values;
+							double[] px = primitives[0].x_values;
+							double[] py = primitives[0].y_values;
 
 							if (px != null && py != null && index >= 0 && index < px.Length)
 							{
-								_f37ba_[0].x_values = new double[px.Length + 1];
-								_f37ba_[0].y_values = new double[py.Length + 1];
+								primitives[0].x_values = new double[px.Length + 1];
+								primitives[0].y_values = new double[py.Length + 1];
 
 								for (int i = 0; i <= index; i++)
 								{
-									_f37ba_[0].x_values[i] = px[i];
-									_f37ba_[0].y_values[i] = py[i];
+									primitives[0].x_values[i] = px[i];
+									primitives[0].y_values[i] = py[i];
 								}
-								_f37ba_[0].x_values[index + 1] = new_point.X;
-								_f37ba_[0].y_values[index + 1] = new_point.Y;
+								primitives[0].x_values[index + 1] = new_point.X;
+								primitives[0].y_values[index + 1] = new_point.Y;
 								for (int i = index + 1; i < px.Length; i++)
 								{
-									_f37ba_[0].x_values[i + 1] = px[i];
-									_f37ba_[0].y_values[i + 1] = py[i];
+									primitives[0].x_values[i + 1] = px[i];
+									primitives[0].y_values[i + 1] = py[i];
 								}
 							}
 						}
@@ -237,27 +237,27 @@ namespace GalriVia
 				{
 					try
 					{
-						if (_f37ba_ != null && _f37ba_[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						if (primitives != null && primitives[0]._f36d0_ == _s2d_._f36cc_._e19c_)
 						{
-							double[] px = _f37ba_[0].x_values;
-							double[] py = _f37ba_[0].y_values;
+							double[] px = primitives[0].x_values;
+							double[] py = primitives[0].y_values;
 
 							// The shape must keep at least two points, so a vertex is removed only
 							// when there are three or more.
 							if (px != null && py != null && index >= 0 && index < px.Length && px.Length > 2)
 							{
-								_f37ba_[0].x_values = new double[px.Length - 1];
-								_f37ba_[0].y_values = new double[py.Length - 1];
+								primitives[0].x_values = new double[px.Length - 1];
+								primitives[0].y_values = new double[py.Length - 1];
 
 								for (int i = 0; i < index; i++)
 								{
-									_f37ba_[0].x_values[i] = px[i];
-									_f37ba_[0].y_values[i] = py[i];
+									primitives[0].x_values[i] = px[i];
+									primitives[0].y_values[i] = py[i];
 								}
 								for (int i = index + 1; i < px.Length; i++)
 								{
-									_f37ba_[0].x_values[i - 1] = px[i];
-									_f37ba_[0].y_values[i - 1] = py[i];
+									primitives[0].x_values[i - 1] = px[i];
+									primitives[0].y_values[i - 1] = py[i];
 								}
 								return true;
 							}
@@ -270,30 +270,30 @@ namespace GalriVia
 
 				/// <summary>
 				/// Removes con and detaches it from this layer. An empty list becomes null. If con
-				/// is not found, it still returns true and clears _f37c1_.
+				/// is not found, it still returns true and clears extent_valid.
 				/// </summary>
 				public bool _f1050_(FTConnector con)
 				{
 					try
 					{
-						if (_f37bc_ != null)
+						if (LayerConnectors != null)
 						{
-							foreach (FTConnector c in _f37bc_)
+							foreach (FTConnector c in LayerConnectors)
 							{
 								if (con == c)
 								{
 									con.layer = null;
-									List<FTConnector> l = new List<FTConnector>(_f37bc_.Length);
-									l.AddRange(_f37bc_);
+									List<FTConnector> l = new List<FTConnector>(LayerConnectors.Length);
+									l.AddRange(LayerConnectors);
 									l.Remove(con);
 									if (l.Count == 0)
 									{
-										_f37bc_ = null;
+										LayerConnectors = null;
 									}
 									else
 									{
-										_f37bc_ = new FTConnector[l.Count];
-										l.CopyTo(_f37bc_);
+										LayerConnectors = new FTConnector[l.Count];
+										l.CopyTo(LayerConnectors);
 									}
 									l = null;
 									return true;
@@ -302,7 +302,7 @@ namespace GalriVia
 						}
 					}
 					catch { return false; }
-					_f37c1_ = false;
+					extent_valid = false;
 					return true;
 				}
 
@@ -311,23 +311,23 @@ namespace GalriVia
 					try
 					{
 						con.layer = this;
-						if (_f37bc_ == null)
+						if (LayerConnectors == null)
 						{
-							_f37bc_ = new FTConnector[1];
+							LayerConnectors = new FTConnector[1];
 						}
 						else
 						{
-							FTConnector[] cons = new FTConnector[_f37bc_.Length + 1];
-							_f37bc_.CopyTo(cons, 0);
-							_f37bc_ = cons;
+							FTConnector[] cons = new FTConnector[LayerConnectors.Length + 1];
+							LayerConnectors.CopyTo(cons, 0);
+							LayerConnectors = cons;
 							cons = null;
 						}
 
-						_f37bc_[_f37bc_.Length - 1] = con;
+						LayerConnectors[LayerConnectors.Length - 1] = con;
 					}
 					catch { return false; }
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return true;
 				}
@@ -349,24 +349,24 @@ namespace GalriVia
 							con.component = comp;
 						}
 
-						if (_f37bc_ == null)
+						if (LayerConnectors == null)
 						{
-							_f37bc_ = (FTConnector[])cons.Clone();
+							LayerConnectors = (FTConnector[])cons.Clone();
 						}
 						else
 						{
-							FTConnector[] new_cons = new FTConnector[_f37bc_.Length + cons.Length];
-							_f37bc_.CopyTo(new_cons, 0);
-							_f37bc_ = new_cons;
-							// _f37bc_ now points at the grown array, so the old length is the new
+							FTConnector[] new_cons = new FTConnector[LayerConnectors.Length + cons.Length];
+							LayerConnectors.CopyTo(new_cons, 0);
+							LayerConnectors = new_cons;
+							// LayerConnectors now points at the grown array, so the old length is the new
 							// length minus cons.Length.
-							cons.CopyTo(new_cons, _f37bc_.Length - cons.Length);
+							cons.CopyTo(new_cons, LayerConnectors.Length - cons.Length);
 							new_cons = null;
 						}
 					}
 					catch { return false; }
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return true;
 				}
@@ -379,10 +379,10 @@ namespace GalriVia
 				{
 					try
 					{
-						_f37bc_ = cons;
-						if (_f37bc_ != null)
+						LayerConnectors = cons;
+						if (LayerConnectors != null)
 						{
-							foreach (FTConnector c in _f37bc_)
+							foreach (FTConnector c in LayerConnectors)
 							{
 								if (c != null)
 								{
@@ -396,7 +396,7 @@ namespace GalriVia
 						return false;
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return true;
 				}
@@ -414,14 +414,14 @@ namespace GalriVia
 						ExtentOptions options, Color override_color, bool keep_rect_fill = false
 					)
 				{
-					if (_f37ba_ != null)
+					if (primitives != null)
 					{
 						options._f37d9_ = this.Hatching != null;
 
-						// The cache is rebuilt only when _f367a_ returns false for the current
+						// The cache is rebuilt only when IsCacheValid returns false for the current
 						// zoom, scales and rotation. Otherwise the shape loop is skipped and only
 						// the cache below is drawn.
-						if (!_f367a_(zoom, scale_x, scale_y, c_rotation))
+						if (!IsCacheValid(zoom, scale_x, scale_y, c_rotation))
 						{
 							if (_fea4_ != null)
 							{
@@ -462,12 +462,12 @@ namespace GalriVia
 
 							int index;
 
-							for (index = 0; index < _f37ba_.Length; index++)
+							for (index = 0; index < primitives.Length; index++)
 							{
 								bool drawn = false;
 
 								if (
-									(options._f37d1_ || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Marker)
+									(options._f37d1_ || primitives[index]._f36d0_ != _s2d_._f36cc_.Marker)
 								)
 								{
 									if (!FTCompare.AreColorsSame(override_color, Color.Transparent) ||
@@ -476,8 +476,8 @@ namespace GalriVia
 										options._fed1_
 									)
 									{
-										Color c = _f37ba_[index].color;
-										Color fill_color = _f37ba_[index]._f2e82_;
+										Color c = primitives[index].color;
+										Color fill_color = primitives[index]._f2e82_;
 
 										Color tcolor = c, tfill_color = fill_color;
 
@@ -497,24 +497,24 @@ namespace GalriVia
 										// A shape drawn in transparent keeps its transparency even
 										// when an override colour is set, so invisible outlines
 										// stay invisible.
-										_f37ba_[index].color = (!FTCompare.AreColorsSame(override_color, Color.Transparent) && !FTCompare.AreColorsSame(c, Color.Transparent)) ? override_color : tcolor;
+										primitives[index].color = (!FTCompare.AreColorsSame(override_color, Color.Transparent) && !FTCompare.AreColorsSame(c, Color.Transparent)) ? override_color : tcolor;
 										// The fill takes the override colour only when the fill is
 										// neither transparent nor white. With keep_rect_fill set,
 										// rectangles keep their own fill whatever the override.
-										_f37ba_[index]._f2e82_ = ((!keep_rect_fill || _f37ba_[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare.AreColorsSame(tfill_color, Color.Transparent) && !FTCompare.AreColorsSame(tfill_color, Color.White) && !FTCompare.AreColorsSame(override_color, Color.Transparent))) ? override_color : tfill_color;
+										primitives[index]._f2e82_ = ((!keep_rect_fill || primitives[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare.AreColorsSame(tfill_color, Color.Transparent) && !FTCompare.AreColorsSame(tfill_color, Color.White) && !FTCompare.AreColorsSame(override_color, Color.Transparent))) ? override_color : tfill_color;
 										
-										double o_thickn = _f37ba_[index].thickness;
-										LineStyle o_style = _f37ba_[index].style;
+										double o_thickn = primitives[index].thickness;
+										LineStyle o_style = primitives[index].style;
 										
-										_f37ba_[index].thickness = thickness_factor >= 0 ? thickness_factor : o_thickn;
+										primitives[index].thickness = thickness_factor >= 0 ? thickness_factor : o_thickn;
 										if (line_style_factor != LineStyle.STY_NO_VALUE)
 										{
-											_f37ba_[index].style = line_style_factor;
+											primitives[index].style = line_style_factor;
 										}
 
 										if (options._f37d0_)
 										{
-											drawn = _f37ba_[index].Draw
+											drawn = primitives[index].Draw
 											(
 												g, 
 												new PointD(ori_point.X, ori_point.Y), 
@@ -527,7 +527,7 @@ namespace GalriVia
 										}
 										else
 										{
-											drawn = _f37ba_[index].Draw
+											drawn = primitives[index].Draw
 											(
 												g,
 												new PointD(ori_point.X, ori_point.Y), 
@@ -542,16 +542,16 @@ namespace GalriVia
 										// Put back the values saved above. Any new per-draw
 										// override must also be saved and put back here, or it
 										// would stay on the shape.
-										_f37ba_[index].color = c;
-										_f37ba_[index]._f2e82_ = fill_color;
-										_f37ba_[index].thickness = o_thickn;
-										_f37ba_[index].style = o_style;
+										primitives[index].color = c;
+										primitives[index]._f2e82_ = fill_color;
+										primitives[index].thickness = o_thickn;
+										primitives[index].style = o_style;
 									}
 									else
 									{
 										if (options._f37d0_)
 										{
-											drawn = _f37ba_[index].Draw
+											drawn = primitives[index].Draw
 											(
 												g,
 												new PointD(ori_point.X, ori_point.Y), ref_point, new PointD(reference_x + _fde8_, reference_y + _fde9_),
@@ -562,7 +562,7 @@ namespace GalriVia
 										}
 										else
 										{
-											drawn = _f37ba_[index].Draw
+											drawn = primitives[index].Draw
 											(
 												g,
 												new PointD(ori_point.X, ori_point.Y), 
@@ -624,7 +624,7 @@ namespace GalriVia
 						}
 					}
 
-					return _f37ba_ != null;
+					return primitives != null;
 				}
 
 				public bool Draw(
@@ -663,7 +663,7 @@ namespace GalriVia
 
 				/// <summary>
 				/// Returns the layer's bounds in layer space, moved by reference_x/_fde8_ and
-				/// reference_y/_fde9_. The raw extent is cached and only rebuilt when _f37c1_ is
+				/// reference_y/_fde9_. The raw extent is cached and only rebuilt when extent_valid is
 				/// false or when the angle or scales differ from the values used last time.
 				/// </summary>
 				public RectangleD GetRealExtent(ExtentOptions options)
@@ -673,12 +673,12 @@ namespace GalriVia
 					double sy = options._f37ce_ ? _f248_ : 1;
 					
 					// Any change in angle or scale makes the cached extent out of date.
-					if (angle != _f37c2_ || sx != _f37c3_ || sy != _f37c4_)
+					if (angle != extent_rotation || sx != _f37c3_ || sy != _f37c4_)
 					{
-						_f37c1_ = false;
+						extent_valid = false;
 					}
 
-					if (!_f37c1_)
+					if (!extent_valid)
 					{
 						// These start values make the first shape's extent win every Min and Max.
 						// If nothing is counted, the width and height stay negative unless the
@@ -689,18 +689,18 @@ namespace GalriVia
 							max_x = -1e+12,
 							max_y = -1e+12;
 
-						if (_f37ba_ != null)
+						if (primitives != null)
 						{
 							for (int i = 0; i < get_prim_count; i++)
 							{
 								// Unless _f3397_ is set, shapes with a positive _f400_ or with
 								// is_flagged set are left out of the bounds.
-								if (SharedResources._f3397_ || (_f37ba_[i]._f400_ < 1 && !_f37ba_[i].is_flagged))
+								if (SharedResources._f3397_ || (primitives[i]._f400_ < 1 && !primitives[i].is_flagged))
 								{
-									RectangleD prim_ext = _f37ba_[i].GetRealExtent(angle, sx, sy, this.Hatching != null);
+									RectangleD prim_ext = primitives[i].GetRealExtent(angle, sx, sy, this.Hatching != null);
 									if (SharedResources._f346f_)
 									{
-										prim_ext.Inflate(_f37ba_[i].thickness, _f37ba_[i].thickness);
+										prim_ext.Inflate(primitives[i].thickness, primitives[i].thickness);
 									}
 									min_x = Math.Min(min_x, prim_ext.X);
 									min_y = Math.Min(min_y, prim_ext.Y);
@@ -720,11 +720,11 @@ namespace GalriVia
 							if (max_y > clipRect.Bottom) max_y = clipRect.Bottom;
 						}
 
-						if (SharedResources._f3396_ || _f37ba_ == null)
+						if (SharedResources._f3396_ || primitives == null)
 						{
-							if (_f37bc_ != null)
+							if (LayerConnectors != null)
 							{
-								foreach (FTConnector con in _f37bc_)
+								foreach (FTConnector con in LayerConnectors)
 								{
 									// Each connection point adds a 10 by 10 box centred on its
 									// position. For example, a point at (20, 30) widens the bounds
@@ -739,13 +739,13 @@ namespace GalriVia
 
 						// A layer with no shapes and no connectors gets a zero-sized extent at the
 						// origin.
-						if (_f37ba_ == null && _f37bc_ == null)
+						if (primitives == null && LayerConnectors == null)
 						{
 							max_y = min_y = max_x = min_x = 0;
 						}
 
-						_f37c1_ = true;
-						_f37c2_ = angle;
+						extent_valid = true;
+						extent_rotation = angle;
 						_f37c3_ = sx;
 						_f37c4_ = sy;
 
@@ -775,17 +775,17 @@ namespace GalriVia
 
 					reference_x *= scale;
 					reference_y *= scale;
-					_f37be_ *= scale;
+					reference_x_before_move *= scale;
 					reference_y_before_move *= scale;
 
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i].ScaleShape(scale);
+						primitives[i].ScaleShape(scale);
 					}
 
-					if (_f37bc_ != null)
+					if (LayerConnectors != null)
 					{
-						foreach (FTConnector conn in _f37bc_)
+						foreach (FTConnector conn in LayerConnectors)
 						{
 							conn.GraphProps._f3a8a_.X *= scale;
 							conn.GraphProps._f3a8a_.Y *= scale;
@@ -803,7 +803,7 @@ namespace GalriVia
 						}
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return get_prim_count > 0;
 				}
@@ -823,12 +823,12 @@ namespace GalriVia
 
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i].ScaleShape(scale_x, scale_y);
+						primitives[i].ScaleShape(scale_x, scale_y);
 					}
 
-					if (_f37bc_ != null)
+					if (LayerConnectors != null)
 					{
-						foreach (FTConnector conn in _f37bc_)
+						foreach (FTConnector conn in LayerConnectors)
 						{
 							conn.GraphProps._f3a8a_.X *= scale_x;
 							conn.GraphProps._f3a8a_.Y *= scale_y;
@@ -841,7 +841,7 @@ namespace GalriVia
 						}
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return get_prim_count > 0;
 				}
@@ -855,12 +855,12 @@ namespace GalriVia
 					}
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i].RotateShape(rotation);
+						primitives[i].RotateShape(rotation);
 					}
 
-					if (_f37bc_ != null)
+					if (LayerConnectors != null)
 					{
-						foreach (FTConnector conn in _f37bc_)
+						foreach (FTConnector conn in LayerConnectors)
 						{
 							// Both new coordinates are worked out from the old X and Y before
 							// either one is written. Writing X first would corrupt the Y result.
@@ -872,7 +872,7 @@ namespace GalriVia
 						}
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return get_prim_count > 0;
 				}
@@ -881,18 +881,18 @@ namespace GalriVia
 				{
 					for (int i = 0; i < get_prim_count; i++)
 					{
-						_f37ba_[i].OffsetShape(offset_x, offset_y);
+						primitives[i].OffsetShape(offset_x, offset_y);
 					}
 
-					if (_f37bc_ != null)
+					if (LayerConnectors != null)
 					{
-						foreach (FTConnector conn in _f37bc_)
+						foreach (FTConnector conn in LayerConnectors)
 						{
 							conn.GraphProps._f3a8a_ += new SizeD(offset_x, offset_y);
 						}
 					}
 
-					_f37c1_ = false;
+					extent_valid = false;
 
 					return get_prim_count > 0;
 				}
@@ -901,9 +901,9 @@ namespace GalriVia
 				{
 					try
 					{
-						if (_f37bc_ != null)
+						if (LayerConnectors != null)
 						{
-							foreach (FTConnector con in _f37bc_)
+							foreach (FTConnector con in LayerConnectors)
 							{
 								if (con.ConnectionType == type)
 								{
@@ -922,7 +922,7 @@ namespace GalriVia
 					hit_point = new PointD();
 					FTConnector hit_con = null;
 
-					if (_f37bc_ != null && this.visible)
+					if (LayerConnectors != null && this.visible)
 					{
 						double c_rotation = rotation;
 						double c_sx = _f247_;
@@ -937,7 +937,7 @@ namespace GalriVia
 						if (!options._f37cf_) rotation = 0;
 						if (!options._f37ce_) _f247_ = _f248_ = 1;
 
-						foreach (FTConnector con in this._f37bc_)
+						foreach (FTConnector con in this.LayerConnectors)
 						{
 							// A connector is hit at the centre of its extent, measured from its
 							// origin.
@@ -964,7 +964,7 @@ namespace GalriVia
 				{
 					List<FTConnector> list = new List<FTConnector>();
 
-					if (_f37bc_ != null && this.visible)
+					if (LayerConnectors != null && this.visible)
 					{
 						double c_rotation = rotation;
 						double c_sx = _f247_;
@@ -976,7 +976,7 @@ namespace GalriVia
 						if (!options._f37cf_) rotation = 0;
 						if (!options._f37ce_) _f247_ = _f248_ = 1;
 
-						foreach (FTConnector con in this._f37bc_)
+						foreach (FTConnector con in this.LayerConnectors)
 						{
 							PointD pt = new PointD(con.Origin.X + con.GraphProps.extent.Width / 2, con.Origin.Y + con.GraphProps.extent.Height / 2);
 
@@ -1001,9 +1001,9 @@ namespace GalriVia
 				/// </summary>
 				public _s2d_ FindHitPrimitive(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
 				{
-					if (_f37ba_ != null && this.visible)
+					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in _f37ba_)
+						foreach (_s2d_ prim in primitives)
 						{
 							if (prim._f376b_(line, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
 								out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options
@@ -1021,7 +1021,7 @@ namespace GalriVia
 
 				public _s2d_ _f37f6_(_s2d_ prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
-					if (_f37ba_ != null && this.visible)
+					if (primitives != null && this.visible)
 					{
 						bool hit_inside;
 
@@ -1041,9 +1041,9 @@ namespace GalriVia
 
 				public _s2d_ FindHitPrimitive(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
-					if (_f37ba_ != null && this.visible)
+					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in _f37ba_)
+						foreach (_s2d_ prim in primitives)
 						{
 							bool hit_inside;
 
@@ -1070,13 +1070,13 @@ namespace GalriVia
 				{
 					int index = 0;
 
-					if (_f37ba_ != null && this.visible)
+					if (primitives != null && this.visible)
 					{
 						PointD best_hit_point = new PointD();
 						double min_dist = 1e+07;
 						_s2d_ prim_hit = new _s2d_();
 
-						foreach (_s2d_ prim in _f37ba_)
+						foreach (_s2d_ prim in primitives)
 						{
 							bool hit_inside;
 							if (
@@ -1106,9 +1106,9 @@ namespace GalriVia
 				{
 					List<_s2d_> list = new List<_s2d_>();
 
-					if (_f37ba_ != null && this.visible)
+					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in this._f37ba_)
+						foreach (_s2d_ prim in this.primitives)
 						{
 							// Shapes are tested by their unrotated and unscaled extent, with no
 							// layer offset added.

@@ -35,16 +35,16 @@ namespace GalriVia
             {
                 // A layer with neither primitives nor the counted value skips the shift. Its
                 // connectors are then neither collected nor moved.
-                if (layer.get_prim_count > 0 || layer._f37e0_ > 0)
+                if (layer.get_prim_count > 0 || layer.ConnectorCount > 0)
                 {
                     // Each layer's reference point is folded into its content and then zeroed.
                     // After this step all layers share one coordinate frame and can be merged.
                     layer.OffsetShape(layer.reference_x - realExtent.Left, layer.reference_y - realExtent.Top);
                     layer.reference_x = 0;
                     layer.reference_y = 0;
-                    if (layer._f37bc_ != null)
+                    if (layer.LayerConnectors != null)
                     {
-                        foreach (FTConnector connector in layer._f37bc_)
+                        foreach (FTConnector connector in layer.LayerConnectors)
                         {
                             // Connectors are re-owned by this component before being moved into
                             // the single layer. This ownership is later followed back through
@@ -55,7 +55,7 @@ namespace GalriVia
                                 seen.Add(connector.GraphProps._f3a8a_, index);
                             }
                         }
-                        connectors.AddRange(layer._f37bc_);
+                        connectors.AddRange(layer.LayerConnectors);
                     }
                     if (layer.get_prim_count > 0)
                     {
@@ -297,7 +297,7 @@ namespace GalriVia
             component.GraphProps.Layers = null;
             component.GraphProps._f3646_("default");
             component.GraphProps.Layers[0]._f37e4_(optimized);
-            component.GraphProps.Layers[0]._f37bc_ = connectors.ToArray();
+            component.GraphProps.Layers[0].LayerConnectors = connectors.ToArray();
             component._f3648_ = null;
             realExtent = component.GraphProps.GetRealExtent();
         }
@@ -318,9 +318,9 @@ namespace GalriVia
                 {
                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                     {
-                        if (layer._f37bc_ != null)
+                        if (layer.LayerConnectors != null)
                         {
-                            foreach (FTConnector connector in layer._f37bc_)
+                            foreach (FTConnector connector in layer.LayerConnectors)
                             {
                                 connector.CollectObjectIDs(ids, containing_circ);
                             }
@@ -610,14 +610,14 @@ namespace GalriVia
 
                     try
                     {
-                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f368e_)
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.IsLinkedText)
                         {
                             // Links the designation text box to the id of the text after the last
                             // dot. A string without a dot is used whole, because LastIndexOf
                             // returns -1 and +1 gives 0.
-                            string x = component.GraphProps.text_box._f3681_[0];
+                            string x = component.GraphProps.text_box.LinkNames[0];
                             long designationID = component._f351b_(x.Substring(x.LastIndexOf('.') + 1));
-                            component.GraphProps.text_box._f3259_ = new long[] { designationID };
+                            component.GraphProps.text_box.LinkIds = new long[] { designationID };
                         }
                     }
                     catch { }
@@ -822,11 +822,11 @@ namespace GalriVia
             {
                 foreach (FTComponent.ComponentGraphics.LayerInfo layer in this.GraphProps.Layers)
                 {
-                    layer._f3679_();
+                    layer.InvalidateCache();
                 }
                 if (GraphProps.text_box != null)
                 {
-                    GraphProps.text_box._f3679_();
+                    GraphProps.text_box.InvalidateCache();
                 }
                 if (GraphProps._e16e_ != null)
                 {
@@ -870,13 +870,13 @@ namespace GalriVia
                 {
                     foreach (FTComponent child in owner._f3979_)
                     {
-                        if (child._f368e_ && child.GraphProps.text_box._f3259_.Length == 1)
+                        if (child.IsLinkedText && child.GraphProps.text_box.LinkIds.Length == 1)
                         {
-                            if (child.GraphProps.text_box._f3259_[0] == ID)
+                            if (child.GraphProps.text_box.LinkIds[0] == ID)
                             {
                                 return child;
                             }
-                            else if (child._f9de_ == ID && child.GraphProps.text_box._f3681_ != null && child.GraphProps.text_box._f3681_.Length > 0 && child.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID))
+                            else if (child._f9de_ == ID && child.GraphProps.text_box.LinkNames != null && child.GraphProps.text_box.LinkNames.Length > 0 && child.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.ObjectID))
                             {
                                 return child;
                             }

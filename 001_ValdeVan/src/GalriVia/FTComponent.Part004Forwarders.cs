@@ -129,7 +129,7 @@ namespace GalriVia
 
             public partial class LayerInfo
             {
-                public _s2d_[] prims { get { return _f37ba_; } set { _f37ba_ = value; } }
+                public _s2d_[] prims { get { return primitives; } set { primitives = value; } }
                 public bool RemovePrim(_s2d_ prim) { return RemovePrimitives(new List<_s2d_> { prim }); }
 
                 public partial struct _s2d_

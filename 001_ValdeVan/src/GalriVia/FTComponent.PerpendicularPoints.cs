@@ -677,7 +677,7 @@ namespace GalriVia
                             double textAngle = _f36d5_ + angle;
                             for (; textAngle >= 360; )
                                 textAngle -= 360;
-                            AddText(new PointD(textX, textY), font_name, _f242_, text_height, _f2ff8_, _f2ff7_, textAngle, text_stretch, line_stretch, _f334b_, _f2e82_, _f303a_, _f400_);
+                            AddText(new PointD(textX, textY), font_name, _f242_, text_height, _f2ff8_, _f2ff7_, textAngle, text_stretch, line_stretch, _f334b_, _f2e82_, TextLines, _f400_);
                         }
                         return true;
                     }

@@ -107,7 +107,7 @@ namespace GalriVia
                 public bool is_cross_ref_target { get { return text_type == TextType.CrossReferenceTarget; } }
                 /// <summary>The element a reference text stands for.</summary>
                 public object element;
-                public FTCircuit.TableLinkInfo _FDGroup { get { return _f3687_; } set { _f3687_ = value; } }
+                public FTCircuit.TableLinkInfo _FDGroup { get { return TableLink; } set { TableLink = value; } }
                 /// <summary>Link to an external text editor document; no part of this program sets it.</summary>
                 public FDLink _FDLink;
                 public class FDLink
@@ -116,14 +116,14 @@ namespace GalriVia
                     public class Doc { public DocSettings Settings = new DocSettings(); }
                     public class DocSettings { public bool FlipUpDown, FlipLeftRight; }
                 }
-                public void Recalculate() { _f3679_(); }
+                public void Recalculate() { InvalidateCache(); }
             }
 
             public partial class LayerInfo
             {
-                public void Recalculate() { _f3679_(); }
-                public void ResetRect() { _f3679_(); }
-                public void UpdateBoundingBox() { _f3679_(); }
+                public void Recalculate() { InvalidateCache(); }
+                public void ResetRect() { InvalidateCache(); }
+                public void UpdateBoundingBox() { InvalidateCache(); }
                 public bool RemovePrimitives(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
                 public bool Remove(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
                 public bool MovePrimitivesX(double offset_x, double offset_y) { return OffsetShape(offset_x, offset_y); }

@@ -29,7 +29,7 @@ namespace GalriVia
         public string cross_reference_uri { get { return _f35c0_; } set { _f35c0_ = value; } }
         public bool cross_reference_linked { get { return _f35c1_; } set { _f35c1_ = value; } }
         public bool cross_reference_by_designation { get { return _f3996_; } set { _f3996_ = value; } }
-        public bool is_reference { get { return _f368e_; } }
+        public bool is_reference { get { return IsLinkedText; } }
         public FTComponent GetCrossReferenceTextComponent() { return group_members != null && group_members.Count > 0 ? GetComponentHavingTarget() : this; }
         public FTComponent GetTextComponent() { return group_members != null && group_members.Count > 0 ? GetFirstComponentHavingElement() : null; }
         public FTConnector GetFirstConnector() { FTConnector[] c = GetAllConnectors(); return c.Length > 0 ? c[0] : null; }
@@ -39,13 +39,13 @@ namespace GalriVia
         public void SetRegion() { GraphProps.ResetRects(); }
         public void RecalculateExtent() { GraphProps.ResetRects(); }
         /// <summary>The text showing the attribute is rendered anew.</summary>
-        public void RefreshAttribute(string name) { GetAttributeTextComponent(name)?.GraphProps.text_box?._f3679_(); }
+        public void RefreshAttribute(string name) { GetAttributeTextComponent(name)?.GraphProps.text_box?.InvalidateCache(); }
         /// <summary>After new primitives went into its layers: the layers and hit rectangles are recalculated.</summary>
         public void CreateInternal()
         {
             if (GraphProps.Layers != null)
                 foreach (ComponentGraphics.LayerInfo layer in GraphProps.Layers)
-                    layer?._f3679_();
+                    layer?.InvalidateCache();
             GraphProps.ResetRects();
         }
         /// <summary>A part with a catalogue number.</summary>
@@ -132,7 +132,7 @@ namespace GalriVia
 
             public partial class LayerInfo
             {
-                public FTConnector[] connector { get { return _f37bc_; } set { _f37bc_ = value; } }
+                public FTConnector[] connector { get { return LayerConnectors; } set { LayerConnectors = value; } }
                 public _s2d_[] prim { get { return _f37e1_; } }
             }
 
@@ -140,10 +140,10 @@ namespace GalriVia
             {
                 public string[] fontname { get { return new[] { font_name }; } set { if (value != null && value.Length > 0) font_name = value[0]; } }
                 public long[] size { get { return new[] { (long)System.Math.Round(height) }; } set { if (value != null && value.Length > 0) height = value[0]; } }
-                public bool is_reference { get { return _f368e_; } set { _f368e_ = value; } }
+                public bool is_reference { get { return IsLinkedText; } set { IsLinkedText = value; } }
                 public string controller_info { get { return _f22fc_; } }
                 public bool auto_size { get { return _f3677_; } }
-                public FTCircuit.TableLinkInfo table_link { get { return _f3687_; } }
+                public FTCircuit.TableLinkInfo table_link { get { return TableLink; } }
                 public string[] display_contents;
                 public static string[][] SplitLabel(string line, char separator) { return _f367b_(line, separator); }
             }

@@ -502,7 +502,7 @@ namespace GalriVia
 					FTComponent found = circ.FindComponent(existingText.ID);
 					if (found != null)
 					{
-						found.GraphProps.text_box._f3681_ = lines;
+						found.GraphProps.text_box.LinkNames = lines;
 
 						// Visibility is forced only in Individual mode; flag1 is always updated.
 						if (circ._f2db9_ == FTCircuit._f2db8_.Individual)
@@ -580,7 +580,7 @@ namespace GalriVia
 					// Apply the rank stuff.
 					text._f39a6_(con.component, con.component.GraphProps._f247_, con.component.GraphProps._f248_, con.component.GraphProps.rotation, o_x, o_y, false, false);
 					
-					text.GraphProps.text_box._f303a_ = new string[] { con.designation };
+					text.GraphProps.text_box.TextLines = new string[] { con.designation };
 
 					text.GraphProps._f3641_();
 				}
@@ -671,7 +671,7 @@ namespace GalriVia
 					text._f39a6_(this, GraphProps._f247_, GraphProps._f248_, GraphProps.rotation, o_x, o_y, false, false);
 				}
 
-				text.GraphProps.text_box._f303a_ = new string[] { con.designation };
+				text.GraphProps.text_box.TextLines = new string[] { con.designation };
 
 				text.GraphProps._f3641_();
 
@@ -733,7 +733,7 @@ namespace GalriVia
 
 				// The text is linked to this component by ID, even when it is inserted for another
 				// component.
-				text.GraphProps.text_box._f3259_ = new long[] { this.ID };
+				text.GraphProps.text_box.LinkIds = new long[] { this.ID };
 
 				circ.Components.Add(text);
 				if (insert_comp == this)

@@ -644,16 +644,16 @@ namespace GalriVia
 					// aborts the rest of the rebuild through the outer catch.
 					foreach (ComponentGraphics.LayerInfo v_prevLayer in GraphProps.Layers)
 					{
-						if (v_prevLayer._f37bc_ != null && v_prevLayer._f37bc_.Length > 0)
+						if (v_prevLayer.LayerConnectors != null && v_prevLayer.LayerConnectors.Length > 0)
 						{
 							v_prevLayers.Add(v_prevLayer.name, v_prevLayer);
 							// If several CON layers exist, the last one decides the reference
 							// corner.
 							if (v_prevLayer.name.StartsWith("CON"))
 							{
-								v_prevReferenceCorner = v_prevLayer._f37bc_[0].Origin;
+								v_prevReferenceCorner = v_prevLayer.LayerConnectors[0].Origin;
 							}
-							foreach (FTConnector v_prevConn in v_prevLayer._f37bc_)
+							foreach (FTConnector v_prevConn in v_prevLayer.LayerConnectors)
 							{
 								v_prevConnLocations.Add(v_prevConn.ID, v_prevConn.Origin);
 							}
@@ -677,7 +677,7 @@ namespace GalriVia
 							ComponentGraphics.LayerInfo v_matchingLayer = v_prevLayers[v_layer2.name];
 							// A layer that was present before keeps its old connector objects, so
 							// any attached conduits and labels stay connected.
-							v_layer2._f37be_ = v_matchingLayer._f37be_;
+							v_layer2.reference_x_before_move = v_matchingLayer.reference_x_before_move;
 							v_layer2.reference_y_before_move = v_matchingLayer.reference_y_before_move;
 							try
 							{
@@ -686,26 +686,26 @@ namespace GalriVia
 								// line 759 then moves it to the new port location.
 								if (v_layer2.name == "EXTSUPL" || v_layer2.name == "EXTSUPR")
 								{
-									if (v_layer2._f37bc_ != null && v_layer2._f37bc_.Length == 1 && v_matchingLayer._f37bc_ != null && v_matchingLayer._f37bc_.Length == 1 && v_conns_pos.ContainsKey(v_matchingLayer._f37bc_[0]))
+									if (v_layer2.LayerConnectors != null && v_layer2.LayerConnectors.Length == 1 && v_matchingLayer.LayerConnectors != null && v_matchingLayer.LayerConnectors.Length == 1 && v_conns_pos.ContainsKey(v_matchingLayer.LayerConnectors[0]))
 									{
-										v_conns_pos[v_matchingLayer._f37bc_[0]] = v_layer2._f37bc_[0].GraphProps._f3a8a_;
+										v_conns_pos[v_matchingLayer.LayerConnectors[0]] = v_layer2.LayerConnectors[0].GraphProps._f3a8a_;
 									}
 								}
 							}
 							catch (Exception)
 							{
 							}
-							v_layer2._f37bc_ = v_matchingLayer._f37bc_;
+							v_layer2.LayerConnectors = v_matchingLayer.LayerConnectors;
 							// Layers that are matched are removed here. Whatever remains
 							// afterwards has no counterpart in the new layout.
 							v_prevLayers.Remove(v_layer2.name);
 						}
-						else if (v_layer2._f37bc_ != null)
+						else if (v_layer2.LayerConnectors != null)
 						{
 							#region Setting component for each connector
 							// These connectors come new from the template and must point to this
 							// component before anything else uses them.
-							foreach (FTConnector v_conn in v_layer2._f37bc_)
+							foreach (FTConnector v_conn in v_layer2.LayerConnectors)
 							{
 								v_conn.component = this;
 							}
@@ -721,7 +721,7 @@ namespace GalriVia
 					{
 						foreach (ComponentGraphics.LayerInfo v_prevLayer in v_prevLayers.Values)
 						{
-							foreach (FTConnector v_prevConn in v_prevLayer._f37bc_)
+							foreach (FTConnector v_prevConn in v_prevLayer.LayerConnectors)
 							{
 								if (v_prevConn.ConnectionType == SymbolType.Pneumatic || v_prevConn.ConnectionType == SymbolType.Hydraulic)
 								{
@@ -884,9 +884,9 @@ namespace GalriVia
 						v_col.reference_x -= v_center_x;
 						v_col.reference_y -= v_center_y;
 
-						if (v_col.name.StartsWith("CON") && v_col._f37bc_ != null && v_col._f37bc_.Length > 0)
+						if (v_col.name.StartsWith("CON") && v_col.LayerConnectors != null && v_col.LayerConnectors.Length > 0)
 						{
-							PointD v_newReferenceCorner = v_col._f37bc_[0].Origin;
+							PointD v_newReferenceCorner = v_col.LayerConnectors[0].Origin;
 							// This measures how far the first connector of the CON layer moved
 							// compared with its previous position. Zero means the connectors kept
 							// their place.

@@ -197,7 +197,7 @@ namespace GalriVia
 
         /// <summary>
         /// Visibility for lists: top-level, visible, on a positive layer, not a cross-reference and
-        /// not hidden by the other flags. The _f127b_ flag (display_in_lists) overrides _f368e_.
+        /// not hidden by the other flags. The _f127b_ flag (display_in_lists) overrides IsLinkedText.
         /// </summary>
         public bool _f35a9_
         {
@@ -207,7 +207,7 @@ namespace GalriVia
                 {
                     if (ClassType == FTObject.ObjectType.Component || _f3993_ || ClassType == FTObject.ObjectType.Text || ClassType == FTObject.ObjectType._e164_ || _f35aa_)
                     {
-                        if (!_f368e_ || _f127b_)
+                        if (!IsLinkedText || _f127b_)
                         {
                             if (!is_cross_reference_object)
                                 return !is_move_packed;

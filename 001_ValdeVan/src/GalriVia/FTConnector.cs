@@ -199,7 +199,7 @@ namespace GalriVia
         // suffix.
         if (term._f34ef_ != null && term._f34ef_.GraphProps.extent.Width < 11.0)
         {
-          term._f34ef_.GraphProps.text_box._f303a_ = new string[1]
+          term._f34ef_.GraphProps.text_box.TextLines = new string[1]
           {
             term.designation
           };
@@ -525,7 +525,7 @@ namespace GalriVia
               if (flag)
               {
                 outerLayer._f37e4_(primitives);
-                outerLayer._f3679_();
+                outerLayer.InvalidateCache();
                 break;
               }
             }
@@ -574,7 +574,7 @@ namespace GalriVia
             {
               this.GraphProps.position = this.GraphProps.savedPosition;
               graphicsLayer._f37e4_(primitives);
-              graphicsLayer._f3679_();
+              graphicsLayer.InvalidateCache();
               break;
             }
           }
@@ -1584,7 +1584,7 @@ namespace GalriVia
     {
       get
       {
-        return this.ComputeOrigin(this.component.GraphProps.rotation_before_move, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer._f37be_, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetMarkerRect(0.0, 0.0, 1.0));
+        return this.ComputeOrigin(this.component.GraphProps.rotation_before_move, this.layer.rotation, this.component.GraphProps._f3611_, this.component.GraphProps._f3612_, this.layer._f247_, this.layer._f248_, this.layer.reference_x_before_move, this.layer.reference_y_before_move, this.layer._fde8_, this.layer._fde9_, this.component.GraphProps.GetMarkerRect(0.0, 0.0, 1.0));
       }
     }
 

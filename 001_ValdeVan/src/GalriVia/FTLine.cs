@@ -811,8 +811,8 @@ namespace GalriVia
                         FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     comp.GraphProps.text_box._f2dd3_ = text_frame_style;
-                    comp.GraphProps.text_box._f3259_ = new long[] { ID };
-                    comp.GraphProps.text_box._f325a_ = new long[][] { new long[] { ID } };
+                    comp.GraphProps.text_box.LinkIds = new long[] { ID };
+                    comp.GraphProps.text_box.LinkIdLists = new long[][] { new long[] { ID } };
 
                     circ.Components.Add(comp);
                     _f34ef_ = comp;
@@ -2301,7 +2301,7 @@ namespace GalriVia
                 }
 
                 FTComponent triconnector = _fdac_.AddTerminalPin(line_type, tri_x, tri_y, rotation, thickness, color, _f397c_);
-                FTConnector con_1 = triconnector.GraphProps.Layers[0]._f37bc_[0], con_2 = triconnector.GraphProps.Layers[0]._f37bc_[1],
+                FTConnector con_1 = triconnector.GraphProps.Layers[0].LayerConnectors[0], con_2 = triconnector.GraphProps.Layers[0].LayerConnectors[1],
                     d1, d2;
                 // d1 is the connector that faces the start of the route when the segment runs in
                 // the positive direction. This stops the two halves from crossing.

@@ -2083,8 +2083,8 @@ namespace GalriVia
                                 bool found = false;
                                 foreach (FTComponent comp in circ.Components) {
                                     // Text boxes linked to a changed ID make their page dependent.
-                                    if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null) {
-                                        foreach (long linked_id in comp.GraphProps.text_box._f3259_) {
+                                    if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText && comp.GraphProps.text_box.LinkIds != null) {
+                                        foreach (long linked_id in comp.GraphProps.text_box.LinkIds) {
                                             if (orig_circ_from_id.ContainsKey(linked_id)) {
                                                 ID_circs[circ.ID] = true;
                                                 found = true;
@@ -2214,13 +2214,13 @@ namespace GalriVia
                                             }
                                             else { ID_circs[circ.ID] = true; break; }
                                         }
-                                        else if (comp.GraphProps.text_box._f3688_ != null) {
-                                            if (comp.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
+                                        else if (comp.GraphProps.text_box.FlexList != null) {
+                                            if (comp.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec2_ && circ.ID == changed_circ.ID) {
                                                 ID_circs[circ.ID] = true;
                                                 break;
                                             }
-                                            else if (comp.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
-                                                comp.GraphProps.text_box._f3688_.scope._f2e71_(changed_circ, this);
+                                            else if (comp.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_) {
+                                                comp.GraphProps.text_box.FlexList.scope._f2e71_(changed_circ, this);
 
                                                 ID_circs[circ.ID] = true;
                                                 break;

@@ -632,11 +632,11 @@ namespace GalriVia
                 }
                 foreach (FTComponent frame_comp in frame_comps)
                 {
-                    if (frame_comp.GraphProps.text_box == null || !frame_comp.GraphProps.text_box._f368e_ || frame_comp.attached_object != null)
+                    if (frame_comp.GraphProps.text_box == null || !frame_comp.GraphProps.text_box.IsLinkedText || frame_comp.attached_object != null)
                     {
                         continue;
                     }
-                    foreach (string item in frame_comp.GraphProps.text_box._f3681_)
+                    foreach (string item in frame_comp.GraphProps.text_box.LinkNames)
                     {
                         // The dictionary is not updated here, so a name used by two frames is
                         // added twice.
@@ -792,9 +792,9 @@ namespace GalriVia
                         {
                             try
                             {
-                                if (component.ClassType == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box._f3688_ != null)
+                                if (component.ClassType == FTObject.ObjectType.Table && component.GraphProps.text_box != null && component.GraphProps.text_box.FlexList != null)
                                 {
-                                    component.GraphProps.text_box._f3688_.definition.RenameAttribut(old_attrib_name, _f89_);
+                                    component.GraphProps.text_box.FlexList.definition.RenameAttribut(old_attrib_name, _f89_);
                                 }
                             }
                             catch

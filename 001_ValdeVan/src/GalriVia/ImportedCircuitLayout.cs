@@ -341,14 +341,14 @@ namespace GalriVia
                     if (component.attached_object != null && component.attached_object is FTComponent && component.ClassType == FTObject.ObjectType.Text && placed.Contains((FTComponent)component.attached_object))
                     {
                         FTComponent owner = (FTComponent)component.attached_object;
-                        if (component.GraphProps.text_box._f3681_ == null)
+                        if (component.GraphProps.text_box.LinkNames == null)
                         {
                             continue;
                         }
-                        if (component.GraphProps.text_box._f3681_[0].EndsWith("." + FTConst.ObjectID))
+                        if (component.GraphProps.text_box.LinkNames[0].EndsWith("." + FTConst.ObjectID))
                         {
-                            component.GraphProps.text_box._f3681_[0] = owner.designation + "." + FTConst.ObjectID;
-                            component.GraphProps.text_box._f3259_ = new long[1]
+                            component.GraphProps.text_box.LinkNames[0] = owner.designation + "." + FTConst.ObjectID;
+                            component.GraphProps.text_box.LinkIds = new long[1]
                             {
                                 owner.ID
                             };
@@ -361,10 +361,10 @@ namespace GalriVia
                         }
                         foreach (FTComponent.ComponentAttribute attribute in owner.UserAttributes)
                         {
-                            if (component.GraphProps.text_box._f3681_[0].EndsWith("." + attribute.name))
+                            if (component.GraphProps.text_box.LinkNames[0].EndsWith("." + attribute.name))
                             {
-                                component.GraphProps.text_box._f3681_[0] = owner.designation + "." + attribute.name;
-                                component.GraphProps.text_box._f3259_ = new long[1]
+                                component.GraphProps.text_box.LinkNames[0] = owner.designation + "." + attribute.name;
+                                component.GraphProps.text_box.LinkIds = new long[1]
                                 {
                                     attribute.ID
                                 };
@@ -983,7 +983,7 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        FTConnector junctionConnector = junction.GraphProps.Layers[0]._f37bc_[0];
+                        FTConnector junctionConnector = junction.GraphProps.Layers[0].LayerConnectors[0];
                         loose.Connect(null, circuit, junctionConnector, false, null, -1, null, -1, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, 12.0, null);
                         // When a side connector would otherwise leave towards the wrong side, it
                         // gets an explicit stub route: out 12 (plus 12 for each lower connector in
@@ -1149,7 +1149,7 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        RectangleD componentBounds = component._f399d_().GraphProps._f381a_();
+                        RectangleD componentBounds = component._f399d_().GraphProps.GetRealExtentWithPadding();
                         if (componentBounds.Bottom <= row.Top)
                         {
                             continue;
@@ -1451,7 +1451,7 @@ namespace GalriVia
                         {
                             continue;
                         }
-                        RectangleD componentBounds = component._f399d_().GraphProps._f381a_();
+                        RectangleD componentBounds = component._f399d_().GraphProps.GetRealExtentWithPadding();
                         if (componentBounds.Right <= column.Left)
                         {
                             continue;

@@ -19,7 +19,7 @@ namespace GalriVia
 				if (terminators.ContainsKey(con1))
 				{
 					FTComponent comp = terminators[con1];
-					FTConnector con2 = comp.GraphProps.Layers[0]._f37bc_[0];
+					FTConnector con2 = comp.GraphProps.Layers[0].LayerConnectors[0];
 					if (con2 != null)
 					{
 						PointD offset = new PointD(con1.Center.X - con2.Center.X, con1.Center.Y - con2.Center.Y);
@@ -481,9 +481,9 @@ namespace GalriVia
 				foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
 				{
 					bool found = false;
-					if (layer._f37bc_ != null)
+					if (layer.LayerConnectors != null)
 					{
-						foreach (FTConnector connector in layer._f37bc_)
+						foreach (FTConnector connector in layer.LayerConnectors)
 						{
 							if (connector.ConnectionType == FTObject.SymbolType.Pneumatic || connector.ConnectionType == FTObject.SymbolType.Hydraulic)
 							{

@@ -98,9 +98,9 @@ namespace GalriVia
                 {
                     // Reading "CON" + pin count, for example "CON4", ties this search to the layer
                     // that is renamed to the same name below.
-                    if (templateLayer.name == "CON" + val.ToString() && templateLayer._f37bc_ != null)
+                    if (templateLayer.name == "CON" + val.ToString() && templateLayer.LayerConnectors != null)
                     {
-                        FTConnector[] templateConnectors = templateLayer._f37bc_;
+                        FTConnector[] templateConnectors = templateLayer.LayerConnectors;
                         foreach (FTConnector templateConnector in templateConnectors)
                         {
                             if (templateConnector.ConnectionType == FTObject.SymbolType.Pneumatic || templateConnector.ConnectionType == FTObject.SymbolType.Hydraulic)
@@ -118,12 +118,12 @@ namespace GalriVia
                 // connectors or emptied.
                 foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                 {
-                    if (layer._f37bc_ != null)
+                    if (layer.LayerConnectors != null)
                     {
                         List<FTConnector> list = new List<FTConnector>();
                         double num2 = 1E+06;
                         double num3 = 1E+06;
-                        FTConnector[] layerConnectors = layer._f37bc_;
+                        FTConnector[] layerConnectors = layer.LayerConnectors;
                         foreach (FTConnector connector in layerConnectors)
                         {
                             // Unnamed connectors are skipped entirely. They are neither looked up,
@@ -234,7 +234,7 @@ namespace GalriVia
                                 }
                             }
                             // The layer keeps only the 'C' ports, in the order they were found.
-                            layer._f37bc_ = list.ToArray();
+                            layer.LayerConnectors = list.ToArray();
                             FTComponent.ComponentGraphics.LayerInfo._s2d_ frame = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
                             resetPosition = positionCount = 1;
                             frame._f36e0_(new RectangleD((float)(-18 * resetPosition + 6), -24.0, (float)(36 * positionCount), 48.0), 0.0, Color.Black, Color.Transparent, LineStyle.STY_STDLINE);
@@ -242,7 +242,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            layer._f37bc_ = null;
+                            layer.LayerConnectors = null;
                         }
                     }
                 }

@@ -970,9 +970,9 @@ namespace GalriVia
             // After the layer is closed, each connector whose name equals a text id gets its ID
             // written into that text primitive. This runs after every connector is read, so
             // connectors and texts may appear in any order in the layer.
-            if (txt_note_indices.Count > 0 && new_layer._f37bc_ != null)
+            if (txt_note_indices.Count > 0 && new_layer.LayerConnectors != null)
             {
-                foreach (FTConnector cnr in new_layer._f37bc_)
+                foreach (FTConnector cnr in new_layer.LayerConnectors)
                 {
                     try
                     {

@@ -1409,8 +1409,8 @@ namespace GalriVia
 							{
 								// If the designation or the attribute is unusable, only this
 								// text's reference is skipped.
-								tdc.GraphProps.text_box._f3681_ = new string[] { ctd.comp.designation + "." + (ctd.attrib.id != null && ctd.attrib.id.Length > 0 ? ctd.attrib.id : ctd.attrib.name) };
-								tdc.GraphProps.text_box._f3259_ = new long[] { ctd.attrib.ID };
+								tdc.GraphProps.text_box.LinkNames = new string[] { ctd.comp.designation + "." + (ctd.attrib.id != null && ctd.attrib.id.Length > 0 ? ctd.attrib.id : ctd.attrib.name) };
+								tdc.GraphProps.text_box.LinkIds = new long[] { ctd.attrib.ID };
 							}
 							catch
 							{
@@ -1422,8 +1422,8 @@ namespace GalriVia
 
 							try
 							{
-								tdc.GraphProps.text_box._f3681_ = new string[] { ctd.comp.designation + FTConst.DotObjectID };
-								tdc.GraphProps.text_box._f3259_ = new long[] { ctd.comp.ID };
+								tdc.GraphProps.text_box.LinkNames = new string[] { ctd.comp.designation + FTConst.DotObjectID };
+								tdc.GraphProps.text_box.LinkIds = new long[] { ctd.comp.ID };
 							}
 							catch
 							{
@@ -1451,8 +1451,8 @@ namespace GalriVia
 						{
 							// The connector text reference is "component.connector" plus the
 							// suffix.
-							tdc.GraphProps.text_box._f3681_ = new string[] { ctd.con.component.designation + "." + ctd.con.designation + FTConst.DotObjectID };
-							tdc.GraphProps.text_box._f3259_ = new long[] { ctd.con.ID };
+							tdc.GraphProps.text_box.LinkNames = new string[] { ctd.con.component.designation + "." + ctd.con.designation + FTConst.DotObjectID };
+							tdc.GraphProps.text_box.LinkIds = new long[] { ctd.con.ID };
 						}
 						catch
 						{
@@ -1484,8 +1484,8 @@ namespace GalriVia
 
 							try
 							{
-								tdc.GraphProps.text_box._f3681_ = new string[] { line.designation + "." + (ltd.attrib.id != null && ltd.attrib.id.Length > 0 ? ltd.attrib.id : ltd.attrib.name) };
-								tdc.GraphProps.text_box._f3259_ = new long[] { ltd.attrib.ID };
+								tdc.GraphProps.text_box.LinkNames = new string[] { line.designation + "." + (ltd.attrib.id != null && ltd.attrib.id.Length > 0 ? ltd.attrib.id : ltd.attrib.name) };
+								tdc.GraphProps.text_box.LinkIds = new long[] { ltd.attrib.ID };
 							}
 							catch
 							{
@@ -1498,8 +1498,8 @@ namespace GalriVia
 							try
 							{
 								// This reads the line resolved just above.
-								tdc.GraphProps.text_box._f3681_ = new string[] { line.designation + FTConst.DotObjectID };
-								tdc.GraphProps.text_box._f3259_ = new long[] { line.ID };
+								tdc.GraphProps.text_box.LinkNames = new string[] { line.designation + FTConst.DotObjectID };
+								tdc.GraphProps.text_box.LinkIds = new long[] { line.ID };
 							}
 							catch
 							{
@@ -1542,16 +1542,16 @@ namespace GalriVia
 				{
 					try
 					{
-						if (c.GraphProps.text_box != null && c.GraphProps.text_box._f3259_ != null)
+						if (c.GraphProps.text_box != null && c.GraphProps.text_box.LinkIds != null)
 						{
-							for(int i = 0; i < c.GraphProps.text_box._f3259_.Length; i++)
+							for(int i = 0; i < c.GraphProps.text_box.LinkIds.Length; i++)
 							{
-								long id = c.GraphProps.text_box._f3259_[i];
+								long id = c.GraphProps.text_box.LinkIds[i];
 								FTComponent c2 = _f4a09_(components_by_xml_id, id);
 
 								if (c2 != null)
 								{
-									c.GraphProps.text_box._f3259_[i] = c2.ID;
+									c.GraphProps.text_box.LinkIds[i] = c2.ID;
 								}
 							}
 						}
@@ -1822,12 +1822,12 @@ namespace GalriVia
 				{
 					// On layer 0, a page reference text such as "X.%PageN" is shortened to
 					// "%PageN", so it no longer names a component.
-					if (c.GraphProps.layer == 0 && c.ClassType == FTObject.ObjectType.Text && c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_
-						&& c.GraphProps.text_box._f3681_ != null && c.GraphProps.text_box._f3681_.Length == 1
-						&& !string.IsNullOrEmpty(c.GraphProps.text_box._f3681_[0]) && c.GraphProps.text_box._f3681_[0].Contains(".%Page"))
+					if (c.GraphProps.layer == 0 && c.ClassType == FTObject.ObjectType.Text && c.GraphProps.text_box != null && c.GraphProps.text_box.IsLinkedText
+						&& c.GraphProps.text_box.LinkNames != null && c.GraphProps.text_box.LinkNames.Length == 1
+						&& !string.IsNullOrEmpty(c.GraphProps.text_box.LinkNames[0]) && c.GraphProps.text_box.LinkNames[0].Contains(".%Page"))
 					{
-						string reference = c.GraphProps.text_box._f3681_[0];
-						c.GraphProps.text_box._f3681_[0] = reference.Substring(reference.IndexOf(".%Page") + 1);
+						string reference = c.GraphProps.text_box.LinkNames[0];
+						c.GraphProps.text_box.LinkNames[0] = reference.Substring(reference.IndexOf(".%Page") + 1);
 					}
 				}
 				catch
@@ -2487,7 +2487,7 @@ namespace GalriVia
 						{
 							// Texts containing that phrase have the _f3677_ flag cleared. All
 							// other such texts are refreshed by _f3641_.
-							if (c.GraphProps.text_box._f303a_ != null && c.GraphProps.text_box._f303a_.Length != 0 && c.GraphProps.text_box._f303a_[0].Contains("Northwind Foundation"))
+							if (c.GraphProps.text_box.TextLines != null && c.GraphProps.text_box.TextLines.Length != 0 && c.GraphProps.text_box.TextLines[0].Contains("Northwind Foundation"))
 								c.GraphProps.text_box._f3677_ = false;
 							else
 								c.GraphProps._f3641_();
@@ -2598,13 +2598,13 @@ namespace GalriVia
 			{
 				// Text bindings to components that have is_named_root_obj set are removed in both
 				// directions.
-				if (c._f368e_ && c.attached_object != null && c.attached_object is FTComponent && ((FTComponent)c.attached_object).is_named_root_obj)
+				if (c.IsLinkedText && c.attached_object != null && c.attached_object is FTComponent && ((FTComponent)c.attached_object).is_named_root_obj)
 				{
 					try
 					{
 						((FTComponent)c.attached_object)._f34ef_ = null;
-						c.GraphProps.text_box._f368e_ = false;
-						c.GraphProps.text_box._f3681_ = null;
+						c.GraphProps.text_box.IsLinkedText = false;
+						c.GraphProps.text_box.LinkNames = null;
 						c.attached_object = null;
 					}
 					catch

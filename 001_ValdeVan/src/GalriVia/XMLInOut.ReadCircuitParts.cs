@@ -398,7 +398,7 @@ namespace GalriVia
                         if (!new_component.AnyConnections &&
                             new_component.GraphProps.Layers != null &&
                             new_component.GraphProps.Layers.Length == 1 &&
-                            new_component.GraphProps.Layers[0]._f37df_ == 1)
+                            new_component.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                             {
                             // only one layer with exactly one primitive
                             var primlist = new_component.GraphProps.Layers[0]._f37e1_;

@@ -26,7 +26,7 @@ namespace GalriVia
                 // reader off the variant element.
                 variant.id = this.ReadStringAttribute(TagIdent, "");
                 variant.descr = this.ReadStringAttribute(TagName, "");
-                variant._f3609_ = this.ReadStringAttribute(TagValue, "");
+                variant.variant_value = this.ReadStringAttribute(TagValue, "");
                 while (this.input.Read())
                 {
                     if (this.input.NodeType == System.Xml.XmlNodeType.Element)
@@ -41,9 +41,9 @@ namespace GalriVia
 
                                 option.id = this.ReadStringAttribute(TagIdent, "");
                                 option.descr = this.ReadStringAttribute(TagName, "");
-                                option._f3606_ = this.ReadStringAttribute("show-layers", "");
-                                option._f3607_ = this.ReadStringAttribute("hide-layers", "");
-                                option._f3608_ = this.ReadBoolAttribute("hide-others", false);
+                                option.show_layers = this.ReadStringAttribute("show-layers", "");
+                                option.hide_layers = this.ReadStringAttribute("hide-layers", "");
+                                option.hide_others = this.ReadBoolAttribute("hide-others", false);
 
                                 options.Add(option);
                             }
@@ -364,7 +364,7 @@ namespace GalriVia
                                 string connectorName = con_name.Substring(con_name.IndexOf('.') + 1);
                                 // For components of type _e164_, the connector name is ignored and
                                 // the first connector of the first layer is used.
-                                connector = component.ClassType == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0]._f37bc_[0] : component.FindConnectorByIdent(connectorName);
+                                connector = component.ClassType == FTObject.ObjectType._e164_ ? component.GraphProps.Layers[0].LayerConnectors[0] : component.FindConnectorByIdent(connectorName);
                                 if (connector != null)
                                 {
                                     return connector;

@@ -172,18 +172,18 @@ namespace GalriVia
                     FTComponent.ComponentGraphics.FTTextBox text_box = CreateObjectTextBox(symbol_graphics, type);
                     comp.GraphProps.text_box = text_box;
 
-                    text_box._f368e_ = ReadBoolAttribute(TagIsLink, false);
-                    if (text_box._f368e_)
+                    text_box.IsLinkedText = ReadBoolAttribute(TagIsLink, false);
+                    if (text_box.IsLinkedText)
                     {
                         // A linked text: the symbol holds the link texts, the value attribute the
                         // resolved text. The ids are the saved ones; a project read maps them.
-                        text_box._f3681_ = text_box._f303a_;
-                        text_box._f3259_ = ReadLongArrayAttribute(TagLinkRefs, null);
+                        text_box.LinkNames = text_box.TextLines;
+                        text_box.LinkIds = ReadLongArrayAttribute(TagLinkRefs, null);
                         string value = ReadStringAttribute(TagValue, null);
-                        text_box._f303a_ = value != null ? value.Split('\n') : null;
-                        text_box._f325a_ = ReadLongArraysAttribute(TagMultiLinkRefs, null);
-                        if (text_box._f3259_ != null)
-                            link_mapping[comp] = (long[])text_box._f3259_.Clone();
+                        text_box.TextLines = value != null ? value.Split('\n') : null;
+                        text_box.LinkIdLists = ReadLongArraysAttribute(TagMultiLinkRefs, null);
+                        if (text_box.LinkIds != null)
+                            link_mapping[comp] = (long[])text_box.LinkIds.Clone();
                     }
                     text_box._f2dd3_ = !ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                     text_box._f3677_ = ReadBoolAttribute(TagAutoSize, true);
@@ -405,7 +405,7 @@ namespace GalriVia
                     {
                         if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
                         {
-                            FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim._f303a_, prim.font_name, prim.text_height, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
+                            FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim.TextLines, prim.font_name, prim.text_height, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
                             box._f2e82_ = prim._f2e82_;
                             return box;
                         }
@@ -465,13 +465,13 @@ namespace GalriVia
             }
             else if (section_type == TagFlexList)
             {
-                box._f3691_ = true;
-                box._f3688_ = ReadFlexListLabel(flex_lists, read_ids);
+                box.IsFlexList = true;
+                box.FlexList = ReadFlexListLabel(flex_lists, read_ids);
             }
             else if (section_type == TagStaticTable)
             {
                 box._f3692_ = true;
-                box._f3687_ = ReadStaticTableLabel(static_tables, read_ids);
+                box.TableLink = ReadStaticTableLabel(static_tables, read_ids);
             }
             else
             {
@@ -588,9 +588,9 @@ namespace GalriVia
                     string layer_name = place.Substring(0, dot);
                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                     {
-                        if (layer != null && layer.name == layer_name && layer._f37bc_ != null && number >= 1 && number <= layer._f37bc_.Length)
+                        if (layer != null && layer.name == layer_name && layer.LayerConnectors != null && number >= 1 && number <= layer.LayerConnectors.Length)
                         {
-                            con = layer._f37bc_[number - 1];
+                            con = layer.LayerConnectors[number - 1];
                             break;
                         }
                     }

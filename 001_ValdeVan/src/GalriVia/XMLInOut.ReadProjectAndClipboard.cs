@@ -234,14 +234,14 @@ namespace GalriVia
                                                 if (comp.GraphProps.layer == 0 && comp.ClassType == FTObject.ObjectType.Text)
                                                 {
                                                     var tb = comp.GraphProps.text_box;
-                                                    if (tb != null && tb._f368e_ && tb._f3681_ != null && tb._f3681_.Length == 1 && !string.IsNullOrEmpty(tb._f3681_[0]))
+                                                    if (tb != null && tb.IsLinkedText && tb.LinkNames != null && tb.LinkNames.Length == 1 && !string.IsNullOrEmpty(tb.LinkNames[0]))
                                                     {
                                                         // A dot at index 0 would leave an empty circuit
                                                         // part, so last_dot_idx must be at least 1.
-                                                        var last_dot_idx = tb._f3681_[0].LastIndexOf('.');
+                                                        var last_dot_idx = tb.LinkNames[0].LastIndexOf('.');
                                                         if (last_dot_idx > 0)
                                                         {
-                                                            var attr = tb._f3681_[0].Substring(last_dot_idx + 1);
+                                                            var attr = tb.LinkNames[0].Substring(last_dot_idx + 1);
                                                             if (user.Contains(attr))
                                                             {
                                                                 // A link that points at this circuit's attribute
@@ -252,7 +252,7 @@ namespace GalriVia
                                                                 // itself contain a dot and start with the project
                                                                 // text followed by a dot. Otherwise the link is left
                                                                 // alone.
-                                                                var c2 = tb._f3681_[0].Substring(0, last_dot_idx);
+                                                                var c2 = tb.LinkNames[0].Substring(0, last_dot_idx);
                                                                 if (c2 != circ_name)
                                                                 {
                                                                     int prev_dot_idx = c2.LastIndexOf('.');
@@ -260,7 +260,7 @@ namespace GalriVia
                                                                     {
                                                                         if (c2.StartsWith(project._f4377_.text + "."))
                                                                         {
-                                                                            tb._f3681_[0] = circ_name + "." + attr;
+                                                                            tb.LinkNames[0] = circ_name + "." + attr;
                                                                         }
                                                                     }
                                                                 }
@@ -398,13 +398,13 @@ namespace GalriVia
                     {
                         // Text boxes are rewritten only if they are linked, have a non-empty ID
                         // array, and have an entry in link_mapping.
-                        if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3259_ != null && comp.GraphProps.text_box._f3259_.Length != 0
+                        if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText && comp.GraphProps.text_box.LinkIds != null && comp.GraphProps.text_box.LinkIds.Length != 0
                             && link_mapping.ContainsKey(comp))
                         {
-                            comp.GraphProps.text_box._f3259_ = link_mapping[comp];
+                            comp.GraphProps.text_box.LinkIds = link_mapping[comp];
                             // The loop runs to the shorter of the two arrays, so mismatched
                             // lengths never index past either one.
-                            for (int i = 0; i < Math.Min(comp.GraphProps.text_box._f3681_.Length, comp.GraphProps.text_box._f3259_.Length); i++)
+                            for (int i = 0; i < Math.Min(comp.GraphProps.text_box.LinkNames.Length, comp.GraphProps.text_box.LinkIds.Length); i++)
                             {
                                 // The attribute map is checked before the component map, so an ID
                                 // present in both resolves to the attribute. A match also needs
@@ -417,7 +417,7 @@ namespace GalriVia
                                     {
                                         if (attrib_id_mapping.TryGetValue(linked_id, out var attrib))
                                         {
-                                            var link_short_name = comp.GraphProps.text_box._f3681_[i];
+                                            var link_short_name = comp.GraphProps.text_box.LinkNames[i];
                                             if (_f4881_ || _f4882_ || (attrib.id is null ? link_short_name.Contains(attrib.name) : link_short_name.Contains(attrib.id)))
                                             {
                                                 return attrib.ID;
@@ -425,7 +425,7 @@ namespace GalriVia
                                         }
                                         else if (comp_id_mapping.TryGetValue(linked_id, out var comp2))
                                         {
-                                            if (_f4881_ || _f4882_ || comp.GraphProps.text_box._f3681_[i].Contains(comp2.designation))
+                                            if (_f4881_ || _f4882_ || comp.GraphProps.text_box.LinkNames[i].Contains(comp2.designation))
                                             {
                                                 return comp2.ID;
                                             }
@@ -443,18 +443,18 @@ namespace GalriVia
                                     return linked_id;
                                 }
 
-                                var id = comp.GraphProps.text_box._f3259_[i];
-                                comp.GraphProps.text_box._f3259_[i] = MapLinkId(id);
+                                var id = comp.GraphProps.text_box.LinkIds[i];
+                                comp.GraphProps.text_box.LinkIds[i] = MapLinkId(id);
                                 try
                                 {
                                     // The second-level IDs for entry i are mapped the same way. A
                                     // missing or short array skips them.
-                                    if (comp.GraphProps.text_box._f325a_ != null && comp.GraphProps.text_box._f325a_.Length > i && comp.GraphProps.text_box._f325a_[i].Length != 0)
+                                    if (comp.GraphProps.text_box.LinkIdLists != null && comp.GraphProps.text_box.LinkIdLists.Length > i && comp.GraphProps.text_box.LinkIdLists[i].Length != 0)
                                     {
-                                        for (int j = 0; j < comp.GraphProps.text_box._f325a_[i].Length; j++)
+                                        for (int j = 0; j < comp.GraphProps.text_box.LinkIdLists[i].Length; j++)
                                         {
-                                            id = comp.GraphProps.text_box._f325a_[i][j];
-                                            comp.GraphProps.text_box._f325a_[i][j] = MapLinkId(id);
+                                            id = comp.GraphProps.text_box.LinkIdLists[i][j];
+                                            comp.GraphProps.text_box.LinkIdLists[i][j] = MapLinkId(id);
                                         }
                                     }
                                 }
@@ -511,9 +511,9 @@ namespace GalriVia
                                 {
                                     RemapDisplayFileList(comp.GraphProps.text_box.ConnectionList.scope);
                                 }
-                                if (comp.GraphProps.text_box._f3688_ != null)
+                                if (comp.GraphProps.text_box.FlexList != null)
                                 {
-                                    RemapDisplayFileList(comp.GraphProps.text_box._f3688_.scope);
+                                    RemapDisplayFileList(comp.GraphProps.text_box.FlexList.scope);
                                 }
                             }
                             else if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null)
@@ -1036,9 +1036,9 @@ namespace GalriVia
                                             ReadLayerContent(comp, graphics, gtok, null, null);
 
                                             ArrayList list = new ArrayList();
-                                            if (graphics._f37bc_ != null)
+                                            if (graphics.LayerConnectors != null)
                                             {
-                                                FTConnector[] connectors = graphics._f37bc_;
+                                                FTConnector[] connectors = graphics.LayerConnectors;
                                                 for (int i = 0; i < connectors.Length; i++)
                                                 {
                                                     FTConnector c = connectors[i];

@@ -102,13 +102,13 @@ namespace GalriVia
                 if (c != null && c.Components.Count > 0)
                 {
                     try {
-                        // Before rendering, a text box flagged by _f368f_ gets its _f303a_
-                        // replaced by _f3681_, so the thumbnail shows that alternate text. A
+                        // Before rendering, a text box flagged by _f368f_ gets its TextLines
+                        // replaced by LinkNames, so the thumbnail shows that alternate text. A
                         // failure here is ignored so that rendering still happens.
                         foreach (FTComponent fta in c.Components)
                         {
-                            if (fta.GraphProps.text_box != null && fta.GraphProps.text_box._f368f_ && fta.GraphProps.text_box._f3681_ != null)
-                                fta.GraphProps.text_box._f303a_ = fta.GraphProps.text_box._f3681_;
+                            if (fta.GraphProps.text_box != null && fta.GraphProps.text_box._f368f_ && fta.GraphProps.text_box.LinkNames != null)
+                                fta.GraphProps.text_box.TextLines = fta.GraphProps.text_box.LinkNames;
                         }
                     }
                     catch { }

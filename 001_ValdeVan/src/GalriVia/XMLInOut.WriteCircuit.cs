@@ -697,10 +697,10 @@ namespace GalriVia
                                     OpenElement(TagSymbolLayer);
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_ xs;
                                     xs = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-                                    string[] formula = tb._f303a_;
-                                    if (tb._f368e_)
+                                    string[] formula = tb.TextLines;
+                                    if (tb.IsLinkedText)
                                     {
-                                        formula = tb._f3681_;
+                                        formula = tb.LinkNames;
                                     }
                                     xs.AddText(new PointD(0, 0), tb.font_name, tb._f242_, tb.height, tb._f2ff8_, tb._f2ff7_, 0, 1, 1, tb.color, tb._f2e82_, formula, 0);
                                     WritePrimitive(xs, null, null);
@@ -719,9 +719,9 @@ namespace GalriVia
                                         cmp.GraphProps = original_gr.Clone(true, false);
                                         foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                                         {
-                                            if (lyr._f37bc_ != null)
+                                            if (lyr.LayerConnectors != null)
                                             {
-                                                foreach (FTConnector conn in lyr._f37bc_)
+                                                foreach (FTConnector conn in lyr.LayerConnectors)
                                                 {
                                                     if (conn._f3a9d_)
                                                     {
@@ -755,9 +755,9 @@ namespace GalriVia
                                                 {
                                                     WriteStringAttribute(TagName, var.descr);
                                                 }
-                                                if (!string.IsNullOrEmpty(var._f3609_))
+                                                if (!string.IsNullOrEmpty(var.variant_value))
                                                 {
-                                                    WriteStringAttribute(TagValue, var._f3609_);
+                                                    WriteStringAttribute(TagValue, var.variant_value);
                                                 }
                                                 if (var.options != null)
                                                 {
@@ -772,17 +772,17 @@ namespace GalriVia
                                                         {
                                                             WriteStringAttribute(TagName, opt.descr);
                                                         }
-                                                        if (!string.IsNullOrEmpty(opt._f3606_))
+                                                        if (!string.IsNullOrEmpty(opt.show_layers))
                                                         {
-                                                            WriteStringAttribute(@"show-layers", opt._f3606_);
+                                                            WriteStringAttribute(@"show-layers", opt.show_layers);
                                                         }
-                                                        if (!string.IsNullOrEmpty(opt._f3607_))
+                                                        if (!string.IsNullOrEmpty(opt.hide_layers))
                                                         {
-                                                            WriteStringAttribute(@"hide-layers", opt._f3607_);
+                                                            WriteStringAttribute(@"hide-layers", opt.hide_layers);
                                                         }
-                                                        if (opt._f3608_)
+                                                        if (opt.hide_others)
                                                         {
-                                                            WriteBoolAttribute(@"hide-others", opt._f3608_);
+                                                            WriteBoolAttribute(@"hide-others", opt.hide_others);
                                                         }
                                                         output.WriteEndElement();
                                                     }
@@ -815,14 +815,14 @@ namespace GalriVia
                             {
                                 if (cmp.GraphProps.text_box != null)
                                 {
-                                    if (cmp.GraphProps.text_box._f3691_ && cmp.GraphProps.text_box._f3688_ != null && cmp.GraphProps.text_box._f3688_.definition != null)
+                                    if (cmp.GraphProps.text_box.IsFlexList && cmp.GraphProps.text_box.FlexList != null && cmp.GraphProps.text_box.FlexList.definition != null)
                                     {
                                         count2++;
                                         cmp2mod_tbl_dictionary[cmp] = @"list" + count2.ToString();
                                         // The id "listN" is written into the table object itself,
                                         // so the table keeps it after the save.
-                                        cmp.GraphProps.text_box._f3688_.definition.Ident = cmp2mod_tbl_dictionary[cmp];
-                                        cmp.GraphProps.text_box._f3688_.definition.WriteTo(output);
+                                        cmp.GraphProps.text_box.FlexList.definition.Ident = cmp2mod_tbl_dictionary[cmp];
+                                        cmp.GraphProps.text_box.FlexList.definition.WriteTo(output);
                                     }
                                 }
                             }
@@ -838,12 +838,12 @@ namespace GalriVia
                             {
                                 if (cmp.GraphProps.text_box != null)
                                 {
-                                    if (cmp.GraphProps.text_box._f3692_ && cmp.GraphProps.text_box._f3687_ != null && cmp.GraphProps.text_box._f3687_.table != null)
+                                    if (cmp.GraphProps.text_box._f3692_ && cmp.GraphProps.text_box.TableLink != null && cmp.GraphProps.text_box.TableLink.table != null)
                                     {
                                         count2++;
                                         cmp2stb_dictionary[cmp] = @"static-table" + count2.ToString();
-                                        cmp.GraphProps.text_box._f3687_.table.Ident = cmp2stb_dictionary[cmp];
-                                        cmp.GraphProps.text_box._f3687_.table.WriteTo(output, save_selection_flag);
+                                        cmp.GraphProps.text_box.TableLink.table.Ident = cmp2stb_dictionary[cmp];
+                                        cmp.GraphProps.text_box.TableLink.table.WriteTo(output, save_selection_flag);
                                     }
                                 }
                             }
@@ -1012,9 +1012,9 @@ namespace GalriVia
                                     {
                                         foreach (FTComponent.ComponentGraphics.LayerInfo lyr in cmp.GraphProps.Layers)
                                         {
-                                            if (lyr._f37bc_ != null)
+                                            if (lyr.LayerConnectors != null)
                                             {
-                                                foreach (FTConnector conn in lyr._f37bc_)
+                                                foreach (FTConnector conn in lyr.LayerConnectors)
                                                 {
                                                     // Connections are written after every component so
                                                     // that both ends already exist. Only connectors with

@@ -1051,9 +1051,9 @@ namespace GalriVia
 			      {
 			        WriteBoolAttribute (TagIsDesignation, prim.is_flagged);
 			      }
-			    if (prim._f303a_ != null)
+			    if (prim.TextLines != null)
 			      {
-			        WriteLinesContent (TagText, prim._f303a_);
+			        WriteLinesContent (TagText, prim.TextLines);
 			      }
 
 			    output.WriteEndElement ();

@@ -230,10 +230,10 @@ namespace GalriVia
         // For symbol-only output the connectors are renamed "1", "2", ... before the shapes are
         // written. This changes the live objects, and the shapes then refer to connectors by these
         // names through the ID table built below.
-        if (layer._f37bc_ != null)
+        if (layer.LayerConnectors != null)
         {
           int number = 1;
-          foreach (FTConnector conn in layer._f37bc_)
+          foreach (FTConnector conn in layer.LayerConnectors)
           {
             conn.name = number.ToString();
             number++;
@@ -245,10 +245,10 @@ namespace GalriVia
         Hashtable connectorNames = null;
         if (only_symbol_graphics)
         {
-          if (layer._f37bc_ != null)
+          if (layer.LayerConnectors != null)
           {
-            connectorNames = new Hashtable(layer._f37bc_.Length);
-            foreach (FTConnector conn in layer._f37bc_)
+            connectorNames = new Hashtable(layer.LayerConnectors.Length);
+            foreach (FTConnector conn in layer.LayerConnectors)
             {
               // Hashtable.Add throws on a duplicate connector ID, and the exception is not caught
               // in this method.
@@ -261,10 +261,10 @@ namespace GalriVia
           WritePrimitive(shape, bin_ref, connectorNames);
         }
       }
-      if (layer._f37bc_ != null)
+      if (layer.LayerConnectors != null)
       {
         int number = 1;
-        foreach (FTConnector conn in layer._f37bc_)
+        foreach (FTConnector conn in layer.LayerConnectors)
         {
           connectorIndices[conn.ID] = number;
           WriteConnector(conn, number++, save_selection_flag);

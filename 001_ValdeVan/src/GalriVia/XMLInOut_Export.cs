@@ -309,22 +309,22 @@ namespace GalriVia
 
                     if (component.GraphProps.text_box != null)
                     {
-                        if (component.GraphProps.text_box._f368e_)
+                        if (component.GraphProps.text_box.IsLinkedText)
                         {
-                            WriteBoolAttribute(TagIsLink, component.GraphProps.text_box._f368e_);
-                            if (component.GraphProps.text_box._f3259_ != null && component.GraphProps.text_box._f3259_.Length != 0)
+                            WriteBoolAttribute(TagIsLink, component.GraphProps.text_box.IsLinkedText);
+                            if (component.GraphProps.text_box.LinkIds != null && component.GraphProps.text_box.LinkIds.Length != 0)
                             {
-                                WriteLongArrayAttribute(TagLinkRefs, component.GraphProps.text_box._f3259_);
+                                WriteLongArrayAttribute(TagLinkRefs, component.GraphProps.text_box.LinkIds);
                             }
 
-                            if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length != 0)
+                            if (component.GraphProps.text_box.TextLines != null && component.GraphProps.text_box.TextLines.Length != 0)
                             {
-                                WriteStringAttribute(TagValue, string.Join("\n", component.GraphProps.text_box._f303a_));
+                                WriteStringAttribute(TagValue, string.Join("\n", component.GraphProps.text_box.TextLines));
                             }
 
-                            if (component.GraphProps.text_box._f325a_ != null && component.GraphProps.text_box._f325a_.Length != 0)
+                            if (component.GraphProps.text_box.LinkIdLists != null && component.GraphProps.text_box.LinkIdLists.Length != 0)
                             {
-                                WriteLongArraysAttribute(TagMultiLinkRefs, component.GraphProps.text_box._f325a_);
+                                WriteLongArraysAttribute(TagMultiLinkRefs, component.GraphProps.text_box.LinkIdLists);
                             }
                         }
 
@@ -407,14 +407,14 @@ namespace GalriVia
                             WriteSwitchingTable(component.GraphProps.text_box.SwitchingElementsTable, TagSwitchingElementsTable);
                         }
 
-                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3691_ && component.GraphProps.text_box._f3688_ != null && flext_list_map.ContainsKey(component))
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box.IsFlexList && component.GraphProps.text_box.FlexList != null && flext_list_map.ContainsKey(component))
                         {
-                            WriteFlexList(component.GraphProps.text_box._f3688_, flext_list_map[component], TagFlexList);
+                            WriteFlexList(component.GraphProps.text_box.FlexList, flext_list_map[component], TagFlexList);
                         }
 
-                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3692_ && component.GraphProps.text_box._f3687_ != null && static_table_map.ContainsKey(component))
+                        if (component.GraphProps.text_box != null && component.GraphProps.text_box._f3692_ && component.GraphProps.text_box.TableLink != null && static_table_map.ContainsKey(component))
                         {
-                            WriteStaticTable(component.GraphProps.text_box._f3687_, static_table_map[component], TagStaticTable);
+                            WriteStaticTable(component.GraphProps.text_box.TableLink, static_table_map[component], TagStaticTable);
                         }
                     }
 
@@ -449,9 +449,9 @@ namespace GalriVia
                         }
                     }
 
-                    // The second text list is written only when it differs from _f303a_. A copy
+                    // The second text list is written only when it differs from TextLines. A copy
                     // identical to the main text is left out to keep the file small.
-                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare.StringArrayEqual(component.GraphProps.text_box._f303a_, component.GraphProps.text_box._f367e_))
+                    if (component.GraphProps.text_box != null && component.GraphProps.text_box._f367e_ != null && !FTCompare.StringArrayEqual(component.GraphProps.text_box.TextLines, component.GraphProps.text_box._f367e_))
                     {
                         OpenElement(TagTextId);
                         WriteLinesContent(TagText, component.GraphProps.text_box._f367e_);

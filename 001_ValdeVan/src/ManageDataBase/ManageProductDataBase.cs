@@ -1285,12 +1285,12 @@ namespace ManageDataBase {
                             // then skipped.
                             if (comp.ClassType == FTObject.ObjectType.Table
                                     && comp.GraphProps.text_box != null
-                                    && comp.GraphProps.text_box._f3687_ != null
-                                    && comp.GraphProps.text_box._f3687_.table != null) {
+                                    && comp.GraphProps.text_box.TableLink != null
+                                    && comp.GraphProps.text_box.TableLink.table != null) {
                                 // Text im Stücklistenobjekt
                                 try {
                                     string[] fixedTexts =
-                                        comp.GraphProps.text_box._f3687_.table.GetAllFixedTexts();
+                                        comp.GraphProps.text_box.TableLink.table.GetAllFixedTexts();
                                     if (fixedTexts != null) {
                                         foreach (string txt in fixedTexts) {
                                             AddText(txt, isolang, all_attr_name_value, all_attr_name_value_trans, translations);
@@ -1348,7 +1348,7 @@ namespace ManageDataBase {
                                     }
 
                                     if (comp.GraphProps.text_box != null
-                                        && !comp.GraphProps.text_box._f368e_
+                                        && !comp.GraphProps.text_box.IsLinkedText
                                         && comp.GraphProps.text_box._f367e_ != null) {
                                         // Texte aus der Textbox
                                         foreach (string txt in comp.GraphProps.text_box._f367e_) {
@@ -1358,10 +1358,10 @@ namespace ManageDataBase {
                                         }
                                     }
                                     else if (comp.GraphProps.text_box != null
-                                        && !comp.GraphProps.text_box._f368e_
-                                        && comp.GraphProps.text_box._f303a_ != null) {
+                                        && !comp.GraphProps.text_box.IsLinkedText
+                                        && comp.GraphProps.text_box.TextLines != null) {
                                         // Texte aus der Textbox
-                                        foreach (string txt in comp.GraphProps.text_box._f303a_) {
+                                        foreach (string txt in comp.GraphProps.text_box.TextLines) {
                                             if (!String.IsNullOrEmpty(txt)) {
                                                 AddText(txt, isolang, all_attr_name_value, all_attr_name_value_trans, translations);
                                             }

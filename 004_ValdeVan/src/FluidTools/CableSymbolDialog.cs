@@ -1729,7 +1729,7 @@ namespace FluidTools
                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0,
                                     Color.Black, hAlign, vAlign,
                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                                text.GraphProps.text_box._f3259_ = new long[1]
+                                text.GraphProps.text_box.LinkIds = new long[1]
                                 {     
                                     comp1._f351b_(attrName)
                                 };

@@ -92,7 +92,7 @@ namespace FluidTools
 			try
 			{
 				FTComponent comp = circ.FindComponent(componentId);
-				if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length != 0)
+				if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.LinkNames != null && comp.GraphProps.text_box.LinkNames.Length != 0)
 				{
 					FTComponent owner = comp.attached_object as FTComponent;
 					if (owner != null && owner._f35c2_)
@@ -108,7 +108,7 @@ namespace FluidTools
 					}
 					else
 					{
-						string[] lines = comp.GraphProps.text_box._f3681_;
+						string[] lines = comp.GraphProps.text_box.LinkNames;
 						// The first text line is split at its last dot. For "K1.NAME" the title
 						// gets "K1." plus the converted "NAME". With no dot, or a dot at position
 						// 0, the title is left unchanged.

@@ -188,7 +188,7 @@ namespace FluidTools
                             {
                                 // The component must refer to exactly one object other than
                                 // itself, and that object must be resolvable in the project.
-                                if (component._f368e_ && component.GraphProps.text_box._f3259_ != null && component.GraphProps.text_box._f3259_.Length == 1 && component.GraphProps.text_box._f3259_[0] != component.ID)
+                                if (component.IsLinkedText && component.GraphProps.text_box.LinkIds != null && component.GraphProps.text_box.LinkIds.Length == 1 && component.GraphProps.text_box.LinkIds[0] != component.ID)
                                 {
                                     FTCircuit ref_circuit; FTProject ref_project;
                                     if (ParentWnd._f1d1e_(_fdac_, component, out ref_circuit, out ref_project) != null)

@@ -909,7 +909,7 @@ namespace FluidTools
 					// the dry-run check _f106f_(true) to pass.
 					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table)
 					{
-						if (_fe17_.GraphProps.text_box._f3687_ != null || _fe17_.GraphProps.text_box._f3688_ != null)
+						if (_fe17_.GraphProps.text_box.TableLink != null || _fe17_.GraphProps.text_box.FlexList != null)
 						{
 							toolStripMenuItemExport.Enabled = true;
 							toolStripMenuItemEdit.Enabled = true;
@@ -934,7 +934,7 @@ namespace FluidTools
 				try
 				{
 					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table &&
-						_fe17_.GraphProps.text_box._f3688_ != null)
+						_fe17_.GraphProps.text_box.FlexList != null)
 					{
 						toolStripMenuItemSendToWebBasket.Enabled = true;
 					}
@@ -950,7 +950,7 @@ namespace FluidTools
 				try
 				{
 					if (_fe17_ != null && _fe17_.ClassType == GalriVia.FTObject.ObjectType.Table &&
-						_fe17_.GraphProps.text_box._f3688_ != null &&
+						_fe17_.GraphProps.text_box.FlexList != null &&
 						_f106f_(true))
 					{
 						toolStripMenuItemReverseDirection.Enabled = true;

@@ -372,7 +372,7 @@ namespace FluidTools
 
 		private void ConnectRubberBand()
 		{
-			_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, _fe29_.GraphProps.Layers[0]._f37bc_[0], true, null, 0, null, 0,
+			_fe0d_.Connect(new SetStatusTextDelegate(ParentWnd._f1c9f_), _fdac_, _fe29_.GraphProps.Layers[0].LayerConnectors[0], true, null, 0, null, 0,
 			               ParentWnd._f1aa9_._f22ee_, ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_,
 			               _fdac_.DrawingLayers._f2e4b_ ? 1 : _fdac_.DrawingLayers.currentLayer, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), null);
 		}

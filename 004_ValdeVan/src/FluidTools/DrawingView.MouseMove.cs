@@ -448,7 +448,7 @@ namespace FluidTools
                                                         // found on rotated tables.
                                                         UnrotatePoint(x / zoom, y / zoom, comp, comp.GraphProps.rotation, comp.GraphProps.GetRect(), out double x0, out double y0);
                                                         _fe1f_ = ToComponentCoordinates(x0, y0, comp)._f3327_();
-                                                        if (comp.GraphProps.text_box._f3688_ != null)
+                                                        if (comp.GraphProps.text_box.FlexList != null)
                                                         {
                                                             ValdeVan.FluidTools.FlexList.Base.FlexListResult flex_list_result;
                                                             if (GalriVia.FTCircuit.EvaluateFlexList(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f229d_, comp, _fdac_.Components.basic_unit, null, new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory(), out flex_list_result))
@@ -465,9 +465,9 @@ namespace FluidTools
                                                                 }
                                                             }
                                                         }
-                                                        else if (comp.GraphProps.text_box._f3687_ != null)
+                                                        else if (comp.GraphProps.text_box.TableLink != null)
                                                         {
-                                                            var res = comp.GraphProps.text_box._f3687_.table.PointOnEdge(_fe1f_, (int)Math.Round(Math.Max(3, 3 / zoom) * GalriVia.SharedResources.dpi_scale));
+                                                            var res = comp.GraphProps.text_box.TableLink.table.PointOnEdge(_fe1f_, (int)Math.Round(Math.Max(3, 3 / zoom) * GalriVia.SharedResources.dpi_scale));
                                                             if (res != ValdeVan.FluidTools.Table.Base.Table2D.PointOnEdgeResult.None)
                                                             {
                                                                 _fe1d_ = comp;
@@ -507,7 +507,7 @@ namespace FluidTools
                                                     {
                                                         // The check uses the outer table comp, while the ids
                                                         // come from the cell comp1.
-                                                        if (comp.GraphProps.text_box._f3688_ != null || comp.GraphProps.text_box._f3687_ != null)
+                                                        if (comp.GraphProps.text_box.FlexList != null || comp.GraphProps.text_box.TableLink != null)
                                                         {
                                                             _fe1b_ = comp1.ID;
 
@@ -748,11 +748,11 @@ namespace FluidTools
                                             {
                                                 status_string = GalriVia.SharedResources.TransProg("~MenuItemDrawTerminalAssignmentDiagram") + ": " + comp.GraphProps.text_box.TerminalAssignmentDiagram.text;
                                             }
-                                            else if (comp.GraphProps.text_box._f3688_ != null)   // report table
+                                            else if (comp.GraphProps.text_box.FlexList != null)   // report table
                                             {
-                                                status_string = GalriVia.SharedResources.TransProg("~TitleReport") + ": " + GalriVia.SharedResources.TransProg(comp.GraphProps.text_box._f3688_.definition.Name);
+                                                status_string = GalriVia.SharedResources.TransProg("~TitleReport") + ": " + GalriVia.SharedResources.TransProg(comp.GraphProps.text_box.FlexList.definition.Name);
                                             }
-                                            else if (comp.GraphProps.text_box._f3687_ != null)   // static table
+                                            else if (comp.GraphProps.text_box.TableLink != null)   // static table
                                             {
                                                 status_string = GalriVia.SharedResources.TransProg("~MenuItemDrawStaticTable");
                                             }
@@ -818,9 +818,9 @@ namespace FluidTools
                         {
                             _fe22_ = FindTextBox(x / zoom, y / zoom);
 
-                            if (_fe22_ != null && _fe22_.GraphProps.text_box._f3681_ != null && _fe22_.GraphProps.text_box._f3681_.Length != 0)
+                            if (_fe22_ != null && _fe22_.GraphProps.text_box.LinkNames != null && _fe22_.GraphProps.text_box.LinkNames.Length != 0)
                             {
-                                status_string = _fe22_.GraphProps.text_box._f3681_[0];
+                                status_string = _fe22_.GraphProps.text_box.LinkNames[0];
 
                                 try
                                 {

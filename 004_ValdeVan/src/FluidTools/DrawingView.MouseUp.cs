@@ -1182,8 +1182,8 @@ namespace FluidTools
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>"};
-							newComponent.GraphProps.text_box._f3690_ = true;
+							newComponent.GraphProps.text_box.TextLines = new string[] { "<...>"};
+							newComponent.GraphProps.text_box.IsTerminalAssignmentDiagram = true;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram = new FTCircuit.TerminalDiagramSettings();
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram.font_name = ParentWnd._f1aa9_._f22ef_;
 							newComponent.GraphProps.text_box.TerminalAssignmentDiagram._f241_ = ParentWnd._f1aa9_._f2352_;
@@ -1215,7 +1215,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
+							newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3693_ = true;
 							newComponent.GraphProps.text_box.CableMap = new FTCircuit.CableMapSettings();
 							newComponent.GraphProps.text_box.CableMap.font_name = ParentWnd._f1aa9_._f22ef_;
@@ -1248,7 +1248,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
+							newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3694_ = true;
 							newComponent.GraphProps.text_box.CableList = new FTCircuit.CableListSettings();
 							newComponent.GraphProps.text_box.CableList.font_name = ParentWnd._f1aa9_._f22ef_;
@@ -1281,7 +1281,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
+							newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3695_ = true;
 							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit.ConnectionListSettings();
 							newComponent.GraphProps.text_box.ConnectionList.font_name = ParentWnd._f1aa9_._f22ef_;
@@ -1314,7 +1314,7 @@ namespace FluidTools
 							newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 							newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 							newComponent.GraphProps.extent = new SizeD(20, 20);
-							newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
+							newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
 							newComponent.GraphProps.text_box._f3696_ = true;
 							newComponent.GraphProps.text_box.ConnectionList = new FTCircuit.ConnectionListSettings();
 							newComponent.GraphProps.text_box.ConnectionList.font_name = ParentWnd._f1aa9_._f22ef_;
@@ -1361,19 +1361,19 @@ namespace FluidTools
 									newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 									newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 									newComponent.GraphProps.extent = new SizeD(20, 20);
-									newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
-									newComponent.GraphProps.text_box._f3691_ = true;
-									newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
-									newComponent.GraphProps.text_box._f3688_.definition = new FlexListDefinition();
-									newComponent.GraphProps.text_box._f3688_.definition.Load(templateData.FileName);
+									newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
+									newComponent.GraphProps.text_box.IsFlexList = true;
+									newComponent.GraphProps.text_box.FlexList = new FTCircuit.FlexListSettings();
+									newComponent.GraphProps.text_box.FlexList.definition = new FlexListDefinition();
+									newComponent.GraphProps.text_box.FlexList.definition.Load(templateData.FileName);
 									// Templates flagged CurrentFileOnly switch the list data mode to
 									// _ec3_.
-									if (newComponent.GraphProps.text_box._f3688_.definition.CurrentFileOnly)
-										newComponent.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+									if (newComponent.GraphProps.text_box.FlexList.definition.CurrentFileOnly)
+										newComponent.GraphProps.text_box.FlexList.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
 									IFlexListObject flexListObject = new FlexListAdapterFactory().CreateProjectAdapter(ParentWnd._f1a5f_, _fdac_, ParentWnd._f229d_);
-									newComponent.GraphProps.text_box._f3688_.definition.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
-									var tableDefinition = newComponent.GraphProps.text_box._f3688_.definition._f5f1e_;
+									newComponent.GraphProps.text_box.FlexList.definition.CorrectInitialSelectionInCableAndTerminalstripReports(flexListObject);
+									var tableDefinition = newComponent.GraphProps.text_box.FlexList.definition._f5f1e_;
 									// Layer, scale and rotation come from the template. The layer
 									// is still replaced by the current one when _f2e4b_ is false.
 									newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
@@ -1431,10 +1431,10 @@ namespace FluidTools
 								newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								newComponent.GraphProps.extent = new SizeD(20, 20);
-								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
+								newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
 								newComponent.GraphProps.text_box._f3692_ = true;
-								newComponent.GraphProps.text_box._f3687_ = new FTCircuit.TableLinkInfo();
-								newComponent.GraphProps.text_box._f3687_.table = table;
+								newComponent.GraphProps.text_box.TableLink = new FTCircuit.TableLinkInfo();
+								newComponent.GraphProps.text_box.TableLink.table = table;
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(newComponent);
 								_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1468,14 +1468,14 @@ namespace FluidTools
 								newComponent.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox();
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								newComponent.GraphProps.extent = new SizeD(20, 20);
-								newComponent.GraphProps.text_box._f303a_ = new string[] { "<...>" };
-								newComponent.GraphProps.text_box._f3691_ = true;
-								newComponent.GraphProps.text_box._f3688_ = new FTCircuit.FlexListSettings();
-								newComponent.GraphProps.text_box._f3688_.definition = _fdca_;
-								if (newComponent.GraphProps.text_box._f3688_.definition.CurrentFileOnly)
-									newComponent.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+								newComponent.GraphProps.text_box.TextLines = new string[] { "<...>" };
+								newComponent.GraphProps.text_box.IsFlexList = true;
+								newComponent.GraphProps.text_box.FlexList = new FTCircuit.FlexListSettings();
+								newComponent.GraphProps.text_box.FlexList.definition = _fdca_;
+								if (newComponent.GraphProps.text_box.FlexList.definition.CurrentFileOnly)
+									newComponent.GraphProps.text_box.FlexList.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 
-								var tableDefinition = newComponent.GraphProps.text_box._f3688_.definition._f5f1e_;
+								var tableDefinition = newComponent.GraphProps.text_box.FlexList.definition._f5f1e_;
 								newComponent.GraphProps.layer = tableDefinition.DrawingLayer;
 								newComponent.GraphProps._f247_ = tableDefinition.ScaleX;
 								newComponent.GraphProps._f248_ = tableDefinition.ScaleY;
@@ -2172,27 +2172,27 @@ namespace FluidTools
 												{
 													pasted._f9de_ = targetComponent.ID;
 												}
-												if (pasted._f368e_ && pasted.GraphProps.text_box._f3259_ != null && pasted.GraphProps.text_box._f3259_.Length > 0)		// linked text
+												if (pasted.IsLinkedText && pasted.GraphProps.text_box.LinkIds != null && pasted.GraphProps.text_box.LinkIds.Length > 0)		// linked text
 												{
 													// A linked text has the form
 													// "...designation.member". The second-to-last part
 													// is the source designation and is replaced by the
 													// pasted designation. The last part is either the
 													// designation constant or an attribute name.
-													string[] linkParts = pasted.GraphProps.text_box._f3681_[0].Split(new char[] { '.' });
+													string[] linkParts = pasted.GraphProps.text_box.LinkNames[0].Split(new char[] { '.' });
 													FTComponent sourceComponent;
 													if (linkParts != null && linkParts.Length > 1 &&
 													    adp(pasted, linkParts[linkParts.Length - 2], byDesignation, indices, out sourceComponent))
 													{
-														pasted.GraphProps.text_box._f3681_[0] = pasted.GraphProps.text_box._f3681_[0].Replace(linkParts[linkParts.Length - 2], sourceComponent.designation);
+														pasted.GraphProps.text_box.LinkNames[0] = pasted.GraphProps.text_box.LinkNames[0].Replace(linkParts[linkParts.Length - 2], sourceComponent.designation);
 														pasted._f9de_ = sourceComponent.ID;
 														if (linkParts[linkParts.Length - 1] == FTConst.ObjectID)	// designation
-															pasted.GraphProps.text_box._f3259_[0] = pasted.ID;
+															pasted.GraphProps.text_box.LinkIds[0] = pasted.ID;
 														else
 														{
 															FTComponent.ComponentAttribute attribute = sourceComponent._f34eb_(linkParts[linkParts.Length - 1]);
 															if (attribute != null)		// attribute
-																pasted.GraphProps.text_box._f3259_[0] = attribute.ID;
+																pasted.GraphProps.text_box.LinkIds[0] = attribute.ID;
 														}
 													}
 												}
@@ -2325,15 +2325,15 @@ namespace FluidTools
 								if (component.ClassType == FTObject.ObjectType.Table)
 									try
 									{
-										if (component.GraphProps.text_box._f3688_ != null && component.GraphProps.text_box._f3688_.definition != null)
+										if (component.GraphProps.text_box.FlexList != null && component.GraphProps.text_box.FlexList.definition != null)
 										{
-											component.GraphProps.text_box._f3688_.definition._f5f1e_.ScaleX = component.GraphProps._f247_;
-											component.GraphProps.text_box._f3688_.definition._f5f1e_.ScaleY = component.GraphProps._f248_;
+											component.GraphProps.text_box.FlexList.definition._f5f1e_.ScaleX = component.GraphProps._f247_;
+											component.GraphProps.text_box.FlexList.definition._f5f1e_.ScaleY = component.GraphProps._f248_;
 										}
-										else if (component.GraphProps.text_box._f3687_ != null && component.GraphProps.text_box._f3687_.table != null)
+										else if (component.GraphProps.text_box.TableLink != null && component.GraphProps.text_box.TableLink.table != null)
 										{
-											component.GraphProps.text_box._f3687_.table._f5f1e_.ScaleX = component.GraphProps._f247_;
-											component.GraphProps.text_box._f3687_.table._f5f1e_.ScaleY = component.GraphProps._f248_;
+											component.GraphProps.text_box.TableLink.table._f5f1e_.ScaleX = component.GraphProps._f247_;
+											component.GraphProps.text_box.TableLink.table._f5f1e_.ScaleY = component.GraphProps._f248_;
 										}
 									}
 									catch { }
@@ -2876,7 +2876,7 @@ namespace FluidTools
 										// The junction's first connector on layer 0 becomes the
 										// target. The new line copies the reference line's
 										// designation, data and caps.
-										target = junction.GraphProps.Layers[0]._f37bc_[0];
+										target = junction.GraphProps.Layers[0].LayerConnectors[0];
 										// connect manually without create second line
 										_fe0d_.connection = target;
 										target.connection = _fe0d_;

@@ -402,7 +402,7 @@ namespace FluidTools
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e16b_
                                                                                , 0, Color.Black, tb_alignment_h, tb_alignment_v
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                            text.GraphProps.text_box._f3259_ = new long[] { att.ID };
+                            text.GraphProps.text_box.LinkIds = new long[] { att.ID };
                             _fdac_.Components.Add(text);
                             cable._f34ed_(FTConst.CableBundleDesignation, text);
 
@@ -508,7 +508,7 @@ namespace FluidTools
 
             if (_fe17_ != null && _fe17_._f3999_)
             {
-                List<GalriVia.TextLink> links = _fe17_.GraphProps.text_box._f3689_._f43ca_;
+                List<GalriVia.TextLink> links = _fe17_.GraphProps.text_box.rich_text_renderer._f43ca_;
                 if (links != null)
                 {
                     foreach (var ele in links)
@@ -672,7 +672,7 @@ namespace FluidTools
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_
                                                                                , 0, Color.Black, tb_alignment_h1, tb_alignment_v1
                                                                                , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                        text.GraphProps.text_box._f3259_ = new long[] { id };
+                        text.GraphProps.text_box.LinkIds = new long[] { id };
 
                         _fdac_.Components.Add(text);
                         cmp._f34ed_(FTConst.PotentialTarget, text);
@@ -745,7 +745,7 @@ namespace FluidTools
                                                                             , FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_
                                                                             , 0, Color.Black, tb_alignment_h2, tb_alignment_v2
                                                                             , FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                        text2.GraphProps.text_box._f3259_ = new long[] { id_down };
+                        text2.GraphProps.text_box.LinkIds = new long[] { id_down };
                         text2.GraphProps.text_box._f2dd3_ = down_ident_frame_style;
                         _fdac_.Components.Add(text2);
                         cmp._f34ed_(FTConst.PotentialDesignation, text2);

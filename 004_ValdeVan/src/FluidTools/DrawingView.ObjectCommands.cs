@@ -33,10 +33,10 @@ namespace FluidTools
             try
             {
                 GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> list = _fdac_._f331a_();
-                if (list.Count == 1 && list[index: 0].GraphProps.text_box._f3688_ != null)
+                if (list.Count == 1 && list[index: 0].GraphProps.text_box.FlexList != null)
                 {
                     FlexListDefinition fjfd = list[index: 0].GraphProps
-                        .text_box._f3688_.definition;
+                        .text_box.FlexList.definition;
                     if (fjfd != null)
                     {
                         // The copy is taken before any column is inserted; it is what the finally
@@ -99,7 +99,7 @@ namespace FluidTools
                             // The result is built from the extended definition, so it includes the
                             // two ident-code columns added above.
                             FlexListResult fixo = list[index: 0].GraphProps
-                                .text_box._f3688_._f2e66_(_fdac_,
+                                .text_box.FlexList._f2e66_(_fdac_,
                                                           ParentWnd
                                                               ._f1a5f_,
                                                           ParentWnd
@@ -134,7 +134,7 @@ namespace FluidTools
                                 // codes close silently.
                                 if (fir != FlexListResult.PartsOrderExportResult.Success)
                                 {
-                                    list[index: 0].GraphProps.text_box._f3688_.definition = flex_copy;
+                                    list[index: 0].GraphProps.text_box.FlexList.definition = flex_copy;
                                     if (fir ==
                                         FlexListResult.PartsOrderExportResult.PartNumberMissing)
                                     {
@@ -203,7 +203,7 @@ namespace FluidTools
                             // Runs on success, on failure and on exceptions. The drawing is
                             // flagged as changed and redrawn, even though the restored definition
                             // matches the original.
-                            list[index: 0].GraphProps.text_box._f3688_.definition = flex_copy;
+                            list[index: 0].GraphProps.text_box.FlexList.definition = flex_copy;
                             _fdac_.SetChangedFlag();
                             InvalidateAllViews(true);
                         }
@@ -227,12 +227,12 @@ namespace FluidTools
                 GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> list = _fdac_._f331a_();
                 if (list.Count == 1)
                 {
-                    if (list[index: 0].GraphProps.text_box._f3687_ != null)
+                    if (list[index: 0].GraphProps.text_box.TableLink != null)
                     {
                         ExportTableDialog exptd =
                             new ExportTableDialog(_f11d4_,
                                                   list[index: 0].GraphProps
-                                                      .text_box._f3687_.table,
+                                                      .text_box.TableLink.table,
                                                   ParentWnd._f1456_(_fdac_),
                                                   _fdac_);
                         if (exptd != null)
@@ -266,12 +266,12 @@ namespace FluidTools
                     }
                     else
                     {
-                        if (list[index: 0].GraphProps.text_box._f3688_ != null)
+                        if (list[index: 0].GraphProps.text_box.FlexList != null)
                         {
                             FlexListExportDialog fled =
                                 new FlexListExportDialog(_f11d4_,
                                                          list[index: 0].GraphProps
-                                                             .text_box._f3688_._f2e67_(_fdac_,
+                                                             .text_box.FlexList._f2e67_(_fdac_,
                                                                                        ParentWnd
                                                                                            ._f1a5f_,
                                                                                        ParentWnd
@@ -520,26 +520,26 @@ namespace FluidTools
                             }
                         }
                         else if (comp.ClassType == FTObject.ObjectType.Text && comp.GraphProps.text_box != null
-                                 && comp.GraphProps.text_box._f368e_ &&
-                                 comp.GraphProps.text_box._f3681_ != null
+                                 && comp.GraphProps.text_box.IsLinkedText &&
+                                 comp.GraphProps.text_box.LinkNames != null
                                  && !string.IsNullOrEmpty(old_parent_name) &&
                                  !string.IsNullOrEmpty(new_parent_name))
                         {
-                            // The loop bound comes from _f303a_, while _f3681_ and _f3259_ are
+                            // The loop bound comes from TextLines, while LinkNames and LinkIds are
                             // indexed the same way, so all three must have at least that length.
                             for (int i = 0;
-                                 i < comp.GraphProps.text_box._f303a_.Length;
+                                 i < comp.GraphProps.text_box.TextLines.Length;
                                  i++)
                             {
                                 // A failure on one entry is ignored, so the remaining entries are
                                 // still processed.
                                 try
                                 {
-                                    if (comp.GraphProps.text_box._f3681_[i]
+                                    if (comp.GraphProps.text_box.LinkNames[i]
                                         .Contains(old_parent_name + "."))
                                     {
                                         string input =
-                                            comp.GraphProps.text_box._f3681_[i];
+                                            comp.GraphProps.text_box.LinkNames[i];
                                         // Keeps only the final attribute name and replaces
                                         // everything before it with the new file and parent.
                                         // Example: "A.K1.pressure" with old parent "K1", new file
@@ -552,7 +552,7 @@ namespace FluidTools
                                             "\\.(?<attrib>[^\\.]+)$",
                                             new_parent_file + "." + new_parent_name + ".${attrib}");
                                         if (comp.GraphProps.text_box
-                                                ._f3681_[i] != replaced)
+                                                .LinkNames[i] != replaced)
                                         {
                                             if (just_check)
                                             {
@@ -560,7 +560,7 @@ namespace FluidTools
                                             }
 
                                             comp.GraphProps.text_box
-                                                ._f3681_[i] = replaced;
+                                                .LinkNames[i] = replaced;
                                             // The stored reference id becomes the parent id when
                                             // the path ends with FTConst.ObjectID, otherwise the
                                             // new parent's id for that attribute. It stays 0 when
@@ -596,7 +596,7 @@ namespace FluidTools
                                             }
 
                                             comp.GraphProps.text_box
-                                                ._f3259_[i] = ref_id;
+                                                .LinkIds[i] = ref_id;
                                         }
                                     }
                                 }

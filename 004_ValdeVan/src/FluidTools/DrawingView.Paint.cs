@@ -432,7 +432,7 @@ namespace FluidTools
                           {
                             // Unknown-type components are drawn only when their first connector is
                             // connected.
-                            if (comp.GraphProps.Layers[0]._f37bc_ == null || comp.GraphProps.Layers[0]._f37bc_[0].connection == null)
+                            if (comp.GraphProps.Layers[0].LayerConnectors == null || comp.GraphProps.Layers[0].LayerConnectors[0].connection == null)
                               continue;
                           }
                           Point[] pts = null;

@@ -122,9 +122,9 @@ namespace FluidTools
                     // connector.
                     double ox = (cs.GraphProps.extent.Width - c.GraphProps.extent.Width) / 2;
                     double oy = (cs.GraphProps.extent.Height - c.GraphProps.extent.Height) / 2;
-                    if (c.GraphProps.Layers[0]._f37e0_ > 0)
+                    if (c.GraphProps.Layers[0].ConnectorCount > 0)
                     {
-                        FTConnector connector = c.GraphProps.Layers[0]._f37bc_[0];
+                        FTConnector connector = c.GraphProps.Layers[0].LayerConnectors[0];
                         ox = cs.GraphProps.origin.X - cs.GraphProps.extent.Width / 2 - connector.GraphProps._f3a8a_.X;
                         oy = cs.GraphProps.origin.Y - cs.GraphProps.extent.Height / 2 - connector.GraphProps._f3a8a_.Y;
                     }
@@ -805,7 +805,7 @@ namespace FluidTools
                     continue;
                 if (c.GraphProps.text_box == null)
                     continue;
-                if (!c.GraphProps.text_box._f368e_)
+                if (!c.GraphProps.text_box.IsLinkedText)
                     continue;
                 if (c.attached_object != null)
                     continue;

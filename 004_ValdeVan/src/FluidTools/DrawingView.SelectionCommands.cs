@@ -1058,13 +1058,13 @@ namespace FluidTools
 								{
 									// Text on the reference symbol is kept as a "Reference"
 									// attribute so that it survives the group being removed.
-									if( reference.GraphProps.text_box != null && !reference.GraphProps.text_box._f368e_)
+									if( reference.GraphProps.text_box != null && !reference.GraphProps.text_box.IsLinkedText)
 									{
-										string text = reference.GraphProps.text_box != null && reference.GraphProps.text_box._f303a_ != null && reference.GraphProps.text_box._f303a_.Length > 0 ? reference.GraphProps.text_box._f303a_[ 0] : "";
+										string text = reference.GraphProps.text_box != null && reference.GraphProps.text_box.TextLines != null && reference.GraphProps.text_box.TextLines.Length > 0 ? reference.GraphProps.text_box.TextLines[ 0] : "";
 
 										reference.SetAttribute( "Reference", text, "");
-										reference.GraphProps.text_box._f3681_ = new string[] { "Reference"};
-										reference.GraphProps.text_box._f368e_ = true;
+										reference.GraphProps.text_box.LinkNames = new string[] { "Reference"};
+										reference.GraphProps.text_box.IsLinkedText = true;
 									}
 
 									// An existing Label is kept, so a link nested inside another
@@ -1077,13 +1077,13 @@ namespace FluidTools
 
 								if( target != null)
 								{
-									if( target.GraphProps.text_box != null && !target.GraphProps.text_box._f368e_)
+									if( target.GraphProps.text_box != null && !target.GraphProps.text_box.IsLinkedText)
 									{
-										string text = target.GraphProps.text_box != null && target.GraphProps.text_box._f303a_ != null && target.GraphProps.text_box._f303a_.Length > 0 ? target.GraphProps.text_box._f303a_[ 0] : "";
+										string text = target.GraphProps.text_box != null && target.GraphProps.text_box.TextLines != null && target.GraphProps.text_box.TextLines.Length > 0 ? target.GraphProps.text_box.TextLines[ 0] : "";
 
 										target.SetAttribute( "Target", text, "");
-										target.GraphProps.text_box._f3681_ = new string[] { "Target"};
-										target.GraphProps.text_box._f368e_ = true;
+										target.GraphProps.text_box.LinkNames = new string[] { "Target"};
+										target.GraphProps.text_box.IsLinkedText = true;
 									}
 
 									if( target.GetAttributeValue( "Label") == null) //Label would be overwritten if already exist, e.g. link in link
@@ -1098,7 +1098,7 @@ namespace FluidTools
 								c.GroupParent = null;
 								c.GraphProps.parent = null;
 
-								if( group.is_cross_reference_object && c.GraphProps.text_box != null && c.GraphProps.text_box._f368e_)
+								if( group.is_cross_reference_object && c.GraphProps.text_box != null && c.GraphProps.text_box.IsLinkedText)
 								{
 									string reference_text = c.GetAttributeValue( "Reference");
 									string target_text = c.GetAttributeValue( "Target");
@@ -1138,9 +1138,9 @@ namespace FluidTools
 												text_comp._f127b_ = group._f127b_;
 												text_comp.designation = group.designation;
 
-												if( text_comp.GraphProps.text_box._f3681_.Length == 1)
+												if( text_comp.GraphProps.text_box.LinkNames.Length == 1)
 												{
-													text_comp.GraphProps.text_box._f3681_[ 0] = text_comp.designation + GalriVia.FTConst.DotObjectID;
+													text_comp.GraphProps.text_box.LinkNames[ 0] = text_comp.designation + GalriVia.FTConst.DotObjectID;
 												}
 
 												text_comp.attached_object = null;

@@ -73,7 +73,7 @@ namespace FluidTools
 							}
 							else
 							{
-								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box._f303a_);
+								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box.TextLines);
 								try
 								{
 									FTProject project = this.ParentWnd._f1456_(this._fdac_);
@@ -132,13 +132,13 @@ namespace FluidTools
 															// The "text" branch reads component without a null
 															// check; a line-only match throws and is swallowed
 															// by the catch below.
-															if (component.GraphProps.text_box._f368e_)
+															if (component.GraphProps.text_box.IsLinkedText)
 															{
-																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box._f3681_);
+																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box.LinkNames);
 															}
 															else
 															{
-																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box._f303a_);
+																linkedText = string.Join(Environment.NewLine, component.GraphProps.text_box.TextLines);
 															}
 														}
 														// When the converted value differs from the raw
@@ -627,32 +627,32 @@ namespace FluidTools
 																{
 																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f367e_);
 																}
-																else if (component.GraphProps.text_box._f3681_ != null && component.GraphProps.text_box._f3681_.Length > 0)
+																else if (component.GraphProps.text_box.LinkNames != null && component.GraphProps.text_box.LinkNames.Length > 0)
 																{
-																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f3681_);
+																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box.LinkNames);
 																}
-																else if (component.GraphProps.text_box._f303a_ != null && component.GraphProps.text_box._f303a_.Length > 0)
+																else if (component.GraphProps.text_box.TextLines != null && component.GraphProps.text_box.TextLines.Length > 0)
 																{
-																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box._f303a_);
+																	currentText = string.Join(Environment.NewLine, component.GraphProps.text_box.TextLines);
 																}
 																if (value != currentText)
 																{
 																	this._f10cc_(owner, changedCircuits);
-																	component.GraphProps.text_box._f325a_ = null;
+																	component.GraphProps.text_box.LinkIdLists = null;
 																	// Lines are rejoined with a NUL separator and split
 																	// on new char[1], whose single element is '\0', so
 																	// each edited line becomes one array entry.
 																	value = value.Replace(Environment.NewLine, "\0");
-																	if (component.GraphProps.text_box._f368e_)
+																	if (component.GraphProps.text_box.IsLinkedText)
 																	{
-																		component.GraphProps.text_box._f3681_ = value.Split(new char[1]);
+																		component.GraphProps.text_box.LinkNames = value.Split(new char[1]);
 																		// The per-line array is reallocated to match the new
 																		// line count, keeping both arrays the same length.
-																		component.GraphProps.text_box._f3259_ = new long[component.GraphProps.text_box._f3681_.Length];
+																		component.GraphProps.text_box.LinkIds = new long[component.GraphProps.text_box.LinkNames.Length];
 																	}
 																	else
 																	{
-																		component.GraphProps.text_box._f303a_ = value.Split(new char[1]);
+																		component.GraphProps.text_box.TextLines = value.Split(new char[1]);
 																	}
 																	component.GraphProps._f3641_();
 																}

@@ -527,7 +527,7 @@ namespace FluidTools
                }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e197_, 0.0, Color.Black, hori, vert, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                // Ties the text to the attribute by ID so that the shown text follows the attribute
                // value.
-               newText.GraphProps.text_box._f3259_ = new long[]
+               newText.GraphProps.text_box.LinkIds = new long[]
                {
                   descriptionAttribute.ID
                };
@@ -579,7 +579,7 @@ namespace FluidTools
                   {
                      component.designation + GalriVia.FTConst.DotTerminalStripDesignation
                   }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori2, vert2, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                  newText.GraphProps.text_box._f3259_ = new long[]
+                  newText.GraphProps.text_box.LinkIds = new long[]
                   {
                      stripIdAttribute.ID
                   };
@@ -628,7 +628,7 @@ namespace FluidTools
                   {
                      component.designation + GalriVia.FTConst.DotTerminalLevel
                   }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e198_, 0.0, Color.Black, hori3, vert3, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                  newText.GraphProps.text_box._f3259_ = new long[]
+                  newText.GraphProps.text_box.LinkIds = new long[]
                   {
                      levelAttribute.ID
                   };

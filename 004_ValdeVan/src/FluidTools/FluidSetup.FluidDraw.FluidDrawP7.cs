@@ -117,11 +117,11 @@ namespace FluidTools
         {
             comp = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA, parent, true);
             comp.GraphProps._f3646_("default");
-            comp.GraphProps.Layers[0]._f37bc_ = new GalriVia.FTConnector[1];
+            comp.GraphProps.Layers[0].LayerConnectors = new GalriVia.FTConnector[1];
             GalriVia.FTConnector connector;
             // The connector points back to its part and layer so it is handled like any other
             // part's connector.
-            comp.GraphProps.Layers[0]._f37bc_[0] = (connector = new GalriVia.FTConnector(GalriVia.FTObject.SymbolType.NA));
+            comp.GraphProps.Layers[0].LayerConnectors[0] = (connector = new GalriVia.FTConnector(GalriVia.FTObject.SymbolType.NA));
             connector.component = comp;
             connector.layer = comp.GraphProps.Layers[0];
             GalriVia.FTConnector tconn = connector;
@@ -141,13 +141,13 @@ namespace FluidTools
         {
             // This expects Layers[0] to exist and, when the connector array is set, to hold at
             // least one connector.
-            if (comp.GraphProps.Layers[0]._f37bc_ != null && comp.GraphProps.Layers[0]._f37bc_[0].connection != null)
+            if (comp.GraphProps.Layers[0].LayerConnectors != null && comp.GraphProps.Layers[0].LayerConnectors[0].connection != null)
             {
                 // The far connector's link and line are cleared first, so nothing is left pointing
                 // at the removed part.
-                comp.GraphProps.Layers[0]._f37bc_[0].connection.connection = null;
-                comp.GraphProps.Layers[0]._f37bc_[0].connection.line = null;
-                comp.GraphProps.Layers[0]._f37bc_[0].connection = null;
+                comp.GraphProps.Layers[0].LayerConnectors[0].connection.connection = null;
+                comp.GraphProps.Layers[0].LayerConnectors[0].connection.line = null;
+                comp.GraphProps.Layers[0].LayerConnectors[0].connection = null;
             }
             _fdac_.Components.Remove(comp);
             comp = null;

@@ -276,9 +276,9 @@ Form
 			// missing key gives false rather than an error.
 			if
 			(
-				a._f3259_.TryGetValue
+				a.LinkIds.TryGetValue
 				(
-					c.GraphProps.text_box._f3259_[0],
+					c.GraphProps.text_box.LinkIds[0],
 					out fTComponent
 				) &&
 				fTComponent.GetType() == (Type)obj
@@ -298,7 +298,7 @@ Form
 	private struct
 	gc
 	{
-		public Dictionary<long, FTComponent>		_f3259_;
+		public Dictionary<long, FTComponent>		LinkIds;
 	}
 }
 

@@ -980,7 +980,7 @@ namespace FluidTools
                             }
                             foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                             {
-                                layer._f37be_ = layer.reference_x;
+                                layer.reference_x_before_move = layer.reference_x;
                                 layer.reference_y_before_move = layer.reference_y;
                             }
                         }

@@ -106,7 +106,7 @@ namespace FluidTools
 					desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 					// The text box refers to its owner by ID, and the two mappings below connect
 					// text and component in both directions.
-					desgin_text.GraphProps.text_box._f3259_ = new long[] { comp.ID };
+					desgin_text.GraphProps.text_box.LinkIds = new long[] { comp.ID };
 					desgin_text.GraphProps.text_box._f369b_ = true;
 					desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(_f1aca_._fdac_.GetDesignationFormat(Project)) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
 					comp._f34ef_ = desgin_text;
@@ -214,8 +214,8 @@ namespace FluidTools
 											// Index 0 is assumed to exist in both arrays; if it
 											// does not, the surrounding catch leaves the old text
 											// in place.
-											attribute_desgination.GraphProps.text_box._f3681_[0] = global_object.designation + "." + global_attribute.id;
-											attribute_desgination.GraphProps.text_box._f3259_[0] = global_attribute.ID;
+											attribute_desgination.GraphProps.text_box.LinkNames[0] = global_object.designation + "." + global_attribute.id;
+											attribute_desgination.GraphProps.text_box.LinkIds[0] = global_attribute.ID;
 										}
 									}
 									catch { }
@@ -233,7 +233,7 @@ namespace FluidTools
 									desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
 									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst.DotObjectID };
 									desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-									desgin_text.GraphProps.text_box._f3259_ = new long[] { global_attribute_detailed_desgination_parent.ID };
+									desgin_text.GraphProps.text_box.LinkIds = new long[] { global_attribute_detailed_desgination_parent.ID };
 									desgin_text.GraphProps.text_box._f2dd3_ = (comp._f3586_(c_fmt) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e19b_ : FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e198_);
 									desgin_text._f127b_ = false; //do NOT mark a designation from specical format as auto created, it is a single designation with lead tube
 
@@ -441,7 +441,7 @@ namespace FluidTools
 							aad.GraphProps.origin.Y += extra_vertical_distance;
 						}
 						aad.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-						aad.GraphProps.text_box._f3259_ = new long[] { attribute.ID };
+						aad.GraphProps.text_box.LinkIds = new long[] { attribute.ID };
 
 						all_inserted_comps_and_texts.Add(aad);
 						attribute._f3970_ = aad;

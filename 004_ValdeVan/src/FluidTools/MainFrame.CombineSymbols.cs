@@ -828,7 +828,7 @@ namespace FluidTools
 											// Title texts are kept only from the active circuit,
 											// where they are repositioned later. Copies from other
 											// sections are dropped so they do not appear twice.
-											if (current.ClassType == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box._f368e_ && current.GraphProps.text_box._f3681_ != null && current.GraphProps.text_box._f3681_.Length > 0 && current.GraphProps.text_box._f3681_[0].Contains(FTConst.VirtualObjects))
+											if (current.ClassType == FTObject.ObjectType.Text && current.GraphProps.text_box != null && current.GraphProps.text_box.IsLinkedText && current.GraphProps.text_box.LinkNames != null && current.GraphProps.text_box.LinkNames.Length > 0 && current.GraphProps.text_box.LinkNames[0].Contains(FTConst.VirtualObjects))
                                             {
 												if (currCir == cir)
 												{
@@ -1010,7 +1010,7 @@ namespace FluidTools
 									int count = 1;
 									foreach (var title in titles)
 									{
-										var text = title.GraphProps.text_box._f3681_[0];
+										var text = title.GraphProps.text_box.LinkNames[0];
 										if (text.Contains(FTConst.ObjectID))
 										{
 											title.GraphProps.origin = new PointD(mainmptsym.GraphProps.origin.X - title.GraphProps.extent.Width, mainmptsym.GraphProps.origin.Y - title.GraphProps.extent.Height);

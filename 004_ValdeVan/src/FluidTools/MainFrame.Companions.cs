@@ -573,24 +573,24 @@ namespace FluidTools
 					ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog propsDlg;
 					if (project == null)
 					{
-						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_.definition,
+						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box.FlexList.definition,
 							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateCircuitAdapter(circ, null, _f229d_), Options.SystemOptionsBase.ListTemplates.Value);
 						propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
 					}
 					else
 					{
-						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box._f3688_.definition,
+						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box.FlexList.definition,
 							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options.SystemOptionsBase.ListTemplates.Value);
-						if (c.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
+						if (c.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;
 							List<long> circ_ids = new List<long>();
 							foreach (FTCircuit c1 in project._f4377_)
-								if (c.GraphProps.text_box._f3688_.scope._f2e71_(c1, project))
+								if (c.GraphProps.text_box.FlexList.scope._f2e71_(c1, project))
 									circ_ids.Add(c1.ID);
 							propsDlg.SelectedCircuits = circ_ids.ToArray();
 						}
-						else if (c.GraphProps.text_box._f3688_.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
+						else if (c.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec3_)
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.AllCircuits;
 						else
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.CurrentCircuit;
@@ -607,7 +607,7 @@ namespace FluidTools
 						circ.SetChangedFlag();
 						c.changed = true;
 						c.GraphProps.layer = propsDlg.DrawingLayer;
-						c.GraphProps.text_box._f3688_.definition = propsDlg.ListDefinition;
+						c.GraphProps.text_box.FlexList.definition = propsDlg.ListDefinition;
 						c.GraphProps._f247_ = propsDlg.ScaleX;
 						c.GraphProps._f248_ = propsDlg.ScaleY;
 						c.GraphProps.rotation = propsDlg.RotationAngleDegrees;
@@ -616,13 +616,13 @@ namespace FluidTools
 						if (propsDlg.CircuitSelection == ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits &&
 							propsDlg.SelectedCircuits != null && propsDlg.SelectedCircuits.Length > 0)
 						{
-							c.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
-							c.GraphProps.text_box._f3688_.scope._f2e6d_ = new List<long>(propsDlg.SelectedCircuits);
+							c.GraphProps.text_box.FlexList.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec4_;
+							c.GraphProps.text_box.FlexList.scope._f2e6d_ = new List<long>(propsDlg.SelectedCircuits);
 						}
 						else if (propsDlg.CircuitSelection == ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.AllCircuits)
-							c.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
+							c.GraphProps.text_box.FlexList.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec3_;
 						else
-							c.GraphProps.text_box._f3688_.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec2_;
+							c.GraphProps.text_box.FlexList.scope._f2e6c_ = FTCircuit.ListScope._f2e6b_._ec2_;
 						circ._f3009_("~ActionEditComponentProperties", true, false, -1, false, false);
 					}
 					else
@@ -663,25 +663,25 @@ namespace FluidTools
                 string databasefile = _f1aca_._fdac_._f2efc_(project);
 				string csvbackupfolder = _f1aca_._fdac_._f2efb_(project);
 
-				var propsDlg = new ValdeVan.FluidTools.Table.Controls.EditTableDialog(p, c.GraphProps.text_box._f3687_.table, project, _f1aca_._fdac_, databasefile, csvbackupfolder, edbform, new Action(this.SetChangedFlag));
+				var propsDlg = new ValdeVan.FluidTools.Table.Controls.EditTableDialog(p, c.GraphProps.text_box.TableLink.table, project, _f1aca_._fdac_, databasefile, csvbackupfolder, edbform, new Action(this.SetChangedFlag));
 				propsDlg.DrawingLayer = c.GraphProps.layer;
-				propsDlg.Anchor_Right = c.GraphProps.text_box._f3687_._f245_;
-				propsDlg.Anchor_Bottom = c.GraphProps.text_box._f3687_._f246_;
+				propsDlg.Anchor_Right = c.GraphProps.text_box.TableLink._f245_;
+				propsDlg.Anchor_Bottom = c.GraphProps.text_box.TableLink._f246_;
 				propsDlg.ScaleX = c.GraphProps._f247_;
 				propsDlg.ScaleY = c.GraphProps._f248_;
 				propsDlg.RotationAngleDegrees = c.GraphProps.rotation;
-				propsDlg.NumberOfLinesPerPage = c.GraphProps.text_box._f3687_._f1227_;
+				propsDlg.NumberOfLinesPerPage = c.GraphProps.text_box.TableLink._f1227_;
 
 				if (propsDlg.ShowDialog() == DialogResult.OK)
 				{
 					circ.SetChangedFlag();
 					c.changed = true;
-					c.GraphProps.text_box._f3687_.table = propsDlg.Table;
-					c.GraphProps.text_box._f3687_.update = true;
+					c.GraphProps.text_box.TableLink.table = propsDlg.Table;
+					c.GraphProps.text_box.TableLink.update = true;
 					c.GraphProps.layer = propsDlg.DrawingLayer;
-					c.GraphProps.text_box._f3687_._f245_ = propsDlg.Anchor_Right;
-					c.GraphProps.text_box._f3687_._f246_ = propsDlg.Anchor_Bottom;
-					c.GraphProps.text_box._f3687_._f1227_ = propsDlg.NumberOfLinesPerPage;
+					c.GraphProps.text_box.TableLink._f245_ = propsDlg.Anchor_Right;
+					c.GraphProps.text_box.TableLink._f246_ = propsDlg.Anchor_Bottom;
+					c.GraphProps.text_box.TableLink._f1227_ = propsDlg.NumberOfLinesPerPage;
 					c.GraphProps._f247_ = propsDlg.ScaleX;
 					c.GraphProps._f248_ = propsDlg.ScaleY;
 					c.GraphProps.rotation = propsDlg.RotationAngleDegrees;

@@ -412,8 +412,8 @@ namespace FluidTools
                     GalriVia.FTComponent comp = sel_comps[0];
                     // The check against comp.ID keeps a component that points at itself out of
                     // this path.
-                    if (comp._f368e_ && comp.GraphProps.text_box._f3259_ != null && comp.GraphProps.text_box._f3259_.Length == 1
-                      && comp.GraphProps.text_box._f3259_[0] != comp.ID)
+                    if (comp.IsLinkedText && comp.GraphProps.text_box.LinkIds != null && comp.GraphProps.text_box.LinkIds.Length == 1
+                      && comp.GraphProps.text_box.LinkIds[0] != comp.ID)
                     {
                         GalriVia.FTCircuit ref_circ;
                         GalriVia.FTProject Project;
@@ -451,11 +451,11 @@ namespace FluidTools
             Project = _f1456_(circ);
             try
             {
-                GalriVia.FTComponent main = circ.FindComponent(comp.GraphProps.text_box._f3259_[0]);
+                GalriVia.FTComponent main = circ.FindComponent(comp.GraphProps.text_box.LinkIds[0]);
                 if (main == null && Project != null)
                 {
                     // Searched across the project only when this page does not hold the object.
-                    main = Project.FindComponent(comp.GraphProps.text_box._f3259_[0], out ref_circ);
+                    main = Project.FindComponent(comp.GraphProps.text_box.LinkIds[0], out ref_circ);
                 }
                 return main;
             }
@@ -500,9 +500,9 @@ namespace FluidTools
                     }
                     foreach (GalriVia.FTComponent comp in circ_comps)
                     {
-                        if (comp._f368e_ && comp.GraphProps.text_box._f3259_ != null)
+                        if (comp.IsLinkedText && comp.GraphProps.text_box.LinkIds != null)
                         {
-                            foreach (long id in comp.GraphProps.text_box._f3259_)
+                            foreach (long id in comp.GraphProps.text_box.LinkIds)
                             {
                                 if (cut_comp_ids.Contains(id))
                                 {

@@ -67,39 +67,39 @@ namespace FluidTools
 
 						foreach (GalriVia.FTComponent comp in sel_list)
 						{
-							if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ &&
-								comp.GraphProps.text_box._f3681_ != null && comp.GraphProps.text_box._f3681_.Length > 0)
+							if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText &&
+								comp.GraphProps.text_box.LinkNames != null && comp.GraphProps.text_box.LinkNames.Length > 0)
 							{
 								// Texts prefixed with the component's designation are reset to the
 								// plain keyword so the checks below recognise them.
-								if (comp.GraphProps.text_box._f3681_[0] == comp.designation + ".Reference")
+								if (comp.GraphProps.text_box.LinkNames[0] == comp.designation + ".Reference")
 								{
-									comp.GraphProps.text_box._f3681_[0] = "Reference";
+									comp.GraphProps.text_box.LinkNames[0] = "Reference";
 								}
 
-								if (comp.GraphProps.text_box._f3681_[0] == "Reference")
+								if (comp.GraphProps.text_box.LinkNames[0] == "Reference")
 								{
 									ref_txt = comp;
 								}
 
-								if (comp.GraphProps.text_box._f3681_[0] == comp.designation + ".Target")
+								if (comp.GraphProps.text_box.LinkNames[0] == comp.designation + ".Target")
 								{
-									comp.GraphProps.text_box._f3681_[0] = "Target";
+									comp.GraphProps.text_box.LinkNames[0] = "Target";
 								}
 
-								if (comp.GraphProps.text_box._f3681_[0] == "Target")
+								if (comp.GraphProps.text_box.LinkNames[0] == "Target")
 								{
 									tgt_txt = comp;
 								}
 
 								// A text ending in either hose suffix also counts as the target.
 								// Its label is then not copied to the new object.
-								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DotRefLocation))
+								if (comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.DotRefLocation))
 								{
 									tgt_txt = comp;
 									hose_connection_target = true;
 								}
-								if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DotRefDescription))
+								if (comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.DotRefDescription))
 								{
 									tgt_txt = comp;
 									hose_connection_target = true;
@@ -121,7 +121,7 @@ namespace FluidTools
 							ref_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Reference" },
 								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-							ref_txt.GraphProps.text_box._f303a_ = null;
+							ref_txt.GraphProps.text_box.TextLines = null;
 							ref_txt.SetAttribute("Reference", "?", "");
 							ref_txt.GraphProps.text_box._f3677_ = false;
 							ref_txt.GraphProps.extent.Width = rect.Width;
@@ -145,7 +145,7 @@ namespace FluidTools
 							tgt_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Target" },
 								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.DarkGray, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-							tgt_txt.GraphProps.text_box._f303a_ = null;
+							tgt_txt.GraphProps.text_box.TextLines = null;
 							tgt_txt.SetAttribute("Target", "?", "");
 							tgt_txt.GraphProps.text_box._f3677_ = false;
 							tgt_txt.GraphProps.extent.Width = rect.Width;

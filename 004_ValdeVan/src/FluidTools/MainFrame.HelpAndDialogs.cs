@@ -692,7 +692,7 @@ namespace FluidTools
                     {
                         // A table with none of these flags set opens no dialog, because the code
                         // returns anyway.
-                        if (c.GraphProps.text_box._f3690_)
+                        if (c.GraphProps.text_box.IsTerminalAssignmentDiagram)
                         {
                             _f1fcc_(circ, c);
                         }
@@ -721,7 +721,7 @@ namespace FluidTools
                             _f1fd0_(circ, c);        // Datei-Revisions-Tabelle
                         }
                         else
-                        if (c.GraphProps.text_box._f3691_)
+                        if (c.GraphProps.text_box.IsFlexList)
                         {
                             _f1fd1_(circ, c);       // Zeichenvorschrift-Tabelle
                         }
@@ -795,9 +795,9 @@ namespace FluidTools
                     string mo_name = c._f34d1_.MoName;
                     {
                         bool pseudo_cab_comp = false;
-                        // A component with both _f368e_ and _f35fc_ set skips the per-type dialogs
+                        // A component with both IsLinkedText and _f35fc_ set skips the per-type dialogs
                         // below and falls through to DisplayAttributeTextDialog.
-                        if (c._f368e_ && c._f35fc_)
+                        if (c.IsLinkedText && c._f35fc_)
                         {
                             pseudo_cab_comp = true;
                         }

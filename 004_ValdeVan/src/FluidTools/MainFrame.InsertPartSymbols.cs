@@ -260,7 +260,7 @@ namespace FluidTools
                                         {
                                             try
                                             {
-                                                if (tc._f368e_ && tc.GraphProps.text_box != null && tc.GraphProps.text_box._f3681_ != null && tc.GraphProps.text_box._f3681_.Length == 1)
+                                                if (tc.IsLinkedText && tc.GraphProps.text_box != null && tc.GraphProps.text_box.LinkNames != null && tc.GraphProps.text_box.LinkNames.Length == 1)
                                                 {
                                                     // Text labels that referenced the moved component
                                                     // through "circuit description.old
@@ -268,26 +268,26 @@ namespace FluidTools
                                                     // designation and ID. The whole-component suffix
                                                     // maps to the component ID. Any other trailing
                                                     // attribute name is resolved through _f351b_.
-                                                    if (tc.GraphProps.text_box._f3681_[0].EndsWith(mapping_circuit.description + "." + old_designation + "." + FTConst.ObjectID))
+                                                    if (tc.GraphProps.text_box.LinkNames[0].EndsWith(mapping_circuit.description + "." + old_designation + "." + FTConst.ObjectID))
                                                     {
-                                                        tc.GraphProps.text_box._f3259_ = new long[] { parent_comp.ID };
-                                                        tc.GraphProps.text_box._f303a_[0] = parent_comp.designation;
+                                                        tc.GraphProps.text_box.LinkIds = new long[] { parent_comp.ID };
+                                                        tc.GraphProps.text_box.TextLines[0] = parent_comp.designation;
                                                         tc._f9de_ = parent_comp.ID;
-                                                        tc.GraphProps.text_box._f3681_[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst.ObjectID;
+                                                        tc.GraphProps.text_box.LinkNames[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst.ObjectID;
                                                     }
-                                                    else if (tc.GraphProps.text_box._f3681_[0].Contains(mapping_circuit.description + "." + old_designation + "."))
+                                                    else if (tc.GraphProps.text_box.LinkNames[0].Contains(mapping_circuit.description + "." + old_designation + "."))
                                                     {
                                                         // The attribute name is taken after the last dot, so
                                                         // attribute names that contain a dot cannot be
                                                         // rebuilt here.
-                                                        int index = tc.GraphProps.text_box._f3681_[0].LastIndexOf(".");
+                                                        int index = tc.GraphProps.text_box.LinkNames[0].LastIndexOf(".");
                                                         if (index > 0)
                                                         {
-                                                            string val = tc.GraphProps.text_box._f3681_[0].Substring(index + 1);
+                                                            string val = tc.GraphProps.text_box.LinkNames[0].Substring(index + 1);
                                                             long id = parent_comp._f351b_(val);
-                                                            tc.GraphProps.text_box._f3259_ = new long[] { id };
+                                                            tc.GraphProps.text_box.LinkIds = new long[] { id };
                                                             tc._f9de_ = parent_comp.ID;
-                                                            tc.GraphProps.text_box._f3681_[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + val;
+                                                            tc.GraphProps.text_box.LinkNames[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + val;
                                                         }
                                                     }
                                                 }
@@ -558,12 +558,12 @@ namespace FluidTools
                                             {
                                                 if (text.attached_object is FTComponent owner)
                                                 {
-                                                    // The `&` does not short-circuit, so a null _f3259_
+                                                    // The `&` does not short-circuit, so a null LinkIds
                                                     // throws here, and the catch skips that text.
-                                                    if (text.GraphProps.text_box._f3259_ != null & text.GraphProps.text_box._f3259_.Length == 1)
+                                                    if (text.GraphProps.text_box.LinkIds != null & text.GraphProps.text_box.LinkIds.Length == 1)
                                                     {
-                                                        FTComponent.ComponentAttribute attribute = owner.GetAttribute(text.GraphProps.text_box._f3259_[0]);
-                                                        if (attribute != null && text.GraphProps.text_box._f3259_[0] == attribute.ID)
+                                                        FTComponent.ComponentAttribute attribute = owner.GetAttribute(text.GraphProps.text_box.LinkIds[0]);
+                                                        if (attribute != null && text.GraphProps.text_box.LinkIds[0] == attribute.ID)
                                                         {
                                                             attribute._f3970_ = null;
                                                             break;

@@ -178,13 +178,13 @@ namespace FluidTools
                                                 // Only single-line text boxes are handled.
                                                 // Multi-line text keeps its old designations.
                                                 if (movo.ClassType == GalriVia.FTObject.ObjectType.Text
-                                                    && movo._f368e_ && movo.GraphProps.text_box._f3681_ != null
-                                                    && movo.GraphProps.text_box._f3681_.Length == 1)
+                                                    && movo.IsLinkedText && movo.GraphProps.text_box.LinkNames != null
+                                                    && movo.GraphProps.text_box.LinkNames.Length == 1)
                                                 {
-                                                    string text = movo.GraphProps.text_box._f3681_[0];
+                                                    string text = movo.GraphProps.text_box.LinkNames[0];
                                                     if (text.Contains(go_sep + "." + od + "."))
                                                     {
-                                                        movo.GraphProps.text_box._f3681_[0]
+                                                        movo.GraphProps.text_box.LinkNames[0]
                                                             = text.Replace(go_sep + "." + od + ".",
                                                                 go_sep + "." + new_indexes[old_indexes[od]] + ".");
                                                     }
@@ -316,11 +316,11 @@ namespace FluidTools
                             // Text boxes that display a global object's value are bound here to
                             // the ID of that object, or of its attribute, in the destination.
                             if (movo.ClassType == GalriVia.FTObject.ObjectType.Text
-                                && movo._f368e_ && movo.GraphProps.text_box._f3681_ != null
-                                && movo.GraphProps.text_box._f3681_.Length == 1
+                                && movo.IsLinkedText && movo.GraphProps.text_box.LinkNames != null
+                                && movo.GraphProps.text_box.LinkNames.Length == 1
                                 && movo.ClassType == GalriVia.FTObject.ObjectType.Text)
                             {
-                                string text = movo.GraphProps.text_box._f3681_[0];
+                                string text = movo.GraphProps.text_box.LinkNames[0];
                                 if (text.Contains(GalriVia.FTConst.VirtualObjects))
                                 {
                                     int bgo_idx = text.IndexOf(GalriVia.FTConst.VirtualObjects + ".");
@@ -338,7 +338,7 @@ namespace FluidTools
                                             {
                                                 if (text.EndsWith(GalriVia.FTConst.VirtualObjects + "." + go.designation + "." + GalriVia.FTConst.ObjectID))
                                                 {
-                                                    movo.GraphProps.text_box._f3259_[0] = go.ID;
+                                                    movo.GraphProps.text_box.LinkIds[0] = go.ID;
                                                     break;
                                                 }
                                             }
@@ -360,7 +360,7 @@ namespace FluidTools
                                                     GalriVia.FTComponent.ComponentAttribute dki_atr = go.DKI.GetAttribute(attr);
                                                     if (dki_atr != null)
                                                     {
-                                                        movo.GraphProps.text_box._f3259_[0] = dki_atr.ID;
+                                                        movo.GraphProps.text_box.LinkIds[0] = dki_atr.ID;
                                                         break;
                                                     }
                                                     else
@@ -368,7 +368,7 @@ namespace FluidTools
                                                         long atr_id = go._f351b_(attr);
                                                         if (atr_id > 0)
                                                         {
-                                                            movo.GraphProps.text_box._f3259_[0] = atr_id;
+                                                            movo.GraphProps.text_box.LinkIds[0] = atr_id;
                                                             break;
                                                         }
                                                     }
@@ -378,7 +378,7 @@ namespace FluidTools
 
                                         // would be nice to remove mention of god from circuit being moved
                                         // in case it owns the god, it does not matter
-                                        movo.GraphProps.text_box._f3681_[0] = Project._f4377_.text
+                                        movo.GraphProps.text_box.LinkNames[0] = Project._f4377_.text
                                             + "." + text.Substring(bgo_idx);
                                     }
                                 }

@@ -291,7 +291,7 @@ namespace FluidTools
 													{
 														tag.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? newComp.GraphProps.layer : circ.DrawingLayers.currentLayer;
 														tag.GraphProps.text_box = new GalriVia.FTComponent.ComponentGraphics.FTTextBox(new string[] { newComp.designation + GalriVia.FTConst.DotPotentialTarget }, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, ha, va, GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-														tag.GraphProps.text_box._f3259_ = new long[] { compID };
+														tag.GraphProps.text_box.LinkIds = new long[] { compID };
 														newCirc.Components.Add(tag);
 														comps.Add(tag);
 														newComp._f34ed_(FTConst.PotentialTarget, tag);

@@ -725,7 +725,7 @@ namespace FluidTools
                                             // placeholder.
                                             if (!string.IsNullOrEmpty(check))
                                             {
-                                                p.GraphProps.text_box._f303a_ = new string[1] { check };
+                                                p.GraphProps.text_box.TextLines = new string[1] { check };
                                                 p.GraphProps._f3641_();
                                             }
                                             inserted = new GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent>(1, cwnd._fdac_.basic_unit);
@@ -963,13 +963,13 @@ namespace FluidTools
                         {
                             foreach (var comp in new_components)
                             {
-                                if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f368e_ && comp.GraphProps.text_box._f3681_ != null)
+                                if (comp.GraphProps.text_box != null && comp.GraphProps.text_box.IsLinkedText && comp.GraphProps.text_box.LinkNames != null)
                                 {
-                                    for (int nn = 0; nn < comp.GraphProps.text_box._f3681_.Length; nn++)
+                                    for (int nn = 0; nn < comp.GraphProps.text_box.LinkNames.Length; nn++)
                                     {
-                                        string str = comp.GraphProps.text_box._f3681_[nn];
+                                        string str = comp.GraphProps.text_box.LinkNames[nn];
                                         if (str.StartsWith(key.designation + "."))
-                                            comp.GraphProps.text_box._f3681_[nn] = new_designation + str.Substring(key.designation.Length);
+                                            comp.GraphProps.text_box.LinkNames[nn] = new_designation + str.Substring(key.designation.Length);
                                     }
                                 }
                             }

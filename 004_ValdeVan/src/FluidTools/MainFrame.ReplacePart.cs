@@ -286,22 +286,22 @@ namespace FluidTools
                             }
                         }
 
-                        if (comp1.GraphProps.text_box != null && comp1.GraphProps.text_box._f368e_ &&
-                            comp1.GraphProps.text_box._f3259_.Length == 1)
+                        if (comp1.GraphProps.text_box != null && comp1.GraphProps.text_box.IsLinkedText &&
+                            comp1.GraphProps.text_box.LinkIds.Length == 1)
                         {
                             if (v_comp == null)
                             {
                                 FTCircuit ccirc;
-                                FTComponent vvv_comp = Project.FindComponent(comp1.GraphProps.text_box._f3259_[0], out ccirc);
+                                FTComponent vvv_comp = Project.FindComponent(comp1.GraphProps.text_box.LinkIds[0], out ccirc);
                                 if (vvv_comp != null && ccirc == v_circ) v_comp = vvv_comp;
                             }
 
                             if (v_comp != null)
                             {
                                 // For prj 624
-                                if (comp1.GraphProps.text_box._f3259_[0] == v_comp.ID)
+                                if (comp1.GraphProps.text_box.LinkIds[0] == v_comp.ID)
                                 {
-                                    comp1.GraphProps.text_box._f3259_[0] = main_comp.ID;
+                                    comp1.GraphProps.text_box.LinkIds[0] = main_comp.ID;
                                 }
                                 else // link to dki attributes
                                 {
@@ -310,9 +310,9 @@ namespace FluidTools
                                     // to.
                                     foreach (FTComponent.ComponentAttribute attrib in v_comp.DKI.Attributes)
                                     {
-                                        if (attrib.ID == comp1.GraphProps.text_box._f3259_[0])
+                                        if (attrib.ID == comp1.GraphProps.text_box.LinkIds[0])
                                         {
-                                            comp1.GraphProps.text_box._f3259_[0] = main_comp._f351b_(attrib.id);
+                                            comp1.GraphProps.text_box.LinkIds[0] = main_comp._f351b_(attrib.id);
                                         }
                                     }
                                 }
@@ -442,7 +442,7 @@ namespace FluidTools
                             foreach (FTConnector c_old in sc.GetVisibleReferenceConnectors())
                             {
                                 if (c_old._f3a9a_ != null && c_old._f3a9a_.GraphProps.text_box != null)
-                                    c_old._f3a9a_.GraphProps.text_box._f3681_ = null;
+                                    c_old._f3a9a_.GraphProps.text_box.LinkNames = null;
                                 if (c_old._f3a98_ != null && c_old._f3a98_._f110e_ == c.GetVirtualConnector().ID)
                                 {
                                     FTComponent npc;

@@ -399,12 +399,12 @@ public partial class MainFrame : Form
                                         try {
                                             if (global_object != null) {
                                                 foreach (FTComponent comp in sel_comps) {
-                                                    if (comp.ClassType == FTObject.ObjectType.Text && comp._f368e_) {
-                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIIdentCode1) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIIdentCode2) || comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.DKIType)) {
+                                                    if (comp.ClassType == FTObject.ObjectType.Text && comp.IsLinkedText) {
+                                                        if (comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.DKIIdentCode1) || comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.DKIIdentCode2) || comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.DKIType)) {
                                                             global_objects_to_transport.Add(comp);
                                                         }
                                                         // a comment referring to the global object
-                                                        if (comp.GraphProps.text_box._f3681_[0].EndsWith(FTConst.ObjectID) && comp.GraphProps.text_box._f3259_[0] == global_object.ID) {
+                                                        if (comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.ObjectID) && comp.GraphProps.text_box.LinkIds[0] == global_object.ID) {
                                                             src_component = comp;
                                                         }
                                                     }
@@ -958,7 +958,7 @@ public partial class MainFrame : Form
                                                     textComp.GraphProps.extent.Height = 10;
                                                     textComp.GraphProps.layer = targetComp.GraphProps.layer;
                                                     textComp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { targetComp.designation + FTConst.DotPotentialTarget }, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
-                                                    textComp.GraphProps.text_box._f3259_ = new long[] { selConnID };
+                                                    textComp.GraphProps.text_box.LinkIds = new long[] { selConnID };
                                                     distributed_circuit.Components.Add(textComp);
                                                     targetComp._f34ed_(FTConst.PotentialTarget, textComp);
                                                 }

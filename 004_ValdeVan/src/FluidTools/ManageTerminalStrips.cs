@@ -723,7 +723,7 @@ namespace FluidTools
                                     }
                                 }
                                 else if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null &&
-                                         comp.GraphProps.text_box._f3690_)
+                                         comp.GraphProps.text_box.IsTerminalAssignmentDiagram)
                                     if (new_names.ContainsKey(comp.GraphProps.text_box.TerminalAssignmentDiagram.text))
                                     {
                                         if (!circ_ch.Contains(circ1))

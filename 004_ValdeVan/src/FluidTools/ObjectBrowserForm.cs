@@ -1039,7 +1039,7 @@ namespace FluidTools
                                 related = true;
                             else if ((otherComp.attached_object != null) && deletedComponents.ContainsKey(otherComp.attached_object.ID))           // linked
                                 related = true;
-                            else if( otherComp._f368e_ && otherComp.GraphProps.text_box._f3259_!=null && otherComp.GraphProps.text_box._f3681_.Length>0 && deletedComponents.ContainsKey(otherComp.GraphProps.text_box._f3259_[0]) )         // text box : assume main part only
+                            else if( otherComp.IsLinkedText && otherComp.GraphProps.text_box.LinkIds!=null && otherComp.GraphProps.text_box.LinkNames.Length>0 && deletedComponents.ContainsKey(otherComp.GraphProps.text_box.LinkIds[0]) )         // text box : assume main part only
                                 related = true;
                             if (related)
                             {

@@ -727,7 +727,7 @@ namespace FluidTools
                             if (component.ClassType == FTObject.ObjectType._e169_)
                             {
                                 FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData = component.GraphProps.Layers[0]._f37e1_;
-                                if (graphData != null && component.GraphProps.Layers[0]._f37df_ == 1)
+                                if (graphData != null && component.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                 {
                                     num24 = num6 - (component.GraphProps.origin.X + component.GraphProps.extent.Width / 2.0 + graphData[0].x1);
                                     num25 = num7 - (component.GraphProps.origin.Y + component.GraphProps.extent.Height / 2.0 + graphData[0].y1);
@@ -848,7 +848,7 @@ namespace FluidTools
                                     // The old real extent is measured before the image is
                                     // replaced, so the new image can keep its top-left position.
                                     // For example, bounds that start at (10,20) stay at (10,20).
-                                    component.GraphProps.Layers[0]._f3679_();
+                                    component.GraphProps.Layers[0].InvalidateCache();
                                     RectangleD rectangleD = component.GraphProps.GetRealExtent();
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData2 = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
                                     // The image is centred on the origin. A 200×100 bitmap spans
@@ -857,7 +857,7 @@ namespace FluidTools
                                     component.GraphProps.extent = new SizeD(size);
                                     component.GraphProps.Layers[0]._f37e3_();
                                     component.GraphProps._f37e5_(graphData2, 0, 1);
-                                    component.GraphProps.Layers[0]._f3679_();
+                                    component.GraphProps.Layers[0].InvalidateCache();
                                     RectangleD realExtent = component.GraphProps.GetRealExtent();
                                     if (component.GroupParent != null)
                                     {
@@ -1055,7 +1055,7 @@ namespace FluidTools
                                 double y = arr5[0].y1;
                                 arr5[0].x1 = 0.0;
                                 arr5[0].y1 = 0.0;
-                                component.GraphProps.Layers[0]._f3679_();
+                                component.GraphProps.Layers[0].InvalidateCache();
                                 RectangleD realExtent2 = component.GraphProps.GetRealExtent();
                                 if (flag5)
                                 {
@@ -1103,10 +1103,10 @@ namespace FluidTools
                     if (component.GraphProps.text_box != null)
                     {
                         Font font = _f1266_.Font;
-                        bool flag6 = component.GraphProps.text_box._f303a_ == null || component.GraphProps.text_box._f303a_.Length < 1;
+                        bool flag6 = component.GraphProps.text_box.TextLines == null || component.GraphProps.text_box.TextLines.Length < 1;
                         // Tabs are replaced by spaces, and the lines are joined and split on
                         // newline, so each stored entry is one line.
-                        component.GraphProps.text_box._f303a_ = string.Join("\n", _f1670_.Lines).Replace("\t", " ").Split(new char[]
+                        component.GraphProps.text_box.TextLines = string.Join("\n", _f1670_.Lines).Replace("\t", " ").Split(new char[]
                         {
                             '\n'
                         });
@@ -1127,20 +1127,20 @@ namespace FluidTools
                         _f23f_._f1aa9_._f2356_ = component.GraphProps.text_box.height;
                         _f23f_._f1aa9_._f22ef_ = component.GraphProps.text_box.font_name;
                         _f23f_._f1aa9_._f22f0_ = component.GraphProps.text_box._f242_;
-                        component.GraphProps.text_box._f368e_ = _f1673_.Checked;
-                        if (component.GraphProps.text_box._f368e_)
+                        component.GraphProps.text_box.IsLinkedText = _f1673_.Checked;
+                        if (component.GraphProps.text_box.IsLinkedText)
                         {
                             bool flag7 = false;
                             try
                             {
-                                if (component.GraphProps.text_box._f3681_ != null && component.GraphProps.text_box._f3681_.Length == _f1670_.Lines.Length)
+                                if (component.GraphProps.text_box.LinkNames != null && component.GraphProps.text_box.LinkNames.Length == _f1670_.Lines.Length)
                                 {
-                                    for (int i = 0; i < component.GraphProps.text_box._f3681_.Length; i++)
+                                    for (int i = 0; i < component.GraphProps.text_box.LinkNames.Length; i++)
                                     {
                                         // Stored lines are kept when each one equals the edited
                                         // line or ends with "." followed by it. The displayed form
                                         // can omit a prefix that the stored form carries.
-                                        if (component.GraphProps.text_box._f3681_[i] != _f1670_.Lines[i] && !component.GraphProps.text_box._f3681_[i].EndsWith("." + _f1670_.Lines[i]))
+                                        if (component.GraphProps.text_box.LinkNames[i] != _f1670_.Lines[i] && !component.GraphProps.text_box.LinkNames[i].EndsWith("." + _f1670_.Lines[i]))
                                         {
                                             flag7 = true;
                                             break;
@@ -1158,43 +1158,43 @@ namespace FluidTools
                             }
                             if (flag7)
                             {
-                                component.GraphProps.text_box._f3681_ = _f1670_.Lines;
-                                if (component.GraphProps.text_box._f3681_.Length < 1)
+                                component.GraphProps.text_box.LinkNames = _f1670_.Lines;
+                                if (component.GraphProps.text_box.LinkNames.Length < 1)
                                 {
-                                    component.GraphProps.text_box._f3681_ = new string[]
+                                    component.GraphProps.text_box.LinkNames = new string[]
                                     {
                                         ""
                                     };
                                 }
                                 else
                                 {
-                                    for (int j = 0; j < component.GraphProps.text_box._f3681_.Length; j++)
+                                    for (int j = 0; j < component.GraphProps.text_box.LinkNames.Length; j++)
                                     {
                                         // Lines that refer to the old label are renamed. With the
                                         // old label "K1" and the new label "K2", "K1.voltage"
                                         // becomes "K2.voltage".
-                                        if (component.GraphProps.text_box._f3681_[j].StartsWith(text + "."))
+                                        if (component.GraphProps.text_box.LinkNames[j].StartsWith(text + "."))
                                         {
-                                            component.GraphProps.text_box._f3681_[j] = component.designation + component.GraphProps.text_box._f3681_[j].Substring(text.Length);
+                                            component.GraphProps.text_box.LinkNames[j] = component.designation + component.GraphProps.text_box.LinkNames[j].Substring(text.Length);
                                         }
                                     }
                                 }
                             }
                             try
                             {
-                                if (component.GraphProps.text_box._f3681_.Length != 0)
+                                if (component.GraphProps.text_box.LinkNames.Length != 0)
                                 {
                                     // The ID array is kept the same length as the lines. Lines
                                     // without a known attribute link leave their slot as it was.
-                                    if (component.GraphProps.text_box._f3259_ == null || component.GraphProps.text_box._f3681_.Length != component.GraphProps.text_box._f3259_.Length)
+                                    if (component.GraphProps.text_box.LinkIds == null || component.GraphProps.text_box.LinkNames.Length != component.GraphProps.text_box.LinkIds.Length)
                                     {
-                                        component.GraphProps.text_box._f3259_ = new long[component.GraphProps.text_box._f3681_.Length];
+                                        component.GraphProps.text_box.LinkIds = new long[component.GraphProps.text_box.LinkNames.Length];
                                     }
-                                    for (int k = 0; k < component.GraphProps.text_box._f3681_.Length; k++)
+                                    for (int k = 0; k < component.GraphProps.text_box.LinkNames.Length; k++)
                                     {
-                                        if (AttribLinkIDs.ContainsKey(component.GraphProps.text_box._f3681_[k]))
+                                        if (AttribLinkIDs.ContainsKey(component.GraphProps.text_box.LinkNames[k]))
                                         {
-                                            component.GraphProps.text_box._f3259_[k] = AttribLinkIDs[component.GraphProps.text_box._f3681_[k]];
+                                            component.GraphProps.text_box.LinkIds[k] = AttribLinkIDs[component.GraphProps.text_box.LinkNames[k]];
                                         }
                                     }
                                 }
@@ -1205,7 +1205,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            component.GraphProps.text_box._f3681_ = null;
+                            component.GraphProps.text_box.LinkNames = null;
                         }
                         if (_f271_.Checked)
                         {
@@ -1258,7 +1258,7 @@ namespace FluidTools
                         component.GraphProps.text_box._f3677_ = !checkBoxFixedTextWidth.Checked;
                         // Text is recomputed immediately when it is not linked to attributes and
                         // either _f3677_ is set or the box was empty before the edit.
-                        if (!component.GraphProps.text_box._f368e_ && (component.GraphProps.text_box._f3677_ || flag6))
+                        if (!component.GraphProps.text_box.IsLinkedText && (component.GraphProps.text_box._f3677_ || flag6))
                         {
                             FTCircuit.ComponentList<FTComponent> componentList = new FTCircuit.ComponentList<FTComponent>(1, circ.basic_unit);
                             componentList.Add(component);

@@ -129,15 +129,15 @@ namespace FluidTools
                     Close();
                     return;
                 }
-                if (c1.GraphProps.text_box != null && c1.GraphProps.text_box._f3259_ != null && c1.GraphProps.text_box._f3259_.Length != 0)
+                if (c1.GraphProps.text_box != null && c1.GraphProps.text_box.LinkIds != null && c1.GraphProps.text_box.LinkIds.Length != 0)
                 {
-                    for (int i = 0; i < c1.GraphProps.text_box._f3259_.Length; i++)
+                    for (int i = 0; i < c1.GraphProps.text_box.LinkIds.Length; i++)
                     {
                         long ID;
                         // Only positive IDs are resolved. Lookup order: _f2fe1_ then _f15a0_ in
                         // this circuit, then both at project level, which also gives the owning
                         // circuit.
-                        if ((ID = c1.GraphProps.text_box._f3259_[i]) > 0)
+                        if ((ID = c1.GraphProps.text_box.LinkIds[i]) > 0)
                         {
                             // Each ID has its own try, so one unresolvable link does not stop the
                             // remaining links from opening.

@@ -207,8 +207,8 @@ namespace FluidTools
 		{
 			FTComponent.ComponentGraphics.FTTextBox box = c.GraphProps.text_box;
 			if (box == null) return;
-			_f1673_.Checked = box._f368e_;
-			string[] lines = box._f368e_ ? box._f3681_ : box._f303a_;
+			_f1673_.Checked = box.IsLinkedText;
+			string[] lines = box.IsLinkedText ? box.LinkNames : box.TextLines;
 			_f1670_.Lines = lines ?? new string[0];
 			_f27b_.Color = box.color;
 			_f16ef_.Checked = box._f2e82_ != Color.Transparent && box._f2e82_.A != 0;

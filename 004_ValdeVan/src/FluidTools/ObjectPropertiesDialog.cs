@@ -88,29 +88,29 @@ namespace FluidTools
 							preview_comp.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 						}
 						preview_comp.GraphProps.text_box._f3677_ = !this.checkBoxFixedTextWidth.Checked;
-						preview_comp.GraphProps.text_box._f368e_ = this._f1673_.Checked;
+						preview_comp.GraphProps.text_box.IsLinkedText = this._f1673_.Checked;
 						if (this._f1673_.Checked)
 						{
 							// The lines are joined with "\n" and split again, and each tab becomes
 							// one space, so "a\tb" is stored as "a b".
-							preview_comp.GraphProps.text_box._f3681_ = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
+							preview_comp.GraphProps.text_box.LinkNames = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
 							try
 							{
-								if (preview_comp.GraphProps.text_box._f3681_ != null && preview_comp.GraphProps.text_box._f3681_.Length != 0)
+								if (preview_comp.GraphProps.text_box.LinkNames != null && preview_comp.GraphProps.text_box.LinkNames.Length != 0)
 								{
 									// The link ID array is reallocated only when its length
 									// differs from the line count. A new array is all zero, so a
 									// line with no AttribLinkIDs entry keeps 0. A reused array
 									// keeps its old value for such a line.
-									if (preview_comp.GraphProps.text_box._f3259_ == null || preview_comp.GraphProps.text_box._f3259_.Length != preview_comp.GraphProps.text_box._f3681_.Length)
+									if (preview_comp.GraphProps.text_box.LinkIds == null || preview_comp.GraphProps.text_box.LinkIds.Length != preview_comp.GraphProps.text_box.LinkNames.Length)
 									{
-										preview_comp.GraphProps.text_box._f3259_ = new long[preview_comp.GraphProps.text_box._f3681_.Length];
+										preview_comp.GraphProps.text_box.LinkIds = new long[preview_comp.GraphProps.text_box.LinkNames.Length];
 									}
-									for (int i = 0; i < preview_comp.GraphProps.text_box._f3681_.Length; i++)
+									for (int i = 0; i < preview_comp.GraphProps.text_box.LinkNames.Length; i++)
 									{
-										if (this.AttribLinkIDs.ContainsKey(preview_comp.GraphProps.text_box._f3681_[i]))
+										if (this.AttribLinkIDs.ContainsKey(preview_comp.GraphProps.text_box.LinkNames[i]))
 										{
-											preview_comp.GraphProps.text_box._f3259_[i] = this.AttribLinkIDs[preview_comp.GraphProps.text_box._f3681_[i]];
+											preview_comp.GraphProps.text_box.LinkIds[i] = this.AttribLinkIDs[preview_comp.GraphProps.text_box.LinkNames[i]];
 										}
 									}
 								}
@@ -133,7 +133,7 @@ namespace FluidTools
 							FTCircuit.UpdateTextLinks(preview_comp, this.circ, this.prj, null, this._f23f_._f132f_);
 							// The control is enabled only when the first line carries a positive
 							// link ID.
-							if (preview_comp.GraphProps.text_box._f3259_ != null && preview_comp.GraphProps.text_box._f3259_.Length != 0 && preview_comp.GraphProps.text_box._f3259_[0] > 0)
+							if (preview_comp.GraphProps.text_box.LinkIds != null && preview_comp.GraphProps.text_box.LinkIds.Length != 0 && preview_comp.GraphProps.text_box.LinkIds[0] > 0)
 							{
 								this._f16c0_.Enabled = true;
 							}
@@ -148,7 +148,7 @@ namespace FluidTools
 							// be applied to the preview component alone.
 							FTCircuit.ComponentList<FTComponent> components2 = new FTCircuit.ComponentList<FTComponent>(1, this.circ.basic_unit);
 							components2.Add(preview_comp);
-							preview_comp.GraphProps.text_box._f303a_ = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
+							preview_comp.GraphProps.text_box.TextLines = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
 							preview_comp.GraphProps.text_box._f367e_ = null;
 							if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages))
 							{
@@ -319,7 +319,7 @@ namespace FluidTools
 						// Per-drawing colour is applied only to a layer holding exactly one
 						// drawing. When it is, the component colour is made transparent so that
 						// only the drawing's own colours show.
-						if (start_or_end_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (start_or_end_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.color = Color.Transparent;
 							FTComponent.ComponentGraphics.LayerInfo._s2d_[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
@@ -343,7 +343,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (params_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (params_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f36d6_ = this._f12d1_.Checked;
 						}
@@ -353,7 +353,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (start_or_end_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (start_or_end_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							if (this._f12cb_.Checked)
 							{
@@ -372,7 +372,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.Layers[0]._f37e1_[0].thickness = this._f3a8_.thickness;
 						}
@@ -382,7 +382,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.Layers[0]._f37e1_[0].style = this._f3a7_.style;
 						}
@@ -392,7 +392,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3527_ = this._f12ac_.cap;
 						}
@@ -402,7 +402,7 @@ namespace FluidTools
 					}
 					try
 					{
-						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0]._f37df_ == 1)
+						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3528_ = this._f12af_.cap;
 						}

@@ -1953,7 +1953,7 @@ namespace FluidTools
                         {
                             foreach (FTComponent comp in circ.Components)
                             {
-                                if (!comp._f368e_)
+                                if (!comp.IsLinkedText)
                                 {
                                     dict_new_designation_to_new_comp_id_mapping[comp.designation] = comp.ID;
                                 }
@@ -1985,7 +1985,7 @@ namespace FluidTools
                                 // components are still processed.
                                 try
                                 {
-                                    if (comp._f368e_ && !string.IsNullOrEmpty(AssociatedDesignation(comp)))
+                                    if (comp.IsLinkedText && !string.IsNullOrEmpty(AssociatedDesignation(comp)))
                                     {
                                         // Only an association that contains ".<folder text>."
                                         // after at least one leading character is rewritten,

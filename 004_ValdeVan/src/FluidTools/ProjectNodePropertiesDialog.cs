@@ -661,9 +661,9 @@ namespace FluidTools
 				{
 					// Only text boxes of components with the flag set and no linked object supply
 					// attribute names.
-					if (cmp.GraphProps.text_box!=null && cmp.GraphProps.text_box._f368e_ && cmp.attached_object==null)
+					if (cmp.GraphProps.text_box!=null && cmp.GraphProps.text_box.IsLinkedText && cmp.attached_object==null)
 					{
-						foreach(string attrib in cmp.GraphProps.text_box._f3681_)
+						foreach(string attrib in cmp.GraphProps.text_box.LinkNames)
 						{
 							// Names starting with "%" are never imported, and names already
 							// present are not added twice.

@@ -584,7 +584,7 @@ namespace FluidTools
 						{
 							cables[comp.ID] = comp;
 						}
-						else if (comp.ClassType == GalriVia.FTObject.ObjectType.Text && comp._f368e_)
+						else if (comp.ClassType == GalriVia.FTObject.ObjectType.Text && comp.IsLinkedText)
 						{
 							attribute_labels[comp.ID] = comp;
 						}
@@ -1024,9 +1024,9 @@ namespace FluidTools
 								// Falls back to the first text line when the attribute is empty or
 								// the text box is not flagged; a missing text box keeps the
 								// attribute value.
-								if (string.IsNullOrEmpty(reference) || (ref_comp.GraphProps.text_box != null && !ref_comp.GraphProps.text_box._f368e_))
+								if (string.IsNullOrEmpty(reference) || (ref_comp.GraphProps.text_box != null && !ref_comp.GraphProps.text_box.IsLinkedText))
 								{
-									reference = ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box._f303a_ != null && ref_comp.GraphProps.text_box._f303a_.Length > 0 ? ref_comp.GraphProps.text_box._f303a_[0] : "";
+									reference = ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box.TextLines != null && ref_comp.GraphProps.text_box.TextLines.Length > 0 ? ref_comp.GraphProps.text_box.TextLines[0] : "";
 								}
 							}
 
@@ -1054,9 +1054,9 @@ namespace FluidTools
 								try
 								{
 									// 20250715 - prefer text props
-									if (ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box._f3259_ != null)
+									if (ref_comp.GraphProps.text_box != null && ref_comp.GraphProps.text_box.LinkIds != null)
 									{
-										refd_comps = GalriVia.FTCircuit.ResolveComponents(ref_comp.GraphProps.text_box._f3259_, temp_circ, project);
+										refd_comps = GalriVia.FTCircuit.ResolveComponents(ref_comp.GraphProps.text_box.LinkIds, temp_circ, project);
 									}
 									else
 									{
@@ -1204,9 +1204,9 @@ namespace FluidTools
 							try
 							{
 								GalriVia.FTCircuit circ = pages[comp.ID];
-								if (comp.GraphProps.text_box._f303a_ != null)
+								if (comp.GraphProps.text_box.TextLines != null)
 								{
-									TreeItem node = new TreeItem(null, comp.ID, string.Join(" | ", comp.GraphProps.text_box._f303a_), string.Join(Environment.NewLine, comp.GraphProps.text_box._f3681_),
+									TreeItem node = new TreeItem(null, comp.ID, string.Join(" | ", comp.GraphProps.text_box.TextLines), string.Join(Environment.NewLine, comp.GraphProps.text_box.LinkNames),
 										GalriVia.FTObject.ObjectType.Text);
 									AddPageNode(node, circ);
 									if (node.Matches(filter, search_options))

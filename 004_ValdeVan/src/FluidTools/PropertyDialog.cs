@@ -164,9 +164,9 @@ namespace FluidTools
                             {
                                 FTComponent pid_comp = conn_comp._f34ef_;
                                 bool rs = pid_comp != null && pid_comp.GraphProps.visible && circ.FindComponent(pid_comp.ID) != null;
-                                if (!rs && conn_comp.attached_object == null && conn_comp.GraphProps.text_box != null && conn_comp.GraphProps.text_box._f368e_ &&
-                                    conn_comp.GraphProps.text_box._f3681_ != null && conn_comp.GraphProps.text_box._f3681_.Length == 1 &&
-                                    conn_comp.GraphProps.text_box._f3681_[0].Equals(conn_comp.designation + FTConst.DotObjectID))
+                                if (!rs && conn_comp.attached_object == null && conn_comp.GraphProps.text_box != null && conn_comp.GraphProps.text_box.IsLinkedText &&
+                                    conn_comp.GraphProps.text_box.LinkNames != null && conn_comp.GraphProps.text_box.LinkNames.Length == 1 &&
+                                    conn_comp.GraphProps.text_box.LinkNames[0].Equals(conn_comp.designation + FTConst.DotObjectID))
                                 {
                                     rs = true;
                                 }
@@ -269,17 +269,17 @@ namespace FluidTools
                         }
                         if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null)
                         {
-                            if (comp.GraphProps.text_box._f3687_ != null)
+                            if (comp.GraphProps.text_box.TableLink != null)
                             {
-                                FTCircuit.TableLinkInfo col_rows = comp.GraphProps.text_box._f3687_;
+                                FTCircuit.TableLinkInfo col_rows = comp.GraphProps.text_box.TableLink;
                                 if (col_rows.table != null)
                                 {
                                     col_rows.table.CollectUsedTableStyles(ref used_table_styles);
                                 }
                             }
-                            if (comp.GraphProps.text_box._f3688_ != null)
+                            if (comp.GraphProps.text_box.FlexList != null)
                             {
-                                FTCircuit.FlexListSettings row_cols = comp.GraphProps.text_box._f3688_;
+                                FTCircuit.FlexListSettings row_cols = comp.GraphProps.text_box.FlexList;
                                 if (row_cols.definition != null)
                                 {
                                     row_cols.definition.CollectUsedTableStyles(ref used_table_styles);
@@ -290,7 +290,7 @@ namespace FluidTools
                             comp.ClassType == FTObject.ObjectType._e168_)
                         {
                             FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
-                            if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
+                            if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                             {
                                 color = gfx[0]._f334b_;
                                 ObjectColor_values.Add(color.ToArgb());
@@ -1318,7 +1318,7 @@ namespace FluidTools
                                     comp.ClassType == FTObject.ObjectType._e168_)
                                 {
                                     FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
-                                    if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
+                                    if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                     {
                                         if (!DoOverrideColor.Indeterminate)
                                         {
@@ -1444,7 +1444,7 @@ namespace FluidTools
                                             }
                                             gfx = comp.GraphProps.Layers[0]._f37e1_;
                                         }
-                                        if (comp.ClassType == FTObject.ObjectType._e169_ && !TitleFillMode.Indeterminate && comp.GraphProps.Layers[0]._f37df_ == 1)
+                                        if (comp.ClassType == FTObject.ObjectType._e169_ && !TitleFillMode.Indeterminate && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                         {
                                             gfx[0]._f36d6_ = TitleFillMode.Value == FillModeValue.True;
                                         }
@@ -1471,14 +1471,14 @@ namespace FluidTools
                                                             s1_val = !OptionScaleAndRotateHatching.Value;
                                                         }
 
-                                                        if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
+                                                        if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                                         {
                                                             comp.GraphProps.Layers[0]._f37c6_(h_val,
                                                                                               comp.GraphProps._f247_, comp.GraphProps._f248_, comp.GraphProps.rotation,
                                                                                               circ.basic_unit, !gfx[0]._f36d6_, !s0_val, !s1_val);
                                                         }
                                                     }
-                                                    else if (gfx != null && comp.GraphProps.Layers[0]._f37df_ == 1)
+                                                    else if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                                     {
                                                         if (!OptionScaleAndRotateHatching.Indeterminate && comp.GraphProps.Layers != null && comp.GraphProps.Layers.Length > 0 &&
                                                             comp.GraphProps.Layers[0].Hatching != null)
@@ -1503,7 +1503,7 @@ namespace FluidTools
                                             comp.GraphProps.extent = new GalriVia.SizeD(2.0d * gfx[0].r1, 2.0d * gfx[0].r2);
                                             gfx[0].x1 = 0.0d;
                                             gfx[0].y1 = 0.0d;
-                                            comp.GraphProps.Layers[0]._f3679_();
+                                            comp.GraphProps.Layers[0].InvalidateCache();
                                             RectangleD real_extent = comp.GraphProps.GetRealExtent();
                                             double offset_x = comp.GraphProps.origin.X + comp.GraphProps.extent.Width / 2.0d - real_extent.Left - real_extent.Width / 2.0d;
                                             double offset_y = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height / 2.0d - real_extent.Top - real_extent.Height / 2.0d;
@@ -1662,13 +1662,13 @@ namespace FluidTools
                                         used_styles.BorderColor = Color.Black;
                                     }
                                 }
-                                if (comp.GraphProps.text_box._f3687_ != null && comp.GraphProps.text_box._f3687_.table.ApplyUniformStyle(used_styles))
+                                if (comp.GraphProps.text_box.TableLink != null && comp.GraphProps.text_box.TableLink.table.ApplyUniformStyle(used_styles))
                                 {
-                                    comp.GraphProps.text_box._f3687_.update = true;
+                                    comp.GraphProps.text_box.TableLink.update = true;
                                 }
-                                if (comp.GraphProps.text_box._f3688_ != null)
+                                if (comp.GraphProps.text_box.FlexList != null)
                                 {
-                                    comp.GraphProps.text_box._f3688_.definition.ApplyUniformStyle(used_styles);
+                                    comp.GraphProps.text_box.FlexList.definition.ApplyUniformStyle(used_styles);
                                 }
                             }
                             if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)

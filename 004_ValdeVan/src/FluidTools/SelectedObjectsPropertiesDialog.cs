@@ -387,7 +387,7 @@ namespace FluidTools
 							// A single-line text box that holds exactly the designation plus the
 							// suffix constant also counts as a shown label when no separate label
 							// is visible.
-							if( !label_set && c.attached_object == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box._f368e_ ) && ( c.GraphProps.text_box._f3681_ != null ) && ( c.GraphProps.text_box._f3681_.Length == 1 ) && ( c.GraphProps.text_box._f3681_[ 0 ].Equals( c.designation + GalriVia.FTConst.DotObjectID ) ) )
+							if( !label_set && c.attached_object == null && ( c.GraphProps.text_box != null ) && ( c.GraphProps.text_box.IsLinkedText ) && ( c.GraphProps.text_box.LinkNames != null ) && ( c.GraphProps.text_box.LinkNames.Length == 1 ) && ( c.GraphProps.text_box.LinkNames[ 0 ].Equals( c.designation + GalriVia.FTConst.DotObjectID ) ) )
 								label_set = true;
 							if ( !add_names_set )
 							{
@@ -403,7 +403,7 @@ namespace FluidTools
 						if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 						{
 							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
-							if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )																
+							if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )																
 								colorControlLine.color = obj_color = shapes[ 0 ]._f334b_;							
 						}
 						else
@@ -414,7 +414,7 @@ namespace FluidTools
 					else if ( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
-						if ( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 && !GalriVia.FTCompare.AreColorsSame( shapes[ 0 ]._f334b_, obj_color ) )
+						if ( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 && !GalriVia.FTCompare.AreColorsSame( shapes[ 0 ]._f334b_, obj_color ) )
 						{
 							colorControlLine.color = Color.Black;
 							checkBoxLineColor.CheckState = CheckState.Indeterminate;
@@ -428,7 +428,7 @@ namespace FluidTools
 					if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
-						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
+						if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )
 						{
 							if( !fillclr_flag )
 							{
@@ -446,7 +446,7 @@ namespace FluidTools
 					if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ )
 					{
 						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
-						if( shapes != null && c.GraphProps.Layers[0]._f37df_ == 1 )
+						if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )
 						{
 							if( !sector_fill_set )
 							{
@@ -1051,7 +1051,7 @@ namespace FluidTools
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
-									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 										
+									if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) 										
 										shapes[ 0 ]._f334b_ = line_color;
 								}
 								else
@@ -1061,14 +1061,14 @@ namespace FluidTools
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
-									if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) shapes[ 0 ]._f2e82_ = fill_color;
+									if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) shapes[ 0 ]._f2e82_ = fill_color;
 								}
 							}
 							if( sector_fill_set )
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
 									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
-									if( pf != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 ) 
+									if( pf != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) 
 										pf[ 0 ]._f36d6_ = sector_fill;
 								}
 							if( new_visible_set )
@@ -1318,7 +1318,7 @@ namespace FluidTools
 										c.GraphProps.rotation = 0; c.GraphProps._f247_ = c.GraphProps._f248_ = 1;
 										c.GraphProps.extent = new GalriVia.SizeD( 2 * shapes[ 0 ].r1, 2 * shapes[ 0 ].r2 );
 										shapes[ 0 ].x1 = shapes[ 0 ].y1 = 0;										
-										c.GraphProps.Layers[ 0 ]._f3679_();
+										c.GraphProps.Layers[ 0 ].InvalidateCache();
 										GalriVia.RectangleD real_extent = c.GraphProps.GetRealExtent();
 										// The offset moves the shape so its drawn bounds are
 										// centred in the nominal extent. Example: nominal centre x
@@ -1387,11 +1387,11 @@ namespace FluidTools
 									if( hatching_set )
 									{
 										GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();
-										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
+										if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 )
 											c.GraphProps.Layers[ 0 ]._f37c6_( hatching, c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ.basic_unit, !shapes[ 0 ]._f36d6_, old_hatching._f1247_, old_hatching._f1248_ );
 									}
 									else
-										if( shapes != null && c.GraphProps.Layers[ 0 ]._f37df_ == 1 )
+										if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 )
 											c.GraphProps.Layers[ 0 ]._f37c6_( c.GraphProps._f247_, c.GraphProps._f248_, c.GraphProps.rotation, circ.basic_unit, !shapes[ 0 ]._f36d6_ );
 								}
 								catch{}

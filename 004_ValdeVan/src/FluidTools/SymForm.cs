@@ -231,9 +231,9 @@ namespace FluidTools
             if (SharedResources.Fitting != null)
             {
                 // Swaps the first two connectors of the fitting's first layer.
-                FTConnector t = SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[0];
-                SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[0] = SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[1];
-                SharedResources.Fitting.GraphProps.Layers[0]._f37bc_[1] = t;
+                FTConnector t = SharedResources.Fitting.GraphProps.Layers[0].LayerConnectors[0];
+                SharedResources.Fitting.GraphProps.Layers[0].LayerConnectors[0] = SharedResources.Fitting.GraphProps.Layers[0].LayerConnectors[1];
+                SharedResources.Fitting.GraphProps.Layers[0].LayerConnectors[1] = t;
             }
         }// SymForm
 

@@ -85,7 +85,7 @@ namespace FluidTools.Tests.Behind
                     BehindLicence.Click(f, "barButtonItemCreateCrossReference");
                     FTComponent xref = Components(pg).Single(k => k.is_cross_reference_object);
                     Assert.Equal(new[] { page[1], "Reference", "Target" }, xref.group_members.Cast<FTComponent>()
-                        .Select(k => k.ClassType == FTObject.ObjectType.Text ? k.GraphProps.text_box._f3681_[0] : k.designation).OrderBy(s => s));
+                        .Select(k => k.ClassType == FTObject.ObjectType.Text ? k.GraphProps.text_box.LinkNames[0] : k.designation).OrderBy(s => s));
                     Assert.True(BehindLicence.WaitFor(() => edited == xref.ID));
                     Assert.Equal("X1", xref.cross_reference_uri);
                     Assert.Equal(page[2], xref.GetTextComponent().GetAttributeValue("Reference"));

@@ -130,7 +130,7 @@ namespace FluidTools.Tests.Behind
         {
             bool changed;
             return FTCircuit.RunGenerationSteps(circ.Clone(false, false, false), circ, null, null, out changed, null, null, null, 8.0, null, new FlexListAdapterFactory())
-                .Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box._f303a_)).ToArray();
+                .Cast<FTComponent>().Where(c => c.ClassType == FTObject.ObjectType.Text).Select(c => string.Join("", c.GraphProps.text_box.TextLines)).ToArray();
         }
 
         // Insert > parts list: the standard template the template dialog offers (shipped beside the program), a press in
@@ -147,7 +147,7 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemInsertPartsList");
                 Press(pg, 20, 20);
                 FTComponent list = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
-                Assert.NotNull(list.GraphProps.text_box._f3688_);
+                Assert.NotNull(list.GraphProps.text_box.FlexList);
                 Assert.Contains("~TitleListProperties: FlexListPropertiesDialog", BehindLicence.Dialogs);
                 Assert.Subset(Generated(pg._fdac_).ToHashSet(), new[] { "1A1", "1V1", "0Z1" }.ToHashSet());
                 pg._fdac_.Components.Cast<FTComponent>().First(c => c.designation == "1V1").designation = "1V9";
@@ -236,8 +236,8 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Click(f, "barButtonItemInsertTable");
                 Press(pg, 60, 20);
                 FTComponent table = pg._fdac_.Components.Cast<FTComponent>().Single(c => c.ClassType == FTObject.ObjectType.Table);
-                Assert.Equal(3, table.GraphProps.text_box._f3687_.table.Columns.Count);
-                Assert.Equal(2, table.GraphProps.text_box._f3687_.table.Rows.Count);
+                Assert.Equal(3, table.GraphProps.text_box.TableLink.table.Columns.Count);
+                Assert.Equal(2, table.GraphProps.text_box.TableLink.table.Rows.Count);
                 Assert.Equal(6, Generated(pg._fdac_).Length);
             });
         }

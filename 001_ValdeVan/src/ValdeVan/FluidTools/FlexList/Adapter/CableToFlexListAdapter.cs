@@ -455,7 +455,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                         {
                             if (HasGraphPropsTextBoxCode(component))
                             {
-                                IList<string> objectClasses = component.GraphProps.text_box._f3688_.definition.ObjectSelection.GetDistinctListOfObjectClasses();
+                                IList<string> objectClasses = component.GraphProps.text_box.FlexList.definition.ObjectSelection.GetDistinctListOfObjectClasses();
                                 // A table counts as a cable map when its query selects the cable
                                 // class.
                                 if (objectClasses != null && objectClasses.Contains(DefaultObjectClasses.Cable.Name))
@@ -496,15 +496,15 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
             {
                 return false;
             }
-            if (component.GraphProps.text_box._f3688_ == null)
+            if (component.GraphProps.text_box.FlexList == null)
             {
                 return false;
             }
-            if (component.GraphProps.text_box._f3688_.definition == null)
+            if (component.GraphProps.text_box.FlexList.definition == null)
             {
                 return false;
             }
-            if (component.GraphProps.text_box._f3688_.definition.ObjectSelection == null)
+            if (component.GraphProps.text_box.FlexList.definition.ObjectSelection == null)
             {
                 return false;
             }
@@ -550,7 +550,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // operators or properties never match.
                 if (HasGraphPropsTextBoxCode(cableMap))
                 {
-                    foreach (FlexListObjectSelection item in cableMap.GraphProps.text_box._f3688_.definition.ObjectSelection)
+                    foreach (FlexListObjectSelection item in cableMap.GraphProps.text_box.FlexList.definition.ObjectSelection)
                     {
                         if (item.GetPaths(null, null).Any(p => string.Equals(p.Condition.Property, Properties.Designation.Name, StringComparison.Ordinal) && string.Equals(p.Condition.StringValue, designation, StringComparison.Ordinal)))
                         {

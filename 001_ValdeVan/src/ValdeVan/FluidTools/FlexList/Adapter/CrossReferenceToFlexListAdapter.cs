@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                         // When the origin text box does not show an attribute value, its first
                         // text line replaces the Reference attribute as the search name.
-                        if (!Cross_Reference_original_component.GraphProps.text_box._f368e_)
+                        if (!Cross_Reference_original_component.GraphProps.text_box.IsLinkedText)
                             forSearchName = Cross_Reference_original_component.GraphProps.text_box != null &&
                                             Cross_Reference_original_component.GraphProps.text_box.lines != null &&
                                             Cross_Reference_original_component.GraphProps.text_box.lines.Length > 0 ?

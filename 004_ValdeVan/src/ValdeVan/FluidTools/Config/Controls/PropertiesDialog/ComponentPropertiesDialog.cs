@@ -688,10 +688,10 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     this.circuit?.FindComponent( ftco.ID ) != null;
                 if ( !showDesignation && this.editedComponent.attached_object == null &&
                         this.editedComponent.GraphProps.text_box != null &&
-                        this.editedComponent.GraphProps.text_box._f368e_ &&
-                        this.editedComponent.GraphProps.text_box._f3681_ != null &&
-                        this.editedComponent.GraphProps.text_box._f3681_.Length == 1 &&
-                        this.editedComponent.GraphProps.text_box._f3681_[ 0 ].Equals( this.editedComponent.designation + FTConst.DotObjectID ) ) {
+                        this.editedComponent.GraphProps.text_box.IsLinkedText &&
+                        this.editedComponent.GraphProps.text_box.LinkNames != null &&
+                        this.editedComponent.GraphProps.text_box.LinkNames.Length == 1 &&
+                        this.editedComponent.GraphProps.text_box.LinkNames[ 0 ].Equals( this.editedComponent.designation + FTConst.DotObjectID ) ) {
                     showDesignation = true;
                 }
                 checkBoxShowDesignation.Checked = showDesignation;
@@ -1160,9 +1160,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 if ( this.editedComponent.attached_object == null &&
                         this.editedComponent.GraphProps.text_box != null &&
-                        this.editedComponent.GraphProps.text_box._f368e_ &&
-                        this.editedComponent.GraphProps.text_box._f3681_ != null &&
-                        this.editedComponent.GraphProps.text_box._f3681_.Length == 1 ) {
+                        this.editedComponent.GraphProps.text_box.IsLinkedText &&
+                        this.editedComponent.GraphProps.text_box.LinkNames != null &&
+                        this.editedComponent.GraphProps.text_box.LinkNames.Length == 1 ) {
                     // This only acts when both the component's text box and the text page hold
                     // exactly one line.
                     if ( this.TextPage == null || this.TextPage.Lines == null ||
