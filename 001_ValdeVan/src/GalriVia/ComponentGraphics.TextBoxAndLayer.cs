@@ -49,7 +49,7 @@ namespace GalriVia
                     public Bitmap cacheBitmap;
                 }
 
-                public void Draw(Graphics g, PointD ori_point, SizeD box_size, double _f247_, double _f248_, double rotation, double zoom, PointF _fe5a_, Color _f22ee_, double _f37d6_, bool _f37d7_)
+                public void Draw(Graphics g, PointD ori_point, SizeD box_size, double _f247_, double _f248_, double rotation, double zoom, PointF screen_offset, Color _f22ee_, double _f37d6_, bool _f37d7_)
                 {
                     if (TextLines == null || TextLines.Length < 1)
                         return;
@@ -72,10 +72,10 @@ namespace GalriVia
                     // is made.
                     if (!force_regeneration && box_size.Width * box_size.Height * zoom > 100000)
                         force_regeneration = true;
-                    if (_f368b_ >= 0 && SharedResources._f3379_ != null && _f368b_ != SharedResources._f3379_.PageCount)
-                        SharedResources._f337c_ = _f368b_;
-                    if (_f368a_ != null && SharedResources._f3379_ != null)
-                        SharedResources._f337d_ = _f368a_;
+                    if (pdf_link_page >= 0 && SharedResources.pdf_doc != null && pdf_link_page != SharedResources.pdf_doc.PageCount)
+                        SharedResources.current_pdf_link_page = pdf_link_page;
+                    if (pdf_link_text != null && SharedResources.pdf_doc != null)
+                        SharedResources.current_pdf_link_text = pdf_link_text;
 
                     // render text
                     if (force_regeneration || !IsCacheValid(zoom, _f247_, _f248_, rotation, color))
@@ -175,11 +175,11 @@ namespace GalriVia
                                 if (m != null)
                                 {
                                     // The rotation pivot is the box centre in device pixels,
-                                    // including the _f337a_ factor. The matrix then subtracts the
+                                    // including the svg_scale factor. The matrix then subtracts the
                                     // shared _f3382_ offset, so the pivot must be computed before
                                     // that translation.
                                     if (!FTCompare._f4083_(rotation))
-                                        m.RotateAt((float)(-rotation), new PointF((float)((x0 + (width / 2.0)) * zoom * SharedResources._f337a_ + _fe5a_.X), (float)((y0 + (height2 / 2.0)) * zoom * SharedResources._f337a_ + _fe5a_.Y)), MatrixOrder.Append);
+                                        m.RotateAt((float)(-rotation), new PointF((float)((x0 + (width / 2.0)) * zoom * SharedResources.svg_scale + screen_offset.X), (float)((y0 + (height2 / 2.0)) * zoom * SharedResources.svg_scale + screen_offset.Y)), MatrixOrder.Append);
                                     m.Translate((float)(-SharedResources._f3382_.X), (float)(-SharedResources._f3382_.Y), MatrixOrder.Append);
 
                                     // The Graphics state is saved before the transform is
@@ -222,7 +222,7 @@ namespace GalriVia
                                     if (g.DpiY < 96)
                                     {
                                         rich_text_renderer.zoom(zoom, false);
-                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y),
                                                       false, true);
                                     }
                                     else
@@ -234,7 +234,7 @@ namespace GalriVia
                                             rich_text_renderer.zoom(zoom * 96.0 / g.DpiY, true);
                                         else
                                             rich_text_renderer.zoom(zoom, false);
-                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y),
+                                        rich_text_renderer.print(g, (int)(((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y),
                                                       false, false);
                                     }
                                 }
@@ -244,7 +244,7 @@ namespace GalriVia
                                     // In ellipsis mode horizontal separators are always drawn, and
                                     // the column widths are a single column spanning the whole
                                     // scaled box.
-                                    LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                    LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
                                         _f242_, TextLines, ref drawCache, false, true, autoWrap,
                                         r, num6,
@@ -252,7 +252,7 @@ namespace GalriVia
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
                                 }
                                 else 
-                                    LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + _fe5a_.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + _fe5a_.Y), width * zoom, height2 * zoom,
+                                    LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                       _f242_, TextLines, ref drawCache, false, draw_h_separators, autoWrap,
                                                       r, num6,
@@ -399,19 +399,19 @@ namespace GalriVia
                                     // does not rescale it.
                                     if (_fea4_ != null)
                                     {
-                                        _fea4_.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
+                                        _fea4_.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + screen_offset.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + screen_offset.Y));
                                         _fea4_.zoom = zoom;
                                         _fea4_.color = color;
-                                        _fea4_._f1518_ = rotation;
-                                        _fea4_._f1519_ = _f247_;
-                                        _fea4_._f151a_ = _f248_;
-                                        _fea4_.reference_x = (int)(ori_point.X * zoom + _fe5a_.X);
-                                        _fea4_.reference_y = (int)(ori_point.Y * zoom + _fe5a_.Y);
+                                        _fea4_.comp_rot = rotation;
+                                        _fea4_.comp_scale_x = _f247_;
+                                        _fea4_.comp_scale_y = _f248_;
+                                        _fea4_.reference_x = (int)(ori_point.X * zoom + screen_offset.X);
+                                        _fea4_.reference_y = (int)(ori_point.Y * zoom + screen_offset.Y);
                                     }
                                     else
                                     {
                                         bitmap_storage.SetResolution(g.DpiX, g.DpiY);
-                                        g.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + _fe5a_.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + _fe5a_.Y));
+                                        g.DrawImage(bitmap_storage, (int)(((x0 + (width / 2.0)) - (num3 / 2.0)) * zoom + screen_offset.X), (int)(((y0 + (height2 / 2.0)) - (num4 / 2.0)) * zoom + screen_offset.Y));
                                     }
                                 }
                                 if (_fea4_ == null)
@@ -434,13 +434,13 @@ namespace GalriVia
                                     else
                                         pen = SharedResources.GetPen(zoom, !FTCompare.AreColorsSame(_f22ee_, Color.Transparent) ? _f22ee_ : color, num16);
                                     if (!force_regeneration)
-                                        SharedResources.global_drawing_cache = SharedResources._f3377_ ? _fea4_ : null;
+                                        SharedResources.global_drawing_cache = SharedResources.use_image_cache ? _fea4_ : null;
                                     // The frame uses the scale around the box centre, worked out
                                     // from the original point and size, and is independent of the
                                     // text's mirrored coordinates.
                                     double num17 = box_size.Width * _f247_;
                                     double num18 = box_size.Height * _f248_;
-                                    RectangleD r2 = new RectangleD((ori_point.X + (box_size.Width / 2.0) - (num17 / 2.0)) * zoom + _fe5a_.X, (ori_point.Y + (box_size.Height / 2.0) - (num18 / 2.0)) * zoom + _fe5a_.Y, num17 * zoom, num18 * zoom);
+                                    RectangleD r2 = new RectangleD((ori_point.X + (box_size.Width / 2.0) - (num17 / 2.0)) * zoom + screen_offset.X, (ori_point.Y + (box_size.Height / 2.0) - (num18 / 2.0)) * zoom + screen_offset.Y, num17 * zoom, num18 * zoom);
                                     // The stadium shape needs its long side horizontal. Frames
                                     // whose stadium option is set but which are taller than wide
                                     // are drawn as rounded boxes instead.
@@ -559,7 +559,7 @@ namespace GalriVia
                                     // The drawing cache is released when there is no page count
                                     // source and no SVG target. Otherwise it stays set for the
                                     // blit below.
-                                    if ((SharedResources._f3379_ == null) && (SharedResources.SVG == null))
+                                    if ((SharedResources.pdf_doc == null) && (SharedResources.SVG == null))
                                     {
                                         SharedResources.global_drawing_cache = null;
                                     }
@@ -575,7 +575,7 @@ namespace GalriVia
                     // is drawn at 0,0 and cleared without disposal.
                     if (!force_regeneration && _fea4_ != null)
                     {
-                        _fea4_.Draw(g, (int)(ori_point.X * zoom + _fe5a_.X), (int)(ori_point.Y * zoom + _fe5a_.Y));
+                        _fea4_.Draw(g, (int)(ori_point.X * zoom + screen_offset.X), (int)(ori_point.Y * zoom + screen_offset.Y));
                     }
                     else
                     if (SharedResources.global_drawing_cache != null)
@@ -586,8 +586,8 @@ namespace GalriVia
 
                     // The page overrides set at the start are reset on every path, so they never
                     // carry over to the next text box.
-                    SharedResources._f337c_ = 0;
-                    SharedResources._f337d_ = null;
+                    SharedResources.current_pdf_link_page = 0;
+                    SharedResources.current_pdf_link_text = null;
                 }
             }
 
@@ -661,11 +661,11 @@ namespace GalriVia
                     return false;
                 }
 
-                public bool IsCacheValid(double zoom, double _f1519_, double _f151a_, double _f1518_)
+                public bool IsCacheValid(double zoom, double comp_scale_x, double comp_scale_y, double comp_rot)
                 {
                     // The cached bitmap is reusable only when caching is enabled and zoom, scale
                     // and rotation all equal the values it was made with.
-                    return _fea4_ != null && SharedResources._f3377_ && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_.l_scale_x, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) && FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
+                    return _fea4_ != null && SharedResources.use_image_cache && FTCompare._f3bf1_(_fea4_.zoom, zoom) && FTCompare._f3bf1_(_fea4_.l_scale_x, _f247_) && FTCompare._f3bf1_(_fea4_.l_scale_y, _f248_) && FTCompare._f3bf1_(_fea4_.comp_scale_x, comp_scale_x) && FTCompare._f3bf1_(_fea4_.comp_scale_y, comp_scale_y) && FTCompare._f3bf1_(_fea4_.l_rot, rotation) && FTCompare._f3bf1_(_fea4_.comp_rot, comp_rot);
                 }
 
                 public void InvalidateCache()

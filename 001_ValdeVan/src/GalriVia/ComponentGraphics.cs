@@ -117,11 +117,11 @@ namespace GalriVia
 				return componentGraphics;
 			}
 
-			public bool DrawPrimitive(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
+			public bool DrawPrimitive(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
-					this.text_box.Draw(g, origin, new SizeD(extent.Width, extent.Height), _f247_, _f248_, rotation, zoom, _fe5a_, color,
+					this.text_box.Draw(g, origin, new SizeD(extent.Width, extent.Height), _f247_, _f248_, rotation, zoom, screen_offset, color,
 						options._f37d6_, options._f37d7_);
 				}
 				else
@@ -132,36 +132,36 @@ namespace GalriVia
 					prim._f334b_ = color;
 					layer.Draw(g, prim, origin,
 						new PointD(extent.Width / 2.0, extent.Height / 2.0),
-						_f247_, _f248_, rotation, zoom, _fe5a_, options);
+						_f247_, _f248_, rotation, zoom, screen_offset, options);
 					prim._f334b_ = color2;
 				}
 				return true;
 			}
 
-			public bool DrawLayer(Graphics g, LayerInfo layer, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
+			public bool DrawLayer(Graphics g, LayerInfo layer, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
 					this.text_box.Draw(g, origin,
 						new SizeD(extent.Width, extent.Height),
-						_f247_, _f248_, rotation, zoom, _fe5a_, color, options._f37d6_, options._f37d7_);
+						_f247_, _f248_, rotation, zoom, screen_offset, color, options._f37d6_, options._f37d7_);
 				}
 				else
 				{
 					layer.Draw(g, origin,
 						new PointD(extent.Width / 2.0, extent.Height / 2.0),
-						_f247_, _f248_, rotation, zoom, _fe5a_, options, color, false);
+						_f247_, _f248_, rotation, zoom, screen_offset, options, color, false);
 				}
 				return true;
 			}
 
-			public bool Draw(Graphics g, double zoom, PointF _fe5a_, LayerInfo.ExtentOptions options)
+			public bool Draw(Graphics g, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
 			{
 				if (!visible) return false;
 				if ((styleFlags & _f3625_.NoScroll) != 0)
 				{
 					// NoScroll drops the scroll offset, so the object stays fixed on screen.
-					_fe5a_ = default(PointF);
+					screen_offset = default(PointF);
 				}
 				if ((styleFlags & _f3625_.NoZoom) != 0)
 				{
@@ -194,7 +194,7 @@ namespace GalriVia
 								extent.Width * _f247_,
 								extent.Height * _f248_) * zoom;
 							rectangleD.Normalize();
-							rectangleD.Offset(_fe5a_.X, _fe5a_.Y);
+							rectangleD.Offset(screen_offset.X, screen_offset.Y);
 							// Abs is used because a negative scale can give the rectangle a
 							// negative width or height. The result selects the pill shape only
 							// when the box is at least as wide as it is tall.
@@ -371,7 +371,7 @@ namespace GalriVia
 						}
 						this.text_box.Draw(g, origin,
 							new SizeD(extent.Width, extent.Height),
-							_f247_, _f248_, rotation, zoom, _fe5a_, color,
+							_f247_, _f248_, rotation, zoom, screen_offset, color,
 							options._f37d6_, options._f37d7_);
 					}
 					else if (Layers != null)
@@ -416,10 +416,10 @@ namespace GalriVia
 									// drawn.
 									if (current.name == FTConst.Blockly && current.get_prim_count == 1)
 									{
-										g.FillRectangle(Brushes.LightGray, new RectangleD(pointD * zoom + _fe5a_, extent * zoom)._f332a_());
+										g.FillRectangle(Brushes.LightGray, new RectangleD(pointD * zoom + screen_offset, extent * zoom)._f332a_());
 										StringFormat format = new StringFormat();
 										format.Alignment = StringAlignment.Center;
-										g.DrawString("Blockly", SharedResources.GetFont(g, SharedResources.default_font, 16.0 * zoom, FontStyle.Bold), Brushes.DarkSlateBlue, new PointD(pointD.X * zoom + _fe5a_.X + extent.Width * zoom / 2.0, (pointD.Y + 8.0) * zoom + _fe5a_.Y)._f332a_(), format);
+										g.DrawString("Blockly", SharedResources.GetFont(g, SharedResources.default_font, 16.0 * zoom, FontStyle.Bold), Brushes.DarkSlateBlue, new PointD(pointD.X * zoom + screen_offset.X + extent.Width * zoom / 2.0, (pointD.Y + 8.0) * zoom + screen_offset.Y)._f332a_(), format);
 										return true;
 									}
 								}
@@ -429,7 +429,7 @@ namespace GalriVia
 									// drawn at the unshifted origin.
 									pointD = origin;
 								}
-								current.Draw(g, pointD, new PointD(extent.Width / 2.0, extent.Height / 2.0), num4, num5, rotation, zoom, _fe5a_, options, color, options._f37dc_);
+								current.Draw(g, pointD, new PointD(extent.Width / 2.0, extent.Height / 2.0), num4, num5, rotation, zoom, screen_offset, options, color, options._f37dc_);
 							}
 						}
 					}
@@ -441,7 +441,7 @@ namespace GalriVia
 				}
 				return false;
 			}
-			public bool Draw(Graphics g, double zoom, PointF _fe5a_, double basic_unit, bool _f37db_ = true)
+			public bool Draw(Graphics g, double zoom, PointF screen_offset, double basic_unit, bool _f37db_ = true)
 			{
 				try
 				{
@@ -450,7 +450,7 @@ namespace GalriVia
 					if (flag4) LayerInfo._f37de_._f37dd_ = true;
 					LayerInfo._f37de_.basic_unit = basic_unit;
 					LayerInfo._f37de_._f37db_ = _f37db_;
-					bool result = Draw(g, zoom, _fe5a_, LayerInfo._f37de_);
+					bool result = Draw(g, zoom, screen_offset, LayerInfo._f37de_);
 					LayerInfo._f37de_.basic_unit = 1.0;
 					LayerInfo._f37de_._f37db_ = true;
 					LayerInfo._f37de_._f37dd_ = false;
@@ -786,8 +786,8 @@ namespace GalriVia
 				public FTCircuit.SwitchingTableSettings SwitchingElementsTable;
 				public FTCircuit.FlexListSettings FlexList;
 				public RichTextRenderer rich_text_renderer;
-				public string _f368a_;
-				public int _f368b_;
+				public string pdf_link_text;
+				public int pdf_link_page;
 				public FontStyle _f242_;
 				public bool _f368c_;
 				public TextType text_type;
@@ -800,16 +800,16 @@ namespace GalriVia
 					if (TableLink != null) TableLink.update = true;
 				}
 
-				public bool IsCacheValid(double zoom, double _f1519_, double _f151a_, double _f1518_, Color color)
+				public bool IsCacheValid(double zoom, double comp_scale_x, double comp_scale_y, double comp_rot, Color color)
 				{
 					// The cached rendering is reused only while it is valid and the zoom, the
 					// three geometry values and the colour all match.
 					return _fea4_ != null && this.drawCache._f2e54_ &&
 						FTCompare._f3bf1_(_fea4_.zoom, zoom) &&
-						FTCompare._f3bf1_(_fea4_._f1519_, _f1519_) &&
-						FTCompare._f3bf1_(_fea4_._f151a_, _f151a_) &&
+						FTCompare._f3bf1_(_fea4_.comp_scale_x, comp_scale_x) &&
+						FTCompare._f3bf1_(_fea4_.comp_scale_y, comp_scale_y) &&
 						FTCompare.AreColorsSame(_fea4_.color, color) &&
-						FTCompare._f3bf1_(_fea4_._f1518_, _f1518_);
+						FTCompare._f3bf1_(_fea4_.comp_rot, comp_rot);
 				}
 
 				public static string[][] _f367b_(string line, char separator)

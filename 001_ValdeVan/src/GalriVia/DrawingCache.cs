@@ -12,7 +12,7 @@ namespace GalriVia
     /// Drawing cache of a text box or of the whole view (SharedResources.global_drawing_cache).
     /// While a cache is set, the primitive drawers record their calls here instead of drawing;
     /// Draw replays them onto a Graphics, shifted by the given position, until Clear empties it.
-    /// While an SVG buffer (SharedResources.SVG) or a PDF document (SharedResources._f3379_) is
+    /// While an SVG buffer (SharedResources.SVG) or a PDF document (SharedResources.pdf_doc) is
     /// being written, Draw writes the recorded calls there instead. zoom, scales, rotation and
     /// colour tell what the recorded content was made for, so a caller can see whether it still
     /// fits.
@@ -43,9 +43,9 @@ namespace GalriVia
         /// <summary>The zoom the recorded content was made for; 0 while nothing is recorded, which no zoom matches.</summary>
         public double zoom;
         public Color color = Color.Black;
-        public double _f1518_;
-        public double _f1519_ = 1.0;
-        public double _f151a_ = 1.0;
+        public double comp_rot;
+        public double comp_scale_x = 1.0;
+        public double comp_scale_y = 1.0;
         public double l_scale_x = 1.0;
         public double l_scale_y = 1.0;
         public double l_rot;
@@ -64,8 +64,8 @@ namespace GalriVia
             if (all)
             {
                 zoom = 0.0;
-                _f1518_ = 0.0;
-                _f1519_ = _f151a_ = l_scale_x = l_scale_y = 1.0;
+                comp_rot = 0.0;
+                comp_scale_x = comp_scale_y = l_scale_x = l_scale_y = 1.0;
                 l_rot = 0.0;
                 reference_x = reference_y = 0;
             }
@@ -76,7 +76,7 @@ namespace GalriVia
         {
             if (g == null)
                 return;
-            if (SharedResources._f3379_ != null || SharedResources.SVG != null)
+            if (SharedResources.pdf_doc != null || SharedResources.SVG != null)
             {
                 Export(g, x - reference_x, y - reference_y);
                 return;
@@ -110,7 +110,7 @@ namespace GalriVia
         {
             if (g == null)
                 return;
-            if (clip.Width <= 0 || clip.Height <= 0 || SharedResources._f3379_ != null || SharedResources.SVG != null)
+            if (clip.Width <= 0 || clip.Height <= 0 || SharedResources.pdf_doc != null || SharedResources.SVG != null)
             {
                 Draw(g, x, y);
                 return;
@@ -423,14 +423,14 @@ namespace GalriVia
         /// <summary>
         /// Writes the recorded calls, moved by (dx, dy) device pixels, into the SVG buffer and the
         /// PDF document that are being written. The recorded coordinates are device pixels of g:
-        /// the SVG takes them times SharedResources._f337a_, the PDF in its own resolution (OldDPI),
+        /// the SVG takes them times SharedResources.svg_scale, the PDF in its own resolution (OldDPI),
         /// which the export sets to the one the page is rendered at. A call that fails is left out.
         /// </summary>
         private void Export(Graphics g, double dx, double dy)
         {
-            LantaLix.FTPdfDoc pdf = SharedResources._f3379_;
+            LantaLix.FTPdfDoc pdf = SharedResources.pdf_doc;
             StringBuilder svg = SharedResources.SVG;
-            double s = SharedResources._f337a_;
+            double s = SharedResources.svg_scale;
             foreach (Item item in items)
             {
                 // The item's transform is applied first, then the shift, as the replay does.

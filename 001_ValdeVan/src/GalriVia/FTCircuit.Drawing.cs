@@ -102,10 +102,10 @@ namespace GalriVia
 
         /// <summary>
         /// Joins terminals that carry the same normalised designation with dotted connection lines.
-        /// _fe5a_ is the screen offset and zoom_factor the zoom; a point maps to (X * zoom_factor + _fe5a_.X,
-        /// Y * zoom_factor + _fe5a_.Y), so center (10,20) at zoom 2 with offset (5,5) lands at (25,45).
+        /// screen_offset is the screen offset and zoom_factor the zoom; a point maps to (X * zoom_factor + screen_offset.X,
+        /// Y * zoom_factor + screen_offset.Y), so center (10,20) at zoom 2 with offset (5,5) lands at (25,45).
         /// </summary>
-        public void DrawTerminalJoinLines(Graphics g, PointD _fe5a_, double zoom_factor) 
+        public void DrawTerminalJoinLines(Graphics g, PointD screen_offset, double zoom_factor) 
         {
             if (this._f2db4_)
             {
@@ -150,7 +150,7 @@ namespace GalriVia
                                     termdesigs.Add(t3, td = new List<PointF>());
                                 }
                                 PointD center = t2.Center;
-                                td.Add(new PointF((float)(center.X * zoom_factor + _fe5a_.X), (float)(center.Y * zoom_factor + _fe5a_.Y)));
+                                td.Add(new PointF((float)(center.X * zoom_factor + screen_offset.X), (float)(center.Y * zoom_factor + screen_offset.Y)));
                             }
                         }
                     }
@@ -220,7 +220,7 @@ namespace GalriVia
                 gDrawConfig._f37d7_ = false;
                 // The image cache flag is saved here and restored on every return so that turning
                 // it off for a single draw does not outlast this call.
-                bool use_pdf_imagecache_backup = SharedResources._f3377_;
+                bool use_pdf_imagecache_backup = SharedResources.use_image_cache;
                 string language = this._f2efc_(prj);
                 // All drawing into the shared resources is serialised on this lock, since global
                 // settings, PDFObjectRefPages and the global cache are changed below.
@@ -231,11 +231,11 @@ namespace GalriVia
                     {
                         // Without drawing cache the image cache is switched off for this call; it
                         // is restored from the saved value before returning.
-                        SharedResources._f3377_ = false;
+                        SharedResources.use_image_cache = false;
                     }
                     try
                     {
-                        if (SharedResources._f337e_ && SharedResources.PDFObjectRefPages != null && SharedResources._f3379_ != null)
+                        if (SharedResources._f337e_ && SharedResources.PDFObjectRefPages != null && SharedResources.pdf_doc != null)
                         {
                             // During the page-registration pass this circuit's own ID is mapped to
                             // the current PDF page number, so links to the circuit resolve to this
@@ -293,7 +293,7 @@ namespace GalriVia
                                         // returning false, just like on a normal finish.
                                         if (background_worker != null && background_worker.CancellationPending)
                                         {
-                                            SharedResources._f3377_ = use_pdf_imagecache_backup;
+                                            SharedResources.use_image_cache = use_pdf_imagecache_backup;
                                             this._f2e58_();
                                             return false;
                                         }
@@ -301,9 +301,9 @@ namespace GalriVia
                                         // component, its connectors, their lines and all
                                         // attributes are mapped to the current page, then the loop
                                         // moves on.
-                                        if (SharedResources._f337e_ && SharedResources._f3379_ != null)
+                                        if (SharedResources._f337e_ && SharedResources.pdf_doc != null)
                                         {
-                                            if (SharedResources.PDFObjectRefPages != null && SharedResources._f3379_ != null)
+                                            if (SharedResources.PDFObjectRefPages != null && SharedResources.pdf_doc != null)
                                             {
                                                 SharedResources.PDFObjectRefPages[wp.ID] = SharedResources._f337f_;
                                                 foreach (FTConnector con in wp.GetAllConnectors(connector_buffer))
@@ -407,14 +407,14 @@ namespace GalriVia
                                                 {
                                                     // Link targets are only resolved when a PDF writer
                                                     // and a project with circuits exist and the
-                                                    // component has a text box; _f368b_ is reset to 0
+                                                    // component has a text box; pdf_link_page is reset to 0
                                                     // first so a stale page from an earlier export
                                                     // cannot remain.
-                                                    if (SharedResources._f3379_ != null && prj != null && prj._f4377_ != null && wp.GraphProps.text_box != null )
+                                                    if (SharedResources.pdf_doc != null && prj != null && prj._f4377_ != null && wp.GraphProps.text_box != null )
                                                     {
-                                                        wp.GraphProps.text_box._f368b_ = 0;
+                                                        wp.GraphProps.text_box.pdf_link_page = 0;
                                                         // The link rules below run in a fixed order and each
-                                                        // match overwrites _f368b_, so the last matching
+                                                        // match overwrites pdf_link_page, so the last matching
                                                         // rule decides the target page.
                                                         if (SharedResources.PDFObjectRefPages != null && wp.ClassType == FTObject.ObjectType.Text && wp.GraphProps.text_box != null && wp.GraphProps.text_box.TextLines != null)
                                                         {
@@ -422,7 +422,7 @@ namespace GalriVia
                                                             // gives the first candidate link.
                                                             if(wp.GraphProps.text_box.LinkIds != null && wp.GraphProps.text_box.LinkIds.Length == 1 && SharedResources.PDFObjectRefPages.ContainsKey(wp.GraphProps.text_box.LinkIds[0]))
                                                             {
-                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[wp.GraphProps.text_box.LinkIds[0]];
+                                                                wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[wp.GraphProps.text_box.LinkIds[0]];
                                                             }
                                                             try
                                                             {
@@ -437,7 +437,7 @@ namespace GalriVia
                                                                 {
                                                                     if (SharedResources.PDFObjectRefPages.ContainsKey(ref_id))
                                                                     {
-                                                                        wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[ref_id];
+                                                                        wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[ref_id];
                                                                     }
                                                                     // With a "content-info" attribute the label text is
                                                                     // also replaced by that content of the referenced
@@ -452,7 +452,7 @@ namespace GalriVia
                                                                             string y = ref_object.GetValueForPropertyString(language, content_info);
                                                                             if (!String.IsNullOrEmpty(y))
                                                                             {
-                                                                                wp.GraphProps.text_box._f368a_ = y;
+                                                                                wp.GraphProps.text_box.pdf_link_text = y;
                                                                             }
                                                                         }
                                                                     }
@@ -477,7 +477,7 @@ namespace GalriVia
                                                                                 && rhs._e165_._f1080_ == kvp.GraphProps.text_box.TerminalAssignmentDiagram.text
                                                                                 && SharedResources.PDFObjectRefPages.ContainsKey(kvp.ID)) //might be a terminal 
                                                                             {
-                                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[kvp.ID];
+                                                                                wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[kvp.ID];
                                                                                 // The break only leaves the current circuit's
                                                                                 // component loop; later circuits can still overwrite
                                                                                 // the page.
@@ -500,7 +500,7 @@ namespace GalriVia
                                                                                 && rhs.Cable.DefaultText == kvp.GraphProps.text_box.CableMap.text
                                                                                 && SharedResources.PDFObjectRefPages.ContainsKey(kvp.ID)) //might be a cable map
                                                                             {
-                                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[kvp.ID];
+                                                                                wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[kvp.ID];
                                                                                 break;
                                                                             }
                                                                         }
@@ -525,7 +525,7 @@ namespace GalriVia
                                                                                 {
                                                                                     if (SharedResources.PDFObjectRefPages.ContainsKey(net_t.ID))
                                                                                     {
-                                                                                        wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[net_t.ID];
+                                                                                        wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[net_t.ID];
                                                                                     }
                                                                                 }
                                                                             }
@@ -549,7 +549,7 @@ namespace GalriVia
                                                                             // layer that has a page.
                                                                             if (!ReferenceEquals(rhs, e) && e._f35c0_ == connection_layer && SharedResources.PDFObjectRefPages.ContainsKey(e.ID))
                                                                             {
-                                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[e.ID];
+                                                                                wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[e.ID];
                                                                             }
                                                                         }
                                                                     }
@@ -558,7 +558,7 @@ namespace GalriVia
                                                                 // earlier matches.
                                                                 if (rhs._f9de_ > 0 && SharedResources.PDFObjectRefPages.ContainsKey(rhs._f9de_))
                                                                 {
-                                                                    wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[rhs._f9de_];
+                                                                    wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[rhs._f9de_];
                                                                 }
                                                                 {
                                                                     FTCircuit tdummy = this;
@@ -567,7 +567,7 @@ namespace GalriVia
                                                                     // link, so ambiguous references never choose a page.
                                                                     if (tt != null && tt.Length == 1 && SharedResources.PDFObjectRefPages.ContainsKey(tt[0].ID))
                                                                     {
-                                                                        wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[tt[0].ID];
+                                                                        wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[tt[0].ID];
                                                                     }
                                                                     FTConnector lnk = rhs.GetVirtualConnector();
                                                                     if (lnk != null)
@@ -577,7 +577,7 @@ namespace GalriVia
                                                                         // the link goes to the page of its owning component.
                                                                         if (tlnk != null && tlnk.Length == 1 && SharedResources.PDFObjectRefPages.ContainsKey(tlnk[0].component.ID))
                                                                         {
-                                                                            wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[tlnk[0].component.ID];
+                                                                            wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[tlnk[0].component.ID];
                                                                         }
                                                                     }
                                                                 }
@@ -589,7 +589,7 @@ namespace GalriVia
                                                                 // _f3a7c_ that has a page sets the link.
                                                                 if (rhs._f3a98_ != null && rhs._f3a98_._f3a7c_ > 0 && SharedResources.PDFObjectRefPages.ContainsKey(rhs._f3a98_._f3a7c_))
                                                                 {
-                                                                    wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[rhs._f3a98_._f3a7c_];
+                                                                    wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[rhs._f3a98_._f3a7c_];
                                                                 }
                                                             }
                                                             {
@@ -607,7 +607,7 @@ namespace GalriVia
                                                                         {
                                                                             if (!ReferenceEquals(rhs_, e) && e._f35c0_ == connection_layer && SharedResources.PDFObjectRefPages.ContainsKey(e.ID))
                                                                             {
-                                                                                wp.GraphProps.text_box._f368b_ = SharedResources.PDFObjectRefPages[e.ID];
+                                                                                wp.GraphProps.text_box.pdf_link_page = SharedResources.PDFObjectRefPages[e.ID];
                                                                             }
                                                                         }
                                                                     }
@@ -777,14 +777,14 @@ namespace GalriVia
                                     {
                                         // During a PDF page registration pass no watermark is
                                         // drawn.
-                                        if (!SharedResources._f337e_ || SharedResources._f3379_ == null)
+                                        if (!SharedResources._f337e_ || SharedResources.pdf_doc == null)
                                         {
                                             RectangleF _qrc = g.VisibleClipBounds;
-                                            if (SharedResources._f3379_ != null)
+                                            if (SharedResources.pdf_doc != null)
                                             {
                                                 // When writing to PDF, the page size replaces the
                                                 // visible clip as the target area.
-                                                _qrc = new RectangleF(0, 0, (float)SharedResources._f3379_.CurrentPageWidth, (float)SharedResources._f3379_.CurrentPageHeight);
+                                                _qrc = new RectangleF(0, 0, (float)SharedResources.pdf_doc.CurrentPageWidth, (float)SharedResources.pdf_doc.CurrentPageHeight);
                                             }
                                             // Small targets of 200 or less, or circuits whose
                                             // extent is 400 or less, get no watermark.
@@ -816,12 +816,12 @@ namespace GalriVia
                                                             _qsize_width = _qsize_height * (float)watermark.Width / (float)watermark.Height;
                                                             _qsize_x = ((float)_qrc.Width - _qsize_width) / 2;
                                                         }
-                                                        if (SharedResources._f3379_ != null)
+                                                        if (SharedResources.pdf_doc != null)
                                                         {
                                                             // The PDF size factor is 1.5 times OldDPI/100,
                                                             // capped at 1.5 times the zoom; OldDPI 96 gives 1.44
                                                             // unless the zoom is below 0.96.
-                                                            double dpi_faktor1 = SharedResources._f3379_.OldDPI * 1.5 / 100.0;
+                                                            double dpi_faktor1 = SharedResources.pdf_doc.OldDPI * 1.5 / 100.0;
                                                             if (dpi_faktor1 > (zoom_factor * 1.5))
                                                             {
                                                                 dpi_faktor1 = (zoom_factor * 1.5);
@@ -831,7 +831,7 @@ namespace GalriVia
                                                                 // The copy takes the output resolution so DrawImage
                                                                 // does not rescale it through a DPI mismatch.
                                                                 scaled.SetResolution(g.DpiX, g.DpiY);
-                                                                SharedResources._f3379_.DrawImage(scaled, _qsize_x * dpi_faktor1, _qsize_y * dpi_faktor1, (int)(_qsize_width * dpi_faktor1), (int)(_qsize_height * dpi_faktor1));
+                                                                SharedResources.pdf_doc.DrawImage(scaled, _qsize_x * dpi_faktor1, _qsize_y * dpi_faktor1, (int)(_qsize_width * dpi_faktor1), (int)(_qsize_height * dpi_faktor1));
                                                             }
                                                         }
                                                         else
@@ -876,14 +876,14 @@ namespace GalriVia
                         }
                         // Both successful and failed paths restore the image cache flag and run
                         // _f2e58_ before leaving the lock.
-                        SharedResources._f3377_ = use_pdf_imagecache_backup;
+                        SharedResources.use_image_cache = use_pdf_imagecache_backup;
                         this._f2e58_();
                         return true;
                     }
                     catch
                     {
                     }
-                    SharedResources._f3377_ = use_pdf_imagecache_backup;
+                    SharedResources.use_image_cache = use_pdf_imagecache_backup;
                     this._f2e58_();
                 }
             }

@@ -179,7 +179,7 @@ namespace GalriVia
                 /// This is created only when the shared flag is set; otherwise it stays null. Clone
                 /// gives each copy its own fresh instance under the same rule.
                 /// </summary>
-                private DrawingCache _fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
+                private DrawingCache _fea4_ = SharedResources.use_image_cache ? new DrawingCache() : null;
                 public bool _f3677_ = true;
                 public string font_name = SharedResources.default_font;
                 public double height = 12.0;
@@ -382,7 +382,7 @@ namespace GalriVia
                             textbox.TableLink = this.TableLink.Clone();
                         // Each copy gets a new instance here rather than the source's, following
                         // the same shared flag as the field initialiser.
-                        textbox._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
+                        textbox._fea4_ = SharedResources.use_image_cache ? new DrawingCache() : null;
                         textbox.drawCache = new TextDrawCache();
                     }
                     return textbox;

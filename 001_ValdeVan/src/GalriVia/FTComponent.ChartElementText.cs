@@ -462,7 +462,7 @@ namespace GalriVia
                 // The transform is left as identity for angles equivalent to zero, so the screen
                 // path below skips saving and restoring the graphics state.
                 if (!FTCompare._f4083_(actual_rotation % 360))
-                    transform.RotateAt(-(float)actual_rotation, new PointD(text_pos.X * SharedResources._f337a_, text_pos.Y * SharedResources._f337a_)._f332a_(), MatrixOrder.Append);
+                    transform.RotateAt(-(float)actual_rotation, new PointD(text_pos.X * SharedResources.svg_scale, text_pos.Y * SharedResources.svg_scale)._f332a_(), MatrixOrder.Append);
 
                 SizeF sz = g.MeasureString(text, font, text_pos._f332a_(), format);
                 PointF loc = text_pos._f332a_();

@@ -20,8 +20,8 @@ namespace GalriVia
 				public partial struct _s2d_
 				{
 					public static void _f2050_(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
-						double _f1519_, double _f151a_, double l_scale_x, double l_scale_y, double thickness, 
-						double zoom, double arrow_rot, double _f1518_, double l_rot, bool reverse, bool _f37d2_, double basic_unit)
+						double comp_scale_x, double comp_scale_y, double l_scale_x, double l_scale_y, double thickness, 
+						double zoom, double arrow_rot, double comp_rot, double l_rot, bool reverse, bool _f37d2_, double basic_unit)
 					{
 						// When _f37d2_ is false, both scales are forced to the larger magnitude,
 						// each keeping its own sign. For example (2, -0.5) becomes (2, -2).
@@ -29,16 +29,16 @@ namespace GalriVia
 						// must stay.
 						if (!_f37d2_)
 						{
-							arrow_rot = FTMath.EllipseAngle(arrow_rot, Math.Abs(_f1519_), Math.Abs(_f151a_));
-							var max = System.Math.Max(Math.Abs(_f1519_), Math.Abs(_f151a_));
-							_f1519_ = Math.Sign(_f1519_) * max;
-							_f151a_ = Math.Sign(_f151a_) * max;
+							arrow_rot = FTMath.EllipseAngle(arrow_rot, Math.Abs(comp_scale_x), Math.Abs(comp_scale_y));
+							var max = System.Math.Max(Math.Abs(comp_scale_x), Math.Abs(comp_scale_y));
+							comp_scale_x = Math.Sign(comp_scale_x) * max;
+							comp_scale_y = Math.Sign(comp_scale_y) * max;
 						}
 
 						double origin_x = point.X;
 						double origin_y = point.Y;
-						double abs_scale_x = Math.Abs(_f1519_);
-						double abs_scale_y = Math.Abs(_f151a_);
+						double abs_scale_x = Math.Abs(comp_scale_x);
+						double abs_scale_y = Math.Abs(comp_scale_y);
 						Pen pen = ori_pen;
 						// Dashed or flat-capped pens are swapped for a shared pen of the same
 						// color and width. That way the arrow border and the plug bar are not
@@ -166,35 +166,35 @@ namespace GalriVia
 								}
 								PointD[] scaled_points = new PointD[4];
 								// Each stage runs in a fixed order: arrow_rot in local space, then
-								// l_rot with the signed object scales, then _f1518_ plus the
+								// l_rot with the signed object scales, then comp_rot plus the
 								// origin. Reordering these moves or mirrors the head.
 								if ((int)(l_rot * _f3600_) != 0)
 								{
-									scaled_points[0].X = _f3595_(1, l_rot, local_points[0].X, local_points[0].Y) * _f1519_;
-									scaled_points[0].Y = _f3595_(0, l_rot, local_points[0].X, local_points[0].Y) * _f151a_;
-									scaled_points[1].X = _f3595_(1, l_rot, local_points[1].X, local_points[1].Y) * _f1519_;
-									scaled_points[1].Y = _f3595_(0, l_rot, local_points[1].X, local_points[1].Y) * _f151a_;
-									scaled_points[2].X = _f3595_(1, l_rot, local_points[2].X, local_points[2].Y) * _f1519_;
-									scaled_points[2].Y = _f3595_(0, l_rot, local_points[2].X, local_points[2].Y) * _f151a_;
+									scaled_points[0].X = _f3595_(1, l_rot, local_points[0].X, local_points[0].Y) * comp_scale_x;
+									scaled_points[0].Y = _f3595_(0, l_rot, local_points[0].X, local_points[0].Y) * comp_scale_y;
+									scaled_points[1].X = _f3595_(1, l_rot, local_points[1].X, local_points[1].Y) * comp_scale_x;
+									scaled_points[1].Y = _f3595_(0, l_rot, local_points[1].X, local_points[1].Y) * comp_scale_y;
+									scaled_points[2].X = _f3595_(1, l_rot, local_points[2].X, local_points[2].Y) * comp_scale_x;
+									scaled_points[2].Y = _f3595_(0, l_rot, local_points[2].X, local_points[2].Y) * comp_scale_y;
 								}
 								else
 								{
-									scaled_points[0].X = local_points[0].X * _f1519_;
-									scaled_points[0].Y = local_points[0].Y * _f151a_;
-									scaled_points[1].X = local_points[1].X * _f1519_;
-									scaled_points[1].Y = local_points[1].Y * _f151a_;
-									scaled_points[2].X = local_points[2].X * _f1519_;
-									scaled_points[2].Y = local_points[2].Y * _f151a_;
+									scaled_points[0].X = local_points[0].X * comp_scale_x;
+									scaled_points[0].Y = local_points[0].Y * comp_scale_y;
+									scaled_points[1].X = local_points[1].X * comp_scale_x;
+									scaled_points[1].Y = local_points[1].Y * comp_scale_y;
+									scaled_points[2].X = local_points[2].X * comp_scale_x;
+									scaled_points[2].Y = local_points[2].Y * comp_scale_y;
 								}
 								PointF[] screen_points = new PointF[4];
-								if ((int)(_f1518_ * _f3600_) != 0)
+								if ((int)(comp_rot * _f3600_) != 0)
 								{
-									screen_points[0].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_points[0].X, scaled_points[0].Y));
-									screen_points[0].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_points[0].X, scaled_points[0].Y));
-									screen_points[1].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_points[1].X, scaled_points[1].Y));
-									screen_points[1].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_points[1].X, scaled_points[1].Y));
-									screen_points[2].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_points[2].X, scaled_points[2].Y));
-									screen_points[2].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_points[2].X, scaled_points[2].Y));
+									screen_points[0].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_points[0].X, scaled_points[0].Y));
+									screen_points[0].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_points[0].X, scaled_points[0].Y));
+									screen_points[1].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_points[1].X, scaled_points[1].Y));
+									screen_points[1].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_points[1].X, scaled_points[1].Y));
+									screen_points[2].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_points[2].X, scaled_points[2].Y));
+									screen_points[2].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_points[2].X, scaled_points[2].Y));
 								}
 								else
 								{
@@ -212,7 +212,7 @@ namespace GalriVia
 							{
 								// Five slots, with slot 4 used to close the outline. Points 1 and
 								// 2 form a notch whose half width comes from thickness divided by
-								// the signed _f1519_. A mirrored scale therefore flips the notch
+								// the signed comp_scale_x. A mirrored scale therefore flips the notch
 								// sides along with everything else.
 								PointD[] outline_points = new PointD[5];
 								if ((int)(arrow_rot * _f3600_) != 0)
@@ -221,10 +221,10 @@ namespace GalriVia
 									{
 										outline_points[0].X = _f3595_(1, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_x;
 										outline_points[0].Y = _f3595_(0, arrow_rot, 0.0, -arrow_half_width * dir_y) * l_scale_y;
-										outline_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
-										outline_points[1].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
-										outline_points[2].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
+										outline_points[1].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -thickness / comp_scale_x / 2.5 * dir_y) * l_scale_x;
+										outline_points[1].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -thickness / comp_scale_x / 2.5 * dir_y) * l_scale_y;
+										outline_points[2].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, thickness / comp_scale_x / 2.5 * dir_y) * l_scale_x;
+										outline_points[2].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, thickness / comp_scale_x / 2.5 * dir_y) * l_scale_y;
 										outline_points[3].X = _f3595_(1, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_x;
 										outline_points[3].Y = _f3595_(0, arrow_rot, 0.0, arrow_half_width * dir_y) * l_scale_y;
 									}
@@ -232,10 +232,10 @@ namespace GalriVia
 									{
 										outline_points[0].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_x;
 										outline_points[0].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, -arrow_half_width * dir_y) * l_scale_y;
-										outline_points[1].X = _f3595_(1, arrow_rot, 0.0, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
-										outline_points[1].Y = _f3595_(0, arrow_rot, 0.0, -thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
-										outline_points[2].X = _f3595_(1, arrow_rot, 0.0, thickness / _f1519_ / 2.5 * dir_y) * l_scale_x;
-										outline_points[2].Y = _f3595_(0, arrow_rot, 0.0, thickness / _f1519_ / 2.5 * dir_y) * l_scale_y;
+										outline_points[1].X = _f3595_(1, arrow_rot, 0.0, -thickness / comp_scale_x / 2.5 * dir_y) * l_scale_x;
+										outline_points[1].Y = _f3595_(0, arrow_rot, 0.0, -thickness / comp_scale_x / 2.5 * dir_y) * l_scale_y;
+										outline_points[2].X = _f3595_(1, arrow_rot, 0.0, thickness / comp_scale_x / 2.5 * dir_y) * l_scale_x;
+										outline_points[2].Y = _f3595_(0, arrow_rot, 0.0, thickness / comp_scale_x / 2.5 * dir_y) * l_scale_y;
 										outline_points[3].X = _f3595_(1, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_x;
 										outline_points[3].Y = _f3595_(0, arrow_rot, -arrow_length * dir_x, arrow_half_width * dir_y) * l_scale_y;
 									}
@@ -248,9 +248,9 @@ namespace GalriVia
 										outline_points[1].X = -arrow_length * dir_x * l_scale_x;
 										// Unrotated outline: base-cap variant with the tip at
 										// -arrow_length. Its notch sits at the tip.
-										outline_points[1].Y = -thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
+										outline_points[1].Y = -thickness / comp_scale_x / 2.48 * dir_y * l_scale_y;
 										outline_points[2].X = -arrow_length * dir_x * l_scale_x;
-										outline_points[2].Y = thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
+										outline_points[2].Y = thickness / comp_scale_x / 2.48 * dir_y * l_scale_y;
 										outline_points[3].Y = arrow_half_width * dir_y * l_scale_y;
 									}
 									else
@@ -260,9 +260,9 @@ namespace GalriVia
 										outline_points[0].X = -arrow_length * dir_x * l_scale_x;
 										outline_points[0].Y = -arrow_half_width * dir_y * l_scale_y;
 										outline_points[1].X = 0.0;
-										outline_points[1].Y = -thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
+										outline_points[1].Y = -thickness / comp_scale_x / 2.48 * dir_y * l_scale_y;
 										outline_points[2].X = 0.0;
-										outline_points[2].Y = thickness / _f1519_ / 2.48 * dir_y * l_scale_y;
+										outline_points[2].Y = thickness / comp_scale_x / 2.48 * dir_y * l_scale_y;
 										outline_points[3].X = -arrow_length * dir_x * l_scale_x;
 										outline_points[3].Y = arrow_half_width * dir_y * l_scale_y;
 									}
@@ -271,37 +271,37 @@ namespace GalriVia
 								PointD[] scaled_outline = new PointD[5];
 								if ((int)(l_rot * _f3600_) != 0)
 								{
-									scaled_outline[0].X = _f3595_(1, l_rot, outline_points[0].X, outline_points[0].Y) * _f1519_;
-									scaled_outline[0].Y = _f3595_(0, l_rot, outline_points[0].X, outline_points[0].Y) * _f151a_;
-									scaled_outline[1].X = _f3595_(1, l_rot, outline_points[1].X, outline_points[1].Y) * _f1519_;
-									scaled_outline[1].Y = _f3595_(0, l_rot, outline_points[1].X, outline_points[1].Y) * _f151a_;
-									scaled_outline[2].X = _f3595_(1, l_rot, outline_points[2].X, outline_points[2].Y) * _f1519_;
-									scaled_outline[2].Y = _f3595_(0, l_rot, outline_points[2].X, outline_points[2].Y) * _f151a_;
-									scaled_outline[3].X = _f3595_(1, l_rot, outline_points[3].X, outline_points[3].Y) * _f1519_;
-									scaled_outline[3].Y = _f3595_(0, l_rot, outline_points[3].X, outline_points[3].Y) * _f151a_;
+									scaled_outline[0].X = _f3595_(1, l_rot, outline_points[0].X, outline_points[0].Y) * comp_scale_x;
+									scaled_outline[0].Y = _f3595_(0, l_rot, outline_points[0].X, outline_points[0].Y) * comp_scale_y;
+									scaled_outline[1].X = _f3595_(1, l_rot, outline_points[1].X, outline_points[1].Y) * comp_scale_x;
+									scaled_outline[1].Y = _f3595_(0, l_rot, outline_points[1].X, outline_points[1].Y) * comp_scale_y;
+									scaled_outline[2].X = _f3595_(1, l_rot, outline_points[2].X, outline_points[2].Y) * comp_scale_x;
+									scaled_outline[2].Y = _f3595_(0, l_rot, outline_points[2].X, outline_points[2].Y) * comp_scale_y;
+									scaled_outline[3].X = _f3595_(1, l_rot, outline_points[3].X, outline_points[3].Y) * comp_scale_x;
+									scaled_outline[3].Y = _f3595_(0, l_rot, outline_points[3].X, outline_points[3].Y) * comp_scale_y;
 								}
 								else
 								{
-									scaled_outline[0].X = outline_points[0].X * _f1519_;
-									scaled_outline[0].Y = outline_points[0].Y * _f151a_;
-									scaled_outline[1].X = outline_points[1].X * _f1519_;
-									scaled_outline[1].Y = outline_points[1].Y * _f151a_;
-									scaled_outline[2].X = outline_points[2].X * _f1519_;
-									scaled_outline[2].Y = outline_points[2].Y * _f151a_;
-									scaled_outline[3].X = outline_points[3].X * _f1519_;
-									scaled_outline[3].Y = outline_points[3].Y * _f151a_;
+									scaled_outline[0].X = outline_points[0].X * comp_scale_x;
+									scaled_outline[0].Y = outline_points[0].Y * comp_scale_y;
+									scaled_outline[1].X = outline_points[1].X * comp_scale_x;
+									scaled_outline[1].Y = outline_points[1].Y * comp_scale_y;
+									scaled_outline[2].X = outline_points[2].X * comp_scale_x;
+									scaled_outline[2].Y = outline_points[2].Y * comp_scale_y;
+									scaled_outline[3].X = outline_points[3].X * comp_scale_x;
+									scaled_outline[3].Y = outline_points[3].Y * comp_scale_y;
 								}
 								PointF[] screen_outline = new PointF[5];
-								if ((int)(_f1518_ * _f3600_) != 0)
+								if ((int)(comp_rot * _f3600_) != 0)
 								{
-									screen_outline[0].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_outline[0].X, scaled_outline[0].Y));
-									screen_outline[0].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_outline[0].X, scaled_outline[0].Y));
-									screen_outline[1].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_outline[1].X, scaled_outline[1].Y));
-									screen_outline[1].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_outline[1].X, scaled_outline[1].Y));
-									screen_outline[2].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_outline[2].X, scaled_outline[2].Y));
-									screen_outline[2].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_outline[2].X, scaled_outline[2].Y));
-									screen_outline[3].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_outline[3].X, scaled_outline[3].Y));
-									screen_outline[3].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_outline[3].X, scaled_outline[3].Y));
+									screen_outline[0].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_outline[0].X, scaled_outline[0].Y));
+									screen_outline[0].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_outline[0].X, scaled_outline[0].Y));
+									screen_outline[1].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_outline[1].X, scaled_outline[1].Y));
+									screen_outline[1].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_outline[1].X, scaled_outline[1].Y));
+									screen_outline[2].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_outline[2].X, scaled_outline[2].Y));
+									screen_outline[2].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_outline[2].X, scaled_outline[2].Y));
+									screen_outline[3].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_outline[3].X, scaled_outline[3].Y));
+									screen_outline[3].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_outline[3].X, scaled_outline[3].Y));
 								}
 								else
 								{
@@ -371,25 +371,25 @@ namespace GalriVia
 							PointD[] scaled_plug = new PointD[2];
 							if ((int)(l_rot * _f3600_) != 0)
 							{
-								scaled_plug[0].X = _f3595_(1, l_rot, plug_points[0].X, plug_points[0].Y) * _f1519_;
-								scaled_plug[0].Y = _f3595_(0, l_rot, plug_points[0].X, plug_points[0].Y) * _f151a_;
-								scaled_plug[1].X = _f3595_(1, l_rot, plug_points[1].X, plug_points[1].Y) * _f1519_;
-								scaled_plug[1].Y = _f3595_(0, l_rot, plug_points[1].X, plug_points[1].Y) * _f151a_;
+								scaled_plug[0].X = _f3595_(1, l_rot, plug_points[0].X, plug_points[0].Y) * comp_scale_x;
+								scaled_plug[0].Y = _f3595_(0, l_rot, plug_points[0].X, plug_points[0].Y) * comp_scale_y;
+								scaled_plug[1].X = _f3595_(1, l_rot, plug_points[1].X, plug_points[1].Y) * comp_scale_x;
+								scaled_plug[1].Y = _f3595_(0, l_rot, plug_points[1].X, plug_points[1].Y) * comp_scale_y;
 							}
 							else
 							{
-								scaled_plug[0].X = plug_points[0].X * _f1519_;
-								scaled_plug[0].Y = plug_points[0].Y * _f151a_;
-								scaled_plug[1].X = plug_points[1].X * _f1519_;
-								scaled_plug[1].Y = plug_points[1].Y * _f151a_;
+								scaled_plug[0].X = plug_points[0].X * comp_scale_x;
+								scaled_plug[0].Y = plug_points[0].Y * comp_scale_y;
+								scaled_plug[1].X = plug_points[1].X * comp_scale_x;
+								scaled_plug[1].Y = plug_points[1].Y * comp_scale_y;
 							}
 							PointF[] screen_plug = new PointF[2];
-							if ((int)(_f1518_ * _f3600_) != 0)
+							if ((int)(comp_rot * _f3600_) != 0)
 							{
-								screen_plug[0].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_plug[0].X, scaled_plug[0].Y));
-								screen_plug[0].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_plug[0].X, scaled_plug[0].Y));
-								screen_plug[1].X = (float)(origin_x + _f3595_(1, _f1518_, scaled_plug[1].X, scaled_plug[1].Y));
-								screen_plug[1].Y = (float)(origin_y + _f3595_(0, _f1518_, scaled_plug[1].X, scaled_plug[1].Y));
+								screen_plug[0].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_plug[0].X, scaled_plug[0].Y));
+								screen_plug[0].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_plug[0].X, scaled_plug[0].Y));
+								screen_plug[1].X = (float)(origin_x + _f3595_(1, comp_rot, scaled_plug[1].X, scaled_plug[1].Y));
+								screen_plug[1].Y = (float)(origin_y + _f3595_(0, comp_rot, scaled_plug[1].X, scaled_plug[1].Y));
 							}
 							else
 							{

@@ -790,9 +790,9 @@ namespace GalriVia
                                         r *= SharedResources._f3398_;
                                     // Translate, scale and translate back make the mirror and
                                     // scale act around (x1, y1) and not around the origin.
-                                    matrix.Translate((float)(x1 * SharedResources._f337a_), (float)(y1 * SharedResources._f337a_), MatrixOrder.Prepend);
+                                    matrix.Translate((float)(x1 * SharedResources.svg_scale), (float)(y1 * SharedResources.svg_scale), MatrixOrder.Prepend);
                                     matrix.Scale((float)r, inv, MatrixOrder.Prepend);
-                                    matrix.Translate((float)(-x1 * SharedResources._f337a_), (float)(-y1 * SharedResources._f337a_), MatrixOrder.Prepend);
+                                    matrix.Translate((float)(-x1 * SharedResources.svg_scale), (float)(-y1 * SharedResources.svg_scale), MatrixOrder.Prepend);
                                     // A surface state is saved only for a newly created matrix;
                                     // otherwise the caller's matrix is put back directly.
                                     if (ownMatrix)

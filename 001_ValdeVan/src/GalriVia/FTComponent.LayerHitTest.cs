@@ -10,7 +10,7 @@ namespace GalriVia {
         /// <summary> ComponentGraphics represents the graphics that from one or more FTPart. </summary>
         public partial class ComponentGraphics {
             public partial class LayerInfo {
-                private DrawingCache _fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
+                private DrawingCache _fea4_ = SharedResources.use_image_cache ? new DrawingCache() : null;
                 public string description = "";
                 private double _f37bf_ = 1.0;
                 private double my_scale_y = 1.0;

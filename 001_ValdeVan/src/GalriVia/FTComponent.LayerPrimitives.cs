@@ -72,7 +72,7 @@ namespace GalriVia
 
 					if (copy_primitives)
 					{
-						cs._fea4_ = SharedResources._f3377_ ? new DrawingCache() : null;
+						cs._fea4_ = SharedResources.use_image_cache ? new DrawingCache() : null;
 						if (primitives != null)
 						{
 							if (new_ids)
@@ -430,19 +430,19 @@ namespace GalriVia
 								_fea4_.reference_y = (int)(ori_point.Y * zoom + offset.Y);
 								_fea4_.l_scale_x = _f247_;
 								_fea4_.l_scale_y = _f248_;
-								_fea4_._f1519_ = scale_x;
-								_fea4_._f151a_ = scale_y;
+								_fea4_.comp_scale_x = scale_x;
+								_fea4_.comp_scale_y = scale_y;
 								_fea4_.l_rot = rotation;
-								_fea4_._f1518_ = c_rotation;
+								_fea4_.comp_rot = c_rotation;
 								_fea4_.color = override_color;
 								_fea4_.zoom = zoom;
 							}
 								
-							// The shared cache is only pointed at this layer when neither _f3379_
+							// The shared cache is only pointed at this layer when neither pdf_doc
 							// nor SVG output is set.
-							if (SharedResources._f3379_ == null && SharedResources.SVG == null)
+							if (SharedResources.pdf_doc == null && SharedResources.SVG == null)
 							{
-								SharedResources.global_drawing_cache = SharedResources._f3377_ ? _fea4_ : null;
+								SharedResources.global_drawing_cache = SharedResources.use_image_cache ? _fea4_ : null;
 							}
 
 							if (SharedResources._f339d_ && SharedResources.dpi_scale < 1.5)
@@ -583,7 +583,7 @@ namespace GalriVia
 								}
 							}
 
-							if (SharedResources._f3379_ == null && SharedResources.SVG == null)
+							if (SharedResources.pdf_doc == null && SharedResources.SVG == null)
 							{
 								if (!all_drawn)
 								{
@@ -603,7 +603,7 @@ namespace GalriVia
 							}
 						}
 
-						if (_fea4_ != null && SharedResources._f3379_ == null && SharedResources.SVG == null)
+						if (_fea4_ != null && SharedResources.pdf_doc == null && SharedResources.SVG == null)
 						{
 							RectangleD ext = new RectangleD();
 

@@ -120,7 +120,7 @@ namespace GalriVia
                                     {
                                         if (svg_line != null)
                                             svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                x * SharedResources._f337a_, y * SharedResources._f337a_, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(text), DrawingCache.SvgEscape(text)));
+                                                                x * SharedResources.svg_scale, y * SharedResources.svg_scale, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(text), DrawingCache.SvgEscape(text)));
                                     }
                                     else
                                     {
@@ -157,7 +157,7 @@ namespace GalriVia
                                                         rc2.Y -= font.Size / 2;
 
                                                     svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                        rc2.X * SharedResources._f337a_, rc2.Y * SharedResources._f337a_, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t), DrawingCache.SvgEscape(t)));
+                                                                        rc2.X * SharedResources.svg_scale, rc2.Y * SharedResources.svg_scale, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t), DrawingCache.SvgEscape(t)));
                                                 }
                                             }
                                         }
@@ -259,7 +259,7 @@ namespace GalriVia
                                                             font2 = font3;
 
                                                             if (pdf != null)
-                                                                SharedResources._f3379_.UseFont(pdf_font_name, pdf_font2_size, 0, 0, 0, 0);
+                                                                SharedResources.pdf_doc.UseFont(pdf_font_name, pdf_font2_size, 0, 0, 0, 0);
 
                                                             y1 += (float)cp.Location.Y - font.Size * 0.5f;
                                                         }
@@ -273,7 +273,7 @@ namespace GalriVia
                                                             font2 = font;
 
                                                             if (pdf != null)
-                                                                SharedResources._f3379_.UseFont(pdf_font_name, pdf_font_size, 0, 0, 0, 0);
+                                                                SharedResources.pdf_doc.UseFont(pdf_font_name, pdf_font_size, 0, 0, 0, 0);
                                                         }
 
                                                         for (int l = 0; l < cp.Text.Length; l++)
@@ -292,7 +292,7 @@ namespace GalriVia
                                                                 // measured rectangle top, so every glyph in a part
                                                                 // shares one baseline.
                                                                 svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                rc5.X* SharedResources._f337a_, y1 * SharedResources._f337a_, f_line, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t4), DrawingCache.SvgEscape(t4)));
+                                                                rc5.X* SharedResources.svg_scale, y1 * SharedResources.svg_scale, f_line, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t4), DrawingCache.SvgEscape(t4)));
                                                             }
 
                                                             if (pdf != null)
@@ -362,7 +362,7 @@ namespace GalriVia
                                                 // whether SVG output is wanted.
                                                 if (svg_line != null)
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[0].X * SharedResources._f337a_, pts[0].Y * SharedResources._f337a_, pts[1].X * SharedResources._f337a_, pts[1].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[0].X * SharedResources.svg_scale, pts[0].Y * SharedResources.svg_scale, pts[1].X * SharedResources.svg_scale, pts[1].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                             }
                                         }
                                     }
@@ -420,11 +420,11 @@ namespace GalriVia
                                                 if (svg_line != null)
                                                 {
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[0].X * SharedResources._f337a_, pts[0].Y * SharedResources._f337a_, pts[1].X * SharedResources._f337a_, pts[1].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[0].X * SharedResources.svg_scale, pts[0].Y * SharedResources.svg_scale, pts[1].X * SharedResources.svg_scale, pts[1].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[2].X * SharedResources._f337a_, pts[2].Y * SharedResources._f337a_, pts[3].X * SharedResources._f337a_, pts[3].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[2].X * SharedResources.svg_scale, pts[2].Y * SharedResources.svg_scale, pts[3].X * SharedResources.svg_scale, pts[3].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[4].X * SharedResources._f337a_, pts[4].Y * SharedResources._f337a_, pts[5].X * SharedResources._f337a_, pts[5].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[4].X * SharedResources.svg_scale, pts[4].Y * SharedResources.svg_scale, pts[5].X * SharedResources.svg_scale, pts[5].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                 }
                                             }
                                         }
@@ -479,11 +479,11 @@ namespace GalriVia
                                                 if (svg_line != null)
                                                 {
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[0].X * SharedResources._f337a_, pts[0].Y * SharedResources._f337a_, pts[1].X * SharedResources._f337a_, pts[1].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[0].X * SharedResources.svg_scale, pts[0].Y * SharedResources.svg_scale, pts[1].X * SharedResources.svg_scale, pts[1].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[2].X * SharedResources._f337a_, pts[2].Y * SharedResources._f337a_, pts[3].X * SharedResources._f337a_, pts[3].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[2].X * SharedResources.svg_scale, pts[2].Y * SharedResources.svg_scale, pts[3].X * SharedResources.svg_scale, pts[3].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                     SharedResources.SVG.AppendLine(String.Format(SharedResources._f138_, "<line x1=\"{0}\" y1=\"{1}\" x2=\"{2}\" y2=\"{3}\" stroke=\"{4}\" />",
-                                                    pts[4].X * SharedResources._f337a_, pts[4].Y * SharedResources._f337a_, pts[5].X * SharedResources._f337a_, pts[5].Y * SharedResources._f337a_, DrawingCache.SvgColor(col)));
+                                                    pts[4].X * SharedResources.svg_scale, pts[4].Y * SharedResources.svg_scale, pts[5].X * SharedResources.svg_scale, pts[5].Y * SharedResources.svg_scale, DrawingCache.SvgColor(col)));
                                                 }
                                             }
                                         }

@@ -1681,7 +1681,7 @@ namespace GalriVia
         /// Grafcet direction arrows, end caps, the highlight boxes and the marked segment. Points
         /// go to the global drawing cache when there is one, otherwise straight to g.
         /// </summary>
-        public bool Draw(Graphics g, Pen pen, SizeD offset, double _f3643_, double _f3644_, double zoom, double _f1cde_, SizeF _fe5a_, int _fe11_,
+        public bool Draw(Graphics g, Pen pen, SizeD offset, double _f3643_, double _f3644_, double zoom, double _f1cde_, SizeF screen_offset, int _fe11_,
             SolidBrush _ff06_, bool interrupt_first_line_segment, bool interrupt_last_line_segment, bool supprerss_flow_dir,
                 Dictionary<int, List<Point>> line_intersection_points_px1, Dictionary<int, List<Point>> line_intersection_points_px2,
                 Dictionary<int, List<Point>> line_intersection_points_py1, Dictionary<int, List<Point>> line_intersection_points_py2, HashSet<Point> DonePoints)
@@ -1703,8 +1703,8 @@ namespace GalriVia
             }
             catch { }
             foreach (PointD point in GraphProps.point)
-                screen_point[index++] = new PointF((float)Math.Round((offset.Width + point.X) * _f3643_ * zoom + _fe5a_.Width),
-                    (float)Math.Round((offset.Height + point.Y) * _f3644_ * zoom + _fe5a_.Height));
+                screen_point[index++] = new PointF((float)Math.Round((offset.Width + point.X) * _f3643_ * zoom + screen_offset.Width),
+                    (float)Math.Round((offset.Height + point.Y) * _f3644_ * zoom + screen_offset.Height));
 
             if (screen_point.Length > 1)
             {
@@ -1783,7 +1783,7 @@ namespace GalriVia
                                                 if (DonePoints.Contains(intp)) continue;
                                                 DonePoints.Add(intp);
                                             }
-                                            PointD scr_intp = new PointD((float)Math.Round(intp.X * _f3643_ * zoom + _fe5a_.Width), (float)Math.Round(intp.Y * _f3644_ * zoom + _fe5a_.Height));
+                                            PointD scr_intp = new PointD((float)Math.Round(intp.X * _f3643_ * zoom + screen_offset.Width), (float)Math.Round(intp.Y * _f3644_ * zoom + screen_offset.Height));
                                             List<PointF> ipp = new List<PointF>();
                                             if (l.IsHorizontal)
                                             {
@@ -1911,9 +1911,9 @@ namespace GalriVia
                                     if (p_prev.Y * dir > p_cur.Y * dir)
                                     {
                                         float x = (float)Math.Round(p_prev.X, 1);
-                                        x = (float)((offset.Width + x) * _f3643_ * zoom + _fe5a_.Width);
+                                        x = (float)((offset.Width + x) * _f3643_ * zoom + screen_offset.Width);
                                         float y = (float)Math.Round((p_prev.Y + p_cur.Y) / 2, 1);
-                                        y = (float)((offset.Height + y) * _f3644_ * zoom + _fe5a_.Height) - s;
+                                        y = (float)((offset.Height + y) * _f3644_ * zoom + screen_offset.Height) - s;
                                         PointF[] p = {
 								new PointF(x, y),
 								new PointF(x - s, y + 3 * s),
@@ -1972,8 +1972,8 @@ namespace GalriVia
                         double y1 = Math.Min(p0.Y, p1.Y);
                         double length_x1 = Math.Abs(p0.X - p1.X);
                         double length_y1 = Math.Abs(p0.Y - p1.Y);
-                        r = new Rectangle((int)((offset.Width + x1) * _f3643_ * zoom + _fe5a_.Width) - margin,
-                            (int)((offset.Height + y1) * _f3644_ * zoom + _fe5a_.Height) - margin,
+                        r = new Rectangle((int)((offset.Width + x1) * _f3643_ * zoom + screen_offset.Width) - margin,
+                            (int)((offset.Height + y1) * _f3644_ * zoom + screen_offset.Height) - margin,
                             (int)(length_x1 * _f3643_ * zoom) + margin * 2, (int)(length_y1 * _f3644_ * zoom) + margin * 2);
                         if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.FillRectangle(_ff06_, r);
                         else

@@ -1322,9 +1322,9 @@ namespace GalriVia
                         pageTotal = 1;
                     }
                     string pageTotalText = pageTotal.ToString();
-                    // When this project matches SharedResources._f3378_ and has a non-empty print
+                    // When this project matches SharedResources.print_project and has a non-empty print
                     // collection, the size of that collection replaces the counted total.
-                    if (prj != null && SharedResources._f3378_ == prj && prj.print_collection != null && prj.print_collection.Count > 0)
+                    if (prj != null && SharedResources.print_project == prj && prj.print_collection != null && prj.print_collection.Count > 0)
                     {
                         pageTotalText = prj.print_collection.Count.ToString();
                     }

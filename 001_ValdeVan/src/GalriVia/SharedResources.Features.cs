@@ -52,7 +52,7 @@ namespace GalriVia
         public static bool checkLicense(_f3363_ f) { return _f336c_(f); }
 
         // The PDF export state under the names the command-line converter uses.
-        public static LantaLix.FTPdfDoc PdfDocument { get { return _f3379_; } set { _f3379_ = value; } }
+        public static LantaLix.FTPdfDoc PdfDocument { get { return pdf_doc; } set { pdf_doc = value; } }
         public static System.Drawing.Color PdfFillColor { get { return _f3380_; } set { _f3380_ = value; } }
         /// <summary>The counting pass of a multi-page export: no page is added, only the page count is raised.</summary>
         public static bool PdfMultiPage { get { return _f337e_; } set { _f337e_ = value; } }

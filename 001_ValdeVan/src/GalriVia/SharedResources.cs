@@ -179,15 +179,15 @@ namespace GalriVia
         private static string app_id_encoded = "000000004000040000400004000000000000";
 
         public static bool _f3376_ = false;
-        public static bool _f3377_ = false;
-        public static FTProject _f3378_ = null;
-        public static LantaLix.FTPdfDoc _f3379_ = null;
+        public static bool use_image_cache = false;
+        public static FTProject print_project = null;
+        public static LantaLix.FTPdfDoc pdf_doc = null;
         public static StringBuilder SVG = null;
-        public static double _f337a_ = 1;
+        public static double svg_scale = 1;
         public static double _f337b_ = 1;
         public static Dictionary<long, int> PDFObjectRefPages = null;
-        public static int _f337c_ = 0;
-        public static string _f337d_ = null;
+        public static int current_pdf_link_page = 0;
+        public static string current_pdf_link_text = null;
         public static bool _f337e_ = false;
         public static int _f337f_ = 0;
         public static System.Drawing.Color _f3380_ = System.Drawing.Color.Transparent;

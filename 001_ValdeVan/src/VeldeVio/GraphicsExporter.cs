@@ -398,7 +398,7 @@ namespace VeldeVio
                                         // under one lock.
                                         lock (SharedResources._f3392_)
                                         {
-                                            SharedResources._f3379_ = pdfDoc;
+                                            SharedResources.pdf_doc = pdfDoc;
 
                                             double sc = scale;
                                             if (combinePages)
@@ -446,7 +446,7 @@ namespace VeldeVio
                                                     yoffs += sbb.Height * scale;
                                                 }
                                             }
-                                            SharedResources._f3379_ = null;
+                                            SharedResources.pdf_doc = null;
                                         }
 
                                         // Advances to the next numbered file unless everything
@@ -504,10 +504,10 @@ namespace VeldeVio
                                             // PDF output draws through the global drawing cache.
                                             // The previous caching flag is restored after the last
                                             // page.
-                                            bool oldCaching = SharedResources._f3377_;
+                                            bool oldCaching = SharedResources.use_image_cache;
                                             if (isPdf)
                                             {
-                                                SharedResources._f3377_ = true;
+                                                SharedResources.use_image_cache = true;
                                                 if (SharedResources.global_drawing_cache == null)
                                                     SharedResources.global_drawing_cache = new DrawingCache();
                                             }
@@ -517,7 +517,7 @@ namespace VeldeVio
                                             {
                                                 gx.Clear(Color.White);
 
-                                                SharedResources._f3379_ = pdfDoc;
+                                                SharedResources.pdf_doc = pdfDoc;
                                                 if (isPdf)
                                                 {
                                                     // The resolution is swapped in only for page
@@ -548,10 +548,10 @@ namespace VeldeVio
                                                 {
                                                     // During the counting pass this records the page
                                                     // number the parts list starts on, for later links.
-                                                    if (SharedResources._f337e_ && SharedResources.PDFObjectRefPages != null && SharedResources._f3379_ != null)
+                                                    if (SharedResources._f337e_ && SharedResources.PDFObjectRefPages != null && SharedResources.pdf_doc != null)
                                                         SharedResources.PDFObjectRefPages[circuit.ID] = SharedResources._f337f_;
                                                     circuit._f2e58_();
-                                                    SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                                                    SharedResources.global_drawing_cache.comp_scale_x = SharedResources.global_drawing_cache.comp_scale_y = 1;
                                                     SharedResources._f3383_ = res;
                                                     using (Graphics g = referenceForm.CreateGraphics())
                                                         SharedResources.global_drawing_cache.Draw(g, 0, 0, new RectangleD());
@@ -564,7 +564,7 @@ namespace VeldeVio
                                                 if (ImageUtils.TryGetImageFormat(exportParams.format, out format))
                                                     bmp.Save(currentFile, format);
 
-                                                SharedResources._f3379_ = null;
+                                                SharedResources.pdf_doc = null;
                                                 if (!exportParams.singlePdfFile || exportParams.format != "PDF")
                                                 {
                                                     fileIndex++;
@@ -576,7 +576,7 @@ namespace VeldeVio
 
                                             if (isPdf)
                                             {
-                                                SharedResources._f3377_ = oldCaching;
+                                                SharedResources.use_image_cache = oldCaching;
                                                 SharedResources.global_drawing_cache = null;
                                             }
                                         }
@@ -612,7 +612,7 @@ namespace VeldeVio
 
                 if (!stopped && pdfDoc != null)
                 {
-                    SharedResources._f3379_ = pdfDoc;
+                    SharedResources.pdf_doc = pdfDoc;
                     // PDF pages were collected in one document, which is written once at the end.
                     // A write failure becomes an exception, so the method returns false.
                     if (!SavePdf(file_name))
@@ -718,7 +718,7 @@ namespace VeldeVio
             {
                 // Whatever happens, this shared slot is cleared, so later drawing does not reuse
                 // export state.
-                SharedResources._f3378_ = null;
+                SharedResources.print_project = null;
             }
             return false;
         }
@@ -779,18 +779,18 @@ namespace VeldeVio
                     return;
 
                 }
-                if (SharedResources._f3379_ != null)
+                if (SharedResources.pdf_doc != null)
                 {
-                    SharedResources._f3379_.AddPage(pageWidth, pageHeight, title_tree);
+                    SharedResources.pdf_doc.AddPage(pageWidth, pageHeight, title_tree);
                 }
             }
         }
 
         private static void FTPDFdeletePDF()
         {
-            if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && SharedResources._f3379_ != null)
+            if (SharedResources._f3369_(SharedResources._f3363_._f500a_) && SharedResources.pdf_doc != null)
             {
-                SharedResources._f3379_ = null;
+                SharedResources.pdf_doc = null;
             }
         }
 
@@ -802,8 +802,8 @@ namespace VeldeVio
         {
             if (SharedResources._f3369_(SharedResources._f3363_._f500a_))
             {
-                if (SharedResources._f3379_ != null)
-                    return SharedResources._f3379_.Save(filename, openPdf != 0);
+                if (SharedResources.pdf_doc != null)
+                    return SharedResources.pdf_doc.Save(filename, openPdf != 0);
                 else
                     filename = Path.ChangeExtension(filename, ".old.pdf");
             }
@@ -854,15 +854,15 @@ namespace VeldeVio
                     scl *= ch;
                     res = scl;
                     BeginSvg(circ, res, circ._f2ed1_, 1 / ch);
-                    bool oldCaching = SharedResources._f3377_;
-                    SharedResources._f3377_ = true;
+                    bool oldCaching = SharedResources.use_image_cache;
+                    SharedResources.use_image_cache = true;
                     if (SharedResources.global_drawing_cache == null)
                         SharedResources.global_drawing_cache = new DrawingCache();
 
                     using (Graphics g = referenceForm.CreateGraphics())
                     {
                         circ._f2e58_();
-                        SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                        SharedResources.global_drawing_cache.comp_scale_x = SharedResources.global_drawing_cache.comp_scale_y = 1;
                         SharedResources._f3383_ = 100;
                         SharedResources._f3384_ = res / scl;
                         SharedResources.global_drawing_cache.zoom = res;
@@ -872,7 +872,7 @@ namespace VeldeVio
                         if (SharedResources.global_drawing_cache != null)
                             SharedResources.global_drawing_cache.Clear(true);
                     }
-                    SharedResources._f3377_ = oldCaching;
+                    SharedResources.use_image_cache = oldCaching;
                     SharedResources.global_drawing_cache = null;
                     EndSvg(file_name);
                 }
@@ -893,7 +893,7 @@ namespace VeldeVio
                     if (new_pdf_page)
                     {
                         CreatePdfPage(circ, exportParams.res, exportParams.printOverviewPage ? new string[] { title_tree != null ? title_tree[0] : null } : title_tree);
-                        SharedResources._f3379_ = pdfDoc;
+                        SharedResources.pdf_doc = pdfDoc;
                     }
 
                     if (Directory.Exists(SharedResources._fa26_))
@@ -901,15 +901,15 @@ namespace VeldeVio
                     else
                         Directory.SetCurrentDirectory(SharedResources.inst_path);
 
-                    bool oldCaching = SharedResources._f3377_;
-                    SharedResources._f3377_ = true;
+                    bool oldCaching = SharedResources.use_image_cache;
+                    SharedResources.use_image_cache = true;
                     if (SharedResources.global_drawing_cache == null)
                         SharedResources.global_drawing_cache = new DrawingCache();
 
                     using (Graphics g = referenceForm.CreateGraphics())
                     {
                         circ._f2e58_();
-                        SharedResources.global_drawing_cache._f1519_ = SharedResources.global_drawing_cache._f151a_ = 1;
+                        SharedResources.global_drawing_cache.comp_scale_x = SharedResources.global_drawing_cache.comp_scale_y = 1;
                         SharedResources._f3383_ = exportParams.res;
                         SharedResources._f3384_ = res / scl;
                         // Zoom is divided by 1.016 and nudged by 0.9999; the inline comment gives
@@ -925,7 +925,7 @@ namespace VeldeVio
                         if (SharedResources.global_drawing_cache != null)
                             SharedResources.global_drawing_cache.Clear(true);
                     }
-                    SharedResources._f3377_ = oldCaching;
+                    SharedResources.use_image_cache = oldCaching;
                     SharedResources.global_drawing_cache = null;
 
                     // When each page is its own file, the document is saved now rather than by the
@@ -937,7 +937,7 @@ namespace VeldeVio
                 {
                     // The shared and owned document references are dropped on failure, so a broken
                     // document is not saved later.
-                    SharedResources._f3379_ = null;
+                    SharedResources.pdf_doc = null;
                     pdfDoc = null;
                     return false;
                 }
@@ -1216,7 +1216,7 @@ namespace VeldeVio
             {
                 bool ok = FTPDFsavePDF(file_name, 0);
                 FTPDFdeletePDF();
-                SharedResources._f3379_ = null;
+                SharedResources.pdf_doc = null;
                 if (!ok)
                     throw new Exception(file_name);
 
@@ -1240,7 +1240,7 @@ namespace VeldeVio
 
 #pragma warning disable CA1305, 1062
                 SharedResources.SVG = new StringBuilder();
-                SharedResources._f337a_ = svgScale;
+                SharedResources.svg_scale = svgScale;
 
                 SharedResources.SVG.AppendLine("<?xml version=\"1.0\" standalone=\"no\" ?>");
                 SharedResources.SVG.AppendLine("<!-- Creator: " + AppName + " " + appVersion + " -->");
@@ -1248,7 +1248,7 @@ namespace VeldeVio
                     SharedResources.SVG.AppendLine("<!-- Description: " + description + " -->");
 
                 // The culture in _f138_ controls number formatting in the header.
-                SharedResources.SVG.AppendLine(string.Format(SharedResources._f138_, "<svg width=\"{0:G}\" height=\"{1:G}\" version=\"1.1\" xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\">", (int)((extent.X + extent.Width) * scale * SharedResources._f337a_ + 10), (int)((extent.Y + extent.Height) * scale * SharedResources._f337a_ + 10)));
+                SharedResources.SVG.AppendLine(string.Format(SharedResources._f138_, "<svg width=\"{0:G}\" height=\"{1:G}\" version=\"1.1\" xmlns=\"http://www.w3.org/2000/svg\" xmlns:xlink=\"http://www.w3.org/1999/xlink\">", (int)((extent.X + extent.Width) * scale * SharedResources.svg_scale + 10), (int)((extent.Y + extent.Height) * scale * SharedResources.svg_scale + 10)));
 #pragma warning restore
             }
             catch
@@ -1262,7 +1262,7 @@ namespace VeldeVio
         /// </summary>
         private static string EndSvg(string file_name)
         {
-            SharedResources._f337a_ = 1;
+            SharedResources.svg_scale = 1;
             try
             {
                 SharedResources.SVG.AppendLine("</svg>");
@@ -1339,11 +1339,11 @@ namespace VeldeVio
         }
 
         /// <summary>
-        /// Draws the background grid onto g at _fe5a_, covering the sheet size times zoom, swapped
+        /// Draws the background grid onto g at screen_offset, covering the sheet size times zoom, swapped
         /// by orientation. _fe44_ adds a red frame. Spacing below 2 px is drawn as a solid grey
         /// fill instead.
         /// </summary>
-        public static void DrawGrid(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point _fe5a_, bool _fe45_, bool _fe44_, Rectangle clipRect)
+        public static void DrawGrid(Graphics g, FTCircuit _fdac_, double zoom, double _f1198_, LDataType style, Point screen_offset, bool _fe45_, bool _fe44_, Rectangle clipRect)
         {
             double width = _fdac_._f26b1_.WidthPx * zoom;
             double height = _fdac_._f26b1_.HeightPx * zoom;
@@ -1386,13 +1386,13 @@ namespace VeldeVio
 
                                 // The stamped tiles overrun the sheet, so drawing is clipped to
                                 // the sheet. The clip is then set to clipRect when it is not empty.
-                                g.SetClip(new RectangleF((float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h));
+                                g.SetClip(new RectangleF((float)screen_offset.X, (float)screen_offset.Y, (float)w, (float)h));
 
                                 for (int x = 0; x < 8; x++)
                                 {
                                     for (int y = 0; y < 8; y++)
                                     {
-                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + _fe5a_.X), (int)Math.Round(_f1198_ * y * rows * zoom + _fe5a_.Y));
+                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + screen_offset.X), (int)Math.Round(_f1198_ * y * rows * zoom + screen_offset.Y));
                                     }
                                 }
                             }
@@ -1427,13 +1427,13 @@ namespace VeldeVio
                                     columns++;
                                 }
 
-                                g.SetClip(new RectangleF((float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h));
+                                g.SetClip(new RectangleF((float)screen_offset.X, (float)screen_offset.Y, (float)w, (float)h));
 
                                 for (int x = 0; x < 8; x++)
                                 {
                                     for (int y = 0; y < 8; y++)
                                     {
-                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + _fe5a_.X) - 1, (int)Math.Round(_f1198_ * y * rows * zoom + _fe5a_.Y) - 1);
+                                        g.DrawImage(iii, (int)Math.Round(_f1198_ * x * columns * zoom + screen_offset.X) - 1, (int)Math.Round(_f1198_ * y * rows * zoom + screen_offset.Y) - 1);
                                     }
                                 }
                             }
@@ -1444,31 +1444,31 @@ namespace VeldeVio
                     }
                     else
                     {
-                        double y1 = h + _fe5a_.Y;
+                        double y1 = h + screen_offset.Y;
                         for (int gx = 0; gx <= w / zoom / _f1198_; gx++)
                         {
-                            double x = _f1198_ * gx * zoom + _fe5a_.X;
+                            double x = _f1198_ * gx * zoom + screen_offset.X;
                             if (x >= 0)
                             {
-                                g.DrawLine(Pens.LightGray, (float)x, (float)_fe5a_.Y, (float)x, (float)y1);
+                                g.DrawLine(Pens.LightGray, (float)x, (float)screen_offset.Y, (float)x, (float)y1);
                             }
                         }
-                        double x1 = w + _fe5a_.X;
+                        double x1 = w + screen_offset.X;
                         for (int gy = 0; gy <= h / zoom / _f1198_; gy++)
                         {
-                            double y = _f1198_ * gy * zoom + _fe5a_.Y;
+                            double y = _f1198_ * gy * zoom + screen_offset.Y;
                             if (y >= 0)
                             {
-                                g.DrawLine(Pens.LightGray, (float)_fe5a_.X, (float)y, (float)x1, (float)y);
+                                g.DrawLine(Pens.LightGray, (float)screen_offset.X, (float)y, (float)x1, (float)y);
                             }
                         }
                     }
                 }
                 else
-                    g.FillRectangle(Brushes.LightGray, (float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h);
+                    g.FillRectangle(Brushes.LightGray, (float)screen_offset.X, (float)screen_offset.Y, (float)w, (float)h);
             }
             if (_fe44_)
-                g.DrawRectangle(Pens.Red, (float)_fe5a_.X, (float)_fe5a_.Y, (float)w, (float)h);
+                g.DrawRectangle(Pens.Red, (float)screen_offset.X, (float)screen_offset.Y, (float)w, (float)h);
         }
         /// <summary>
         /// Loads global options from Settings.xml in the application data folder. It returns false

@@ -208,7 +208,7 @@ namespace FluidTools
         struct _s5_
         {
             public double zoom;
-            public PointD _fe5a_;
+            public PointD screen_offset;
         }
 
 

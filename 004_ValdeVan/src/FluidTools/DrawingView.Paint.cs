@@ -28,7 +28,7 @@ namespace FluidTools
           return;
         HashSet<Point> drawn_connectors = new HashSet<Point>();
         // While either of these is set, the panel paints nothing at all.
-        if (SharedResources._f3379_ != null || SharedResources.SVG != null)
+        if (SharedResources.pdf_doc != null || SharedResources.SVG != null)
           return;
         double colorFactor2 = circuit.basic_unit;
         if (SharedResources._f339d_ && SharedResources.dpi_scale < 1.5)
@@ -1066,7 +1066,7 @@ namespace FluidTools
                             }
                             // The shared cache is exposed only while this connector's line is
                             // drawn, and is cleared again after the line.
-                            SharedResources.global_drawing_cache = SharedResources._f3377_ ? global_drawing_cache : null;
+                            SharedResources.global_drawing_cache = SharedResources.use_image_cache ? global_drawing_cache : null;
                             FTLine line = con.line;
                             if (line != null && line.GraphProps.point != null)
                             {

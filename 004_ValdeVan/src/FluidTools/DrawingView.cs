@@ -457,7 +457,7 @@ namespace FluidTools
 			// position is negated because AutoScrollPosition reports negative offsets while the
 			// view setter expects positive ones.
 			_s5_ saved_view = _fe5b_;
-			SetZoomAndOffset(saved_view.zoom, new PointD(-saved_view._fe5a_.X, -saved_view._fe5a_.Y), true);
+			SetZoomAndOffset(saved_view.zoom, new PointD(-saved_view.screen_offset.X, -saved_view.screen_offset.Y), true);
 		}
 
 		public bool _fe5d_
@@ -468,7 +468,7 @@ namespace FluidTools
 				// current view when the zoom differs or the scroll position moved by more than
 				// zero units.
 				return _fe5b_.zoom != 0
-					&& (!FTCompare._f3bf1_(zoom, _fe5b_.zoom) || FTCompare.Distance(_fe60_, _fe5b_._fe5a_) > 0);
+					&& (!FTCompare._f3bf1_(zoom, _fe5b_.zoom) || FTCompare.Distance(_fe60_, _fe5b_.screen_offset) > 0);
 			}
 		}
 
@@ -479,7 +479,7 @@ namespace FluidTools
 		public void SaveZoomState()
 		{
 			_fe5b_.zoom = zoom;
-			_fe5b_._fe5a_ = _fe60_;
+			_fe5b_.screen_offset = _fe60_;
 		}
 
 //==============================================================================================================================

@@ -141,7 +141,7 @@ namespace FluidTools
         {
             _f1abd_ = args;
             GalriVia.SharedResources._f3376_ = false;
-            GalriVia.SharedResources._f3377_ = true;
+            GalriVia.SharedResources.use_image_cache = true;
             // The designer controls are created only when the shared value matches this form's own
             // value of 8774. Otherwise InitializeComponent is skipped entirely.
             if (GalriVia.SharedResources._f1ac0_ == _f1ac0_)

@@ -785,7 +785,7 @@ namespace FluidTools
 
 						if (onlyCountPrinted && exp_prj.print_collection != null)
 						{
-							SharedResources._f3378_ = exp_prj;    // print job settings
+							SharedResources.print_project = exp_prj;    // print job settings
 						}
 
 						_f1aa9_._f2371_ = printDocument.DefaultPageSettings.Margins.Left;
@@ -889,7 +889,7 @@ namespace FluidTools
 					catch
 					{
 						_f1e67_ = null;
-						SharedResources._f3378_ = null;
+						SharedResources.print_project = null;
 						_f1e6f_ = null;
 						_f1e70_ = new CancellationToken();
 					}

@@ -597,7 +597,7 @@ namespace FluidTools
 
 				        // Per-export PDF state is cleared before the export starts, so it starts fresh;
 				        // an async export is still running when ExportCircuits returns.
-				        SharedResources._f3379_ = null;
+				        SharedResources.pdf_doc = null;
 				        SharedResources.PDFObjectRefPages = null;
 				        SharedResources._f337e_ = false;
 
@@ -666,7 +666,7 @@ namespace FluidTools
 				        if (Project != null && Project.print_collection != null)
 				        {
 					        if (firstExport)
-						        SharedResources._f3378_ = Project;
+						        SharedResources.print_project = Project;
 					        foreach (FTCircuit.CircuitModuleItem c in Project.print_collection)
 					        {
 						        circs.Add(c);
@@ -722,7 +722,7 @@ namespace FluidTools
                                             // Retries until a non-zero page maximum is found or
                                             // the export is cancelled.
                                             for (int j = 0; p1_max == 0 && !is_canceled && !dlg._canceled; j++)
-                                                p1_max = SharedResources._f3373_(SharedResources._f3379_, Project.Schaltplan, js1, js1._f1f95_ == flc.Circuit._f214d_ ? GalriVia.Schaltplan.PrintProgressType._f25bd_ : GalriVia.Schaltplan.PrintProgressType._b13_);
+                                                p1_max = SharedResources._f3373_(SharedResources.pdf_doc, Project.Schaltplan, js1, js1._f1f95_ == flc.Circuit._f214d_ ? GalriVia.Schaltplan.PrintProgressType._f25bd_ : GalriVia.Schaltplan.PrintProgressType._b13_);
                                         }
                                         if (p1_to < 0)
                                             p1_to = p1_max;
@@ -831,7 +831,7 @@ namespace FluidTools
                                                 maincircuit._f31dc_(false);
 
                                                 if (!export_async)
-                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, maincircuit.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false);
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, maincircuit.Components, extent, exportParams, SharedResources.pdf_doc, for_all_branches, false);
                                                 else
                                                 {
                                                     // In async mode the PDF page is opened here and must
@@ -839,7 +839,7 @@ namespace FluidTools
                                                     // in that order.
                                                     IntPtr stream_ptr = filepdf.MirrorSelectedObjects(file_name, extent.Width, extent.Height);
                                                     export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
-                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false, exp_th);
+                                                    ret = c1.Circuit.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, maincircuit.Components, extent, exportParams, SharedResources.pdf_doc, for_all_branches, false, exp_th);
                                                     pdflib.PDF_end_page_ext(stream_ptr, "");
                                                     filepdf._f1108_(file_name);
                                                 }
@@ -903,12 +903,12 @@ namespace FluidTools
                                         if (thread_count < 2)
                                         {
                                             if (!export_async)
-                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, false);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, active_circ.Components, extent, exportParams, SharedResources.pdf_doc, for_all_branches, false);
                                             else
                                             {
                                                 IntPtr stream_ptr = filepdf.MirrorSelectedObjects(file_name, extent.Width, extent.Height);
                                                 export_threads._f1097_ exp_th = new export_threads._f1097_(this, exportParams);
-                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, exportParams, SharedResources._f3379_, for_all_branches, exportParams.useProjectTree, exp_th);
+                                                ret = active_circ.PrintCircuitAndDrawCircuitConnectionPoints(file_name, stream_ptr, active_circ.Components, extent, exportParams, SharedResources.pdf_doc, for_all_branches, exportParams.useProjectTree, exp_th);
                                                 pdflib.PDF_end_page_ext(stream_ptr, "");
                                                 filepdf._f1108_(file_name);
                                             }

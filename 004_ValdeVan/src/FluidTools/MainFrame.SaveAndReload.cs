@@ -171,7 +171,7 @@ namespace FluidTools {
                         this.ExportCircuits(false, circ, pars, extent, prj, ce, file_name);
                         // Shared PDF state is reset after the export so the next PDF export starts
                         // from empty page references.
-                        SharedResources._f3379_ = null;
+                        SharedResources.pdf_doc = null;
                         SharedResources.PDFObjectRefPages = null;
                         SharedResources._f337e_ = false;
                     }
