@@ -4,8 +4,8 @@ namespace GalriVia
 {
     /// <summary>
     /// Access to the product catalogue database. Its language entries (LanguageDef) name the languages
-    /// that the string tables and catalogues come in: ident is the language code, _f2d67_ the
-    /// string id of its display name, _f2d68_ the text shown in selection lists.
+    /// that the string tables and catalogues come in: ident is the language code, name_id the
+    /// string id of its display name, display_text the text shown in selection lists.
     /// </summary>
     public class AdoDb
     {
@@ -40,8 +40,8 @@ namespace GalriVia
         public struct LanguageDef
         {
             public string ident;
-            public string _f2d67_;
-            public string _f2d68_;
+            public string name_id;
+            public string display_text;
 
             /// <summary>
             /// Orders entries by ident, so a sorted array can be searched by language code.
@@ -53,7 +53,7 @@ namespace GalriVia
 
             public override string ToString()
             {
-                return _f2d68_ ?? _f2d67_ ?? ident;
+                return display_text ?? name_id ?? ident;
             }
         }
     }

@@ -119,7 +119,7 @@ namespace GalriVia
 			string result = null;
 			return result;
 		}
-		public static FTCircuit.ComponentList<FTComponent> _f3f44_(string path)
+		public static FTCircuit.ComponentList<FTComponent> ReadLegacySymbolFile(string path)
 		{
 			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>();
 			// A single buffer of 100000 elements is shared by every file, and count restarts at 0
@@ -312,7 +312,7 @@ namespace GalriVia
 						string client_name = null;
 						string directoryName = global::System.IO.Path.GetDirectoryName(path);
 						ArrayList circuitFiles = new ArrayList(fileLines.Length);
-						_f3f45_ section = _f3f45_.None;
+						ProjectFileSection section = ProjectFileSection.None;
 						foreach (string rawLine in fileLines)
 						{
 							string line = rawLine;
@@ -333,19 +333,19 @@ namespace GalriVia
 							{
 							// After [DESCRIPTION] the next three lines are, in order, project,
 							// user and client. After that, lines are ignored until another header.
-							case _f3f45_._e1e9_:
+							case ProjectFileSection._e1e9_:
 								project_name = line;
-								section = _f3f45_._e1ea_;
+								section = ProjectFileSection._e1ea_;
 								break;
-							case _f3f45_._e1ea_:
+							case ProjectFileSection._e1ea_:
 								user_name = line;
-								section = _f3f45_._e1eb_;
+								section = ProjectFileSection._e1eb_;
 								break;
-							case _f3f45_._e1eb_:
+							case ProjectFileSection._e1eb_:
 								client_name = line;
-								section = _f3f45_.None;
+								section = ProjectFileSection.None;
 								break;
-							case _f3f45_.Circuits:
+							case ProjectFileSection.Circuits:
 							{
 								// Circuit paths are tried in order: as written, relative to the
 								// project folder, the bare file name in the project folder, then
@@ -384,11 +384,11 @@ namespace GalriVia
 							}
 							if (line == "[DESCRIPTION]")
 							{
-								section = _f3f45_._e1e9_;
+								section = ProjectFileSection._e1e9_;
 							}
 							else if (line == "[CIRCUIT DIAGRAMS]")
 							{
-								section = _f3f45_.Circuits;
+								section = ProjectFileSection.Circuits;
 							}
 							else if (line.StartsWith("["))
 							{

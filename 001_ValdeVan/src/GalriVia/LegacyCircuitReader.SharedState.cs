@@ -18,10 +18,10 @@ namespace GalriVia
         static readonly string[] _f3ef1_ = null, _f3ef2_ = null;
 
         /// <summary>Header mode of the last read: 2 = scrambled, 1 = plain text.</summary>
-        static int _f3ef8_ = 1;
+        static int header_mode = 1;
 
         /// <summary>Encoding of plain legacy text when the program language names none.</summary>
-        static readonly Encoding _f3ef9_ = LegacyEncoding();
+        static readonly Encoding default_encoding = LegacyEncoding();
 
         static Encoding LegacyEncoding()
         {
@@ -30,13 +30,13 @@ namespace GalriVia
         }
 
         /// <summary>Serialises the readers, which share the decode mode and tables.</summary>
-        static readonly object _f3d22_ = new object();
+        static readonly object read_lock = new object();
 
         /// <summary>Term translations loaded from lang_map.txt on first use (language code -> text -> text).</summary>
         static Dictionary<int, Dictionary<string, string>> lang_map;
 
         /// <summary>Sections of a legacy project file (ReadLegacyProject): description lines 1-3 and the circuit list.</summary>
-        enum _f3f45_ { None, _e1e9_, _e1ea_, _e1eb_, Circuits }
+        enum ProjectFileSection { None, _e1e9_, _e1ea_, _e1eb_, Circuits }
 
         /// <summary>
         /// The body of a legacy circuit file. Its record layout is not part of this source (only
@@ -119,7 +119,7 @@ namespace GalriVia
     }
 
     /// <summary>
-    /// The plain text file reader that the legacy symbol readers (LegacyCircuitReader._f3f44_, AQ_CompositeParts)
+    /// The plain text file reader that the legacy symbol readers (LegacyCircuitReader.ReadLegacySymbolFile, AQ_CompositeParts)
     /// open one file at a time: Open, then ReadLine while HasMoreLines, then Close.
     /// </summary>
     public static class In

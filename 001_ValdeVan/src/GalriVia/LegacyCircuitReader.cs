@@ -56,7 +56,7 @@ namespace GalriVia {
         // a scrambled header then does not match and the caller rereads it as plain text.
         int len;
         for (len = 0; len < str.Length && str[len] != '\0'; len++) ;
-        return _f3ef9_.GetString(str, 0, len);
+        return default_encoding.GetString(str, 0, len);
       }
       if (map_str == null) {
         map_str = new byte[8,256];
@@ -148,23 +148,23 @@ namespace GalriVia {
       }
       // Mode 2 treats the line as scrambled. The decoder reads up to the first NUL in the
       // 1000-byte buffer, not up to i.
-      if (_f3ef8_ == 2) {
+      if (header_mode == 2) {
         return _f3efa_(s);
       }
-      return _f3ef9_.GetString(s, 0, i);
+      return default_encoding.GetString(s, 0, i);
     }
     public static bool CheckFileKind(BinaryReader reader, string kind, bool message) {
       // The first attempt always decodes the header as scrambled. If the kind or the field count
       // (8) does not match, the stream is rewound and the header is read again as plain text (mode
       // 1).
-      _f3ef8_ = 2;
+      header_mode = 2;
       string focs;
       if ((focs = ReadHeaderLine(reader)) != null) {
         // The header splits on space, dot and colon, and field 1 holds the file kind.
         string[] string_params = focs.Split(new char[] {' ', '.', ':'});
         if (string_params.Length > 2) {
           if (string_params[1] != kind || string_params.Length != 8) {
-            _f3ef8_ = 1;
+            header_mode = 1;
             reader.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             if ((focs = ReadHeaderLine(reader)) == null) {
               if (1 == 1) {
@@ -227,7 +227,7 @@ namespace GalriVia {
           List<string> map_data = new List<string>();
           using (Stream stream = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "lang_map.txt"))) {
             if (stream != null) {
-              System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, _f3ef9_);
+              System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, default_encoding);
               using (StreamReader reader = new StreamReader(stream, encoding)) {
                 if (reader != null) {
                   string line;
@@ -302,7 +302,7 @@ namespace GalriVia {
     }
     public static _s42_ ReadHeader(System.IO.Stream fs, out Bitmap preview, bool get_preview) {
       // Serialised because the decode mode and tables are static shared state.
-      lock (_f3d22_) {
+      lock (read_lock) {
          preview = null;
         _s42_ props = new _s42_();
         try {
@@ -320,7 +320,7 @@ namespace GalriVia {
               }
             }
           }
-          System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, _f3ef9_);
+          System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, default_encoding);
           fs.Seek(0, System.IO.SeekOrigin.Begin);
           LegacyRecordReader file_reader = new LegacyRecordReader();
           // Five times the stream length gives room for a line that expands when read.
@@ -354,7 +354,7 @@ namespace GalriVia {
                   file_reader.BReadFile(preview_data, preview_size, reader, false);
                   file_reader.BReadFile(s, 4000, reader, true);
                   for (i = 0; s[i] != '\0'; i++) ;
-                  focs = _f3ef9_.GetString(s, 0, i);
+                  focs = default_encoding.GetString(s, 0, i);
                   if (focs != "ENDCOPREVIEW") {
                     continue;
                   }
@@ -403,7 +403,7 @@ namespace GalriVia {
     }
 
 
-    static void _f3f08_(string source_file, FTComponent comp, string image_file) {
+    static void ReplaceGraphicsByImage(string source_file, FTComponent comp, string image_file) {
       try {
         if (image_file == null) image_file = source_file;
         FTComponent.ComponentGraphics.LayerInfo._s2d_[] list = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
@@ -435,7 +435,7 @@ namespace GalriVia {
       }
     }
 
-    static void _f3f0a_(FTComponent c, double ak, double ar, double ak_r, double ar_l) {
+    static void SetCylinderDiameters(FTComponent c, double ak, double ar, double ak_r, double ar_l) {
       try {
         if (ak > 0) {
           // d = 2·sqrt(A/π). For example, A = 314.159 gives d = 20.

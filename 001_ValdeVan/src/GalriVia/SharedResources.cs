@@ -1000,25 +1000,25 @@ namespace GalriVia
                     if (idents != null)
                     {
                         foreach (AdoDb.LanguageDef item in idents)
-                            ident_map[item._f2d67_] = item.ident;
+                            ident_map[item.name_id] = item.ident;
                     }
 
                     AdoDb.LanguageDef key_entry = default(AdoDb.LanguageDef);
-                    key_entry._f2d67_ = key_entry.ident = FTConst.TextID;
-                    key_entry._f2d68_ = TransProg(FTConst.TextID);
+                    key_entry.name_id = key_entry.ident = FTConst.TextID;
+                    key_entry.display_text = TransProg(FTConst.TextID);
                     list.Add(key_entry);
 
                     foreach (string lang in langs)
                     {
                         AdoDb.LanguageDef entry = default(AdoDb.LanguageDef);
-                        entry._f2d67_ = lang;
+                        entry.name_id = lang;
                         entry.ident = ident_map.ContainsKey(lang) ? ident_map[lang] : lang;
-                        string prog_text = TransProg(entry._f2d67_);
-                        string own_text = _f343d_(entry._f2d67_, entry.ident, false);
+                        string prog_text = TransProg(entry.name_id);
+                        string own_text = _f343d_(entry.name_id, entry.ident, false);
                         if (prog_text == own_text)
-                            entry._f2d68_ = prog_text;
+                            entry.display_text = prog_text;
                         else
-                            entry._f2d68_ = prog_text + " - " + own_text;
+                            entry.display_text = prog_text + " - " + own_text;
                         list.Add(entry);
                     }
                     return list.ToArray();

@@ -574,7 +574,7 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<string, int> txt_note_indices = new System.Collections.Generic.Dictionary<string, int>();
             // The batch list is a member shared across layers, so it is cleared before reading to
             // drop anything left over from a previous layer.
-            _f488f_.Clear();
+            layer_primitives.Clear();
             while (input.Read())
             {
                 if (input.NodeType == System.Xml.XmlNodeType.Element)
@@ -838,7 +838,7 @@ namespace GalriVia
                                 // text primitive is added at the end of the loop body. It
                                 // therefore points at that text inside this layer's batch,
                                 // provided the text ends up added.
-                                int new_index = _f488f_.Count;
+                                int new_index = layer_primitives.Count;
                                 // Dictionary.Add throws on a repeated id, and the catch swallows
                                 // it. The first text with a given id keeps the mapping, and the
                                 // text itself is still added below.
@@ -951,7 +951,7 @@ namespace GalriVia
                     // Elements that were skipped, and connectors, leave it NULL.
                     if (new_prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.None)
                     {
-                        _f488f_.Add(new_prim);
+                        layer_primitives.Add(new_prim);
                     }
                 }
                 else if (input.NodeType == System.Xml.XmlNodeType.EndElement)
@@ -959,11 +959,11 @@ namespace GalriVia
                     // The first end tag seen at this level closes the layer. The primitives
                     // batched so far are handed to the layer in one call, and the batch is emptied
                     // for the next layer.
-                    if (_f488f_.Count > 0)
+                    if (layer_primitives.Count > 0)
                     {
-                        new_layer._f37e4_(_f488f_);
+                        new_layer._f37e4_(layer_primitives);
                     }
-                    _f488f_.Clear();
+                    layer_primitives.Clear();
                     break;
                 }
             }

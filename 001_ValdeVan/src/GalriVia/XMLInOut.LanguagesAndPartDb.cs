@@ -171,7 +171,7 @@ namespace GalriVia
                                                     // Each language gets the string id of its own
                                                     // display name, e.g. "DE" gives
                                                     // "~P_LANGUAGE_ISO_DE".
-                                                    ld._f2d67_ = "~P_LANGUAGE_ISO_" + l;
+                                                    ld.name_id = "~P_LANGUAGE_ISO_" + l;
                                                     lang_defs[next++] = ld;
                                                 }
                                             }
@@ -380,7 +380,7 @@ namespace GalriVia
                                             {
                                                 AdoDb.LanguageDef ld = new AdoDb.LanguageDef();
                                                 ld.ident = l;
-                                                ld._f2d67_ = "~P_LANGUAGE_ISO_" + l;
+                                                ld.name_id = "~P_LANGUAGE_ISO_" + l;
                                                 lang_defs[next++] = ld;
                                             }
                                         }

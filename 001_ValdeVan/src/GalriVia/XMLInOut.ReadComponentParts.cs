@@ -923,7 +923,7 @@ namespace GalriVia
         /// Reads lamp entries. Elements without attributes are skipped, and a missing count gives
         /// 1.
         /// </summary>
-        private System.Collections.Generic.List<Requirement> _f4947_()
+        private System.Collections.Generic.List<Requirement> ReadRequirements()
         {
             System.Collections.Generic.List<Requirement> lamps = new System.Collections.Generic.List<Requirement>();
             while (this.input.Read())
@@ -999,7 +999,7 @@ namespace GalriVia
                         // element leaves the old list.
                         if (!this.input.IsEmptyElement)
                         {
-                            component._f3a3c_._f3968_ = this._f4947_();
+                            component._f3a3c_._f3968_ = this.ReadRequirements();
                         }
                     }
                     else

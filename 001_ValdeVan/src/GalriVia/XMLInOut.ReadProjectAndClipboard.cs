@@ -293,20 +293,20 @@ namespace GalriVia
                     }
                     else
                     {
-                        if (_f4397_.Count > 0)
+                        if (circuit_tasks.Count > 0)
                         {
                             // Circuits that load in the background are awaited here. The wait
                             // observes the cancellation token, and a cancel throws into the
                             // enclosing catch. That still closes the reader, and the cancel check
                             // at the end then returns null.
-                            Task[] array = _f4397_.ToArray();
+                            Task[] array = circuit_tasks.ToArray();
                             Task.WaitAll(array, _f2b95_);
                             // Each finished task's circuit is attached to the tree node it was
                             // started for. This must happen before the remap below, or those
                             // circuits would miss it.
-                            foreach (Task<FTCircuit> t in _f4397_)
+                            foreach (Task<FTCircuit> t in circuit_tasks)
                             {
-                                var node = _f4394_[t];
+                                var node = task_nodes[t];
                                 node.AddCircuitToTree(t.Result);
                             }
                         }

@@ -598,8 +598,8 @@ namespace GalriVia
         private string _f487b_ { get { return TagClipboardData; } }
         
         private double _f33a0_ = 0.6;
-        private bool _f487d_ = true;
-        public bool _f487f_ = true;
+        private bool compress_output = true;
+        public bool use_binhex = true;
 
         private Dictionary<long, FTComponent.ComponentAttribute> attrib_id_mapping = new Dictionary<long, FTComponent.ComponentAttribute>();
         private Dictionary<long, FTComponent> comp_id_mapping = new Dictionary<long, FTComponent>();
@@ -616,7 +616,7 @@ namespace GalriVia
             return null;
         }
 
-        private List<FTComponent.ComponentGraphics.LayerInfo._s2d_> _f488f_ = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+        private List<FTComponent.ComponentGraphics.LayerInfo._s2d_> layer_primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
 
         private static string TagEntireComponent = "entire-component";
         private static string TagSpecificFailure = "specific-failure";
@@ -1009,8 +1009,8 @@ namespace GalriVia
             return false;
         }
 
-        private List<System.Threading.Tasks.Task<FTCircuit>> _f4397_ = new List<System.Threading.Tasks.Task<FTCircuit>>();
-        private Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode> _f4394_ = new Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode>();
+        private List<System.Threading.Tasks.Task<FTCircuit>> circuit_tasks = new List<System.Threading.Tasks.Task<FTCircuit>>();
+        private Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode> task_nodes = new Dictionary<System.Threading.Tasks.Task<FTCircuit>, FTTreeNode>();
 
         public static string AlignmentToString(int alignment) {
             switch (alignment) {

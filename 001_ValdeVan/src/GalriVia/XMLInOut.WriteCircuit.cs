@@ -76,9 +76,9 @@ namespace GalriVia
             {
                 using_encryption = compress_file = true;
             }
-            // _f487d_ stays set after this call ends, and the image, symbol and module writers
+            // compress_output stays set after this call ends, and the image, symbol and module writers
             // below read it to pick an encoding.
-            _f487d_ = compress_file;
+            compress_output = compress_file;
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             FileStream fs = null;
@@ -107,7 +107,7 @@ namespace GalriVia
                     }
                     try
                     {
-                        if (_f487d_)
+                        if (compress_output)
                         {
                             // The stream order is file, then optional encryption, then GZip, then
                             // XML. Both GZip streams are opened with leaveOpen, so the inner
@@ -250,11 +250,11 @@ namespace GalriVia
                                         WriteIntAttribute(TagColorDepth, SharedResources.PixelFormatToBits(thumbnail_image.PixelFormat));
                                     }
                                     WriteIntAttribute(TagSize, bin.Length);
-                                    // Binary data is Base64 unless compression and _f487f_ are
+                                    // Binary data is Base64 unless compression and use_binhex are
                                     // both on. In that case it is BinHex, and an encoding
                                     // attribute records the choice. The embedded images and
                                     // modules below follow the same rule.
-                                    if (!_f487d_ || !_f487f_)
+                                    if (!compress_output || !use_binhex)
                                     {
                                         output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                     }
@@ -651,7 +651,7 @@ namespace GalriVia
                                         OpenElement(TagBinary);
                                         WriteStringAttribute(TagIdent, TagBin + bin_ref[src_file_path].ToString());
                                         WriteIntAttribute(TagSize, bin.Length);
-                                        if (!_f487d_ || !_f487f_)
+                                        if (!compress_output || !use_binhex)
                                         {
                                             output.WriteBase64(bin, 0/*index - offset within buffer*/, bin.Length/*count - max bytes to write*/);
                                         }
@@ -884,7 +884,7 @@ namespace GalriVia
                                         WriteStringAttribute(TagIdent, mod_id);
                                         WriteIntAttribute(TagVersion, cmp._f34d1_._f3936_.version);
                                         WriteIntAttribute(TagSize, cmp._f34d1_._f3936_.binary.Length);
-                                        if (!_f487d_ || !_f487f_)
+                                        if (!compress_output || !use_binhex)
                                         {
                                             output.WriteBase64(cmp._f34d1_._f3936_.binary, 0/*index - offset within buffer*/, cmp._f34d1_._f3936_.binary.Length/*count - max bytes to write*/);
                                         }
@@ -1068,7 +1068,7 @@ namespace GalriVia
                         // The streams are closed from the inside out: writer, then GZip, then
                         // encryption, then file. GZip flushes its last block on close, so changing
                         // this order would cut off the data.
-                        if (_f487d_)
+                        if (compress_output)
                         {
                             if (gs != null)
                             {

@@ -618,7 +618,7 @@ namespace GalriVia
 			    
 			    // In binary mode the coordinates are not written as attributes; they are written
 			    // as BinHex content after all the attributes instead.
-			    if (! (_f487d_ && _f487f_))
+			    if (! (compress_output && use_binhex))
 			      {
 			        WriteDoubleAttribute (TagX1, prim.x1);
 			        WriteDoubleAttribute (TagY1, prim.y1);
@@ -661,7 +661,7 @@ namespace GalriVia
 					}
 
                 
-			    if (_f487d_ && _f487f_)
+			    if (compress_output && use_binhex)
 			      {
 			        // The order is x1, x2, y1, y2, which differs from the attribute order. Four
 			        // doubles of 8 bytes each give the data size of 32.
@@ -783,7 +783,7 @@ namespace GalriVia
 			      {
 			        OpenElement (TagPolyline);
 			        
-			        if (! (_f487d_ && _f487f_))
+			        if (! (compress_output && use_binhex))
 			          {
 			            StringBuilder points_buf = new StringBuilder(prim.x_values.Length * 20);
 			            for (int i = 0; i < prim.x_values.Length; i++)
@@ -822,7 +822,7 @@ namespace GalriVia
 			            WriteLineEndCapAttribute (TagEndCap, prim._f3528_);
 			          }
 			        
-			        if (_f487d_ && _f487f_)
+			        if (compress_output && use_binhex)
 			          {
 			            // There are 8 bytes per double. Example: 5 points give 40 bytes for each
 			            // array. The point count is written first so that a reader can split the

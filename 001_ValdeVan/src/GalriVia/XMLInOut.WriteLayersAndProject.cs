@@ -339,7 +339,7 @@ namespace GalriVia
         {
           return true;
         }
-        _f487d_ = compress_file;
+        compress_output = compress_file;
         OpenElement(TagSection);
         WriteStringAttribute(TagType, TagCircuits);
         if (tree.Circuits != null)
@@ -612,7 +612,7 @@ namespace GalriVia
         encrypt = compress_file = true;
       }
 
-      _f487d_ = compress_file;
+      compress_output = compress_file;
 
       XmlWriterSettings settings = new XmlWriterSettings();
       settings.Indent = true;

@@ -129,7 +129,7 @@ namespace ManageDataBase
             {
                 foreach (GalriVia.AdoDb.LanguageDef lng in languages)
                 {
-                    AddItem(predefinedItems, lng._f2d67_);
+                    AddItem(predefinedItems, lng.name_id);
                 }
             }
             else

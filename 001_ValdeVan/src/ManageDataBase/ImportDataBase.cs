@@ -104,7 +104,7 @@ namespace ManageDataBase
 					items.Add(FTConst.TextID);
 					foreach(LanguageDef language in languages)
 					{
-						items.Add(language._f2d67_);
+						items.Add(language.name_id);
 					}
 					this.attributeItems = items.ToArray();
 				}

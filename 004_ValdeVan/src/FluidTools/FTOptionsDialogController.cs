@@ -106,8 +106,8 @@ namespace FluidTools
                         {
                             foreach (GalriVia.AdoDb.LanguageDef language in languages)
                             {
-                                values.Add(language._f2d67_);
-                                names.Add(language._f2d68_);
+                                values.Add(language.name_id);
+                                names.Add(language.display_text);
                             }
                         }
                         // Both the option in the dialog's collection and the visible cell are

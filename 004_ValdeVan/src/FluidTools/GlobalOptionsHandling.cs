@@ -189,14 +189,14 @@ namespace FluidTools
                     foreach (GalriVia.AdoDb.LanguageDef language in plangs)
                     {
                         values.Add(language.ident);
-                        if (GalriVia.SharedResources.TransProg(language._f2d67_) !=
-                            GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false))
+                        if (GalriVia.SharedResources.TransProg(language.name_id) !=
+                            GalriVia.SharedResources._f343d_(language.name_id, language.ident, false))
                         {
-                            names.Add(GalriVia.SharedResources.TransProg(language._f2d67_) + " - " + GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false));
+                            names.Add(GalriVia.SharedResources.TransProg(language.name_id) + " - " + GalriVia.SharedResources._f343d_(language.name_id, language.ident, false));
                         }
                         else
                         {
-                            names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
+                            names.Add(GalriVia.SharedResources.TransProg(language.name_id));
                         }
                     }
                     GalriVia.Options.FTOptions.LanguageProgram.ValueRange = values;
@@ -214,14 +214,14 @@ namespace FluidTools
                         foreach (GalriVia.AdoDb.LanguageDef language in dlangs)
                         {
                             values.Add(language.ident);
-                            if (GalriVia.SharedResources.TransProg(language._f2d67_) !=
-                                GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false))
+                            if (GalriVia.SharedResources.TransProg(language.name_id) !=
+                                GalriVia.SharedResources._f343d_(language.name_id, language.ident, false))
                             {
-                                names.Add(GalriVia.SharedResources.TransProg(language._f2d67_) + " - " + GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false));
+                                names.Add(GalriVia.SharedResources.TransProg(language.name_id) + " - " + GalriVia.SharedResources._f343d_(language.name_id, language.ident, false));
                             }
                             else
                             {
-                                names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
+                                names.Add(GalriVia.SharedResources.TransProg(language.name_id));
                             }
                         }
                         GalriVia.Options.FTOptions.LanguageProductCatalogue.ValueRange = values;
@@ -245,17 +245,17 @@ namespace FluidTools
                             List<string> names = new List<string>();
                             foreach (GalriVia.AdoDb.LanguageDef language in customLanguages)
                             {
-                                // Values use _f2d67_, as in FTOptionsDialogController, so both
+                                // Values use name_id, as in FTOptionsDialogController, so both
                                 // list builders produce the same values.
-                                values.Add(language._f2d67_);
-                                if (GalriVia.SharedResources.TransProg(language._f2d67_) !=
-                                    GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false))
+                                values.Add(language.name_id);
+                                if (GalriVia.SharedResources.TransProg(language.name_id) !=
+                                    GalriVia.SharedResources._f343d_(language.name_id, language.ident, false))
                                 {
-                                    names.Add(GalriVia.SharedResources.TransProg(language._f2d67_) + " - " + GalriVia.SharedResources._f343d_(language._f2d67_, language.ident, false));
+                                    names.Add(GalriVia.SharedResources.TransProg(language.name_id) + " - " + GalriVia.SharedResources._f343d_(language.name_id, language.ident, false));
                                 }
                                 else
                                 {
-                                    names.Add(GalriVia.SharedResources.TransProg(language._f2d67_));
+                                    names.Add(GalriVia.SharedResources.TransProg(language.name_id));
                                 }
                             }
                             GalriVia.Options.FTOptions.LanguageCustom.ValueRange = values;

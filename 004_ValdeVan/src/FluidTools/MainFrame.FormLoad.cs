@@ -1410,7 +1410,7 @@ namespace FluidTools
                   {
                     AdoDb.LanguageDef ad4 = default(AdoDb.LanguageDef);
                     ad4.ident = ident;
-                    ad4._f2d67_ = "~P_LANGUAGE_ISO_" + ident;
+                    ad4.name_id = "~P_LANGUAGE_ISO_" + ident;
                     cs2l.Add(ad4);
                   }
                 }

@@ -1273,7 +1273,7 @@ namespace FluidTools
                         else if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb.LanguageDef)
                         {
                             AdoDb.LanguageDef dbEntry = (AdoDb.LanguageDef)_f16d9_.SelectedItem;
-                            component.GraphProps.text_box._f22fc_ = dbEntry._f2d67_;
+                            component.GraphProps.text_box._f22fc_ = dbEntry.name_id;
                         }
                     }
                     // Runs only when at least one geometry step ran ResetAllCompPositions on circ.

@@ -1244,7 +1244,7 @@ namespace FluidTools
                         // The selected database also becomes db_name for the picker. If this
                         // fails, the clone's database is cleared and db_name keeps its
                         // circuit-level value.
-                        db_name = tmp_c.GraphProps.text_box._f22fc_ = c._f2d67_;
+                        db_name = tmp_c.GraphProps.text_box._f22fc_ = c.name_id;
                     }
                 }
                 catch

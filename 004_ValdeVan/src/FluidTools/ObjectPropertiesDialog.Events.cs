@@ -744,7 +744,7 @@ namespace FluidTools {
             try
             {
                 // The list is enabled only when the checkbox is off and there are items. When it
-                // is on, the item whose _f2d67_ matches the circuit tag is selected, or nothing is
+                // is on, the item whose name_id matches the circuit tag is selected, or nothing is
                 // selected if none matches.
                 _f16d9_.Enabled = !checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0;
                 if (checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0)
@@ -752,7 +752,7 @@ namespace FluidTools {
                     var tag = circ._f2efb_(prj);
                     bool b = false;
                     foreach (GalriVia.AdoDb.LanguageDef item in _f16d9_.Items)
-                        if (item._f2d67_ == tag)
+                        if (item.name_id == tag)
                         {
                             _f16d9_.SelectedItem = item;
                             b = true;

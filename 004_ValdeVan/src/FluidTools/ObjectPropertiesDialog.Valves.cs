@@ -628,7 +628,7 @@ namespace FluidTools
 							_f16d9_.Items.Add(language);
 							// The language matching the text box's stored value is selected; if
 							// none matches, the first entry is used.
-							if (default_text == language._f2d67_)
+							if (default_text == language.name_id)
 								_f16d9_.SelectedItem = language;
 						}
 						if (_f16d9_.SelectedIndex < 0)

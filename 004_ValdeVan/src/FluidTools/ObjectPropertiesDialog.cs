@@ -123,7 +123,7 @@ namespace FluidTools
 								if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
 								{
 									AdoDb.LanguageDef drawing_lang2 = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
-									preview_comp.GraphProps.text_box._f22fc_ = drawing_lang2._f2d67_;
+									preview_comp.GraphProps.text_box._f22fc_ = drawing_lang2.name_id;
 								}
 							}
 							catch
@@ -157,7 +157,7 @@ namespace FluidTools
 									if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
 									{
 										AdoDb.LanguageDef drawing_lang = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
-										preview_comp.GraphProps.text_box._f22fc_ = drawing_lang._f2d67_;
+										preview_comp.GraphProps.text_box._f22fc_ = drawing_lang.name_id;
 									}
 								}
 								catch

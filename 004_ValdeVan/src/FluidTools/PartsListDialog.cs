@@ -421,8 +421,8 @@ namespace FluidTools
                     {
                         GalriVia.AdoDb.LanguageDef t = new GalriVia.AdoDb.LanguageDef();
                         t.ident = lang.ident;
-                        t._f2d67_ = lang._f2d67_;
-                        t._f2d68_ = GalriVia.SharedResources._f343d_(lang._f2d67_, lang.ident, false);
+                        t.name_id = lang.name_id;
+                        t.display_text = GalriVia.SharedResources._f343d_(lang.name_id, lang.ident, false);
                         comboBoxLanguage.Items.Add(t);
                         if (this.lang == t.ident)
                         {

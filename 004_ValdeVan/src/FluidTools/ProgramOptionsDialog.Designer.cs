@@ -380,15 +380,15 @@ namespace FluidTools
                 {
                     AdoDb.LanguageDef lang2 = new AdoDb.LanguageDef();
                     lang2.ident = lang.ident;
-                    lang2._f2d67_ = lang._f2d67_;
+                    lang2.name_id = lang.name_id;
 
-                    string label = GalriVia.SharedResources.TransProg(lang._f2d67_);
-                    string file_name = GalriVia.SharedResources._f343d_(lang._f2d67_, lang.ident, false);
+                    string label = GalriVia.SharedResources.TransProg(lang.name_id);
+                    string file_name = GalriVia.SharedResources._f343d_(lang.name_id, lang.ident, false);
 
                     if  (label == file_name)
-                        lang2._f2d68_ = label;
+                        lang2.display_text = label;
                     else
-                        lang2._f2d68_ = label + " - " + file_name;
+                        lang2.display_text = label + " - " + file_name;
 
                     comboBoxProgramLanguage.Items.Add(lang2);
 
@@ -419,15 +419,15 @@ namespace FluidTools
                     {
                         AdoDb.LanguageDef lang2 = new AdoDb.LanguageDef();
                         lang2.ident = lang.ident;
-                        lang2._f2d67_ = lang._f2d67_;
+                        lang2.name_id = lang.name_id;
 
-                        string label2 = GalriVia.SharedResources.TransProg(lang._f2d67_);
-                        string file_name2 = GalriVia.SharedResources._f343d_(lang._f2d67_, lang.ident, false);
+                        string label2 = GalriVia.SharedResources.TransProg(lang.name_id);
+                        string file_name2 = GalriVia.SharedResources._f343d_(lang.name_id, lang.ident, false);
 
                         if (label2 == file_name2)
-                            lang2._f2d68_ = label2;
+                            lang2.display_text = label2;
                         else
-                            lang2._f2d68_ = label2 + " - " + file_name2;
+                            lang2.display_text = label2 + " - " + file_name2;
 
                         comboBoxCatalogueLanguage.Items.Add(lang2);
 
@@ -461,7 +461,7 @@ namespace FluidTools
                 {
                     foreach (AdoDb.LanguageDef lang in comboBoxCustomTranslation.Items)
                     {
-                        if (lang._f2d67_ == options._f22fc_)
+                        if (lang.name_id == options._f22fc_)
                         {
                             comboBoxCustomTranslation.SelectedItem = lang;
                             break;
@@ -832,7 +832,7 @@ namespace FluidTools
                 {
                     AdoDb.LanguageDef lang = (AdoDb.LanguageDef)comboBoxCustomTranslation.SelectedItem;
 
-                    options._f22fc_ = lang._f2d67_;
+                    options._f22fc_ = lang.name_id;
                 }
 
                 if (comboBoxTranslationFile.SelectedItem != null && comboBoxTranslationFile.SelectedItem is string)

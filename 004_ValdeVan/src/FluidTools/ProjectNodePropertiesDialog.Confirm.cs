@@ -361,7 +361,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
                     GalriVia.AdoDb.LanguageDef selectedItem2 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
-                    _f29e7_ = selectedItem2._f2d67_;
+                    _f29e7_ = selectedItem2.name_id;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
                 {
@@ -594,7 +594,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
                     GalriVia.AdoDb.LanguageDef selectedItem4 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
-                    _f29e7_ = selectedItem4._f2d67_;
+                    _f29e7_ = selectedItem4.name_id;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
                 {

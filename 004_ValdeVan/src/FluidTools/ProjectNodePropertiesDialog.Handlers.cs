@@ -132,7 +132,7 @@ namespace FluidTools
 				string custom = circ != null ? circ._f22fc_ : node._f22fc_;
 				foreach (object item in _f16d9_.Items)
 				{
-					if (item is AdoDb.LanguageDef && ((AdoDb.LanguageDef)item)._f2d67_ == custom)
+					if (item is AdoDb.LanguageDef && ((AdoDb.LanguageDef)item).name_id == custom)
 					{
 						_f16d9_.SelectedItem = item;
 						break;
@@ -642,7 +642,7 @@ namespace FluidTools
 			{
 				if (node == null || circ != null) return;
 				string lang = _f2673_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f2673_.SelectedItem).ident : null;
-				string custom = _f16d9_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f16d9_.SelectedItem)._f2d67_ : null;
+				string custom = _f16d9_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f16d9_.SelectedItem).name_id : null;
 				string table = _f2537_.SelectedItem as string;
 				CopyLanguageSettings(node, lang, custom, table);
 				AttributesChanged = true;

@@ -576,7 +576,7 @@ namespace FluidTools
 					{
 						if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
 						{
-							superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem )._f2d67_;
+							superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem ).name_id;
 						}
 						else
 						{
@@ -660,7 +660,7 @@ namespace FluidTools
 
 				if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
 				{
-					superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem )._f2d67_;
+					superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem ).name_id;
 				}
 
 				// Suche im Kontext dieses FTCircuit Docs / Projekts!
@@ -881,7 +881,7 @@ namespace FluidTools
 				bool item_in_list = false;
 				foreach( AdoDb.LanguageDef item in this._f16d9_.Items )
 				{
-					if( item._f2d67_ == this._f23f_._f1aa9_._f22fc_ )
+					if( item.name_id == this._f23f_._f1aa9_._f22fc_ )
 					{
 						this.checkBoxInheritFromCircuit.Checked = false;
 						this._f16d9_.SelectedItem = item;

@@ -858,7 +858,7 @@ namespace FluidTools
                             {
                                 foreach (GalriVia.AdoDb.LanguageDef l in cust_langs)
                                 {
-                                    LabelLanguage.ValueRange.Add(l._f2d67_);
+                                    LabelLanguage.ValueRange.Add(l.name_id);
                                     LabelLanguage.ValueNames.Add(l.ToString());
                                 }
                             }
