@@ -116,7 +116,7 @@ namespace GalriVia
 			public static double _f3c15_(int value)
 			{
 				string currentDirectory = Directory.GetCurrentDirectory();
-				Directory.SetCurrentDirectory(SharedResources._fa26_);
+				Directory.SetCurrentDirectory(SharedResources.bin_path);
 				double result = update(value);
 				Directory.SetCurrentDirectory(currentDirectory);
 				return result;

@@ -549,7 +549,7 @@ namespace GalriVia
                             }
                             double glob_scale_x = Math.Abs(comp.GraphProps._f247_);
                             double glob_scale_y = Math.Abs(comp.GraphProps._f248_);
-                            var tmplPath = Path.Combine(SharedResources._f3410_, "cable-list.xml");
+                            var tmplPath = Path.Combine(SharedResources.tpl_path, "cable-list.xml");
                             FTCircuit circ = null;
                             string page_path = ref_circ._f2efc_(prj);
                             int CableListPartIndex = -1;

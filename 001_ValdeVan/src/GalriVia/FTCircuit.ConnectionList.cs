@@ -349,11 +349,11 @@ namespace GalriVia {
               double scale_x = Math.Abs(comp.GraphProps._f247_);
               double scale_y = Math.Abs(comp.GraphProps._f248_);
 
-              string table_name = Path.Combine(SharedResources._f3410_,
+              string table_name = Path.Combine(SharedResources.tpl_path,
                 (wire_mode ? "tube-list" : "wiring-list") + ".xml");
               try {
                 if (comp.GraphProps.text_box.ConnectionList.template != null) {
-                  table_name = Path.Combine(SharedResources._f3410_,
+                  table_name = Path.Combine(SharedResources.tpl_path,
                     comp.GraphProps.text_box.ConnectionList.template);
                 }
               } catch {

@@ -475,7 +475,7 @@ namespace GalriVia
                             double band = Math.Abs(comp.GraphProps._f248_);
                             // The cable map is built from a template file; table cells are filled
                             // according to their content attribute.
-                            string file = Path.Combine(SharedResources._f3410_, "cable-map.xml");
+                            string file = Path.Combine(SharedResources.tpl_path, "cable-map.xml");
                             FTCircuit cableMapCirc = null;
                             
                             {

@@ -581,7 +581,7 @@ namespace GalriVia
 
                             double scale_x = Math.Abs(switching_elements_table_comp.GraphProps._f247_);
                             double scale_y = Math.Abs(switching_elements_table_comp.GraphProps._f248_);
-                            string[] xml_lines = SharedResources.ReadInstallFileLines(Path.Combine(SharedResources._f3410_, "contact-image.xml"));
+                            string[] xml_lines = SharedResources.ReadInstallFileLines(Path.Combine(SharedResources.tpl_path, "contact-image.xml"));
 
                             int line_index = 0;
                             FTCircuit _l_s_f_tbl_circuit = null;

@@ -248,13 +248,13 @@ namespace GalriVia	{
                                 {
                                     double scale_x = Math.Abs(comp.GraphProps._f247_);
                                     double scale_y = Math.Abs(comp.GraphProps._f248_);
-                                    string xml_tpl = System.IO.Path.Combine(SharedResources._f3410_, "terminal-assignment-diagram.xml");
+                                    string xml_tpl = System.IO.Path.Combine(SharedResources.tpl_path, "terminal-assignment-diagram.xml");
                                     // Any error while building the path from the configured
                                     // template name keeps the default terminal-assignment-diagram
                                     // template.
                                     try {
                                         if (comp.GraphProps.text_box.TerminalAssignmentDiagram.template != null) {
-                                            xml_tpl = System.IO.Path.Combine(SharedResources._f3410_, comp.GraphProps.text_box.TerminalAssignmentDiagram.template);
+                                            xml_tpl = System.IO.Path.Combine(SharedResources.tpl_path, comp.GraphProps.text_box.TerminalAssignmentDiagram.template);
                                         }
                                     }
                                     catch {

@@ -225,7 +225,7 @@ namespace GalriVia {
           lang_map = new Dictionary<int, Dictionary<string, string>>();
 
           List<string> map_data = new List<string>();
-          using (Stream stream = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "lang_map.txt"))) {
+          using (Stream stream = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources.kb_path, "lang_map.txt"))) {
             if (stream != null) {
               System.Text.Encoding encoding = FTConvert.GetEncodingByLang(SharedResources.language_program, default_encoding);
               using (StreamReader reader = new StreamReader(stream, encoding)) {

@@ -141,8 +141,8 @@ namespace GalriVia
         /// <summary>An edition question (the feature table _f3369_).</summary>
         public static bool IsLaunchedFrom(LaunchHost host) { return _f3369_((_f3363_)(long)host); }
 
-        /// <summary>The folder of the native libraries, the licence library among them: the bin folder (_fa26_).</summary>
-        public static string LicenseDllPath { get { return _fa26_; } }
+        /// <summary>The folder of the native libraries, the licence library among them: the bin folder (bin_path).</summary>
+        public static string LicenseDllPath { get { return bin_path; } }
 
         /// <summary>
         /// Session flag of the start's licence search (004 MainFrame.FormLoad.cs, MainFrame.LicenseSearchAndRecovery.cs): set once the full
@@ -155,7 +155,7 @@ namespace GalriVia
         // Another version's names for members SharedResources has, as 004's windows use them.
 
         /// <summary>The user's per-program folder (application data + product folder: the menu and window layout files).</summary>
-        public static string UserFluidDrawAppDataFolder { get { return _f33f4_; } }
+        public static string UserFluidDrawAppDataFolder { get { return user_data_path; } }
         /// <summary>The installation folder (inst_path).</summary>
         public static string InstallDir { get { return inst_path; } }
         /// <summary>The text translated into the language (TranslateText).</summary>

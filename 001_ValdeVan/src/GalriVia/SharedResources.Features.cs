@@ -59,14 +59,14 @@ namespace GalriVia
         public static int PdfPageCount { get { return _f337f_; } set { _f337f_ = value; } }
 
         /// <summary>Folder of the native simulation core; native lookups run with it as the current directory.</summary>
-        public static string ASdir { get { return _fa26_; } }
+        public static string ASdir { get { return bin_path; } }
 
         /// <summary>The default factor of export scales and line thickness (1.0).</summary>
         public const double DefaultFactor = _f339a_;
 
         /// <summary>The user's own data folder (application data plus the product folder), where
         /// the template trees look for the user's frames, reports and project templates.</summary>
-        public static string UserDataSubDirEnglish { get { return _f33f4_; } }
+        public static string UserDataSubDirEnglish { get { return user_data_path; } }
 
         /// <summary>A pen of the standard line style, scaled by the zoom.</summary>
         public static System.Drawing.Pen GetPen(double zoom, System.Drawing.Color color, double line_width)
@@ -80,9 +80,9 @@ namespace GalriVia
         /// </summary>
         public static object fromCloud = null;
 
-        /// <summary>The folder of the product databases (xdki_*.db, xdkiacc.db): _f2d65_.</summary>
-        public static string ProgramDataPath { get { return _f2d65_; } }
-        public static string DatabaseFolder { get { return _f2d65_; } }
+        /// <summary>The folder of the product databases (xdki_*.db, xdkiacc.db): db_path.</summary>
+        public static string ProgramDataPath { get { return db_path; } }
+        public static string DatabaseFolder { get { return db_path; } }
 
         /// <summary>The process id the program was started from (stored by the start).</summary>
         public static int callers_process_id = 0;

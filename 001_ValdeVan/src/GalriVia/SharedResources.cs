@@ -472,7 +472,7 @@ namespace GalriVia
 
         public static string _f33e6_;
 
-        public static string _f33f4_
+        public static string user_data_path
         {
             get
             {
@@ -496,37 +496,37 @@ namespace GalriVia
         {
             get { return "fluiddraw7_files.json"; }
         }
-        public static string _f3405_
+        public static string variant_circs_lib_path
         {
-            get { return Path.Combine(_f3414_, "x_variant_circs.lib"); }
+            get { return Path.Combine(sym_path, "x_variant_circs.lib"); }
         }
-        public static string _fa26_
+        public static string bin_path
         {
             get { return Path.Combine(inst_path, "bin"); }
         }
-        public static string _f3406_
+        public static string enhance_path
         {
             get { return Path.Combine(inst_path, "Enhance"); }
         }
-        public static string _f3407_
+        public static string ppv_path
         {
-            get { return Path.Combine(_fa26_, "ppv"); }
+            get { return Path.Combine(bin_path, "ppv"); }
         }
-        public static string _f32ae_
+        public static string img_path
         {
             get { return Path.Combine(inst_path, "img"); }
         }
-        public static string _f3408_
+        public static string inst_db_path
         {
             get { return Path.Combine(inst_path, "db"); }
         }
-        public static string _f2d65_
+        public static string db_path
         {
-            // The per-user database folder under application data is preferred while _f3404_ is
+            // The per-user database folder under application data is preferred while prefer_user_folders is
             // set and the folder exists. Otherwise the installation db folder is used.
-            get { return _f3404_  && Directory.Exists(_f3416_) ? _f3416_ : Path.Combine(inst_path, "db"); }
+            get { return prefer_user_folders  && Directory.Exists(user_db_path) ? user_db_path : Path.Combine(inst_path, "db"); }
         }
-        public static string _f3409_
+        public static string doc_path
         {
             get { return Path.Combine(inst_path, "doc"); }
         }
@@ -534,11 +534,11 @@ namespace GalriVia
         {
             get { return Path.Combine(inst_path, "db"); }
         }
-        public static string _f172a_
+        public static string ppx_path
         {
             get { return Path.Combine(inst_path, "ppx"); }
         }
-        public static string _f340b_
+        public static string shw_path
         {
             get { return Path.Combine(inst_path, "shw"); }
         }
@@ -554,58 +554,58 @@ namespace GalriVia
         {
             get { return _f340c_; }
         }
-        public static string _f340f_
+        public static string circ_path
         {
             get { return Path.Combine(inst_path, _f340e_); }
         }
-        public static string _f3410_
+        public static string tpl_path
         {
             get { return Path.Combine(inst_path, "tpl"); }
         }
-        public static string _f3411_
+        public static string kb_path
         {
             get { return Path.Combine(inst_path, "kb"); }
         }
-        public static string _f3412_
+        public static string options_path
         {
             get { return Path.Combine(inst_path, "options"); }
         }
-        public static string _f3413_
+        public static string snd_path
         {
             get { return Path.Combine(inst_path, "snd"); }
         }
-        public static string _f3414_
+        public static string sym_path
         {
-            // As with the database folder, the per-user symbol folder wins only while _f3404_ is
+            // As with the database folder, the per-user symbol folder wins only while prefer_user_folders is
             // set and the folder exists.
-            get { return _f3404_ && Directory.Exists(_f3415_) ? _f3415_ : Path.Combine(inst_path, "sym"); }
+            get { return prefer_user_folders && Directory.Exists(user_sym_path) ? user_sym_path : Path.Combine(inst_path, "sym"); }
         }
-        public static string _f3415_
+        public static string user_sym_path
         {
-            get { return Path.Combine(_f33f4_, "sym"); }
+            get { return Path.Combine(user_data_path, "sym"); }
         }
-        public static string _f3416_
+        public static string user_db_path
         {
-            get { return Path.Combine(_f33f4_, "db"); }
+            get { return Path.Combine(user_data_path, "db"); }
         }
-        public static string _f3417_
+        public static string pic_db_file
         {
-            get { return Path.Combine(_f3416_, "pic.db"); }
+            get { return Path.Combine(user_db_path, "pic.db"); }
         }
-        public static string _f3418_
+        public static string update_path
         {
-            get { return Path.Combine(_f33f4_, "update"); }
+            get { return Path.Combine(user_data_path, "update"); }
         }
-        public static string _f3419_
+        public static string extensions_path
         {
             get { return Path.Combine(inst_path, "Extensions"); }
         }
-        public static string _f341a_
+        public static string cpf_path
         {
             get { return Path.Combine(inst_path, "cpf"); }
         }
 
-        public static string _f341b_
+        public static string blockly_path
         {
             get { return Path.Combine(inst_path, "blockly"); }
         }
@@ -1204,9 +1204,9 @@ namespace GalriVia
             try
             {
                 string chm_name = GetHelpFileName();
-                string chm_path = Path.Combine(_fa26_, chm_name);
+                string chm_path = Path.Combine(bin_path, chm_name);
                 if (!File.Exists(chm_path))
-                    chm_path = Path.Combine(_fa26_, "FluidDrawENGB.chm");
+                    chm_path = Path.Combine(bin_path, "FluidDrawENGB.chm");
 
                 bool copy_local = false;
                 try
@@ -1214,9 +1214,9 @@ namespace GalriVia
                     // A help file on a UNC or network path is copied to the temp folder first, and
                     // is opened from there even if the copy fails. If the drive type cannot be
                     // determined, the file is copied as well.
-                    if (_fa26_.StartsWith(Path.DirectorySeparatorChar.ToString()) && new Uri(_fa26_).IsUnc)
+                    if (bin_path.StartsWith(Path.DirectorySeparatorChar.ToString()) && new Uri(bin_path).IsUnc)
                         copy_local = true;
-                    if (!copy_local && new DriveInfo(Directory.GetDirectoryRoot(_fa26_)).DriveType == DriveType.Network)
+                    if (!copy_local && new DriveInfo(Directory.GetDirectoryRoot(bin_path)).DriveType == DriveType.Network)
                         copy_local = true;
                 }
                 catch
@@ -1515,7 +1515,7 @@ namespace GalriVia
         public static bool _f25a6_ = true;
         public static bool _f3402_ = false;
         public static string _f3403_ = null;
-        public static bool _f3404_ = true;
+        public static bool prefer_user_folders = true;
         public static Dictionary<string, bool> MissingText = new Dictionary<string, bool>();
         public static MemoryStream _f3428_ = null;
 

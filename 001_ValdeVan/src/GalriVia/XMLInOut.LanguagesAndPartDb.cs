@@ -510,8 +510,8 @@ namespace GalriVia
                                         db_version = ReadStringAttribute(TagVersion, null);
                                         // The flag in SharedResources is set only when the TagCreator
                                         // attribute is not "HelpTool" and the file name starts
-                                        // with _f2d65_, compared case-insensitively.
-                                        if(ReadStringAttribute(TagCreator, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources._f2d65_.ToLower()))
+                                        // with db_path, compared case-insensitively.
+                                        if(ReadStringAttribute(TagCreator, null) != "HelpTool" && filename.ToLower().StartsWith(SharedResources.db_path.ToLower()))
                                         {
                                             SharedResources._f346d_ = true;
                                         }

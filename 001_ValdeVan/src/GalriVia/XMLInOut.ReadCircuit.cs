@@ -1306,7 +1306,7 @@ namespace GalriVia
 										// ignored.
 										try
 										{
-											FTValidate.SchemaValidator validate = new FTValidate.SchemaValidator(SharedResources._fa26_);
+											FTValidate.SchemaValidator validate = new FTValidate.SchemaValidator(SharedResources.bin_path);
 											byte[] b = File.ReadAllBytes(filename);
 
 											using (MemoryStream m = new MemoryStream(b))

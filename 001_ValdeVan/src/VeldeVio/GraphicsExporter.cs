@@ -529,8 +529,8 @@ namespace VeldeVio
                                                     // folder, or the install path if that folder is
                                                     // missing, for drawing. The caller's directory is
                                                     // restored after the try block.
-                                                    if (Directory.Exists(SharedResources._fa26_))
-                                                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                                                    if (Directory.Exists(SharedResources.bin_path))
+                                                        Directory.SetCurrentDirectory(SharedResources.bin_path);
                                                     else
                                                         Directory.SetCurrentDirectory(SharedResources.inst_path);
                                                     double scl = exportParams.scale / 100f;
@@ -896,8 +896,8 @@ namespace VeldeVio
                         SharedResources.pdf_doc = pdfDoc;
                     }
 
-                    if (Directory.Exists(SharedResources._fa26_))
-                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                    if (Directory.Exists(SharedResources.bin_path))
+                        Directory.SetCurrentDirectory(SharedResources.bin_path);
                     else
                         Directory.SetCurrentDirectory(SharedResources.inst_path);
 
@@ -1180,8 +1180,8 @@ namespace VeldeVio
         {
             var currentDir = Directory.GetCurrentDirectory();
 
-            if (Directory.Exists(SharedResources._fa26_))
-                Directory.SetCurrentDirectory(SharedResources._fa26_);
+            if (Directory.Exists(SharedResources.bin_path))
+                Directory.SetCurrentDirectory(SharedResources.bin_path);
             else
                 Directory.SetCurrentDirectory(SharedResources.inst_path);
             try
@@ -1597,7 +1597,7 @@ namespace VeldeVio
             // The install path is found by looking for pic.kb: first in the current directory,
             // then in the registry path under FluidDraw, then under WOW6432Node. If none has it,
             // the temp folder is used.
-            var picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+            var picKb = Path.Combine(SharedResources.bin_path, "pic.kb");
 
             if (!File.Exists(picKb))
             {
@@ -1609,7 +1609,7 @@ namespace VeldeVio
                     if (!string.IsNullOrEmpty(tmp))
                     {
                         SharedResources.inst_path = tmp;
-                        picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+                        picKb = Path.Combine(SharedResources.bin_path, "pic.kb");
                     }
                 }
             }
@@ -1624,7 +1624,7 @@ namespace VeldeVio
                     if (!string.IsNullOrEmpty(tmp))
                     {
                         SharedResources.inst_path = tmp;
-                        picKb = Path.Combine(SharedResources._fa26_, "pic.kb");
+                        picKb = Path.Combine(SharedResources.bin_path, "pic.kb");
                     }
                 }
             }
@@ -1635,7 +1635,7 @@ namespace VeldeVio
             }
 
             if (compatKb == null || !File.Exists(compatKb))
-                compatKb = Path.Combine(SharedResources._fa26_, "compat.kb");
+                compatKb = Path.Combine(SharedResources.bin_path, "compat.kb");
 
             if (compatKb == null || !File.Exists(compatKb))
             {
@@ -1644,7 +1644,7 @@ namespace VeldeVio
             }
 
             if (langDb == null || !File.Exists(langDb))
-                langDb = Path.Combine(SharedResources._f2d65_, "lang.db");
+                langDb = Path.Combine(SharedResources.db_path, "lang.db");
 
             if (langDb == null || !File.Exists(langDb))
             {

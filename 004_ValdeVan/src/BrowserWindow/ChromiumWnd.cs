@@ -247,7 +247,7 @@ namespace BrowserWindow
                 {
                     DrawPanel.AutoScrollMinSize = new Size(50, 50);
                     DrawPanel.AutoScroll = false;
-                    Directory.SetCurrentDirectory(SharedResources._fa26_);
+                    Directory.SetCurrentDirectory(SharedResources.bin_path);
                     browser = FTHtmlBrowserLib.ChromiumBrowser.CreateBrowserControl();
                     browser.OutsideFluidSIM = true;
                     DrawPanel.Controls.Add(browser);

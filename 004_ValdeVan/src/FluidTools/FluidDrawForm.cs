@@ -196,9 +196,9 @@ namespace FluidTools
         {
             try
             {
-                // Table names are resolved to a ".db" file in _f2d65_. A missing or unreadable
+                // Table names are resolved to a ".db" file in db_path. A missing or unreadable
                 // file gives null, which the using statements accept.
-                string db_file = Path.ChangeExtension(Path.Combine(SharedResources._f2d65_, file), "db");
+                string db_file = Path.ChangeExtension(Path.Combine(SharedResources.db_path, file), "db");
                 if (File.Exists(db_file))
                 {
                     return new MemoryStream(XMLInOut.ReadFileBytes(db_file, null));
@@ -556,9 +556,9 @@ namespace FluidTools
                 try
                 {
                     {
-                        // The lookup runs with the current directory set to _fa26_. The original
+                        // The lookup runs with the current directory set to bin_path. The original
                         // directory is restored in the finally block below.
-                        Directory.SetCurrentDirectory(SharedResources._fa26_);
+                        Directory.SetCurrentDirectory(SharedResources.bin_path);
                         Func<ValdeVan.Common.Controls.CancellableProgressDialog, CancellationToken, Task> func = async (ValdeVan.Common.Controls.CancellableProgressDialog dlg, CancellationToken cancel) =>
                         {
                             double timeout = 1.0;
@@ -842,7 +842,7 @@ namespace FluidTools
                     // The retry flag is set in the finally block, so it is passed back even when
                     // the method exits early or throws.
                     retry = retry_later;
-                    // The working directory is changed to _fa26_ for the lookup, so it has to be
+                    // The working directory is changed to bin_path for the lookup, so it has to be
                     // restored on every exit path.
                     Directory.SetCurrentDirectory(working_directory);
                 }

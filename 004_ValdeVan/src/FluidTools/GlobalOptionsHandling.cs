@@ -283,9 +283,9 @@ namespace FluidTools
             DialogResult result = DialogResult.Cancel;
             try
             {
-                // A user OptionsDialog.xml in _f33f4_ takes precedence over the embedded layout.
+                // A user OptionsDialog.xml in user_data_path takes precedence over the embedded layout.
                 // If reading it throws, no dialog is shown and Cancel is returned.
-                string customOptPageFile = System.IO.Path.Combine(GalriVia.SharedResources._f33f4_, "OptionsDialog.xml");
+                string customOptPageFile = System.IO.Path.Combine(GalriVia.SharedResources.user_data_path, "OptionsDialog.xml");
                 pages = System.IO.File.Exists(customOptPageFile) ? OptionsPageCollection.ReadFromFile(customOptPageFile) : null;
 
                 if (pages == null)

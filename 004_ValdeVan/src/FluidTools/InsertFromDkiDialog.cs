@@ -1061,7 +1061,7 @@ namespace FluidTools
 				comboBoxDatabase.Enabled = true;
 
 				dbLoadWorker.RunWorkerAsync();
-				imageDbWorker.RunWorkerAsync(Path.Combine(SharedResources._f2d65_, "img.db"));
+				imageDbWorker.RunWorkerAsync(Path.Combine(SharedResources.db_path, "img.db"));
 			}
 			catch
 			{
@@ -1197,7 +1197,7 @@ namespace FluidTools
 		{
 			try
 			{
-				string path = Path.Combine(SharedResources._f2d65_, "pspell_" + i + "_" + options._f22fb_ + ".txt");
+				string path = Path.Combine(SharedResources.db_path, "pspell_" + i + "_" + options._f22fb_ + ".txt");
 				if (!File.Exists(path))
 				{
 					spellFileIsTemp[dbIndex] = true;

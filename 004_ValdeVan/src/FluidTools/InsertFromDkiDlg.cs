@@ -109,10 +109,10 @@ namespace FluidTools
         {
             InitializeComponent();
 
-            if (System.IO.File.Exists(System.IO.Path.Combine(GalriVia.SharedResources._f2d65_, "X_PART_NUMBER_MAPPING.xml")))
+            if (System.IO.File.Exists(System.IO.Path.Combine(GalriVia.SharedResources.db_path, "X_PART_NUMBER_MAPPING.xml")))
             {
                 GalriVia.XMLInOut xml = new GalriVia.XMLInOut(null);
-                xml._f49d9_(System.IO.Path.Combine(GalriVia.SharedResources._f2d65_, "X_PART_NUMBER_MAPPING.xml"), true);
+                xml._f49d9_(System.IO.Path.Combine(GalriVia.SharedResources.db_path, "X_PART_NUMBER_MAPPING.xml"), true);
             }
 
             SharedResources.TranslateControls(this);
@@ -257,7 +257,7 @@ namespace FluidTools
                 image_data = SharedResources._f18e7_;
 
                 if (image_data == null)
-                    image_worker.RunWorkerAsync(System.IO.Path.Combine(SharedResources._f2d65_, "img.db"));
+                    image_worker.RunWorkerAsync(System.IO.Path.Combine(SharedResources.db_path, "img.db"));
             }
 
             if (db_list == null)
@@ -553,7 +553,7 @@ namespace FluidTools
         {
             try
             {
-                string spell_file = System.IO.Path.Combine(SharedResources._f2d65_, "pspell_" + i + "_" + options._f22fb_ + ".txt");
+                string spell_file = System.IO.Path.Combine(SharedResources.db_path, "pspell_" + i + "_" + options._f22fb_ + ".txt");
 
                 if (!System.IO.File.Exists(spell_file))
                 {

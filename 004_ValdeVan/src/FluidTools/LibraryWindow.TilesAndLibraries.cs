@@ -1454,13 +1454,13 @@ namespace FluidTools
 		{
 			try
 			{
-				string file = Path.Combine(SharedResources._f3414_, name + ".sym");
+				string file = Path.Combine(SharedResources.sym_path, name + ".sym");
 				if (File.Exists(file))
 					return;
 				string installed = Path.Combine(SharedResources.inst_path, "sym", name + ".sym");
 				if (File.Exists(installed))
 				{
-					Directory.CreateDirectory(SharedResources._f3414_);
+					Directory.CreateDirectory(SharedResources.sym_path);
 					File.Copy(installed, file, false);
 				}
 			}

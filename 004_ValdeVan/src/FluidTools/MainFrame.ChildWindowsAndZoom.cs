@@ -1032,9 +1032,9 @@ namespace FluidTools
                     {
                         try
                         {
-                            if (Directory.Exists(GalriVia.SharedResources._f3418_))
+                            if (Directory.Exists(GalriVia.SharedResources.update_path))
                             {
-                                Directory.Delete(GalriVia.SharedResources._f3418_, true);
+                                Directory.Delete(GalriVia.SharedResources.update_path, true);
                             }
                         }
                         catch { }

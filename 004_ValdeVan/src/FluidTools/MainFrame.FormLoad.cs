@@ -127,10 +127,10 @@ namespace FluidTools
             }
             if (Boolean.TryParse((string)regKey_DownloadLib.GetValue(keyUseLocalFiles), out Boolean useLocalFiles))
             {
-              // The flag is inverted: UseLocalFiles=true switches _f3404_ off. Further down,
-              // _f3404_ can only be narrowed again, by checking that the library files exist.
-              SharedResources._f3404_ = !useLocalFiles;
-              _f1a2c_ += "  -  Data Path: " + SharedResources._f2d65_;
+              // The flag is inverted: UseLocalFiles=true switches prefer_user_folders off. Further down,
+              // prefer_user_folders can only be narrowed again, by checking that the library files exist.
+              SharedResources.prefer_user_folders = !useLocalFiles;
+              _f1a2c_ += "  -  Data Path: " + SharedResources.db_path;
             }
             regKey_DownloadLib.Close();
           }
@@ -157,14 +157,14 @@ namespace FluidTools
         // exist yet. They come from the same path with its trailing '7's trimmed: for example
         // "...\Settings7" becomes "...\Settings". MenuConfig.xml is renamed to MenuConfig7.xml,
         // and _f1a43_ is set so the new-feature dialog is shown at the end of startup.
-        if (!Directory.Exists(SharedResources._f33f4_))
+        if (!Directory.Exists(SharedResources.user_data_path))
         {
-          Directory.CreateDirectory(SharedResources._f33f4_);
+          Directory.CreateDirectory(SharedResources.user_data_path);
           if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
           {
             try
             {
-              string menu_folder = SharedResources._f33f4_.TrimEnd('7');
+              string menu_folder = SharedResources.user_data_path.TrimEnd('7');
               if (Directory.Exists(menu_folder))
               {
                 _f1a43_ = true;
@@ -180,7 +180,7 @@ namespace FluidTools
                   // File.Copy is called without overwrite. Because the folder was just created,
                   // this is normally fine. A clash throws, and the catch then stops copying the
                   // remaining files.
-                  File.Copy(menu_file, Path.Combine(SharedResources._f33f4_, file_name));
+                  File.Copy(menu_file, Path.Combine(SharedResources.user_data_path, file_name));
                 }
               }
             }
@@ -220,7 +220,7 @@ namespace FluidTools
       SharedResources._f33a3_ = Icon;
       // Only the first 14 characters of the first line are kept. An empty file or an empty first
       // line leaves _f1bb0_ unchanged.
-      string ft_path = Path.Combine(SharedResources._fa26_, "license.txt");
+      string ft_path = Path.Combine(SharedResources.bin_path, "license.txt");
       if (File.Exists(ft_path))
       {
         string[] lines = File.ReadAllLines(ft_path);
@@ -337,12 +337,12 @@ namespace FluidTools
           key.Close();
         }
 
-        _c273_.GetTeldevelInfo(SharedResources._fa26_, int_lib_type);
+        _c273_.GetTeldevelInfo(SharedResources.bin_path, int_lib_type);
         SharedResources.LicenseRuntime = LicenseRuntimeAnswer;
 
         try
         {
-          string symbolbmppath = SharedResources._f3419_;
+          string symbolbmppath = SharedResources.extensions_path;
           if (Directory.Exists(symbolbmppath))
           {
             string[] bmpfiles = Directory.GetFiles(symbolbmppath, "*.bmp");
@@ -388,7 +388,7 @@ namespace FluidTools
         string[] domainfilesxml = null;
         try
         {
-          domainfilesxml = Directory.GetFiles(SharedResources._f2d65_, "xdki*.xml", SearchOption.TopDirectoryOnly);
+          domainfilesxml = Directory.GetFiles(SharedResources.db_path, "xdki*.xml", SearchOption.TopDirectoryOnly);
           if (domainfilesxml != null)
             foreach (string domainfile in domainfilesxml)
             {
@@ -409,7 +409,7 @@ namespace FluidTools
         {
           try
           {
-            string binImgFolder = Path.Combine(SharedResources._f2d65_, "pic");
+            string binImgFolder = Path.Combine(SharedResources.db_path, "pic");
             string[] binImgFiles = Directory.GetFiles(binImgFolder, "*.jpg", SearchOption.TopDirectoryOnly);
             if ((binImgFiles != null) && (binImgFiles.Length > 0))
             {
@@ -435,7 +435,7 @@ namespace FluidTools
                 // before it is moved.
                 api_fh.WaitForExit();
                 File.Delete(fhpath);
-                string imgbinpath = Path.Combine(SharedResources._f2d65_, "img.bin");
+                string imgbinpath = Path.Combine(SharedResources.db_path, "img.bin");
                 if (File.Exists(imgbinpath))
                 {
                   File.Delete(imgbinpath);
@@ -464,7 +464,7 @@ namespace FluidTools
         string prevDir = Directory.GetCurrentDirectory();
         try
         {
-          string binImgFolder = Path.Combine(SharedResources._f2d65_, "pic");
+          string binImgFolder = Path.Combine(SharedResources.db_path, "pic");
           if (Directory.Exists(binImgFolder))
           {
             string[] binImgFiles = Directory.GetFiles(binImgFolder, "*.jpg", SearchOption.TopDirectoryOnly);
@@ -486,7 +486,7 @@ namespace FluidTools
         XMLInOut inout = new XMLInOut(_f132f_);
         // The base symbol specs come from domain-kb.xml. Entries from the X_FDDATA database below
         // override them by name.
-        using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "domain-kb.xml")))
+        using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources.kb_path, "domain-kb.xml")))
         {
           FTSymbolSpecs = inout.XMLReadSymbolSpecs(strm, null, null);
         }
@@ -498,10 +498,10 @@ namespace FluidTools
         byte[] domainxcontactimagemap = null;
         try
         {
-          domainxdki = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_FDDATA.db"), null);
-          domainxfdrules = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_FDRULES.db"), null);
-          domainxunplaced = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_UNPLACED_SYMBOLS.db"), null);
-          domainxcontactimagemap = XMLInOut.ReadFileBytes(Path.Combine(SharedResources._f2d65_, "X_CONTACT_IMAGE_MAP.db"), null);
+          domainxdki = XMLInOut.ReadFileBytes(Path.Combine(SharedResources.db_path, "X_FDDATA.db"), null);
+          domainxfdrules = XMLInOut.ReadFileBytes(Path.Combine(SharedResources.db_path, "X_FDRULES.db"), null);
+          domainxunplaced = XMLInOut.ReadFileBytes(Path.Combine(SharedResources.db_path, "X_UNPLACED_SYMBOLS.db"), null);
+          domainxcontactimagemap = XMLInOut.ReadFileBytes(Path.Combine(SharedResources.db_path, "X_CONTACT_IMAGE_MAP.db"), null);
           // Only X_FDDATA and X_UNPLACED_SYMBOLS are checked for null. A null contact-image-map or
           // rules array makes the MemoryStream constructor throw, and the catch then skips the
           // whole merge.
@@ -535,9 +535,9 @@ namespace FluidTools
         // warned which one is loaded.
         if (!File.Exists(dbfile))
         {
-          dbfile = Path.Combine(SharedResources._f2d65_, "lang_zallevia.xml");
+          dbfile = Path.Combine(SharedResources.db_path, "lang_zallevia.xml");
         }
-        else if (File.Exists(Path.Combine(SharedResources._f2d65_, "lang_zallevia.xml")))
+        else if (File.Exists(Path.Combine(SharedResources.db_path, "lang_zallevia.xml")))
         {
           _fd00_("Two different versions of \"lang_zallevia.xml\" found." + "\n" + "Loading file: " + dbfile);
         }
@@ -558,13 +558,13 @@ namespace FluidTools
             // lang_sym.db is loaded first. lang_zallevia.xml is then merged over it, and the result
             // is written to lang_sym.xml and converted again, so the symbol translations include
             // the user's edits.
-            Dictionary<String, SharedResources.LanguageTexts> idlist2 = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"),
+            Dictionary<String, SharedResources.LanguageTexts> idlist2 = inout_db.ReadLanguageTable(Path.Combine(SharedResources.db_path, "lang_sym.db"),
               out List<String> c0, out String[] p0, out List<String> lbl, out String[] v0, out List<String> d19e_idents, out String[] d4, null, out _f1b7c_);
             idlist2 = inout_db.ReadLanguageTable(dbfile, idlist2, lbl);
             if (idlist2 != null)
             {
               //safe modified file anyway
-              inout_db.WriteSymbolStringTable(Path.Combine(SharedResources._f2d65_, "lang_sym.xml"), lbl, v0, idlist2);
+              inout_db.WriteSymbolStringTable(Path.Combine(SharedResources.db_path, "lang_sym.xml"), lbl, v0, idlist2);
 
               // inout_db was created above and is not null here, so this test always passes and
               // the converted file is always used.
@@ -592,24 +592,24 @@ namespace FluidTools
         ss_downloader = new SymbolServiceDataDownloader.SymbolServiceDownloader(
           true,
           SharedResources._f33f7_,
-          SharedResources._f33f4_,
-          SharedResources._f3416_,
-          SharedResources._f3415_,
-          SharedResources._f3418_,
+          SharedResources.user_data_path,
+          SharedResources.user_db_path,
+          SharedResources.user_sym_path,
+          SharedResources.update_path,
           AppName,
           _f1a2e_,
           InitializeSymbolService);
 
         try
         {
-          if (!Directory.Exists(SharedResources._f3415_))
-            Directory.CreateDirectory(SharedResources._f3415_);
-          if (!Directory.Exists(SharedResources._f3416_))
-            Directory.CreateDirectory(SharedResources._f3416_);
+          if (!Directory.Exists(SharedResources.user_sym_path))
+            Directory.CreateDirectory(SharedResources.user_sym_path);
+          if (!Directory.Exists(SharedResources.user_db_path))
+            Directory.CreateDirectory(SharedResources.user_db_path);
 
           bool bad_download = false;
 
-          if (Directory.Exists(SharedResources._f3418_))
+          if (Directory.Exists(SharedResources.update_path))
             bad_download = ss_downloader.InstallStagedUpdate();
 
           if (bad_download)
@@ -618,10 +618,10 @@ namespace FluidTools
           }
           // Server data stays enabled only if both download folders exist and hold zallevia.lib and
           // xdki_xx.db. Otherwise startup falls back to local data.
-          if (SharedResources._f3404_)
+          if (SharedResources.prefer_user_folders)
           {
-            SharedResources._f3404_ = Directory.Exists(SharedResources._f3415_) && Directory.Exists(SharedResources._f3416_) &&
-              File.Exists(Path.Combine(SharedResources._f3415_, "zallevia.lib")) && File.Exists(Path.Combine(SharedResources._f3416_, "xdki_xx.db"));
+            SharedResources.prefer_user_folders = Directory.Exists(SharedResources.user_sym_path) && Directory.Exists(SharedResources.user_db_path) &&
+              File.Exists(Path.Combine(SharedResources.user_sym_path, "zallevia.lib")) && File.Exists(Path.Combine(SharedResources.user_db_path, "xdki_xx.db"));
           }
         }
         catch
@@ -639,23 +639,23 @@ namespace FluidTools
         catch { }
         {
           XMLInOut inout_db = new XMLInOut(null);
-          SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang.db"),
+          SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources.inst_db_path, "lang.db"),
             out List<String> c0, out string[] p0, out List<string> lbl, out string[] v0, out List<String> d19e_idents, out string[] d4, null, out _f1b7c_);
 
           // Symbol translations are merged into the program language list. lang_sym.db in the data
           // folder is used only when no lang_zallevia.xml was applied, otherwise the install-folder
           // copy is used. A successful merge clears skip_first_connection_error.
-          if ((!useSymLanguageFile) && File.Exists(Path.Combine(SharedResources._f2d65_, "lang_sym.db"))) // load new symbol translations
+          if ((!useSymLanguageFile) && File.Exists(Path.Combine(SharedResources.db_path, "lang_sym.db"))) // load new symbol translations
           {
-            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f2d65_, "lang_sym.db"), SharedResources.language_list, lbl);
+            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources.db_path, "lang_sym.db"), SharedResources.language_list, lbl);
             if (SharedResources.language_list != null)
             {
               skip_first_connection_error = false;
             }
           }
-          else if (File.Exists(Path.Combine(SharedResources._f3408_, "lang_sym.db"))) // load new symbol translations
+          else if (File.Exists(Path.Combine(SharedResources.inst_db_path, "lang_sym.db"))) // load new symbol translations
           {
-            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang_sym.db"), SharedResources.language_list, lbl);
+            SharedResources.language_list = inout_db.ReadLanguageTable(Path.Combine(SharedResources.inst_db_path, "lang_sym.db"), SharedResources.language_list, lbl);
             if (SharedResources.language_list != null)
             {
               skip_first_connection_error = false;
@@ -668,15 +668,15 @@ namespace FluidTools
           // the list read above.
           if (skip_first_connection_error)
           {
-            SharedResources.language_list = inout_file.ReadLanguageTable(Path.Combine(SharedResources._f3408_, "lang.db"), out _f1b7c_);
+            SharedResources.language_list = inout_file.ReadLanguageTable(Path.Combine(SharedResources.inst_db_path, "lang.db"), out _f1b7c_);
           }
 
-          _f1c1f_(Path.Combine(SharedResources._f3414_, "zallevia.lib"));
-          _f1c1f_(Path.Combine(SharedResources._f3414_, "sym.lib"));
+          _f1c1f_(Path.Combine(SharedResources.sym_path, "zallevia.lib"));
+          _f1c1f_(Path.Combine(SharedResources.sym_path, "sym.lib"));
 
           SharedResources.reference_device = this;
 
-          new LibraryWindow(inout_file.InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
+          new LibraryWindow(inout_file.InputXMLDB(Path.Combine(SharedResources.bin_path, "compat.kb")), _f1aa9_.language_program, SharedResources.SymbolSpecification);
 
           SharedResources._f346e_ = Options.FTOptions.RegionAndUnits.Value == 1;
 
@@ -690,7 +690,7 @@ namespace FluidTools
           symLoadWorker.RunWorkerCompleted += symLoadWorker_RunWorkerCompleted;
           symLoadWorker.RunWorkerAsync();
 
-          if (!FTPdfDoc.ValidateFontHelper(Path.Combine(SharedResources._fa26_, "FontHelper.exe")))
+          if (!FTPdfDoc.ValidateFontHelper(Path.Combine(SharedResources.bin_path, "FontHelper.exe")))
           {
             if (_f1a86_ != null)
             {
@@ -702,10 +702,10 @@ namespace FluidTools
             }
           }
 
-          if (File.Exists(Path.Combine(SharedResources._f2d65_, "X_PART_NUMBER_MAPPING.db")))
+          if (File.Exists(Path.Combine(SharedResources.db_path, "X_PART_NUMBER_MAPPING.db")))
           {
             XMLInOut xml_in = new XMLInOut(null);
-            xml_in._f49d9_(Path.Combine(SharedResources._f2d65_, "X_PART_NUMBER_MAPPING.db"), true);
+            xml_in._f49d9_(Path.Combine(SharedResources.db_path, "X_PART_NUMBER_MAPPING.db"), true);
           }
 
           var symStringUpdates = LibraryWindow.LoadSymStringUpdates();
@@ -1124,7 +1124,7 @@ namespace FluidTools
                 // StateReady and _f4015_, go through the network wait of totalnet_waittime seconds.
                 if (_f1a67_ != "999999")
                 {
-                  lastUsageDate = _c273_.GetTeldevelInfo(SharedResources._fa26_, _f1a67_, -2);
+                  lastUsageDate = _c273_.GetTeldevelInfo(SharedResources.bin_path, _f1a67_, -2);
                   if (lastUsageDate == FTConst.StateReady)
                   {
                     lastUsageDate = _f1d59_(totalnet_waittime);
@@ -1264,7 +1264,7 @@ namespace FluidTools
                 if (_fd00_(extramessage, AppName, MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) != DialogResult.Cancel)
                 {
                   // Retry resets the Teldevel state with mode MaxLRUItems before searching again.
-                  _c273_.GetTeldevelInfo(SharedResources._fa26_, null, MaxLRUItems);
+                  _c273_.GetTeldevelInfo(SharedResources.bin_path, null, MaxLRUItems);
                   continue;
                 }
 
@@ -1327,9 +1327,9 @@ namespace FluidTools
           // If no xdki_ENUS.db exists but lang.xml does, the per-language domain databases are
           // rebuilt. Old ones are renamed to .old first (any older .old is deleted). Progress is
           // n*100/count, for example 2 of 8 gives 25.
-          if (!File.Exists(Path.Combine(SharedResources._f2d65_, "xdki_ENUS.db")))
+          if (!File.Exists(Path.Combine(SharedResources.db_path, "xdki_ENUS.db")))
           {
-            if (File.Exists(Path.Combine(SharedResources._f2d65_, "lang.xml")))
+            if (File.Exists(Path.Combine(SharedResources.db_path, "lang.xml")))
             {
               if (SharedResources._f3369_(SharedResources._f3363_.ProductCatalog))
               {
@@ -1355,7 +1355,7 @@ namespace FluidTools
               progressDialog.Show(this);
               progressDialog.SetValue(0);
 
-              string[] dkiFiles = Directory.GetFiles(SharedResources._f2d65_, "xdki_*.db");
+              string[] dkiFiles = Directory.GetFiles(SharedResources.db_path, "xdki_*.db");
               foreach (string domainfile in dkiFiles)
               {
                 File.Delete(domainfile + ".old");
@@ -1365,7 +1365,7 @@ namespace FluidTools
               {
                 int n = 0;
                 FTDataBase.DataBaseReader dkiReader = new DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
-                dkiReader.ReadDkiDb(null, SharedResources._f2d65_, false);
+                dkiReader.ReadDkiDb(null, SharedResources.db_path, false);
                 if (!string.IsNullOrEmpty(dkiReader._f2b8e_))
                 {
                   _fd00_(dkiReader._f2b8e_ + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"), AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1375,7 +1375,7 @@ namespace FluidTools
                 if (_f11f2_ != null)
                 foreach (AdoDb.LanguageDef item in _f11f2_)
                 {
-                  dkiReader.ReadDkiDb(item.ident, SharedResources._f2d65_, true);
+                  dkiReader.ReadDkiDb(item.ident, SharedResources.db_path, true);
                   progressDialog.SetValue(n++ * 100 / _f11f2_.Length);
                 }
               }
@@ -1384,9 +1384,9 @@ namespace FluidTools
 
           try
           {
-            if (Directory.Exists(SharedResources._f2d65_))
+            if (Directory.Exists(SharedResources.db_path))
             {
-              string[] files = Directory.GetFiles(SharedResources._f2d65_, "xdki_*.db");
+              string[] files = Directory.GetFiles(SharedResources.db_path, "xdki_*.db");
               if (files.Length > 0)
               {
                 List<AdoDb.LanguageDef> cs2l = new List<AdoDb.LanguageDef>();
@@ -1555,7 +1555,7 @@ namespace FluidTools
           inout_file._f4884_ = true;
 
           //pic knowledge file
-          FTCircuit sketchIn = inout_file.ReadCircuitFile(Path.Combine(SharedResources._fa26_, "pic.kb"), null);
+          FTCircuit sketchIn = inout_file.ReadCircuitFile(Path.Combine(SharedResources.bin_path, "pic.kb"), null);
           if (sketchIn != null)
           {
             foreach (FTComponent comptmp in sketchIn.Components)
@@ -1568,7 +1568,7 @@ namespace FluidTools
 
           if (_f132f_ == null)
           {
-            _f132f_ = inout_file.InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb"));
+            _f132f_ = inout_file.InputXMLDB(Path.Combine(SharedResources.bin_path, "compat.kb"));
           }
 
           if (_f132f_ != null)
@@ -1578,7 +1578,7 @@ namespace FluidTools
             if (_f401_ == null)
             {
               _f401_ = new ConnectionRules();
-              using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources._f3411_, "PermittedLinks.xml")))
+              using (Stream strm = SharedResources.OpenPackedInstallFile(Path.Combine(SharedResources.kb_path, "PermittedLinks.xml")))
                 _f401_.intitialize(strm);
             }
           }

@@ -270,12 +270,12 @@ namespace FluidTools
             try
             {
                 // ChromiumBrowser.CreateBrowserControl is called only once per frame. The working
-                // directory is switched to _fa26_ for that call and then restored.
+                // directory is switched to bin_path for that call and then restored.
                 this.SaveRecoveryFile();
                 if (!this._f1fb4_)
                 {
                     string currentdirectory = Directory.GetCurrentDirectory();
-                    Directory.SetCurrentDirectory(GalriVia.SharedResources._fa26_);
+                    Directory.SetCurrentDirectory(GalriVia.SharedResources.bin_path);
                     ChromiumBrowser.CreateBrowserControl();
                     Directory.SetCurrentDirectory(currentdirectory);
                     this._f1fb4_ = true;

@@ -42,7 +42,7 @@ namespace FluidTools
             try
             {
                 String help_file = GalriVia.SharedResources.GetHelpFileName();
-                if  (!System.IO.File.Exists(Path.Combine(GalriVia.SharedResources._fa26_, help_file)))
+                if  (!System.IO.File.Exists(Path.Combine(GalriVia.SharedResources.bin_path, help_file)))
                     help_file = "FluidDrawENGB.chm";
                 String[] strings = new String[]{
                     "203\t" + GalriVia.SharedResources._f3442_("~ButtonOK")+"\t",
@@ -157,7 +157,7 @@ namespace FluidTools
                 // The working directory is switched to the shared resource folder for the editor
                 // call and restored afterwards; an exception before the restore leaves it changed.
                 String prev_dir = System.IO.Directory.GetCurrentDirectory();
-                System.IO.Directory.SetCurrentDirectory(GalriVia.SharedResources._fa26_);
+                System.IO.Directory.SetCurrentDirectory(GalriVia.SharedResources.bin_path);
 
                 int new_layer = 0;
                 // Only the ID is kept, because the component is looked up again after editing and
@@ -197,7 +197,7 @@ namespace FluidTools
 
                         // A result of 0 or less is treated as cancel or failure; a positive value
                         // is the layer chosen in the editor.
-                        new_layer = NativeMethods.openDsdEditorW(GalriVia.SharedResources._fa26_, tempFileName, ByteArray.ToArray(), "FLUIDTOOLS", 0);
+                        new_layer = NativeMethods.openDsdEditorW(GalriVia.SharedResources.bin_path, tempFileName, ByteArray.ToArray(), "FLUIDTOOLS", 0);
                     }
                     catch
                     {

@@ -862,12 +862,12 @@ namespace FluidTools
                 {
                     string toolName = (string)((ToolStripButton)sender).Tag;
 
-                    string toolPath = Path.Combine(SharedResources._f3419_, toolName + ".bat");
+                    string toolPath = Path.Combine(SharedResources.extensions_path, toolName + ".bat");
                     // A batch file with the tool's name takes precedence over an executable of the
                     // same name.
                     if (!File.Exists(toolPath))
                     {
-                        toolPath = Path.Combine(SharedResources._f3419_, toolName + ".exe");
+                        toolPath = Path.Combine(SharedResources.extensions_path, toolName + ".exe");
                     }
 
                     if (File.Exists(toolPath))

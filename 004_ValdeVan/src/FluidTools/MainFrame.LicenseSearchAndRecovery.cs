@@ -157,7 +157,7 @@ namespace FluidTools
         {
             try
             {
-                string file2 = Path.Combine(SharedResources._f3408_, file + ".db");
+                string file2 = Path.Combine(SharedResources.inst_db_path, file + ".db");
 
                 TrackOldestHeaderDate(file2);
 
@@ -620,7 +620,7 @@ namespace FluidTools
 
                 ticketList = all_ticket_set.ToList<string>().ToArray();
 
-                // The working directory is switched to _fa26_ only for the update and restored
+                // The working directory is switched to bin_path only for the update and restored
                 // afterwards. The inner catch swallows failures, so the restore still runs.
                 string cwd = Directory.GetCurrentDirectory();
 
@@ -628,7 +628,7 @@ namespace FluidTools
                 {
                     tickets = string.Join(";", all_ticket_set.ToList<string>());
 
-                    Directory.SetCurrentDirectory(SharedResources._fa26_);
+                    Directory.SetCurrentDirectory(SharedResources.bin_path);
 
                     try
                     {

@@ -293,7 +293,7 @@ namespace FluidTools
 			string currentDirectory = Directory.GetCurrentDirectory();
 			try
 			{
-				Directory.SetCurrentDirectory(SharedResources._fa26_);
+				Directory.SetCurrentDirectory(SharedResources.bin_path);
 				webMessageBoxParameter = new WebMessageBoxParameter
 				{
 					WebBrowserControl = new ChromiumWebControl()
@@ -319,7 +319,7 @@ namespace FluidTools
 			DialogResult dialogResult;
 			try
 			{
-				Directory.SetCurrentDirectory(SharedResources._fa26_);
+				Directory.SetCurrentDirectory(SharedResources.bin_path);
 				string text = MainFrame.ASUpdateHistoryURL;
 				string text2 = short_version ? Application.ProductVersion.Substring(0, 4) : Application.ProductVersion;
 				text = string.Concat(new string[]

@@ -387,7 +387,7 @@ namespace FluidTools
 				return false;
 			try
 			{
-				return _c273_._f45e9_(_c273_.GetTeldevelInfo(SharedResources._fa26_, _f1a67_, -2), _f1b7e_);
+				return _c273_._f45e9_(_c273_.GetTeldevelInfo(SharedResources.bin_path, _f1a67_, -2), _f1b7e_);
 			}
 			catch
 			{

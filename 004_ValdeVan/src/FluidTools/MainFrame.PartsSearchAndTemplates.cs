@@ -1074,7 +1074,7 @@ namespace FluidTools
 			try
 			{
 				// A missing options stream returns false without showing the dialog.
-				using (Stream stream = SharedResources.OpenInstallFile(Path.Combine(SharedResources._f3412_,
+				using (Stream stream = SharedResources.OpenInstallFile(Path.Combine(SharedResources.options_path,
 						GlobalOptionsHandling.OptionsDialogResourceName)))
 				{
 					if (stream != null

@@ -865,7 +865,7 @@ namespace FluidTools {
             int delay_count = 0;
             DateTime start_of_wait = DateTime.Now;
 
-            string result = _c273_.GetTeldevelInfo(SharedResources._fa26_, server, 1);
+            string result = _c273_.GetTeldevelInfo(SharedResources.bin_path, server, 1);
             while (result == FTConst._f4015_ || result.StartsWith("-")) {
                 if (worker.CancellationPending) {
                     return null;
@@ -881,7 +881,7 @@ namespace FluidTools {
                     break;
                 }
                 System.Threading.Thread.Sleep(delay_ms);
-                result = _c273_.GetTeldevelInfo(SharedResources._fa26_, server, 1);
+                result = _c273_.GetTeldevelInfo(SharedResources.bin_path, server, 1);
             }
 
             return result;
@@ -903,7 +903,7 @@ namespace FluidTools {
         /// <summary>wait while searching for TELDEVEL license for given license ID</summary>
         private int[] _f1d5d_(_c273_._f45f9_ lic, System.ComponentModel.BackgroundWorker worker) {
             try {
-                string user_no = SharedResources._fa26_;
+                string user_no = SharedResources.bin_path;
                 // The serial queried is derived from the license value, e.g. value 3 gives 999996.
                 int sn = 999999 - (int)lic;
                 string res = _c273_.GetTeldevelInfo(user_no, sn.ToString(), -2);

@@ -485,7 +485,7 @@ namespace FluidTools
 					try
 					{
 						// Search order: the application's folder, then the current directory, then
-						// SharedResources._fa26_.
+						// SharedResources.bin_path.
 						string exe_path = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), exe_name);
 
 						if (!File.Exists(exe_path))
@@ -495,7 +495,7 @@ namespace FluidTools
 
 						if (!File.Exists(exe_path))
 						{
-							exe_path = Path.Combine(SharedResources._fa26_, exe_name);
+							exe_path = Path.Combine(SharedResources.bin_path, exe_name);
 						}
 
 						if (File.Exists(exe_path))

@@ -476,7 +476,7 @@ namespace FluidTools
                     }
                     foreach (String file in Directory.GetFiles(symbol_dir, "*.db"))
                     {
-                        string nn = Path.Combine(SharedResources._f2d65_, Path.GetFileName(file));
+                        string nn = Path.Combine(SharedResources.db_path, Path.GetFileName(file));
                         // Only files that already exist in the target folder and differ in content
                         // are queued; new file names are never installed here.
                         if (File.Exists(nn) && !FTCompare.FileArrayEqual(file, nn))
@@ -489,7 +489,7 @@ namespace FluidTools
                         XMLInOut.UnpackDataFile(file, Path.ChangeExtension(file, ".lib"));
                         if (!StampAndConvertUpdateFile(update, file, "file-id=", "lib"))
                             return;
-                        string nn = Path.Combine(SharedResources._f3414_ , Path.GetFileName(file));
+                        string nn = Path.Combine(SharedResources.sym_path , Path.GetFileName(file));
                         if (File.Exists(nn) && !FTCompare.FileArrayEqual(file, nn))
                             filesToCopy[file] = nn;
                     }

@@ -47,7 +47,7 @@ namespace FluidTools
                     // Each template collection gets its item service only after the template XML
                     // has filled it, so the service is attached to the loaded items. The trees' install
                     // folders ("..\\lst") are found from the bin folder.
-                    GlobalTemplateOptionsHandling.TemplateDatabaseName = GalriVia.SharedResources._fa26_;
+                    GlobalTemplateOptionsHandling.TemplateDatabaseName = GalriVia.SharedResources.bin_path;
                     GlobalTemplateOptionsHandling.LoadFTGlobalTemplateOptionsFromXml(AppName);
                     ValdeVan.FluidTools.Config.Controls.Templates.TemplateItemServiceFactory.CreateAndAssignServiceTo(GalriVia.Options.GlobalTemplateOptions.DrawingFrames);
                     ValdeVan.FluidTools.Config.Controls.Templates.TemplateItemServiceFactory.CreateAndAssignServiceTo(GalriVia.Options.GlobalTemplateOptions.ListTemplates);

@@ -530,7 +530,7 @@ namespace FluidTools
               else
               {
                 // switch to FluidDraw working directory
-                Directory.SetCurrentDirectory(SharedResources._fa26_);
+                Directory.SetCurrentDirectory(SharedResources.bin_path);
 
                 // retrieve DKI by call to the Web-Service
                 ValdeVan.FluidTools.Network.CamosRequest request = new ValdeVan.FluidTools.Network.CamosRequest();

@@ -153,7 +153,7 @@ namespace FluidTools
                 des = sInfo ._f3eff_;
             else
             {
-                FTCircuit oc = xml .ReadCircuitFile (fileName, SharedResources._f340b_ );
+                FTCircuit oc = xml .ReadCircuitFile (fileName, SharedResources.shw_path );
                 if (oc == null )
                     oc = new FTCircuit (fileName, knowledgeBase );
                 if ( oc != null && string .IsNullOrEmpty (oc .description ) == false &&

@@ -100,10 +100,10 @@ namespace FluidTools
             }
             // load FluidDraw valve
             _f1315_(wv_file);
-            if (File.Exists(Path.Combine(SharedResources._f3414_, wv_file + ".sym")))
+            if (File.Exists(Path.Combine(SharedResources.sym_path, wv_file + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wv_file + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources.sym_path, wv_file + ".sym"), null);
 
                 // Only a file holding exactly one component is used; otherwise the shared
                 // prototype is left as it was.
@@ -124,10 +124,10 @@ namespace FluidTools
             }
             // load zallevia valve
             _f1315_(wvh_file);
-            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file + ".sym")))
+            if (File.Exists(Path.Combine(SharedResources.sym_path, wvh_file + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources.sym_path, wvh_file + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -143,10 +143,10 @@ namespace FluidTools
             }
             // load FluidDraw cylinder valve
             _f1315_(wvh_file_cyl2);
-            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym")))
+            if (File.Exists(Path.Combine(SharedResources.sym_path, wvh_file_cyl2 + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file_cyl2 + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources.sym_path, wvh_file_cyl2 + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -162,10 +162,10 @@ namespace FluidTools
             }
             // load zallevia cylinder valve
             _f1315_(wvh_file_cyl);
-            if (File.Exists(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym")))
+            if (File.Exists(Path.Combine(SharedResources.sym_path, wvh_file_cyl + ".sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, wvh_file_cyl + ".sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources.sym_path, wvh_file_cyl + ".sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -180,10 +180,10 @@ namespace FluidTools
 
             // load simulator link
             _f1315_("sim");
-            if (File.Exists(Path.Combine(SharedResources._f3414_, "sim.sym")))
+            if (File.Exists(Path.Combine(SharedResources.sym_path, "sim.sym")))
             {
                 XMLInOut prt = new XMLInOut(knowledgeBase);
-                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources._f3414_, "sim.sym"), null);
+                FTCircuit cir = prt.ReadCircuitFile(Path.Combine(SharedResources.sym_path, "sim.sym"), null);
 
                 if ((cir != null) && (cir.Components != null) && (cir.Components.Count == 1))
                 {
@@ -487,12 +487,12 @@ namespace FluidTools
             {
                 // Library files in this folder take precedence over the installed ones; if the
                 // lookup throws, all three fall back to the installed paths.
-                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "zallevia.lib")))
-                    full_lib = System.IO.Path.Combine(SharedResources._f3414_, "zallevia.lib");
-                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "sym.lib")))
-                    standard_lib = System.IO.Path.Combine(SharedResources._f3414_, "sym.lib");
-                if (File.Exists(System.IO.Path.Combine(SharedResources._f3414_, "hyd.lib")))
-                    hydraulic_lib = System.IO.Path.Combine(SharedResources._f3414_, "hyd.lib");
+                if (File.Exists(System.IO.Path.Combine(SharedResources.sym_path, "zallevia.lib")))
+                    full_lib = System.IO.Path.Combine(SharedResources.sym_path, "zallevia.lib");
+                if (File.Exists(System.IO.Path.Combine(SharedResources.sym_path, "sym.lib")))
+                    standard_lib = System.IO.Path.Combine(SharedResources.sym_path, "sym.lib");
+                if (File.Exists(System.IO.Path.Combine(SharedResources.sym_path, "hyd.lib")))
+                    hydraulic_lib = System.IO.Path.Combine(SharedResources.sym_path, "hyd.lib");
             }
             catch
             {

@@ -856,7 +856,7 @@ namespace FluidTools
             {
                 var fileName = SharedResources.GetTempFileName();
 
-                if (ExtractFromZip(SharedResources._f3405_, partno, fileName))
+                if (ExtractFromZip(SharedResources.variant_circs_lib_path, partno, fileName))
                 {
                     var circ2 = new XMLInOut(kb) { _f4882_ = true };
                     var syms2 = circ2.ReadCircuitFile(fileName, null);

@@ -40,7 +40,7 @@ namespace FluidTools.Tests.Win004
         {
             SharedResources.inst_path = Path.GetDirectoryName(typeof(MainFrame).Assembly.Location);
             if (SharedResources.FullSymbolTree == null || SharedResources.StandardSymbolTree == null)
-                using (new LibraryWindow(new XMLInOut(null).InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb")), "ENUS", null))
+                using (new LibraryWindow(new XMLInOut(null).InputXMLDB(Path.Combine(SharedResources.bin_path, "compat.kb")), "ENUS", null))
                 {
                     Stopwatch w = Stopwatch.StartNew();
                     while ((SharedResources.FullSymbolTree == null || SharedResources.StandardSymbolTree == null) && w.ElapsedMilliseconds < 20000)
@@ -53,7 +53,7 @@ namespace FluidTools.Tests.Win004
             {
                 // the settings and the knowledge base the load handler gives the main window before it creates the window
                 main._f1aa9_ = new MainFrame.UserOptions(main, (string)typeof(MainFrame).GetProperty("RegKeyOptions", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null), true);
-                main._f132f_ = new XMLInOut(null).InputXMLDB(Path.Combine(SharedResources._fa26_, "compat.kb"));
+                main._f132f_ = new XMLInOut(null).InputXMLDB(Path.Combine(SharedResources.bin_path, "compat.kb"));
                 using (LibraryWindow lib = new LibraryWindow(main, SharedResources.SymbolSpecification))
                     try { job(main, lib); }
                     finally { lib.StopFileWatchers(); } // the main window stops the library's file watchers at its end
