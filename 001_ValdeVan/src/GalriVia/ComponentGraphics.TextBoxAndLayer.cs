@@ -427,7 +427,7 @@ namespace GalriVia
                                 {
                                     // A negative thickness selects the shared default thickness,
                                     // and the result is scaled by the zoom.
-                                    double num16 = (_f37d6_ < 0d ? SharedResources._f33a0_ : _f37d6_) * zoom;
+                                    double num16 = (_f37d6_ < 0d ? SharedResources.default_line_width : _f37d6_) * zoom;
                                     Pen pen;
                                     if (_f368f_)
                                         pen = SharedResources.GetPen(zoom, !FTCompare.AreColorsSame(_f22ee_, Color.Transparent) ? _f22ee_ : PartsListSettings._f263a_, num16);

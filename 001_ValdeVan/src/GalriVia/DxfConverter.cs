@@ -1468,7 +1468,7 @@ namespace GalriVia
 									double centerY = prim.y1 + reference_y + offsetY;
 									double radiusX = prim.r1;
 									double radiusY = prim.r2;
-									int segments = SharedResources._f3395_ + (int)(radiusX * 8.0 + radiusY * 8.0);
+									int segments = SharedResources.curve_resolution + (int)(radiusX * 8.0 + radiusY * 8.0);
 									double angle = 0.0;
 									// The step totals just over 2π, so the last sample overlaps
 									// the first and no gap is left at the seam.
@@ -1534,7 +1534,7 @@ namespace GalriVia
 										end = 360.0 - originalStart;
 									}
 									double span = ((start < end) ? (end - start) : (360.0 + (end - start)));
-									int segments = SharedResources._f3395_ + (int)(radiusX * 6.0 + radiusY * 6.0);
+									int segments = SharedResources.curve_resolution + (int)(radiusX * 6.0 + radiusY * 6.0);
 									double angle;
 									double step;
 									if (AreEqual(radiusX, radiusY))
@@ -3597,7 +3597,7 @@ namespace GalriVia
 				if (entity.obj == DxfObjectType.OBJ_LINE)
 				{
 					FTComponent.ComponentGraphics.LayerInfo._s2d_ line = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-					line.AddLine(new PointD(px[0], py[0]), new PointD(px[1], py[1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					line.AddLine(new PointD(px[0], py[0]), new PointD(px[1], py[1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					primitives.Add(line);
 				}
 				else if (entity.obj == DxfObjectType.OBJ_CIRCLE)
@@ -3607,11 +3607,11 @@ namespace GalriVia
 					// rotated by the accumulated insert angle.
 					if (FTCompare._f3bf1_(Math.Abs(x_scal), Math.Abs(y_scal)))
 					{
-						circle._f36e1_(new PointD(px[0], py[0]), entity.r[0] * x_scal, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, true);
+						circle._f36e1_(new PointD(px[0], py[0]), entity.r[0] * x_scal, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, true);
 					}
 					else
 					{
-						circle._f36e2_(new PointD(px[0], py[0]), entity.r[0] * x_scal, entity.r[0] * y_scal, angle, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, true);
+						circle._f36e2_(new PointD(px[0], py[0]), entity.r[0] * x_scal, entity.r[0] * y_scal, angle, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, true);
 					}
 					primitives.Add(circle);
 				}
@@ -3620,7 +3620,7 @@ namespace GalriVia
 					FTComponent.ComponentGraphics.LayerInfo._s2d_ arc = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
 					if (FTCompare._f3bf1_(x_scal, y_scal))
 					{
-						arc._f36e3_(new PointD(px[0], py[0]), entity.r[0] * x_scal, angle + entity.angle[0], angle + entity.angle[1], SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
+						arc._f36e3_(new PointD(px[0], py[0]), entity.r[0] * x_scal, angle + entity.angle[0], angle + entity.angle[1], SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 					}
 					else
 					{
@@ -3646,7 +3646,7 @@ namespace GalriVia
 							}
 							entity.angle[1] = scaledAngle;
 						}
-						arc._f36e4_(new PointD(px[0], py[0]), entity.r[0] * x_scal, entity.r[0] * y_scal, entity.angle[0], entity.angle[1], angle, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
+						arc._f36e4_(new PointD(px[0], py[0]), entity.r[0] * x_scal, entity.r[0] * y_scal, entity.angle[0], entity.angle[1], angle, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 					}
 					primitives.Add(arc);
 				}
@@ -3709,7 +3709,7 @@ namespace GalriVia
 							corners.Add(new PointD(px[m], py[m]));
 						}
 					}
-					solid._f36df_(corners.ToArray(), SharedResources._f33a0_, entity.color, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					solid._f36df_(corners.ToArray(), SharedResources.default_line_width, entity.color, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					primitives.Add(solid);
 				}
 				else if (entity.obj == DxfObjectType.OBJ_TEXT || entity.obj == DxfObjectType.OBJ_ATTRIB)
@@ -3791,31 +3791,31 @@ namespace GalriVia
 							if (v1 > 0)
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								edge.AddLine(new PointD(px[v1 - 1], py[v1 - 1]), new PointD(px[Math.Abs(v2) - 1], py[Math.Abs(v2) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								edge.AddLine(new PointD(px[v1 - 1], py[v1 - 1]), new PointD(px[Math.Abs(v2) - 1], py[Math.Abs(v2) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 == 0)
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 != 0)
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v3) - 1], py[Math.Abs(v3) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v3) - 1], py[Math.Abs(v3) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 == 0)
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 != 0)
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v4) - 1], py[Math.Abs(v4) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v4) - 1], py[Math.Abs(v4) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v4 <= 0)
@@ -3823,7 +3823,7 @@ namespace GalriVia
 								continue;
 							}
 							FTComponent.ComponentGraphics.LayerInfo._s2d_ lastEdge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-							lastEdge.AddLine(new PointD(px[v4 - 1], py[v4 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+							lastEdge.AddLine(new PointD(px[v4 - 1], py[v4 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(lastEdge);
 						}
 					}
@@ -3843,7 +3843,7 @@ namespace GalriVia
 						if (straight)
 						{
 							FTComponent.ComponentGraphics.LayerInfo._s2d_ polyline = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-							polyline._f36df_(px, py, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+							polyline._f36df_(px, py, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(polyline);
 							continue;
 						}
@@ -3852,7 +3852,7 @@ namespace GalriVia
 							if (FTCompare._f4083_(entity.r[i]))
 							{
 								FTComponent.ComponentGraphics.LayerInfo._s2d_ segment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-								segment.AddLine(new PointD(px[i], py[i]), new PointD(px[i + 1], py[i + 1]), SharedResources._f33a0_, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+								segment.AddLine(new PointD(px[i], py[i]), new PointD(px[i + 1], py[i + 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(segment);
 								continue;
 							}
@@ -3909,7 +3909,7 @@ namespace GalriVia
 							double centerX = midX + RotateCoordinate(1, a, cx - midX, cy - midY);
 							double centerY = midY + RotateCoordinate(0, a, cx - midX, cy - midY);
 							FTComponent.ComponentGraphics.LayerInfo._s2d_ arcSegment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-							arcSegment._f36e3_(new PointD(centerX, centerY), radius, endAngle, startAngle, SharedResources._f33a0_, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
+							arcSegment._f36e3_(new PointD(centerX, centerY), radius, endAngle, startAngle, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 							primitives.Add(arcSegment);
 						}
 					}

@@ -14,7 +14,7 @@ namespace GalriVia
 	public partial class FTCircuit
 	{
 		[NonSerialized] public string _f2da8_ = "";
-		public long ID = SharedResources._f3447_;
+		public long ID = SharedResources.NewObjectId;
 		public bool _f2db3_  = true;
 		public bool _f2db6_ = true;
 		public bool _f2db7_ = true;
@@ -251,7 +251,7 @@ namespace GalriVia
 		}
 		public long _f2f40_() {
 			try {
-				long modif_count = SharedResources._f344a_;
+				long modif_count = SharedResources.NewConnectId;
 				foreach(FTComponent comp in Components) {
 					comp._f344c_ = modif_count;
 					comp.changed = true;

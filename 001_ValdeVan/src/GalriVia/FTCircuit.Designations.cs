@@ -789,10 +789,10 @@ namespace GalriVia
                     // Decode using the profile file...
                     _f2a58_ = FTTreeNode.TranslateNodeText(prj, _f2ecc_, translations);
                 }
-                else if (!string.IsNullOrEmpty(_f2ecc_) && translations != null && translations._f24f0_.ContainsKey(_f2ecc_))
+                else if (!string.IsNullOrEmpty(_f2ecc_) && translations != null && translations.id_texts.ContainsKey(_f2ecc_))
                 {
                     // Use the global language file...
-                    _f2a58_ = translations._f24f0_[_f2ecc_];
+                    _f2a58_ = translations.id_texts[_f2ecc_];
                 }
                 else
                 {

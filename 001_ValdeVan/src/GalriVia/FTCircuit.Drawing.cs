@@ -197,7 +197,7 @@ namespace GalriVia
                             }
                             // The pen width scales with the zoom, so the dotted line keeps its
                             // width relative to the drawing.
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * zoom_factor, LineStyle.STY_DOT), linelist.ToArray());
+                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources.default_line_width * zoom_factor, LineStyle.STY_DOT), linelist.ToArray());
                         }
                     }
                 }
@@ -682,7 +682,7 @@ namespace GalriVia
 
                                             if (wp.ClassType == FTObject.ObjectType._e165_ && wp._e165_ != null)
                                             {// draw telemechanical context link
-                                                double lnk_thk = SharedResources._f33a0_;
+                                                double lnk_thk = SharedResources.default_line_width;
                                                 try
                                                 {
                                                     // The link thickness comes from the first graphic

@@ -798,7 +798,7 @@ namespace GalriVia
                                 }
 
 
-                                graphic.AddLine(f3.GraphProps._f3a8a_.X, f3.GraphProps._f3a8a_.Y, f3.GraphProps._f3a8a_.X + add_x, f3.GraphProps._f3a8a_.Y + add_y, SharedResources._f33a0_, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                                graphic.AddLine(f3.GraphProps._f3a8a_.X, f3.GraphProps._f3a8a_.Y, f3.GraphProps._f3a8a_.X + add_x, f3.GraphProps._f3a8a_.Y + add_y, SharedResources.default_line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                 list.Add(graphic);
 
                             }

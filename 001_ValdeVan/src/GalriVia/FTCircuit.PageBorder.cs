@@ -628,7 +628,7 @@ namespace GalriVia
                     if (j > 0)
                     {
                         FTComponent.ComponentGraphics.LayerInfo._s2d_ ln_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                        ln_pr.AddLine(x, ln_y, x + (ext2 - ext1), ln_y, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                        ln_pr.AddLine(x, ln_y, x + (ext2 - ext1), ln_y, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                         prims.Add(ln_pr);
                     }
                     FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
@@ -655,7 +655,7 @@ namespace GalriVia
                     if (j > 0)
                     {
                         FTComponent.ComponentGraphics.LayerInfo._s2d_ ln_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                        ln_pr.AddLine(ln_x, y, ln_x, y + (ext2 - ext1), SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                        ln_pr.AddLine(ln_x, y, ln_x, y + (ext2 - ext1), SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                         prims.Add(ln_pr);
                     }
 

@@ -498,7 +498,7 @@ public partial class FTCircuit
       {
         // The translated name is only set when found. An earlier value is kept if the name has no
         // translation.
-        if(translations._f24f0_.ContainsKey(attrib.name)) { attrib._f396f_ = translations._f24f0_[attrib.name]; }
+        if(translations.id_texts.ContainsKey(attrib.name)) { attrib._f396f_ = translations.id_texts[attrib.name]; }
 
         if(attrib.value != null)
         {
@@ -515,7 +515,7 @@ public partial class FTCircuit
       if(string.IsNullOrEmpty(str) || translations == null) { return str; }
       // A whole-string match wins first. Only when it fails is the string split at marker
       // characters and each marked key looked up on its own.
-      if(translations._f24f0_.TryGetValue(str, out var text)) { return text; }
+      if(translations.id_texts.TryGetValue(str, out var text)) { return text; }
       if(str.Contains(marker))
       {
         var sb = new StringBuilder();
@@ -527,7 +527,7 @@ public partial class FTCircuit
           sb.Append(pretext);
           // A key with no translation is written back without its markers, so unknown keys still
           // lose the %…% wrapping.
-          sb.Append(translations._f24f0_.ContainsKey(key) ? translations._f24f0_[key] : key);
+          sb.Append(translations.id_texts.ContainsKey(key) ? translations.id_texts[key] : key);
           sb.Append(txt);
         }
         return sb.ToString();
@@ -629,7 +629,7 @@ public partial class FTCircuit
         if(filename != null && File.Exists(filename))
         {
           var xi = new XMLInOut(_f132f_);
-          xi._f33a5_ = SharedResources._f33a5_; xi._f4881_ = true;
+          xi.creator_app = SharedResources.creator_app; xi._f4881_ = true;
           var circ = xi.ReadCircuitFile(filename, null);
           if(circ != null) { _f2f19_[level].Components = circ.Components; }
           File.Delete(filename); _f2f19_[level]._f1b41_ = null;

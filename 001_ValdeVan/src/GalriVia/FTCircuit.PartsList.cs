@@ -463,9 +463,9 @@ namespace GalriVia
 
                                 if (user_attribs_override_catalog_data && currenttarget < 0 && text != null)
                                 { 
-                                    if (translations != null && translations._f24f0_.ContainsKey(text))
+                                    if (translations != null && translations.id_texts.ContainsKey(text))
                                     {
-                                        text = translations._f24f0_[text].Trim('\t');
+                                        text = translations.id_texts[text].Trim('\t');
                                     }
 
                                     if (custom_atr.ContainsKey(text))
@@ -500,9 +500,9 @@ namespace GalriVia
                                                 // precedence over a translation.
                                                 if (id == null || !value.StartsWith("-"))
                                                 {
-                                                    if (translations._f24f0_.ContainsKey(cleanvalue))
+                                                    if (translations.id_texts.ContainsKey(cleanvalue))
                                                     {
-                                                        tmprow[currenttarget] = translations._f24f0_[cleanvalue].Trim('\t');
+                                                        tmprow[currenttarget] = translations.id_texts[cleanvalue].Trim('\t');
                                                     }
                                                 }
                                             }
@@ -536,9 +536,9 @@ namespace GalriVia
                                                 }
                                                 else if (translations != null)
                                                 {
-                                                    if (translations._f24f0_.ContainsKey(cleanvalue))
+                                                    if (translations.id_texts.ContainsKey(cleanvalue))
                                                     {
-                                                        tmprow[currenttarget] = translations._f24f0_[cleanvalue].Trim('\t');
+                                                        tmprow[currenttarget] = translations.id_texts[cleanvalue].Trim('\t');
                                                     }
                                                 }
                                             }
@@ -867,9 +867,9 @@ namespace GalriVia
                                             if (!column_indices.ContainsKey(title))
                                             {
                                                 string order = SharedResources._f343d_(title, localization, false);
-                                                if (translations != null && translations._f24f0_.ContainsKey(title))
+                                                if (translations != null && translations.id_texts.ContainsKey(title))
                                                 {
-                                                    order = translations._f24f0_[title].Trim('\t');
+                                                    order = translations.id_texts[title].Trim('\t');
                                                 }
                                      
                                                 // Titles that translate to a header already present

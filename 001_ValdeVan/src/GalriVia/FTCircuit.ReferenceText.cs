@@ -149,7 +149,7 @@ namespace GalriVia {
             bool updateAll = true;
             FTProject.ReferenceTree refTree = new FTProject.ReferenceTree();
             // This call comes before the update and is made only by this overload.
-            SharedResources._f3474_("UpdateTextLinks", false);
+            SharedResources.DebugLog("UpdateTextLinks", false);
             UpdateTextLinks(circ.Components, circ, prj, null, refTree, null, null, null, kb, out needsCheck, out textsChanged, out linksChanged, ref updateAll, null);
         }
 

@@ -60,8 +60,8 @@ namespace GalriVia
 					PointD pt2 = new PointD(x, y + 5);
 					PointD pt3 = new PointD(x - 4, y + 5); // line
 					PointD pt4 = new PointD(x + 4, y + 5);
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1].AddLine(pt3, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1].AddLine(pt3, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					comp.designation = comp._f34d7_._f39c9_ = "X";
 					comp._f34d7_._f39ce_ = true;
 				}
@@ -74,8 +74,8 @@ namespace GalriVia
 					PointD pt1 = new PointD(x, y); // line
 					PointD pt2 = new PointD(x, y + 6);
 					PointD ctr = new PointD(0, 0);
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1]._f36e1_(ctr, 1, SharedResources._f33a0_, Color.Black, Color.Black, LineStyle.STY_STDLINE, true);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1]._f36e1_(ctr, 1, SharedResources.default_line_width, Color.Black, Color.Black, LineStyle.STY_STDLINE, true);
 					comp.designation = comp._f34d7_._f39c9_ = "X";
 					comp._f34d7_._f39ce_ = true;
 				}
@@ -89,9 +89,9 @@ namespace GalriVia
 					PointD pt1 = new PointD(x - 5, y);
 					PointD pt2 = new PointD(x + 5, y);
 					PointD pt3 = new PointD(x, y + 8);
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1].AddLine(pt2, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[2].AddLine(pt3, pt1, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1].AddLine(pt2, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					comp.designation = comp._f34d7_._f39c9_ = "R";
 					comp._f34d7_._f39ce_ = true;
 				}
@@ -105,9 +105,9 @@ namespace GalriVia
 					PointD pt1 = new PointD(x - 5, y);
 					PointD pt2 = new PointD(x + 5, y);
 					PointD pt3 = new PointD(x, y + 8);
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1].AddLine(pt2, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[2].AddLine(pt3, pt1, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1].AddLine(pt2, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
 				if (type == FTConnector._f3a9b_._e1cf_ && create_connector_pin == true)
@@ -123,10 +123,10 @@ namespace GalriVia
 					PointD pt2 = new PointD(x + 5, y); 
 					PointD pt3 = new PointD(x, y + 8);
 					PointD pt4 = new PointD(x, y - 8); // line
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1].AddLine(pt2, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[2].AddLine(pt3, pt1, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[3].AddLine(ctr, pt4, SharedResources._f33a0_, Color.Red, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1].AddLine(pt2, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[3].AddLine(ctr, pt4, SharedResources.default_line_width, Color.Red, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
 				if (type == FTConnector._f3a9b_._e1d2_)
@@ -140,9 +140,9 @@ namespace GalriVia
 					PointD pt1 = new PointD(x - 4, y);
 					PointD pt2 = new PointD(x + 4, y);
 					PointD pt3 = new PointD(x, y + 8);
-					prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[1].AddLine(pt2, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-					prim[2].AddLine(pt3, pt1, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[1].AddLine(pt2, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
 				if (type == FTConnector._f3a9b_.Silencer)
@@ -166,15 +166,15 @@ namespace GalriVia
 					PointD pt11 = new PointD(x - 1.5, y + 12);
 					PointD pt12 = new PointD(x + 1.5, y + 12); // line
 					PointD pt13 = new PointD(x, y + 14.5);
-                    prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[1].AddLine(pt1, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[2].AddLine(pt2, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[3].AddLine(pt3, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[4].AddLine(pt5, pt6, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[5].AddLine(pt7, pt8, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[6].AddLine(pt9, pt10, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[7].AddLine(pt11, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[8].AddLine(pt12, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[1].AddLine(pt1, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[2].AddLine(pt2, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[3].AddLine(pt3, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[4].AddLine(pt5, pt6, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[5].AddLine(pt7, pt8, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[6].AddLine(pt9, pt10, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[7].AddLine(pt11, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[8].AddLine(pt12, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                     comp.designation = comp._f34d7_._f39c9_ = "R";
 					comp._f34d7_._f39ce_ = true;
 				}
@@ -198,15 +198,15 @@ namespace GalriVia
                     PointD pt11 = new PointD(x - 3, y + 24);
                     PointD pt12 = new PointD(x + 3, y + 24); // line
                     PointD pt13 = new PointD(x, y + 29);
-                    prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[1].AddLine(pt1, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[2].AddLine(pt2, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[3].AddLine(pt3, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[4].AddLine(pt5, pt6, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[5].AddLine(pt7, pt8, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[6].AddLine(pt9, pt10, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[7].AddLine(pt11, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[8].AddLine(pt12, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[1].AddLine(pt1, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[2].AddLine(pt2, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[3].AddLine(pt3, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[4].AddLine(pt5, pt6, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[5].AddLine(pt7, pt8, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[6].AddLine(pt9, pt10, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[7].AddLine(pt11, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[8].AddLine(pt12, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                     comp.designation = comp._f34d7_._f39c9_ = "R";
                     comp._f34d7_._f39ce_ = true;
                 }
@@ -235,16 +235,16 @@ namespace GalriVia
                     PointD pt13 = new PointD(x, y + 29);
                     PointD pt14 = new PointD(x, y);
                     PointD pt15 = new PointD(x, y + 24);
-                    prim[0].AddLine(pt1, pt2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[1].AddLine(pt1, pt3, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[2].AddLine(pt2, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[3].AddLine(pt3, pt4, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[4].AddLine(pt5, pt6, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[5].AddLine(pt7, pt8, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[6].AddLine(pt9, pt10, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[7].AddLine(pt11, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[8].AddLine(pt12, pt13, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                    prim[9].AddLine(pt14, pt15, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[0].AddLine(pt1, pt2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[1].AddLine(pt1, pt3, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[2].AddLine(pt2, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[3].AddLine(pt3, pt4, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[4].AddLine(pt5, pt6, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[5].AddLine(pt7, pt8, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[6].AddLine(pt9, pt10, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[7].AddLine(pt11, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[8].AddLine(pt12, pt13, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                    prim[9].AddLine(pt14, pt15, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                     comp.designation = comp._f34d7_._f39c9_ = "R";
                     comp._f34d7_._f39ce_ = true;
                 }

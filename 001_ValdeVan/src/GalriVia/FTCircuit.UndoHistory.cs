@@ -596,7 +596,7 @@ namespace GalriVia
 					}
 					_f107e_--;
 				}
-				_f2f19_[ _f107e_ ].timestamp = SharedResources._f344f_;
+				_f2f19_[ _f107e_ ].timestamp = SharedResources.NewSerial;
 				_f2f19_[ _f107e_ ].file_timestamp = orig_timestamp;
 				_f2f19_[ _f107e_ ].Components = pending_undo_data.components;
 				_f2f19_[ _f107e_ ].basic_unit = pending_undo_data.basic_unit;
@@ -841,7 +841,7 @@ namespace GalriVia
 					{
 						Components = previous_components;
 					}
-					SharedResources._f344b_( Components );
+					SharedResources.StampConnectId( Components );
 					basic_unit = _f2f19_[ new_level ].basic_unit;
 					// The circuit counts as modified whenever the new level differs from the level
 					// stored in _f2f1a_.
@@ -928,7 +928,7 @@ namespace GalriVia
 					{
 						Components = previous_components;
 					}
-					SharedResources._f344b_( Components );
+					SharedResources.StampConnectId( Components );
 					basic_unit = _f2f19_[ new_level ].basic_unit;
 					_f2f49_ = !(_f107e_ == _f2f1a_);
 					_f2ee1_ = true;

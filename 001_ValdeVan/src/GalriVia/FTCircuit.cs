@@ -75,7 +75,7 @@ namespace GalriVia {
         public string _f2ed4_;
         public string _f2ed5_;
         public FTCircuit.ComponentList<FTComponent> Components;
-        public string _f1d41_;
+        public string creator_version;
         public FTCircuit.ExportTableData _f2ed7_;
         public FTCircuit.LineTable _f2ed8_;
         public FTCircuit.DefaultView _f2ed9_;

@@ -44,7 +44,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update formulas that refer to dimension values
 			////////////////////////////////////////////
-            SharedResources._f3474_("update dimension values");
+            SharedResources.DebugLog("update dimension values");
 			foreach (FTComponent comp in comps)
             {
 				if (bgw != null && bgw.CancellationPending) return null;
@@ -60,7 +60,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update Grafcet text display attributes
 			////////////////////////////////////////////
-            SharedResources._f3474_("update parameter text display attributes");
+            SharedResources.DebugLog("update parameter text display attributes");
 			// Grafcet pass: every step named in an enclosing Grafcet's enclosedSubs gets the names
 			// of all enclosing Grafcets in its ActivatedByStep slot.
 			if (SharedResources.IsFeatureEnabled(SharedResources._f3363_.Grafcet))
@@ -181,7 +181,7 @@ namespace GalriVia
             // ref_circ belongs to prj.
             if (component_circs == null)
             {
-                SharedResources._f3474_("GetComponentCircuits");
+                SharedResources.DebugLog("GetComponentCircuits");
                 if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
                 {
                     component_circs = prj.GetComponentCircuits();
@@ -194,12 +194,12 @@ namespace GalriVia
 			{
 				if (object_table == null || references == null)
                 {
-                    SharedResources._f3474_("CollectReferences start");
+                    SharedResources.DebugLog("CollectReferences start");
 					prj.CollectReferences(ref_circ, out ref_tree, out references, true, true, true, true, true, false, false, true);
-                    SharedResources._f3474_("CollectReferences end");
-                    SharedResources._f3474_("CollectObjectIDs start");
+                    SharedResources.DebugLog("CollectReferences end");
+                    SharedResources.DebugLog("CollectObjectIDs start");
 					object_table = prj.CollectObjectIDs(ref_circ);
-                    SharedResources._f3474_("CollectObjectIDs end");
+                    SharedResources.DebugLog("CollectObjectIDs end");
                 }
 			}
 			else
@@ -224,8 +224,8 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// fill the cables array
 			////////////////////////////////////////////
-            SharedResources._f3474_("cables");
-            SharedResources._f3474_("switches");
+            SharedResources.DebugLog("cables");
+            SharedResources.DebugLog("switches");
 			Dictionary<FTComponent, FTCircuit> switch_comps;
 			if (prj != null && prj._f2e71_(ref_circ))
             {
@@ -249,7 +249,7 @@ namespace GalriVia
             ////////////////////////////////////////////
             // update cable references
             ////////////////////////////////////////////
-            SharedResources._f3474_("cables");
+            SharedResources.DebugLog("cables");
             // cableref maps a cable bundle ID to a Hashtable of cable ID to cable component,
             // filled by CollectCables.
             Hashtable cableref = new Hashtable(comps.Count);
@@ -409,7 +409,7 @@ namespace GalriVia
             ////////////////////////////////////////////
             // fill the terminals array
             ////////////////////////////////////////////
-            SharedResources._f3474_("terminals");
+            SharedResources.DebugLog("terminals");
             // terminalref maps a terminal strip ID to its terminals keyed by terminal ID, filled
             // by CollectTerminals.
             Dictionary<long, Dictionary<long, FTComponent>> terminalref = new Dictionary<long, Dictionary<long, FTComponent>>(comps.Count);
@@ -569,7 +569,7 @@ namespace GalriVia
             ////////////////////////////////////////////
 			UpdateTerminalPotentials(terminals.ToArray(), ref_circ, prj, bgw);
 			
-            SharedResources._f3474_("potentials");
+            SharedResources.DebugLog("potentials");
             FTComponent[] bieds = null;
 			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
             {
@@ -643,7 +643,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update cross references
 			////////////////////////////////////////////
-			SharedResources._f3474_("ross references");
+			SharedResources.DebugLog("ross references");
 			FTComponent[] cross_ref_comps = null;
 			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
 			{
@@ -809,7 +809,7 @@ namespace GalriVia
 			////////////////////////////////////////////
 			// update connectors
 			////////////////////////////////////////////
-            SharedResources._f3474_("connectors");
+            SharedResources.DebugLog("connectors");
             List<FTConnector> tempcons = new List<FTConnector>();
 
 			Dictionary<long, FTConnector> connectors = new Dictionary<long, FTConnector>();
@@ -1039,20 +1039,20 @@ namespace GalriVia
             ////////////////////////////////////////////
             // update parent object references
             ////////////////////////////////////////////
-            SharedResources._f3474_("parent object");
+            SharedResources.DebugLog("parent object");
             // Parent and object references are updated after the connectors, so they see connector
             // IDs that are already relinked.
             UpdateParentObjectReferences(comps, ref_circ, prj, object_table, references, ref changed, bgw);
             ////////////////////////////////////////////
             // update references
             ////////////////////////////////////////////
-			SharedResources._f3474_("references");
+			SharedResources.DebugLog("references");
 			UpdateObjectReferences(comps, ref_circ, prj, object_table, references, ref changed, bgw);
 
 			////////////////////////////////////////////
 			// fill/update static tables
 			////////////////////////////////////////////
-			SharedResources._f3474_("static tables");
+			SharedResources.DebugLog("static tables");
 			// Maps a table group ID to the link info of its static table, so member texts can
 			// report changed link designations to that table.
 			Dictionary<long, TableLinkInfo> tx_ctrls = new Dictionary<long, TableLinkInfo>();
@@ -1078,7 +1078,7 @@ namespace GalriVia
 			// their labels are never split at the separator.
 			char ref_file_sep = ref_circ.GetFileSeparator(prj);
 			
-			SharedResources._f3474_("text references");
+			SharedResources.DebugLog("text references");
             foreach (FTComponent comp in comps)
             {
 				char c_file_sep = ref_file_sep;

@@ -406,9 +406,9 @@ namespace GalriVia
                             // When there is no reference device, a bitmap is created once and kept
                             // for later calls. It is used only to get a Graphics object for
                             // measuring, so its size does not limit the text.
-                            if (SharedResources.reference_device == null && SharedResources._f3394_ == null)
-                                SharedResources._f3394_ = new Bitmap(1000, 100);
-                            using (Graphics graphics = SharedResources.reference_device == null ? Graphics.FromImage(SharedResources._f3394_) : SharedResources.reference_device.CreateGraphics())
+                            if (SharedResources.reference_device == null && SharedResources.measure_bitmap == null)
+                                SharedResources.measure_bitmap = new Bitmap(1000, 100);
+                            using (Graphics graphics = SharedResources.reference_device == null ? Graphics.FromImage(SharedResources.measure_bitmap) : SharedResources.reference_device.CreateGraphics())
                             {
                                 double x = point.X;
                                 double y = point.Y;
@@ -592,7 +592,7 @@ namespace GalriVia
                 {
                     // This overload passes the shared default value for the extra argument of the
                     // full Draw overload.
-                    this.Draw(g, ori_point, box_size, ox, oy, rotation, zoom, point_offset, alt_color, SharedResources._f33a0_, draw_flag);
+                    this.Draw(g, ori_point, box_size, ox, oy, rotation, zoom, point_offset, alt_color, SharedResources.default_line_width, draw_flag);
                 }
             }
         }

@@ -610,10 +610,10 @@ public partial class FTComponent : FTObject, IEnumerable
                     // kinds.
                     is_linked = link;
                     image_link = image_file;
-                    SharedResources._f3474_("AddImageLink: " + image_file, false);
+                    SharedResources.DebugLog("AddImageLink: " + image_file, false);
                     if (ori_file != null)
                     {
-                        SharedResources._f3474_("AddImageLink ori_file: " + ori_file, false);
+                        SharedResources.DebugLog("AddImageLink ori_file: " + ori_file, false);
                     }
 
                     // The source path is kept only when it is non-empty and the

@@ -38,7 +38,7 @@ namespace GalriVia
 						_f34d1_._f395f_("actionType", out actionType);
 						int active = 0;
 						_f34d1_._f395f_("active", out active);
-						Pen pen = SharedResources.GetPen(GetStateColor(active, Color.Black), SharedResources._f33a0_ * zoom);
+						Pen pen = SharedResources.GetPen(GetStateColor(active, Color.Black), SharedResources.default_line_width * zoom);
 						double rotation = GraphProps.rotation;
 						double scaleX = GraphProps._f247_;
 						double scaleY = GraphProps._f248_;
@@ -180,7 +180,7 @@ namespace GalriVia
 					{
 						int stepActive = 0;
 						_f34d1_._f395f_("active", out stepActive);
-						Pen stepPen = SharedResources.GetPen(GetStateColor(stepActive, Color.Black), SharedResources._f33a0_ * zoom);
+						Pen stepPen = SharedResources.GetPen(GetStateColor(stepActive, Color.Black), SharedResources.default_line_width * zoom);
 						double stepRotation = GraphProps.rotation;
 						double stepScaleX = GraphProps._f247_;
 						double stepScaleY = GraphProps._f248_;

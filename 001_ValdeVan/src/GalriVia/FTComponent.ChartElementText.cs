@@ -609,7 +609,7 @@ namespace GalriVia
             double y = rect.Center.Y;
 
             bool rotated = !(FTCompare._f4083_(rotation));
-            Pen pen = SharedResources.GetPen(Color.Black, SharedResources._f33a0_ * zoom);
+            Pen pen = SharedResources.GetPen(Color.Black, SharedResources.default_line_width * zoom);
             SolidBrush brush = SharedResources.GetBrush(Color.Black);
 
             // The tick points away from the centre: upward for a negative rel_y_offset, downward

@@ -70,16 +70,16 @@ namespace GalriVia
                 }
             }
             /// <summary>
-            /// Every new instance takes its ID from SharedResources._f3447_ when it is initialised.
+            /// Every new instance takes its ID from SharedResources.NewObjectId when it is initialised.
             /// </summary>
-            public long ID = SharedResources._f3447_;
+            public long ID = SharedResources.NewObjectId;
             /// <summary>
             /// A private clipboard format name. Paste prefers it over plain text.
             /// </summary>
             public const string _f3974_ = "FluidToolsAttributeData";          
             /// <summary>
             /// The copy is shallow. When _f5416_ is true, the copy takes a fresh ID from
-            /// SharedResources._f3447_; when it is false, the copy keeps the source ID, so both
+            /// SharedResources.NewObjectId; when it is false, the copy keeps the source ID, so both
             /// share it. Either way the source and the copy are linked to each other through
             /// _f358d_, which replaces any earlier link on the source.
             /// </summary>
@@ -88,7 +88,7 @@ namespace GalriVia
                 FTComponent.ComponentAttribute copy = (FTComponent.ComponentAttribute)this.MemberwiseClone();
                 if (_f5416_)
                 {
-                    copy.ID = SharedResources._f3447_;
+                    copy.ID = SharedResources.NewObjectId;
                 }
                 this._f358d_ = copy;
                 copy._f358d_ = this;

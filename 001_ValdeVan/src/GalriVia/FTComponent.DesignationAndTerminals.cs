@@ -641,9 +641,9 @@ namespace GalriVia
 				string text = descriptionText;
 				try
 				{
-					if(!string.IsNullOrEmpty(text) && translations != null && translations._f24f0_.ContainsKey(text))
+					if(!string.IsNullOrEmpty(text) && translations != null && translations.id_texts.ContainsKey(text))
 					{
-						text = translations._f24f0_[text];
+						text = translations.id_texts[text];
 					}
 				}
 				catch

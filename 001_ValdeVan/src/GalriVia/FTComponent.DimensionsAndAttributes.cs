@@ -1292,7 +1292,7 @@ namespace GalriVia
             {
                 // A new ID is taken from the shared source, so the clone never takes over the
                 // original's ID.
-                component.ID = SharedResources._f3447_; // assures that this ID won't be used by the next object
+                component.ID = SharedResources.NewObjectId; // assures that this ID won't be used by the next object
                 if (this._f35df_ != null)
                     component._f35df_ = new OwnerInfo();
             }

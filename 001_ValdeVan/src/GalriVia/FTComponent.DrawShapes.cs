@@ -228,7 +228,7 @@ namespace GalriVia
                             return;
                         // The outline is built from this many straight segments; more segments
                         // give a smoother curve.
-                        int segments = SharedResources._f3395_;
+                        int segments = SharedResources.curve_resolution;
                         double step = 2 * Math.PI / segments;
                         // One extra point repeats the first so DrawLines closes the outline.
                         PointF[] p = new PointF[segments + 1];

@@ -511,13 +511,13 @@ namespace GalriVia
 								// If no reference device is set, a shared 1000x100 bitmap is
 								// created once and measuring uses it. The lock serialises use of
 								// it.
-								if (SharedResources.reference_device == null && SharedResources._f3394_ == null)
+								if (SharedResources.reference_device == null && SharedResources.measure_bitmap == null)
 								{
-									SharedResources._f3394_ = new System.Drawing.Bitmap(1000, 100);
+									SharedResources.measure_bitmap = new System.Drawing.Bitmap(1000, 100);
 								}
 
 								using (System.Drawing.Graphics graphics = SharedResources.reference_device == null ?
-									System.Drawing.Graphics.FromImage(SharedResources._f3394_)
+									System.Drawing.Graphics.FromImage(SharedResources.measure_bitmap)
 									: SharedResources.reference_device.CreateGraphics())
 								{
 									System.Drawing.Font font = SharedResources.GetFont(graphics, font_name, Math.Abs(text_height), _f242_);

@@ -656,7 +656,7 @@ namespace GalriVia {
                     public double angle = 45.0f;
                     public Color col = Color.Black;
                     public LineStyle style = LineStyle.STY_STDLINE;
-                    public double thickness = SharedResources._f33a0_;
+                    public double thickness = SharedResources.default_line_width;
                     public bool _f36ca_ = false;
                     public bool _f1247_ = false;
                     public bool _f1248_ = false;
@@ -664,7 +664,7 @@ namespace GalriVia {
                     public double _f36c6_ = -45.0;
                     public Color _f36c7_ = Color.Black;
                     public LineStyle _f36c8_ = LineStyle.STY_STDLINE;
-                    public double _f36c9_ = SharedResources._f33a0_;
+                    public double _f36c9_ = SharedResources.default_line_width;
                     /// <summary>
                     /// Builds hatch settings for a given scale. For example, spacing 5.0 with
                     /// _f1cde_ = 2 gives a Spacing of 10 and an _f3ed4_ of 10, while the angles 45

@@ -1515,7 +1515,7 @@ namespace GalriVia
     {
       FTConnector connector = (FTConnector) this.MemberwiseClone();
       if (newId)
-        connector.ID = SharedResources._f3447_;
+        connector.ID = SharedResources.NewObjectId;
       connector.GraphProps = this.GraphProps.Clone();
       if (this.cableProperties != null)
         connector.cableProperties = this.cableProperties.Clone();

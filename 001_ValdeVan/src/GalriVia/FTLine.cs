@@ -1358,7 +1358,7 @@ namespace GalriVia
             public bool _f3525_;
             public LineStyle style = LineStyle.STY_STDLINE;
             public Color color = Color.Black;
-            public double thickness = SharedResources._f33a0_;
+            public double thickness = SharedResources.default_line_width;
             public LineEndCap _f3527_ = LineEndCap.CAP_NONE, _f3528_ = LineEndCap.CAP_NONE;
             public List<PointD> point;
             public PointD[] _f3526_;
@@ -1479,7 +1479,7 @@ namespace GalriVia
             FTLine line = (FTLine)MemberwiseClone();
             if (_f5416_)
             {
-                line.ID = SharedResources._f3447_;
+                line.ID = SharedResources.NewObjectId;
                 if (!keep_display_object) line._f34ef_ = null;
             }
             line.GraphProps = GraphProps.Clone();

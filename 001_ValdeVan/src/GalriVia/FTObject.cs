@@ -85,7 +85,7 @@ namespace GalriVia
         public FTObject()
         {
             // Each instance takes a fresh ID when constructed.
-            ID = SharedResources._f3447_;
+            ID = SharedResources.NewObjectId;
         }
 
         ~FTObject()

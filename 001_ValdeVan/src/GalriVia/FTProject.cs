@@ -46,12 +46,12 @@ namespace GalriVia
         /// <summary>
         /// The full path of the structure tree .stru file
         /// </summary>
-        public string _f1d41_;
+        public string creator_version;
 
         /// <summary>
         /// Name of the structure tree as displayed in the structure tree selection field
         /// </summary>
-        public string _f33a5_;
+        public string creator_app;
 
         public bool _f437d_;
 
@@ -1779,7 +1779,7 @@ namespace GalriVia
                                     // missing from it.
                                     FTComponent comp = ID_components.ContainsKey(ID) ? ID_components[ID] : FindComponent(ID, out ref_circ);
                                     if (comp != null) {
-                                        comp._f344c_ = SharedResources._f344a_;
+                                        comp._f344c_ = SharedResources.NewConnectId;
 
                                         FTComponent.ComponentAttribute old_pos_attribute = null;
                                         FTComponent.ComponentAttribute new_pos_attribute = null;

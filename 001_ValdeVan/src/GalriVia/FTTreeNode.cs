@@ -422,9 +422,9 @@ namespace GalriVia
                     foreach (string[] parts in FTComponent.ComponentGraphics.FTTextBox._f367b_(text, prj._f4380_))
                     {
                         result.Append(parts[0]);
-                        if (!string.IsNullOrEmpty(parts[1]) && translations._f24f0_.ContainsKey(parts[1]))
+                        if (!string.IsNullOrEmpty(parts[1]) && translations.id_texts.ContainsKey(parts[1]))
                         {
-                            result.Append(translations._f24f0_[parts[1]]);
+                            result.Append(translations.id_texts[parts[1]]);
                         }
                         else
                         {
@@ -438,9 +438,9 @@ namespace GalriVia
                         return result.ToString();
                     }
                 }
-                else if (translations._f24f0_.ContainsKey(text))
+                else if (translations.id_texts.ContainsKey(text))
                 {
-                    return translations._f24f0_[text];
+                    return translations.id_texts[text];
                 }
             }
             catch
@@ -479,7 +479,7 @@ namespace GalriVia
         /// </summary>
         public FTTreeNode(FTTreeNode parent)
         {
-            ID = SharedResources._f3447_;
+            ID = SharedResources.NewObjectId;
             Parent = parent;
             if (parent == null)
             {
@@ -893,7 +893,7 @@ namespace GalriVia
         /// </summary>
         public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, out bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
         {
-            SharedResources._f3474_("FTProject.ReferenceTree AddReferences " + name_path);
+            SharedResources.DebugLog("FTProject.ReferenceTree AddReferences " + name_path);
             includes_ref_circ = false;
             FTProject.ReferenceTree referenceTree = new FTProject.ReferenceTree(text, 0L, null, _f434a_());
             if (!string.IsNullOrEmpty(_f3023_))
@@ -903,7 +903,7 @@ namespace GalriVia
             HashSet<string> ownNames = new HashSet<string>();
             Dictionary<string, FTComponent.ComponentAttribute> inheritedByName = new Dictionary<string, FTComponent.ComponentAttribute>();
             HashSet<FTComponent.ComponentAttribute> usedInherited = new HashSet<FTComponent.ComponentAttribute>();
-            SharedResources._f3474_("UserAttributes");
+            SharedResources.DebugLog("UserAttributes");
             if (_f35_ && UserAttributes != null)
             {
                 // Own attributes shadow the parent's attributes of the same name. Inherited copies
@@ -930,7 +930,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("Parent.UserAttributes");
+            SharedResources.DebugLog("Parent.UserAttributes");
             if (_f35_ && Parent != null && Parent.UserAttributes != null)
             {
                 foreach (FTComponent.ComponentAttribute parentAttribute in Parent.UserAttributes)
@@ -990,7 +990,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("TreeNodes");
+            SharedResources.DebugLog("TreeNodes");
             if (TreeNodes != null)
             {
                 foreach (FTTreeNode treeNode in TreeNodes)
@@ -1031,7 +1031,7 @@ namespace GalriVia
 
         internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
         {
-            SharedResources._f3474_("FTProject.ReferenceTree AddCircuitReferences " + name_path);
+            SharedResources.DebugLog("FTProject.ReferenceTree AddCircuitReferences " + name_path);
             // Counts as inside the project when there is no project or no project tree, so
             // unqualified keys are still added in those cases.
             bool inProject = prj == null || prj._f4377_ == null || prj._f2e71_(circ);
@@ -1063,7 +1063,7 @@ namespace GalriVia
             }
             else
             {
-                SharedResources._f3474_("page variables");
+                SharedResources.DebugLog("page variables");
                 try
                 {
                     string valueIN = circ._f2eff_(prj) ?? "";
@@ -1357,7 +1357,7 @@ namespace GalriVia
                     }
                     if (!string.IsNullOrEmpty(dateSource) && File.Exists(dateSource))
                     {
-                        SharedResources._f3474_("GetLastWriteTime start " + dateSource);
+                        SharedResources.DebugLog("GetLastWriteTime start " + dateSource);
                         DateTime lastWriteTime = File.GetLastWriteTime(dateSource);
                         string value = lastWriteTime.ToString();
                         string dateKey = prefix + FTConst.PlaceholderPageFileDateTime;
@@ -1392,13 +1392,13 @@ namespace GalriVia
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileTime, value);
                         }
-                        SharedResources._f3474_("GetLastWriteTime end");
+                        SharedResources.DebugLog("GetLastWriteTime end");
                     }
                 }
                 catch
                 {
                 }
-                SharedResources._f3474_("UserAttributes");
+                SharedResources.DebugLog("UserAttributes");
                 if (_f35_ && circ.UserAttributes != null)
                 {
                     // Same shadowing and refresh rules as for folder attributes in AddReferences,
@@ -1425,7 +1425,7 @@ namespace GalriVia
                         }
                     }
                 }
-                SharedResources._f3474_("inherited UserAttributes");
+                SharedResources.DebugLog("inherited UserAttributes");
                 if (_f35_ && parent_attribs != null)
                 {
                     foreach (FTComponent.ComponentAttribute parentAttribute in parent_attribs)
@@ -1482,7 +1482,7 @@ namespace GalriVia
                     }
                 }
             }
-            SharedResources._f3474_("Components");
+            SharedResources.DebugLog("Components");
             if (_f32_)
             {
                 Dictionary<long, FTProject.ReferenceTree> componentTrees = new Dictionary<long, FTProject.ReferenceTree>();
@@ -1668,7 +1668,7 @@ namespace GalriVia
             }
             if (_f34_)
             {
-                SharedResources._f3474_("Lines");
+                SharedResources.DebugLog("Lines");
                 List<FTConnector> lineBuffer = new List<FTConnector>();
                 foreach (FTComponent lineComponent in circ.Components)
                 {

@@ -575,7 +575,7 @@ namespace GalriVia
                             {
                                 // Every other pairing gets a default connection without a path,
                                 // and the library lays out the line.
-                                connector.Connect(null, circuit, target, false, null, -1, null, -1, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, 12.0, null);
+                                connector.Connect(null, circuit, target, false, null, -1, null, -1, Color.Black, SharedResources.default_line_width, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, 12.0, null);
                             }
                         }
                         // The new line takes over the old line's attributes and flags. If Connect
@@ -978,13 +978,13 @@ namespace GalriVia
                         bool splitVertical = splitLine._f354b_(segIndex).IsVertical;
                         // InsertBranch splits the line and returns the junction part, or null when it
                         // cannot split. On null the loose connector stays unconnected.
-                        FTComponent junction = splitLine.InsertBranch(circuit, segIndex, junctionX, junctionY, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
+                        FTComponent junction = splitLine.InsertBranch(circuit, segIndex, junctionX, junctionY, Color.Black, SharedResources.default_line_width, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
                         if (junction == null)
                         {
                             continue;
                         }
                         FTConnector junctionConnector = junction.GraphProps.Layers[0].LayerConnectors[0];
-                        loose.Connect(null, circuit, junctionConnector, false, null, -1, null, -1, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, 12.0, null);
+                        loose.Connect(null, circuit, junctionConnector, false, null, -1, null, -1, Color.Black, SharedResources.default_line_width, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, 12.0, null);
                         // When a side connector would otherwise leave towards the wrong side, it
                         // gets an explicit stub route: out 12 (plus 12 for each lower connector in
                         // the same column), then vertical, then across to the junction.
@@ -1760,7 +1760,7 @@ namespace GalriVia
                                     {
                                         continue;
                                     }
-                                    FTComponent newJunction = firstLine.InsertBranch(circuit, s, splitPoint.X, splitPoint.Y, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
+                                    FTComponent newJunction = firstLine.InsertBranch(circuit, s, splitPoint.X, splitPoint.Y, Color.Black, SharedResources.default_line_width, LineStyle.STY_STDLINE, FTComponent.ComponentGraphics.TriConStyle.Normal, true);
                                     if (newJunction == null)
                                     {
                                         continue;

@@ -152,7 +152,7 @@ namespace GalriVia
 				double halfWidth = width / 2.0;
 				double halfHeight = height / 2.0;
 				int count = 0;
-				double editMarkerSizeX = SharedResources._f33a0_;
+				double editMarkerSizeX = SharedResources.default_line_width;
 				while (In.HasMoreLines)
 				{
 					tokens = In.ReadLine().Split(' ');

@@ -95,13 +95,13 @@ namespace GalriVia
         /// <summary>The default text font (default_font).</summary>
         public static string DefaultFontName { get { return default_font; } }
 
-        /// <summary>The default line thickness (_f33a0_).</summary>
-        public static double c_default_line_thickness { get { return _f33a0_; } }
+        /// <summary>The default line thickness (default_line_width).</summary>
+        public static double c_default_line_thickness { get { return default_line_width; } }
 
         // Program settings under the names the main window's options reader sets them by (its
         // writer names the same settings by these fields).
         public static string DefaultFont { get { return default_font; } set { default_font = value; } }
-        public static double DefaultPenWidth { get { return _f33a0_; } set { _f33a0_ = value; } }
+        public static double DefaultPenWidth { get { return default_line_width; } set { default_line_width = value; } }
         public static bool ValveActPosCompat { get { return _f3399_; } set { _f3399_ = value; } }
         public static string DesignationFormatStringFluidic { get { return _f22f5_; } set { _f22f5_ = value; } }
         public static string DesignationFormatStringElectric { get { return _f22f6_; } set { _f22f6_ = value; } }
@@ -162,8 +162,8 @@ namespace GalriVia
         public static string TransLang(string text, string lang) { return TranslateText(text, lang); }
         /// <summary>The lock XML reads are serialised on (_f334c_).</summary>
         public static object xmldoc_lock { get { return _f334c_; } }
-        /// <summary>The debug log (_f3474_, which writes nothing in this program).</summary>
-        public static void DebugOutput(string text, bool delete_file) { _f3474_(text, delete_file); }
+        /// <summary>The debug log (DebugLog, which writes nothing in this program).</summary>
+        public static void DebugOutput(string text, bool delete_file) { DebugLog(text, delete_file); }
         /// <summary>
         /// The imperial (English) region: the status bar shows a module length in inches then,
         /// as the tooltips choose by _f346e_ for the same case (004 DrawingView.4/.6.cs).

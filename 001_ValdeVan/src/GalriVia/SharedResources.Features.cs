@@ -110,8 +110,8 @@ namespace GalriVia
         /// <summary>The lines of a text file or resource (table templates): ReadInstallFileLines.</summary>
         public static string[] readXML(string file_name) { return ReadInstallFileLines(file_name); }
 
-        /// <summary>Curve resolution: the point count factor of tessellated ellipses and arcs (_f3395_).</summary>
-        public static double Resolution { get { return _f3395_; } }
+        /// <summary>Curve resolution: the point count factor of tessellated ellipses and arcs (curve_resolution).</summary>
+        public static double Resolution { get { return curve_resolution; } }
 
         /// <summary>Symbol specifications are used once the main window has loaded them.</summary>
         public static bool UseSymbolSpecification { get { return SymbolSpecification != null; } }

@@ -828,7 +828,7 @@ namespace GalriVia
                             {
                                 lang_columns[n++] = col.Ordinal;
                                 tables[col.ColumnName] = new LanguageTable(table.Rows.Count);
-                                tables[col.ColumnName]._f342b_ = file_name;
+                                tables[col.ColumnName].lang_file = file_name;
                                 tables[col.ColumnName].lang = col.ColumnName;
                             }
                         }
@@ -849,7 +849,7 @@ namespace GalriVia
                                 // recognisable.
                                 if (string.IsNullOrEmpty(text))
                                     text = row[key_column].ToString() + "\t";
-                                trans._f24f0_[row[key_column].ToString()] = text;
+                                trans.id_texts[row[key_column].ToString()] = text;
                             }
                         }
                     }
@@ -1181,8 +1181,8 @@ namespace GalriVia
                         res = new TranslationIdList();
                         foreach (string lang in tables.Keys)
                         {
-                            res._f342b_ = tables[lang]._f342b_;
-                            foreach (string id in tables[lang]._f24f0_.Keys)
+                            res.lang_file = tables[lang].lang_file;
+                            foreach (string id in tables[lang].id_texts.Keys)
                                 res.ids.Add(id);
                             break;
                         }
@@ -1307,9 +1307,9 @@ namespace GalriVia
         public static bool _f257b_ = true;
 
         public static ScrollableControl reference_device = null;
-        public static Image _f3394_ = null;
+        public static Image measure_bitmap = null;
 
-        public static int _f3395_ = 8;
+        public static int curve_resolution = 8;
 
         public static System.Globalization.NumberFormatInfo _f138_ = new CultureInfo("en-US", false).NumberFormat;
 
@@ -1320,7 +1320,7 @@ namespace GalriVia
 
         public static string default_font = "Segoe UI";
         public static string default_semibold_font = "Segoe UI Semibold";
-        public static double _f33a0_ = 0.6;
+        public static double default_line_width = 0.6;
 
         public static double min_pen_width = 0.24;
 
@@ -1337,7 +1337,7 @@ namespace GalriVia
         /// </summary>
         public static byte[] _f33a4_ = { 70, 84, 69, 78, 67, 0, 0, 0 }; // FTENC\0\0\0
 
-        public static string _f33a5_ = null;
+        public static string creator_app = null;
 
         public static FTComponent _f33a6_ = null;
         public static FTComponent _f33a7_ = null;
@@ -1513,8 +1513,8 @@ namespace GalriVia
         public static object _f3401_ = new object();
 
         public static bool _f25a6_ = true;
-        public static bool _f3402_ = false;
-        public static string _f3403_ = null;
+        public static bool create_symbol_folder_requested = false;
+        public static string create_symbol_folder = null;
         public static bool prefer_user_folders = true;
         public static Dictionary<string, bool> MissingText = new Dictionary<string, bool>();
         public static MemoryStream _f3428_ = null;
@@ -1536,7 +1536,7 @@ namespace GalriVia
 
         public class LanguageTexts : Dictionary<string, string>
         {
-            public bool _f3425_(string key)
+            public bool HasTranslation(string key)
             {
                 // A key counts as present only when its value is non-empty, so empty translations
                 // fall back to the source text.
@@ -1545,7 +1545,7 @@ namespace GalriVia
 
             public string Translate(string text)
             {
-                if (_f3425_(text))
+                if (HasTranslation(text))
                     text = this[text];
                 return text;
             }
@@ -1553,36 +1553,36 @@ namespace GalriVia
 
         public class LanguageTable
         {
-            public string _f342b_;
+            public string lang_file;
             public string lang;
 
-            public Dictionary<string, string> _f24f0_;
+            public Dictionary<string, string> id_texts;
 
             // The names the translators and list controls use for the file and the id -> text map.
-            public string file { get { return _f342b_; } }
-            public string Filename { get { return _f342b_; } }
-            public Dictionary<string, string> map { get { return _f24f0_; } }
-            public Dictionary<string, string> Entries { get { return _f24f0_; } }
-            public Dictionary<string, string> ReverseLookup { get { return _f24f0_; } }
-            public Dictionary<string, string> ids_names { get { return _f24f0_; } }
-            public string name { get { return _f342b_; } }
+            public string file { get { return lang_file; } }
+            public string Filename { get { return lang_file; } }
+            public Dictionary<string, string> map { get { return id_texts; } }
+            public Dictionary<string, string> Entries { get { return id_texts; } }
+            public Dictionary<string, string> ReverseLookup { get { return id_texts; } }
+            public Dictionary<string, string> ids_names { get { return id_texts; } }
+            public string name { get { return lang_file; } }
 
             public LanguageTable()
             {
-                _f24f0_ = new Dictionary<string, string>();
+                id_texts = new Dictionary<string, string>();
             }
 
             public LanguageTable(int count)
             {
-                _f24f0_ = new Dictionary<string, string>(count);
+                id_texts = new Dictionary<string, string>(count);
             }
         }
         public class TranslationIdList
         {
-            public string _f342b_;
+            public string lang_file;
             public List<string> ids;
-            public string Filename { get { return _f342b_; } }
-            public string name { get { return _f342b_; } }
+            public string Filename { get { return lang_file; } }
+            public string name { get { return lang_file; } }
             public TranslationIdList()
             {
                 ids = new List<string>();
@@ -1753,7 +1753,7 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (dic._f3425_(col.HeaderText))
+                if (dic.HasTranslation(col.HeaderText))
                 {
                     col.HeaderText = dic.Translate(col.HeaderText);
                 }
@@ -1792,7 +1792,7 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (dic._f3425_(col.Text))
+                if (dic.HasTranslation(col.Text))
                 {
                     col.Text = dic.Translate(col.Text);
                 }
@@ -1842,12 +1842,12 @@ namespace GalriVia
                 // The untranslated text is kept in Tag the first time it is translated. A later
                 // call, for example after a language change, translates from Tag and not from the
                 // already translated Text.
-                if (item.Tag != null && item.Tag is string && dic._f3425_((string)item.Tag))
+                if (item.Tag != null && item.Tag is string && dic.HasTranslation((string)item.Tag))
                 {
                     item.Text = dic.Translate((string)item.Tag);
                 }
                 else 
-                    if (dic._f3425_(item.Text))
+                    if (dic.HasTranslation(item.Text))
                 {
                     if (item.Tag == null)
                         item.Tag = item.Text;
@@ -1876,12 +1876,12 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (item.Tag != null && item.Tag is string && dic._f3425_((string)item.Tag))
+                if (item.Tag != null && item.Tag is string && dic.HasTranslation((string)item.Tag))
                 {
                     item.Text = dic.Translate((string)item.Tag);
                 }
                 else 
-                    if (dic._f3425_(item.Text))
+                    if (dic.HasTranslation(item.Text))
                 {
                     if (item.Tag == null)
                         item.Tag = item.Text;
@@ -1904,12 +1904,12 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (item.Tag != null && item.Tag is string && dic._f3425_((string)item.Tag))
+                if (item.Tag != null && item.Tag is string && dic.HasTranslation((string)item.Tag))
                 {
                     item.Text = dic.Translate((string)item.Tag);
                 }
                 else
-                    if (dic._f3425_(item.Text))
+                    if (dic.HasTranslation(item.Text))
                 {
                     if (item.Tag == null)
                         item.Tag = item.Text;
@@ -1932,12 +1932,12 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (item.Tag != null && item.Tag is string && dic._f3425_((string)item.Tag))
+                if (item.Tag != null && item.Tag is string && dic.HasTranslation((string)item.Tag))
                 {
                     item.Text = dic.Translate((string)item.Tag);
                 }
                 else
-                    if (dic._f3425_(item.Text))
+                    if (dic.HasTranslation(item.Text))
                 {
                     if (item.Tag == null)
                         item.Tag = item.Text;
@@ -1960,11 +1960,11 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (item.Tag != null && item.Tag is string && dic._f3425_((string)item.Tag))
+                if (item.Tag != null && item.Tag is string && dic.HasTranslation((string)item.Tag))
                 {
                     item.Text = dic.Translate((string)item.Tag);
                 }
-                else if (dic._f3425_(item.Text))
+                else if (dic.HasTranslation(item.Text))
                 {
                     if (item.Tag == null)
                         item.Tag = item.Text;
@@ -2072,13 +2072,13 @@ namespace GalriVia
                 // Their child controls are still visited.
                 if (!(parent is ComboBox))
                 {
-                    if (dic._f3425_(parent.Text))
+                    if (dic.HasTranslation(parent.Text))
                     {
                         if (parent.Tag == null)
                             parent.Tag = parent.Text;
                         parent.Text = dic.Translate(parent.Text);
                     }
-                    else if (parent.Tag != null && parent.Tag is string && dic._f3425_((string)parent.Tag))
+                    else if (parent.Tag != null && parent.Tag is string && dic.HasTranslation((string)parent.Tag))
                     {
                         parent.Text = dic.Translate((string)parent.Tag);
                     }
@@ -2111,7 +2111,7 @@ namespace GalriVia
                 if (dic == null)
                     return;
 
-                if (dic._f3425_(form.Text))
+                if (dic.HasTranslation(form.Text))
                 {
                     form.Text = dic.Translate(form.Text);
                 }
@@ -2163,12 +2163,12 @@ namespace GalriVia
                     LanguageTexts dic = language_list[lang];
                     if (dic != null )
                     {
-                        if (text.StartsWith("~")  && dic._f3425_(text))
+                        if (text.StartsWith("~")  && dic.HasTranslation(text))
                         {
                             return dic[text];
                         }
 
-                        if (translate_plain_text && dic._f3425_(text))
+                        if (translate_plain_text && dic.HasTranslation(text))
                         {
                             return dic[text];
                         }
@@ -2353,11 +2353,11 @@ namespace GalriVia
 
         private static object id_lock = new object();
         /// <summary>
-        /// Object ids start at 0x10, so values below 16 are never handed out by _f3447_. Each
+        /// Object ids start at 0x10, so values below 16 are never handed out by NewObjectId. Each
         /// counter has its own lock and increments after reading.
         /// </summary>
         private static long next_id = 0x10;
-        public static long _f3447_
+        public static long NewObjectId
         {
             get
             {
@@ -2370,7 +2370,7 @@ namespace GalriVia
 
         private static object connect_lock = new object();
         private static long next_connect_id = 0;
-        public static long _f344a_
+        public static long NewConnectId
         {
             get
             {
@@ -2384,11 +2384,11 @@ namespace GalriVia
         /// The id is drawn and stamped onto all components inside connect_lock. This way no other
         /// caller can take the next id while the group is being marked.
         /// </summary>
-        public static long _f344b_(FTCircuit.ComponentList<FTComponent> Components)
+        public static long StampConnectId(FTCircuit.ComponentList<FTComponent> Components)
         {
             lock (connect_lock)
             {
-                long connecting_component = _f344a_;
+                long connecting_component = NewConnectId;
 
                 foreach (FTComponent comp in Components)
                     comp._f344c_ = connecting_component;
@@ -2402,7 +2402,7 @@ namespace GalriVia
         /// Serials start at 1, so 0 can mean "no serial assigned".
         /// </summary>
         private static long next_serial = 1;
-        public static long _f344f_
+        public static long NewSerial
         {
             get
             {
@@ -2413,7 +2413,7 @@ namespace GalriVia
             }
         }
 
-        public static List<string> _f3451_ = new List<string>();
+        public static List<string> text_buffer = new List<string>();
         public static List<string> _f3452_
         {
             get
@@ -2457,7 +2457,7 @@ namespace GalriVia
         
         public static void _f3454_()
         {
-            _f3451_.Clear();
+            text_buffer.Clear();
             TextBufferAttribValue.Clear();
             TextBufferAttribComment.Clear();
         }
@@ -2533,7 +2533,7 @@ namespace GalriVia
         }
         public static void _f3457_(string str)
         {
-            AddToBuffer(_f3451_, str);
+            AddToBuffer(text_buffer, str);
         }
 
         public static void _f3458_(string attrib, string val)
@@ -3043,7 +3043,7 @@ namespace GalriVia
             }
         }
 
-        public static void _f3474_(string str, bool delete_file = false)
+        public static void DebugLog(string str, bool delete_file = false)
         {
         }
 

@@ -661,8 +661,8 @@ namespace GalriVia
             this.LineColor2 = System.Drawing.Color.Black;
             this.LineStyle = LineStyle.STY_STDLINE;
             this.LineStyle2 = LineStyle.STY_STDLINE;
-            this.LineWidth = SharedResources._f33a0_;
-            this.LineWidth2 = SharedResources._f33a0_;
+            this.LineWidth = SharedResources.default_line_width;
+            this.LineWidth2 = SharedResources.default_line_width;
             this.Angle = 45.0;
             this.Angle2 = -45.0;
             this.Spacing = 5.0;

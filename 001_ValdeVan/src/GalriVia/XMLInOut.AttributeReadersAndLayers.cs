@@ -908,7 +908,7 @@ namespace GalriVia
                         }
                         // A symbol file reference is read only when running as the symbol editor.
                         // Elsewhere the attribute is ignored.
-                        if (_f33a5_ == "Symbol Editor")
+                        if (creator_app == "Symbol Editor")
                         {
                             string symbol_filename = ReadStringAttribute(ATTR_NAME_SYMBOLREF, null);
 

@@ -10,9 +10,9 @@ namespace GalriVia
     public partial class XMLInOut
     {
         /// <summary>Name and version of the writing program (written into and read from a file's root element).</summary>
-        public string AppName { get { return _f33a5_; } set { _f33a5_ = value; } }
-        public string app_name { get { return _f33a5_; } set { _f33a5_ = value; } }
-        public string app_version { get { return _f1d41_; } set { _f1d41_ = value; } }
+        public string AppName { get { return creator_app; } set { creator_app = value; } }
+        public string app_name { get { return creator_app; } set { creator_app = value; } }
+        public string app_version { get { return creator_version; } set { creator_version = value; } }
         /// <summary>Folder of the calling program, set by the catalogue readers' callers.</summary>
         public string AppDir { get; set; }
 

@@ -15,8 +15,8 @@ namespace GalriVia
         /// <summary>Knowledge base the components are read against (never null after construction).</summary>
         public FTKB _f132f_;
         /// <summary>Creator application and its version, as read from or written to the root element.</summary>
-        public string _f33a5_;
-        public string _f1d41_;
+        public string creator_app;
+        public string creator_version;
         /// <summary>The "version" attribute of the root element of the file being read.</summary>
         private string template_version;
         public CancellationToken _f2b95_ { get { return cancel; } set { cancel = value; } }

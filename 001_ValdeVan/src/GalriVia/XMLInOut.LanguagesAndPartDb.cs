@@ -529,9 +529,9 @@ namespace GalriVia
                                         }
                                     }
                                     // With force_same_version the parts are read only when the
-                                    // file's TagVersion value equals _f1d41_; otherwise the result is
+                                    // file's TagVersion value equals creator_version; otherwise the result is
                                     // null.
-                                    if(!force_same_version || (db_version != null && _f1d41_ == db_version))
+                                    if(!force_same_version || (db_version != null && creator_version == db_version))
                                     {
                                         while(input.Read())
                                         {
@@ -864,13 +864,13 @@ namespace GalriVia
                         if(dki_list != null)
                         {
                             // header info
-                            if(_f33a5_ != null)
+                            if(creator_app != null)
                             {
-                                WriteStringAttribute(TagCreator, _f33a5_);
+                                WriteStringAttribute(TagCreator, creator_app);
                             }
-                            if(_f1d41_ != null)
+                            if(creator_version != null)
                             {
-                                WriteStringAttribute(TagVersion, _f1d41_);
+                                WriteStringAttribute(TagVersion, creator_version);
                             }
                             if(dki_version != null)
                             {
@@ -1118,13 +1118,13 @@ namespace GalriVia
                         if(dki_list != null)
                         {
                             // header info
-                            if(_f33a5_ != null)
+                            if(creator_app != null)
                             {
-                                WriteStringAttribute(TagCreator, _f33a5_);
+                                WriteStringAttribute(TagCreator, creator_app);
                             }
-                            if(_f1d41_ != null)
+                            if(creator_version != null)
                             {
-                                WriteStringAttribute(TagVersion, _f1d41_);
+                                WriteStringAttribute(TagVersion, creator_version);
                             }
 
                             if(dki_version != null)

@@ -1135,7 +1135,7 @@ namespace GalriVia
 																		// _f3504_ does not hold for this line.
 																		if (l.GraphProps._f351f_ && !l._f3504_)
 																			l.GraphProps._f351f_ = false;
-																		l.GraphProps.thickness = ReadDoubleAttribute(TagWidth, _f33a0_);
+																		l.GraphProps.thickness = ReadDoubleAttribute(TagWidth, default_line_width);
 																		l.GraphProps.style = ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);
 																		l.GraphProps.layer = ReadIntAttribute(TagLayerRef, 1);
 																		l.GraphProps._f3527_ = ReadLineEndCapAttribute(TagStartCap, LineEndCap.CAP_NONE);
@@ -1288,17 +1288,17 @@ namespace GalriVia
 								{
 									// Header element. The writing program's name and version
 									// decide several upgrades further down.
-									_f33a5_ = ReadStringAttribute(TagCreator, "");
+									creator_app = ReadStringAttribute(TagCreator, "");
 									creation_time = ReadDateTimeAttribute(TagCreationDate, DateTime.UtcNow);
 
 									// Symbol Editor files get "~" plus the file name as their
 									// description. A later step uses that prefix to name a lone
 									// symbol.
-									if (_f33a5_ == "Symbol Editor")
+									if (creator_app == "Symbol Editor")
 									{
 										description = "~" + Path.GetFileNameWithoutExtension(filename);
 									}
-									else if (_f488b_ != null && !_f33a5_.StartsWith("Fluid"))
+									else if (_f488b_ != null && !creator_app.StartsWith("Fluid"))
 									{
 										// Files written by programs whose name does not start with
 										// "Fluid" are checked for validity, and the callback is
@@ -1322,7 +1322,7 @@ namespace GalriVia
 										}
 									}
 
-									_f1d41_ = ReadStringAttribute(TagVersion, "");
+									creator_version = ReadStringAttribute(TagVersion, "");
 
 									if (sym_lib_graphics != null)
 									{
@@ -1366,7 +1366,7 @@ namespace GalriVia
 				return null;
 
 			FTCircuit circuit1 = new FTCircuit(_f132f_);
-			circuit1._f1d41_ = _f1d41_;
+			circuit1.creator_version = creator_version;
 			circuit1._f2ed6_ = creation_time;
 
 			// A file holding only symbol definitions is shown as one component using the first
@@ -2286,7 +2286,7 @@ namespace GalriVia
 				}
 			}
 
-			if (_f33a5_ == "SwitchConfigurator")
+			if (creator_app == "SwitchConfigurator")
 			{
 				foreach (FTComponent c in components)
 				{
@@ -2386,7 +2386,7 @@ namespace GalriVia
 			// step.
 			circuit1.Components = FTCircuit._f32c3_(circuit1.Components, worker);
 
-			if (_f33a5_ != "Symbol Editor")
+			if (creator_app != "Symbol Editor")
 				circuit1.Components = FTCircuit._f32be_(circuit1.Components, worker);
 
 			FTCircuit._f3261_(circuit1.Components, null);
@@ -2646,7 +2646,7 @@ namespace GalriVia
 				extension.LayOutImportedCircuit(components, connector_links, circuit1, attributeLabels, designationLabels, _f132f_);
 			}
 
-			if (_f33a5_ == "Symbol Editor" && FTCompare.CompareVersionString(_f1d41_, "1.6.21.0") < 0)
+			if (creator_app == "Symbol Editor" && FTCompare.CompareVersionString(creator_version, "1.6.21.0") < 0)
 			{
 				foreach (FTComponent c in circuit1.Components)
 				{
@@ -2660,7 +2660,7 @@ namespace GalriVia
 
 			try
 			{
-				if (_f33a5_ == "FluidSIM" && FTCompare.CompareVersionString(_f1d41_, "5.1.0.3") < 0 && circuit1.GetRequiredKBVersion(_f132f_) > 6)
+				if (creator_app == "FluidSIM" && FTCompare.CompareVersionString(creator_version, "5.1.0.3") < 0 && circuit1.GetRequiredKBVersion(_f132f_) > 6)
 					return null;
 			}
 			catch

@@ -18,9 +18,9 @@ namespace GalriVia
         private FTCircuit.DrawingLayerSet ReadDrawingLayers()
             {
             FTCircuit.DrawingLayerSet parms = new FTCircuit.DrawingLayerSet();
-            if (!string.IsNullOrWhiteSpace(_f1d41_))
+            if (!string.IsNullOrWhiteSpace(creator_version))
                 {
-                if (FTCompare.CompareVersionString(_f1d41_, "6.0.0.0") < 1)
+                if (FTCompare.CompareVersionString(creator_version, "6.0.0.0") < 1)
                     // old circuits dont know the new global layer color flag
                     parms.useLayerColors = false;
                 }

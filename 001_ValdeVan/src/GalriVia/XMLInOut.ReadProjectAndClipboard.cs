@@ -63,8 +63,8 @@ namespace GalriVia
                     {
                         if (input.NodeType == XmlNodeType.Element && IsFluidToolsRootElement())
                         {
-                            _f1d41_ = ReadStringAttribute(TagVersion, "");
-                            _f33a5_ = ReadStringAttribute(TagCreator, "");
+                            creator_version = ReadStringAttribute(TagVersion, "");
+                            creator_app = ReadStringAttribute(TagCreator, "");
                             project._f4376_ = ReadBoolAttribute(TagZalleviaLib, false);
                             var sep_str = ReadStringAttribute(TagLineTokenDelimiter, null);
                             // A separator is used only when the attribute is exactly one character
@@ -101,8 +101,8 @@ namespace GalriVia
                                     _f437d_ = project._f437d_ = true;
                                 }
                             }
-                            project._f1d41_ = _f1d41_;
-                            project._f33a5_ = _f33a5_;
+                            project.creator_version = creator_version;
+                            project.creator_app = creator_app;
                             while (input.Read())
                             {
                                 if (input.NodeType == XmlNodeType.Element)
@@ -631,8 +631,8 @@ namespace GalriVia
                     {
                         // These values are cleared before each file, so one file's values do not
                         // carry over into the next.
-                        _f33a5_ = null;
-                        _f1d41_ = null;
+                        creator_app = null;
+                        creator_version = null;
                         if (worker != null && worker.CancellationPending)
                         {
                             return null;

@@ -120,8 +120,8 @@ namespace GalriVia
         private static string ATTR_VALUE_FONTSTYLE_UNDERLINE { get { return TagUnderline; } }
         private string ATTR_VALUE_REPAIR_MODE_MIXED { get { return TagEntireComponent; } }
         private string ATTR_VALUE_REPAIR_MODE_BROWN { get { return TagSpecificFailure; } }
-        /// <summary>The line width the writer leaves out (_f33a0_), so a missing width reads as it.</summary>
-        private double DEF_LINE_THICKNESS { get { return _f33a0_; } }
+        /// <summary>The line width the writer leaves out (default_line_width), so a missing width reads as it.</summary>
+        private double DEF_LINE_THICKNESS { get { return default_line_width; } }
         private const string DEF_TEXT = "";
     }
 }

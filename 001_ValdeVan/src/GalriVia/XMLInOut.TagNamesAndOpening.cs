@@ -597,7 +597,7 @@ namespace GalriVia
         public static string TagYMax { get { return stat_str[579]; } }
         private string _f487b_ { get { return TagClipboardData; } }
         
-        private double _f33a0_ = 0.6;
+        private double default_line_width = 0.6;
         private bool compress_output = true;
         public bool use_binhex = true;
 

@@ -16,8 +16,8 @@ namespace GalriVia
             using (XmlWriter w = XmlWriter.Create(text, new XmlWriterSettings { Indent = true, OmitXmlDeclaration = true }))
             {
                 w.WriteStartElement("window-layout");
-                if (!string.IsNullOrEmpty(_f33a5_)) w.WriteAttributeString("creator", _f33a5_);
-                if (!string.IsNullOrEmpty(_f1d41_)) w.WriteAttributeString("version", _f1d41_);
+                if (!string.IsNullOrEmpty(creator_app)) w.WriteAttributeString("creator", creator_app);
+                if (!string.IsNullOrEmpty(creator_version)) w.WriteAttributeString("version", creator_version);
                 if (projects != null)
                     foreach (string prj in projects)
                     {

@@ -35,8 +35,8 @@ namespace GalriVia
             // the page, table and placement data.
             if (drawing_frame_only)
             {
-                _f33a5_ = "FluidTools Drawing Frame Editor";
-                _f1d41_ = "1.3";
+                creator_app = "FluidTools Drawing Frame Editor";
+                creator_version = "1.3";
                 embed_thumbnail = false;
                 only_symbol_graphics = true;
             }
@@ -203,13 +203,13 @@ namespace GalriVia
                     // prefix plus "13". It is closed by the WriteEndElement just before
                     // WriteEndDocument.
                     OpenElement(TagFluidtools + xmlns.ToString());
-                    if (!string.IsNullOrEmpty(_f33a5_))
+                    if (!string.IsNullOrEmpty(creator_app))
                     {
-                        WriteStringAttribute(TagCreator, _f33a5_);
+                        WriteStringAttribute(TagCreator, creator_app);
                     }
-                    if (!string.IsNullOrEmpty(_f1d41_))
+                    if (!string.IsNullOrEmpty(creator_version))
                     {
-                        WriteStringAttribute(TagVersion, _f1d41_);
+                        WriteStringAttribute(TagVersion, creator_version);
                     }
                     if (!string.IsNullOrEmpty(SharedResources._f3351_))
                     {
@@ -350,13 +350,13 @@ namespace GalriVia
                             comment = Regex.Replace(comment, @"(?<pre>\<text.*?background-image="")(?<bin>.*?)""", m =>
                             {
                                 string src_file_path = m.Groups[@"bin"].Value;
-                                SharedResources._f3474_(@"m.Groups[""bin""].Value: " + src_file_path, false);
+                                SharedResources.DebugLog(@"m.Groups[""bin""].Value: " + src_file_path, false);
                                 if (bin_ref.ContainsKey(src_file_path))
                                 {
-                                    SharedResources._f3474_(@"bin_ref.ContainsKey(bin)", false);
+                                    SharedResources.DebugLog(@"bin_ref.ContainsKey(bin)", false);
                                     return m.Groups[@"pre"].Value + TagBin + bin_ref[src_file_path].ToString() + @"""";
                                 }
-                                SharedResources._f3474_(@"!bin_ref.ContainsKey(bin) " + m.Groups[@"pre"].Value + src_file_path + @"""", false);
+                                SharedResources.DebugLog(@"!bin_ref.ContainsKey(bin) " + m.Groups[@"pre"].Value + src_file_path + @"""", false);
                                 return m.Groups[@"pre"].Value + src_file_path + @"""";
                             });
                         }

@@ -31,7 +31,7 @@ namespace GalriVia
 			// The compiler text is stored on the connector element only when saving from the
 			// symbol editor; other callers keep it in the compiler block written by the component
 			// connector method.
-			if (_f33a5_ == "Symbol Editor" && con._f3a98_ != null && !string.IsNullOrEmpty (con._f3a98_._f13f0_))
+			if (creator_app == "Symbol Editor" && con._f3a98_ != null && !string.IsNullOrEmpty (con._f3a98_._f13f0_))
 			{
 				WriteStringAttribute (TagLinkType, con._f3a98_._f13f0_);
 			}
@@ -562,7 +562,7 @@ namespace GalriVia
 			            WriteLineStyleAttribute (TagStyle, l_line.GraphProps.style);
 			          }
 			        
-			        if (! FTCompare._f3bf1_ (l_line.GraphProps.thickness, _f33a0_))
+			        if (! FTCompare._f3bf1_ (l_line.GraphProps.thickness, default_line_width))
 			          {
 			            WriteDoubleAttribute (TagWidth, l_line.GraphProps.thickness);
 			          }
@@ -634,7 +634,7 @@ namespace GalriVia
 			            WriteDoubleAttribute (TagY2, prim.y2);
 			          }
 			      }
-			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			    if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
@@ -709,7 +709,7 @@ namespace GalriVia
 			    WriteDoubleAttribute (TagWidth, prim.w);
 			    WriteDoubleAttribute (TagHeight, prim.h);
 			    
-			    if (!FTCompare._f3bf1_(prim.thickness, _f33a0_))
+			    if (!FTCompare._f3bf1_(prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
@@ -797,7 +797,7 @@ namespace GalriVia
 			            WriteStringAttribute (TagPoints, points_buf.ToString());
 			          }
 			        
-			        if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			        if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			          {
 			            WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			          }
@@ -846,7 +846,7 @@ namespace GalriVia
 			    WriteDoubleAttribute (TagCy, prim.y1);
 			    WriteDoubleAttribute (TagR, prim.r1);
 			    
-			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			    if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
@@ -882,7 +882,7 @@ namespace GalriVia
 			    WriteDoubleAttribute (TagStart, prim._f2f9c_);
 			    WriteDoubleAttribute (TagEnd, prim.end);
 			    
-			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			    if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
@@ -929,7 +929,7 @@ namespace GalriVia
 			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
 			    
-			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			    if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }
@@ -968,7 +968,7 @@ namespace GalriVia
 			        WriteDoubleAttribute (TagRotation, prim._f36d5_);
 			      }
 			    
-			    if (! FTCompare._f3bf1_ (prim.thickness, _f33a0_))
+			    if (! FTCompare._f3bf1_ (prim.thickness, default_line_width))
 			      {
 			        WriteDoubleAttribute (TagPenWidth, prim.thickness);
 			      }

@@ -735,13 +735,13 @@ namespace GalriVia
             minVersion = requiredVersion;
           }
           OpenElement(TagFluidtools + minVersion.ToString());
-          if (!string.IsNullOrEmpty(_f33a5_))
+          if (!string.IsNullOrEmpty(creator_app))
           {
-            WriteStringAttribute(TagCreator, _f33a5_);
+            WriteStringAttribute(TagCreator, creator_app);
           }
-          if (!string.IsNullOrEmpty(_f1d41_))
+          if (!string.IsNullOrEmpty(creator_version))
           {
-            WriteStringAttribute(TagVersion, _f1d41_);
+            WriteStringAttribute(TagVersion, creator_version);
           }
           if (!string.IsNullOrEmpty(SharedResources._f3351_))
           {
@@ -880,13 +880,13 @@ namespace GalriVia
         output = XmlWriter.Create(builder, settings);
         output.WriteStartDocument();
         OpenElement(TagFluidtools);
-        if (_f33a5_ != null)
+        if (creator_app != null)
         {
-          WriteStringAttribute(TagCreator, _f33a5_);
+          WriteStringAttribute(TagCreator, creator_app);
         }
-        if (_f1d41_ != null)
+        if (creator_version != null)
         {
-          WriteStringAttribute(TagVersion, _f1d41_);
+          WriteStringAttribute(TagVersion, creator_version);
         }
         WriteFileStamp("Clipboard");
         OpenElement(TagSection);

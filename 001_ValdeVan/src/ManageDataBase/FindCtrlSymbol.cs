@@ -98,13 +98,13 @@ namespace ManageDataBase
                         thiss.circ = circ;
                         try
                         {
-                            if (symbol_translations != null && symbol_translations._f24f0_ != null && !string.IsNullOrEmpty(circ._f2ed4_) && symbol_translations._f24f0_.ContainsKey(circ._f2ed4_))
+                            if (symbol_translations != null && symbol_translations.id_texts != null && !string.IsNullOrEmpty(circ._f2ed4_) && symbol_translations.id_texts.ContainsKey(circ._f2ed4_))
                             {
                                 // The description is overwritten in place on the shared circuit
                                 // object. The original is kept here so FindCtrlSymbol_FormClosing
                                 // can put it back when the dialog closes.
                                 translated_descriptions[circ] = circ.description;
-                                circ.description              = symbol_translations._f24f0_[circ._f2ed4_];
+                                circ.description              = symbol_translations.id_texts[circ._f2ed4_];
                             }
                         }
                         catch

@@ -981,8 +981,8 @@ namespace ManageDataBase {
                                     comp_lib._f4377_.text = Path.GetFileNameWithoutExtension(lib_file_name);
                                     comp_lib._f1e63_ = true;
                                     XMLInOut xml_out = new XMLInOut(ftkb) {
-                                        _f33a5_ = AppName,
-                                        _f1d41_ = appVersion
+                                        creator_app = AppName,
+                                        creator_version = appVersion
                                     };
                                     if (!xml_out.WriteProjectFile(lib_file_name, comp_lib, compressFiles, null)) {
                                         MessageBox.Show(lib_file_name + "\n" + SharedResources.TransProg("~MessageFailedToSaveFile"),
@@ -1136,12 +1136,12 @@ namespace ManageDataBase {
                 text_dic[text].Add(lang);
             }
             try {
-                if (translations != null && translations._f24f0_.ContainsKey(text)) {
+                if (translations != null && translations.id_texts.ContainsKey(text)) {
                     if (!all_trans.ContainsKey(text)) {
                         all_trans.Add(text, new SharedResources.LanguageTable());
                     }
-                    if (!all_trans[text]._f24f0_.ContainsKey(lang)) {
-                        all_trans[text]._f24f0_.Add(lang, translations._f24f0_[text]);
+                    if (!all_trans[text].id_texts.ContainsKey(lang)) {
+                        all_trans[text].id_texts.Add(lang, translations.id_texts[text]);
                     }
                 }
             } catch {
@@ -1153,8 +1153,8 @@ namespace ManageDataBase {
         /// </summary>
         string GetTranslation(string text, string lang, Dictionary<string, SharedResources.LanguageTable> all_trans) {
             try {
-                if (all_trans.ContainsKey(text) && all_trans[text]._f24f0_.ContainsKey(lang)) {
-                    return all_trans[text]._f24f0_[lang];
+                if (all_trans.ContainsKey(text) && all_trans[text].id_texts.ContainsKey(lang)) {
+                    return all_trans[text].id_texts[lang];
                 }
             }
             catch {

@@ -226,9 +226,9 @@ namespace FluidTools
 						// attribute after the display text is replaced.
 						attrib_name.Tag = a.name;
 
-						if (substitutions != null && substitutions._f24f0_.ContainsKey(p_s))
+						if (substitutions != null && substitutions.id_texts.ContainsKey(p_s))
 						{
-							p_s = substitutions._f24f0_[p_s];
+							p_s = substitutions.id_texts[p_s];
 							attrib_name.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
 						}
 						attrib_name.Value = p_s;

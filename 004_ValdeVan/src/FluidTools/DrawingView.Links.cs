@@ -62,20 +62,20 @@ namespace FluidTools
         {
             ParentWnd.SuspendBackgroundWorkers();
 
-            SharedResources._f3474_("SetCapture", false);
+            SharedResources.DebugLog("SetCapture", false);
             SetCapture(false);
 
-            SharedResources._f3474_("OpenCompPropsDlg", false);
+            SharedResources.DebugLog("OpenCompPropsDlg", false);
             // здесь важна не производительность, но точность. если позже отменим действия, которые повлияли на идентификатор базы данных, то ошибка в окне свойств
             try
             {
                 _f1066_ = true;
-                SharedResources._f3474_("UpdateTextLinks start", false);
+                SharedResources.DebugLog("UpdateTextLinks start", false);
                 if (_fdac_.Changed && !c._f35c2_ && c.attached_object == null)
                 {
                     GalriVia.FTCircuit.UpdateTextLinks(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f132f_);
                 }
-                SharedResources._f3474_("UpdateTextLinks end", false);
+                SharedResources.DebugLog("UpdateTextLinks end", false);
             }
             catch
             {

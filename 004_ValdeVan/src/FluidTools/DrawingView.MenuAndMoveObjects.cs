@@ -117,8 +117,8 @@ namespace FluidTools
                                         _pd1c._f1e63_ = true;   // new
                                         XMLInOut _fl1 = new XMLInOut(ParentWnd._f132f_)
                                         {
-                                            _f33a5_ = "FluidDraw Professional",
-                                            _f1d41_ = ParentWnd._f1a2e_
+                                            creator_app = "FluidDraw Professional",
+                                            creator_version = ParentWnd._f1a2e_
                                         };
                                         // The new library is saved to disk first and then opened
                                         // through the database, so that _pd1c refers to the

@@ -641,7 +641,7 @@ namespace FluidTools
                                     // extent width of 20 at zoom 1 gives 11 / 2 + 1 = 6.
                                     int x_rad = (int)Math.Round(comp.GraphProps.extent.Width / 2.0 * zoom_ + 1.0) / 2 + 1;
                                     int y_rad = (int)Math.Round(comp.GraphProps.extent.Height / 2.0 * zoom_ + 1.0) / 2 + 1;
-                                    var circlePen = SharedResources.GetPen(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : defaultColor, SharedResources._f33a0_ * zoom_);
+                                    var circlePen = SharedResources.GetPen(!FTCompare.AreColorsSame(penColor, Color.Transparent) ? penColor : defaultColor, SharedResources.default_line_width * zoom_);
                                     global_drawing_cache._f36e2_(circlePen, x - x_rad + location.X, y - y_rad + location.Y, x_rad * 2, y_rad * 2);
                                   }
                                 }
@@ -968,7 +968,7 @@ namespace FluidTools
                             }
                             if (comp.ClassType == FTObject.ObjectType._e165_ && comp._e165_ != null)
                             {
-                              double lineWidth = SharedResources._f33a0_;
+                              double lineWidth = SharedResources.default_line_width;
                               try
                               {
                                 // A missing first drawing element keeps the default thickness.

@@ -77,7 +77,7 @@ namespace FluidTools
                 }
             }
 
-            sShape._f36e1_(new PointD(centerX, centerY), r, value > 0 ? 2 : SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/,
+            sShape._f36e1_(new PointD(centerX, centerY), r, value > 0 ? 2 : SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/,
                 outlineColor, circleColor, LineStyle.STY_STDLINE,
                 true);
             list.Add(sShape);
@@ -93,13 +93,13 @@ namespace FluidTools
                 FTComponent.ComponentGraphics.LayerInfo._s2d_ cross;
                 cross = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
 
-                cross.AddLine(new PointD(xa, ya), new PointD(xb, yb), SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/,
+                cross.AddLine(new PointD(xa, ya), new PointD(xb, yb), SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross);
 
                 FTComponent.ComponentGraphics.LayerInfo._s2d_ cross1;
                 cross1 = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
-                cross1.AddLine(new PointD(xa, yb), new PointD(xb, ya), SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/,
+                cross1.AddLine(new PointD(xa, yb), new PointD(xb, ya), SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross1);
             }
@@ -129,7 +129,7 @@ namespace FluidTools
                         oy = cs.GraphProps.origin.Y - cs.GraphProps.extent.Height / 2 - connector.GraphProps._f3a8a_.Y;
                     }
                     Color drawColor = System.Drawing.Color.Black;
-                    double drawWidth = SharedResources._f33a0_ /*STANDARD_LINE_WIDTH*/;
+                    double drawWidth = SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/;
 
                     // The shape is cloned so the shifting below doesn't move the shared library
                     // picture.

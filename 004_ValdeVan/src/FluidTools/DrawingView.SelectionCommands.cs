@@ -196,7 +196,7 @@ namespace FluidTools
 		/// <param name="sender"></param>
 		private void DrawPanel_MouseDoubleClick( object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			GalriVia.SharedResources._f3474_( "DrawPanel_MouseDoubleClick", true);
+			GalriVia.SharedResources.DebugLog( "DrawPanel_MouseDoubleClick", true);
 
 
 			//refresh display objects "in use" and "modified" state
@@ -311,11 +311,11 @@ namespace FluidTools
 					}
 					else
 					{
-						GalriVia.SharedResources._f3474_( "FindComponent");
+						GalriVia.SharedResources.DebugLog( "FindComponent");
 						GalriVia.FTComponent comp = FindComponent( x / zoom, y / zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, ( System.Windows.Forms.Control.ModifierKeys & System.Windows.Forms.Keys.Shift) == System.Windows.Forms.Keys.Shift, true, false, (System.Windows.Forms.Panel)sender);
 						if( comp != null)
 						{
-							GalriVia.SharedResources._f3474_( "Select owning component");
+							GalriVia.SharedResources.DebugLog( "Select owning component");
 
 
 							//if mouse timer < x ms or cfg > 0 and its a text and text belongs to an object, select
@@ -388,7 +388,7 @@ namespace FluidTools
 		{
 			try
 			{
-				GalriVia.SharedResources._f3474_( "OpenObject");
+				GalriVia.SharedResources.DebugLog( "OpenObject");
 
 
 				int cnt = 0;
@@ -408,7 +408,7 @@ namespace FluidTools
 						return true;
 					}
 
-					GalriVia.SharedResources._f3474_( "sel_top_comps");
+					GalriVia.SharedResources.DebugLog( "sel_top_comps");
 					GalriVia.FTCircuit.ComponentList<GalriVia.FTComponent> t = _fdac_._f331a_(); //selected top level (collect group members too and remove)
 
 					try

@@ -597,7 +597,7 @@ namespace FluidTools
 
                     SharedResources.LanguageTable page_config = SharedResources.GetTranslationTable(this._fdac_, ParentWnd._f1456_(this._fdac_));
 
-                    string db_dkid = page_config != null ? page_config._f342b_ : null;
+                    string db_dkid = page_config != null ? page_config.lang_file : null;
 
                     MngProductDB = new ManageDataBase.ManageProductDataBase(
                         ParentWnd._f132f_,

@@ -506,7 +506,7 @@ namespace FluidTools
                                         foreach (var sym in IMXFileCache[k].Values)
                                         {
                                             var xMLInOut = new XMLInOut(ParentWnd._f132f_);
-                                            xMLInOut._f33a5_ = "FluidDraw Professional";
+                                            xMLInOut.creator_app = "FluidDraw Professional";
                                             string clip_data = File.ReadAllText(sym.file_name);
                                             var components = xMLInOut._f4b00_(1, clip_data);
                                             if (components != null && components.TryGetValue(PritaToCode.AssembledSymbolType, out FTCircuit.ComponentList<FTComponent> comps))

@@ -1443,9 +1443,9 @@ namespace FluidTools
 					{
 						dgvc.HeaderText = " ";
 					}
-					else if (translations != null && translations._f24f0_.ContainsKey(attr))
+					else if (translations != null && translations.id_texts.ContainsKey(attr))
 					{
-						dgvc.HeaderText = translations._f24f0_[attr];
+						dgvc.HeaderText = translations.id_texts[attr];
 					}
 					else
 					{
@@ -2157,9 +2157,9 @@ namespace FluidTools
 									string text = s[1];
 									try
 									{
-										if (!string.IsNullOrEmpty(text) && translations != null && translations._f24f0_.ContainsKey(text))
+										if (!string.IsNullOrEmpty(text) && translations != null && translations.id_texts.ContainsKey(text))
 										{
-											text = translations._f24f0_[text];
+											text = translations.id_texts[text];
 											dgvr.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
 										}
 									}

@@ -672,8 +672,8 @@ namespace FluidTools
 
                     if (attrib.Key == "~InfoCol")
                         col.HeaderText = " ";
-                    else if (translations != null && translations._f24f0_.ContainsKey(attrib.Key))
-                        col.HeaderText = translations._f24f0_[attrib.Key];
+                    else if (translations != null && translations.id_texts.ContainsKey(attrib.Key))
+                        col.HeaderText = translations.id_texts[attrib.Key];
                     else
                         col.HeaderText = SharedResources._f343d_(attrib.Key, lang, false);
 
@@ -1354,9 +1354,9 @@ namespace FluidTools
 
                                         try
                                         {
-                                            if (!string.IsNullOrEmpty(value) && translations != null && translations._f24f0_.ContainsKey(value))
+                                            if (!string.IsNullOrEmpty(value) && translations != null && translations.id_texts.ContainsKey(value))
                                             {
-                                                value = translations._f24f0_[value];
+                                                value = translations.id_texts[value];
                                                 row_cell.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
                                             }
                                         }

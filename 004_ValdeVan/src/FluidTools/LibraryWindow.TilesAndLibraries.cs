@@ -712,7 +712,7 @@ namespace FluidTools
 				if (_f12e9_ == null || _f12e9_._f14_ || !Clipboard.ContainsText())
 					return;
 				XMLInOut io = new XMLInOut(knowledgeBase);
-				io._f33a5_ = "FluidDraw Professional";
+				io.creator_app = "FluidDraw Professional";
 				var data = io._f4b00_(1, Clipboard.GetText());
 				if (data == null)
 					return;

@@ -287,9 +287,9 @@ namespace FluidTools
                     // Tag.
                     cell.Tag = attrib.name;
                     if (Attribute_Translation != null &&
-                        Attribute_Translation._f24f0_.ContainsKey(name))
+                        Attribute_Translation.id_texts.ContainsKey(name))
                     {
-                        name = Attribute_Translation._f24f0_[name];
+                        name = Attribute_Translation.id_texts[name];
                         cell.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
                     }
                     cell.Value = name;
@@ -299,9 +299,9 @@ namespace FluidTools
                     SharedResources._f3458_(attrib.name, value);
                     cell2.Tag = value;
                     if (Attribute_Translation != null &&
-                        Attribute_Translation._f24f0_.ContainsKey(value))
+                        Attribute_Translation.id_texts.ContainsKey(value))
                     {
-                        value = Attribute_Translation._f24f0_[value];
+                        value = Attribute_Translation.id_texts[value];
                         cell2.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
                     }
                     cell2.Value = value;
@@ -1460,7 +1460,7 @@ namespace FluidTools
         {
             if (dataGridViewUserAttributes.SelectedRows != null && dataGridViewUserAttributes.SelectedRows.Count == 1 && dataGridViewUserAttributes.SelectedRows[0].IsNewRow)
             {
-                toolStripButtonTextBuffer.Enabled = SharedResources._f3451_.Count > 0;
+                toolStripButtonTextBuffer.Enabled = SharedResources.text_buffer.Count > 0;
 
                 var Translation = SharedResources.GetTranslationIdList(circ, prj);
                 if (Translation != null && Translation.ids.Count > 0)
@@ -1748,7 +1748,7 @@ namespace FluidTools
 
                 toolStripButtonShowTranslationTable.Enabled = hasTranslationIds;
 
-                List<string> list = SharedResources._f3451_;
+                List<string> list = SharedResources.text_buffer;
                 // Suggestions come from per-attribute lists keyed by lower-case name when that
                 // option is on, otherwise from shared lists. The name column uses the general name
                 // list.
@@ -1816,10 +1816,10 @@ namespace FluidTools
                         if (info != null)
                         {
                             string value = (string)cell.Value;
-                            if (info._f24f0_.ContainsKey(value))
+                            if (info.id_texts.ContainsKey(value))
                             {
                                 translated = true;
-                                cell.Value = info._f24f0_[value];
+                                cell.Value = info.id_texts[value];
                             }
                         }
                     }
@@ -2016,7 +2016,7 @@ namespace FluidTools
             {
                 if (!(sender is ToolStripMenuItem))
                 {
-                    SharedResources._f3451_.Sort(delegate(string a, string b)
+                    SharedResources.text_buffer.Sort(delegate(string a, string b)
                     {
                         return string.Compare(a, b, true);
                     });
@@ -2024,7 +2024,7 @@ namespace FluidTools
 
                     SharedResources.TranslationIdList search_dlg_info = new SharedResources.TranslationIdList();
 
-                    List<string> Translation_Attrib = SharedResources._f3451_;
+                    List<string> Translation_Attrib = SharedResources.text_buffer;
                     string LabelTranslation = "~LabelAttributeName";
 
                     if (dataGridViewUserAttributes.CurrentCell != null)

@@ -547,8 +547,8 @@ namespace FluidTools
 				progressDialog.Show(this);
 				progressDialog.SetValue(0);
 				XMLInOut _xmlio = new XMLInOut(this._f132f_);
-				_xmlio._f33a5_ = MainFrame.AppName;
-				_xmlio._f1d41_ = this._f1a2e_;
+				_xmlio.creator_app = MainFrame.AppName;
+				_xmlio.creator_version = this._f1a2e_;
 				Project._f1e63_ = true;
 				// The check only runs when _f2321_ is set; a failed check aborts the save and
 				// reports the file name.
@@ -660,8 +660,8 @@ namespace FluidTools
 				progressDialog.Show(this);
 				progressDialog.SetValue(0);
 				XMLInOut _xmlio = new XMLInOut(this._f132f_);
-				_xmlio._f33a5_ = MainFrame.AppName;
-				_xmlio._f1d41_ = this._f1a2e_;
+				_xmlio.creator_app = MainFrame.AppName;
+				_xmlio.creator_version = this._f1a2e_;
 				Project._f1e63_ = false;
 				if (!GalriVia._c237_.CreateBackup(Project.file_name))
 				{
@@ -932,8 +932,8 @@ namespace FluidTools
 					}
 
 					XMLInOut _xmlio = new XMLInOut(this._f132f_);
-					_xmlio._f33a5_ = MainFrame.AppName;
-					_xmlio._f1d41_ = this._f1a2e_;
+					_xmlio.creator_app = MainFrame.AppName;
+					_xmlio.creator_version = this._f1a2e_;
 					bool changed_saved = false;
 
 					if (is_auto_save)

@@ -348,8 +348,8 @@ namespace FluidTools
                 {
                     // snapshots are created right at the end
                     XMLInOut serializer = new XMLInOut(null);
-                    serializer._f33a5_ = AppName;
-                    serializer._f1d41_ = _f1a2e_;
+                    serializer.creator_app = AppName;
+                    serializer.creator_version = _f1a2e_;
                     // The snapshot is written from a separate circuit built from the captured
                     // data, not from the live circuit.
                     FTCircuit copy = new FTCircuit((FTKB)null, fin._f1b40_.components);

@@ -918,7 +918,7 @@ namespace FluidTools
 																firstLine = firstLine.Clone(true, true, false);
 																con.Disconnect();
 																ocon.Disconnect();
-																con.Connect(null, cir, ocon, false, null, -1, null, -1, Color.Black, SharedResources._f33a0_, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, _fe55_, null);
+																con.Connect(null, cir, ocon, false, null, -1, null, -1, Color.Black, SharedResources.default_line_width, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 1, _fe55_, null);
 																firstLine.GraphProps.point = con.line.GraphProps.point;
 																con.line = firstLine;
 																firstLine.connector = con;

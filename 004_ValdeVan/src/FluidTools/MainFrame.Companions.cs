@@ -223,7 +223,7 @@ namespace FluidTools
                         ManageDataBase.ManageProductDataBase edbform = null;
                         {
                             var product = SharedResources.GetTranslationTable(circ, _f1456_(circ));
-                            var tbnCircuitPath = product != null ? product._f342b_ : null;
+                            var tbnCircuitPath = product != null ? product.lang_file : null;
                             edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(GetInitialDirectory), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(SetInitialDirectory), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                         }
 
@@ -428,7 +428,7 @@ namespace FluidTools
                 ManageDataBase.ManageProductDataBase edbform = null;
                 {
                     var edbProduct = SharedResources.GetTranslationTable(circ, _f1456_(circ));
-                    var tbnCircuitPath = edbProduct != null ? edbProduct._f342b_ : null;
+                    var tbnCircuitPath = edbProduct != null ? edbProduct.lang_file : null;
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(GetInitialDirectory), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(SetInitialDirectory), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
                 var dlg_ctrl = new PartsListCtrl.PartsListControl(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
@@ -656,7 +656,7 @@ namespace FluidTools
                 ManageDataBase.ManageProductDataBase edbform = null;
                 {
                     var product = SharedResources.GetTranslationTable(circ, project);
-                    var tbnCircuitPath = product != null ? product._f342b_ : null;
+                    var tbnCircuitPath = product != null ? product.lang_file : null;
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(GetInitialDirectory), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(SetInitialDirectory), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
 

@@ -227,7 +227,7 @@ namespace FluidTools {
 				Options.FTOptions.CloseTextboxOnEnter.Value = _f257e_;
 				// The stored pen width is the internal value divided by 6; an internal 12 is saved
 				// as 2.0.
-				Options.FTOptions.DefaultPenWidth.Value = GalriVia.SharedResources._f33a0_ / 6d;
+				Options.FTOptions.DefaultPenWidth.Value = GalriVia.SharedResources.default_line_width / 6d;
 				Options.FTOptions.DefaultFont.Value = SharedResources.default_font;
 				Options.FTOptions.OpenFilesMaximized.Value = _f25a7_;
 				Options.FTOptions.ShowConnectorSnap.Value = _fef3_;

@@ -595,7 +595,7 @@ namespace FluidTools
                         return;
                     }
                     // read Clipboard
-                    Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { _f33a5_ = MainFrame.AppName }._f4b00_(_f1aca_._fdac_.basic_unit, null);
+                    Dictionary<string, FTCircuit.ComponentList<FTComponent>> Clipbrds = new XMLInOut(_f132f_) { creator_app = MainFrame.AppName }._f4b00_(_f1aca_._fdac_.basic_unit, null);
                     // Null means the clipboard holds no objects in the program's own format. Text
                     // is tried first, then an image, then a metafile.
                     if (Clipbrds == null)

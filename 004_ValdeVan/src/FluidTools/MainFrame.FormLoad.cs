@@ -67,29 +67,29 @@ namespace FluidTools
           // The registry value may name a folder for a new component library. The folder is
           // accepted only if it exists and has no subfolders, and then only after the user says
           // Yes. A failed read (for example, a value that is not a string) sets the path to null.
-          SharedResources._f3403_ = (string)fest_reg.GetValue(RegStringCreateSymbolFolder, SharedResources._f3403_);
-          if (!string.IsNullOrEmpty(SharedResources._f3403_))
+          SharedResources.create_symbol_folder = (string)fest_reg.GetValue(RegStringCreateSymbolFolder, SharedResources.create_symbol_folder);
+          if (!string.IsNullOrEmpty(SharedResources.create_symbol_folder))
           {
-            if (Directory.Exists(SharedResources._f3403_))
+            if (Directory.Exists(SharedResources.create_symbol_folder))
             {
-              if (Directory.GetDirectories(SharedResources._f3403_).Length != 0)
+              if (Directory.GetDirectories(SharedResources.create_symbol_folder).Length != 0)
               {
-                _fd00_(SharedResources._f3403_ + Environment.NewLine + "is not empty", _f1a2a_, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                _fd00_(SharedResources.create_symbol_folder + Environment.NewLine + "is not empty", _f1a2a_, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
               }
-              else if (_fd00_(SharedResources._f3403_ + Environment.NewLine + "Create component library folder structure?", _f1a2a_, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+              else if (_fd00_(SharedResources.create_symbol_folder + Environment.NewLine + "Create component library folder structure?", _f1a2a_, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
               {
-                SharedResources._f3402_ = true;
+                SharedResources.create_symbol_folder_requested = true;
               }
             }
             else
             {
-              _fd00_(SharedResources._f3403_ + Environment.NewLine + "does not exist", _f1a2a_, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+              _fd00_(SharedResources.create_symbol_folder + Environment.NewLine + "does not exist", _f1a2a_, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
           }
         }
         catch
         {
-          SharedResources._f3403_ = null;
+          SharedResources.create_symbol_folder = null;
         }
         fest_reg.Close();
       }
@@ -141,7 +141,7 @@ namespace FluidTools
       {
         _f1a3c_ = 0;
       }
-      SharedResources._f33a5_ = AppName;
+      SharedResources.creator_app = AppName;
       SharedResources._f1fb8_ = _f1fb8_;
       _f21fc_.Visible = false;
 

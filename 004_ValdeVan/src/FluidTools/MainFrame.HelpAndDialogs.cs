@@ -582,7 +582,7 @@ namespace FluidTools
         {
             try
             {
-                GalriVia.SharedResources._f3474_("OpenCompPropsDlg", false);
+                GalriVia.SharedResources.DebugLog("OpenCompPropsDlg", false);
 
                 if (c != null)
                 {
@@ -910,7 +910,7 @@ namespace FluidTools
                                 }
                                 else
                                 {
-                                    GalriVia.SharedResources._f3474_("ManageProductDataBase", false);
+                                    GalriVia.SharedResources.DebugLog("ManageProductDataBase", false);
 
                                     var prod_rec = mo_name == null ? null :
                                         circ._f132f_._f3e2e_(mo_name);
@@ -919,7 +919,7 @@ namespace FluidTools
 
                                     GalriVia.SharedResources.LanguageTable search_url_data =
                                         GalriVia.SharedResources.GetTranslationTable(c, circ, _f1456_(circ));
-                                    string search_url = search_url_data == null ? null : search_url_data._f342b_;
+                                    string search_url = search_url_data == null ? null : search_url_data.lang_file;
                                     mng_db = new ManageDataBase.ManageProductDataBase
                                     (_f132f_, _f1ab3_, this.GetInitialDirectory, this.SetInitialDirectory, libraryWindow.AddLibraryTab,
                                         libraryWindow.FindLibraryByFileName, libraryWindow._f1351_,
@@ -959,7 +959,7 @@ namespace FluidTools
                                             }
                                         }
                                     }
-                                    GalriVia.SharedResources._f3474_("SetupDialog start", false);
+                                    GalriVia.SharedResources.DebugLog("SetupDialog start", false);
                                     // insert_comp is passed by ID, and 0 stands for no component.
                                     ObjectPropertiesDialog dlg = new ObjectPropertiesDialog(circ, c.ID,
                                         prod_rec, this._f132f_,
@@ -973,7 +973,7 @@ namespace FluidTools
                                     {
                                         return;
                                     }
-                                    GalriVia.SharedResources._f3474_("ShowDialog", false);
+                                    GalriVia.SharedResources.DebugLog("ShowDialog", false);
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {
                                         dlg.Show();

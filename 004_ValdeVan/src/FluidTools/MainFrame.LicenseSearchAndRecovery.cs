@@ -1061,8 +1061,8 @@ namespace FluidTools
                     if (ft != null)
                     {
                         XMLInOut xml = new XMLInOut(null);
-                        xml._f33a5_ = AppName;
-                        xml._f1d41_ = _f1a2e_;
+                        xml.creator_app = AppName;
+                        xml.creator_version = _f1a2e_;
 
                         // A new circuit is built from the components, description and basic_unit, and
                         // that copy is what gets serialized.

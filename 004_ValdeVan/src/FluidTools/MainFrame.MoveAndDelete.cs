@@ -632,8 +632,8 @@ namespace FluidTools
                     CloseEditorWindows(fname, circ);
 
                     GalriVia.XMLInOut ioapi = new GalriVia.XMLInOut(_f132f_);
-                    ioapi._f33a5_ = AppName;
-                    ioapi._f1d41_ = _f1a2e_;
+                    ioapi.creator_app = AppName;
+                    ioapi.creator_version = _f1a2e_;
 
                     GalriVia.FTProject Project = _f1456_(circ);
 
@@ -762,8 +762,8 @@ namespace FluidTools
                     }
 
                     GalriVia.XMLInOut ioapi = new GalriVia.XMLInOut(_f132f_);
-                    ioapi._f33a5_ = AppName;
-                    ioapi._f1d41_ = _f1a2e_;
+                    ioapi.creator_app = AppName;
+                    ioapi.creator_version = _f1a2e_;
 
                     // The optional backup copy is made only for an interactive save, before the
                     // file is overwritten.

@@ -526,8 +526,8 @@ namespace FluidTools
 						{
 							XMLInOut xmlinOut = new XMLInOut(this._f132f_)
 							{
-								_f33a5_ = MainFrame.AppName,
-								_f1d41_ = this._f1a2e_
+								creator_app = MainFrame.AppName,
+								creator_version = this._f1a2e_
 							};
 							xmlinOut.WriteWindowLayout(MainFrame.WindowFileName, this._f1aba_.projects, this._f1aba_.windows, this._f1aa9_._f2320_);
 						}

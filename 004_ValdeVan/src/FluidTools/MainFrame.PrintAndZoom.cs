@@ -465,7 +465,7 @@ namespace FluidTools
         {
             try
             {
-                SharedResources._f3474_("SuspendBackgroundWorkers", false);
+                SharedResources.DebugLog("SuspendBackgroundWorkers", false);
                 // Cancellation is only requested here. Workers stop at their next check.
                 foreach (var worker in _f1a27_) if (worker.IsBusy) worker.CancelAsync();
             }
@@ -481,7 +481,7 @@ namespace FluidTools
             {
                 try
                 {
-                    SharedResources._f3474_("MenuItemProperties_Click", true);
+                    SharedResources.DebugLog("MenuItemProperties_Click", true);
                     SuspendBackgroundWorkers();
                     view.OpenObject(false);
                 }

@@ -495,8 +495,8 @@ namespace FluidTools
                     try
                     {
                         XMLInOut xmlInOut = new XMLInOut(_f132f_);
-                        xmlInOut._f33a5_ = MainFrame.AppName;
-                        xmlInOut._f1d41_ = this._f1a2e_;
+                        xmlInOut.creator_app = MainFrame.AppName;
+                        xmlInOut.creator_version = this._f1a2e_;
                         // ReleaseFileLock is given the old name before file_name is switched, so later
                         // code that handles the old path no longer points at the project.
                         ReleaseFileLock(pj_file_name);
@@ -533,8 +533,8 @@ namespace FluidTools
                         if (CopyFolder(source_folder, dest_folder, false, files_to_copy))
                         {
                             GalriVia.XMLInOut xMLInOut1 = new GalriVia.XMLInOut(_f132f_);
-                            xMLInOut1._f33a5_ = MainFrame.AppName;
-                            xMLInOut1._f1d41_ = this._f1a2e_;
+                            xMLInOut1.creator_app = MainFrame.AppName;
+                            xMLInOut1.creator_version = this._f1a2e_;
                             if (!string.Equals(Path.Combine(dest_folder, Path.GetFileName(Project.file_name)), save_file_name, System.StringComparison.Ordinal))
                             {
                                 try
@@ -813,8 +813,8 @@ namespace FluidTools
             if (!ask_for_file_name || (!String.IsNullOrEmpty(file_name)))
             {
                 XMLInOut xMLInOut = new XMLInOut(_f132f_);
-                xMLInOut._f33a5_ = MainFrame.AppName;
-                xMLInOut._f1d41_ = this._f1a2e_;
+                xMLInOut.creator_app = MainFrame.AppName;
+                xMLInOut.creator_version = this._f1a2e_;
                 GalriVia.FTProject new_Project = new FTProject(file_name);
                 new_Project._f4377_ = new FTTreeNode(null);
                 if (!String.IsNullOrEmpty(file_name))

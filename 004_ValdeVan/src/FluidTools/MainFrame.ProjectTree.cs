@@ -316,8 +316,8 @@ namespace FluidTools
                     {
                         var xmlWriter = new GalriVia.XMLInOut(_f132f_);
 
-                        xmlWriter._f33a5_ = AppName;
-                        xmlWriter._f1d41_ = _f1a2e_;
+                        xmlWriter.creator_app = AppName;
+                        xmlWriter.creator_version = _f1a2e_;
 
                         foreach (object o in changedItems)
                         {

@@ -33,7 +33,7 @@ namespace FluidTools
                 ManageProductDataBase mngd_prod_db = null;
 
                 var prj_comp_lib = SharedResources.GetTranslationTable(node, Project);
-                string prj_comp_lib_path = prj_comp_lib != null ? prj_comp_lib._f342b_ : null;
+                string prj_comp_lib_path = prj_comp_lib != null ? prj_comp_lib.lang_file : null;
 
                 FTCircuit lib_ref_circuit = _f1aca_ != null ? _f1aca_._fdac_ : null;
 
@@ -182,7 +182,7 @@ namespace FluidTools
 
                 ManageProductDataBase mngd_prod_db = null;
                 var circ_comp_lib = SharedResources.GetTranslationTable(circ, project);
-                string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib._f342b_ : null;
+                string circ_comp_lib_path = circ_comp_lib != null ? circ_comp_lib.lang_file : null;
                 mngd_prod_db = new ManageProductDataBase(_f132f_, _f1ab3_, GetInitialDirectory, SetInitialDirectory, libraryWindow.AddLibraryTab, libraryWindow.FindLibraryByFileName, libraryWindow._f1351_, _f1a5f_, true, _f11f2_, circ_comp_lib_path, AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
 
                 double old_scale = circ.basic_unit;

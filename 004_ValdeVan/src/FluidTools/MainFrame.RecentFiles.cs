@@ -1258,7 +1258,7 @@ namespace FluidTools
         {
             FTCircuit circ = _f1aca_ != null ? _f1aca_._fdac_ : null;
             var product = SharedResources.GetTranslationTable(circ, _f1456_(circ));
-            var tbnCircuitPath = product != null ? product._f342b_ : null;
+            var tbnCircuitPath = product != null ? product.lang_file : null;
             using (var edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(GetInitialDirectory), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(SetInitialDirectory), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, is_trans_table, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_))
                 return edbform.ShowDialog(this);
         }

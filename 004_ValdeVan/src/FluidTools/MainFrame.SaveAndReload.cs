@@ -18,24 +18,24 @@ namespace FluidTools {
                 if (circ == null && prj == null) {
                     return;
                 }
-                if (circ != null && string.IsNullOrEmpty(circ._f1d41_)) {
+                if (circ != null && string.IsNullOrEmpty(circ.creator_version)) {
                     return;
                 }
 
-                if (prj != null && string.IsNullOrEmpty(prj._f1d41_)) {
+                if (prj != null && string.IsNullOrEmpty(prj.creator_version)) {
                     return;
                 }
 
                 // save version for newly opened circuits
-                string loaded_version = circ != null ? circ._f1d41_ : prj._f1d41_;
+                string loaded_version = circ != null ? circ.creator_version : prj.creator_version;
                 // Version strings are compared with FTCompare; a negative result means older than
                 // 5.3.0.0.
                 if ((circ != null ? circ._f2f28_ : prj._f2f28_) && FTCompare.CompareVersionString(loaded_version, "5.3.0.0") < 0) {
                     if (circ != null) {
-                        circ._f1d41_ = this._f1a2e_;
+                        circ.creator_version = this._f1a2e_;
                     }
                     if (prj != null) {
-                        prj._f1d41_ = this._f1a2e_;
+                        prj.creator_version = this._f1a2e_;
                     }
                     string msg = SharedResources.TransProg("~MessageWarningUseCurrentFluidDrawVersion"); // might have line foramatting for another file version might be used
                     // Splitting sentences onto separate lines makes the message readable whatever
@@ -479,8 +479,8 @@ namespace FluidTools {
 
                                             // Save changes to the same file (we don't want to lose the current changes from exit dialog)
                                             XMLInOut xmlInOut = new XMLInOut(_f132f_);
-                                            xmlInOut._f33a5_ = MainFrame.AppName;
-                                            xmlInOut._f1d41_ = _f1a2e_; // store actual converter version
+                                            xmlInOut.creator_app = MainFrame.AppName;
+                                            xmlInOut.creator_version = _f1a2e_; // store actual converter version
 
                                             try {
                                                 this.progressDialog = new ProgressForm(SharedResources.TransProg("~TitleWaitWhileSaving"), null);

@@ -53,9 +53,9 @@ namespace FluidTools
 
 					GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(_f132f_);
 
-					xmlio._f33a5_ = AppName;
+					xmlio.creator_app = AppName;
 
-					xmlio._f1d41_ = _f1a2e_;
+					xmlio.creator_version = _f1a2e_;
 					xmlio._f4885_ = true;
 					// The project's _f1e63_ flag is forced to true during the save and restored
 					// afterwards, so exporting leaves the project's flag as it was.
@@ -70,7 +70,7 @@ namespace FluidTools
 							GalriVia._c237_.CreateBackup(prj.file_name);
 						}
 
-						if (SharedResources._f3402_)
+						if (SharedResources.create_symbol_folder_requested)
 						{
 							xmlio._f4888_ = true;
 						}

@@ -41,7 +41,7 @@ public partial class MainFrame : Form
 					FTTreeNode node = prj.FindNodeOfCircuit(ori_circ);
 					if (node != null)
 					{
-                        SharedResources._f3474_("SplitObjects", true);
+                        SharedResources.DebugLog("SplitObjects", true);
 						try
 						{
 							// The value returned here decides whether the outer finally calls
@@ -854,7 +854,7 @@ public partial class MainFrame : Form
                                                             comp_cable = new FTComponent(FTObject.ObjectType.Component);
                                                             var grp = comp_cable.GraphProps._f3646_("default");
                                                             var gfxData = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
-                                                            gfxData.AddLine(0, -bar_height / 2, 0, bar_height / 2, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                                                            gfxData.AddLine(0, -bar_height / 2, 0, bar_height / 2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                                             grp._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
 
                                                             double YTop = minY - 6;
@@ -888,11 +888,11 @@ public partial class MainFrame : Form
                                                             comp_cable.AddConnector(grp, conn_reference);
                                                             if (has_left_stand) {
                                                                 conn_reference.GraphProps._f3a8a_ = new PointD(-12, 0);
-                                                                gfxData.AddLine(-12, 0, 0, 0, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                                                                gfxData.AddLine(-12, 0, 0, 0, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                                             }
                                                             else {
                                                                 conn_reference.GraphProps._f3a8a_ = new PointD(_fe55_, 0);
-                                                                gfxData.AddLine(_fe55_, 0, 0, 0, SharedResources._f33a0_, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                                                                gfxData.AddLine(_fe55_, 0, 0, 0, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                                             }
                                                             grp._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
                                                             connect_y = comp_cable.GraphProps.center.Y;

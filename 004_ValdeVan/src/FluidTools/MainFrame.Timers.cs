@@ -311,22 +311,22 @@ namespace FluidTools
 
             // Check for availability af FluidDraw symbol folder
 
-            if (SharedResources._f3402_)
+            if (SharedResources.create_symbol_folder_requested)
             {
                 libraryWindow.ShowFilterRow(false);
 
                 GalriVia.XMLInOut rndctl = new GalriVia.XMLInOut(_f132f_);
 
                 rndctl.exportNonFTCatalogStatements(Path.Combine(
-                    SharedResources._f3403_, "domain-kb.xml"));
+                    SharedResources.create_symbol_folder, "domain-kb.xml"));
 
                 // The flag is cleared before the dialog, so later ticks do not repeat this. The
                 // timer is stopped because the form closes afterwards.
-                SharedResources._f3402_ = false;
+                SharedResources.create_symbol_folder_requested = false;
 
                 _f8fc_.Stop();
 
-                this._fd00_(this, SharedResources._f3403_ + Environment.NewLine
+                this._fd00_(this, SharedResources.create_symbol_folder + Environment.NewLine
                         + "Symbol folder has successfully been created. FluidDraw will now quit.",
                         "FluidDraw", MessageBoxButtons.OK, MessageBoxIcon.Information);
 

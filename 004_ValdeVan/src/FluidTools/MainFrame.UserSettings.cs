@@ -387,7 +387,7 @@ namespace FluidTools {
       /// <summary>
       /// Zoomfaktor beim Einlesen der Zeichnung
       /// </summary>
-      public double _f22ec_ = M._f33a0_;
+      public double _f22ec_ = M.default_line_width;
 
       /// <summary>
       /// Linientyp FluidDraw

@@ -970,7 +970,7 @@ namespace FluidTools
                 // lookup is first by the lower-cased attribute name, then by the name stored in
                 // the name cell's Tag. The comment column looks up by name only. Suggestions are
                 // enabled only when the chosen list is not empty.
-                List<string> d = GalriVia.SharedResources._f3451_;
+                List<string> d = GalriVia.SharedResources.text_buffer;
                 if (e.ColumnIndex == 1)
                 {
                     d = null;

@@ -515,7 +515,7 @@ namespace FluidTools
 
             try
             {
-                GalriVia.SharedResources._f3474_("InitializeComponent start");
+                GalriVia.SharedResources.DebugLog("InitializeComponent start");
                 GalriVia.SharedResources.ReplaceHelpButton(this, buttonHelp, _f1661_);
 
                 _f3a8_._f4d04_ = GalriVia.SharedResources.thickness_list();
@@ -577,7 +577,7 @@ namespace FluidTools
             // This runs even when setup in the try block failed, so the flag is always cleared
             // once the constructor returns.
             _f240_ = false;
-            GalriVia.SharedResources._f3474_("InitializeComponent end");
+            GalriVia.SharedResources.DebugLog("InitializeComponent end");
         }
 
         // DKI
@@ -586,7 +586,7 @@ namespace FluidTools
             // Rebuilds the attribute grid from DKI, one row per attribute. When restore_boxes is
             // true, the display checkboxes the user has already set are carried over by attribute
             // name, and the computed defaults are ignored for those names.
-            GalriVia.SharedResources._f3474_("SetupDKIAttributes start");
+            GalriVia.SharedResources.DebugLog("SetupDKIAttributes start");
 
             try
             {
@@ -702,7 +702,7 @@ namespace FluidTools
             {
             }
 
-            GalriVia.SharedResources._f3474_("SetupDKIAttributes end");
+            GalriVia.SharedResources.DebugLog("SetupDKIAttributes end");
         }
     }
 }

@@ -463,12 +463,12 @@ namespace FluidTools {
                 {
                     // The shared list is sorted in place, ignoring case, so every later use sees
                     // the sorted order.
-                    GalriVia.SharedResources._f3451_.Sort((a, b) => string.Compare(a, b, true));
+                    GalriVia.SharedResources.text_buffer.Sort((a, b) => string.Compare(a, b, true));
                     System.Collections.Generic.HashSet<string> f1a4 = new System.Collections.Generic.HashSet<string>();
 
                     GalriVia.SharedResources.TranslationIdList aw = new GalriVia.SharedResources.TranslationIdList { };
 
-                    List<string> lt = GalriVia.SharedResources._f3451_;
+                    List<string> lt = GalriVia.SharedResources.text_buffer;
 
                     var tl = "~LabelAttributeName"; // default for attribute name
                     if (dataGridViewUserAttributes.CurrentCell != null)

@@ -27,7 +27,7 @@ namespace FluidTools
 		/// </summary>
 		public bool SetupDialog(bool first_time)
 		{
-			SharedResources._f3474_("SetupDialog(" + first_time + ") start", false);
+			SharedResources.DebugLog("SetupDialog(" + first_time + ") start", false);
 			FTComponent c = circ.FindComponent(_f23d_);
 			if (c == null)
 				return false;
@@ -67,7 +67,7 @@ namespace FluidTools
 			});
 			_f240_ = false;
 			RenderPreview(c);
-			SharedResources._f3474_("SetupDialog end", false);
+			SharedResources.DebugLog("SetupDialog end", false);
 			return true;
 		}
 

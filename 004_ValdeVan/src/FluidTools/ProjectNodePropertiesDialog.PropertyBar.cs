@@ -275,12 +275,12 @@ namespace FluidTools
 						{
 							string original = ( string )cell.Value;
 
-							if( translation_table._f24f0_.ContainsKey( original ) )
+							if( translation_table.id_texts.ContainsKey( original ) )
 							{
 								found_translation = true;
 								// Only exact key matches are translated; if no key matches, the
 								// original text stays.
-								cell.Value = translation_table._f24f0_[original];
+								cell.Value = translation_table.id_texts[original];
 							}
 						}
 					}
@@ -1022,9 +1022,9 @@ namespace FluidTools
 					{
 						original = GalriVia.FTTreeNode.TranslateNodeText( this.prj, this._f413_.Text, found_translation );
 					}
-					else if( found_translation._f24f0_.ContainsKey( this._f413_.Text ) )
+					else if( found_translation.id_texts.ContainsKey( this._f413_.Text ) )
 					{
-						original = found_translation._f24f0_[this._f413_.Text];
+						original = found_translation.id_texts[this._f413_.Text];
 					}
 				}
 				

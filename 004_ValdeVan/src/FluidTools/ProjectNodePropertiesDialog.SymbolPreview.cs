@@ -78,9 +78,9 @@ namespace FluidTools
 
 								// The lookup uses the name after any translation, so a translated
 								// name is matched in the code table by its shown text.
-								if (codeTable != null && codeTable._f24f0_.ContainsKey(name))
+								if (codeTable != null && codeTable.id_texts.ContainsKey(name))
 								{
-									name = codeTable._f24f0_[name];
+									name = codeTable.id_texts[name];
 									nameCell.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
 								}
 
@@ -92,9 +92,9 @@ namespace FluidTools
 								// replaces what is shown.
 								valueCell.Tag = value;
 
-								if (codeTable != null && codeTable._f24f0_.ContainsKey(value))
+								if (codeTable != null && codeTable.id_texts.ContainsKey(value))
 								{
-									value = codeTable._f24f0_[value];
+									value = codeTable.id_texts[value];
 									valueCell.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
 								}
 

@@ -683,9 +683,9 @@ namespace FluidTools
 								c0.Tag = attrib;
 								// A known translation replaces the shown text and is highlighted;
 								// the raw name stays in the Tag for lookups.
-								if (trans_data!=null && trans_data._f24f0_.ContainsKey(tmp))
+								if (trans_data!=null && trans_data.id_texts.ContainsKey(tmp))
 								{
-									tmp = trans_data._f24f0_[tmp];
+									tmp = trans_data.id_texts[tmp];
 									c0.Style.BackColor = Color.FromKnownColor(KnownColor.Info);
 								}
 								c0.Value = tmp;

@@ -1065,7 +1065,7 @@ namespace FluidTools
 					// For user-defined attributes, the project translations are tried first, then
 					// the shared translation. The text always gets a "user defined" suffix, plus a
 					// cable or tube note depending on the name prefix.
-					if ( translations != null && translations._f24f0_.TryGetValue( a_name, out text_internal ) )
+					if ( translations != null && translations.id_texts.TryGetValue( a_name, out text_internal ) )
 					{
 						text = text_internal;
 					}

@@ -252,7 +252,7 @@ namespace FluidTools
 			bool fillclr_flag = false;
 			bool sector_fill = false;
 			bool sector_fill_set = false;
-			double line_thickness = GalriVia.SharedResources._f33a0_;
+			double line_thickness = GalriVia.SharedResources.default_line_width;
 			bool line_thickness_set = false;
 			bool use_fill = false;
 			bool use_fill_set = false;
@@ -1517,7 +1517,7 @@ namespace FluidTools
 			colorControlLine.color = Color.Transparent;
 			checkBoxLineColor.CheckState = CheckState.Unchecked;
 			lineStyleControl.style = GalriVia.LineStyle.STY_STDLINE;
-			lineWidthControl.thickness = GalriVia.SharedResources._f33a0_; 
+			lineWidthControl.thickness = GalriVia.SharedResources.default_line_width; 
 			startCapControl.cap = GalriVia.LineEndCap.CAP_NONE;
 			endCapControl.cap = GalriVia.LineEndCap.CAP_NONE;
 		}

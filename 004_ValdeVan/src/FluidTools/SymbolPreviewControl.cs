@@ -1204,7 +1204,7 @@ namespace FluidTools
                         items.Add(circuit);
                         (new XMLInOut(null)
                         {
-                            _f33a5_ = "FluidDraw Professional"
+                            creator_app = "FluidDraw Professional"
                         }).PutOnDataObject(data, items, (ModifierKeys & Keys.Shift) == Keys.Shift);
                     }
                     catch

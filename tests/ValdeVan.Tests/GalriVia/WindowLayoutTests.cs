@@ -19,7 +19,7 @@ namespace ValdeVan.Tests.GalriVia
             try
             {
                 XMLInOut.WindowLayoutEntry wnd = new XMLInOut.WindowLayoutEntry { file = "/a/b.ct", line = 2, position = new Point(10, -5), size = new Size(800, 600), zoom = 125, xoffset = 30, yoffset = 40, maximized = true, topmost = true };
-                XMLInOut xml = new XMLInOut(null) { _f33a5_ = "app", _f1d41_ = "1.0" };
+                XMLInOut xml = new XMLInOut(null) { creator_app = "app", creator_version = "1.0" };
                 Assert.True(xml.WriteWindowLayout(file, new List<string> { "/p/one.prj", "/p/two.prj" }, new List<XMLInOut.WindowLayoutEntry> { wnd }, compress));
 
                 Assert.True(new XMLInOut(null).ReadWindowLayout(file, out List<string> projects, out List<XMLInOut.WindowLayoutEntry> windows));

@@ -225,7 +225,7 @@ namespace GalriVia.Options
         // Font sizes, scales and other real values.
         public static readonly DoubleOption CableListFontSize = new DoubleOption("CableListFontSize", 8.0);
         public static readonly DoubleOption CableMapFontSize = new DoubleOption("CableMapFontSize", 8.0);
-        public static readonly DoubleOption DefaultPenWidth = new DoubleOption("DefaultPenWidth", SharedResources._f33a0_ / 6.0);
+        public static readonly DoubleOption DefaultPenWidth = new DoubleOption("DefaultPenWidth", SharedResources.default_line_width / 6.0);
         public static readonly DoubleOption DimensionScale = new DoubleOption("DimensionScale", 1.0);
         public static readonly DoubleOption DXFExportTextInsertOffsetX = new DoubleOption("DXFExportTextInsertOffsetX", 0.0);
         public static readonly DoubleOption DXFExportTextInsertOffsetY = new DoubleOption("DXFExportTextInsertOffsetY", 0.0);
