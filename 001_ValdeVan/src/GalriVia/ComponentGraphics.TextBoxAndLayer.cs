@@ -195,11 +195,11 @@ namespace GalriVia
                                 // right-aligned text also moves by the full width.
                                 double num11 = num3 / 2.0;
                                 double num12 = num4 / 2.0 - height2 / 2.0;
-                                if (_f2ff8_ == _f3623_.Left)
+                                if (_f2ff8_ == TextAlignHor.Left)
                                 {
                                     num11 = num3 / 2.0 - width / 2.0;
                                 }
-                                else if (_f2ff8_ == _f3623_.Right)
+                                else if (_f2ff8_ == TextAlignHor.Right)
                                 {
                                     num11 = width + (num3 / 2.0 - width / 2.0);
                                 }
@@ -244,7 +244,7 @@ namespace GalriVia
                                     // In ellipsis mode horizontal separators are always drawn, and
                                     // the column widths are a single column spanning the whole
                                     // scaled box.
-                                    LayerInfo._s2d_._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
+                                    LayerInfo.LayerPrimitive._f3730_(g, m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
                                         font_name, height * zoom, _f2ff8_, _f2ff7_,
                                         _f242_, TextLines, ref drawCache, false, true, autoWrap,
                                         r, num6,
@@ -252,7 +252,7 @@ namespace GalriVia
                                         _f368f_ ? PartsListSettings.header_bg_color : Color.Transparent, _f37d6_, new int[] { (int)(width * zoom) });
                                 }
                                 else 
-                                    LayerInfo._s2d_._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
+                                    LayerInfo.LayerPrimitive._f3730_(g,  m, solidBrush, (((x0 + (width / 2.0)) - (num3 / 2.0) + num11) * zoom + screen_offset.X), (((y0 + (height2 / 2.0)) - (num4 / 2.0) + num12) * zoom + screen_offset.Y), width * zoom, height2 * zoom,
                                                       font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                       _f242_, TextLines, ref drawCache, false, draw_h_separators, autoWrap,
                                                       r, num6,
@@ -294,11 +294,11 @@ namespace GalriVia
 
                                     double num11 = num3 / 2.0;
                                     double num12 = num4 / 2.0 - height2 / 2.0;
-                                    if (_f2ff8_ == _f3623_.Left)
+                                    if (_f2ff8_ == TextAlignHor.Left)
                                     {
                                         num11 = num3 / 2.0 - width / 2.0;
                                     }
-                                    else if (_f2ff8_ == _f3623_.Right)
+                                    else if (_f2ff8_ == TextAlignHor.Right)
                                     {
                                         num11 = width + (num3 / 2.0 - width / 2.0);
                                     }
@@ -363,7 +363,7 @@ namespace GalriVia
                                     else if (ellipsis)
                                     {
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
-                                        LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                        LayerInfo.LayerPrimitive._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                             font_name, height * zoom, _f2ff8_, _f2ff7_,
                                             _f242_, TextLines, ref drawCache, false, true, autoWrap,
                                             r, num6,
@@ -373,7 +373,7 @@ namespace GalriVia
                                     else
                                     {
                                         Color frame_color = Color.Transparent; // no frame, use PartsListSettings on Header and Cell Row
-                                        LayerInfo._s2d_._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
+                                        LayerInfo.LayerPrimitive._f3730_(gx, m, solidBrush, num11 * zoom, num12 * zoom, width * zoom, height2 * zoom,
                                                   font_name, height * zoom, _f2ff8_, _f2ff7_,
                                                   _f242_, TextLines, ref drawCache, false, draw_h_separators, autoWrap,
                                                   r, num6,
@@ -451,11 +451,11 @@ namespace GalriVia
                                         // Other angles go through helpers that return rotated
                                         // points.
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
-                                            LayerInfo._s2d_.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
+                                            LayerInfo.LayerPrimitive.DrawEllipse(g, pen, r2.X, r2.Y, r2.Width, r2.Height);
                                         else
                                         {
                                             PointD[] ellipse_points = FTMath.GetEllipsePoints(zoom, r2, _f247_, _f248_, rotation);
-                                            LayerInfo._s2d_.DrawLines(g, pen, ellipse_points);
+                                            LayerInfo.LayerPrimitive.DrawLines(g, pen, ellipse_points);
                                         }
                                     }
                                     else
@@ -476,15 +476,15 @@ namespace GalriVia
 
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
                                         {
-                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 180, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.X, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 90, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 270, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 0, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, rounded_rect.X, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 180, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, rounded_rect.X, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 90, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Y, 2.0 * radius, 2.0 * radius, 270, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, rounded_rect.Right - 2.0 * radius, rounded_rect.Bottom - 2.0 * radius, 2.0 * radius, 2.0 * radius, 0, 90);
 
-                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Y, rounded_rect.Right - radius, rounded_rect.Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Bottom, rounded_rect.Right - radius, rounded_rect.Bottom);
-                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.X, rounded_rect.Y + radius, rounded_rect.X, rounded_rect.Bottom - radius);
-                                            LayerInfo._s2d_.DrawLine(g, pen, rounded_rect.Right, rounded_rect.Y + radius, rounded_rect.Right, rounded_rect.Bottom - radius);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Y, rounded_rect.Right - radius, rounded_rect.Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, rounded_rect.X + radius, rounded_rect.Bottom, rounded_rect.Right - radius, rounded_rect.Bottom);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, rounded_rect.X, rounded_rect.Y + radius, rounded_rect.X, rounded_rect.Bottom - radius);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, rounded_rect.Right, rounded_rect.Y + radius, rounded_rect.Right, rounded_rect.Bottom - radius);
                                         }
                                         else
                                         {
@@ -502,15 +502,15 @@ namespace GalriVia
                                             // each corner arc stays attached to its rotated
                                             // corner. Entries 4 to 11 of corner_points are the end
                                             // points of the four straight edges.
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 180 - rotation, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx3 - radius, cy3 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 90);
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx4 - radius, cy4 - radius, 2.0 * radius, 2.0 * radius, 0 - rotation, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 180 - rotation, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx3 - radius, cy3 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 90);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx4 - radius, cy4 - radius, 2.0 * radius, 2.0 * radius, 0 - rotation, 90);
 
-                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[0 + 4].X, corner_points[0 + 4].Y, corner_points[1 + 4].X, corner_points[1 + 4].Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[2 + 4].X, corner_points[2 + 4].Y, corner_points[3 + 4].X, corner_points[3 + 4].Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[4 + 4].X, corner_points[4 + 4].Y, corner_points[5 + 4].X, corner_points[5 + 4].Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, corner_points[6 + 4].X, corner_points[6 + 4].Y, corner_points[7 + 4].X, corner_points[7 + 4].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, corner_points[0 + 4].X, corner_points[0 + 4].Y, corner_points[1 + 4].X, corner_points[1 + 4].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, corner_points[2 + 4].X, corner_points[2 + 4].Y, corner_points[3 + 4].X, corner_points[3 + 4].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, corner_points[4 + 4].X, corner_points[4 + 4].Y, corner_points[5 + 4].X, corner_points[5 + 4].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, corner_points[6 + 4].X, corner_points[6 + 4].Y, corner_points[7 + 4].X, corner_points[7 + 4].Y);
                                         }
                                     }
                                     else
@@ -523,11 +523,11 @@ namespace GalriVia
                                         double radius = stadium_rect.Height / 2.0;
                                         if ((FTCompare._f3bf1_(rotation % 360.0, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
                                         {
-                                            LayerInfo._s2d_.DrawArc(g, pen, stadium_rect.X, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 90, 180);
-                                            LayerInfo._s2d_.DrawArc(g, pen, stadium_rect.Right - 2.0 * radius, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 270, 180);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, stadium_rect.X, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 90, 180);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, stadium_rect.Right - 2.0 * radius, stadium_rect.Y, 2.0 * radius, 2.0 * radius, 270, 180);
 
-                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Y, stadium_rect.Right - radius, stadium_rect.Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Bottom, stadium_rect.Right - radius, stadium_rect.Bottom);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Y, stadium_rect.Right - radius, stadium_rect.Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, stadium_rect.X + radius, stadium_rect.Bottom, stadium_rect.Right - radius, stadium_rect.Bottom);
                                         }
                                         else
                                         {
@@ -537,23 +537,23 @@ namespace GalriVia
                                             double cx2 = stadium_points[1].X;
                                             double cy2 = stadium_points[1].Y;
 
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 180);
-                                            LayerInfo._s2d_.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 180);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx1 - radius, cy1 - radius, 2.0 * radius, 2.0 * radius, 90 - rotation, 180);
+                                            LayerInfo.LayerPrimitive.DrawArc(g, pen, cx2 - radius, cy2 - radius, 2.0 * radius, 2.0 * radius, 270 - rotation, 180);
 
-                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_points[0 + 2].X, stadium_points[0 + 2].Y, stadium_points[1 + 2].X, stadium_points[1 + 2].Y);
-                                            LayerInfo._s2d_.DrawLine(g, pen, stadium_points[2 + 2].X, stadium_points[2 + 2].Y, stadium_points[3 + 2].X, stadium_points[3 + 2].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, stadium_points[0 + 2].X, stadium_points[0 + 2].Y, stadium_points[1 + 2].X, stadium_points[1 + 2].Y);
+                                            LayerInfo.LayerPrimitive.DrawLine(g, pen, stadium_points[2 + 2].X, stadium_points[2 + 2].Y, stadium_points[3 + 2].X, stadium_points[3 + 2].Y);
                                         }
                                     }
                                     else
                                     if ((FTCompare._f3bf1_(rotation % 360d, 0f)) || (FTCompare._f3bf1_(rotation, 180f)))
-                                        LayerInfo._s2d_.DrawRectangle(g, pen, r2);
+                                        LayerInfo.LayerPrimitive.DrawRectangle(g, pen, r2);
                                     else
                                     {
                                         PointD[] rect_points = FTObject._f3599_(r2, rotation);
                                         // The first corner is repeated so the polyline closes the
                                         // rectangle.
                                         PointF[] p = new PointF[5] { rect_points[0]._f332a_(), rect_points[1]._f332a_(), rect_points[2]._f332a_(), rect_points[3]._f332a_(), rect_points[0]._f332a_() };
-                                        LayerInfo._s2d_.DrawLines(g, pen, p);
+                                        LayerInfo.LayerPrimitive.DrawLines(g, pen, p);
                                     }
 
                                     // The drawing cache is released when there is no page count
@@ -599,7 +599,7 @@ namespace GalriVia
 
                 public string name;
 
-                private _s2d_[] primitives;
+                private LayerPrimitive[] primitives;
 
                 public RectangleD clipRect;
 
@@ -699,7 +699,7 @@ namespace GalriVia
                             return 1;
                         int c = 0;
                         foreach (var part in _f37e1_)
-                            if (part._f36d0_ != _s2d_._f36cc_.Line || !part._f36d1_)
+                            if (part._f36d0_ != LayerPrimitive.PrimitiveType.Line || !part._f36d1_)
                                 ++c;
                         return c;
                     }
@@ -760,10 +760,10 @@ namespace GalriVia
 
                         // Primary lines fill the first slots and cross lines follow, so the array
                         // length is the sum of both counts.
-                        _s2d_[] prims = new _s2d_[count];
+                        LayerPrimitive[] prims = new LayerPrimitive[count];
                         for (int i = 0; i < lines.Length; i++)
                         {
-                            prims[i] = new _s2d_();
+                            prims[i] = new LayerPrimitive();
                             ref var np = ref prims[i];
                             np.AddLine(lines[i].p1.X, lines[i].p1.Y, lines[i].p2.X, lines[i].p2.Y, this.Hatching.thickness, this.Hatching.col, this.Hatching.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                         }
@@ -771,7 +771,7 @@ namespace GalriVia
                         {
                             for (int i = 0; i < cross_lines.Length; i++)
                             {
-                                prims[i + lines.Length] = new _s2d_();
+                                prims[i + lines.Length] = new LayerPrimitive();
                                 ref var np = ref prims[i + lines.Length];
                                 np.AddLine(cross_lines[i].p1.X, cross_lines[i].p1.Y, cross_lines[i].p2.X, cross_lines[i].p2.Y, this.Hatching._f36c9_, this.Hatching._f36c7_, this.Hatching._f36c8_, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                             }

@@ -17,7 +17,7 @@ namespace GalriVia
 		/// </summary>
 		public partial class ComponentGraphics
 		{
-			public bool _f37e5_(LayerInfo._s2d_[] prims, string _f2e46_, int add_count)
+			public bool _f37e5_(LayerInfo.LayerPrimitive[] prims, string _f2e46_, int add_count)
 			{
 				// Layer 0 is auto-named "default" with no suffix, so the name "default0" is routed
 				// to index 0 explicitly.
@@ -32,7 +32,7 @@ namespace GalriVia
 				return _f37e5_(prims, Layers.Length - 1, add_count);
 			}
 
-			public bool _f37e5_(LayerInfo._s2d_[] prims, int num, int add_count)
+			public bool _f37e5_(LayerInfo.LayerPrimitive[] prims, int num, int add_count)
 			{
 				// The array grows to hold index num, and existing layers are kept in place.
 				if (Layers == null) Layers = new LayerInfo[num + 1];
@@ -61,22 +61,22 @@ namespace GalriVia
 				return Layers[num]._f37e4_(prims, add_count);
 			}
 
-			public bool _f37e5_(LayerInfo._s2d_[] prims, int num)
+			public bool _f37e5_(LayerInfo.LayerPrimitive[] prims, int num)
 			{
 				return _f37e5_(prims, num, prims.Length);
 			}
 
-			public bool _f37e4_(LayerInfo._s2d_[] prims, int num)
+			public bool _f37e4_(LayerInfo.LayerPrimitive[] prims, int num)
 			{
 				if (Layers != null && Layers.Length > num && Layers[num] != null && Layers[num].get_prim_count > 0) Layers[num]._f37e3_();
 				return _f37e5_(prims, num, prims.Length);
 			}
-			public bool _f37e4_(LayerInfo._s2d_[] prims, int num, Color col, double thickness)
+			public bool _f37e4_(LayerInfo.LayerPrimitive[] prims, int num, Color col, double thickness)
 			{
-				List<LayerInfo._s2d_> list = new List<LayerInfo._s2d_>(prims.Length);
-				foreach (LayerInfo._s2d_ prim in prims)
+				List<LayerInfo.LayerPrimitive> list = new List<LayerInfo.LayerPrimitive>(prims.Length);
+				foreach (LayerInfo.LayerPrimitive prim in prims)
 				{
-					LayerInfo._s2d_ copy = prim.Clone();
+					LayerInfo.LayerPrimitive copy = prim.Clone();
 					copy.color = col;
 					copy.thickness = thickness;
 					list.Add(copy);
@@ -117,7 +117,7 @@ namespace GalriVia
 				return componentGraphics;
 			}
 
-			public bool DrawPrimitive(Graphics g, LayerInfo layer, LayerInfo._s2d_ prim, Color color, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
+			public bool DrawPrimitive(Graphics g, LayerInfo layer, LayerInfo.LayerPrimitive prim, Color color, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
 			{
 				if (text_box != null)
 				{
@@ -158,12 +158,12 @@ namespace GalriVia
 			public bool Draw(Graphics g, double zoom, PointF screen_offset, LayerInfo.ExtentOptions options)
 			{
 				if (!visible) return false;
-				if ((styleFlags & _f3625_.NoScroll) != 0)
+				if ((styleFlags & StyleFlags.NoScroll) != 0)
 				{
 					// NoScroll drops the scroll offset, so the object stays fixed on screen.
 					screen_offset = default(PointF);
 				}
-				if ((styleFlags & _f3625_.NoZoom) != 0)
+				if ((styleFlags & StyleFlags.NoZoom) != 0)
 				{
 					zoom = 1.0;
 					// NoZoom still applies the DPI scale when it exceeds 1.05, so the object keeps
@@ -206,14 +206,14 @@ namespace GalriVia
 								// polygon path.
 								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
 								{
-									LayerInfo._s2d_.FillEllipse(g, brush,
+									LayerInfo.LayerPrimitive.FillEllipse(g, brush,
 										rectangleD.X, rectangleD.Y,
 										rectangleD.Width, rectangleD.Height);
 								}
 								else
 								{
 									PointD[] array = FTMath.GetEllipsePoints(zoom, rectangleD, _f247_, _f248_, rotation);
-									LayerInfo._s2d_.FillPolygon(g, brush, array);
+									LayerInfo.LayerPrimitive.FillPolygon(g, brush, array);
 								}
 							}
 							else if (this.text_box._f3699_ || (this.text_box._f369a_ && !flag3))
@@ -231,26 +231,26 @@ namespace GalriVia
 								{
 									// Four quarter pies sit at the corners, and two overlapping
 									// rectangles form a cross that fills the rest.
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD2.X, rectangleD2.Y,
 										2.0 * num2, 2.0 * num2,
 										180.0, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD2.X, rectangleD2.Bottom - 2.0 * num2,
 										2.0 * num2, 2.0 * num2,
 										90.0, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD2.Right - 2.0 * num2, rectangleD2.Y,
 										2.0 * num2, 2.0 * num2,
 										270.0, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD2.Right - 2.0 * num2, rectangleD2.Bottom - 2.0 * num2,
 										2.0 * num2, 2.0 * num2,
 										0.0, 90.0);
-									LayerInfo._s2d_.FillRectangle(g, brush,
+									LayerInfo.LayerPrimitive.FillRectangle(g, brush,
 										rectangleD2.X, rectangleD2.Y + num2,
 										rectangleD2.Width, rectangleD2.Height - 2.0 * num2);
-									LayerInfo._s2d_.FillRectangle(g, brush,
+									LayerInfo.LayerPrimitive.FillRectangle(g, brush,
 										rectangleD2.X + num2, rectangleD2.Y,
 										rectangleD2.Width - 2.0 * num2, rectangleD2.Height);
 								}
@@ -268,25 +268,25 @@ namespace GalriVia
 									// Each corner arc's start angle is shifted by -rotation so the
 									// arc turns with the box. Points 0 to 3 of array2 are used as
 									// the arc centres.
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X - num2, Y - num2,
 										2.0 * num2, 2.0 * num2,
 										180.0 - rotation, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X2 - num2, Y2 - num2,
 										2.0 * num2, 2.0 * num2,
 										90.0 - rotation, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X3 - num2, Y3 - num2,
 										2.0 * num2, 2.0 * num2,
 										270.0 - rotation, 90.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X4 - num2, Y4 - num2,
 										2.0 * num2, 2.0 * num2,
 										0.0 - rotation, 90.0);
 									// The quad points are taken in the order 4,5,7,6 and
 									// 8,9,11,10, not in array order.
-									LayerInfo._s2d_.FillPolygon(g, brush,
+									LayerInfo.LayerPrimitive.FillPolygon(g, brush,
 										new PointD[]
 										{
 											array2[4],
@@ -294,7 +294,7 @@ namespace GalriVia
 											array2[7],
 											array2[6]
 										});
-									LayerInfo._s2d_.FillPolygon(g, brush, new PointD[]
+									LayerInfo.LayerPrimitive.FillPolygon(g, brush, new PointD[]
 										{
 											array2[8],
 											array2[9],
@@ -312,15 +312,15 @@ namespace GalriVia
 								double num3 = rectangleD3.Height / 2.0;
 								if (FTCompare._f3bf1_(rotation % 360.0, 0f) || FTCompare._f3bf1_(rotation, 180f))
 								{
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD3.X, rectangleD3.Y,
 										rectangleD3.Height, rectangleD3.Height,
 										90.0, 180.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										rectangleD3.Right - 2.0 * num3, rectangleD3.Y,
 										rectangleD3.Height, rectangleD3.Height,
 										270.0, 180.0);
-									LayerInfo._s2d_.FillRectangle(g, brush,
+									LayerInfo.LayerPrimitive.FillRectangle(g, brush,
 										rectangleD3.X + num3, rectangleD3.Y,
 										rectangleD3.Width - 2.0 * num3, rectangleD3.Height);
 								}
@@ -331,15 +331,15 @@ namespace GalriVia
 									double Y5 = array3[0].Y;
 									double X6 = array3[1].X;
 									double Y6 = array3[1].Y;
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X5 - num3, Y5 - num3,
 										2.0 * num3, 2.0 * num3,
 										90.0 - rotation, 180.0);
-									LayerInfo._s2d_.FillPie(g, brush,
+									LayerInfo.LayerPrimitive.FillPie(g, brush,
 										X6 - num3, Y6 - num3,
 										2.0 * num3, 2.0 * num3,
 										270.0 - rotation, 180.0);
-									LayerInfo._s2d_.FillPolygon(g, brush,
+									LayerInfo.LayerPrimitive.FillPolygon(g, brush,
 										new PointD[]
 										{
 											array3[2],
@@ -351,12 +351,12 @@ namespace GalriVia
 							}
 							else if (FTCompare._f4083_(rotation) || FTCompare._f4082_(rotation, 180.0))
 							{
-								LayerInfo._s2d_.FillRectangle(g, brush, rectangleD);
+								LayerInfo.LayerPrimitive.FillRectangle(g, brush, rectangleD);
 							}
 							else
 							{
 								PointD[] array4 = FTObject._f3599_(rectangleD, rectangleD.Center, rotation);
-								LayerInfo._s2d_.FillPolygon(g, brush, array4);
+								LayerInfo.LayerPrimitive.FillPolygon(g, brush, array4);
 							}
 						}
 						// A non-transparent override colour wins. Otherwise, under _fed1_, black
@@ -518,15 +518,15 @@ namespace GalriVia
 						// width 100, text 60 and Center trim 20 from each side.
 						if (rectangleD.Width < width)
 						{
-							if (text_box._f2ff8_ == _f3623_.Left)
+							if (text_box._f2ff8_ == TextAlignHor.Left)
 							{
 								num3 = num + rectangleD.Width;
 							}
-							else if (text_box._f2ff8_ == _f3623_.Right)
+							else if (text_box._f2ff8_ == TextAlignHor.Right)
 							{
 								num = num3 - rectangleD.Width;
 							}
-							else if (text_box._f2ff8_ == _f3623_.Center)
+							else if (text_box._f2ff8_ == TextAlignHor.Center)
 							{
 								double num5 = (width - rectangleD.Width) / 2.0;
 								num += num5;

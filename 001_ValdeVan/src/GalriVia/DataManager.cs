@@ -28,7 +28,7 @@ namespace GalriVia
         /// whole pixels.
         /// </summary>
         public PointD position;
-        public FTComponent.ComponentGraphics._f3623_ horizontalAlignment;
-        public FTComponent.ComponentGraphics._f3624_ verticalAlignment;
+        public FTComponent.ComponentGraphics.TextAlignHor horizontalAlignment;
+        public FTComponent.ComponentGraphics.TextAlignVer verticalAlignment;
     }
 }

@@ -565,7 +565,7 @@ namespace GalriVia
                     (f.Underline ? "text-decoration=\"underline\" " : "");
                 string anchor = sf.Alignment == StringAlignment.Far ? "text-anchor=\"end\" " : sf.Alignment == StringAlignment.Center ? "text-anchor=\"middle\" " : "";
                 string baseline = sf.LineAlignment == StringAlignment.Far ? "text-after-edge" : sf.LineAlignment == StringAlignment.Center ? "central" : "text-before-edge";
-                FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLabelToSvg(svg, item.text, f, font, BrushColor(item.brush), item.x + ox, item.y + oy,
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLabelToSvg(svg, item.text, f, font, BrushColor(item.brush), item.x + ox, item.y + oy,
                     anchor, baseline, sf, 1.0, Opacity("fill-opacity", BrushColor(item.brush)), new Matrix());
             }
             else if (item.image != null)
@@ -650,7 +650,7 @@ namespace GalriVia
                 pdf.UseFont(f.Name, f.SizeInPoints * g.DpiY / pdf.OldDPI, f.Bold ? 1 : 0, f.Italic ? 1 : 0, f.Underline ? 1 : 0, f.Strikeout ? 1 : 0);
                 int h_align = sf.Alignment == StringAlignment.Far ? 2 : sf.Alignment == StringAlignment.Center ? 1 : 0;
                 int v_align = sf.LineAlignment == StringAlignment.Far ? 2 : sf.LineAlignment == StringAlignment.Center ? 1 : 0;
-                FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLabelToPdf(pdf, item.text, f, BrushColor(item.brush), item.x, item.y, h_align, v_align, sf, 1.0, new Matrix());
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLabelToPdf(pdf, item.text, f, BrushColor(item.brush), item.x, item.y, h_align, v_align, sf, 1.0, new Matrix());
             }
             else if (item.image != null)
             {

@@ -506,7 +506,7 @@ namespace GalriVia
 		/// Writes one primitive with its own DXF entities. Y is negated because the drawing is
 		/// Y-down. ox/oy are the layer reference, scaled here into DXF units.
 		/// </summary>
-		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, LineStyle style, string layer, string pen, double ox, double oy, double sx, double sy, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, bool has_hatching)
+		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim, LineStyle style, string layer, string pen, double ox, double oy, double sx, double sy, FTComponent.ComponentGraphics.LayerInfo.ExtentOptions options, bool has_hatching)
 		{
 			Color color = prim.color;
 			// Fully transparent pen colours produce no output.
@@ -520,7 +520,7 @@ namespace GalriVia
 			bool unfilled = FTCompare.AreColorsSame(prim._f2e82_, Color.Transparent) || FTCompare.AreColorsSame(prim._f2e82_, Color.White);
 			switch (prim._f36d0_)
 			{
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line:
 			{
 				double x1 = prim.x1 * unitScale;
 				double y1 = (0.0 - prim.y1) * unitScale;
@@ -553,7 +553,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle:
 			{
 				List<PointD> corners = new List<PointD>(5);
 				double left = prim.x1 + ox;
@@ -575,7 +575,7 @@ namespace GalriVia
 					WritePolyline(corners, prim.style, layer, pen, 0.0, y_max);
 					break;
 				}
-				FTComponent.ComponentGraphics.LayerInfo._s2d_ solid = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive solid = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 				solid.x_values = new double[5]
 				{
 					corner.X,
@@ -599,7 +599,7 @@ namespace GalriVia
 				WriteSolid(solid, layer, pen, 0.0, 0.0, 2, 3, 0);
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_:
 			{
 				if (unfilled)
 				{
@@ -699,7 +699,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -733,7 +733,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -790,7 +790,7 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -799,7 +799,7 @@ namespace GalriVia
 				WriteEllipseArc(centerX, centerY, radiusX, radiusY, 0.0, 360.0, 0.0, style, layer, pen, offsetX, offsetY, false, !unfilled, prim._f36d6_);
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.SectorEllipse:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.SectorEllipse:
 			{
 				double centerX = prim.x1 * unitScale;
 				double centerY = (0.0 - prim.y1) * unitScale;
@@ -813,8 +813,8 @@ namespace GalriVia
 				{
 					// For ellipse sectors the caps take their tangent from parametric angles 0.1°
 					// beyond each end, rotated like the sector itself.
-					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
-					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
 					double dx1 = Math.Cos(angles.Y) * radiusX;
 					double dy1 = Math.Sin(angles.Y) * radiusY;
 					double dx2 = Math.Cos(anglesWide.Y) * radiusX;
@@ -839,8 +839,8 @@ namespace GalriVia
 				}
 				if (prim._f3527_ != LineEndCap.CAP_NONE)
 				{
-					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
-					PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
+					PointD anglesWide = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(radiusX, radiusY, start - 0.1, end + 0.1);
+					PointD angles = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(radiusX, radiusY, start, end);
 					double dx1 = Math.Cos(anglesWide.X) * radiusX;
 					double dy1 = Math.Sin(anglesWide.X) * radiusY;
 					double dx2 = Math.Cos(angles.X) * radiusX;
@@ -865,15 +865,15 @@ namespace GalriVia
 				}
 				break;
 			}
-			case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
+			case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text:
 			{
 				double left = prim.x1 * unitScale;
 				double top = (0.0 - prim.y1) * unitScale;
 				double right = prim.x2 * unitScale;
 				double bottom = (0.0 - prim.y2) * unitScale;
 				double h = prim.text_height * unitScale;
-				FTComponent.ComponentGraphics._f3623_ hAlign = prim._f2ff8_;
-				FTComponent.ComponentGraphics._f3624_ vAlign = prim._f2ff7_;
+				FTComponent.ComponentGraphics.TextAlignHor hAlign = prim._f2ff8_;
+				FTComponent.ComponentGraphics.TextAlignVer vAlign = prim._f2ff7_;
 				bool mirrorX = prim.text_stretch < 0.0;
 				bool mirrorY = false;
 				double widthFactor = Math.Abs(prim.text_stretch);
@@ -881,7 +881,7 @@ namespace GalriVia
 				// Line height is the real extent split evenly across the lines of text. Example:
 				// extent 30, 3 lines, unitScale 0.25 gives 2.5 per line.
 				double lineHeight = realExtent.Height * unitScale / (double)prim.TextLines.Length;
-				if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
+				if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Center)
 				{
 					// Centred text starts half the block height above the middle, plus one line,
 					// because each iteration subtracts a line before writing.
@@ -902,7 +902,7 @@ namespace GalriVia
 						}
 					}
 				}
-				else if (vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
+				else if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 				{
 					double lineY = bottom + (double)prim.TextLines.Length * lineHeight;
 					foreach (string line in prim.TextLines)
@@ -946,7 +946,7 @@ namespace GalriVia
 		/// exists, else i2 is repeated. Corners 3 and 4 are written swapped to match DXF's zig-zag
 		/// corner order.
 		/// </summary>
-		private void WriteSolid(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, string layer, string pen, double offsetX, double offsetY, int i0, int i1, int i2)
+		private void WriteSolid(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim, string layer, string pen, double offsetX, double offsetY, int i0, int i1, int i2)
 		{
 			double x0 = prim.x_values[i0] * unitScale;
 			double y0 = (0.0 - prim.y_values[i0]) * unitScale;
@@ -965,7 +965,7 @@ namespace GalriVia
 			output.Add(item);
 		}
 
-		private void WriteText(string layer, string pen, double x1, double x2, double y2, double h, double rotation, FTComponent.ComponentGraphics._f3623_ hAlign, FTComponent.ComponentGraphics._f3624_ vAlign, string text, double ox, double oy, bool mirrorX, bool mirrorY, double widthFactor)
+		private void WriteText(string layer, string pen, double x1, double x2, double y2, double h, double rotation, FTComponent.ComponentGraphics.TextAlignHor hAlign, FTComponent.ComponentGraphics.TextAlignVer vAlign, string text, double ox, double oy, bool mirrorX, bool mirrorY, double widthFactor)
 		{
 			h *= textScale;
 			if (textLayer != null)
@@ -999,31 +999,31 @@ namespace GalriVia
 			// keep the text inside its box.
 			if (mirrorX)
 			{
-				if (hAlign == FTComponent.ComponentGraphics._f3623_.Left)
+				if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Left)
 				{
-					hAlign = FTComponent.ComponentGraphics._f3623_.Right;
+					hAlign = FTComponent.ComponentGraphics.TextAlignHor.Right;
 				}
-				else if (hAlign == FTComponent.ComponentGraphics._f3623_.Right)
+				else if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Right)
 				{
-					hAlign = FTComponent.ComponentGraphics._f3623_.Left;
+					hAlign = FTComponent.ComponentGraphics.TextAlignHor.Left;
 				}
 			}
-			if (hAlign == FTComponent.ComponentGraphics._f3623_.Center)
+			if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Center)
 			{
 				entity += "\n 72\n1";
 				insertX = x1 + (x2 - x1) / 2.0 + ox;
 			}
-			else if (hAlign == FTComponent.ComponentGraphics._f3623_.Right)
+			else if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Right)
 			{
 				entity += "\n 72\n2";
 				insertX = x2 + ox - textOffsetX;
 			}
-			if (vAlign == FTComponent.ComponentGraphics._f3624_.Top)
+			if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Top)
 			{
 				entity += "\n 73\n3";
 				insertY = y2 - oy - h / 4.0 - textOffsetY;
 			}
-			else if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
+			else if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Center)
 			{
 				entity += "\n 73\n2";
 				insertY = y2 - oy;
@@ -1034,7 +1034,7 @@ namespace GalriVia
 			}
 			// Left/bottom uses only the first alignment point. Any other alignment must also write
 			// 11/21, or CAD readers ignore the 72/73 codes.
-			if (hAlign == FTComponent.ComponentGraphics._f3623_.Left && vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
+			if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Left && vAlign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 			{
 				entity += string.Format(numberFormat, "\n 10\n{0}\n 20\n{1}", insertX, insertY);
 			}
@@ -1066,7 +1066,7 @@ namespace GalriVia
 				break;
 			}
 			text += "\n 70\n0\n 66\n1\n 40\n0\n 41\n0";
-			PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(rx, ry, start, end);
+			PointD angles = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(rx, ry, start, end);
 			double startAngle = angles.X;
 			double endAngle = angles.Y;
 			double span = ((start < end) ? (end - start) : (360.0 + (end - start)));
@@ -1386,7 +1386,7 @@ namespace GalriVia
 							double reference_y = graphicsLayer.reference_y;
 							double scal_x = graphicsLayer._f247_;
 							double scal_y = graphicsLayer._f248_;
-							foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in graphicsLayer._f37e1_)
+							foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in graphicsLayer._f37e1_)
 							{
 								// Stroke half-width is a third of the line thickness in DXF units,
 								// with a floor of 0.01 so lines never vanish.
@@ -1408,7 +1408,7 @@ namespace GalriVia
 								double arrow3Width = (4.0 * options.basic_unit + 0.6) * capScale * 1.4 + thickness;
 								switch (prim._f36d0_)
 								{
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line:
 								{
 									double x1 = (offsetX + reference_x + prim.x1) * unitScale;
 									double y1 = (y_max - reference_y - offsetY - prim.y1) * unitScale;
@@ -1429,7 +1429,7 @@ namespace GalriVia
 									}
 									break;
 								}
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									RectangleD rect = new RectangleD(prim.x1, prim.y1, prim.w, prim.h);
@@ -1460,8 +1460,8 @@ namespace GalriVia
 									filledPolygons.Add(corners);
 									break;
 								}
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									double centerX = prim.x1 + reference_x + offsetX;
@@ -1494,8 +1494,8 @@ namespace GalriVia
 									filledPolygons.Add(ellipse);
 									break;
 								}
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.SectorEllipse:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.SectorEllipse:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									double centerX = prim.x1 + reference_x + offsetX;
@@ -1544,7 +1544,7 @@ namespace GalriVia
 									}
 									else
 									{
-										PointD angles = FTComponent.ComponentGraphics.LayerInfo._s2d_.EllipseAngles(radiusX, radiusY, start, end);
+										PointD angles = FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.EllipseAngles(radiusX, radiusY, start, end);
 										double startAngle = angles.X;
 										double endAngle = angles.Y;
 										angle = startAngle;
@@ -1571,7 +1571,7 @@ namespace GalriVia
 									AddThickLine(outlinePolygons, thickness, arc, prim.style, capScale);
 									break;
 								}
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_:
 								{
 									bool filled = !prim._f2e82_.Equals(Color.Transparent) && !prim._f2e82_.Equals(Color.White);
 									List<PointD> polygon = new List<PointD>(prim.x_values.Length);
@@ -1594,7 +1594,7 @@ namespace GalriVia
 									AddThickLine(outlinePolygons, thickness, polygon, prim.style, capScale);
 									break;
 								}
-								case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
+								case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text:
 								{
 									double textX = offsetX + reference_x + prim.x1;
 									double textY = offsetY + reference_y + prim.y1;
@@ -1604,33 +1604,33 @@ namespace GalriVia
 									// the Y cap scale with the same 1.4 factor the caps use.
 									double emSize = prim.text_height * line_cap_scal_y * 1.4;
 									double lineHeight = prim.GetRealExtent(0.0, 1.0, 1.0, false).Height / (double)prim.TextLines.Length;
-									FTComponent.ComponentGraphics._f3623_ hAlign = prim._f2ff8_;
-									FTComponent.ComponentGraphics._f3624_ vAlign = prim._f2ff7_;
+									FTComponent.ComponentGraphics.TextAlignHor hAlign = prim._f2ff8_;
+									FTComponent.ComponentGraphics.TextAlignVer vAlign = prim._f2ff7_;
 									StringFormat stringFormat = new StringFormat();
-									if (hAlign == FTComponent.ComponentGraphics._f3623_.Left)
+									if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Left)
 									{
 										stringFormat.Alignment = StringAlignment.Near;
 									}
-									if (hAlign == FTComponent.ComponentGraphics._f3623_.Center)
+									if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Center)
 									{
 										stringFormat.Alignment = StringAlignment.Center;
 										textX = (textX + textRight) / 2.0;
 									}
-									if (hAlign == FTComponent.ComponentGraphics._f3623_.Right)
+									if (hAlign == FTComponent.ComponentGraphics.TextAlignHor.Right)
 									{
 										stringFormat.Alignment = StringAlignment.Far;
 										textX = textRight;
 									}
-									if (vAlign == FTComponent.ComponentGraphics._f3624_.Top)
+									if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Top)
 									{
 										stringFormat.LineAlignment = StringAlignment.Near;
 									}
-									if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
+									if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Center)
 									{
 										stringFormat.LineAlignment = StringAlignment.Center;
 										textY = (textY + textBottom) / 2.0 - (double)(prim.TextLines.Length - 1) * lineHeight / 2.0;
 									}
-									if (vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
+									if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 									{
 										textY = textBottom;
 										lineHeight = 0.0 - lineHeight;
@@ -1776,7 +1776,7 @@ namespace GalriVia
 		/// <summary>
 		/// Adds caps at the first and last segments of a point list. At least 2 points are needed.
 		/// </summary>
-		private void AddLineCapsForPoints(List<List<PointD>> all_outline_polygons, List<List<PointD>> all_filled_polygons, FTComponent.ComponentGraphics.LayerInfo._s2d_ prim, double thickness, double capScale, double arrow1Length, double arrow1Width, double arrow2Length, double arrow2Width, double arrow3Length, double arrow3Width, List<PointD> points)
+		private void AddLineCapsForPoints(List<List<PointD>> all_outline_polygons, List<List<PointD>> all_filled_polygons, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim, double thickness, double capScale, double arrow1Length, double arrow1Width, double arrow2Length, double arrow2Width, double arrow3Length, double arrow3Width, List<PointD> points)
 		{
 			if (prim._f3527_ != LineEndCap.CAP_NONE)
 			{
@@ -2063,7 +2063,7 @@ namespace GalriVia
 
 		private double MeasureTextWidth(string str, double h)
 		{
-			FTComponent.ComponentGraphics.LayerInfo._s2d_ prim = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+			FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 			prim.AddText(new PointD(0.0, 0.0), "Arial", FontStyle.Regular, h, ADJUSTMENTTYPE.ADJ_LEFT, ADJUSTMENTTYPE.ADJ_TOP, 0.0, Color.Black, Color.Transparent, new string[1] { str });
 			return prim._f373a_(new PointD(0.0, 0.0)).Width;
 		}
@@ -2288,8 +2288,8 @@ namespace GalriVia
 									double right = 0.0 - left;
 									double bottom = 0.0 - top;
 									double textHeight = component.GraphProps.text_box.height * unitScale * scaleY;
-									FTComponent.ComponentGraphics._f3623_ hAlign = component.GraphProps.text_box._f2ff8_;
-									FTComponent.ComponentGraphics._f3624_ vAlign = component.GraphProps.text_box._f2ff7_;
+									FTComponent.ComponentGraphics.TextAlignHor hAlign = component.GraphProps.text_box._f2ff8_;
+									FTComponent.ComponentGraphics.TextAlignVer vAlign = component.GraphProps.text_box._f2ff7_;
 									double rowHeight = component.GraphProps.extent.Height * scaleY / (double)component.GraphProps.text_box.TextLines.Length * unitScale;
 									bool mirrorX = component.GraphProps._f247_ < 0.0;
 									bool mirrorY = component.GraphProps._f248_ < 0.0;
@@ -2371,7 +2371,7 @@ namespace GalriVia
 									for (int j = 0; j < columnCount; j++)
 									{
 										double columnWidth = columnWidths[j] / totalWidth * (right - left);
-										if (vAlign == FTComponent.ComponentGraphics._f3624_.Center)
+										if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Center)
 										{
 											double rowY = top + rowHeight / 2.0;
 											for (int k = 0; k < rowCount; k++)
@@ -2383,7 +2383,7 @@ namespace GalriVia
 												}
 											}
 										}
-										else if (vAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
+										else if (vAlign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 										{
 											double rowY = bottom + (double)rowCount * rowHeight;
 											for (int k = 0; k < rowCount; k++)
@@ -2544,7 +2544,7 @@ namespace GalriVia
 										{
 											lineStyle = circuit.DrawingLayers.Layers[layerIndex]._f986_;
 										}
-										foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in graphicsLayer._f37e1_)
+										foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in graphicsLayer._f37e1_)
 										{
 											WritePrimitive(prim, (lineStyle != LineStyle.STY_NO_VALUE) ? lineStyle : prim.style, layerName, "7", reference_x, reference_y, scal_x, scal_y, options, component.GraphProps.Layers[0].Hatching != null);
 										}
@@ -2670,7 +2670,7 @@ namespace GalriVia
 							{
 								string labelLayer = circuit_layers[layerIndex];
 								double labelX = centerX + key.GraphProps._f3605_.X;
-								WriteText(labelLayer, "7", labelX * unitScale, labelX * unitScale, (y_max - centerY + 8.0 - key.GraphProps._f3605_.Y) * unitScale, 8.0 * unitScale, 0.0, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Bottom, labelParts[0], 0.0, 0.0, false, false, 1.0);
+								WriteText(labelLayer, "7", labelX * unitScale, labelX * unitScale, (y_max - centerY + 8.0 - key.GraphProps._f3605_.Y) * unitScale, 8.0 * unitScale, 0.0, FTComponent.ComponentGraphics.TextAlignHor.Center, FTComponent.ComponentGraphics.TextAlignVer.Bottom, labelParts[0], 0.0, 0.0, false, false, 1.0);
 							}
 						}
 					}
@@ -3462,57 +3462,57 @@ namespace GalriVia
 				// Text origins are nudged by alignment, using a rotated half-width and a quarter
 				// or third of the height as offsets, so the placed text lines up with the DXF
 				// insertion point.
-				if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left)
+				if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left)
 				{
-					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
+					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, textExtent.Height / 2.0 - dy);
 					}
-					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, 0.0 - textExtent.Height / 2.0 - dy);
 					}
-					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0 - scaledHalfWidth, 0.0);
 						item3.GraphProps.origin.Offset(0.0 - halfWidth - dx, 0.0 - dy);
 					}
 				}
-				else if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right)
+				else if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right)
 				{
-					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
+					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, textExtent.Height / 2.0 - dy);
 					}
-					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0 - textExtent.Height / 3.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, 0.0 - textExtent.Height / 2.0 - dy);
 					}
-					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, scaledHalfWidth, 0.0);
 						item3.GraphProps.origin.Offset(halfWidth - dx, 0.0 - dy);
 					}
 				}
-				else if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Center)
+				else if (item3.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center)
 				{
-					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
+					if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0, textExtent.Height / 4.0);
 						item3.GraphProps.origin.Offset(0.0 - dx, textExtent.Height / 2.0 - dy);
 					}
-					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+					else if (item3.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 					{
 						double dx = RotateCoordinate(1, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
 						double dy = RotateCoordinate(0, 0.0 - item3.GraphProps.rotation, 0.0, 0.0 - textExtent.Height / 3.0);
@@ -3596,13 +3596,13 @@ namespace GalriVia
 				}
 				if (entity.obj == DxfObjectType.OBJ_LINE)
 				{
-					FTComponent.ComponentGraphics.LayerInfo._s2d_ line = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive line = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 					line.AddLine(new PointD(px[0], py[0]), new PointD(px[1], py[1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 					primitives.Add(line);
 				}
 				else if (entity.obj == DxfObjectType.OBJ_CIRCLE)
 				{
-					FTComponent.ComponentGraphics.LayerInfo._s2d_ circle = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive circle = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 					// Equal absolute scales keep a circle. Unequal scales turn it into an ellipse
 					// rotated by the accumulated insert angle.
 					if (FTCompare._f3bf1_(Math.Abs(x_scal), Math.Abs(y_scal)))
@@ -3617,7 +3617,7 @@ namespace GalriVia
 				}
 				else if (entity.obj == DxfObjectType.OBJ_ARC)
 				{
-					FTComponent.ComponentGraphics.LayerInfo._s2d_ arc = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive arc = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 					if (FTCompare._f3bf1_(x_scal, y_scal))
 					{
 						arc._f36e3_(new PointD(px[0], py[0]), entity.r[0] * x_scal, angle + entity.angle[0], angle + entity.angle[1], SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
@@ -3700,7 +3700,7 @@ namespace GalriVia
 				}
 				else if (entity.obj == DxfObjectType.OBJ_SOLID)
 				{
-					FTComponent.ComponentGraphics.LayerInfo._s2d_ solid = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+					FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive solid = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 					List<PointD> corners = new List<PointD>(4);
 					for (int m = 0; m < 4; m++)
 					{
@@ -3790,31 +3790,31 @@ namespace GalriVia
 							int v4 = entity.c4[i];
 							if (v1 > 0)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive edge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								edge.AddLine(new PointD(px[v1 - 1], py[v1 - 1]), new PointD(px[Math.Abs(v2) - 1], py[Math.Abs(v2) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 == 0)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive edge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v2 > 0 && v3 != 0)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive edge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								edge.AddLine(new PointD(px[v2 - 1], py[v2 - 1]), new PointD(px[Math.Abs(v3) - 1], py[Math.Abs(v3) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 == 0)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive edge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
 							if (v3 > 0 && v4 != 0)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ edge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive edge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								edge.AddLine(new PointD(px[v3 - 1], py[v3 - 1]), new PointD(px[Math.Abs(v4) - 1], py[Math.Abs(v4) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(edge);
 							}
@@ -3822,7 +3822,7 @@ namespace GalriVia
 							{
 								continue;
 							}
-							FTComponent.ComponentGraphics.LayerInfo._s2d_ lastEdge = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive lastEdge = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 							lastEdge.AddLine(new PointD(px[v4 - 1], py[v4 - 1]), new PointD(px[Math.Abs(v1) - 1], py[Math.Abs(v1) - 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(lastEdge);
 						}
@@ -3842,7 +3842,7 @@ namespace GalriVia
 						}
 						if (straight)
 						{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_ polyline = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive polyline = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 							polyline._f36df_(px, py, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 							primitives.Add(polyline);
 							continue;
@@ -3851,7 +3851,7 @@ namespace GalriVia
 						{
 							if (FTCompare._f4083_(entity.r[i]))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ segment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive segment = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 								segment.AddLine(new PointD(px[i], py[i]), new PointD(px[i + 1], py[i + 1]), SharedResources.default_line_width, entity.color, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 								primitives.Add(segment);
 								continue;
@@ -3908,7 +3908,7 @@ namespace GalriVia
 							}
 							double centerX = midX + RotateCoordinate(1, a, cx - midX, cy - midY);
 							double centerY = midY + RotateCoordinate(0, a, cx - midX, cy - midY);
-							FTComponent.ComponentGraphics.LayerInfo._s2d_ arcSegment = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive arcSegment = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 							arcSegment._f36e3_(new PointD(centerX, centerY), radius, endAngle, startAngle, SharedResources.default_line_width, entity.color, Color.Transparent, entity.lineStyle, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 							primitives.Add(arcSegment);
 						}
@@ -3921,7 +3921,7 @@ namespace GalriVia
 			{
 				if (primitives.Count > 0)
 				{
-					FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = (FTComponent.ComponentGraphics.LayerInfo._s2d_[])primitives.ToArray(typeof(FTComponent.ComponentGraphics.LayerInfo._s2d_));
+					FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prims = (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[])primitives.ToArray(typeof(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive));
 					component.GraphProps._f37e5_(prims, 0);
 					components.Add(component);
 				}

@@ -266,12 +266,12 @@ namespace GalriVia
 							}
 
 							FTComponent label = new FTComponent(FTObject.ObjectType.Text, top, false);
-							FTComponent.ComponentGraphics._f3623_ align_h = FTComponent.ComponentGraphics._f3623_.Center;
-							FTComponent.ComponentGraphics._f3624_ align_v = FTComponent.ComponentGraphics._f3624_.Top;
+							FTComponent.ComponentGraphics.TextAlignHor align_h = FTComponent.ComponentGraphics.TextAlignHor.Center;
+							FTComponent.ComponentGraphics.TextAlignVer align_v = FTComponent.ComponentGraphics.TextAlignVer.Top;
 							if (line != null)
 							{
 								// 配線
-								FTComponent.ComponentGraphics._f3623_ line_align;
+								FTComponent.ComponentGraphics.TextAlignHor line_align;
 								double angle;
 								label.GraphProps.origin = line._f353c_(out line_align, out angle, placement, 10);
 								label.GraphProps.rotation = angle;
@@ -284,14 +284,14 @@ namespace GalriVia
 									if (r_name.EndsWith("label1"))
 									{
 										label.GraphProps.origin = comp._f353c_(0.5, 0f, 0f, -10, 0, -1);
-										align_h = FTComponent.ComponentGraphics._f3623_.Left;
-										align_v = FTComponent.ComponentGraphics._f3624_.Bottom;
+										align_h = FTComponent.ComponentGraphics.TextAlignHor.Left;
+										align_v = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 									}
 									else
 									{
 										label.GraphProps.origin = comp._f353c_(0.5, 1, 0f, 0f, 0, 1);
-										align_h = FTComponent.ComponentGraphics._f3623_.Left;
-										align_v = FTComponent.ComponentGraphics._f3624_.Top;
+										align_h = FTComponent.ComponentGraphics.TextAlignHor.Left;
+										align_v = FTComponent.ComponentGraphics.TextAlignVer.Top;
 									}
 								}
 								else if (auto_display != null)
@@ -299,15 +299,15 @@ namespace GalriVia
 									if (auto_display.pos == 0)
 									{
 										// 中
-										align_h = FTComponent.ComponentGraphics._f3623_.Center;
-										align_v = FTComponent.ComponentGraphics._f3624_.Top;
+										align_h = FTComponent.ComponentGraphics.TextAlignHor.Center;
+										align_v = FTComponent.ComponentGraphics.TextAlignVer.Top;
 										label.GraphProps.origin = comp._f391b_();
 										// A centred label whose origin lies above the component's
 										// bounds is aligned from the bottom, so the text stays
 										// outside the symbol.
 										if (label.GraphProps.origin.Y < comp.GraphProps.GetRect().Top)
 										{
-											align_v = FTComponent.ComponentGraphics._f3624_.Bottom;
+											align_v = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 										}
 									}
 									else
@@ -529,12 +529,12 @@ namespace GalriVia
 									top = line.connector.component._f397e_;
 								}
 								FTComponent label = new FTComponent(FTObject.ObjectType.Text, top, false);
-								FTComponent.ComponentGraphics._f3623_ align_h = FTComponent.ComponentGraphics._f3623_.Center;
-								FTComponent.ComponentGraphics._f3624_ align_v = FTComponent.ComponentGraphics._f3624_.Top;
+								FTComponent.ComponentGraphics.TextAlignHor align_h = FTComponent.ComponentGraphics.TextAlignHor.Center;
+								FTComponent.ComponentGraphics.TextAlignVer align_v = FTComponent.ComponentGraphics.TextAlignVer.Top;
 								if (line != null)
 								{
 									// 配線
-									FTComponent.ComponentGraphics._f3623_ line_align;
+									FTComponent.ComponentGraphics.TextAlignHor line_align;
 									double angle;
 									label.GraphProps.origin = line._f353c_(out line_align, out angle, placement, 10);
 									label.GraphProps.rotation = angle;
@@ -546,14 +546,14 @@ namespace GalriVia
 										if (auto_display.pos == 0)
 										{
 											// 中
-											align_h = FTComponent.ComponentGraphics._f3623_.Center;
-											align_v = FTComponent.ComponentGraphics._f3624_.Top;
+											align_h = FTComponent.ComponentGraphics.TextAlignHor.Center;
+											align_v = FTComponent.ComponentGraphics.TextAlignVer.Top;
 											label.GraphProps.origin = comp._f391b_();
 											double origin_y = label.GraphProps.origin.Y;
 											RectangleD bounds = comp.GraphProps.GetRect();
 											if (origin_y < bounds.Top)
 											{
-												align_v = FTComponent.ComponentGraphics._f3624_.Bottom;
+												align_v = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 											}
 										}
 										else
@@ -905,10 +905,10 @@ namespace GalriVia
 	                            // contribute only _e1e5_, or only State when _f35c3_ is set.
 	                            if (component.ID == requestUidFrom)
 	                            {
-	                                if (only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_._e1e5_ && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.State)
+	                                if (only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind._e1e5_ && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.State)
 	                                    continue;
 	                            }
-	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.State))
+	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.State))
 	                                continue;
 	                            // Entries with no _f66e_ or with order outside 1..layer are
 	                            // skipped. With layer 1 only level-1 entries pass, and extended

@@ -244,7 +244,7 @@ namespace GalriVia
                                         if (change_selection)
                                         {
                                             if (c._f397e_ == null || comp_list.Contains(c._f397e_) == false)
-                                                c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                                c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                         }
                                         if (!c._f35fc_)
                                         {
@@ -325,8 +325,8 @@ namespace GalriVia
                                             {
                                                 if (create_designation_text)
                                                 {
-                                                    FTComponent.ComponentGraphics._f3623_ h_align = FTComponent.ComponentGraphics._f3623_.Right;
-                                                    FTComponent.ComponentGraphics._f3624_ v_align = FTComponent.ComponentGraphics._f3624_.Center;
+                                                    FTComponent.ComponentGraphics.TextAlignHor h_align = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                                    FTComponent.ComponentGraphics.TextAlignVer v_align = FTComponent.ComponentGraphics.TextAlignVer.Center;
                                                     FTComponent label = new FTComponent(FTObject.ObjectType.Text, c._f397e_, false);
                                                     label.GraphProps.extent.Width = 10;
                                                     label.GraphProps.extent.Height = 10;
@@ -334,7 +334,7 @@ namespace GalriVia
                                                     {
                                                         label.GraphProps.origin = c._f353c_(c.designation_pos);
                                                         label.GraphProps.origin.Y -= 5;
-                                                        if (label.GraphProps.origin.X > c.GraphProps.center.X) h_align = FTComponent.ComponentGraphics._f3623_.Left;
+                                                        if (label.GraphProps.origin.X > c.GraphProps.center.X) h_align = FTComponent.ComponentGraphics.TextAlignHor.Left;
                                                     }
                                                     else
                                                     {
@@ -342,7 +342,7 @@ namespace GalriVia
                                                         label.GraphProps.origin = c._f353c_(_f132f_, null, out h_align, out v_align, ref mark, true, comp_list.basic_unit);
                                                     }
                                                     label.GraphProps.layer = c.GraphProps.layer;
-                                                    label.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                                    label.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                                     // FTConst.DotObjectID is appended to the designation for
                                                     // the label text.
                                                     string[] str = { c.designation + FTConst.DotObjectID };

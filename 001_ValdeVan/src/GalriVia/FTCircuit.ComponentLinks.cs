@@ -98,7 +98,7 @@ namespace GalriVia
             catch { }
             return null;
         }
-        public List<FTComponent> GetComponentsByType(_f34cc_ types)
+        public List<FTComponent> GetComponentsByType(ComponentKinds types)
         {
             List<FTComponent> comps = new List<FTComponent>(Components.Count);
             try
@@ -107,25 +107,25 @@ namespace GalriVia
                 {
                     // Each component is added at most once: the first flag in this order that
                     // matches claims it, even if later flags would also match.
-                    if ((types & _f34cc_.MainComponents) == (_f34cc_.MainComponents) && comp._f35ab_)
+                    if ((types & ComponentKinds.MainComponents) == (ComponentKinds.MainComponents) && comp._f35ab_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.SecondarySymbols) == (_f34cc_.SecondarySymbols) && comp._f35ac_)
+                    else if ((types & ComponentKinds.SecondarySymbols) == (ComponentKinds.SecondarySymbols) && comp._f35ac_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.SubComponents) == (_f34cc_.SubComponents) && comp._f35ad_)
+                    else if ((types & ComponentKinds.SubComponents) == (ComponentKinds.SubComponents) && comp._f35ad_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_._f122c_) == (_f34cc_._f122c_) && comp.ClassType == FTObject.ObjectType.TerminalStrip)
+                    else if ((types & ComponentKinds._f122c_) == (ComponentKinds._f122c_) && comp.ClassType == FTObject.ObjectType.TerminalStrip)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.Terminals) == (_f34cc_.Terminals) && comp.ClassType == FTObject.ObjectType._e165_)
+                    else if ((types & ComponentKinds.Terminals) == (ComponentKinds.Terminals) && comp.ClassType == FTObject.ObjectType._e165_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.CableBundles) == (_f34cc_.CableBundles) && comp.ClassType == FTObject.ObjectType._e16b_)
+                    else if ((types & ComponentKinds.CableBundles) == (ComponentKinds.CableBundles) && comp.ClassType == FTObject.ObjectType._e16b_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.CableSymbols) == (_f34cc_.CableSymbols) && comp.ClassType == FTObject.ObjectType.Cable)
+                    else if ((types & ComponentKinds.CableSymbols) == (ComponentKinds.CableSymbols) && comp.ClassType == FTObject.ObjectType.Cable)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.CrossReferences) == (_f34cc_.CrossReferences) && (comp.is_cross_reference_object || !String.IsNullOrEmpty(comp._f35c0_)))
+                    else if ((types & ComponentKinds.CrossReferences) == (ComponentKinds.CrossReferences) && (comp.is_cross_reference_object || !String.IsNullOrEmpty(comp._f35c0_)))
                         comps.Add(comp);
-                    else if ((types & _f34cc_.Interruptions) == (_f34cc_.Interruptions) && comp._f35c2_)
+                    else if ((types & ComponentKinds.Interruptions) == (ComponentKinds.Interruptions) && comp._f35c2_)
                         comps.Add(comp);
-                    else if ((types & _f34cc_.AttributeLinks) == (_f34cc_.AttributeLinks) && comp.IsLinkedText && !comp._f35ab_)
+                    else if ((types & ComponentKinds.AttributeLinks) == (ComponentKinds.AttributeLinks) && comp.IsLinkedText && !comp._f35ab_)
                         comps.Add(comp);
                 }
             }
@@ -500,8 +500,8 @@ namespace GalriVia
                             if (label == null)
                             {
                                 label = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
-                                FTComponent.ComponentGraphics._f3623_ halign = FTComponent.ComponentGraphics._f3623_.Left;
-                                FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Bottom;
+                                FTComponent.ComponentGraphics.TextAlignHor halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                                FTComponent.ComponentGraphics.TextAlignVer valign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                                 if (hor_rotation)
                                 {
                                     label.GraphProps.origin = term._f353c_(1, 0, 0, 0, 0, 1);
@@ -510,8 +510,8 @@ namespace GalriVia
                                 else
                                 {
                                     label.GraphProps.origin = term._f353c_(0.5, 0, 0, 0, 0, -1);
-                                    halign = FTComponent.ComponentGraphics._f3623_.Center;
-                                    valign = FTComponent.ComponentGraphics._f3624_.Bottom;
+                                    halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                    valign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                                     label.GraphProps.origin.Offset(-15, -10);
                                 }
                                 label.GraphProps.extent.Width = 10;
@@ -573,8 +573,8 @@ namespace GalriVia
                                 if (show_other)
                                 {
                                     label = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
-                                    FTComponent.ComponentGraphics._f3623_ halign = FTComponent.ComponentGraphics._f3623_.Right;
-                                    FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Top;
+                                    FTComponent.ComponentGraphics.TextAlignHor halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                    FTComponent.ComponentGraphics.TextAlignVer valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                     if (hor_rotation)
                                     {
                                         label.GraphProps.origin = term._f353c_(0, 0, -10, 0, 0, 1);
@@ -583,8 +583,8 @@ namespace GalriVia
                                     else
                                     {
                                         label.GraphProps.origin = term._f353c_(0.5, 1, 0, 10, 0, 1);
-                                        halign = FTComponent.ComponentGraphics._f3623_.Center;
-                                        valign = FTComponent.ComponentGraphics._f3624_.Top;
+                                        halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                        valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                         label.GraphProps.origin.Offset(-5, -5);
                                     }
                                     label.GraphProps.extent.Width = 10;
@@ -634,8 +634,8 @@ namespace GalriVia
                             if (label == null)
                             {
                                 label = new FTComponent(FTObject.ObjectType.Text, term._f397e_, false);
-                                FTComponent.ComponentGraphics._f3623_ halign = FTComponent.ComponentGraphics._f3623_.Right;
-                                FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Top;
+                                FTComponent.ComponentGraphics.TextAlignHor halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                FTComponent.ComponentGraphics.TextAlignVer valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                 if (hor_rotation)
                                 {
                                     label.GraphProps.origin = term._f353c_(0, 0, -10, 0, 0, 1);
@@ -644,8 +644,8 @@ namespace GalriVia
                                 else
                                 {
                                     label.GraphProps.origin = term._f353c_(0.5, 1, 0, 10, 0, 1);
-                                    halign = FTComponent.ComponentGraphics._f3623_.Center;
-                                    valign = FTComponent.ComponentGraphics._f3624_.Top;
+                                    halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                    valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                     label.GraphProps.origin.Offset(-5, -5);
                                 }
                                 label.GraphProps.extent.Width = 10;
@@ -940,7 +940,7 @@ namespace GalriVia
                 pin._f34d1_.MoName = FTObject._f3593_(pin.ClassType, connector_type);
                 pin._f127b_ = false;
 
-                FTComponent.ComponentGraphics.LayerInfo._s2d_[] symb = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] symb = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[3];
                 symb[0]._f36e1_(new PointD(0, 0), 4, line_width, color, Color.Transparent, LineStyle.STY_STDLINE, true);
                 symb[1].AddLine(0, 4, 0, 12, line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 symb[2].AddLine(0, -4, 0, -12, line_width, color, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);

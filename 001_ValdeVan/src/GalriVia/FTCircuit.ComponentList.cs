@@ -179,7 +179,7 @@ namespace GalriVia
             {
                 foreach (FTComponent c in Components)
                 {
-                    if (c.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (c.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         AllSelectedObjectIDs.Add(c.ID);
                     }
@@ -752,7 +752,7 @@ namespace GalriVia
             public System.Drawing.Rectangle screen_rect;
 
             [NonSerialized]
-            public FTComponent.ComponentGraphics._f361c_ state;
+            public FTComponent.ComponentGraphics.DrawState state;
 
             public bool visible = true;
 

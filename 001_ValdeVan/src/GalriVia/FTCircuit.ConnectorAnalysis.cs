@@ -311,9 +311,9 @@ namespace GalriVia
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {
                   // one of the comps is selected, the second is not:
-                  if (con1.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected || con2.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected) {
+                  if (con1.component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected || con2.component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected) {
                     // both are not selected
-                    if (con1.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected || con2.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected) {
+                    if (con1.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected || con2.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected) {
                       // neither of the connectors are connected
                       if (con1.connection == null && con2.connection == null) {
                         if (con1.component != con2.component && !_f30cb_(con1.component, con2.component)) { // does not connect the two tri-cons.
@@ -430,9 +430,9 @@ namespace GalriVia
                 // compatible connector types (enabled when strict connections are required - disabled when they are not required)
                 if (con1.component._f397e_ == con2.component._f397e_) {
                   // one of the comps is selected, the second is not:
-                  if (con1.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected || con2.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected) {
+                  if (con1.component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected || con2.component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected) {
                     // both are not selected
-                    if (con1.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected || con2.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected) {
+                    if (con1.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected || con2.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected) {
                       // neither of the connectors are connected
                       if (con1.connection == null && con2.connection == null) {
                         // Unlike the vertical pass, there is no _f30cb_ check here.

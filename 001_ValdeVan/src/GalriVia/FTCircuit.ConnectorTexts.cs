@@ -46,13 +46,13 @@ namespace GalriVia
 			 {
 				   int curr_img_prim_index = 0 ;
 				   FTComponent.ComponentGraphics.LayerInfo curr_img_prim_layer = comp.GraphProps.Layers[ i ];
-				   FTComponent.ComponentGraphics.LayerInfo._s2d_[] 
+				   FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] 
 				   curr_img_prims =  curr_img_prim_layer._f37e1_;
 				   if( curr_img_prims != null && curr_img_prims.Length > 0 )
 				   {
-					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in curr_img_prims )
+					 foreach( FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in curr_img_prims )
 					 {
-						  if( prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text )
+						  if( prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text )
 						  {
 
 
@@ -109,28 +109,28 @@ namespace GalriVia
 								  fx = prim.x1;
 								  fy = prim.y1;
 								  
-								  FTComponent.ComponentGraphics._f3623_ hal;
-								  FTComponent.ComponentGraphics._f3624_ val;
+								  FTComponent.ComponentGraphics.TextAlignHor hal;
+								  FTComponent.ComponentGraphics.TextAlignVer val;
 								  hal = prim._f2ff8_;
 								  val = prim._f2ff7_;
 
 								  //left default
-								  if( hal == FTComponent.ComponentGraphics._f3623_.Right )
+								  if( hal == FTComponent.ComponentGraphics.TextAlignHor.Right )
 								  {
 									  fx = prim.x2;
 								  }
 
-								  if( hal == FTComponent.ComponentGraphics._f3623_.Center )
+								  if( hal == FTComponent.ComponentGraphics.TextAlignHor.Center )
 								  {
 									  fx = ( fx + prim.x2 ) / 2;
 								  }
 								  //top default
-								  if( val == FTComponent.ComponentGraphics._f3624_.Bottom )
+								  if( val == FTComponent.ComponentGraphics.TextAlignVer.Bottom )
 								  {
 									  fy = prim.y2;
 								  }
 
-								  if( val == FTComponent.ComponentGraphics._f3624_.Center )
+								  if( val == FTComponent.ComponentGraphics.TextAlignVer.Center )
 								  {
 									  fy = ( fy + prim.y2 ) / 2;
 								  }
@@ -153,13 +153,13 @@ namespace GalriVia
 										  //calculate connector orientation
 										  try{
 
-											  if( prim._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left )
+											  if( prim._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left )
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top )
 												  {
 													  con.con_state = 7;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom )
 												  {
 													  con.con_state = 1;
 												  }
@@ -168,13 +168,13 @@ namespace GalriVia
 													  con.con_state = 4;
 												  }
 											  }
-											  else if( prim._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right )
+											  else if( prim._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right )
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top )
 												  {
 													  con.con_state = 9;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom )
 												  {
 													  con.con_state = 3;
 												  }
@@ -185,11 +185,11 @@ namespace GalriVia
 											  }
 											  else //Middle
 											  {
-												  if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top )
+												  if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top )
 												  {
 													  con.con_state = 8;
 												  }
-												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom )
+												  else if( prim._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom )
 												  {
 													  con.con_state = 2;
 												  }
@@ -261,21 +261,21 @@ namespace GalriVia
 			
 			 FTComponent.ComponentGraphics.LayerInfo fgl = si.GraphProps.Layers[ i ];
 
-			 FTComponent.ComponentGraphics.LayerInfo._s2d_[] all_img_prims =  fgl._f37e1_;
+			 FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] all_img_prims =  fgl._f37e1_;
 				  if( all_img_prims != null && all_img_prims.Length > 0 )
 				   {
-					List<FTComponent.ComponentGraphics.LayerInfo._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in all_img_prims )
+					List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+					 foreach( FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in all_img_prims )
 					 {
-						 FTComponent.ComponentGraphics.LayerInfo._s2d_ p = prim.Clone();
+						 FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p = prim.Clone();
 						 //relocate the connector text
 
-						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text 
+						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text 
 							 && p.text == "1"
-							 && p._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left
+							 && p._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left
 							 )
 						 {
-							 p._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Right;
+							 p._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Right;
 						 }
 
 
@@ -305,15 +305,15 @@ namespace GalriVia
 			
 			 FTComponent.ComponentGraphics.LayerInfo fgl = comp.GraphProps.Layers[ i ];
 
-			 FTComponent.ComponentGraphics.LayerInfo._s2d_[] all_img_prims =  fgl._f37e1_;
+			 FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] all_img_prims =  fgl._f37e1_;
 				  if( all_img_prims != null && all_img_prims.Length > 0 )
 				   {
-					List<FTComponent.ComponentGraphics.LayerInfo._s2d_> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-					 foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in all_img_prims )
+					List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> new_img_prims = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+					 foreach( FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in all_img_prims )
 					 {
-						 FTComponent.ComponentGraphics.LayerInfo._s2d_ p = prim.Clone();
+						 FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p = prim.Clone();
 						 //mark the text
-						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text )
+						 if( p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text )
 						 {
 							 p.color = Color.LightGreen;
 						 }
@@ -352,12 +352,12 @@ namespace GalriVia
 				 // claimed by only one connector.
 				 bool[][] done = new bool[ prim_count ][];
 
-				 List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[ prim_count ];
+				 List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>[ prim_count ];
 				 for( int i = 0 ; i < prim_count ; i ++ )
 				 {
 					 int prim_count_2 = comp.GraphProps.Layers[ i ].get_prim_count;
 					 done[ i ] = new bool[ prim_count_2 ];
-                     new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>( prim_count_2 );
+                     new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>( prim_count_2 );
 
 				 }
 
@@ -379,7 +379,7 @@ namespace GalriVia
 							 {
                                  //mark connector text as done
 						         done[ img_prim_index ][ ti ] = true;
-						         FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = comp.GraphProps.Layers[ img_prim_index ]._f37e1_;
+						         FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] img_prims2 = comp.GraphProps.Layers[ img_prim_index ]._f37e1_;
                                  new_layers[ img_prim_index ].Add( img_prims2[ ti ] );
 
 							 }
@@ -444,12 +444,12 @@ namespace GalriVia
 							 int prim_count = comp.GraphProps.Layers.Length;
 							 bool[][] done = new bool[ prim_count ][];
 
-							 List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>[ prim_count ];
+							 List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>[] new_layers = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>[ prim_count ];
 								for( int i = 0 ; i < prim_count ; i ++ )
 								 {
 									 int prim_count_2 = comp.GraphProps.Layers[ i ].get_prim_count;
 									 done[ i ] = new bool[ prim_count_2 ];
-									 new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>( prim_count_2 );
+									 new_layers[ i ] = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>( prim_count_2 );
 								 }
 
 
@@ -511,15 +511,15 @@ namespace GalriVia
 											  //mark connector text as done
 											  done[ img_prim_index ][ ti ] = true;
 											  FTComponent.ComponentGraphics.LayerInfo layer = comp.GraphProps.Layers[ img_prim_index ];
-											  FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = layer._f37e1_;
+											  FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] img_prims2 = layer._f37e1_;
 									          new_layers[ img_prim_index ].Add( img_prims2[ ti ] );
 											  con.designation = img_prims2[ ti ].text;
  
 											  //create a tag text for the connector
 									           
 										     FTComponent tag = new FTComponent( FTObject.ObjectType.Text , comp._f397e_ , true );
-                                             FTComponent.ComponentGraphics._f3623_ hal;
-								             FTComponent.ComponentGraphics._f3624_ val;
+                                             FTComponent.ComponentGraphics.TextAlignHor hal;
+								             FTComponent.ComponentGraphics.TextAlignVer val;
 								             hal = img_prims2[ ti ]._f2ff8_;
 								             val = img_prims2[ ti ]._f2ff7_;
 
@@ -626,9 +626,9 @@ namespace GalriVia
 								// The break below leaves only this inner loop, so a later layer
 								// with a visible text replaces an earlier choice. The result is
 								// the first visible text of the last such layer.
-								foreach( FTComponent.ComponentGraphics.LayerInfo._s2d_ img_prim in layer._f37e1_ )
+								foreach( FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive img_prim in layer._f37e1_ )
 								{
-									if( img_prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text
+									if( img_prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text
 										&& img_prim.is_flagged //visible
 										)
 									{
@@ -650,7 +650,7 @@ namespace GalriVia
 
 
 								  FTComponent.ComponentGraphics.LayerInfo layer = which_layer;
-								  FTComponent.ComponentGraphics.LayerInfo._s2d_[] img_prims2 = layer._f37e1_;
+								  FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] img_prims2 = layer._f37e1_;
 
 
 
@@ -665,8 +665,8 @@ namespace GalriVia
 								 FTComponent tag = new FTComponent( FTObject.ObjectType.Text , comp._f397e_ , true );
 
 
-                                 FTComponent.ComponentGraphics._f3623_ hal;
-								 FTComponent.ComponentGraphics._f3624_ val;
+                                 FTComponent.ComponentGraphics.TextAlignHor hal;
+								 FTComponent.ComponentGraphics.TextAlignVer val;
 								 hal = img_prims2[ ti ]._f2ff8_;
 								 val = img_prims2[ ti ]._f2ff7_;
 

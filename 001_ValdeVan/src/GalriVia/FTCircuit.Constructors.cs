@@ -226,18 +226,18 @@ namespace GalriVia
 				if(Components != null) {
 					if(_f2f43_ == true) {
 						foreach(FTComponent comp in Components) {
-							if(comp.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted) == true) {
+							if(comp.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted) == true) {
 								return(true);
 							}
 						}
 						List <FTConnector> conn_list = new List <FTConnector>();
 						foreach(FTComponent comp in Components) {
 							foreach(FTConnector conn in comp.GetAllConnectors(conn_list)) {
-								if(conn.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted) == true) {
+								if(conn.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted) == true) {
 									return(true);
 								}
 								if(conn.line != null) {
-									if(conn.line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) == true) {
+									if(conn.line.GraphProps._f352d_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted) == true) {
 										return(true);
 									}
 								}
@@ -554,7 +554,7 @@ namespace GalriVia
 					foreach(FTComponent comp in comps) {
 						// Only components that pass the id filter, are visible and are not marked
 						// NoScroll contribute to the extent.
-						if((_feca_(comp, filter_id) == true) && (comp.GraphProps.visible == true) && ((comp.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.NoScroll) == 0)) {
+						if((_feca_(comp, filter_id) == true) && (comp.GraphProps.visible == true) && ((comp.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.NoScroll) == 0)) {
 							RectangleD re = comp.GraphProps.GetRealExtent(options);
 							// For these components only the horizontal extent is replaced by the
 							// nominal width centred on the component, e.g. centre 100 and width 40
@@ -758,7 +758,7 @@ namespace GalriVia
 					// Clones are inserted so that the caller's frame components never become part
 					// of this drawing.
 					foreach(FTComponent comp in frame_circuit.Clone(true, true, true)) {
-						comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+						comp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 						if(!no_offset) {
 							// Components are shifted to the origin when the frame has a border
 							// attribute, or when its extent starts within a quarter of its own

@@ -118,12 +118,12 @@ namespace GalriVia
                     if (background_worker != null && background_worker.CancellationPending) return null;
 
                     // Clear out any warning flags in case this routine was run before.
-                    if (c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted))
+                    if (c.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted))
                     {
                         // The animated highlight survives the reset: it is put back right after
                         // all flags are cleared.
                         c.GraphProps._f3532_();
-                        c.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                        c.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                     }
                     else
                     {
@@ -131,10 +131,10 @@ namespace GalriVia
                     }
                     foreach (var con in c.GetAllConnectors(temp2))
                     {
-                        if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted))
+                        if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted))
                         {
                             con.GraphProps._f3532_();
-                            con.GraphProps._f352f_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
+                            con.GraphProps._f352f_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted);
                         }
                         else
                         {
@@ -145,10 +145,10 @@ namespace GalriVia
                         // comps.
                         if (con.line != null)
                         {
-                            if (con.line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted))
+                            if (con.line.GraphProps._f352d_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted))
                             {
                                 con.line.GraphProps._f3532_();
-                                con.line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                con.line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                             }
                             else
                             {
@@ -818,7 +818,7 @@ namespace GalriVia
                         if (background_worker != null && background_worker.CancellationPending) return null;
 
                         // Check for objects that are out of range of the drawing area
-                        if (((c.GraphProps.styleFlags & (FTComponent.ComponentGraphics._f3625_.Static)) == 0) && c.GraphProps.visible)
+                        if (((c.GraphProps.styleFlags & (FTComponent.ComponentGraphics.StyleFlags.Static)) == 0) && c.GraphProps.visible)
                         {
                             // A text object with an empty first line is skipped, so empty labels
                             // are not reported as outside the page.
@@ -1426,7 +1426,7 @@ namespace GalriVia
                             // Check for cross references that do not have a counter part.
                             foreach (var comp_id in lst)
                                 if (comps_ha.ContainsKey(comp_id))
-                                    comps_ha[comp_id].GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.LostLink);
+                                    comps_ha[comp_id].GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.LostLink);
                         }
 
                     }
@@ -1445,7 +1445,7 @@ namespace GalriVia
                             // A positive _f9de_ must be among the collected link IDs; otherwise
                             // the component is marked as a lost link.
                             if (comp_i._f9de_ > 0 && !link_ids.Contains(comp_i._f9de_))
-                                comp_i.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.LostLink);
+                                comp_i.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.LostLink);
                         }
                     }
                 }

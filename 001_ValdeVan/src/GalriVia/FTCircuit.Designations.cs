@@ -533,7 +533,7 @@ namespace GalriVia
                 foreach (FTComponent comp in this.Components)
                 {
                     //  Is this component selected
-                    if (comp.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (comp.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         continue;
 
                     // Each selected component is tried twice: once grouping free connectors by x
@@ -645,7 +645,7 @@ namespace GalriVia
                     List<FTComponent> del_comps = new List<FTComponent>();
                     foreach (FTComponent tri in this.Components)
                     {
-                        if (tri.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        if (tri.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                             continue;
                         foreach (FTConnector con1 in tri.GetAllConnectors(tri_cons))
                         {
@@ -661,7 +661,7 @@ namespace GalriVia
                                     {
                                         //  Found an open line end that is inline with a connector...
                                         //  Delete the open line end and its line, and use its other connector...
-                                        if (con2.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                                        if (con2.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                                         {
                                             // The far connector is rewired straight to con1, and
                                             // con2 loses its line before its component is removed.

@@ -197,7 +197,7 @@ namespace GalriVia
                             }
                             // The pen width scales with the zoom, so the dotted line keeps its
                             // width relative to the drawing.
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources.default_line_width * zoom_factor, LineStyle.STY_DOT), linelist.ToArray());
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLines(g, SharedResources.GetPen(Color.Black, SharedResources.default_line_width * zoom_factor, LineStyle.STY_DOT), linelist.ToArray());
                         }
                     }
                 }
@@ -369,21 +369,21 @@ namespace GalriVia
                                                         // A layer colour overrides the default black only
                                                         // when it is not transparent.
                                                         System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
+                                                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Small)
                                                     {
                                                         double crossing_dia = 3;
                                                         double x_crossing = (wp.GraphProps.extent.Width - crossing_dia) / 2;
                                                         System.Drawing.SolidBrush brush = SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
+                                                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.FillEllipse(g, brush, (float)((wp.GraphProps.origin.X + x_crossing) * zoom_factor), (float)((wp.GraphProps.origin.Y + x_crossing) * zoom_factor), (float)(crossing_dia * zoom_factor), (float)(crossing_dia * zoom_factor));
                                                     }
                                                     else if (wp.GraphProps._f22f3_ == GalriVia.FTComponent.ComponentGraphics.TriConStyle.Circle)
                                                     {
                                                         System.Drawing.Pen pen = SharedResources.GetPen(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : Color.Black);
                                                         // The circle is inset by 3 units on each side, so
                                                         // its size is the extent minus 6.
-                                                        FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * zoom_factor), (float)((wp.GraphProps.origin.Y + 3) * zoom_factor), (float)((wp.GraphProps.extent.Width - 6) * zoom_factor), (float)((wp.GraphProps.extent.Height - 6) * zoom_factor));
+                                                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawEllipse(g, pen, (float)((wp.GraphProps.origin.X + 3) * zoom_factor), (float)((wp.GraphProps.origin.Y + 3) * zoom_factor), (float)((wp.GraphProps.extent.Width - 6) * zoom_factor), (float)((wp.GraphProps.extent.Height - 6) * zoom_factor));
                                                     }
                                                 }
                                             } else
@@ -646,7 +646,7 @@ namespace GalriVia
                                             }
                                             #endregion
 
-                                            if ( show_selection && (wp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected))
+                                            if ( show_selection && (wp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected))
                                             {
                                                 System.Drawing.SolidBrush dBrush = SharedResources._fee1_;
                                                 System.Drawing.Pen dPen = SharedResources._fee2_;
@@ -706,8 +706,8 @@ namespace GalriVia
                                                         lnk_color = wp.GraphProps.color;
                                                     }
                                                     System.Drawing.Pen link_pen = SharedResources.GetPen(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : lnk_color, lnk_thk * zoom_factor);
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, link_pen, link_line[0], link_line[1]);
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_.FillPolygon(g, SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, link_pen, link_line[0], link_line[1]);
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.FillPolygon(g, SharedResources.GetBrush(!FTCompare.AreColorsSame(layer_color, Color.Transparent) ? layer_color : lnk_color), arrow);
                                                 }
                                             }
 

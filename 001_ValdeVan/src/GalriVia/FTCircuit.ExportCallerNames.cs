@@ -24,7 +24,7 @@ namespace GalriVia
         public string source_id { get { return _f2e30_; } set { _f2e30_ = value; } }
         public DesignationFormat GetActiveDesignationFormat(FTProject prj) { return GetDesignationFormat(prj); }
 
-        public static bool IsComponentAllowedInSelectionResult(FTObject obj, _f2dca_ type, bool SelectionActiverLayerOnly, int active_layer)
+        public static bool IsComponentAllowedInSelectionResult(FTObject obj, SelectionFilterTypes type, bool SelectionActiverLayerOnly, int active_layer)
         {
             return PassesSelectionFilter(obj, type, SelectionActiverLayerOnly, active_layer);
         }
@@ -135,8 +135,8 @@ namespace GalriVia
 
         public partial class TextStyleProperties
         {
-            public FTComponent.ComponentGraphics._f3624_ _f2ff7_ { get { return text_alignment; } set { text_alignment = value; } }
-            public FTComponent.ComponentGraphics._f3623_ _f2ff8_ { get { return text_position; } set { text_position = value; } }
+            public FTComponent.ComponentGraphics.TextAlignVer _f2ff7_ { get { return text_alignment; } set { text_alignment = value; } }
+            public FTComponent.ComponentGraphics.TextAlignHor _f2ff8_ { get { return text_position; } set { text_position = value; } }
             public FontStyle _f242_ { get { return font_style; } set { font_style = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return frame_style; } set { frame_style = value; } }
             public Color _f2e82_ { get { return background_color; } set { background_color = value; } }

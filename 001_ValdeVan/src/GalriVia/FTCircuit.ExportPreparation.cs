@@ -64,7 +64,7 @@ namespace GalriVia
                 // false.
                 if (tri.ClassType == FTObject.ObjectType._e164_)
                 {
-                    FTComponent.ComponentGraphics.LayerInfo._s2d_ crossings = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive crossings = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                     FTComponent.ComponentGraphics.LayerInfo.ExtentOptions require = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
                     double hline_height = 5.0;
                     foreach (FTComponent.ComponentGraphics.LayerInfo l in comp.GraphProps.Layers)
@@ -101,7 +101,7 @@ namespace GalriVia
         {
             try
             {
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ crossings = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive crossings = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                 FTComponent.ComponentGraphics.LayerInfo.ExtentOptions require = new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(false, false, false, false, false, false, false);
                 double hline_height = 5.0;
                 List<SegmentD> rotatedSegments = new List<SegmentD>();
@@ -458,25 +458,25 @@ namespace GalriVia
                                                 // gives dx = -30 + 20 = -10.
                                                 double dx = trace.GraphProps.origin.X - c.Center.X;
                                                 double dy = trace.GraphProps.origin.Y - c.Center.Y;
-                                                if (trace.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right)
+                                                if (trace.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right)
                                                 {
                                                     dx += trace.GraphProps.extent.Width;
                                                 }
-                                                if (trace.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Center)
+                                                if (trace.GraphProps.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center)
                                                 {
                                                     dx += trace.GraphProps.extent.Width / 2d;
                                                 }
-                                                if (trace.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+                                                if (trace.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
                                                 {
                                                     dy += trace.GraphProps.extent.Height;
                                                 }
-                                                if (trace.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+                                                if (trace.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
                                                 {
                                                     dy += trace.GraphProps.extent.Height / 2d;
                                                 }
 
-                                                FTComponent.ComponentGraphics._f3623_ position_x = FTComponent.ComponentGraphics._f3623_.Right;
-                                                FTComponent.ComponentGraphics._f3624_ position_y = FTComponent.ComponentGraphics._f3624_.Center;
+                                                FTComponent.ComponentGraphics.TextAlignHor position_x = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                                FTComponent.ComponentGraphics.TextAlignVer position_y = FTComponent.ComponentGraphics.TextAlignVer.Center;
                                                 // This is a placeholder designation that the call
                                                 // may overwrite through the ref parameter; only the
                                                 // returned position is used below.
@@ -486,19 +486,19 @@ namespace GalriVia
                                                 // right or bottom alignment and by 5 for centre
                                                 // alignment, so it can be compared with the anchor
                                                 // derived from dx and dy.
-                                                if (position_x == FTComponent.ComponentGraphics._f3623_.Right)
+                                                if (position_x == FTComponent.ComponentGraphics.TextAlignHor.Right)
                                                 {
                                                     trace_position.X += 10d;
                                                 }
-                                                else if (position_x == FTComponent.ComponentGraphics._f3623_.Center)
+                                                else if (position_x == FTComponent.ComponentGraphics.TextAlignHor.Center)
                                                 {
                                                     trace_position.X += 5d;
                                                 }
-                                                if (position_y == FTComponent.ComponentGraphics._f3624_.Bottom)
+                                                if (position_y == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
                                                 {
                                                     trace_position.Y += 10d;
                                                 }
-                                                else if (position_y == FTComponent.ComponentGraphics._f3624_.Center)
+                                                else if (position_y == FTComponent.ComponentGraphics.TextAlignVer.Center)
                                                 {
                                                     trace_position.Y += 5d;
                                                 }

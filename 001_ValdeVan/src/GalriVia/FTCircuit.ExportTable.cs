@@ -630,13 +630,13 @@ namespace GalriVia
                 // The reference parts are stored in static fields and built once, using the basic_unit
                 // from the first call. A part that fails to build stays null, and its type is then
                 // never matched.
-                if (_f32cb_ == null) _f32cb_ = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32cc_ == null) _f32cc_ = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32cd_ == null) _f32cd_ = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32ce_ == null) _f32ce_ = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32cf_ == null) _f32cf_ = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32d0_ == null) _f32d0_ = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.NA, basic_unit, false);
-                if (_f32d1_ == null) _f32d1_ = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cb_ == null) _f32cb_ = CreateTerminator(1, FTConnector.FittingType.BlindPlug, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cc_ == null) _f32cc_ = CreateTerminator(1, FTConnector.FittingType._e1cf_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cd_ == null) _f32cd_ = CreateTerminator(1, FTConnector.FittingType.Silencer, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32ce_ == null) _f32ce_ = CreateTerminator(1, FTConnector.FittingType._e1d0_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32cf_ == null) _f32cf_ = CreateTerminator(1, FTConnector.FittingType._e1d1_, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32d0_ == null) _f32d0_ = CreateTerminator(1, FTConnector.FittingType.Fitting, FTObject.SymbolType.NA, basic_unit, false);
+                if (_f32d1_ == null) _f32d1_ = CreateTerminator(1, FTConnector.FittingType._f33ae_, FTObject.SymbolType.NA, basic_unit, false);
             }
             catch { }
             try
@@ -659,29 +659,29 @@ namespace GalriVia
                             {
                                 // An existing type is kept. Only ports still set to None get one,
                                 // and the first template that matches decides which.
-                                if (f3._f3a9c_ == FTConnector._f3a9b_.None)
+                                if (f3._f3a9c_ == FTConnector.FittingType.None)
                                 {
                                     // When no template matches, a part name containing "Silencer"
                                     // means a silencer, and an empty name means a blind plug. Any
                                     // other name leaves the port at None.
                                     if (_f32cc_ != null && FTCompare.LabelEqual(other, _f32cc_))
-                                        f3._f3a9c_ = FTConnector._f3a9b_._e1cf_;
+                                        f3._f3a9c_ = FTConnector.FittingType._e1cf_;
                                     else if (_f32cd_ != null && FTCompare.LabelEqual(other, _f32cd_))
-                                        f3._f3a9c_ = FTConnector._f3a9b_.Silencer;
+                                        f3._f3a9c_ = FTConnector.FittingType.Silencer;
                                     else if (_f32ce_ != null && FTCompare.LabelEqual(other, _f32ce_))
-                                        f3._f3a9c_ = FTConnector._f3a9b_._e1d0_;
+                                        f3._f3a9c_ = FTConnector.FittingType._e1d0_;
                                     else if (_f32cf_ != null && FTCompare.LabelEqual(other, _f32cf_))
-                                        f3._f3a9c_ = FTConnector._f3a9b_._e1d1_;
+                                        f3._f3a9c_ = FTConnector.FittingType._e1d1_;
                                     else if (_f32d0_ != null && FTCompare.LabelEqual(other, _f32d0_))
-                                        f3._f3a9c_ = FTConnector._f3a9b_.Fitting;
+                                        f3._f3a9c_ = FTConnector.FittingType.Fitting;
                                     else if (other._f34d1_.MoName != null && other._f34d1_.MoName.Contains("Silencer"))
-                                        f3._f3a9c_ = FTConnector._f3a9b_.Silencer;
+                                        f3._f3a9c_ = FTConnector.FittingType.Silencer;
                                     else if (string.IsNullOrEmpty(other._f34d1_.MoName))
-                                        f3._f3a9c_ = FTConnector._f3a9b_.BlindPlug;
+                                        f3._f3a9c_ = FTConnector.FittingType.BlindPlug;
                                 }
                             }
                             else
-                                f3._f3a9c_ = FTConnector._f3a9b_.None;
+                                f3._f3a9c_ = FTConnector.FittingType.None;
                         }
                     }
                 }
@@ -716,7 +716,7 @@ namespace GalriVia
                                 {
                                     try
                                     {
-                                        if (f3._f3a9c_ != FTConnector._f3a9b_.None)
+                                        if (f3._f3a9c_ != FTConnector.FittingType.None)
                                         {
                                             // The new part goes on the owner's layer and uses the
                                             // port's medium and the list's basic_unit.
@@ -768,14 +768,14 @@ namespace GalriVia
                     // exactly "PVWPV_DXF", and a null name only fails the first test.
                     if (f1._f358e_ != null && f1._f358e_.StartsWith("WV_") || f1._f358e_ == "PVWPV_DXF")
                     {
-                        List<FTComponent.ComponentGraphics.LayerInfo._s2d_> list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+                        List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> list = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
                         foreach (FTConnector f3 in f1.GetAllConnectors(tmpConnectors))
                         {
                             // As written, this takes visible pneumatic ports and every hydraulic
                             // port, whether visible or not.
                             if ((f3.GraphProps.visible && f3.ConnectionType == FTObject.SymbolType.Pneumatic || f3.ConnectionType == FTObject.SymbolType.Hydraulic))
                             {
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_ graphic = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive graphic = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 
                                 double add_x = 0, add_y = 0;
 

@@ -306,10 +306,10 @@ namespace GalriVia
                         c.GraphProps.text_box.ellipsis = true;
                     }
 
-                    if (comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (comp.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
 
-                        c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                        c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                     }
 
                     // The current geometry is copied into the _f3603_.. fields before the frame is
@@ -444,7 +444,7 @@ namespace GalriVia
                                         string[] text_lines = new string[] { comp.designation + "SwitchingElementsTable" };
                                         _l_s_f_sw_t_comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(
                                             text_lines, SharedResources.default_font, font_size, FontStyle.Regular, 0.0, Color.Black,
-                                            FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+                                            FTComponent.ComponentGraphics.TextAlignHor.Center, FTComponent.ComponentGraphics.TextAlignVer.Top,
                                             FTComponent.ComponentGraphics.FTTextBox.TextType.SwitchingElementsTable);
 
                                         _l_s_f_sw_t_comp.GraphProps.text_box.SwitchingElementsTable._f241_ = font_size;

@@ -109,7 +109,7 @@ namespace GalriVia
         /// Adds a 12-unit arrow crossing the center in the direction of an intermediate style; any
         /// other style gives a zero-length line at the origin.
         /// </summary>
-        private static void _create_line(List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prim, FTComponent.ComponentGraphics.TriConStyle style)
+        private static void _create_line(List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prim, FTComponent.ComponentGraphics.TriConStyle style)
         {
             double x1 = 0, y1 = 0, x2 = 0, y2 = 0;
             if (style == FTComponent.ComponentGraphics.TriConStyle.INTL)
@@ -121,9 +121,9 @@ namespace GalriVia
             if (style == FTComponent.ComponentGraphics.TriConStyle.INTB)
                 { y1 = -6; y2 = 6; }
 
-            FTComponent.ComponentGraphics.LayerInfo._s2d_ s;
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive s;
 
-            s = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+            s = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
             s.AddLine(x1, y1, x2, y2, SharedResources.LineWidthThin, Color.Black,
                 LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_ARROW3);
             prim.Add(s);
@@ -135,8 +135,8 @@ namespace GalriVia
             System.ComponentModel.BackgroundWorker _bw)
         {
             changed = false;
-            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims
-                = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>(2);
+            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prims
+                = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>(2);
             try
             {
                 // All component and connector updates run under the project-wide lock; a
@@ -347,8 +347,8 @@ namespace GalriVia
                                         // A stub is drawn only when some endpoint is non-zero.
                                         if (!FTCompare.IsZero(x11) || !FTCompare.IsZero(y11) || !FTCompare.IsZero(x22) || !FTCompare.IsZero(y22))
                                         {
-                                            FTComponent.ComponentGraphics.LayerInfo._s2d_ s;
-                                            s = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive s;
+                                            s = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                             s.AddLine(x11, y11, x22, y22, SharedResources.LineWidthThin, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                             prims.Add(s);
                                         }

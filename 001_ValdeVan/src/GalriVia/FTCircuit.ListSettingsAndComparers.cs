@@ -355,13 +355,13 @@ namespace GalriVia
 
         public partial class TextStyleProperties
         {
-            public FTComponent.ComponentGraphics._f3624_ text_alignment
+            public FTComponent.ComponentGraphics.TextAlignVer text_alignment
             {
                 get;
                 set;
             }
 
-            public FTComponent.ComponentGraphics._f3623_ text_position
+            public FTComponent.ComponentGraphics.TextAlignHor text_position
             {
                 get;
                 set;
@@ -861,18 +861,18 @@ namespace GalriVia
             public bool enabled;
             public int count;
             public string text;
-            public FTComponent.ComponentGraphics._f3522_ comp_state;
-            public FTConnector.ConnectorGraphics._f3522_ con_state;
-            public FTLine.LineGraphics._f3522_ line_state;
+            public FTComponent.ComponentGraphics.SpecialState comp_state;
+            public FTConnector.ConnectorGraphics.SpecialState con_state;
+            public FTLine.LineGraphics.SpecialState line_state;
 
             public override string ToString() => SharedResources.TransProg(this.text);
 
             public DesignCheck(
                 bool check,
                 string text,
-                FTComponent.ComponentGraphics._f3522_ comp_state,
-                FTConnector.ConnectorGraphics._f3522_ con_state,
-                FTLine.LineGraphics._f3522_ line_state)
+                FTComponent.ComponentGraphics.SpecialState comp_state,
+                FTConnector.ConnectorGraphics.SpecialState con_state,
+                FTLine.LineGraphics.SpecialState line_state)
             {
                 this.enabled = check;
                 this.text = text;
@@ -885,7 +885,7 @@ namespace GalriVia
             /// This form sets only the component state, so the connector and line states keep their
             /// default values.
             /// </summary>
-            public DesignCheck(bool check, string text, FTComponent.ComponentGraphics._f3522_ comp_state)
+            public DesignCheck(bool check, string text, FTComponent.ComponentGraphics.SpecialState comp_state)
             {
                 this.enabled = check;
                 this.text = text;
@@ -895,29 +895,29 @@ namespace GalriVia
 
         public partial class DesignCheckSettings
         {
-            public FTCircuit.DesignCheck duplicated_ids = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics._f3522_.DoubleIds, FTConnector.ConnectorGraphics._f3522_.DoubleIds, FTLine.LineGraphics._f3522_.DoubleIds);
-            public FTCircuit.DesignCheck duplicated_cross_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics._f3522_.DoubleReferenceLabels);
-            public FTCircuit.DesignCheck unresolved_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics._f3522_.LostLink);
-            public FTCircuit.DesignCheck superimposed_objects = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics._f3522_.Intersect, FTConnector.ConnectorGraphics._f3522_.ConIntersect, FTLine.LineGraphics._f3522_.CompIntersect);
-            public FTCircuit.DesignCheck superimposed_lines = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.None, FTLine.LineGraphics._f3522_._f4095_);
-            public FTCircuit.DesignCheck lines_through_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_._f4095_, FTLine.LineGraphics._f3522_.ConIntersect);
-            public FTCircuit.DesignCheck open_pneumatic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenPneumatic, FTLine.LineGraphics._f3522_.None);
-            public FTCircuit.DesignCheck open_hydraulic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenHydraulic, FTLine.LineGraphics._f3522_.None);
+            public FTCircuit.DesignCheck duplicated_ids = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedIdentificationLabels", FTComponent.ComponentGraphics.SpecialState.DoubleIds, FTConnector.ConnectorGraphics.SpecialState.DoubleIds, FTLine.LineGraphics.SpecialState.DoubleIds);
+            public FTCircuit.DesignCheck duplicated_cross_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningDuplicatedCrossReferenceLabels", FTComponent.ComponentGraphics.SpecialState.DoubleReferenceLabels);
+            public FTCircuit.DesignCheck unresolved_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnresolvedObjectLinks", FTComponent.ComponentGraphics.SpecialState.LostLink);
+            public FTCircuit.DesignCheck superimposed_objects = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedObjects", FTComponent.ComponentGraphics.SpecialState.Intersect, FTConnector.ConnectorGraphics.SpecialState.ConIntersect, FTLine.LineGraphics.SpecialState.CompIntersect);
+            public FTCircuit.DesignCheck superimposed_lines = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningSuperimposedLines", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.None, FTLine.LineGraphics.SpecialState._f4095_);
+            public FTCircuit.DesignCheck lines_through_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningLinesThroughConnectors", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState._f4095_, FTLine.LineGraphics.SpecialState.ConIntersect);
+            public FTCircuit.DesignCheck open_pneumatic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenPneumaticConnectors", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.OpenPneumatic, FTLine.LineGraphics.SpecialState.None);
+            public FTCircuit.DesignCheck open_hydraulic_connectors = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningOpenHydraulicConnectors", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.OpenHydraulic, FTLine.LineGraphics.SpecialState.None);
             /// <summary>
             /// The electric and digital open-connector checks start disabled. All other checks
             /// start enabled.
             /// </summary>
-            public FTCircuit.DesignCheck open_electric_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenElectric, FTLine.LineGraphics._f3522_.None);
-            public FTCircuit.DesignCheck open_digital_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.OpenDigital, FTLine.LineGraphics._f3522_.None);
-            public FTCircuit.DesignCheck objects_outside = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics._f3522_.Outside);
-            public FTCircuit.DesignCheck cyclic_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics._f3522_.CyclicObjectReferences);
-            public FTCircuit.DesignCheck incompatible_connections = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics._f3522_.None, FTConnector.ConnectorGraphics._f3522_.IncompatibleConnection, FTLine.LineGraphics._f3522_.IncompatibleConnection);
-            public FTCircuit.DesignCheck ambiguous_terminal_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics._f3522_.DoubleTerminalReferences);
-            public FTCircuit.DesignCheck unassigned_terminals = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics._f3522_.UnassignedTerminal);
-            public FTCircuit.DesignCheck unassigned_cables = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics._f3522_.UnassignedCable);
-            public FTCircuit.DesignCheck missing_translations = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics._f3522_.MissingTranslation);
-            public FTCircuit.DesignCheck translated_numbers = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics._f3522_.TranslatedNumbers);
-            public FTCircuit.DesignCheck ambiguous_label_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics._f3522_.DoubleObjectReferences, FTConnector.ConnectorGraphics._f3522_.DoubleObjectReferences, FTLine.LineGraphics._f3522_.None);
+            public FTCircuit.DesignCheck open_electric_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenElectricConnectors", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.OpenElectric, FTLine.LineGraphics.SpecialState.None);
+            public FTCircuit.DesignCheck open_digital_connectors = new FTCircuit.DesignCheck(false, "~MessageDrawingWarningOpenDigitalConnectors", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.OpenDigital, FTLine.LineGraphics.SpecialState.None);
+            public FTCircuit.DesignCheck objects_outside = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningObjectsOutsideDrawingArea", FTComponent.ComponentGraphics.SpecialState.Outside);
+            public FTCircuit.DesignCheck cyclic_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningCyclicObjectReferences", FTComponent.ComponentGraphics.SpecialState.CyclicObjectReferences);
+            public FTCircuit.DesignCheck incompatible_connections = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningIncompatibleConnections", FTComponent.ComponentGraphics.SpecialState.None, FTConnector.ConnectorGraphics.SpecialState.IncompatibleConnection, FTLine.LineGraphics.SpecialState.IncompatibleConnection);
+            public FTCircuit.DesignCheck ambiguous_terminal_references = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousTerminalStripReferences", FTComponent.ComponentGraphics.SpecialState.DoubleTerminalReferences);
+            public FTCircuit.DesignCheck unassigned_terminals = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedTerminals", FTComponent.ComponentGraphics.SpecialState.UnassignedTerminal);
+            public FTCircuit.DesignCheck unassigned_cables = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningUnassignedCables", FTComponent.ComponentGraphics.SpecialState.UnassignedCable);
+            public FTCircuit.DesignCheck missing_translations = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningMissingTranslationTexts", FTComponent.ComponentGraphics.SpecialState.MissingTranslation);
+            public FTCircuit.DesignCheck translated_numbers = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningTranslatedNumbers", FTComponent.ComponentGraphics.SpecialState.TranslatedNumbers);
+            public FTCircuit.DesignCheck ambiguous_label_links = new FTCircuit.DesignCheck(true, "~MessageDrawingWarningAmbiguousLabelLinks", FTComponent.ComponentGraphics.SpecialState.DoubleObjectReferences, FTConnector.ConnectorGraphics.SpecialState.DoubleObjectReferences, FTLine.LineGraphics.SpecialState.None);
             public List<FTCircuit.DesignCheck> all = new List<FTCircuit.DesignCheck>();
 
             public DesignCheckSettings()
@@ -976,7 +976,7 @@ namespace GalriVia
         /// The values are single bits, so modes can be combined with | even though the enum has no
         /// [Flags] attribute.
         /// </summary>
-        public enum _f2dc9_
+        public enum SnapMode
         {
             None = 0,
             Grid = 1,
@@ -987,7 +987,7 @@ namespace GalriVia
             Connector = 32, // 0x00000020
         }
 
-        public enum _f2dca_
+        public enum SelectionFilterTypes
         {
             None = 0,
             MainComponents = 1,

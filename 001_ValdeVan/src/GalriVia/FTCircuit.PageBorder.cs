@@ -169,9 +169,9 @@ namespace GalriVia
                                 {
                                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
                                     {
-                                        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
+                                        foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in layer._f37e1_)
                                         {
-                                            if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && FTCompare.FuzzyComp(prim.y1, prim.y2))
+                                            if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && FTCompare.FuzzyComp(prim.y1, prim.y2))
                                             {
                                                 // Absolute y is the component centre plus the layer
                                                 // reference plus the primitive y. For example,
@@ -207,9 +207,9 @@ namespace GalriVia
                                 {
                                     foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
                                     {
-                                        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
+                                        foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in layer._f37e1_)
                                         {
-                                            if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && FTCompare.FuzzyComp(prim.x1, prim.x2))
+                                            if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && FTCompare.FuzzyComp(prim.x1, prim.x2))
                                             {
                                                 // This is the same centre-relative sum as for y. For
                                                 // example, origin 0, width 40, reference 2 and x1 3
@@ -303,11 +303,11 @@ namespace GalriVia
                                             {
                                                 if (layer.get_prim_count > 0)
                                                 {
-                                                    List<FTComponent.ComponentGraphics.LayerInfo._s2d_> remove_prim_list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-                                                    foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
+                                                    List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> remove_prim_list = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+                                                    foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in layer._f37e1_)
                                                     {
-                                                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line
-                                                            || prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
+                                                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line
+                                                            || prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text)
                                                         {
 
                                                             // Both end points are made absolute the same way as
@@ -501,7 +501,7 @@ namespace GalriVia
                         }
                         else
                         {
-                            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> new_prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+                            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> new_prims = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
                             // The font size is two thirds of the band depth, taken from the top
                             // band when present and otherwise from the bottom. For example, a
                             // 30-deep band gives 20.
@@ -613,7 +613,7 @@ namespace GalriVia
         /// at each interior boundary. For example, boundaries 0, 100 and 200 give a line at 100 and
         /// labels at 50 and 150.
         /// </summary>
-        private static void AddRowMarks(double ext1, double ext2, double font_size, double x, PageDivisionData pd, FTComponent new_comp, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims)
+        private static void AddRowMarks(double ext1, double ext2, double font_size, double x, PageDivisionData pd, FTComponent new_comp, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prims)
         {
             try
             {
@@ -627,11 +627,11 @@ namespace GalriVia
                     // closes the band there.
                     if (j > 0)
                     {
-                        FTComponent.ComponentGraphics.LayerInfo._s2d_ ln_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive ln_pr = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                         ln_pr.AddLine(x, ln_y, x + (ext2 - ext1), ln_y, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                         prims.Add(ln_pr);
                     }
-                    FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive txt_pr = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                     txt_pr.AddText(new PointD(x + (ext2 - ext1) / 2, txt_y), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
                         ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd.vDesc[j] });
                     prims.Add(txt_pr);
@@ -642,7 +642,7 @@ namespace GalriVia
 
             }
         }
-        private static void AddColumnMarks(double ext1, double ext2, double font_size, double y, PageDivisionData pd, FTComponent new_comp, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims)
+        private static void AddColumnMarks(double ext1, double ext2, double font_size, double y, PageDivisionData pd, FTComponent new_comp, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prims)
         {
             try
             {
@@ -654,12 +654,12 @@ namespace GalriVia
                     double txt_x = -new_comp.GraphProps.extent.Width / 2 + (pd.hScale[j] + pd.hScale[j + 1]) / 2;
                     if (j > 0)
                     {
-                        FTComponent.ComponentGraphics.LayerInfo._s2d_ ln_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive ln_pr = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                         ln_pr.AddLine(ln_x, y, ln_x, y + (ext2 - ext1), SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                         prims.Add(ln_pr);
                     }
 
-                    FTComponent.ComponentGraphics.LayerInfo._s2d_ txt_pr = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive txt_pr = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                     txt_pr.AddText(new PointD(txt_x, y + (ext2 - ext1) / 2), SharedResources.default_font, FontStyle.Regular, font_size, ADJUSTMENTTYPE.ADJ_CENTER,
                         ADJUSTMENTTYPE.ADJ_CENTER, 0.0, Color.Black, Color.Transparent, new string[] { pd.hDesc[j] });
                     prims.Add(txt_pr);
@@ -807,9 +807,9 @@ namespace GalriVia
         /// Both wire ends go through GetConnectionPoint with the same -5 offset as the static
         /// points, so the wires land on the registered points.
         /// </summary>
-        private void AddConnectionLine(FTComponent c, double x1, double y1, double x2, double y2, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims)
+        private void AddConnectionLine(FTComponent c, double x1, double y1, double x2, double y2, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prims)
         {
-            FTComponent.ComponentGraphics.LayerInfo._s2d_ wire = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive wire = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 
             PointD pt1 = GetConnectionPoint(c, x1, y1, -5);
             PointD pt2 = GetConnectionPoint(c, x2, y2, -5);

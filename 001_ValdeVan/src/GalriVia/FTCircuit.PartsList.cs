@@ -1075,13 +1075,13 @@ namespace GalriVia
                                         comp.GraphProps.text_box.height = comp.GraphProps.text_box.PartsListSettings._f241_;
                                         comp.GraphProps.text_box.color = comp.GraphProps.text_box.PartsListSettings._f243_;
 
-                                        comp.GraphProps.text_box._f2ff8_ = comp.GraphProps.text_box.PartsListSettings._f245_ ? FTComponent.ComponentGraphics._f3623_.Center : FTComponent.ComponentGraphics._f3623_.Left; ;
-                                        comp.GraphProps.text_box._f2ff7_ = comp.GraphProps.text_box.PartsListSettings._f246_ ? FTComponent.ComponentGraphics._f3624_.Center : FTComponent.ComponentGraphics._f3624_.Top;
+                                        comp.GraphProps.text_box._f2ff8_ = comp.GraphProps.text_box.PartsListSettings._f245_ ? FTComponent.ComponentGraphics.TextAlignHor.Center : FTComponent.ComponentGraphics.TextAlignHor.Left; ;
+                                        comp.GraphProps.text_box._f2ff7_ = comp.GraphProps.text_box.PartsListSettings._f246_ ? FTComponent.ComponentGraphics.TextAlignVer.Center : FTComponent.ComponentGraphics.TextAlignVer.Top;
                                         // Layout runs with the alignment from the settings.
                                         // Alignment is then reset to left and top.
                                         comp.GraphProps._f3641_();
-                                        comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Left;
-                                        comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Top;
+                                        comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                                        comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                     }
                                 }
                             }

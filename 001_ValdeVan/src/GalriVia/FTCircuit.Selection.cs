@@ -90,7 +90,7 @@ namespace GalriVia
 
             foreach (FTComponent com in Components)
             {
-                if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)
@@ -314,7 +314,7 @@ namespace GalriVia
                 foreach (FTComponent com in Components)
                 {
                     // Only top-level components count; members of a group are skipped.
-                    if (com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         found.Add(com);
                         if (max > 0 && found.Count >= max)
@@ -341,7 +341,7 @@ namespace GalriVia
             // component, so they match.
             foreach (FTComponent c in Components)
             {
-                FTComponent.ComponentGraphics._f361c_ st = c.GraphProps.state;
+                FTComponent.ComponentGraphics.DrawState st = c.GraphProps.state;
                 if (c.ClassType == FTObject.ObjectType._e166_ && c.group_members != null)
                 {
                     foreach (FTComponent c2 in c.group_members)
@@ -370,7 +370,7 @@ namespace GalriVia
                     if (com.GraphProps.text_box != null && com.GraphProps.text_box._f35ce_)
                     {
                         // The owner is the selected one, or the parent component is selected
-                        if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected || (com._f3978_ != null && com._f3978_.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected))
+                        if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected || (com._f3978_ != null && com._f3978_.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected))
                         {
                             bool ok = true;
 
@@ -378,7 +378,7 @@ namespace GalriVia
                             if (only_if_owner_is_not_selected && com.attached_object != null && com.attached_object is FTConnector)
                             {
                                 FTConnector c = (FTConnector)com.attached_object;
-                                if (c.component != null && c.component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                                if (c.component != null && c.component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                 {
                                     ok = false;
                                 }
@@ -405,7 +405,7 @@ namespace GalriVia
             {
                 // Matches only selected top-level components of this type that have at least one
                 // member and where both flags are false.
-                if (com._f3997_ == false && com.GroupParent == null && com.group_members != null && com.group_members.Count > 0 && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && com.ClassType == FTObject.ObjectType._e166_ && !com._f399b_)
+                if (com._f3997_ == false && com.GroupParent == null && com.group_members != null && com.group_members.Count > 0 && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && com.ClassType == FTObject.ObjectType._e166_ && !com._f399b_)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)
@@ -427,7 +427,7 @@ namespace GalriVia
             {
                 try
                 {
-                    if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && !com.is_move_packed)
+                    if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && !com.is_move_packed)
                     {
                         bool ok = false;
                         // A component counts when it has no parent, when its parent component is
@@ -438,11 +438,11 @@ namespace GalriVia
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
@@ -467,18 +467,18 @@ namespace GalriVia
             {
                 try
                 {
-                    if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         bool ok = false;
                         if (com.attached_object == null)
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
@@ -505,18 +505,18 @@ namespace GalriVia
                 {
                     // Here the selection test uses the state of the object returned by _f399d_(),
                     // not the component's own state. The parent checks are the same as in _f3316_.
-                    if (com._f399d_().GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com._f399d_().GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         bool ok = false;
                         if (com.attached_object == null)
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTComponent && ((FTComponent)com.attached_object).GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
-                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        else if (com.attached_object is FTConnector && ((FTConnector)com.attached_object).GraphProps.state != FTConnector.ConnectorGraphics.State.Selected && ((FTConnector)com.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             ok = true;
                         }
@@ -540,9 +540,9 @@ namespace GalriVia
             {
                 // For every selected grouped component, the selection is applied to what _f399d_()
                 // returns, so selecting one member selects through that object.
-                if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && com.GroupParent != null)
+                if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && com.GroupParent != null)
                 {
-                    com._f399d_()._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
+                    com._f399d_()._f39ae_(FTComponent.ComponentGraphics.DrawState.Selected, FTCircuit.SelectionFilterTypes.All, false, 0, false);
                 }
             }
         }
@@ -555,7 +555,7 @@ namespace GalriVia
                 {
                     // Tables are excluded here, while _f331a_ accepts them even when they have a
                     // parent.
-                    if (com.attached_object == null && com.ClassType != FTObject.ObjectType.Table && com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com.attached_object == null && com.ClassType != FTObject.ObjectType.Table && com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         found.Add(com);
                         if (max > 0 && found.Count >= max)
@@ -577,7 +577,7 @@ namespace GalriVia
             {
                 if (com.attached_object == null || com.ClassType == FTObject.ObjectType.Table)
                 {
-                    if (com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (com.GroupParent == null && !com._f3997_ && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         found.Add(com);
                         if (max > 0 && found.Count >= max)
@@ -598,7 +598,7 @@ namespace GalriVia
             FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
-                if (com._f3997_ == false && com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                if (com._f3997_ == false && com.GroupParent == null && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)
@@ -619,7 +619,7 @@ namespace GalriVia
             foreach (FTComponent com in Components)
             {
                 // Lists selected components that have at least one event handler.
-                if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && com.event_handlers != null && com.event_handlers.Count > 0)
+                if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && com.event_handlers != null && com.event_handlers.Count > 0)
                 {
                     ret.Add(com);
                     continue;
@@ -632,7 +632,7 @@ namespace GalriVia
             FTCircuit.ComponentList<FTComponent> found = new FTCircuit.ComponentList<FTComponent>(Components.Count, basic_unit);
             foreach (FTComponent com in Components)
             {
-                if (com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                if (com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                 {
                     if (com.is_move_packed == false && com.is_named_root_obj == false)
                     {
@@ -657,7 +657,7 @@ namespace GalriVia
             {
                 // Matches only selected components of the same type that TidyLooseLineEnds hides
                 // self-connections for.
-                if (com.ClassType == FTObject.ObjectType._e164_ && com.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                if (com.ClassType == FTObject.ObjectType._e164_ && com.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                 {
                     found.Add(com);
                     if (max > 0 && found.Count >= max)

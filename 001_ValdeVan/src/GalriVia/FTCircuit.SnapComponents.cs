@@ -13,7 +13,7 @@ namespace GalriVia
         /// at that moment and returns whatever guides were built. Larger selections than _f2eca_
         /// are not snapped at all.
         /// </summary>
-        public bool _f2f9d_(List<FTComponent> moving_components, ref double offset_x, ref double offset_y, out SegmentD[] guides_y, out SegmentD[] guides_x, double grid_step, double snap_range, out bool on_good_point, _f2dc9_ snap_mode, long owner_id, List<PointD> path_points = null)
+        public bool _f2f9d_(List<FTComponent> moving_components, ref double offset_x, ref double offset_y, out SegmentD[] guides_y, out SegmentD[] guides_x, double grid_step, double snap_range, out bool on_good_point, SnapMode snap_mode, long owner_id, List<PointD> path_points = null)
         {
             guides_x = guides_y = null;
             on_good_point = false;
@@ -24,7 +24,7 @@ namespace GalriVia
                 // Without grid mode the search window is snap_range, and with it the window is
                 // grid_step. In both cases it is compared in the same 1/10000 units as the keys.
                 var grid_size = snap_range;
-                if ((snap_mode & _f2dc9_.Grid) == _f2dc9_.Grid)
+                if ((snap_mode & SnapMode.Grid) == SnapMode.Grid)
                     grid_size = grid_step;
                 // The starting "best distance" is the full window, so a target counts only if it
                 // is strictly closer than grid_size. Example: grid_size 0.5 gives a limit of 5000
@@ -66,7 +66,7 @@ namespace GalriVia
                         }
                     }
                 }
-                var lines3 = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>(Components.Count * 4);
+                var lines3 = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>(Components.Count * 4);
                 var connectors = new List<FTConnector>();
                 foreach (FTComponent component in Components)
                 {
@@ -85,7 +85,7 @@ namespace GalriVia
                     // Moving components are skipped, so a shape can never snap to itself.
                     if (component.ClassType == 0 || moving_components.Contains(component))
                         continue;
-                    if ((snap_mode & _f2dc9_.Connector) != 0)
+                    if ((snap_mode & SnapMode.Connector) != 0)
                     {
                         foreach (var connector in component.GetAllConnectors(connectors))
                         {
@@ -183,7 +183,7 @@ namespace GalriVia
                         }
                         if (component.ClassType == FTObject.ObjectType._e16c_ && component.GraphProps.Layers[0].get_prim_count > 1)//2 point arc
                         {
-                            if ((snap_mode & _f2dc9_.EndPoint) != 0)
+                            if ((snap_mode & SnapMode.EndPoint) != 0)
                             {
                                 var line = component.GraphProps.Layers[0]._f37e1_[0];
                                 _f2f98_(component, line.x1, line.y1, ggx2_1, ggy_1, points_used_comp);
@@ -213,7 +213,7 @@ namespace GalriVia
 
                         if (component.ClassType == FTObject.ObjectType.Text || component.GraphProps.text_box != null)
                         {
-                            _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, null, default(FTComponent.ComponentGraphics.LayerInfo._s2d_));
+                            _f2f9b_(snap_mode, ggx2_1, ggy_1, points_used_comp, lines3, component, null, default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive));
                         }
                         if (component.ClassType == FTObject.ObjectType._e169_)
                         {
@@ -236,15 +236,15 @@ namespace GalriVia
                                 for (int n = 0; n < path_points.Count; n++)
                                 {
                                     var pt = path_points[n];
-                                    if ((snap_mode & _f2dc9_.EndPoint) != 0)
+                                    if ((snap_mode & SnapMode.EndPoint) != 0)
                                         AddSnapTargetPoint(ggx2_1, ggy_1, points_used_comp, pt);
-                                    if ((snap_mode & _f2dc9_.MidPoint) != 0)
+                                    if ((snap_mode & SnapMode.MidPoint) != 0)
                                         if (n < path_points.Count - 1)
                                         {
                                             var pt_next = path_points[n + 1];
                                             AddSnapTargetPoint(ggx2_1, ggy_1, points_used_comp, new PointD((pt.X + pt_next.X) / 2, (pt.Y + pt_next.Y) / 2));
                                         }
-                                    if ((snap_mode & _f2dc9_.Intersection) != 0)
+                                    if ((snap_mode & SnapMode.Intersection) != 0)
                                     {
                                         if (n < path_points.Count - 1)
                                         {
@@ -274,7 +274,7 @@ namespace GalriVia
                     // Crossings between collected shape lines are found by loading them into a
                     // temporary component. The nearest crossing near the reference point, within
                     // grid_size, becomes one more target.
-                    if ((snap_mode & _f2dc9_.Intersection) != 0 && lines3.Count > 1)
+                    if ((snap_mode & SnapMode.Intersection) != 0 && lines3.Count > 1)
 
                     {
                         var rpt = new List<PointD>();
@@ -314,7 +314,7 @@ namespace GalriVia
                             FindNearestPosition(ref grid_system, ref ari, garr, spojr2);
                             FindNearestPosition(ref grid_system_y, ref ari2, garry, spojr3);
 
-                            if ((snap_mode & _f2dc9_.Grid) == _f2dc9_.Grid)
+                            if ((snap_mode & SnapMode.Grid) == SnapMode.Grid)
                             {
                                 var pt_center = new PointD(pt.X + connector.GraphProps.extent.Width / 2, pt.Y + connector.GraphProps.extent.Height / 2);
                                 // In grid mode, the center of each connector's extent is also
@@ -325,7 +325,7 @@ namespace GalriVia
                         }
                         // Only ungrouped components contribute their own corners and end points to
                         // grid snapping.
-                        if ((snap_mode & _f2dc9_.Grid) == _f2dc9_.Grid)
+                        if ((snap_mode & SnapMode.Grid) == SnapMode.Grid)
                             if (component.GroupParent == null) // not part of group
                             {
                                 if (component.ClassType == FTObject.ObjectType._e166_)//pin

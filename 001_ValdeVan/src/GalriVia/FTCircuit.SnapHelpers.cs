@@ -43,14 +43,14 @@ namespace GalriVia
         /// Adds the segment (x1, y1)-(x2, y2) of component c, in the shifted frame of the snap
         /// tables, to the outlines searched for crossings.
         /// </summary>
-        private static void AddIntersectionLine(FTComponent c, double x1, double y1, double x2, double y2, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> intersectionShapes)
+        private static void AddIntersectionLine(FTComponent c, double x1, double y1, double x2, double y2, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> intersectionShapes)
         {
-            FTComponent.ComponentGraphics.LayerInfo._s2d_ line = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive line = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
             line.AddLine(ToCircuitPoint(c, x1, y1, -5.0), ToCircuitPoint(c, x2, y2, -5.0), 1.0, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
             intersectionShapes.Add(line);
         }
 
-        private void _f2f9b_(_f2dc9_ snapMode, Dictionary<int, bool> snapX, Dictionary<int, bool> snapY, Dictionary<PointD, bool> static_comp_points, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> intersectionShapes, FTComponent c, FTComponent.ComponentGraphics.LayerInfo l, FTComponent.ComponentGraphics.LayerInfo._s2d_ prim)
+        private void _f2f9b_(SnapMode snapMode, Dictionary<int, bool> snapX, Dictionary<int, bool> snapY, Dictionary<PointD, bool> static_comp_points, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> intersectionShapes, FTComponent c, FTComponent.ComponentGraphics.LayerInfo l, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim)
         {
             CollectPrimitiveSnapPoints(snapMode, snapX, snapY, static_comp_points, intersectionShapes, c, l, prim);
         }

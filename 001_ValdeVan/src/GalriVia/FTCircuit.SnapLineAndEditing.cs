@@ -332,20 +332,20 @@ namespace GalriVia {
             List<FTConnector> conlist = new List<FTConnector>();
 
             foreach (FTComponent thisComp in comps) {
-                thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+                thisComp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
                 if (!keep_animated) {
-                    thisComp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                    thisComp.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                 }
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
                     if (thisConn.line != null) {
                         thisConn.line.GraphProps.state = FTLine.LineGraphics.State.Normal;
                         if (!keep_animated) {
-                            thisConn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                            thisConn.line.GraphProps._f3530_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                         }
                     }
                     thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                     if (!keep_animated) {
-                        thisConn.GraphProps._f3530_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
+                        thisConn.GraphProps._f3530_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted);
                     }
                 }
             }
@@ -633,7 +633,7 @@ namespace GalriVia {
         public void ClearHighlighting() {
             List<FTConnector> conlist = new List<FTConnector>();
             foreach (FTComponent thisComp in this.Components) {
-                thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+                thisComp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
                 foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
                     thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
                     if (thisConn.line != null) {
@@ -663,7 +663,7 @@ namespace GalriVia {
                     remove = true;
                 }
                 if (remove) {
-                    thisComp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+                    thisComp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 
                     foreach (FTConnector thisConn in thisComp.GetAllConnectors(conlist)) {
                         thisConn.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;

@@ -21,8 +21,8 @@ namespace GalriVia
         /// </summary>
         private void CollectPrimitiveSnapPoints(SnapMode snapMode, Dictionary<int, bool> snapX,
             Dictionary<int, bool> snapY,
-            Dictionary<PointD, bool> static_comp_points, List<FTComponent.ComponentGraphics.LayerInfo._s2d_> intersectionShapes,
-            FTComponent c, FTComponent.ComponentGraphics.LayerInfo l, FTComponent.ComponentGraphics.LayerInfo._s2d_ prim)
+            Dictionary<PointD, bool> static_comp_points, List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> intersectionShapes,
+            FTComponent c, FTComponent.ComponentGraphics.LayerInfo l, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim)
         {
             // Text elements and elements with a text box take their points from the element extent
             // instead of the primitive, and the method returns before prim is read.
@@ -71,7 +71,7 @@ namespace GalriVia
             }
             switch (prim._f36d0_)
             {
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line:
                     if ((snapMode & SnapMode.Intersection) != 0)
                     {
                         AddIntersectionLine(c, l1_x, l1_y, l2_x, l2_y, intersectionShapes);
@@ -88,7 +88,7 @@ namespace GalriVia
                         AddSnapPoint(c, (l1_x + l2_x) / 2, (l1_y + l2_y) / 2, snapX, snapY, static_comp_points);
                     }
                     break;
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_:
                     {
                         // Polygon vertices receive the same layer offset as the other shapes.
                         if ((prim.poly_x != null) && (prim.poly_y != null))
@@ -123,10 +123,10 @@ namespace GalriVia
                         }
                         break;
                     }
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_:
                     {
                         // For round shapes the first point is the centre.
                         if ((snapMode & SnapMode.Center) != 0)
@@ -174,7 +174,7 @@ namespace GalriVia
 
                         if ((snapMode & SnapMode.Intersection) != 0)
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                             // Unlike the snap points above, the intersection outline is built in
                             // circuit coordinates: its centre is converted and its radii are
                             // multiplied by the element scale.
@@ -221,10 +221,10 @@ namespace GalriVia
                         }
                         break;
                     }
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle:
                 // Rectangles and text primitives are taken as an axis-aligned box spanning the two
                 // stored corners.
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text:
                     if ((snapMode & SnapMode.Intersection) != 0)
                     {
                         //l1_x l1_y l2_x l2_y

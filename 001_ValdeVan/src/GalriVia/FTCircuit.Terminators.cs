@@ -15,28 +15,28 @@ namespace GalriVia
 		/// template if one exists, and otherwise draws the symbol from primitives. Any exception
 		/// while cloning is swallowed, so a failing template falls back to the drawn symbol.
 		/// </summary>
-		public static FTComponent CreateTerminator(int layer, FTConnector._f3a9b_ type, FTObject.SymbolType ConnectionType, double basic_unit, bool create_connector_pin)
+		public static FTComponent CreateTerminator(int layer, FTConnector.FittingType type, FTObject.SymbolType ConnectionType, double basic_unit, bool create_connector_pin)
 		{
 			FTComponent comp = null;
 
 			try
 			{
-				if (type == FTConnector._f3a9b_.BlindPlug && SharedResources._f33af_ != null)
+				if (type == FTConnector.FittingType.BlindPlug && SharedResources._f33af_ != null)
 					comp = SharedResources._f33af_.Clone(true, true, true);
 
-                if (type == FTConnector._f3a9b_._f33ae_ && SharedResources._f33ae_ != null)
+                if (type == FTConnector.FittingType._f33ae_ && SharedResources._f33ae_ != null)
                     comp = SharedResources._f33ae_.Clone(true, true, true);
 
-                if (type == FTConnector._f3a9b_.Silencer && SharedResources._f33ac_ != null)
+                if (type == FTConnector.FittingType.Silencer && SharedResources._f33ac_ != null)
                     comp = SharedResources._f33ac_.Clone(true, true, true);
 
-                if (type == FTConnector._f3a9b_._e1d0_ && SharedResources._f33ab_ != null)
+                if (type == FTConnector.FittingType._e1d0_ && SharedResources._f33ab_ != null)
                     comp = SharedResources._f33ab_.Clone(true, true, true);
 
-                if (type == FTConnector._f3a9b_._e1d1_ && SharedResources._f33ad_ != null)
+                if (type == FTConnector.FittingType._e1d1_ && SharedResources._f33ad_ != null)
                     comp = SharedResources._f33ad_.Clone(true, true, true);
 
-                if (type == FTConnector._f3a9b_.Fitting && SharedResources.Fitting != null)
+                if (type == FTConnector.FittingType.Fitting && SharedResources.Fitting != null)
                     comp = SharedResources.Fitting.Clone(true, true, true);
             }
 			catch { }
@@ -46,14 +46,14 @@ namespace GalriVia
 			// connector.
 			if (comp == null)
 			{
-				FTComponent.ComponentGraphics.LayerInfo._s2d_[] prim = null;
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prim = null;
 
 				comp = new FTComponent(FTObject.ObjectType.Component);
 				comp._f127b_ = false;
 				
-				if (type == FTConnector._f3a9b_.BlindPlug)
+				if (type == FTConnector.FittingType.BlindPlug)
 				{
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[2];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[2];
 					comp.GraphProps.extent = new SizeD(8,5);
 					double x = 0.0, y = -2.5;
 					PointD pt1 = new PointD(x, y); // line
@@ -66,9 +66,9 @@ namespace GalriVia
 					comp._f34d7_._f39ce_ = true;
 				}
 
-				if (type == FTConnector._f3a9b_.Fitting)
+				if (type == FTConnector.FittingType.Fitting)
 				{
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[2];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[2];
 					comp.GraphProps.extent = new SizeD(8, 5);
 					double x = 0.0, y = -3.0;
 					PointD pt1 = new PointD(x, y); // line
@@ -80,9 +80,9 @@ namespace GalriVia
 					comp._f34d7_._f39ce_ = true;
 				}
 				else
-				if (type == FTConnector._f3a9b_._e1ce_)
+				if (type == FTConnector.FittingType._e1ce_)
 				{
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[3];
 					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -96,9 +96,9 @@ namespace GalriVia
 					comp._f34d7_._f39ce_ = true;
 				}
 				else
-				if (type == FTConnector._f3a9b_._e1cf_ && create_connector_pin == false)
+				if (type == FTConnector.FittingType._e1cf_ && create_connector_pin == false)
 				{
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[3];
 					comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -110,12 +110,12 @@ namespace GalriVia
 					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
-				if (type == FTConnector._f3a9b_._e1cf_ && create_connector_pin == true)
+				if (type == FTConnector.FittingType._e1cf_ && create_connector_pin == true)
 				{
 					// This variant is used only when a connector pin is requested. It adds a
 					// fourth, red line from the top edge midpoint (0,-4) up to (0,-12), which lies
 					// outside the 10x8 extent.
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[4];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[4];
                     comp.GraphProps.extent = new SizeD(10, 8);
 					double x = 0, y = -4;
 					PointD ctr = new PointD(x, y); // triangle
@@ -129,9 +129,9 @@ namespace GalriVia
 					prim[3].AddLine(ctr, pt4, SharedResources.default_line_width, Color.Red, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
-				if (type == FTConnector._f3a9b_._e1d2_)
+				if (type == FTConnector.FittingType._e1d2_)
 				{
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[3];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[3];
                     // The triangle runs from y=-7 to y=1. It is not centred in the 11-high extent,
                     // and its connector is placed at the bottom edge (+5.5) instead of the top.
                     comp.GraphProps.extent = new SizeD(10, 11);
@@ -145,11 +145,11 @@ namespace GalriVia
 					prim[2].AddLine(pt3, pt1, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 				}
 				else
-				if (type == FTConnector._f3a9b_.Silencer)
+				if (type == FTConnector.FittingType.Silencer)
 				{
 					// The outline is 6 wide and 12 high, and two slanted lines meet at (0,7.25)
 					// below it. Together these fill the 6x14.5 extent from y=-7.25 to +7.25.
-					prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[9];
+					prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[9];
 					comp.GraphProps.extent = new SizeD(6, 14.5);
 					double x = 0, y = -7.25;
 					PointD ctr = new PointD(x, y); // line
@@ -179,9 +179,9 @@ namespace GalriVia
 					comp._f34d7_._f39ce_ = true;
 				}
 				else
-				if (type == FTConnector._f3a9b_._e1d0_)
+				if (type == FTConnector.FittingType._e1d0_)
                 {
-                    prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[9];
+                    prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[9];
                     comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
@@ -211,12 +211,12 @@ namespace GalriVia
                     comp._f34d7_._f39ce_ = true;
                 }
                 else
-                if (type == FTConnector._f3a9b_._e1d1_)
+                if (type == FTConnector.FittingType._e1d1_)
                 {
                     // This is the same outline as the branch above, with the inner strokes offset
                     // sideways and one extra vertical centre line, so it needs ten primitives
                     // instead of nine.
-                    prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_[10];
+                    prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[10];
                     comp.GraphProps.extent = new SizeD(12, 29);
                     double x = 0, y = -14.5;
                     PointD ctr = new PointD(x, y); // line
@@ -268,7 +268,7 @@ namespace GalriVia
 							// For an extent height of 8 it sits at y=-4, which is the top edge
 							// where the triangle's flat side lies. _e1d2_ instead gets +Height/2,
 							// for example +5.5.
-							if (type == FTConnector._f3a9b_._e1d2_)
+							if (type == FTConnector.FittingType._e1d2_)
 								c.GraphProps._f3a8a_ = new PointD(0, comp.GraphProps.extent.Height / 2);
 							else
 								c.GraphProps._f3a8a_ = new PointD(0, -comp.GraphProps.extent.Height / 2);
@@ -287,10 +287,10 @@ namespace GalriVia
 				// separators and fittings, gets the silencer MoName for its medium.
 				switch (type)
 				{
-					case FTConnector._f3a9b_.BlindPlug:
+					case FTConnector.FittingType.BlindPlug:
 						break;
 
-					case FTConnector._f3a9b_._f33ae_:
+					case FTConnector.FittingType._f33ae_:
 						break;
 
 					default:
@@ -303,7 +303,7 @@ namespace GalriVia
 
 				// For _f33ae_, MoName is set only for pneumatic. A hydraulic _f33ae_ keeps
 				// whatever name the template or constructor gave it.
-				if (type == FTConnector._f3a9b_._f33ae_)
+				if (type == FTConnector.FittingType._f33ae_)
                 {
                     if (ConnectionType == FTObject.SymbolType.Pneumatic)
                         comp._f34d1_.MoName = "Pneu.Supply.AirSupply";
@@ -328,42 +328,42 @@ namespace GalriVia
 			return comp;
 		}
 
-		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreatePneuTerminators( double basic_unit )
+		public static Dictionary<FTConnector.FittingType, FTComponent> CreatePneuTerminators( double basic_unit )
 		{
-            FTComponent vent = CreateTerminator(1, FTConnector._f3a9b_._e1d2_, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent vent = CreateTerminator(1, FTConnector.FittingType._e1d2_, FTObject.SymbolType.Pneumatic, basic_unit, false);
             // Both properties get the same value per symbol type: 0.30 for vents and blind plugs,
             // 0.60 for plugs and 0.70 for silencers. Filters, separators, fittings and supplies
             // keep their defaults.
             vent.GraphProps._f247_ = vent.GraphProps._f248_ = 0.30;
 
-            FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent blindplug = CreateTerminator(1, FTConnector.FittingType.BlindPlug, FTObject.SymbolType.Pneumatic, basic_unit, false);
             blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
             // The plug is the only terminator built with the connector-pin variant.
-            FTComponent plug = CreateTerminator(1, FTConnector._f3a9b_._e1cf_, FTObject.SymbolType.Pneumatic, basic_unit, true);
+            FTComponent plug = CreateTerminator(1, FTConnector.FittingType._e1cf_, FTObject.SymbolType.Pneumatic, basic_unit, true);
             plug.GraphProps._f247_ = plug.GraphProps._f248_ = 0.60;
 
-            FTComponent silencer = CreateTerminator(1, FTConnector._f3a9b_.Silencer, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent silencer = CreateTerminator(1, FTConnector.FittingType.Silencer, FTObject.SymbolType.Pneumatic, basic_unit, false);
             silencer.GraphProps._f247_ = silencer.GraphProps._f248_ = 0.70;
 
-            FTComponent filter = CreateTerminator(1, FTConnector._f3a9b_._e1d0_, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent filter = CreateTerminator(1, FTConnector.FittingType._e1d0_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-            FTComponent separator = CreateTerminator(1, FTConnector._f3a9b_._e1d1_, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent separator = CreateTerminator(1, FTConnector.FittingType._e1d1_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-            FTComponent fitting = CreateTerminator(1, FTConnector._f3a9b_.Fitting, FTObject.SymbolType.Pneumatic, basic_unit, false);
+            FTComponent fitting = CreateTerminator(1, FTConnector.FittingType.Fitting, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-			FTComponent supply = CreateTerminator(1, FTConnector._f3a9b_._f33ae_, FTObject.SymbolType.Pneumatic, basic_unit, false);
+			FTComponent supply = CreateTerminator(1, FTConnector.FittingType._f33ae_, FTObject.SymbolType.Pneumatic, basic_unit, false);
 
-			return new Dictionary<FTConnector._f3a9b_, FTComponent>() 
+			return new Dictionary<FTConnector.FittingType, FTComponent>() 
 			{
-                { FTConnector._f3a9b_._e1d2_, vent},
-				{ FTConnector._f3a9b_.BlindPlug, blindplug },
-				{ FTConnector._f3a9b_._e1cf_, plug },
-				{ FTConnector._f3a9b_.Silencer, silencer },
-				{ FTConnector._f3a9b_._e1d0_, filter },
-                { FTConnector._f3a9b_._e1d1_, separator },
-                { FTConnector._f3a9b_.Fitting, fitting },
-				{ FTConnector._f3a9b_._f33ae_, supply }
+                { FTConnector.FittingType._e1d2_, vent},
+				{ FTConnector.FittingType.BlindPlug, blindplug },
+				{ FTConnector.FittingType._e1cf_, plug },
+				{ FTConnector.FittingType.Silencer, silencer },
+				{ FTConnector.FittingType._e1d0_, filter },
+                { FTConnector.FittingType._e1d1_, separator },
+                { FTConnector.FittingType.Fitting, fitting },
+				{ FTConnector.FittingType._f33ae_, supply }
             };
         }
 
@@ -371,14 +371,14 @@ namespace GalriVia
 		/// Only a blind plug is created for hydraulic circuits, so lookups of any other type in
 		/// this dictionary will fail.
 		/// </summary>
-		public static Dictionary<FTConnector._f3a9b_, FTComponent> CreateHydTerminators(double basic_unit)
+		public static Dictionary<FTConnector.FittingType, FTComponent> CreateHydTerminators(double basic_unit)
 		{
-			FTComponent blindplug = CreateTerminator(1, FTConnector._f3a9b_.BlindPlug, FTObject.SymbolType.Hydraulic, basic_unit, false);
+			FTComponent blindplug = CreateTerminator(1, FTConnector.FittingType.BlindPlug, FTObject.SymbolType.Hydraulic, basic_unit, false);
 	        blindplug.GraphProps._f247_ = blindplug.GraphProps._f248_ = 0.30;
 
-			return new Dictionary<FTConnector._f3a9b_, FTComponent>()
+			return new Dictionary<FTConnector.FittingType, FTComponent>()
             {
-                { FTConnector._f3a9b_.BlindPlug, blindplug }
+                { FTConnector.FittingType.BlindPlug, blindplug }
             };
 		}
 
@@ -401,7 +401,7 @@ namespace GalriVia
 							// For _e169_, the first primitive is removed and re-added after being
 							// shifted. This keeps it in place relative to the content while the
 							// frame centre moves to the content centre.
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] prim = c.GraphProps.Layers[0]._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prim = c.GraphProps.Layers[0]._f37e1_;
 							c.GraphProps.Layers[0].RemovePrimitive(prim[0]);
 
 							// dx and dy are the frame centre minus the content centre. For
@@ -418,7 +418,7 @@ namespace GalriVia
 							prim[0].x1 -= nx;
 							prim[0].y1 -= ny;
 
-							c.GraphProps.Layers[0]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { prim[0] });
+							c.GraphProps.Layers[0]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { prim[0] });
 						}
 
 						// At 90 or 270 degrees the stored extent is unrotated, so width and height

@@ -258,7 +258,7 @@ namespace GalriVia
 							}
 						}
 						to_delete.Add( attached );
-						connector._f3a9c_ = FTConnector._f3a9b_.None;
+						connector._f3a9c_ = FTConnector.FittingType.None;
 						result = true;
 					}
 				}

@@ -472,11 +472,11 @@ namespace GalriVia
                                 }
                             }
 
-                            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> burs = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+                            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> burs = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
                             // The first element of the first layer is taken to be the cable's
                             // outline rectangle. It is kept as the first element when the layer is
                             // rebuilt.
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ bur = cab.GraphProps.Layers[0]._f37e1_[0];
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive bur = cab.GraphProps.Layers[0]._f37e1_[0];
                             burs.Add(bur);        // the big rectangle
                             double dRotation = cab.GraphProps.rotation;
                             // The outline corners are rotated about the centre to give drawing
@@ -555,7 +555,7 @@ namespace GalriVia
                                             double x = FTObject._f3595_(1, -dRotation, crossing.X, crossing.Y);
                                             double y = FTObject._f3595_(0, -dRotation, crossing.X, crossing.Y);
 
-                                            FTComponent.ComponentGraphics.LayerInfo._s2d_ tri = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive tri = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                             // Half-size of the diagonal tick drawn where the wire
                                             // crosses the cable. It uses the outline's thickness
                                             // and colour.
@@ -653,7 +653,7 @@ namespace GalriVia
                                                 // processed, so the list is not changed while it is
                                                 // being enumerated.
                                                 FTComponent ct = new FTComponent(FTObject.ObjectType.Text, ln.connector.component._f397e_, false);
-                                                FTComponent.ComponentGraphics._f3623_ align = FTComponent.ComponentGraphics._f3623_.Left;
+                                                FTComponent.ComponentGraphics.TextAlignHor align = FTComponent.ComponentGraphics.TextAlignHor.Left;
                                                 if (l.IsVertical)
                                                 {
                                                     ct.GraphProps.origin = new PointD(crossing.X - 10.0, crossing.Y - 15.0);
@@ -675,7 +675,7 @@ namespace GalriVia
                                                 }
                                                 ct.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { ln.designation + "." + FTConst.ObjectID },
                                                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0.0, System.Drawing.Color.Black,
-                                                    align, FTComponent.ComponentGraphics._f3624_.Center,
+                                                    align, FTComponent.ComponentGraphics.TextAlignVer.Center,
                                                     FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                                                 ct.GraphProps.text_box._f2dd3_ = ref_circ._f3224_(framed, prj);
                                                 ct.GraphProps.text_box.LinkIds = new long[] { ln.ID };

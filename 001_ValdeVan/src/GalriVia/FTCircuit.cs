@@ -109,10 +109,10 @@ namespace GalriVia {
         /// FluidDrawV6 feature every object passes. With it, All passes everything unless the
         /// active-layer restriction is on, and any exception also lets the object pass.
         /// </summary>
-        public static bool PassesSelectionFilter(FTObject obj, FTCircuit._f2dca_ type, bool SelectionActiverLayerOnly, int active_layer) {
+        public static bool PassesSelectionFilter(FTObject obj, FTCircuit.SelectionFilterTypes type, bool SelectionActiverLayerOnly, int active_layer) {
             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6)) {
                 try {
-                    if (HasTypes(type, FTCircuit._f2dca_.All) && !SelectionActiverLayerOnly) {
+                    if (HasTypes(type, FTCircuit.SelectionFilterTypes.All) && !SelectionActiverLayerOnly) {
                         return true;
                     }
                     if (obj is FTComponent) {
@@ -131,40 +131,40 @@ namespace GalriVia {
                         // Order matters: the main-component test runs before the sub-component
                         // test, so an object that meets both is classed by the first match.
                         if ((comp.ClassType == FTObject.ObjectType.Component || comp.ClassType == FTObject.ObjectType._e164_ || comp._f127b_) && comp._f35ab_ && comp.attached_object == null) {
-                            return HasTypes(type, FTCircuit._f2dca_.MainComponents);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.MainComponents);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e166_ && comp.attached_object == null && comp._f3993_) {
-                            return HasTypes(type, FTCircuit._f2dca_.MainComponents);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.MainComponents);
                         }
                         if (comp.ClassType == FTObject.ObjectType.Component && !comp._f3997_ && comp._f35ad_) {
-                            return HasTypes(type, FTCircuit._f2dca_.SubComponents);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.SubComponents);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e165_) {
-                            return HasTypes(type, FTCircuit._f2dca_.Terminals);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.Terminals);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e16a_) {
-                            return HasTypes(type, FTCircuit._f2dca_.CADLines);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.CADLines);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e167_) {
-                            return HasTypes(type, FTCircuit._f2dca_.CADRectangles);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.CADRectangles);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e169_) {
-                            return HasTypes(type, FTCircuit._f2dca_.CADEllipses);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.CADEllipses);
                         }
                         if (comp.ClassType == FTObject.ObjectType.Bitmap) {
-                            return HasTypes(type, FTCircuit._f2dca_.Bitmaps);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.Bitmaps);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e168_) {
-                            return HasTypes(type, FTCircuit._f2dca_.CADPolylines);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.CADPolylines);
                         }
                         if (comp.ClassType == FTObject.ObjectType._e16c_) {
-                            return HasTypes(type, FTCircuit._f2dca_._e16c_);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes._e16c_);
                         }
                         if (comp.ClassType == FTObject.ObjectType.Cable) {
-                            return HasTypes(type, FTCircuit._f2dca_.Cables);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.Cables);
                         }
                         if (comp.ClassType == FTObject.ObjectType.Text && comp.attached_object == null) {
-                            return HasTypes(type, FTCircuit._f2dca_.TextBoxes);
+                            return HasTypes(type, FTCircuit.SelectionFilterTypes.TextBoxes);
                         }
                         // A text object attached to an owner is classed by its single text line. A
                         // line ending in the designation or other-designation suffix counts as a
@@ -176,22 +176,22 @@ namespace GalriVia {
                             bool is_cable_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.CableBundleDesignation);
                             bool is_other_designation = comp.attached_object is FTComponent && comp.GraphProps.text_box.LinkNames[0].EndsWith(FTConst.PotentialDesignation);
                             if (is_designation | is_other_designation) {
-                                return HasTypes(type, FTCircuit._f2dca_.ComponentDesignations);
+                                return HasTypes(type, FTCircuit.SelectionFilterTypes.ComponentDesignations);
                             }
                             if (is_cable_designation) {
-                                return HasTypes(type, FTCircuit._f2dca_.CableDesignations);
+                                return HasTypes(type, FTCircuit.SelectionFilterTypes.CableDesignations);
                             }
                             // Connector and line owners are checked only after the component
                             // suffixes; the suffix flags are always false for them because they
                             // require a component owner.
                             if (comp.attached_object is FTConnector) {
-                                return HasTypes(type, FTCircuit._f2dca_.ConnectorDesignations);
+                                return HasTypes(type, FTCircuit.SelectionFilterTypes.ConnectorDesignations);
                             }
                             if (comp.attached_object is FTLine) {
-                                return HasTypes(type, FTCircuit._f2dca_.LineDesignations);
+                                return HasTypes(type, FTCircuit.SelectionFilterTypes.LineDesignations);
                             }
                             if ((comp.attached_object is FTComponent) && !is_designation && !is_cable_designation && !is_other_designation) {
-                                return HasTypes(type, FTCircuit._f2dca_.AttributeLinks);
+                                return HasTypes(type, FTCircuit.SelectionFilterTypes.AttributeLinks);
                             }
                         }
                     }
@@ -212,7 +212,7 @@ namespace GalriVia {
                         if (!(conn.component.ClassType == FTObject.ObjectType.Component)) {
                             return false;
                         }
-                        if (HasTypes(type, FTCircuit._f2dca_.Connectors)) {
+                        if (HasTypes(type, FTCircuit.SelectionFilterTypes.Connectors)) {
                             return true;
                         }
                     }
@@ -221,14 +221,14 @@ namespace GalriVia {
                         if (SelectionActiverLayerOnly && active_layer != line.GraphProps.layer) {
                             return false;
                         }
-                        if (HasTypes(type, FTCircuit._f2dca_.ConnectionLines)) {
+                        if (HasTypes(type, FTCircuit.SelectionFilterTypes.ConnectionLines)) {
                             return true;
                         }
                     }
                     // Tables and objects of type _e16d_ fall through here whether or not they
                     // matched an earlier type branch.
                     if (obj.ClassType == FTObject.ObjectType.Table || obj.ClassType == FTObject.ObjectType._e16d_) {
-                        if (HasTypes(type, FTCircuit._f2dca_.TablesAndReports)) {
+                        if (HasTypes(type, FTCircuit.SelectionFilterTypes.TablesAndReports)) {
                             return true;
                         }
                     }
@@ -243,7 +243,7 @@ namespace GalriVia {
         /// True only when every bit of types is set in flags, so a multi-bit types value needs all
         /// of its bits. For example, flags Terminals|Cables with types Cables gives true.
         /// </summary>
-        public static bool HasTypes(FTCircuit._f2dca_ flags, FTCircuit._f2dca_ types) {
+        public static bool HasTypes(FTCircuit.SelectionFilterTypes flags, FTCircuit.SelectionFilterTypes types) {
             return (flags & types) == types;
         }
 
@@ -292,7 +292,7 @@ namespace GalriVia {
         /// of kind term_type. Returns true only when handle_undo is set and a change was made;
         /// every exception is swallowed and leaves changed as it was.
         /// </summary>
-        public bool SwapEndFitting(FTConnector._f3a9b_ term_type, FTProject prj, FTConnector con, bool handle_undo) {
+        public bool SwapEndFitting(FTConnector.FittingType term_type, FTProject prj, FTConnector con, bool handle_undo) {
             bool changed = false;
             try {
                 if (con.component == null || con.component.ClassType != FTObject.ObjectType.Component) {
@@ -300,7 +300,7 @@ namespace GalriVia {
                 }
                 // A connector that has no fitting yet is left alone unless is_unattached is set and
                 // _f39b6_ returns false for the current components.
-                if (con._f3a9c_ == FTConnector._f3a9b_.None) {
+                if (con._f3a9c_ == FTConnector.FittingType.None) {
                     if (!con.is_unattached || con._f39b6_(Components)) {
                         return false;
                     }
@@ -316,7 +316,7 @@ namespace GalriVia {
                     // If there is no old fitting and the request is for none, nothing is done
                     // unless _f3a9d_ is set. If the new fitting matches the old one, the swap is
                     // also skipped.
-                    if (old_cmp == null && term_type == FTConnector._f3a9b_.None && !con._f3a9d_) {
+                    if (old_cmp == null && term_type == FTConnector.FittingType.None && !con._f3a9d_) {
                         change_component = false;
                     }
                     if (old_cmp != null && FTCompare.LabelEqual(new_comp, old_cmp)) {
@@ -335,7 +335,7 @@ namespace GalriVia {
                             _f2fff_(false);
                         }
                         if (con.connection == null) {
-                            if (con._f3a9d_ && term_type != FTConnector._f3a9b_._e1d2_) {
+                            if (con._f3a9d_ && term_type != FTConnector.FittingType._e1d2_) {
                                 con.RemoveFlowMarker();
                             }
                             if (old_cmp != null) {
@@ -374,10 +374,10 @@ namespace GalriVia {
                             }
                             // Kind _e1d2_ clears the fitting kind and calls AddFlowMarker. Any other
                             // kind except None places the new fitting. None just clears the kind.
-                            if (term_type == FTConnector._f3a9b_._e1d2_) {
-                                con._f3a9c_ = FTConnector._f3a9b_.None;
+                            if (term_type == FTConnector.FittingType._e1d2_) {
+                                con._f3a9c_ = FTConnector.FittingType.None;
                                 con.AddFlowMarker(basic_unit, false);
-                            } else if (term_type != FTConnector._f3a9b_.None) {
+                            } else if (term_type != FTConnector.FittingType.None) {
                                 // MarkPortClosures runs on the components before the position is adjusted
                                 // and the fitting is placed.
                                 FTCircuit.MarkPortClosures(Components, basic_unit, null);
@@ -387,7 +387,7 @@ namespace GalriVia {
                                     con.component.GroupParent.RefreshLayerList();
                                 }
                             } else {
-                                con._f3a9c_ = FTConnector._f3a9b_.None;
+                                con._f3a9c_ = FTConnector.FittingType.None;
                             }
                             if (old_cmp == null && new_comp != null) {
                                 con.CreateTerminalLabel(new_comp, this, prj);
@@ -541,12 +541,12 @@ namespace GalriVia {
                 // From here a label is only built or refreshed when show is set and the text is
                 // not empty; otherwise the method returns null.
                 if (show && !string.IsNullOrEmpty(descr)) {
-                    FTComponent.ComponentGraphics._f3623_ anchor_x = FTComponent.ComponentGraphics._f3623_.Center;
-                    FTComponent.ComponentGraphics._f3624_ anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
+                    FTComponent.ComponentGraphics.TextAlignHor anchor_x = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                    FTComponent.ComponentGraphics.TextAlignVer anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Center;
                     FTComponent text_comp = null;
                     string[] text_lines = new string[1];
                     int layer = DrawingLayers.currentLayer;
-                    FTComponent.ComponentGraphics._f361c_ state = FTComponent.ComponentGraphics._f361c_.Normal;
+                    FTComponent.ComponentGraphics.DrawState state = FTComponent.ComponentGraphics.DrawState.Normal;
                     FTComponent.ComponentGraphics.FTTextBox.TextFontCategory txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._f661_;
                     FTComponent o_comp = obj as FTComponent;
                     if (o_comp != null) {
@@ -562,8 +562,8 @@ namespace GalriVia {
                             }
                         }
                         if (pos == DesignationPos.N) {
-                            anchor_x = FTComponent.ComponentGraphics._f3623_.Right;
-                            anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
+                            anchor_x = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                            anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Center;
                             if (o_comp.ClassType == FTObject.ObjectType.Cable) {
                                 UpdateCableDesignationLabel(o_comp, text_comp);
                             } else if (attrib_name == FTConst.ObjectID) {
@@ -573,13 +573,13 @@ namespace GalriVia {
                                 // point _f353c_ returns.
                                 text_comp.GraphProps.origin.Offset(10d, 5d);
                             } else {
-                                anchor_x = FTComponent.ComponentGraphics._f3623_.Center;
-                                anchor_y = FTComponent.ComponentGraphics._f3624_.Top;
+                                anchor_x = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                 text_comp.GraphProps.origin = o_comp._f391b_();
                                 // A label that would start above the top of the symbol's bounds is
                                 // anchored at its bottom, so it grows away from the symbol.
                                 if (text_comp.GraphProps.origin.Y < o_comp.GraphProps.GetRect().Top) {
-                                    anchor_y = FTComponent.ComponentGraphics._f3624_.Bottom;
+                                    anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                                 }
                             }
                         } else {
@@ -600,11 +600,11 @@ namespace GalriVia {
                             txt_type = FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_;
                             text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, o_line.connector.component._f397e_, false);
                             text_comp.attached_object = o_line;
-                            FTComponent.ComponentGraphics._f3623_ line_anchor = FTComponent.ComponentGraphics._f3623_.Center;
+                            FTComponent.ComponentGraphics.TextAlignHor line_anchor = FTComponent.ComponentGraphics.TextAlignHor.Center;
                             double rotation;
                             text_comp.GraphProps.origin = o_line._f353c_(out line_anchor, out rotation, o_line.GraphProps._f19bf_, 1d);
-                            anchor_x = FTComponent.ComponentGraphics._f3623_.Center;
-                            anchor_y = FTComponent.ComponentGraphics._f3624_.Top;
+                            anchor_x = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                            anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Top;
                             text_comp.GraphProps.rotation = rotation;
                             if (attrib == null) {
                                 o_line._f34ef_ = text_comp;
@@ -614,7 +614,7 @@ namespace GalriVia {
                             // Line states use another enum, so only the selected state is carried
                             // over to the label.
                             if (o_line.GraphProps.state == FTLine.LineGraphics.State.Selected) {
-                                state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                state = FTComponent.ComponentGraphics.DrawState.Selected;
                             }
                         }
                     }
@@ -670,8 +670,8 @@ namespace GalriVia {
             try {
                 FTCircuit circuit_0 = this;
                 FTComponent.ComponentAttribute cable_attrib = cable_symbol._f34ec_(FTConst.CableBundleDesignation);
-                FTComponent.ComponentGraphics._f3623_ anchor_x = FTComponent.ComponentGraphics._f3623_.Center;
-                FTComponent.ComponentGraphics._f3624_ anchor_y = FTComponent.ComponentGraphics._f3624_.Center;
+                FTComponent.ComponentGraphics.TextAlignHor anchor_x = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                FTComponent.ComponentGraphics.TextAlignVer anchor_y = FTComponent.ComponentGraphics.TextAlignVer.Center;
                 FTComponent text_comp = old_text_comp != null ? old_text_comp : new FTComponent(FTObject.ObjectType.Text, cable_symbol._f397e_, false);
                 string designation_text = "?";
                 text_comp.GraphProps.origin = cable_symbol._f353c_(circuit_0._f132f_, null, out anchor_x, out anchor_y, ref designation_text, true, circuit_0.basic_unit);
@@ -700,7 +700,7 @@ namespace GalriVia {
                 // A label that ends up right of the cable center is anchored left, so it reads
                 // away from the cable.
                 if (text_comp.GraphProps.origin.X > center_x) {
-                    text_comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Left;
+                    text_comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Left;
                 }
                 return text_comp;
             } catch {

@@ -105,7 +105,7 @@ namespace GalriVia
     {
         public static bool AreEqual(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool AreEqual(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }
-        public static bool AreEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_ p1, FTComponent.ComponentGraphics.LayerInfo._s2d_ p2) { return SymbolComponentsEqual(p1, p2); }
+        public static bool AreEqual(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p1, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p2) { return SymbolComponentsEqual(p1, p2); }
         public static bool FuzzyComp(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(double x, double y) { return SymbolDoublesEqual(x, y); }
         public static bool equal(PointD a, PointD b) { return SymbolDoublesEqual(a, b); }

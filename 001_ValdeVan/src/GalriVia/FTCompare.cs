@@ -374,7 +374,7 @@ namespace GalriVia
 	    return false;
 	}
 
-	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_ p1, FTComponent.ComponentGraphics.LayerInfo._s2d_ p2)
+	public static bool SymbolComponentsEqual(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p1, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p2)
 	{
 	    try
 	    {
@@ -425,7 +425,7 @@ namespace GalriVia
 	    return true;
 	}
 
-	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics.LayerInfo._s2d_[] p1s, FTComponent.ComponentGraphics.LayerInfo._s2d_[] p2s)
+	public static bool SymbolComponentArraysEqual(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] p1s, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] p2s)
 	{
 	    try
 	    {
@@ -1184,7 +1184,7 @@ namespace GalriVia
 		{
 		    if (t1.GraphProps.Layers[l].get_prim_count != t2.GraphProps.Layers[l].get_prim_count)
 			return false;
-		    FTComponent.ComponentGraphics.LayerInfo._s2d_[] components1, components2;
+		    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] components1, components2;
 		    components1 = t1.GraphProps.Layers[l].components;
 		    components2 = t2.GraphProps.Layers[l].components;
 

@@ -186,8 +186,8 @@ namespace GalriVia
                 public Color color = Color.Black;
                 public Color _f2e82_ = Color.Transparent;
                 
-                public _f3623_ _f2ff8_ = _f3623_.Left;
-                public _f3624_ _f2ff7_ = _f3624_.Top;
+                public TextAlignHor _f2ff8_ = TextAlignHor.Left;
+                public TextAlignVer _f2ff7_ = TextAlignVer.Top;
 
                 public FTTextBox()
                 {
@@ -202,7 +202,7 @@ namespace GalriVia
                 /// <param name="col">文字色</param>
                 /// <param name="hadj">水平方向の整列方法</param>
                 /// <param name="vadj">垂直方向の整列方法</param>
-                public FTTextBox(string[] lines, TextFontCategory font, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, GalriVia.Options.FTOptions.DefaultTextFont.Value, GalriVia.Options.FTOptions.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
+                public FTTextBox(string[] lines, TextFontCategory font, double rot, Color col, TextAlignHor hadj, TextAlignVer vadj, TextType type) : this(lines, GalriVia.Options.FTOptions.DefaultTextFont.Value, GalriVia.Options.FTOptions.DefaultTextFontSize.Value, (FontStyle)GalriVia.Options.FTOptions.DefaultTextFontStyle.Value, rot, col, hadj, vadj, type)
                 {
                     // The chained constructor has already applied the default text font, size and
                     // style. This switch only overrides them for the listed categories, so any
@@ -262,7 +262,7 @@ namespace GalriVia
                 /// overwrite them. The base constructor runs first, so text_type and any
                 /// PartsListSettings are already set when the table objects below are created.
                 /// </summary>
-                public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, _f3623_ hadj, _f3624_ vadj, TextType type) : this(lines, fontName, h, style, rot, col, ADJUSTMENTTYPE.ADJ_NONE, ADJUSTMENTTYPE.ADJ_NONE, type)
+                public FTTextBox(string[] lines, string fontName, double h, FontStyle style, double rot, Color col, TextAlignHor hadj, TextAlignVer vadj, TextType type) : this(lines, fontName, h, style, rot, col, ADJUSTMENTTYPE.ADJ_NONE, ADJUSTMENTTYPE.ADJ_NONE, type)
                 {
                     this._f2ff8_ = hadj;
                     this._f2ff7_ = vadj;
@@ -399,7 +399,7 @@ namespace GalriVia
                     // The fallback bitmap and the reference device are shared by every text box.
                     // This lock serialises both their creation and the Graphics objects drawn from
                     // them.
-                    lock (ComponentGraphics.LayerInfo._s2d_._f3739_)
+                    lock (ComponentGraphics.LayerInfo.LayerPrimitive._f3739_)
                     {
                         try
                         {
@@ -424,17 +424,17 @@ namespace GalriVia
                                 if (font != null)
                                 {
                                     var format = new StringFormat();
-                                    if (_f2ff8_ == _f3623_.Left)
+                                    if (_f2ff8_ == TextAlignHor.Left)
                                         format.Alignment = StringAlignment.Near;
-                                    else if (_f2ff8_ == _f3623_.Right)
+                                    else if (_f2ff8_ == TextAlignHor.Right)
                                         format.Alignment = StringAlignment.Far;
                                     else
                                         format.Alignment = StringAlignment.Center;
-                                    if (this._f2ff7_ == _f3624_.Top)
+                                    if (this._f2ff7_ == TextAlignVer.Top)
                                         format.LineAlignment = StringAlignment.Near;
-                                    else if (this._f2ff7_ == _f3624_.Center)
+                                    else if (this._f2ff7_ == TextAlignVer.Center)
                                         format.LineAlignment = StringAlignment.Center;
-                                    else if (this._f2ff7_ == _f3624_.Bottom)
+                                    else if (this._f2ff7_ == TextAlignVer.Bottom)
                                         format.LineAlignment = StringAlignment.Far;
                                     // Here TextFontCategory is checked as the table layout: each line is
                                     // one row, and tabs separate the cells.
@@ -551,9 +551,9 @@ namespace GalriVia
                                     double base_y = point.Y;
 
                                     int sign = height < 0d ? -1 : 1;
-                                    if (height >= 0d && (this._f2ff8_ == _f3623_.Left) || sign < 0 && (this._f2ff8_ == _f3623_.Right))
+                                    if (height >= 0d && (this._f2ff8_ == TextAlignHor.Left) || sign < 0 && (this._f2ff8_ == TextAlignHor.Right))
                                         x = base_x; // テキストの左端を座標の x に合わせる
-                                    else if (height >= 0d && (this._f2ff8_ == _f3623_.Right) || sign < 0 && (this._f2ff8_ == _f3623_.Left))
+                                    else if (height >= 0d && (this._f2ff8_ == TextAlignHor.Right) || sign < 0 && (this._f2ff8_ == TextAlignHor.Left))
                                         x = base_x - width; // テキストの右端を座標の x に合わせる
                                     else
                                         x = base_x - width / 2d; // テキストの横方向中央を座標の x に合わせる
@@ -563,13 +563,13 @@ namespace GalriVia
                                     // gives y = 50, Bottom gives y = 30 and Center gives y = 40.
                                     // Baseline gives y = 36 for a non-negative height and y = 44
                                     // for a negative one.
-                                    if (height >= 0d && (this._f2ff7_ == _f3624_.Top) || height < 0d && (this._f2ff7_ == _f3624_.Bottom))
+                                    if (height >= 0d && (this._f2ff7_ == TextAlignVer.Top) || height < 0d && (this._f2ff7_ == TextAlignVer.Bottom))
                                         y = base_y; // テキストの上端を座標の y に合わせる
-                                    else if (height >= 0d && (this._f2ff7_ == _f3624_.Bottom) || height < 0d && (this._f2ff7_ == _f3624_.Top))
+                                    else if (height >= 0d && (this._f2ff7_ == TextAlignVer.Bottom) || height < 0d && (this._f2ff7_ == TextAlignVer.Top))
                                         y = base_y - text_height; // テキストの下端を座標の y に合わせる
-                                    else if (height >= 0d && this._f2ff7_ == _f3624_.Baseline)
+                                    else if (height >= 0d && this._f2ff7_ == TextAlignVer.Baseline)
                                         y = base_y - text_height * 0.7; // テキストの7割を占めるベースラインを座標の y に合わせる
-                                    else if (height < 0d && this._f2ff7_ == _f3624_.Baseline)
+                                    else if (height < 0d && this._f2ff7_ == TextAlignVer.Baseline)
                                         y = base_y - text_height * 0.3; // テキストの3割を占めるベースラインを座標の y に合わせる
                                     else
                                         y = base_y - text_height / 2d; // テキストの縦方向中央を座標の y に合わせる

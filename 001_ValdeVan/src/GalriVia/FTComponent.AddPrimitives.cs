@@ -9,7 +9,7 @@ public partial class FTComponent : FTObject, IEnumerable
     {
         public partial class LayerInfo
         {
-            public partial struct _s2d_
+            public partial struct LayerPrimitive
             {
                 public bool is_hatch_line
                 {
@@ -17,7 +17,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     // text_height, so what it means depends on type. This getter reports true only
                     // for Line elements; on any other kind a non-zero f5 is a radius or text
                     // height. The value is rounded, so 0.4 reads as false and 0.6 as true.
-                    get { return type == _f36cc_.Line && Math.Round(f5) != 0.0; }
+                    get { return type == PrimitiveType.Line && Math.Round(f5) != 0.0; }
                     // Writes 1 or 0 into the shared f5 slot whatever the type, which overwrites r1
                     // or text_height on a non-line element.
                     set { f5 = (value ? 1 : 0); }
@@ -31,7 +31,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     {
                         // Codes map as E=6, NE=9, N=8, NW=7, W=4, SW=1, S=2, SE=3. Any other
                         // rounded value, including 0, reads as None.
-                        if (type == _f36cc_.Rectangle)
+                        if (type == PrimitiveType.Rectangle)
                         {
                             if (Math.Round(f5) == 6.0)
                             {
@@ -154,7 +154,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 {
                     // Like is_hatch_line, this reads true only for Line elements, because f6 holds
                     // r2 or text_stretch on other kinds.
-                    get { return type == _f36cc_.Line && Math.Round(f6) != 0.0; }
+                    get { return type == PrimitiveType.Line && Math.Round(f6) != 0.0; }
                     set { f6 = (value ? 1 : 0); }
                 }
 
@@ -257,9 +257,9 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// is nothing in them to alter. Strings are shared, which is fine because they are
                 /// immutable.
                 /// </summary>
-                public _s2d_ Clone()
+                public LayerPrimitive Clone()
                 {
-                    _s2d_ result = default(_s2d_);
+                    LayerPrimitive result = default(LayerPrimitive);
                     result = this;
                     if (x_values != null && x_values.Length != 0)
                     {
@@ -388,7 +388,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 public bool AddLine(PointD p1, PointD p2, double line_width, System.Drawing.Color col,
                     LineStyle line_style, LineEndCap start, LineEndCap end, bool hatch_line)
                 {
-                    type = _f36cc_.Line;
+                    type = PrimitiveType.Line;
                     x1 = p1.X;
                     y1 = p1.Y;
                     x2 = p2.X;
@@ -434,7 +434,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 public bool AddLine(double start_x, double start_y, double end_x, double end_y, double line_width,
                     System.Drawing.Color col, LineStyle line_style, LineEndCap start, LineEndCap end, bool hatch_line)
                 {
-                    type = _f36cc_.Line;
+                    type = PrimitiveType.Line;
                     x1 = start_x;
                     y1 = start_y;
                     x2 = end_x;
@@ -471,7 +471,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 {
                     // Point coordinates are copied into fresh arrays, so later changes to the
                     // caller's points do not affect this element.
-                    type = _f36cc_._e19c_;
+                    type = PrimitiveType._e19c_;
                     int count = points.Length;
                     x_values = new double[count];
                     y_values = new double[count];
@@ -496,7 +496,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 public bool AddPolyline(double[] x, double[] y, double line_width, System.Drawing.Color line_color,
                     System.Drawing.Color fill_color, LineStyle line_style, LineEndCap start, LineEndCap end)
                 {
-                    type = _f36cc_._e19c_;
+                    type = PrimitiveType._e19c_;
                     // Reading x.Length makes a null x array fail here. The y array is not checked,
                     // and the two lengths are not compared.
                     _ = x.Length;
@@ -530,7 +530,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     System.Drawing.Color fill_color, System.Drawing.Color bg_col2, LineStyle line_style,
                     GratientDirection lin_grad = GratientDirection.None)
                 {
-                    type = _f36cc_.Rectangle;
+                    type = PrimitiveType.Rectangle;
                     x1 = p.X;
                     y1 = p.Y;
                     w = s.Width;
@@ -587,7 +587,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// </summary>
                 public bool AddImageLink(string image_file, PointD p, SizeD s, bool link, string ori_file = null)
                 {
-                    type = _f36cc_._e19d_;
+                    type = PrimitiveType._e19d_;
                     x1 = p.X;
                     y1 = p.Y;
                     w = s.Width;
@@ -642,7 +642,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 public bool AddCircle(PointD p, double rad, double line_width, System.Drawing.Color line_color,
                     System.Drawing.Color fill_color, LineStyle line_style, bool closed = true)
                 {
-                    type = _f36cc_.Circle;
+                    type = PrimitiveType.Circle;
                     x1 = p.X;
                     y1 = p.Y;
                     r1 = Math.Abs(rad);
@@ -667,7 +667,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style,
                     bool closed = true)
                 {
-                    type = _f36cc_.Ellipse;
+                    type = PrimitiveType.Ellipse;
                     x1 = p.X;
                     y1 = p.Y;
                     r1 = Math.Abs(rad1);
@@ -676,7 +676,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     // below, although it has no visible effect on a circle.
                     if (FTCompare._f4082_(r1, r2))
                     {
-                        type = _f36cc_.Circle;
+                        type = PrimitiveType.Circle;
                     }
 
                     rotation = rot_ang;
@@ -696,7 +696,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     System.Drawing.Color line_color, System.Drawing.Color fill_color, LineStyle line_style,
                     LineEndCap start, LineEndCap end_c, bool closed = true)
                 {
-                    type = _f36cc_.Arc;
+                    type = PrimitiveType.Arc;
                     x1 = p.X;
                     y1 = p.Y;
                     r1 = rad;
@@ -731,7 +731,7 @@ public partial class FTComponent : FTObject, IEnumerable
                     double rot_ang, double line_width, System.Drawing.Color line_color, System.Drawing.Color fill_color,
                     LineStyle line_style, LineEndCap start, LineEndCap end_c, bool closed = true)
                 {
-                    type = _f36cc_._e19e_;
+                    type = PrimitiveType._e19e_;
                     x1 = p.X;
                     y1 = p.Y;
                     r1 = rad1;
@@ -783,7 +783,7 @@ public partial class FTComponent : FTObject, IEnumerable
                             rot_ang = 0.0;
                         }
 
-                        type = _f36cc_.Arc;
+                        type = PrimitiveType.Arc;
                     }
 
                     rotation = rot_ang;
@@ -801,11 +801,11 @@ public partial class FTComponent : FTObject, IEnumerable
                 ///     Add a new text object to this component.
                 /// </summary>
                 public bool AddText(PointD p, string font, System.Drawing.FontStyle f_attribs,
-                    double height, _f3623_ hadj, _f3624_ vadj, double rot_ang, double t_stretch,
+                    double height, TextAlignHor hadj, TextAlignVer vadj, double rot_ang, double t_stretch,
                     double l_stretch, System.Drawing.Color line_color, System.Drawing.Color fill_color,
                     string[] txt, long options)
                 {
-                    type = _f36cc_.Text;
+                    type = PrimitiveType.Text;
                     font_name = font;
                     _f242_ = f_attribs;
                     text_height = height;
@@ -840,7 +840,7 @@ public partial class FTComponent : FTObject, IEnumerable
                 /// </summary>
                 public bool AddMarker(PointD p, System.Drawing.Color col, string str)
                 {
-                    type = _f36cc_.Marker;
+                    type = PrimitiveType.Marker;
                     x1 = p.X;
                     y1 = p.Y;
                     color = col;

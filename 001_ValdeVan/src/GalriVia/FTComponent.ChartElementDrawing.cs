@@ -124,7 +124,7 @@ namespace GalriVia
 							}
 							if (!string.IsNullOrEmpty(condition))
 							{
-								_f381d_(g, renderer, zoom, scale, offset, condition, new PointD((0.0 - GraphProps.extent.Width) / 2.0 + 10.0 / Math.Abs(scaleX), (0.0 - GraphProps.extent.Height) / 2.0 - 4.0 / Math.Abs(scaleY)), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Bottom, Color.Transparent, false, true);
+								_f381d_(g, renderer, zoom, scale, offset, condition, new PointD((0.0 - GraphProps.extent.Width) / 2.0 + 10.0 / Math.Abs(scaleX), (0.0 - GraphProps.extent.Height) / 2.0 - 4.0 / Math.Abs(scaleY)), ComponentGraphics.TextAlignHor.Left, ComponentGraphics.TextAlignVer.Bottom, Color.Transparent, false, true);
 							}
 						}
 						string label = _f34d1_.GetStringParameter("allocation");
@@ -173,7 +173,7 @@ namespace GalriVia
 						}
 						if (!string.IsNullOrEmpty(label))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, label, new PointD((double)(0 - GraphProps.extent.Width) / 2.0 + 4.0 / Math.Abs(scaleX), 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, false, true);
+							_f381d_(g, renderer, zoom, scale, offset, label, new PointD((double)(0 - GraphProps.extent.Width) / 2.0 + 4.0 / Math.Abs(scaleX), 0.0), ComponentGraphics.TextAlignHor.Left, ComponentGraphics.TextAlignVer.Center, Color.Transparent, false, true);
 						}
 					}
 					if (_f35d0_)
@@ -215,11 +215,11 @@ namespace GalriVia
 						}
 						if (!string.IsNullOrEmpty(stepName))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, stepName, new PointD(0.0, 0.0), ComponentGraphics._f3623_.Center, ComponentGraphics._f3624_.Bottom, Color.Transparent);
+							_f381d_(g, renderer, zoom, scale, offset, stepName, new PointD(0.0, 0.0), ComponentGraphics.TextAlignHor.Center, ComponentGraphics.TextAlignVer.Bottom, Color.Transparent);
 						}
 						if (flags.Contains("alink"))
 						{
-							_f381d_(g, renderer, zoom, scale, 14.0 * zoom, offset, "*", new PointD(0f - GraphProps.extent.Width / 2 - 15, 0.0), ComponentGraphics._f3623_.Center, ComponentGraphics._f3624_.Center, Color.Transparent, Color.Black, false, false, false);
+							_f381d_(g, renderer, zoom, scale, 14.0 * zoom, offset, "*", new PointD(0f - GraphProps.extent.Width / 2 - 15, 0.0), ComponentGraphics.TextAlignHor.Center, ComponentGraphics.TextAlignVer.Center, Color.Transparent, Color.Black, false, false, false);
 						}
 						// The active-step marker is drawn only when "active" is exactly 1.
 						if (stepActive == 1)
@@ -271,7 +271,7 @@ namespace GalriVia
 							// Existing parentheses are trimmed before wrapping, so "(T1)" and "T1"
 							// both show as "(T1)".
 							name = name.Trim("()".ToCharArray());
-							_f381d_(g, renderer, zoom, scale, offset, "(" + name + ")", new PointD(0f - GraphProps.extent.Width / 2 - 4, 0.0), ComponentGraphics._f3623_.Right, ComponentGraphics._f3624_.Center, Color.Transparent, true, false);
+							_f381d_(g, renderer, zoom, scale, offset, "(" + name + ")", new PointD(0f - GraphProps.extent.Width / 2 - 4, 0.0), ComponentGraphics.TextAlignHor.Right, ComponentGraphics.TextAlignVer.Center, Color.Transparent, true, false);
 						}
 						string transitionCondition = _f34d1_.GetStringParameter("condition");
 						// This uses the same description rule as the action label. A forced
@@ -287,12 +287,12 @@ namespace GalriVia
 						}
 						if (!string.IsNullOrEmpty(transitionCondition))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, transitionCondition, new PointD(GraphProps.extent.Width / 2 + 4, 0.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.Transparent, true, true);
+							_f381d_(g, renderer, zoom, scale, offset, transitionCondition, new PointD(GraphProps.extent.Width / 2 + 4, 0.0), ComponentGraphics.TextAlignHor.Left, ComponentGraphics.TextAlignVer.Center, Color.Transparent, true, true);
 						}
 						string targetInfo = _f34d1_.GetStringParameter("target-info");
 						if (!string.IsNullOrEmpty(targetInfo))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, targetInfo, new PointD(0.0, GraphProps.extent.Height / 2 + 8), ComponentGraphics._f3623_.Center, ComponentGraphics._f3624_.Top, Color.Transparent);
+							_f381d_(g, renderer, zoom, scale, offset, targetInfo, new PointD(0.0, GraphProps.extent.Height / 2 + 8), ComponentGraphics.TextAlignHor.Center, ComponentGraphics.TextAlignVer.Top, Color.Transparent);
 						}
 					}
 					_ = _f35d3_;
@@ -303,12 +303,12 @@ namespace GalriVia
 						string graphName = _f34d1_.GetStringParameter("name");
 						if (!string.IsNullOrEmpty(graphName))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, " G" + graphName + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, GraphProps.extent.Height / 2.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.White);
+							_f381d_(g, renderer, zoom, scale, offset, " G" + graphName + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, GraphProps.extent.Height / 2.0), ComponentGraphics.TextAlignHor.Left, ComponentGraphics.TextAlignVer.Center, Color.White);
 						}
 						string activatedBy = GetSlot("ActivatedByStep");
 						if (!string.IsNullOrEmpty(activatedBy))
 						{
-							_f381d_(g, renderer, zoom, scale, offset, activatedBy + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, -GraphProps.extent.Height / 2.0), ComponentGraphics._f3623_.Left, ComponentGraphics._f3624_.Center, Color.White);
+							_f381d_(g, renderer, zoom, scale, offset, activatedBy + " ", new PointD(-GraphProps.extent.Width / 2.0 + 10.0, -GraphProps.extent.Height / 2.0), ComponentGraphics.TextAlignHor.Left, ComponentGraphics.TextAlignVer.Center, Color.White);
 						}
 					}
 				}

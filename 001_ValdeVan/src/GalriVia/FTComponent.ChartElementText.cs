@@ -150,7 +150,7 @@ namespace GalriVia
         void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
-            ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
+            ComponentGraphics.TextAlignHor align_x, ComponentGraphics.TextAlignVer align_y,
             Color back_color)
         {
             _f381d_(g, painter, zoom, scale, 7 * zoom,
@@ -161,7 +161,7 @@ namespace GalriVia
         void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
-            ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
+            ComponentGraphics.TextAlignHor align_x, ComponentGraphics.TextAlignVer align_y,
             Color back_color, Color fore_color)
         {
             _f381d_(g, painter, zoom, scale, 7 * zoom,
@@ -172,7 +172,7 @@ namespace GalriVia
         void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale,
             Point origin,
             string text, PointD offset,
-            ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
+            ComponentGraphics.TextAlignHor align_x, ComponentGraphics.TextAlignVer align_y,
             Color back_color,
             bool flip_text_pos, bool rich_text)
         {
@@ -188,7 +188,7 @@ namespace GalriVia
         void _f381e_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale, double font_size,
             Point origin,
             string text, PointD offset,
-            ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
+            ComponentGraphics.TextAlignHor align_x, ComponentGraphics.TextAlignVer align_y,
             Color back_color, Color fore_color)
         {
             if (g == null)
@@ -202,24 +202,24 @@ namespace GalriVia
                 // Mirror the alignment when the element is flipped, so the anchor side stays put.
                 if (GraphProps._f247_ < 0)
                 {
-                    if (align_x == ComponentGraphics._f3623_.Left)
-                        align_x = ComponentGraphics._f3623_.Right;
-                    else if (align_x == ComponentGraphics._f3623_.Right)
-                        align_x = ComponentGraphics._f3623_.Left;
+                    if (align_x == ComponentGraphics.TextAlignHor.Left)
+                        align_x = ComponentGraphics.TextAlignHor.Right;
+                    else if (align_x == ComponentGraphics.TextAlignHor.Right)
+                        align_x = ComponentGraphics.TextAlignHor.Left;
                 }
                 if (GraphProps._f248_ < 0)
                 {
-                    if (align_y == ComponentGraphics._f3624_.Top)
-                        align_y = ComponentGraphics._f3624_.Bottom;
-                    else if (align_y == ComponentGraphics._f3624_.Bottom)
-                        align_y = ComponentGraphics._f3624_.Top;
+                    if (align_y == ComponentGraphics.TextAlignVer.Top)
+                        align_y = ComponentGraphics.TextAlignVer.Bottom;
+                    else if (align_y == ComponentGraphics.TextAlignVer.Bottom)
+                        align_y = ComponentGraphics.TextAlignVer.Top;
                 }
                 switch (align_x)
                 {
-                    case ComponentGraphics._f3623_.Left:
+                    case ComponentGraphics.TextAlignHor.Left:
                         format.Alignment = StringAlignment.Near;
                         break;
-                    case ComponentGraphics._f3623_.Right:
+                    case ComponentGraphics.TextAlignHor.Right:
                         format.Alignment = StringAlignment.Far;
                         break;
                     default:
@@ -228,10 +228,10 @@ namespace GalriVia
                 }
                 switch (align_y)
                 {
-                    case ComponentGraphics._f3624_.Top:
+                    case ComponentGraphics.TextAlignVer.Top:
                         format.LineAlignment = StringAlignment.Near;
                         break;
-                    case ComponentGraphics._f3624_.Bottom:
+                    case ComponentGraphics.TextAlignVer.Bottom:
                         format.LineAlignment = StringAlignment.Far;
                         break;
                     default:
@@ -249,13 +249,13 @@ namespace GalriVia
                 PointF loc = text_pos._f332a_();
                 // The background box follows the adjusted alignment, matching where the string
                 // format puts the text.
-                if (align_x == ComponentGraphics._f3623_.Center)
+                if (align_x == ComponentGraphics.TextAlignHor.Center)
                     loc.X -= sz.Width / 2;
-                else if (align_x == ComponentGraphics._f3623_.Right)
+                else if (align_x == ComponentGraphics.TextAlignHor.Right)
                     loc.X -= sz.Width;
-                if (align_y == ComponentGraphics._f3624_.Center)
+                if (align_y == ComponentGraphics.TextAlignVer.Center)
                     loc.Y -= sz.Height / 2;
-                else if (align_y == ComponentGraphics._f3624_.Bottom)
+                else if (align_y == ComponentGraphics.TextAlignVer.Bottom)
                     loc.Y -= sz.Height;
 
                 if (painter != null)
@@ -307,7 +307,7 @@ namespace GalriVia
         void _f381d_(System.Drawing.Graphics g, DrawingCache painter, double zoom, double scale, double font_size,
             Point origin,
             string text, PointD offset,
-            ComponentGraphics._f3623_ align_x, ComponentGraphics._f3624_ align_y,
+            ComponentGraphics.TextAlignHor align_x, ComponentGraphics.TextAlignVer align_y,
             Color back_color, Color fore_color,
             bool flip_text_pos, bool rich_text, bool draw_border)
         {
@@ -316,8 +316,8 @@ namespace GalriVia
 
             // Keep the caller's alignment before any flip or rotation changes it; the measured
             // offset of the text box further down uses these originals, not the adjusted values.
-            ComponentGraphics._f3623_ alignment_x = align_x;
-            ComponentGraphics._f3624_ alignment_y = align_y;
+            ComponentGraphics.TextAlignHor alignment_x = align_x;
+            ComponentGraphics.TextAlignVer alignment_y = align_y;
             try
             {
                 offset = new PointD(offset.X * scale, offset.Y * scale);
@@ -325,19 +325,19 @@ namespace GalriVia
                 StringFormat format = new StringFormat();
                 if (GraphProps._f247_ < 0)
                 {
-                    if (align_x == ComponentGraphics._f3623_.Left)
-                        align_x = ComponentGraphics._f3623_.Right;
-                    else if (align_x == ComponentGraphics._f3623_.Right)
-                        align_x = ComponentGraphics._f3623_.Left;
+                    if (align_x == ComponentGraphics.TextAlignHor.Left)
+                        align_x = ComponentGraphics.TextAlignHor.Right;
+                    else if (align_x == ComponentGraphics.TextAlignHor.Right)
+                        align_x = ComponentGraphics.TextAlignHor.Left;
                 }
                 // Mirror the vertical alignment when the Y scale is negative, for the same reason
                 // as the X flip.
                 if (GraphProps._f248_ < 0)
                 {
-                    if (align_y == ComponentGraphics._f3624_.Top)
-                        align_y = ComponentGraphics._f3624_.Bottom;
-                    else if (align_y == ComponentGraphics._f3624_.Bottom)
-                        align_y = ComponentGraphics._f3624_.Top;
+                    if (align_y == ComponentGraphics.TextAlignVer.Top)
+                        align_y = ComponentGraphics.TextAlignVer.Bottom;
+                    else if (align_y == ComponentGraphics.TextAlignVer.Bottom)
+                        align_y = ComponentGraphics.TextAlignVer.Top;
                 }
 
                 double rotation = GraphProps.rotation;
@@ -357,21 +357,21 @@ namespace GalriVia
                         // Keep the angle within 0 to 360 so the range checks below still apply.
                         if (actual_rotation < 0)
                             actual_rotation += 360;
-                        if (align_x == ComponentGraphics._f3623_.Center)
+                        if (align_x == ComponentGraphics.TextAlignHor.Center)
                         {
-                            align_y = ComponentGraphics._f3624_.Center;
+                            align_y = ComponentGraphics.TextAlignVer.Center;
                             if ((rotation > 45 && rotation < 135))
-                                align_x = GraphProps._f248_ > 0 ? ComponentGraphics._f3623_.Left : ComponentGraphics._f3623_.Right;
+                                align_x = GraphProps._f248_ > 0 ? ComponentGraphics.TextAlignHor.Left : ComponentGraphics.TextAlignHor.Right;
                             else
-                                align_x = GraphProps._f248_ > 0 ? ComponentGraphics._f3623_.Right : ComponentGraphics._f3623_.Left;
+                                align_x = GraphProps._f248_ > 0 ? ComponentGraphics.TextAlignHor.Right : ComponentGraphics.TextAlignHor.Left;
                         }
                         else
                         {
                             if ((rotation > 45 && rotation < 135))
-                                align_y = align_x == ComponentGraphics._f3623_.Left ? ComponentGraphics._f3624_.Bottom : ComponentGraphics._f3624_.Top;
+                                align_y = align_x == ComponentGraphics.TextAlignHor.Left ? ComponentGraphics.TextAlignVer.Bottom : ComponentGraphics.TextAlignVer.Top;
                             else
-                                align_y = align_x == ComponentGraphics._f3623_.Left ? ComponentGraphics._f3624_.Top : ComponentGraphics._f3624_.Bottom;
-                            align_x = ComponentGraphics._f3623_.Center;
+                                align_y = align_x == ComponentGraphics.TextAlignHor.Left ? ComponentGraphics.TextAlignVer.Top : ComponentGraphics.TextAlignVer.Bottom;
+                            align_x = ComponentGraphics.TextAlignHor.Center;
                         }
                     }
                 }
@@ -392,23 +392,23 @@ namespace GalriVia
                     }
                     else
                     {
-                        if (align_x == ComponentGraphics._f3623_.Left)
-                            align_x = ComponentGraphics._f3623_.Right;
-                        else if (align_x == ComponentGraphics._f3623_.Right)
-                            align_x = ComponentGraphics._f3623_.Left;
-                        if (align_y == ComponentGraphics._f3624_.Top)
-                            align_y = ComponentGraphics._f3624_.Bottom;
-                        else if (align_y == ComponentGraphics._f3624_.Bottom)
-                            align_y = ComponentGraphics._f3624_.Top;
+                        if (align_x == ComponentGraphics.TextAlignHor.Left)
+                            align_x = ComponentGraphics.TextAlignHor.Right;
+                        else if (align_x == ComponentGraphics.TextAlignHor.Right)
+                            align_x = ComponentGraphics.TextAlignHor.Left;
+                        if (align_y == ComponentGraphics.TextAlignVer.Top)
+                            align_y = ComponentGraphics.TextAlignVer.Bottom;
+                        else if (align_y == ComponentGraphics.TextAlignVer.Bottom)
+                            align_y = ComponentGraphics.TextAlignVer.Top;
                     }
                 }
 
                 switch (align_x)
                 {
-                    case ComponentGraphics._f3623_.Left:
+                    case ComponentGraphics.TextAlignHor.Left:
                         format.Alignment = StringAlignment.Near;
                         break;
-                    case ComponentGraphics._f3623_.Right:
+                    case ComponentGraphics.TextAlignHor.Right:
                         format.Alignment = StringAlignment.Far;
                         break;
                     default:
@@ -417,10 +417,10 @@ namespace GalriVia
                 }
                 switch (align_y)
                 {
-                    case ComponentGraphics._f3624_.Top:
+                    case ComponentGraphics.TextAlignVer.Top:
                         format.LineAlignment = StringAlignment.Near;
                         break;
-                    case ComponentGraphics._f3624_.Bottom:
+                    case ComponentGraphics.TextAlignVer.Bottom:
                         format.LineAlignment = StringAlignment.Far;
                         break;
                     default:
@@ -468,13 +468,13 @@ namespace GalriVia
                 PointF loc = text_pos._f332a_();
                 double dx = 0;
                 double dy = 0;
-                if (alignment_x == ComponentGraphics._f3623_.Center)
+                if (alignment_x == ComponentGraphics.TextAlignHor.Center)
                     dx = -sz.Width / 2;
-                else if (alignment_x == ComponentGraphics._f3623_.Right)
+                else if (alignment_x == ComponentGraphics.TextAlignHor.Right)
                     dx = -sz.Width;
-                if (alignment_y == ComponentGraphics._f3624_.Center)
+                if (alignment_y == ComponentGraphics.TextAlignVer.Center)
                     dy = -sz.Height / 2;
-                else if (alignment_y == ComponentGraphics._f3624_.Bottom)
+                else if (alignment_y == ComponentGraphics.TextAlignVer.Bottom)
                     dy = -sz.Height;
 
                 // Each offset is multiplied by the sign of its scale, so a mirrored element grows
@@ -563,7 +563,7 @@ namespace GalriVia
                     {
                         if (rich_text)
                         {
-                            ComponentGraphics.LayerInfo._s2d_.DrawLabelText(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
+                            ComponentGraphics.LayerInfo.LayerPrimitive.DrawLabelText(g, text, font, brush, (int)Math.Round(text_pos.X), (int)Math.Round(text_pos.Y), format);
                         }
                         else
                         {
@@ -587,7 +587,7 @@ namespace GalriVia
         {
             _f381d_(g, painter, zoom, scale,
               origin, text, offset,
-              ComponentGraphics._f3623_.Center, ComponentGraphics._f3624_.Center,
+              ComponentGraphics.TextAlignHor.Center, ComponentGraphics.TextAlignVer.Center,
               Color.FromKnownColor(KnownColor.Window));
         }
 

@@ -10,7 +10,7 @@ namespace GalriVia
 		{
 			public partial class LayerInfo
 			{
-				public partial struct _s2d_
+				public partial struct LayerPrimitive
 				{
 					/// <summary>
 					/// Finds where a pointer lands on or near this shape, within tolerance. On
@@ -38,7 +38,7 @@ namespace GalriVia
 						switch (type)
 						{
 							#region :Marker
-							case _f36cc_.Marker:
+							case PrimitiveType.Marker:
 								{
 									double rotX;
 									// The pointer is turned back by -rot about the reference point
@@ -67,8 +67,8 @@ namespace GalriVia
 								}
 							#endregion
 							#region :Line
-							case _f36cc_.Line:
-							case _f36cc_._e19c_: // Polyline
+							case PrimitiveType.Line:
+							case PrimitiveType._e19c_: // Polyline
 								{
 									double rotX;
 									if ((int)(rot * _f3600_) != 0)
@@ -92,7 +92,7 @@ namespace GalriVia
 									for (; ; )
 									{
 										onShape = false;
-										if (type == _f36cc_._e19c_)
+										if (type == PrimitiveType._e19c_)
 										{
 											// The segment's end points are loaded into x1, y1, x2,
 											// y2 so the line code can be shared. They are reset to
@@ -107,7 +107,7 @@ namespace GalriVia
 										double ay = refY + y1 * n + dy;
 										double bx = refX + x2 * m + dx;
 										double by = refY + y2 * n + dy;
-										if (type == _f36cc_._e19c_)
+										if (type == PrimitiveType._e19c_)
 										{
 											x1 = y1 = x2 = y2 = 0;
 										}
@@ -180,7 +180,7 @@ namespace GalriVia
 												}
 											}
 										}
-										if (type != _f36cc_._e19c_)
+										if (type != PrimitiveType._e19c_)
 											break;
 										if (++index >= x_values.Length)
 											break;
@@ -197,9 +197,9 @@ namespace GalriVia
 								}
 							#endregion
 							#region :Rectangle
-							case _f36cc_.Rectangle:
-							case _f36cc_._e19d_:
-							case _f36cc_.Text:
+							case PrimitiveType.Rectangle:
+							case PrimitiveType._e19d_:
+							case PrimitiveType.Text:
 								{
 									double rotX;
 									// Rectangle-type shapes also carry their own rotation _f36d5_
@@ -306,7 +306,7 @@ namespace GalriVia
 										hit = new PointD((left + right) / 2, (top + bottom) / 2);
 										found = true;
 									}
-									else if (type == _f36cc_.Text)
+									else if (type == PrimitiveType.Text)
 									{
 										if (new RectangleD(left, top, right - left,
 											bottom - top).Contains(new PointD(px, py)))
@@ -337,8 +337,8 @@ namespace GalriVia
 								}
 							#endregion
 							#region :Circle
-							case _f36cc_.Circle:
-							case _f36cc_.Arc:
+							case PrimitiveType.Circle:
+							case PrimitiveType.Arc:
 							{
 								double rotX;
 								if ((int)(rot * _f3600_) != 0)
@@ -364,7 +364,7 @@ namespace GalriVia
 									// sense opposite to Atan2 here. This matches the -Sin used for
 									// the arc ends below.
 									double angle = -Math.Atan2(py - cy, px - cx) * 180 / Math.PI;
-									if (type == _f36cc_.Circle)
+									if (type == PrimitiveType.Circle)
 									{
 										onShape = true;
 									}
@@ -418,7 +418,7 @@ namespace GalriVia
 												hy = -hy;
 											}
 										}
-										if (!check_outside && type != _f36cc_.Circle)
+										if (!check_outside && type != PrimitiveType.Circle)
 										{
 											// Without check_outside, a pointer beyond the arc's
 											// span snaps to whichever arc end is nearer.
@@ -485,8 +485,8 @@ namespace GalriVia
 							}
 							#endregion
 							#region :Ellipse
-							case _f36cc_.Ellipse:
-							case _f36cc_._e19e_:
+							case PrimitiveType.Ellipse:
+							case PrimitiveType._e19e_:
 							{
 								double rotX;
 								// An ellipse's own rotation _f36d5_ is undone about its unscaled
@@ -527,7 +527,7 @@ namespace GalriVia
 									double start = _f2f9c_;
 									double end = this.end;
 									double angle = -Math.Atan2(py - cy, px - cx) * 180 / Math.PI;
-									if (type == _f36cc_.Ellipse)
+									if (type == PrimitiveType.Ellipse)
 									{
 										onShape = true;
 									}
@@ -577,7 +577,7 @@ namespace GalriVia
 												hy = -hy;
 											}
 										}
-										if (!check_outside && type != _f36cc_.Ellipse)
+										if (!check_outside && type != PrimitiveType.Ellipse)
 										{
 											if (!(angle >= start && angle <= end))
 											{
@@ -678,10 +678,10 @@ namespace GalriVia
 							switch (type)
 							{
 								#region :Line
-								case _f36cc_.Line:
-								case _f36cc_._e19c_: // Polyline
+								case PrimitiveType.Line:
+								case PrimitiveType._e19c_: // Polyline
 									{
-										if (type == _f36cc_._e19c_)
+										if (type == PrimitiveType._e19c_)
 										{
 											// A valid polyline segment index runs from 1 to
 											// Length-1.
@@ -701,7 +701,7 @@ namespace GalriVia
 											px = rotX;
 											py = rotY;
 										}
-										if (type == _f36cc_._e19c_)
+										if (type == PrimitiveType._e19c_)
 										{
 											x1 = x_values[index - 1];
 											y1 = y_values[index - 1];
@@ -712,7 +712,7 @@ namespace GalriVia
 										double ay = refY + y1 * n + dy;
 										double bx = refX + x2 * m + dx;
 										double by = refY + y2 * n + dy;
-										if (type == _f36cc_._e19c_)
+										if (type == PrimitiveType._e19c_)
 										{
 											x1 = y1 = x2 = y2 = 0;
 										}
@@ -774,9 +774,9 @@ namespace GalriVia
 									}
 								#endregion
 								#region :Rectangle
-								case _f36cc_.Rectangle:
-								case _f36cc_._e19d_:
-								case _f36cc_.Text:
+								case PrimitiveType.Rectangle:
+								case PrimitiveType._e19d_:
+								case PrimitiveType.Text:
 									{
 										double rotX;
 										if ((int)(rot * _f3600_) != 0)
@@ -858,8 +858,8 @@ namespace GalriVia
 									}
 								#endregion
 								#region :Circle
-								case _f36cc_.Circle:
-								case _f36cc_.Arc:
+								case PrimitiveType.Circle:
+								case PrimitiveType.Arc:
 									{
 										double rotX;
 										if ((int)(rot * _f3600_) != 0)
@@ -918,8 +918,8 @@ namespace GalriVia
 									}
 								#endregion
 								#region :Ellipse
-								case _f36cc_.Ellipse:
-								case _f36cc_._e19e_:
+								case PrimitiveType.Ellipse:
+								case PrimitiveType._e19e_:
 									{
 										double rotX;
 										if ((int)(_f36d5_ * _f3600_) != 0)

@@ -1280,7 +1280,7 @@ namespace GalriVia
 				{
 				}
 				// The parameter is marked as a variable on every construction.
-				param._f3da1_ = FTKB.KBClass.FTParameter._f3da0_.Variable;
+				param._f3da1_ = FTKB.KBClass.FTParameter.ParameterKind.Variable;
 			}
 
 			public FTComponent.MeasuringChannelInfo Clone()

@@ -37,7 +37,7 @@ namespace GalriVia
                 foreach (var comp in circuit.Components)
                 {
                     // Every copy is marked as Selected before drawing.
-                    comp.GraphProps.state = ComponentGraphics._f361c_.Selected;
+                    comp.GraphProps.state = ComponentGraphics.DrawState.Selected;
                 }
                 circuit.Components = circuit._f2fb7_(false, false, false);
 
@@ -112,12 +112,12 @@ namespace GalriVia
                         && GraphProps.Layers.Length > 0
                         && GraphProps.Layers[0].get_prim_count > 2)
                     {
-                        ComponentGraphics.LayerInfo._s2d_ prim = GraphProps.Layers[0]._f37e1_[2];
-                        if (prim._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle)
+                        ComponentGraphics.LayerInfo.LayerPrimitive prim = GraphProps.Layers[0]._f37e1_[2];
+                        if (prim._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle)
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
-                            ComponentGraphics.LayerInfo._s2d_ prim2 = GraphProps.Layers[0]._f37e1_[0];
+                            ComponentGraphics.LayerInfo.LayerPrimitive prim2 = GraphProps.Layers[0]._f37e1_[0];
                             val = FTCompare.Distance(new PointD(prim2.x1 * sx,
                                                                        prim2.y1 * sy),
                                                             new PointD(prim2.x2 * sx,
@@ -173,8 +173,8 @@ namespace GalriVia
                         && GraphProps.Layers.Length > 0
                         && GraphProps.Layers[0].get_prim_count > 0)
                     {
-                        ComponentGraphics.LayerInfo._s2d_ prim = GraphProps.Layers[0]._f37e1_[GraphProps.Layers[0].get_prim_count - 1];
-                        if (prim._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
+                        ComponentGraphics.LayerInfo.LayerPrimitive prim = GraphProps.Layers[0]._f37e1_[GraphProps.Layers[0].get_prim_count - 1];
+                        if (prim._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc)
                         {
                             double sx = Math.Abs(GraphProps._f247_),
                                    sy = Math.Abs(GraphProps._f248_);
@@ -302,21 +302,21 @@ namespace GalriVia
                     // changes only this layer and not a layer that may be shared with another
                     // component.
                     GraphProps.Layers[0] = GraphProps.Layers[0].Clone(true, false);
-                    ComponentGraphics.LayerInfo._s2d_[] prims = GraphProps.Layers[0]._f37e1_;
+                    ComponentGraphics.LayerInfo.LayerPrimitive[] prims = GraphProps.Layers[0]._f37e1_;
                     if (prims.Length > 0)
                     {
                         int last = prims.Length - 1;
-                        if (prims[last]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
+                        if (prims[last]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc)
                         {
                             double sgn = Math.Sign(sy);
-                            if (prims.Length > 1 && prims[0]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+                            if (prims.Length > 1 && prims[0]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
                             {
                                 prims[0].x1 = prims[0].x1 * sx;
                                 prims[0].y1 = prims[0].y1 * sy;
                                 prims[0].x2 = prims[0].x2 * sx;
                                 prims[0].y2 = prims[0].y2 * sy;
                             }
-                            if (prims.Length > 2 && prims[1]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+                            if (prims.Length > 2 && prims[1]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
                             {
                                 prims[1].x1 = prims[1].x1 * sx;
                                 prims[1].y1 = prims[1].y1 * sy;
@@ -379,7 +379,7 @@ namespace GalriVia
                         else
                         {
                             // must be Path
-                            if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+                            if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
                             {
                                 // two end lines
                                 if (prims.Length > 2)
@@ -554,9 +554,9 @@ namespace GalriVia
                     {
                         // For text, the anchored edge is used instead of the centre, so
                         // left-aligned text is placed by its left edge.
-                        if (comp.GraphProps.text_box._f2ff8_ == ComponentGraphics._f3623_.Left)
+                        if (comp.GraphProps.text_box._f2ff8_ == ComponentGraphics.TextAlignHor.Left)
                             centerX = comp.GraphProps.origin.X;
-                        else if (comp.GraphProps.text_box._f2ff8_ == ComponentGraphics._f3623_.Right)
+                        else if (comp.GraphProps.text_box._f2ff8_ == ComponentGraphics.TextAlignHor.Right)
                             centerX = comp.GraphProps.origin.X + comp.GraphProps.extent.Width;
                     }
 
@@ -580,9 +580,9 @@ namespace GalriVia
                     if (comp.ClassType == ObjectType.Text
                         && comp.GraphProps.text_box != null)
                     {
-                        if (comp.GraphProps.text_box._f2ff7_ == ComponentGraphics._f3624_.Top)
+                        if (comp.GraphProps.text_box._f2ff7_ == ComponentGraphics.TextAlignVer.Top)
                             centerY = comp.GraphProps.origin.Y;
-                        else if (comp.GraphProps.text_box._f2ff7_ == ComponentGraphics._f3624_.Bottom)
+                        else if (comp.GraphProps.text_box._f2ff7_ == ComponentGraphics.TextAlignVer.Bottom)
                             centerY = comp.GraphProps.origin.Y + comp.GraphProps.extent.Height;
                     }
 
@@ -993,7 +993,7 @@ namespace GalriVia
                 var prims = component.GraphProps.Layers[0]._f37e1_;
                 // Primitive 2 decides the offset. A line gives a vertical offset of its y1, and an
                 // arc gives its midpoint.
-                if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+                if (prims[2]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
                 {
                     add_y = prims[2].y1 * sgn_y;
                     if (prims.Length > 2
@@ -1018,8 +1018,8 @@ namespace GalriVia
             var new_comp = new FTComponent(ObjectType.Text,
                 _f397c_,
                 false);
-            ComponentGraphics._f3623_ align_x = ComponentGraphics._f3623_.Center;
-            ComponentGraphics._f3624_ align_y = ComponentGraphics._f3624_.Center;
+            ComponentGraphics.TextAlignHor align_x = ComponentGraphics.TextAlignHor.Center;
+            ComponentGraphics.TextAlignVer align_y = ComponentGraphics.TextAlignVer.Center;
             double dim_FontSize = GalriVia.Options.FTOptions.DimensionFontSize.Value;
             // The text is moved away from the line by two thirds of the font size in the direction
             // of sgn_y, then raised by the font size divided by 2.6. With a size of 12 that is ±8
@@ -1105,8 +1105,8 @@ namespace GalriVia
         /// connected dimension and connector text components
         /// </summary>
         /// <param name="new_state"></param>
-        public void SetInternalState(ComponentGraphics._f361c_ new_state,
-            FTCircuit._f2dca_ sel_types, bool selection_active_layer_only,
+        public void SetInternalState(ComponentGraphics.DrawState new_state,
+            FTCircuit.SelectionFilterTypes sel_types, bool selection_active_layer_only,
             int layer_index, bool select_objects_of_anchored = false)
         {
             this.GraphProps.state = new_state;

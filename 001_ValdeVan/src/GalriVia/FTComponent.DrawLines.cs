@@ -17,7 +17,7 @@ namespace GalriVia
 		{
 			public partial class LayerInfo
 			{
-				public partial struct _s2d_
+				public partial struct LayerPrimitive
 				{
 					public static void _f2050_(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
 						double comp_scale_x, double comp_scale_y, double l_scale_x, double l_scale_y, double thickness, 

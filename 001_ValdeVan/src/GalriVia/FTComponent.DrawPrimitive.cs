@@ -10,7 +10,7 @@ namespace GalriVia
         {
             public partial class LayerInfo
             {
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     /// <summary>
                     /// Draws the primitive. Its points go through the same steps as in DrawPolyLine
@@ -28,36 +28,36 @@ namespace GalriVia
                         {
                             switch (type)
                             {
-                                case _f36cc_.Line:
+                                case PrimitiveType.Line:
                                     DrawPolyLine(g, ori_point, ref_point, offset, scale_x, scale_y, c_rotation, zoom, origin, options,
                                         zoom_x, zoom_y, rotation, new double[] { x1, x2 }, new double[] { y1, y2 },
                                         color, Color.Transparent, thickness, style, _f3527_, _f3528_, 0, false);
                                     return true;
-                                case _f36cc_._e19c_:
+                                case PrimitiveType._e19c_:
                                     if (x_values == null || y_values == null || x_values.Length < 2 || x_values.Length != y_values.Length)
                                         return false;
                                     DrawPolyLine(g, ori_point, ref_point, offset, scale_x, scale_y, c_rotation, zoom, origin, options,
                                         zoom_x, zoom_y, rotation, x_values, y_values, color, _f2e82_, thickness, style, _f3527_, _f3528_, 0, false);
                                     return true;
-                                case _f36cc_.Rectangle:
+                                case PrimitiveType.Rectangle:
                                     DrawPolyLine(g, ori_point, ref_point, offset, scale_x, scale_y, c_rotation, zoom, origin, options,
                                         zoom_x, zoom_y, rotation, new double[] { x1, x2, x2, x1, x1 }, new double[] { y1, y1, y2, y2, y1 },
                                         color, _f2e82_, thickness, style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, 0, false);
                                     return true;
-                                case _f36cc_.Circle:
-                                case _f36cc_.Ellipse:
-                                case _f36cc_.Arc:
-                                case _f36cc_._e19e_:
+                                case PrimitiveType.Circle:
+                                case PrimitiveType.Ellipse:
+                                case PrimitiveType.Arc:
+                                case PrimitiveType._e19e_:
                                     return DrawRound(g, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin, options);
-                                case _f36cc_.Text:
+                                case PrimitiveType.Text:
                                     return DrawText(g, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin);
-                                case _f36cc_._e19d_:
+                                case PrimitiveType._e19d_:
                                     {
                                         PointD p = DevicePoint(x1, y1, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin);
                                         DrawImage(g, p.X, p.Y, w * zoom_x * scale_x * zoom, h * zoom_y * scale_y * zoom, image_link);
                                         return true;
                                     }
-                                case _f36cc_.Marker:
+                                case PrimitiveType.Marker:
                                     {
                                         if (!options._f37d1_)
                                             return true;
@@ -110,18 +110,18 @@ namespace GalriVia
                         double scale_x, double zoom_x, double scale_y, double zoom_y,
                         double c_rotation, double rotation, double zoom, PointF origin, ExtentOptions options)
                     {
-                        bool full = type == _f36cc_.Circle || type == _f36cc_.Ellipse;
+                        bool full = type == PrimitiveType.Circle || type == PrimitiveType.Ellipse;
                         double beg_a = full ? 0 : begin;
                         double sweep = full ? 360 : end - begin;
                         if (sweep <= 0)
                             sweep += 360;
-                        double ry = type == _f36cc_.Circle ? r1 : r2;
-                        if (type != _f36cc_._e19e_ && FTCompare._f3bf1_(this.rotation, 0) &&
+                        double ry = type == PrimitiveType.Circle ? r1 : r2;
+                        if (type != PrimitiveType._e19e_ && FTCompare._f3bf1_(this.rotation, 0) &&
                             DrawShape(g, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin,
                                 rotation, zoom_x, zoom_y, thickness, beg_a, sweep))
                             return true;
                         int steps = Math.Max(2, (int)Math.Ceiling(sweep / 5.0));
-                        bool sector = type == _f36cc_._e19e_ && sweep < 360;
+                        bool sector = type == PrimitiveType._e19e_ && sweep < 360;
                         int n = steps + 1 + (sector ? 2 : 0);
                         double[] xs = new double[n];
                         double[] ys = new double[n];

@@ -20,7 +20,7 @@ namespace GalriVia
         {
             public partial class LayerInfo
             {
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     public static void DrawRectangle(System.Drawing.Graphics e, Pen pen,
                     double x, double y, double width, double height)
@@ -363,7 +363,7 @@ namespace GalriVia
 
                     // measures the advance width of every character and returns the scaling factor
                     // that spreads the characters over the given width
-                    private static double MeasureCharacterWidths(Graphics e, double w, ComponentGraphics._f3623_ align,
+                    private static double MeasureCharacterWidths(Graphics e, double w, ComponentGraphics.TextAlignHor align,
                         string text, Font drawFont, StringFormat format, SizeF layoutSize,
                     double scaleX,  // scaling factor in x direction, negative means from right to left
                     out double[] charWidths
@@ -377,12 +377,12 @@ namespace GalriVia
                         // Right alignment skips the first character and center alignment includes
                         // the last one in this loop; the ends not covered here are set by the edge
                         // measurement below.
-                        if(align == ComponentGraphics._f3623_.Right)
+                        if(align == ComponentGraphics.TextAlignHor.Right)
                         {
                             start++;
                             end++;
                         } else
-                        if (align == ComponentGraphics._f3623_.Center)
+                        if (align == ComponentGraphics.TextAlignHor.Center)
                             end++;
                         for (int i = start; i < end; i++)
                         {
@@ -404,13 +404,13 @@ namespace GalriVia
                         try
                         {
                             SizeF s;
-                            if (align == ComponentGraphics._f3623_.Left)
+                            if (align == ComponentGraphics.TextAlignHor.Left)
                             {
                                 s = e.MeasureString(text.Substring(l - 1, 1), drawFont, layoutSize,
                                 format);
                                 edge = charWidths[l - 1] = s.Width; // no additional space on the left side
                             } else
-                            if (align == ComponentGraphics._f3623_.Right)
+                            if (align == ComponentGraphics.TextAlignHor.Right)
                             {
                                 s = e.MeasureString(text.Substring(0, 1), drawFont, layoutSize,
                                 format);
@@ -470,7 +470,7 @@ namespace GalriVia
                     double x1, double y1,
                     double box_w, // width of the box
                     double w, // resulting width
-                    ComponentGraphics._f3623_ align, string text, Font drawFont,
+                    ComponentGraphics.TextAlignHor align, string text, Font drawFont,
                     StringFormat format,
                     double[] charWidths, // character advance widths
                     double scale) // scaling factor
@@ -575,9 +575,9 @@ namespace GalriVia
                                     {
                                         float dx = 0;
 
-                                        if (align == ComponentGraphics._f3623_.Right)
+                                        if (align == ComponentGraphics.TextAlignHor.Right)
                                             dx = (float)(-extent);
-                                        if (align == ComponentGraphics._f3623_.Center)
+                                        if (align == ComponentGraphics.TextAlignHor.Center)
                                             dx = (float)(-extent / 2);
 
                                         foreach (var j in parts)
@@ -600,7 +600,7 @@ namespace GalriVia
                             }
                             if (!ok)
                             {
-                                if (align == ComponentGraphics._f3623_.Left)
+                                if (align == ComponentGraphics.TextAlignHor.Left)
                                 {
                                     for (int j = 0; j < i; j++)
                                     {
@@ -613,7 +613,7 @@ namespace GalriVia
                                         pos += charWidths[j] - squeeze;
                                     }
                                 }
-                                else if (align == ComponentGraphics._f3623_.Right)
+                                else if (align == ComponentGraphics.TextAlignHor.Right)
                                 {
                                     // Right-aligned text is placed from the last character
                                     // backwards, so pos walks leftwards from the right edge.
@@ -660,8 +660,8 @@ namespace GalriVia
 
                     public static void DrawString(System.Drawing.Graphics g, string str, Font font, SolidBrush brush, double x, double y, double w, StringFormat format)
                     {
-                        FTComponent.ComponentGraphics._f3623_ horAlign = FTConvert.TextHorAlignment(format.Alignment);
-                        FTComponent.ComponentGraphics._f3624_ verAlign = FTConvert.TextVerAlignment(format.LineAlignment);
+                        FTComponent.ComponentGraphics.TextAlignHor horAlign = FTConvert.TextHorAlignment(format.Alignment);
+                        FTComponent.ComponentGraphics.TextAlignVer verAlign = FTConvert.TextVerAlignment(format.LineAlignment);
 
                         Size size = TextRenderer.MeasureText(g, str, font);
 
@@ -680,8 +680,8 @@ namespace GalriVia
                     double x1, double y1, double w, double h,
                         string font_name,
                     double height,
-                    FTComponent.ComponentGraphics._f3623_ horAlign,
-                    FTComponent.ComponentGraphics._f3624_ verAlign, FontStyle attribs,
+                    FTComponent.ComponentGraphics.TextAlignHor horAlign,
+                    FTComponent.ComponentGraphics.TextAlignVer verAlign, FontStyle attribs,
                     string text, bool is_boxtext, bool ldots)
                     {
                         if (_f3376_) return;
@@ -706,17 +706,17 @@ namespace GalriVia
                             StringFormat sf = new StringFormat();
                             if(TextDirection.IsAnyCharacterRightToLeft(text))
                                 sf.FormatFlags |= StringFormatFlags.DirectionRightToLeft;
-                            if (horAlign == _f3623_.Left)
+                            if (horAlign == TextAlignHor.Left)
                                 sf.Alignment = StringAlignment.Near;
                             else
-                                if (horAlign == _f3623_.Right)
+                                if (horAlign == TextAlignHor.Right)
                                 sf.Alignment = StringAlignment.Far;
                             else
                                 sf.Alignment = StringAlignment.Center;
-                            if (verAlign == _f3624_.Top)
+                            if (verAlign == TextAlignVer.Top)
                                 sf.LineAlignment = StringAlignment.Near;
                             else
-                                if (verAlign == _f3624_.Bottom)
+                                if (verAlign == TextAlignVer.Bottom)
                                 sf.LineAlignment = StringAlignment.Far;
                             else
                                 sf.LineAlignment = StringAlignment.Center;

@@ -11,10 +11,10 @@ namespace GalriVia
 			/**** Structs ****/
 			public partial class LayerInfo 
 			{
-				public partial struct _s2d_
+				public partial struct LayerPrimitive
 				{
 					public static void _f3730_(System.Drawing.Graphics e, System.Drawing.Drawing2D.Matrix myMatrix,
-					System.Drawing.SolidBrush brush, double x1, double y1, double w, double h, string font_name, double height, _f3623_ hAlign, _f3624_ vAlign,
+					System.Drawing.SolidBrush brush, double x1, double y1, double w, double h, string font_name, double height, TextAlignHor hAlign, TextAlignVer vAlign,
 					System.Drawing.FontStyle attribs, string[] text, ref FTTextBox.TextDrawCache draw_cache, bool do_stretch, bool ldots, bool do_wrap, double offsetX, double offsetY,
 					System.Drawing.Color latticeColor, System.Drawing.Color backColor, double lattice_thickness, int[] fixedWidths)
 					{
@@ -132,8 +132,8 @@ namespace GalriVia
 							//get font
 							System.Drawing.StringFormat format = new System.Drawing.StringFormat();
 							System.Drawing.Font font = null;
-							if (hAlign == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Near;
-							else if (hAlign == _f3623_.Right) format.Alignment = System.Drawing.StringAlignment.Far;
+							if (hAlign == TextAlignHor.Left) format.Alignment = System.Drawing.StringAlignment.Near;
+							else if (hAlign == TextAlignHor.Right) format.Alignment = System.Drawing.StringAlignment.Far;
 							else format.Alignment = System.Drawing.StringAlignment.Center;
 
 							//number of lines
@@ -144,8 +144,8 @@ namespace GalriVia
 							// line.
 							if (lineCount == 1)
 							{
-								if (vAlign == _f3624_.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
-								else if (vAlign == _f3624_.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
+								if (vAlign == TextAlignVer.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
+								else if (vAlign == TextAlignVer.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
 								else format.LineAlignment = System.Drawing.StringAlignment.Center;
 							}
 
@@ -271,8 +271,8 @@ namespace GalriVia
 									{ //draw only for small fonts, otherwise skip stripes
 										System.Drawing.SolidBrush backBrush = SharedResources.GetBrush(backColor);
 										double fillX = x1, fillY = y1;
-										if (hAlign == _f3623_.Center) fillX -= w / 2;
-										if (hAlign == _f3623_.Right) fillX -= w;
+										if (hAlign == TextAlignHor.Center) fillX -= w / 2;
+										if (hAlign == TextAlignHor.Right) fillX -= w;
 										FillRectangle(e, backBrush, (float)fillX, (float)fillY, (float)Math.Abs(w), (float)Math.Abs(h / lineCount));
 									}
 								}
@@ -370,8 +370,8 @@ namespace GalriVia
 										double textY = y1;
 										if (lineCount == 1)
 										{
-											if (vAlign == _f3624_.Bottom) textY += mirror * h;
-											else if (vAlign == _f3624_.Center) textY += (mirror * h) / 2;
+											if (vAlign == TextAlignVer.Bottom) textY += mirror * h;
+											else if (vAlign == TextAlignVer.Center) textY += (mirror * h) / 2;
 										}
 
 										//print from top to bottom
@@ -430,15 +430,15 @@ namespace GalriVia
 												if (TextDirection.IsAnyCharacterRightToLeft(cellText))
 												{
 													format.FormatFlags |= System.Drawing.StringFormatFlags.DirectionRightToLeft;
-													if (hAlign == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Far;
-													else if (hAlign == _f3623_.Right) format.Alignment = System.Drawing.StringAlignment.Near;
+													if (hAlign == TextAlignHor.Left) format.Alignment = System.Drawing.StringAlignment.Far;
+													else if (hAlign == TextAlignHor.Right) format.Alignment = System.Drawing.StringAlignment.Near;
 													else format.Alignment = System.Drawing.StringAlignment.Center;
 												}
 												else
 												{
 													format.FormatFlags &= ~System.Drawing.StringFormatFlags.DirectionRightToLeft;
-													if (hAlign == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Near;
-													else if (hAlign == _f3623_.Right) format.Alignment = System.Drawing.StringAlignment.Far;
+													if (hAlign == TextAlignHor.Left) format.Alignment = System.Drawing.StringAlignment.Near;
+													else if (hAlign == TextAlignHor.Right) format.Alignment = System.Drawing.StringAlignment.Far;
 													else format.Alignment = System.Drawing.StringAlignment.Center;
 												}
 
@@ -478,7 +478,7 @@ namespace GalriVia
 					}
 
 					public static void DrawString(System.Drawing.Graphics e, System.Drawing.Brush brush, double x, double y, string font_name, double height,
-					_f3623_ hAlign, _f3624_ vAlign, System.Drawing.FontStyle attribs, string text)
+					TextAlignHor hAlign, TextAlignVer vAlign, System.Drawing.FontStyle attribs, string text)
 					{
 						// Returns at once, without drawing, while _f3376_ is set.
 						if (_f3376_) return;
@@ -487,12 +487,12 @@ namespace GalriVia
 							System.Drawing.Font font = SharedResources.GetFont(e, font_name, height, attribs);
 							System.Drawing.StringFormat format = new System.Drawing.StringFormat();
 
-							if (hAlign == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Near;
-							else if (hAlign == _f3623_.Right) format.Alignment = System.Drawing.StringAlignment.Far;
+							if (hAlign == TextAlignHor.Left) format.Alignment = System.Drawing.StringAlignment.Near;
+							else if (hAlign == TextAlignHor.Right) format.Alignment = System.Drawing.StringAlignment.Far;
 							else format.Alignment = System.Drawing.StringAlignment.Center;
 
-							if (vAlign == _f3624_.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
-							else if (vAlign == _f3624_.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
+							if (vAlign == TextAlignVer.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
+							else if (vAlign == TextAlignVer.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
 							else format.LineAlignment = System.Drawing.StringAlignment.Center;
 
 							e.DrawString(text, font, brush, (float)x, (float)y, format);
@@ -530,13 +530,13 @@ namespace GalriVia
 									{
 										//get string format
 										System.Drawing.StringFormat format = new System.Drawing.StringFormat();
-										if (_f2ff8_ == _f3623_.Left) format.Alignment = System.Drawing.StringAlignment.Near;
-										else if (_f2ff8_ == _f3623_.Right) format.Alignment = System.Drawing.StringAlignment.Far;
+										if (_f2ff8_ == TextAlignHor.Left) format.Alignment = System.Drawing.StringAlignment.Near;
+										else if (_f2ff8_ == TextAlignHor.Right) format.Alignment = System.Drawing.StringAlignment.Far;
 										else format.Alignment = System.Drawing.StringAlignment.Center;
 
-										if (_f2ff7_ == _f3624_.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
-										else if (_f2ff7_ == _f3624_.Center) format.LineAlignment = System.Drawing.StringAlignment.Center;
-										else if (_f2ff7_ == _f3624_.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
+										if (_f2ff7_ == TextAlignVer.Top) format.LineAlignment = System.Drawing.StringAlignment.Near;
+										else if (_f2ff7_ == TextAlignVer.Center) format.LineAlignment = System.Drawing.StringAlignment.Center;
+										else if (_f2ff7_ == TextAlignVer.Bottom) format.LineAlignment = System.Drawing.StringAlignment.Far;
 
 										//calculate size of bounding box, add it to original rectangle, update
 										int lineCount = TextLines.Length;
@@ -563,16 +563,16 @@ namespace GalriVia
 										double py = point.Y;
 
 										//apply justify and alignment
-										if (text_stretch >= 0 && _f2ff8_ == _f3623_.Left
-											|| text_stretch < 0 && _f2ff8_ == _f3623_.Right) x1 = px;
-										else if (text_stretch >= 0 && _f2ff8_ == _f3623_.Right
-											|| text_stretch < 0 && _f2ff8_ == _f3623_.Left) x1 = px - w;
+										if (text_stretch >= 0 && _f2ff8_ == TextAlignHor.Left
+											|| text_stretch < 0 && _f2ff8_ == TextAlignHor.Right) x1 = px;
+										else if (text_stretch >= 0 && _f2ff8_ == TextAlignHor.Right
+											|| text_stretch < 0 && _f2ff8_ == TextAlignHor.Left) x1 = px - w;
 										else x1 = px - w / 2;
 
-										if (text_height >= 0 && _f2ff7_ == _f3624_.Top
-											|| text_height < 0 && _f2ff7_ == _f3624_.Bottom) y1 = py;
-										else if (text_height >= 0 && _f2ff7_ == _f3624_.Bottom
-											|| text_height < 0 && _f2ff7_ == _f3624_.Top) y1 = py - h;
+										if (text_height >= 0 && _f2ff7_ == TextAlignVer.Top
+											|| text_height < 0 && _f2ff7_ == TextAlignVer.Bottom) y1 = py;
+										else if (text_height >= 0 && _f2ff7_ == TextAlignVer.Bottom
+											|| text_height < 0 && _f2ff7_ == TextAlignVer.Top) y1 = py - h;
 										else y1 = py - h / 2;
 									}
 

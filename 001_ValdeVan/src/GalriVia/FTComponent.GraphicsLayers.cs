@@ -255,7 +255,7 @@ namespace GalriVia
 			/// </summary>
 			/// <param name="state"></param>
 			/// <returns></returns>
-			public bool IsSetToBeUpdated(ComponentGraphics._f3522_ state)
+			public bool IsSetToBeUpdated(ComponentGraphics.SpecialState state)
 			{
 				// True only when every bit of state is set in the flag mask.
 				return (((int)_f3529_ & (int)state) == (int)state);
@@ -270,10 +270,10 @@ namespace GalriVia
 			/// </summary>
 			/// <param name="states"></param>
 			/// <returns></returns>
-			public bool IsSetToBeUpdated(ComponentGraphics._f3522_[] states)
+			public bool IsSetToBeUpdated(ComponentGraphics.SpecialState[] states)
 			{
 				// An empty array gives false.
-				foreach (ComponentGraphics._f3522_ state in states)
+				foreach (ComponentGraphics.SpecialState state in states)
 				{
 					if (IsSetToBeUpdated(state) == true)
 						return true;
@@ -284,7 +284,7 @@ namespace GalriVia
 			/// set the indicated but if it not currently on
 			/// </summary>
 			/// <param name="state"></param>
-			public void SetToBeUpdated(ComponentGraphics._f3522_ state)
+			public void SetToBeUpdated(ComponentGraphics.SpecialState state)
 			{
 				_f3529_ |= (int)state;
 			}
@@ -309,7 +309,7 @@ namespace GalriVia
 			/// set the indicated but if it not currently on
 			/// </summary>
 			/// <param name="state"></param>
-			public void SetToBeUpdated(ComponentGraphics._f3522_ state, long index)
+			public void SetToBeUpdated(ComponentGraphics.SpecialState state, long index)
 			{
 				// An index of 0 sets nothing, neither the bit nor mIndex.
 				if (index != 0)
@@ -323,7 +323,7 @@ namespace GalriVia
 			/// set the indicated but to be false if it currently on (ie is true)
 			/// </summary>
 			/// <param name="state"></param>
-			public void ClearToBeUpdated(ComponentGraphics._f3522_ state)
+			public void ClearToBeUpdated(ComponentGraphics.SpecialState state)
 			{
 				_f3529_ &= (~(int)state);
 			}
@@ -359,7 +359,7 @@ namespace GalriVia
           // throws, because the catch below swallows every exception. Layer 0 must exist.
           PointD mypoint = con.GraphProps.NonInverted_Connect_To_Graphical_Point;		// This is the point of the connector (in its inverted state, i.e. positioned on the symbol, so no need to transform this!)
 
-          List<ComponentGraphics.LayerInfo._s2d_> prim_found = new List<ComponentGraphics.LayerInfo._s2d_>();
+          List<ComponentGraphics.LayerInfo.LayerPrimitive> prim_found = new List<ComponentGraphics.LayerInfo.LayerPrimitive>();
 
           // The scan stops at the first index that found anything, so at most one blind plug group
           // is removed per call. A single line can be added twice when it passes both the X and
@@ -369,8 +369,8 @@ namespace GalriVia
             if (prim_found.Count > 0)
               break;
 
-            ComponentGraphics.LayerInfo._s2d_ t = this.Layers[0].dwg_primitives[i];
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+            ComponentGraphics.LayerInfo.LayerPrimitive t = this.Layers[0].dwg_primitives[i];
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
             {
               if (t.ep1 == LineEndCap.CAP_BLIND_PLUG0 || t.ep1 == LineEndCap.CAP_BLIND_PLUG1)
               {
@@ -412,11 +412,11 @@ namespace GalriVia
             // multiline point and inside the rectangle grown by 2 on each side. With a rectangle
             // at (0,0) that is 18 wide and 9 high, the test area runs from -2 to 20 in X and from
             // -2 to 11 in Y.
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle &&
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 18) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 9) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -437,11 +437,11 @@ namespace GalriVia
             }
 
             // LVLO plug
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle &&
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].w - 16) < 0.0001 &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 4].h - 32) < 0.0001 &&
                 t.PointArrayX.Length > 1)
@@ -462,13 +462,13 @@ namespace GalriVia
             }
 
             // style RVLO
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_)
             {
-              ComponentGraphics.LayerInfo._s2d_ plug = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo.LayerPrimitive plug = this.Layers[0].dwg_primitives[i + 4];
               // The plug multiline needs at least 5 points, because its first three points are
               // measured against the 9/18 and 12/24 side pairs. Those pairs accept the plug drawn
               // either horizontally or vertically.
@@ -523,15 +523,15 @@ namespace GalriVia
             }
 
             // style LVRO
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 1].y1 - this.Layers[0].dwg_primitives[i + 1].y2) - 6 < 0.0001)
             {
-              ComponentGraphics.LayerInfo._s2d_ plug = this.Layers[0].dwg_primitives[i + 3];
-              ComponentGraphics.LayerInfo._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo.LayerPrimitive plug = this.Layers[0].dwg_primitives[i + 3];
+              ComponentGraphics.LayerInfo.LayerPrimitive l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -554,15 +554,15 @@ namespace GalriVia
               }
             }
             // style LVRO direct text
-            if (t.primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
-                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line &&
-                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ &&
+            if (t.primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
+                this.Layers[0].dwg_primitives[i + 1].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 2].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 3].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line &&
+                this.Layers[0].dwg_primitives[i + 4].primitive == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ &&
                 Math.Abs(this.Layers[0].dwg_primitives[i + 2].y1 - this.Layers[0].dwg_primitives[i + 2].y2) - 6 < 0.0001)
             {
-              ComponentGraphics.LayerInfo._s2d_ plug = t;
-              ComponentGraphics.LayerInfo._s2d_ l = this.Layers[0].dwg_primitives[i + 4];
+              ComponentGraphics.LayerInfo.LayerPrimitive plug = t;
+              ComponentGraphics.LayerInfo.LayerPrimitive l = this.Layers[0].dwg_primitives[i + 4];
 
               if (plug.PointArrayY.Length > 1 && l.PointArrayX.Length > 3)
               {
@@ -621,7 +621,7 @@ namespace GalriVia
           if (parent == null)
             parent = this.Layers[0];
 
-          List<ComponentGraphics.LayerInfo._s2d_> moved = new List<ComponentGraphics.LayerInfo._s2d_>();
+          List<ComponentGraphics.LayerInfo.LayerPrimitive> moved = new List<ComponentGraphics.LayerInfo.LayerPrimitive>();
           List<FTConnector> moved_cons = new List<FTConnector>();
 
           foreach (LayerInfo l in this.Layers)
@@ -785,17 +785,17 @@ namespace GalriVia
           {
             // The copy array is sized by prim_count while the loop runs over dwg_primitives. The
             // two must agree in length.
-            FTComponent.ComponentGraphics.LayerInfo._s2d_[] p = new FTComponent.ComponentGraphics.LayerInfo._s2d_[l.get_prim_count];
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] p = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[l.get_prim_count];
             int k = 0;
 
-            foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ t in l.dwg_primitives)
+            foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive t in l.dwg_primitives)
             {
               // The primitives are cloned so the originals stay untouched until ReplacePrimitives
               // swaps in the whole set.
               p[k] = t.Clone();
               switch (t.primitive)
               {
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
@@ -807,35 +807,35 @@ namespace GalriVia
                   else
                     p[k].y2 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                   {
                     // A mirrored text box keeps its top-left anchor by also subtracting its
                     // height, and its vertical alignment is swapped to match.
                     p[k].y1 = -p[k].y1 - p[k].h - yoffset;
-                    if (p[k].TexthAlign == FTComponent.ComponentGraphics._f3624_.Top)
-                      p[k].TexthAlign = FTComponent.ComponentGraphics._f3624_.Bottom;
-                    else if (p[k].TexthAlign == FTComponent.ComponentGraphics._f3624_.Bottom)
-                      p[k].TexthAlign = FTComponent.ComponentGraphics._f3624_.Top;
+                    if (p[k].TexthAlign == FTComponent.ComponentGraphics.TextAlignVer.Top)
+                      p[k].TexthAlign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
+                    else if (p[k].TexthAlign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
+                      p[k].TexthAlign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                   }
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19d_:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Marker:
                   p[k].x1 += xoffset;
                   if (use_ForceTop == true)
                     p[k].y1 = -p[k].y1 - yoffset;
                   else
                     p[k].y1 += yoffset;
                   break;
-                case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
+                case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_:
                   for (int i = 0; i < p[k].PointArrayX.Length; i++)
                   {
                     p[k].PointArrayX[i] += xoffset;

@@ -57,8 +57,8 @@ namespace GalriVia
 
             public bool flag5;
 
-            FTComponent.ComponentGraphics._f361c_ stateValue;
-            public FTComponent.ComponentGraphics._f361c_ state_before_move;
+            FTComponent.ComponentGraphics.DrawState stateValue;
+            public FTComponent.ComponentGraphics.DrawState state_before_move;
 
             public const int kDefaultSize = 18;
 
@@ -75,7 +75,7 @@ namespace GalriVia
             public int snap_right;
             public int snap_bottom;
 
-            public FTComponent.ComponentGraphics._f3625_ styleFlags;
+            public FTComponent.ComponentGraphics.StyleFlags styleFlags;
             public FTComponent.ComponentGraphics.PaddingValues padding;
 
             public TriConStyle triConStyle;
@@ -86,7 +86,7 @@ namespace GalriVia
 
             public FTTextBox text_box;
 
-            public FTComponent.ComponentGraphics._f361c_ state
+            public FTComponent.ComponentGraphics.DrawState state
             {
                 get
                 {
@@ -389,48 +389,48 @@ namespace GalriVia
             /// <summary>
             /// Unknown text gives None. The vertical parser below does the same.
             /// </summary>
-            public static FTComponent.ComponentGraphics._f3623_ ParseHorizontalAlignment(string adj_str)
+            public static FTComponent.ComponentGraphics.TextAlignHor ParseHorizontalAlignment(string adj_str)
             {
-                foreach (_f3623_ adj in System.Enum.GetValues(typeof(_f3623_)))
+                foreach (TextAlignHor adj in System.Enum.GetValues(typeof(TextAlignHor)))
                 {
                     if (adj.ToString() == adj_str)
                         return adj;
                 }
 
-                return _f3623_.None;
+                return TextAlignHor.None;
             }
 
-            public static FTComponent.ComponentGraphics._f3624_ ParseVerticalAlignment(string adj_str)
+            public static FTComponent.ComponentGraphics.TextAlignVer ParseVerticalAlignment(string adj_str)
             {
-                foreach (_f3624_ adj in System.Enum.GetValues(typeof(_f3624_)))
+                foreach (TextAlignVer adj in System.Enum.GetValues(typeof(TextAlignVer)))
                 {
                     if (adj.ToString() == adj_str)
                         return adj;
                 }
 
-                return _f3624_.None;
+                return TextAlignVer.None;
             }
 
             /// <summary>
             /// Any value other than left or right, vertical ones included, maps to Center.
             /// </summary>
-            static _f3623_ ToHorizontalAlignment(ADJUSTMENTTYPE adj)
+            static TextAlignHor ToHorizontalAlignment(ADJUSTMENTTYPE adj)
             {
-                _f3623_ res = _f3623_.Center;
+                TextAlignHor res = TextAlignHor.Center;
 
                 if (adj == ADJUSTMENTTYPE.ADJ_LEFT)
                 {
-                    res = _f3623_.Left;
+                    res = TextAlignHor.Left;
                 }
 
                 if (adj == ADJUSTMENTTYPE.ADJ_RIGHT)
                 {
-                    res = _f3623_.Right;
+                    res = TextAlignHor.Right;
                 }
 
                 if (adj == ADJUSTMENTTYPE.ADJ_CENTER)
                 {
-                    res = _f3623_.Center;
+                    res = TextAlignHor.Center;
                 }
 
                 return res;
@@ -439,23 +439,23 @@ namespace GalriVia
             /// <summary>
             /// Any value other than top, baseline or bottom maps to Center.
             /// </summary>
-            static _f3624_ ToVerticalAlignment(ADJUSTMENTTYPE adj)
+            static TextAlignVer ToVerticalAlignment(ADJUSTMENTTYPE adj)
             {
-                _f3624_ res = _f3624_.Center;
+                TextAlignVer res = TextAlignVer.Center;
 
                 if (adj == ADJUSTMENTTYPE.ADJ_TOP)
                 {
-                    res = _f3624_.Top;
+                    res = TextAlignVer.Top;
                 }
 
                 if (adj == ADJUSTMENTTYPE.ADJ_BASELINE)
                 {
-                    res = _f3624_.Baseline;
+                    res = TextAlignVer.Baseline;
                 }
 
                 if (adj == ADJUSTMENTTYPE.ADJ_BOTTOM)
                 {
-                    res = _f3624_.Bottom;
+                    res = TextAlignVer.Bottom;
                 }
 
                 return res;
@@ -496,17 +496,17 @@ namespace GalriVia
                         double new_y = anchor_y + boundRect.Height / 2.0;
 
                         double fix_y = 0, fix_y2 = 0;
-                        if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+                        if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
                         {
                             fix_y = r_y;
                             fix_y2 = new_y;
                         }
-                        else if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top)
+                        else if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top)
                         {
                             fix_y = anchor_y + r_y - this.extent.Height / 2.0 * zoom_y;
                             fix_y2 = anchor_y + new_y - boundRect.Height / 2.0 * zoom_y;
                         }
-                        else if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+                        else if (this.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
                         {
                             fix_y = anchor_y + r_y + this.extent.Height / 2.0 * zoom_y;
                             fix_y2 = anchor_y + new_y + boundRect.Height / 2.0 * zoom_y;
@@ -514,17 +514,17 @@ namespace GalriVia
 
 
                         double fix_x = 0, fix_x2 = 0;
-                        if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Center)
+                        if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center)
                         {
                             fix_x = r_x;
                             fix_x2 = new_x;
                         }
-                        else if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right)
+                        else if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right)
                         {
                             fix_x = anchor_x + r_x + this.extent.Width / 2.0 * ang;
                             fix_x2 = anchor_x + new_x + boundRect.Width / 2.0 * ang;
                         }
-                        else if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left)
+                        else if (this.text_box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left)
                         {
                             fix_x = anchor_x + r_x - this.extent.Width / 2.0 * ang;
                             fix_x2 = anchor_x + new_x - boundRect.Width / 2.0 * ang;

@@ -28,7 +28,7 @@ namespace GalriVia {
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
                 /// <param name="_f2fa3_">Output points for snap to endpoint</param>
                 /// <param name="_f2f8c_">The radius in world coordinates that we use for selection.</param>
-                public System.Collections.Generic.List<_s2d_> _f37f8_(PointD point, PointD o, out PointD hit_point,
+                public System.Collections.Generic.List<LayerPrimitive> _f37f8_(PointD point, PointD o, out PointD hit_point,
                     System.Collections.Generic.List<PointD> _f2fa3_,double _f2f8c_, ExtentOptions options) {
                     // sub_prim1 is an out value of the first hit test and is reused in every later
                     // GetYPoint call on s, so each evaluation stays on the same segment of s that
@@ -38,16 +38,16 @@ namespace GalriVia {
                     // the radius from the cursor is never reported.
                     double best_dist = _f2f8c_;
                     PointD best_point = new PointD();               
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     if(primitives == null) goto some_error;
                     if(primitives.Length == 0) goto some_error;
                     if(!visible) goto some_error;
                     // Each unordered pair of primitives is tested once, because the inner loop
                     // starts at j+1. Text primitives are skipped as both first and second partner.
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         bool in_interior;
-                        if(s._f36d0_ != _s2d_._f36cc_.Text && s._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), 
+                        if(s._f36d0_ != LayerPrimitive.PrimitiveType.Text && s._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), 
                             rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, 
                             out in_interior, out sub_prim1,_f2f8c_, options)) {
                             // ipt keeps the hit on s, because the hit test of s2 in the inner loop
@@ -56,8 +56,8 @@ namespace GalriVia {
                             PointD ipt = hit_point;
                             for(int k = j+1; k < primitives.Length; k++) {
                                 hit_point = ipt;
-                                _s2d_ s2 = primitives[k];
-                                if(s2._f36d0_ == _s2d_._f36cc_.Text) continue;
+                                LayerPrimitive s2 = primitives[k];
+                                if(s2._f36d0_ == LayerPrimitive.PrimitiveType.Text) continue;
                                 PointD circ_pt = point;
                                 int sub_prim2 = 0;
                                 // s2 is hit-tested at the point found on s, not at the cursor.
@@ -72,7 +72,7 @@ namespace GalriVia {
                                     /* first we make sure that the two primitives are not just overlapping pieces of 
                                      * the same lines / arc / circles
                                      */
-                                    if(s._f36d0_ == _s2d_._f36cc_.Line && s._f36d0_ == s2._f36d0_) {
+                                    if(s._f36d0_ == LayerPrimitive.PrimitiveType.Line && s._f36d0_ == s2._f36d0_) {
                                         // Two lines whose direction angles match under _f3bf1_ are
                                         // treated as pieces of the same line. They have no single
                                         // crossing point, so the pair is skipped.
@@ -250,7 +250,7 @@ namespace GalriVia {
                 // default point.
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>_f3805_ loops through the prims that make up the component. For each prim that is hit,
                 /// the endpoints found are also returned.
@@ -261,7 +261,7 @@ namespace GalriVia {
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
                 /// <param name="_f2fa3_">Output points for endpoint</param>
                 /// <param name="_f2f8c_">Snap radius in world coordinates.</param>
-                public System.Collections.Generic.List<_s2d_> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> _f2fa3_,
+                public System.Collections.Generic.List<LayerPrimitive> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) { /* find endpoints in point */
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
@@ -269,9 +269,9 @@ namespace GalriVia {
                     PointD hit_prim = new PointD();
                     if(!visible) goto some_error;
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -298,7 +298,7 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>_f3806_ loops through the prims that make up the component. If any of the prims have points that are within
                 /// the radius of the point passed into the function, the prim is returned.
@@ -307,7 +307,7 @@ namespace GalriVia {
                 /// <param name="o">The absolute origin of the component.</param>
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
                 /// <param name="_f2f8c_">The radius in world coordinates.</param>
-                public System.Collections.Generic.List<_s2d_> _f3806_(PointD point, PointD o, out PointD hit_point, 
+                public System.Collections.Generic.List<LayerPrimitive> _f3806_(PointD point, PointD o, out PointD hit_point, 
                     double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
@@ -315,9 +315,9 @@ namespace GalriVia {
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         bool in_interior;
                         bool hit;
                         // A primitive that is not a polyline is always examined, even when the hit
@@ -326,7 +326,7 @@ namespace GalriVia {
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
                             out in_interior, out sub_prim,_f2f8c_, options)) ||
-                            s._f36d0_ != _s2d_._f36cc_._e19c_) { // not polyline
+                            s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             // SnapToMarker takes no snap-point list and no flag argument, unlike the
@@ -348,7 +348,7 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>_f3807_ loops through the primitives that make up the component. If one of the 
                 /// prims is found within the radius of the point passed to the function, it is returned.
@@ -360,7 +360,7 @@ namespace GalriVia {
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
                 /// <param name="_f2fa3_">Output points for snap to endpoint</param>
                 /// <param name="_f2f8c_">The radius in world coordinates.</param>
-                public System.Collections.Generic.List<_s2d_> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
+                public System.Collections.Generic.List<LayerPrimitive> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
@@ -373,9 +373,9 @@ namespace GalriVia {
 
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         my_points.Clear();
                         bool in_interior;
                         bool hit;
@@ -383,7 +383,7 @@ namespace GalriVia {
                         // with the cursor as the start point.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point, out in_interior, out sub_prim,
-                            _f2f8c_, options)) || s._f36d0_ != _s2d_._f36cc_._e19c_) { // not polyline
+                            _f2f8c_, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             // my_points is cleared for every primitive, so it holds only the snap
@@ -422,13 +422,13 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>
                 /// Group form of the search above. The only differences are the true flag passed to
                 /// the hit test and the use of SnapToQuadrant to gather snap points.
                 /// </summary>
-                public System.Collections.Generic.List<_s2d_> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
+                public System.Collections.Generic.List<LayerPrimitive> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
                     double _f2f8c_, ExtentOptions options) { /* find prim in group */
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
@@ -439,9 +439,9 @@ namespace GalriVia {
                     bool found_prim = false;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         my_points.Clear();
                         bool in_interior;
                         bool hit;
@@ -449,7 +449,7 @@ namespace GalriVia {
                         // false.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,true,out hit_point, out in_interior, out sub_prim,
-                            _f2f8c_, options)) || s._f36d0_ != _s2d_._f36cc_._e19c_) { // not polyline
+                            _f2f8c_, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             s.SnapToQuadrant(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
@@ -482,13 +482,13 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>
                 /// This search is relative to a second point, _f242c_, handed to GetTangentPoint. A
                 /// candidate counts only if the point it returns is still on the primitive.
                 /// </summary>
-                public System.Collections.Generic.List<_s2d_> _f380c_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
+                public System.Collections.Generic.List<LayerPrimitive> _f380c_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
                     System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     // There is no separate empty-array check. An empty array simply skips the loop
@@ -497,9 +497,9 @@ namespace GalriVia {
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -532,21 +532,21 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
                 /// <summary>
                 /// Same flow as _f380c_, with FindPerpendicularPoint deriving the point from _f242c_.
                 /// </summary>
-                public System.Collections.Generic.List<_s2d_> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
+                public System.Collections.Generic.List<LayerPrimitive> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
                     System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
                     double best_dist = _f2f8c_;
-                    System.Collections.Generic.List<_s2d_> result = new System.Collections.Generic.List<_s2d_>(2);
+                    System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
-                        _s2d_ s = primitives[j];
+                        LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
@@ -576,20 +576,20 @@ namespace GalriVia {
                     }
                 some_error:
                     hit_point = new PointD();
-                    return new System.Collections.Generic.List<_s2d_>();
+                    return new System.Collections.Generic.List<LayerPrimitive>();
                 }
 
                 /// <summary>RemovePrimitive removes a primitive from a component.</summary>
                 /// <param name="_f4ec8_">Primitive to delete.</param>
-                public bool RemovePrimitive(_s2d_ _f4ec8_) {
+                public bool RemovePrimitive(LayerPrimitive _f4ec8_) {
                     if(primitives != null) {
                         // List.Remove deletes only the first element equal to the argument.
-                        // Equality of the struct _s2d_ is value equality, so a duplicate primitive
+                        // Equality of the struct LayerPrimitive is value equality, so a duplicate primitive
                         // with the same field values stays in the array.
-                        System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
+                        System.Collections.Generic.List<LayerPrimitive> new_array = new System.Collections.Generic.List<LayerPrimitive>(get_prim_count);
                         new_array.AddRange(primitives);
                         new_array.Remove(_f4ec8_);
-                        _s2d_[] new_array2 = new _s2d_[new_array.Count];
+                        LayerPrimitive[] new_array2 = new LayerPrimitive[new_array.Count];
                         new_array.CopyTo(new_array2);
                         // _f37e3_ runs before _f37e4_ is handed the new array. Keep this order
                         // when changing how the array is replaced.
@@ -602,15 +602,15 @@ namespace GalriVia {
                 }
                 /// <summary>_f3810_ removes primitives from a component.</summary>
                 /// <param name="del_prims">List of primitives to be removed</param>
-                public bool _f3810_(System.Collections.Generic.List<_s2d_> del_prims) {
+                public bool _f3810_(System.Collections.Generic.List<LayerPrimitive> del_prims) {
                     if(primitives != null) {
-                        System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
+                        System.Collections.Generic.List<LayerPrimitive> new_array = new System.Collections.Generic.List<LayerPrimitive>(get_prim_count);
                         new_array.AddRange(primitives);
                         // Every listed primitive removes at most one matching entry. Entries in
                         // del_prims that are not in the component are ignored.
                         foreach(var v in del_prims) 
                             new_array.Remove(v);
-                        _s2d_[] new_array2 = new _s2d_[new_array.Count];
+                        LayerPrimitive[] new_array2 = new LayerPrimitive[new_array.Count];
                         new_array.CopyTo(new_array2);
                         _f37e3_();
                         _f37e4_(new_array2);
@@ -621,14 +621,14 @@ namespace GalriVia {
                 /// A fill hatch line is a line with attribute _f36d1_ = true, and type is a LINE.</summary>
                 public bool RemoveHatchLines() {
                     if(primitives != null) {
-                        System.Collections.Generic.List<_s2d_> new_array = new System.Collections.Generic.List<_s2d_>(get_prim_count);
+                        System.Collections.Generic.List<LayerPrimitive> new_array = new System.Collections.Generic.List<LayerPrimitive>(get_prim_count);
                         new_array.AddRange(primitives);
                         // The candidates come from _f37e1_, while the copy that is kept is built
                         // from primitives. Only entries found in both are removed.
                         foreach(var v in _f37e1_)
-                            if(v._f36d0_ == _s2d_._f36cc_.Line && v._f36d1_)
+                            if(v._f36d0_ == LayerPrimitive.PrimitiveType.Line && v._f36d1_)
                                 new_array.Remove(v);
-                        _s2d_[] new_array2 = new _s2d_[new_array.Count];
+                        LayerPrimitive[] new_array2 = new LayerPrimitive[new_array.Count];
                         new_array.CopyTo(new_array2);
                         _f37e3_();
                         _f37e4_(new_array2);
@@ -691,11 +691,11 @@ namespace GalriVia {
                     /// </summary>
                     public HatchFillOptions Clone() { return (HatchFillOptions)MemberwiseClone(); }
                 }
-                /// <summary>_s2d_ holds one drawing primitive of a component, such as a line,
+                /// <summary>LayerPrimitive holds one drawing primitive of a component, such as a line,
                 /// rectangle or text, with its coordinates, colors and text settings.
                 /// The primitives are struct's for memory managemnet considerations.</summary>
                 [StructLayout(LayoutKind.Sequential)]
-                public partial struct _s2d_ {
+                public partial struct LayerPrimitive {
                     private double _f31d5_;
                     private double _f3117_;
                     private double _f3118_;
@@ -773,10 +773,10 @@ namespace GalriVia {
                         }
                     }
                     private SharedResources.ImageBuffer _f36ce_;
-                    public _f36cc_ _f36d0_ {
+                    public PrimitiveType _f36d0_ {
                         get { return type; }
                     }
-                    private _f36cc_ type;
+                    private PrimitiveType type;
                     public double x1 {
                         get {
                             return _f31d5_;
@@ -798,8 +798,8 @@ namespace GalriVia {
                             // For Rectangle, Text and _e19d_, the stored _f3118_ is a width and x2
                             // is derived. For example, x1 = 10 with a stored value of 4 gives x2 =
                             // 14. For other types, _f3118_ is the end X.
-                            if(type == _f36cc_.Rectangle || type == _f36cc_.Text || 
-                                type == _f36cc_._e19d_)
+                            if(type == PrimitiveType.Rectangle || type == PrimitiveType.Text || 
+                                type == PrimitiveType._e19d_)
                                 return _f31d5_ + _f3118_;
                             return _f3118_;
                         }
@@ -813,8 +813,8 @@ namespace GalriVia {
                         get {
                             // For the size-based types, f4 is a height and y2 is y1 + f4. For
                             // other types, f4 is the end Y.
-                            if(type == _f36cc_.Rectangle || type == _f36cc_.Text || 
-                                type == _f36cc_._e19d_)
+                            if(type == PrimitiveType.Rectangle || type == PrimitiveType.Text || 
+                                type == PrimitiveType._e19d_)
                                 return _f3117_ + f4;
                             return f4;
                         }
@@ -824,8 +824,8 @@ namespace GalriVia {
                     }
                     public double w {
                         get {
-                            if(type == _f36cc_.Rectangle || type == _f36cc_.Text || 
-                                type == _f36cc_._e19d_)
+                            if(type == PrimitiveType.Rectangle || type == PrimitiveType.Text || 
+                                type == PrimitiveType._e19d_)
                                 return(_f3118_);
                             // For the other types, width is end minus start, so it is negative
                             // when x2 < x1.
@@ -851,15 +851,15 @@ namespace GalriVia {
                             // Right, so for example Right with text_stretch < 0 anchors at x1. Other
                             // types always use x1.
                             double pos = x1;
-                            if(type == _f36cc_.Text) {
+                            if(type == PrimitiveType.Text) {
                                 if(text_stretch >= 0 &&
-                                    _f2ff8_ == _f3623_.Left ||
-                                    text_stretch < 0 && _f2ff8_ == _f3623_.Right)
+                                    _f2ff8_ == TextAlignHor.Left ||
+                                    text_stretch < 0 && _f2ff8_ == TextAlignHor.Right)
                                     pos = x1;
-                                else if(text_stretch >= 0 && _f2ff8_ == _f3623_.Right ||
-                                    text_stretch < 0 && _f2ff8_ == _f3623_.Left)
+                                else if(text_stretch >= 0 && _f2ff8_ == TextAlignHor.Right ||
+                                    text_stretch < 0 && _f2ff8_ == TextAlignHor.Left)
                                     pos = x2;
-                                else if(_f2ff8_ == _f3623_.Center)
+                                else if(_f2ff8_ == TextAlignHor.Center)
                                     pos = x1 + w / 2;
                             }
                             return pos;
@@ -870,14 +870,14 @@ namespace GalriVia {
                             // This is the Y of the text anchor. Baseline is taken as three
                             // quarters of the height, so y1 = 0 and h = 20 give 15.
                             double pos = y1;
-                            if(type == _f36cc_.Text) {
-                                if(_f2ff7_ == _f3624_.Top)
+                            if(type == PrimitiveType.Text) {
+                                if(_f2ff7_ == TextAlignVer.Top)
                                     pos = y1;
-                                else if(_f2ff7_ == _f3624_.Bottom)
+                                else if(_f2ff7_ == TextAlignVer.Bottom)
                                     pos = y2;
-                                else if(_f2ff7_ == _f3624_.Center)
+                                else if(_f2ff7_ == TextAlignVer.Center)
                                     pos = y1 + h / 2;
-                                else if(_f2ff7_ == _f3624_.Baseline)
+                                else if(_f2ff7_ == TextAlignVer.Baseline)
                                     pos = y1 + h * 0.75;
                             }
                             return pos;
@@ -887,8 +887,8 @@ namespace GalriVia {
                     public LineEndCap _f3527_;
                     public LineEndCap _f3528_;
                     public double thickness;
-                    public _f3623_ _f2ff8_;
-                    public _f3624_ _f2ff7_;
+                    public TextAlignHor _f2ff8_;
+                    public TextAlignVer _f2ff7_;
                     public string[] TextLines;
                     public double[] _f987_;
                     public string font_name;

@@ -18,14 +18,14 @@ namespace GalriVia
 		{
 			public partial class LayerInfo
 			{
-				public _s2d_[] _f37e1_ { get { return primitives; } }
+				public LayerPrimitive[] _f37e1_ { get { return primitives; } }
 
 				/// <summary>
 				/// Swaps prim one place toward the end when dir &gt; 0, or toward the start when
 				/// dir &lt; 0, which changes the drawing order. A prim already at that end is left
 				/// in place. It always returns true, even when prim is not found.
 				/// </summary>
-				public bool ShiftPrimitiveOrder(_s2d_ prim, int dir)
+				public bool ShiftPrimitiveOrder(LayerPrimitive prim, int dir)
 				{
 					if (dir > 0)
 					{
@@ -79,7 +79,7 @@ namespace GalriVia
 							{
 								con_dic = new Dictionary<long, int>(primitives.Length);
 							}
-							cs.primitives = new _s2d_[primitives.Length];
+							cs.primitives = new LayerPrimitive[primitives.Length];
 							for (int i = 0; i < primitives.Length; i++)
 							{
 								cs.primitives[i] = primitives[i].Clone();
@@ -87,7 +87,7 @@ namespace GalriVia
 								// connector ID, so that once the connectors get new IDs the links
 								// can be pointed at the new IDs. Only the first Text shape for
 								// each ID is relinked.
-								if (con_dic != null && cs.primitives[i]._f400_ > 0 && !con_dic.ContainsKey(cs.primitives[i]._f400_) && cs.primitives[i]._f36d0_ == _s2d_._f36cc_.Text)
+								if (con_dic != null && cs.primitives[i]._f400_ > 0 && !con_dic.ContainsKey(cs.primitives[i]._f400_) && cs.primitives[i]._f36d0_ == LayerPrimitive.PrimitiveType.Text)
 								{
 									con_dic.Add(cs.primitives[i]._f400_, i);
 								}
@@ -130,11 +130,11 @@ namespace GalriVia
 				/// Copies the first add_count shapes into the array, reusing it when it is big
 				/// enough. Any slots after add_count keep their old entries.
 				/// </summary>
-				public bool _f37e4_(_s2d_[] prims, int add_count)
+				public bool _f37e4_(LayerPrimitive[] prims, int add_count)
 				{
 					if (primitives == null || primitives.Length < add_count)
 					{
-						primitives = new _s2d_[add_count];
+						primitives = new LayerPrimitive[add_count];
 					}
 
 					for (int i = 0; i < add_count; i++)
@@ -148,11 +148,11 @@ namespace GalriVia
 				}
 
 
-				public bool _f37e4_(_s2d_[] prims)
+				public bool _f37e4_(LayerPrimitive[] prims)
 				{
 					if (prims != null && prims.Length >= 0)
 					{
-						primitives = (_s2d_[])prims.Clone();
+						primitives = (LayerPrimitive[])prims.Clone();
 						extent_valid = false;
 						return true;
 					}
@@ -160,7 +160,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public bool _f37e4_(List<_s2d_> prim_list)
+				public bool _f37e4_(List<LayerPrimitive> prim_list)
 				{
 					if (prim_list != null && prim_list.Count >= 0)
 					{
@@ -172,7 +172,7 @@ namespace GalriVia
 					return false;
 				}
 
-				public bool _f37e5_(_s2d_[] prims)
+				public bool _f37e5_(LayerPrimitive[] prims)
 				{
 					if (primitives == null || primitives.Length < 1)
 					{
@@ -180,7 +180,7 @@ namespace GalriVia
 					}
 
 					// prims must not be null here, since Length is read.
-					_s2d_[] new_prims = new _s2d_[primitives.Length + prims.Length];
+					LayerPrimitive[] new_prims = new LayerPrimitive[primitives.Length + prims.Length];
 
 					primitives.CopyTo(new_prims, 0);
 					prims.CopyTo(new_prims, primitives.Length);
@@ -192,9 +192,9 @@ namespace GalriVia
 					return true;
 				}
 
-				public bool _f37e6_(_s2d_ prim)
+				public bool _f37e6_(LayerPrimitive prim)
 				{
-					return _f37e5_(new _s2d_[] { prim });
+					return _f37e5_(new LayerPrimitive[] { prim });
 				}
 
 				/// <summary>
@@ -205,7 +205,7 @@ namespace GalriVia
 				{
 					try
 					{
-						if (primitives != null && primitives[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						if (primitives != null && primitives[0]._f36d0_ == LayerPrimitive.PrimitiveType._e19c_)
 						{
 							double[] px = primitives[0].x_values;
 							double[] py = primitives[0].y_values;
@@ -237,7 +237,7 @@ namespace GalriVia
 				{
 					try
 					{
-						if (primitives != null && primitives[0]._f36d0_ == _s2d_._f36cc_._e19c_)
+						if (primitives != null && primitives[0]._f36d0_ == LayerPrimitive.PrimitiveType._e19c_)
 						{
 							double[] px = primitives[0].x_values;
 							double[] py = primitives[0].y_values;
@@ -467,7 +467,7 @@ namespace GalriVia
 								bool drawn = false;
 
 								if (
-									(options._f37d1_ || primitives[index]._f36d0_ != _s2d_._f36cc_.Marker)
+									(options._f37d1_ || primitives[index]._f36d0_ != LayerPrimitive.PrimitiveType.Marker)
 								)
 								{
 									if (!FTCompare.AreColorsSame(override_color, Color.Transparent) ||
@@ -501,7 +501,7 @@ namespace GalriVia
 										// The fill takes the override colour only when the fill is
 										// neither transparent nor white. With keep_rect_fill set,
 										// rectangles keep their own fill whatever the override.
-										primitives[index]._f2e82_ = ((!keep_rect_fill || primitives[index]._f36d0_ != _s2d_._f36cc_.Rectangle) && (!FTCompare.AreColorsSame(tfill_color, Color.Transparent) && !FTCompare.AreColorsSame(tfill_color, Color.White) && !FTCompare.AreColorsSame(override_color, Color.Transparent))) ? override_color : tfill_color;
+										primitives[index]._f2e82_ = ((!keep_rect_fill || primitives[index]._f36d0_ != LayerPrimitive.PrimitiveType.Rectangle) && (!FTCompare.AreColorsSame(tfill_color, Color.Transparent) && !FTCompare.AreColorsSame(tfill_color, Color.White) && !FTCompare.AreColorsSame(override_color, Color.Transparent))) ? override_color : tfill_color;
 										
 										double o_thickn = primitives[index].thickness;
 										LineStyle o_style = primitives[index].style;
@@ -628,7 +628,7 @@ namespace GalriVia
 				}
 
 				public bool Draw(
-					Graphics g, _s2d_ prim, PointD ori_point, PointD ref_point,
+					Graphics g, LayerPrimitive prim, PointD ori_point, PointD ref_point,
 					double scale_x, double scale_y, double c_rotation,
 					double zoom, PointF offset,
 					ExtentOptions options)
@@ -999,11 +999,11 @@ namespace GalriVia
 				/// Returns the first shape hit by line, in array order. On a miss, it returns a
 				/// default shape with index 0.
 				/// </summary>
-				public _s2d_ FindHitPrimitive(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
+				public LayerPrimitive FindHitPrimitive(SegmentD line, PointD o, out PointD hit_point, out int index, bool allow_line_crossing, int max_allowed_poly_intersections, double tolerance, ExtentOptions options)
 				{
 					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in primitives)
+						foreach (LayerPrimitive prim in primitives)
 						{
 							if (prim._f376b_(line, new PointD(o.X + reference_x, o.Y + reference_y), this.rotation, _fde8_, _fde9_, _f247_, _f248_,
 								out hit_point, out index, allow_line_crossing, max_allowed_poly_intersections, tolerance, options
@@ -1016,10 +1016,10 @@ namespace GalriVia
 
 					hit_point = new PointD();
 					index = 0;
-					return new _s2d_();
+					return new LayerPrimitive();
 				}
 
-				public _s2d_ _f37f6_(_s2d_ prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
+				public LayerPrimitive _f37f6_(LayerPrimitive prim, PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
 					if (primitives != null && this.visible)
 					{
@@ -1036,14 +1036,14 @@ namespace GalriVia
 
 					hit_point = new PointD();
 					index = 0;
-					return new _s2d_();
+					return new LayerPrimitive();
 				}
 
-				public _s2d_ FindHitPrimitive(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
+				public LayerPrimitive FindHitPrimitive(PointD point, PointD o, out PointD hit_point, out int index, double tolerance, ExtentOptions options)
 				{
 					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in primitives)
+						foreach (LayerPrimitive prim in primitives)
 						{
 							bool hit_inside;
 
@@ -1060,13 +1060,13 @@ namespace GalriVia
 
 					hit_point = new PointD();
 					index = 0;
-					return new _s2d_();
+					return new LayerPrimitive();
 				}
 
 				/// <summary>
 				/// Returns the hit shape closest to point. Hits 1e+07 or more away are ignored.
 				/// </summary>
-				public _s2d_ FindHitPrimitive(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, ExtentOptions options)
+				public LayerPrimitive FindHitPrimitive(PointD point, PointD o, bool consider_bounding_box, out PointD hit_point, double tolerance, ExtentOptions options)
 				{
 					int index = 0;
 
@@ -1074,9 +1074,9 @@ namespace GalriVia
 					{
 						PointD best_hit_point = new PointD();
 						double min_dist = 1e+07;
-						_s2d_ prim_hit = new _s2d_();
+						LayerPrimitive prim_hit = new LayerPrimitive();
 
-						foreach (_s2d_ prim in primitives)
+						foreach (LayerPrimitive prim in primitives)
 						{
 							bool hit_inside;
 							if (
@@ -1099,16 +1099,16 @@ namespace GalriVia
 					}
 
 					hit_point = new PointD();
-					return new _s2d_();
+					return new LayerPrimitive();
 				}
 
-				public List<_s2d_> _f37f7_(Graphics g, RectangleD rect, PointD o, ExtentOptions options)
+				public List<LayerPrimitive> _f37f7_(Graphics g, RectangleD rect, PointD o, ExtentOptions options)
 				{
-					List<_s2d_> list = new List<_s2d_>();
+					List<LayerPrimitive> list = new List<LayerPrimitive>();
 
 					if (primitives != null && this.visible)
 					{
-						foreach (_s2d_ prim in this.primitives)
+						foreach (LayerPrimitive prim in this.primitives)
 						{
 							// Shapes are tested by their unrotated and unscaled extent, with no
 							// layer offset added.

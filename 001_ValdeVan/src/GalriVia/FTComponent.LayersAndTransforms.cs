@@ -28,7 +28,7 @@ namespace GalriVia
             // already present is never added twice, so equal primitives collapse to the first one
             // met.
             Hashtable seen = new Hashtable();
-            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> prims = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> prims = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
             List<FTConnector> connectors = new List<FTConnector>();
             int index = 0;
             foreach (FTComponent.ComponentGraphics.LayerInfo layer in component.GraphProps.Layers)
@@ -59,14 +59,14 @@ namespace GalriVia
                     }
                     if (layer.get_prim_count > 0)
                     {
-                        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
+                        foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in layer._f37e1_)
                         {
-                            if (prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker)
+                            if (prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Marker)
                             {
                                 // The clone is what goes into the merged layer, so the source
                                 // layers are left as they were.
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_ m = prim.Clone();
-                                if (m._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive m = prim.Clone();
+                                if (m._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text)
                                 {
                                     // These two fields are copied back by hand after the clone,
                                     // which suggests Clone does not carry them over for text.
@@ -93,7 +93,7 @@ namespace GalriVia
                     }
                 }
             }
-            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> optimized = prims;
+            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> optimized = prims;
             try
             {
                 // Merges collinear, overlapping lines with the same thickness, style and colour.
@@ -106,14 +106,14 @@ namespace GalriVia
                     // equal. For example, 12.34567 becomes 123457 and merges with 12.345671.
                     // Values finer than 1/10000 are lost in merged lines.
                     double scale = 10000;
-                    optimized = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>(prims.Count);
+                    optimized = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>(prims.Count);
                     Hashtable verticalLines = new Hashtable();
                     Hashtable horizontalLines = new Hashtable();
-                    foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in prims)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in prims)
                     {
                         // Only lines with no end caps on either side are merged. Merging capped
                         // lines would move or drop the arrow heads.
-                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && prim._f3527_ == LineEndCap.CAP_NONE && prim._f3528_ == LineEndCap.CAP_NONE)
+                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && prim._f3527_ == LineEndCap.CAP_NONE && prim._f3528_ == LineEndCap.CAP_NONE)
                         {
                             long x1 = (long)Math.Round(prim.x1 * scale);
                             long y1 = (long)Math.Round(prim.y1 * scale);
@@ -127,10 +127,10 @@ namespace GalriVia
                             // pass through unchanged.
                             if (minX == maxX)
                             {
-                                List<FTComponent._c1b7_> segments = (List<FTComponent._c1b7_>)verticalLines[minX];
+                                List<FTComponent.AxisLineSegment> segments = (List<FTComponent.AxisLineSegment>)verticalLines[minX];
                                 if (segments == null)
                                 {
-                                    segments = new List<FTComponent._c1b7_>();
+                                    segments = new List<FTComponent.AxisLineSegment>();
                                     verticalLines.Add(minX, segments);
                                 }
                                 bool addSegment;
@@ -143,7 +143,7 @@ namespace GalriVia
                                 {
                                     addSegment = true;
                                     restart = false;
-                                    foreach (FTComponent._c1b7_ segment in segments)
+                                    foreach (FTComponent.AxisLineSegment segment in segments)
                                     {
                                         if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
@@ -189,17 +189,17 @@ namespace GalriVia
                                 // Lines 0..10 and 10..20 therefore merge into 0..20.
                                 if (addSegment)
                                 {
-                                    segments.Add(new FTComponent._c1b7_(minY, maxY, (long)Math.Round(prim.thickness * scale), prim.color, prim.style));
+                                    segments.Add(new FTComponent.AxisLineSegment(minY, maxY, (long)Math.Round(prim.thickness * scale), prim.color, prim.style));
                                 }
                             }
                             else if (minY == maxY)
                             {
                                 // The horizontal case is the mirror of the vertical one: keyed by
                                 // Y and merged along X.
-                                List<FTComponent._c1b7_> segments = (List<FTComponent._c1b7_>)horizontalLines[minY];
+                                List<FTComponent.AxisLineSegment> segments = (List<FTComponent.AxisLineSegment>)horizontalLines[minY];
                                 if (segments == null)
                                 {
-                                    segments = new List<FTComponent._c1b7_>();
+                                    segments = new List<FTComponent.AxisLineSegment>();
                                     horizontalLines.Add(minY, segments);
                                 }
                                 bool addSegment;
@@ -208,7 +208,7 @@ namespace GalriVia
                                 {
                                     addSegment = true;
                                     restart = false;
-                                    foreach (FTComponent._c1b7_ segment in segments)
+                                    foreach (FTComponent.AxisLineSegment segment in segments)
                                     {
                                         if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
@@ -243,7 +243,7 @@ namespace GalriVia
                                 while (restart);
                                 if (addSegment)
                                 {
-                                    segments.Add(new FTComponent._c1b7_(minX, maxX, (long)Math.Round(prim.thickness * scale), prim.color, prim.style));
+                                    segments.Add(new FTComponent.AxisLineSegment(minX, maxX, (long)Math.Round(prim.thickness * scale), prim.color, prim.style));
                                 }
                             }
                             else
@@ -258,9 +258,9 @@ namespace GalriVia
                     }
                     foreach (long lineX in verticalLines.Keys)
                     {
-                        foreach (FTComponent._c1b7_ segment in (List<FTComponent._c1b7_>)verticalLines[lineX])
+                        foreach (FTComponent.AxisLineSegment segment in (List<FTComponent.AxisLineSegment>)verticalLines[lineX])
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ item = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive item = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                             // Rebuilds each merged segment as a new capless line, dividing by the
                             // same scale to return to drawing units.
                             item.AddLine(lineX / scale, segment._f2f9c_ / scale, lineX / scale, segment.end / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
@@ -269,9 +269,9 @@ namespace GalriVia
                     }
                     foreach (long lineY in horizontalLines.Keys)
                     {
-                        foreach (FTComponent._c1b7_ segment in (List<FTComponent._c1b7_>)horizontalLines[lineY])
+                        foreach (FTComponent.AxisLineSegment segment in (List<FTComponent.AxisLineSegment>)horizontalLines[lineY])
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ item = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive item = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                             item.AddLine(segment._f2f9c_ / scale, lineY / scale, segment.end / scale, lineY / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                             optimized.Add(item);
                         }
@@ -421,7 +421,7 @@ namespace GalriVia
 
         public void SelectObject()
         {
-            this.GraphProps.state = ComponentGraphics._f361c_.Selected;
+            this.GraphProps.state = ComponentGraphics.DrawState.Selected;
         }
 
         /// <summary>
@@ -557,7 +557,7 @@ namespace GalriVia
                 if (this.ClassType == ObjectType.Text && attached_object != null && attached_object is FTConnector)
                 {
                     FTConnector connector = (FTConnector)attached_object;
-                    if (connector.component != null && connector.component.GraphProps.state == ComponentGraphics._f361c_.Normal && FTCompare._f4083_(connector.component.GraphProps.rotation))
+                    if (connector.component != null && connector.component.GraphProps.state == ComponentGraphics.DrawState.Normal && FTCompare._f4083_(connector.component.GraphProps.rotation))
                     {
                         connector.GraphProps._f3a8c_ = GraphProps.rotation;
                     }
@@ -957,29 +957,29 @@ namespace GalriVia
 
         public PointD _f353c_(DesignationPos pos)
         {
-            FTComponent.ComponentGraphics._f3623_ horAlign;
-            FTComponent.ComponentGraphics._f3624_ verAlign;
+            FTComponent.ComponentGraphics.TextAlignHor horAlign;
+            FTComponent.ComponentGraphics.TextAlignVer verAlign;
             return this._f353c_(pos, out horAlign, out verAlign);
         }
-        public PointD _f353c_(DesignationPos pos, out FTComponent.ComponentGraphics._f3623_ horAlign, out FTComponent.ComponentGraphics._f3624_ verAlign)
+        public PointD _f353c_(DesignationPos pos, out FTComponent.ComponentGraphics.TextAlignHor horAlign, out FTComponent.ComponentGraphics.TextAlignVer verAlign)
         {
-            horAlign = FTComponent.ComponentGraphics._f3623_.Center;
-            verAlign = FTComponent.ComponentGraphics._f3624_.Center;
+            horAlign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+            verAlign = FTComponent.ComponentGraphics.TextAlignVer.Center;
             if ((pos == DesignationPos.E) || (pos == DesignationPos.NE) || (pos == DesignationPos.SE))
             {
-                horAlign = FTComponent.ComponentGraphics._f3623_.Left;
+                horAlign = FTComponent.ComponentGraphics.TextAlignHor.Left;
             }
             if ((pos == DesignationPos.W) || (pos == DesignationPos.NW) || (pos == DesignationPos.SW))
             {
-                horAlign = FTComponent.ComponentGraphics._f3623_.Right;
+                horAlign = FTComponent.ComponentGraphics.TextAlignHor.Right;
             }
             if ((pos == DesignationPos.NE) || (pos == DesignationPos.NW) || (pos == DesignationPos.N))
             {
-                verAlign = FTComponent.ComponentGraphics._f3624_.Bottom;
+                verAlign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
             }
             if ((pos == DesignationPos.SE) || (pos == DesignationPos.SW) || (pos == DesignationPos.S))
             {
-                verAlign = FTComponent.ComponentGraphics._f3624_.Top;
+                verAlign = FTComponent.ComponentGraphics.TextAlignVer.Top;
             }
             // Each position passes the anchor fraction of the extent, the shift applied after a
             // collision, the direction of that shift and the starting offset. N starts 10 above

@@ -11,12 +11,12 @@ namespace GalriVia
             public long _f35dd_;
         }
 
-        public void _f353b_(ComponentGraphics._f361c_ state, FTCircuit._f2dca_ sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false)
+        public void _f353b_(ComponentGraphics.DrawState state, FTCircuit.SelectionFilterTypes sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false)
         {
             SetState(state, sel_types, selection_active_layer_only, selection_active_layer_pos, select_objects_of_anchored);
         }
 
-        public void _f39ae_(ComponentGraphics._f361c_ state, FTCircuit._f2dca_ sel_types, bool selection_active_layer_only = false, int selection_active_layer_pos = 0, bool select_objects_of_anchored = false)
+        public void _f39ae_(ComponentGraphics.DrawState state, FTCircuit.SelectionFilterTypes sel_types, bool selection_active_layer_only = false, int selection_active_layer_pos = 0, bool select_objects_of_anchored = false)
         {
             SetState(state, sel_types, selection_active_layer_only, selection_active_layer_pos, select_objects_of_anchored);
         }

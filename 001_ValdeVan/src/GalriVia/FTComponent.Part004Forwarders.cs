@@ -125,14 +125,14 @@ namespace GalriVia
             public double block_scale_y { get { return scale_height; } set { scale_height = value; } }
             public TriConStyle style { get { return triConStyle; } set { triConStyle = value; } }
             public TriConStyle tri_con_style { get { return triConStyle; } set { triConStyle = value; } }
-            public bool AddPrims(LayerInfo._s2d_[] prims, int layer) { return _f37e5_(prims, layer); }
+            public bool AddPrims(LayerInfo.LayerPrimitive[] prims, int layer) { return _f37e5_(prims, layer); }
 
             public partial class LayerInfo
             {
-                public _s2d_[] prims { get { return primitives; } set { primitives = value; } }
-                public bool RemovePrim(_s2d_ prim) { return RemovePrimitives(new List<_s2d_> { prim }); }
+                public LayerPrimitive[] prims { get { return primitives; } set { primitives = value; } }
+                public bool RemovePrim(LayerPrimitive prim) { return RemovePrimitives(new List<LayerPrimitive> { prim }); }
 
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     public System.Drawing.Color fill_color { get { return _f2e82_; } set { _f2e82_ = value; } }
                     public double ry { get { return r2; } set { r2 = value; } }

@@ -14,10 +14,10 @@ namespace GalriVia
 
         public partial class ComponentGraphics
         {
-            public ComponentGraphics._f361c_ _f3521_ { get { return state_before_move; } set { state_before_move = value; } }
+            public ComponentGraphics.DrawState _f3521_ { get { return state_before_move; } set { state_before_move = value; } }
             public void _f3655_() { ResetRects(); }
             public bool _f3626_ { get { return padding_enabled; } set { padding_enabled = value; } }
-            public void _f3531_(ComponentGraphics._f3522_ state) { ClearToBeUpdated(state); }
+            public void _f3531_(ComponentGraphics.SpecialState state) { ClearToBeUpdated(state); }
             public void _f3531_(int antimask) { ClearToBeUpdated(antimask); }
             public bool _f352e_ { get { return NothingToBeUpdated; } }
             public long _f352a_ { get { return mIndex; } set { mIndex = value; } }

@@ -18,7 +18,7 @@ namespace GalriVia
             /// </summary>
             public partial class LayerInfo
             {
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     /// <summary>
                     /// Finds where the reference (sourcePoint) meets or projects onto this
@@ -35,8 +35,8 @@ namespace GalriVia
                         double rot = options._f37cf_ ? rotation : 0, sx = options._f37ce_ ? scaleX : 1, sy = options._f37ce_ ? scaleY : 1, dx = options._f37d0_ ? offsetX : 0, dy = options._f37d0_ ? offsetY : 0;
                         switch (type)
                         {
-                            case _f36cc_.Line:
-                            case _f36cc_._e19c_:
+                            case PrimitiveType.Line:
+                            case PrimitiveType._e19c_:
                                 double ax, ay;
                                 // An angle whose product with _f3600_ truncates to zero is treated
                                 // as no rotation, which skips the rotation calls for tiny angles.
@@ -49,7 +49,7 @@ namespace GalriVia
                                     ay = _f3595_(0, -rot, px - pref.X - dx, py - pref.Y - dy) + pref.Y + dy;
                                     px = ax; py = ay;
                                 }
-                                if (type == _f36cc_._e19c_)
+                                if (type == PrimitiveType._e19c_)
                                 {
                                     // For a polyline, index selects the segment from vertex
                                     // index-1 to index, so index must be at least 1 and less than
@@ -64,7 +64,7 @@ namespace GalriVia
                                 // The segment end fields were borrowed to hold one polyline
                                 // segment and are cleared again here, after the scaled coordinates
                                 // have been taken from them.
-                                if (type == _f36cc_._e19c_)
+                                if (type == PrimitiveType._e19c_)
                                 { x1 = y2 = x2 = y1 = 0; }
                                 double ox, oy;
                                 // Vertical and horizontal lines are handled first because slope
@@ -93,9 +93,9 @@ namespace GalriVia
                                     return true;
                                 }
                                 break;
-                            case _f36cc_.Rectangle:
-                            case _f36cc_._e19d_:
-                            case _f36cc_.Text:
+                            case PrimitiveType.Rectangle:
+                            case PrimitiveType._e19d_:
+                            case PrimitiveType.Text:
                                 PointD oref1 = new PointD(sourcePoint.X, sourcePoint.Y);
                                 double refX1 = oref1.X, refY1 = oref1.Y;
                                 double orx1, ory1, orx2, ory2;
@@ -233,8 +233,8 @@ namespace GalriVia
                                     return true;
                                 }
                                 break;
-                            case _f36cc_.Circle:
-                            case _f36cc_.Arc:
+                            case PrimitiveType.Circle:
+                            case PrimitiveType.Arc:
                                 double ax1, ay1;
                                 if ((int)(rot * _f3600_) != 0)
                                 {
@@ -366,8 +366,8 @@ namespace GalriVia
                                     }
                                 }
                                 break;
-                            case _f36cc_.Ellipse:
-                            case _f36cc_._e19e_:
+                            case PrimitiveType.Ellipse:
+                            case PrimitiveType._e19e_:
                                 double ax2, ay2;
                                 if ((int)(rot * _f3600_) != 0)
                                 {
@@ -583,12 +583,12 @@ namespace GalriVia
                     /// </summary>
                     public bool RotateShape(double angle)
                     {
-                        if (type == _f36cc_.Circle || type == _f36cc_.Arc || type == _f36cc_.Ellipse || type == _f36cc_._e19e_)
+                        if (type == PrimitiveType.Circle || type == PrimitiveType.Arc || type == PrimitiveType.Ellipse || type == PrimitiveType._e19e_)
                         {
                             // The call with 1 yields the rotated X and the call with 0 the rotated
                             // Y of the same point.
                             double ax = _f3595_(1, angle, x1, y1), ay = _f3595_(0, angle, x1, y1);
-                            if (type == _f36cc_.Circle || type == _f36cc_.Ellipse)
+                            if (type == PrimitiveType.Circle || type == PrimitiveType.Ellipse)
                             {
                                 // Equal radii are drawn as a circle, since the ellipse's own
                                 // rotation has no visible effect then.
@@ -606,7 +606,7 @@ namespace GalriVia
                                     _f36e2_(new PointD(ax, ay), r1, r2, ellipseAngle, thickness, _f334b_, _f2e82_, style, true);
                                 }
                             }
-                            if (type == _f36cc_.Arc || type == _f36cc_._e19e_)
+                            if (type == PrimitiveType.Arc || type == PrimitiveType._e19e_)
                             {
                                 if (FTCompare._f3bf1_(r1, r2))
                                 {
@@ -633,18 +633,18 @@ namespace GalriVia
                                 }
                             }
                         }
-                        if (type == _f36cc_.Marker)
+                        if (type == PrimitiveType.Marker)
                         {
                             double ax = _f3595_(1, angle, x1, y1), ay = _f3595_(0, angle, x1, y1);
                             AddMarker(new PointD(ax, ay), color, comment);
                         }
-                        if (type == _f36cc_.Line)
+                        if (type == PrimitiveType.Line)
                         {
                             double startX = _f3595_(1, angle, x1, y1), startY = _f3595_(0, angle, x1, y1),
                             endX = _f3595_(1, angle, x2, y2), endY = _f3595_(0, angle, x2, y2);
                             AddLine(new PointD(startX, startY), new PointD(endX, endY), thickness, _f334b_, style, _f3527_, _f3528_);
                         }
-                        if (type == _f36cc_._e19c_)
+                        if (type == PrimitiveType._e19c_)
                         {
                             // Every polyline vertex is turned by the same angle, keeping the
                             // vertex order.
@@ -657,7 +657,7 @@ namespace GalriVia
                             }
                             _f36df_(points, thickness, _f334b_, _f2e82_, style, _f3527_, _f3528_);
                         }
-                        if (type == _f36cc_.Rectangle)
+                        if (type == PrimitiveType.Rectangle)
                         {
                             // Five points with the last repeating the first, so the polyline
                             // closes the rectangle outline.
@@ -669,7 +669,7 @@ namespace GalriVia
                             corners[4].X = corners[0].X; corners[4].Y = corners[0].Y;
                             _f36df_(corners, thickness, _f334b_, _f2e82_, style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                         }
-                        if (type == _f36cc_.Text)
+                        if (type == PrimitiveType.Text)
                         {
                             // Only the text anchor is moved; the glyph angle is carried separately
                             // in textAngle.

@@ -53,7 +53,7 @@ namespace GalriVia
         public System.Collections.Generic.List<FTConnector> connectors() { return new System.Collections.Generic.List<FTConnector>(GetAllConnectors()); }
         public FTConnector[] GetConnectors(System.Collections.Generic.List<FTConnector> list) { return GetAllConnectors(list); }
         public PointD GetProposedNotification() { return _f353c_(); }
-        public PointD _f353c_(FTKB kb, FTConnector con, out ComponentGraphics._f3623_ h_align, out ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale) { return GetNotificationPoint(kb, con, out h_align, out v_align, ref notification_pin_name, consider_exceptions, scale); }
+        public PointD _f353c_(FTKB kb, FTConnector con, out ComponentGraphics.TextAlignHor h_align, out ComponentGraphics.TextAlignVer v_align, ref string notification_pin_name, bool consider_exceptions, double scale) { return GetNotificationPoint(kb, con, out h_align, out v_align, ref notification_pin_name, consider_exceptions, scale); }
         public FTCircuit.ComponentList<FTComponent> subComponents { get { return group_members; } set { group_members = value; } }
         public double FixAngle(double deg) { return GetReadableTextAngle(deg); }
         /// <summary>
@@ -124,14 +124,14 @@ namespace GalriVia
                 public void Recalculate() { InvalidateCache(); }
                 public void ResetRect() { InvalidateCache(); }
                 public void UpdateBoundingBox() { InvalidateCache(); }
-                public bool RemovePrimitives(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
-                public bool Remove(System.Collections.Generic.List<_s2d_> del_prims) { return _f3810_(del_prims); }
+                public bool RemovePrimitives(System.Collections.Generic.List<LayerPrimitive> del_prims) { return _f3810_(del_prims); }
+                public bool Remove(System.Collections.Generic.List<LayerPrimitive> del_prims) { return _f3810_(del_prims); }
                 public bool MovePrimitivesX(double offset_x, double offset_y) { return OffsetShape(offset_x, offset_y); }
-                public bool SetPrimitives(_s2d_[] prims) { return _f37e4_(prims); }
-                public bool SetPrimitives(System.Collections.Generic.List<_s2d_> prim_list) { return _f37e4_(prim_list); }
-                public bool ReplacePrimitives(_s2d_[] prims) { return _f37e4_(prims); }
-                public bool AddRange(_s2d_[] prims) { return _f37e5_(prims); }
-                public bool AddRange(System.Collections.Generic.List<_s2d_> prims) { return _f37e5_(prims.ToArray()); }
+                public bool SetPrimitives(LayerPrimitive[] prims) { return _f37e4_(prims); }
+                public bool SetPrimitives(System.Collections.Generic.List<LayerPrimitive> prim_list) { return _f37e4_(prim_list); }
+                public bool ReplacePrimitives(LayerPrimitive[] prims) { return _f37e4_(prims); }
+                public bool AddRange(LayerPrimitive[] prims) { return _f37e5_(prims); }
+                public bool AddRange(System.Collections.Generic.List<LayerPrimitive> prims) { return _f37e5_(prims.ToArray()); }
                 public void Clear() { _f37e3_(); }
                 public void ClearPrimitives() { _f37e3_(); }
                 public bool MoveAndResizePrimitives(double scale, bool scale_line_segments) { return _f37ed_(scale, scale_line_segments); }

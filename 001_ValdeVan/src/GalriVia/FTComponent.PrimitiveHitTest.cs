@@ -24,7 +24,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
             /// <summary>
             /// Описывает фигуру
             /// </summary>
-            public partial struct _s2d_{
+            public partial struct LayerPrimitive{
                 /// <summary>
                 /// Выполняет графический вывод на устройство с использованием заданных параметров
                 /// </summary>
@@ -203,7 +203,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                    double off_x=options._f37d0_?dx:0, off_y=options._f37d0_?dy:0;
                   hit_point=new PointD();
                   switch(type){
-                   case _f36cc_.Marker:
+                   case PrimitiveType.Marker:
                    { double p1_x_, p1_y_, p2_x_, p2_y_;
                      if((int)(p_r*_f3600_)!=0){
                        // The probe line is rotated back by -p_r about the element axis, so the
@@ -225,8 +225,8 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                        return true;
                      }
                    }break;
-                   case _f36cc_.Line:
-                   case _f36cc_._e19c_:
+                   case PrimitiveType.Line:
+                   case PrimitiveType._e19c_:
                    { double p1_x_, p1_y_, p2_x_, p2_y_;
                      if((int)(p_r*_f3600_)!=0){
                        p1_x_=FTObject._f3595_(1, -p_r, p1_x-pref_x-off_x, p1_y-pref_y-off_y)+pref_x+off_x;
@@ -240,7 +240,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                       SegmentD segment;
                       int number_intersections=0;
                       while(true){
-                        if(type==_f36cc_._e19c_){
+                        if(type==PrimitiveType._e19c_){
                           // For a polyline, x1, y1, x2 and y2 are loaded with the current vertex
                           // pair. They are reset to zero after the shape points are computed, so
                           // these fields never hold a polyline segment when the method returns
@@ -252,7 +252,7 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                         }
                         double pl_x=pref_x+x1*pzoom_x+off_x, pl_y=pref_y+y1*pzoom_y+off_y;
                         double pr_x=pref_x+x2*pzoom_x+off_x, pr_y=pref_y+y2*pzoom_y+off_y;
-                        if(type==_f36cc_._e19c_){x1=x2=y1=y2=0;}
+                        if(type==PrimitiveType._e19c_){x1=x2=y1=y2=0;}
                         SegmentD l1=new SegmentD(p1_x_,p1_y_,p2_x_,p2_y_);
                         if(l1.IntersectsWith(new SegmentD(pl_x, pl_y, pr_x, pr_y))){
                          segment=new SegmentD(pl_x, pl_y, pr_x, pr_y);
@@ -261,22 +261,22 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                          // whatever allow_line_crossing says.
                          if(l1.IsHorizontal && segment.IsHorizontal || l1.IsVertical && segment.IsVertical) return true;
                          if(!allow_line_crossing) return true;
-                         if(type==_f36cc_._e19c_){
+                         if(type==PrimitiveType._e19c_){
                          // Only crossings beyond max_allowed_poly_intersections count as a hit.
                          // With 0, the first crossing is already enough.
                          if((++number_intersections)>max_allowed_poly_intersections) return true;
                          }
                         }
-                        if(type==_f36cc_.Line) break;
+                        if(type==PrimitiveType.Line) break;
                         // The polyline needs at least two vertices. index ends as the number of
                         // the segment that was hit, counted from 1.
-                        if(type==_f36cc_._e19c_ && (++index)>=x_values.Length) break;
+                        if(type==PrimitiveType._e19c_ && (++index)>=x_values.Length) break;
                       }
                      }
                    }break;
-                   case _f36cc_.Rectangle:
-                   case _f36cc_._e19d_:
-                   case _f36cc_.Text:{
+                   case PrimitiveType.Rectangle:
+                   case PrimitiveType._e19d_:
+                   case PrimitiveType.Text:{
                     // нормализация p1, p2 для расчета пересечений относительно замкнутого прямоугольника
                    double p1_x_, p1_y_, p2_x_, p2_y_;
                      // The axis tilt is removed about the element origin at _f119a_, _f11a8_.
@@ -316,8 +316,8 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                     }
                    break;
                    }
-                   case _f36cc_.Circle:
-                   case _f36cc_.Arc:{ double p1_x_, p1_y_, p2_x_, p2_y_;
+                   case PrimitiveType.Circle:
+                   case PrimitiveType.Arc:{ double p1_x_, p1_y_, p2_x_, p2_y_;
                      if((int)(p_r*_f3600_)!=0){
                        p1_x_=FTObject._f3595_(1, -p_r, p1_x-pref_x-off_x, p1_y-pref_y-off_y)+pref_x+off_x;
                        p1_y_=FTObject._f3595_(0, -p_r, p1_x-pref_x-off_x, p1_y-pref_y-off_y)+pref_y+off_y;
@@ -379,8 +379,8 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                         }
                       }
                    }break;
-                   case _f36cc_.Ellipse:   // эллипс
-                   case _f36cc_._e19e_: 
+                   case PrimitiveType.Ellipse:   // эллипс
+                   case PrimitiveType._e19e_: 
                    { double p1_x_, p1_y_, p2_x_, p2_y_;
                      if((int)(_f36d5_*_f3600_)!=0){   // удаление поворота осей эллипса
                        // For an ellipse the tilt is removed about its centre at x1, y1, not about

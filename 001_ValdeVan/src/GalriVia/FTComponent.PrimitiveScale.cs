@@ -17,9 +17,9 @@ namespace GalriVia {
           public string _f36c2_;
           public double Multiplier;
         }
-        public partial struct _s2d_ {
+        public partial struct LayerPrimitive {
           public static object _f3739_ = new object();
-          public enum _f36cc_ {
+          public enum PrimitiveType {
             None,
             Line,
             _e19c_,
@@ -142,30 +142,30 @@ namespace GalriVia {
               return false;
             }
             switch(type) {
-              case _f36cc_.Marker:
+              case PrimitiveType.Marker:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 return true;
-              case _f36cc_.Line:
+              case PrimitiveType.Line:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 x2 *= scaleX;
                 y2 *= scaleY;
                 return true;
-              case _f36cc_._e19c_:
+              case PrimitiveType._e19c_:
                 for(int i = 0; i < x_values.Length; i++) {
                   x_values[i] *= scaleX;
                   y_values[i] *= scaleY;
                 }
                 return true;
-              case _f36cc_.Rectangle:
-              case _f36cc_._e19d_:
+              case PrimitiveType.Rectangle:
+              case PrimitiveType._e19d_:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 w *= scaleX;
                 h *= scaleY;
                 return true;
-              case _f36cc_.Circle:
+              case PrimitiveType.Circle:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 // Radii are stored as magnitudes, so a mirroring scale flips only the centre and
@@ -175,10 +175,10 @@ namespace GalriVia {
                 if(!(FTCompare._f4082_(r1, r2))) {
                   // Unequal scaling turns a circle into an ellipse. The type switch keeps the two
                   // radii meaningful for later drawing and extents.
-                  type = _f36cc_.Ellipse; // change type to retain information, unclean
+                  type = PrimitiveType.Ellipse; // change type to retain information, unclean
                 }
                 return true;
-              case _f36cc_.Ellipse:
+              case PrimitiveType.Ellipse:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
@@ -186,10 +186,10 @@ namespace GalriVia {
                 // Equal radii after scaling turn an ellipse back into a circle, so the type always
                 // matches the radii.
                 if(FTCompare._f4082_(r1, r2)) {
-                  type = _f36cc_.Circle; // change type to retain information, unclean
+                  type = PrimitiveType.Circle; // change type to retain information, unclean
                 }
                 return true;
-              case _f36cc_.Arc:
+              case PrimitiveType.Arc:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
@@ -198,10 +198,10 @@ namespace GalriVia {
                 // only on the signs of the scales.
                 _f37a5_(scaleX, scaleY);
                 if(!FTCompare._f3bf1_(r1, r2)) {
-                  type = _f36cc_._e19e_; // change type to retain information, unclean
+                  type = PrimitiveType._e19e_; // change type to retain information, unclean
                 }
                 return true;
-              case _f36cc_._e19e_:
+              case PrimitiveType._e19e_:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 r1 = Math.Abs(r1 * scaleX);
@@ -222,10 +222,10 @@ namespace GalriVia {
                     }
                     _f36d5_ = 0;
                   }
-                  type = _f36cc_.Arc; // change type to retain information, unclean
+                  type = PrimitiveType.Arc; // change type to retain information, unclean
                 }
                 return true;
-              case _f36cc_.Text:
+              case PrimitiveType.Text:
                 x1 *= scaleX;
                 y1 *= scaleY;
                 w *= scaleX;
@@ -291,34 +291,34 @@ namespace GalriVia {
               return false;
             }
             switch(type) {
-              case _f36cc_.Marker:
+              case PrimitiveType.Marker:
                 x1 += deltaX;
                 y1 += deltaY;
                 return true;
-              case _f36cc_.Line:
+              case PrimitiveType.Line:
                 x1 += deltaX;
                 y1 += deltaY;
                 x2 += deltaX;
                 y2 += deltaY;
                 return true;
-              case _f36cc_._e19c_:
+              case PrimitiveType._e19c_:
                 for(int i = 0; i < x_values.Length; i++) {
                   x_values[i] += deltaX;
                   y_values[i] += deltaY;
                 }
                 return true;
-              case _f36cc_.Rectangle:
-              case _f36cc_._e19d_:
+              case PrimitiveType.Rectangle:
+              case PrimitiveType._e19d_:
               // Round shapes and boxes move only their anchor point. Radii, size and angles stay
               // fixed.
-              case _f36cc_.Circle:
-              case _f36cc_.Arc:
-              case _f36cc_.Ellipse:
-              case _f36cc_._e19e_:
+              case PrimitiveType.Circle:
+              case PrimitiveType.Arc:
+              case PrimitiveType.Ellipse:
+              case PrimitiveType._e19e_:
                 x1 += deltaX;
                 y1 += deltaY;
                 return true;
-              case _f36cc_.Text:
+              case PrimitiveType.Text:
                 x1 += deltaX;
                 y1 += deltaY;
                 return true;
@@ -332,7 +332,7 @@ namespace GalriVia {
           /// </summary>
           public RectangleD GetRealExtent(double rotation, double scaleX, double scaleY, bool hatching) {
             switch(type) {
-              case _f36cc_.Marker: {
+              case PrimitiveType.Marker: {
                 double l = x1 * scaleX, t = y1 * scaleY;
                 if((int) (rotation * _f3600_) != 0) {
                   double l2 = _f3595_(1, rotation, l, t), t2 = _f3595_(0, rotation, l, t);
@@ -341,7 +341,7 @@ namespace GalriVia {
                   return new RectangleD(l, t, 1, 1);
                 }
               }
-              case _f36cc_.Line: {
+              case PrimitiveType.Line: {
                 double x11 = x1 * scaleX, y11 = y1 * scaleY;
                 double x12 = x2 * scaleX, y12 = y2 * scaleY;
                 if((int) (rotation * _f3600_) != 0) {
@@ -356,7 +356,7 @@ namespace GalriVia {
                   return new RectangleD(Math.Min(x11, x12), Math.Min(y11, y12), Math.Abs(x12 - x11), Math.Abs(y12 - y11));
                 }
               }
-              case _f36cc_._e19c_: {
+              case PrimitiveType._e19c_: {
                 // Assumes at least one vertex. An empty array throws here.
                 double x1 = x_values[0] * scaleX;
                 double y1 = y_values[0] * scaleY;
@@ -387,9 +387,9 @@ namespace GalriVia {
                 }
                 return new RectangleD(left, top, right - left, bottom - top);
               }
-              case _f36cc_.Rectangle:
-              case _f36cc_._e19d_:
-              case _f36cc_.Text: {
+              case PrimitiveType.Rectangle:
+              case PrimitiveType._e19d_:
+              case PrimitiveType.Text: {
                 double lt = x1 * scaleX, tp = y1 * scaleY;
                 double rb = x2 * scaleX, bm = y2 * scaleY;
                 // The shape's own rotation _f36d5_ turns all four corners about the anchor
@@ -417,8 +417,8 @@ namespace GalriVia {
                   return new RectangleD(Math.Min(lt, rb), Math.Min(tp, bm), Math.Abs(rb - lt), Math.Abs(bm - tp));
                 }
               }
-              case _f36cc_.Circle:
-              case _f36cc_.Ellipse: {
+              case PrimitiveType.Circle:
+              case PrimitiveType.Ellipse: {
                 double x = x1 * scaleX;
                 double y = y1 * scaleY;
                 // Rotated ellipses have no simple closed-form box. The outline is sampled every
@@ -445,8 +445,8 @@ namespace GalriVia {
                   return new RectangleD(x - Math.Abs(r1 * scaleX), y - Math.Abs(r2 * scaleY), Math.Abs(2.0 * radius1), Math.Abs(2.0 * radius2));
                 }
               }
-              case _f36cc_.Arc:
-              case _f36cc_._e19e_: {
+              case PrimitiveType.Arc:
+              case PrimitiveType._e19e_: {
                 double x = x1 * scaleX;
                 double y = y1 * scaleY;
                 double radius1 = r1 * scaleX;
@@ -600,7 +600,7 @@ namespace GalriVia {
           public bool _f37dd_;
         }
       }
-      public enum _f361c_ {
+      public enum DrawState {
         Normal,
         Selected,
         _f12e0_,
@@ -650,7 +650,7 @@ namespace GalriVia {
         ESN,
         ENS
       }
-      public enum _f3522_ {
+      public enum SpecialState {
         None = 0,
         Intersect = 1,
         DoubleIds = 2,
@@ -680,28 +680,28 @@ namespace GalriVia {
         DoubleObjectReferences = 33554432,
         SelectedTableLine = 67108864
       }
-      public enum _f3623_ {
+      public enum TextAlignHor {
         None,
         Left,
         Right,
         Center
       }
-      public enum _f3624_ {
+      public enum TextAlignVer {
         None,
         Top,
         Bottom,
         Center,
         Baseline
       }
-      public enum _f3625_ {
+      public enum StyleFlags {
         None,
         Static,
         NoZoom = 2,
         NoScroll = 4
       }
     }
-    class _c1b7_ {
-      public _c1b7_(long begin, long finish, long width, Color lineColor, LineStyle lineStyle) {
+    class AxisLineSegment {
+      public AxisLineSegment(long begin, long finish, long width, Color lineColor, LineStyle lineStyle) {
         _f2f9c_ = begin;
         end = finish;
         _f38ff_ = width;

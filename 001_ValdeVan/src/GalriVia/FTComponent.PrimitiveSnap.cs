@@ -5,7 +5,7 @@ namespace GalriVia {
   public partial class FTComponent : FTObject, IEnumerable {
     public partial class ComponentGraphics {
       public partial class LayerInfo {
-        public partial struct _s2d_ {
+        public partial struct LayerPrimitive {
           /// <summary>
           /// Endpoint snap for one drawn element. Line and poly-line segments always return true
           /// with the nearer endpoint, whatever the distance, so the caller has to apply the
@@ -23,9 +23,9 @@ namespace GalriVia {
             double ox = options._f37d0_ ? offset_x : 0;
             double oy = options._f37d0_ ? offset_y : 0;
             switch (type) {
-            case _f36cc_.Line:
-            case _f36cc_._e19c_: // poly-line
-              if (type == _f36cc_._e19c_) {
+            case PrimitiveType.Line:
+            case PrimitiveType._e19c_: // poly-line
+              if (type == PrimitiveType._e19c_) {
                 // Segment index selects the pair (index-1, index) of poly-line vertices, so valid
                 // values run from 1 to Length-1. Anything else yields an empty hit_point and false
                 // before any shared field is touched.
@@ -44,7 +44,7 @@ namespace GalriVia {
                 py = fy;
               }
               double lx1 = rx + x1 * sx + ox, ly1 = ry + y1 * sy + oy, lx2 = rx + x2 * sx + ox, ly2 = ry + y2 * sy + oy;
-              if (type == _f36cc_._e19c_) {
+              if (type == PrimitiveType._e19c_) {
                 // x1..y2 were overwritten with the segment's vertices above. Zeroing them
                 // afterwards keeps a later call from seeing a stale segment in the shared fields.
                 x1 = y1 = x2 = y2 = 0;
@@ -67,9 +67,9 @@ namespace GalriVia {
               snap_points.Add(new PointD(lx2, ly2));
               hit_point = new PointD(hpx, hpy);
               return true;
-            case _f36cc_.Rectangle: // rectangle, text box
-            case _f36cc_._e19d_:
-            case _f36cc_.Text: // text is rectangle without frame and background
+            case PrimitiveType.Rectangle: // rectangle, text box
+            case PrimitiveType._e19d_:
+            case PrimitiveType.Text: // text is rectangle without frame and background
               // The own element rotation _f36d5_ turns about (_f119a_, _f11a8_), and the cursor is
               // undone by it first. The symbol rotation r is undone after that, which reverses the
               // order in which the two are applied to the shape.
@@ -135,7 +135,7 @@ namespace GalriVia {
               }
               hit_point = new PointD(min_x, min_y);
               return true;
-            case _f36cc_.Arc:
+            case PrimitiveType.Arc:
               if ((int)(r * _f3600_) != 0) {
                 double fx = _f3595_(1, -r, px - rx - ox, py - ry - oy) + rx + ox, fy = _f3595_(0, -r, px - rx - ox, py - ry - oy) + ry + oy;
                 px = fx;
@@ -157,7 +157,7 @@ namespace GalriVia {
                 return true;
               }
               break;
-            case _f36cc_._e19e_:
+            case PrimitiveType._e19e_:
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, -_f36d5_, px - rx - x1 - ox, py - ry - y1 - oy) + rx + x1 + ox, rot_y = _f3595_(0, -_f36d5_, px - rx - x1 - ox, py - ry - y1 - oy) + ry + y1 + oy;
                 px = rot_x;
@@ -214,7 +214,7 @@ namespace GalriVia {
             double sy = options._f37ce_ ? scale_y : 1;
             double ox = options._f37d0_ ? offset_x : 0;
             double oy = options._f37d0_ ? offset_y : 0;
-            if (type == _f36cc_.Marker) {
+            if (type == PrimitiveType.Marker) {
               if ((int)(r * _f3600_) != 0) {
                 double rot_x = _f3595_(1, -r, px - rx - ox, py - ry - oy) + rx + ox, rot_y = _f3595_(0, -r, px - rx - ox, py - ry - oy) + ry + oy;
                 px = rot_x;
@@ -244,14 +244,14 @@ namespace GalriVia {
             double ox = options._f37d0_ ? offset_x : 0;
             double oy = options._f37d0_ ? offset_y : 0;
             switch (type) {
-            case _f36cc_.Line:
-            case _f36cc_._e19c_: // poly-line
+            case PrimitiveType.Line:
+            case PrimitiveType._e19c_: // poly-line
               if ((int)(r * _f3600_) != 0) {
                 double fx = _f3595_(1, -r, px - rx - ox, py - ry - oy) + rx + ox, fy = _f3595_(0, -r, px - rx - ox, py - ry - oy) + ry + oy;
                 px = fx;
                 py = fy;
               }
-              if (type == _f36cc_._e19c_) {
+              if (type == PrimitiveType._e19c_) {
                 // Unlike SnapToEndpoint, index is not range-checked here, so it has to be between 1 and
                 // Length-1 for poly-lines.
                 x1 = x_values[index - 1];
@@ -260,7 +260,7 @@ namespace GalriVia {
                 y2 = y_values[index];
               }
               double lx1 = rx + x1 * sx + ox, ly1 = ry + y1 * sy + oy, lx2 = rx + x2 * sx + ox, ly2 = ry + y2 * sy + oy;
-              if (type == _f36cc_._e19c_) {
+              if (type == PrimitiveType._e19c_) {
                 x1 = y1 = x2 = y2 = 0;
               }
               double cpx = (lx1 + lx2) / 2, cpy = (ly1 + ly2) / 2;
@@ -270,9 +270,9 @@ namespace GalriVia {
                 return true;
               }
               break;
-            case _f36cc_.Rectangle: // rectangle, text box
-            case _f36cc_._e19d_:
-            case _f36cc_.Text: // text is rectangle without frame and background
+            case PrimitiveType.Rectangle: // rectangle, text box
+            case PrimitiveType._e19d_:
+            case PrimitiveType.Text: // text is rectangle without frame and background
               if ((int)(_f36d5_ * _f3600_) != 0) {
                 double rot_x = _f3595_(1, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + rx + _f119a_ + ox, rot_y = _f3595_(0, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + ry + _f11a8_ + oy;
                 px = rot_x;
@@ -344,10 +344,10 @@ namespace GalriVia {
                 return true;
               }
               break;
-            case _f36cc_.Circle:
-            case _f36cc_.Arc:
-            case _f36cc_.Ellipse:
-            case _f36cc_._e19e_: {
+            case PrimitiveType.Circle:
+            case PrimitiveType.Arc:
+            case PrimitiveType.Ellipse:
+            case PrimitiveType._e19e_: {
               if ((int)(r * _f3600_) != 0) {
                 double rot_x = _f3595_(1, -r, px - rx - ox, py - ry - oy) + rx + ox, rot_y = _f3595_(0, -r, px - rx - ox, py - ry - oy) + ry + oy;
                 px = rot_x;
@@ -475,10 +475,10 @@ namespace GalriVia {
             double ox = options._f37d0_ ? offset_x : 0;
             double oy = options._f37d0_ ? offset_y : 0;
             switch (type) {
-            case _f36cc_.Circle:
-            case _f36cc_.Arc:
-            case _f36cc_.Ellipse:
-            case _f36cc_._e19e_:
+            case PrimitiveType.Circle:
+            case PrimitiveType.Arc:
+            case PrimitiveType.Ellipse:
+            case PrimitiveType._e19e_:
               if ((int)(r * _f3600_) != 0) {
                 double rot_x = _f3595_(1, -r, px - rx - ox, py - ry - oy) + rx + ox, rot_y = _f3595_(0, -r, px - rx - ox, py - ry - oy) + ry + oy;
                 px = rot_x;

@@ -45,11 +45,11 @@ namespace GalriVia
             }
         }
 
-        public PointD GetNotificationPoint(FTKB kb, FTConnector con, out FTComponent.ComponentGraphics._f3623_ h_align, out FTComponent.ComponentGraphics._f3624_ v_align, ref string notification_pin_name, bool consider_exceptions, double scale)
+        public PointD GetNotificationPoint(FTKB kb, FTConnector con, out FTComponent.ComponentGraphics.TextAlignHor h_align, out FTComponent.ComponentGraphics.TextAlignVer v_align, ref string notification_pin_name, bool consider_exceptions, double scale)
         {
             FTComponent comp = this;
-            h_align = FTComponent.ComponentGraphics._f3623_.Center;
-            v_align = FTComponent.ComponentGraphics._f3624_.Center;
+            h_align = FTComponent.ComponentGraphics.TextAlignHor.Center;
+            v_align = FTComponent.ComponentGraphics.TextAlignVer.Center;
             DomainTools.FTComponent dt_comp;
             List<DomainTools.FTConnector> connectors;
             DomainTools.FTConnector connector;
@@ -312,33 +312,33 @@ namespace GalriVia
                         // centred text.
                         if ((signal.alignment & DomainTools.Alignment.Left) == DomainTools.Alignment.Left)
                         {
-                            h_align = FTComponent.ComponentGraphics._f3623_.Left;
+                            h_align = FTComponent.ComponentGraphics.TextAlignHor.Left;
                         }
                         else if ((signal.alignment & DomainTools.Alignment.Right) == DomainTools.Alignment.Right)
                         {
                             pos_x = pos_x - 12;
-                            h_align = FTComponent.ComponentGraphics._f3623_.Right;
+                            h_align = FTComponent.ComponentGraphics.TextAlignHor.Right;
                         }
                         else
                         {
                             pos_x = pos_x - 6;
-                            h_align = FTComponent.ComponentGraphics._f3623_.Center;
+                            h_align = FTComponent.ComponentGraphics.TextAlignHor.Center;
                         }
                         // Top needs no shift because the label hangs below the point. Bottom and
                         // centred text are moved up by 10 and 5.
                         if ((signal.alignment & DomainTools.Alignment.Top) == DomainTools.Alignment.Top)
                         {
-                            v_align = FTComponent.ComponentGraphics._f3624_.Top;
+                            v_align = FTComponent.ComponentGraphics.TextAlignVer.Top;
                         }
                         else if ((signal.alignment & DomainTools.Alignment.Bottom) == DomainTools.Alignment.Bottom)
                         {
                             pos_y = pos_y - 10;
-                            v_align = FTComponent.ComponentGraphics._f3624_.Bottom;
+                            v_align = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                         }
                         else
                         {
                             pos_y = pos_y - 5;
-                            v_align = FTComponent.ComponentGraphics._f3624_.Center;
+                            v_align = FTComponent.ComponentGraphics.TextAlignVer.Center;
                         }
 
                         // notification_pin_name is replaced only when the lookup supplied a name.

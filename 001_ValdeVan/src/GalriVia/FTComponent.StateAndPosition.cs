@@ -87,12 +87,12 @@ namespace GalriVia {
 		/// cross-select is dropped for a component that the selection filter rejects. Otherwise the
 		/// state is passed on to connectors, group members or the table, and linked components.
 		/// </summary>
-		public void SetState(ComponentGraphics._f361c_ state, FTCircuit._f2dca_ sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false) {
-			if ((GraphProps.selection_mode & ComponentGraphics._f3625_.Static) != 0) {
+		public void SetState(ComponentGraphics.DrawState state, FTCircuit.SelectionFilterTypes sel_types, bool selection_active_layer_only, int selection_active_layer_pos, bool select_objects_of_anchored = false) {
+			if ((GraphProps.selection_mode & ComponentGraphics.StyleFlags.Static) != 0) {
 				return;
 			}
 				if (SharedResources.Has(SharedResources._f3363_.FluidDrawV6)) {
-					if (state == ComponentGraphics._f361c_.Selected || state == ComponentGraphics._f361c_._f12df_) {
+					if (state == ComponentGraphics.DrawState.Selected || state == ComponentGraphics.DrawState._f12df_) {
 
 						if (!FTCircuit.IsComponentAllowedInSelectionResult(this, sel_types, false, 0)) {
 							return;
@@ -101,14 +101,14 @@ namespace GalriVia {
 				}
 
 				GraphProps.state = state;
-				if (state == ComponentGraphics._f361c_.Normal) {
+				if (state == ComponentGraphics.DrawState.Normal) {
 					// Only Normal and show_source_of_link are copied onto connectors. Other states
 					// leave connector states unchanged.
 					foreach (FTConnector c in GetAllConnectors()) {
 						c.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;
 					}
 				}
-				if (state == ComponentGraphics._f361c_._f12e0_) {
+				if (state == ComponentGraphics.DrawState._f12e0_) {
 					foreach (FTConnector c in GetAllConnectors()) {
 						c.GraphProps.state = FTConnector.ConnectorGraphics.State._f12e0_;
 					}
@@ -137,7 +137,7 @@ namespace GalriVia {
 		}
 
 		/*! set the highlight mode */
-		public void SetStateNoRecursion(ComponentGraphics._f361c_ state) {
+		public void SetStateNoRecursion(ComponentGraphics.DrawState state) {
 			// Group members and the table get the plain state with no filtering. Linked components
 			// still go through the full SetState with the All filter, and only when the state is
 			// not Normal.
@@ -150,9 +150,9 @@ namespace GalriVia {
 			else if (_ftObjType == ObjectType.Table && Table != null) {
 				Table.SetStateNoRecursion(state);
 			}
-			if (connections != null && state != ComponentGraphics._f361c_.Normal) {
+			if (connections != null && state != ComponentGraphics.DrawState.Normal) {
 				foreach (FTComponent comp in connections) {
-					comp.SetState(state, FTCircuit._f2dca_.All, false, 0);
+					comp.SetState(state, FTCircuit.SelectionFilterTypes.All, false, 0);
 				}
 			}
 		}

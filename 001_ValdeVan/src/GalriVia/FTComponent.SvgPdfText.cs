@@ -28,7 +28,7 @@ namespace GalriVia
         {
             public partial class LayerInfo
             {
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     /// <summary>
                     /// Draws one label into an SVG buffer, a PDF document or both; either target

@@ -9,7 +9,7 @@ namespace GalriVia
         {
             public partial class LayerInfo
             {
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     /// <summary>
                     /// Finds the tangent points on a circle or ellipse from the point `from`,

@@ -133,7 +133,7 @@ namespace GalriVia
             public partial class LayerInfo
             {
                 public FTConnector[] connector { get { return LayerConnectors; } set { LayerConnectors = value; } }
-                public _s2d_[] prim { get { return _f37e1_; } }
+                public LayerPrimitive[] prim { get { return _f37e1_; } }
             }
 
             public partial class FTTextBox

@@ -266,20 +266,20 @@ namespace GalriVia
 		if (!FTCompare._f3bf1_(act_xy_scal, 1f))
 		{
 			// Initalize a new array of the same length as passed in array
-			ComponentGraphics.LayerInfo._s2d_[] act_xy_scal_adj = new ComponentGraphics.LayerInfo._s2d_[layer.get_prim_count];
+			ComponentGraphics.LayerInfo.LayerPrimitive[] act_xy_scal_adj = new ComponentGraphics.LayerInfo.LayerPrimitive[layer.get_prim_count];
 
 			// For each line drawing command
 			int i = 0;
 			// Commands are cloned, and the layer is replaced in one call afterwards, so the source
 			// layer's commands are never changed while they are iterated. The array size comes
 			// from get_prim_count and must match the number of commands enumerated.
-			foreach (ComponentGraphics.LayerInfo._s2d_ command in layer._f37e1_)
+			foreach (ComponentGraphics.LayerInfo.LayerPrimitive command in layer._f37e1_)
 			{
 				// Copy from the original layer
 				act_xy_scal_adj[i] = command.Clone();
 
 				// Ensure the scaling is in fact needed
-				if (act_xy_scal_adj[i]._f36d0_ == ComponentGraphics.LayerInfo._s2d_._f36cc_.Line
+				if (act_xy_scal_adj[i]._f36d0_ == ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line
 					&& FTCompare._f3bf1_(act_xy_scal_adj[i].x1, act_xy_scal_adj[i].x2)
 					&& FTCompare._f4083_(act_xy_scal_adj[i].x1)
 					&& FTCompare._f4083_(act_xy_scal_adj[i].y1))
@@ -301,7 +301,7 @@ namespace GalriVia
 		/// Gets the position of the designation text and related position for a connector.
 		/// </summary>
 		private static PointD _f353c_(FTComponent comp, FTConnector con,
-			out ComponentGraphics._f3623_ xAlign, out ComponentGraphics._f3624_ yAlign, double spacing, FTKB kb)
+			out ComponentGraphics.TextAlignHor xAlign, out ComponentGraphics.TextAlignVer yAlign, double spacing, FTKB kb)
 		{
 			// Check if client provided custom designation position data exists for this connector
 			try
@@ -329,19 +329,19 @@ namespace GalriVia
 							// The specified offset is measured from a corner, so the anchor is
 							// first moved back by the text-box size (10) for right or bottom
 							// alignment and by half of it (5) for center alignment.
-							if (xAlign == ComponentGraphics._f3623_.Right)
+							if (xAlign == ComponentGraphics.TextAlignHor.Right)
 							{
 								x -= 10;
 							}
-							else if (xAlign == ComponentGraphics._f3623_.Center)
+							else if (xAlign == ComponentGraphics.TextAlignHor.Center)
 							{
 								x -= 5;
 							}
-							if (yAlign == ComponentGraphics._f3624_.Bottom)
+							if (yAlign == ComponentGraphics.TextAlignVer.Bottom)
 							{
 								y -= 10;
 							}
-							else if (yAlign == ComponentGraphics._f3624_.Center)
+							else if (yAlign == ComponentGraphics.TextAlignVer.Center)
 							{
 								y -= 5;
 							}
@@ -367,8 +367,8 @@ namespace GalriVia
 			{
 			}
 
-			xAlign = ComponentGraphics._f3623_.Center;
-			yAlign = ComponentGraphics._f3624_.Center;
+			xAlign = ComponentGraphics.TextAlignHor.Center;
+			yAlign = ComponentGraphics.TextAlignVer.Center;
 
 			FTConnector.Pos pos = con._f3abc_();
 			PointD p = con.Origin;
@@ -380,35 +380,35 @@ namespace GalriVia
 
 			if (pos == FTConnector.Pos._f3a9d_)
 			{
-				xAlign = ComponentGraphics._f3623_.Right;
+				xAlign = ComponentGraphics.TextAlignHor.Right;
 				p.X -= 5;
 
 				// Both branches set Bottom alignment; only the vertical shift differs with the
 				// sign of v.
 				if (v < 0)
 				{
-					yAlign = ComponentGraphics._f3624_.Bottom;
+					yAlign = ComponentGraphics.TextAlignVer.Bottom;
 					p.Y += 10;
 				}
 				else
 				{
-					yAlign = ComponentGraphics._f3624_.Bottom;
+					yAlign = ComponentGraphics.TextAlignVer.Bottom;
 					p.Y -= 10;
 				}
 			}
 			else if (pos == FTConnector.Pos.Right)
 			{
-				xAlign = ComponentGraphics._f3623_.Left;
+				xAlign = ComponentGraphics.TextAlignHor.Left;
 				p.X += 5;
 
 				if (v < 0)
 				{
-					yAlign = ComponentGraphics._f3624_.Bottom;
+					yAlign = ComponentGraphics.TextAlignVer.Bottom;
 					p.Y += 10;
 				}
 				else
 				{
-					yAlign = ComponentGraphics._f3624_.Bottom;
+					yAlign = ComponentGraphics.TextAlignVer.Bottom;
 					p.Y -= 10;
 				}
 			}
@@ -417,33 +417,33 @@ namespace GalriVia
 			// at most one block adjusts p.
 			if (pos == FTConnector.Pos.Top)
 			{
-				yAlign = ComponentGraphics._f3624_.Bottom;
+				yAlign = ComponentGraphics.TextAlignVer.Bottom;
 				p.Y -= 5;
 
 				if (u < 0)
 				{
-					xAlign = ComponentGraphics._f3623_.Right;
+					xAlign = ComponentGraphics.TextAlignHor.Right;
 					p.X -= 10;
 				}
 				else
 				{
-					xAlign = ComponentGraphics._f3623_.Left;
+					xAlign = ComponentGraphics.TextAlignHor.Left;
 					p.X += 10;
 				}
 			}
 			else if (pos == FTConnector.Pos.Bottom)
 			{
-				yAlign = ComponentGraphics._f3624_.Top;
+				yAlign = ComponentGraphics.TextAlignVer.Top;
 				p.Y += 5;
 
 				if (u < 0)
 				{
-					xAlign = ComponentGraphics._f3623_.Right;
+					xAlign = ComponentGraphics.TextAlignHor.Right;
 					p.X -= 10;
 				}
 				else
 				{
-					xAlign = ComponentGraphics._f3623_.Left;
+					xAlign = ComponentGraphics.TextAlignHor.Left;
 					p.X += 10;
 				}
 			}
@@ -521,8 +521,8 @@ namespace GalriVia
 					// Create the text element...
 					text = new FTComponent(ObjectType.Text, con.component._f397c_, false);
 
-					ComponentGraphics._f3623_ x_align = ComponentGraphics._f3623_.Right;
-					ComponentGraphics._f3624_ y_align = ComponentGraphics._f3624_.Center;
+					ComponentGraphics.TextAlignHor x_align = ComponentGraphics.TextAlignHor.Right;
+					ComponentGraphics.TextAlignVer y_align = ComponentGraphics.TextAlignVer.Center;
 					text.GraphProps.extent.Width = 10;
 					text.GraphProps.extent.Height = 10;
 					text.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? con.component.GraphProps.layer : circ.DrawingLayers.currentLayer;
@@ -608,8 +608,8 @@ namespace GalriVia
 				if (string.IsNullOrEmpty(DKI.sym_name) && string.IsNullOrEmpty(_f34d1_.MoName) && string.IsNullOrEmpty(con.designation)) continue;
 				
 				string industry_standard = "";
-				ComponentGraphics._f3623_ x_align = ComponentGraphics._f3623_.Right;
-				ComponentGraphics._f3624_ y_align = ComponentGraphics._f3624_.Center;
+				ComponentGraphics.TextAlignHor x_align = ComponentGraphics.TextAlignHor.Right;
+				ComponentGraphics.TextAlignVer y_align = ComponentGraphics.TextAlignVer.Center;
 				PointD dot_origin = con.Center;
 				bool centerText = true;
 				if (!string.IsNullOrEmpty(_f34d1_.MoName) && !string.IsNullOrEmpty(_f358e_))
@@ -618,8 +618,8 @@ namespace GalriVia
 					// shift and no rotation; otherwise its placement comes from _f353c_ and is
 					// rotated with the component below.
 					dot_origin.Offset(-5.0, -5.0);
-					x_align = ComponentGraphics._f3623_.Center;
-					y_align = ComponentGraphics._f3624_.Center;
+					x_align = ComponentGraphics.TextAlignHor.Center;
+					y_align = ComponentGraphics.TextAlignVer.Center;
 				}
 				else
 				{
@@ -714,8 +714,8 @@ namespace GalriVia
 					}
 				}
 
-				ComponentGraphics._f3623_ x_align = ComponentGraphics._f3623_.Center;
-				ComponentGraphics._f3624_ y_align = ComponentGraphics._f3624_.Center;
+				ComponentGraphics.TextAlignHor x_align = ComponentGraphics.TextAlignHor.Center;
+				ComponentGraphics.TextAlignVer y_align = ComponentGraphics.TextAlignVer.Center;
 
 				FTComponent text = new FTComponent(ObjectType.Text, insert_comp._f397c_, false);
 				string industry_standard = "?";

@@ -17,7 +17,7 @@ namespace GalriVia
             public partial class LayerInfo
             {
                 // String drawing function
-                public partial struct _s2d_
+                public partial struct LayerPrimitive
                 {
                     /// <summary>
                     /// Draws a label, honoring sub/superscripts, overlines, edge arrows and error

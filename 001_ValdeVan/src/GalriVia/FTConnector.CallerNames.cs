@@ -24,7 +24,7 @@ namespace GalriVia
             set { name = value; }
         }
 
-        public FTConnector._f3a9b_ _f3a9c_
+        public FTConnector.FittingType _f3a9c_
         {
             get { return fitting_type; }
             set { fitting_type = value; }
@@ -83,10 +83,10 @@ namespace GalriVia
             }
 
             public bool _f352e_ { get { return HasNoSpecialState; } }
-            public bool _f352d_(FTConnector.ConnectorGraphics._f3522_ state) { return HasSpecialState(state); }
-            public bool _f352d_(params FTConnector.ConnectorGraphics._f3522_[] states) { foreach (FTConnector.ConnectorGraphics._f3522_ s in states) if (HasSpecialState(s)) return true; return false; }
-            public void _f352f_(FTConnector.ConnectorGraphics._f3522_ state) { SetSpecialState(state); }
-            public void _f3530_(FTConnector.ConnectorGraphics._f3522_ state) { ClearSpecialState(state); }
+            public bool _f352d_(FTConnector.ConnectorGraphics.SpecialState state) { return HasSpecialState(state); }
+            public bool _f352d_(params FTConnector.ConnectorGraphics.SpecialState[] states) { foreach (FTConnector.ConnectorGraphics.SpecialState s in states) if (HasSpecialState(s)) return true; return false; }
+            public void _f352f_(FTConnector.ConnectorGraphics.SpecialState state) { SetSpecialState(state); }
+            public void _f3530_(FTConnector.ConnectorGraphics.SpecialState state) { ClearSpecialState(state); }
             public void _f3532_() { ResetSpecialStates(); }
         }
     }

@@ -19,7 +19,7 @@ namespace GalriVia
             public ref PointD Position => ref position;
             // As ComponentGraphics._f3531_: keep only the special states of the mask / clear one.
             public void _f3531_(int mask) { MaskSpecialStates(mask); }
-            public void _f3531_(_f3522_ state) { ClearSpecialState(state); }
+            public void _f3531_(SpecialState state) { ClearSpecialState(state); }
         }
 
         public void Hook(SetStatusTextDelegate statusCallback, List<RectangleD> obstacles) { MoveBendsOffObstacles(statusCallback, obstacles); }

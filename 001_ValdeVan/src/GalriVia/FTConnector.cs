@@ -29,7 +29,7 @@ namespace GalriVia
     public string Function;
     public const double connectionThruertWidth = 1.0;
     public FTConnector.ConnectorGraphics GraphProps = new FTConnector.ConnectorGraphics();
-    public FTConnector._f3a9b_ fitting_type = FTConnector._f3a9b_.None;
+    public FTConnector.FittingType fitting_type = FTConnector.FittingType.None;
 
     public override string ToString()
     {
@@ -173,16 +173,16 @@ namespace GalriVia
         ftComponent1.GraphProps.extent.Width = 10.0;
         ftComponent1.GraphProps.extent.Height = 10.0;
         PointD pointD1 = FTObject._f3597_(term.GraphProps.rotation, new PointD(0.0, term.GraphProps.extent.Height / 2.0 + 8.0));
-        FTComponent.ComponentGraphics._f3623_ fHorPosStyle = FTComponent.ComponentGraphics._f3623_.Center;
-        FTComponent.ComponentGraphics._f3624_ fVerPosStyle = FTComponent.ComponentGraphics._f3624_.Center;
+        FTComponent.ComponentGraphics.TextAlignHor fHorPosStyle = FTComponent.ComponentGraphics.TextAlignHor.Center;
+        FTComponent.ComponentGraphics.TextAlignVer fVerPosStyle = FTComponent.ComponentGraphics.TextAlignVer.Center;
         if (pointD1.X < -10.0)
-          fHorPosStyle = FTComponent.ComponentGraphics._f3623_.Right;
+          fHorPosStyle = FTComponent.ComponentGraphics.TextAlignHor.Right;
         if (pointD1.X > 10.0)
-          fHorPosStyle = FTComponent.ComponentGraphics._f3623_.Left;
+          fHorPosStyle = FTComponent.ComponentGraphics.TextAlignHor.Left;
         if (pointD1.Y < -10.0)
-          fVerPosStyle = FTComponent.ComponentGraphics._f3624_.Bottom;
+          fVerPosStyle = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
         if (pointD1.Y > 10.0)
-          fVerPosStyle = FTComponent.ComponentGraphics._f3624_.Top;
+          fVerPosStyle = FTComponent.ComponentGraphics.TextAlignVer.Top;
         pointD1.Offset(term.GraphProps.center);
         ftComponent1.GraphProps.origin = pointD1;
         ftComponent1.GraphProps.layer = term.GraphProps.layer;
@@ -272,7 +272,7 @@ namespace GalriVia
     /// connector. Vertical lines are tried before horizontal ones.
     /// </summary>
     private bool GetEndArrowParams(
-      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p,
       out double x,
       out double y,
       out double bx,
@@ -284,7 +284,7 @@ namespace GalriVia
       vertical = false;
       try
       {
-        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
         {
           PointD position = this.GraphProps.position;
           if (Math.Abs(p.x1 - p.x2) < 15.0 * bus && Math.Abs(p.y1 - p.y2) < 15.0 * bus)
@@ -360,7 +360,7 @@ namespace GalriVia
     /// be within 0.2 * bus of the edge's line and at least 1 * bus inside both its ends.
     /// </summary>
     private bool IsOnEdge(
-      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p,
       PointD point,
       double dx,
       double dy,
@@ -372,19 +372,19 @@ namespace GalriVia
         point.Offset(dx, dy);
         double num1 = bus * 1.0;
         double num2 = bus * 0.2;
-        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
         {
           if (vertical && FTCompare._f3bf1_(p.y1, p.y2) && Math.Abs(p.y1 - point.Y) < num2 && (p.x1 <= point.X - num1 && p.x2 >= point.X + num1 || p.x2 <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.x1 - p.x2) > 15.0 * bus)
             return true;
         }
-        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle && (vertical && (Math.Abs(p.y1 - point.Y) < num2 || Math.Abs(p.y1 + p.h - point.Y) < num2) && (p.x1 <= point.X - num1 && p.x1 + p.w >= point.X + num1 || p.x1 + p.w <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.w) > 15.0 * bus))
+        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle && (vertical && (Math.Abs(p.y1 - point.Y) < num2 || Math.Abs(p.y1 + p.h - point.Y) < num2) && (p.x1 <= point.X - num1 && p.x1 + p.w >= point.X + num1 || p.x1 + p.w <= point.X - num1 && p.x1 >= point.X + num1) && Math.Abs(p.w) > 15.0 * bus))
           return true;
-        if (!vertical && p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+        if (!vertical && p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
         {
           if (FTCompare._f3bf1_(p.x1, p.x2) && Math.Abs(p.x1 - point.X) < num2 && (p.y1 <= point.Y - num1 && p.y2 >= point.Y + num1 || p.y2 <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.y1 - p.y2) > 15.0 * bus)
             return true;
         }
-        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle && !vertical && (Math.Abs(p.x1 - point.X) < num2 || Math.Abs(p.x1 + p.w - point.X) < num2) && (p.y1 <= point.Y - num1 && p.y1 + p.h >= point.Y + num1 || p.y1 + p.h <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.h) > 15.0 * bus)
+        else if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle && !vertical && (Math.Abs(p.x1 - point.X) < num2 || Math.Abs(p.x1 + p.w - point.X) < num2) && (p.y1 <= point.Y - num1 && p.y1 + p.h >= point.Y + num1 || p.y1 + p.h <= point.Y - num1 && p.y1 >= point.Y + num1) && Math.Abs(p.h) > 15.0 * bus)
           return true;
       }
       catch
@@ -394,12 +394,12 @@ namespace GalriVia
     }
 
     private bool IsLineEndAt(
-      FTComponent.ComponentGraphics.LayerInfo._s2d_ p,
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p,
       PointD point)
     {
       try
       {
-        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+        if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
         {
           if (FTCompare._f3bf1_(p.x1, point.X) && FTCompare._f3bf1_(p.y1, point.Y) || FTCompare._f3bf1_(p.x2, point.X) && FTCompare._f3bf1_(p.y2, point.Y))
             return true;
@@ -430,22 +430,22 @@ namespace GalriVia
           {
             if (outerLayer.get_prim_count > 0)
             {
-              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p1 in outerLayer._f37e1_)
+              foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p1 in outerLayer._f37e1_)
               {
                 double x;
                 double y;
                 double bx;
                 double by;
                 bool vertical;
-                if (p1._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && this.GetEndArrowParams(p1, out x, out y, out bx, out by, out vertical, scale))
+                if (p1._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && this.GetEndArrowParams(p1, out x, out y, out bx, out by, out vertical, scale))
                 {
                   foreach (FTComponent.ComponentGraphics.LayerInfo innerLayer in this.component.GraphProps.Layers)
                   {
                     if (innerLayer.get_prim_count > 0)
                     {
-                      foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p2 in innerLayer._f37e1_)
+                      foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p2 in innerLayer._f37e1_)
                       {
-                        if ((p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p2, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
+                        if ((p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || p2._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle) && this.IsOnEdge(p2, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
                           return true;
                       }
                     }
@@ -462,26 +462,26 @@ namespace GalriVia
           {
             if (outerLayer.get_prim_count > 0)
             {
-              List<FTComponent.ComponentGraphics.LayerInfo._s2d_> primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p3 in outerLayer._f37e1_)
+              List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> primitives = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+              foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p3 in outerLayer._f37e1_)
               {
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ p4 = p3;
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p4 = p3;
                 double x;
                 double y;
                 double bx;
                 double by;
                 bool vertical;
-                if (!this.hasPreviewLine && p3._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && this.GetEndArrowParams(p3, out x, out y, out bx, out by, out vertical, scale))
+                if (!this.hasPreviewLine && p3._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && this.GetEndArrowParams(p3, out x, out y, out bx, out by, out vertical, scale))
                 {
                   foreach (FTComponent.ComponentGraphics.LayerInfo innerLayer in this.component.GraphProps.Layers)
                   {
                     if (innerLayer.get_prim_count > 0)
                     {
-                      foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p5 in innerLayer._f37e1_)
+                      foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p5 in innerLayer._f37e1_)
                       {
-                        if ((p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle) && this.IsOnEdge(p5, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
+                        if ((p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || p5._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle) && this.IsOnEdge(p5, new PointD(bx, by), outerLayer.reference_x - innerLayer.reference_x, outerLayer.reference_y - innerLayer.reference_y, vertical, scale))
                         {
-                          this.fitting_type = FTConnector._f3a9b_.None;
+                          this.fitting_type = FTConnector.FittingType.None;
                           this.hasPreviewLine = true;
                           this.GraphProps.savedPosition = this.GraphProps.position;
                           flag = true;
@@ -550,13 +550,13 @@ namespace GalriVia
         if (this.hasPreviewLine)
         {
           this.hasPreviewLine = false;
-          this.fitting_type = FTConnector._f3a9b_.None;
+          this.fitting_type = FTConnector.FittingType.None;
           foreach (FTComponent.ComponentGraphics.LayerInfo graphicsLayer in this.component.GraphProps.Layers)
           {
-            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-            foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p in graphicsLayer._f37e1_)
+            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> primitives = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+            foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p in graphicsLayer._f37e1_)
             {
-              FTComponent.ComponentGraphics.LayerInfo._s2d_ p1 = p;
+              FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p1 = p;
               // && binds tighter than ||, so any primitive ending at savedPosition matches even
               // when it is not marked.
               if (p.is_line_option && this.IsLineEndAt(p, this.GraphProps.position) || this.IsLineEndAt(p, this.GraphProps.savedPosition))
@@ -671,7 +671,7 @@ namespace GalriVia
     /// Free means no connection, no fitting and no marker, and either visible or a contact
     /// connection. Connect requires this of the drop target.
     /// </summary>
-    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector._f3a9b_.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject.SymbolType.ContactConnection);
+    public bool is_unattached => this.connection == null && this.fitting_type == FTConnector.FittingType.None && !this.hasPreviewLine && (this.GraphProps.visible || this.conType == FTObject.SymbolType.ContactConnection);
 
     /// <summary>
     /// Gives the terminal a designation unique among the designations of the components attached to
@@ -1390,8 +1390,8 @@ namespace GalriVia
         pointD3.RotateAt(pointD1, rotation);
         pointD4.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD1, pointD2);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD1, pointD2);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD3, pointD4);
     }
 
     public void DrawFilterOrValve(
@@ -1423,9 +1423,9 @@ namespace GalriVia
         pointD3.RotateAt(pointD1, rotation);
         pointD4.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD3);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD4);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD4, pointD2);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD2, pointD3);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD3, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD4, pointD2);
     }
 
     /// <summary>
@@ -1491,15 +1491,15 @@ namespace GalriVia
         pointD13.RotateAt(pointD1, rotation);
         pointD14.RotateAt(pointD1, rotation);
       }
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD3);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD2, pointD4);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD3, pointD5);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD4, pointD5);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD6, pointD7);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD8, pointD9);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD10, pointD11);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD12, pointD14);
-      FTComponent.ComponentGraphics.LayerInfo._s2d_.DrawLine(g, pen, pointD13, pointD14);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD2, pointD3);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD2, pointD4);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD3, pointD5);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD4, pointD5);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD6, pointD7);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD8, pointD9);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD10, pointD11);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD12, pointD14);
+      FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLine(g, pen, pointD13, pointD14);
     }
 
     public void Draw(Graphics g, double zoom, PointF offset)
@@ -1652,9 +1652,9 @@ namespace GalriVia
             {
               double x = this.GraphProps.position.X;
               double y = this.GraphProps.position.Y;
-              foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ p in this.component.GraphProps.Layers[0]._f37e1_)
+              foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive p in this.component.GraphProps.Layers[0]._f37e1_)
               {
-                if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line && FTCompare._f3bf1_(p.y1, p.y2) && FTCompare._f3bf1_(p.y1, y) && (FTCompare._f3bf1_(p.x1, x) || FTCompare._f3bf1_(p.x2, x)))
+                if (p._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line && FTCompare._f3bf1_(p.y1, p.y2) && FTCompare._f3bf1_(p.y1, y) && (FTCompare._f3bf1_(p.x1, x) || FTCompare._f3bf1_(p.x2, x)))
                   horizontalLine = true;
               }
             }
@@ -3430,14 +3430,14 @@ namespace GalriVia
       /// <summary>
       /// All bits of the given state must be set. Passing None is always true.
       /// </summary>
-      public bool HasSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
+      public bool HasSpecialState(FTConnector.ConnectorGraphics.SpecialState state)
       {
         return (this.specialStates & (int) state) == (int) state;
       }
 
-      public bool HasSpecialState(FTConnector.ConnectorGraphics._f3522_[] states)
+      public bool HasSpecialState(FTConnector.ConnectorGraphics.SpecialState[] states)
       {
-        foreach (FTConnector.ConnectorGraphics._f3522_ state in states)
+        foreach (FTConnector.ConnectorGraphics.SpecialState state in states)
         {
           if (this.HasSpecialState(state))
             return true;
@@ -3450,12 +3450,12 @@ namespace GalriVia
         get => this.specialStates == 0;
       }
 
-      public void SetSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
+      public void SetSpecialState(FTConnector.ConnectorGraphics.SpecialState state)
       {
         this.specialStates |= (int) state;
       }
 
-      public void ClearSpecialState(FTConnector.ConnectorGraphics._f3522_ state)
+      public void ClearSpecialState(FTConnector.ConnectorGraphics.SpecialState state)
       {
         this.specialStates &= ~(int) state;
       }
@@ -3482,7 +3482,7 @@ namespace GalriVia
         _f12df_,
       }
 
-      public enum _f3522_
+      public enum SpecialState
       {
         None = 0,
         OpenPneumatic = 1,
@@ -3579,7 +3579,7 @@ namespace GalriVia
       _f3a9d_ = Left,
     }
 
-    public enum _f3a9b_
+    public enum FittingType
     {
       NA,
       None,

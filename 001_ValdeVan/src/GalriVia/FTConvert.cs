@@ -4560,21 +4560,21 @@ namespace GalriVia
         /// <summary>
         /// Near and Far map to left and right. Center and any other value map to centred.
         /// </summary>
-        internal static ComponentGraphics._f3623_ TextHorAlignment(StringAlignment alignment)
+        internal static ComponentGraphics.TextAlignHor TextHorAlignment(StringAlignment alignment)
         {
-            if (alignment == StringAlignment.Near) return ComponentGraphics._f3623_.Left;
-            if (alignment == StringAlignment.Far) return ComponentGraphics._f3623_.Right;
-            return ComponentGraphics._f3623_.Center;
+            if (alignment == StringAlignment.Near) return ComponentGraphics.TextAlignHor.Left;
+            if (alignment == StringAlignment.Far) return ComponentGraphics.TextAlignHor.Right;
+            return ComponentGraphics.TextAlignHor.Center;
         }
 
         /// <summary>
         /// Near and Far map to top and bottom. Everything else maps to centred.
         /// </summary>
-        internal static ComponentGraphics._f3624_ TextVerAlignment(StringAlignment alignment)
+        internal static ComponentGraphics.TextAlignVer TextVerAlignment(StringAlignment alignment)
         {
-            if (alignment == StringAlignment.Near) return ComponentGraphics._f3624_.Top;
-            if (alignment == StringAlignment.Far) return ComponentGraphics._f3624_.Bottom;
-            return ComponentGraphics._f3624_.Center;
+            if (alignment == StringAlignment.Near) return ComponentGraphics.TextAlignVer.Top;
+            if (alignment == StringAlignment.Far) return ComponentGraphics.TextAlignVer.Bottom;
+            return ComponentGraphics.TextAlignVer.Center;
         }
 
         /// <summary>

@@ -105,12 +105,12 @@ namespace GalriVia
 
             public abstract partial class FTParameter
             {
-                public _f3da0_ _f3da1_ { get { return Kind; } set { Kind = value; } }
+                public ParameterKind _f3da1_ { get { return Kind; } set { Kind = value; } }
                 /// <summary>The alias the dialogs show for the parameter: its label.</summary>
                 public string alias { get { return label; } set { label = value; } }
                 public string GetParamName() { return name; }
                 /// <summary>The game-controller settings of the parameter.</summary>
-                public _c21e_ _f3dab_ { get { return controller; } set { controller = value; } }
+                public ControllerBinding _f3dab_ { get { return controller; } set { controller = value; } }
                 /// <summary>Caption and alias of the parameter.</summary>
                 public string _f66e_ { get { return label; } set { label = value; } }
 
@@ -127,7 +127,7 @@ namespace GalriVia
                 public double _f5a1c_(string unit_str) { return GetMinValue(unit_str); }
                 public double _f5a1d_(string unit_str) { return GetMaxValue(unit_str); }
 
-                public partial class _c21e_
+                public partial class ControllerBinding
                 {
                     /// <summary>The label the controller shows for the parameter.</summary>
                     public string _f3dba_ { get { return Label; } set { Label = value; } }

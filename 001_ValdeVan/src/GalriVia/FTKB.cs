@@ -2230,11 +2230,11 @@ namespace GalriVia
 					}
 				}
 
-				public partial class _c21e_
+				public partial class ControllerBinding
 				{
-					public _c21e_ Clone()
+					public ControllerBinding Clone()
 					{
-						return (_c21e_)MemberwiseClone();
+						return (ControllerBinding)MemberwiseClone();
 					}
 
 					public string Device;
@@ -3098,7 +3098,7 @@ namespace GalriVia
 					}
 				}
 
-				public enum _f3da0_
+				public enum ParameterKind
 				{
 					Variable,
 					Parameter,
@@ -3109,7 +3109,7 @@ namespace GalriVia
 					_e1e5_ = Parameter
 				}
 
-				public _f3da0_ Kind;
+				public ParameterKind Kind;
 
 				public string name;
 
@@ -3131,7 +3131,7 @@ namespace GalriVia
 
 				public string switch_sound;
 
-				public _c21e_ controller;
+				public ControllerBinding controller;
 
 				public OpcBinding opc;
 
@@ -3298,7 +3298,7 @@ namespace GalriVia
 					get
 					{
 						// A popup is offered when one is named, or for Parameter and State kinds.
-						return !(!string.IsNullOrEmpty(popup) || Kind == _f3da0_.Parameter || Kind == _f3da0_.State);
+						return !(!string.IsNullOrEmpty(popup) || Kind == ParameterKind.Parameter || Kind == ParameterKind.State);
 					}
 				}
 
@@ -3308,7 +3308,7 @@ namespace GalriVia
 					{
 						// Only real, int and bool values of output, state, parameter or const kind
 						// can be measured, and only when they have a display name.
-						return (Kind == _f3da0_.Output || Kind == _f3da0_.State || Kind == _f3da0_.Parameter || Kind == _f3da0_.Const) && ((this is FTParameterReal || this is FTParameterInt || this is FTParameterBool) && display_name != null);
+						return (Kind == ParameterKind.Output || Kind == ParameterKind.State || Kind == ParameterKind.Parameter || Kind == ParameterKind.Const) && ((this is FTParameterReal || this is FTParameterInt || this is FTParameterBool) && display_name != null);
 					}
 				}
 
@@ -3331,7 +3331,7 @@ namespace GalriVia
 					{
 						if (controller == null)
 						{
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Channel = value;
 					}
@@ -3351,7 +3351,7 @@ namespace GalriVia
 					{
 						if (controller == null)
 						{
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Device = value;
 					}
@@ -3377,7 +3377,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Label = value;
 					}
@@ -3401,7 +3401,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Index = value;
 					}
@@ -3425,7 +3425,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Minimum = value;
 					}
@@ -3449,7 +3449,7 @@ namespace GalriVia
 							{
 								return;
 							}
-							controller = new _c21e_();
+							controller = new ControllerBinding();
 						}
 						controller.Maximum = value;
 					}
@@ -3738,51 +3738,51 @@ namespace GalriVia
 				{
 					if (tag_str == "output")
 					{
-						Kind = _f3da0_.Output;
+						Kind = ParameterKind.Output;
 						return;
 					}
 					if (tag_str == "const")
 					{
-						Kind = _f3da0_.Const;
+						Kind = ParameterKind.Const;
 						return;
 					}
 					if (tag_str == "static")
 					{
-						Kind = _f3da0_.Static;
+						Kind = ParameterKind.Static;
 						return;
 					}
 					if (tag_str == "parameter")
 					{
-						Kind = _f3da0_.Parameter;
+						Kind = ParameterKind.Parameter;
 						return;
 					}
 					if (tag_str == "state")
 					{
-						Kind = _f3da0_.State;
+						Kind = ParameterKind.State;
 						return;
 					}
-					Kind = _f3da0_.Variable;
+					Kind = ParameterKind.Variable;
 				}
 
 				public string GetKindTag()
 				{
-					if (Kind == _f3da0_.Output)
+					if (Kind == ParameterKind.Output)
 					{
 						return "output";
 					}
-					if (Kind == _f3da0_.Const)
+					if (Kind == ParameterKind.Const)
 					{
 						return "const";
 					}
-					if (Kind == _f3da0_.Static)
+					if (Kind == ParameterKind.Static)
 					{
 						return "static";
 					}
-					if (Kind == _f3da0_.Parameter)
+					if (Kind == ParameterKind.Parameter)
 					{
 						return "parameter";
 					}
-					if (Kind == _f3da0_.State)
+					if (Kind == ParameterKind.State)
 					{
 						return "state";
 					}

@@ -280,17 +280,17 @@ namespace GalriVia
                 foreach (FTComponent.ComponentAttribute a in AllAttributes)
                     if (a._f3970_ != null && a._f3970_.GraphProps.visible)
                     {
-                        FTComponent.ComponentGraphics._f3623_ h = a._f3970_.GraphProps.text_box._f2ff8_;
-                        FTComponent.ComponentGraphics._f3624_ v = a._f3970_.GraphProps.text_box._f2ff7_;
+                        FTComponent.ComponentGraphics.TextAlignHor h = a._f3970_.GraphProps.text_box._f2ff8_;
+                        FTComponent.ComponentGraphics.TextAlignVer v = a._f3970_.GraphProps.text_box._f2ff7_;
                         DesignationPos pos = DesignationPos.Default;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Left && v == FTComponent.ComponentGraphics._f3624_.Bottom) pos = DesignationPos.SW;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Left && v == FTComponent.ComponentGraphics._f3624_.Top) pos = DesignationPos.NW;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Left && v == FTComponent.ComponentGraphics._f3624_.Center) pos = DesignationPos.W;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Right && v == FTComponent.ComponentGraphics._f3624_.Bottom) pos = DesignationPos.SE;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Right && v == FTComponent.ComponentGraphics._f3624_.Top) pos = DesignationPos.NE;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Right && v == FTComponent.ComponentGraphics._f3624_.Center) pos = DesignationPos.E;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Center && v == FTComponent.ComponentGraphics._f3624_.Bottom) pos = DesignationPos.S;
-                        if (h == FTComponent.ComponentGraphics._f3623_.Center && v == FTComponent.ComponentGraphics._f3624_.Top) pos = DesignationPos.N;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Left && v == FTComponent.ComponentGraphics.TextAlignVer.Bottom) pos = DesignationPos.SW;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Left && v == FTComponent.ComponentGraphics.TextAlignVer.Top) pos = DesignationPos.NW;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Left && v == FTComponent.ComponentGraphics.TextAlignVer.Center) pos = DesignationPos.W;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Right && v == FTComponent.ComponentGraphics.TextAlignVer.Bottom) pos = DesignationPos.SE;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Right && v == FTComponent.ComponentGraphics.TextAlignVer.Top) pos = DesignationPos.NE;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Right && v == FTComponent.ComponentGraphics.TextAlignVer.Center) pos = DesignationPos.E;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Center && v == FTComponent.ComponentGraphics.TextAlignVer.Bottom) pos = DesignationPos.S;
+                        if (h == FTComponent.ComponentGraphics.TextAlignHor.Center && v == FTComponent.ComponentGraphics.TextAlignVer.Top) pos = DesignationPos.N;
                         FTCircuit.AutoAttributeDisplay info = null;
                         if (a.id != null) info = new FTCircuit.AutoAttributeDisplay(true, a.id, false, a._f3970_.GraphProps.text_box._f2dd3_, pos);
                         else if (a.name != null)
@@ -798,17 +798,17 @@ namespace GalriVia
             {
                 FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle text_frame_style = circ._f3224_(_f10b9_, prj);
                 FTComponent comp = new FTComponent(FTObject.ObjectType.Text, connector.component._f397e_, false);
-                FTComponent.ComponentGraphics._f3623_ text_adj;
+                FTComponent.ComponentGraphics.TextAlignHor text_adj;
                 double rotation;
                 comp.GraphProps.origin = _f353c_(out text_adj, out rotation, GraphProps._f19bf_, 1);
                 if (create_text) 
                 {
-                    text_adj = FTComponent.ComponentGraphics._f3623_.Center;
+                    text_adj = FTComponent.ComponentGraphics.TextAlignHor.Center;
                     comp.GraphProps.extent.Width = 10;
                     comp.GraphProps.extent.Height = 10; //text height
                     comp.GraphProps.layer = circ.DrawingLayers._f2e4b_ ? GraphProps.layer : circ.DrawingLayers.currentLayer;
                     comp.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { designation + "." + FTConst.ObjectID },
-                        FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics._f3624_.Top, 
+                        FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e196_, 0, Color.Black, text_adj, FTComponent.ComponentGraphics.TextAlignVer.Top, 
                         FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     comp.GraphProps.text_box._f2dd3_ = text_frame_style;
                     comp.GraphProps.text_box.LinkIds = new long[] { ID };
@@ -891,7 +891,7 @@ namespace GalriVia
                         {
                             _f34ef_.GraphProps.origin.X -= (_f34ef_.GraphProps.extent.Height - 2);
                         }
-                        _f34ef_.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Bottom;
+                        _f34ef_.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                     }
                 }
             }
@@ -955,7 +955,7 @@ namespace GalriVia
                     foreach (FTConnector c in done)
                     {
                         FTComponent cm = c.component;
-                        cm.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                        cm.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                         if (tri_done.ContainsKey(cm)) tri_done[cm] = true;
                         else tri_done.Add(cm, true);
                         foreach (FTConnector cn in cm.GetAllConnectors())
@@ -995,9 +995,9 @@ namespace GalriVia
         public void _f353b_(LineGraphics.State new_state)
         {
             GraphProps.state = new_state;
-            FTComponent.ComponentGraphics._f361c_ comp_new_state;
-            if (new_state == FTLine.LineGraphics.State.Selected) comp_new_state = FTComponent.ComponentGraphics._f361c_.Selected;
-            else comp_new_state = FTComponent.ComponentGraphics._f361c_.Normal;
+            FTComponent.ComponentGraphics.DrawState comp_new_state;
+            if (new_state == FTLine.LineGraphics.State.Selected) comp_new_state = FTComponent.ComponentGraphics.DrawState.Selected;
+            else comp_new_state = FTComponent.ComponentGraphics.DrawState.Normal;
 
             if (_f34ef_ != null) _f34ef_.GraphProps.state = comp_new_state;
             foreach (FTComponent.ComponentAttribute attr in AllAttributes)
@@ -1010,12 +1010,12 @@ namespace GalriVia
         /// distance, and it keeps stepping past existing label boxes until it hits none. If _f19bf_
         /// is not a valid segment, the longest segment is used.
         /// </summary>
-        public PointD _f353c_(out FTComponent.ComponentGraphics._f3623_ adj, out double rotation, int _f19bf_, double distance)
+        public PointD _f353c_(out FTComponent.ComponentGraphics.TextAlignHor adj, out double rotation, int _f19bf_, double distance)
         {
             SegmentD seg = default(SegmentD);
             double best_length = -1;
             int gap = 1;
-            adj = FTComponent.ComponentGraphics._f3623_.Center;
+            adj = FTComponent.ComponentGraphics.TextAlignHor.Center;
             rotation = 0;
             if (_f19bf_ > 0 && _f19bf_ < GraphProps.point.Count)
             {
@@ -1051,7 +1051,7 @@ namespace GalriVia
                 {
                     rotation = 90;
 
-                    adj = FTComponent.ComponentGraphics._f3623_.Left;
+                    adj = FTComponent.ComponentGraphics.TextAlignHor.Left;
                     x += distance;
 
                     // These steps go to the right of a vertical segment (or below a horizontal
@@ -1364,7 +1364,7 @@ namespace GalriVia
             public PointD[] _f3526_;
             public long _f352a_ = -1;
 
-            public enum _f3522_
+            public enum SpecialState
             {
                 None = 0,
                 CompIntersect = 1,
@@ -1393,16 +1393,16 @@ namespace GalriVia
                 clone._f3526_ = null;
                 return clone;
             }
-            public bool _f352d_(_f3522_ state) { return (flags & (int)state) == (int)state; }
-            public bool _f352d_(_f3522_[] states) { foreach (_f3522_ s in states) if (_f352d_(s)) return true; return false; }
+            public bool _f352d_(SpecialState state) { return (flags & (int)state) == (int)state; }
+            public bool _f352d_(SpecialState[] states) { foreach (SpecialState s in states) if (_f352d_(s)) return true; return false; }
             public int _f352b_;
             public bool _f352e_ { get { return (flags == 0); } }
-            public void _f352f_(_f3522_ state) { flags |= (int)state; }
+            public void _f352f_(SpecialState state) { flags |= (int)state; }
             /// <summary>
             /// The flag is set only when a nonzero object ID is given, together with the segment
             /// where the problem was found.
             /// </summary>
-            public void _f352f_(_f3522_ state, int line_segment, long _f30f1_)
+            public void _f352f_(SpecialState state, int line_segment, long _f30f1_)
             {
                 if (_f30f1_ != 0)
                 {
@@ -1411,7 +1411,7 @@ namespace GalriVia
                     flags |= (int)state;
                 }
             }
-            public void _f3530_(_f3522_ state) { flags &= ~(int)state; }
+            public void _f3530_(SpecialState state) { flags &= ~(int)state; }
             public void _f3531_(int _f1baf_) { flags &= _f1baf_; }
             public void _f3532_() { flags = 0; }
         }
@@ -1871,14 +1871,14 @@ namespace GalriVia
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[i2].Y, screen_point[0].X - screen_point[i2].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                             if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[0].Y, screen_point[i2].X - screen_point[0].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                         }
@@ -1936,14 +1936,14 @@ namespace GalriVia
                             // The cap angle comes from the first or last segment in screen space
                             // and is negated, because screen Y grows downward.
                             double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[1].Y, screen_point[0].X - screen_point[1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                         if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                         {
                             int i2 = screen_point.Length - 1;
                             double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[i2 - 1].Y, screen_point[i2].X - screen_point[i2 - 1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                     }
@@ -2207,7 +2207,7 @@ namespace GalriVia
 
                     foreach (FTComponent comp in moved)
                     {
-                        FTComponent.ComponentGraphics._f3623_ adj;
+                        FTComponent.ComponentGraphics.TextAlignHor adj;
                         double rot;
                         comp.GraphProps.origin = _f353c_(out adj, out rot, segment_of[comp], 1);
                         comp.GraphProps.rotation = rot;

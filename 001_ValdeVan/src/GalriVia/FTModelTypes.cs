@@ -8,7 +8,7 @@ namespace GalriVia
     /// Kinds of objects FTCircuit.GetComponentsByType collects; single bits, combined with |.
     /// </summary>
     [Flags]
-    public enum _f34cc_
+    public enum ComponentKinds
     {
         None = 0,
         MainComponents = 1,
@@ -113,8 +113,8 @@ namespace GalriVia
     /// <summary>Where the text of one connector of a symbol goes: anchor alignment and offset.</summary>
     public class _c227_
     {
-        public FTComponent.ComponentGraphics._f3623_ _f2ff8_;
-        public FTComponent.ComponentGraphics._f3624_ _f2ff7_;
+        public FTComponent.ComponentGraphics.TextAlignHor _f2ff8_;
+        public FTComponent.ComponentGraphics.TextAlignVer _f2ff7_;
         public PointD _f3e42_;
     }
 

@@ -3,8 +3,8 @@
 global using LineD = GalriVia.SegmentD;
 global using LineSegment = GalriVia.SegmentD;
 global using CalculateIntersectionPointsReturnValue = GalriVia.IntersectionResult;
-global using SnapMode = GalriVia.FTCircuit._f2dc9_;
-global using GuidesMode = GalriVia.FTCircuit._f2dc9_;
+global using SnapMode = GalriVia.FTCircuit.SnapMode;
+global using GuidesMode = GalriVia.FTCircuit.SnapMode;
 global using LayerInfo = GalriVia.FTComponent.ComponentGraphics.LayerInfo;
 global using FTUnitValue = GalriVia.FTUnitAngle;
 global using SymbolFileSpec = GalriVia.SymbolSpec;

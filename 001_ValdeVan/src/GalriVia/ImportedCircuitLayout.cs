@@ -1306,7 +1306,7 @@ namespace GalriVia
                     {
                         owner.designation + "." + label.attrib
                     };
-                    FTComponent.ComponentGraphics._f3623_ halign = FTComponent.ComponentGraphics._f3623_.Center;
+                    FTComponent.ComponentGraphics.TextAlignHor halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
                     // If no alignment is given, it follows the side of the offset: text to the
                     // left aligns right and text to the right aligns left.
                     if (label.halign != 0)
@@ -1317,14 +1317,14 @@ namespace GalriVia
                     {
                         if (label.x_offset < 0.0)
                         {
-                            halign = FTComponent.ComponentGraphics._f3623_.Right;
+                            halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
                         }
                         if (label.x_offset > 0.0)
                         {
-                            halign = FTComponent.ComponentGraphics._f3623_.Left;
+                            halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
                         }
                     }
-                    if (halign == FTComponent.ComponentGraphics._f3623_.Right)
+                    if (halign == FTComponent.ComponentGraphics.TextAlignHor.Right)
                     {
                         if (label.x_offset < 0.0)
                         {
@@ -1335,7 +1335,7 @@ namespace GalriVia
                             text.GraphProps.origin.X += ownerExtent.Width / 2.0;
                         }
                     }
-                    if (halign == FTComponent.ComponentGraphics._f3623_.Left)
+                    if (halign == FTComponent.ComponentGraphics.TextAlignHor.Left)
                     {
                         if (label.x_offset > 0.0)
                         {
@@ -1346,7 +1346,7 @@ namespace GalriVia
                             text.GraphProps.origin.X -= ownerExtent.Width / 2.0;
                         }
                     }
-                    FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Center;
+                    FTComponent.ComponentGraphics.TextAlignVer valign = FTComponent.ComponentGraphics.TextAlignVer.Center;
                     if (label.valign != 0)
                     {
                         valign = label.valign;
@@ -1355,18 +1355,18 @@ namespace GalriVia
                     {
                         if (label._f512_ < 0.0 && label.y_insert != 0.0)
                         {
-                            valign = FTComponent.ComponentGraphics._f3624_.Bottom;
+                            valign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                         }
                         if (label._f512_ > 0.0 && label.y_insert != 0.0)
                         {
-                            valign = FTComponent.ComponentGraphics._f3624_.Top;
+                            valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                         }
                     }
-                    if (valign == FTComponent.ComponentGraphics._f3624_.Bottom)
+                    if (valign == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
                     {
                         text.GraphProps.origin.Y -= ownerExtent.Height / 2.0;
                     }
-                    if (valign == FTComponent.ComponentGraphics._f3624_.Top)
+                    if (valign == FTComponent.ComponentGraphics.TextAlignVer.Top)
                     {
                         text.GraphProps.origin.Y += ownerExtent.Height / 2.0 + label.height;
                     }
@@ -1374,8 +1374,8 @@ namespace GalriVia
                     // already set using the alignment worked out above.
                     if (label.rotation > 0.0)
                     {
-                        halign = FTComponent.ComponentGraphics._f3623_.Left;
-                        valign = FTComponent.ComponentGraphics._f3624_.Top;
+                        halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                        valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                     }
                     text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(textLines, "Arial", label.height, FontStyle.Regular, 0.0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                     text.GraphProps.text_box._f2dd3_ = label._f2dd3_;
@@ -1650,7 +1650,7 @@ namespace GalriVia
                             parent = owner._f397e_;
                         }
                         FTComponent text = new FTComponent(FTObject.ObjectType.Text, parent, false);
-                        FTComponent.ComponentGraphics._f3623_ lineAlign;
+                        FTComponent.ComponentGraphics.TextAlignHor lineAlign;
                         double angle;
                         text.GraphProps.origin = line._f353c_(out lineAlign, out angle, 0, 0.0);
                         text.GraphProps.rotation = angle;
@@ -1661,8 +1661,8 @@ namespace GalriVia
                         {
                             line.designation + "." + label.attrib
                         };
-                        FTComponent.ComponentGraphics._f3623_ halign = FTComponent.ComponentGraphics._f3623_.Center;
-                        FTComponent.ComponentGraphics._f3624_ valign = FTComponent.ComponentGraphics._f3624_.Top;
+                        FTComponent.ComponentGraphics.TextAlignHor halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                        FTComponent.ComponentGraphics.TextAlignVer valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                         text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(textLines, "Arial", label.height, FontStyle.Regular, 0.0, Color.Black, halign, valign, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
                         circuit.Components.Add(text);
                         if (label.attrib.EndsWith(FTConst.ObjectID))

@@ -81,10 +81,10 @@ namespace GalriVia
 		{
 			foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
 			{
-				List<FTComponent.ComponentGraphics.LayerInfo._s2d_> list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
-				foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ element in layer._f37e1_)
+				List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> list = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
+				foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive element in layer._f37e1_)
 				{
-					if (element._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
+					if (element._f36d0_ != FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text)
 					{
 						list.Add(element);
 					}
@@ -124,7 +124,7 @@ namespace GalriVia
 			FTCircuit.ComponentList<FTComponent> components = new FTCircuit.ComponentList<FTComponent>();
 			// A single buffer of 100000 elements is shared by every file, and count restarts at 0
 			// for each file. A file with more drawing lines than that throws out of this method.
-			FTComponent.ComponentGraphics.LayerInfo._s2d_[] lines = new FTComponent.ComponentGraphics.LayerInfo._s2d_[100000];
+			FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] lines = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[100000];
 			// The culture is fixed with "." as the decimal separator, so files parse the same way
 			// whatever the user's regional settings.
 			NumberFormatInfo numberFormatInfo = new CultureInfo("en-US", useUserOverride: false).NumberFormat;
@@ -167,7 +167,7 @@ namespace GalriVia
 						double endY = double.Parse(tokens[4], numberFormatInfo) + originY - halfHeight;
 						PointD startPoint = new PointD(startX, startY);
 						PointD endPoint = new PointD(endX, endY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++].AddLine(startPoint, endPoint, editMarkerSizeX, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 						continue;
 					}
@@ -179,7 +179,7 @@ namespace GalriVia
 						double endY = double.Parse(tokens[4], numberFormatInfo) + originY - halfHeight;
 						PointD startPoint = new PointD(startX, startY);
 						PointD endPoint = new PointD(endX, endY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++].AddLine(startPoint, endPoint, editMarkerSizeX, Color.Black, LineStyle.STY_DASH, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 						continue;
 					}
@@ -191,7 +191,7 @@ namespace GalriVia
 						double endY = double.Parse(tokens[4], numberFormatInfo) + originY - halfHeight;
 						PointD startPoint = new PointD(startX, startY);
 						PointD endPoint = new PointD(endX, endY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++].AddLine(startPoint, endPoint, editMarkerSizeX, Color.Black, LineStyle.STY_DOT, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 						continue;
 					}
@@ -203,7 +203,7 @@ namespace GalriVia
 						double endY = double.Parse(tokens[4], numberFormatInfo) + originY - halfHeight;
 						PointD startPoint = new PointD(startX, startY);
 						PointD endPoint = new PointD(endX, endY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++].AddLine(startPoint, endPoint, editMarkerSizeX, Color.Black, LineStyle.STY_DASHDOT, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
 						continue;
 					}
@@ -213,7 +213,7 @@ namespace GalriVia
 						double centerY = double.Parse(tokens[2], numberFormatInfo) + originY - halfHeight;
 						double radius = double.Parse(tokens[3], numberFormatInfo);
 						PointD center = new PointD(centerX, centerY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++]._f36e1_(center, radius, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, true);
 						continue;
 					}
@@ -226,7 +226,7 @@ namespace GalriVia
 						// The fifth token is an integer colour code, parsed with the current
 						// culture. The result is used for both outline and fill.
 						Color fill_color = BgrToColor(int.Parse(tokens[4]));
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++]._f36e1_(center, radius, editMarkerSizeX, fill_color, fill_color, LineStyle.STY_STDLINE, true);
 						continue;
 					}
@@ -245,7 +245,7 @@ namespace GalriVia
 						PointD point3 = new PointD(x3, y3);
 						PointD point4 = new PointD(x4, y4);
 						Color color = Color.Black;
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						// When the third and fourth points compare equal, the shape is stored as a
 						// three-point polyline instead of four.
 						if (FTCompare._f3bf1_(point3, point4))
@@ -277,7 +277,7 @@ namespace GalriVia
 						double start_angle = double.Parse(tokens[4], numberFormatInfo);
 						double sweep_angle = double.Parse(tokens[5], numberFormatInfo);
 						PointD center = new PointD(centerX, centerY);
-						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+						lines[count] = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 						lines[count++]._f36e3_(center, radius, start_angle, sweep_angle, editMarkerSizeX, Color.Black, Color.Transparent, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
 					}
 				}

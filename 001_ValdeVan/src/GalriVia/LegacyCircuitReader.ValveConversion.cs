@@ -235,10 +235,10 @@ namespace GalriVia
                             }
                             // The layer keeps only the 'C' ports, in the order they were found.
                             layer.LayerConnectors = list.ToArray();
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ frame = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive frame = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
                             resetPosition = positionCount = 1;
                             frame._f36e0_(new RectangleD((float)(-18 * resetPosition + 6), -24.0, (float)(36 * positionCount), 48.0), 0.0, Color.Black, Color.Transparent, LineStyle.STY_STDLINE);
-                            layer._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { frame });
+                            layer._f37e4_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { frame });
                         }
                         else
                         {

@@ -406,7 +406,7 @@ namespace GalriVia {
     static void ReplaceGraphicsByImage(string source_file, FTComponent comp, string image_file) {
       try {
         if (image_file == null) image_file = source_file;
-        FTComponent.ComponentGraphics.LayerInfo._s2d_[] list = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
+        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] list = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[1];
         System.Drawing.Size s = comp.GraphProps.extent._f3327_();
         try {
           // SWF files keep the component extent as their size. Bitmaps take their own pixel size,

@@ -3156,8 +3156,8 @@ namespace GalriVia
             public int x;
             public int y;
             public System.Drawing.Color color;
-            public FTComponent.ComponentGraphics._f3623_ _f345c_;
-            public FTComponent.ComponentGraphics._f3624_ _f345d_;
+            public FTComponent.ComponentGraphics.TextAlignHor _f345c_;
+            public FTComponent.ComponentGraphics.TextAlignVer _f345d_;
         }
 
         private struct FontEntry

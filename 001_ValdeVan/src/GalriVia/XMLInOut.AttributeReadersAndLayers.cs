@@ -415,47 +415,47 @@ namespace GalriVia
             return default_value;
         }
 
-        private FTComponent.ComponentGraphics._f3623_ ReadHAlignAttribute(string internal_name, FTComponent.ComponentGraphics._f3623_ default_value)
+        private FTComponent.ComponentGraphics.TextAlignHor ReadHAlignAttribute(string internal_name, FTComponent.ComponentGraphics.TextAlignHor default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
                 if (value == ATTR_VALUE_TEXT_HORZ_ALIGNMENT_LEFT)
                 {
-                    return FTComponent.ComponentGraphics._f3623_.Left;
+                    return FTComponent.ComponentGraphics.TextAlignHor.Left;
                 }
                 else if (value == ATTR_VALUE_TEXT_HORZ_ALIGNMENT_CENTER)
                 {
-                    return FTComponent.ComponentGraphics._f3623_.Center;
+                    return FTComponent.ComponentGraphics.TextAlignHor.Center;
                 }
                 else if (value == ATTR_VALUE_TEXT_HORZ_ALIGNMENT_RIGHT)
                 {
-                    return FTComponent.ComponentGraphics._f3623_.Right;
+                    return FTComponent.ComponentGraphics.TextAlignHor.Right;
                 }
             }
             return default_value;
         }
 
-        private FTComponent.ComponentGraphics._f3624_ ReadVAlignAttribute(string internal_name, FTComponent.ComponentGraphics._f3624_ default_value)
+        private FTComponent.ComponentGraphics.TextAlignVer ReadVAlignAttribute(string internal_name, FTComponent.ComponentGraphics.TextAlignVer default_value)
         {
             string value = input.GetAttribute(internal_name);
             if (value != null)
             {
                 if (value == ATTR_VALUE_TEXT_VERT_ALIGNMENT_TOP)
                 {
-                    return FTComponent.ComponentGraphics._f3624_.Top;
+                    return FTComponent.ComponentGraphics.TextAlignVer.Top;
                 }
                 else if (value == ATTR_VALUE_TEXT_HORZ_ALIGNMENT_CENTER)
                 {
-                    return FTComponent.ComponentGraphics._f3624_.Center;
+                    return FTComponent.ComponentGraphics.TextAlignVer.Center;
                 }
                 else if (value == ATTR_VALUE_TEXT_VERT_ALIGNMENT_BASELINE)
                 {
-                    return FTComponent.ComponentGraphics._f3624_.Baseline;
+                    return FTComponent.ComponentGraphics.TextAlignVer.Baseline;
                 }
                 else if (value == ATTR_VALUE_TEXT_VERT_ALIGNMENT_BOTTOM)
                 {
-                    return FTComponent.ComponentGraphics._f3624_.Bottom;
+                    return FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                 }
             }
             return default_value;
@@ -579,7 +579,7 @@ namespace GalriVia
             {
                 if (input.NodeType == System.Xml.XmlNodeType.Element)
                 {
-                    FTComponent.ComponentGraphics.LayerInfo._s2d_ new_prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive new_prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                     if (input.Name == ELEM_NAME_LAYER)
                     {
                         if (input.HasAttributes)
@@ -660,7 +660,7 @@ namespace GalriVia
                             // When no secondary colour is given, it falls back to the fill colour,
                             // which gives a uniform fill.
                             System.Drawing.Color secondary_fill_color = ReadColorAttribute(ATTR_NAME_SECCOLOR, fill_color);
-                            new_prim._f36e0_(ptpos, ptext, ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadGradientDirectionAttribute(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None));
+                            new_prim._f36e0_(ptpos, ptext, ReadDoubleAttribute(ATTR_NAME_THICKNESS, DEF_LINE_THICKNESS), line_color, fill_color, secondary_fill_color, ReadLineStyleAttribute(ATTR_NAME_STYLE, LineStyle.STY_STDLINE), ReadGradientDirectionAttribute(ATTR_NAME_DIRECTION, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.None));
                         }
                     }
                     else if (input.Name == ELEM_NAME_IMAGELINK && input.HasAttributes)
@@ -850,7 +850,7 @@ namespace GalriVia
                         }
                         // A missing height gives 10, and missing word and line spacing give 1. The
                         // text body defaults to a single empty line.
-                        new_prim.AddText(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadStringAttribute(ATTR_NAME_TEXT, DEF_TEXT), ReadFontStyleAttribute(ATTR_NAME_STYLE, System.Drawing.FontStyle.Regular), ReadDoubleAttribute(ATTR_NAME_H, 10d), ReadHAlignAttribute(ATTR_NAME_HORZALIGNMENT, FTComponent.ComponentGraphics._f3623_.Left), ReadVAlignAttribute(ATTR_NAME_VERTALIGNMENT, FTComponent.ComponentGraphics._f3624_.Center), ReadDoubleAttribute(ATTR_NAME_ANGLE, 0d), ReadDoubleAttribute(ATTR_NAME_WORDSPACE, 1d), ReadDoubleAttribute(ATTR_NAME_LINESPACE, 1d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadStringArrayAttribute(ELEM_NAME_TEXT, new string[] { "" }), 0);
+                        new_prim.AddText(ReadPointAttributes(ATTR_NAME_X1, 0d, ATTR_NAME_Y1, 0d), ReadStringAttribute(ATTR_NAME_TEXT, DEF_TEXT), ReadFontStyleAttribute(ATTR_NAME_STYLE, System.Drawing.FontStyle.Regular), ReadDoubleAttribute(ATTR_NAME_H, 10d), ReadHAlignAttribute(ATTR_NAME_HORZALIGNMENT, FTComponent.ComponentGraphics.TextAlignHor.Left), ReadVAlignAttribute(ATTR_NAME_VERTALIGNMENT, FTComponent.ComponentGraphics.TextAlignVer.Center), ReadDoubleAttribute(ATTR_NAME_ANGLE, 0d), ReadDoubleAttribute(ATTR_NAME_WORDSPACE, 1d), ReadDoubleAttribute(ATTR_NAME_LINESPACE, 1d), ReadColorAttribute(ATTR_NAME_COLOR, System.Drawing.Color.Black), ReadColorAttribute(ATTR_NAME_FILLCOLOR, System.Drawing.Color.Transparent), ReadStringArrayAttribute(ELEM_NAME_TEXT, new string[] { "" }), 0);
                     }
                     else if (input.Name == ELEM_NAME_CONNECTOR && input.HasAttributes)
                     {
@@ -949,7 +949,7 @@ namespace GalriVia
                     }
                     // A primitive is stored only when one of the Add calls above gave it a shape.
                     // Elements that were skipped, and connectors, leave it NULL.
-                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.None)
+                    if (new_prim._f36d0_ != FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.None)
                     {
                         layer_primitives.Add(new_prim);
                     }

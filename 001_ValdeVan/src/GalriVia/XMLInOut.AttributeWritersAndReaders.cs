@@ -156,24 +156,24 @@ namespace GalriVia
 		/// Stores the direction as degrees counter-clockwise from east in 45-degree steps. An
 		/// unlisted value writes no attribute but returns true.
 		/// </summary>
-		private bool WriteGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection value)
+		private bool WriteGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection value)
 		{
 			try {
-				if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.E) {
+				if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.E) {
 					output.WriteAttributeString(internal_name,"0");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.NE) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.NE) {
 					output.WriteAttributeString(internal_name,"45");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.N) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.N) {
 					output.WriteAttributeString(internal_name,"90");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.NW) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.NW) {
 					output.WriteAttributeString(internal_name,"135");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.W) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.W) {
 					output.WriteAttributeString(internal_name,"180");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.SW) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.SW) {
 					output.WriteAttributeString(internal_name,"225");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.S) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.S) {
 					output.WriteAttributeString(internal_name,"270");
-				} else if (value== FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.SE) {
+				} else if (value== FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.SE) {
 					output.WriteAttributeString(internal_name,"315");
 				}
 			}
@@ -482,30 +482,30 @@ namespace GalriVia
 			catch {return false;}
 			return true;
 		}
-		private bool WriteHAlignAttribute(string internal_name,FTComponent.ComponentGraphics._f3623_ value)
+		private bool WriteHAlignAttribute(string internal_name,FTComponent.ComponentGraphics.TextAlignHor value)
 		{
 			try {
-				if (value== FTComponent.ComponentGraphics._f3623_.Left) {
+				if (value== FTComponent.ComponentGraphics.TextAlignHor.Left) {
 					output.WriteAttributeString(internal_name,TagLeft);
-				} else if (value== FTComponent.ComponentGraphics._f3623_.Center) {
+				} else if (value== FTComponent.ComponentGraphics.TextAlignHor.Center) {
 					output.WriteAttributeString(internal_name,TagCenter);
-				} else if (value== FTComponent.ComponentGraphics._f3623_.Right) {
+				} else if (value== FTComponent.ComponentGraphics.TextAlignHor.Right) {
 					output.WriteAttributeString(internal_name,TagRight);
 				}
 			}
 			catch {return false;}
 			return true;
 		}
-		private bool WriteVAlignAttribute(string internal_name,FTComponent.ComponentGraphics._f3624_ value)
+		private bool WriteVAlignAttribute(string internal_name,FTComponent.ComponentGraphics.TextAlignVer value)
 		{
 			try {
-				if (value== FTComponent.ComponentGraphics._f3624_.Top) {
+				if (value== FTComponent.ComponentGraphics.TextAlignVer.Top) {
 					output.WriteAttributeString(internal_name,TagTop);
-				} else if (value== FTComponent.ComponentGraphics._f3624_.Center) {
+				} else if (value== FTComponent.ComponentGraphics.TextAlignVer.Center) {
 					output.WriteAttributeString(internal_name,TagCenter);
-				} else if (value== FTComponent.ComponentGraphics._f3624_.Baseline) {
+				} else if (value== FTComponent.ComponentGraphics.TextAlignVer.Baseline) {
 					output.WriteAttributeString(internal_name,TagBaseline);
-				} else if (value== FTComponent.ComponentGraphics._f3624_.Bottom) {
+				} else if (value== FTComponent.ComponentGraphics.TextAlignVer.Bottom) {
 					output.WriteAttributeString(internal_name,TagBottom);
 				}
 			}
@@ -994,26 +994,26 @@ namespace GalriVia
 		/// Matches only the exact strings written by WriteGradientDirectionAttribute. Anything else, e.g. "360" or "45.0",
 		/// gives default_value.
 		/// </summary>
-		private FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection ReadGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection default_value)
+		private FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection ReadGradientDirectionAttribute(string internal_name,FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection default_value)
 		{
 			string att_val=input.GetAttribute(internal_name);
 			if (att_val!=null) {
 				if (att_val== "0") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.E;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.E;
 				} else if (att_val== "45") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.NE;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.NE;
 				} else if (att_val== "90") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.N;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.N;
 				} else if (att_val== "135") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.NW;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.NW;
 				} else if (att_val== "180") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.W;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.W;
 				} else if (att_val== "225") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.SW;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.SW;
 				} else if (att_val== "270") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.S;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.S;
 				} else if (att_val== "315") {
-					return FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.SE;
+					return FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.SE;
 				}
 			}
 			return default_value;

@@ -2019,21 +2019,21 @@ namespace GalriVia
 
 						if (indicator != null)
 						{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] indicator_prims = indicator._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] indicator_prims = indicator._f37e1_;
 
-							if (indicator_prims.Length == 1 && indicator_prims[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
+							if (indicator_prims.Length == 1 && indicator_prims[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_[] not_broken_prims = not_broken._f37e1_;
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] not_broken_prims = not_broken._f37e1_;
 
 								if (not_broken_prims.Length == 2)
 								{
 									for (int k = 0; k < 2; k++)
 									{
-										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && FTCompare.ColorIsBlack(not_broken_prims[k]._f2e82_))
+										if (not_broken_prims[k]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ && FTCompare.ColorIsBlack(not_broken_prims[k]._f2e82_))
 										{
-											not_broken._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { not_broken_prims[1 - k] });
+											not_broken._f37e4_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { not_broken_prims[1 - k] });
 											indicator_prims[0]._f2e82_ = Color.Black;
-											indicator._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { indicator_prims[0] });
+											indicator._f37e4_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { indicator_prims[0] });
 											return true;
 										}
 									}
@@ -2213,18 +2213,18 @@ namespace GalriVia
 
 							foreach (FTComponent.ComponentGraphics.LayerInfo layer in c.GraphProps.Layers)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = layer._f37e1_;
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prims = layer._f37e1_;
 
 								if (prims != null && prims.Length != 0)
 								{
-									FTComponent.ComponentGraphics.LayerInfo._s2d_[] new_prims = new FTComponent.ComponentGraphics.LayerInfo._s2d_[prims.Length];
+									FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] new_prims = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[prims.Length];
 									bool modified = false;
 
 									for (int i = 0; i < prims.Length; i++)
 									{
-										FTComponent.ComponentGraphics.LayerInfo._s2d_ prim = prims[i];
+										FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim = prims[i];
 
-										if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
+										if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_)
 										{
 											if (prim._f3527_ == LineEndCap.CAP_ARROW2)
 											{

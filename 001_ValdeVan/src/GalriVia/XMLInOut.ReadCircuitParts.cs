@@ -402,28 +402,28 @@ namespace GalriVia
                             {
                             // only one layer with exactly one primitive
                             var primlist = new_component.GraphProps.Layers[0]._f37e1_;
-                            if (primlist[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle)
+                            if (primlist[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle)
                                 new_component.ClassType = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e169_;
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Pie == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Pie == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e169_;
                             else
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e167_;
 
                             else
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e16a_;
 
                             else
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Polygon == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Polygon == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType._e168_;
 
                             else
-                            if (FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Bitmap == primlist[0]._f36d0_)
+                            if (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Bitmap == primlist[0]._f36d0_)
                                 new_component.ClassType = FTObject.ObjectType.Bitmap;
                             }
 

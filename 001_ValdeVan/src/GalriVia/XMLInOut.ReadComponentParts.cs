@@ -522,8 +522,8 @@ namespace GalriVia
                                     // Otherwise the style is _e170_ whatever frame-type says.
                                     FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frameStyle = !this.ReadBoolAttribute(TagFrame, false) ? FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None : this.ReadTextFrameStyleAttribute("frame-type", FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rect);
                                     double textbox_height = this.ReadDoubleAttribute(TagHeight, default_obj_height);
-                                    FTComponent.ComponentGraphics._f3623_ anchor = this.ReadHAlignAttribute(TagHalign, FTComponent.ComponentGraphics._f3623_.None);
-                                    FTComponent.ComponentGraphics._f3624_ fontOption = this.ReadVAlignAttribute(TagValign, FTComponent.ComponentGraphics._f3624_.None);
+                                    FTComponent.ComponentGraphics.TextAlignHor anchor = this.ReadHAlignAttribute(TagHalign, FTComponent.ComponentGraphics.TextAlignHor.None);
+                                    FTComponent.ComponentGraphics.TextAlignVer fontOption = this.ReadVAlignAttribute(TagValign, FTComponent.ComponentGraphics.TextAlignVer.None);
                                     if (!string.IsNullOrEmpty(reference))
                                     {
                                         double offsetX = 0.0;
@@ -579,7 +579,7 @@ namespace GalriVia
                                         // With actuation 20 and order 1, x = 5 + 2 + 15 = 22. The
                                         // other values are fixed at -15.0 and 90.0.
                                         this.attributeLabels.Add(new XMLInOut.AttributeLabel(obj,
-                                            reference, 5.0 + actuation / 10.0 + order * 15, -15.0, 90.0, FTComponent.ComponentGraphics._f3623_.None, FTComponent.ComponentGraphics._f3624_.None, 0.0, 0.0, frameStyle, textbox_height));
+                                            reference, 5.0 + actuation / 10.0 + order * 15, -15.0, 90.0, FTComponent.ComponentGraphics.TextAlignHor.None, FTComponent.ComponentGraphics.TextAlignVer.None, 0.0, 0.0, frameStyle, textbox_height));
                                     }
                                 }
                                 else if (category == "connection-designation" && obj is FTComponent)
@@ -638,35 +638,35 @@ namespace GalriVia
                                     // current value unchanged.
                                     if (category == "Blind plug" || category == "blind-plug")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_.BlindPlug;
+                                        connector._f3a9c_ = FTConnector.FittingType.BlindPlug;
                                     }
                                     if (category == "Power Supply" || category == "power-supply")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_._f33ae_;
+                                        connector._f3a9c_ = FTConnector.FittingType._f33ae_;
                                     }
                                     if (category == "Silencer 1" || category == "silencer1")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_._e1cf_;
+                                        connector._f3a9c_ = FTConnector.FittingType._e1cf_;
                                     }
                                     if (category == "Silencer 2" || category == "silencer2")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_.Silencer;
+                                        connector._f3a9c_ = FTConnector.FittingType.Silencer;
                                     }
                                     if (category == "Silencer 3" || category == "silencer3")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d0_;
+                                        connector._f3a9c_ = FTConnector.FittingType._e1d0_;
                                     }
                                     if (category == "Silencer 4" || category == "silencer4")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d1_;
+                                        connector._f3a9c_ = FTConnector.FittingType._e1d1_;
                                     }
                                     if (category == "Exhaust 1" || category == "exhaust1")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_._e1d2_;
+                                        connector._f3a9c_ = FTConnector.FittingType._e1d2_;
                                     }
                                     if (category == "Fitting" || category == "fitting")
                                     {
-                                        connector._f3a9c_ = FTConnector._f3a9b_.Fitting;
+                                        connector._f3a9c_ = FTConnector.FittingType.Fitting;
                                     }
                                 }
                             }

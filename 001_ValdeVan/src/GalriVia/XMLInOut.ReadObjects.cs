@@ -101,9 +101,9 @@ namespace GalriVia
                 comp.GraphProps.visible = ReadBoolAttribute(TagVisible, true);
                 comp.GraphProps._f403_ = ReadBoolAttribute(TagShowContactNumber, false);
                 if (ReadBoolAttribute(TagSelected, false))
-                    comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                    comp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                 comp.GraphProps.zLocation = ReadZLocationAttribute(TagZLocation, FTComponent.ComponentGraphics.ZLocation.Symbols);
-                comp.GraphProps.styleFlags = (FTComponent.ComponentGraphics._f3625_)ReadIntAttribute(TagLayoutFlags, (int)comp.GraphProps.styleFlags);
+                comp.GraphProps.styleFlags = (FTComponent.ComponentGraphics.StyleFlags)ReadIntAttribute(TagLayoutFlags, (int)comp.GraphProps.styleFlags);
 
                 comp._f9de_ = ReadLongAttribute(TagPrimaryRef, comp._f9de_);
                 comp._f1d2c_ = ReadStringAttribute(TagPrimaryObject, comp._f1d2c_);
@@ -401,9 +401,9 @@ namespace GalriVia
                 {
                     if (layer == null || layer._f37e1_ == null)
                         continue;
-                    foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ prim in layer._f37e1_)
+                    foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim in layer._f37e1_)
                     {
-                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text)
+                        if (prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text)
                         {
                             FTComponent.ComponentGraphics.FTTextBox box = new FTComponent.ComponentGraphics.FTTextBox(prim.TextLines, prim.font_name, prim.text_height, prim._f242_, 0.0, prim._f334b_, prim._f2ff8_, prim._f2ff7_, text_type);
                             box._f2e82_ = prim._f2e82_;

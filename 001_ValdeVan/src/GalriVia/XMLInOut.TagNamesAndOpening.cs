@@ -616,7 +616,7 @@ namespace GalriVia
             return null;
         }
 
-        private List<FTComponent.ComponentGraphics.LayerInfo._s2d_> layer_primitives = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+        private List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> layer_primitives = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
 
         private static string TagEntireComponent = "entire-component";
         private static string TagSpecificFailure = "specific-failure";

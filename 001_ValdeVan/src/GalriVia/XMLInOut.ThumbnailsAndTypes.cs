@@ -654,8 +654,8 @@ namespace GalriVia
             public double x_offset;
             public double y_offset;
             public double rotation;
-            public FTComponent.ComponentGraphics._f3623_ halign;
-            public FTComponent.ComponentGraphics._f3624_ valign;
+            public FTComponent.ComponentGraphics.TextAlignHor halign;
+            public FTComponent.ComponentGraphics.TextAlignVer valign;
             public double height;
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle text_frame_style;
             public double x_insert;
@@ -671,7 +671,7 @@ namespace GalriVia
             public double _f512_ { get { return y_offset; } set { y_offset = value; } }
             public FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle _f2dd3_ { get { return text_frame_style; } set { text_frame_style = value; } }
 
-            public AttributeLabel(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics._f3623_ _halign, FTComponent.ComponentGraphics._f3624_ va,
+            public AttributeLabel(FTObject c, string a, double _x_offset, double _y_offset, double r, FTComponent.ComponentGraphics.TextAlignHor _halign, FTComponent.ComponentGraphics.TextAlignVer va,
                     double x_ins, double y_ins, FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle fs, double h)
             {
                 obj = c;

@@ -309,9 +309,9 @@ namespace GalriVia
                         {
                             if (lyr._f37e1_ != null && lyr._f37e1_.Length > 0)
                             {
-                                foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ txt in lyr._f37e1_)
+                                foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive txt in lyr._f37e1_)
                                 {
-                                    if (txt._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_ && !txt.is_linked)
+                                    if (txt._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19d_ && !txt.is_linked)
                                     {
                                         string link = txt.image_link;
                                         if (link != null && !bin_ref.ContainsKey(link))
@@ -695,8 +695,8 @@ namespace GalriVia
                                 {
                                     FTComponent.ComponentGraphics.FTTextBox tb = cmp.GraphProps.text_box;
                                     OpenElement(TagSymbolLayer);
-                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ xs;
-                                    xs = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive xs;
+                                    xs = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
                                     string[] formula = tb.TextLines;
                                     if (tb.IsLinkedText)
                                     {

@@ -8,9 +8,9 @@ namespace GalriVia {
         {
             // Static parameters never produce an element. Every other kind is written here, unless
             // the Output check below returns early.
-            if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Static)
+            if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Static)
             {
-                if (param._f3da1_ == FTKB.KBClass.FTParameter._f3da0_.Output)
+                if (param._f3da1_ == FTKB.KBClass.FTParameter.ParameterKind.Output)
                 {
                     // An Output parameter with no OPC link, both texts empty and no unit has
                     // nothing to store beyond its defaults, so no element is written for it.
@@ -38,7 +38,7 @@ namespace GalriVia {
                     param = param.Clone();
                     // Output parameters have no stored value, so only their unit is recorded, both
                     // here and at the main value below.
-                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
@@ -57,7 +57,7 @@ namespace GalriVia {
                 {
                     // Same scheme as the branch above, for the two volume units.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
@@ -72,7 +72,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, with the conversion chosen from one pressure setting.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
@@ -87,7 +87,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, with a different member of the same pressure setting.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
@@ -102,7 +102,7 @@ namespace GalriVia {
                 {
                     // Same scheme as above, for the rotational speed unit.
                     param = param.Clone();
-                    if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                    if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                     {
                         this.output.WriteAttributeString(XMLInOut.TagCustomValue, param._f3e15_(-1));
                     }
@@ -114,13 +114,13 @@ namespace GalriVia {
                     param.ChangeUnit(text);
                 }
 
-                if (param._f3da1_ != FTKB.KBClass.FTParameter._f3da0_.Output)
+                if (param._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.Output)
                 {
                     // A State parameter holding a real number, named with an "out" prefix and a
                     // Q-prefixed value in _f66e_, or an "in" prefix and an I-prefixed value, is
                     // stored as a boolean. Exactly 0.0 becomes "False" and any other value "True".
                     // If either name is null, the value is written as text instead.
-                    if (param._f3da1_ == FTKB.KBClass.FTParameter._f3da0_.State && param.name != null && param._f66e_ != null && param is FTKB.KBClass.FTParameterReal)
+                    if (param._f3da1_ == FTKB.KBClass.FTParameter.ParameterKind.State && param.name != null && param._f66e_ != null && param is FTKB.KBClass.FTParameterReal)
                     {
                         if ((param.name.StartsWith("out") && param._f66e_.StartsWith("Q")) || (param.name.StartsWith("in") && param._f66e_.StartsWith("I")))
                         {

@@ -606,13 +606,13 @@ namespace GalriVia
 		
         #region Private methods - graphics
 
-		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo._s2d_ prim,
+		private void WritePrimitive(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim,
 		                     Dictionary<System.String, System.Int32> bin_ref,
 		                     System.Collections.Hashtable text_refs)
 		  {    
 			switch (prim._f36d0_)
 			  {
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line:
 			  {
 			    OpenElement (TagLine);
 			    
@@ -680,7 +680,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Marker:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Marker:
 			  {
 			    OpenElement (TagMarker);
 			    
@@ -700,7 +700,7 @@ namespace GalriVia
 					output.WriteEndElement();			    
 					break;			    
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Rectangle:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Rectangle:
 			  {
 			    OpenElement (TagRect);
 			    
@@ -743,7 +743,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19d_:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19d_:
 			  {
 			    OpenElement (TagImg);
 			    
@@ -775,7 +775,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_:
 			    // A polyline with fewer than two points in either array is skipped completely,
 			    // with no element written.
 			    if (prim.x_values.Length > 1 &&
@@ -838,7 +838,7 @@ namespace GalriVia
 			        break;
 			      }
 			    break;
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle:
 			  {
 			    OpenElement (TagCircle);
 			    
@@ -872,7 +872,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc:
 			  {
 			    OpenElement (TagArc);
 			    
@@ -914,7 +914,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse:
 			  {
 			    OpenElement (TagEllipse);
 			    
@@ -953,7 +953,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_:
 			  {
 			    OpenElement (TagEllipseArc);
 			    
@@ -1000,7 +1000,7 @@ namespace GalriVia
 			    output.WriteEndElement ();
 			    break;
 			  }
-			  case FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Text:
+			  case FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text:
 			  {
 			    OpenElement (TagText);
 			    
@@ -1012,11 +1012,11 @@ namespace GalriVia
 			      {
 			        WriteFontStyleAttribute (TagStyle, prim._f242_);
 			      }
-			    if (prim._f2ff8_ != FTComponent.ComponentGraphics._f3623_.Left)
+			    if (prim._f2ff8_ != FTComponent.ComponentGraphics.TextAlignHor.Left)
 			      {
 			      WriteHAlignAttribute (TagHalign, prim._f2ff8_);
 			    }
-			    if (prim._f2ff7_ != FTComponent.ComponentGraphics._f3624_.Center)
+			    if (prim._f2ff7_ != FTComponent.ComponentGraphics.TextAlignVer.Center)
 			      {
 			        WriteVAlignAttribute (TagValign, prim._f2ff7_);
 			      }

@@ -256,7 +256,7 @@ namespace GalriVia
             }
           }
         }
-        foreach (FTComponent.ComponentGraphics.LayerInfo._s2d_ shape in layer._f37e1_)
+        foreach (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape in layer._f37e1_)
         {
           WritePrimitive(shape, bin_ref, connectorNames);
         }
@@ -938,9 +938,9 @@ namespace GalriVia
           connectorNumber = 100000;
           foreach (object obj in items)
           {
-            if (obj is FTComponent.ComponentGraphics.LayerInfo._s2d_)
+            if (obj is FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive)
             {
-              FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = (FTComponent.ComponentGraphics.LayerInfo._s2d_)obj;
+              FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = (FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive)obj;
               WritePrimitive(shape, null, connectorNames);
             }
             else if (obj is FTConnector)

@@ -166,7 +166,7 @@ namespace GalriVia
                 {
                     // The selection state is kept only when the caller asks for it, so ordinary
                     // saves never carry selection marks.
-                    if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         WriteBoolAttribute(TagSelected, true);
                     }
@@ -179,7 +179,7 @@ namespace GalriVia
                     WriteZLocationAttribute(TagZLocation, component.GraphProps.zLocation);
                 }
 
-                if (component.GraphProps.styleFlags != FTComponent.ComponentGraphics._f3625_.None)
+                if (component.GraphProps.styleFlags != FTComponent.ComponentGraphics.StyleFlags.None)
                 {
                     WriteIntAttribute(TagLayoutFlags, (int)component.GraphProps.styleFlags);
                 }

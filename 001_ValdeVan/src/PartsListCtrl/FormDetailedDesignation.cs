@@ -79,9 +79,9 @@ namespace PartsListCtrl
 				{
 					// The text anchor point moves down by the full or half height to match bottom
 					// or centre alignment; top alignment keeps the origin.
-					if(clone.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+					if(clone.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 						p0.Y += clone.GraphProps.extent.Height;
-					else if(clone.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+					else if(clone.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
 						p0.Y += clone.GraphProps.extent.Height / 2.0;
 
 					RectangleD ext2 = clone.GraphProps.text_box._f369e_(p0);

@@ -487,7 +487,7 @@ namespace PartsListCtrl
 
                                     // The grid row starts selected when the part or line is
                                     // selected in the drawing.
-                                    if (l.obj is FTComponent && ((FTComponent)l.obj).GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                                    if (l.obj is FTComponent && ((FTComponent)l.obj).GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                     {
                                         selected[row] = true;
                                     }
@@ -1021,14 +1021,14 @@ namespace PartsListCtrl
                                         if (comp != null)
                                         {
                                             if (comp.GraphProps.visible)
-                                                comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                                comp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                         }
                                         else
                                         {
                                             FTLine line = circ._ff5a_(gpc.id);
                                             if (line != null)
                                             {
-                                                line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                                line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1690,23 +1690,23 @@ namespace PartsListCtrl
                     foreach (DataGridViewRow row in this.dataGridView1.Rows)
                     {
                         List<GridObjectConnector> gpc = (List<GridObjectConnector>)row.Tag;
-                        FTComponent.ComponentGraphics._f361c_ state = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTComponent.ComponentGraphics._f361c_.Selected : FTComponent.ComponentGraphics._f361c_.Normal;
+                        FTComponent.ComponentGraphics.DrawState state = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTComponent.ComponentGraphics.DrawState.Selected : FTComponent.ComponentGraphics.DrawState.Normal;
                         // Rows that are not fully selected but have at least one selected cell
                         // show their parts with an animated underlay instead of the selection
                         // state.
-                        FTComponent.ComponentGraphics._f3522_ underlay_state = FTComponent.ComponentGraphics._f3522_.None;
+                        FTComponent.ComponentGraphics.SpecialState underlay_state = FTComponent.ComponentGraphics.SpecialState.None;
                         FTLine.LineGraphics.State stateLine = ((row.State & DataGridViewElementStates.Selected) != 0) ? FTLine.LineGraphics.State.Selected : FTLine.LineGraphics.State.Normal;
-                        FTLine.LineGraphics._f3522_ underlay_stateLine = FTLine.LineGraphics._f3522_.None;
+                        FTLine.LineGraphics.SpecialState underlay_stateLine = FTLine.LineGraphics.SpecialState.None;
 
-                        if (state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        if (state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             //if at least one cell in the row is selected, then display as yellow underlay
                             foreach (DataGridViewCell cell in row.Cells)
                             {
                                 if (cell.Selected)
                                 {
-                                    underlay_state = FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted;
-                                    underlay_stateLine = FTLine.LineGraphics._f3522_.AnimatedHighlighted;
+                                    underlay_state = FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted;
+                                    underlay_stateLine = FTLine.LineGraphics.SpecialState.AnimatedHighlighted;
                                     break;
                                 }
                             }
@@ -1739,13 +1739,13 @@ namespace PartsListCtrl
                                             _undo_circs.Add(c);
                                         }
                                         comp.GraphProps.state = state;
-                                        comp.SetState(comp.GraphProps.state, FTCircuit._f2dca_.All, false, 0, false);
+                                        comp.SetState(comp.GraphProps.state, FTCircuit.SelectionFilterTypes.All, false, 0, false);
                                     }
 
-                                    if (comp.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted) && underlay_state != FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted ||
-                                        !comp.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted) && underlay_state == FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted)
+                                    if (comp.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted) && underlay_state != FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted ||
+                                        !comp.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted) && underlay_state == FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted)
                                     {
-                                        comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        comp.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                         comp.GraphProps._f352f_(underlay_state);
                                         // Underlay changes alone do not make an undo step; those
                                         // circuits are only redrawn, and only if no undo step
@@ -1767,10 +1767,10 @@ namespace PartsListCtrl
                                         line._f353b_(line.GraphProps.state);
                                     }
 
-                                    if (line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) && underlay_stateLine != FTLine.LineGraphics._f3522_.AnimatedHighlighted ||
-                                        !line.GraphProps._f352d_(FTLine.LineGraphics._f3522_.AnimatedHighlighted) && underlay_stateLine == FTLine.LineGraphics._f3522_.AnimatedHighlighted)
+                                    if (line.GraphProps._f352d_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted) && underlay_stateLine != FTLine.LineGraphics.SpecialState.AnimatedHighlighted ||
+                                        !line.GraphProps._f352d_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted) && underlay_stateLine == FTLine.LineGraphics.SpecialState.AnimatedHighlighted)
                                     {
-                                        line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                        line.GraphProps._f3530_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                         line.GraphProps._f352f_(underlay_stateLine);
                                         if (!_undo_circs.Contains(c) && !_refresh_circs.Contains(c))
                                             _refresh_circs.Add(c);
@@ -1840,20 +1840,20 @@ namespace PartsListCtrl
                             FTComponent comp = circ.FindComponent(gpc.id);
                             if (comp != null)
                             {
-                                if (comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                                if (comp.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                 {
                                     // this state never changes, so just make sure underlays are resetted
                                     foreach (FTComponent compLine in circ.Components)
                                     {
                                         if (compLine != comp)
                                         {
-                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                         }
                                         foreach (FTConnector conn in compLine.GetAllConnectors())
                                         {
                                             if (conn.line != null)
                                             {
-                                                conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                                conn.line.GraphProps._f3530_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                             }
                                         }
                                     }
@@ -1870,12 +1870,12 @@ namespace PartsListCtrl
                                         // this state never changes, so just make sure underlays are resetted
                                         foreach (FTComponent compLine in circ.Components)
                                         {
-                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                            compLine.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                             foreach (FTConnector conn in compLine.GetAllConnectors())
                                             {
                                                 if (conn.line != null && conn.line != line)
                                                 {
-                                                    conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                                    conn.line.GraphProps._f3530_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                                 }
                                             }
                                         }
@@ -1929,13 +1929,13 @@ namespace PartsListCtrl
                                 // clear high lighting
                                 foreach (FTComponent comp in circ.Components)
                                 {
-                                    comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    comp.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
                                     foreach (FTConnector conn in comp.GetAllConnectors())
                                     {
                                         if (conn.line != null)
                                         {
-                                            conn.line.GraphProps._f3530_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                            conn.line.GraphProps._f3530_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                         }
                                     }
                                 }
@@ -1969,14 +1969,14 @@ namespace PartsListCtrl
                                 if (component != null)
                                 {
                                     if ( component.GraphProps.visible )
-                                        component.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        component.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                 }
                                 else
                                 {
                                     FTLine line = circ._ff5a_(gpc.id);
                                     if (line != null)
                                     {
-                                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                        line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                     }
                                 }
                             }

@@ -216,13 +216,13 @@ namespace CompCtrls
                         areaFontDialog.Font = GalriVia.SharedResources.GetFont(null, ref_cp.GraphProps.text_box.font_name,
                             ref_cp.GraphProps.text_box.height, ref_cp.GraphProps.text_box.style);
 
-                        radioAreaTextHorzLeft = radioLeftAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
-                        radioAreaTextHorzCenter = radioCenterAlignmentHorz.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                        radioAreaTextHorzRight = radioRightAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
+                        radioAreaTextHorzLeft = radioLeftAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
+                        radioAreaTextHorzCenter = radioCenterAlignmentHorz.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                        radioAreaTextHorzRight = radioRightAlignment.Checked = ref_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
 
-                        radioAreaTextVertTop = radioTopAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
-                        radioAreaTextVertCenter = radioCenterAlignmentVert.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
-                        radioAreaTextVertBottom = radioBottomAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+                        radioAreaTextVertTop = radioTopAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
+                        radioAreaTextVertCenter = radioCenterAlignmentVert.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Center;
+                        radioAreaTextVertBottom = radioBottomAlignment.Checked = ref_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                     }
 
                     //-----------------------------------------------
@@ -231,13 +231,13 @@ namespace CompCtrls
                     textFontDialog.Font = GalriVia.SharedResources.GetFont(null, txt_cp.GraphProps.text_box.font_name,
                         txt_cp.GraphProps.text_box.height, txt_cp.GraphProps.text_box.style);
 
-                    radioTextHorzLeft = radioLeftAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
-                    radioTextHorzCenter = radioCenterAlignmentHorz1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                    radioTextHorzRight = radioRightAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
+                    radioTextHorzLeft = radioLeftAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
+                    radioTextHorzCenter = radioCenterAlignmentHorz1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                    radioTextHorzRight = radioRightAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
 
-                    radioTextVertTop = radioTopAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
-                    radioTextVertCenter = radioCenterAlignmentVert1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
-                    radioTextVertBottom = radioBottomAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+                    radioTextVertTop = radioTopAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
+                    radioTextVertCenter = radioCenterAlignmentVert1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Center;
+                    radioTextVertBottom = radioBottomAlignment1.Checked = txt_cp.GraphProps.text_box.alignmentVert == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 
                     //-----------------------------------------------
                     if (!String.IsNullOrEmpty(c.cross_reference_uri))
@@ -402,28 +402,28 @@ namespace CompCtrls
 
                     if (radioLeftAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
                     }
                     else if (radioCenterAlignmentHorz.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
                     }
                     else if (radioRightAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
+                        ref_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
                     }
 
                     if (radioTopAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                     }
                     else if (radioCenterAlignmentVert.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Center;
                     }
                     else if (radioBottomAlignment.Checked)
                     {
-                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+                        ref_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                     }
 
                     //--
@@ -446,7 +446,7 @@ namespace CompCtrls
                             }
 
                             bool left_of_center = false;
-                            if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
+                            if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left)
                             {
                                 GalriVia.PointD pt = cp.group_members[0].GetAllConnectors()[0].Center;
                                 left_of_center = pt.X < cp.GraphProps.center.X;
@@ -495,28 +495,28 @@ namespace CompCtrls
 
                 if (radioLeftAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
                 }
                 else if (radioCenterAlignmentHorz1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
                 }
                 else if (radioRightAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
+                    txt_cp.GraphProps.text_box.alignmentHorz = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
                 }
 
                 if (radioTopAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                 }
                 else if (radioCenterAlignmentVert1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Center;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Center;
                 }
                 else if (radioBottomAlignment1.Checked)
                 {
-                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+                    txt_cp.GraphProps.text_box.alignmentVert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                 }
 
                 //--
@@ -536,7 +536,7 @@ namespace CompCtrls
                         }
 
                         bool left_of_center = false;
-                        if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics._f3623_.Left)
+                        if (cp.GraphProps.text_box != null && cp.GraphProps.text_box.alignmentHorz == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left)
                         {
                             GalriVia.PointD pt = cp.group_members[0].GetAllConnectors()[0].Center;
                             left_of_center = pt.X < cp.GraphProps.center.X;
@@ -643,7 +643,7 @@ namespace CompCtrls
                 }
 
                 circ.DeselectComps();
-                cp.SetState(GalriVia.FTComponent.ComponentGraphics._f361c_.Selected, GalriVia.FTCircuit._f2dca_.All, false, 0, false);
+                cp.SetState(GalriVia.FTComponent.ComponentGraphics.DrawState.Selected, GalriVia.FTCircuit.SelectionFilterTypes.All, false, 0, false);
                 InvalidateAllViews(circ, true);
             }
             catch
@@ -691,7 +691,7 @@ namespace CompCtrls
                                 FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
                                 if (ss.GraphProps.visible)
                                 {
-                                    ss.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    ss.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                 }
                                 goto_cross_reference_comp(ss);
                             }
@@ -713,7 +713,7 @@ namespace CompCtrls
                                 FTCircuit.UpdateTextLinks(circ, prj, circ._f132f_);
                                 if (id.GraphProps.visible)
                                 {
-                                    id.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    id.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                 }
                                 goto_cross_reference_comp(id);
                             }

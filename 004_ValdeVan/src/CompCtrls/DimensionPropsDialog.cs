@@ -129,7 +129,7 @@ namespace CompCtrls {
 				}
 				// Only the first item's style and width are shown, but Apply writes them to every
 				// item.
-				FTComponent.ComponentGraphics.LayerInfo._s2d_[] x = c.GraphProps.Layers[0].prims;
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] x = c.GraphProps.Layers[0].prims;
 				if (x != null && x.Length > 0) {
 					lineStyleControl1.style = x[0].style;
 					lineWidthComboBox1.thickness = x[0].thickness;
@@ -253,7 +253,7 @@ namespace CompCtrls {
 								comp.GraphProps._f247_ *= newValue / oldValue;
 								comp.GraphProps._f248_ *= newValue / oldValue;
 							} else {
-								FTComponent.ComponentGraphics.LayerInfo._s2d_[] items = comp.GraphProps.Layers[0].prims;
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] items = comp.GraphProps.Layers[0].prims;
 								if (items.Length > 0) {
 									// The arc is taken to be the last graphics item.
 									int arcIdx = items.Length-1;
@@ -299,7 +299,7 @@ namespace CompCtrls {
 									// Rotate extension lines.
 									// Depending on the position relative to the old arc corner, the direction of the rotation is flipped.
 									// All elements are rotated about the arc's origin.
-									if (items.Length > 1 && items[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line) {
+									if (items.Length > 1 && items[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line) {
 										PointD origin2 = new PointD(items[0].x1, items[0].y1);
 										PointD end2 = new PointD(items[0].x2, items[0].y2);
 										double factor2 = IsLeftOf(end2, oldEndCorner) ? -1.0 : 1.0;
@@ -310,7 +310,7 @@ namespace CompCtrls {
 										items[0].x2 = end2.X;
 										items[0].y2 = end2.Y;
 									}
-									if (items.Length > 2 && items[1]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line) {
+									if (items.Length > 2 && items[1]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line) {
 										PointD origin2 = new PointD(items[1].x1, items[1].y1);
 										PointD end2 = new PointD(items[1].x2, items[1].y2);
 										double factor2 = IsLeftOf(end2, oldStartCorner) ? -1.0 : 1.0;
@@ -377,7 +377,7 @@ namespace CompCtrls {
 					comp.GraphProps.color = this.colorControlLine.color;
 				else
 					comp.GraphProps.color = Color.Transparent;
-				FTComponent.ComponentGraphics.LayerInfo._s2d_[] items = comp.GraphProps.Layers[0].prims;
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] items = comp.GraphProps.Layers[0].prims;
 				if (items != null && items.Length > 0) {
 					for (int i=0; i<items.Length; i++) {
 						items[i].style = this.lineStyleControl1.style;

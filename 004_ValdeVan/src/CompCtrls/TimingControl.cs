@@ -10,7 +10,7 @@ namespace CompCtrls {
 
         public class ParameterButtonEventArgs : EventArgs {
             public GalriVia.FTKB.KBClass.FTParameterReal param;
-            public GalriVia.FTKB.KBClass.FTParameter._c21e_ settings;
+            public GalriVia.FTKB.KBClass.FTParameter.ControllerBinding settings;
         }
 
         private System.ComponentModel.IContainer components;
@@ -25,9 +25,9 @@ namespace CompCtrls {
         private Button button3;
 
         public event EventHandler<ParameterButtonEventArgs> ButtonClicked;
-        GalriVia.FTKB.KBClass.FTParameter._c21e_ onTimeSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
-        GalriVia.FTKB.KBClass.FTParameter._c21e_ offTimeSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
-        GalriVia.FTKB.KBClass.FTParameter._c21e_ repetitionSettings = new GalriVia.FTKB.KBClass.FTParameter._c21e_();
+        GalriVia.FTKB.KBClass.FTParameter.ControllerBinding onTimeSettings = new GalriVia.FTKB.KBClass.FTParameter.ControllerBinding();
+        GalriVia.FTKB.KBClass.FTParameter.ControllerBinding offTimeSettings = new GalriVia.FTKB.KBClass.FTParameter.ControllerBinding();
+        GalriVia.FTKB.KBClass.FTParameter.ControllerBinding repetitionSettings = new GalriVia.FTKB.KBClass.FTParameter.ControllerBinding();
         public TimingControl() {
             InitializeComponent();
         }

@@ -635,12 +635,12 @@ namespace CompCtrls
 
                   if (ref_comp != null)
                   {
-                      ref_comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                      ref_comp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                   }
 
                   if (ref_line != null)
                   {
-                      ref_line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                      ref_line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                   }
               }
           }
@@ -685,7 +685,7 @@ namespace CompCtrls
 
                                     foreach (FTComponent small_comp in ref_circ.Components)
                                     {
-                                        small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                     }
 
                                     InvalidateAllViews(ref_circ, false);
@@ -699,7 +699,7 @@ namespace CompCtrls
 
                                     if (comp.GraphProps.visible)
                                     {
-                                        comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        comp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
                                         highlight_circ = ref_circ;
                                         highlight_comp_id = comp.ID;
@@ -781,7 +781,7 @@ namespace CompCtrls
 
                 foreach (FTComponent small_comp in ref_circ.Components)
                 {
-                    small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                    small_comp.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                 }
             }
 

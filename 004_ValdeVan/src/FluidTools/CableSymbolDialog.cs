@@ -864,7 +864,7 @@ namespace FluidTools
                     }
                     if (line != null)
                     {
-                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                        line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                     }
                 }
             }
@@ -929,7 +929,7 @@ namespace FluidTools
                         catch
                         {
                         }
-                        line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                        line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                         highlightCircuit = cb;
                         highlightLineId = line.ID;
                         highlightCount = 10;
@@ -1714,8 +1714,8 @@ namespace FluidTools
                             }
                             else if (value)
                             {
-                                FTComponent.ComponentGraphics._f3623_ hAlign = FTComponent.ComponentGraphics._f3623_.Center;
-                                FTComponent.ComponentGraphics._f3624_ vAlign = FTComponent.ComponentGraphics._f3624_.Top;
+                                FTComponent.ComponentGraphics.TextAlignHor hAlign = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                FTComponent.ComponentGraphics.TextAlignVer vAlign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                 text = new FTComponent(FTObject.ObjectType.Text, comp1._f397e_, false);
                                 text.GraphProps.origin = comp1._f353c_(0.1, 1, 0, 10, 0, 1);
                                 text.GraphProps.extent.Width = 10.0;

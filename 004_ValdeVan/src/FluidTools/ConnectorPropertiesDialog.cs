@@ -49,7 +49,7 @@ namespace FluidTools
         /// uses it to set the connector's terminator type, and SymbolSelectionChanged uses it to
         /// enable the properties button. It is cleared and refilled on every SetupDialog.
         /// </summary>
-        private System.Collections.Generic.Dictionary<GalriVia.FTComponent, GalriVia.FTConnector._f3a9b_> TermType = new System.Collections.Generic.Dictionary<GalriVia.FTComponent, GalriVia.FTConnector._f3a9b_>();
+        private System.Collections.Generic.Dictionary<GalriVia.FTComponent, GalriVia.FTConnector.FittingType> TermType = new System.Collections.Generic.Dictionary<GalriVia.FTComponent, GalriVia.FTConnector.FittingType>();
         /// <summary>
         /// Maps a selector entry to the component actually inserted when that entry is chosen. Only
         /// T0w has an entry, paired with T1, so T0w is what the user sees and T1 is what goes into
@@ -149,16 +149,16 @@ namespace FluidTools
                             // Index 0 is always an NA placeholder. UpdateTerminatorRotation skips
                             // it, and choosing it leaves the connector without a terminator.
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            System.Collections.Generic.Dictionary<GalriVia.FTConnector._f3a9b_, GalriVia.FTComponent> terms = GalriVia.FTCircuit.CreatePneuTerminators(circ.basic_unit);
+                            System.Collections.Generic.Dictionary<GalriVia.FTConnector.FittingType, GalriVia.FTComponent> terms = GalriVia.FTCircuit.CreatePneuTerminators(circ.basic_unit);
 
-                            T0 = terms[GalriVia.FTConnector._f3a9b_._e1d2_];
-                            comp = terms[GalriVia.FTConnector._f3a9b_.BlindPlug];
-                            T0w = terms[GalriVia.FTConnector._f3a9b_._e1cf_];
-                            T2 = terms[GalriVia.FTConnector._f3a9b_.Silencer];
-                            T3 = terms[GalriVia.FTConnector._f3a9b_._e1d0_];
-                            T4 = terms[GalriVia.FTConnector._f3a9b_._e1d1_];
-                            fitting = terms[GalriVia.FTConnector._f3a9b_.Fitting];
-                            T5 = terms[GalriVia.FTConnector._f3a9b_._f33ae_];
+                            T0 = terms[GalriVia.FTConnector.FittingType._e1d2_];
+                            comp = terms[GalriVia.FTConnector.FittingType.BlindPlug];
+                            T0w = terms[GalriVia.FTConnector.FittingType._e1cf_];
+                            T2 = terms[GalriVia.FTConnector.FittingType.Silencer];
+                            T3 = terms[GalriVia.FTConnector.FittingType._e1d0_];
+                            T4 = terms[GalriVia.FTConnector.FittingType._e1d1_];
+                            fitting = terms[GalriVia.FTConnector.FittingType.Fitting];
+                            T5 = terms[GalriVia.FTConnector.FittingType._f33ae_];
 
                             connector._f3aa7_(comp, circ.Components, circuitFlag);
                             connector._f3aa7_(T0, circ.Components, circuitFlag);
@@ -211,22 +211,22 @@ namespace FluidTools
                         // TermType is rebuilt from the current selector items, because the
                         // dictionary is keyed by those exact instances.
                         TermType.Clear();
-                        TermType.Add(comp, GalriVia.FTConnector._f3a9b_.BlindPlug);
-                        TermType.Add(fitting, GalriVia.FTConnector._f3a9b_.Fitting);
-                        TermType.Add(T0, GalriVia.FTConnector._f3a9b_._e1d2_);
-                        TermType.Add(T0w, GalriVia.FTConnector._f3a9b_._e1cf_);
-                        TermType.Add(T2, GalriVia.FTConnector._f3a9b_.Silencer);
-                        TermType.Add(T3, GalriVia.FTConnector._f3a9b_._e1d0_);
-                        TermType.Add(T4, GalriVia.FTConnector._f3a9b_._e1d1_);
+                        TermType.Add(comp, GalriVia.FTConnector.FittingType.BlindPlug);
+                        TermType.Add(fitting, GalriVia.FTConnector.FittingType.Fitting);
+                        TermType.Add(T0, GalriVia.FTConnector.FittingType._e1d2_);
+                        TermType.Add(T0w, GalriVia.FTConnector.FittingType._e1cf_);
+                        TermType.Add(T2, GalriVia.FTConnector.FittingType.Silencer);
+                        TermType.Add(T3, GalriVia.FTConnector.FittingType._e1d0_);
+                        TermType.Add(T4, GalriVia.FTConnector.FittingType._e1d1_);
 
                         if (T5 != null)
                         {
-                            TermType.Add(T5, GalriVia.FTConnector._f3a9b_._f33ae_);
+                            TermType.Add(T5, GalriVia.FTConnector.FittingType._f33ae_);
                         }
 
                         // T1 is created fresh on every setup and is never shown in the selector.
                         // It only stands in for T0w when applying.
-                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_._e1cf_, connector.ConnectionType, circ.basic_unit, false);
+                        T1 = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector.FittingType._e1cf_, connector.ConnectionType, circ.basic_unit, false);
                         // Sets T1 and T0w to 0.6 together in one chained assignment. On apply, the
                         // inserted clone is set back to 1 on line 641.
                         T1.GraphProps._f247_ = T0w.GraphProps._f248_ = 0.6;
@@ -244,7 +244,7 @@ namespace FluidTools
                         {
                             symbolSelector.items = new System.Collections.ArrayList();
                             symbolSelector.items.Add(new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.NA));
-                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector._f3a9b_.BlindPlug, connector.ConnectionType, circ.basic_unit, true);
+                            comp = GalriVia.FTCircuit.CreateTerminator(1, GalriVia.FTConnector.FittingType.BlindPlug, connector.ConnectionType, circ.basic_unit, true);
 
                             symbolSelector.items.Add(comp);
                             connector._f3aa7_(comp, circ.Components, circuitFlag);
@@ -255,7 +255,7 @@ namespace FluidTools
                         }
 
                         TermType.Clear();
-                        TermType.Add(comp, GalriVia.FTConnector._f3a9b_.BlindPlug);
+                        TermType.Add(comp, GalriVia.FTConnector.FittingType.BlindPlug);
                     }
 
                     // When _f3a9d_ is set, T0 is preselected. If an existing terminator is found
@@ -452,7 +452,7 @@ namespace FluidTools
                 {
                     // Terminators of type _e1d2_ have no properties of their own, so the button
                     // stays disabled for them.
-                    if (TermType[cred] == GalriVia.FTConnector._f3a9b_._e1d2_)
+                    if (TermType[cred] == GalriVia.FTConnector.FittingType._e1d2_)
                     {
                         buttonTerminatorProperties.Enabled = false;
                         return;
@@ -655,7 +655,7 @@ namespace FluidTools
                     if (connector._f3a9d_)
                     {
                         // Calls RemoveFlowMarker on the connector unless the new choice is of type _e1d2_.
-                        if (!TermType.ContainsKey(symbolSelector.SymDraw) || TermType[symbolSelector.SymDraw] != GalriVia.FTConnector._f3a9b_._e1d2_)
+                        if (!TermType.ContainsKey(symbolSelector.SymDraw) || TermType[symbolSelector.SymDraw] != GalriVia.FTConnector.FittingType._e1d2_)
                         {
                             connector.RemoveFlowMarker();
                         }
@@ -730,9 +730,9 @@ namespace FluidTools
                             termConnect.designation = cexist.designation;
                         }
 
-                        if (TermType.ContainsKey(symbolSelector.SymDraw) && TermType[symbolSelector.SymDraw] == GalriVia.FTConnector._f3a9b_._e1d2_)
+                        if (TermType.ContainsKey(symbolSelector.SymDraw) && TermType[symbolSelector.SymDraw] == GalriVia.FTConnector.FittingType._e1d2_)
                         {
-                            connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
+                            connector._f3a9c_ = GalriVia.FTConnector.FittingType.None;
                             connector.AddFlowMarker(circ.basic_unit, false);
                         }
                         else if (termConnect.ClassType != GalriVia.FTObject.ObjectType.NA)
@@ -744,7 +744,7 @@ namespace FluidTools
                             }
                             else
                             {
-                                connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.BlindPlug;
+                                connector._f3a9c_ = GalriVia.FTConnector.FittingType.BlindPlug;
                             }
 
                             // The connector may adjust the requested side, and the adjusted side
@@ -764,7 +764,7 @@ namespace FluidTools
                         }
                         else
                         {
-                            connector._f3a9c_ = GalriVia.FTConnector._f3a9b_.None;
+                            connector._f3a9c_ = GalriVia.FTConnector.FittingType.None;
                         }
                     }
 

@@ -210,14 +210,14 @@ namespace FluidTools
 					this.buttonBackgroundColor.Enabled = false;
 					this.colorDialogBackground.Color = System.Drawing.Color.Transparent;
 				}
-				FTComponent.ComponentGraphics._f3623_ horizontal = comp.GraphProps.text_box._f2ff8_;
-				FTComponent.ComponentGraphics._f3624_ vertical = comp.GraphProps.text_box._f2ff7_;
-				this.radioLeft.Checked = (horizontal == FTComponent.ComponentGraphics._f3623_.Left ? true : false);
-				this.radioHorizontalCenter.Checked = (horizontal == FTComponent.ComponentGraphics._f3623_.Center ? true : false);
-				this.radioRight.Checked = (horizontal == FTComponent.ComponentGraphics._f3623_.Right ? true : false);
-				this.radioTop.Checked = (vertical == FTComponent.ComponentGraphics._f3624_.Top ? true : false);
-				this.radioVerticalCenter.Checked = (vertical == FTComponent.ComponentGraphics._f3624_.Center ? true : false);
-				this.radioBottom.Checked = (vertical == FTComponent.ComponentGraphics._f3624_.Bottom ? true : false);
+				FTComponent.ComponentGraphics.TextAlignHor horizontal = comp.GraphProps.text_box._f2ff8_;
+				FTComponent.ComponentGraphics.TextAlignVer vertical = comp.GraphProps.text_box._f2ff7_;
+				this.radioLeft.Checked = (horizontal == FTComponent.ComponentGraphics.TextAlignHor.Left ? true : false);
+				this.radioHorizontalCenter.Checked = (horizontal == FTComponent.ComponentGraphics.TextAlignHor.Center ? true : false);
+				this.radioRight.Checked = (horizontal == FTComponent.ComponentGraphics.TextAlignHor.Right ? true : false);
+				this.radioTop.Checked = (vertical == FTComponent.ComponentGraphics.TextAlignVer.Top ? true : false);
+				this.radioVerticalCenter.Checked = (vertical == FTComponent.ComponentGraphics.TextAlignVer.Center ? true : false);
+				this.radioBottom.Checked = (vertical == FTComponent.ComponentGraphics.TextAlignVer.Bottom ? true : false);
 				this.checkBoxFrameText.Checked = comp.GraphProps.text_box._f2dd3_ != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 				// The style last applied in any instance is the default. Unframed labels therefore
 				// offer it, and framed labels override it below.
@@ -376,27 +376,27 @@ namespace FluidTools
 				// If no radio in a group is checked, the stored alignment for that axis is kept.
 				if (this.radioLeft.Checked)
 				{
-					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Left;
+					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Left;
 				}
 				if (this.radioHorizontalCenter.Checked)
 				{
-					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Center;
+					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Center;
 				}
 				if (this.radioRight.Checked)
 				{
-					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Right;
+					comp.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Right;
 				}
 				if (this.radioTop.Checked)
 				{
-					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Top;
+					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Top;
 				}
 				if (this.radioVerticalCenter.Checked)
 				{
-					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Center;
+					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Center;
 				}
 				if (this.radioBottom.Checked)
 				{
-					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Bottom;
+					comp.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 				}
 				if (this.checkBoxFrameText.Checked)
 				{

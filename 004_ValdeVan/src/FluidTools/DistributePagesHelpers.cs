@@ -76,7 +76,7 @@ namespace FluidTools
 			try
 			{
 				RectangleD r = ClusterExtent(move_comps_lst);
-				attrib_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+				attrib_text.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 				if (is_ident_code)
 					attrib_text.GraphProps.origin = new PointD(r.Left + r.Width / 2.0 - attrib_text.GraphProps.extent.Width / 2.0, attrib_text.GraphProps.origin.Y);
 				else
@@ -105,7 +105,7 @@ namespace FluidTools
 				{
 					FTComponent group = new FTComponent(FTObject.ObjectType._e166_, circ.FindComponent(project_id), true);
 					group.group_members = new FTCircuit.ComponentList<FTComponent>(parents);
-					group.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+					group.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 					circ.Components.Add(group);
 					FTCircuit.RepairGroupLinks(circ.Components);
 					group.RefreshLayerList();

@@ -226,7 +226,7 @@ namespace FluidTools
 				if (circ != _fdac_)
 					_f24b_(circ);
 				circ._ff61_();
-				comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, circ.DrawingLayers.currentLayer, false);
+				comp._f353b_(FTComponent.ComponentGraphics.DrawState.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, circ.DrawingLayers.currentLayer, false);
 				ParentWnd.InvalidateAllViews(circ, false);
 				ParentWnd._f1aeb_();
 			}

@@ -784,39 +784,39 @@ namespace FluidTools
 				{
 					FTProject proj = ParentWnd._f1456_(_fdac_);
 					bool changed = false;
-					FTConnector._f3a9b_ mode = FTConnector._f3a9b_.None;
+					FTConnector.FittingType mode = FTConnector.FittingType.None;
 
 					if (sender == TerminatorB)
 					{
-						mode = FTConnector._f3a9b_.BlindPlug;
+						mode = FTConnector.FittingType.BlindPlug;
 					}
 					else if (sender == TerminatorS0)
 					{
-						mode = FTConnector._f3a9b_._e1d2_;
+						mode = FTConnector.FittingType._e1d2_;
 					}
 					else if (sender == TerminatorS1)
 					{
-						mode = FTConnector._f3a9b_._e1cf_;
+						mode = FTConnector.FittingType._e1cf_;
 					}
 					else if (sender == TerminatorS2)
 					{
-						mode = FTConnector._f3a9b_.Silencer;
+						mode = FTConnector.FittingType.Silencer;
 					}
 					else if (sender == TerminatorS3)
 					{
-						mode = FTConnector._f3a9b_._e1d0_;
+						mode = FTConnector.FittingType._e1d0_;
 					}
 					else if (sender == TerminatorS4)
 					{
-						mode = FTConnector._f3a9b_._e1d1_;
+						mode = FTConnector.FittingType._e1d1_;
 					}
 					else if (sender == TerminatorF)
 					{
-						mode = FTConnector._f3a9b_.Fitting;
+						mode = FTConnector.FittingType.Fitting;
 					}
 					else if (sender == TerminatorP)
 					{
-						mode = FTConnector._f3a9b_._f33ae_;
+						mode = FTConnector.FittingType._f33ae_;
 					}
 					foreach (FTConnector c in connectors)
 					{

@@ -32,7 +32,7 @@ namespace FluidTools
                             foreach (FTComponent comp in c.Components)
                                 if (comp.designation == desig)
                                 {
-                                    comp.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    comp.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                     break;
                                 }
 
@@ -461,19 +461,19 @@ namespace FluidTools
                                 if (obj is FTComponent)
                                 {
                                     FTComponent c = (FTComponent)obj;
-                                    c.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    c.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                 }
                                 else
                                 if (obj is FTConnector)
                                 {
                                     FTConnector con = (FTConnector)obj;
-                                    con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
+                                    con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted);
                                 }
                                 else
                                 if (obj is FTLine)
                                 {
                                     FTLine l = (FTLine)obj;
-                                    l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                    l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                 }
                             }
                         }
@@ -529,7 +529,7 @@ namespace FluidTools
                                     if (obj is FTComponent)
                                     {
                                         FTComponent c = (FTComponent)obj;
-                                        c._f353b_(GalriVia.FTComponent.ComponentGraphics._f361c_.Selected, GalriVia.FTCircuit._f2dca_.All, false, 0, false);
+                                        c._f353b_(GalriVia.FTComponent.ComponentGraphics.DrawState.Selected, GalriVia.FTCircuit.SelectionFilterTypes.All, false, 0, false);
                                     }
                                     else
                                     if (obj is FTLine)
@@ -543,19 +543,19 @@ namespace FluidTools
                                     if (obj is FTComponent)
                                     {
                                         FTComponent c = (FTComponent)obj;
-                                        c.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                        c.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                     }
                                     else
                                     if (obj is FTConnector)
                                     {
                                         FTConnector con = (FTConnector)obj;
-                                        con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
+                                        con.GraphProps._f352f_(GalriVia.FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted);
                                     }
                                     else
                                     if (obj is FTLine)
                                     {
                                         FTLine l = (FTLine)obj;
-                                        l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+                                        l.GraphProps._f352f_(GalriVia.FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
                                     }
                                 }
                             }

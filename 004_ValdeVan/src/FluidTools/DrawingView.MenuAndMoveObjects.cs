@@ -400,16 +400,16 @@ namespace FluidTools
                         // dx, dy may be changed by _f2f9d_, -> they would have the same changes as the second _f2f9d_ call
                         _febd_(false);
 
-                        _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid, _fdd4_);
+                        _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit.SnapMode.Grid, _fdd4_);
 
                         // When snapping to objects fails, grid snapping is tried alone, starting
                         // again from the unsnapped offset.
-                        if (!_b && (ParentWnd._f1aa9_._f2309_ & FTCircuit._f2dc9_.Grid) != 0)
+                        if (!_b && (ParentWnd._f1aa9_._f2309_ & FTCircuit.SnapMode.Grid) != 0)
                         {
                             // try snap to grid only
                             _dx = dx; _dy = dy;
 
-                            _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid, _fdd4_);
+                            _b = _fdac_._f2f9d_(_cu2, ref _dx, ref _dy, out _p, out _p2, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit.SnapMode.Grid, _fdd4_);
                         }
 
                         if (_b)
@@ -477,14 +477,14 @@ namespace FluidTools
                             _febd_(false);
 
                             SegmentD[] _p6, _p5;
-                            bool _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit._f2dc9_.Grid);
+                            bool _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, ParentWnd._f1aa9_._f2309_ & ~FTCircuit.SnapMode.Grid);
 
-                            if (!_b2 && (ParentWnd._f1aa9_._f2309_ & FTCircuit._f2dc9_.Grid) != 0)
+                            if (!_b2 && (ParentWnd._f1aa9_._f2309_ & FTCircuit.SnapMode.Grid) != 0)
                             {
                                 // try snap to grid only
                                 _o1 = dx; _o2 = dy;
 
-                                _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit._f2dc9_.Grid);
+                                _b2 = _fdac_._f2f9d_(new SegmentD(_p3, _p4), ref _o1, ref _o2, out _p6, out _p5, ParentWnd._f1aa9_.GridSpacing(_fdac_.basic_unit), ParentWnd._f1aa9_._f2308_(), out _fe43_, FTCircuit.SnapMode.Grid);
                             }
 
                             if (_b2)
@@ -537,7 +537,7 @@ namespace FluidTools
                     {
                         // A line whose two ends both sit on selected components moves with them
                         // and is not bent here.
-                        if (_r.connector == null || _r.connector.connection == null || _r.connector.component == null || _r.connector.connection.component == null || _r.connector.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected || _r.connector.connection.component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+                        if (_r.connector == null || _r.connector.connection == null || _r.connector.component == null || _r.connector.connection.component == null || _r.connector.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected || _r.connector.connection.component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             int p1 = _r.GraphProps._f19bf_;
                             if (p1 <= 0 || p1 >= _r.GraphProps.point.Count)

@@ -127,18 +127,18 @@ namespace FluidTools
 				return;
 			}
 			FTComponent comp = con != null ? con.component : FindComponent(px, py, zoom, out _fe26_, out _fe27_, out _fe28_, false, false, true, false, DrawPanel);
-			if (comp != null && (comp.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+			if (comp != null && (comp.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.Static) == 0 &&
 			    FTCircuit.PassesSelectionFilter(comp, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 			{
-				bool selected = comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected;
+				bool selected = comp.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected;
 				if (toggle)
-					comp._f353b_(selected ? FTComponent.ComponentGraphics._f361c_.Normal : FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
+					comp._f353b_(selected ? FTComponent.ComponentGraphics.DrawState.Normal : FTComponent.ComponentGraphics.DrawState.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 				else if (!selected)
 				{
 					_ff61_();
-					comp._f353b_(FTComponent.ComponentGraphics._f361c_.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
+					comp._f353b_(FTComponent.ComponentGraphics.DrawState.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 				}
-				if (comp.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+				if (comp.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
 					_fdbf_ = EditMode._e12_;
 				return;
 			}
@@ -264,24 +264,24 @@ namespace FluidTools
 			{
 				if ((c._f397e_ != null && c._f397e_.ID != _fdd4_) || (c._f397e_ == null && _fdd4_ > 0L))
 					continue;
-				if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+				if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.Static) == 0 &&
 				    FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 				{
 					bool inside = c.GraphProps.GetRect().IntersectsWith(area);
-					FTComponent.ComponentGraphics._f361c_ state = c.GraphProps.state;
-					if (inside && state == FTComponent.ComponentGraphics._f361c_.Normal)
-						c.GraphProps.state = FTComponent.ComponentGraphics._f361c_._f12df_;
-					else if (inside && state == FTComponent.ComponentGraphics._f361c_.Selected)
-						c.GraphProps.state = FTComponent.ComponentGraphics._f361c_._f12e0_;
-					else if (!inside && state == FTComponent.ComponentGraphics._f361c_._f12df_)
-						c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
-					else if (!inside && state == FTComponent.ComponentGraphics._f361c_._f12e0_)
-						c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+					FTComponent.ComponentGraphics.DrawState state = c.GraphProps.state;
+					if (inside && state == FTComponent.ComponentGraphics.DrawState.Normal)
+						c.GraphProps.state = FTComponent.ComponentGraphics.DrawState._f12df_;
+					else if (inside && state == FTComponent.ComponentGraphics.DrawState.Selected)
+						c.GraphProps.state = FTComponent.ComponentGraphics.DrawState._f12e0_;
+					else if (!inside && state == FTComponent.ComponentGraphics.DrawState._f12df_)
+						c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
+					else if (!inside && state == FTComponent.ComponentGraphics.DrawState._f12e0_)
+						c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 				}
 				foreach (FTConnector con in c.GetAllConnectors())
 				{
 					// A connector whose centre the rectangle holds (the release selects it, Delete connector takes it).
-					if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0 &&
+					if ((c.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.Static) == 0 &&
 					    FTCircuit.PassesSelectionFilter(con, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer))
 					{
 						bool holds = area.Contains(con.Center);

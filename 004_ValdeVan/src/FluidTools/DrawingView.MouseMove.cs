@@ -197,7 +197,7 @@ namespace FluidTools
                                             // are skipped.
                                             foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                             {
-                                                if (gm1.con_state != GalriVia.FTConnector.ConnectorGraphics._f3522_.None && hc.GraphProps._f352d_(gm1.con_state))
+                                                if (gm1.con_state != GalriVia.FTConnector.ConnectorGraphics.SpecialState.None && hc.GraphProps._f352d_(gm1.con_state))
                                                     sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                             }
                                             // The old tooltip is stopped and hidden before a new
@@ -348,7 +348,7 @@ namespace FluidTools
 
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1.line_state != GalriVia.FTLine.LineGraphics._f3522_.None && hl.GraphProps._f352d_(gm1.line_state))
+                                                    if (gm1.line_state != GalriVia.FTLine.LineGraphics.SpecialState.None && hl.GraphProps._f352d_(gm1.line_state))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                                 }
                                                 CloseToolTipPanel();
@@ -636,7 +636,7 @@ namespace FluidTools
                                             {
                                                 foreach (var gm1 in ParentWnd._f1aa9_._f1753_._f3289_)
                                                 {
-                                                    if (gm1.comp_state != GalriVia.FTComponent.ComponentGraphics._f3522_.None && comp2.GraphProps._f352d_(gm1.comp_state))
+                                                    if (gm1.comp_state != GalriVia.FTComponent.ComponentGraphics.SpecialState.None && comp2.GraphProps._f352d_(gm1.comp_state))
                                                         sb.AppendLine(GalriVia.SharedResources.TransProg(gm1.text));
                                                 }
                                             }
@@ -1052,17 +1052,17 @@ namespace FluidTools
                     {
                         if (highlight_ids.Contains(sc.ID))
                         {
-                            if (!sc.GraphProps._f352d_(GalriVia.FTComponent.ComponentGraphics._f3522_.HighlightTableLine))
+                            if (!sc.GraphProps._f352d_(GalriVia.FTComponent.ComponentGraphics.SpecialState.HighlightTableLine))
                             {
-                                sc.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics._f3522_.HighlightTableLine);
+                                sc.GraphProps._f352f_(GalriVia.FTComponent.ComponentGraphics.SpecialState.HighlightTableLine);
                                 need_redraw = true;
                             }
                         }
                         else
                         {
-                            if (sc.GraphProps._f352d_(GalriVia.FTComponent.ComponentGraphics._f3522_.HighlightTableLine))
+                            if (sc.GraphProps._f352d_(GalriVia.FTComponent.ComponentGraphics.SpecialState.HighlightTableLine))
                             {
-                                sc.GraphProps._f3530_(GalriVia.FTComponent.ComponentGraphics._f3522_.HighlightTableLine);
+                                sc.GraphProps._f3530_(GalriVia.FTComponent.ComponentGraphics.SpecialState.HighlightTableLine);
                                 need_redraw = true;
                             }
                         }

@@ -336,7 +336,7 @@ namespace FluidTools
 										if (newJunction != null)
 										{
 											_fdac_._ff61_();
-											newJunction.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+											newJunction.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
 										}
 										_fdac_._f2fb2_();
 										// The second undo step is recorded only when AutoConnectComponents
@@ -814,7 +814,7 @@ namespace FluidTools
 							if (_fe0d_ != null && _fe0d_.component.ClassType == FTObject.ObjectType._e164_)	// line-end
 							{
 								_fe0d_.GraphProps.state = FTConnector.ConnectorGraphics.State.Normal;	// but the line-end symbol will show the start of the connection
-								_fe0d_.component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								_fe0d_.component.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 							}
 							// Source and target components are handled with separate settings
 							// pairs (_f2008_/_f2009_ and _f200a_/_f200b_).
@@ -846,7 +846,7 @@ namespace FluidTools
 							}
 							if(!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								// The line is stored horizontally, centred on the origin, and
 								// turned by angle. Y is negated in Atan2 because screen Y grows
 								// downward. Example: from (0,0) to (10,10), the centre is (5,5),
@@ -864,7 +864,7 @@ namespace FluidTools
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The bounding box is the length plus 1 at each end and 4 units
 								// high around the centre, so a horizontal line still has a
@@ -875,7 +875,7 @@ namespace FluidTools
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								undoIndex = _fdac_._f3009_("~ActionDrawLine", true, false, -1, false, false);
 							}
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -928,7 +928,7 @@ namespace FluidTools
 							_fdc7_ = _fdc1_._e41_;
 							if (_fdc6_.Count > 1)
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								double angle = 0;
 								shape._f36df_(_fdc6_.ToArray(), ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent,
 									ParentWnd._f1aa9_._f22ed_, ParentWnd._f1aa9_._f22f1_, ParentWnd._f1aa9_._f22f2_);
@@ -936,7 +936,7 @@ namespace FluidTools
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.rotation = angle;
 								// The extent is the real shape bounds, at least 4x4. Layer 0 is
 								// shifted so the shape is centred on the origin, and origin is the
@@ -954,7 +954,7 @@ namespace FluidTools
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								undoIndex = _fdac_._f3009_("~ActionDrawPolyLine", true, false, -1, false, false);
 							}
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -978,7 +978,7 @@ namespace FluidTools
 							// axis creates nothing.
 							if (!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X) && !FTCompare._f3bf1_(_fdc3_.Y, draw_point2.Y))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								PointD center = new PointD((_fdc3_.X + draw_point2.X) / 2, (_fdc3_.Y + draw_point2.Y) / 2);
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
@@ -990,19 +990,19 @@ namespace FluidTools
 								double height = maxY - minY;
 								shape._f36e0_(new PointD(-width/2, -height/2), new SizeD(width, height),
 								    ParentWnd._f1aa9_._f22ec_, ParentWnd._f1aa9_._f22ee_, System.Drawing.Color.Transparent, Color.Transparent,
-								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.LayerInfo._s2d_.GratientDirection.None);
+								    ParentWnd._f1aa9_._f22ed_, FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.GratientDirection.None);
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType._e167_, _fdac_.FindComponent(_fdd4_), true);
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - width/2, center.Y - height/2);
 								newComponent.GraphProps.extent = new SizeD(width, height);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								undoIndex = _fdac_._f3009_("~ActionDrawRectangle", true, false, -1, false, false);
 							}
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1023,7 +1023,7 @@ namespace FluidTools
 							_fdc7_ = _fdc1_._e41_;
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								// The circle is centred on the press point, and the radius is the
 								// distance to the release point.
 								PointD center = _fdc3_;
@@ -1035,14 +1035,14 @@ namespace FluidTools
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radius, center.Y - radius);
 								newComponent.GraphProps.extent = new SizeD(2 * radius, 2 * radius);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								undoIndex = _fdac_._f3009_("~ActionDrawCircle", true, false, -1, false, false);
 							}
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1075,7 +1075,7 @@ namespace FluidTools
 							// radius comes from draw_point2 and the Y radius from draw_point3.
 							if (!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X) && !FTCompare._f3bf1_(_fdc3_.Y, draw_point3.Y))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								PointD center = _fdc3_;
 								_fdc3_.Offset(-center.X, -center.Y);
 								draw_point2.Offset(-center.X, -center.Y);
@@ -1088,14 +1088,14 @@ namespace FluidTools
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
 								newComponent.GraphProps._f3646_("default");
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(center.X - radiusX, center.Y - radiusY);
 								newComponent.GraphProps.extent = new SizeD(2 * radiusX, 2 * radiusY);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								undoIndex = _fdac_._f3009_("~ActionDrawEllipse", true, false, -1, false, false);
 							}
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
@@ -1159,7 +1159,7 @@ namespace FluidTools
 							if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 							_fdac_.Components.Add(newComponent);
 							_fdac_._ff61_();
-							newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+							newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 							_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
 							nextMode = EditMode._e21_;
 							if (_fdc0_ == false)
@@ -1511,7 +1511,7 @@ namespace FluidTools
 							{
 								_fdac_._f2fb2_();
 								_fdc7_ = _fdc1_._e41_;
-								FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 								FTComponent newComponent = new FTComponent(FTObject.ObjectType.Bitmap, _fdac_.FindComponent(_fdd4_), true);
 								newComponent.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
 								newComponent._f127b_ = false;
@@ -1530,13 +1530,13 @@ namespace FluidTools
 								// The image is centred on the layer origin. It is linked rather
 								// than embedded when the EmbedImages option is off.
 								shape.AddImageLink(imageFile, new PointD(-newComponent.GraphProps.extent.Width / 2, -newComponent.GraphProps.extent.Height / 2), newComponent.GraphProps.extent, !GalriVia.Options.FTOptions.EmbedImages.Value, imageFile);
-								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { shape }, 0);
+								newComponent.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { shape }, 0);
 								newComponent.GraphProps.origin = new PointD(_fdc3_.X, _fdc3_.Y);
 								if (_fdac_.DrawingLayers._f2e4b_ == false) newComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								MarkDesignationUserDefined(newComponent);
 								_fdac_.Components.Add(newComponent);
 								_fdac_._ff61_();
-								newComponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								newComponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								_fdc3_ = draw_point3 = draw_point2 = new PointD(0, 0);
 								nextMode = EditMode.DrawImage;
 								if (_fdc0_ == false)
@@ -1588,9 +1588,9 @@ namespace FluidTools
 							}
 							if(!FTCompare._f3bf1_(_fdc3_.X, draw_point2.X))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = { new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
-									  new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
-									  new FTComponent.ComponentGraphics.LayerInfo._s2d_() };
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = { new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive(),
+									  new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive(),
+									  new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive() };
 								double dist = System.Math.Abs(_fdc3_.X - draw_point2.X);
 								double lineHeight = 3 * 2;	// line draw height
 								// Each extension line runs from its end point towards the
@@ -1686,7 +1686,7 @@ namespace FluidTools
 									dimension.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(dimension);
 								_fdac_._ff61_();
-								dimension.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								dimension.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								dimension.UserAttributes = new List<FTComponent.ComponentAttribute>();
 								dimension.SetAttribute("~DimensionUnit", FTConvert.GetUnitLengthStr(ParentWnd._f1aa9_._f2314_), "");
 								if (ParentWnd._f1aa9_._f2315_)
@@ -1713,7 +1713,7 @@ namespace FluidTools
 										// between the end point and the offset point.
 										dimensionText.GraphProps.origin.X = (draw_point2.X + draw_point3.X) / 2 + center.X - (dimensionText.GraphProps.extent.Width / 2);
 									}
-									dimensionText.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+									dimensionText.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								}
 								FTCircuit.UpdateTextLinks(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f132f_);
 								undoIndex = _fdac_._f3009_("~ActionDimension", true, false, -1, false, false);
@@ -1747,9 +1747,9 @@ namespace FluidTools
 							double arcRotation = 0;
 							if (!FTCompare._f3bf1_(_fdc3_, draw_point2) || !FTCompare._f3bf1_(_fdc3_, draw_point3))
 							{
-								FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = {new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
-									  new FTComponent.ComponentGraphics.LayerInfo._s2d_(),
-									  new FTComponent.ComponentGraphics.LayerInfo._s2d_() };
+								FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = {new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive(),
+									  new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive(),
+									  new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive() };
 								double dist = System.Math.Abs(_fdc3_.X - draw_point2.X);
 								double lineHeight = 3 * 2;	// line draw height
 								double sign1 = System.Math.Sign(_fdc3_.Y - draw_point3.Y);
@@ -1862,7 +1862,7 @@ namespace FluidTools
 									dimension.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.Components.Add(dimension);
 								_fdac_._ff61_();
-								dimension.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+								dimension.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								dimension.UserAttributes = new List<FTComponent.ComponentAttribute>();
 								// Arc dimensions always use the angle unit _ef0_, not the length
 								// unit setting used at 1496.
@@ -1882,7 +1882,7 @@ namespace FluidTools
 								if (dimensionText != null)
 								{
 									_fdac_.Components.Add(dimensionText);
-									dimensionText.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+									dimensionText.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 								}
 								FTCircuit.UpdateTextLinks(_fdac_, ParentWnd._f1456_(_fdac_), ParentWnd._f132f_);
 								undoIndex = _fdac_._f3009_("~ActionDimension", true, false, -1, false, false);
@@ -1903,7 +1903,7 @@ namespace FluidTools
 						FTComponent linkComponent = FindSpecialComponent(mx / (double)zoom, my / (double)zoom, zoom);
 	#region text/attribute edit 
 						if (linkComponent != null && linkComponent.ClassType == GalriVia.FTObject.ObjectType._e16e_ &&
-						    linkComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Normal)
+						    linkComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Normal)
 						{
 							long linkedId = -1;
 							bool linkFound = false;
@@ -1936,7 +1936,7 @@ namespace FluidTools
 						if (groupComponent == null)
 							groupComponent = FindGrafcetPlc(mx / (double)zoom, my / (double)zoom, zoom);
 						if (groupComponent != null &&
-						    groupComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Normal)
+						    groupComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Normal)
 						{
 							bool assignAllowed = true;
 							bool hasSourcePotential = groupComponent._fee8_;
@@ -2304,9 +2304,9 @@ namespace FluidTools
 						{
 							// Selected groups are handled with _f39ae_ and RefreshLayerList before the
 							// scale test.
-							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
+							if (component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
-								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
+								component._f39ae_(FTComponent.ComponentGraphics.DrawState.Selected, FTCircuit.SelectionFilterTypes.All, false, 0, false);
 								component.RefreshLayerList();
 							}
 							// An object counts as scaled when its scale or extent differs from the
@@ -2369,9 +2369,9 @@ namespace FluidTools
 						bool rotated = false;
 						foreach (FTComponent component in _fdac_.Components)
 						{
-							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
+							if (component.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected && component.ClassType == FTObject.ObjectType._e166_)	// Group
 							{
-								component._f39ae_(FTComponent.ComponentGraphics._f361c_.Selected, FTCircuit._f2dca_.All, false, 0, false);
+								component._f39ae_(FTComponent.ComponentGraphics.DrawState.Selected, FTCircuit.SelectionFilterTypes.All, false, 0, false);
 								component.RefreshLayerList();
 							}
 							// An object counts as rotated when rotation differs from the saved
@@ -2945,20 +2945,20 @@ namespace FluidTools
 						bool selectionChanged = false;
 						foreach (FTComponent component in _fdac_.Components)
 						{
-							if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_._f12df_)
+							if (component.GraphProps.state == FTComponent.ComponentGraphics.DrawState._f12df_)
 							{
-								if (component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected)
+								if (component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected)
 								{
-									if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0)
-										component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+									if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.Static) == 0)
+										component.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 									selectionChanged = true;
 								}
 							}
-							else if (component.GraphProps.state == FTComponent.ComponentGraphics._f361c_._f12e0_)
-								if (component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Normal)
+							else if (component.GraphProps.state == FTComponent.ComponentGraphics.DrawState._f12e0_)
+								if (component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Normal)
 								{
-									component.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+									component.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 									selectionChanged = true;
 									component._f353b_(component.GraphProps.state, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer, false);
 								}
@@ -2972,7 +2972,7 @@ namespace FluidTools
 								{
 									if (connector.GraphProps.state != FTConnector.ConnectorGraphics.State.Selected)
 									{
-										if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics._f3625_.Static) == 0)
+										if ((component.GraphProps.styleFlags & FTComponent.ComponentGraphics.StyleFlags.Static) == 0)
 											connector.GraphProps.state = FTConnector.ConnectorGraphics.State.Selected;
 										selectionChanged = true;
 									}
@@ -3017,7 +3017,7 @@ namespace FluidTools
 								if (_fdb1_++ > 2)
 								{
 									_fdb1_ = 0;
-									if((ParentWnd._f1a58_ != FTCircuit._f2dca_.All || ParentWnd._f1a56_) &&
+									if((ParentWnd._f1a58_ != FTCircuit.SelectionFilterTypes.All || ParentWnd._f1a56_) &&
                                         MessageBox.Show(SC.TransProg("~QuestionResetSelectionFilter").Replace("|", Environment.NewLine), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 										ParentWnd._f20ae_();
 								}

@@ -321,7 +321,7 @@ namespace FluidTools
         {
             try
             {
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ cable_shape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive cable_shape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                 PointD c = new PointD((_f242c_.X + _f242d_.X) / 2, (_f242c_.Y + _f242d_.Y) / 2);
                 // Both points are shifted so the midpoint becomes the origin. For example, (0,0)
                 // and (10,0) become (-5,0) and (5,0), with width 10 and rotation 0.
@@ -350,7 +350,7 @@ namespace FluidTools
                 cable._f127b_ = false;    // do not export to reports
                 cable.GraphProps._f3646_("default");
                 cable.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Symbols;
-                cable.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { cable_shape }, 0);
+                cable.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { cable_shape }, 0);
                 cable.GraphProps.rotation = rotation;
                 // The box is 2 units wider and 4 units taller than the line, centred on c.
                 cable.GraphProps.origin = new PointD(c.X - width / 2 - 1, c.Y - 2);
@@ -368,7 +368,7 @@ namespace FluidTools
 
                 _fdac_._ff61_();
 
-                cable.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                cable.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
                 try
                 {
                     try
@@ -387,10 +387,10 @@ namespace FluidTools
                         if (show_designation)
                         {
                             FTComponent.ComponentAttribute att = cable.SetAttribute(FTConst.CableBundleDesignation, cable.Cable.DefaultText, "");
-                            FTComponent.ComponentGraphics._f3623_ tb_alignment_h =
-                                FTComponent.ComponentGraphics._f3623_.Center;
-                            FTComponent.ComponentGraphics._f3624_ tb_alignment_v =
-                                FTComponent.ComponentGraphics._f3624_.Center;
+                            FTComponent.ComponentGraphics.TextAlignHor tb_alignment_h =
+                                FTComponent.ComponentGraphics.TextAlignHor.Center;
+                            FTComponent.ComponentGraphics.TextAlignVer tb_alignment_v =
+                                FTComponent.ComponentGraphics.TextAlignVer.Center;
                             FTComponent text = new FTComponent(FTObject.ObjectType.Text, cable._f397e_, false);
                             string dummy = "?";
                             text.GraphProps.origin = cable._f353c_(_fdac_._f132f_, null, out tb_alignment_h,
@@ -416,7 +416,7 @@ namespace FluidTools
                             double oy = cable.GraphProps.origin.Y + cable.GraphProps.extent.Height / 2;
                             text._f39a6_(cable, cable.GraphProps._f247_, cable.GraphProps._f248_,
                               cable.GraphProps.rotation, ox, oy, false, false);
-                            text.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                            text.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
                         }
                     }
                     catch { } // switch off designation display if exception happens
@@ -606,10 +606,10 @@ namespace FluidTools
                         horizontal = true;
                         double delta_x = 0;
                         double delta_y = 0;
-                        FTComponent.ComponentGraphics._f3623_ tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Center;
-                        FTComponent.ComponentGraphics._f3624_ tb_alignment_v1 = FTComponent.ComponentGraphics._f3624_.Center;
-                        FTComponent.ComponentGraphics._f3623_ tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Center;
-                        FTComponent.ComponentGraphics._f3624_ tb_alignment_v2 = FTComponent.ComponentGraphics._f3624_.Center;
+                        FTComponent.ComponentGraphics.TextAlignHor tb_alignment_h1 = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                        FTComponent.ComponentGraphics.TextAlignVer tb_alignment_v1 = FTComponent.ComponentGraphics.TextAlignVer.Center;
+                        FTComponent.ComponentGraphics.TextAlignHor tb_alignment_h2 = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                        FTComponent.ComponentGraphics.TextAlignVer tb_alignment_v2 = FTComponent.ComponentGraphics.TextAlignVer.Center;
 
                         var ll = cmp.GetConnectedConnectors();
                         // determine text origin
@@ -623,14 +623,14 @@ namespace FluidTools
                                 if (dx > 0)
                                 {
                                     delta_x = -side;
-                                    tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Right;
-                                    tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Left;
+                                    tb_alignment_h1 = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                    tb_alignment_h2 = FTComponent.ComponentGraphics.TextAlignHor.Left;
                                 }
                                 else
                                 {
                                     delta_x = side;
-                                    tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Left;
-                                    tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Right;
+                                    tb_alignment_h1 = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                                    tb_alignment_h2 = FTComponent.ComponentGraphics.TextAlignHor.Right;
                                 }
                             }
                             else
@@ -639,14 +639,14 @@ namespace FluidTools
                                 if (dy > 0)
                                 {
                                     delta_y = -side;
-                                    tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Left;
-                                    tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Right;
+                                    tb_alignment_h1 = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                                    tb_alignment_h2 = FTComponent.ComponentGraphics.TextAlignHor.Right;
                                 }
                                 else
                                 {
                                     delta_y = side;
-                                    tb_alignment_h1 = FTComponent.ComponentGraphics._f3623_.Right;
-                                    tb_alignment_h2 = FTComponent.ComponentGraphics._f3623_.Left;
+                                    tb_alignment_h1 = FTComponent.ComponentGraphics.TextAlignHor.Right;
+                                    tb_alignment_h2 = FTComponent.ComponentGraphics.TextAlignHor.Left;
                                 }
                             }
                         }

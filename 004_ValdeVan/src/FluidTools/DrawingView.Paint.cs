@@ -174,7 +174,7 @@ namespace FluidTools
                     // A connector already tied to components is never a free target, even if its
                     // connection is empty or generic.
                     bool connectedToComponents = connector._f39b6_(circuit.Components);
-                    bool hasSpecialType = connector._f3a9c_ != FTConnector._f3a9b_.None;
+                    bool hasSpecialType = connector._f3a9c_ != FTConnector.FittingType.None;
                     bool freeTarget = connector.connection == null || connector.connection.component.ClassType == FTObject.ObjectType.Unknown || connector.connection.component.ClassType == FTObject.ObjectType._e164_;
                     if (connectedToComponents)
                       freeTarget = false;
@@ -190,7 +190,7 @@ namespace FluidTools
                       // A connection is allowed only between two plain connectors that both pass
                       // is_unattached, whose types match when strict typing is on, and where the end is
                       // not already connected elsewhere.
-                      if (this.highlighted_con_end._f3a9c_ == FTConnector._f3a9b_.None && this.highlighted_con_end.is_unattached && connector.is_unattached && (!strictConnectorTypes || connector.ConnectionType == this.highlighted_con_end.ConnectionType) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
+                      if (this.highlighted_con_end._f3a9c_ == FTConnector.FittingType.None && this.highlighted_con_end.is_unattached && connector.is_unattached && (!strictConnectorTypes || connector.ConnectionType == this.highlighted_con_end.ConnectionType) && (this.highlighted_con_end.connection == null || this.highlighted_con_end.connection == connector))
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);
@@ -362,7 +362,7 @@ namespace FluidTools
                                     oIDs = project != null ? project.GetAllObjectIds() : circuit.GetAllObjectIds();
                                   if (oIDs.Contains(id))
                                   {
-                                    child.GraphProps._f352f_(ComponentGraphics._f3522_.SelectedTableLine);
+                                    child.GraphProps._f352f_(ComponentGraphics.SpecialState.SelectedTableLine);
                                     found = true;
                                     break;
                                   }
@@ -372,7 +372,7 @@ namespace FluidTools
                             // Clears the table-line mark when no reference matched, so a stale
                             // mark from an earlier paint disappears.
                             if (!found)
-                              child.GraphProps._f3530_(ComponentGraphics._f3522_.SelectedTableLine);
+                              child.GraphProps._f3530_(ComponentGraphics.SpecialState.SelectedTableLine);
                           }
                         }
                         catch
@@ -484,7 +484,7 @@ namespace FluidTools
                                 comp.GraphProps.origin.X = comp.GraphProps.origin.Y = 0.0;
                             }
                             Rectangle compRect = comp.GraphProps.GetRectangle((double)location.X, (double)location.Y, zoom_);
-                            if (editMode == DrawingView.EditMode._e18_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
+                            if (editMode == DrawingView.EditMode._e18_ && comp.GraphProps.state == ComponentGraphics.DrawState.Selected)
                             {
                               double centerX = compRect.X + compRect.Width / 2;
                               double centerY = compRect.Y + compRect.Height / 2;
@@ -509,7 +509,7 @@ namespace FluidTools
                               graphics.DrawLine(Pens.DarkRed, new Point((int)centerX, (int)centerY), pt1);
                               measureToolTip.Show(string.Format((IFormatProvider)numberFormat, "{0:F2} °", (object)comp.GraphProps.rotation), (IWin32Window)DrawPanel, ptm);
                             }
-                            if (editMode == DrawingView.EditMode._e17_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
+                            if (editMode == DrawingView.EditMode._e17_ && comp.GraphProps.state == ComponentGraphics.DrawState.Selected)
                             {
                               if (comp.ClassType == FTObject.ObjectType._e16c_)
                                 comp.UpdateDimensionValue(true);
@@ -528,7 +528,7 @@ namespace FluidTools
                                 msg = string.Format((IFormatProvider)numberFormat, "{0:F2}:{1:F2}", (object)(comp.GraphProps._f247_ * comp.GraphProps.marker_scale_width), (object)(comp.GraphProps._f248_ * comp.GraphProps.marker_scale_height));
                               if (comp.ClassType == FTObject.ObjectType._e167_)
                               {
-                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo.LayerPrimitive[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 // Unit_Modul is not shown directly; it becomes one of two units
                                 // depending on _f346e_. The same mapping is repeated in each
@@ -539,7 +539,7 @@ namespace FluidTools
                               }
                               else if (comp.ClassType == FTObject.ObjectType._e169_)
                               {
-                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo.LayerPrimitive[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength unit = ParentWnd._f1aa9_._f2301_;
                                 if (unit == FTUnitLength.Unit_Modul)
                                   unit = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
@@ -547,7 +547,7 @@ namespace FluidTools
                               }
                               else if (comp._f35d3_)
                               {
-                                ComponentGraphics.LayerInfo._s2d_[] drawing = comp.GraphProps.Layers[0]._f37e1_;
+                                ComponentGraphics.LayerInfo.LayerPrimitive[] drawing = comp.GraphProps.Layers[0]._f37e1_;
                                 FTUnitLength ul1 = ParentWnd._f1aa9_._f2301_;
                                 if (ul1 == FTUnitLength.Unit_Modul)
                                   ul1 = SharedResources._f346e_ ? FTUnitLength.Unit_wlength : FTUnitLength.Unit_Module;
@@ -557,7 +557,7 @@ namespace FluidTools
                               }
                               measureToolTip.Show(msg, (IWin32Window)DrawPanel, ptm);
                             }
-                            if (editMode == DrawingView.EditMode._e27_ && comp.GraphProps.state == ComponentGraphics._f361c_.Selected)
+                            if (editMode == DrawingView.EditMode._e27_ && comp.GraphProps.state == ComponentGraphics.DrawState.Selected)
                             {
                               try
                               {
@@ -576,7 +576,7 @@ namespace FluidTools
                               {
                               }
                             }
-                            if (comp.GraphProps.state == ComponentGraphics._f361c_.Selected || comp.GraphProps.state == ComponentGraphics._f361c_._f12df_ || comp.GraphProps._f352d_(ComponentGraphics._f3522_.Flagged))
+                            if (comp.GraphProps.state == ComponentGraphics.DrawState.Selected || comp.GraphProps.state == ComponentGraphics.DrawState._f12df_ || comp.GraphProps._f352d_(ComponentGraphics.SpecialState.Flagged))
                             {
                               // Group-internal children get no selection fill of their own.
                               if (!comp._f3997_ && (comp.GroupParent == null || !comp.is_move_packed))
@@ -653,23 +653,23 @@ namespace FluidTools
                             // flag highlights are tested.
                             if (comp.GraphProps._f352a_ > 0L)
                               comp.GraphProps._f3532_();
-                            if (comp.GraphProps._f352d_(new ComponentGraphics._f3522_[]{ComponentGraphics._f3522_.Intersect, ComponentGraphics._f3522_.DoubleIds, ComponentGraphics._f3522_.DoubleReferenceLabels,
-                              ComponentGraphics._f3522_.LostLink, ComponentGraphics._f3522_.Outside, ComponentGraphics._f3522_.UnassignedTerminal, ComponentGraphics._f3522_.UnassignedCable,
-                              ComponentGraphics._f3522_.DoubleTerminalReferences, ComponentGraphics._f3522_.CyclicObjectReferences, ComponentGraphics._f3522_.MissingTranslation, ComponentGraphics._f3522_.TranslatedNumbers,
-                              ComponentGraphics._f3522_.DigitalOutputsConnected, ComponentGraphics._f3522_.DigitalLoop, ComponentGraphics._f3522_.GrafcetFalseTransitionAction, ComponentGraphics._f3522_.GrafcetSyntaxError,
-                              ComponentGraphics._f3522_.InvalidParameterSet, ComponentGraphics._f3522_.HighlightTableLine, ComponentGraphics._f3522_.SelectedTableLine, ComponentGraphics._f3522_.DoubleObjectReferences
+                            if (comp.GraphProps._f352d_(new ComponentGraphics.SpecialState[]{ComponentGraphics.SpecialState.Intersect, ComponentGraphics.SpecialState.DoubleIds, ComponentGraphics.SpecialState.DoubleReferenceLabels,
+                              ComponentGraphics.SpecialState.LostLink, ComponentGraphics.SpecialState.Outside, ComponentGraphics.SpecialState.UnassignedTerminal, ComponentGraphics.SpecialState.UnassignedCable,
+                              ComponentGraphics.SpecialState.DoubleTerminalReferences, ComponentGraphics.SpecialState.CyclicObjectReferences, ComponentGraphics.SpecialState.MissingTranslation, ComponentGraphics.SpecialState.TranslatedNumbers,
+                              ComponentGraphics.SpecialState.DigitalOutputsConnected, ComponentGraphics.SpecialState.DigitalLoop, ComponentGraphics.SpecialState.GrafcetFalseTransitionAction, ComponentGraphics.SpecialState.GrafcetSyntaxError,
+                              ComponentGraphics.SpecialState.InvalidParameterSet, ComponentGraphics.SpecialState.HighlightTableLine, ComponentGraphics.SpecialState.SelectedTableLine, ComponentGraphics.SpecialState.DoubleObjectReferences
                             }))
                             {
                               var flagPen = pen_flagged;
                               var flagBrush = brush_flagged;
-                              if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.HighlightTableLine))
+                              if (comp.GraphProps._f352d_(ComponentGraphics.SpecialState.HighlightTableLine))
                               {
                                 // Table-line highlights replace the usual flag colours. The pen
                                 // width grows with zoom: 2 * zoom + 1, so 5 at zoom 2.
                                 flagPen = SharedResources.GetPen(Color.FromArgb(128, Color.LightBlue), (double)(2.0 * this.zoom + 1.0));
                                 flagBrush = SharedResources.GetBrush(Color.FromArgb(128, Color.FromArgb(216, 220, 225)));
                               }
-                              if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.SelectedTableLine))
+                              if (comp.GraphProps._f352d_(ComponentGraphics.SpecialState.SelectedTableLine))
                               {
                                 flagPen = SharedResources.GetPen(Color.FromArgb(128, Color.LightBlue), (double)(2.0 * this.zoom + 1.0));
                                 flagBrush = SharedResources.GetBrush(Color.FromArgb(64, Color.LightBlue));
@@ -697,7 +697,7 @@ namespace FluidTools
                             }
                             if (SharedResources._f3369_(SharedResources._f3363_.Diagnosis))
                             {
-                              if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.Repaired))
+                              if (comp.GraphProps._f352d_(ComponentGraphics.SpecialState.Repaired))
                               {
                                 // The green tick and red cross are drawn around the component
                                 // centre, with lengths scaled by zoom.
@@ -711,7 +711,7 @@ namespace FluidTools
                                   new GalriVia.PointD((double)markX + 10.0 * this.zoom, (double)markY - 16.0 * this.zoom)._f3327_()
                                 });
                               }
-                              else if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.IncorrectDefect))
+                              else if (comp.GraphProps._f352d_(ComponentGraphics.SpecialState.IncorrectDefect))
                               {
                                 int markX = compRect.X + compRect.Width / 2;
                                 int markY = compRect.Y + compRect.Height / 2;
@@ -726,7 +726,7 @@ namespace FluidTools
                                 });
                               }
                             }
-                            if (comp.GraphProps._f352d_(ComponentGraphics._f3522_.AnimatedHighlighted))
+                            if (comp.GraphProps._f352d_(ComponentGraphics.SpecialState.AnimatedHighlighted))
                             {
                               if (FTCompare._f3bf1_(comp.GraphProps.rotation, 0f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 180f) || FTCompare._f3bf1_(comp.GraphProps.rotation, 360f))
                               {
@@ -1020,7 +1020,7 @@ namespace FluidTools
                               }
                               else if (con.GraphProps.state == FTConnector.ConnectorGraphics.State.Selected || con.GraphProps.state == FTConnector.ConnectorGraphics.State._f12df_)
                                 global_drawing_cache.FillEllipse(brush_selected, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.Flagged))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.Flagged))
                                 global_drawing_cache.FillEllipse(brush_selected, cx - innerRx + location.X, cy - innerRy + location.Y, 2 * innerRx, 2 * innerRy);
                               if (flag2)
                               {
@@ -1033,20 +1033,20 @@ namespace FluidTools
                                   }
                                 }
                               }
-                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics._f3522_[]{FTConnector.ConnectorGraphics._f3522_.OpenPneumatic, FTConnector.ConnectorGraphics._f3522_.OpenHydraulic, FTConnector.ConnectorGraphics._f3522_.OpenElectric, FTConnector.ConnectorGraphics._f3522_.OpenDigital}))
+                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics.SpecialState[]{FTConnector.ConnectorGraphics.SpecialState.OpenPneumatic, FTConnector.ConnectorGraphics.SpecialState.OpenHydraulic, FTConnector.ConnectorGraphics.SpecialState.OpenElectric, FTConnector.ConnectorGraphics.SpecialState.OpenDigital}))
                                 global_drawing_cache._f36e2_(pen_open_electric, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.DoubleIds))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.DoubleIds))
                                 global_drawing_cache._f36e2_(pen_open_electric, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
-                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics._f3522_[]{FTConnector.ConnectorGraphics._f3522_._f4095_, FTConnector.ConnectorGraphics._f3522_.GrafcetConnection, FTConnector.ConnectorGraphics._f3522_.IncompatibleConnection, FTConnector.ConnectorGraphics._f3522_.DoubleObjectReferences}))
+                              if (con.GraphProps._f352d_(new FTConnector.ConnectorGraphics.SpecialState[]{FTConnector.ConnectorGraphics.SpecialState._f4095_, FTConnector.ConnectorGraphics.SpecialState.GrafcetConnection, FTConnector.ConnectorGraphics.SpecialState.IncompatibleConnection, FTConnector.ConnectorGraphics.SpecialState.DoubleObjectReferences}))
                                 global_drawing_cache.FillEllipse(brush_con_error, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
-                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.ConIntersect))
+                              if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.ConIntersect))
                               {
                                 global_drawing_cache.FillEllipse(brush_greenyellow, cx - midRx + location.X, cy - midRy + location.Y, 2 * midRx, 2 * midRy);
                                 global_drawing_cache._f36e2_(pen_indicator_selected2, cx - outerRx + location.X, cy - outerRy + location.Y, 2 * outerRx, 2 * outerRy);
                               }
                               con.Draw(graphics, zoom_, (PointF)location);
                             }
-                            if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted))
+                            if (con.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted))
                             {
                               RectangleD animRect = new RectangleD(con.Center, new GalriVia.SizeD(0.0, 0.0));
                               animRect.Inflate(con.GraphProps.extent.Width / 2.0, con.GraphProps.extent.Height / 2.0);
@@ -1093,15 +1093,15 @@ namespace FluidTools
                                     {
                                       selection = brush_selected;
                                     }
-                                    else if (line.GraphProps._f352d_(new GalriVia.FTLine.LineGraphics._f3522_[]
+                                    else if (line.GraphProps._f352d_(new GalriVia.FTLine.LineGraphics.SpecialState[]
                                     {
-                                      GalriVia.FTLine.LineGraphics._f3522_.CompIntersect,
-                                      GalriVia.FTLine.LineGraphics._f3522_.ConIntersect,
-                                      GalriVia.FTLine.LineGraphics._f3522_._f4095_,
-                                      GalriVia.FTLine.LineGraphics._f3522_.DigitalOutputsConnected,
-                                      GalriVia.FTLine.LineGraphics._f3522_.DigitalLoop,
-                                      GalriVia.FTLine.LineGraphics._f3522_.IncompatibleConnection,
-                                      GalriVia.FTLine.LineGraphics._f3522_.DoubleIds
+                                      GalriVia.FTLine.LineGraphics.SpecialState.CompIntersect,
+                                      GalriVia.FTLine.LineGraphics.SpecialState.ConIntersect,
+                                      GalriVia.FTLine.LineGraphics.SpecialState._f4095_,
+                                      GalriVia.FTLine.LineGraphics.SpecialState.DigitalOutputsConnected,
+                                      GalriVia.FTLine.LineGraphics.SpecialState.DigitalLoop,
+                                      GalriVia.FTLine.LineGraphics.SpecialState.IncompatibleConnection,
+                                      GalriVia.FTLine.LineGraphics.SpecialState.DoubleIds
                                     }))
                                     {
                                       selection = brush_flagged;
@@ -1132,7 +1132,7 @@ namespace FluidTools
                                     break;
                                   }
                                 }
-                                if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.AnimatedHighlighted))
+                                if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics.SpecialState.AnimatedHighlighted))
                                 {
                                   for (int segment = 1; segment < line.GraphProps.point.Count; ++segment)
                                   {
@@ -1178,7 +1178,7 @@ namespace FluidTools
                                     // Moves the mark from connector-relative to content
                                     // coordinates.
                                     markRect.Offset(con.Center._f3327_());
-                                    if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.Repaired))
+                                    if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics.SpecialState.Repaired))
                                     {
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;
@@ -1190,7 +1190,7 @@ namespace FluidTools
                                         new GalriVia.PointD(markX + 10.0 * this.zoom, markY - 16.0 * this.zoom)._f3327_()
                                       });
                                     }
-                                    else if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics._f3522_.IncorrectDefect))
+                                    else if (line.GraphProps._f352d_(GalriVia.FTLine.LineGraphics.SpecialState.IncorrectDefect))
                                     {
                                       int markX = (int)((markRect.X + markRect.Width / 2) * zoom_) + location.X;
                                       int markY = (int)((markRect.Y + markRect.Height / 2) * zoom_) + location.Y;

@@ -42,11 +42,11 @@ namespace FluidTools
         static void DrawSignalIndicator(FTComponent c, double value, int l, double centerX, double centerY)
         {
             FTComponent.ComponentGraphics.LayerInfo cg = new FTComponent.ComponentGraphics.LayerInfo();
-            List<FTComponent.ComponentGraphics.LayerInfo._s2d_> list = new List<FTComponent.ComponentGraphics.LayerInfo._s2d_>();
+            List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive> list = new List<FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive>();
 
-            FTComponent.ComponentGraphics.LayerInfo._s2d_ sShape;
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive sShape;
 
-            sShape = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+            sShape = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
             // The radius is 6 unless the width is between 12 and 50, in which case it is half the
             // width. A width of 30 gives r 15.
             double r = 6;
@@ -90,15 +90,15 @@ namespace FluidTools
                 double xa = centerX - rdelta, xb = centerX + rdelta;
                 double ya = centerY - rdelta, yb = centerY + rdelta;
 
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ cross;
-                cross = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive cross;
+                cross = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 
                 cross.AddLine(new PointD(xa, ya), new PointD(xb, yb), SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross);
 
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ cross1;
-                cross1 = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive cross1;
+                cross1 = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                 cross1.AddLine(new PointD(xa, yb), new PointD(xb, ya), SharedResources.default_line_width /*STANDARD_LINE_WIDTH*/,
                  Color.Green, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                 list.Add(cross1);
@@ -299,7 +299,7 @@ namespace FluidTools
                 {
                     // Only the first shape of layer 0 is inspected, and it is assumed to exist.
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
-                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line)
+                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line)
                     {
                         PointD start = FTCircuit.GetConnectionPoint(c_min, shape.x1, shape.y1, 0);
                         PointD end = FTCircuit.GetConnectionPoint(c_min, shape.x2, shape.y2, 0);
@@ -314,7 +314,7 @@ namespace FluidTools
                 else if (ParentWnd._f1a9a_ && c_min.ClassType == FTObject.ObjectType._e168_) // IsPolygon
                 {
                     var shape = c_min.GraphProps.Layers[0]._f37e1_[0];
-                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ && shape.x_values != null && shape.y_values != null)
+                    if (shape._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ && shape.x_values != null && shape.y_values != null)
                     {
                         Int32 nPoints = shape.x_values.Length;
                         if (nPoints > 0)
@@ -619,7 +619,7 @@ namespace FluidTools
             {
                 // While moving, selected items are skipped so a dragged object doesn't hit itself.
                 if (exclude_selected && _fdbf_ == EditMode._e14_ &&
-                    c.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    c.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     continue;
 
                 if (!_feca_(c))
@@ -631,7 +631,7 @@ namespace FluidTools
                         (_fdbf_ == EditMode._e14_ || _fdbf_ == EditMode._e10_) &&
                         connector.connection != null &&
                         (connector.connection.component.GraphProps.state ==
-                         FTComponent.ComponentGraphics._f361c_.Selected ||
+                         FTComponent.ComponentGraphics.DrawState.Selected ||
                          connector.connection.component.ClassType == FTObject.ObjectType.Connector))
                         continue;
 
@@ -727,7 +727,7 @@ namespace FluidTools
                     continue;
 
                 if (exclude_selected && _fdbf_ == EditMode._e14_ &&
-                    c.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    c.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     continue;
 
                 if (!find_triconnector &&
@@ -860,13 +860,13 @@ namespace FluidTools
                 {
                     foreach (FTComponent c in _fdac_.Components)
                     {
-                        if (c.GraphProps._f3521_ == FTComponent.ComponentGraphics._f361c_.Selected)
+                        if (c.GraphProps._f3521_ == FTComponent.ComponentGraphics.DrawState.Selected)
                         {
                             if (FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_,
                                 _fdac_.DrawingLayers.currentLayer))
-                                c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                             else
-                                c.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+                                c.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
                         }
                         foreach (FTConnector conn in c.GetAllConnectors())
                         {

@@ -363,7 +363,7 @@ namespace FluidTools
 											comp = null;
 											FTComponent actComp = _fdac_.FindComponent(stored_components[index_stored_components].ID);
 											comp = actComp;
-											actComp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+											actComp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
 											string old_designation = actComp.designation;
 											if (!component_designations.ContainsKey(actComp.ID))
@@ -580,7 +580,7 @@ namespace FluidTools
 												if (actLine._f34d7_ == null)
 													actLine._f34d7_ = new FTComponent.DetailedDesignation();
 												line = actLine;
-												actLine.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
+												actLine.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
 
 												string old_designation = actLine.designation;
 												if (!component_designations.ContainsKey(actLine.ID))

@@ -244,12 +244,12 @@ namespace FluidTools
 				if( c != null)
 				{
 					_ff61_();
-					if(( c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) != 0)
+					if(( c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics.StyleFlags.Static) != 0)
 					{
 						return;
 					}
 
-					c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+					c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
 					_fdbf_ = EditMode._ef_;
 
 					try
@@ -341,7 +341,7 @@ namespace FluidTools
 										// means that none or several symbols are selected.
 										if( (System.DateTime.Now.Subtract( _ffd9_).TotalMilliseconds < 400) || _fdac_.GetSelectedComponents( 2).Count != 1 || ParentWnd._f1aa9_._f257f_)
 										{
-											GalriVia.FTComponent.ComponentGraphics._f361c_ state = comp.GraphProps.state;
+											GalriVia.FTComponent.ComponentGraphics.DrawState state = comp.GraphProps.state;
 
 											if( comp.attached_object is GalriVia.FTConnector) //selected object maybe child of connector
 											{	
@@ -826,13 +826,13 @@ namespace FluidTools
 						try
 						{
 							if( com.attached_object is GalriVia.FTComponent &&
-								((GalriVia.FTComponent)com.attached_object).GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
+								((GalriVia.FTComponent)com.attached_object).GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected)
 							{
 								exclude.Add( com);
 							}
 							else
 								if( com.attached_object is GalriVia.FTConnector &&
-									((GalriVia.FTConnector)com.attached_object).component.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
+									((GalriVia.FTConnector)com.attached_object).component.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected)
 							{
 								exclude.Add( com);
 							}
@@ -992,7 +992,7 @@ namespace FluidTools
 					// mirror, so the group is created after the command has been recorded.
 					GalriVia.FTComponent theGroup = new GalriVia.FTComponent( GalriVia.FTObject.ObjectType._e166_, _fdac_.FindComponent( _fdd4_), true);
 					theGroup.group_members = comps;
-					theGroup.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+					theGroup.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
 
 					if( create_macro | cross_reference)
 					{

@@ -1100,11 +1100,11 @@ namespace FluidTools
 					FTComponent ftcomponent = this._fe89_[i];
 					if (listView.Items[i].Selected)
 					{
-						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 					}
 					else
 					{
-						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Normal;
+						ftcomponent.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Normal;
 					}
 				}
 			}
@@ -1120,7 +1120,7 @@ namespace FluidTools
 			try
 			{
 				int index = listView.FocusedItem.Index;
-				this._fe89_[index].GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+				this._fe89_[index].GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 			}
 			catch
 			{

@@ -715,8 +715,8 @@ namespace FluidTools
                         frame_style = (FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle)(comp.UsesFramedDesignation(format) ? 2 : 0);
                      }
                      FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, comp.Context, false);
-                     FTComponent.ComponentGraphics._f3623_ text_horz = FTComponent.ComponentGraphics._f3623_.Left;
-                     FTComponent.ComponentGraphics._f3624_ text_vert = FTComponent.ComponentGraphics._f3624_.Top;
+                     FTComponent.ComponentGraphics.TextAlignHor text_horz = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                     FTComponent.ComponentGraphics.TextAlignVer text_vert = FTComponent.ComponentGraphics.TextAlignVer.Top;
                      text_comp.GraphProps.origin = comp.GetRelativePoint(1, 0, 10, 0, 0, 1);
                      text_comp.GraphProps.extent.Width = 10;
                      text_comp.GraphProps.extent.Height = 10;
@@ -752,8 +752,8 @@ namespace FluidTools
                } else if (checkBoxDisplayTarget.Checked) {
 #if OTHER_VERSION // left out: another model's text placement (GetRelativePoint, TextLayer, ContentKind); this version's attribute label maker below
                   FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, comp.Context, false);
-                  FTComponent.ComponentGraphics._f3623_ text_horz = FTComponent.ComponentGraphics._f3623_.Left;
-                  FTComponent.ComponentGraphics._f3624_ text_vert = FTComponent.ComponentGraphics._f3624_.Top;
+                  FTComponent.ComponentGraphics.TextAlignHor text_horz = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                  FTComponent.ComponentGraphics.TextAlignVer text_vert = FTComponent.ComponentGraphics.TextAlignVer.Top;
                   text_comp.GraphProps.origin = comp.GetRelativePoint(1, 0, 10, 0, 0, 1);
                   text_comp.GraphProps.extent.Width = 10;
                   text_comp.GraphProps.extent.Height = 10;
@@ -964,7 +964,7 @@ namespace FluidTools
          if (pos != null) {
             FTCircuit.UpdateTextLinks(this.circ, prj, this.mainFrame._f132f_);
             if (pos.GraphProps.visible) {
-               pos.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+               pos.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
             }
             mainFrame.FocusComponent(pos);
          }

@@ -502,8 +502,8 @@ namespace FluidTools
             else if (this.checkBoxShowDescription.Checked)
             {
                GalriVia.FTComponent newText = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, component._f397e_, false);
-               GalriVia.FTComponent.ComponentGraphics._f3623_ hori = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
-               GalriVia.FTComponent.ComponentGraphics._f3624_ vert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+               GalriVia.FTComponent.ComponentGraphics.TextAlignHor hori = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
+               GalriVia.FTComponent.ComponentGraphics.TextAlignVer vert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                if (horizontal)
                {
                   newText.GraphProps.origin = component._f353c_(1.0, 0.0, 0.0, 0.0, 0, 1);
@@ -512,8 +512,8 @@ namespace FluidTools
                else
                {
                   newText.GraphProps.origin = component._f353c_(0.5, 0.0, 0.0, 0.0, 0, -1);
-                  hori = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                  vert = GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom;
+                  hori = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                  vert = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                   newText.GraphProps.origin.Offset(-15.0, -10.0);
                }
                newText.GraphProps.extent.Width = 10.0;
@@ -558,8 +558,8 @@ namespace FluidTools
                      textFrameStyle = (component._f3586_(fmt) ? GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse : GalriVia.FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Rectangle);
                   }
                   GalriVia.FTComponent newText = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, component._f397e_, false);
-                  GalriVia.FTComponent.ComponentGraphics._f3623_ hori2 = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
-                  GalriVia.FTComponent.ComponentGraphics._f3624_ vert2 = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                  GalriVia.FTComponent.ComponentGraphics.TextAlignHor hori2 = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
+                  GalriVia.FTComponent.ComponentGraphics.TextAlignVer vert2 = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                   if (horizontal)
                   {
                      newText.GraphProps.origin = component._f353c_(0.0, 0.0, -10.0, 0.0, 0, 1);
@@ -568,8 +568,8 @@ namespace FluidTools
                   else
                   {
                      newText.GraphProps.origin = component._f353c_(0.5, 1.0, 0.0, 10.0, 0, 1);
-                     hori2 = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                     vert2 = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                     hori2 = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                     vert2 = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                      newText.GraphProps.origin.Offset(-5.0, -5.0);
                   }
                   newText.GraphProps.extent.Width = 10.0;
@@ -607,8 +607,8 @@ namespace FluidTools
                else if (this.checkBoxShowLevel.Checked)
                {
                   GalriVia.FTComponent newText = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, component._f397e_, false);
-                  GalriVia.FTComponent.ComponentGraphics._f3623_ hori3 = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
-                  GalriVia.FTComponent.ComponentGraphics._f3624_ vert3 = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                  GalriVia.FTComponent.ComponentGraphics.TextAlignHor hori3 = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
+                  GalriVia.FTComponent.ComponentGraphics.TextAlignVer vert3 = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                   if (horizontal)
                   {
                      newText.GraphProps.origin = component._f353c_(0.0, 0.0, -10.0, 0.0, 0, 1);
@@ -617,8 +617,8 @@ namespace FluidTools
                   else
                   {
                      newText.GraphProps.origin = component._f353c_(0.5, 1.0, 0.0, 10.0, 0, 1);
-                     hori3 = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                     vert3 = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                     hori3 = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                     vert3 = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
                      newText.GraphProps.origin.Offset(-5.0, -5.0);
                   }
                   newText.GraphProps.extent.Width = 10.0;

@@ -37,16 +37,16 @@ namespace FluidTools
                                     // never selected here.
                                     if ((c._f397e_ != null && c._f397e_.ID != _fdd4_) || (c._f397e_ == null && _fdd4_ > 0L))
                                     {
-                                        c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
+                                        c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Normal;
                                     }
                                     else if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6))
                                     {
                                         // Parts flagged Static are never selected, even inside the
                                         // area, though their connectors and lines are still
                                         // tested.
-                                        if (GalriVia.FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer) && (c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
+                                        if (GalriVia.FTCircuit.PassesSelectionFilter(c, ParentWnd._f1a58_, ParentWnd._f1a56_, _fdac_.DrawingLayers.currentLayer) && (c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics.StyleFlags.Static) == 0)
                                         {
-                                            c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                                            c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
                                         }
                                         foreach (GalriVia.FTConnector tconn in c.GetAllConnectors())
                                         {
@@ -79,9 +79,9 @@ namespace FluidTools
                                         // Without FluidDrawV6 the part is selected with no area
                                         // test, and its connectors and lines are reset to Normal
                                         // instead.
-                                        if ((c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) == 0)
+                                        if ((c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics.StyleFlags.Static) == 0)
                                         {
-                                            c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                                            c.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
                                         }
                                         foreach (GalriVia.FTConnector tconn in c.GetAllConnectors())
                                         {

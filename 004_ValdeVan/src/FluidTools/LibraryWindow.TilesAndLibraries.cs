@@ -17,11 +17,11 @@ namespace FluidTools
 	/// </summary>
 	public partial class LibraryWindow
 	{
-		const FTComponent.ComponentGraphics._f361c_ Normal = FTComponent.ComponentGraphics._f361c_.Normal;
-		const FTComponent.ComponentGraphics._f361c_ Selected = FTComponent.ComponentGraphics._f361c_.Selected;
+		const FTComponent.ComponentGraphics.DrawState Normal = FTComponent.ComponentGraphics.DrawState.Normal;
+		const FTComponent.ComponentGraphics.DrawState Selected = FTComponent.ComponentGraphics.DrawState.Selected;
 		/// <summary>Frame-selection states: a Normal circuit inside the frame, a Selected circuit inside the frame.</summary>
-		const FTComponent.ComponentGraphics._f361c_ _f12df_ = FTComponent.ComponentGraphics._f361c_._f12df_;
-		const FTComponent.ComponentGraphics._f361c_ _f12e0_ = FTComponent.ComponentGraphics._f361c_._f12e0_;
+		const FTComponent.ComponentGraphics.DrawState _f12df_ = FTComponent.ComponentGraphics.DrawState._f12df_;
+		const FTComponent.ComponentGraphics.DrawState _f12e0_ = FTComponent.ComponentGraphics.DrawState._f12e0_;
 		/// <summary>Width of the customize check box; the undocked window goes right of the main window when its parent sits left of it.</summary>
 		const int _f12e3_ = 80;
 
@@ -212,7 +212,7 @@ namespace FluidTools
 			Rectangle r = ToScreen(circ._f2e50_.draw_rect);
 			int pad = Math.Max(2, r.Width / 12);
 			Rectangle image_rect = new Rectangle(r.X + pad, r.Y + pad, r.Width - 2 * pad, r.Height - 2 * pad);
-			FTComponent.ComponentGraphics._f361c_ state = circ._f2e50_.state;
+			FTComponent.ComponentGraphics.DrawState state = circ._f2e50_.state;
 			if (state == Selected || state == _f12df_)
 				g.FillRectangle(SystemBrushes.Highlight, r);
 			if (image_rect.Width > 2 && image_rect.Height > 2)

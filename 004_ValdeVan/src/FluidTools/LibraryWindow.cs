@@ -461,7 +461,7 @@ namespace FluidTools
                     {
                         foreach (FTCircuit circ in _f12e9_._f4377_)
                         {
-                            if (circ._f2e50_.state != FTComponent.ComponentGraphics._f361c_.Normal && circ._f2e50_.visible)
+                            if (circ._f2e50_.state != FTComponent.ComponentGraphics.DrawState.Normal && circ._f2e50_.visible)
                             {
                                 circ._f2e50_.visible = false;
                                 changed = true;
@@ -503,7 +503,7 @@ namespace FluidTools
                         List<FTCircuit> selected = new List<FTCircuit>();
                         foreach (FTCircuit circ in _f12e9_._f4377_)
                         {
-                            if (circ._f2e50_.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                            if (circ._f2e50_.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                 selected.Add(circ);
                         }
                         if (selected.Count > 0)
@@ -556,7 +556,7 @@ namespace FluidTools
                         {
                             if (circ._f2dac_ == connector_id)
                             {
-                                circ._f2e50_.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                circ._f2e50_.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                 EnableMenuItems(false);
                                 _f3cd_.Invalidate();
                                 return;

@@ -92,8 +92,8 @@ namespace FluidTools
 
 				if (insert_designation_text)
 				{
-					FTComponent.ComponentGraphics._f3623_ text_origin_horizontal_alignment = FTComponent.ComponentGraphics._f3623_.Right;
-					FTComponent.ComponentGraphics._f3624_ text_origin_vertical_alignment = FTComponent.ComponentGraphics._f3624_.Bottom;
+					FTComponent.ComponentGraphics.TextAlignHor text_origin_horizontal_alignment = FTComponent.ComponentGraphics.TextAlignHor.Right;
+					FTComponent.ComponentGraphics.TextAlignVer text_origin_vertical_alignment = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 					FTComponent desgin_text = new FTComponent(FTObject.ObjectType.Text, comp._f397e_, true); //above auto symbol so bottom
 					// A zero extent is avoided because the size must not be 0; 10 by 10 is only a
 					// small starting size.
@@ -101,7 +101,7 @@ namespace FluidTools
 					desgin_text.GraphProps.extent.Height = 10; //reasonable small (not 0)
 					desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 					desgin_text.GraphProps.layer = comp.GraphProps.layer;
-					desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+					desgin_text.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 					string[] texts = new string[] { comp.designation + FTConst.DotObjectID };
 					desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 					// The text box refers to its owner by ID, and the two mappings below connect
@@ -223,14 +223,14 @@ namespace FluidTools
 
 								if (attribute_desgination._f34ef_ == null) //helper-symbol does not exist
 								{
-									FTComponent.ComponentGraphics._f3623_ text_origin_horizontal_alignment = FTComponent.ComponentGraphics._f3623_.Right;
-									FTComponent.ComponentGraphics._f3624_ text_origin_vertical_alignment = FTComponent.ComponentGraphics._f3624_.Bottom;
+									FTComponent.ComponentGraphics.TextAlignHor text_origin_horizontal_alignment = FTComponent.ComponentGraphics.TextAlignHor.Right;
+									FTComponent.ComponentGraphics.TextAlignVer text_origin_vertical_alignment = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 									desgin_text = new FTComponent(FTObject.ObjectType.Text, comp._f397e_, true);
 									desgin_text.GraphProps.extent.Width = 10;  //reasonable small (not 0)
 									desgin_text.GraphProps.extent.Height = 10; //reasonable small (not 0)
 									desgin_text.GraphProps.origin = comp._f353c_(comp.designation_pos);
 									desgin_text.GraphProps.layer = comp.GraphProps.layer;
-									desgin_text.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+									desgin_text.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 									string[] texts = new string[] { global_attribute_detailed_desgination_parent.designation + FTConst.DotObjectID };
 									desgin_text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(texts, FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black, text_origin_horizontal_alignment, text_origin_vertical_alignment, FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 									desgin_text.GraphProps.text_box.LinkIds = new long[] { global_attribute_detailed_desgination_parent.ID };
@@ -415,14 +415,14 @@ namespace FluidTools
 					if (attribute != null)
 					{
 						FTComponent aad = new FTComponent(FTObject.ObjectType.Text, _f1aca_._fdac_.FindComponent(_f1aca_._fdd4_), true);
-						FTComponent.ComponentGraphics._f3624_ text_origin_alignment = FTComponent.ComponentGraphics._f3624_.Top;
-						FTComponent.ComponentGraphics._f3623_ text_origin_horizontal_alignment = FTComponent.ComponentGraphics._f3623_.Center;
+						FTComponent.ComponentGraphics.TextAlignVer text_origin_alignment = FTComponent.ComponentGraphics.TextAlignVer.Top;
+						FTComponent.ComponentGraphics.TextAlignHor text_origin_horizontal_alignment = FTComponent.ComponentGraphics.TextAlignHor.Center;
 
 						aad.GraphProps.origin = comp._f391b_(); //use same positioning tag as text (top, bottom, left, middle or right, center allowed)
 						aad.GraphProps.extent.Width = 10; //reasonable small (not 0)
 						aad.GraphProps.extent.Height = 10; //reasonable small (not 0)
 						aad.GraphProps.layer = layer;
-						aad.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+						aad.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 						string[] texts = new string[] { comp.designation + "." + auto_attribute_name };
 						double extra_vertical_distance = 0;
 						double original_text_origin_y = aad.GraphProps.origin.Y;
@@ -432,7 +432,7 @@ namespace FluidTools
 						// down 20 and that extra distance also counts toward max_dimension_y.
 						if (original_text_origin_y < comp_dim.Top) //attribut is above (eg pump symbol like "MD40") but do not overlap extis desigantion text above.
                         {
-							text_origin_alignment = FTComponent.ComponentGraphics._f3624_.Bottom;	//set the attribute below comp
+							text_origin_alignment = FTComponent.ComponentGraphics.TextAlignVer.Bottom;	//set the attribute below comp
 							aad.GraphProps.origin.Y -= 10; //10 mm below symbol
 						}
 						else if (!this._f1aa9_._f22eb_) //destignation under symbol (16.01.2017)

@@ -483,7 +483,7 @@ namespace FluidTools
                                                         // Graphics state can change on the UI thread while
                                                         // the worker runs, so the live state is copied onto
                                                         // the new components.
-                                                        Dictionary<long, FTComponent.ComponentGraphics._f361c_> dico = new Dictionary<long, FTComponent.ComponentGraphics._f361c_>(components2.Count);
+                                                        Dictionary<long, FTComponent.ComponentGraphics.DrawState> dico = new Dictionary<long, FTComponent.ComponentGraphics.DrawState>(components2.Count);
                                                         foreach (FTComponent com in components2)
                                                             dico.Add(com.ID, com.GraphProps.state);
                                                         foreach (FTComponent com in components1)

@@ -1021,7 +1021,7 @@ namespace FluidTools
 										}
 									}
 
-									mainmptsym.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
+									mainmptsym.SetStateNoRecursion(FTComponent.ComponentGraphics.DrawState.Selected);
 									var extent = FTCircuit.GetRealExtent(cir.Components);
 									// After moving, the drawing is shifted back so that no part of
 									// it lies at a negative coordinate.

@@ -64,7 +64,7 @@ namespace FluidTools
 
         DateTime _f1a55_ = DateTime.Now;
 
-        public GalriVia.FTCircuit._f2dca_ _f1a58_ = GalriVia.FTCircuit._f2dca_.All;
+        public GalriVia.FTCircuit.SelectionFilterTypes _f1a58_ = GalriVia.FTCircuit.SelectionFilterTypes.All;
 
         public List<GalriVia.FTProject> Projects = new List<GalriVia.FTProject>();   //List of all FTProjects which are currently open
 
@@ -83,7 +83,7 @@ namespace FluidTools
         int _f1ac0_ = 8774;
         public bool _f1ac3_ = true;
 
-        Dictionary<ToolStripMenuItem, GalriVia.FTCircuit._f2dca_> SelectionMenuItemAssignment  = new Dictionary<ToolStripMenuItem, GalriVia.FTCircuit._f2dca_>();
+        Dictionary<ToolStripMenuItem, GalriVia.FTCircuit.SelectionFilterTypes> SelectionMenuItemAssignment  = new Dictionary<ToolStripMenuItem, GalriVia.FTCircuit.SelectionFilterTypes>();
 
         _cea_ _f1b50_ = new _cea_(0);
         _cea_ _f1b51_ = new _cea_(0);
@@ -214,31 +214,31 @@ namespace FluidTools
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6))
             {
                 _f1a44_ = new ToolStripMenuItem("~MenuItemSelect");
-                _f1a47_ = _f1ac5_(_f1a44_, "~MenuItemSelectionAllObjects", GalriVia.FTCircuit._f2dca_.All );
+                _f1a47_ = _f1ac5_(_f1a44_, "~MenuItemSelectionAllObjects", GalriVia.FTCircuit.SelectionFilterTypes.All );
                 _f1a44_.DropDownItems.Add(new ToolStripSeparator());
-                _f1ac5_(_f1a44_, "~MenuItemSelectionMainComponents", GalriVia.FTCircuit._f2dca_.MainComponents);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionSubComponents", GalriVia.FTCircuit._f2dca_.SubComponents);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectionLines", GalriVia.FTCircuit._f2dca_.ConnectionLines);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectors", GalriVia.FTCircuit._f2dca_.Connectors);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionComponentDesignations", GalriVia.FTCircuit._f2dca_.ComponentDesignations);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionLineDesignations", GalriVia.FTCircuit._f2dca_.LineDesignations);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectorDesignations", GalriVia.FTCircuit._f2dca_.ConnectorDesignations);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionCableDesignations", GalriVia.FTCircuit._f2dca_.CableDesignations);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionTextObjects", GalriVia.FTCircuit._f2dca_.TextBoxes);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionAttributeLinks", GalriVia.FTCircuit._f2dca_.AttributeLinks);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionTerminals", GalriVia.FTCircuit._f2dca_.Terminals);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionCables", GalriVia.FTCircuit._f2dca_.Cables);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionLines", GalriVia.FTCircuit._f2dca_.CADLines);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionRectangles", GalriVia.FTCircuit._f2dca_.CADRectangles);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionEllispes", GalriVia.FTCircuit._f2dca_.CADEllipses);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionPolylines", GalriVia.FTCircuit._f2dca_.CADPolylines);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionBitmaps", GalriVia.FTCircuit._f2dca_.Bitmaps);
-                _f1ac5_(_f1a44_, "~MenuItemSelectionTablesAndReports", GalriVia.FTCircuit._f2dca_.TablesAndReports);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionMainComponents", GalriVia.FTCircuit.SelectionFilterTypes.MainComponents);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionSubComponents", GalriVia.FTCircuit.SelectionFilterTypes.SubComponents);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectionLines", GalriVia.FTCircuit.SelectionFilterTypes.ConnectionLines);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectors", GalriVia.FTCircuit.SelectionFilterTypes.Connectors);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionComponentDesignations", GalriVia.FTCircuit.SelectionFilterTypes.ComponentDesignations);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionLineDesignations", GalriVia.FTCircuit.SelectionFilterTypes.LineDesignations);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionConnectorDesignations", GalriVia.FTCircuit.SelectionFilterTypes.ConnectorDesignations);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionCableDesignations", GalriVia.FTCircuit.SelectionFilterTypes.CableDesignations);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionTextObjects", GalriVia.FTCircuit.SelectionFilterTypes.TextBoxes);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionAttributeLinks", GalriVia.FTCircuit.SelectionFilterTypes.AttributeLinks);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionTerminals", GalriVia.FTCircuit.SelectionFilterTypes.Terminals);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionCables", GalriVia.FTCircuit.SelectionFilterTypes.Cables);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionLines", GalriVia.FTCircuit.SelectionFilterTypes.CADLines);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionRectangles", GalriVia.FTCircuit.SelectionFilterTypes.CADRectangles);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionEllispes", GalriVia.FTCircuit.SelectionFilterTypes.CADEllipses);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionPolylines", GalriVia.FTCircuit.SelectionFilterTypes.CADPolylines);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionBitmaps", GalriVia.FTCircuit.SelectionFilterTypes.Bitmaps);
+                _f1ac5_(_f1a44_, "~MenuItemSelectionTablesAndReports", GalriVia.FTCircuit.SelectionFilterTypes.TablesAndReports);
 
                 // The selection type is first cleared to None, then the "all objects" item is
                 // clicked through its handler. This way the start state goes through the same path
                 // as a user click.
-                this.SetSpecialElements(GalriVia.FTCircuit._f2dca_.None);
+                this.SetSpecialElements(GalriVia.FTCircuit.SelectionFilterTypes.None);
 
                 _f20af_(_f1a47_, new System.EventArgs());
 
@@ -324,7 +324,7 @@ namespace FluidTools
         /// handler _f20af_ looks the type up in this map. Each call adds a new item, so the key is
         /// never duplicated.
         /// </summary>
-        ToolStripMenuItem _f1ac5_(ToolStripMenuItem parent_menu, string text, GalriVia.FTCircuit._f2dca_ sel_type)
+        ToolStripMenuItem _f1ac5_(ToolStripMenuItem parent_menu, string text, GalriVia.FTCircuit.SelectionFilterTypes sel_type)
         {
             ToolStripMenuItem i = new ToolStripMenuItem(text, null, new EventHandler(_f20af_));
             this.SelectionMenuItemAssignment.Add(i, sel_type);
@@ -474,14 +474,14 @@ namespace FluidTools
                         // that are selected, flagged by _f39ce_ and carry a positive linked ID
                         // count. A zero or negative ID means there is no counterpart.
                         foreach (GalriVia.FTComponent fc in circ.Components)
-                            if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected && fc._f34d7_._f39ce_ && fc._f34d7_._f14d8_ > 0)
+                            if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected && fc._f34d7_._f39ce_ && fc._f34d7_._f14d8_ > 0)
                                 selected_components.Add(fc._f34d7_._f14d8_);
                         // Counterparts are matched by their own ID. Components already selected
                         // there stay selected, so this only adds to the selection and never clears
                         // it.
                         foreach (GalriVia.FTComponent fc in temp.Components)
                             if (selected_components.Contains(fc.ID))
-                                fc.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                                fc.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
                     }
                 }
             }
@@ -502,14 +502,14 @@ namespace FluidTools
                         // the whole pass and nothing is deselected.
                         Dictionary<long, GalriVia.FTComponent> selected_components = new Dictionary<long, GalriVia.FTComponent>();
                         foreach (GalriVia.FTComponent fc in temp.Components)
-                            if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected)
+                            if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected)
                                 selected_components.Add(fc.ID, fc);
                         // Each selected counterpart that still has a selected, linked partner in
                         // the active circuit is removed from the candidates. The loop stops early
                         // once none are left.
                         if (selected_components.Count > 0)
                             foreach (GalriVia.FTComponent fc in this._f1a5f_._f43a8_())
-                                if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected && fc._f34d7_._f39ce_ && fc._f34d7_._f14d8_ > 0 && selected_components.ContainsKey(fc._f34d7_._f14d8_))
+                                if (fc.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected && fc._f34d7_._f39ce_ && fc._f34d7_._f14d8_ > 0 && selected_components.ContainsKey(fc._f34d7_._f14d8_))
                                 {
                                     selected_components.Remove(fc._f34d7_._f14d8_);
                                     if (selected_components.Count < 1) break;
@@ -519,7 +519,7 @@ namespace FluidTools
                         // both selections in step.
                         if (selected_components.Count > 0)
                             foreach (GalriVia.FTComponent fc in selected_components.Values)
-                                fc.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
+                                fc.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Normal;
                     }
                 }
             }

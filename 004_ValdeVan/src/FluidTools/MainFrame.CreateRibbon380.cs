@@ -109,7 +109,7 @@ namespace FluidTools
         /// first menu item mapped to the type, or null if none is mapped. Any exception during the
         /// scan also gives null.
         /// </summary>
-        private ToolStripMenuItem GetToolStripMenuItem(FTCircuit._f2dca_ type)
+        private ToolStripMenuItem GetToolStripMenuItem(FTCircuit.SelectionFilterTypes type)
         {
             try
             {

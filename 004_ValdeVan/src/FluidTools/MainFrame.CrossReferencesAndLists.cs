@@ -409,7 +409,7 @@ namespace FluidTools
       try
       {
         _f1a45_.Checked = _f1a56_ = false;
-        if (_f1a58_ != FTCircuit._f2dca_.All)
+        if (_f1a58_ != FTCircuit.SelectionFilterTypes.All)
         {
           _f20af_(_f1a47_, new EventArgs());
         }
@@ -440,20 +440,20 @@ namespace FluidTools
             if (SelectionMenuItemAssignment.ContainsKey((ToolStripMenuItem)sender))
             {
               ToolStripMenuItem mitem = (ToolStripMenuItem)sender;
-              FTCircuit._f2dca_ level = SelectionMenuItemAssignment[mitem];
+              FTCircuit.SelectionFilterTypes level = SelectionMenuItemAssignment[mitem];
               // The All item toggles itself and sets every mapped item to the same state,
               // switching between level All and level None.
-              if (level == FTCircuit._f2dca_.All)
+              if (level == FTCircuit.SelectionFilterTypes.All)
               {
                 mitem.Checked = !mitem.Checked;
 
                 if (mitem.Checked)
                 {
-                  SetSpecialElements(FTCircuit._f2dca_.All);
+                  SetSpecialElements(FTCircuit.SelectionFilterTypes.All);
                 }
                 else
                 {
-                  SetSpecialElements(FTCircuit._f2dca_.None);
+                  SetSpecialElements(FTCircuit.SelectionFilterTypes.None);
                 }
 
                 foreach (ToolStripItem k in _f1a44_.DropDownItems)
@@ -498,7 +498,7 @@ namespace FluidTools
                   }
                 }
                 _f1a47_.Checked = allChecked;
-                if (allChecked) SetSpecialElements(FTCircuit._f2dca_.All);
+                if (allChecked) SetSpecialElements(FTCircuit.SelectionFilterTypes.All);
               }
             }
           }

@@ -60,17 +60,17 @@ namespace FluidTools
                     // that is itself left standing. The removal below then skips it.
                     foreach (GalriVia.FTComponent comp in circ.Components)
                     {
-                        if (comp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics._f361c_.Selected && comp.attached_object != null)
+                        if (comp.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Selected && comp.attached_object != null)
                         {
                             // The component is kept only when the connector's owner is not
                             // selected and the connector's _f3a98_ is set. If the owner is
                             // selected too, both go.
                             if (comp.attached_object is GalriVia.FTConnector)
                             {
-                                if (((FTConnector)comp.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics._f361c_.Selected
+                                if (((FTConnector)comp.attached_object).component.GraphProps.state != FTComponent.ComponentGraphics.DrawState.Selected
                                   && ((FTConnector)comp.attached_object)._f3a98_ != null)
                                 {
-                                    comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
+                                    comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Normal;
                                     // In Individual mode the kept component is also hidden, so it
                                     // vanishes from the page without being deleted.
                                     if (circ._f2db9_ == GalriVia.FTCircuit._f2db8_.Individual)
@@ -87,7 +87,7 @@ namespace FluidTools
                                 // _f3501_ flag is set.
                                 if (((GalriVia.FTLine)comp.attached_object)._f3500_ || ((GalriVia.FTLine)comp.attached_object)._f3501_)
                                 {
-                                    comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Normal;
+                                    comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Normal;
                                     if (circ._f2db9_ == GalriVia.FTCircuit._f2db8_.Individual)
                                     {
                                         comp.GraphProps.visible = false;
@@ -749,7 +749,7 @@ namespace FluidTools
                             }
                             if (img != null)
                             {
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive imageLink = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
                                 newComp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
@@ -769,7 +769,7 @@ namespace FluidTools
                                 // The link is offset by half the extent, so the image is centred
                                 // on the origin. Example: 100 x 40 gives an offset of (-50, -20).
                                 imageLink.AddImageLink(tmp, new PointD(-newComp.GraphProps.extent.Width / 2, -newComp.GraphProps.extent.Height / 2), newComp.GraphProps.extent, false, null);
-                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { imageLink }, 0);
+                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { imageLink }, 0);
                                 newComp.GraphProps.origin = new PointD(_fe55_, _fe55_);
 
                                 // The current layer is assigned only when _f2e4b_ is false.
@@ -791,7 +791,7 @@ namespace FluidTools
                             Metafile img = GalriVia.OS.Win32InteropClipboard.GetEnhMetafileFromClipboard(this.Handle);
                             if (img != null)
                             {
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_ imageLink = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive imageLink = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                 FTComponent newComp = new FTComponent(FTObject.ObjectType.Bitmap);
                                 newComp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                                 newComp._f127b_ = false;
@@ -808,7 +808,7 @@ namespace FluidTools
                                 string tmp = SharedResources.GetTempFileName();
                                 img.Save(tmp);
                                 imageLink.AddImageLink(tmp, new PointD(-newComp.GraphProps.extent.Width / 2, -newComp.GraphProps.extent.Height / 2), newComp.GraphProps.extent, false, null);
-                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { imageLink }, 0);
+                                newComp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { imageLink }, 0);
                                 newComp.GraphProps.origin = new PointD(_fe55_, _fe55_);
 
                                 if (!_f1aca_._fdac_.DrawingLayers._f2e4b_)

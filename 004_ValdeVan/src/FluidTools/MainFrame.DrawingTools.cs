@@ -370,7 +370,7 @@ namespace FluidTools
 							 comp.ClassType == FTObject.ObjectType._e169_ ||
 							 comp.ClassType == FTObject.ObjectType._e168_)
 							{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
 							if ( line_width < 0)
 								line_width = shapes[ 0].thickness;
@@ -534,7 +534,7 @@ namespace FluidTools
 								  comp.ClassType == FTObject.ObjectType._e165_ ||
 								  comp.ClassType == FTObject.ObjectType.Cable)
 							{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
 							for ( int i = 0; i < shapes.Length; i++)
 								{
@@ -579,7 +579,7 @@ namespace FluidTools
                              comp.ClassType == FTObject.ObjectType._e167_ ||
                              comp.ClassType == FTObject.ObjectType._e169_ ||
                              comp.ClassType == FTObject.ObjectType._e168_) {
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
 							if ( line_style == LineStyle.STY_NO_VALUE)
 								line_style = shapes[ 0].style;
@@ -734,7 +734,7 @@ namespace FluidTools
 							}
 						else if ( comp.ClassType == FTObject.ObjectType._e16c_)
 							{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes =
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes =
 								comp.GraphProps.Layers[ 0]._f37e1_;
 							for ( int i = 0; i < shapes.Length; i++)
 								{
@@ -968,7 +968,7 @@ namespace FluidTools
 		{
         double dpi_scale = SharedResources.dpi_scale;
 
-				FTComponent.ComponentGraphics.LayerInfo._s2d_._f2050_( e, pen, color,
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_( e, pen, color,
 					point, cap, 1.0, 1.0, 1.0, 1.0,
 					dpi_scale, dpi_scale, 0, 0,
 					0, reverse, true, 1.0);

@@ -119,7 +119,7 @@ namespace FluidTools
 
 							ref_txt = new FTComponent(FTComponent.ObjectType.Text, sel_list[0]._f397e_, true);
 							ref_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Reference" },
-								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.Black, FTComponent.ComponentGraphics.TextAlignHor.Center, FTComponent.ComponentGraphics.TextAlignVer.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							ref_txt.GraphProps.text_box.TextLines = null;
 							ref_txt.SetAttribute("Reference", "?", "");
@@ -128,7 +128,7 @@ namespace FluidTools
 							ref_txt.GraphProps.extent.Height = 20;
 							ref_txt.GraphProps.origin = new PointD(rect.X + rect.Width / 2 - ref_txt.GraphProps.extent.Width / 2,
 								rect.Y + rect.Height + 8);
-							ref_txt.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+							ref_txt.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 
 							_f1aca_._fdac_.Components.Add(ref_txt);
 
@@ -143,7 +143,7 @@ namespace FluidTools
 
 							tgt_txt = new FTComponent(FTComponent.ObjectType.Text, sel_list[0]._f397e_, true);
 							tgt_txt.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new string[] { "Target" },
-								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.DarkGray, FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+								FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e19b_, 0, Color.DarkGray, FTComponent.ComponentGraphics.TextAlignHor.Center, FTComponent.ComponentGraphics.TextAlignVer.Top,
 								FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
 							tgt_txt.GraphProps.text_box.TextLines = null;
 							tgt_txt.SetAttribute("Target", "?", "");
@@ -152,7 +152,7 @@ namespace FluidTools
 							tgt_txt.GraphProps.extent.Height = 20;
 							tgt_txt.GraphProps.origin = new PointD(rect.X + rect.Width / 2 - tgt_txt.GraphProps.extent.Width / 2,
 								rect.Y + rect.Height + 8);
-							tgt_txt.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+							tgt_txt.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 
 							_f1aca_._fdac_.Components.Add(tgt_txt);
 

@@ -592,7 +592,7 @@ namespace FluidTools
                     {
                         return;
                     }
-                    if ((c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics._f3625_.Static) != 0)
+                    if ((c.GraphProps.styleFlags & GalriVia.FTComponent.ComponentGraphics.StyleFlags.Static) != 0)
                     {
                         return;
                     }

@@ -197,8 +197,8 @@ namespace FluidTools
                                     else
                                     {
                                         FTComponent text_comp = new FTComponent(FTObject.ObjectType.Text, circ.FindComponent(start_comp_id), true);
-                                        FTComponent.ComponentGraphics._f3623_ h_align = FTComponent.ComponentGraphics._f3623_.Center;
-                                        FTComponent.ComponentGraphics._f3624_ v_align = FTComponent.ComponentGraphics._f3624_.Top;
+                                        FTComponent.ComponentGraphics.TextAlignHor h_align = FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                        FTComponent.ComponentGraphics.TextAlignVer v_align = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                         text_comp.GraphProps.extent.Width = 150;
                                         text_comp.GraphProps.extent.Height = 10;
                                         string[] txts = GetPartsListTextLink(main_symbol.DkiDbStruct, text_comp);
@@ -319,7 +319,7 @@ namespace FluidTools
                                         row_height = comp.GraphProps.extent.Height;
                                     }
 
-                                    comp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                    comp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                     if (!circ.DrawingLayers._f2e4b_) { comp.GraphProps.layer = circ.DrawingLayers.currentLayer; }
 
                                     // data_set limits the part data to the first eligible

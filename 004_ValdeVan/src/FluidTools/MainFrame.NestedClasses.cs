@@ -152,17 +152,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.Grid) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.Grid) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.Grid;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.Grid;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.Grid;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.Grid;
                     }
                 }
             }
@@ -170,17 +170,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.EndPoint) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.EndPoint) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.EndPoint;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.EndPoint;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.EndPoint;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.EndPoint;
                     }
                 }
             }
@@ -188,17 +188,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.MidPoint) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.MidPoint) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.MidPoint;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.MidPoint;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.MidPoint;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.MidPoint;
                     }
                 }
             }
@@ -206,17 +206,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.Center) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.Center) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.Center;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.Center;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.Center;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.Center;
                     }
                 }
             }
@@ -224,17 +224,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.Intersection) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.Intersection) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.Intersection;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.Intersection;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.Intersection;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.Intersection;
                     }
                 }
             }
@@ -242,17 +242,17 @@ namespace FluidTools
             {
                 get
                 {
-                    return (_f2309_ & GalriVia.FTCircuit._f2dc9_.Connector) != 0;
+                    return (_f2309_ & GalriVia.FTCircuit.SnapMode.Connector) != 0;
                 }
                 set
                 {
                     if (value)
                     {
-                        _f2309_ |= GalriVia.FTCircuit._f2dc9_.Connector;
+                        _f2309_ |= GalriVia.FTCircuit.SnapMode.Connector;
                     }
                     else
                     {
-                        _f2309_ &= ~GalriVia.FTCircuit._f2dc9_.Connector;
+                        _f2309_ &= ~GalriVia.FTCircuit.SnapMode.Connector;
                     }
                 }
             }

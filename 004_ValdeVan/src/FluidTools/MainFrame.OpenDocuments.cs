@@ -208,8 +208,8 @@ namespace FluidTools {
                                 // ends the format loop with a null circuit.
                                 if (b.Width > 0 && b.Height > 0 && b.Width < 50000 && b.Height < 50000) {
                                     FTCircuit.ComponentList<FTComponent> objects = new FTCircuit.ComponentList<FTComponent>(1, 1.0);
-                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ link;
-                                    link = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive link;
+                                    link = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 
                                     FTComponent c = new FTComponent(FTObject.ObjectType.Bitmap);
                                     c.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
@@ -226,7 +226,7 @@ namespace FluidTools {
                                     // picture is centred on the component origin; for a 200 by 100
                                     // image the link starts at (-100, -50).
                                     link.AddImageLink(file_name, new PointD(-c.GraphProps.extent.Width / 2.0, -c.GraphProps.extent.Height / 2.0), c.GraphProps.extent, false, file_name);
-                                    c.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { link }, 0);
+                                    c.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { link }, 0);
                                     c.GraphProps.origin = new PointD(_fe55_, _fe55_);
 
                                     objects.Add(c);

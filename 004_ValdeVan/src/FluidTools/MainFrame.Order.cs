@@ -17,7 +17,7 @@ namespace FluidTools
 	public partial class MainFrame
 	{
 		// MainFrame.UpdateCheck.cs
-		public bool HasTypes(FTCircuit._f2dca_ types) { return HasSpecialElements(types); }
+		public bool HasTypes(FTCircuit.SelectionFilterTypes types) { return HasSpecialElements(types); }
 		/// <summary>The current project (the project views set it).</summary>
 		public FTProject _f1a5f_ { get { return CurrentProject; } set { CurrentProject = value; } }
 		public bool _f1a79_(bool auto_download, bool runAsync, out bool failed) { return CheckForUpdates(auto_download, runAsync, out failed); }
@@ -305,7 +305,7 @@ namespace FluidTools
 		/// The selection menu's item of a selection type: the ribbon's selection check boxes take their pressed state
 		/// from it (MainFrame.RibbonMenuState.cs maps them).
 		/// </summary>
-		private ToolStripMenuItem GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_ type) { return GetToolStripMenuItem(type); }
+		private ToolStripMenuItem GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes type) { return GetToolStripMenuItem(type); }
 
 		/// <summary>
 		/// The step pasted and inserted objects are moved by (the active drawing's grid step in drawing units).

@@ -353,7 +353,7 @@ namespace FluidTools
 										// 100, the offset is 60 and a component at 50 lands at
 										// 110.
 										comp.GraphProps.origin.Offset(marginX + mouseX - minX, marginY + mouseY - minY);
-										comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+										comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
 
 										// When this layer flag is off, every inserted component is
 										// forced onto the current drawing layer.

@@ -262,10 +262,10 @@ namespace FluidTools
 													long compID = newComp._f351b_(GalriVia.FTConst.PotentialTarget);
 													
 													GalriVia.FTComponent tag = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, newComp._f397e_, false);
-													GalriVia.FTComponent.ComponentGraphics._f3623_ ha = GalriVia.FTComponent.ComponentGraphics._f3623_.Left;
-													GalriVia.FTComponent.ComponentGraphics._f3624_ va = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+													GalriVia.FTComponent.ComponentGraphics.TextAlignHor ha = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Left;
+													GalriVia.FTComponent.ComponentGraphics.TextAlignVer va = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
 													if ( b )
-														ha = GalriVia.FTComponent.ComponentGraphics._f3623_.Right;
+														ha = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right;
 													
 													// The tag sits above the marker, on the side facing
 													// away from the cut.

@@ -700,8 +700,8 @@ namespace FluidTools
                                             // kind the part holds among the three checked in turn.
                                             // The part number is the last choice.
                                             GalriVia.FTComponent p = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Text, _f1aca_._fdac_.FindComponent(_f1aca_._fdd4_), true);
-                                            GalriVia.FTComponent.ComponentGraphics._f3623_ h_align = GalriVia.FTComponent.ComponentGraphics._f3623_.Center;
-                                            GalriVia.FTComponent.ComponentGraphics._f3624_ v_align = GalriVia.FTComponent.ComponentGraphics._f3624_.Top;
+                                            GalriVia.FTComponent.ComponentGraphics.TextAlignHor h_align = GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center;
+                                            GalriVia.FTComponent.ComponentGraphics.TextAlignVer v_align = GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Top;
 
                                             p.GraphProps.extent.Width = 150;
                                             p.GraphProps.extent.Height = 10;
@@ -765,7 +765,7 @@ namespace FluidTools
                                             // The cursor position is added last, moving the whole
                                             // layout under the mouse.
                                             comp.GraphProps.origin.Offset(pos_x, pos_y);
-                                            comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics._f361c_.Selected;
+                                            comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Selected;
 
                                             // When the layer setting is off, every inserted object
                                             // goes onto the current drawing layer.

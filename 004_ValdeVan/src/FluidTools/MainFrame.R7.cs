@@ -395,9 +395,9 @@ namespace FluidTools
 	/// <summary>The drawing window's test whether a connector shows any of several states (DrawingView.Paint.cs).</summary>
 	internal static class ConnectorStateExtensions
 	{
-		public static bool _f352d_(this FTConnector.ConnectorGraphics graphics, FTConnector.ConnectorGraphics._f3522_[] states)
+		public static bool _f352d_(this FTConnector.ConnectorGraphics graphics, FTConnector.ConnectorGraphics.SpecialState[] states)
 		{
-			foreach (FTConnector.ConnectorGraphics._f3522_ state in states)
+			foreach (FTConnector.ConnectorGraphics.SpecialState state in states)
 			{
 				if (graphics._f352d_(state)) return true;
 			}

@@ -33,14 +33,14 @@ namespace FluidTools
                 Dictionary<FTConnector, FTComponent> bpc = new Dictionary<FTConnector, FTComponent>();
                 foreach (FTComponent c in circ.Components)
                 {
-                    if (c.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected)
+                    if (c.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected)
                     {
                         sel_comp.Add(c);
                         if (c.AnyConnections)
                         {
                             foreach (FTConnector conn in c.GetAllConnectors())
                             {
-                                if (conn._f3a9c_ != FTConnector._f3a9b_.None)
+                                if (conn._f3a9c_ != FTConnector.FittingType.None)
                                 {
                                     FTComponent bp = conn._f3ab0_(circ.Components);
                                     if (bp != null) bpc[conn] = bp;
@@ -362,7 +362,7 @@ namespace FluidTools
                                         && conn2.is_unattached && !conn2._f39b6_(comps))
                                     {
                                         FTComponent bp = bpc[c];
-                                        bp.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                                        bp.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                         conn2._f3a9c_ = c._f3a9c_;
                                         bp.GraphProps.origin += new PointD(conn2.Center - c.Center);
                                         circ.Components.Add(bp);
@@ -418,7 +418,7 @@ namespace FluidTools
                     {
                         FTComponent c1 = new FTComponent(FTObject.ObjectType._e166_);
                         c1.group_members = t1;
-                        c1.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+                        c1.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
                         circ.Components.Add(c1);
                         FTCircuit.RepairGroupLinks(circ.Components);
                         c1.RefreshLayerList();

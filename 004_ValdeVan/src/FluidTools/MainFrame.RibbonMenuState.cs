@@ -263,24 +263,24 @@ namespace FluidTools
                 // Selection filter check boxes have no menu item of their own; they map to a
                 // function built per selection type, and that function supplies their pressed
                 // state.
-                RibbonMenuMapping[ribbonCheckSelectionMainComponents] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.MainComponents);
-                RibbonMenuMapping[ribbonCheckSelectionSubSymbols] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.SubComponents);
-                RibbonMenuMapping[ribbonCheckSelectionConnectionLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ConnectionLines);
-                RibbonMenuMapping[ribbonCheckSelectionConnectors] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Connectors);
-                RibbonMenuMapping[ribbonCheckSelectionComponentDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ComponentDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionLineDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.LineDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionTextObjects] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.TextBoxes);
-                RibbonMenuMapping[ribbonCheckSelectionAttributes] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.AttributeLinks);
-                RibbonMenuMapping[ribbonCheckSelectionsTerminals] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Terminals);
-                RibbonMenuMapping[ribbonCheckSelectionsCables] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Cables);
-                RibbonMenuMapping[ribbonCheckSelectionsLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADLines);
-                RibbonMenuMapping[ribbonCheckSelectionsRectangles] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADRectangles);
-                RibbonMenuMapping[ribbonCheckSelectionEllipsis] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADEllipses);
-                RibbonMenuMapping[ribbonCheckSelectionPolylines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CADPolylines);
-                RibbonMenuMapping[ribbonCheckSelectionBitmaps] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.Bitmaps);
-                RibbonMenuMapping[ribbonCheckSelectionConnectorDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.ConnectorDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionCableDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.CableDesignations);
-                RibbonMenuMapping[ribbonCheckSelectionTablesAndReports] = GetSetSelectionCheckBoxPressedFunction(FTCircuit._f2dca_.TablesAndReports);
+                RibbonMenuMapping[ribbonCheckSelectionMainComponents] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.MainComponents);
+                RibbonMenuMapping[ribbonCheckSelectionSubSymbols] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.SubComponents);
+                RibbonMenuMapping[ribbonCheckSelectionConnectionLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.ConnectionLines);
+                RibbonMenuMapping[ribbonCheckSelectionConnectors] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.Connectors);
+                RibbonMenuMapping[ribbonCheckSelectionComponentDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.ComponentDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionLineDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.LineDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionTextObjects] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.TextBoxes);
+                RibbonMenuMapping[ribbonCheckSelectionAttributes] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.AttributeLinks);
+                RibbonMenuMapping[ribbonCheckSelectionsTerminals] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.Terminals);
+                RibbonMenuMapping[ribbonCheckSelectionsCables] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.Cables);
+                RibbonMenuMapping[ribbonCheckSelectionsLines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.CADLines);
+                RibbonMenuMapping[ribbonCheckSelectionsRectangles] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.CADRectangles);
+                RibbonMenuMapping[ribbonCheckSelectionEllipsis] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.CADEllipses);
+                RibbonMenuMapping[ribbonCheckSelectionPolylines] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.CADPolylines);
+                RibbonMenuMapping[ribbonCheckSelectionBitmaps] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.Bitmaps);
+                RibbonMenuMapping[ribbonCheckSelectionConnectorDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.ConnectorDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionCableDesignations] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.CableDesignations);
+                RibbonMenuMapping[ribbonCheckSelectionTablesAndReports] = GetSetSelectionCheckBoxPressedFunction(FTCircuit.SelectionFilterTypes.TablesAndReports);
                 return true;
             }
             catch

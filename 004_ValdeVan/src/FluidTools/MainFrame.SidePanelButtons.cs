@@ -1124,7 +1124,7 @@ namespace FluidTools
 						{
 							if (!only_selected_warnings || ws.enabled)
 							{
-								if (ws.comp_state != FTComponent.ComponentGraphics._f3522_.None && comp.GraphProps._f352d_(ws.comp_state))
+								if (ws.comp_state != FTComponent.ComponentGraphics.SpecialState.None && comp.GraphProps._f352d_(ws.comp_state))
 								{
 									ws.count++;
 								}
@@ -1133,14 +1133,14 @@ namespace FluidTools
 							{
 								if (!only_selected_warnings || ws.enabled)
 								{
-									if (ws.con_state != FTConnector.ConnectorGraphics._f3522_.None && conn.GraphProps._f352d_(ws.con_state))
+									if (ws.con_state != FTConnector.ConnectorGraphics.SpecialState.None && conn.GraphProps._f352d_(ws.con_state))
 									{
 										ws.count++;
 									}
 								}
 								if (!only_selected_warnings || ws.enabled)
 								{
-									if (ws.line_state != FTLine.LineGraphics._f3522_.None && conn.line != null && conn.line.GraphProps._f352d_(ws.line_state))
+									if (ws.line_state != FTLine.LineGraphics.SpecialState.None && conn.line != null && conn.line.GraphProps._f352d_(ws.line_state))
 									{
 										ws.count++;
 									}

@@ -853,9 +853,9 @@ public partial class MainFrame : Form
 
                                                             comp_cable = new FTComponent(FTObject.ObjectType.Component);
                                                             var grp = comp_cable.GraphProps._f3646_("default");
-                                                            var gfxData = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+                                                            var gfxData = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
                                                             gfxData.AddLine(0, -bar_height / 2, 0, bar_height / 2, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
-                                                            grp._f37e4_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
+                                                            grp._f37e4_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfxData });
 
                                                             double YTop = minY - 6;
                                                             double XOff = (has_left_stand ? -12 : 12);
@@ -894,7 +894,7 @@ public partial class MainFrame : Form
                                                                 conn_reference.GraphProps._f3a8a_ = new PointD(_fe55_, 0);
                                                                 gfxData.AddLine(_fe55_, 0, 0, 0, SharedResources.default_line_width, Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                                                             }
-                                                            grp._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfxData });
+                                                            grp._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfxData });
                                                             connect_y = comp_cable.GraphProps.center.Y;
                                                         }
                                                         if (has_left_stand) {
@@ -948,10 +948,10 @@ public partial class MainFrame : Form
                                                     bool right = (i == 0);
                                                     long selConnID = targetComp._f351b_(FTConst.PotentialTarget);
                                                     var textComp = new FTComponent(FTObject.ObjectType.Text, targetComp._f397e_, false);
-                                                    var halign = FTComponent.ComponentGraphics._f3623_.Left;
-                                                    var valign = FTComponent.ComponentGraphics._f3624_.Top;
+                                                    var halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
+                                                    var valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
                                                     if (right) {
-                                                        halign = FTComponent.ComponentGraphics._f3623_.Right;
+                                                        halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
                                                     }
                                                     textComp.GraphProps.origin = targetComp._f353c_(0.0, -1, 0, -10, 0, -1);
                                                     textComp.GraphProps.extent.Width = 10;

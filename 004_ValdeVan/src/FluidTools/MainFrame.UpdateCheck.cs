@@ -99,24 +99,24 @@ namespace FluidTools
             }
         }
 
-        FTCircuit._f2dca_ special_elements = 0;
-        public bool HasSpecialElements(FTCircuit._f2dca_ types)
+        FTCircuit.SelectionFilterTypes special_elements = 0;
+        public bool HasSpecialElements(FTCircuit.SelectionFilterTypes types)
         {
             return ((special_elements & types) == types);
         }
-        public void SetSpecialElements(FTCircuit._f2dca_ types)
+        public void SetSpecialElements(FTCircuit.SelectionFilterTypes types)
         {
             special_elements = types;
         }
-        public void AddSpecialElements(FTCircuit._f2dca_ types)
+        public void AddSpecialElements(FTCircuit.SelectionFilterTypes types)
         {
             special_elements |= types;
         }
-        public void RemoveSpecialElements(FTCircuit._f2dca_ types)
+        public void RemoveSpecialElements(FTCircuit.SelectionFilterTypes types)
         {
             // Clears only the given bits, leaving the others set. HasSpecialElements requires all
             // of the requested bits to be present.
-            special_elements = (FTCircuit._f2dca_)((int)special_elements & ~((int)types));
+            special_elements = (FTCircuit.SelectionFilterTypes)((int)special_elements & ~((int)types));
         }
 
         FTProject _cur_prj;
@@ -825,8 +825,8 @@ namespace FluidTools
             try
             {
                 FocusComponent(con.component);
-                con.GraphProps._f352f_(FTConnector.ConnectorGraphics._f3522_.AnimatedHighlighted);
-                con.component.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                con.GraphProps._f352f_(FTConnector.ConnectorGraphics.SpecialState.AnimatedHighlighted);
+                con.component.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
             }
             catch { }
         }
@@ -838,8 +838,8 @@ namespace FluidTools
                 if (line.connector != null)
                 {
                     FocusComponent(line.connector.component);
-                    line.GraphProps._f352f_(FTLine.LineGraphics._f3522_.AnimatedHighlighted);
-                    line.connector.component.GraphProps._f3530_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                    line.GraphProps._f352f_(FTLine.LineGraphics.SpecialState.AnimatedHighlighted);
+                    line.connector.component.GraphProps._f3530_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                 }
             }
             catch { }
@@ -850,7 +850,7 @@ namespace FluidTools
             try
             {
                 if (comp != null && comp.GraphProps.visible)
-                    comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                    comp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                 bool found = false;
                 foreach (FTProject p in Projects)
                 {
@@ -897,7 +897,7 @@ namespace FluidTools
                                     fc.SetChangedFlag();
                                 }
                                 if (comp.GraphProps.visible)
-                                    comp.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                    comp.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
                                 found = true;
                                 break;
                             }

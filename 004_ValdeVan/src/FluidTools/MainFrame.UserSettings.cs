@@ -533,7 +533,7 @@ namespace FluidTools {
       /// <summary>
       /// Optionen für das Wiederherstellen von Symbolgrößen
       /// </summary>
-      public FTCircuit._f2dc9_ _f2309_ = FTCircuit._f2dc9_.None;
+      public FTCircuit.SnapMode _f2309_ = FTCircuit.SnapMode.None;
 
       public string _f2594_ = A.KeyControl;
 

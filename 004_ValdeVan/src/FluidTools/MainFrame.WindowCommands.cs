@@ -447,7 +447,7 @@ namespace FluidTools
         else if (prj != null && prj._f2e71_(_f1aca_._fdac_))
         {
           foreach (FTComponent element in list)
-            if (element.GroupParent != null && element.GroupParent.GraphProps.state == FTComponent.ComponentGraphics._f361c_.Selected &&
+            if (element.GroupParent != null && element.GroupParent.GraphProps.state == FTComponent.ComponentGraphics.DrawState.Selected &&
              element.group_members == null && element._f34d7_._f14d8_ > 0)
             {
               FTCircuit cir;
@@ -493,13 +493,13 @@ namespace FluidTools
             if (check_only) return !String.IsNullOrEmpty(part_nr) && (!String.IsNullOrEmpty(ident_code1) || !String.IsNullOrEmpty(ident_code2));
 
             _f1aca_._fdac_._ff61_();
-            if (group != null) group.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
+            if (group != null) group.SetStateNoRecursion(FTComponent.ComponentGraphics.DrawState.Selected);
             else
               if (cmp != null)
                 if (cmp.GroupParent != null)
                 {
                   group = cmp._f399d_();
-                  group.SetStateNoRecursion(FTComponent.ComponentGraphics._f361c_.Selected);
+                  group.SetStateNoRecursion(FTComponent.ComponentGraphics.DrawState.Selected);
                 }
                 else cmp.SelectObject();
 

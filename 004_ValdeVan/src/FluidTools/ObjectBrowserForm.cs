@@ -49,8 +49,8 @@ namespace FluidTools
     /// _f122c_ is the bit switched by the terminal-strip box. On Load, UpdateCheckBoxes overwrites
     /// the designer's check states from this mask.
     /// </summary>
-    GalriVia._f34cc_ object_types = GalriVia._f34cc_.MainComponents | GalriVia._f34cc_._f122c_ | GalriVia._f34cc_.SubComponents | GalriVia._f34cc_.SecondarySymbols | GalriVia._f34cc_.CableBundles;
-    const GalriVia._f34cc_ DefaultObjectTypes = GalriVia._f34cc_.MainComponents | GalriVia._f34cc_._f122c_ | GalriVia._f34cc_.SubComponents | GalriVia._f34cc_.SecondarySymbols | GalriVia._f34cc_.CableBundles;
+    GalriVia.ComponentKinds object_types = GalriVia.ComponentKinds.MainComponents | GalriVia.ComponentKinds._f122c_ | GalriVia.ComponentKinds.SubComponents | GalriVia.ComponentKinds.SecondarySymbols | GalriVia.ComponentKinds.CableBundles;
+    const GalriVia.ComponentKinds DefaultObjectTypes = GalriVia.ComponentKinds.MainComponents | GalriVia.ComponentKinds._f122c_ | GalriVia.ComponentKinds.SubComponents | GalriVia.ComponentKinds.SecondarySymbols | GalriVia.ComponentKinds.CableBundles;
 
 	  public ObjectBrowserForm( MainFrame parentFrame )
     {
@@ -710,9 +710,9 @@ namespace FluidTools
     void checkBoxMainComponents_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxMainComponents.Checked )
-        object_types |= GalriVia._f34cc_.MainComponents;
+        object_types |= GalriVia.ComponentKinds.MainComponents;
       else
-        object_types &= ~GalriVia._f34cc_.MainComponents;
+        object_types &= ~GalriVia.ComponentKinds.MainComponents;
       // The mask is updated even while locked, so it always matches the box. Only the tree rebuild
       // is held back.
       if( locked )
@@ -724,9 +724,9 @@ namespace FluidTools
     void checkBoxSubComponents_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxSubComponents.Checked )
-        object_types |= GalriVia._f34cc_.SubComponents;
+        object_types |= GalriVia.ComponentKinds.SubComponents;
       else
-        object_types &= ~GalriVia._f34cc_.SubComponents;
+        object_types &= ~GalriVia.ComponentKinds.SubComponents;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -735,9 +735,9 @@ namespace FluidTools
     void checkBoxTerminalStrips_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxTerminalStrips.Checked )
-        object_types |= GalriVia._f34cc_._f122c_;
+        object_types |= GalriVia.ComponentKinds._f122c_;
       else
-        object_types &= ~GalriVia._f34cc_._f122c_;
+        object_types &= ~GalriVia.ComponentKinds._f122c_;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -746,9 +746,9 @@ namespace FluidTools
     void checkBoxTerminals_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxTerminals.Checked )
-        object_types |= GalriVia._f34cc_.Terminals;
+        object_types |= GalriVia.ComponentKinds.Terminals;
       else
-        object_types &= ~GalriVia._f34cc_.Terminals;
+        object_types &= ~GalriVia.ComponentKinds.Terminals;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -757,9 +757,9 @@ namespace FluidTools
     void checkBoxCables_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxCables.Checked )
-        object_types |= GalriVia._f34cc_.CableBundles;
+        object_types |= GalriVia.ComponentKinds.CableBundles;
       else
-        object_types &= ~GalriVia._f34cc_.CableBundles;
+        object_types &= ~GalriVia.ComponentKinds.CableBundles;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -768,9 +768,9 @@ namespace FluidTools
     void checkBoxInterruptions_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxInterruptions.Checked )
-        object_types |= GalriVia._f34cc_.Interruptions;
+        object_types |= GalriVia.ComponentKinds.Interruptions;
       else
-        object_types &= ~GalriVia._f34cc_.Interruptions;
+        object_types &= ~GalriVia.ComponentKinds.Interruptions;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -779,9 +779,9 @@ namespace FluidTools
     void checkBoxCrossReferences_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxCrossReferences.Checked )
-        object_types |= GalriVia._f34cc_.CrossReferences;
+        object_types |= GalriVia.ComponentKinds.CrossReferences;
       else
-        object_types &= ~GalriVia._f34cc_.CrossReferences;
+        object_types &= ~GalriVia.ComponentKinds.CrossReferences;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -790,9 +790,9 @@ namespace FluidTools
     void checkBoxConnectors_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxConnectors.Checked )
-        object_types |= GalriVia._f34cc_.Connectors;
+        object_types |= GalriVia.ComponentKinds.Connectors;
       else
-        object_types &= ~GalriVia._f34cc_.Connectors;
+        object_types &= ~GalriVia.ComponentKinds.Connectors;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -818,28 +818,28 @@ namespace FluidTools
     void UpdateCheckBoxes()
     {
       locked = true;
-      checkBoxMainComponents.Checked = ((object_types & GalriVia._f34cc_.MainComponents)==GalriVia._f34cc_.MainComponents);
-      checkBoxSubComponents.Checked = ((object_types & GalriVia._f34cc_.SubComponents)==GalriVia._f34cc_.SubComponents);
-      checkBoxSecondarySymbols.Checked = ((object_types & GalriVia._f34cc_.SecondarySymbols)==GalriVia._f34cc_.SecondarySymbols);
-      checkBoxTerminalStrips.Checked = ((object_types & GalriVia._f34cc_._f122c_)==GalriVia._f34cc_._f122c_);
-      checkBoxTerminals.Checked = ((object_types & GalriVia._f34cc_.Terminals)==GalriVia._f34cc_.Terminals);
-      checkBoxCables.Checked = ((object_types & GalriVia._f34cc_.CableBundles)==GalriVia._f34cc_.CableBundles);
-      checkBoxInterruptions.Checked = ((object_types & GalriVia._f34cc_.Interruptions)==GalriVia._f34cc_.Interruptions);
-      checkBoxCrossReferences.Checked = ((object_types & GalriVia._f34cc_.CrossReferences)==GalriVia._f34cc_.CrossReferences);
-      checkBoxConnectors.Checked = ((object_types & GalriVia._f34cc_.Connectors)==GalriVia._f34cc_.Connectors);
-      checkBoxLines.Checked = ((object_types & GalriVia._f34cc_.Lines)==GalriVia._f34cc_.Lines);
-      checkBoxTubes.Checked = ((object_types & GalriVia._f34cc_.Tubes)==GalriVia._f34cc_.Tubes);
-      checkBoxWires.Checked = ((object_types & GalriVia._f34cc_.Wires)==GalriVia._f34cc_.Wires);
-      checkBoxAttributeLinks.Checked = ((object_types & GalriVia._f34cc_.AttributeLinks)==GalriVia._f34cc_.AttributeLinks);
+      checkBoxMainComponents.Checked = ((object_types & GalriVia.ComponentKinds.MainComponents)==GalriVia.ComponentKinds.MainComponents);
+      checkBoxSubComponents.Checked = ((object_types & GalriVia.ComponentKinds.SubComponents)==GalriVia.ComponentKinds.SubComponents);
+      checkBoxSecondarySymbols.Checked = ((object_types & GalriVia.ComponentKinds.SecondarySymbols)==GalriVia.ComponentKinds.SecondarySymbols);
+      checkBoxTerminalStrips.Checked = ((object_types & GalriVia.ComponentKinds._f122c_)==GalriVia.ComponentKinds._f122c_);
+      checkBoxTerminals.Checked = ((object_types & GalriVia.ComponentKinds.Terminals)==GalriVia.ComponentKinds.Terminals);
+      checkBoxCables.Checked = ((object_types & GalriVia.ComponentKinds.CableBundles)==GalriVia.ComponentKinds.CableBundles);
+      checkBoxInterruptions.Checked = ((object_types & GalriVia.ComponentKinds.Interruptions)==GalriVia.ComponentKinds.Interruptions);
+      checkBoxCrossReferences.Checked = ((object_types & GalriVia.ComponentKinds.CrossReferences)==GalriVia.ComponentKinds.CrossReferences);
+      checkBoxConnectors.Checked = ((object_types & GalriVia.ComponentKinds.Connectors)==GalriVia.ComponentKinds.Connectors);
+      checkBoxLines.Checked = ((object_types & GalriVia.ComponentKinds.Lines)==GalriVia.ComponentKinds.Lines);
+      checkBoxTubes.Checked = ((object_types & GalriVia.ComponentKinds.Tubes)==GalriVia.ComponentKinds.Tubes);
+      checkBoxWires.Checked = ((object_types & GalriVia.ComponentKinds.Wires)==GalriVia.ComponentKinds.Wires);
+      checkBoxAttributeLinks.Checked = ((object_types & GalriVia.ComponentKinds.AttributeLinks)==GalriVia.ComponentKinds.AttributeLinks);
       locked = false;
     }
   
     void checkBoxLines_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxLines.Checked )
-        object_types |= GalriVia._f34cc_.Lines;
+        object_types |= GalriVia.ComponentKinds.Lines;
       else
-        object_types &= ~GalriVia._f34cc_.Lines;
+        object_types &= ~GalriVia.ComponentKinds.Lines;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -934,7 +934,7 @@ namespace FluidTools
               else if( comp.GraphProps.visible )
               {
                 comp.SelectObject();
-                comp._f39ae_( comp.GraphProps.state, GalriVia.FTCircuit._f2dca_.All );
+                comp._f39ae_( comp.GraphProps.state, GalriVia.FTCircuit.SelectionFilterTypes.All );
                 SelectSubordinates( circ, comp );
               }
             }
@@ -968,7 +968,7 @@ namespace FluidTools
             if (obj_comp._f34d7_._f14d8_ == comp.ID)
             {
                 obj_comp.SelectObject();
-                obj_comp._f39ae_(obj_comp.GraphProps.state, GalriVia.FTCircuit._f2dca_.All);
+                obj_comp._f39ae_(obj_comp.GraphProps.state, GalriVia.FTCircuit.SelectionFilterTypes.All);
                 SelectSubordinates(obj_circ, obj_comp);
             }
         }
@@ -1177,9 +1177,9 @@ namespace FluidTools
     void checkBoxSecondarySymbols_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxSecondarySymbols.Checked )
-        object_types |= GalriVia._f34cc_.SecondarySymbols;
+        object_types |= GalriVia.ComponentKinds.SecondarySymbols;
       else
-        object_types &= ~GalriVia._f34cc_.SecondarySymbols;
+        object_types &= ~GalriVia.ComponentKinds.SecondarySymbols;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -1188,9 +1188,9 @@ namespace FluidTools
     void checkBoxTubes_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxTubes.Checked )
-        object_types |= GalriVia._f34cc_.Tubes;
+        object_types |= GalriVia.ComponentKinds.Tubes;
       else
-        object_types &= ~GalriVia._f34cc_.Tubes;
+        object_types &= ~GalriVia.ComponentKinds.Tubes;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -1199,9 +1199,9 @@ namespace FluidTools
     void checkBoxWires_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxWires.Checked )
-        object_types |= GalriVia._f34cc_.Wires;
+        object_types |= GalriVia.ComponentKinds.Wires;
       else
-        object_types &= ~GalriVia._f34cc_.Wires;
+        object_types &= ~GalriVia.ComponentKinds.Wires;
       if( locked )
         return;
       _f1d74_( _f244d_, true );
@@ -1210,9 +1210,9 @@ namespace FluidTools
     void checkBoxAttributeLinks_CheckedChanged( object sender, EventArgs e )
     {
       if( checkBoxAttributeLinks.Checked )
-        object_types |= GalriVia._f34cc_.AttributeLinks;
+        object_types |= GalriVia.ComponentKinds.AttributeLinks;
       else
-        object_types &= ~GalriVia._f34cc_.AttributeLinks;
+        object_types &= ~GalriVia.ComponentKinds.AttributeLinks;
       if( locked )
         return;
       _f1d74_( _f244d_, true );

@@ -542,7 +542,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr2 = component.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arr2 = component.GraphProps.Layers[0]._f37e1_;
                             double num10 = 0.0;
                             double num11 = 0.0;
                             double num12 = arr2[0].r1;
@@ -557,8 +557,8 @@ namespace FluidTools
                                 arr2[0].r1 = num12 = num8;
                                 arr2[0].r2 = num13 = num9;
                             }
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ s;
-                            s = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive s;
+                            s = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
                             // A start and end value that are not both zero and that differ produce
                             // an open arc element. Otherwise a full closed shape is built. Equal
                             // radii, within 1E-08, use the circular builder and unequal radii use
@@ -577,7 +577,7 @@ namespace FluidTools
                                 // is inserted at index 0, so the shape stays the first element,
                                 // which later code reads.
                                 component.GraphProps.Layers[0].RemovePrimitive(arr2[0]);
-                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
+                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[]
                                 {
                                     s
                                 }, 0);
@@ -595,7 +595,7 @@ namespace FluidTools
                                     s._f36e2_(new PointD(arr2[0].x1, arr2[0].y1), num12, num13, arr2[0]._f36d5_, arr2[0].thickness, arr2[0].color, arr2[0]._f2e82_, arr2[0].style, closed);
                                 }
                                 component.GraphProps.Layers[0].RemovePrimitive(arr2[0]);
-                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[]
+                                component.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[]
                                 {
                                     s
                                 }, 0);
@@ -648,7 +648,7 @@ namespace FluidTools
                         {
                             try
                             {
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr3 = component.GraphProps.Layers[0]._f37e1_;
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arr3 = component.GraphProps.Layers[0]._f37e1_;
                                 if (!FTCompare.SymbolDoublesNear(_f14dd_, num8, 1E-08) || !FTCompare.SymbolDoublesNear(_f5c0a_, num9, 1E-08))
                                 {
                                     // The rectangle is resized about its centre. For example, a
@@ -680,7 +680,7 @@ namespace FluidTools
                             {
                                 num20 += 360.0;
                             }
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr4 = component.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arr4 = component.GraphProps.Layers[0]._f37e1_;
                             // num21 is the part of the extent that lies outside the first element.
                             // It is kept when the length changes, and num6 and num7 become the new
                             // top-left corner.
@@ -726,7 +726,7 @@ namespace FluidTools
                             // element centre, not by its extent corner.
                             if (component.ClassType == FTObject.ObjectType._e169_)
                             {
-                                FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData = component.GraphProps.Layers[0]._f37e1_;
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] graphData = component.GraphProps.Layers[0]._f37e1_;
                                 if (graphData != null && component.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                 {
                                     num24 = num6 - (component.GraphProps.origin.X + component.GraphProps.extent.Width / 2.0 + graphData[0].x1);
@@ -850,7 +850,7 @@ namespace FluidTools
                                     // For example, bounds that start at (10,20) stay at (10,20).
                                     component.GraphProps.Layers[0].InvalidateCache();
                                     RectangleD rectangleD = component.GraphProps.GetRealExtent();
-                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] graphData2 = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
+                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] graphData2 = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[1];
                                     // The image is centred on the origin. A 200×100 bitmap spans
                                     // -100..100 and -50..50.
                                     graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new SizeD(size), flag4, _f16a2_.Text);
@@ -991,7 +991,7 @@ namespace FluidTools
                     }
                     if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                     {
-                        FTComponent.ComponentGraphics.LayerInfo._s2d_[] arr5 = component.GraphProps.Layers[0]._f37e1_;
+                        FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arr5 = component.GraphProps.Layers[0]._f37e1_;
                         arr5[0].style = _f3a7_.style;
                         arr5[0].thickness = _f3a8_.thickness;
                         if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
@@ -1209,27 +1209,27 @@ namespace FluidTools
                         }
                         if (_f271_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Left;
+                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Left;
                         }
                         if (_f166f_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Center;
+                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Center;
                         }
                         if (_f270_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics._f3623_.Right;
+                            component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Right;
                         }
                         if (_f26d_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Top;
+                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Top;
                         }
                         if (_f166e_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Center;
+                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Center;
                         }
                         if (_f26e_.Checked)
                         {
-                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics._f3624_.Bottom;
+                            component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                         }
                         if (_f12bc_.Checked)
                         {

@@ -826,7 +826,7 @@ namespace FluidTools
 
                             if (c1.GraphProps.visible)
                             {
-                                c1.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                c1.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
                                 // These fields hold the circuit, the object ID and a counter of 10
                                 // for timer _f249_.
@@ -893,7 +893,7 @@ namespace FluidTools
 
                             if (c1.GraphProps.visible)
                             {
-                                c1.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+                                c1.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
                                 _f161d_ = circ_found;
                                 _f161f_ = c1.ID;

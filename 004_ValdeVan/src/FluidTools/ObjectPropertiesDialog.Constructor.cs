@@ -52,7 +52,7 @@ namespace FluidTools
         private double _f5c0a_;
         private FTKB _f132f_;
         private GalriVia.XMLInOut xml;
-        private Dictionary<string, FTKB.KBClass.FTParameter._c21e_> controller_props = new Dictionary<string, FTKB.KBClass.FTParameter._c21e_>();
+        private Dictionary<string, FTKB.KBClass.FTParameter.ControllerBinding> controller_props = new Dictionary<string, FTKB.KBClass.FTParameter.ControllerBinding>();
         private int _f909_;
         private bool _f14de_;
         private int _f14df_;

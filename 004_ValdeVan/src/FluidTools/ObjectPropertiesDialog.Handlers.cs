@@ -221,12 +221,12 @@ namespace FluidTools
 			catch
 			{
 			}
-			_f271_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Left;
-			_f166f_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Center;
-			_f270_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics._f3623_.Right;
-			_f26d_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Top;
-			_f166e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center;
-			_f26e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom;
+			_f271_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left;
+			_f166f_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center;
+			_f270_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right;
+			_f26d_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top;
+			_f166e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center;
+			_f26e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 			FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame = box._f2dd3_;
 			_f12bc_.Checked = frame != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 			_f16ed_.SelectedIndex = frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ ? 1
@@ -245,7 +245,7 @@ namespace FluidTools
 			FillLengthUnits(_f16b0_); FillLengthUnits(_f16af_); FillLengthUnits(_f16b2_); FillLengthUnits(_f16b1_);
 			FTComponent.ComponentGraphics g = c.GraphProps;
 			double x = g.origin.X, y = g.origin.Y, w = g.extent.Width, h = g.extent.Height;
-			FTComponent.ComponentGraphics.LayerInfo._s2d_[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
+			FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
 			bool has_prim = prims != null && prims.Length > 0;
 			if (c.ClassType == FTObject.ObjectType._e169_ && has_prim)
 			{

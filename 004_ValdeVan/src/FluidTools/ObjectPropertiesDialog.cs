@@ -30,34 +30,34 @@ namespace FluidTools
 						preview_comp.GraphProps.text_box.height = font.Size;
 						preview_comp.GraphProps.text_box.color = this._f27b_.Color;
 						preview_comp.GraphProps.text_box._f2e82_ = this._f1671_.Color;
-						FTComponent.ComponentGraphics._f3623_ halign = preview_comp.GraphProps.text_box._f2ff8_;
+						FTComponent.ComponentGraphics.TextAlignHor halign = preview_comp.GraphProps.text_box._f2ff8_;
 						// The buttons are tested in order, so if several are checked the last one
 						// wins. If none is checked, the alignment cloned from the component is
 						// kept.
 						if (this._f271_.Checked)
 						{
-							halign = FTComponent.ComponentGraphics._f3623_.Left;
+							halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
 						}
 						if (this._f166f_.Checked)
 						{
-							halign = FTComponent.ComponentGraphics._f3623_.Center;
+							halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
 						}
 						if (this._f270_.Checked)
 						{
-							halign = FTComponent.ComponentGraphics._f3623_.Right;
+							halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
 						}
-						FTComponent.ComponentGraphics._f3624_ valign = preview_comp.GraphProps.text_box._f2ff7_;
+						FTComponent.ComponentGraphics.TextAlignVer valign = preview_comp.GraphProps.text_box._f2ff7_;
 						if (this._f26d_.Checked)
 						{
-							valign = FTComponent.ComponentGraphics._f3624_.Top;
+							valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
 						}
 						if (this._f166e_.Checked)
 						{
-							valign = FTComponent.ComponentGraphics._f3624_.Center;
+							valign = FTComponent.ComponentGraphics.TextAlignVer.Center;
 						}
 						if (this._f26e_.Checked)
 						{
-							valign = FTComponent.ComponentGraphics._f3624_.Bottom;
+							valign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 						}
 						preview_comp.GraphProps.text_box._f2ff8_ = halign;
 						preview_comp.GraphProps.text_box._f2ff7_ = valign;
@@ -229,7 +229,7 @@ namespace FluidTools
 					}
 					if (preview_comp.ClassType == FTObject.ObjectType._e167_)
 					{
-						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
+						FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
 							if (this._f169c_.Text.Length > 0)
@@ -255,7 +255,7 @@ namespace FluidTools
 					}
 					if (preview_comp.ClassType == FTObject.ObjectType._e169_)
 					{
-						FTComponent.ComponentGraphics.LayerInfo._s2d_[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
+						FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
 							if (this._f12ad_.Text.Length > 0)
@@ -304,7 +304,7 @@ namespace FluidTools
 						// values. The last argument passes the inverse of _f36d6_.
 						if (!FTCompare._f4083_(drawings[0]._f2f9c_) || !FTCompare._f4083_(drawings[0].end))
 						{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] arc = new FTComponent.ComponentGraphics.LayerInfo._s2d_[1];
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arc = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[1];
 							arc[0]._f36e4_(new PointD(drawings[0].x1, drawings[0].y1), drawings[0].r1, drawings[0].r2, drawings[0]._f2f9c_, drawings[0].end, drawings[0]._f36d5_, drawings[0].thickness, drawings[0]._f334b_, drawings[0]._f2e82_, drawings[0].style, drawings[0]._f3527_, drawings[0]._f3528_, !drawings[0]._f36d6_);
 							preview_comp.GraphProps.Layers[0]._f37e4_(arc);
 						}
@@ -322,7 +322,7 @@ namespace FluidTools
 						if (start_or_end_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
 							preview_comp.GraphProps.color = Color.Transparent;
-							FTComponent.ComponentGraphics.LayerInfo._s2d_[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
 							array[0].color = this._f3a6_.color;
 							if (this._f12ca_.Enabled)
 							{
@@ -416,11 +416,11 @@ namespace FluidTools
 					PointD origin = preview_comp.GraphProps.origin;
 					if (preview_comp.GraphProps.text_box != null)
 					{
-						if (preview_comp.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Bottom)
+						if (preview_comp.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom)
 						{
 							origin.Y += preview_comp.GraphProps.extent.Height;
 						}
-						else if (preview_comp.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics._f3624_.Center)
+						else if (preview_comp.GraphProps.text_box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center)
 						{
 							origin.Y += preview_comp.GraphProps.extent.Height / 2.0;
 						}
@@ -510,9 +510,9 @@ namespace FluidTools
 					{
 						if (ReferenceEquals(c.GraphProps.Layers[i], conn.layer))
 						{
-							FTComponent.ComponentGraphics.LayerInfo._s2d_ crc = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive crc = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
 							crc._f36e1_(new PointD(convx, convy), d, d / 2.0, Color.Black, Color.Red, LineStyle.STY_STDLINE, true);
-							preview_comp.GraphProps.Layers[i]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[1]
+							preview_comp.GraphProps.Layers[i]._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[1]
 							{
 							crc
 							});

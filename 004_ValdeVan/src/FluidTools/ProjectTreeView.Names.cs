@@ -10,7 +10,7 @@ namespace FluidTools
 		public GalriVia.FTTreeNode _f244e_ { get { return SelectedProjectNode; } }
 		public GalriVia.FTCircuit _f244f_ { get { return SelectedCircuit; } }
 		public long _f2450_ { get { return SelectedObjectID; } }
-		public bool _f1d74_(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options) { return Refill(project, types, filter, search_options); }
+		public bool _f1d74_(GalriVia.FTProject project, GalriVia.ComponentKinds types, string filter, ObjectBrowserForm.SearchFlags search_options) { return Refill(project, types, filter, search_options); }
 
 		public partial class TreeItem
 		{

@@ -625,7 +625,7 @@ namespace FluidTools
 		}
 
 		// 20250527 - core helper to add a component and all its sub and secondary components (add connectors on request also).
-		static private TreeItem AddComponent(TreeItem parent_node, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options,
+		static private TreeItem AddComponent(TreeItem parent_node, GalriVia.ComponentKinds types, string filter, ObjectBrowserForm.SearchFlags search_options,
 			Dictionary<object, bool> matched_nodes, Dictionary<long, List<long>> sub_comp_refs, Dictionary<long, List<long>> sec_comp_refs,
 			Dictionary<long, GalriVia.FTComponent> sec_comps, Dictionary<long, GalriVia.FTComponent> sub_comps,
 			Dictionary<long, GalriVia.FTCircuit> pages, Dictionary<long, bool> done_components, GalriVia.FTComponent comp)
@@ -640,7 +640,7 @@ namespace FluidTools
 
 				// add component
 				TreeItem node = new TreeItem(null, comp.ID, comp.designation, comp.DKI.description, GalriVia.FTObject.ObjectType.Component);
-				if ((types & GalriVia._f34cc_.Connectors) == GalriVia._f34cc_.Connectors && comp._f3a50_ > 0)
+				if ((types & GalriVia.ComponentKinds.Connectors) == GalriVia.ComponentKinds.Connectors && comp._f3a50_ > 0)
 				{
 					// connectors root node
 					TreeItem group_root = new TreeItem(node, -8, "~MenuItemSelectionConnectors", "", GalriVia.FTObject.ObjectType.NA);
@@ -653,7 +653,7 @@ namespace FluidTools
 					}
 				}
 				// secondary symbols
-				if ((types & GalriVia._f34cc_.SecondarySymbols) == GalriVia._f34cc_.SecondarySymbols && sec_comp_refs.ContainsKey(comp.ID))
+				if ((types & GalriVia.ComponentKinds.SecondarySymbols) == GalriVia.ComponentKinds.SecondarySymbols && sec_comp_refs.ContainsKey(comp.ID))
 				{
 					// secondary symbols root node
 					TreeItem group_root = new TreeItem(node, -256, "~MenuItemSelectionSecondarySymbols", "", GalriVia.FTObject.ObjectType.NA);
@@ -667,7 +667,7 @@ namespace FluidTools
 					}
 				}
 				// sub comp symbols
-				if ((types & GalriVia._f34cc_.SubComponents) == GalriVia._f34cc_.SubComponents && sub_comp_refs.ContainsKey(comp.ID))
+				if ((types & GalriVia.ComponentKinds.SubComponents) == GalriVia.ComponentKinds.SubComponents && sub_comp_refs.ContainsKey(comp.ID))
 				{
 					// sub components root node
 					TreeItem group_root = new TreeItem(node, -32, "~MenuItemSelectionSubComponents", "", GalriVia.FTObject.ObjectType.NA);
@@ -701,7 +701,7 @@ namespace FluidTools
 		}
 
 		// 20250525
-		public bool Refill(GalriVia.FTProject project, GalriVia._f34cc_ types, string filter, ObjectBrowserForm.SearchFlags search_options)
+		public bool Refill(GalriVia.FTProject project, GalriVia.ComponentKinds types, string filter, ObjectBrowserForm.SearchFlags search_options)
 		{ // refills main graph tree
 			try
 			{
@@ -780,7 +780,7 @@ namespace FluidTools
 					Dictionary<long, bool> done_components = new Dictionary<long, bool>();
 
 					//
-					if ((types & GalriVia._f34cc_.MainComponents) == GalriVia._f34cc_.MainComponents)
+					if ((types & GalriVia.ComponentKinds.MainComponents) == GalriVia.ComponentKinds.MainComponents)
 					{
 						TreeItem group_root = new TreeItem(root, -1, "~MenuItemSelectionMainComponents", "", GalriVia.FTObject.ObjectType.NA);
 
@@ -794,7 +794,7 @@ namespace FluidTools
 					}
 
 					// 20250709 - Terminal im Baum aufnehmen...
-					if ((types & GalriVia._f34cc_._f122c_) == GalriVia._f34cc_._f122c_)
+					if ((types & GalriVia.ComponentKinds._f122c_) == GalriVia.ComponentKinds._f122c_)
 					{
 						// terminal strips root node
 						TreeItem group_root = new TreeItem(root, -4, "~MenuItemSelectionTerminalStrips", "", GalriVia.FTObject.ObjectType.NA);
@@ -805,7 +805,7 @@ namespace FluidTools
 							// which would abort the whole refill through the outer catch.
 							GalriVia.FTCircuit circ_temp = pages[comp.ID];
 							TreeItem terminal_strip_node = new TreeItem(null, comp.ID, comp.designation, comp.DKI.description, GalriVia.FTObject.ObjectType.TerminalStrip);
-							if ((types & GalriVia._f34cc_.Terminals) == GalriVia._f34cc_.Terminals)
+							if ((types & GalriVia.ComponentKinds.Terminals) == GalriVia.ComponentKinds.Terminals)
 							{
 								TreeItem terminals_node = new TreeItem(terminal_strip_node, -2, "~MenuItemSelectionTerminals", "", GalriVia.FTObject.ObjectType.NA);
 
@@ -838,7 +838,7 @@ namespace FluidTools
 					}
 
 					// 20250715
-					if ((types & GalriVia._f34cc_.CableBundles) == GalriVia._f34cc_.CableBundles)
+					if ((types & GalriVia.ComponentKinds.CableBundles) == GalriVia.ComponentKinds.CableBundles)
 					{
 						// cables root node
 						TreeItem group_root = new TreeItem(root, -512, "~MenuItemSelectionCables", "", GalriVia.FTObject.ObjectType.NA);
@@ -864,7 +864,7 @@ namespace FluidTools
 										GalriVia.SharedResources.TransProg("~ElectricCableSymbol") + ": " + wire_count.ToString() + " wires", temp_cable.Name, GalriVia.FTObject.ObjectType.Cable);
 
 									// 20250719 add parsing cable/wire
-									if ((types & GalriVia._f34cc_.Wires) == GalriVia._f34cc_.Wires && wire_count > 0)
+									if ((types & GalriVia.ComponentKinds.Wires) == GalriVia.ComponentKinds.Wires && wire_count > 0)
 									{
 										TreeItem wires_node = new TreeItem(cable_node, -4096, "~ElectricWires", "", GalriVia.FTObject.ObjectType.NA);
 										foreach (GalriVia.FTComponent.CableInfo.CableWireEntry temp_wire in subCable.Cable.wires)
@@ -960,7 +960,7 @@ namespace FluidTools
 					}
 
 					// interruptions (potentials linked by guid)...
-					if ((types & GalriVia._f34cc_.Interruptions) == GalriVia._f34cc_.Interruptions)
+					if ((types & GalriVia.ComponentKinds.Interruptions) == GalriVia.ComponentKinds.Interruptions)
 					{
 						// interruptions root node
 						TreeItem group_root = new TreeItem(root, -64, "~MenuItemSelectionInterruptions", "", GalriVia.FTObject.ObjectType.NA);
@@ -999,7 +999,7 @@ namespace FluidTools
 					}
 
 					// 20250714
-					if ((types & GalriVia._f34cc_.CrossReferences) == GalriVia._f34cc_.CrossReferences)
+					if ((types & GalriVia.ComponentKinds.CrossReferences) == GalriVia.ComponentKinds.CrossReferences)
 					{
 						// cross references root node
 						TreeItem group_root = new TreeItem(root, -128, "~MenuItemSelectionCrossReferences", "", GalriVia.FTObject.ObjectType.NA);
@@ -1097,7 +1097,7 @@ namespace FluidTools
 
 					// lines [ 20250715 - same logic as in Find]
 					// 20250529 - lines and all connectors needed ...
-					if ((types & GalriVia._f34cc_.Lines) == GalriVia._f34cc_.Lines)
+					if ((types & GalriVia.ComponentKinds.Lines) == GalriVia.ComponentKinds.Lines)
 					{
 						// connection lines root node
 						TreeItem group_root = new TreeItem(root, -16, "~MenuItemSelectionConnectionLines", "", GalriVia.FTObject.ObjectType.NA);
@@ -1114,7 +1114,7 @@ namespace FluidTools
 									{
 										GalriVia.FTLine temp_line = con.line;
 										TreeItem node = new TreeItem(null, temp_line.ID, temp_line.designation, temp_line.DKI.description, GalriVia.FTObject.ObjectType.Line);
-										if ((types & GalriVia._f34cc_.Connectors) == GalriVia._f34cc_.Connectors)
+										if ((types & GalriVia.ComponentKinds.Connectors) == GalriVia.ComponentKinds.Connectors)
 										{
 											TreeItem connectors_node = new TreeItem(node, -8, "~MenuItemSelectionConnectors", "", GalriVia.FTObject.ObjectType.NA);
 											AddPageNode(new TreeItem(new TreeItem(connectors_node, con.ID, GalriVia.SharedResources.TransProg("~ObjectTypeConnector") + ": " + con.designation, con.ConnectionType.ToString(), GalriVia.FTObject.ObjectType.Connector),
@@ -1150,7 +1150,7 @@ namespace FluidTools
 					}
 
 					// lines/tubes...
-					if ((types & GalriVia._f34cc_.Tubes) == GalriVia._f34cc_.Tubes)
+					if ((types & GalriVia.ComponentKinds.Tubes) == GalriVia.ComponentKinds.Tubes)
 					{
 						// tubes root node
 						TreeItem group_root = new TreeItem(root, -2048, "~MenuItemSelectionTubes", "", GalriVia.FTObject.ObjectType.NA);
@@ -1195,7 +1195,7 @@ namespace FluidTools
 					}
 
 					// Attribute links...
-					if ((types & GalriVia._f34cc_.AttributeLinks) == GalriVia._f34cc_.AttributeLinks)
+					if ((types & GalriVia.ComponentKinds.AttributeLinks) == GalriVia.ComponentKinds.AttributeLinks)
 					{
 						// attribute links root node
 						TreeItem group_root = new TreeItem(root, -8192, "~MenuItemSelectionAttributeLinks", "", GalriVia.FTObject.ObjectType.NA);

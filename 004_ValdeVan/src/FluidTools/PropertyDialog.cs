@@ -90,8 +90,8 @@ namespace FluidTools
             HashSet<string> FontName_values = new HashSet<string>();
             HashSet<FontStyle> FontStyle_values = new HashSet<FontStyle>();
             HashSet<int> FontSize_values = new HashSet<int>();
-            HashSet<FTComponent.ComponentGraphics._f3623_> HAlign_values = new HashSet<FTComponent.ComponentGraphics._f3623_>();
-            HashSet<FTComponent.ComponentGraphics._f3624_> VAlign_values = new HashSet<FTComponent.ComponentGraphics._f3624_>();
+            HashSet<FTComponent.ComponentGraphics.TextAlignHor> HAlign_values = new HashSet<FTComponent.ComponentGraphics.TextAlignHor>();
+            HashSet<FTComponent.ComponentGraphics.TextAlignVer> VAlign_values = new HashSet<FTComponent.ComponentGraphics.TextAlignVer>();
             HashSet<int> TextColor_values = new HashSet<int>();
             HashSet<int> TextBackgroundColor_values = new HashSet<int>();
             HashSet<bool> FrameText_values = new HashSet<bool>();
@@ -114,7 +114,7 @@ namespace FluidTools
             HashSet<double> DimensionFactor_values = new HashSet<double>();
             HashSet<string> LengthUnit_values = new HashSet<string>();
             HashSet<string> AngularUnit_values = new HashSet<string>();
-            HashSet<FTConnector._f3a9b_> Terminator_values = new HashSet<FTConnector._f3a9b_>();
+            HashSet<FTConnector.FittingType> Terminator_values = new HashSet<FTConnector.FittingType>();
             HashSet<bool> TermObjectID_values = new HashSet<bool>();
             HashSet<bool> TermPartsList_values = new HashSet<bool>();
             foreach (FTObject obj in objs)
@@ -289,7 +289,7 @@ namespace FluidTools
                         if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ ||
                             comp.ClassType == FTObject.ObjectType._e168_)
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                             if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                             {
                                 color = gfx[0]._f334b_;
@@ -305,14 +305,14 @@ namespace FluidTools
                         if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e167_ ||
                             comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_ || comp.ClassType == FTObject.ObjectType._e16c_)
                         {
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
-                            FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0 = gfx[0];
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gfx0 = gfx[0];
                             if (comp.ClassType == FTObject.ObjectType._e169_)
                             {
-                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
+                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse)
                                 {
                                     ArcStartingAngle_values.Add(gfx0._f2f9c_);
                                     ArcEndingAngle_values.Add(gfx0.end);
@@ -320,10 +320,10 @@ namespace FluidTools
                             }
                             if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_)
                             {
-                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line ||
-                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
+                                if (gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line ||
+                                    gfx0._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_)
                                 {
                                     LineStartCap_values.Add(gfx0._f3527_);
                                     LineEndCap_values.Add(gfx0._f3528_);
@@ -567,7 +567,7 @@ namespace FluidTools
                             if (pneu_terms == null)
                             {
                                 pneu_terms = FTCircuit.CreatePneuTerminators(circ.basic_unit);
-                                term2a = FTCircuit.CreateTerminator(1, FTConnector._f3a9b_._e1cf_, connector.ConnectionType, circ.basic_unit, false);
+                                term2a = FTCircuit.CreateTerminator(1, FTConnector.FittingType._e1cf_, connector.ConnectionType, circ.basic_unit, false);
                                 term2a.GraphProps._f247_ = 0.6;
                             }
                             if (CommonTerms == null)
@@ -601,18 +601,18 @@ namespace FluidTools
                         FTComponent conn_comp = connector._f3ab0_(circ.Components, point2con, con2point);
                         if (conn_comp != null)
                         {
-                            FTConnector._f3a9b_ id = GetTerminatorType(conn_comp);
+                            FTConnector.FittingType id = GetTerminatorType(conn_comp);
                             Terminator_values.Add(id);
                         }
                         else if (connector._f3a9d_)
                         {
-                            Terminator_values.Add(FTConnector._f3a9b_._e1d2_);
+                            Terminator_values.Add(FTConnector.FittingType._e1d2_);
                         }
                         else if (connector.is_unattached)
                         {
-                            if (connector._f3a9c_ != FTConnector._f3a9b_.None || !connector._f39b6_(circ.Components))
+                            if (connector._f3a9c_ != FTConnector.FittingType.None || !connector._f39b6_(circ.Components))
                             {
-                                Terminator_values.Add(FTConnector._f3a9b_.None);
+                                Terminator_values.Add(FTConnector.FittingType.None);
                             }
                         }
                     }
@@ -1317,7 +1317,7 @@ namespace FluidTools
                                 if (comp.ClassType == FTObject.ObjectType._e167_ || comp.ClassType == FTObject.ObjectType._e169_ ||
                                     comp.ClassType == FTObject.ObjectType._e168_)
                                 {
-                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
                                     {
                                         if (!DoOverrideColor.Indeterminate)
@@ -1371,7 +1371,7 @@ namespace FluidTools
                                 if (comp.ClassType == FTObject.ObjectType._e16a_ || comp.ClassType == FTObject.ObjectType._e167_ ||
                                     comp.ClassType == FTObject.ObjectType._e169_ || comp.ClassType == FTObject.ObjectType._e168_ || comp.ClassType == FTObject.ObjectType._e16c_)
                                 {
-                                    FTComponent.ComponentGraphics.LayerInfo._s2d_[] gfx = comp.GraphProps.Layers[0]._f37e1_;
+                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] gfx = comp.GraphProps.Layers[0]._f37e1_;
                                     if (gfx != null && gfx.Length > 0)
                                     {
                                         for (int i = 0; i < gfx.Length; i++)
@@ -1385,8 +1385,8 @@ namespace FluidTools
                                                 gfx[i].thickness = LabelLineWidth.Value;
                                             }
                                         }
-                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc ||
-                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_)
+                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc ||
+                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_)
                                         {
                                             if (!LabelLineStartCap.Indeterminate)
                                             {
@@ -1397,8 +1397,8 @@ namespace FluidTools
                                                 gfx[0]._f3528_ = LabelLineEndCap.Value;
                                             }
                                         }
-                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ ||
-                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
+                                        if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ ||
+                                            gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle || gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse)
                                         {
                                             double arcStart = gfx[0]._f2f9c_;
                                             double arcEnd = gfx[0].end;
@@ -1406,40 +1406,40 @@ namespace FluidTools
                                             if (!ArcEndingAngle.Indeterminate) arcEnd = ArcEndingAngle.Value;
                                             if ((arcStart != 0.0d || arcEnd != 0.0d) && arcStart != arcEnd)
                                             {
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle)
                                                 {
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gfx0_ = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                                     gfx0_._f36e3_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, arcStart, arcEnd,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfx0_ }, 0);
                                                 }
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse)
                                                 {
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gfx0_ = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                                     gfx0_._f36e4_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].r2, arcStart, arcEnd, gfx[0]._f36d5_,
                                                                   gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfx0_ }, 0);
                                                 }
                                                 gfx[0]._f2f9c_ = arcStart;
                                                 gfx[0].end = arcEnd;
                                             }
                                             else
                                             {
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc)
                                                 {
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gfx0_ = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                                     gfx0_._f36e1_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfx0_ }, 0);
                                                 }
-                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_)
+                                                if (gfx[0]._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_)
                                                 {
-                                                    FTComponent.ComponentGraphics.LayerInfo._s2d_ gfx0_ = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                                                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gfx0_ = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                                                     gfx0_._f36e2_(new PointD(gfx[0].x1, gfx[0].y1), gfx[0].r1, gfx[0].r2, gfx[0]._f36d5_, gfx[0].thickness, gfx[0].color, gfx[0]._f2e82_, gfx[0].style, true);
                                                     comp.GraphProps.Layers[0].RemovePrimitive(gfx[0]);
-                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gfx0_ }, 0);
+                                                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gfx0_ }, 0);
                                                 }
                                             }
                                             gfx = comp.GraphProps.Layers[0]._f37e1_;
@@ -2098,7 +2098,7 @@ namespace FluidTools
                                     {
                                         UpdateConnectorObjectID(con);
                                     }
-                                    if (terminator_ctrl != null && ConnectionTerminator.Value != FTConnector._f3a9b_.NA && !con._f3a80_(circ.Components))
+                                    if (terminator_ctrl != null && ConnectionTerminator.Value != FTConnector.FittingType.NA && !con._f3a80_(circ.Components))
                                     {
                                         circ.SwapEndFitting(ConnectionTerminator.Value, prj, con, false);
                                         FTCircuit._f2ef2_(circ.Components, ref point2con, ref con2point);
@@ -2271,7 +2271,7 @@ namespace FluidTools
                 options_control.Options.Add(option);
             }
         }
-        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTComponent.ComponentGraphics._f3623_> values)
+        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTComponent.ComponentGraphics.TextAlignHor> values)
         {
             if (values.Count > 0)
             {
@@ -2292,7 +2292,7 @@ namespace FluidTools
                 options_control.Options.Add(option);
             }
         }
-        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTComponent.ComponentGraphics._f3624_> values)
+        private void AddRadioButton(StringBuilder sb, StringOption option, HashSet<FTComponent.ComponentGraphics.TextAlignVer> values)
         {
             if (values.Count > 0)
             {
@@ -2739,7 +2739,7 @@ namespace FluidTools
                                     text));
             sb.Append("</row>");
         }
-        private void AddSymbolTable(StringBuilder sb, LookupOption<FTConnector._f3a9b_> option, String text)
+        private void AddSymbolTable(StringBuilder sb, LookupOption<FTConnector.FittingType> option, String text)
         {
             sb.Append("<row>");
             sb.Append(String.Format("<cell type=\"label\" option=\"{0}\" text=\"{1}\"/>",

@@ -404,22 +404,22 @@ namespace FluidTools
 						parent.terminator_ctrl.items.Add( new FTComponent( FTObject.ObjectType.NA ) );
 						// Only terminator types that exist in CommonTerms are offered, and they
 						// are added in this fixed order.
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.BlindPlug ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.BlindPlug ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.Fitting ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Fitting ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d2_ ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d2_ ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1cf_ ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1cf_ ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_.Silencer ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_.Silencer ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d0_ ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d0_ ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._e1d1_ ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._e1d1_ ] );
-						if ( parent.CommonTerms.ContainsKey( FTConnector._f3a9b_._f33ae_ ) )
-							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector._f3a9b_._f33ae_ ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType.BlindPlug ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType.BlindPlug ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType.Fitting ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType.Fitting ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType._e1d2_ ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType._e1d2_ ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType._e1cf_ ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType._e1cf_ ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType.Silencer ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType.Silencer ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType._e1d0_ ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType._e1d0_ ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType._e1d1_ ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType._e1d1_ ] );
+						if ( parent.CommonTerms.ContainsKey( FTConnector.FittingType._f33ae_ ) )
+							parent.terminator_ctrl.items.Add( parent.CommonTerms[ FTConnector.FittingType._f33ae_ ] );
 						parent.terminator_ctrl._f8d0_ = OnTerminatorSelected;
 
 						parent.terminator_ctrl.BackColor = Color.FromKnownColor( KnownColor.Transparent );
@@ -442,7 +442,7 @@ namespace FluidTools
 						// disabled for these, and any option that is not indeterminate is switched
 						// off. OnTerminatorSelected applies the same rule again after every
 						// selection.
-						if ( parent.ConnectionTerminator.Value == 0/*NA*/ || parent.ConnectionTerminator.Value == FTConnector._f3a9b_.None || parent.ConnectionTerminator.Value == FTConnector._f3a9b_._e1d2_ )
+						if ( parent.ConnectionTerminator.Value == 0/*NA*/ || parent.ConnectionTerminator.Value == FTConnector.FittingType.None || parent.ConnectionTerminator.Value == FTConnector.FittingType._e1d2_ )
 						{
 							terminatorPropertiesButton.Enabled = false;
 							if ( !parent.OptionDisplayTermObjectID.Indeterminate )
@@ -595,11 +595,11 @@ namespace FluidTools
 				// separately.
 				parent.ConnectionTerminator.Value = parent.GetTerminatorType( body.SymDraw );
 				if ( parent.ConnectionTerminator.Value == 0/*NA*/ )
-					parent.ConnectionTerminator.Value = FTConnector._f3a9b_.None;
+					parent.ConnectionTerminator.Value = FTConnector.FittingType.None;
 
 				if ( terminatorPropertiesButton != null )
 				{
-					terminatorPropertiesButton.Enabled = ( parent.ConnectionTerminator.Value != 0/*NA*/ && parent.ConnectionTerminator.Value != FTConnector._f3a9b_.None && parent.ConnectionTerminator.Value != FTConnector._f3a9b_._e1d2_ );
+					terminatorPropertiesButton.Enabled = ( parent.ConnectionTerminator.Value != 0/*NA*/ && parent.ConnectionTerminator.Value != FTConnector.FittingType.None && parent.ConnectionTerminator.Value != FTConnector.FittingType._e1d2_ );
 
 					// The display options are turned on only when the terminator has properties
 					// and a part (TerminatorDki) has already been chosen. Indeterminate options are

@@ -42,10 +42,10 @@ namespace FluidTools
         public int numberOfCableLines;
         public int numberOfConnectors;
         public int numberOfOtherConnectors;
-        private Dictionary<FTConnector._f3a9b_, FTComponent> pneu_terms;
+        private Dictionary<FTConnector.FittingType, FTComponent> pneu_terms;
         private FTComponent term2a;
-        private Dictionary<FTConnector._f3a9b_, FTComponent> hyd_terms;
-        public Dictionary<FTConnector._f3a9b_, FTComponent> CommonTerms;
+        private Dictionary<FTConnector.FittingType, FTComponent> hyd_terms;
+        public Dictionary<FTConnector.FittingType, FTComponent> CommonTerms;
         public GalriVia.XMLInOut.DkiDbStruct TerminatorDki;
         public GalriVia.XMLInOut.DkiDbStruct TubeDki;
         public GalriVia.XMLInOut.DkiDbStruct CableDki;
@@ -65,7 +65,7 @@ namespace FluidTools
             if (opt.Value) return 1; else return 0;
         }
 
-        public FTConnector._f3a9b_ GetTerminatorType(FTComponent c_term)
+        public FTConnector.FittingType GetTerminatorType(FTComponent c_term)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace FluidTools
                 {
                     if (pneu_terms != null)
                     {
-                        foreach (FTConnector._f3a9b_ type in pneu_terms.Keys)
+                        foreach (FTConnector.FittingType type in pneu_terms.Keys)
                         {
                             if (FTCompare.LabelEqual(pneu_terms[type], c_term))
                             {
@@ -82,12 +82,12 @@ namespace FluidTools
                         }
                         if (FTCompare.LabelEqual(term2a, c_term))
                         {
-                            return FTConnector._f3a9b_._e1cf_;
+                            return FTConnector.FittingType._e1cf_;
                         }
                     }
                     if (hyd_terms != null)
                     {
-                        foreach (FTConnector._f3a9b_ type in hyd_terms.Keys)
+                        foreach (FTConnector.FittingType type in hyd_terms.Keys)
                         {
                             if (FTCompare.LabelEqual(hyd_terms[type], c_term))
                             {
@@ -98,7 +98,7 @@ namespace FluidTools
                 }
             }
             catch { }
-            return FTConnector._f3a9b_.NA;
+            return FTConnector.FittingType.NA;
         }
 
         private void PopulateLayerList()
@@ -184,14 +184,14 @@ namespace FluidTools
 
         public StringOption LabelLayer = new StringOption("LabelLayer");
 
-        public StringOption HorizontalAlignment { get; set; } = new StringOption("HorizontalAlignment", AdjH2String[FTComponent.ComponentGraphics._f3623_.Left])
+        public StringOption HorizontalAlignment { get; set; } = new StringOption("HorizontalAlignment", AdjH2String[FTComponent.ComponentGraphics.TextAlignHor.Left])
         {
-            ValueRange = new List<string>() { AdjH2String[FTComponent.ComponentGraphics._f3623_.Left], AdjH2String[FTComponent.ComponentGraphics._f3623_.Center], AdjH2String[FTComponent.ComponentGraphics._f3623_.Right] },
+            ValueRange = new List<string>() { AdjH2String[FTComponent.ComponentGraphics.TextAlignHor.Left], AdjH2String[FTComponent.ComponentGraphics.TextAlignHor.Center], AdjH2String[FTComponent.ComponentGraphics.TextAlignHor.Right] },
             ValueNames = new List<string>() { "~LeftAlignment", "~CenterAlignmentHorizontal", "~RightAlignment" }
         };
-        public StringOption VerticalAlignment { get; set; } = new StringOption("VerticalAlignment", AdjV2String[FTComponent.ComponentGraphics._f3624_.Top])
+        public StringOption VerticalAlignment { get; set; } = new StringOption("VerticalAlignment", AdjV2String[FTComponent.ComponentGraphics.TextAlignVer.Top])
         {
-            ValueRange = new List<string>() { AdjV2String[FTComponent.ComponentGraphics._f3624_.Top], AdjV2String[FTComponent.ComponentGraphics._f3624_.Center], AdjV2String[FTComponent.ComponentGraphics._f3624_.Bottom] },
+            ValueRange = new List<string>() { AdjV2String[FTComponent.ComponentGraphics.TextAlignVer.Top], AdjV2String[FTComponent.ComponentGraphics.TextAlignVer.Center], AdjV2String[FTComponent.ComponentGraphics.TextAlignVer.Bottom] },
             ValueNames = new List<string>() { "~TopAlignment", "~CenterAlignmentVertical", "~BottomAlignment" }
         };
         public ColorOption TextColor = new ColorOption("TextColor", Color.Black);
@@ -246,7 +246,7 @@ namespace FluidTools
         public BooleanOption OptionSkipFittingsForLineDesignation = new BooleanOption("OptionSkipFittingsForLineDesignation", false);
         public StringOption LabelLanguage { get; } = new StringOption("LabelLanguage");
         public BooleanOption OptionInheritFromCircuit { get; } = new BooleanOption("OptionInheritFromCircuit", true);
-        public LookupOption<FTConnector._f3a9b_> ConnectionTerminator { get; set; } = new LookupOption<FTConnector._f3a9b_>("ConnectionTerminator", FTConnector._f3a9b_.NA);
+        public LookupOption<FTConnector.FittingType> ConnectionTerminator { get; set; } = new LookupOption<FTConnector.FittingType>("ConnectionTerminator", FTConnector.FittingType.NA);
         public LookupOption<FillModeValue> TitleFillMode = new LookupOption<FillModeValue>("TitleFillMode", FillModeValue.False);
         public BooleanOption TitleHatching = new BooleanOption("TitleHatching", false);
         public GalriVia.Options.HatchingCtrlOption HatchingCtrl = new GalriVia.Options.HatchingCtrlOption("HatchingCtrl");
@@ -302,29 +302,29 @@ namespace FluidTools
         private List<string> TerminalStripNames = new List<string>();
 
         public static NumberFormatInfo nfi = new CultureInfo("en-US", false).NumberFormat;
-        private static Dictionary<FTComponent.ComponentGraphics._f3623_, string> AdjH2String = new Dictionary<FTComponent.ComponentGraphics._f3623_, string>()
+        private static Dictionary<FTComponent.ComponentGraphics.TextAlignHor, string> AdjH2String = new Dictionary<FTComponent.ComponentGraphics.TextAlignHor, string>()
         {
-            { FTComponent.ComponentGraphics._f3623_.Left, "left" },
-            { FTComponent.ComponentGraphics._f3623_.Center, "center" },
-            { FTComponent.ComponentGraphics._f3623_.Right, "right" }
+            { FTComponent.ComponentGraphics.TextAlignHor.Left, "left" },
+            { FTComponent.ComponentGraphics.TextAlignHor.Center, "center" },
+            { FTComponent.ComponentGraphics.TextAlignHor.Right, "right" }
         };
-        private static Dictionary<string, FTComponent.ComponentGraphics._f3623_> String2AdjH = new Dictionary<string, FTComponent.ComponentGraphics._f3623_>()
+        private static Dictionary<string, FTComponent.ComponentGraphics.TextAlignHor> String2AdjH = new Dictionary<string, FTComponent.ComponentGraphics.TextAlignHor>()
         {
-            { "left", FTComponent.ComponentGraphics._f3623_.Left },
-            { "center", FTComponent.ComponentGraphics._f3623_.Center },
-            { "right", FTComponent.ComponentGraphics._f3623_.Right }
+            { "left", FTComponent.ComponentGraphics.TextAlignHor.Left },
+            { "center", FTComponent.ComponentGraphics.TextAlignHor.Center },
+            { "right", FTComponent.ComponentGraphics.TextAlignHor.Right }
         };
-        private static Dictionary<FTComponent.ComponentGraphics._f3624_, string> AdjV2String = new Dictionary<FTComponent.ComponentGraphics._f3624_, string>()
+        private static Dictionary<FTComponent.ComponentGraphics.TextAlignVer, string> AdjV2String = new Dictionary<FTComponent.ComponentGraphics.TextAlignVer, string>()
         {
-            { FTComponent.ComponentGraphics._f3624_.Top, "top" },
-            { FTComponent.ComponentGraphics._f3624_.Center, "center" },
-            { FTComponent.ComponentGraphics._f3624_.Bottom, "bottom" }
+            { FTComponent.ComponentGraphics.TextAlignVer.Top, "top" },
+            { FTComponent.ComponentGraphics.TextAlignVer.Center, "center" },
+            { FTComponent.ComponentGraphics.TextAlignVer.Bottom, "bottom" }
         };
-        private static Dictionary<string, FTComponent.ComponentGraphics._f3624_> String2AdjV = new Dictionary<string, FTComponent.ComponentGraphics._f3624_>()
+        private static Dictionary<string, FTComponent.ComponentGraphics.TextAlignVer> String2AdjV = new Dictionary<string, FTComponent.ComponentGraphics.TextAlignVer>()
         {
-            { "top", FTComponent.ComponentGraphics._f3624_.Top },
-            { "center", FTComponent.ComponentGraphics._f3624_.Center },
-            { "bottom", FTComponent.ComponentGraphics._f3624_.Bottom }
+            { "top", FTComponent.ComponentGraphics.TextAlignVer.Top },
+            { "center", FTComponent.ComponentGraphics.TextAlignVer.Center },
+            { "bottom", FTComponent.ComponentGraphics.TextAlignVer.Bottom }
         };
         private static Dictionary<FTComponent.ComponentGraphics.ZLocation, string> ZLocation2String = new Dictionary<FTComponent.ComponentGraphics.ZLocation, string>()
         {

@@ -402,7 +402,7 @@ namespace FluidTools
 					{
 						if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 						{
-							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+							GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[0]._f37e1_;
 							if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )																
 								colorControlLine.color = obj_color = shapes[ 0 ]._f334b_;							
 						}
@@ -413,7 +413,7 @@ namespace FluidTools
 					}
 					else if ( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if ( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 && !GalriVia.FTCompare.AreColorsSame( shapes[ 0 ]._f334b_, obj_color ) )
 						{
 							colorControlLine.color = Color.Black;
@@ -427,7 +427,7 @@ namespace FluidTools
 					}
 					if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )
 						{
 							if( !fillclr_flag )
@@ -445,7 +445,7 @@ namespace FluidTools
 					}
 					if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ )
 					{
-						GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[0]._f37e1_;
+						GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[0]._f37e1_;
 						if( shapes != null && c.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1 )
 						{
 							if( !sector_fill_set )
@@ -595,10 +595,10 @@ namespace FluidTools
 						}
 						if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 						{
-							GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ shape = c.GraphProps.Layers[0]._f37e1_[0];
+							GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive shape = c.GraphProps.Layers[0]._f37e1_[0];
 							if( c.ClassType == GalriVia.FTObject.ObjectType._e169_ )
 							{
-								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
+								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse )
 								{
 									if ( !arc_start_set )
 									{
@@ -618,7 +618,7 @@ namespace FluidTools
 							}
 							if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 							{
-								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ )
+								if ( shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || shape._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ )
 								{
 									if ( !start_cap_set )
 									{
@@ -1050,7 +1050,7 @@ namespace FluidTools
 							if( objclr_flag )
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) 										
 										shapes[ 0 ]._f334b_ = line_color;
 								}
@@ -1060,14 +1060,14 @@ namespace FluidTools
 							{
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( shapes != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) shapes[ 0 ]._f2e82_ = fill_color;
 								}
 							}
 							if( sector_fill_set )
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] pf = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( pf != null && c.GraphProps.Layers[ 0 ].PrimitiveCountWithoutHatching == 1 ) 
 										pf[ 0 ]._f36d6_ = sector_fill;
 								}
@@ -1233,7 +1233,7 @@ namespace FluidTools
 									c.GraphProps.zLocation = GalriVia.FTComponent.ComponentGraphics.ZLocation.Foreground;
 								if( c.ClassType == GalriVia.FTObject.ObjectType._e16a_ || c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ || c.ClassType == GalriVia.FTObject.ObjectType._e16c_ )
 								{
-									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									for( int idx = 0; idx < shapes.Length; idx++ )
 									{
 										// Shapes with this flag set keep their own style and
@@ -1245,12 +1245,12 @@ namespace FluidTools
 											if( lineWidthControl.thickness >= 0 ) 
 												shapes[ idx ].thickness = lineWidthControl.thickness;
 									}
-									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Line || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19c_ )
+									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Line || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19c_ )
 									{
 										if( startCapControl.cap != GalriVia.LineEndCap.CAP_NO_VALUE  ) shapes[ 0 ]._f3527_ = startCapControl.cap;
 										if( endCapControl.cap != GalriVia.LineEndCap.CAP_NO_VALUE ) shapes[ 0 ]._f3528_ = endCapControl.cap;
 									}
-									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
+									if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle || shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse )
 									{
 										double st = shapes[ 0 ]._f2f9c_, en = shapes[ 0 ].end;
 										try{ if( textBoxArcStart.Text.Length > 0 )st = double.Parse( textBoxArcStart.Text.Replace( ',', '.' ), _f138_ ); }catch{}
@@ -1261,45 +1261,45 @@ namespace FluidTools
 										// closed shape.
 										if( ( st != 0.0 || en != 0.0 ) && st != en )
 										{
-											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Circle )
+											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Circle )
 											{
-												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ gd;
-												gd = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive gd;
+												gd = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 												gd._f36e3_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, st, en, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { gd }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { gd }, 0 );
 											}
-											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Ellipse )
+											if( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Ellipse )
 											{
-												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ s2d;
-												s2d = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive s2d;
+												s2d = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 												s2d._f36e4_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ),
 													shapes[ 0 ].r1, shapes[ 0 ].r2, st, en, shapes[ 0 ]._f36d5_,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, GalriVia.LineEndCap.CAP_NONE, GalriVia.LineEndCap.CAP_NONE, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { s2d }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { s2d }, 0 );
 											}
 											shapes[ 0 ]._f2f9c_ = st; shapes[ 0 ].end = en;
 										}
 										else
 										{
-											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.Arc )
+											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Arc )
 											{
-												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ circle;
-												circle = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive circle;
+												circle = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 												circle._f36e1_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1,
 													shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { circle }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { circle }, 0 );
 											}
-											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_._e19e_ )
+											if ( shapes[ 0 ]._f36d0_ == GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType._e19e_ )
 											{
-												GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_ ellipse;
-												ellipse = new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_();
+												GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive ellipse;
+												ellipse = new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 												ellipse._f36e2_( new GalriVia.PointD( shapes[ 0 ].x1, shapes[ 0 ].y1 ), shapes[ 0 ].r1, shapes[ 0 ].r2, shapes[ 0 ]._f36d5_, shapes[ 0 ].thickness, shapes[ 0 ].color, shapes[ 0 ]._f2e82_, shapes[ 0 ].style, true );
 												c.GraphProps.Layers[ 0 ].RemovePrimitive( shapes[ 0 ] );
-												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] { ellipse }, 0 );
+												c.GraphProps._f37e5_( new GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { ellipse }, 0 );
 											}
 										}
 										// The shape array was replaced by the conversions above,
@@ -1352,9 +1352,9 @@ namespace FluidTools
 										// The text origin is moved to the vertical anchor (bottom
 										// or centre) first, so re-measuring with the new font
 										// keeps the text on that anchor.
-										if( c.GraphProps.text_box._f2ff7_ == GalriVia.FTComponent.ComponentGraphics._f3624_.Bottom )
+										if( c.GraphProps.text_box._f2ff7_ == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Bottom )
 											txtorg.Y += c.GraphProps.extent.Height;
-										else if( c.GraphProps.text_box._f2ff7_ == GalriVia.FTComponent.ComponentGraphics._f3624_.Center )
+										else if( c.GraphProps.text_box._f2ff7_ == GalriVia.FTComponent.ComponentGraphics.TextAlignVer.Center )
 											txtorg.Y += c.GraphProps.extent.Height / 2;
 										GalriVia.RectangleD txtext = c.GraphProps.text_box._f369e_( txtorg ); 
 										c.GraphProps.origin.Y = txtext.Y;
@@ -1363,9 +1363,9 @@ namespace FluidTools
 										// the origin by the width change. Example: old width 100
 										// and new width 60 with centre alignment move the origin
 										// 20 to the right.
-										if( c.GraphProps.text_box._f2ff8_ == GalriVia.FTComponent.ComponentGraphics._f3623_.Center )
+										if( c.GraphProps.text_box._f2ff8_ == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Center )
 											c.GraphProps.origin.X += c.GraphProps.extent.Width / 2 - txtext.Width / 2;
-										else if( c.GraphProps.text_box._f2ff8_ == GalriVia.FTComponent.ComponentGraphics._f3623_.Right )
+										else if( c.GraphProps.text_box._f2ff8_ == GalriVia.FTComponent.ComponentGraphics.TextAlignHor.Right )
 											c.GraphProps.origin.X += c.GraphProps.extent.Width - txtext.Width;
 										c.GraphProps.extent.Width = txtext.Width;
 									}catch{}
@@ -1383,7 +1383,7 @@ namespace FluidTools
 							if( c.ClassType == GalriVia.FTObject.ObjectType._e167_ || c.ClassType == GalriVia.FTObject.ObjectType._e169_ || c.ClassType == GalriVia.FTObject.ObjectType._e168_ )
 								try
 								{
-									GalriVia.FTComponent.ComponentGraphics.LayerInfo._s2d_[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
+									GalriVia.FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] shapes = c.GraphProps.Layers[ 0 ]._f37e1_;
 									if( hatching_set )
 									{
 										GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions old_hatching = c.GraphProps.Layers[ 0 ].Hatching ?? new GalriVia.FTComponent.ComponentGraphics.LayerInfo.HatchFillOptions();

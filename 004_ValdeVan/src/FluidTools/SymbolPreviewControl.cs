@@ -946,7 +946,7 @@ namespace FluidTools
                 {
                     box.Image = bmp_preview;
                     // create bitmap component and add as symbol
-                    FTComponent.ComponentGraphics.LayerInfo._s2d_ link = default(FTComponent.ComponentGraphics.LayerInfo._s2d_);
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive link = default(FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive);
                     FTComponent comp = new FTComponent(FTObject.ObjectType.Bitmap);
                     comp.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                     comp.GraphProps._f3646_("default");
@@ -962,7 +962,7 @@ namespace FluidTools
                     string tempFile = SharedResources.GetTempFileName();
                     bmp_preview.Save(tempFile);
                     link.AddImageLink(tempFile, new PointD(-comp.GraphProps.extent.Width / 2, -comp.GraphProps.extent.Height / 2), comp.GraphProps.extent, false);
-                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { link }, 0);
+                    comp.GraphProps._f37e5_(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { link }, 0);
                     checkBoxSymbols[chk] = new FTCircuit.ComponentList<FTComponent>(1, 1.0);
                     checkBoxSymbols[chk].Add(comp);
                 }

@@ -6,8 +6,8 @@ using System.Linq;
 using System.Windows.Forms;
 using static GalriVia.FTComponent.ComponentGraphics;
 using static GalriVia.SharedResources;
-using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
-using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
+using TextAlignHor = GalriVia.FTComponent.ComponentGraphics.TextAlignHor;
+using TextAlignVer = GalriVia.FTComponent.ComponentGraphics.TextAlignVer;
 
 namespace MecLabCtrls
 {

@@ -446,7 +446,7 @@ namespace FluidTools.Tests.Behind
                 Assert.NotEqual(free, snapped);
                 foreach (string s in Snaps.Skip(1))
                     BehindLicence.Click(f, s);
-                Assert.Equal(FTCircuit._f2dc9_.Grid | FTCircuit._f2dc9_.EndPoint | FTCircuit._f2dc9_.MidPoint | FTCircuit._f2dc9_.Center | FTCircuit._f2dc9_.Intersection | FTCircuit._f2dc9_.Connector, f._f1aa9_._f2309_);
+                Assert.Equal(FTCircuit.SnapMode.Grid | FTCircuit.SnapMode.EndPoint | FTCircuit.SnapMode.MidPoint | FTCircuit.SnapMode.Center | FTCircuit.SnapMode.Intersection | FTCircuit.SnapMode.Connector, f._f1aa9_._f2309_);
                 Assert.All(Snaps, s => Assert.True(Checked(f, s)));
                 BehindLicence.Click(f, "barCheckItemSnapToEndpoint");
                 Assert.False(f._f1aa9_._f230b_ || Checked(f, "barCheckItemSnapToEndpoint"));
@@ -465,7 +465,7 @@ namespace FluidTools.Tests.Behind
                 Assert.True(f._f1aa9_._f257f_ && Checked(f, "barCheckItemProtectConnectorDesignations"));
                 Assert.True(GalriVia.Options.FTOptions.ReferenceDesignationEN81346_2.Value && Checked(f, "barCheckItemNewDesignationStandard"));
                 Assert.Equal(Snaps.Select(s => s != "barCheckItemSnapToEndpoint"), Snaps.Select(s => Checked(f, s)));
-                Assert.Equal(FTCircuit._f2dc9_.Grid | FTCircuit._f2dc9_.MidPoint | FTCircuit._f2dc9_.Center | FTCircuit._f2dc9_.Intersection | FTCircuit._f2dc9_.Connector, f._f1aa9_._f2309_);
+                Assert.Equal(FTCircuit.SnapMode.Grid | FTCircuit.SnapMode.MidPoint | FTCircuit.SnapMode.Center | FTCircuit.SnapMode.Intersection | FTCircuit.SnapMode.Connector, f._f1aa9_._f2309_);
             }, settings);
             Directory.Delete(settings, true);
         }

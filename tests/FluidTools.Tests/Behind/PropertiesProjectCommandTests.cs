@@ -248,8 +248,8 @@ namespace FluidTools.Tests.Behind
                 Assert.Contains(listed, l => l.StartsWith("~MessageDrawingWarningObjectsOutsideDrawingArea"));
                 Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
                 foreach (FTComponent c in new[] { valve, cylinder })
-                    Assert.True(c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.DoubleIds), c.designation + " is marked a duplicate");
-                Assert.Contains(circ.Components.Cast<FTComponent>(), c => c.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.Outside));
+                    Assert.True(c.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.DoubleIds), c.designation + " is marked a duplicate");
+                Assert.Contains(circ.Components.Cast<FTComponent>(), c => c.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.Outside));
             }, true, Project());
         }
 

@@ -31,7 +31,7 @@ namespace FluidTools.Tests.Ctrl004
             var xref = new FTComponent(FTObject.ObjectType.Text) { is_cross_reference_object = true };
             xref.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new[] { "" },
                 FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black,
-                FTComponent.ComponentGraphics._f3623_.Left, FTComponent.ComponentGraphics._f3624_.Top,
+                FTComponent.ComponentGraphics.TextAlignHor.Left, FTComponent.ComponentGraphics.TextAlignVer.Top,
                 FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
             page.Components.Add(xref);
 

@@ -102,9 +102,9 @@ namespace ValdeVan.Tests.GalriVia
 
             FTCircuit.RunDesignChecks(page.Components, page, null, default, null, warnings, null);
 
-            Assert.True(lone.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
-            Assert.False(a.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
-            Assert.False(b.GraphProps._f352d_(FTConnector.ConnectorGraphics._f3522_.OpenElectric));
+            Assert.True(lone.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.OpenElectric));
+            Assert.False(a.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.OpenElectric));
+            Assert.False(b.GraphProps._f352d_(FTConnector.ConnectorGraphics.SpecialState.OpenElectric));
         }
 
         [Fact]
@@ -114,7 +114,7 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent cut = Junction(page, 0, 0), stay = Junction(page, 100, 0);
             FTConnector b = Pin(stay);
             Pin(cut).Connect(b, new[] { new PointD(0, 0), new PointD(100, 0) }, false, false);
-            cut.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
+            cut.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
 
             FTCircuit.ComponentList<FTComponent> removed = page._f2fbd_(false, false);
 
@@ -133,7 +133,7 @@ namespace ValdeVan.Tests.GalriVia
             Junction(page, 100, 50);
             double dx = 0, dy = 0;
 
-            bool snapped = page._f2f9d_(new SegmentD(new PointD(103, 0), new PointD(103, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit._f2dc9_.Connector);
+            bool snapped = page._f2f9d_(new SegmentD(new PointD(103, 0), new PointD(103, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit.SnapMode.Connector);
 
             Assert.True(snapped);
             Assert.Equal(-3, dx, 6);
@@ -150,7 +150,7 @@ namespace ValdeVan.Tests.GalriVia
             FTCircuit page = Page();
             double dx = 0, dy = 0;
 
-            bool snapped = page._f2f9d_(new SegmentD(new PointD(23, 0), new PointD(23, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit._f2dc9_.Grid);
+            bool snapped = page._f2f9d_(new SegmentD(new PointD(23, 0), new PointD(23, 20)), ref dx, ref dy, out SegmentD[] horizontal, out SegmentD[] vertical, 10, 5, out bool on_grid, FTCircuit.SnapMode.Grid);
 
             Assert.True(snapped);
             Assert.Equal(-3, dx, 6);
@@ -163,15 +163,15 @@ namespace ValdeVan.Tests.GalriVia
         {
             FTCircuit page = Page();
             FTComponent junction = Junction(page, 0, 0);
-            junction.GraphProps.state = FTComponent.ComponentGraphics._f361c_.Selected;
-            junction.GraphProps._f352f_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted);
+            junction.GraphProps.state = FTComponent.ComponentGraphics.DrawState.Selected;
+            junction.GraphProps._f352f_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted);
 
             FTCircuit._f2fb3_(page.Components, true);
-            Assert.Equal(FTComponent.ComponentGraphics._f361c_.Normal, junction.GraphProps.state);
-            Assert.True(junction.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted));
+            Assert.Equal(FTComponent.ComponentGraphics.DrawState.Normal, junction.GraphProps.state);
+            Assert.True(junction.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted));
 
             FTCircuit._f2fb3_(page.Components, false);
-            Assert.False(junction.GraphProps._f352d_(FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted));
+            Assert.False(junction.GraphProps._f352d_(FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted));
         }
     }
 }

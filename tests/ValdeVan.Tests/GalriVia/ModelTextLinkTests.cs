@@ -18,7 +18,7 @@ namespace ValdeVan.Tests.GalriVia
             FTComponent text = new FTComponent(FTObject.ObjectType.Text);
             text.GraphProps.text_box = new FTComponent.ComponentGraphics.FTTextBox(new[] { link },
                 FTComponent.ComponentGraphics.FTTextBox.TextFontCategory._e199_, 0, Color.Black,
-                FTComponent.ComponentGraphics._f3623_.Center, FTComponent.ComponentGraphics._f3624_.Top,
+                FTComponent.ComponentGraphics.TextAlignHor.Center, FTComponent.ComponentGraphics.TextAlignVer.Top,
                 FTComponent.ComponentGraphics.FTTextBox.TextType._e191_);
             page.Components.Add(text);
             return text;

@@ -87,7 +87,7 @@ namespace ValdeVan.Tests.GalriVia
         {
             FTCircuit circuit = new XMLInOut(null).ReadCircuitFile(Example("lamp-circuit.circ"), null);
             FTComponent picture = new FTComponent(FTObject.ObjectType.Component);
-            FTComponent.ComponentGraphics.LayerInfo._s2d_ image = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive image = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
             image.AddImageLink(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png"), new PointD(0, 0), new SizeD(10, 10), false);
             picture.GraphProps.AddLayer("default").prims = new[] { image };
             circuit.Components.Add(picture);

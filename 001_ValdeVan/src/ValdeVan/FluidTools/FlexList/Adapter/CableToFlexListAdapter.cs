@@ -399,7 +399,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 foreach (FTCircuit circuit in circuits)
                 {
-                    foreach (var item in circuit.GetComponentsByType(_f34cc_.CableSymbols))
+                    foreach (var item in circuit.GetComponentsByType(ComponentKinds.CableSymbols))
                     {
                         // Add throws on a duplicate ID. That ends the fill through the catch and
                         // leaves the rest of the map unfilled.

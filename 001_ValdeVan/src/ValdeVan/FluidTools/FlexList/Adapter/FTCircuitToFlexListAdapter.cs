@@ -150,7 +150,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.MainComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent mainComp in Circuit.GetComponentsByType(GalriVia._f34cc_.MainComponents))
+                foreach (GalriVia.FTComponent mainComp in Circuit.GetComponentsByType(GalriVia.ComponentKinds.MainComponents))
                 {
                     if (drawingLayersToExclude != null && mainComp.GraphProps != null && drawingLayersToExclude.Contains(mainComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -198,7 +198,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.SubComponent.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent subComp in Circuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
+                foreach (GalriVia.FTComponent subComp in Circuit.GetComponentsByType(GalriVia.ComponentKinds.SubComponents))
                 {
                     if (drawingLayersToExclude != null && subComp.GraphProps != null && drawingLayersToExclude.Contains(subComp.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -212,7 +212,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.SecondarySymbol.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent secondarySymbol in Circuit.GetComponentsByType(GalriVia._f34cc_.SecondarySymbols))
+                foreach (GalriVia.FTComponent secondarySymbol in Circuit.GetComponentsByType(GalriVia.ComponentKinds.SecondarySymbols))
                 {
                     if (drawingLayersToExclude != null && secondarySymbol.GraphProps != null && drawingLayersToExclude.Contains(secondarySymbol.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -246,7 +246,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.Interruption.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent interruption in Circuit.GetComponentsByType(GalriVia._f34cc_.Interruptions))
+                foreach (GalriVia.FTComponent interruption in Circuit.GetComponentsByType(GalriVia.ComponentKinds.Interruptions))
                 {
                     if (drawingLayersToExclude != null && interruption.GraphProps != null && drawingLayersToExclude.Contains(interruption.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -260,7 +260,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(FlexListAdapterBase.DefaultObjectClasses.CrossReference.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent crossReference in Circuit.GetComponentsByType(GalriVia._f34cc_.CrossReferences))
+                foreach (GalriVia.FTComponent crossReference in Circuit.GetComponentsByType(GalriVia.ComponentKinds.CrossReferences))
                 {
                     if (drawingLayersToExclude != null && crossReference.GraphProps != null && drawingLayersToExclude.Contains(crossReference.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -285,7 +285,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 else // No project, there we can only add the ones on the current page
                 {
-                    foreach (GalriVia.FTComponent terminalStrip in Circuit.GetComponentsByType(GalriVia._f34cc_._f122c_))
+                    foreach (GalriVia.FTComponent terminalStrip in Circuit.GetComponentsByType(GalriVia.ComponentKinds._f122c_))
                     {
                         yield return new TerminalStripToFlexListAdapter(ParentProject, Circuit, terminalStrip, Cache);
                     }
@@ -297,7 +297,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
             if (selectParam.ObjectClass.Equals(DefaultObjectClasses.Terminal.Name, StringComparison.OrdinalIgnoreCase))
             {
-                foreach (GalriVia.FTComponent terminal in Circuit.GetComponentsByType(GalriVia._f34cc_.Terminals))
+                foreach (GalriVia.FTComponent terminal in Circuit.GetComponentsByType(GalriVia.ComponentKinds.Terminals))
                 {
                     if (drawingLayersToExclude != null && terminal.GraphProps != null && drawingLayersToExclude.Contains(terminal.GraphProps.layer)) // Skip if on excluded drawing layer
                         continue;
@@ -323,7 +323,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 }
                 else // No project, there we can only add the ones on the current page
                 {
-                    foreach (GalriVia.FTComponent bundle in Circuit.GetComponentsByType(GalriVia._f34cc_.CableBundles))
+                    foreach (GalriVia.FTComponent bundle in Circuit.GetComponentsByType(GalriVia.ComponentKinds.CableBundles))
                     {
                         if (drawingLayersToExclude != null && bundle.GraphProps != null && drawingLayersToExclude.Contains(bundle.GraphProps.layer)) // Skip if on excluded drawing layer
                             continue;
@@ -464,7 +464,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     if (nextCircuit._f2db1_) continue; // External symbols are not supported on virtual pages
 
                     List<GalriVia.FTComponent> props = new List<GalriVia.FTComponent>();
-                    foreach (GalriVia.FTComponent subComponent in nextCircuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
+                    foreach (GalriVia.FTComponent subComponent in nextCircuit.GetComponentsByType(GalriVia.ComponentKinds.SubComponents))
                     {
                         // Each sub-component on the page is traced up to the global object it
                         // represents; several sub-symbols of the same global object map to one
@@ -520,7 +520,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     GalriVia.FTCircuit extSymbolsPage = ParentProject._f43b6_(false);
                     if (extSymbolsPage != null)
                     {
-                        foreach (GalriVia.FTComponent mainComp in extSymbolsPage.GetComponentsByType(GalriVia._f34cc_.MainComponents))
+                        foreach (GalriVia.FTComponent mainComp in extSymbolsPage.GetComponentsByType(GalriVia.ComponentKinds.MainComponents))
                             Cache.GlobalObjects.Add(mainComp.ID);
                     }
                 }

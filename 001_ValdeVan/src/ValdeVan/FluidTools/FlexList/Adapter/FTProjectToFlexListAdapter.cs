@@ -161,7 +161,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						var circuit = circuits[i];
 
-						foreach (var sm in circuit.GetComponentsByType(_f34cc_._f122c_))
+						foreach (var sm in circuit.GetComponentsByType(ComponentKinds._f122c_))
 						{
 							if (selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0)
 							{
@@ -219,7 +219,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 					{
 						var circuit = circuits[i];
 
-						foreach (var currentCable in circuit.GetComponentsByType(_f34cc_.CableBundles))
+						foreach (var currentCable in circuit.GetComponentsByType(ComponentKinds.CableBundles))
 						{
 							if (selectParam.CircuitIDs != null && selectParam.CircuitIDs.Count > 0)
 							{
@@ -351,7 +351,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				{
 					var listOfLayersToExclude = GetListOfDrawingLayersToExclude(circuit);
 
-					foreach (var component in circuit.GetComponentsByType(_f34cc_.Terminals | _f34cc_.CableSymbols))
+					foreach (var component in circuit.GetComponentsByType(ComponentKinds.Terminals | ComponentKinds.CableSymbols))
 					{
 						// A component without graphic properties, or in a circuit with no
 						// exclusion list, always counts as being on its page.

@@ -231,7 +231,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                     foreach (FTCircuit circuit in sheets)
                     {
-                        foreach (FTComponent cableBundle in circuit.GetComponentsByType(_f34cc_.CableBundles | _f34cc_.CableSymbols))
+                        foreach (FTComponent cableBundle in circuit.GetComponentsByType(ComponentKinds.CableBundles | ComponentKinds.CableSymbols))
                         {
                             Cache.CableBundlesAndCableSymbols.Add(cableBundle.ID, cableBundle);
                         }

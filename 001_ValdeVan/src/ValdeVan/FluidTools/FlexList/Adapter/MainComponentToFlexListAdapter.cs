@@ -206,7 +206,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				}
 				foreach (FTCircuit _circuit in _circuits)
 				{
-					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia._f34cc_.SubComponents))
+					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia.ComponentKinds.SubComponents))
 					{
 						// The first circuit that yields an ID wins; later duplicates of the same
 						// ID are ignored.
@@ -247,7 +247,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				}
 				foreach (FTCircuit _circuit in _circuits)
 				{
-					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia._f34cc_.SecondarySymbols))
+					foreach (FTComponent component in _circuit.GetComponentsByType(GalriVia.ComponentKinds.SecondarySymbols))
 					{
 						if (!Cache.SecondarySymbols.ContainsKey(component.ID))
 						{

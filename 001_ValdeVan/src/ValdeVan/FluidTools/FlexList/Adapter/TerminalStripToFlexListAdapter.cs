@@ -170,7 +170,7 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 
                 foreach (var circuit in circuitsToInspect)
                 {
-                    foreach (FTComponent component in circuit.GetComponentsByType(_f34cc_.Terminals))
+                    foreach (FTComponent component in circuit.GetComponentsByType(ComponentKinds.Terminals))
                     {
                         // When the same component ID appears more than once, the first circuit in
                         // inspection order is kept.

@@ -6,8 +6,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
-using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
+using TextAlignHor = GalriVia.FTComponent.ComponentGraphics.TextAlignHor;
+using TextAlignVer = GalriVia.FTComponent.ComponentGraphics.TextAlignVer;
 
 namespace ValdeVan.FluidTools.Common.Controls
 {
@@ -32,7 +32,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         private ToolStripButton buttonAlignTop;
         private ToolStripButton buttonAlignMiddle;
         private ToolStripButton buttonAlignBottom;
-        private _f3624_ _textAdjustmentVer;
+        private TextAlignVer _textAdjustmentVer;
 
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripButton buttonFontColor;
@@ -170,7 +170,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public _f3623_ TextAlignHorizontal
+        public TextAlignHor TextAlignHorizontal
         {
             get
             {
@@ -180,17 +180,17 @@ namespace ValdeVan.FluidTools.Common.Controls
                     // were checked the first in that order would win.
                     if (buttonAlignLeft.Checked)
                     {
-                        return _f3623_.Left;
+                        return TextAlignHor.Left;
                     }
 
                     if (buttonAlignCenter.Checked)
                     {
-                        return _f3623_.Center;
+                        return TextAlignHor.Center;
                     }
 
                     if (buttonAlignRight.Checked)
                     {
-                        return _f3623_.Right;
+                        return TextAlignHor.Right;
                     }
 
 
@@ -199,7 +199,7 @@ namespace ValdeVan.FluidTools.Common.Controls
 
                 // None is returned when no horizontal button is checked, which is the state the
                 // setter leaves for any value other than Left, Center or Right.
-                return _f3623_.None;
+                return TextAlignHor.None;
             }
             set
             {
@@ -209,17 +209,17 @@ namespace ValdeVan.FluidTools.Common.Controls
                     // checked after this setter runs.
                     switch (value)
                     {
-                        case _f3623_.Left:
+                        case TextAlignHor.Left:
                             buttonAlignLeft.Checked = true;
                             buttonAlignCenter.Checked = false;
                             buttonAlignRight.Checked = false;
                             break;
-                        case _f3623_.Center:
+                        case TextAlignHor.Center:
                             buttonAlignLeft.Checked = false;
                             buttonAlignCenter.Checked = true;
                             buttonAlignRight.Checked = false;
                             break;
-                        case _f3623_.Right:
+                        case TextAlignHor.Right:
                             buttonAlignLeft.Checked = false;
                             buttonAlignCenter.Checked = false;
                             buttonAlignRight.Checked = true;
@@ -241,7 +241,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public _f3624_ TextAlignVertical
+        public TextAlignVer TextAlignVertical
         {
             get
             {
@@ -249,17 +249,17 @@ namespace ValdeVan.FluidTools.Common.Controls
                 {
                     if (buttonAlignTop.Checked)
                     {
-                        return _f3624_.Top;
+                        return TextAlignVer.Top;
                     }
 
                     if (buttonAlignMiddle.Checked)
                     {
-                        return _f3624_.Center;
+                        return TextAlignVer.Center;
                     }
 
                     if (buttonAlignBottom.Checked)
                     {
-                        return _f3624_.Bottom;
+                        return TextAlignVer.Bottom;
                     }
 
 
@@ -277,17 +277,17 @@ namespace ValdeVan.FluidTools.Common.Controls
                 {
                     switch (value)
                     {
-                        case _f3624_.Top:
+                        case TextAlignVer.Top:
                             buttonAlignTop.Checked = true;
                             buttonAlignMiddle.Checked = false;
                             buttonAlignBottom.Checked = false;
                             break;
-                        case _f3624_.Center:
+                        case TextAlignVer.Center:
                             buttonAlignTop.Checked = false;
                             buttonAlignMiddle.Checked = true;
                             buttonAlignBottom.Checked = false;
                             break;
-                        case _f3624_.Bottom:
+                        case TextAlignVer.Bottom:
                             buttonAlignTop.Checked = false;
                             buttonAlignMiddle.Checked = false;
                             buttonAlignBottom.Checked = true;
@@ -579,7 +579,7 @@ namespace ValdeVan.FluidTools.Common.Controls
             // The alignment buttons do not use CheckOnClick, so the property is set here to check
             // the clicked button and uncheck the other two before listeners read
             // TextAlignHorizontal.
-            TextAlignHorizontal = _f3623_.Left;
+            TextAlignHorizontal = TextAlignHor.Left;
             RaiseTextAlignHorizontalChangedEvent(sender, e);
         }
 
@@ -588,7 +588,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         /// </summary>
         private void ButtonAlignCenter_Click(object sender, EventArgs e)
         {
-            TextAlignHorizontal = _f3623_.Center;
+            TextAlignHorizontal = TextAlignHor.Center;
             RaiseTextAlignHorizontalChangedEvent(sender, e);
         }
 
@@ -597,7 +597,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         /// </summary>
         private void ButtonAlignRight_Click(object sender, EventArgs e)
         {
-            TextAlignHorizontal = _f3623_.Right;
+            TextAlignHorizontal = TextAlignHor.Right;
             RaiseTextAlignHorizontalChangedEvent(sender, e);
         }
 
@@ -620,7 +620,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         {
             // The alignment is set before the event is raised, so a handler reading
             // TextAlignVertical sees the new value.
-            TextAlignVertical = _f3624_.Top;
+            TextAlignVertical = TextAlignVer.Top;
             RaiseTextAlignVerticalChangedEvent(sender, e);
         }
 
@@ -629,7 +629,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         /// </summary>
         private void ButtonAlignMiddle_Click(object sender, EventArgs e)
         {
-            TextAlignVertical = _f3624_.Center;
+            TextAlignVertical = TextAlignVer.Center;
             RaiseTextAlignVerticalChangedEvent(sender, e);
         }
 
@@ -638,7 +638,7 @@ namespace ValdeVan.FluidTools.Common.Controls
         /// </summary>
         private void ButtonAlignBottom_Click(object sender, EventArgs e)
         {
-            TextAlignVertical = _f3624_.Bottom;
+            TextAlignVertical = TextAlignVer.Bottom;
             RaiseTextAlignVerticalChangedEvent(sender, e);
         }
 

@@ -1726,7 +1726,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     }
 
                     if ( ftCompTemp.GraphProps.visible ) {
-                        ftCompTemp.GraphProps._f352f_( FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted );
+                        ftCompTemp.GraphProps._f352f_( FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted );
                         this.highlightCircuit = ftcTemp;
                         this.highlightComponentId = ftCompTemp.ID;
                         // Each call restarts the countdown, so a new highlight runs its full
@@ -1763,7 +1763,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                         this.highlightComponentId = 0;
                     }
                     if ( ftCompTemp != null ) {
-                        ftCompTemp.GraphProps._f352f_( FTComponent.ComponentGraphics._f3522_.AnimatedHighlighted );
+                        ftCompTemp.GraphProps._f352f_( FTComponent.ComponentGraphics.SpecialState.AnimatedHighlighted );
                     }
                 }
             } catch ( Exception ) {

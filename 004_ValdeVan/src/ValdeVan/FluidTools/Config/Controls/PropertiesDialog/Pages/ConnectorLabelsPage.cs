@@ -117,7 +117,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         LabelCtrl RLabelCtrl3;
         private FlowLayoutPanel panel;
         private Button btnCopySelectedComp;
-        private FTComponent.ComponentGraphics.LayerInfo._s2d_ previewCircle;
+        private FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive previewCircle;
         #endregion
 
 
@@ -641,7 +641,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     FTLayer layer = _component.GraphProps.Layers[layerIndex];
                     if (layer == connector.layer)
                     {
-                        previewCircle = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                        previewCircle = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                         // Keeps a reference to the circle so that Leave can remove exactly this
                         // shape.
                         previewCircle._f36e1_(new PointD(x, y), radius, radius / 2, Color.Black, Color.Red, LineStyle.STY_STDLINE, true);
@@ -666,7 +666,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                 // Kind None marks the empty circle left by a previous removal, so nothing is
                 // removed twice.
-                if (previewCircle._f36d0_ == FTComponent.ComponentGraphics.LayerInfo._s2d_._f36cc_.None) return;
+                if (previewCircle._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.None) return;
 
                 for (int layerIndex = 0; layerIndex < _component.GraphProps.Layers.Length; layerIndex++)
                 {
@@ -676,7 +676,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         _component.GraphProps.Layers[layerIndex].RemovePrim(previewCircle);
                         // Resets to an empty circle and not null, so the Kind check above works on
                         // the next Leave.
-                        previewCircle = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                        previewCircle = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                         break;
                     }
                 }

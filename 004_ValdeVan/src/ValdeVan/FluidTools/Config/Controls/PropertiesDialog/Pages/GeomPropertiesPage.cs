@@ -751,8 +751,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                     prims[0].ry = height = newHeight;
                 }
 
-                FTComponent.ComponentGraphics.LayerInfo._s2d_ prim;
-                prim = new FTComponent.ComponentGraphics.LayerInfo._s2d_();
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim;
+                prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
 
                 if (startAngle != 0 || endAngle != 0)
                 {
@@ -774,7 +774,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         }
 
                         c.GraphProps.Layers[0].RemovePrim(prims[0]);
-                        c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { prim }, 0);
+                        c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { prim }, 0);
 
                         // These assignments go to the primitive captured before the replacement,
                         // not to the one just added.
@@ -799,7 +799,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 }
 
                 c.GraphProps.Layers[0].RemovePrim(prims[0]);
-                c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.LayerInfo._s2d_[] { prim }, 0);
+                c.GraphProps.AddPrims(new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] { prim }, 0);
             }
             catch (Exception ex)
             {

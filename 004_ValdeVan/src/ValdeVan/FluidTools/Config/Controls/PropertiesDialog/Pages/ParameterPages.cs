@@ -195,7 +195,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             BuildParameterPage(component, displayConfig);
         }
 
-        protected override bool ShowsParameter(FTParameter p) => p.Kind != FTParameter._f3da0_.Output && p.Kind != FTParameter._f3da0_.State;
+        protected override bool ShowsParameter(FTParameter p) => p.Kind != FTParameter.ParameterKind.Output && p.Kind != FTParameter.ParameterKind.State;
 
         /// <summary>Shows the parameters of the component (after the dialog took a new working copy).</summary>
         public void Update(FTComponent component, ParameterDisplayFlags displayConfig) => BuildParameterPage(component, displayConfig);
@@ -244,7 +244,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             BuildParameterPage(component, displayConfig);
         }
 
-        protected override bool ShowsParameter(FTParameter p) => p.Kind == FTParameter._f3da0_.Output || p.Kind == FTParameter._f3da0_.State;
+        protected override bool ShowsParameter(FTParameter p) => p.Kind == FTParameter.ParameterKind.Output || p.Kind == FTParameter.ParameterKind.State;
 
         protected override bool IsReadOnly => true;
 

@@ -12,8 +12,8 @@ using BrowseObjectsCtrl;
 using GalriVia;
 using static GalriVia.AdoDb;
 using FTSearchListCtrl;
-using TextAlignHor = GalriVia.FTComponent.ComponentGraphics._f3623_;
-using TextAlignVer = GalriVia.FTComponent.ComponentGraphics._f3624_;
+using TextAlignHor = GalriVia.FTComponent.ComponentGraphics.TextAlignHor;
+using TextAlignVer = GalriVia.FTComponent.ComponentGraphics.TextAlignVer;
 using Group = ValdeVan.FluidTools.Config.Base.OptionsPageBuilder.Group;
 
 // the context the component properties dialog hands its pages (the main window's services)
