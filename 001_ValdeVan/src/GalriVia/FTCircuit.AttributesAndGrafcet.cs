@@ -775,15 +775,15 @@ namespace GalriVia
             // circuit. Otherwise only this circuit is read.
             try
             {
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(circuit))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circuit))
                 {
                     List<FTCircuit> list = new List<FTCircuit>();
-                    foreach (FTCircuit projectCircuit in (IEnumerable)prj._f4377_)
+                    foreach (FTCircuit projectCircuit in (IEnumerable)prj.circuit_tree)
                     {
                         list.Add(projectCircuit);
                     }
                     long requestUidFrom = this.FindGrafcetControllerId(list);
-                    foreach (object obj in (IEnumerable)prj._f4377_)
+                    foreach (object obj in (IEnumerable)prj.circuit_tree)
                     {
                         FTCircuit pageCircuit = (FTCircuit)obj;
                         FTCircuit.CollectParameterVariables(pageCircuit, dictionary, false, requestUidFrom, extended, verbose_output);
@@ -841,15 +841,15 @@ namespace GalriVia
                 Dictionary<string, string> parameters = new Dictionary<string, string>();
                 try
                 {
-                    if (prj != null && prj._f4377_ != null && prj._f2e71_(circuit))
+                    if (prj != null && prj.circuit_tree != null && prj._f2e71_(circuit))
                     {
                         List<FTCircuit> circuits = new List<FTCircuit>();
-                        foreach (FTCircuit projectCircuit in (IEnumerable)prj._f4377_)
+                        foreach (FTCircuit projectCircuit in (IEnumerable)prj.circuit_tree)
                         {
                             circuits.Add(projectCircuit);
                         }
                         long requestUidFrom = this.FindGrafcetControllerId(circuits);
-                        foreach (object obj in (IEnumerable)prj._f4377_)
+                        foreach (object obj in (IEnumerable)prj.circuit_tree)
                         {
                             FTCircuit pageCircuit = (FTCircuit)obj;
                             FTCircuit.CollectParameterVariables(pageCircuit, parameters, true, requestUidFrom, extended, verbose_output);

@@ -141,9 +141,9 @@ namespace GalriVia
                                         c2._f34d7_._f14d8_ = fc.component.ID;
                                 }
                             }
-                            if (consider_project && prj != null && prj._f4377_ != null && prj._f2e71_(this))
+                            if (consider_project && prj != null && prj.circuit_tree != null && prj._f2e71_(this))
                             {
-                                FTComponent[] project_comp = prj._f4377_._f435e_();
+                                FTComponent[] project_comp = prj.circuit_tree._f435e_();
                                 if (project_comp != null)
                                 {
                                     foreach (FTComponent c in project_comp)

@@ -32,9 +32,9 @@ namespace GalriVia
                 // Other circuits are scanned only when the project has a circuit list and _f2e71_
                 // accepts ref_circ. Otherwise only ref_circ's own components are gathered further
                 // down.
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
                 {
-                    foreach (FTCircuit circ_ in prj._f4377_)
+                    foreach (FTCircuit circ_ in prj.circuit_tree)
                     {
                         // ref_circ is skipped here because the loop after this one adds its
                         // components. Adding them twice would make Dictionary.Add throw on the
@@ -116,9 +116,9 @@ namespace GalriVia
                                 comp.GraphProps.text_box.CableList.scope._f2e6e_ = new List<string>();
                             else
                                 comp.GraphProps.text_box.CableList.scope._f2e6e_.Clear();
-                            if (prj != null && prj._f4377_ != null)
+                            if (prj != null && prj.circuit_tree != null)
                             {
-                                foreach (FTCircuit circ_ in prj._f4377_)
+                                foreach (FTCircuit circ_ in prj.circuit_tree)
                                 {
                                     try
                                     {
@@ -126,7 +126,7 @@ namespace GalriVia
                                         {
                                             // The inner catch skips any circuit whose name lookup
                                             // throws. That circuit's name is simply left out.
-                                            comp.GraphProps.text_box.CableList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ_));
+                                            comp.GraphProps.text_box.CableList.scope._f2e6e_.Add(prj.circuit_tree._f4358_(circ_));
                                         }
                                     }
                                     catch { }
@@ -151,19 +151,19 @@ namespace GalriVia
                             // A new list replaces any earlier ID list, since the IDs are rebuilt
                             // from the stored names.
                             comp.GraphProps.text_box.CableList.scope._f2e6d_ = new List<long>();
-                            if (prj != null && prj._f4377_ != null)
+                            if (prj != null && prj.circuit_tree != null)
                             {
-                                foreach (FTCircuit circ_ in prj._f4377_)
+                                foreach (FTCircuit circ_ in prj.circuit_tree)
                                 {
                                     try
                                     {
                                         // A name counts as a match under either of the project's
                                         // two naming forms, _f4358_ or _f4359_.
-                                        if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ_)))
+                                        if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj.circuit_tree._f4358_(circ_)))
                                         {
                                             comp.GraphProps.text_box.CableList.scope._f2e6d_.Add(circ_.ID);
                                         }
-                                        else if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ_)))
+                                        else if (comp.GraphProps.text_box.CableList.scope._f2e6e_.Contains(prj.circuit_tree._f4359_(circ_)))
                                         {
                                             comp.GraphProps.text_box.CableList.scope._f2e6d_.Add(circ_.ID);
                                         }

@@ -405,7 +405,7 @@ namespace GalriVia
                     // project search updates circ, so later code edits the circuit that owns the
                     // strip.
                     FTComponent last_term = FindStripByTerminal(term.ID);
-                    if (last_term == null && prj != null && prj._f4377_ != null && prj._f2e71_(this))
+                    if (last_term == null && prj != null && prj.circuit_tree != null && prj._f2e71_(this))
                         last_term = prj.FindStripByTerminal(term.ID, out circ);
                     if (last_term != null && circ != null)
                     {
@@ -443,7 +443,7 @@ namespace GalriVia
 
                     circ = this;
                     FTComponent _nterm = FindTerminalStrip(strip_name, prj);
-                    if (_nterm == null && prj != null && prj._f4377_ != null && prj._f2e71_(this))
+                    if (_nterm == null && prj != null && prj.circuit_tree != null && prj._f2e71_(this))
                         _nterm = prj.FindTerminalStrip(strip_name, out circ);
                     if (_nterm != null && circ != null)
                     {

@@ -1143,14 +1143,14 @@ namespace GalriVia
                 return 0;
             }
             /// <summary>
-            /// This returns false whenever the project or its _f4377_ is missing, even if the
+            /// This returns false whenever the project or its circuit_tree is missing, even if the
             /// circuit ID is listed. A null circ is caught and also gives false.
             /// </summary>
             public bool ContainsCircuit(FTCircuit circ, FTProject prj)
             {
                 try
                 {
-                    if (this.circuitIDs == null || prj == null || prj._f4377_ == null)
+                    if (this.circuitIDs == null || prj == null || prj.circuit_tree == null)
                     {
                         return false;
                     }

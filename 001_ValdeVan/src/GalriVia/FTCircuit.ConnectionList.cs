@@ -27,8 +27,8 @@ namespace GalriVia {
           // belongs to it, and from this drawing alone otherwise. Any failure here leaves wireHash
           // empty.
           if (cables == null) {
-            if ((prj != null) && (prj._f4377_ != null) && prj._f2e71_(ref_circ))
-              cables = prj._f4377_._f30a8_(null, true);
+            if ((prj != null) && (prj.circuit_tree != null) && prj._f2e71_(ref_circ))
+              cables = prj.circuit_tree._f30a8_(null, true);
             else
               cables = ref_circ.getCables();
           }
@@ -49,8 +49,8 @@ namespace GalriVia {
 
         // The other drawings are gathered first and this drawing last, so entries for this drawing
         // are added after all the others.
-        if ((prj != null) && (prj._f4377_ != null) && prj._f2e71_(ref_circ)) {
-          foreach (FTCircuit circ in prj._f4377_) {
+        if ((prj != null) && (prj.circuit_tree != null) && prj._f2e71_(ref_circ)) {
+          foreach (FTCircuit circ in prj.circuit_tree) {
             if (circ != ref_circ) {
               _f30a4_(refkeyHash, idHash, wireHash, comHash, conHash, circ);
             }
@@ -80,11 +80,11 @@ namespace GalriVia {
                   comp.GraphProps.text_box.ConnectionList.scope._f2e6e_ = new List<string>();
                 else
                   comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Clear();
-                if ((prj != null) && (prj._f4377_ != null)) {
-                  foreach (FTCircuit circ in prj._f4377_) {
+                if ((prj != null) && (prj.circuit_tree != null)) {
+                  foreach (FTCircuit circ in prj.circuit_tree) {
                     try {
                       if (comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Contains(circ.ID)) {
-                        comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                        comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Add(prj.circuit_tree._f4358_(circ));
                       }
                     } catch {
                     }
@@ -93,7 +93,7 @@ namespace GalriVia {
                 try {
                   // A drawing that is not part of the project is checked on its own, because the
                   // project loop above never reaches it.
-                  if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
+                  if ((prj == null) || (prj.circuit_tree == null) || !prj._f2e71_(ref_circ)) {
                     if (comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Contains(ref_circ.ID))
                       comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Add(ref_circ._f2ed1_);
                   }
@@ -103,12 +103,12 @@ namespace GalriVia {
 
               } else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_ != null) {
                 comp.GraphProps.text_box.ConnectionList.scope._f2e6d_ = new List<long>();
-                if ((prj != null) && (prj._f4377_ != null)) {
-                  foreach (FTCircuit circ in prj._f4377_) {
+                if ((prj != null) && (prj.circuit_tree != null)) {
+                  foreach (FTCircuit circ in prj.circuit_tree) {
                     try {
-                      if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
+                      if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj.circuit_tree._f4358_(circ))) {
                         comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(circ.ID);
-                      } else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
+                      } else if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(prj.circuit_tree._f4359_(circ))) {
                         comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(circ.ID);
                       }
                     } catch {
@@ -116,7 +116,7 @@ namespace GalriVia {
                   }
                 }
                 try {
-                  if ((prj == null) || (prj._f4377_ == null) || !prj._f2e71_(ref_circ)) {
+                  if ((prj == null) || (prj.circuit_tree == null) || !prj._f2e71_(ref_circ)) {
                     if (comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(ref_circ._f2ed1_) ||
                       comp.GraphProps.text_box.ConnectionList.scope._f2e6e_.Contains(ref_circ.description))
                       comp.GraphProps.text_box.ConnectionList.scope._f2e6d_.Add(ref_circ.ID);

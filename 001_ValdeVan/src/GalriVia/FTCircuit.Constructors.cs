@@ -20,7 +20,7 @@ namespace GalriVia
 		public bool _f2db7_ = true;
 		public FTCircuit._f2db8_ _f2db9_ = FTCircuit._f2db8_.Individual;
 		public FTCircuit._f2db8_ _f2dba_ = FTCircuit._f2db8_.Individual;
-		public DesignationFormat _f2dce_ = new DesignationFormat();
+		public DesignationFormat designation_format = new DesignationFormat();
 		public bool _f2585_ = FTConst.PageDesignationFlag;
 		public string _f1294_ = "";
 		public bool _f2dd0_ = true;
@@ -28,11 +28,11 @@ namespace GalriVia
 		public List <FTCircuit.AutoAttributeDisplay> _f2dd9_ = new List <FTCircuit.AutoAttributeDisplay>();
 		public bool _f2dda_ = true;
 		public FTCircuit.DrawingLayerSet DrawingLayers = new FTCircuit.DrawingLayerSet();
-		public FTCircuit.PageViewInfo _f2e50_ = new FTCircuit.PageViewInfo();
+		public FTCircuit.PageViewInfo page_view = new FTCircuit.PageViewInfo();
 		public string _f2e30_ = "1";
 		public DateTime _f2ed6_ = DateTime.UtcNow;
 		public FTCircuit.PartsListConfiguration PartsListSettings = new FTCircuit.PartsListConfiguration();
-		public FrameData _f2eda_ = new FrameData();
+		public FrameData drawing_frame = new FrameData();
 		public PageDivisionData _f2edb_ = new PageDivisionData();
 		public bool _f2ee1_ = true;
 		public bool _f2ee7_ = true;
@@ -430,24 +430,24 @@ namespace GalriVia
 		{
 			// The bitmap field is cleared before disposal so it is not referenced after being
 			// disposed.
-			if(_f2e50_.bmp != null) {
-				Bitmap bmp = _f2e50_.bmp;
-				_f2e50_.bmp = null;
+			if(page_view.bmp != null) {
+				Bitmap bmp = page_view.bmp;
+				page_view.bmp = null;
 				bmp.Dispose();
 			}
-			if(_f2f19_ != null) {
+			if(undo_snapshots != null) {
 				// temp_file_count starts at -1, so nothing is deleted unless it has been set.
 				// Delete failures are ignored because a finalizer must not throw.
 				for(int i = 0;i < temp_file_count;i++) {
-					if(_f2f19_[i]._f1b41_ != null && File.Exists(_f2f19_[i]._f1b41_)) {
+					if(undo_snapshots[i].circuit_temp_file != null && File.Exists(undo_snapshots[i].circuit_temp_file)) {
 						try {
-							File.Delete(_f2f19_[i]._f1b41_);
+							File.Delete(undo_snapshots[i].circuit_temp_file);
 						} catch {
 						}
 					}
-					if(_f2f19_[i]._f1b42_ != null && File.Exists(_f2f19_[i]._f1b42_)) {
+					if(undo_snapshots[i].project_temp_file != null && File.Exists(undo_snapshots[i].project_temp_file)) {
 						try {
-							File.Delete(_f2f19_[i]._f1b42_);
+							File.Delete(undo_snapshots[i].project_temp_file);
 						} catch {
 						}
 					}
@@ -457,7 +457,7 @@ namespace GalriVia
 		public bool RemoveComponentsOnLayer(int layer)
 		{
 			if(layer == 0) {
-				_f2eda_.frame_data = null;
+				drawing_frame.frame_data = null;
 			}
 			bool removed = false;
 			if(Components != null) {
@@ -687,9 +687,9 @@ namespace GalriVia
 				bool landscape;
 				// Stored frame data with _f348c_ false takes precedence: its parsed size, unit and
 				// orientation are applied and the extent of layer 0 is not measured.
-				if(_f2eda_.frame_data != null) {
-					if(_f2eda_._f348c_ == false) {
-						if(ParsePageFormat(_f2eda_.frame_data, out size, out unit, out landscape)) {
+				if(drawing_frame.frame_data != null) {
+					if(drawing_frame._f348c_ == false) {
+						if(ParsePageFormat(drawing_frame.frame_data, out size, out unit, out landscape)) {
 							_f26b1_.unit = unit;
 							_f26b1_._f1da9_ = size.Width;
 							_f26b1_._f34b3_ = size.Height;
@@ -731,14 +731,14 @@ namespace GalriVia
 			// clears the stored frame data, so the new frame data is assigned only after this
 			// call.
 			bool had_Layer0 = RemoveComponentsOnLayer(0);
-			_f2eda_.frame_data = frame_data;
+			drawing_frame.frame_data = frame_data;
 			try {
 				// Only a drawing that had no frame layer before gets its page-division line
 				// setting reset. An existing setting survives a frame replacement.
 				if(!had_Layer0) {
 					_f2edb_.divisionMode = PageDivisionData.DivisionMode._ecf_;
 				}
-				bool no_offset = !_f2eda_._f348c_;
+				bool no_offset = !drawing_frame._f348c_;
 				ComponentList <FTComponent> comps_no_ruler = new ComponentList <FTComponent>(frame_comps.Count, basic_unit);
                 bool add_attr = false;
 				foreach(FTComponent comp in frame_comps) {

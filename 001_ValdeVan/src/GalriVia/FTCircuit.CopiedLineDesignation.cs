@@ -62,10 +62,10 @@ namespace GalriVia
                             }
                         }
                     }
-                    if (consider_project && prj != null && prj._f4377_ != null && prj._f2e71_(this))
+                    if (consider_project && prj != null && prj.circuit_tree != null && prj._f2e71_(this))
                     {
                         FTComponent[] array;
-                        if ((array = prj._f4377_._f435e_()) != null)
+                        if ((array = prj.circuit_tree._f435e_()) != null)
                         {
                             FTComponent[] array2 = array;
                             foreach (FTComponent myComponent in array2)

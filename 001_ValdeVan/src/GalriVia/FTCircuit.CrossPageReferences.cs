@@ -56,7 +56,7 @@ namespace GalriVia
                 {
                     if (prj != null)
                     {
-                        foreach (FTCircuit circ in prj._f4377_)
+                        foreach (FTCircuit circ in prj.circuit_tree)
                         {
                             circs_to_check.Add(circ);
                         }
@@ -342,7 +342,7 @@ namespace GalriVia
                 {
                     if (prj != null)
                     {
-                        foreach (FTCircuit circ in prj._f4377_)
+                        foreach (FTCircuit circ in prj.circuit_tree)
                         {
                             circs_to_check.Add(circ);
                         }
@@ -712,7 +712,7 @@ namespace GalriVia
             {
                 if (prj != null)
                 {
-                    string tempId = prj._f4377_._f4359_(target_circ) + "." + tcon.component.designation;
+                    string tempId = prj.circuit_tree._f4359_(target_circ) + "." + tcon.component.designation;
                     if (tcon.component._e165_ == null && !string.IsNullOrEmpty(tcon.designation))
                     {
                         tempId += "." + tcon.designation;
@@ -831,7 +831,7 @@ namespace GalriVia
 
             try
             {
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                 {
                     // When either map is missing, both are rebuilt, and the ref_tree and
                     // references parameters are overwritten.
@@ -847,7 +847,7 @@ namespace GalriVia
                     // required terminal below.
                     Dictionary<long, FTCircuit> buffer_cons_to_obj_name = new Dictionary<long, FTCircuit>();
 
-                    FTTreeNode root = prj._f4377_._f436f_();
+                    FTTreeNode root = prj.circuit_tree._f436f_();
                     if (root != null)
                     {
                         foreach (FTCircuit circ in root)
@@ -858,16 +858,16 @@ namespace GalriVia
                                 return false;
                             }
 
-                            string old_ref = circ._f2dad_;
+                            string old_ref = circ.object_ref_name;
                             // The stored link ID is rebuilt from the saved reference name only
                             // when the ID no longer maps to a component or connector. Mind the
                             // precedence: && binds tighter than ||.
-                            if (circ._f2dac_ <= 0 || !id_map.ContainsKey(circ._f2dac_) || !(id_map[circ._f2dac_] is FTComponent) && !(id_map[circ._f2dac_] is FTConnector))
+                            if (circ.object_ref_id <= 0 || !id_map.ContainsKey(circ.object_ref_id) || !(id_map[circ.object_ref_id] is FTComponent) && !(id_map[circ.object_ref_id] is FTConnector))
                             {
-                                if (!string.IsNullOrEmpty(circ._f2dad_))
+                                if (!string.IsNullOrEmpty(circ.object_ref_name))
                                 {
                                     // try getting the connector and refresh the ID
-                                    Dictionary<long, string> target = references.GetValue(circ._f2dad_ + FTConst.DotObjectID);
+                                    Dictionary<long, string> target = references.GetValue(circ.object_ref_name + FTConst.DotObjectID);
                                     if (target != null && target.Count > 0)
                                     {
                                         foreach (long id in target.Keys)
@@ -889,12 +889,12 @@ namespace GalriVia
                                                         {
                                                             break;
                                                         }
-                                                        circ._f2dac_ = conn.ID;
+                                                        circ.object_ref_id = conn.ID;
                                                         break;
                                                     }
                                                     else
                                                     {
-                                                        circ._f2dac_ = linked_comp.ID;
+                                                        circ.object_ref_id = linked_comp.ID;
                                                         break;
                                                     }
                                                 }
@@ -904,24 +904,24 @@ namespace GalriVia
                                 }
                             }
 
-                            if (circ._f2dac_ > 0L && id_map.ContainsKey(circ._f2dac_))
+                            if (circ.object_ref_id > 0L && id_map.ContainsKey(circ.object_ref_id))
                             {
                                 string name = null;
-                                if (id_map[circ._f2dac_] is FTComponent)
+                                if (id_map[circ.object_ref_id] is FTComponent)
                                 {
                                     // connected with a component
-                                    FTComponent linked_comp = (FTComponent)id_map[circ._f2dac_];
+                                    FTComponent linked_comp = (FTComponent)id_map[circ.object_ref_id];
                                     // Links to components with _f35fc_ set are dropped by zeroing
                                     // the ID.
                                     if (linked_comp._f35fc_) // ignore proper functions
                                     {
-                                        circ._f2dac_ = 0L;
+                                        circ.object_ref_id = 0L;
                                     }
                                     else
                                     {
                                         name = linked_comp.designation;
 
-                                        if (string.IsNullOrEmpty(circ._f2dad_) || circ.description != name)
+                                        if (string.IsNullOrEmpty(circ.object_ref_name) || circ.description != name)
                                         {
                                             circ.description = name;
                                             // The cast assumes that id_map holds the owning page
@@ -929,7 +929,7 @@ namespace GalriVia
                                             // entry throws, and the outer catch aborts the rest of
                                             // the walk.
                                             FTCircuit objc1 = (FTCircuit)id_map[-linked_comp.ID];
-                                            circ._f2dad_ = _f3260_(circ, prj, linked_comp, objc1, name);
+                                            circ.object_ref_name = _f3260_(circ, prj, linked_comp, objc1, name);
                                             cleanIt = true;
 
                                             // set full update flag
@@ -940,23 +940,23 @@ namespace GalriVia
                                         }
                                     }
                                 }
-                                else if (id_map[circ._f2dac_] is FTConnector && !buffer_cons_to_obj_name.ContainsKey(circ._f2dac_))
+                                else if (id_map[circ.object_ref_id] is FTConnector && !buffer_cons_to_obj_name.ContainsKey(circ.object_ref_id))
                                 {
-                                    buffer_cons_to_obj_name.Add(circ._f2dac_, circ);
+                                    buffer_cons_to_obj_name.Add(circ.object_ref_id, circ);
 
-                                    FTConnector conn = (FTConnector)id_map[circ._f2dac_];
+                                    FTConnector conn = (FTConnector)id_map[circ.object_ref_id];
 
                                     // test if the connector's reference is already resolved
                                     if (conn._f3a98_ != null && conn._f3a98_._f110e_ > 0L && id_map.ContainsKey(conn._f3a98_._f110e_))
                                     {
-                                        circ._f2dac_ = 0L;
+                                        circ.object_ref_id = 0L;
                                     }
                                     else
                                     {
                                         FTComponent parent_comp = conn.component;
                                         if (parent_comp._f35fc_) // ignore proper functions
                                         {
-                                            circ._f2dac_ = 0L;
+                                            circ.object_ref_id = 0L;
                                         }
                                         else
                                         {
@@ -1006,12 +1006,12 @@ namespace GalriVia
                                                 full_name = parent_comp.designation + "." + name;
                                             }
 
-                                            if (string.IsNullOrEmpty(circ._f2dad_) || circ.description != full_name)
+                                            if (string.IsNullOrEmpty(circ.object_ref_name) || circ.description != full_name)
                                             {
                                                 if (!string.IsNullOrEmpty(full_name))
                                                 {
                                                     circ.description = full_name;
-                                                    circ._f2dad_ = _f3260_(circ, prj, parent_comp, objc1, parent_comp.designation);
+                                                    circ.object_ref_name = _f3260_(circ, prj, parent_comp, objc1, parent_comp.designation);
                                                     cleanIt = true;
 
                                                     // set full update flag
@@ -1032,13 +1032,13 @@ namespace GalriVia
                             }
                             else
                             {
-                                circ._f2dac_ = 0L;
+                                circ.object_ref_id = 0L;
                             }
 
                             // A link that ended up unresolved still counts as a change when its
                             // saved reference string differs from the one at the start of this
                             // iteration.
-                            if (circ._f2dac_ < 1L && old_ref != circ._f2dad_)
+                            if (circ.object_ref_id < 1L && old_ref != circ.object_ref_name)
                             {
                                 cleanIt = true;
                                 // set full update flag

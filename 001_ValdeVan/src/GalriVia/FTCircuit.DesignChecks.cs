@@ -378,9 +378,9 @@ namespace GalriVia
                                             sidm_by_id[co.ID] = co;
                                         // Project components are added after the local ones, so a
                                         // project entry with the same ID replaces the local one.
-                                        if (prj?._f4377_ != null)
+                                        if (prj?.circuit_tree != null)
                                         {
-                                            var comps1 = prj._f4377_._f435e_(ref_circ.ID);
+                                            var comps1 = prj.circuit_tree._f435e_(ref_circ.ID);
                                             if (comps1 != null)
                                                 foreach (var co in comps1)
                                                     sidm_by_id[co.ID] = co;
@@ -433,9 +433,9 @@ namespace GalriVia
                             _f32bc_(ids, comps_by_grp_id, c);
                         }
                     }
-                    if (prj?._f4377_ != null)
+                    if (prj?.circuit_tree != null)
                     {
-                        var prjcomps = prj._f4377_._f435e_();
+                        var prjcomps = prj.circuit_tree._f435e_();
                         if (prjcomps != null)
                             foreach (var c in prjcomps)
                             {
@@ -899,12 +899,12 @@ namespace GalriVia
                     FTComponent[] cable_comps = null;
                     // When the project owns this circuit, connectors and cables come from the
                     // whole project; otherwise only from this circuit.
-                    if (prj?._f4377_ != null && prj._f2e71_(ref_circ))
-                        conn_comps = prj._f4377_._f30a7_();
+                    if (prj?.circuit_tree != null && prj._f2e71_(ref_circ))
+                        conn_comps = prj.circuit_tree._f30a7_();
                     else
                         conn_comps = ref_circ._f30a7_();
-                    if (prj?._f4377_ != null && prj._f2e71_(ref_circ))
-                        cable_comps = prj._f4377_._f30a8_(null, true);
+                    if (prj?.circuit_tree != null && prj._f2e71_(ref_circ))
+                        cable_comps = prj.circuit_tree._f30a8_(null, true);
                     else
                         cable_comps = ref_circ._f30a8_();
                     var lostlink = new Hashtable();
@@ -1098,9 +1098,9 @@ namespace GalriVia
                     {
                         List<FTConnector> temp_cons = new List<FTConnector>();
                         HashSet<long> relatedLines = new HashSet<long>();
-                        if (prj?._f4377_ != null)
+                        if (prj?.circuit_tree != null)
                         {
-                            FTComponent[] prjComps = prj._f4377_._f435e_(ref_circ.ID);
+                            FTComponent[] prjComps = prj.circuit_tree._f435e_(ref_circ.ID);
                             if (prjComps != null && prjComps.Length > 0)
                             {
                                 foreach(var item in prjComps)
@@ -1391,8 +1391,8 @@ namespace GalriVia
                     var objs = (FTComponent[])null;
                     // Cross references are collected across the whole project when it owns this
                     // circuit, so their counterparts on other pages are found too.
-                    if (prj?._f4377_ != null && prj._f2e71_(ref_circ))
-                        objs = prj._f4377_._f2db_(true);
+                    if (prj?.circuit_tree != null && prj._f2e71_(ref_circ))
+                        objs = prj.circuit_tree._f2db_(true);
                     else
                         objs = ref_circ._f2db_();
                     var cross_b = new Dictionary<String, List<long>>();  // Key is a cross reference ID, item is the cross reference lists of objects with matchng cross reference IDs.
@@ -1434,8 +1434,8 @@ namespace GalriVia
                 if (warnings.unresolved_links.enabled)
                 {
                     var link_ids = new HashSet<long>();
-                    if (prj?._f4377_ != null && prj._f2e71_(ref_circ))
-                        prj._f4377_._f2e06_(link_ids);
+                    if (prj?.circuit_tree != null && prj._f2e71_(ref_circ))
+                        prj.circuit_tree._f2e06_(link_ids);
                     else
                         ref_circ._f2e06_(link_ids);
                     if (link_ids != null)

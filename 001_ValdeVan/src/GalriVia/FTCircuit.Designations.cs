@@ -85,10 +85,10 @@ namespace GalriVia
                 List<FTComponent> terms = new List<FTComponent>();
                 // In project mode the strips come from the whole project; otherwise only this
                 // page's terminal strips are listed.
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                 {
                     //  Then get all terminal strips in the project, including those owned by other circuits...
-                    FTComponent[] comps = prj._f4377_._f30a5_();
+                    FTComponent[] comps = prj.circuit_tree._f30a5_();
                     if (comps != null)
                         terms.AddRange(comps);
                 }
@@ -133,10 +133,10 @@ namespace GalriVia
             try
             {
                 List<FTComponent> terms = new List<FTComponent>();
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                 {
                     //  Then get all terminal strips in the project, including those owned by other circuits...
-                    FTComponent[] comps = prj._f4377_._f30a7_();
+                    FTComponent[] comps = prj.circuit_tree._f30a7_();
                     if (comps != null)
                         terms.AddRange(comps);
                 }
@@ -1061,8 +1061,8 @@ namespace GalriVia
             // Settings stored on the page are used unless it inherits; inherited values come from
             // its project tree node, with shared defaults when there is no project or node.
             if (!this.DrawingLayers.useLayerColors) return this.DrawingLayers;
-            if (prj == null || prj._f4377_ == null) return SharedResources._f2584_;
-            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
+            if (prj == null || prj.circuit_tree == null) return SharedResources._f2584_;
+            FTTreeNode page = prj.circuit_tree.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f2584_;
             return page._f4343_;
         }
@@ -1070,8 +1070,8 @@ namespace GalriVia
         public string GetDrawingLayerName(FTProject prj)
         {
             if (!this._f2dcf_) return this._f22f9_;
-            if (prj == null || prj._f4377_ == null) return SharedResources._f22f9_;
-            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
+            if (prj == null || prj.circuit_tree == null) return SharedResources._f22f9_;
+            FTTreeNode page = prj.circuit_tree.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f22f9_;
             return page._f4344_;
         }
@@ -1079,8 +1079,8 @@ namespace GalriVia
         public bool GetPartNumbersVisible(FTProject prj)
         {
             if (!this._f2dcf_) return this._f2585_;
-            if (prj == null || prj._f4377_ == null) return SharedResources._f2585_;
-            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
+            if (prj == null || prj.circuit_tree == null) return SharedResources._f2585_;
+            FTTreeNode page = prj.circuit_tree.FindFolderAndIndex(this);
             if (page == null) return SharedResources._f2585_;
             return page._f4345_;
         }
@@ -1098,20 +1098,20 @@ namespace GalriVia
 
         public FTTreeNode GetInheritedFormatPage(FTProject prj)
         {
-            if (!this._f2dce_.inherit) return null;
-            if (prj == null || prj._f4377_ == null) return null;
-            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
+            if (!this.designation_format.inherit) return null;
+            if (prj == null || prj.circuit_tree == null) return null;
+            FTTreeNode page = prj.circuit_tree.FindFolderAndIndex(this);
             if (page == null) return null;
             return page.FindDesignationFormatNode();
         }
 
         public DesignationFormat GetDesignationFormat(FTProject prj)
         {
-            if (!this._f2dce_.inherit) return this._f2dce_;
+            if (!this.designation_format.inherit) return this.designation_format;
             // Without a project or page node an inheriting page gets a newly built default format
             // each call.
-            if (prj == null || prj._f4377_ == null) return new DesignationFormat(true);
-            FTTreeNode page = prj._f4377_.FindFolderAndIndex(this);
+            if (prj == null || prj.circuit_tree == null) return new DesignationFormat(true);
+            FTTreeNode page = prj.circuit_tree.FindFolderAndIndex(this);
             if (page == null) return new DesignationFormat(true);
             return page._f4346_;
         }

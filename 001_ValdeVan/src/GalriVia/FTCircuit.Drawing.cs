@@ -410,7 +410,7 @@ namespace GalriVia
                                                     // component has a text box; pdf_link_page is reset to 0
                                                     // first so a stale page from an earlier export
                                                     // cannot remain.
-                                                    if (SharedResources.pdf_doc != null && prj != null && prj._f4377_ != null && wp.GraphProps.text_box != null )
+                                                    if (SharedResources.pdf_doc != null && prj != null && prj.circuit_tree != null && wp.GraphProps.text_box != null )
                                                     {
                                                         wp.GraphProps.text_box.pdf_link_page = 0;
                                                         // The link rules below run in a fixed order and each
@@ -468,7 +468,7 @@ namespace GalriVia
                                                                 if (rhs.ClassType == FTObject.ObjectType._e165_ && rhs._e165_ != null )//is terminal
                                                                 {
                                                                     //iterate all circuits
-                                                                    foreach(object circuit in prj._f4377_)
+                                                                    foreach(object circuit in prj.circuit_tree)
                                                                     {
                                                                         //search for a TAD with the same _f1080_ (terminal diagram index)
                                                                         foreach (FTComponent kvp in ((GalriVia.FTCircuit)circuit).Components)
@@ -491,7 +491,7 @@ namespace GalriVia
                                                                 if (rhs.ClassType == FTObject.ObjectType.Cable && rhs.Cable != null)
                                                                 {
                                                                     //iterate all circuits
-                                                                    foreach(object circuit in prj._f4377_)
+                                                                    foreach(object circuit in prj.circuit_tree)
                                                                     {
                                                                         //search for a CAD with the same CableMap.text index
                                                                         foreach (FTComponent kvp in ((GalriVia.FTCircuit)circuit).Components)
@@ -536,7 +536,7 @@ namespace GalriVia
                                                                 if(!String.IsNullOrEmpty(rhs._f35c0_))
                                                                 {
                                                                     //and find a unique connection point layer
-                                                                    FTComponent[] layer_components = prj._f4377_._f2db_(true);
+                                                                    FTComponent[] layer_components = prj.circuit_tree._f2db_(true);
                                                                     // A single component on a connection layer has no
                                                                     // partner, so at least two are needed.
                                                                     if (layer_components != null && layer_components.Length > 1)
@@ -599,7 +599,7 @@ namespace GalriVia
                                                                 if (!String.IsNullOrEmpty(rhs_._f35c0_))
                                                                 {
                                                                     //and find a unique connection point layer
-                                                                    FTComponent[] layer_components = prj._f4377_._f2db_(true);
+                                                                    FTComponent[] layer_components = prj.circuit_tree._f2db_(true);
                                                                     if (layer_components != null && layer_components.Length > 1)
                                                                     {
                                                                         string connection_layer = rhs_._f35c0_;

@@ -317,8 +317,8 @@ namespace GalriVia
                                         // reset on the copy only. Each label gets its own clone
                                         // whose Components is a new collection built from comps.
                                         FTCircuit circuit = (FTCircuit)ref_circ.MemberwiseClone();
-                                        circuit._f2f19_ = null;
-                                        circuit._f2e50_.bmp = null;
+                                        circuit.undo_snapshots = null;
+                                        circuit.page_view.bmp = null;
 
                                         circuit.Components = new ComponentList<FTComponent>(comps);
 

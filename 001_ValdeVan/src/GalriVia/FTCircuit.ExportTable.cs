@@ -28,8 +28,8 @@ namespace GalriVia
             ComponentList<FTComponent> objects = circ_comps;
             HashSet<long> objectclones = new HashSet<long>();
             // References are collected here only when the caller passed none and the project has
-            // _f4377_ set. The results go into the local copies of the parameters.
-            if (references == null && prj != null && prj._f4377_ != null)
+            // circuit_tree set. The results go into the local copies of the parameters.
+            if (references == null && prj != null && prj.circuit_tree != null)
             {
                 prj.CollectReferences(ref_circ, out ref_tree, out references, true, true, true, true, true, false, false, true, false);
             }
@@ -276,7 +276,7 @@ namespace GalriVia
             for (int n = 0; n < t.cells.Length; n++) { if (!string.IsNullOrEmpty(t.cells[n].text)) columnIndex[t.cells[n].text] = n; if (!string.IsNullOrEmpty(t.cells[n]._f2d_)) columnIndex[t.cells[n]._f2d_] = n; }
             // Circuits are loaded only when none were passed in. They feed the text lookup further
             // down.
-            if (_f240d_ == null && prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+            if (_f240d_ == null && prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
             {
                 _f240d_ = prj.GetComponentCircuits();
             }

@@ -30,7 +30,7 @@ namespace GalriVia
             if (object_ids is null)
             {
 
-                if (prj is not null && prj._f4377_ is not null)
+                if (prj is not null && prj.circuit_tree is not null)
                 {
 
                     object_ids = prj.CollectObjectIDs(ref_circ);

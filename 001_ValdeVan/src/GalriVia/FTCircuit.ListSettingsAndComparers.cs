@@ -74,7 +74,7 @@ namespace GalriVia
             {
                 try
                 {
-                    if (this.symbol_profile_id_list == null || prj == null || prj._f4377_ == null)
+                    if (this.symbol_profile_id_list == null || prj == null || prj.circuit_tree == null)
                         return false;
                     if (this.symbol_profile_id_list.Contains(circ.ID))
                         return true;
@@ -125,15 +125,15 @@ namespace GalriVia
                 List<string> stringList = new List<string>();
                 // The capacity is only a size hint: 1 when there is no project tree, otherwise the
                 // number of circuits in the project.
-                circs = new List<FTCircuit>(project == null || project._f4377_ == null ? 1 : project._f4377_.AllCircuits.Count);
+                circs = new List<FTCircuit>(project == null || project.circuit_tree == null ? 1 : project.circuit_tree.AllCircuits.Count);
                 // Headers are collected across project drawings only when the order is AllDrawings
                 // or SelectedDrawings and the project has a tree. In every other case, including
                 // CurrentDrawing, only ref_circ is used.
-                bool flag = (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec4_) && project != null && project._f4377_ != null;
+                bool flag = (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec4_) && project != null && project.circuit_tree != null;
                 Hashtable hashtable = new Hashtable();
                 if (flag)
                 {
-                    foreach (FTCircuit parts_list_component_profile in (IEnumerable)project._f4377_)
+                    foreach (FTCircuit parts_list_component_profile in (IEnumerable)project.circuit_tree)
                     {
                         // With SelectedDrawings, a drawing is included only if its ID is in
                         // symbol_profile_id_list.
@@ -141,10 +141,10 @@ namespace GalriVia
                         {
                             // A drawing with no text list adds nothing and is also left out of
                             // circs.
-                            if (parts_list_component_profile._f2ed7_.cells != null)
+                            if (parts_list_component_profile.export_table.cells != null)
                             {
                                 circs.Add(parts_list_component_profile);
-                                foreach (FTCircuit.ExportCell text in parts_list_component_profile._f2ed7_.cells)
+                                foreach (FTCircuit.ExportCell text in parts_list_component_profile.export_table.cells)
                                 {
                                     // An entry is kept when every attribute is listed, or when
                                     // either its text or its key (_f2d_) matches a selected
@@ -173,10 +173,10 @@ namespace GalriVia
                         }
                     }
                 }
-                else if (ref_circ._f2ed7_.cells != null)
+                else if (ref_circ.export_table.cells != null)
                 {
                     circs.Add(ref_circ);
-                    foreach (FTCircuit.ExportCell text in ref_circ._f2ed7_.cells)
+                    foreach (FTCircuit.ExportCell text in ref_circ.export_table.cells)
                     {
                         if (this.connected_drawings == FTCircuit.PartsListConfiguration._f2ea5_.None || this.IsAttribSelected(text.text, lang) || this.IsAttribSelected(text._f2d_, lang))
                         {
@@ -261,10 +261,10 @@ namespace GalriVia
                 {
                     if (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec2_)
                         return ref_circ._f2ee4_;
-                    if (prj != null && prj._f4377_ != null)
+                    if (prj != null && prj.circuit_tree != null)
                     {
                         long num = 0;
-                        foreach (FTCircuit parts_list_component_profile in (IEnumerable)prj._f4377_)
+                        foreach (FTCircuit parts_list_component_profile in (IEnumerable)prj.circuit_tree)
                         {
                             if (this.object_order == FTCircuit.PartsListConfiguration._f2e6b_._ec3_ || this.symbol_profile_id_list != null && this.symbol_profile_id_list.Contains(parts_list_component_profile.ID))
                                 num ^= parts_list_component_profile._f2ee4_;
@@ -326,7 +326,7 @@ namespace GalriVia
                 this.description = description;
                 // Only the project's tree node is stored, not the project itself. A null project
                 // gives a null node.
-                this.project_node = prj != null ? prj._f4377_ : null;
+                this.project_node = prj != null ? prj.circuit_tree : null;
                 this.level = level;
                 this.scale = scale;
                 this.position_no = position_no;

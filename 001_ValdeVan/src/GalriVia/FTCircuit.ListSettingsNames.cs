@@ -257,8 +257,8 @@ namespace GalriVia
             public bool _f20d4_;
             public bool _f1cf1_;
             public bool _f1cf2_;
-            public string _f1b41_;
-            public string _f1b42_;
+            public string circuit_temp_file;
+            public string project_temp_file;
 
             public double basic_unit { get { return scale; } set { scale = value; } }
         }

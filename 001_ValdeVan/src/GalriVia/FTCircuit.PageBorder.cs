@@ -20,7 +20,7 @@ namespace GalriVia
             {
                 // When the automatic frame-border option is off and no marker XML is stored, the
                 // list is returned untouched.
-                if (!SharedResources._f3369_(SharedResources._f3363_.AutoDrawingFrameBorders) && string.IsNullOrEmpty(ref_circ._f2eda_._sourceXml))
+                if (!SharedResources._f3369_(SharedResources._f3363_.AutoDrawingFrameBorders) && string.IsNullOrEmpty(ref_circ.drawing_frame._sourceXml))
                 {
                     return comps;
                 }
@@ -390,13 +390,13 @@ namespace GalriVia
                         double w = Math.Max(curDPD.hScale[curDPD.hScale.Length - 1], frame_right);
                         pd_comp.GraphProps.extent = new SizeD(w, h);
                         pd_comp.GraphProps.layer = 0;
-                        if (!string.IsNullOrEmpty(ref_circ._f2eda_._sourceXml))
+                        if (!string.IsNullOrEmpty(ref_circ.drawing_frame._sourceXml))
                         {
                             try
                             {
                                 // The stored fragment has no root element, so it is wrapped in one
                                 // before parsing.
-                                string maker_xml_raw_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<fluidtools2>\n" + ref_circ._f2eda_._sourceXml + "</fluidtools2>";
+                                string maker_xml_raw_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<fluidtools2>\n" + ref_circ.drawing_frame._sourceXml + "</fluidtools2>";
                                 XmlDocument doc_marker = new XmlDocument();
                                 doc_marker.LoadXml(maker_xml_raw_str);
                                 XmlNodeList nl = doc_marker.GetElementsByTagName("page-division");

@@ -22,8 +22,8 @@ public partial class FTCircuit
   public FTTreeNode GetInheritedTreeNode(FTProject prj)
   {
     if(!_f2dcf_) { return null; }
-    if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f434f_();
+    if(prj == null || prj.circuit_tree == null) { return null; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return null; } return node._f434f_();
   }
 
   public string _f2efa_(FTProject prj)
@@ -33,24 +33,24 @@ public partial class FTCircuit
     if(_f22fd_ != null || !_f2ee9_) { return _f22fd_; }
     // With no tree node, an inheriting circuit gets the shared default and a non-inheriting one
     // gets "".
-    if(prj == null || prj._f4377_ == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
+    if(prj == null || prj.circuit_tree == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3423_ : ""); }
     return node._f4348_();
   }
 
   public string _f2efb_(FTProject prj)
   {
     if(_f22fc_ != null || !_f2ee9_) { return _f22fc_; }
-    if(prj == null || prj._f4377_ == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
+    if(prj == null || prj.circuit_tree == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return(_f2ee9_ ? SharedResources._f3422_ : ""); }
     return node._f4349_();
   }
 
   public string _f2efc_(FTProject prj)
   {
     if(_f22fb_ != null) { return _f22fb_; }
-    if(prj == null || prj._f4377_ == null) { return SharedResources._f3420_; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return SharedResources._f3420_; }
+    if(prj == null || prj.circuit_tree == null) { return SharedResources._f3420_; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return SharedResources._f3420_; }
     return node._f434a_();
   }
 
@@ -61,44 +61,44 @@ public partial class FTCircuit
   public List<AutoAttributeDisplay> FindCircuitAutoAttributeDisplay(FTProject prj)
   {
     if(!_f2dda_) { return _f2dd9_; } // do not inherit value
-    if(prj == null || prj._f4377_ == null) { return _f2dd9_; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return _f2dd9_; }
+    if(prj == null || prj.circuit_tree == null) { return _f2dd9_; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return _f2dd9_; }
     return node.FindNodeAutoAttributeDisplay();
   }
 
   public _f2ee5_ _f2efd_(FTProject prj)
   {
     if(!_f2ee7_) { return _f2ee6_; } // do not inherit value
-    if(prj == null || prj._f4377_ == null) { return _f2ee6_; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return _f2ee6_; }
+    if(prj == null || prj.circuit_tree == null) { return _f2ee6_; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return _f2ee6_; }
     return node._f434b_();
   }
 
   public double _f2efe_(FTProject prj)
   {
     if(!_f2eeb_) { return basic_unit; }
-    if(prj == null || prj._f4377_ == null) { return basic_unit; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return basic_unit; }
+    if(prj == null || prj.circuit_tree == null) { return basic_unit; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return basic_unit; }
     return node._f434c_();
   }
 
   public string _f2eff_(FTProject prj)
   {
     if(_f1292_ != null) { return _f1292_; }
-    if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4350_();
+    if(prj == null || prj.circuit_tree == null) { return null; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4350_();
   }
   public string _f2f00_(FTProject prj)
   {
     if(_f1294_ != null) { return _f1294_; }
-    if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4351_();
+    if(prj == null || prj.circuit_tree == null) { return null; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4351_();
   }
   public string _f2f01_(FTProject prj)
   {
     if(_f1293_ != null) { return _f1293_; }
-    if(prj == null || prj._f4377_ == null) { return null; }
-    var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4352_();
+    if(prj == null || prj.circuit_tree == null) { return null; }
+    var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return null; } return node._f4352_();
   }
   /// <summary>
   /// With overwrite_inherit set, the local flag is ignored and the node is asked. Any exception
@@ -110,8 +110,8 @@ public partial class FTCircuit
     {
       // The node is asked with false, so it does its own lookup without forcing inheritance again.
       if(!overwrite_inherit && _f2dd0_ == false) { return _f2dd1_; }
-      if(prj == null || prj._f4377_ == null) { return false; }
-      var node = prj._f4377_.FindFolderAndIndex(this); if(node == null) { return false; }
+      if(prj == null || prj.circuit_tree == null) { return false; }
+      var node = prj.circuit_tree.FindFolderAndIndex(this); if(node == null) { return false; }
       return node._f2f02_(false);
     }
     catch { }
@@ -569,25 +569,25 @@ public partial class FTCircuit
     circ._f2f44_(false);
     // Takes over the other circuit's undo stack. Its array is cloned and then the source reference
     // is nulled, so the two circuits never share the same stack.
-    _f2f19_ = (CircuitSnapshot[]) circ._f2f19_.Clone();
+    undo_snapshots = (CircuitSnapshot[]) circ.undo_snapshots.Clone();
     _f2f1a_ = circ._f2f1a_;
     _f107e_ = circ._f107e_;
     _f2f1b_ = circ._f2f1b_;
-    circ._f2f19_ = null;
+    circ.undo_snapshots = null;
     circ._f2f46_();
   }
   public UndoSnapshot _f2f21_(string description)
   {
-    if(_f2f19_ == null) { return null; }
+    if(undo_snapshots == null) { return null; }
     try
     {
       var lst = new List<UndoSnapshot>();
       for(int i = 0; i < _f107e_; ++i)
       {
-        if(_f2f19_[i].Components != null)
+        if(undo_snapshots[i].Components != null)
         {
-          var uredo = new UndoSnapshot(_f2f19_[i].Components, description, _f2f19_[i].project, i,
-                                _f2f19_[i].basic_unit, _f2f19_[i]._f2ee8_, _f2f19_[i]._f2f18_, _f2f19_[i]._f2e4b_);
+          var uredo = new UndoSnapshot(undo_snapshots[i].Components, description, undo_snapshots[i].project, i,
+                                undo_snapshots[i].basic_unit, undo_snapshots[i]._f2ee8_, undo_snapshots[i]._f2f18_, undo_snapshots[i]._f2e4b_);
           lst.Add(uredo);
           // Stops at the first level that still holds components in memory, so the result is the
           // earliest such level or null.
@@ -606,60 +606,60 @@ public partial class FTCircuit
   /// </summary>
   public void MoveUndoLevelToDisk(int level, string circuit_file, string project_file, double basic_unit)
   {
-    if(_f2f19_ != null && _f107e_ > level)
+    if(undo_snapshots != null && _f107e_ > level)
     {
-      if(_f2f19_[level].Components != null)
+      if(undo_snapshots[level].Components != null)
       {
-        _f2f19_[level]._f1b41_ = circuit_file; _f2f19_[level]._f1b42_ = project_file; _f2f19_[level].basic_unit = basic_unit;
-        _f2f19_[level].Components = null; _f2f19_[level].project = null;
+        undo_snapshots[level].circuit_temp_file = circuit_file; undo_snapshots[level].project_temp_file = project_file; undo_snapshots[level].basic_unit = basic_unit;
+        undo_snapshots[level].Components = null; undo_snapshots[level].project = null;
       }
     }
   }
 
   private ComponentList<FTComponent> _f2f23_(int level)
   {
-    if(_f2f19_ == null) { return null; }
+    if(undo_snapshots == null) { return null; }
     try
     {
       // A level is reloaded only when its components were moved out and the file still exists. The
       // file is deleted and its name cleared after loading, so each level is restored once.
-      if(_f2f19_[level].Components == null && _f2f19_[level]._f1b41_ != null && File.Exists(_f2f19_[level]._f1b41_))
+      if(undo_snapshots[level].Components == null && undo_snapshots[level].circuit_temp_file != null && File.Exists(undo_snapshots[level].circuit_temp_file))
       {
-        var filename = _f2f19_[level]._f1b41_;
+        var filename = undo_snapshots[level].circuit_temp_file;
         if(filename != null && File.Exists(filename))
         {
           var xi = new XMLInOut(_f132f_);
           xi.creator_app = SharedResources.creator_app; xi._f4881_ = true;
           var circ = xi.ReadCircuitFile(filename, null);
-          if(circ != null) { _f2f19_[level].Components = circ.Components; }
-          File.Delete(filename); _f2f19_[level]._f1b41_ = null;
+          if(circ != null) { undo_snapshots[level].Components = circ.Components; }
+          File.Delete(filename); undo_snapshots[level].circuit_temp_file = null;
         }
       }
     }
     catch { }
     // The stored unit is put back on the components because reading them back does not carry the
     // unit the level was saved with.
-    if(_f2f19_[level].Components != null) { _f2f19_[level].Components.basic_unit = _f2f19_[level].basic_unit; }
-    return _f2f19_[level].Components;
+    if(undo_snapshots[level].Components != null) { undo_snapshots[level].Components.basic_unit = undo_snapshots[level].basic_unit; }
+    return undo_snapshots[level].Components;
   }
 
   private FTProject _f2f24_(int level, string directory)
   {
-    if(_f2f19_ == null) { return null; }
+    if(undo_snapshots == null) { return null; }
     try
     {
-      if(_f2f19_[level].project == null && _f2f19_[level]._f1b42_ != null && File.Exists(_f2f19_[level]._f1b42_))
+      if(undo_snapshots[level].project == null && undo_snapshots[level].project_temp_file != null && File.Exists(undo_snapshots[level].project_temp_file))
       {
-        var filename = _f2f19_[level]._f1b42_;
+        var filename = undo_snapshots[level].project_temp_file;
         if(filename != null && File.Exists(filename))
         {
           var prj = new XMLInOut(_f132f_) { _f4881_ = true }.XMLReadProject(filename, null);
           if(prj != null)
           {
-            if(prj._f4377_ != null)
+            if(prj.circuit_tree != null)
             {
-              prj._f4377_._f431d_ = false;
-              foreach(FTCircuit circ in prj._f4377_)
+              prj.circuit_tree._f431d_ = false;
+              foreach(FTCircuit circ in prj.circuit_tree)
               {
                 // Circuit files are relocated into the given directory when they lie elsewhere.
                 // Circuits whose file is still missing are flagged.
@@ -670,17 +670,17 @@ public partial class FTCircuit
                 if(!File.Exists(circ.file_name)) { circ._f2f49_ = true; }
               }
             }
-            _f2f19_[level].project = prj;
+            undo_snapshots[level].project = prj;
           }
           // The temporary project file is deleted even when reading gave null, so a level whose
           // project failed to load stays null.
-          File.Delete(filename); _f2f19_[level]._f1b42_ = null;
+          File.Delete(filename); undo_snapshots[level].project_temp_file = null;
         }
       }
     }
     catch { }
-    if(Components != null) { basic_unit = _f2f19_[level].basic_unit; }
-    return _f2f19_[level].project;
+    if(Components != null) { basic_unit = undo_snapshots[level].basic_unit; }
+    return undo_snapshots[level].project;
   }
 
   public string _f2f25_(FTObject.SymbolType domain, int n)

@@ -397,7 +397,7 @@ namespace GalriVia
         {
             try
             {
-                if (circ._f2ed7_.lines != null)
+                if (circ.export_table.lines != null)
                 {
                     Dictionary<string, DkiDbStruct> dkicache = null;
                     if (catalog != null)
@@ -426,7 +426,7 @@ namespace GalriVia
                     }
 
                     #region PARTS_LISTS
-                    foreach (ObjectRow component in circ._f2ed7_.lines)
+                    foreach (ObjectRow component in circ.export_table.lines)
                     {
                         if (include_all_components || !component.selected) //only add component if user wants to
                         {
@@ -449,8 +449,8 @@ namespace GalriVia
                             foreach (string value in component.columns)
                             {
                                 int currenttarget = -1;
-                                string id = circ._f2ed7_.cells[source_column]._f2d_;
-                                string text = circ._f2ed7_.cells[source_column].text;
+                                string id = circ.export_table.cells[source_column]._f2d_;
+                                string text = circ.export_table.cells[source_column].text;
                                 if (text != null && column_indices.ContainsKey(text))
                                 {
                                     currenttarget = column_indices[text];
@@ -566,7 +566,7 @@ namespace GalriVia
                                                     // When the source column is flagged, the first value
                                                     // written to the cell is kept and the rest of this
                                                     // column's handling is skipped.
-                                                    if (circ._f2ed7_.cells[source_column].isHeader)
+                                                    if (circ.export_table.cells[source_column].isHeader)
                                                     {
                                                         tmprow[currenttarget] = cachedstring; // stick with first value
                                                         source_column++;
@@ -772,15 +772,15 @@ namespace GalriVia
                                 comp.GraphProps.text_box.PartsListSettings._f2e6e_.Clear();
                             }
 
-                            if (prj != null && prj._f4377_ != null)
+                            if (prj != null && prj.circuit_tree != null)
                             {
-                                foreach (FTCircuit circ in prj._f4377_)
+                                foreach (FTCircuit circ in prj.circuit_tree)
                                 {
                                     try
                                     {
                                         if (comp.GraphProps.text_box.PartsListSettings._f2e6d_.Contains(circ.ID))
                                         {
-                                            comp.GraphProps.text_box.PartsListSettings._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                                            comp.GraphProps.text_box.PartsListSettings._f2e6e_.Add(prj.circuit_tree._f4358_(circ));
                                         }
                                     }
                                     catch { }
@@ -790,7 +790,7 @@ namespace GalriVia
                             {
                                 // ref_circ is added on its own when it is not part of the
                                 // project's circuit list.
-                                if (prj == null || prj._f4377_ == null || !prj._f2e71_(ref_circ))
+                                if (prj == null || prj.circuit_tree == null || !prj._f2e71_(ref_circ))
                                 {
                                     if (comp.GraphProps.text_box.PartsListSettings._f2e6d_.Contains(ref_circ.ID))
                                     {
@@ -804,17 +804,17 @@ namespace GalriVia
                         {
                             comp.GraphProps.text_box.PartsListSettings._f2e6d_ = new List<long>();
 
-                            if (prj != null && prj._f4377_ != null)
+                            if (prj != null && prj.circuit_tree != null)
                             {
-                                foreach (FTCircuit circ in prj._f4377_)
+                                foreach (FTCircuit circ in prj.circuit_tree)
                                 {
                                     try
                                     {
-                                        if (comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(prj._f4377_._f4358_(circ)))
+                                        if (comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(prj.circuit_tree._f4358_(circ)))
                                         {
                                             comp.GraphProps.text_box.PartsListSettings._f2e6d_.Add(circ.ID);
                                         }
-                                        else if (comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(prj._f4377_._f4359_(circ)))
+                                        else if (comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(prj.circuit_tree._f4359_(circ)))
                                         {
                                             comp.GraphProps.text_box.PartsListSettings._f2e6d_.Add(circ.ID);
                                         }
@@ -825,7 +825,7 @@ namespace GalriVia
 
                             try
                             {
-                                if (prj != null && prj._f4377_ != null && !prj._f2e71_(ref_circ))
+                                if (prj != null && prj.circuit_tree != null && !prj._f2e71_(ref_circ))
                                 {
                                     if (comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(ref_circ._f2ed1_) || 
                                         comp.GraphProps.text_box.PartsListSettings._f2e6e_.Contains(ref_circ.description))
@@ -1117,7 +1117,7 @@ namespace GalriVia
                     {
                         FTCircuit overcirc = circ;
                         FTComponent strip = circ.FindTerminalStrip(comp._e165_._f1080_, prj);
-                        if (strip == null && prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                        if (strip == null && prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                         {
                             strip = prj.FindTerminalStrip(comp._e165_._f1080_, out overcirc);
                         }

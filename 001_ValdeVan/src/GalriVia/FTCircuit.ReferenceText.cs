@@ -79,7 +79,7 @@ namespace GalriVia {
                     if ((display_circ.Components.Contains(comp)) || (display_circ.FindComponent(comp.ID) != null)) {
                         componentCircuit = display_circ;
                         if (checkPageSuppression) suppressPageInfo = display_circ.GetPartNumbersVisible(prj);
-                    } else if ((prj != null) && (prj != null) && (prj._f4377_ != null) && (prj._f2e71_(display_circ))) {
+                    } else if ((prj != null) && (prj != null) && (prj.circuit_tree != null) && (prj._f2e71_(display_circ))) {
                         // The prebuilt ID-to-circuit map is used first, so the project does not
                         // have to be searched once per component.
                         if ((componentCircuits != null) && (componentCircuits.ContainsKey(comp.ID))) componentCircuit = componentCircuits[comp.ID];
@@ -124,7 +124,7 @@ namespace GalriVia {
             try {
                 // The project-wide path is used only when the project can resolve this circuit.
                 // Otherwise references are gathered from the circuit alone.
-                if ((prj != null) && (prj != null) && (prj._f4377_ != null) && (prj._f2e71_(circ))) {
+                if ((prj != null) && (prj != null) && (prj.circuit_tree != null) && (prj._f2e71_(circ))) {
                     prj.CollectReferences(circ, out ref_tree, out references, true, true, true, true, true, false, false, add_local_references, false);
                     objectIds = prj.CollectObjectIDs(circ);
                     componentCircuits = prj.GetComponentCircuits();

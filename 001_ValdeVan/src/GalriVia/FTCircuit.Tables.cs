@@ -801,13 +801,13 @@ namespace GalriVia	{
                                     else {
                                         comp.GraphProps.text_box.FlexList.scope._f2e6e_.Clear();
                                     }
-                                    if (prj != null && prj._f4377_ != null) {
-                                        foreach (FTCircuit circ in prj._f4377_) {
+                                    if (prj != null && prj.circuit_tree != null) {
+                                        foreach (FTCircuit circ in prj.circuit_tree) {
                                             try {
                                                 if (comp.GraphProps.text_box.FlexList.scope._f2e6d_.Contains(circ.ID)) {
                                                     // An exception for one circuit skips only that
                                                     // circuit's name.
-                                                    comp.GraphProps.text_box.FlexList.scope._f2e6e_.Add(prj._f4377_._f4358_(circ));
+                                                    comp.GraphProps.text_box.FlexList.scope._f2e6e_.Add(prj.circuit_tree._f4358_(circ));
                                                 }
                                             }
                                             catch {
@@ -829,13 +829,13 @@ namespace GalriVia	{
                                 }
                                 else if (comp.GraphProps.text_box.FlexList.scope._f2e6e_ != null) {
                                     comp.GraphProps.text_box.FlexList.scope._f2e6d_ = new List<Int64>();
-                                    if (prj != null && prj._f4377_ != null) {
-                                        foreach (FTCircuit circ in prj._f4377_) {
+                                    if (prj != null && prj.circuit_tree != null) {
+                                        foreach (FTCircuit circ in prj.circuit_tree) {
                                             try {
-                                                if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj._f4377_._f4358_(circ))) {
+                                                if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj.circuit_tree._f4358_(circ))) {
                                                     comp.GraphProps.text_box.FlexList.scope._f2e6d_.Add(circ.ID);
                                                 }
-                                                else if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj._f4377_._f4359_(circ))) {
+                                                else if (comp.GraphProps.text_box.FlexList.scope._f2e6e_.Contains(prj.circuit_tree._f4359_(circ))) {
                                                     comp.GraphProps.text_box.FlexList.scope._f2e6d_.Add(circ.ID);
                                                 }
                                             }

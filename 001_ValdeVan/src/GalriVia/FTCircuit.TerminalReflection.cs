@@ -152,7 +152,7 @@ namespace GalriVia
 		    {
 			if (objectIds == null)
 			{
-				if (prj != null && prj._f4377_ != null)
+				if (prj != null && prj.circuit_tree != null)
 					objectIds = prj.CollectObjectIDs(ref_circ);
 				else
 					objectIds = ref_circ.CollectObjectIDs();
@@ -165,10 +165,10 @@ namespace GalriVia
 			// When _f2e71_ holds for the project, strips from every page not flagged _f2daf_ are
 			// collected, each with its own page's format data. Otherwise only the strips in comps
 			// are used, all with the reference page's data.
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
 			{
 
-				foreach (FTCircuit circ in prj._f4377_)
+				foreach (FTCircuit circ in prj.circuit_tree)
 				{
 					if (circ._f2daf_)
 						continue;
@@ -378,7 +378,7 @@ namespace GalriVia
 		    {
 			if (objectIds == null)
 			{
-				if (prj != null && prj._f4377_ != null)
+				if (prj != null && prj.circuit_tree != null)
 					objectIds = prj.CollectObjectIDs(ref_circ);
 				else
 					objectIds = ref_circ.CollectObjectIDs();
@@ -388,10 +388,10 @@ namespace GalriVia
 			string ref_circuit_function_group = ref_circ._f2f00_(prj);
 			string ref_circuit_location = ref_circ._f2f01_(prj);
 			Dictionary<FTComponent, object[]> stripInfo = new Dictionary<FTComponent, object[]>();
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
 			{
 
-				foreach (FTCircuit circ in prj._f4377_)
+				foreach (FTCircuit circ in prj.circuit_tree)
 				{
 					if (circ._f2daf_)
 						continue;
@@ -706,8 +706,8 @@ namespace GalriVia
 			{
 				// init
 				Dictionary<string, List<FTComponent>> potentialComps = null;
-				if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
-					potentialComps = prj._f4377_.GetPotentialComps();
+				if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
+					potentialComps = prj.circuit_tree.GetPotentialComps();
 				else
 					potentialComps = ref_circ.GetPotentialComps();
 				Dictionary<long, bool> self_loop = new Dictionary<long, bool>();

@@ -310,9 +310,9 @@ public partial class FTCircuit
 			// Uses the project-wide index when this circuit is indexed, so matches can come from
 			// other circuits.
 			// (In this model the project tree lists the tri-connectors of all its pages, _f435d_.)
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(this))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(this))
 			{
-				components = prj._f4377_._f435d_();
+				components = prj.circuit_tree._f435d_();
 			}
 			else
 			{

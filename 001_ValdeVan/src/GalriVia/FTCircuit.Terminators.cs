@@ -548,7 +548,7 @@ namespace GalriVia
 		}
 
         /// <summary>
-        /// This is a shallow memberwise copy. Only _f2e50_ and Components are replaced, and every
+        /// This is a shallow memberwise copy. Only page_view and Components are replaced, and every
         /// other reference field stays shared with this circuit.
         /// </summary>
         public FTCircuit ShallowCopy(bool copy_primitives, bool _f5416_, bool _f44e5_)
@@ -557,11 +557,11 @@ namespace GalriVia
 			
 			try
 			{
-				if (_f2e50_ != null)
-					ckt._f2e50_ = _f2e50_.Clone();
+				if (page_view != null)
+					ckt.page_view = page_view.Clone();
 
                 // If cloning throws, the exception is swallowed and the returned circuit may still
-                // share _f2e50_ or Components with the source.
+                // share page_view or Components with the source.
                 ckt.Components = Clone(copy_primitives, _f5416_, _f44e5_);
             }
 			catch {}

@@ -445,9 +445,9 @@ namespace GalriVia
 			// Attaches the project to the newest recorded entry; assumes the current level is at
 			// least 1, since level 0 would index -1.
 			int level = _f107e_ - 1;
-			if( _f2f19_[ level ].Components != null)
+			if( undo_snapshots[ level ].Components != null)
 			{
-				_f2f19_[ level ].project = prj;
+				undo_snapshots[ level ].project = prj;
 				return true;
 			}
 			return false;
@@ -457,9 +457,9 @@ namespace GalriVia
 		{
 			try
 			{
-				if( _f2f19_ != null && _f2f19_.Length > 0 && level >= 0 && level < _f2f19_.Length)
+				if( undo_snapshots != null && undo_snapshots.Length > 0 && level >= 0 && level < undo_snapshots.Length)
 				{
-					return _f2f19_[ level ].timestamp;
+					return undo_snapshots[ level ].timestamp;
 				}
 			}
 			catch{}
@@ -474,9 +474,9 @@ namespace GalriVia
 				{
 					// The timestamp of the last recorded entry sits one below the current level;
 					// level 0 or a level at the array end yields -1.
-					if( _f2f19_ != null && _f2f19_.Length > 0 && _f107e_ > 0 && _f107e_ < _f2f19_.Length )
+					if( undo_snapshots != null && undo_snapshots.Length > 0 && _f107e_ > 0 && _f107e_ < undo_snapshots.Length )
 					{
-						return _f2f19_[ _f107e_ - 1 ].timestamp;
+						return undo_snapshots[ _f107e_ - 1 ].timestamp;
 					}
 				}
 				catch{}
@@ -492,9 +492,9 @@ namespace GalriVia
 				{
 					// Unlike the neighbouring getters this reads the slot at the current level
 					// itself, returning its stored original timestamp.
-					if( _f2f19_ != null && _f2f19_.Length > 0 && _f107e_ >= 0 && _f107e_ < _f2f19_.Length )
+					if( undo_snapshots != null && undo_snapshots.Length > 0 && _f107e_ >= 0 && _f107e_ < undo_snapshots.Length )
 					{
-						return _f2f19_[ _f107e_].file_timestamp;
+						return undo_snapshots[ _f107e_].file_timestamp;
 					}
 				}
 				catch{}
@@ -506,7 +506,7 @@ namespace GalriVia
 		{
 			try
 			{
-				if( _f2f19_ != null && _f2f19_.Length > 0 && _f2f1c_ > 0)
+				if( undo_snapshots != null && undo_snapshots.Length > 0 && _f2f1c_ > 0)
 				{
 					int result = -1;
 					// Walks backwards from index _f2f1c_ - 1 and stops at the first entry older
@@ -514,7 +514,7 @@ namespace GalriVia
 					// whose timestamp is at least the given one, or -1 if none is.
 					for( int i = _f2f1c_ - 1; i >= 0; i--)
 					{
-						if( _f2f19_[ i ].timestamp >= timestamp)
+						if( undo_snapshots[ i ].timestamp >= timestamp)
 						{
 							result = i;
 						}
@@ -534,14 +534,14 @@ namespace GalriVia
 		{
 			try
 			{
-				if( _f2f19_ != null && _f2f19_.Length > 0)
+				if( undo_snapshots != null && undo_snapshots.Length > 0)
 				{
 					int result = -1;
 					// Returns the count of leading entries older than timestamp within the first
 					// _f2f1d_ slots; for timestamps 10, 20, 30 and a query of 25 the result is 2.
 					for( int i = 0; i < _f2f1d_; i++)
 					{
-						if( _f2f19_[ i ].timestamp < timestamp)
+						if( undo_snapshots[ i ].timestamp < timestamp)
 						{
 							result = i;
 						}
@@ -567,47 +567,47 @@ namespace GalriVia
 			}
 			try
 			{
-				if( _f2f19_ == null)
+				if( undo_snapshots == null)
 				{
-					_f2f19_ = new FTCircuit.CircuitSnapshot[ _f2eca_];
+					undo_snapshots = new FTCircuit.CircuitSnapshot[ _f2eca_];
 				}
 				// Recording needs a valid current level and a pending snapshot; pending_undo_data
 				// is consumed here and set to null once stored.
-				if( _f107e_ < 0 || _f107e_ >= _f2f19_.Length || pending_undo_data == null)
+				if( _f107e_ < 0 || _f107e_ >= undo_snapshots.Length || pending_undo_data == null)
 				{
 					return -1;
 				}
 				// When the current slot is the last one, the oldest entry (slot 0) is dropped with
 				// its history files and every slot shifts down one, so the history keeps a fixed
 				// length and the new entry goes in the freed last slot.
-				if( _f107e_ == _f2f19_.Length - 1)
+				if( _f107e_ == undo_snapshots.Length - 1)
 				{
-					if( _f2f19_[ 0 ]._f1b41_ != null && File.Exists( _f2f19_[ 0 ]._f1b41_ ))
+					if( undo_snapshots[ 0 ].circuit_temp_file != null && File.Exists( undo_snapshots[ 0 ].circuit_temp_file ))
 					{
-						File.Delete( _f2f19_[ 0 ]._f1b41_ );
+						File.Delete( undo_snapshots[ 0 ].circuit_temp_file );
 					}
-					if( _f2f19_[ 0 ]._f1b42_ != null && File.Exists( _f2f19_[ 0 ]._f1b42_ ))
+					if( undo_snapshots[ 0 ].project_temp_file != null && File.Exists( undo_snapshots[ 0 ].project_temp_file ))
 					{
-						File.Delete( _f2f19_[ 0 ]._f1b42_ );
+						File.Delete( undo_snapshots[ 0 ].project_temp_file );
 					}
-					for( int i = 1; i < _f2f19_.Length; i++)
+					for( int i = 1; i < undo_snapshots.Length; i++)
 					{
-						_f2f19_[ i - 1 ] = _f2f19_[ i ];
+						undo_snapshots[ i - 1 ] = undo_snapshots[ i ];
 					}
 					_f107e_--;
 				}
-				_f2f19_[ _f107e_ ].timestamp = SharedResources.NewSerial;
-				_f2f19_[ _f107e_ ].file_timestamp = orig_timestamp;
-				_f2f19_[ _f107e_ ].Components = pending_undo_data.components;
-				_f2f19_[ _f107e_ ].basic_unit = pending_undo_data.basic_unit;
-				_f2f19_[ _f107e_ ]._f2ee8_ = pending_undo_data._f2ee8_;
-				_f2f19_[ _f107e_ ]._f2f18_ = pending_undo_data._f2f18_;
-				_f2f19_[ _f107e_ ]._f2e4b_ = pending_undo_data._f2e4b_;
-				_f2f19_[ _f107e_ ]._f2f15_ = operation;
-				_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
-				_f2f19_[ _f107e_ ]._f1cf1_ = sec_selection_state;
-				_f2f19_[ _f107e_ ]._f1cf2_ = undo_flag;
-				_f2f19_[ _f107e_ ]._f2f16_ = redo_flag;
+				undo_snapshots[ _f107e_ ].timestamp = SharedResources.NewSerial;
+				undo_snapshots[ _f107e_ ].file_timestamp = orig_timestamp;
+				undo_snapshots[ _f107e_ ].Components = pending_undo_data.components;
+				undo_snapshots[ _f107e_ ].basic_unit = pending_undo_data.basic_unit;
+				undo_snapshots[ _f107e_ ]._f2ee8_ = pending_undo_data._f2ee8_;
+				undo_snapshots[ _f107e_ ]._f2f18_ = pending_undo_data._f2f18_;
+				undo_snapshots[ _f107e_ ]._f2e4b_ = pending_undo_data._f2e4b_;
+				undo_snapshots[ _f107e_ ]._f2f15_ = operation;
+				undo_snapshots[ _f107e_ ]._f20d4_ = _f2f49_;
+				undo_snapshots[ _f107e_ ]._f1cf1_ = sec_selection_state;
+				undo_snapshots[ _f107e_ ]._f1cf2_ = undo_flag;
+				undo_snapshots[ _f107e_ ]._f2f16_ = redo_flag;
 				pending_undo_data = null;
 				if( set_modified)
 				{
@@ -617,24 +617,24 @@ namespace GalriVia
 				// are also cleared, so recording a new step discards any redo states beyond it.
 				for( int i = _f107e_; i < _f2eca_; i++)
 				{
-					if( _f2f19_[ i ]._f1b41_ != null && File.Exists( _f2f19_[ i ]._f1b41_ ))
+					if( undo_snapshots[ i ].circuit_temp_file != null && File.Exists( undo_snapshots[ i ].circuit_temp_file ))
 					{
-						File.Delete( _f2f19_[ i ]._f1b41_ );
+						File.Delete( undo_snapshots[ i ].circuit_temp_file );
 					}
-					if( _f2f19_[ i ]._f1b42_ != null && File.Exists( _f2f19_[ i ]._f1b42_ ))
+					if( undo_snapshots[ i ].project_temp_file != null && File.Exists( undo_snapshots[ i ].project_temp_file ))
 					{
-						File.Delete( _f2f19_[ i ]._f1b42_ );
+						File.Delete( undo_snapshots[ i ].project_temp_file );
 					}
 					if( i > _f107e_)
 					{
-						_f2f19_[ i ].Components = null;
-						_f2f19_[ i ]._f2f15_ = null;
-						_f2f19_[ i ]._f1b41_ = null;
-						_f2f19_[ i ]._f1b42_ = null;
-						_f2f19_[ i ]._f20d4_ = false;
-						_f2f19_[ i ]._f2ee8_ = null;
-						_f2f19_[ i ]._f2f18_ = false;
-						_f2f19_[ i ]._f2e4b_ = true;
+						undo_snapshots[ i ].Components = null;
+						undo_snapshots[ i ]._f2f15_ = null;
+						undo_snapshots[ i ].circuit_temp_file = null;
+						undo_snapshots[ i ].project_temp_file = null;
+						undo_snapshots[ i ]._f20d4_ = false;
+						undo_snapshots[ i ]._f2ee8_ = null;
+						undo_snapshots[ i ]._f2f18_ = false;
+						undo_snapshots[ i ]._f2e4b_ = true;
 					}
 				}
 				// The level points one past the newest entry and the redo limit is set to it, so
@@ -653,11 +653,11 @@ namespace GalriVia
 		{
 			try
 			{
-				if( _f2f19_ == null || i < 0 || i >= _f2f19_.Length || i >= _f2f1b_)
+				if( undo_snapshots == null || i < 0 || i >= undo_snapshots.Length || i >= _f2f1b_)
 				{
 					return null;
 				}
-				return _f2f19_[ i ]._f2f15_;
+				return undo_snapshots[ i ]._f2f15_;
 			}
 			catch
 			{
@@ -690,7 +690,7 @@ namespace GalriVia
 				// keyed by timestamp so a repeated timestamp overwrites the earlier entry.
 				while( num >= 0 && count-- > 0)
 				{
-					operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ].file_timestamp, this);
+					operations[ undo_snapshots[ num ].timestamp ] = new FTCircuit.UndoOperation( num, undo_snapshots[ num ].file_timestamp, this);
 					num--;
 				}
 			}
@@ -705,9 +705,9 @@ namespace GalriVia
 			{
 				try
 				{
-					if( _f2f19_ != null &&  _f2f19_.Length > 0)
+					if( undo_snapshots != null &&  undo_snapshots.Length > 0)
 					{
-						return _f2f19_[ 0 ].timestamp;
+						return undo_snapshots[ 0 ].timestamp;
 					}
 				}
 				catch
@@ -726,9 +726,9 @@ namespace GalriVia
 				// min_timestamp; skipped slots still use up the count.
 				while( num < _f2f1d_ && count-- > 0)
 				{
-					if( _f2f19_[ num ].timestamp >= min_timestamp)
+					if( undo_snapshots[ num ].timestamp >= min_timestamp)
 					{
-						operations[ _f2f19_[ num ].timestamp ] = new FTCircuit.UndoOperation( num, _f2f19_[ num ].file_timestamp, this);
+						operations[ undo_snapshots[ num ].timestamp ] = new FTCircuit.UndoOperation( num, undo_snapshots[ num ].file_timestamp, this);
 					}
 					num++;
 				}
@@ -749,17 +749,17 @@ namespace GalriVia
 			{
 				try
 				{
-					if( _f2f19_ != null && _f2f19_.Length > 0)
+					if( undo_snapshots != null && undo_snapshots.Length > 0)
 					{
 						long timestamp = 0L;
 						// Timestamps rise along the array until the first unused or shifted slot,
 						// so the scan stops at the first non-increase and returns the largest
 						// value seen up to there.
-						for( int i = 0; i < _f2f19_.Length; i++)
+						for( int i = 0; i < undo_snapshots.Length; i++)
 						{
-							if( _f2f19_[ i ].timestamp > timestamp)
+							if( undo_snapshots[ i ].timestamp > timestamp)
 							{
-								timestamp = _f2f19_[ i ].timestamp;
+								timestamp = undo_snapshots[ i ].timestamp;
 							}
 							else
 							{
@@ -782,9 +782,9 @@ namespace GalriVia
 			{
 				try
 				{
-					if( _f2f19_ != null && _f2f19_.Length > 0 && _f107e_ > 0 && _f107e_ < _f2f19_.Length)
+					if( undo_snapshots != null && undo_snapshots.Length > 0 && _f107e_ > 0 && _f107e_ < undo_snapshots.Length)
 					{
-						return _f2f19_[ _f107e_ - 1 ].timestamp;
+						return undo_snapshots[ _f107e_ - 1 ].timestamp;
 					}
 				}
 				catch
@@ -799,7 +799,7 @@ namespace GalriVia
 			sec_selection_state = false;
 			undo_flag = false;
 			// Undo needs at least one recorded step below the current level.
-			if( _f2f19_ == null || _f107e_ < 1)
+			if( undo_snapshots == null || _f107e_ < 1)
 			{
 				return -1;
 			}
@@ -809,24 +809,24 @@ namespace GalriVia
 				FTCircuit.ComponentList<FTComponent> previous_components = Components;
 				try
 				{
-					_f2f19_[ _f107e_ ].Components = Components;
-					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
-					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
-					_f2f19_[ _f107e_ ].project = project;
-					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
-					_f2f19_[ _f107e_ ]._f2f18_ = _f2db2_;
-					_f2f19_[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
+					undo_snapshots[ _f107e_ ].Components = Components;
+					undo_snapshots[ _f107e_ ].basic_unit = basic_unit;
+					undo_snapshots[ _f107e_ ]._f20d4_ = _f2f49_;
+					undo_snapshots[ _f107e_ ].project = project;
+					undo_snapshots[ _f107e_ ]._f2ee8_ = _f2ee8_;
+					undo_snapshots[ _f107e_ ]._f2f18_ = _f2db2_;
+					undo_snapshots[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
 					// The assignment inside the index moves the current level to new_level before
 					// the target slot's components are read; the current state has already been
 					// saved into the old slot above.
-					Components = _f2f19_[ _f107e_ = new_level ].Components;
-					_f2ee8_ = _f2f19_[ _f107e_ ]._f2ee8_;
-					_f2db2_ = _f2f19_[ _f107e_ ]._f2f18_;
-					_f2db3_ = _f2f19_[ _f107e_ ]._f2e4b_;
-					sec_selection_state = _f2f19_[ _f107e_ ]._f1cf1_;
-					undo_flag = _f2f19_[ _f107e_ ]._f1cf2_;
-					project = _f2f19_[ _f107e_ ].project;
-					if( project == null && _f2f19_[ _f107e_ ]._f1b42_ != null)
+					Components = undo_snapshots[ _f107e_ = new_level ].Components;
+					_f2ee8_ = undo_snapshots[ _f107e_ ]._f2ee8_;
+					_f2db2_ = undo_snapshots[ _f107e_ ]._f2f18_;
+					_f2db3_ = undo_snapshots[ _f107e_ ]._f2e4b_;
+					sec_selection_state = undo_snapshots[ _f107e_ ]._f1cf1_;
+					undo_flag = undo_snapshots[ _f107e_ ]._f1cf2_;
+					project = undo_snapshots[ _f107e_ ].project;
+					if( project == null && undo_snapshots[ _f107e_ ].project_temp_file != null)
 					{
 						project = _f2f24_( _f107e_, history_path);// load circuit from history
 					}
@@ -842,7 +842,7 @@ namespace GalriVia
 						Components = previous_components;
 					}
 					SharedResources.StampConnectId( Components );
-					basic_unit = _f2f19_[ new_level ].basic_unit;
+					basic_unit = undo_snapshots[ new_level ].basic_unit;
 					// The circuit counts as modified whenever the new level differs from the level
 					// stored in _f2f1a_.
 					_f2f49_ = !(_f107e_ == _f2f1a_);
@@ -891,7 +891,7 @@ namespace GalriVia
 			sec_selection_state = false;
 			redo_flag = false;
 			// Redo is refused past the redo limit or when the target equals the current level.
-			if( _f2f19_ == null || _f107e_ >= _f2f1b_ || new_level == _f107e_)
+			if( undo_snapshots == null || _f107e_ >= _f2f1b_ || new_level == _f107e_)
 			{
 				return -1;
 			}
@@ -901,22 +901,22 @@ namespace GalriVia
 				FTCircuit.ComponentList<FTComponent> previous_components = Components;
 				try
 				{
-					_f2f19_[ _f107e_ ].Components = Components;
-					_f2f19_[ _f107e_ ].basic_unit = basic_unit;
-					_f2f19_[ _f107e_ ]._f20d4_ = _f2f49_;
-					_f2f19_[ _f107e_ ].project = project;
-					_f2f19_[ _f107e_ ]._f2ee8_ = _f2ee8_;
-					_f2f19_[ _f107e_ ]._f2f18_ = _f2db2_;
-					_f2f19_[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
+					undo_snapshots[ _f107e_ ].Components = Components;
+					undo_snapshots[ _f107e_ ].basic_unit = basic_unit;
+					undo_snapshots[ _f107e_ ]._f20d4_ = _f2f49_;
+					undo_snapshots[ _f107e_ ].project = project;
+					undo_snapshots[ _f107e_ ]._f2ee8_ = _f2ee8_;
+					undo_snapshots[ _f107e_ ]._f2f18_ = _f2db2_;
+					undo_snapshots[ _f107e_ ]._f2e4b_ = DrawingLayers._f2e4b_;
 					// The redo flag is read from the slot being left, not from the target slot.
-					redo_flag = _f2f19_[ _f107e_ ]._f2f16_;
-					Components = _f2f19_[ _f107e_ = new_level ].Components;
-					_f2ee8_ = _f2f19_[ _f107e_ ]._f2ee8_;
-					_f2db2_ = _f2f19_[ _f107e_ ]._f2f18_;
-					_f2db3_ = _f2f19_[ _f107e_ ]._f2e4b_;
-					sec_selection_state = _f2f19_[ _f107e_ ]._f1cf1_;
-					project = _f2f19_[ _f107e_ ].project;
-					if( project == null && _f2f19_[ _f107e_ ]._f1b42_ != null)
+					redo_flag = undo_snapshots[ _f107e_ ]._f2f16_;
+					Components = undo_snapshots[ _f107e_ = new_level ].Components;
+					_f2ee8_ = undo_snapshots[ _f107e_ ]._f2ee8_;
+					_f2db2_ = undo_snapshots[ _f107e_ ]._f2f18_;
+					_f2db3_ = undo_snapshots[ _f107e_ ]._f2e4b_;
+					sec_selection_state = undo_snapshots[ _f107e_ ]._f1cf1_;
+					project = undo_snapshots[ _f107e_ ].project;
+					if( project == null && undo_snapshots[ _f107e_ ].project_temp_file != null)
 					{
 						project = _f2f24_( _f107e_, history_path);// load circuit from history
 					}
@@ -929,7 +929,7 @@ namespace GalriVia
 						Components = previous_components;
 					}
 					SharedResources.StampConnectId( Components );
-					basic_unit = _f2f19_[ new_level ].basic_unit;
+					basic_unit = undo_snapshots[ new_level ].basic_unit;
 					_f2f49_ = !(_f107e_ == _f2f1a_);
 					_f2ee1_ = true;
 					Components = _f1ba0_( Components, this );

@@ -308,7 +308,7 @@ namespace GalriVia
         {
             try
             {
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
                 {
                     // References are collected only when the caller did not supply both.
                     // Collection is project-wide when the project contains this circuit.
@@ -333,9 +333,9 @@ namespace GalriVia
                 // settings array is built once per circuit and shared by all cables in it.
                 Hashtable htCables = new Hashtable();
 
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
                 {
-                    foreach (FTCircuit circ in prj._f4377_)
+                    foreach (FTCircuit circ in prj.circuit_tree)
                     {
                         if (circ._f2daf_ == false)
                         {

@@ -17,8 +17,8 @@ using System.Windows.Forms;
 
 namespace GalriVia {
     public partial class FTCircuit {
-        public long _f2dac_;
-        public string _f2dad_;
+        public long object_ref_id;
+        public string object_ref_name;
         public string _f2dae_;
         public bool _f2da9_ { get { return password != null && password == SharedResources._f33c0_; } }
         public bool _f2daa_ { get { return password != null && password == SharedResources._f33c1_; } }
@@ -76,7 +76,7 @@ namespace GalriVia {
         public string _f2ed5_;
         public FTCircuit.ComponentList<FTComponent> Components;
         public string creator_version;
-        public FTCircuit.ExportTableData _f2ed7_;
+        public FTCircuit.ExportTableData export_table;
         public FTCircuit.LineTable _f2ed8_;
         public FTCircuit.DefaultView _f2ed9_;
         public System.Collections.Generic.List<FTComponent.ComponentAttribute> UserAttributes;
@@ -97,7 +97,7 @@ namespace GalriVia {
         public bool _f2eeb_;
         public const int _f2ef1_ = 16;
 
-        private FTCircuit.CircuitSnapshot[] _f2f19_;
+        private FTCircuit.CircuitSnapshot[] undo_snapshots;
         private int _f107e_;
         public FTKB _f132f_;
         private bool _f2f42_;

@@ -33,12 +33,12 @@ namespace GalriVia
 			
 			string prj_de_pa_suffix = null;
 			string prj_de_label_suffix = null;
-			if (prj != null && prj._f4377_ != null)
+			if (prj != null && prj.circuit_tree != null)
 			{
 				// These strings stay null when there is no project; FormatContents receives them
 				// as they are.
-				prj_de_pa_suffix = prj._f4377_.GetDesignationPrefix(ref_circ) + ".";
-				prj_de_label_suffix = prj._f4377_.GetLabelPrefix(ref_circ) + ".";
+				prj_de_pa_suffix = prj.circuit_tree.GetDesignationPrefix(ref_circ) + ".";
+				prj_de_label_suffix = prj.circuit_tree.GetLabelPrefix(ref_circ) + ".";
 			}
 			
 			////////////////////////////////////////////
@@ -182,7 +182,7 @@ namespace GalriVia
             if (component_circs == null)
             {
                 SharedResources.DebugLog("GetComponentCircuits");
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
                 {
                     component_circs = prj.GetComponentCircuits();
                 }
@@ -190,7 +190,7 @@ namespace GalriVia
 			
 			// Reference data from the caller is reused only when both object_table and references
 			// were given; otherwise both are rebuilt together so they match.
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
 			{
 				if (object_table == null || references == null)
                 {
@@ -231,7 +231,7 @@ namespace GalriVia
             {
 				// Switch components are gathered project wide when ref_circ is part of prj;
 				// otherwise only switched-on components of this circuit count.
-				switch_comps = prj._f4377_.GetSwitchComps(bgw != null);
+				switch_comps = prj.circuit_tree.GetSwitchComps(bgw != null);
 			}
 			else
 			{
@@ -276,9 +276,9 @@ namespace GalriVia
 			CollectCables(cables_of_ref_circ.ToArray(), cable_bundles.ToArray(), 
 				object_table, cableref, sde_variant, ref_prefix, pge_prefix, pge_suffix, bgw);
 			FTComponent[] cbcbs;
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
             {
-				cbcbs = prj._f4377_.GetCableComponents(null, bgw != null);
+				cbcbs = prj.circuit_tree.GetCableComponents(null, bgw != null);
 				if (cbcbs != null && cbcbs.Length > 0)
                 {
 					CollectCables(cbcbs, cable_bundles.ToArray(),
@@ -437,9 +437,9 @@ namespace GalriVia
 				object_table, terminalref, sde_variant, ref_prefix, pge_prefix, pge_suffix, bgw);
 			
             FTComponent[] tec;
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
             {
-				tec = prj._f4377_.GetTerminalComponents(null, bgw != null);
+				tec = prj.circuit_tree.GetTerminalComponents(null, bgw != null);
                 if (tec != null && tec.Length > 0)
                 {
 					CollectTerminals(tec, tstrips.ToArray(),
@@ -571,9 +571,9 @@ namespace GalriVia
 			
             SharedResources.DebugLog("potentials");
             FTComponent[] bieds = null;
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
             {
-				bieds = prj._f4377_.GetPotentialComponents(bgw != null);
+				bieds = prj.circuit_tree.GetPotentialComponents(bgw != null);
             }
 			else
 			{
@@ -645,9 +645,9 @@ namespace GalriVia
 			////////////////////////////////////////////
 			SharedResources.DebugLog("ross references");
 			FTComponent[] cross_ref_comps = null;
-			if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+			if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
 			{
-				cross_ref_comps = prj._f4377_.GetCrossReferenceComponents(bgw != null);
+				cross_ref_comps = prj.circuit_tree.GetCrossReferenceComponents(bgw != null);
 			}
 			else
 			{
@@ -905,7 +905,7 @@ namespace GalriVia
                                     {
                                         de_pa = other.component.designation + "." + other.designation;
                                     }
-									if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+									if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
 									{
 										// Within a project the partner's circuit is looked up, so
 										// designation2 is made relative to ref_circ.
@@ -993,9 +993,9 @@ namespace GalriVia
 			// Second pass over all project circuits: a connector pointing at a remote connector in
 			// comps gives that remote connector a back link, but only if the remote has no valid
 			// partner yet.
-			if (prj != null && prj._f4377_ != null)
+			if (prj != null && prj.circuit_tree != null)
             {
-				foreach (FTCircuit circ in prj._f4377_)
+				foreach (FTCircuit circ in prj.circuit_tree)
                 {
 					foreach (FTComponent comp in circ.Components)
 					{
@@ -1366,7 +1366,7 @@ namespace GalriVia
 																}
                                                                 else
                                                                 {
-																	string r4 = prj._f4377_.GetDesignationPrefix(sbg);
+																	string r4 = prj.circuit_tree.GetDesignationPrefix(sbg);
 																	if (!string.IsNullOrEmpty(r4))
 																	{
 																		rs22 = r4 + "." + r5;
@@ -1376,7 +1376,7 @@ namespace GalriVia
 															else if (r2a is FTTreeNode)
 															{
 																FTTreeNode r3d = (FTTreeNode)r2a;
-																string r7 = prj._f4377_.GetDesignationPrefix(r3d);
+																string r7 = prj.circuit_tree.GetDesignationPrefix(r3d);
 																if (!string.IsNullOrEmpty(r7))
 																{
 																	rs22 = r7 + "." + r5;
@@ -1469,11 +1469,11 @@ namespace GalriVia
 															}
 															else if (rs2.Contains("."))
 															{
-																rs22 = Regex.Replace(rs2, "^(.*?)\\.(?<a>.*?)$", prj._f4377_.GetDesignationPrefix(r3) + ".${a}", RegexOptions.RightToLeft);
+																rs22 = Regex.Replace(rs2, "^(.*?)\\.(?<a>.*?)$", prj.circuit_tree.GetDesignationPrefix(r3) + ".${a}", RegexOptions.RightToLeft);
 															}
 															else
 															{
-																rs22 = prj._f4377_.GetDesignationPrefix(r3) + "." + rs2;
+																rs22 = prj.circuit_tree.GetDesignationPrefix(r3) + "." + rs2;
 															}
 														}
 														else if (r1 is FTTreeNode)
@@ -1481,7 +1481,7 @@ namespace GalriVia
 															FTTreeNode r3 = (FTTreeNode)r1;
 															if (r3 != null)
 															{
-																rs22 = Regex.Replace(rs2, "^(.*?)(?<a>\\..*?)$", prj._f4377_.GetDesignationPrefix(r3) + "${a}", RegexOptions.RightToLeft);
+																rs22 = Regex.Replace(rs2, "^(.*?)(?<a>\\..*?)$", prj.circuit_tree.GetDesignationPrefix(r3) + "${a}", RegexOptions.RightToLeft);
 															}
 														}
 													}

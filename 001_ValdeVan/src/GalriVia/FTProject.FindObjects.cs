@@ -11,9 +11,9 @@ namespace GalriVia
             circ = null;
             try
             {
-                if (_f4377_ != null)
+                if (circuit_tree != null)
                 {
-                    foreach (FTCircuit page in _f4377_)
+                    foreach (FTCircuit page in circuit_tree)
                     {
                         object found = page._f2fe1_(id);
                         if (found == null)
@@ -81,20 +81,20 @@ namespace GalriVia
         // view and dialogs use them.
 
         /// <summary>The project's tree: its root node (the project's name is its text), holding the folders and pages.</summary>
-        public FTTreeNode Tree { get { return _f4377_; } set { _f4377_ = value; } }
-        public FTTreeNode RootFolder { get { return _f4377_; } }
-        public FTTreeNode RootNode { get { return _f4377_; } }
-        public FTTreeNode _root { get { return _f4377_; } }
-        public FTTreeNode _top_node { get { return _f4377_; } }
-        public FTTreeNode opened { get { return _f4377_; } }
-        public FTTreeNode Project { get { return _f4377_; } }
-        public FTTreeNode current_prj { get { return _f4377_; } }
-        public FTTreeNode m_node { get { return _f4377_; } }
-        public FTTreeNode root_node { get { return _f4377_; } }
+        public FTTreeNode Tree { get { return circuit_tree; } set { circuit_tree = value; } }
+        public FTTreeNode RootFolder { get { return circuit_tree; } }
+        public FTTreeNode RootNode { get { return circuit_tree; } }
+        public FTTreeNode _root { get { return circuit_tree; } }
+        public FTTreeNode _top_node { get { return circuit_tree; } }
+        public FTTreeNode opened { get { return circuit_tree; } }
+        public FTTreeNode Project { get { return circuit_tree; } }
+        public FTTreeNode current_prj { get { return circuit_tree; } }
+        public FTTreeNode m_node { get { return circuit_tree; } }
+        public FTTreeNode root_node { get { return circuit_tree; } }
         /// <summary>The tool tip of the project window's root node (the file name, as _f4383_ gives it).</summary>
         public string tooltip_text { get { return _f4383_; } }
         /// <summary>The tree node (folder) with the id, searched from the root.</summary>
-        public FTTreeNode FindTreeNodeByID(long id) { return _f4377_ != null ? _f4377_.FindNode(id) : null; }
+        public FTTreeNode FindTreeNodeByID(long id) { return circuit_tree != null ? circuit_tree.FindNode(id) : null; }
         /// <summary>The folder that directly holds the page, or null.</summary>
         public FTTreeNode GetParentFolder(FTCircuit circ) { return FindNodeOfCircuit(circ); }
         /// <summary>Removes the page from the project's tree.</summary>

@@ -14,8 +14,8 @@ namespace GalriVia
         public string file_name;
         public bool _f4375_;
         public bool _f4376_;
-        public FTTreeNode _f4377_;
-        public FTTreeNode __circuits__ { get { return _f4377_; } }
+        public FTTreeNode circuit_tree;
+        public FTTreeNode __circuits__ { get { return circuit_tree; } }
 
         /// <summary>
         /// Has the project changed since the last save - only used internally
@@ -89,8 +89,8 @@ namespace GalriVia
                 try {
                     // Page flags are cleared only when _f1e63_ is set. Setting the project flag to
                     // true never marks any page.
-                    if ((!changed_since_save) && _f1e63_ && _f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if ((!changed_since_save) && _f1e63_ && circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             circ._f2f49_ = false;
                         }
                     }
@@ -136,7 +136,7 @@ namespace GalriVia
         public string _f2da8_ = "";
 
         public FTProject(FTTreeNode tree) {
-            _f4377_ = tree;
+            circuit_tree = tree;
         }
 
         public FTProject(string file) {
@@ -167,8 +167,8 @@ namespace GalriVia
             // print_collection and _f20e4_, so the clone shares those with this project. Only the
             // tree is deep-copied.
             FTProject clone = (FTProject) MemberwiseClone();
-            if (_f4377_ != null) {
-                clone._f4377_ = _f4377_.Clone(_f5416_);
+            if (circuit_tree != null) {
+                clone.circuit_tree = circuit_tree.Clone(_f5416_);
             }
             return clone;
         }
@@ -189,7 +189,7 @@ namespace GalriVia
         		// error, for example when the page is not in the tree.
         		res.Add(circ._f2ed1_ + ":" + circ.ID.ToString());
         		
-        		for (FTTreeNode par = _f4377_.FindFolderAndIndex(circ); par != null; par = par.Parent) {
+        		for (FTTreeNode par = circuit_tree.FindFolderAndIndex(circ); par != null; par = par.Parent) {
         			res.Add((par.text ?? par.ID.ToString()) + ":" + par.ID.ToString());
         		}
         		
@@ -205,9 +205,9 @@ namespace GalriVia
         /// Get the project name or the file name
         /// </summary>
         public override string ToString() {
-            if (_f4377_ == null || string.IsNullOrEmpty(_f4377_.text))
+            if (circuit_tree == null || string.IsNullOrEmpty(circuit_tree.text))
                 return file_name ?? "";
-            return _f4377_.text;
+            return circuit_tree.text;
         }
 
         /// <summary>
@@ -306,7 +306,7 @@ namespace GalriVia
         /// <param name="_f132f_"></param>
         /// <param name="_f229d_">All language translations and values attribute values pairs for this language (can be null)</param>
         private bool UpdateAutomaticData(bool update_async, FTKB _f132f_, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<XMLInOut.DkiDbStruct>> _f229d_, bool _f2591_, AddRelatedComponentsDelegate _f1069_, AddRelatedComponentsToUnplacedProjectDelegate _f1ecd_, System.Threading.CancellationToken token, ProgressForm.SetProgressBarValueDelegate set_progress_val, GalriVia.ListAndTables.IFlexListAdapterFactory flexListAdapterFactory) {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 try {
                     // build a list of all components in the loaded project
                     System.Collections.Generic.Dictionary<long, FTCircuit> comp_circs = GetComponentCircuits();
@@ -332,7 +332,7 @@ namespace GalriVia
                     // Every pass and the text link step below reuse this snapshot and do not
                     // compute it again.
                     System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons = new System.Collections.Generic.Dictionary<long, FTComponent[]>();
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject.SymbolType.NA, false, -1, this);
                     }
 
@@ -389,7 +389,7 @@ namespace GalriVia
 
                             int CrcsArrayLength = this.GetAllCircuits().Length;
 
-                            foreach (FTCircuit this2 in _f4377_) {
+                            foreach (FTCircuit this2 in circuit_tree) {
                                 token.ThrowIfCancellationRequested();
 
                                 c_list.Add(this2);
@@ -444,7 +444,7 @@ namespace GalriVia
                     if (set_progress_val != null) set_progress_val(90);
 
                     System.Collections.Generic.List<System.Threading.Tasks.Task> lang_tasks = new System.Collections.Generic.List<System.Threading.Tasks.Task>();
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         System.Collections.Generic.List<long> related_ids;
 
                         // are there additional data provided to create items that belong together
@@ -493,7 +493,7 @@ namespace GalriVia
                         int links_work_load = this.GetAllCircuits().Length;
                         int links_done = 0;
                         System.Collections.Generic.List<System.Threading.Tasks.Task> link_tasks = new System.Collections.Generic.List<System.Threading.Tasks.Task>();
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             bool first_done_break;
                             FTComponent[] pot_tri_cons;
                             bool updt_updts = true;
@@ -534,11 +534,11 @@ namespace GalriVia
 
                             // A null parts result is replaced by an empty array so the resize call
                             // always gets an array.
-                            FTComponent[] parts = _f4377_._f30a8_(null, true);
+                            FTComponent[] parts = circuit_tree._f30a8_(null, true);
                             if (parts == null) {
                                 parts = new FTComponent[0];
                             }
-                            foreach (FTCircuit circ in _f4377_) {
+                            foreach (FTCircuit circ in circuit_tree) {
                                 bool resized;
                                 circ.Components = FTCircuit.RunGenerationSteps(circ.Components, circ, this, parts, out resized, _f229d_, SharedResources.GetTranslationTable(circ, this), ID_tbl, GalriVia.Options.FTOptions.ContactImageFontSize.Value, null, flexListAdapterFactory);
 
@@ -552,7 +552,7 @@ namespace GalriVia
                     // All change flags are cleared at the end, after the passes have set flags on
                     // dependent pages. Callers therefore see the project as unchanged after a full
                     // update.
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         circ.ResetChangedFlag();
                     }
                     if (set_progress_val != null) set_progress_val(100);
@@ -643,7 +643,7 @@ namespace GalriVia
 
                         circ.Components = FTCircuit.MarkPortClosures(circ.Components, circ.basic_unit, null);
 
-                        circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, references, ref_tree, _f240d_, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, (System.ComponentModel.BackgroundWorker)null);
+                        circ.export_table = FTCircuit.BuildExportTable(circ.Components, circ, prj, references, ref_tree, _f240d_, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, (System.ComponentModel.BackgroundWorker)null);
                     }
                 }
 
@@ -682,7 +682,7 @@ namespace GalriVia
             System.Collections.Hashtable ID_tbl = null;
 
             System.Collections.Generic.Dictionary<long, FTComponent[]> circ_pot_tri_cons = new System.Collections.Generic.Dictionary<long, FTComponent[]>();
-            foreach (FTCircuit circ in _f4377_) {
+            foreach (FTCircuit circ in circuit_tree) {
                 circ_pot_tri_cons[circ.ID] = circ._f19c6_(FTObject.SymbolType.NA, false, -1, this);
             }
 
@@ -742,14 +742,14 @@ namespace GalriVia
 
             public System.Collections.Generic.List<FTProject._s47_> _f438a_;
 
-            public System.Collections.Generic.List<FTProject.ReferenceTree> _f438b_;
+            public System.Collections.Generic.List<FTProject.ReferenceTree> SubTrees;
 
             public FTProject.ReferenceTree ParentNode;
 
             public ReferenceTree() {
                 Attributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
                 _f438a_ = new System.Collections.Generic.List<FTProject._s47_>();
-                _f438b_ = new System.Collections.Generic.List<FTProject.ReferenceTree>();
+                SubTrees = new System.Collections.Generic.List<FTProject.ReferenceTree>();
             }
 
             public ReferenceTree(string name, long id, string descr, string _lang) {
@@ -768,7 +768,7 @@ namespace GalriVia
 
                 Attributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
                 _f438a_ = new System.Collections.Generic.List<FTProject._s47_>();
-                _f438b_ = new System.Collections.Generic.List<FTProject.ReferenceTree>();
+                SubTrees = new System.Collections.Generic.List<FTProject.ReferenceTree>();
             }
 
             public ReferenceTree(string name, string tooltip) {
@@ -781,7 +781,7 @@ namespace GalriVia
 
                 Attributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute>();
                 _f438a_ = new System.Collections.Generic.List<FTProject._s47_>();
-                _f438b_ = new System.Collections.Generic.List<FTProject.ReferenceTree>();
+                SubTrees = new System.Collections.Generic.List<FTProject.ReferenceTree>();
             }
         }
 
@@ -913,7 +913,7 @@ namespace GalriVia
             closed_circs = new System.Collections.Generic.List<FTCircuit>();
             try {
                 lock (_f3739_) {
-                    if (_f4377_ != null) {
+                    if (circuit_tree != null) {
                         bool cleaned = false;
                         System.Collections.Generic.HashSet<FTCircuit> empty_circs = new System.Collections.Generic.HashSet<FTCircuit>();
                         System.Collections.Generic.HashSet<string> placed_designations = new System.Collections.Generic.HashSet<string>();
@@ -922,7 +922,7 @@ namespace GalriVia
                         // not duplicates. The second pass deletes duplicates of those
                         // designations, and anything tied to them, only on pages where _f2db0_ is
                         // set.
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (!circ._f2daf_) {
                                 foreach (FTComponent comp in circ.Components) {
                                     if (comp.GraphProps.layer > 0 && !comp._f3997_ && !comp._f3994_) {
@@ -932,7 +932,7 @@ namespace GalriVia
                             }
                         }
 
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (!circ._f2daf_ && circ._f2db0_) {
                                 circ._f2f44_(false);
                                 System.Collections.Generic.Dictionary<long, FTComponent> to_delete = new System.Collections.Generic.Dictionary<long, FTComponent>();
@@ -1031,8 +1031,8 @@ namespace GalriVia
         public bool _f2f28_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f28_) return true;
                         }
                     }
@@ -1045,8 +1045,8 @@ namespace GalriVia
         public bool _f2f29_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f29_) return true;
                         }
                     }
@@ -1059,8 +1059,8 @@ namespace GalriVia
         public bool _f2f2e_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f2e_) return true;
                         }
                     }
@@ -1073,8 +1073,8 @@ namespace GalriVia
         public bool _f2f32_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f32_) return true;
                         }
                     }
@@ -1087,8 +1087,8 @@ namespace GalriVia
         public bool _f2f35_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f35_) return true;
                         }
                     }
@@ -1101,8 +1101,8 @@ namespace GalriVia
         public bool _f2f34_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f34_) return true;
                         }
                     }
@@ -1115,8 +1115,8 @@ namespace GalriVia
         public bool _f2f33_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f33_) return true;
                         }
                     }
@@ -1129,8 +1129,8 @@ namespace GalriVia
         public bool _f2f31_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f31_) return true;
                         }
                     }
@@ -1143,8 +1143,8 @@ namespace GalriVia
         public bool _f2f2d_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f2d_) return true;
                         }
                     }
@@ -1157,8 +1157,8 @@ namespace GalriVia
         public bool _f2f2c_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f2c_) return true;
                         }
                     }
@@ -1176,8 +1176,8 @@ namespace GalriVia
             // project.
             int result = 2;
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         int value = circ.GetRequiredKBVersion(kb);
                         if (value > result)
                             result = value;
@@ -1194,13 +1194,13 @@ namespace GalriVia
                     if (StaticPosNo != null && !StaticPosNo.HasDefaultSettings()) {
                         return true;
                     }
-                    // _f4377_ is used here before it is checked for null. A null tree ends in the
+                    // circuit_tree is used here before it is checked for null. A null tree ends in the
                     // catch and returns false.
-                    if (_f4377_._f2f37_ && !_f4377_._f432b_) {
+                    if (circuit_tree._f2f37_ && !circuit_tree._f432b_) {
                         return true;
                     }
-                    if (_f4377_ != null && _f4377_.TreeNodes != null) {
-                        foreach (FTTreeNode node in _f4377_.TreeNodes) {
+                    if (circuit_tree != null && circuit_tree.TreeNodes != null) {
+                        foreach (FTTreeNode node in circuit_tree.TreeNodes) {
                             if (node._f2f37_) return true;
                         }
                     }
@@ -1213,8 +1213,8 @@ namespace GalriVia
         public bool _f2f38_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f38_) return true;
                         }
                     }
@@ -1227,8 +1227,8 @@ namespace GalriVia
         public bool _f2f3c_ {
             get {
                 try {
-                    if (_f4381_ && _f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (_f4381_ && circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f3c_(_f4380_)) return true;
                         }
                     }
@@ -1241,8 +1241,8 @@ namespace GalriVia
         public bool _f2f39_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f39_) return true;
                         }
                     }
@@ -1255,8 +1255,8 @@ namespace GalriVia
         public bool _f2f3a_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f3a_) return true;
                         }
                     }
@@ -1269,8 +1269,8 @@ namespace GalriVia
         public bool _f2f3b_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f3b_) return true;
                         }
                     }
@@ -1283,8 +1283,8 @@ namespace GalriVia
         public bool _f330a_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f330a_) return true;
                         }
                     }
@@ -1297,8 +1297,8 @@ namespace GalriVia
         public bool _f2f3e_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f3e_) return true;
                         }
                     }
@@ -1311,8 +1311,8 @@ namespace GalriVia
         public bool _f2f3d_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2f3d_) return true;
                         }
                     }
@@ -1325,8 +1325,8 @@ namespace GalriVia
         public bool _f43a0_ {
             get {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2dc7_) return true;
                         }
                     }
@@ -1342,8 +1342,8 @@ namespace GalriVia
         public System.DateTime _f43a1_ { get; set; }
 
         public bool _f43a2_() {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     if (circ._f2ecf_) return true;
                 }
             }
@@ -1364,8 +1364,8 @@ namespace GalriVia
                 // twice.
                 System.Collections.Hashtable ID_tbl = new System.Collections.Hashtable(10000);
                 try {
-                    if (_f4377_ != null) {
-                        _f4377_.CollectObjectIDs(ID_tbl);
+                    if (circuit_tree != null) {
+                        circuit_tree.CollectObjectIDs(ID_tbl);
                     }
                     if (!ID_tbl.Contains(ref_circ.ID)) {
                         ref_circ.CollectObjectIDs(ID_tbl);
@@ -1384,13 +1384,13 @@ namespace GalriVia
                 try {
                     references = new FTObject.ReferenceDictionary();
                     ref_tree = new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null);
-                    if (_f4377_ != null) {
+                    if (circuit_tree != null) {
                         bool added;
-                        ref_tree._f438b_.Add(_f4377_.AddReferences(circ, this, _f4377_.text, references, out added, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references, _f31_));
+                        ref_tree.SubTrees.Add(circuit_tree.AddReferences(circ, this, circuit_tree.text, references, out added, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references, _f31_));
                     }
                     // The reference circuit is added separately only when it is not one of the
                     // tree's pages. Otherwise its references would appear twice.
-                    if (_f4377_ == null || !_f2e71_(circ)) {
+                    if (circuit_tree == null || !_f2e71_(circ)) {
                         ref_tree = FTTreeNode.AddCircuitReferences(circ, this, "", references, ref_tree, add_local_references, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, null, _f31_);
                     }
                     return;
@@ -1410,8 +1410,8 @@ namespace GalriVia
         /// <param name="_f187a_"></param>
         public void UpdateTextLinks(FTKB _f187a_) {
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         bool update = true;
                         bool links_changed;
                         bool layer_changed;
@@ -1428,9 +1428,9 @@ namespace GalriVia
         /// </summary>
         public void MakeCircuitFileNamesUnique() {
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     System.Collections.Hashtable names_tbl = new System.Collections.Hashtable();
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         // names_tbl holds every name already in use, in lower case, so a new name
                         // never matches any page, including pages later in the loop.
                         string name_key = circ.file_name.ToLowerInvariant();
@@ -1439,7 +1439,7 @@ namespace GalriVia
                     }
 
                     System.Collections.Hashtable names_tbl2 = new System.Collections.Hashtable();
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         string name_key = circ.file_name.ToLowerInvariant();
                         if (!names_tbl2.ContainsKey(name_key)) {
                             names_tbl2.Add(name_key, circ);
@@ -1476,11 +1476,11 @@ namespace GalriVia
         /// <param name="file_name"></param>
         /// <returns></returns>
         public bool ReloadCircuit(FTCircuit circ, string file_name, FTKB _f132f_) {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 int pos;
                 // The position inside the parent is stored before removing the page, so the page
                 // goes back to the same place.
-                FTTreeNode par = _f4377_.FindFolderAndIndex(circ, out pos);
+                FTTreeNode par = circuit_tree.FindFolderAndIndex(circ, out pos);
                 if (par != null) {
                     par.Circuits.Remove(circ);
 
@@ -1501,7 +1501,7 @@ namespace GalriVia
         }
         public bool ReloadCircuit(FTCircuit old_circ, FTCircuit _f4983_, FTKB _f132f_) {
             int pos;
-            FTTreeNode par = _f4377_.FindFolderAndIndex(old_circ, out pos);
+            FTTreeNode par = circuit_tree.FindFolderAndIndex(old_circ, out pos);
             if (par != null) {
                 par.Circuits.Remove(old_circ);
 
@@ -1520,11 +1520,11 @@ namespace GalriVia
         /// it has been changed.
         /// </summary>
         public bool ReloadCircuit(string _f1d3a_, string _f17b8_, FTKB _f132f_) {
-            foreach (FTCircuit circ in _f4377_) {
+            foreach (FTCircuit circ in circuit_tree) {
                 if (_f1d3a_.ToUpperInvariant() == circ.file_name.ToUpperInvariant()) {
                     // remove
                     int pos;
-                    FTTreeNode par = _f4377_.FindFolderAndIndex(circ, out pos);
+                    FTTreeNode par = circuit_tree.FindFolderAndIndex(circ, out pos);
                     if (par != null) {
                         par.Circuits.Remove(circ);
 
@@ -1559,10 +1559,10 @@ namespace GalriVia
         /// <param name="file_name"></param>
         /// <returns></returns>
         public bool RemoveFileFromTree(string file_name) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     if (file_name.ToUpperInvariant() == circ.file_name.ToUpperInvariant()) {
-                        _f4377_.RemoveCircuitFromTree(circ);
+                        circuit_tree.RemoveCircuitFromTree(circ);
                         return true;
                     }
                 }
@@ -1577,7 +1577,7 @@ namespace GalriVia
         /// <returns></returns>
         public bool RemoveCircuitFromTree(FTCircuit circ) {
             // This removes the page only if it is already in the tree.
-            return _f4377_ != null && _f2e71_(circ) && _f4377_.RemoveCircuitFromTree(circ);
+            return circuit_tree != null && _f2e71_(circ) && circuit_tree.RemoveCircuitFromTree(circ);
         }
 
         /// <summary>
@@ -1588,7 +1588,7 @@ namespace GalriVia
         public bool AddCircuitToTree(FTCircuit circ) {
             // The page is added only when it is not already in the tree, so a page can never
             // appear twice.
-            return _f4377_ != null && !_f2e71_(circ) && _f4377_.AddCircuitToTree(circ);
+            return circuit_tree != null && !_f2e71_(circ) && circuit_tree.AddCircuitToTree(circ);
         }
 
         /// <summary>
@@ -1599,7 +1599,7 @@ namespace GalriVia
         public bool RemoveFolder(FTTreeNode node) {
             // Folders are removed only when the node is found. Folders are added only when it is
             // not found.
-            return _f4377_ != null && _f4377_._f4365_(node, true) && _f4377_.RemoveFolder(node);
+            return circuit_tree != null && circuit_tree._f4365_(node, true) && circuit_tree.RemoveFolder(node);
         }
 
         /// <summary>
@@ -1608,7 +1608,7 @@ namespace GalriVia
         /// <param name="node"></param>
         /// <returns></returns>
         public bool AddFolder(FTTreeNode node) {
-            return _f4377_ != null && !_f4377_._f4365_(node, true) && _f4377_.AddFolder(node);
+            return circuit_tree != null && !circuit_tree._f4365_(node, true) && circuit_tree.AddFolder(node);
         }
 
         /// <summary>
@@ -1619,8 +1619,8 @@ namespace GalriVia
             lock (_f3739_)
             {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 // Lines are entered under the page of the component whose
                                 // connector holds them. A line reachable from several pages ends
@@ -1647,8 +1647,8 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<long, FTCircuit> circ_dict = new System.Collections.Generic.Dictionary<long, FTCircuit>(10000);
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 circ_dict[comp.ID] = circ;
                             }
@@ -1664,8 +1664,8 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<long, FTComponent> ID_components = new System.Collections.Generic.Dictionary<long, FTComponent>(10000);
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 ID_components[comp.ID] = comp;
                             }
@@ -1681,8 +1681,8 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<long, FTLine> ID_lines = new System.Collections.Generic.Dictionary<long, FTLine>(10000);
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 foreach (FTConnector conc in comp.GetAllConnectors()) {
                                     if (conc.line != null)
@@ -1701,8 +1701,8 @@ namespace GalriVia
             System.Collections.Generic.List<FTComponent> ID_components = new System.Collections.Generic.List<FTComponent>(10000);
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 ID_components.Add(comp);
                             }
@@ -1929,11 +1929,11 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<long, FTCircuit> ID_circs = new System.Collections.Generic.Dictionary<long, FTCircuit>(10000);
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
+                    if (circuit_tree != null) {
                         System.Collections.Generic.Dictionary<long, long> components_ID_PAO = new System.Collections.Generic.Dictionary<long, long>();
                         System.Collections.Generic.List<FTConnector> last_components = new System.Collections.Generic.List<FTConnector>();
 
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             // A null changed_circ means every page is scanned. Otherwise only that
                             // page and pages already marked as changed are scanned.
                             if (changed_circ == null || changed_circ == circ || circ.Changed) {
@@ -1981,8 +1981,8 @@ namespace GalriVia
         public bool Changed() {
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ.Changed) return true;
                         }
                     }
@@ -1998,13 +1998,13 @@ namespace GalriVia
         /// <param name="changed_circ"></param>
         /// <returns></returns>
         public void SetChangedFlag(FTCircuit changed_circ) {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 if (changed_circ != null) {
                     // Only pages depending on the change are marked. The list of deleted IDs is
                     // cleared on every page afterwards, so each deletion is reported only once.
                     System.Collections.Generic.Dictionary<long, bool> circ_ids = GetDependentCircs(changed_circ);
                     if (circ_ids != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ_ids.ContainsKey(circ.ID))
                                 circ.SetChangedFlag();
 
@@ -2014,7 +2014,7 @@ namespace GalriVia
                 }
                 else {
                     // With no page given, the whole tree is marked as changed.
-                    _f4377_.SetChangedFlag();
+                    circuit_tree.SetChangedFlag();
                 }
             }
         }
@@ -2028,12 +2028,12 @@ namespace GalriVia
             System.Collections.Generic.Dictionary<long, bool> ID_circs = new System.Collections.Generic.Dictionary<long, bool>();
             lock (_f3739_) {
                 try {
-                    if (_f4377_ != null) {
+                    if (circuit_tree != null) {
                         System.Collections.Generic.Dictionary<long, FTCircuit> orig_circ_from_id = GetChangedIDCircuits(changed_circ);
 
                         System.Collections.Generic.Dictionary<string, long> cable_indicating_components = new System.Collections.Generic.Dictionary<string, long>();
                         System.Collections.Generic.Dictionary<long, long> connected_change_counts = new System.Collections.Generic.Dictionary<long, long>();
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 // store target components of connected components
                                 if (comp.changed && comp._f9de_ > 0)
@@ -2046,7 +2046,7 @@ namespace GalriVia
                         }
 
                         System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> comps_by_attribute = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>>();
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 // Components sharing the same comment of FTConst.PotentialTarget are
                                 // grouped. If any member of a group has a known page, that page is
@@ -2078,7 +2078,7 @@ namespace GalriVia
                             }
                         }
 
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (!ID_circs.ContainsKey(circ.ID)) {
                                 bool found = false;
                                 foreach (FTComponent comp in circ.Components) {
@@ -2105,7 +2105,7 @@ namespace GalriVia
                         // data (_e165_); a list whose scope is _ec2_ shows the current drawing only.
                         System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<long>> comp_deps = new System.Collections.Generic.Dictionary<long, System.Collections.Generic.List<long>>();
                         System.Collections.Generic.Dictionary<long, long> cab_comp_ID_dict = new System.Collections.Generic.Dictionary<long, long>();
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             foreach (FTComponent comp in circ.Components) {
                                 if (comp.ClassType == FTObject.ObjectType._e16b_ && comp._e16b_ != null && comp._e16b_.cables != null) {
                                     if (!comp_deps.ContainsKey(comp.ID))
@@ -2167,7 +2167,7 @@ namespace GalriVia
                             }
                         }
 
-                        foreach (FTCircuit circ in _f4377_) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (!ID_circs.ContainsKey(circ.ID)) {
                                 foreach (FTComponent comp in circ.Components) {
                                     if (comp.ClassType == FTObject.ObjectType.Table && comp.GraphProps.text_box != null) {
@@ -2311,8 +2311,8 @@ namespace GalriVia
         /// <returns></returns>
         public FTComponent FindComponent(long id, out FTCircuit ref_circ) {
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTComponent comp = circ.FindComponent(id);
                         if (comp != null) {
                             ref_circ = circ;
@@ -2327,11 +2327,11 @@ namespace GalriVia
         }
         public FTComponent FindComponent(string _f9dd_, out FTCircuit ref_circ) {
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     // Trailing tabs are removed before comparing.
                     _f9dd_ = _f9dd_.TrimEnd('\t');
 
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTComponent comp = circ.FindComponent(_f9dd_);
                         if (comp != null) {
                             ref_circ = circ;
@@ -2352,8 +2352,8 @@ namespace GalriVia
         /// <param name="ref_circ"></param>
         /// <returns></returns>
         public FTLine _ff5a_(long ID, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTLine line = circ._ff5a_(ID);
                     if (line != null) {
                         ref_circ = circ;
@@ -2372,8 +2372,8 @@ namespace GalriVia
         /// <param name="ref_circ"></param>
         /// <returns></returns>
         public FTComponent FindStripByTerminal(long _fd4a_, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTComponent comp = circ.FindStripByTerminal(_fd4a_);
                     if (comp != null) {
                         ref_circ = circ;
@@ -2386,8 +2386,8 @@ namespace GalriVia
         }
 
         public FTComponent FindTerminalStrip(string designation, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTComponent comp = circ.FindTerminalStrip(designation, this);
                     if (comp != null) {
                         ref_circ = circ;
@@ -2404,8 +2404,8 @@ namespace GalriVia
 
             try {
                 FTComponent[] terminal_strips = null;
-                if (_f4377_ != null)
-                    terminal_strips = _f4377_._f30a5_();
+                if (circuit_tree != null)
+                    terminal_strips = circuit_tree._f30a5_();
 
                 if (terminal_strips != null && terminal_strips.Length > 0) {
                     foreach (FTComponent strip in terminal_strips) {
@@ -2427,8 +2427,8 @@ namespace GalriVia
 
             try {
                 FTComponent[] bundles = null;
-                if (_f4377_ != null)
-                    bundles = _f4377_._f30a7_();
+                if (circuit_tree != null)
+                    bundles = circuit_tree._f30a7_();
 
                 if (bundles != null && bundles.Length > 0) {
                     foreach (FTComponent bundle in bundles) {
@@ -2446,8 +2446,8 @@ namespace GalriVia
         }
 
         public FTComponent FindHarnessByCable(long _fd4a_, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTComponent comp = circ.FindHarnessByCable(_fd4a_);
                     if (comp != null) {
                         ref_circ = circ;
@@ -2470,8 +2470,8 @@ namespace GalriVia
             try {
                 if (designation == null)
                     return null;
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTComponent comp = circ.FindHarness(designation, this);
                         if (comp != null) {
                             ref_circ = circ;
@@ -2490,8 +2490,8 @@ namespace GalriVia
             try {
                 System.Collections.Generic.List<FTComponent> found_comps = new System.Collections.Generic.List<FTComponent>();
 
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTComponent[] comps = circ.FindHarnesses(designation);
                         if (comps != null && comps.Length > 0) {
                             // ref_circ is the first page that has a match, even though components
@@ -2517,8 +2517,8 @@ namespace GalriVia
         /// <param name="ref_circ"></param>
         /// <returns></returns>
         public FTObject _f2fe1_(long id, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTObject obj = circ._f2fe1_(id);
                     if (obj != null) {
                         ref_circ = circ;
@@ -2531,8 +2531,8 @@ namespace GalriVia
         }
 
         public FTComponent.ComponentAttribute _f15a0_(long id, out FTObject ref_obj, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTComponent.ComponentAttribute attribute = circ._f15a0_(id, out ref_obj);
                     if (attribute != null) {
                         ref_circ = circ;
@@ -2547,10 +2547,10 @@ namespace GalriVia
         public FTConnector[] _f2fe0_(long id, out FTCircuit ref_circ) {
             ref_circ = null;
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     System.Collections.Generic.List<FTConnector> found = new System.Collections.Generic.List<FTConnector>();
 
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTConnector[] concs = circ._f2fe0_(id);
                         if (concs != null) {
                             found.AddRange(concs);
@@ -2566,8 +2566,8 @@ namespace GalriVia
             return null;
         }
         public FTConnector _ff5e_(long id) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTConnector conc = circ._ff5e_(id);
                     if (conc != null) {
                         return conc;
@@ -2577,8 +2577,8 @@ namespace GalriVia
             return null;
         }
         public FTConnector _ff5e_(long id, out FTCircuit ref_circ) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     FTConnector conc = circ._ff5e_(id);
                     if (conc != null) {
                         ref_circ = circ;
@@ -2592,10 +2592,10 @@ namespace GalriVia
         public FTComponent[] _f2fdf_(long id, out FTCircuit ref_circ) {
             ref_circ = null;
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     System.Collections.Generic.List<FTComponent> found = new System.Collections.Generic.List<FTComponent>();
 
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         FTComponent[] comps = circ._f2fdf_(id);
                         if (comps != null) {
                             found.AddRange(comps);
@@ -2615,10 +2615,10 @@ namespace GalriVia
         /// <returns></returns>
         public System.Collections.Generic.List<string> GetPositionSensorLabels() {
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     System.Collections.Generic.List<string> labels = new System.Collections.Generic.List<string>();
 
-                    foreach (FTCircuit circ in _f4377_) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         System.Collections.Generic.List<string> circ_labels = circ.GetPositionSensorLabels();
                         if (circ_labels != null) {
                             labels.AddRange(circ_labels);
@@ -2639,11 +2639,11 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public FTCircuit[] GetAllCircuits() {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 System.Collections.Generic.List<FTCircuit> circs = new System.Collections.Generic.List<FTCircuit> {
                 };
 
-                foreach (FTCircuit circ in _f4377_) {
+                foreach (FTCircuit circ in circuit_tree) {
                     circs.Add(circ);
                 }
 
@@ -2658,8 +2658,8 @@ namespace GalriVia
         public System.Collections.Generic.HashSet<long> GetAllObjectIds() {
             System.Collections.Generic.HashSet<long> result = new System.Collections.Generic.HashSet<long>();
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         circ._f3324_(result);
                     }
                 }
@@ -2673,11 +2673,11 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public FTCircuit[] _f43b1_(bool skip_empty = true) {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 System.Collections.Generic.List<FTCircuit> circs = new System.Collections.Generic.List<FTCircuit> {
                 };
 
-                foreach (FTCircuit circ in _f4377_) {
+                foreach (FTCircuit circ in circuit_tree) {
                     if (!circ._f2db1_ && !circ._f2daf_) {
                         // With skip_empty set, pages without components are left out.
                         if (skip_empty == false || circ.Components.Count > 0)
@@ -2694,8 +2694,8 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public FTCircuit[] _f4374_() {
-            if (_f4377_ != null) {
-                return _f4377_._f4374_();
+            if (circuit_tree != null) {
+                return circuit_tree._f4374_();
             }
             return new FTCircuit[] { };
         }
@@ -2717,11 +2717,11 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public string[] GetCircuitFileNames() {
-            if (_f4377_ != null) {
+            if (circuit_tree != null) {
                 System.Collections.Generic.List<string> files = new System.Collections.Generic.List<string> {
                 };
 
-                foreach (FTCircuit circ in _f4377_) {
+                foreach (FTCircuit circ in circuit_tree) {
                     files.Add(circ.file_name);
                 }
 
@@ -2737,8 +2737,8 @@ namespace GalriVia
         /// <param name="id"></param>
         /// <returns></returns>
         public FTCircuit FindCircuit(long id) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     if (circ.ID == id)
                         return circ;
                 }
@@ -2751,8 +2751,8 @@ namespace GalriVia
         /// <param name="file_name"></param>
         public FTCircuit FindCircuit(string file_name) {
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         // The comparison ignores case, and pages without a file name are skipped.
                         if (!string.IsNullOrEmpty(circ.file_name) && circ.file_name.ToUpper() == file_name.ToUpper()) {
                             return circ;
@@ -2765,14 +2765,14 @@ namespace GalriVia
         }
 
         public bool ParkCircuit(FTCircuit circ) {
-            if (_f4377_ != null) {
-                return _f4377_.ParkCircuit(circ);
+            if (circuit_tree != null) {
+                return circuit_tree.ParkCircuit(circ);
             }
             return false;
         }
         public bool UnparkCircuit(FTCircuit circ) {
-            if (_f4377_ != null) {
-                return _f4377_.UnparkCircuit(circ);
+            if (circuit_tree != null) {
+                return circuit_tree.UnparkCircuit(circ);
             }
             return false;
         }
@@ -2783,8 +2783,8 @@ namespace GalriVia
                 // the first page with _f2db1_ set, and it is created on request under the project
                 // lock.
                 if (SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser)) {
-                    if (_f4377_ != null) {
-                        foreach (FTCircuit circ in _f4377_) {
+                    if (circuit_tree != null) {
+                        foreach (FTCircuit circ in circuit_tree) {
                             if (circ._f2db1_) {
                                 return circ;
                             }
@@ -2810,8 +2810,8 @@ namespace GalriVia
         }
 
         public FTCircuit _f43b7_(string _fa93_) {
-            if (_f4377_ != null) {
-                foreach (FTCircuit circ in _f4377_) {
+            if (circuit_tree != null) {
+                foreach (FTCircuit circ in circuit_tree) {
                     if (circ._f2e30_ == _fa93_) {
                         return circ;
                     }
@@ -2827,8 +2827,8 @@ namespace GalriVia
         public int GetHighestCircuitNumber() {
             int result = 0;
             try {
-                if (_f4377_ != null) {
-                    foreach (FTCircuit circ in _f4377_) {
+                if (circuit_tree != null) {
+                    foreach (FTCircuit circ in circuit_tree) {
                         int r;
                         // Only page numbers that parse fully as integers count. For example, "12"
                         // counts, while "12a" and "A1" are ignored.
@@ -2850,8 +2850,8 @@ namespace GalriVia
         /// <param name="id"></param>
         /// <returns></returns>
         public FTTreeNode FindNode(long id) {
-            if (_f4377_ != null) {
-                return _f4377_.FindNode(id);
+            if (circuit_tree != null) {
+                return circuit_tree.FindNode(id);
             }
             return null;
         }
@@ -2862,8 +2862,8 @@ namespace GalriVia
         /// <param name="circ"></param>
         /// <returns></returns>
         public FTTreeNode FindNodeOfCircuit(FTCircuit circ) {
-            if (_f4377_ != null) {
-                return _f4377_.FindNodeOfCircuit(circ);
+            if (circuit_tree != null) {
+                return circuit_tree.FindNodeOfCircuit(circ);
             }
             return null;
         }
@@ -2877,7 +2877,7 @@ namespace GalriVia
         /// <param name="e"></param>
         /// <returns></returns>
         public bool _f43b9_(System.IO.FileSystemEventArgs e, FTKB ft_KB) {
-            if (_f4377_ == null) return false;
+            if (circuit_tree == null) return false;
             bool result = false;
 
             string full_path2 = System.IO.Path.GetDirectoryName(e.FullPath);
@@ -2893,7 +2893,7 @@ namespace GalriVia
                 if (!result) {
                     // If no page matches the deleted path, a folder node for that path is removed
                     // instead.
-                    FTTreeNode node = _f4377_.FindNodeByPath(e.FullPath, file_name);
+                    FTTreeNode node = circuit_tree.FindNodeByPath(e.FullPath, file_name);
                     if (node != null) {
                         result = node.Parent.TreeNodes.Remove(node);
                     }
@@ -2901,7 +2901,7 @@ namespace GalriVia
             }
             else if ((e.ChangeType & System.IO.WatcherChangeTypes.Created) != 0) {
                 if (System.IO.File.Exists(e.FullPath) && file_name != null) {
-                    FTTreeNode node = _f4377_.FindNodeByPath(full_path2, file_name);
+                    FTTreeNode node = circuit_tree.FindNodeByPath(full_path2, file_name);
                     if (node != null) {
                         result = node.AddCircuitToTree(e.FullPath, ft_KB, null, null) != null;
                     }
@@ -2921,7 +2921,7 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public bool _f43b9_(string old_full_path, string new_full_path, FTKB ft_KB) {
-            if (_f4377_ == null) return false;
+            if (circuit_tree == null) return false;
             bool result = false;
 
             string full_path2 = System.IO.Path.GetDirectoryName(new_full_path);
@@ -2947,7 +2947,7 @@ namespace GalriVia
             try {
                 if (node.Circuits != null) {
                     foreach (FTCircuit circ in node.Circuits) {
-                        if (circ._f2eda_.inherit) {
+                        if (circ.drawing_frame.inherit) {
                             RectangleD frame = circ.SetDrawingFrameComponents(components, fd.frame_data);
                             // The page division is applied only when it differs from the default.
                             // Pages using division type _ecf_ are shifted by the frame offset, and
@@ -2965,7 +2965,7 @@ namespace GalriVia
                 }
                 if (node.TreeNodes != null) {
                     foreach (FTTreeNode subnode in node.TreeNodes) {
-                        if (subnode._f2eda_.inherit) {
+                        if (subnode.drawing_frame.inherit) {
                             _f43bb_(subnode, components, pd, fd);
                         }
                     }
@@ -2981,14 +2981,14 @@ namespace GalriVia
         private void RemovePartReferenceCircuits(FTTreeNode node) {
             if (node.Circuits != null) {
                 foreach (FTCircuit circ in node.Circuits) {
-                    if (circ._f2eda_.inherit) {
+                    if (circ.drawing_frame.inherit) {
                         circ.RemoveComponentsOnLayer(0);
                     }
                 }
             }
             if (node.TreeNodes != null) {
                 foreach (FTTreeNode subnode in node.TreeNodes) {
-                    if (subnode._f2eda_.inherit) {
+                    if (subnode.drawing_frame.inherit) {
                         RemovePartReferenceCircuits(subnode);
                     }
                 }
@@ -3005,7 +3005,7 @@ namespace GalriVia
             try {
                 FTCircuit circ = null;
 
-                string file = node._f2eda_.file_name;
+                string file = node.drawing_frame.file_name;
 
                 // load part
                 circ = LoadPartReferenceCircuit(file, _f132f_, System.IO.Path.GetDirectoryName(file_name));
@@ -3021,7 +3021,7 @@ namespace GalriVia
                     if (circ._f2edb_ != null) {
                         pd = circ._f2edb_;
                     }
-                    _f43bb_(node, circ.Components, pd, circ._f2eda_);
+                    _f43bb_(node, circ.Components, pd, circ.drawing_frame);
                 }
                 else if (file == null || file.Length < 1) {
                     // no reference - remove the part circuits
@@ -3060,9 +3060,9 @@ namespace GalriVia
                         if (parts.Length == 2) {
                             if (System.IO.File.Exists(parts[0])) {
                                 FTProject project = xml_io.XMLReadProject(parts[0], null);
-                                if (project != null && project._f4377_ != null) {
+                                if (project != null && project.circuit_tree != null) {
                                     if (project._f2e71_(parts[1], false)) {
-                                        circ = project._f4377_._f4363_(parts[1]);
+                                        circ = project.circuit_tree._f4363_(parts[1]);
                                         if (circ != null) {
                                             return circ;
                                         }
@@ -3104,7 +3104,7 @@ namespace GalriVia
                             // Only direct subnodes without inherit are reloaded here. Subnodes
                             // with that flag were already updated by the recursive pass over this
                             // node.
-                            if (!subnode._f2eda_.inherit)
+                            if (!subnode.drawing_frame.inherit)
                                 _f43bb_(subnode, _f132f_);
                         }
                     }
@@ -3117,7 +3117,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="_f132f_"></param>
         public void ReloadPartReferences(FTKB _f132f_) {
-            ReloadPartReferences(_f4377_, _f132f_);
+            ReloadPartReferences(circuit_tree, _f132f_);
         }
 
 
@@ -3207,7 +3207,7 @@ namespace GalriVia
         /// </summary>
         public FTCircuit BuildGlobalComponentsCircuit(FTCircuit ref_circ, FTCircuit.ComponentList<FTComponent> Components) {
             try {
-                if (_f4377_ != null) {
+                if (circuit_tree != null) {
                     if (_f2e71_(ref_circ)) {
                         FTCircuit glob_circ = _f43b6_(false);
                         // The global page itself is never copied into the result.
@@ -3272,7 +3272,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="circ"></param>
         public bool _f2e71_(FTCircuit circ) {
-            if (_f4377_ != null && _f4377_._f2e71_(circ)) {
+            if (circuit_tree != null && circuit_tree._f2e71_(circ)) {
                 return true;
             }
             return (false);
@@ -3283,7 +3283,7 @@ namespace GalriVia
         /// </summary>
         /// <param name="file_name"></param>
         public bool _f2e71_(string file_name, bool ends_with = false) {
-            if (_f4377_ != null && _f4377_._f2e71_(file_name, ends_with)) {
+            if (circuit_tree != null && circuit_tree._f2e71_(file_name, ends_with)) {
                 return true;
             }
             return (false);

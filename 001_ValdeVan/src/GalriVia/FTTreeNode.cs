@@ -75,7 +75,7 @@ namespace GalriVia
 
         public List<FTCircuit> Circuits;
 
-        public List<FTCircuit> _f431c_ = null;
+        public List<FTCircuit> parked_circuits = null;
 
         public SubtreeCircuits AllCircuits;
         public FTCircuit.DrawingLayerSet DrawingLayers = new FTCircuit.DrawingLayerSet();
@@ -86,7 +86,7 @@ namespace GalriVia
         /// True only for the special folder that holds objects still to be placed. Several methods
         /// skip or mark pages based on this.
         /// </summary>
-        public bool _f4321_
+        public bool IsObjectsToBePlacedFolder
         {
             get
             {
@@ -104,7 +104,7 @@ namespace GalriVia
             {
                 // The unplaced-objects folder always shows its raw text. Otherwise the display
                 // text is used when set, with surrounding tabs removed.
-                if (_f4321_ || string.IsNullOrEmpty(displayText))
+                if (IsObjectsToBePlacedFolder || string.IsNullOrEmpty(displayText))
                 {
                     return text;
                 }
@@ -151,13 +151,13 @@ namespace GalriVia
         /// <summary>
         /// Walks up to the node that has no parent.
         /// </summary>
-        public FTTreeNode _f4324_
+        public FTTreeNode Root
         {
             get
             {
                 if (Parent != null)
                 {
-                    return Parent._f4324_;
+                    return Parent.Root;
                 }
                 return this;
             }
@@ -207,9 +207,9 @@ namespace GalriVia
 
         public bool _f2585_ = FTConst.PageDesignationFlag;
 
-        public DesignationFormat _f2dce_ = new DesignationFormat();
+        public DesignationFormat designation_format = new DesignationFormat();
 
-        public FrameData _f2eda_ = new FrameData();
+        public FrameData drawing_frame = new FrameData();
 
         public bool _f2dcf_
         {
@@ -285,9 +285,9 @@ namespace GalriVia
         {
             get
             {
-                if (!_f2dce_.inherit)
+                if (!designation_format.inherit)
                 {
-                    return _f2dce_;
+                    return designation_format;
                 }
                 if (Parent != null)
                 {
@@ -303,9 +303,9 @@ namespace GalriVia
         {
             get
             {
-                if (!_f2eda_.inherit)
+                if (!drawing_frame.inherit)
                 {
-                    return _f2eda_;
+                    return drawing_frame;
                 }
                 if (Parent != null)
                 {
@@ -353,12 +353,12 @@ namespace GalriVia
                     circuitCopy._f2eea_ = circuit._f2eea_;
                     circuitCopy.basic_unit = circuit.basic_unit;
                     circuitCopy._f2dae_ = circuit._f2dae_;
-                    circuitCopy._f2dad_ = circuit._f2dad_;
-                    circuitCopy._f2dac_ = circuit._f2dac_;
+                    circuitCopy.object_ref_name = circuit.object_ref_name;
+                    circuitCopy.object_ref_id = circuit.object_ref_id;
                     circuitCopy._f2daf_ = circuit._f2daf_;
                     circuitCopy._f26b1_ = circuit._f26b1_.Clone();
                     circuitCopy._f2dbd_ = circuit._f2dbd_.Clone();
-                    circuitCopy._f2dce_ = circuit._f2dce_.Clone();
+                    circuitCopy.designation_format = circuit.designation_format.Clone();
                     circuitCopy._f1292_ = circuit._f1292_;
                     circuitCopy._f1294_ = circuit._f1294_;
                     circuitCopy._f1293_ = circuit._f1293_;
@@ -504,7 +504,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Returns the nearest node, starting from the given node, whose _f2eda_ is not inheriting.
+        /// Returns the nearest node, starting from the given node, whose drawing_frame is not inheriting.
         /// The root is returned as it is, even if it inherits.
         /// </summary>
         public static FTTreeNode _f237f_(FTTreeNode node)
@@ -515,7 +515,7 @@ namespace GalriVia
                 {
                     return null;
                 }
-                if (node.Parent != null && node._f2eda_.inherit)
+                if (node.Parent != null && node.drawing_frame.inherit)
                 {
                     if (node.Parent != null)
                     {
@@ -532,7 +532,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// True as soon as one page in the subtree has _f2e50_.invalid unset.
+        /// True as soon as one page in the subtree has page_view.invalid unset.
         /// </summary>
         public static bool _f4328_(FTTreeNode node)
         {
@@ -546,7 +546,7 @@ namespace GalriVia
                 {
                     foreach (FTCircuit circuit in node.Circuits)
                     {
-                        if (!circuit._f2e50_.invalid)
+                        if (!circuit.page_view.invalid)
                         {
                             return true;
                         }
@@ -995,12 +995,12 @@ namespace GalriVia
             {
                 foreach (FTTreeNode treeNode in TreeNodes)
                 {
-                    if (!treeNode._f4321_)
+                    if (!treeNode.IsObjectsToBePlacedFolder)
                     {
                         bool childIncludesRefCirc;
                         // Child folders are processed before pages, so includes_ref_circ from
                         // children is known before the pages loop starts.
-                        referenceTree._f438b_.Add(treeNode.AddReferences(ref_circ, prj, name_path + "." + treeNode.text, references, out childIncludesRefCirc, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references));
+                        referenceTree.SubTrees.Add(treeNode.AddReferences(ref_circ, prj, name_path + "." + treeNode.text, references, out childIncludesRefCirc, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references));
                         if (childIncludesRefCirc)
                         {
                             includes_ref_circ = true;
@@ -1034,7 +1034,7 @@ namespace GalriVia
             SharedResources.DebugLog("FTProject.ReferenceTree AddCircuitReferences " + name_path);
             // Counts as inside the project when there is no project or no project tree, so
             // unqualified keys are still added in those cases.
-            bool inProject = prj == null || prj._f4377_ == null || prj._f2e71_(circ);
+            bool inProject = prj == null || prj.circuit_tree == null || prj._f2e71_(circ);
             bool isSpecialPage = circ._f2db1_;
             int subPageCount = circ._f2e03_();
             // The dot is added only for a non-empty path, so a top-level page gets a prefix
@@ -1050,7 +1050,7 @@ namespace GalriVia
             FTProject.ReferenceTree circTree = new FTProject.ReferenceTree(circName, circ.file_name);
             circTree._f2ed1_ = circ._f2ed1_;
             circTree.lang = circ._f2efc_(prj);
-            tree._f438b_.Add(circTree);
+            tree.SubTrees.Add(circTree);
             HashSet<string> ownNames = new HashSet<string>();
             Dictionary<string, FTComponent.ComponentAttribute> inheritedByName = new Dictionary<string, FTComponent.ComponentAttribute>();
             HashSet<FTComponent.ComponentAttribute> usedInherited = new HashSet<FTComponent.ComponentAttribute>();
@@ -1234,7 +1234,7 @@ namespace GalriVia
                     }
                     // Project-level keys are added only when the page belongs to this project's
                     // tree.
-                    if (prj != null && !string.IsNullOrEmpty(prj.file_name) && prj._f4377_ != null && prj._f2e71_(circ))
+                    if (prj != null && !string.IsNullOrEmpty(prj.file_name) && prj.circuit_tree != null && prj._f2e71_(circ))
                     {
                         try
                         {
@@ -1250,7 +1250,7 @@ namespace GalriVia
                         }
                         try
                         {
-                            FTTreeNode node = prj._f4377_.FindFolderAndIndex(circ);
+                            FTTreeNode node = prj.circuit_tree.FindFolderAndIndex(circ);
                             string variable = FTConst.PlaceholderParentDescription;
                             // The first level uses FTConst.PlaceholderParentDescription. Each level after that adds one
                             // more "Parent", so the second folder up is "%ParentParentDescription"
@@ -1284,14 +1284,14 @@ namespace GalriVia
                         try
                         {
                             string rootKey = prefix + FTConst.PlaceholderProjectDescription;
-                            if (!string.IsNullOrEmpty(prj._f4377_._f3023_))
+                            if (!string.IsNullOrEmpty(prj.circuit_tree._f3023_))
                             {
-                                references.Add(rootKey, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
+                                references.Add(rootKey, new FTObject.ReferenceItem(circ.ID, prj.circuit_tree._f3023_));
                                 // This unqualified key, like the page total below, does not check
                                 // inProject.
                                 if (includes_ref_circ)
                                 {
-                                    references.Add(FTConst.PlaceholderProjectDescription, new FTObject.ReferenceItem(circ.ID, prj._f4377_._f3023_));
+                                    references.Add(FTConst.PlaceholderProjectDescription, new FTObject.ReferenceItem(circ.ID, prj.circuit_tree._f3023_));
                                 }
                             }
                         }
@@ -1305,10 +1305,10 @@ namespace GalriVia
                     int pageTotal = 1;
                     try
                     {
-                        if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                        if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                         {
                             pageTotal = 0;
-                            foreach (FTCircuit item in prj._f4377_)
+                            foreach (FTCircuit item in prj.circuit_tree)
                             {
                                 if (!item._f2daf_ && !item._f2db1_)
                                 {
@@ -1346,7 +1346,7 @@ namespace GalriVia
                     string dateSource = circ.file_name;
                     try
                     {
-                        if (prj != null && prj._f4377_ != null && prj._f2e71_(circ) && prj._f1e63_ && prj.file_name != null)
+                        if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ) && prj._f1e63_ && prj.file_name != null)
                         {
                             dateSource = prj.file_name;
                         }
@@ -1528,7 +1528,7 @@ namespace GalriVia
                     // positive DKI count. The connector loop below can still add the node later.
                     if (!string.IsNullOrEmpty(component.designation) || (component.UserAttributes != null && component.UserAttributes.Count > 0) || (component.DKI != null && component.DKI._f3a02_ > 0))
                     {
-                        circTree._f438b_.Add(compTree);
+                        circTree.SubTrees.Add(compTree);
                         compTree.ParentNode = circTree;
                         added = true;
                         if (_f35_)
@@ -1622,10 +1622,10 @@ namespace GalriVia
                             FTProject.ReferenceTree connectorTree = new FTProject.ReferenceTree(connector.designation, connector.ID, null, circTree.lang);
                             if (!added)
                             {
-                                circTree._f438b_.Add(compTree);
+                                circTree.SubTrees.Add(compTree);
                                 added = true;
                             }
-                            compTree._f438b_.Add(connectorTree);
+                            compTree.SubTrees.Add(connectorTree);
                             if (_f35_)
                             {
                                 FTComponent.ComponentAttribute connectorAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), connector.designation, "");
@@ -1658,9 +1658,9 @@ namespace GalriVia
                         FTProject.ReferenceTree parentTree = componentTrees[child._f34d7_._f14d8_];
                         if (childTree.text.StartsWith(parentTree.text))
                         {
-                            childTree.ParentNode._f438b_.Remove(childTree);
+                            childTree.ParentNode.SubTrees.Remove(childTree);
                             childTree.parent_text = childTree.ParentNode.text;
-                            parentTree._f438b_.Add(childTree);
+                            parentTree.SubTrees.Add(childTree);
                             childTree.ParentNode = parentTree;
                         }
                     }
@@ -1695,7 +1695,7 @@ namespace GalriVia
                         if ((line.designation != null && line.designation.Length > 0) || (line.UserAttributes != null && line.UserAttributes.Count > 0) || (line.DKI != null && line.DKI._f3a02_ > 0))
                         {
                             FTProject.ReferenceTree lineTree = new FTProject.ReferenceTree(line.designation, line.ID, line.DKI.description, circTree.lang);
-                            circTree._f438b_.Add(lineTree);
+                            circTree.SubTrees.Add(lineTree);
                             if (_f35_)
                             {
                                 FTComponent.ComponentAttribute lineAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), line.designation, "");
@@ -1845,7 +1845,7 @@ namespace GalriVia
         /// </summary>
         public FTTreeNode FindDesignationFormatNode()
         {
-            if (!_f2dce_.inherit)
+            if (!designation_format.inherit)
             {
                 return this;
             }
@@ -2122,7 +2122,7 @@ namespace GalriVia
 
         /// <summary>
         /// Depth-first order: this node's pages come first, then each child folder's pages. Pages
-        /// in _f431c_ are not enumerated.
+        /// in parked_circuits are not enumerated.
         /// </summary>
         IEnumerator IEnumerable.GetEnumerator()
         {
@@ -3001,7 +3001,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Checks the enumerated pages first, then the parked pages in _f431c_ at every level.
+        /// Checks the enumerated pages first, then the parked pages in parked_circuits at every level.
         /// </summary>
         public bool _f2e71_(FTCircuit circ)
         {
@@ -3024,7 +3024,7 @@ namespace GalriVia
             }
             try
             {
-                if (_f431c_ != null && _f431c_.Contains(circ))
+                if (parked_circuits != null && parked_circuits.Contains(circ))
                 {
                     return true;
                 }
@@ -3081,9 +3081,9 @@ namespace GalriVia
                 }
                 try
                 {
-                    if (_f431c_ != null)
+                    if (parked_circuits != null)
                     {
-                        foreach (FTCircuit item in _f431c_)
+                        foreach (FTCircuit item in parked_circuits)
                         {
                             if (item.file_name.ToLowerInvariant() == file_name)
                             {
@@ -3180,9 +3180,9 @@ namespace GalriVia
                 }
                 try
                 {
-                    if (_f431c_ != null)
+                    if (parked_circuits != null)
                     {
-                        foreach (FTCircuit item in _f431c_)
+                        foreach (FTCircuit item in parked_circuits)
                         {
                             if (item.file_name.ToLowerInvariant() == file_name)
                             {
@@ -3383,7 +3383,7 @@ namespace GalriVia
                     try
                     {
                         FTTreeNode node = this;
-                        FTTreeNode root = node._f4324_;
+                        FTTreeNode root = node.Root;
                         string nodePath = root._f4359_(node);
                         root._f2f50_(nodePath + "." + circ.description, circ.description);
                     }
@@ -3519,7 +3519,7 @@ namespace GalriVia
         /// </summary>
         public bool AddCircuitToTree(FTCircuit circ)
         {
-            if (circ._f2da9_ && !_f4324_._f2da9_)
+            if (circ._f2da9_ && !Root._f2da9_)
             {
                 return false;
             }
@@ -3532,14 +3532,14 @@ namespace GalriVia
                 return false;
             }
             Circuits.Add(circ);
-            if (_f4321_)
+            if (IsObjectsToBePlacedFolder)
             {
                 circ._f2daf_ = true;
             }
             try
             {
                 FTTreeNode node = this;
-                FTTreeNode root = node._f4324_;
+                FTTreeNode root = node.Root;
                 string nodePath = root._f4359_(node);
                 if (nodePath != null)
                 {
@@ -3594,7 +3594,7 @@ namespace GalriVia
                 if (loaded != null)
                 {
                     AddCircuitToTree(loaded);
-                    if (_f4321_)
+                    if (IsObjectsToBePlacedFolder)
                     {
                         loaded._f2daf_ = true;
                     }
@@ -3668,7 +3668,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4321_)
+                        if (treeNode.IsObjectsToBePlacedFolder)
                         {
                             return treeNode;
                         }
@@ -3810,7 +3810,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Moves a page from Circuits into _f431c_. UnparkCircuit moves it back and appends it at the
+        /// Moves a page from Circuits into parked_circuits. UnparkCircuit moves it back and appends it at the
         /// end.
         /// </summary>
         internal bool ParkCircuit(FTCircuit circ)
@@ -3820,11 +3820,11 @@ namespace GalriVia
                 if (Circuits != null && Circuits.Contains(circ))
                 {
                     Circuits.Remove(circ);
-                    if (_f431c_ == null)
+                    if (parked_circuits == null)
                     {
-                        _f431c_ = new List<FTCircuit>();
+                        parked_circuits = new List<FTCircuit>();
                     }
-                    _f431c_.Add(circ);
+                    parked_circuits.Add(circ);
                     return true;
                 }
                 if (TreeNodes != null)
@@ -3848,9 +3848,9 @@ namespace GalriVia
         {
             try
             {
-                if (_f431c_ != null && _f431c_.Contains(circ))
+                if (parked_circuits != null && parked_circuits.Contains(circ))
                 {
-                    _f431c_.Remove(circ);
+                    parked_circuits.Remove(circ);
                     if (Circuits == null)
                     {
                         Circuits = new List<FTCircuit>();
@@ -3876,16 +3876,16 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Collects the pages in _f431c_ from this node and all descendants.
+        /// Collects the pages in parked_circuits from this node and all descendants.
         /// </summary>
         internal FTCircuit[] _f4374_()
         {
             List<FTCircuit> list = new List<FTCircuit>();
             try
             {
-                if (_f431c_ != null)
+                if (parked_circuits != null)
                 {
-                    foreach (FTCircuit item in _f431c_)
+                    foreach (FTCircuit item in parked_circuits)
                     {
                         list.Add(item);
                     }

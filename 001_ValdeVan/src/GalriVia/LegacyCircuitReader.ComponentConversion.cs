@@ -432,7 +432,7 @@ namespace GalriVia
 						result.file_name = path;
 						if (project_name != null && project_name.Length > 0)
 						{
-							result._f4377_.text = project_name;
+							result.circuit_tree.text = project_name;
 						}
 						return result;
 					}

@@ -1047,7 +1047,7 @@ namespace GalriVia
                 if (comp.GraphProps.text_box != null && comp.GraphProps.text_box._f22fc_ != null)
                     lang = comp.GraphProps.text_box._f22fc_;
                 string local_path = circ.file_name;
-                if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
                 return GetTranslationTable(table_file, lang, local_path);
             }
@@ -1067,7 +1067,7 @@ namespace GalriVia
                 string table_file = circ._f2efa_(prj);
                 string lang = circ._f2efb_(prj);
                 string local_path = circ.file_name;
-                if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
                 return GetTranslationTable(table_file, lang, local_path);
             }
@@ -1087,7 +1087,7 @@ namespace GalriVia
                 string table_file = node._f4348_();
                 string lang = node._f4349_();
                 string local_path = node.file_name;
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                     local_path = prj.file_name;
                 return GetTranslationTable(table_file, lang, local_path);
             }
@@ -1132,7 +1132,7 @@ namespace GalriVia
             {
                 string table_file = circ._f2efa_(prj);
                 string local_path = circ.file_name;
-                if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f1e63_ && prj._f2e71_(circ))
                     local_path = prj.file_name;
                 return GetTranslationIdList(table_file, local_path);
             }
@@ -1151,7 +1151,7 @@ namespace GalriVia
             {
                 string table_file = node._f4348_();
                 string local_path = node.file_name;
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                     local_path = prj.file_name;
                 return GetTranslationIdList(table_file, local_path);
             }

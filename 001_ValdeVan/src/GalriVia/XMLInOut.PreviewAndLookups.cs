@@ -855,7 +855,7 @@ namespace GalriVia
             // because the fragment does not hold them.
             r.file_name = tmp_circ.file_name;
             r.template = tmp_circ.template;
-            r._f2e50_.invalid = tmp_circ._f2e50_.invalid;
+            r.page_view.invalid = tmp_circ.page_view.invalid;
             r.ID = tmp_circ.ID;
             // The old circuit's component list is dropped once the new circuit has been built.
             tmp_circ.Components = null;

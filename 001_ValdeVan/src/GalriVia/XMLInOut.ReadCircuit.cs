@@ -2337,8 +2337,8 @@ namespace GalriVia
 			circuit1._f2dbc_ = electric_label_visibility;
 			circuit1._f26b1_ = def_page_border;
 			circuit1._f2dbd_ = min_area;
-			circuit1._f2eda_ = background;
-			circuit1._f2dce_ = designation_format;
+			circuit1.drawing_frame = background;
+			circuit1.designation_format = designation_format;
 			circuit1._f1292_ = embedded_ref;
 			circuit1._f1294_ = relative_ref;
 			circuit1._f1293_ = absolute_ref;
@@ -2368,12 +2368,12 @@ namespace GalriVia
 				circuit1._f2e30_ = confidential;
 
 			if (!string.IsNullOrEmpty(document_nr))
-				circuit1._f2dad_ = document_nr;
+				circuit1.object_ref_name = document_nr;
 
 			if (!string.IsNullOrEmpty(revision_index))
 				circuit1._f2dae_ = revision_index;
 
-			circuit1._f2dac_ = document_id;
+			circuit1.object_ref_id = document_id;
 			circuit1.DrawingLayers = drawing_layers;
 
 			if (component_parameter_sets.Count > 0)

@@ -577,10 +577,10 @@ namespace GalriVia
                         else
                         if (input.Name == TagDrawingFrame)
                             {
-                            cir_tree_frame._f2eda_.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
-                            cir_tree_frame._f2eda_.inherit = ReadBoolAttribute(TagInherit, false);
+                            cir_tree_frame.drawing_frame.file_name = GetAbsPath(ReadStringAttribute(TagSrc, ""), base_path);
+                            cir_tree_frame.drawing_frame.inherit = ReadBoolAttribute(TagInherit, false);
                             if (!input.IsEmptyElement)
-                                _f4941_(cir_tree_frame._f2eda_);
+                                _f4941_(cir_tree_frame.drawing_frame);
                             }
                         else
                         if (input.Name == TagSection && ReadStringAttribute(TagType, "") == TagDrawingLayers)
@@ -589,7 +589,7 @@ namespace GalriVia
                             }
                         else
                         if (input.Name == TagDesignationFormatStrings) // designation format MUST appear before designations
-                            cir_tree_frame._f2dce_ = ReadDesignationFormat();
+                            cir_tree_frame.designation_format = ReadDesignationFormat();
                         else
                         if (input.Name == TagDetailedDesignation)
                             {
@@ -695,7 +695,7 @@ namespace GalriVia
                                     {
                                     ct.file_name = symb_full_path;
                                     ct.template = symb_presentation;
-                                    ct._f2e50_.invalid = is_visible;
+                                    ct.page_view.invalid = is_visible;
                                     // This maps the master id stored in the file to the new
                                     // circuit ID so that links can be resolved after loading; a
                                     // missing attribute maps from 0.

@@ -136,7 +136,7 @@ namespace GalriVia
                                         // complete are passed by ref, so the tree reader can
                                         // advance the count and report a partial load.
                                         m = ReadIntAttribute(TagTotalCount, m);
-                                        project._f4377_ = ReadTreeFrame(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
+                                        project.circuit_tree = ReadTreeFrame(null, Path.GetDirectoryName(filename), currently_opened_cts, sym_lib_graphics, set_progress_val, m, ref n, ref complete, loadFlag, docVersion, docSubVersion, loadContext);
                                     }
                                     else if (!IsFluidToolsRootElement())
                                     {
@@ -161,9 +161,9 @@ namespace GalriVia
                     project._f1e63_ = complete;
                     try
                     {
-                        if (project._f4377_ != null)
+                        if (project.circuit_tree != null)
                         {
-                            foreach (FTCircuit circ in project._f4377_)
+                            foreach (FTCircuit circ in project.circuit_tree)
                             {
                                 // The stored circuit names are turned into the IDs of the circuits
                                 // just loaded. Both name forms from _f4358_ and _f4359_ are
@@ -174,15 +174,15 @@ namespace GalriVia
                                     // The ID list is rebuilt from scratch on every load, because
                                     // IDs from a previous session would not match the new objects.
                                     circ.PartsListSettings._f2e6d_ = new List<long>();
-                                    foreach (FTCircuit circ2 in project._f4377_)
+                                    foreach (FTCircuit circ2 in project.circuit_tree)
                                     {
                                         try
                                         {
-                                            if (circ.PartsListSettings._f2e6e_.Contains(project._f4377_._f4358_(circ2)))
+                                            if (circ.PartsListSettings._f2e6e_.Contains(project.circuit_tree._f4358_(circ2)))
                                             {
                                                 circ.PartsListSettings._f2e6d_.Add(circ2.ID);
                                             }
-                                            else if (circ.PartsListSettings._f2e6e_.Contains(project._f4377_._f4359_(circ2)))
+                                            else if (circ.PartsListSettings._f2e6e_.Contains(project.circuit_tree._f4359_(circ2)))
                                             {
                                                 circ.PartsListSettings._f2e6d_.Add(circ2.ID);
                                             }
@@ -200,13 +200,13 @@ namespace GalriVia
                     }
                     try
                     {
-                        if (project._f4377_ != null)
+                        if (project.circuit_tree != null)
                         {
-                            foreach (FTCircuit circ in project._f4377_)
+                            foreach (FTCircuit circ in project.circuit_tree)
                             {
                                 try
                                 {
-                                    var circ_name = project._f4377_._f4359_(circ);
+                                    var circ_name = project.circuit_tree._f4359_(circ);
                                     if (circ.UserAttributes != null && circ.UserAttributes.Count > 0)
                                     {
                                         // The set holds both the id and the name of every user
@@ -258,7 +258,7 @@ namespace GalriVia
                                                                     int prev_dot_idx = c2.LastIndexOf('.');
                                                                     if (prev_dot_idx > 0)
                                                                     {
-                                                                        if (c2.StartsWith(project._f4377_.text + "."))
+                                                                        if (c2.StartsWith(project.circuit_tree.text + "."))
                                                                         {
                                                                             tb.LinkNames[0] = circ_name + "." + attr;
                                                                         }
@@ -287,7 +287,7 @@ namespace GalriVia
                     }
                     // A file that produced no circuit tree gives no project at all, so callers get
                     // null instead of an empty project.
-                    if (project._f4377_ == null)
+                    if (project.circuit_tree == null)
                     {
                         project = null;
                     }
@@ -320,7 +320,7 @@ namespace GalriVia
                         {
                             try
                             {
-                                foreach (FTCircuit circ in project._f4377_)
+                                foreach (FTCircuit circ in project.circuit_tree)
                                 {
                                     // Circuits with _f2daf_ set keep their links as stored.
                                     if (!circ._f2daf_)
@@ -337,14 +337,14 @@ namespace GalriVia
                         // The file's write time is stored as a Windows FILETIME, for comparison
                         // with the file later.
                         project._f1e62_ = lastWriteTimeUtc.ToFileTime();
-                        if (password != null && project._f4377_ != null)
+                        if (password != null && project.circuit_tree != null)
                         {
-                            project._f4377_.password = password;
+                            project.circuit_tree.password = password;
                             // The password always goes on the tree. It is copied onto every
                             // circuit only when it equals one of the two shared passwords.
                             if (password == SharedResources._f33c0_ || password == SharedResources._f33c1_)
                             {
-                                foreach (FTCircuit c in project._f4377_)
+                                foreach (FTCircuit c in project.circuit_tree)
                                 {
                                     c.password = password;
                                 }
@@ -355,7 +355,7 @@ namespace GalriVia
                                 // more than 120 days old gets _f14_ set on every circuit.
                                 if (DateTime.Now.Subtract(project._f2ed6_).TotalDays > 120d)
                                 {
-                                    foreach (FTCircuit c in project._f4377_)
+                                    foreach (FTCircuit c in project.circuit_tree)
                                     {
                                         c._f14_ = true;
                                     }

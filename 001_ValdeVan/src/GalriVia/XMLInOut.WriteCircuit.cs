@@ -336,11 +336,11 @@ namespace GalriVia
                         }
                     }
                 }
-                if (circuit._f2eda_ != null && !string.IsNullOrEmpty(circuit._f2eda_.frame_data))
+                if (circuit.drawing_frame != null && !string.IsNullOrEmpty(circuit.drawing_frame.frame_data))
                 {
                     try
                     {
-                        string comment = circuit._f2eda_.frame_data;
+                        string comment = circuit.drawing_frame.frame_data;
                         if (!string.IsNullOrEmpty(comment))
                         {
                             // Inside the stored comment markup, each background-image path on a
@@ -374,17 +374,17 @@ namespace GalriVia
                 {
                     OpenElement(TagSection);
                     WriteStringAttribute(TagType, TagProperties);
-                    if (!string.IsNullOrEmpty(circuit._f2dad_))
+                    if (!string.IsNullOrEmpty(circuit.object_ref_name))
                     {
-                        WriteStringAttribute(TagObjectRef, circuit._f2dad_);
+                        WriteStringAttribute(TagObjectRef, circuit.object_ref_name);
                     }
                     if (!string.IsNullOrEmpty(circuit._f2dae_))
                     {
                         WriteStringAttribute(TagMoName, circuit._f2dae_);
                     }
-                    if (circuit._f2dac_ > 0)
+                    if (circuit.object_ref_id > 0)
                     {
-                        WriteLongAttribute(TagConRef, circuit._f2dac_);
+                        WriteLongAttribute(TagConRef, circuit.object_ref_id);
                     }
                     // The description is left out when it matches the file name without its
                     // extension, ignoring case. For example, "Pump" is not written for pump.xml.
@@ -514,16 +514,16 @@ namespace GalriVia
                             }
                             output.WriteEndElement();
                         }
-                        if (circuit._f2eda_ != null)
+                        if (circuit.drawing_frame != null)
                         {
-                            if (!string.IsNullOrEmpty(circuit._f2eda_.file_name) || circuit._f2eda_.inherit)
+                            if (!string.IsNullOrEmpty(circuit.drawing_frame.file_name) || circuit.drawing_frame.inherit)
                             {
                                 OpenElement(TagDrawingFrame);
-                                if (!string.IsNullOrEmpty(circuit._f2eda_.file_name))
+                                if (!string.IsNullOrEmpty(circuit.drawing_frame.file_name))
                                 {
-                                    WriteStringAttribute(TagSrc, GetRelPath(circuit._f2eda_.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
+                                    WriteStringAttribute(TagSrc, GetRelPath(circuit.drawing_frame.file_name, reference_directory != null ? reference_directory : Path.GetDirectoryName(circuit.file_name)));
                                 }
-                                if (circuit._f2eda_.inherit)
+                                if (circuit.drawing_frame.inherit)
                                 {
                                     WriteBoolAttribute(TagInherit, true);
                                 }
@@ -575,7 +575,7 @@ namespace GalriVia
                         catch
                         {
                         }
-                        WriteDesignationFormat(circuit._f2dce_);
+                        WriteDesignationFormat(circuit.designation_format);
                         if (circuit._f1292_ != null || circuit._f1294_ != null || circuit._f1293_ != null)
                         {
                             OpenElement(TagDetailedDesignation);
@@ -616,9 +616,9 @@ namespace GalriVia
                             OpenElement(TagUserData);
                             foreach (FTComponent.ComponentAttribute ca in circuit.UserAttributes)
                             {
-                                // Inherited attributes are dropped only when _f2eda_ exists and
+                                // Inherited attributes are dropped only when drawing_frame exists and
                                 // its inherit is set.
-                                if (!ca.inherited || circuit._f2eda_ == null || !circuit._f2eda_.inherit)
+                                if (!ca.inherited || circuit.drawing_frame == null || !circuit.drawing_frame.inherit)
                                 {
                                     WriteComponentAttribute(ca, save_selection_flag);
                                 }

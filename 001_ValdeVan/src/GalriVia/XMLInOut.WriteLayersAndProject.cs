@@ -400,23 +400,23 @@ namespace GalriVia
             }
             output.WriteEndElement();
           }
-          if (tree._f2eda_ != null)
+          if (tree.drawing_frame != null)
           {
-            if ((!string.IsNullOrEmpty(tree._f2eda_.file_name)) || (tree._f2eda_.inherit))
+            if ((!string.IsNullOrEmpty(tree.drawing_frame.file_name)) || (tree.drawing_frame.inherit))
             {
               OpenElement(TagDrawingFrame);
-              if (!string.IsNullOrEmpty(tree._f2eda_.file_name))
+              if (!string.IsNullOrEmpty(tree.drawing_frame.file_name))
               {
-                WriteStringAttribute(TagSrc, GetRelPath(tree._f2eda_.file_name, basePath));
+                WriteStringAttribute(TagSrc, GetRelPath(tree.drawing_frame.file_name, basePath));
               }
-              if (tree._f2eda_.inherit)
+              if (tree.drawing_frame.inherit)
               {
                 WriteBoolAttribute(TagInherit, true);
               }
               output.WriteEndElement();
             }
           }
-          WriteDesignationFormat(tree._f2dce_);
+          WriteDesignationFormat(tree.designation_format);
           if (((tree._f1292_ != null) || (tree._f1294_ != null)) || (tree._f1293_ != null))
           {
             OpenElement(TagDetailedDesignation);
@@ -507,7 +507,7 @@ namespace GalriVia
             {
               // In this mode, circuits flagged as hidden are left out. Otherwise hidden circuits
               // are written with visible=false.
-              if (!SharedResources._f3355_ || !circuit._f2e50_.invalid)
+              if (!SharedResources._f3355_ || !circuit.page_view.invalid)
               {
                 if (SharedResources._f3355_)
                 {
@@ -534,7 +534,7 @@ namespace GalriVia
                   }
                 }
                 WriteLongAttribute(TagInternalID, circuit.ID);
-                if (circuit._f2e50_.invalid)
+                if (circuit.page_view.invalid)
                 {
                   WriteBoolAttribute(TagVisible, false);
                 }
@@ -549,7 +549,7 @@ namespace GalriVia
             {
               OpenElement(TagFileRef);
               output.WriteAttributeString(TagSrc, GetRelPath(circuit.file_name, basePath));
-              if (circuit._f2e50_.invalid)
+              if (circuit.page_view.invalid)
               {
                 WriteBoolAttribute(TagVisible, false);
               }
@@ -596,18 +596,18 @@ namespace GalriVia
 
       if (SharedResources._f2da9_ && filename != null)
       {
-        prj._f4377_.password = SharedResources._f33c0_;
+        prj.circuit_tree.password = SharedResources._f33c0_;
       }
 
       if (SharedResources._f2daa_ && filename != null)
       {
-        prj._f4377_.password = SharedResources._f33c1_;
+        prj.circuit_tree.password = SharedResources._f33c1_;
       }
 
       // A non-empty password forces compression as well, because the encrypting stream is only
       // ever wrapped by the gzip stream. A null filename (the clipboard and embedded paths) never
       // encrypts.
-      if ((filename != null) && (prj._f4377_.password != null) && (prj._f4377_.password.Length > 0))
+      if ((filename != null) && (prj.circuit_tree.password != null) && (prj.circuit_tree.password.Length > 0))
       {
         encrypt = compress_file = true;
       }
@@ -653,7 +653,7 @@ namespace GalriVia
               // The header bytes go to the raw file stream before the crypto stream is created, so
               // they stay unencrypted ahead of the cipher data.
               s.Write(SharedResources._f33a4_, 0, SharedResources._f33a4_.Length);
-              crypto = CreateEncryptStream(s, prj._f4377_.password);
+              crypto = CreateEncryptStream(s, prj.circuit_tree.password);
               // The gzip stream is opened with leaveOpen true, so closing it does not close the
               // crypto stream. Each stream is closed on its own below, innermost first: gzip, then
               // crypto, then file.
@@ -788,13 +788,13 @@ namespace GalriVia
             { }
           }
 
-          if (prj._f4377_ != null)
+          if (prj.circuit_tree != null)
           {
-            int totalCircuits = prj._f4377_.AllCircuits != null ? prj._f4377_.AllCircuits.Count : 0;
+            int totalCircuits = prj.circuit_tree.AllCircuits != null ? prj.circuit_tree.AllCircuits.Count : 0;
             int count = 0;
             // The circuit counter is shared by reference across the whole tree walk, so progress
             // counts circuits in all nodes, not per node.
-            if (!WriteTreeNode(prj._f4377_, Path.GetDirectoryName(filename), embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
+            if (!WriteTreeNode(prj.circuit_tree, Path.GetDirectoryName(filename), embedCircuits, compress_file, set_progress_val, totalCircuits, ref count))
             {
               result = false;
             }
@@ -828,7 +828,7 @@ namespace GalriVia
                 // Optional read-back check. The file is read again with the same password; a
                 // result under 100 bytes fails the save at once. A last byte other than '>' means
                 // the document was cut off.
-                byte[] written = ReadFileBytes(filename, prj._f4377_.password);
+                byte[] written = ReadFileBytes(filename, prj.circuit_tree.password);
                 if (written == null || written.Length < 100)
                 {
                   return false;

@@ -92,7 +92,7 @@ namespace ManageDataBase
                 {
                     // Circuits for which this flag is set are left out of both the list and the
                     // word index.
-                    if (!circ._f2e50_.invalid)
+                    if (!circ.page_view.invalid)
                     {
                         SymbolEntry thiss;
                         thiss.circ = circ;

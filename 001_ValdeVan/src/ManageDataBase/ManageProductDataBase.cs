@@ -921,14 +921,14 @@ namespace ManageDataBase {
 
                     // The search starts with the standard tree plus the library next to the
                     // database, e.g. "parts.xmldb" gives "parts.lib".
-                    List<FTTreeNode> sym_trees = new List<FTTreeNode>() { standardSymbolTree._f4377_ };
+                    List<FTTreeNode> sym_trees = new List<FTTreeNode>() { standardSymbolTree.circuit_tree };
                     FTProject comp_lib = null;
                     try {
                         string lib_file_name = Path.ChangeExtension(currentFileName, ".lib");
                         if (lib_file_name != null) {
                             comp_lib = getCompLibByFileName(lib_file_name);
-                            if (comp_lib != null && comp_lib._f4377_ != null) {
-                                sym_trees.Add(comp_lib._f4377_);
+                            if (comp_lib != null && comp_lib.circuit_tree != null) {
+                                sym_trees.Add(comp_lib.circuit_tree);
                             }
                         }
                     }
@@ -942,8 +942,8 @@ namespace ManageDataBase {
                         if (libs != null && libs.Length > 1) {
                             sym_trees = new List<FTTreeNode>(libs.Length);
                             foreach (FTProject lib in libs) {
-                                if (lib._f4377_ != null && !lib._f4375_) {
-                                    sym_trees.Add(lib._f4377_);
+                                if (lib.circuit_tree != null && !lib._f4375_) {
+                                    sym_trees.Add(lib.circuit_tree);
                                 }
                             }
                         }
@@ -952,8 +952,8 @@ namespace ManageDataBase {
                     }
 
                     string lib_name = null;
-                    if (comp_lib != null && comp_lib._f4377_ != null) {
-                        lib_name = comp_lib._f4377_.text;
+                    if (comp_lib != null && comp_lib.circuit_tree != null) {
+                        lib_name = comp_lib.circuit_tree.text;
                     }
 
                     SymbolSearchDialog ssd = new SymbolSearchDialog(sym_trees, fuzzySearch, searchWindowMinimized, searchWindowMaximized,
@@ -977,8 +977,8 @@ namespace ManageDataBase {
                                 }
                                 if (comp_lib == null) {
                                     comp_lib = new FTProject(lib_file_name);
-                                    comp_lib._f4377_ = new FTTreeNode(null);
-                                    comp_lib._f4377_.text = Path.GetFileNameWithoutExtension(lib_file_name);
+                                    comp_lib.circuit_tree = new FTTreeNode(null);
+                                    comp_lib.circuit_tree.text = Path.GetFileNameWithoutExtension(lib_file_name);
                                     comp_lib._f1e63_ = true;
                                     XMLInOut xml_out = new XMLInOut(ftkb) {
                                         creator_app = AppName,
@@ -1228,12 +1228,12 @@ namespace ManageDataBase {
                 List<FTCircuit> cir = new List<FTCircuit>();
                 // For the whole project, the texts of the project tree nodes are collected as well
                 // as those of every page.
-                if (entire_project && prj != null && prj._f4377_ != null) {
+                if (entire_project && prj != null && prj.circuit_tree != null) {
                     // Alle Seiten
-                    foreach (FTCircuit circuit in prj._f4377_) {
+                    foreach (FTCircuit circuit in prj.circuit_tree) {
                         cir.Add(circuit);
                     }
-                    CollectTreeNodeTexts(prj._f4377_, all_attr_name_value, all_attr_name_value_trans);
+                    CollectTreeNodeTexts(prj.circuit_tree, all_attr_name_value, all_attr_name_value_trans);
                 }
                 else if (currentCircuit != null) {
                     // Nur aktuelle Seite

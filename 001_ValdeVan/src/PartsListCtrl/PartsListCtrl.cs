@@ -116,7 +116,7 @@ namespace PartsListCtrl
         //-----------------------------------------------------------
         {
             // Circuits without a parts list add nothing and still count as success.
-            if (circ._f2ed7_.lines != null)
+            if (circ.export_table.lines != null)
             { 
                 try
                 {
@@ -138,7 +138,7 @@ namespace PartsListCtrl
                         }
                     }
 
-                    foreach (FTCircuit.ObjectRow l in circ._f2ed7_.lines)
+                    foreach (FTCircuit.ObjectRow l in circ.export_table.lines)
                     {
                         if (visible || !l.selected)
                         {
@@ -176,8 +176,8 @@ namespace PartsListCtrl
                                     int idx = -1;
                                     // The column mapping is indexed in step with l.columns; both
                                     // must have the same order and length.
-                                    string type = circ._f2ed7_.cells[lc]._f2d_;
-                                    string text = circ._f2ed7_.cells[lc].text;
+                                    string type = circ.export_table.cells[lc]._f2d_;
+                                    string text = circ.export_table.cells[lc].text;
 
                                     if (text != null && lookup.ContainsKey(text))
                                     {
@@ -315,7 +315,7 @@ namespace PartsListCtrl
                                                         return false;
 
                                                     // only leave old value in cell if this column setting allows it
-                                                    if (circ._f2ed7_.cells[lc].isHeader)
+                                                    if (circ.export_table.cells[lc].isHeader)
                                                     {
                                                         cell.Value = old_value;
                                                         cell.Style = style;
@@ -1349,12 +1349,12 @@ namespace PartsListCtrl
                                                 // For a visible circuit the same renaming runs
                                                 // across the project, using the circuit's container
                                                 // ID as prefix.
-                                                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                                                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                                                 {
-                                                    string sibling_prj_identifier = prj._f4377_._f4359_(circ);
+                                                    string sibling_prj_identifier = prj.circuit_tree._f4359_(circ);
                                                     if (sibling_prj_identifier != null)
                                                     {
-                                                        prj._f4377_._f2f50_(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
+                                                        prj.circuit_tree._f2f50_(sibling_prj_identifier + "." + db_val, sibling_prj_identifier + "." + comp.designation);
                                                     }
                                                 }
 
@@ -1543,7 +1543,7 @@ namespace PartsListCtrl
 
                 foreach (FTCircuit circ in _modified_circs)
                 {
-                    if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                    if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                         prj_changed = true;
 
                     // The first modified circuit starts a new undo group; the others join it
@@ -1563,7 +1563,7 @@ namespace PartsListCtrl
 
                     // The circuit's parts list is built anew before the refresh, so the grid shows
                     // the values just written.
-                    circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
+                    circ.export_table = FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
                     refreshCallBack(circ, true);
                 }
 

@@ -736,8 +736,8 @@ namespace VeldeVio
                 try
                 {
                     string title = null;
-                    if (Project != null && Project._f4377_ != null)
-                        title = Project._f4377_.text;
+                    if (Project != null && Project.circuit_tree != null)
+                        title = Project.circuit_tree.text;
                     if (string.IsNullOrEmpty(title) && title_tree != null && title_tree.Length > 0)
                         title = title_tree[0];
                     this.pdfDoc = new LantaLix.FTPdfDoc(pageWidth, pageHeight, Options.FTOptions.ExportPDFBookmarks.Value, AppName + " " + appVersion, title, null);
@@ -1677,7 +1677,7 @@ namespace VeldeVio
                 Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>> dbLists = new Dictionary<string, List<GalriVia.XMLInOut.DkiDbStruct>>();
                 FTDataBase.DataBaseReader database = new FTDataBase.DataBaseReader(AppName, _f1a2e_, "0", false);
 
-                foreach (FTCircuit circ in project._f4377_)
+                foreach (FTCircuit circ in project.circuit_tree)
                 {
                     // Circuits with either flag set are excluded from export.
                     if (circ._f2db1_ || circ._f2daf_)

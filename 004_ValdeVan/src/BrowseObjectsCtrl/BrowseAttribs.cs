@@ -103,8 +103,8 @@ namespace BrowseObjectsCtrl
 						if (ref_circuit != null) {
               // The prefix is the project-assigned circuit name when one applies, otherwise the
               // description. If that name is null, only the short name can match.
-              if (prj._f4377_ != null && prj._f2e71_(ref_circuit)) {
-                string circuitName = prj._f4377_._f4359_(ref_circuit);
+              if (prj.circuit_tree != null && prj._f2e71_(ref_circuit)) {
+                string circuitName = prj.circuit_tree._f4359_(ref_circuit);
                 if (circuitName != null) {
                   preselectFullName = circuitName + "." + preselectName;
                 }
@@ -149,7 +149,7 @@ namespace BrowseObjectsCtrl
 			// is shown.
 			int t1 = tree.Attributes == null ? 0 : tree.Attributes.Count;
 			int t2 = tree._f438a_ == null ? 0 : tree._f438a_.Count;
-			int t3 = tree._f438b_ == null ? 0 : tree._f438b_.Count;
+			int t3 = tree.SubTrees == null ? 0 : tree.SubTrees.Count;
 			if (t1 + t3 + t2 > 0)
 			{
 				List<TreeNode> list = new List<TreeNode>(t1 + t3 + t2);
@@ -213,7 +213,7 @@ namespace BrowseObjectsCtrl
 				// add nested components
 				if (t3 > 0)
 				{
-					foreach (GalriVia.FTProject.ReferenceTree mtree in tree._f438b_)
+					foreach (GalriVia.FTProject.ReferenceTree mtree in tree.SubTrees)
 					{
 						string full_name = mtree.text;
 						if (string.IsNullOrEmpty(full_name))
@@ -464,8 +464,8 @@ namespace BrowseObjectsCtrl
         SelectedName = SelectedShortName = obj.name;
         SelectedValue = obj.value;
 
-        if (prj != null && prj._f4377_ != null && prj._f2e71_(circ)) {
-          string circuitName = prj._f4377_._f4359_(circ);
+        if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ)) {
+          string circuitName = prj.circuit_tree._f4359_(circ);
           // Removes the circuit segment. For example, "Root.C1.V1.p" becomes "Root.V1.p" when the
           // circuit name is "C1".
           SelectedShortName= SelectedName.Replace("." + circuitName + ".", ".");

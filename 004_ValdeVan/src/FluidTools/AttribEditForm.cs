@@ -450,7 +450,7 @@ namespace FluidTools
 			// The flag is raised only while the properties dialog is open.
 			_f240_ = true;
 
-			if (!circ._f2dce_.inherit)
+			if (!circ.designation_format.inherit)
 			{
 				_f23f_.OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, null, ParentDlg);
 			}

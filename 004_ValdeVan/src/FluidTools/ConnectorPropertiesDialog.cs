@@ -778,7 +778,7 @@ namespace FluidTools
                 GalriVia.FTComponent.CreateConnectorDesignation(circ, connector, textBoxDesignation.Text, circ._f2fd7_(prj), checkBoxDisplayDesignation.Checked, mainFrame._f1aa9_._f404_, mainFrame._f1aa9_._f405_, 0d);
             }
 
-            if (prj != null && prj._f4377_ != null)
+            if (prj != null && prj.circuit_tree != null)
             {
                 prj.SetChangedFlag(circ);
             }

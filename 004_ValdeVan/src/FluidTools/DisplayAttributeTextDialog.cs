@@ -483,7 +483,7 @@ namespace FluidTools
 					{
 						GalriVia.FTCircuit foundCircuit = this.circ;
 						FTComponent source = this.circ.FindComponent(comp._f9de_);
-						if (source == null && this.prj != null && this.prj._f4377_ != null)
+						if (source == null && this.prj != null && this.prj.circuit_tree != null)
 						{
 							source = this.prj.FindComponent(comp._f9de_, out foundCircuit);
 						}

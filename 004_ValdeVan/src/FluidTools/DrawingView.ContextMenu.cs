@@ -312,7 +312,7 @@ namespace FluidTools
                         // composite sub-designation key, by reference ID and by cable name.
                         // our_circuit records each indexed component's circuit, and items missing
                         // from it are later skipped.
-                        foreach (FTCircuit circuit in our_project._f4377_)
+                        foreach (FTCircuit circuit in our_project.circuit_tree)
                         {
                             foreach (var timp in circuit.Components)
                             {

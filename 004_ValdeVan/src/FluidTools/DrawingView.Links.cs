@@ -20,9 +20,9 @@ namespace FluidTools
             {
                 case GalriVia.FTComponent.EventHandlerItem._f396a_._e1a4_: // designation
 
-                    foreach (FTCircuit c in prj._f4377_)
+                    foreach (FTCircuit c in prj.circuit_tree)
                     {
-                        string prefix = prj._f4377_._f4359_(c);
+                        string prefix = prj.circuit_tree._f4359_(c);
 
                         if (ev.obj.StartsWith(prefix) && ev.obj.LastIndexOf('.') == prefix.Length)
                         {
@@ -43,9 +43,9 @@ namespace FluidTools
 
                 case GalriVia.FTComponent.EventHandlerItem._f396a_._e1a5_: // circuit designation
 
-                    foreach (FTCircuit c in prj._f4377_)
+                    foreach (FTCircuit c in prj.circuit_tree)
                     {
-                        string prefix = prj._f4377_._f4359_(c);
+                        string prefix = prj.circuit_tree._f4359_(c);
                         if (ev.obj == prefix)
                         {
                             _f24b_(c);

@@ -89,7 +89,7 @@ namespace FluidTools
                                         "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Warning
                                         ) == DialogResult.Yes)
                                     {
-                                        _pd1c.RemoveCircuitFromTree(_pd1c._f4377_._f4363_(_s2));
+                                        _pd1c.RemoveCircuitFromTree(_pd1c.circuit_tree._f4363_(_s2));
                                     }
                                     else
                                     {
@@ -112,8 +112,8 @@ namespace FluidTools
                                     _pd1c = new FTProject(_s7);
                                     if (_pd1c != null)
                                     {
-                                        _pd1c._f4377_ = new FTTreeNode(null);
-                                        _pd1c._f4377_.text = Path.GetFileNameWithoutExtension(_s7);
+                                        _pd1c.circuit_tree = new FTTreeNode(null);
+                                        _pd1c.circuit_tree.text = Path.GetFileNameWithoutExtension(_s7);
                                         _pd1c._f1e63_ = true;   // new
                                         XMLInOut _fl1 = new XMLInOut(ParentWnd._f132f_)
                                         {
@@ -347,9 +347,9 @@ namespace FluidTools
                     // Symbols are inserted only when the last library used is the one that GetSelectedLibrary
                     // returns. Every component writes to the same .lib, so _pd1c from the final
                     // iteration stands for all of them.
-                    if (_pd1c._f4377_ != null && _lc9.Count > 0 && (object)_pd1c == (object)ParentWnd.libraryWindow.GetSelectedLibrary())
+                    if (_pd1c.circuit_tree != null && _lc9.Count > 0 && (object)_pd1c == (object)ParentWnd.libraryWindow.GetSelectedLibrary())
                     {
-                        ParentWnd.libraryWindow.AddObjectListCircuits(_lc9, _pd1c._f4377_);
+                        ParentWnd.libraryWindow.AddObjectListCircuits(_lc9, _pd1c.circuit_tree);
                     }
                 }
             }

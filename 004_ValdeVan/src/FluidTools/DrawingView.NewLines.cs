@@ -562,7 +562,7 @@ namespace FluidTools
                     List<FTCircuit> curcs = new List<GalriVia.FTCircuit> { circ };
                     if (prj != null)
                     {
-                        foreach (FTCircuit c in prj._f4377_)
+                        foreach (FTCircuit c in prj.circuit_tree)
                         {
                             // The object cast compares references, so an overloaded == on
                             // FTCircuit cannot decide equality. This keeps the current circuit

@@ -378,7 +378,7 @@ namespace FluidTools
                 List<long> ids = new List<long>();
                 if (project != null)
                 {
-                    foreach (GalriVia.FTCircuit item in project._f4377_)
+                    foreach (GalriVia.FTCircuit item in project.circuit_tree)
                     {
                         foreach (FTComponent component in item.Components)
                         {
@@ -486,7 +486,7 @@ namespace FluidTools
                         {
                             new_parent_name = new_parent.designation;
                             new_parent_file = project != null
-                                ? project._f4377_._f4359_(other_circ2)
+                                ? project.circuit_tree._f4359_(other_circ2)
                                 : _fdac_.file_name;
                         }
                     }

@@ -260,7 +260,7 @@ namespace FluidTools
 										// and the run covers several pages, every later circuit is
 										// filtered the same way as the current one, while earlier
 										// circuits contribute all of their components and lines.
-										foreach (FTCircuit Circuit in prj._f4377_)
+										foreach (FTCircuit Circuit in prj.circuit_tree)
 										{
 											if (Circuit == _fdac_)
 											{

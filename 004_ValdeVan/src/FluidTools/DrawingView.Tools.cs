@@ -717,8 +717,8 @@ namespace FluidTools
                     _fdac_._f3009_("~ActionDeleteConnector");
 
                     FTProject proj = ParentWnd._f1456_(_fdac_);
-                    // The project is marked changed only when it exists and its _f4377_ is set.
-                    if (proj != null && proj._f4377_ != null)
+                    // The project is marked changed only when it exists and its circuit_tree is set.
+                    if (proj != null && proj.circuit_tree != null)
                     {
                         proj.SetChangedFlag(_fdac_);
                     }

@@ -504,7 +504,7 @@ namespace FluidTools
 				// whose flag is not set, and only when that information is non-empty.
 				if(project != null && !project._f437b_)
 				{
-					string project_info = project._f4377_._f4359_(_fdac_);
+					string project_info = project.circuit_tree._f4359_(_fdac_);
 					if(!string.IsNullOrEmpty(project_info))
 						caption = caption + " (" + project_info + ")";
 				}

@@ -280,13 +280,13 @@ namespace FluidTools
                   // identifiers on different pages stay distinct.
                   if (componentCircuits != null) {
                      if (componentCircuits.TryGetValue(c.ID, out ownerCirc)) {
-                        t2 = this.prj._f4377_.GetDesignationPrefix(ownerCirc) + "." + t;
-                        circDesignation = this.prj._f4377_.GetDesignationPrefix(ownerCirc);
+                        t2 = this.prj.circuit_tree.GetDesignationPrefix(ownerCirc) + "." + t;
+                        circDesignation = this.prj.circuit_tree.GetDesignationPrefix(ownerCirc);
                      }
                   } else if (circ.FindComponent(c.ID) == null) {
                      prj.FindComponent(c.ID, out fcirc);
-                     t2 = this.prj._f4377_.GetDesignationPrefix(fcirc) + "." + t;
-                     circDesignation = this.prj._f4377_.GetDesignationPrefix(fcirc);
+                     t2 = this.prj.circuit_tree.GetDesignationPrefix(fcirc) + "." + t;
+                     circDesignation = this.prj.circuit_tree.GetDesignationPrefix(fcirc);
                   }
                   bool n = true, s = true, w = true, e = true;
                   // Each call overwrites the four flags, so only the last connector decides. With
@@ -337,7 +337,7 @@ namespace FluidTools
          else if (w && !e) b = FTConnector.Pos.Left;
          else if (e && !w) b = FTConnector.Pos.Right;
          
-            Array.Sort(items, new PotentialComparer(t, r, f, b, prj != null ? prj._f4377_.GetDesignationPrefix(circ) : ""));
+            Array.Sort(items, new PotentialComparer(t, r, f, b, prj != null ? prj.circuit_tree.GetDesignationPrefix(circ) : ""));
          } catch { }
          return items;
       }
@@ -572,12 +572,12 @@ namespace FluidTools
       Dictionary<FTComponent, FTCircuit> GetTriConsAndLockCircs(out List<FTCircuit> lockedCircuits) {
          lockedCircuits = new List<FTCircuit>();
          Dictionary<FTComponent, FTCircuit> triCircuits = new Dictionary<FTComponent, FTCircuit>();
-         if (prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
-            foreach (FTCircuit c in prj._f4377_) {
+         if (prj != null && prj.circuit_tree != null && prj.ContainsCircuit(circ)) {
+            foreach (FTCircuit c in prj.circuit_tree) {
                c.LockDrawing(false);
                if (!lockedCircuits.Contains(c)) lockedCircuits.Add(c);
             }
-            foreach (FTCircuit c in prj._f4377_) {
+            foreach (FTCircuit c in prj.circuit_tree) {
                   lock (c) {
                   foreach (FTComponent t in c.Components) {
                      if (t.ID != this.componentId && t.Kind == FTObject.ObjectType.TriConnector &&
@@ -892,7 +892,7 @@ namespace FluidTools
          try {
             // Create a dummy project if this circ is not part of the project    
             FTProject prj_ = null;
-            if (prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
+            if (prj != null && prj.circuit_tree != null && prj.ContainsCircuit(circ)) {
                prj_ = prj;
             } else {
                // An empty project lets the browser run for a circuit that is not part of the
@@ -926,7 +926,7 @@ namespace FluidTools
                               false);
             if (attdlg.ShowDialog(this) == DialogResult.OK && attdlg.SelectedID > 0) {
                FTComponent newcomp = circ.FindComponent(attdlg.SelectedID);
-               if (newcomp == null && prj != null && prj._f4377_ != null && prj.ContainsCircuit(circ)) {
+               if (newcomp == null && prj != null && prj.circuit_tree != null && prj.ContainsCircuit(circ)) {
                   FTCircuit fcirc;
                   newcomp = prj.FindComponent(attdlg.SelectedID, out fcirc);
                }

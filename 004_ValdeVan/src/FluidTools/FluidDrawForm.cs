@@ -33,13 +33,13 @@ namespace FluidTools
                         if (page.Tag != null)
                         {
                             var proj = page.Tag as FTProject;
-                            if (proj != null && proj._f4375_ == false && !already_processesed_projects.Contains(proj) && proj._f4377_ != null && proj.file_name != null)
+                            if (proj != null && proj._f4375_ == false && !already_processesed_projects.Contains(proj) && proj.circuit_tree != null && proj.file_name != null)
                             {
                                 var file_name_without_extension = Path.GetFileNameWithoutExtension(proj.file_name);
                                 if (file_name_without_extension == _f3a00_)
                                 {
                                     already_processesed_projects.Add(proj);
-                                    FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
+                                    FTCircuit sym = GetSymbolBySymName(symName, proj.circuit_tree);
                                     if (sym != null)
                                         return sym;
                                 }
@@ -55,7 +55,7 @@ namespace FluidTools
             if (FullSymbolTree != null)
             {
                 already_processesed_projects.Add(FullSymbolTree);
-                FTCircuit sym = GetSymbolBySymName(symName, FullSymbolTree._f4377_);
+                FTCircuit sym = GetSymbolBySymName(symName, FullSymbolTree.circuit_tree);
                 if (sym != null)
                     return sym;
             }
@@ -66,7 +66,7 @@ namespace FluidTools
                 if (proj != null)
                 {
                     already_processesed_projects.Add(proj);
-                    FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
+                    FTCircuit sym = GetSymbolBySymName(symName, proj.circuit_tree);
                     if (sym != null)
                         return sym;
                 }
@@ -74,7 +74,7 @@ namespace FluidTools
             if (StandardSymbolTree != null)
             {
                 already_processesed_projects.Add(StandardSymbolTree);
-                FTCircuit sym = GetSymbolBySymName(symName, StandardSymbolTree._f4377_);
+                FTCircuit sym = GetSymbolBySymName(symName, StandardSymbolTree.circuit_tree);
                 if (sym != null)
                     return sym;
             }
@@ -88,9 +88,9 @@ namespace FluidTools
                     if (proj != null && proj._f4375_ == false && !already_processesed_projects.Contains(proj))
                     {
                         already_processesed_projects.Add(proj);
-                        if (proj._f4377_ != null)
+                        if (proj.circuit_tree != null)
                         {
-                            FTCircuit sym = GetSymbolBySymName(symName, proj._f4377_);
+                            FTCircuit sym = GetSymbolBySymName(symName, proj.circuit_tree);
                             if (sym != null)
                                 return sym;
                         }
@@ -220,7 +220,7 @@ namespace FluidTools
                 {
                     if (StandardSymbolTree != null)
                     {
-                        foreach (FTCircuit fd3 in StandardSymbolTree._f4377_)
+                        foreach (FTCircuit fd3 in StandardSymbolTree.circuit_tree)
                         {
                             try
                             {
@@ -235,7 +235,7 @@ namespace FluidTools
                     }
                     if (FullSymbolTree != null)
                     {
-                        foreach (FTCircuit fd3 in FullSymbolTree._f4377_)
+                        foreach (FTCircuit fd3 in FullSymbolTree.circuit_tree)
                         {
                             try
                             {
@@ -252,7 +252,7 @@ namespace FluidTools
                     {
                         if (_f12eb_ != null)
                         {
-                            foreach (FTCircuit sym in _f12eb_._f4377_)
+                            foreach (FTCircuit sym in _f12eb_.circuit_tree)
                             {
                                 try
                                 {
@@ -276,7 +276,7 @@ namespace FluidTools
                             // _f4376_ set contribute.
                             if (fd == StandardSymbolTree || fd == FullSymbolTree) continue;
                             if (!fd._f4376_) continue;
-                            var syms = fd._f4377_;
+                            var syms = fd.circuit_tree;
                             foreach (FTCircuit fd13 in syms)
                             {
                                 try

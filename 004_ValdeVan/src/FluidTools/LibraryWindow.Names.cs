@@ -48,9 +48,9 @@ namespace FluidTools
 		public void _f133f_()
 		{
 			foreach (FTProject prj in _f1351_())
-				if (prj != null && prj._f4377_ != null)
-					foreach (FTCircuit circ in prj._f4377_)
-						circ._f2e50_.bmp = null;
+				if (prj != null && prj.circuit_tree != null)
+					foreach (FTCircuit circ in prj.circuit_tree)
+						circ.page_view.bmp = null;
 			LayoutLibrary();
 		}
 	}

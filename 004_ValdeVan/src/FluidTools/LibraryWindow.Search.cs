@@ -32,9 +32,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if (prj != null && prj._f4377_ != null)
+				if (prj != null && prj.circuit_tree != null)
 				{
-					foreach (GalriVia.FTCircuit circ in prj._f4377_)
+					foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
 						if (!string.IsNullOrEmpty(circ.file_name))
 						{
 							string file_name = System.IO.Path.GetFileNameWithoutExtension(circ.file_name);
@@ -90,11 +90,11 @@ namespace FluidTools
 						if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV7))
 							recents = GetHiddenPaths(prj);
 						GalriVia.FTProject loaded = ReadFolderLibrary(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
-						prj._f4377_ = loaded._f4377_;
-						prj._f4377_._f431d_ = false;
-						_f1436_(favourites, prj._f4377_);
+						prj.circuit_tree = loaded.circuit_tree;
+						prj.circuit_tree._f431d_ = false;
+						_f1436_(favourites, prj.circuit_tree);
 						if (recents != null)
-							_f1438_(recents, prj._f4377_);
+							_f1438_(recents, prj.circuit_tree);
 						// The toggle has already flipped the flag, so this applies the program
 						// language only when the new state is on.
 						if (_f12f2_)
@@ -127,7 +127,7 @@ namespace FluidTools
 				{
 					// Saving needs a unit length of exactly 1.0. Any other value warns and stops
 					// before anything is written.
-					if (prj._f4377_.basic_unit != 1.0)
+					if (prj.circuit_tree.basic_unit != 1.0)
 					{
 						MessageBox.Show("Symbol library has no metric unit length.\nPlease change settings and reload library.", "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						return;
@@ -247,7 +247,7 @@ namespace FluidTools
 						else
 						{
 							xml_io.WriteProjectFile(project.file_name = System.IO.Path.Combine(export_path, "StandardSymbolTree.lib"), project, ParentWnd._f1aa9_._f2320_);
-							project._f4377_.text = "sym";
+							project.circuit_tree.text = "sym";
 							symf_exportaded = ParentWnd.SaveCircuits(project, true, true);
 						}
 					}
@@ -332,7 +332,7 @@ namespace FluidTools
 
 		private string _f1483_(GalriVia.FTProject prj, GalriVia.FTCircuit circ)
 		{
-			return prj._f4377_._f4359_(circ).ToUpper();
+			return prj.circuit_tree._f4359_(circ).ToUpper();
 		}
 
 		void _f1484_()
@@ -437,13 +437,13 @@ namespace FluidTools
 						else
 						if (_f1481_(filters, _f1483_(prj, circ)))
 							visible = false;
-						circ._f2e50_.rendering = visible;
+						circ.page_view.rendering = visible;
 					}
 				}
 				else
 				{
 					foreach (GalriVia.FTCircuit circ in prj.GetAllCircuits())
-						circ._f2e50_.rendering = false;
+						circ.page_view.rendering = false;
 				}
 				LayoutLibrary();
 			}

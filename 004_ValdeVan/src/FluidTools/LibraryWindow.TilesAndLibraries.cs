@@ -62,7 +62,7 @@ namespace FluidTools
 
 		bool IsShown(FTCircuit circ)
 		{
-			return !circ._f2e50_.rendering && (circ._f2e50_.visible || _f12dc_);
+			return !circ.page_view.rendering && (circ.page_view.visible || _f12dc_);
 		}
 
 		/// <summary>
@@ -73,14 +73,14 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f12e9_ == null || _f12e9_._f4377_ == null)
+				if (_f12e9_ == null || _f12e9_.circuit_tree == null)
 				{
 					_f3cd_.Invalidate();
 					return;
 				}
 				int width = Math.Max(TileSize, (int)((_f3cd_.ClientSize.Width - SystemInformation.VerticalScrollBarWidth) / zoom));
 				int y = 0;
-				LayoutNode(_f12e9_._f4377_, 0, width, ref y, true);
+				LayoutNode(_f12e9_.circuit_tree, 0, width, ref y, true);
 				_f3cd_.AutoScrollMinSize = new Size(0, (int)((y + RowHeight) * zoom));
 				_f3cd_.Invalidate();
 			}
@@ -109,7 +109,7 @@ namespace FluidTools
 				{
 					if (!IsShown(circ))
 					{
-						circ._f2e50_.draw_rect = Rectangle.Empty;
+						circ.page_view.draw_rect = Rectangle.Empty;
 						continue;
 					}
 					if (x + TileSize > width && x > indent)
@@ -117,7 +117,7 @@ namespace FluidTools
 						x = indent;
 						y += TileHeight;
 					}
-					circ._f2e50_.draw_rect = new Rectangle(x, y, TileSize, TileSize);
+					circ.page_view.draw_rect = new Rectangle(x, y, TileSize, TileSize);
 					x += TileSize;
 				}
 				if (x > indent)
@@ -137,7 +137,7 @@ namespace FluidTools
 		static void HideNode(FTTreeNode node, bool with_row = false)
 		{
 			foreach (FTCircuit circ in node)
-				circ._f2e50_.draw_rect = Rectangle.Empty;
+				circ.page_view.draw_rect = Rectangle.Empty;
 			foreach (FTTreeNode sub in AllNodes(node))
 				if (with_row || !object.ReferenceEquals(sub, node))
 					sub.draw_rect = Rectangle.Empty;
@@ -155,9 +155,9 @@ namespace FluidTools
 			{
 				Graphics g = e.Graphics;
 				g.Clear(_f3cd_.BackColor);
-				if (_f12e9_ == null || _f12e9_._f4377_ == null)
+				if (_f12e9_ == null || _f12e9_.circuit_tree == null)
 					return;
-				PaintNode(g, e.ClipRectangle, _f12e9_._f4377_, true);
+				PaintNode(g, e.ClipRectangle, _f12e9_.circuit_tree, true);
 				// The frame of a frame selection and the height of a dragged folder.
 				if (_fdbf_ == EditMode._e15_ || _fdbf_ == EditMode._e59_)
 				{
@@ -200,7 +200,7 @@ namespace FluidTools
 			}
 			if (node.Circuits != null)
 				foreach (FTCircuit circ in node.Circuits)
-					if (!circ._f2e50_.draw_rect.IsEmpty && ToScreen(circ._f2e50_.draw_rect).IntersectsWith(clip))
+					if (!circ.page_view.draw_rect.IsEmpty && ToScreen(circ.page_view.draw_rect).IntersectsWith(clip))
 						PaintTile(g, circ);
 			if (node.TreeNodes != null)
 				foreach (FTTreeNode sub in node.TreeNodes)
@@ -209,15 +209,15 @@ namespace FluidTools
 
 		void PaintTile(Graphics g, FTCircuit circ)
 		{
-			Rectangle r = ToScreen(circ._f2e50_.draw_rect);
+			Rectangle r = ToScreen(circ.page_view.draw_rect);
 			int pad = Math.Max(2, r.Width / 12);
 			Rectangle image_rect = new Rectangle(r.X + pad, r.Y + pad, r.Width - 2 * pad, r.Height - 2 * pad);
-			FTComponent.ComponentGraphics.DrawState state = circ._f2e50_.state;
+			FTComponent.ComponentGraphics.DrawState state = circ.page_view.state;
 			if (state == Selected || state == _f12df_)
 				g.FillRectangle(SystemBrushes.Highlight, r);
 			if (image_rect.Width > 2 && image_rect.Height > 2)
 			{
-				Bitmap bmp = circ._f2e50_.bmp;
+				Bitmap bmp = circ.page_view.bmp;
 				if (bmp == null || bmp.Width != image_rect.Width || bmp.Height != image_rect.Height)
 				{
 					try
@@ -227,7 +227,7 @@ namespace FluidTools
 						bmp = circ.GetBitmap(null, image_rect.Width, image_rect.Height, 0.0, false, 0, null);
 					}
 					catch { bmp = null; }
-					circ._f2e50_.bmp = bmp;
+					circ.page_view.bmp = bmp;
 				}
 				if (bmp != null)
 				{
@@ -237,9 +237,9 @@ namespace FluidTools
 				else if (circ.Components == null || circ.Components.Count < 1)
 					g.DrawLine(MissingIconPen, image_rect.Left, image_rect.Top, image_rect.Right, image_rect.Bottom);
 			}
-			if (!circ._f2e50_.visible)
+			if (!circ.page_view.visible)
 				g.DrawRectangle(TranslationMissingIconPen, image_rect);
-			if (_f12d9_ && circ._f2e50_.invalid)
+			if (_f12d9_ && circ.page_view.invalid)
 				g.FillEllipse(NormalIconBrush, r.Right - IconSize, r.Top, IconSize - 2, IconSize - 2);
 			string text = circ.description;
 			if (string.IsNullOrEmpty(text) && circ.file_name != null)
@@ -257,7 +257,7 @@ namespace FluidTools
 				return null;
 			if (tree.Circuits != null)
 				foreach (FTCircuit circ in tree.Circuits)
-					if (!circ._f2e50_.draw_rect.IsEmpty && ToScreen(circ._f2e50_.draw_rect).Contains(point))
+					if (!circ.page_view.draw_rect.IsEmpty && ToScreen(circ.page_view.draw_rect).Contains(point))
 						return circ;
 			if (tree.TreeNodes != null)
 				foreach (FTTreeNode sub in tree.TreeNodes)
@@ -309,7 +309,7 @@ namespace FluidTools
 		/// <summary>The point lies in the mark corner (top right) of the circuit's tile.</summary>
 		private bool _f1420_(Point point, FTCircuit circ)
 		{
-			Rectangle r = ToScreen(circ._f2e50_.draw_rect);
+			Rectangle r = ToScreen(circ.page_view.draw_rect);
 			return r.Contains(point) && point.X >= r.Right - IconSize && point.Y <= r.Top + IconSize;
 		}
 
@@ -331,16 +331,16 @@ namespace FluidTools
 				if (_f12e9_ == null)
 					return;
 				if (_fdbf_ == EditMode._e15_)
-					_f1376_(_f12e9_._f4377_);
+					_f1376_(_f12e9_.circuit_tree);
 				else if (_fdbf_ == EditMode._e13_ && !_f12e9_._f14_ && _f12ed_.Count > 0)
 				{
 					// Circuits dropped on another folder of an unlocked library move into it; circuits dragged in from
 					// a drawing window are added there.
-					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_._f4377_);
+					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_.circuit_tree);
 					if (owner != null)
 						foreach (FTCircuit circ in _f12ed_)
 						{
-							FTTreeNode from = _f12e9_._f4377_.FindNodeOfCircuit(circ);
+							FTTreeNode from = _f12e9_.circuit_tree.FindNodeOfCircuit(circ);
 							if (from == null && !_f12e9_._f4375_)
 							{
 								owner.AddCircuitToTree(circ);
@@ -357,7 +357,7 @@ namespace FluidTools
 				else if (_fdbf_ == EditMode._e59_ && _f1377_ != null && !_f12e9_._f14_)
 				{
 					// A folder dropped on another open folder becomes its last subfolder.
-					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_._f4377_);
+					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_.circuit_tree);
 					if (owner != null && !object.ReferenceEquals(owner, _f1377_) && !owner.IsDescendantOf(_f1377_) && _f1377_.Parent != null
 						&& !object.ReferenceEquals(owner, _f1377_.Parent))
 					{
@@ -383,7 +383,7 @@ namespace FluidTools
 		{
 			if (_f12e9_ == null || e.Button != MouseButtons.Left)
 				return;
-			FTTreeNode node = FindHitNode(e.Location, _f12e9_._f4377_);
+			FTTreeNode node = FindHitNode(e.Location, _f12e9_.circuit_tree);
 			if (node != null && node.Parent != null)
 			{
 				// A click on a folder row opens or closes the folder.
@@ -397,7 +397,7 @@ namespace FluidTools
 			if (_f12e9_ == null || e.Button != MouseButtons.Left)
 				return;
 			// A double click on a symbol drops it into the active drawing window.
-			FTCircuit hit = _f137d_(e.Location, _f12e9_._f4377_);
+			FTCircuit hit = _f137d_(e.Location, _f12e9_.circuit_tree);
 			DrawingView view = ParentWnd._f1aca_;
 			if (hit == null || view == null || view._fdac_ == null)
 				return;
@@ -471,7 +471,7 @@ namespace FluidTools
 				_f14a5_.TabPages.Insert(0, standard_page);
 				if (StandardSymbolTree != null)
 					_fe61_[StandardSymbolTree] = new Point(0, 0);
-				if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && FullSymbolTree != null && FullSymbolTree._f4377_ != null)
+				if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && FullSymbolTree != null && FullSymbolTree.circuit_tree != null)
 				{
 					// The full library is searched and listed, but it has no tab of its own.
 					_f12eb_ = FullSymbolTree;
@@ -531,10 +531,10 @@ namespace FluidTools
 				_f143e_(sender, e);
 			else if (e.Control && e.KeyCode == Keys.A && _f12e9_ != null)
 			{
-				foreach (FTCircuit circ in _f12e9_._f4377_)
-					if (!circ._f2e50_.draw_rect.IsEmpty)
+				foreach (FTCircuit circ in _f12e9_.circuit_tree)
+					if (!circ.page_view.draw_rect.IsEmpty)
 					{
-						circ._f2e50_.state = Selected;
+						circ.page_view.state = Selected;
 						if (!SelectedCircuits.Contains(circ))
 							SelectedCircuits.Add(circ);
 					}
@@ -618,8 +618,8 @@ namespace FluidTools
 					return;
 				File.Move(prj.file_name, new_file);
 				prj.file_name = new_file;
-				if (prj._f4377_ != null)
-					prj._f4377_.text = name;
+				if (prj.circuit_tree != null)
+					prj.circuit_tree.text = name;
 				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
 				_f14a5_.SelectedTab.ToolTipText = new_file;
 			}
@@ -667,7 +667,7 @@ namespace FluidTools
 		{
 			bool editable = _f12e9_ != null && !_f12e9_._f14_;
 			bool any = SelectedCircuits.Count > 0;
-			FTTreeNode node = _f12e9_ == null ? null : FindHitNode(_f3cd_.PointToClient(Cursor.Position), _f12e9_._f4377_);
+			FTTreeNode node = _f12e9_ == null ? null : FindHitNode(_f3cd_.PointToClient(Cursor.Position), _f12e9_.circuit_tree);
 			_f12e4_ = null;
 			MenuItemCopy.Enabled = any;
 			MenuItemPaste.Enabled = editable && Clipboard.ContainsText();
@@ -716,7 +716,7 @@ namespace FluidTools
 				var data = io._f4b00_(1, Clipboard.GetText());
 				if (data == null)
 					return;
-				FTTreeNode target = _f1373_ ?? _f12e9_._f4377_;
+				FTTreeNode target = _f1373_ ?? _f12e9_.circuit_tree;
 				foreach (FTCircuit.ComponentList<FTComponent> comps in data.Values)
 				{
 					if (comps == null || comps.Count < 1)
@@ -739,7 +739,7 @@ namespace FluidTools
 				if (_f12e9_ == null || _f12e9_._f14_ || SelectedCircuits.Count < 1)
 					return;
 				foreach (FTCircuit circ in SelectedCircuits.ToArray())
-					_f12e9_._f4377_.RemoveCircuitFromTree(circ);
+					_f12e9_.circuit_tree.RemoveCircuitFromTree(circ);
 				SelectedCircuits.Clear();
 				_f12e9_._f2f49_ = true;
 				LayoutLibrary();
@@ -787,11 +787,11 @@ namespace FluidTools
 		{
 			try
 			{
-				if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f4377_ == null || _f12e9_._f4377_.Parent == null)
+				if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_.circuit_tree == null || _f12e9_.circuit_tree.Parent == null)
 					return;
-				foreach (FTCircuit circ in _f12e9_._f4377_.Parent)
+				foreach (FTCircuit circ in _f12e9_.circuit_tree.Parent)
 				{
-					FTComponent comp = circ.FindComponent(SelectedCircuits[0]._f2dac_);
+					FTComponent comp = circ.FindComponent(SelectedCircuits[0].object_ref_id);
 					if (comp != null)
 					{
 						mainFrame._f2dc_(comp, circ, null);
@@ -805,8 +805,8 @@ namespace FluidTools
 		void SetTileSize(int size)
 		{
 			_f12f0_ = size;
-			foreach (FTCircuit circ in _f12e9_ == null ? Enumerable.Empty<FTCircuit>() : _f12e9_._f4377_.Cast<FTCircuit>())
-				circ._f2e50_.bmp = null;
+			foreach (FTCircuit circ in _f12e9_ == null ? Enumerable.Empty<FTCircuit>() : _f12e9_.circuit_tree.Cast<FTCircuit>())
+				circ.page_view.bmp = null;
 			LayoutLibrary();
 		}
 
@@ -821,7 +821,7 @@ namespace FluidTools
 				return;
 			if (SelectedCircuits.Count > 0)
 				foreach (FTCircuit circ in SelectedCircuits)
-					circ._f2e50_.visible = !circ._f2e50_.visible;
+					circ.page_view.visible = !circ.page_view.visible;
 			else if (_f1373_ != null)
 				_f1373_.visible = !_f1373_.visible;
 			LayoutLibrary();
@@ -839,11 +839,11 @@ namespace FluidTools
 		{
 			if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
 				return;
-			string text = AskName(SelectedCircuits[0]._f2dac_.ToString());
+			string text = AskName(SelectedCircuits[0].object_ref_id.ToString());
 			long id;
 			if (text != null && long.TryParse(text, out id))
 			{
-				SelectedCircuits[0]._f2dac_ = id;
+				SelectedCircuits[0].object_ref_id = id;
 				_f12e9_._f2f49_ = true;
 			}
 		}
@@ -858,7 +858,7 @@ namespace FluidTools
 				dlg.Multiselect = true;
 				dlg.Filter = SharedResources.TransProg("~FileTypeAllFiles") + "|*.ct;*.circ;*.sym";
 				if (dlg.ShowDialog(this) == DialogResult.OK)
-					AddSymbolFiles(dlg.FileNames, _f1373_ ?? _f12e9_._f4377_);
+					AddSymbolFiles(dlg.FileNames, _f1373_ ?? _f12e9_.circuit_tree);
 			}
 		}
 
@@ -886,7 +886,7 @@ namespace FluidTools
 			if (_f12e9_ == null || _f12e9_._f14_)
 				return;
 			// adds a new subfolder (named by the user) to the folder under the mouse, else to the library's own node
-			FTTreeNode node = _f1373_ ?? _f12e9_._f4377_;
+			FTTreeNode node = _f1373_ ?? _f12e9_.circuit_tree;
 			string name = AskName("");
 			if (string.IsNullOrEmpty(name))
 				return;
@@ -914,7 +914,7 @@ namespace FluidTools
 			if (string.IsNullOrEmpty(name))
 				return;
 			node.text = name;
-			if (object.ReferenceEquals(node, _f12e9_._f4377_))
+			if (object.ReferenceEquals(node, _f12e9_.circuit_tree))
 				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
 			_f12e9_._f2f49_ = true;
 		}
@@ -945,7 +945,7 @@ namespace FluidTools
 		{
 			if (_f12e9_ == null)
 				return;
-			_f12e9_._f4377_._f4357_(false);
+			_f12e9_.circuit_tree._f4357_(false);
 			LayoutLibrary();
 		}
 
@@ -953,8 +953,8 @@ namespace FluidTools
 		{
 			if (_f12e9_ == null)
 				return;
-			_f12e9_._f4377_._f4357_(true);
-			_f12e9_._f4377_._f431d_ = false;
+			_f12e9_.circuit_tree._f4357_(true);
+			_f12e9_.circuit_tree._f431d_ = false;
 			LayoutLibrary();
 		}
 
@@ -993,7 +993,7 @@ namespace FluidTools
 						symbols.Add(file);
 				}
 				if (symbols.Count > 0 && _f12e9_ != null && !_f12e9_._f14_)
-					AddSymbolFiles(symbols, FindOwnerNode(_f3cd_.PointToClient(new Point(e.X, e.Y)), _f12e9_._f4377_) ?? _f12e9_._f4377_);
+					AddSymbolFiles(symbols, FindOwnerNode(_f3cd_.PointToClient(new Point(e.X, e.Y)), _f12e9_.circuit_tree) ?? _f12e9_.circuit_tree);
 			}
 			catch { }
 		}
@@ -1031,7 +1031,7 @@ namespace FluidTools
 				sym_node._f431d_ = false;
 				if (_f4375_)
 					foreach (FTProject p in mainFrame.Projects)
-						if (object.ReferenceEquals(sym_node.Parent, p._f4377_))
+						if (object.ReferenceEquals(sym_node.Parent, p.circuit_tree))
 						{
 							p._f1ecc_ = true;
 							break;
@@ -1065,7 +1065,7 @@ namespace FluidTools
 					if (!File.Exists(file_name))
 						return null;
 					prj = LoadDoc(file_name, true);
-					if (prj == null || prj._f4377_ == null)
+					if (prj == null || prj.circuit_tree == null)
 						return null;
 					prj.file_name = file_name;
 					prj._f2f49_ = false;
@@ -1096,10 +1096,10 @@ namespace FluidTools
 					}
 				}
 				_f130e_(_f12f2_ ? language_program : null, prj, false);
-				_f1436_(mainFrame.GetStoredEntries(file_name), prj._f4377_);
-				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj._f4377_);
+				_f1436_(mainFrame.GetStoredEntries(file_name), prj.circuit_tree);
+				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj.circuit_tree);
 				TabPage tab = new TabPage();
-				_f14a5_.SetTabTitle(tab, prj._f4377_.text ?? Path.GetFileNameWithoutExtension(file_name), true);
+				_f14a5_.SetTabTitle(tab, prj.circuit_tree.text ?? Path.GetFileNameWithoutExtension(file_name), true);
 				tab.Tag = prj;
 				tab.ToolTipText = file_name;
 				if (prj._f14_)
@@ -1194,7 +1194,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if (prj == null || prj._f4377_ == null || string.IsNullOrEmpty(prj.file_name) || Directory.Exists(prj.file_name))
+				if (prj == null || prj.circuit_tree == null || string.IsNullOrEmpty(prj.file_name) || Directory.Exists(prj.file_name))
 					return false;
 				if (!prj._f2f49_)
 					return true;
@@ -1249,8 +1249,8 @@ namespace FluidTools
 		public void _f1430_()
 		{
 			foreach (FTProject prj in _f1351_())
-				if (prj != null && prj._f4377_ != null)
-					_ff61_(prj._f4377_);
+				if (prj != null && prj.circuit_tree != null)
+					_ff61_(prj.circuit_tree);
 			_f3cd_.Invalidate();
 		}
 
@@ -1287,9 +1287,9 @@ namespace FluidTools
 		{
 			foreach (FTProject prj in new FTProject[] { FullSymbolTree, StandardSymbolTree, _f12eb_ })
 			{
-				if (prj == null || prj._f4377_ == null)
+				if (prj == null || prj.circuit_tree == null)
 					continue;
-				foreach (FTCircuit circ in prj._f4377_)
+				foreach (FTCircuit circ in prj.circuit_tree)
 				{
 					if (circ.Components == null)
 						continue;
@@ -1301,7 +1301,7 @@ namespace FluidTools
 							else
 								comp.GraphProps.visible = false;
 						}
-					circ._f2e50_.bmp = null;
+					circ.page_view.bmp = null;
 				}
 			}
 			_f3cd_.Invalidate();
@@ -1324,8 +1324,8 @@ namespace FluidTools
 			str.AppendLine("<symbol-infos>");
 			HashSet<FTProject> done = new HashSet<FTProject>();
 			foreach (FTProject prj in new FTProject[] { FullSymbolTree ?? StandardSymbolTree, _f12eb_ }.Concat(_f1351_()))
-				if (prj != null && prj._f4377_ != null && done.Add(prj))
-					SymbolInfo(prj._f4377_, str);
+				if (prj != null && prj.circuit_tree != null && done.Add(prj))
+					SymbolInfo(prj.circuit_tree, str);
 			str.AppendLine("</symbol-infos>");
 			return str.ToString();
 		}
@@ -1376,8 +1376,8 @@ namespace FluidTools
 		public List<string> GetOpenFolderPaths(FTProject prj)
 		{
 			List<string> list = new List<string>();
-			if (prj != null && prj._f4377_ != null)
-				foreach (FTTreeNode node in AllNodes(prj._f4377_))
+			if (prj != null && prj.circuit_tree != null)
+				foreach (FTTreeNode node in AllNodes(prj.circuit_tree))
 					if (node.Parent != null && !node._f431d_)
 						list.Add(NodePath(node));
 			return list;
@@ -1398,15 +1398,15 @@ namespace FluidTools
 		public List<string> GetHiddenPaths(FTProject prj)
 		{
 			List<string> list = new List<string>();
-			if (prj == null || prj._f4377_ == null)
+			if (prj == null || prj.circuit_tree == null)
 				return list;
-			foreach (FTTreeNode node in AllNodes(prj._f4377_))
+			foreach (FTTreeNode node in AllNodes(prj.circuit_tree))
 			{
 				if (node.Parent != null && !node.visible)
 					list.Add(NodePath(node));
 				if (node.Circuits != null)
 					foreach (FTCircuit circ in node.Circuits)
-						if (!circ._f2e50_.visible && circ.file_name != null)
+						if (!circ.page_view.visible && circ.file_name != null)
 							list.Add(NodePath(node) + "|" + Path.GetFileName(circ.file_name));
 			}
 			return list;
@@ -1424,7 +1424,7 @@ namespace FluidTools
 				if (node.Circuits != null)
 					foreach (FTCircuit circ in node.Circuits)
 						if (circ.file_name != null)
-							circ._f2e50_.visible = !set.Contains(NodePath(node) + "|" + Path.GetFileName(circ.file_name));
+							circ.page_view.visible = !set.Contains(NodePath(node) + "|" + Path.GetFileName(circ.file_name));
 			}
 		}
 
@@ -1519,7 +1519,7 @@ namespace FluidTools
 		private void _f1426_(FTTreeNode tree, bool mark)
 		{
 			foreach (FTCircuit circ in tree)
-				circ._f2e50_.invalid = false;
+				circ.page_view.invalid = false;
 		}
 
 		/// <summary>The background load of a library file (LoadDoc of SymForm.cs) runs in projectLoader too.</summary>
@@ -1545,9 +1545,9 @@ namespace FluidTools
 
 		public void _f130e_(string lang, FTProject prj, bool set_filename_as_circ_description)
 		{
-			if (prj == null || prj._f4377_ == null)
+			if (prj == null || prj.circuit_tree == null)
 				return;
-			TranslateNode(prj._f4377_, lang, set_filename_as_circ_description);
+			TranslateNode(prj.circuit_tree, lang, set_filename_as_circ_description);
 		}
 
 		/// <summary>The texts as loaded, kept while a language is shown.</summary>
@@ -1688,10 +1688,10 @@ namespace FluidTools
 									}
 									foreach (FTProject prj in projects)
 									{
-										if (prj == null || prj._f4377_ == null)
+										if (prj == null || prj.circuit_tree == null)
 											continue;
-										FTTreeNode node = kind == "ADD:" ? FindNodeByPath(prj._f4377_, id.Value) : null;
-										foreach (FTTreeNode n in AllNodes(prj._f4377_))
+										FTTreeNode node = kind == "ADD:" ? FindNodeByPath(prj.circuit_tree, id.Value) : null;
+										foreach (FTTreeNode n in AllNodes(prj.circuit_tree))
 										{
 											if (n.Circuits == null)
 												continue;
@@ -1741,9 +1741,9 @@ namespace FluidTools
 		/// </summary>
 		private static void _f1340_(FTProject prj, Dictionary<string, SymbolSpec> specs)
 		{
-			if (prj == null || prj._f4377_ == null || specs == null)
+			if (prj == null || prj.circuit_tree == null || specs == null)
 				return;
-			foreach (FTCircuit circ in prj._f4377_)
+			foreach (FTCircuit circ in prj.circuit_tree)
 			{
 				try
 				{

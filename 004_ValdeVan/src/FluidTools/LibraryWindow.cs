@@ -66,11 +66,11 @@ namespace FluidTools
                         {
                             // Only the first project whose node is the parent of this node has its
                             // _f1ecc_ flag cleared.
-                            if (project._f4377_._f4321_)
+                            if (project.circuit_tree.IsObjectsToBePlacedFolder)
                             {
                                 foreach (FTProject other in mainFrame.Projects)
                                 {
-                                    if (object.ReferenceEquals(project._f4377_.Parent, other._f4377_))
+                                    if (object.ReferenceEquals(project.circuit_tree.Parent, other.circuit_tree))
                                     {
                                         other._f1ecc_ = false;
                                         break;
@@ -148,7 +148,7 @@ namespace FluidTools
                             // This matches the project itself, or a project with _f4375_ set whose
                             // node is a child of the given project's node. Only the first matching
                             // tab is removed.
-                            if (object.ReferenceEquals(project, Project) || project._f4377_ != null && project._f4375_ && object.ReferenceEquals(project._f4377_.Parent, Project._f4377_))
+                            if (object.ReferenceEquals(project, Project) || project.circuit_tree != null && project._f4375_ && object.ReferenceEquals(project.circuit_tree.Parent, Project.circuit_tree))
                             {
                                 TabPage selected_page = _f14a5_.SelectedTab;
                                 // _f12db_ stays set while the tab is removed. The finally block
@@ -197,7 +197,7 @@ namespace FluidTools
                     FTProject project = (FTProject)page.Tag;
                     // Titles are compared exactly, with case sensitivity. The first tab whose node
                     // text matches wins and is selected.
-                    if (project._f4377_ != null && project._f4377_.text != null && project._f4377_.text == text)
+                    if (project.circuit_tree != null && project.circuit_tree.text != null && project.circuit_tree.text == text)
                     {
                         _f14a5_.SelectedTab = page;
                         return project;
@@ -216,7 +216,7 @@ namespace FluidTools
                 if (page != null && page.Tag is FTProject)
                 {
                     FTProject project = (FTProject)page.Tag;
-                    if (project._f4377_ != null && project._f4377_.text != null && project._f4377_.text == text)
+                    if (project.circuit_tree != null && project.circuit_tree.text != null && project.circuit_tree.text == text)
                         return project;
                 }
             }
@@ -234,7 +234,7 @@ namespace FluidTools
                 if (page != null && page.Tag is FTProject)
                 {
                     FTProject project = (FTProject)page.Tag;
-                    if (project._f4377_ != null && project._f4375_)
+                    if (project.circuit_tree != null && project._f4375_)
                         projects.Add(project);
                 }
             }
@@ -256,7 +256,7 @@ namespace FluidTools
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
-                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag)._f4377_, node))
+                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                     return true;
             }
             return false;
@@ -269,7 +269,7 @@ namespace FluidTools
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
-                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag)._f4377_, node))
+                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                 {
                     _f14a5_.SelectedTab = page;
                     return (FTProject)page.Tag;
@@ -281,7 +281,7 @@ namespace FluidTools
         {
             foreach (TabPage page in _f14a5_.TabPages)
             {
-                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag)._f4377_, node))
+                if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                     return (FTProject)page.Tag;
             }
             return null;
@@ -310,7 +310,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        RenameNode(_f12e9_._f4377_);
+                        RenameNode(_f12e9_.circuit_tree);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -416,7 +416,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        SortTree(_f12e9_._f4377_);
+                        SortTree(_f12e9_.circuit_tree);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -434,14 +434,14 @@ namespace FluidTools
                 // Snapshots each circuit's draw_rect into screen_rect. A drag then moves circuits
                 // relative to where they were when the button went down.
                 foreach (FTCircuit circ in tree)
-                    circ._f2e50_.screen_rect = circ._f2e50_.draw_rect;
+                    circ.page_view.screen_rect = circ.page_view.draw_rect;
             }
         }
         private void _ff61_(FTTreeNode tree)
         {
             foreach (FTCircuit circ in tree)
             {
-                circ._f2e50_.state = Normal;
+                circ.page_view.state = Normal;
                 foreach (FTComponent comp in circ.Components)
                     comp.GraphProps.state = Normal;
             }
@@ -451,30 +451,30 @@ namespace FluidTools
         {
             try
             {
-                if (dest_circ != null && _f12e9_ != null && _f12e9_._f4377_ != null && _f12e9_._f4375_)
+                if (dest_circ != null && _f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
                 {
                     bool changed = false;
                     // When _f2e71_ holds for the destination, visible circuits that are not in the
                     // Normal state are hidden. Otherwise every circuit is shown again. The repaint
                     // happens only if a visibility flag changed.
-                    if (_f12e9_._f4377_.Parent._f2e71_(dest_circ))
+                    if (_f12e9_.circuit_tree.Parent._f2e71_(dest_circ))
                     {
-                        foreach (FTCircuit circ in _f12e9_._f4377_)
+                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
                         {
-                            if (circ._f2e50_.state != FTComponent.ComponentGraphics.DrawState.Normal && circ._f2e50_.visible)
+                            if (circ.page_view.state != FTComponent.ComponentGraphics.DrawState.Normal && circ.page_view.visible)
                             {
-                                circ._f2e50_.visible = false;
+                                circ.page_view.visible = false;
                                 changed = true;
                             }
                         }
                     }
                     else
                     {
-                        foreach (FTCircuit circ in _f12e9_._f4377_)
+                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
                         {
-                            if (!circ._f2e50_.visible)
+                            if (!circ.page_view.visible)
                             {
-                                circ._f2e50_.visible = true;
+                                circ.page_view.visible = true;
                                 changed = true;
                             }
                         }
@@ -494,16 +494,16 @@ namespace FluidTools
             {
                 _fdbf_ = EditMode.NormalMode;
                 _fdb7_ = false;
-                if (_f12e9_ != null && _f12e9_._f4377_ != null && _f12e9_._f4375_)
+                if (_f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
                 {
-                    if (_f12e9_._f4377_.Parent._f2e71_(dest_circ))
+                    if (_f12e9_.circuit_tree.Parent._f2e71_(dest_circ))
                     {
                         // Selected circuits are collected first, because removing them from the
                         // tree while enumerating it would break the loop.
                         List<FTCircuit> selected = new List<FTCircuit>();
-                        foreach (FTCircuit circ in _f12e9_._f4377_)
+                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
                         {
-                            if (circ._f2e50_.state == FTComponent.ComponentGraphics.DrawState.Selected)
+                            if (circ.page_view.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                 selected.Add(circ);
                         }
                         if (selected.Count > 0)
@@ -511,12 +511,12 @@ namespace FluidTools
                             // The undo copy is taken before anything is removed, and only when at
                             // least one circuit is selected. Otherwise undo_project is left as the
                             // caller passed it.
-                            undo_project = new FTProject(_f12e9_._f4377_.Clone(false));
+                            undo_project = new FTProject(_f12e9_.circuit_tree.Clone(false));
                             undo_project._f1e63_ = true;
                         }
                         foreach (FTCircuit circ in selected)
                         {
-                            _f12e9_._f4377_.RemoveCircuitFromTree(circ);
+                            _f12e9_.circuit_tree.RemoveCircuitFromTree(circ);
                             removed = true;
                             // A circuit's file on disk is deleted only after the circuit has left
                             // the tree.
@@ -524,13 +524,13 @@ namespace FluidTools
                                 File.Delete(circ.file_name);
                         }
                         _f12e9_._f2f49_ = true;
-                        _ff61_(_f12e9_._f4377_);
+                        _ff61_(_f12e9_.circuit_tree);
                         EnableMenuItems(false);
                     }
                     else
                     {
-                        foreach (FTCircuit circ in _f12e9_._f4377_)
-                            circ._f2e50_.visible = true;
+                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
+                            circ.page_view.visible = true;
                     }
                 }
                 _f3cd_.Invalidate();
@@ -546,17 +546,17 @@ namespace FluidTools
             {
                 foreach (FTProject project in _f135f_())
                 {
-                    if (project != null && project._f4377_ != null)
+                    if (project != null && project.circuit_tree != null)
                     {
                         // The selection is cleared in each project that gets searched. Only the
                         // first circuit with the connector id is selected, and the method then
                         // returns.
-                        _ff61_(project._f4377_);
-                        foreach (FTCircuit circ in project._f4377_)
+                        _ff61_(project.circuit_tree);
+                        foreach (FTCircuit circ in project.circuit_tree)
                         {
-                            if (circ._f2dac_ == connector_id)
+                            if (circ.object_ref_id == connector_id)
                             {
-                                circ._f2e50_.state = FTComponent.ComponentGraphics.DrawState.Selected;
+                                circ.page_view.state = FTComponent.ComponentGraphics.DrawState.Selected;
                                 EnableMenuItems(false);
                                 _f3cd_.Invalidate();
                                 return;
@@ -597,33 +597,33 @@ namespace FluidTools
             _f12ee_.Width = _f12ee_.Height = 0;
             if (_f12e9_ == null)
                 return;
-            _f1369_(_f12e9_._f4377_);
+            _f1369_(_f12e9_.circuit_tree);
             FTCircuit hit = null;
-            if (!_f12e9_._f4377_._f431d_)
-                hit = _f137d_(new Point(e.X, e.Y), _f12e9_._f4377_);
-            if (hit == null || hit._f2e50_.state != Selected)
+            if (!_f12e9_.circuit_tree._f431d_)
+                hit = _f137d_(new Point(e.X, e.Y), _f12e9_.circuit_tree);
+            if (hit == null || hit.page_view.state != Selected)
             {
                 // Without Ctrl, the existing selection is dropped unless the click lands on an
                 // already selected circuit, or on a hit area of that circuit checked by _f1420_.
                 if (Control.ModifierKeys != Keys.Control)
                 {
                     if (hit == null || !_f12d9_ || !_f1420_(new Point(e.X, e.Y), hit))
-                        _ff61_(_f12e9_._f4377_);
+                        _ff61_(_f12e9_.circuit_tree);
                 }
             }
             if (hit != null)
             {
                 if (_f12d9_ && _f1420_(new Point(e.X, e.Y), hit))
                 {
-                    hit._f2e50_.invalid = !hit._f2e50_.invalid;
-                    _f1423_(hit, _f12e9_._f4377_);
+                    hit.page_view.invalid = !hit.page_view.invalid;
+                    _f1423_(hit, _f12e9_.circuit_tree);
                 }
                 else
                 {
                     // Ctrl-click toggles the circuit. A plain click always selects it and enters
                     // drag mode _e13_.
-                    hit._f2e50_.state = hit._f2e50_.state == Normal || Control.ModifierKeys != Keys.Control ? Selected : Normal;
-                    if (hit._f2e50_.state == Selected)
+                    hit.page_view.state = hit.page_view.state == Normal || Control.ModifierKeys != Keys.Control ? Selected : Normal;
+                    if (hit.page_view.state == Selected)
                     {
                         _fdbf_ = EditMode._e13_;
                         if (!SelectedCircuits.Contains(hit))
@@ -634,11 +634,11 @@ namespace FluidTools
                 }
                 _fdb7_ = true;
             }
-            else if ((_f1377_ = FindHitNode(e.Location, _f12e9_._f4377_)) != null)
+            else if ((_f1377_ = FindHitNode(e.Location, _f12e9_.circuit_tree)) != null)
             {
                 // Only a subnode of an unlocked library starts mode _e59_. The root node, or any
                 // node of a library with _f14_ set, falls back to NormalMode.
-                if (!_f12e9_._f14_ && !object.ReferenceEquals(_f1377_, _f12e9_._f4377_))
+                if (!_f12e9_._f14_ && !object.ReferenceEquals(_f1377_, _f12e9_.circuit_tree))
                 {
                     _fdb7_ = true;
                     _fdbf_ = EditMode._e59_;
@@ -677,23 +677,23 @@ namespace FluidTools
                         // Each circuit's rectangle is scaled and shifted into the same screen
                         // space as the frame. For example, draw_rect.X 100 at zoom 2 with scroll X
                         // -50 gives 150.
-                        Rectangle circuit_rect = new Rectangle((int)(circ._f2e50_.draw_rect.X * zoom + scroll_offset.X), (int)(circ._f2e50_.draw_rect.Y * zoom + scroll_offset.Y), (int)(circ._f2e50_.draw_rect.Width * zoom), (int)(circ._f2e50_.draw_rect.Height * zoom));
+                        Rectangle circuit_rect = new Rectangle((int)(circ.page_view.draw_rect.X * zoom + scroll_offset.X), (int)(circ.page_view.draw_rect.Y * zoom + scroll_offset.Y), (int)(circ.page_view.draw_rect.Width * zoom), (int)(circ.page_view.draw_rect.Height * zoom));
                         if (draw_rect.IntersectsWith(circuit_rect))
                         {
                             // Circuits inside the frame take the temporary states _f12df_ or
                             // _f12e0_. Leaving the frame restores Normal or Selected, so the frame
                             // can shrink again before the button is released.
-                            if (circ._f2e50_.state == Normal)
-                                circ._f2e50_.state = _f12df_;
-                            if (circ._f2e50_.state == Selected)
-                                circ._f2e50_.state = _f12e0_;
+                            if (circ.page_view.state == Normal)
+                                circ.page_view.state = _f12df_;
+                            if (circ.page_view.state == Selected)
+                                circ.page_view.state = _f12e0_;
                         }
                         else
                         {
-                            if (circ._f2e50_.state == _f12df_)
-                                circ._f2e50_.state = Normal;
-                            if (circ._f2e50_.state == _f12e0_)
-                                circ._f2e50_.state = Selected;
+                            if (circ.page_view.state == _f12df_)
+                                circ.page_view.state = Normal;
+                            if (circ.page_view.state == _f12e0_)
+                                circ.page_view.state = Selected;
                         }
                     }
                 }
@@ -723,9 +723,9 @@ namespace FluidTools
                 _f3cd_.Update();
                 return;
             }
-            if (!_f12e9_._f4377_._f431d_)
+            if (!_f12e9_.circuit_tree._f431d_)
             {
-                FTCircuit hit = _f137d_(new Point(e.X, e.Y), _f12e9_._f4377_);
+                FTCircuit hit = _f137d_(new Point(e.X, e.Y), _f12e9_.circuit_tree);
                 if (hit != null)
                 {
                     if (_f12d9_ && _f1420_(new Point(e.X, e.Y), hit))
@@ -783,7 +783,7 @@ namespace FluidTools
                 {
                     mainFrame._f1c9f_("");
                     _f1370_ = null;
-                    FTTreeNode node = FindHitNode(new Point(e.X, e.Y), _f12e9_._f4377_);
+                    FTTreeNode node = FindHitNode(new Point(e.X, e.Y), _f12e9_.circuit_tree);
                     if (node != null)
                     {
                         if (!object.ReferenceEquals(_f1371_, node))
@@ -824,7 +824,7 @@ namespace FluidTools
                     selection.Y += selection.Height;
                     selection.Height = -selection.Height;
                 }
-                SelectObjects(_f12e9_._f4377_, scroll, selection);
+                SelectObjects(_f12e9_.circuit_tree, scroll, selection);
                 _f3cd_.Invalidate();
                 _f3cd_.Update();
                 return;
@@ -883,14 +883,14 @@ namespace FluidTools
                     double dy = (y - _f12ee_.Y) / zoom;
                     foreach (FTCircuit circ in _f12ed_)
                     {
-                        circ._f2e50_.draw_rect.X = circ._f2e50_.screen_rect.X + (int)dx;
-                        circ._f2e50_.draw_rect.Y = circ._f2e50_.screen_rect.Y + (int)dy;
+                        circ.page_view.draw_rect.X = circ.page_view.screen_rect.X + (int)dx;
+                        circ.page_view.draw_rect.Y = circ.page_view.screen_rect.Y + (int)dy;
                     }
                 }
                 _f3cd_.Invalidate();
                 _f3cd_.Update();
             }
-            FTTreeNode owner = FindOwnerNode(new Point(e.X, e.Y), _f12e9_._f4377_);
+            FTTreeNode owner = FindOwnerNode(new Point(e.X, e.Y), _f12e9_.circuit_tree);
             // The view is repainted only when the node under the mouse changes.
             if (!object.ReferenceEquals(owner, _f12ec_))
             {
@@ -920,8 +920,8 @@ namespace FluidTools
             // The initial rectangle is a square with side _f12f1_ times _f12f0_, placed at the
             // drop point adjusted by the scroll position.
             Rectangle draw_rect = new Rectangle(_f12ee_.X + scroll_x, _f12ee_.Y + scroll_y, (int)(_f12f1_ * _f12f0_), (int)(_f12f1_ * _f12f0_));
-            circ._f2e50_.screen_rect = circ._f2e50_.draw_rect = draw_rect;
-            if (_f12e9_ != null && _f12e9_._f4377_ != null && _f12e9_._f4375_)
+            circ.page_view.screen_rect = circ.page_view.draw_rect = draw_rect;
+            if (_f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
             {
                 foreach (FTComponent comp in circ.Components)
                 {
@@ -930,13 +930,13 @@ namespace FluidTools
                     FTConnector connector = comp.GetVirtualConnector();
                     if (connector != null && connector._f3a98_ != null)
                     {
-                        circ._f2dac_ = connector._f3a98_._f3a7d_;
+                        circ.object_ref_id = connector._f3a98_._f3a7d_;
                         circ.description = connector.designation;
                         break;
                     }
                 }
-                foreach (FTCircuit tree_circ in _f12e9_._f4377_)
-                    tree_circ._f2e50_.visible = true;
+                foreach (FTCircuit tree_circ in _f12e9_.circuit_tree)
+                    tree_circ.page_view.visible = true;
             }
         }
         public FTCircuit.ComponentList<FTComponent> CollectSelectedComponents()
@@ -965,18 +965,18 @@ namespace FluidTools
                                 // is shifted so the extent is centered in the snapshot rectangle
                                 // and the scroll offset is removed.
                                 comp.GraphProps.origin = new PointD(
-                                    comp.GraphProps.origin.X - extent.X + circ._f2e50_.screen_rect.X + circ._f2e50_.draw_rect.Width / 2 - extent.Width / 2d - scroll_x,
-                                    comp.GraphProps.origin.Y - extent.Y + circ._f2e50_.screen_rect.Y + circ._f2e50_.draw_rect.Height / 2 - extent.Height / 2d - scroll_y);
+                                    comp.GraphProps.origin.X - extent.X + circ.page_view.screen_rect.X + circ.page_view.draw_rect.Width / 2 - extent.Width / 2d - scroll_x,
+                                    comp.GraphProps.origin.Y - extent.Y + circ.page_view.screen_rect.Y + circ.page_view.draw_rect.Height / 2 - extent.Height / 2d - scroll_y);
                             }
                             // Before-move origin, extent and layer references are stored so that
                             // the receiving editor can move the clones relative to these values.
                             comp.GraphProps._f3603_ = comp.GraphProps.origin;
                             comp.GraphProps._f3604_ = comp.GraphProps.extent;
-                            if (circ._f2dac_ > 0L)
+                            if (circ.object_ref_id > 0L)
                             {
                                 FTConnector connector = comp.GetVirtualConnector();
                                 if (connector != null && connector._f3a98_ != null)
-                                    connector._f3a98_._f3a7d_ = circ._f2dac_;
+                                    connector._f3a98_._f3a7d_ = circ.object_ref_id;
                             }
                             foreach (FTComponent.ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                             {
@@ -1004,19 +1004,19 @@ namespace FluidTools
             bool changed = false;
             foreach (FTCircuit circ in tree)
             {
-                if (circ._f2e50_.state == _f12df_)
+                if (circ.page_view.state == _f12df_)
                 {
-                    if (circ._f2e50_.state != Selected)
+                    if (circ.page_view.state != Selected)
                     {
-                        circ._f2e50_.state = Selected;
+                        circ.page_view.state = Selected;
                         if (!SelectedCircuits.Contains(circ))
                             SelectedCircuits.Add(circ);
                         changed = true;
                     }
                 }
-                else if (circ._f2e50_.state == _f12e0_ && circ._f2e50_.state != Normal)
+                else if (circ.page_view.state == _f12e0_ && circ.page_view.state != Normal)
                 {
-                    circ._f2e50_.state = Normal;
+                    circ.page_view.state = Normal;
                     if (SelectedCircuits.Contains(circ))
                         SelectedCircuits.Remove(circ);
                     changed = true;

@@ -369,7 +369,7 @@ namespace FluidTools
         public void OpenDesignationOptions(Form ParentDlg)
         {
             locked = true;
-            if (!circ._f2dce_.inherit)
+            if (!circ.designation_format.inherit)
             {
                 mainFrame.OpenCircuitProps(circ, ProjectNodePropertiesDialog.DialogTab.TabDesignationFormat, null, ParentDlg);
             }
@@ -1030,7 +1030,7 @@ namespace FluidTools
             }
 
             if (prj != null &&
-                prj._f4377_ != null)
+                prj.circuit_tree != null)
             {
                 prj.SetChangedFlag(circ);
             }

@@ -536,7 +536,7 @@ namespace FluidTools
 		{
 			try
 			{
-				if (Project == null || Project._f4377_ == null)
+				if (Project == null || Project.circuit_tree == null)
 				{
 					//nothing to save
 					return false;
@@ -563,7 +563,7 @@ namespace FluidTools
 				}
 				// Circuit files are removed only after the project file has been written, because
 				// the project now holds the circuits.
-				foreach (FTCircuit circ in Project._f4377_)
+				foreach (FTCircuit circ in Project.circuit_tree)
 				{
 					circ._f2f49_ = false;
 					RemoveCircuitFile(Project, circ.file_name, true); //the circuit is held by the project file now
@@ -649,7 +649,7 @@ namespace FluidTools
 			bool retval = false;
 			try
 			{
-				if (Project == null || Project._f4377_ == null)
+				if (Project == null || Project.circuit_tree == null)
 				{
 					//nothing to save
 					return false;
@@ -669,13 +669,13 @@ namespace FluidTools
 				}
 
 				string base_directory_for_circuits = Path.GetDirectoryName(Project.file_name);
-				foreach (FTCircuit circ in Project._f4377_)
+				foreach (FTCircuit circ in Project.circuit_tree)
 				{
 					// Only the one special password value is passed on from the project to each
 					// circuit.
-					if (Project._f4377_.password != null && Project._f4377_.password == SharedResources._f33c0_)
+					if (Project.circuit_tree.password != null && Project.circuit_tree.password == SharedResources._f33c0_)
 					{
-						circ.password = Project._f4377_.password;
+						circ.password = Project.circuit_tree.password;
 					}
 
 					circ._f2f49_ = false;
@@ -689,7 +689,7 @@ namespace FluidTools
 					{
 						// With create_folders set, each circuit goes into the subfolder the
 						// project gives for it; the folder is created if it is missing.
-						directory_for_circ = Path.Combine(base_directory_for_circuits, Project._f4377_.GetRelativeDirectory(circ));
+						directory_for_circ = Path.Combine(base_directory_for_circuits, Project.circuit_tree.GetRelativeDirectory(circ));
 						if (!Directory.Exists(directory_for_circ))
 						{
 							Directory.CreateDirectory(directory_for_circ);
@@ -818,7 +818,7 @@ namespace FluidTools
 			{
 				if (GalriVia.SharedResources._f2da9_)
 				{
-					if (Project != null && File.Exists(Project.file_name) && Project._f4377_.password != GalriVia.SharedResources._f33c0_ &&
+					if (Project != null && File.Exists(Project.file_name) && Project.circuit_tree.password != GalriVia.SharedResources._f33c0_ &&
 					TitledMessageBox(Project.file_name + Environment.NewLine + Environment.NewLine + GalriVia.SharedResources.TransProg("~QuestionSaveAsEducationalVersion").Replace("|", Environment.NewLine),
 					MainFrame.AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
 					{
@@ -954,7 +954,7 @@ namespace FluidTools
 
 						this._f2160_(Project.file_name, true); //refresh file save time to avoid error message "now wriiten by another user"
 
-						if (Project._f4377_ != null)
+						if (Project.circuit_tree != null)
 						{
 							this._f1a93_._f1d74_(Project); //set project immutable, because project gets written by smartbuilder, if project is opened there and gets saved here
 						}

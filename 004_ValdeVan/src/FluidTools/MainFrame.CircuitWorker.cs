@@ -305,7 +305,7 @@ namespace FluidTools
                         // holds circuits. The collected IDs are then sent to the other open
                         // diagrams.
                         if (_f1aa9_._f2591_ &&
-                        fin._f1b3b_ != null && fin._f1b3b_._f4377_ != null)
+                        fin._f1b3b_ != null && fin._f1b3b_.circuit_tree != null)
                         {
                             fin._f1b4f_ = new List<long>();
                             if (FTCircuit.RefreshPageLinks(FTSymbolSpecs, fin.components, fin.ref_circ,
@@ -364,7 +364,7 @@ namespace FluidTools
 
                     // The temp file name is stored in fin before writing, so the completion
                     // handler can delete the file if it is not used.
-                    fin._f1b41_ = copy.file_name = SharedResources.GetTempFileName();
+                    fin.circuit_temp_file = copy.file_name = SharedResources.GetTempFileName();
                     serializer.WriteCircuitFile(copy.file_name, copy, null, false, true, true, worker, true);
                     if (worker.CancellationPending)
                     {
@@ -387,9 +387,9 @@ namespace FluidTools
                             e.Cancel = true; goto entry;
                         }
 
-                        copy2.file_name = fin._f1b42_ = SharedResources.GetTempFileName();
+                        copy2.file_name = fin.project_temp_file = SharedResources.GetTempFileName();
                         // The project snapshot is written only when project data was captured. Its
-                        // file goes into _f1b42_, next to the circuit file in _f1b41_.
+                        // file goes into project_temp_file, next to the circuit file in circuit_temp_file.
                         serializer.WriteProjectFile(copy2.file_name, copy2, true, null);
 
                         if (worker.CancellationPending)
@@ -547,9 +547,9 @@ namespace FluidTools
                                                         // The changed flag is raised only when the number of
                                                         // lines differs. Line data first set from null does
                                                         // not count as a change.
-                                                        if (ref_circ._f2ed7_.lines != null && ref_circ._f2ed7_.lines.Length != lines.lines.Length)
+                                                        if (ref_circ.export_table.lines != null && ref_circ.export_table.lines.Length != lines.lines.Length)
                                                             ref_circ.SetChangedFlag();
-                                                        ref_circ._f2ed7_ = lines;
+                                                        ref_circ.export_table = lines;
                                                     }
 
                                                     if (fin._f1b4e_)
@@ -563,7 +563,7 @@ namespace FluidTools
                                                     }
                                                     if (ref_project != null)
                                                     {
-                                                        if (ref_project._f4377_ != null)
+                                                        if (ref_project.circuit_tree != null)
                                                         {
                                                             // If links across diagrams changed, the whole
                                                             // project is marked changed. Otherwise only the
@@ -575,7 +575,7 @@ namespace FluidTools
                                                             }
                                                             else
                                                             {
-                                                                foreach (FTCircuit ci in ref_project._f4377_)
+                                                                foreach (FTCircuit ci in ref_project.circuit_tree)
                                                                 {
                                                                     if (ref_circ != ci && ci._f2f2c_)
                                                                         InvalidateAllViews(ci, false);
@@ -600,12 +600,12 @@ namespace FluidTools
                                                         _f1a93_._f1d74_(ref_project);
                                                 }
                                             }
-                                            if (fin._f1b41_ != null)
+                                            if (fin.circuit_temp_file != null)
                                             {
                                                 // The snapshot is recorded under the _f107e_ from
                                                 // the time of capture, together with both temp
                                                 // files.
-                                                ref_circ.MoveUndoLevelToDisk(fin._f1b40_._f107e_, fin._f1b41_, fin._f1b42_, fin._f1b40_._f1cde_);
+                                                ref_circ.MoveUndoLevelToDisk(fin._f1b40_._f107e_, fin.circuit_temp_file, fin.project_temp_file, fin._f1b40_._f1cde_);
                                                 try
                                                 {
                                                     RegistryKey key = Registry.CurrentUser.CreateSubKey(RegKeyRecover);
@@ -614,7 +614,7 @@ namespace FluidTools
                                                         // The registry value is named after the diagram file
                                                         // and points to the snapshot, so a later start can
                                                         // offer recovery.
-                                                        key.SetValue(ref_circ.file_name, fin._f1b41_);
+                                                        key.SetValue(ref_circ.file_name, fin.circuit_temp_file);
                                                         key.Close();
                                                     }
                                                 }
@@ -658,12 +658,12 @@ namespace FluidTools
                                         {
                                             // delete the file generated for a recovery operation, when it's not used
                                             // file was created in a worker thread
-                                            if (fin._f1b41_ != null && File.Exists(fin._f1b41_))
-                                                File.Delete(fin._f1b41_);
+                                            if (fin.circuit_temp_file != null && File.Exists(fin.circuit_temp_file))
+                                                File.Delete(fin.circuit_temp_file);
                                             // delete the file generated for a recovery operation, when it's not used
                                             // file was created in a worker thread
-                                            if (fin._f1b42_ != null && File.Exists(fin._f1b42_))
-                                                File.Delete(fin._f1b42_);
+                                            if (fin.project_temp_file != null && File.Exists(fin.project_temp_file))
+                                                File.Delete(fin.project_temp_file);
                                         }
                                     }
                                     catch (Exception) { }

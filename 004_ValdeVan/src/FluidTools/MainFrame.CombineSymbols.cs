@@ -96,7 +96,7 @@ namespace FluidTools
                                     return Task.CompletedTask;
                                 }
                                 Dictionary<FTComponent, FTCircuit> masterCircuits = new Dictionary<FTComponent, FTCircuit>();
-                                foreach (FTCircuit circuit in prj._f4377_)
+                                foreach (FTCircuit circuit in prj.circuit_tree)
                                 {
                                     if (!circuitUnmodified.ContainsKey(circuit))
                                     {

@@ -288,10 +288,10 @@ namespace FluidTools
 							if (!circs.ContainsKey(frm._fdac_))
 								circs.Add(frm._fdac_, true);
 					foreach (FTProject pj in Projects)
-						if (pj._f4377_ != null)
+						if (pj.circuit_tree != null)
 						{
-							circ_ids.Add(pj._f4377_.ID, null);
-							foreach (FTCircuit circ in pj._f4377_)
+							circ_ids.Add(pj.circuit_tree.ID, null);
+							foreach (FTCircuit circ in pj.circuit_tree)
 								if (!circs.ContainsKey(circ))
 									circs.Add(circ, true);
 						}
@@ -581,11 +581,11 @@ namespace FluidTools
 					{
 						propsDlg = new ValdeVan.FluidTools.FlexList.Controls.FlexListPropertiesDialog(p, c.GraphProps.text_box.FlexList.definition,
 							new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(project, circ, _f229d_), Options.SystemOptionsBase.ListTemplates.Value);
-						if (c.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project._f4377_ != null && project._f2e71_(circ))
+						if (c.GraphProps.text_box.FlexList.scope._f2e6c_ == FTCircuit.ListScope._f2e6b_._ec4_ && project != null && project.circuit_tree != null && project._f2e71_(circ))
 						{
 							propsDlg.CircuitSelection = ValdeVan.FluidTools.FlexList.Controls.QuickObjectSelectionControl.CircuitSelectionMode.SelectedCircuits;
 							List<long> circ_ids = new List<long>();
-							foreach (FTCircuit c1 in project._f4377_)
+							foreach (FTCircuit c1 in project.circuit_tree)
 								if (c.GraphProps.text_box.FlexList.scope._f2e71_(c1, project))
 									circ_ids.Add(c1.ID);
 							propsDlg.SelectedCircuits = circ_ids.ToArray();

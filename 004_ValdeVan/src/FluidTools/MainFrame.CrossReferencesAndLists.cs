@@ -307,11 +307,11 @@ namespace FluidTools
       FTObject.ObjectType type = sender == MenuItemPageManageCables || sender == MenuItemManageCables ? FTObject.ObjectType._e16b_ : (sender == MenuItemManageVirtualObjects ? FTObject.ObjectType.Component : FTObject.ObjectType.TerminalStrip);
       FTCircuit circ = page && _f1aca_ != null ? _f1aca_._fdac_ : null;
       FTProject prj = page ? null : _f1a5f_;
-      if ((circ == null && (prj == null || prj._f4377_ == null)) || !IsEditAllowed(prj, circ, true))
+      if ((circ == null && (prj == null || prj.circuit_tree == null)) || !IsEditAllowed(prj, circ, true))
         return;
       foreach (Form f in _f1aa3_)
       {
-        if (f is ManageTerminalStrips && ((ManageTerminalStrips)f)._f240a_ == type && ((ManageTerminalStrips)f)._f23e_ == (circ != null ? circ.ID : prj._f4377_.ID))
+        if (f is ManageTerminalStrips && ((ManageTerminalStrips)f)._f240a_ == type && ((ManageTerminalStrips)f)._f23e_ == (circ != null ? circ.ID : prj.circuit_tree.ID))
         {
           f.Activate();
           return;

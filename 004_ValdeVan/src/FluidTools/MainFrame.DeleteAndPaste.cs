@@ -273,7 +273,7 @@ namespace FluidTools
         {
             try
             {
-                if (Project != null && Project._f4377_ != null)
+                if (Project != null && Project.circuit_tree != null)
                 {
                     // circ is put in the set first. It already had _f2fb2_ called by the caller,
                     // and it must not get a second action record in the loop at the end.
@@ -1022,7 +1022,7 @@ namespace FluidTools
                             }
                             _f1aca_._fe59_(_fe55_);
 
-                            if (Project != null && Project._f4377_ != null)
+                            if (Project != null && Project.circuit_tree != null)
                             {
                                 Project.SetChangedFlag(_f1aca_._fdac_);
                             }

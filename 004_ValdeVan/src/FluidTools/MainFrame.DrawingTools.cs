@@ -198,7 +198,7 @@ namespace FluidTools
 		}
 		/// <summary>
 		/// Looks up a component by designation in the given circuit first and falls back to the
-		/// whole project only when the circuit has no match, the project has _f4377_ set and
+		/// whole project only when the circuit has no match, the project has circuit_tree set and
 		/// _f2e71_ accepts the circuit.
 		/// </summary>
 		public FTComponent FindTerminalStrip( string designation, ref FTCircuit ref_circ) {
@@ -207,7 +207,7 @@ namespace FluidTools
                 FTProject prj = _f1456_(ref_circ);
 					FTComponent comp = ref_circ.FindTerminalStrip( designation, prj);
 					if ( comp == null &&
-						prj != null && prj._f4377_ != null &&
+						prj != null && prj.circuit_tree != null &&
 						prj._f2e71_( ref_circ))
 						{
 						// The project lookup overwrites ref_circ with the circuit the component
@@ -231,7 +231,7 @@ namespace FluidTools
                 FTProject prj = _f1456_(ref_circ);
 					FTComponent comp = ref_circ.FindHarness( designation, prj);
 					if ( comp == null &&
-						prj != null && prj._f4377_ != null &&
+						prj != null && prj.circuit_tree != null &&
 						prj._f2e71_( ref_circ))
 						{
 						comp = prj.FindHarness( designation, out ref_circ);

@@ -665,7 +665,7 @@ namespace FluidTools
 						while (true)
 						{
 							bool duplicated = true;
-							foreach (FTCircuit check_circ in dest_prj._f4377_)
+							foreach (FTCircuit check_circ in dest_prj.circuit_tree)
 							{
 								if (check_circ.description == unique_desc)
 								{

@@ -515,7 +515,7 @@ namespace FluidTools
 					string file_name = Project.file_name;
 					long exp_pos = Project._f1e62_;
 					bool is_compressed = Project._f1e63_;
-					string password = exp_prj._f4377_.password;
+					string password = exp_prj.circuit_tree.password;
 					try
 					{
 						// If no temp file name can be had, the work ends before the project is
@@ -529,7 +529,7 @@ namespace FluidTools
 					exp_prj._f1e63_ = true;    // save it compressed
 					// The copy is written without a password so it can be read straight back
 					// below.
-					exp_prj._f4377_.password = null;
+					exp_prj.circuit_tree.password = null;
 
 					// remember the change-flag in below circuits
 					bool changed = Project._f2f49_;
@@ -554,7 +554,7 @@ namespace FluidTools
 					Project.file_name = file_name;
 					Project._f1e62_ = exp_pos;
 					Project._f1e63_ = is_compressed;
-					Project._f4377_.password = password;
+					Project.circuit_tree.password = password;
 
 					_f1e66_(Project, exp_prj);    // retain print collection
 
@@ -570,7 +570,7 @@ namespace FluidTools
 					{
 						if (active_circ != null && exp_prj != null && !token.IsCancellationRequested)
 						{
-							foreach (GalriVia.FTCircuit c in exp_prj._f4377_)
+							foreach (GalriVia.FTCircuit c in exp_prj.circuit_tree)
 							{
 								// Circuits are matched by that key plus description, because the
 								// reloaded copy holds new objects.
@@ -636,7 +636,7 @@ namespace FluidTools
 
                     foreach (FTCircuit.CircuitModuleItem circ_ptr in src_prj.print_collection)
                     {
-                        dest_prj.print_collection.Add(new FTCircuit.CircuitModuleItem(dest_prj._f4377_._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr.ModuleDesignation));
+                        dest_prj.print_collection.Add(new FTCircuit.CircuitModuleItem(dest_prj.circuit_tree._f4363_(circ_ptr.circ.file_name), circ_ptr._fc96_, circ_ptr.ModuleDesignation));
                     }
                 }
 			}
@@ -665,9 +665,9 @@ namespace FluidTools
 				// false is printed.
 				GalriVia.FTProject prj = single_print_circ != null ? _f1456_(single_print_circ) : _f1a5f_;
 
-				if (single_print_circ == null && prj != null && prj._f4377_ != null)
+				if (single_print_circ == null && prj != null && prj.circuit_tree != null)
 				{
-					foreach (GalriVia.FTCircuit c in prj._f4377_)
+					foreach (GalriVia.FTCircuit c in prj.circuit_tree)
 					{
 						if (!c._f2daf_)
 						{
@@ -698,9 +698,9 @@ namespace FluidTools
 						_f229d_.Clear();
 
 						FTDataBase.DataBaseReader storage = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
-						exp_prj._f4377_.RefreshDisplayTexts(exp_prj);
+						exp_prj.circuit_tree.RefreshDisplayTexts(exp_prj);
 
-						foreach (object circ in exp_prj._f4377_)
+						foreach (object circ in exp_prj.circuit_tree)
 						{
 							string circ_name = ((GalriVia.FTCircuit)circ)._f2efc_(exp_prj);
 
@@ -930,15 +930,15 @@ namespace FluidTools
         {
 			try
 			{
-				if (Project != null && Project._f4377_ != null)
+				if (Project != null && Project.circuit_tree != null)
 				{
 					RemoveExportedDeletedCircuits(Project, !_f1aa9_._f2591_, set_progress_val == null);
 
-					Project._f4377_.RefreshDisplayTexts(Project);
+					Project.circuit_tree.RefreshDisplayTexts(Project);
 					FTDataBase.DataBaseReader FTSmartDB = new FTDataBase.DataBaseReader(AppName, _f1a2e_, _f1b7b_, _f1aa9_._f22fe_);
 
 					// load the project's plastics db file into memory in order to avoid accessing it for each plastic attribute again and again
-					foreach (object circ in Project._f4377_)
+					foreach (object circ in Project.circuit_tree)
 					{
 						string circ_full_name = ((GalriVia.FTCircuit)circ)._f2efc_(Project);    // with includes
 						if (!_f229d_.ContainsKey(circ_full_name))

@@ -217,7 +217,7 @@ namespace FluidTools
                 // Any open project that still references the file keeps its lock.
                 foreach (FTProject project in this.Projects)
                 {
-                    if (project != null && project._f4377_ != null && project._f2e71_(file_name))
+                    if (project != null && project.circuit_tree != null && project._f2e71_(file_name))
                     {
                         return false;
                     }
@@ -245,16 +245,16 @@ namespace FluidTools
             try
             {
                 // Projects for which _f1e63_ is set keep all their locks.
-                if (Project != null && Project._f4377_ != null && !Project._f1e63_)
+                if (Project != null && Project.circuit_tree != null && !Project._f1e63_)
                 {
-                    foreach (GalriVia.FTCircuit circuit in Project._f4377_)
+                    foreach (GalriVia.FTCircuit circuit in Project.circuit_tree)
                     {
                         bool unlock = true;
                         foreach (FTProject otherProject in this.Projects)
                         {
                             if (Project != otherProject)
                             {
-                                if (otherProject._f4377_ != null)
+                                if (otherProject.circuit_tree != null)
                                 {
                                     // A circuit file that is shared with another open project
                                     // stays locked.
@@ -304,9 +304,9 @@ namespace FluidTools
         {
             try
             {
-                if (this._f1a5f_ != null && this._f1a5f_._f4377_ != null)
+                if (this._f1a5f_ != null && this._f1a5f_.circuit_tree != null)
                 {
-                    this.EditCircuitNumbering(this._f1a5f_, this._f1a5f_._f4377_, null, false);
+                    this.EditCircuitNumbering(this._f1a5f_, this._f1a5f_.circuit_tree, null, false);
                 }
             }
             catch { }
@@ -336,7 +336,7 @@ namespace FluidTools
                             // numbering: 1 for dec, empty prefix and postfix, 0 for file.
                             dec = 1; pre = ""; post = ""; file = 0;
                         }
-                        if (prj._f4377_ != null && (prj._f4377_.Circuits.Contains(circ) || node == prj._f4377_)) { allowChanges = false; } //Do not allow changes for the main circuit
+                        if (prj.circuit_tree != null && (prj.circuit_tree.Circuits.Contains(circ) || node == prj.circuit_tree)) { allowChanges = false; } //Do not allow changes for the main circuit
                         PageNumberingDialog dialog = new PageNumberingDialog(pre, post, dec, file, allowChanges);
                         if (dialog.ShowDialog() == DialogResult.OK)
                         {

@@ -510,9 +510,9 @@ namespace FluidTools
 		        FTCircuit circ = active_circ;
 		        // With no active circuit the first circuit whose _f2daf_ flag is not set is used;
 		        // if there is none nothing is exported.
-		        if (circ == null && Project != null && Project._f4377_ != null)
+		        if (circ == null && Project != null && Project.circuit_tree != null)
 		        {
-                    foreach (FTCircuit c in Project._f4377_)
+                    foreach (FTCircuit c in Project.circuit_tree)
                     {
                         if (c._f2daf_)
                             continue;

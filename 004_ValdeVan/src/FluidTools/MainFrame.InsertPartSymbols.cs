@@ -273,7 +273,7 @@ namespace FluidTools
                                                         tc.GraphProps.text_box.LinkIds = new long[] { parent_comp.ID };
                                                         tc.GraphProps.text_box.TextLines[0] = parent_comp.designation;
                                                         tc._f9de_ = parent_comp.ID;
-                                                        tc.GraphProps.text_box.LinkNames[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst.ObjectID;
+                                                        tc.GraphProps.text_box.LinkNames[0] = prj.circuit_tree._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + FTConst.ObjectID;
                                                     }
                                                     else if (tc.GraphProps.text_box.LinkNames[0].Contains(mapping_circuit.description + "." + old_designation + "."))
                                                     {
@@ -287,7 +287,7 @@ namespace FluidTools
                                                             long id = parent_comp._f351b_(val);
                                                             tc.GraphProps.text_box.LinkIds = new long[] { id };
                                                             tc._f9de_ = parent_comp.ID;
-                                                            tc.GraphProps.text_box.LinkNames[0] = prj._f4377_._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + val;
+                                                            tc.GraphProps.text_box.LinkNames[0] = prj.circuit_tree._f4359_(mapping_circuit) + "." + parent_comp.designation + "." + val;
                                                         }
                                                     }
                                                 }

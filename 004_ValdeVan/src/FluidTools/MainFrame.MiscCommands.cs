@@ -107,7 +107,7 @@ namespace FluidTools
 					foreach (FTTreeNode node2 in node.TreeNodes)
 					{
 						// Child nodes with this flag are not copied, and neither is their subtree.
-						bool flag10 = !node2._f4321_;
+						bool flag10 = !node2.IsObjectsToBePlacedFolder;
 						if (flag10)
 						{
 							FTTreeNode ftttreeNode = this.CreateFolder(dest_prj, dest_node, node2.text);
@@ -663,7 +663,7 @@ namespace FluidTools
 				}
 				string text = "";
 				List<FTCircuit> list = new List<FTCircuit>();
-				bool flag2 = this._f1aca_ != null && this._f1aca_._fdac_ != null && (ftproject == null || ftproject._f4377_ == null || !ftproject._f2e71_(this._f1aca_._fdac_));
+				bool flag2 = this._f1aca_ != null && this._f1aca_._fdac_ != null && (ftproject == null || ftproject.circuit_tree == null || !ftproject._f2e71_(this._f1aca_._fdac_));
 				if (flag2)
 				{
 					text = this._f1aca_._fdac_.file_name;
@@ -671,11 +671,11 @@ namespace FluidTools
 				}
 				else
 				{
-					bool flag3 = ftproject != null && ftproject._f4377_ != null;
+					bool flag3 = ftproject != null && ftproject.circuit_tree != null;
 					if (flag3)
 					{
 						text = ftproject.file_name;
-						foreach (FTCircuit ftcircuit in ftproject._f4377_)
+						foreach (FTCircuit ftcircuit in ftproject.circuit_tree)
 						{
 							list.Add(ftcircuit);
 						}
@@ -765,7 +765,7 @@ namespace FluidTools
 				}
 				string text = "";
 				List<FTCircuit> list = new List<FTCircuit>();
-				bool flag2 = this._f1aca_ != null && this._f1aca_._fdac_ != null && (ftproject == null || ftproject._f4377_ == null || !ftproject._f2e71_(this._f1aca_._fdac_));
+				bool flag2 = this._f1aca_ != null && this._f1aca_._fdac_ != null && (ftproject == null || ftproject.circuit_tree == null || !ftproject._f2e71_(this._f1aca_._fdac_));
 				if (flag2)
 				{
 					text = this._f1aca_._fdac_.file_name;
@@ -773,11 +773,11 @@ namespace FluidTools
 				}
 				else
 				{
-					bool flag3 = ftproject != null && ftproject._f4377_ != null;
+					bool flag3 = ftproject != null && ftproject.circuit_tree != null;
 					if (flag3)
 					{
 						text = ftproject.file_name;
-						foreach (FTCircuit ftcircuit in ftproject._f4377_)
+						foreach (FTCircuit ftcircuit in ftproject.circuit_tree)
 						{
 							list.Add(ftcircuit);
 						}

@@ -68,8 +68,8 @@ namespace FluidTools
                                 // non-standard global objects are identical only in designation
                                 GalriVia.FTCircuit tmp_circ = new GalriVia.FTCircuit(_f132f_, glob_objs);
 
-                                tmp_prj._f4377_ = new GalriVia.FTTreeNode(null);
-                                tmp_prj._f4377_.AddCircuitToTree(tmp_circ);
+                                tmp_prj.circuit_tree = new GalriVia.FTTreeNode(null);
+                                tmp_prj.circuit_tree.AddCircuitToTree(tmp_circ);
                                 // With true, the virtual circuit is created if it is missing. It
                                 // is then given the same collection instance, so the renumbering
                                 // below is seen through glob_objs.
@@ -77,30 +77,30 @@ namespace FluidTools
                                 glob_circ.Components = glob_objs;
 
                                 // assuming addressing support variables are the same
-                                tmp_prj._f4377_._f2dce_ = Project._f4377_._f2dce_.Clone();
+                                tmp_prj.circuit_tree.designation_format = Project.circuit_tree.designation_format.Clone();
                                 // The designation format is cloned, but these three values are
                                 // copied as they are. The temporary tree then formats designations
                                 // the way the destination project does.
-                                tmp_prj._f4377_._f1292_ = Project._f4377_._f1292_;
-                                tmp_prj._f4377_._f1293_ = Project._f4377_._f1293_;
-                                tmp_prj._f4377_._f1294_ = Project._f4377_._f1294_;
+                                tmp_prj.circuit_tree._f1292_ = Project.circuit_tree._f1292_;
+                                tmp_prj.circuit_tree._f1293_ = Project.circuit_tree._f1293_;
+                                tmp_prj.circuit_tree._f1294_ = Project.circuit_tree._f1294_;
 
                                 // The temporary circuit takes its designation settings from the
                                 // active window's circuit, and the virtual circuit takes them from
                                 // the destination's virtual circuit.
-                                tmp_circ._f2dce_ = _f1aca_._fdac_._f2dce_.Clone();
+                                tmp_circ.designation_format = _f1aca_._fdac_.designation_format.Clone();
                                 tmp_circ._f1292_ = _f1aca_._fdac_._f1292_;
                                 tmp_circ._f1293_ = _f1aca_._fdac_._f1293_;
                                 tmp_circ._f1294_ = _f1aca_._fdac_._f1294_;
 
-                                glob_circ._f2dce_ = prj_vcirc._f2dce_.Clone();
+                                glob_circ.designation_format = prj_vcirc.designation_format.Clone();
                                 glob_circ._f1292_ = prj_vcirc._f1292_;
                                 glob_circ._f1293_ = prj_vcirc._f1293_;
                                 glob_circ._f1294_ = prj_vcirc._f1294_;
 
                                 // _f2e3c_ runs before UpdateAutomaticData, so the tree is set up before the
                                 // renumbering pass reads it.
-                                tmp_prj._f2e3c_(tmp_prj._f4377_);
+                                tmp_prj._f2e3c_(tmp_prj.circuit_tree);
                                 UpdateAutomaticData(tmp_prj);
 
                                 // newly created ids
@@ -378,7 +378,7 @@ namespace FluidTools
 
                                         // would be nice to remove mention of god from circuit being moved
                                         // in case it owns the god, it does not matter
-                                        movo.GraphProps.text_box.LinkNames[0] = Project._f4377_.text
+                                        movo.GraphProps.text_box.LinkNames[0] = Project.circuit_tree.text
                                             + "." + text.Substring(bgo_idx);
                                     }
                                 }
@@ -646,8 +646,8 @@ namespace FluidTools
                         circ.description = desc_now;
 
                         GalriVia.FTTreeNode cnode
-                            = Project != null && Project._f4377_ != null ? Project._f4377_.FindFolderAndIndex(circ) : null;
-                        GalriVia.FTTreeNode cnode_parent = cnode != null ? cnode._f4324_ : null;
+                            = Project != null && Project.circuit_tree != null ? Project.circuit_tree.FindFolderAndIndex(circ) : null;
+                        GalriVia.FTTreeNode cnode_parent = cnode != null ? cnode.Root : null;
                         string cnode_path
                             = cnode_parent != null ? cnode_parent._f4359_(cnode) : null;
                         if (desc_was != desc_now)
@@ -1147,20 +1147,20 @@ namespace FluidTools
 
                 GalriVia.FTProject sel_prj = new GalriVia.FTProject(Path.ChangeExtension(ref_circ.file_name, GalriVia.FileExtensionNames.fdprj));
                 sel_prj._f1e63_ = true;
-                sel_prj._f4377_ = new GalriVia.FTTreeNode(null);
-                sel_prj._f4377_.text = ref_circ.description;
-                sel_prj._f4377_.AddCircuitToTree(circ);
-                sel_prj._f4377_._f2eda_ = circ._f2eda_;
+                sel_prj.circuit_tree = new GalriVia.FTTreeNode(null);
+                sel_prj.circuit_tree.text = ref_circ.description;
+                sel_prj.circuit_tree.AddCircuitToTree(circ);
+                sel_prj.circuit_tree.drawing_frame = circ.drawing_frame;
                 // The root takes over the settings object, so the circuit needs a new one. Sharing
                 // a single instance would make later edits on one show up on the other.
-                circ._f2eda_ = new GalriVia.FrameData();
-                circ._f2eda_.inherit = true;
-                sel_prj._f4377_.DrawingLayers = circ.DrawingLayers;
+                circ.drawing_frame = new GalriVia.FrameData();
+                circ.drawing_frame.inherit = true;
+                sel_prj.circuit_tree.DrawingLayers = circ.DrawingLayers;
                 circ.DrawingLayers = new GalriVia.FTCircuit.DrawingLayerSet();
                 circ.DrawingLayers.useLayerColors = true;
-                sel_prj._f4377_._f2dce_ = circ._f2dce_;
-                circ._f2dce_ = new GalriVia.DesignationFormat();
-                circ._f2dce_.inherit = true;
+                sel_prj.circuit_tree.designation_format = circ.designation_format;
+                circ.designation_format = new GalriVia.DesignationFormat();
+                circ.designation_format.inherit = true;
 
                 // from time to time previous conversions leave terminal strips or connections
                 // as components in objects roster

@@ -160,7 +160,7 @@ namespace FluidTools
                     {
                         // A project read by the fallback reader counts as empty, and is dropped,
                         // when it has no circuits and no tree nodes.
-                        if ((prj._f4377_ == null) || ((prj._f4377_.AllCircuits.Count < 1) && (prj._f4377_.TreeNodes == null)))
+                        if ((prj.circuit_tree == null) || ((prj.circuit_tree.AllCircuits.Count < 1) && (prj.circuit_tree.TreeNodes == null)))
                             prj = null;
                     }
                 }
@@ -267,7 +267,7 @@ namespace FluidTools
                     {
                         try
                         {
-                            if (p._f4377_ != null)
+                            if (p.circuit_tree != null)
                             {
                                 foreach (var c in this.DrawingViews)
                                     if (c != this._f1aca_ && c._fdac_ != null && p._f2e71_(c._fdac_))
@@ -329,7 +329,7 @@ namespace FluidTools
                                 this.loadedProject = GalriVia.LegacyCircuitReader.ReadLegacyProject(file_name, this._f132f_, _f1aa9_._f231b_, n => dlg.ProgressPosition = Math.Min(100, n));
                                 if (this.loadedProject != null)
                                 {
-                                    if ((this.loadedProject._f4377_ == null) || ((this.loadedProject._f4377_.AllCircuits.Count < 1) && (this.loadedProject._f4377_.TreeNodes == null)))
+                                    if ((this.loadedProject.circuit_tree == null) || ((this.loadedProject.circuit_tree.AllCircuits.Count < 1) && (this.loadedProject.circuit_tree.TreeNodes == null)))
                                         this.loadedProject = null;
                                 }
                             }
@@ -370,10 +370,10 @@ namespace FluidTools
                 // Project read ?
                 try
                 {
-                    if (prj != null && prj._f4377_ != null)
+                    if (prj != null && prj.circuit_tree != null)
                     {
                         this._f2160_(file_name, false);
-                        GalriVia.FTTreeNode namedTopLevelFolder = prj._f4377_._f436f_();
+                        GalriVia.FTTreeNode namedTopLevelFolder = prj.circuit_tree._f436f_();
                         if(namedTopLevelFolder != null)
                         {
                             namedTopLevelFolder.RemoveEmptyPages();
@@ -399,33 +399,33 @@ namespace FluidTools
                             int prjIndex = prj.GetHighestCircuitNumber();
                             try
                             {
-                                if (prj._f4377_._f2eda_.file_name != null)
+                                if (prj.circuit_tree.drawing_frame.file_name != null)
                                 {
-                                    GalriVia.FTCircuit sht = GalriVia.FTProject.LoadPartReferenceCircuit(prj._f4377_._f2eda_.file_name, this._f132f_, Path.GetDirectoryName(prj.file_name));
+                                    GalriVia.FTCircuit sht = GalriVia.FTProject.LoadPartReferenceCircuit(prj.circuit_tree.drawing_frame.file_name, this._f132f_, Path.GetDirectoryName(prj.file_name));
                                     if (sht != null)
-                                        prj._f4377_.AddMissingFrameAttributes(sht.Components);
+                                        prj.circuit_tree.AddMissingFrameAttributes(sht.Components);
                                 }
                             }
                             catch { }
 
-                            foreach (GalriVia.FTCircuit c in prj._f4377_)
+                            foreach (GalriVia.FTCircuit c in prj.circuit_tree)
                             {
                                 // The inner test of inherit can never be true here, because the
                                 // outer test already requires it to be false; libfile therefore
                                 // always comes from the circuit itself.
-                                if (!c._f2eda_.inherit)
+                                if (!c.drawing_frame.inherit)
                                 {
                                     GalriVia.XMLInOut xmlio = new GalriVia.XMLInOut(this._f132f_);
 
                                     GalriVia.FTCircuit c2 = null;
-                                    string libfile = c._f2eda_.file_name;
-                                    if (c._f2eda_.inherit)
+                                    string libfile = c.drawing_frame.file_name;
+                                    if (c.drawing_frame.inherit)
                                     {
-                                        GalriVia.FTTreeNode tn = prj._f4377_.FindFolderAndIndex(c);
+                                        GalriVia.FTTreeNode tn = prj.circuit_tree.FindFolderAndIndex(c);
                                         if (tn != null)
                                         {
                                             tn = GalriVia.FTTreeNode._f237f_(tn);
-                                            libfile = tn._f2eda_.file_name;
+                                            libfile = tn.drawing_frame.file_name;
                                         }
                                     }
                                     // A library file is read only when it is named and exists; if
@@ -443,10 +443,10 @@ namespace FluidTools
                                     if ((c2 != null) && (c2.Components != null) && (c2.Components.Count > 0))
                                     {
                                         // Get actual Drawing frame size
-                                        GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2._f2eda_.frame_data);
+                                        GalriVia.RectangleD r = c.SetDrawingFrameComponents(c2.Components, c2.drawing_frame.frame_data);
                                         // Move components of schema from file 
                                         if ((c2._f2edb_ != null) && !GalriVia.FTCompare.SymbolPageFramesEqual(c2._f2edb_, new GalriVia.PageDivisionData()) && (c._f2edb_.divisionMode == GalriVia.PageDivisionData.DivisionMode._ecf_))
-                                            c._f2f64_(c2._f2edb_, c2._f2eda_, -r.Left, -r.Top);
+                                            c._f2f64_(c2._f2edb_, c2.drawing_frame, -r.Left, -r.Top);
 
                                         // Set components
                                         c.AddMissingFrameAttributes(c2.Components);
@@ -471,7 +471,7 @@ namespace FluidTools
                             int nNumberOfFirstSheetWithTemplate = 0;
                             int nPrevNumber = -1;
                             Dictionary<string, string> dTemplateMap = new Dictionary<string, string>();
-                            foreach (FTCircuit circuit in prj._f4377_)
+                            foreach (FTCircuit circuit in prj.circuit_tree)
                             {
                                 // The counter counts every sheet, not only sheets with a template,
                                 // so nPrevNumber holds the 1-based position of the first templated
@@ -487,7 +487,7 @@ namespace FluidTools
                                 if(int.TryParse(circuit._f2e30_, out int prjNumber))
                                     if(prjNumber > 0)
                                         prjIndex = prjNumber;
-                                GalriVia.FTTreeNode tn = prj._f4377_.FindFolderAndIndex(circuit);
+                                GalriVia.FTTreeNode tn = prj.circuit_tree.FindFolderAndIndex(circuit);
                                 circuitsWithTemplate.Add(circuit);
                                 // prjIndex is passed by reference, so each filled template sheet
                                 // can advance the index used by the next one.
@@ -509,7 +509,7 @@ namespace FluidTools
                                 prj.RemoveCircuitFromTree(circuit);
 
                             //Hier werden alle Zeichnungsrahmen ohne Dateinamen benannt
-                            foreach(FTCircuit circuit in prj._f4377_)
+                            foreach(FTCircuit circuit in prj.circuit_tree)
                                 if (string.IsNullOrEmpty(circuit.file_name))
                                     circuit.file_name = prj.GenerateFileName();
                         }
@@ -529,7 +529,7 @@ namespace FluidTools
                         // Update the other open projects
                         _f1da4_();
 
-                        foreach (GalriVia.FTCircuit c in prj._f4377_)
+                        foreach (GalriVia.FTCircuit c in prj.circuit_tree)
                         {
                             if (!prj._f1e63_)
                             {
@@ -553,7 +553,7 @@ namespace FluidTools
                         {
                             try
                             {
-                                foreach (GalriVia.FTCircuit c in prj._f4377_)
+                                foreach (GalriVia.FTCircuit c in prj.circuit_tree)
                                 {
                                     if (c._f2ed1_ != s)
                                         continue;
@@ -574,7 +574,7 @@ namespace FluidTools
                             {
                                 bool opened = false;
 
-                                if( (prj != null) && ( prj._f4377_ != null) )
+                                if( (prj != null) && ( prj.circuit_tree != null) )
                                 {
                                     // Circuit is already open
                                     foreach( var c in this.DrawingViews )
@@ -587,7 +587,7 @@ namespace FluidTools
                                     // Open first circuit
                                     if (!opened)
                                     {
-                                        foreach (GalriVia.FTCircuit c in prj._f4377_)
+                                        foreach (GalriVia.FTCircuit c in prj.circuit_tree)
                                         {
                                             // Sheets marked _f2db1_ or _f2daf_ are skipped, so the
                                             // first remaining sheet is opened only if no circuit
@@ -614,7 +614,7 @@ namespace FluidTools
                 this._f1a74_ = null;
 
                 // Check all circuits working
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                 {
                     string ext = Path.GetExtension(file_name).ToUpperInvariant();
                     // The recently used list is updated only for project file extensions, and only

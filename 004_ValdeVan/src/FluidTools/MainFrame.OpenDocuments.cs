@@ -300,7 +300,7 @@ namespace FluidTools {
                 // A project without a tree node is treated as no project, so any open window or
                 // circuit with this name matches.
                 if (project != null) {
-                    if (project._f4377_ == null) {
+                    if (project.circuit_tree == null) {
                         project = null;
                     }
                 }
@@ -336,8 +336,8 @@ namespace FluidTools {
 
                 // Check, if circuit is already opened as a project circuit
                 foreach (FTProject p in Projects) {
-                    if (p._f4377_ != null) {
-                        foreach (FTCircuit c in p._f4377_) {
+                    if (p.circuit_tree != null) {
+                        foreach (FTCircuit c in p.circuit_tree) {
                             if (c.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
                                 if (project == null || project._f2e71_(c)) {
                                     // A circuit flagged this way must pass the check in _f1d57_
@@ -350,7 +350,7 @@ namespace FluidTools {
                             }
                         }
 
-                        foreach (FTCircuit c in p._f4377_) {
+                        foreach (FTCircuit c in p.circuit_tree) {
                             if (c.file_name.ToUpperInvariant() == file_name.ToUpperInvariant()) {
                                 if (project == null || project._f2e71_(c)) {
                                     if (c._f2db1_) {
@@ -441,7 +441,7 @@ namespace FluidTools {
                                 // returns null on this path, so a null result here does not mean
                                 // failure.
                                 FTProject p = OpenProjectFile(file_name, ext != "." + GalriVia.FileExtensionNames.PJT, true);
-                                if (p != null && p._f4377_ != null) {
+                                if (p != null && p.circuit_tree != null) {
 
                                     show_read_only_warning = false;
                                     if (ext == GalriVia.FileExtensionNames.DotPJT) {
@@ -617,9 +617,9 @@ namespace FluidTools {
             // The wrapper project gets the circuit's description as its root text and a file name
             // with the circuit's name under the project extension.
             FTProject p = new FTProject("");
-            p._f4377_ = new FTTreeNode(null);
+            p.circuit_tree = new FTTreeNode(null);
             p.AddCircuitToTree(circuit);
-            p._f4377_.text = circuit.description;
+            p.circuit_tree.text = circuit.description;
             p._f1e63_ = true;
 
             p._f437b_ = true;
@@ -704,7 +704,7 @@ namespace FluidTools {
 
             try {
                 FTProject Project = _f1a5f_;
-                if (Project != null && Project._f4377_ != null) {
+                if (Project != null && Project.circuit_tree != null) {
 
                     if (!IsEditAllowed(Project)) {
                         return;
@@ -713,8 +713,8 @@ namespace FluidTools {
                     FTTreeNode Node = _f1a93_._f244e_;
                     // With no selection, or a selected node flagged this way, pages are added at
                     // the project root.
-                    if (Node == null || Node._f4321_) {
-                        Node = Project._f4377_;
+                    if (Node == null || Node.IsObjectsToBePlacedFolder) {
+                        Node = Project.circuit_tree;
                     }
 
                     if (Node != null) {

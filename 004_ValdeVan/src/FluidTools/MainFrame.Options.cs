@@ -278,7 +278,7 @@ namespace FluidTools
 					// are updated.
 					foreach (DrawingView document in this.DrawingViews)
 					{
-						if (!list.Contains(document._fdac_) && document._fdac_._f2dce_.inherit && document._fdac_.Components.Count > 0)
+						if (!list.Contains(document._fdac_) && document._fdac_.designation_format.inherit && document._fdac_.Components.Count > 0)
 						{
 							list.Add(document._fdac_);
 						}
@@ -292,9 +292,9 @@ namespace FluidTools
 					}
 					foreach (FTProject ftproject2 in this.Projects)
 					{
-						if (ftproject2 != null && ftproject2._f4377_ != null)
+						if (ftproject2 != null && ftproject2.circuit_tree != null)
 						{
-							ftproject2._f2e3c_(ftproject2._f4377_);
+							ftproject2._f2e3c_(ftproject2.circuit_tree);
 						}
 					}
 				}
@@ -315,9 +315,9 @@ namespace FluidTools
 				}
 				foreach (FTProject ftproject3 in this.Projects)
 				{
-					// A project is flagged only when it has _f4377_ and the project option
+					// A project is flagged only when it has circuit_tree and the project option
 					// actually changed.
-					if (ftproject3._f4377_ != null && this._f1aa9_._f2320_ != oldProjectOption)
+					if (ftproject3.circuit_tree != null && this._f1aa9_._f2320_ != oldProjectOption)
 					{
 						ftproject3._f2f49_ = true;
 					}

@@ -280,9 +280,9 @@ namespace FluidTools
 					List<GalriVia.FTTreeNode> startNodes = new List<GalriVia.FTTreeNode>(projects.Length);
 					foreach (GalriVia.FTProject project in projects)
 					{
-						if (project._f4377_ != null && !project._f4375_)
+						if (project.circuit_tree != null && !project._f4375_)
 						{
-							startNodes.Add(project._f4377_);
+							startNodes.Add(project.circuit_tree);
 						}
 					}
 
@@ -429,7 +429,7 @@ namespace FluidTools
 			try
 			{
 				//SEARCH THROUGH INSERTED COMPONENTS: Get all components needed for interface points
-				if (Project != null && Project._f4377_ != null)
+				if (Project != null && Project.circuit_tree != null)
 				{
 					List<string> usedFileNames = new List<string>();
 
@@ -500,7 +500,7 @@ namespace FluidTools
 												&& insertedIds.Contains(connector.ID))
 											{
 												newCircuit = new FTCircuit(_f132f_, requiredCircuit.Clone(true, true, true));
-												newCircuit._f2dac_ = connector.ID;
+												newCircuit.object_ref_id = connector.ID;
 												newCircuit._f2dae_ = connector._f2e1f_;
 
 												if (!string.IsNullOrEmpty(requirement._f52a_))
@@ -562,7 +562,7 @@ namespace FluidTools
 										else if (insertedIds.Contains(comp.ID))
 										{
 											newCircuit = new FTCircuit(_f132f_, requiredCircuit.Clone(true, true, true));
-											newCircuit._f2dac_ = comp.ID;
+											newCircuit.object_ref_id = comp.ID;
 										}
 
 										if (newCircuit != null)
@@ -585,18 +585,18 @@ namespace FluidTools
 					if (newCircuits.Count > 0)
 					{
 						// get or create "objects to be placed" node
-						FTTreeNode unplacedNode = Project._f4377_._f436f_();
+						FTTreeNode unplacedNode = Project.circuit_tree._f436f_();
 						if (unplacedNode == null)
 						{
-							unplacedNode = new FTTreeNode(Project._f4377_);
+							unplacedNode = new FTTreeNode(Project.circuit_tree);
 							if (unplacedNode != null)
 							{
 								unplacedNode.text = FTConst._ObjectsToBePlaced;
-								if (Project._f4377_.TreeNodes == null)
+								if (Project.circuit_tree.TreeNodes == null)
 								{
-									Project._f4377_.TreeNodes = new List<FTTreeNode>();
+									Project.circuit_tree.TreeNodes = new List<FTTreeNode>();
 								}
-								Project._f4377_.TreeNodes.Add(unplacedNode);
+								Project.circuit_tree.TreeNodes.Add(unplacedNode);
 							}
 						}
 
@@ -617,9 +617,9 @@ namespace FluidTools
 								nodeProject = libraryWindow.AddLibraryTab(unplacedNode, Project.file_name, true, true);
 							}
 
-							if (nodeProject != null && nodeProject._f4377_ != null)
+							if (nodeProject != null && nodeProject.circuit_tree != null)
 							{
-								libraryWindow.AddObjectListCircuits(newCircuits, nodeProject._f4377_);
+								libraryWindow.AddObjectListCircuits(newCircuits, nodeProject.circuit_tree);
 							}
 							else
 							{

@@ -140,7 +140,7 @@ namespace FluidTools
                     if (!preview && circ.Changed)
                     {
                         UpdateTextLinks(circ, prj, _f132f_);
-                        circ._f2ed7_ = GalriVia.FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
+                        circ.export_table = GalriVia.FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
                     }
 
                     double dpi_abs_ref = 1, dpi_abs_ctrl = _f1e5e_, dpi_screen = e.Graphics.DpiX;
@@ -382,7 +382,7 @@ namespace FluidTools
             }
             else
             {
-                if (prj != null && prj._f4377_ != null) _f2383_.AddRange(prj.print_collection);
+                if (prj != null && prj.circuit_tree != null) _f2383_.AddRange(prj.print_collection);
             }
 
             _f1e5b_ = new SizeD(0, 0);
@@ -601,7 +601,7 @@ namespace FluidTools
                     FTProject prj = _f1456_(circ);
                     // For circuits saved inside the project, the file-name field is left empty so
                     // the dialog does not offer a rename. A given name is stored directly.
-                    if (prj != null && prj._f4377_ != null && prj._f1e63_ && prj._f2e71_(circ))
+                    if (prj != null && prj.circuit_tree != null && prj._f1e63_ && prj._f2e71_(circ))
                     {
                         if (!string.IsNullOrEmpty(_f17b8_))
                             circ.file_name = _f17b8_;
@@ -630,7 +630,7 @@ namespace FluidTools
                                     ReleaseFileLock(old_name);
                                 }
 
-                                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                                 {
                                     prj.ReloadCircuit(circ, circ.file_name, _f132f_);
                                     XMLInOut xml_reader = new XMLInOut(_f132f_);
@@ -686,7 +686,7 @@ namespace FluidTools
                 lock (_f1d75_)
                 {
                     bool on = false;
-                    foreach (FTCircuit a in prj._f4377_)
+                    foreach (FTCircuit a in prj.circuit_tree)
                     {
                         if (a._f2daf_ || a._f2db1_) continue;
                         if (a == circ) on = true;
@@ -706,7 +706,7 @@ namespace FluidTools
                     }
                 }
                 _f1a93_._f1d74_(prj);
-                foreach (var c in prj._f4377_) _f1ce6_(c);
+                foreach (var c in prj.circuit_tree) _f1ce6_(c);
                 _f1aeb_();
                 UpdateProjectTabs();
                 return true;

@@ -37,9 +37,9 @@ namespace FluidTools
             try
             {
 
-                // A project without a root node (_f4377_) cannot hold circuits, so the add stops
+                // A project without a root node (circuit_tree) cannot hold circuits, so the add stops
                 // before the user is asked anything through IsEditAllowed.
-                if ((Project == null) || (Project._f4377_ == null))
+                if ((Project == null) || (Project.circuit_tree == null))
                     return (false);
                 if (!IsEditAllowed(Project, null, true))
                     return (false);
@@ -145,10 +145,10 @@ namespace FluidTools
             try
             {
                 GalriVia.FTTreeNode node = _f1a93_._f244e_;
-                // When no tree node is selected, or the selected node has _f4321_ set, the circuit
+                // When no tree node is selected, or the selected node has IsObjectsToBePlacedFolder set, the circuit
                 // goes under the project root node instead.
-                if ((node == null) || (node._f4321_))
-                    node = _f1a5f_._f4377_;
+                if ((node == null) || (node.IsObjectsToBePlacedFolder))
+                    node = _f1a5f_.circuit_tree;
                 AddActiveCircuitToProject(
                     _f1a5f_,
                     node);
@@ -161,9 +161,9 @@ namespace FluidTools
         {
             try
             {
-                if ((Project == null) || (Project._f4377_ == null))
+                if ((Project == null) || (Project.circuit_tree == null))
                     return;
-                GalriVia.FTCircuit circ = Project._f4377_._f4363_(ct_file_name);
+                GalriVia.FTCircuit circ = Project.circuit_tree._f4363_(ct_file_name);
                 // IsEditAllowed is asked only when a matching circuit was found. A name that is not in
                 // the project skips the question.
                 if ((circ != null) && !IsEditAllowed(Project, null, true))
@@ -375,8 +375,8 @@ namespace FluidTools
                         {
                             // The project title follows the chosen file name only when _f4379_ is
                             // set. A failure here must not stop the save.
-                            if ((Project._f4377_.text != null) && Project._f4379_)
-                                Project._f4377_.text = Path.GetFileNameWithoutExtension(save_file_name);
+                            if ((Project.circuit_tree.text != null) && Project._f4379_)
+                                Project.circuit_tree.text = Path.GetFileNameWithoutExtension(save_file_name);
                         }
                         catch
                         {
@@ -527,7 +527,7 @@ namespace FluidTools
                         // upper-cased to match CopyFolder's lookup. A duplicate circuit file name
                         // makes Add throw, and the save then fails.
                         files_to_copy.Add(Project.file_name.ToUpper(), true);
-                        foreach (GalriVia.FTCircuit c in Project._f4377_)
+                        foreach (GalriVia.FTCircuit c in Project.circuit_tree)
                             files_to_copy.Add(c.file_name.ToUpper(), true);
 
                         if (CopyFolder(source_folder, dest_folder, false, files_to_copy))
@@ -550,7 +550,7 @@ namespace FluidTools
                             }
                             if (!Project._f1e63_)
                             {
-                                foreach (GalriVia.FTCircuit c in Project._f4377_)
+                                foreach (GalriVia.FTCircuit c in Project.circuit_tree)
                                 {
                                     // Only circuits stored directly in the old project folder are
                                     // moved to the new folder; circuits elsewhere keep their
@@ -618,7 +618,7 @@ namespace FluidTools
                         }
                     }
                     GalriVia.FTProject new_Project = OpenProjectFile(save_file_name, true, !file_is_temporary);
-                    if ((new_Project != null) && (new_Project._f4377_ != null))
+                    if ((new_Project != null) && (new_Project.circuit_tree != null))
                     {
                         // For a temporary save, _f1e62_ is set to 0 around _f1dd6_ and then back
                         // to 1 before SaveProject.
@@ -630,12 +630,12 @@ namespace FluidTools
                             // A project saved from the install "pjt" folder gets the default
                             // _f22fb_ from SharedResources.
                             if (pj_starting_dir.Equals(folder, StringComparison.OrdinalIgnoreCase))
-                                new_Project._f4377_._f22fb_ = SharedResources._f3420_;
+                                new_Project.circuit_tree._f22fb_ = SharedResources._f3420_;
                         }
                         catch
                         {
                         }
-                        _f1dd6_(new_Project, new_Project._f4377_);
+                        _f1dd6_(new_Project, new_Project.circuit_tree);
                         if (file_is_temporary)
                             new_Project._f1e62_ = 1;
                         SaveProject(new_Project, false);
@@ -816,29 +816,29 @@ namespace FluidTools
                 xMLInOut.creator_app = MainFrame.AppName;
                 xMLInOut.creator_version = this._f1a2e_;
                 GalriVia.FTProject new_Project = new FTProject(file_name);
-                new_Project._f4377_ = new FTTreeNode(null);
+                new_Project.circuit_tree = new FTTreeNode(null);
                 if (!String.IsNullOrEmpty(file_name))
                 {
-                    new_Project._f4377_.text = Path.GetFileNameWithoutExtension(file_name);
+                    new_Project.circuit_tree.text = Path.GetFileNameWithoutExtension(file_name);
                     new_Project._f4379_ = true;
                 }
                 // _f2586_ leaves the root node's settings at the FTTreeNode defaults instead of
                 // copying them from SharedResources and the options.
                 if (!_f1aa9_._f2586_)
                 {
-                    new_Project._f4377_._f2dce_ = new GalriVia.DesignationFormat(true);
-                    new_Project._f4377_._f22f9_ = SharedResources._f22f9_;
-                    new_Project._f4377_._f2585_ = SharedResources._f2585_;
+                    new_Project.circuit_tree.designation_format = new GalriVia.DesignationFormat(true);
+                    new_Project.circuit_tree._f22f9_ = SharedResources._f22f9_;
+                    new_Project.circuit_tree._f2585_ = SharedResources._f2585_;
                     // The layers are cloned, so later edits to this project do not change the
                     // shared default layers.
-                    new_Project._f4377_.DrawingLayers = SharedResources._f2584_.Clone();
-                    new_Project._f4377_.DrawingLayers.useLayerColors = false;
-                    new_Project._f4377_._f2ee6_ = _f1aa9_._f2587_ ? GalriVia.FTCircuit._f2ee5_.Arc : GalriVia.FTCircuit._f2ee5_.None;
-                    new_Project._f4377_._f2ee7_ = false;
-                    new_Project._f4377_._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options.FTOptions.AutoAttribDisplay.Value);
-                    new_Project._f4377_._f2dda_ = false;
-                    new_Project._f4377_._f2dd0_ = false;
-                    new_Project._f4377_._f2dd1_ = GalriVia.Options.FTOptions.VerboseDesignationVariableFormat.Value;
+                    new_Project.circuit_tree.DrawingLayers = SharedResources._f2584_.Clone();
+                    new_Project.circuit_tree.DrawingLayers.useLayerColors = false;
+                    new_Project.circuit_tree._f2ee6_ = _f1aa9_._f2587_ ? GalriVia.FTCircuit._f2ee5_.Arc : GalriVia.FTCircuit._f2ee5_.None;
+                    new_Project.circuit_tree._f2ee7_ = false;
+                    new_Project.circuit_tree._f2dd9_ = new List<GalriVia.FTCircuit.AutoAttributeDisplay>(GalriVia.Options.FTOptions.AutoAttribDisplay.Value);
+                    new_Project.circuit_tree._f2dda_ = false;
+                    new_Project.circuit_tree._f2dd0_ = false;
+                    new_Project.circuit_tree._f2dd1_ = GalriVia.Options.FTOptions.VerboseDesignationVariableFormat.Value;
                 }
                 new_Project._f1e63_ = _f1aa9_._f2322_;
                 new_Project._f4381_ = GalriVia.Options.FTOptions.OptionAllowMultiAttributeTextLines.Value;
@@ -847,9 +847,9 @@ namespace FluidTools
                 new_Project._f4380_ = GalriVia.Options.FTOptions.LineTokenDelimiter.Value[0];
                 if (!_f1aa9_._f2586_)
                 {
-                    new_Project._f4377_._f22fb_ = SharedResources._f3420_;
-                    new_Project._f4377_._f22fd_ = SharedResources._f3423_;
-                    new_Project._f4377_._f22fc_ = SharedResources._f3422_;
+                    new_Project.circuit_tree._f22fb_ = SharedResources._f3420_;
+                    new_Project.circuit_tree._f22fd_ = SharedResources._f3423_;
+                    new_Project.circuit_tree._f22fc_ = SharedResources._f3422_;
                 }
 
                 // CreateBackup runs on the new file before it is written. When no dialog was shown, the
@@ -868,13 +868,13 @@ namespace FluidTools
                 if (_f1a94_ != null)
                     _f1a94_._f2455_(new_Project);
                 _f1da4_();
-                _f1dd6_(new_Project, new_Project._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
+                _f1dd6_(new_Project, new_Project.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
                 if (!ask_for_file_name)
                     SetProjectFileNameFromTitle(new_Project);
 
                 try
                 {
-                    GalriVia.FTCircuit circ = AddCircuit(new_Project, new_Project._f4377_);
+                    GalriVia.FTCircuit circ = AddCircuit(new_Project, new_Project.circuit_tree);
                     if (circ != null)
                     {
                         circ.description = "noname1";
@@ -905,7 +905,7 @@ namespace FluidTools
         {
             try
             {
-                string new_file_name = GalriVia.FTCircuit._f2df3_(prj._f4377_.text);
+                string new_file_name = GalriVia.FTCircuit._f2df3_(prj.circuit_tree.text);
                 string dir_name = Path.GetDirectoryName(prj.file_name);
                 prj.file_name = Path.Combine(dir_name, new_file_name);
                 List<string> list = GetOpenProjectFileNames(prj);

@@ -593,7 +593,7 @@ namespace FluidTools
 				// Refresh semua visible TabPage
 				tabControl1.TabPages.Clear();
 				
-				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+				if (_f1a5f_ != null && _f1a5f_.circuit_tree != null)
 				{
 					foreach (DrawingView cinf in this.DrawingViews)
 					{
@@ -628,19 +628,19 @@ namespace FluidTools
 				try
 				{
 					FTProject project = _f1a5f_;
-					if(project != null && project._f4377_ != null)
+					if(project != null && project.circuit_tree != null)
 					{
 						// Each circuit ID is mapped to its path. The first circuit with a given ID
 						// wins.
 						Dictionary<long, string> circMap = new Dictionary<long, string>();
-						foreach (FTCircuit circ in project._f4377_)
+						foreach (FTCircuit circ in project.circuit_tree)
 						{
 							if (circMap.ContainsKey(circ.ID) == false)
 							{
-								circMap.Add(circ.ID, project._f4377_._f4358_(circ));
+								circMap.Add(circ.ID, project.circuit_tree._f4358_(circ));
 							}
 						}
-						foreach (FTCircuit circ in project._f4377_)
+						foreach (FTCircuit circ in project.circuit_tree)
 						{
 							if (circ.PartsListSettings._f2e6d_ != null && circ.PartsListSettings._f2e6d_.Count > 0)
 							{
@@ -686,7 +686,7 @@ namespace FluidTools
 		public bool _f1dc5_(FTProject prj, bool ask_for_save = true)
 		{
 			// A missing project or one with no circuits counts as already closed.
-			if (prj == null || prj._f4377_ == null)
+			if (prj == null || prj.circuit_tree == null)
 				return true;
 
 			try
@@ -817,7 +817,7 @@ namespace FluidTools
 			try
 			{
 				// Iterasi atas salinan list, karena menutup window mengubah List<> aslinya
-				if (Project != null && Project._f4377_ != null)
+				if (Project != null && Project.circuit_tree != null)
 				{
 					// A copy of the list is iterated because closing a window changes the original
 					// list.
@@ -839,7 +839,7 @@ namespace FluidTools
 		
 		private bool _f1dc8_(GalriVia.FTProject Project, ArrayList circuitList)
 		{
-			if (Project == null || Project._f4377_ == null)
+			if (Project == null || Project.circuit_tree == null)
 				return true;
 			
 			// Wraps a single project so the multi-project save prompt can be used. A missing

@@ -52,7 +52,7 @@ namespace FluidTools
                     // get refreshed here; the list is sized to the editor count since it can never
                     // hold more entries than that.
                     var visibleCircuits = new List<GalriVia.FTCircuit>(DrawingViews.Count);
-                    if (project._f4377_ != null)
+                    if (project.circuit_tree != null)
                     {
                         foreach (DrawingView editor in DrawingViews)
                         {
@@ -104,9 +104,9 @@ namespace FluidTools
                     int processedCount = 0;
                     foreach (GalriVia.FTProject prj in Projects)
                     {
-                        if (prj._f4377_ != null)
+                        if (prj.circuit_tree != null)
                         {
-                            foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                            foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                             {
                                 // Circuits with _f2daf_ set are skipped in the progress loop below
                                 // too, so both counts stay matched and progress can reach 100.
@@ -139,9 +139,9 @@ namespace FluidTools
                                     // Collects circuits of the internal node _f436f_ for projects
                                     // without _f1e63_. These circuits are saved with their
                                     // project, not as separate files.
-                                    if (!project._f1e63_ && project._f4377_ != null)
+                                    if (!project._f1e63_ && project.circuit_tree != null)
                                     {
-                                        GalriVia.FTTreeNode internalNode = project._f4377_._f436f_();
+                                        GalriVia.FTTreeNode internalNode = project.circuit_tree._f436f_();
                                         if (internalNode != null && internalNode.Circuits != null)
                                         {
                                             foreach (GalriVia.FTCircuit circuit in internalNode.Circuits)
@@ -154,7 +154,7 @@ namespace FluidTools
                                         }
                                     }
 
-                                    if (project._f4377_ != null && project._f4377_.AllCircuits.Count > 0)
+                                    if (project.circuit_tree != null && project.circuit_tree.AllCircuits.Count > 0)
                                     {
                                         System.Collections.Hashtable objectIds = null;
 
@@ -170,7 +170,7 @@ namespace FluidTools
 
                                         #region Update Components Text
 
-                                        foreach (GalriVia.FTCircuit circ in project._f4377_)
+                                        foreach (GalriVia.FTCircuit circ in project.circuit_tree)
                                         {
                                             if (circ._f2daf_)
                                             {
@@ -633,11 +633,11 @@ namespace FluidTools
                 GalriVia.FTTreeNode folderNode = new GalriVia.FTTreeNode(node);
                 // The new folder takes the file name from the parent node's _f4347_ when one
                 // exists.
-                folderNode._f2eda_.inherit = true; // project-internal
+                folderNode.drawing_frame.inherit = true; // project-internal
                 GalriVia.FrameData nodeFile = node._f4347_;
                 if (nodeFile != null)
                 {
-                    folderNode._f2eda_.file_name = nodeFile.file_name;
+                    folderNode.drawing_frame.file_name = nodeFile.file_name;
                 }
                 folderNode.text = folderName;
                 if (node.TreeNodes == null)
@@ -667,9 +667,9 @@ namespace FluidTools
                         if (circuit != null)
                         {
                             circuit._f2e30_ = Project.GetNextCircuitNumber(node, circuit._f2e30_);
-                            // Passes the node itself only when its _f4324_ is the project root;
+                            // Passes the node itself only when its Root is the project root;
                             // otherwise the project root node is passed.
-                            AddCircuitToProject(circuit, -1L, Project, node._f4324_ == Project._f4377_ ? node : Project._f4377_, false);
+                            AddCircuitToProject(circuit, -1L, Project, node.Root == Project.circuit_tree ? node : Project.circuit_tree, false);
                             circuit._f2eea_ = node._f2eea_; // inherit from folder
                             circuit.basic_unit = node.basic_unit; // inherit from folder
                             circuit._f2eeb_ = true;
@@ -750,7 +750,7 @@ namespace FluidTools
             try
             {
                 string message = "";
-                GalriVia.FTTreeNode rootNode = prj._f4377_;
+                GalriVia.FTTreeNode rootNode = prj.circuit_tree;
                 int affectedCount = 0;
                 foreach (GalriVia.FTCircuit ccicuit in rootNode)
                 {
@@ -830,12 +830,12 @@ namespace FluidTools
                 {
                     Project.StaticPosNo = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider( GalriVia.FTConst.PosNo );
                 }
-                if( Project._f4377_ != null )
+                if( Project.circuit_tree != null )
                 {
                     // Copies the display settings of the first root entry whose _f2e_ matches the
                     // provider's AttributeName into the provider. Unknown frame styles map to None,
                     // unknown positions to NorthWest.
-                    foreach( GalriVia.FTCircuit.AutoAttributeDisplay entry in Project._f4377_._f2dd9_ )
+                    foreach( GalriVia.FTCircuit.AutoAttributeDisplay entry in Project.circuit_tree._f2dd9_ )
                     {
                         if( entry._f2e_ == Project.StaticPosNo.AttributeName )
                         {
@@ -899,16 +899,16 @@ namespace FluidTools
                     // from the old one.
                     if( !Project.StaticPosNo.IsEqualTo( dialog.Provider, true ) )
                     {
-                        if( Project._f4377_ != null )
+                        if( Project.circuit_tree != null )
                         {
-                            foreach( GalriVia.FTCircuit circuit in Project._f4377_ )
+                            foreach( GalriVia.FTCircuit circuit in Project.circuit_tree )
                             {
                                 circuit._f2ee8_ = dialog.Provider.AttributeName;
                             }
 
                             if( !string.IsNullOrEmpty( dialog.Provider.AttributeName ) && Project.StaticPosNo.AttributeName != dialog.Provider.AttributeName )
                             {
-                                Project._f4377_.RenameAttributeReferences( Project.StaticPosNo.AttributeName, dialog.Provider.AttributeName );
+                                Project.circuit_tree.RenameAttributeReferences( Project.StaticPosNo.AttributeName, dialog.Provider.AttributeName );
                             }
                         }
 
@@ -983,15 +983,15 @@ namespace FluidTools
                             // Removes at most one old entry with the same AttributeName before adding
                             // the new one, so each AttributeName has a single entry. The break also
                             // keeps the foreach from going on over the changed list.
-                            foreach( GalriVia.FTCircuit.AutoAttributeDisplay oldEntry in Project._f4377_._f2dd9_ )
+                            foreach( GalriVia.FTCircuit.AutoAttributeDisplay oldEntry in Project.circuit_tree._f2dd9_ )
                             {
                                 if( oldEntry._f2e_ == Project.StaticPosNo.AttributeName )
                                 {
-                                    Project._f4377_._f2dd9_.Remove( oldEntry );
+                                    Project.circuit_tree._f2dd9_.Remove( oldEntry );
                                     break;
                                 }
                             }
-                            Project._f4377_._f2dd9_.Add( newEntry );
+                            Project.circuit_tree._f2dd9_.Add( newEntry );
                         }
                     }
 

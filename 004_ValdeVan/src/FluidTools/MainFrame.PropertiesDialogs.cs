@@ -79,12 +79,12 @@ namespace FluidTools
 
                     try
                     {
-                        foreach (FTCircuit circ in Project._f4377_)
+                        foreach (FTCircuit circ in Project.circuit_tree)
                             _f1ce6_(circ);
                     }
                     catch { }
 
-                    string file_name = node._f2eda_.file_name;
+                    string file_name = node.drawing_frame.file_name;
 
                     // The "|" form names a circuit inside a project; any other path is opened as a
                     // file.
@@ -173,12 +173,12 @@ namespace FluidTools
                 string old_title = circ._f1292_;
                 string old_body = circ._f1294_;
                 string old_footer = circ._f1293_;
-                string old_dsn_table_path = circ._f2eda_.file_name;
+                string old_dsn_table_path = circ.drawing_frame.file_name;
                 // An empty string stands for "no source", so the string comparisons below work
                 // without null checks.
                 if (old_dsn_table_path == null)
                     old_dsn_table_path = "";
-                var old_designation_format = circ._f2dce_.Clone();
+                var old_designation_format = circ.designation_format.Clone();
 
                 ManageProductDataBase mngd_prod_db = null;
                 var circ_comp_lib = SharedResources.GetTranslationTable(circ, project);
@@ -190,7 +190,7 @@ namespace FluidTools
                 GalriVia.PageDivisionData.DivisionMode old_page_shape = circ._f2edb_.divisionMode;
                 string old_pagination = circ._f2edb_.ToString();
 
-                var node = project == null || project._f4377_ == null ? null : project._f4377_.FindFolderAndIndex(circ);
+                var node = project == null || project.circuit_tree == null ? null : project.circuit_tree.FindFolderAndIndex(circ);
 
                 ProjectNodePropertiesDialog dlg = new ProjectNodePropertiesDialog(circ, node, project, _f132f_, this, activated_tab, selected_attrib, _f11f2_, _f1ab3_._f1ab0_.ToArray(), mngd_prod_db);
                 
@@ -233,14 +233,14 @@ namespace FluidTools
                     // the snapshot taken before the dialog is discarded.
                     if (!GalriVia.FTCompare._f3bf1_(old_scale, circ.basic_unit) |
                         old_title != circ._f1292_ | old_body != circ._f1294_ | old_footer != circ._f1293_ |
-                        !circ._f2dce_.Equals(old_designation_format))
+                        !circ.designation_format.Equals(old_designation_format))
                     {
                         circ._f3009_("~ActionEditProperties", true);
 
                         // Only text and designation-format changes need the project-wide update; a
                         // scale-only change stops after recording the action.
                         if (old_title != circ._f1292_ | old_body != circ._f1294_ | old_footer != circ._f1293_ |
-                            !circ._f2dce_.Equals(old_designation_format))
+                            !circ.designation_format.Equals(old_designation_format))
                             circ._f2e3c_(project);
                     }
                     else circ._f3012_();
@@ -253,7 +253,7 @@ namespace FluidTools
                     }
 
                     #region Shape Sheet Table File Name
-                    string new_dsn_table_path = circ._f2eda_.file_name;
+                    string new_dsn_table_path = circ.drawing_frame.file_name;
                     if (dlg.ResultFileName != null)
                         new_dsn_table_path = dlg.ResultFileName;
                     // When the dialog asks to drop the frame source, the temporary file it
@@ -266,7 +266,7 @@ namespace FluidTools
                             catch { }
                         dlg.ResultFileName = null;
                         new_dsn_table_path = null;
-                        circ._f2eda_.frame_data = null;
+                        circ.drawing_frame.frame_data = null;
                     }
 
                     // The frame is rebuilt when the dialog forces it, when the source path changed
@@ -292,11 +292,11 @@ namespace FluidTools
 
                         // With inherit set the frame comes from the root node, so the comparison
                         // below uses the root's source instead of this circuit's previous one.
-                        if (circ._f2eda_.inherit && node != null)
+                        if (circ.drawing_frame.inherit && node != null)
                         {
                             var root = FTTreeNode._f237f_(node);
                             if (root != null)
-                                old_ref_sym = root._f2eda_.file_name;
+                                old_ref_sym = root.drawing_frame.file_name;
                         }
 
                         if (old_ref_sym == null)
@@ -304,7 +304,7 @@ namespace FluidTools
 
                         // A circuit bound to the root frame is only rebuilt when the new source is
                         // that same root source.
-                        if (!circ._f2eda_.inherit || old_ref_sym.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase))
+                        if (!circ.drawing_frame.inherit || old_ref_sym.Equals(new_dsn_table_path, StringComparison.InvariantCultureIgnoreCase))
                         {
                             FTComponent old_lib_sym_db = null;
                             // The lone layer-0 bitmap is captured before the frame components are
@@ -315,7 +315,7 @@ namespace FluidTools
                             }
                             if (new_ref_circ != null && new_ref_circ.Components != null && new_ref_circ.Components.Count > 0)
                             {
-                                RectangleD frmsize = circ.SetDrawingFrameComponents(new_ref_circ.Components, new_ref_circ._f2eda_.frame_data);
+                                RectangleD frmsize = circ.SetDrawingFrameComponents(new_ref_circ.Components, new_ref_circ.drawing_frame.frame_data);
                                 FTComponent new_lib_sym_db = null;
                                 if (!dlg.AttributesChanged)
                                 {
@@ -338,7 +338,7 @@ namespace FluidTools
                                     if (dlg.AttributesChanged && circ._f2edb_.divisionMode != PageDivisionData.DivisionMode._ecf_)
                                     {
                                         FTCircuit tmp_circ = new FTCircuit(null);
-                                        tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
+                                        tmp_circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ.drawing_frame, -frmsize.Left, -frmsize.Top);
                                         if (tmp_circ._f2edb_.ToString() != circ._f2edb_.ToString())
                                         {
                                             PageDivisionDialog clear_diag = new PageDivisionDialog(AppName);
@@ -355,14 +355,14 @@ namespace FluidTools
                                     // origin, only when the page shape is _ecf_, which is either
                                     // already set or chosen in the dialog above.
                                     if (circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_)
-                                        circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ._f2eda_, -frmsize.Left, -frmsize.Top);
+                                        circ._f2f64_(new_ref_circ._f2edb_, new_ref_circ.drawing_frame, -frmsize.Left, -frmsize.Top);
                                 }
                             }
                             else
                             {
                                 // With neither a new source nor a stored frame reference, the
                                 // frame is reset through RemoveComponentsOnLayer(0).
-                                if ((new_dsn_table_path == null || new_dsn_table_path.Length < 1) && String.IsNullOrEmpty(circ._f2eda_.frame_data))
+                                if ((new_dsn_table_path == null || new_dsn_table_path.Length < 1) && String.IsNullOrEmpty(circ.drawing_frame.frame_data))
                                     circ.RemoveComponentsOnLayer(0);
                                 else
                                 {
@@ -426,7 +426,7 @@ namespace FluidTools
                         _f1a93_._f1d74_(project);
                         try
                         {
-                            foreach (FTCircuit circ_ in project._f4377_)
+                            foreach (FTCircuit circ_ in project.circuit_tree)
                                 _f1ce6_(circ_);
                         }
                         catch { }
@@ -467,9 +467,9 @@ namespace FluidTools
             if (GalriVia._c237_.SplitFileReference(path, out path, out string path2))
             {
                 var p = OpenProjectFile(path, false, true);
-                if (p != null && p._f4377_ != null)
+                if (p != null && p.circuit_tree != null)
                 {
-                    var circ = p._f4377_._f4363_(path2);
+                    var circ = p.circuit_tree._f4363_(path2);
                     if (circ != null)
                         return ShowCircuitWindow(circ, -1) != null;
                 }
@@ -757,9 +757,9 @@ namespace FluidTools
 
             GalriVia.FTTreeNode node = _f1a93_._f244e_;
 
-            // A missing node, or a node flagged _f4321_, falls back to the project's root tree.
-            if (node == null || node._f4321_)
-                node = pPrjTmp._f4377_;
+            // A missing node, or a node flagged IsObjectsToBePlacedFolder, falls back to the project's root tree.
+            if (node == null || node.IsObjectsToBePlacedFolder)
+                node = pPrjTmp.circuit_tree;
 
             if (node != null)
             {
@@ -790,8 +790,8 @@ namespace FluidTools
 
             GalriVia.FTTreeNode node = _f1a93_._f244e_;
 
-            if (node == null || node._f4321_)
-                node = pPrjTmp._f4377_;
+            if (node == null || node.IsObjectsToBePlacedFolder)
+                node = pPrjTmp.circuit_tree;
 
             if (node != null)
             {

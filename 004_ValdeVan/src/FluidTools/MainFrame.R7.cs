@@ -53,7 +53,7 @@ namespace FluidTools
 		/// <summary>Whether a page of the project is stored under the file name (UniqueFileName).</summary>
 		private static bool CircuitFileExists(FTProject project, string file_name)
 		{
-			foreach (FTCircuit circ in project._f4377_)
+			foreach (FTCircuit circ in project.circuit_tree)
 			{
 				if (string.Equals(circ.file_name, file_name, StringComparison.OrdinalIgnoreCase)) return true;
 			}
@@ -180,8 +180,8 @@ namespace FluidTools
 		{
 			FTProject prj = _f1a5f_;
 			FTCircuit circ = CreateNewFormCircuitOnly(prj);
-			if (circ != null && prj != null && prj._f4377_ != null)
-				AddCircuitToProject(circ, -1L, prj, prj._f4377_, true);
+			if (circ != null && prj != null && prj.circuit_tree != null)
+				AddCircuitToProject(circ, -1L, prj, prj.circuit_tree, true);
 		}
 
 		/// <summary>A new drawing of a project (AddCircuit in MainFrame.ProjectTree.cs puts it into the chosen folder): named like the project's other drawings.</summary>
@@ -290,7 +290,7 @@ namespace FluidTools
 			catch { }
 		}
 		/// <summary>Project > drawing levels: the project's properties on their drawing layers tab (as ProjectDrawingFrame_Click).</summary>
-		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_._f4377_ != null) _f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingLayers, this); }
+		private void ProjectDrawingLevels_Click(object sender, EventArgs e) { if (_f1a5f_ != null && _f1a5f_.circuit_tree != null) _f1dd6_(_f1a5f_, _f1a5f_.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingLayers, this); }
 		/// <summary>Project > manage fixed position numbers: their dialog for the active project (as the project window's command).</summary>
 		private void MenuItemManageFixedPosNo_Click(object sender, EventArgs e) { if (_f1a5f_ != null && IsEditAllowed(_f1a5f_, null, true)) EditStaticPosNumbers(_f1a5f_); }
 
@@ -312,7 +312,7 @@ namespace FluidTools
 			RenumberDesignationsForm dlg = null;
 			Dictionary<string, int> counters = null;
 			FTProject prj = _f1a5f_;
-			if (prj == null || prj._f4377_ == null) return;
+			if (prj == null || prj.circuit_tree == null) return;
 			foreach (FTCircuit circ in prj.GetAllCircuits())
 			{
 				DrawingView view = circ._f2daf_ || circ._f2db1_ ? null : ShowCircuitWindow(circ, -1);

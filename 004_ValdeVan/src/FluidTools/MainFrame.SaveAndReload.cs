@@ -60,8 +60,8 @@ namespace FluidTools {
         private void AutoSaveTiff(FTCircuit circ, FTProject prj) {
             // For a project-only save the first circuit is used for the extent and graphics
             // settings; a project with no circuits leaves circ null.
-            if (circ == null && prj != null && prj._f4377_ != null) {
-                foreach (FTCircuit circT in prj._f4377_) {
+            if (circ == null && prj != null && prj.circuit_tree != null) {
+                foreach (FTCircuit circT in prj.circuit_tree) {
                     circ = circT;
                     break;
                 }
@@ -118,8 +118,8 @@ namespace FluidTools {
                             ce.useProjectTree = true;
                             // Every circuit of the project goes into the print collection with no
                             // component, so each is exported as a page.
-                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
-                            foreach (FTCircuit circT in prj._f4377_) {
+                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj.circuit_tree.AllCircuits.Count);
+                            foreach (FTCircuit circT in prj.circuit_tree) {
                                 FTComponent comp = null;
                                 prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
@@ -162,8 +162,8 @@ namespace FluidTools {
                         ce.RecalculateSizes(); // circuit array must not have pages filtered out, normal circuits put into project list
                         if (save_project && prj != null) {
                             ce.useProjectTree = true;
-                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
-                            foreach (FTCircuit circT in prj._f4377_) {
+                            prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj.circuit_tree.AllCircuits.Count);
+                            foreach (FTCircuit circT in prj.circuit_tree) {
                                 FTComponent comp = null;
                                 prj.print_collection.Add(new FTCircuit.CircuitModuleItem(circT, comp));
                             }
@@ -197,8 +197,8 @@ namespace FluidTools {
                     }
                 }
                 foreach (FTProject prj in this.Projects) {
-                    if (prj != null && prj._f4377_ != null) {
-                        foreach (FTCircuit circ in prj._f4377_) {
+                    if (prj != null && prj.circuit_tree != null) {
+                        foreach (FTCircuit circ in prj.circuit_tree) {
                             if (circ != null && !circ._f2daf_ && !circs.Contains(circ)) {
                                 circs.Add(circ);
                             }
@@ -243,22 +243,22 @@ namespace FluidTools {
             try {
                 ArrayList update_arr = new ArrayList(this.DrawingViews.Count);
                 foreach (DrawingView win in this.DrawingViews) {
-                    if (win._fdac_ != null && !update_arr.Contains(win._fdac_) && win._fdac_._f2eda_ != null && win._fdac_._f2eda_.file_name != null && string.Compare(f_circ.file_name, win._fdac_._f2eda_.file_name, true) == 0 && win._fdac_.ID != skip_circ_id) {
+                    if (win._fdac_ != null && !update_arr.Contains(win._fdac_) && win._fdac_.drawing_frame != null && win._fdac_.drawing_frame.file_name != null && string.Compare(f_circ.file_name, win._fdac_.drawing_frame.file_name, true) == 0 && win._fdac_.ID != skip_circ_id) {
                         update_arr.Add(win._fdac_);
                     }
                 }
                 foreach (FTProject prj in this.Projects) {
-                    if (prj != null && prj._f4377_ != null) {
-                        foreach (FTCircuit circ in prj._f4377_) {
-                            if (circ != null && !update_arr.Contains(circ) && circ._f2eda_ != null) {
-                                string f_name = circ._f2eda_.file_name;
+                    if (prj != null && prj.circuit_tree != null) {
+                        foreach (FTCircuit circ in prj.circuit_tree) {
+                            if (circ != null && !update_arr.Contains(circ) && circ.drawing_frame != null) {
+                                string f_name = circ.drawing_frame.file_name;
                                 // In main-circuit context, the frame file name comes from the root
                                 // tree node of the project, not from the circuit itself.
-                                if (circ._f2eda_.inherit) { // under project main circuit context
-                                    FTTreeNode atn = prj._f4377_.FindFolderAndIndex(circ);
+                                if (circ.drawing_frame.inherit) { // under project main circuit context
+                                    FTTreeNode atn = prj.circuit_tree.FindFolderAndIndex(circ);
                                     if (atn != null) {
                                         atn = FTTreeNode._f237f_(atn);
-                                        f_name = atn._f2eda_.file_name;
+                                        f_name = atn.drawing_frame.file_name;
                                     }
                                 }
                                 if (f_name != null && string.Compare(f_circ.file_name, f_name, true) == 0 && circ.ID != skip_circ_id) {
@@ -273,7 +273,7 @@ namespace FluidTools {
                     dlgSaveChanges frm = new dlgSaveChanges(_f1b7e_, update_arr, "~TitleUpdateDrawingFrame", "~MessageDrawingFrameAffectsCircuits", "~ButtonUpdateSelected", "~ButtonUpdateNone");
                     if (frm.ShowDialog((IWin32Window)this) == DialogResult.OK) {
                         foreach (FTCircuit circ in update_arr) {
-                            RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ._f2eda_.frame_data);
+                            RectangleD rect_old = circ.SetDrawingFrameComponents(f_circ.Components, f_circ.drawing_frame.frame_data);
                             circ.AddMissingFrameAttributes(f_circ.Components);
 
                             // Page division is copied only when the source has non-default data
@@ -281,7 +281,7 @@ namespace FluidTools {
                             // frame origin.
                             if (f_circ._f2edb_ != null && !FTCompare.SymbolPageFramesEqual(f_circ._f2edb_, new PageDivisionData())) {
                                 if (circ._f2edb_.divisionMode == PageDivisionData.DivisionMode._ecf_) {
-                                    circ._f2f64_(f_circ._f2edb_, f_circ._f2eda_, -rect_old.Left, -rect_old.Top);
+                                    circ._f2f64_(f_circ._f2edb_, f_circ.drawing_frame, -rect_old.Left, -rect_old.Top);
                                 }
                             }
 
@@ -309,10 +309,10 @@ namespace FluidTools {
                         this._f1d38_(this._f1aca_._fdac_, false);
                     }
 
-                    if (prj != null && prj._f4377_ != null) {
+                    if (prj != null && prj.circuit_tree != null) {
                         this.SaveProject(prj, false);
                     }
-                } else if (this._f1a5f_ != null && this._f1a5f_._f4377_ != null) {
+                } else if (this._f1a5f_ != null && this._f1a5f_.circuit_tree != null) {
                     this.SaveProject(this._f1a5f_, false);
                 }
             } catch {
@@ -326,10 +326,10 @@ namespace FluidTools {
                     FTProject prj = this._f1456_(this._f1aca_._fdac_);
                     if (prj == null || !prj._f1e63_) {
                         this._f1d34_(this._f1aca_._fdac_);
-                    } else if (prj != null && prj._f4377_ != null) {
+                    } else if (prj != null && prj.circuit_tree != null) {
                         this._f1d84_(prj, null, false, false);
                     }
-                } else if (this._f1a5f_ != null && this._f1a5f_._f4377_ != null) {
+                } else if (this._f1a5f_ != null && this._f1a5f_.circuit_tree != null) {
                     this._f1d84_(this._f1a5f_, null, false, false);
                 }
             } catch {
@@ -405,7 +405,7 @@ namespace FluidTools {
                         }
                     }
                     foreach (FTProject prj in this.Projects) {
-                        if (prj != null && prj._f4377_ != null) {
+                        if (prj != null && prj.circuit_tree != null) {
                             // Projects reloaded as a whole are only checked when reload_all is
                             // set; their member circuits are never added one by one.
                             if (prj._f1e63_) {
@@ -413,7 +413,7 @@ namespace FluidTools {
                                     prj_array.Add(prj);
                                 }
                             } else {
-                                foreach (FTCircuit circ in prj._f4377_) {
+                                foreach (FTCircuit circ in prj.circuit_tree) {
                                     if (reload_all || (object)circ == (object)this._f1aca_._fdac_) {
                                         // Project circuits get a null view entry so they are
                                         // reloaded even without an open window; nulls are skipped
@@ -442,7 +442,7 @@ namespace FluidTools {
                     foreach (FTProject prj in prj_array) {
                         try {
                             bool f_exists = false;
-                            if (prj._f1e62_ > 0 && File.Exists(prj.file_name) && prj._f4377_ != null) {
+                            if (prj._f1e62_ > 0 && File.Exists(prj.file_name) && prj.circuit_tree != null) {
                                 if (!string.IsNullOrEmpty(prj.file_name) && prj._f1e62_ > 0 && File.Exists(prj.file_name)) {
                                     f_exists = true;
                                 }
@@ -463,7 +463,7 @@ namespace FluidTools {
                                             } else {
                                                 // Default button is Cancel (Button3), so pressing
                                                 // Enter skips this and all remaining reloads.
-                                                dr = this._fd00_(this, SharedResources.TransProg("~QuestionReloadChangedFile") + "\n" + DateTime.FromFileTime(prj_write_time_l).ToString() + " : " + prj_write_time_l.ToString() + "\n" + DateTime.FromFileTime(prj._f1e62_).ToString() + " : " + prj._f1e62_.ToString() + "\n" + prj._f4377_.text + " (" + prj.file_name + ")", MainFrame.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
+                                                dr = this._fd00_(this, SharedResources.TransProg("~QuestionReloadChangedFile") + "\n" + DateTime.FromFileTime(prj_write_time_l).ToString() + " : " + prj_write_time_l.ToString() + "\n" + DateTime.FromFileTime(prj._f1e62_).ToString() + " : " + prj._f1e62_.ToString() + "\n" + prj.circuit_tree.text + " (" + prj.file_name + ")", MainFrame.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
                                             }
                                         }
                                         if (dr == DialogResult.Yes) {
@@ -507,7 +507,7 @@ namespace FluidTools {
                                             // circuit is reopened afterwards.
                                             if (this._f1dc5_(prj, true)) {
                                                 FTProject prj_reloaded = this.OpenProjectFile(prj.file_name, act_circ_file_name == null, true);
-                                                if (prj_reloaded != null && prj_reloaded._f4377_ != null && act_circ_file_name != null) {
+                                                if (prj_reloaded != null && prj_reloaded.circuit_tree != null && act_circ_file_name != null) {
                                                     FTCircuit act_circ = prj_reloaded.FindCircuit(act_circ_file_name);
                                                     if (act_circ != null) { // reopen circ of main graphic file too if it was opened
                                                         this.ShowCircuitWindow(act_circ, this._f1a93_._f2450_, true);
@@ -774,8 +774,8 @@ namespace FluidTools {
 
                     // circuit not found, try to find it in projects
                     foreach (FTProject prj in this.Projects) {
-                        if (prj._f4377_ != null) {
-                            foreach (FTCircuit circ in prj._f4377_) {
+                        if (prj.circuit_tree != null) {
+                            foreach (FTCircuit circ in prj.circuit_tree) {
                                 if ((object)circ == (object)o_circ) {
                                     DrawingView view = new DrawingView(this, circ);
                                     if (view._fdac_ != null) {

@@ -784,9 +784,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if ((prj != null) && (prj._f4377_ != null))
+				if ((prj != null) && (prj.circuit_tree != null))
 				{
-					_f1dd6_(prj, prj._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabRepresentation, this);
+					_f1dd6_(prj, prj.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab.TabRepresentation, this);
 				}
 			}
 			catch{}
@@ -796,9 +796,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if ((_f1a5f_ != null) && (_f1a5f_._f4377_ != null))
+				if ((_f1a5f_ != null) && (_f1a5f_.circuit_tree != null))
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
+					_f1dd6_(_f1a5f_, _f1a5f_.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab.TabDrawingFrame, this);
 				}
 			}
 			catch{}
@@ -808,9 +808,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+				if (_f1a5f_ != null && _f1a5f_.circuit_tree != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab._e81_, this);
+					_f1dd6_(_f1a5f_, _f1a5f_.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab._e81_, this);
 				}
 			}
 			catch{}
@@ -820,9 +820,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
+				if (_f1a5f_ != null && _f1a5f_.circuit_tree != null)
 				{
-					_f1dd6_(_f1a5f_, _f1a5f_._f4377_, null, ProjectNodePropertiesDialog.DialogTab.TabLanguage, this);
+					_f1dd6_(_f1a5f_, _f1a5f_.circuit_tree, null, ProjectNodePropertiesDialog.DialogTab.TabLanguage, this);
 				}
 			}
 			catch{}
@@ -1066,14 +1066,14 @@ namespace FluidTools
 				if (circ != null)
 				{
 					FTProject prj = _f1456_(circ);
-					bool is_project = (prj != null) && (prj._f4377_ != null);
+					bool is_project = (prj != null) && (prj.circuit_tree != null);
                     this.Update();
 
-                    // Drawings with 500 or more components, or projects whose _f4377_._f435e_()
+                    // Drawings with 500 or more components, or projects whose circuit_tree._f435e_()
                     // array holds 500 or more entries, are checked on the _f1b35_ worker behind
                     // the _f1a89_ wait dialog; smaller drawings are checked inline on the UI
                     // thread with a fresh DesignCheckSettings whose entries are all marked selected.
-                    if (circ.Components.Count >= 500 || ( is_project && prj._f4377_._f435e_() != null && prj._f4377_._f435e_().Length >= 500 ))
+                    if (circ.Components.Count >= 500 || ( is_project && prj.circuit_tree._f435e_() != null && prj.circuit_tree._f435e_().Length >= 500 ))
                     {
                         // A previous check is still running and the wait dialog did not return a
                         // positive result, so that run is cancelled and the method returns true

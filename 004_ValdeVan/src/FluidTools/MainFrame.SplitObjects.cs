@@ -335,13 +335,13 @@ public partial class MainFrame : Form
 							_f1aca_._f10e3_();
 							ori_circ._f2fb2_();
                             try {
-                                if (ori_circ._f2eda_ != null && ori_circ._f2eda_.frame_data != null) {
+                                if (ori_circ.drawing_frame != null && ori_circ.drawing_frame.frame_data != null) {
                                     // The stored fragment has no single root, so it is wrapped in
                                     // one to make it parseable XML. If an outer-margin or
                                     // inner-margin element or attribute is missing, the indexer
                                     // throws and the catch leaves the default margins of 96 and
                                     // 64.
-                                    string xml_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<evvivan2>\n" + ori_circ._f2eda_.frame_data + "</evvivan2>";
+                                    string xml_str = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<evvivan2>\n" + ori_circ.drawing_frame.frame_data + "</evvivan2>";
                                     XmlDocument xml = new XmlDocument();
                                     xml.LoadXml(xml_str);
                                     XmlNodeList xml_outer_margin_list = xml.GetElementsByTagName("outer-margin");

@@ -142,9 +142,9 @@ namespace FluidTools
                         Dictionary<string, List<FTCircuit>> _circuitListByFileName = new Dictionary<string, List<FTCircuit>>();
                         foreach (FTProject item in Projects)
                         {
-                            if (item._f4377_ != null)
+                            if (item.circuit_tree != null)
                             {
-                                foreach (FTCircuit circ in item._f4377_)
+                                foreach (FTCircuit circ in item.circuit_tree)
                                 {
                                     if (item._f1e63_)
                                     {
@@ -443,9 +443,9 @@ namespace FluidTools
 
                     foreach (FTProject prj in Projects)
                     {
-                        if (prj._f4377_ != null)
+                        if (prj.circuit_tree != null)
                         {
-                            foreach (FTCircuit circ in prj._f4377_)
+                            foreach (FTCircuit circ in prj.circuit_tree)
                             {
                                 // Layers are regenerated for circuits where neither flag is set.
                                 if (!circ._f2daf_ && !circ._f2db1_)
@@ -476,9 +476,9 @@ namespace FluidTools
             {
                 foreach (FTProject prj in Projects)
                 {
-                    if (prj._f4377_ != null)
+                    if (prj.circuit_tree != null)
                     {
-                        if (prj._f4377_._f436f_() != null)
+                        if (prj.circuit_tree._f436f_() != null)
                         {
                             RemoveExportedDeletedCircuits(prj, false, true);
                         }
@@ -803,7 +803,7 @@ namespace FluidTools
 
                                 foreach (FTProject prj in Projects)
                                 {
-                                    if (prj._f4377_ != null)
+                                    if (prj.circuit_tree != null)
                                     {
                                         FTCircuit[] circlst = prj.GetAllCircuits();
 
@@ -959,9 +959,9 @@ namespace FluidTools
                     if (Path.GetExtension(prj.file_name).ToUpperInvariant()
                         == FileExtensionNames.DotFDPRJ)
                     {
-                        if (prj._f4377_ != null)
+                        if (prj.circuit_tree != null)
                         {
-                            foreach (FTCircuit cw in prj._f4377_)
+                            foreach (FTCircuit cw in prj.circuit_tree)
                             {
                                 if (cw._f2f49_)
                                 {
@@ -1023,7 +1023,7 @@ namespace FluidTools
                     return;
                 }
 
-                FTTreeNode deleted_node = prj._f4377_._f436f_();
+                FTTreeNode deleted_node = prj.circuit_tree._f436f_();
 
                 if (deleted_node != null)
                 {
@@ -1035,12 +1035,12 @@ namespace FluidTools
                     {
                         if (delete_all)
                         {
-                            circ._f2dac_ = 0;
+                            circ.object_ref_id = 0;
                         }
 
-                        if (circ._f2dac_ < 1)
+                        if (circ.object_ref_id < 1)
                         {
-                            if (!string.IsNullOrEmpty(circ._f2dad_)
+                            if (!string.IsNullOrEmpty(circ.object_ref_name)
                                 || !string.IsNullOrEmpty(circ._f2dae_))
                             {
                                 temp_circs.Add(circ);
@@ -1096,14 +1096,14 @@ namespace FluidTools
             try
             {
                 var activeProject = _f1a5f_;
-                if (null != activeProject && null != activeProject._f4377_ && activeProject._f2e71_(circ))
+                if (null != activeProject && null != activeProject.circuit_tree && activeProject._f2e71_(circ))
                 {
                     return activeProject;
                 }
 
                 foreach (FTProject prj in Projects)
                 {
-                    if (null != prj._f4377_ && prj._f2e71_(circ))
+                    if (null != prj.circuit_tree && prj._f2e71_(circ))
                     {
                         return prj;
                     }
@@ -1119,7 +1119,7 @@ namespace FluidTools
             {
                 foreach( FTProject prj in Projects )
                 {
-                    if( prj._f4377_ != null && prj._f4377_.FindNode(node.ID) != null )
+                    if( prj.circuit_tree != null && prj.circuit_tree.FindNode(node.ID) != null )
                     {
                         return prj;
                     }

@@ -423,9 +423,9 @@ namespace FluidTools
       {
         foreach (FTProject proj in Projects)
         {
-          if (proj._f4377_ != null)
+          if (proj.circuit_tree != null)
           {
-            foreach (FTCircuit circ in proj._f4377_)
+            foreach (FTCircuit circ in proj.circuit_tree)
             {
               if (circ.ID == circuitId)
               {
@@ -655,7 +655,7 @@ namespace FluidTools
               bool flag = true;
               foreach (FTProject project in Projects)
               {
-                if (project._f4377_ != null && CircuitFileExists(project, str))
+                if (project.circuit_tree != null && CircuitFileExists(project, str))
                 {
                   flag = false;
                   break;

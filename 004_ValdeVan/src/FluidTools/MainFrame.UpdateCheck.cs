@@ -151,7 +151,7 @@ namespace FluidTools
                                 _f1a94_._f244d_ = _cur_prj;
                             try
                             {
-                                if (_cur_prj != null && _cur_prj._f4377_ != null)
+                                if (_cur_prj != null && _cur_prj.circuit_tree != null)
                                 {
                                     // A project window is brought forward only when the active
                                     // circuit window does not already show a circuit of the newly
@@ -217,15 +217,15 @@ namespace FluidTools
                 // Nested documents are shown only when the current project has a tree, its flag is
                 // set, and the active window shows one of its circuits. Otherwise every nested
                 // project document is closed.
-                bool show = _cur_prj != null && _cur_prj._f4377_ != null && _cur_prj._f1ecc_ && _f1aca_ != null && _cur_prj._f2e71_(_f1aca_._fdac_);
+                bool show = _cur_prj != null && _cur_prj.circuit_tree != null && _cur_prj._f1ecc_ && _f1aca_ != null && _cur_prj._f2e71_(_f1aca_._fdac_);
                 if (arr != null && arr.Length > 0)
                     foreach (FTProject p in arr)
-                        if (!show || _cur_prj._f4377_._f4324_ != p._f4377_._f4324_)
+                        if (!show || _cur_prj.circuit_tree.Root != p.circuit_tree.Root)
                             libraryWindow._f135b_(p);
 
                 if (_cur_prj != null && show)
                 {
-                    FTTreeNode fn = _cur_prj._f4377_._f436f_();
+                    FTTreeNode fn = _cur_prj.circuit_tree._f436f_();
                     // The objects-to-be-placed node is recognised by its display text matching the
                     // constant, so renaming that node breaks this lookup.
                     if (fn != null && fn.text == FTConst._ObjectsToBePlaced)
@@ -803,8 +803,8 @@ namespace FluidTools
                 FTProject proj = _f1456_(circ);
                 // Components come from the whole project tree when the circuit belongs to a
                 // project, otherwise only from the circuit itself. Null is returned on error.
-                if (proj != null && proj._f4377_ != null)
-                    return proj._f4377_._f2db_(true);
+                if (proj != null && proj.circuit_tree != null)
+                    return proj.circuit_tree._f2db_(true);
                 return circ._f2db_();
             }
             catch { }
@@ -854,8 +854,8 @@ namespace FluidTools
                 bool found = false;
                 foreach (FTProject p in Projects)
                 {
-                    if (p != null && p._f4377_ != null)
-                        foreach (FTCircuit fc in p._f4377_)
+                    if (p != null && p.circuit_tree != null)
+                        foreach (FTCircuit fc in p.circuit_tree)
                         {
                             if (fc.Components.Contains(comp))
                             {

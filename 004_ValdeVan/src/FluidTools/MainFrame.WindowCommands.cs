@@ -60,7 +60,7 @@ namespace FluidTools
           if(wnd._fdac_._f2f49_ && !wnd._fdac_._f14_ && !circuits_to_save.Contains(wnd._fdac_))
           {
             FTProject prj = _f1456_(wnd._fdac_);
-            if(prj == null || prj._f4377_ == null || !prj._f1e63_)
+            if(prj == null || prj.circuit_tree == null || !prj._f1e63_)
               circuits_to_save.Add(wnd._fdac_);
           };
 
@@ -100,9 +100,9 @@ namespace FluidTools
         {
           // write project names
           _f1aba_.projects.Clear();
-          // Only projects with a file name and a non-null _f4377_ are reopened next time.
+          // Only projects with a file name and a non-null circuit_tree are reopened next time.
           foreach (FTProject prj in Projects)
-            if (prj.file_name != null && prj.file_name.Length > 0 && prj._f4377_ != null)
+            if (prj.file_name != null && prj.file_name.Length > 0 && prj.circuit_tree != null)
               _f1aba_.projects.Add(prj.file_name);
 
           // write position of each window
@@ -213,8 +213,8 @@ namespace FluidTools
     {
       try
       {
-        if (_f1a5f_ != null && _f1a5f_._f4377_ != null)
-          _f1dd6_(_f1a5f_, _f1a5f_._f4377_);
+        if (_f1a5f_ != null && _f1a5f_.circuit_tree != null)
+          _f1dd6_(_f1a5f_, _f1a5f_.circuit_tree);
       }
       catch { }
     }

@@ -29,8 +29,8 @@ namespace FluidTools
             public int _f1b3f_;
             public FTCircuit.UndoSnapshot _f1b40_;
             /// <summary>Temporary snapshot files written by the job.</summary>
-            public string _f1b41_;
-            public string _f1b42_;
+            public string circuit_temp_file;
+            public string project_temp_file;
             public FTCircuit.ExportTableData _f1b43_;
             public bool _f1b44_;
             public bool _f1b45_;
@@ -69,7 +69,7 @@ namespace FluidTools
                 _f1b3c_ = _f1b3d_ = false;
                 _f1b3e_ = _f1b3f_ = 0;
                 _f1b40_ = null;
-                _f1b41_ = _f1b42_ = null;
+                circuit_temp_file = project_temp_file = null;
                 _f1b43_ = default(FTCircuit.ExportTableData);
                 _f1b44_ = _f1b45_ = _f1b46_ = _f1b47_ = _f1b49_ = _f1b4b_ = _f1b4c_ = _f1b4e_ = changed_flag = _f404_ = _f405_ = false;
                 _f1b4d_ = null;

@@ -22,7 +22,7 @@ namespace FluidTools
 		private FTProject prj;
 
 		/// <summary>Id of the project the window manages (the main window activates an open window of the same project instead of a second one).</summary>
-		public long projectid { get { return prj != null && prj._f4377_ != null ? prj._f4377_.ID : 0; } }
+		public long projectid { get { return prj != null && prj.circuit_tree != null ? prj.circuit_tree.ID : 0; } }
 
 		private bool isRefreshing;
 
@@ -50,9 +50,9 @@ namespace FluidTools
 		{
 			get
 			{
-				if (this.prj != null && this.prj._f4377_ != null)
+				if (this.prj != null && this.prj.circuit_tree != null)
 				{
-					return this.prj._f4377_.ID;
+					return this.prj.circuit_tree.ID;
 				}
 				return (long)-1;
 			}
@@ -65,9 +65,9 @@ namespace FluidTools
 				this.Text = "~MenuItemManageCrossReferences";
 				SharedResources.TranslateControls(this);
 				string text = "";
-				if (this.prj != null && this.prj._f4377_ != null)
+				if (this.prj != null && this.prj.circuit_tree != null)
 				{
-					text = this.prj._f4377_.text;
+					text = this.prj.circuit_tree.text;
 				}
 				this.Text = this.Text.TrimEnd(".".ToCharArray()) + ": " + text;
 				SharedResources.TransProg(this.dataGridViewReferences.Columns);
@@ -99,9 +99,9 @@ namespace FluidTools
 			try
 			{
 				Dictionary<string, List<FTCircuit>> dictionary = new Dictionary<string, List<FTCircuit>>();
-				if (this.prj != null && this.prj._f4377_ != null)
+				if (this.prj != null && this.prj.circuit_tree != null)
 				{
-					foreach (FTCircuit fTCircuit in this.prj._f4377_)
+					foreach (FTCircuit fTCircuit in this.prj.circuit_tree)
 					{
 						fTCircuit._f2f44_(false);
 						if (!lockedCircuits.Contains(fTCircuit))
@@ -109,7 +109,7 @@ namespace FluidTools
 							lockedCircuits.Add(fTCircuit);
 						}
 					}
-					foreach (FTCircuit fTCircuit2 in this.prj._f4377_)
+					foreach (FTCircuit fTCircuit2 in this.prj.circuit_tree)
 					{
 						lock (fTCircuit2)
 						{

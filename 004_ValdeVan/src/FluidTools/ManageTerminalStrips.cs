@@ -38,9 +38,9 @@ namespace FluidTools
         public GalriVia.FTObject.ObjectType _f240a_ { get; }
 
         /// <summary>
-        /// Circuit ID in single-circuit mode, else the ID of prj._f4377_, else 0.
+        /// Circuit ID in single-circuit mode, else the ID of prj.circuit_tree, else 0.
         /// </summary>
-        public long _f23e_ { get { return circ != null ? circ.ID : (prj != null && prj._f4377_ != null ? prj._f4377_.ID : 0); } }
+        public long _f23e_ { get { return circ != null ? circ.ID : (prj != null && prj.circuit_tree != null ? prj.circuit_tree.ID : 0); } }
 
         private bool suppressRefresh = false;
 
@@ -55,8 +55,8 @@ namespace FluidTools
                 string name = "";
                 if (circ != null)
                     name = circ._f2ed1_;
-                else if (prj != null && prj._f4377_ != null)
-                    name = prj._f4377_.text;
+                else if (prj != null && prj.circuit_tree != null)
+                    name = prj.circuit_tree.text;
                 if (_f240a_ == FTObject.ObjectType._e16b_)
                 {
                     this.Text = "~MenuItemManageCables";
@@ -125,10 +125,10 @@ namespace FluidTools
 
             try
             {
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                 {
                     // _f2f44_(false) is called on all circuits before any component list is read.
-                    foreach (FTCircuit c in prj._f4377_)
+                    foreach (FTCircuit c in prj.circuit_tree)
                         if (!c._f2daf_)
                             if (_f240a_ != FTObject.ObjectType.Component || c._f2db1_)
                             {
@@ -137,7 +137,7 @@ namespace FluidTools
                                     circuits.Add(c);
                             }
 
-                    foreach (FTCircuit c in prj._f4377_)
+                    foreach (FTCircuit c in prj.circuit_tree)
                         if (!c._f2daf_)
                             if (_f240a_ != FTObject.ObjectType.Component || c._f2db1_)
                                 lock (c)
@@ -276,9 +276,9 @@ namespace FluidTools
 
                                         DataGridViewComboBoxCell cell4 = (new DataGridViewComboBoxCell());
                                         List<FTCircuit> rowCircuits = new List<FTCircuit>();
-                                        if (prj != null && prj._f4377_ != null)
+                                        if (prj != null && prj.circuit_tree != null)
                                         {
-                                            foreach (FTCircuit c in prj._f4377_)
+                                            foreach (FTCircuit c in prj.circuit_tree)
                                             {
                                                 if (!c._f2daf_)
                                                 {

@@ -310,7 +310,7 @@ namespace FluidTools
     {
       // Calls from another thread are dropped, not marshalled. A worker thread must Invoke onto
       // the UI thread itself.
-      if( project==null || project._f4377_==null || (this.InvokeRequired == true) )
+      if( project==null || project.circuit_tree==null || (this.InvokeRequired == true) )
         return;
 
       try
@@ -695,7 +695,7 @@ namespace FluidTools
       {
         GalriVia.FTProject prj = _f244d_;
         if( prj!=null )
-          mainFrame._f1dd6_( prj, prj._f4377_ );
+          mainFrame._f1dd6_( prj, prj.circuit_tree );
       }
       catch { }
     }
@@ -1017,7 +1017,7 @@ namespace FluidTools
         Dictionary<GalriVia.FTComponent, GalriVia.FTCircuit> relatedComponents = new Dictionary<GalriVia.FTComponent, GalriVia.FTCircuit>();
         {
             HashSet<GalriVia.FTCircuit> touchedCircuits = new HashSet<GalriVia.FTCircuit>();
-            foreach (GalriVia.FTCircuit otherCircuit in _f244d_._f4377_)
+            foreach (GalriVia.FTCircuit otherCircuit in _f244d_.circuit_tree)
             {
                 if (otherCircuit == circuit)
                     continue;

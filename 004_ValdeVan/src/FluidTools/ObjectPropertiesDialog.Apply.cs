@@ -173,7 +173,7 @@ namespace FluidTools
                                 // A target in another circuit is referred to as "circuit
                                 // path.label", while one in the same circuit is referred to by its
                                 // label alone.
-                                string text3 = foundCircuit != circ ? prj._f4377_._f4359_(foundCircuit) + "." + designation : designation;
+                                string text3 = foundCircuit != circ ? prj.circuit_tree._f4359_(foundCircuit) + "." + designation : designation;
                                 component._f1d2c_ = text3;
                                 // The flag from this dialog is moved onto the linked target, with
                                 // undo recorded in the target's circuit. The linked component then
@@ -1502,10 +1502,10 @@ namespace FluidTools
                         FTCircuit._f2f50_(circ.Components, description + "." + text, description + "." + component.designation);
                         if (prj != null)
                         {
-                            string circuitPath = prj._f4377_._f4359_(circ);
+                            string circuitPath = prj.circuit_tree._f4359_(circ);
                             if (circuitPath != null)
                             {
-                                prj._f4377_._f2f50_(circuitPath + "." + text, circuitPath + "." + component.designation);
+                                prj.circuit_tree._f2f50_(circuitPath + "." + text, circuitPath + "." + component.designation);
                             }
                         }
                     }
@@ -1543,7 +1543,7 @@ namespace FluidTools
                     {
                         component._f3a3c_._f3964_ = false;
                     }
-                    if (prj != null && prj._f4377_ != null)
+                    if (prj != null && prj.circuit_tree != null)
                     {
                         prj.SetChangedFlag(circ);
                     }
@@ -1554,7 +1554,7 @@ namespace FluidTools
                     {
                         if (component.ClassType == FTObject.ObjectType.Bitmap && component.GraphProps.layer < 1)
                         {
-                            circ._f2eda_.inherit = false;
+                            circ.drawing_frame.inherit = false;
                         }
                     }
                     catch

@@ -24,7 +24,7 @@ namespace FluidTools
             try
             {
                 FTConnector[] cons = null;
-                if (prj != null && prj._f4377_ != null && prj._f2e71_(circ))
+                if (prj != null && prj.circuit_tree != null && prj._f2e71_(circ))
                 {
                     cons = prj._f2fe0_(src_con.ID, out _f2814_);
                 }
@@ -274,7 +274,7 @@ namespace FluidTools
                             // The project is searched only when the current circuit gave no match.
                             if (_f14d8_ < 1 && prj != null)
                             {
-                                foreach (FTCircuit circ2 in prj._f4377_)
+                                foreach (FTCircuit circ2 in prj.circuit_tree)
                                 {
                                     foreach (FTComponent c in circ2.Components)
                                     {

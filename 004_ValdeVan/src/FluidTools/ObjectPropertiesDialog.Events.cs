@@ -72,7 +72,7 @@ namespace FluidTools {
                 s = _f16c8_.Text;
                 if (prj != null)
                 {
-                    foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                    foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                     {
                         foreach (GalriVia.FTComponent x in circ.Components) // search an existing component of the correct object type
                             if ((!x.is_move_packed) && x._f34d7_._f39ce_)
@@ -83,7 +83,7 @@ namespace FluidTools {
                                     // The display text becomes the circuit part from _f4359_ plus
                                     // "." plus the designation, and the match's ID is passed to
                                     // the browser as the current selection.
-                                    s = project._f4377_._f4359_(circ) + "." + x.designation;
+                                    s = project.circuit_tree._f4359_(circ) + "." + x.designation;
                                     id = x.ID;
                                     break;
                                 }
@@ -94,10 +94,10 @@ namespace FluidTools {
 
             // Components are gathered from the whole project only if it contains this circuit;
             // otherwise only the current circuit is used.
-            if (((prj != null) && (prj._f4377_ != null) && (prj._f2e71_(circ))))
+            if (((prj != null) && (prj.circuit_tree != null) && (prj._f2e71_(circ))))
             {
 
-                foreach (System.Object o in prj._f4377_)
+                foreach (System.Object o in prj.circuit_tree)
                     foreach (GalriVia.FTComponent x in ((GalriVia.FTCircuit)o).Components)
                     {
                         if (((x._f3965_) || (x._f35fc_) || (x._f35c2_)))
@@ -429,7 +429,7 @@ namespace FluidTools {
                 {
                     GalriVia.FTCircuit c2 = circ;
                     GalriVia.FTComponent c3 = circ.FindComponent(_f14d8_);
-                    if ((c3 == null) && (prj != null) && (prj._f4377_ != null))                    
+                    if ((c3 == null) && (prj != null) && (prj.circuit_tree != null))                    
                            c3 = prj.FindComponent(_f14d8_, out c2);
                     if (c3 != null)
                     {

@@ -712,7 +712,7 @@ namespace FluidTools
 			ContextMenuStrip menu = new ContextMenuStrip();
 			try
 			{
-				IEnumerable<FTCircuit> pages = prj != null && prj._f4377_ != null ? (IEnumerable<FTCircuit>)prj.GetAllCircuits() : new[] { circ };
+				IEnumerable<FTCircuit> pages = prj != null && prj.circuit_tree != null ? (IEnumerable<FTCircuit>)prj.GetAllCircuits() : new[] { circ };
 				foreach (FTCircuit page in pages)
 				{
 					string name = string.IsNullOrEmpty(page.description) ? Path.GetFileNameWithoutExtension(page.file_name) : page.description;

@@ -254,14 +254,14 @@ namespace FluidTools
 				checkBox_printToFile.Checked = Document.PrinterSettings.PrintToFile;
 				//update controls
 				bool print_projfiles = false;
-				if (prj != null && prj._f4377_ != null)
+				if (prj != null && prj.circuit_tree != null)
 				{
 					print_projfiles = prj._fc83_;//use the control we have
 					if (prj.print_collection == null)
 					{
-						prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj._f4377_.AllCircuits.Count);
+						prj.print_collection = new List<FTCircuit.CircuitModuleItem>(prj.circuit_tree.AllCircuits.Count);
 					}
-					foreach (FTCircuit c in prj._f4377_)
+					foreach (FTCircuit c in prj.circuit_tree)
 					{//add Circuits that are not Templates and not Mountings
 						if (!c._f2daf_ && !c._f2db1_)
 						{
@@ -286,7 +286,7 @@ namespace FluidTools
 				}
 				else
 				{
-					Document.DocumentName = prj._f4377_.text;
+					Document.DocumentName = prj.circuit_tree.text;
 					checkBox_prjfiles_checked.Checked = true;
 					checkBox_prjfiles_checked.Enabled = false;
 				}
@@ -1158,7 +1158,7 @@ namespace FluidTools
 			update_on_timer = true;
 			if (checkBox_prjfiles_checked.Checked)
 			{
-				Document.DocumentName = prj._f4377_.text;
+				Document.DocumentName = prj.circuit_tree.text;
 				checkedListBox_prjfiles_SelectedIndexChanged(sender, e);
 			}
 			else
@@ -1329,7 +1329,7 @@ namespace FluidTools
 
 				List<FTCircuit> circs = new List<FTCircuit>();
 				Dictionary<string, bool>[] desc = new Dictionary<string, bool>[256];
-				if (checkBox_prjfiles_checked.Checked && prj != null && prj._f4377_ != null)
+				if (checkBox_prjfiles_checked.Checked && prj != null && prj.circuit_tree != null)
 				{
 					if (prj.print_collection != null)
 					{

@@ -181,15 +181,15 @@ namespace FluidTools
             Hashtable ht = new Hashtable();
             if (!radioButtonCircuitsDoShowNone.Checked)
             {
-                if (prj != null && prj._f4377_ != null)
+                if (prj != null && prj.circuit_tree != null)
                 {
-                    foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                    foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                     {
-                        if (check_circ_ids.Contains(circ.ID) && circ._f2ed7_.cells != null)
+                        if (check_circ_ids.Contains(circ.ID) && circ.export_table.cells != null)
                         {
                             // _f2d_ is used when set, otherwise the text; either way each key
                             // enters al once.
-                            foreach (FTCircuit.ExportCell efql in circ._f2ed7_.cells)
+                            foreach (FTCircuit.ExportCell efql in circ.export_table.cells)
                             {
                                 if (efql._f2d_ != null)
                                 {
@@ -210,9 +210,9 @@ namespace FluidTools
             else
             {
                 // prj may be null on this path; ref_circ must not be.
-                if (ref_circ._f2ed7_.cells != null)
+                if (ref_circ.export_table.cells != null)
                 {
-                    foreach (FTCircuit.ExportCell efqa in ref_circ._f2ed7_.cells)
+                    foreach (FTCircuit.ExportCell efqa in ref_circ.export_table.cells)
                     {
                         if (efqa._f2d_ != null)
                         {
@@ -318,9 +318,9 @@ namespace FluidTools
             radioButtonCircuitsDoShowNone.Checked = pl._f2e6c_ == GalriVia.FTCircuit.PartsListConfiguration._f2e6b_.DontShow;
             // Without a project, or when prj._f2e71_(ref_circ) is false, only this circuit can be
             // listed and the other two choices are disabled.
-            if (prj != null && prj._f4377_ != null && prj._f2e71_(ref_circ))
+            if (prj != null && prj.circuit_tree != null && prj._f2e71_(ref_circ))
             {
-                foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                 {
                     if (circ._f2daf_ || circ._f2db1_)
                     {
@@ -526,9 +526,9 @@ namespace FluidTools
                 foreach (GalriVia.FTCircuit circ in checkedListBoxCircuits.CheckedItems)
                 {
                     check_circ_ids.Add(circ.ID);
-                    if (prj != null && prj._f4377_ != null)
+                    if (prj != null && prj.circuit_tree != null)
                     {
-                        check_circ_names.Add(prj._f4377_._f4358_(circ));
+                        check_circ_names.Add(prj.circuit_tree._f4358_(circ));
                     }
                     else
                     {

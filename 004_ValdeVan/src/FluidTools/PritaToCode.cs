@@ -45,9 +45,9 @@ namespace GalriVia
 			foreach (string name in names)
 				foreach (FTProject prj in libraries)
 				{
-					if (prj == null || prj._f4377_ == null)
+					if (prj == null || prj.circuit_tree == null)
 						continue;
-					foreach (FTCircuit circ in prj._f4377_)
+					foreach (FTCircuit circ in prj.circuit_tree)
 					{
 						if (circ.file_name == null || circ.Components == null || string.Compare(Path.GetFileNameWithoutExtension(circ.file_name), name, true) != 0)
 							continue;

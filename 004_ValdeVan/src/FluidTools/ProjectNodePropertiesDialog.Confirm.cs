@@ -273,7 +273,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 circ.description = null;
             }
             circ._f2e30_ = _f2a94_.Text;
-            pdata = circ._f2eda_;
+            pdata = circ.drawing_frame;
             List<GalriVia.FTComponent.ComponentAttribute> oldAttributes = null;
             if (circ.UserAttributes == null)
             {
@@ -374,7 +374,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 }
             }
             string identity = ((circ.description != null && circ.description.Length > 0) ? circ.description : circ.file_name);
-            FTTreeNode pnode = ((node != null) ? node._f4324_ : null);
+            FTTreeNode pnode = ((node != null) ? node.Root : null);
             string nodePath = ((pnode != null) ? pnode._f4359_(node) : null);
             // References to the circuit are renamed when its identity changes. Inside a tree, they
             // are renamed through the dotted path "nodePath.identity". Standalone, they are
@@ -516,11 +516,11 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 node.text = Path.GetFileNameWithoutExtension(prj.file_name);
             }
             // Renaming the project root node clears _f4379_ on the project.
-            if (prj != null && prj._f4377_ == node && oldText != node.text)
+            if (prj != null && prj.circuit_tree == node && oldText != node.text)
             {
                 prj._f4379_ = false;
             }
-            pdata = node._f2eda_;
+            pdata = node.drawing_frame;
             List<GalriVia.FTComponent.ComponentAttribute> oldAttributes2 = null;
             if (node.UserAttributes == null)
             {
@@ -607,7 +607,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 }
             }
             string newText = ((node.text != null && node.text.Length > 0) ? node.text : "");
-            FTTreeNode pnode2 = node._f4324_;
+            FTTreeNode pnode2 = node.Root;
             if (pnode2 != null)
             {
                 string parentPath = ((node.Parent != null) ? pnode2._f4359_(node.Parent) : null);
@@ -651,7 +651,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     }
                 }
             }
-            if (prj != null && node == prj._f4377_)
+            if (prj != null && node == prj.circuit_tree)
             {
                 // Archiving is refused, and the box unchecked, when _f43a2_ reports a problem.
                 // Archiving and unarchiving run only when the state actually changes.
@@ -749,7 +749,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         }
         if (treeChanged && node != null)
         {
-            node._f4324_.SetChangedFlag();
+            node.Root.SetChangedFlag();
         }
         if (circ != null)
         {
@@ -960,15 +960,15 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DetailedDesignation))
             {
-                circ._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
-                circ._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
-                circ._f2dce_.general = DesignationFormatControl.GetUserDefinedFormat();
-                circ._f2dce_.inherit = _f2a8a_.Checked;
-                circ._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
-                circ._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;
-                circ._f2dce_._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
-                circ._f2dce_._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
-                circ._f2dce_._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
+                circ.designation_format.fluidic = DesignationFormatControl.GetFluidicFormat();
+                circ.designation_format.electric = DesignationFormatControl.GetElectricFormat();
+                circ.designation_format.general = DesignationFormatControl.GetUserDefinedFormat();
+                circ.designation_format.inherit = _f2a8a_.Checked;
+                circ.designation_format._f404_ = DesignationFormatControl.FluidicsAutomatic;
+                circ.designation_format._f405_ = DesignationFormatControl.ElectricAutomatic;
+                circ.designation_format._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
+                circ.designation_format._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
+                circ.designation_format._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
                 // Each override text is stored as null when its box is checked, meaning no
                 // override.
                 circ._f1292_ = (_f2a8d_.Checked ? null : _fa04_.Text);
@@ -987,15 +987,15 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         {
             if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.DetailedDesignation))
             {
-                node._f2dce_.fluidic = DesignationFormatControl.GetFluidicFormat();
-                node._f2dce_.electric = DesignationFormatControl.GetElectricFormat();
-                node._f2dce_.general = DesignationFormatControl.GetUserDefinedFormat();
-                node._f2dce_.inherit = _f2a8a_.Checked;
-                node._f2dce_._f404_ = DesignationFormatControl.FluidicsAutomatic;
-                node._f2dce_._f405_ = DesignationFormatControl.ElectricAutomatic;
-                node._f2dce_._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
-                node._f2dce_._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
-                node._f2dce_._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
+                node.designation_format.fluidic = DesignationFormatControl.GetFluidicFormat();
+                node.designation_format.electric = DesignationFormatControl.GetElectricFormat();
+                node.designation_format.general = DesignationFormatControl.GetUserDefinedFormat();
+                node.designation_format.inherit = _f2a8a_.Checked;
+                node.designation_format._f404_ = DesignationFormatControl.FluidicsAutomatic;
+                node.designation_format._f405_ = DesignationFormatControl.ElectricAutomatic;
+                node.designation_format._f1b45_ = DesignationFormatControl.UserDefinedAutomatic;
+                node.designation_format._f1b46_ = DesignationFormatControl.FreeInputAutomatic;
+                node.designation_format._f25d4_ = DesignationFormatControl.NumberBeforeComponent;
                 node._f1292_ = (_f2a8d_.Checked ? null : _fa04_.Text);
                 node._f1294_ = (_f2a8c_.Checked ? null : _fa02_.Text);
                 node._f1293_ = (_f2a8b_.Checked ? null : _fa03_.Text);

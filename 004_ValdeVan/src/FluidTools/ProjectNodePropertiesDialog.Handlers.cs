@@ -59,7 +59,7 @@ namespace FluidTools
 			user_attributes_modified = false;
 			if (circ == null && node == null) return;
 			bool is_project_root = circ == null && node != null && node.Parent == null;
-			FrameData pdata = circ != null ? circ._f2eda_ : node._f2eda_;
+			FrameData pdata = circ != null ? circ.drawing_frame : node.drawing_frame;
 			// Each page is filled on its own, so a page that fails leaves the others filled.
 			try
 			{
@@ -151,16 +151,16 @@ namespace FluidTools
 				// designation format
 				if (SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation))
 				{
-					DesignationFormat format = circ != null ? circ._f2dce_ : node._f2dce_;
+					DesignationFormat format = circ != null ? circ.designation_format : node.designation_format;
 					// An inherited format shows the nearest node's own, else the user's defaults (as the model resolves it).
 					if (format != null && format.inherit)
 					{
 						FTTreeNode owner = FindReferenceOwnerNode(circ != null ? node : node.Parent);
-						format = owner != null ? owner._f2dce_ : new DesignationFormat(true);
+						format = owner != null ? owner.designation_format : new DesignationFormat(true);
 					}
 					if (format != null)
 						DesignationFormatControl.SetFormat(format, false);
-					_f2a8a_.Checked = (circ != null ? circ._f2dce_ : node._f2dce_).inherit && !is_project_root;
+					_f2a8a_.Checked = (circ != null ? circ.designation_format : node.designation_format).inherit && !is_project_root;
 					_f2a8d_.Checked = (circ != null ? circ._f1292_ : node._f1292_) == null;
 					_f2a8c_.Checked = (circ != null ? circ._f1294_ : node._f1294_) == null;
 					_f2a8b_.Checked = (circ != null ? circ._f1293_ : node._f1293_) == null;
@@ -712,8 +712,8 @@ namespace FluidTools
 		{
 			try
 			{
-				if (prj != null && prj._f4377_ != null && !(circ == null && node == prj._f4377_))
-					_f23f_._f1dd6_(prj, prj._f4377_, null, DialogTab.TabRepresentation, this);
+				if (prj != null && prj.circuit_tree != null && !(circ == null && node == prj.circuit_tree))
+					_f23f_._f1dd6_(prj, prj.circuit_tree, null, DialogTab.TabRepresentation, this);
 			}
 			catch
 			{

@@ -114,7 +114,7 @@ namespace FluidTools
 						if( this.checkBoxDoSaveProjectAsSingleFile.Checked && !this.checkBoxEnableEncryption.Checked )
 						{
 							bool password_found = false;
-							foreach( FTCircuit circuit in this.prj._f4377_ )
+							foreach( FTCircuit circuit in this.prj.circuit_tree )
 							{
 								if( circuit.password != null )
 								{
@@ -666,7 +666,7 @@ namespace FluidTools
 				// Suche im Kontext dieses FTCircuit Docs / Projekts!
 				string file_name = ( this.circ != null && !string.IsNullOrEmpty( this.circ.file_name ) ) ? this.circ.file_name : this.node.file_name;
 
-				if( this.prj != null && this.prj._f4377_ != null )
+				if( this.prj != null && this.prj.circuit_tree != null )
 				{
 					file_name = this.prj.file_name;
 				}
@@ -1415,7 +1415,7 @@ namespace FluidTools
 				// auch für die weiteren Schaltpläne im Projekt die Symbole suchen?
 				if( this.prj != null )
 				{
-					foreach( FTCircuit cx in this.prj._f4377_ )
+					foreach( FTCircuit cx in this.prj.circuit_tree )
 					{
 						// Other circuits are searched for plain attributes only; circuits with
 						// this flag set are skipped.

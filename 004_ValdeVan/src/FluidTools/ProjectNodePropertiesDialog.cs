@@ -378,7 +378,7 @@ namespace FluidTools
 			try
 			{
 				if (node==null) return null;
-				if (!node._f2eda_.inherit) return node;
+				if (!node.drawing_frame.inherit) return node;
 				if (node.Parent!=null) return FindFirstNonInheritingNode(node.Parent);
 			}
 			catch{}
@@ -394,7 +394,7 @@ namespace FluidTools
 			try
 			{
 				if (node==null) return null;
-				if (!node._f2dce_.inherit) return node;
+				if (!node.designation_format.inherit) return node;
 				if (node.Parent!=null) return FindReferenceOwnerNode(node.Parent);
 			}
 			catch{}

@@ -75,7 +75,7 @@ namespace FluidTools
 					{
 						if (selected.Tag.GetType() == typeof(GalriVia.FTProject))
 						{
-							return ((GalriVia.FTProject)selected.Tag)._f4377_;
+							return ((GalriVia.FTProject)selected.Tag).circuit_tree;
 						}
 						else if (selected.Tag.GetType() == typeof(GalriVia.FTTreeNode))
 						{
@@ -705,7 +705,7 @@ namespace FluidTools
 		{ // refills main graph tree
 			try
 			{
-				if (project.file_name != null && project._f4377_ != null)
+				if (project.file_name != null && project.circuit_tree != null)
 				{
 					// 20250717
 					object selectedObject = SelectedNode == null ? null : SelectedNode.Tag;
@@ -762,11 +762,11 @@ namespace FluidTools
 					Dictionary<long, GalriVia.FTCircuit> pages = new Dictionary<long, GalriVia.FTCircuit>(); // mapping components on circuit/page for easy access
 					Dictionary<string, List<long>> cross_ref_label_comps = new Dictionary<string, List<long>>(); // mapping cross reference target to component id's
 					Dictionary<string, List<long>> guids = new Dictionary<string, List<long>>(); // mapping guid potentials to component id's
-					TreeItem root = new TreeItem(null, project._f4377_.ID, project._f4377_.text, project.file_name, GalriVia.FTObject.ObjectType.NA);
+					TreeItem root = new TreeItem(null, project.circuit_tree.ID, project.circuit_tree.text, project.file_name, GalriVia.FTObject.ObjectType.NA);
 					// Collection runs over every page first so that cross-page links (sub and
 					// secondary symbols, strip terminals, cable members) can be resolved when the
 					// groups are built.
-					foreach (GalriVia.FTCircuit circ in project._f4377_)
+					foreach (GalriVia.FTCircuit circ in project.circuit_tree)
 					{
 						// explore all
 						if (!circ._f2daf_) // ignore deleted pages
@@ -1104,7 +1104,7 @@ namespace FluidTools
 						// Lines are gathered from every page, deleted ones included, and a line is
 						// added once per connector that uses it, so a line with two ends appears
 						// twice.
-						foreach (GalriVia.FTCircuit circ in project._f4377_)
+						foreach (GalriVia.FTCircuit circ in project.circuit_tree)
 						{
 							foreach (GalriVia.FTComponent comp in circ.Components)
 							{
@@ -1154,7 +1154,7 @@ namespace FluidTools
 					{
 						// tubes root node
 						TreeItem group_root = new TreeItem(root, -2048, "~MenuItemSelectionTubes", "", GalriVia.FTObject.ObjectType.NA);
-						foreach (GalriVia.FTCircuit circ in project._f4377_)
+						foreach (GalriVia.FTCircuit circ in project.circuit_tree)
 						{
 							foreach (GalriVia.FTComponent comp in circ.Components)
 							{
@@ -1241,7 +1241,7 @@ namespace FluidTools
 					{
 						// Knoten erstellen
 						TreeNode[] query = BuildTreeNodes(root.Nodes, project.file_name);
-						string title = project._f4377_._f3023_ != null && project._f4377_._f3023_.Length > 0 ? project._f4377_._f3023_ : Path.GetFileName(project.file_name);
+						string title = project.circuit_tree._f3023_ != null && project.circuit_tree._f3023_.Length > 0 ? project.circuit_tree._f3023_ : Path.GetFileName(project.file_name);
 						if (query != null)
 						{
 							n = new TreeNode(title, query);

@@ -33,8 +33,8 @@ namespace FluidTools
 			ask.SetBounds(12, 258, 336, 20);
 			ask.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
 			ask.Checked = ask_again;
-			if (prj != null && prj._f4377_ != null)
-				foreach (FTCircuit c in prj._f4377_)
+			if (prj != null && prj.circuit_tree != null)
+				foreach (FTCircuit c in prj.circuit_tree)
 				{
 					if (c._f2daf_ || c._f2db1_) continue;
 					circuits.Add(c);

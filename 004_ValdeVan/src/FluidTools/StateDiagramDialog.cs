@@ -1165,7 +1165,7 @@ namespace FluidTools
 							// When the component is not in this circuit, it is looked up across
 							// the project, which also changes circ to the circuit that holds it.
 							if (comp == null && prj != null
-								&& prj._f4377_ != null && prj._f2e71_(circ))
+								&& prj.circuit_tree != null && prj._f2e71_(circ))
 							{
 								comp = prj.FindComponent(c._f23d_, out circ);
 							}

@@ -281,9 +281,9 @@ namespace FluidTools
                     {
                         // Only done for a library taken from the settings, not for the installed
                         // default.
-                        _f1426_(sym_prj._f4377_, true);
+                        _f1426_(sym_prj.circuit_tree, true);
                     }
-                    SortTree(sym_prj._f4377_);
+                    SortTree(sym_prj.circuit_tree);
                 }
                 catch
                 {
@@ -330,23 +330,23 @@ namespace FluidTools
                         prj = prt.XMLReadProject(filename, null, null, null, validate_symbols, file_count, file_index, null);
                 }
 
-                if ((prj != null) && (prj._f4377_ != null))
+                if ((prj != null) && (prj.circuit_tree != null))
                 {
                     if (translate)
                         ApplySymbolUpdates(prj, null);
 
                     // After loading, each circuit is processed with factor 1 and the two strings
                     // cleared; this runs for every loaded project, translated or not.
-                    prj._f4377_._f431d_ = false;
-                    foreach (FTCircuit cir in prj._f4377_)
+                    prj.circuit_tree._f431d_ = false;
+                    foreach (FTCircuit cir in prj.circuit_tree)
                         cir.ChangeBasicUnit(1, false);
-                    prj._f4377_._f22fc_ = "";
-                    prj._f4377_._f22fd_ = "";
+                    prj.circuit_tree._f22fc_ = "";
+                    prj.circuit_tree._f22fd_ = "";
 
                     if (validate_symbols)
-                        _f137a_(prj._f4377_);
+                        _f137a_(prj.circuit_tree);
 
-                    UpdateTextLinks(prj._f4377_);
+                    UpdateTextLinks(prj.circuit_tree);
                 }
 
                 // close status box if created locally
@@ -547,7 +547,7 @@ namespace FluidTools
                         _f1340_(sym_prj, SharedResources.SymbolSpecification);
 
                         _f130e_(language_program, sym_prj, true);
-                        SortTree(sym_prj._f4377_);
+                        SortTree(sym_prj.circuit_tree);
 
                         // Index 0 is the full library; the first non-null later entry becomes the
                         // standard tree, and under FluidDrawV7 any further one (the hydraulic
@@ -569,9 +569,9 @@ namespace FluidTools
                                     // Parent and the flag must be set together with the Add so the
                                     // grafted tree behaves as a subtree; the whole standard tree
                                     // is then processed again for the program language.
-                                    SharedResources.StandardSymbolTree._f4377_.TreeNodes.Add(sym_prj._f4377_);
-                                    sym_prj._f4377_.Parent = SharedResources.StandardSymbolTree._f4377_;
-                                    sym_prj._f4377_._f431d_ = true;
+                                    SharedResources.StandardSymbolTree.circuit_tree.TreeNodes.Add(sym_prj.circuit_tree);
+                                    sym_prj.circuit_tree.Parent = SharedResources.StandardSymbolTree.circuit_tree;
+                                    sym_prj.circuit_tree._f431d_ = true;
                                     _f130e_(language_program, SharedResources.StandardSymbolTree, true);
                                 }
                             }
@@ -650,12 +650,12 @@ namespace FluidTools
                 // file's project and later parts only contribute their tree nodes.
                 for (int k = 0; k < ThreadList.Count; k++)
                 {
-                    if ((ThreadList[k].prj != null) && (ThreadList[k].prj._f4377_ != null) && (ThreadList[k].prj._f4377_.TreeNodes != null))
+                    if ((ThreadList[k].prj != null) && (ThreadList[k].prj.circuit_tree != null) && (ThreadList[k].prj.circuit_tree.TreeNodes != null))
                     {
                         if (sym_prj[ThreadList[k]._f1332_] == null)
                             sym_prj[ThreadList[k]._f1332_] = ThreadList[k].prj;
                         else
-                            sym_prj[ThreadList[k]._f1332_]._f4377_.TreeNodes.AddRange(ThreadList[k].prj._f4377_.TreeNodes);
+                            sym_prj[ThreadList[k]._f1332_].circuit_tree.TreeNodes.AddRange(ThreadList[k].prj.circuit_tree.TreeNodes);
                     }
                 }
 

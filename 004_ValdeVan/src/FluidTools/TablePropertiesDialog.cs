@@ -349,9 +349,9 @@ namespace FluidTools
                 radioButtonIncludeSelectedFiles.Checked = (CD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
                 radioButtonIncludeThisCircuit.Checked = (CD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
-                    prj._f4377_ != null)
+                    prj.circuit_tree != null)
                 {
-                    foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                    foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                     {
                         if (!circ._f2daf_)
                         {
@@ -387,9 +387,9 @@ namespace FluidTools
                 radioButtonIncludeSelectedFiles.Checked = (TD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec4_);
                 radioButtonIncludeThisCircuit.Checked = (TD.scope._f2e6c_ == GalriVia.FTCircuit.ListScope._f2e6b_._ec2_);
                 if (prj != null &&
-                    prj._f4377_ != null)
+                    prj.circuit_tree != null)
                 {
-                    foreach (GalriVia.FTCircuit circ in prj._f4377_)
+                    foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
                     {
                         if (!circ._f2daf_)
                         {

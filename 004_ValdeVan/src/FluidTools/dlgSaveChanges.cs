@@ -112,10 +112,10 @@ namespace FluidTools
           else if (obj is FTProject)
           {
             var ftProject = (FTProject)obj;
-            if (ftProject._f4377_ != null && ftProject._f4377_.text != null)
+            if (ftProject.circuit_tree != null && ftProject.circuit_tree.text != null)
             {
               checkedListBoxItems.Items.Add(
-                ftProject._f4377_.text + " (" + ftProject._f4383_ + ")", true);
+                ftProject.circuit_tree.text + " (" + ftProject._f4383_ + ")", true);
             }
             else
             {

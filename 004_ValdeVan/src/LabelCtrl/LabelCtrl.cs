@@ -128,7 +128,7 @@ private LabelItem FindLabelItem(string label)
 	return null;
 }
 	/// <summary>
-	/// Searches the project only when prj, prj._f4377_ and prj._f2e71_(circ) all hold; otherwise
+	/// Searches the project only when prj, prj.circuit_tree and prj._f2e71_(circ) all hold; otherwise
 	/// only circ, and targetCircuit stays circ. A connector without a component counts as not
 	/// found.
 	/// </summary>
@@ -138,7 +138,7 @@ private LabelItem FindLabelItem(string label)
 		FTConnector connector = null;
 		if(
 			(prj != null) &&
-			(prj._f4377_ != null) &&
+			(prj.circuit_tree != null) &&
 			prj._f2e71_(circ)
 		  )
 		{
@@ -158,7 +158,7 @@ private LabelItem FindLabelItem(string label)
 		FTComponent component = null;
 		if(
 			(prj != null) &&
-			(prj._f4377_ != null) &&
+			(prj.circuit_tree != null) &&
 			prj._f2e71_(circ)
 		  )
 		{
@@ -213,10 +213,10 @@ private LabelItem FindLabelItem(string label)
 			FTConnector[] cons = null;
 			if(
 				(prj != null) &&
-			    (prj._f4377_ != null) &&
+			    (prj.circuit_tree != null) &&
 				prj._f2e71_(circ)
 			  )
-				cons	 = prj._f4377_._f2e1b_(con, domainTools);
+				cons	 = prj.circuit_tree._f2e1b_(con, domainTools);
 			else
 				cons	 = circ.FindConnectedConnectors(con, domainTools);
 			FTComponent[] dist_rule_comps;
@@ -272,15 +272,15 @@ private LabelItem FindLabelItem(string label)
 		dist_rule_comps		=	null;
 		label_comps			=	null;
 		bool			inProject	=	(prj != null) &&
-			                        (prj._f4377_ != null) &&
+			                        (prj.circuit_tree != null) &&
 			                         prj._f2e71_(circ);
 		try {
 				if((con._f3a98_ != null) && (con.component._f3a3c_ != null) && (con.component._f3a3c_._f3966_))
 				{
 					if(inProject)
 					{
-						dist_rule_comps	=	prj._f4377_._f30d5_		( );
-						label_comps		=	prj._f4377_._f4361_		( );
+						dist_rule_comps	=	prj.circuit_tree._f30d5_		( );
+						label_comps		=	prj.circuit_tree._f4361_		( );
 					}
 					else
 					{
@@ -411,7 +411,7 @@ private LabelItem FindLabelItem(string label)
 				FTComponent	comp	=	circ.FindComponent(label_id);
 				if( comp == null)
 				{
-					if((prj != null) && (prj._f4377_ != null) && prj._f2e71_(circ))
+					if((prj != null) && (prj.circuit_tree != null) && prj._f2e71_(circ))
 					{
 						FTCircuit	circuit;
 						comp	=	prj.FindComponent(label_id, out circuit);
@@ -439,7 +439,7 @@ private LabelItem FindLabelItem(string label)
 				FTConnector	connector	=	circ._ff5e_(label_id);
 				if( connector == null)
 				{
-					if((prj != null) && (prj._f4377_ != null) && prj._f2e71_(circ))
+					if((prj != null) && (prj.circuit_tree != null) && prj._f2e71_(circ))
 					{
 						FTCircuit	circuit;
 						connector	=	prj._ff5e_(label_id, out circuit);
@@ -478,7 +478,7 @@ private LabelItem FindLabelItem(string label)
 						if((TargetId > 0) && checkBoxIsLink.Checked)
 						{
 							if((prj != null) &&
-							   (prj._f4377_ != null) &&
+							   (prj.circuit_tree != null) &&
 							   prj._f2e71_(circ))
 								target	=	prj._ff5e_(connector._f3a98_._f110e_);
 							else
@@ -656,12 +656,12 @@ private LabelItem FindLabelItem(string label)
 								cons;
 					if(
    						(prj != null) &&
-			    		(prj._f4377_ != null) &&
+			    		(prj.circuit_tree != null) &&
 						prj._f2e71_(circ)
 			  		  )
 					{
 						browseProject	 	= prj;
-						cons		= prj._f4377_._f2e1b_(connector, domainTools);
+						cons		= prj.circuit_tree._f2e1b_(connector, domainTools);
 					}
 					else
 					{
@@ -718,14 +718,14 @@ private LabelItem FindLabelItem(string label)
 							{
 								if(
 								   (prj != null) &&
-								   (prj._f4377_ != null) &&
+								   (prj.circuit_tree != null) &&
 								   prj._f2e71_(circ)
 								  )
 								{
 									FTCircuit	circuit;
 									FTObject obj = prj._f2fe1_(item.connectorId, out circuit);
 									if(obj != null && (obj is FTConnector) )
-										path =	prj._f4377_._f4359_(circuit) + "." + 
+										path =	prj.circuit_tree._f4359_(circuit) + "." + 
 													path;
 									    
 									// For a component, the owner named by _f35df_ replaces it when
@@ -737,7 +737,7 @@ private LabelItem FindLabelItem(string label)
 										FTComponent	comp	=	(FTComponent) (obj);
 										if(comp.is_position_sensor && comp._f35df_ != null)
 											comp	=	prj.FindComponent(comp._f35df_._f35dd_, out circuit);
-										path		=	prj._f4377_._f4359_(circuit) + "." + 
+										path		=	prj.circuit_tree._f4359_(circuit) + "." + 
 														comp.designation + "." + 
 														path;
 									}

@@ -92,8 +92,8 @@ namespace _f22d6_
 		this.allowPdf = this.allowWmf = this.allowDxf = this.allowSvg = false;
 		else
 		{
-		if ((prj != null) && (prj._f4377_ != null)) {
-			foreach (FTCircuit cur in prj._f4377_)
+		if ((prj != null) && (prj.circuit_tree != null)) {
+			foreach (FTCircuit cur in prj.circuit_tree)
 		if (cur._f2da9_)
 		{
 		this.allowPdf = this.allowWmf = this.allowDxf = this.allowSvg = false;
@@ -187,15 +187,15 @@ namespace _f22d6_
 			valuesLoaded = true;
 
 			bool exportProject = false;
-			if ((prj != null) && (prj._f4377_ != null))
+			if ((prj != null) && (prj.circuit_tree != null))
 			{
 				exportProject = prj._fc83_;
 				// The print collection is created here when missing, so later code can Clear and
 				// Add to it without a null check.
 				if (prj.print_collection == null)
 					prj.print_collection = new List<FTCircuit.CircuitModuleItem>(
-					prj._f4377_.AllCircuits.Count);
-				foreach (FTCircuit cur in prj._f4377_)
+					prj.circuit_tree.AllCircuits.Count);
+				foreach (FTCircuit cur in prj.circuit_tree)
 				{
 					// Circuits with _f2daf_ or _f2db1_ set are not listed. Items already in the
 					// print collection start checked.
@@ -1217,7 +1217,7 @@ namespace _f22d6_
 			List<FTCircuit> _circs = new List<FTCircuit>();
 			Dictionary<string, bool>[] _descriptions = new Dictionary<string, bool>[256];
 
-			if (checkBox_exportProject.Checked && prj != null && prj._f4377_ != null)
+			if (checkBox_exportProject.Checked && prj != null && prj.circuit_tree != null)
 			{
 		if (prj.print_collection != null)
 				foreach (FTCircuit.CircuitModuleItem cur in prj.print_collection)

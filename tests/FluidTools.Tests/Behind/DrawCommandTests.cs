@@ -109,10 +109,10 @@ namespace FluidTools.Tests.Behind
             if (prj == null || prj.file_name != Path.Combine(Folder, "lib"))
             {
                 prj = f.libraryWindow.AddLibraryTab(Path.Combine(Folder, "lib"));
-                prj._f4377_.TreeNodes[0]._f431d_ = false;
+                prj.circuit_tree.TreeNodes[0]._f431d_ = false;
                 f.libraryWindow.LayoutLibrary();
             }
-            return prj._f4377_.TreeNodes[0].Circuits[0];
+            return prj.circuit_tree.TreeNodes[0].Circuits[0];
         }
 
         /// <summary>Drags the library's symbol from its tile into the drawing, dropped at the point (drawing units).</summary>
@@ -120,7 +120,7 @@ namespace FluidTools.Tests.Behind
         {
             FTCircuit tile = Library(f);
             Control view = (Control)BehindLicence.Field(f.libraryWindow, "_f3cd_");
-            Rectangle r = (Rectangle)typeof(LibraryWindow).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f.libraryWindow, new object[] { tile._f2e50_.draw_rect });
+            Rectangle r = (Rectangle)typeof(LibraryWindow).GetMethod("ToScreen", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f.libraryWindow, new object[] { tile.page_view.draw_rect });
             Point p = new Point((int)(x * pg.GetZoom()) + pg._fe61_.X, (int)(y * pg.GetZoom()) + pg._fe61_.Y);
             On(view, "OnMouseDown", new Point(r.X + r.Width / 2, r.Y + r.Height / 2));
             On(view, "OnMouseMove", view.PointToClient(pg._fe0c_.PointToScreen(p)));

@@ -162,7 +162,7 @@ namespace FluidTools.Tests.Behind
                 Ready(f);
                 FTCircuit circ = f._f1aca_._fdac_;
                 circ.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute> { new FTComponent.ComponentAttribute("Customer", "ACME", ""), new FTComponent.ComponentAttribute("Tmp", "x", "") };
-                f._f1a5f_._f4377_.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute> { new FTComponent.ComponentAttribute("Site", "Hall 2", "") };
+                f._f1a5f_.circuit_tree.UserAttributes = new System.Collections.Generic.List<FTComponent.ComponentAttribute> { new FTComponent.ComponentAttribute("Site", "Hall 2", "") };
                 string[] shown = null;
                 BehindLicence.Answer = dlg =>
                 {
@@ -269,7 +269,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, null);
                 };
                 BehindLicence.Click(f, "barButtonItemProjectRenumberPages");
-                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.Cast<FTCircuit>().Select(c => c._f2e30_).SequenceEqual(new[] { "P5", "P6" })), "the pages are P5 and P6");
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_.circuit_tree.Cast<FTCircuit>().Select(c => c._f2e30_).SequenceEqual(new[] { "P5", "P6" })), "the pages are P5 and P6");
             }, true, Project());
         }
 
@@ -287,11 +287,11 @@ namespace FluidTools.Tests.Behind
                 ToolStripMenuItem add = (ToolStripMenuItem)BehindLicence.Field(f, "MenuItemAddFile");
                 BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Cancel; return true; };
                 add.PerformClick();
-                Assert.Equal(2, f._f1a5f_._f4377_.Cast<FTCircuit>().Count());
+                Assert.Equal(2, f._f1a5f_.circuit_tree.Cast<FTCircuit>().Count());
                 BehindLicence.Answer = dlg => BehindLicence.FileDialog(dlg, extra);
                 add.PerformClick();
-                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.Cast<FTCircuit>().Count() == 3), string.Join("|", BehindLicence.Dialogs));
-                FTCircuit page = f._f1a5f_._f4377_.Cast<FTCircuit>().Last();
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_.circuit_tree.Cast<FTCircuit>().Count() == 3), string.Join("|", BehindLicence.Dialogs));
+                FTCircuit page = f._f1a5f_.circuit_tree.Cast<FTCircuit>().Last();
                 Assert.Equal(extra, page.file_name);
                 Assert.Equal("Extra page", page.description);
                 Assert.True(f._f1a5f_._f2f49_, "the project is marked changed");
@@ -316,7 +316,7 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemProjectProperties");
-                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_._f4377_.text == "Renamed project"), string.Join("|", BehindLicence.Dialogs));
+                Assert.True(BehindLicence.WaitFor(() => f._f1a5f_.circuit_tree.text == "Renamed project"), string.Join("|", BehindLicence.Dialogs));
                 Assert.Equal("Two-page project", shown);
             }, true, Project());
         }
@@ -374,7 +374,7 @@ namespace FluidTools.Tests.Behind
             {
                 Ready(f);
                 FTCircuit circ = f._f1aca_._fdac_;
-                FTTreeNode root = f._f1a5f_._f4377_;
+                FTTreeNode root = f._f1a5f_.circuit_tree;
                 System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
                 int layer = 2;
                 BehindLicence.Answer = dlg =>

@@ -95,9 +95,9 @@ namespace FluidTools.Tests.Behind
                     return Press(dlg, null);
                 };
                 BehindLicence.Click(f, "barButtonItemRenameLibrary");
-                Assert.True(BehindLicence.WaitFor(() => Active(f)._f4377_.text == "Fluid power"), "the library is renamed");
+                Assert.True(BehindLicence.WaitFor(() => Active(f).circuit_tree.text == "Fluid power"), "the library is renamed");
                 BehindLicence.Click(f, "barButtonItemSortLibraryByAlphabet");
-                Assert.Equal(new[] { "Accumulators", "Valves" }, Active(f)._f4377_.TreeNodes.Select(n => n.text).ToArray());
+                Assert.Equal(new[] { "Accumulators", "Valves" }, Active(f).circuit_tree.TreeNodes.Select(n => n.text).ToArray());
                 BehindLicence.Answer = dlg => { dlg.DialogResult = DialogResult.Yes; return true; };
                 BehindLicence.Click(f, "barButtonItemSaveLibrary");
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionSaveChanges"));

@@ -90,19 +90,19 @@ namespace FluidTools.Tests.Win004
                     FTProject prj = lib.AddLibraryTab(dir);
                     Assert.NotNull(prj);
                     Assert.Contains(prj, lib._f1351_());
-                    FTTreeNode folder = Assert.Single(prj._f4377_.TreeNodes);
+                    FTTreeNode folder = Assert.Single(prj.circuit_tree.TreeNodes);
                     Assert.Equal("Valves", folder.text);
                     FTCircuit tile = Assert.Single(folder.Circuits);
 
                     folder._f431d_ = false; // opened, as a click on its row does
                     lib.LayoutLibrary();
-                    Rectangle r = tile._f2e50_.draw_rect;
+                    Rectangle r = tile.page_view.draw_rect;
                     Assert.False(r.IsEmpty);
                     Point middle = new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-                    Assert.Same(tile, Call(lib, "_f137d_", middle, prj._f4377_));
-                    Assert.Null(Call(lib, "_f137d_", new Point(middle.X, r.Bottom + 200), prj._f4377_));
+                    Assert.Same(tile, Call(lib, "_f137d_", middle, prj.circuit_tree));
+                    Assert.Null(Call(lib, "_f137d_", new Point(middle.X, r.Bottom + 200), prj.circuit_tree));
                     Rectangle row = folder.draw_rect;
-                    Assert.Same(folder, Call(lib, "FindHitNode", new Point(row.X + 2, row.Y + row.Height / 2), prj._f4377_));
+                    Assert.Same(folder, Call(lib, "FindHitNode", new Point(row.X + 2, row.Y + row.Height / 2), prj.circuit_tree));
                 });
             }
             finally

@@ -21,7 +21,7 @@ namespace ValdeVan.Tests.Export
             // Part numbers as a catalog pick sets them, then the page's list as the control rebuilds it after an edit.
             foreach (FTComponent c in circ.Components.Where(c => c.designation != null))
                 c.DKI.SetAttribute(FTConst.DKIPartNumber, "Part number", c.designation == "1G1" ? "9000" : "8000", "");
-            circ._f2ed7_ = FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
+            circ.export_table = FTCircuit.BuildExportTable(circ.Components, circ, prj, circ.DrawingLayers.Layers, circ.DrawingLayers._f1b44_, null);
             var settings = new FTCircuit.PartsListConfiguration
             {
                 connected_drawings = FTCircuit.PartsListConfiguration._f2ea5_.ListSelectedAttribs,

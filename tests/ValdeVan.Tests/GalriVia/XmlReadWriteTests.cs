@@ -129,7 +129,7 @@ namespace ValdeVan.Tests.GalriVia
             FTProject project = new XMLInOut(null).XMLReadProject(Example("two-pages.prj"), new FTCircuit[0]);
 
             Assert.NotNull(project);
-            string[] designations = project._f4377_.Cast<FTCircuit>().SelectMany(Designations).OrderBy(d => d).ToArray();
+            string[] designations = project.circuit_tree.Cast<FTCircuit>().SelectMany(Designations).OrderBy(d => d).ToArray();
             Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, designations);
         }
 

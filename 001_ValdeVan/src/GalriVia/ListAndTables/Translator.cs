@@ -278,7 +278,7 @@ namespace GalriVia.ListAndTables
                 if (m_Project != null)
                 {
                     // The project's table and language are those of its root tree node.
-                    SharedResources.LanguageTable table = SharedResources.GetTranslationTable(m_Project._f4377_, m_Project);
+                    SharedResources.LanguageTable table = SharedResources.GetTranslationTable(m_Project.circuit_tree, m_Project);
 
                     if (table != null)
                     {
@@ -288,7 +288,7 @@ namespace GalriVia.ListAndTables
                     }
                     else
                     {
-                        if (SharedResources.GetTranslationIdList(m_Project._f4377_, m_Project) != null)
+                        if (SharedResources.GetTranslationIdList(m_Project.circuit_tree, m_Project) != null)
                         {
                             // Table not located but directory exists:
                             IsReady = true;
@@ -312,7 +312,7 @@ namespace GalriVia.ListAndTables
                 else
                 {
                     // A project without a tree throws here and is caught, leaving the language null.
-                    m_DkiLanguage = m_Project._f4377_._f4349_();
+                    m_DkiLanguage = m_Project.circuit_tree._f4349_();
                 }
             }
             catch (Exception)

@@ -68,14 +68,14 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 				// the description text.
 				if (propertyName.StartsWith(Properties.Description.Name, StringComparison.OrdinalIgnoreCase))
 				{
-					return Project._f4377_ != null ? FlexListPropertyValue.Create(Project._f4377_.text) : FlexListPropertyValue.Empty;
+					return Project.circuit_tree != null ? FlexListPropertyValue.Create(Project.circuit_tree.text) : FlexListPropertyValue.Empty;
 				}
 				else if (propertyName.StartsWith(Properties.UserAttribute.Name, StringComparison.OrdinalIgnoreCase) &&
-					Project._f4377_ != null)
+					Project.circuit_tree != null)
 				{
 					string strPropName = GetAttributeName(propertyName);
 					// A missing attribute yields an empty string rather than PropertyNotFound.
-					return FlexListPropertyValue.Create(Project._f4377_.GetAttributeValue(strPropName) ?? "");
+					return FlexListPropertyValue.Create(Project.circuit_tree.GetAttributeValue(strPropName) ?? "");
 				}
 			}
 			catch (Exception)
@@ -95,9 +95,9 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
 		{
 			yield return Properties.Description;
 
-			if (Project != null && Project._f4377_ != null && Project._f4377_.UserAttributes != null)
+			if (Project != null && Project.circuit_tree != null && Project.circuit_tree.UserAttributes != null)
 			{
-				foreach (var userAttribute in Project._f4377_.UserAttributes)
+				foreach (var userAttribute in Project.circuit_tree.UserAttributes)
 				{
 					// Internal attributes are hidden from the property list, but GetPropertyValue
 					// still returns them when they are asked for by name.

@@ -21,7 +21,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                 // An exact type comparison, so objects of derived types are not matched and yield
                 // null.
                 if (selnode != null && selnode.Tag != null && selnode.Tag.GetType() == typeof(GalriVia.FTProject))
-                    return ((GalriVia.FTProject)selnode.Tag)._f4377_;
+                    return ((GalriVia.FTProject)selnode.Tag).circuit_tree;
                 else if (selnode != null && selnode.Tag != null && selnode.Tag.GetType() == typeof(GalriVia.FTTreeNode))
                     return (GalriVia.FTTreeNode)selnode.Tag;
                 else
@@ -296,7 +296,7 @@ namespace ValdeVan.FluidTools.FlexList.Controls
             try
             {
                 // Without a file name or root tree node nothing is rebuilt, and false is returned.
-                if (project.file_name != null && project._f4377_ != null)
+                if (project.file_name != null && project.circuit_tree != null)
                 {
                     // Tags are read before the rebuild because Nodes.Clear discards the old nodes.
                     // They are later matched against the new tree.
@@ -310,9 +310,9 @@ namespace ValdeVan.FluidTools.FlexList.Controls
                             expandlist.Add(node1.Tag, true);
                     if (m_imagelist != null)
                         ImageList = m_imagelist;
-                    TreeNode[] childs = BuildChildNodes(project._f4377_, project.file_name);
-                    String prjnode = project._f4377_._f3023_ != null && project._f4377_._f3023_.Length > 0
-                        ? project._f4377_._f3023_ : Path.GetFileName(project.file_name);
+                    TreeNode[] childs = BuildChildNodes(project.circuit_tree, project.file_name);
+                    String prjnode = project.circuit_tree._f3023_ != null && project.circuit_tree._f3023_.Length > 0
+                        ? project.circuit_tree._f3023_ : Path.GetFileName(project.file_name);
                     TreeNode root;
                     if (childs != null)
                         root = new TreeNode(prjnode, childs);

@@ -868,7 +868,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     circ?.StretchConnectionLines( null, this.DialogContext?._f1c9f_, c );
                 }
 
-                if ( prj != null && prj._f4377_ != null ) {
+                if ( prj != null && prj.circuit_tree != null ) {
                     prj.SetChangedFlag( circ );
                 }
 
@@ -1431,11 +1431,11 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     GalriVia.FTCircuit._f2f50_( circ.Components, oldDesignation, c.designation );
                     GalriVia.FTCircuit._f2f50_( circ.Components, s + "." + oldDesignation, s + "." + c.designation );
                     if ( prj != null ) {
-                        string circuitPath = prj._f4377_._f4359_( circ );
+                        string circuitPath = prj.circuit_tree._f4359_( circ );
                         // Within the project, references use the circuit path as the prefix. They
                         // are left alone when no path is found for this circuit.
                         if ( circuitPath != null ) {
-                            prj._f4377_._f2f50_( circuitPath + "." + oldDesignation, circuitPath + "." + c.designation );
+                            prj.circuit_tree._f2f50_( circuitPath + "." + oldDesignation, circuitPath + "." + c.designation );
                         }
                     }
                 }

@@ -448,7 +448,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                             // A primary symbol in another circuit is named "<circuit
                             // name>.<designation>"; one in the same circuit uses the bare
                             // designation.
-                            string prjcat = home != circ ? prj._f4377_._f4359_(home) + "." + sname : sname;
+                            string prjcat = home != circ ? prj.circuit_tree._f4359_(home) + "." + sname : sname;
                             c._f1d2c_ = prjcat;
 
                             // Parts-list visibility moves to the primary symbol, with an undo
@@ -795,13 +795,13 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 text = _comboBoxParentObject.Text;
                 if (_project != null)
                 {
-                    foreach (FTCircuit circ in _project._f4377_)
+                    foreach (FTCircuit circ in _project.circuit_tree)
                     {
                         foreach (var comp in circ.Components)
                         {
                             if (!comp.is_move_packed && comp._f34d7_._f39ce_ && comp.ID != _component.ID && !comp._f3965_ && !comp._f35fc_ && text == comp.designation)
                             {
-                                text = _project._f4377_._f4359_(circ) + "." + comp.designation;
+                                text = _project.circuit_tree._f4359_(circ) + "." + comp.designation;
                                 defaultID = comp.ID;
                                 break;
                             }
@@ -812,9 +812,9 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
             // IDs added here are excluded from the browser, including this component itself; the
             // search covers the whole project only when the circuit belongs to it.
-            if (_project != null && _project._f4377_ != null && _project._f2e71_(_circuit))
+            if (_project != null && _project.circuit_tree != null && _project._f2e71_(_circuit))
             {
-                foreach (FTCircuit c in _project._f4377_)
+                foreach (FTCircuit c in _project.circuit_tree)
                 {
                     foreach (var comp2 in c.Components)
                     {
@@ -888,7 +888,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                 {
                     var home = _circuit;
                     var subSymbol = _circuit.FindComponent(RelatedObjectID);
-                    if (subSymbol == null && _project != null && _project._f4377_ != null)
+                    if (subSymbol == null && _project != null && _project.circuit_tree != null)
                     {
                         subSymbol = _project.FindComponent(RelatedObjectID, out home);
                     }
@@ -1005,7 +1005,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
                             if (RelatedObjectID < 1L && _project != null)
                             {
-                                foreach (FTCircuit circ in _project._f4377_)
+                                foreach (FTCircuit circ in _project.circuit_tree)
                                 {
                                     foreach (var component3 in circ.Components)
                                     {
@@ -1134,7 +1134,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             try
             {
                 FTConnector[] estab = null;
-                if (_project != null && _project._f4377_ != null && _project._f2e71_(_circuit))
+                if (_project != null && _project.circuit_tree != null && _project._f2e71_(_circuit))
                 {
                     estab = _project._f2fe0_(src_con.ID, out homeCircuit);
                 }
@@ -1160,7 +1160,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         public void OpenDesignationOptions(System.Windows.Forms.Form ParentDlg)
         {
             LockDialog(true);
-            if (!_circuit._f2dce_.inherit)
+            if (!_circuit.designation_format.inherit)
             {
                 _context?.OpenCircuitProps?.Invoke(_circuit, 4, null, ParentDlg);
             }

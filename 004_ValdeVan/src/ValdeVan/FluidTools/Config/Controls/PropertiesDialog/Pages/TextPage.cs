@@ -1016,7 +1016,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
         }
 
         /// <summary>The project path of a circuit ("Folder.Page") and of a tree node (its text), as text links name them.</summary>
-        static string CircuitDesignation(FTProject prj, FTCircuit circ) => prj?._f4377_?._f4358_(circ);
+        static string CircuitDesignation(FTProject prj, FTCircuit circ) => prj?.circuit_tree?._f4358_(circ);
         static string CircuitDesignation(FTProject prj, FTTreeNode node) => node?.text;
 
         void ShowLinkTarget(Int64 id)
