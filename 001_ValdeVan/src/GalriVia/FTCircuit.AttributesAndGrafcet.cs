@@ -738,7 +738,7 @@ namespace GalriVia
                                     }
                                 }
                             }
-                            else if (component._f35d1_)
+                            else if (component.is_grafcet_action)
                             {
                                 string variable = component._f34d1_.GetStringParameter("var");
                                 if (!string.IsNullOrEmpty(variable) && !dictionary.ContainsKey(variable))
@@ -817,7 +817,7 @@ namespace GalriVia
                     {
                         foreach (FTComponent component in circuit.Components)
                         {
-                            if (component._f35d1_)
+                            if (component.is_grafcet_action)
                             {
                                 string variable = component._f34d1_.GetStringParameter("var");
                                 if (!string.IsNullOrEmpty(variable) && !list.Contains(variable))
@@ -892,9 +892,9 @@ namespace GalriVia
 	            foreach (FTComponent component in circuit.Components)
 	            {
 	                // With no controller (requestUidFrom <= 0), components whose designation
-	                // starts with "?" are skipped unless _f35c3_ is set. With a controller, only
+	                // starts with "?" are skipped unless is_grafcet_io is set. With a controller, only
 	                // the component with that ID is read.
-	                if ((requestUidFrom >= 1L || !component.designation.StartsWith("?") || component._f35c3_) && (requestUidFrom <= 0L || component.ID == requestUidFrom))
+	                if ((requestUidFrom >= 1L || !component.designation.StartsWith("?") || component.is_grafcet_io) && (requestUidFrom <= 0L || component.ID == requestUidFrom))
 	                {
 	                    if (component._f34d1_ != null && component._f34d1_.Parameter != null)
 	                    {
@@ -902,13 +902,13 @@ namespace GalriVia
 	                        {
 	                            // The controller itself may contribute both _e1e5_ and State
 	                            // entries when only parameters are wanted. Other components may
-	                            // contribute only _e1e5_, or only State when _f35c3_ is set.
+	                            // contribute only _e1e5_, or only State when is_grafcet_io is set.
 	                            if (component.ID == requestUidFrom)
 	                            {
 	                                if (only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind._e1e5_ && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.State)
 	                                    continue;
 	                            }
-	                            else if ((!component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind._e1e5_) || (component._f35c3_ && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.State))
+	                            else if ((!component.is_grafcet_io && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind._e1e5_) || (component.is_grafcet_io && only_parameters && dkb._f3da1_ != FTKB.KBClass.FTParameter.ParameterKind.State))
 	                                continue;
 	                            // Entries with no _f66e_ or with order outside 1..layer are
 	                            // skipped. With layer 1 only level-1 entries pass, and extended
@@ -932,9 +932,9 @@ namespace GalriVia
 	                                }
 	                                else
 	                                {
-	                                    // A _f35c3_ component contributes only entries that end up
+	                                    // A is_grafcet_io component contributes only entries that end up
 	                                    // with a fixed name.
-	                                    if (component._f35c3_)
+	                                    if (component.is_grafcet_io)
 	                                        continue;
 	                                    if (requestUidFrom > 0L)
 	                                    {

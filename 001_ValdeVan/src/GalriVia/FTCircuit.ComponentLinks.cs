@@ -991,7 +991,7 @@ namespace GalriVia
                 {
                     // A duplicate ID throws in Add, and the catch returns only the boxes gathered
                     // up to that point.
-                    if (comp._fee8_ || comp._fee9_)
+                    if (comp.is_logo_box || comp.is_grafcet_plc)
                     {
                         boxes.Add(comp.ID, comp);
                     }

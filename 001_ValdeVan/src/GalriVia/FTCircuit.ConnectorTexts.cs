@@ -199,7 +199,7 @@ namespace GalriVia
 												  }
 											  }
 					
-											  con._f3a9f_ = new PointD( prim._f119a_ - con.GraphProps._f3a8a_.X , prim._f11a8_ - con.GraphProps._f3a8a_.Y );
+											  con._f3a9f_ = new PointD( prim.anchor_x - con.GraphProps._f3a8a_.X , prim.anchor_y - con.GraphProps._f3a8a_.Y );
 										  }catch{}
 									  }
 
@@ -656,8 +656,8 @@ namespace GalriVia
 
 
 							     //get correct position
-								 double tx1 = img_prims2[ ti ]._f119a_;
-								 double ty1 = img_prims2[ ti ]._f11a8_;
+								 double tx1 = img_prims2[ ti ].anchor_x;
+								 double ty1 = img_prims2[ ti ].anchor_y;
 
  
 								 //create a tag text for the component

@@ -253,7 +253,7 @@ namespace GalriVia
 			try {
 				long modif_count = SharedResources.NewConnectId;
 				foreach(FTComponent comp in Components) {
-					comp._f344c_ = modif_count;
+					comp.change_count = modif_count;
 					comp.changed = true;
                 }
 				return modif_count;

@@ -117,11 +117,11 @@ namespace GalriVia
                                                         {
                                                             long conn_comp_id = conn.component.ID;
                                                             // A cable with IsBundled set scores -1, so it never
-                                                            // beats an unflagged cable, whose score is _f344c_.
+                                                            // beats an unflagged cable, whose score is change_count.
                                                             // When several cables reach one component, the
                                                             // highest score is kept. For example, scores 3 and 7
                                                             // give 7.
-                                                            long surpr_val = comp.Cable.IsBundled ? -1 : comp._f344c_;
+                                                            long surpr_val = comp.Cable.IsBundled ? -1 : comp.change_count;
                                                             if (list.ContainsKey(conn_comp_id))
                                                             {
                                                                 list[conn_comp_id] = Math.Max(list[conn_comp_id], surpr_val);
@@ -155,7 +155,7 @@ namespace GalriVia
                                                                 // The endpoint side is picked by _f28fd_, the same
                                                                 // way as in the single-wire branch above.
                                                                 long conn_comp_id = (line.Wire._f28fd_ ? line.connector.component : line.connector.connection.component).ID;
-                                                                long surpr_val = comp.Cable.IsBundled ? -1 : comp._f344c_;
+                                                                long surpr_val = comp.Cable.IsBundled ? -1 : comp.change_count;
                                                                 if (list.ContainsKey(conn_comp_id))
                                                                 {
                                                                     list[conn_comp_id] = Math.Max(list[conn_comp_id], surpr_val);
@@ -322,7 +322,7 @@ namespace GalriVia
 
         /// <summary>
         /// Copies newer data from master functions (_f9de_ positive ID) and from region functions
-        /// onto components in comps. A copy happens only when the source's _f344c_ is larger than
+        /// onto components in comps. A copy happens only when the source's change_count is larger than
         /// the target's. Returns comps, and sets changed when CopyCatalogDataFrom reports a change.
         /// </summary>
         public static FTCircuit.ComponentList<FTComponent> CopyMasterFunctionData(
@@ -373,10 +373,10 @@ namespace GalriVia
                                         // later merges below never modify the live component.
                                         region_funcs[comp._f9de_] = comp.Clone(true, true, true);
                                     }
-                                    else if (region_funcs[comp._f9de_]._f344c_ < comp._f344c_)
+                                    else if (region_funcs[comp._f9de_].change_count < comp.change_count)
                                     {
                                         // When several components share a _f9de_, the clone takes
-                                        // the data of the one with the highest _f344c_ seen so
+                                        // the data of the one with the highest change_count seen so
                                         // far.
                                         region_funcs[comp._f9de_].CopyCatalogDataFrom(comp, true);
                                     }
@@ -403,14 +403,14 @@ namespace GalriVia
                             // CopyCatalogDataFrom runs only when the source is newer, because &&
                             // short-circuits. Its return value decides whether the component is
                             // flagged as changed.
-                            if (compSub._f344c_ > comp._f344c_ && comp.CopyCatalogDataFrom(compSub, true))
+                            if (compSub.change_count > comp.change_count && comp.CopyCatalogDataFrom(compSub, true))
                             {
                                 comp.changed = true;
                                 changed = true;
                             }
                         }
                     }
-                    else if (region_funcs.ContainsKey(comp.ID) && comp._f344c_ < region_funcs[comp.ID]._f344c_ && comp.CopyCatalogDataFrom(region_funcs[comp.ID], true))
+                    else if (region_funcs.ContainsKey(comp.ID) && comp.change_count < region_funcs[comp.ID].change_count && comp.CopyCatalogDataFrom(region_funcs[comp.ID], true))
                     {
                         comp.changed = true;
                         changed = true;

@@ -616,9 +616,9 @@ namespace GalriVia
                     {
                         foreach (FTComponent comp in comps)
                         {
-                            // Each component with _fee8_ set is checked on its own, so the same
+                            // Each component with is_logo_box set is checked on its own, so the same
                             // address in two different such components is not a clash.
-                            if (comp._fee8_ && comp._f397b_ != null)
+                            if (comp.is_logo_box && comp._f397b_ != null)
                             {
                                 Dictionary<int, List<FTComponent>> I_by_addr = new Dictionary<int, List<FTComponent>>();
                                 Dictionary<int, List<FTComponent>> Q_by_addr = new Dictionary<int, List<FTComponent>>();

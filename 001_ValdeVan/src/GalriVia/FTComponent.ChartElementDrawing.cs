@@ -15,7 +15,7 @@ namespace GalriVia
 	{
 		/// <summary>
 		/// Draws the text and frames of a sequence-chart element: an action, a step, a transition
-		/// or a partial chart, chosen by the _f35d1_, _f35d0_, _f35d2_ and _f35d4_ flags. It only
+		/// or a partial chart, chosen by the is_grafcet_action, _f35d0_, _f35d2_ and _f35d4_ flags. It only
 		/// runs when the Grafcet feature is enabled and _f35c4_ is set. Any exception is swallowed,
 		/// so a bad attribute leaves the element partly drawn and never stops the rest of the
 		/// diagram from painting.
@@ -30,14 +30,14 @@ namespace GalriVia
 					// offset. For example, origin (10,20), extent 30x12, zoom 2 and offset (5,5)
 					// give (25,45) with size 60x24.
 					RectangleD bounds = new RectangleD((double)GraphProps.origin.X * zoom + (double)offset.X, (double)GraphProps.origin.Y * zoom + (double)offset.Y, (double)GraphProps.extent.Width * zoom, (double)GraphProps.extent.Height * zoom);
-					if (_f35d1_)
+					if (is_grafcet_action)
 					{
 						int actionType = 0;
 						// A missing "actionType" or "active" attribute keeps the default of 0, so
 						// nothing type-specific is drawn.
-						_f34d1_._f395f_("actionType", out actionType);
+						_f34d1_.TryGetIntParameter("actionType", out actionType);
 						int active = 0;
-						_f34d1_._f395f_("active", out active);
+						_f34d1_.TryGetIntParameter("active", out active);
 						Pen pen = SharedResources.GetPen(GetStateColor(active, Color.Black), SharedResources.default_line_width * zoom);
 						double rotation = GraphProps.rotation;
 						double scaleX = GraphProps._f247_;
@@ -179,7 +179,7 @@ namespace GalriVia
 					if (_f35d0_)
 					{
 						int stepActive = 0;
-						_f34d1_._f395f_("active", out stepActive);
+						_f34d1_.TryGetIntParameter("active", out stepActive);
 						Pen stepPen = SharedResources.GetPen(GetStateColor(stepActive, Color.Black), SharedResources.default_line_width * zoom);
 						double stepRotation = GraphProps.rotation;
 						double stepScaleX = GraphProps._f247_;
@@ -454,7 +454,7 @@ namespace GalriVia
 						{
 							if (_f34d1_.MoName != null && _f34d1_.MoName == "Pneu.ValveGroup.TAA_FS4")
 							{
-								if (_f34d1_._f395f_("initialPosNo", out var posNo) && posNo == 1)
+								if (_f34d1_.TryGetIntParameter("initialPosNo", out var posNo) && posNo == 1)
 								{
 									picture = "pg1b.pic";
 								}
@@ -465,7 +465,7 @@ namespace GalriVia
 							}
 							else if (_f34d1_.MoName != null && _f34d1_.MoName == "Pneu.ValveGroup.TAB_FS4")
 							{
-								if (_f34d1_._f395f_("initialPosNo", out var posNo2) && posNo2 == 2)
+								if (_f34d1_.TryGetIntParameter("initialPosNo", out var posNo2) && posNo2 == 2)
 								{
 									picture = "pg2b.pic";
 								}

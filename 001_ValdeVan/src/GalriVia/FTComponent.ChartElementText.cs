@@ -11,7 +11,7 @@ namespace GalriVia
     public partial class FTComponent : FTObject, IEnumerable
     {
         public bool _f35d0_ { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.Step"; } }
-        public bool _f35d1_ { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.Action"; } }
+        public bool is_grafcet_action { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.Action"; } }
         public bool _f35d2_ { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.Transition"; } }
         public bool _f35d3_ { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.SyncRule"; } }
         public bool _f35d4_ { get { return _f34d1_.MoName != null && _f34d1_.MoName == "Grafcet.SubGrafcet"; } }
@@ -139,7 +139,7 @@ namespace GalriVia
             try
             {
                 int argb;
-                if (_f34d1_._f395f_("color" + enabled.ToString(), out argb))
+                if (_f34d1_.TryGetIntParameter("color" + enabled.ToString(), out argb))
                     return Color.FromArgb(argb);
             }
             catch { }
@@ -448,7 +448,7 @@ namespace GalriVia
                 {
                     text_color = fore_color;
                     enabled = 0;
-                    if (_f34d1_._f395f_("enabled", out enabled))
+                    if (_f34d1_.TryGetIntParameter("enabled", out enabled))
                     {
                         text_color = GetStateColor(enabled, text_color);
                     }

@@ -203,15 +203,15 @@ namespace GalriVia
 								{
 									double rotX;
 									// Rectangle-type shapes also carry their own rotation _f36d5_
-									// about the pivot (_f119a_, _f11a8_). This is undone first,
+									// about the pivot (anchor_x, anchor_y). This is undone first,
 									// then the outer rotation. The hit is rotated back by _f36d5_
 									// at the end.
 									if ((int)(_f36d5_ * _f3600_) != 0)
 									{
-										rotX = _f3595_(1, -_f36d5_, px - refX - _f119a_ - dx,
-											py - refY - _f11a8_ - dy) + refX + _f119a_ + dx;
-										double rotY = _f3595_(0, -_f36d5_, px - refX - _f119a_ -
-											dx, py - refY - _f11a8_ - dy) + refY + _f11a8_ + dy;
+										rotX = _f3595_(1, -_f36d5_, px - refX - anchor_x - dx,
+											py - refY - anchor_y - dy) + refX + anchor_x + dx;
+										double rotY = _f3595_(0, -_f36d5_, px - refX - anchor_x -
+											dx, py - refY - anchor_y - dy) + refY + anchor_y + dy;
 										px = rotX;
 										py = rotY;
 									}
@@ -228,8 +228,8 @@ namespace GalriVia
 									double top = refY + y1 * n + dy;
 									double right = left + w * m;
 									double bottom = top + h * n;
-									double pivotX = refX + _f119a_ * m + dx;
-									double pivotY = refY + _f11a8_ * n + dy;
+									double pivotX = refX + anchor_x * m + dx;
+									double pivotY = refY + anchor_y * n + dy;
 									bool found = false;
 									PointD hit = new PointD();
 									// The edges are tried in order: top, bottom, left, right, then

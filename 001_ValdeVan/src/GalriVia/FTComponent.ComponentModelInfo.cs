@@ -16,7 +16,7 @@ namespace GalriVia
         public partial class ComponentModelInfo
         {
             // Indicates whether a value (value includes bool, int, and string) with the specified name is included.
-            public bool _f395f_(string name, out int val)
+            public bool TryGetIntParameter(string name, out int val)
             {
                 // Resolves the name through _f1641_ first, so the name-matching rules are whatever
                 // that helper applies.

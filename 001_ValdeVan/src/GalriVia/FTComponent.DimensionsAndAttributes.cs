@@ -1284,10 +1284,10 @@ namespace GalriVia
             // MemberwiseClone copies references, so every member that must not be shared is
             // replaced by its own copy below.
             FTComponent component = (FTComponent)this.MemberwiseClone();
-            // _f3a48_ and _f3648_ are cleared so the clone rebuilds them instead of sharing the
+            // reference_connectors_cache and all_connectors_cache are cleared so the clone rebuilds them instead of sharing the
             // original's.
-            component._f3a48_ = null;
-            component._f3648_ = null;
+            component.reference_connectors_cache = null;
+            component.all_connectors_cache = null;
             if (new_ids)
             {
                 // A new ID is taken from the shared source, so the clone never takes over the
@@ -1352,8 +1352,8 @@ namespace GalriVia
             get
             {
                 // A cached connector array, when present, takes priority over counting the layers.
-                if (this._f3648_ != null)
-                    return this._f3648_.Length;
+                if (this.all_connectors_cache != null)
+                    return this.all_connectors_cache.Length;
 
                 int count = 0;
                 if (this.GraphProps != null

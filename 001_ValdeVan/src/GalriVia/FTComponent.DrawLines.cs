@@ -489,20 +489,20 @@ namespace GalriVia
 					/// The x and y arrays are read pairwise up to the length of the x array. The y
 					/// array must be at least as long.
 					/// </summary>
-					public static void DrawLines(Graphics e, Pen pen, double[] _f3799_, double[] y_points)
+					public static void DrawLines(Graphics e, Pen pen, double[] x_points, double[] y_points)
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache.DrawLines(pen, _f3799_, y_points);
+							SharedResources.global_drawing_cache.DrawLines(pen, x_points, y_points);
 						}
 						else
 						{
-							PointF[] points = new PointF[_f3799_.Length];
-							for (int i = 0; i < _f3799_.Length; ++i)
+							PointF[] points = new PointF[x_points.Length];
+							for (int i = 0; i < x_points.Length; ++i)
 							{
 								// Rounded to one decimal rather than to whole pixels, so curves
 								// keep sub-pixel detail.
-								points[i].X = (float)Math.Round(_f3799_[i], 1) + 0f;
+								points[i].X = (float)Math.Round(x_points[i], 1) + 0f;
 								points[i].Y = (float)Math.Round(y_points[i], 1) + 0f;
 							}
 							e.DrawLines(pen, points);
@@ -546,18 +546,18 @@ namespace GalriVia
 						}
 					}
 
-					public static void FillPolygon(Graphics e, SolidBrush _ff06_, double[] _f3799_, double[] y_points)
+					public static void FillPolygon(Graphics e, SolidBrush _ff06_, double[] x_points, double[] y_points)
 					{
 						if (SharedResources.global_drawing_cache != null)
 						{
-							SharedResources.global_drawing_cache.FillPolygon(_ff06_, _f3799_, y_points);
+							SharedResources.global_drawing_cache.FillPolygon(_ff06_, x_points, y_points);
 						}
 						else
 						{
-							PointF[] points = new PointF[_f3799_.Length];
-							for (int i = 0; i < _f3799_.Length; ++i)
+							PointF[] points = new PointF[x_points.Length];
+							for (int i = 0; i < x_points.Length; ++i)
 							{
-								points[i].X = (float)Math.Round(_f3799_[i], 1);
+								points[i].X = (float)Math.Round(x_points[i], 1);
 								points[i].Y = (float)Math.Round(y_points[i], 1);
 							}
 							e.FillPolygon(_ff06_, points);

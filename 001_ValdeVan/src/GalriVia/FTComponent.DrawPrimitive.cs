@@ -154,7 +154,7 @@ namespace GalriVia
                     }
 
                     /// <summary>
-                    /// The text stands at its anchor (_f119a_, _f11a8_) and is turned about it by the
+                    /// The text stands at its anchor (anchor_x, anchor_y) and is turned about it by the
                     /// object's, the layer's and its own rotation; its height follows the vertical
                     /// scales and the zoom.
                     /// </summary>
@@ -164,7 +164,7 @@ namespace GalriVia
                     {
                         if (TextLines == null || TextLines.Length == 0 || string.IsNullOrEmpty(text))
                             return true;
-                        PointD p = DevicePoint(_f119a_, _f11a8_, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin);
+                        PointD p = DevicePoint(anchor_x, anchor_y, ori_point, ref_point, offset, scale_x, zoom_x, scale_y, zoom_y, c_rotation, rotation, zoom, origin);
                         double sy = Math.Abs(scale_y * zoom_y) * zoom;
                         double box_w = Math.Max(Math.Abs(w * scale_x * zoom_x) * zoom, 1);
                         double box_h = Math.Max(Math.Abs(h) * sy, 1);

@@ -579,8 +579,8 @@ namespace GalriVia
         /// </summary>
         public bool AddConnector(FTComponent.ComponentGraphics.LayerInfo layer, FTConnector con)
         {
-            this._f3a48_ = null;
-            this._f3648_ = null;
+            this.reference_connectors_cache = null;
+            this.all_connectors_cache = null;
             try
             {
                 foreach (FTComponent.ComponentGraphics.LayerInfo layer1 in this.GraphProps.Layers)
@@ -611,8 +611,8 @@ namespace GalriVia
         /// </summary>
         public bool RemoveConnector(FTConnector con)
         {
-            this._f3a48_ = null;
-            this._f3648_ = null;
+            this.reference_connectors_cache = null;
+            this.all_connectors_cache = null;
 
             try
             {
@@ -672,15 +672,15 @@ namespace GalriVia
 
 
         /// <summary>
-        /// The result is cached in _f3648_ and returned as is until the cache is cleared. When a
+        /// The result is cached in all_connectors_cache and returned as is until the cache is cleared. When a
         /// cached array exists, the passed list is neither cleared nor filled. Callers must clear
         /// the cache after any connector is added or removed.
         /// </summary>
         public FTConnector[] GetAllConnectors(List<FTConnector> list)
         {
-            if (this._f3648_ != null)
+            if (this.all_connectors_cache != null)
             {
-                return this._f3648_;
+                return this.all_connectors_cache;
             }
 
 
@@ -698,8 +698,8 @@ namespace GalriVia
                 // A text object reports no connectors, and that empty array is cached too.
                 if (this.ClassType == FTObject.ObjectType.Text)
                 {
-                    this._f3648_ = list.ToArray();
-                    return this._f3648_;
+                    this.all_connectors_cache = list.ToArray();
+                    return this.all_connectors_cache;
                 }
 
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
@@ -720,19 +720,19 @@ namespace GalriVia
             {
             }
 
-            this._f3648_ = list.ToArray();
-            return this._f3648_;
+            this.all_connectors_cache = list.ToArray();
+            return this.all_connectors_cache;
         }
 
         /// <summary>
-        /// Same caching rule as GetAllConnectors, held in _f3a48_ and limited to connectors that
+        /// Same caching rule as GetAllConnectors, held in reference_connectors_cache and limited to connectors that
         /// carry reference data.
         /// </summary>
         public FTConnector[] GetReferenceConnectors(List<FTConnector> list)
         {
-            if (this._f3a48_ != null)
+            if (this.reference_connectors_cache != null)
             {
-                return this._f3a48_;
+                return this.reference_connectors_cache;
             }
 
 
@@ -749,8 +749,8 @@ namespace GalriVia
             {
                 if (this.ClassType == FTObject.ObjectType.Text)
                 {
-                    this._f3a48_ = list.ToArray();
-                    return this._f3a48_;
+                    this.reference_connectors_cache = list.ToArray();
+                    return this.reference_connectors_cache;
                 }
 
                 if (this.GraphProps != null && this.GraphProps.Layers != null)
@@ -774,8 +774,8 @@ namespace GalriVia
             {
             }
 
-            this._f3a48_ = list.ToArray();
-            return this._f3a48_;
+            this.reference_connectors_cache = list.ToArray();
+            return this.reference_connectors_cache;
         }
 
         /// <summary>
@@ -837,9 +837,9 @@ namespace GalriVia
         }
         public FTConnector[] GetAllConnectors()
         {
-            if (this._f3648_ != null)
+            if (this.all_connectors_cache != null)
             {
-                return this._f3648_;
+                return this.all_connectors_cache;
             }
             return (this.GetAllConnectors(null));
         }
@@ -1361,8 +1361,8 @@ namespace GalriVia
                         // Both connector caches are cleared before the layer changes.
                         // GetAllConnectors would otherwise keep returning the old array without
                         // the two new connectors, and the recursive call would find nothing.
-                        this._f3a48_ = null;
-                        this._f3648_ = null;
+                        this.reference_connectors_cache = null;
+                        this.all_connectors_cache = null;
                         FTConnector c1 = new FTConnector(FTComponent.SymbolType.ContactConnection);
                         FTConnector c2 = new FTConnector(FTComponent.SymbolType.ContactConnection);
                         lay.AddConnector(c1);
@@ -1612,12 +1612,12 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Only the full connector cache is cleared here. The reference-connector cache in _f3a48_
+        /// Only the full connector cache is cleared here. The reference-connector cache in reference_connectors_cache
         /// stays as it was.
         /// </summary>
         public void ResetConnectorCache()
         {
-            this._f3648_ = null;
+            this.all_connectors_cache = null;
         }
 
         /// <summary>

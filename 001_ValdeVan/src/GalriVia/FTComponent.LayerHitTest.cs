@@ -845,7 +845,7 @@ namespace GalriVia {
                             f4 = value;
                         }
                     }
-                    public double _f119a_ {
+                    public double anchor_x {
                         get {
                             // This is the X of the text anchor. A negative text_stretch swaps Left and
                             // Right, so for example Right with text_stretch < 0 anchors at x1. Other
@@ -865,7 +865,7 @@ namespace GalriVia {
                             return pos;
                         }
                     }
-                    public double _f11a8_ {
+                    public double anchor_y {
                         get {
                             // This is the Y of the text anchor. Baseline is taken as three
                             // quarters of the height, so y1 = 0 and h = 20 give 15.

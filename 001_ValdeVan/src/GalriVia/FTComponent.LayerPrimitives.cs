@@ -333,13 +333,13 @@ namespace GalriVia
 				}
 
 				/// <summary>
-				/// Appends cons and ties each one to this layer and to comp. comp's _f3a48_ and
-				/// _f3648_ are cleared first.
+				/// Appends cons and ties each one to this layer and to comp. comp's reference_connectors_cache and
+				/// all_connectors_cache are cleared first.
 				/// </summary>
 				public bool AppendConnectors(FTConnector[] cons, FTComponent comp)
 				{
-					comp._f3a48_ = null;
-					comp._f3648_ = null;
+					comp.reference_connectors_cache = null;
+					comp.all_connectors_cache = null;
 
 					try
 					{
@@ -897,7 +897,7 @@ namespace GalriVia
 					return get_prim_count > 0;
 				}
 
-				public FTConnector _f37ef_(SymbolType type)
+				public FTConnector FindConnectorByType(SymbolType type)
 				{
 					try
 					{

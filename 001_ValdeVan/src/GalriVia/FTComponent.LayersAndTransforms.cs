@@ -145,7 +145,7 @@ namespace GalriVia
                                     restart = false;
                                     foreach (FTComponent.AxisLineSegment segment in segments)
                                     {
-                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
+                                        if ((long)Math.Round(prim.thickness * scale) == segment.thickness && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
                                             // The new span lies wholly inside an existing segment,
                                             // so it is dropped.
@@ -210,7 +210,7 @@ namespace GalriVia
                                     restart = false;
                                     foreach (FTComponent.AxisLineSegment segment in segments)
                                     {
-                                        if ((long)Math.Round(prim.thickness * scale) == segment._f38ff_ && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
+                                        if ((long)Math.Round(prim.thickness * scale) == segment.thickness && prim.style == segment.style && FTCompare.AreColorsSame(prim.color, segment.color))
                                         {
                                             if (minX >= segment._f2f9c_ && maxX <= segment.end)
                                             {
@@ -263,7 +263,7 @@ namespace GalriVia
                             FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive item = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
                             // Rebuilds each merged segment as a new capless line, dividing by the
                             // same scale to return to drawing units.
-                            item.AddLine(lineX / scale, segment._f2f9c_ / scale, lineX / scale, segment.end / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                            item.AddLine(lineX / scale, segment._f2f9c_ / scale, lineX / scale, segment.end / scale, segment.thickness / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                             optimized.Add(item);
                         }
                     }
@@ -272,7 +272,7 @@ namespace GalriVia
                         foreach (FTComponent.AxisLineSegment segment in (List<FTComponent.AxisLineSegment>)horizontalLines[lineY])
                         {
                             FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive item = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
-                            item.AddLine(segment._f2f9c_ / scale, lineY / scale, segment.end / scale, lineY / scale, segment._f38ff_ / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                            item.AddLine(segment._f2f9c_ / scale, lineY / scale, segment.end / scale, lineY / scale, segment.thickness / scale, segment.color, segment.style, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
                             optimized.Add(item);
                         }
                     }
@@ -298,7 +298,7 @@ namespace GalriVia
             component.GraphProps._f3646_("default");
             component.GraphProps.Layers[0]._f37e4_(optimized);
             component.GraphProps.Layers[0].LayerConnectors = connectors.ToArray();
-            component._f3648_ = null;
+            component.all_connectors_cache = null;
             realExtent = component.GraphProps.GetRealExtent();
         }
 

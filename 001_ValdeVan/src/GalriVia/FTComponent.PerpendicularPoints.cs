@@ -100,15 +100,15 @@ namespace GalriVia
                                 double refX1 = oref1.X, refY1 = oref1.Y;
                                 double orx1, ory1, orx2, ory2;
                                 // Rectangles and text boxes carry their own rotation about
-                                // (_f119a_, _f11a8_); the test point and the reference are turned
+                                // (anchor_x, anchor_y); the test point and the reference are turned
                                 // back by it so the edges can be handled as axis-aligned.
                                 if ((int)(_f36d5_ * _f3600_) != 0)
                                 {
-                                    orx1 = _f3595_(1, -_f36d5_, px - pref.X - _f119a_ - dx, py - pref.Y - _f11a8_ - dy) + pref.X + _f119a_ + dx;
-                                    ory1 = _f3595_(0, -_f36d5_, px - pref.X - _f119a_ - dx, py - pref.Y - _f11a8_ - dy) + pref.Y + _f11a8_ + dy;
+                                    orx1 = _f3595_(1, -_f36d5_, px - pref.X - anchor_x - dx, py - pref.Y - anchor_y - dy) + pref.X + anchor_x + dx;
+                                    ory1 = _f3595_(0, -_f36d5_, px - pref.X - anchor_x - dx, py - pref.Y - anchor_y - dy) + pref.Y + anchor_y + dy;
                                     px = orx1; py = ory1;
-                                    orx2 = _f3595_(1, -_f36d5_, refX1 - pref.X - _f119a_ - dx, refY1 - pref.Y - _f11a8_ - dy) + pref.X + _f119a_ + dx;
-                                    ory2 = _f3595_(0, -_f36d5_, refX1 - pref.X - _f119a_ - dx, refY1 - pref.Y - _f11a8_ - dy) + pref.Y + _f11a8_ + dy;
+                                    orx2 = _f3595_(1, -_f36d5_, refX1 - pref.X - anchor_x - dx, refY1 - pref.Y - anchor_y - dy) + pref.X + anchor_x + dx;
+                                    ory2 = _f3595_(0, -_f36d5_, refX1 - pref.X - anchor_x - dx, refY1 - pref.Y - anchor_y - dy) + pref.Y + anchor_y + dy;
                                     refX1 = orx2; refY1 = ory2;
                                 }
                                 // The element-level rotation is undone after the shape's own
@@ -120,7 +120,7 @@ namespace GalriVia
                                     px = ax; py = ay;
                                 }
                                 double left = pref.X + x1 * sx + dx, bottom = pref.Y + y1 * sy + dy, right = left + w * sx, top = bottom + h * sy;
-                                double centerX = pref.X + _f119a_ * sx + dx, centerY = pref.Y + _f11a8_ * sy + dy;
+                                double centerX = pref.X + anchor_x * sx + dx, centerY = pref.Y + anchor_y * sy + dy;
                                 hit_point = default(PointD);
                                 double bestX = 0, bestY = 0;
                                 double bestDistance = 2 * tolerance;
@@ -673,7 +673,7 @@ namespace GalriVia
                         {
                             // Only the text anchor is moved; the glyph angle is carried separately
                             // in textAngle.
-                            double labelX = _f119a_, labelY = _f11a8_, textX = _f3595_(1, angle, labelX, labelY), textY = _f3595_(0, angle, labelX, labelY);
+                            double labelX = anchor_x, labelY = anchor_y, textX = _f3595_(1, angle, labelX, labelY), textY = _f3595_(0, angle, labelX, labelY);
                             double textAngle = _f36d5_ + angle;
                             for (; textAngle >= 360; )
                                 textAngle -= 360;

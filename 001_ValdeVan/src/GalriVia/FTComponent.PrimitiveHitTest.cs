@@ -279,14 +279,14 @@ public partial class FTComponent: FTObject, System.Collections.IEnumerable{
                    case PrimitiveType.Text:{
                     // нормализация p1, p2 для расчета пересечений относительно замкнутого прямоугольника
                    double p1_x_, p1_y_, p2_x_, p2_y_;
-                     // The axis tilt is removed about the element origin at _f119a_, _f11a8_.
+                     // The axis tilt is removed about the element origin at anchor_x, anchor_y.
                      // Shape rotation is removed after that, the reverse of the order in which the
                      // two were applied.
                      if((int)(_f36d5_*_f3600_)!=0){ // удаление поворота осей эллипса
-                       p1_x_=FTObject._f3595_(1, -_f36d5_, p1_x-pref_x-_f119a_-off_x, p1_y-pref_y-_f11a8_-off_y)+pref_x+_f119a_+off_x;
-                       p1_y_=FTObject._f3595_(0, -_f36d5_, p1_x-pref_x-_f119a_-off_x, p1_y-pref_y-_f11a8_-off_y)+pref_y+_f11a8_+off_y;
-                       p2_x_=FTObject._f3595_(1, -_f36d5_, p2_x-pref_x-_f119a_-off_x, p2_y-pref_y-_f11a8_-off_y)+pref_x+_f119a_+off_x;
-                       p2_y_=FTObject._f3595_(0, -_f36d5_, p2_x-pref_x-_f119a_-off_x, p2_y-pref_y-_f11a8_-off_y)+pref_y+_f11a8_+off_y;
+                       p1_x_=FTObject._f3595_(1, -_f36d5_, p1_x-pref_x-anchor_x-off_x, p1_y-pref_y-anchor_y-off_y)+pref_x+anchor_x+off_x;
+                       p1_y_=FTObject._f3595_(0, -_f36d5_, p1_x-pref_x-anchor_x-off_x, p1_y-pref_y-anchor_y-off_y)+pref_y+anchor_y+off_y;
+                       p2_x_=FTObject._f3595_(1, -_f36d5_, p2_x-pref_x-anchor_x-off_x, p2_y-pref_y-anchor_y-off_y)+pref_x+anchor_x+off_x;
+                       p2_y_=FTObject._f3595_(0, -_f36d5_, p2_x-pref_x-anchor_x-off_x, p2_y-pref_y-anchor_y-off_y)+pref_y+anchor_y+off_y;
                      } else {p1_x_=p1_x; p1_y_=p1_y; p2_x_=p2_x; p2_y_=p2_y;}
                      if((int)(p_r*_f3600_)!=0){ // удаление поворота фигуры вокруг оси элемента
                        double q1_x=p1_x_, q1_y=p1_y_, q2_x=p2_x_, q2_y=p2_y_;

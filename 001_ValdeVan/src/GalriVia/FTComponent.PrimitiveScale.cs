@@ -232,9 +232,9 @@ namespace GalriVia {
                 h *= scaleY;
                 // Font height follows the vertical scale only.
                 text_height *= scaleY;
-                // Re-applies positioning around the text anchor (_f119a_, _f11a8_) after its box
+                // Re-applies positioning around the text anchor (anchor_x, anchor_y) after its box
                 // has been scaled.
-                _f373a_(new PointD(_f119a_, _f11a8_));
+                _f373a_(new PointD(anchor_x, anchor_y));
                 return true;
               default:
                 return false;
@@ -393,13 +393,13 @@ namespace GalriVia {
                 double lt = x1 * scaleX, tp = y1 * scaleY;
                 double rb = x2 * scaleX, bm = y2 * scaleY;
                 // The shape's own rotation _f36d5_ turns all four corners about the anchor
-                // (_f119a_, _f11a8_) before any global rotation. All four corners are needed,
+                // (anchor_x, anchor_y) before any global rotation. All four corners are needed,
                 // because two opposite corners underestimate a rotated box.
                 if((int) (_f36d5_ * _f3600_) != 0) {
-                  double ltx = _f3595_(1, _f36d5_, lt - _f119a_, tp - _f11a8_) + _f119a_, lty = _f3595_(0, _f36d5_, lt - _f119a_, tp - _f11a8_) + _f11a8_;
-                  double rbx = _f3595_(1, _f36d5_, rb - _f119a_, bm - _f11a8_) + _f119a_, rby = _f3595_(0, _f36d5_, rb - _f119a_, bm - _f11a8_) + _f11a8_;
-                  double rtx = _f3595_(1, _f36d5_, rb - _f119a_, tp - _f11a8_) + _f119a_, rty = _f3595_(0, _f36d5_, rb - _f119a_, tp - _f11a8_) + _f11a8_;
-                  double lbx = _f3595_(1, _f36d5_, lt - _f119a_, bm - _f11a8_) + _f119a_, lby = _f3595_(0, _f36d5_, lt - _f119a_, bm - _f11a8_) + _f11a8_;
+                  double ltx = _f3595_(1, _f36d5_, lt - anchor_x, tp - anchor_y) + anchor_x, lty = _f3595_(0, _f36d5_, lt - anchor_x, tp - anchor_y) + anchor_y;
+                  double rbx = _f3595_(1, _f36d5_, rb - anchor_x, bm - anchor_y) + anchor_x, rby = _f3595_(0, _f36d5_, rb - anchor_x, bm - anchor_y) + anchor_y;
+                  double rtx = _f3595_(1, _f36d5_, rb - anchor_x, tp - anchor_y) + anchor_x, rty = _f3595_(0, _f36d5_, rb - anchor_x, tp - anchor_y) + anchor_y;
+                  double lbx = _f3595_(1, _f36d5_, lt - anchor_x, bm - anchor_y) + anchor_x, lby = _f3595_(0, _f36d5_, lt - anchor_x, bm - anchor_y) + anchor_y;
                   lt = Math.Min(Math.Min(ltx, rbx), Math.Min(rtx, lbx));
                   rb = Math.Max(Math.Max(ltx, rbx), Math.Max(rtx, lbx));
                   tp = Math.Min(Math.Min(lty, rby), Math.Min(rty, lby));
@@ -704,13 +704,13 @@ namespace GalriVia {
       public AxisLineSegment(long begin, long finish, long width, Color lineColor, LineStyle lineStyle) {
         _f2f9c_ = begin;
         end = finish;
-        _f38ff_ = width;
+        thickness = width;
         color = lineColor;
         style = lineStyle;
       }
       public long _f2f9c_;
       public long end;
-      public long _f38ff_;
+      public long thickness;
       public Color color;
       public LineStyle style;
     }

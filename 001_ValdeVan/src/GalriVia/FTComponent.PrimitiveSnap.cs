@@ -70,12 +70,12 @@ namespace GalriVia {
             case PrimitiveType.Rectangle: // rectangle, text box
             case PrimitiveType._e19d_:
             case PrimitiveType.Text: // text is rectangle without frame and background
-              // The own element rotation _f36d5_ turns about (_f119a_, _f11a8_), and the cursor is
+              // The own element rotation _f36d5_ turns about (anchor_x, anchor_y), and the cursor is
               // undone by it first. The symbol rotation r is undone after that, which reverses the
               // order in which the two are applied to the shape.
               if ((int)(_f36d5_ * _f3600_) != 0) {
-                double rot_x = _f3595_(1, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + rx + _f119a_ + ox,
-                       rot_y = _f3595_(0, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + ry + _f11a8_ + oy;
+                double rot_x = _f3595_(1, -_f36d5_, px - rx - anchor_x - ox, py - ry - anchor_y - oy) + rx + anchor_x + ox,
+                       rot_y = _f3595_(0, -_f36d5_, px - rx - anchor_x - ox, py - ry - anchor_y - oy) + ry + anchor_y + oy;
                 px = rot_x;
                 py = rot_y;
               }
@@ -85,7 +85,7 @@ namespace GalriVia {
                 py = fy;
               }
               double x1c = rx + x1 * sx + ox, y1c = ry + y1 * sy + oy, x2c = x1c + w * sx, y2c = y1c + h * sy;
-              double c_x = rx + _f119a_ * sx + ox, c_y = ry + _f11a8_ * sy + oy;
+              double c_x = rx + anchor_x * sx + ox, c_y = ry + anchor_y * sy + oy;
               double min_x = x1c, min_y = y1c;
               // imin records which corner is nearest (1 = x1/y1, 2 = x2/y2, 3 = x1/y2, 4 = x2/y1).
               // The choice is made in unrotated space, and the corresponding rotated corner is
@@ -274,7 +274,7 @@ namespace GalriVia {
             case PrimitiveType._e19d_:
             case PrimitiveType.Text: // text is rectangle without frame and background
               if ((int)(_f36d5_ * _f3600_) != 0) {
-                double rot_x = _f3595_(1, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + rx + _f119a_ + ox, rot_y = _f3595_(0, -_f36d5_, px - rx - _f119a_ - ox, py - ry - _f11a8_ - oy) + ry + _f11a8_ + oy;
+                double rot_x = _f3595_(1, -_f36d5_, px - rx - anchor_x - ox, py - ry - anchor_y - oy) + rx + anchor_x + ox, rot_y = _f3595_(0, -_f36d5_, px - rx - anchor_x - ox, py - ry - anchor_y - oy) + ry + anchor_y + oy;
                 px = rot_x;
                 py = rot_y;
               }
@@ -284,7 +284,7 @@ namespace GalriVia {
                 py = fy;
               }
               double x1c = rx + x1 * sx + ox, y1c = ry + y1 * sy + oy, x2c = x1c + w * sx, y2c = y1c + h * sy;
-              double c_x = rx + _f119a_ * sx + ox, c_y = ry + _f11a8_ * sy + oy;
+              double c_x = rx + anchor_x * sx + ox, c_y = ry + anchor_y * sy + oy;
               hit_point = new PointD();
               PointD point2 = new PointD(px, py);
               bool found1 = false;

@@ -35,7 +35,7 @@ namespace GalriVia
                     /// may be null and is then skipped. Any exception is swallowed, so a failed
                     /// label leaves partial output rather than stopping the export.
                     /// </summary>
-                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat _f3b07_, double zoom_factor, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
+                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat string_format, double zoom_factor, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
                     {
                         try
                         {
@@ -100,7 +100,7 @@ namespace GalriVia
                                     // The full-text rectangle is measured once; its width, scaled
                                     // down, is the shift used for Far and Center alignment in
                                     // every per-glyph placement below.
-                                    RectangleF rc = GetCharRangeBox(svg_steps_g, text, font, xi, yi, _f3b07_, fontsize, 0, text.Length - 1, false);
+                                    RectangleF rc = GetCharRangeBox(svg_steps_g, text, font, xi, yi, string_format, fontsize, 0, text.Length - 1, false);
                                     float rc_width = rc.Width;
                                     rc_width /= (float)div;
 
@@ -108,7 +108,7 @@ namespace GalriVia
                                     // caller's alignment is applied by hand afterwards. Measuring
                                     // with Far or Center would shift each span on its own and the
                                     // shift would be counted twice.
-                                    var format = new StringFormat(_f3b07_);
+                                    var format = new StringFormat(string_format);
                                     format.Alignment = StringAlignment.Near;
                                     format.LineAlignment = StringAlignment.Near;
 
@@ -144,16 +144,16 @@ namespace GalriVia
                                                     // X becomes 100 + 60 / 6 = 110.
                                                     rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
-                                                    if (_f3b07_.Alignment == StringAlignment.Far)
+                                                    if (string_format.Alignment == StringAlignment.Far)
                                                         rc2.X -= rc_width;
-                                                    if (_f3b07_.Alignment == StringAlignment.Center)
+                                                    if (string_format.Alignment == StringAlignment.Center)
                                                         rc2.X -= rc_width / 2;
                                                     // Vertical alignment is corrected by the font size,
                                                     // not by the measured height, so a Far-aligned label
                                                     // moves up by exactly font.Size.
-                                                    if (_f3b07_.LineAlignment == StringAlignment.Far)
+                                                    if (string_format.LineAlignment == StringAlignment.Far)
                                                         rc2.Y -= font.Size;
-                                                    if (_f3b07_.LineAlignment == StringAlignment.Center)
+                                                    if (string_format.LineAlignment == StringAlignment.Center)
                                                         rc2.Y -= font.Size / 2;
 
                                                     svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
@@ -195,13 +195,13 @@ namespace GalriVia
                                                 RectangleF rc3 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, j, j + len - 1, use_sub_super);
                                                 rc3 = new RectangleD(xi + (rc3.Left - xi) / div, yi + (rc3.Top - yi) / div, rc3.Width / div, rc3.Height / div).ToRectangleF();
 
-                                                if (_f3b07_.Alignment == StringAlignment.Far)
+                                                if (string_format.Alignment == StringAlignment.Far)
                                                     rc3.X -= rc_width;
-                                                if (_f3b07_.Alignment == StringAlignment.Center)
+                                                if (string_format.Alignment == StringAlignment.Center)
                                                     rc3.X -= rc_width / 2;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Far)
+                                                if (string_format.LineAlignment == StringAlignment.Far)
                                                     rc3.Y -= font.Size;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Center)
+                                                if (string_format.LineAlignment == StringAlignment.Center)
                                                     rc3.Y -= font.Size / 2;
 
                                                 bool font_with_space;
@@ -326,13 +326,13 @@ namespace GalriVia
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in2, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
-                                                if (_f3b07_.Alignment == StringAlignment.Far)
+                                                if (string_format.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;
-                                                if (_f3b07_.Alignment == StringAlignment.Center)
+                                                if (string_format.Alignment == StringAlignment.Center)
                                                     rc2.X -= rc_width / 2;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Far)
+                                                if (string_format.LineAlignment == StringAlignment.Far)
                                                     rc2.Y -= font.Size;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Center)
+                                                if (string_format.LineAlignment == StringAlignment.Center)
                                                     rc2.Y -= font.Size / 2;
 
                                                 // Overline height grows with nesting level. The line
@@ -378,13 +378,13 @@ namespace GalriVia
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
-                                                if (_f3b07_.Alignment == StringAlignment.Far)
+                                                if (string_format.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;
-                                                if (_f3b07_.Alignment == StringAlignment.Center)
+                                                if (string_format.Alignment == StringAlignment.Center)
                                                     rc2.X -= rc_width / 2;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Far)
+                                                if (string_format.LineAlignment == StringAlignment.Far)
                                                     rc2.Y -= font.Size;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Center)
+                                                if (string_format.LineAlignment == StringAlignment.Center)
                                                     rc2.Y -= font.Size / 2;
 
                                                 double cx = rc2.X + rc2.Width / 2;
@@ -441,13 +441,13 @@ namespace GalriVia
                                                 RectangleF rc2 = GetCharRangeBox(svg_steps_g, text, font, xi, yi, format, fontsize, in1, in1, use_sub_super);
                                                 rc2 = new RectangleD(xi + (rc2.Left - xi) / div, yi + (rc2.Top - yi) / div, rc2.Width / div, rc2.Height / div).ToRectangleF();
 
-                                                if (_f3b07_.Alignment == StringAlignment.Far)
+                                                if (string_format.Alignment == StringAlignment.Far)
                                                     rc2.X -= rc_width;
-                                                if (_f3b07_.Alignment == StringAlignment.Center)
+                                                if (string_format.Alignment == StringAlignment.Center)
                                                     rc2.X -= rc_width / 2;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Far)
+                                                if (string_format.LineAlignment == StringAlignment.Far)
                                                     rc2.Y -= font.Size;
-                                                if (_f3b07_.LineAlignment == StringAlignment.Center)
+                                                if (string_format.LineAlignment == StringAlignment.Center)
                                                     rc2.Y -= font.Size / 2;
 
                                                 double cx = rc2.X + rc2.Width / 2;

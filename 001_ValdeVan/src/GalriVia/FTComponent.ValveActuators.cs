@@ -159,9 +159,9 @@ namespace GalriVia
 				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_elpneu, x);
 				// The connectors are taken from the inserted copy, and the ref parameters are
 				// overwritten only for actuators that exist; otherwise the caller's values stay.
-				el = lyrs._f37ef_(SymbolType.ElectricLabel);
-				pneu = lyrs._f37ef_(SymbolType.Pneumatic);
-				hyd = lyrs._f37ef_(SymbolType.Hydraulic);
+				el = lyrs.FindConnectorByType(SymbolType.ElectricLabel);
+				pneu = lyrs.FindConnectorByType(SymbolType.Pneumatic);
+				hyd = lyrs.FindConnectorByType(SymbolType.Hydraulic);
 
 				// Actuator offsets are in layout steps: one vertical step is half a cell height
 				// (upward in these coordinates), one horizontal step is three quarters of a cell
@@ -174,7 +174,7 @@ namespace GalriVia
 			if (act_mech != null)
 			{
 				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_mech, x);
-				mech = lyrs._f37ef_(SymbolType.MechanicalLabel);
+				mech = lyrs.FindConnectorByType(SymbolType.MechanicalLabel);
 
 				lyrs.reference_y -= cellHeight / 2 * act_mech_y_pos;
 				lyrs.reference_x += dir * (cellWidth * 3 / 4 * act_mech_x_pos);
@@ -215,7 +215,7 @@ namespace GalriVia
 			{
 				// The returned connector is discarded, so unlike the actuator above, pneu is not
 				// updated from the supply part.
-				_f1524_(layers, extsup, x)._f37ef_(SymbolType.Pneumatic);
+				_f1524_(layers, extsup, x).FindConnectorByType(SymbolType.Pneumatic);
 			}
 
 			// Insert the primary air extension components

@@ -375,7 +375,7 @@ namespace GalriVia
 						// v_offsetShift.
 						ComponentGraphics.LayerInfo v_mechComp = v_springl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_mechComp);
-						v_internalPilotLabelL_mech = v_mechComp._f37ef_(SymbolType.MechanicalLabel);
+						v_internalPilotLabelL_mech = v_mechComp.FindConnectorByType(SymbolType.MechanicalLabel);
 						if (v_mechl_selected_comp != null || v_pilotl_selected_comp != null)
 						{
 							// When it shares the side with a manual or pilot actuator, the spring
@@ -447,9 +447,9 @@ namespace GalriVia
 					{
 						ComponentGraphics.LayerInfo v_pilotComp = v_pilotl_selected_comp.GraphProps.Layers[0].Clone(true, true);
 						v_layout.Add(v_pilotComp);
-						v_internalPilotLabelL_elec = v_pilotComp._f37ef_(SymbolType.ElectricLabel);
-						v_internalPilotLabelL_pneu = v_pilotComp._f37ef_(SymbolType.Pneumatic);
-						v_internalPilotLabelL_hyd = v_pilotComp._f37ef_(SymbolType.Hydraulic);
+						v_internalPilotLabelL_elec = v_pilotComp.FindConnectorByType(SymbolType.ElectricLabel);
+						v_internalPilotLabelL_pneu = v_pilotComp.FindConnectorByType(SymbolType.Pneumatic);
+						v_internalPilotLabelL_hyd = v_pilotComp.FindConnectorByType(SymbolType.Hydraulic);
 						if (v_pltl != null)
 						{
 							v_pilotComp.reference_x -= v_reference_x_conn * 3d / 4d;
@@ -546,7 +546,7 @@ namespace GalriVia
 					if (v_springr_selected_comp != null)
 					{
 						ComponentGraphics.LayerInfo v_mechComp = _f1524_(v_layout, v_springr_selected_comp, v_offsetShift);
-						v_internalPilotLabelR_mech = v_mechComp._f37ef_(SymbolType.MechanicalLabel);
+						v_internalPilotLabelR_mech = v_mechComp.FindConnectorByType(SymbolType.MechanicalLabel);
 						if (v_mechr_selected_comp != null || v_pilotr_selected_comp != null)
 						{
 							v_mechComp._f247_ = 0.7;
@@ -611,9 +611,9 @@ namespace GalriVia
 					if (v_pilotr_selected_comp != null)
 					{
 						ComponentGraphics.LayerInfo v_pilotComp = _f1524_(v_layout, v_pilotr_selected_comp, v_offsetShift);
-						v_internalPilotLabelR_elec = v_pilotComp._f37ef_(SymbolType.ElectricLabel);
-						v_internalPilotLabelR_pneu = v_pilotComp._f37ef_(SymbolType.Pneumatic);
-						v_internalPilotLabelR_hyd = v_pilotComp._f37ef_(SymbolType.Hydraulic);
+						v_internalPilotLabelR_elec = v_pilotComp.FindConnectorByType(SymbolType.ElectricLabel);
+						v_internalPilotLabelR_pneu = v_pilotComp.FindConnectorByType(SymbolType.Pneumatic);
+						v_internalPilotLabelR_hyd = v_pilotComp.FindConnectorByType(SymbolType.Hydraulic);
 						if (v_pltr != null)
 						{
 							v_pilotComp.reference_x += v_reference_x_conn * 3d / 4d;

@@ -42,8 +42,8 @@ namespace GalriVia
         public FTComponent.CableInfo Cable;
         public FTComponent._c1c4_ _f3a46_;
         public List<FTComponent.ComponentAttribute> UserAttributes;
-        private FTConnector[] _f3a48_;
-        private FTConnector[] _f3648_;
+        private FTConnector[] reference_connectors_cache;
+        private FTConnector[] all_connectors_cache;
         internal string _f3a49_;
         public FTComponent _f34ef_;
         public List<FTComponent> _f3a4a_;
@@ -96,7 +96,7 @@ namespace GalriVia
         }
 
         // DetailedDesignation
-        public long _f344c_ = -1L;
+        public long change_count = -1L;
         public FTComponent.DetailedDesignation _f34d7_ = new FTComponent.DetailedDesignation();
 
         private bool _f39e6_ = true;
@@ -864,7 +864,7 @@ namespace GalriVia
                     fTComponent._f34d7_._f39ce_ = src_comp._f34d7_._f39ce_;
                 }
                 // Always copied, but it does not affect the result.
-                fTComponent._f344c_ = src_comp._f344c_;
+                fTComponent.change_count = src_comp.change_count;
                 if (copy_link_attribs)
                 {
                     try
@@ -908,7 +908,7 @@ namespace GalriVia
             return null;
         }
 
-        public bool _fee8_
+        public bool is_logo_box
         {
             get
             {
@@ -916,7 +916,7 @@ namespace GalriVia
             }
         }
 
-        public bool _fee9_
+        public bool is_grafcet_plc
         {
             get
             {
@@ -924,7 +924,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f35c3_
+        public bool is_grafcet_io
         {
             get
             {
@@ -956,7 +956,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f35c7_
+        public bool is_oscilloscope
         {
             get
             {
@@ -965,7 +965,7 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// True when any connector's partner component has _f35d1_ set. An exception, such as an
+        /// True when any connector's partner component has is_grafcet_action set. An exception, such as an
         /// unconnected connector, gives false.
         /// </summary>
         public bool _f35c8_
@@ -976,7 +976,7 @@ namespace GalriVia
                 {
                     foreach (FTConnector fTConnector in GetConnectedConnectors())
                     {
-                        if (fTConnector.connection.component != null && fTConnector.connection.component._f35d1_)
+                        if (fTConnector.connection.component != null && fTConnector.connection.component.is_grafcet_action)
                             return true;
                     }
                 }

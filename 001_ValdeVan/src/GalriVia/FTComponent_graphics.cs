@@ -24,7 +24,7 @@ namespace GalriVia
                     /// marks. The plain text is drawn first, then the decorations are drawn over
                     /// it. Any exception stops the drawing silently.
                     /// </summary>
-                    public static void DrawLabelText(Graphics e, string text, Font font, SolidBrush _ff06_, int x, int y, StringFormat _f3b07_)
+                    public static void DrawLabelText(Graphics e, string text, Font font, SolidBrush _ff06_, int x, int y, StringFormat string_format)
                     {
                         try
                         {
@@ -59,7 +59,7 @@ namespace GalriVia
                             {
                                 // In this branch the error list is empty, so the caller's brush is
                                 // always the one used.
-                                e.DrawString(text, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources.GetBrush(Color.Red), x, y, _f3b07_);
+                                e.DrawString(text, font, errorMarks.Count < 1 ? ((Brush)_ff06_) : SharedResources.GetBrush(Color.Red), x, y, string_format);
                             }
                             else
                             {
@@ -67,20 +67,20 @@ namespace GalriVia
                                 // This is a copy, so the caller's format keeps its alignment.
                                 // Positions come from measured rectangles, so each piece must be
                                 // drawn Near-aligned.
-                                StringFormat o_format = new StringFormat(_f3b07_);
+                                StringFormat o_format = new StringFormat(string_format);
                                 o_format.Alignment = StringAlignment.Near;
 
                                 if (!hasSubSuper)
                                 {
                                     // draw character by character
-                                    RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                    RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, string_format, zoom, 0, text.Length - 1);
                                     float fullwidth = rct_0.Width;
                                     for (int k = 0; k < text.Length; k++)
                                     {
                                         string ch = text.Substring(k, 1);
                                         RectangleF rect = GetCharRangeBox(e, text, font, x, y, o_format, zoom, k, k);
-                                        if (_f3b07_.Alignment == StringAlignment.Far) rect.X -= fullwidth;
-                                        if (_f3b07_.Alignment == StringAlignment.Center) rect.X -= fullwidth / 2;
+                                        if (string_format.Alignment == StringAlignment.Far) rect.X -= fullwidth;
+                                        if (string_format.Alignment == StringAlignment.Center) rect.X -= fullwidth / 2;
                                         // Shifts left by an eighth of the font height, for example
                                         // 2 px for a 16 px font. This offsets the padding that
                                         // DrawString adds before a glyph.
@@ -137,11 +137,11 @@ namespace GalriVia
                                         // The measurement is Near-based, so the caller's
                                         // horizontal and vertical alignment is applied here
                                         // against the full text size.
-                                        if (_f3b07_.Alignment == StringAlignment.Far) segRect.X -= fullwidth;
-                                        if (_f3b07_.Alignment == StringAlignment.Center) segRect.X -= fullwidth / 2;
+                                        if (string_format.Alignment == StringAlignment.Far) segRect.X -= fullwidth;
+                                        if (string_format.Alignment == StringAlignment.Center) segRect.X -= fullwidth / 2;
 
-                                        if (_f3b07_.LineAlignment == StringAlignment.Far) segRect.Y -= fullheight;
-                                        if (_f3b07_.LineAlignment == StringAlignment.Center) segRect.Y -= fullheight / 2;
+                                        if (string_format.LineAlignment == StringAlignment.Far) segRect.Y -= fullheight;
+                                        if (string_format.LineAlignment == StringAlignment.Center) segRect.Y -= fullheight / 2;
 
                                         DrawString(e, segment, font, errorMarks.Count < 1 ? _ff06_ : SharedResources.GetBrush(Color.Red),
                                             (int)(segRect.X - zoom / 8), segRect.Y,
@@ -162,9 +162,9 @@ namespace GalriVia
                             if (subbeg.Count > 0)
                             {
                                 // for MeasureString
-                                StringFormat n_format = new StringFormat(_f3b07_);
+                                StringFormat n_format = new StringFormat(string_format);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, string_format, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
 
@@ -180,8 +180,8 @@ namespace GalriVia
 
                                     RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, ubeg, uend);
 
-                                    if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
-                                    if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
+                                    if (string_format.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
+                                    if (string_format.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
 
                                     // Each overline level lifts the line by another third of the
                                     // glyph height: level 0 sits at 0.65 of the height above the
@@ -197,9 +197,9 @@ namespace GalriVia
                             // draw up arrows
                             if (upArrows.Count > 0)
                             {
-                                StringFormat n_format = new StringFormat(_f3b07_);
+                                StringFormat n_format = new StringFormat(string_format);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, string_format, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < upArrows.Count; j++)
@@ -208,8 +208,8 @@ namespace GalriVia
                                     if (text.Length <= idx) continue;
 
                                     RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
-                                    if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
-                                    if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
+                                    if (string_format.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
+                                    if (string_format.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     double ax = r_seg.X;
                                     // The arrow is 0.8 of a glyph tall and centered on the glyph's
                                     // left edge. The head spans 1.6 glyph widths, and its arms
@@ -227,9 +227,9 @@ namespace GalriVia
                             // draw down arrows
                             if (downArrows.Count > 0)
                             {
-                                StringFormat n_format = new StringFormat(_f3b07_);
+                                StringFormat n_format = new StringFormat(string_format);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, string_format, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < downArrows.Count; j++)
@@ -238,8 +238,8 @@ namespace GalriVia
                                     if (text.Length <= idx) continue;
 
                                     RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
-                                    if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
-                                    if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
+                                    if (string_format.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
+                                    if (string_format.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     double ax = r_seg.X;
                                     double ah = r_seg.Height * 0.8;
                                     double w = r_seg.Width * 1.6;
@@ -254,9 +254,9 @@ namespace GalriVia
                             // draw error marks
                             if (errorMarks.Count > 0)
                             {
-                                StringFormat n_format = new StringFormat(_f3b07_);
+                                StringFormat n_format = new StringFormat(string_format);
                                 n_format.Alignment = StringAlignment.Near;
-                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, _f3b07_, zoom, 0, text.Length - 1);
+                                RectangleF rct_0 = GetCharRangeBox(e, text, font, x, y, string_format, zoom, 0, text.Length - 1);
                                 float fullwidth = rct_0.Width;
 
                                 for (int j = 0; j < errorMarks.Count; j++)
@@ -265,8 +265,8 @@ namespace GalriVia
                                     if (text.Length <= idx) continue;
 
                                     RectangleF r_seg = GetCharRangeBox(e, text, font, x, y, n_format, zoom, idx, idx);
-                                    if (_f3b07_.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
-                                    if (_f3b07_.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
+                                    if (string_format.Alignment == StringAlignment.Far) r_seg.X -= fullwidth;
+                                    if (string_format.Alignment == StringAlignment.Center) r_seg.X -= fullwidth / 2;
                                     // The red bar sits 0.65 of the glyph height below the center.
                                     // It is one unit thicker than a twentieth of the font height,
                                     // so it still shows at small sizes.
@@ -455,11 +455,11 @@ namespace GalriVia
                         Color col,
                         double x, double y, int _f3b2f_,
                         int _f3b31_,
-                        StringFormat _f3b07_,
+                        StringFormat string_format,
                         double zoom_factor, Matrix o_matrix, bool only_sub_super = false)
                     {
                         DrawSvgPdfLabel(pdf, null, text, font, null, col, x, y, _f3b2f_, _f3b31_,
-                            null, null, _f3b07_, zoom_factor, null, o_matrix, only_sub_super);
+                            null, null, string_format, zoom_factor, null, o_matrix, only_sub_super);
                     }
 
                     /// <summary>
@@ -469,11 +469,11 @@ namespace GalriVia
                     public static void DrawLabelToSvg(StringBuilder svg_line, string text, Font font, string _f3b37_,
                         Color col, double x,
                         double y, string _f3b34_, string _f3b35_,
-                        StringFormat _f3b07_, double zoom_factor, string _f3b33_, Matrix o_matrix,
+                        StringFormat string_format, double zoom_factor, string _f3b33_, Matrix o_matrix,
                         bool only_sub_super = false)
                     {
                         DrawSvgPdfLabel(null, svg_line, text, font, _f3b37_, col, x, y, 0, 0,
-                            _f3b34_, _f3b35_, _f3b07_, zoom_factor, _f3b33_, o_matrix, only_sub_super);
+                            _f3b34_, _f3b35_, string_format, zoom_factor, _f3b33_, o_matrix, only_sub_super);
                     }
                 }
             }

@@ -2440,7 +2440,7 @@ namespace GalriVia
     }
 
     /// <summary>
-    /// Keeps a line orthogonal after one end moved by (dx,dy). The saved points in _f3526_ are
+    /// Keeps a line orthogonal after one end moved by (dx,dy). The saved points in points_before_move are
     /// reshaped and written back, and the line is left as it is if fewer than two saved points
     /// exist. c_gate == this means the start moved. Otherwise the end moved.
     /// </summary>
@@ -2448,15 +2448,15 @@ namespace GalriVia
     {
       try
       {
-        if (this.line.GraphProps._f3526_ == null)
+        if (this.line.GraphProps.points_before_move == null)
           return;
         List<PointD> points = this.line.GraphProps.point;
         int pointCount = points.Count;
-        int count = this.line.GraphProps._f3526_.Length;
+        int count = this.line.GraphProps.points_before_move.Length;
         if (pointCount < 2 || count < 2)
           return;
         // Works on a copy, so the saved snapshot stays intact while points are rebuilt.
-        PointD[] original = (PointD[]) this.line.GraphProps._f3526_.Clone();
+        PointD[] original = (PointD[]) this.line.GraphProps.points_before_move.Clone();
         bool startVertical = Math.Abs(original[0].Y - original[1].Y) > Math.Abs(original[0].X - original[1].X);
         bool endVertical = Math.Abs(original[count - 1].Y - original[count - 2].Y) > Math.Abs(original[count - 1].X - original[count - 2].X);
         if (c_gate == this)

@@ -1160,12 +1160,12 @@ namespace GalriVia
 
         public PointD _f3541_(int index)
         {
-            return GraphProps._f3526_[index];
+            return GraphProps.points_before_move[index];
         }
 
         public PointD[] _f3542_()
         {
-            PointD[] points = new PointD[GraphProps._f3526_.Length];
+            PointD[] points = new PointD[GraphProps.points_before_move.Length];
             for (int i = 0; i < points.Length; i++) points[i] = _f354c_(i);
             return points;
         }
@@ -1279,7 +1279,7 @@ namespace GalriVia
 
         public PointD _f354c_(int index)
         {
-            PointD p = GraphProps._f3526_[index];
+            PointD p = GraphProps.points_before_move[index];
             p.Offset(connector.OriginBeforeMove);
             p.Offset(connector.GraphProps.extent.Width / 2, connector.GraphProps.extent.Height / 2);
             return p;
@@ -1287,8 +1287,8 @@ namespace GalriVia
 
         public bool _f354d_(double x)
         {
-            if (GraphProps._f3526_ == null) return true;
-            for (int i = 1; i < GraphProps._f3526_.Length; i++)
+            if (GraphProps.points_before_move == null) return true;
+            for (int i = 1; i < GraphProps.points_before_move.Length; i++)
             {
                 PointD p1 = _f354c_(i - 1), p2 = _f354c_(i);
                 if (FTCompare._f3bf1_(x, p1.X) && FTCompare._f3bf1_(x, p2.X))
@@ -1299,8 +1299,8 @@ namespace GalriVia
 
         public bool _f354e_(double y)
         {
-            if (GraphProps._f3526_ == null) return true;
-            for (int i = 1; i < GraphProps._f3526_.Length; i++)
+            if (GraphProps.points_before_move == null) return true;
+            for (int i = 1; i < GraphProps.points_before_move.Length; i++)
             {
                 PointD p1 = _f354c_(i - 1), p2 = _f354c_(i);
                 if (FTCompare._f3bf1_(y, p1.Y) && FTCompare._f3bf1_(y, p2.Y))
@@ -1361,7 +1361,7 @@ namespace GalriVia
             public double thickness = SharedResources.default_line_width;
             public LineEndCap _f3527_ = LineEndCap.CAP_NONE, _f3528_ = LineEndCap.CAP_NONE;
             public List<PointD> point;
-            public PointD[] _f3526_;
+            public PointD[] points_before_move;
             public long _f352a_ = -1;
 
             public enum SpecialState
@@ -1390,7 +1390,7 @@ namespace GalriVia
             {
                 LineGraphics clone = (LineGraphics)MemberwiseClone();
                 if (point != null) clone.point = new List<PointD>(point);
-                clone._f3526_ = null;
+                clone.points_before_move = null;
                 return clone;
             }
             public bool _f352d_(SpecialState state) { return (flags & (int)state) == (int)state; }
@@ -1534,9 +1534,9 @@ namespace GalriVia
 
         public bool _f3554_()
         {
-            if (GraphProps.point.Count != GraphProps._f3526_.Length) return true;
-            for (int line_segment = 0; line_segment < GraphProps._f3526_.Length; line_segment++)
-                if (!FTCompare._f3bf1_(Point(line_segment), GraphProps._f3526_[line_segment])) return true;
+            if (GraphProps.point.Count != GraphProps.points_before_move.Length) return true;
+            for (int line_segment = 0; line_segment < GraphProps.points_before_move.Length; line_segment++)
+                if (!FTCompare._f3bf1_(Point(line_segment), GraphProps.points_before_move[line_segment])) return true;
             return false;
         }
         /// <summary>
@@ -2460,10 +2460,10 @@ namespace GalriVia
 
         public bool _f3584_()
         {
-            if (GraphProps._f3526_ != null)
+            if (GraphProps.points_before_move != null)
             {
                 GraphProps.point.Clear();
-                GraphProps.point.AddRange(GraphProps._f3526_);
+                GraphProps.point.AddRange(GraphProps.points_before_move);
                 return true;
             }
             return false;
@@ -2478,9 +2478,9 @@ namespace GalriVia
             if (GraphProps.point != null)
             {
                 if (GraphProps.point.Count == 1) GraphProps.point.Add(GraphProps.point[0]);
-                if (GraphProps._f3526_ == null || GraphProps._f3526_.Length != GraphProps.point.Count)
-                    GraphProps._f3526_ = new PointD[GraphProps.point.Count];
-                GraphProps.point.CopyTo(GraphProps._f3526_);
+                if (GraphProps.points_before_move == null || GraphProps.points_before_move.Length != GraphProps.point.Count)
+                    GraphProps.points_before_move = new PointD[GraphProps.point.Count];
+                GraphProps.point.CopyTo(GraphProps.points_before_move);
                 return true;
             }
             return false;

@@ -1779,7 +1779,7 @@ namespace GalriVia
                                     // missing from it.
                                     FTComponent comp = ID_components.ContainsKey(ID) ? ID_components[ID] : FindComponent(ID, out ref_circ);
                                     if (comp != null) {
-                                        comp._f344c_ = SharedResources.NewConnectId;
+                                        comp.change_count = SharedResources.NewConnectId;
 
                                         FTComponent.ComponentAttribute old_pos_attribute = null;
                                         FTComponent.ComponentAttribute new_pos_attribute = null;
@@ -2037,7 +2037,7 @@ namespace GalriVia
                             foreach (FTComponent comp in circ.Components) {
                                 // store target components of connected components
                                 if (comp.changed && comp._f9de_ > 0)
-                                    connected_change_counts[comp._f9de_] = comp._f344c_;
+                                    connected_change_counts[comp._f9de_] = comp.change_count;
 
                                 // remember changed cables by their indicating designation
                                 if (comp.changed && comp.Cable != null && !string.IsNullOrEmpty(comp.Cable.DefaultText))
@@ -2258,7 +2258,7 @@ namespace GalriVia
 
                                     if (comp._f9de_ > 0 && orig_circ_from_id.ContainsKey(comp._f9de_)) // own connected component changed
                                         ID_circs[circ.ID] = true;
-                                    if (connected_change_counts.ContainsKey(comp.ID) && connected_change_counts[comp.ID] > comp._f344c_) // own connected component changed
+                                    if (connected_change_counts.ContainsKey(comp.ID) && connected_change_counts[comp.ID] > comp.change_count) // own connected component changed
                                         ID_circs[circ.ID] = true;
                                 }
                             }

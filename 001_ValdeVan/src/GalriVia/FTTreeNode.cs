@@ -2614,7 +2614,7 @@ namespace GalriVia
                         {
                             foreach (FTComponent component in item.Components)
                             {
-                                if (component._f35c7_)
+                                if (component.is_oscilloscope)
                                 {
                                     if (comps == null)
                                     {

@@ -527,7 +527,7 @@ namespace GalriVia
 				}
 				int cylNumber;
 				// Without a cylNumber parameter nothing is rebuilt.
-				if (!comp._f34d1_._f395f_("cylNumber", out cylNumber))
+				if (!comp._f34d1_.TryGetIntParameter("cylNumber", out cylNumber))
 				{
 					return;
 				}
@@ -654,7 +654,7 @@ namespace GalriVia
 					if (comp.is_hydraulic_cylinder)
 					{
 						comp._f34d1_._f395e_("d_rod", out var dRod);
-						comp._f34d1_._f395f_("cylNumber", out var cylCount);
+						comp._f34d1_.TryGetIntParameter("cylNumber", out var cylCount);
 						comp._f34d1_._f395e_("xMax", out var stroke);
 						// The mass uses cylNumber as read back now, so a value that started as 0
 						// is already 1 here.
@@ -669,7 +669,7 @@ namespace GalriVia
 				{
 					comp._f34d1_._f395e_("d_piston", out var dPiston2);
 					comp._f34d1_._f395e_("d_rod", out var dRod2);
-					comp._f34d1_._f395f_("cylNumber", out var cylCount2);
+					comp._f34d1_.TryGetIntParameter("cylNumber", out var cylCount2);
 					comp._f34d1_._f395e_("xMax", out var stroke2);
 					double mass2 = FTConvert.mass_cyl_pneu_d(dPiston2, dRod2, cylCount2, rod_L, rod_R, stroke2);
 					comp._f34d1_.SetParameterValue("m_cyl", mass2);

@@ -2391,7 +2391,7 @@ namespace GalriVia
                 long connecting_component = NewConnectId;
 
                 foreach (FTComponent comp in Components)
-                    comp._f344c_ = connecting_component;
+                    comp.change_count = connecting_component;
 
                 return connecting_component;
             }

@@ -1759,7 +1759,7 @@ namespace GalriVia
 			foreach (FTComponent cc in components)
 			{
 				// component_group_ids maps a component's ID to its group's XML id. The link is
-				// only made when the group has _fee8_ or _fee9_ set.
+				// only made when the group has is_logo_box or is_grafcet_plc set.
 				if (component_group_ids.ContainsKey(cc.ID))
 				{
 					long l = component_group_ids[cc.ID];
@@ -1767,7 +1767,7 @@ namespace GalriVia
 
 					if (c != null)
 					{
-						if (c._fee8_ || c._fee9_)
+						if (c.is_logo_box || c.is_grafcet_plc)
 						{
 							cc._f397e_ = c;
 

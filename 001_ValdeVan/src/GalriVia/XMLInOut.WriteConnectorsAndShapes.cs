@@ -1004,8 +1004,8 @@ namespace GalriVia
 			  {
 			    OpenElement (TagText);
 			    
-			    WriteDoubleAttribute (TagX1, prim._f119a_);
-			    WriteDoubleAttribute (TagY1, prim._f11a8_);
+			    WriteDoubleAttribute (TagX1, prim.anchor_x);
+			    WriteDoubleAttribute (TagY1, prim.anchor_y);
 			    WriteDoubleAttribute (TagHeight, prim.text_height);
 			    WriteStringAttribute (TagFont, prim.font_name);
 			    if (prim._f242_ != 0)

@@ -43,7 +43,7 @@ namespace CompCtrls {
                 button3.Text = repetitionEditor.Parameter._f66e_ + "...";
                 int BITMASK;
                 // Without a BITMASK the designer defaults remain, with all three boxes checked.
-                if (c._f34d1_._f395f_("BITMASK", out BITMASK)) {
+                if (c._f34d1_.TryGetIntParameter("BITMASK", out BITMASK)) {
                     // The parent box is set last so that its handler clears its dependents. Mask
                     // 0x6 leaves all three unchecked, and 0x5 leaves only on time.
                     repeatCheckBox.Checked = (BITMASK & 0x4) != 0;

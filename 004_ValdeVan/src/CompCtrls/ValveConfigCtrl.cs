@@ -273,7 +273,7 @@ namespace CompCtrls
 				// The stored posNoInit overrides the position found from geometry, but only when
 				// posNoActuated is nonzero. Only values 1 to 4 are handled. The radio is set only
 				// if that position holds a body; otherwise the geometric choice stays.
-				if (c._f34d1_._f395f_("posNoActuated", out actuated) && actuated != 0 && c._f34d1_._f395f_("posNoInit", out initialPosition) && initialPosition > 0)
+				if (c._f34d1_.TryGetIntParameter("posNoActuated", out actuated) && actuated != 0 && c._f34d1_.TryGetIntParameter("posNoInit", out initialPosition) && initialPosition > 0)
 				{
 					switch (initialPosition)
 					{

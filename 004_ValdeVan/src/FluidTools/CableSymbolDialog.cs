@@ -1353,7 +1353,7 @@ namespace FluidTools
             circ.SetChangedFlag();
             circ._f2fb2_();
             comp.changed = true;
-            comp._f344c_ = GalriVia.SharedResources.NewConnectId;
+            comp.change_count = GalriVia.SharedResources.NewConnectId;
             if (comp.Cable == null)
             {
                 comp.Cable = new FTComponent.CableInfo();

@@ -563,7 +563,7 @@ namespace FluidTools
             circ._f2f44_(false);
             circ.SetChangedFlag();
             circ._f2fb2_();
-            try { connector.component._f344c_ = GalriVia.SharedResources.NewConnectId; connector.component.changed = true; }
+            try { connector.component.change_count = GalriVia.SharedResources.NewConnectId; connector.component.changed = true; }
             catch { };
 
             if (labelControl.Visible)

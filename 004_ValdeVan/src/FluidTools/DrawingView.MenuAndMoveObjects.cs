@@ -559,11 +559,11 @@ namespace FluidTools
                                 _r.GraphProps.point[p1] = new PointD(_pCenter.X + _dx1, _pCenter.Y + _dy1);
 
                                 // Dragging the last segment would pull the end off its pin, so the
-                                // previous end point from _f3526_ is appended to keep the
+                                // previous end point from points_before_move is appended to keep the
                                 // connection.
                                 if (p1 == _r.GraphProps.point.Count - 1)
                                 {
-                                    _r.GraphProps.point.Add(_r.GraphProps._f3526_[_r.GraphProps._f3526_.Length - 1]);   // copy last point
+                                    _r.GraphProps.point.Add(_r.GraphProps.points_before_move[_r.GraphProps.points_before_move.Length - 1]);   // copy last point
                                 }
                                 // Dragging the first segment detaches it from its start, so a new
                                 // start point is inserted and the selected index moves by one to

@@ -1939,13 +1939,13 @@ namespace FluidTools
 						    groupComponent.GraphProps.state == GalriVia.FTComponent.ComponentGraphics.DrawState.Normal)
 						{
 							bool assignAllowed = true;
-							bool hasSourcePotential = groupComponent._fee8_;
-							bool hasTargetPotential = groupComponent._fee9_;
+							bool hasSourcePotential = groupComponent.is_logo_box;
+							bool hasTargetPotential = groupComponent.is_grafcet_plc;
 							foreach (FTComponent selected in _fdac_.GetSelectedComponents())
 							{
 								// The selection can join the group only when no selected component
 								// that has AnyConnections lacks the flag the group requires: HasGrafcetConnectors for
-								// _fee8_ and HasConnectorsRecursive for _fee9_.
+								// is_logo_box and HasConnectorsRecursive for is_grafcet_plc.
 								if (hasSourcePotential && selected.AnyConnections == true && selected.HasGrafcetConnectors == false)
 								{
 									assignAllowed = false;

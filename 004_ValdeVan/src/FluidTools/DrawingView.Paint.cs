@@ -453,7 +453,7 @@ namespace FluidTools
                             bounds.Inflate((int)(250.0 * zoom), (int)(50.0 * zoom));
                           if (comp.is_directional_valve_pneu || comp.is_directional_valve_hyd)
                           {
-                            if (comp._f34d1_._f395f_("posNoActuated", out int actuatedPos) && actuatedPos > 0)
+                            if (comp._f34d1_.TryGetIntParameter("posNoActuated", out int actuatedPos) && actuatedPos > 0)
                               bounds.Inflate((int)(50.0 * zoom), (int)(50.0 * zoom));
                           }
                           bool intersects_bool = contentClip.IntersectsWith(bounds);
@@ -807,7 +807,7 @@ namespace FluidTools
                             if (comp._f35c4_)
                               comp.DrawChartElement(graphics, ParentWnd._f132f_._f3e2e_(comp), global_drawing_cache, zoom_, colorFactor2, location, true, circuit._f2dcc_, circuit._f2dbc_, circuit, false);
                             int signalMode;
-                            if (comp._f34d1_.MoName != null && !comp._f34d1_.MoName.Contains("NEMA") && !comp._f34d1_.MoName.Contains("Blinking") && comp._f34d1_.Parameter != null && comp._f34d1_.Parameter.ContainsKey("sig_color") && comp._f34d1_._f395f_("mode", out signalMode))
+                            if (comp._f34d1_.MoName != null && !comp._f34d1_.MoName.Contains("NEMA") && !comp._f34d1_.MoName.Contains("Blinking") && comp._f34d1_.Parameter != null && comp._f34d1_.Parameter.ContainsKey("sig_color") && comp._f34d1_.TryGetIntParameter("mode", out signalMode))
                             {
                               double brightness;
                               // Without a brightness value, the mode value is used as brightness.
@@ -824,7 +824,7 @@ namespace FluidTools
                             if (comp._f34d1_.MoName != null && comp._f34d1_.MoName.StartsWith("ET.Sensor.Indicator") && (comp._f358e_ == "hupe" || comp._f34d1_.MoName.StartsWith("ET.Sensor.IndicatorBuzzer")))
                             {
                               int hornMode;
-                              if (comp._f34d1_._f395f_("mode", out hornMode))
+                              if (comp._f34d1_.TryGetIntParameter("mode", out hornMode))
                               {
                                 ComponentGraphics.LayerInfo camLayer = comp.GraphProps.GetLayer("CAM");
                                 if (camLayer != null)
@@ -846,7 +846,7 @@ namespace FluidTools
                               }
                             }
                             int fnType;
-                            if (comp._f34d1_.MoName != null && comp._f34d1_.MoName.StartsWith("ET.Source.GeneratorV") && comp._f34d1_._f395f_("fnType", out fnType))
+                            if (comp._f34d1_.MoName != null && comp._f34d1_.MoName.StartsWith("ET.Source.GeneratorV") && comp._f34d1_.TryGetIntParameter("fnType", out fnType))
                             {
                               foreach (ComponentGraphics.LayerInfo layer in comp.GraphProps.Layers)
                               {
@@ -873,10 +873,10 @@ namespace FluidTools
                               int picIndex = 1;
                               int pos1 = 0;
                               int pos2 = 0;
-                              comp._f34d1_._f395f_("posNo1", out pos1);
-                              comp._f34d1_._f395f_("posNo2", out pos2);
+                              comp._f34d1_.TryGetIntParameter("posNo1", out pos1);
+                              comp._f34d1_.TryGetIntParameter("posNo2", out pos2);
                               int initialPos;
-                              if (comp._f34d1_._f395f_("initialPosNo", out initialPos))
+                              if (comp._f34d1_.TryGetIntParameter("initialPosNo", out initialPos))
                                 pos2 = 2 - initialPos;
                               if (isTab)
                                 pos2 = 1 - pos2;

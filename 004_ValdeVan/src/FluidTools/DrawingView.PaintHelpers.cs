@@ -59,7 +59,7 @@ namespace FluidTools
                 try
                 {
                     int color;
-                    if (c._f34d1_._f395f_("sig_color", out color))
+                    if (c._f34d1_.TryGetIntParameter("sig_color", out color))
                         circleColor = GalriVia.LegacyCircuitReader.BgrToColor(color);
                     else
                         circleColor = Color.Yellow;

@@ -383,7 +383,7 @@ namespace FluidTools
             GalriVia.FTComponent comp)
         {
             if (comp == null) return;
-            if (!comp._f35d1_) return;
+            if (!comp.is_grafcet_action) return;
             // Single instance: Grafcet action comment dlg
             foreach (Form form in _f1aa3_)
             {
@@ -640,7 +640,7 @@ namespace FluidTools
                         }
                         return;
                     }
-                    else if (c._f35d1_)
+                    else if (c.is_grafcet_action)
                     {
                         if (GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.Grafcet))
                         {

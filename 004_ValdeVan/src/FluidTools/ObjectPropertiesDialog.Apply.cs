@@ -36,7 +36,7 @@ namespace FluidTools
                 {
                     circ.SetChangedFlag();
                     component.changed = true;
-                    component._f344c_ = SharedResources.NewConnectId;
+                    component.change_count = SharedResources.NewConnectId;
                     // The label before the edit. It is needed later to rename references in text
                     // boxes, in the circuit and in the project once the label changes.
                     string text = component.designation;
@@ -1617,7 +1617,7 @@ namespace FluidTools
                             {
                                 component._f3516_(_f10cf_);
                             }
-                            ftcomponent9._f344c_ = SharedResources.NewConnectId;
+                            ftcomponent9.change_count = SharedResources.NewConnectId;
                             SaveChangedAndUndo(_f662_, _f663_, _f14fd_, ftcircuit, null);
                         }
                     }

@@ -310,7 +310,7 @@ namespace FluidTools
 				// A stored initial position overrides the CON-based guess: when posNoActuated is
 				// nonzero and posNoInit is 1 to 4, that branch is checked if its body is set.
 				// Other values leave the guess as it is.
-				if (c._f34d1_._f395f_("posNoActuated", out pos) && pos != 0 && c._f34d1_._f395f_("posNoInit", out init) && init > 0)
+				if (c._f34d1_.TryGetIntParameter("posNoActuated", out pos) && pos != 0 && c._f34d1_.TryGetIntParameter("posNoInit", out init) && init > 0)
 				{
 					switch (init)
 					{

@@ -1236,7 +1236,7 @@ namespace FluidTools
                                                                 parent_circ._f2fb2_(false);
                                                             }
                                                             comp2_pls._f127b_ = comp._f127b_;
-                                                            comp2_pls._f344c_ = SharedResources.NewConnectId;
+                                                            comp2_pls.change_count = SharedResources.NewConnectId;
                                                             lay_update_list.Add(comp2_pls);
                                                         }
                                                         comp._f127b_ = false;

@@ -184,7 +184,7 @@ namespace GrafcetDialogs
 				// The mapping from 0..6 to action type must match the switch in SaveProperties. An
 				// unknown value leaves the control's current type in place.
 				int actionType = 0;
-				c._f34d1_._f395f_("actionType", out actionType);
+				c._f34d1_.TryGetIntParameter("actionType", out actionType);
 				if (actionType == 0)
 					grafcetUserControl1._f4b94_ = Actions.assignation;
 				else if (actionType == 1)

@@ -793,7 +793,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                 }
                 circ.SetChangedFlag();
                 c.changed = true;
-                c._f344c_ = SharedResources.NewConnectId;
+                c.change_count = SharedResources.NewConnectId;
                 string oldDesignation = c.designation;
 
                 // Both duplicate checks run before any property is copied to c. If the user
