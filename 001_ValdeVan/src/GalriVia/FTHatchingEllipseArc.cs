@@ -14,7 +14,7 @@ namespace GalriVia
     {
         #region Attributes
 
-        public const string _f2c06_ = "ellipse-arc";
+        public const string XmlTagName = "ellipse-arc";
 
         #endregion
 
@@ -24,16 +24,16 @@ namespace GalriVia
         /// <summary>
         /// X radius.
         /// </summary>
-        public double _f2c18_ { get; set; }
+        public double XRadius { get; set; }
         /// <summary>
         /// Y radius.
         /// </summary>
-        public double _f2c19_ { get; set; }
+        public double YRadius { get; set; }
         /// <summary>
         /// Start angle in radians, set from degrees. For example, 90 gives π/2.
         /// </summary>
-        public double _f2c0c_ { get; set; }
-        public double _f2c0d_ { get; set; }
+        public double StartAngle { get; set; }
+        public double EndAngle { get; set; }
         /// <summary>
         /// When true the arc is closed by either a chord or two radii, depending on _f4408_. Arcs
         /// read from XML are always closed.
@@ -56,10 +56,10 @@ namespace GalriVia
             double startAngleDegrees, double endAngleDegrees)
         {
             Center = center;
-            _f2c18_ = xRadius;
-            _f2c19_ = yRadius;
-            _f2c0c_ = Math.PI * startAngleDegrees / (double)180;
-            _f2c0d_ = Math.PI * endAngleDegrees / (double)180;
+            XRadius = xRadius;
+            YRadius = yRadius;
+            StartAngle = Math.PI * startAngleDegrees / (double)180;
+            EndAngle = Math.PI * endAngleDegrees / (double)180;
         }
 
         public FTHatchingEllipseArc(XmlNode circNode)
@@ -92,10 +92,10 @@ namespace GalriVia
             }
 
             Center = new System.Windows.Vector(x, y);
-            _f2c18_ = xRadius;
-            _f2c19_ = yRadius;
-            _f2c0c_ = Math.PI * (startDegrees / (double)180);
-            _f2c0d_ = Math.PI * (endDegrees / (double)180);
+            XRadius = xRadius;
+            YRadius = yRadius;
+            StartAngle = Math.PI * (startDegrees / (double)180);
+            EndAngle = Math.PI * (endDegrees / (double)180);
             _f2c0e_ = true;
         }
 
@@ -105,7 +105,7 @@ namespace GalriVia
 
         public override System.Windows.Vector GetCenter()
         {
-            return GetPointAtAngle(_f2c0c_);
+            return GetPointAtAngle(StartAngle);
         }
 
         public override IntersectionResult CalculateIntersectionPoints(FTHatchingLine line, List<System.Windows.Vector> intersections)
@@ -133,15 +133,15 @@ namespace GalriVia
                 {
                     double slope = line.direction.Y / line.direction.X;
                     double b = line.start.Y - Center.Y - (line.start.X - Center.X) * slope;
-                    double A = _f2c19_ * _f2c19_ + _f2c18_ * _f2c18_ * slope * slope;
+                    double A = YRadius * YRadius + XRadius * XRadius * slope * slope;
                     double dis = A - b * b;
                     if (dis <= 0)
                     {
                         return IntersectionResult.OK;
                     }
 
-                    double temp1 = -1 * _f2c18_ * _f2c18_ * slope * b / A;
-                    double temp2 = _f2c18_ * _f2c19_ / A;
+                    double temp1 = -1 * XRadius * XRadius * slope * b / A;
+                    double temp2 = XRadius * YRadius / A;
                     x1 = temp1 - temp2 * Math.Sqrt(dis);
                     x2 = temp1 + temp2 * Math.Sqrt(dis);
                     y1 = slope * x1 + b;
@@ -150,7 +150,7 @@ namespace GalriVia
                 else
                 {
                     double dx = line.start.X - Center.X;
-                    double ySquared = (_f2c18_ * _f2c18_ * _f2c19_ * _f2c19_ - _f2c19_ * _f2c19_ * dx * dx) / (_f2c18_ * _f2c18_);
+                    double ySquared = (XRadius * XRadius * YRadius * YRadius - YRadius * YRadius * dx * dx) / (XRadius * XRadius);
                     if (ySquared <= 0)
                     {
                         return IntersectionResult.OK;
@@ -175,8 +175,8 @@ namespace GalriVia
                     angle2 += 2 * Math.PI;
                 }
 
-                double arcStart = FTHatchingArc.NormalizeRads(_f2c0c_);
-                double arcEnd = FTHatchingArc.NormalizeRads(_f2c0d_);
+                double arcStart = FTHatchingArc.NormalizeRads(StartAngle);
+                double arcEnd = FTHatchingArc.NormalizeRads(EndAngle);
                 if (arcStart <= arcEnd)
                 {
                     if (angle1 >= arcStart && angle1 <= arcEnd)
@@ -203,8 +203,8 @@ namespace GalriVia
                 }
                 if (_f2c0e_)
                 {
-                    System.Windows.Vector startPoint = GetPointAtAngle(_f2c0c_); // start point
-                    System.Windows.Vector endPoint = GetPointAtAngle(_f2c0d_); // end point
+                    System.Windows.Vector startPoint = GetPointAtAngle(StartAngle); // start point
+                    System.Windows.Vector endPoint = GetPointAtAngle(EndAngle); // end point
 
                     if (_f4408_) 
                     {
@@ -248,10 +248,10 @@ namespace GalriVia
             if (doc == null)
             {
                 XmlDocument doc_loc = new XmlDocument();
-                return doc_loc.CreateElement(_f2c06_);
+                return doc_loc.CreateElement(XmlTagName);
             }
 
-            XmlElement circleElem = doc.CreateElement(_f2c06_);
+            XmlElement circleElem = doc.CreateElement(XmlTagName);
             try
             {
                 XmlAttribute cxAttrib = doc.CreateAttribute("cx");
@@ -259,16 +259,16 @@ namespace GalriVia
                 XmlAttribute cyAttrib = doc.CreateAttribute("cy");
                 cyAttrib.Value = (Center.Y * -1).ToString(CultureInfo.InvariantCulture);
                 XmlAttribute rxAttrib = doc.CreateAttribute("rx");
-                rxAttrib.Value = _f2c18_.ToString(CultureInfo.InvariantCulture);
+                rxAttrib.Value = XRadius.ToString(CultureInfo.InvariantCulture);
                 XmlAttribute ryAttrib = doc.CreateAttribute("ry");
-                ryAttrib.Value = _f2c19_.ToString(CultureInfo.InvariantCulture);
+                ryAttrib.Value = YRadius.ToString(CultureInfo.InvariantCulture);
 
                 XmlAttribute startAttrib = doc.CreateAttribute("start");
                 // Angles are written back in degrees, so the element matches what the XML
                 // constructor reads.
-                startAttrib.Value = (_f2c0c_ * (double)180 / Math.PI).ToString(CultureInfo.InvariantCulture);
+                startAttrib.Value = (StartAngle * (double)180 / Math.PI).ToString(CultureInfo.InvariantCulture);
                 XmlAttribute endAttrib = doc.CreateAttribute("end");
-                endAttrib.Value = (_f2c0d_ * (double)180 / Math.PI).ToString(CultureInfo.InvariantCulture);
+                endAttrib.Value = (EndAngle * (double)180 / Math.PI).ToString(CultureInfo.InvariantCulture);
 
                 circleElem.Attributes.Append(cxAttrib);
                 circleElem.Attributes.Append(cyAttrib);
@@ -296,16 +296,16 @@ namespace GalriVia
         private System.Windows.Vector GetPointAtAngle(double polarAngle)
         {
             double eccentricity, rFocus;
-            if (_f2c18_ >= _f2c19_)
+            if (XRadius >= YRadius)
             {
-                eccentricity = Math.Sqrt(_f2c18_ * _f2c18_ - _f2c19_ * _f2c19_) / _f2c18_;
-                rFocus = _f2c19_ / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Cos(polarAngle), 2));
+                eccentricity = Math.Sqrt(XRadius * XRadius - YRadius * YRadius) / XRadius;
+                rFocus = YRadius / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Cos(polarAngle), 2));
                 return new System.Windows.Vector(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
             }
             else
             {
-                eccentricity = Math.Sqrt(_f2c19_ * _f2c19_ - _f2c18_ * _f2c18_) / _f2c19_;
-                rFocus = _f2c18_ / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Sin(polarAngle), 2));
+                eccentricity = Math.Sqrt(YRadius * YRadius - XRadius * XRadius) / YRadius;
+                rFocus = XRadius / Math.Sqrt(1 - Math.Pow(eccentricity, 2) * Math.Pow(Math.Sin(polarAngle), 2));
                 return new System.Windows.Vector(rFocus * Math.Cos(polarAngle), rFocus * Math.Sin(polarAngle)) + Center;
             }
         }

@@ -13,7 +13,7 @@ namespace GalriVia
     {
         #region Attributes
 
-        public const string _f2c06_ = "polyline";
+        public const string XmlTagName = "polyline";
 
         private List<System.Windows.Vector> _points;
 
@@ -108,7 +108,7 @@ namespace GalriVia
         /// <summary>
         /// An out-of-range index gives a default point rather than throwing.
         /// </summary>
-        public System.Windows.Vector _f440a_(int index)
+        public System.Windows.Vector GetPoint(int index)
         {
             if (_points != null && index >= 0 && index < _points.Count)
             {
@@ -196,10 +196,10 @@ namespace GalriVia
             if (doc == null)
             {
                 XmlDocument doc_loc = new XmlDocument();
-                return doc_loc.CreateElement(_f2c06_);
+                return doc_loc.CreateElement(XmlTagName);
             }
 
-            XmlElement pointsElem = doc.CreateElement(_f2c06_);
+            XmlElement pointsElem = doc.CreateElement(XmlTagName);
             try
             {
                 // The attribute is always added, even when empty, so an empty polyline writes

@@ -28,7 +28,7 @@ namespace GalriVia
         {
         }
 
-        public Vector vertex(int index) { return _f440a_(index); }
+        public Vector vertex(int index) { return GetPoint(index); }
         public Vector[] Points { get { return _f2c1f_; } }
         public bool CloseShape { get { return _f2c0e_; } set { _f2c0e_ = value; } }
     }
