@@ -87,7 +87,7 @@ namespace GalriVia
 				return _f37e5_(list.ToArray(), num, prims.Length);
 			}
 
-			public ComponentGraphics Clone(bool copy_primitives, bool _f5416_)
+			public ComponentGraphics Clone(bool copy_primitives, bool new_ids)
 			{
 				// MemberwiseClone shares every reference field. The two cached fields are cleared,
 				// and the text box, the layers (only when there is no text box) and _e16e_ are
@@ -106,7 +106,7 @@ namespace GalriVia
 					{
 						if (Layers[count] != null)
 						{
-							componentGraphics.Layers[count] = Layers[count].Clone(copy_primitives, _f5416_);
+							componentGraphics.Layers[count] = Layers[count].Clone(copy_primitives, new_ids);
 						}
 					}
 				}

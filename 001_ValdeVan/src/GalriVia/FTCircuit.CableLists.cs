@@ -475,10 +475,10 @@ namespace GalriVia
                                             // near pin, far pin and page title. The cable's own
                                             // fields appear only on its first row.
                                             CableList_lines.Add(line_num + "\t" +
-                                                (first ? _f305d_(connect_comp.designation) : "") + "\t" +
+                                                (first ? TrimTabs(connect_comp.designation) : "") + "\t" +
                                                 (first ? connect_comp._e16b_.Count.ToString() : "") + "\t" +
                                                 (first ? comps_connected.ToString() : "") + "\t" +
-                                                (first ? _f305d_(connect_comp.DKI.GetDescription(translations)) : "") + "\t" +
+                                                (first ? TrimTabs(connect_comp.DKI.GetDescription(translations)) : "") + "\t" +
                                                 line1 + "\t" + line2 + "\t" +
                                                 (first ? System.Security.SecurityElement.Escape(ln_circ_title) : "")
                                                 );

@@ -414,7 +414,7 @@ namespace GalriVia
                                                             {
                                                                 scav = cavw.designation;
                                                             }
-                                                            links.Add(scav + "\t" + _f305d_(cavw.designation) + "\t" + _f305d_(int_cdescr) + "\t" + _f305d_(int_cid) + "\t" + _f305d_(int_path) + "\t" + _f305d_(block_desginator) + _f305d_(connector_loc) + "\t" + _f305d_(ext_cdescr) + "\t" + _f305d_(ext_cid) + "\t" + _f305d_(ext_path) + "\t" + _f305d_(ext_block_desginator) + _f305d_(ext_connector_loc));
+                                                            links.Add(scav + "\t" + TrimTabs(cavw.designation) + "\t" + TrimTabs(int_cdescr) + "\t" + TrimTabs(int_cid) + "\t" + TrimTabs(int_path) + "\t" + TrimTabs(block_desginator) + TrimTabs(connector_loc) + "\t" + TrimTabs(ext_cdescr) + "\t" + TrimTabs(ext_cid) + "\t" + TrimTabs(ext_path) + "\t" + TrimTabs(ext_block_desginator) + TrimTabs(ext_connector_loc));
                                                         }
                                                     }
                                                     else

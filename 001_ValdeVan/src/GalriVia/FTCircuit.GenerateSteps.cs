@@ -531,8 +531,8 @@ namespace GalriVia
                                         // designation and the description so they do not add
                                         // fields.
                                         string contact_line = _l_s_f_pins + "\t" +
-                                            _f305d_(_l_s_f_para_comp.designation) + "\t" +
-                                            _f305d_(_l_s_s_other_descr) + "\t" +
+                                            TrimTabs(_l_s_f_para_comp.designation) + "\t" +
+                                            TrimTabs(_l_s_s_other_descr) + "\t" +
                                             _l_s_s_pin1 + "\t" +
                                             _l_s_s_pin2 + "\t" +
                                             _l_s_s_pin3 + "\t" +
@@ -823,7 +823,7 @@ namespace GalriVia
             return "";
         }
 
-        private static string _f305d_(string str)
+        private static string TrimTabs(string str)
         {
 
             if (string.IsNullOrEmpty(str))

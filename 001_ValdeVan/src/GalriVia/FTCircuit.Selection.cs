@@ -672,11 +672,11 @@ namespace GalriVia
         {
             return _f330f_(-1);
         }
-        public FTCircuit.ComponentList<FTComponent> Clone(bool copy_primitives, bool _f5416_, bool _f44e5_)
+        public FTCircuit.ComponentList<FTComponent> Clone(bool copy_primitives, bool new_ids, bool copy_data)
         {
             // This overrides whatever the caller passed, so the attribute re-linking steps further
             // down always run, and every component and line is cloned with this value set to true.
-            _f44e5_ = true;
+            copy_data = true;
             FTCircuit.ComponentList<FTComponent> result = null;
             List<FTConnector> list2 = new List<FTConnector>();
             lock (this)
@@ -688,7 +688,7 @@ namespace GalriVia
                 Dictionary<long, FTComponent> dictionary = new Dictionary<long, FTComponent>(this.Components.Count);
                 foreach (FTComponent com in this.Components)
                 {
-                    FTComponent com2 = com.Clone(copy_primitives, _f5416_, _f44e5_);
+                    FTComponent com2 = com.Clone(copy_primitives, new_ids, copy_data);
                     result.Add(com2);
                     // Dictionary.Add throws on a duplicate ID. Component IDs must be unique within
                     // the circuit, or the whole clone fails and the exception leaves this method.
@@ -709,7 +709,7 @@ namespace GalriVia
                                     // the copied connector at the same layer and index. The copied
                                     // layer must therefore have at least as many connectors as the
                                     // source layer.
-                                    FTLine line = source.line.Clone(_f5416_, _f44e5_, true);
+                                    FTLine line = source.line.Clone(new_ids, copy_data, true);
                                     target.line = line;
                                     line.connector = target;
                                 }
@@ -775,7 +775,7 @@ namespace GalriVia
                                     line._f34ef_ = null;
                                 }
                             }
-                            if (_f44e5_)
+                            if (copy_data)
                             {
                                 foreach (FTComponent.ComponentAttribute attr in line.AllAttributes)
                                 {
@@ -891,7 +891,7 @@ namespace GalriVia
                             com2._f397e_ = null;
                         }
                     }
-                    if (_f44e5_)
+                    if (copy_data)
                     {
                         foreach (FTComponent.ComponentAttribute attr in com2.AllAttributes)
                         {
@@ -920,7 +920,7 @@ namespace GalriVia
             }
             // Stored numeric IDs are remapped only when this flag is set. Otherwise text boxes,
             // terminals, cables and wires keep the IDs of the original objects.
-            if (_f5416_)
+            if (new_ids)
             {
                 // Vi ska kolla igenom namnen på bl.a. denna kretsens alla komponenterna, och göra om gamla referenser till nya                
                 Hashtable ids = new Hashtable();

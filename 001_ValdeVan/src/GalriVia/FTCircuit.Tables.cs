@@ -194,7 +194,7 @@ namespace GalriVia	{
                                                 // side, and 11 the link text parsed in the links
                                                 // section. The field positions must match the
                                                 // indices used when the template is filled.
-                                                rows.Add(string.Format("{0:D8}", row_counter++) + "\t" + _f305d_(target_comp._e165_.designation) + "\t" + _f305d_(target_comp._e165_.level.ToString()) + "\t" + _f305d_(int_con_ident) + "\t" + _f305d_(int_comp_ident) + "\t" + _f305d_(int_comp_descr) + "\t" + _f305d_(int_path_prefix) + _f305d_(int_page) + "\t" + _f305d_(ext_con_ident) + "\t" + _f305d_(ext_comp_ident) + "\t" + _f305d_(ext_comp_descr) + "\t" + _f305d_(ext_path_prefix) + _f305d_(ext_page) + "\t" + target_comp._e165_._f39ed_);
+                                                rows.Add(string.Format("{0:D8}", row_counter++) + "\t" + TrimTabs(target_comp._e165_.designation) + "\t" + TrimTabs(target_comp._e165_.level.ToString()) + "\t" + TrimTabs(int_con_ident) + "\t" + TrimTabs(int_comp_ident) + "\t" + TrimTabs(int_comp_descr) + "\t" + TrimTabs(int_path_prefix) + TrimTabs(int_page) + "\t" + TrimTabs(ext_con_ident) + "\t" + TrimTabs(ext_comp_ident) + "\t" + TrimTabs(ext_comp_descr) + "\t" + TrimTabs(ext_path_prefix) + TrimTabs(ext_page) + "\t" + target_comp._e165_._f39ed_);
                                             }
                                         }
                                         else {

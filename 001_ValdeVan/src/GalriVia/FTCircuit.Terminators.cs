@@ -551,7 +551,7 @@ namespace GalriVia
         /// This is a shallow memberwise copy. Only page_view and Components are replaced, and every
         /// other reference field stays shared with this circuit.
         /// </summary>
-        public FTCircuit ShallowCopy(bool copy_primitives, bool _f5416_, bool _f44e5_)
+        public FTCircuit ShallowCopy(bool copy_primitives, bool new_ids, bool copy_data)
 		{
             FTCircuit ckt = (FTCircuit)MemberwiseClone();
 			
@@ -562,7 +562,7 @@ namespace GalriVia
 
                 // If cloning throws, the exception is swallowed and the returned circuit may still
                 // share page_view or Components with the source.
-                ckt.Components = Clone(copy_primitives, _f5416_, _f44e5_);
+                ckt.Components = Clone(copy_primitives, new_ids, copy_data);
             }
 			catch {}
 

@@ -78,15 +78,15 @@ namespace GalriVia
             /// </summary>
             public const string _f3974_ = "FluidToolsAttributeData";          
             /// <summary>
-            /// The copy is shallow. When _f5416_ is true, the copy takes a fresh ID from
+            /// The copy is shallow. When new_ids is true, the copy takes a fresh ID from
             /// SharedResources.NewObjectId; when it is false, the copy keeps the source ID, so both
             /// share it. Either way the source and the copy are linked to each other through
             /// _f358d_, which replaces any earlier link on the source.
             /// </summary>
-            public FTComponent.ComponentAttribute Clone(bool _f5416_)
+            public FTComponent.ComponentAttribute Clone(bool new_ids)
             {
                 FTComponent.ComponentAttribute copy = (FTComponent.ComponentAttribute)this.MemberwiseClone();
-                if (_f5416_)
+                if (new_ids)
                 {
                     copy.ID = SharedResources.NewObjectId;
                 }

@@ -734,7 +734,7 @@ namespace GalriVia
         /// Adds a clone of lc's first layer, shifted right by x, and returns it so the caller can
         /// adjust it further.
         /// </summary>
-        ComponentGraphics.LayerInfo _f1524_(List<ComponentGraphics.LayerInfo> layers, FTComponent lc, double x)
+        ComponentGraphics.LayerInfo AddLayerCopy(List<ComponentGraphics.LayerInfo> layers, FTComponent lc, double x)
         {
             ComponentGraphics.LayerInfo layer = lc.GraphProps.Layers[0].Clone(true, true);
 
@@ -746,7 +746,7 @@ namespace GalriVia
 		/// Appends a body segment at x and advances x by that segment's width, so consecutive calls
 		/// place segments side by side. count tracks how many were added.
 		/// </summary>
-		static void _f91e_(FTComponent body, List<ComponentGraphics.LayerInfo> layers, ref double x, ref int count)
+		static void AppendBodySegment(FTComponent body, List<ComponentGraphics.LayerInfo> layers, ref double x, ref int count)
 		{
 			ComponentGraphics.LayerInfo cyl_body1 = body.GraphProps.Layers[0].Clone(true, true);
 			cyl_body1.reference_x += x;

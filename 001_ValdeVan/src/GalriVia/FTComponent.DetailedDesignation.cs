@@ -129,7 +129,7 @@ namespace GalriVia
             /// its value plus the surrounding text, or removed whole when the value is empty. With
             /// format "[=%IN%][-%CM%]", an empty IN and the value K1 give "-K1".
             /// </summary>
-            public static string FillDesignationFormat(string _f2e32_, string _f9f2_, string _f9f3_, string _f2e3b_, DetailedDesignation parent_did, string cm_pre, string _f9f8_, string cm_post, string _f9f4_, string cn_id, string _fa93_, string _f2f1_)
+            public static string FillDesignationFormat(string format, string _f9f2_, string _f9f3_, string _f2e3b_, DetailedDesignation parent_did, string cm_pre, string _f9f8_, string cm_post, string _f9f4_, string cn_id, string _fa93_, string _f2f1_)
             {
                 try
                 {
@@ -149,98 +149,98 @@ namespace GalriVia
                     }
                     // A format without %CM% is not expanded. It falls through to returning the
                     // component id or "<?>".
-                    if (_f2e32_ != null && _f2e32_.Length > 0 && _f2e32_.Contains("%CM%"))
+                    if (format != null && format.Length > 0 && format.Contains("%CM%"))
                     {
                         if (_f9f2_ == null || _f9f2_.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%IN%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%IN%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%IN%(?<post>[^\[\]]*?)\]", parent_did, _f9f2_, 1);
+                            format = ExpandBracketGroup(format, @"\[(?<pre>[^\[\]]*?)%IN%(?<post>[^\[\]]*?)\]", parent_did, _f9f2_, 1);
                         }
                         if (_f9f3_ == null || _f9f3_.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%CT%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%CT%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CT%(?<post>[^\[\]]*?)\]", parent_did, _f9f3_, 3);
+                            format = ExpandBracketGroup(format, @"\[(?<pre>[^\[\]]*?)%CT%(?<post>[^\[\]]*?)\]", parent_did, _f9f3_, 3);
                         }
                         if (_f9f8_ == null || _f9f8_.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%CM%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%CM%[^\[\]]*?\]", "");
                         }
                         else
                         {
                             // When a [..%PN%..] group sits directly before the [..%CM%..] group,
                             // both are expanded together. A repeated master name can then be
                             // dropped for each ancestor level.
-                            if (!string.IsNullOrEmpty(_fa93_) && _f2e32_.Contains("%PN%") 
-                                && _f2e32_.IndexOf("%PN%") < _f2e32_.IndexOf("%CM%") &&
-                                System.Text.RegularExpressions.Regex.IsMatch(_f2e32_, @"\[[^\[\]]*?%PN%[^\[\]]*?\]\[[^\[\]]*?%CM%[^\[\]]*?\]"))
+                            if (!string.IsNullOrEmpty(_fa93_) && format.Contains("%PN%") 
+                                && format.IndexOf("%PN%") < format.IndexOf("%CM%") &&
+                                System.Text.RegularExpressions.Regex.IsMatch(format, @"\[[^\[\]]*?%PN%[^\[\]]*?\]\[[^\[\]]*?%CM%[^\[\]]*?\]"))
                             {
-                                _f2e32_ = ExpandBracketGroup(_f2e32_,
+                                format = ExpandBracketGroup(format,
                                         @"\[(?<ppre>[^\[\]]*?)%PN%(?<ppost>[^\[\]]*?)\]\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
                                         parent_did, _f9f8_, 0, cm_pre, cm_post, _fa93_, skipRepeatedMaster);
                             }
                             else
                             {
-                                _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
+                                format = ExpandBracketGroup(format, @"\[(?<pre>[^\[\]]*?)%CM%(?<post>[^\[\]]*?)\]",
                                     parent_did, _f9f8_, 0, cm_pre, cm_post);
                             }
                         }
                         if (_f9f4_ == null || _f9f4_.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%LC%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%LC%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = ExpandBracketGroup(_f2e32_, @"\[(?<pre>[^\[\]]*?)%LC%(?<post>[^\[\]]*?)\]", parent_did, _f9f4_, 2);
+                            format = ExpandBracketGroup(format, @"\[(?<pre>[^\[\]]*?)%LC%(?<post>[^\[\]]*?)\]", parent_did, _f9f4_, 2);
                         }
                         if (_fa93_ == null || _fa93_.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%PN%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%PN%[^\[\]]*?\]", "");
                         }
                         else
                         {
                             // Any %PN% group that is left, including one that was not paired with
                             // %CM%, receives the plain value.
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[(?<pre>[^\[\]]*?)%PN%(?<post>[^\[\]]*?)\]", "${pre}" + _fa93_ + "${post}");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[(?<pre>[^\[\]]*?)%PN%(?<post>[^\[\]]*?)\]", "${pre}" + _fa93_ + "${post}");
                         }
                         if (refColumn == null || refColumn.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%CL%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%CL%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CL%(?<post>[^\[\]]*?)\]", "${pre}" + refColumn + "${post}");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[(?<pre>[^\[\]]*?)%CL%(?<post>[^\[\]]*?)\]", "${pre}" + refColumn + "${post}");
                         }
                         if (refRow == null || refRow.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%RW%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%RW%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[(?<pre>[^\[\]]*?)%RW%(?<post>[^\[\]]*?)\]", "${pre}" + refRow + "${post}");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[(?<pre>[^\[\]]*?)%RW%(?<post>[^\[\]]*?)\]", "${pre}" + refRow + "${post}");
                         }
                         if (cn_id == null || cn_id.Length < 1)
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[[^\[\]]*?%CN%[^\[\]]*?\]", "");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[[^\[\]]*?%CN%[^\[\]]*?\]", "");
                         }
                         else
                         {
-                            _f2e32_ = System.Text.RegularExpressions.Regex.Replace(_f2e32_, @"\[(?<pre>[^\[\]]*?)%CN%(?<post>[^\[\]]*?)\]", "${pre}" + cn_id + "${post}");
+                            format = System.Text.RegularExpressions.Regex.Replace(format, @"\[(?<pre>[^\[\]]*?)%CN%(?<post>[^\[\]]*?)\]", "${pre}" + cn_id + "${post}");
                         }
 
-                        if (!string.IsNullOrEmpty(_f2e32_))
+                        if (!string.IsNullOrEmpty(format))
                         {
                             // Leftover tab and NUL characters are removed here, including the NUL
                             // defaults used for the cm_pre and cm_post arguments.
-                            _f2e32_ = _f2e32_.Replace("\t", "").Replace("\0", "");
+                            format = format.Replace("\t", "").Replace("\0", "");
                         }
 
-                        return _f2e32_;
+                        return format;
                     }
                 }
                 catch
@@ -265,7 +265,7 @@ namespace GalriVia
             /// means %CT%. A cm_pre or cm_post of "\0" means "use the text captured by the
             /// pattern".
             /// </summary>
-            private static string ExpandBracketGroup(string _f2e32_, string _f6004_, DetailedDesignation parent_did, string x_id, int n,
+            private static string ExpandBracketGroup(string format, string _f6004_, DetailedDesignation parent_did, string x_id, int n,
                 string cm_pre = "\0", string cm_post = "\0", string x_pn = null, bool _f128e_ = true)
             {
                 try
@@ -274,7 +274,7 @@ namespace GalriVia
                     {
                         // Guards against cyclic parent links, which would otherwise loop forever.
                         HashSet<DetailedDesignation> visited = new HashSet<DetailedDesignation>(); // broadly cycle detection
-                        Match match = System.Text.RegularExpressions.Regex.Match(_f2e32_, _f6004_);
+                        Match match = System.Text.RegularExpressions.Regex.Match(format, _f6004_);
                         // Only the first match supplies the pre and post text. Groups that are
                         // absent from the pattern come back empty.
                         string pre = match.Groups["pre"] != null ? match.Groups["pre"].ToString() : "";
@@ -364,7 +364,7 @@ namespace GalriVia
                         }
                         // Every match of the pattern is replaced with the combined result. A "$"
                         // inside an id would be read as a substitution token.
-                        return System.Text.RegularExpressions.Regex.Replace(_f2e32_, _f6004_, result);
+                        return System.Text.RegularExpressions.Regex.Replace(format, _f6004_, result);
                     }
                     catch
                     {
@@ -372,7 +372,7 @@ namespace GalriVia
 
                     // If the chain walk fails, the group falls back to the bare id with no prefix
                     // or suffix text.
-                    return System.Text.RegularExpressions.Regex.Replace(_f2e32_, _f6004_, x_id);
+                    return System.Text.RegularExpressions.Regex.Replace(format, _f6004_, x_id);
                 }
                 catch
                 {
@@ -383,9 +383,9 @@ namespace GalriVia
             /// <summary>
             /// A shortcut that takes every id from d, including its parent, with no connection id.
             /// </summary>
-            public static string FillDesignationFormat(string _f2e32_, DetailedDesignation d, string _fa93_, string _f2f1_)
+            public static string FillDesignationFormat(string format, DetailedDesignation d, string _fa93_, string _f2f1_)
             {
-                return FillDesignationFormat(_f2e32_, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d.PrefixText, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
+                return FillDesignationFormat(format, d._f1292_, d._f1294_, d._f9f9_, d._f39c6_, d.PrefixText, d._f39c9_, d._f39ca_, d._f1293_, null, _fa93_, _f2f1_);
             }
         }
     }

@@ -26,17 +26,17 @@ namespace GalriVia {
                 /// <param name="point">The point passed in.</param>
                 /// <param name="o">The absolute origin of the component w.r.t the schematic.</param>
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
-                /// <param name="_f2fa3_">Output points for snap to endpoint</param>
-                /// <param name="_f2f8c_">The radius in world coordinates that we use for selection.</param>
+                /// <param name="snap_points">Output points for snap to endpoint</param>
+                /// <param name="selection_radius">The radius in world coordinates that we use for selection.</param>
                 public System.Collections.Generic.List<LayerPrimitive> _f37f8_(PointD point, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_,double _f2f8c_, ExtentOptions options) {
+                    System.Collections.Generic.List<PointD> snap_points,double selection_radius, ExtentOptions options) {
                     // sub_prim1 is an out value of the first hit test and is reused in every later
                     // GetYPoint call on s, so each evaluation stays on the same segment of s that
                     // the cursor hit.
                     int sub_prim1 = 0; /* the endpoint idx of prim we are testing */
                     // best_dist starts at the selection radius, so an intersection farther than
                     // the radius from the cursor is never reported.
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     PointD best_point = new PointD();               
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     if(primitives == null) goto some_error;
@@ -49,7 +49,7 @@ namespace GalriVia {
                         bool in_interior;
                         if(s._f36d0_ != LayerPrimitive.PrimitiveType.Text && s._f377b_(point, new PointD(o.X + reference_x, o.Y + reference_y), 
                             rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, 
-                            out in_interior, out sub_prim1,_f2f8c_, options)) {
+                            out in_interior, out sub_prim1,selection_radius, options)) {
                             // ipt keeps the hit on s, because the hit test of s2 in the inner loop
                             // overwrites hit_point. It is restored at the start of each inner pass
                             // so every candidate s2 is tested against the same point on s.
@@ -65,7 +65,7 @@ namespace GalriVia {
                                 // intersection candidates.
                                 if(!s.Equals(s2) && s2._f377b_(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), 
                                     rotation, _fde8_, _fde9_, _f247_, _f248_, false, out circ_pt, 
-                                    out in_interior, out sub_prim2,_f2f8c_, options)) {
+                                    out in_interior, out sub_prim2,selection_radius, options)) {
                                     /* we have found that there is a bb hit with two distinct prims.Now we need to 
                                      * find the point on both prims nearest the cursor */
                                     
@@ -146,7 +146,7 @@ namespace GalriVia {
                                         // ends when they are already within the radius but the
                                         // point has moved farther from the cursor than the best
                                         // intersection so far, since that pair cannot win.
-                                        if(FTCompare._f3bf1_(hit_point, circ_pt) || (dist < _f2f8c_) && 
+                                        if(FTCompare._f3bf1_(hit_point, circ_pt) || (dist < selection_radius) && 
                                             (FTCompare.Distance(point, hit_point) > best_dist))
                                             break;
                                         // The probes shift old_hit.X by +delta and then by
@@ -206,11 +206,11 @@ namespace GalriVia {
                                     s.GetYPoint(circ_pt,new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,sub_prim1, options);
                                     if(!s2._f377b_(circ_pt, new PointD(o.X + reference_x,o.Y + reference_y),
                                         rotation,_fde8_,_fde9_,_f247_,_f248_,false,out circ_pt,
-                                        out in_interior, out sub_prim1,_f2f8c_, options))
+                                        out in_interior, out sub_prim1,selection_radius, options))
                                         continue;
                                     if(!s._f377b_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                                         rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
-                                        out in_interior, out sub_prim1,_f2f8c_, options))
+                                        out in_interior, out sub_prim1,selection_radius, options))
                                         continue;
                                     // Only a real common point is accepted. Two curves that simply
                                     // stayed within the radius of each other do not count.
@@ -226,7 +226,7 @@ namespace GalriVia {
          
                                     double dist3 = FTCompare.Distance(point, hit_point);
                                     // Each closer intersection replaces the returned pair. Its
-                                    // point is also appended to _f2fa3_, so the list keeps points
+                                    // point is also appended to snap_points, so the list keeps points
                                     // from earlier, farther candidates too.
                                     if(dist3 < best_dist) {
                                         best_dist = dist3;
@@ -234,7 +234,7 @@ namespace GalriVia {
                                         result.Add(s);
                                         result.Add(s2);
                                         best_point = circ_pt;
-                                        _f2fa3_.Add(best_point);
+                                        snap_points.Add(best_point);
                                     }
                                 }
                             }
@@ -259,27 +259,27 @@ namespace GalriVia {
                 /// <param name="point">The point passed in.</param>
                 /// <param name="o">The absolute origin of the component.</param>
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
-                /// <param name="_f2fa3_">Output points for endpoint</param>
-                /// <param name="_f2f8c_">Snap radius in world coordinates.</param>
-                public System.Collections.Generic.List<LayerPrimitive> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, ExtentOptions options) { /* find endpoints in point */
+                /// <param name="snap_points">Output points for endpoint</param>
+                /// <param name="selection_radius">Snap radius in world coordinates.</param>
+                public System.Collections.Generic.List<LayerPrimitive> _f3805_(PointD point, PointD o, out PointD hit_point , System.Collections.Generic.List<PointD> snap_points,
+                    double selection_radius, ExtentOptions options) { /* find endpoints in point */
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(primitives.Length == 0) goto some_error;
                     PointD hit_prim = new PointD();
                     if(!visible) goto some_error;
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
-                            out in_interior, out sub_prim,_f2f8c_, options)) {
+                            out in_interior, out sub_prim,selection_radius, options)) {
                             // SnapToEndpoint replaces hit_point with the point it chooses on s and may
-                            // add snap points to _f2fa3_ for every primitive that is hit, not only
+                            // add snap points to snap_points for every primitive that is hit, not only
                             // for the closest one.
-                            s.SnapToEndpoint(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
+                            s.SnapToEndpoint(hit_point, new PointD(o.X + reference_x, o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_, false, out hit_point, snap_points, sub_prim, selection_radius, options);
                             double dist = FTCompare.Distance(point, hit_point);
                             // The comparison is strict and starts at the radius. Of primitives at
                             // an equal distance, the first in array order wins, and at most one
@@ -306,15 +306,15 @@ namespace GalriVia {
                 /// <param name="point">The point requesting information.</param>
                 /// <param name="o">The absolute origin of the component.</param>
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
-                /// <param name="_f2f8c_">The radius in world coordinates.</param>
+                /// <param name="selection_radius">The radius in world coordinates.</param>
                 public System.Collections.Generic.List<LayerPrimitive> _f3806_(PointD point, PointD o, out PointD hit_point, 
-                    double _f2f8c_, ExtentOptions options) {
+                    double selection_radius, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(primitives.Length == 0) goto some_error;                
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
@@ -325,14 +325,14 @@ namespace GalriVia {
                         // can still look for a point near the cursor.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
-                            out in_interior, out sub_prim,_f2f8c_, options)) ||
+                            out in_interior, out sub_prim,selection_radius, options)) ||
                             s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             // SnapToMarker takes no snap-point list and no flag argument, unlike the
                             // other snap helpers here.
                             s.SnapToMarker(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
-                                rotation,_fde8_,_fde9_,_f247_,_f248_,out hit_point, _f2f8c_, options);
+                                rotation,_fde8_,_fde9_,_f247_,_f248_,out hit_point, selection_radius, options);
                             double dist = FTCompare.Distance(point, hit_point);
                             if(dist < best_dist) {
                                 best_dist = dist;
@@ -358,10 +358,10 @@ namespace GalriVia {
                 /// <param name="point">The point passed to the function.</param>
                 /// <param name="o">The absolute origin of the component.</param>
                 /// <param name="hit_point">The point on the primitive nearest to the point passed into it.</param>
-                /// <param name="_f2fa3_">Output points for snap to endpoint</param>
-                /// <param name="_f2f8c_">The radius in world coordinates.</param>
-                public System.Collections.Generic.List<LayerPrimitive> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, ExtentOptions options) {
+                /// <param name="snap_points">Output points for snap to endpoint</param>
+                /// <param name="selection_radius">The radius in world coordinates.</param>
+                public System.Collections.Generic.List<LayerPrimitive> _f3807_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> snap_points,
+                    double selection_radius, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(primitives.Length == 0) goto some_error;
@@ -372,7 +372,7 @@ namespace GalriVia {
                     bool found_prim = false;
 
                     PointD hit_prim = new PointD();
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
@@ -383,19 +383,19 @@ namespace GalriVia {
                         // with the cursor as the start point.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point, out in_interior, out sub_prim,
-                            _f2f8c_, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
+                            selection_radius, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             // my_points is cleared for every primitive, so it holds only the snap
                             // points that SnapToMidpoint produced for s.
                             s.SnapToMidpoint(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
-                                _f248_,false,out hit_point, my_points, sub_prim,_f2f8c_, options);
+                                _f248_,false,out hit_point, my_points, sub_prim,selection_radius, options);
 
                             // Until some primitive lies closer than the radius, the points of
                             // every primitive that was really hit are added up. After one is
                             // closer, best_dist drops below the radius and the next closer
                             // primitive replaces the list.
-                            if(hit && best_dist >= _f2f8c_){
+                            if(hit && best_dist >= selection_radius){
                                 best_points.AddRange(my_points);
                                 found_prim = true;
                             }
@@ -415,7 +415,7 @@ namespace GalriVia {
                     // not closer than the radius. Its snap points are still handed back, yet the
                     // method returns no primitive.
                     if(found_prim)
-                        _f2fa3_.AddRange(best_points);
+                        snap_points.AddRange(best_points);
                     if(result.Count > 0) {
                         hit_point = hit_prim;
                         return result;
@@ -428,8 +428,8 @@ namespace GalriVia {
                 /// Group form of the search above. The only differences are the true flag passed to
                 /// the hit test and the use of SnapToQuadrant to gather snap points.
                 /// </summary>
-                public System.Collections.Generic.List<LayerPrimitive> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> _f2fa3_,
-                    double _f2f8c_, ExtentOptions options) { /* find prim in group */
+                public System.Collections.Generic.List<LayerPrimitive> _f380b_(PointD point, PointD o, out PointD hit_point, System.Collections.Generic.List<PointD> snap_points,
+                    double selection_radius, ExtentOptions options) { /* find prim in group */
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(primitives.Length == 0) goto some_error;
@@ -438,7 +438,7 @@ namespace GalriVia {
                     System.Collections.Generic.List<PointD> best_points = new System.Collections.Generic.List<PointD>();
                     bool found_prim = false;
                     PointD hit_prim = new PointD();
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
@@ -449,15 +449,15 @@ namespace GalriVia {
                         // false.
                         if((hit = s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,true,out hit_point, out in_interior, out sub_prim,
-                            _f2f8c_, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
+                            selection_radius, options)) || s._f36d0_ != LayerPrimitive.PrimitiveType._e19c_) { // not polyline
                             if(!hit)
                                 hit_point = point;
                             s.SnapToQuadrant(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),rotation,_fde8_,_fde9_,_f247_,
-                                _f248_,out hit_point, my_points, sub_prim,_f2f8c_, options);
+                                _f248_,out hit_point, my_points, sub_prim,selection_radius, options);
 
                             // The points of every primitive hit are added up while no primitive is
                             // closer than the radius, as in _f3807_.
-                            if(hit && best_dist >= _f2f8c_) {
+                            if(hit && best_dist >= selection_radius) {
                                 best_points.AddRange(my_points);
                                 found_prim = true;
                             }
@@ -475,7 +475,7 @@ namespace GalriVia {
                         }
                     }
                     if(found_prim)
-                        _f2fa3_.AddRange(best_points);
+                        snap_points.AddRange(best_points);
                     if(result.Count > 0) {
                         hit_point = hit_prim;
                         return result;
@@ -489,33 +489,33 @@ namespace GalriVia {
                 /// candidate counts only if the point it returns is still on the primitive.
                 /// </summary>
                 public System.Collections.Generic.List<LayerPrimitive> _f380c_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
+                    System.Collections.Generic.List<PointD> snap_points, double selection_radius, ExtentOptions options) {
                     int sub_prim = 0;
                     // There is no separate empty-array check. An empty array simply skips the loop
                     // and returns the empty result.
                     if(primitives == null) goto some_error;
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
-                            out in_interior, out sub_prim,_f2f8c_, options))
+                            out in_interior, out sub_prim,selection_radius, options))
                             continue;
                         // GetTangentPoint moves hit_point to a point derived from _f242c_ and may add snap
-                        // points to _f2fa3_ before the result is checked.
+                        // points to snap_points before the result is checked.
                         s.GetTangentPoint(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
-                            false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
+                            false, out hit_point, snap_points, sub_prim, selection_radius, options);
                         PointD on_prim;
                         // The derived point is hit-tested again and must equal the projected
                         // point. A point that lies off the primitive or outside the radius is
                         // dropped.
                         if(!s._f377b_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out on_prim,
-                            out in_interior, out sub_prim,_f2f8c_, options))
+                            out in_interior, out sub_prim,selection_radius, options))
                             continue;
                         if(!FTCompare._f3bf1_(hit_point, on_prim)) continue;
                         double dist = FTCompare.Distance(point, hit_point);
@@ -538,28 +538,28 @@ namespace GalriVia {
                 /// Same flow as _f380c_, with FindPerpendicularPoint deriving the point from _f242c_.
                 /// </summary>
                 public System.Collections.Generic.List<LayerPrimitive> _f380d_(PointD point, PointD _f242c_, PointD o, out PointD hit_point,
-                    System.Collections.Generic.List<PointD> _f2fa3_, double _f2f8c_, ExtentOptions options) {
+                    System.Collections.Generic.List<PointD> snap_points, double selection_radius, ExtentOptions options) {
                     int sub_prim = 0;
                     if(primitives == null) goto some_error;
                     if(!visible) goto some_error;
                     PointD hit_prim = new PointD();
-                    double best_dist = _f2f8c_;
+                    double best_dist = selection_radius;
                     System.Collections.Generic.List<LayerPrimitive> result = new System.Collections.Generic.List<LayerPrimitive>(2);
                     for(int j = 0; j < primitives.Length; j++) {
                         LayerPrimitive s = primitives[j];
                         bool in_interior;
                         if(!s._f377b_(point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out hit_point,
-                            out in_interior, out sub_prim,_f2f8c_, options))
+                            out in_interior, out sub_prim,selection_radius, options))
                             continue;
                         s.FindPerpendicularPoint(hit_point, _f242c_, new PointD(o.X + reference_x,o.Y + reference_y), rotation, _fde8_, _fde9_, _f247_, _f248_,
-                            false, out hit_point, _f2fa3_, sub_prim, _f2f8c_, options);
+                            false, out hit_point, snap_points, sub_prim, selection_radius, options);
                         PointD on_prim;
                         // The point from FindPerpendicularPoint must still lie on the primitive within the radius
                         // to be accepted.
                         if(!s._f377b_(hit_point, new PointD(o.X + reference_x,o.Y + reference_y),
                             rotation,_fde8_,_fde9_,_f247_,_f248_,false,out on_prim,
-                            out in_interior, out sub_prim,_f2f8c_, options))
+                            out in_interior, out sub_prim,selection_radius, options))
                             continue;
                         if(!FTCompare._f3bf1_(hit_point, on_prim)) continue;
                         double dist = FTCompare.Distance(point, hit_point);

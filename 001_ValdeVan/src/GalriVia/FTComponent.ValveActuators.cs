@@ -139,24 +139,24 @@ namespace GalriVia
 					// With dir > 0 the dominant part and its spring extension go first; with dir <
 					// 0 they are appended last, so the dominant always sits on the outer side in
 					// the drawing direction.
-					_f1524_(layers, ext_3, x);
+					AddLayerCopy(layers, ext_3, x);
 				}
 
 				// Insert dominant
 				// (modifies parameters layers and reference)
 				int dom_lyr_num = 0;
-				_f91e_(dom, layers, ref x, ref dom_lyr_num);
+				AppendBodySegment(dom, layers, ref x, ref dom_lyr_num);
 			}
 
 			// If the pilot exists insert it
 			if (pilot != null)
 			{
-				_f1524_(layers, pilot, x);
+				AddLayerCopy(layers, pilot, x);
 			}
 			// Insert the electric/pneumatic/hydraulic actuator
 			if (act_elpneu != null)
 			{
-				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_elpneu, x);
+				ComponentGraphics.LayerInfo lyrs = AddLayerCopy(layers, act_elpneu, x);
 				// The connectors are taken from the inserted copy, and the ref parameters are
 				// overwritten only for actuators that exist; otherwise the caller's values stay.
 				el = lyrs.FindConnectorByType(SymbolType.ElectricLabel);
@@ -173,7 +173,7 @@ namespace GalriVia
 			// Insert the mechanical actuator
 			if (act_mech != null)
 			{
-				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_mech, x);
+				ComponentGraphics.LayerInfo lyrs = AddLayerCopy(layers, act_mech, x);
 				mech = lyrs.FindConnectorByType(SymbolType.MechanicalLabel);
 
 				lyrs.reference_y -= cellHeight / 2 * act_mech_y_pos;
@@ -186,7 +186,7 @@ namespace GalriVia
 			// Insert a manual actuator
 			if (act_man != null)
 			{
-				ComponentGraphics.LayerInfo lyrs = _f1524_(layers, act_man, x);
+				ComponentGraphics.LayerInfo lyrs = AddLayerCopy(layers, act_man, x);
 
 				lyrs.reference_y -= cellHeight / 2 * act_man_y_pos;
 				lyrs.reference_x += dir * (cellWidth * 3 / 4 * act_man_x_pos);
@@ -197,16 +197,16 @@ namespace GalriVia
 			// Insert the spring itself
 			if (spring != null)
 			{
-				_f1524_(layers, spring, x).reference_y -= cellHeight / 2 * spring_y_pos;
+				AddLayerCopy(layers, spring, x).reference_y -= cellHeight / 2 * spring_y_pos;
 				// The vertical extension is chosen by the spring's own offset: above 2 uses
 				// extv_2, above 1 uses extv_1, and 1 or less adds none.
 				if (spring_y_pos > 2)
 				{
-					_f1524_(layers, extv_2, x);
+					AddLayerCopy(layers, extv_2, x);
 				}
 				else if (spring_y_pos > 1)
 				{
-					_f1524_(layers, extv_1, x);
+					AddLayerCopy(layers, extv_1, x);
 				}
 			}
 
@@ -215,17 +215,17 @@ namespace GalriVia
 			{
 				// The returned connector is discarded, so unlike the actuator above, pneu is not
 				// updated from the supply part.
-				_f1524_(layers, extsup, x).FindConnectorByType(SymbolType.Pneumatic);
+				AddLayerCopy(layers, extsup, x).FindConnectorByType(SymbolType.Pneumatic);
 			}
 
 			// Insert the primary air extension components
 			if (pl_air_ex != null)
 			{
-				_f1524_(layers, pl_air_ex, x);
+				AddLayerCopy(layers, pl_air_ex, x);
 			}
 			if (pl_air_ex2 != null)
 			{
-				_f1524_(layers, pl_air_ex2, x);
+				AddLayerCopy(layers, pl_air_ex2, x);
 			}
 
 			// If there is a dominant component
@@ -235,14 +235,14 @@ namespace GalriVia
 				if (spring != null)
 				{
 					// In the reversed direction the first layer of ext_3 is cloned and added
-					// directly instead of going through _f1524_, as the forward branch does.
+					// directly instead of going through AddLayerCopy, as the forward branch does.
 					layers.Add(ext_3.GraphProps.Layers[0].Clone(true, true));
 				}
 
 				// Insert dominant
 				// (modifies parameters layers and reference)
 				int dom_lyr_num = 0;
-				_f91e_(dom, layers, ref x, ref dom_lyr_num);
+				AppendBodySegment(dom, layers, ref x, ref dom_lyr_num);
 			}
 		}
 

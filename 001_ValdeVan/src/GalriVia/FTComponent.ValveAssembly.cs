@@ -478,7 +478,7 @@ namespace GalriVia
 						int v_dom_count = 0;
 						// A separate counter is used here so that DOM sections do not advance
 						// v_body_count. Only v_offsetShift carries the added width forward.
-						_f91e_(v_domplt, v_layout, ref v_offsetShift, ref v_dom_count);
+						AppendBodySegment(v_domplt, v_layout, ref v_offsetShift, ref v_dom_count);
 					}
 				}
 				#endregion
@@ -492,33 +492,33 @@ namespace GalriVia
 					// parts after it.
 					if (_f38e1_)
 					{
-						_f1524_(v_layout, v_domsym, v_offsetShift);
+						AddLayerCopy(v_layout, v_domsym, v_offsetShift);
 					}
-					_f91e_(v_body1_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
+					AppendBodySegment(v_body1_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
 				}
 				if (v_body2_selected_comp != null)
 				{
 					if (_f38e2_)
 					{
-						_f1524_(v_layout, v_domsym, v_offsetShift);
+						AddLayerCopy(v_layout, v_domsym, v_offsetShift);
 					}
-					_f91e_(v_body2_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
+					AppendBodySegment(v_body2_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
 				}
 				if (v_body3_selected_comp != null)
 				{
 					if (_f38e3_)
 					{
-						_f1524_(v_layout, v_domsym, v_offsetShift);
+						AddLayerCopy(v_layout, v_domsym, v_offsetShift);
 					}
-					_f91e_(v_body3_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
+					AppendBodySegment(v_body3_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
 				}
 				if (v_body4_selected_comp != null)
 				{
 					if (_f38e4_)
 					{
-						_f1524_(v_layout, v_domsym, v_offsetShift);
+						AddLayerCopy(v_layout, v_domsym, v_offsetShift);
 					}
-					_f91e_(v_body4_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
+					AppendBodySegment(v_body4_selected_comp, v_layout, ref v_offsetShift, ref v_body_count);
 				}
 				#endregion
 
@@ -532,20 +532,20 @@ namespace GalriVia
 					bool v_needs_extr1 = false;
 					bool v_needs_extr2 = false;
 					// The right side mirrors the left, but its parts come after the bodies. They
-					// go through _f1524_ at v_offsetShift, and their reach is measured relative to
+					// go through AddLayerCopy at v_offsetShift, and their reach is measured relative to
 					// that shift.
 					if (v_dompbt != null)
 					{
 						if (v_spring_r != null)
 						{
-							_f1524_(v_layout, v_extr3, v_offsetShift);
+							AddLayerCopy(v_layout, v_extr3, v_offsetShift);
 						}
 						int v_dom_count = 0;
-						_f91e_(v_dompbt, v_layout, ref v_offsetShift, ref v_dom_count);
+						AppendBodySegment(v_dompbt, v_layout, ref v_offsetShift, ref v_dom_count);
 					}
 					if (v_springr_selected_comp != null)
 					{
-						ComponentGraphics.LayerInfo v_mechComp = _f1524_(v_layout, v_springr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_mechComp = AddLayerCopy(v_layout, v_springr_selected_comp, v_offsetShift);
 						v_internalPilotLabelR_mech = v_mechComp.FindConnectorByType(SymbolType.MechanicalLabel);
 						if (v_mechr_selected_comp != null || v_pilotr_selected_comp != null)
 						{
@@ -577,7 +577,7 @@ namespace GalriVia
 					}
 					if (v_mechr_selected_comp != null)
 					{
-						ComponentGraphics.LayerInfo v_manualComp = _f1524_(v_layout, v_mechr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_manualComp = AddLayerCopy(v_layout, v_mechr_selected_comp, v_offsetShift);
 						if (v_pilotr_selected_comp != null)
 						{
 							v_manualComp._f247_ = 0.7;
@@ -602,15 +602,15 @@ namespace GalriVia
 					}
 					if (v_needs_extr2)
 					{
-						_f1524_(v_layout, v_extr2, v_offsetShift);
+						AddLayerCopy(v_layout, v_extr2, v_offsetShift);
 					}
 					else if (v_needs_extr1)
 					{
-						_f1524_(v_layout, v_extr1, v_offsetShift);
+						AddLayerCopy(v_layout, v_extr1, v_offsetShift);
 					}
 					if (v_pilotr_selected_comp != null)
 					{
-						ComponentGraphics.LayerInfo v_pilotComp = _f1524_(v_layout, v_pilotr_selected_comp, v_offsetShift);
+						ComponentGraphics.LayerInfo v_pilotComp = AddLayerCopy(v_layout, v_pilotr_selected_comp, v_offsetShift);
 						v_internalPilotLabelR_elec = v_pilotComp.FindConnectorByType(SymbolType.ElectricLabel);
 						v_internalPilotLabelR_pneu = v_pilotComp.FindConnectorByType(SymbolType.Pneumatic);
 						v_internalPilotLabelR_hyd = v_pilotComp.FindConnectorByType(SymbolType.Hydraulic);
@@ -621,15 +621,15 @@ namespace GalriVia
 					}
 					if (v_pltr != null)
 					{
-						_f1524_(v_layout, v_pltr, v_offsetShift);
+						AddLayerCopy(v_layout, v_pltr, v_offsetShift);
 					}
 					if (v_extsupr != null)
 					{
-						_f1524_(v_layout, v_extsupr, v_offsetShift);
+						AddLayerCopy(v_layout, v_extsupr, v_offsetShift);
 					}
 					if (v_spring_r != null)
 					{
-						_f1524_(v_layout, v_spring_r, v_offsetShift);
+						AddLayerCopy(v_layout, v_spring_r, v_offsetShift);
 					}
 				}
 				#endregion

@@ -1474,10 +1474,10 @@ namespace GalriVia
         /// drops the label unless keep_display_object is set. The connector is always cleared, and
         /// the two copies are linked through _f358d_ in both directions.
         /// </summary>
-        public FTLine Clone(bool _f5416_, bool _f44e5_, bool keep_display_object)
+        public FTLine Clone(bool new_ids, bool copy_data, bool keep_display_object)
         {
             FTLine line = (FTLine)MemberwiseClone();
-            if (_f5416_)
+            if (new_ids)
             {
                 line.ID = SharedResources.NewObjectId;
                 if (!keep_display_object) line._f34ef_ = null;
@@ -1485,11 +1485,11 @@ namespace GalriVia
             line.GraphProps = GraphProps.Clone();
             if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f34d7_ != null)
                 line._f34d7_ = _f34d7_.Clone();
-            if (_f44e5_)
+            if (copy_data)
             {
                 if (DKI != null)
                 {
-                    line.DKI = DKI.Clone(_f5416_);
+                    line.DKI = DKI.Clone(new_ids);
                     try
                     {
                         if (!keep_display_object && line.DKI != null && line.DKI.Attributes != null)
@@ -1502,7 +1502,7 @@ namespace GalriVia
                 {
                     line.UserAttributes = new List<FTComponent.ComponentAttribute>(UserAttributes.Count);
                     foreach (FTComponent.ComponentAttribute attr in UserAttributes)
-                        line.UserAttributes.Add(attr.Clone(_f5416_));
+                        line.UserAttributes.Add(attr.Clone(new_ids));
                     try
                     {
                         if (!keep_display_object && line.UserAttributes != null)

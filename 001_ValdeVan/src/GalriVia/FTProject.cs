@@ -162,13 +162,13 @@ namespace GalriVia
         /// Make a DEEP clone - this includes the whole tree
         /// </summary>
         /// <returns></returns>
-        public FTProject Clone(bool _f5416_) {
+        public FTProject Clone(bool new_ids) {
             // MemberwiseClone copies every field, including lists and dictionaries such as
             // print_collection and _f20e4_, so the clone shares those with this project. Only the
             // tree is deep-copied.
             FTProject clone = (FTProject) MemberwiseClone();
             if (circuit_tree != null) {
-                clone.circuit_tree = circuit_tree.Clone(_f5416_);
+                clone.circuit_tree = circuit_tree.Clone(new_ids);
             }
             return clone;
         }

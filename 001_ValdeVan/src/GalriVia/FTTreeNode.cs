@@ -317,21 +317,21 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// With _f5416_ set, user attributes are deep-cloned; otherwise the copy shares the same
+        /// With new_ids set, user attributes are deep-cloned; otherwise the copy shares the same
         /// attribute list. Drawing layers, pages and child folders are always copied. Each child
         /// copy is re-parented to the new node so that inherited lookups stay inside the copy.
         /// </summary>
-        public FTTreeNode Clone(bool _f5416_)
+        public FTTreeNode Clone(bool new_ids)
         {
             // MemberwiseClone shares every reference field not replaced below, including syncRoot
             // and AllCircuits.
             FTTreeNode copy = (FTTreeNode)MemberwiseClone();
-            if (_f5416_ && UserAttributes != null)
+            if (new_ids && UserAttributes != null)
             {
                 copy.UserAttributes = new List<FTComponent.ComponentAttribute>(UserAttributes.Count);
                 foreach (FTComponent.ComponentAttribute userAttribute in UserAttributes)
                 {
-                    copy.UserAttributes.Add(userAttribute.Clone(_f5416_));
+                    copy.UserAttributes.Add(userAttribute.Clone(new_ids));
                 }
             }
             if (DrawingLayers != null)
@@ -345,7 +345,7 @@ namespace GalriVia
                 {
                     // The fields below are carried over explicitly after the page copy. Four
                     // settings objects are cloned so that the copy can change them independently.
-                    FTCircuit circuitCopy = circuit.ShallowCopy(true, _f5416_, true);
+                    FTCircuit circuitCopy = circuit.ShallowCopy(true, new_ids, true);
                     circuitCopy.description = circuit.description;
                     circuitCopy._f2e30_ = circuit._f2e30_;
                     circuitCopy.file_name = circuit.file_name;
@@ -371,7 +371,7 @@ namespace GalriVia
                 copy.TreeNodes = new List<FTTreeNode>(TreeNodes.Count);
                 foreach (FTTreeNode child in TreeNodes)
                 {
-                    FTTreeNode childCopy = child.Clone(_f5416_);
+                    FTTreeNode childCopy = child.Clone(new_ids);
                     copy.TreeNodes.Add(childCopy);
                     childCopy.Parent = copy;
                 }
@@ -3278,7 +3278,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f4365_(FTTreeNode _f24e0_, bool recursive)
+        public bool _f4365_(FTTreeNode node, bool recursive)
         {
             try
             {
@@ -3286,7 +3286,7 @@ namespace GalriVia
                 {
                     return false;
                 }
-                if (TreeNodes.Contains(_f24e0_))
+                if (TreeNodes.Contains(node))
                 {
                     return true;
                 }
@@ -3294,7 +3294,7 @@ namespace GalriVia
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode._f4365_(_f24e0_, recursive: true))
+                        if (treeNode._f4365_(node, recursive: true))
                         {
                             return true;
                         }
@@ -3410,20 +3410,20 @@ namespace GalriVia
             return false;
         }
 
-        public bool RemoveFolder(FTTreeNode _f24e0_)
+        public bool RemoveFolder(FTTreeNode node)
         {
             try
             {
-                if (TreeNodes != null && TreeNodes.Contains(_f24e0_))
+                if (TreeNodes != null && TreeNodes.Contains(node))
                 {
-                    TreeNodes.Remove(_f24e0_);
+                    TreeNodes.Remove(node);
                     return true;
                 }
                 if (TreeNodes != null)
                 {
                     foreach (FTTreeNode treeNode in TreeNodes)
                     {
-                        if (treeNode.RemoveFolder(_f24e0_))
+                        if (treeNode.RemoveFolder(node))
                         {
                             return true;
                         }
@@ -3607,7 +3607,7 @@ namespace GalriVia
             return null;
         }
 
-        public bool AddFolder(FTTreeNode _f24e0_)
+        public bool AddFolder(FTTreeNode node)
         {
             try
             {
@@ -3615,11 +3615,11 @@ namespace GalriVia
                 {
                     TreeNodes = new List<FTTreeNode>(1);
                 }
-                else if (TreeNodes.Contains(_f24e0_))
+                else if (TreeNodes.Contains(node))
                 {
                     return false;
                 }
-                TreeNodes.Add(_f24e0_);
+                TreeNodes.Add(node);
                 return true;
             }
             catch
@@ -3628,7 +3628,7 @@ namespace GalriVia
             return false;
         }
 
-        public bool _f436e_(FTTreeNode _f24e0_, FTTreeNode insert_before, bool insert_after)
+        public bool _f436e_(FTTreeNode node, FTTreeNode insert_before, bool insert_after)
         {
             try
             {
@@ -3636,7 +3636,7 @@ namespace GalriVia
                 {
                     TreeNodes = new List<FTTreeNode>(1);
                 }
-                else if (TreeNodes.Contains(_f24e0_))
+                else if (TreeNodes.Contains(node))
                 {
                     return false;
                 }
@@ -3651,7 +3651,7 @@ namespace GalriVia
                 {
                     num = 0;
                 }
-                TreeNodes.Insert(num, _f24e0_);
+                TreeNodes.Insert(num, node);
                 return true;
             }
             catch
