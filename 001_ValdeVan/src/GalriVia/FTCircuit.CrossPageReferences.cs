@@ -50,7 +50,7 @@ namespace GalriVia
             List<FTCircuit> circs_to_check = new List<FTCircuit>();
             // All circuits are read under the project lock, so the scan sees a consistent
             // component set. Any exception leaves the result of the partial pass in place.
-            lock(FTProject._f3739_)
+            lock(FTProject.syncRoot)
             {
                 try
                 {
@@ -336,7 +336,7 @@ namespace GalriVia
             List<FTCircuit> circs_to_check = new List<FTCircuit>();
             Dictionary<long, FTComponent> region_funcs = new Dictionary<long, FTComponent>();
 
-            lock(FTProject._f3739_)
+            lock(FTProject.syncRoot)
             {
                 try
                 {

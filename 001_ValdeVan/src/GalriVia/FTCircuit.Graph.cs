@@ -141,7 +141,7 @@ namespace GalriVia
             {
                 // All component and connector updates run under the project-wide lock; a
                 // cancellation returns null from inside it.
-                lock (FTProject._f3739_)
+                lock (FTProject.syncRoot)
                 {
                     List<FTConnector> relations = new List<FTConnector>();
                     foreach (FTComponent c in comps)

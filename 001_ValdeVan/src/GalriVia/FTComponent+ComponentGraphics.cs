@@ -399,7 +399,7 @@ namespace GalriVia
                     // The fallback bitmap and the reference device are shared by every text box.
                     // This lock serialises both their creation and the Graphics objects drawn from
                     // them.
-                    lock (ComponentGraphics.LayerInfo.LayerPrimitive._f3739_)
+                    lock (ComponentGraphics.LayerInfo.LayerPrimitive.syncRoot)
                     {
                         try
                         {

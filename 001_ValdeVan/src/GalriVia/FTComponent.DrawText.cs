@@ -504,7 +504,7 @@ namespace GalriVia
 					{
 						if (TextLines == null) return new RectangleD();
 
-						lock (_f3739_)
+						lock (syncRoot)
 						{
 							try
 							{

@@ -18,7 +18,7 @@ namespace GalriVia {
           public double Multiplier;
         }
         public partial struct LayerPrimitive {
-          public static object _f3739_ = new object();
+          public static object syncRoot = new object();
           public enum PrimitiveType {
             None,
             Line,

@@ -345,10 +345,10 @@ namespace GalriVia
                         // so each pass sees the data changed by the pass before it. A new empty
                         // circuit stands in as the reference circuit.
                         CollectReferences(new FTCircuit(_f132f_), out ref_tree, out references,
-                            /* _f32_ */ true,
-                            /* _f33_ */ true,
-                            /* _f34_ */ true,
-                            /* _f35_ */ true,
+                            /* add_components */ true,
+                            /* add_connectors */ true,
+                            /* add_lines */ true,
+                            /* add_attributes */ true,
                             /* add_attrib_links */ true,
                             /* add_labels */ false,
                             /* hierarchial_component_view */ false,
@@ -563,7 +563,7 @@ namespace GalriVia
             return false;
         }
 
-        public static object _f3739_ = new Object();
+        public static object syncRoot = new Object();
 
         private static int done_work_load = 0;
 
@@ -912,7 +912,7 @@ namespace GalriVia
         public bool CleanUpProject(bool remove_empty_pages, out System.Collections.Generic.List<FTCircuit> closed_circs) {
             closed_circs = new System.Collections.Generic.List<FTCircuit>();
             try {
-                lock (_f3739_) {
+                lock (syncRoot) {
                     if (circuit_tree != null) {
                         bool cleaned = false;
                         System.Collections.Generic.HashSet<FTCircuit> empty_circs = new System.Collections.Generic.HashSet<FTCircuit>();
@@ -1358,7 +1358,7 @@ namespace GalriVia
         /// Collect the IDs of all objects in the project and the reference circuit
         /// </summary>
         public System.Collections.Hashtable CollectObjectIDs(FTCircuit ref_circ) {
-            lock (_f3739_) {
+            lock (syncRoot) {
                 // The table is sized for 10000 entries. The reference circuit is added only when
                 // its ID is not already in the table, so a page from the tree is not collected
                 // twice.
@@ -1379,19 +1379,19 @@ namespace GalriVia
         /// <summary>
         /// Build the reference tree and the references of the project and the given circuit
         /// </summary>
-        public void CollectReferences(FTCircuit circ, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false) {
-            lock (_f3739_) {
+        public void CollectReferences(FTCircuit circ, out FTProject.ReferenceTree ref_tree, out FTObject.ReferenceDictionary references, bool add_components, bool add_connectors, bool add_lines, bool add_attributes, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false) {
+            lock (syncRoot) {
                 try {
                     references = new FTObject.ReferenceDictionary();
                     ref_tree = new FTProject.ReferenceTree(SharedResources.TransProg("~AttributeTree"), 0, null, null);
                     if (circuit_tree != null) {
                         bool added;
-                        ref_tree.SubTrees.Add(circuit_tree.AddReferences(circ, this, circuit_tree.text, references, out added, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references, _f31_));
+                        ref_tree.SubTrees.Add(circuit_tree.AddReferences(circ, this, circuit_tree.text, references, out added, add_components, add_connectors, add_lines, add_attributes, add_attrib_links, add_labels, hierarchial_component_view, add_local_references, _f31_));
                     }
                     // The reference circuit is added separately only when it is not one of the
                     // tree's pages. Otherwise its references would appear twice.
                     if (circuit_tree == null || !_f2e71_(circ)) {
-                        ref_tree = FTTreeNode.AddCircuitReferences(circ, this, "", references, ref_tree, add_local_references, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, null, _f31_);
+                        ref_tree = FTTreeNode.AddCircuitReferences(circ, this, "", references, ref_tree, add_local_references, add_components, add_connectors, add_lines, add_attributes, add_attrib_links, add_labels, hierarchial_component_view, null, _f31_);
                     }
                     return;
                 }
@@ -1616,7 +1616,7 @@ namespace GalriVia
         /// </summary>
         public System.Collections.Generic.Dictionary<long, FTCircuit> GetObjectCircuits() {
             var circ_dict = new System.Collections.Generic.Dictionary<long, FTCircuit>(10000);
-            lock (_f3739_)
+            lock (syncRoot)
             {
                 try {
                     if (circuit_tree != null) {
@@ -1645,7 +1645,7 @@ namespace GalriVia
         /// <returns></returns>
         public System.Collections.Generic.Dictionary<long, FTCircuit> GetComponentCircuits() {
             System.Collections.Generic.Dictionary<long, FTCircuit> circ_dict = new System.Collections.Generic.Dictionary<long, FTCircuit>(10000);
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         foreach (FTCircuit circ in circuit_tree) {
@@ -1662,7 +1662,7 @@ namespace GalriVia
 
         public System.Collections.Generic.Dictionary<long, FTComponent> GetAllComponentIDs() {
             System.Collections.Generic.Dictionary<long, FTComponent> ID_components = new System.Collections.Generic.Dictionary<long, FTComponent>(10000);
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         foreach (FTCircuit circ in circuit_tree) {
@@ -1679,7 +1679,7 @@ namespace GalriVia
 
         public System.Collections.Generic.Dictionary<long, FTLine> GetAllLineIDs() {
             System.Collections.Generic.Dictionary<long, FTLine> ID_lines = new System.Collections.Generic.Dictionary<long, FTLine>(10000);
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         foreach (FTCircuit circ in circuit_tree) {
@@ -1699,7 +1699,7 @@ namespace GalriVia
 
         public System.Collections.Generic.List<FTComponent> _f43a8_() {
             System.Collections.Generic.List<FTComponent> ID_components = new System.Collections.Generic.List<FTComponent>(10000);
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         foreach (FTCircuit circ in circuit_tree) {
@@ -1731,7 +1731,7 @@ namespace GalriVia
                 System.Collections.Generic.HashSet<long> done_circs = new System.Collections.Generic.HashSet<long>();
                 if (changes != null && changes.Count > 0) {
                     System.Collections.Generic.HashSet<FTCircuit> used_circs = new System.Collections.Generic.HashSet<FTCircuit>();
-                    lock (_f3739_) {
+                    lock (syncRoot) {
                         System.Collections.Generic.Dictionary<long, FTComponent> ID_components = GetAllComponentIDs();
                         System.Collections.Generic.Dictionary<long, FTLine> ID_Lines = GetAllLineIDs();
                         System.Collections.Generic.Dictionary<long, FTCircuit> ID_circs = GetObjectCircuits();
@@ -1927,7 +1927,7 @@ namespace GalriVia
         /// <returns></returns>
         public System.Collections.Generic.Dictionary<long, FTCircuit> GetChangedIDCircuits(FTCircuit changed_circ) {
             System.Collections.Generic.Dictionary<long, FTCircuit> ID_circs = new System.Collections.Generic.Dictionary<long, FTCircuit>(10000);
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         System.Collections.Generic.Dictionary<long, long> components_ID_PAO = new System.Collections.Generic.Dictionary<long, long>();
@@ -1979,7 +1979,7 @@ namespace GalriVia
         /// </summary>
         /// <returns></returns>
         public bool Changed() {
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         foreach (FTCircuit circ in circuit_tree) {
@@ -2026,7 +2026,7 @@ namespace GalriVia
         /// <returns></returns>
         public System.Collections.Generic.Dictionary<long, bool> GetDependentCircs(FTCircuit changed_circ) {
             System.Collections.Generic.Dictionary<long, bool> ID_circs = new System.Collections.Generic.Dictionary<long, bool>();
-            lock (_f3739_) {
+            lock (syncRoot) {
                 try {
                     if (circuit_tree != null) {
                         System.Collections.Generic.Dictionary<long, FTCircuit> orig_circ_from_id = GetChangedIDCircuits(changed_circ);
@@ -2791,7 +2791,7 @@ namespace GalriVia
                         }
                     }
                     if (create) {
-                        lock (_f3739_) {
+                        lock (syncRoot) {
                             FTCircuit glob_circ = new FTCircuit((FTKB)null);
                             glob_circ.description = FTConst.VirtualObjects;
                             glob_circ.file_name = "0_" + glob_circ.description + ".circ";

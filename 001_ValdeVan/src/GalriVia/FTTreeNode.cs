@@ -891,7 +891,7 @@ namespace GalriVia
         /// references as "name_path.var". includes_ref_circ reports whether ref_circ lies anywhere
         /// in this subtree.
         /// </summary>
-        public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, out bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
+        public FTProject.ReferenceTree AddReferences(FTCircuit ref_circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, out bool includes_ref_circ, bool add_components, bool add_connectors, bool add_lines, bool add_attributes, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, bool add_local_references, bool _f31_ = false)
         {
             SharedResources.DebugLog("FTProject.ReferenceTree AddReferences " + name_path);
             includes_ref_circ = false;
@@ -904,7 +904,7 @@ namespace GalriVia
             Dictionary<string, FTComponent.ComponentAttribute> inheritedByName = new Dictionary<string, FTComponent.ComponentAttribute>();
             HashSet<FTComponent.ComponentAttribute> usedInherited = new HashSet<FTComponent.ComponentAttribute>();
             SharedResources.DebugLog("UserAttributes");
-            if (_f35_ && UserAttributes != null)
+            if (add_attributes && UserAttributes != null)
             {
                 // Own attributes shadow the parent's attributes of the same name. Inherited copies
                 // are collected by name so they can be refreshed below instead of being
@@ -931,7 +931,7 @@ namespace GalriVia
                 }
             }
             SharedResources.DebugLog("Parent.UserAttributes");
-            if (_f35_ && Parent != null && Parent.UserAttributes != null)
+            if (add_attributes && Parent != null && Parent.UserAttributes != null)
             {
                 foreach (FTComponent.ComponentAttribute parentAttribute in Parent.UserAttributes)
                 {
@@ -1000,7 +1000,7 @@ namespace GalriVia
                         bool childIncludesRefCirc;
                         // Child folders are processed before pages, so includes_ref_circ from
                         // children is known before the pages loop starts.
-                        referenceTree.SubTrees.Add(treeNode.AddReferences(ref_circ, prj, name_path + "." + treeNode.text, references, out childIncludesRefCirc, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, add_local_references));
+                        referenceTree.SubTrees.Add(treeNode.AddReferences(ref_circ, prj, name_path + "." + treeNode.text, references, out childIncludesRefCirc, add_components, add_connectors, add_lines, add_attributes, add_attrib_links, add_labels, hierarchial_component_view, add_local_references));
                         if (childIncludesRefCirc)
                         {
                             includes_ref_circ = true;
@@ -1022,14 +1022,14 @@ namespace GalriVia
                         }
                         // The folder's UserAttributes are passed so that each page inherits them.
                         // They include the inherited copies refreshed above.
-                        referenceTree = AddCircuitReferences(circuit, prj, name_path, references, referenceTree, add_local_references && circuit == ref_circ, _f32_, _f33_, _f34_, _f35_, add_attrib_links, add_labels, hierarchial_component_view, UserAttributes);
+                        referenceTree = AddCircuitReferences(circuit, prj, name_path, references, referenceTree, add_local_references && circuit == ref_circ, add_components, add_connectors, add_lines, add_attributes, add_attrib_links, add_labels, hierarchial_component_view, UserAttributes);
                     }
                 }
             }
             return referenceTree;
         }
 
-        internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool _f32_, bool _f33_, bool _f34_, bool _f35_, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
+        internal static FTProject.ReferenceTree AddCircuitReferences(FTCircuit circ, FTProject prj, string name_path, FTObject.ReferenceDictionary references, FTProject.ReferenceTree tree, bool includes_ref_circ, bool add_components, bool add_connectors, bool add_lines, bool add_attributes, bool add_attrib_links, bool add_labels, bool hierarchial_component_view, List<FTComponent.ComponentAttribute> parent_attribs, bool _f31_ = false)
         {
             SharedResources.DebugLog("FTProject.ReferenceTree AddCircuitReferences " + name_path);
             // Counts as inside the project when there is no project or no project tree, so
@@ -1059,7 +1059,7 @@ namespace GalriVia
             // only. Page-level variables and attributes are skipped as well.
             if (circ._f2db1_)
             {
-                add_labels = (_f34_ = (_f33_ = false));
+                add_labels = (add_lines = (add_connectors = false));
             }
             else
             {
@@ -1086,7 +1086,7 @@ namespace GalriVia
                     {
                         references.Add(FTConst.PlaceholderPageInstallation, new FTObject.ReferenceItem(circ.ID, valueIN));
                     }
-                    if (_f35_)
+                    if (add_attributes)
                     {
                         AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageInstallation, valueIN);
                     }
@@ -1107,7 +1107,7 @@ namespace GalriVia
                     {
                         references.Add(FTConst.PlaceholderPageCircuit, new FTObject.ReferenceItem(circ.ID, valueCT));
                     }
-                    if (_f35_)
+                    if (add_attributes)
                     {
                         AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageCircuit, valueCT);
                     }
@@ -1128,7 +1128,7 @@ namespace GalriVia
                     {
                         references.Add(FTConst.PlaceholderPageLocation, new FTObject.ReferenceItem(circ.ID, valueLC));
                     }
-                    if (_f35_)
+                    if (add_attributes)
                     {
                         AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageLocation, valueLC);
                     }
@@ -1153,7 +1153,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderPageNumber, new FTObject.ReferenceItem(circ.ID, pageId));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageNumber, pageId);
                         }
@@ -1166,7 +1166,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderPageDescription, new FTObject.ReferenceItem(circ.ID, circ.description));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageDescription, circ.description);
                         }
@@ -1179,7 +1179,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderUserName, new FTObject.ReferenceItem(circ.ID, Environment.UserName));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderUserName, Environment.UserName);
                         }
@@ -1202,7 +1202,7 @@ namespace GalriVia
                             try
                             {
                                 references.Add(FTConst.PlaceholderPageFileName, new FTObject.ReferenceItem(circ.ID, Path.GetFileNameWithoutExtension(circ.file_name)));
-                                if (_f35_)
+                                if (add_attributes)
                                 {
                                     AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileName, Path.GetFileNameWithoutExtension(circ.file_name));
                                 }
@@ -1223,7 +1223,7 @@ namespace GalriVia
                             {
                                 references.Add(FTConst.PlaceholderPageFullFilePath, new FTObject.ReferenceItem(circ.ID, circ.file_name));
                             }
-                            if (_f35_)
+                            if (add_attributes)
                             {
                                 AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFullFilePath, circ.file_name);
                             }
@@ -1366,7 +1366,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderPageFileDateTime, new FTObject.ReferenceItem(circ.ID, value));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileDateTime, value);
                         }
@@ -1377,7 +1377,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderPageFileDate, new FTObject.ReferenceItem(circ.ID, value));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileDate, value);
                         }
@@ -1388,7 +1388,7 @@ namespace GalriVia
                         {
                             references.Add(FTConst.PlaceholderPageFileTime, new FTObject.ReferenceItem(circ.ID, value));
                         }
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             AddPredefinedVariable(circTree, circ.ID, FTConst.PlaceholderPageFileTime, value);
                         }
@@ -1399,7 +1399,7 @@ namespace GalriVia
                 {
                 }
                 SharedResources.DebugLog("UserAttributes");
-                if (_f35_ && circ.UserAttributes != null)
+                if (add_attributes && circ.UserAttributes != null)
                 {
                     // Same shadowing and refresh rules as for folder attributes in AddReferences,
                     // applied to this page.
@@ -1426,7 +1426,7 @@ namespace GalriVia
                     }
                 }
                 SharedResources.DebugLog("inherited UserAttributes");
-                if (_f35_ && parent_attribs != null)
+                if (add_attributes && parent_attribs != null)
                 {
                     foreach (FTComponent.ComponentAttribute parentAttribute in parent_attribs)
                     {
@@ -1483,7 +1483,7 @@ namespace GalriVia
                 }
             }
             SharedResources.DebugLog("Components");
-            if (_f32_)
+            if (add_components)
             {
                 Dictionary<long, FTProject.ReferenceTree> componentTrees = new Dictionary<long, FTProject.ReferenceTree>();
                 List<FTConnector> connectorBuffer = new List<FTConnector>();
@@ -1531,7 +1531,7 @@ namespace GalriVia
                         circTree.SubTrees.Add(compTree);
                         compTree.ParentNode = circTree;
                         added = true;
-                        if (_f35_)
+                        if (add_attributes)
                         {
                             FTComponent.ComponentAttribute designationAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), component.designation, "");
                             designationAttribute.ID = component.ID;
@@ -1606,7 +1606,7 @@ namespace GalriVia
                             }
                         }
                     }
-                    if (_f33_)
+                    if (add_connectors)
                     {
                         // Connectors are cached per component so that the line pass below can
                         // reuse them instead of collecting them a second time.
@@ -1626,7 +1626,7 @@ namespace GalriVia
                                 added = true;
                             }
                             compTree.SubTrees.Add(connectorTree);
-                            if (_f35_)
+                            if (add_attributes)
                             {
                                 FTComponent.ComponentAttribute connectorAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), connector.designation, "");
                                 connectorAttribute.ID = connector.ID;
@@ -1666,7 +1666,7 @@ namespace GalriVia
                     }
                 }
             }
-            if (_f34_)
+            if (add_lines)
             {
                 SharedResources.DebugLog("Lines");
                 List<FTConnector> lineBuffer = new List<FTConnector>();
@@ -1696,7 +1696,7 @@ namespace GalriVia
                         {
                             FTProject.ReferenceTree lineTree = new FTProject.ReferenceTree(line.designation, line.ID, line.DKI.description, circTree.lang);
                             circTree.SubTrees.Add(lineTree);
-                            if (_f35_)
+                            if (add_attributes)
                             {
                                 FTComponent.ComponentAttribute lineAttribute = new FTComponent.ComponentAttribute(FTConst.ObjectID, SharedResources.TransProg(FTConst.ObjectID), line.designation, "");
                                 lineAttribute.ID = line.ID;

@@ -238,7 +238,7 @@ namespace FluidTools
             SharedResources.TranslateControls(this.contextMenuComponent.Items);
             // Project-wide lookups below run under the shared project lock, so the project cannot
             // change while the menus are built.
-            lock (FTProject._f3739_)
+            lock (FTProject.syncRoot)
             {
                 try
                 {

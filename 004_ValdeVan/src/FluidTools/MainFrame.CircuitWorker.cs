@@ -441,7 +441,7 @@ namespace FluidTools
                 // left by an uncancelled run are then not deleted here.
                 if (!e.Cancelled && !_f1aa4_)
                 {
-                    lock (FTProject._f3739_)
+                    lock (FTProject.syncRoot)
                     {
                         _cea_ fin = (_cea_)e.Result;
                         DrawingView aview = fin._f1b3a_; // may be null for output
