@@ -35,7 +35,7 @@ namespace GalriVia
                     /// may be null and is then skipped. Any exception is swallowed, so a failed
                     /// label leaves partial output rather than stopping the export.
                     /// </summary>
-                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string _f3b37_, Color col, double x, double y, int _f3b2f_, int _f3b31_, string _f3b34_, string _f3b35_, StringFormat string_format, double zoom_factor, string _f3b33_, Matrix o_matrix, bool only_sub_super = false)
+                    private static void DrawSvgPdfLabel(LantaLix.FTPdfDoc pdf, StringBuilder svg_line, string text, Font font, string font_attributes, Color col, double x, double y, int h_align, int v_align, string anchor_attribute, string dominant_baseline, StringFormat string_format, double zoom_factor, string opacity_attribute, Matrix o_matrix, bool only_sub_super = false)
                     {
                         try
                         {
@@ -65,7 +65,7 @@ namespace GalriVia
                             if (!use_sub_super && pdf != null)
                             {
                                 pdf.SetFillColor((double)col.R / 255, (double)col.G / 255, (double)col.B / 255, (double)col.A / 255);
-                                pdf.DrawText(x, y, text, _f3b31_, _f3b2f_);
+                                pdf.DrawText(x, y, text, v_align, h_align);
                                 pdf.ResetGraphics();
                                 pdf.SetFillColor((double)col.R / 255, (double)col.G / 255, (double)col.B / 255, (double)col.A / 255);
                                 // Stroke width follows the scale factor, so 0.6 at a factor of 1
@@ -120,14 +120,14 @@ namespace GalriVia
                                     {
                                         if (svg_line != null)
                                             svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                x * SharedResources.svg_scale, y * SharedResources.svg_scale, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(text), DrawingCache.SvgEscape(text)));
+                                                                x * SharedResources.svg_scale, y * SharedResources.svg_scale, font_attributes, anchor_attribute, dominant_baseline, DrawingCache.SvgColor(col), opacity_attribute, DrawingCache.SvgSpaceAttribute(text), DrawingCache.SvgEscape(text)));
                                     }
                                     else
                                     {
                                         // The extra attribute is cleared before per-glyph output,
                                         // so each single-character element carries only the shared
                                         // attributes.
-                                        _f3b34_ = "";
+                                        anchor_attribute = "";
 
                                         if (!use_sub_super)
                                         {
@@ -157,7 +157,7 @@ namespace GalriVia
                                                         rc2.Y -= font.Size / 2;
 
                                                     svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                        rc2.X * SharedResources.svg_scale, rc2.Y * SharedResources.svg_scale, _f3b37_, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t), DrawingCache.SvgEscape(t)));
+                                                                        rc2.X * SharedResources.svg_scale, rc2.Y * SharedResources.svg_scale, font_attributes, anchor_attribute, dominant_baseline, DrawingCache.SvgColor(col), opacity_attribute, DrawingCache.SvgSpaceAttribute(t), DrawingCache.SvgEscape(t)));
                                                 }
                                             }
                                         }
@@ -210,17 +210,17 @@ namespace GalriVia
                                                 // raised or lowered text.
                                                 TextMeasure.LabelTextLine[] tokens = TextMeasure.FmtLabels(t1, font, out font_with_space);
 
-                                                string f_line = _f3b37_;
-                                                string s_line = _f3b37_;
+                                                string f_line = font_attributes;
+                                                string s_line = font_attributes;
 
-                                                if (_f3b37_ != null)
+                                                if (font_attributes != null)
                                                 {
-                                                    string fontsize1 = Regex.Match(_f3b37_, "font-size=\"(?<size>[\\d\\.]+)\"").Groups["size"].ToString();
+                                                    string fontsize1 = Regex.Match(font_attributes, "font-size=\"(?<size>[\\d\\.]+)\"").Groups["size"].ToString();
                                                     // The raised or lowered SVG font size is 70% of the
                                                     // base size, so 10 becomes 7. Commas are swapped for
                                                     // dots because ToString() follows the current
                                                     // culture and SVG needs a dot.
-                                                    s_line = Regex.Replace(_f3b37_, "font-size=\"(?<size>[\\d\\.]+)\"", "font-size=\"" + (double.Parse(fontsize1, SharedResources._f138_) * 0.7).ToString().Replace(",", ".") + "\"");
+                                                    s_line = Regex.Replace(font_attributes, "font-size=\"(?<size>[\\d\\.]+)\"", "font-size=\"" + (double.Parse(fontsize1, SharedResources._f138_) * 0.7).ToString().Replace(",", ".") + "\"");
                                                 }
 
                                                 string pdf_font_name = null;
@@ -269,7 +269,7 @@ namespace GalriVia
                                                             // part at the baseline. Without this, a reduced font
                                                             // from an earlier part would carry over to later
                                                             // ones.
-                                                            f_line = _f3b37_;
+                                                            f_line = font_attributes;
                                                             font2 = font;
 
                                                             if (pdf != null)
@@ -292,7 +292,7 @@ namespace GalriVia
                                                                 // measured rectangle top, so every glyph in a part
                                                                 // shares one baseline.
                                                                 svg_line.AppendLine(String.Format(SharedResources._f138_, "<text x=\"{0:G}\" y=\"{1:G}\" {2}{3}dominant-baseline=\"{4}\" fill=\"{5}\"{6}{7}>{8}</text>",
-                                                                rc5.X* SharedResources.svg_scale, y1 * SharedResources.svg_scale, f_line, _f3b34_, _f3b35_, DrawingCache.SvgColor(col), _f3b33_, DrawingCache.SvgSpaceAttribute(t4), DrawingCache.SvgEscape(t4)));
+                                                                rc5.X* SharedResources.svg_scale, y1 * SharedResources.svg_scale, f_line, anchor_attribute, dominant_baseline, DrawingCache.SvgColor(col), opacity_attribute, DrawingCache.SvgSpaceAttribute(t4), DrawingCache.SvgEscape(t4)));
                                                             }
 
                                                             if (pdf != null)

@@ -453,12 +453,12 @@ namespace GalriVia
                     public static void DrawLabelToPdf(FTPdfDoc pdf,
                         string text, Font font,
                         Color col,
-                        double x, double y, int _f3b2f_,
-                        int _f3b31_,
+                        double x, double y, int h_align,
+                        int v_align,
                         StringFormat string_format,
                         double zoom_factor, Matrix o_matrix, bool only_sub_super = false)
                     {
-                        DrawSvgPdfLabel(pdf, null, text, font, null, col, x, y, _f3b2f_, _f3b31_,
+                        DrawSvgPdfLabel(pdf, null, text, font, null, col, x, y, h_align, v_align,
                             null, null, string_format, zoom_factor, null, o_matrix, only_sub_super);
                     }
 
@@ -466,14 +466,14 @@ namespace GalriVia
                     /// The SVG entry point passes null for the PDF target and zero for the two PDF
                     /// integers.
                     /// </summary>
-                    public static void DrawLabelToSvg(StringBuilder svg_line, string text, Font font, string _f3b37_,
+                    public static void DrawLabelToSvg(StringBuilder svg_line, string text, Font font, string font_attributes,
                         Color col, double x,
-                        double y, string _f3b34_, string _f3b35_,
-                        StringFormat string_format, double zoom_factor, string _f3b33_, Matrix o_matrix,
+                        double y, string anchor_attribute, string dominant_baseline,
+                        StringFormat string_format, double zoom_factor, string opacity_attribute, Matrix o_matrix,
                         bool only_sub_super = false)
                     {
-                        DrawSvgPdfLabel(null, svg_line, text, font, _f3b37_, col, x, y, 0, 0,
-                            _f3b34_, _f3b35_, string_format, zoom_factor, _f3b33_, o_matrix, only_sub_super);
+                        DrawSvgPdfLabel(null, svg_line, text, font, font_attributes, col, x, y, 0, 0,
+                            anchor_attribute, dominant_baseline, string_format, zoom_factor, opacity_attribute, o_matrix, only_sub_super);
                     }
                 }
             }

@@ -1681,7 +1681,7 @@ namespace GalriVia
         /// Grafcet direction arrows, end caps, the highlight boxes and the marked segment. Points
         /// go to the global drawing cache when there is one, otherwise straight to g.
         /// </summary>
-        public bool Draw(Graphics g, Pen pen, SizeD offset, double _f3643_, double _f3644_, double zoom, double _f1cde_, SizeF screen_offset, int _fe11_,
+        public bool Draw(Graphics g, Pen pen, SizeD offset, double scale_x, double scale_y, double zoom, double _f1cde_, SizeF screen_offset, int _fe11_,
             SolidBrush _ff06_, bool interrupt_first_line_segment, bool interrupt_last_line_segment, bool supprerss_flow_dir,
                 Dictionary<int, List<Point>> line_intersection_points_px1, Dictionary<int, List<Point>> line_intersection_points_px2,
                 Dictionary<int, List<Point>> line_intersection_points_py1, Dictionary<int, List<Point>> line_intersection_points_py2, HashSet<Point> DonePoints)
@@ -1703,8 +1703,8 @@ namespace GalriVia
             }
             catch { }
             foreach (PointD point in GraphProps.point)
-                screen_point[index++] = new PointF((float)Math.Round((offset.Width + point.X) * _f3643_ * zoom + screen_offset.Width),
-                    (float)Math.Round((offset.Height + point.Y) * _f3644_ * zoom + screen_offset.Height));
+                screen_point[index++] = new PointF((float)Math.Round((offset.Width + point.X) * scale_x * zoom + screen_offset.Width),
+                    (float)Math.Round((offset.Height + point.Y) * scale_y * zoom + screen_offset.Height));
 
             if (screen_point.Length > 1)
             {
@@ -1716,16 +1716,16 @@ namespace GalriVia
                     double angle = GraphProps._f3525_ ? Math.Atan2(screen_point[screen_point.Length - 1].Y - screen_point[0].Y, screen_point[screen_point.Length - 1].X - screen_point[0].X) :
                         Math.Atan2(screen_point[1].Y - screen_point[0].Y, screen_point[1].X - screen_point[0].X);
                     double cos = Math.Cos(angle) * start_inset, sin = Math.Sin(angle) * start_inset;
-                    screen_point[0].X += (float)Math.Round(cos * _f3643_ * zoom);
-                    screen_point[0].Y += (float)Math.Round(sin * _f3644_ * zoom);
+                    screen_point[0].X += (float)Math.Round(cos * scale_x * zoom);
+                    screen_point[0].Y += (float)Math.Round(sin * scale_y * zoom);
                 }
                 if (end_inset > 0)
                 {
                     double angle = GraphProps._f3525_ ? Math.Atan2(-screen_point[0].Y + screen_point[screen_point.Length - 1].Y, -screen_point[0].X + screen_point[screen_point.Length - 1].X) :
                         Math.Atan2(screen_point[screen_point.Length - 1].Y - screen_point[screen_point.Length - 2].Y, screen_point[screen_point.Length - 1].X - screen_point[screen_point.Length - 2].X);
                     double cos = Math.Cos(angle) * end_inset, sin = Math.Sin(angle) * end_inset;
-                    screen_point[screen_point.Length - 1].X -= (float)Math.Round(cos * _f3643_ * zoom);
-                    screen_point[screen_point.Length - 1].Y -= (float)Math.Round(sin * _f3644_ * zoom);
+                    screen_point[screen_point.Length - 1].X -= (float)Math.Round(cos * scale_x * zoom);
+                    screen_point[screen_point.Length - 1].Y -= (float)Math.Round(sin * scale_y * zoom);
                 }
                 if (line_intersection_points_px1 != null && line_intersection_points_px1.Count > 0)
                 {
@@ -1783,7 +1783,7 @@ namespace GalriVia
                                                 if (DonePoints.Contains(intp)) continue;
                                                 DonePoints.Add(intp);
                                             }
-                                            PointD scr_intp = new PointD((float)Math.Round(intp.X * _f3643_ * zoom + screen_offset.Width), (float)Math.Round(intp.Y * _f3644_ * zoom + screen_offset.Height));
+                                            PointD scr_intp = new PointD((float)Math.Round(intp.X * scale_x * zoom + screen_offset.Width), (float)Math.Round(intp.Y * scale_y * zoom + screen_offset.Height));
                                             List<PointF> ipp = new List<PointF>();
                                             if (l.IsHorizontal)
                                             {
@@ -1804,7 +1804,7 @@ namespace GalriVia
                                                 {
                                                     if (p > Math.PI) p = Math.PI;
                                                     double cos = dir_x * Math.Cos(p), sin = -Math.Sin(p);
-                                                    var pnew = new PointD(scr_intp.X + (shift_x + cos * px) * _f3643_ * zoom, scr_intp.Y + sin * py * _f3644_ * zoom)._f332a_();
+                                                    var pnew = new PointD(scr_intp.X + (shift_x + cos * px) * scale_x * zoom, scr_intp.Y + sin * py * scale_y * zoom)._f332a_();
                                                     // A point is kept only if it moves further in the
                                                     // drawing direction, which stops the polyline from
                                                     // folding back on itself after rounding.
@@ -1828,7 +1828,7 @@ namespace GalriVia
                                                 {
                                                     if (p > Math.PI * 3 / 2) p = Math.PI * 3 / 2;
                                                     double cos = Math.Cos(p), sin = dir_y * Math.Sin(p);
-                                                    var pnew = new PointD(scr_intp.X + cos * py * _f3643_ * zoom, scr_intp.Y + (shift_y + sin * px) * _f3644_ * zoom)._f332a_();
+                                                    var pnew = new PointD(scr_intp.X + cos * py * scale_x * zoom, scr_intp.Y + (shift_y + sin * px) * scale_y * zoom)._f332a_();
                                                     if (last_y < -100 || pnew.Y * dir_y < last_y * dir_y)
                                                     {//curvature inversion prevention
                                                         ipp.Add(pnew);
@@ -1911,9 +1911,9 @@ namespace GalriVia
                                     if (p_prev.Y * dir > p_cur.Y * dir)
                                     {
                                         float x = (float)Math.Round(p_prev.X, 1);
-                                        x = (float)((offset.Width + x) * _f3643_ * zoom + screen_offset.Width);
+                                        x = (float)((offset.Width + x) * scale_x * zoom + screen_offset.Width);
                                         float y = (float)Math.Round((p_prev.Y + p_cur.Y) / 2, 1);
-                                        y = (float)((offset.Height + y) * _f3644_ * zoom + screen_offset.Height) - s;
+                                        y = (float)((offset.Height + y) * scale_y * zoom + screen_offset.Height) - s;
                                         PointF[] p = {
 								new PointF(x, y),
 								new PointF(x - s, y + 3 * s),
@@ -1972,9 +1972,9 @@ namespace GalriVia
                         double y1 = Math.Min(p0.Y, p1.Y);
                         double length_x1 = Math.Abs(p0.X - p1.X);
                         double length_y1 = Math.Abs(p0.Y - p1.Y);
-                        r = new Rectangle((int)((offset.Width + x1) * _f3643_ * zoom + screen_offset.Width) - margin,
-                            (int)((offset.Height + y1) * _f3644_ * zoom + screen_offset.Height) - margin,
-                            (int)(length_x1 * _f3643_ * zoom) + margin * 2, (int)(length_y1 * _f3644_ * zoom) + margin * 2);
+                        r = new Rectangle((int)((offset.Width + x1) * scale_x * zoom + screen_offset.Width) - margin,
+                            (int)((offset.Height + y1) * scale_y * zoom + screen_offset.Height) - margin,
+                            (int)(length_x1 * scale_x * zoom) + margin * 2, (int)(length_y1 * scale_y * zoom) + margin * 2);
                         if (SharedResources.global_drawing_cache != null) SharedResources.global_drawing_cache.FillRectangle(_ff06_, r);
                         else
                             g.FillRectangle(_ff06_, r);
