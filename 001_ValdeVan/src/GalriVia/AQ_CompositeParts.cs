@@ -1209,8 +1209,8 @@ namespace GalriVia
 		internal PolyNode parent;
 		internal List<IntPolygonPoint> polygon = new List<IntPolygonPoint>();
 		internal System.Int32 index;
-		internal _f4244_ joinType;
-		internal _f4245_ endType;
+		internal JoinType joinType;
+		internal EndType endType;
 		internal List<PolyNode> children = new List<PolyNode>();
 		public System.Int32 ChildCount
 		{

@@ -1734,7 +1734,7 @@ namespace GalriVia
 					// single pass can leave touching pieces unmerged.
 					while (true)
 					{
-						intPolygons = DxfPolygonClipper._f42f1_(intPolygons, _f4243_._e1f8_);
+						intPolygons = DxfPolygonClipper.SimplifyPolygons(intPolygons, PolyFillType._e1f8_);
 						if (previousCount == intPolygons.Count)
 						{
 							break;
@@ -1826,7 +1826,7 @@ namespace GalriVia
 				}
 				if (clean_polys)
 				{
-					list = DxfPolygonClipper._f42f7_(list, 1.415);
+					list = DxfPolygonClipper.CleanPolygon(list, 1.415);
 				}
 				if (list.Count > 0)
 				{

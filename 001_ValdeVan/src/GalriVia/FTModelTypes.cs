@@ -169,13 +169,13 @@ namespace GalriVia
     }
 
     /// <summary>How the polygon union decides what is inside.</summary>
-    public enum _f4243_ { EvenOdd, _e1f8_, Positive, Negative }
+    public enum PolyFillType { EvenOdd, _e1f8_, Positive, Negative }
 
     /// <summary>Corner style of an offset polygon.</summary>
-    public enum _f4244_ { Square, Round, Miter }
+    public enum JoinType { Square, Round, Miter }
 
     /// <summary>End style of an offset polygon.</summary>
-    public enum _f4245_ { ClosedPolygon, ClosedLine, OpenButt, OpenSquare, OpenRound }
+    public enum EndType { ClosedPolygon, ClosedLine, OpenButt, OpenSquare, OpenRound }
 }
 
 namespace GalriVia
@@ -330,7 +330,7 @@ namespace GalriVia
         }
 
         /// <summary>The union of the polygons, with insides decided by the fill rule.</summary>
-        public static List<List<IntPolygonPoint>> _f42f1_(List<List<IntPolygonPoint>> polygons, _f4243_ fill)
+        public static List<List<IntPolygonPoint>> SimplifyPolygons(List<List<IntPolygonPoint>> polygons, PolyFillType fill)
         {
             Clipper2Lib.Paths64 paths = new Clipper2Lib.Paths64(polygons.Count);
             foreach (List<IntPolygonPoint> polygon in polygons)
@@ -349,7 +349,7 @@ namespace GalriVia
         }
 
         /// <summary>The polygon without vertices closer than distance to their neighbours or to the edge between them.</summary>
-        public static List<IntPolygonPoint> _f42f7_(List<IntPolygonPoint> polygon, double distance)
+        public static List<IntPolygonPoint> CleanPolygon(List<IntPolygonPoint> polygon, double distance)
         {
             return FromPath(Clipper2Lib.Clipper.SimplifyPath(ToPath(polygon), distance, true));
         }
