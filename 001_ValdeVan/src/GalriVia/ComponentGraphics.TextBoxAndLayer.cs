@@ -215,7 +215,7 @@ namespace GalriVia
                                         // from the first text entry and the unscaled box size, and
                                         // later calls reuse it.
                                         rich_text_renderer = new RichTextRenderer((int)width, (int)height2, b_draw_borders);
-                                        rich_text_renderer._f43d1_(TextLines[0]);
+                                        rich_text_renderer.SetRtf(TextLines[0]);
                                     }
                                     // Devices below 96 DPI are printed with a different last flag
                                     // than screens and printers.
@@ -339,24 +339,24 @@ namespace GalriVia
                                         {
                                             bool draw_borders = TextLines[0].Contains("\\brdrs\\cellx");
                                             rich_text_renderer = new RichTextRenderer((int)width, (int)height2, draw_borders);
-                                            rich_text_renderer._f43d1_(TextLines[0]);
+                                            rich_text_renderer.SetRtf(TextLines[0]);
                                         }
                                         {
                                             rich_text_renderer.zoom(zoom, false);
-                                            // The rendered rich-text image is kept in _f43c7_ and
+                                            // The rendered rich-text image is kept in cached_bitmap and
                                             // reused. It is produced once at the DPI of the first
                                             // target, with white turned transparent so the
                                             // background shows through.
-                                            if (rich_text_renderer._f43c7_ != null)
+                                            if (rich_text_renderer.cached_bitmap != null)
                                             {
-                                                gx.DrawImage(rich_text_renderer._f43c7_, (int)((num11) * zoom), (int)((num12) * zoom));
+                                                gx.DrawImage(rich_text_renderer.cached_bitmap, (int)((num11) * zoom), (int)((num12) * zoom));
                                             }
                                             else
                                             {
-                                                Bitmap bm = rich_text_renderer._f43e0_(g.DpiX, g.DpiY);
+                                                Bitmap bm = rich_text_renderer.RenderBitmap(g.DpiX, g.DpiY);
                                                 bm.MakeTransparent(Color.White);
                                                 gx.DrawImage(bm, (int)((num11) * zoom), (int)((num12) * zoom));
-                                                rich_text_renderer._f43c7_ = bm;
+                                                rich_text_renderer.cached_bitmap = bm;
                                             }
                                         }
                                     }

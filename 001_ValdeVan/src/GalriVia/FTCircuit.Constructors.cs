@@ -365,7 +365,7 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			if(ct_file_name != null) {
-				LegacyCircuitReader._s42_ ct_data;
+				LegacyCircuitReader.CircuitHeader ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
 				Components = LegacyCircuitReader.ReadLegacyCircuit(file_name = ct_file_name, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null);
 				if(file_name != null && File.Exists(file_name)) {
@@ -373,8 +373,8 @@ namespace GalriVia
 					_f1e62_ = dtUTC.ToFileTime();
 				}
 				PartsListSettings = part_list_settings;
-				if((ct_data._f3eff_ != null) && (ct_data._f3eff_.Length > 0)) {
-					description = ct_data._f3eff_;
+				if((ct_data.descr1 != null) && (ct_data.descr1.Length > 0)) {
+					description = ct_data.descr1;
 				} else {
 					description = Path.GetFileNameWithoutExtension(file_name);
 				}
@@ -391,12 +391,12 @@ namespace GalriVia
 			_f132f_ = Kb;
 			InitFrameLayer();
 			if(fs != null) {
-				LegacyCircuitReader._s42_ ct_data;
+				LegacyCircuitReader.CircuitHeader ct_data;
 				FTCircuit.PartsListConfiguration part_list_settings;
 				Components = LegacyCircuitReader.ReadLegacyCircuit(fs, _f132f_, DrawingLayers.Layers, out ct_data, out _f26b1_, out part_list_settings, Kb != null ? Kb._f22ea_ : null, packed);
 				PartsListSettings = part_list_settings;
-				if((ct_data._f3eff_ != null) && (ct_data._f3eff_.Length > 0)) {
-					description = ct_data._f3eff_;
+				if((ct_data.descr1 != null) && (ct_data.descr1.Length > 0)) {
+					description = ct_data.descr1;
 				} else {
 					description = Path.GetFileNameWithoutExtension(file_name);
 				}

@@ -54,10 +54,10 @@ namespace GalriVia
         ~FTComponent()
         {
             if (GraphProps != null && GraphProps.text_box != null && GraphProps.text_box.rich_text_renderer != null &&
-                GraphProps.text_box.rich_text_renderer._f43c7_ != null)
+                GraphProps.text_box.rich_text_renderer.cached_bitmap != null)
             {
-                GraphProps.text_box.rich_text_renderer._f43c7_.Dispose();
-                GraphProps.text_box.rich_text_renderer._f43c7_ = null;
+                GraphProps.text_box.rich_text_renderer.cached_bitmap.Dispose();
+                GraphProps.text_box.rich_text_renderer.cached_bitmap = null;
             }
         }
 

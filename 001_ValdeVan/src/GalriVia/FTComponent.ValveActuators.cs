@@ -318,7 +318,7 @@ namespace GalriVia
 
 						if ((def.con_descr_pos != null) && def.con_descr_pos.ContainsKey(con._f2e1f_.ToUpper()))
 						{
-							_c227_ descrPos = def.con_descr_pos[con._f2e1f_.ToUpper()];
+							ConnectorDescriptionPosition descrPos = def.con_descr_pos[con._f2e1f_.ToUpper()];
 
 							xAlign = descrPos._f2ff8_;
 							yAlign = descrPos._f2ff7_;

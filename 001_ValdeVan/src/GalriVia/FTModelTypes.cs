@@ -48,7 +48,7 @@ namespace GalriVia
         public string connectors;
         public List<Requirement> requirements;
         public List<ColorAssignment> baseplate_color_assignments;
-        public Dictionary<string, _c227_> con_descr_pos;
+        public Dictionary<string, ConnectorDescriptionPosition> con_descr_pos;
 
         public DesignationPos designation_pos
         {
@@ -111,7 +111,7 @@ namespace GalriVia
     }
 
     /// <summary>Where the text of one connector of a symbol goes: anchor alignment and offset.</summary>
-    public class _c227_
+    public class ConnectorDescriptionPosition
     {
         public FTComponent.ComponentGraphics.TextAlignHor _f2ff8_;
         public FTComponent.ComponentGraphics.TextAlignVer _f2ff7_;
@@ -121,9 +121,9 @@ namespace GalriVia
     public partial class LegacyCircuitReader
     {
         /// <summary>The header of a legacy circuit file: its three description lines.</summary>
-        public struct _s42_
+        public struct CircuitHeader
         {
-            public string _f3eff_;
+            public string descr1;
             public string descr2;
             public string descr3;
         }
@@ -181,9 +181,9 @@ namespace GalriVia
 namespace GalriVia
 {
     /// <summary>
-    /// Renders the rich text (RTF) of a text box of width x height pixels: _f43d1_ sets the
-    /// text once, zoom sets the scale, print draws it at a position and _f43e0_ renders it into a
-    /// bitmap that the caller may keep in _f43c7_. _f43ca_ lists the links found in the text.
+    /// Renders the rich text (RTF) of a text box of width x height pixels: SetRtf sets the
+    /// text once, zoom sets the scale, print draws it at a position and RenderBitmap renders it into a
+    /// bitmap that the caller may keep in cached_bitmap. Links lists the links found in the text.
     /// </summary>
     public class RichTextRenderer
     {
@@ -194,7 +194,7 @@ namespace GalriVia
         private bool printer;
         private SpanRichTextBox box;
 
-        public Bitmap _f43c7_;
+        public Bitmap cached_bitmap;
 
         public RichTextRenderer(int width, int height, bool draw_borders)
         {
@@ -203,13 +203,13 @@ namespace GalriVia
             this.draw_borders = draw_borders;
         }
 
-        public List<TextLink> _f43ca_
+        public List<TextLink> Links
         {
             get { return box != null ? box.links : new List<TextLink>(); }
         }
 
         /// <summary>Sets the rich text; text that is no RTF is shown as plain text.</summary>
-        public void _f43d1_(string rtf)
+        public void SetRtf(string rtf)
         {
             try
             {
@@ -252,7 +252,7 @@ namespace GalriVia
         }
 
         /// <summary>The text rendered into a new bitmap of the scaled box size at the given resolution.</summary>
-        public Bitmap _f43e0_(float dpiX, float dpiY)
+        public Bitmap RenderBitmap(float dpiX, float dpiY)
         {
             int w = Math.Max(1, (int)Math.Round(width * scale)), h = Math.Max(1, (int)Math.Round(height * scale));
             Bitmap bmp = new Bitmap(w, h);

@@ -43,9 +43,9 @@ namespace GalriVia
         /// the header and preview records are read, by ReadHeader), so a legacy circuit is reported
         /// as unreadable: null components and empty properties, as for a missing file.
         /// </summary>
-        public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(Stream fs, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
+        public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(Stream fs, FTKB Kb, FTCircuit.DrawingLayer[] layers, out CircuitHeader circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_, PackedBinary packed)
         {
-            circ_props = new _s42_();
+            circ_props = new CircuitHeader();
             _f26b1_ = new GalriVia.PageSettings();
             parts_list_options = new FTCircuit.PartsListConfiguration();
             return null;

@@ -188,15 +188,15 @@ namespace GalriVia {
       }
       return false;
     }
-    public static _s42_ ReadHeader(string filename) {
+    public static CircuitHeader ReadHeader(string filename) {
       Bitmap preview;
       return ReadHeader(filename, out preview, false);
     }
-    public static _s42_ ReadHeader(System.IO.Stream stream) {
+    public static CircuitHeader ReadHeader(System.IO.Stream stream) {
       Bitmap preview;
       return ReadHeader(stream, out preview, false);
     }
-    public static _s42_ ReadHeader(byte[] bin_data) {
+    public static CircuitHeader ReadHeader(byte[] bin_data) {
       try {
         if (bin_data != null) {
           using (System.IO.MemoryStream stream = new System.IO.MemoryStream(bin_data)) {
@@ -206,11 +206,11 @@ namespace GalriVia {
         }
       } catch {
       }
-      return new _s42_();
+      return new CircuitHeader();
     }
 
-    public static _s42_ ReadHeader(string filename, out Bitmap preview) { return ReadHeader(filename, out preview, true); }
-    public static _s42_ ReadHeader(string filename, out Bitmap preview, bool get_preview) {
+    public static CircuitHeader ReadHeader(string filename, out Bitmap preview) { return ReadHeader(filename, out preview, true); }
+    public static CircuitHeader ReadHeader(string filename, out Bitmap preview, bool get_preview) {
       using (FileStream stream = new FileStream(filename, FileMode.Open, FileAccess.Read)) {
         return ReadHeader(stream, out preview, get_preview);
       }
@@ -300,11 +300,11 @@ namespace GalriVia {
       // If the text is unknown or the map fails to load, the text is returned unchanged.
       return text;
     }
-    public static _s42_ ReadHeader(System.IO.Stream fs, out Bitmap preview, bool get_preview) {
+    public static CircuitHeader ReadHeader(System.IO.Stream fs, out Bitmap preview, bool get_preview) {
       // Serialised because the decode mode and tables are static shared state.
       lock (read_lock) {
          preview = null;
-        _s42_ props = new _s42_();
+        CircuitHeader props = new CircuitHeader();
         try {
           BinaryReader reader = new BinaryReader(fs);
           // The kinds are tried from newest to oldest, rewinding between tries. The shared decode
@@ -373,7 +373,7 @@ namespace GalriVia {
                   break;
                 } else if (string_params[0] == "DESCR1") {
                   // Substring(7) drops the 6-letter tag and its following separator.
-                  props._f3eff_ = focs.Substring(7);
+                  props.descr1 = focs.Substring(7);
                 } else if (string_params[0] == "DESCR2") {
                   props.descr2 = focs.Substring(7);
                 } else if (string_params[0] == "DESCR3") {
@@ -465,7 +465,7 @@ namespace GalriVia {
       return null;
     }
 
-    public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(string filename, FTKB Kb, FTCircuit.DrawingLayer[] layers, out _s42_ circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
+    public static FTCircuit.ComponentList<FTComponent> ReadLegacyCircuit(string filename, FTKB Kb, FTCircuit.DrawingLayer[] layers, out CircuitHeader circ_props, out GalriVia.PageSettings _f26b1_, out FTCircuit.PartsListConfiguration parts_list_options, Dictionary<string, FTComponent> _f22ea_) {
       try {
         // A missing or unreadable file returns null, with empty property objects in the out
         // parameters.
@@ -476,7 +476,7 @@ namespace GalriVia {
         }
       } catch {
       }
-      circ_props = new _s42_();
+      circ_props = new CircuitHeader();
       _f26b1_ = new GalriVia.PageSettings();
       parts_list_options = new FTCircuit.PartsListConfiguration();
       return null;

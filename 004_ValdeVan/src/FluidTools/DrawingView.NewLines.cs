@@ -508,7 +508,7 @@ namespace FluidTools
 
             if (_fe17_ != null && _fe17_._f3999_)
             {
-                List<GalriVia.TextLink> links = _fe17_.GraphProps.text_box.rich_text_renderer._f43ca_;
+                List<GalriVia.TextLink> links = _fe17_.GraphProps.text_box.rich_text_renderer.Links;
                 if (links != null)
                 {
                     foreach (var ele in links)

@@ -143,7 +143,7 @@ namespace FluidTools
             {
                 if (_fe17_ != null && _fe17_._f3999_)
                 {
-                    List<TextLink> boxes = _fe17_.GraphProps.text_box.rich_text_renderer._f43ca_;
+                    List<TextLink> boxes = _fe17_.GraphProps.text_box.rich_text_renderer.Links;
                     if (boxes != null)
                     {
                         foreach (TextLink text_box in boxes)

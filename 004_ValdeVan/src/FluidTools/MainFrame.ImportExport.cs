@@ -208,7 +208,7 @@ namespace FluidTools
                     {
                         // Fixed buffer of 256 reference slots passed to the importer.
                         GalriVia.FTCircuit.DrawingLayer[] references = new GalriVia.FTCircuit.DrawingLayer[256];
-                        GalriVia.LegacyCircuitReader._s42_ import_info;
+                        GalriVia.LegacyCircuitReader.CircuitHeader import_info;
                         GalriVia.PageSettings import_header;
                         GalriVia.FTCircuit.PartsListConfiguration import_options;
                         nc = GalriVia.LegacyCircuitReader.ReadLegacyCircuit(tempFileName, _f132f_, references, out import_info, out import_header, out import_options, _f132f_ != null ? _f132f_._f22ea_ : null);

@@ -148,9 +148,9 @@ namespace FluidTools
         private string GetDescription (string fileName )
         {
             string des = null;
-            LegacyCircuitReader._s42_ sInfo = LegacyCircuitReader .ReadHeader (fileName );
-            if ( string .IsNullOrEmpty (sInfo ._f3eff_ ) == false )
-                des = sInfo ._f3eff_;
+            LegacyCircuitReader.CircuitHeader sInfo = LegacyCircuitReader .ReadHeader (fileName );
+            if ( string .IsNullOrEmpty (sInfo .descr1 ) == false )
+                des = sInfo .descr1;
             else
             {
                 FTCircuit oc = xml .ReadCircuitFile (fileName, SharedResources.shw_path );
