@@ -253,12 +253,12 @@ namespace GalriVia {
                       // Whether the row is a wire is taken from the line's wire settings, but the
                       // flag checked here always clears it. The flag test just below can still
                       // swap the two ends.
-                      if (line._f3500_)
+                      if (line.IsElectric)
                         is_wire = false;
                       // The source and target columns are swapped for reversed lines, so the list
                       // reads in the line's drawn direction.
-                      if ((line.GraphProps._f351f_ && line._f3504_) ||
-                        (is_wire && line._f3500_)) {
+                      if ((line.GraphProps._f351f_ && line.IsFluid) ||
+                        (is_wire && line.IsElectric)) {
                         string ftemp = new_dwg;
                         string ftemp2 = f_name;
                         string ftemp3 = f_pin;

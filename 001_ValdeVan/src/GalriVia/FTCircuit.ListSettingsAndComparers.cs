@@ -845,14 +845,14 @@ namespace GalriVia
             }
 
             /// <summary>
-            /// For horizontal lines, sorts by _f3548_, otherwise by _f3547_. The difference is
+            /// For horizontal lines, sorts by WeightedCenterY, otherwise by WeightedCenterX. The difference is
             /// rounded to an int.
             /// </summary>
             public int Compare(FTLine l2, FTLine l1)
             {
                 if (this.horizontal)
-                    return (int)Math.Round(l2._f3548_ - l1._f3548_);
-                return (int)Math.Round(l2._f3547_ - l1._f3547_);
+                    return (int)Math.Round(l2.WeightedCenterY - l1.WeightedCenterY);
+                return (int)Math.Round(l2.WeightedCenterX - l1.WeightedCenterX);
             }
         }
 

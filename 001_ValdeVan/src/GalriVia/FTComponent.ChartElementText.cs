@@ -81,7 +81,7 @@ namespace GalriVia
                         line = connectors[0].connection.line;
                     if (line != null)
                     {
-                        bool reversed = line._f3504_ ? line.GraphProps._f351f_ : line.Wire._f28fd_;
+                        bool reversed = line.IsFluid ? line.GraphProps._f351f_ : line.Wire._f28fd_;
                         // The comparison is by reference, so only the connector's own line counts
                         // as owning the line.
                         if ((object)connectors[0].line == (object)line)

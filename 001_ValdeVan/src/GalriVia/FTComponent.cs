@@ -627,7 +627,7 @@ namespace GalriVia
                     if (GraphProps._f22f3_ == _f2ad9_)
                     {
                         bool flag = con2 == line_con;
-                        if (line_con.line._f3504_)
+                        if (line_con.line.IsFluid)
                         {
                             // Passing "value differs" as do_lock marks the owning circuit only
                             // when the direction really changes.
@@ -637,7 +637,7 @@ namespace GalriVia
                         else
                         {
                             _f35b7_(!(line_con.line.Wire._f28fd_ == flag), line_con.component, _f239c_, circ, prj);
-                            // Wires take the direction through _f34f7_. Lines with _f3504_ set
+                            // Wires take the direction through _f34f7_. Lines with IsFluid set
                             // store it in their graphics instead.
                             line_con.line.Wire._f34f7_(flag);
                         }
@@ -645,7 +645,7 @@ namespace GalriVia
                     if (GraphProps._f22f3_ == tri_style_r)
                     {
                         bool flag2 = con == line_con;
-                        if (line_con.line._f3504_)
+                        if (line_con.line.IsFluid)
                         {
                             _f35b7_(!(line_con.line.GraphProps._f351f_ == flag2), line_con.component, _f239c_, circ, prj);
                             line_con.line.GraphProps._f351f_ = flag2;

@@ -389,7 +389,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3500_
+        public bool IsElectric
         {
             get
             {
@@ -397,7 +397,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3501_
+        public bool IsElectricSinglePole
         {
             get
             {
@@ -405,7 +405,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3502_
+        public bool IsPneumatic
         {
             get
             {
@@ -413,7 +413,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3503_
+        public bool IsHydraulic
         {
             get
             {
@@ -421,15 +421,15 @@ namespace GalriVia
             }
         }
 
-        public bool _f3504_
+        public bool IsFluid
         {
             get
             {
-                return _f3502_ || _f3503_;
+                return IsPneumatic || IsHydraulic;
             }
         }
 
-        public bool _f3505_
+        public bool IsDigital
         {
             get
             {
@@ -437,7 +437,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3506_
+        public bool IsGrafcet
         {
             get
             {
@@ -445,7 +445,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f3507_
+        public bool IsRotational
         {
             get
             {
@@ -453,14 +453,14 @@ namespace GalriVia
             }
         }
 
-        public bool _f3508_
+        public bool IsMechanical
         {
             get
             {
                 return connector != null && connector.ConnectionType == SymbolType.Mechanical;
             }
         }
-        public bool _f3509_
+        public bool IsMechanical1d
         {
             get
             {
@@ -468,7 +468,7 @@ namespace GalriVia
             }
         }
 
-        public bool _f350a_
+        public bool IsContactConnection
         {
             get
             {
@@ -1240,7 +1240,7 @@ namespace GalriVia
         }
 
 
-        public double _f3547_
+        public double WeightedCenterX
         {
             get
             {
@@ -1248,7 +1248,7 @@ namespace GalriVia
             }
         }
 
-        public double _f3548_
+        public double WeightedCenterY
         {
             get
             {
@@ -2055,7 +2055,7 @@ namespace GalriVia
         {
             try
             {
-                if (_f3507_) return null;
+                if (IsRotational) return null;
                 PointD p_before = Point(_fe11_ - 1), p_after = Point(_fe11_);
                 bool vertical = Math.Abs(p_before.X - p_after.X) < Math.Abs(p_before.Y - p_after.Y);
                 FTConnector @this = connector, next_con = @this.connection;
@@ -2492,8 +2492,8 @@ namespace GalriVia
             {
                 if (_f3240_ != null)
                 {
-                    if (_f3504_) return _f3240_._f404_;
-                    if (_f3500_) return _f3240_._f405_;
+                    if (IsFluid) return _f3240_._f404_;
+                    if (IsElectric) return _f3240_._f405_;
                     return _f3240_._f1b46_;
                 }
             }

@@ -1132,8 +1132,8 @@ namespace GalriVia
 																		l.GraphProps._f351f_ = ReadBoolAttribute(TagReverseOrientation, false);
 																		l.GraphProps._f3525_ = ReadBoolAttribute(TagStraightLine, false);
 																		// The flag read just above is cleared again when
-																		// _f3504_ does not hold for this line.
-																		if (l.GraphProps._f351f_ && !l._f3504_)
+																		// IsFluid does not hold for this line.
+																		if (l.GraphProps._f351f_ && !l.IsFluid)
 																			l.GraphProps._f351f_ = false;
 																		l.GraphProps.thickness = ReadDoubleAttribute(TagWidth, default_line_width);
 																		l.GraphProps.style = ReadLineStyleAttribute(TagStyle, LineStyle.STY_STDLINE);

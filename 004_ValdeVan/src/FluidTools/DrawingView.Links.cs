@@ -377,7 +377,7 @@ namespace FluidTools
                                     to_change.Add(circuit);
                                     circuit._f2fb2_(true);
                                 }
-                                if (l._f3504_)
+                                if (l.IsFluid)
                                 {
                                     l.GraphProps._f351f_ = !l.GraphProps._f351f_;
                                 }

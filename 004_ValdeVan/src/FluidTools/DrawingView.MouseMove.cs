@@ -293,17 +293,17 @@ namespace FluidTools
 
                                 // The first flag that matches sets the medium name; the generic
                                 // line text is the fallback.
-                                if (_fe10_._f3502_)
+                                if (_fe10_.IsPneumatic)
                                     status_string += GalriVia.SharedResources.TransProg("~PneumaticConnectionLine");
-                                else if (_fe10_._f3503_)
+                                else if (_fe10_.IsHydraulic)
                                     status_string += GalriVia.SharedResources.TransProg("~HydraulicConnectionLine");
-                                else if (_fe10_._f3500_)
+                                else if (_fe10_.IsElectric)
                                     status_string += GalriVia.SharedResources.TransProg("~ElectricConnectionLine");
-                                else if (_fe10_._f3505_)
+                                else if (_fe10_.IsDigital)
                                     status_string += GalriVia.SharedResources.TransProg("~DigitalConnectionLine");
-                                else if (_fe10_._f3506_)
+                                else if (_fe10_.IsGrafcet)
                                     status_string += GalriVia.SharedResources.TransProg("~GrafcetConnectionLine");
-                                else if (_fe10_._f3507_)
+                                else if (_fe10_.IsRotational)
                                     status_string += GalriVia.SharedResources.TransProg("~RotationalConnectionLine");
                                 else
                                     status_string += GalriVia.SharedResources.TransProg("~ObjectTypeLine");

@@ -497,7 +497,7 @@ namespace FluidTools
 							int segmentIndex;
 							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 							if (existingConnector == null &&
-							    (hitLine == null || hitLine != null && hitLine._f3500_ && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
+							    (hitLine == null || hitLine != null && hitLine.IsElectric && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
 							{
 								bool reversed = false;
 								string commonPotential = null;
@@ -583,7 +583,7 @@ namespace FluidTools
 							int segmentIndex;
 							FTLine hitLine = _ff5a_(pointX, pointY, out segmentIndex, false, null, FTObject.SymbolType.NA);
 							if (existingConnector == null &&
-							    (hitLine == null || hitLine != null && hitLine._f3500_ && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
+							    (hitLine == null || hitLine != null && hitLine.IsElectric && hitLine.GraphProps.point != null && segmentIndex >= 1 && segmentIndex < hitLine.GraphProps.point.Count))
 							{
 								_fdac_._f2fb2_(true);
 								try
@@ -2387,7 +2387,7 @@ namespace FluidTools
 					}
 				#endregion
 				#region (_fdbf_ == EditMode._e11_ && _fe10_ != null)  // move connection-line
-					else if (_fdbf_ == EditMode._e11_ && _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_._f3507_)	// Move connection-line
+					else if (_fdbf_ == EditMode._e11_ && _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_.IsRotational)	// Move connection-line
 					{
 						// Dropping a connection line on a free connector of the same kind splits
 						// the line at the press point and connects the new junction to that
@@ -2499,7 +2499,7 @@ namespace FluidTools
 						// The new junction becomes the target, and only segments 1..Count-1
 						// qualify.
 						if (_fe0d_ != null && _fe0d_.is_unattached && !sourceConnected &&
-						    _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_._f3507_)
+						    _fe10_ != null && _fe10_.GraphProps.point != null && !_fe10_.IsRotational)
 						{
 							_fe10_ = _ff5a_(mx / (double)zoom, my / (double)zoom, out _fe11_, true, null, _fe0d_.ConnectionType);
 							if (_fe10_ != null && _fe11_ >= 1 && _fe11_ < _fe10_.GraphProps.point.Count)

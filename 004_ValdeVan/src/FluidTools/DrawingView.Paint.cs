@@ -199,7 +199,7 @@ namespace FluidTools
                     {
                       if (connector.line == this.highlighted_line)
                         SetPanelCursor(this.cursorConnector);
-                      else if ((!strictConnectorTypes || connector.ConnectionType == this.highlighted_line.connector.ConnectionType) && !this.highlighted_line._f3507_)
+                      else if ((!strictConnectorTypes || connector.ConnectionType == this.highlighted_line.connector.ConnectionType) && !this.highlighted_line.IsRotational)
                         SetPanelCursor(this.cursorConnectAllowed);
                       else
                         SetPanelCursor(this.cursorForbidden);

@@ -672,9 +672,9 @@ namespace FluidTools
 															{
 																// The designating system follows the kind of line,
 																// with UserDefined as the fallback.
-																if (actLine._f3504_)
+																if (actLine.IsFluid)
 																	actLine._f34d7_.designating_system = FTComponent.DesignatingSystem._e1a9_;
-																else if (actLine._f3500_)
+																else if (actLine.IsElectric)
 																	actLine._f34d7_.designating_system = FTComponent.DesignatingSystem.Electric;
 																else
 																	actLine._f34d7_.designating_system = FTComponent.DesignatingSystem.UserDefined;

@@ -451,7 +451,7 @@ namespace FluidTools
             { }
 
             // Makes sure the standard attributes exist, with empty values, so they always appear
-            // as rows in the user grid. The set depends on the _f3504_ flag.
+            // as rows in the user grid. The set depends on the IsFluid flag.
             try
             {
                 AddAttribute(line, FTConst.DKISupplier);
@@ -459,7 +459,7 @@ namespace FluidTools
                 AddAttribute(line, FTConst.DKIDescription);
                 AddAttribute(line, FTConst.DKIPartNumber);
                 AddAttribute(line, FTConst._f3fd1_);
-                if (line._f3504_)
+                if (line.IsFluid)
                 {
                     AddAttribute(line, FTConst.DKITubeCrossSection);
                     AddAttribute(line, FTConst.DKITubeLength);
@@ -587,7 +587,7 @@ namespace FluidTools
 
             // For these line kinds, direction reversal, enumeration and tube or wiring list
             // display do not apply.
-            if (line._f3507_ || line._f3509_)
+            if (line.IsRotational || line.IsMechanical1d)
             {
                 buttonReverseDirection.Visible = false;
                 checkBoxEnumerate.Visible = false;
@@ -595,8 +595,8 @@ namespace FluidTools
                 checkBoxDisplayInTubeLists.Visible = false;
             }
 
-            // Bridge options exist only for _f3500_ lines; otherwise the whole group is hidden.
-            if (line._f3500_)
+            // Bridge options exist only for IsElectric lines; otherwise the whole group is hidden.
+            if (line.IsElectric)
             {
                 if (line._f353a_ != null)
                 {
@@ -1006,7 +1006,7 @@ namespace FluidTools
                     }
                 }
             }
-            if (line._f3500_)
+            if (line.IsElectric)
             {
                 // Checked always creates a fresh bridge object. A cable gets level 0, and a plug
                 // gets combo index + 1, e.g. index 3 → level 4. Unchecked removes the bridge.
@@ -1286,15 +1286,15 @@ namespace FluidTools
             {
                 Close(); return;
             }
-            if (line._f3502_) { this.Text = SharedResources.TransProg("~PneumaticConnectionLine"); }
-            else if (line._f3500_) { this.Text = SharedResources.TransProg("~ElectricConnectionLine"); }
-            else if (line._f3503_) { this.Text = SharedResources.TransProg("~HydraulicConnectionLine"); }
-            else if (line._f3505_) { this.Text = SharedResources.TransProg("~DigitalConnectionLine"); }
-            else if (line._f3506_) { this.Text = SharedResources.TransProg("~GrafcetConnectionLine"); }
+            if (line.IsPneumatic) { this.Text = SharedResources.TransProg("~PneumaticConnectionLine"); }
+            else if (line.IsElectric) { this.Text = SharedResources.TransProg("~ElectricConnectionLine"); }
+            else if (line.IsHydraulic) { this.Text = SharedResources.TransProg("~HydraulicConnectionLine"); }
+            else if (line.IsDigital) { this.Text = SharedResources.TransProg("~DigitalConnectionLine"); }
+            else if (line.IsGrafcet) { this.Text = SharedResources.TransProg("~GrafcetConnectionLine"); }
 
             colorControl._f2bd1_ = new LineCtrls.ActivateCallBackDelegate(LockView);
 
-            if (line._f3500_)
+            if (line.IsElectric)
             {
                 checkBoxDisplayInTubeLists.Text = SharedResources.TransProg("~OptionDoDisplayInWiringLists");
             }
@@ -2263,7 +2263,7 @@ namespace FluidTools
 
                 bool swap = false;
 
-                if (line._f3504_)
+                if (line.IsFluid)
                 {
                     swap = line.GraphProps._f351f_ = !line.GraphProps._f351f_;
                 }

@@ -108,7 +108,7 @@ namespace FluidTools
 			{
 				if (l != null)
 				{
-					if (l._f3501_)
+					if (l.IsElectricSinglePole)
 					{
 						foreach (FTComponent c in circ.Components)
 						{
@@ -192,7 +192,7 @@ namespace FluidTools
 							}
 						return;
 					}
-					if (l._f3505_ || l._f3506_ || l._f350a_)
+					if (l.IsDigital || l.IsGrafcet || l.IsContactConnection)
 					{
 						foreach (Form frm in _f1aa3_)
 							if (frm is SignalLinePropertiesDialog && ((SignalLinePropertiesDialog)frm)._f23e_ == l.ID)

@@ -83,9 +83,9 @@ namespace FluidTools
                             }
                             else if (comp.attached_object is GalriVia.FTLine && ((GalriVia.FTLine)comp.attached_object).GraphProps.state != GalriVia.FTLine.LineGraphics.State.Selected)
                             {
-                                // An unselected line keeps the component only when its _f3500_ or
-                                // _f3501_ flag is set.
-                                if (((GalriVia.FTLine)comp.attached_object)._f3500_ || ((GalriVia.FTLine)comp.attached_object)._f3501_)
+                                // An unselected line keeps the component only when its IsElectric or
+                                // IsElectricSinglePole flag is set.
+                                if (((GalriVia.FTLine)comp.attached_object).IsElectric || ((GalriVia.FTLine)comp.attached_object).IsElectricSinglePole)
                                 {
                                     comp.GraphProps.state = GalriVia.FTComponent.ComponentGraphics.DrawState.Normal;
                                     if (circ._f2db9_ == GalriVia.FTCircuit._f2db8_.Individual)

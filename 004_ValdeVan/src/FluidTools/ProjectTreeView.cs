@@ -1160,7 +1160,7 @@ namespace FluidTools
 							{
 								foreach (GalriVia.FTConnector con in comp.GetAllConnectors())
 								{
-									if (con.line != null && con.line.display_in_tube_or_wiring_lists && con.line._f3504_)
+									if (con.line != null && con.line.display_in_tube_or_wiring_lists && con.line.IsFluid)
 									{
 										GalriVia.FTLine temp_line = con.line;
 										TreeItem node = new TreeItem(null, temp_line.ID, temp_line.designation, temp_line.DKI.description, GalriVia.FTObject.ObjectType.Line);

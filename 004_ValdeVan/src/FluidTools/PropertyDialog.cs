@@ -435,8 +435,8 @@ namespace FluidTools
                 {
                     FTLine line = (FTLine)obj;
                     numberOfLines++;
-                    if (line._f3504_) numberOfTubeLines++;
-                    else if (line._f3500_ || line._f3501_) numberOfCableLines++;
+                    if (line.IsFluid) numberOfTubeLines++;
+                    else if (line.IsElectric || line.IsElectricSinglePole) numberOfCableLines++;
                     AddAttributesToQueried(line.UserAttributes, AllUserAttribs);
                     AddAttributesToQueried(dki_attribs, AllDKIAttribs);
                     if (line.DKI != null)
@@ -447,7 +447,7 @@ namespace FluidTools
                     LabelLayer_values.Add(line.GraphProps.layer.ToString());
                     EnumerateLines_values.Add(line._f2fcb_);
                     ReverseCable_values.Add(false);
-                    if (line._f3504_)
+                    if (line.IsFluid)
                     {
                         if (line.DKI != null && !string.IsNullOrEmpty(line.DKI.part_nr))
                         {
@@ -461,7 +461,7 @@ namespace FluidTools
                         if (string.IsNullOrEmpty(L2) && line.DKI != null) L2 = line.DKI.GetAttributeValue(FTConst.DKITubeCrossSection);
                         tube_cross_section_values.Add(L2 == null ? "" : L2);
                     }
-                    if (line._f3500_ || line._f3501_)
+                    if (line.IsElectric || line.IsElectricSinglePole)
                     {
                         if (line.DKI != null && !string.IsNullOrEmpty(line.DKI.part_nr))
                         {
@@ -516,11 +516,11 @@ namespace FluidTools
                         }
                     }
                     DisplayInPartsLists_values.Add(line._f127b_);
-                    if (line._f3504_)
+                    if (line.IsFluid)
                     {
                         TubeLists_values.Add(line.display_in_tube_or_wiring_lists);
                     }
-                    if (line._f3500_)
+                    if (line.IsElectric)
                     {
                         WiringLists_values.Add(line.display_in_tube_or_wiring_lists);
                     }
@@ -531,7 +531,7 @@ namespace FluidTools
                     LineStartCap_values.Add(line.GraphProps._f3527_);
                     LineEndCap_values.Add(line.GraphProps._f3528_);
                     StraightConnectionLine_values.Add(line.GraphProps._f3525_);
-                    if (line._f3500_)
+                    if (line.IsElectric)
                     {
                         if (line._f353a_ != null)
                         {
@@ -1789,7 +1789,7 @@ namespace FluidTools
                                 }
                                 if (OptionReverseCableDirection.Value)
                                 {
-                                    if (line._f3504_)
+                                    if (line.IsFluid)
                                     {
                                         line.GraphProps._f351f_ = !line.GraphProps._f351f_;
                                     }
@@ -1800,12 +1800,12 @@ namespace FluidTools
                                 }
                                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                 {
-                                    if (line._f3504_ && TubeDki != null)
+                                    if (line.IsFluid && TubeDki != null)
                                     {
                                         line._f3517_();
                                         line.WriteCatalogAttributes(TubeDki, method, ParentFrame._f1aa9_._f22fe_);
                                     }
-                                    else if (line._f3500_ || line._f3501_)
+                                    else if (line.IsElectric || line.IsElectricSinglePole)
                                     {
                                         if (CableDki != null)
                                         {
@@ -1818,7 +1818,7 @@ namespace FluidTools
                                 // override with user values
                                 if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7))
                                 {
-                                    if (line._f3504_)
+                                    if (line.IsFluid)
                                     {
                                         if (!TubeLength.Indeterminate)
                                         {
@@ -1843,7 +1843,7 @@ namespace FluidTools
                                             }
                                         }
                                     }
-                                    else if (line._f3500_ || line._f3501_)
+                                    else if (line.IsElectric || line.IsElectricSinglePole)
                                     {
                                         if (!CableLength.Indeterminate)
                                         {
@@ -2017,15 +2017,15 @@ namespace FluidTools
                                 {
                                     line._f127b_ = OptionDoDisplayInPartsLists.Value;
                                 }
-                                if (line._f3504_ && !OptionDoDisplayInTubeLists.Indeterminate)
+                                if (line.IsFluid && !OptionDoDisplayInTubeLists.Indeterminate)
                                 {
                                     line.display_in_tube_or_wiring_lists = OptionDoDisplayInTubeLists.Value;
                                 }
-                                if (line._f3500_ && !OptionDoDisplayInWiringLists.Indeterminate)
+                                if (line.IsElectric && !OptionDoDisplayInWiringLists.Indeterminate)
                                 {
                                     line.display_in_tube_or_wiring_lists = OptionDoDisplayInWiringLists.Value;
                                 }
-                                if (line._f3500_)
+                                if (line.IsElectric)
                                 {
                                     try
                                     {

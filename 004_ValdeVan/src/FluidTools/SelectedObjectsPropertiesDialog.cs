@@ -802,7 +802,7 @@ namespace FluidTools
 						else if ( add_names != label_set )
 							checkBoxObjectId.CheckState = CheckState.Indeterminate;
 					}
-					if( l._f3504_ )
+					if( l.IsFluid )
 						if ( !inTubeSet )
 						{
 							checkBoxTubeLists.Checked = inTubeLists = l.display_in_tube_or_wiring_lists;
@@ -811,7 +811,7 @@ namespace FluidTools
 						else if ( inTubeLists != l.display_in_tube_or_wiring_lists )
 							checkBoxTubeLists.CheckState = CheckState.Indeterminate;
 
-					if( l._f3500_ )
+					if( l.IsElectric )
 						if ( !inWiringSet )
 						{
 							checkBoxWiringLists.Checked = inWiringLists = l.display_in_tube_or_wiring_lists;
@@ -1189,10 +1189,10 @@ namespace FluidTools
 						if( l != null )
 						{
 							if( new_visible_set ) l._f127b_ = new_visible;
-							if( l._f3504_ )
+							if( l.IsFluid )
 								if( new_inTubeSet )
 									l.display_in_tube_or_wiring_lists = new_inTubeLists;
-							if( l._f3500_ )
+							if( l.IsElectric )
 								if( new_inWiringSet )
 									l.display_in_tube_or_wiring_lists = new_inWiringLists;
 							if( new_add_names_set )

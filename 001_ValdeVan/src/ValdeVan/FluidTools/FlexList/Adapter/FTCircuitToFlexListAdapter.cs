@@ -354,11 +354,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                             // A line with more than one of these type flags while several are
                             // requested would be added twice and throw on the duplicate key; only
                             // one flag is requested per call here, so this does not happen.
-                            if (addPneumaticLines && line._f3502_)
+                            if (addPneumaticLines && line.IsPneumatic)
                                 addedLines.Add(line.ID, line);
-                            if (addHydraulicLines && line._f3503_)
+                            if (addHydraulicLines && line.IsHydraulic)
                                 addedLines.Add(line.ID, line);
-                            if (addElectricalLines && line._f3500_)
+                            if (addElectricalLines && line.IsElectric)
                                 addedLines.Add(line.ID, line);
                         }
                     }
@@ -373,11 +373,11 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // The type flags are tested again without checking which type was asked for;
                     // only lines of the requested type are in the dictionary, so this yields the
                     // matching adapter.
-                    if (line._f3502_)
+                    if (line.IsPneumatic)
                         yield return new PneumaticLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
-                    if (line._f3503_)
+                    if (line.IsHydraulic)
                         yield return new HydraulicLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
-                    if (line._f3500_)
+                    if (line.IsElectric)
                         yield return new ElectricalLineToFlexListAdapter(ParentProject, Circuit, line, Cache);
                 }
                 yield break;

@@ -142,13 +142,13 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                     // The checks run in a fixed order, so a line flagged as more than one type
                     // reports the first match. A line of none of these types gives an empty value
                     // rather than not found.
-                    if (Line._f3502_)
+                    if (Line.IsPneumatic)
                         return FlexListPropertyValue.Create("~Pneumatic", Line.ID);
 
-                    if (Line._f3503_)
+                    if (Line.IsHydraulic)
                         return FlexListPropertyValue.Create("~Hydraulic", Line.ID);
 
-                    if (Line._f3500_)
+                    if (Line.IsElectric)
                         return FlexListPropertyValue.Create("~Electric", Line.ID);
 
                     return FlexListPropertyValue.Empty;
