@@ -29,7 +29,7 @@ namespace FluidTools
 						linklabel_delim.Text = SharedResources.TransProg("~SetupAttributeDelimiter");
 					}
 
-					if (_f1664_.SelectedTab == _f166d_)
+					if (tabControlProperties.SelectedTab == tabPageText)
 					{
 						linklabel_delim.Visible = true;
 					}
@@ -48,27 +48,27 @@ namespace FluidTools
 		{
 			if (c.ClassType == FTObject.ObjectType._e169_)
             {
-				_f16a5_.Text = SharedResources.TransProg("~LabelCircleCenter") + " cx";
-				_f16a4_.Text = SharedResources.TransProg("~LabelCircleCenter") + " cy";
-				_f169b_.Text = SharedResources.TransProg("~LabelRadius") + " rx";
-				_f169a_.Text = SharedResources.TransProg("~LabelRadius") + " ry";
+				labelLeft.Text = SharedResources.TransProg("~LabelCircleCenter") + " cx";
+				labelTop.Text = SharedResources.TransProg("~LabelCircleCenter") + " cy";
+				labelWidth.Text = SharedResources.TransProg("~LabelRadius") + " rx";
+				labelHeight.Text = SharedResources.TransProg("~LabelRadius") + " ry";
             }
 			else if (c.ClassType == FTObject.ObjectType._e16a_)
 			{
-				_f16a3_.Text = SharedResources.TransProg("~LineStartPoint");
-				_f1699_.Text = SharedResources.TransProg("~LineEndPoint");
-				_f16a5_.Text = SharedResources.TransProg("                    x");
-				_f16a4_.Text = SharedResources.TransProg("                    y");
-				_f169b_.Text = SharedResources.TransProg("                    x");
-				_f169a_.Text = SharedResources.TransProg("                    y");
+				groupBoxPosition.Text = SharedResources.TransProg("~LineStartPoint");
+				groupBoxSize.Text = SharedResources.TransProg("~LineEndPoint");
+				labelLeft.Text = SharedResources.TransProg("                    x");
+				labelTop.Text = SharedResources.TransProg("                    y");
+				labelWidth.Text = SharedResources.TransProg("                    x");
+				labelHeight.Text = SharedResources.TransProg("                    y");
 			}
 		}
 
 		private void RemoveTabPage(TabPage page)
 		{
-			if (_f1664_.TabPages.Contains(page))
+			if (tabControlProperties.TabPages.Contains(page))
 			{
-				_f1664_.TabPages.Remove(page);
+				tabControlProperties.TabPages.Remove(page);
 				if (!_f258_.Contains(page))
                     _f258_.Add(page);
 			}
@@ -78,16 +78,16 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f1664_.SelectedTab != null)
+				if (tabControlProperties.SelectedTab != null)
 				{
 					// Grows the form and the tab control only when the selected page is shorter
 					// than the required height; a page that is already tall enough leaves the
 					// layout unchanged.
-					int missing_height = _f14f4_ - _f1664_.SelectedTab.Height;
+					int missing_height = _f14f4_ - tabControlProperties.SelectedTab.Height;
 					if (missing_height > 0)
 					{
 						this.Height += missing_height;
-						_f1664_.Height += missing_height;
+						tabControlProperties.Height += missing_height;
 						Rectangle client_rect = ClientRectangle;
 						// Buttons are placed at a fixed distance from the bottom of the new client
 						// area, so they must be moved after the height change.
@@ -99,7 +99,7 @@ namespace FluidTools
                         buttonHelp.Top = button_top;
 						// Centers the extra control vertically on the button row, e.g. buttons 23
 						// high and the control 17 high give an offset of 3.
-						_f16dd_.Top = button_top + (ButtonApply.Height - _f16dd_.Height) / 2;
+						checkBoxShowAllSettings.Top = button_top + (ButtonApply.Height - checkBoxShowAllSettings.Height) / 2;
 						SharedResources.global_dlg_handle = Handle;
 					}
 				}
@@ -131,24 +131,24 @@ namespace FluidTools
 		{
 			try
 			{
-				int old_top = _f1670_.Top;
-				if (!_f1673_.Checked)
+				int old_top = richTextBoxText.Top;
+				if (!checkBoxAttributeLink.Checked)
 				{
-					_f16c0_.Visible = false;
-					_f16c3_.Visible = false;
-					_f1670_.Top = _f16c0_.Top;
+					buttonSourceRefComp.Visible = false;
+					buttonAppendSymbol.Visible = false;
+					richTextBoxText.Top = buttonSourceRefComp.Top;
 				}
 				else
 				{
-					_f16c0_.Visible = true;
-					_f16c3_.Visible = true;
+					buttonSourceRefComp.Visible = true;
+					buttonAppendSymbol.Visible = true;
 					// Places the lower control below the comment box with the same gap the comment
 					// box has from the control above it.
-					_f1670_.Top = _f16c0_.Bottom + _f16c0_.Top - _f323_.Bottom;
+					richTextBoxText.Top = buttonSourceRefComp.Bottom + buttonSourceRefComp.Top - buttonBrowse.Bottom;
 				}
 				// Keeps the bottom edge fixed: moving the top down by some amount shrinks the
 				// height by that amount, and moving it up grows it.
-				_f1670_.Height += old_top - _f1670_.Top;
+				richTextBoxText.Height += old_top - richTextBoxText.Top;
 			}
 			catch
 			{
@@ -472,18 +472,18 @@ namespace FluidTools
             // the first before the entry is removed.
             if (designating_system == default(FTComponent.DesignatingSystem))
             {
-                if (_f16d2_.SelectedIndex == 2)
+                if (comboBoxSymbolType.SelectedIndex == 2)
                 {
-                    _f16d2_.SelectedIndex = 0;
+                    comboBoxSymbolType.SelectedIndex = 0;
                 }
-                if (_f16d2_.Items.Count > 2)
+                if (comboBoxSymbolType.Items.Count > 2)
                 {
-                    _f16d2_.Items.RemoveAt(2);
+                    comboBoxSymbolType.Items.RemoveAt(2);
                 }
             }
-            else if (_f16d2_.Items.Count < 3)
+            else if (comboBoxSymbolType.Items.Count < 3)
             {
-                _f16d2_.Items.Add(SharedResources.TransProg("~SubSymbol"));
+                comboBoxSymbolType.Items.Add(SharedResources.TransProg("~SubSymbol"));
             }
 		}
 

@@ -43,7 +43,7 @@ namespace FluidTools
                     // The duplicate-label check runs only when this component is not excluded by
                     // _f3965_ and the label is not linked to another component, either because the
                     // link mode is 0 or because no link target text is entered.
-                    if (!component._f3965_ && (_f16d2_.SelectedIndex == 0 || _f16c8_.Text.Length < 1))
+                    if (!component._f3965_ && (comboBoxSymbolType.SelectedIndex == 0 || comboBoxParentDesignation.Text.Length < 1))
                     {
                         // Inside a project every circuit's components are searched, so a label
                         // already used in another circuit also counts as a duplicate.
@@ -70,7 +70,7 @@ namespace FluidTools
                                                     // and is skipped.
                                                     if (!ftcomponent._f34d7_._f39ce_ || ftcomponent._f34d7_._f14d8_ != component.ID)
                                                     {
-                                                        if (ftcomponent != component && ftcomponent.designation == _f1675_.Text)
+                                                        if (ftcomponent != component && ftcomponent.designation == textBoxFullDesignation.Text)
                                                         {
                                                             dialog_displayed = true;
                                                             DialogResult dialogResult = MessageBox.Show(SharedResources.TransProg("~QuestionAcceptDuplicatedIdentificationLabel"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
@@ -108,7 +108,7 @@ namespace FluidTools
                             if (list.Contains(text2))
                             {
                                 dialog_displayed = true;
-                                _f1664_.SelectedTab = _f1668_;
+                                tabControlProperties.SelectedTab = tabPageUserAttributes;
                                 DialogResult dialogResult = MessageBox.Show(SharedResources.TransProg("~QuestionAcceptDuplicatedAttributeName"), "FluidDraw Professional", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation);
                                 dialog_displayed = false;
                                 if (dialogResult == DialogResult.Yes)
@@ -128,10 +128,10 @@ namespace FluidTools
                     // Passed true when the label changes or the component is one of the four
                     // drawing types handled further down. Those paths change geometry or
                     // references that other objects depend on.
-                    circ._f2fb2_(component.designation != _f1675_.Text || component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_);
-                    component._f127b_ = _f12ba_.Checked;
-                    component.DKI.part_nr = _f166b_.Text;
-                    component.designation = _f1675_.Text;
+                    circ._f2fb2_(component.designation != textBoxFullDesignation.Text || component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_);
+                    component._f127b_ = checkBoxDisplayInPartsLists.Checked;
+                    component.DKI.part_nr = textBoxPartNumber.Text;
+                    component.designation = textBoxFullDesignation.Text;
                     // Only connectors flagged _f3a79_ take the component's label. Other connectors
                     // keep their own label.
                     foreach (FTConnector ftconnector in component.GetAllConnectors())
@@ -141,20 +141,20 @@ namespace FluidTools
                             ftconnector.designation = component.designation;
                         }
                     }
-                    component.DKI.description = _f413_.Text;
-                    if (_f1664_.TabPages.Contains(_f1697_))
+                    component.DKI.description = textBoxDescription.Text;
+                    if (tabControlProperties.TabPages.Contains(tabPageDesignationDetails))
                     {
                         // Link mode 2 stores the reference in _f34d7_ and clears the _f9de_ link.
                         // Mode 1 does the reverse. Any other mode clears both, so at most one kind
                         // of link is ever stored.
-                        if (_f16d2_.SelectedIndex == 2)
+                        if (comboBoxSymbolType.SelectedIndex == 2)
                         {
                             component._f34d7_._f14d8_ = _f14d8_;
-                            component._f34d7_._f1d2b_ = _f16c8_.Text;
+                            component._f34d7_._f1d2b_ = comboBoxParentDesignation.Text;
                             component._f9de_ = 0L;
                             component._f1d2c_ = null;
                         }
-                        else if (_f16d2_.SelectedIndex == 1)
+                        else if (comboBoxSymbolType.SelectedIndex == 1)
                         {
                             component._f34d7_._f14d8_ = 0L;
                             component._f34d7_._f1d2b_ = null;
@@ -189,7 +189,7 @@ namespace FluidTools
                             {
                                 // The link target could not be found, so the typed text is kept as
                                 // the reference.
-                                component._f1d2c_ = _f16c8_.Text;
+                                component._f1d2c_ = comboBoxParentDesignation.Text;
                             }
                         }
                         else
@@ -201,11 +201,11 @@ namespace FluidTools
                             component._f9de_ = 0L;
                             component._f1d2c_ = null;
                         }
-                        component._f34d7_._f1292_ = _f12d4_._fa04_.Text;
-                        component._f34d7_._f1294_ = _f12d4_._fa02_.Text;
-                        component._f34d7_._f39c9_ = _f12d4_._f9e1_.Text;
-                        component._f34d7_._f1293_ = _f12d4_._fa03_.Text;
-                        if (_f12d4_.checkBoxDefaultPrefixPostfix.Checked)
+                        component._f34d7_._f1292_ = designationControl._fa04_.Text;
+                        component._f34d7_._f1294_ = designationControl._fa02_.Text;
+                        component._f34d7_._f39c9_ = designationControl._f9e1_.Text;
+                        component._f34d7_._f1293_ = designationControl._fa03_.Text;
+                        if (designationControl.checkBoxDefaultPrefixPostfix.Checked)
                         {
                             // Both fields are set to a single NUL character instead of the typed
                             // text when checkBoxDefaultPrefixPostfix is checked.
@@ -213,14 +213,14 @@ namespace FluidTools
                         }
                         else
                         {
-                            component._f34d7_.PrefixText = _f12d4_.textBoxPrefix.Text;
-                            component._f34d7_._f39ca_ = _f12d4_.textBoxPostfix.Text;
+                            component._f34d7_.PrefixText = designationControl.textBoxPrefix.Text;
+                            component._f34d7_._f39ca_ = designationControl.textBoxPostfix.Text;
                         }
-                        component._f34d7_._f39cb_ = _f12d4_.checkBoxIIns.Checked;
-                        component._f34d7_._f39cd_ = _f12d4_.checkBoxIPid.Checked;
-                        component._f34d7_._f39cc_ = _f12d4_.checkBoxIPlc.Checked;
-                        component._f34d7_._f39ce_ = (_f12d4_.DesignatingSystem != 0);
-                        component._f34d7_._f3257_ = _f12d4_.checkBoxSuppressIht.Checked;
+                        component._f34d7_._f39cb_ = designationControl.checkBoxIIns.Checked;
+                        component._f34d7_._f39cd_ = designationControl.checkBoxIPid.Checked;
+                        component._f34d7_._f39cc_ = designationControl.checkBoxIPlc.Checked;
+                        component._f34d7_._f39ce_ = (designationControl.DesignatingSystem != 0);
+                        component._f34d7_._f3257_ = designationControl.checkBoxSuppressIht.Checked;
                         foreach (FTConnector ftconnector2 in component.GetAllConnectors())
                         {
                             // The _f3257_ setting is copied to every connector whose _f3a98_
@@ -231,12 +231,12 @@ namespace FluidTools
                                 ftconnector2._f3a98_._f3257_ = component._f34d7_._f3257_;
                             }
                         }
-                        component._f34d7_.designating_system = _f12d4_.DesignatingSystem;
-                        // When _f39ce_ is set, the label shown by _f12d4_ replaces the label typed
+                        component._f34d7_.designating_system = designationControl.DesignatingSystem;
+                        // When _f39ce_ is set, the label shown by designationControl replaces the label typed
                         // in the designation box.
                         if (component._f34d7_._f39ce_)
                         {
-                            component.designation = _f12d4_.full_tag;
+                            component.designation = designationControl.full_tag;
                         }
                     }
                     try
@@ -502,7 +502,7 @@ namespace FluidTools
                     }
                     if (component._e16b_ != null)
                     {
-                        component._e16b_.Count = (int)_f16cc_.Value;
+                        component._e16b_.Count = (int)numericUpDownWireCount.Value;
                     }
                     if (component.ClassType == FTObject.ObjectType._e164_)
                     {
@@ -511,23 +511,23 @@ namespace FluidTools
                     // Unparsable scale text keeps the defaults: scale 1 and rotation 0. Commas are
                     // turned into dots first, so "1,5" and "1.5" both read as 1.5.
                     double num3 = 1.0;
-                    if (!double.TryParse(_f275_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num3))
+                    if (!double.TryParse(textBoxScaleX.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num3))
                     {
                         num3 = 1.0;
                     }
                     double num4 = 1.0;
-                    if (!double.TryParse(_f276_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num4))
+                    if (!double.TryParse(textBoxScaleY.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num4))
                     {
                         num4 = 1.0;
                     }
                     double num5 = 0.0;
-                    double.TryParse(_f279_.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num5);
+                    double.TryParse(textBoxRotation.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, _f138_, out num5);
                     // The four values are read from the rectangle boxes through
                     // ComponentRectValue, each with its own companion field.
-                    double num6 = ComponentRectValue(_f16a6_.Text, _f16b0_);
-                    double num7 = ComponentRectValue(_f16a7_.Text, _f16af_);
-                    double num8 = ComponentRectValue(_f169c_.Text, _f16b2_);
-                    double num9 = ComponentRectValue(_f169d_.Text, _f16b1_);
+                    double num6 = ComponentRectValue(textBoxLeft.Text, comboBoxLeftUnit);
+                    double num7 = ComponentRectValue(textBoxTop.Text, comboBoxTopUnit);
+                    double num8 = ComponentRectValue(textBoxWidth.Text, comboBoxWidthUnit);
+                    double num9 = ComponentRectValue(textBoxHeight.Text, comboBoxHeightUnit);
                     if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                     {
                         try
@@ -547,9 +547,9 @@ namespace FluidTools
                             double num11 = 0.0;
                             double num12 = arr2[0].r1;
                             double num13 = arr2[0].r2;
-                            num10 = double.Parse(_f12ad_.Text.Replace(',', '.'), _f138_);
-                            num11 = double.Parse(_f12ab_.Text.Replace(',', '.'), _f138_);
-                            bool closed = _f12d2_.Checked;
+                            num10 = double.Parse(textBoxArcStart.Text.Replace(',', '.'), _f138_);
+                            num11 = double.Parse(textBoxArcEnd.Text.Replace(',', '.'), _f138_);
+                            bool closed = radioButtonPie.Checked;
                             // For type _e169_ a changed width or height becomes the new pair of
                             // radii, r1 and r2.
                             if (!FTCompare.SymbolDoublesNear(_f14dd_, num8, 1E-08) || !FTCompare.SymbolDoublesNear(_f5c0a_, num9, 1E-08))
@@ -763,11 +763,11 @@ namespace FluidTools
                     }
                     if (component.ClassType == FTObject.ObjectType.Bitmap || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e168_ || component.ClassType == FTObject.ObjectType.Text)
                     {
-                        if (_f12b3_.Checked)
+                        if (radioButtonForeground.Checked)
                         {
                             component.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Foreground;
                         }
-                        else if (_f12b4_.Checked)
+                        else if (radioButtonBackground.Checked)
                         {
                             component.GraphProps.zLocation = FTComponent.ComponentGraphics.ZLocation.Background;
                         }
@@ -780,13 +780,13 @@ namespace FluidTools
                     component.GraphProps._f3621_ = FTComponent.ComponentGraphics._f361f_._e172_;
                     if (component.ClassType == FTObject.ObjectType.Bitmap)
                     {
-                        string text4 = _f16a2_.Text;
+                        string text4 = textBoxImageLink.Text;
                         if (text4.Length > 0)
                         {
-                            bool flag4 = _f16a1_.Checked;
+                            bool flag4 = checkBoxExternalLink.Checked;
                             try
                             {
-                                // A file without the _f16a1_ option is copied to a temporary file
+                                // A file without the checkBoxExternalLink option is copied to a temporary file
                                 // so the drawing does not depend on the original path. An image
                                 // that is already a shared resource uses that resource's file
                                 // instead.
@@ -853,7 +853,7 @@ namespace FluidTools
                                     FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] graphData2 = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[1];
                                     // The image is centred on the origin. A 200×100 bitmap spans
                                     // -100..100 and -50..50.
-                                    graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new SizeD(size), flag4, _f16a2_.Text);
+                                    graphData2[0].AddImageLink(text4, new PointD(-size.Width / 2, -size.Height / 2), new SizeD(size), flag4, textBoxImageLink.Text);
                                     component.GraphProps.extent = new SizeD(size);
                                     component.GraphProps.Layers[0]._f37e3_();
                                     component.GraphProps._f37e5_(graphData2, 0, 1);
@@ -897,7 +897,7 @@ namespace FluidTools
                             }
                         }
                     }
-                    if (_f909_ > 0 && _f1664_.TabPages.Contains(tabPageConfigureValve))
+                    if (_f909_ > 0 && tabControlProperties.TabPages.Contains(tabPageConfigureValve))
                     {
                         if (!flag2)
                         {
@@ -926,7 +926,7 @@ namespace FluidTools
                             component._f399d_().RefreshLayerList();
                         }
                     }
-                    if (_f1664_.TabPages.Contains(tabPageConfigureCylinder))
+                    if (tabControlProperties.TabPages.Contains(tabPageConfigureCylinder))
                     {
                         if (!flag2)
                         {
@@ -981,9 +981,9 @@ namespace FluidTools
                     catch
                     {
                     }
-                    if (_f3a9_.Checked)
+                    if (checkBoxLineColor.Checked)
                     {
-                        component.GraphProps.color = _f3a6_.color;
+                        component.GraphProps.color = colorControl.color;
                     }
                     else
                     {
@@ -992,39 +992,39 @@ namespace FluidTools
                     if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                     {
                         FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] arr5 = component.GraphProps.Layers[0]._f37e1_;
-                        arr5[0].style = _f3a7_.style;
-                        arr5[0].thickness = _f3a8_.thickness;
+                        arr5[0].style = lineStyleControl.style;
+                        arr5[0].thickness = lineWidthControl.thickness;
                         if (component.ClassType == FTObject.ObjectType._e16a_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                         {
-                            if (_f12ac_.Visible)
+                            if (startCapControl.Visible)
                             {
-                                arr5[0]._f3527_ = _f12ac_.cap;
+                                arr5[0]._f3527_ = startCapControl.cap;
                             }
-                            if (_f12af_.Visible)
+                            if (endCapControl.Visible)
                             {
-                                arr5[0]._f3528_ = _f12af_.cap;
+                                arr5[0]._f3528_ = endCapControl.cap;
                             }
                         }
                         if (component.ClassType == FTObject.ObjectType._e16a_)
                         {
                             component.GraphProps.color = Color.Transparent;
-                            arr5[0].color = _f3a6_.color;
+                            arr5[0].color = colorControl.color;
                         }
                         if (component.ClassType == FTObject.ObjectType._e167_ || component.ClassType == FTObject.ObjectType._e169_ || component.ClassType == FTObject.ObjectType._e168_)
                         {
                             component.GraphProps.color = Color.Transparent;
-                            arr5[0].color = _f3a6_.color;
+                            arr5[0].color = colorControl.color;
                             // flag5 means the black fill was set only as a temporary measure so
                             // the extent can be measured with hatching, and it is cleared again
                             // after the measurement.
                             bool flag5 = false;
-                            if (_f12b5_.Checked)
+                            if (checkBoxFillColor.Checked)
                             {
-                                if (_f12ca_.Enabled)
+                                if (colorControlFill.Enabled)
                                 {
-                                    arr5[0]._f2e82_ = _f12ca_.color;
+                                    arr5[0]._f2e82_ = colorControlFill.color;
                                 }
-                                else if (_f3a6_.Enabled)
+                                else if (colorControl.Enabled)
                                 {
                                     arr5[0]._f2e82_ = component.GraphProps.color;
                                 }
@@ -1032,7 +1032,7 @@ namespace FluidTools
                             else
                             {
                                 arr5[0]._f2e82_ = Color.Transparent;
-                                if (component.ClassType == FTObject.ObjectType._e169_ && _f12cb_.Checked)
+                                if (component.ClassType == FTObject.ObjectType._e169_ && checkBoxHatching.Checked)
                                 {
                                     arr5[0]._f2e82_ = Color.Black;
                                     flag5 = true;
@@ -1087,11 +1087,11 @@ namespace FluidTools
                                     component._f399d_().RefreshLayerList();
                                 }
                             }
-                            if (_f12cb_.Checked)
+                            if (checkBoxHatching.Checked)
                             {
-                                if (_f12cf_.Enabled)
+                                if (hatchingControl.Enabled)
                                 {
-                                    component.GraphProps.Layers[0]._f37c6_(_f12cf_.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ.basic_unit, !arr5[0]._f36d6_, checkBoxScaleAndRotateHatching.Checked, checkBoxScaleAndRotateHatching.Checked);
+                                    component.GraphProps.Layers[0]._f37c6_(hatchingControl.HatchingSettings, component.GraphProps._f247_, component.GraphProps._f248_, component.GraphProps.rotation, circ.basic_unit, !arr5[0]._f36d6_, checkBoxScaleAndRotateHatching.Checked, checkBoxScaleAndRotateHatching.Checked);
                                 }
                             }
                             else
@@ -1102,19 +1102,19 @@ namespace FluidTools
                     }
                     if (component.GraphProps.text_box != null)
                     {
-                        Font font = _f1266_.Font;
+                        Font font = fontDialog.Font;
                         bool flag6 = component.GraphProps.text_box.TextLines == null || component.GraphProps.text_box.TextLines.Length < 1;
                         // Tabs are replaced by spaces, and the lines are joined and split on
                         // newline, so each stored entry is one line.
-                        component.GraphProps.text_box.TextLines = string.Join("\n", _f1670_.Lines).Replace("\t", " ").Split(new char[]
+                        component.GraphProps.text_box.TextLines = string.Join("\n", richTextBoxText.Lines).Replace("\t", " ").Split(new char[]
                         {
                             '\n'
                         });
                         component.GraphProps.text_box._f367e_ = null;
-                        component.GraphProps.text_box.color = _f27b_.Color;
-                        if (_f16ef_.Checked)
+                        component.GraphProps.text_box.color = colorDialogText.Color;
+                        if (checkBoxBackgroundColor.Checked)
                         {
-                            component.GraphProps.text_box._f2e82_ = _f1671_.Color;
+                            component.GraphProps.text_box._f2e82_ = colorDialogBackground.Color;
                         }
                         else
                         {
@@ -1127,20 +1127,20 @@ namespace FluidTools
                         _f23f_._f1aa9_._f2356_ = component.GraphProps.text_box.height;
                         _f23f_._f1aa9_._f22ef_ = component.GraphProps.text_box.font_name;
                         _f23f_._f1aa9_._f22f0_ = component.GraphProps.text_box._f242_;
-                        component.GraphProps.text_box.IsLinkedText = _f1673_.Checked;
+                        component.GraphProps.text_box.IsLinkedText = checkBoxAttributeLink.Checked;
                         if (component.GraphProps.text_box.IsLinkedText)
                         {
                             bool flag7 = false;
                             try
                             {
-                                if (component.GraphProps.text_box.LinkNames != null && component.GraphProps.text_box.LinkNames.Length == _f1670_.Lines.Length)
+                                if (component.GraphProps.text_box.LinkNames != null && component.GraphProps.text_box.LinkNames.Length == richTextBoxText.Lines.Length)
                                 {
                                     for (int i = 0; i < component.GraphProps.text_box.LinkNames.Length; i++)
                                     {
                                         // Stored lines are kept when each one equals the edited
                                         // line or ends with "." followed by it. The displayed form
                                         // can omit a prefix that the stored form carries.
-                                        if (component.GraphProps.text_box.LinkNames[i] != _f1670_.Lines[i] && !component.GraphProps.text_box.LinkNames[i].EndsWith("." + _f1670_.Lines[i]))
+                                        if (component.GraphProps.text_box.LinkNames[i] != richTextBoxText.Lines[i] && !component.GraphProps.text_box.LinkNames[i].EndsWith("." + richTextBoxText.Lines[i]))
                                         {
                                             flag7 = true;
                                             break;
@@ -1158,7 +1158,7 @@ namespace FluidTools
                             }
                             if (flag7)
                             {
-                                component.GraphProps.text_box.LinkNames = _f1670_.Lines;
+                                component.GraphProps.text_box.LinkNames = richTextBoxText.Lines;
                                 if (component.GraphProps.text_box.LinkNames.Length < 1)
                                 {
                                     component.GraphProps.text_box.LinkNames = new string[]
@@ -1207,33 +1207,33 @@ namespace FluidTools
                         {
                             component.GraphProps.text_box.LinkNames = null;
                         }
-                        if (_f271_.Checked)
+                        if (radioLeft.Checked)
                         {
                             component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Left;
                         }
-                        if (_f166f_.Checked)
+                        if (radioHorizontalCenter.Checked)
                         {
                             component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Center;
                         }
-                        if (_f270_.Checked)
+                        if (radioRight.Checked)
                         {
                             component.GraphProps.text_box._f2ff8_ = FTComponent.ComponentGraphics.TextAlignHor.Right;
                         }
-                        if (_f26d_.Checked)
+                        if (radioTop.Checked)
                         {
                             component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Top;
                         }
-                        if (_f166e_.Checked)
+                        if (radioVerticalCenter.Checked)
                         {
                             component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Center;
                         }
-                        if (_f26e_.Checked)
+                        if (radioBottom.Checked)
                         {
                             component.GraphProps.text_box._f2ff7_ = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
                         }
-                        if (_f12bc_.Checked)
+                        if (checkBoxFrameText.Checked)
                         {
-                            _f14d4_ = _f16ed_.SelectedIndex;
+                            _f14d4_ = comboBoxFrameStyle.SelectedIndex;
                             if (_f14d4_ == 1)
                             {
                                 component.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
@@ -1270,9 +1270,9 @@ namespace FluidTools
                         {
                             component.GraphProps.text_box._f22fc_ = null;
                         }
-                        else if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb.LanguageDef)
+                        else if (comboBoxTranslationDatabase.SelectedItem != null && comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef)
                         {
-                            AdoDb.LanguageDef dbEntry = (AdoDb.LanguageDef)_f16d9_.SelectedItem;
+                            AdoDb.LanguageDef dbEntry = (AdoDb.LanguageDef)comboBoxTranslationDatabase.SelectedItem;
                             component.GraphProps.text_box._f22fc_ = dbEntry.name_id;
                         }
                     }
@@ -1303,7 +1303,7 @@ namespace FluidTools
                         {
                             // The check compares the text with the old label followed by
                             // FTConst.DotObjectID, so the label is checked as it was before the edit.
-                            if (component.GraphProps.text_box == null || !_f1670_.Text.Equals(text + FTConst.DotObjectID))
+                            if (component.GraphProps.text_box == null || !richTextBoxText.Text.Equals(text + FTConst.DotObjectID))
                             {
                                 if (circ._f2db1_)
                                 {
@@ -1421,7 +1421,7 @@ namespace FluidTools
                     // The combo box is zero-based and layers start at 1, so index 0 means layer 1.
                     // Children on the old layer move with the parent, while children on other
                     // layers stay where they are.
-                    int num30 = _f316_.SelectedIndex + 1;
+                    int num30 = comboBoxLayer.SelectedIndex + 1;
                     int layer = component.GraphProps.layer;
                     component.GraphProps.layer = num30;
                     List<FTComponent> list3 = component._f351d_(false);
@@ -1437,7 +1437,7 @@ namespace FluidTools
                     }
                     try
                     {
-                        if (_f1664_.TabPages.Contains(tabPageConnectionLabels))
+                        if (tabControlProperties.TabPages.Contains(tabPageConnectionLabels))
                         {
                             foreach (Control control in _f16be_.Controls)
                             {
@@ -1446,7 +1446,7 @@ namespace FluidTools
                                     LabelCtrl._c2a6_ labelControl = (LabelCtrl._c2a6_)control;
                                     if (labelControl.Visible)
                                     {
-                                        labelControl._f4cdd_(component, _f12d4_.checkBoxSuppressIht.Checked, _f23f_._f1aa9_._f404_, _f23f_._f1aa9_._f405_);
+                                        labelControl._f4cdd_(component, designationControl.checkBoxSuppressIht.Checked, _f23f_._f1aa9_._f404_, _f23f_._f1aa9_._f405_);
                                     }
                                 }
                             }
@@ -1523,7 +1523,7 @@ namespace FluidTools
                         {
                             foreach (FTConnector ftconnector8 in component.GetAllConnectors())
                             {
-                                if (ftconnector8.connection != null && ftconnector8.connection.component.designation == _f16c8_.Text)
+                                if (ftconnector8.connection != null && ftconnector8.connection.component.designation == comboBoxParentDesignation.Text)
                                 {
                                     FTLine ftline = (ftconnector8.line != null) ? ftconnector8.line : ftconnector8.connection.line;
                                     if (ftline != null)
@@ -1655,7 +1655,7 @@ namespace FluidTools
                     {
                     }
                     circ._f2e58_();
-                    _f1670_.Lines = null;
+                    richTextBoxText.Lines = null;
                     // The dialog is rebuilt from the stored state unless a message box was showing
                     // during the apply.
                     if (!dialog_displayed)

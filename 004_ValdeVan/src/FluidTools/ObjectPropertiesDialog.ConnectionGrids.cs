@@ -231,26 +231,26 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Resolves the inherit source for index 1 or 2 of _f16d2_. With no ID yet, it matches by
-        /// the designation typed in _f16c8_, first in this circuit and then across the project.
+        /// Resolves the inherit source for index 1 or 2 of comboBoxSymbolType. With no ID yet, it matches by
+        /// the designation typed in comboBoxParentDesignation, first in this circuit and then across the project.
         /// Returns true when the resolved ID differs from the component's stored _f9de_.
         /// </summary>
         bool UpdateParentOrReferenceObject(FTComponent c1)
         {
             try
             {
-                if (_f16d2_.SelectedIndex > 0)
+                if (comboBoxSymbolType.SelectedIndex > 0)
                 {
                     FTCircuit circ1 = circ;
                     FTComponent c2 = null;
 
-                    _f12d4_._f9e7_ = _f16d2_.SelectedIndex == 1 ? "~OptionInheritFromPrimarySymbol" : "~OptionInheritFromParentObject";
+                    designationControl._f9e7_ = comboBoxSymbolType.SelectedIndex == 1 ? "~OptionInheritFromPrimarySymbol" : "~OptionInheritFromParentObject";
 
                     if (_f14d8_ < 1)
                     {
-                        if (!string.IsNullOrEmpty(_f16c8_.Text))
+                        if (!string.IsNullOrEmpty(comboBoxParentDesignation.Text))
                         {
-                            string designation2 = _f16c8_.Text;
+                            string designation2 = comboBoxParentDesignation.Text;
 
                             foreach (FTComponent c in circ.Components)
                             {
@@ -266,7 +266,7 @@ namespace FluidTools
                                     {
                                         break;
                                     }
-                                    _f12d4_.DesignatingSystem = c._f34d7_.designating_system;
+                                    designationControl.DesignatingSystem = c._f34d7_.designating_system;
                                     break;
                                 }
                             }
@@ -285,7 +285,7 @@ namespace FluidTools
                                             {
                                                 break;
                                             }
-                                            _f12d4_.DesignatingSystem = c._f34d7_.designating_system;
+                                            designationControl.DesignatingSystem = c._f34d7_.designating_system;
                                             break;
                                         }
                                     }
@@ -302,22 +302,22 @@ namespace FluidTools
                         }
                         if (c2 != null)
                         {
-                            _f16c8_.Text = c2.designation;
+                            comboBoxParentDesignation.Text = c2.designation;
                         }
                     }
 
                     // Index 2 stores the ID in _f9e8_ and index 1 stores it in _f9e9_, so only one
                     // link field holds the ID.
-                    if (_f16d2_.SelectedIndex == 2)
+                    if (comboBoxSymbolType.SelectedIndex == 2)
                     {
-                        _f12d4_._f9e8_ = _f14d8_;
+                        designationControl._f9e8_ = _f14d8_;
                     }
-                    if (_f16d2_.SelectedIndex == 1)
+                    if (comboBoxSymbolType.SelectedIndex == 1)
                     {
-                        _f12d4_._f9e9_ = _f14d8_;
+                        designationControl._f9e9_ = _f14d8_;
                     }
 
-                    if (_f16d2_.SelectedIndex == 1)
+                    if (comboBoxSymbolType.SelectedIndex == 1)
                     {
                         if (c2 == null)
                         {
@@ -339,15 +339,15 @@ namespace FluidTools
                             {
                                 _f9e1_.Text = c2.designation;
                             }
-                            _f12ba_.Checked = c2._f127b_;
+                            checkBoxDisplayInPartsLists.Checked = c2._f127b_;
                         }
                     }
                 }
                 else
                 {
                     // Index 0 means no inheritance, so both link IDs are reset.
-                    _f12d4_._f9e8_ = 0;
-                    _f12d4_._f9e9_ = 0;
+                    designationControl._f9e8_ = 0;
+                    designationControl._f9e9_ = 0;
                 }
                 return (!(c1._f9de_ == _f14d8_));
             }
@@ -429,9 +429,9 @@ namespace FluidTools
                 // then also skips the spinner updates below.
                 dataGridViewTerminals.FirstDisplayedScrollingRowIndex = fvci;
 
-                _f16b5_.Minimum = max_num;
+                numericUpDownTerminalCount.Minimum = max_num;
                 // The grid's new row counts as one, so the spinner holds the number of real rows.
-                _f16b5_.Value = dataGridViewTerminals.Rows.Count - 1;
+                numericUpDownTerminalCount.Value = dataGridViewTerminals.Rows.Count - 1;
             }
             catch
             {
@@ -581,7 +581,7 @@ namespace FluidTools
 
         private void dataGridViewTerminals_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
-            _f16b5_.Value = dataGridViewTerminals.Rows.Count - 1;
+            numericUpDownTerminalCount.Value = dataGridViewTerminals.Rows.Count - 1;
             RenumberTerminalPos();
         }
 
@@ -696,7 +696,7 @@ namespace FluidTools
                     }
                     num++;
                 }
-                _f16b5_.Minimum = max_num;
+                numericUpDownTerminalCount.Minimum = max_num;
 
                 dataGridViewTerminals.ResumeLayout();
             }
@@ -716,10 +716,10 @@ namespace FluidTools
             {
                 // The trailing new row is left out of the count. With a Value of 5 and 4 real rows
                 // (Rows.Count 5), delt_rows is 1.
-                int delt_rows = (int)_f16b5_.Value - (dataGridViewTerminals.Rows.Count - 1);
+                int delt_rows = (int)numericUpDownTerminalCount.Value - (dataGridViewTerminals.Rows.Count - 1);
                 if (delt_rows < 0)
                 {
-                    DataGridViewRow[] rows = new DataGridViewRow[(int)_f16b5_.Value];
+                    DataGridViewRow[] rows = new DataGridViewRow[(int)numericUpDownTerminalCount.Value];
                     for (int i = 0; i < rows.Length; i++)
                     {
                         rows[i] = dataGridViewTerminals.Rows[i];
@@ -863,7 +863,7 @@ namespace FluidTools
                 {
                     return;
                 }
-                DataGridViewRow row = _f16cb_.Rows[ri];
+                DataGridViewRow row = dataGridViewCables.Rows[ri];
                 if (row.Tag != null && !row.IsNewRow)
                 {
                     long ID = (long)row.Tag;
@@ -885,7 +885,7 @@ namespace FluidTools
                             }
                             _f23f_.InvalidateAllViews(circ_found, false);
 
-                            if (_f16cb_.Rows[ri].Cells[ci] is DataGridViewButtonCell)
+                            if (dataGridViewCables.Rows[ri].Cells[ci] is DataGridViewButtonCell)
                             {
                                 ButtonApply_Click(sender, e);
                                 _f23f_._f24b_(circ_found);
@@ -936,13 +936,13 @@ namespace FluidTools
                     return;
                 }
 
-                if (_f12ca_.Visible)
+                if (colorControlFill.Visible)
                 {
-                    if (_f12b5_.Checked)
+                    if (checkBoxFillColor.Checked)
                     {
-                        _f12ca_.color = _f3a6_.color;
+                        colorControlFill.color = colorControl.color;
                     }
-                    _f12ca_.Enabled = _f12b5_.Checked;
+                    colorControlFill.Enabled = checkBoxFillColor.Checked;
                 }
 
                 UpdateExamplePreview(context);
@@ -1010,7 +1010,7 @@ namespace FluidTools
                     }
                 }
 
-                _f16d5_.Enabled = d != null && d.Count > 0;
+                toolStripButtonTextBuffer.Enabled = d != null && d.Count > 0;
             }
             catch
             {
@@ -1073,11 +1073,11 @@ namespace FluidTools
                         // the raw untranslated value is copied into the matching text field.
                         if (s1 == FTConst.DKIDescription)
                         {
-                            _f413_.Text = (string)cell.Tag;
+                            textBoxDescription.Text = (string)cell.Tag;
                         }
                         if (s1 == FTConst.DKIPartNumber)
                         {
-                            _f166b_.Text = (string)cell.Tag;
+                            textBoxPartNumber.Text = (string)cell.Tag;
                         }
                     }
                 }
@@ -1104,7 +1104,7 @@ namespace FluidTools
                     translate_cell(dataGridViewUserAttributes.Rows[e.RowIndex].Cells[e.ColumnIndex]);
                 }
                 toolStripButtonShowTranslationTable.Enabled = false;
-                _f16d5_.Enabled = false;
+                toolStripButtonTextBuffer.Enabled = false;
             }
             catch
             {
@@ -1119,20 +1119,20 @@ namespace FluidTools
         private void buttonAppendSymbol_Click(object sender, EventArgs e)
         {
             _f240_ = true;
-            int pos = _f1670_.SelectionStart;
+            int pos = richTextBoxText.SelectionStart;
 
             PredefinedVariableDialog dlg = new PredefinedVariableDialog();
 
             if (dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(dlg.str))
             {
-                _f1670_.SelectionStart = pos;
+                richTextBoxText.SelectionStart = pos;
                 AppendLine(dlg.str, circ != null ? circ.ID : -1);
             }
             _f240_ = false;
         }
 
         /// <summary>
-        /// Inserts str into _f1670_. An empty current line is replaced. In separator mode, str is
+        /// Inserts str into richTextBoxText. An empty current line is replaced. In separator mode, str is
         /// spliced at the caret and padded with _f4380_ where needed. Otherwise str goes in as a
         /// new line before the caret line, or after it when the caret is at the end. Any failure
         /// replaces the whole text with str.
@@ -1143,7 +1143,7 @@ namespace FluidTools
             {
                 if (!(GalriVia.SharedResources._f3369_(GalriVia.SharedResources._f3363_.FluidDrawV6)))
                 {
-                    _f1670_.Text = "";
+                    richTextBoxText.Text = "";
                 }
 
                 if (ID > 0 && !string.IsNullOrEmpty(str))
@@ -1152,22 +1152,22 @@ namespace FluidTools
                     AttribLinkIDs[str] = ID;
                 }
 
-                int sel_pos = _f1670_.SelectionStart;
-                int sel_len = _f1670_.SelectionLength;
+                int sel_pos = richTextBoxText.SelectionStart;
+                int sel_len = richTextBoxText.SelectionLength;
                 if (sel_pos >= 0)
                 {
-                    int line_idx = _f1670_.GetLineFromCharIndex(sel_pos);
+                    int line_idx = richTextBoxText.GetLineFromCharIndex(sel_pos);
 
                     // Splitting on the whole NewLine sequence gives one entry per line, so joining
                     // with NewLine afterwards keeps the line breaks as they were.
-                    List<string> lines = new List<string>(_f1670_.Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None));
+                    List<string> lines = new List<string>(richTextBoxText.Text.Split(new string[] { Environment.NewLine }, StringSplitOptions.None));
 
                     if (lines[line_idx].Length < 1)
                     {
                         // The temporary assignment to Text is overwritten by the join on the next
                         // line.
-                        lines[line_idx] = _f1670_.Text = str;
-                        _f1670_.Text = string.Join(Environment.NewLine, lines.ToArray());
+                        lines[line_idx] = richTextBoxText.Text = str;
+                        richTextBoxText.Text = string.Join(Environment.NewLine, lines.ToArray());
                     }
                     else if (prj != null && prj._f4381_)
                     {
@@ -1176,48 +1176,48 @@ namespace FluidTools
                             // A separator is added before str unless the character before the
                             // caret is already one. The same rule applies after str when more text
                             // follows the selection.
-                            if (_f1670_.Text.Substring(sel_pos - 1, 1) != prj._f4380_.ToString())
+                            if (richTextBoxText.Text.Substring(sel_pos - 1, 1) != prj._f4380_.ToString())
                             {
                                 str = prj._f4380_.ToString() + str;
                             }
                         }
-                        string new_text = _f1670_.Text.Substring(0, sel_pos) + str;
+                        string new_text = richTextBoxText.Text.Substring(0, sel_pos) + str;
 
-                        if (sel_pos + sel_len < _f1670_.Text.Length)
+                        if (sel_pos + sel_len < richTextBoxText.Text.Length)
                         {
-                            if (_f1670_.Text.Substring(sel_pos, 1) != prj._f4380_.ToString())
+                            if (richTextBoxText.Text.Substring(sel_pos, 1) != prj._f4380_.ToString())
                             {
                                 new_text += prj._f4380_;
                             }
-                            new_text += _f1670_.Text.Substring(sel_pos + sel_len);
+                            new_text += richTextBoxText.Text.Substring(sel_pos + sel_len);
                         }
-                        _f1670_.Text = new_text;
+                        richTextBoxText.Text = new_text;
                     }
                     else
                     {
-                        if (sel_pos == _f1670_.Text.Length)
+                        if (sel_pos == richTextBoxText.Text.Length)
                         {
                             line_idx++;
                         }
-                        lines.Insert(line_idx, _f1670_.Text = str);
-                        _f1670_.Text = string.Join(Environment.NewLine, lines.ToArray());
+                        lines.Insert(line_idx, richTextBoxText.Text = str);
+                        richTextBoxText.Text = string.Join(Environment.NewLine, lines.ToArray());
                     }
                 }
                 else
                 {
-                    _f1670_.Text = str;
+                    richTextBoxText.Text = str;
                 }
             }
             catch
             {
-                _f1670_.Text = str;
+                richTextBoxText.Text = str;
             }
         }
 
         /// <summary>
         /// Opens the database attribute picker for a clone of the component. The clone can point at
-        /// the database chosen in _f16d9_ without changing the real component. The picked attribute
-        /// is inserted at the saved caret, in quotes if _f1673_ is checked.
+        /// the database chosen in comboBoxTranslationDatabase without changing the real component. The picked attribute
+        /// is inserted at the saved caret, in quotes if checkBoxAttributeLink is checked.
         /// </summary>
         private void buttonAppendAttribute_Click(object sender, EventArgs e)
         {
@@ -1237,9 +1237,9 @@ namespace FluidTools
             {
                 try
                 {
-                    if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is AdoDb.LanguageDef)
+                    if (comboBoxTranslationDatabase.SelectedItem != null && comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef)
                     {
-                        AdoDb.LanguageDef c = (AdoDb.LanguageDef)_f16d9_.SelectedItem;
+                        AdoDb.LanguageDef c = (AdoDb.LanguageDef)comboBoxTranslationDatabase.SelectedItem;
 
                         // The selected database also becomes db_name for the picker. If this
                         // fails, the clone's database is cleared and db_name keeps its
@@ -1256,17 +1256,17 @@ namespace FluidTools
             GalriVia.SharedResources.LanguageTable TBNconfig = GalriVia.SharedResources.GetTranslationTable(tmp_c, circ, prj);
             if (TBNconfig != null)
             {
-                int sel_pos = _f1670_.SelectionStart;
+                int sel_pos = richTextBoxText.SelectionStart;
 
                 FTSearchListCtrl.SearchListDialog subscribed_databases_dlg = new FTSearchListCtrl.SearchListDialog(TBNconfig, db_name, _f14f9_);
 
                 if (subscribed_databases_dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(subscribed_databases_dlg.str))
                 {
-                    if (_f1673_.Checked)
+                    if (checkBoxAttributeLink.Checked)
                     {
                         subscribed_databases_dlg.str = "\"" + subscribed_databases_dlg.str + "\"";
                     }
-                    _f1670_.SelectionStart = sel_pos;
+                    richTextBoxText.SelectionStart = sel_pos;
                     AppendLine(subscribed_databases_dlg.str, -1);
                 }
             }
@@ -1277,13 +1277,13 @@ namespace FluidTools
                 GalriVia.SharedResources.TranslationIdList Local_TBNconfig = GalriVia.SharedResources.GetTranslationIdList(circ, prj);
                 if (Local_TBNconfig != null)
                 {
-                    int sel_pos = _f1670_.SelectionStart;
+                    int sel_pos = richTextBoxText.SelectionStart;
 
                     FTSearchListCtrl.SearchListDialog subscribed_databases_dlg = new FTSearchListCtrl.SearchListDialog(Local_TBNconfig, _f14f9_, (string)null);
 
                     if (subscribed_databases_dlg.ShowDialog() == DialogResult.OK && !string.IsNullOrEmpty(subscribed_databases_dlg.str))
                     {
-                        _f1670_.SelectionStart = sel_pos;
+                        richTextBoxText.SelectionStart = sel_pos;
                         AppendLine(subscribed_databases_dlg.str, -1);
                     }
 

@@ -40,21 +40,21 @@ namespace FluidTools
             this.Display = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.ColumnControllerLabel = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ButtonApply = new System.Windows.Forms.Button();
-            this._f1664_ = new System.Windows.Forms.TabControl();
-            this._f1697_ = new System.Windows.Forms.TabPage();
-            this._f16d3_ = new System.Windows.Forms.GroupBox();
-            this._f16d4_ = new System.Windows.Forms.Button();
-            this._f16c8_ = new System.Windows.Forms.ComboBox();
-            this._f16c7_ = new System.Windows.Forms.Button();
-            this._f16d2_ = new System.Windows.Forms.ComboBox();
+            this.tabControlProperties = new System.Windows.Forms.TabControl();
+            this.tabPageDesignationDetails = new System.Windows.Forms.TabPage();
+            this.groupBoxParentSymbol = new System.Windows.Forms.GroupBox();
+            this.buttonFindParent = new System.Windows.Forms.Button();
+            this.comboBoxParentDesignation = new System.Windows.Forms.ComboBox();
+            this.buttonBrowseParent = new System.Windows.Forms.Button();
+            this.comboBoxSymbolType = new System.Windows.Forms.ComboBox();
             this.checkBoxTreatAsContactActuator = new System.Windows.Forms.CheckBox();
             this.checkBoxDoNotUseForLineDesignation = new System.Windows.Forms.CheckBox();
-            this._f16bf_ = new System.Windows.Forms.Button();
-            this._f12d4_ = new DsgnCtrl.DetailedDesignationControl();
-            this._f1665_ = new System.Windows.Forms.TabPage();
-            this._f16dc_ = new System.Windows.Forms.CheckBox();
-            this._f16da_ = new System.Windows.Forms.CheckBox();
-            this._f16db_ = new System.Windows.Forms.CheckBox();
+            this.buttonFindTarget = new System.Windows.Forms.Button();
+            this.designationControl = new DsgnCtrl.DetailedDesignationControl();
+            this.tabPageParameters = new System.Windows.Forms.TabPage();
+            this.checkBoxDisplayParameterVariable = new System.Windows.Forms.CheckBox();
+            this.checkBoxDisplayUnit = new System.Windows.Forms.CheckBox();
+            this.checkBoxDisplayParameterDesignation = new System.Windows.Forms.CheckBox();
             this.tabPageConnectionLabels = new System.Windows.Forms.TabPage();
             this._f16be_ = new System.Windows.Forms.Panel();
             this._f16bc_ = new LabelCtrl._c2a6_();
@@ -63,31 +63,31 @@ namespace FluidTools
             this._f16bb_ = new LabelCtrl._c2a6_();
             this._f16b8_ = new LabelCtrl._c2a6_();
             this._f16b9_ = new LabelCtrl._c2a6_();
-            this._f166d_ = new System.Windows.Forms.TabPage();
-            this._f16d7_ = new System.Windows.Forms.GroupBox();
+            this.tabPageText = new System.Windows.Forms.TabPage();
+            this.groupBoxCustomTranslations = new System.Windows.Forms.GroupBox();
             this.checkBoxInheritFromCircuit = new System.Windows.Forms.CheckBox();
-            this._f16d9_ = new System.Windows.Forms.ComboBox();
+            this.comboBoxTranslationDatabase = new System.Windows.Forms.ComboBox();
             this.ButtonShowTranslationTable = new System.Windows.Forms.Button();
-            this._f16c3_ = new System.Windows.Forms.Button();
-            this._f16c0_ = new System.Windows.Forms.Button();
-            this._f1690_ = new System.Windows.Forms.Button();
-            this._f1691_ = new System.Windows.Forms.Button();
-            this._f168c_ = new System.Windows.Forms.Button();
-            this._f168d_ = new System.Windows.Forms.Button();
-            this._f168e_ = new System.Windows.Forms.Button();
-            this._f168f_ = new System.Windows.Forms.Button();
-            this._f168a_ = new System.Windows.Forms.Button();
+            this.buttonAppendSymbol = new System.Windows.Forms.Button();
+            this.buttonSourceRefComp = new System.Windows.Forms.Button();
+            this.buttonInsertMultiply = new System.Windows.Forms.Button();
+            this.buttonInsertBullet = new System.Windows.Forms.Button();
+            this.buttonInsertThreeQuarters = new System.Windows.Forms.Button();
+            this.buttonInsertHalf = new System.Windows.Forms.Button();
+            this.buttonInsertQuarter = new System.Windows.Forms.Button();
+            this.buttonInsertPlusMinus = new System.Windows.Forms.Button();
+            this.buttonInsertDiameter = new System.Windows.Forms.Button();
             this.ButtonLaunchCharacterMap = new System.Windows.Forms.Button();
-            this._f1673_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxAttributeLink = new System.Windows.Forms.CheckBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this._f16ed_ = new System.Windows.Forms.ComboBox();
+            this.comboBoxFrameStyle = new System.Windows.Forms.ComboBox();
             this.checkBoxFixedTextWidth = new System.Windows.Forms.CheckBox();
-            this._f12bc_ = new System.Windows.Forms.CheckBox();
-            this._f267_ = new System.Windows.Forms.Button();
-            this._f1672_ = new System.Windows.Forms.Button();
-            this._f12b9_ = new System.Windows.Forms.Button();
-            this._f323_ = new System.Windows.Forms.Button();
-            this._f1670_ = new System.Windows.Forms.RichTextBox();
+            this.checkBoxFrameText = new System.Windows.Forms.CheckBox();
+            this.buttonColor = new System.Windows.Forms.Button();
+            this.buttonBackgroundColor = new System.Windows.Forms.Button();
+            this.buttonFont = new System.Windows.Forms.Button();
+            this.buttonBrowse = new System.Windows.Forms.Button();
+            this.richTextBoxText = new System.Windows.Forms.RichTextBox();
             this._f14a6_ = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.MenuItemUndo = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemRedo = new System.Windows.Forms.ToolStripMenuItem();
@@ -100,35 +100,35 @@ namespace FluidTools
             this.MenuItemSelectAll = new System.Windows.Forms.ToolStripMenuItem();
             this._f264_ = new System.Windows.Forms.GroupBox();
             this._f26c_ = new System.Windows.Forms.GroupBox();
-            this._f26d_ = new System.Windows.Forms.RadioButton();
-            this._f26e_ = new System.Windows.Forms.RadioButton();
-            this._f166e_ = new System.Windows.Forms.RadioButton();
+            this.radioTop = new System.Windows.Forms.RadioButton();
+            this.radioBottom = new System.Windows.Forms.RadioButton();
+            this.radioVerticalCenter = new System.Windows.Forms.RadioButton();
             this._f2bc_ = new System.Windows.Forms.GroupBox();
-            this._f166f_ = new System.Windows.Forms.RadioButton();
-            this._f270_ = new System.Windows.Forms.RadioButton();
-            this._f271_ = new System.Windows.Forms.RadioButton();
-            this._f1666_ = new System.Windows.Forms.TabPage();
-            this._f1695_ = new DpiAwareToolStrip.DpiScaledToolStrip();
+            this.radioHorizontalCenter = new System.Windows.Forms.RadioButton();
+            this.radioRight = new System.Windows.Forms.RadioButton();
+            this.radioLeft = new System.Windows.Forms.RadioButton();
+            this.tabPageCatalogue = new System.Windows.Forms.TabPage();
+            this.toolStripDKI = new DpiAwareToolStrip.DpiScaledToolStrip();
             this.toolStripButtonDKICut = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonDKICopy = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonDKIPaste = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonDKIDelete = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
-            this._f16ee_ = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonDKIEdit = new System.Windows.Forms.ToolStripButton();
             this.dataGridViewCatalogue = new System.Windows.Forms.DataGridView();
-            this._f1692_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this._f1693_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this._f1694_ = new System.Windows.Forms.DataGridViewCheckBoxColumn();
-            this._f1668_ = new System.Windows.Forms.TabPage();
-            this._f1696_ = new DpiAwareToolStrip.DpiScaledToolStrip();
+            this.DKIAttribute = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.DKIValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.DKIDisplay = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+            this.tabPageUserAttributes = new System.Windows.Forms.TabPage();
+            this.toolStripUser = new DpiAwareToolStrip.DpiScaledToolStrip();
             this.toolStripButtonUserCut = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonUserCopy = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonUserPaste = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonUserDelete = new System.Windows.Forms.ToolStripButton();
             this._f16d1_ = new System.Windows.Forms.ToolStripSeparator();
-            this._f16d5_ = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonTextBuffer = new System.Windows.Forms.ToolStripButton();
             this._f16d6_ = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripButtonShowTranslationTable = new System.Windows.Forms.ToolStripButton();
             this.dataGridViewUserAttributes = new System.Windows.Forms.DataGridView();
@@ -136,68 +136,68 @@ namespace FluidTools
             this.UserValue = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.DisplayUserItem = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.UserComment = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this._f1674_ = new System.Windows.Forms.TabPage();
-            this._f12d0_ = new System.Windows.Forms.GroupBox();
-            this._f12d1_ = new System.Windows.Forms.RadioButton();
-            this._f12d2_ = new System.Windows.Forms.RadioButton();
-            this._f12cb_ = new System.Windows.Forms.CheckBox();
-            this._f12ce_ = new System.Windows.Forms.GroupBox();
+            this.tabPageDrawing = new System.Windows.Forms.TabPage();
+            this.groupBoxFillMode = new System.Windows.Forms.GroupBox();
+            this.radioButtonSector = new System.Windows.Forms.RadioButton();
+            this.radioButtonPie = new System.Windows.Forms.RadioButton();
+            this.checkBoxHatching = new System.Windows.Forms.CheckBox();
+            this.groupBoxHatching = new System.Windows.Forms.GroupBox();
             this.checkBoxScaleAndRotateHatching = new System.Windows.Forms.CheckBox();
-            this._f12cf_ = new FTHatchingControl.HatchingControl();
-            this._f3a9_ = new System.Windows.Forms.CheckBox();
+            this.hatchingControl = new FTHatchingControl.HatchingControl();
+            this.checkBoxLineColor = new System.Windows.Forms.CheckBox();
             this.labelColor = new System.Windows.Forms.Label();
-            this._f16a9_ = new System.Windows.Forms.GroupBox();
-            this._f279_ = new System.Windows.Forms.TextBox();
-            this._f16aa_ = new System.Windows.Forms.Label();
-            this._f16a3_ = new System.Windows.Forms.GroupBox();
-            this._f16af_ = new System.Windows.Forms.ComboBox();
-            this._f16b0_ = new System.Windows.Forms.ComboBox();
-            this._f16a4_ = new System.Windows.Forms.Label();
-            this._f16a5_ = new System.Windows.Forms.Label();
-            this._f16a6_ = new System.Windows.Forms.TextBox();
-            this._f16a7_ = new System.Windows.Forms.TextBox();
-            this._f12b2_ = new System.Windows.Forms.GroupBox();
-            this._f12b3_ = new System.Windows.Forms.RadioButton();
-            this._f12b4_ = new System.Windows.Forms.RadioButton();
-            this._f12b7_ = new System.Windows.Forms.GroupBox();
-            this._f16ab_ = new System.Windows.Forms.Label();
-            this._f16ac_ = new System.Windows.Forms.Label();
-            this._f275_ = new System.Windows.Forms.TextBox();
-            this._f276_ = new System.Windows.Forms.TextBox();
-            this._f1699_ = new System.Windows.Forms.GroupBox();
-            this._f16b1_ = new System.Windows.Forms.ComboBox();
-            this._f16b2_ = new System.Windows.Forms.ComboBox();
-            this._f169a_ = new System.Windows.Forms.Label();
-            this._f169b_ = new System.Windows.Forms.Label();
-            this._f169c_ = new System.Windows.Forms.TextBox();
-            this._f169d_ = new System.Windows.Forms.TextBox();
-            this._f12b0_ = new System.Windows.Forms.Label();
-            this._f12b1_ = new System.Windows.Forms.Label();
+            this.groupBoxRotation = new System.Windows.Forms.GroupBox();
+            this.textBoxRotation = new System.Windows.Forms.TextBox();
+            this.labelRotationDegrees = new System.Windows.Forms.Label();
+            this.groupBoxPosition = new System.Windows.Forms.GroupBox();
+            this.comboBoxTopUnit = new System.Windows.Forms.ComboBox();
+            this.comboBoxLeftUnit = new System.Windows.Forms.ComboBox();
+            this.labelTop = new System.Windows.Forms.Label();
+            this.labelLeft = new System.Windows.Forms.Label();
+            this.textBoxLeft = new System.Windows.Forms.TextBox();
+            this.textBoxTop = new System.Windows.Forms.TextBox();
+            this.groupBoxImageLocation = new System.Windows.Forms.GroupBox();
+            this.radioButtonForeground = new System.Windows.Forms.RadioButton();
+            this.radioButtonBackground = new System.Windows.Forms.RadioButton();
+            this.groupBoxScale = new System.Windows.Forms.GroupBox();
+            this.labelScaleY = new System.Windows.Forms.Label();
+            this.labelScaleX = new System.Windows.Forms.Label();
+            this.textBoxScaleX = new System.Windows.Forms.TextBox();
+            this.textBoxScaleY = new System.Windows.Forms.TextBox();
+            this.groupBoxSize = new System.Windows.Forms.GroupBox();
+            this.comboBoxHeightUnit = new System.Windows.Forms.ComboBox();
+            this.comboBoxWidthUnit = new System.Windows.Forms.ComboBox();
+            this.labelHeight = new System.Windows.Forms.Label();
+            this.labelWidth = new System.Windows.Forms.Label();
+            this.textBoxWidth = new System.Windows.Forms.TextBox();
+            this.textBoxHeight = new System.Windows.Forms.TextBox();
+            this.labelLineEndCap = new System.Windows.Forms.Label();
+            this.labelLineStartCap = new System.Windows.Forms.Label();
             this.labelLineWidth = new System.Windows.Forms.Label();
-            this._f12b6_ = new System.Windows.Forms.Label();
-            this._f12b5_ = new System.Windows.Forms.CheckBox();
-            this._f12ae_ = new System.Windows.Forms.GroupBox();
+            this.labelLineStyle = new System.Windows.Forms.Label();
+            this.checkBoxFillColor = new System.Windows.Forms.CheckBox();
+            this.groupBoxArc = new System.Windows.Forms.GroupBox();
             this._f89f_ = new System.Windows.Forms.Label();
             this._f277_ = new System.Windows.Forms.Label();
-            this._f12ab_ = new System.Windows.Forms.TextBox();
-            this._f12ad_ = new System.Windows.Forms.TextBox();
-            this._f16ad_ = new System.Windows.Forms.Label();
-            this._f16ae_ = new System.Windows.Forms.Label();
-            this._f26a_ = new System.Windows.Forms.Button();
-            this._f12af_ = new LineCtrls._c2a7_();
-            this._f12ac_ = new LineCtrls._c2a7_();
-            this._f3a8_ = new LineCtrls._c2a9_();
-            this._f3a7_ = new LineCtrls.LineStyleControl();
-            this._f12cc_ = new System.Windows.Forms.GroupBox();
-            this._f3a6_ = new LineCtrls.ColorControl();
-            this._f16e2_ = new System.Windows.Forms.GroupBox();
-            this._f12ca_ = new LineCtrls.ColorControl();
-            this._f1698_ = new System.Windows.Forms.TabPage();
-            this._f169e_ = new System.Windows.Forms.GroupBox();
-            this._f169f_ = new System.Windows.Forms.Button();
+            this.textBoxArcEnd = new System.Windows.Forms.TextBox();
+            this.textBoxArcStart = new System.Windows.Forms.TextBox();
+            this.labelArcEndingAngle = new System.Windows.Forms.Label();
+            this.labelArcStartingAngle = new System.Windows.Forms.Label();
+            this.buttonReset = new System.Windows.Forms.Button();
+            this.endCapControl = new LineCtrls._c2a7_();
+            this.startCapControl = new LineCtrls._c2a7_();
+            this.lineWidthControl = new LineCtrls._c2a9_();
+            this.lineStyleControl = new LineCtrls.LineStyleControl();
+            this.groupBoxLineColor = new System.Windows.Forms.GroupBox();
+            this.colorControl = new LineCtrls.ColorControl();
+            this.groupBoxFillColor = new System.Windows.Forms.GroupBox();
+            this.colorControlFill = new LineCtrls.ColorControl();
+            this.tabPageImage = new System.Windows.Forms.TabPage();
+            this.groupBoxImage = new System.Windows.Forms.GroupBox();
+            this.buttonBrowseImage = new System.Windows.Forms.Button();
             this.labelFile = new System.Windows.Forms.Label();
-            this._f16a1_ = new System.Windows.Forms.CheckBox();
-            this._f16a2_ = new System.Windows.Forms.TextBox();
+            this.checkBoxExternalLink = new System.Windows.Forms.CheckBox();
+            this.textBoxImageLink = new System.Windows.Forms.TextBox();
             this.tabPageEventHandlers = new System.Windows.Forms.TabPage();
             this._f1682_ = new System.Windows.Forms.ComboBox();
             this._f1683_ = new System.Windows.Forms.ComboBox();
@@ -292,7 +292,7 @@ namespace FluidTools
             this.ButtonReverseCableDirection = new System.Windows.Forms.Button();
             this.ButtonReverseAllCableDirections = new System.Windows.Forms.Button();
             this._f2b3_ = new System.Windows.Forms.Label();
-            this._f16b5_ = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownTerminalCount = new System.Windows.Forms.NumericUpDown();
             this._f3a5_ = new System.Windows.Forms.Label();
             this.dataGridViewTerminals = new System.Windows.Forms.DataGridView();
             this._f16de_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -311,21 +311,21 @@ namespace FluidTools
             this.toolStripButtonTerminalRowsUp = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonTerminalRowsDown = new System.Windows.Forms.ToolStripButton();
             this.tabPageElectricCable = new System.Windows.Forms.TabPage();
-            this._f16cb_ = new System.Windows.Forms.DataGridView();
+            this.dataGridViewCables = new System.Windows.Forms.DataGridView();
             this._f16cd_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16ce_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16cf_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Page = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._f16d0_ = new System.Windows.Forms.DataGridViewButtonColumn();
-            this._f16cc_ = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownWireCount = new System.Windows.Forms.NumericUpDown();
             this._f274_ = new System.Windows.Forms.Label();
             this.labelNumberOfWires = new System.Windows.Forms.Label();
-            this._f16c2_ = new System.Windows.Forms.TabPage();
+            this.tabPageRepresentation = new System.Windows.Forms.TabPage();
             this._f11f8_ = new CompCtrls._c59_();
-            this._f16e3_ = new System.Windows.Forms.TabPage();
-            this._f16e4_ = new System.Windows.Forms.CheckBox();
-            this._f16e5_ = new System.Windows.Forms.CheckBox();
-            this._f16e6_ = new System.Windows.Forms.CheckBox();
+            this.tabPageErrorModel = new System.Windows.Forms.TabPage();
+            this.checkBoxErrorDisplayVariable = new System.Windows.Forms.CheckBox();
+            this.checkBoxErrorDisplayUnit = new System.Windows.Forms.CheckBox();
+            this.checkBoxErrorDisplayDesignation = new System.Windows.Forms.CheckBox();
             this.dataGridViewErrorModel = new System.Windows.Forms.DataGridView();
             this._fd6a_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._fd6b_ = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -336,18 +336,18 @@ namespace FluidTools
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
             this._f166a_ = new System.Windows.Forms.TextBox();
-            this._f166b_ = new System.Windows.Forms.TextBox();
-            this._f166c_ = new System.Windows.Forms.Button();
+            this.textBoxPartNumber = new System.Windows.Forms.TextBox();
+            this.buttonFind = new System.Windows.Forms.Button();
             this.systemFontDialog = new System.Windows.Forms.FontDialog();
-            this._f27b_ = new System.Windows.Forms.ColorDialog();
-            this._f1671_ = new System.Windows.Forms.ColorDialog();
+            this.colorDialogText = new System.Windows.Forms.ColorDialog();
+            this.colorDialogBackground = new System.Windows.Forms.ColorDialog();
             this.label3 = new System.Windows.Forms.Label();
-            this._f316_ = new System.Windows.Forms.ComboBox();
-            this._f1675_ = new System.Windows.Forms.TextBox();
+            this.comboBoxLayer = new System.Windows.Forms.ComboBox();
+            this.textBoxFullDesignation = new System.Windows.Forms.TextBox();
             this._f1676_ = new System.Windows.Forms.CheckBox();
-            this._f413_ = new System.Windows.Forms.TextBox();
+            this.textBoxDescription = new System.Windows.Forms.TextBox();
             this._f2cc_ = new System.Windows.Forms.Label();
-            this._f12ba_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxDisplayInPartsLists = new System.Windows.Forms.CheckBox();
             this.buttonHelp = new System.Windows.Forms.Button();
             this._f273_ = new System.Windows.Forms.Label();
             this._f9e1_ = new System.Windows.Forms.TextBox();
@@ -366,41 +366,41 @@ namespace FluidTools
             this.toolStripButton7 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton8 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton9 = new System.Windows.Forms.ToolStripButton();
-            this._f16dd_ = new System.Windows.Forms.CheckBox();
-            this._f16ef_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxShowAllSettings = new System.Windows.Forms.CheckBox();
+            this.checkBoxBackgroundColor = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).BeginInit();
-            this._f1664_.SuspendLayout();
-            this._f1697_.SuspendLayout();
-            this._f16d3_.SuspendLayout();
-            this._f1665_.SuspendLayout();
+            this.tabControlProperties.SuspendLayout();
+            this.tabPageDesignationDetails.SuspendLayout();
+            this.groupBoxParentSymbol.SuspendLayout();
+            this.tabPageParameters.SuspendLayout();
             this.tabPageConnectionLabels.SuspendLayout();
             this._f16be_.SuspendLayout();
-            this._f166d_.SuspendLayout();
-            this._f16d7_.SuspendLayout();
+            this.tabPageText.SuspendLayout();
+            this.groupBoxCustomTranslations.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this._f14a6_.SuspendLayout();
             this._f264_.SuspendLayout();
             this._f26c_.SuspendLayout();
             this._f2bc_.SuspendLayout();
-            this._f1666_.SuspendLayout();
-            this._f1695_.SuspendLayout();
+            this.tabPageCatalogue.SuspendLayout();
+            this.toolStripDKI.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).BeginInit();
-            this._f1668_.SuspendLayout();
-            this._f1696_.SuspendLayout();
+            this.tabPageUserAttributes.SuspendLayout();
+            this.toolStripUser.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).BeginInit();
-            this._f1674_.SuspendLayout();
-            this._f12d0_.SuspendLayout();
-            this._f12ce_.SuspendLayout();
-            this._f16a9_.SuspendLayout();
-            this._f16a3_.SuspendLayout();
-            this._f12b2_.SuspendLayout();
-            this._f12b7_.SuspendLayout();
-            this._f1699_.SuspendLayout();
-            this._f12ae_.SuspendLayout();
-            this._f12cc_.SuspendLayout();
-            this._f16e2_.SuspendLayout();
-            this._f1698_.SuspendLayout();
-            this._f169e_.SuspendLayout();
+            this.tabPageDrawing.SuspendLayout();
+            this.groupBoxFillMode.SuspendLayout();
+            this.groupBoxHatching.SuspendLayout();
+            this.groupBoxRotation.SuspendLayout();
+            this.groupBoxPosition.SuspendLayout();
+            this.groupBoxImageLocation.SuspendLayout();
+            this.groupBoxScale.SuspendLayout();
+            this.groupBoxSize.SuspendLayout();
+            this.groupBoxArc.SuspendLayout();
+            this.groupBoxLineColor.SuspendLayout();
+            this.groupBoxFillColor.SuspendLayout();
+            this.tabPageImage.SuspendLayout();
+            this.groupBoxImage.SuspendLayout();
             this.tabPageEventHandlers.SuspendLayout();
             this.tabPageConfigureValve.SuspendLayout();
             this.groupBoxLocation.SuspendLayout();
@@ -416,14 +416,14 @@ namespace FluidTools
             this._f1689_.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this._f37d_)).BeginInit();
             this.tabPageTerminals.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownTerminalCount)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTerminals)).BeginInit();
             this.toolStrip3.SuspendLayout();
             this.tabPageElectricCable.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16cb_)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this._f16cc_)).BeginInit();
-            this._f16c2_.SuspendLayout();
-            this._f16e3_.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCables)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownWireCount)).BeginInit();
+            this.tabPageRepresentation.SuspendLayout();
+            this.tabPageErrorModel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.PreviewBox)).BeginInit();
             this.SuspendLayout();
@@ -540,104 +540,104 @@ namespace FluidTools
             this.ButtonApply.UseVisualStyleBackColor = true;
             this.ButtonApply.Click += new System.EventHandler(this.ButtonApply_Click);
             // 
-            // _f1664_
+            // tabControlProperties
             // 
-            this._f1664_.Controls.Add(this._f1697_);
-            this._f1664_.Controls.Add(this._f1665_);
-            this._f1664_.Controls.Add(this.tabPageConnectionLabels);
-            this._f1664_.Controls.Add(this._f166d_);
-            this._f1664_.Controls.Add(this._f1666_);
-            this._f1664_.Controls.Add(this._f1668_);
-            this._f1664_.Controls.Add(this._f1674_);
-            this._f1664_.Controls.Add(this._f1698_);
-            this._f1664_.Controls.Add(this.tabPageEventHandlers);
-            this._f1664_.Controls.Add(this.tabPageConfigureValve);
-            this._f1664_.Controls.Add(this.tabPageConfigureCylinder);
-            this._f1664_.Controls.Add(this.tabPageTerminals);
-            this._f1664_.Controls.Add(this.tabPageElectricCable);
-            this._f1664_.Controls.Add(this._f16c2_);
-            this._f1664_.Controls.Add(this._f16e3_);
-            this._f1664_.Location = new System.Drawing.Point(12, 169);
-            this._f1664_.Margin = new System.Windows.Forms.Padding(0);
-            this._f1664_.Name = "_f1664_";
-            this._f1664_.SelectedIndex = 0;
-            this._f1664_.Size = new System.Drawing.Size(571, 341);
-            this._f1664_.SizeMode = System.Windows.Forms.TabSizeMode.FillToRight;
-            this._f1664_.TabIndex = 0;
-            this._f1664_.SelectedIndexChanged += new System.EventHandler(this._f15e3_);
+            this.tabControlProperties.Controls.Add(this.tabPageDesignationDetails);
+            this.tabControlProperties.Controls.Add(this.tabPageParameters);
+            this.tabControlProperties.Controls.Add(this.tabPageConnectionLabels);
+            this.tabControlProperties.Controls.Add(this.tabPageText);
+            this.tabControlProperties.Controls.Add(this.tabPageCatalogue);
+            this.tabControlProperties.Controls.Add(this.tabPageUserAttributes);
+            this.tabControlProperties.Controls.Add(this.tabPageDrawing);
+            this.tabControlProperties.Controls.Add(this.tabPageImage);
+            this.tabControlProperties.Controls.Add(this.tabPageEventHandlers);
+            this.tabControlProperties.Controls.Add(this.tabPageConfigureValve);
+            this.tabControlProperties.Controls.Add(this.tabPageConfigureCylinder);
+            this.tabControlProperties.Controls.Add(this.tabPageTerminals);
+            this.tabControlProperties.Controls.Add(this.tabPageElectricCable);
+            this.tabControlProperties.Controls.Add(this.tabPageRepresentation);
+            this.tabControlProperties.Controls.Add(this.tabPageErrorModel);
+            this.tabControlProperties.Location = new System.Drawing.Point(12, 169);
+            this.tabControlProperties.Margin = new System.Windows.Forms.Padding(0);
+            this.tabControlProperties.Name = "_f1664_";
+            this.tabControlProperties.SelectedIndex = 0;
+            this.tabControlProperties.Size = new System.Drawing.Size(571, 341);
+            this.tabControlProperties.SizeMode = System.Windows.Forms.TabSizeMode.FillToRight;
+            this.tabControlProperties.TabIndex = 0;
+            this.tabControlProperties.SelectedIndexChanged += new System.EventHandler(this._f15e3_);
             // 
-            // _f1697_
+            // tabPageDesignationDetails
             // 
-            this._f1697_.Controls.Add(this._f16d3_);
-            this._f1697_.Controls.Add(this._f16d2_);
-            this._f1697_.Controls.Add(this.checkBoxTreatAsContactActuator);
-            this._f1697_.Controls.Add(this.checkBoxDoNotUseForLineDesignation);
-            this._f1697_.Controls.Add(this._f16bf_);
-            this._f1697_.Controls.Add(this._f12d4_);
-            this._f1697_.Location = new System.Drawing.Point(4, 22);
-            this._f1697_.Name = "_f1697_";
-            this._f1697_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1697_.Size = new System.Drawing.Size(563, 315);
-            this._f1697_.TabIndex = 8;
-            this._f1697_.Text = "~TabIdentificationDetails";
-            this._f1697_.UseVisualStyleBackColor = true;
+            this.tabPageDesignationDetails.Controls.Add(this.groupBoxParentSymbol);
+            this.tabPageDesignationDetails.Controls.Add(this.comboBoxSymbolType);
+            this.tabPageDesignationDetails.Controls.Add(this.checkBoxTreatAsContactActuator);
+            this.tabPageDesignationDetails.Controls.Add(this.checkBoxDoNotUseForLineDesignation);
+            this.tabPageDesignationDetails.Controls.Add(this.buttonFindTarget);
+            this.tabPageDesignationDetails.Controls.Add(this.designationControl);
+            this.tabPageDesignationDetails.Location = new System.Drawing.Point(4, 22);
+            this.tabPageDesignationDetails.Name = "_f1697_";
+            this.tabPageDesignationDetails.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageDesignationDetails.Size = new System.Drawing.Size(563, 315);
+            this.tabPageDesignationDetails.TabIndex = 8;
+            this.tabPageDesignationDetails.Text = "~TabIdentificationDetails";
+            this.tabPageDesignationDetails.UseVisualStyleBackColor = true;
             // 
-            // _f16d3_
+            // groupBoxParentSymbol
             // 
-            this._f16d3_.Controls.Add(this._f16d4_);
-            this._f16d3_.Controls.Add(this._f16c8_);
-            this._f16d3_.Controls.Add(this._f16c7_);
-            this._f16d3_.Location = new System.Drawing.Point(223, 10);
-            this._f16d3_.Name = "_f16d3_";
-            this._f16d3_.Size = new System.Drawing.Size(330, 78);
-            this._f16d3_.TabIndex = 31;
-            this._f16d3_.TabStop = false;
-            this._f16d3_.Text = "~ParentSymbol";
+            this.groupBoxParentSymbol.Controls.Add(this.buttonFindParent);
+            this.groupBoxParentSymbol.Controls.Add(this.comboBoxParentDesignation);
+            this.groupBoxParentSymbol.Controls.Add(this.buttonBrowseParent);
+            this.groupBoxParentSymbol.Location = new System.Drawing.Point(223, 10);
+            this.groupBoxParentSymbol.Name = "_f16d3_";
+            this.groupBoxParentSymbol.Size = new System.Drawing.Size(330, 78);
+            this.groupBoxParentSymbol.TabIndex = 31;
+            this.groupBoxParentSymbol.TabStop = false;
+            this.groupBoxParentSymbol.Text = "~ParentSymbol";
             // 
-            // _f16d4_
+            // buttonFindParent
             // 
-            this._f16d4_.Enabled = false;
-            this._f16d4_.Location = new System.Drawing.Point(185, 46);
-            this._f16d4_.Name = "_f16d4_";
-            this._f16d4_.Size = new System.Drawing.Size(139, 23);
-            this._f16d4_.TabIndex = 26;
-            this._f16d4_.Text = "~ButtonFindTarget";
-            this._f16d4_.UseVisualStyleBackColor = true;
-            this._f16d4_.Click += new System.EventHandler(this._f1639_);
+            this.buttonFindParent.Enabled = false;
+            this.buttonFindParent.Location = new System.Drawing.Point(185, 46);
+            this.buttonFindParent.Name = "_f16d4_";
+            this.buttonFindParent.Size = new System.Drawing.Size(139, 23);
+            this.buttonFindParent.TabIndex = 26;
+            this.buttonFindParent.Text = "~ButtonFindTarget";
+            this.buttonFindParent.UseVisualStyleBackColor = true;
+            this.buttonFindParent.Click += new System.EventHandler(this._f1639_);
             // 
-            // _f16c8_
+            // comboBoxParentDesignation
             // 
-            this._f16c8_.FormattingEnabled = true;
-            this._f16c8_.Location = new System.Drawing.Point(10, 19);
-            this._f16c8_.Name = "_f16c8_";
-            this._f16c8_.Size = new System.Drawing.Size(314, 21);
-            this._f16c8_.TabIndex = 25;
-            this._f16c8_.SelectedIndexChanged += new System.EventHandler(this._f1637_);
-            this._f16c8_.TextChanged += new System.EventHandler(this._f1637_);
+            this.comboBoxParentDesignation.FormattingEnabled = true;
+            this.comboBoxParentDesignation.Location = new System.Drawing.Point(10, 19);
+            this.comboBoxParentDesignation.Name = "_f16c8_";
+            this.comboBoxParentDesignation.Size = new System.Drawing.Size(314, 21);
+            this.comboBoxParentDesignation.TabIndex = 25;
+            this.comboBoxParentDesignation.SelectedIndexChanged += new System.EventHandler(this._f1637_);
+            this.comboBoxParentDesignation.TextChanged += new System.EventHandler(this._f1637_);
             // 
-            // _f16c7_
+            // buttonBrowseParent
             // 
-            this._f16c7_.Location = new System.Drawing.Point(58, 46);
-            this._f16c7_.Name = "_f16c7_";
-            this._f16c7_.Size = new System.Drawing.Size(121, 23);
-            this._f16c7_.TabIndex = 21;
-            this._f16c7_.Text = "~ButtonBrowse";
-            this._f16c7_.UseVisualStyleBackColor = true;
-            this._f16c7_.Click += new System.EventHandler(this.buttonBrowseObjects_Click);
+            this.buttonBrowseParent.Location = new System.Drawing.Point(58, 46);
+            this.buttonBrowseParent.Name = "_f16c7_";
+            this.buttonBrowseParent.Size = new System.Drawing.Size(121, 23);
+            this.buttonBrowseParent.TabIndex = 21;
+            this.buttonBrowseParent.Text = "~ButtonBrowse";
+            this.buttonBrowseParent.UseVisualStyleBackColor = true;
+            this.buttonBrowseParent.Click += new System.EventHandler(this.buttonBrowseObjects_Click);
             // 
-            // _f16d2_
+            // comboBoxSymbolType
             // 
-            this._f16d2_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16d2_.FormattingEnabled = true;
-            this._f16d2_.Items.AddRange(new object[] {
+            this.comboBoxSymbolType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxSymbolType.FormattingEnabled = true;
+            this.comboBoxSymbolType.Items.AddRange(new object[] {
             "~PrimarySymbol",
             "~SecondarySymbol",
             "~SubSymbol"});
-            this._f16d2_.Location = new System.Drawing.Point(6, 61);
-            this._f16d2_.Name = "_f16d2_";
-            this._f16d2_.Size = new System.Drawing.Size(196, 21);
-            this._f16d2_.TabIndex = 29;
-            this._f16d2_.SelectedIndexChanged += new System.EventHandler(this.comboBoxSymbolType_SelectedIndexChanged);
+            this.comboBoxSymbolType.Location = new System.Drawing.Point(6, 61);
+            this.comboBoxSymbolType.Name = "_f16d2_";
+            this.comboBoxSymbolType.Size = new System.Drawing.Size(196, 21);
+            this.comboBoxSymbolType.TabIndex = 29;
+            this.comboBoxSymbolType.SelectedIndexChanged += new System.EventHandler(this.comboBoxSymbolType_SelectedIndexChanged);
             // 
             // checkBoxTreatAsContactActuator
             // 
@@ -660,68 +660,68 @@ namespace FluidTools
             this.checkBoxDoNotUseForLineDesignation.UseVisualStyleBackColor = true;
             this.checkBoxDoNotUseForLineDesignation.CheckedChanged += new System.EventHandler(this.checkBoxDoNotUseForLineDesignation_CheckedChanged);
             // 
-            // _f16bf_
+            // buttonFindTarget
             // 
-            this._f16bf_.Location = new System.Drawing.Point(6, 10);
-            this._f16bf_.Name = "_f16bf_";
-            this._f16bf_.Size = new System.Drawing.Size(156, 23);
-            this._f16bf_.TabIndex = 5;
-            this._f16bf_.Text = "~ButtonFindTarget";
-            this._f16bf_.UseVisualStyleBackColor = true;
-            this._f16bf_.Click += new System.EventHandler(this.buttonSourceConnector_Click);
+            this.buttonFindTarget.Location = new System.Drawing.Point(6, 10);
+            this.buttonFindTarget.Name = "_f16bf_";
+            this.buttonFindTarget.Size = new System.Drawing.Size(156, 23);
+            this.buttonFindTarget.TabIndex = 5;
+            this.buttonFindTarget.Text = "~ButtonFindTarget";
+            this.buttonFindTarget.UseVisualStyleBackColor = true;
+            this.buttonFindTarget.Click += new System.EventHandler(this.buttonSourceConnector_Click);
             // 
-            // _f12d4_
+            // designationControl
             // 
-            this._f12d4_.DesignatingSystem = GalriVia.FTComponent.DesignatingSystem.None;
-            this._f12d4_.Indeterminate = false;
-            this._f12d4_.Location = new System.Drawing.Point(6, 106);
-            this._f12d4_.Name = "_f12d4_";
-            this._f12d4_.Size = new System.Drawing.Size(551, 214);
-            this._f12d4_.TabIndex = 0;
+            this.designationControl.DesignatingSystem = GalriVia.FTComponent.DesignatingSystem.None;
+            this.designationControl.Indeterminate = false;
+            this.designationControl.Location = new System.Drawing.Point(6, 106);
+            this.designationControl.Name = "_f12d4_";
+            this.designationControl.Size = new System.Drawing.Size(551, 214);
+            this.designationControl.TabIndex = 0;
             // 
-            // _f1665_
+            // tabPageParameters
             // 
-            this._f1665_.BackColor = System.Drawing.SystemColors.Control;
-            this._f1665_.Controls.Add(this._f16dc_);
-            this._f1665_.Controls.Add(this._f16da_);
-            this._f1665_.Controls.Add(this._f16db_);
-            this._f1665_.Controls.Add(this.dataGridViewParameters);
-            this._f1665_.Location = new System.Drawing.Point(4, 22);
-            this._f1665_.Name = "_f1665_";
-            this._f1665_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1665_.Size = new System.Drawing.Size(563, 315);
-            this._f1665_.TabIndex = 0;
-            this._f1665_.Text = "~TabComponentParameters";
+            this.tabPageParameters.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageParameters.Controls.Add(this.checkBoxDisplayParameterVariable);
+            this.tabPageParameters.Controls.Add(this.checkBoxDisplayUnit);
+            this.tabPageParameters.Controls.Add(this.checkBoxDisplayParameterDesignation);
+            this.tabPageParameters.Controls.Add(this.dataGridViewParameters);
+            this.tabPageParameters.Location = new System.Drawing.Point(4, 22);
+            this.tabPageParameters.Name = "_f1665_";
+            this.tabPageParameters.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageParameters.Size = new System.Drawing.Size(563, 315);
+            this.tabPageParameters.TabIndex = 0;
+            this.tabPageParameters.Text = "~TabComponentParameters";
             // 
-            // _f16dc_
+            // checkBoxDisplayParameterVariable
             // 
-            this._f16dc_.AutoSize = true;
-            this._f16dc_.Location = new System.Drawing.Point(192, 6);
-            this._f16dc_.Name = "_f16dc_";
-            this._f16dc_.Size = new System.Drawing.Size(184, 17);
-            this._f16dc_.TabIndex = 11;
-            this._f16dc_.Text = "~OptionDisplayParameterVariable";
-            this._f16dc_.UseVisualStyleBackColor = true;
+            this.checkBoxDisplayParameterVariable.AutoSize = true;
+            this.checkBoxDisplayParameterVariable.Location = new System.Drawing.Point(192, 6);
+            this.checkBoxDisplayParameterVariable.Name = "_f16dc_";
+            this.checkBoxDisplayParameterVariable.Size = new System.Drawing.Size(184, 17);
+            this.checkBoxDisplayParameterVariable.TabIndex = 11;
+            this.checkBoxDisplayParameterVariable.Text = "~OptionDisplayParameterVariable";
+            this.checkBoxDisplayParameterVariable.UseVisualStyleBackColor = true;
             // 
-            // _f16da_
+            // checkBoxDisplayUnit
             // 
-            this._f16da_.AutoSize = true;
-            this._f16da_.Location = new System.Drawing.Point(382, 6);
-            this._f16da_.Name = "_f16da_";
-            this._f16da_.Size = new System.Drawing.Size(117, 17);
-            this._f16da_.TabIndex = 10;
-            this._f16da_.Text = "~OptionDisplayUnit";
-            this._f16da_.UseVisualStyleBackColor = true;
+            this.checkBoxDisplayUnit.AutoSize = true;
+            this.checkBoxDisplayUnit.Location = new System.Drawing.Point(382, 6);
+            this.checkBoxDisplayUnit.Name = "_f16da_";
+            this.checkBoxDisplayUnit.Size = new System.Drawing.Size(117, 17);
+            this.checkBoxDisplayUnit.TabIndex = 10;
+            this.checkBoxDisplayUnit.Text = "~OptionDisplayUnit";
+            this.checkBoxDisplayUnit.UseVisualStyleBackColor = true;
             // 
-            // _f16db_
+            // checkBoxDisplayParameterDesignation
             // 
-            this._f16db_.AutoSize = true;
-            this._f16db_.Location = new System.Drawing.Point(6, 6);
-            this._f16db_.Name = "_f16db_";
-            this._f16db_.Size = new System.Drawing.Size(202, 17);
-            this._f16db_.TabIndex = 9;
-            this._f16db_.Text = "~OptionDisplayParameterDesignation";
-            this._f16db_.UseVisualStyleBackColor = true;
+            this.checkBoxDisplayParameterDesignation.AutoSize = true;
+            this.checkBoxDisplayParameterDesignation.Location = new System.Drawing.Point(6, 6);
+            this.checkBoxDisplayParameterDesignation.Name = "_f16db_";
+            this.checkBoxDisplayParameterDesignation.Size = new System.Drawing.Size(202, 17);
+            this.checkBoxDisplayParameterDesignation.TabIndex = 9;
+            this.checkBoxDisplayParameterDesignation.Text = "~OptionDisplayParameterDesignation";
+            this.checkBoxDisplayParameterDesignation.UseVisualStyleBackColor = true;
             // 
             // tabPageConnectionLabels
             // 
@@ -798,45 +798,45 @@ namespace FluidTools
             this._f16b9_.Size = new System.Drawing.Size(272, 92);
             this._f16b9_.TabIndex = 1;
             // 
-            // _f166d_
+            // tabPageText
             // 
-            this._f166d_.Controls.Add(this._f16d7_);
-            this._f166d_.Controls.Add(this.ButtonShowTranslationTable);
-            this._f166d_.Controls.Add(this._f16c3_);
-            this._f166d_.Controls.Add(this._f16c0_);
-            this._f166d_.Controls.Add(this._f1690_);
-            this._f166d_.Controls.Add(this._f1691_);
-            this._f166d_.Controls.Add(this._f168c_);
-            this._f166d_.Controls.Add(this._f168d_);
-            this._f166d_.Controls.Add(this._f168e_);
-            this._f166d_.Controls.Add(this._f168f_);
-            this._f166d_.Controls.Add(this._f168a_);
-            this._f166d_.Controls.Add(this.ButtonLaunchCharacterMap);
-            this._f166d_.Controls.Add(this._f1673_);
-            this._f166d_.Controls.Add(this.groupBox1);
-            this._f166d_.Controls.Add(this._f323_);
-            this._f166d_.Controls.Add(this._f1670_);
-            this._f166d_.Controls.Add(this._f264_);
-            this._f166d_.Location = new System.Drawing.Point(4, 22);
-            this._f166d_.Name = "_f166d_";
-            this._f166d_.Padding = new System.Windows.Forms.Padding(3);
-            this._f166d_.Size = new System.Drawing.Size(563, 315);
-            this._f166d_.TabIndex = 3;
-            this._f166d_.Text = "~TabEditText";
-            this._f166d_.UseVisualStyleBackColor = true;
-            this._f166d_.Enter += new System.EventHandler(this._f15fc_);
-            this._f166d_.Leave += new System.EventHandler(this._f15fd_);
+            this.tabPageText.Controls.Add(this.groupBoxCustomTranslations);
+            this.tabPageText.Controls.Add(this.ButtonShowTranslationTable);
+            this.tabPageText.Controls.Add(this.buttonAppendSymbol);
+            this.tabPageText.Controls.Add(this.buttonSourceRefComp);
+            this.tabPageText.Controls.Add(this.buttonInsertMultiply);
+            this.tabPageText.Controls.Add(this.buttonInsertBullet);
+            this.tabPageText.Controls.Add(this.buttonInsertThreeQuarters);
+            this.tabPageText.Controls.Add(this.buttonInsertHalf);
+            this.tabPageText.Controls.Add(this.buttonInsertQuarter);
+            this.tabPageText.Controls.Add(this.buttonInsertPlusMinus);
+            this.tabPageText.Controls.Add(this.buttonInsertDiameter);
+            this.tabPageText.Controls.Add(this.ButtonLaunchCharacterMap);
+            this.tabPageText.Controls.Add(this.checkBoxAttributeLink);
+            this.tabPageText.Controls.Add(this.groupBox1);
+            this.tabPageText.Controls.Add(this.buttonBrowse);
+            this.tabPageText.Controls.Add(this.richTextBoxText);
+            this.tabPageText.Controls.Add(this._f264_);
+            this.tabPageText.Location = new System.Drawing.Point(4, 22);
+            this.tabPageText.Name = "_f166d_";
+            this.tabPageText.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageText.Size = new System.Drawing.Size(563, 315);
+            this.tabPageText.TabIndex = 3;
+            this.tabPageText.Text = "~TabEditText";
+            this.tabPageText.UseVisualStyleBackColor = true;
+            this.tabPageText.Enter += new System.EventHandler(this._f15fc_);
+            this.tabPageText.Leave += new System.EventHandler(this._f15fd_);
             // 
-            // _f16d7_
+            // groupBoxCustomTranslations
             // 
-            this._f16d7_.Controls.Add(this.checkBoxInheritFromCircuit);
-            this._f16d7_.Controls.Add(this._f16d9_);
-            this._f16d7_.Location = new System.Drawing.Point(6, 238);
-            this._f16d7_.Name = "_f16d7_";
-            this._f16d7_.Size = new System.Drawing.Size(340, 42);
-            this._f16d7_.TabIndex = 16;
-            this._f16d7_.TabStop = false;
-            this._f16d7_.Text = "~LabelCustomTranslations";
+            this.groupBoxCustomTranslations.Controls.Add(this.checkBoxInheritFromCircuit);
+            this.groupBoxCustomTranslations.Controls.Add(this.comboBoxTranslationDatabase);
+            this.groupBoxCustomTranslations.Location = new System.Drawing.Point(6, 238);
+            this.groupBoxCustomTranslations.Name = "_f16d7_";
+            this.groupBoxCustomTranslations.Size = new System.Drawing.Size(340, 42);
+            this.groupBoxCustomTranslations.TabIndex = 16;
+            this.groupBoxCustomTranslations.TabStop = false;
+            this.groupBoxCustomTranslations.Text = "~LabelCustomTranslations";
             // 
             // checkBoxInheritFromCircuit
             // 
@@ -849,15 +849,15 @@ namespace FluidTools
             this.checkBoxInheritFromCircuit.UseVisualStyleBackColor = true;
             this.checkBoxInheritFromCircuit.CheckedChanged += new System.EventHandler(this.checkBoxInheritFromCircuit_CheckedChanged);
             // 
-            // _f16d9_
+            // comboBoxTranslationDatabase
             // 
-            this._f16d9_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16d9_.FormattingEnabled = true;
-            this._f16d9_.Location = new System.Drawing.Point(157, 13);
-            this._f16d9_.Name = "_f16d9_";
-            this._f16d9_.Size = new System.Drawing.Size(177, 21);
-            this._f16d9_.TabIndex = 4;
-            this._f16d9_.SelectedIndexChanged += new System.EventHandler(this._f1640_);
+            this.comboBoxTranslationDatabase.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxTranslationDatabase.FormattingEnabled = true;
+            this.comboBoxTranslationDatabase.Location = new System.Drawing.Point(157, 13);
+            this.comboBoxTranslationDatabase.Name = "_f16d9_";
+            this.comboBoxTranslationDatabase.Size = new System.Drawing.Size(177, 21);
+            this.comboBoxTranslationDatabase.TabIndex = 4;
+            this.comboBoxTranslationDatabase.SelectedIndexChanged += new System.EventHandler(this._f1640_);
             // 
             // ButtonShowTranslationTable
             // 
@@ -869,95 +869,95 @@ namespace FluidTools
             this.ButtonShowTranslationTable.UseVisualStyleBackColor = true;
             this.ButtonShowTranslationTable.Click += new System.EventHandler(this.ButtonShowTranslationTable_Click);
             // 
-            // _f16c3_
+            // buttonAppendSymbol
             // 
-            this._f16c3_.Location = new System.Drawing.Point(6, 35);
-            this._f16c3_.Name = "_f16c3_";
-            this._f16c3_.Size = new System.Drawing.Size(168, 23);
-            this._f16c3_.TabIndex = 14;
-            this._f16c3_.Text = "~ButtonPredefinedVariable";
-            this._f16c3_.UseVisualStyleBackColor = true;
-            this._f16c3_.Click += new System.EventHandler(this.buttonAppendSymbol_Click);
+            this.buttonAppendSymbol.Location = new System.Drawing.Point(6, 35);
+            this.buttonAppendSymbol.Name = "_f16c3_";
+            this.buttonAppendSymbol.Size = new System.Drawing.Size(168, 23);
+            this.buttonAppendSymbol.TabIndex = 14;
+            this.buttonAppendSymbol.Text = "~ButtonPredefinedVariable";
+            this.buttonAppendSymbol.UseVisualStyleBackColor = true;
+            this.buttonAppendSymbol.Click += new System.EventHandler(this.buttonAppendSymbol_Click);
             // 
-            // _f16c0_
+            // buttonSourceRefComp
             // 
-            this._f16c0_.Location = new System.Drawing.Point(180, 35);
-            this._f16c0_.Name = "_f16c0_";
-            this._f16c0_.Size = new System.Drawing.Size(166, 23);
-            this._f16c0_.TabIndex = 13;
-            this._f16c0_.Text = "~ButtonFindTarget";
-            this._f16c0_.UseVisualStyleBackColor = true;
-            this._f16c0_.Click += new System.EventHandler(this.buttonSourceRefComp_Click);
+            this.buttonSourceRefComp.Location = new System.Drawing.Point(180, 35);
+            this.buttonSourceRefComp.Name = "_f16c0_";
+            this.buttonSourceRefComp.Size = new System.Drawing.Size(166, 23);
+            this.buttonSourceRefComp.TabIndex = 13;
+            this.buttonSourceRefComp.Text = "~ButtonFindTarget";
+            this.buttonSourceRefComp.UseVisualStyleBackColor = true;
+            this.buttonSourceRefComp.Click += new System.EventHandler(this.buttonSourceRefComp_Click);
             // 
-            // _f1690_
+            // buttonInsertMultiply
             // 
-            this._f1690_.Location = new System.Drawing.Point(180, 286);
-            this._f1690_.Name = "_f1690_";
-            this._f1690_.Size = new System.Drawing.Size(23, 23);
-            this._f1690_.TabIndex = 10;
-            this._f1690_.Text = "×";
-            this._f1690_.UseVisualStyleBackColor = true;
-            this._f1690_.Click += new System.EventHandler(this._f160a_);
+            this.buttonInsertMultiply.Location = new System.Drawing.Point(180, 286);
+            this.buttonInsertMultiply.Name = "_f1690_";
+            this.buttonInsertMultiply.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertMultiply.TabIndex = 10;
+            this.buttonInsertMultiply.Text = "×";
+            this.buttonInsertMultiply.UseVisualStyleBackColor = true;
+            this.buttonInsertMultiply.Click += new System.EventHandler(this._f160a_);
             // 
-            // _f1691_
+            // buttonInsertBullet
             // 
-            this._f1691_.Location = new System.Drawing.Point(151, 286);
-            this._f1691_.Name = "_f1691_";
-            this._f1691_.Size = new System.Drawing.Size(23, 23);
-            this._f1691_.TabIndex = 9;
-            this._f1691_.Text = "•";
-            this._f1691_.UseVisualStyleBackColor = true;
-            this._f1691_.Click += new System.EventHandler(this._f1609_);
+            this.buttonInsertBullet.Location = new System.Drawing.Point(151, 286);
+            this.buttonInsertBullet.Name = "_f1691_";
+            this.buttonInsertBullet.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertBullet.TabIndex = 9;
+            this.buttonInsertBullet.Text = "•";
+            this.buttonInsertBullet.UseVisualStyleBackColor = true;
+            this.buttonInsertBullet.Click += new System.EventHandler(this._f1609_);
             // 
-            // _f168c_
+            // buttonInsertThreeQuarters
             // 
-            this._f168c_.Location = new System.Drawing.Point(122, 286);
-            this._f168c_.Name = "_f168c_";
-            this._f168c_.Size = new System.Drawing.Size(23, 23);
-            this._f168c_.TabIndex = 8;
-            this._f168c_.Text = "¾";
-            this._f168c_.UseVisualStyleBackColor = true;
-            this._f168c_.Click += new System.EventHandler(this._f1608_);
+            this.buttonInsertThreeQuarters.Location = new System.Drawing.Point(122, 286);
+            this.buttonInsertThreeQuarters.Name = "_f168c_";
+            this.buttonInsertThreeQuarters.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertThreeQuarters.TabIndex = 8;
+            this.buttonInsertThreeQuarters.Text = "¾";
+            this.buttonInsertThreeQuarters.UseVisualStyleBackColor = true;
+            this.buttonInsertThreeQuarters.Click += new System.EventHandler(this._f1608_);
             // 
-            // _f168d_
+            // buttonInsertHalf
             // 
-            this._f168d_.Location = new System.Drawing.Point(93, 286);
-            this._f168d_.Name = "_f168d_";
-            this._f168d_.Size = new System.Drawing.Size(23, 23);
-            this._f168d_.TabIndex = 7;
-            this._f168d_.Text = "½";
-            this._f168d_.UseVisualStyleBackColor = true;
-            this._f168d_.Click += new System.EventHandler(this._f1607_);
+            this.buttonInsertHalf.Location = new System.Drawing.Point(93, 286);
+            this.buttonInsertHalf.Name = "_f168d_";
+            this.buttonInsertHalf.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertHalf.TabIndex = 7;
+            this.buttonInsertHalf.Text = "½";
+            this.buttonInsertHalf.UseVisualStyleBackColor = true;
+            this.buttonInsertHalf.Click += new System.EventHandler(this._f1607_);
             // 
-            // _f168e_
+            // buttonInsertQuarter
             // 
-            this._f168e_.Location = new System.Drawing.Point(64, 286);
-            this._f168e_.Name = "_f168e_";
-            this._f168e_.Size = new System.Drawing.Size(23, 23);
-            this._f168e_.TabIndex = 6;
-            this._f168e_.Text = "¼";
-            this._f168e_.UseVisualStyleBackColor = true;
-            this._f168e_.Click += new System.EventHandler(this._f1606_);
+            this.buttonInsertQuarter.Location = new System.Drawing.Point(64, 286);
+            this.buttonInsertQuarter.Name = "_f168e_";
+            this.buttonInsertQuarter.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertQuarter.TabIndex = 6;
+            this.buttonInsertQuarter.Text = "¼";
+            this.buttonInsertQuarter.UseVisualStyleBackColor = true;
+            this.buttonInsertQuarter.Click += new System.EventHandler(this._f1606_);
             // 
-            // _f168f_
+            // buttonInsertPlusMinus
             // 
-            this._f168f_.Location = new System.Drawing.Point(35, 286);
-            this._f168f_.Name = "_f168f_";
-            this._f168f_.Size = new System.Drawing.Size(23, 23);
-            this._f168f_.TabIndex = 5;
-            this._f168f_.Text = "±";
-            this._f168f_.UseVisualStyleBackColor = true;
-            this._f168f_.Click += new System.EventHandler(this._f1605_);
+            this.buttonInsertPlusMinus.Location = new System.Drawing.Point(35, 286);
+            this.buttonInsertPlusMinus.Name = "_f168f_";
+            this.buttonInsertPlusMinus.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertPlusMinus.TabIndex = 5;
+            this.buttonInsertPlusMinus.Text = "±";
+            this.buttonInsertPlusMinus.UseVisualStyleBackColor = true;
+            this.buttonInsertPlusMinus.Click += new System.EventHandler(this._f1605_);
             // 
-            // _f168a_
+            // buttonInsertDiameter
             // 
-            this._f168a_.Location = new System.Drawing.Point(6, 286);
-            this._f168a_.Name = "_f168a_";
-            this._f168a_.Size = new System.Drawing.Size(23, 23);
-            this._f168a_.TabIndex = 4;
-            this._f168a_.Text = "Ø";
-            this._f168a_.UseVisualStyleBackColor = true;
-            this._f168a_.Click += new System.EventHandler(this._f1604_);
+            this.buttonInsertDiameter.Location = new System.Drawing.Point(6, 286);
+            this.buttonInsertDiameter.Name = "_f168a_";
+            this.buttonInsertDiameter.Size = new System.Drawing.Size(23, 23);
+            this.buttonInsertDiameter.TabIndex = 4;
+            this.buttonInsertDiameter.Text = "Ø";
+            this.buttonInsertDiameter.UseVisualStyleBackColor = true;
+            this.buttonInsertDiameter.Click += new System.EventHandler(this._f1604_);
             // 
             // ButtonLaunchCharacterMap
             // 
@@ -969,26 +969,26 @@ namespace FluidTools
             this.ButtonLaunchCharacterMap.UseVisualStyleBackColor = true;
             this.ButtonLaunchCharacterMap.Click += new System.EventHandler(this.ButtonLaunchCharacterMap_Click);
             // 
-            // _f1673_
+            // checkBoxAttributeLink
             // 
-            this._f1673_.AutoSize = true;
-            this._f1673_.Location = new System.Drawing.Point(6, 10);
-            this._f1673_.Name = "_f1673_";
-            this._f1673_.Size = new System.Drawing.Size(100, 17);
-            this._f1673_.TabIndex = 3;
-            this._f1673_.Text = "~IsAttributeLink";
-            this._f1673_.UseVisualStyleBackColor = true;
-            this._f1673_.CheckedChanged += new System.EventHandler(this._f15e0_);
+            this.checkBoxAttributeLink.AutoSize = true;
+            this.checkBoxAttributeLink.Location = new System.Drawing.Point(6, 10);
+            this.checkBoxAttributeLink.Name = "_f1673_";
+            this.checkBoxAttributeLink.Size = new System.Drawing.Size(100, 17);
+            this.checkBoxAttributeLink.TabIndex = 3;
+            this.checkBoxAttributeLink.Text = "~IsAttributeLink";
+            this.checkBoxAttributeLink.UseVisualStyleBackColor = true;
+            this.checkBoxAttributeLink.CheckedChanged += new System.EventHandler(this._f15e0_);
             // 
             // groupBox1
             // 
-            this.groupBox1.Controls.Add(this._f16ef_);
-            this.groupBox1.Controls.Add(this._f16ed_);
+            this.groupBox1.Controls.Add(this.checkBoxBackgroundColor);
+            this.groupBox1.Controls.Add(this.comboBoxFrameStyle);
             this.groupBox1.Controls.Add(this.checkBoxFixedTextWidth);
-            this.groupBox1.Controls.Add(this._f12bc_);
-            this.groupBox1.Controls.Add(this._f267_);
-            this.groupBox1.Controls.Add(this._f1672_);
-            this.groupBox1.Controls.Add(this._f12b9_);
+            this.groupBox1.Controls.Add(this.checkBoxFrameText);
+            this.groupBox1.Controls.Add(this.buttonColor);
+            this.groupBox1.Controls.Add(this.buttonBackgroundColor);
+            this.groupBox1.Controls.Add(this.buttonFont);
             this.groupBox1.Location = new System.Drawing.Point(352, 132);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(205, 148);
@@ -996,15 +996,15 @@ namespace FluidTools
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "~TextAttributes";
             // 
-            // _f16ed_
+            // comboBoxFrameStyle
             // 
-            this._f16ed_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16ed_.FormattingEnabled = true;
-            this._f16ed_.Location = new System.Drawing.Point(30, 95);
-            this._f16ed_.Name = "_f16ed_";
-            this._f16ed_.Size = new System.Drawing.Size(168, 21);
-            this._f16ed_.TabIndex = 3;
-            this._f16ed_.SelectedValueChanged += new System.EventHandler(this._f15df_);
+            this.comboBoxFrameStyle.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxFrameStyle.FormattingEnabled = true;
+            this.comboBoxFrameStyle.Location = new System.Drawing.Point(30, 95);
+            this.comboBoxFrameStyle.Name = "_f16ed_";
+            this.comboBoxFrameStyle.Size = new System.Drawing.Size(168, 21);
+            this.comboBoxFrameStyle.TabIndex = 3;
+            this.comboBoxFrameStyle.SelectedValueChanged += new System.EventHandler(this._f15df_);
             // 
             // checkBoxFixedTextWidth
             // 
@@ -1016,68 +1016,68 @@ namespace FluidTools
             this.checkBoxFixedTextWidth.Text = "~OptionFixedTextWidth";
             this.checkBoxFixedTextWidth.UseVisualStyleBackColor = true;
             // 
-            // _f12bc_
+            // checkBoxFrameText
             // 
-            this._f12bc_.AutoSize = true;
-            this._f12bc_.Location = new System.Drawing.Point(6, 75);
-            this._f12bc_.Name = "_f12bc_";
-            this._f12bc_.Size = new System.Drawing.Size(114, 17);
-            this._f12bc_.TabIndex = 2;
-            this._f12bc_.Text = "~OptionFrameText";
-            this._f12bc_.UseVisualStyleBackColor = true;
-            this._f12bc_.CheckedChanged += new System.EventHandler(this.checkBoxFrameText_CheckedChanged);
+            this.checkBoxFrameText.AutoSize = true;
+            this.checkBoxFrameText.Location = new System.Drawing.Point(6, 75);
+            this.checkBoxFrameText.Name = "_f12bc_";
+            this.checkBoxFrameText.Size = new System.Drawing.Size(114, 17);
+            this.checkBoxFrameText.TabIndex = 2;
+            this.checkBoxFrameText.Text = "~OptionFrameText";
+            this.checkBoxFrameText.UseVisualStyleBackColor = true;
+            this.checkBoxFrameText.CheckedChanged += new System.EventHandler(this.checkBoxFrameText_CheckedChanged);
             // 
-            // _f267_
+            // buttonColor
             // 
-            this._f267_.Location = new System.Drawing.Point(111, 19);
-            this._f267_.Name = "_f267_";
-            this._f267_.Size = new System.Drawing.Size(88, 23);
-            this._f267_.TabIndex = 1;
-            this._f267_.Text = "~ButtonColor";
-            this._f267_.UseVisualStyleBackColor = true;
-            this._f267_.Click += new System.EventHandler(this._f255_);
+            this.buttonColor.Location = new System.Drawing.Point(111, 19);
+            this.buttonColor.Name = "_f267_";
+            this.buttonColor.Size = new System.Drawing.Size(88, 23);
+            this.buttonColor.TabIndex = 1;
+            this.buttonColor.Text = "~ButtonColor";
+            this.buttonColor.UseVisualStyleBackColor = true;
+            this.buttonColor.Click += new System.EventHandler(this._f255_);
             // 
-            // _f1672_
+            // buttonBackgroundColor
             // 
-            this._f1672_.Location = new System.Drawing.Point(164, 48);
-            this._f1672_.Name = "_f1672_";
-            this._f1672_.Size = new System.Drawing.Size(35, 23);
-            this._f1672_.TabIndex = 1;
-            this._f1672_.Text = "...";
-            this._f1672_.UseVisualStyleBackColor = true;
-            this._f1672_.Click += new System.EventHandler(this._f15d6_);
+            this.buttonBackgroundColor.Location = new System.Drawing.Point(164, 48);
+            this.buttonBackgroundColor.Name = "_f1672_";
+            this.buttonBackgroundColor.Size = new System.Drawing.Size(35, 23);
+            this.buttonBackgroundColor.TabIndex = 1;
+            this.buttonBackgroundColor.Text = "...";
+            this.buttonBackgroundColor.UseVisualStyleBackColor = true;
+            this.buttonBackgroundColor.Click += new System.EventHandler(this._f15d6_);
             // 
-            // _f12b9_
+            // buttonFont
             // 
-            this._f12b9_.Location = new System.Drawing.Point(6, 19);
-            this._f12b9_.Name = "_f12b9_";
-            this._f12b9_.Size = new System.Drawing.Size(99, 23);
-            this._f12b9_.TabIndex = 0;
-            this._f12b9_.Text = "~ButtonFont";
-            this._f12b9_.UseVisualStyleBackColor = true;
-            this._f12b9_.Click += new System.EventHandler(this._f126e_);
+            this.buttonFont.Location = new System.Drawing.Point(6, 19);
+            this.buttonFont.Name = "_f12b9_";
+            this.buttonFont.Size = new System.Drawing.Size(99, 23);
+            this.buttonFont.TabIndex = 0;
+            this.buttonFont.Text = "~ButtonFont";
+            this.buttonFont.UseVisualStyleBackColor = true;
+            this.buttonFont.Click += new System.EventHandler(this._f126e_);
             // 
-            // _f323_
+            // buttonBrowse
             // 
-            this._f323_.Location = new System.Drawing.Point(180, 6);
-            this._f323_.Name = "_f323_";
-            this._f323_.Size = new System.Drawing.Size(166, 23);
-            this._f323_.TabIndex = 12;
-            this._f323_.Text = "~ButtonBrowse";
-            this._f323_.UseVisualStyleBackColor = true;
-            this._f323_.Click += new System.EventHandler(this.buttonAppendAttribute_Click);
+            this.buttonBrowse.Location = new System.Drawing.Point(180, 6);
+            this.buttonBrowse.Name = "_f323_";
+            this.buttonBrowse.Size = new System.Drawing.Size(166, 23);
+            this.buttonBrowse.TabIndex = 12;
+            this.buttonBrowse.Text = "~ButtonBrowse";
+            this.buttonBrowse.UseVisualStyleBackColor = true;
+            this.buttonBrowse.Click += new System.EventHandler(this.buttonAppendAttribute_Click);
             // 
-            // _f1670_
+            // richTextBoxText
             // 
-            this._f1670_.ContextMenuStrip = this._f14a6_;
-            this._f1670_.Location = new System.Drawing.Point(6, 64);
-            this._f1670_.Name = "_f1670_";
-            this._f1670_.Size = new System.Drawing.Size(340, 168);
-            this._f1670_.TabIndex = 0;
-            this._f1670_.Text = "";
-            this._f1670_.WordWrap = false;
-            this._f1670_.TextChanged += new System.EventHandler(this._f15de_);
-            this._f1670_.KeyDown += new System.Windows.Forms.KeyEventHandler(this._f15dd_);
+            this.richTextBoxText.ContextMenuStrip = this._f14a6_;
+            this.richTextBoxText.Location = new System.Drawing.Point(6, 64);
+            this.richTextBoxText.Name = "_f1670_";
+            this.richTextBoxText.Size = new System.Drawing.Size(340, 168);
+            this.richTextBoxText.TabIndex = 0;
+            this.richTextBoxText.Text = "";
+            this.richTextBoxText.WordWrap = false;
+            this.richTextBoxText.TextChanged += new System.EventHandler(this._f15de_);
+            this.richTextBoxText.KeyDown += new System.Windows.Forms.KeyEventHandler(this._f15dd_);
             // 
             // _f14a6_
             // 
@@ -1168,9 +1168,9 @@ namespace FluidTools
             // 
             // _f26c_
             // 
-            this._f26c_.Controls.Add(this._f26d_);
-            this._f26c_.Controls.Add(this._f26e_);
-            this._f26c_.Controls.Add(this._f166e_);
+            this._f26c_.Controls.Add(this.radioTop);
+            this._f26c_.Controls.Add(this.radioBottom);
+            this._f26c_.Controls.Add(this.radioVerticalCenter);
             this._f26c_.Location = new System.Drawing.Point(105, 18);
             this._f26c_.Name = "_f26c_";
             this._f26c_.Size = new System.Drawing.Size(92, 95);
@@ -1178,47 +1178,47 @@ namespace FluidTools
             this._f26c_.TabStop = false;
             this._f26c_.Text = "~VerticalAlignment";
             // 
-            // _f26d_
+            // radioTop
             // 
-            this._f26d_.AutoSize = true;
-            this._f26d_.Location = new System.Drawing.Point(6, 19);
-            this._f26d_.Name = "_f26d_";
-            this._f26d_.Size = new System.Drawing.Size(97, 17);
-            this._f26d_.TabIndex = 0;
-            this._f26d_.TabStop = true;
-            this._f26d_.Text = "~TopAlignment";
-            this._f26d_.UseVisualStyleBackColor = true;
-            this._f26d_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioTop.AutoSize = true;
+            this.radioTop.Location = new System.Drawing.Point(6, 19);
+            this.radioTop.Name = "_f26d_";
+            this.radioTop.Size = new System.Drawing.Size(97, 17);
+            this.radioTop.TabIndex = 0;
+            this.radioTop.TabStop = true;
+            this.radioTop.Text = "~TopAlignment";
+            this.radioTop.UseVisualStyleBackColor = true;
+            this.radioTop.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
-            // _f26e_
+            // radioBottom
             // 
-            this._f26e_.AutoSize = true;
-            this._f26e_.Location = new System.Drawing.Point(6, 71);
-            this._f26e_.Name = "_f26e_";
-            this._f26e_.Size = new System.Drawing.Size(111, 17);
-            this._f26e_.TabIndex = 2;
-            this._f26e_.TabStop = true;
-            this._f26e_.Text = "~BottomAlignment";
-            this._f26e_.UseVisualStyleBackColor = true;
-            this._f26e_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioBottom.AutoSize = true;
+            this.radioBottom.Location = new System.Drawing.Point(6, 71);
+            this.radioBottom.Name = "_f26e_";
+            this.radioBottom.Size = new System.Drawing.Size(111, 17);
+            this.radioBottom.TabIndex = 2;
+            this.radioBottom.TabStop = true;
+            this.radioBottom.Text = "~BottomAlignment";
+            this.radioBottom.UseVisualStyleBackColor = true;
+            this.radioBottom.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
-            // _f166e_
+            // radioVerticalCenter
             // 
-            this._f166e_.AutoSize = true;
-            this._f166e_.Location = new System.Drawing.Point(6, 45);
-            this._f166e_.Name = "_f166e_";
-            this._f166e_.Size = new System.Drawing.Size(144, 17);
-            this._f166e_.TabIndex = 1;
-            this._f166e_.TabStop = true;
-            this._f166e_.Text = "~CenterAlignmentVertical";
-            this._f166e_.UseVisualStyleBackColor = true;
-            this._f166e_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioVerticalCenter.AutoSize = true;
+            this.radioVerticalCenter.Location = new System.Drawing.Point(6, 45);
+            this.radioVerticalCenter.Name = "_f166e_";
+            this.radioVerticalCenter.Size = new System.Drawing.Size(144, 17);
+            this.radioVerticalCenter.TabIndex = 1;
+            this.radioVerticalCenter.TabStop = true;
+            this.radioVerticalCenter.Text = "~CenterAlignmentVertical";
+            this.radioVerticalCenter.UseVisualStyleBackColor = true;
+            this.radioVerticalCenter.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
             // _f2bc_
             // 
-            this._f2bc_.Controls.Add(this._f166f_);
-            this._f2bc_.Controls.Add(this._f270_);
-            this._f2bc_.Controls.Add(this._f271_);
+            this._f2bc_.Controls.Add(this.radioHorizontalCenter);
+            this._f2bc_.Controls.Add(this.radioRight);
+            this._f2bc_.Controls.Add(this.radioLeft);
             this._f2bc_.Location = new System.Drawing.Point(6, 18);
             this._f2bc_.Name = "_f2bc_";
             this._f2bc_.Size = new System.Drawing.Size(92, 95);
@@ -1226,70 +1226,70 @@ namespace FluidTools
             this._f2bc_.TabStop = false;
             this._f2bc_.Text = "~HorizontalAlignment";
             // 
-            // _f166f_
+            // radioHorizontalCenter
             // 
-            this._f166f_.AutoSize = true;
-            this._f166f_.Location = new System.Drawing.Point(6, 45);
-            this._f166f_.Name = "_f166f_";
-            this._f166f_.Size = new System.Drawing.Size(156, 17);
-            this._f166f_.TabIndex = 1;
-            this._f166f_.TabStop = true;
-            this._f166f_.Text = "~CenterAlignmentHorizontal";
-            this._f166f_.UseVisualStyleBackColor = true;
-            this._f166f_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioHorizontalCenter.AutoSize = true;
+            this.radioHorizontalCenter.Location = new System.Drawing.Point(6, 45);
+            this.radioHorizontalCenter.Name = "_f166f_";
+            this.radioHorizontalCenter.Size = new System.Drawing.Size(156, 17);
+            this.radioHorizontalCenter.TabIndex = 1;
+            this.radioHorizontalCenter.TabStop = true;
+            this.radioHorizontalCenter.Text = "~CenterAlignmentHorizontal";
+            this.radioHorizontalCenter.UseVisualStyleBackColor = true;
+            this.radioHorizontalCenter.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
-            // _f270_
+            // radioRight
             // 
-            this._f270_.AutoSize = true;
-            this._f270_.Location = new System.Drawing.Point(6, 71);
-            this._f270_.Name = "_f270_";
-            this._f270_.Size = new System.Drawing.Size(103, 17);
-            this._f270_.TabIndex = 2;
-            this._f270_.TabStop = true;
-            this._f270_.Text = "~RightAlignment";
-            this._f270_.UseVisualStyleBackColor = true;
-            this._f270_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioRight.AutoSize = true;
+            this.radioRight.Location = new System.Drawing.Point(6, 71);
+            this.radioRight.Name = "_f270_";
+            this.radioRight.Size = new System.Drawing.Size(103, 17);
+            this.radioRight.TabIndex = 2;
+            this.radioRight.TabStop = true;
+            this.radioRight.Text = "~RightAlignment";
+            this.radioRight.UseVisualStyleBackColor = true;
+            this.radioRight.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
-            // _f271_
+            // radioLeft
             // 
-            this._f271_.AutoSize = true;
-            this._f271_.Location = new System.Drawing.Point(6, 19);
-            this._f271_.Name = "_f271_";
-            this._f271_.Size = new System.Drawing.Size(96, 17);
-            this._f271_.TabIndex = 0;
-            this._f271_.TabStop = true;
-            this._f271_.Text = "~LeftAlignment";
-            this._f271_.UseVisualStyleBackColor = true;
-            this._f271_.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioLeft.AutoSize = true;
+            this.radioLeft.Location = new System.Drawing.Point(6, 19);
+            this.radioLeft.Name = "_f271_";
+            this.radioLeft.Size = new System.Drawing.Size(96, 17);
+            this.radioLeft.TabIndex = 0;
+            this.radioLeft.TabStop = true;
+            this.radioLeft.Text = "~LeftAlignment";
+            this.radioLeft.UseVisualStyleBackColor = true;
+            this.radioLeft.CheckedChanged += new System.EventHandler(this._f15dc_);
             // 
-            // _f1666_
+            // tabPageCatalogue
             // 
-            this._f1666_.BackColor = System.Drawing.SystemColors.Control;
-            this._f1666_.Controls.Add(this._f1695_);
-            this._f1666_.Controls.Add(this.dataGridViewCatalogue);
-            this._f1666_.Location = new System.Drawing.Point(4, 22);
-            this._f1666_.Name = "_f1666_";
-            this._f1666_.Size = new System.Drawing.Size(563, 315);
-            this._f1666_.TabIndex = 1;
-            this._f1666_.Text = "~TabCatalogueProperties";
+            this.tabPageCatalogue.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageCatalogue.Controls.Add(this.toolStripDKI);
+            this.tabPageCatalogue.Controls.Add(this.dataGridViewCatalogue);
+            this.tabPageCatalogue.Location = new System.Drawing.Point(4, 22);
+            this.tabPageCatalogue.Name = "_f1666_";
+            this.tabPageCatalogue.Size = new System.Drawing.Size(563, 315);
+            this.tabPageCatalogue.TabIndex = 1;
+            this.tabPageCatalogue.Text = "~TabCatalogueProperties";
             // 
-            // _f1695_
+            // toolStripDKI
             // 
-            this._f1695_.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this._f1695_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripDKI.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolStripDKI.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButtonDKICut,
             this.toolStripButtonDKICopy,
             this.toolStripButtonDKIPaste,
             this.toolStripSeparator3,
             this.toolStripButtonDKIDelete,
             this.toolStripSeparator9,
-            this._f16ee_});
-            this._f1695_.Location = new System.Drawing.Point(0, 0);
-            this._f1695_.Name = "_f1695_";
-            this._f1695_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            this._f1695_.Size = new System.Drawing.Size(563, 25);
-            this._f1695_.TabIndex = 10;
-            this._f1695_.Text = "toolStrip1";
+            this.toolStripButtonDKIEdit});
+            this.toolStripDKI.Location = new System.Drawing.Point(0, 0);
+            this.toolStripDKI.Name = "_f1695_";
+            this.toolStripDKI.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.toolStripDKI.Size = new System.Drawing.Size(563, 25);
+            this.toolStripDKI.TabIndex = 10;
+            this.toolStripDKI.Text = "toolStrip1";
             // 
             // toolStripButtonDKICut
             // 
@@ -1341,15 +1341,15 @@ namespace FluidTools
             this.toolStripSeparator9.Name = "toolStripSeparator9";
             this.toolStripSeparator9.Size = new System.Drawing.Size(6, 25);
             // 
-            // _f16ee_
+            // toolStripButtonDKIEdit
             // 
-            this._f16ee_.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this._f16ee_.Image = global::FluidTools.Properties.Resources.MenuItemEdit_Image;
-            this._f16ee_.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this._f16ee_.Name = "_f16ee_";
-            this._f16ee_.Size = new System.Drawing.Size(23, 22);
-            this._f16ee_.Text = "~MenuItemEdit";
-            this._f16ee_.Click += new System.EventHandler(this._f1619_);
+            this.toolStripButtonDKIEdit.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButtonDKIEdit.Image = global::FluidTools.Properties.Resources.MenuItemEdit_Image;
+            this.toolStripButtonDKIEdit.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButtonDKIEdit.Name = "_f16ee_";
+            this.toolStripButtonDKIEdit.Size = new System.Drawing.Size(23, 22);
+            this.toolStripButtonDKIEdit.Text = "~MenuItemEdit";
+            this.toolStripButtonDKIEdit.Click += new System.EventHandler(this._f1619_);
             // 
             // dataGridViewCatalogue
             // 
@@ -1361,9 +1361,9 @@ namespace FluidTools
             this.dataGridViewCatalogue.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.dataGridViewCatalogue.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridViewCatalogue.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this._f1692_,
-            this._f1693_,
-            this._f1694_});
+            this.DKIAttribute,
+            this.DKIValue,
+            this.DKIDisplay});
             this.dataGridViewCatalogue.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.dataGridViewCatalogue.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
             this.dataGridViewCatalogue.Location = new System.Drawing.Point(0, 28);
@@ -1375,63 +1375,63 @@ namespace FluidTools
             this.dataGridViewCatalogue.SelectionChanged += new System.EventHandler(this._f161a_);
             this.dataGridViewCatalogue.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this._f165e_);
             // 
-            // _f1692_
+            // DKIAttribute
             // 
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.ControlLight;
             dataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-            this._f1692_.DefaultCellStyle = dataGridViewCellStyle3;
-            this._f1692_.HeaderText = "~ColumnHeaderAttribute";
-            this._f1692_.Name = "_f1692_";
-            this._f1692_.ReadOnly = true;
+            this.DKIAttribute.DefaultCellStyle = dataGridViewCellStyle3;
+            this.DKIAttribute.HeaderText = "~ColumnHeaderAttribute";
+            this.DKIAttribute.Name = "_f1692_";
+            this.DKIAttribute.ReadOnly = true;
             // 
-            // _f1693_
+            // DKIValue
             // 
             dataGridViewCellStyle4.BackColor = System.Drawing.SystemColors.ControlLight;
             dataGridViewCellStyle4.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle4.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle4.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
-            this._f1693_.DefaultCellStyle = dataGridViewCellStyle4;
-            this._f1693_.HeaderText = "~ColumnHeaderValue";
-            this._f1693_.Name = "_f1693_";
-            this._f1693_.ReadOnly = true;
+            this.DKIValue.DefaultCellStyle = dataGridViewCellStyle4;
+            this.DKIValue.HeaderText = "~ColumnHeaderValue";
+            this.DKIValue.Name = "_f1693_";
+            this.DKIValue.ReadOnly = true;
             // 
-            // _f1694_
+            // DKIDisplay
             // 
-            this._f1694_.HeaderText = "~DoDisplay";
-            this._f1694_.Name = "_f1694_";
+            this.DKIDisplay.HeaderText = "~DoDisplay";
+            this.DKIDisplay.Name = "_f1694_";
             // 
-            // _f1668_
+            // tabPageUserAttributes
             // 
-            this._f1668_.BackColor = System.Drawing.SystemColors.Control;
-            this._f1668_.Controls.Add(this._f1696_);
-            this._f1668_.Controls.Add(this.dataGridViewUserAttributes);
-            this._f1668_.Location = new System.Drawing.Point(4, 22);
-            this._f1668_.Name = "_f1668_";
-            this._f1668_.Size = new System.Drawing.Size(563, 315);
-            this._f1668_.TabIndex = 2;
-            this._f1668_.Text = "~TabUserDefinedProperties";
+            this.tabPageUserAttributes.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageUserAttributes.Controls.Add(this.toolStripUser);
+            this.tabPageUserAttributes.Controls.Add(this.dataGridViewUserAttributes);
+            this.tabPageUserAttributes.Location = new System.Drawing.Point(4, 22);
+            this.tabPageUserAttributes.Name = "_f1668_";
+            this.tabPageUserAttributes.Size = new System.Drawing.Size(563, 315);
+            this.tabPageUserAttributes.TabIndex = 2;
+            this.tabPageUserAttributes.Text = "~TabUserDefinedProperties";
             // 
-            // _f1696_
+            // toolStripUser
             // 
-            this._f1696_.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this._f1696_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripUser.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+            this.toolStripUser.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButtonUserCut,
             this.toolStripButtonUserCopy,
             this.toolStripButtonUserPaste,
             this.toolStripSeparator4,
             this.toolStripButtonUserDelete,
             this._f16d1_,
-            this._f16d5_,
+            this.toolStripButtonTextBuffer,
             this._f16d6_,
             this.toolStripButtonShowTranslationTable});
-            this._f1696_.Location = new System.Drawing.Point(0, 0);
-            this._f1696_.Name = "_f1696_";
-            this._f1696_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-            this._f1696_.Size = new System.Drawing.Size(563, 25);
-            this._f1696_.TabIndex = 11;
-            this._f1696_.Text = "toolStrip2";
+            this.toolStripUser.Location = new System.Drawing.Point(0, 0);
+            this.toolStripUser.Name = "_f1696_";
+            this.toolStripUser.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+            this.toolStripUser.Size = new System.Drawing.Size(563, 25);
+            this.toolStripUser.TabIndex = 11;
+            this.toolStripUser.Text = "toolStrip2";
             // 
             // toolStripButtonUserCut
             // 
@@ -1483,16 +1483,16 @@ namespace FluidTools
             this._f16d1_.Name = "_f16d1_";
             this._f16d1_.Size = new System.Drawing.Size(6, 25);
             // 
-            // _f16d5_
+            // toolStripButtonTextBuffer
             // 
-            this._f16d5_.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this._f16d5_.Enabled = false;
-            this._f16d5_.Image = ((System.Drawing.Image)(resources.GetObject("toolStripDropDownButtonTextBuffer.Image")));
-            this._f16d5_.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this._f16d5_.Name = "toolStripDropDownButtonTextBuffer";
-            this._f16d5_.Size = new System.Drawing.Size(136, 22);
-            this._f16d5_.Text = "~MenuItemTextBuffer";
-            this._f16d5_.Click += new System.EventHandler(this._f163a_);
+            this.toolStripButtonTextBuffer.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.toolStripButtonTextBuffer.Enabled = false;
+            this.toolStripButtonTextBuffer.Image = ((System.Drawing.Image)(resources.GetObject("toolStripDropDownButtonTextBuffer.Image")));
+            this.toolStripButtonTextBuffer.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButtonTextBuffer.Name = "toolStripDropDownButtonTextBuffer";
+            this.toolStripButtonTextBuffer.Size = new System.Drawing.Size(136, 22);
+            this.toolStripButtonTextBuffer.Text = "~MenuItemTextBuffer";
+            this.toolStripButtonTextBuffer.Click += new System.EventHandler(this._f163a_);
             // 
             // _f16d6_
             // 
@@ -1559,92 +1559,92 @@ namespace FluidTools
             this.UserComment.HeaderText = "~ColumnHeaderComment";
             this.UserComment.Name = "UserComment";
             // 
-            // _f1674_
+            // tabPageDrawing
             // 
-            this._f1674_.Controls.Add(this._f12d0_);
-            this._f1674_.Controls.Add(this._f12cb_);
-            this._f1674_.Controls.Add(this._f12ce_);
-            this._f1674_.Controls.Add(this._f3a9_);
-            this._f1674_.Controls.Add(this.labelColor);
-            this._f1674_.Controls.Add(this._f16a9_);
-            this._f1674_.Controls.Add(this._f16a3_);
-            this._f1674_.Controls.Add(this._f12b2_);
-            this._f1674_.Controls.Add(this._f12b7_);
-            this._f1674_.Controls.Add(this._f1699_);
-            this._f1674_.Controls.Add(this._f12b0_);
-            this._f1674_.Controls.Add(this._f12b1_);
-            this._f1674_.Controls.Add(this.labelLineWidth);
-            this._f1674_.Controls.Add(this._f12b6_);
-            this._f1674_.Controls.Add(this._f12b5_);
-            this._f1674_.Controls.Add(this._f12ae_);
-            this._f1674_.Controls.Add(this._f26a_);
-            this._f1674_.Controls.Add(this._f12af_);
-            this._f1674_.Controls.Add(this._f12ac_);
-            this._f1674_.Controls.Add(this._f3a8_);
-            this._f1674_.Controls.Add(this._f3a7_);
-            this._f1674_.Controls.Add(this._f12cc_);
-            this._f1674_.Controls.Add(this._f16e2_);
-            this._f1674_.Location = new System.Drawing.Point(4, 22);
-            this._f1674_.Name = "_f1674_";
-            this._f1674_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1674_.Size = new System.Drawing.Size(563, 315);
-            this._f1674_.TabIndex = 4;
-            this._f1674_.Text = "~TabDrawingProperties";
-            this._f1674_.UseVisualStyleBackColor = true;
+            this.tabPageDrawing.Controls.Add(this.groupBoxFillMode);
+            this.tabPageDrawing.Controls.Add(this.checkBoxHatching);
+            this.tabPageDrawing.Controls.Add(this.groupBoxHatching);
+            this.tabPageDrawing.Controls.Add(this.checkBoxLineColor);
+            this.tabPageDrawing.Controls.Add(this.labelColor);
+            this.tabPageDrawing.Controls.Add(this.groupBoxRotation);
+            this.tabPageDrawing.Controls.Add(this.groupBoxPosition);
+            this.tabPageDrawing.Controls.Add(this.groupBoxImageLocation);
+            this.tabPageDrawing.Controls.Add(this.groupBoxScale);
+            this.tabPageDrawing.Controls.Add(this.groupBoxSize);
+            this.tabPageDrawing.Controls.Add(this.labelLineEndCap);
+            this.tabPageDrawing.Controls.Add(this.labelLineStartCap);
+            this.tabPageDrawing.Controls.Add(this.labelLineWidth);
+            this.tabPageDrawing.Controls.Add(this.labelLineStyle);
+            this.tabPageDrawing.Controls.Add(this.checkBoxFillColor);
+            this.tabPageDrawing.Controls.Add(this.groupBoxArc);
+            this.tabPageDrawing.Controls.Add(this.buttonReset);
+            this.tabPageDrawing.Controls.Add(this.endCapControl);
+            this.tabPageDrawing.Controls.Add(this.startCapControl);
+            this.tabPageDrawing.Controls.Add(this.lineWidthControl);
+            this.tabPageDrawing.Controls.Add(this.lineStyleControl);
+            this.tabPageDrawing.Controls.Add(this.groupBoxLineColor);
+            this.tabPageDrawing.Controls.Add(this.groupBoxFillColor);
+            this.tabPageDrawing.Location = new System.Drawing.Point(4, 22);
+            this.tabPageDrawing.Name = "_f1674_";
+            this.tabPageDrawing.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageDrawing.Size = new System.Drawing.Size(563, 315);
+            this.tabPageDrawing.TabIndex = 4;
+            this.tabPageDrawing.Text = "~TabDrawingProperties";
+            this.tabPageDrawing.UseVisualStyleBackColor = true;
             // 
-            // _f12d0_
+            // groupBoxFillMode
             // 
-            this._f12d0_.Controls.Add(this._f12d1_);
-            this._f12d0_.Controls.Add(this._f12d2_);
-            this._f12d0_.Location = new System.Drawing.Point(444, 158);
-            this._f12d0_.Name = "_f12d0_";
-            this._f12d0_.Size = new System.Drawing.Size(113, 50);
-            this._f12d0_.TabIndex = 11;
-            this._f12d0_.TabStop = false;
-            this._f12d0_.Text = "~TitleFillMode";
+            this.groupBoxFillMode.Controls.Add(this.radioButtonSector);
+            this.groupBoxFillMode.Controls.Add(this.radioButtonPie);
+            this.groupBoxFillMode.Location = new System.Drawing.Point(444, 158);
+            this.groupBoxFillMode.Name = "_f12d0_";
+            this.groupBoxFillMode.Size = new System.Drawing.Size(113, 50);
+            this.groupBoxFillMode.TabIndex = 11;
+            this.groupBoxFillMode.TabStop = false;
+            this.groupBoxFillMode.Text = "~TitleFillMode";
             // 
-            // _f12d1_
+            // radioButtonSector
             // 
-            this._f12d1_.Appearance = System.Windows.Forms.Appearance.Button;
-            this._f12d1_.Image = global::FluidTools.Properties.Resources.filled_arc_sector;
-            this._f12d1_.Location = new System.Drawing.Point(59, 19);
-            this._f12d1_.Name = "_f12d1_";
-            this._f12d1_.Size = new System.Drawing.Size(48, 25);
-            this._f12d1_.TabIndex = 1;
-            this._f12d1_.UseVisualStyleBackColor = true;
-            this._f12d1_.CheckedChanged += new System.EventHandler(this._f1662_);
+            this.radioButtonSector.Appearance = System.Windows.Forms.Appearance.Button;
+            this.radioButtonSector.Image = global::FluidTools.Properties.Resources.filled_arc_sector;
+            this.radioButtonSector.Location = new System.Drawing.Point(59, 19);
+            this.radioButtonSector.Name = "_f12d1_";
+            this.radioButtonSector.Size = new System.Drawing.Size(48, 25);
+            this.radioButtonSector.TabIndex = 1;
+            this.radioButtonSector.UseVisualStyleBackColor = true;
+            this.radioButtonSector.CheckedChanged += new System.EventHandler(this._f1662_);
             // 
-            // _f12d2_
+            // radioButtonPie
             // 
-            this._f12d2_.Appearance = System.Windows.Forms.Appearance.Button;
-            this._f12d2_.Image = global::FluidTools.Properties.Resources.filled_arc_pie;
-            this._f12d2_.Location = new System.Drawing.Point(6, 19);
-            this._f12d2_.Name = "_f12d2_";
-            this._f12d2_.Size = new System.Drawing.Size(48, 25);
-            this._f12d2_.TabIndex = 0;
-            this._f12d2_.UseVisualStyleBackColor = true;
-            this._f12d2_.CheckedChanged += new System.EventHandler(this._f1662_);
+            this.radioButtonPie.Appearance = System.Windows.Forms.Appearance.Button;
+            this.radioButtonPie.Image = global::FluidTools.Properties.Resources.filled_arc_pie;
+            this.radioButtonPie.Location = new System.Drawing.Point(6, 19);
+            this.radioButtonPie.Name = "_f12d2_";
+            this.radioButtonPie.Size = new System.Drawing.Size(48, 25);
+            this.radioButtonPie.TabIndex = 0;
+            this.radioButtonPie.UseVisualStyleBackColor = true;
+            this.radioButtonPie.CheckedChanged += new System.EventHandler(this._f1662_);
             // 
-            // _f12cb_
+            // checkBoxHatching
             // 
-            this._f12cb_.AutoSize = true;
-            this._f12cb_.Location = new System.Drawing.Point(306, 134);
-            this._f12cb_.Name = "_f12cb_";
-            this._f12cb_.Size = new System.Drawing.Size(96, 17);
-            this._f12cb_.TabIndex = 10;
-            this._f12cb_.Text = "~TitleHatching";
-            this._f12cb_.UseVisualStyleBackColor = true;
-            this._f12cb_.CheckedChanged += new System.EventHandler(this._f12a4_);
+            this.checkBoxHatching.AutoSize = true;
+            this.checkBoxHatching.Location = new System.Drawing.Point(306, 134);
+            this.checkBoxHatching.Name = "_f12cb_";
+            this.checkBoxHatching.Size = new System.Drawing.Size(96, 17);
+            this.checkBoxHatching.TabIndex = 10;
+            this.checkBoxHatching.Text = "~TitleHatching";
+            this.checkBoxHatching.UseVisualStyleBackColor = true;
+            this.checkBoxHatching.CheckedChanged += new System.EventHandler(this._f12a4_);
             // 
-            // _f12ce_
+            // groupBoxHatching
             // 
-            this._f12ce_.Controls.Add(this.checkBoxScaleAndRotateHatching);
-            this._f12ce_.Controls.Add(this._f12cf_);
-            this._f12ce_.Location = new System.Drawing.Point(298, 135);
-            this._f12ce_.Name = "_f12ce_";
-            this._f12ce_.Size = new System.Drawing.Size(140, 73);
-            this._f12ce_.TabIndex = 9;
-            this._f12ce_.TabStop = false;
+            this.groupBoxHatching.Controls.Add(this.checkBoxScaleAndRotateHatching);
+            this.groupBoxHatching.Controls.Add(this.hatchingControl);
+            this.groupBoxHatching.Location = new System.Drawing.Point(298, 135);
+            this.groupBoxHatching.Name = "_f12ce_";
+            this.groupBoxHatching.Size = new System.Drawing.Size(140, 73);
+            this.groupBoxHatching.TabIndex = 9;
+            this.groupBoxHatching.TabStop = false;
             // 
             // checkBoxScaleAndRotateHatching
             // 
@@ -1657,9 +1657,9 @@ namespace FluidTools
             this.checkBoxScaleAndRotateHatching.UseVisualStyleBackColor = true;
             this.checkBoxScaleAndRotateHatching.CheckedChanged += new System.EventHandler(this.checkBoxScaleAndRotateHatching_CheckedChanged);
             // 
-            // _f12cf_
+            // hatchingControl
             // 
-            this._f12cf_.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.hatchingControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             hatchingSettings1.Angle = 45D;
             hatchingSettings1._f3ed3_ = -45D;
@@ -1674,22 +1674,22 @@ namespace FluidTools
             hatchingSettings1._f3ed4_ = 5D;
             hatchingSettings1._f3ed5_ = "mm";
             hatchingSettings1._f3ed6_ = "mm";
-            this._f12cf_.HatchingSettings = hatchingSettings1;
-            this._f12cf_.Location = new System.Drawing.Point(6, 45);
-            this._f12cf_.Name = "_f12cf_";
-            this._f12cf_.Size = new System.Drawing.Size(128, 21);
-            this._f12cf_.TabIndex = 0;
+            this.hatchingControl.HatchingSettings = hatchingSettings1;
+            this.hatchingControl.Location = new System.Drawing.Point(6, 45);
+            this.hatchingControl.Name = "_f12cf_";
+            this.hatchingControl.Size = new System.Drawing.Size(128, 21);
+            this.hatchingControl.TabIndex = 0;
             // 
-            // _f3a9_
+            // checkBoxLineColor
             // 
-            this._f3a9_.AutoSize = true;
-            this._f3a9_.Location = new System.Drawing.Point(14, 158);
-            this._f3a9_.Name = "_f3a9_";
-            this._f3a9_.Size = new System.Drawing.Size(111, 17);
-            this._f3a9_.TabIndex = 6;
-            this._f3a9_.Text = "~DoOverrideColor";
-            this._f3a9_.UseVisualStyleBackColor = true;
-            this._f3a9_.CheckedChanged += new System.EventHandler(this._f39e_);
+            this.checkBoxLineColor.AutoSize = true;
+            this.checkBoxLineColor.Location = new System.Drawing.Point(14, 158);
+            this.checkBoxLineColor.Name = "_f3a9_";
+            this.checkBoxLineColor.Size = new System.Drawing.Size(111, 17);
+            this.checkBoxLineColor.TabIndex = 6;
+            this.checkBoxLineColor.Text = "~DoOverrideColor";
+            this.checkBoxLineColor.UseVisualStyleBackColor = true;
+            this.checkBoxLineColor.CheckedChanged += new System.EventHandler(this._f39e_);
             // 
             // labelColor
             // 
@@ -1701,266 +1701,266 @@ namespace FluidTools
             this.labelColor.Text = "~LabelColor";
             this.labelColor.Visible = false;
             // 
-            // _f16a9_
+            // groupBoxRotation
             // 
-            this._f16a9_.Controls.Add(this._f279_);
-            this._f16a9_.Controls.Add(this._f16aa_);
-            this._f16a9_.Location = new System.Drawing.Point(234, 80);
-            this._f16a9_.Name = "_f16a9_";
-            this._f16a9_.Size = new System.Drawing.Size(241, 42);
-            this._f16a9_.TabIndex = 4;
-            this._f16a9_.TabStop = false;
-            this._f16a9_.Text = "~LabelRotation";
+            this.groupBoxRotation.Controls.Add(this.textBoxRotation);
+            this.groupBoxRotation.Controls.Add(this.labelRotationDegrees);
+            this.groupBoxRotation.Location = new System.Drawing.Point(234, 80);
+            this.groupBoxRotation.Name = "_f16a9_";
+            this.groupBoxRotation.Size = new System.Drawing.Size(241, 42);
+            this.groupBoxRotation.TabIndex = 4;
+            this.groupBoxRotation.TabStop = false;
+            this.groupBoxRotation.Text = "~LabelRotation";
             // 
-            // _f279_
+            // textBoxRotation
             // 
-            this._f279_.Location = new System.Drawing.Point(28, 15);
-            this._f279_.Name = "_f279_";
-            this._f279_.Size = new System.Drawing.Size(77, 20);
-            this._f279_.TabIndex = 0;
-            this._f279_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxRotation.Location = new System.Drawing.Point(28, 15);
+            this.textBoxRotation.Name = "_f279_";
+            this.textBoxRotation.Size = new System.Drawing.Size(77, 20);
+            this.textBoxRotation.TabIndex = 0;
+            this.textBoxRotation.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f16aa_
+            // labelRotationDegrees
             // 
-            this._f16aa_.AutoSize = true;
-            this._f16aa_.Location = new System.Drawing.Point(111, 18);
-            this._f16aa_.Name = "_f16aa_";
-            this._f16aa_.Size = new System.Drawing.Size(90, 13);
-            this._f16aa_.TabIndex = 1;
-            this._f16aa_.Text = "~AngularDegrees";
+            this.labelRotationDegrees.AutoSize = true;
+            this.labelRotationDegrees.Location = new System.Drawing.Point(111, 18);
+            this.labelRotationDegrees.Name = "_f16aa_";
+            this.labelRotationDegrees.Size = new System.Drawing.Size(90, 13);
+            this.labelRotationDegrees.TabIndex = 1;
+            this.labelRotationDegrees.Text = "~AngularDegrees";
             // 
-            // _f16a3_
+            // groupBoxPosition
             // 
-            this._f16a3_.Controls.Add(this._f16af_);
-            this._f16a3_.Controls.Add(this._f16b0_);
-            this._f16a3_.Controls.Add(this._f16a4_);
-            this._f16a3_.Controls.Add(this._f16a5_);
-            this._f16a3_.Controls.Add(this._f16a6_);
-            this._f16a3_.Controls.Add(this._f16a7_);
-            this._f16a3_.Location = new System.Drawing.Point(6, 6);
-            this._f16a3_.Name = "_f16a3_";
-            this._f16a3_.Size = new System.Drawing.Size(222, 68);
-            this._f16a3_.TabIndex = 0;
-            this._f16a3_.TabStop = false;
-            this._f16a3_.Text = "~LabelPosition";
+            this.groupBoxPosition.Controls.Add(this.comboBoxTopUnit);
+            this.groupBoxPosition.Controls.Add(this.comboBoxLeftUnit);
+            this.groupBoxPosition.Controls.Add(this.labelTop);
+            this.groupBoxPosition.Controls.Add(this.labelLeft);
+            this.groupBoxPosition.Controls.Add(this.textBoxLeft);
+            this.groupBoxPosition.Controls.Add(this.textBoxTop);
+            this.groupBoxPosition.Location = new System.Drawing.Point(6, 6);
+            this.groupBoxPosition.Name = "_f16a3_";
+            this.groupBoxPosition.Size = new System.Drawing.Size(222, 68);
+            this.groupBoxPosition.TabIndex = 0;
+            this.groupBoxPosition.TabStop = false;
+            this.groupBoxPosition.Text = "~LabelPosition";
             // 
-            // _f16af_
+            // comboBoxTopUnit
             // 
-            this._f16af_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16af_.FormattingEnabled = true;
-            this._f16af_.Location = new System.Drawing.Point(172, 41);
-            this._f16af_.Name = "_f16af_";
-            this._f16af_.Size = new System.Drawing.Size(44, 21);
-            this._f16af_.TabIndex = 5;
+            this.comboBoxTopUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxTopUnit.FormattingEnabled = true;
+            this.comboBoxTopUnit.Location = new System.Drawing.Point(172, 41);
+            this.comboBoxTopUnit.Name = "_f16af_";
+            this.comboBoxTopUnit.Size = new System.Drawing.Size(44, 21);
+            this.comboBoxTopUnit.TabIndex = 5;
             // 
-            // _f16b0_
+            // comboBoxLeftUnit
             // 
-            this._f16b0_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16b0_.FormattingEnabled = true;
-            this._f16b0_.Location = new System.Drawing.Point(172, 15);
-            this._f16b0_.Name = "_f16b0_";
-            this._f16b0_.Size = new System.Drawing.Size(44, 21);
-            this._f16b0_.TabIndex = 2;
+            this.comboBoxLeftUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxLeftUnit.FormattingEnabled = true;
+            this.comboBoxLeftUnit.Location = new System.Drawing.Point(172, 15);
+            this.comboBoxLeftUnit.Name = "_f16b0_";
+            this.comboBoxLeftUnit.Size = new System.Drawing.Size(44, 21);
+            this.comboBoxLeftUnit.TabIndex = 2;
             // 
-            // _f16a4_
+            // labelTop
             // 
-            this._f16a4_.AutoSize = true;
-            this._f16a4_.Location = new System.Drawing.Point(6, 44);
-            this._f16a4_.Name = "_f16a4_";
-            this._f16a4_.Size = new System.Drawing.Size(59, 13);
-            this._f16a4_.TabIndex = 3;
-            this._f16a4_.Text = "~LabelTop";
+            this.labelTop.AutoSize = true;
+            this.labelTop.Location = new System.Drawing.Point(6, 44);
+            this.labelTop.Name = "_f16a4_";
+            this.labelTop.Size = new System.Drawing.Size(59, 13);
+            this.labelTop.TabIndex = 3;
+            this.labelTop.Text = "~LabelTop";
             // 
-            // _f16a5_
+            // labelLeft
             // 
-            this._f16a5_.AutoSize = true;
-            this._f16a5_.Location = new System.Drawing.Point(6, 18);
-            this._f16a5_.Name = "_f16a5_";
-            this._f16a5_.Size = new System.Drawing.Size(58, 13);
-            this._f16a5_.TabIndex = 0;
-            this._f16a5_.Text = "~LabelLeft";
+            this.labelLeft.AutoSize = true;
+            this.labelLeft.Location = new System.Drawing.Point(6, 18);
+            this.labelLeft.Name = "_f16a5_";
+            this.labelLeft.Size = new System.Drawing.Size(58, 13);
+            this.labelLeft.TabIndex = 0;
+            this.labelLeft.Text = "~LabelLeft";
             // 
-            // _f16a6_
+            // textBoxLeft
             // 
-            this._f16a6_.Location = new System.Drawing.Point(99, 15);
-            this._f16a6_.Name = "_f16a6_";
-            this._f16a6_.Size = new System.Drawing.Size(67, 20);
-            this._f16a6_.TabIndex = 1;
-            this._f16a6_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxLeft.Location = new System.Drawing.Point(99, 15);
+            this.textBoxLeft.Name = "_f16a6_";
+            this.textBoxLeft.Size = new System.Drawing.Size(67, 20);
+            this.textBoxLeft.TabIndex = 1;
+            this.textBoxLeft.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f16a7_
+            // textBoxTop
             // 
-            this._f16a7_.Location = new System.Drawing.Point(99, 41);
-            this._f16a7_.Name = "_f16a7_";
-            this._f16a7_.Size = new System.Drawing.Size(67, 20);
-            this._f16a7_.TabIndex = 4;
-            this._f16a7_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxTop.Location = new System.Drawing.Point(99, 41);
+            this.textBoxTop.Name = "_f16a7_";
+            this.textBoxTop.Size = new System.Drawing.Size(67, 20);
+            this.textBoxTop.TabIndex = 4;
+            this.textBoxTop.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f12b2_
+            // groupBoxImageLocation
             // 
-            this._f12b2_.Controls.Add(this._f12b3_);
-            this._f12b2_.Controls.Add(this._f12b4_);
-            this._f12b2_.Location = new System.Drawing.Point(6, 272);
-            this._f12b2_.Name = "_f12b2_";
-            this._f12b2_.Size = new System.Drawing.Size(427, 38);
-            this._f12b2_.TabIndex = 20;
-            this._f12b2_.TabStop = false;
+            this.groupBoxImageLocation.Controls.Add(this.radioButtonForeground);
+            this.groupBoxImageLocation.Controls.Add(this.radioButtonBackground);
+            this.groupBoxImageLocation.Location = new System.Drawing.Point(6, 272);
+            this.groupBoxImageLocation.Name = "_f12b2_";
+            this.groupBoxImageLocation.Size = new System.Drawing.Size(427, 38);
+            this.groupBoxImageLocation.TabIndex = 20;
+            this.groupBoxImageLocation.TabStop = false;
             // 
-            // _f12b3_
+            // radioButtonForeground
             // 
-            this._f12b3_.AutoSize = true;
-            this._f12b3_.Location = new System.Drawing.Point(218, 14);
-            this._f12b3_.Name = "_f12b3_";
-            this._f12b3_.Size = new System.Drawing.Size(187, 17);
-            this._f12b3_.TabIndex = 1;
-            this._f12b3_.TabStop = true;
-            this._f12b3_.Text = "~OptionImageLocationForeground";
-            this._f12b3_.UseVisualStyleBackColor = true;
+            this.radioButtonForeground.AutoSize = true;
+            this.radioButtonForeground.Location = new System.Drawing.Point(218, 14);
+            this.radioButtonForeground.Name = "_f12b3_";
+            this.radioButtonForeground.Size = new System.Drawing.Size(187, 17);
+            this.radioButtonForeground.TabIndex = 1;
+            this.radioButtonForeground.TabStop = true;
+            this.radioButtonForeground.Text = "~OptionImageLocationForeground";
+            this.radioButtonForeground.UseVisualStyleBackColor = true;
             // 
-            // _f12b4_
+            // radioButtonBackground
             // 
-            this._f12b4_.AutoSize = true;
-            this._f12b4_.Location = new System.Drawing.Point(9, 14);
-            this._f12b4_.Name = "_f12b4_";
-            this._f12b4_.Size = new System.Drawing.Size(191, 17);
-            this._f12b4_.TabIndex = 0;
-            this._f12b4_.TabStop = true;
-            this._f12b4_.Text = "~OptionImageLocationBackground";
-            this._f12b4_.UseVisualStyleBackColor = true;
+            this.radioButtonBackground.AutoSize = true;
+            this.radioButtonBackground.Location = new System.Drawing.Point(9, 14);
+            this.radioButtonBackground.Name = "_f12b4_";
+            this.radioButtonBackground.Size = new System.Drawing.Size(191, 17);
+            this.radioButtonBackground.TabIndex = 0;
+            this.radioButtonBackground.TabStop = true;
+            this.radioButtonBackground.Text = "~OptionImageLocationBackground";
+            this.radioButtonBackground.UseVisualStyleBackColor = true;
             // 
-            // _f12b7_
+            // groupBoxScale
             // 
-            this._f12b7_.Controls.Add(this._f16ab_);
-            this._f12b7_.Controls.Add(this._f16ac_);
-            this._f12b7_.Controls.Add(this._f275_);
-            this._f12b7_.Controls.Add(this._f276_);
-            this._f12b7_.Location = new System.Drawing.Point(234, 6);
-            this._f12b7_.Name = "_f12b7_";
-            this._f12b7_.Size = new System.Drawing.Size(111, 68);
-            this._f12b7_.TabIndex = 1;
-            this._f12b7_.TabStop = false;
-            this._f12b7_.Text = "~LabelScale";
+            this.groupBoxScale.Controls.Add(this.labelScaleY);
+            this.groupBoxScale.Controls.Add(this.labelScaleX);
+            this.groupBoxScale.Controls.Add(this.textBoxScaleX);
+            this.groupBoxScale.Controls.Add(this.textBoxScaleY);
+            this.groupBoxScale.Location = new System.Drawing.Point(234, 6);
+            this.groupBoxScale.Name = "_f12b7_";
+            this.groupBoxScale.Size = new System.Drawing.Size(111, 68);
+            this.groupBoxScale.TabIndex = 1;
+            this.groupBoxScale.TabStop = false;
+            this.groupBoxScale.Text = "~LabelScale";
             // 
-            // _f16ab_
+            // labelScaleY
             // 
-            this._f16ab_.AutoSize = true;
-            this._f16ab_.Location = new System.Drawing.Point(6, 44);
-            this._f16ab_.Name = "_f16ab_";
-            this._f16ab_.Size = new System.Drawing.Size(12, 13);
-            this._f16ab_.TabIndex = 2;
-            this._f16ab_.Text = "y";
+            this.labelScaleY.AutoSize = true;
+            this.labelScaleY.Location = new System.Drawing.Point(6, 44);
+            this.labelScaleY.Name = "_f16ab_";
+            this.labelScaleY.Size = new System.Drawing.Size(12, 13);
+            this.labelScaleY.TabIndex = 2;
+            this.labelScaleY.Text = "y";
             // 
-            // _f16ac_
+            // labelScaleX
             // 
-            this._f16ac_.AutoSize = true;
-            this._f16ac_.Location = new System.Drawing.Point(6, 18);
-            this._f16ac_.Name = "_f16ac_";
-            this._f16ac_.Size = new System.Drawing.Size(12, 13);
-            this._f16ac_.TabIndex = 0;
-            this._f16ac_.Text = "x";
+            this.labelScaleX.AutoSize = true;
+            this.labelScaleX.Location = new System.Drawing.Point(6, 18);
+            this.labelScaleX.Name = "_f16ac_";
+            this.labelScaleX.Size = new System.Drawing.Size(12, 13);
+            this.labelScaleX.TabIndex = 0;
+            this.labelScaleX.Text = "x";
             // 
-            // _f275_
+            // textBoxScaleX
             // 
-            this._f275_.Location = new System.Drawing.Point(28, 15);
-            this._f275_.Name = "_f275_";
-            this._f275_.Size = new System.Drawing.Size(77, 20);
-            this._f275_.TabIndex = 1;
-            this._f275_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxScaleX.Location = new System.Drawing.Point(28, 15);
+            this.textBoxScaleX.Name = "_f275_";
+            this.textBoxScaleX.Size = new System.Drawing.Size(77, 20);
+            this.textBoxScaleX.TabIndex = 1;
+            this.textBoxScaleX.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f276_
+            // textBoxScaleY
             // 
-            this._f276_.Location = new System.Drawing.Point(28, 41);
-            this._f276_.Name = "_f276_";
-            this._f276_.Size = new System.Drawing.Size(77, 20);
-            this._f276_.TabIndex = 3;
-            this._f276_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxScaleY.Location = new System.Drawing.Point(28, 41);
+            this.textBoxScaleY.Name = "_f276_";
+            this.textBoxScaleY.Size = new System.Drawing.Size(77, 20);
+            this.textBoxScaleY.TabIndex = 3;
+            this.textBoxScaleY.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f1699_
+            // groupBoxSize
             // 
-            this._f1699_.Controls.Add(this._f16b1_);
-            this._f1699_.Controls.Add(this._f16b2_);
-            this._f1699_.Controls.Add(this._f169a_);
-            this._f1699_.Controls.Add(this._f169b_);
-            this._f1699_.Controls.Add(this._f169c_);
-            this._f1699_.Controls.Add(this._f169d_);
-            this._f1699_.Location = new System.Drawing.Point(6, 80);
-            this._f1699_.Name = "_f1699_";
-            this._f1699_.Size = new System.Drawing.Size(222, 68);
-            this._f1699_.TabIndex = 3;
-            this._f1699_.TabStop = false;
-            this._f1699_.Text = "~LabelSize";
+            this.groupBoxSize.Controls.Add(this.comboBoxHeightUnit);
+            this.groupBoxSize.Controls.Add(this.comboBoxWidthUnit);
+            this.groupBoxSize.Controls.Add(this.labelHeight);
+            this.groupBoxSize.Controls.Add(this.labelWidth);
+            this.groupBoxSize.Controls.Add(this.textBoxWidth);
+            this.groupBoxSize.Controls.Add(this.textBoxHeight);
+            this.groupBoxSize.Location = new System.Drawing.Point(6, 80);
+            this.groupBoxSize.Name = "_f1699_";
+            this.groupBoxSize.Size = new System.Drawing.Size(222, 68);
+            this.groupBoxSize.TabIndex = 3;
+            this.groupBoxSize.TabStop = false;
+            this.groupBoxSize.Text = "~LabelSize";
             // 
-            // _f16b1_
+            // comboBoxHeightUnit
             // 
-            this._f16b1_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16b1_.FormattingEnabled = true;
-            this._f16b1_.Location = new System.Drawing.Point(172, 40);
-            this._f16b1_.Name = "_f16b1_";
-            this._f16b1_.Size = new System.Drawing.Size(44, 21);
-            this._f16b1_.TabIndex = 5;
-            this._f16b1_.SelectedIndexChanged += new System.EventHandler(this._f39c_);
+            this.comboBoxHeightUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxHeightUnit.FormattingEnabled = true;
+            this.comboBoxHeightUnit.Location = new System.Drawing.Point(172, 40);
+            this.comboBoxHeightUnit.Name = "_f16b1_";
+            this.comboBoxHeightUnit.Size = new System.Drawing.Size(44, 21);
+            this.comboBoxHeightUnit.TabIndex = 5;
+            this.comboBoxHeightUnit.SelectedIndexChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f16b2_
+            // comboBoxWidthUnit
             // 
-            this._f16b2_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f16b2_.FormattingEnabled = true;
-            this._f16b2_.Location = new System.Drawing.Point(172, 15);
-            this._f16b2_.Name = "_f16b2_";
-            this._f16b2_.Size = new System.Drawing.Size(44, 21);
-            this._f16b2_.TabIndex = 2;
-            this._f16b2_.SelectedIndexChanged += new System.EventHandler(this._f39c_);
+            this.comboBoxWidthUnit.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxWidthUnit.FormattingEnabled = true;
+            this.comboBoxWidthUnit.Location = new System.Drawing.Point(172, 15);
+            this.comboBoxWidthUnit.Name = "_f16b2_";
+            this.comboBoxWidthUnit.Size = new System.Drawing.Size(44, 21);
+            this.comboBoxWidthUnit.TabIndex = 2;
+            this.comboBoxWidthUnit.SelectedIndexChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f169a_
+            // labelHeight
             // 
-            this._f169a_.AutoSize = true;
-            this._f169a_.Location = new System.Drawing.Point(6, 44);
-            this._f169a_.Name = "_f169a_";
-            this._f169a_.Size = new System.Drawing.Size(71, 13);
-            this._f169a_.TabIndex = 3;
-            this._f169a_.Text = "~LabelHeight";
+            this.labelHeight.AutoSize = true;
+            this.labelHeight.Location = new System.Drawing.Point(6, 44);
+            this.labelHeight.Name = "_f169a_";
+            this.labelHeight.Size = new System.Drawing.Size(71, 13);
+            this.labelHeight.TabIndex = 3;
+            this.labelHeight.Text = "~LabelHeight";
             // 
-            // _f169b_
+            // labelWidth
             // 
-            this._f169b_.AutoSize = true;
-            this._f169b_.Location = new System.Drawing.Point(6, 18);
-            this._f169b_.Name = "_f169b_";
-            this._f169b_.Size = new System.Drawing.Size(68, 13);
-            this._f169b_.TabIndex = 0;
-            this._f169b_.Text = "~LabelWidth";
+            this.labelWidth.AutoSize = true;
+            this.labelWidth.Location = new System.Drawing.Point(6, 18);
+            this.labelWidth.Name = "_f169b_";
+            this.labelWidth.Size = new System.Drawing.Size(68, 13);
+            this.labelWidth.TabIndex = 0;
+            this.labelWidth.Text = "~LabelWidth";
             // 
-            // _f169c_
+            // textBoxWidth
             // 
-            this._f169c_.Location = new System.Drawing.Point(99, 15);
-            this._f169c_.Name = "_f169c_";
-            this._f169c_.Size = new System.Drawing.Size(67, 20);
-            this._f169c_.TabIndex = 1;
-            this._f169c_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxWidth.Location = new System.Drawing.Point(99, 15);
+            this.textBoxWidth.Name = "_f169c_";
+            this.textBoxWidth.Size = new System.Drawing.Size(67, 20);
+            this.textBoxWidth.TabIndex = 1;
+            this.textBoxWidth.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f169d_
+            // textBoxHeight
             // 
-            this._f169d_.Location = new System.Drawing.Point(99, 41);
-            this._f169d_.Name = "_f169d_";
-            this._f169d_.Size = new System.Drawing.Size(67, 20);
-            this._f169d_.TabIndex = 4;
-            this._f169d_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxHeight.Location = new System.Drawing.Point(99, 41);
+            this.textBoxHeight.Name = "_f169d_";
+            this.textBoxHeight.Size = new System.Drawing.Size(67, 20);
+            this.textBoxHeight.TabIndex = 4;
+            this.textBoxHeight.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f12b0_
+            // labelLineEndCap
             // 
-            this._f12b0_.AutoSize = true;
-            this._f12b0_.Location = new System.Drawing.Point(313, 252);
-            this._f12b0_.Name = "_f12b0_";
-            this._f12b0_.Size = new System.Drawing.Size(98, 13);
-            this._f12b0_.TabIndex = 18;
-            this._f12b0_.Text = "~LabelLineEndCap";
+            this.labelLineEndCap.AutoSize = true;
+            this.labelLineEndCap.Location = new System.Drawing.Point(313, 252);
+            this.labelLineEndCap.Name = "_f12b0_";
+            this.labelLineEndCap.Size = new System.Drawing.Size(98, 13);
+            this.labelLineEndCap.TabIndex = 18;
+            this.labelLineEndCap.Text = "~LabelLineEndCap";
             // 
-            // _f12b1_
+            // labelLineStartCap
             // 
-            this._f12b1_.AutoSize = true;
-            this._f12b1_.Location = new System.Drawing.Point(313, 225);
-            this._f12b1_.Name = "_f12b1_";
-            this._f12b1_.Size = new System.Drawing.Size(101, 13);
-            this._f12b1_.TabIndex = 14;
-            this._f12b1_.Text = "~LabelLineStartCap";
+            this.labelLineStartCap.AutoSize = true;
+            this.labelLineStartCap.Location = new System.Drawing.Point(313, 225);
+            this.labelLineStartCap.Name = "_f12b1_";
+            this.labelLineStartCap.Size = new System.Drawing.Size(101, 13);
+            this.labelLineStartCap.TabIndex = 14;
+            this.labelLineStartCap.Text = "~LabelLineStartCap";
             // 
             // labelLineWidth
             // 
@@ -1971,40 +1971,40 @@ namespace FluidTools
             this.labelLineWidth.TabIndex = 16;
             this.labelLineWidth.Text = "~LabelLineWidth";
             // 
-            // _f12b6_
+            // labelLineStyle
             // 
-            this._f12b6_.AutoSize = true;
-            this._f12b6_.Location = new System.Drawing.Point(33, 225);
-            this._f12b6_.Name = "_f12b6_";
-            this._f12b6_.Size = new System.Drawing.Size(83, 13);
-            this._f12b6_.TabIndex = 12;
-            this._f12b6_.Text = "~LabelLineStyle";
+            this.labelLineStyle.AutoSize = true;
+            this.labelLineStyle.Location = new System.Drawing.Point(33, 225);
+            this.labelLineStyle.Name = "_f12b6_";
+            this.labelLineStyle.Size = new System.Drawing.Size(83, 13);
+            this.labelLineStyle.TabIndex = 12;
+            this.labelLineStyle.Text = "~LabelLineStyle";
             // 
-            // _f12b5_
+            // checkBoxFillColor
             // 
-            this._f12b5_.AutoSize = true;
-            this._f12b5_.Location = new System.Drawing.Point(160, 158);
-            this._f12b5_.Name = "_f12b5_";
-            this._f12b5_.Size = new System.Drawing.Size(113, 17);
-            this._f12b5_.TabIndex = 8;
-            this._f12b5_.Text = "~FillAreaWithColor";
-            this._f12b5_.UseVisualStyleBackColor = true;
-            this._f12b5_.CheckedChanged += new System.EventHandler(this.LineColorChanged);
+            this.checkBoxFillColor.AutoSize = true;
+            this.checkBoxFillColor.Location = new System.Drawing.Point(160, 158);
+            this.checkBoxFillColor.Name = "_f12b5_";
+            this.checkBoxFillColor.Size = new System.Drawing.Size(113, 17);
+            this.checkBoxFillColor.TabIndex = 8;
+            this.checkBoxFillColor.Text = "~FillAreaWithColor";
+            this.checkBoxFillColor.UseVisualStyleBackColor = true;
+            this.checkBoxFillColor.CheckedChanged += new System.EventHandler(this.LineColorChanged);
             // 
-            // _f12ae_
+            // groupBoxArc
             // 
-            this._f12ae_.Controls.Add(this._f89f_);
-            this._f12ae_.Controls.Add(this._f277_);
-            this._f12ae_.Controls.Add(this._f12ab_);
-            this._f12ae_.Controls.Add(this._f12ad_);
-            this._f12ae_.Controls.Add(this._f16ad_);
-            this._f12ae_.Controls.Add(this._f16ae_);
-            this._f12ae_.Location = new System.Drawing.Point(351, 6);
-            this._f12ae_.Name = "_f12ae_";
-            this._f12ae_.Size = new System.Drawing.Size(206, 68);
-            this._f12ae_.TabIndex = 2;
-            this._f12ae_.TabStop = false;
-            this._f12ae_.Text = "~MathArc";
+            this.groupBoxArc.Controls.Add(this._f89f_);
+            this.groupBoxArc.Controls.Add(this._f277_);
+            this.groupBoxArc.Controls.Add(this.textBoxArcEnd);
+            this.groupBoxArc.Controls.Add(this.textBoxArcStart);
+            this.groupBoxArc.Controls.Add(this.labelArcEndingAngle);
+            this.groupBoxArc.Controls.Add(this.labelArcStartingAngle);
+            this.groupBoxArc.Location = new System.Drawing.Point(351, 6);
+            this.groupBoxArc.Name = "_f12ae_";
+            this.groupBoxArc.Size = new System.Drawing.Size(206, 68);
+            this.groupBoxArc.TabIndex = 2;
+            this.groupBoxArc.TabStop = false;
+            this.groupBoxArc.Text = "~MathArc";
             // 
             // _f89f_
             // 
@@ -2024,153 +2024,153 @@ namespace FluidTools
             this._f277_.TabIndex = 4;
             this._f277_.Text = "~AngularDegrees";
             // 
-            // _f12ab_
+            // textBoxArcEnd
             // 
-            this._f12ab_.Location = new System.Drawing.Point(98, 41);
-            this._f12ab_.Name = "_f12ab_";
-            this._f12ab_.Size = new System.Drawing.Size(55, 20);
-            this._f12ab_.TabIndex = 3;
-            this._f12ab_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxArcEnd.Location = new System.Drawing.Point(98, 41);
+            this.textBoxArcEnd.Name = "_f12ab_";
+            this.textBoxArcEnd.Size = new System.Drawing.Size(55, 20);
+            this.textBoxArcEnd.TabIndex = 3;
+            this.textBoxArcEnd.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f12ad_
+            // textBoxArcStart
             // 
-            this._f12ad_.Location = new System.Drawing.Point(98, 15);
-            this._f12ad_.Name = "_f12ad_";
-            this._f12ad_.Size = new System.Drawing.Size(55, 20);
-            this._f12ad_.TabIndex = 1;
-            this._f12ad_.TextChanged += new System.EventHandler(this._f39c_);
+            this.textBoxArcStart.Location = new System.Drawing.Point(98, 15);
+            this.textBoxArcStart.Name = "_f12ad_";
+            this.textBoxArcStart.Size = new System.Drawing.Size(55, 20);
+            this.textBoxArcStart.TabIndex = 1;
+            this.textBoxArcStart.TextChanged += new System.EventHandler(this._f39c_);
             // 
-            // _f16ad_
+            // labelArcEndingAngle
             // 
-            this._f16ad_.AutoSize = true;
-            this._f16ad_.Location = new System.Drawing.Point(6, 44);
-            this._f16ad_.Name = "_f16ad_";
-            this._f16ad_.Size = new System.Drawing.Size(90, 13);
-            this._f16ad_.TabIndex = 2;
-            this._f16ad_.Text = "~ArcEndingAngle";
+            this.labelArcEndingAngle.AutoSize = true;
+            this.labelArcEndingAngle.Location = new System.Drawing.Point(6, 44);
+            this.labelArcEndingAngle.Name = "_f16ad_";
+            this.labelArcEndingAngle.Size = new System.Drawing.Size(90, 13);
+            this.labelArcEndingAngle.TabIndex = 2;
+            this.labelArcEndingAngle.Text = "~ArcEndingAngle";
             // 
-            // _f16ae_
+            // labelArcStartingAngle
             // 
-            this._f16ae_.AutoSize = true;
-            this._f16ae_.Location = new System.Drawing.Point(6, 18);
-            this._f16ae_.Name = "_f16ae_";
-            this._f16ae_.Size = new System.Drawing.Size(93, 13);
-            this._f16ae_.TabIndex = 0;
-            this._f16ae_.Text = "~ArcStartingAngle";
+            this.labelArcStartingAngle.AutoSize = true;
+            this.labelArcStartingAngle.Location = new System.Drawing.Point(6, 18);
+            this.labelArcStartingAngle.Name = "_f16ae_";
+            this.labelArcStartingAngle.Size = new System.Drawing.Size(93, 13);
+            this.labelArcStartingAngle.TabIndex = 0;
+            this.labelArcStartingAngle.Text = "~ArcStartingAngle";
             // 
-            // _f26a_
+            // buttonReset
             // 
-            this._f26a_.Location = new System.Drawing.Point(439, 284);
-            this._f26a_.Name = "_f26a_";
-            this._f26a_.Size = new System.Drawing.Size(118, 23);
-            this._f26a_.TabIndex = 21;
-            this._f26a_.Text = "~ButtonReset";
-            this._f26a_.UseVisualStyleBackColor = true;
-            this._f26a_.Click += new System.EventHandler(this.buttonReset_Click);
+            this.buttonReset.Location = new System.Drawing.Point(439, 284);
+            this.buttonReset.Name = "_f26a_";
+            this.buttonReset.Size = new System.Drawing.Size(118, 23);
+            this.buttonReset.TabIndex = 21;
+            this.buttonReset.Text = "~ButtonReset";
+            this.buttonReset.UseVisualStyleBackColor = true;
+            this.buttonReset.Click += new System.EventHandler(this.buttonReset_Click);
             // 
-            // _f12af_
+            // endCapControl
             // 
-            this._f12af_.cap = GalriVia.LineEndCap.CAP_NONE;
-            this._f12af_.Location = new System.Drawing.Point(423, 249);
-            this._f12af_.Name = "_f12af_";
-            this._f12af_.Size = new System.Drawing.Size(128, 21);
-            this._f12af_.TabIndex = 19;
+            this.endCapControl.cap = GalriVia.LineEndCap.CAP_NONE;
+            this.endCapControl.Location = new System.Drawing.Point(423, 249);
+            this.endCapControl.Name = "_f12af_";
+            this.endCapControl.Size = new System.Drawing.Size(128, 21);
+            this.endCapControl.TabIndex = 19;
             // 
-            // _f12ac_
+            // startCapControl
             // 
-            this._f12ac_.cap = GalriVia.LineEndCap.CAP_NONE;
-            this._f12ac_.Location = new System.Drawing.Point(423, 222);
-            this._f12ac_.Name = "_f12ac_";
-            this._f12ac_.Size = new System.Drawing.Size(128, 21);
-            this._f12ac_.TabIndex = 15;
+            this.startCapControl.cap = GalriVia.LineEndCap.CAP_NONE;
+            this.startCapControl.Location = new System.Drawing.Point(423, 222);
+            this.startCapControl.Name = "_f12ac_";
+            this.startCapControl.Size = new System.Drawing.Size(128, 21);
+            this.startCapControl.TabIndex = 15;
             // 
-            // _f3a8_
+            // lineWidthControl
             // 
-            this._f3a8_.Location = new System.Drawing.Point(157, 249);
-            this._f3a8_.Name = "_f3a8_";
-            this._f3a8_.Size = new System.Drawing.Size(128, 21);
-            this._f3a8_.TabIndex = 17;
-            this._f3a8_.thickness = 0D;
+            this.lineWidthControl.Location = new System.Drawing.Point(157, 249);
+            this.lineWidthControl.Name = "_f3a8_";
+            this.lineWidthControl.Size = new System.Drawing.Size(128, 21);
+            this.lineWidthControl.TabIndex = 17;
+            this.lineWidthControl.thickness = 0D;
             // 
-            // _f3a7_
+            // lineStyleControl
             // 
-            this._f3a7_.Location = new System.Drawing.Point(157, 222);
-            this._f3a7_.Name = "_f3a7_";
-            this._f3a7_.Size = new System.Drawing.Size(128, 21);
-            this._f3a7_.style = GalriVia.LineStyle.STY_STDLINE;
-            this._f3a7_.TabIndex = 13;
+            this.lineStyleControl.Location = new System.Drawing.Point(157, 222);
+            this.lineStyleControl.Name = "_f3a7_";
+            this.lineStyleControl.Size = new System.Drawing.Size(128, 21);
+            this.lineStyleControl.style = GalriVia.LineStyle.STY_STDLINE;
+            this.lineStyleControl.TabIndex = 13;
             // 
-            // _f12cc_
+            // groupBoxLineColor
             // 
-            this._f12cc_.Controls.Add(this._f3a6_);
-            this._f12cc_.Location = new System.Drawing.Point(6, 158);
-            this._f12cc_.Name = "_f12cc_";
-            this._f12cc_.Size = new System.Drawing.Size(140, 50);
-            this._f12cc_.TabIndex = 5;
-            this._f12cc_.TabStop = false;
+            this.groupBoxLineColor.Controls.Add(this.colorControl);
+            this.groupBoxLineColor.Location = new System.Drawing.Point(6, 158);
+            this.groupBoxLineColor.Name = "_f12cc_";
+            this.groupBoxLineColor.Size = new System.Drawing.Size(140, 50);
+            this.groupBoxLineColor.TabIndex = 5;
+            this.groupBoxLineColor.TabStop = false;
             // 
-            // _f3a6_
+            // colorControl
             // 
-            this._f3a6_.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.colorControl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._f3a6_.color = System.Drawing.Color.Black;
-            this._f3a6_.Location = new System.Drawing.Point(6, 22);
-            this._f3a6_.Name = "_f3a6_";
-            this._f3a6_.Size = new System.Drawing.Size(128, 21);
-            this._f3a6_.TabIndex = 6;
+            this.colorControl.color = System.Drawing.Color.Black;
+            this.colorControl.Location = new System.Drawing.Point(6, 22);
+            this.colorControl.Name = "_f3a6_";
+            this.colorControl.Size = new System.Drawing.Size(128, 21);
+            this.colorControl.TabIndex = 6;
             // 
-            // _f16e2_
+            // groupBoxFillColor
             // 
-            this._f16e2_.Controls.Add(this._f12ca_);
-            this._f16e2_.Location = new System.Drawing.Point(152, 158);
-            this._f16e2_.Name = "_f16e2_";
-            this._f16e2_.Size = new System.Drawing.Size(140, 50);
-            this._f16e2_.TabIndex = 7;
-            this._f16e2_.TabStop = false;
+            this.groupBoxFillColor.Controls.Add(this.colorControlFill);
+            this.groupBoxFillColor.Location = new System.Drawing.Point(152, 158);
+            this.groupBoxFillColor.Name = "_f16e2_";
+            this.groupBoxFillColor.Size = new System.Drawing.Size(140, 50);
+            this.groupBoxFillColor.TabIndex = 7;
+            this.groupBoxFillColor.TabStop = false;
             // 
-            // _f12ca_
+            // colorControlFill
             // 
-            this._f12ca_.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+            this.colorControlFill.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this._f12ca_.color = System.Drawing.Color.Black;
-            this._f12ca_.Location = new System.Drawing.Point(6, 22);
-            this._f12ca_.Name = "_f12ca_";
-            this._f12ca_.Size = new System.Drawing.Size(128, 21);
-            this._f12ca_.TabIndex = 8;
+            this.colorControlFill.color = System.Drawing.Color.Black;
+            this.colorControlFill.Location = new System.Drawing.Point(6, 22);
+            this.colorControlFill.Name = "_f12ca_";
+            this.colorControlFill.Size = new System.Drawing.Size(128, 21);
+            this.colorControlFill.TabIndex = 8;
             // 
-            // _f1698_
+            // tabPageImage
             // 
-            this._f1698_.Controls.Add(this._f169e_);
-            this._f1698_.Location = new System.Drawing.Point(4, 22);
-            this._f1698_.Name = "_f1698_";
-            this._f1698_.Padding = new System.Windows.Forms.Padding(3);
-            this._f1698_.Size = new System.Drawing.Size(563, 315);
-            this._f1698_.TabIndex = 9;
-            this._f1698_.Text = "~ImagePicture";
-            this._f1698_.UseVisualStyleBackColor = true;
+            this.tabPageImage.Controls.Add(this.groupBoxImage);
+            this.tabPageImage.Location = new System.Drawing.Point(4, 22);
+            this.tabPageImage.Name = "_f1698_";
+            this.tabPageImage.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageImage.Size = new System.Drawing.Size(563, 315);
+            this.tabPageImage.TabIndex = 9;
+            this.tabPageImage.Text = "~ImagePicture";
+            this.tabPageImage.UseVisualStyleBackColor = true;
             // 
-            // _f169e_
+            // groupBoxImage
             // 
-            this._f169e_.Controls.Add(this._f169f_);
-            this._f169e_.Controls.Add(this.labelFile);
-            this._f169e_.Controls.Add(this._f16a1_);
-            this._f169e_.Controls.Add(this._f16a2_);
-            this._f169e_.Location = new System.Drawing.Point(6, 6);
-            this._f169e_.Name = "_f169e_";
-            this._f169e_.Size = new System.Drawing.Size(551, 77);
-            this._f169e_.TabIndex = 0;
-            this._f169e_.TabStop = false;
-            this._f169e_.Text = "~ImagePicture";
+            this.groupBoxImage.Controls.Add(this.buttonBrowseImage);
+            this.groupBoxImage.Controls.Add(this.labelFile);
+            this.groupBoxImage.Controls.Add(this.checkBoxExternalLink);
+            this.groupBoxImage.Controls.Add(this.textBoxImageLink);
+            this.groupBoxImage.Location = new System.Drawing.Point(6, 6);
+            this.groupBoxImage.Name = "_f169e_";
+            this.groupBoxImage.Size = new System.Drawing.Size(551, 77);
+            this.groupBoxImage.TabIndex = 0;
+            this.groupBoxImage.TabStop = false;
+            this.groupBoxImage.Text = "~ImagePicture";
             // 
-            // _f169f_
+            // buttonBrowseImage
             // 
-            this._f169f_.Location = new System.Drawing.Point(453, 45);
-            this._f169f_.Name = "_f169f_";
-            this._f169f_.Size = new System.Drawing.Size(92, 23);
-            this._f169f_.TabIndex = 3;
-            this._f169f_.Text = "~ButtonBrowse";
-            this._f169f_.UseVisualStyleBackColor = true;
-            this._f169f_.Click += new System.EventHandler(this._f15fa_);
+            this.buttonBrowseImage.Location = new System.Drawing.Point(453, 45);
+            this.buttonBrowseImage.Name = "_f169f_";
+            this.buttonBrowseImage.Size = new System.Drawing.Size(92, 23);
+            this.buttonBrowseImage.TabIndex = 3;
+            this.buttonBrowseImage.Text = "~ButtonBrowse";
+            this.buttonBrowseImage.UseVisualStyleBackColor = true;
+            this.buttonBrowseImage.Click += new System.EventHandler(this._f15fa_);
             // 
             // labelFile
             // 
@@ -2181,24 +2181,24 @@ namespace FluidTools
             this.labelFile.TabIndex = 0;
             this.labelFile.Text = "~LabelFile";
             // 
-            // _f16a1_
+            // checkBoxExternalLink
             // 
-            this._f16a1_.AutoSize = true;
-            this._f16a1_.Location = new System.Drawing.Point(9, 49);
-            this._f16a1_.Name = "_f16a1_";
-            this._f16a1_.Size = new System.Drawing.Size(99, 17);
-            this._f16a1_.TabIndex = 2;
-            this._f16a1_.Text = "~IsExternalLink";
-            this._f16a1_.UseVisualStyleBackColor = true;
-            this._f16a1_.CheckedChanged += new System.EventHandler(this._f15f9_);
+            this.checkBoxExternalLink.AutoSize = true;
+            this.checkBoxExternalLink.Location = new System.Drawing.Point(9, 49);
+            this.checkBoxExternalLink.Name = "_f16a1_";
+            this.checkBoxExternalLink.Size = new System.Drawing.Size(99, 17);
+            this.checkBoxExternalLink.TabIndex = 2;
+            this.checkBoxExternalLink.Text = "~IsExternalLink";
+            this.checkBoxExternalLink.UseVisualStyleBackColor = true;
+            this.checkBoxExternalLink.CheckedChanged += new System.EventHandler(this._f15f9_);
             // 
-            // _f16a2_
+            // textBoxImageLink
             // 
-            this._f16a2_.Location = new System.Drawing.Point(66, 19);
-            this._f16a2_.Name = "_f16a2_";
-            this._f16a2_.Size = new System.Drawing.Size(479, 20);
-            this._f16a2_.TabIndex = 1;
-            this._f16a2_.TextChanged += new System.EventHandler(this._f15fb_);
+            this.textBoxImageLink.Location = new System.Drawing.Point(66, 19);
+            this.textBoxImageLink.Name = "_f16a2_";
+            this.textBoxImageLink.Size = new System.Drawing.Size(479, 20);
+            this.textBoxImageLink.TabIndex = 1;
+            this.textBoxImageLink.TextChanged += new System.EventHandler(this._f15fb_);
             // 
             // tabPageEventHandlers
             // 
@@ -3164,7 +3164,7 @@ namespace FluidTools
             this.tabPageTerminals.Controls.Add(this.ButtonReverseCableDirection);
             this.tabPageTerminals.Controls.Add(this.ButtonReverseAllCableDirections);
             this.tabPageTerminals.Controls.Add(this._f2b3_);
-            this.tabPageTerminals.Controls.Add(this._f16b5_);
+            this.tabPageTerminals.Controls.Add(this.numericUpDownTerminalCount);
             this.tabPageTerminals.Controls.Add(this._f3a5_);
             this.tabPageTerminals.Controls.Add(this.dataGridViewTerminals);
             this.tabPageTerminals.Controls.Add(this.toolStrip3);
@@ -3204,23 +3204,23 @@ namespace FluidTools
             this._f2b3_.TabIndex = 16;
             this._f2b3_.Text = "(1..1000)";
             // 
-            // _f16b5_
+            // numericUpDownTerminalCount
             // 
-            this._f16b5_.Location = new System.Drawing.Point(417, 2);
-            this._f16b5_.Maximum = new decimal(new int[] {
+            this.numericUpDownTerminalCount.Location = new System.Drawing.Point(417, 2);
+            this.numericUpDownTerminalCount.Maximum = new decimal(new int[] {
             1000,
             0,
             0,
             0});
-            this._f16b5_.Name = "_f16b5_";
-            this._f16b5_.Size = new System.Drawing.Size(88, 20);
-            this._f16b5_.TabIndex = 15;
-            this._f16b5_.Value = new decimal(new int[] {
+            this.numericUpDownTerminalCount.Name = "_f16b5_";
+            this.numericUpDownTerminalCount.Size = new System.Drawing.Size(88, 20);
+            this.numericUpDownTerminalCount.TabIndex = 15;
+            this.numericUpDownTerminalCount.Value = new decimal(new int[] {
             10,
             0,
             0,
             0});
-            this._f16b5_.ValueChanged += new System.EventHandler(this.numericUpDownTerminalCount_ValueChanged);
+            this.numericUpDownTerminalCount.ValueChanged += new System.EventHandler(this.numericUpDownTerminalCount_ValueChanged);
             // 
             // _f3a5_
             // 
@@ -3398,8 +3398,8 @@ namespace FluidTools
             // tabPageElectricCable
             // 
             this.tabPageElectricCable.BackColor = System.Drawing.SystemColors.Control;
-            this.tabPageElectricCable.Controls.Add(this._f16cb_);
-            this.tabPageElectricCable.Controls.Add(this._f16cc_);
+            this.tabPageElectricCable.Controls.Add(this.dataGridViewCables);
+            this.tabPageElectricCable.Controls.Add(this.numericUpDownWireCount);
             this.tabPageElectricCable.Controls.Add(this._f274_);
             this.tabPageElectricCable.Controls.Add(this.labelNumberOfWires);
             this.tabPageElectricCable.Location = new System.Drawing.Point(4, 22);
@@ -3408,28 +3408,28 @@ namespace FluidTools
             this.tabPageElectricCable.TabIndex = 15;
             this.tabPageElectricCable.Text = "~TabElectricCable";
             // 
-            // _f16cb_
+            // dataGridViewCables
             // 
-            this._f16cb_.AllowUserToAddRows = false;
-            this._f16cb_.AllowUserToDeleteRows = false;
-            this._f16cb_.AllowUserToResizeRows = false;
-            this._f16cb_.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
-            this._f16cb_.BackgroundColor = System.Drawing.SystemColors.Control;
-            this._f16cb_.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this._f16cb_.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._f16cb_.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.dataGridViewCables.AllowUserToAddRows = false;
+            this.dataGridViewCables.AllowUserToDeleteRows = false;
+            this.dataGridViewCables.AllowUserToResizeRows = false;
+            this.dataGridViewCables.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
+            this.dataGridViewCables.BackgroundColor = System.Drawing.SystemColors.Control;
+            this.dataGridViewCables.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.dataGridViewCables.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.dataGridViewCables.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this._f16cd_,
             this._f16ce_,
             this._f16cf_,
             this.Page,
             this._f16d0_});
-            this._f16cb_.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this._f16cb_.Location = new System.Drawing.Point(0, 29);
-            this._f16cb_.Name = "_f16cb_";
-            this._f16cb_.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._f16cb_.Size = new System.Drawing.Size(563, 286);
-            this._f16cb_.TabIndex = 25;
-            this._f16cb_.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewCables_CellClick);
+            this.dataGridViewCables.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.dataGridViewCables.Location = new System.Drawing.Point(0, 29);
+            this.dataGridViewCables.Name = "_f16cb_";
+            this.dataGridViewCables.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridViewCables.Size = new System.Drawing.Size(563, 286);
+            this.dataGridViewCables.TabIndex = 25;
+            this.dataGridViewCables.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewCables_CellClick);
             // 
             // _f16cd_
             // 
@@ -3470,18 +3470,18 @@ namespace FluidTools
             this._f16d0_.Text = "~ButtonFindTarget";
             this._f16d0_.Width = 141;
             // 
-            // _f16cc_
+            // numericUpDownWireCount
             // 
-            this._f16cc_.Location = new System.Drawing.Point(163, 3);
-            this._f16cc_.Minimum = new decimal(new int[] {
+            this.numericUpDownWireCount.Location = new System.Drawing.Point(163, 3);
+            this.numericUpDownWireCount.Minimum = new decimal(new int[] {
             1,
             0,
             0,
             0});
-            this._f16cc_.Name = "_f16cc_";
-            this._f16cc_.Size = new System.Drawing.Size(70, 20);
-            this._f16cc_.TabIndex = 24;
-            this._f16cc_.Value = new decimal(new int[] {
+            this.numericUpDownWireCount.Name = "_f16cc_";
+            this.numericUpDownWireCount.Size = new System.Drawing.Size(70, 20);
+            this.numericUpDownWireCount.TabIndex = 24;
+            this.numericUpDownWireCount.Value = new decimal(new int[] {
             10,
             0,
             0,
@@ -3507,15 +3507,15 @@ namespace FluidTools
             this.labelNumberOfWires.Text = "~LabelNumberOfWires";
             this.labelNumberOfWires.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
-            // _f16c2_
+            // tabPageRepresentation
             // 
-            this._f16c2_.Controls.Add(this._f11f8_);
-            this._f16c2_.Location = new System.Drawing.Point(4, 22);
-            this._f16c2_.Name = "_f16c2_";
-            this._f16c2_.Size = new System.Drawing.Size(563, 315);
-            this._f16c2_.TabIndex = 14;
-            this._f16c2_.Text = "~LabelRepresentation";
-            this._f16c2_.UseVisualStyleBackColor = true;
+            this.tabPageRepresentation.Controls.Add(this._f11f8_);
+            this.tabPageRepresentation.Location = new System.Drawing.Point(4, 22);
+            this.tabPageRepresentation.Name = "_f16c2_";
+            this.tabPageRepresentation.Size = new System.Drawing.Size(563, 315);
+            this.tabPageRepresentation.TabIndex = 14;
+            this.tabPageRepresentation.Text = "~LabelRepresentation";
+            this.tabPageRepresentation.UseVisualStyleBackColor = true;
             // 
             // _f11f8_
             // 
@@ -3526,49 +3526,49 @@ namespace FluidTools
             this._f11f8_.Size = new System.Drawing.Size(560, 282);
             this._f11f8_.TabIndex = 9;
             // 
-            // _f16e3_
+            // tabPageErrorModel
             // 
-            this._f16e3_.BackColor = System.Drawing.SystemColors.Control;
-            this._f16e3_.Controls.Add(this._f16e4_);
-            this._f16e3_.Controls.Add(this._f16e5_);
-            this._f16e3_.Controls.Add(this._f16e6_);
-            this._f16e3_.Controls.Add(this.dataGridViewErrorModel);
-            this._f16e3_.Location = new System.Drawing.Point(4, 22);
-            this._f16e3_.Name = "_f16e3_";
-            this._f16e3_.Padding = new System.Windows.Forms.Padding(3);
-            this._f16e3_.Size = new System.Drawing.Size(563, 315);
-            this._f16e3_.TabIndex = 16;
-            this._f16e3_.Text = "~ErrorModel";
+            this.tabPageErrorModel.BackColor = System.Drawing.SystemColors.Control;
+            this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayVariable);
+            this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayUnit);
+            this.tabPageErrorModel.Controls.Add(this.checkBoxErrorDisplayDesignation);
+            this.tabPageErrorModel.Controls.Add(this.dataGridViewErrorModel);
+            this.tabPageErrorModel.Location = new System.Drawing.Point(4, 22);
+            this.tabPageErrorModel.Name = "_f16e3_";
+            this.tabPageErrorModel.Padding = new System.Windows.Forms.Padding(3);
+            this.tabPageErrorModel.Size = new System.Drawing.Size(563, 315);
+            this.tabPageErrorModel.TabIndex = 16;
+            this.tabPageErrorModel.Text = "~ErrorModel";
             // 
-            // _f16e4_
+            // checkBoxErrorDisplayVariable
             // 
-            this._f16e4_.AutoSize = true;
-            this._f16e4_.Location = new System.Drawing.Point(192, 6);
-            this._f16e4_.Name = "_f16e4_";
-            this._f16e4_.Size = new System.Drawing.Size(184, 17);
-            this._f16e4_.TabIndex = 15;
-            this._f16e4_.Text = "~OptionDisplayParameterVariable";
-            this._f16e4_.UseVisualStyleBackColor = true;
+            this.checkBoxErrorDisplayVariable.AutoSize = true;
+            this.checkBoxErrorDisplayVariable.Location = new System.Drawing.Point(192, 6);
+            this.checkBoxErrorDisplayVariable.Name = "_f16e4_";
+            this.checkBoxErrorDisplayVariable.Size = new System.Drawing.Size(184, 17);
+            this.checkBoxErrorDisplayVariable.TabIndex = 15;
+            this.checkBoxErrorDisplayVariable.Text = "~OptionDisplayParameterVariable";
+            this.checkBoxErrorDisplayVariable.UseVisualStyleBackColor = true;
             // 
-            // _f16e5_
+            // checkBoxErrorDisplayUnit
             // 
-            this._f16e5_.AutoSize = true;
-            this._f16e5_.Location = new System.Drawing.Point(382, 6);
-            this._f16e5_.Name = "_f16e5_";
-            this._f16e5_.Size = new System.Drawing.Size(117, 17);
-            this._f16e5_.TabIndex = 14;
-            this._f16e5_.Text = "~OptionDisplayUnit";
-            this._f16e5_.UseVisualStyleBackColor = true;
+            this.checkBoxErrorDisplayUnit.AutoSize = true;
+            this.checkBoxErrorDisplayUnit.Location = new System.Drawing.Point(382, 6);
+            this.checkBoxErrorDisplayUnit.Name = "_f16e5_";
+            this.checkBoxErrorDisplayUnit.Size = new System.Drawing.Size(117, 17);
+            this.checkBoxErrorDisplayUnit.TabIndex = 14;
+            this.checkBoxErrorDisplayUnit.Text = "~OptionDisplayUnit";
+            this.checkBoxErrorDisplayUnit.UseVisualStyleBackColor = true;
             // 
-            // _f16e6_
+            // checkBoxErrorDisplayDesignation
             // 
-            this._f16e6_.AutoSize = true;
-            this._f16e6_.Location = new System.Drawing.Point(6, 6);
-            this._f16e6_.Name = "_f16e6_";
-            this._f16e6_.Size = new System.Drawing.Size(202, 17);
-            this._f16e6_.TabIndex = 13;
-            this._f16e6_.Text = "~OptionDisplayParameterDesignation";
-            this._f16e6_.UseVisualStyleBackColor = true;
+            this.checkBoxErrorDisplayDesignation.AutoSize = true;
+            this.checkBoxErrorDisplayDesignation.Location = new System.Drawing.Point(6, 6);
+            this.checkBoxErrorDisplayDesignation.Name = "_f16e6_";
+            this.checkBoxErrorDisplayDesignation.Size = new System.Drawing.Size(202, 17);
+            this.checkBoxErrorDisplayDesignation.TabIndex = 13;
+            this.checkBoxErrorDisplayDesignation.Text = "~OptionDisplayParameterDesignation";
+            this.checkBoxErrorDisplayDesignation.UseVisualStyleBackColor = true;
             // 
             // dataGridViewErrorModel
             // 
@@ -3668,23 +3668,23 @@ namespace FluidTools
             this._f166a_.Size = new System.Drawing.Size(137, 20);
             this._f166a_.TabIndex = 1;
             // 
-            // _f166b_
+            // textBoxPartNumber
             // 
-            this._f166b_.Location = new System.Drawing.Point(332, 64);
-            this._f166b_.Name = "_f166b_";
-            this._f166b_.Size = new System.Drawing.Size(137, 20);
-            this._f166b_.TabIndex = 6;
-            this._f166b_.TextChanged += new System.EventHandler(this._f15e5_);
+            this.textBoxPartNumber.Location = new System.Drawing.Point(332, 64);
+            this.textBoxPartNumber.Name = "_f166b_";
+            this.textBoxPartNumber.Size = new System.Drawing.Size(137, 20);
+            this.textBoxPartNumber.TabIndex = 6;
+            this.textBoxPartNumber.TextChanged += new System.EventHandler(this._f15e5_);
             // 
-            // _f166c_
+            // buttonFind
             // 
-            this._f166c_.Location = new System.Drawing.Point(475, 63);
-            this._f166c_.Name = "_f166c_";
-            this._f166c_.Size = new System.Drawing.Size(106, 23);
-            this._f166c_.TabIndex = 7;
-            this._f166c_.Text = "~ButtonFind";
-            this._f166c_.UseVisualStyleBackColor = true;
-            this._f166c_.Click += new System.EventHandler(this._f15d4_);
+            this.buttonFind.Location = new System.Drawing.Point(475, 63);
+            this.buttonFind.Name = "_f166c_";
+            this.buttonFind.Size = new System.Drawing.Size(106, 23);
+            this.buttonFind.TabIndex = 7;
+            this.buttonFind.Text = "~ButtonFind";
+            this.buttonFind.UseVisualStyleBackColor = true;
+            this.buttonFind.Click += new System.EventHandler(this._f15d4_);
             // 
             // systemFontDialog
             // 
@@ -3699,23 +3699,23 @@ namespace FluidTools
             this.label3.TabIndex = 8;
             this.label3.Text = "~LabelLayer";
             // 
-            // _f316_
+            // comboBoxLayer
             // 
-            this._f316_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f316_.FormattingEnabled = true;
-            this._f316_.Location = new System.Drawing.Point(332, 90);
-            this._f316_.Name = "_f316_";
-            this._f316_.Size = new System.Drawing.Size(249, 21);
-            this._f316_.TabIndex = 9;
+            this.comboBoxLayer.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxLayer.FormattingEnabled = true;
+            this.comboBoxLayer.Location = new System.Drawing.Point(332, 90);
+            this.comboBoxLayer.Name = "_f316_";
+            this.comboBoxLayer.Size = new System.Drawing.Size(249, 21);
+            this.comboBoxLayer.TabIndex = 9;
             // 
-            // _f1675_
+            // textBoxFullDesignation
             // 
-            this._f1675_.Location = new System.Drawing.Point(12, 143);
-            this._f1675_.Name = "_f1675_";
-            this._f1675_.ReadOnly = true;
-            this._f1675_.Size = new System.Drawing.Size(222, 20);
-            this._f1675_.TabIndex = 11;
-            this._f1675_.Enter += new System.EventHandler(this._f161c_);
+            this.textBoxFullDesignation.Location = new System.Drawing.Point(12, 143);
+            this.textBoxFullDesignation.Name = "_f1675_";
+            this.textBoxFullDesignation.ReadOnly = true;
+            this.textBoxFullDesignation.Size = new System.Drawing.Size(222, 20);
+            this.textBoxFullDesignation.TabIndex = 11;
+            this.textBoxFullDesignation.Enter += new System.EventHandler(this._f161c_);
             // 
             // _f1676_
             // 
@@ -3728,13 +3728,13 @@ namespace FluidTools
             this._f1676_.UseVisualStyleBackColor = true;
             this._f1676_.CheckedChanged += new System.EventHandler(this._f15e6_);
             // 
-            // _f413_
+            // textBoxDescription
             // 
-            this._f413_.Location = new System.Drawing.Point(332, 38);
-            this._f413_.Name = "_f413_";
-            this._f413_.Size = new System.Drawing.Size(137, 20);
-            this._f413_.TabIndex = 3;
-            this._f413_.TextChanged += new System.EventHandler(this._f15e4_);
+            this.textBoxDescription.Location = new System.Drawing.Point(332, 38);
+            this.textBoxDescription.Name = "_f413_";
+            this.textBoxDescription.Size = new System.Drawing.Size(137, 20);
+            this.textBoxDescription.TabIndex = 3;
+            this.textBoxDescription.TextChanged += new System.EventHandler(this._f15e4_);
             // 
             // _f2cc_
             // 
@@ -3745,15 +3745,15 @@ namespace FluidTools
             this._f2cc_.TabIndex = 2;
             this._f2cc_.Text = "~LabelDescription";
             // 
-            // _f12ba_
+            // checkBoxDisplayInPartsLists
             // 
-            this._f12ba_.AutoSize = true;
-            this._f12ba_.Location = new System.Drawing.Point(331, 117);
-            this._f12ba_.Name = "_f12ba_";
-            this._f12ba_.Size = new System.Drawing.Size(166, 17);
-            this._f12ba_.TabIndex = 10;
-            this._f12ba_.Text = "~OptionDoDisplayInPartsLists";
-            this._f12ba_.UseVisualStyleBackColor = true;
+            this.checkBoxDisplayInPartsLists.AutoSize = true;
+            this.checkBoxDisplayInPartsLists.Location = new System.Drawing.Point(331, 117);
+            this.checkBoxDisplayInPartsLists.Name = "_f12ba_";
+            this.checkBoxDisplayInPartsLists.Size = new System.Drawing.Size(166, 17);
+            this.checkBoxDisplayInPartsLists.TabIndex = 10;
+            this.checkBoxDisplayInPartsLists.Text = "~OptionDoDisplayInPartsLists";
+            this.checkBoxDisplayInPartsLists.UseVisualStyleBackColor = true;
             // 
             // buttonHelp
             // 
@@ -3903,28 +3903,28 @@ namespace FluidTools
             this.toolStripButton9.Size = new System.Drawing.Size(23, 22);
             this.toolStripButton9.Text = "toolStripButton6";
             // 
-            // _f16dd_
+            // checkBoxShowAllSettings
             // 
-            this._f16dd_.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this._f16dd_.AutoSize = true;
-            this._f16dd_.Location = new System.Drawing.Point(94, 513);
-            this._f16dd_.Name = "_f16dd_";
-            this._f16dd_.Size = new System.Drawing.Size(140, 17);
-            this._f16dd_.TabIndex = 28;
-            this._f16dd_.Text = "~OptionShowAllSettings";
-            this._f16dd_.UseVisualStyleBackColor = true;
-            this._f16dd_.CheckedChanged += new System.EventHandler(this._f165c_);
+            this.checkBoxShowAllSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.checkBoxShowAllSettings.AutoSize = true;
+            this.checkBoxShowAllSettings.Location = new System.Drawing.Point(94, 513);
+            this.checkBoxShowAllSettings.Name = "_f16dd_";
+            this.checkBoxShowAllSettings.Size = new System.Drawing.Size(140, 17);
+            this.checkBoxShowAllSettings.TabIndex = 28;
+            this.checkBoxShowAllSettings.Text = "~OptionShowAllSettings";
+            this.checkBoxShowAllSettings.UseVisualStyleBackColor = true;
+            this.checkBoxShowAllSettings.CheckedChanged += new System.EventHandler(this._f165c_);
             // 
-            // _f16ef_
+            // checkBoxBackgroundColor
             // 
-            this._f16ef_.AutoSize = true;
-            this._f16ef_.Location = new System.Drawing.Point(6, 52);
-            this._f16ef_.Name = "_f16ef_";
-            this._f16ef_.Size = new System.Drawing.Size(108, 17);
-            this._f16ef_.TabIndex = 5;
-            this._f16ef_.Text = "~LabelBackgroundColor";
-            this._f16ef_.UseVisualStyleBackColor = true;
-            this._f16ef_.CheckedChanged += new System.EventHandler(this._f15d7_);
+            this.checkBoxBackgroundColor.AutoSize = true;
+            this.checkBoxBackgroundColor.Location = new System.Drawing.Point(6, 52);
+            this.checkBoxBackgroundColor.Name = "_f16ef_";
+            this.checkBoxBackgroundColor.Size = new System.Drawing.Size(108, 17);
+            this.checkBoxBackgroundColor.TabIndex = 5;
+            this.checkBoxBackgroundColor.Text = "~LabelBackgroundColor";
+            this.checkBoxBackgroundColor.UseVisualStyleBackColor = true;
+            this.checkBoxBackgroundColor.CheckedChanged += new System.EventHandler(this._f15d7_);
             // 
             // ObjectPropertiesDialog
             // 
@@ -3935,22 +3935,22 @@ namespace FluidTools
             this.Controls.Add(this._f16c9_);
             this.Controls.Add(this._f9e1_);
             this.Controls.Add(this._f273_);
-            this.Controls.Add(this._f413_);
-            this.Controls.Add(this._f16dd_);
+            this.Controls.Add(this.textBoxDescription);
+            this.Controls.Add(this.checkBoxShowAllSettings);
             this.Controls.Add(this.buttonHelp);
             this.Controls.Add(this._f2cc_);
-            this.Controls.Add(this._f316_);
-            this.Controls.Add(this._f12ba_);
-            this.Controls.Add(this._f1675_);
+            this.Controls.Add(this.comboBoxLayer);
+            this.Controls.Add(this.checkBoxDisplayInPartsLists);
+            this.Controls.Add(this.textBoxFullDesignation);
             this.Controls.Add(this.label3);
-            this.Controls.Add(this._f166c_);
+            this.Controls.Add(this.buttonFind);
             this.Controls.Add(this.PreviewBox);
-            this.Controls.Add(this._f166b_);
+            this.Controls.Add(this.textBoxPartNumber);
             this.Controls.Add(this._f166a_);
             this.Controls.Add(this.label2);
             this.Controls.Add(this._f1676_);
             this.Controls.Add(this.label1);
-            this.Controls.Add(this._f1664_);
+            this.Controls.Add(this.tabControlProperties);
             this.Controls.Add(this.ButtonApply);
             this.Controls.Add(this.ButtonCancel);
             this.Controls.Add(this.ButtonOK);
@@ -3965,18 +3965,18 @@ namespace FluidTools
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.CompProps_FormClosed);
             this.Load += new System.EventHandler(this.CompProps_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewParameters)).EndInit();
-            this._f1664_.ResumeLayout(false);
-            this._f1697_.ResumeLayout(false);
-            this._f1697_.PerformLayout();
-            this._f16d3_.ResumeLayout(false);
-            this._f1665_.ResumeLayout(false);
-            this._f1665_.PerformLayout();
+            this.tabControlProperties.ResumeLayout(false);
+            this.tabPageDesignationDetails.ResumeLayout(false);
+            this.tabPageDesignationDetails.PerformLayout();
+            this.groupBoxParentSymbol.ResumeLayout(false);
+            this.tabPageParameters.ResumeLayout(false);
+            this.tabPageParameters.PerformLayout();
             this.tabPageConnectionLabels.ResumeLayout(false);
             this._f16be_.ResumeLayout(false);
-            this._f166d_.ResumeLayout(false);
-            this._f166d_.PerformLayout();
-            this._f16d7_.ResumeLayout(false);
-            this._f16d7_.PerformLayout();
+            this.tabPageText.ResumeLayout(false);
+            this.tabPageText.PerformLayout();
+            this.groupBoxCustomTranslations.ResumeLayout(false);
+            this.groupBoxCustomTranslations.PerformLayout();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this._f14a6_.ResumeLayout(false);
@@ -3985,38 +3985,38 @@ namespace FluidTools
             this._f26c_.PerformLayout();
             this._f2bc_.ResumeLayout(false);
             this._f2bc_.PerformLayout();
-            this._f1666_.ResumeLayout(false);
-            this._f1666_.PerformLayout();
-            this._f1695_.ResumeLayout(false);
-            this._f1695_.PerformLayout();
+            this.tabPageCatalogue.ResumeLayout(false);
+            this.tabPageCatalogue.PerformLayout();
+            this.toolStripDKI.ResumeLayout(false);
+            this.toolStripDKI.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCatalogue)).EndInit();
-            this._f1668_.ResumeLayout(false);
-            this._f1668_.PerformLayout();
-            this._f1696_.ResumeLayout(false);
-            this._f1696_.PerformLayout();
+            this.tabPageUserAttributes.ResumeLayout(false);
+            this.tabPageUserAttributes.PerformLayout();
+            this.toolStripUser.ResumeLayout(false);
+            this.toolStripUser.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewUserAttributes)).EndInit();
-            this._f1674_.ResumeLayout(false);
-            this._f1674_.PerformLayout();
-            this._f12d0_.ResumeLayout(false);
-            this._f12ce_.ResumeLayout(false);
-            this._f12ce_.PerformLayout();
-            this._f16a9_.ResumeLayout(false);
-            this._f16a9_.PerformLayout();
-            this._f16a3_.ResumeLayout(false);
-            this._f16a3_.PerformLayout();
-            this._f12b2_.ResumeLayout(false);
-            this._f12b2_.PerformLayout();
-            this._f12b7_.ResumeLayout(false);
-            this._f12b7_.PerformLayout();
-            this._f1699_.ResumeLayout(false);
-            this._f1699_.PerformLayout();
-            this._f12ae_.ResumeLayout(false);
-            this._f12ae_.PerformLayout();
-            this._f12cc_.ResumeLayout(false);
-            this._f16e2_.ResumeLayout(false);
-            this._f1698_.ResumeLayout(false);
-            this._f169e_.ResumeLayout(false);
-            this._f169e_.PerformLayout();
+            this.tabPageDrawing.ResumeLayout(false);
+            this.tabPageDrawing.PerformLayout();
+            this.groupBoxFillMode.ResumeLayout(false);
+            this.groupBoxHatching.ResumeLayout(false);
+            this.groupBoxHatching.PerformLayout();
+            this.groupBoxRotation.ResumeLayout(false);
+            this.groupBoxRotation.PerformLayout();
+            this.groupBoxPosition.ResumeLayout(false);
+            this.groupBoxPosition.PerformLayout();
+            this.groupBoxImageLocation.ResumeLayout(false);
+            this.groupBoxImageLocation.PerformLayout();
+            this.groupBoxScale.ResumeLayout(false);
+            this.groupBoxScale.PerformLayout();
+            this.groupBoxSize.ResumeLayout(false);
+            this.groupBoxSize.PerformLayout();
+            this.groupBoxArc.ResumeLayout(false);
+            this.groupBoxArc.PerformLayout();
+            this.groupBoxLineColor.ResumeLayout(false);
+            this.groupBoxFillColor.ResumeLayout(false);
+            this.tabPageImage.ResumeLayout(false);
+            this.groupBoxImage.ResumeLayout(false);
+            this.groupBoxImage.PerformLayout();
             this.tabPageEventHandlers.ResumeLayout(false);
             this.tabPageEventHandlers.PerformLayout();
             this.tabPageConfigureValve.ResumeLayout(false);
@@ -4042,17 +4042,17 @@ namespace FluidTools
             ((System.ComponentModel.ISupportInitialize)(this._f37d_)).EndInit();
             this.tabPageTerminals.ResumeLayout(false);
             this.tabPageTerminals.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16b5_)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownTerminalCount)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTerminals)).EndInit();
             this.toolStrip3.ResumeLayout(false);
             this.toolStrip3.PerformLayout();
             this.tabPageElectricCable.ResumeLayout(false);
             this.tabPageElectricCable.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f16cb_)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this._f16cc_)).EndInit();
-            this._f16c2_.ResumeLayout(false);
-            this._f16e3_.ResumeLayout(false);
-            this._f16e3_.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCables)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownWireCount)).EndInit();
+            this.tabPageRepresentation.ResumeLayout(false);
+            this.tabPageErrorModel.ResumeLayout(false);
+            this.tabPageErrorModel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewErrorModel)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.PreviewBox)).EndInit();
             this.ResumeLayout(false);

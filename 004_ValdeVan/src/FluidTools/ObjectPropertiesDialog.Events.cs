@@ -30,7 +30,7 @@ namespace FluidTools {
                     // Attributes are copied before the checkbox and the link are updated, so the
                     // rebuilt dialog shows the copied values.
                     c.CopyCatalogDataFrom(i_componentOrigin, false);
-                    _f12ba_.Checked = i_componentOrigin._f127b_;
+                    checkBoxDisplayInPartsLists.Checked = i_componentOrigin._f127b_;
                     // Outside a browse, a newly chosen origin replaces the stored link in _f9de_,
                     // clears _f1d2c_ and rebuilds the controls from the updated component.
                     if (((!_f240_) && (_f14d8_ != c._f9de_)))
@@ -67,9 +67,9 @@ namespace FluidTools {
             System.Collections.Generic.List<long> list = new System.Collections.Generic.List<long>() { };
             var s = "";
             long id = -1;
-            if (!string.IsNullOrEmpty(_f16c8_.Text))
+            if (!string.IsNullOrEmpty(comboBoxParentDesignation.Text))
             {
-                s = _f16c8_.Text;
+                s = comboBoxParentDesignation.Text;
                 if (prj != null)
                 {
                     foreach (GalriVia.FTCircuit circ in prj.circuit_tree)
@@ -135,7 +135,7 @@ namespace FluidTools {
                         int idt = form._f2e_.IndexOf('.');
                         if (idt > 0)
                             form._f2e_ = form._f2e_.Remove(0, idt + 1);
-                        _f16c8_.Text = form.SelectedValue;
+                        comboBoxParentDesignation.Text = form.SelectedValue;
                         try
                         {
                             FTCircuit c2;
@@ -143,7 +143,7 @@ namespace FluidTools {
                             // The designating system is taken from the picked component only when
                             // the designation differs from c._f1d2c_.
                             if ((c3 != null) && (c._f1d2c_ != c3.designation))
-                                _f12d4_.DesignatingSystem = c3._f34d7_.designating_system;
+                                designationControl.DesignatingSystem = c3._f34d7_.designating_system;
                         }
                         catch { }
                     };
@@ -152,7 +152,7 @@ namespace FluidTools {
                 // The flag is cleared before CopyMainCompAttribs because that method re-links the
                 // component and rebuilds the dialog only while the flag is false.
                 _f240_ = false;
-                if (((b2) && _f16d2_.SelectedIndex == 1))
+                if (((b2) && comboBoxSymbolType.SelectedIndex == 1))
                 {
                     CopyMainCompAttribs(c);
                 };
@@ -172,7 +172,7 @@ namespace FluidTools {
             // The link ID is reset to 0 before updating, so the parent or reference is resolved
             // again from the current text.
             _f14d8_ = 0;
-            if (UpdateParentOrReferenceObject(c) && _f16d2_.SelectedIndex == 1)
+            if (UpdateParentOrReferenceObject(c) && comboBoxSymbolType.SelectedIndex == 1)
             {
                 CopyMainCompAttribs(c);
             };
@@ -250,7 +250,7 @@ namespace FluidTools {
                         dataGridViewTextBoxCell1.Value = s1;
                         // value
                         System.Windows.Forms.DataGridViewTextBoxCell dataGridViewTextBoxCell2 = new System.Windows.Forms.DataGridViewTextBoxCell();
-                        var r = _f413_.Text;
+                        var r = textBoxDescription.Text;
                         dataGridViewTextBoxCell2.Tag = r;
                         dataGridViewTextBoxCell2.Value = r;
                         // Long values make the row taller: one extra line per 80 characters. A
@@ -356,47 +356,47 @@ namespace FluidTools {
             {
                 // Index 0 is automatic, 1 is primary symbol and 2 is parent object; the other
                 // handlers test these same indices.
-                if (_f16d2_.SelectedIndex == 0) // auto
+                if (comboBoxSymbolType.SelectedIndex == 0) // auto
                 {
-                    _f16d3_.Visible = false;
-                    _f12d4_._f9e7_ = null;
-                    _f16c7_.Enabled = false;
-                    _f16c8_.Enabled = false;
-                    _f12d4_.checkBoxSuppressIht.Checked = _f14f6_;
+                    groupBoxParentSymbol.Visible = false;
+                    designationControl._f9e7_ = null;
+                    buttonBrowseParent.Enabled = false;
+                    comboBoxParentDesignation.Enabled = false;
+                    designationControl.checkBoxSuppressIht.Checked = _f14f6_;
                 }
                 else
-                    if (_f16d2_.SelectedIndex == 1)
+                    if (comboBoxSymbolType.SelectedIndex == 1)
                 {
-                    _f16d3_.Text = GalriVia.SharedResources.TransProg("~PrimarySymbol");
-                    _f16d3_.Visible = true;
-                    _f12d4_._f9e7_ = "~OptionInheritFromPrimarySymbol";
-                    _f16c7_.Enabled = true;
-                    _f16c8_.Enabled = true;
-                    _f12d4_.checkBoxSuppressIht.Checked = _f14f6_;
+                    groupBoxParentSymbol.Text = GalriVia.SharedResources.TransProg("~PrimarySymbol");
+                    groupBoxParentSymbol.Visible = true;
+                    designationControl._f9e7_ = "~OptionInheritFromPrimarySymbol";
+                    buttonBrowseParent.Enabled = true;
+                    comboBoxParentDesignation.Enabled = true;
+                    designationControl.checkBoxSuppressIht.Checked = _f14f6_;
                 }
                 else
-                    if (_f16d2_.SelectedIndex == 2)
+                    if (comboBoxSymbolType.SelectedIndex == 2)
                 {
-                    _f16d3_.Text = GalriVia.SharedResources.TransProg("~ParentObject");
-                    _f16d3_.Visible = true;
-                    _f12d4_._f9e7_ = "~OptionInheritFromParentObject";
-                    _f16c7_.Enabled = true;
-                    _f16c8_.Enabled = true;
+                    groupBoxParentSymbol.Text = GalriVia.SharedResources.TransProg("~ParentObject");
+                    groupBoxParentSymbol.Visible = true;
+                    designationControl._f9e7_ = "~OptionInheritFromParentObject";
+                    buttonBrowseParent.Enabled = true;
+                    comboBoxParentDesignation.Enabled = true;
                     // The checkbox state is stored before parent-object mode forces it off, unless
                     // _f14f8_ is set. Switching back to auto or primary restores the stored state.
-                    _f14f6_ = _f12d4_.checkBoxSuppressIht.Checked;
+                    _f14f6_ = designationControl.checkBoxSuppressIht.Checked;
                     if (!_f14f8_)
-                        _f12d4_.checkBoxSuppressIht.Checked = false;
+                        designationControl.checkBoxSuppressIht.Checked = false;
                 };
-                if (_f16d2_.SelectedIndex == 1)
+                if (comboBoxSymbolType.SelectedIndex == 1)
                 {
                     // In primary-symbol mode _f9e1_ is disabled. The other modes enable it again
-                    // together with _f12ba_.
+                    // together with checkBoxDisplayInPartsLists.
                     _f9e1_.Enabled = false;
                 }
                 else
                 {
-                    _f12ba_.Enabled = true;
+                    checkBoxDisplayInPartsLists.Enabled = true;
                     _f9e1_.Enabled = true;
                 };
                 GalriVia.FTComponent c = circ.FindComponent(this._f23d_);
@@ -405,7 +405,7 @@ namespace FluidTools {
                     this.Close();
                     return;
                 };
-                if (UpdateParentOrReferenceObject(c) && _f16d2_.SelectedIndex == 1)
+                if (UpdateParentOrReferenceObject(c) && comboBoxSymbolType.SelectedIndex == 1)
                 {
                     CopyMainCompAttribs(c);
                 };
@@ -615,7 +615,7 @@ namespace FluidTools {
                 if (checkBoxDoNotUseForLineDesignation.Checked)
                 {
                     // iterate through all connected elements and check if all have the same circuit component, if not pop-up select list
-                    if (_f16d2_.SelectedIndex != 2 || string.IsNullOrEmpty(_f16c8_.Text))
+                    if (comboBoxSymbolType.SelectedIndex != 2 || string.IsNullOrEmpty(comboBoxParentDesignation.Text))
                     {
                         GalriVia.FTComponent c = circ.FindComponent(this._f23d_);
                         if (c == null)
@@ -721,8 +721,8 @@ namespace FluidTools {
                                     // Index 2 is parent-object mode. Setting it here runs
                                     // comboBoxSymbolType_SelectedIndexChanged before the
                                     // designation text is filled in.
-                                    _f16d2_.SelectedIndex = 2;
-                                    _f16c8_.Text = existing.designation;
+                                    comboBoxSymbolType.SelectedIndex = 2;
+                                    comboBoxParentDesignation.Text = existing.designation;
                                 };
                             }
                             else
@@ -746,20 +746,20 @@ namespace FluidTools {
                 // The list is enabled only when the checkbox is off and there are items. When it
                 // is on, the item whose name_id matches the circuit tag is selected, or nothing is
                 // selected if none matches.
-                _f16d9_.Enabled = !checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0;
-                if (checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0)
+                comboBoxTranslationDatabase.Enabled = !checkBoxInheritFromCircuit.Checked && comboBoxTranslationDatabase.Items.Count > 0;
+                if (checkBoxInheritFromCircuit.Checked && comboBoxTranslationDatabase.Items.Count > 0)
                 {
                     var tag = circ._f2efb_(prj);
                     bool b = false;
-                    foreach (GalriVia.AdoDb.LanguageDef item in _f16d9_.Items)
+                    foreach (GalriVia.AdoDb.LanguageDef item in comboBoxTranslationDatabase.Items)
                         if (item.name_id == tag)
                         {
-                            _f16d9_.SelectedItem = item;
+                            comboBoxTranslationDatabase.SelectedItem = item;
                             b = true;
                             break;
                         };
                     if (!b)
-                        _f16d9_.SelectedIndex = -1;
+                        comboBoxTranslationDatabase.SelectedIndex = -1;
                 };
             }
             catch { }
@@ -846,16 +846,16 @@ namespace FluidTools {
                 this.Close();
                 return;
             };
-            if (_f1664_.SelectedTab == _f166d_)
+            if (tabControlProperties.SelectedTab == tabPageText)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-text");
             else
-                if (_f1664_.SelectedTab == _f1666_)
+                if (tabControlProperties.SelectedTab == tabPageCatalogue)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-dki-attribs");
             else
-                    if (_f1664_.SelectedTab == _f1668_)
+                    if (tabControlProperties.SelectedTab == tabPageUserAttributes)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-user-attribs");
             else
-                        if (_f1664_.SelectedTab == _f1674_)
+                        if (tabControlProperties.SelectedTab == tabPageDrawing)
             {
                 // On the drawing tab, the help topic depends on the object type. Types not listed
                 // fall back to the generic drawing-properties topic.
@@ -877,25 +877,25 @@ namespace FluidTools {
                     GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-drawing-props");
             }
             else
-                        if (_f1664_.SelectedTab == tabPageEventHandlers)
+                        if (tabControlProperties.SelectedTab == tabPageEventHandlers)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-events");
             else
-                            if (_f1664_.SelectedTab == tabPageConfigureValve)
+                            if (tabControlProperties.SelectedTab == tabPageConfigureValve)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-conf-valve");
             else
-                                if (_f1664_.SelectedTab == tabPageConfigureCylinder)
+                                if (tabControlProperties.SelectedTab == tabPageConfigureCylinder)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-conf-cylinder");
             else
-                                    if (_f1664_.SelectedTab == tabPageTerminals)
+                                    if (tabControlProperties.SelectedTab == tabPageTerminals)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-terminal-strip-props");
             else
-                                        if (_f1664_.SelectedTab == tabPageElectricCable)
+                                        if (tabControlProperties.SelectedTab == tabPageElectricCable)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-cable-props");
             else
-                                            if (_f1664_.SelectedTab == _f1697_)
+                                            if (tabControlProperties.SelectedTab == tabPageDesignationDetails)
                 GalriVia.SharedResources.OpenHelp(this, "dialog-comp-props-tab-identification-details");
             else
-                                                if (_f1664_.SelectedTab == _f16c2_)
+                                                if (tabControlProperties.SelectedTab == tabPageRepresentation)
                 GalriVia.SharedResources.OpenHelp(this, "dlg-tab-label-representation");
         }
 

@@ -50,11 +50,11 @@ namespace FluidTools
 			Try(() => SetupEventHandlers(c));
 			Try(() =>
 			{
-				if (c.TerminalStrip != null && _f1664_.TabPages.Contains(tabPageTerminals))
+				if (c.TerminalStrip != null && tabControlProperties.TabPages.Contains(tabPageTerminals))
 					SetupTerminalStrip(c.TerminalStrip);
-				if (c._e16b_ != null && _f1664_.TabPages.Contains(tabPageElectricCable))
+				if (c._e16b_ != null && tabControlProperties.TabPages.Contains(tabPageElectricCable))
 				{
-					_f16cc_.Value = Math.Max(_f16cc_.Minimum, Math.Min(_f16cc_.Maximum, c._e16b_.Count));
+					numericUpDownWireCount.Value = Math.Max(numericUpDownWireCount.Minimum, Math.Min(numericUpDownWireCount.Maximum, c._e16b_.Count));
 					SetupCableBundle(c._e16b_);
 				}
 				if (c.ClassType == FTObject.ObjectType._e164_ && _f11f8_ != null)
@@ -84,36 +84,36 @@ namespace FluidTools
 
 		private void SetupIdentification(FTComponent c)
 		{
-			_f1675_.Text = c.designation ?? "";
-			_f166b_.Text = c.DKI != null ? (c.DKI.part_nr ?? "") : "";
-			_f413_.Text = c.DKI != null ? (c.DKI.description ?? "") : "";
-			_f12ba_.Checked = c._f127b_;
+			textBoxFullDesignation.Text = c.designation ?? "";
+			textBoxPartNumber.Text = c.DKI != null ? (c.DKI.part_nr ?? "") : "";
+			textBoxDescription.Text = c.DKI != null ? (c.DKI.description ?? "") : "";
+			checkBoxDisplayInPartsLists.Checked = c._f127b_;
 			_f14d8_ = c._f34d7_._f14d8_ > 0 ? c._f34d7_._f14d8_ : c._f9de_;
-			_f16d2_.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
-			_f16c8_.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
+			comboBoxSymbolType.SelectedIndex = c._f34d7_._f14d8_ > 0 ? 2 : (c._f9de_ > 0 ? 1 : 0);
+			comboBoxParentDesignation.Text = c._f34d7_._f14d8_ > 0 ? (c._f34d7_._f1d2b_ ?? "") : (c._f1d2c_ ?? "");
 			checkBoxTreatAsContactActuator.Checked = c._f3a3c_ != null && c._f3a3c_._f3963_;
 			checkBoxDoNotUseForLineDesignation.Checked = c._f3a3c_ != null && c._f3a3c_._f3964_;
 			FTComponent tube_parent = c._f34ef_;
 			_f1676_.Checked = tube_parent != null && tube_parent.GraphProps.visible;
-			if (_f1664_.TabPages.Contains(_f1697_))
+			if (tabControlProperties.TabPages.Contains(tabPageDesignationDetails))
 			{
-				_f12d4_.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, _f1675_, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
-				_f12d4_.set_as_toggle_only();
+				designationControl.Setup(c._f34d7_, c.designation, c.ID, circ, prj, null, textBoxFullDesignation, _f9e1_, _f23f_._f401_, OpenDesignationFormat, SetDesignatingSystem, Control.ModifierKeys != Keys.Shift);
+				designationControl.set_as_toggle_only();
 			}
 		}
 
 		private void SetupLayerList(FTComponent c)
 		{
-			_f316_.Items.Clear();
+			comboBoxLayer.Items.Clear();
 			FTCircuit.DrawingLayer[] layers = circ.DrawingLayers.Layers;
 			for (int i = 1; i < layers.Length; i++)
 			{
 				string description = layers[i] == null || layers[i].description == null ? "" : layers[i].description;
 				if (description.StartsWith("~")) description = SharedResources.TransProg(description);
-				_f316_.Items.Add(i.ToString() + ": " + description);
+				comboBoxLayer.Items.Add(i.ToString() + ": " + description);
 			}
-			if (c.GraphProps.layer >= 1 && c.GraphProps.layer - 1 < _f316_.Items.Count)
-				_f316_.SelectedIndex = c.GraphProps.layer - 1;
+			if (c.GraphProps.layer >= 1 && c.GraphProps.layer - 1 < comboBoxLayer.Items.Count)
+				comboBoxLayer.SelectedIndex = c.GraphProps.layer - 1;
 		}
 
 		/// <summary>Takes out the pages that do not apply to the component and opens the requested one.</summary>
@@ -121,13 +121,13 @@ namespace FluidTools
 		{
 			FTObject.ObjectType type = c.ClassType;
 			bool shape = type == FTObject.ObjectType._e167_ || type == FTObject.ObjectType._e169_ || type == FTObject.ObjectType._e168_ || type == FTObject.ObjectType._e16a_;
-			if (c.GraphProps.text_box == null) RemoveTabPage(_f166d_);
-			if (type != FTObject.ObjectType.Bitmap) RemoveTabPage(_f1698_);
-			if (!shape && type != FTObject.ObjectType.Bitmap && type != FTObject.ObjectType.Text) RemoveTabPage(_f1674_);
+			if (c.GraphProps.text_box == null) RemoveTabPage(tabPageText);
+			if (type != FTObject.ObjectType.Bitmap) RemoveTabPage(tabPageImage);
+			if (!shape && type != FTObject.ObjectType.Bitmap && type != FTObject.ObjectType.Text) RemoveTabPage(tabPageDrawing);
 			if (c.TerminalStrip == null) RemoveTabPage(tabPageTerminals);
 			if (c._e16b_ == null) RemoveTabPage(tabPageElectricCable);
-			if (type != FTObject.ObjectType._e164_) RemoveTabPage(_f16c2_);
-			if (!SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation)) RemoveTabPage(_f1697_);
+			if (type != FTObject.ObjectType._e164_) RemoveTabPage(tabPageRepresentation);
+			if (!SharedResources._f3369_(SharedResources._f3363_.DetailedDesignation)) RemoveTabPage(tabPageDesignationDetails);
 			// Connection labels are offered only for components with visible connectors.
 			bool connectors = false;
 			foreach (FTConnector con in c.GetAllConnectors())
@@ -136,8 +136,8 @@ namespace FluidTools
 			// The simulation pages (parameters, error model) belong to the simulation program.
 			if (!SharedResources._f3369_(SharedResources._f3363_.Simulation))
 			{
-				RemoveTabPage(_f1665_);
-				RemoveTabPage(_f16e3_);
+				RemoveTabPage(tabPageParameters);
+				RemoveTabPage(tabPageErrorModel);
 				RemoveTabPage(tabPageEventHandlers);
 			}
 
@@ -199,41 +199,41 @@ namespace FluidTools
 				case DialogTab._e5b_: page = null; break;
 				default: page = null; break;
 			}
-			if (page != null && _f1664_.TabPages.Contains(page))
-				_f1664_.SelectedTab = page;
+			if (page != null && tabControlProperties.TabPages.Contains(page))
+				tabControlProperties.SelectedTab = page;
 		}
 
 		private void SetupText(FTComponent c)
 		{
 			FTComponent.ComponentGraphics.FTTextBox box = c.GraphProps.text_box;
 			if (box == null) return;
-			_f1673_.Checked = box.IsLinkedText;
+			checkBoxAttributeLink.Checked = box.IsLinkedText;
 			string[] lines = box.IsLinkedText ? box.LinkNames : box.TextLines;
-			_f1670_.Lines = lines ?? new string[0];
-			_f27b_.Color = box.color;
-			_f16ef_.Checked = box._f2e82_ != Color.Transparent && box._f2e82_.A != 0;
-			if (_f16ef_.Checked) _f1671_.Color = box._f2e82_;
-			_f1672_.Enabled = _f16ef_.Checked;
+			richTextBoxText.Lines = lines ?? new string[0];
+			colorDialogText.Color = box.color;
+			checkBoxBackgroundColor.Checked = box._f2e82_ != Color.Transparent && box._f2e82_.A != 0;
+			if (checkBoxBackgroundColor.Checked) colorDialogBackground.Color = box._f2e82_;
+			buttonBackgroundColor.Enabled = checkBoxBackgroundColor.Checked;
 			try
 			{
-				_f1266_.Font = SharedResources.GetFont(null, box.font_name, box.height, box._f242_);
+				fontDialog.Font = SharedResources.GetFont(null, box.font_name, box.height, box._f242_);
 			}
 			catch
 			{
 			}
-			_f271_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left;
-			_f166f_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center;
-			_f270_.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right;
-			_f26d_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top;
-			_f166e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center;
-			_f26e_.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom;
+			radioLeft.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Left;
+			radioHorizontalCenter.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Center;
+			radioRight.Checked = box._f2ff8_ == FTComponent.ComponentGraphics.TextAlignHor.Right;
+			radioTop.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Top;
+			radioVerticalCenter.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Center;
+			radioBottom.Checked = box._f2ff7_ == FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 			FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle frame = box._f2dd3_;
-			_f12bc_.Checked = frame != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
-			_f16ed_.SelectedIndex = frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ ? 1
+			checkBoxFrameText.Checked = frame != FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
+			comboBoxFrameStyle.SelectedIndex = frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_ ? 1
 				: frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.StadiumShape ? 2
 				: frame == FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.Ellipse ? 3
-				: (_f12bc_.Checked ? 0 : Math.Max(0, Math.Min(3, _f14d4_)));
-			_f16ed_.Enabled = _f12bc_.Checked;
+				: (checkBoxFrameText.Checked ? 0 : Math.Max(0, Math.Min(3, _f14d4_)));
+			comboBoxFrameStyle.Enabled = checkBoxFrameText.Checked;
 			checkBoxFixedTextWidth.Checked = !box._f3677_;
 			SetupTextLanguage(c);
 			UpdateCommentLayout();
@@ -242,7 +242,7 @@ namespace FluidTools
 
 		private void SetupDrawing(FTComponent c)
 		{
-			FillLengthUnits(_f16b0_); FillLengthUnits(_f16af_); FillLengthUnits(_f16b2_); FillLengthUnits(_f16b1_);
+			FillLengthUnits(comboBoxLeftUnit); FillLengthUnits(comboBoxTopUnit); FillLengthUnits(comboBoxWidthUnit); FillLengthUnits(comboBoxHeightUnit);
 			FTComponent.ComponentGraphics g = c.GraphProps;
 			double x = g.origin.X, y = g.origin.Y, w = g.extent.Width, h = g.extent.Height;
 			FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] prims = g.Layers != null && g.Layers.Length > 0 ? g.Layers[0]._f37e1_ : null;
@@ -251,8 +251,8 @@ namespace FluidTools
 			{
 				w = prims[0].r1;
 				h = prims[0].r2;
-				_f12ab_.Text = prims[0].end.ToString(_f138_);
-				_f12ad_.Text = prims[0]._f2f9c_.ToString(_f138_);
+				textBoxArcEnd.Text = prims[0].end.ToString(_f138_);
+				textBoxArcStart.Text = prims[0]._f2f9c_.ToString(_f138_);
 			}
 			else if (c.ClassType == FTObject.ObjectType._e16a_ && has_prim)
 			{
@@ -263,46 +263,46 @@ namespace FluidTools
 				x = cx - length / 2.0 * Math.Cos(a); y = cy + length / 2.0 * Math.Sin(a);
 				w = cx + length / 2.0 * Math.Cos(a); h = cy - length / 2.0 * Math.Sin(a);
 			}
-			_f16a6_.Text = FormatLength(x, _f16b0_);
-			_f16a7_.Text = FormatLength(y, _f16af_);
-			_f169c_.Text = FormatLength(w, _f16b2_);
-			_f169d_.Text = FormatLength(h, _f16b1_);
+			textBoxLeft.Text = FormatLength(x, comboBoxLeftUnit);
+			textBoxTop.Text = FormatLength(y, comboBoxTopUnit);
+			textBoxWidth.Text = FormatLength(w, comboBoxWidthUnit);
+			textBoxHeight.Text = FormatLength(h, comboBoxHeightUnit);
 			// Apply compares against these to see whether the geometry was changed here.
-			_f14dc_ = ParseLength(_f16a6_.Text, _f16b0_);
-			old_top_cy = ParseLength(_f16a7_.Text, _f16af_);
-			_f14dd_ = ParseLength(_f169c_.Text, _f16b2_);
-			_f5c0a_ = ParseLength(_f169d_.Text, _f16b1_);
+			_f14dc_ = ParseLength(textBoxLeft.Text, comboBoxLeftUnit);
+			old_top_cy = ParseLength(textBoxTop.Text, comboBoxTopUnit);
+			_f14dd_ = ParseLength(textBoxWidth.Text, comboBoxWidthUnit);
+			_f5c0a_ = ParseLength(textBoxHeight.Text, comboBoxHeightUnit);
 
-			_f275_.Text = (c._f3993_ ? g.marker_scale_width : g._f247_).ToString(_f138_);
-			_f276_.Text = (c._f3993_ ? g.marker_scale_height : g._f248_).ToString(_f138_);
-			_f279_.Text = g.rotation.ToString(_f138_);
+			textBoxScaleX.Text = (c._f3993_ ? g.marker_scale_width : g._f247_).ToString(_f138_);
+			textBoxScaleY.Text = (c._f3993_ ? g.marker_scale_height : g._f248_).ToString(_f138_);
+			textBoxRotation.Text = g.rotation.ToString(_f138_);
 
-			_f3a9_.Checked = g.color != Color.Transparent && g.color.A != 0;
+			checkBoxLineColor.Checked = g.color != Color.Transparent && g.color.A != 0;
 			if (has_prim && (c.ClassType == FTObject.ObjectType._e16a_ || c.ClassType == FTObject.ObjectType._e167_ || c.ClassType == FTObject.ObjectType._e169_ || c.ClassType == FTObject.ObjectType._e168_))
 			{
-				_f3a6_.color = prims[0].color;
-				_f3a7_.style = prims[0].style;
-				_f3a8_.thickness = prims[0].thickness;
-				_f12ac_.cap = prims[0]._f3527_;
-				_f12af_.cap = prims[0]._f3528_;
+				colorControl.color = prims[0].color;
+				lineStyleControl.style = prims[0].style;
+				lineWidthControl.thickness = prims[0].thickness;
+				startCapControl.cap = prims[0]._f3527_;
+				endCapControl.cap = prims[0]._f3528_;
 				bool filled = prims[0]._f2e82_ != Color.Transparent && prims[0]._f2e82_.A != 0;
-				_f12b5_.Checked = filled;
-				_f12ca_.color = filled ? prims[0]._f2e82_ : prims[0].color;
-				_f12ca_.Enabled = filled;
-				_f3a9_.Checked = true;
+				checkBoxFillColor.Checked = filled;
+				colorControlFill.color = filled ? prims[0]._f2e82_ : prims[0].color;
+				colorControlFill.Enabled = filled;
+				checkBoxLineColor.Checked = true;
 			}
 			else
 			{
-				_f3a6_.color = g.color;
+				colorControl.color = g.color;
 			}
-			_f3a6_.Enabled = _f3a9_.Checked;
-			_f12b3_.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Foreground;
-			_f12b4_.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Background;
+			colorControl.Enabled = checkBoxLineColor.Checked;
+			radioButtonForeground.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Foreground;
+			radioButtonBackground.Checked = g.zLocation == FTComponent.ComponentGraphics.ZLocation.Background;
 
 			if (c.ClassType == FTObject.ObjectType.Bitmap && has_prim)
 			{
-				_f16a2_.Text = prims[0].image_link ?? "";
-				_f16a1_.Checked = prims[0].is_linked;
+				textBoxImageLink.Text = prims[0].image_link ?? "";
+				checkBoxExternalLink.Checked = prims[0].is_linked;
 			}
 		}
 
@@ -379,7 +379,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f3a6_.Click += LineColorChanged;
+				colorControl.Click += LineColorChanged;
 				AdjustHeightToSelectedTab();
 				UpdateDelimiterLinkLabel();
 				ButtonCancel.Focus();
@@ -425,27 +425,27 @@ namespace FluidTools
 
 		// ---- text editing (the text box and its context menu) ----
 
-		private void MenuItemCut_Click(object sender, EventArgs e) { _f1670_.Cut(); }
-		private void MenuItemCopy_Click(object sender, EventArgs e) { _f1670_.Copy(); }
-		private void _f143e_(object sender, EventArgs e) { _f1670_.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
-		private void MenuItemDelete_Click(object sender, EventArgs e) { _f1670_.SelectedText = ""; }
-		private void MenuItemSelectAll_Click(object sender, EventArgs e) { _f1670_.SelectAll(); }
-		private void MenuItemUndo_Click(object sender, EventArgs e) { _f1670_.Undo(); }
-		private void MenuItemRedo_Click(object sender, EventArgs e) { _f1670_.Redo(); }
+		private void MenuItemCut_Click(object sender, EventArgs e) { richTextBoxText.Cut(); }
+		private void MenuItemCopy_Click(object sender, EventArgs e) { richTextBoxText.Copy(); }
+		private void _f143e_(object sender, EventArgs e) { richTextBoxText.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
+		private void MenuItemDelete_Click(object sender, EventArgs e) { richTextBoxText.SelectedText = ""; }
+		private void MenuItemSelectAll_Click(object sender, EventArgs e) { richTextBoxText.SelectAll(); }
+		private void MenuItemUndo_Click(object sender, EventArgs e) { richTextBoxText.Undo(); }
+		private void MenuItemRedo_Click(object sender, EventArgs e) { richTextBoxText.Redo(); }
 
 		private void _f1441_(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			bool selection = _f1670_.SelectionLength > 0;
-			MenuItemUndo.Enabled = _f1670_.CanUndo;
-			MenuItemRedo.Enabled = _f1670_.CanRedo;
+			bool selection = richTextBoxText.SelectionLength > 0;
+			MenuItemUndo.Enabled = richTextBoxText.CanUndo;
+			MenuItemRedo.Enabled = richTextBoxText.CanRedo;
 			MenuItemCut.Enabled = MenuItemCopy.Enabled = MenuItemDelete.Enabled = selection;
 			MenuItemPaste.Enabled = Clipboard.ContainsText();
 		}
 
 		private void InsertCharacter(string str)
 		{
-			_f1670_.SelectedText = str;
-			_f1670_.Focus();
+			richTextBoxText.SelectedText = str;
+			richTextBoxText.Focus();
 		}
 
 		private void _f160a_(object sender, EventArgs e) { InsertCharacter("\u00d7"); }
@@ -474,7 +474,7 @@ namespace FluidTools
 		{
 			if (e.Control && e.KeyCode == Keys.A)
 			{
-				_f1670_.SelectAll();
+				richTextBoxText.SelectAll();
 				e.SuppressKeyPress = true;
 			}
 		}
@@ -482,36 +482,36 @@ namespace FluidTools
 		/// <summary>Font of the text.</summary>
 		private void _f126e_(object sender, EventArgs e)
 		{
-			if (_f1266_.ShowDialog(this) == DialogResult.OK)
+			if (fontDialog.ShowDialog(this) == DialogResult.OK)
 				RequestPreview();
 		}
 
 		/// <summary>Colour of the text.</summary>
 		private void _f255_(object sender, EventArgs e)
 		{
-			if (_f27b_.ShowDialog(this) == DialogResult.OK)
+			if (colorDialogText.ShowDialog(this) == DialogResult.OK)
 				RequestPreview();
 		}
 
 		/// <summary>Background colour of the text ("..." beside the background switch).</summary>
 		private void _f15d6_(object sender, EventArgs e)
 		{
-			if (_f1671_.ShowDialog(this) == DialogResult.OK)
+			if (colorDialogBackground.ShowDialog(this) == DialogResult.OK)
 			{
-				_f16ef_.Checked = true;
+				checkBoxBackgroundColor.Checked = true;
 				RequestPreview();
 			}
 		}
 
 		private void _f15d7_(object sender, EventArgs e)
 		{
-			_f1672_.Enabled = _f16ef_.Checked;
+			buttonBackgroundColor.Enabled = checkBoxBackgroundColor.Checked;
 			RequestPreview();
 		}
 
 		private void checkBoxFrameText_CheckedChanged(object sender, EventArgs e)
 		{
-			_f16ed_.Enabled = _f12bc_.Checked;
+			comboBoxFrameStyle.Enabled = checkBoxFrameText.Checked;
 			RequestPreview();
 		}
 
@@ -540,7 +540,7 @@ namespace FluidTools
 		/// <summary>Part number typed: it can be looked up only when there is one.</summary>
 		private void _f15e5_(object sender, EventArgs e)
 		{
-			_f166c_.Enabled = _f166b_.Text.Trim().Length > 0;
+			buttonFind.Enabled = textBoxPartNumber.Text.Trim().Length > 0;
 		}
 
 		/// <summary>"Find" the part number in the catalogue: the description and the catalogue attributes come from the found entry.</summary>
@@ -551,13 +551,13 @@ namespace FluidTools
 				string lang = circ._f2efb_(prj);
 				List<XMLInOut.DkiDbStruct> db = _f23f_.GetDKIDBList(lang);
 				if (db == null) return;
-				string part_nr = _f166b_.Text.Trim();
+				string part_nr = textBoxPartNumber.Text.Trim();
 				foreach (XMLInOut.DkiDbStruct entry in db)
 				{
 					if (entry.partno != null && string.Equals(entry.partno.Trim(), part_nr, StringComparison.OrdinalIgnoreCase))
 					{
 						if (!string.IsNullOrEmpty(entry.descrip))
-							_f413_.Text = entry.descrip;
+							textBoxDescription.Text = entry.descrip;
 						return;
 					}
 				}
@@ -663,23 +663,23 @@ namespace FluidTools
 
 		private void _f39e_(object sender, EventArgs e)
 		{
-			_f3a6_.Enabled = _f3a9_.Checked;
+			colorControl.Enabled = checkBoxLineColor.Checked;
 			RequestPreview();
 		}
 
 
 		private void _f12a4_(object sender, EventArgs e)
 		{
-			_f12ce_.Enabled = _f12cb_.Checked;
+			groupBoxHatching.Enabled = checkBoxHatching.Checked;
 			RequestPreview();
 		}
 
 		/// <summary>"Reset" of the drawing page: unscaled, unrotated.</summary>
 		private void buttonReset_Click(object sender, EventArgs e)
 		{
-			_f275_.Text = (1.0).ToString(_f138_);
-			_f276_.Text = (1.0).ToString(_f138_);
-			_f279_.Text = (0.0).ToString(_f138_);
+			textBoxScaleX.Text = (1.0).ToString(_f138_);
+			textBoxScaleY.Text = (1.0).ToString(_f138_);
+			textBoxRotation.Text = (0.0).ToString(_f138_);
 			RequestPreview();
 		}
 
@@ -691,10 +691,10 @@ namespace FluidTools
 				using (OpenFileDialog dlg = new OpenFileDialog())
 				{
 					dlg.Filter = SharedResources.TransProg("~FilterImages") + " (*.bmp;*.png;*.jpg;*.jpeg;*.gif;*.tif;*.tiff)|*.bmp;*.png;*.jpg;*.jpeg;*.gif;*.tif;*.tiff|" + SharedResources.TransProg("~FilterAllFiles") + " (*.*)|*.*";
-					if (!string.IsNullOrEmpty(_f16a2_.Text) && File.Exists(_f16a2_.Text))
-						dlg.InitialDirectory = Path.GetDirectoryName(_f16a2_.Text);
+					if (!string.IsNullOrEmpty(textBoxImageLink.Text) && File.Exists(textBoxImageLink.Text))
+						dlg.InitialDirectory = Path.GetDirectoryName(textBoxImageLink.Text);
 					if (dlg.ShowDialog(this) == DialogResult.OK)
-						_f16a2_.Text = dlg.FileName;
+						textBoxImageLink.Text = dlg.FileName;
 				}
 			}
 			catch

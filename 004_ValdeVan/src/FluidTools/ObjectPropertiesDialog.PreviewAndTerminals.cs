@@ -311,7 +311,7 @@ namespace FluidTools
 				}
 
 				// 68. Set minimum for terminal number up/dn
-				_f16b5_.Minimum = lastUsedTermNo;
+				numericUpDownTerminalCount.Minimum = lastUsedTermNo;
 
 				dataGridViewTerminals.ResumeLayout();
 				try {
@@ -342,12 +342,12 @@ namespace FluidTools
 
 				// Layout stays suspended during the rebuild. The early return below resumes it
 				// first.
-				_f16cb_.SuspendLayout();
+				dataGridViewCables.SuspendLayout();
 
 				// 1. Store current selecteion
 				List<long> SelectedComponents = new List<long>();
-				if (_f16cb_.SelectedRows != null && _f16cb_.SelectedRows.Count > 0) {
-					foreach (DataGridViewRow C in _f16cb_.SelectedRows) {
+				if (dataGridViewCables.SelectedRows != null && dataGridViewCables.SelectedRows.Count > 0) {
+					foreach (DataGridViewRow C in dataGridViewCables.SelectedRows) {
 						if (C.Tag is long) {
 							SelectedComponents.Add((long)C.Tag);
 						}
@@ -355,11 +355,11 @@ namespace FluidTools
 				}
 
 				// 2. Clear rows
-				_f16cb_.Rows.Clear();
+				dataGridViewCables.Rows.Clear();
 
 				// 3. Exit if no cables
 				if (CD == null || CD.cables == null) {
-					_f16cb_.ResumeLayout();
+					dataGridViewCables.ResumeLayout();
 					return 0;
 				}
 
@@ -457,7 +457,7 @@ namespace FluidTools
 						allCells.Cells.Add(B_NOW);
 						allCells.Cells.Add(B_Macro);
 						allCells.Cells.Add(C_Find);
-						_f16cb_.Rows.Add(allCells);
+						dataGridViewCables.Rows.Add(allCells);
 
 						// 17. Make sure this row remains selected after refresh (if it was selected before)
 						allCells.Selected = SelectedComponents.Contains(B._fd4a_);
@@ -486,7 +486,7 @@ namespace FluidTools
 					}
 				}
 
-				_f16cb_.ResumeLayout();
+				dataGridViewCables.ResumeLayout();
 
 				// 129. Return the number of wires in the bundle
 				return NOW_T;

@@ -605,7 +605,7 @@ namespace FluidTools
 			{
 				if (comp.GraphProps.text_box == null)
 				{
-					_f16d7_.Visible = false;
+					groupBoxCustomTranslations.Visible = false;
 					return;
 				}
 
@@ -616,7 +616,7 @@ namespace FluidTools
 						default_text = comp.GraphProps.text_box._f22fc_;
 				}
 				catch { }
-				_f16d9_.Items.Clear();
+				comboBoxTranslationDatabase.Items.Clear();
 				string str = circ._f2efa_(prj);
 				try
 				{
@@ -625,21 +625,21 @@ namespace FluidTools
 					{
 						foreach (GalriVia.AdoDb.LanguageDef language in languages)
 						{
-							_f16d9_.Items.Add(language);
+							comboBoxTranslationDatabase.Items.Add(language);
 							// The language matching the text box's stored value is selected; if
 							// none matches, the first entry is used.
 							if (default_text == language.name_id)
-								_f16d9_.SelectedItem = language;
+								comboBoxTranslationDatabase.SelectedItem = language;
 						}
-						if (_f16d9_.SelectedIndex < 0)
-							_f16d9_.SelectedIndex = 0;
+						if (comboBoxTranslationDatabase.SelectedIndex < 0)
+							comboBoxTranslationDatabase.SelectedIndex = 0;
 					}
 				}
 				catch { }
 				// A null stored language means the default is used; the language list is enabled
 				// only when the default box is off and there are entries.
 				checkBoxInheritFromCircuit.Checked = comp.GraphProps.text_box._f22fc_ == null;
-				_f16d9_.Enabled = !checkBoxInheritFromCircuit.Checked && _f16d9_.Items.Count > 0;
+				comboBoxTranslationDatabase.Enabled = !checkBoxInheritFromCircuit.Checked && comboBoxTranslationDatabase.Items.Count > 0;
 			}
 		}
 

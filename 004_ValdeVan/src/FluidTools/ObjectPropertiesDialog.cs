@@ -24,48 +24,48 @@ namespace FluidTools
 					FTComponent preview_comp = c.Clone(true, true, true);
 					if (preview_comp.GraphProps.text_box != null)
 					{
-						Font font = this._f1266_.Font;
+						Font font = this.fontDialog.Font;
 						preview_comp.GraphProps.text_box._f242_ = font.Style;
 						preview_comp.GraphProps.text_box.font_name = font.Name;
 						preview_comp.GraphProps.text_box.height = font.Size;
-						preview_comp.GraphProps.text_box.color = this._f27b_.Color;
-						preview_comp.GraphProps.text_box._f2e82_ = this._f1671_.Color;
+						preview_comp.GraphProps.text_box.color = this.colorDialogText.Color;
+						preview_comp.GraphProps.text_box._f2e82_ = this.colorDialogBackground.Color;
 						FTComponent.ComponentGraphics.TextAlignHor halign = preview_comp.GraphProps.text_box._f2ff8_;
 						// The buttons are tested in order, so if several are checked the last one
 						// wins. If none is checked, the alignment cloned from the component is
 						// kept.
-						if (this._f271_.Checked)
+						if (this.radioLeft.Checked)
 						{
 							halign = FTComponent.ComponentGraphics.TextAlignHor.Left;
 						}
-						if (this._f166f_.Checked)
+						if (this.radioHorizontalCenter.Checked)
 						{
 							halign = FTComponent.ComponentGraphics.TextAlignHor.Center;
 						}
-						if (this._f270_.Checked)
+						if (this.radioRight.Checked)
 						{
 							halign = FTComponent.ComponentGraphics.TextAlignHor.Right;
 						}
 						FTComponent.ComponentGraphics.TextAlignVer valign = preview_comp.GraphProps.text_box._f2ff7_;
-						if (this._f26d_.Checked)
+						if (this.radioTop.Checked)
 						{
 							valign = FTComponent.ComponentGraphics.TextAlignVer.Top;
 						}
-						if (this._f166e_.Checked)
+						if (this.radioVerticalCenter.Checked)
 						{
 							valign = FTComponent.ComponentGraphics.TextAlignVer.Center;
 						}
-						if (this._f26e_.Checked)
+						if (this.radioBottom.Checked)
 						{
 							valign = FTComponent.ComponentGraphics.TextAlignVer.Bottom;
 						}
 						preview_comp.GraphProps.text_box._f2ff8_ = halign;
 						preview_comp.GraphProps.text_box._f2ff7_ = valign;
-						if (this._f12bc_.Checked)
+						if (this.checkBoxFrameText.Checked)
 						{
 							// The selected index is also stored in _f14d4_. Indexes 1 to 3 pick a
 							// frame shape; any other value, including 0 and -1, gives Rect.
-							int num = _f14d4_ = this._f16ed_.SelectedIndex;
+							int num = _f14d4_ = this.comboBoxFrameStyle.SelectedIndex;
 							if (num == 1)
 							{
 								preview_comp.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle._e195_;
@@ -88,12 +88,12 @@ namespace FluidTools
 							preview_comp.GraphProps.text_box._f2dd3_ = FTComponent.ComponentGraphics.FTTextBox.TextFrameStyle.None;
 						}
 						preview_comp.GraphProps.text_box._f3677_ = !this.checkBoxFixedTextWidth.Checked;
-						preview_comp.GraphProps.text_box.IsLinkedText = this._f1673_.Checked;
-						if (this._f1673_.Checked)
+						preview_comp.GraphProps.text_box.IsLinkedText = this.checkBoxAttributeLink.Checked;
+						if (this.checkBoxAttributeLink.Checked)
 						{
 							// The lines are joined with "\n" and split again, and each tab becomes
 							// one space, so "a\tb" is stored as "a b".
-							preview_comp.GraphProps.text_box.LinkNames = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
+							preview_comp.GraphProps.text_box.LinkNames = string.Join("\n", this.richTextBoxText.Lines).Replace("\t", " ").Split('\n');
 							try
 							{
 								if (preview_comp.GraphProps.text_box.LinkNames != null && preview_comp.GraphProps.text_box.LinkNames.Length != 0)
@@ -120,9 +120,9 @@ namespace FluidTools
 							}
 							try
 							{
-								if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
+								if (this.comboBoxTranslationDatabase.SelectedItem != null && this.comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef)
 								{
-									AdoDb.LanguageDef drawing_lang2 = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
+									AdoDb.LanguageDef drawing_lang2 = (AdoDb.LanguageDef)this.comboBoxTranslationDatabase.SelectedItem;
 									preview_comp.GraphProps.text_box._f22fc_ = drawing_lang2.name_id;
 								}
 							}
@@ -135,11 +135,11 @@ namespace FluidTools
 							// link ID.
 							if (preview_comp.GraphProps.text_box.LinkIds != null && preview_comp.GraphProps.text_box.LinkIds.Length != 0 && preview_comp.GraphProps.text_box.LinkIds[0] > 0)
 							{
-								this._f16c0_.Enabled = true;
+								this.buttonSourceRefComp.Enabled = true;
 							}
 							else
 							{
-								this._f16c0_.Enabled = false;
+								this.buttonSourceRefComp.Enabled = false;
 							}
 						}
 						else
@@ -148,15 +148,15 @@ namespace FluidTools
 							// be applied to the preview component alone.
 							FTCircuit.ComponentList<FTComponent> components2 = new FTCircuit.ComponentList<FTComponent>(1, this.circ.basic_unit);
 							components2.Add(preview_comp);
-							preview_comp.GraphProps.text_box.TextLines = string.Join("\n", this._f1670_.Lines).Replace("\t", " ").Split('\n');
+							preview_comp.GraphProps.text_box.TextLines = string.Join("\n", this.richTextBoxText.Lines).Replace("\t", " ").Split('\n');
 							preview_comp.GraphProps.text_box._f367e_ = null;
 							if (SharedResources._f3369_(SharedResources._f3363_.CustomLanguages))
 							{
 								try
 								{
-									if (this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef)
+									if (this.comboBoxTranslationDatabase.SelectedItem != null && this.comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef)
 									{
-										AdoDb.LanguageDef drawing_lang = (AdoDb.LanguageDef)this._f16d9_.SelectedItem;
+										AdoDb.LanguageDef drawing_lang = (AdoDb.LanguageDef)this.comboBoxTranslationDatabase.SelectedItem;
 										preview_comp.GraphProps.text_box._f22fc_ = drawing_lang.name_id;
 									}
 								}
@@ -173,14 +173,14 @@ namespace FluidTools
 					{
 						try
 						{
-							if (!string.IsNullOrEmpty(this._f16a2_.Text) && System.IO.File.Exists(this._f16a2_.Text))
+							if (!string.IsNullOrEmpty(this.textBoxImageLink.Text) && System.IO.File.Exists(this.textBoxImageLink.Text))
 							{
 								// Only the first drawing of layer 0 gets the image. Its size is
 								// set to the file's pixel size, and the bitmap is disposed once
 								// the size has been read.
 								preview_comp.GraphProps.Layers[0]._f37e1_[0].is_linked = true;
-								preview_comp.GraphProps.Layers[0]._f37e1_[0].image_link = this._f16a2_.Text;
-								using (Bitmap bmp = new Bitmap(this._f16a2_.Text))
+								preview_comp.GraphProps.Layers[0]._f37e1_[0].image_link = this.textBoxImageLink.Text;
+								using (Bitmap bmp = new Bitmap(this.textBoxImageLink.Text))
 								{
 									preview_comp.GraphProps.Layers[0]._f37e1_[0].w = bmp.Size.Width;
 									preview_comp.GraphProps.Layers[0]._f37e1_[0].h = bmp.Size.Height;
@@ -193,12 +193,12 @@ namespace FluidTools
 					}
 					try
 					{
-						if (this._f275_.Text.Length > 0)
+						if (this.textBoxScaleX.Text.Length > 0)
 						{
 							// Commas become dots before parsing, so "1,5" reads as 1.5. Empty or
 							// unparsable text leaves the cloned value in place; this also applies
 							// to the other numeric fields below.
-							double x = double.Parse(this._f275_.Text.Replace(',', '.'), _f138_);
+							double x = double.Parse(this.textBoxScaleX.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps._f247_ = x;
 						}
 					}
@@ -207,9 +207,9 @@ namespace FluidTools
 					}
 					try
 					{
-						if (this._f276_.Text.Length > 0)
+						if (this.textBoxScaleY.Text.Length > 0)
 						{
-							double y = double.Parse(this._f276_.Text.Replace(',', '.'), _f138_);
+							double y = double.Parse(this.textBoxScaleY.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps._f248_ = y;
 						}
 					}
@@ -218,9 +218,9 @@ namespace FluidTools
 					}
 					try
 					{
-						if (this._f279_.Text.Length > 0)
+						if (this.textBoxRotation.Text.Length > 0)
 						{
-							double rot = double.Parse(this._f279_.Text.Replace(',', '.'), _f138_);
+							double rot = double.Parse(this.textBoxRotation.Text.Replace(',', '.'), _f138_);
 							preview_comp.GraphProps.rotation = rot;
 						}
 					}
@@ -232,9 +232,9 @@ namespace FluidTools
 						FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] drawings2 = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
-							if (this._f169c_.Text.Length > 0)
+							if (this.textBoxWidth.Text.Length > 0)
 							{
-								double v = this.ParseLength(this._f169c_.Text, this._f16b2_);
+								double v = this.ParseLength(this.textBoxWidth.Text, this.comboBoxWidthUnit);
 								drawings2[0].w = v;
 							}
 						}
@@ -243,9 +243,9 @@ namespace FluidTools
 						}
 						try
 						{
-							if (this._f169d_.Text.Length > 0)
+							if (this.textBoxHeight.Text.Length > 0)
 							{
-								double v2 = this.ParseLength(this._f169d_.Text, this._f16b1_);
+								double v2 = this.ParseLength(this.textBoxHeight.Text, this.comboBoxHeightUnit);
 								drawings2[0].h = v2;
 							}
 						}
@@ -258,9 +258,9 @@ namespace FluidTools
 						FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] drawings = preview_comp.GraphProps.Layers[0]._f37e1_;
 						try
 						{
-							if (this._f12ad_.Text.Length > 0)
+							if (this.textBoxArcStart.Text.Length > 0)
 							{
-								double v3 = double.Parse(this._f12ad_.Text.Replace(',', '.'), _f138_);
+								double v3 = double.Parse(this.textBoxArcStart.Text.Replace(',', '.'), _f138_);
 								drawings[0]._f2f9c_ = v3;
 							}
 						}
@@ -269,9 +269,9 @@ namespace FluidTools
 						}
 						try
 						{
-							if (this._f12ab_.Text.Length > 0)
+							if (this.textBoxArcEnd.Text.Length > 0)
 							{
-								double v4 = double.Parse(this._f12ab_.Text.Replace(',', '.'), _f138_);
+								double v4 = double.Parse(this.textBoxArcEnd.Text.Replace(',', '.'), _f138_);
 								drawings[0].end = v4;
 							}
 						}
@@ -280,9 +280,9 @@ namespace FluidTools
 						}
 						try
 						{
-							if (this._f169c_.Text.Length > 0)
+							if (this.textBoxWidth.Text.Length > 0)
 							{
-								double v5 = this.ParseLength(this._f169c_.Text, this._f16b2_);
+								double v5 = this.ParseLength(this.textBoxWidth.Text, this.comboBoxWidthUnit);
 								drawings[0].r1 = v5;
 							}
 						}
@@ -291,9 +291,9 @@ namespace FluidTools
 						}
 						try
 						{
-							if (this._f169d_.Text.Length > 0)
+							if (this.textBoxHeight.Text.Length > 0)
 							{
-								double v6 = this.ParseLength(this._f169d_.Text, this._f16b1_);
+								double v6 = this.ParseLength(this.textBoxHeight.Text, this.comboBoxHeightUnit);
 								drawings[0].r2 = v6;
 							}
 						}
@@ -323,19 +323,19 @@ namespace FluidTools
 						{
 							preview_comp.GraphProps.color = Color.Transparent;
 							FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive[] array = preview_comp.GraphProps.Layers[0]._f37e1_;
-							array[0].color = this._f3a6_.color;
-							if (this._f12ca_.Enabled)
+							array[0].color = this.colorControl.color;
+							if (this.colorControlFill.Enabled)
 							{
-								array[0]._f2e82_ = this._f12ca_.color;
+								array[0]._f2e82_ = this.colorControlFill.color;
 							}
 							else
 							{
 								array[0]._f2e82_ = Color.Transparent;
 							}
 						}
-						else if (this._f3a6_.Enabled && !FTCompare.AreColorsSame(this._f3a6_.color, preview_comp.GraphProps.color))
+						else if (this.colorControl.Enabled && !FTCompare.AreColorsSame(this.colorControl.color, preview_comp.GraphProps.color))
 						{
-							preview_comp.GraphProps.color = this._f3a6_.color;
+							preview_comp.GraphProps.color = this.colorControl.color;
 						}
 					}
 					catch
@@ -345,7 +345,7 @@ namespace FluidTools
 					{
 						if (params_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f36d6_ = this._f12d1_.Checked;
+							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f36d6_ = this.radioButtonSector.Checked;
 						}
 					}
 					catch
@@ -355,11 +355,11 @@ namespace FluidTools
 					{
 						if (start_or_end_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							if (this._f12cb_.Checked)
+							if (this.checkBoxHatching.Checked)
 							{
 								// The hatching is anchored to the preview's position and rotation,
 								// which were parsed above, so those steps must come first.
-								preview_comp.GraphProps.Layers[0]._f37c6_(this._f12cf_.HatchingSettings, preview_comp.GraphProps._f247_, preview_comp.GraphProps._f248_, preview_comp.GraphProps.rotation, 1.0, this._f12d2_.Checked, this.checkBoxScaleAndRotateHatching.Checked, this.checkBoxScaleAndRotateHatching.Checked);
+								preview_comp.GraphProps.Layers[0]._f37c6_(this.hatchingControl.HatchingSettings, preview_comp.GraphProps._f247_, preview_comp.GraphProps._f248_, preview_comp.GraphProps.rotation, 1.0, this.radioButtonPie.Checked, this.checkBoxScaleAndRotateHatching.Checked, this.checkBoxScaleAndRotateHatching.Checked);
 							}
 							else
 							{
@@ -374,7 +374,7 @@ namespace FluidTools
 					{
 						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							preview_comp.GraphProps.Layers[0]._f37e1_[0].thickness = this._f3a8_.thickness;
+							preview_comp.GraphProps.Layers[0]._f37e1_[0].thickness = this.lineWidthControl.thickness;
 						}
 					}
 					catch
@@ -384,7 +384,7 @@ namespace FluidTools
 					{
 						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							preview_comp.GraphProps.Layers[0]._f37e1_[0].style = this._f3a7_.style;
+							preview_comp.GraphProps.Layers[0]._f37e1_[0].style = this.lineStyleControl.style;
 						}
 					}
 					catch
@@ -394,7 +394,7 @@ namespace FluidTools
 					{
 						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3527_ = this._f12ac_.cap;
+							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3527_ = this.startCapControl.cap;
 						}
 					}
 					catch
@@ -404,7 +404,7 @@ namespace FluidTools
 					{
 						if (thickness_style_caps_updated && preview_comp.GraphProps.Layers[0].PrimitiveCountWithoutHatching == 1)
 						{
-							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3528_ = this._f12af_.cap;
+							preview_comp.GraphProps.Layers[0]._f37e1_[0]._f3528_ = this.endCapControl.cap;
 						}
 					}
 					catch
@@ -432,7 +432,7 @@ namespace FluidTools
 						preview_comp.GraphProps.extent.Width = tb_rect2.Width;
 					}
 					// Connector markers are added only while the connector tab page is present.
-					if (this._f1664_.TabPages.Contains(this.tabPageConnectionLabels))
+					if (this.tabControlProperties.TabPages.Contains(this.tabPageConnectionLabels))
 					{
 						foreach (Control ctrl in this._f16be_.Controls)
 						{
@@ -541,8 +541,8 @@ namespace FluidTools
 					this.Close();
 					return;
 				}
-				this._f316_.SuspendLayout();
-				this._f316_.Items.Clear();
+				this.comboBoxLayer.SuspendLayout();
+				this.comboBoxLayer.Items.Clear();
 				for (int i = 1; i < 256; i++)
 				{
 					if (this.circ.DrawingLayers.Layers[i] == null)
@@ -550,7 +550,7 @@ namespace FluidTools
 						this.circ.DrawingLayers.Layers[i] = new FTCircuit.DrawingLayer();
 					}
 					string layer_description = (this.circ.DrawingLayers.Layers[i].description != null) ? this.circ.DrawingLayers.Layers[i].description : "";
-					this._f316_.Items.Add(i + " " + layer_description);
+					this.comboBoxLayer.Items.Add(i + " " + layer_description);
 				}
 				int layer = c.GraphProps.layer;
 				// A layer outside 0 to 255 falls back to layer 1.
@@ -558,8 +558,8 @@ namespace FluidTools
 				{
 					layer = 1;
 				}
-				this._f316_.SelectedIndex = layer - 1;
-				this._f316_.ResumeLayout();
+				this.comboBoxLayer.SelectedIndex = layer - 1;
+				this.comboBoxLayer.ResumeLayout();
 			}
 			catch
 			{

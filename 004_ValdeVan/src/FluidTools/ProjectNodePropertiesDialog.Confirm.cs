@@ -57,7 +57,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         {
             if (circ != null)
             {
-                if (string.IsNullOrEmpty(_f413_.Text) || (node != null && node._f4362_(_f413_.Text, circ)))
+                if (string.IsNullOrEmpty(textBoxDescription.Text) || (node != null && node._f4362_(textBoxDescription.Text, circ)))
                 {
                     DialogResult = DialogResult.None;
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageDescriptionExistsEnterNewDescription"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -66,7 +66,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             else if (node != null)
             {
-                if (string.IsNullOrEmpty(_f413_.Text) || (node.Parent != null && node.Parent._f4365_(_f413_.Text, recursive: false, node)))
+                if (string.IsNullOrEmpty(textBoxDescription.Text) || (node.Parent != null && node.Parent._f4365_(textBoxDescription.Text, recursive: false, node)))
                 {
                     DialogResult = DialogResult.None;
                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageDescriptionExistsEnterNewDescription"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -76,9 +76,9 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
         }
         // A string in the Tag replaces whatever the box shows. This runs after the duplicate
         // check, so the Tag value is never checked for duplicates.
-        if (_f413_.Tag is string)
+        if (textBoxDescription.Tag is string)
         {
-            _f413_.Text = (string)_f413_.Tag;
+            textBoxDescription.Text = (string)textBoxDescription.Tag;
         }
         _f2ac4_._f665_();
         try
@@ -149,7 +149,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     {
                         if (circ.password == null || _f422_.Text != circ.password)
                         {
-                            PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
+                            PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, textBoxDescription.Text);
                             _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog.ShowDialog() == DialogResult.OK)
                             {
@@ -242,7 +242,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     // is empty or the file already exists.
                     if (!File.Exists(circ.file_name) && Path.GetFileNameWithoutExtension(circ.file_name).ToLower().Contains("noname"))
                     {
-                        string generatedName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + _f413_.Text);
+                        string generatedName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + textBoxDescription.Text);
                         circ.file_name = Path.Combine(Path.GetDirectoryName(circ.file_name), generatedName);
                         if (File.Exists(circ.file_name) || string.IsNullOrEmpty(generatedName))
                         {
@@ -252,7 +252,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                 }
                 else if (prj != null && prj._f1e63_)
                 {
-                    string archiveName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + _f413_.Text);
+                    string archiveName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + textBoxDescription.Text);
                     if (!string.IsNullOrEmpty(archiveName))
                     {
                         circ.file_name = GalriVia.FTCircuit._f2df2_(archiveName);
@@ -266,7 +266,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             // old identity is captured before the description changes, so that references can be
             // renamed from the old identity to the new one below.
             string oldIdentity = ((circ.description != null && circ.description.Length > 0) ? circ.description : circ.file_name);
-            circ.description = _f413_.Text;
+            circ.description = textBoxDescription.Text;
             // An empty description is stored as null, not as an empty string.
             if (circ.description.Length < 1)
             {
@@ -358,9 +358,9 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     GalriVia.AdoDb.LanguageDef selectedItem = (GalriVia.AdoDb.LanguageDef)_f2673_.SelectedItem;
                     _f263e_ = selectedItem.ident;
                 }
-                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
+                if (comboBoxTranslationDatabase.SelectedItem != null && comboBoxTranslationDatabase.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb.LanguageDef selectedItem2 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem2 = (GalriVia.AdoDb.LanguageDef)comboBoxTranslationDatabase.SelectedItem;
                     _f29e7_ = selectedItem2.name_id;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
@@ -510,7 +510,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             // extension. When no project is set, that dereference throws and the outer catch ends
             // the save.
             string oldText = ((node.text != null && node.text.Length > 0) ? node.text : "");
-            node.text = _f413_.Text;
+            node.text = textBoxDescription.Text;
             if (node.text.Length < 1)
             {
                 node.text = Path.GetFileNameWithoutExtension(prj.file_name);
@@ -591,9 +591,9 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     GalriVia.AdoDb.LanguageDef selectedItem3 = (GalriVia.AdoDb.LanguageDef)_f2673_.SelectedItem;
                     _f263e_ = selectedItem3.ident;
                 }
-                if (_f16d9_.SelectedItem != null && _f16d9_.SelectedItem is GalriVia.AdoDb.LanguageDef)
+                if (comboBoxTranslationDatabase.SelectedItem != null && comboBoxTranslationDatabase.SelectedItem is GalriVia.AdoDb.LanguageDef)
                 {
-                    GalriVia.AdoDb.LanguageDef selectedItem4 = (GalriVia.AdoDb.LanguageDef)_f16d9_.SelectedItem;
+                    GalriVia.AdoDb.LanguageDef selectedItem4 = (GalriVia.AdoDb.LanguageDef)comboBoxTranslationDatabase.SelectedItem;
                     _f29e7_ = selectedItem4.name_id;
                 }
                 if (_f2537_.SelectedItem != null && _f2537_.SelectedItem is string)
@@ -681,7 +681,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     {
                         if (node.password == null || _f422_.Text != node.password)
                         {
-                            PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, _f413_.Text);
+                            PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, textBoxDescription.Text);
                             _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog2.ShowDialog() == DialogResult.OK)
                             {

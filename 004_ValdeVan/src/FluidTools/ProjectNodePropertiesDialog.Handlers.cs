@@ -67,18 +67,18 @@ namespace FluidTools
 				// general: description, page number, file
 				if (circ != null)
 				{
-					_f413_.Text = circ.description ?? "";
+					textBoxDescription.Text = circ.description ?? "";
 					_f2a94_.Text = circ._f2e30_ ?? "";
 					_f277d_.Text = circ.file_name ?? "";
 				}
 				else
 				{
-					_f413_.Text = node.text ?? "";
+					textBoxDescription.Text = node.text ?? "";
 					_f2a94_.Visible = _f2a95_.Visible = false;
 					_f277d_.Text = prj != null && is_project_root ? (prj.file_name ?? "") : "";
-					_f277d_.Enabled = _f323_.Enabled = false;
+					_f277d_.Enabled = buttonBrowse.Enabled = false;
 				}
-				default_back_color = _f413_.BackColor;
+				default_back_color = textBoxDescription.BackColor;
 
 			}
 			catch
@@ -130,11 +130,11 @@ namespace FluidTools
 					}
 				}
 				string custom = circ != null ? circ._f22fc_ : node._f22fc_;
-				foreach (object item in _f16d9_.Items)
+				foreach (object item in comboBoxTranslationDatabase.Items)
 				{
 					if (item is AdoDb.LanguageDef && ((AdoDb.LanguageDef)item).name_id == custom)
 					{
-						_f16d9_.SelectedItem = item;
+						comboBoxTranslationDatabase.SelectedItem = item;
 						break;
 					}
 				}
@@ -628,7 +628,7 @@ namespace FluidTools
 			{
 				bool own = !checkBoxInheritFromCircuit.Checked;
 				_f2673_.Enabled = _f2537_.Enabled = own;
-				_f16d9_.Enabled = own && _f16d9_.Items.Count > 0;
+				comboBoxTranslationDatabase.Enabled = own && comboBoxTranslationDatabase.Items.Count > 0;
 			}
 			catch
 			{
@@ -642,7 +642,7 @@ namespace FluidTools
 			{
 				if (node == null || circ != null) return;
 				string lang = _f2673_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f2673_.SelectedItem).ident : null;
-				string custom = _f16d9_.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)_f16d9_.SelectedItem).name_id : null;
+				string custom = comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef ? ((AdoDb.LanguageDef)comboBoxTranslationDatabase.SelectedItem).name_id : null;
 				string table = _f2537_.SelectedItem as string;
 				CopyLanguageSettings(node, lang, custom, table);
 				AttributesChanged = true;

@@ -177,9 +177,9 @@ namespace FluidTools
 			{
 				// The previous selection is kept as text because clearing the list drops the
 				// selected item.
-				string old_superior_symbol = this._f16d9_.Text;
+				string old_superior_symbol = this.comboBoxTranslationDatabase.Text;
 
-				this._f16d9_.Items.Clear();
+				this.comboBoxTranslationDatabase.Items.Clear();
 
 				string drawing_standard = this._f2537_.Text;
 
@@ -191,19 +191,19 @@ namespace FluidTools
 					{
 						foreach( AdoDb.LanguageDef symbol in symbols )
 						{
-							this._f16d9_.Items.Add( symbol );
+							this.comboBoxTranslationDatabase.Items.Add( symbol );
 
 							if( old_superior_symbol == symbol.ToString() )
 							{
-								this._f16d9_.SelectedItem = symbol;
+								this.comboBoxTranslationDatabase.SelectedItem = symbol;
 							}
 						}
 
 						// When the old symbol is not in the new list, the first entry is chosen,
 						// so a non-empty list always has a selection.
-						if( this._f16d9_.SelectedIndex < 0 )
+						if( this.comboBoxTranslationDatabase.SelectedIndex < 0 )
 						{
-							this._f16d9_.SelectedIndex = 0;
+							this.comboBoxTranslationDatabase.SelectedIndex = 0;
 						}
 					}
 				}
@@ -213,7 +213,7 @@ namespace FluidTools
 
 				// The list is enabled only when the default option is unchecked and at least one
 				// symbol was loaded.
-				this._f16d9_.Enabled = !this.checkBoxInheritFromCircuit.Checked && this._f16d9_.Items.Count > 0;
+				this.comboBoxTranslationDatabase.Enabled = !this.checkBoxInheritFromCircuit.Checked && this.comboBoxTranslationDatabase.Items.Count > 0;
 			}
 			catch
 			{
@@ -572,15 +572,15 @@ namespace FluidTools
 					// The superior symbol in the dialog's list, if any, takes precedence over the
 					// symbol stored on the circuit or node.
 					string superior_symbol = this.circ != null ? this.circ._f2efb_( this.prj ) : this.node._f4349_();
-					if( this._f16d9_.Text != null )
+					if( this.comboBoxTranslationDatabase.Text != null )
 					{
-						if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
+						if( this.comboBoxTranslationDatabase.SelectedItem != null && this.comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef )
 						{
-							superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem ).name_id;
+							superior_symbol = ( ( AdoDb.LanguageDef )this.comboBoxTranslationDatabase.SelectedItem ).name_id;
 						}
 						else
 						{
-							superior_symbol = this._f16d9_.Text;
+							superior_symbol = this.comboBoxTranslationDatabase.Text;
 						}
 					}
 
@@ -656,11 +656,11 @@ namespace FluidTools
 			try
 			{
 				string drawing_standard = this._f2537_.Text;
-				string superior_symbol = this._f16d9_.Text;
+				string superior_symbol = this.comboBoxTranslationDatabase.Text;
 
-				if( this._f16d9_.SelectedItem != null && this._f16d9_.SelectedItem is AdoDb.LanguageDef )
+				if( this.comboBoxTranslationDatabase.SelectedItem != null && this.comboBoxTranslationDatabase.SelectedItem is AdoDb.LanguageDef )
 				{
-					superior_symbol = ( ( AdoDb.LanguageDef )this._f16d9_.SelectedItem ).name_id;
+					superior_symbol = ( ( AdoDb.LanguageDef )this.comboBoxTranslationDatabase.SelectedItem ).name_id;
 				}
 
 				// Suche im Kontext dieses FTCircuit Docs / Projekts!
@@ -703,7 +703,7 @@ namespace FluidTools
 			{
 				// With no superior symbol available, translation is turned off and the cells go
 				// back to their original text.
-				if( !this._f16d9_.Enabled && string.IsNullOrEmpty( this._f16d9_.Text ) )
+				if( !this.comboBoxTranslationDatabase.Enabled && string.IsNullOrEmpty( this.comboBoxTranslationDatabase.Text ) )
 				{
 					this._f2a72_.Tag = null;
 
@@ -879,12 +879,12 @@ namespace FluidTools
 			try
 			{
 				bool item_in_list = false;
-				foreach( AdoDb.LanguageDef item in this._f16d9_.Items )
+				foreach( AdoDb.LanguageDef item in this.comboBoxTranslationDatabase.Items )
 				{
 					if( item.name_id == this._f23f_._f1aa9_._f22fc_ )
 					{
 						this.checkBoxInheritFromCircuit.Checked = false;
-						this._f16d9_.SelectedItem = item;
+						this.comboBoxTranslationDatabase.SelectedItem = item;
 						item_in_list = true;
 						break;
 					}
@@ -892,12 +892,12 @@ namespace FluidTools
 
 				if( !item_in_list )
 				{
-					this._f16d9_.SelectedIndex = -1;
+					this.comboBoxTranslationDatabase.SelectedIndex = -1;
 				}
 			}
 			catch
 			{
-				this._f16d9_.SelectedIndex = -1;
+				this.comboBoxTranslationDatabase.SelectedIndex = -1;
 			}
 		}
 
@@ -1012,7 +1012,7 @@ namespace FluidTools
 					found_translation = SharedResources.GetTranslationTable( this.node, this.prj );
 				}
 
-				string original = this._f413_.Text;
+				string original = this.textBoxDescription.Text;
 
 				if( found_translation != null )
 				{
@@ -1020,28 +1020,28 @@ namespace FluidTools
 					// only an exact table key is translated.
 					if( this.prj != null && this.prj._f4381_ )
 					{
-						original = GalriVia.FTTreeNode.TranslateNodeText( this.prj, this._f413_.Text, found_translation );
+						original = GalriVia.FTTreeNode.TranslateNodeText( this.prj, this.textBoxDescription.Text, found_translation );
 					}
-					else if( found_translation.id_texts.ContainsKey( this._f413_.Text ) )
+					else if( found_translation.id_texts.ContainsKey( this.textBoxDescription.Text ) )
 					{
-						original = found_translation.id_texts[this._f413_.Text];
+						original = found_translation.id_texts[this.textBoxDescription.Text];
 					}
 				}
 				
-				if( original != this._f413_.Text )
+				if( original != this.textBoxDescription.Text )
 				{
-					this._f413_.Tag = this._f413_.Text;
+					this.textBoxDescription.Tag = this.textBoxDescription.Text;
 					// das Setzen des Textfeldes soll den gesicherten Text im Tag nicht
 					// überschreiben
 
 					this.layers_modified = true;
-					this._f413_.Text = original;
+					this.textBoxDescription.Text = original;
 					this.layers_modified = false;
 
 					// The original back color is kept so it can be restored when the original text
 					// returns.
-					this.default_back_color = this._f413_.BackColor;
-					this._f413_.BackColor = Color.FromKnownColor( KnownColor.Info );
+					this.default_back_color = this.textBoxDescription.BackColor;
+					this.textBoxDescription.BackColor = Color.FromKnownColor( KnownColor.Info );
 				}
 			}
 			catch
@@ -1054,10 +1054,10 @@ namespace FluidTools
 		{
 			try
 			{
-				if( this._f413_.Tag is string )
+				if( this.textBoxDescription.Tag is string )
 				{
-					this._f413_.Text = ( string )this._f413_.Tag;
-					this._f413_.BackColor = this.default_back_color;
+					this.textBoxDescription.Text = ( string )this.textBoxDescription.Tag;
+					this.textBoxDescription.BackColor = this.default_back_color;
 				}
 			}
 			catch
@@ -1078,9 +1078,9 @@ namespace FluidTools
 			{
 				// Only typing by the user, while the box has focus, updates the saved original
 				// text.
-				if( !this.layers_modified && this._f413_.Focused )
+				if( !this.layers_modified && this.textBoxDescription.Focused )
 				{
-					this._f413_.Tag = this._f413_.Text;
+					this.textBoxDescription.Tag = this.textBoxDescription.Text;
 				}
 			}
 
@@ -1216,11 +1216,11 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f413_.Focus();
-				if( this._f413_.Text.Length > 0 )
+				this.textBoxDescription.Focus();
+				if( this.textBoxDescription.Text.Length > 0 )
 				{
-					this._f413_.SelectionLength = 0;
-					this._f413_.SelectionStart = this._f413_.Text.Length;
+					this.textBoxDescription.SelectionLength = 0;
+					this.textBoxDescription.SelectionStart = this.textBoxDescription.Text.Length;
 				}
 			}
 			catch

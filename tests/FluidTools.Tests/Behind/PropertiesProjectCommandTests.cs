@@ -137,7 +137,7 @@ namespace FluidTools.Tests.Behind
                     tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
                     Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a7a_", true)[0];
                     Find<TextBox>(dlg, "_f1890_").Text = "100";
-                    Find<TextBox>(dlg, "_f413_").Text = "";
+                    Find<TextBox>(dlg, "textBoxDescription").Text = "";
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemPageProperties");
@@ -311,8 +311,8 @@ namespace FluidTools.Tests.Behind
                 {
                     if (Message(dlg) != null)
                         return false;
-                    shown = Find<TextBox>(dlg, "_f413_").Text;
-                    Find<TextBox>(dlg, "_f413_").Text = "Renamed project";
+                    shown = Find<TextBox>(dlg, "textBoxDescription").Text;
+                    Find<TextBox>(dlg, "textBoxDescription").Text = "Renamed project";
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemProjectProperties");
