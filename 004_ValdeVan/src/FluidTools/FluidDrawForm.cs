@@ -28,7 +28,7 @@ namespace FluidTools
                 if (!String.IsNullOrEmpty(_f3a00_))
                 {
                     // project specific search first, then generic search
-                    foreach (TabPage page in _f14a5_.TabPages)
+                    foreach (TabPage page in tabControlLibraries.TabPages)
                     {
                         if (page.Tag != null)
                         {
@@ -79,7 +79,7 @@ namespace FluidTools
                     return sym;
             }
 
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page.Tag != null)
                 {
@@ -169,7 +169,7 @@ namespace FluidTools
                         projects.Add(StandardSymbolTree);
                     if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && _f12eb_ != null)
                         projects.Add(_f12eb_);
-                    foreach (TabPage page in _f14a5_.TabPages)
+                    foreach (TabPage page in tabControlLibraries.TabPages)
                     {
                         if (page.Tag != null)
                         {

@@ -587,7 +587,7 @@ namespace FluidTools
 				if(SharedResources._IsActEnabled(SharedResources.Product.FluidDrawV7) && _f12eb_!=null)
 					_GenerateSymbolInfoXML(_f12eb_._top_node,str);
 				// Add tabpage treenodes:
-				foreach(TabPage t in _f14a5_.TabPages)
+				foreach(TabPage t in tabControlLibraries.TabPages)
 				{
 					if(t.Tag!=null)
 					{

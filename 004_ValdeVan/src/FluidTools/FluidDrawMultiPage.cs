@@ -106,7 +106,7 @@ namespace FluidTools
 
 				// With a filter text entered, a node for which the containment check returns true
 				// is skipped, together with its subtree.
-				if (!string.IsNullOrWhiteSpace(_f14c7_.Text) && Check_Whether_Component_Contains_Text(tree)) return;
+				if (!string.IsNullOrWhiteSpace(textBoxSearch.Text) && Check_Whether_Component_Contains_Text(tree)) return;
 
 				if (!tree.visible) return;
 

@@ -17,24 +17,24 @@ namespace FluidTools
 			components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new ValdeVan.Common.Controls.BlankImageComponentResourceManager(typeof(LibraryWindow));
 			_f14a4_ = new System.Windows.Forms.Panel();
-			_f14a5_ = new TabControlX();
-			_f14b5_ = new System.Windows.Forms.ContextMenuStrip(components);
+			tabControlLibraries = new TabControlX();
+			contextMenuStripTabs = new System.Windows.Forms.ContextMenuStrip(components);
 			MenuItemCloseFile = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemEdit = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemUnlockFile = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemSave = new System.Windows.Forms.ToolStripMenuItem();
-			_f14b7_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemRenameLibraryFile = new System.Windows.Forms.ToolStripMenuItem();
 			_f14bf_ = new System.Windows.Forms.ToolStripSeparator();
-			_f14c0_ = new System.Windows.Forms.ToolStripMenuItem();
-			_f14c1_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemSaveAsComponentLibrary = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemShowTranslations = new System.Windows.Forms.ToolStripMenuItem();
 			imageList1 = new System.Windows.Forms.ImageList(components);
 			_f11ef_ = new System.Windows.Forms.ToolTip(components);
-			_f14cb_ = new System.Windows.Forms.Button();
+			buttonClearSearch = new System.Windows.Forms.Button();
 			_f14a6_ = new System.Windows.Forms.ContextMenuStrip(components);
 			MenuItemCopy = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemPaste = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemDelete = new System.Windows.Forms.ToolStripMenuItem();
-			_f14ac_ = new System.Windows.Forms.ToolStripMenuItem();
+			MenuItemRenameFile = new System.Windows.Forms.ToolStripMenuItem();
 			_f14b1_ = new System.Windows.Forms.ToolStripSeparator();
 			MenuItemComponentDescription = new System.Windows.Forms.ToolStripMenuItem();
 			MenuItemOpenTargetPage = new System.Windows.Forms.ToolStripMenuItem();
@@ -66,64 +66,64 @@ namespace FluidTools
 			_f14bc_ = new System.Windows.Forms.ToolStripSeparator();
 			MenuItemWindowAlwaysOnTop = new System.Windows.Forms.ToolStripMenuItem();
 			_f3cd_ = new _c19_();
-			_f14c7_ = new System.Windows.Forms.TextBox();
+			textBoxSearch = new System.Windows.Forms.TextBox();
 			checkBoxFuzzySearch = new System.Windows.Forms.CheckBox();
-			_f14c9_ = new System.Windows.Forms.Panel();
-			_fcef_ = new System.Windows.Forms.TableLayoutPanel();
+			panelSearch = new System.Windows.Forms.Panel();
+			tableLayoutPanelSearchOptions = new System.Windows.Forms.TableLayoutPanel();
 			checkBoxMatchWholeWord = new System.Windows.Forms.CheckBox();
-			_f14ca_ = new System.Windows.Forms.CheckBox();
+			checkBoxCustomize = new System.Windows.Forms.CheckBox();
 			_f14cc_ = new System.Windows.Forms.Label();
-			_f14cd_ = new System.Windows.Forms.Panel();
-			_f14cf_ = new System.Windows.Forms.Label();
-			_f14d0_ = new System.Windows.Forms.Button();
-			_f14ce_ = new System.Windows.Forms.Button();
+			panelTitle = new System.Windows.Forms.Panel();
+			labelTitle = new System.Windows.Forms.Label();
+			buttonUnpin = new System.Windows.Forms.Button();
+			buttonClose = new System.Windows.Forms.Button();
 			_f14a4_.SuspendLayout();
-			_f14b5_.SuspendLayout();
+			contextMenuStripTabs.SuspendLayout();
 			_f14a6_.SuspendLayout();
-			_f14c9_.SuspendLayout();
-			_fcef_.SuspendLayout();
-			_f14cd_.SuspendLayout();
+			panelSearch.SuspendLayout();
+			tableLayoutPanelSearchOptions.SuspendLayout();
+			panelTitle.SuspendLayout();
 			this.SuspendLayout();
 			//
 			// _f14a4_
 			//
 			_f14a4_.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			_f14a4_.Controls.Add(_f14a5_);
+			_f14a4_.Controls.Add(tabControlLibraries);
 			_f14a4_.Location = new Point(0, 23);
 			_f14a4_.Margin = new Padding(3, 0, 3, 0);
 			_f14a4_.Name = "_f14a4_";
 			_f14a4_.Size = new Size(487, 40);
 			_f14a4_.TabIndex = 1;
 			//
-			// _f14a5_
+			// tabControlLibraries
 			//
-			_f14a5_.CloseButtonImage = FluidTools.Properties.Resources.close;
-			_f14a5_.ContextMenuStrip = _f14b5_;
-			_f14a5_.Dock = System.Windows.Forms.DockStyle.Fill;
-			_f14a5_.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
-			_f14a5_.ImageList = imageList1;
-			_f14a5_.ItemSize = new Size(10, 22);
-			_f14a5_.Location = new Point(0, 0);
-			_f14a5_.Margin = new Padding(3, 3, 3, 0);
-			_f14a5_.Name = "_f14a5_";
-			_f14a5_.SelectedIndex = 0;
-			_f14a5_.ShowToolTips = true;
-			_f14a5_.Size = new Size(487, 40);
-			_f14a5_.TabIndex = 0;
-			_f14a5_.TabStop = false;
-			_f14a5_.TabCloseClicked += _f146a_;
-			_f14a5_.SelectedIndexChanged += _f1447_;
-			_f14a5_.KeyPress += _f1431_;
-			_f14a5_.MouseDown += _f1463_;
+			tabControlLibraries.CloseButtonImage = FluidTools.Properties.Resources.close;
+			tabControlLibraries.ContextMenuStrip = contextMenuStripTabs;
+			tabControlLibraries.Dock = System.Windows.Forms.DockStyle.Fill;
+			tabControlLibraries.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
+			tabControlLibraries.ImageList = imageList1;
+			tabControlLibraries.ItemSize = new Size(10, 22);
+			tabControlLibraries.Location = new Point(0, 0);
+			tabControlLibraries.Margin = new Padding(3, 3, 3, 0);
+			tabControlLibraries.Name = "_f14a5_";
+			tabControlLibraries.SelectedIndex = 0;
+			tabControlLibraries.ShowToolTips = true;
+			tabControlLibraries.Size = new Size(487, 40);
+			tabControlLibraries.TabIndex = 0;
+			tabControlLibraries.TabStop = false;
+			tabControlLibraries.TabCloseClicked += _f146a_;
+			tabControlLibraries.SelectedIndexChanged += _f1447_;
+			tabControlLibraries.KeyPress += _f1431_;
+			tabControlLibraries.MouseDown += _f1463_;
 			//
-			// _f14b5_
+			// contextMenuStripTabs
 			//
-			_f14b5_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCloseFile, MenuItemEdit, MenuItemUnlockFile, MenuItemSave, _f14b7_, _f14bf_, _f14c0_, _f14c1_});
-			_f14b5_.Name = "_f14b5_";
-			_f14b5_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
-			_f14b5_.Size = new Size(221, 164);
-			_f14b5_.Opening += _f1464_;
+			contextMenuStripTabs.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCloseFile, MenuItemEdit, MenuItemUnlockFile, MenuItemSave, MenuItemRenameLibraryFile, _f14bf_, MenuItemSaveAsComponentLibrary, MenuItemShowTranslations});
+			contextMenuStripTabs.Name = "_f14b5_";
+			contextMenuStripTabs.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
+			contextMenuStripTabs.Size = new Size(221, 164);
+			contextMenuStripTabs.Opening += _f1464_;
 			//
 			// MenuItemCloseFile
 			//
@@ -154,12 +154,12 @@ namespace FluidTools
 			MenuItemSave.Text = "~ButtonSave";
 			MenuItemSave.Click += MenuItemSave_Click;
 			//
-			// _f14b7_
+			// MenuItemRenameLibraryFile
 			//
-			_f14b7_.Name = "_f14b7_";
-			_f14b7_.Size = new Size(220, 22);
-			_f14b7_.Text = "~MenuItemRenameFile";
-			_f14b7_.Click += _f1461_;
+			MenuItemRenameLibraryFile.Name = "_f14b7_";
+			MenuItemRenameLibraryFile.Size = new Size(220, 22);
+			MenuItemRenameLibraryFile.Text = "~MenuItemRenameFile";
+			MenuItemRenameLibraryFile.Click += _f1461_;
 			//
 			// _f14bf_
 			//
@@ -167,21 +167,21 @@ namespace FluidTools
 			_f14bf_.Size = new Size(217, 6);
 			_f14bf_.Visible = false;
 			//
-			// _f14c0_
+			// MenuItemSaveAsComponentLibrary
 			//
-			_f14c0_.Name = "_f14c0_";
-			_f14c0_.Size = new Size(220, 22);
-			_f14c0_.Text = "Save As Component Library";
-			_f14c0_.Visible = false;
-			_f14c0_.Click += _f1472_;
+			MenuItemSaveAsComponentLibrary.Name = "_f14c0_";
+			MenuItemSaveAsComponentLibrary.Size = new Size(220, 22);
+			MenuItemSaveAsComponentLibrary.Text = "Save As Component Library";
+			MenuItemSaveAsComponentLibrary.Visible = false;
+			MenuItemSaveAsComponentLibrary.Click += _f1472_;
 			//
-			// _f14c1_
+			// MenuItemShowTranslations
 			//
-			_f14c1_.Name = "_f14c1_";
-			_f14c1_.Size = new Size(220, 22);
-			_f14c1_.Text = "Show Translations";
-			_f14c1_.Visible = false;
-			_f14c1_.Click += _f1471_;
+			MenuItemShowTranslations.Name = "_f14c1_";
+			MenuItemShowTranslations.Size = new Size(220, 22);
+			MenuItemShowTranslations.Text = "Show Translations";
+			MenuItemShowTranslations.Visible = false;
+			MenuItemShowTranslations.Click += _f1471_;
 			//
 			// imageList1
 			//
@@ -190,24 +190,24 @@ namespace FluidTools
 			imageList1.TransparentColor = System.Drawing.Color.Transparent;
 			imageList1.Images.SetKeyName(0, "lock.gif");
 			//
-			// _f14cb_
+			// buttonClearSearch
 			//
-			_f14cb_.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			_f14cb_.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			_f14cb_.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
-			_f14cb_.Location = new System.Drawing.Point(459, 3);
-			_f14cb_.Margin = new Padding(0, 3, 6, 3);
-			_f14cb_.Name = "_f14cb_";
-			_f14cb_.Size = new System.Drawing.Size(20, 20);
-			_f14cb_.TabIndex = 1;
-			_f14cb_.Text = "×";
-			_f11ef_.SetToolTip(_f14cb_, "~ButtonDelete");
-			_f14cb_.UseVisualStyleBackColor = true;
-			_f14cb_.Click += _f148f_;
+			buttonClearSearch.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			buttonClearSearch.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			buttonClearSearch.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+			buttonClearSearch.Location = new System.Drawing.Point(459, 3);
+			buttonClearSearch.Margin = new Padding(0, 3, 6, 3);
+			buttonClearSearch.Name = "_f14cb_";
+			buttonClearSearch.Size = new System.Drawing.Size(20, 20);
+			buttonClearSearch.TabIndex = 1;
+			buttonClearSearch.Text = "×";
+			_f11ef_.SetToolTip(buttonClearSearch, "~ButtonDelete");
+			buttonClearSearch.UseVisualStyleBackColor = true;
+			buttonClearSearch.Click += _f148f_;
 			//
 			// _f14a6_
 			//
-			_f14a6_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCopy, MenuItemPaste, MenuItemDelete, _f14ac_, _f14b1_, MenuItemComponentDescription, MenuItemOpenTargetPage, _f14ba_, MenuItemView, MenuItemShowSymbols, MenuItemShowAllSymbols, MenuItemShowDefaultDesignation, _f14ab_, MenuItemAssignReferenceID, MenuItemAddExistingSymbolFiles, MenuItemCopyToOtherLibrary, _f14c2_, MenuItemImport, MenuItemExport, _f14c5_, MenuItemCustomize, _f14c6_, _f14af_, MenuItemCreateNewSubFolder, MenuItemRemoveSubFolder, MenuItemRenameSubFolder, _f14a7_, MenuItemExpandAllTreeViewNodes, MenuItemCollapseAllTreeViewNodes, _f14bc_, MenuItemWindowAlwaysOnTop});
+			_f14a6_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {MenuItemCopy, MenuItemPaste, MenuItemDelete, MenuItemRenameFile, _f14b1_, MenuItemComponentDescription, MenuItemOpenTargetPage, _f14ba_, MenuItemView, MenuItemShowSymbols, MenuItemShowAllSymbols, MenuItemShowDefaultDesignation, _f14ab_, MenuItemAssignReferenceID, MenuItemAddExistingSymbolFiles, MenuItemCopyToOtherLibrary, _f14c2_, MenuItemImport, MenuItemExport, _f14c5_, MenuItemCustomize, _f14c6_, _f14af_, MenuItemCreateNewSubFolder, MenuItemRemoveSubFolder, MenuItemRenameSubFolder, _f14a7_, MenuItemExpandAllTreeViewNodes, MenuItemCollapseAllTreeViewNodes, _f14bc_, MenuItemWindowAlwaysOnTop});
 			_f14a6_.Name = "_f14a6_";
 			_f14a6_.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
 			_f14a6_.Size = new System.Drawing.Size(277, 574);
@@ -238,12 +238,12 @@ namespace FluidTools
 			MenuItemDelete.Text = "~MenuItemDelete";
 			MenuItemDelete.Click += MenuItemDelete_Click;
 			//
-			// _f14ac_
+			// MenuItemRenameFile
 			//
-			_f14ac_.Name = "_f14ac_";
-			_f14ac_.Size = new System.Drawing.Size(276, 22);
-			_f14ac_.Text = "~MenuItemRenameFile";
-			_f14ac_.Click += _f142c_;
+			MenuItemRenameFile.Name = "_f14ac_";
+			MenuItemRenameFile.Size = new System.Drawing.Size(276, 22);
+			MenuItemRenameFile.Text = "~MenuItemRenameFile";
+			MenuItemRenameFile.Click += _f142c_;
 			//
 			// _f14b1_
 			//
@@ -467,17 +467,17 @@ namespace FluidTools
 			_f3cd_.MouseUp += _f1378_;
 			_f3cd_.Resize += _f13fc_;
 			//
-			// _f14c7_
+			// textBoxSearch
 			//
-			_f14c7_.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			textBoxSearch.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			_f14c7_.Location = new Point(6, 3);
-			_f14c7_.Margin = new Padding(0, 0, 0, 3);
-			_f14c7_.Name = "_f14c7_";
-			_f14c7_.Size = new Size(454, 20);
-			_f14c7_.TabIndex = 0;
-			_f14c7_.TextChanged += _f148c_;
-			_f14c7_.PreviewKeyDown += _f1491_;
+			textBoxSearch.Location = new Point(6, 3);
+			textBoxSearch.Margin = new Padding(0, 0, 0, 3);
+			textBoxSearch.Name = "_f14c7_";
+			textBoxSearch.Size = new Size(454, 20);
+			textBoxSearch.TabIndex = 0;
+			textBoxSearch.TextChanged += _f148c_;
+			textBoxSearch.PreviewKeyDown += _f1491_;
 			//
 			// checkBoxFuzzySearch
 			//
@@ -493,41 +493,41 @@ namespace FluidTools
 			checkBoxFuzzySearch.UseVisualStyleBackColor = true;
 			checkBoxFuzzySearch.CheckedChanged += checkBoxFuzzySearch_CheckedChanged;
 			//
-			// _f14c9_
+			// panelSearch
 			//
-			_f14c9_.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			panelSearch.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			_f14c9_.BackColor = System.Drawing.SystemColors.Control;
-			_f14c9_.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			_f14c9_.Controls.Add(_fcef_);
-			_f14c9_.Controls.Add(_f14cb_);
-			_f14c9_.Controls.Add(_f14c7_);
-			_f14c9_.Location = new Point(0, 63);
-			_f14c9_.Margin = new Padding(0);
-			_f14c9_.Name = "_f14c9_";
-			_f14c9_.Size = new Size(487, 51);
-			_f14c9_.TabIndex = 5;
+			panelSearch.BackColor = System.Drawing.SystemColors.Control;
+			panelSearch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			panelSearch.Controls.Add(tableLayoutPanelSearchOptions);
+			panelSearch.Controls.Add(buttonClearSearch);
+			panelSearch.Controls.Add(textBoxSearch);
+			panelSearch.Location = new Point(0, 63);
+			panelSearch.Margin = new Padding(0);
+			panelSearch.Name = "_f14c9_";
+			panelSearch.Size = new Size(487, 51);
+			panelSearch.TabIndex = 5;
 			//
-			// _fcef_
+			// tableLayoutPanelSearchOptions
 			//
-			_fcef_.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			tableLayoutPanelSearchOptions.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			_fcef_.ColumnCount = 4;
-			_fcef_.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 55F));
-			_fcef_.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 45F));
-			_fcef_.ColumnStyles.Add(new ColumnStyle());
-			_fcef_.ColumnStyles.Add(new ColumnStyle());
-			_fcef_.Controls.Add(checkBoxFuzzySearch, 0, 0);
-			_fcef_.Controls.Add(checkBoxMatchWholeWord, 1, 0);
-			_fcef_.Controls.Add(_f14ca_, 2, 0);
-			_fcef_.Controls.Add(_f14cc_, 3, 0);
-			_fcef_.Location = new Point(0, 26);
-			_fcef_.Margin = new Padding(0);
-			_fcef_.Name = "_fcef_";
-			_fcef_.RowCount = 1;
-			_fcef_.RowStyles.Add(new RowStyle());
-			_fcef_.Size = new Size(485, 21);
-			_fcef_.TabIndex = 6;
+			tableLayoutPanelSearchOptions.ColumnCount = 4;
+			tableLayoutPanelSearchOptions.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 55F));
+			tableLayoutPanelSearchOptions.ColumnStyles.Add(new ColumnStyle(System.Windows.Forms.SizeType.Percent, 45F));
+			tableLayoutPanelSearchOptions.ColumnStyles.Add(new ColumnStyle());
+			tableLayoutPanelSearchOptions.ColumnStyles.Add(new ColumnStyle());
+			tableLayoutPanelSearchOptions.Controls.Add(checkBoxFuzzySearch, 0, 0);
+			tableLayoutPanelSearchOptions.Controls.Add(checkBoxMatchWholeWord, 1, 0);
+			tableLayoutPanelSearchOptions.Controls.Add(checkBoxCustomize, 2, 0);
+			tableLayoutPanelSearchOptions.Controls.Add(_f14cc_, 3, 0);
+			tableLayoutPanelSearchOptions.Location = new Point(0, 26);
+			tableLayoutPanelSearchOptions.Margin = new Padding(0);
+			tableLayoutPanelSearchOptions.Name = "_fcef_";
+			tableLayoutPanelSearchOptions.RowCount = 1;
+			tableLayoutPanelSearchOptions.RowStyles.Add(new RowStyle());
+			tableLayoutPanelSearchOptions.Size = new Size(485, 21);
+			tableLayoutPanelSearchOptions.TabIndex = 6;
 			//
 			// checkBoxMatchWholeWord
 			//
@@ -541,17 +541,17 @@ namespace FluidTools
 			checkBoxMatchWholeWord.UseVisualStyleBackColor = true;
 			checkBoxMatchWholeWord.CheckedChanged += checkBoxMatchWholeWord_CheckedChanged;
 			//
-			// _f14ca_
+			// checkBoxCustomize
 			//
-			_f14ca_.AutoSize = true;
-			_f14ca_.Location = new Point(340, 3);
-			_f14ca_.Margin = new Padding(3, 3, 0, 3);
-			_f14ca_.Name = "_f14ca_";
-			_f14ca_.Size = new Size(_f12e3_, 17);
-			_f14ca_.TabIndex = 3;
-			_f14ca_.Text = "~MenuItemCustomize";
-			_f14ca_.UseVisualStyleBackColor = true;
-			_f14ca_.CheckedChanged += _f148e_;
+			checkBoxCustomize.AutoSize = true;
+			checkBoxCustomize.Location = new Point(340, 3);
+			checkBoxCustomize.Margin = new Padding(3, 3, 0, 3);
+			checkBoxCustomize.Name = "_f14ca_";
+			checkBoxCustomize.Size = new Size(_f12e3_, 17);
+			checkBoxCustomize.TabIndex = 3;
+			checkBoxCustomize.Text = "~MenuItemCustomize";
+			checkBoxCustomize.UseVisualStyleBackColor = true;
+			checkBoxCustomize.CheckedChanged += _f148e_;
 			//
 			// _f14cc_
 			//
@@ -565,58 +565,58 @@ namespace FluidTools
 			_f14cc_.Text = "?";
 			_f14cc_.TextAlign = System.Drawing.ContentAlignment.TopRight;
 			//
-			// _f14cd_
+			// panelTitle
 			//
-			_f14cd_.BackColor = System.Drawing.SystemColors.InactiveCaption;
-			_f14cd_.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			_f14cd_.Controls.Add(_f14cf_);
-			_f14cd_.Controls.Add(_f14d0_);
-			_f14cd_.Controls.Add(_f14ce_);
-			_f14cd_.Dock = System.Windows.Forms.DockStyle.Top;
-			_f14cd_.Location = new Point(0, 0);
-			_f14cd_.Margin = new Padding(0);
-			_f14cd_.Name = "_f14cd_";
-			_f14cd_.Size = new Size(487, 23);
-			_f14cd_.TabIndex = 6;
+			panelTitle.BackColor = System.Drawing.SystemColors.InactiveCaption;
+			panelTitle.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+			panelTitle.Controls.Add(labelTitle);
+			panelTitle.Controls.Add(buttonUnpin);
+			panelTitle.Controls.Add(buttonClose);
+			panelTitle.Dock = System.Windows.Forms.DockStyle.Top;
+			panelTitle.Location = new Point(0, 0);
+			panelTitle.Margin = new Padding(0);
+			panelTitle.Name = "_f14cd_";
+			panelTitle.Size = new Size(487, 23);
+			panelTitle.TabIndex = 6;
 			//
-			// _f14cf_
+			// labelTitle
 			//
-			_f14cf_.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+			labelTitle.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
 						| System.Windows.Forms.AnchorStyles.Right)));
-			_f14cf_.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
-			_f14cf_.Location = new Point(3, 3);
-			_f14cf_.Margin = new Padding(3, 0, 0, 0);
-			_f14cf_.Name = "_f14cf_";
-			_f14cf_.Size = new Size(439, 20);
-			_f14cf_.TabIndex = 2;
-			_f14cf_.Text = "~TitleComponentLibrary";
-			_f14cf_.MouseDown += _f1496_;
-			_f14cf_.MouseMove += _f1497_;
-			_f14cf_.MouseUp += _f1498_;
+			labelTitle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte) (0)));
+			labelTitle.Location = new Point(3, 3);
+			labelTitle.Margin = new Padding(3, 0, 0, 0);
+			labelTitle.Name = "_f14cf_";
+			labelTitle.Size = new Size(439, 20);
+			labelTitle.TabIndex = 2;
+			labelTitle.Text = "~TitleComponentLibrary";
+			labelTitle.MouseDown += _f1496_;
+			labelTitle.MouseMove += _f1497_;
+			labelTitle.MouseUp += _f1498_;
 			//
-			// _f14d0_
+			// buttonUnpin
 			//
-			_f14d0_.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			_f14d0_.Image = FluidTools.Properties.Resources.unpin;
-			_f14d0_.Location = new Point(442, 0);
-			_f14d0_.Margin = new Padding(0);
-			_f14d0_.Name = "_f14d0_";
-			_f14d0_.Size = new Size(23, 23);
-			_f14d0_.TabIndex = 1;
-			_f14d0_.UseVisualStyleBackColor = false;
-			_f14d0_.Click += _f1492_;
+			buttonUnpin.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			buttonUnpin.Image = FluidTools.Properties.Resources.unpin;
+			buttonUnpin.Location = new Point(442, 0);
+			buttonUnpin.Margin = new Padding(0);
+			buttonUnpin.Name = "_f14d0_";
+			buttonUnpin.Size = new Size(23, 23);
+			buttonUnpin.TabIndex = 1;
+			buttonUnpin.UseVisualStyleBackColor = false;
+			buttonUnpin.Click += _f1492_;
 			//
-			// _f14ce_
+			// buttonClose
 			//
-			_f14ce_.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			_f14ce_.Image = FluidTools.Properties.Resources.close;
-			_f14ce_.Location = new Point(463, 0);
-			_f14ce_.Margin = new Padding(0);
-			_f14ce_.Name = "_f14ce_";
-			_f14ce_.Size = new Size(23, 23);
-			_f14ce_.TabIndex = 0;
-			_f14ce_.UseVisualStyleBackColor = false;
-			_f14ce_.Click += _f1493_;
+			buttonClose.Anchor = ((System.Windows.Forms.AnchorStyles) ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			buttonClose.Image = FluidTools.Properties.Resources.close;
+			buttonClose.Location = new Point(463, 0);
+			buttonClose.Margin = new Padding(0);
+			buttonClose.Name = "_f14ce_";
+			buttonClose.Size = new Size(23, 23);
+			buttonClose.TabIndex = 0;
+			buttonClose.UseVisualStyleBackColor = false;
+			buttonClose.Click += _f1493_;
 			//
 			// LibraryWindow
 			//
@@ -626,8 +626,8 @@ namespace FluidTools
 			BackColor = System.Drawing.SystemColors.Window;
 			ClientSize = new Size(487, 535);
 			ContextMenuStrip = _f14a6_;
-			Controls.Add(_f14cd_);
-			Controls.Add(_f14c9_);
+			Controls.Add(panelTitle);
+			Controls.Add(panelSearch);
 			Controls.Add(_f3cd_);
 			Controls.Add(_f14a4_);
 			DoubleBuffered = true;
@@ -648,13 +648,13 @@ namespace FluidTools
 			KeyPress += _f142f_;
 			Resize += _f13fc_;
 			_f14a4_.ResumeLayout(false);
-			_f14b5_.ResumeLayout(false);
+			contextMenuStripTabs.ResumeLayout(false);
 			_f14a6_.ResumeLayout(false);
-			_f14c9_.ResumeLayout(false);
-			_f14c9_.PerformLayout();
-			_fcef_.ResumeLayout(false);
-			_fcef_.PerformLayout();
-			_f14cd_.ResumeLayout(false);
+			panelSearch.ResumeLayout(false);
+			panelSearch.PerformLayout();
+			tableLayoutPanelSearchOptions.ResumeLayout(false);
+			tableLayoutPanelSearchOptions.PerformLayout();
+			panelTitle.ResumeLayout(false);
 			ResumeLayout(false);
 		}
 		private ToolStripMenuItem MenuItemAddExistingSymbolFiles;
@@ -669,14 +669,14 @@ namespace FluidTools
 		private ToolStripMenuItem MenuItemView;
 		private ToolTip _f11ef_;
 		private Panel _f14a4_;
-		private TabControlX _f14a5_;
+		private TabControlX tabControlLibraries;
 		private ContextMenuStrip _f14a6_;
 		private ToolStripSeparator _f14a7_;
 		private ToolStripMenuItem MenuItemExpandAllTreeViewNodes;
 		private ToolStripMenuItem MenuItemCollapseAllTreeViewNodes;
 		private ToolStripMenuItem MenuItemCopyToOtherLibrary;
 		private ToolStripSeparator _f14ab_;
-		private ToolStripMenuItem _f14ac_;
+		private ToolStripMenuItem MenuItemRenameFile;
 		private ToolStripMenuItem MenuItemCreateNewSubFolder;
 		private ToolStripMenuItem MenuItemRemoveSubFolder;
 		private ToolStripSeparator _f14af_;
@@ -685,9 +685,9 @@ namespace FluidTools
 		private ToolStripMenuItem MenuItemSymbolSizeLarge;
 		private ToolStripMenuItem MenuItemSymbolSizeMedium;
 		private ToolStripMenuItem MenuItemSymbolSizeSmall;
-		private ContextMenuStrip _f14b5_;
+		private ContextMenuStrip contextMenuStripTabs;
 		private ToolStripMenuItem MenuItemCloseFile;
-		private ToolStripMenuItem _f14b7_;
+		private ToolStripMenuItem MenuItemRenameLibraryFile;
 		private ToolStripMenuItem MenuItemShowSymbols;
 		private ToolStripMenuItem MenuItemOpenTargetPage;
 		private ToolStripSeparator _f14ba_;
@@ -696,27 +696,27 @@ namespace FluidTools
 		private ToolStripMenuItem MenuItemComponentDescription;
 		private ToolStripMenuItem MenuItemShowDefaultDesignation;
 		private ToolStripSeparator _f14bf_;
-		private ToolStripMenuItem _f14c0_;
-		private ToolStripMenuItem _f14c1_;
+		private ToolStripMenuItem MenuItemSaveAsComponentLibrary;
+		private ToolStripMenuItem MenuItemShowTranslations;
 		private ToolStripSeparator _f14c2_;
 		private ToolStripMenuItem MenuItemImport;
 		private ToolStripMenuItem MenuItemExport;
 		private ToolStripMenuItem _f14c5_;
 		private ToolStripMenuItem _f14c6_;
-		private TextBox _f14c7_;
+		private TextBox textBoxSearch;
 		private CheckBox checkBoxFuzzySearch;
-		private Panel _f14c9_;
-		private CheckBox _f14ca_;
-		private Button _f14cb_;
+		private Panel panelSearch;
+		private CheckBox checkBoxCustomize;
+		private Button buttonClearSearch;
 		private Label _f14cc_;
-		private Panel _f14cd_;
-		private Button _f14ce_;
-		private Label _f14cf_;
-		private Button _f14d0_;
+		private Panel panelTitle;
+		private Button buttonClose;
+		private Label labelTitle;
+		private Button buttonUnpin;
 		private ToolStripMenuItem MenuItemSave;
 		private CheckBox checkBoxMatchWholeWord;
 		private LibraryWindow._c19_ _f3cd_;
-		private TableLayoutPanel _fcef_;
+		private TableLayoutPanel tableLayoutPanelSearchOptions;
 		private Container components;
 		private ImageList imageList1;
 	}

@@ -73,7 +73,7 @@ namespace FluidTools
 		void _f1471_(object sender, EventArgs e)
 		{
 			_f12f2_ = !_f12f2_;
-			_f14c1_.Checked = _f12f2_;
+			MenuItemShowTranslations.Checked = _f12f2_;
 
 			try
 			{
@@ -342,7 +342,7 @@ namespace FluidTools
 				GalriVia.FTProject prj = GetSelectedLibrary();
 				if (prj == null)
 					return;
-				string search_text = _f14c7_.Text.Trim().ToUpper();
+				string search_text = textBoxSearch.Text.Trim().ToUpper();
 				if (string.IsNullOrWhiteSpace(search_text))
 					search_text = null;
 				List<HashSet<string>> filters = new List<HashSet<string>>();
@@ -470,9 +470,9 @@ namespace FluidTools
 
 		public void _f1490_(bool focus) 
 		{
-			_f14c7_.Text = string.Empty;
+			textBoxSearch.Text = string.Empty;
 			if (focus)
-				_f14c7_.Focus();
+				textBoxSearch.Focus();
 		}
 		void _f1491_(object sender, PreviewKeyDownEventArgs e)
 		{
@@ -537,43 +537,43 @@ namespace FluidTools
 			// Layout is suspended so that these repositionings produce a single layout pass.
 			SuspendLayout();
 			// When floating, the header row is hidden and the rows stack from the top. The
-			// optional row _f14c9_ takes space only when _f134d_ is set; otherwise the list
+			// optional row panelSearch takes space only when _f134d_ is set; otherwise the list
 			// overlaps its position.
 			if (Dock == DockStyle.None)
 			{
-				_f14cd_.Visible = false;
+				panelTitle.Visible = false;
 				_f14a4_.Top = 0;
-				_f14c9_.Top = _f14a4_.Bottom;
+				panelSearch.Top = _f14a4_.Bottom;
 				if (_f134d_)
 				{
-					_f3cd_.Top = _f14c9_.Bottom;
-					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - _f14c9_.Height;
+					_f3cd_.Top = panelSearch.Bottom;
+					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - panelSearch.Height;
 				}
 				else
 				{
-					_f3cd_.Top = _f14c9_.Top;
+					_f3cd_.Top = panelSearch.Top;
 					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height;
 				}
 			}
 			else
 			{
-				_f14a4_.Top = _f14cd_.Bottom;
-				_f14c9_.Top = _f14a4_.Bottom;
+				_f14a4_.Top = panelTitle.Bottom;
+				panelSearch.Top = _f14a4_.Bottom;
 				if (_f134d_)
 				{
-					_f3cd_.Top = _f14c9_.Bottom;
-					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - _f14c9_.Height - _f14cd_.Height;
+					_f3cd_.Top = panelSearch.Bottom;
+					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - panelSearch.Height - panelTitle.Height;
 				}
 				else
 				{
-					_f3cd_.Top = _f14c9_.Top;
-					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - _f14cd_.Height;
+					_f3cd_.Top = panelSearch.Top;
+					_f3cd_.Height = ClientRectangle.Height - _f14a4_.Height - panelTitle.Height;
 				}
-				_f14cd_.Visible = true;
+				panelTitle.Visible = true;
 			}
-			_f14cd_.Width = ClientRectangle.Width;
+			panelTitle.Width = ClientRectangle.Width;
 			_f14a4_.Width = ClientRectangle.Width;
-			_f14c9_.Width = ClientRectangle.Width;
+			panelSearch.Width = ClientRectangle.Width;
 			_f3cd_.Width = ClientRectangle.Width;
 			ResumeLayout();
 			Update();

@@ -49,7 +49,7 @@ namespace FluidTools
 		private Dictionary<FTProject, Point> _fe61_ { get { return TreeScrollPositions; } }
 
 		/// <summary>The search box has the keyboard (the main window then leaves the keys to it).</summary>
-		public bool _f12dd_ { get { return _f14c7_.Focused; } }
+		public bool _f12dd_ { get { return textBoxSearch.Focused; } }
 
 		static Font node_font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold);
 		static Font tile_font = new Font("Microsoft Sans Serif", 7f);
@@ -459,16 +459,16 @@ namespace FluidTools
 			try
 			{
 				toolTipWnd = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
-				_f14ca_.Visible = false;
-				_f14c1_.Checked = _f12f2_;
+				checkBoxCustomize.Visible = false;
+				MenuItemShowTranslations.Checked = _f12f2_;
 				TabPage standard_page = new TabPage();
-				_f14a5_.SetTabTitle(standard_page, SharedResources.TransProg("~TabStandardSymbols"), false);
+				tabControlLibraries.SetTabTitle(standard_page, SharedResources.TransProg("~TabStandardSymbols"), false);
 				standard_page.Tag = StandardSymbolTree;
 				standard_page.ToolTipText = Path.Combine(SharedResources.inst_path, "sym\\sym.lib");
 				if (StandardSymbolTree != null && StandardSymbolTree._f14_)
 					standard_page.ImageIndex = 0;
 				// Libraries the main window opened before the window was first shown keep their tabs.
-				_f14a5_.TabPages.Insert(0, standard_page);
+				tabControlLibraries.TabPages.Insert(0, standard_page);
 				if (StandardSymbolTree != null)
 					_fe61_[StandardSymbolTree] = new Point(0, 0);
 				if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7) && FullSymbolTree != null && FullSymbolTree.circuit_tree != null)
@@ -476,11 +476,11 @@ namespace FluidTools
 					// The full library is searched and listed, but it has no tab of its own.
 					_f12eb_ = FullSymbolTree;
 					zalleviaTab = new TabPage();
-					_f14a5_.SetTabTitle(zalleviaTab, "Zallevia", false);
+					tabControlLibraries.SetTabTitle(zalleviaTab, "Zallevia", false);
 					zalleviaTab.Tag = _f12eb_;
 					zalleviaTab.ImageIndex = 0;
 				}
-				_f14a5_.SelectedTab = standard_page;
+				tabControlLibraries.SelectedTab = standard_page;
 				_f12e9_ = StandardSymbolTree;
 				LayoutLibrary();
 			}
@@ -552,9 +552,9 @@ namespace FluidTools
 		{
 			if (_f12dd_ || char.IsControl(e.KeyChar))
 				return;
-			_f14c7_.Focus();
-			_f14c7_.Text += e.KeyChar;
-			_f14c7_.SelectionStart = _f14c7_.Text.Length;
+			textBoxSearch.Focus();
+			textBoxSearch.Text += e.KeyChar;
+			textBoxSearch.SelectionStart = textBoxSearch.Text.Length;
 			e.Handled = true;
 		}
 
@@ -567,9 +567,9 @@ namespace FluidTools
 
 		private void _f146a_(object sender, TabControlX.TabCloseClickedEventArgs e)
 		{
-			if (e.Index >= 0 && e.Index < _f14a5_.TabCount)
+			if (e.Index >= 0 && e.Index < tabControlLibraries.TabCount)
 			{
-				_f14a5_.SelectedIndex = e.Index;
+				tabControlLibraries.SelectedIndex = e.Index;
 				CloseSelectedLibrary(false);
 				mainFrame._f1aeb_();
 			}
@@ -579,10 +579,10 @@ namespace FluidTools
 		{
 			if (e.Button != MouseButtons.Right)
 				return;
-			for (int i = 0; i < _f14a5_.TabCount; i++)
-				if (_f14a5_.GetTabRect(i).Contains(e.Location))
+			for (int i = 0; i < tabControlLibraries.TabCount; i++)
+				if (tabControlLibraries.GetTabRect(i).Contains(e.Location))
 				{
-					_f14a5_.SelectedIndex = i;
+					tabControlLibraries.SelectedIndex = i;
 					break;
 				}
 		}
@@ -593,7 +593,7 @@ namespace FluidTools
 			MenuItemEdit.Enabled = _f1366_(true);
 			MenuItemUnlockFile.Enabled = _f1367_(true);
 			MenuItemSave.Enabled = _f1365_(true);
-			_f14b7_.Enabled = _f12e9_ != null && !_f12e9_._f14_ && !string.IsNullOrEmpty(_f12e9_.file_name) && File.Exists(_f12e9_.file_name);
+			MenuItemRenameLibraryFile.Enabled = _f12e9_ != null && !_f12e9_._f14_ && !string.IsNullOrEmpty(_f12e9_.file_name) && File.Exists(_f12e9_.file_name);
 		}
 
 		private void _f1460_(object sender, EventArgs e)
@@ -620,8 +620,8 @@ namespace FluidTools
 				prj.file_name = new_file;
 				if (prj.circuit_tree != null)
 					prj.circuit_tree.text = name;
-				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
-				_f14a5_.SelectedTab.ToolTipText = new_file;
+				tabControlLibraries.SetTabTitle(tabControlLibraries.SelectedTab, name, true);
+				tabControlLibraries.SelectedTab.ToolTipText = new_file;
 			}
 			catch { }
 		}
@@ -672,7 +672,7 @@ namespace FluidTools
 			MenuItemCopy.Enabled = any;
 			MenuItemPaste.Enabled = editable && Clipboard.ContainsText();
 			MenuItemDelete.Enabled = editable && any;
-			_f14ac_.Enabled = editable && SelectedCircuits.Count == 1 && SelectedCircuits[0].file_name != null;
+			MenuItemRenameFile.Enabled = editable && SelectedCircuits.Count == 1 && SelectedCircuits[0].file_name != null;
 			MenuItemComponentDescription.Enabled = editable && SelectedCircuits.Count == 1;
 			MenuItemOpenTargetPage.Enabled = _f12e9_ != null && _f12e9_._f4375_ && SelectedCircuits.Count == 1;
 			MenuItemShowSymbols.Enabled = any || node != null;
@@ -915,7 +915,7 @@ namespace FluidTools
 				return;
 			node.text = name;
 			if (object.ReferenceEquals(node, _f12e9_.circuit_tree))
-				_f14a5_.SetTabTitle(_f14a5_.SelectedTab, name, true);
+				tabControlLibraries.SetTabTitle(tabControlLibraries.SelectedTab, name, true);
 			_f12e9_._f2f49_ = true;
 		}
 
@@ -1004,7 +1004,7 @@ namespace FluidTools
 		public FTProject[] _f1351_()
 		{
 			List<FTProject> projects = new List<FTProject>();
-			foreach (TabPage page in _f14a5_.TabPages)
+			foreach (TabPage page in tabControlLibraries.TabPages)
 				if (page != null && page.Tag is FTProject)
 					projects.Add((FTProject)page.Tag);
 			return projects.ToArray();
@@ -1018,14 +1018,14 @@ namespace FluidTools
 				FTProject prj = new FTProject(sym_node);
 				prj._f4375_ = _f4375_;
 				TabPage tab = new TabPage();
-				_f14a5_.SetTabTitle(tab, SharedResources.TransProg(sym_node.text ?? ""), true);
+				tabControlLibraries.SetTabTitle(tab, SharedResources.TransProg(sym_node.text ?? ""), true);
 				tab.Tag = prj;
 				tab.ToolTipText = tooltip_text;
-				_f14a5_.TabPages.Add(tab);
+				tabControlLibraries.TabPages.Add(tab);
 				_fe61_[prj] = new Point(0, 0);
 				if (activate_new_tab)
 				{
-					_f14a5_.SelectedTab = tab;
+					tabControlLibraries.SelectedTab = tab;
 					_f12e9_ = prj;
 				}
 				sym_node._f431d_ = false;
@@ -1081,12 +1081,12 @@ namespace FluidTools
 						prj._f14_ = !mainFrame._f2160_(file_name, false);
 					watcher = new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(file_name)), Path.GetFileName(file_name));
 				}
-				foreach (TabPage old in _f14a5_.TabPages.Cast<TabPage>().ToArray())
+				foreach (TabPage old in tabControlLibraries.TabPages.Cast<TabPage>().ToArray())
 				{
 					FTProject other = old.Tag as FTProject;
 					if (other != null && other.file_name != null && string.Compare(other.file_name, file_name, true) == 0)
 					{
-						_f14a5_.TabPages.Remove(old);
+						tabControlLibraries.TabPages.Remove(old);
 						_fe61_.Remove(other);
 						if (fwatchers.ContainsKey(old))
 						{
@@ -1099,7 +1099,7 @@ namespace FluidTools
 				_f1436_(mainFrame.GetStoredEntries(file_name), prj.circuit_tree);
 				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj.circuit_tree);
 				TabPage tab = new TabPage();
-				_f14a5_.SetTabTitle(tab, prj.circuit_tree.text ?? Path.GetFileNameWithoutExtension(file_name), true);
+				tabControlLibraries.SetTabTitle(tab, prj.circuit_tree.text ?? Path.GetFileNameWithoutExtension(file_name), true);
 				tab.Tag = prj;
 				tab.ToolTipText = file_name;
 				if (prj._f14_)
@@ -1115,9 +1115,9 @@ namespace FluidTools
 					watcher.EnableRaisingEvents = true;
 					fwatchers[tab] = watcher;
 				}
-				_f14a5_.TabPages.Add(tab);
+				tabControlLibraries.TabPages.Add(tab);
 				_fe61_[prj] = new Point(0, 0);
-				_f14a5_.SelectedTab = tab;
+				tabControlLibraries.SelectedTab = tab;
 				_f12e9_ = prj;
 				sym_lib_graphics.Clear();
 				LayoutLibrary();
@@ -1258,9 +1258,9 @@ namespace FluidTools
 		public void ShowFilterRow(bool show)
 		{
 			_f134d_ = show;
-			_f14c9_.Visible = show;
+			panelSearch.Visible = show;
 			if (!show)
-				_f14c7_.Text = string.Empty;
+				textBoxSearch.Text = string.Empty;
 			_f1499_(this, EventArgs.Empty);
 			LayoutLibrary();
 		}

@@ -23,9 +23,9 @@ namespace FluidTools
             {
                 // When there are no tabs the call reports false. When there are tabs but none is
                 // selected, it reports true without closing anything.
-                if (_f14a5_.TabPages.Count < 1)
+                if (tabControlLibraries.TabPages.Count < 1)
                     return false;
-                TabPage page = _f14a5_.SelectedTab;
+                TabPage page = tabControlLibraries.SelectedTab;
                 if (page != null)
                 {
                     if (!(page.Tag is FTProject))
@@ -106,7 +106,7 @@ namespace FluidTools
                         // selection.
                         _fe61_.Remove(_f12e9_);
                         _f12e9_ = null;
-                        _f14a5_.TabPages.Remove(page);
+                        tabControlLibraries.TabPages.Remove(page);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -123,9 +123,9 @@ namespace FluidTools
             {
                 // The tab control is read through Invoke when called off the UI thread. Either
                 // branch gives null when there are no tabs.
-                TabPage page = _f14a5_.InvokeRequired
-                    ? (TabPage)_f14a5_.Invoke(new Func<TabPage>(() => _f14a5_.TabCount <= 0 ? null : _f14a5_.SelectedTab))
-                    : _f14a5_.TabCount > 0 ? _f14a5_.SelectedTab : null;
+                TabPage page = tabControlLibraries.InvokeRequired
+                    ? (TabPage)tabControlLibraries.Invoke(new Func<TabPage>(() => tabControlLibraries.TabCount <= 0 ? null : tabControlLibraries.SelectedTab))
+                    : tabControlLibraries.TabCount > 0 ? tabControlLibraries.SelectedTab : null;
                 if (page != null && page.Tag is FTProject)
                     return page.Tag as FTProject;
             }
@@ -140,7 +140,7 @@ namespace FluidTools
             {
                 if (Project != null)
                 {
-                    foreach (TabPage page in _f14a5_.TabPages)
+                    foreach (TabPage page in tabControlLibraries.TabPages)
                     {
                         if (page != null && page.Tag is FTProject)
                         {
@@ -150,15 +150,15 @@ namespace FluidTools
                             // tab is removed.
                             if (object.ReferenceEquals(project, Project) || project.circuit_tree != null && project._f4375_ && object.ReferenceEquals(project.circuit_tree.Parent, Project.circuit_tree))
                             {
-                                TabPage selected_page = _f14a5_.SelectedTab;
+                                TabPage selected_page = tabControlLibraries.SelectedTab;
                                 // _f12db_ stays set while the tab is removed. The finally block
                                 // clears it again even if the removal throws.
                                 _f12db_ = true;
-                                _f14a5_.TabPages.Remove(page);
+                                tabControlLibraries.TabPages.Remove(page);
                                 // Removing a tab can move the selection, so the tab that was
                                 // selected before is restored unless it is the one just removed.
                                 if (selected_page != null && !object.ReferenceEquals(selected_page, page))
-                                    _f14a5_.SelectedTab = selected_page;
+                                    tabControlLibraries.SelectedTab = selected_page;
                                 _f12db_ = false;
                                 return;
                             }
@@ -176,13 +176,13 @@ namespace FluidTools
         }
         public FTProject SelectLibraryByFileName(string file_name)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 // The comparison ignores case through invariant upper-casing. file_name must not
                 // be null, and the first matching tab is selected.
                 if (page != null && page.Tag is FTProject && ((FTProject)page.Tag).file_name != null && ((FTProject)page.Tag).file_name.ToUpperInvariant() == file_name.ToUpperInvariant())
                 {
-                    _f14a5_.SelectedTab = page;
+                    tabControlLibraries.SelectedTab = page;
                     return (FTProject)page.Tag;
                 }
             }
@@ -190,7 +190,7 @@ namespace FluidTools
         }
         public FTProject SelectLibraryByTitle(string text)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject)
                 {
@@ -199,7 +199,7 @@ namespace FluidTools
                     // text matches wins and is selected.
                     if (project.circuit_tree != null && project.circuit_tree.text != null && project.circuit_tree.text == text)
                     {
-                        _f14a5_.SelectedTab = page;
+                        tabControlLibraries.SelectedTab = page;
                         return project;
                     }
                 }
@@ -211,7 +211,7 @@ namespace FluidTools
         /// </summary>
         public FTProject FindLibraryByTitle(string text)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject)
                 {
@@ -229,7 +229,7 @@ namespace FluidTools
         public FTProject[] _f135f_()
         {
             List<FTProject> projects = new List<FTProject>();
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject)
                 {
@@ -242,11 +242,11 @@ namespace FluidTools
         }
         public bool SelectLibrary(FTProject prj)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject && object.ReferenceEquals((FTProject)page.Tag, prj))
                 {
-                    _f14a5_.SelectedTab = page;
+                    tabControlLibraries.SelectedTab = page;
                     return true;
                 }
             }
@@ -254,7 +254,7 @@ namespace FluidTools
         }
         public bool ContainsLibraryNode(FTTreeNode node)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                     return true;
@@ -267,11 +267,11 @@ namespace FluidTools
         /// </summary>
         public FTProject SelectLibrary(FTTreeNode node)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                 {
-                    _f14a5_.SelectedTab = page;
+                    tabControlLibraries.SelectedTab = page;
                     return (FTProject)page.Tag;
                 }
             }
@@ -279,7 +279,7 @@ namespace FluidTools
         }
         public FTProject FindLibraryByNode(FTTreeNode node)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject && object.ReferenceEquals(((FTProject)page.Tag).circuit_tree, node))
                     return (FTProject)page.Tag;
@@ -288,7 +288,7 @@ namespace FluidTools
         }
         public FTProject FindLibraryByFileName(string file_name)
         {
-            foreach (TabPage page in _f14a5_.TabPages)
+            foreach (TabPage page in tabControlLibraries.TabPages)
             {
                 if (page != null && page.Tag is FTProject && ((FTProject)page.Tag).file_name != null && ((FTProject)page.Tag).file_name.ToUpperInvariant() == file_name.ToUpperInvariant())
                     return (FTProject)page.Tag;
@@ -303,7 +303,7 @@ namespace FluidTools
                 return false;
             try
             {
-                TabPage page = _f14a5_.SelectedTab;
+                TabPage page = tabControlLibraries.SelectedTab;
                 if (page != null)
                 {
                     if (!(page.Tag is FTProject))
@@ -327,7 +327,7 @@ namespace FluidTools
             {
                 if (_f12e9_ == null || _f12e9_._f14_ || _f12e9_._f4375_)
                     return false;
-                TabPage page = _f14a5_.SelectedTab;
+                TabPage page = tabControlLibraries.SelectedTab;
                 if (page != null)
                 {
                     FTProject project = page.Tag as FTProject;
@@ -362,7 +362,7 @@ namespace FluidTools
                         if (GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
                         {
                             _f12e9_._f14_ = false;
-                            _f14a5_.SelectedTab.ImageIndex = -1;
+                            tabControlLibraries.SelectedTab.ImageIndex = -1;
                             mainFrame._f1aeb_();
                             return true;
                         }
@@ -391,7 +391,7 @@ namespace FluidTools
                     if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
                     {
                         _f12e9_._f14_ = true;
-                        _f14a5_.SelectedTab.ImageIndex = 0;
+                        tabControlLibraries.SelectedTab.ImageIndex = 0;
                         mainFrame._f1aeb_();
                         return true;
                     }
@@ -409,7 +409,7 @@ namespace FluidTools
                 return false;
             try
             {
-                TabPage page = _f14a5_.SelectedTab;
+                TabPage page = tabControlLibraries.SelectedTab;
                 if (page != null)
                 {
                     if (!(page.Tag is FTProject))

@@ -305,57 +305,57 @@ namespace FluidTools
                         // The check marks are set for every docked form, not only for a match.
                         // Docking a different form type into a panel clears the marks of the other
                         // types.
-                        this._f21c6_.Checked = child_frm is ChildForm;
+                        this.LeftLibraryButton.Checked = child_frm is ChildForm;
                     }
 
                     if (panel == _fd08_)
                     {
-                        this._f21f9_.Checked = child_frm is ChildForm;
+                        this.RightLibraryButton.Checked = child_frm is ChildForm;
                     }
 
                     if (child_frm is ChildForm)
                     {
                         if (panel == _f3cd_)
                         {
-                            _f21c6_.Enabled = this._f21c6_.Visible =
+                            LeftLibraryButton.Enabled = this.LeftLibraryButton.Visible =
                                 this._f21c7_.Visible = true;
                             // The form's Tag holds the menu item that belongs to it on that side.
-                            child_frm.Tag = this._f21c6_;
+                            child_frm.Tag = this.LeftLibraryButton;
                             _f1aa9_.left_to_toolbar = true;
                         }
                         if (panel == _fd08_)
                         {
-                            _f21f9_.Enabled = this._f21f9_.Visible =
+                            RightLibraryButton.Enabled = this.RightLibraryButton.Visible =
                                 this._f21f7_.Visible = true;
-                            child_frm.Tag = this._f21f9_;
+                            child_frm.Tag = this.RightLibraryButton;
                             _f1aa9_.right_to_toolbar = true;
                         }
                     }
 
                     if (panel == _f3cd_)
                     {
-                        this._f2246_.Checked = child_frm is ChildSensorSet;
+                        this.LeftCircuitButton.Checked = child_frm is ChildSensorSet;
                     }
 
                     if (panel == _fd08_)
                     {
-                        this._f2245_.Checked = child_frm is ChildSensorSet;
+                        this.RightCircuitButton.Checked = child_frm is ChildSensorSet;
                     }
 
                     if (child_frm is ChildSensorSet)
                     {
                         if (panel == _f3cd_)
                         {
-                            this._f2246_.Enabled = this._f2246_.Visible =
+                            this.LeftCircuitButton.Enabled = this.LeftCircuitButton.Visible =
                                 this._f21c9_.Visible = true;
-                            child_frm.Tag = this._f2246_;
+                            child_frm.Tag = this.LeftCircuitButton;
                             _f1aa9_.left_to_sensorbar = true;
                         }
                         if (panel == _fd08_)
                         {
-                            this._f2245_.Enabled = this._f2245_.Visible =
+                            this.RightCircuitButton.Enabled = this.RightCircuitButton.Visible =
                                 this._f21fa_.Visible = true;
-                            child_frm.Tag = this._f2245_;
+                            child_frm.Tag = this.RightCircuitButton;
                             _f1aa9_.right_to_sensorbar = true;
                         }
                     }
@@ -367,7 +367,7 @@ namespace FluidTools
 
                     if (panel == _fd08_)
                     {
-                        this._f227a_.Checked = child_frm is ChildFSearchProp;
+                        this.RightRlaButton.Checked = child_frm is ChildFSearchProp;
                     }
 
                     if (child_frm is ChildFSearchProp)
@@ -381,9 +381,9 @@ namespace FluidTools
                         }
                         if (panel == _fd08_)
                         {
-                            this._f227a_.Enabled = this._f227a_.Visible =
+                            this.RightRlaButton.Enabled = this.RightRlaButton.Visible =
                                 this._f21fb_.Visible = true;
-                            child_frm.Tag = this._f227a_;
+                            child_frm.Tag = this.RightRlaButton;
                             _f1aa9_.right_to_searchbar = true;
                         }
                     }
@@ -401,12 +401,12 @@ namespace FluidTools
                     if (panel == _f3cd_)
                     {
                         this.buttonClosePanel.Show();
-                        _f21c5_.Show();
+                        toolStripLeft.Show();
                     }
                     if (panel == _fd08_)
                     {
                         this.buttonPageDivider.Show();
-                        _f21f5_.Show();
+                        toolStripRight.Show();
                     }
                     UpdateMasterFolder();
 				}
@@ -456,16 +456,16 @@ namespace FluidTools
                         {
                             if (child_frm is ChildForm)
                             {
-                                this._f21c6_.Enabled = false;
-                                this._f21c6_.Checked = false;
+                                this.LeftLibraryButton.Enabled = false;
+                                this.LeftLibraryButton.Checked = false;
                                 // Detaching clears the docked flag for both sides of that form
                                 // type, not only for the panel it left.
                                 _f1aa9_.left_to_toolbar = _f1aa9_.right_to_toolbar = false;
                             }
                             if (child_frm is ChildSensorSet)
                             {
-                                this._f2246_.Enabled = false;
-                                this._f2246_.Checked = false;
+                                this.LeftCircuitButton.Enabled = false;
+                                this.LeftCircuitButton.Checked = false;
                                 _f1aa9_.left_to_sensorbar = _f1aa9_.right_to_sensorbar = false;
                             }
                             if (child_frm is ChildFSearchProp)
@@ -476,11 +476,11 @@ namespace FluidTools
                             }
                             // The fallback order is toolbar, then sensor set, then search form,
                             // depending on which menu items are still enabled for this side.
-                            if (this._f21c6_.Enabled)
+                            if (this.LeftLibraryButton.Enabled)
                             {
                                 this.ShowChildForm(libraryWindow, panel);
                             }
-                            else if (this._f2246_.Enabled)
+                            else if (this.LeftCircuitButton.Enabled)
                             {
                                 this.ShowChildForm(_f1a93_, panel);
                             }
@@ -502,31 +502,31 @@ namespace FluidTools
                         {
                             if (child_frm is ChildForm)
                             {
-                                this._f21f9_.Enabled = false;
-                                this._f21f9_.Checked = false;
+                                this.RightLibraryButton.Enabled = false;
+                                this.RightLibraryButton.Checked = false;
                                 _f1aa9_.left_to_toolbar = _f1aa9_.right_to_toolbar = false;
                             }
                             if (child_frm is ChildSensorSet)
                             {
-                                this._f2245_.Enabled = false;
-                                this._f2245_.Checked = false;
+                                this.RightCircuitButton.Enabled = false;
+                                this.RightCircuitButton.Checked = false;
                                 _f1aa9_.left_to_sensorbar = _f1aa9_.right_to_sensorbar = false;
                             }
                             if (child_frm is ChildFSearchProp)
                             {
-                                this._f227a_.Enabled = false;
-                                this._f227a_.Checked = false;
+                                this.RightRlaButton.Enabled = false;
+                                this.RightRlaButton.Checked = false;
                                 _f1aa9_.left_to_searchbar = _f1aa9_.right_to_searchbar = false;
                             }
-                            if (this._f21f9_.Enabled)
+                            if (this.RightLibraryButton.Enabled)
                             {
                                 this.ShowChildForm(libraryWindow, panel);
                             }
-                            else if (this._f2245_.Enabled)
+                            else if (this.RightCircuitButton.Enabled)
                             {
                                 this.ShowChildForm(_f1a93_, panel);
                             }
-                            else if (this._f227a_.Enabled)
+                            else if (this.RightRlaButton.Enabled)
                             {
                                 this.ShowChildForm(this._f1a94_, panel);
                             }
@@ -794,8 +794,8 @@ namespace FluidTools
         {
             try
             {
-                string ss = this._f2230_.Text;
-                if (ss.ToUpperInvariant() == this._f2230_.Items[this._f2230_.Items.Count - 1].ToString().ToUpperInvariant())
+                string ss = this.toolStripCmbBoxSelPct.Text;
+                if (ss.ToUpperInvariant() == this.toolStripCmbBoxSelPct.Items[this.toolStripCmbBoxSelPct.Items.Count - 1].ToString().ToUpperInvariant())
                 {
                     if (this._f1aca_ != null)
                     {
@@ -823,22 +823,22 @@ namespace FluidTools
                             (f <= (this._f1aca_.maxScale * 100d)))
                         {
                             this._f1aca_.Zoom(f / 100d, false);
-                            _f2230_.ForeColor = SystemColors.ControlText;
+                            toolStripCmbBoxSelPct.ForeColor = SystemColors.ControlText;
                         }
                         else
                         {
-                            this._f2230_.ForeColor = Color.Red;
+                            this.toolStripCmbBoxSelPct.ForeColor = Color.Red;
                         }
                     }
                 }
                 catch
                 {
-                    this._f2230_.ForeColor = Color.Red;
+                    this.toolStripCmbBoxSelPct.ForeColor = Color.Red;
                 }
             }
             catch
             {
-                this._f2230_.ForeColor = Color.Red;
+                this.toolStripCmbBoxSelPct.ForeColor = Color.Red;
             }
         }
 
@@ -856,10 +856,10 @@ namespace FluidTools
             }
             int ix = (int)(_zoomx * 100d);
             string neotime = ix.ToString() + " %";
-            if (this._f2230_.Text != neotime)
+            if (this.toolStripCmbBoxSelPct.Text != neotime)
             {
-                _f2230_.ForeColor = SystemColors.ControlText;
-                this._f2230_.Text = neotime;
+                toolStripCmbBoxSelPct.ForeColor = SystemColors.ControlText;
+                this.toolStripCmbBoxSelPct.Text = neotime;
             }
             return true;
         }
@@ -884,7 +884,7 @@ namespace FluidTools
         {
             // Any key resets the error colour, so red only ever shows the outcome of the last
             // applied value.
-            _f2230_.ForeColor = SystemColors.ControlText;
+            toolStripCmbBoxSelPct.ForeColor = SystemColors.ControlText;
         }
 
         private void toolStripNewWindowButton_Click(object sender, EventArgs e)

@@ -450,28 +450,28 @@ namespace FluidTools
 			this.toolStripButtonRepair = new System.Windows.Forms.ToolStripButton();
 			this.toolStripSeparatorOPC2 = new System.Windows.Forms.ToolStripSeparator();
 			this.ToolStripButtonOPC = new System.Windows.Forms.ToolStripButton();
-			this._f21c5_ = new System.Windows.Forms.ToolStrip();
-			this._f21c6_ = new System.Windows.Forms.ToolStripButton();
+			this.toolStripLeft = new System.Windows.Forms.ToolStrip();
+			this.LeftLibraryButton = new System.Windows.Forms.ToolStripButton();
 			this._f21c7_ = new System.Windows.Forms.ToolStripSeparator();
-			this._f2246_ = new System.Windows.Forms.ToolStripButton();
+			this.LeftCircuitButton = new System.Windows.Forms.ToolStripButton();
 			this._f21c9_ = new System.Windows.Forms.ToolStripSeparator();
 			this._f2279_ = new System.Windows.Forms.ToolStripButton();
 			this._f21f8_ = new System.Windows.Forms.ToolStripSeparator();
-			this._f21f5_ = new System.Windows.Forms.ToolStrip();
-			this._f21f9_ = new System.Windows.Forms.ToolStripButton();
+			this.toolStripRight = new System.Windows.Forms.ToolStrip();
+			this.RightLibraryButton = new System.Windows.Forms.ToolStripButton();
 			this._f21f7_ = new System.Windows.Forms.ToolStripSeparator();
-			this._f2245_ = new System.Windows.Forms.ToolStripButton();
+			this.RightCircuitButton = new System.Windows.Forms.ToolStripButton();
 			this._f21fa_ = new System.Windows.Forms.ToolStripSeparator();
-			this._f227a_ = new System.Windows.Forms.ToolStripButton();
+			this.RightRlaButton = new System.Windows.Forms.ToolStripButton();
 			this._f21fb_ = new System.Windows.Forms.ToolStripSeparator();
 			this.statusStrip1 = new System.Windows.Forms.StatusStrip();
 			this.toolStripStatusLabelInfo1 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripStatusLabelInfo2 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripStatusLabelProgress = new System.Windows.Forms.ToolStripStatusLabel();
 			this.toolStripProgressBar = new System.Windows.Forms.ToolStripProgressBar();
-			this._f224a_ = new System.Windows.Forms.ToolStripStatusLabel();
-			this._f2249_ = new System.Windows.Forms.ToolStripProgressBar();
-			this._f2230_ = new System.Windows.Forms.ToolStripComboBox();
+			this.toolStripStatusLabelUpdate = new System.Windows.Forms.ToolStripStatusLabel();
+			this.toolStripProgressBarUpdate = new System.Windows.Forms.ToolStripProgressBar();
+			this.toolStripCmbBoxSelPct = new System.Windows.Forms.ToolStripComboBox();
 			this.toolStripSplitButtonCodeMeter = new System.Windows.Forms.ToolStripSplitButton();
 			this.MenuItemCodeMeterInfo = new System.Windows.Forms.ToolStripMenuItem();
 			this.MenuItemCodeMeterUpdate = new System.Windows.Forms.ToolStripMenuItem();
@@ -540,7 +540,7 @@ namespace FluidTools
 			this.toolStripSeparatorObjectBrowser = new System.Windows.Forms.ToolStripSeparator();
 			this.toolStripSeparatorManage2 = new System.Windows.Forms.ToolStripSeparator();
 			this.toolStripSeparatorManage3 = new System.Windows.Forms.ToolStripSeparator();
-			this._f1db8_ = new System.Windows.Forms.ToolTip(this.components);
+			this.toolTipProjectTab = new System.Windows.Forms.ToolTip(this.components);
 			this._f11ef_ = new System.Windows.Forms.ToolTip(this.components);
 			this._f8fc_ = new System.Windows.Forms.Timer(this.components);
 			this._f1b66_ = new System.Windows.Forms.Timer(this.components);
@@ -576,7 +576,7 @@ namespace FluidTools
 			this._f2277_ = new System.Windows.Forms.ToolStripMenuItem();
 			this._f2278_ = new System.Windows.Forms.ToolStripMenuItem();
 			this._f2291_ = new System.Windows.Forms.ToolStripMenuItem();
-			this._f2292_ = new System.Windows.Forms.ToolStripButton();
+			this.toolStripButtonEditList = new System.Windows.Forms.ToolStripButton();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.toolStripContainer1.TopToolStripPanel.SuspendLayout();
 			this.menuStrip1.SuspendLayout();
@@ -593,8 +593,8 @@ namespace FluidTools
 			this.toolStripSnap.SuspendLayout();
 			this.toolStripLayer.SuspendLayout();
 			this.toolStripDiagnosis.SuspendLayout();
-			this._f21c5_.SuspendLayout();
-			this._f21f5_.SuspendLayout();
+			this.toolStripLeft.SuspendLayout();
+			this.toolStripRight.SuspendLayout();
 			this.tabControl1.SuspendLayout();
 			this.panelDocuments.SuspendLayout();
 			this.panelPageDivider.SuspendLayout();
@@ -3401,40 +3401,40 @@ namespace FluidTools
 			this.ToolStripButtonOPC.Name = "ToolStripButtonOPC";
 			this.ToolStripButtonOPC.Text = "~MenuItemOPC";
 			// 
-			// _f21c5_
+			// toolStripLeft
 			// 
-			this._f21c5_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this._f21c6_,
+			this.toolStripLeft.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.LeftLibraryButton,
 			this._f21c7_,
-			this._f2246_,
+			this.LeftCircuitButton,
 			this._f21c9_,
 			this._f2279_,
 			this._f21f8_});
-			this._f21c5_.Dock = System.Windows.Forms.DockStyle.Left;
-			this._f21c5_.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
-			this._f21c5_.TextDirection = System.Windows.Forms.ToolStripTextDirection.Vertical270;
-			this._f21c5_.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-			this._f21c5_.Name = "_f21c5_";
+			this.toolStripLeft.Dock = System.Windows.Forms.DockStyle.Left;
+			this.toolStripLeft.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
+			this.toolStripLeft.TextDirection = System.Windows.Forms.ToolStripTextDirection.Vertical270;
+			this.toolStripLeft.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+			this.toolStripLeft.Name = "_f21c5_";
 			// 
-			// _f21c6_
+			// LeftLibraryButton
 			// 
-			this._f21c6_.CheckOnClick = true;
-			this._f21c6_.Name = "_f21c6_";
-			this._f21c6_.CheckedChanged += new System.EventHandler(this.LeftLibraryButton_CheckedChanged);
-			this._f21c6_.MouseHover += new System.EventHandler(this.LeftLibraryButton_MouseHover);
-			this._f21c6_.MouseLeave += new System.EventHandler(this.LeftLibraryButton_AttachHover);
+			this.LeftLibraryButton.CheckOnClick = true;
+			this.LeftLibraryButton.Name = "_f21c6_";
+			this.LeftLibraryButton.CheckedChanged += new System.EventHandler(this.LeftLibraryButton_CheckedChanged);
+			this.LeftLibraryButton.MouseHover += new System.EventHandler(this.LeftLibraryButton_MouseHover);
+			this.LeftLibraryButton.MouseLeave += new System.EventHandler(this.LeftLibraryButton_AttachHover);
 			// 
 			// _f21c7_
 			// 
 			this._f21c7_.Name = "_f21c7_";
 			// 
-			// _f2246_
+			// LeftCircuitButton
 			// 
-			this._f2246_.CheckOnClick = true;
-			this._f2246_.Name = "_f2246_";
-			this._f2246_.CheckedChanged += new System.EventHandler(this.LeftCircuitButton_CheckedChanged);
-			this._f2246_.MouseHover += new System.EventHandler(this.LeftCircuitButton_MouseHover);
-			this._f2246_.MouseLeave += new System.EventHandler(this.LeftCircuitButton_AttachHover);
+			this.LeftCircuitButton.CheckOnClick = true;
+			this.LeftCircuitButton.Name = "_f2246_";
+			this.LeftCircuitButton.CheckedChanged += new System.EventHandler(this.LeftCircuitButton_CheckedChanged);
+			this.LeftCircuitButton.MouseHover += new System.EventHandler(this.LeftCircuitButton_MouseHover);
+			this.LeftCircuitButton.MouseLeave += new System.EventHandler(this.LeftCircuitButton_AttachHover);
 			// 
 			// _f21c9_
 			// 
@@ -3452,52 +3452,52 @@ namespace FluidTools
 			// 
 			this._f21f8_.Name = "_f21f8_";
 			// 
-			// _f21f5_
+			// toolStripRight
 			// 
-			this._f21f5_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this._f21f9_,
+			this.toolStripRight.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.RightLibraryButton,
 			this._f21f7_,
-			this._f2245_,
+			this.RightCircuitButton,
 			this._f21fa_,
-			this._f227a_,
+			this.RightRlaButton,
 			this._f21fb_});
-			this._f21f5_.Dock = System.Windows.Forms.DockStyle.Right;
-			this._f21f5_.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
-			this._f21f5_.TextDirection = System.Windows.Forms.ToolStripTextDirection.Vertical90;
-			this._f21f5_.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-			this._f21f5_.Name = "_f21f5_";
+			this.toolStripRight.Dock = System.Windows.Forms.DockStyle.Right;
+			this.toolStripRight.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
+			this.toolStripRight.TextDirection = System.Windows.Forms.ToolStripTextDirection.Vertical90;
+			this.toolStripRight.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+			this.toolStripRight.Name = "_f21f5_";
 			// 
-			// _f21f9_
+			// RightLibraryButton
 			// 
-			this._f21f9_.CheckOnClick = true;
-			this._f21f9_.Name = "_f21f9_";
-			this._f21f9_.CheckedChanged += new System.EventHandler(this.RightLibraryButton_CheckedChanged);
-			this._f21f9_.MouseHover += new System.EventHandler(this.RightLibraryButton_MouseHover);
-			this._f21f9_.MouseLeave += new System.EventHandler(this.RightLibraryButton_AttachHover);
+			this.RightLibraryButton.CheckOnClick = true;
+			this.RightLibraryButton.Name = "_f21f9_";
+			this.RightLibraryButton.CheckedChanged += new System.EventHandler(this.RightLibraryButton_CheckedChanged);
+			this.RightLibraryButton.MouseHover += new System.EventHandler(this.RightLibraryButton_MouseHover);
+			this.RightLibraryButton.MouseLeave += new System.EventHandler(this.RightLibraryButton_AttachHover);
 			// 
 			// _f21f7_
 			// 
 			this._f21f7_.Name = "_f21f7_";
 			// 
-			// _f2245_
+			// RightCircuitButton
 			// 
-			this._f2245_.CheckOnClick = true;
-			this._f2245_.Name = "_f2245_";
-			this._f2245_.CheckedChanged += new System.EventHandler(this.RightCircuitButton_CheckedChanged);
-			this._f2245_.MouseHover += new System.EventHandler(this.RightCircuitButton_MouseHover);
-			this._f2245_.MouseLeave += new System.EventHandler(this.RightCircuitButton_AttachHover);
+			this.RightCircuitButton.CheckOnClick = true;
+			this.RightCircuitButton.Name = "_f2245_";
+			this.RightCircuitButton.CheckedChanged += new System.EventHandler(this.RightCircuitButton_CheckedChanged);
+			this.RightCircuitButton.MouseHover += new System.EventHandler(this.RightCircuitButton_MouseHover);
+			this.RightCircuitButton.MouseLeave += new System.EventHandler(this.RightCircuitButton_AttachHover);
 			// 
 			// _f21fa_
 			// 
 			this._f21fa_.Name = "_f21fa_";
 			// 
-			// _f227a_
+			// RightRlaButton
 			// 
-			this._f227a_.CheckOnClick = true;
-			this._f227a_.Name = "_f227a_";
-			this._f227a_.CheckedChanged += new System.EventHandler(this.RightRlaButton_CheckedChanged);
-			this._f227a_.MouseHover += new System.EventHandler(this.RightRlaButton_MouseHover);
-			this._f227a_.MouseLeave += new System.EventHandler(this.RightRlaButton_AttachHover);
+			this.RightRlaButton.CheckOnClick = true;
+			this.RightRlaButton.Name = "_f227a_";
+			this.RightRlaButton.CheckedChanged += new System.EventHandler(this.RightRlaButton_CheckedChanged);
+			this.RightRlaButton.MouseHover += new System.EventHandler(this.RightRlaButton_MouseHover);
+			this.RightRlaButton.MouseLeave += new System.EventHandler(this.RightRlaButton_AttachHover);
 			// 
 			// _f21fb_
 			// 
@@ -3510,9 +3510,9 @@ namespace FluidTools
 			this.toolStripStatusLabelInfo2,
 			this.toolStripStatusLabelProgress,
 			this.toolStripProgressBar,
-			this._f224a_,
-			this._f2249_,
-			this._f2230_,
+			this.toolStripStatusLabelUpdate,
+			this.toolStripProgressBarUpdate,
+			this.toolStripCmbBoxSelPct,
 			this.toolStripSplitButtonCodeMeter});
 			this.statusStrip1.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.statusStrip1.Name = "statusStrip1";
@@ -3533,21 +3533,21 @@ namespace FluidTools
 			// 
 			this.toolStripProgressBar.Name = "toolStripProgressBar";
 			// 
-			// _f224a_
+			// toolStripStatusLabelUpdate
 			// 
-			this._f224a_.Name = "_f224a_";
+			this.toolStripStatusLabelUpdate.Name = "_f224a_";
 			// 
-			// _f2249_
+			// toolStripProgressBarUpdate
 			// 
-			this._f2249_.Name = "_f2249_";
+			this.toolStripProgressBarUpdate.Name = "_f2249_";
 			// 
-			// _f2230_
+			// toolStripCmbBoxSelPct
 			// 
-			this._f2230_.Items.AddRange(new object[] { "25%", "50%", "75%", "100%", "150%", "200%", "400%", "~TabOptionsZoom" });
-			this._f2230_.Name = "_f2230_";
-			this._f2230_.SelectedIndexChanged += new System.EventHandler(this.toolStripCmbBoxSelPct_SelectedIndexChanged);
-			this._f2230_.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripCmbBoxSelPct_KeyPress);
-			this._f2230_.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripCmbBoxSelPct_KeyDown);
+			this.toolStripCmbBoxSelPct.Items.AddRange(new object[] { "25%", "50%", "75%", "100%", "150%", "200%", "400%", "~TabOptionsZoom" });
+			this.toolStripCmbBoxSelPct.Name = "_f2230_";
+			this.toolStripCmbBoxSelPct.SelectedIndexChanged += new System.EventHandler(this.toolStripCmbBoxSelPct_SelectedIndexChanged);
+			this.toolStripCmbBoxSelPct.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripCmbBoxSelPct_KeyPress);
+			this.toolStripCmbBoxSelPct.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripCmbBoxSelPct_KeyDown);
 			// 
 			// toolStripSplitButtonCodeMeter
 			// 
@@ -3921,11 +3921,11 @@ namespace FluidTools
 			// 
 			this.toolStripSeparatorManage3.Name = "toolStripSeparatorManage3";
 			// 
-			// _f1db8_
+			// toolTipProjectTab
 			// 
-			this._f1db8_.OwnerDraw = true;
-			this._f1db8_.Draw += new System.Windows.Forms.DrawToolTipEventHandler(this._f1dbb_);
-			this._f1db8_.Popup += new System.Windows.Forms.PopupEventHandler(this._f1dbc_);
+			this.toolTipProjectTab.OwnerDraw = true;
+			this.toolTipProjectTab.Draw += new System.Windows.Forms.DrawToolTipEventHandler(this._f1dbb_);
+			this.toolTipProjectTab.Popup += new System.Windows.Forms.PopupEventHandler(this._f1dbc_);
 			// 
 			// _f11ef_
 			// 
@@ -4064,11 +4064,11 @@ namespace FluidTools
 			// 
 			this._f2291_.Name = "_f2291_";
 			// 
-			// _f2292_
+			// toolStripButtonEditList
 			// 
-			this._f2292_.CheckOnClick = true;
-			this._f2292_.Name = "_f2292_";
-			this._f2292_.Click += new System.EventHandler(this._f1e56_);
+			this.toolStripButtonEditList.CheckOnClick = true;
+			this.toolStripButtonEditList.Name = "_f2292_";
+			this.toolStripButtonEditList.Click += new System.EventHandler(this._f1e56_);
 			// 
 			// MainFrame
 			// 
@@ -4081,8 +4081,8 @@ namespace FluidTools
 			this.Controls.Add(this.panelDocuments);
 			this.Controls.Add(this.buttonPageDivider);
 			this.Controls.Add(this.panelPageDivider);
-			this.Controls.Add(this._f21c5_);
-			this.Controls.Add(this._f21f5_);
+			this.Controls.Add(this.toolStripLeft);
+			this.Controls.Add(this.toolStripRight);
 			this.Controls.Add(this.toolStripContainer1);
 			this.Controls.Add(this.menuStrip1);
 			this.Controls.Add(this.statusStrip1);
@@ -4102,10 +4102,10 @@ namespace FluidTools
 			this.panelDocuments.PerformLayout();
 			this.tabControl1.ResumeLayout(false);
 			this.tabControl1.PerformLayout();
-			this._f21f5_.ResumeLayout(false);
-			this._f21f5_.PerformLayout();
-			this._f21c5_.ResumeLayout(false);
-			this._f21c5_.PerformLayout();
+			this.toolStripRight.ResumeLayout(false);
+			this.toolStripRight.PerformLayout();
+			this.toolStripLeft.ResumeLayout(false);
+			this.toolStripLeft.PerformLayout();
 			this.toolStripDiagnosis.ResumeLayout(false);
 			this.toolStripDiagnosis.PerformLayout();
 			this.toolStripLayer.ResumeLayout(false);
@@ -4148,24 +4148,24 @@ namespace FluidTools
 		private System.Windows.Forms.ToolStripMenuItem _f2255_;
 		private System.Windows.Forms.ToolStripDropDownButton _f224e_;
 		private System.Windows.Forms.ToolStripMenuItem _f220b_;
-		private System.Windows.Forms.ToolStrip _f21c5_;
-		private System.Windows.Forms.ToolStrip _f21f5_;
-		private System.Windows.Forms.ToolStripButton _f21c6_;
-		private System.Windows.Forms.ToolStripButton _f2246_;
+		private System.Windows.Forms.ToolStrip toolStripLeft;
+		private System.Windows.Forms.ToolStrip toolStripRight;
+		private System.Windows.Forms.ToolStripButton LeftLibraryButton;
+		private System.Windows.Forms.ToolStripButton LeftCircuitButton;
 		public System.Windows.Forms.ToolStripButton _f2279_;
-		private System.Windows.Forms.ToolStripButton _f21f9_;
-		private System.Windows.Forms.ToolStripButton _f2245_;
-		public System.Windows.Forms.ToolStripButton _f227a_;
+		private System.Windows.Forms.ToolStripButton RightLibraryButton;
+		private System.Windows.Forms.ToolStripButton RightCircuitButton;
+		public System.Windows.Forms.ToolStripButton RightRlaButton;
 		private System.Windows.Forms.ToolStripSeparator _f21c7_;
 		private System.Windows.Forms.ToolStripSeparator _f21c9_;
 		private System.Windows.Forms.ToolStripSeparator _f21f8_;
 		private System.Windows.Forms.ToolStripSeparator _f21f7_;
 		private System.Windows.Forms.ToolStripSeparator _f21fa_;
 		private System.Windows.Forms.ToolStripSeparator _f21fb_;
-		private System.Windows.Forms.ToolStripStatusLabel _f224a_;
-		private System.Windows.Forms.ToolStripProgressBar _f2249_;
-		private System.Windows.Forms.ToolStripComboBox _f2230_;
-		private System.Windows.Forms.ToolTip _f1db8_;
+		private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabelUpdate;
+		private System.Windows.Forms.ToolStripProgressBar toolStripProgressBarUpdate;
+		private System.Windows.Forms.ToolStripComboBox toolStripCmbBoxSelPct;
+		private System.Windows.Forms.ToolTip toolTipProjectTab;
 		private System.Windows.Forms.ToolTip _f11ef_;
 		private System.Windows.Forms.Timer _f8fc_;
 		private System.Windows.Forms.Timer _f1b66_;
@@ -4233,7 +4233,7 @@ namespace FluidTools
 		private System.Windows.Forms.ToolStripItem _f2277_;
 		private System.Windows.Forms.ToolStripItem _f2278_;
 		private System.Windows.Forms.ToolStripMenuItem _f2291_;
-		private System.Windows.Forms.ToolStripButton _f2292_;
+		private System.Windows.Forms.ToolStripButton toolStripButtonEditList;
 
 		// Names the pieces use for controls that stand in MainFrame.cs under their designer name.
 		public System.Windows.Forms.Panel _f3cd_ { get { return this.panelDocuments; } }

@@ -416,7 +416,7 @@ namespace FluidTools
 
 		private void _f1e56_(object sender, EventArgs e)
 		{
-			try { _f1e54_(_f2292_.Checked); }
+			try { _f1e54_(toolStripButtonEditList.Checked); }
 			catch { }
 			_f1aeb_();
 		}

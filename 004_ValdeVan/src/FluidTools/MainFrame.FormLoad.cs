@@ -1475,7 +1475,7 @@ namespace FluidTools
 
           Text = AppName + _f1a2c_;
 
-          _f2279_.Visible = _f227a_.Visible = _f21f8_.Visible = _f21fb_.Visible = false;
+          _f2279_.Visible = RightRlaButton.Visible = _f21f8_.Visible = _f21fb_.Visible = false;
 
           // now prepare for backround tasks: search files/database index, load list of recent files
 
@@ -1739,11 +1739,11 @@ namespace FluidTools
           // The active left dock tab is restored: 0 is the component library, 1 the project tree,
           // 2 the object browser, and each only if docked left and its button is visible and not
           // already checked. The right dock follows the same rule.
-          if (_f1aa9_._f233c_ && _f1aa9_._f2347_ == 0 && _f21c6_.Visible && !_f21c6_.Checked)
+          if (_f1aa9_._f233c_ && _f1aa9_._f2347_ == 0 && LeftLibraryButton.Visible && !LeftLibraryButton.Checked)
           {
             ToggleLibraryWindow();
           }
-          else if (_f1aa9_._f2341_ && _f1aa9_._f2347_ == 1 && _f2246_.Visible && !_f2246_.Checked)
+          else if (_f1aa9_._f2341_ && _f1aa9_._f2347_ == 1 && LeftCircuitButton.Visible && !LeftCircuitButton.Checked)
           {
             ToggleProjectView();
           }
@@ -1752,15 +1752,15 @@ namespace FluidTools
             _f20d8_();
           }
 
-          if (_f1aa9_._f233d_ && _f1aa9_._f2348_ == 0 && _f21f9_.Visible && !_f21f9_.Checked)
+          if (_f1aa9_._f233d_ && _f1aa9_._f2348_ == 0 && RightLibraryButton.Visible && !RightLibraryButton.Checked)
           {
             ToggleLibraryWindow();
           }
-          else if (_f1aa9_._f2342_ && _f1aa9_._f2348_ == 1 && _f2245_.Visible && !_f2245_.Checked)
+          else if (_f1aa9_._f2342_ && _f1aa9_._f2348_ == 1 && RightCircuitButton.Visible && !RightCircuitButton.Checked)
           {
             ToggleProjectView();
           }
-          else if (_f1aa9_._f25ba_ && _f1aa9_._f2348_ == 2 && _f227a_.Visible && !_f227a_.Checked)
+          else if (_f1aa9_._f25ba_ && _f1aa9_._f2348_ == 2 && RightRlaButton.Visible && !RightRlaButton.Checked)
           {
             _f20d8_();
           }

@@ -732,20 +732,20 @@ namespace FluidTools
         {
             // A side panel is hidden only when none of its three toggles is checked and nothing is
             // left docked in it after PanelShow.
-            if (!_f21c6_.Checked && !_f2246_.Checked && !_f2279_.Checked)
+            if (!LeftLibraryButton.Checked && !LeftCircuitButton.Checked && !_f2279_.Checked)
             {
                 PanelShow(0, _f3cd_);
                 if (!_f3cd_.HasChildren)
                 {
-                    _f21c5_.Hide();
+                    toolStripLeft.Hide();
                 }
             }
-            if (!_f21f9_.Checked && !_f2245_.Checked && !_f227a_.Checked)
+            if (!RightLibraryButton.Checked && !RightCircuitButton.Checked && !RightRlaButton.Checked)
             {
                 PanelShow(0, _fd08_);
                 if (!_fd08_.HasChildren)
                 {
-                    _f21f5_.Hide();
+                    toolStripRight.Hide();
                 }
             }
         }
@@ -784,8 +784,8 @@ namespace FluidTools
 			SharedResources.TranslateControls(toolStripPenBrush.Items);
 			SharedResources.TranslateControls(toolStripDimension.Items);
 			SharedResources.TranslateControls(toolStripSnap.Items);
-			SharedResources.TranslateControls(_f21c5_.Items);
-			SharedResources.TranslateControls(_f21f5_.Items);
+			SharedResources.TranslateControls(toolStripLeft.Items);
+			SharedResources.TranslateControls(toolStripRight.Items);
 			InitializeToolstripZoom();
 
 			SharedResources.TranslateControls(statusStrip1);

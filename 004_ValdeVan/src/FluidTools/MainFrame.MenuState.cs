@@ -20,7 +20,7 @@ namespace FluidTools
 				MenuItemEnableScale.Checked = ToolStripButtonEnableScale.Checked = _f1a98_;
 				MenuItemEnableRotate.Checked = ToolStripButtonEnableRotate.Checked = _f1a99_;
 				MenuItemEditPolyline.Checked = ToolStripButtonEditPolyLine.Checked = _f1a9a_;
-				MenuItemEditList.Checked = _f2292_.Checked = _f1a9b_;
+				MenuItemEditList.Checked = toolStripButtonEditList.Checked = _f1a9b_;
 				MenuItemConnectAutomatically.Checked = ToolStripButtonConnectAutomatically.Checked = _f1aa9_._f259e_;
 				toolStripButtonApplyDefaultLineAttribs.Checked = FTCircuit.TemplateLine != null && FTCircuit.HasTemplateLine;
 				MenuItemProtectConnectorTexts.Checked = _f1aa9_._f257f_;

@@ -251,16 +251,16 @@ namespace FluidTools
 							{
 								this.PanelShow(MainFrame._f1b6a_, panel);
 								this._f2279_.Checked = toolStripButton == this._f2279_;
-								this._f21c6_.Checked = toolStripButton == this._f21c6_;
-								this._f2246_.Checked = toolStripButton == this._f2246_;
+								this.LeftLibraryButton.Checked = toolStripButton == this.LeftLibraryButton;
+								this.LeftCircuitButton.Checked = toolStripButton == this.LeftCircuitButton;
 							}
 							bool flag6 = panel == this._fd08_;
 							if (flag6)
 							{
 								this.PanelShow(MainFrame._f1b6b_, panel);
-								this._f227a_.Checked = toolStripButton == this._f227a_;
-								this._f21f9_.Checked = toolStripButton == this._f21f9_;
-								this._f2245_.Checked = toolStripButton == this._f2245_;
+								this.RightRlaButton.Checked = toolStripButton == this.RightRlaButton;
+								this.RightLibraryButton.Checked = toolStripButton == this.RightLibraryButton;
+								this.RightCircuitButton.Checked = toolStripButton == this.RightCircuitButton;
 							}
 						}
 					}
@@ -626,8 +626,8 @@ namespace FluidTools
 		/// </summary>
 		private void _f1471_(object sender, EventArgs e)
 		{
-			this._f14c1_.Checked = !this._f14c1_.Checked;
-			bool flag = !this._f14c1_.Checked;
+			this.MenuItemShowTranslations.Checked = !this.MenuItemShowTranslations.Checked;
+			bool flag = !this.MenuItemShowTranslations.Checked;
 			if (flag)
 			{
 				MainFrame._f2103_ = SharedResources.language_program;

@@ -692,9 +692,9 @@ namespace FluidTools
         private void _f1da4_()
         {
             // ToggleProjectView may run twice when both options are set and both menu items are unchecked.
-            if (_f1aa9_._f2341_ && !_f2246_.Checked)
+            if (_f1aa9_._f2341_ && !LeftCircuitButton.Checked)
                 ToggleProjectView();
-            if (_f1aa9_._f2342_ && !_f2245_.Checked)
+            if (_f1aa9_._f2342_ && !RightCircuitButton.Checked)
                 ToggleProjectView();
         }
 

@@ -466,8 +466,8 @@ namespace FluidTools
 			this.toolStripLayer.RenderMode = renderMode;
 			this.toolStripDimension.RenderMode = renderMode;
 			this.toolStripSimulate.RenderMode = renderMode;
-			this._f21c5_.RenderMode = renderMode;
-			this._f21f5_.RenderMode = renderMode;
+			this.toolStripLeft.RenderMode = renderMode;
+			this.toolStripRight.RenderMode = renderMode;
 			this.statusStrip1.RenderMode = renderMode;
 		}
 
@@ -487,15 +487,15 @@ namespace FluidTools
 						this._f1aa9_._f2327_ = (base.WindowState == FormWindowState.Minimized);
 						this._f1aa9_._f2345_ = MainFrame._f1b6a_;
 						this._f1aa9_._f2346_ = MainFrame._f1b6b_;
-						// The stored mode is 0 or 1 from _f2246_; displayModeAltButton overrides
+						// The stored mode is 0 or 1 from LeftCircuitButton; displayModeAltButton overrides
 						// it with 2. The same scheme applies at 430.
-						this._f1aa9_._f2347_ = (this._f2246_.Checked ? 1 : 0);
+						this._f1aa9_._f2347_ = (this.LeftCircuitButton.Checked ? 1 : 0);
 						if (this.displayModeAltButton.Checked)
 						{
 							this._f1aa9_._f2347_ = 2;
 						}
-						this._f1aa9_._f2348_ = (this._f2245_.Checked ? 1 : 0);
-						if (this._f227a_.Checked)
+						this._f1aa9_._f2348_ = (this.RightCircuitButton.Checked ? 1 : 0);
+						if (this.RightRlaButton.Checked)
 						{
 							this._f1aa9_._f2348_ = 2;
 						}

@@ -419,7 +419,7 @@ namespace FluidTools
 		/// <summary>The options dialog's last tab (it reopens on it).</summary>
 		private int _f1ed1_ = -1;
 		/// <summary>The toggle that shows the translation idents in place of the texts (_f1471_ switches it).</summary>
-		private ToolStripMenuItem _f14c1_ = new ToolStripMenuItem();
+		private ToolStripMenuItem MenuItemShowTranslations = new ToolStripMenuItem();
 	}
 }
 namespace FluidTools

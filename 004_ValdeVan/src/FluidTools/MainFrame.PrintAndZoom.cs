@@ -559,15 +559,15 @@ namespace FluidTools
                         {
                             PanelShow(_f1b6a_, panel);
                             _f2279_.Checked = btn == _f2279_;
-                            _f21c6_.Checked = btn == _f21c6_;
-                            _f2246_.Checked = btn == _f2246_;
+                            LeftLibraryButton.Checked = btn == LeftLibraryButton;
+                            LeftCircuitButton.Checked = btn == LeftCircuitButton;
                         }
                         if (panel == _fd08_)
                         {
                             PanelShow(_f1b6b_, panel);
-                            _f227a_.Checked = btn == _f227a_;
-                            _f21f9_.Checked = btn == _f21f9_;
-                            _f2245_.Checked = btn == _f2245_;
+                            RightRlaButton.Checked = btn == RightRlaButton;
+                            RightLibraryButton.Checked = btn == RightLibraryButton;
+                            RightCircuitButton.Checked = btn == RightCircuitButton;
                         }
                     }
                 }

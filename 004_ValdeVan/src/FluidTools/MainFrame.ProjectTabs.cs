@@ -434,10 +434,10 @@ namespace FluidTools
 			{
 				new XMLInOut(null);
 
-				if (_f1db8_.Tag != null && _f1db8_.Tag is GalriVia.FTCircuit)
+				if (toolTipProjectTab.Tag != null && toolTipProjectTab.Tag is GalriVia.FTCircuit)
 				{
 					Bitmap img = null;
-					GalriVia.FTCircuit circ = (GalriVia.FTCircuit)_f1db8_.Tag;
+					GalriVia.FTCircuit circ = (GalriVia.FTCircuit)toolTipProjectTab.Tag;
 					double factorInPercent = -1; // Auto zoom
 					
 					// A factor of -1 lets the bitmap zoom to fit. The 3 pixels left over leave
@@ -483,8 +483,8 @@ namespace FluidTools
 				return;
 			try
 			{
-				_f1db8_.Tag = null;
-				_f1db8_.Hide(tabControl1);
+				toolTipProjectTab.Tag = null;
+				toolTipProjectTab.Hide(tabControl1);
 			}
 			catch { }
 		}
@@ -514,11 +514,11 @@ namespace FluidTools
 						
 						// While the mouse moves inside the tab already being previewed, the
 						// tooltip is left as it is, so it does not flicker.
-						if (_f1db8_.Tag == circuitWindow._fdac_)
+						if (toolTipProjectTab.Tag == circuitWindow._fdac_)
 							break;
 						
-						_f1db8_.Tag = null;
-						_f1db8_.Hide(tabControl1);
+						toolTipProjectTab.Tag = null;
+						toolTipProjectTab.Hide(tabControl1);
 						
 						_f1dbf_(rect, circuitWindow._fdac_);
 						break;
@@ -536,13 +536,13 @@ namespace FluidTools
 			{
 				if (circ != null && circ.Components != null && circ.Components.Count > 0)
 				{
-					_f1db8_.Tag = circ;
+					toolTipProjectTab.Tag = circ;
 					// The preview opens above the tab strip, _f1db9_ plus 4 pixels up, and hides
 					// after 5 seconds.
-					_f1db8_.Show(circ._f2ed1_, tabControl1, r.Left + 2, 0 - _f1db9_ - 4, 5000);
+					toolTipProjectTab.Show(circ._f2ed1_, tabControl1, r.Left + 2, 0 - _f1db9_ - 4, 5000);
 				}
 				else
-					_f1db8_.Tag = null;
+					toolTipProjectTab.Tag = null;
 			}
 			catch { }
 		}
@@ -605,7 +605,7 @@ namespace FluidTools
 							newTP.Tag = cinf._fdd4_;
 							tabControl1.TabPages.Add(newTP);
 
-							if (_f1db8_ == null)
+							if (toolTipProjectTab == null)
 								_f1dba_();
 						}
 					}

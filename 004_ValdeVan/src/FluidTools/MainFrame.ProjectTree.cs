@@ -530,15 +530,15 @@ namespace FluidTools
                             // Checks only the button that belongs to the tree and unchecks the
                             // other two in the same panel.
                             _f2279_.Checked = (button == _f2279_);
-                            _f21c6_.Checked = (button == _f21c6_);
-                            _f2246_.Checked = (button == _f2246_);
+                            LeftLibraryButton.Checked = (button == LeftLibraryButton);
+                            LeftCircuitButton.Checked = (button == LeftCircuitButton);
                         }
                         if (panel == _fd08_)
                         {
                             PanelShow(_f1b6b_, panel);
-                            _f227a_.Checked = (button == _f227a_);
-                            _f21f9_.Checked = (button == _f21f9_);
-                            _f2245_.Checked = (button == _f2245_);
+                            RightRlaButton.Checked = (button == RightRlaButton);
+                            RightLibraryButton.Checked = (button == RightLibraryButton);
+                            RightCircuitButton.Checked = (button == RightCircuitButton);
                         }
                     }
                 }

@@ -141,24 +141,24 @@ namespace FluidTools
 
         private void InitializeToolstripZoom()
         {
-            string temp = _f2230_.Text;
-            _f2230_.Items.Clear();
-            _f2230_.Items.Add("1000 %");
-            _f2230_.Items.Add("750 %");
-            _f2230_.Items.Add("500 %");
-            _f2230_.Items.Add("400 %");
-            _f2230_.Items.Add("250 %");
-            _f2230_.Items.Add("200 %");
-            _f2230_.Items.Add("150 %");
-            _f2230_.Items.Add("100 %");
-            _f2230_.Items.Add("75 %");
-            _f2230_.Items.Add("50 %");
-            _f2230_.Items.Add("25 %");
-            _f2230_.Items.Add("10 %");
-            _f2230_.Items.Add(SharedResources.TransProg("~MenuItemViewFitToWindow"));
+            string temp = toolStripCmbBoxSelPct.Text;
+            toolStripCmbBoxSelPct.Items.Clear();
+            toolStripCmbBoxSelPct.Items.Add("1000 %");
+            toolStripCmbBoxSelPct.Items.Add("750 %");
+            toolStripCmbBoxSelPct.Items.Add("500 %");
+            toolStripCmbBoxSelPct.Items.Add("400 %");
+            toolStripCmbBoxSelPct.Items.Add("250 %");
+            toolStripCmbBoxSelPct.Items.Add("200 %");
+            toolStripCmbBoxSelPct.Items.Add("150 %");
+            toolStripCmbBoxSelPct.Items.Add("100 %");
+            toolStripCmbBoxSelPct.Items.Add("75 %");
+            toolStripCmbBoxSelPct.Items.Add("50 %");
+            toolStripCmbBoxSelPct.Items.Add("25 %");
+            toolStripCmbBoxSelPct.Items.Add("10 %");
+            toolStripCmbBoxSelPct.Items.Add(SharedResources.TransProg("~MenuItemViewFitToWindow"));
             // The text is saved and restored because clearing the items would otherwise lose the
             // zoom value currently shown.
-            _f2230_.Text = temp;
+            toolStripCmbBoxSelPct.Text = temp;
         }
 
         #endregion

@@ -111,9 +111,9 @@ namespace FluidTools
 		/// </summary>
 		private void LeftLibraryButton_CheckedChanged(object sender, EventArgs e)
 		{
-			if (_f21c6_.Checked)
+			if (LeftLibraryButton.Checked)
 			{
-				_f2246_.Checked = false;
+				LeftCircuitButton.Checked = false;
 				_f2279_.Checked = false;
 
 				foreach (Form frm in _f3cd_.Controls)
@@ -135,7 +135,7 @@ namespace FluidTools
 			{
 				try
 				{
-					_f21c6_.MouseHover -= LeftLibraryButton_MouseHover;
+					LeftLibraryButton.MouseHover -= LeftLibraryButton_MouseHover;
 				}
 				catch{}
 
@@ -147,7 +147,7 @@ namespace FluidTools
 
 		private void LeftLibraryButton_MouseHover(object sender, EventArgs e)
 		{
-			if (!_f2246_.Checked && !_f2279_.Checked)
+			if (!LeftCircuitButton.Checked && !_f2279_.Checked)
 			{
 				foreach (Form frm in _f3cd_.Controls)
 				{
@@ -170,18 +170,18 @@ namespace FluidTools
 		{
 			try
 			{
-				_f21c6_.MouseHover -= LeftLibraryButton_MouseHover;
+				LeftLibraryButton.MouseHover -= LeftLibraryButton_MouseHover;
 			}
 			catch{}
 
-			_f21c6_.MouseHover += LeftLibraryButton_MouseHover;
+			LeftLibraryButton.MouseHover += LeftLibraryButton_MouseHover;
 		}
 
 		private void LeftCircuitButton_CheckedChanged(object sender, EventArgs e)
 		{
-			if (_f2246_.Checked)
+			if (LeftCircuitButton.Checked)
 			{
-				_f21c6_.Checked = false;
+				LeftLibraryButton.Checked = false;
 				_f2279_.Checked = false;
 
 				foreach (Form frm in _f3cd_.Controls)
@@ -201,7 +201,7 @@ namespace FluidTools
 			{
 				try
 				{
-					_f2246_.MouseHover -= LeftCircuitButton_MouseHover;
+					LeftCircuitButton.MouseHover -= LeftCircuitButton_MouseHover;
 				}
 				catch{}
 
@@ -213,7 +213,7 @@ namespace FluidTools
 
 		private void LeftCircuitButton_MouseHover(object sender, EventArgs e)
 		{
-			if (!_f21c6_.Checked && !_f2279_.Checked)
+			if (!LeftLibraryButton.Checked && !_f2279_.Checked)
 			{
 				foreach (Form frm in _f3cd_.Controls)
 				{
@@ -232,11 +232,11 @@ namespace FluidTools
 		{
 			try
 			{
-				_f2246_.MouseHover -= LeftCircuitButton_MouseHover;
+				LeftCircuitButton.MouseHover -= LeftCircuitButton_MouseHover;
 			}
 			catch{}
 
-			_f2246_.MouseHover += LeftCircuitButton_MouseHover;
+			LeftCircuitButton.MouseHover += LeftCircuitButton_MouseHover;
 		}
 
 		private void LeftRlaButton_CheckedChanged(object sender, EventArgs e)
@@ -245,8 +245,8 @@ namespace FluidTools
 			{
 				if (_f2279_.Checked)
 				{
-					_f21c6_.Checked = false;
-					_f2246_.Checked = false;
+					LeftLibraryButton.Checked = false;
+					LeftCircuitButton.Checked = false;
 
 					foreach (Form frm in _f3cd_.Controls)
 					{
@@ -278,7 +278,7 @@ namespace FluidTools
 
 		private void LeftRlaButton_MouseHover(object sender, EventArgs e)
 		{
-			if (_f1a94_ != null && !_f21c6_.Checked && !_f2246_.Checked)
+			if (_f1a94_ != null && !LeftLibraryButton.Checked && !LeftCircuitButton.Checked)
 			{
 				foreach (Form frm in _f3cd_.Controls)
 				{
@@ -309,10 +309,10 @@ namespace FluidTools
 
 		private void RightLibraryButton_CheckedChanged(object sender, EventArgs e)
 		{
-			if (_f21f9_.Checked)
+			if (RightLibraryButton.Checked)
 			{
-				_f2245_.Checked = false;
-				_f227a_.Checked = false;
+				RightCircuitButton.Checked = false;
+				RightRlaButton.Checked = false;
 
 				foreach (Form frm in _fd08_.Controls)
 				{
@@ -331,7 +331,7 @@ namespace FluidTools
 			{
 				try
 				{
-					_f21f9_.MouseHover -= RightLibraryButton_MouseHover;
+					RightLibraryButton.MouseHover -= RightLibraryButton_MouseHover;
 				}
 				catch{}
 
@@ -343,7 +343,7 @@ namespace FluidTools
 
 		private void RightLibraryButton_MouseHover(object sender, EventArgs e)
 		{
-			if (!_f2245_.Checked && !_f227a_.Checked)
+			if (!RightCircuitButton.Checked && !RightRlaButton.Checked)
 			{
 				foreach (Form frm in _fd08_.Controls)
 				{
@@ -362,19 +362,19 @@ namespace FluidTools
 		{
 			try
 			{
-				_f21f9_.MouseHover -= RightLibraryButton_MouseHover;
+				RightLibraryButton.MouseHover -= RightLibraryButton_MouseHover;
 			}
 			catch{}
 
-			_f21f9_.MouseHover += RightLibraryButton_MouseHover;
+			RightLibraryButton.MouseHover += RightLibraryButton_MouseHover;
 		}
 
 		private void RightCircuitButton_CheckedChanged(object sender, EventArgs e)
 		{
-			if (_f2245_.Checked)
+			if (RightCircuitButton.Checked)
 			{
-				_f21f9_.Checked = false;
-				_f227a_.Checked = false;
+				RightLibraryButton.Checked = false;
+				RightRlaButton.Checked = false;
 
 				foreach (Form frm in _fd08_.Controls)
 				{
@@ -393,7 +393,7 @@ namespace FluidTools
 			{
 				try
 				{
-					_f2245_.MouseHover -= RightCircuitButton_MouseHover;
+					RightCircuitButton.MouseHover -= RightCircuitButton_MouseHover;
 				}
 				catch{}
 
@@ -405,7 +405,7 @@ namespace FluidTools
 
 		private void RightCircuitButton_MouseHover(object sender, EventArgs e)
 		{
-			if (!_f21f9_.Checked && !_f227a_.Checked)
+			if (!RightLibraryButton.Checked && !RightRlaButton.Checked)
 			{
 				foreach (Form frm in _fd08_.Controls)
 				{
@@ -424,11 +424,11 @@ namespace FluidTools
 		{
 			try
 			{
-				_f2245_.MouseHover -= RightCircuitButton_MouseHover;
+				RightCircuitButton.MouseHover -= RightCircuitButton_MouseHover;
 			}
 			catch{}
 
-			_f2245_.MouseHover += RightCircuitButton_MouseHover;
+			RightCircuitButton.MouseHover += RightCircuitButton_MouseHover;
 		}
 
 		private void OpenHelp(string lang, string topic)
@@ -524,10 +524,10 @@ namespace FluidTools
 		{
 			if (_f1a94_ != null)
 			{
-				if (_f227a_.Checked)
+				if (RightRlaButton.Checked)
 				{
-					_f21f9_.Checked = false;
-					_f2245_.Checked = false;
+					RightLibraryButton.Checked = false;
+					RightCircuitButton.Checked = false;
 
 					foreach (Form frm in _fd08_.Controls)
 					{
@@ -547,7 +547,7 @@ namespace FluidTools
 				{
 					try
 					{
-						_f227a_.MouseHover -= RightRlaButton_MouseHover;
+						RightRlaButton.MouseHover -= RightRlaButton_MouseHover;
 					}
 					catch{}
 
@@ -560,7 +560,7 @@ namespace FluidTools
 
 		private void RightRlaButton_MouseHover(object sender, EventArgs e)
 		{
-			if (_f1a94_ != null && !_f21f9_.Checked && !_f2245_.Checked)
+			if (_f1a94_ != null && !RightLibraryButton.Checked && !RightCircuitButton.Checked)
 			{
 				foreach (Form frm in _fd08_.Controls)
 				{
@@ -581,11 +581,11 @@ namespace FluidTools
 			{
 				try
 				{
-					_f227a_.MouseHover -= RightRlaButton_MouseHover;
+					RightRlaButton.MouseHover -= RightRlaButton_MouseHover;
 				}
 				catch{}
 
-				_f227a_.MouseHover += RightRlaButton_MouseHover;
+				RightRlaButton.MouseHover += RightRlaButton_MouseHover;
 			}
 		}
 

@@ -657,7 +657,7 @@ namespace FluidTools
             {
                 // The status bar progress and the floating progress window are hidden before the
                 // outcome is checked, so they vanish even on cancel or error.
-                _f2249_.Visible = _f224a_.Visible = false;
+                toolStripProgressBarUpdate.Visible = toolStripStatusLabelUpdate.Visible = false;
                 if (_f1a8b_ != null)
                 {
                     _f1a8b_.Close();
@@ -714,10 +714,10 @@ namespace FluidTools
                     {
                         if (statusStrip1.Visible)
                         {
-                            _f224a_.Text = SharedResources.TransProg("~MessageDownloadingUpdate") + ": " + infotext;
-                            if (!_f2249_.Visible)
-                                _f2249_.Visible = _f224a_.Visible = true;
-                            _f2249_.Value = e.ProgressPercentage;
+                            toolStripStatusLabelUpdate.Text = SharedResources.TransProg("~MessageDownloadingUpdate") + ": " + infotext;
+                            if (!toolStripProgressBarUpdate.Visible)
+                                toolStripProgressBarUpdate.Visible = toolStripStatusLabelUpdate.Visible = true;
+                            toolStripProgressBarUpdate.Value = e.ProgressPercentage;
                         }
                         if (_f1a8b_ == null)
                         {

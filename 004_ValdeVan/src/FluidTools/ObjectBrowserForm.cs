@@ -397,7 +397,7 @@ namespace FluidTools
           }
           else if ( mainFrame._f1aa9_._f25ba_ )
           {
-            if( mainFrame._f227a_.Visible!=true )
+            if( mainFrame.RightRlaButton.Visible!=true )
               mainFrame.ShowChildForm(this, mainFrame._fd08_);
           }
           else if( TopMost!=true || Location.Equals(mainFrame._f1aa9_._f25bc_)!=true || Size.Equals(mainFrame._f1aa9_._f25bd_)!=true )

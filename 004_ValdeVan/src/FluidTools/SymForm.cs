@@ -58,21 +58,21 @@ namespace FluidTools
             if (SharedResources.dpi_scale > 1.05)
             {
                 // make component toolstrip icons larger at high resolution
-                if (_f14a5_.ItemSize.Height < SharedResources.dpi_scale * 22)
-                    _f14a5_.ItemSize = new SizeD(_f14a5_.ItemSize.Width, _f14a5_.ItemSize.Height * SharedResources.dpi_scale)._f3327_();
+                if (tabControlLibraries.ItemSize.Height < SharedResources.dpi_scale * 22)
+                    tabControlLibraries.ItemSize = new SizeD(tabControlLibraries.ItemSize.Width, tabControlLibraries.ItemSize.Height * SharedResources.dpi_scale)._f3327_();
             }
             // increase vertical size of sym area tool buttons to accomodate larger images
-            _f14a4_.Height = _f14a5_.ItemSize.Height + 3;
+            _f14a4_.Height = tabControlLibraries.ItemSize.Height + 3;
 
             // move filter text panel down below sym area buttons
-            _f14c9_.Top = _f14a4_.Bottom;
+            panelSearch.Top = _f14a4_.Bottom;
 
             // set filter button size and location
-            _f14cb_.Width = _f14cb_.Height = _f14c7_.Height;
+            buttonClearSearch.Width = buttonClearSearch.Height = textBoxSearch.Height;
             // Places the filter button at the right edge of the panel, leaving a 2-pixel gap plus
             // its right margin; the text box is then sized to end just before it.
-            _f14cb_.Left = _f14c9_.Width - _f14cb_.Margin.Right - _f14cb_.Width - 2;
-            _f14c7_.Width = _f14cb_.Left - _f14c7_.Margin.Left + 1;
+            buttonClearSearch.Left = panelSearch.Width - buttonClearSearch.Margin.Right - buttonClearSearch.Width - 2;
+            textBoxSearch.Width = buttonClearSearch.Left - textBoxSearch.Margin.Left + 1;
 
             documentLoader = new BackgroundWorker();
             documentLoader.DoWork += new DoWorkEventHandler(Background_Document_Loader_DoWork); 

@@ -600,7 +600,7 @@ namespace FluidTools
                 {
                     if (Path.GetExtension(e.Name).ToLower() != ".lck")
                     {
-                        foreach (TabPage tab in _f14a5_.TabPages)
+                        foreach (TabPage tab in tabControlLibraries.TabPages)
                         {
                             if (tab.Tag != null)
                             {
@@ -656,7 +656,7 @@ namespace FluidTools
                 string dirname1 = Path.GetDirectoryName(e.OldFullPath);
                 try
                 {
-                    foreach (TabPage tab in _f14a5_.TabPages)
+                    foreach (TabPage tab in tabControlLibraries.TabPages)
                     {
                         // Matching uses the old path, because that is the one the loaded tree
                         // still knows.
@@ -731,15 +731,15 @@ namespace FluidTools
 				{
 					if (value)
 					{
-						_f14c9_.Visible = true;
-						_f3cd_.Top = _f14c9_.Bottom;
+						panelSearch.Visible = true;
+						_f3cd_.Top = panelSearch.Bottom;
 					}
 					else
 					{
 						// Hiding clears the filter text, so no hidden filter stays in effect.
-						_f14c7_.Text = String.Empty;
-						_f14c9_.Visible = false;
-						_f3cd_.Top = _f14c9_.Top;
+						textBoxSearch.Text = String.Empty;
+						panelSearch.Visible = false;
+						_f3cd_.Top = panelSearch.Top;
 					}
 				}
 				catch
@@ -751,11 +751,11 @@ namespace FluidTools
 		private void SymbolLibraryForm_Load(object sender, EventArgs e)
 		{
 			this.FilterVisible = true;
-            _f14ca_.Visible = false;
+            checkBoxCustomize.Visible = false;
 
 			this.toolTipWnd = new ToolTipWnd(this, GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7));
 			TabPage standard_page = new TabPage();
-			this._f14a5_.InitTabPage(standard_page, GalriVia.SharedResources.TransProg("~TabStandardSymbols"), false);
+			this.tabControlLibraries.InitTabPage(standard_page, GalriVia.SharedResources.TransProg("~TabStandardSymbols"), false);
 			standard_page.Tag = (this._f12e9_ = this.StandardSymbolTree);
 			standard_page.ToolTipText = Path.Combine(GalriVia.SharedResources.inst_path, "sym\\sym.lib");
 			if (this._f12e9_ != null && this._f12e9_.force_read_only)
@@ -763,8 +763,8 @@ namespace FluidTools
 				standard_page.ImageIndex = 0;
 			}
 			// Clearing after InitTabPage leaves the standard tab as the only page.
-			this._f14a5_.TabPages.Clear();
-			this._f14a5_.TabPages.Add(standard_page);
+			this.tabControlLibraries.TabPages.Clear();
+			this.tabControlLibraries.TabPages.Add(standard_page);
 			if (this.StandardSymbolTree != null)
 			{
 				this._fe61_.Add(this.StandardSymbolTree, new System.Drawing.Point(0, 0));
@@ -803,7 +803,7 @@ namespace FluidTools
 						GalriVia.FTProject prj = AddProject(tn, "Zallevia", false, true);
 						prj.force_read_only = true;
 						prj.special_read_only = true;
-						foreach (TabPage tab in _f14a5_.TabPages)
+						foreach (TabPage tab in tabControlLibraries.TabPages)
 						{
 							if (tab.Tag != null)
 							{
@@ -841,7 +841,7 @@ namespace FluidTools
 							}
 						}
 
-						_f14a5_.TabPages.Remove(this.zalleviaTab);
+						tabControlLibraries.TabPages.Remove(this.zalleviaTab);
 						// Clearing the reference leaves the tree reachable only through the
 						// removed tab.
 						FullSymbolTree = null;
@@ -864,23 +864,23 @@ namespace FluidTools
 						newimgs.Images.Add(newimg);
 					}
 					this.imageList1 = newimgs;
-					this._f14a5_.ImageList = this.imageList1;
+					this.tabControlLibraries.ImageList = this.imageList1;
 				}
 				// Icons are rescaled only above 1.05. For example, a 16 px image at scale 1.5
 				// becomes 24 px.
 				if (GalriVia.SharedResources.dpi_scale > 1.05)
 				{
-					int size = (int)(_f14d0_.Image.Width * GalriVia.SharedResources.dpi_scale);
-					_f14d0_.Image = new Bitmap(_f14d0_.Image, size, size);
-					size = (int)(_f14ce_.Image.Width * GalriVia.SharedResources.dpi_scale);
-					_f14ce_.Image = new Bitmap(_f14ce_.Image, size, size);
+					int size = (int)(buttonUnpin.Image.Width * GalriVia.SharedResources.dpi_scale);
+					buttonUnpin.Image = new Bitmap(buttonUnpin.Image, size, size);
+					size = (int)(buttonClose.Image.Width * GalriVia.SharedResources.dpi_scale);
+					buttonClose.Image = new Bitmap(buttonClose.Image, size, size);
 				}
 			}
 			catch
 			{}
-			this._f14a5_.SelectedTab = standard_page;
+			this.tabControlLibraries.SelectedTab = standard_page;
 
-			this._f14c1_.Checked = this._f12f2_;
+			this.MenuItemShowTranslations.Checked = this._f12f2_;
 			UpdateOnlyLibCircs(false);
 
 			// The worker supports cancellation, because file watcher events cancel it.
@@ -906,8 +906,8 @@ namespace FluidTools
         {
             try
             {
-                ArrayList prjs = new ArrayList(this._f14a5_.TabPages.Count);
-                foreach (TabPage tab in this._f14a5_.TabPages)
+                ArrayList prjs = new ArrayList(this.tabControlLibraries.TabPages.Count);
+                foreach (TabPage tab in this.tabControlLibraries.TabPages)
                 {
                     if (tab != null && tab.Tag is GalriVia.FTProject)
                     {
@@ -929,14 +929,14 @@ namespace FluidTools
                 GalriVia.FTProject prj3 = new GalriVia.FTProject(sym_node);
                 prj3.standard_tree = standard_tree;
                 TabPage tab = new TabPage();
-                this._f14a5_.InitTabPage(tab, GalriVia.SharedResources.TransProg(sym_node.text), true);
+                this.tabControlLibraries.InitTabPage(tab, GalriVia.SharedResources.TransProg(sym_node.text), true);
                 tab.Tag = prj3;
                 tab.ToolTipText = tooltip_text;
-                this._f14a5_.TabPages.Add(tab);
+                this.tabControlLibraries.TabPages.Add(tab);
                 this._fe61_.Add(prj3, new System.Drawing.Point(0, 0));
                 if (activate_new_tab)
                 {
-                    this._f14a5_.SelectedTab = tab;
+                    this.tabControlLibraries.SelectedTab = tab;
                     this._f3cd_.AutoScrollMinSize = new Size(this._f3cd_.AutoScrollMinSize.Width, 1000);
                 }
                 prj3.node.expanded = false;
@@ -1024,12 +1024,12 @@ namespace FluidTools
 				if (prj != null)
 				{
 					// deleted existing project
-					foreach (TabPage tab2 in _f14a5_.TabPages)
+					foreach (TabPage tab2 in tabControlLibraries.TabPages)
 					{
 						if (tab2 != null && tab2.Tag is GalriVia.FTProject && ((GalriVia.FTProject)tab2.Tag).file_name != null
 							&& ((GalriVia.FTProject)tab2.Tag).file_name.ToUpperInvariant() == file_name.ToUpperInvariant())
 						{
-							this._f14a5_.TabPages.Remove(tab2);
+							this.tabControlLibraries.TabPages.Remove(tab2);
 							if (this._fe61_.ContainsKey((GalriVia.FTProject)tab2.Tag))
 							{
 								this._fe61_.Remove((GalriVia.FTProject)tab2.Tag);
@@ -1079,7 +1079,7 @@ namespace FluidTools
 						// exists.
 						this.fwatchers[tab] = fileSystemWatcher;
 					}
-					this._f14a5_.InitTabPage(tab, prj.node.text, true);
+					this.tabControlLibraries.InitTabPage(tab, prj.node.text, true);
 
 					tab.Tag = prj;
 					tab.ToolTipText = file_name;
@@ -1087,9 +1087,9 @@ namespace FluidTools
 					{
 						tab.ImageIndex = 0;
 					}
-					this._f14a5_.TabPages.Add(tab);
+					this.tabControlLibraries.TabPages.Add(tab);
 					this._fe61_.Add(prj, new System.Drawing.Point(0, 0));
-					this._f14a5_.SelectedTab = tab;
+					this.tabControlLibraries.SelectedTab = tab;
 					this._f3cd_.AutoScrollMinSize = new Size(this._f3cd_.AutoScrollMinSize.Width, 1000);
 					{
 						List<string> list_circs = this.mainFrame.QueryLookupCircuits(file_name);
