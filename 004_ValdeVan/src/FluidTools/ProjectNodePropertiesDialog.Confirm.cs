@@ -149,7 +149,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     {
                         if (circ.password == null || _f422_.Text != circ.password)
                         {
-                            PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, textBoxDescription.Text);
+                            PasswordDialog retypeDialog = new PasswordDialog("~TitleRetypePassword", textBoxFileName.Text, textBoxDescription.Text);
                             _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog.ShowDialog() == DialogResult.OK)
                             {
@@ -188,15 +188,15 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
             try
             {
-                if (_f277d_.Text != null && _f277d_.Text.Length > 0)
+                if (textBoxFileName.Text != null && textBoxFileName.Text.Length > 0)
                 {
                     // The file name comparison ignores case. Changing only the case of the name
                     // skips the existence and writability checks.
-                    if (circ.file_name.ToLowerInvariant() != _f277d_.Text.ToLowerInvariant())
+                    if (circ.file_name.ToLowerInvariant() != textBoxFileName.Text.ToLowerInvariant())
                     {
                         try
                         {
-                            if (System.IO.File.Exists(_f277d_.Text))
+                            if (System.IO.File.Exists(textBoxFileName.Text))
                             {
                                 if (System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~QuestionConfirmReplace"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) != DialogResult.Yes)
                                 {
@@ -212,7 +212,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                                 // File.Exists check are swallowed.
                                 try
                                 {
-                                    FileStream fileStream = System.IO.File.Create(_f277d_.Text);
+                                    FileStream fileStream = System.IO.File.Create(textBoxFileName.Text);
                                     if (!fileStream.CanWrite)
                                     {
                                         System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageFailedToSaveFile"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -220,11 +220,11 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                                         return;
                                     }
                                     fileStream.Close();
-                                    System.IO.File.Delete(_f277d_.Text);
+                                    System.IO.File.Delete(textBoxFileName.Text);
                                 }
                                 catch
                                 {
-                                    _f277d_.ForeColor = System.Drawing.Color.Red;
+                                    textBoxFileName.ForeColor = System.Drawing.Color.Red;
                                     System.Windows.Forms.MessageBox.Show(GalriVia.SharedResources.TransProg("~MessageInvalidFilePath"), "FluidDraw Professional", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                                     DialogResult = DialogResult.None;
                                     return;
@@ -235,24 +235,24 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                         {
                         }
                     }
-                    circ.file_name = _f277d_.Text;
+                    circ.file_name = textBoxFileName.Text;
                     // A path that does not exist yet and whose name contains "noname" is renamed
                     // from the second field plus the description. For example, "x" and "Pump" give
                     // a name built from "x_Pump". The typed path is restored if the generated name
                     // is empty or the file already exists.
                     if (!File.Exists(circ.file_name) && Path.GetFileNameWithoutExtension(circ.file_name).ToLower().Contains("noname"))
                     {
-                        string generatedName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + textBoxDescription.Text);
+                        string generatedName = GalriVia.FTCircuit._f2df2_(textBoxPageNumber.Text + "_" + textBoxDescription.Text);
                         circ.file_name = Path.Combine(Path.GetDirectoryName(circ.file_name), generatedName);
                         if (File.Exists(circ.file_name) || string.IsNullOrEmpty(generatedName))
                         {
-                            circ.file_name = _f277d_.Text;
+                            circ.file_name = textBoxFileName.Text;
                         }
                     }
                 }
                 else if (prj != null && prj._f1e63_)
                 {
-                    string archiveName = GalriVia.FTCircuit._f2df2_(_f2a94_.Text + "_" + textBoxDescription.Text);
+                    string archiveName = GalriVia.FTCircuit._f2df2_(textBoxPageNumber.Text + "_" + textBoxDescription.Text);
                     if (!string.IsNullOrEmpty(archiveName))
                     {
                         circ.file_name = GalriVia.FTCircuit._f2df2_(archiveName);
@@ -272,7 +272,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             {
                 circ.description = null;
             }
-            circ._f2e30_ = _f2a94_.Text;
+            circ._f2e30_ = textBoxPageNumber.Text;
             pdata = circ.drawing_frame;
             List<GalriVia.FTComponent.ComponentAttribute> oldAttributes = null;
             if (circ.UserAttributes == null)
@@ -434,28 +434,28 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             {
                 _f25ff_ = (int)_f2611_.Value;
                 _f2600_ = GalriVia.PageDivisionData.DividerCountMode.Number;
-                if (_f2614_.SelectedIndex == 1)
+                if (comboBoxRowNumbering.SelectedIndex == 1)
                 {
                     _f2600_ = GalriVia.PageDivisionData.DividerCountMode.LetterUpper;
                 }
-                else if (_f2614_.SelectedIndex == 2)
+                else if (comboBoxRowNumbering.SelectedIndex == 2)
                 {
                     _f2600_ = GalriVia.PageDivisionData.DividerCountMode.LetterLower;
                 }
-                Divider1Text = _f2616_.Text;
-                Divider1Visible = _f2619_.Checked;
+                Divider1Text = textBoxFirstRow.Text;
+                Divider1Visible = checkBoxRowsDescending.Checked;
                 _f2602_ = (int)_f2610_.Value;
                 _f2603_ = GalriVia.PageDivisionData.DividerCountMode.Number;
-                if (_f2615_.SelectedIndex == 1)
+                if (comboBoxColumnNumbering.SelectedIndex == 1)
                 {
                     _f2603_ = GalriVia.PageDivisionData.DividerCountMode.LetterUpper;
                 }
-                else if (_f2615_.SelectedIndex == 2)
+                else if (comboBoxColumnNumbering.SelectedIndex == 2)
                 {
                     _f2603_ = GalriVia.PageDivisionData.DividerCountMode.LetterLower;
                 }
-                Divider2Text = _f2617_.Text;
-                Divider2Visible = _f2618_.Checked;
+                Divider2Text = textBoxFirstColumn.Text;
+                Divider2Visible = checkBoxColumnsDescending.Checked;
                 _f2a37_ = circ._f2edb_._f2a37_ = checkBoxSkipLettersIandO.Checked;
                 if (radioButtonAdoptFromDrawingFrame.Checked)
                 {
@@ -493,7 +493,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             // _f2dd1_ is written only when _f2dd0_ is off. Otherwise it keeps its previous value.
             if (!circ._f2dd0_)
             {
-                circ._f2dd1_ = _f2ad7_.Checked;
+                circ._f2dd1_ = checkBoxVerboseVariable.Checked;
             }
             circ._f2dda_ = _f2abd_.Checked;
             try
@@ -681,7 +681,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
                     {
                         if (node.password == null || _f422_.Text != node.password)
                         {
-                            PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", _f277d_.Text, textBoxDescription.Text);
+                            PasswordDialog retypeDialog2 = new PasswordDialog("~TitleRetypePassword", textBoxFileName.Text, textBoxDescription.Text);
                             _f2a77_.SelectedTab = tabPageEncryption;
                             while (retypeDialog2.ShowDialog() == DialogResult.OK)
                             {
@@ -721,7 +721,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             node._f2dd0_ = _f2ad8_.Checked;
             if (!node._f2dd0_)
             {
-                node._f2dd1_ = _f2ad7_.Checked;
+                node._f2dd1_ = checkBoxVerboseVariable.Checked;
             }
             node._f2dda_ = _f2abd_.Checked;
             try

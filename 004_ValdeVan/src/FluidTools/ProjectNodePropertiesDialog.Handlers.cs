@@ -68,15 +68,15 @@ namespace FluidTools
 				if (circ != null)
 				{
 					textBoxDescription.Text = circ.description ?? "";
-					_f2a94_.Text = circ._f2e30_ ?? "";
-					_f277d_.Text = circ.file_name ?? "";
+					textBoxPageNumber.Text = circ._f2e30_ ?? "";
+					textBoxFileName.Text = circ.file_name ?? "";
 				}
 				else
 				{
 					textBoxDescription.Text = node.text ?? "";
-					_f2a94_.Visible = _f2a95_.Visible = false;
-					_f277d_.Text = prj != null && is_project_root ? (prj.file_name ?? "") : "";
-					_f277d_.Enabled = buttonBrowse.Enabled = false;
+					textBoxPageNumber.Visible = _f2a95_.Visible = false;
+					textBoxFileName.Text = prj != null && is_project_root ? (prj.file_name ?? "") : "";
+					textBoxFileName.Enabled = buttonBrowse.Enabled = false;
 				}
 				default_back_color = textBoxDescription.BackColor;
 
@@ -168,7 +168,7 @@ namespace FluidTools
 					_fa02_.Text = (circ != null ? circ._f1294_ : node._f1294_) ?? "";
 					_fa03_.Text = (circ != null ? circ._f1293_ : node._f1293_) ?? "";
 					_f2ad8_.Checked = circ != null ? circ._f2dd0_ : node._f2dd0_;
-					_f2ad7_.Checked = circ != null ? circ._f2dd1_ : node._f2dd1_;
+					checkBoxVerboseVariable.Checked = circ != null ? circ._f2dd1_ : node._f2dd1_;
 					_f2a14_(this, EventArgs.Empty);
 					_f2a2c_(this, EventArgs.Empty);
 					_f2a2e_(this, EventArgs.Empty);
@@ -327,7 +327,7 @@ namespace FluidTools
 					_f188f_.Text = paper._f34b3_.ToString(_f138_);
 					_f1892_.SelectedIndex = standard >= 0 ? standard : 1;
 					radioButtonStandardSize.Checked = standard >= 0;
-					_f2a7b_.Checked = standard < 0;
+					radioButtonUserDefinedSize.Checked = standard < 0;
 					_f2a17_(this, EventArgs.Empty);
 
 					// page dividers
@@ -354,7 +354,7 @@ namespace FluidTools
 				}
 				else
 				{
-					RemoveTabPage(_f2a7a_);
+					RemoveTabPage(tabPageDrawingSize);
 					RemoveTabPage(tabPagePageDividerProps);
 				}
 
@@ -385,16 +385,16 @@ namespace FluidTools
 				TabPage page = null;
 				switch (tab)
 				{
-					case DialogTab.TabPaperSize: page = _f2a7a_; break;
-					case DialogTab.TabDrawingFrame: page = _f2a9d_; break;
-					case DialogTab.TabLanguage: page = _f2519_; break;
+					case DialogTab.TabPaperSize: page = tabPageDrawingSize; break;
+					case DialogTab.TabDrawingFrame: page = tabPageDrawingFrame; break;
+					case DialogTab.TabLanguage: page = tabPageLanguage; break;
 					case DialogTab.TabRepresentation: page = tabPagePartsListAppearance; break;
 					case DialogTab.TabPageDivider: page = tabPagePageDividerProps; break;
 					case DialogTab.TabDesignationFormat: page = tabPagePageDesignation; break;
-					case DialogTab.TabDrawingLayers: page = _f2574_; break;
-					case DialogTab._e81_: page = _f2a78_; break;
+					case DialogTab.TabDrawingLayers: page = tabPageDrawingLayers; break;
+					case DialogTab._e81_: page = tabPageAttributes; break;
 				}
-				if (selected_attrib_inner != null) page = _f2a78_;
+				if (selected_attrib_inner != null) page = tabPageAttributes;
 				if (page != null && _f2a77_.TabPages.Contains(page))
 					_f2a77_.SelectedTab = page;
 			}
@@ -450,9 +450,9 @@ namespace FluidTools
 				TabPage page = _f2a77_.SelectedTab;
 				string topic = circ != null ? "dialog-page-props" : "dialog-project-props";
 				if (page == tabPagePageDividerProps) topic = "dialog-page-dividers";
-				else if (page == _f2a9d_) topic = "dialog-drawing-frame";
+				else if (page == tabPageDrawingFrame) topic = "dialog-drawing-frame";
 				else if (page == tabPagePageDesignation) topic = "dialog-designation-format";
-				else if (page == _f2574_) topic = "dialog-drawing-layers";
+				else if (page == tabPageDrawingLayers) topic = "dialog-drawing-layers";
 				SharedResources.OpenHelp(this, topic);
 			}
 			catch
@@ -528,7 +528,7 @@ namespace FluidTools
 		/// <summary>File name typed: the red mark of an invalid path (set by OK) goes away.</summary>
 		private void _f2a22_(object sender, EventArgs e)
 		{
-			_f277d_.ForeColor = SystemColors.WindowText;
+			textBoxFileName.ForeColor = SystemColors.WindowText;
 		}
 
 		/// <summary>"Browse" of the page's file name: a save dialog in the folder of the current file.</summary>
@@ -536,14 +536,14 @@ namespace FluidTools
 		{
 			try
 			{
-				_fcc2_.OverwritePrompt = false;
-				if (!string.IsNullOrEmpty(_f277d_.Text))
+				saveFileDialog.OverwritePrompt = false;
+				if (!string.IsNullOrEmpty(textBoxFileName.Text))
 				{
-					_fcc2_.InitialDirectory = Path.GetDirectoryName(_f277d_.Text);
-					_fcc2_.FileName = Path.GetFileName(_f277d_.Text);
+					saveFileDialog.InitialDirectory = Path.GetDirectoryName(textBoxFileName.Text);
+					saveFileDialog.FileName = Path.GetFileName(textBoxFileName.Text);
 				}
-				if (_fcc2_.ShowDialog(this) == DialogResult.OK)
-					_f277d_.Text = _fcc2_.FileName;
+				if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
+					textBoxFileName.Text = saveFileDialog.FileName;
 			}
 			catch
 			{
@@ -571,9 +571,9 @@ namespace FluidTools
 			try
 			{
 				bool own = !checkBoxAdoptFromDrawingFrame.Checked;
-				_f2a7b_.Enabled = radioButtonStandardSize.Enabled = own;
+				radioButtonUserDefinedSize.Enabled = radioButtonStandardSize.Enabled = own;
 				_f1892_.Enabled = own && radioButtonStandardSize.Checked;
-				_f1890_.Enabled = _f188f_.Enabled = _f3a1_.Enabled = own && _f2a7b_.Checked;
+				_f1890_.Enabled = _f188f_.Enabled = _f3a1_.Enabled = own && radioButtonUserDefinedSize.Checked;
 				_f26f_.Enabled = own;
 				OnSymbolSizeChanged();
 			}
@@ -692,7 +692,7 @@ namespace FluidTools
 		/// <summary>Verbose variable names inherited: the switch itself is locked.</summary>
 		private void _f2a71_(object sender, EventArgs e)
 		{
-			_f2ad7_.Enabled = !_f2ad8_.Checked;
+			checkBoxVerboseVariable.Enabled = !_f2ad8_.Checked;
 		}
 
 		/// <summary>Reference format inherited (the same job as InheritReferenceCheckBox_CheckedChanged).</summary>
@@ -789,7 +789,7 @@ namespace FluidTools
 		private void _f2a6e_(object sender, EventArgs e)
 		{
 			bool own = !_f2ad2_.Checked;
-			_f2ad3_.Enabled = checkBoxVerboseOPCNodeIDs.Enabled = _f2ace_.Enabled = own;
+			groupBoxOpcNodeIdDataType.Enabled = checkBoxVerboseOPCNodeIDs.Enabled = _f2ace_.Enabled = own;
 		}
 
 		/// <summary>OPC/DDE connection: copied from the program options (only the inherit switch is taken back).</summary>

@@ -135,8 +135,8 @@ namespace FluidTools
 
 					// These two controls are enabled opposite to each other and both follow the
 					// single-file checkbox.
-					this._f2674_.Enabled = this.checkBoxDoSaveProjectAsSingleFile.Checked;
-					this._f280e_.Enabled = !this.checkBoxDoSaveProjectAsSingleFile.Checked;
+					this.labelNoteArchiveFiles.Enabled = this.checkBoxDoSaveProjectAsSingleFile.Checked;
+					this.labelNoteEncryptProject.Enabled = !this.checkBoxDoSaveProjectAsSingleFile.Checked;
 				}
 			}
 			catch
@@ -347,50 +347,50 @@ namespace FluidTools
 				// A mode other than these three leaves the list selection unchanged.
 				if( this._f2600_ == GalriVia.PageDivisionData.DividerCountMode.Number )
 				{
-					this._f2614_.SelectedIndex = 0;
+					this.comboBoxRowNumbering.SelectedIndex = 0;
 				}
 				else if( this._f2600_ == GalriVia.PageDivisionData.DividerCountMode.LetterUpper )
 				{
-					this._f2614_.SelectedIndex = 1;
+					this.comboBoxRowNumbering.SelectedIndex = 1;
 				}
 				else if( this._f2600_ == GalriVia.PageDivisionData.DividerCountMode.LetterLower )
 				{
-					this._f2614_.SelectedIndex = 2;
+					this.comboBoxRowNumbering.SelectedIndex = 2;
 				}
 
-				this._f2616_.Text = this.Divider1Text;
+				this.textBoxFirstRow.Text = this.Divider1Text;
 
-				this._f2619_.Checked = this.Divider1Visible;
+				this.checkBoxRowsDescending.Checked = this.Divider1Visible;
 
 				this._f2610_.Value = ( decimal )this._f2602_;
 
 				if( this._f2603_ == GalriVia.PageDivisionData.DividerCountMode.Number )
 				{
-					this._f2615_.SelectedIndex = 0;
+					this.comboBoxColumnNumbering.SelectedIndex = 0;
 				}
 				else if( this._f2603_ == GalriVia.PageDivisionData.DividerCountMode.LetterUpper )
 				{
-					this._f2615_.SelectedIndex = 1;
+					this.comboBoxColumnNumbering.SelectedIndex = 1;
 				}
 				else if( this._f2603_ == GalriVia.PageDivisionData.DividerCountMode.LetterLower )
 				{
-					this._f2615_.SelectedIndex = 2;
+					this.comboBoxColumnNumbering.SelectedIndex = 2;
 				}
 
-				this._f2617_.Text = this.Divider2Text;
+				this.textBoxFirstColumn.Text = this.Divider2Text;
 
-				this._f2618_.Checked = this.Divider2Visible;
+				this.checkBoxColumnsDescending.Checked = this.Divider2Visible;
 
 				this.checkBoxSkipLettersIandO.Checked = this._f2a37_;
 
 				// Same enable rule as the checkbox handler below; both must be changed together.
 				if( this.radioButtonAdoptFromDrawingFrame.Checked || this.radioButtonAdoptFromCurrentPaths.Checked )
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
+					this.groupBoxPageDividerColumns.Enabled = this.groupBoxPageDividerRows.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
 				}
 				else
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
+					this.groupBoxPageDividerColumns.Enabled = this.groupBoxPageDividerRows.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
 				}
 			}
 			catch
@@ -406,20 +406,20 @@ namespace FluidTools
 				// Numbers allow up to 99 dividers and letters up to 26, the size of the alphabet.
 				// The start value is reset only when the kind differs from the stored mode, so
 				// switching back keeps the stored start value.
-				if( this._f2614_.SelectedIndex == 0 )
+				if( this.comboBoxRowNumbering.SelectedIndex == 0 )
 				{
 					this._f2611_.Maximum = 99;
 					if( this._f2600_ != GalriVia.PageDivisionData.DividerCountMode.Number )
 					{
-						this._f2616_.Text = "1";
+						this.textBoxFirstRow.Text = "1";
 					}
 				}
-				else if( this._f2614_.SelectedIndex == 1 )
+				else if( this.comboBoxRowNumbering.SelectedIndex == 1 )
 				{
 					this._f2611_.Maximum = 26;
 					if( this._f2600_ != GalriVia.PageDivisionData.DividerCountMode.LetterUpper )
 					{
-						this._f2616_.Text = "A";
+						this.textBoxFirstRow.Text = "A";
 					}
 				}
 				else
@@ -427,7 +427,7 @@ namespace FluidTools
 					this._f2611_.Maximum = 26;
 					if( this._f2600_ != GalriVia.PageDivisionData.DividerCountMode.LetterLower )
 					{
-						this._f2616_.Text = "a";
+						this.textBoxFirstRow.Text = "a";
 					}
 				}
 			}
@@ -442,22 +442,22 @@ namespace FluidTools
 			try
 			{
 				// Same rule as above, for the second divider.
-				if( this._f2615_.SelectedIndex == 0 )
+				if( this.comboBoxColumnNumbering.SelectedIndex == 0 )
 				{
 					this._f2610_.Maximum = 99;
 
 					if( this._f2603_ != GalriVia.PageDivisionData.DividerCountMode.Number )
 					{
-						this._f2617_.Text = "1";
+						this.textBoxFirstColumn.Text = "1";
 					}
 				}
-				else if( this._f2615_.SelectedIndex == 1 )
+				else if( this.comboBoxColumnNumbering.SelectedIndex == 1 )
 				{
 					this._f2610_.Maximum = 26;
 
 					if( this._f2603_ != GalriVia.PageDivisionData.DividerCountMode.LetterUpper )
 					{
-						this._f2617_.Text = "A";
+						this.textBoxFirstColumn.Text = "A";
 					}
 				}
 				else
@@ -466,7 +466,7 @@ namespace FluidTools
 
 					if( this._f2603_ != GalriVia.PageDivisionData.DividerCountMode.LetterLower )
 					{
-						this._f2617_.Text = "a";
+						this.textBoxFirstColumn.Text = "a";
 					}
 				}
 			}
@@ -482,11 +482,11 @@ namespace FluidTools
 			{
 				if( this.radioButtonAdoptFromDrawingFrame.Checked || this.radioButtonAdoptFromCurrentPaths.Checked )
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
+					this.groupBoxPageDividerColumns.Enabled = this.groupBoxPageDividerRows.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = false;
 				}
 				else
 				{
-					this._f2613_.Enabled = this._f2612_.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
+					this.groupBoxPageDividerColumns.Enabled = this.groupBoxPageDividerRows.Enabled = this._f2a97_.Enabled = this.checkBoxSkipLettersIandO.Enabled = true;
 				}
 			}
 
@@ -788,7 +788,7 @@ namespace FluidTools
 				DesignationFormatControl.SetFormat( format, false );
 
 				this._f2ad8_.Checked = false;
-				this._f2ad7_.Checked = Options.FTOptions.VerboseDesignationVariableFormat.Value;
+				this.checkBoxVerboseVariable.Checked = Options.FTOptions.VerboseDesignationVariableFormat.Value;
 			}
 			catch
 			{
@@ -1120,8 +1120,8 @@ namespace FluidTools
 				bool std_enabled = !this._f2ab4_.Checked;
 
 				this._f19ba_.Enabled = std_enabled;
-				this._f2575_.Enabled = std_enabled;
-				this._f2576_.Enabled = std_enabled;
+				this.groupBoxDefaultLayer.Enabled = std_enabled;
+				this.groupBoxOnInsertObjects.Enabled = std_enabled;
 				this.checkBoxDisplayHiddenObjectsInPartsLists.Enabled = std_enabled;
 			}
 			catch

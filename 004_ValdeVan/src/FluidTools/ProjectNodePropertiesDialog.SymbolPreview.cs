@@ -181,7 +181,7 @@ namespace FluidTools
 			try
 			{
 				Graphics g = e.Graphics;
-				Rectangle r = _f2a7d_.ClientRectangle;
+				Rectangle r = panelOrientationPreview.ClientRectangle;
 				r.Inflate(-1, -1);
 
 				// We reserve the space such that there is a border one pixel wide on the outside
@@ -207,7 +207,7 @@ namespace FluidTools
 		{
 			try
 			{
-				_f2a7d_.Invalidate();
+				panelOrientationPreview.Invalidate();
 			}
 			catch { }
 		}
