@@ -950,7 +950,7 @@ namespace FluidTools
                                 {
                                     num27 = 1.0;
                                 }
-                                _f37d_.Value = (int)((double)_f37d_.Maximum * num27);
+                                trackBarPistonPosition.Value = (int)((double)trackBarPistonPosition.Maximum * num27);
                             }
                         }
                         catch
@@ -967,7 +967,7 @@ namespace FluidTools
                             component._f399d_().RefreshLayerList();
                         }
                     }
-                    else if (_f37d_.Visible)
+                    else if (trackBarPistonPosition.Visible)
                     {
                         AssembleCylinder(component, true);
                     }
@@ -1460,30 +1460,30 @@ namespace FluidTools
                     // when none qualify.
                     component.event_handlers = null;
                     List<FTComponent.EventHandlerItem> list4 = new List<FTComponent.EventHandlerItem>();
-                    if (_f1679_.Text.Length > 0 && _f1686_.SelectedIndex > 0)
+                    if (textBoxLeftClickTarget.Text.Length > 0 && comboBoxLeftClickAction.SelectedIndex > 0)
                     {
-                        FTComponent.EventHandlerItem handler = (FTComponent.EventHandlerItem)_f1686_.SelectedItem;
-                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e19f_, _f1679_.Text, handler._f520_));
+                        FTComponent.EventHandlerItem handler = (FTComponent.EventHandlerItem)comboBoxLeftClickAction.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e19f_, textBoxLeftClickTarget.Text, handler._f520_));
                     }
-                    if (_f1681_.Text.Length > 0 && _f1685_.SelectedIndex > 0)
+                    if (textBoxLeftDoubleClickTarget.Text.Length > 0 && comboBoxLeftDoubleClickAction.SelectedIndex > 0)
                     {
-                        FTComponent.EventHandlerItem handler2 = (FTComponent.EventHandlerItem)_f1685_.SelectedItem;
-                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a0_, _f1681_.Text, handler2._f520_));
+                        FTComponent.EventHandlerItem handler2 = (FTComponent.EventHandlerItem)comboBoxLeftDoubleClickAction.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a0_, textBoxLeftDoubleClickTarget.Text, handler2._f520_));
                     }
-                    if (_f167f_.Text.Length > 0 && _f1684_.SelectedIndex > 0)
+                    if (textBoxRightClickTarget.Text.Length > 0 && comboBoxRightClickAction.SelectedIndex > 0)
                     {
-                        FTComponent.EventHandlerItem handler3 = (FTComponent.EventHandlerItem)_f1684_.SelectedItem;
-                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a1_, _f167f_.Text, handler3._f520_));
+                        FTComponent.EventHandlerItem handler3 = (FTComponent.EventHandlerItem)comboBoxRightClickAction.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a1_, textBoxRightClickTarget.Text, handler3._f520_));
                     }
-                    if (_f167d_.Text.Length > 0 && _f1683_.SelectedIndex > 0)
+                    if (textBoxRightDoubleClickTarget.Text.Length > 0 && comboBoxRightDoubleClickAction.SelectedIndex > 0)
                     {
-                        FTComponent.EventHandlerItem handler4 = (FTComponent.EventHandlerItem)_f1683_.SelectedItem;
-                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a2_, _f167d_.Text, handler4._f520_));
+                        FTComponent.EventHandlerItem handler4 = (FTComponent.EventHandlerItem)comboBoxRightDoubleClickAction.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a2_, textBoxRightDoubleClickTarget.Text, handler4._f520_));
                     }
-                    if (_f167b_.Text.Length > 0 && _f1682_.SelectedIndex > 0)
+                    if (textBoxMouseOverTarget.Text.Length > 0 && comboBoxMouseOverAction.SelectedIndex > 0)
                     {
-                        FTComponent.EventHandlerItem handler5 = (FTComponent.EventHandlerItem)_f1682_.SelectedItem;
-                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a3_, _f167b_.Text, handler5._f520_));
+                        FTComponent.EventHandlerItem handler5 = (FTComponent.EventHandlerItem)comboBoxMouseOverAction.SelectedItem;
+                        list4.Add(new FTComponent.EventHandlerItem(FTComponent.EventHandlerItem._f3969_._e1a3_, textBoxMouseOverTarget.Text, handler5._f520_));
                     }
                     if (list4.Count > 0)
                     {

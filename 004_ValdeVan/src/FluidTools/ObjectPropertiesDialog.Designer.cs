@@ -199,95 +199,95 @@ namespace FluidTools
             this.checkBoxExternalLink = new System.Windows.Forms.CheckBox();
             this.textBoxImageLink = new System.Windows.Forms.TextBox();
             this.tabPageEventHandlers = new System.Windows.Forms.TabPage();
-            this._f1682_ = new System.Windows.Forms.ComboBox();
-            this._f1683_ = new System.Windows.Forms.ComboBox();
-            this._f1684_ = new System.Windows.Forms.ComboBox();
-            this._f1685_ = new System.Windows.Forms.ComboBox();
-            this._f1686_ = new System.Windows.Forms.ComboBox();
+            this.comboBoxMouseOverAction = new System.Windows.Forms.ComboBox();
+            this.comboBoxRightDoubleClickAction = new System.Windows.Forms.ComboBox();
+            this.comboBoxRightClickAction = new System.Windows.Forms.ComboBox();
+            this.comboBoxLeftDoubleClickAction = new System.Windows.Forms.ComboBox();
+            this.comboBoxLeftClickAction = new System.Windows.Forms.ComboBox();
             this._f2c5_ = new System.Windows.Forms.Label();
-            this._f167a_ = new System.Windows.Forms.Button();
-            this._f167b_ = new System.Windows.Forms.TextBox();
-            this._f167c_ = new System.Windows.Forms.Button();
-            this._f167d_ = new System.Windows.Forms.TextBox();
-            this._f167e_ = new System.Windows.Forms.Button();
-            this._f167f_ = new System.Windows.Forms.TextBox();
-            this._f1680_ = new System.Windows.Forms.Button();
-            this._f1681_ = new System.Windows.Forms.TextBox();
-            this._f1678_ = new System.Windows.Forms.Button();
-            this._f1679_ = new System.Windows.Forms.TextBox();
-            this._f4c3_ = new System.Windows.Forms.Label();
+            this.buttonBrowseMouseOverTarget = new System.Windows.Forms.Button();
+            this.textBoxMouseOverTarget = new System.Windows.Forms.TextBox();
+            this.buttonBrowseRightDoubleClickTarget = new System.Windows.Forms.Button();
+            this.textBoxRightDoubleClickTarget = new System.Windows.Forms.TextBox();
+            this.buttonBrowseRightClickTarget = new System.Windows.Forms.Button();
+            this.textBoxRightClickTarget = new System.Windows.Forms.TextBox();
+            this.buttonBrowseLeftDoubleClickTarget = new System.Windows.Forms.Button();
+            this.textBoxLeftDoubleClickTarget = new System.Windows.Forms.TextBox();
+            this.buttonBrowseLeftClickTarget = new System.Windows.Forms.Button();
+            this.textBoxLeftClickTarget = new System.Windows.Forms.TextBox();
+            this.labelMouseOver = new System.Windows.Forms.Label();
             this._f2cf_ = new System.Windows.Forms.Label();
-            this._f4c1_ = new System.Windows.Forms.Label();
+            this.labelRightMouseClick = new System.Windows.Forms.Label();
             this._f2ca_ = new System.Windows.Forms.Label();
             this._f2c8_ = new System.Windows.Forms.Label();
             this.labelProductCatalogue = new System.Windows.Forms.Label();
             this.labelCustomTranslations = new System.Windows.Forms.Label();
             this.tabPageConfigureValve = new System.Windows.Forms.TabPage();
             this.groupBoxLocation = new System.Windows.Forms.GroupBox();
-            this._f92a_ = new System.Windows.Forms.CheckBox();
-            this._f92b_ = new System.Windows.Forms.CheckBox();
-            this._f4ae_ = new System.Windows.Forms.Label();
-            this._f92c_ = new System.Windows.Forms.CheckBox();
-            this._f92d_ = new System.Windows.Forms.CheckBox();
-            this._f92e_ = new SymCtrl.SymbolComboBox();
-            this._f92f_ = new System.Windows.Forms.Label();
-            this._f930_ = new SymCtrl.SymbolComboBox();
-            this._f4b3_ = new System.Windows.Forms.Label();
-            this._f931_ = new System.Windows.Forms.CheckBox();
-            this._f932_ = new SymCtrl.SymbolComboBox();
-            this._f933_ = new System.Windows.Forms.Label();
-            this._f934_ = new System.Windows.Forms.CheckBox();
+            this.checkBoxRightPilotAirExhaust = new System.Windows.Forms.CheckBox();
+            this.checkBoxRightDuctedPilotAirExhaust = new System.Windows.Forms.CheckBox();
+            this.labelRightElectrically = new System.Windows.Forms.Label();
+            this.checkBoxRightPneumaticSpring = new System.Windows.Forms.CheckBox();
+            this.checkBoxRightExternalSupply = new System.Windows.Forms.CheckBox();
+            this.comboBoxRightMechanical = new SymCtrl.SymbolComboBox();
+            this.labelRightPneumatically = new System.Windows.Forms.Label();
+            this.comboBoxRightPneumaticOrElectric = new SymCtrl.SymbolComboBox();
+            this.labelRightMechanically = new System.Windows.Forms.Label();
+            this.checkBoxRightPiloted = new System.Windows.Forms.CheckBox();
+            this.comboBoxRightManual = new SymCtrl.SymbolComboBox();
+            this.labelRightManually = new System.Windows.Forms.Label();
+            this.checkBoxRightSpringReturned = new System.Windows.Forms.CheckBox();
             this.groupBoxCircuit = new System.Windows.Forms.GroupBox();
-            this._f935_ = new System.Windows.Forms.CheckBox();
-            this._f936_ = new System.Windows.Forms.CheckBox();
-            this._f8ac_ = new System.Windows.Forms.Label();
-            this._f937_ = new System.Windows.Forms.Label();
-            this._f4a9_ = new System.Windows.Forms.Label();
-            this._f4a4_ = new System.Windows.Forms.Label();
-            this._f938_ = new System.Windows.Forms.CheckBox();
-            this._f939_ = new System.Windows.Forms.CheckBox();
-            this._f93a_ = new System.Windows.Forms.CheckBox();
-            this._f93b_ = new System.Windows.Forms.CheckBox();
-            this._f93c_ = new SymCtrl.SymbolComboBox();
-            this._f93d_ = new SymCtrl.SymbolComboBox();
-            this._f93e_ = new SymCtrl.SymbolComboBox();
+            this.checkBoxLeftPilotAirExhaust = new System.Windows.Forms.CheckBox();
+            this.checkBoxLeftDuctedPilotAirExhaust = new System.Windows.Forms.CheckBox();
+            this.labelLeftElectrically = new System.Windows.Forms.Label();
+            this.labelLeftPneumatically = new System.Windows.Forms.Label();
+            this.labelLeftMechanically = new System.Windows.Forms.Label();
+            this.labelLeftManually = new System.Windows.Forms.Label();
+            this.checkBoxLeftExternalSupply = new System.Windows.Forms.CheckBox();
+            this.checkBoxLeftPneumaticSpring = new System.Windows.Forms.CheckBox();
+            this.checkBoxLeftPiloted = new System.Windows.Forms.CheckBox();
+            this.checkBoxLeftSpringReturned = new System.Windows.Forms.CheckBox();
+            this.comboBoxLeftMechanical = new SymCtrl.SymbolComboBox();
+            this.comboBoxLeftPneumaticOrElectric = new SymCtrl.SymbolComboBox();
+            this.comboBoxLeftManual = new SymCtrl.SymbolComboBox();
             this._f26f_ = new System.Windows.Forms.GroupBox();
             this._f7e8_ = new System.Windows.Forms.GroupBox();
             this.radioButtonRight = new System.Windows.Forms.RadioButton();
             this.radioButtonLeft = new System.Windows.Forms.RadioButton();
             this.checkBoxDominantSignal = new System.Windows.Forms.CheckBox();
-            this._f942_ = new SymCtrl.SymbolComboBox();
-            this._f943_ = new SymCtrl.SymbolComboBox();
-            this._f944_ = new SymCtrl.SymbolComboBox();
-            this._f945_ = new SymCtrl.SymbolComboBox();
-            this._f7e5_ = new System.Windows.Forms.GroupBox();
-            this._f946_ = new System.Windows.Forms.RadioButton();
-            this._f947_ = new System.Windows.Forms.RadioButton();
-            this._f948_ = new System.Windows.Forms.RadioButton();
-            this._f949_ = new System.Windows.Forms.RadioButton();
+            this.comboBoxBody4 = new SymCtrl.SymbolComboBox();
+            this.comboBoxBody3 = new SymCtrl.SymbolComboBox();
+            this.comboBoxBody2 = new SymCtrl.SymbolComboBox();
+            this.comboBoxBody1 = new SymCtrl.SymbolComboBox();
+            this.groupBoxInitialPosition = new System.Windows.Forms.GroupBox();
+            this.radioButtonInitialBody4 = new System.Windows.Forms.RadioButton();
+            this.radioButtonInitialBody3 = new System.Windows.Forms.RadioButton();
+            this.radioButtonInitialBody2 = new System.Windows.Forms.RadioButton();
+            this.radioButtonInitialBody1 = new System.Windows.Forms.RadioButton();
             this.tabPageConfigureCylinder = new System.Windows.Forms.TabPage();
-            this._f368_ = new System.Windows.Forms.GroupBox();
+            this.groupBoxCylinderType = new System.Windows.Forms.GroupBox();
             this._f369_ = new System.Windows.Forms.RadioButton();
             this.radioButtonDoubleActingCylinder = new System.Windows.Forms.RadioButton();
             this._f36b_ = new System.Windows.Forms.RadioButton();
-            this._f36c_ = new SymCtrl.SymbolComboBox();
-            this._f36d_ = new System.Windows.Forms.GroupBox();
+            this.comboBoxCylinderBody = new SymCtrl.SymbolComboBox();
+            this.groupBoxReturnSpring = new System.Windows.Forms.GroupBox();
             this.checkBoxRight = new System.Windows.Forms.CheckBox();
             this.checkBoxLeft = new System.Windows.Forms.CheckBox();
-            this._f370_ = new System.Windows.Forms.GroupBox();
-            this._f371_ = new SymCtrl.SymbolComboBox();
-            this._f372_ = new System.Windows.Forms.GroupBox();
+            this.groupBoxPistonRod = new System.Windows.Forms.GroupBox();
+            this.comboBoxPistonRod = new SymCtrl.SymbolComboBox();
+            this.groupBoxPiston = new System.Windows.Forms.GroupBox();
             this.checkBoxSelfAdjustingCushioning = new System.Windows.Forms.CheckBox();
             this.checkBoxAdjustableCushioning = new System.Windows.Forms.CheckBox();
             this.checkBoxCylinderCushioning = new System.Windows.Forms.CheckBox();
-            this._f376_ = new SymCtrl.SymbolComboBox();
-            this._f1689_ = new System.Windows.Forms.GroupBox();
-            this._f378_ = new System.Windows.Forms.Label();
-            this._f379_ = new System.Windows.Forms.Label();
-            this._f37a_ = new System.Windows.Forms.Label();
-            this._f37b_ = new System.Windows.Forms.Label();
-            this._f37c_ = new System.Windows.Forms.Label();
-            this._f37d_ = new System.Windows.Forms.TrackBar();
+            this.comboBoxPiston = new SymCtrl.SymbolComboBox();
+            this.groupBoxPistonPosition = new System.Windows.Forms.GroupBox();
+            this.labelPosition100 = new System.Windows.Forms.Label();
+            this.labelPosition75 = new System.Windows.Forms.Label();
+            this.labelPosition50 = new System.Windows.Forms.Label();
+            this.labelPosition25 = new System.Windows.Forms.Label();
+            this.labelPosition0 = new System.Windows.Forms.Label();
+            this.trackBarPistonPosition = new System.Windows.Forms.TrackBar();
             this.tabPageTerminals = new System.Windows.Forms.TabPage();
             this.ButtonReverseCableDirection = new System.Windows.Forms.Button();
             this.ButtonReverseAllCableDirections = new System.Windows.Forms.Button();
@@ -407,14 +407,14 @@ namespace FluidTools
             this.groupBoxCircuit.SuspendLayout();
             this._f26f_.SuspendLayout();
             this._f7e8_.SuspendLayout();
-            this._f7e5_.SuspendLayout();
+            this.groupBoxInitialPosition.SuspendLayout();
             this.tabPageConfigureCylinder.SuspendLayout();
-            this._f368_.SuspendLayout();
-            this._f36d_.SuspendLayout();
-            this._f370_.SuspendLayout();
-            this._f372_.SuspendLayout();
-            this._f1689_.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f37d_)).BeginInit();
+            this.groupBoxCylinderType.SuspendLayout();
+            this.groupBoxReturnSpring.SuspendLayout();
+            this.groupBoxPistonRod.SuspendLayout();
+            this.groupBoxPiston.SuspendLayout();
+            this.groupBoxPistonPosition.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarPistonPosition)).BeginInit();
             this.tabPageTerminals.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownTerminalCount)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewTerminals)).BeginInit();
@@ -2202,25 +2202,25 @@ namespace FluidTools
             // 
             // tabPageEventHandlers
             // 
-            this.tabPageEventHandlers.Controls.Add(this._f1682_);
-            this.tabPageEventHandlers.Controls.Add(this._f1683_);
-            this.tabPageEventHandlers.Controls.Add(this._f1684_);
-            this.tabPageEventHandlers.Controls.Add(this._f1685_);
-            this.tabPageEventHandlers.Controls.Add(this._f1686_);
+            this.tabPageEventHandlers.Controls.Add(this.comboBoxMouseOverAction);
+            this.tabPageEventHandlers.Controls.Add(this.comboBoxRightDoubleClickAction);
+            this.tabPageEventHandlers.Controls.Add(this.comboBoxRightClickAction);
+            this.tabPageEventHandlers.Controls.Add(this.comboBoxLeftDoubleClickAction);
+            this.tabPageEventHandlers.Controls.Add(this.comboBoxLeftClickAction);
             this.tabPageEventHandlers.Controls.Add(this._f2c5_);
-            this.tabPageEventHandlers.Controls.Add(this._f167a_);
-            this.tabPageEventHandlers.Controls.Add(this._f167b_);
-            this.tabPageEventHandlers.Controls.Add(this._f167c_);
-            this.tabPageEventHandlers.Controls.Add(this._f167d_);
-            this.tabPageEventHandlers.Controls.Add(this._f167e_);
-            this.tabPageEventHandlers.Controls.Add(this._f167f_);
-            this.tabPageEventHandlers.Controls.Add(this._f1680_);
-            this.tabPageEventHandlers.Controls.Add(this._f1681_);
-            this.tabPageEventHandlers.Controls.Add(this._f1678_);
-            this.tabPageEventHandlers.Controls.Add(this._f1679_);
-            this.tabPageEventHandlers.Controls.Add(this._f4c3_);
+            this.tabPageEventHandlers.Controls.Add(this.buttonBrowseMouseOverTarget);
+            this.tabPageEventHandlers.Controls.Add(this.textBoxMouseOverTarget);
+            this.tabPageEventHandlers.Controls.Add(this.buttonBrowseRightDoubleClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.textBoxRightDoubleClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.buttonBrowseRightClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.textBoxRightClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.buttonBrowseLeftDoubleClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.textBoxLeftDoubleClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.buttonBrowseLeftClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.textBoxLeftClickTarget);
+            this.tabPageEventHandlers.Controls.Add(this.labelMouseOver);
             this.tabPageEventHandlers.Controls.Add(this._f2cf_);
-            this.tabPageEventHandlers.Controls.Add(this._f4c1_);
+            this.tabPageEventHandlers.Controls.Add(this.labelRightMouseClick);
             this.tabPageEventHandlers.Controls.Add(this._f2ca_);
             this.tabPageEventHandlers.Controls.Add(this._f2c8_);
             this.tabPageEventHandlers.Controls.Add(this.labelProductCatalogue);
@@ -2233,50 +2233,50 @@ namespace FluidTools
             this.tabPageEventHandlers.Text = "~TabEventHandlers";
             this.tabPageEventHandlers.UseVisualStyleBackColor = true;
             // 
-            // _f1682_
+            // comboBoxMouseOverAction
             // 
-            this._f1682_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f1682_.FormattingEnabled = true;
-            this._f1682_.Location = new System.Drawing.Point(143, 198);
-            this._f1682_.Name = "_f1682_";
-            this._f1682_.Size = new System.Drawing.Size(140, 21);
-            this._f1682_.TabIndex = 20;
+            this.comboBoxMouseOverAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxMouseOverAction.FormattingEnabled = true;
+            this.comboBoxMouseOverAction.Location = new System.Drawing.Point(143, 198);
+            this.comboBoxMouseOverAction.Name = "_f1682_";
+            this.comboBoxMouseOverAction.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxMouseOverAction.TabIndex = 20;
             // 
-            // _f1683_
+            // comboBoxRightDoubleClickAction
             // 
-            this._f1683_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f1683_.FormattingEnabled = true;
-            this._f1683_.Location = new System.Drawing.Point(143, 161);
-            this._f1683_.Name = "_f1683_";
-            this._f1683_.Size = new System.Drawing.Size(140, 21);
-            this._f1683_.TabIndex = 16;
+            this.comboBoxRightDoubleClickAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxRightDoubleClickAction.FormattingEnabled = true;
+            this.comboBoxRightDoubleClickAction.Location = new System.Drawing.Point(143, 161);
+            this.comboBoxRightDoubleClickAction.Name = "_f1683_";
+            this.comboBoxRightDoubleClickAction.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxRightDoubleClickAction.TabIndex = 16;
             // 
-            // _f1684_
+            // comboBoxRightClickAction
             // 
-            this._f1684_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f1684_.FormattingEnabled = true;
-            this._f1684_.Location = new System.Drawing.Point(143, 124);
-            this._f1684_.Name = "_f1684_";
-            this._f1684_.Size = new System.Drawing.Size(140, 21);
-            this._f1684_.TabIndex = 12;
+            this.comboBoxRightClickAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxRightClickAction.FormattingEnabled = true;
+            this.comboBoxRightClickAction.Location = new System.Drawing.Point(143, 124);
+            this.comboBoxRightClickAction.Name = "_f1684_";
+            this.comboBoxRightClickAction.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxRightClickAction.TabIndex = 12;
             // 
-            // _f1685_
+            // comboBoxLeftDoubleClickAction
             // 
-            this._f1685_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f1685_.FormattingEnabled = true;
-            this._f1685_.Location = new System.Drawing.Point(143, 87);
-            this._f1685_.Name = "_f1685_";
-            this._f1685_.Size = new System.Drawing.Size(140, 21);
-            this._f1685_.TabIndex = 8;
+            this.comboBoxLeftDoubleClickAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxLeftDoubleClickAction.FormattingEnabled = true;
+            this.comboBoxLeftDoubleClickAction.Location = new System.Drawing.Point(143, 87);
+            this.comboBoxLeftDoubleClickAction.Name = "_f1685_";
+            this.comboBoxLeftDoubleClickAction.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxLeftDoubleClickAction.TabIndex = 8;
             // 
-            // _f1686_
+            // comboBoxLeftClickAction
             // 
-            this._f1686_.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this._f1686_.FormattingEnabled = true;
-            this._f1686_.Location = new System.Drawing.Point(143, 50);
-            this._f1686_.Name = "_f1686_";
-            this._f1686_.Size = new System.Drawing.Size(140, 21);
-            this._f1686_.TabIndex = 4;
+            this.comboBoxLeftClickAction.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxLeftClickAction.FormattingEnabled = true;
+            this.comboBoxLeftClickAction.Location = new System.Drawing.Point(143, 50);
+            this.comboBoxLeftClickAction.Name = "_f1686_";
+            this.comboBoxLeftClickAction.Size = new System.Drawing.Size(140, 21);
+            this.comboBoxLeftClickAction.TabIndex = 4;
             // 
             // _f2c5_
             // 
@@ -2287,99 +2287,99 @@ namespace FluidTools
             this._f2c5_.TabIndex = 1;
             this._f2c5_.Text = "Action";
             // 
-            // _f167a_
+            // buttonBrowseMouseOverTarget
             // 
-            this._f167a_.Location = new System.Drawing.Point(495, 196);
-            this._f167a_.Name = "_f167a_";
-            this._f167a_.Size = new System.Drawing.Size(60, 23);
-            this._f167a_.TabIndex = 22;
-            this._f167a_.Text = "Browse...";
-            this._f167a_.UseVisualStyleBackColor = true;
-            this._f167a_.Click += new System.EventHandler(this._f15f8_);
+            this.buttonBrowseMouseOverTarget.Location = new System.Drawing.Point(495, 196);
+            this.buttonBrowseMouseOverTarget.Name = "_f167a_";
+            this.buttonBrowseMouseOverTarget.Size = new System.Drawing.Size(60, 23);
+            this.buttonBrowseMouseOverTarget.TabIndex = 22;
+            this.buttonBrowseMouseOverTarget.Text = "Browse...";
+            this.buttonBrowseMouseOverTarget.UseVisualStyleBackColor = true;
+            this.buttonBrowseMouseOverTarget.Click += new System.EventHandler(this._f15f8_);
             // 
-            // _f167b_
+            // textBoxMouseOverTarget
             // 
-            this._f167b_.Location = new System.Drawing.Point(294, 198);
-            this._f167b_.Name = "_f167b_";
-            this._f167b_.Size = new System.Drawing.Size(195, 20);
-            this._f167b_.TabIndex = 21;
+            this.textBoxMouseOverTarget.Location = new System.Drawing.Point(294, 198);
+            this.textBoxMouseOverTarget.Name = "_f167b_";
+            this.textBoxMouseOverTarget.Size = new System.Drawing.Size(195, 20);
+            this.textBoxMouseOverTarget.TabIndex = 21;
             // 
-            // _f167c_
+            // buttonBrowseRightDoubleClickTarget
             // 
-            this._f167c_.Location = new System.Drawing.Point(495, 159);
-            this._f167c_.Name = "_f167c_";
-            this._f167c_.Size = new System.Drawing.Size(60, 23);
-            this._f167c_.TabIndex = 18;
-            this._f167c_.Text = "Browse...";
-            this._f167c_.UseVisualStyleBackColor = true;
-            this._f167c_.Click += new System.EventHandler(this._f15f7_);
+            this.buttonBrowseRightDoubleClickTarget.Location = new System.Drawing.Point(495, 159);
+            this.buttonBrowseRightDoubleClickTarget.Name = "_f167c_";
+            this.buttonBrowseRightDoubleClickTarget.Size = new System.Drawing.Size(60, 23);
+            this.buttonBrowseRightDoubleClickTarget.TabIndex = 18;
+            this.buttonBrowseRightDoubleClickTarget.Text = "Browse...";
+            this.buttonBrowseRightDoubleClickTarget.UseVisualStyleBackColor = true;
+            this.buttonBrowseRightDoubleClickTarget.Click += new System.EventHandler(this._f15f7_);
             // 
-            // _f167d_
+            // textBoxRightDoubleClickTarget
             // 
-            this._f167d_.Location = new System.Drawing.Point(294, 161);
-            this._f167d_.Name = "_f167d_";
-            this._f167d_.Size = new System.Drawing.Size(195, 20);
-            this._f167d_.TabIndex = 17;
+            this.textBoxRightDoubleClickTarget.Location = new System.Drawing.Point(294, 161);
+            this.textBoxRightDoubleClickTarget.Name = "_f167d_";
+            this.textBoxRightDoubleClickTarget.Size = new System.Drawing.Size(195, 20);
+            this.textBoxRightDoubleClickTarget.TabIndex = 17;
             // 
-            // _f167e_
+            // buttonBrowseRightClickTarget
             // 
-            this._f167e_.Location = new System.Drawing.Point(495, 122);
-            this._f167e_.Name = "_f167e_";
-            this._f167e_.Size = new System.Drawing.Size(60, 23);
-            this._f167e_.TabIndex = 14;
-            this._f167e_.Text = "Browse...";
-            this._f167e_.UseVisualStyleBackColor = true;
-            this._f167e_.Click += new System.EventHandler(this._f15f6_);
+            this.buttonBrowseRightClickTarget.Location = new System.Drawing.Point(495, 122);
+            this.buttonBrowseRightClickTarget.Name = "_f167e_";
+            this.buttonBrowseRightClickTarget.Size = new System.Drawing.Size(60, 23);
+            this.buttonBrowseRightClickTarget.TabIndex = 14;
+            this.buttonBrowseRightClickTarget.Text = "Browse...";
+            this.buttonBrowseRightClickTarget.UseVisualStyleBackColor = true;
+            this.buttonBrowseRightClickTarget.Click += new System.EventHandler(this._f15f6_);
             // 
-            // _f167f_
+            // textBoxRightClickTarget
             // 
-            this._f167f_.Location = new System.Drawing.Point(294, 124);
-            this._f167f_.Name = "_f167f_";
-            this._f167f_.Size = new System.Drawing.Size(195, 20);
-            this._f167f_.TabIndex = 13;
+            this.textBoxRightClickTarget.Location = new System.Drawing.Point(294, 124);
+            this.textBoxRightClickTarget.Name = "_f167f_";
+            this.textBoxRightClickTarget.Size = new System.Drawing.Size(195, 20);
+            this.textBoxRightClickTarget.TabIndex = 13;
             // 
-            // _f1680_
+            // buttonBrowseLeftDoubleClickTarget
             // 
-            this._f1680_.Location = new System.Drawing.Point(495, 85);
-            this._f1680_.Name = "_f1680_";
-            this._f1680_.Size = new System.Drawing.Size(60, 23);
-            this._f1680_.TabIndex = 10;
-            this._f1680_.Text = "Browse...";
-            this._f1680_.UseVisualStyleBackColor = true;
-            this._f1680_.Click += new System.EventHandler(this._f15f5_);
+            this.buttonBrowseLeftDoubleClickTarget.Location = new System.Drawing.Point(495, 85);
+            this.buttonBrowseLeftDoubleClickTarget.Name = "_f1680_";
+            this.buttonBrowseLeftDoubleClickTarget.Size = new System.Drawing.Size(60, 23);
+            this.buttonBrowseLeftDoubleClickTarget.TabIndex = 10;
+            this.buttonBrowseLeftDoubleClickTarget.Text = "Browse...";
+            this.buttonBrowseLeftDoubleClickTarget.UseVisualStyleBackColor = true;
+            this.buttonBrowseLeftDoubleClickTarget.Click += new System.EventHandler(this._f15f5_);
             // 
-            // _f1681_
+            // textBoxLeftDoubleClickTarget
             // 
-            this._f1681_.Location = new System.Drawing.Point(294, 87);
-            this._f1681_.Name = "_f1681_";
-            this._f1681_.Size = new System.Drawing.Size(195, 20);
-            this._f1681_.TabIndex = 9;
+            this.textBoxLeftDoubleClickTarget.Location = new System.Drawing.Point(294, 87);
+            this.textBoxLeftDoubleClickTarget.Name = "_f1681_";
+            this.textBoxLeftDoubleClickTarget.Size = new System.Drawing.Size(195, 20);
+            this.textBoxLeftDoubleClickTarget.TabIndex = 9;
             // 
-            // _f1678_
+            // buttonBrowseLeftClickTarget
             // 
-            this._f1678_.Location = new System.Drawing.Point(495, 48);
-            this._f1678_.Name = "_f1678_";
-            this._f1678_.Size = new System.Drawing.Size(60, 23);
-            this._f1678_.TabIndex = 6;
-            this._f1678_.Text = "Browse...";
-            this._f1678_.UseVisualStyleBackColor = true;
-            this._f1678_.Click += new System.EventHandler(this._f15f4_);
+            this.buttonBrowseLeftClickTarget.Location = new System.Drawing.Point(495, 48);
+            this.buttonBrowseLeftClickTarget.Name = "_f1678_";
+            this.buttonBrowseLeftClickTarget.Size = new System.Drawing.Size(60, 23);
+            this.buttonBrowseLeftClickTarget.TabIndex = 6;
+            this.buttonBrowseLeftClickTarget.Text = "Browse...";
+            this.buttonBrowseLeftClickTarget.UseVisualStyleBackColor = true;
+            this.buttonBrowseLeftClickTarget.Click += new System.EventHandler(this._f15f4_);
             // 
-            // _f1679_
+            // textBoxLeftClickTarget
             // 
-            this._f1679_.Location = new System.Drawing.Point(294, 50);
-            this._f1679_.Name = "_f1679_";
-            this._f1679_.Size = new System.Drawing.Size(195, 20);
-            this._f1679_.TabIndex = 5;
+            this.textBoxLeftClickTarget.Location = new System.Drawing.Point(294, 50);
+            this.textBoxLeftClickTarget.Name = "_f1679_";
+            this.textBoxLeftClickTarget.Size = new System.Drawing.Size(195, 20);
+            this.textBoxLeftClickTarget.TabIndex = 5;
             // 
-            // _f4c3_
+            // labelMouseOver
             // 
-            this._f4c3_.AutoSize = true;
-            this._f4c3_.Location = new System.Drawing.Point(3, 201);
-            this._f4c3_.Name = "_f4c3_";
-            this._f4c3_.Size = new System.Drawing.Size(65, 13);
-            this._f4c3_.TabIndex = 19;
-            this._f4c3_.Text = "Mouse Over";
+            this.labelMouseOver.AutoSize = true;
+            this.labelMouseOver.Location = new System.Drawing.Point(3, 201);
+            this.labelMouseOver.Name = "_f4c3_";
+            this.labelMouseOver.Size = new System.Drawing.Size(65, 13);
+            this.labelMouseOver.TabIndex = 19;
+            this.labelMouseOver.Text = "Mouse Over";
             // 
             // _f2cf_
             // 
@@ -2390,14 +2390,14 @@ namespace FluidTools
             this._f2cf_.TabIndex = 15;
             this._f2cf_.Text = "Right Mouse Double Click";
             // 
-            // _f4c1_
+            // labelRightMouseClick
             // 
-            this._f4c1_.AutoSize = true;
-            this._f4c1_.Location = new System.Drawing.Point(3, 127);
-            this._f4c1_.Name = "_f4c1_";
-            this._f4c1_.Size = new System.Drawing.Size(93, 13);
-            this._f4c1_.TabIndex = 11;
-            this._f4c1_.Text = "Right Mouse Click";
+            this.labelRightMouseClick.AutoSize = true;
+            this.labelRightMouseClick.Location = new System.Drawing.Point(3, 127);
+            this.labelRightMouseClick.Name = "_f4c1_";
+            this.labelRightMouseClick.Size = new System.Drawing.Size(93, 13);
+            this.labelRightMouseClick.TabIndex = 11;
+            this.labelRightMouseClick.Text = "Right Mouse Click";
             // 
             // _f2ca_
             // 
@@ -2449,19 +2449,19 @@ namespace FluidTools
             // 
             // groupBoxLocation
             // 
-            this.groupBoxLocation.Controls.Add(this._f92a_);
-            this.groupBoxLocation.Controls.Add(this._f92b_);
-            this.groupBoxLocation.Controls.Add(this._f4ae_);
-            this.groupBoxLocation.Controls.Add(this._f92c_);
-            this.groupBoxLocation.Controls.Add(this._f92d_);
-            this.groupBoxLocation.Controls.Add(this._f92e_);
-            this.groupBoxLocation.Controls.Add(this._f92f_);
-            this.groupBoxLocation.Controls.Add(this._f930_);
-            this.groupBoxLocation.Controls.Add(this._f4b3_);
-            this.groupBoxLocation.Controls.Add(this._f931_);
-            this.groupBoxLocation.Controls.Add(this._f932_);
-            this.groupBoxLocation.Controls.Add(this._f933_);
-            this.groupBoxLocation.Controls.Add(this._f934_);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightPilotAirExhaust);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightDuctedPilotAirExhaust);
+            this.groupBoxLocation.Controls.Add(this.labelRightElectrically);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightPneumaticSpring);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightExternalSupply);
+            this.groupBoxLocation.Controls.Add(this.comboBoxRightMechanical);
+            this.groupBoxLocation.Controls.Add(this.labelRightPneumatically);
+            this.groupBoxLocation.Controls.Add(this.comboBoxRightPneumaticOrElectric);
+            this.groupBoxLocation.Controls.Add(this.labelRightMechanically);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightPiloted);
+            this.groupBoxLocation.Controls.Add(this.comboBoxRightManual);
+            this.groupBoxLocation.Controls.Add(this.labelRightManually);
+            this.groupBoxLocation.Controls.Add(this.checkBoxRightSpringReturned);
             this.groupBoxLocation.Location = new System.Drawing.Point(404, 6);
             this.groupBoxLocation.Name = "_f31d_";
             this.groupBoxLocation.Size = new System.Drawing.Size(157, 307);
@@ -2469,154 +2469,154 @@ namespace FluidTools
             this.groupBoxLocation.TabStop = false;
             this.groupBoxLocation.Text = "~LabelRightActuation";
             // 
-            // _f92a_
+            // checkBoxRightPilotAirExhaust
             // 
-            this._f92a_.AutoSize = true;
-            this._f92a_.Location = new System.Drawing.Point(6, 285);
-            this._f92a_.Name = "_f92a_";
-            this._f92a_.Size = new System.Drawing.Size(134, 17);
-            this._f92a_.TabIndex = 12;
-            this._f92a_.Text = "~OptionPilotAirExhaust";
-            this._f92a_.UseVisualStyleBackColor = true;
-            this._f92a_.CheckedChanged += new System.EventHandler(this._f90d_);
-            this._f92a_.EnabledChanged += new System.EventHandler(this._f90e_);
+            this.checkBoxRightPilotAirExhaust.AutoSize = true;
+            this.checkBoxRightPilotAirExhaust.Location = new System.Drawing.Point(6, 285);
+            this.checkBoxRightPilotAirExhaust.Name = "_f92a_";
+            this.checkBoxRightPilotAirExhaust.Size = new System.Drawing.Size(134, 17);
+            this.checkBoxRightPilotAirExhaust.TabIndex = 12;
+            this.checkBoxRightPilotAirExhaust.Text = "~OptionPilotAirExhaust";
+            this.checkBoxRightPilotAirExhaust.UseVisualStyleBackColor = true;
+            this.checkBoxRightPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f90d_);
+            this.checkBoxRightPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f90e_);
             // 
-            // _f92b_
+            // checkBoxRightDuctedPilotAirExhaust
             // 
-            this._f92b_.AutoSize = true;
-            this._f92b_.Location = new System.Drawing.Point(6, 262);
-            this._f92b_.Name = "_f92b_";
-            this._f92b_.Size = new System.Drawing.Size(169, 17);
-            this._f92b_.TabIndex = 12;
-            this._f92b_.Text = "~OptionDuctedPilotAirExhaust";
-            this._f92b_.UseVisualStyleBackColor = true;
-            this._f92b_.CheckedChanged += new System.EventHandler(this._f90f_);
-            this._f92b_.EnabledChanged += new System.EventHandler(this._f910_);
+            this.checkBoxRightDuctedPilotAirExhaust.AutoSize = true;
+            this.checkBoxRightDuctedPilotAirExhaust.Location = new System.Drawing.Point(6, 262);
+            this.checkBoxRightDuctedPilotAirExhaust.Name = "_f92b_";
+            this.checkBoxRightDuctedPilotAirExhaust.Size = new System.Drawing.Size(169, 17);
+            this.checkBoxRightDuctedPilotAirExhaust.TabIndex = 12;
+            this.checkBoxRightDuctedPilotAirExhaust.Text = "~OptionDuctedPilotAirExhaust";
+            this.checkBoxRightDuctedPilotAirExhaust.UseVisualStyleBackColor = true;
+            this.checkBoxRightDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f90f_);
+            this.checkBoxRightDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f910_);
             // 
-            // _f4ae_
+            // labelRightElectrically
             // 
-            this._f4ae_.AutoSize = true;
-            this._f4ae_.Location = new System.Drawing.Point(62, 135);
-            this._f4ae_.Name = "_f4ae_";
-            this._f4ae_.Size = new System.Drawing.Size(90, 13);
-            this._f4ae_.TabIndex = 6;
-            this._f4ae_.Text = "~LabelElectrically";
+            this.labelRightElectrically.AutoSize = true;
+            this.labelRightElectrically.Location = new System.Drawing.Point(62, 135);
+            this.labelRightElectrically.Name = "_f4ae_";
+            this.labelRightElectrically.Size = new System.Drawing.Size(90, 13);
+            this.labelRightElectrically.TabIndex = 6;
+            this.labelRightElectrically.Text = "~LabelElectrically";
             // 
-            // _f92c_
+            // checkBoxRightPneumaticSpring
             // 
-            this._f92c_.AutoSize = true;
-            this._f92c_.Location = new System.Drawing.Point(6, 216);
-            this._f92c_.Name = "_f92c_";
-            this._f92c_.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this._f92c_.Size = new System.Drawing.Size(144, 17);
-            this._f92c_.TabIndex = 9;
-            this._f92c_.Text = "~OptionPneumaticSpring";
-            this._f92c_.UseVisualStyleBackColor = true;
-            this._f92c_.CheckedChanged += new System.EventHandler(this._f911_);
+            this.checkBoxRightPneumaticSpring.AutoSize = true;
+            this.checkBoxRightPneumaticSpring.Location = new System.Drawing.Point(6, 216);
+            this.checkBoxRightPneumaticSpring.Name = "_f92c_";
+            this.checkBoxRightPneumaticSpring.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.checkBoxRightPneumaticSpring.Size = new System.Drawing.Size(144, 17);
+            this.checkBoxRightPneumaticSpring.TabIndex = 9;
+            this.checkBoxRightPneumaticSpring.Text = "~OptionPneumaticSpring";
+            this.checkBoxRightPneumaticSpring.UseVisualStyleBackColor = true;
+            this.checkBoxRightPneumaticSpring.CheckedChanged += new System.EventHandler(this._f911_);
             // 
-            // _f92d_
+            // checkBoxRightExternalSupply
             // 
-            this._f92d_.AutoSize = true;
-            this._f92d_.Location = new System.Drawing.Point(6, 239);
-            this._f92d_.Name = "_f92d_";
-            this._f92d_.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this._f92d_.Size = new System.Drawing.Size(134, 17);
-            this._f92d_.TabIndex = 10;
-            this._f92d_.Text = "~OptionExternalSupply";
-            this._f92d_.UseVisualStyleBackColor = true;
-            this._f92d_.CheckedChanged += new System.EventHandler(this._f912_);
-            this._f92d_.EnabledChanged += new System.EventHandler(this._f913_);
+            this.checkBoxRightExternalSupply.AutoSize = true;
+            this.checkBoxRightExternalSupply.Location = new System.Drawing.Point(6, 239);
+            this.checkBoxRightExternalSupply.Name = "_f92d_";
+            this.checkBoxRightExternalSupply.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.checkBoxRightExternalSupply.Size = new System.Drawing.Size(134, 17);
+            this.checkBoxRightExternalSupply.TabIndex = 10;
+            this.checkBoxRightExternalSupply.Text = "~OptionExternalSupply";
+            this.checkBoxRightExternalSupply.UseVisualStyleBackColor = true;
+            this.checkBoxRightExternalSupply.CheckedChanged += new System.EventHandler(this._f912_);
+            this.checkBoxRightExternalSupply.EnabledChanged += new System.EventHandler(this._f913_);
             // 
-            // _f92e_
+            // comboBoxRightMechanical
             // 
-            this._f92e_.Location = new System.Drawing.Point(6, 71);
-            this._f92e_.Name = "_f92e_";
-            this._f92e_.SymDraw = null;
-            this._f92e_.Size = new System.Drawing.Size(50, 38);
-            this._f92e_.TabIndex = 2;
+            this.comboBoxRightMechanical.Location = new System.Drawing.Point(6, 71);
+            this.comboBoxRightMechanical.Name = "_f92e_";
+            this.comboBoxRightMechanical.SymDraw = null;
+            this.comboBoxRightMechanical.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxRightMechanical.TabIndex = 2;
             // 
-            // _f92f_
+            // labelRightPneumatically
             // 
-            this._f92f_.AutoSize = true;
-            this._f92f_.Location = new System.Drawing.Point(62, 118);
-            this._f92f_.Name = "_f92f_";
-            this._f92f_.Size = new System.Drawing.Size(105, 13);
-            this._f92f_.TabIndex = 5;
-            this._f92f_.Text = "~LabelPneumatically";
+            this.labelRightPneumatically.AutoSize = true;
+            this.labelRightPneumatically.Location = new System.Drawing.Point(62, 118);
+            this.labelRightPneumatically.Name = "_f92f_";
+            this.labelRightPneumatically.Size = new System.Drawing.Size(105, 13);
+            this.labelRightPneumatically.TabIndex = 5;
+            this.labelRightPneumatically.Text = "~LabelPneumatically";
             // 
-            // _f930_
+            // comboBoxRightPneumaticOrElectric
             // 
-            this._f930_.Location = new System.Drawing.Point(6, 115);
-            this._f930_.Name = "_f930_";
-            this._f930_.SymDraw = null;
-            this._f930_.Size = new System.Drawing.Size(50, 38);
-            this._f930_.TabIndex = 4;
+            this.comboBoxRightPneumaticOrElectric.Location = new System.Drawing.Point(6, 115);
+            this.comboBoxRightPneumaticOrElectric.Name = "_f930_";
+            this.comboBoxRightPneumaticOrElectric.SymDraw = null;
+            this.comboBoxRightPneumaticOrElectric.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxRightPneumaticOrElectric.TabIndex = 4;
             // 
-            // _f4b3_
+            // labelRightMechanically
             // 
-            this._f4b3_.AutoSize = true;
-            this._f4b3_.Location = new System.Drawing.Point(62, 84);
-            this._f4b3_.Name = "_f4b3_";
-            this._f4b3_.Size = new System.Drawing.Size(102, 13);
-            this._f4b3_.TabIndex = 3;
-            this._f4b3_.Text = "~LabelMechanically";
+            this.labelRightMechanically.AutoSize = true;
+            this.labelRightMechanically.Location = new System.Drawing.Point(62, 84);
+            this.labelRightMechanically.Name = "_f4b3_";
+            this.labelRightMechanically.Size = new System.Drawing.Size(102, 13);
+            this.labelRightMechanically.TabIndex = 3;
+            this.labelRightMechanically.Text = "~LabelMechanically";
             // 
-            // _f931_
+            // checkBoxRightPiloted
             // 
-            this._f931_.AutoSize = true;
-            this._f931_.Location = new System.Drawing.Point(6, 193);
-            this._f931_.Name = "_f931_";
-            this._f931_.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this._f931_.Size = new System.Drawing.Size(96, 17);
-            this._f931_.TabIndex = 8;
-            this._f931_.Text = "~OptionPiloted";
-            this._f931_.UseVisualStyleBackColor = true;
-            this._f931_.CheckedChanged += new System.EventHandler(this._f914_);
+            this.checkBoxRightPiloted.AutoSize = true;
+            this.checkBoxRightPiloted.Location = new System.Drawing.Point(6, 193);
+            this.checkBoxRightPiloted.Name = "_f931_";
+            this.checkBoxRightPiloted.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.checkBoxRightPiloted.Size = new System.Drawing.Size(96, 17);
+            this.checkBoxRightPiloted.TabIndex = 8;
+            this.checkBoxRightPiloted.Text = "~OptionPiloted";
+            this.checkBoxRightPiloted.UseVisualStyleBackColor = true;
+            this.checkBoxRightPiloted.CheckedChanged += new System.EventHandler(this._f914_);
             // 
-            // _f932_
+            // comboBoxRightManual
             // 
-            this._f932_.Location = new System.Drawing.Point(6, 27);
-            this._f932_.Name = "_f932_";
-            this._f932_.SymDraw = null;
-            this._f932_.Size = new System.Drawing.Size(50, 38);
-            this._f932_.TabIndex = 0;
+            this.comboBoxRightManual.Location = new System.Drawing.Point(6, 27);
+            this.comboBoxRightManual.Name = "_f932_";
+            this.comboBoxRightManual.SymDraw = null;
+            this.comboBoxRightManual.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxRightManual.TabIndex = 0;
             // 
-            // _f933_
+            // labelRightManually
             // 
-            this._f933_.AutoSize = true;
-            this._f933_.Location = new System.Drawing.Point(62, 40);
-            this._f933_.Name = "_f933_";
-            this._f933_.Size = new System.Drawing.Size(82, 13);
-            this._f933_.TabIndex = 1;
-            this._f933_.Text = "~LabelManually";
+            this.labelRightManually.AutoSize = true;
+            this.labelRightManually.Location = new System.Drawing.Point(62, 40);
+            this.labelRightManually.Name = "_f933_";
+            this.labelRightManually.Size = new System.Drawing.Size(82, 13);
+            this.labelRightManually.TabIndex = 1;
+            this.labelRightManually.Text = "~LabelManually";
             // 
-            // _f934_
+            // checkBoxRightSpringReturned
             // 
-            this._f934_.AutoSize = true;
-            this._f934_.Location = new System.Drawing.Point(6, 170);
-            this._f934_.Name = "_f934_";
-            this._f934_.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this._f934_.Size = new System.Drawing.Size(138, 17);
-            this._f934_.TabIndex = 7;
-            this._f934_.Text = "~OptionSpringReturned";
-            this._f934_.UseVisualStyleBackColor = true;
-            this._f934_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.checkBoxRightSpringReturned.AutoSize = true;
+            this.checkBoxRightSpringReturned.Location = new System.Drawing.Point(6, 170);
+            this.checkBoxRightSpringReturned.Name = "_f934_";
+            this.checkBoxRightSpringReturned.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.checkBoxRightSpringReturned.Size = new System.Drawing.Size(138, 17);
+            this.checkBoxRightSpringReturned.TabIndex = 7;
+            this.checkBoxRightSpringReturned.Text = "~OptionSpringReturned";
+            this.checkBoxRightSpringReturned.UseVisualStyleBackColor = true;
+            this.checkBoxRightSpringReturned.CheckedChanged += new System.EventHandler(this._f912_);
             // 
             // groupBoxCircuit
             // 
-            this.groupBoxCircuit.Controls.Add(this._f935_);
-            this.groupBoxCircuit.Controls.Add(this._f936_);
-            this.groupBoxCircuit.Controls.Add(this._f8ac_);
-            this.groupBoxCircuit.Controls.Add(this._f937_);
-            this.groupBoxCircuit.Controls.Add(this._f4a9_);
-            this.groupBoxCircuit.Controls.Add(this._f4a4_);
-            this.groupBoxCircuit.Controls.Add(this._f938_);
-            this.groupBoxCircuit.Controls.Add(this._f939_);
-            this.groupBoxCircuit.Controls.Add(this._f93a_);
-            this.groupBoxCircuit.Controls.Add(this._f93b_);
-            this.groupBoxCircuit.Controls.Add(this._f93c_);
-            this.groupBoxCircuit.Controls.Add(this._f93d_);
-            this.groupBoxCircuit.Controls.Add(this._f93e_);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPilotAirExhaust);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftDuctedPilotAirExhaust);
+            this.groupBoxCircuit.Controls.Add(this.labelLeftElectrically);
+            this.groupBoxCircuit.Controls.Add(this.labelLeftPneumatically);
+            this.groupBoxCircuit.Controls.Add(this.labelLeftMechanically);
+            this.groupBoxCircuit.Controls.Add(this.labelLeftManually);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftExternalSupply);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPneumaticSpring);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPiloted);
+            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftSpringReturned);
+            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftMechanical);
+            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftPneumaticOrElectric);
+            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftManual);
             this.groupBoxCircuit.Location = new System.Drawing.Point(0, 6);
             this.groupBoxCircuit.Name = "_f319_";
             this.groupBoxCircuit.Size = new System.Drawing.Size(157, 307);
@@ -2624,143 +2624,143 @@ namespace FluidTools
             this.groupBoxCircuit.TabStop = false;
             this.groupBoxCircuit.Text = "~LabelLeftActuation";
             // 
-            // _f935_
+            // checkBoxLeftPilotAirExhaust
             // 
-            this._f935_.AutoSize = true;
-            this._f935_.Location = new System.Drawing.Point(6, 285);
-            this._f935_.Name = "_f935_";
-            this._f935_.Size = new System.Drawing.Size(134, 17);
-            this._f935_.TabIndex = 11;
-            this._f935_.Text = "~OptionPilotAirExhaust";
-            this._f935_.UseVisualStyleBackColor = true;
-            this._f935_.CheckedChanged += new System.EventHandler(this._f915_);
-            this._f935_.EnabledChanged += new System.EventHandler(this._f916_);
+            this.checkBoxLeftPilotAirExhaust.AutoSize = true;
+            this.checkBoxLeftPilotAirExhaust.Location = new System.Drawing.Point(6, 285);
+            this.checkBoxLeftPilotAirExhaust.Name = "_f935_";
+            this.checkBoxLeftPilotAirExhaust.Size = new System.Drawing.Size(134, 17);
+            this.checkBoxLeftPilotAirExhaust.TabIndex = 11;
+            this.checkBoxLeftPilotAirExhaust.Text = "~OptionPilotAirExhaust";
+            this.checkBoxLeftPilotAirExhaust.UseVisualStyleBackColor = true;
+            this.checkBoxLeftPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f915_);
+            this.checkBoxLeftPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f916_);
             // 
-            // _f936_
+            // checkBoxLeftDuctedPilotAirExhaust
             // 
-            this._f936_.AutoSize = true;
-            this._f936_.Location = new System.Drawing.Point(6, 262);
-            this._f936_.Name = "_f936_";
-            this._f936_.Size = new System.Drawing.Size(169, 17);
-            this._f936_.TabIndex = 11;
-            this._f936_.Text = "~OptionDuctedPilotAirExhaust";
-            this._f936_.UseVisualStyleBackColor = true;
-            this._f936_.CheckedChanged += new System.EventHandler(this._f917_);
-            this._f936_.EnabledChanged += new System.EventHandler(this._f918_);
+            this.checkBoxLeftDuctedPilotAirExhaust.AutoSize = true;
+            this.checkBoxLeftDuctedPilotAirExhaust.Location = new System.Drawing.Point(6, 262);
+            this.checkBoxLeftDuctedPilotAirExhaust.Name = "_f936_";
+            this.checkBoxLeftDuctedPilotAirExhaust.Size = new System.Drawing.Size(169, 17);
+            this.checkBoxLeftDuctedPilotAirExhaust.TabIndex = 11;
+            this.checkBoxLeftDuctedPilotAirExhaust.Text = "~OptionDuctedPilotAirExhaust";
+            this.checkBoxLeftDuctedPilotAirExhaust.UseVisualStyleBackColor = true;
+            this.checkBoxLeftDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f917_);
+            this.checkBoxLeftDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f918_);
             // 
-            // _f8ac_
+            // labelLeftElectrically
             // 
-            this._f8ac_.AutoSize = true;
-            this._f8ac_.Location = new System.Drawing.Point(62, 135);
-            this._f8ac_.Name = "_f8ac_";
-            this._f8ac_.Size = new System.Drawing.Size(90, 13);
-            this._f8ac_.TabIndex = 6;
-            this._f8ac_.Text = "~LabelElectrically";
+            this.labelLeftElectrically.AutoSize = true;
+            this.labelLeftElectrically.Location = new System.Drawing.Point(62, 135);
+            this.labelLeftElectrically.Name = "_f8ac_";
+            this.labelLeftElectrically.Size = new System.Drawing.Size(90, 13);
+            this.labelLeftElectrically.TabIndex = 6;
+            this.labelLeftElectrically.Text = "~LabelElectrically";
             // 
-            // _f937_
+            // labelLeftPneumatically
             // 
-            this._f937_.AutoSize = true;
-            this._f937_.Location = new System.Drawing.Point(62, 118);
-            this._f937_.Name = "_f937_";
-            this._f937_.Size = new System.Drawing.Size(105, 13);
-            this._f937_.TabIndex = 5;
-            this._f937_.Text = "~LabelPneumatically";
+            this.labelLeftPneumatically.AutoSize = true;
+            this.labelLeftPneumatically.Location = new System.Drawing.Point(62, 118);
+            this.labelLeftPneumatically.Name = "_f937_";
+            this.labelLeftPneumatically.Size = new System.Drawing.Size(105, 13);
+            this.labelLeftPneumatically.TabIndex = 5;
+            this.labelLeftPneumatically.Text = "~LabelPneumatically";
             // 
-            // _f4a9_
+            // labelLeftMechanically
             // 
-            this._f4a9_.AutoSize = true;
-            this._f4a9_.Location = new System.Drawing.Point(62, 84);
-            this._f4a9_.Name = "_f4a9_";
-            this._f4a9_.Size = new System.Drawing.Size(102, 13);
-            this._f4a9_.TabIndex = 3;
-            this._f4a9_.Text = "~LabelMechanically";
+            this.labelLeftMechanically.AutoSize = true;
+            this.labelLeftMechanically.Location = new System.Drawing.Point(62, 84);
+            this.labelLeftMechanically.Name = "_f4a9_";
+            this.labelLeftMechanically.Size = new System.Drawing.Size(102, 13);
+            this.labelLeftMechanically.TabIndex = 3;
+            this.labelLeftMechanically.Text = "~LabelMechanically";
             // 
-            // _f4a4_
+            // labelLeftManually
             // 
-            this._f4a4_.AutoSize = true;
-            this._f4a4_.Location = new System.Drawing.Point(62, 40);
-            this._f4a4_.Name = "_f4a4_";
-            this._f4a4_.Size = new System.Drawing.Size(82, 13);
-            this._f4a4_.TabIndex = 1;
-            this._f4a4_.Text = "~LabelManually";
+            this.labelLeftManually.AutoSize = true;
+            this.labelLeftManually.Location = new System.Drawing.Point(62, 40);
+            this.labelLeftManually.Name = "_f4a4_";
+            this.labelLeftManually.Size = new System.Drawing.Size(82, 13);
+            this.labelLeftManually.TabIndex = 1;
+            this.labelLeftManually.Text = "~LabelManually";
             // 
-            // _f938_
+            // checkBoxLeftExternalSupply
             // 
-            this._f938_.AutoSize = true;
-            this._f938_.Location = new System.Drawing.Point(6, 239);
-            this._f938_.Name = "_f938_";
-            this._f938_.Size = new System.Drawing.Size(134, 17);
-            this._f938_.TabIndex = 10;
-            this._f938_.Text = "~OptionExternalSupply";
-            this._f938_.UseVisualStyleBackColor = true;
-            this._f938_.CheckedChanged += new System.EventHandler(this._f912_);
-            this._f938_.EnabledChanged += new System.EventHandler(this._f919_);
+            this.checkBoxLeftExternalSupply.AutoSize = true;
+            this.checkBoxLeftExternalSupply.Location = new System.Drawing.Point(6, 239);
+            this.checkBoxLeftExternalSupply.Name = "_f938_";
+            this.checkBoxLeftExternalSupply.Size = new System.Drawing.Size(134, 17);
+            this.checkBoxLeftExternalSupply.TabIndex = 10;
+            this.checkBoxLeftExternalSupply.Text = "~OptionExternalSupply";
+            this.checkBoxLeftExternalSupply.UseVisualStyleBackColor = true;
+            this.checkBoxLeftExternalSupply.CheckedChanged += new System.EventHandler(this._f912_);
+            this.checkBoxLeftExternalSupply.EnabledChanged += new System.EventHandler(this._f919_);
             // 
-            // _f939_
+            // checkBoxLeftPneumaticSpring
             // 
-            this._f939_.AutoSize = true;
-            this._f939_.Location = new System.Drawing.Point(6, 216);
-            this._f939_.Name = "_f939_";
-            this._f939_.Size = new System.Drawing.Size(144, 17);
-            this._f939_.TabIndex = 9;
-            this._f939_.Text = "~OptionPneumaticSpring";
-            this._f939_.UseVisualStyleBackColor = true;
-            this._f939_.CheckedChanged += new System.EventHandler(this._f91a_);
+            this.checkBoxLeftPneumaticSpring.AutoSize = true;
+            this.checkBoxLeftPneumaticSpring.Location = new System.Drawing.Point(6, 216);
+            this.checkBoxLeftPneumaticSpring.Name = "_f939_";
+            this.checkBoxLeftPneumaticSpring.Size = new System.Drawing.Size(144, 17);
+            this.checkBoxLeftPneumaticSpring.TabIndex = 9;
+            this.checkBoxLeftPneumaticSpring.Text = "~OptionPneumaticSpring";
+            this.checkBoxLeftPneumaticSpring.UseVisualStyleBackColor = true;
+            this.checkBoxLeftPneumaticSpring.CheckedChanged += new System.EventHandler(this._f91a_);
             // 
-            // _f93a_
+            // checkBoxLeftPiloted
             // 
-            this._f93a_.AutoSize = true;
-            this._f93a_.Location = new System.Drawing.Point(6, 193);
-            this._f93a_.Name = "_f93a_";
-            this._f93a_.Size = new System.Drawing.Size(96, 17);
-            this._f93a_.TabIndex = 8;
-            this._f93a_.Text = "~OptionPiloted";
-            this._f93a_.UseVisualStyleBackColor = true;
-            this._f93a_.CheckedChanged += new System.EventHandler(this._f91b_);
+            this.checkBoxLeftPiloted.AutoSize = true;
+            this.checkBoxLeftPiloted.Location = new System.Drawing.Point(6, 193);
+            this.checkBoxLeftPiloted.Name = "_f93a_";
+            this.checkBoxLeftPiloted.Size = new System.Drawing.Size(96, 17);
+            this.checkBoxLeftPiloted.TabIndex = 8;
+            this.checkBoxLeftPiloted.Text = "~OptionPiloted";
+            this.checkBoxLeftPiloted.UseVisualStyleBackColor = true;
+            this.checkBoxLeftPiloted.CheckedChanged += new System.EventHandler(this._f91b_);
             // 
-            // _f93b_
+            // checkBoxLeftSpringReturned
             // 
-            this._f93b_.AutoSize = true;
-            this._f93b_.Location = new System.Drawing.Point(6, 170);
-            this._f93b_.Name = "_f93b_";
-            this._f93b_.Size = new System.Drawing.Size(138, 17);
-            this._f93b_.TabIndex = 7;
-            this._f93b_.Text = "~OptionSpringReturned";
-            this._f93b_.UseVisualStyleBackColor = true;
-            this._f93b_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.checkBoxLeftSpringReturned.AutoSize = true;
+            this.checkBoxLeftSpringReturned.Location = new System.Drawing.Point(6, 170);
+            this.checkBoxLeftSpringReturned.Name = "_f93b_";
+            this.checkBoxLeftSpringReturned.Size = new System.Drawing.Size(138, 17);
+            this.checkBoxLeftSpringReturned.TabIndex = 7;
+            this.checkBoxLeftSpringReturned.Text = "~OptionSpringReturned";
+            this.checkBoxLeftSpringReturned.UseVisualStyleBackColor = true;
+            this.checkBoxLeftSpringReturned.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f93c_
+            // comboBoxLeftMechanical
             // 
-            this._f93c_.Location = new System.Drawing.Point(6, 71);
-            this._f93c_.Name = "_f93c_";
-            this._f93c_.SymDraw = null;
-            this._f93c_.Size = new System.Drawing.Size(50, 38);
-            this._f93c_.TabIndex = 2;
+            this.comboBoxLeftMechanical.Location = new System.Drawing.Point(6, 71);
+            this.comboBoxLeftMechanical.Name = "_f93c_";
+            this.comboBoxLeftMechanical.SymDraw = null;
+            this.comboBoxLeftMechanical.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxLeftMechanical.TabIndex = 2;
             // 
-            // _f93d_
+            // comboBoxLeftPneumaticOrElectric
             // 
-            this._f93d_.Location = new System.Drawing.Point(6, 115);
-            this._f93d_.Name = "_f93d_";
-            this._f93d_.SymDraw = null;
-            this._f93d_.Size = new System.Drawing.Size(50, 38);
-            this._f93d_.TabIndex = 4;
+            this.comboBoxLeftPneumaticOrElectric.Location = new System.Drawing.Point(6, 115);
+            this.comboBoxLeftPneumaticOrElectric.Name = "_f93d_";
+            this.comboBoxLeftPneumaticOrElectric.SymDraw = null;
+            this.comboBoxLeftPneumaticOrElectric.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxLeftPneumaticOrElectric.TabIndex = 4;
             // 
-            // _f93e_
+            // comboBoxLeftManual
             // 
-            this._f93e_.Location = new System.Drawing.Point(6, 27);
-            this._f93e_.Name = "_f93e_";
-            this._f93e_.SymDraw = null;
-            this._f93e_.Size = new System.Drawing.Size(50, 38);
-            this._f93e_.TabIndex = 0;
+            this.comboBoxLeftManual.Location = new System.Drawing.Point(6, 27);
+            this.comboBoxLeftManual.Name = "_f93e_";
+            this.comboBoxLeftManual.SymDraw = null;
+            this.comboBoxLeftManual.Size = new System.Drawing.Size(50, 38);
+            this.comboBoxLeftManual.TabIndex = 0;
             // 
             // _f26f_
             // 
             this._f26f_.Controls.Add(this._f7e8_);
-            this._f26f_.Controls.Add(this._f942_);
-            this._f26f_.Controls.Add(this._f943_);
-            this._f26f_.Controls.Add(this._f944_);
-            this._f26f_.Controls.Add(this._f945_);
-            this._f26f_.Controls.Add(this._f7e5_);
+            this._f26f_.Controls.Add(this.comboBoxBody4);
+            this._f26f_.Controls.Add(this.comboBoxBody3);
+            this._f26f_.Controls.Add(this.comboBoxBody2);
+            this._f26f_.Controls.Add(this.comboBoxBody1);
+            this._f26f_.Controls.Add(this.groupBoxInitialPosition);
             this._f26f_.Location = new System.Drawing.Point(162, 35);
             this._f26f_.Name = "_f26f_";
             this._f26f_.Size = new System.Drawing.Size(237, 191);
@@ -2816,100 +2816,100 @@ namespace FluidTools
             this.checkBoxDominantSignal.CheckedChanged += new System.EventHandler(this.checkBoxDominantSignal_CheckedChanged);
             this.checkBoxDominantSignal.EnabledChanged += new System.EventHandler(this.checkBoxDominantSignal_EnabledChanged);
             // 
-            // _f942_
+            // comboBoxBody4
             // 
-            this._f942_.Location = new System.Drawing.Point(179, 19);
-            this._f942_.Name = "_f942_";
-            this._f942_.SymDraw = null;
-            this._f942_.Size = new System.Drawing.Size(52, 38);
-            this._f942_.TabIndex = 3;
+            this.comboBoxBody4.Location = new System.Drawing.Point(179, 19);
+            this.comboBoxBody4.Name = "_f942_";
+            this.comboBoxBody4.SymDraw = null;
+            this.comboBoxBody4.Size = new System.Drawing.Size(52, 38);
+            this.comboBoxBody4.TabIndex = 3;
             // 
-            // _f943_
+            // comboBoxBody3
             // 
-            this._f943_.Location = new System.Drawing.Point(124, 19);
-            this._f943_.Name = "_f943_";
-            this._f943_.SymDraw = null;
-            this._f943_.Size = new System.Drawing.Size(52, 38);
-            this._f943_.TabIndex = 2;
+            this.comboBoxBody3.Location = new System.Drawing.Point(124, 19);
+            this.comboBoxBody3.Name = "_f943_";
+            this.comboBoxBody3.SymDraw = null;
+            this.comboBoxBody3.Size = new System.Drawing.Size(52, 38);
+            this.comboBoxBody3.TabIndex = 2;
             // 
-            // _f944_
+            // comboBoxBody2
             // 
-            this._f944_.Location = new System.Drawing.Point(65, 19);
-            this._f944_.Name = "_f944_";
-            this._f944_.SymDraw = null;
-            this._f944_.Size = new System.Drawing.Size(52, 38);
-            this._f944_.TabIndex = 1;
+            this.comboBoxBody2.Location = new System.Drawing.Point(65, 19);
+            this.comboBoxBody2.Name = "_f944_";
+            this.comboBoxBody2.SymDraw = null;
+            this.comboBoxBody2.Size = new System.Drawing.Size(52, 38);
+            this.comboBoxBody2.TabIndex = 1;
             // 
-            // _f945_
+            // comboBoxBody1
             // 
-            this._f945_.Location = new System.Drawing.Point(6, 19);
-            this._f945_.Name = "_f945_";
-            this._f945_.SymDraw = null;
-            this._f945_.Size = new System.Drawing.Size(52, 38);
-            this._f945_.TabIndex = 0;
+            this.comboBoxBody1.Location = new System.Drawing.Point(6, 19);
+            this.comboBoxBody1.Name = "_f945_";
+            this.comboBoxBody1.SymDraw = null;
+            this.comboBoxBody1.Size = new System.Drawing.Size(52, 38);
+            this.comboBoxBody1.TabIndex = 0;
             // 
-            // _f7e5_
+            // groupBoxInitialPosition
             // 
-            this._f7e5_.Controls.Add(this._f946_);
-            this._f7e5_.Controls.Add(this._f947_);
-            this._f7e5_.Controls.Add(this._f948_);
-            this._f7e5_.Controls.Add(this._f949_);
-            this._f7e5_.Location = new System.Drawing.Point(6, 65);
-            this._f7e5_.Name = "_f7e5_";
-            this._f7e5_.Size = new System.Drawing.Size(225, 47);
-            this._f7e5_.TabIndex = 4;
-            this._f7e5_.TabStop = false;
-            this._f7e5_.Text = "~LabelInitialPosition";
+            this.groupBoxInitialPosition.Controls.Add(this.radioButtonInitialBody4);
+            this.groupBoxInitialPosition.Controls.Add(this.radioButtonInitialBody3);
+            this.groupBoxInitialPosition.Controls.Add(this.radioButtonInitialBody2);
+            this.groupBoxInitialPosition.Controls.Add(this.radioButtonInitialBody1);
+            this.groupBoxInitialPosition.Location = new System.Drawing.Point(6, 65);
+            this.groupBoxInitialPosition.Name = "_f7e5_";
+            this.groupBoxInitialPosition.Size = new System.Drawing.Size(225, 47);
+            this.groupBoxInitialPosition.TabIndex = 4;
+            this.groupBoxInitialPosition.TabStop = false;
+            this.groupBoxInitialPosition.Text = "~LabelInitialPosition";
             // 
-            // _f946_
+            // radioButtonInitialBody4
             // 
-            this._f946_.AutoSize = true;
-            this._f946_.Location = new System.Drawing.Point(198, 21);
-            this._f946_.Name = "_f946_";
-            this._f946_.Size = new System.Drawing.Size(14, 13);
-            this._f946_.TabIndex = 3;
-            this._f946_.TabStop = true;
-            this._f946_.UseVisualStyleBackColor = true;
-            this._f946_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonInitialBody4.AutoSize = true;
+            this.radioButtonInitialBody4.Location = new System.Drawing.Point(198, 21);
+            this.radioButtonInitialBody4.Name = "_f946_";
+            this.radioButtonInitialBody4.Size = new System.Drawing.Size(14, 13);
+            this.radioButtonInitialBody4.TabIndex = 3;
+            this.radioButtonInitialBody4.TabStop = true;
+            this.radioButtonInitialBody4.UseVisualStyleBackColor = true;
+            this.radioButtonInitialBody4.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f947_
+            // radioButtonInitialBody3
             // 
-            this._f947_.AutoSize = true;
-            this._f947_.Location = new System.Drawing.Point(143, 21);
-            this._f947_.Name = "_f947_";
-            this._f947_.Size = new System.Drawing.Size(14, 13);
-            this._f947_.TabIndex = 2;
-            this._f947_.TabStop = true;
-            this._f947_.UseVisualStyleBackColor = true;
-            this._f947_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonInitialBody3.AutoSize = true;
+            this.radioButtonInitialBody3.Location = new System.Drawing.Point(143, 21);
+            this.radioButtonInitialBody3.Name = "_f947_";
+            this.radioButtonInitialBody3.Size = new System.Drawing.Size(14, 13);
+            this.radioButtonInitialBody3.TabIndex = 2;
+            this.radioButtonInitialBody3.TabStop = true;
+            this.radioButtonInitialBody3.UseVisualStyleBackColor = true;
+            this.radioButtonInitialBody3.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f948_
+            // radioButtonInitialBody2
             // 
-            this._f948_.AutoSize = true;
-            this._f948_.Location = new System.Drawing.Point(84, 21);
-            this._f948_.Name = "_f948_";
-            this._f948_.Size = new System.Drawing.Size(14, 13);
-            this._f948_.TabIndex = 1;
-            this._f948_.TabStop = true;
-            this._f948_.UseVisualStyleBackColor = true;
-            this._f948_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonInitialBody2.AutoSize = true;
+            this.radioButtonInitialBody2.Location = new System.Drawing.Point(84, 21);
+            this.radioButtonInitialBody2.Name = "_f948_";
+            this.radioButtonInitialBody2.Size = new System.Drawing.Size(14, 13);
+            this.radioButtonInitialBody2.TabIndex = 1;
+            this.radioButtonInitialBody2.TabStop = true;
+            this.radioButtonInitialBody2.UseVisualStyleBackColor = true;
+            this.radioButtonInitialBody2.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // _f949_
+            // radioButtonInitialBody1
             // 
-            this._f949_.AutoSize = true;
-            this._f949_.Location = new System.Drawing.Point(25, 21);
-            this._f949_.Name = "_f949_";
-            this._f949_.Size = new System.Drawing.Size(14, 13);
-            this._f949_.TabIndex = 0;
-            this._f949_.TabStop = true;
-            this._f949_.UseVisualStyleBackColor = true;
-            this._f949_.CheckedChanged += new System.EventHandler(this._f912_);
+            this.radioButtonInitialBody1.AutoSize = true;
+            this.radioButtonInitialBody1.Location = new System.Drawing.Point(25, 21);
+            this.radioButtonInitialBody1.Name = "_f949_";
+            this.radioButtonInitialBody1.Size = new System.Drawing.Size(14, 13);
+            this.radioButtonInitialBody1.TabIndex = 0;
+            this.radioButtonInitialBody1.TabStop = true;
+            this.radioButtonInitialBody1.UseVisualStyleBackColor = true;
+            this.radioButtonInitialBody1.CheckedChanged += new System.EventHandler(this._f912_);
             // 
             // tabPageConfigureCylinder
             // 
-            this.tabPageConfigureCylinder.Controls.Add(this._f368_);
-            this.tabPageConfigureCylinder.Controls.Add(this._f370_);
-            this.tabPageConfigureCylinder.Controls.Add(this._f372_);
+            this.tabPageConfigureCylinder.Controls.Add(this.groupBoxCylinderType);
+            this.tabPageConfigureCylinder.Controls.Add(this.groupBoxPistonRod);
+            this.tabPageConfigureCylinder.Controls.Add(this.groupBoxPiston);
             this.tabPageConfigureCylinder.Location = new System.Drawing.Point(4, 22);
             this.tabPageConfigureCylinder.Name = "_f1688_";
             this.tabPageConfigureCylinder.Padding = new System.Windows.Forms.Padding(3);
@@ -2918,19 +2918,19 @@ namespace FluidTools
             this.tabPageConfigureCylinder.Text = "~TabConfigureCylinder";
             this.tabPageConfigureCylinder.UseVisualStyleBackColor = true;
             // 
-            // _f368_
+            // groupBoxCylinderType
             // 
-            this._f368_.Controls.Add(this._f369_);
-            this._f368_.Controls.Add(this.radioButtonDoubleActingCylinder);
-            this._f368_.Controls.Add(this._f36b_);
-            this._f368_.Controls.Add(this._f36c_);
-            this._f368_.Controls.Add(this._f36d_);
-            this._f368_.Location = new System.Drawing.Point(6, 6);
-            this._f368_.Name = "_f368_";
-            this._f368_.Size = new System.Drawing.Size(551, 91);
-            this._f368_.TabIndex = 0;
-            this._f368_.TabStop = false;
-            this._f368_.Text = "~LabelCylinderType";
+            this.groupBoxCylinderType.Controls.Add(this._f369_);
+            this.groupBoxCylinderType.Controls.Add(this.radioButtonDoubleActingCylinder);
+            this.groupBoxCylinderType.Controls.Add(this._f36b_);
+            this.groupBoxCylinderType.Controls.Add(this.comboBoxCylinderBody);
+            this.groupBoxCylinderType.Controls.Add(this.groupBoxReturnSpring);
+            this.groupBoxCylinderType.Location = new System.Drawing.Point(6, 6);
+            this.groupBoxCylinderType.Name = "_f368_";
+            this.groupBoxCylinderType.Size = new System.Drawing.Size(551, 91);
+            this.groupBoxCylinderType.TabIndex = 0;
+            this.groupBoxCylinderType.TabStop = false;
+            this.groupBoxCylinderType.Text = "~LabelCylinderType";
             // 
             // _f369_
             // 
@@ -2974,24 +2974,24 @@ namespace FluidTools
             this._f36b_.UseVisualStyleBackColor = true;
             this._f36b_.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f36c_
+            // comboBoxCylinderBody
             // 
-            this._f36c_.Location = new System.Drawing.Point(6, 28);
-            this._f36c_.Name = "_f36c_";
-            this._f36c_.SymDraw = null;
-            this._f36c_.Size = new System.Drawing.Size(141, 46);
-            this._f36c_.TabIndex = 0;
+            this.comboBoxCylinderBody.Location = new System.Drawing.Point(6, 28);
+            this.comboBoxCylinderBody.Name = "_f36c_";
+            this.comboBoxCylinderBody.SymDraw = null;
+            this.comboBoxCylinderBody.Size = new System.Drawing.Size(141, 46);
+            this.comboBoxCylinderBody.TabIndex = 0;
             // 
-            // _f36d_
+            // groupBoxReturnSpring
             // 
-            this._f36d_.Controls.Add(this.checkBoxRight);
-            this._f36d_.Controls.Add(this.checkBoxLeft);
-            this._f36d_.Location = new System.Drawing.Point(324, 19);
-            this._f36d_.Name = "_f36d_";
-            this._f36d_.Size = new System.Drawing.Size(221, 46);
-            this._f36d_.TabIndex = 4;
-            this._f36d_.TabStop = false;
-            this._f36d_.Text = "~LabelReturnSpring";
+            this.groupBoxReturnSpring.Controls.Add(this.checkBoxRight);
+            this.groupBoxReturnSpring.Controls.Add(this.checkBoxLeft);
+            this.groupBoxReturnSpring.Location = new System.Drawing.Point(324, 19);
+            this.groupBoxReturnSpring.Name = "_f36d_";
+            this.groupBoxReturnSpring.Size = new System.Drawing.Size(221, 46);
+            this.groupBoxReturnSpring.TabIndex = 4;
+            this.groupBoxReturnSpring.TabStop = false;
+            this.groupBoxReturnSpring.Text = "~LabelReturnSpring";
             // 
             // checkBoxRight
             // 
@@ -3015,37 +3015,37 @@ namespace FluidTools
             this.checkBoxLeft.UseVisualStyleBackColor = true;
             this.checkBoxLeft.CheckedChanged += new System.EventHandler(this._f365_);
             // 
-            // _f370_
+            // groupBoxPistonRod
             // 
-            this._f370_.Controls.Add(this._f371_);
-            this._f370_.Location = new System.Drawing.Point(330, 103);
-            this._f370_.Name = "_f370_";
-            this._f370_.Size = new System.Drawing.Size(227, 74);
-            this._f370_.TabIndex = 2;
-            this._f370_.TabStop = false;
-            this._f370_.Text = "~LabelCylinderPistonRod";
+            this.groupBoxPistonRod.Controls.Add(this.comboBoxPistonRod);
+            this.groupBoxPistonRod.Location = new System.Drawing.Point(330, 103);
+            this.groupBoxPistonRod.Name = "_f370_";
+            this.groupBoxPistonRod.Size = new System.Drawing.Size(227, 74);
+            this.groupBoxPistonRod.TabIndex = 2;
+            this.groupBoxPistonRod.TabStop = false;
+            this.groupBoxPistonRod.Text = "~LabelCylinderPistonRod";
             // 
-            // _f371_
+            // comboBoxPistonRod
             // 
-            this._f371_.Location = new System.Drawing.Point(6, 19);
-            this._f371_.Name = "_f371_";
-            this._f371_.SymDraw = null;
-            this._f371_.Size = new System.Drawing.Size(215, 46);
-            this._f371_.TabIndex = 0;
+            this.comboBoxPistonRod.Location = new System.Drawing.Point(6, 19);
+            this.comboBoxPistonRod.Name = "_f371_";
+            this.comboBoxPistonRod.SymDraw = null;
+            this.comboBoxPistonRod.Size = new System.Drawing.Size(215, 46);
+            this.comboBoxPistonRod.TabIndex = 0;
             // 
-            // _f372_
+            // groupBoxPiston
             // 
-            this._f372_.Controls.Add(this.checkBoxSelfAdjustingCushioning);
-            this._f372_.Controls.Add(this.checkBoxAdjustableCushioning);
-            this._f372_.Controls.Add(this.checkBoxCylinderCushioning);
-            this._f372_.Controls.Add(this._f376_);
-            this._f372_.Controls.Add(this._f1689_);
-            this._f372_.Location = new System.Drawing.Point(6, 103);
-            this._f372_.Name = "_f372_";
-            this._f372_.Size = new System.Drawing.Size(318, 192);
-            this._f372_.TabIndex = 1;
-            this._f372_.TabStop = false;
-            this._f372_.Text = "~LabelCylinderPiston";
+            this.groupBoxPiston.Controls.Add(this.checkBoxSelfAdjustingCushioning);
+            this.groupBoxPiston.Controls.Add(this.checkBoxAdjustableCushioning);
+            this.groupBoxPiston.Controls.Add(this.checkBoxCylinderCushioning);
+            this.groupBoxPiston.Controls.Add(this.comboBoxPiston);
+            this.groupBoxPiston.Controls.Add(this.groupBoxPistonPosition);
+            this.groupBoxPiston.Location = new System.Drawing.Point(6, 103);
+            this.groupBoxPiston.Name = "_f372_";
+            this.groupBoxPiston.Size = new System.Drawing.Size(318, 192);
+            this.groupBoxPiston.TabIndex = 1;
+            this.groupBoxPiston.TabStop = false;
+            this.groupBoxPiston.Text = "~LabelCylinderPiston";
             // 
             // checkBoxSelfAdjustingCushioning
             // 
@@ -3080,83 +3080,83 @@ namespace FluidTools
             this.checkBoxCylinderCushioning.UseVisualStyleBackColor = true;
             this.checkBoxCylinderCushioning.CheckedChanged += new System.EventHandler(this.checkBoxCylinderCushioning_CheckedChanged);
             // 
-            // _f376_
+            // comboBoxPiston
             // 
-            this._f376_.Location = new System.Drawing.Point(6, 19);
-            this._f376_.Name = "_f376_";
-            this._f376_.SymDraw = null;
-            this._f376_.Size = new System.Drawing.Size(64, 46);
-            this._f376_.TabIndex = 0;
+            this.comboBoxPiston.Location = new System.Drawing.Point(6, 19);
+            this.comboBoxPiston.Name = "_f376_";
+            this.comboBoxPiston.SymDraw = null;
+            this.comboBoxPiston.Size = new System.Drawing.Size(64, 46);
+            this.comboBoxPiston.TabIndex = 0;
             // 
-            // _f1689_
+            // groupBoxPistonPosition
             // 
-            this._f1689_.Controls.Add(this._f378_);
-            this._f1689_.Controls.Add(this._f379_);
-            this._f1689_.Controls.Add(this._f37a_);
-            this._f1689_.Controls.Add(this._f37b_);
-            this._f1689_.Controls.Add(this._f37c_);
-            this._f1689_.Controls.Add(this._f37d_);
-            this._f1689_.Location = new System.Drawing.Point(6, 90);
-            this._f1689_.Name = "_f377_";
-            this._f1689_.Size = new System.Drawing.Size(306, 90);
-            this._f1689_.TabIndex = 3;
-            this._f1689_.TabStop = false;
-            this._f1689_.Text = "~LabelCylinderPistonPosition";
+            this.groupBoxPistonPosition.Controls.Add(this.labelPosition100);
+            this.groupBoxPistonPosition.Controls.Add(this.labelPosition75);
+            this.groupBoxPistonPosition.Controls.Add(this.labelPosition50);
+            this.groupBoxPistonPosition.Controls.Add(this.labelPosition25);
+            this.groupBoxPistonPosition.Controls.Add(this.labelPosition0);
+            this.groupBoxPistonPosition.Controls.Add(this.trackBarPistonPosition);
+            this.groupBoxPistonPosition.Location = new System.Drawing.Point(6, 90);
+            this.groupBoxPistonPosition.Name = "_f377_";
+            this.groupBoxPistonPosition.Size = new System.Drawing.Size(306, 90);
+            this.groupBoxPistonPosition.TabIndex = 3;
+            this.groupBoxPistonPosition.TabStop = false;
+            this.groupBoxPistonPosition.Text = "~LabelCylinderPistonPosition";
             // 
-            // _f378_
+            // labelPosition100
             // 
-            this._f378_.AutoSize = true;
-            this._f378_.Location = new System.Drawing.Point(266, 67);
-            this._f378_.Name = "_f378_";
-            this._f378_.Size = new System.Drawing.Size(36, 13);
-            this._f378_.TabIndex = 5;
-            this._f378_.Text = "100 %";
+            this.labelPosition100.AutoSize = true;
+            this.labelPosition100.Location = new System.Drawing.Point(266, 67);
+            this.labelPosition100.Name = "_f378_";
+            this.labelPosition100.Size = new System.Drawing.Size(36, 13);
+            this.labelPosition100.TabIndex = 5;
+            this.labelPosition100.Text = "100 %";
             // 
-            // _f379_
+            // labelPosition75
             // 
-            this._f379_.AutoSize = true;
-            this._f379_.Location = new System.Drawing.Point(203, 67);
-            this._f379_.Name = "_f379_";
-            this._f379_.Size = new System.Drawing.Size(30, 13);
-            this._f379_.TabIndex = 4;
-            this._f379_.Text = "75 %";
+            this.labelPosition75.AutoSize = true;
+            this.labelPosition75.Location = new System.Drawing.Point(203, 67);
+            this.labelPosition75.Name = "_f379_";
+            this.labelPosition75.Size = new System.Drawing.Size(30, 13);
+            this.labelPosition75.TabIndex = 4;
+            this.labelPosition75.Text = "75 %";
             // 
-            // _f37a_
+            // labelPosition50
             // 
-            this._f37a_.AutoSize = true;
-            this._f37a_.Location = new System.Drawing.Point(136, 67);
-            this._f37a_.Name = "_f37a_";
-            this._f37a_.Size = new System.Drawing.Size(30, 13);
-            this._f37a_.TabIndex = 3;
-            this._f37a_.Text = "50 %";
+            this.labelPosition50.AutoSize = true;
+            this.labelPosition50.Location = new System.Drawing.Point(136, 67);
+            this.labelPosition50.Name = "_f37a_";
+            this.labelPosition50.Size = new System.Drawing.Size(30, 13);
+            this.labelPosition50.TabIndex = 3;
+            this.labelPosition50.Text = "50 %";
             // 
-            // _f37b_
+            // labelPosition25
             // 
-            this._f37b_.AutoSize = true;
-            this._f37b_.Location = new System.Drawing.Point(71, 67);
-            this._f37b_.Name = "_f37b_";
-            this._f37b_.Size = new System.Drawing.Size(30, 13);
-            this._f37b_.TabIndex = 2;
-            this._f37b_.Text = "25 %";
+            this.labelPosition25.AutoSize = true;
+            this.labelPosition25.Location = new System.Drawing.Point(71, 67);
+            this.labelPosition25.Name = "_f37b_";
+            this.labelPosition25.Size = new System.Drawing.Size(30, 13);
+            this.labelPosition25.TabIndex = 2;
+            this.labelPosition25.Text = "25 %";
             // 
-            // _f37c_
+            // labelPosition0
             // 
-            this._f37c_.AutoSize = true;
-            this._f37c_.Location = new System.Drawing.Point(8, 67);
-            this._f37c_.Name = "_f37c_";
-            this._f37c_.Size = new System.Drawing.Size(24, 13);
-            this._f37c_.TabIndex = 1;
-            this._f37c_.Text = "0 %";
+            this.labelPosition0.AutoSize = true;
+            this.labelPosition0.Location = new System.Drawing.Point(8, 67);
+            this.labelPosition0.Name = "_f37c_";
+            this.labelPosition0.Size = new System.Drawing.Size(24, 13);
+            this.labelPosition0.TabIndex = 1;
+            this.labelPosition0.Text = "0 %";
             // 
-            // _f37d_
+            // trackBarPistonPosition
             // 
-            this._f37d_.LargeChange = 1;
-            this._f37d_.Location = new System.Drawing.Point(6, 19);
-            this._f37d_.Maximum = 4;
-            this._f37d_.Name = "_f37d_";
-            this._f37d_.Size = new System.Drawing.Size(294, 45);
-            this._f37d_.TabIndex = 0;
-            this._f37d_.ValueChanged += new System.EventHandler(this._f365_);
+            this.trackBarPistonPosition.LargeChange = 1;
+            this.trackBarPistonPosition.Location = new System.Drawing.Point(6, 19);
+            this.trackBarPistonPosition.Maximum = 4;
+            this.trackBarPistonPosition.Name = "_f37d_";
+            this.trackBarPistonPosition.Size = new System.Drawing.Size(294, 45);
+            this.trackBarPistonPosition.TabIndex = 0;
+            this.trackBarPistonPosition.ValueChanged += new System.EventHandler(this._f365_);
             // 
             // tabPageTerminals
             // 
@@ -4027,19 +4027,19 @@ namespace FluidTools
             this._f26f_.ResumeLayout(false);
             this._f7e8_.ResumeLayout(false);
             this._f7e8_.PerformLayout();
-            this._f7e5_.ResumeLayout(false);
-            this._f7e5_.PerformLayout();
+            this.groupBoxInitialPosition.ResumeLayout(false);
+            this.groupBoxInitialPosition.PerformLayout();
             this.tabPageConfigureCylinder.ResumeLayout(false);
-            this._f368_.ResumeLayout(false);
-            this._f368_.PerformLayout();
-            this._f36d_.ResumeLayout(false);
-            this._f36d_.PerformLayout();
-            this._f370_.ResumeLayout(false);
-            this._f372_.ResumeLayout(false);
-            this._f372_.PerformLayout();
-            this._f1689_.ResumeLayout(false);
-            this._f1689_.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._f37d_)).EndInit();
+            this.groupBoxCylinderType.ResumeLayout(false);
+            this.groupBoxCylinderType.PerformLayout();
+            this.groupBoxReturnSpring.ResumeLayout(false);
+            this.groupBoxReturnSpring.PerformLayout();
+            this.groupBoxPistonRod.ResumeLayout(false);
+            this.groupBoxPiston.ResumeLayout(false);
+            this.groupBoxPiston.PerformLayout();
+            this.groupBoxPistonPosition.ResumeLayout(false);
+            this.groupBoxPistonPosition.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarPistonPosition)).EndInit();
             this.tabPageTerminals.ResumeLayout(false);
             this.tabPageTerminals.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownTerminalCount)).EndInit();

@@ -308,8 +308,8 @@ namespace FluidTools
 
 		private void SetupEventHandlers(FTComponent c)
 		{
-			ComboBox[] combos = { _f1686_, _f1685_, _f1684_, _f1683_, _f1682_ };
-			TextBox[] boxes = { _f1679_, _f1681_, _f167f_, _f167d_, _f167b_ };
+			ComboBox[] combos = { comboBoxLeftClickAction, comboBoxLeftDoubleClickAction, comboBoxRightClickAction, comboBoxRightDoubleClickAction, comboBoxMouseOverAction };
+			TextBox[] boxes = { textBoxLeftClickTarget, textBoxLeftDoubleClickTarget, textBoxRightClickTarget, textBoxRightDoubleClickTarget, textBoxMouseOverTarget };
 			FTComponent.EventHandlerItem._f3969_[] kinds = { FTComponent.EventHandlerItem._f3969_._e19f_, FTComponent.EventHandlerItem._f3969_._e1a0_, FTComponent.EventHandlerItem._f3969_._e1a1_, FTComponent.EventHandlerItem._f3969_._e1a2_, FTComponent.EventHandlerItem._f3969_._e1a3_ };
 			for (int i = 0; i < combos.Length; i++)
 			{
@@ -731,18 +731,18 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15f4_(object sender, EventArgs e) { BrowseTarget(_f1679_, _f1678_); }
-		private void _f15f5_(object sender, EventArgs e) { BrowseTarget(_f1681_, _f1680_); }
-		private void _f15f6_(object sender, EventArgs e) { BrowseTarget(_f167f_, _f167e_); }
-		private void _f15f7_(object sender, EventArgs e) { BrowseTarget(_f167d_, _f167c_); }
-		private void _f15f8_(object sender, EventArgs e) { BrowseTarget(_f167b_, _f167a_); }
+		private void _f15f4_(object sender, EventArgs e) { BrowseTarget(textBoxLeftClickTarget, buttonBrowseLeftClickTarget); }
+		private void _f15f5_(object sender, EventArgs e) { BrowseTarget(textBoxLeftDoubleClickTarget, buttonBrowseLeftDoubleClickTarget); }
+		private void _f15f6_(object sender, EventArgs e) { BrowseTarget(textBoxRightClickTarget, buttonBrowseRightClickTarget); }
+		private void _f15f7_(object sender, EventArgs e) { BrowseTarget(textBoxRightDoubleClickTarget, buttonBrowseRightDoubleClickTarget); }
+		private void _f15f8_(object sender, EventArgs e) { BrowseTarget(textBoxMouseOverTarget, buttonBrowseMouseOverTarget); }
 
 		// ---- configurable valve: exclusive choices, enabled only with a plate / pilot on the same side ----
 
 		private void UpdateValveEnables()
 		{
-			_f938_.Enabled = _f936_.Enabled = _f935_.Enabled = _f93a_.Checked || _f939_.Checked;
-			_f92d_.Enabled = _f92b_.Enabled = _f92a_.Enabled = _f931_.Checked || _f92c_.Checked;
+			checkBoxLeftExternalSupply.Enabled = checkBoxLeftDuctedPilotAirExhaust.Enabled = checkBoxLeftPilotAirExhaust.Enabled = checkBoxLeftPiloted.Checked || checkBoxLeftPneumaticSpring.Checked;
+			checkBoxRightExternalSupply.Enabled = checkBoxRightDuctedPilotAirExhaust.Enabled = checkBoxRightPilotAirExhaust.Enabled = checkBoxRightPiloted.Checked || checkBoxRightPneumaticSpring.Checked;
 			checkBoxDominantSignal.Enabled = IsDomeAllowed();
 		}
 
@@ -752,10 +752,10 @@ namespace FluidTools
 			if (box != null && !box.Enabled) box.Checked = false;
 		}
 
-		private void _f90d_(object sender, EventArgs e) { if (_f92a_.Checked) _f92b_.Checked = false; RefreshPreview(); }
-		private void _f90f_(object sender, EventArgs e) { if (_f92b_.Checked) _f92a_.Checked = false; RefreshPreview(); }
-		private void _f915_(object sender, EventArgs e) { if (_f935_.Checked) _f936_.Checked = false; RefreshPreview(); }
-		private void _f917_(object sender, EventArgs e) { if (_f936_.Checked) _f935_.Checked = false; RefreshPreview(); }
+		private void _f90d_(object sender, EventArgs e) { if (checkBoxRightPilotAirExhaust.Checked) checkBoxRightDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void _f90f_(object sender, EventArgs e) { if (checkBoxRightDuctedPilotAirExhaust.Checked) checkBoxRightPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void _f915_(object sender, EventArgs e) { if (checkBoxLeftPilotAirExhaust.Checked) checkBoxLeftDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void _f917_(object sender, EventArgs e) { if (checkBoxLeftDuctedPilotAirExhaust.Checked) checkBoxLeftPilotAirExhaust.Checked = false; RefreshPreview(); }
 		private void _f911_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
 		private void _f914_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
 		private void _f91a_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }

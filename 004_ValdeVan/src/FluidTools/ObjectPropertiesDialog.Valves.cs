@@ -22,48 +22,48 @@ namespace FluidTools
 			try
 			{
 
-				_f945_.items = new System.Collections.ArrayList();
-				_f944_.items = new System.Collections.ArrayList();
+				comboBoxBody1.items = new System.Collections.ArrayList();
+				comboBoxBody2.items = new System.Collections.ArrayList();
 				// Slot 0 is null so bodies 2 to 4 and every actuator can be left empty. Body 1
 				// gets no null entry, so it always holds a real body when the template has one.
-				_f944_.items.Add(null);
+				comboBoxBody2.items.Add(null);
 
-				_f943_.items = new System.Collections.ArrayList();
-				_f943_.items.Add(null);
+				comboBoxBody3.items = new System.Collections.ArrayList();
+				comboBoxBody3.items.Add(null);
 
-				_f942_.items = new System.Collections.ArrayList();
-				_f942_.items.Add(null);
+				comboBoxBody4.items = new System.Collections.ArrayList();
+				comboBoxBody4.items.Add(null);
 
-				_f945_.SymDraw = _f944_.SymDraw = _f943_.SymDraw = _f942_.SymDraw = null;
-				_f945_._f8d0_ = _f944_._f8d0_ = _f943_._f8d0_ = _f942_._f8d0_ = new SymCtrl.CallBackDelegate(OnBodyChanged);
+				comboBoxBody1.SymDraw = comboBoxBody2.SymDraw = comboBoxBody3.SymDraw = comboBoxBody4.SymDraw = null;
+				comboBoxBody1._f8d0_ = comboBoxBody2._f8d0_ = comboBoxBody3._f8d0_ = comboBoxBody4._f8d0_ = new SymCtrl.CallBackDelegate(OnBodyChanged);
 
-				_f93e_._f8d0_ = _f932_._f8d0_ = _f93d_._f8d0_ = _f930_._f8d0_ = _f93c_._f8d0_ = _f92e_._f8d0_ = new SymCtrl.CallBackDelegate(OnActuatorChanged);
+				comboBoxLeftManual._f8d0_ = comboBoxRightManual._f8d0_ = comboBoxLeftPneumaticOrElectric._f8d0_ = comboBoxRightPneumaticOrElectric._f8d0_ = comboBoxLeftMechanical._f8d0_ = comboBoxRightMechanical._f8d0_ = new SymCtrl.CallBackDelegate(OnActuatorChanged);
 
-				_f93e_.items = new System.Collections.ArrayList();
-				_f93e_.items.Add(null);
+				comboBoxLeftManual.items = new System.Collections.ArrayList();
+				comboBoxLeftManual.items.Add(null);
 
-				_f932_.items = new System.Collections.ArrayList();
-				_f932_.items.Add(null);
+				comboBoxRightManual.items = new System.Collections.ArrayList();
+				comboBoxRightManual.items.Add(null);
 
-				_f93d_.items = new System.Collections.ArrayList();
-				_f93d_.items.Add(null);
+				comboBoxLeftPneumaticOrElectric.items = new System.Collections.ArrayList();
+				comboBoxLeftPneumaticOrElectric.items.Add(null);
 
-				_f930_.items = new System.Collections.ArrayList();
-				_f930_.items.Add(null);
+				comboBoxRightPneumaticOrElectric.items = new System.Collections.ArrayList();
+				comboBoxRightPneumaticOrElectric.items.Add(null);
 
-				_f93c_.items = new System.Collections.ArrayList();
-				_f93c_.items.Add(null);
+				comboBoxLeftMechanical.items = new System.Collections.ArrayList();
+				comboBoxLeftMechanical.items.Add(null);
 
-				_f92e_.items = new System.Collections.ArrayList();
-				_f92e_.items.Add(null);
+				comboBoxRightMechanical.items = new System.Collections.ArrayList();
+				comboBoxRightMechanical.items.Add(null);
 
-				_f93e_.SymDraw = _f93d_.SymDraw = _f93c_.SymDraw = null;
-				_f932_.SymDraw = _f930_.SymDraw = _f92e_.SymDraw = null;
+				comboBoxLeftManual.SymDraw = comboBoxLeftPneumaticOrElectric.SymDraw = comboBoxLeftMechanical.SymDraw = null;
+				comboBoxRightManual.SymDraw = comboBoxRightPneumaticOrElectric.SymDraw = comboBoxRightMechanical.SymDraw = null;
 
-				_f93b_.Checked = _f939_.Checked = _f93a_.Checked = _f938_.Checked = false;
-				_f934_.Checked = _f92c_.Checked = _f931_.Checked = _f92d_.Checked = false;
-				_f936_.Checked = _f92b_.Checked = false;
-				_f935_.Checked = _f92a_.Checked = false;
+				checkBoxLeftSpringReturned.Checked = checkBoxLeftPneumaticSpring.Checked = checkBoxLeftPiloted.Checked = checkBoxLeftExternalSupply.Checked = false;
+				checkBoxRightSpringReturned.Checked = checkBoxRightPneumaticSpring.Checked = checkBoxRightPiloted.Checked = checkBoxRightExternalSupply.Checked = false;
+				checkBoxLeftDuctedPilotAirExhaust.Checked = checkBoxRightDuctedPilotAirExhaust.Checked = false;
+				checkBoxLeftPilotAirExhaust.Checked = checkBoxRightPilotAirExhaust.Checked = false;
 				checkBoxDominantSignal.Checked = false;
 
 				// Keyed by layer name; a template with two layers of the same name makes Add
@@ -88,19 +88,19 @@ namespace FluidTools
 					// selectors.
 					if (layer.name.StartsWith("B" + pins.ToString() + "_"))
 					{
-						_f945_.items.Add(temp);
-						_f944_.items.Add(temp); _f943_.items.Add(temp); _f942_.items.Add(temp);
+						comboBoxBody1.items.Add(temp);
+						comboBoxBody2.items.Add(temp); comboBoxBody3.items.Add(temp); comboBoxBody4.items.Add(temp);
 						continue;
 					}
 
 					if (layer.name.StartsWith("AMANL"))
 					{
-						_f93e_.items.Add(temp);
+						comboBoxLeftManual.items.Add(temp);
 						continue;
 					}
 					if (layer.name.StartsWith("AMANR"))
 					{
-						_f932_.items.Add(temp);
+						comboBoxRightManual.items.Add(temp);
 						continue;
 					}
 
@@ -108,23 +108,23 @@ namespace FluidTools
 					// is distinct, so a layer lands in the same list whichever test matches it.
 					if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
 					{
-						_f93d_.items.Add(temp);
+						comboBoxLeftPneumaticOrElectric.items.Add(temp);
 						continue;
 					}
 					if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
 					{
-						_f930_.items.Add(temp);
+						comboBoxRightPneumaticOrElectric.items.Add(temp);
 						continue;
 					}
 
 					if (layer.name.StartsWith("AMECHL"))
 					{
-						_f93c_.items.Add(temp);
+						comboBoxLeftMechanical.items.Add(temp);
 						continue;
 					}
 					if (layer.name.StartsWith("AMECHR"))
 					{
-						_f92e_.items.Add(temp);
+						comboBoxRightMechanical.items.Add(temp);
 						continue;
 					}
 				}
@@ -135,14 +135,14 @@ namespace FluidTools
 					// entries after it, so template order is flipped while the empty choice stays
 					// first. An empty list makes the count zero and Reverse a no-op; the catch
 					// swallows any range error.
-					_f93e_.items.Reverse(1, _f93e_.items.Count - 1);
-					_f932_.items.Reverse(1, _f932_.items.Count - 1);
+					comboBoxLeftManual.items.Reverse(1, comboBoxLeftManual.items.Count - 1);
+					comboBoxRightManual.items.Reverse(1, comboBoxRightManual.items.Count - 1);
 
-					_f93d_.items.Reverse(1, _f93d_.items.Count - 1);
-					_f930_.items.Reverse(1, _f930_.items.Count - 1);
+					comboBoxLeftPneumaticOrElectric.items.Reverse(1, comboBoxLeftPneumaticOrElectric.items.Count - 1);
+					comboBoxRightPneumaticOrElectric.items.Reverse(1, comboBoxRightPneumaticOrElectric.items.Count - 1);
 
-					_f93c_.items.Reverse(1, _f93c_.items.Count - 1);
-					_f92e_.items.Reverse(1, _f92e_.items.Count - 1);
+					comboBoxLeftMechanical.items.Reverse(1, comboBoxLeftMechanical.items.Count - 1);
+					comboBoxRightMechanical.items.Reverse(1, comboBoxRightMechanical.items.Count - 1);
 				}
 				catch { }
 
@@ -170,63 +170,63 @@ namespace FluidTools
 						{
 							if (nth_branch == 1)
 							{
-								_f945_.SymDraw = dict[layer.name];
+								comboBoxBody1.SymDraw = dict[layer.name];
 								// A body counts as the active branch when its x lies within 2
 								// units of the CON layer, e.g. a CON offset of 40 and a body at
 								// 41.5 gives true.
-								_f949_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+								radioButtonInitialBody1.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							else if (nth_branch == 2)
 							{
-								_f944_.SymDraw = dict[layer.name];
-								_f948_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+								comboBoxBody2.SymDraw = dict[layer.name];
+								radioButtonInitialBody2.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							else if (nth_branch == 3)
 							{
-								_f943_.SymDraw = dict[layer.name];
-								_f947_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+								comboBoxBody3.SymDraw = dict[layer.name];
+								radioButtonInitialBody3.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							else if (nth_branch == 4)
 							{
-								_f942_.SymDraw = dict[layer.name];
-								_f946_.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
+								comboBoxBody4.SymDraw = dict[layer.name];
+								radioButtonInitialBody4.Checked = Math.Abs(layer.reference_x - CON_x_offset) < 2;
 							}
 							nth_branch++;
 							continue;
 						}
 						if (layer.name.StartsWith("AMANL"))
 						{
-							_f93e_.SymDraw = dict[layer.name];
+							comboBoxLeftManual.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("APNEUL") || layer.name.StartsWith("AEML") || layer.name.StartsWith("APNEUEML") || layer.name.StartsWith("AHYDL") || layer.name.StartsWith("AHYDEML"))
 						{
-							_f93d_.SymDraw = dict[layer.name];
+							comboBoxLeftPneumaticOrElectric.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("AMECHL"))
 						{
-							_f93c_.SymDraw = dict[layer.name];
+							comboBoxLeftMechanical.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("SPL"))		//seat
 						{
-							_f93b_.Checked = true;
+							checkBoxLeftSpringReturned.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("PLTL"))		//plate
 						{
-							_f93a_.Checked = true;
+							checkBoxLeftPiloted.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("PPLTL"))		//pilot plate
 						{
-							_f939_.Checked = true;
+							checkBoxLeftPneumaticSpring.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("EXTSUPL"))	//ext support
 						{
-							_f938_.Checked = true;
+							checkBoxLeftExternalSupply.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("DOML"))
@@ -241,48 +241,48 @@ namespace FluidTools
 
 						if (layer.name == "PLAIREXL")
 						{
-							_f936_.Checked = true;
+							checkBoxLeftDuctedPilotAirExhaust.Checked = true;
 							continue;
 						}
 						if (layer.name == "PLAIREX2L")
 						{
-							_f935_.Checked = true;
+							checkBoxLeftPilotAirExhaust.Checked = true;
 							continue;
 						}
 
 						if (layer.name.StartsWith("AMANR"))
 						{
-							_f932_.SymDraw = dict[layer.name];
+							comboBoxRightManual.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("APNEUR") || layer.name.StartsWith("AEMR") || layer.name.StartsWith("APNEUEMR") || layer.name.StartsWith("AHYDR") || layer.name.StartsWith("AHYDEMR"))
 						{
-							_f930_.SymDraw = dict[layer.name];
+							comboBoxRightPneumaticOrElectric.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("AMECHR"))
 						{
-							_f92e_.SymDraw = dict[layer.name];
+							comboBoxRightMechanical.SymDraw = dict[layer.name];
 							continue;
 						}
 						if (layer.name.StartsWith("SPR"))		//seat
 						{
-							_f934_.Checked = true;
+							checkBoxRightSpringReturned.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("PLTR"))		//plate
 						{
-							_f931_.Checked = true;
+							checkBoxRightPiloted.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("PPLTR"))		//pilot plate
 						{
-							_f92c_.Checked = true;
+							checkBoxRightPneumaticSpring.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("EXTSUPR"))	//ext support
 						{
-							_f92d_.Checked = true;
+							checkBoxRightExternalSupply.Checked = true;
 							continue;
 						}
 						if (layer.name.StartsWith("DOMR"))
@@ -294,12 +294,12 @@ namespace FluidTools
 						}
 						if (layer.name == "PLAIREXR")
 						{
-							_f92b_.Checked = true;
+							checkBoxRightDuctedPilotAirExhaust.Checked = true;
 							continue;
 						}
 						if (layer.name == "PLAIREX2R")
 						{
-							_f92a_.Checked = true;
+							checkBoxRightPilotAirExhaust.Checked = true;
 							continue;
 						}
 
@@ -315,35 +315,35 @@ namespace FluidTools
 					switch (init)
 					{
 						case 1:
-							_f949_.Checked = _f945_.SymDraw != null;
+							radioButtonInitialBody1.Checked = comboBoxBody1.SymDraw != null;
 							break;
 						case 2:
-							_f948_.Checked = _f944_.SymDraw != null;
+							radioButtonInitialBody2.Checked = comboBoxBody2.SymDraw != null;
 							break;
 						case 3:
-							_f947_.Checked = _f943_.SymDraw != null;
+							radioButtonInitialBody3.Checked = comboBoxBody3.SymDraw != null;
 							break;
 						case 4:
-							_f946_.Checked = _f942_.SymDraw != null;
+							radioButtonInitialBody4.Checked = comboBoxBody4.SymDraw != null;
 							break;
 					}
 				}
 
-				if (_f945_.SymDraw == null)
+				if (comboBoxBody1.SymDraw == null)
 				{
-					_f945_.SymDraw = (GalriVia.FTComponent)_f945_.items[0];
+					comboBoxBody1.SymDraw = (GalriVia.FTComponent)comboBoxBody1.items[0];
 				}
 
 				// External support and both exhaust options apply only when a plate or pilot plate
 				// is chosen on the same side.
-				_f938_.Enabled = _f93a_.Checked || _f939_.Checked;
-				_f92d_.Enabled = _f931_.Checked || _f92c_.Checked;
+				checkBoxLeftExternalSupply.Enabled = checkBoxLeftPiloted.Checked || checkBoxLeftPneumaticSpring.Checked;
+				checkBoxRightExternalSupply.Enabled = checkBoxRightPiloted.Checked || checkBoxRightPneumaticSpring.Checked;
 
-				_f936_.Enabled = _f93a_.Checked || _f939_.Checked;
-				_f92b_.Enabled = _f931_.Checked || _f92c_.Checked;
+				checkBoxLeftDuctedPilotAirExhaust.Enabled = checkBoxLeftPiloted.Checked || checkBoxLeftPneumaticSpring.Checked;
+				checkBoxRightDuctedPilotAirExhaust.Enabled = checkBoxRightPiloted.Checked || checkBoxRightPneumaticSpring.Checked;
 
-				_f935_.Enabled = _f93a_.Checked || _f939_.Checked;
-				_f92a_.Enabled = _f931_.Checked || _f92c_.Checked;
+				checkBoxLeftPilotAirExhaust.Enabled = checkBoxLeftPiloted.Checked || checkBoxLeftPneumaticSpring.Checked;
+				checkBoxRightPilotAirExhaust.Enabled = checkBoxRightPiloted.Checked || checkBoxRightPneumaticSpring.Checked;
 
 				// Without a dome the two dome sub-options are cleared and locked so they cannot
 				// reach ApplyWayValve.
@@ -355,24 +355,24 @@ namespace FluidTools
 				checkBoxDominantSignal.Enabled = IsDomeAllowed();
 
 
-				_f948_.Enabled = _f944_.SymDraw != null;
-				_f947_.Enabled = _f943_.SymDraw != null;
-				_f946_.Enabled = _f942_.SymDraw != null;
+				radioButtonInitialBody2.Enabled = comboBoxBody2.SymDraw != null;
+				radioButtonInitialBody3.Enabled = comboBoxBody3.SymDraw != null;
+				radioButtonInitialBody4.Enabled = comboBoxBody4.SymDraw != null;
 
 
-				if (_f945_.SymDraw == null)
-					_f945_.SymDraw = (GalriVia.FTComponent)_f945_.items[0];
+				if (comboBoxBody1.SymDraw == null)
+					comboBoxBody1.SymDraw = (GalriVia.FTComponent)comboBoxBody1.items[0];
 
-				_f945_.Setup();
-				_f944_.Setup();
-				_f943_.Setup();
-				_f942_.Setup();
-				_f93c_.Setup();
-				_f93e_.Setup();
-				_f93d_.Setup();
-				_f92e_.Setup();
-				_f932_.Setup();
-				_f930_.Setup();
+				comboBoxBody1.Setup();
+				comboBoxBody2.Setup();
+				comboBoxBody3.Setup();
+				comboBoxBody4.Setup();
+				comboBoxLeftMechanical.Setup();
+				comboBoxLeftManual.Setup();
+				comboBoxLeftPneumaticOrElectric.Setup();
+				comboBoxRightMechanical.Setup();
+				comboBoxRightManual.Setup();
+				comboBoxRightPneumaticOrElectric.Setup();
 
 			}
 			catch { }
@@ -388,9 +388,9 @@ namespace FluidTools
 		{
 			try
 			{
-				return _f93a_.Checked || _f931_.Checked ||
-					(_f93d_.SymDraw != null && _f93d_.SymDraw.HasOnlyPneumaticHydraulicComponents) ||
-					(_f930_.SymDraw != null && _f930_.SymDraw.HasOnlyPneumaticHydraulicComponents);
+				return checkBoxLeftPiloted.Checked || checkBoxRightPiloted.Checked ||
+					(comboBoxLeftPneumaticOrElectric.SymDraw != null && comboBoxLeftPneumaticOrElectric.SymDraw.HasOnlyPneumaticHydraulicComponents) ||
+					(comboBoxRightPneumaticOrElectric.SymDraw != null && comboBoxRightPneumaticOrElectric.SymDraw.HasOnlyPneumaticHydraulicComponents);
 			}
 			catch { }
 
@@ -406,45 +406,45 @@ namespace FluidTools
 			if (_f240_)
 				return;
 
-			bool branch1Active = _f949_.Checked;
-			bool branch2Active = _f948_.Checked;
-			bool branch3Active = _f947_.Checked;
-			bool branch4Active = _f946_.Checked;
+			bool branch1Active = radioButtonInitialBody1.Checked;
+			bool branch2Active = radioButtonInitialBody2.Checked;
+			bool branch3Active = radioButtonInitialBody3.Checked;
+			bool branch4Active = radioButtonInitialBody4.Checked;
 
 			c.RebuildValveSymbol(circ.Components,
 			pins,
 			remove_lost_connector_obects,
-			_f93a_.Checked,
-			_f931_.Checked,
-			_f939_.Checked,
-			_f92c_.Checked,
-			_f938_.Checked,
-			_f92d_.Checked,
+			checkBoxLeftPiloted.Checked,
+			checkBoxRightPiloted.Checked,
+			checkBoxLeftPneumaticSpring.Checked,
+			checkBoxRightPneumaticSpring.Checked,
+			checkBoxLeftExternalSupply.Checked,
+			checkBoxRightExternalSupply.Checked,
 			checkBoxDominantSignal.Checked,
 			radioButtonLeft.Checked,
 			radioButtonRight.Checked,
-			_f93b_.Checked,
-			_f934_.Checked,
+			checkBoxLeftSpringReturned.Checked,
+			checkBoxRightSpringReturned.Checked,
 
-			_f936_.Checked,
-			_f92b_.Checked,
-			_f935_.Checked,
-			_f92a_.Checked,
+			checkBoxLeftDuctedPilotAirExhaust.Checked,
+			checkBoxRightDuctedPilotAirExhaust.Checked,
+			checkBoxLeftPilotAirExhaust.Checked,
+			checkBoxRightPilotAirExhaust.Checked,
 
 			branch1Active,
 			branch2Active,
 			branch3Active,
 			branch4Active,
-			_f93e_.SymDraw,
-			_f932_.SymDraw,
-			_f93d_.SymDraw,
-			_f930_.SymDraw,
-			_f93c_.SymDraw,
-			_f92e_.SymDraw,
-			_f945_.SymDraw,
-			_f944_.SymDraw,
-			_f943_.SymDraw,
-			_f942_.SymDraw
+			comboBoxLeftManual.SymDraw,
+			comboBoxRightManual.SymDraw,
+			comboBoxLeftPneumaticOrElectric.SymDraw,
+			comboBoxRightPneumaticOrElectric.SymDraw,
+			comboBoxLeftMechanical.SymDraw,
+			comboBoxRightMechanical.SymDraw,
+			comboBoxBody1.SymDraw,
+			comboBoxBody2.SymDraw,
+			comboBoxBody3.SymDraw,
+			comboBoxBody4.SymDraw
 			);
 		}
 
@@ -499,29 +499,29 @@ namespace FluidTools
 
 		private void OnBodyChanged(SymCtrl.SymbolComboBox body)
 		{
-			if (body == _f944_)
+			if (body == comboBoxBody2)
 			{
-				if (_f944_.SymDraw == null)
-					_f948_.Checked = false;
-				_f948_.Enabled = _f944_.SymDraw != null;
+				if (comboBoxBody2.SymDraw == null)
+					radioButtonInitialBody2.Checked = false;
+				radioButtonInitialBody2.Enabled = comboBoxBody2.SymDraw != null;
 			}
-			else if (body == _f943_)
+			else if (body == comboBoxBody3)
 			{
-				if (_f943_.SymDraw == null)
-					_f947_.Checked = false;
-				_f947_.Enabled = _f943_.SymDraw != null;
+				if (comboBoxBody3.SymDraw == null)
+					radioButtonInitialBody3.Checked = false;
+				radioButtonInitialBody3.Enabled = comboBoxBody3.SymDraw != null;
 			}
-			else if (body == _f942_)
+			else if (body == comboBoxBody4)
 			{
-				if (_f942_.SymDraw == null)
-					_f946_.Checked = false;
-				_f946_.Enabled = _f942_.SymDraw != null;
+				if (comboBoxBody4.SymDraw == null)
+					radioButtonInitialBody4.Checked = false;
+				radioButtonInitialBody4.Enabled = comboBoxBody4.SymDraw != null;
 			}
 
 			// At least one branch is always marked active; when the others are off, branch 1 is
 			// checked.
-			if (!_f948_.Checked && !_f947_.Checked && !_f946_.Checked)
-				_f949_.Checked = true;
+			if (!radioButtonInitialBody2.Checked && !radioButtonInitialBody3.Checked && !radioButtonInitialBody4.Checked)
+				radioButtonInitialBody1.Checked = true;
 
 			RefreshPreview();
 		}

@@ -572,22 +572,22 @@ namespace FluidTools
 		/// </summary>
 		private void _f366_(SymCtrl.SymbolComboBox body)
 		{
-			if (object.ReferenceEquals(this._f36c_, body))
+			if (object.ReferenceEquals(this.comboBoxCylinderBody, body))
 			{
-				FTComponent cyl_body = this._f36c_.SymDraw;
+				FTComponent cyl_body = this.comboBoxCylinderBody.SymDraw;
 				if (cyl_body != null && cyl_body.GraphProps.Layers != null && cyl_body.GraphProps.Layers.Length != 0)
 				{
 					if (cyl_body.GraphProps.Layers[0].name.EndsWith("0"))
 					{
-						this._f371_.SymDraw = null;
-						this._f371_.Enabled = false;
+						this.comboBoxPistonRod.SymDraw = null;
+						this.comboBoxPistonRod.Enabled = false;
 					}
 					else
 					{
-						this._f371_.Enabled = true;
-						if (this._f371_.SymDraw == null)
+						this.comboBoxPistonRod.Enabled = true;
+						if (this.comboBoxPistonRod.SymDraw == null)
 						{
-							this._f371_.SymDraw = (FTComponent)this._f371_.items[0];
+							this.comboBoxPistonRod.SymDraw = (FTComponent)this.comboBoxPistonRod.items[0];
 						}
 					}
 				}
@@ -606,17 +606,17 @@ namespace FluidTools
 			Dictionary<string, FTComponent> body_rod_dict = new Dictionary<string, FTComponent>();
 			try
 			{
-				this._f36c_.items = new ArrayList();
-				this._f36c_._f8d0_ = this._f366_;
-				this._f376_.items = new ArrayList();
-				this._f376_._f8d0_ = this._f366_;
-				this._f371_.items = new ArrayList();
-				this._f371_._f8d0_ = this._f366_;
-				this._f36c_.SymDraw = (this._f376_.SymDraw = (this._f371_.SymDraw = null));
+				this.comboBoxCylinderBody.items = new ArrayList();
+				this.comboBoxCylinderBody._f8d0_ = this._f366_;
+				this.comboBoxPiston.items = new ArrayList();
+				this.comboBoxPiston._f8d0_ = this._f366_;
+				this.comboBoxPistonRod.items = new ArrayList();
+				this.comboBoxPistonRod._f8d0_ = this._f366_;
+				this.comboBoxCylinderBody.SymDraw = (this.comboBoxPiston.SymDraw = (this.comboBoxPistonRod.SymDraw = null));
 				this.checkBoxLeft.Checked = (this.checkBoxRight.Checked = false);
 				this.checkBoxCylinderCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = (this.checkBoxSelfAdjustingCushioning.Checked = false));
 				this._f36b_.Checked = true;
-				this._f37d_.Value = 0;
+				this.trackBarPistonPosition.Value = 0;
 				FTComponent.ComponentGraphics.LayerInfo[] layers = template_comp.GraphProps.Layers;
 				foreach (FTComponent.ComponentGraphics.LayerInfo crc in layers)
 				{
@@ -633,24 +633,24 @@ namespace FluidTools
 					body_rod_dict.Add(crc.name, preview_c);
 					if (crc.name.StartsWith("CT_"))
 					{
-						this._f36c_.items.Add(preview_c);
+						this.comboBoxCylinderBody.items.Add(preview_c);
 					}
 					if (crc.name.StartsWith("PS_"))
 					{
-						this._f376_.items.Add(preview_c);
+						this.comboBoxPiston.items.Add(preview_c);
 					}
 					// Rod layers containing "D" are excluded from the rod list.
 					if (crc.name.StartsWith("PRS_") && !crc.name.Contains("D"))
 					{
-						this._f371_.items.Add(preview_c);
+						this.comboBoxPistonRod.items.Add(preview_c);
 					}
 				}
 				try
 				{
 					// The selector lists end up in the reverse of template layer order.
-					this._f36c_.items.Reverse();
-					this._f376_.items.Reverse();
-					this._f371_.items.Reverse();
+					this.comboBoxCylinderBody.items.Reverse();
+					this.comboBoxPiston.items.Reverse();
+					this.comboBoxPistonRod.items.Reverse();
 				}
 				catch
 				{
@@ -718,11 +718,11 @@ namespace FluidTools
 						}
 						// A PT_ layer selects its PS_ counterpart in the piston list.
 						string pist_body_name = crc2.name.Replace("PT_", "PS_");
-						foreach (FTComponent piston_comp in this._f376_.items)
+						foreach (FTComponent piston_comp in this.comboBoxPiston.items)
 						{
 							if (piston_comp.GraphProps.Layers[0].name == pist_body_name)
 							{
-								this._f376_.SymDraw = piston_comp;
+								this.comboBoxPiston.SymDraw = piston_comp;
 								break;
 							}
 						}
@@ -748,7 +748,7 @@ namespace FluidTools
 					{
 						continue;
 					}
-					this._f371_.SymDraw = body_rod_dict[rod_name];
+					this.comboBoxPistonRod.SymDraw = body_rod_dict[rod_name];
 				}
 				try
 				{
@@ -757,29 +757,29 @@ namespace FluidTools
 					// from the first list item further down.
 					if (!rodpist_found)
 					{
-						this._f36c_.SymDraw = body_rod_dict["CT_S_0"];
+						this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_S_0"];
 					}
 					else if (!pist_found && !dual_rod)
 					{
-						this._f36c_.SymDraw = body_rod_dict["CT_S_1"];
+						this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_S_1"];
 					}
 					else if (!pist_found && dual_rod)
 					{
-						this._f36c_.SymDraw = body_rod_dict["CT_S_2"];
+						this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_S_2"];
 					}
 					else if (pist_found && !dual_rod)
 					{
-						this._f36c_.SymDraw = body_rod_dict["CT_T_1"];
+						this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_T_1"];
 					}
 					else if (pist_found && dual_rod)
 					{
 						if (!multi_cu1)
 						{
-							this._f36c_.SymDraw = body_rod_dict["CT_T_2_1"];
+							this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_T_2_1"];
 						}
 						else
 						{
-							this._f36c_.SymDraw = body_rod_dict["CT_T_2_2"];
+							this.comboBoxCylinderBody.SymDraw = body_rod_dict["CT_T_2_2"];
 						}
 					}
 				}
@@ -823,19 +823,19 @@ namespace FluidTools
 				double seg_width = (pr_px - con_px) / layout_multiplyer;
 				if (seg_width > 32.0)
 				{
-					this._f37d_.Value = 4;
+					this.trackBarPistonPosition.Value = 4;
 				}
 				else if (seg_width > 24.0)
 				{
-					this._f37d_.Value = 3;
+					this.trackBarPistonPosition.Value = 3;
 				}
 				else if (seg_width > 16.0)
 				{
-					this._f37d_.Value = 2;
+					this.trackBarPistonPosition.Value = 2;
 				}
 				else if (seg_width > 8.0)
 				{
-					this._f37d_.Value = 1;
+					this.trackBarPistonPosition.Value = 1;
 				}
 				// The two sub-options are cleared and disabled unless the main option is checked.
 				if (!this.checkBoxCylinderCushioning.Checked)
@@ -843,17 +843,17 @@ namespace FluidTools
 					this.checkBoxSelfAdjustingCushioning.Checked = (this.checkBoxAdjustableCushioning.Checked = false);
 				}
 				this.checkBoxSelfAdjustingCushioning.Enabled = (this.checkBoxAdjustableCushioning.Enabled = this.checkBoxCylinderCushioning.Checked);
-				if (this._f36c_.SymDraw == null)
+				if (this.comboBoxCylinderBody.SymDraw == null)
 				{
-					this._f36c_.SymDraw = (FTComponent)this._f36c_.items[0];
+					this.comboBoxCylinderBody.SymDraw = (FTComponent)this.comboBoxCylinderBody.items[0];
 				}
-				if (this._f376_.SymDraw == null)
+				if (this.comboBoxPiston.SymDraw == null)
 				{
-					this._f376_.SymDraw = (FTComponent)this._f376_.items[0];
+					this.comboBoxPiston.SymDraw = (FTComponent)this.comboBoxPiston.items[0];
 				}
-				this._f36c_.Setup();
-				this._f376_.Setup();
-				this._f371_.Setup();
+				this.comboBoxCylinderBody.Setup();
+				this.comboBoxPiston.Setup();
+				this.comboBoxPistonRod.Setup();
 			}
 			catch
 			{
@@ -868,14 +868,14 @@ namespace FluidTools
 			// part-way through.
 			if (!this._f240_)
 			{
-				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this._f37d_.Value, this._f37d_.Maximum, this._f36b_.Checked, this._f369_.Checked, this.radioButtonDoubleActingCylinder.Checked, this.checkBoxLeft.Checked, this.checkBoxRight.Checked, this.checkBoxCylinderCushioning.Checked, this.checkBoxAdjustableCushioning.Checked, this.checkBoxSelfAdjustingCushioning.Checked, this._f36c_.SymDraw, this._f376_.SymDraw, this._f371_.SymDraw);
+				c.AssembleCylinder(this.circ.Components, remove_lost_connector_obects, this.trackBarPistonPosition.Value, this.trackBarPistonPosition.Maximum, this._f36b_.Checked, this._f369_.Checked, this.radioButtonDoubleActingCylinder.Checked, this.checkBoxLeft.Checked, this.checkBoxRight.Checked, this.checkBoxCylinderCushioning.Checked, this.checkBoxAdjustableCushioning.Checked, this.checkBoxSelfAdjustingCushioning.Checked, this.comboBoxCylinderBody.SymDraw, this.comboBoxPiston.SymDraw, this.comboBoxPistonRod.SymDraw);
 				try
 				{
-					if (this._f37d_.Maximum > 0)
+					if (this.trackBarPistonPosition.Maximum > 0)
 					{
 						// Scales _f357_ by value over maximum; for example, 2 of 4 gives half. A
 						// maximum of 0 leaves _f358_ unchanged.
-						this._f358_ = this._f357_ * this._f37d_.Value / this._f37d_.Maximum;
+						this._f358_ = this._f357_ * this.trackBarPistonPosition.Value / this.trackBarPistonPosition.Maximum;
 					}
 				}
 				catch
